@@ -1,0 +1,14 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace NationalInstruments.X3.PluginInterfaces
+{
+    /// <summary>
+    /// Kinds of plugin types; Control is currently the only value.
+    /// </summary>
+    [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT001:AllTypesAreInNationalInstrumentsNamespace", Justification = "TODO")]
+    [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Plugin", Justification = "TODO")]
+    public enum PluginType
+    {
+        Control,
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using System.Windows.Controls;
+using NationalInstruments.Controls;
+using NationalInstruments.Controls.Converters;
+using NationalInstruments.Controls.Internal;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// A <see cref="RadialNumericPointer{TValue, TOffset}"/> that operates on a 
+    /// <see cref="Double"/> and can also move the dependency property value itself.
+    /// </summary>
+    [SuppressMessage("Microsoft.Maintainability", "CA1501:AvoidExcessiveInheritance", Justification = "Needed by LV.")]
+    public class DoubleKnob : Knob<double>
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DoubleKnob"/> class.
+        /// </summary>
+        public DoubleKnob()
+        {
+            // Picks the default style for this exact type. Without it the base class's template
+            // would be used.
+            DefaultStyleKey = typeof(DoubleKnob);
+        }
+        
+        /// <summary>
+        /// Gets or sets the value that the control calculates from its current state. 
+        /// </summary>
+        /// <value>The value that the control calculates from its current state. Default is 0.</value>
+        [Category("Value")]
+        [TypeConverter(typeof(PrimitiveConverter<double>))]
+        public sealed override double Value
+        {
+            // Overridden only to attach the double converter, so XAML string attributes parse as
+            // double.
+            get { return base.Value; }
+            set { base.Value = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the <see cref="DoubleKnob"/>'s interval value (when moved via 
+        /// keyboard or when snapping on mouse movement).
+        /// </summary>
+        /// <value>Double indicating the new interval value.</value>
+        [TypeConverter(typeof(PrimitiveConverter<double>))]
+        [Category("Behavior")]
+        public sealed override double Interval
+        {
+            // Sealed with a converter so text in markup becomes a double step size.
+            get { return base.Interval; }
+            set { base.Interval = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the <see cref="DoubleKnob"/>'s minimum value.
+        /// </summary>
+        /// <value>Double indicating the new minimum value.</value>
+        [TypeConverter(typeof(PrimitiveConverter<double>))]
+        [Category("Behavior")]
+        public sealed override double Minimum
+        {
+            // Sealed pass-through. Range checks, if any, live in the base class.
+            get { return base.Minimum; }
+            set { base.Minimum = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the <see cref="DoubleKnob"/>'s maximum value.
+        /// </summary>
+        /// <value>Double indicating the new maximum value.</value>
+        [Category("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<double>))]
+        public sealed override double Maximum
+        {
+            get { return base.Maximum; }
+            set { base.Maximum = value; }
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.Controls.Converters;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// A knob control that allows you to select a Int16 value continuously by turning a dial to a dimensional position.
+    /// </summary>
+    [SuppressMessage("Microsoft.Maintainability", "CA1501:AvoidExcessiveInheritance", Justification = "Needed by LV.")]
+    public class Int16Knob : Knob<short>
+    {
+        /// <summary>
+        /// Initializes a new instance of the Int16Knob class.
+        /// </summary>
+        public Int16Knob()
+        {
+            // Points the implicit style lookup at this closed type, so the theme must hold a style
+            // keyed on Int16Knob; without one the control has no template to render.
+            DefaultStyleKey = typeof(Int16Knob);
+        }
+
+        /// <summary>
+        /// Gets or sets the value of the knob.
+        /// </summary>
+        [Category("Value")]
+        [TypeConverter(typeof(PrimitiveConverter<short>))]
+        public override sealed short Value
+        {
+            get
+            {
+                // Every accessor only forwards to the base. The override exists to carry the short
+                // converter and the Value category for the designer, and sealing it stops
+                // subclasses from replacing that.
+                return base.Value;
+            }
+
+            set
+            {
+                base.Value = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the range value between adjacent tick/scale marks.
+        /// </summary>
+        [Category("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<short>))]
+        public override sealed short Interval
+        {
+            get
+            {
+                return base.Interval;
+            }
+
+            set
+            {
+                // The tick spacing is passed through unchecked, so zero or negative values reach
+                // the base as given.
+                base.Interval = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the minimum value of the scale.
+        /// </summary>
+        [Category("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<short>))]
+        public override sealed short Minimum
+        {
+            get
+            {
+                return base.Minimum;
+            }
+
+            set
+            {
+                // Minimum and Maximum are passed on one at a time. Setting them in a different
+                // order can briefly leave Minimum above Maximum, and the base decides what that
+                // means.
+                base.Minimum = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the maximum value of the indicator.
+        /// </summary>
+        [Category("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<short>))]
+        public override sealed short Maximum
+        {
+            get
+            {
+                return base.Maximum;
+            }
+
+            set
+            {
+                base.Maximum = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.Controls.Converters;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// A knob control that allows you to select a Int32 value continuously by turning a dial to a dimensional position.
+    /// </summary>
+    [SuppressMessage("Microsoft.Maintainability", "CA1501:AvoidExcessiveInheritance", Justification = "Needed by LV.")]
+    public class Int32Knob : Knob<int>
+    {
+        /// <summary>
+        /// Initializes a new instance of the Int32Knob class.
+        /// </summary>
+        public Int32Knob()
+        {
+            // Points the implicit style lookup at this closed type, so the theme must hold a style
+            // keyed on Int32Knob; without one the control has no template to render.
+            DefaultStyleKey = typeof(Int32Knob);
+        }
+
+        /// <summary>
+        /// Gets or sets the value of the knob.
+        /// </summary>
+        [Category("Value")]
+        [TypeConverter(typeof(PrimitiveConverter<int>))]
+        public override sealed int Value
+        {
+            get
+            {
+                // Every accessor only forwards to the base. The override exists to carry the int
+                // converter and the Value category for the designer, and sealing it stops
+                // subclasses from replacing that.
+                return base.Value;
+            }
+
+            set
+            {
+                base.Value = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the range value between adjacent tick/scale marks.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<int>))]
+        [Category("Behavior")]
+        public override sealed int Interval
+        {
+            get
+            {
+                return base.Interval;
+            }
+
+            set
+            {
+                // The tick spacing is passed through unchecked, so zero or negative values reach
+                // the base as given.
+                base.Interval = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the minimum value of the scale.
+        /// </summary>
+        [Category("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<int>))]
+        public override sealed int Minimum
+        {
+            get
+            {
+                return base.Minimum;
+            }
+
+            set
+            {
+                // Minimum and Maximum are passed on one at a time. Setting them in a different
+                // order can briefly leave Minimum above Maximum, and the base decides what that
+                // means.
+                base.Minimum = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the maximum value of the indicator.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<int>))]
+        [Category("Behavior")]
+        public override sealed int Maximum
+        {
+            get
+            {
+                return base.Maximum;
+            }
+
+            set
+            {
+                base.Maximum = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// Specifies the interaction mode of the editable numeric controls.
+    /// </summary>
+    [SuppressMessage("Microsoft.Design", "CA1008:EnumsShouldHaveZeroValue", Justification = "ReadOnly is equivalent to no interaction.")]
+    [Flags]
+    public enum NumericTextBoxInteractionModes
+    {
+        /// <summary>
+        /// The control cannot be edited.
+        /// </summary>
+        ReadOnly = 0,
+
+        /// <summary>
+        /// The value contained in the control can be changed using arrow keys.
+        /// </summary>
+        ArrowKeys = 1 << 0,
+
+        /// <summary>
+        /// The value contained in the control can be changed using the scroll wheel. 
+        /// </summary>
+        ScrollWheel = 1 << 1,
+
+        /// <summary>
+        /// The value contained in the control can be changed by clicking the up and down buttons.
+        /// </summary>
+        ButtonClicks = 1 << 2,
+
+        /// <summary>
+        /// The value contained in the control can be changed via textual input.
+        /// </summary>
+        TextInput = 1 << 3
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using NationalInstruments.Controls.Primitives;
+using NationalInstruments.Controls.Converters;
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// Represents a control with a circular geometry and a pointer with 
+    /// fixed bounds, increment and a value that can be read or written programmatically or by the user. 
+    /// </summary>
+    [SuppressMessage("Microsoft.Maintainability", "CA1501:AvoidExcessiveInheritance",Justification = "Needed by LV.")]
+    [CLSCompliant(false)]
+    public class UInt64Knob : Knob<ulong> 
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UInt64Knob"/> class. 
+        /// </summary>
+        public UInt64Knob() 
+        {
+            // Silverlight looks up the default template by this key, so the knob must name its own
+            // type. A derived knob keeps this style unless it sets the key again.
+            DefaultStyleKey = typeof(UInt64Knob);
+        }
+
+        /// <summary>
+        /// Gets or sets a value that represents the current value of <see cref="Range{T}.Value"/>.
+        /// </summary>
+        [CategoryAttribute("Value")]
+        [TypeConverter(typeof(PrimitiveConverter<ulong>))]
+        public sealed override ulong Value
+        {
+            // The override only forwards to the base property. It exists so the "Value" category
+            // and the ulong converter attach to the closed type, and sealing it keeps the path
+            // fixed.
+            get { return base.Value; }
+            // The base setter does the storing. A ulong holds 0 through 18446744073709551615.
+            set { base.Value = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets a value that represents the increment in which each unit change applies.
+        /// </summary>
+        [CategoryAttribute("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<ulong>))]
+        public sealed override ulong Interval
+        {
+            // This forwards unchanged, so the step follows the base rules.
+            get { return base.Interval; }
+            set { base.Interval = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets a value that represents the minimum value of the <see cref="Range{T}"/> control.
+        /// </summary>
+        [CategoryAttribute("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<ulong>))]
+        public sealed override ulong Minimum
+        {
+            // This forwards unchanged. Keep it no greater than Maximum.
+            get { return base.Minimum; }
+            set { base.Minimum = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets a value that represents the maximum value of the <see cref="Range{T}"/> control.
+        /// </summary>
+        [CategoryAttribute("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<ulong>))]
+        public sealed override ulong Maximum
+        {
+            // This forwards unchanged. Keep it no less than Minimum.
+            get { return base.Maximum; }
+            set { base.Maximum = value; }
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.ComponentModel;
+using NationalInstruments.Controls.Primitives;
+using NationalInstruments.Controls.Converters;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// Represents a slider with fixed bounds, increment, and a value that can be read or written programmatically or by the user.
+    /// </summary>
+    [CLSCompliant(false)]
+    [SuppressMessage("Microsoft.Maintainability", "CA1501:AvoidExcessiveInheritance",Justification = "Needed by LV.")]
+    public class UInt64Slider : Slider<ulong> 
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UInt64Slider"/> class.
+        /// </summary>
+        public UInt64Slider() 
+        {
+            // Silverlight looks up the default template by this key, so the slider must name its
+            // own type. A derived slider keeps this style unless it sets the key again.
+            DefaultStyleKey = typeof(UInt64Slider);
+        }
+
+        /// <summary>
+        /// Gets or sets a value that represents the current value of <see cref="Range{T}"/>.
+        /// </summary>
+        [CategoryAttribute("Value")]
+        [TypeConverter(typeof(PrimitiveConverter<ulong>))]
+        public sealed override ulong Value
+        {
+            // The override only forwards to the base property. It exists so the "Value" category
+            // and the ulong converter apply in the designer, and sealing it fixes the behaviour.
+            get { return base.Value; }
+            // The base setter does the storing. A ulong holds 0 through 18446744073709551615, with
+            // no negatives.
+            set { base.Value = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets a value that represents the increment in which each unit change applies.
+        /// </summary>
+        [CategoryAttribute("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<ulong>))]
+        public sealed override ulong Interval
+        {
+            // This forwards unchanged, so the step follows the base rules.
+            get { return base.Interval; }
+            set { base.Interval = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets a value that represents the minimum value of the <see cref="Range{T}"/> control.
+        /// </summary>
+        [CategoryAttribute("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<ulong>))]
+        public sealed override ulong Minimum
+        {
+            // This forwards unchanged. Keep it no greater than Maximum.
+            get { return base.Minimum; }
+            set { base.Minimum = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets a value that represents the maximum value of the <see cref="Range{T}"/> control.
+        /// </summary>
+        [CategoryAttribute("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<ulong>))]
+        public sealed override ulong Maximum
+        {
+            // This forwards unchanged. Keep it no less than Minimum.
+            get { return base.Maximum; }
+            set { base.Maximum = value; }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NationalInstruments.X3.BrickServerShared
+{
+    /// <summary>
+    /// RefreshBluetooth request class.
+    /// </summary>
+    public class RefreshBluetoothRequest : BrickServerRequest
+    {        
+    }
+}

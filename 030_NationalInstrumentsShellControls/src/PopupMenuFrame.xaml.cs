@@ -1,0 +1,6 @@
+namespace NationalInstruments.ShellControls
+{
+    public partial class PopupMenuFrame
+    {
+    }
+}

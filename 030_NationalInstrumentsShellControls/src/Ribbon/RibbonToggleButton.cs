@@ -1,0 +1,30 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace NationalInstruments.ShellControls.Ribbon
+{
+    /// <summary>
+    /// A RibbonButton that is checked or unchecked when selected.
+    /// </summary>
+    public class RibbonToggleButton : RibbonButton
+    {
+        /// <summary>
+        /// Creates a RibbonToggleButton
+        /// </summary>
+        /// <param name="size">The size of the ribbon toggle button.</param>
+        /// <param name="command">The ribbon command.</param>
+        /// <returns>A ribbon toggle button.</returns>
+        [SuppressMessage("Microsoft.Design",
+             "CA1011:ConsiderPassingBaseTypesAsParameters",
+             Justification = "Want people using ribboncommand")]
+        public static RibbonToggleButton Create(RibbonItemSize size, RibbonCommand command)
+        {
+            // Command and Size come straight from the arguments; a null command is passed through
+            // as given.
+            return new RibbonToggleButton
+            {
+                Command = command,
+                Size = size
+            };
+        }
+    }
+}

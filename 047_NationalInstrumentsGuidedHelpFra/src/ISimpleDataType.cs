@@ -1,0 +1,10 @@
+namespace NationalInstruments.GuidedHelpFramework.Interfaces
+{
+    /// <summary>
+    /// Factory for one kind of data object.
+    /// </summary>
+    public interface ISimpleDataType
+    {
+        AbstractSimpleData CreateData();
+    }
+}

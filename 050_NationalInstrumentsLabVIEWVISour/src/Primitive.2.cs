@@ -1,0 +1,253 @@
+using System.Linq;
+
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Modeling;
+
+namespace NationalInstruments.LabVIEW.VI.SourceModel
+{
+    /// <summary>
+    /// A class for LabVIEW built-in primitives (e.g. Add, Subtract, FloatToString etc).
+    /// It derives from <see cref="Node"/>.
+    /// </summary>
+    public partial class Primitive : Node
+    {
+        /// <summary>
+        /// Each Direct call assigns one direction per terminal in the builtin's order, so the
+        /// number of arguments is meant to match the builtin's terminal count. Here there are six,
+        /// for three left and three right.
+        /// </summary>
+        private static readonly ParameterGeometry _swapVectorElementGeometry = ParameterGeometry.GetBuiltin("ThreeLeftThreeRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _sortArrayOfStringGeometry = ParameterGeometry.GetBuiltin("OneLeftOneRight")
+            .Direct(Direction.Left, Direction.Right);
+        /// <summary>
+        /// The builtin name "TwoLeftOnRight" is used as spelled, since GetBuiltin looks geometries
+        /// up by this exact string.
+        /// </summary>
+        private static readonly ParameterGeometry _polarToComplexGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _realAndImaginaryToComplexGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _logicalShiftGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _rotateGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right);
+        /// <summary>
+        /// After a 90-degree rotation the first two terminals are marked Right and the last one
+        /// Left. The directions are given for the rotated layout, not for the original one.
+        /// </summary>
+        private static readonly ParameterGeometry _castUnitBasesGeometry = ParameterGeometry.GetBuiltin("Three").Rotate(90)
+            .Direct(Direction.Right, Direction.Right, Direction.Left);
+        private static readonly ParameterGeometry _realAndImaginaryToPolarGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _polarToRealAndImaginaryGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+        /// <summary>
+        /// Only the first terminal is marked Left even though the builtin has three on the left.
+        /// The Direct arguments, not the builtin name, decide each terminal's direction.
+        /// </summary>
+        private static readonly ParameterGeometry _isFloatingPointEqualGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _searchSplitStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftThreeRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _indexStringArrayGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _appendBooleanStringGeometry = ParameterGeometry.GetBuiltin("FourLeftOneRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _pickLineGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _matchFirstStringGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _matchBooleanStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _rotateLeftWithCarryGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _rotateRightWithCarryGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+        /// <summary>
+        /// With a 180-degree rotation the sides swap. The first terminal is marked Right and the
+        /// other two Left, which is the reverse of the unrotated TwoLeftOnRight pattern.
+        /// </summary>
+        private static readonly ParameterGeometry _flattenGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight").Rotate(180)
+            .Direct(Direction.Right, Direction.Left, Direction.Left);
+        private static readonly ParameterGeometry _unflattenGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+        /// <summary>
+        /// Eight directions for eight terminals. Seven are Left and only the seventh is Right, so
+        /// the direction does not follow the "FourLeftFourRight" name.
+        /// </summary>
+        private static readonly ParameterGeometry _flattenToXmlGeometry = ParameterGeometry.GetBuiltin("FourLeftFourRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Left);
+        private static readonly ParameterGeometry _unflattenFromXmlGeometry = ParameterGeometry.GetBuiltin("FourLeftFourRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Left);
+        private static readonly ParameterGeometry _typeCastGeometry = ParameterGeometry.GetBuiltin("Three").Rotate(90)
+            .Direct(Direction.Right, Direction.Right, Direction.Left);
+        private static readonly ParameterGeometry _coerceToTypeGeometry = ParameterGeometry.GetBuiltin("Three").Rotate(90)
+            .Direct(Direction.Right, Direction.Right, Direction.Left);
+        /// <summary>
+        /// Ten directions: four Left, then six Right covering both the two middle terminals and the
+        /// four right ones.
+        /// </summary>
+        private static readonly ParameterGeometry _scanStringForTokensGeometry = ParameterGeometry.GetBuiltin("FourLeftTwoMiddleFourRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+        /// <summary>
+        /// Twelve directions, one for each terminal of the four-left, four-middle, four-right
+        /// builtin. Only the ninth and twelfth are Right.
+        /// </summary>
+        private static readonly ParameterGeometry _textToUtf8Geometry = ParameterGeometry.GetBuiltin("FourLeftFourMiddleFourRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Left, Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _utf8ToTextGeometry = ParameterGeometry.GetBuiltin("FourLeftFourMiddleFourRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Left, Direction.Left, Direction.Right);
+        /// <summary>
+        /// Five terminals: the middle and right terminals, and two of the three left ones, are all
+        /// marked Right.
+        /// </summary>
+        private static readonly ParameterGeometry _numberToExponentialStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneMiddleOneRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _numberToFractionalStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneMiddleOneRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _numberToEngineeringStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneMiddleOneRight")
+            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _decimalStringToNumberGeometry = ParameterGeometry.GetBuiltin("ThreeLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _hexadecimalStringToNumberGeometry = ParameterGeometry.GetBuiltin("ThreeLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _octalStringToNumberGeometry = ParameterGeometry.GetBuiltin("ThreeLeftTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+        /// <summary>
+        /// Six terminals: two Left and four Right, where the Right group takes in the third left
+        /// terminal, the middle terminal and the two right terminals.
+        /// </summary>
+        private static readonly ParameterGeometry _fractionalExponentStringToNumberGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneMiddleTwoRight")
+            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+        private static readonly ParameterGeometry _complexConjugateGeometry = ParameterGeometry.GetBuiltin("OneLeftOneRight")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _complexToPolarGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight").Rotate(180)
+            .Direct(Direction.Right, Direction.Left, Direction.Left);
+        private static readonly ParameterGeometry _complexToRealImaginaryGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight").Rotate(180)
+            .Direct(Direction.Right, Direction.Left, Direction.Left);
+        /// <summary>
+        /// All to-numeric conversions below share the "Conversion" builtin with one input and one
+        /// output.
+        /// </summary>
+        private static readonly ParameterGeometry _toByteIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toWordIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toLongIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toQuadIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toUnsignedByteIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toUnsignedWordIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toUnsignedLongIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toUnsignedQuadIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toSinglePrecisionFloatGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toDoublePrecisionFloatGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toExtendedPrecisionFloatGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toSinglePrecisionComplexGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toDoublePrecisionComplexGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+        private static readonly ParameterGeometry _toExtendedPrecisionComplexGeometry = ParameterGeometry.GetBuiltin("Conversion")
+            .Direct(Direction.Left, Direction.Right);
+    }
+
+    /// <summary>
+    /// This class contains default geometries used by a series of primitives.
+    /// </summary>
+    public static class PrimitiveGeometries
+    {
+        ///<summary>
+        /// Terminal 1 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Input1TerminalGeometry = new TerminalGeometry(0, 0, 14, 14, 0, 0.5);
+
+        ///<summary>
+        /// Terminal 2 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Input2TerminalGeometry = new TerminalGeometry(0, 14, 14, 14, 0, 0.5);
+
+        ///<summary>
+        /// Terminal 3 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Input3TerminalGeometry = new TerminalGeometry(0, 28, 14, 14, 0, 0.5);
+
+        ///<summary>
+        /// Terminal 4 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Input4TerminalGeometry = new TerminalGeometry(0, 42, 14, 14, 0, 0.5);
+
+        ///<summary>
+        /// Terminal 5 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Input5TerminalGeometry = new TerminalGeometry(0, 56, 14, 14, 0, 0.5);
+
+        ///<summary>
+        /// Terminal 6 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Input6TerminalGeometry = new TerminalGeometry(0, 70, 14, 14, 0, 0.5);
+
+        ///<summary>
+        /// Terminal 7 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Input7TerminalGeometry = new TerminalGeometry(0, 84, 14, 14, 0, 0.5);
+
+        ///<summary>
+        /// Terminal 8 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Input8TerminalGeometry = new TerminalGeometry(0, 98, 14, 14, 0, 0.5);
+
+        ///<summary>
+        /// Terminal 1 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Output1TerminalGeometry = new TerminalGeometry(14, 0, 14, 14, 1, 0.5);
+
+        ///<summary>
+        /// Terminal 2 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Output2TerminalGeometry = new TerminalGeometry(14, 14, 14, 14, 1, 0.5);
+
+        ///<summary>
+        /// Terminal 3 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Output3TerminalGeometry = new TerminalGeometry(14, 28, 14, 14, 1, 0.5);
+
+        ///<summary>
+        /// Terminal 4 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Output4TerminalGeometry = new TerminalGeometry(14, 42, 14, 14, 1, 0.5);
+
+        ///<summary>
+        /// Terminal 5 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Output5TerminalGeometry = new TerminalGeometry(14, 56, 14, 14, 1, 0.5);
+
+        ///<summary>
+        /// Terminal 6 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Output6TerminalGeometry = new TerminalGeometry(14, 70, 14, 14, 1, 0.5);
+
+        ///<summary>
+        /// Terminal 7 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Output7TerminalGeometry = new TerminalGeometry(14, 84, 14, 14, 1, 0.5);
+
+        ///<summary>
+        /// Terminal 8 geometry for a series of primitives
+        ///</summary>
+        public static readonly TerminalGeometry Output8TerminalGeometry = new TerminalGeometry(14, 98, 14, 14, 1, 0.5);
+
+        ///<summary>
+        /// Geometry for shift registers
+        ///</summary>
+        public static readonly TerminalGeometry ShiftedOutputTerminalGeometry = new TerminalGeometry(14, 7, 14, 14, 1, 0.5);
+    }
+}

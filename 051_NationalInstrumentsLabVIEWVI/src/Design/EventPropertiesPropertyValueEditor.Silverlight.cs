@@ -1,0 +1,23 @@
+using System.Windows.Controls;
+using NationalInstruments.SourceModel.Modeling;
+using NationalInstruments.SourceModel.Modeling.Proxy;
+using NationalInstruments.SourceModel.PropertyEditing;
+using NationalInstruments.SourceModel.Shell;
+using NationalInstruments.Composition;
+using System.Windows;
+using NationalInstruments.LabVIEW.FrontPanelRuntime;
+
+namespace NationalInstruments.LabVIEW.VI.Design
+{
+    /// <summary>
+    /// Represents a custom editor for EventInfoCollection.
+    /// </summary>
+    public partial class EventPropertiesPropertyValueEditor : ExtendedPropertyValueEditor
+    {
+        /// <summary> Default constructor. </summary>
+        public EventPropertiesPropertyValueEditor()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
+
+namespace NationalInstruments.LabVIEW.SkinProviders
+{
+    /// <summary>
+    /// Provides the skin path that will load the Metallic skin
+    /// </summary>
+    [Export(typeof(ISkinProvider))]
+    [ExportMetadata("SkinName", "Metallic")]
+    public class MetallicSkinProvider : BaseSkinProvider
+    {
+        /// <summary>
+        /// The skin path.
+        /// </summary>
+        public override string Postfix
+        {
+            // Becomes the file name segment, e.g. "Numeric.MetallicSkin.xaml"; it must match the
+            // resource name inside the skin assembly.
+            get
+            {
+                return "MetallicSkin";
+            }
+        }
+    }
+}

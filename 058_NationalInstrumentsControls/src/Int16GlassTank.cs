@@ -1,0 +1,84 @@
+using System;
+using System.Windows;
+using NationalInstruments.Controls.Converters;
+using System.ComponentModel;
+using NationalInstruments;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// Represents a control that is used to display or set a single value.
+    /// With a GlassTank's value type of Int16, associated methods expect arguments to match
+    /// this value type.
+    /// </summary>
+    /// <threadsafety static="true" instance="false"/>
+    public class Int16GlassTank : GlassTank<Int16>
+    {
+        /// <summary>
+        /// Initializes a new instance of the Int16GlassTank class.
+        /// </summary>
+        public Int16GlassTank()
+        {
+            // Keys the default style to this exact type, so the template defined for the Int16
+            // tank is applied instead of a style for the generic base.
+            DefaultStyleKey = typeof(Int16GlassTank);
+        }
+
+        /// <summary>
+        /// Gets or sets the value of this System.Windows.Controls.Primitives.RangeBase.
+        /// This property must be within the range Minimum to Maximum inclusively.
+        /// It is clamped to that range if it is outside of it.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<Int16>))]
+        [Category("Value")]
+        public sealed override Int16 Value
+        {
+            // Forwards to the base; the override exists only to carry the Int16 type converter and
+            // designer category.
+            get { return base.Value; }
+            // Range clamping against Minimum and Maximum is left to the base setter.
+            set { base.Value = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets a value for the IRange.Interval.
+        /// This value determines the distance between adjacent tick marks,
+        /// as well as the exact value of the control when the user
+        /// interacts with it via keyboard or wheel-scrolling.
+        /// The value does not participate in bindings, except for within-control
+        /// bindings to Minimum or Maximum.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<Int16>))]
+        [Category("Behavior")]
+        public sealed override Int16 Interval
+        {
+            // Forwards to the base so the attributes above apply to the typed property.
+            get { return base.Interval; }
+            set { base.Interval = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the minimum value for this System.Windows.Controls.Primitives.RangeBase.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<Int16>))]
+        [Category("Behavior")]
+        public sealed override Int16 Minimum
+        {
+            // Forwards to the base; the converter lets markup strings be parsed as Int16.
+            get { return base.Minimum; }
+            set { base.Minimum = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the maximum value for this System.Windows.Controls.Primitives.RangeBase.
+        /// </summary>
+        [Category("Behavior")]
+        [TypeConverter(typeof(PrimitiveConverter<Int16>))]
+        public sealed override Int16 Maximum
+        {
+            // Forwards to the base; the converter lets markup strings be parsed as Int16.
+            get { return base.Maximum; }
+            set { base.Maximum = value; }
+        }
+    }
+}

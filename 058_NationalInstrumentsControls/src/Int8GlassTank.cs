@@ -1,0 +1,84 @@
+using System;
+using System.Windows;
+using NationalInstruments.Controls.Converters;
+using System.ComponentModel;
+using NationalInstruments;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// Represents a control that is used to display or set a single value.
+    /// With a GlassTank's value type of Int8, associated methods expect arguments to match
+    /// this value type.
+    /// </summary>
+    /// <threadsafety static="true" instance="false"/>
+    [CLSCompliant(false)]
+    public class Int8GlassTank : GlassTank<SByte>
+    {
+        /// <summary>
+        /// Initializes a new instance of the Int8GlassTank class.
+        /// </summary>
+        public Int8GlassTank()
+        {
+            // Keys the default style to this exact type, so the template for the SByte tank is
+            // used rather than one for the generic base.
+            DefaultStyleKey = typeof(Int8GlassTank);
+        }
+
+        /// <summary>
+        /// Gets or sets the value of this System.Windows.Controls.Primitives.RangeBase.
+        /// This property must be within the range Minimum to Maximum inclusively.
+        /// It is clamped to that range if it is outside of it.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<SByte>))]
+        [Category("Value")]
+        public sealed override SByte Value
+        {
+            // Forwards to the base; the override only adds the SByte type converter and designer
+            // category.
+            get { return base.Value; }
+            set { base.Value = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets a value for the IRange.Interval.
+        /// This value determines the distance between adjacent tick marks,
+        /// as well as the exact value of the control when the user
+        /// interacts with it via keyboard or wheel-scrolling.
+        /// The value does not participate in bindings, except for within-control
+        /// bindings to Minimum or Maximum.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<SByte>))]
+        [Category("Behavior")]
+        public sealed override SByte Interval
+        {
+            // Forwards to the base so the attributes above apply to the typed property.
+            get { return base.Interval; }
+            set { base.Interval = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the minimum value for this System.Windows.Controls.Primitives.RangeBase.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<SByte>))]
+        [Category("Behavior")]
+        public sealed override SByte Minimum
+        {
+            // Forwards to the base; the converter lets markup strings be parsed as SByte.
+            get { return base.Minimum; }
+            set { base.Minimum = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the maximum value for this System.Windows.Controls.Primitives.RangeBase.
+        /// </summary>
+        [TypeConverter(typeof(PrimitiveConverter<SByte>))]
+        [Category("Behavior")]
+        public sealed override SByte Maximum
+        {
+            // Forwards to the base; the converter lets markup strings be parsed as SByte.
+            get { return base.Maximum; }
+            set { base.Maximum = value; }
+        }
+    }
+}

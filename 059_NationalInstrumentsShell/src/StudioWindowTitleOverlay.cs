@@ -1,0 +1,8 @@
+namespace NationalInstruments.Shell
+{
+#if SILVERLIGHT
+    public partial class StudioWindowTitleOverlay
+    {
+    }
+#endif
+}

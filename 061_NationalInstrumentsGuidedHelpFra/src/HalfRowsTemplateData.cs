@@ -1,0 +1,36 @@
+namespace NationalInstruments.GuidedHelpFramework.Model
+{
+    using NationalInstruments.Composition;
+    using NationalInstruments.GuidedHelpFramework.Interfaces;
+    using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
+    using System.ComponentModel.Composition;
+
+    /// <summary>
+    /// MEF export keyed by the same constant that the data class uses as its UniqueID.
+    /// </summary>
+    [Export(typeof(ITemplateDataType))]
+    [ExportMetadata("UniqueID", HalfRowsTemplateData.TemplateDataTypeUniqueID)]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public sealed class HalfRowsTemplateDataType : TemplateDataType<HalfRowsTemplateData>
+    {
+    }
+
+    // This is the class that holds the template's data. It holds the topic unique identifier. The types of simple data defined in this class compose a topic.
+    public class HalfRowsTemplateData : TemplateData
+    {
+        public const string TemplateDataTypeUniqueID = "HalfRows";
+
+        public HalfRowsTemplateData()
+        {
+            UniqueID = TemplateDataTypeUniqueID;
+        }
+
+        /// <summary>
+        /// Two stacked boxes. With the title, TemplateParts holds 3 entries.
+        /// </summary>
+        public override void InitializeParts()
+        {
+            InitializeParts(2);
+        }
+    }
+}

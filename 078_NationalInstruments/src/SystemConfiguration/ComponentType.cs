@@ -1,0 +1,17 @@
+namespace NationalInstruments.SystemConfiguration
+{
+	/// <summary>
+	/// Values are implicit from 0, so inserting a member renumbers every member after it.
+	/// </summary>
+	public enum ComponentType
+	{
+		Standard,
+		Hidden,
+		System,
+		Unknown,
+		Startup,
+		Image,
+		Essential,
+		SystemPackage
+	}
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using NationalInstruments.X3.Shared;
+
+namespace NationalInstruments.X3.Base
+{
+    /// <summary>
+    /// Weak event manager for the root application losing focus.
+    /// </summary>
+    public class RootAppLostFocusEventManager : WeakEventManagerBase<IPage, RootAppLostFocusEventManager>
+    {
+        /// <summary>
+        /// ctor for event manager
+        /// </summary>
+        public RootAppLostFocusEventManager()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows;
+
+namespace NationalInstruments.SourceModel.Designer
+{
+    public class DesignerSurfacePropertiesChangedEventArgs : RoutedUIEventArgs
+    {
+        public DesignerSurfacePropertiesChangedEventArgs(string property, DependencyObject source)
+            : base(DesignerSurfaceProperties.DesignerSurfacePropertyChangedEvent, source)
+        {
+            // Name of the surface property that changed; the routed event and source go to the
+            // base class.
+            Property = property;
+        }
+        public string Property { get; set; }
+    }
+}

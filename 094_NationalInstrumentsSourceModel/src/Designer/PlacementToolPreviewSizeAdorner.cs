@@ -1,0 +1,18 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using System.Windows.Documents;
+using System.Windows.Shapes;
+
+namespace NationalInstruments.SourceModel.Designer
+{
+    [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]
+    internal class PlacementToolPreviewSizeAdorner : Adorner
+    {
+        protected override UIElement GetVisualChild(int index)
+        {
+            // Returns a fresh, unsized Rectangle on every call, so repeated calls for one index
+            // never yield the same object.
+            return new Rectangle();
+        }
+    }
+}

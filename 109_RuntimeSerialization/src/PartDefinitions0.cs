@@ -1,0 +1,389 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Primitives;
+
+/// <summary>
+/// Factories for the cached part definitions, one method per component type. Each method passes
+/// three things to CachingStub0.CreatePartDefinition, always in this order: metadata carrying the
+/// part's "PartType" value, a pointer to a static method that yields the part's import definitions
+/// or IntPtr.Zero, and a pointer to a static method that yields its export definitions. No two
+/// methods here pass the same PartType value. Every method except o passes IntPtr.Zero in the
+/// imports slot.
+/// </summary>
+public static class PartDefinitions0
+{
+    /// <summary>
+    /// The method must be unsafe because taking a method's address with &amp; and naming a
+    /// delegate* type are allowed only in an unsafe context. The target of &amp; must be a static
+    /// method whose signature takes a ComposablePartDefinition and returns
+    /// IEnumerable&lt;ExportDefinition&gt;.
+    /// </summary>
+    public static unsafe ComposablePartDefinition k()
+    {
+        // Casting the function pointer to IntPtr throws away its signature. The compiler therefore
+        // no longer checks that ExportsDefinitions0.cd takes a ComposablePartDefinition and
+        // returns IEnumerable<ExportDefinition>. If that target's signature changed, this line
+        // would still compile, and the mismatch would show up only when the pointer is invoked.
+        // The global:: prefix keeps System.Collections.Generic bound to the framework namespace
+        // even if a nearer namespace or type named System exists. IntPtr.Zero in the second
+        // argument means this part supplies no import function.
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554438), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cd));
+    }
+
+    public static unsafe ComposablePartDefinition l()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554439), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ce));
+    }
+
+    public static unsafe ComposablePartDefinition m()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554440), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cf));
+    }
+
+    public static unsafe ComposablePartDefinition n()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554441), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cg));
+    }
+
+    /// <summary>
+    /// o is the only entry here with an import function and an explicit creation policy. Its
+    /// metadata holds a nested entry under "Metadata" alongside "PartType".
+    /// </summary>
+    public static unsafe ComposablePartDefinition o()
+    {
+        // The key "System.ComponentModel.Composition.CreationPolicy" must match MEF's
+        // creation-policy metadata name exactly, or the Shared setting will not be read. With
+        // CreationPolicy.Shared, a container hands out one instance of this part to the importers
+        // it satisfies, so an import that demands NonShared cannot be filled by it. The imports
+        // pointer to ImportsDefinitions0.ev is also cast to IntPtr, so the same
+        // unchecked-signature rule applies: the target must take a ComposablePartDefinition and
+        // return IEnumerable<ImportDefinition>.
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "PartType", 33554442), (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.ev), (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ch));
+    }
+
+    /// <summary>
+    /// PartType goes from 33554442 in o to 33554444 here, then jumps to 33554452 in q. Because the
+    /// values are not contiguous, a part's value cannot be worked out from its method's position in
+    /// this class; read it from the call itself.
+    /// </summary>
+    public static unsafe ComposablePartDefinition p()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554444), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ci));
+    }
+
+    public static unsafe ComposablePartDefinition q()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554452), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cj));
+    }
+
+    public static unsafe ComposablePartDefinition r()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554453), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ck));
+    }
+
+    public static unsafe ComposablePartDefinition s()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554454), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cl));
+    }
+
+    public static unsafe ComposablePartDefinition t()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554455), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cm));
+    }
+
+    public static unsafe ComposablePartDefinition u()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554456), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cn));
+    }
+
+    public static unsafe ComposablePartDefinition v()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554457), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.co));
+    }
+
+    public static unsafe ComposablePartDefinition w()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554458), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cp));
+    }
+
+    public static unsafe ComposablePartDefinition x()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554459), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cq));
+    }
+
+    public static unsafe ComposablePartDefinition y()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554460), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cr));
+    }
+
+    public static unsafe ComposablePartDefinition z()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554461), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cs));
+    }
+
+    public static unsafe ComposablePartDefinition aa()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554462), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ct));
+    }
+
+    public static unsafe ComposablePartDefinition ab()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554463), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cu));
+    }
+
+    public static unsafe ComposablePartDefinition ac()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554464), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cv));
+    }
+
+    public static unsafe ComposablePartDefinition ad()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554465), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cw));
+    }
+
+    public static unsafe ComposablePartDefinition ae()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554466), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cx));
+    }
+
+    public static unsafe ComposablePartDefinition af()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554467), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cy));
+    }
+
+    public static unsafe ComposablePartDefinition ag()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554468), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cz));
+    }
+
+    public static unsafe ComposablePartDefinition ah()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554469), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.da));
+    }
+
+    public static unsafe ComposablePartDefinition ai()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554470), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.db));
+    }
+
+    public static unsafe ComposablePartDefinition aj()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554471), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dc));
+    }
+
+    public static unsafe ComposablePartDefinition ak()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554472), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dd));
+    }
+
+    public static unsafe ComposablePartDefinition al()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554473), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.de));
+    }
+
+    public static unsafe ComposablePartDefinition am()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554474), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.df));
+    }
+
+    public static unsafe ComposablePartDefinition an()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554475), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dg));
+    }
+
+    public static unsafe ComposablePartDefinition ao()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554476), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dh));
+    }
+
+    public static unsafe ComposablePartDefinition ap()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554477), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.di));
+    }
+
+    public static unsafe ComposablePartDefinition aq()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554478), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dj));
+    }
+
+    public static unsafe ComposablePartDefinition ar()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554479), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dk));
+    }
+
+    public static unsafe ComposablePartDefinition at()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554480), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dl));
+    }
+
+    public static unsafe ComposablePartDefinition au()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554481), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dm));
+    }
+
+    public static unsafe ComposablePartDefinition av()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554482), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dn));
+    }
+
+    public static unsafe ComposablePartDefinition aw()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554483), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dp));
+    }
+
+    public static unsafe ComposablePartDefinition ax()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554484), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dq));
+    }
+
+    public static unsafe ComposablePartDefinition ay()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554485), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dr));
+    }
+
+    public static unsafe ComposablePartDefinition az()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554486), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ds));
+    }
+
+    public static unsafe ComposablePartDefinition ba()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554487), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dt));
+    }
+
+    public static unsafe ComposablePartDefinition bb()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554488), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.du));
+    }
+
+    public static unsafe ComposablePartDefinition bc()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554489), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dv));
+    }
+
+    public static unsafe ComposablePartDefinition bd()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554490), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dw));
+    }
+
+    public static unsafe ComposablePartDefinition be()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554491), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dx));
+    }
+
+    public static unsafe ComposablePartDefinition bf()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554492), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dy));
+    }
+
+    public static unsafe ComposablePartDefinition bg()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554493), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.dz));
+    }
+
+    public static unsafe ComposablePartDefinition bh()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554494), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ea));
+    }
+
+    public static unsafe ComposablePartDefinition bi()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554495), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.eb));
+    }
+
+    public static unsafe ComposablePartDefinition bj()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554496), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ec));
+    }
+
+    public static unsafe ComposablePartDefinition bk()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554497), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ed));
+    }
+
+    public static unsafe ComposablePartDefinition bl()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554498), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ee));
+    }
+
+    public static unsafe ComposablePartDefinition bm()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554499), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ef));
+    }
+
+    public static unsafe ComposablePartDefinition bn()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554500), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.eg));
+    }
+
+    public static unsafe ComposablePartDefinition bo()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554501), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.eh));
+    }
+
+    public static unsafe ComposablePartDefinition bp()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554502), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ei));
+    }
+
+    public static unsafe ComposablePartDefinition bq()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554503), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ej));
+    }
+
+    public static unsafe ComposablePartDefinition br()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554504), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ek));
+    }
+
+    public static unsafe ComposablePartDefinition bs()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554505), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.el));
+    }
+
+    public static unsafe ComposablePartDefinition bt()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554506), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.em));
+    }
+
+    public static unsafe ComposablePartDefinition bu()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554507), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.en));
+    }
+
+    public static unsafe ComposablePartDefinition bv()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554508), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.eo));
+    }
+
+    public static unsafe ComposablePartDefinition bw()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554509), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ep));
+    }
+
+    public static unsafe ComposablePartDefinition bx()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554510), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.eq));
+    }
+
+    public static unsafe ComposablePartDefinition bz()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554511), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.er));
+    }
+
+    public static unsafe ComposablePartDefinition ca()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554512), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.es));
+    }
+
+    public static unsafe ComposablePartDefinition cb()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554513), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.et));
+    }
+
+    public static unsafe ComposablePartDefinition cc()
+    {
+        return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b("PartType", 33554514), IntPtr.Zero, (IntPtr)(delegate*<ComposablePartDefinition, global::System.Collections.Generic.IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.eu));
+    }
+}

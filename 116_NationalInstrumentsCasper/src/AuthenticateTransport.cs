@@ -1,0 +1,4 @@
+namespace NationalInstruments.Casper
+{
+	public delegate string AuthenticateTransport(string transport, string serial);
+}

@@ -1,0 +1,12 @@
+namespace NationalInstruments.Casper
+{
+	public enum CasperErrorCode
+	{
+		NoError = 0,
+		TransportUnavailable,
+		MessageTooLarge,
+		NoTransportsAvailable,
+		NotConnected,
+		AuthenticationNeeded,
+	}
+}

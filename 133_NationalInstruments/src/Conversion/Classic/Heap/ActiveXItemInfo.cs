@@ -1,0 +1,42 @@
+using System;
+using NationalInstruments.Conversion.Classic.Converters;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using NationalInstruments.Core;
+using NationalInstruments.Conversion.Classic.Reporting;
+using NationalInstruments.Conversion.Classic.Heap.Interfaces;
+using System.Threading.Tasks;using NationalInstruments.VI.SourceModel;using Convert = System.Convert;
+
+namespace NationalInstruments.Conversion.Classic.Heap
+{
+  /// <summary>
+/// Represents a heap object of type ClassID.ActiveXItemInfo
+/// </summary>
+  [ClassID(ClassID.ActiveXItemInfo)]
+  public class ActiveXItemInfo : PrivateDataHelper
+    {
+      /// <summary>
+/// Gets or sets ItemDataSize property.
+/// </summary>
+      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ActiveXItemDataSize)]
+      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      public int ItemDataSize { get; set; }
+      /// <summary>
+/// Gets or sets ItemObjectManager property.
+/// </summary>
+      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ActiveXItemObjMgrFlags)]
+      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      public int ItemObjectManager { get; set; }
+      /// <summary>
+/// Gets or sets ItemOriginalType property.
+/// </summary>
+      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ActiveXItemOrigVarType)]
+      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      public int ItemOriginalType { get; set; }
+      /// <summary>
+/// Gets or sets ItemOriginalIndex property.
+/// </summary>
+      [Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName(Restricted.LabVIEW.Conversion.Classic.Core.HeapTagName.ActiveXItemOrigIndex)]
+      [Restricted.LabVIEW.Conversion.Classic.Core.TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32)]
+      public int ItemOriginalIndex { get; set; }
+    }
+}

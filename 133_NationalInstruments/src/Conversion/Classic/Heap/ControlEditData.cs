@@ -1,0 +1,12 @@
+using NationalInstruments.Restricted.Conversion.Classic.Core;
+
+namespace NationalInstruments.Conversion.Classic.Heap
+{
+    /// <summary>
+    /// Has no tags or conversion behaviour of its own.
+    /// </summary>
+    [ClassID(ClassID.ControlEditData)]
+    public class ControlEditData : TraversibleObj
+    {
+    }
+}

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using NationalInstruments.Conversion.Classic.Converters;
+using NationalInstruments.Conversion.Classic.Editor.DataController;
+using NationalInstruments.Conversion.Classic.Reporting;
+using NationalInstruments.Core;
+using NationalInstruments.Desktop.SystemDesign;
+using NationalInstruments.ExternalCode.SystemDesign;
+using NationalInstruments.Restricted.Conversion.Classic.Heap;
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using engModel = NationalInstruments;
+using ngtModel = NationalInstruments.NativeTarget.VI.SourceModel;
+
+namespace NationalInstruments.Conversion.Classic.Heap
+{
+    /// <summary>
+    /// Heap object for the variant attribute node; its controllers are split into inputs and
+    /// outputs by position.
+    /// </summary>
+    [ClassID(ClassID.DecomposeVariantAttributeNode)]
+    public class DecomposeVariantAttributeNode : GrowNode
+    {
+        [HeapTagName(HeapTagName.Poser)]
+        [TagDataType(TagDataType.ScopedObject)]
+        public BasicObject Poser { get; set; }
+
+        [HeapTagName(HeapTagName.VariantDCO)]
+        [TagDataType(TagDataType.ScopedObject)]
+        public BasicObject VariantDCO { get; set; }
+
+        public IEnumerable<DataController.DataController> InputControllers
+        {
+            // Controllers at positions 0, 3, 6, ... are inputs; for six controllers these are
+            // positions 0 and 3.
+            get { return Controllers.Where((controller, index) => (index % 3) == 0); }
+        }
+
+        public IEnumerable<DataController.DataController> OutputControllers
+        {
+            // Keeps every position where (index + 1) is not a multiple of 3, so 0, 1, 3, 4, ...
+            // are returned; position 0 and 3 appear here as well as in InputControllers.
+            get { return Controllers.Where((controller, index) => ((index + 1) % 3) != 0); }
+        }
+
+        internal override System.Threading.Tasks.Task DoPostTraversalAsync(BasicObjectConversionContext context)
+        {
+            // Nothing is produced in the new model for this node; traversal finishes at once.
+            return AsyncHelpers.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace NationalInstruments.Conversion.Classic.Heap
+{
+    /// <summary>
+    /// These are combinable bits. For example, AutoScale | AutoSizeDigitalTrace = 1 + 8 = 9.
+    /// </summary>
+    [System.Flags]
+    [ClassicSourceAttribute("//labview/branches/2016/dev/source/include/LabVIEW/Graph.h#419")]
+    public enum ScaleDataFlags : int
+    {
+        AutoScale = 1,
+        AutoScaleLocked = 2,
+        ExpandDigitalBuses = 4,
+        AutoSizeDigitalTrace = 8,
+    }
+}

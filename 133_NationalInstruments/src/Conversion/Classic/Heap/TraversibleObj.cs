@@ -1,0 +1,9 @@
+namespace NationalInstruments.Conversion.Classic.Heap
+{
+	/// <summary>
+	/// Adds nothing to BasicObject.
+	/// </summary>
+	public class TraversibleObj : BasicObject
+	{
+	}
+}

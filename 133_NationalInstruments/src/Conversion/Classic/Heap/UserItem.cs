@@ -1,0 +1,13 @@
+using NationalInstruments.Conversion.Classic.Converters;
+using NationalInstruments.Restricted.Conversion.Classic.Core;
+
+namespace NationalInstruments.Conversion.Classic.Heap
+{
+    /// <summary>
+    /// User-definable display object class.
+    /// </summary>
+    [ClassID(ClassID.UserItem)]
+    public class UserItem : DataDisplay
+    {
+    }
+}

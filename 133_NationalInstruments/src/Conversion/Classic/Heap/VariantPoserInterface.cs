@@ -1,0 +1,12 @@
+using NationalInstruments.Restricted.Conversion.Classic.Core;
+
+namespace NationalInstruments.Conversion.Classic.Heap
+{
+    /// <summary>
+    /// VariantPoserInterface.
+    /// </summary>
+    [ClassID(ClassID.VariantPoserInterface)]
+    public class VariantPoserInterface : PoserInterface
+    {
+    }
+}

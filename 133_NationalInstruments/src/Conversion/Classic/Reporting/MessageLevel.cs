@@ -1,0 +1,12 @@
+namespace NationalInstruments.Conversion.Classic.Reporting
+{
+    /// <summary>
+    /// Severity of a message. Info is 0, so a default-initialised value means Info.
+    /// </summary>
+    public enum MessageLevel
+    {
+        Info = 0,
+        ReviewRequired,
+        ManualFix,
+    }
+}

@@ -1,0 +1,23 @@
+namespace NationalInstruments.Conversion.Classic.Runner
+{
+    /// <summary>
+    /// Per-item phases in declaration order. The implicit numbers follow that order, so inserting a
+    /// member renumbers every later one.
+    /// </summary>
+    public enum ConversionPhase
+    {
+        NotLoaded = 0,
+        Loading,
+        Loaded,
+        DeterminingDependencies,
+        DependenciesDetermined,
+        AddingToProject,
+        ConvertingSignature, 
+        ConvertedSignature,
+        Converting,
+        Converted,
+        WritingToDisk,
+        WrittenToDisk,
+        Complete,
+    }
+}

@@ -1,0 +1,34 @@
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types;
+
+namespace NationalInstruments.Conversion.Classic.Types
+{
+    /// <summary>
+    /// Describes the type of a reference to devices.
+    /// </summary>
+    public class DeviceRefnumType : SimpleRefnumType 
+    {
+        /// <summary>
+        /// Double dispatch.
+        /// </summary>
+        /// <param name="visitor"></param>
+        public override void AcceptVisitor(IBaseTypeVisitor visitor)
+        {
+            // Overriding here makes the visitor see DeviceRefnumType rather than the
+            // SimpleRefnumType base.
+            visitor.VisitDeviceRefnumType(this);
+        }
+
+        /// <summary>
+        /// Double dispatch.
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="visitor"></param>
+        /// <returns></returns>
+        public override T AcceptVisitor<T>(IBaseTypeVisitor<T> visitor)
+        {
+            // This is the value-returning form of the same dispatch and targets the same visitor
+            // member.
+            return visitor.VisitDeviceRefnumType(this);
+        }
+    }
+}

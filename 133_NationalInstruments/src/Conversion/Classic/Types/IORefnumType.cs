@@ -1,0 +1,36 @@
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types;
+
+namespace NationalInstruments.Conversion.Classic.Types
+{
+    /// <summary>
+    /// Describes an refnum file reference.
+    /// </summary>
+    /// <remarks>
+    /// I/O refnums are opaque interfaces from literally any vendor.  All we describe here is the vendor functions.
+    /// </remarks>
+    public class IORefnumType : ExternalRefnumType
+    {
+        /// <summary>
+        /// Accepts the specified classic type.
+        /// </summary>
+        /// <param name="visitor">Classic flavor visitor that will visit this type.</param>
+        public override void AcceptVisitor(IBaseTypeVisitor visitor)
+        {
+            // Overriding here makes the visitor see IORefnumType rather than ExternalRefnumType.
+            // Subclasses such as IMAQRefnumType override it again.
+            visitor.VisitIORefnumType(this);
+        }
+
+        /// <summary>
+        /// Accepts the visitor.
+        /// </summary>
+        /// <typeparam name="T">Extra double dispatch argument for the visitor</typeparam>
+        /// <param name="visitor">The visitor.</param>
+        /// <returns>Extra single dispatch result for the visitor</returns>
+        public override T AcceptVisitor<T>(IBaseTypeVisitor<T> visitor)
+        {
+            // This is the value-returning form of the same dispatch.
+            return visitor.VisitIORefnumType(this);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Types;
+
+namespace NationalInstruments.Conversion.Classic.Types
+{
+    /// <summary>
+    /// Substring
+    /// </summary>
+    public class SubstringType : StringType
+    {
+        /// <summary>
+        /// Pattern to implement type visitors
+        /// </summary>
+        /// <param name="visitor">The visitor.</param>
+        public override void AcceptVisitor(IBaseTypeVisitor visitor)
+        {
+            // Substrings dispatch to their own callback and never to VisitStringType.
+            visitor.VisitSubstringType(this);
+        }
+
+        /// <summary>
+        /// Pattern to implement type visitors
+        /// </summary>
+        /// <typeparam name="T">Visitor return type</typeparam>
+        /// <param name="visitor">The visitor.</param>
+        /// <returns>result of visiting this object type</returns>
+        public override T AcceptVisitor<T>(IBaseTypeVisitor<T> visitor)
+        {
+            // The generic form returns the visitor's substring result.
+            return visitor.VisitSubstringType(this);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
+{
+    using NationalInstruments.Conversion.Classic;
+    using NationalInstruments.Conversion.Classic.FileTypes.VI;
+    using NationalInstruments.Core;
+    using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+
+    /// <summary>
+    /// A class representing LabVIEW LinkRef for heap offsets referring to the OM API.  It deals with any object
+    /// dataspace offsets.  It holds a single pointer to a HeapObjectIdCollection.
+    /// </summary>
+    [LinkRefType(LinkRefType.HeapObjToUDClassAPILinkRef)]
+    [ClassicSource("//labview/branches/2013/dev/source/UDClass/OMUDClassLinker.cpp#30", Symbol = "HeapObjToUDClassAPILinkRef")]
+    internal class HeapObjToUDClassAPILinkRef : HeapToUDClassAPILinkRef, IOffsetList
+    {
+        /// <summary>
+        /// Gets the foreign saveInfo offsets.
+        /// </summary>
+        public HeapObjectIdCollection ObjectIds
+        {
+            get { return this.SaveInfo.Offsets; }
+        }
+
+        /// <summary>
+        /// Gets the <see cref="UDClassHeapAPISaveInfo"/>.
+        /// </summary>
+        public UDClassHeapAPISaveInfo SaveInfo { get; private set; }
+
+        /// <summary>
+        ///  Open a new LinkRef and prepare to read it's contents from the specified stream.
+        /// </summary>
+        /// <param name="reader">A reader representing the stream.</param>
+        /// <param name="vi">Virtual Instrument</param>
+        /// <param name="referName">The relative name of the VI with respect to which this LinkRef Name is being read</param>        
+        public override LinkRef Unflatten(EndianBinaryReader reader, VirtualInstrumentBase vi, QualifiedName referName)
+        {
+            // The base link ref fields are read before the save info.
+            base.Unflatten(reader, vi, referName);
+            this.SaveInfo = new UDClassHeapAPISaveInfo();
+            this.SaveInfo.Unflatten(reader, vi, referName);
+            return this;
+        }
+    }
+}

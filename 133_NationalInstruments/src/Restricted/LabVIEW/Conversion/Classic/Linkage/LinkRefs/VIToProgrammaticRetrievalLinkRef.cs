@@ -1,0 +1,15 @@
+namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs
+{
+    using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+    using NationalInstruments.Conversion.Classic.FileTypes.VI;
+    using NationalInstruments.Core;
+    using NationalInstruments.Conversion.Classic.Runner;
+
+    /// <summary>
+    ///     Represents an VIToProgrammaticRetrievalLinkRef object
+    /// </summary>
+    [LinkRefType(LinkRefType.VIToProgrammaticRetrievalLinkRef)]
+    internal class VIToProgrammaticRetrievalLinkRef : VILinkRef
+    {
+    }
+}

@@ -1,0 +1,186 @@
+using System;
+#if SILVERLIGHT
+#else
+#endif
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.DataTypes;
+
+namespace NationalInstruments.LabVIEW.DFIR
+{
+    /// <summary>
+    /// Primitive class that represents the Array To Spreadsheet String LabVIEW primitive.
+    /// </summary>
+    public class ArrayToSpreadsheetStringPrimitive : Primitive
+    {
+        /// <summary>
+        /// The Resource Id for this primitive - compiled into LabVIEW.
+        /// </summary>
+        public const int StaticResourceId = 1540;
+        /// <summary>
+        /// TypeSpecificPrimitiveData for this primitive class.
+        /// </summary>
+        private static readonly TypeSpecificPrimitiveData _primitiveData;
+        /// <summary>
+        /// A list of static TypeSpecificTerminalData instances describing each of the terminals on an instance of ArrayToSpreadsheetStringPrimitive.
+        /// </summary>
+        private static readonly List<TypeSpecificTerminalData> _terminalData;
+
+        /// <summary>
+        /// Initializes the <see cref="ArrayToSpreadsheetStringPrimitive"/> class.
+        /// </summary>
+        [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification="TODO")]
+        static ArrayToSpreadsheetStringPrimitive()
+        {
+            // This matches the Terminal order as specified in the Function Palette, and not the LabVIEW DFIR or Compound Arithmetic
+            var teList = new List<TypeSpecificTerminalData>();
+             teList.Add(new TypeSpecificTerminalData("spreadsheet string", 0, -1, false, true, false, false, false, false, false, BuiltinDataType.String));
+            teList.Add(new TypeSpecificTerminalData("delimiter (Tab)", 1, -1, true, false, false, false, false, false, false, BuiltinDataType.String));
+            teList.Add(new TypeSpecificTerminalData("array", 2, -1, true, false, true, false, false, false, false, BuiltinDataType.Double.MakeArrayDataType(2)));
+            teList.Add(new TypeSpecificTerminalData("format string", 3, -1, true, false, true, false, false, false, false, BuiltinDataType.String));
+            _terminalData = teList;
+
+            _primitiveData = new TypeSpecificPrimitiveData(
+                primProc: PrimitiveProc.String, 
+                menuOrder: 34, 
+                defaultName: "Array To Spreadsheet String", 
+                resourceId: StaticResourceId, 
+                terminalsCount: 4, 
+                inCount: 3, 
+                outCount: 1, 
+                srn: 4830, 
+                defaultPaneHeight: 30, 
+                defaultPaneWidth: 0, 
+                variableInputs: false, 
+                terminalData: _terminalData, 
+                hasCorrespondingVI: true, 
+                canFitInline: false, 
+                isPolymorphic: false);
+
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ArrayToSpreadsheetStringPrimitive"/> class.
+        /// </summary>
+        /// <param name="diagram">The diagram.</param>
+        private ArrayToSpreadsheetStringPrimitive(Diagram diagram) : base(diagram)
+        {
+            this.CreateTerminal(Direction.Output);
+            this.CreateTerminal(Direction.Input);
+            this.CreateTerminal(Direction.Input);
+            this.CreateTerminal(Direction.Input);
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ArrayToSpreadsheetStringPrimitive"/> class.
+        /// </summary>
+        /// <param name="newParentDiagram">The new parent diagram.</param>
+        /// <param name="nodeToCopy">The node to copy.</param>
+        /// <param name="copyInfo">The copy info.</param>
+        private ArrayToSpreadsheetStringPrimitive(Diagram newParentDiagram, ArrayToSpreadsheetStringPrimitive nodeToCopy, NodeCopyInfo copyInfo)
+            : base(newParentDiagram, nodeToCopy, copyInfo)
+        {
+        }
+
+        /// <summary>
+        /// Creates the ArrayToSpreadsheetStringPrimitive.
+        /// </summary>
+        /// <param name="diagram">The diagram.</param>
+        /// <returns>An instance of ArrayToSpreadsheetStringPrimitive.</returns>
+        public static ArrayToSpreadsheetStringPrimitive Create(Diagram diagram)
+        {
+            return new ArrayToSpreadsheetStringPrimitive(diagram);
+        }
+        
+        /// <summary>
+        /// Gets the Resource Id of this primitive - matches the installed primitive's Resource Id out of LabVIEW.
+        /// </summary>
+        public override int ResourceId
+        {
+            get { return StaticResourceId; }
+        }
+
+        /// <summary>
+        /// Gets the static type specific data describing this class of Primitive.
+        /// </summary>
+        public static TypeSpecificPrimitiveData StaticTypeSpecificData
+        {
+            get { return _primitiveData; }
+        }
+
+        /// <summary>
+        /// See <see cref="Primitive.TypeSpecificData"/> for more information.
+        /// </summary>
+        /// <value>The static TypeSpecificPrimitiveData for this node.</value>
+        public override TypeSpecificPrimitiveData TypeSpecificData
+        {
+            get { return StaticTypeSpecificData; }
+        }
+
+        /// <summary>
+        /// Gets a static type specific terminal data for a given index.
+        /// </summary>
+        /// <param name="index">The index.</param>
+        /// <returns>A TypeSpecificTerminalData instance.</returns>
+        public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
+        {
+            Verifier.Verify(index, index < 4 && index >= 0, ExceptionGenerator.ArgumentOutOfRange, "index");
+            return _terminalData[index];
+        }
+
+        /// <summary>
+        /// See <see cref="Primitive.GetTypeSpecificTerminalData"/> for more information.
+        /// </summary>
+        /// <param name="index">The index.</param>
+        /// <returns>TypeSpecificTerminalData for this Node instance.</returns>
+        public override TypeSpecificTerminalData GetTypeSpecificTerminalData(int index)
+        {
+            return GetStaticTypeSpecificTerminalData(index);
+        }
+        
+        /// <summary>
+        /// See <see cref="Node.CopyNodeInto"/> for more information. Method used to support node copying by cloning node state into a new node.
+        /// </summary>
+        /// <param name="newParentNode">The new parent node.</param>
+        /// <param name="copyInfo">The copy info.</param>
+        /// <returns>A copy of this node.</returns>
+        protected internal override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            var clonedNode = new ArrayToSpreadsheetStringPrimitive((Diagram)newParentNode, this, copyInfo);
+            return clonedNode;
+        }
+    
+        /// <summary>
+        /// Gets the Spreadsheet string Terminal.
+        /// </summary>
+        public Terminal SpreadsheetStringTerminal
+        {
+            get { return this.Terminals[0]; }
+        }
+    
+        /// <summary>
+        /// Gets the delimiter (Tab) Terminal.
+        /// </summary>
+        public Terminal DelimiterTerminal
+        {
+            get { return this.Terminals[1]; }
+        }
+    
+        /// <summary>
+        /// Gets the array Terminal.
+        /// </summary>
+        public Terminal ArrayTerminal
+        {
+            get { return this.Terminals[2]; }
+        }
+    
+        /// <summary>
+        /// Gets the format string Terminal.
+        /// </summary>
+        public Terminal FormatStringTerminal
+        {
+            get { return this.Terminals[3]; }
+        }
+    }
+}

@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.SourceModel.DataTypes;
+namespace NationalInstruments.LabVIEW.DFIR
+{
+    /// <summary>
+    /// Node for the Not Exclusive Or primitive: one Boolean output and two Boolean inputs.
+    /// </summary>
+    public class NotExclusiveOrPrimitive : Primitive
+    {
+        public const int StaticResourceId =  1073;
+        private static TypeSpecificPrimitiveData _primitiveData;
+        private static List<TypeSpecificTerminalData> _terminalData;
+        [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "TODO")]
+        static NotExclusiveOrPrimitive()
+        {
+            // Entry order matches terminal indices: output at 0, y at 1, x at 2.
+            List<TypeSpecificTerminalData> terminalData = new List<TypeSpecificTerminalData>();
+            terminalData.Add(new TypeSpecificTerminalData(".not. (x .xor. y)?", 0, -1, false, true, false, false, false, false, false, BuiltinDataType.Boolean));
+            terminalData.Add(new TypeSpecificTerminalData("y", 1, -1, true, false, true, false, false, false, false, BuiltinDataType.Boolean));
+            terminalData.Add(new TypeSpecificTerminalData("x", 2, -1, true, false, true, false, false, false, false, BuiltinDataType.Boolean));
+            _terminalData = terminalData;
+            // Same three-terminal shape values as the other two-input primitives here; the
+            // operation number and name select the not-xor behaviour.
+            _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.NaryMathAndLogic, 12, "Not Exclusive Or", StaticResourceId, 3, 2, 1, 4802, 2, 0, false, _terminalData, true, false,  true);
+        }
+        
+        /// <summary>
+        /// Creation order fixes indices: output 0, y 1, x 2, as the static list and terminal
+        /// properties assume.
+        /// </summary>
+        private NotExclusiveOrPrimitive(Diagram diagram) : base(diagram)
+        {
+            CreateTerminal(Direction.Output);
+            CreateTerminal(Direction.Input);
+            CreateTerminal(Direction.Input);
+            }
+        
+        /// <summary>
+        /// Copy constructor; terminals come from the base copy, so none are created here.
+        /// </summary>
+        private NotExclusiveOrPrimitive(Diagram newParentDiagram, NotExclusiveOrPrimitive nodeToCopy, NodeCopyInfo copyInfo) : base(newParentDiagram, nodeToCopy, copyInfo)
+        {
+        }
+        
+        public static NotExclusiveOrPrimitive Create(Diagram diagram)
+        {
+            return new NotExclusiveOrPrimitive(diagram);
+        }
+        
+        public override int ResourceId
+        {
+            get
+            {
+                return StaticResourceId;
+            }
+        }
+        
+        public static TypeSpecificPrimitiveData StaticTypeSpecificData
+        {
+            get
+            {
+                return _primitiveData;
+            }
+        }
+        
+        /// <summary>
+        /// All of the information about this Primitive that is shared by all instances.  This is
+        /// exposed through a property for data binding purposes
+        /// </summary>
+        public override TypeSpecificPrimitiveData TypeSpecificData
+        {
+            get
+            {
+                return StaticTypeSpecificData;
+            }
+        }
+        
+        /// <summary>
+        /// only public because of an awkward dependency in the framework; should be ignored
+        /// </summary>
+        public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
+        {
+            // Accepts only 0, 1 or 2; other values raise an argument-out-of-range error.
+            Verifier.Verify<int>(index, ((index < 3) 
+                                && (!(index < 0))), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+            return _terminalData[index];
+        }
+        
+        /// <summary>
+        /// Provides access to the TypeSpecificData for the terminals contained
+        /// on this node.  The index value is the same index used to access the terminal itself
+        /// </summary>
+        public override TypeSpecificTerminalData GetTypeSpecificTerminalData(int index)
+        {
+            return GetStaticTypeSpecificTerminalData(index);
+        }
+        
+        /// <summary>
+        /// Copies this primitive node into a new parent diagram
+        /// </summary>
+        /// <param name="newParentNode">The Parent Node of the newly created primitive</param>
+        /// <param name="copyInfo">The NodeCopyInfo object used to manage the copy operation</param>
+        /// <returns>The new primitive (as a Node)</returns>
+        protected internal override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            // The new parent must be a Diagram; any other node type makes this cast throw.
+            NotExclusiveOrPrimitive nrp = new NotExclusiveOrPrimitive((Diagram)newParentNode, this, copyInfo);
+            return nrp;
+        }
+        
+        /// <summary>
+        /// Returns the !(x xor y) terminal
+        /// </summary>
+        public Terminal IsNotXXorYTerminal
+        {
+            get
+            {
+                // Index 0 is the output because the constructor creates it first.
+                return Terminals[0];
+            }
+        }
+        
+        /// <summary>
+        /// Returns the Y terminal
+        /// </summary>
+        public Terminal YTerminal
+        {
+            get
+            {
+                return Terminals[1];
+            }
+        }
+        
+        /// <summary>
+        /// Returns the X terminal
+        /// </summary>
+        public Terminal XTerminal
+        {
+            get
+            {
+                return Terminals[2];
+            }
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.SourceModel.DataTypes;
+namespace NationalInstruments.LabVIEW.DFIR
+{
+    /// <summary>
+    /// Node for the Not primitive: one Boolean output and one Boolean input.
+    /// </summary>
+    public class NotPrimitive : Primitive
+    {
+        public const int StaticResourceId =  1064;
+        private static TypeSpecificPrimitiveData _primitiveData;
+        private static List<TypeSpecificTerminalData> _terminalData;
+        [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "TODO")]
+        static NotPrimitive()
+        {
+            // Entry order matches terminal indices: output at 0, x at 1.
+            List<TypeSpecificTerminalData> terminalData = new List<TypeSpecificTerminalData>();
+            terminalData.Add(new TypeSpecificTerminalData(".not. x?", 0, -1, false, true, false, false, false, false, false, BuiltinDataType.Boolean));
+            terminalData.Add(new TypeSpecificTerminalData("x", 1, -1, true, false, true, false, false, false, false, BuiltinDataType.Boolean));
+            _terminalData = terminalData;
+            _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.UnaryMathAndLogic, 34, "Not", StaticResourceId, 2, 1, 1, 4801, 1, 0, false, _terminalData, true, false,  true);
+        }
+        
+        /// <summary>
+        /// Output is created before input so it takes index 0, matching the static terminal list
+        /// and IsNotXTerminal.
+        /// </summary>
+        private NotPrimitive(Diagram diagram) : base(diagram)
+        {
+            CreateTerminal(Direction.Output);
+            CreateTerminal(Direction.Input);
+            }
+        
+        /// <summary>
+        /// Copy constructor; terminals come from the base copy, so none are created here.
+        /// </summary>
+        private NotPrimitive(Diagram newParentDiagram, NotPrimitive nodeToCopy, NodeCopyInfo copyInfo) : base(newParentDiagram, nodeToCopy, copyInfo)
+        {
+        }
+        
+        public static NotPrimitive Create(Diagram diagram)
+        {
+            return new NotPrimitive(diagram);
+        }
+        
+        public override int ResourceId
+        {
+            get
+            {
+                return StaticResourceId;
+            }
+        }
+        
+        public static TypeSpecificPrimitiveData StaticTypeSpecificData
+        {
+            get
+            {
+                return _primitiveData;
+            }
+        }
+        
+        /// <summary>
+        /// All of the information about this Primitive that is shared by all instances.  This is
+        /// exposed through a property for data binding purposes
+        /// </summary>
+        public override TypeSpecificPrimitiveData TypeSpecificData
+        {
+            get
+            {
+                return StaticTypeSpecificData;
+            }
+        }
+        
+        /// <summary>
+        /// only public because of an awkward dependency in the framework; should be ignored
+        /// </summary>
+        public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
+        {
+            // Accepts only 0 or 1; other values raise an argument-out-of-range error.
+            Verifier.Verify<int>(index, ((index < 2) 
+                                && (!(index < 0))), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+            return _terminalData[index];
+        }
+        
+        /// <summary>
+        /// Provides access to the TypeSpecificData for the terminals contained
+        /// on this node.  The index value is the same index used to access the terminal itself
+        /// </summary>
+        public override TypeSpecificTerminalData GetTypeSpecificTerminalData(int index)
+        {
+            return GetStaticTypeSpecificTerminalData(index);
+        }
+        
+        /// <summary>
+        /// Copies this primitive node into a new parent diagram
+        /// </summary>
+        /// <param name="newParentNode">The Parent Node of the newly created primitive</param>
+        /// <param name="copyInfo">The NodeCopyInfo object used to manage the copy operation</param>
+        /// <returns>The new primitive (as a Node)</returns>
+        protected internal override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            // The new parent must be a Diagram; any other node type makes this cast throw.
+            NotPrimitive np = new NotPrimitive((Diagram)newParentNode, this, copyInfo);
+            return np;
+        }
+        
+        /// <summary>
+        /// Returns the !x Terminal for the Not operator
+        /// </summary>
+        public Terminal IsNotXTerminal
+        {
+            get
+            {
+                // Index 0 is the output because the constructor creates it first.
+                return Terminals[0];
+            }
+        }
+        
+        /// <summary>
+        /// Returns the X Terminal for the Not operator
+        /// </summary>
+        public Terminal XTerminal
+        {
+            get
+            {
+                return Terminals[1];
+            }
+        }
+    }
+}

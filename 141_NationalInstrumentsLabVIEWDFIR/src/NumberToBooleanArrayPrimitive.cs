@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.SourceModel.DataTypes;
+namespace NationalInstruments.LabVIEW.DFIR
+{
+    /// <summary>
+    /// Node converting a number to a Boolean array: the output defaults to a one-dimensional
+    /// Boolean array and the input to a 32-bit unsigned integer.
+    /// </summary>
+    public class NumberToBooleanArrayPrimitive : Primitive
+    {
+        public const int StaticResourceId =  1814;
+        private static TypeSpecificPrimitiveData _primitiveData;
+        private static List<TypeSpecificTerminalData> _terminalData;
+        [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "TODO")]
+        static NumberToBooleanArrayPrimitive()
+        {
+            // Entry order matches terminal indices: Boolean array output at 0, number input at 1.
+            List<TypeSpecificTerminalData> terminalData = new List<TypeSpecificTerminalData>();
+            terminalData.Add(new TypeSpecificTerminalData("Boolean array", 0, -1, false, true, false, false, false, false, false, BuiltinDataType.BooleanArray1D));
+            terminalData.Add(new TypeSpecificTerminalData("number", 1, -1, true, false, true, false, false, false, false, BuiltinDataType.UInt32));
+            _terminalData = terminalData;
+            // Unlike the other primitives here, the last argument is false; the other values match
+            // the unary primitives.
+            _primitiveData = new TypeSpecificPrimitiveData(PrimitiveProc.UnaryMathAndLogic, 1, "Number To Boolean Array", StaticResourceId, 2, 1, 1, 4801, 1, 0, false, _terminalData, true, false,  false);
+        }
+        
+        /// <summary>
+        /// Output is created before input so it takes index 0, matching the static terminal list
+        /// and BooleanArrayTerminal.
+        /// </summary>
+        private NumberToBooleanArrayPrimitive(Diagram diagram) : base(diagram)
+        {
+            CreateTerminal(Direction.Output);
+            CreateTerminal(Direction.Input);
+            }
+        
+        /// <summary>
+        /// Copy constructor; terminals come from the base copy, so none are created here.
+        /// </summary>
+        private NumberToBooleanArrayPrimitive(Diagram newParentDiagram, NumberToBooleanArrayPrimitive nodeToCopy, NodeCopyInfo copyInfo) : base(newParentDiagram, nodeToCopy, copyInfo)
+        {
+        }
+        
+        public static NumberToBooleanArrayPrimitive Create(Diagram diagram)
+        {
+            return new NumberToBooleanArrayPrimitive(diagram);
+        }
+        
+        public override int ResourceId
+        {
+            get
+            {
+                return StaticResourceId;
+            }
+        }
+        
+        public static TypeSpecificPrimitiveData StaticTypeSpecificData
+        {
+            get
+            {
+                return _primitiveData;
+            }
+        }
+        
+        /// <summary>
+        /// All of the information about this Primitive that is shared by all instances.  This is
+        /// exposed through a property for data binding purposes
+        /// </summary>
+        public override TypeSpecificPrimitiveData TypeSpecificData
+        {
+            get
+            {
+                return StaticTypeSpecificData;
+            }
+        }
+        
+        /// <summary>
+        /// only public because of an awkward dependency in the framework; should be ignored
+        /// </summary>
+        public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
+        {
+            // Accepts only 0 or 1; other values raise an argument-out-of-range error.
+            Verifier.Verify<int>(index, ((index < 2) 
+                                && (!(index < 0))), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+            return _terminalData[index];
+        }
+        
+        /// <summary>
+        /// Provides access to the TypeSpecificData for the terminals contained
+        /// on this node.  The index value is the same index used to access the terminal itself
+        /// </summary>
+        public override TypeSpecificTerminalData GetTypeSpecificTerminalData(int index)
+        {
+            return GetStaticTypeSpecificTerminalData(index);
+        }
+        
+        /// <summary>
+        /// Copies this primitive node into a new parent diagram
+        /// </summary>
+        /// <param name="newParentNode">The Parent Node of the newly created primitive</param>
+        /// <param name="copyInfo">The NodeCopyInfo object used to manage the copy operation</param>
+        /// <returns>The new primitive (as a Node)</returns>
+        protected internal override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            // The new parent must be a Diagram; any other node type makes this cast throw.
+            NumberToBooleanArrayPrimitive nba = new NumberToBooleanArrayPrimitive((Diagram)newParentNode, this, copyInfo);
+            return nba;
+        }
+        
+        /// <summary>
+        /// Returns the boolean array terminal of the Number to Boolean Array operator
+        /// </summary>
+        public Terminal BooleanArrayTerminal
+        {
+            get
+            {
+                // Index 0 is the output because the constructor creates it first.
+                return Terminals[0];
+            }
+        }
+        
+        /// <summary>
+        /// Returns the number terminal for the Number to Boolean Array operator
+        /// </summary>
+        public Terminal NumberTerminal
+        {
+            get
+            {
+                return Terminals[1];
+            }
+        }
+    }
+}

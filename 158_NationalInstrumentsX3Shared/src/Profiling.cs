@@ -1,0 +1,13 @@
+namespace NationalInstruments.X3.Shared
+{
+    public static class Profiling
+    {
+        public static bool IsProfiling
+        {
+            get
+            {
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using NationalInstruments.Internal.SystemApi;
+
+namespace NationalInstruments.Config.Hardware.Model.UiXml
+{
+    /// <summary>
+    /// A range info subclass for bitsets.
+    /// </summary>
+    public class BitsetRangeInfo : RangeInfo
+    {
+        public override bool IsDiscrete
+        {
+            // A bitset is made of a fixed set of bits, so it counts as discrete.
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Gets or sets the tag representing the value of the property if it is no index 0.
+        /// </summary>
+        public AttributeTag SysAttr
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Gets or sets the index in the case that there are multiple properties with the same tag.
+        /// </summary>
+        /// <value>Index.</value>
+        public int Index
+        {
+            get;
+            set;
+        }
+
+        public override RetType Visit<RetType>(RangeInfoVisitor<RetType> visitor)
+        {
+            // Dispatches to the visitor's bitset case.
+            return visitor.OnBitsetRangeInfoCase(this);
+        }
+    }
+}

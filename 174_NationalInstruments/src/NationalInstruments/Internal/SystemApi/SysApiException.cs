@@ -1,0 +1,116 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace NationalInstruments.Internal.SystemApi
+{
+    /// <summary>
+    /// Carries a native HRESULT in Exception.HResult so callers can branch on ErrorCode rather than
+    /// on message text.
+    /// </summary>
+    [Serializable]
+    public class SysApiException : Exception
+    {
+        /// <summary>
+        /// Success codes are listed for comparison only; no exception is ever built from them.
+        /// </summary>
+        public const int S_OK = 0;
+        public const int S_FALSE = 1;
+
+        // From norvolin.h :
+
+        public const int E_SYSAPI_NOTIMPL             = unchecked((int)0x80004001); // SysApi function not implemented
+        public const int E_SYSAPI_POINTER             = unchecked((int)0x80004003); // Invalid pointer
+        public const int E_SYSAPI_FAIL                = unchecked((int)0x80004005); // General SystemAPI failure
+        public const int E_SYSAPI_TIMEOUT             = unchecked((int)0x80040420);
+        public const int E_SYSAPI_PROP_MISMATCH       = unchecked((int)0x80040370);
+        public const int E_SYSAPI_PROP_NOT_EXIST      = unchecked((int)0x80040371);
+        public const int E_SYSAPI_URI_ILLEGAL_SYNTAX  = unchecked((int)0x80040372);
+        public const int E_SYSAPI_URI_TARGET_NOT_EXIST = unchecked((int)0x80040373);
+        public const int E_SYSAPI_URI_EXPERT_NOT_EXIST = unchecked((int)0x80040374);
+        public const int E_SYSAPI_ITEM_NOT_EXIST      = unchecked((int)0x80040375);
+        public const int E_SYSAPI_INV_MODE            = unchecked((int)0x80040376);
+        public const int E_SYSAPI_REFRESH_PENDING     = unchecked((int)0x80040377);
+        public const int E_SYSAPI_NOT_INSTALLED       = unchecked((int)0x80040378);
+        public const int E_SYSAPI_CALLBACK_INSTALLED  = unchecked((int)0x80040379);
+        public const int E_SYSAPI_NAME_SYNTAX         = unchecked((int)0x8004037A);
+        public const int E_SYSAPI_NAME_COLLISION      = unchecked((int)0x8004037B);
+        public const int E_SYSAPI_NO_TAG_VALIDATED    = unchecked((int)0x8004037C);
+        public const int E_SYSAPI_URI_UNAUTHORIZED    = unchecked((int)0x8004037D);
+        public const int E_SYSAPI_NAME_HAS_DEPENDENCIES = unchecked((int)0x8004037E);
+        public const int E_SYSAPI_VALIDATION_VALUE    = unchecked((int)0x8004037F);
+        public const int E_SYSAPI_VALIDATION_INCONSISTENT = unchecked((int)0x80040380);
+        public const int E_SYSAPI_CANCELLED           = unchecked((int)0x80040381);
+        public const int E_SYSAPI_RESPONSE_SYNTAX     = unchecked((int)0x80040382);
+        public const int E_SYSAPI_ITEM_NOT_PRESENT    = unchecked((int)0x80040383);
+        public const int E_SYSAPI_ITEM_SIMULATED      = unchecked((int)0x80040384);
+        public const int E_SYSAPI_FIRMWARE_WRONG_STATE = unchecked((int)0x80040385);
+        public const int E_SYSAPI_FIRMWARE_WRONG_ITEM = unchecked((int)0x80040386);
+        public const int E_SYSAPI_FIRMWARE_BAD_IMAGE  = unchecked((int)0x80040387);
+        public const int E_SYSAPI_FIRMWARE_BAD_VERSION = unchecked((int)0x80040388);
+        public const int E_SYSAPI_FIRMWARE_OLDER_VERSION = unchecked((int)0x80040389);
+        public const int E_SYSAPI_INV_LOGIN_CREDENTIALS = unchecked((int)0x8004038A);
+        public const int E_SYSAPI_ENCRYPTION_FAILED   = unchecked((int)0x8004038C);
+        public const int E_SYSAPI_SOME_TAGS_NOT_VALIDATED = unchecked((int)0x8004038D);
+        public const int E_SYSAPI_INV_CAL_CREDENTIALS = unchecked((int)0x8004038E);
+        public const int E_SYSAPI_ITEM_PRESENT_NO_DELETE = unchecked((int)0x8004038F);
+        public const int E_SYSAPI_URI_TRANSMIT_ERROR  = unchecked((int)0x80040390);
+        public const int E_SYSAPI_DECRYPTION_FAILED   = unchecked((int)0x80040391);
+        public const int E_SYSAPI_FIRMWARE_EXPERT_VERSION = unchecked((int)0x80040392);
+        public const int E_SYSAPI_AMBIGUOUS_IMPORT    = unchecked((int)0x80040393);
+        public const int E_SYSAPI_ITEM_NOT_IMPORTED   = unchecked((int)0x80040394);
+        public const int E_SYSAPI_ITEM_IN_USE         = unchecked((int)0x80040395);
+        public const int E_SYSAPI_ITEM_TYPE_NOT_SUPPORTED = unchecked((int)0x80040396);
+
+        /// <summary>
+        /// A success-range code, so it never appears as a thrown ErrorCode.
+        /// </summary>
+        public const int S_SYSAPI_SELFTEST_BASIC_ONLY = 263024;
+        
+        /// <summary>
+        /// Defaults to the general failure code so a bare construction still carries a meaningful
+        /// HResult.
+        /// </summary>
+        internal SysApiException() : this(E_SYSAPI_FAIL)
+        {
+        }
+
+        internal SysApiException(int hResult)
+        {
+            HResult = hResult;
+        }
+        
+        /// <summary>
+        /// Required by ISerializable so the exception and its HResult survive crossing an AppDomain
+        /// or remoting boundary.
+        /// </summary>
+        protected SysApiException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
+
+        /// <summary>
+        /// Maps the two property codes to their own subclasses so callers can catch them by type;
+        /// every other code, including unknown ones, yields a plain SysApiException.
+        /// </summary>
+        public static SysApiException FromHResult(int hResult)
+        {
+            if (hResult == E_SYSAPI_PROP_MISMATCH)
+            {
+                return new PropertyMismatchException();
+            }
+            if (hResult == E_SYSAPI_PROP_NOT_EXIST)
+            {
+                return new PropertyNotExistException();
+            }
+
+            return new SysApiException(hResult);
+        }
+
+        /// <summary>
+        /// Read-only view of HResult, which is protected on .NET Framework 4.5.
+        /// </summary>
+        public int ErrorCode
+        {
+            get { return HResult; }
+        }
+    }
+}

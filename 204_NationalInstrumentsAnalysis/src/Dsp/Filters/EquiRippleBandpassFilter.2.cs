@@ -1,0 +1,132 @@
+using System;
+
+using NationalInstruments.Analysis.Internal;
+using NationalInstruments.Restricted;
+
+namespace NationalInstruments.Analysis.Dsp.Filters
+{
+    /// <summary>
+    /// Defines an Equi-Ripple Band Pass FIR Filter.
+    /// </summary>
+    /// <remarks>
+    /// Equi-Ripple Band Pass FIR Filter x[n] has a minimum stop-band attenuation 
+    /// of A_Stop dB with a maximum passband deviation of Delta_Pass dB.
+    /// </remarks>
+    public class EquiRippleBandpassFilter : FirFilterBase
+    {
+        // lower stop band frequency
+        double m_lowerStopbandFrequency;
+        // lower pass band frequency
+        double m_lowerPassbandFrequency;
+        // upper pass band frequency
+        double m_upperPassbandFrequency;
+        // upper stop band frequency
+        double m_upperStopbandFrequency;
+        // delta
+        private double m_delta;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="samplingFrequency">units are in the same as the cutoff_freqs and in HZ.</param>
+        /// <param name="lowerStopbandFrequency">Frequencies below this value are in the stop band.</param>
+        /// <param name="lowerPassbandFrequency">Frequencies below this value are not in the passband.</param>
+        /// <param name="upperPassbandFrequency">Frequencies above this value are not in the passband.</param>
+        /// <param name="upperStopbandFrequency">Frequencies above this value are in the stop band.</param>
+        /// <param name="numberOfCoefficients">The number of Coefficients.  The filter order will be numberOfCoefficients - 1.</param>
+        /// <exception cref = "AnalysisDspException">Thrown when one or more errors occurred within Analysis.Dsp.</exception>
+        [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.Demand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]
+        public EquiRippleBandpassFilter(double samplingFrequency, double lowerStopbandFrequency, double lowerPassbandFrequency, 
+        double upperPassbandFrequency, double upperStopbandFrequency, int numberOfCoefficients)
+            : base(samplingFrequency, numberOfCoefficients)
+        {
+            new AnalysisLicenser();
+            m_lowerStopbandFrequency = lowerStopbandFrequency;
+            m_lowerPassbandFrequency = lowerPassbandFrequency;
+            m_upperPassbandFrequency = upperPassbandFrequency;
+            m_upperStopbandFrequency = upperStopbandFrequency;
+
+            // The coefficient array is allocated here with the requested length so the native
+            // design routine can fill it in place; its length must match numberOfCoefficients or
+            // the routine writes past or short of it.
+            Coefficients = new double[numberOfCoefficients];
+
+            // The native routine fills Coefficients and reports the achieved ripple through
+            // m_delta; a nonzero status is turned into an exception, leaving the band edges stored
+            // but the coefficients possibly unfilled.
+            AnalysisResultCheck.ValidateAnalysisResult(
+                NianlysNative.AALFunc66(
+                    samplingFrequency, lowerStopbandFrequency, lowerPassbandFrequency, upperPassbandFrequency, upperStopbandFrequency,
+                    numberOfCoefficients, Coefficients, out m_delta));
+        }
+
+        /// <summary>
+        /// Gets the lower stop band frequency.  Frequencies below this value are in the stop band.
+        /// </summary>
+        public double LowerStopbandFrequency
+        {
+            get { return m_lowerStopbandFrequency; }
+        }
+
+        /// <summary>
+        /// Gets the lower pass band frequency.  Frequencies below this value are not in the passband.
+        /// </summary>
+        public double LowerPassbandFrequency
+        {
+            get { return m_lowerPassbandFrequency; }
+        }
+
+        /// <summary>
+        /// Gets the upper pass band frequency.  Frequencies above this value are not in the passband.
+        /// </summary>
+        public double UpperPassbandFrequency
+        {
+            get { return m_upperPassbandFrequency; }
+        }
+
+        /// <summary>
+        /// Gets the upper stop band frequency.  Frequencies above this value are in the stop band.
+        /// </summary>
+        public double UpperStopbandFrequency
+        {
+            get { return m_upperStopbandFrequency; }
+        }
+
+        /// <summary>
+        /// Resets the Filter's values and its filter conditions.
+        /// </summary>
+        /// <param name="samplingFrequency">units are in the same as the cutoff_freqs and in HZ.</param>
+        /// <param name="lowerStopbandFrequency">Frequencies below this value are in the stop band.</param>
+        /// <param name="lowerPassbandFrequency">Frequencies below this value are not in the passband.</param>
+        /// <param name="upperPassbandFrequency">Frequencies above this value are not in the passband.</param>
+        /// <param name="upperStopbandFrequency">Frequencies above this value are in the stop band.</param>
+        /// <param name="numberOfCoefficients">The number of Coefficients.  The filter order will be numberOfCoefficients - 1.</param>
+        /// <exception cref = "AnalysisDspException">Thrown when one or more errors occurred within Analysis.Dsp.</exception>
+        [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.Demand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]
+        public void Reset(double samplingFrequency, double lowerStopbandFrequency, double lowerPassbandFrequency,
+            double upperPassbandFrequency, double upperStopbandFrequency, int numberOfCoefficients)
+        {
+            // SamplingFrequency and NumberOfCoefficients live in the base class, so Reset must
+            // update them there; the base Reset() later sizes the filter state from
+            // NumberOfCoefficients.
+            this.SamplingFrequency = samplingFrequency;
+            NumberOfCoefficients = numberOfCoefficients;
+            this.m_lowerStopbandFrequency = lowerStopbandFrequency;
+            this.m_lowerPassbandFrequency = lowerPassbandFrequency;
+            this.m_upperPassbandFrequency = upperPassbandFrequency;
+            this.m_upperStopbandFrequency = upperStopbandFrequency;
+
+            // The filter state is replaced with a zeroed array of the new length, dropping any
+            // history from earlier blocks so the first new block starts from silence.
+            TemporaryFilterConditions = new double[numberOfCoefficients];
+            Coefficients = new double[numberOfCoefficients];
+
+            // Same design call as the constructor; if it fails, the fields above already hold the
+            // new values while Coefficients is a fresh array that may not be filled.
+            AnalysisResultCheck.ValidateAnalysisResult(
+                NianlysNative.AALFunc66(
+                    samplingFrequency, lowerStopbandFrequency, lowerPassbandFrequency, upperPassbandFrequency, upperStopbandFrequency, numberOfCoefficients, 
+                    Coefficients, out m_delta));
+        }
+    }
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Diagnostics;
+using System.Security.Permissions;
+using NationalInstruments.Analysis.Internal;
+using NationalInstruments.Restricted;
+
+namespace NationalInstruments.Analysis.Dsp.Filters
+{
+    [DebuggerDisplay("\\{FilterOrder={FilterOrder} SamplingFrequency={SamplingFrequency}}")]
+    /// <summary>
+    /// The Inverse Chebyshev bandpass filter is a symmetric IIR filter applied to real input values.
+    /// Chebyshev filters have a sharper attenuation transition from the passband to the stopband, but unlike a Chebyshev I based filter,
+    /// there are no ripples in the passband. The ripples are in the stopband.
+    /// In this design, the design is based on a primitive Chebyshev lowpass transfer function.
+    /// The passband edge frequency is scaled by the lowpass-to-bandpass transformation and the primitive Chebyshev lowpass poles-and-zeros 
+    /// are transformed into the inverse Chebyshev bandpass coefficients. The designed filter will have the desired stopband characteristics.
+    /// </summary>
+    /// <seealso cref="InverseChebyshevBandpassFilterComplex"/>
+    public class InverseChebyshevBandpassFilter : IirFilterBase
+    {
+        // Lower cutoff frequency
+        private double m_Flow;
+        // Upper cutoff frequency
+        private double m_Fhigh;
+        // Stopband Attenuation
+        private double m_Attenuation;
+        // Unmanaged resource
+        private NativeSignalHandle m_IirFilterHandle;
+        /// <summary>
+        /// Creates a Inverse Chebyshev bandpass filter.
+        /// </summary>
+        /// <exception cref="FilterOrderOutOfRangeException">Thrown when the IIR filter order is invalid.</exception>
+        /// <param name="filterOrder"><para>IIR filter order</para></param>
+        /// <param name="samplingFrequency"><para>Sampling frequency</para></param>
+        /// <param name="lowerCutoffFrequency"><para>Lower cutoff (-3dB attenuation) frequency. Does not apply if windowType is
+        /// 'none'. Specified in Hz.</para></param>
+        /// <param name="upperCutoffFrequency"><para>Upper cutoff (-3dB attenuation) frequency. Does not apply if windowType is
+        /// 'none'. Specified in Hz.</para></param>
+        /// <param name="stopbandAttenuation"><para>Defines the attenuation of your filter at the cutoff frequency. Specified in dB
+        /// (e.g. dB must be greater than or equal to 0). For example, if attenuation is -40 dB, it means that the
+        /// filtered peak in this case will be 40 dB less than the unfiltered peak.</para></param>
+        [SecurityPermission(SecurityAction.Demand, Flags=SecurityPermissionFlag.UnmanagedCode)]
+        public InverseChebyshevBandpassFilter(int filterOrder, double samplingFrequency, double lowerCutoffFrequency, double upperCutoffFrequency, double stopbandAttenuation)
+            :base(filterOrder,samplingFrequency)
+        {
+            // This line is present in all constructors to ensure LabVIEW Analysis Library development license is present or valid.
+            AnalysisLicenser analysisLicenser = new AnalysisLicenser();
+            // Design parameters are stored before the native context exists. The getters return
+            // these values, not values read back from the native side.
+            m_Flow = lowerCutoffFrequency;
+            m_Fhigh = upperCutoffFrequency;
+            m_Attenuation = stopbandAttenuation;
+            // The native context is created for the filter type and order. The design values are
+            // applied afterwards.
+            m_IirFilterHandle = NianlysNative.CreateContext(2, filterOrder); // 2 is bandpass filter type
+            // A null handle means the native context could not be created. The error is raised
+            // before the base class receives the handle.
+            if (m_IirFilterHandle == null)
+            {
+                throw ExceptionBuilder.AnalysisError(AnalysisErrorCode.InvalidIirFilterInfo);
+            }
+            // The base class receives the handle before the design call, so the filter is wired up
+            // even if the design step reports an error.
+            IirFilterHandle = m_IirFilterHandle;
+            // A nonzero design status from the native routine is turned into an exception.
+            AnalysisResultCheck.ValidateAnalysisResult (NianlysNative.AALFunc98(samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency, stopbandAttenuation, (IntPtr)(UnmanagedHandle)m_IirFilterHandle));
+        }
+        /// <summary>
+        /// Gets the lower cutoff (-3dB attenuation) frequency
+        /// </summary>
+        /// <include file='AnalysisDocs.xml' path='docs/filter_info_properties/lcfreq/*'/>
+        public double LowerCutoffFrequency
+        {
+            get
+            {
+                // Each getter throws once the filter is disposed, even though the value is held in
+                // managed memory.
+                EnsureNotDisposed();
+                return m_Flow;
+            }
+        }
+        /// <summary>
+        /// Gets the upper cutoff (-3dB attenuation) frequency
+        /// </summary>
+        /// <include file='AnalysisDocs.xml' path='docs/filter_info_properties/ucfreq/*'/>
+        public double UpperCutoffFrequency
+        {
+            get
+            {
+                EnsureNotDisposed();
+                return m_Fhigh;
+            }
+        }
+        /// <summary>
+        /// Gets the Stopband Attenuation value in dB
+        /// </summary>
+        /// <include file='AnalysisDocs.xml' path='docs/filter_info_properties/cheby_atten/*'/>
+        public double StopbandAttenuation
+        {
+            get
+            {
+                EnsureNotDisposed();
+                return m_Attenuation;
+            }
+        }
+        /// <summary>
+        /// Replaces current design specifications with these design specifications.
+        /// </summary>
+        /// <exception cref="FilterOrderOutOfRangeException">Thrown when the IIR filter order is invalid.</exception>
+        /// <param name="filterOrder"><para>IIR filter order</para></param>
+        /// <param name="samplingFrequency"><para>Sampling Frequency</para></param>
+        /// <param name="lowerCutoffFrequency"><para>Lower cutoff (-3dB attenuation) frequency. Does not apply if windowType is
+        /// 'none'. Specified in Hz.</para></param>
+        /// <param name="upperCutoffFrequency"><para>Upper cutoff (-3dB attenuation) frequency. Does not apply if windowType is
+        /// 'none'. Specified in Hz.</para></param>
+        /// <param name="stopbandAttenuation"><para>Defines the attenuation of your filter at the cutoff frequency. Specified in dB
+        /// (e.g. dB must be greater than or equal to 0).</para></param>
+        [SecurityPermission(SecurityAction.Demand, Flags=SecurityPermissionFlag.UnmanagedCode)]
+        public void Reset(int filterOrder, double samplingFrequency, double lowerCutoffFrequency, double upperCutoffFrequency, double stopbandAttenuation)
+        {
+            // check for valid IirFilterHandle
+            EnsureNotDisposed();
+            // The managed properties are updated before the new native context is created.
+            FilterOrder = filterOrder;
+            SamplingFrequency = samplingFrequency;
+            m_Flow = lowerCutoffFrequency;
+            m_Fhigh = upperCutoffFrequency;
+            m_Attenuation = stopbandAttenuation;
+            // The new context is created before the old one is disposed. If creation fails, the
+            // previous handle remains held by the filter.
+            NativeSignalHandle newFilterInfo = NianlysNative.CreateContext(2, filterOrder); // 2 is bandpass filter type
+            if (newFilterInfo == null)
+            {
+                throw ExceptionBuilder.AnalysisError(AnalysisErrorCode.InvalidIirFilterInfo);
+            }
+            // The old handle is released only after a valid replacement exists.
+            m_IirFilterHandle.Dispose();
+            m_IirFilterHandle = newFilterInfo;
+            // The base class must see the new handle. Otherwise it would keep the disposed one.
+            IirFilterHandle = m_IirFilterHandle;
+            AnalysisResultCheck.ValidateAnalysisResult (NianlysNative.AALFunc98(samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency, stopbandAttenuation, (IntPtr)(UnmanagedHandle)m_IirFilterHandle));
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+
+namespace NationalInstruments.Restricted.Comparison.Shell
+{
+/// <summary>
+/// This enum contains the predefined types of location for adorners
+/// </summary>
+public enum AdornerPlacementType
+{
+    /// <summary>
+    /// Specifies that the placement of an object adorners is to the lower left corner.
+    /// </summary>
+    BottomLeft,
+    /// <summary>
+    /// Specifies that the placement of an object adorners is to the lower right corner.
+    /// </summary>
+    BottomRight,
+    /// <summary>
+    /// Specifies that the placement of an object adorners is to the upper left corner.
+    /// </summary>
+    UpperLeft,
+    /// <summary>
+    /// Specifies that the placement of an object adorners is to the upper right corner.
+    /// </summary>
+    UpperRight,
+    /// <summary>
+    /// Specifies that the placement of an object adorners is to the custom position.
+    /// </summary>
+    Custom
+}
+}

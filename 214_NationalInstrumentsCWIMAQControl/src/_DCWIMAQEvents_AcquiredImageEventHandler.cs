@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace NationalInstruments.CWIMAQControls;
+
+/// <summary>
+/// Delegate for AcquiredImage. Its ref parameter must match the event signature exactly.
+/// </summary>
+[ComVisible(false)]
+[TypeLibType(TypeLibTypeFlags.FHidden)]
+public delegate void _DCWIMAQEvents_AcquiredImageEventHandler([MarshalAs(UnmanagedType.Struct)] ref object ImageIndex);

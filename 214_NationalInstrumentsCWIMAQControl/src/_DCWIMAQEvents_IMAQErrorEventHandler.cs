@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace NationalInstruments.CWIMAQControls;
+
+/// <summary>
+/// Delegate for IMAQError. The description string is marshalled from a BSTR.
+/// </summary>
+[ComVisible(false)]
+[TypeLibType(TypeLibTypeFlags.FHidden)]
+public delegate void _DCWIMAQEvents_IMAQErrorEventHandler(int StatusCode, int ContextID, [MarshalAs(UnmanagedType.BStr)] string ContextDescription);

@@ -1,0 +1,16 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.Composition;
+using NationalInstruments.VI;
+using NationalInstruments.VI.DesignerLicensesModel;
+
+namespace NationalInstruments.Restricted.HtmlVI
+{
+    /// <summary>
+    /// This class is used to mark an assembly as LicensingApiPart.
+    /// </summary>
+    [Export]
+    [PartMetadata("AssemblyLicense", "{7511AA76-B324-43E8-8974-E5F6A53A7B44}")]
+    public class AssemblyLicense
+    {
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+using NationalInstruments;
+using NationalInstruments.X3.BrickServerShared;
+using NationalInstruments.X3.Casper;
+using System.Diagnostics.CodeAnalysis;
+
+
+namespace NationalInstruments.X3.BrickServerService.Core
+{
+    /// <summary>
+    /// Single recognizer device whose background thread feeds utterances into PingBuffer.
+    /// </summary>
+    [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace",
+        Justification = "TODO")]
+    [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT001:AllTypesAreInNationalInstrumentsNamespace",
+        Justification = "TODO")]
+    internal class SpeechDevice : Device
+    {
+        private static SpeechDevice _instance;
+        private Thread _recognizerThread;
+
+        [DllImport(@"C:\Users\devuser\Documents\Visual Studio 2010\Projects\SVOX_CC_Drive\Debug\SVOX_CC_Drive.dll", EntryPoint = "getUtterance")]
+        [SuppressMessage("Microsoft.Design", "CA1060:MovePInvokesToNativeMethodsClass",
+             Justification = "TODO")]
+        [SuppressMessage("Microsoft.StyleCop.CSharp.NamingRules",
+             "SA1300:ElementMustBeginWithUpperCaseLetter", Justification = "TODO")]
+        internal static extern IntPtr getUtterance();
+
+        /// <summary>
+        /// Not thread-safe: two concurrent first calls can each create an instance and start a
+        /// recognizer thread.
+        /// </summary>
+        public static SpeechDevice GetInstance()
+        {
+            if (_instance == null)
+            {
+                _instance = new SpeechDevice();
+            }
+
+            return _instance;
+        }
+
+        /// <summary>
+        /// Constructor (private).
+        /// </summary>
+        private SpeechDevice()
+        {
+            TheDeviceInfo = new AvailableDeviceInfo();
+            TheDeviceInfo.SerialNumber = "SpeechDevice";
+            TheDeviceInfo.PhysicalBrickType = "SpeechDevice";
+            TheDeviceInfo.ResourceId = "{D507EA81-1E9F-4A95-852A-31AD1EC3A894}";
+
+            _recognizerThread = new System.Threading.Thread(LoopSendingData);
+            _recognizerThread.Name = "Recognizer";
+
+            // The thread starts in the constructor and is not a background thread, so it keeps
+            // running after Dispose.
+            _recognizerThread.Start();
+        }
+
+        /// <summary>
+        /// Loops forever; each utterance string returned by the native call becomes one queued
+        /// response.
+        /// </summary>
+        private void LoopSendingData()
+        {
+            while (true)
+            {
+                SpeechRecognizedResponse r = new SpeechRecognizedResponse();
+
+                IntPtr ptr = getUtterance();
+                // The string is copied from the native pointer here; the pointer itself is not
+                // freed by this code.
+                r.Utterance = Marshal.PtrToStringAnsi(ptr);
+
+                PingBuffer.AddResponse(r);
+                // The 50 ms pause limits how fast responses are queued.
+                Thread.Sleep(50);
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+
+        }
+
+        public override void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using NationalInstruments.Dfir;
+using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms;
+using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
+using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
+
+namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
+{
+	/// <summary>
+	/// A clump variant that will be lowered to HLS for FPGA producer/consumer clumps.
+	/// This can have external dependency in addition to only being able to contain hard HLS-able actors
+	/// HLS will handle the compaction/reconstruction if need be. This clump must use back pressure when synthesized for an FPGA.
+	/// </summary>
+	public class HLSClumpNode : ClumpNode
+	{
+		/// <summary>
+		/// Private; instances come from Create.
+		/// </summary>
+		private HLSClumpNode(Diagram owningDiagram)
+			: base(owningDiagram)
+		{
+		}
+
+		/// <summary>
+		/// Implements support for copying <see cref="Node"/>'s.
+		/// </summary>
+		/// <param name="diagram">The <see cref="Diagram"/> that the copied <see cref="Node"/> will be placed inside.</param>
+		/// <param name="nodeToCopy">The <see cref="Node"/> that is being copied.</param>
+		/// <param name="copyInfo">Additional information that the <see cref="Node"/> may need during copying.</param>
+		protected HLSClumpNode(Diagram diagram, HLSClumpNode nodeToCopy, NodeCopyInfo copyInfo)
+			: base(diagram, nodeToCopy, copyInfo)
+		{
+			// Nothing to do
+		}
+
+		/// <summary>
+		/// Handles copying the node.
+		/// </summary>
+		/// <param name="newParentNode">The parent node to receive the copied node.</param>
+		/// <param name="copyInfo">Additional information needed during copying.</param>
+		/// <returns>The new node.</returns>
+		protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+		{
+			// The node must exist before its structure components are cloned into it.
+			var copiedNode = new HLSClumpNode((Diagram)newParentNode, this, copyInfo);
+			CloneStructureComponents(copyInfo, copiedNode);
+			return copiedNode;
+		}
+
+		/// <summary>
+		/// Creates an empty clump in the diagram.
+		/// </summary>
+		public static HLSClumpNode Create(Diagram diagram)
+		{
+			return new HLSClumpNode(diagram);
+		}
+	}
+}

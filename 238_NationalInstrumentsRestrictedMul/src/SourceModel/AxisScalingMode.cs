@@ -1,0 +1,11 @@
+namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
+{
+    /// <summary>
+    /// Passed with each range change through IGraphControlViewModel.OnAxisRangeChanged.
+    /// </summary>
+    public enum AxisScalingMode
+    {
+        Auto,
+        Manual
+    }
+}

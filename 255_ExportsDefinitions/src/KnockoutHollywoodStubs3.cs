@@ -1,0 +1,6 @@
+using System.ComponentModel.Composition.Primitives;
+using NationalInstruments.Composition;
+
+
+#pragma warning disable 1591
+#pragma warning restore 1591

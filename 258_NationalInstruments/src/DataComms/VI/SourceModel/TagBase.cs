@@ -1,0 +1,47 @@
+using NationalInstruments.Core;
+using NationalInstruments.Dfir;
+using NationalInstruments.SourceModel;
+using NationalInstruments.Linking;
+using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.DataComms.DataTypes;
+
+using NationalInstruments.Restricted.DataComms.DataTypes;
+using NationalInstruments.Compiler;
+using NationalInstruments.Restricted;
+using NationalInstruments.Composition;
+using System.ComponentModel.Composition;
+using NationalInstruments.PanelCommon;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Core.ObjectModel;
+using NationalInstruments.Controls;
+using NationalInstruments.MocCommon.Persistence;
+using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.SourceModel.BlockDiagram;
+using NationalInstruments.DataTypes;
+using NationalInstruments.VI.SourceModel.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.VI;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.DataComms.VI.Dfir;
+
+namespace NationalInstruments.DataComms.VI.SourceModel
+{
+    /// <summary>
+    /// Base class for Tag nodes that depend on the DataComms plug-in API.
+    /// </summary>
+    public abstract class TagBase : DataCommsBase
+    {
+        /// <inheritdoc/>
+        protected override void Init(NationalInstruments.SourceModel.IElementCreateInfo info)
+        {
+            // Runs the DataCommsBase initialization first. Every derived tag node calls this
+            // before adding its own terminals and dependencies.
+            base.Init(info);
+
+            // All derived tag nodes get these two dependencies from here, so they do not add them
+            // again.
+            QualifiedDependencies.Add(new TypeDefinitionDependency(this, DataCommsRefnumInformation.TagEndpointQualifiedName));
+            QualifiedDependencies.Add(new TypeDefinitionDependency(this, DataCommsRefnumInformation.EndpointStateTypedefQualifiedName));
+        }        
+    }
+}

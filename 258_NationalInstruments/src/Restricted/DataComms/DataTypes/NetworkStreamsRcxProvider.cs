@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.IO;
+using NationalInstruments.ExecutionFramework;
+using NationalInstruments.VI.SourceModel;
+
+using DataCommsConstants = NationalInstruments.Restricted.DataComms.VI.Dfir.DataCommsConstants;
+
+namespace NationalInstruments.Restricted.DataComms.DataTypes
+{
+    /// <summary>
+    /// MEF exports one shared instance among the IRcxProvider parts. The UDR namespace matches the
+    /// NetworkStream refnum attributes.
+    /// </summary>
+    [UdrNamespace("DataExchange")]
+    [PartMetadata("ExportIdentifier", "ProductLevel:Base")]
+    [Export(typeof(IRcxProvider))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class NetworkStreamsRcxProvider : IRcxProvider
+    {
+        public IEnumerable<Stream> LoadRcxStreams()
+        {
+            // GetManifestResourceStream returns null when no resource has this name, and that
+            // value is yielded as it is.
+            yield return GetType().Assembly.GetManifestResourceStream(DataCommsConstants.RcxDirectoryPath + ".ni.dex.rcx");
+        }
+
+        public string RelativePathToResources
+        {
+            get
+            {
+                return DataCommsConstants.RcxProviderRelativePathToResources;
+            }
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using NationalInstruments.Core;
+using NationalInstruments.Design;
+
+namespace NationalInstruments.Restricted.DataComms.VI.Design
+{
+    /// <summary>
+    /// Drawn as a primitive rectangle plus an icon, with a text label.
+    /// </summary>
+    internal sealed class StreamCreateLinkedReaderViewModel : NationalInstruments.Design.NodeViewModel
+    {
+		public StreamCreateLinkedReaderViewModel(NationalInstruments.Restricted.DataComms.VI.SourceModel.StreamCreateLinkedReader element)
+			: base((NationalInstruments.SourceModel.Node)element)
+		{
+		}
+		
+		/// <inheritdoc />
+        public override System.Collections.Generic.IEnumerable<RenderData> RenderData
+        {
+            get
+            {
+                yield return StockAssets.GetPrimitiveRectangle(this);
+
+                yield return new ViewModelImageData(this)
+                {
+                    ImageUri = new NationalInstruments.SourceModel.ResourceUri(typeof(NationalInstruments.DataComms.DataCommsResource), "VI/Design/Resources/StreamCreateLinkedReader")
+                };
+            }
+        }
+
+        /// <inheritdoc />
+        public override object Content
+        {
+            get
+            {
+                // Created on first access and reused afterward. Each "\n" puts the next word on
+                // its own line, giving a four-line label.
+                if (_textBlock == null)
+                {
+                    _textBlock = CreateTextBlockContent("Create\nLinked\nStream\nReader");
+                }
+                return _textBlock;
+            }
+		}
+
+		private System.Windows.Controls.TextBlock _textBlock;
+    }
+}

@@ -1,0 +1,47 @@
+using NationalInstruments.Core;
+using NationalInstruments.Design;
+
+namespace NationalInstruments.Restricted.DataComms.VI.Design
+{
+    /// <summary>
+    /// Drawn as a primitive rectangle plus an icon, with a text label.
+    /// </summary>
+    internal sealed class StreamLinkViewModel : NationalInstruments.Design.NodeViewModel
+    {
+		public StreamLinkViewModel(NationalInstruments.Restricted.DataComms.VI.SourceModel.StreamLink element)
+			: base((NationalInstruments.SourceModel.Node)element)
+		{
+		}
+		
+		/// <inheritdoc />
+        public override System.Collections.Generic.IEnumerable<RenderData> RenderData
+        {
+            get
+            {
+                yield return StockAssets.GetPrimitiveRectangle(this);
+
+                yield return new ViewModelImageData(this)
+                {
+                    ImageUri = new NationalInstruments.SourceModel.ResourceUri(typeof(NationalInstruments.DataComms.DataCommsResource), "VI/Design/Resources/StreamLink")
+                };
+            }
+        }
+
+        /// <inheritdoc />
+        public override object Content
+        {
+            get
+            {
+                // Created on first access and reused afterward. Each "\n" starts a new line,
+                // giving a two-line label.
+                if (_textBlock == null)
+                {
+                    _textBlock = CreateTextBlockContent("Link\nStream");
+                }
+                return _textBlock;
+            }
+		}
+
+		private System.Windows.Controls.TextBlock _textBlock;
+    }
+}

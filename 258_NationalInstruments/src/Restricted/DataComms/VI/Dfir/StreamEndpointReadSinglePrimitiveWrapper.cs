@@ -1,0 +1,124 @@
+using NationalInstruments.Dfir;
+using NationalInstruments.DataTypes;
+using System.Linq;
+
+namespace NationalInstruments.Restricted.DataComms.VI.Dfir
+{
+   /// <summary>
+   /// Wrapper for DataComms StreamEndpointReadSingle.
+   /// </summary>
+   internal class StreamEndpointReadSinglePrimitiveWrapper
+   {
+      #region Properties
+      /// <summary>
+      /// Gets the reference input terminal into DataComms StreamEndpointReadSingle.
+      /// </summary>
+      public Terminal ReferenceInTerm { get; private set; }
+
+      /// <summary>
+      /// Gets the data type input terminal of DataComms StreamEndpointReadSingle.
+      /// </summary>
+      public Terminal DataTypeTerm { get; private set; }
+
+      /// <summary>
+      /// Gets the timeout input terminal of DataComms StreamEndpointReadSingle.
+      /// </summary>
+      public Terminal TimeoutTerm { get; private set; }
+
+      /// <summary>
+      /// Gets the error-in input terminal of DataComms StreamEndpointReadSingle.
+      /// </summary>
+      public Terminal ErrorInTerm { get; private set; }
+
+      /// <summary>
+      /// Gets the data tunnel terminal of DataComms StreamEndpointReadSingle.
+      /// </summary>
+      public Terminal DataOutTerm { get; private set; }
+
+      /// <summary>
+      /// Gets the timed-out out Terminal of DataComms StreamEndpointReadSingle.
+      /// </summary>
+      public Terminal TimedOutTerm { get; private set; }
+
+      /// <summary>
+      /// Gets the error-out output Terminal of DataComms StreamEndpointReadSingle.
+      /// </summary>
+      public Terminal ErrorOutTerm { get; private set; }
+      #endregion
+
+      #region Constructor
+      /// <summary>
+      /// Private so instances come only from Create, which sets every terminal.
+      /// </summary>
+      private StreamEndpointReadSinglePrimitiveWrapper()
+      {
+         //empty
+      }
+      #endregion
+
+      #region Methods
+
+      #region Public Methods
+      /// <summary>
+      /// Creates an instance of the wrapper.
+      /// </summary>
+      /// <param name="diagram">The diagram in which the node should be placed.</param>
+      /// <param name="referenceType">Type of the incoming refnum.</param>
+      /// <returns>Returns an instance of StreamEndpointReadSinglePrimitiveWrapper.</returns>
+      public static StreamEndpointReadSinglePrimitiveWrapper Create(Diagram diagram, ValriTor referenceType)
+      {
+         var wrapper = new StreamEndpointReadSinglePrimitiveWrapper();
+         // The blocking wrapper supplies the loop. The read call goes inside the loop diagram,
+         // while the refnum conversion is placed on the outer diagram.
+         var blockingNodeWrapper = BlockingNodeWrapper.Create(diagram);
+         var loopDiagram = blockingNodeWrapper.Loop.Diagram;
+
+         ValriTor streamReadSingleType;
+         // Parameter order: 0 session, 1 data, 2 occurrence, 3 blocking flag. Parameter 1 gets
+         // both an input and an output Variant tunnel, so it serves as data type in and data out.
+         var readSingleMethodCall = DataCommsMethodCallHelper.StreamReadSingleMethodCallForExecution(loopDiagram, out streamReadSingleType);
+
+         //wiring refIn to method input
+         var refToSessionPrim = VI.Dfir.RefnumToSessionPrimitive.Create(diagram);
+         // Types the conversion's refnum input with the caller's reference type.
+         wrapper.ReferenceInTerm = refToSessionPrim.RefnumTerminal;
+         wrapper.ReferenceInTerm.DataType = referenceType;
+         WiringHelpers.WireTogether(refToSessionPrim.SessionTerminal, readSingleMethodCall.GetTerminalInfo(streamReadSingleType.GetParameters().ElementAt(0)).First);
+
+         //wiring datatype input of method call to loop tunnel
+         wrapper.DataTypeTerm = DataCommsMethodCallHelper.CreateTunnelForMethodCallTerminal(blockingNodeWrapper.Loop, Direction.Input, PFTypes.Variant, streamReadSingleType, readSingleMethodCall, 1);
+
+         //wiring data output of method call to loop tunnel
+         wrapper.DataOutTerm = DataCommsMethodCallHelper.CreateTunnelForMethodCallTerminal(blockingNodeWrapper.Loop, Direction.Output, PFTypes.Variant, streamReadSingleType, readSingleMethodCall, 1);
+
+         //wiring occurrence, default error cluster and constant "true" to blocking method inputs
+         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallOccurrenceInTerm, readSingleMethodCall.GetTerminalInfo(streamReadSingleType.GetParameters().ElementAt(2)).First);
+         // The occurrence passes through the call. It enters from the blocking wrapper at First on
+         // parameter 2 and returns to it at Second.
+         WiringHelpers.WireTogether(readSingleMethodCall.GetTerminalInfo(streamReadSingleType.GetParameters().ElementAt(2)).Second, blockingNodeWrapper.MethodCallOccurrenceOutTerm);
+
+         // The constant true feeds blocking-flag parameter 3. The value leaving through Second
+         // goes to the blocking wrapper.
+         var booleanConstant = Constant.Create(loopDiagram, true);
+         WiringHelpers.WireTogether(booleanConstant.OutputTerminal, readSingleMethodCall.GetTerminalInfo(streamReadSingleType.GetParameters().ElementAt(3)).First);
+         WiringHelpers.WireTogether(readSingleMethodCall.GetTerminalInfo(streamReadSingleType.GetParameters().ElementAt(3)).Second, blockingNodeWrapper.MethodCallBlockingOutTerm);
+
+         //wiring input output terminals of method to timeout Terminals
+         wrapper.TimeoutTerm = blockingNodeWrapper.TimeoutTerm;
+         // Timeout, timed-out and error terminals are the blocking wrapper's, not the call's.
+         wrapper.TimedOutTerm = blockingNodeWrapper.TimedOutTerm;
+         wrapper.ErrorInTerm = blockingNodeWrapper.ErrorInTerm;
+         wrapper.ErrorOutTerm = blockingNodeWrapper.ErrorOutTerm;
+
+         // The call's error in and out connect to the wrapper's inner terminals, so errors pass
+         // through the wrapper both ways.
+         WiringHelpers.WireTogether(blockingNodeWrapper.MethodCallErrorInTerm, readSingleMethodCall.ErrorInputTerminal);
+         WiringHelpers.WireTogether(readSingleMethodCall.GetTerminalInfo(streamReadSingleType.GetReturnType()).First, blockingNodeWrapper.MethodCallReturnTerm);
+         WiringHelpers.WireTogether(readSingleMethodCall.ErrorOutputTerminal, blockingNodeWrapper.MethodCallErrorOutTerm);
+         return wrapper;
+      }
+      #endregion
+
+      #endregion
+   }
+}

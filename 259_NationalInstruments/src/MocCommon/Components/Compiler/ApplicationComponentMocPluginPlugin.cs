@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using NationalInstruments.Compiler;
+using NationalInstruments.Dfir;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+
+namespace NationalInstruments.MocCommon.Components.Compiler
+{
+    /// <summary>
+    /// The plugin for moccing any application components.
+    /// </summary>
+    [Export(typeof(IComponentMocPluginPlugin))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    internal sealed class ApplicationComponentMocPluginPlugin : ComponentMocPluginPluginBase
+    {
+        /// <inheritdoc/>
+        public override string ComponentSubtypeIdentifier
+        {
+            // Identifies the component subtype this plugin serves; it must match that subtype's
+            // identifier exactly.
+            get { return "Application"; }
+        }
+
+        /// <inheritdoc/>
+        public override DfirRootRuntimeType RuntimeType
+        {
+            get { return DfirRootRuntimeType.ApplicationComponentType; }
+        }
+
+        /// <inheritdoc/>
+        public override MocReflector CreateMocReflector(ICompilableModel source,
+            ReflectionCancellationToken reflectionCancellationToken,
+            Envoy buildSpecSource,
+            SpecAndQName specAndQName)
+        {
+            // The cast throws InvalidCastException if source does not implement IReflectableModel.
+            return new ApplicationComponentMocReflector((IReflectableModel)source,
+                reflectionCancellationToken,
+                ScheduledActivityManager,
+                AdditionalErrorTexts,
+                buildSpecSource,
+                specAndQName);
+        }
+
+        /// <inheritdoc/>
+        public override IEnumerable<IDfirTransformBase> GetSemanticTransforms(BuildSpec buildSpec)
+        {
+            // Order matters: errors are computed after subtype and symbol analysis, then reflected
+            // for the Analysis phase. Each enumeration creates new transform instances.
+            yield return new Dfir.Component.SemanticallyAnalyzeComponentSubtypeTransform();
+            yield return new Dfir.Component.CompilerSymbolsSemanticTransform();
+            yield return new ComputeErrorsToReflectTransform();
+            yield return new ReflectErrorsTransform(CompilePhase.Analysis);
+        }
+
+        /// <inheritdoc/>
+        public override IComponentIRBuilder CreateIRBuilder()
+        {
+            // Returns a new builder on every call.
+            return new ApplicationIRBuilder();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.Dfir.Component;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Diagnostics;
+
+namespace NationalInstruments.MocCommon.Components.Compiler
+{
+    internal class ApplicationComponentMocReflector : ComponentMocReflector
+    {
+        internal ApplicationComponentMocReflector(IReflectableModel source, ReflectionCancellationToken reflectionCancellationToken, IScheduledActivityManager scheduledActivityManager, IMessageDescriptorTranslator additionalErrorTexts, Envoy buildSpecSource, SpecAndQName specAndQName)
+            : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, specAndQName)
+        {
+        }
+
+        protected ApplicationComponentMocReflector(ApplicationComponentMocReflector reflector)
+            : base(reflector)
+        {
+        }
+
+        /// <summary>
+        /// Returns an ApplicationComponentMocReflector so copies keep the application component
+        /// type instead of the base type.
+        /// </summary>
+        protected override MocReflector CopyMocReflector()
+        {
+            return new ApplicationComponentMocReflector(this);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Security.Permissions;
+
+using NationalInstruments.Restricted;
+using NationalInstruments.Analysis.Internal;
+
+namespace NationalInstruments.Analysis.Dsp
+{
+	/// <summary>
+	/// Specifies the algorithm for performing correlation.
+	/// </summary>
+	public enum CorrelationAlgorithm
+    {
+        /// <summary>
+        /// Uses a simple multiply-accumulate approach to determine the correlation between
+        /// two signals.
+        /// </summary>
+		Direct = 0,
+
+        /// <summary>
+        /// For large data sets, this setting will be faster than the Direct-form. 
+        /// However, frequency domain performs FFT-based cross-correlation.
+        /// </summary>
+		FrequencyDomain = 1
+	};
+}

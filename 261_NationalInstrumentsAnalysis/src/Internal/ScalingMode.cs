@@ -1,0 +1,12 @@
+namespace NationalInstruments.Analysis.Internal
+{
+    /// <summary>
+    /// None is 0, the value of an uninitialized field.
+    /// </summary>
+    internal enum ScalingMode
+    {
+        None = 0,
+        Linear = 1,
+        Logarithmic = 2
+    }
+}

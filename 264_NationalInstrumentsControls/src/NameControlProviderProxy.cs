@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using NationalInstruments.Core;
+using NationalInstruments.ExecutionFramework;
+
+namespace NationalInstruments.Controls
+{
+    [CLSCompliant(false)]
+    public sealed class NameControlProviderProxy :
+        INameControlProviderProxy
+    {
+        private readonly INameControlTarget _target;
+        private readonly IDictionary<string, INameControlProvider> _providers = new Dictionary<string, INameControlProvider>();
+        private readonly IList<Lazy<INameControlProvider, INameControlProviderMetadata>> _lazyProviders = new List<Lazy<INameControlProvider, INameControlProviderMetadata>>();
+        private readonly IList<string> _supportedUdrNamespaces = new List<string>();
+
+        public NameControlProviderProxy(INameControlTarget target, IEnumerable<INameControlProvider> providers)
+        {
+            foreach (INameControlProvider provider in providers)
+            {
+                // Every namespace is reported, even one a later provider takes over.
+                _supportedUdrNamespaces.AddRange(provider.SupportedUdrNamespaces);
+                foreach (string udrNamespace in provider.SupportedUdrNamespaces)
+                {
+                    // When two providers name the same namespace, the last one wins.
+                    _providers[udrNamespace] = provider;
+                }
+            }
+            _target = target;
+        }
+
+        public NameControlProviderProxy(INameControlTarget target, IEnumerable<Lazy<INameControlProvider, INameControlProviderMetadata>> lazyProviders)
+        {
+            foreach (Lazy<INameControlProvider, INameControlProviderMetadata> lazyProvider in lazyProviders)
+            {
+                // Built from metadata alone, so no provider is created until a request needs it.
+                _supportedUdrNamespaces.AddRange(lazyProvider.Metadata.UdrNamespace.ToSafeEnumerable());
+                _lazyProviders.Add(lazyProvider);
+            }
+            _target = target;
+        }
+
+        public string Browse(InstanceDataDictionary instanceData)
+        {
+            INameControlProvider provider;
+            return TryGetProvider(instanceData, out provider) ? provider.Browse(instanceData, _target) : null;
+        }
+
+        public string CreateNew(InstanceDataDictionary instanceData)
+        {
+            INameControlProvider provider;
+            return TryGetProvider(instanceData, out provider) ? provider.CreateNew(instanceData, _target) : null;
+        }
+
+        public void Refresh(InstanceDataDictionary instanceData)
+        {
+            INameControlProvider provider;
+            if (TryGetProvider(instanceData, out provider))
+            {
+                provider.Refresh(instanceData, _target);
+            }
+        }
+
+        public void ValueUpdated(InstanceDataDictionary instanceData, string selectedResource)
+        {
+            INameControlProvider provider;
+            if (TryGetProvider(instanceData, out provider))
+            {
+                provider.ValueUpdated(instanceData, selectedResource, _target);
+            }
+        }
+
+        public IEnumerable<string> SupportedUdrNamespaces
+        {
+            get
+            {
+                return _supportedUdrNamespaces;
+            }
+        }
+
+        public bool HaveResourcesChanged(InstanceDataDictionary instanceData)
+        {
+            INameControlProvider provider;
+            return TryGetProvider(instanceData, out provider) && provider.HaveResourcesChanged(instanceData, _target);
+        }
+
+        public Task<IEnumerable<IONameControlResource>> GetResourcesAsync(InstanceDataDictionary instanceData)
+        {
+            INameControlProvider provider;
+            // With no matching provider, the result is a completed empty list rather than null, so
+            // callers can always await it.
+            return TryGetProvider(instanceData, out provider) ? provider.GetResourcesAsync(instanceData, _target) : Task.FromResult<IEnumerable<IONameControlResource>>(Enumerable.Empty<IONameControlResource>());
+        }
+
+        public NineGridData GetIcon(InstanceDataDictionary instanceData, string selectedResource, NameControlIconSize iconSize)
+        {
+            INameControlProvider provider;
+            return TryGetProvider(instanceData, out provider) ? provider.GetIcon(instanceData, selectedResource, iconSize, _target) : null;
+        }
+
+        private bool TryGetProvider(InstanceDataDictionary instanceData, out INameControlProvider provider)
+        {
+            string udrNamespace = instanceData?.UdrNamespace;
+            if (udrNamespace == null)
+            {
+                provider = null;
+                return false;
+            }
+
+            if (_providers.TryGetValue(udrNamespace, out provider))
+                return true;
+            // The first lazy provider in registration order whose metadata lists the namespace
+            // wins.
+            int index = _lazyProviders.FindIndex((Lazy<INameControlProvider, INameControlProviderMetadata> p) => p.Metadata.UdrNamespace.Contains(udrNamespace));
+            if (index == -1)
+            {
+                provider = null;
+                return false;
+            }
+            var keyValue = _lazyProviders[index];
+
+            // Reading Value creates the provider. Caching it means later calls skip the search,
+            // and each namespace creates its provider at most once per proxy.
+            provider = keyValue.Value;
+            _providers[udrNamespace] = provider;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Windows;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
+
+namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
+{
+    /// <summary>
+    /// Listens to <see cref="IEditorView.SelectionChanged"/>
+    /// </summary>
+    internal class EditorViewSelectionChangedEventManager : WeakEventManagerBase<IEditorView, EditorViewSelectionChangedEventManager>
+    {
+        /// <summary>
+        /// Sources that are not an IEditorView are ignored both when subscribing and when
+        /// unsubscribing, so the two stay balanced.
+        /// </summary>
+        protected override void StartListening(object source)
+        {
+            if (source is IEditorView editorView)
+                editorView.SelectionChanged += DeliverEvent;
+        }
+
+        protected override void StopListening(object source)
+        {
+            if (source is IEditorView editorView)
+                editorView.SelectionChanged -= DeliverEvent;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using NationalInstruments.TextCode.Text;
+#if WPFBUILD
+using System.Windows;
+#else
+using NationalInstruments.Interop.Windows;
+#endif
+
+namespace NationalInstruments.TextCode.Editor.Text.CodeAssist
+{
+    internal class ExecutionStateChangedEventManager : WeakEventManagerBase<TextCodeDebugger, ExecutionStateChangedEventManager>
+    {
+        protected override void StartListening(object source)
+        {
+            TextCodeDebugger debugger = source as TextCodeDebugger;
+            if (debugger != null)
+                debugger.CurrentDetailedExecutionStateChanged += DeliverEvent;
+        }
+
+        protected override void StopListening(object source)
+        {
+            TextCodeDebugger debugger = source as TextCodeDebugger;
+            if (debugger != null)
+                debugger.CurrentDetailedExecutionStateChanged -= DeliverEvent;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.Comparison.CompareEngine.WrapperFactories;
+using NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers;
+using NationalInstruments.VI.SourceModel;
+
+namespace NationalInstruments.Restricted.Comparison.VICompare.WrapperFactories
+{
+  /// <summary>
+  /// Wrapper factory for <see cref="RightShiftRegisterWrapper"/>.
+  /// </summary>
+  [Export(typeof(ICompareWrapperFactory))]
+  public class RightShiftRegisterWrapperFactory : GenericWrapperFactory<RightShiftRegister, RightShiftRegisterWrapper>
+  {
+  }
+}

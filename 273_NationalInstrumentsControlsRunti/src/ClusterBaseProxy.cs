@@ -1,0 +1,23 @@
+using System.ComponentModel.Design;
+using System.Windows;
+using System.Windows.Controls;
+
+using NationalInstruments.Composition;
+using NationalInstruments.Controls.Primitives;
+using NationalInstruments.PanelRuntime;
+using NationalInstruments.Linking;
+using NationalInstruments.Controls;
+using NationalInstruments.DataTypes;
+using NationalInstruments.ExecutionFramework;
+using Ni.HtmlBridge;
+
+namespace NationalInstruments.Controls.Runtime
+{
+    /// <summary>
+    /// Base Cluster Proxy.
+    /// </summary>
+    [HasLocalizableResources("ClusterBaseProxy")]
+    public class ClusterBaseProxy : ControlProxy
+    {
+    }
+}

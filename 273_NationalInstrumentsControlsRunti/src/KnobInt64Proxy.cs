@@ -1,0 +1,80 @@
+using System.Windows;
+using System.Windows.Controls;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.ExecutionFramework;
+using NationalInstruments.PanelRuntime;
+using NationalInstruments.RuntimeSerialization;
+
+namespace NationalInstruments.Controls.Runtime
+{
+	/// <summary>
+	/// Control proxy for  radial data type.
+	/// </summary>
+	[HiddenInClassHierarchy]
+	[HasLocalizableResources("KnobProxy")]
+	public class KnobInt64Proxy : RadialNumericPointerProxy
+	{
+		/// <summary>
+		/// Value property of the knob.
+		/// </summary>
+		public long Value
+		{
+			get
+			{
+				ThrowUnsupportedIfOnHtml();
+				// With a range, the value comes from the range-aware helper; without one it is
+				// read from the control directly.
+				return InvokeGetter(() => { return HasRange ? GetNumericValue() : ((KnobInt64)ProxiedObject).Value; });
+			}
+			set
+			{
+				ThrowUnsupportedIfOnHtml();
+				ForceInvokeSetter(() =>
+				{
+					if (HasRange)
+					{
+						SetNumericValue(value);
+					}
+					else
+					{
+						((KnobInt64)ProxiedObject).Value = value;
+					}
+				},
+				false,
+				true,
+				ValuePropertyName);
+			}
+		}
+
+		/// <summary>
+		/// Value property of the knob.
+		/// </summary>
+		public long ValueSignaling
+		{
+			set
+			{
+				ThrowUnsupportedIfOnHtml();
+				ForceInvokeSetter(() =>
+				{
+					if (HasRange)
+					{
+						// The signaling write skips the client value-changed notification so the
+						// change is not reported back to its sender.
+						SetNumericValue(value, false, ValueChangedFlags.SkipValueChangedOnClient);
+					}
+					else
+					{
+						((KnobInt64)ProxiedObject).ValueSignaling = value;
+					}
+
+				},
+				false,
+				true,
+				nameof(ValueSignaling));
+			}
+		}
+	}
+}

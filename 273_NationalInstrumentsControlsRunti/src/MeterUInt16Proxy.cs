@@ -1,0 +1,45 @@
+using NationalInstruments.Controls.Primitives;
+using NationalInstruments.DataTypes;
+using NationalInstruments.ExecutionFramework;
+using NationalInstruments.PanelRuntime;
+using NationalInstruments.WebBrowserCore;
+
+#nullable enable
+
+namespace NationalInstruments.Controls.Runtime
+{
+    /// <summary>
+    /// Provides a view into a <see cref="MeterUInt16"/> control.
+    /// </summary>
+    [HiddenInClassHierarchy]
+    [HasLocalizableResources("MeterProxy")]
+    public class MeterUInt16Proxy : MeterControlProxy
+    {
+      /// <summary>
+      /// Gets or sets the value of the underlying control.
+      /// </summary>
+      /// <value>
+      /// The <see cref="ushort"/> representing the value.
+      /// </value>
+      /// 
+      public ushort Value
+      {
+        // The control is cast as a numeric control of ushort, so the meter must really hold ushort
+        // values or the cast throws.
+        get => GetNumericControlValue<ushort>();
+        // Desktop writes run with value-changed events turned off, so setting the meter from code
+        // does not echo back as a user change.
+        set => SetNumericControlValue(value);
+      }
+  
+      /// <summary>
+      /// Sets the value property that does not generate an outgoing <see cref="ControlValueChangedEvent"/>.
+      /// </summary>
+      public ushort ValueSignaling
+      {
+        // Write-only on purpose; this path goes through the signaling setter rather than the
+        // event-suppressing one used by Value.
+        set => SetNumericControlValueSignaling(value);
+      }
+    }
+}

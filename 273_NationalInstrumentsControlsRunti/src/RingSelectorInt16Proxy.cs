@@ -1,0 +1,72 @@
+using System;
+using NationalInstruments.Composition;
+using NationalInstruments.Controls;
+using NationalInstruments.Controls.Primitives;
+using NationalInstruments.Core;
+using NationalInstruments.PanelRuntime;
+using System.Windows;
+using NationalInstruments.DataValues;
+using Framework = NationalInstruments.ExecutionFramework;
+using NationalInstruments.DataTypes;
+
+namespace NationalInstruments.Controls.Runtime
+{
+    /// <summary>
+    /// Represents the Runtime representation of the LabVIEW class RingSelectorInt16Proxy 
+    /// </summary>
+    [global::NationalInstruments.PanelRuntime.HiddenInClassHierarchy]
+    [global::NationalInstruments.DataTypes.HasLocalizableResources("RingSelectorProxy")]
+    public class RingSelectorInt16Proxy : RingSelectorProxy
+    {
+        /// <summary>
+        /// The items in the LabVIEW ring. Get and set use a pointer to the native array data.
+        /// </summary>
+        [global::NationalInstruments.DataTypes.CustomDiagramTypeId(ItemsCustomDiagramTypeId)]
+        public Int64 Items
+        {
+            // Returns a pointer to a native string array built from the current items.
+            get
+            {
+                return GetRingSelectorItemsProperty(ProxiedObject);
+            }
+            set
+            {
+                // Item values are indices converted to Int16, so lists longer than Int16.MaxValue
+                // + 1 items overflow.
+                SetRingSelectorItemsProperty<Int16>(value);
+            }
+        }
+
+
+        /// <summary>
+        /// Gets or sets the position of the ring's currently selected item.
+        /// </summary>
+        public Int16 Value
+        {
+            get
+            {
+                // Reads the selected value through the shared helper; on HTML panels it comes from
+                // the HTML property.
+                return GetRingSelectorValueProperty<Int16>(ProxiedObject);
+            }
+            set
+            {
+                // Sets the value with value-changed events suppressed.
+                SetRingSelectorValueProperty<Int16>(value);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the position of the ring's currently selected item.
+        /// </summary>
+        public Int16 ValueSignaling
+        {
+            // Write-only; this write raises value-changed events.
+            set
+            {
+                // Unlike Value, this path does not suppress value-changed events.
+                SetRingSelectorValueSignalingProperty<Int16>(value);
+            }
+        }
+    }
+}

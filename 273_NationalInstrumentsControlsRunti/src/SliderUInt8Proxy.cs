@@ -1,0 +1,40 @@
+using System;
+using NationalInstruments.Controls.Runtime;
+using NationalInstruments.DataTypes;
+using NationalInstruments.PanelRuntime;
+
+namespace NationalInstruments.Controls.Runtime
+{
+    /// <summary>
+    /// Type instantiated when the front panel runtime process links in
+    /// a "NationalInstruments.Controls.SliderUInt8" control reference.
+    /// This is a trivial transition to SliderControlProxy
+    /// </summary>
+    [HiddenInClassHierarchyAttribute]
+    [HasLocalizableResources("SliderProxy")]
+    public class SliderUInt8Proxy : SliderControlProxy
+    {
+        /// <summary>
+        /// Gets or sets the value.
+        /// </summary>
+        /// <value>The value.</value>
+        public byte Value
+        {
+            // Byte spans 0 to 255, so wider or signed values must be converted before setting. The
+            // type argument is the only thing that sets this proxy apart.
+            get { return GetNumericControlValue<Byte>(); }
+            set { SetNumericControlValue(value); }
+        }
+
+        /// <summary>
+        /// Sets the value signaling.
+        /// </summary>
+        /// <value>The value signaling.</value>
+        public byte ValueSignaling
+        {
+            // Write-only, so read the value back through Value. The Value setter skips the
+            // signaling path that this one takes.
+            set { SetNumericControlValueSignaling(value); }
+        }
+    }
+}

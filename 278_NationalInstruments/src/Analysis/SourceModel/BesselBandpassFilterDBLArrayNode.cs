@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using NationalInstruments.Core;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Compiler;
+using NationalInstruments.Dfir;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using System.ComponentModel.Composition;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+    /// <summary>
+    /// Design-time node for the Bessel bandpass filter over a double array. It shares its overload
+    /// name with the complex-array node, which differs only in signal types.
+    /// </summary>
+    [ExportOverloadInformation("NI:Analysis:Signal Processing:Bessel Bandpass Filter")]
+    [PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+    public sealed class BesselBandpassFilterDBLArrayNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// Used both for the saved XML element name and for the parser factory attribute, so
+        /// renaming it stops older project files from loading.
+        /// </summary>
+        internal const string ElementName = "BesselBandpassFilterDBLArray";
+
+        public override System.Xml.Linq.XName  XmlElementName
+        {
+            get
+            {
+                return System.Xml.Linq.XName.Get(ElementName, NationalInstruments.SourceModel.Namespaces.LVVIXmlNamespace);
+            }
+        }
+
+        /// <summary>
+        /// Target uses "::" separators while FunctionIdentifier uses ":", so the two strings are
+        /// not interchangeable.
+        /// </summary>
+        public BesselBandpassFilterDBLArrayNode()
+            :base()
+        {
+            Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized("NI::Analysis::Filtering::Bessel Bandpass Filter (DBL).gvi"));
+        }
+
+        /// <summary>
+        /// Load path: the parser calls this for saved elements; Init builds the default terminals
+        /// before the parsed ones arrive.
+        /// </summary>
+        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, NationalInstruments.SourceModel.Namespaces.LVVIXmlNamespace)]
+        public static BesselBandpassFilterDBLArrayNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
+        {
+            var node = new BesselBandpassFilterDBLArrayNode();
+            node.Init(elementCreateInfo);
+            return node;
+        }
+
+        /// <summary>
+        /// Nine terminals: left-side inputs are in rows 10 apart from y 5 to y 45, outputs are at x
+        /// 50, reset is on the top edge, and sampling frequency is on the bottom edge at y 50.
+        /// </summary>
+        protected override void Init(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
+        {
+            base.Init(elementCreateInfo);
+            // Only the signal input is Common; every other terminal is Optional.
+            var __sl0_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, LocalizationHelpers.NotLocalized("L0"), new NationalInstruments.Core.SMPoint((float)0.0, (float)5));
+            __sl0_terminal.Usage = TerminalUsage.Common;
+            this.AddComponent(__sl0_terminal);
+            var __sl1_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L1"), new NationalInstruments.Core.SMPoint((float)0.0, (float)15));
+            __sl1_terminal.Usage = TerminalUsage.Optional;
+            this.AddComponent(__sl1_terminal);
+            // The high cutoff sits in the y 25 row, which the highpass node leaves empty.
+            var __sl2_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L2"), new NationalInstruments.Core.SMPoint((float)0.0, (float)25));
+            __sl2_terminal.Usage = TerminalUsage.Optional;
+            this.AddComponent(__sl2_terminal);
+            var __sl3_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Int32, LocalizationHelpers.NotLocalized("L3"), new NationalInstruments.Core.SMPoint((float)0.0, (float)35));
+            __sl3_terminal.Usage = TerminalUsage.Optional;
+            this.AddComponent(__sl3_terminal);
+            var __tp0_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Boolean, LocalizationHelpers.NotLocalized("T0"), new NationalInstruments.Core.SMPoint((float)15, (float)0.0));
+            __tp0_terminal.Usage = TerminalUsage.Optional;
+            this.AddComponent(__tp0_terminal);
+            var __sl0_terminal1 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, LocalizationHelpers.NotLocalized("R0"), new NationalInstruments.Core.SMPoint((float)50, (float)5));
+            __sl0_terminal1.Usage = TerminalUsage.Optional;
+            this.AddComponent(__sl0_terminal1);
+            // The sampling frequency terminal sits on the bottom edge at x 15; its identifier B0
+            // matches that placement.
+            var __bp0_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("B0"), new NationalInstruments.Core.SMPoint((float)15, (float)50));
+            __bp0_terminal.Usage = TerminalUsage.Optional;
+            this.AddComponent(__bp0_terminal);
+            var __sl4_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("L4"), new NationalInstruments.Core.SMPoint((float)0.0, (float)45));
+            __sl4_terminal.Usage = TerminalUsage.Optional;
+            this.AddComponent(__sl4_terminal);
+            var __sl4_terminal1 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("R4"), new NationalInstruments.Core.SMPoint((float)50, (float)45));
+            __sl4_terminal1.Usage = TerminalUsage.Optional;
+            this.AddComponent(__sl4_terminal1);
+
+            // Layout runs after all terminals exist, so it sees the full set.
+            this.LayoutMethodCall(NationalInstruments.SourceModel.MethodCallSignatureChangeReason.RootLoopCreated);
+        }
+
+        /// <summary>
+        /// A saved terminal replaces the default one with the same identifier, so a load never
+        /// leaves two terminals sharing an identifier. Terminals with no default counterpart are
+        /// simply added.
+        /// </summary>
+        protected override void AddParsedComponent(NationalInstruments.SourceModel.Element component)
+        {
+            if (component is NationalInstruments.SourceModel.NodeTerminal terminal)
+            {
+                var defaultTerminal = Terminals.FirstOrDefault(testTerminal => testTerminal.TerminalIdentifier == terminal.TerminalIdentifier);
+                if (defaultTerminal != null)
+                {
+                    RemoveComponent(defaultTerminal);
+                }
+            }
+            base.AddParsedComponent(component);
+        }
+
+        internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Filtering:Bessel Bandpass Filter (DBL).gvi");
+
+        /// <summary>
+        /// The helper argument is unused; null is passed as the compiler node's second argument.
+        /// </summary>
+        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.BesselBandpassFilterDBLArrayNode(this, null, terminalInfo);
+        }
+
+        private static IDictionary<string, string> _terminalAliases;
+
+        /// <summary>
+        /// Built lazily on first read with no locking, so concurrent first reads may each build the
+        /// dictionary. Keys must match the terminal identifiers used in Init.
+        /// </summary>
+        public static IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    _terminalAliases["L0"] = "signal";
+                    _terminalAliases["L1"] = "low cutoff frequency";
+                    _terminalAliases["L2"] = "high cutoff frequency";
+                    _terminalAliases["L3"] = "order";
+                    _terminalAliases["T0"] = "reset";
+                    _terminalAliases["R0"] = "filtered signal";
+                    _terminalAliases["B0"] = "sampling frequency";
+                    _terminalAliases["L4"] = "error in";
+                    _terminalAliases["R4"] = "error out";
+                }
+                return _terminalAliases;
+            }
+        }
+    }
+}

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Xml.Linq;
+
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+    /// <summary>
+    /// Source Model implementation of the Bessel Bandstop Filter NChan (DBL) VI.
+    /// </summary>
+    /// <remarks>
+    /// This API is not intended for general consumption and is provided solely in support of LabVIEW.
+    /// </remarks>
+    [ExportOverloadInformation("NI:Analysis:Signal Processing:Bessel Bandstop Filter")]
+    [System.ComponentModel.Composition.PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+
+    public sealed class BesselBandstopFilter2DDBLArrayNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// The name of the VI represented by this element.
+        /// </summary>
+        internal const string ElementName = @"BesselBandstopFilter2DDBLArray";
+
+        /// <summary>
+        /// Built on first read of GetTerminalAliases and then shared by every instance; the null
+        /// check there is the only guard, so two threads reading it first at the same moment may
+        /// each build a dictionary.
+        /// </summary>
+        private static IDictionary<string, string> _terminalAliases = null;
+        /// <summary>
+        /// Kept as a plain string so the identifier is the same in every language; it matches the
+        /// Target path set in the constructor except for the single colons.
+        /// </summary>
+        internal static readonly string FunctionIdentifier = NationalInstruments.Core.LocalizationHelpers.NotLocalized("NI:Analysis:Filtering:Bessel Bandstop Filter NChan (DBL).gvi"); //$NON-NLS-1$
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="BesselBandstopFilter2DDBLArrayNode" /> class.
+        /// </summary>
+        public BesselBandstopFilter2DDBLArrayNode()
+        {
+            // The target path uses double colons where FunctionIdentifier uses single ones, so the
+            // two strings cannot be swapped for each other.
+            Target = NationalInstruments.Core.QualifiedName.Parse(NationalInstruments.Core.LocalizationHelpers.NotLocalized(@"NI::Analysis::Filtering::Bessel Bandstop Filter NChan (DBL).gvi")); //$NON-NLS-1$
+        }
+
+        /// <summary>
+        /// <para>Gets the xml element name for this user node.</para>
+        /// </summary>
+        /// <value>
+        /// The xml element name for this user node.
+        /// </value>
+        public override XName XmlElementName
+        {
+            // The element name and namespace here must stay equal to those given to the
+            // XmlParserFactoryMethod attribute on Create, or saved files will not reload into this
+            // class.
+            get { return XName.Get(ElementName, NationalInstruments.SourceModel.Persistence.XmlNamespace.LabVIEW); }
+        }
+
+        /// <summary>
+        /// XML factory method for this node.
+        /// </summary>
+        /// <param name="elementCreateInfo"> Element initialization data. </param>
+        /// <returns>This element represented as XML.</returns>
+        [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(BesselBandstopFilter2DDBLArrayNode.ElementName, NationalInstruments.SourceModel.Persistence.XmlNamespace.LabVIEW)]
+        public static BesselBandstopFilter2DDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
+        {
+            // The public constructor only sets Target; the terminals exist only after Init runs,
+            // so callers need this factory rather than new.
+            var element = new BesselBandstopFilter2DDBLArrayNode();
+            element.Init(elementCreateInfo);
+            return element;
+        }
+
+        /// <summary>
+        /// Called by the SourceModel to initialize this element.
+        /// </summary>
+        /// <param name="elementCreateInfo"> Element initialization data. </param>
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            // The base must run first, since the terminals below are added to the element it
+            // prepares.
+            base.Init(elementCreateInfo);
+
+            // The multi-channel signal arrives as a 2D array of doubles, and it is the only input
+            // marked Required.
+            var L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0f, 5f));  //$NON-NLS-1$
+            L0.Usage = TerminalUsage.Required;
+            AddComponent(L0);
+
+            var L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f));  //$NON-NLS-1$
+            L1.Usage = TerminalUsage.Optional;
+            AddComponent(L1);
+
+            var L2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f));  //$NON-NLS-1$
+            L2.Usage = TerminalUsage.Optional;
+            AddComponent(L2);
+
+            // The order is an Int32 while both cutoffs are Double.
+            var L3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f));  //$NON-NLS-1$
+            L3.Usage = TerminalUsage.Optional;
+            AddComponent(L3);
+
+            // The reset input sits on the top edge at x 15, apart from the left column of inputs.
+            var T0 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f));  //$NON-NLS-1$
+            T0.Usage = TerminalUsage.Optional;
+            AddComponent(T0);
+
+            // The output has the same 2D array type as the input, placed on the right edge at x 50
+            // on the same row as the signal.
+            var R0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "R0", new SMPoint(50f, 5f));  //$NON-NLS-1$
+            R0.Usage = TerminalUsage.Optional;
+            AddComponent(R0);
+
+            // Only this variant has a sampling frequency input, on the bottom edge at x 15; it is
+            // an input even though its name starts with B.
+            var B0 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f));  //$NON-NLS-1$
+            B0.Usage = TerminalUsage.Optional;
+            AddComponent(B0);
+
+            // Error in and error out share the row at y 45, one on each edge, so they line up
+            // across the node.
+            var L4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));  //$NON-NLS-1$
+            L4.Usage = TerminalUsage.Optional;
+            AddComponent(L4);
+
+            var R4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));  //$NON-NLS-1$
+            R4.Usage = TerminalUsage.Optional;
+            AddComponent(R4);
+
+            // Runs after every terminal is added, so the layout sees the full set of nine.
+            LayoutMethodCall(MethodCallSignatureChangeReason.CallTargetChanged);
+        }
+
+        /// <summary>
+        /// Called after this ame has been deserialized
+        /// We overriden the behavior here because the dynamic VI associated with this node does not specify
+        /// any terminals for in/out-indicator, and we can't change the dynamic VI.
+        /// </summary>
+        /// <param name="component">The cloned component.</param>
+        protected override void AddParsedComponent(Element component)
+        {
+            // Anything that is not a terminal passes straight to the base.
+            var parsedTerminal = component as NodeTerminal;
+
+            if (parsedTerminal != null)
+            {
+                // Init has already added a terminal with this identifier; the default one is
+                // dropped so the saved one takes its place and no identifier appears twice.
+                var terminalToReplace = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+            
+                if (terminalToReplace != null)
+                {
+                    RemoveComponent(terminalToReplace);
+                }
+            }
+
+            // Runs on every path, so the parsed component is always added whether or not it
+            // replaced one.
+            base.AddParsedComponent(component);
+        }
+
+        /// <summary>
+        /// DfirBuilder hook for building up the Dfir node, it will be only invoked on the Plugin API binary.
+        /// </summary>
+        /// <param name="terminalInfo">Constructed terminal Info from the Plugin, do not rely only on this, you need to use the ValriTor when possible.</param>
+        /// <param name="helper">Represent the helper that a plugin can utilize to create Feedback node, PassThrough node and some other dfir related information</param>
+        /// <returns>The node to instance in the Dfir.</returns>
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            // The helper is not used, and null goes in as the second argument.
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.BesselBandstopFilter2DDBLArrayNode(this, null, terminalInfo);
+        }
+
+        #region Terminal Aliases
+
+        /// <summary>
+        /// Gets a dictionary of the terminal aliases.
+        /// </summary>
+        public static IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    // Keys are the identifiers given to the terminals in Init; a terminal left out
+                    // here gets no readable name.
+                    _terminalAliases["L0"] = "signal"; //$NON-NLS-1$
+                    _terminalAliases["L1"] = "low cutoff frequency"; //$NON-NLS-1$
+                    _terminalAliases["L2"] = "high cutoff frequency"; //$NON-NLS-1$
+                    _terminalAliases["L3"] = "order"; //$NON-NLS-1$
+                    _terminalAliases["T0"] = "reset"; //$NON-NLS-1$
+                    _terminalAliases["R0"] = "filtered signal"; //$NON-NLS-1$
+                    // This entry exists only in the 2D array variant, to match its extra B0
+                    // terminal.
+                    _terminalAliases["B0"] = "sampling frequency"; //$NON-NLS-1$
+                    _terminalAliases["L4"] = "error in"; //$NON-NLS-1$
+                    _terminalAliases["R4"] = "error out"; //$NON-NLS-1$
+                }
+
+                return _terminalAliases;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,195 @@
+namespace NationalInstruments.Analysis.SourceModel
+{
+	using System;
+	using System.Collections.Generic;
+	using System.ComponentModel.Composition;
+	using System.Linq;
+	using NationalInstruments.Common;
+	using NationalInstruments.Compiler;
+	using NationalInstruments.Core;
+	using NationalInstruments.Dfir.Plugin;
+	using NationalInstruments.Restricted.Analysis.SourceModel;
+	using NationalInstruments.SourceModel;
+	
+	#region EllipticBandstopFilterCDBArrayNode
+	
+	/// <summary>
+	/// Represents a specific instance of the Elliptic Bandstop Filter CDB VI.
+	/// </summary>
+	[ExportOverloadInformation("NI:Analysis:Signal Processing:Elliptic Bandstop Filter")]
+	[PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+	public sealed class EllipticBandstopFilterCDBArrayNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+	{
+	
+		#region Constants
+		
+		/// <summary>
+		/// Must match the XmlParserFactoryMethod element name on Create, or saved diagrams with
+		/// this element will not load as this node.
+		/// </summary>
+		internal const string ElementName = "EllipticBandstopFilterCDBArray";
+		
+		#endregion
+		
+		#region Constructors
+		
+		public EllipticBandstopFilterCDBArrayNode() : base()
+		{
+			// Target names the CDB array VI; FunctionIdentifier below holds the same path with
+			// single colons.
+			this.Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized(@"NI::Analysis::Filtering::Elliptic Bandstop Filter (CDB).gvi"));
+		}
+		
+		#endregion
+		
+		#region Overrides
+		
+		public override System.Xml.Linq.XName XmlElementName
+		{
+			// Element name plus this namespace is the persisted key; changing either orphans saved
+			// diagrams.
+			get {return System.Xml.Linq.XName.Get(ElementName, @"http://www.ni.com/LabVIEW.VI");}
+		}
+		
+		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethodAttribute("EllipticBandstopFilterCDBArray", @"http://www.ni.com/LabVIEW.VI")]
+		public static EllipticBandstopFilterCDBArrayNode Create(IElementCreateInfo elementCreateInfo)
+		{
+			// Init is called after construction, so Target is already set before the terminals
+			// exist.
+			EllipticBandstopFilterCDBArrayNode instance = new EllipticBandstopFilterCDBArrayNode();
+			instance.Init(elementCreateInfo);
+			return instance;
+		}
+		
+		protected override void Init(IElementCreateInfo elementCreateInfo)
+		{
+			// Base initialisation must run before the terminals are attached.
+			base.Init(elementCreateInfo);
+			// Signal in and out are complex double arrays; the other terminal types match the DBL
+			// overload. L0 alone keeps Default usage.
+			NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleArray1D, @"L0", new SMPoint(0f, 5f));
+			terminalL0.Usage = TerminalUsage.Default;
+			
+			AddComponent(terminalL0);
+			
+			NodeTerminal terminalL1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"L1", new SMPoint(0f, 15f));
+			terminalL1.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalL1);
+			
+			NodeTerminal terminalL2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"L2", new SMPoint(0f, 25f));
+			terminalL2.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalL2);
+			
+			NodeTerminal terminalL3 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, @"L3", new SMPoint(0f, 35f));
+			terminalL3.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalL3);
+			
+			NodeTerminal terminalT0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, @"T0", new SMPoint(15f, 0f));
+			terminalT0.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalT0);
+			
+			NodeTerminal terminalR0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.ComplexDoubleArray1D, @"R0", new SMPoint(50f, 5f));
+			terminalR0.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalR0);
+			
+			// Bottom edge: B0, B1 and B2 at x 15, 25 and 35, the same layout as the DBL overload.
+			NodeTerminal terminalB0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"B0", new SMPoint(15f, 50f));
+			terminalB0.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalB0);
+			
+			NodeTerminal terminalB1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"B1", new SMPoint(25f, 50f));
+			terminalB1.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalB1);
+			
+			NodeTerminal terminalL4 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, @"L4", new SMPoint(0f, 45f));
+			terminalL4.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalL4);
+			
+			NodeTerminal terminalR4 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, @"R4", new SMPoint(50f, 45f));
+			terminalR4.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalR4);
+			
+			NodeTerminal terminalB2 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, @"B2", new SMPoint(35f, 50f));
+			terminalB2.Usage = TerminalUsage.ExposedInput;
+			
+			AddComponent(terminalB2);
+			
+			// Layout runs once, after the full terminal set has been added.
+			LayoutMethodCall(MethodCallSignatureChangeReason.WizardInterfaceChange);
+		}
+		
+		protected override void AddParsedComponent(Element component)
+		{
+			// A parsed terminal replaces the default terminal with the same identifier, so no
+			// identifier appears twice on the node.
+			NodeTerminal parsedTerminal = component as NodeTerminal;
+			if (parsedTerminal != null)
+			{
+				Terminal parameterTerminal = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+				if (parameterTerminal != null)
+					RemoveComponent(parameterTerminal);
+			}
+			base.AddParsedComponent(component);
+		}
+		
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		{
+			// The compiler node gets this design node and the terminal info; helper is not passed
+			// on.
+			return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.EllipticBandstopFilterCDBArrayNode(this, null, terminalInfo);
+		}
+		
+		#endregion
+		
+		#region Properties
+		
+		/// <summary>
+		/// Created lazily and shared by all instances. Keys must match the terminal identifiers in
+		/// Init; a duplicate Add would throw.
+		/// </summary>
+		public static IDictionary<string, string> GetTerminalAliases
+		{
+			get
+			{
+				if (_terminalAliases == null)
+				{
+					_terminalAliases = new Dictionary<string, string>();
+					_terminalAliases.Add(@"L0", @"signal");
+					_terminalAliases.Add(@"L1", @"low cutoff frequency");
+					_terminalAliases.Add(@"L2", @"high cutoff frequency");
+					_terminalAliases.Add(@"L3", @"order");
+					_terminalAliases.Add(@"T0", @"reset");
+					_terminalAliases.Add(@"R0", @"filtered signal");
+					_terminalAliases.Add(@"B0", @"sampling frequency");
+					_terminalAliases.Add(@"B1", @"passband ripple");
+					_terminalAliases.Add(@"L4", @"error in");
+					_terminalAliases.Add(@"R4", @"error out");
+					_terminalAliases.Add(@"B2", @"stopband attenuation");
+				}
+				return _terminalAliases;
+			}
+		}
+		
+		#endregion
+	
+		#region Private Fields
+		
+        /// <summary>
+        /// Same VI path as Target, written with single colon separators.
+        /// </summary>
+        readonly static internal string FunctionIdentifier = LocalizationHelpers.NotLocalized(@"NI:Analysis:Filtering:Elliptic Bandstop Filter (CDB).gvi");
+        private static IDictionary<string, string> _terminalAliases;
+        #endregion
+	}
+	
+	#endregion
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Analysis.SourceModel;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using NationalInstruments.Compiler;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+    #pragma warning disable 1591
+
+    /// <summary>
+    /// Represents the Elliptic Highpass Filter (Scalar CDB).gvi node.
+    /// </summary>
+    [ExportOverloadInformation("NI:Analysis:Signal Processing:Elliptic Highpass Filter")]
+    [PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+    public sealed class EllipticHighpassFilterCDBNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// Complex scalar variant: the signal and filtered signal are single complex doubles, and
+        /// every other terminal matches the real and array variants. The element name is the saved
+        /// tag and the key the parser factory matches, so diagrams saved under an old name would no
+        /// longer map to this class.
+        /// </summary>
+        internal const string ElementName = "EllipticHighpassFilterCDB";
+        /// <summary>
+        /// Refers to the same gvi as Target in the constructor, with single instead of double
+        /// colons; keep them matched.
+        /// </summary>
+        internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized(@"NI:Analysis:Filtering:Elliptic Highpass Filter (Scalar CDB).gvi");
+    
+        public EllipticHighpassFilterCDBNode()
+            : base()
+        {
+            // Done in the constructor so Target is set before Init runs from Create.
+            this.Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized(@"NI::Analysis::Filtering::Elliptic Highpass Filter (Scalar CDB).gvi"));
+        }
+    
+        public override XName XmlElementName
+        {
+            // Must agree with the tag and namespace in the factory attribute for saved elements to
+            // load through Create.
+            get { return XName.Get(ElementName, "http://www.ni.com/LabVIEW.VI"); }
+        }
+    
+        [XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+        public static EllipticHighpassFilterCDBNode Create(IElementCreateInfo elementCreateInfo)
+        {
+            // Init adds the default terminals first, so saved ones parsed later can replace them
+            // by identifier.
+            var result = new EllipticHighpassFilterCDBNode();
+            result.Init(elementCreateInfo);
+            return result;
+        }
+    
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            base.Init(elementCreateInfo);
+            // Coordinates put terminals on edges: x 0 left, x 50 right, y 0 top, y 50 bottom. Only
+            // the signal is Required. Identifiers are the keys used in GetTerminalAliases.
+            var terminal = new NodeTerminal(Direction.In, PFTypes.ComplexDouble, LocalizationHelpers.NotLocalized(@"L0"), new SMPoint(0, 5));
+            terminal.Usage = TerminalUsage.Required;
+            this.AddComponent(terminal);
+            var terminal2 = new NodeTerminal(Direction.In, PFTypes.Double, LocalizationHelpers.NotLocalized(@"L1"), new SMPoint(0, 15));
+            terminal2.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal2);
+            var terminal3 = new NodeTerminal(Direction.In, PFTypes.Int32, LocalizationHelpers.NotLocalized(@"L3"), new SMPoint(0, 35));
+            terminal3.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal3);
+            var terminal4 = new NodeTerminal(Direction.In, PFTypes.Boolean, LocalizationHelpers.NotLocalized(@"T0"), new SMPoint(15, 0));
+            terminal4.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal4);
+            var terminal5 = new NodeTerminal(Direction.Out, PFTypes.ComplexDouble, LocalizationHelpers.NotLocalized(@"R0"), new SMPoint(50, 5));
+            terminal5.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal5);
+            var terminal6 = new NodeTerminal(Direction.In, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B0"), new SMPoint(15, 50));
+            terminal6.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal6);
+            var terminal7 = new NodeTerminal(Direction.In, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B1"), new SMPoint(25, 50));
+            terminal7.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal7);
+            var terminal8 = new NodeTerminal(Direction.In, PFTypes.Error, LocalizationHelpers.NotLocalized(@"L4"), new SMPoint(0, 45));
+            terminal8.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal8);
+            var terminal9 = new NodeTerminal(Direction.Out, PFTypes.Error, LocalizationHelpers.NotLocalized(@"R4"), new SMPoint(50, 45));
+            terminal9.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal9);
+            var terminal10 = new NodeTerminal(Direction.In, PFTypes.Double, LocalizationHelpers.NotLocalized(@"B2"), new SMPoint(35, 50));
+            terminal10.Usage = TerminalUsage.Normal;
+            this.AddComponent(terminal10);
+            // Placed after all terminals so the layout includes every one.
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.Create);
+        }
+    
+        protected override void AddParsedComponent(Element component)
+        {
+            // Replacing rather than adding keeps one terminal per identifier when a saved node is
+            // loaded over the defaults from Init. Anything else, including unmatched terminals, is
+            // added unchanged.
+            var parsedTerminal = component as NodeTerminal;
+            if (parsedTerminal != null)
+            {
+                var tooltipTerminal = this.Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+                if (tooltipTerminal != null)
+                {
+                    RemoveComponent(tooltipTerminal);
+                }
+            }
+            base.AddParsedComponent(component);
+        }
+    
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.EllipticHighpassFilterCDBNode(this, null, terminalInfo);
+        }
+        
+        static IDictionary<string, string> _terminalAliases;
+        /// <summary>
+        /// Identifier-to-display-name table, filled on first read and shared from then on. It must
+        /// list every identifier Init creates.
+        /// </summary>
+        public static IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                if( _terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    _terminalAliases[@"L0"] = @"signal";
+                    _terminalAliases[@"L1"] = @"cutoff frequency";
+                    _terminalAliases[@"L3"] = @"order";
+                    _terminalAliases[@"T0"] = @"reset";
+                    _terminalAliases[@"R0"] = @"filtered signal";
+                    _terminalAliases[@"B0"] = @"sampling frequency";
+                    _terminalAliases[@"B1"] = @"passband ripple";
+                    _terminalAliases[@"L4"] = @"error in";
+                    _terminalAliases[@"R4"] = @"error out";
+                    _terminalAliases[@"B2"] = @"stopband attenuation";
+                }
+                return _terminalAliases;
+            }
+        } 
+    }
+}

@@ -1,0 +1,192 @@
+namespace NationalInstruments.Analysis.SourceModel
+{
+    using NationalInstruments.SourceModel;
+    using System.ComponentModel.Composition;
+    using System.Collections.Generic;
+    using NationalInstruments.SourceModel.Persistence;
+    using System.Xml.Linq;
+    using System.Linq;
+    using NationalInstruments.VI.Design;
+    using System.Windows;
+    using System;
+    using NationalInstruments.Compiler;
+    using NationalInstruments.Dfir.Plugin;
+    using NationalInstruments.Dfir;
+    using NationalInstruments.DataTypes;
+    using NationalInstruments.Core;
+    
+
+   /// <summary>
+   /// Design-time node for the complex double-array overload of the equi-ripple highpass filter; it
+   /// is exported under the same overload group as the real-array node.
+   /// </summary>
+   [ExportOverloadInformation("NI:Analysis:Signal Processing:Equi-Ripple Highpass Filter")]
+   [PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+   public sealed class EquiRippleHighpassFilterCDBArrayNode : Restricted.Analysis.SourceModel.BaseAnalysisNode, IDfirBuilderNodeProvider
+   {
+      /// <summary>
+      /// Saved element name in the program file; it must match the XmlParserFactoryMethod attribute
+      /// and XmlElementName, or saved nodes of this kind will not parse.
+      /// </summary>
+      internal const string ElementName = "EquiRippleHighpassFilterCDBArray";
+
+        public EquiRippleHighpassFilterCDBArrayNode()
+            : base()
+        {
+            // Target and FunctionIdentifier name the same function, but Target separates segments
+            // with "::" and FunctionIdentifier with ":".
+            Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized("NI::Analysis::Filtering::Equi-Ripple Highpass Filter (CDB).gvi"));                
+        }
+      
+      /// <summary>
+      /// Gets the default XML element name for the Element.
+      /// </summary>
+      ///
+      /// <value>
+      /// The XML element name.
+      /// </value>
+      public override XName XmlElementName
+      {
+         get
+         {
+            return XName.Get(ElementName, "http://www.ni.com/LabVIEW.VI");
+         }
+      }
+      
+      [XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+      public static EquiRippleHighpassFilterCDBArrayNode Create(IElementCreateInfo elementCreateInfo)
+      {
+         // Init runs here as well as on parse, so every node starts with the full default terminal
+         // set before any saved terminals replace it.
+         EquiRippleHighpassFilterCDBArrayNode retObject = new EquiRippleHighpassFilterCDBArrayNode();
+         retObject.Init(elementCreateInfo);
+         return retObject;
+      }
+      
+      protected override void Init(IElementCreateInfo elementCreateInfo) 
+      {
+         base.Init(elementCreateInfo);
+         
+         {{            
+            // Complex input; the frequency, tap-count and reset inputs have the same types as in
+            // the real overload, and only the signal and filtered-signal types differ.
+            NodeTerminal arrayControl = new NodeTerminal(Direction.Input, PFTypes.ComplexDoubleArray1D, "L0", new Core.SMPoint(0, 5));
+            {
+                arrayControl.Usage = TerminalUsage.Normal;
+                this.AddComponent(arrayControl);
+            }
+                        
+            NodeTerminal doubleControl =  new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new Core.SMPoint(0, 15));
+            {
+                doubleControl.Usage = TerminalUsage.HasDefault;
+                this.AddComponent(doubleControl);
+            }
+                        
+            NodeTerminal doubleControl0 =  new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new Core.SMPoint(0, 25));
+            {
+                doubleControl0.Usage = TerminalUsage.HasDefault;
+                this.AddComponent(doubleControl0);
+            }
+                        
+            NodeTerminal int32Control = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new Core.SMPoint(0, 35));
+            {
+                int32Control.Usage = TerminalUsage.HasDefault;
+                this.AddComponent(int32Control);
+            }            
+            NodeTerminal booleanControl  = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new Core.SMPoint(15, 0));
+            {
+                booleanControl.Usage = TerminalUsage.HasDefault;
+                this.AddComponent(booleanControl);
+            }
+            // The output stays complex, matching L0, so this overload returns a complex double
+            // array.
+            NodeTerminal arrayIndicator = new NodeTerminal(Direction.Output, PFTypes.ComplexDoubleArray1D, "R0", new Core.SMPoint(50, 5));
+            {
+                arrayIndicator.Usage = TerminalUsage.HasDefault;
+                this.AddComponent(arrayIndicator);
+            }
+                        
+            {
+                // Sampling frequency goes on the bottom edge at (15, 50), under reset at (15, 0).
+                var samplingFrequencyControl = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new Core.SMPoint(15, 50));
+                samplingFrequencyControl.Usage = TerminalUsage.HasDefault;
+                this.AddComponent(samplingFrequencyControl);
+            }
+            NodeTerminal errorInCluster = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new Core.SMPoint(0, 45));
+            {
+                errorInCluster.Usage = TerminalUsage.HasDefault;
+                this.AddComponent(errorInCluster);
+            }            
+            NodeTerminal errorOutCluster = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new Core.SMPoint(50, 45));
+            {
+                errorOutCluster.Usage = TerminalUsage.HasDefault;
+                this.AddComponent(errorOutCluster);
+            }
+            
+            // Layout runs once, after all nine terminals are present.
+            this.LayoutMethodCall(MethodCallSignatureChangeReason.TerminalAdded);
+         }}
+         
+          
+      }      
+      
+      /// <summary>
+      /// A saved terminal replaces the Init default with the same identifier, so reloading does not
+      /// leave two terminals under one identifier.
+      /// </summary>
+      protected override void AddParsedComponent(Element component)
+      {
+          NodeTerminal parsedTerminal = component as NodeTerminal;
+          if (parsedTerminal != null)
+          {
+              Terminal currentTerminal = this.Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+              if (currentTerminal != null)
+              {
+                  // Remove the default terminal that was added in Init.
+                  this.RemoveComponent(currentTerminal);
+              }
+          }
+          
+          base.AddParsedComponent(component);
+      }
+
+      public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+      {
+                    // The compiler node gets this design node and the terminal info; the helper is
+                    // not passed on.
+                    return new Restricted.LabVIEW.Analysis.Compilation.EquiRippleHighpassFilterCDBArrayNode(this, null, terminalInfo);
+            }
+      
+      internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Filtering:Equi-Ripple Highpass Filter (CDB).gvi");
+
+        /// <summary>
+        /// Filled lazily and never locked, so concurrent first reads may each build a dictionary;
+        /// the entries are the same either way.
+        /// </summary>
+        static IDictionary<string, string> _terminalAliases;
+        public static IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    
+                    // Keys must match the identifiers set in Init; the readable names are the same
+                    // as in the real-array overload.
+                    _terminalAliases["L0"] = "signal";
+                    _terminalAliases["L1"] = "passband frequency";
+                    _terminalAliases["L2"] = "stopband frequency";
+                    _terminalAliases["L3"] = "number of taps";
+                    _terminalAliases["T0"] = "reset";
+                    _terminalAliases["R0"] = "filtered signal";
+                    _terminalAliases["B0"] = "sampling frequency";
+                    _terminalAliases["L4"] = "error in";
+                    _terminalAliases["R4"] = "error out";
+                }
+                
+                return _terminalAliases;
+            }
+        }
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using System.ComponentModel.Composition;
+using NationalInstruments;
+using NationalInstruments.Analysis.SourceModel.Persistence;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Core;
+using NationalInstruments.Compiler;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+	/// <summary>
+	/// Represents a &lt;see cref="BaseAnalysisNode"/&gt; for FFTSpectrumMagPhaseContinuousDBLArray.
+	/// </summary>
+	[ExportOverloadInformation("NI:Analysis:Signal Processing:FFT Spectrum Mag-Phase Continuous")]
+	[PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+	public sealed class FFTSpectrumMagPhaseContinuousDBLArrayNode : BaseAnalysisNode, NationalInstruments.Compiler.IDfirBuilderNodeProvider
+	{
+		/// <summary>
+		/// Must match the element name in the parser factory attribute on Create, or saved
+		/// documents with this element will not load into this class.
+		/// </summary>
+		internal const string ElementName = @"FFTSpectrumMagPhaseContinuousDBLArray";
+
+		/// <summary>
+		/// Dotted-colon form of the same function named by Target, which is parsed from a
+		/// double-colon form.
+		/// </summary>
+		internal static readonly string FunctionIdentifier = NationalInstruments.Core.LocalizationHelpers.NotLocalized(@"NI:Analysis:Measurement:FFT Spectrum (Mag-Phase) (1D DBL).gvi");
+		/// <summary>
+		/// Filled lazily on first read of GetTerminalAliases and shared by every instance of this
+		/// class.
+		/// </summary>
+		private static IDictionary<string, string> _terminalAliases;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref='NationalInstruments.Analysis.SourceModel.FFTSpectrumMagPhaseContinuousDBLArrayNode'/> class.
+		/// </summary>
+		public FFTSpectrumMagPhaseContinuousDBLArrayNode()
+		{
+			// Every instance, whether created new or loaded through Create, points its call at
+			// this function.
+			Target = NationalInstruments.Core.QualifiedName.Parse(NationalInstruments.Core.LocalizationHelpers.NotLocalized(@"NI::Analysis::Measurement::FFT Spectrum (Mag-Phase) (1D DBL).gvi"));
+		}
+
+		/// <inheritdoc />
+		public override XName XmlElementName => XName.Get(ElementName, @"http://www.ni.com/LabVIEW.VI");
+		/// <summary>
+		/// Initializes a new instance of the &lt;see cref="FFTSpectrumMagPhaseContinuousDBLArrayNode" /&gt; class using the specified &lt;paramref name="elementCreateInfo" /&gt;.
+		/// </summary>
+		/// <param name="elementCreateInfo">The &lt;see cref="IElementCreateInfo" /&gt; instance used to initialize the new &lt;see cref="FFTSpectrumMagPhaseContinuousDBLArrayNode" /&gt; instance.</param>
+		/// <returns>The new &lt;see cref="FFTSpectrumMagPhaseContinuousDBLArrayNode" /&gt; instance.</returns>
+		[XmlParserFactoryMethodAttribute(ElementName, @"http://www.ni.com/LabVIEW.VI")]
+		public static FFTSpectrumMagPhaseContinuousDBLArrayNode Create(IElementCreateInfo elementCreateInfo)
+		{
+			// Init is called after construction, so Target is already set before the terminals are
+			// built.
+			var result = new FFTSpectrumMagPhaseContinuousDBLArrayNode();
+			result.Init(elementCreateInfo);
+			return result;
+		}
+
+		/// <inheritdoc />
+		protected override void Init(IElementCreateInfo elementCreateInfo)
+		{
+			base.Init(elementCreateInfo);
+			// The only required input, a plain 1D double array. Because the input is not a
+			// waveform, the sample interval comes in through the separate dt terminal "B0".
+			var signal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5));
+			signal.Usage = TerminalUsage.Required;
+			AddComponent(signal);
+			var view = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new SMPoint(0, 25));
+			view.Usage = TerminalUsage.Optional;
+			AddComponent(view);
+			var averagingParameters = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.AveragingParameters, "L3", new SMPoint(0, 35));
+			averagingParameters.Usage = TerminalUsage.Optional;
+			AddComponent(averagingParameters);
+			var errorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
+			errorIn.Usage = TerminalUsage.Optional;
+			AddComponent(errorIn);
+			var restartAveraging = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
+			restartAveraging.Usage = TerminalUsage.Optional;
+			AddComponent(restartAveraging);
+			var windowType = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WindowType, "T1", new SMPoint(25, 0));
+			windowType.Usage = TerminalUsage.Optional;
+			AddComponent(windowType);
+			var windowParameter = new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35, 0));
+			windowParameter.Usage = TerminalUsage.Optional;
+			AddComponent(windowParameter);
+			// Output types are single spectra, unlike the multichannel node, which returns arrays
+			// of spectra.
+			var magnitude = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.MagnitudeSpectrum, "R0", new SMPoint(50, 5));
+			magnitude.Usage = TerminalUsage.Optional;
+			AddComponent(magnitude);
+			var phase = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PhaseSpectrum, "R1", new SMPoint(50, 15));
+			phase.Usage = TerminalUsage.Optional;
+			AddComponent(phase);
+			var averagingDone = new NodeTerminal(Direction.Output, PFTypes.Boolean, "R2", new SMPoint(50, 25));
+			averagingDone.Usage = TerminalUsage.Optional;
+			AddComponent(averagingDone);
+			var averagesCompleted = new NodeTerminal(Direction.Output, PFTypes.Double, "R3", new SMPoint(50, 35));
+			averagesCompleted.Usage = TerminalUsage.Optional;
+			AddComponent(averagesCompleted);
+			var errorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
+			errorOut.Usage = TerminalUsage.Optional;
+			AddComponent(errorOut);
+			// The only bottom-edge terminal, at point (15, 50). It has no counterpart on the
+			// multichannel node.
+			var dt = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
+			dt.Usage = TerminalUsage.Optional;
+			AddComponent(dt);
+			// Runs once after all thirteen terminals exist so the layout accounts for the full
+			// set.
+			LayoutMethodCall(MethodCallSignatureChangeReason.Initialize);
+		}
+
+		/// <inheritdoc />
+		protected override void AddParsedComponent(Element component)
+		{
+			var parsedTerminal = component as NodeTerminal;
+			if (parsedTerminal != null)
+			{
+				// Init has already added default terminals, so a parsed terminal with the same
+				// identifier replaces the default. Without this removal each saved terminal would
+				// appear twice.
+				NationalInstruments.SourceModel.Terminal terminal = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+				if (terminal != null)
+				{
+					RemoveComponent(terminal);
+				}
+			}
+			// Components that are not terminals, and terminals with no matching default, are added
+			// unchanged.
+			base.AddParsedComponent(component);
+		}
+
+		/// <inheritdoc />
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		{
+			// The helper argument is unused, and null is passed as the second argument to the
+			// compiler node.
+			return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.FFTSpectrumMagPhaseContinuousDBLArrayNode(this, null, terminalInfo);
+		}
+
+		/// <summary>
+		/// The dictionary of current aliases for the terminal identifiers of this call.
+		/// </summary>
+		public static IDictionary<string, string> GetTerminalAliases
+		{
+			get
+			{
+				// The null check and fill are not locked, so two threads reading this property for
+				// the first time may each build a dictionary. The keys must stay in step with the
+				// identifiers built in Init, including "B0".
+				if (_terminalAliases == null)
+				{
+					_terminalAliases = new Dictionary<string, string>();
+					_terminalAliases[@"L0"] = @"signal";
+					_terminalAliases[@"L2"] = @"view";
+					_terminalAliases[@"L3"] = @"averaging parameters";
+					_terminalAliases[@"L4"] = @"error in";
+					_terminalAliases[@"T0"] = @"restart averaging";
+					_terminalAliases[@"T1"] = @"window type";
+					_terminalAliases[@"T2"] = @"window parameter";
+					_terminalAliases[@"R0"] = @"magnitude";
+					_terminalAliases[@"R1"] = @"phase";
+					_terminalAliases[@"R2"] = @"averaging done";
+					_terminalAliases[@"R3"] = @"averages completed";
+					_terminalAliases[@"R4"] = @"error out";
+					_terminalAliases[@"B0"] = @"dt";
+				}
+				return _terminalAliases;
+			}
+		}
+	}
+}

@@ -1,0 +1,278 @@
+namespace NationalInstruments.Analysis.SourceModel
+{
+	#region Using Directives
+
+	using System.Collections.Generic;
+	using System.Linq;
+	using NationalInstruments.Compiler;
+	using NationalInstruments.Core;
+	using NationalInstruments.Dfir;
+	using NationalInstruments.Dfir.Plugin;
+	using NationalInstruments.DataTypes;
+	using NationalInstruments.Restricted.Analysis.SourceModel;
+    using NationalInstruments.SourceModel;
+    using NationalInstruments.SourceModel.Persistence;
+    using System.Xml.Linq;
+    using LVAnalysisCompilation = Restricted.LabVIEW.Analysis.Compilation;
+    #endregion
+
+    /// <summary>
+    /// This uses the same overload group string as FFTSpectrumRealImSingleShotMultipleChannelNode,
+    /// so the two are overloads of one function, told apart by the signal type.
+    /// </summary>
+    [ExportOverloadInformation("NI:Analysis:Signal Processing:FFT Spectrum Real-Im Single-Shot")]
+    [System.ComponentModel.Composition.PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+    public sealed class FFTSpectrumRealImSingleShotSingleChannelNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// Xml element name.
+        /// </summary>
+        internal const string ElementName = "FFTSpectrumRealImSingleShotSingleChannel";
+
+        #region XML Element Name
+        /// <summary>
+        /// Gets the XmlElementName for this SourceModelElement.
+        /// </summary>
+        public override System.Xml.Linq.XName XmlElementName
+        {
+            // The element name and namespace must match the XmlParserFactoryMethod attribute on
+            // Create, or saved files containing this node will not load back.
+            get { return System.Xml.Linq.XName.Get(FFTSpectrumRealImSingleShotSingleChannelNode.ElementName, NationalInstruments.SourceModel.Persistence.VIMapper.Namespace); }
+        }
+        #endregion // XML element name
+
+        /// <summary>
+        /// Function identifier
+        /// </summary>
+        internal static readonly string FunctionIdentifier = "NI:Analysis:Measurement:FFT Spectrum (Real-Im) (Single Shot) (Wfm DBL).gvi".NotLocalized();
+
+        #region Constructors
+        /// <summary>
+        /// Creates an instance of the API.
+        /// </summary>
+        public FFTSpectrumRealImSingleShotSingleChannelNode()
+        {
+            // Target must name the same function as FunctionIdentifier; this is the
+            // single-waveform variant.
+            Target = QualifiedName.Parse("NI::Analysis::Measurement::FFT Spectrum (Real-Im) (Single Shot) (Wfm DBL).gvi".NotLocalized());
+        }
+        #endregion
+
+        #region XML Methods
+        /// <summary>
+        /// Create method for deserialization.
+        /// </summary>
+        /// <param name="elementCreateInfo">Element create info.</param>
+        /// <returns>Created element.</returns>
+        [XmlParserFactoryMethod(FFTSpectrumRealImSingleShotSingleChannelNode.ElementName, NationalInstruments.SourceModel.Persistence.VIMapper.Namespace)]
+        public static FFTSpectrumRealImSingleShotSingleChannelNode Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
+        {
+            FFTSpectrumRealImSingleShotSingleChannelNode fFTSpectrumRealImSingleShotSingleChannelNode = new FFTSpectrumRealImSingleShotSingleChannelNode();
+            // Init must run before the node is returned, because the terminals are created there
+            // and the parser adds saved components against them.
+            fFTSpectrumRealImSingleShotSingleChannelNode.Init(elementCreateInfo);
+            return fFTSpectrumRealImSingleShotSingleChannelNode;
+        }
+
+        /// <summary>
+        /// Initializes an instance of the element.
+        /// </summary>
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            // Initialize the base class with the element create info.
+            base.Init(elementCreateInfo);
+
+            // Create terminals
+            
+            // Left side terminal signal
+            NodeTerminal signal = new NodeTerminal(
+                Direction.Input,
+                PFTypes.DoubleAnalogWaveform,
+                "L0",
+                new NationalInstruments.Core.SMPoint(0, 5));
+
+            // A single waveform is the only input that is always required; this type is what
+            // separates this overload from the multiple-channel one.
+            signal.Usage = TerminalUsage.FunctionDataWiringAlwaysRequired;
+
+            // Identifiers L4, T1, T2, R0, R1 and R4 keep the same numbering as the other FFT
+            // spectrum nodes, leaving gaps such as L1 to L3 and R2 to R3 unused.
+            AddComponent(signal);
+            // Left side terminal error in
+            NodeTerminal errorIn = new NodeTerminal(
+                Direction.Input,
+                PFTypes.Error,
+                "L4",
+                new NationalInstruments.Core.SMPoint(0, 45));
+
+            errorIn.Usage = TerminalUsage.FunctionDataWiringOptional;
+
+            AddComponent(errorIn);
+            
+            // Top side terminal window type
+            NodeTerminal windowType = new NodeTerminal(
+                Direction.Input,
+                TypedefsForAnalysisNodes.WindowType,
+                "T1",
+                new NationalInstruments.Core.SMPoint(25, 0));
+
+            windowType.Usage = TerminalUsage.FunctionDataWiringOptional;
+
+            AddComponent(windowType);
+            
+            // Top side terminal window parameter
+            NodeTerminal windowParameter = new NodeTerminal(
+                Direction.Input,
+                PFTypes.Double,
+                "T2",
+                new NationalInstruments.Core.SMPoint(35, 0));
+
+            windowParameter.Usage = TerminalUsage.FunctionDataWiringOptional;
+
+            AddComponent(windowParameter);
+            
+            // Right side terminal real
+            NodeTerminal real = new NodeTerminal(
+                Direction.Output,
+                TypedefsForAnalysisNodes.RealSpectrum,
+                "R0",
+                new NationalInstruments.Core.SMPoint(50, 5));
+
+            // The output is a single real spectrum, where the multiple-channel overload returns an
+            // array of them.
+            real.Usage = TerminalUsage.FunctionDataWiringOptional;
+
+            AddComponent(real);
+            
+            // Right side terminal imaginary
+            NodeTerminal imaginary = new NodeTerminal(
+                Direction.Output,
+                TypedefsForAnalysisNodes.ImaginarySpectrum,
+                "R1",
+                new NationalInstruments.Core.SMPoint(50, 15));
+
+            imaginary.Usage = TerminalUsage.FunctionDataWiringOptional;
+
+            AddComponent(imaginary);
+            
+            // Right side terminal error out
+            NodeTerminal errorOut = new NodeTerminal(
+                Direction.Output,
+                PFTypes.Error,
+                "R4",
+                new NationalInstruments.Core.SMPoint(50, 45));
+
+            errorOut.Usage = TerminalUsage.FunctionDataWiringOptional;
+
+            AddComponent(errorOut);
+            // Layout runs only after all seven terminals are added.
+            LayoutMethodCall(MethodCallSignatureChangeReason.ElementInitialized);
+        }
+
+        /// <summary>
+        /// Performs checks when a Component is added by XML deserialization.
+        /// </summary>
+        /// <param name="component">Component that was added.</param>
+        protected override void AddParsedComponent(NationalInstruments.SourceModel.Element component)
+        {
+            NationalInstruments.SourceModel.NodeTerminal parsedTerminal = component as NationalInstruments.SourceModel.NodeTerminal;
+            if (parsedTerminal != null)
+            {
+                // A saved terminal with the same identifier replaces the default one created in
+                // Init, which prevents two terminals from sharing an identifier.
+                Terminal currentTerminal = this.Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+                if (currentTerminal != null)
+                {
+                    this.RemoveComponent(currentTerminal);
+                }
+            }
+            base.AddParsedComponent(component);
+        }
+        #endregion // XML Methods
+
+        #region Dfir Building
+        /// <summary>
+        /// Builds the Dfir Node.
+        /// </summary>
+        /// <param name="terminalInfo">Plugin node terminal information.</param>
+        /// <param name="helper">Helper object that has methods for generating conversion Dfir for a type pair.</param>
+        /// <returns>Dfir Node.</returns>
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            // The helper argument is not used, and null is passed as the second constructor
+            // argument.
+            return new LVAnalysisCompilation.FFTSpectrumRealImSingleShotSingleChannelNode(this, null, terminalInfo);
+        }
+        #endregion // Dfir Building
+
+        #region Aliases
+
+        /// <summary>
+        /// Provides mapping from terminal identifiers to terminal names to be used in TIP strings.
+        /// </summary>
+        public static System.Collections.Generic.IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                // The map is built lazily on first read and then shared by all instances. The
+                // check and the assignment are not synchronized.
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    // The values come from the public constants below, so other code can use the
+                    // same tooltip names without repeating the string literals.
+                    _terminalAliases["L0"] = SignalTerminalName;
+                    _terminalAliases["L4"] = ErrorInTerminalName;
+                    _terminalAliases["T1"] = WindowTypeTerminalName;
+                    _terminalAliases["T2"] = WindowParameterTerminalName;
+                    _terminalAliases["R0"] = RealTerminalName;
+                    _terminalAliases["R1"] = ImaginaryTerminalName;
+                    _terminalAliases["R4"] = ErrorOutTerminalName;
+                }
+                return _terminalAliases;
+            }
+        }
+
+        /// <summary>
+        /// Static, so one map serves every instance of this node type.
+        /// </summary>
+        private static System.Collections.Generic.IDictionary<string, string> _terminalAliases;
+
+        /// <summary>
+        /// Terminal name to be specified in TIP for "signal" aliased to "L0".
+        /// </summary>
+        public const string SignalTerminalName = "signal";
+
+        /// <summary>
+        /// Terminal name to be specified in TIP for "error in" aliased to "L4".
+        /// </summary>
+        public const string ErrorInTerminalName = "error in";
+
+        /// <summary>
+        /// Terminal name to be specified in TIP for "window type" aliased to "T1".
+        /// </summary>
+        public const string WindowTypeTerminalName = "window type";
+
+        /// <summary>
+        /// Terminal name to be specified in TIP for "window parameter" aliased to "T2".
+        /// </summary>
+        public const string WindowParameterTerminalName = "window parameter";
+
+        /// <summary>
+        /// Terminal name to be specified in TIP for "real" aliased to "R0".
+        /// </summary>
+        public const string RealTerminalName = "real";
+
+        /// <summary>
+        /// Terminal name to be specified in TIP for "imaginary" aliased to "R1".
+        /// </summary>
+        public const string ImaginaryTerminalName = "imaginary";
+
+        /// <summary>
+        /// Terminal name to be specified in TIP for "error out" aliased to "R4".
+        /// </summary>
+        public const string ErrorOutTerminalName = "error out";
+
+        #endregion //Aliases
+    }
+}

@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.Dfir; 
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using SMPoint = NationalInstruments.Core.SMPoint;
+
+namespace NationalInstruments.Analysis.SourceModel
+{   
+    /// <summary>
+    /// A node that represents a call to the Inverse Chebyshev Bandstop Filter (Scalar DBL) function. Contains setup code for connector pane,
+    /// serialization and compilation.
+    /// </summary>
+    [ExportOverloadInformation("NI:Analysis:Signal Processing:Inverse Chebyshev Bandstop Filter")]
+    [PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+    public sealed class InverseChebyshevBandstopFilterDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// The element name is the persisted XML tag for the scalar overload; a rename orphans
+        /// saved nodes.
+        /// </summary>
+        internal const string ElementName = "InverseChebyshevBandstopFilterDBL";
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InverseChebyshevBandstopFilterDBLNode"/> class.
+        /// </summary>
+        public InverseChebyshevBandstopFilterDBLNode()
+        {
+            // The target names the Scalar DBL function, which takes one sample per call rather
+            // than an array.
+            Target = QualifiedName.Parse("NI::Analysis::Filtering::Inverse Chebyshev Bandstop Filter (Scalar DBL).gvi".NotLocalized());
+        }
+        #region Value Member Setup 
+
+		//Maps terminal identifiers to terminal labels.
+		static private IDictionary<string, string> _terminalAliases;
+		#endregion
+  
+		#region General Persistence Helpers
+		public override XName XmlElementName => XName.Get(ElementName, "http://www.ni.com/LabVIEW.VI");
+        [XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+        public static InverseChebyshevBandstopFilterDBLNode Create(IElementCreateInfo elementCreateInfo)
+            {
+            // The factory runs Init before returning, so the parser can replace default terminals
+            // by identifier.
+            var node = new InverseChebyshevBandstopFilterDBLNode();
+            node.Init(elementCreateInfo);
+            return node;
+        }
+        #endregion
+        
+        #region Initialization
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            base.Init(elementCreateInfo);
+
+            #region Left side terminals
+
+			// Here the signal input is a single double, and the required terminal must keep the L0
+			// identifier used by the alias table.
+			var terminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0f, 5f));
+			terminal0.Usage = TerminalUsage.Required;
+			AddComponent(terminal0);
+
+			var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f));
+			terminal1.Usage = TerminalUsage.Optional;
+			AddComponent(terminal1);
+
+			var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0f, 25f));
+			terminal2.Usage = TerminalUsage.Optional;
+			AddComponent(terminal2);
+
+			var terminal3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0f, 35f));
+			terminal3.Usage = TerminalUsage.Optional;
+			AddComponent(terminal3);
+			#endregion
+
+			#region Top side terminals
+
+			var terminal4 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15f, 0f));
+			terminal4.Usage = TerminalUsage.Optional;
+			AddComponent(terminal4);
+			#endregion
+
+			#region Right side terminals
+
+			// The output is a scalar double to match the scalar input.
+			var terminal5 = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50f, 5f));
+			terminal5.Usage = TerminalUsage.Optional;
+			AddComponent(terminal5);
+			#endregion
+
+			#region Bottom side terminals
+
+			var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f));
+			terminal6.Usage = TerminalUsage.Optional;
+			AddComponent(terminal6);
+
+			// The error terminals at y 45 are on the left and right edges despite their grouping
+			// under bottom terminals.
+			var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
+			terminal7.Usage = TerminalUsage.Optional;
+			AddComponent(terminal7);
+
+			var terminal8 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
+			terminal8.Usage = TerminalUsage.Optional;
+			AddComponent(terminal8);
+
+			var terminal9 = new NodeTerminal(Direction.Input, PFTypes.Double, "B2", new SMPoint(35f, 50f));
+			terminal9.Usage = TerminalUsage.Optional;
+			AddComponent(terminal9);
+			#endregion
+
+			// Layout happens once, after every terminal has been added.
+			LayoutMethodCall(MethodCallSignatureChangeReason.Add);
+		}
+		#endregion
+
+		#region Remove / Add
+		protected override void AddParsedComponent(Element component)
+        {
+			#region Replace default terminal with parsed terminal
+
+			// A parsed terminal replaces the terminal with the same identifier that was created during initialization
+
+			var parsedTerminal = component as NodeTerminal;
+			if (parsedTerminal != null)
+			{
+				// Terminals are matched by identifier, so an identifier changed here no longer
+				// replaces the one read from a saved file.
+				var terminalToRemove = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+				if (terminalToRemove != null)
+				{
+					RemoveComponent(terminalToRemove);
+				}
+			}
+			#endregion
+			// The base call adds the parsed component whether or not a default terminal was
+			// removed.
+			base.AddParsedComponent(component);
+		}
+		#endregion
+
+		#region Compiler Hooks
+
+		#region IDfirBuilderNodeProvider Implementation
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		{
+			// The compiler node is built from this node and the terminal info; the helper
+			// parameter is ignored.
+			return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.InverseChebyshevBandstopFilterDBLNode(this, null, terminalInfo);
+		}
+		#endregion IDfirBuilderNodeProvider 
+
+		#endregion
+		
+		#region Terminal Alias Implementation
+		public static IDictionary<string, string> GetTerminalAliases
+		{
+			get
+			{
+				// The table is filled lazily and shared across instances; keys must match the
+				// terminal identifiers in Init.
+				if (_terminalAliases == null)
+				{
+					_terminalAliases = new Dictionary<string, string>();
+					_terminalAliases["L0"] = "signal";
+					_terminalAliases["L1"] = "low cutoff frequency";
+					_terminalAliases["L2"] = "high cutoff frequency";
+					_terminalAliases["L3"] = "order";
+					_terminalAliases["T0"] = "reset";
+					_terminalAliases["R0"] = "filtered signal";
+					_terminalAliases["B0"] = "sampling frequency";
+					_terminalAliases["L4"] = "error in";
+					_terminalAliases["R4"] = "error out";
+					_terminalAliases["B2"] = "stopband attenuation";
+				}
+				return _terminalAliases;
+			}
+		}
+
+        #endregion
+
+        #region Target URI
+
+        /// <summary>
+        /// The identifier must agree with the Target set in the constructor.
+        /// </summary>
+        internal static readonly string FunctionIdentifier = "NI:Analysis:Filtering:Inverse Chebyshev Bandstop Filter (Scalar DBL).gvi".NotLocalized();
+
+        #endregion
+    }
+}

@@ -1,0 +1,170 @@
+namespace NationalInstruments.Analysis.SourceModel
+{
+    using System;
+    using System.Linq;
+    using System.Xml.Linq;
+    using System.Collections.Generic;
+    using NationalInstruments;
+    using NationalInstruments.SourceModel;
+    using NationalInstruments.SourceModel.Persistence;
+    using NationalInstruments.Core;
+    using NationalInstruments.VI.SourceModel;
+    using NationalInstruments.VI.SourceModel.Persistence;
+    using NationalInstruments.Dfir;
+    using NationalInstruments.Dfir.Plugin;
+    using NationalInstruments.Restricted.Analysis.SourceModel;
+    using NationalInstruments.Compiler;
+    using System.ComponentModel.Composition;
+    /// <summary>
+    /// Represents the MapTableArraysDBLNode in the FunctionalAPI
+    /// </summary>
+    [ExportOverloadInformation("NI:Analysis:Signal Processing:Map Table Arrays")]
+    [PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+    public sealed class MapTableArraysDBLNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// This is the persisted XML element name and the parser factory key for the scalar
+        /// variant. Renaming it breaks the loading of saved diagrams.
+        /// </summary>
+        internal const string ElementName = "MapTableArraysDBL";
+
+        /// <summary>
+        /// Creates a new MapTableArraysDBLNode.
+        /// </summary>
+        public MapTableArraysDBLNode()
+        {
+            // The target names the scalar implementation. FunctionIdentifier uses the same path
+            // with single colons and must be kept in step with it.
+            base.Target = QualifiedName.Parse(@"NI::Analysis::Conditioning::Map Table Arrays Scalar.gvi".NotLocalized());
+        }
+        /// <summary>
+        /// The name of the element
+        /// </summary>
+        public override XName XmlElementName
+        {
+            get
+            {
+                return XName.Get(ElementName, VIElement.VINamespaceURI);
+            }
+        }
+
+        /// <summary>
+        /// Loads a MapTableArraysDBLNode from XML
+        /// </summary>
+        [XmlParserFactoryMethod(ElementName, VIElement.VINamespaceURI)]
+        public static MapTableArraysDBLNode Create(IElementCreateInfo elementCreateInfo)
+        {
+            var ret = new MapTableArraysDBLNode();
+            ((Element)ret).Init(elementCreateInfo);
+            return ret;
+        }
+
+        /// <summary>
+        /// Initializes the new MapTableArraysDBLNode from XML
+        /// </summary>
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            base.Init(elementCreateInfo);
+
+            // The signal here is a single double, while the two tables L1 and L2 are 1D double
+            // arrays.
+            NodeTerminal nodeTerminalL0 = new NodeTerminal(
+                Direction.Input,
+                DataTypes.PFTypes.Double, "L0", new SMPoint(0.0f, 5U + 0U)
+            ) { Usage = TerminalUsage.Required };
+            base.AddComponent(nodeTerminalL0);
+
+            // The rows step by 10 from y = 5, giving 5, 15 and 25, and the error row is at 45.
+            NodeTerminal nodeTerminalL1 = new NodeTerminal(
+                Direction.Input,
+                DataTypes.PFTypes.DoubleArray1D, "L1", new SMPoint(0.0f, 5U + 10U)
+            ) { Usage = TerminalUsage.Required };
+            base.AddComponent(nodeTerminalL1);
+
+            NodeTerminal nodeTerminalL2 = new NodeTerminal(
+                Direction.Input,
+                DataTypes.PFTypes.DoubleArray1D, "L2", new SMPoint(0.0f, 5U + 20U)
+            ) { Usage = TerminalUsage.Required };
+            base.AddComponent(nodeTerminalL2);
+
+            // The output is a single double that mirrors L0 in the same row at x = 50.
+            NodeTerminal nodeTerminalR0 = new NodeTerminal(
+                Direction.Output,
+                DataTypes.PFTypes.Double, "R0", new SMPoint(0U + 50U, 5U + 0U)
+            ) { Usage = TerminalUsage.Optional };
+            base.AddComponent(nodeTerminalR0);
+
+            NodeTerminal nodeTerminalL4 = new NodeTerminal(
+                Direction.Input,
+                DataTypes.PFTypes.Error, "L4", new SMPoint(0.0f, 5U + 40U)
+            ) { Usage = TerminalUsage.Optional };
+            base.AddComponent(nodeTerminalL4);
+
+            NodeTerminal nodeTerminalR4 = new NodeTerminal(
+                Direction.Output,
+                DataTypes.PFTypes.Error, "R4", new SMPoint(0U + 50U, 5U + 40U)
+            ) { Usage = TerminalUsage.Optional };
+            base.AddComponent(nodeTerminalR4);
+
+            // Layout runs only after all six terminals have been added.
+            base.LayoutMethodCall(MethodCallSignatureChangeReason.FromXml);
+        }
+
+        /// <inheritdoc/>
+        protected override void AddParsedComponent(Element component)
+        {
+            var parsedTerminal = component as NodeTerminal;
+            if (parsedTerminal != null)
+            {
+                // A parsed terminal replaces the Init default that has the same identifier, which
+                // avoids duplicates after loading.
+                var layoutTerminal = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+                if (layoutTerminal != null)
+                {
+                    base.RemoveComponent(layoutTerminal);
+                }
+            }
+            base.AddParsedComponent(component);
+        }
+
+        /// <inheritdoc/>
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            // Compilation receives this node and the terminal info. The helper is unused.
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.MapTableArraysDBLNode(this, null, terminalInfo);
+        }
+
+        /// <summary>
+        /// MapTableArraysDBLNode Terminal Aliases
+        /// </summary>
+		public static IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                // The map is built lazily and shared, and the null check is not locked.
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    // These labels are the same as in the other variants, so the scalar overload
+                    // shows the same names.
+                    _terminalAliases["L0"] = "signal";
+                    _terminalAliases["L1"] = "pre-scaled values";
+                    _terminalAliases["L2"] = "scale values";
+                    _terminalAliases["R0"] = "scaled signal";
+                    _terminalAliases["L4"] = "error in";
+                    _terminalAliases["R4"] = "error out";
+
+                }
+                return _terminalAliases;
+            }
+        }
+
+        private static IDictionary<string, string> _terminalAliases;
+
+        /// <summary>
+        /// Function Identifier
+        /// </summary>
+        internal static readonly string FunctionIdentifier = @"NI:Analysis:Conditioning:Map Table Arrays Scalar.gvi".NotLocalized();
+    }
+
+}

@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Analysis.SimulationModel;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using Restricted = NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using NationalInstruments.Analysis.SourceModel;
+namespace NationalInstruments.Analysis.SourceModel
+{
+
+    /// <summary>
+    /// Represents the PI Continuous Parallel (DBL Array).gvi.
+    /// </summary>
+    [ExportOverloadInformation(overloadId:"NI:Control:PID:PI:Parallel")]
+    public sealed class PIContinuousParallelMultipleGainMultipleChannelNode : BaseAnalysisNode,
+         IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// Element name written to and matched when reading saved XML; it must stay equal to the
+        /// string in the XmlParserFactoryMethod attribute on Create, or saved diagrams will not
+        /// load.
+        /// </summary>
+        internal const string ElementName = "PIContinuousParallelMultipleGainMultipleChannel";
+        internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Control:Controller:PI Continuous Parallel (DBL Array).gvi");
+        private static IDictionary<string,string> _terminalAliases;
+        /// <summary>
+        /// Initializes a new instance of the <see cref="PIContinuousParallelMultipleGainMultipleChannelNode"/> class.
+        /// </summary>
+        public PIContinuousParallelMultipleGainMultipleChannelNode()
+            : base()
+        {
+            // Target names the function this node calls. It uses double colons, while
+            // FunctionIdentifier uses single colons for the same name.
+            Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized("NI::Analysis::Control::Controller::PI Continuous Parallel (DBL Array).gvi"));
+        }
+        /// <summary>
+        /// Gets the XName for this source component.
+        /// </summary>
+        public override XName XmlElementName
+        {
+            get
+            {
+                // Namespace must match the one given to XmlParserFactoryMethod so that saving and
+                // loading agree.
+                return XName.Get(ElementName,"http://www.ni.com/LabVIEW.VI");
+            }
+        }
+        /// <summary>
+        /// Creates a source component using the given source model element.
+        /// </summary>
+        /// <param name="elementCreateInfo">The element create info.</param>
+        /// <returns>The new PIContinuousParallelMultipleGainMultipleChannelNode that represents the creation.</returns>
+        [XmlParserFactoryMethod("PIContinuousParallelMultipleGainMultipleChannel", "http://www.ni.com/LabVIEW.VI")]
+        public static PIContinuousParallelMultipleGainMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
+        {
+            var sourceComponent = new PIContinuousParallelMultipleGainMultipleChannelNode();
+            // Init runs here, outside the constructor, so every node made through the parser
+            // factory gets its terminals before any parsed children are added.
+            sourceComponent.Init(elementCreateInfo);
+            return sourceComponent;
+        }
+        /// <summary>
+        /// This method initializes the node when it has just been created.
+        /// </summary>
+        /// <param name="elementCreateInfo">Data to use when initializing this element.</param>
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            base.Init(elementCreateInfo);
+            // Define Terminals
+            NodeTerminal L0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0f, 5f));
+            L0.Usage = TerminalUsage.Required;
+            AddComponent(L0);
+            NodeTerminal L1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "L1", new SMPoint(0f, 15f));
+            L1.Usage = TerminalUsage.Required;
+            AddComponent(L1);
+            // One gain set per channel, unlike the single-gain node, which takes one PIGains value
+            // for all channels.
+            NodeTerminal L2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIGains, "L2", new SMPoint(0f, 25f));
+            L2.Usage = TerminalUsage.Required;
+            AddComponent(L2);
+            NodeTerminal L3 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0f, 35f));
+            L3.Usage = TerminalUsage.Optional;
+            AddComponent(L3);
+            NodeTerminal T0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.BooleanArray1D, "T0", new SMPoint(15f, 0f));
+            T0.Usage = TerminalUsage.Optional;
+            AddComponent(T0);
+            NodeTerminal T1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDManualControl, "T1", new SMPoint(25f, 0f));
+            T1.Usage = TerminalUsage.Optional;
+            AddComponent(T1);
+            NodeTerminal R0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50f, 5f));
+            R0.Usage = TerminalUsage.Optional;
+            AddComponent(R0);
+            NodeTerminal R1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.DoubleArray1D, "R1", new SMPoint(50f, 15f));
+            R1.Usage = TerminalUsage.Optional;
+            AddComponent(R1);
+            NodeTerminal R2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, TypedefsForAnalysisNodes.ArrayOfPIDActions, "R2", new SMPoint(50f, 25f));
+            R2.Usage = TerminalUsage.Optional;
+            AddComponent(R2);
+            // dt is a scalar shared by all channels and is required. Every other bottom or top
+            // input is optional.
+            NodeTerminal B0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.Double, "B0", new SMPoint(15f, 50f));
+            B0.Usage = TerminalUsage.Required;
+            AddComponent(B0);
+            NodeTerminal B1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "B1", new SMPoint(25f, 50f));
+            B1.Usage = TerminalUsage.Optional;
+            AddComponent(B1);
+            NodeTerminal T2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleArray1D, "T2", new SMPoint(35f, 0f));
+            T2.Usage = TerminalUsage.Optional;
+            AddComponent(T2);
+            // Layout must run after all terminals are added so that it sees the full set.
+            LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
+        }
+        /// <summary>
+        /// Adds a parsed component.
+        /// </summary>
+        /// <param name="component">The component to be parsed.</param>
+        protected override void AddParsedComponent(Element component)
+        {
+            NodeTerminal parsedTerminal = component as NodeTerminal;
+            if (parsedTerminal != null)
+            {
+                // remove existing terminal, if one exists
+                NationalInstruments.SourceModel.Terminal oldTerminal = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+                if (oldTerminal != null)
+                {
+                    RemoveComponent(oldTerminal);
+                }
+            }
+            // Non-terminal components, and terminals with no match, are passed on unchanged.
+            base.AddParsedComponent(component);
+        }
+        /// <summary>
+        /// Builds the DFIR node for this node.
+        /// </summary>
+        /// <param name="terminalInfo">The terminal info</param>
+        /// <param name="helper">The helper</param>
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            // The compiler node receives this node and the terminal info. The helper is not used.
+            return new Restricted.PIContinuousParallelMultipleGainMultipleChannelNode(this, null, terminalInfo);
+        }
+        /// <summary>
+        /// Retrieves the dictionary of LabVIEW Terminal names to the aliases exposed to the block diagram..
+        /// </summary>
+        public static IDictionary<string,string> GetTerminalAliases
+        {
+            get
+            {
+                // Built lazily and stored in a static field shared by all instances. The null
+                // check has no lock, so concurrent first calls may each build a dictionary, and
+                // the last one assigned wins.
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    _terminalAliases["L0"] = "setpoint";
+                    _terminalAliases["L1"] = "process variable";
+                    _terminalAliases["L2"] = "PI gains";
+                    _terminalAliases["L3"] = "output range";
+                    _terminalAliases["T0"] = "reset";
+                    _terminalAliases["T1"] = "manual control";
+                    _terminalAliases["R0"] = "output";
+                    _terminalAliases["R1"] = "error";
+                    _terminalAliases["R2"] = "actions";
+                    _terminalAliases["B0"] = "dt";
+                    _terminalAliases["B1"] = "proportional weighting [beta]";
+                    _terminalAliases["T2"] = "feedforward input";
+                }
+                return _terminalAliases;
+            }
+        }
+    }
+}

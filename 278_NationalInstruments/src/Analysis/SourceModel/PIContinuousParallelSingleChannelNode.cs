@@ -1,0 +1,272 @@
+using System;
+using System.Linq;
+using System.Xml.Linq;
+
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Dfir;
+using NationalInstruments.Compiler;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+    /// <summary>
+    /// This node has its own overload key, separate from the two academic nodes.
+    /// </summary>
+    [ExportOverloadInformation("NI:Control:PID:PI:Parallel")]
+    public sealed class PIContinuousParallelSingleChannelNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// This must equal the name in the XmlParserFactoryMethod attribute on Create. Saved
+        /// diagrams store this element name, so renaming it stops existing files from loading as
+        /// this node.
+        /// </summary>
+        internal const string ElementName = "PIContinuousParallelSingleChannel";
+
+        /// <summary>
+        /// This names the same .gvi as Target in the constructor, but with single-colon separators
+        /// instead of "::". Keep the two strings in step when either changes.
+        /// </summary>
+        internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Control:Controller:PI Continuous Parallel (DBL).gvi");
+
+        /// <summary>
+        /// Default constructor initializes the Target property.
+        /// </summary>
+        public PIContinuousParallelSingleChannelNode() : base()
+        {
+            // Target is parsed from the "::"-separated form of FunctionIdentifier. Both must point
+            // at the same .gvi.
+            Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized("NI::Analysis::Control::Controller::PI Continuous Parallel (DBL).gvi"));
+        }
+        
+        /// <summary>
+        /// Gets the name of the XML element associated with this class.
+        /// </summary>
+        public override System.Xml.Linq.XName XmlElementName
+        {
+            get { return System.Xml.Linq.XName.Get(ElementName, "http://www.ni.com/LabVIEW.VI"); }
+        }
+        
+        #region Terminal name constants
+
+        /// <summary>
+        /// The "setpoint" terminal name.
+        /// </summary>
+        public const string SetpointTerminalName = "setpoint";
+
+        /// <summary>
+        /// The "process variable" terminal name.
+        /// </summary>
+        public const string ProcessVariableTerminalName = "process variable";
+
+        /// <summary>
+        /// The "PI gains" terminal name.
+        /// </summary>
+        public const string PIGainsTerminalName = "PI gains";
+
+        /// <summary>
+        /// The "output range" terminal name.
+        /// </summary>
+        public const string OutputRangeTerminalName = "output range";
+
+        /// <summary>
+        /// The "reset" terminal name.
+        /// </summary>
+        public const string ResetTerminalName = "reset";
+
+        /// <summary>
+        /// The "manual control" terminal name.
+        /// </summary>
+        public const string ManualControlTerminalName = "manual control";
+
+        /// <summary>
+        /// The "output" terminal name.
+        /// </summary>
+        public const string OutputTerminalName = "output";
+
+        /// <summary>
+        /// The "error" terminal name.
+        /// </summary>
+        public const string ErrorTerminalName = "error";
+
+        /// <summary>
+        /// The "actions" terminal name.
+        /// </summary>
+        public const string ActionsTerminalName = "actions";
+
+        /// <summary>
+        /// The "dt" terminal name.
+        /// </summary>
+        public const string DtTerminalName = "dt";
+
+        /// <summary>
+        /// The "proportional weighting [beta]" terminal name.
+        /// </summary>
+        public const string ProportionalWeightingBetaTerminalName = "proportional weighting [beta]";
+
+        /// <summary>
+        /// The "feedforward input" terminal name.
+        /// </summary>
+        public const string FeedforwardInputTerminalName = "feedforward input";
+
+        #endregion
+
+        /// <summary>
+        /// XML parser factory method.
+        /// </summary>
+        /// <remarks>
+        /// This method is used to create a new PIContinuousParallelSingleChannelNode instance when parsing a *.gvi file.
+        /// </remarks>
+        [XmlParserFactoryMethod("PIContinuousParallelSingleChannel", "http://www.ni.com/LabVIEW.VI")]
+        public static PIContinuousParallelSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
+        {
+            // The parser builds the node through this method, so Init runs before any saved
+            // terminals are parsed. AddParsedComponent relies on the default terminals already
+            // being present.
+            var element = new PIContinuousParallelSingleChannelNode();
+            element.Init(elementCreateInfo);
+            return element;
+        }
+
+        /// <summary>
+        /// Initializes the source model by adding all the node terminals.
+        /// </summary>
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            base.Init(elementCreateInfo);
+            
+            // This is the single-channel form, so every terminal takes a scalar or a single
+            // typedef instead of the array forms used by the academic nodes. The ids and positions
+            // follow the same edge scheme: L at x=0, T at y=0, R at x=50, B at y=50, spaced 10
+            // apart from 5.
+            NodeTerminal _0 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "L0", new SMPoint(0f, 5f));
+            _0.Usage = TerminalUsage.Required;
+            AddComponent(_0);
+            NodeTerminal _1 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "L1", new SMPoint(0f, 15f));
+            _1.Usage = TerminalUsage.Required;
+            AddComponent(_1);
+            NodeTerminal _2 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.PIGains, "L2", new SMPoint(0f, 25f));
+            _2.Usage = TerminalUsage.Required;
+            AddComponent(_2);
+            
+            NodeTerminal _3 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0f, 35f));
+            _3.Usage = TerminalUsage.Optional;
+            AddComponent(_3);
+            
+            NodeTerminal _4 = new NodeTerminal(Direction.InputTerminal, PFTypes.Boolean, "T0", new SMPoint(15f, 0f));
+            _4.Usage = TerminalUsage.Optional;
+            AddComponent(_4);
+            NodeTerminal _5 = new NodeTerminal(Direction.InputTerminal, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25f, 0f));
+            _5.Usage = TerminalUsage.Optional;
+            AddComponent(_5);
+            
+            NodeTerminal _6 = new NodeTerminal(Direction.OutputTerminal, PFTypes.Double, "R0", new SMPoint(50f, 5f));
+            _6.Usage = TerminalUsage.Optional;
+            AddComponent(_6);
+            NodeTerminal _7 = new NodeTerminal(Direction.OutputTerminal, PFTypes.Double, "R1", new SMPoint(50f, 15f));
+            _7.Usage = TerminalUsage.Optional;
+            AddComponent(_7);
+            NodeTerminal _8 = new NodeTerminal(Direction.OutputTerminal, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50f, 25f));
+            _8.Usage = TerminalUsage.Optional;
+            AddComponent(_8);
+            
+            // dt is required, alongside setpoint, process variable and gains. Every other terminal
+            // is optional.
+            NodeTerminal _9 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "B0", new SMPoint(15f, 50f));
+            _9.Usage = TerminalUsage.Required;
+            AddComponent(_9);
+            NodeTerminal _10 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "B1", new SMPoint(25f, 50f));
+            _10.Usage = TerminalUsage.Optional;
+            AddComponent(_10);
+            
+            // T2 is added last even though it sits on the top edge at x=35, after T0 at 15 and T1
+            // at 25.
+            NodeTerminal _11 = new NodeTerminal(Direction.InputTerminal, PFTypes.Double, "T2", new SMPoint(35f, 0f));
+            _11.Usage = TerminalUsage.Optional;
+            AddComponent(_11);
+            
+            // Layout runs only once every terminal has been added, so it sees the complete set.
+            LayoutMethodCall(MethodCallSignatureChangeReason.Init);
+        }
+
+        /// <summary>
+        /// Called when a terminal is parsed for the loaded node to perform any additional pre or post processing.
+        /// </summary>
+        protected override void AddParsedComponent(Element component)
+        {
+            // Non-terminal components skip the replacement step below and go straight to the base
+            // handler.
+            NodeTerminal parsedTerminal = component as NodeTerminal;
+            if (parsedTerminal != null)
+            {
+                // The default terminal created by Init with the same id is removed, so the
+                // terminal read from the file replaces it instead of duplicating it. If no default
+                // matches, the parsed terminal is just added.
+                var existingTerminal = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+                if (existingTerminal != null)
+                    RemoveComponent(existingTerminal);
+            }
+            base.AddParsedComponent(component);
+        }
+
+        /// <summary>
+        /// Build the DFIR (data flow intermediate representation) nodes corresponding to this node on the source model.
+        /// </summary>
+        /// <param name="terminalInfo">
+        /// <see cref="PluginNodeTerminalInfo" /> which contains terminal information.
+        /// </param>
+        /// <param name="helper">
+        /// <see cref="IPluginNodeDfirBuilderHelper" /> which contains information about compiler host and compiler options.
+        /// </param>
+        /// <returns>
+        /// The DFIR <see cref="Node" /> corresponding to the current Node.
+        /// </returns>
+        /// <remarks>
+        /// <para>
+        /// This method is called during the application build process to build the DFIR representation of the node to compile. Your implementation of this method is responsible for
+        /// registering any diagnostic messages you might need using the IMessageLogger interface that is accessible through the helper.Compilation.Environment.MessageLogger property. Errors are
+        /// specifically not allowed as they are normally only notified if this node is missing or has a bad signature, which shouldn't be able to occur.
+        /// </para>
+        /// </remarks>
+        public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            // The compiled node is built from this source node and the terminal info. The helper
+            // is not used here.
+            return new Restricted.LabVIEW.Analysis.Compilation.PIContinuousParallelSingleChannelNode(this, null, terminalInfo);
+        }
+        private static System.Collections.Generic.IDictionary<string, string> _terminalAliases;
+        /// <summary>
+        /// Gets the terminal aliases
+        /// </summary>
+        public static System.Collections.Generic.IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                // The table is built on first access and then shared by all instances. Its values
+                // come from the public name constants, so a renamed constant changes the alias
+                // here too. Its keys must equal the ids used in Init, and Dictionary.Add throws if
+                // a key is repeated.
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new System.Collections.Generic.Dictionary<string, string>();
+                    _terminalAliases.Add("L0", SetpointTerminalName);
+                    _terminalAliases.Add("L1", ProcessVariableTerminalName);
+                    _terminalAliases.Add("L2", PIGainsTerminalName);
+                    _terminalAliases.Add("L3", OutputRangeTerminalName);
+                    _terminalAliases.Add("T0", ResetTerminalName);
+                    _terminalAliases.Add("T1", ManualControlTerminalName);
+                    _terminalAliases.Add("R0", OutputTerminalName);
+                    _terminalAliases.Add("R1", ErrorTerminalName);
+                    _terminalAliases.Add("R2", ActionsTerminalName);
+                    _terminalAliases.Add("B0", DtTerminalName);
+                    _terminalAliases.Add("B1", ProportionalWeightingBetaTerminalName);
+                    _terminalAliases.Add("T2", FeedforwardInputTerminalName);
+                }
+                return _terminalAliases;
+            }
+        }
+    }
+}

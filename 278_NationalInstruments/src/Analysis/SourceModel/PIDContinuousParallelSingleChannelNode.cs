@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Analysis.SourceModel;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+    /// <summary>
+    /// PID Continuous Parallel (DBL)
+    /// </summary>
+    [ExportOverloadInformation("NI:Control:PID:PID:Parallel")]
+    public sealed class PIDContinuousParallelSingleChannelNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        /// <summary>
+        /// Library function identifier, kept apart from the Target set in the constructor. The two
+        /// strings use different separators, so change them together.
+        /// </summary>
+        internal static readonly string FunctionIdentifier = "NI:Analysis:Control:Controller:PID Continuous Parallel (DBL).gvi".NotLocalized();
+        /// <summary>
+        /// Saved-diagram element name. The factory attribute on Create and XmlElementName both use
+        /// it, so renaming it stops files written under the old name from loading.
+        /// </summary>
+        internal const string ElementName = "PIDContinuousParallelSingleChannel";
+
+        /// <summary>The display name of the terminal for the setpoint input.</summary>
+        public const  string SetpointTerminalName = "setpoint";
+        
+        /// <summary>The display name of the terminal for the process variable input.</summary>
+        public const string ProcessVariableTerminalName = "process variable";
+        
+        /// <summary>The display name of the terminal for the pid gains input.</summary>
+        public const string PIDGainsTerminalName = "PID gains";
+        
+        /// <summary>The display name of the terminal for the output range input.</summary>
+        public const string OutputRangeTerminalName = "output range";
+        
+        /// <summary>The display name of the terminal for the reset input.</summary>
+        public const string ResetTerminalName = "reset";
+        
+        /// <summary>The display name of the terminal for the manual control input.</summary>
+        public const string ManualControlTerminalName = "manual control";
+        
+        /// <summary>The display name of the terminal for the output output.</summary>
+        public const string OutputTerminalName = "output";
+        
+        /// <summary>The display name of the terminal for the error output.</summary>
+        public const string ErrorTerminalName = "error";
+        
+        /// <summary>The display name of the terminal for the actions output.</summary>
+        public const string ActionsTerminalName = "actions";
+        
+        /// <summary>The display name of the terminal for the dt input.</summary>
+        public const string DtTerminalName = "dt";
+        
+        /// <summary>The display name of the terminal for the setpoint weighting input.</summary>
+        public const string SetpointWeightingTerminalName = "setpoint weighting";
+        
+        /// <summary>The display name of the terminal for the feedforward input input.</summary>
+        public const string FeedforwardInputTerminalName = "feedforward input";
+        
+        /// <summary>
+        /// Filled on first read of GetTerminalAliases and then shared by every instance of this
+        /// node.
+        /// </summary>
+        private static IDictionary<string, string> _terminalAliases;
+
+        /// <summary>
+        /// Creates a default instance of the <see cref="PIDContinuousParallelSingleChannelNode"/> class.
+        /// </summary>
+        public PIDContinuousParallelSingleChannelNode()
+        {
+            // Set the target to the default element
+            Target = QualifiedName.Parse("NI::Analysis::Control::Controller::PID Continuous Parallel (DBL).gvi".NotLocalized());
+        }
+
+        /// <summary>
+        /// Gets the XML Element name for this instance.
+        /// </summary>
+        /// <value>
+        /// The XName.
+        /// </value>
+        public override XName XmlElementName
+        {
+            get
+            {
+                // The namespace must match the one in the XmlParserFactoryMethod attribute, or
+                // saved output will not parse back into this type.
+                return XName.Get(ElementName, "http://www.ni.com/LabVIEW.VI");
+            }
+        }
+
+        /// <summary>
+        /// The parser finds this factory through the element name and namespace. Init then runs on
+        /// the new instance before any parsed child is added.
+        /// </summary>
+        [XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+        public static PIDContinuousParallelSingleChannelNode Create(IElementCreateInfo elementCreateInfo)
+        {
+            var instance = new PIDContinuousParallelSingleChannelNode();
+            instance.Init(elementCreateInfo);
+            return instance;
+        }
+
+        /// <summary>
+        /// Initializes a newly created instance of the <see cref="PIDContinuousParallelSingleChannelNode"/> class from XML.
+        /// </summary>
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            // Base initialization runs before the default terminals are added to the node.
+            base.Init(elementCreateInfo);
+
+            // Default the terminals
+            NodeTerminal arg_setpoint = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5));
+            // Setpoint, process variable, gains and dt are Optional; the rest keep Default usage.
+            arg_setpoint.Usage = TerminalUsage.Optional;
+            AddComponent(arg_setpoint);
+
+            NodeTerminal arg_process_variable = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
+            arg_process_variable.Usage = TerminalUsage.Optional;
+            AddComponent(arg_process_variable);
+
+            NodeTerminal arg_PID_gains = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0, 25));
+            arg_PID_gains.Usage = TerminalUsage.Optional;
+            AddComponent(arg_PID_gains);
+
+            NodeTerminal arg_output_range = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0, 35));
+            arg_output_range.Usage = TerminalUsage.Default;
+            AddComponent(arg_output_range);
+
+            // Reset is one Boolean here, where the multiple-channel nodes take a Boolean array.
+            NodeTerminal arg_reset = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15, 0));
+            arg_reset.Usage = TerminalUsage.Default;
+            AddComponent(arg_reset);
+
+            NodeTerminal arg_manual_control = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25, 0));
+            arg_manual_control.Usage = TerminalUsage.Default;
+            AddComponent(arg_manual_control);
+
+            NodeTerminal arg_output = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, "R0", new SMPoint(50, 5));
+            arg_output.Usage = TerminalUsage.Default;
+            AddComponent(arg_output);
+
+            NodeTerminal arg_error = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, "R1", new SMPoint(50, 15));
+            arg_error.Usage = TerminalUsage.Default;
+            AddComponent(arg_error);
+
+            NodeTerminal arg_actions = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50, 25));
+            arg_actions.Usage = TerminalUsage.Default;
+            AddComponent(arg_actions);
+
+            NodeTerminal arg_dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
+            arg_dt.Usage = TerminalUsage.Optional;
+            AddComponent(arg_dt);
+
+            NodeTerminal arg_setpoint_weighting = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDSetpointWeighting, "B1", new SMPoint(25, 50));
+            arg_setpoint_weighting.Usage = TerminalUsage.Default;
+            AddComponent(arg_setpoint_weighting);
+
+            NodeTerminal arg_feedforward_input = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "T2", new SMPoint(35, 0));
+            arg_feedforward_input.Usage = TerminalUsage.Default;
+            AddComponent(arg_feedforward_input);
+
+            //Layout the method call
+            LayoutMethodCall(MethodCallSignatureChangeReason.SignatureNotChanged);
+        }
+
+        /// <summary>
+        /// Adds parsed components, replacing the terminal auto-created with the same identifier
+        /// </summary>
+        protected override void AddParsedComponent(Element component)
+        {
+            if (component is NodeTerminal parsedTerminal)
+            {
+                // Looks for the default terminal that Init made with this identifier. Without
+                // removing it, the node would hold two terminals with the same identifier.
+                var term = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+                if (term != null)
+                {
+                    RemoveComponent(term);
+                }
+            }
+            // Any component that is not a terminal, or a terminal with a new identifier, is simply
+            // added.
+            base.AddParsedComponent(component);
+        }
+
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            // The helper is not used, and null is passed for the second argument of the compiler
+            // node.
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.PIDContinuousParallelSingleChannelNode(this, null, terminalInfo);
+        }
+
+        /// <summary>Gets a mapping from terminal IDs to terminal aliases</summary>
+        public static IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                // Keys must match the terminal identifiers set up in Init. The values come from
+                // the public name constants, so changing a constant changes the alias shown here.
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    _terminalAliases["L0"] = SetpointTerminalName;
+                    _terminalAliases["L1"] = ProcessVariableTerminalName;
+                    _terminalAliases["L2"] = PIDGainsTerminalName;
+                    _terminalAliases["L3"] = OutputRangeTerminalName;
+                    _terminalAliases["T0"] = ResetTerminalName;
+                    _terminalAliases["T1"] = ManualControlTerminalName;
+                    _terminalAliases["R0"] = OutputTerminalName;
+                    _terminalAliases["R1"] = ErrorTerminalName;
+                    _terminalAliases["R2"] = ActionsTerminalName;
+                    _terminalAliases["B0"] = DtTerminalName;
+                    _terminalAliases["B1"] = SetpointWeightingTerminalName;
+                    _terminalAliases["T2"] = FeedforwardInputTerminalName;
+                }
+                return _terminalAliases;
+            }
+        }
+    }
+}

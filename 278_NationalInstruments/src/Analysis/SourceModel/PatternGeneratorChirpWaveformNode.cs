@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Collections;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.Library;
+using NationalInstruments.Restricted;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.Restricted.LabVIEW.Analysis.ArrayNodes.Compilation;
+using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.VI.SourceModel.Schema;
+using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.MocCommon.SourceModel.Nodes;
+using ResourceStrings = NationalInstruments.Analysis.SourceModel.SR;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+	/// <summary>
+	/// Function block that produces a frequency-sweep test signal as a timed waveform; the editor
+	/// model only declares connectors and hands compilation to the matching compiler-side node.
+	/// </summary>
+	[ExportOverloadInformation("")]
+	[PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+	public sealed class PatternGeneratorChirpWaveformNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+	{
+		internal const string ElementName = "PatternGeneratorChirpWaveform";
+	
+		internal static readonly string FunctionIdentifier = "NI:Analysis:Generation:Chirp Pattern (Wfm).gvi";
+		
+		/// <summary>
+		/// Filled lazily on first read of GetTerminalAliases and shared by every instance of this
+		/// block.
+		/// </summary>
+		private static IDictionary<string, string> _terminalAliases;
+
+		public const string AmplitudeTerminalName = "amplitude";
+		public const string F1TerminalName = "f1";
+		public const string F2TerminalName = "f2";
+		public const string ErrorInTerminalName = "error in";
+		public const string ChirpPatternTerminalName = "chirp pattern";
+		public const string ErrorOutTerminalName = "error out";
+		public const string DtTerminalName = "dt";
+		public const string SamplesTerminalName = "samples";
+		public const string T0TerminalName = "t0";
+		
+		/// <summary>Initializes a new instance of <see cref="PatternGeneratorChirpWaveformNode"/>.</summary>
+		public PatternGeneratorChirpWaveformNode()
+		{
+			// Must name the same function as FunctionIdentifier, written with double-colon
+			// separators instead of single colons.
+			Target = QualifiedName.Parse("NI::Analysis::Generation::Chirp Pattern (Wfm).gvi".NotLocalized());
+		}
+		
+		/// <summary>Gets name of XML element for this class.</summary>
+		public override XName XmlElementName
+		{
+			// Must agree with ElementName and the name in the Create attribute, or saved files
+			// will not load back into this class.
+			get {return XName.Get(ElementName, NationalInstruments.VI.SourceModel.Schema.Constants.SchemaNamespace);}
+		}
+		
+		/// <summary>Factory method used by deserialization code.</summary>
+		/// <param name="elementCreateInfo">The element create information used to create the instance.</param>
+		/// <returns>Instance.</returns>
+		[XmlParserFactoryMethod("PatternGeneratorChirpWaveform", Constants.SchemaNamespace)]
+		public static PatternGeneratorChirpWaveformNode Create(IElementCreateInfo elementCreateInfo)
+		{
+			var newInstance = new PatternGeneratorChirpWaveformNode();
+			// Init is called here rather than in the constructor, so a bare constructor call
+			// yields a block with no terminals.
+			newInstance.Init(elementCreateInfo);
+			return newInstance;
+		}
+		
+		/// <inheritdoc/>
+		protected override void Init(IElementCreateInfo elementCreateInfo)
+		{
+			// The base must initialize first so that the terminals added below land on a ready
+			// element.
+			base.Init(elementCreateInfo);
+			// Initialize the children of this element.
+			//Left Dataside
+			var terminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal0);
+			
+			var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal1);
+			
+			var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal2);
+			
+			// The identifier L4 is used rather than L3 and sits at y 45, leaving a gap below L2;
+			// the alias table keys on these exact identifiers.
+			var terminal3 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal3);
+			
+			//Right Dataside
+			var terminal4 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "R0", new SMPoint(50, 5)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal4);
+			
+			var terminal5 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal5);
+			
+			//Bottom Dataside
+			var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal6);
+			
+			var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal7);
+			
+			var terminal8 = new NodeTerminal(Direction.Input, PFTypes.Timestamp, "B2", new SMPoint(35, 50)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal8);
+			
+			// Runs once every terminal is present so the layout sees the full parameter list.
+			LayoutMethodCall(MethodCallSignatureChangeReason.ParameterTypesChanged);
+		}
+
+		/// <inheritdoc/>
+		/// <remarks> We need to handle when we parse a node using the in-place element editor from PlatformFramework. 
+		/// When we are parsed in via XMLusing the in-place editor it doesn't know it needs to use the "AddComponent" 
+		/// method which would remove the existing default terminals as well as automatically add the new terminals 
+		/// to the correct lists and set to dirty. We need to do that ourselves to handle this scenario. </remarks>
+		protected override void AddParsedComponent(Element component)
+		{
+			var parsedTerminal = component as NodeTerminal;
+			if (parsedTerminal != null)
+			{
+				// A parsed terminal replaces the default one with the same identifier, so a loaded
+				// file never leaves two terminals sharing one identifier.
+				var currentTerminal = Terminals.FirstOrDefault(t => (t.TerminalIdentifier == parsedTerminal.TerminalIdentifier));
+				if (currentTerminal != null)
+					RemoveComponent(currentTerminal);
+			}
+			// Components that are not terminals go through unchanged.
+			base.AddParsedComponent(component);
+		}
+		
+		#region IDfirBuilderNodeProvider Members
+		
+		/// <inheritdoc/>
+		public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		{
+			// Passes null for the second argument; all terminal data comes from terminalInfo.
+			return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.PatternGeneratorChirpWaveformNode(this, null, terminalInfo);
+		}
+		
+		#endregion
+		
+		/// <summary>
+		/// Returns the dictionary of terminal names used by the compiler.
+		/// </summary>
+		public static IDictionary<string, string> GetTerminalAliases
+		{
+			get
+			{
+				// The null check and fill are not locked, so two threads reading at once may each
+				// build the table; both build the same contents.
+				if (_terminalAliases == null)
+				{
+					// Keys are the terminal identifiers created in Init; every terminal made there
+					// needs an entry here, or the compiler finds no name for it.
+					_terminalAliases = new Dictionary<string, string>();	
+					_terminalAliases["L0"] = AmplitudeTerminalName;	
+					_terminalAliases["L1"] = F1TerminalName;	
+					_terminalAliases["L2"] = F2TerminalName;	
+					_terminalAliases["L4"] = ErrorInTerminalName;	
+					_terminalAliases["R0"] = ChirpPatternTerminalName;	
+					_terminalAliases["R4"] = ErrorOutTerminalName;	
+					_terminalAliases["B0"] = DtTerminalName;	
+					_terminalAliases["B1"] = SamplesTerminalName;	
+					_terminalAliases["B2"] = T0TerminalName;	
+				}
+				return _terminalAliases;
+			}
+		}
+	}
+}

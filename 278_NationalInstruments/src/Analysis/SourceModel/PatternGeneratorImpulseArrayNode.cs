@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Collections;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.Library;
+using NationalInstruments.Restricted;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.Restricted.LabVIEW.Analysis.ArrayNodes.Compilation;
+using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.VI.SourceModel.Schema;
+using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.MocCommon.SourceModel.Nodes;
+using ResourceStrings = NationalInstruments.Analysis.SourceModel.SR;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+	/// <summary>
+	/// Function block that produces a single-spike test signal as a plain array of doubles, with no
+	/// timing information.
+	/// </summary>
+	[ExportOverloadInformation("")]
+	[PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+	public sealed class PatternGeneratorImpulseArrayNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+	{
+		internal const string ElementName = "PatternGeneratorImpulseArray";
+	
+		internal static readonly string FunctionIdentifier = "NI:Analysis:Generation:Impulse Pattern.gvi";
+		
+		/// <summary>
+		/// Filled lazily on first read of GetTerminalAliases and shared by every instance of this
+		/// block.
+		/// </summary>
+		private static IDictionary<string, string> _terminalAliases;
+
+		public const string AmplitudeTerminalName = "amplitude";
+		public const string DelayTerminalName = "delay";
+		public const string ErrorInTerminalName = "error in";
+		public const string ImpulsePatternTerminalName = "impulse pattern";
+		public const string ErrorOutTerminalName = "error out";
+		public const string SamplesTerminalName = "samples";
+		
+		/// <summary>Initializes a new instance of <see cref="PatternGeneratorImpulseArrayNode"/>.</summary>
+		public PatternGeneratorImpulseArrayNode()
+		{
+			// Must name the same function as FunctionIdentifier, written with double-colon
+			// separators instead of single colons.
+			Target = QualifiedName.Parse("NI::Analysis::Generation::Impulse Pattern.gvi".NotLocalized());
+		}
+		
+		/// <summary>Gets name of XML element for this class.</summary>
+		public override XName XmlElementName
+		{
+			// Must agree with ElementName and the name in the Create attribute, or saved files
+			// will not load.
+			get {return XName.Get(ElementName, NationalInstruments.VI.SourceModel.Schema.Constants.SchemaNamespace);}
+		}
+		
+		/// <summary>Factory method used by deserialization code.</summary>
+		/// <param name="elementCreateInfo">The element create information used to create the instance.</param>
+		/// <returns>Instance.</returns>
+		[XmlParserFactoryMethod("PatternGeneratorImpulseArray", Constants.SchemaNamespace)]
+		public static PatternGeneratorImpulseArrayNode Create(IElementCreateInfo elementCreateInfo)
+		{
+			var newInstance = new PatternGeneratorImpulseArrayNode();
+			// Init is called here rather than in the constructor, so a bare constructor call
+			// yields a block with no terminals.
+			newInstance.Init(elementCreateInfo);
+			return newInstance;
+		}
+		
+		/// <inheritdoc/>
+		protected override void Init(IElementCreateInfo elementCreateInfo)
+		{
+			base.Init(elementCreateInfo);
+			// Initialize the children of this element.
+			//Left Dataside
+			var terminal0 = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal0);
+			
+			// The delay is an Int32, so it counts in samples rather than time.
+			var terminal1 = new NodeTerminal(Direction.Input, PFTypes.Int32, "L1", new SMPoint(0, 15)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal1);
+			
+			// The identifier L4 matches the error-in position used by the waveform variants.
+			var terminal2 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal2);
+			
+			//Right Dataside
+			var terminal3 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal3);
+			
+			var terminal4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal4);
+			
+			//Bottom Dataside
+			var terminal5 = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50)) {Usage = TerminalUsage.Parameter};
+			AddComponent(terminal5);
+			
+			// Runs once every terminal is present so the layout sees the full parameter list.
+			LayoutMethodCall(MethodCallSignatureChangeReason.ParameterTypesChanged);
+		}
+
+		/// <inheritdoc/>
+		/// <remarks> We need to handle when we parse a node using the in-place element editor from PlatformFramework. 
+		/// When we are parsed in via XMLusing the in-place editor it doesn't know it needs to use the "AddComponent" 
+		/// method which would remove the existing default terminals as well as automatically add the new terminals 
+		/// to the correct lists and set to dirty. We need to do that ourselves to handle this scenario. </remarks>
+		protected override void AddParsedComponent(Element component)
+		{
+			var parsedTerminal = component as NodeTerminal;
+			if (parsedTerminal != null)
+			{
+				// A parsed terminal replaces the default one with the same identifier, preventing
+				// duplicates after a load.
+				var currentTerminal = Terminals.FirstOrDefault(t => (t.TerminalIdentifier == parsedTerminal.TerminalIdentifier));
+				if (currentTerminal != null)
+					RemoveComponent(currentTerminal);
+			}
+			base.AddParsedComponent(component);
+		}
+		
+		#region IDfirBuilderNodeProvider Members
+		
+		/// <inheritdoc/>
+		public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		{
+			// Passes null for the second argument; all terminal data comes from terminalInfo.
+			return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.PatternGeneratorImpulseArrayNode(this, null, terminalInfo);
+		}
+		
+		#endregion
+		
+		/// <summary>
+		/// Returns the dictionary of terminal names used by the compiler.
+		/// </summary>
+		public static IDictionary<string, string> GetTerminalAliases
+		{
+			get
+			{
+				// This lazy build is not locked, so concurrent first reads may each build it; the
+				// results are identical.
+				if (_terminalAliases == null)
+				{
+					// Has six entries, one for each terminal made in Init; adding a terminal there
+					// without an entry here leaves it unnamed for the compiler.
+					_terminalAliases = new Dictionary<string, string>();	
+					_terminalAliases["L0"] = AmplitudeTerminalName;	
+					_terminalAliases["L1"] = DelayTerminalName;	
+					_terminalAliases["L4"] = ErrorInTerminalName;	
+					_terminalAliases["R0"] = ImpulsePatternTerminalName;	
+					_terminalAliases["R4"] = ErrorOutTerminalName;	
+					_terminalAliases["B1"] = SamplesTerminalName;	
+				}
+				return _terminalAliases;
+			}
+		}
+	}
+}

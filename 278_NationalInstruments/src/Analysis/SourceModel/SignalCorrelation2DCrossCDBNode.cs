@@ -1,0 +1,128 @@
+using System.ComponentModel.Composition;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.Schema;
+using System.Collections;
+using NationalInstruments;
+using NationalInstruments.Compiler;
+using NationalInstruments.Dfir;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.FunctionTree.SourceModel;
+using NationalInstruments.Restricted.LabVIEW.SourceModel;
+using NationalInstruments.Linting;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+namespace NationalInstruments.Analysis.SourceModel
+{
+	/// <summary>
+	/// Complex-valued variant of the 2D cross-correlation block, registered under the same overload
+	/// key as the real one.
+	/// </summary>
+	[NationalInstruments.SourceModel.ExportOverloadInformation("NI:Analysis:Signal Processing:SignalCorrelation2DCross")]
+	[PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+	public sealed class SignalCorrelation2DCrossCDBNode : NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode, NationalInstruments.Compiler.IDfirBuilderNodeProvider
+	{
+		/// <summary>
+		/// Must match the XmlParserFactoryMethod name and XmlElementName so saved documents
+		/// round-trip to this class.
+		/// </summary>
+		internal const string ElementName = "SignalCorrelation2DCrossCDB";
+		internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Operations:2D Cross Correlation (CDB).gvi");
+		private static IDictionary<string, string> _terminalAliases;
+		public SignalCorrelation2DCrossCDBNode()
+		{
+			// Points the compiler at the complex implementation.
+			this.Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized("NI::Analysis::Operations::2D Cross Correlation (CDB).gvi"));
+		}
+		public override System.Xml.Linq.XName XmlElementName
+		{
+			get { return System.Xml.Linq.XName.Get(ElementName, "http://www.ni.com/LabVIEW.VI"); }
+		}
+		[XmlParserFactoryMethod("SignalCorrelation2DCrossCDB", "http://www.ni.com/LabVIEW.VI")]
+		public static SignalCorrelation2DCrossCDBNode Create(IElementCreateInfo elementCreateInfo)
+		{
+			SignalCorrelation2DCrossCDBNode node = new SignalCorrelation2DCrossCDBNode();
+			node.Init(elementCreateInfo);
+			return node;
+		}
+		/// <summary>
+		/// Same terminal layout and identifiers as the real variant, with complex 2D arrays in
+		/// place of real ones so overloads line up terminal for terminal.
+		/// </summary>
+		protected override void Init(IElementCreateInfo elementCreateInfo)
+		{
+			base.Init(elementCreateInfo);
+			// MakeArray(2) gives a two-dimensional array of complex doubles.
+			var newNodeTerminal1 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble.MakeArray(2), "L0", new SMPoint(0f, 5f));
+			newNodeTerminal1.Usage = TerminalUsage.Normal;
+			AddComponent(newNodeTerminal1);
+			var newNodeTerminal2 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble.MakeArray(2), "L1", new SMPoint(0f, 15f));
+			newNodeTerminal2.Usage = TerminalUsage.Normal;
+			AddComponent(newNodeTerminal2);
+			var newNodeTerminal3 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationAlgorithm, "L2", new SMPoint(0f, 25f));
+			newNodeTerminal3.Usage = TerminalUsage.Option;
+			AddComponent(newNodeTerminal3);
+			var newNodeTerminal4 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0f, 45f));
+			newNodeTerminal4.Usage = TerminalUsage.Option;
+			AddComponent(newNodeTerminal4);
+			var newNodeTerminal5 = new NodeTerminal(Direction.Output, PFTypes.ComplexDouble.MakeArray(2), "R0", new SMPoint(50f, 5f));
+			newNodeTerminal5.Usage = TerminalUsage.Option;
+			AddComponent(newNodeTerminal5);
+			var newNodeTerminal6 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50f, 45f));
+			newNodeTerminal6.Usage = TerminalUsage.Option;
+			AddComponent(newNodeTerminal6);
+			// Layout only after every terminal is added.
+			LayoutMethodCall(MethodCallSignatureChangeReason.TerminalCreation);
+		}
+		/// <summary>
+		/// A saved terminal replaces the default one with the same identifier, avoiding duplicates
+		/// after load.
+		/// </summary>
+		protected override void AddParsedComponent(Element component)
+		{
+			NodeTerminal parsedTerminal = component as NodeTerminal;
+			if (parsedTerminal != null)
+			{
+				Terminal terminal = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+				if (terminal != null)
+				{
+					RemoveComponent(terminal);
+				}
+			}
+			base.AddParsedComponent(component);
+		}
+		public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		{
+			// Second argument is null and the helper goes unused.
+			return new global::NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.SignalCorrelation2DCrossCDBNode(this, null, terminalInfo);
+		}
+		/// <summary>
+		/// Lazily filled and shared across instances with no locking; keys must stay in step with
+		/// the identifiers created in Init.
+		/// </summary>
+		public static IDictionary<string, string> GetTerminalAliases
+		{
+			get
+			{
+				if (_terminalAliases == null)
+				{
+					_terminalAliases = new Dictionary<string, string>();
+					_terminalAliases["L0"] = "X";
+					_terminalAliases["L1"] = "Y";
+					_terminalAliases["L2"] = "algorithm";
+					_terminalAliases["L4"] = "error in";
+					_terminalAliases["R0"] = "RXY";
+					_terminalAliases["R4"] = "error out";
+				}
+				return _terminalAliases;
+			}
+		}
+	}	
+}

@@ -1,0 +1,153 @@
+#if !DISABLED_BY_AUTO_COMMENT || (DISABLED_BY_AUTO_COMMENT_ANALYSIS_SOURCEMODEL)
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Analysis.NodeIntegration;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.Restricted.Analysis.NodeIntegration;
+using NationalInstruments.Restricted.Analysis.SourceModel;
+using NationalInstruments.Restricted.LabVIEW.Analysis.Compilation;
+using NationalInstruments.SL.Interfaces;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI;
+using NationalInstruments.VI.SourceModel;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+    /// <summary>
+    /// Represents SignalCorrelationCross.vi [Signal Processing:Correlation VIs.llb] as a source model node.
+    /// </summary>
+    /// <remarks>
+    /// This class is not meant to be sub-classed by user code.
+    /// No guarantees are made with regards to its suitability for sub-classing.
+    /// </remarks>
+    [ExportOverloadInformation("NI:Analysis:Signal Processing:SignalCorrelationCross")]
+    public sealed class SignalCorrelationCrossMultipleChannelNode : BaseAnalysisNode, IDfirBuilderNodeProvider
+    {
+        internal const string ElementName = "SignalCorrelationCrossMultipleChannel";
+        internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized("NI:Analysis:Operations:1D Cross Correlation (Wfms).gvi");
+
+        private static IDictionary<string, string> _terminalAliases;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public SignalCorrelationCrossMultipleChannelNode()
+        {
+            Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized("NI::Analysis::Operations::1D Cross Correlation (Wfms).gvi"));
+        }
+
+        /// <summary>
+        /// Name of XML element
+        /// </summary>
+        public override XName XmlElementName
+        {
+            get { return XName.Get(ElementName, "http://www.ni.com/LabVIEW.VI"); }
+        }
+
+        /// <summary>
+        /// Factory method that creates a properly-initialized <see cref="SignalCorrelationCrossMultipleChannelNode"/> instance.
+        /// </summary>
+        /// <param name="elementCreateInfo"></param>
+        /// <returns>The new instance</returns>
+        [XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+        public static SignalCorrelationCrossMultipleChannelNode Create(IElementCreateInfo elementCreateInfo)
+        {
+            SignalCorrelationCrossMultipleChannelNode signalCorrelationCrossMultipleChannelNode = new SignalCorrelationCrossMultipleChannelNode();
+            signalCorrelationCrossMultipleChannelNode.Init(elementCreateInfo);
+            return signalCorrelationCrossMultipleChannelNode;
+        }
+
+        /// <inheritdoc cref="BaseAnalysisElement.Init(IElementCreateInfo)"/>
+        protected override void Init(IElementCreateInfo elementCreateInfo)
+        {
+            base.Init(elementCreateInfo);
+
+            NodeTerminal x_Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint { X = 0, Y = 5 });
+            x_Terminal.Usage = TerminalUsage.Required;
+            AddComponent(x_Terminal);
+            NodeTerminal y_Terminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L1", new SMPoint { X = 0, Y = 15 });
+            y_Terminal.Usage = TerminalUsage.Required;
+            AddComponent(y_Terminal);
+            NodeTerminal algorithm_Terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationAlgorithm, "L2", new SMPoint { X = 0, Y = 25 });
+            algorithm_Terminal.Usage = TerminalUsage.Default;
+            AddComponent(algorithm_Terminal);
+            NodeTerminal normalization_Terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.CorrelationNormalization, "L3", new SMPoint { X = 0, Y = 35 });
+            normalization_Terminal.Usage = TerminalUsage.Default;
+            AddComponent(normalization_Terminal);
+            NodeTerminal Rxy_Terminal = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveformArray1D, "R0", new SMPoint { X = 50, Y = 5 });
+            Rxy_Terminal.Usage = TerminalUsage.Default;
+            AddComponent(Rxy_Terminal);
+            NodeTerminal error_out_Terminal = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint { X = 50, Y = 45 });
+            error_out_Terminal.Usage = TerminalUsage.Default;
+            AddComponent(error_out_Terminal);
+            NodeTerminal error_in_Terminal = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint { X = 0, Y = 45 });
+            error_in_Terminal.Usage = TerminalUsage.Default;
+            AddComponent(error_in_Terminal);
+
+            LayoutMethodCall(MethodCallSignatureChangeReason.OverloadSelected);
+        }
+
+        /// <inheritdoc />
+        protected override void AddParsedComponent(Element component)
+        {
+            var parsedTerminal = component as NodeTerminal;
+
+            // Terminals may be loaded from disk.  Since we add them in the Init (to allow the add part to have a different number of terminals) we
+            // need to avoid the exception about adding a duplicate terminal.  So we simply remove the terminal from the IPG and add in the terminal from disk.
+            if (parsedTerminal != null)
+            {
+                var matchingTerminal = Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+                if (matchingTerminal != null)
+                {
+                    RemoveComponent(matchingTerminal);
+                }
+            }
+            base.AddParsedComponent(component);
+        }
+
+        /// <summary>
+        /// Builds DFIR for this node.
+        /// </summary>
+        /// <param name="terminalInfo">
+        /// Terminal information for the current node.
+        /// </param>
+        /// <param name="helper">
+        /// BuildDfirNodeHelper for the node.
+        /// </param>
+        /// <returns>The new DFIR node.</returns>
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            return new NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.SignalCorrelationCrossMultipleChannelNode(this, null, terminalInfo);
+        }
+
+        /// <summary>
+        /// Gets the Terminal aliases used when running through the DFIR analysis.
+        /// </summary>
+        public static IDictionary<string, string> GetTerminalAliases
+        {
+            get
+            {
+                if (_terminalAliases == null)
+                {
+                    _terminalAliases = new Dictionary<string, string>();
+                    _terminalAliases["L0"] = SignalCorrelationCrossSingleChannelNode.XTerminalName;
+                    _terminalAliases["L1"] = SignalCorrelationCrossSingleChannelNode.YTerminalName;
+                    _terminalAliases["L2"] = SignalCorrelationCrossSingleChannelNode.AlgorithmTerminalName;
+                    _terminalAliases["L3"] = SignalCorrelationCrossSingleChannelNode.NormalizationTerminalName;
+                    _terminalAliases["R0"] = SignalCorrelationCrossSingleChannelNode.RxyTerminalName;
+                    _terminalAliases["R4"] = SignalCorrelationCrossSingleChannelNode.ErrorOutTerminalName;
+                    _terminalAliases["L4"] = SignalCorrelationCrossSingleChannelNode.ErrorInTerminalName;
+                }
+
+                return _terminalAliases;
+            }
+        }
+    }
+}
+#endif

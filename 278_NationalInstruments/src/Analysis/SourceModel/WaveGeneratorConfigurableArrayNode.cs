@@ -1,0 +1,244 @@
+#pragma warning disable 1591
+
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.Analysis.SourceModel
+{
+	/// <summary>
+	/// Represents the &apos;Basic Function Generator (1D DBL)&apos; function contained in installed block diagram library.
+	/// </summary>
+	[ExportOverloadInformation("")]
+	[PartMetadata("ExportIdentifier", "ProductLevel:{E7AA78A5-FA8C-4396-B150-ED5E5E2A14CE}")]
+	public sealed class WaveGeneratorConfigurableArrayNode : global::NationalInstruments.Restricted.Analysis.SourceModel.BaseAnalysisNode, IDfirBuilderNodeProvider
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="WaveGeneratorConfigurableArrayNode"/> class.
+		/// </summary>
+		public WaveGeneratorConfigurableArrayNode ()
+		{
+			// The target uses '::' separators. FunctionIdentifier below names the same function
+			// with single ':' separators, so keep the two strings in step when renaming.
+			this.Target = QualifiedName.Parse(LocalizationHelpers.NotLocalized(@"NI::Analysis::Generation::Basic Function Generator (1D DBL).gvi"));
+		}
+		
+		#region XML Serialization Implementation
+		/// <summary>
+		/// Gets the XName of the XML element to serialize.
+		/// </summary>
+		public override XName XmlElementName
+		{
+			get
+			{
+				// This must match the name and namespace in the XmlParserFactoryMethod attribute
+				// on Create, or a saved node will not be routed back to this class when loaded.
+				return XName.Get(ElementName, @"http://www.ni.com/LabVIEW.VI");
+			}
+		}
+		
+		/// <summary>
+		/// Creates an instance of the <see cref="WaveGeneratorConfigurableArrayNode"/> class.
+		/// </summary>
+		/// <param name="elementCreateInfo">An object that describes how to create the element.</param>
+		/// <returns>The created element.</returns>
+		[XmlParserFactoryMethod(ElementName, @"http://www.ni.com/LabVIEW.VI")]
+		public static WaveGeneratorConfigurableArrayNode Create(IElementCreateInfo elementCreateInfo)
+		{
+			// The constructor sets Target before Init runs, so base.Init and the terminals it
+			// builds already see the function target.
+			WaveGeneratorConfigurableArrayNode newInstance = new WaveGeneratorConfigurableArrayNode();
+			// Init adds the full default terminal set. Any terminals parsed from XML later replace
+			// these one for one in AddParsedComponent.
+			newInstance.Init(elementCreateInfo);
+			return newInstance;
+		}
+		#endregion
+		
+		#region Overrides of Element
+		
+		/// <summary>
+		/// Initialization implementation.
+		/// </summary>
+		/// <param name="elementCreateInfo">The object describing how the element was created.</param>
+		protected override void Init(IElementCreateInfo elementCreateInfo)
+		{
+			// The base must initialize first; the terminals below are added on top of whatever it
+			// sets up.
+			base.Init(elementCreateInfo);
+			
+			// Add the L0 terminal to the node.
+			NodeTerminal fromAmplitude = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5));
+			// Terminal IDs encode the side: L at x=0, T at y=0, R at x=50, B at y=50. Along a
+			// side, slot n sits at 5 + 10n, so L3 is at (0, 35). On top and bottom the slots are
+			// 15, 25 and 35.
+			fromAmplitude.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromAmplitude);
+			
+			// Add the L1 terminal to the node.
+			NodeTerminal fromFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
+			fromFrequency.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromFrequency);
+			
+			// Add the L2 terminal to the node.
+			NodeTerminal fromPhaseIn = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25));
+			fromPhaseIn.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromPhaseIn);
+			
+			// Add the L3 terminal to the node.
+			NodeTerminal fromSquareWaveDutyCycle = new NodeTerminal(Direction.Input, PFTypes.Double, "L3", new SMPoint(0, 35));
+			fromSquareWaveDutyCycle.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromSquareWaveDutyCycle);
+			
+			// Add the T0 terminal to the node.
+			NodeTerminal fromResetPhase = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0));
+			fromResetPhase.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromResetPhase);
+			
+			// Add the T1 terminal to the node.
+			NodeTerminal fromOffset = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0));
+			fromOffset.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromOffset);
+			
+			// Add the R0 terminal to the node.
+			NodeTerminal fromSignal = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5));
+			// This output is a plain double array, not a waveform; the arbitrary generator's R0 is
+			// a waveform.
+			fromSignal.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromSignal);
+			
+			// Add the R2 terminal to the node.
+			NodeTerminal fromPhaseOut = new NodeTerminal(Direction.Output, PFTypes.Double, "R2", new SMPoint(50, 25));
+			fromPhaseOut.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromPhaseOut);
+			
+			// Add the B0 terminal to the node.
+			NodeTerminal toSampleRate = new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15, 50));
+			toSampleRate.Usage = TerminalUsage.Explicit;
+			this.AddComponent(toSampleRate);
+			
+			// Add the B1 terminal to the node.
+			NodeTerminal toSamples = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50));
+			toSamples.Usage = TerminalUsage.Explicit;
+			this.AddComponent(toSamples);
+			
+			// Add the L4 terminal to the node.
+			NodeTerminal fromErrorIn = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45));
+			// Placement comes from the ID and point, not from the order of adding, so L4 still
+			// sits below L3 at (0, 45) although it is added after the bottom terminals.
+			fromErrorIn.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromErrorIn);
+			
+			// Add the T2 terminal to the node.
+			NodeTerminal fromSignalType = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.WaveGeneratorSignalType, "T2", new SMPoint(35, 0));
+			fromSignalType.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromSignalType);
+			
+			// Add the R4 terminal to the node.
+			NodeTerminal fromErrorOut = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45));
+			fromErrorOut.Usage = TerminalUsage.Explicit;
+			this.AddComponent(fromErrorOut);
+			
+			// Do nice layout of method and node terminals.
+			this.LayoutMethodCall(MethodCallSignatureChangeReason.CreateNode);
+		}
+		
+		/// <summary>
+		/// Adds a new parsed component to the element.
+		/// </summary>
+		/// <param name="component">The component to add.</param>
+		protected override void AddParsedComponent(Element component)
+		{
+			// Only terminals need de-duplicating; other parsed components pass straight to the
+			// base.
+			NodeTerminal parsedTerminal = component as NodeTerminal;
+			if (parsedTerminal != null)
+			{
+				// Look for a pre-existing equivalent terminal.  If we find one, it's a substitute-for situation.
+				Terminal toRemove = this.Terminals.FirstOrDefault(t => t.TerminalIdentifier == parsedTerminal.TerminalIdentifier);
+				if (toRemove != null)
+				{
+					this.RemoveComponent(toRemove);
+				}
+			}
+			
+			base.AddParsedComponent(component);
+		}
+		#endregion
+
+		/// <summary>
+		/// The helper is not used here; the compiled node is built from this element and the
+		/// terminal info alone.
+		/// </summary>
+		public NationalInstruments.Dfir.Node BuildDfirNode(NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
+		{
+			return new global::NationalInstruments.Restricted.LabVIEW.Analysis.Compilation.WaveGeneratorConfigurableArrayNode(this, null, terminalInfo);
+		}
+		
+		#region Node semantic information
+		
+		/// <summary>
+		/// Name of the primitive element in XML.
+		/// </summary>
+		internal const string ElementName = @"WaveGeneratorConfigurableArray";
+
+		private static IDictionary<string, string> _terminalAliases;
+
+		public const string AmplitudeTerminalName = @"amplitude";
+		public const string FrequencyTerminalName = @"frequency";
+		public const string PhaseInTerminalName = @"phase in";
+		public const string SquareWaveDutyCycleTerminalName = @"square wave duty cycle";
+		public const string ResetPhaseTerminalName = @"reset phase";
+		public const string OffsetTerminalName = @"offset";
+		public const string SignalTerminalName = @"signal";
+		public const string PhaseOutTerminalName = @"phase out";
+		public const string SampleRateTerminalName = @"sample rate";
+		public const string SamplesTerminalName = @"samples";
+		public const string ErrorInTerminalName = @"error in";
+		public const string SignalTypeTerminalName = @"signal type";
+		public const string ErrorOutTerminalName = @"error out";
+		
+		/// <summary>
+		/// Gets a dictionary that returns the deprecated terminal name for a given terminal ID.
+		/// </summary>
+		public static IDictionary<string, string> GetTerminalAliases
+		{
+			get
+			{
+				// The table is built on first access and then reused. Its keys must match the IDs
+				// added in Init, e.g. "T2" maps to "signal type".
+				if (_terminalAliases == null)
+				{
+					_terminalAliases = new Dictionary<string, string>();
+					_terminalAliases[@"L0"] = AmplitudeTerminalName;
+					_terminalAliases[@"L1"] = FrequencyTerminalName;
+					_terminalAliases[@"L2"] = PhaseInTerminalName;
+					_terminalAliases[@"L3"] = SquareWaveDutyCycleTerminalName;
+					_terminalAliases[@"T0"] = ResetPhaseTerminalName;
+					_terminalAliases[@"T1"] = OffsetTerminalName;
+					_terminalAliases[@"R0"] = SignalTerminalName;
+					_terminalAliases[@"R2"] = PhaseOutTerminalName;
+					_terminalAliases[@"B0"] = SampleRateTerminalName;
+					_terminalAliases[@"B1"] = SamplesTerminalName;
+					_terminalAliases[@"L4"] = ErrorInTerminalName;
+					_terminalAliases[@"T2"] = SignalTypeTerminalName;
+					_terminalAliases[@"R4"] = ErrorOutTerminalName;
+				}
+				return _terminalAliases;
+			}
+		}
+
+		/// <summary>
+		/// This uses single ':' separators, unlike the '::' form parsed into Target in the
+		/// constructor.
+		/// </summary>
+		internal static readonly string FunctionIdentifier = LocalizationHelpers.NotLocalized(@"NI:Analysis:Generation:Basic Function Generator (1D DBL).gvi");
+		#endregion
+	}
+}

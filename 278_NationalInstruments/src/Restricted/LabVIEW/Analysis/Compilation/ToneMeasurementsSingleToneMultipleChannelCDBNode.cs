@@ -1,0 +1,112 @@
+using System;
+using System.Threading.Tasks;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.Dfir;
+using NationalInstruments.Analysis.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.ExpressionEvaluation;
+using NationalInstruments.LabVIEW.Compiler;
+using NationalInstruments.LabVIEW.Compiler.Support;
+
+namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
+{
+	/// <summary>
+	/// Overload for Single Tone Measurements that takes an I16/I32 DAQmx channels and outputs an array of data
+	/// </summary>
+	internal class ToneMeasurementsSingleToneMultipleChannelCDBNode : BaseAnalysisNode, IOverloadGroup
+	{
+		/// <summary> Constructor </summary>	
+		public ToneMeasurementsSingleToneMultipleChannelCDBNode(NationalInstruments.Analysis.SourceModel.ToneMeasurementsSingleToneMultipleChannelCDBNode viMethodCall, Node parentNode, NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo)
+			: base(viMethodCall.Target, parentNode, terminalInfo)
+		{
+
+		}
+
+		/// <summary>
+		///  An internal constructor used for node cloning.
+		/// </summary>
+		protected ToneMeasurementsSingleToneMultipleChannelCDBNode(Node parentNode, ToneMeasurementsSingleToneMultipleChannelCDBNode nodeToCopy, NodeCopyInfo nodeCopyInfo)
+			: base(parentNode, nodeToCopy, nodeCopyInfo)
+		{
+		}
+
+		/// <summary>
+		///  Copy Function.
+		/// </summary>
+		/// <returns>ToneMeasurementsSingleToneMultipleChannelCDBNode copy of this node.</returns>
+		protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+		{
+			// Construct this exact type, not the base type, so the copy keeps this class's
+			// overload group and sub-id and goes through the cloning constructor.
+			return new ToneMeasurementsSingleToneMultipleChannelCDBNode(newParentNode, this, copyInfo);
+		}
+		/// <summary>
+		/// Finalize dataflow types in a node
+		/// </summary>
+		/// <returns>Task</returns>
+		public override async Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+		{
+			// Base type propagation runs first, so the connection checks below see the node as the
+			// base propagation left it.
+			await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
+
+			//Test required terminals
+			SemanticAnalysisTools.TestRequiredTerminalConnected(
+				GetTerminalByName("L0")
+				);
+
+			//Test recommended inputs
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("L1"));
+			// Recommended checks only flag unwired inputs, while an unwired L0 fails as required.
+			// As in the single-channel single-tone node, L3 is not checked. The names must match
+			// the terminal info.
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("L2"));
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("T0"));
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("T1"));
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("R0"));
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("R1"));
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("R2"));
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("L4"));
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("T2"));
+			SemanticAnalysisTools.TestRecommendedTerminalConnected(
+				GetTerminalByName("R4"));
+		}
+
+		/// <summary>
+		/// Overload Group as listed in the function palette
+		/// </summary>
+		public string OverloadGroup
+		{
+			// This string is an identifier, not display text, so it is kept out of localization.
+			// It must equal the Single Tone Measurements string used by the other overloads, or
+			// this node leaves that palette group.
+			get { return LocalizationHelpers.NotLocalized("NI:Analysis:Signal Processing:Single Tone Measurements");}
+		}
+
+		/// <summary>
+		/// Differentiates methods in the same overload group from each other
+		/// </summary>
+		public string OverloadGroupSubId
+		{
+			// This is the full type name including namespace, so renaming or moving the class
+			// changes the sub-id that tells this overload apart within its group.
+			get { return typeof(ToneMeasurementsSingleToneMultipleChannelCDBNode).ToString(); }
+		}
+
+		/// <summary>
+		/// Exposes the original node for the overload group.
+		/// </summary>
+		public Node OriginalNode { get; set; }
+	}
+}

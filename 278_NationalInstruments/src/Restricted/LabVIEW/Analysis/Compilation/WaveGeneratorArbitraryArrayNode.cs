@@ -1,0 +1,82 @@
+using System;
+using System.Threading.Tasks;
+using NationalInstruments.Analysis.SourceModel;
+using NationalInstruments.Compiler;
+using NationalInstruments.Compiler.Analysis;
+using NationalInstruments.Compiler.Binding;
+using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.CompilerTypes.Compiler.Compilation;
+using AnalysisSourceModel = NationalInstruments.Analysis.SourceModel;
+using DFIR = NationalInstruments.Dfir;
+
+
+namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
+{
+	/// <summary>
+	/// DFIR Node Implementation.
+	/// </summary>
+    internal class WaveGeneratorArbitraryArrayNode : BaseAnalysisNode
+    {
+        /// <summary>
+        /// CreateDfirFunctionalityFromDeclaration will pick the appropriate constructor below because
+        /// the NodeImplementationData's constructor is of type which implements BaseAnalysisNode's 
+        /// required contractor types.
+        /// </summary>
+        public WaveGeneratorArbitraryArrayNode(AnalysisSourceModel.WaveGeneratorArbitraryArrayNode viMethodCall, DFIR.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
+            base(viMethodCall.Target, parentNode, terminalInfo)
+        {
+        }
+
+        /// <summary>
+        /// This is a partially-defined copy constructor that calls into BaseAnalysis's copy constructor.
+        /// It is protected because the derived class must supply the remaining arguments.
+        /// </summary>
+        protected WaveGeneratorArbitraryArrayNode(Node parentNode, WaveGeneratorArbitraryArrayNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+
+        /// <summary>
+        /// DFIR's new way of doing copy-paste.  Called into by DFDS in the DFIR-to-DFDS conversion.
+        /// </summary>
+        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            // The copy goes through the protected copy constructor so the base copy logic carries
+            // over the node's state; the copy is placed under the given new parent.
+            return new WaveGeneratorArbitraryArrayNode(newParentNode, this, copyInfo);
+        }
+
+        /// <summary>
+        /// Implementation of static type propagation. After the base propagation, each recommended
+        /// terminal of this node is checked for a connection.
+        /// </summary>
+        /// <param name="typePropagationAccessor">All type information of the FI nodes connected 
+        /// to this node.</param>
+        /// <param name="cancellationToken">To cancel the type propagation process.</param>
+        /// <returns>Task object to support asynchronous processing activity.</returns>
+        public async override Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        {
+            // Base propagation runs first so the connection checks below see terminals after types
+            // have been propagated.
+            await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
+
+            // Twelve terminals are checked here, the most of the array-based set after the
+            // waveform node; each check only flags its own terminal when unwired.
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L3"));
+            // In this node L4 is checked with the other L terminals, ahead of T0; the order of
+            // checks only affects the order of reported flags.
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B0"));
+            // B1 is checked here and on the waveform node but not on the DBL arbitrary node; keep
+            // this list in line with the terminals this node declares.
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B1"));
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Threading.Tasks;
+using NationalInstruments.Analysis.SourceModel;
+using NationalInstruments.Compiler;
+using NationalInstruments.Compiler.Analysis;
+using NationalInstruments.Compiler.Binding;
+using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.CompilerTypes.Compiler.Compilation;
+using AnalysisSourceModel = NationalInstruments.Analysis.SourceModel;
+using DFIR = NationalInstruments.Dfir;
+
+
+namespace NationalInstruments.Restricted.LabVIEW.Analysis.Compilation
+{
+	/// <summary>
+	/// DFIR Node Implementation.
+	/// </summary>
+    internal class WaveGeneratorArbitraryDBLNode : BaseAnalysisNode
+    {
+        /// <summary>
+        /// CreateDfirFunctionalityFromDeclaration will pick the appropriate constructor below because
+        /// the NodeImplementationData's constructor is of type which implements BaseAnalysisNode's 
+        /// required contractor types.
+        /// </summary>
+        public WaveGeneratorArbitraryDBLNode(AnalysisSourceModel.WaveGeneratorArbitraryDBLNode viMethodCall, DFIR.Node parentNode, PluginNodeTerminalInfo terminalInfo) :
+            base(viMethodCall.Target, parentNode, terminalInfo)
+        {
+        }
+
+        /// <summary>
+        /// This is a partially-defined copy constructor that calls into BaseAnalysis's copy constructor.
+        /// It is protected because the derived class must supply the remaining arguments.
+        /// </summary>
+        protected WaveGeneratorArbitraryDBLNode(Node parentNode, WaveGeneratorArbitraryDBLNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+
+        /// <summary>
+        /// DFIR's new way of doing copy-paste.  Called into by DFDS in the DFIR-to-DFDS conversion.
+        /// </summary>
+        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            // The copy goes through the protected copy constructor so the base copy logic keeps
+            // the node's state under the new parent.
+            return new WaveGeneratorArbitraryDBLNode(newParentNode, this, copyInfo);
+        }
+
+        /// <summary>
+        /// Implementation of static type propagation. After the base propagation, each recommended
+        /// terminal of this node is checked for a connection.
+        /// </summary>
+        /// <param name="typePropagationAccessor">All type information of the FI nodes connected 
+        /// to this node.</param>
+        /// <param name="cancellationToken">To cancel the type propagation process.</param>
+        /// <returns>Task object to support asynchronous processing activity.</returns>
+        public async override Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        {
+            // Base propagation must complete before the terminal checks so they see the propagated
+            // terminals.
+            await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
+
+            // Each check flags its terminal only when unwired and does not depend on the others,
+            // so reordering changes only the order of flags.
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L3"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("L4"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("T1"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R0"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R2"));
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("R4"));
+            // Unlike the array and waveform arbitrary nodes, B0 is the only B terminal checked
+            // here; names must match the terminals this node declares.
+            SemanticAnalysisTools.TestRecommendedTerminalConnected(GetTerminalByName("B0"));
+        }
+    }
+}

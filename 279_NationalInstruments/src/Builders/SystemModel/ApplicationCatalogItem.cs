@@ -1,0 +1,48 @@
+using NationalInstruments.ComponentEditor.SourceModel;
+using System.Xml.Linq;
+using NationalInstruments.Restricted.Builders.Resources;
+using NationalInstruments.Restricted.Builders.SystemModel.Envoys;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemModel;
+using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Builders.SystemModel
+{
+    /// <summary>
+    /// Represents the catalog item for an Application software component.
+    /// </summary>
+    [ExportItemToCatalog(typeof(ApplicationCatalogItem), AccessModifier = CatalogAccessModifier.Private)]
+    [WithSoftwareMetadata("ComponentDefinition", "Application.gcomp", false)]
+    [WithComponentMetadata(ComponentType.Application)]
+    public class ApplicationCatalogItem : ICatalogItemExport<ApplicationKind>
+    {
+        /// <summary>
+        /// The name of the item.
+        /// </summary>
+        public static readonly XName Name = XName.Get(LocalName, BuildersSystemModelNamespaceSchema.ParsableNamespaceName);
+
+        /// <summary>
+        /// This local name must stay equal to the name of ApplicationKind, or the catalog item and
+        /// its kind will no longer match.
+        /// </summary>
+        internal const string LocalName = "Process.ApplicationComponent";
+
+        /// <summary>
+        /// The display name of the item.
+        /// </summary>
+        public static readonly string DisplayName = LocalizedStrings.ComponentTypeApplication;
+
+        ///<inheritdoc/>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // The root process is built with the same local name as the catalog item.
+            var root = builder.CreateCatalogItem(LocalName);
+
+            var process = builder.CreateRootProcess<ApplicationKind>(root, LocalName);
+            // Marks the created process as a component definition document.
+            builder.SetValue(process, Symbols.DocumentType, ComponentDefinition.ModelDefinitionTypeKeyword);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using NationalInstruments.ComponentEditor.Design;
+using NationalInstruments.Design;
+using NationalInstruments.Restricted.SystemDiagram.Design;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Restricted.Builders.SystemDiagram
+{
+    /// <summary>
+    /// Provides view models for build specification content shown in the system diagram.
+    /// </summary>
+    [ExportProvideViewModels(typeof(SystemDiagramEditControl))]
+    public class BuildSpecificationSystemDiagramViewModelProvider : ViewModelProvider
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="BuildSpecificationSystemDiagramViewModelProvider"/> class.
+        /// </summary>
+        public BuildSpecificationSystemDiagramViewModelProvider()
+        {
+            // Compiler symbol tables in the system diagram get a user defined symbol table view
+            // model, created with the false flag.
+            AddSupportedModel<CompilerSymbolTable>(e => new UserDefinedCompilerSymbolTableViewModel(e, false));
+        }
+    }
+}

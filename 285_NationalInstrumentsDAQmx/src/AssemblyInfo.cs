@@ -1,0 +1,2 @@
+using System.Reflection;
+[assembly: AssemblyVersion("19.1.0.49152")]

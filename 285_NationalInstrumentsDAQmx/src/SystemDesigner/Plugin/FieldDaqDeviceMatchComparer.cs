@@ -1,0 +1,38 @@
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
+{
+    /// <summary>
+    /// Field DAQ device match comparer.
+    /// </summary>
+    public class FieldDaqDeviceMatchComparer : HardwareMatchComparer
+    {
+        /// <inheritdoc />
+        protected override StringComparison StringSymbolComparison
+        {
+            // Symbol names are matched by the current culture's rules and ignore case, so the
+            // outcome can differ between machine locales.
+            get
+            {
+                return StringComparison.CurrentCultureIgnoreCase;
+            }
+        }
+
+        /// <inheritdoc />
+        protected override IEnumerable<HardwareCompareResult<ISystemModelContent>> GenerateDescendantCompareResults(
+            ISystemModelContent a,
+            ISystemModelContent b)
+        {
+            var setA = a.GetFieldDAQBanks();
+            var setB = b.GetFieldDAQBanks();
+
+            // Zip pairs banks by position and stops at the shorter list, so extra banks on either
+            // device get no compare result.
+            return setA.Zip(setB, CompareContents);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.ModelExplorer.Design;
+using NationalInstruments.SourceModel;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+/// <summary>
+/// Palette entry for the 6365 at weight 0.197. The generic interface argument connects this
+/// addendum to its own catalog item type. If the type argument in AddMetadataToCatalog points
+/// somewhere else, the two attributes disagree and the display data would go to the wrong type, so
+/// both should name this class as they do now.
+/// </summary>
+[NationalInstruments.SourceModel.AddMetadataToCatalogAttribute(typeof(JalmeTec6365_77A7C4C4DisplayInfo))]
+[PartMetadata("LicenseIdentifier", new string[] {
+        "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
+[NationalInstruments.SystemDiagram.SourceModel.WithPaletteDisplayInfoMetadataAttribute(typeof(JalmeTec6365_77A7C4C4DisplayInfo), "JalmeTec6365_77A7C4C4", ParentCategory = typeof(PxiMultifunctionIOPaletteCategory), SmallIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/TableView_MultifunctionIO_16x16.xml", PaletteIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_MultifunctionIO_40x40.xml", Weight = 0.197)]
+[NationalInstruments.SystemDiagram.SourceModel.WithDiagramIconsMetadataAttribute(SearchIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_MultifunctionIO_40x40.xml", PartsViewIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_MultifunctionIO_24x24.xml", IconViewIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_MultifunctionIO_40x40.xml")]
+[WithContextHelpMetadataAttribute("PXIe-6365", "Model")]
+[WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+public class JalmeTec6365_77A7C4C4DisplayInfo : ICatalogMetadataAddendum<JalmeTec6365_77A7C4C4CatalogItem>
+{
+}
+}

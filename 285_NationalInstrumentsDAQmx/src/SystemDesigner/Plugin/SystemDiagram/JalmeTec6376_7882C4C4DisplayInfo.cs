@@ -1,0 +1,27 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.ModelExplorer.Design;
+using NationalInstruments.SourceModel;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+/// <summary>
+/// Palette entry for the 6376 at weight 0.193. The weights step through the group in the same order
+/// the files are listed here, not in model-number order. The 6361 that comes later has a higher
+/// weight even though its number is lower. When a weight changes, the palette order changes too,
+/// while the model number has no effect on it.
+/// </summary>
+[NationalInstruments.SourceModel.AddMetadataToCatalogAttribute(typeof(JalmeTec6376_7882C4C4DisplayInfo))]
+[PartMetadata("LicenseIdentifier", new string[] {
+        "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
+[NationalInstruments.SystemDiagram.SourceModel.WithPaletteDisplayInfoMetadataAttribute(typeof(JalmeTec6376_7882C4C4DisplayInfo), "JalmeTec6376_7882C4C4", ParentCategory = typeof(PxiMultifunctionIOPaletteCategory), SmallIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/TableView_MultifunctionIO_16x16.xml", PaletteIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_MultifunctionIO_40x40.xml", Weight = 0.193)]
+[NationalInstruments.SystemDiagram.SourceModel.WithDiagramIconsMetadataAttribute(SearchIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_MultifunctionIO_40x40.xml", PartsViewIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_MultifunctionIO_24x24.xml", IconViewIconPath = @"pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_MultifunctionIO_40x40.xml")]
+[WithContextHelpMetadataAttribute("PXIe-6376", "Model")]
+[WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+public class JalmeTec6376_7882C4C4DisplayInfo : ICatalogMetadataAddendum<JalmeTec6376_7882C4C4CatalogItem>
+{
+}
+}

@@ -1,0 +1,24 @@
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+    using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+    using NationalInstruments.MetaDiagram.SourceModel;
+    using NationalInstruments.SourceModel;
+    using NationalInstruments.SystemDiagram.Design;
+    using NationalInstruments.SystemDiagram.SourceModel;
+    using System.ComponentModel.Composition;
+
+    /// <summary>
+    /// Palette entry for the 9213 module in the temperature category. Weight 0.304 places it after
+    /// 9212 at 0.303 and before 9214 at 0.305. The help model is 9213 with no variant argument. It
+    /// uses the shared example identifier and the same three licence identifiers that unlock every
+    /// entry in this set.
+    /// </summary>
+    [WithContextHelpMetadata("9213", "Model"), WithDiagramIconsMetadata(PartsViewIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_Temperature_24x24.xml", IconViewIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_Temperature_40x40.xml", SearchIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_Temperature_40x40.xml"), WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}"), WithPaletteDisplayInfoMetadata(typeof(NI9213_73E2DisplayInfo), "NI9213_73E2", ParentCategory=typeof(CSeriesTemperaturePaletteCategory), SmallIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/TableView_Temperature_16x16.xml", PaletteIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_Temperature_40x40.xml", Weight=0.304), AddMetadataToCatalog(typeof(NI9213_73E2DisplayInfo)), PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    public class NI9213_73E2DisplayInfo : ICatalogMetadataAddendum<NI9213_73E2CatalogItem>
+    {
+        // Carries no state; the attributes above supply the catalog metadata.
+        public NI9213_73E2DisplayInfo()
+        {
+        }
+    }
+}

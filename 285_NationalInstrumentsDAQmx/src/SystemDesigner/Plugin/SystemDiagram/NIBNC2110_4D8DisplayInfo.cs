@@ -1,0 +1,32 @@
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+    using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+    using NationalInstruments.MetaDiagram.SourceModel;
+    using NationalInstruments.SourceModel;
+    using NationalInstruments.SystemDiagram.SourceModel;
+    using System.ComponentModel.Composition;
+
+    /// <summary>
+    /// Carries three license identifiers, like NITBX68_492 and NIBNC2120_4E7, while NIBNC2111_4D7
+    /// carries two. Keep each list as it stands per accessory. Weight is 0.394. The literal
+    /// 0.39400000000000002 is the same double as 0.394.
+    /// </summary>
+    [AddMetadataToCatalog(typeof(NIBNC2110_4D8DisplayInfo))]
+    [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
+    [WithContextHelpMetadata("Accessory", "Model")]
+    [WithDiagramIconsMetadata(PartsViewIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/PartsView_Accessory_16x16.xml", IconViewIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_Accessory_40x40.xml", SearchIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_Accessory_40x40.xml")]
+    [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+    [WithPaletteDisplayInfoMetadata(typeof(NIBNC2110_4D8DisplayInfo), "NIBNC2110_4D8",
+        PaletteIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/Palette_Accessory_40x40.xml",
+        ParentCategory=typeof(NotInPaletteCategory),
+        SmallIconPath="pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Plugin;component/NineGridImages/TableView_Accessory_16x16.xml",
+        Weight=0.39400000000000002
+     )]
+    public class NIBNC2110_4D8DisplayInfo : ICatalogMetadataAddendum<NIBNC2110_4D8CatalogItem>
+    {
+        // Holds no state. All data is in the attributes.
+        public NIBNC2110_4D8DisplayInfo()
+        {
+        }
+    }
+}

@@ -1,0 +1,254 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.SoftFrontPanel.SystemModel;
+using NationalInstruments.SystemModel;
+
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    /// <summary>
+    /// Catalog entry for a USB multifunction device with a single mass-termination connector. It
+    /// has no module metadata, so it is not placed in a chassis slot.
+    /// </summary>
+    [ExportItemToCatalog(typeof(GALTAVO6212MassTermination_7389CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Off)]
+    [WithHardwareIdentifierMetadata(2, 0x3923, 0x7389)]
+    [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    public class GALTAVO6212MassTermination_7389CatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
+    {
+        // Builds the device root, then its channel lists, digital power-up table, discovery flags,
+        // USB connector and accessory slot. Everything after CreateRoot writes to the root it
+        // returns.
+        public void Build(ICatalogItemBuilder builder)
+        {
+            var deviceHelper = builder.GetHighLevelHelper<IDeviceHighLevelHelper>();
+            // The third argument must stay equal to the local part of Name.
+            IProcess device = deviceHelper.CreateRoot(MSeriesUSBDeviceKind.Name, LocalizedStrings.MultifunctionIODevice, "GALTAVO6212MassTermination_7389");
+
+            builder.SetValue(device, SoftFrontPanelSymbols.SupportedSoftFrontPanels, 
+                                                           new [] 
+                                                           { 
+                                                               "NationalInstruments.InstrumentFramework.AnalogInput", 
+                                                               "NationalInstruments.InstrumentFramework.AnalogOutput", 
+                                                               "NationalInstruments.InstrumentFramework.CounterInput", 
+                                                               "NationalInstruments.InstrumentFramework.CounterInput",
+                                                               "NationalInstruments.InstrumentFramework.CounterOutput",
+                                                               "NationalInstruments.InstrumentFramework.DigitalInput",
+                                                               "NationalInstruments.InstrumentFramework.DigitalOutput"
+                                                           });
+            
+            // The sixteen inputs are in string order, so ai10 to ai15 come right after ai1. They
+            // are not in numeric order.
+            builder.SetValue(device, DAQmxSymbols.AIChannels, 
+                                     new [] {
+                                                      "ai0",
+                                                      "ai1",
+                                                      "ai10",
+                                                      "ai11",
+                                                      "ai12",
+                                                      "ai13",
+                                                      "ai14",
+                                                      "ai15",
+                                                      "ai2",
+                                                      "ai3",
+                                                      "ai4",
+                                                      "ai5",
+                                                      "ai6",
+                                                      "ai7",
+                                                      "ai8",
+                                                      "ai9"});
+
+            // Internal measurement paths, listed separately from the user-facing ai channels.
+            builder.SetValue(device, DAQmxSymbols.AIInternalChannels, 
+                                     new [] {
+                                                      "_ai0_vs_calSrcHi",
+                                                      "_ai8_vs_calSrcHi",
+                                                      "_aignd_vs_aignd",
+                                                      "_aignd_vs_aisense",
+                                                      "_aignd_vs_calSrcHi",
+                                                      "_ao0_vs_aognd",
+                                                      "_ao1_vs_aognd",
+                                                      "_boardTempSensor_vs_aignd",
+                                                      "_calSrcHi_vs_aignd",
+                                                      "_calSrcHi_vs_calSrcHi",
+                                                      "_calSrcLo_vs_aignd",
+                                                      "_calSrcMid_vs_aignd",
+                                                      "_calref_vs_aignd",
+                                                      "_calref_vs_calSrcHi"});
+            
+            builder.SetValue(device, DAQmxSymbols.AOChannels, 
+                                     new [] {
+                                                      "ao0",
+                                                      "ao1"});
+            
+            // Counter input has the two counters only.
+            builder.SetValue(device, DAQmxSymbols.CIChannels, 
+                                     new [] {
+                                                      "ctr0",
+                                                      "ctr1"});
+            
+            // Counter output adds freqout to the two counters, so it has three entries against two
+            // for counter input.
+            builder.SetValue(device, DAQmxSymbols.COChannels, 
+                                     new [] {
+                                                      "ctr0",
+                                                      "ctr1",
+                                                      "freqout"});
+            
+            // Three ports of eight lines each, 3 × 8 = 24 lines, with the same names in the DO and
+            // power-up lists.
+            builder.SetValue(device, DAQmxSymbols.DILines, 
+                                     new [] {
+                                                      "port0/line0",
+                                                      "port0/line1",
+                                                      "port0/line2",
+                                                      "port0/line3",
+                                                      "port0/line4",
+                                                      "port0/line5",
+                                                      "port0/line6",
+                                                      "port0/line7",
+                                                      "port1/line0",
+                                                      "port1/line1",
+                                                      "port1/line2",
+                                                      "port1/line3",
+                                                      "port1/line4",
+                                                      "port1/line5",
+                                                      "port1/line6",
+                                                      "port1/line7",
+                                                      "port2/line0",
+                                                      "port2/line1",
+                                                      "port2/line2",
+                                                      "port2/line3",
+                                                      "port2/line4",
+                                                      "port2/line5",
+                                                      "port2/line6",
+                                                      "port2/line7"});
+            
+            builder.SetValue(device, DAQmxSymbols.DIPorts, 
+                                     new [] {
+                                                      "port0",
+                                                      "port1",
+                                                      "port2"});
+            
+            builder.SetValue(device, DAQmxSymbols.DOLines, 
+                                     new [] {
+                                                      "port0/line0",
+                                                      "port0/line1",
+                                                      "port0/line2",
+                                                      "port0/line3",
+                                                      "port0/line4",
+                                                      "port0/line5",
+                                                      "port0/line6",
+                                                      "port0/line7",
+                                                      "port1/line0",
+                                                      "port1/line1",
+                                                      "port1/line2",
+                                                      "port1/line3",
+                                                      "port1/line4",
+                                                      "port1/line5",
+                                                      "port1/line6",
+                                                      "port1/line7",
+                                                      "port2/line0",
+                                                      "port2/line1",
+                                                      "port2/line2",
+                                                      "port2/line3",
+                                                      "port2/line4",
+                                                      "port2/line5",
+                                                      "port2/line6",
+                                                      "port2/line7"});
+            
+            builder.SetValue(device, DAQmxSymbols.DOPorts, 
+                                     new [] {
+                                                      "port0",
+                                                      "port1",
+                                                      "port2"});
+            
+            // This has the same 24 lines, in the same order as the states list below. Adding or
+            // removing a line here needs a matching change there.
+            builder.SetValue(device, DAQmxSymbols.DigitalPowerUpStateLines, 
+                                     new [] {
+                                                      "port0/line0",
+                                                      "port0/line1",
+                                                      "port0/line2",
+                                                      "port0/line3",
+                                                      "port0/line4",
+                                                      "port0/line5",
+                                                      "port0/line6",
+                                                      "port0/line7",
+                                                      "port1/line0",
+                                                      "port1/line1",
+                                                      "port1/line2",
+                                                      "port1/line3",
+                                                      "port1/line4",
+                                                      "port1/line5",
+                                                      "port1/line6",
+                                                      "port1/line7",
+                                                      "port2/line0",
+                                                      "port2/line1",
+                                                      "port2/line2",
+                                                      "port2/line3",
+                                                      "port2/line4",
+                                                      "port2/line5",
+                                                      "port2/line6",
+                                                      "port2/line7"});
+            
+            // One state for each line above, 24 in all, in the same order. Every line starts
+            // tristated.
+            builder.SetValue(device, DAQmxSymbols.DigitalPowerUpStates, 
+                                     new [] {
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate,
+                                                      DigitalPowerUpStatesEnum.Tristate});
+            
+            // This flag goes with the two power-up lists above.
+            builder.SetValue(device, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
+            builder.SetValue(device, DiscoverySymbols.SupportedResetModes, 1);
+            builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, 1);
+            // This device supports self-calibration, unlike the C Series modules.
+            builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, true);
+
+            var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
+            // The connector is created on its own first, then attached to the device below.
+            IProcess usbconnector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
+            connectorHelper.SetConnectorDirection(usbconnector, ConnectorDirection.Left);
+
+            deviceHelper.AddConnector(device, usbconnector);
+
+            // This is a direct cast, so it throws InvalidCastException if the helper does not
+            // implement the accessory interface.
+            var accessoryConnectorHelper = (IAccessoryConnectorHighLevelHelper)deviceHelper;
+
+            // add Connector0 accessory slot
+            accessoryConnectorHelper.AddAccessorySlot(device, "Connector0", 0, new[]
+            {
+                "68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16"
+            }, LocalizedStrings.Connector0);
+        }
+        
+        // Qualified name of this entry, matching the identifier passed to CreateRoot.
+        public static readonly XName Name = XName.Get("GALTAVO6212MassTermination_7389", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+    }
+}

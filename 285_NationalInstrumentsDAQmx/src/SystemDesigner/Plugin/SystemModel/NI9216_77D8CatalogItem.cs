@@ -1,0 +1,46 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SystemModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SoftFrontPanel.SystemModel;
+
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{ 
+    #region NI9216_77D8 CatalogItem
+
+    /// <summary>Exports NI9216_77D8 as catalog item</summary>
+    [NationalInstruments.SourceModel.ExportItemToCatalog(typeof(NI9216_77D8CatalogItem))]
+    [WithHardwareIdentifierMetadata(9, 4243, 30680)]
+    [PartMetadata("LicenseIdentifier", "{9C23D3B6-4526-4651-9815-13ED5BB616EB}" )]
+    [PartMetadata("LicenseIdentifier", "{D040593E-F184-4AE5-9FEF-C98560B096D8}" )]
+    [PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" )]
+    [WithHardwareDetectionMetadata(HardwareDetection.SelfDetected)]
+    [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]public class NI9216_77D8CatalogItem : ICatalogItemExport<CompactDAQModuleKind>
+    {
+        /// <summary>The exported name of NI9216_77D8</summary>
+        public static readonly XName Name = XName.Get("NI9216_77D8", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+        
+        /// <summary>This function is used to build the NI9216_77D8 catalog item</summary>
+        public void Build(ICatalogItemBuilder builder)
+        {
+           // The helper is reused at the end to attach the slot connector.
+           var helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+           // This entry and the NI9226 entry share the temperature input category and the same
+           // eight channels, differing only in identifiers and names.
+           var root = helper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesTemperatureInputModule, "NI9216_77D8");
+           builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[] { "NationalInstruments.InstrumentFramework.AnalogInput" });
+           // Eight analog input channels, ai0 through ai7, matching the analog input front panel.
+           builder.SetValue(root, DAQmxSymbols.AIChannels, new string[] { "ai0", "ai1", "ai2", "ai3", "ai4", "ai5", "ai6", "ai7" });
+           // Module reset and self-test are supported; self-calibration is false.
+           builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)ResetModeSupported.ModuleReset);
+           builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModeSupported.ModuleSelfTest);
+           builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
+           // The "cSeries" connector to CompactDAQDefinition places this module in a chassis slot.
+           helper.AddModuleConnector(root, new SlotConnectorInfo("cSeries", "{http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+       }
+    } 
+    #endregion
+}

@@ -1,0 +1,88 @@
+using NationalInstruments.DAQmx.SystemDesigner.Controls;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemApi.SystemManagement;
+using NationalInstruments.SystemApi.SystemManagement.Remoting;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+using System.ComponentModel.Composition;
+using System.Windows;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    /// <summary>
+    /// The identifier 29378 is 0x72C2, which matches the type suffix. The rest of the metadata is
+    /// the same as in the sibling modules.
+    /// </summary>
+    [ExportItemToCatalog(typeof(NI9477_72C2CatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
+    [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
+    [WithHardwareIdentifierMetadata((ushort)9, (ushort)4243, (ushort)29378)]
+    [WithHardwareDetectionMetadata(HardwareDetection.NotPresent)]
+    [PartMetadata("LicenseIdentifier", new object[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    public class NI9477_72C2CatalogItem : ICatalogItemExport<CompactDAQModuleKind>
+    {
+        // The local part must match the name string passed to CreateRoot in Build.
+        public static readonly System.Xml.Linq.XName Name = System.Xml.Linq.XName.Get("NI9477_72C2", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+
+        public void Build(ICatalogItemBuilder builder)
+		{
+			// All of the values below attach to the root that this helper creates.
+			IModuleHighLevelHelper mwHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+			var builtProduct = mwHelper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesDigitalModule, "NI9477_72C2", null);
+
+			builder.SetValue(builtProduct, NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] {
+				"NationalInstruments.InstrumentFramework.DigitalOutput",
+			});
+
+            // The lines are in text order, with line10 before line2. All 32 lines belong to port0,
+            // the only DO port.
+            builder.SetValue(builtProduct, DAQmxSymbols.DOLines, new[] {
+                "port0/line0",
+                "port0/line1",
+                "port0/line10",
+                "port0/line11",
+                "port0/line12",
+                "port0/line13",
+                "port0/line14",
+                "port0/line15",
+                "port0/line16",
+                "port0/line17",
+                "port0/line18",
+                "port0/line19",
+                "port0/line2",
+                "port0/line20",
+                "port0/line21",
+                "port0/line22",
+                "port0/line23",
+                "port0/line24",
+                "port0/line25",
+                "port0/line26",
+                "port0/line27",
+                "port0/line28",
+                "port0/line29",
+                "port0/line3",
+                "port0/line30",
+                "port0/line31",
+                "port0/line4",
+                "port0/line5",
+                "port0/line6",
+                "port0/line7",
+                "port0/line8",
+                "port0/line9",
+            });
+            
+            builder.SetValue(builtProduct, DAQmxSymbols.DOPorts, new[] {
+                "port0",
+            });
+
+			// The reset, self-test and calibration settings are the same as in the other modules.
+			builder.SetValue(builtProduct, DiscoverySymbols.SupportedResetModes, 1);
+
+			builder.SetValue(builtProduct, DiscoverySymbols.SupportedSelfTestModes, 1);
+
+			builder.SetValue(builtProduct, DiscoverySymbols.SupportsSelfCalibration, false);
+			
+			// The connector places the module in a "cSeries" slot of CompactDAQDefinition.
+			mwHelper.AddModuleConnector(builtProduct, new SlotConnectorInfo("cSeries", "{http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));  
+		}
+    }
+}

@@ -1,0 +1,44 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    /// <summary>
+    /// NI 9982 7797 catalog item export
+    /// </summary>
+    [PartMetadata("LicenseIdentifier", new[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [ExportItemToCatalog(
+        typeof(NI9982D_7797CatalogItem),
+        AccessModifier = CatalogAccessModifier.Hidden)]
+    [WithHardwareIdentifierMetadata(13, 4243, 30615)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Full)]
+    [WithAccessoryMetadata(new[] { "9-Pin Dsub Screw Terminal" })]
+    public class NI9982D_7797CatalogItem : ICatalogItemExport<DAQAccessoryKind>
+    {
+        /// <inheritdoc />
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // Accessories use the accessory helper; they define no channels or slots of their own.
+            IAccessoryHighLevelHelper accessoryHelper = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>();
+
+            // The identifier matches the Name field; the "9-Pin Dsub Screw Terminal" kind does not
+            // appear in the NI9218_777A slot lists.
+            IProcess accessory = accessoryHelper.CreateRoot(DAQAccessoryKind.Name,
+                LocalizedStrings.DAQAccessory, "NI9982D_7797");
+           
+            // Reset, self-test and self-calibration are all off for this passive accessory.
+            builder.SetValue(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModes.None);
+            builder.SetValue(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.None);
+            builder.SetValue(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
+        }
+
+        /// <summary>
+        /// System Model name/namespace for this part
+        /// </summary>
+        public static readonly XName Name = XName.Get("NI9982D_7797",
+                                                      "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+    }
+}

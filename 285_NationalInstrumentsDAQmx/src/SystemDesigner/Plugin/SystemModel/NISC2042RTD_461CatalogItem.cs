@@ -1,0 +1,38 @@
+using System.Collections.Immutable;
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SourceModel.ReadWriteModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemManagement.ReadWriteModel;
+using NationalInstruments.SystemModel;
+using NationalInstruments.SystemModel.ReadWriteModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    /// <summary>
+    /// SC-2042 RTD for product 0x0461, selectable in MAX; it uses the 68-pin SC connector type.
+    /// </summary>
+    [ExportItemToCatalog(typeof(NISC2042RTD_461CatalogItem))]
+    [WithHardwareIdentifierMetadata(13, 0x1093, 0x0461)]
+    [WithHardwareDetectionMetadata(HardwareDetection.SelectableInMax)]
+    [WithAccessoryMetadata(new[] {"68-Pin SC"})]
+    [PartMetadata("LicenseIdentifier", new[]{"{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
+    // SC2042 RTD
+    public class NISC2042RTD_461CatalogItem : ICatalogItemExport<DAQAccessoryKind>
+    {
+        // The local name must match the string passed to CreateRoot in Build.
+        public static readonly XName Name = XName.Get("NISC2042RTD_461", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+        
+        // Builds the accessory entry, with no cold-junction sensor values set.
+        public void Build(ICatalogItemBuilder builder)
+        {
+	    var module = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, "NISC2042RTD_461");
+            // This accessory reports no reset, self-test or self-calibration support.
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, DiscoveryResetModes.None);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, DiscoverySelfTestModes.None);
+            builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
+        }
+    }
+}

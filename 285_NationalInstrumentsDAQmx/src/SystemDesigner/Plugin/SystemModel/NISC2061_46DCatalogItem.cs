@@ -1,0 +1,38 @@
+using System.Collections.Immutable;
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SourceModel.ReadWriteModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemManagement.ReadWriteModel;
+using NationalInstruments.SystemModel;
+using NationalInstruments.SystemModel.ReadWriteModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    /// <summary>
+    /// SC-2061 for product 0x046d, selectable in MAX; it uses the 68-pin SC connector type.
+    /// </summary>
+    [ExportItemToCatalog(typeof(NISC2061_46DCatalogItem))]
+    [WithHardwareIdentifierMetadata(13, 0x1093, 0x046d)]
+    [WithHardwareDetectionMetadata(HardwareDetection.SelectableInMax)]
+    [WithAccessoryMetadata(new[] {"68-Pin SC"})]
+    [PartMetadata("LicenseIdentifier", new[]{"{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
+    // SC2061
+    public class NISC2061_46DCatalogItem : ICatalogItemExport<DAQAccessoryKind>
+    {
+        // The local name must match the string passed to CreateRoot in Build.
+        public static readonly XName Name = XName.Get("NISC2061_46D", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+        
+        // Builds the accessory entry, with no cold-junction sensor values set.
+        public void Build(ICatalogItemBuilder builder)
+        {
+	    var module = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>().CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, "NISC2061_46D");
+            // This accessory reports no reset, self-test or self-calibration support.
+            builder.SetValue(module, DiscoverySymbols.SupportedResetModes, DiscoveryResetModes.None);
+            builder.SetValue(module, DiscoverySymbols.SupportedSelfTestModes, DiscoverySelfTestModes.None);
+            builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    /// <summary>
+    /// NI TB4339 777D catalog item export
+    /// </summary>
+    [PartMetadata("LicenseIdentifier", new[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [ExportItemToCatalog(
+        typeof(NITB4339C_777DCatalogItem),
+        AccessModifier = CatalogAccessModifier.Hidden)]
+    [WithHardwareIdentifierMetadata(13, 4243, 30589)]
+    [WithHardwareDetectionMetadata(HardwareDetection.ReadOnly)]
+    [WithAccessoryMetadata(new[] { "PXIe SC 8-chan universal bridge" })]
+    public class NITB4339C_777DCatalogItem : ICatalogItemExport<DAQAccessoryKind>
+    {
+        /// <inheritdoc />
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // Same build steps as the other 4339 variants; only the identifier and hardware ID
+            // differ.
+            IAccessoryHighLevelHelper accessoryHelper = builder.GetHighLevelHelper<IAccessoryHighLevelHelper>();
+
+            // The identifier must match the Name field below.
+            IProcess accessory = accessoryHelper.CreateRoot(DAQAccessoryKind.Name,
+                LocalizedStrings.DAQAccessory, "NITB4339C_777D");
+           
+            // Reset, self-test and self-calibration are all off, as for the other passive
+            // accessories.
+            builder.SetValue(accessory, DiscoverySymbols.SupportedResetModes, (int)ResetModes.None);
+            builder.SetValue(accessory, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.None);
+            builder.SetValue(accessory, DiscoverySymbols.SupportsSelfCalibration, false);
+        }
+
+        /// <summary>
+        /// System Model name/namespace for this part
+        /// </summary>
+        public static readonly XName Name = XName.Get("NITB4339C_777D",
+                                                      "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+    }
+}

@@ -1,0 +1,10 @@
+namespace NationalInstruments.DataManagement.Design
+{
+    public partial class CardPlotStatsView
+    {
+        public CardPlotStatsView()
+        {
+            InitializeComponent();
+        }
+    }
+}

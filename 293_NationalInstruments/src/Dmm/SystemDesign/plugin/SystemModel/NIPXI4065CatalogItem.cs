@@ -1,0 +1,45 @@
+using System.ComponentModel.Composition;
+using System.Diagnostics.CodeAnalysis;
+using System.Xml.Linq;
+using NationalInstruments;
+using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SystemModel;
+
+
+namespace NationalInstruments.DMM.SystemDesign.plugin.SystemModel
+{
+    /// <summary>
+    /// Uses the same PXI kind, connector and capabilities as the other PXI items, differing in the
+    /// hardware identifier.
+    /// </summary>
+    [ExportItemToCatalog(typeof(NIPXI4065CatalogItem), AccessModifier = CatalogAccessModifier.Package)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-4065", 1, 4243, 29527)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Disabled)]
+    [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+    public class NIPXI4065CatalogItem : ICatalogItemExport<DMMPxiModuleDAQmxKind>
+    {
+        /// <summary>
+        /// Local name matches the root name passed to CreateRoot in Build.
+        /// </summary>
+        public static readonly XName Name = XName.Get("NIPXI4065", "http://www.ni.com/DMM.SystemDesign.plugin/SystemModel");
+        /// <summary>
+        /// Build model for SELBEDOR drivers Target and Plugin
+        /// </summary>
+        /// <param name="builder">Model builder</param>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+            IProcess process = moduleHelper.CreateRoot(DMMPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Digital_Multimeter, "NIPXI4065", null, 1);
+            // Reset and self-test are advertised; self-calibration is not set for this model.
+            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, (int)ResetMode.Minimal);
+            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestMode.Immediate);
+            // The connector name must match the hybrid connector declared in the module metadata
+            // attribute.
+            moduleHelper.AddModuleConnector(process, new SlotConnectorInfo("PxiHybridConnector",
+                XName.Get("{http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel}PxiHybridConnector")));
+        }
+    }
+}

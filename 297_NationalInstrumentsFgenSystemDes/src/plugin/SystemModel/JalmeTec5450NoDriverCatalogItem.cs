@@ -1,0 +1,58 @@
+using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+using System.Xml.Linq;
+
+namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemModel
+{
+    /// <summary>
+    /// Represents the CatalogItem of the PXIE-5450 without driver
+    /// </summary>
+    [ExportItemToCatalog(typeof(JalmeTec5450NoDriverCatalogItem), AccessModifier = CatalogAccessModifier.Internal)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-5450 No Driver", 1, 4243, 29636)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Supported)]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 2, 0)]
+    public class JalmeTec5450NoDriverCatalogItem : ICatalogItemExport<FgenPxiModuleDAQmxKind>
+    {
+        /// <summary>
+        /// The name of this catalog item.
+        /// </summary>
+        public static readonly XName Name = XName.Get("JalmeTec5450NoDriver", "http://www.ni.com/Fgen.SystemDesign.plugin/SystemModel");
+
+        /// <inheritdoc />
+        public void Build(ICatalogItemBuilder builder)
+        {
+            IModuleHighLevelHelper moduleHighLevelHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+            // Every later step writes to this root, so it is created first. "JalmeTec5450NoDriver"
+            // repeats the local part of Name and stays distinct from the JalmeTec5450 root name,
+            // although both items declare the same features.
+            IProcess jalmetec5450NoDriverRoot = moduleHighLevelHelper.CreateRoot(
+                FgenPxiModuleDAQmxKind.Name,
+                LocalizedStrings.PXI_Waveform_Generator,
+                "JalmeTec5450NoDriver");
+            // The enum member is stored as its int value, so renumbering DriverResetMode changes
+            // what this entry records.
+            builder.SetValue(
+                jalmetec5450NoDriverRoot,
+                DiscoverySymbols.SupportedResetModes,
+                (int)DriverResetMode.RecordOperationsAndResetDigital);
+            // Also stored as an int; the stored number follows DriverSelfTestControls' numbering.
+            builder.SetValue(
+                jalmetec5450NoDriverRoot,
+                DiscoverySymbols.SupportedSelfTestModes,
+                (int)DriverSelfTestControls.RunTestAndRecordResults);
+            builder.SetValue(
+                jalmetec5450NoDriverRoot,
+                DiscoverySymbols.SupportsSelfCalibration,
+                true);
+            // Both strings name PxiePeripheralConnector, the type in WithModuleMetadata; the
+            // second is in "{namespace}local" XName form.
+            moduleHighLevelHelper.AddModuleConnector(
+                jalmetec5450NoDriverRoot,
+                new SlotConnectorInfo(
+                    "PxiePeripheralConnector",
+                    "{http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel}PxiePeripheralConnector"));
+        }
+    }
+}

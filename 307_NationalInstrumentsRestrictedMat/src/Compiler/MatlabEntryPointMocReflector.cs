@@ -1,0 +1,40 @@
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+
+namespace NationalInstruments.Restricted.Matlab.Compiler
+{
+    /// <summary>
+    /// Responsible for the reflection process for the Matlab Moc
+    /// It's nested reflectors create the top-level DFIR node and set its sub-diagram to the node with the GUID provided by the Function's DFIR
+    /// </summary>
+    internal class MatlabEntryPointMocReflector : MocReflector
+    {
+        /// <summary>
+        /// This constructor should only be used when a new Root Reflector needs to be created. A Copy Constructor is
+        /// provided to create nested reflectors.
+        /// </summary>
+        public MatlabEntryPointMocReflector(IReflectableModel source,
+            ReflectionCancellationToken reflectionCancellationToken,
+            IScheduledActivityManager scheduledActivityManager,
+            IMessageDescriptorTranslator additionalErrorTexts,
+            Envoy buildSpecSource,
+            SpecAndQName specAndQName)
+            : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, specAndQName)
+        {
+        }
+        /// <summary>
+        /// This constructor should only be used when copying a nested reflector, a root reflector can call the params constructor.
+        /// </summary>
+        public MatlabEntryPointMocReflector(MocReflector reflectorToCopy) : base(reflectorToCopy)
+        {
+        }
+
+        /// <summary>
+        /// Creates an MatlabEntryPointMocReflector with the same state as this object.
+        /// </summary>
+        /// <returns>A new MatlabEntryPointMocReflector.</returns>
+        protected override MocReflector CopyMocReflector() => new MatlabEntryPointMocReflector(this);
+    }
+}

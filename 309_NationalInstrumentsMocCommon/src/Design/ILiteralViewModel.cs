@@ -1,0 +1,18 @@
+using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.ExecutablePresentation;
+
+namespace NationalInstruments.MocCommon.Design
+{
+    /// <summary>
+    /// Declares that the <see cref="NationalInstruments.ExecutablePresentation.ConstantViewModel"/> has a literal
+    /// value on it that can be accessed for copying, inspect data, etc.
+    /// </summary>
+    public interface ILiteralViewModel
+    {
+        /// <summary>
+        /// Provides access to the Literal Model.
+        /// </summary>
+        ILiteralModel Literal { get; }
+    }
+}

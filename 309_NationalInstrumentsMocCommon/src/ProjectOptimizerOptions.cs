@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+
+namespace NationalInstruments.MocCommon
+{
+    /// <summary>
+    /// The default constructor's set uses the default case-sensitive comparer, unlike the overload,
+    /// which ignores case.
+    /// </summary>
+    public sealed class ProjectOptimizerOptions
+    {
+        public ProjectOptimizerOptions()
+        {
+            TargetsToSkip = new HashSet<string>();
+        }
+
+        /// <summary>
+        /// Construct the options.
+        /// </summary>
+        /// <param name="targetsToSkip">A case-insensitive list of targets in the project to skip.</param>
+        public ProjectOptimizerOptions(IEnumerable<string> targetsToSkip)
+        {
+            Verifier.VerifyArgumentIsNotNull(targetsToSkip, "targetsToSkip");
+
+            TargetsToSkip = new HashSet<string>(targetsToSkip, StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Gets a case-insensitive hashset of the targets to skip when optimizing.
+        /// </summary>
+        public HashSet<string> TargetsToSkip { get; }
+    }
+}

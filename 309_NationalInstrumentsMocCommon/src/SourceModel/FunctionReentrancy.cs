@@ -1,0 +1,15 @@
+namespace NationalInstruments.MocCommon.SourceModel
+{
+    /// <summary>
+    /// The reentrancy of a function.
+    /// </summary>
+    public enum FunctionReentrancy
+    {
+        /// <summary>
+        /// None means not reentrant; Stateful keeps per-instance state, Stateless does not.
+        /// </summary>
+        None = 0,
+        Stateless = 1,
+        Stateful = 2,
+    }
+}

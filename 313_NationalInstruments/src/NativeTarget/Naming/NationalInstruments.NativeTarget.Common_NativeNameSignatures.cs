@@ -1,0 +1,5 @@
+using NationalInstruments.DataTypes;
+
+namespace NationalInstruments.NativeTarget.Naming
+{
+}

@@ -1,0 +1,6 @@
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+
+namespace NationalInstruments.NativeTarget
+{
+}

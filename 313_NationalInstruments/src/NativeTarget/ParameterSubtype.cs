@@ -1,0 +1,7 @@
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+using System.Collections.Immutable;
+
+namespace NationalInstruments.NativeTarget
+{
+}

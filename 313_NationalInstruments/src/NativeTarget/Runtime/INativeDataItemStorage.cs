@@ -1,0 +1,5 @@
+using NationalInstruments.Core;
+
+namespace NationalInstruments.NativeTarget.Runtime
+{
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.NativeTarget.Runtime
+{
+	/// <summary>
+	/// This class represents a reference to a source code item.  This value type hold an
+	/// integer value representing the index into source code array which may be used for
+	/// various operations on source code values.
+	/// </summary>
+	[DebuggerDisplay("Index = {_indexValue}")]
+	public struct DebugIndex : IEquatable<DebugIndex>
+	{
+		/// <summary>
+		/// -1 is the only negative value allowed and stands for every node at once. Test for it
+		/// before using Value as an array index.
+		/// </summary>
+		public static readonly DebugIndex AllNodes = new DebugIndex(-1);
+
+		private readonly int _indexValue;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="DebugIndex" /> struct.
+		/// </summary>
+		/// <param name="indexValue">The index of the source code.</param>
+		public DebugIndex(int indexValue)
+		{
+			// Values below -1 throw ArgumentOutOfRangeException. default(DebugIndex) is 0, not
+			// AllNodes.
+			Verifier.Verify(indexValue, indexValue >= -1, paramName => { throw new ArgumentOutOfRangeException(paramName); }, "indexValue");
+
+			_indexValue = indexValue;
+		}
+
+		/// <summary>
+		/// Gets the value of the index.
+		/// </summary>
+		/// <value>The value.</value>
+		public int Value => _indexValue;
+
+		public override int GetHashCode()
+		{
+			// The index itself is the hash, so distinct indices never collide.
+			return _indexValue;
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is DebugIndex rhs && Equals(rhs);
+		}
+
+		public bool Equals(DebugIndex other)
+		{
+			return _indexValue == other._indexValue;
+		}
+
+		public static bool operator ==(DebugIndex index1, DebugIndex index2)
+		{
+			return index1.Equals(index2);
+		}
+
+		public static bool operator !=(DebugIndex index1, DebugIndex index2)
+		{
+			return !index1.Equals(index2);
+		}
+
+		/// <summary>
+		/// Returns a <see cref="T:System.String"/> that represents the current <see cref="T:NationalInstruments.NativeTarget.Runtime.DebugIndex"/>.
+		/// </summary>
+		/// <returns>A <see cref="T:System.String"/> that represents the current <see cref="T:NationalInstruments.NativeTarget.Runtime.DebugIndex"/>.</returns>
+		public override string ToString()
+		{
+			return _indexValue.ToString(CultureInfo.InvariantCulture);
+		}
+	}
+}

@@ -1,0 +1,183 @@
+using System.Linq;
+using System.ComponentModel.Composition;
+
+namespace NationalInstruments.NativeTarget.Runtime
+{
+    /// <summary>
+    /// LabVIEW uses signed, 4 byte values for error codes.
+    /// </summary>
+    public enum MgErr
+    {
+        /// <summary>
+        /// Values cross to native code as 32-bit signed integers, so each member must keep its
+        /// numeric value.
+        /// </summary>
+        mgNoErr = 0,
+        mgArgErr = 1,
+        /// <summary>
+        /// Members without an explicit value count up from the previous one, so inserting or
+        /// reordering a member shifts every later code; mFullErr is 2, fEOF is 4.
+        /// </summary>
+        mFullErr,
+        mZoneErr,
+        fEOF,
+        fIsOpen,
+        fIOErr,
+        fNotFound,
+        fNoPerm,
+        fDiskFull,
+        fDupPath,
+        fTMFOpen,
+        fNotEnabled,
+        rFNotFound,
+        rAddFailed,
+        rNotFound,
+        iNotFound,
+        iMemoryErr,
+        dPenNotExist,
+        cfgBadType,
+        cfgTokenNotFound,
+        cfgParseError,
+        cfgAllocError,
+        ecLVSBFormatError,
+        ecLVSBSubrError,
+        ecLVSBNoCodeError,
+        wNullWindow,
+        wDestroyMixup,
+        menuNullMenu,
+        pAbortJob,
+        pBadPrintRecord,
+        pDriverError,
+        pWindowsError,
+        pMemoryError,
+        pDialogError,
+        pMiscError,
+        dvInvalidRefnum,
+        dvDeviceNotFound,
+        dvParamErr,
+        dvUnitErr,
+        dvOpenErr,
+        dvAbortErr,
+        /// <summary>
+        /// Pinned at 42 so the members after it keep their numbers no matter what changes above.
+        /// </summary>
+        bogusError = 42,
+        cancelError,
+        OMObjLowErr,
+        OMObjHiErr,
+        OMObjNotInHeapErr,
+        OMOHeapNotKnownErr,
+        OMBadDPIdErr,
+        OMNoDPinTabErr,
+        OMMsgOutOfRangeErr,
+        OMMethodNullErr,
+        OMUnknownMsgErr,
+        mgNotSupported,
+        ncBadAddressErr,
+        ncInProgress,
+        ncTimeOutErr,
+        ncBusyErr,
+        ncNotSupportedErr,
+        ncNetErr,
+        ncAddrInUseErr,
+        ncSysOutOfMem,
+        ncSysConnAbortedErr,
+        ncConnRefusedErr,
+        ncNotConnectedErr,
+        ncAlreadyConnectedErr,
+        ncConnClosedErr,
+        amInitErr,
+        occBadOccurrenceErr,
+        occWaitOnUnBoundHdlrErr,
+        occFunnyQOverFlowErr,
+        fDataLogTypeConflict,
+        ecLVSBCannotBeCalledFromThread,
+        amUnrecognizedType,
+        mCorruptErr,
+        ecLVSBErrorMakingTempDLL,
+        ecLVSBOldCIN,
+        dragSktNotFound,
+        dropLoadErr,
+        oleRegisterErr,
+        oleReleaseErr,
+        fmtTypeMismatch,
+        fmtUnknownConversion,
+        fmtTooFew,
+        fmtTooMany,
+        fmtScanError,
+        ecLVSBFutureCIN,
+        lvOLEConvertErr,
+        rtMenuErr,
+        pwdTampered,
+        LvVariantAttrNotFound,
+        LvVariantTypeMismatch,
+        axEventDataNotAvailable,
+        axEventStoreNotPresent,
+        axOccurrenceNotFound,
+        axEventQueueNotCreated,
+        axEventInfoNotAvailable,
+        oleNullRefnumPassed,
+        omidGetClassGUIDErr,
+        omidGetCoClassGUIDErr,
+        omidGetTypeLibGUIDErr,
+        appMagicBad,
+        iviInvalidDowncast,
+        iviInvalidClassSesn,
+        maxErr,
+        maxConfigErr,
+        maxConfigLoadErr,
+        maxGroupNotSupported,
+        ncSockNotMulticast,
+        ncSockNotSinglecast,
+        ncBadMulticastAddr,
+        ncMcastSockReadOnly,
+        ncMcastSockWriteOnly,
+        ncDatagramMsgSzErr,
+        bufferEmpty,
+        bufferFull,
+        dataCorruptErr,
+        requireFullPathErr,
+        folderNotExistErr,
+        ncBtInvalidModeErr,
+        ncBtSetModeErr,
+        mgBtInvalidGUIDStrErr,
+        rVersInFuture,
+        mgErrTimeOut,
+        mgErrStringCannotContainNull,
+        mgErrStackOverflow,
+        mgErrSentinel,
+        /// <summary>
+        /// 500 through 599 is a reserved range; the bounds are markers rather than single errors.
+        /// </summary>
+        mgPrivErrBase = 500,
+        mgPrivErrLast = 599,
+        /// <summary>
+        /// From here on every member has an explicit value, so declaration order no longer sets the
+        /// numbers.
+        /// </summary>
+        kInvalidState = 1000,
+        kLVVIBad = 1003,
+        kLVNotInMem = 1004,
+        kLVBadVIRefErr = 1026,
+        kLVInvalidServiceProvider = 1031, // Error from calling the VI.
+        kLVVIWasReset = 1039,  // Error from runtime when you try to use risky VIRefs in a risky VI that's been reset
+        kRecursiveCall = 1042,
+        kAppLicenseErr = 1380,
+        kAppCharsetConvertErr = 1396,
+        kAppErrorLast = 1399,
+        kLVClassBadCast = 1448,
+        /// <summary>
+        /// Listed before 1516 although its value is higher; order here is not numeric.
+        /// </summary>
+        kAppVICallChainTooDeep = 1529,
+        kDllFunctionOverwriteErr = 1516,
+        kLVLibpVersionErr = 1571,
+        kLVNonexistentData = 1645,
+        kAppInvalidUTF8ByteSequence = 1675,
+        kNGVIRefNotPreparedForAsyncCBR = 1676,
+        kNGVIRefNotPreparedForWaitOnAsyncCBR = 1677,
+        kVIRefEnableSimultaneousCallsNotAllowed = 1678,
+        kLVEInvalidUTF8ByteSequenceInFileError = 1680,
+        kAutoTypeLibNotFound = 3002,
+    }
+}

@@ -1,0 +1,11 @@
+using NationalInstruments.CommonModel;
+using NationalInstruments.WellaVanSupport;
+using NationalInstruments.SourceModel;
+using NationalInstruments.WebServer;
+
+namespace NationalInstruments.PanelCommon.SourceModel
+{
+    public class ControlDefinitionPanelWebServerEnvoyService : PanelDefinitionWebServerEnvoyService
+    {
+    }
+}

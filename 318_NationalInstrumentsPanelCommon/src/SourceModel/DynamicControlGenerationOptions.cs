@@ -1,0 +1,10 @@
+namespace NationalInstruments.PanelCommon.SourceModel
+{
+    /// <summary>
+    /// Options passed to control generation code.
+    /// </summary>
+    public class DynamicControlGenerationOptions
+    {
+        public bool IsGeneratingForDynamicControl { get; set; }
+    }
+}

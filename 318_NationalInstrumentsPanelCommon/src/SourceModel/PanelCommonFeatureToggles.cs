@@ -1,0 +1,17 @@
+using NationalInstruments.Core;
+
+namespace NationalInstruments.PanelCommon.SourceModel
+{
+    /// <summary>
+    /// Represents all of the feature toggles present in this assembly
+    /// </summary>
+    public static class PanelCommonFeatureToggles
+    {
+        /// <summary>
+        /// Determines if user configurable theme colors are supported
+        /// in LinearNumeric and LinearNumericPointer
+        /// </summary>
+        public static bool AllowLinearNumericUserConfigurableThemeColors =>
+            CodeReadinessSupport.AllowReadiness(CodeReadiness.RC1);
+    }
+}

@@ -1,0 +1,24 @@
+namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
+{
+    /// <summary>
+    /// Protocol client status.
+    /// </summary>
+    public enum ClientStatus
+    {
+        /// <summary>
+        /// Status values of the protocol client, passed to each ClientStatusChangedHandler when the
+        /// status changes.
+        /// </summary>
+        Uninitialized,
+        Disconnected,
+        NegotiatingConnection,
+        ConnectedAndTransmittingNormally,
+        ConnectedButUnresponsive,
+        ShuttingDownConnection
+    }
+
+    /// <summary>
+    /// Define a delegate for a function that handles a change in the protocol client's status.
+    /// </summary>
+    public delegate void ClientStatusChangedHandler(ClientStatus newState);
+}

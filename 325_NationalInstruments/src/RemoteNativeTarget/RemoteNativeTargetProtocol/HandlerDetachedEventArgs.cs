@@ -1,0 +1,9 @@
+namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
+{
+    /// <summary>
+    /// Args used when handler has detached
+    /// </summary>
+    internal class HandlerDetachedEventArgs
+    {
+    }
+}

@@ -1,0 +1,88 @@
+using NationalInstruments.SystemApi;
+
+namespace NationalInstruments.Serial.SystemDesign.SystemManagement
+{
+    /// <summary>
+    /// Tags used to communicate information between back end and system definition.
+    /// </summary>
+    internal class SerialCustomTags
+    {
+        /// <summary>
+        /// Property value for whether force FIFO is enabled.
+        /// </summary>
+        public static readonly AttributeTag IsForceFifoEnable
+            = new AttributeTag(201330688, PropertyType.Boolean);
+
+        /// <summary>
+        /// Property value for the min allowed Rx FIFO value.
+        /// </summary>
+        public static readonly AttributeTag FifoRxMin
+            = new AttributeTag(201334784, PropertyType.UInt32);
+
+        /// <summary>
+        /// Property value for the max allowed Rx FIFO value.
+        /// </summary>
+        public static readonly AttributeTag FifoRxMax
+            = new AttributeTag(201338880, PropertyType.UInt32);
+
+        /// <summary>
+        /// Property value for the default allowed Rx FIFO value.
+        /// </summary>
+        public static readonly AttributeTag FifoRxDefault
+            = new AttributeTag(201342976, PropertyType.UInt32);
+
+        /// <summary>
+        /// Property value for the amount of Rx FIFO buffer to use.
+        /// </summary>
+        public static readonly AttributeTag FifoRxBuffer
+            = new AttributeTag(201347072, PropertyType.UInt32);
+
+        /// <summary>
+        /// Property value for the min allowed Tx FIFO value.
+        /// </summary>
+        public static readonly AttributeTag FifoTxMin
+            = new AttributeTag(201351168, PropertyType.UInt32);
+
+        /// <summary>
+        /// Property value for the max allowed Tx FIFO value.
+        /// </summary>
+        public static readonly AttributeTag FifoTxMax
+            = new AttributeTag(201355264, PropertyType.UInt32);
+
+        /// <summary>
+        /// Property value for the default allowed Tx FIFO value.
+        /// </summary>
+        public static readonly AttributeTag FifoTxDefault
+            = new AttributeTag(201359360, PropertyType.UInt32);
+
+        /// <summary>
+        /// Property value for the amount of Tx FIFO buffer to use.
+        /// </summary>
+        public static readonly AttributeTag FifoTxBuffer
+            = new AttributeTag(201363456, PropertyType.UInt32);
+
+        /// <summary>
+        /// Whether the port is PC standard RS232.
+        /// </summary>
+        public static readonly AttributeTag IsPortStandardRS232
+            = new AttributeTag(201367552, PropertyType.Boolean);
+
+        /// <summary>
+        /// Value of <see cref="TransceiverMode"/>.
+        /// </summary>
+        public static readonly AttributeTag TransceiverMode
+            = new AttributeTag(201371648, PropertyType.UInt32);
+
+        /// <summary>
+        /// The NI Serial port number.
+        /// </summary>
+        public static readonly AttributeTag NIPortNumber
+            = new AttributeTag(201375744, PropertyType.UInt32);
+
+        /// <summary>
+        /// Property value for whether receive bias resistors are enabled.
+        /// </summary>
+        public static readonly AttributeTag BiasEnabled
+            = new AttributeTag(201379840, PropertyType.Boolean);
+    }
+}

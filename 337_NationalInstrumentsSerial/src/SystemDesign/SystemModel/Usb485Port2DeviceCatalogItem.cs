@@ -1,0 +1,40 @@
+using System.Xml.Linq;
+using NationalInstruments.Serial.SystemDesign.Resources;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.Serial.SystemDesign.SystemModel
+{
+    /// <summary>
+    /// Catalog item for the USB-485 port 2 device.
+    /// </summary>
+    [ExportItemToCatalog(typeof(Usb485Port2DeviceCatalogItem))]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI USB-485/2 Interface", 2, 14627, 28690)]
+    [WithPlatformSupportMetadata(NationalInstruments.SystemManagement.PlatformSupportType.Windows)]
+    public class Usb485Port2DeviceCatalogItem : ICatalogItemExport<UsbSerialDeviceKind>
+    {
+        /// <summary>
+        /// The local name doubles as the catalog item name and the builder key, so changing it
+        /// renames the kind item and breaks designs that reference it.
+        /// </summary>
+        private const string DeviceLocalName = "Usb485Port2";
+        /// <summary>
+        /// Port count passed to the shared USB builder; the /2 adapter gets two ports.
+        /// </summary>
+        private const int DevicePortCount = 2;
+
+        /// <summary>
+        /// The kind item name
+        /// </summary>
+        public static readonly XName Name = XName.Get(DeviceLocalName, SerialKindDefinition.Namespace);
+
+        /// <inheritdoc/>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // All USB catalog items share this builder and differ only in local name, display
+            // string and port count.
+            SerialCatalogBuilderUtilities.BuildUsbDevice(builder, DeviceLocalName, LocalizedStrings.Usb485Port2, DevicePortCount);
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+using NationalInstruments.Switch.SystemModel;
+using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
+using NationalInstruments.Switch.SystemDefinition;
+using NationalInstruments.Switch.SystemDesign.SystemModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.Pxi.SystemModel;
+
+namespace NationalInstruments.Switch.SystemDesign.SystemModel
+{
+    /// <summary>
+    /// Catalog entry for the NI PXIe-2569 relay module, exported under the DAQmx kind. Hardware
+    /// detection is off, and no accessory slot is declared for this module.
+    /// </summary>
+    [ExportItemToCatalog(typeof(JalmeTec2569CatalogItem))]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-2569", 1, 4243, 29642)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
+    public class JalmeTec2569CatalogItem : ICatalogItemExport<SwitchPxiModuleDAQmxKind>
+    {
+        /// <summary>
+        /// The local part of this name matches the identifier given to BuildPxieModule, so keep the
+        /// two in step.
+        /// </summary>
+        public static readonly XName Name = XName.Get("JalmeTec2569", "http://www.ni.com/Switch.SystemDesign.plugin/SystemModel");
+
+        /// <summary>
+        /// Defines a catalog item for a PXIe switch
+        /// </summary>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // Create a source fragment of the PXI switch 
+            IProcess ps = builder.BuildPxieModule(SwitchPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Relay_Module, "JalmeTec2569");
+            // Diagnostics are attached to the built process before its topology properties are
+            // added.
+            builder.AddDiagnosticSupport(ps);
+
+            // Create a TopologyHelper
+            SwitchTopologyHelper topologyHelper = new SwitchTopologyHelper(builder);
+            // The same relays can be offered either as single-pole or as double-pole switches, and
+            // the user picks one of the two.
+            topologyHelper.AddTopologyPropertiesForDevice(ps, new TopologyOption[]
+            {
+              PXI2569Topology.X100SPST, PXI2569Topology.X50DPST
+            });
+
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+using NationalInstruments.Switch.SystemModel;
+using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
+using NationalInstruments.Switch.SystemDefinition;
+using NationalInstruments.Switch.SystemDesign.SystemModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.Pxi.SystemModel;
+
+namespace NationalInstruments.Switch.SystemDesign.SystemModel
+{
+    /// <summary>
+    /// Catalog entry for the NI PXIe-2575 multiplexer, exported under the DAQmx kind. Hardware
+    /// detection is off, and no accessory slot is declared for this module.
+    /// </summary>
+    [ExportItemToCatalog(typeof(JalmeTec2575CatalogItem))]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-2575", 1, 4243, 29643)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
+    public class JalmeTec2575CatalogItem : ICatalogItemExport<SwitchPxiModuleDAQmxKind>
+    {
+        /// <summary>
+        /// The local part of this name matches the identifier given to BuildPxieModule, so keep the
+        /// two in step.
+        /// </summary>
+        public static readonly XName Name = XName.Get("JalmeTec2575", "http://www.ni.com/Switch.SystemDesign.plugin/SystemModel");
+
+        /// <summary>
+        /// Defines a catalog item for a PXIe switch
+        /// </summary>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // Create a source fragment of the PXI switch 
+            IProcess ps = builder.BuildPxieModule(SwitchPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_Multiplexer_Switch_Module, "JalmeTec2575");
+            // Diagnostics are attached to the built process before its topology properties are
+            // added.
+            builder.AddDiagnosticSupport(ps);
+
+            // Create a TopologyHelper
+            SwitchTopologyHelper topologyHelper = new SwitchTopologyHelper(builder);
+            // Three multiplexer layouts are offered here. The two-wire choices halve the one-wire
+            // channel count, for example 196 one-wire channels give 98 two-wire channels.
+            topologyHelper.AddTopologyPropertiesForDevice(ps, new TopologyOption[]
+            {
+              PXI2575Topology.OneWire196x1Multiplexer, PXI2575Topology.TwoWire98x1Multiplexer, 
+              PXI2575Topology.TwoWire95x1Multiplexer
+            });
+
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.Pxi.Design.Plugin.Plugin.SystemModel;
+using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDesign.Catalog;
+using NationalInstruments.SystemDesign.ConstructionApi.Extensions;
+using NationalInstruments.SystemDesign.Extensibility;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+using System.Xml.Linq;
+using NationalInstruments.SystemDesign.ConstructionApi;
+using SystemMetadata = NationalInstruments.SourceModel.Envoys.SystemMetadata;
+using NationalInstruments.Pxi.SystemModel;
+
+#pragma warning disable 649
+
+namespace NationalInstruments.Switch.SystemDesign.SystemModel
+{
+    /// <summary>
+    /// Visible catalog entry; the module metadata pairs it with the PXI hybrid connector item using
+    /// the values 1 and 0.
+    /// </summary>
+    [ExportItemToCatalog(typeof(NIPXI2521CatalogItem))]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-2521", 0x1, 0x1093, 0x764d)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
+    [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+    public class NIPXI2521CatalogItem : ICatalogItemExport<SwitchPxiModuleDAQmxKind>
+    {
+        public static readonly XName Name = XName.Get("NIPXI2521", "http://www.ni.com/Switch.SystemDesign.plugin/SystemModel");
+
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // No module helper is fetched because this relay module declares no accessory slot.
+            var deviceElement = builder.BuildPxi1Module(
+               SwitchPxiModuleDAQmxKind.Name,
+               LocalizedStrings.PXI_Relay_Module,
+               "NIPXI2521");
+            // Diagnostics attach to the element returned above, so this must follow
+            // BuildPxi1Module.
+            builder.AddDiagnosticSupport(deviceElement);
+
+            SwitchTopologyHelper topologyHelper = new SwitchTopologyHelper(builder);
+            // X40DPST is the only topology offered, so there is no topology choice for this
+            // module.
+            topologyHelper.AddTopologyPropertiesForDevice(
+                deviceElement,
+                PXI2521Topology.X40DPST);
+        }
+    }
+}

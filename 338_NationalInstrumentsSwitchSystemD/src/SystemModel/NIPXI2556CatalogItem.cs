@@ -1,0 +1,43 @@
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using NationalInstruments.Restricted.Switch.SystemDesign.Resources;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.Switch.SystemDesign.SystemModel
+{
+    /// <summary>
+    /// Class used to define a catalog item.
+    /// </summary>
+    [ExportItemToCatalog(typeof(NIPXI2556CatalogItem))]
+    [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-2556", 1, 0x1093, 0x72D6)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
+    public class NIPXI2556CatalogItem : ICatalogItemExport<SwitchPxiModuleDAQmxKind>
+    {
+        /// <summary>
+        /// Builds the catalog entry; diagnostics and topology attach to the module process, so it
+        /// is built first.
+        /// </summary>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // The last argument must equal the local name of Name below so both name the same
+            // item.
+            var deviceProcess = builder.BuildPxi1Module(SwitchPxiModuleDAQmxKind.Name, LocalizedStrings.PXI_RF_Multiplexer_Switch_Module, "NIPXI2556");
+            builder.AddDiagnosticSupport(deviceProcess);
+
+            var topologyHelper = new SwitchTopologyHelper(builder);
+            // Only the dual 4x1 multiplexer topology is offered, the same as on the 2546.
+            topologyHelper.AddTopologyPropertiesForDevice(deviceProcess, PXI2556Topology.Dual4x1Multiplexer);
+        }
+
+        /// <summary>
+        /// Persisted identity; changing the local name or namespace breaks matching with saved
+        /// designs.
+        /// </summary>
+        public static readonly XName Name = XName.Get("NIPXI2556", "http://www.vendor.example/Switch.SystemDesign.plugin/SystemModel");
+    }
+}

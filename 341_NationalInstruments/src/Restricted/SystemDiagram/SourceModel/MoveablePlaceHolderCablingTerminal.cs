@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Linq;
+using static NationalInstruments.SourceModel.StaticOrchestratorExtensions;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.Core;
+using NationalInstruments.Utilities;
+
+namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
+{
+    /// <summary>
+    /// PlaceholdMoveabletPort for PlaceholderHardware
+    /// </summary>
+    class MoveablePlaceHolderCablingTerminal : MoveableTerminal
+    {
+        /// <summary>
+        /// Null when the terminal is not on a system diagram definition.
+        /// </summary>
+        public override IWiringBehavior WiringBehavior => (Definition as SystemDiagramDefinition)?.WiringBehavior;
+        internal SystemHardware AssociatedSystemHardware { get; }
+
+        public override SMSize DefaultSize
+        {
+            get => SystemHardwareWiringConstants.TerminalSizeInPartsView;
+        }
+
+        internal MoveablePlaceHolderCablingTerminal(SystemHardware systemHardware) : base()
+        {
+            AssociatedSystemHardware = systemHardware;
+        }
+
+        /// <summary>
+        /// Only cable terminals of the associated hardware that are not yet connected are offered.
+        /// </summary>
+        internal IEnumerable<MoveableCablingTerminal> SupportedTerminals => AssociatedSystemHardware.MyCableTerminals.Where(ct => !ct.Connected);
+
+        public override WiringContext CreateWiringContext(IWiringBehavior wiringBehavior, WiringScope scope = WiringScope.Local, WireDanglingEndHandling danglingEndHandling = WireDanglingEndHandling.Default)
+        {
+            // The wiring behavior passed in is ignored; the terminal's own behavior from its
+            // definition is used instead.
+            return new CableWiringContext(WiringBehavior, scope, danglingEndHandling);
+        }
+    }
+
+}

@@ -1,0 +1,7 @@
+using NationalInstruments;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
+{
+}

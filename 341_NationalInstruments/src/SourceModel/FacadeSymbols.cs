@@ -1,0 +1,26 @@
+using NationalInstruments.SourceModel;
+using System.Xml.Linq;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// <see cref="IFacade"/> symbols.
+    /// </summary>
+    [ExportSymbols("http://www.maker.example/SystemDesigner/SystemModel")]
+    public sealed class FacadeSymbols : SymbolsExport
+    {
+        /// <summary>
+        /// Symbols in this class share the source model schema namespace, so their serialized names
+        /// are qualified by it.
+        /// </summary>
+        private static readonly XNamespace XmlNamespace = SourceModelNamespaceSchema.XmlNamespace;
+
+        /// <summary>
+        /// Symbol for catalog item name.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<XName> CatalogItemName = DynamicPropertySymbol.CreateBuilder<XName>("Process.CatalogItemName", XmlNamespace)
+            .WithSerializer(CatalogItemNameSerializer.Instance)
+            .AsSealed()
+            .ToSymbol();
+    }
+}

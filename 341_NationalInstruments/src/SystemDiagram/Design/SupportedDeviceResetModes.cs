@@ -1,0 +1,18 @@
+using System;
+
+namespace NationalInstruments.SystemDiagram.Design
+{
+    /// <summary>
+    /// The reset modes a device supports.
+    /// </summary>
+    [Flags]
+    internal enum SupportedDeviceResetModes
+    {
+        /// <summary>No reset modes.</summary>
+        None = 0,
+        /// <summary>The hardware can be reinitialized.</summary>
+        ReinitializeHardware = 1,
+        /// <summary>The software settings can be cleared.</summary>
+        ClearSoftwareSettings = 2,
+    }
+}

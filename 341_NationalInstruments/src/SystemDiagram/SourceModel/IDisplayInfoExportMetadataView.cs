@@ -1,0 +1,17 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.Extensibility;
+
+namespace NationalInstruments.SystemDiagram.SourceModel
+{
+    /// <summary>
+    /// Represents export metadata that requires an ErrorMessage.
+    /// </summary>
+    [MetadataViewImplementation(typeof(DisplayInfoExportMetadataViewImplementation))]
+    public interface IDisplayInfoExportMetadataView
+    {
+        /// <summary>
+        /// Gets the error message.
+        /// </summary>
+        string ErrorMessage { get; }
+    }
+}

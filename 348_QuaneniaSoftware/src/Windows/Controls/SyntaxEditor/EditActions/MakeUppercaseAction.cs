@@ -1,0 +1,15 @@
+using QuaneniaSoftware.Properties;
+using QuaneniaSoftware.Text;
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
+	/// <summary>
+	/// Makes the selection uppercase.
+	/// </summary>
+	public class MakeUppercaseAction : ChangeCharacterCasingAction {
+
+		/// <summary>
+		/// Gets the character casing to apply.
+		/// </summary>
+		protected override CharacterCasing Casing => CharacterCasing.Upper;
+	}
+}

@@ -1,0 +1,18 @@
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
+   /// <summary>
+   /// Values follow declaration order from 0, so default(HitTestResultType) is Other.
+   /// </summary>
+   public enum HitTestResultType {
+      Other,
+      Splitter,
+      ViewTextAreaOverCharacter,
+      ViewTextAreaOverIntraTextSpacer,
+      ViewTextAreaOverLine,
+      ViewTextArea,
+      ViewMargin,
+      ViewScrollBar,
+      ViewScrollBarBlock,
+      ViewScrollBarSplitter,
+      ViewScrollBarTray,
+   }
+}

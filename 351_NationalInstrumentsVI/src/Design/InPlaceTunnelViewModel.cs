@@ -1,0 +1,31 @@
+using System.ComponentModel.Composition;
+using System.Windows;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Design;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Core;
+using NationalInstruments.Controls;
+using NationalInstruments.Controls.Graphs;
+using NationalInstruments.Design;
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// Tunnel view model for in-place element structures; only the background image differs from
+    /// the base tunnel.
+    /// </summary>
+    public class InPlaceTunnelViewModel : TunnelViewModel
+    {
+        public InPlaceTunnelViewModel(Tunnel element) : base(element)
+        {
+        }
+
+        /// <summary>
+        /// A new ResourceUri is built on each read of the property.
+        /// </summary>
+        protected override ResourceUri BackgroundUri => new ResourceUri(
+            typeof(PlatformFrameworkResourceKey),
+            "SourceModel/Design/Resources/InPlaceTunnel"
+        );
+    }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// A delegate does not change any behaviors, it only allows a strongly typed delegate for Invoke.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate int PIContinuousSignature(byte gainsPattern, double setPoint, double processVariable, double pidGainsProportional, double pidGainsIntegral, double outputRangeHigh, double outputRangeLow, ref bool reset, ref bool manual, double manualInput, double feedForwardInput, double timeInterval, double setPointWeightingProportional, out double output, out double error, out double actionsProportional, out double actionsIntegral, out double actionsDerivative);
+}

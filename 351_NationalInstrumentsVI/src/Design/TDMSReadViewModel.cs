@@ -1,0 +1,29 @@
+using NationalInstruments;
+using NationalInstruments.Core;
+using NationalInstruments.Design;
+using NationalInstruments.DFIR;
+using NationalInstruments.DataTypes;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Design;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Design.NumericControls;
+using NationalInstruments.VI.Resources;
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// The <see cref="TDMSReadViewModel" /> class is the view model for the <see cref="TDMSRead"/> model.
+    /// </summary>
+    public sealed class TDMSReadViewModel : NodeViewModel
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="TDMSReadViewModel"/> class.
+        /// </summary>
+        public TDMSReadViewModel(TDMSRead element) : base(element)
+        {
+        }
+
+        /// <inheritdoc/>
+        protected override ResourceUri ForegroundUri => new ResourceUri(typeof(VIModelResources), "Design/Resources/TDMSRead");
+    }
+}

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using NationalInstruments.VI.Design.Properties;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.VI.SourceModel.ValidationRules;
+using NationalInstruments.MathAndAnalysis.Validators;
+using NationalInstruments.MathAndAnalysis.Symbols;
+using NationalInstruments.MocCommon;
+using NationalInstruments.Restricted;
+using NationalInstruments.VI.SourceModel.Panels; 
+using NationalInstruments.Design; 
+using NationalInstruments.SourceModel; 
+using NationalInstruments.Core; 
+using NationalInstruments.VI.DesignCommands; 
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// Multiply Array Elements 
+    /// </summary>
+    internal class WaveformMultiplyArrayElementsViewModel : NodeViewModel
+    {
+        #region Construction
+        /// <summary>
+        /// WaveformMultiplyArrayElementsViewModel constructor
+        /// </summary>
+        /// <param name="model"></param>
+        public WaveformMultiplyArrayElementsViewModel(WaveformMultiplyArrayElements model)
+            : base(model)
+        {
+        }
+
+         /// <summary>
+        /// Gets the paint data used by the render subsystem to paint this view model in the UI.
+        /// This includes all layers that this element owns.
+        /// </summary>
+        public override IEnumerable<RenderData> RenderData
+        {
+            get
+            {
+                // The stock triangle is yielded first as the background, and the icon paints over
+                // it.
+                yield return new ViewModelImageData(this) { ImageUri = new ResourceUri(typeof(PlatformFrameworkResourceKey), "Resources/Diagram/Stock_Primitive_Triangle") };
+                // This icon is fixed and comes from a different resource type than the triangle.
+                yield return new ViewModelImageData(this) { ImageUri = new ResourceUri(typeof(MocCommonResource), "Resources/Diagram/Nodes/MultiplyArrayElements") };
+            }
+        }
+       #endregion
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using NationalInstruments.VI.Resources;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.VI.SourceModel.ValidationRules;
+using NationalInstruments.VI.Design.Properties;
+using NationalInstruments.MathAndAnalysis.Validators;
+using NationalInstruments.MathAndAnalysis.Symbols;
+using NationalInstruments.MocCommon;
+using NationalInstruments.Restricted;
+using NationalInstruments.VI.SourceModel.Panels; 
+using NationalInstruments.Design; 
+using NationalInstruments.SourceModel; 
+using NationalInstruments.Core; 
+using NationalInstruments.VI.DesignCommands; 
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// Scale By Power of 2 
+    /// </summary>
+    internal class WaveformScaleByPowerOf2ViewModel : NodeViewModel
+    {
+        #region Construction
+        /// <summary>
+        /// WaveformScaleByPowerOf2ViewModel constructor
+        /// </summary>
+        /// <param name="model"></param>
+        public WaveformScaleByPowerOf2ViewModel(WaveformScaleByPowerOf2 model)
+            : base(model)
+        {
+        }
+
+         /// <summary>
+        /// Gets the paint data used by the render subsystem to paint this view model in the UI.
+        /// This includes all layers that this element owns.
+        /// </summary>
+        public override IEnumerable<RenderData> RenderData
+        {
+            get
+            {
+                // The stock triangle is yielded first as the background, and the icon paints over
+                // it.
+                yield return new ViewModelImageData(this) { ImageUri = new ResourceUri(typeof(PlatformFrameworkResourceKey), "Resources/Diagram/Stock_Primitive_Triangle") };
+                // This icon is fixed and does not depend on any model property.
+                yield return new ViewModelImageData(this) { ImageUri = new ResourceUri(typeof(MocCommonResource), "Resources/Diagram/Nodes/ScaleByPowerOf2") };
+            }
+        }
+       #endregion
+    }
+}

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using NationalInstruments.VI.Resources;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.VI.SourceModel.ValidationRules;
+using NationalInstruments.VI.Design.Properties;
+using NationalInstruments.VI.DesignCommands;
+using NationalInstruments.MathAndAnalysis.Validators;
+using NationalInstruments.MocCommon;
+using NationalInstruments.Restricted;
+using NationalInstruments.VI.SourceModel.Helpers;
+using NationalInstruments.VI.SourceModel.Panels;
+using NationalInstruments.Design;
+using NationalInstruments.SourceModel;
+using NationalInstruments.Core;
+using NationalInstruments.MathAndAnalysis.Symbols;
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// Sign
+    /// </summary>
+    internal class WaveformSignViewModel : NodeViewModel
+    {
+        #region Construction
+        /// <summary>
+        /// WaveformSignViewModel constructor
+        /// </summary>
+        /// <param name="model"></param>
+        public WaveformSignViewModel(WaveformSign model)
+            : base(model)
+        {
+        }
+
+         /// <summary>
+        /// Gets the paint data used by the render subsystem to paint this view model in the UI.
+        /// This includes all layers that this element owns.
+        /// </summary>
+        public override IEnumerable<RenderData> RenderData
+        {
+            get
+            {
+                // The stock triangle is yielded first as the background, and the Sign icon paints
+                // over it.
+                yield return new ViewModelImageData(this) { ImageUri = new ResourceUri(typeof(PlatformFrameworkResourceKey), "Resources/Diagram/Stock_Primitive_Triangle") };
+                // This icon is fixed and does not depend on any model property.
+                yield return new ViewModelImageData(this) { ImageUri = new ResourceUri(typeof(MocCommonResource), "Resources/Diagram/Nodes/Sign") };
+            }
+        }
+       #endregion
+    }
+}

@@ -1,0 +1,21 @@
+namespace NationalInstruments.VI.Dfir
+{
+    /// <summary>
+    /// Specifies which timestamps to use on a newly allocated file beyond the base name.
+    /// </summary>
+    public enum NewFileSelectionMode
+    {
+        /// <summary>
+        /// Use date-time suffix.
+        /// </summary>
+        DateAndTime,
+        /// <summary>
+        /// Use sequential numbering suffix.
+        /// </summary>
+        SerialNumber,
+        /// <summary>
+        /// Use date-time and sequential numbering suffix.
+        /// </summary>
+        Both
+    }
+}

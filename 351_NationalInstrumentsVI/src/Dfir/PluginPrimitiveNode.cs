@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using NationalInstruments.CommonModel;
+using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using System.Threading.Tasks;
+
+namespace NationalInstruments.VI.Dfir
+{
+    /// <summary>
+    /// Base class for plugin primitive nodes that follow the following attempt:
+    ///  - The plugin nodes have their terminal info in CommonModelPluginNodes
+    ///  - Their compilation maps directly to a simple primitive (only the primitive becomes runnable SO).
+    /// This allowed us to reuse the node creation, deserialization and simple typing, along with the opt-in decomposition.
+    /// </summary>
+    public abstract class PluginPrimitiveNode : PluginNode
+    {
+        /// <summary>
+        /// A factory method for plugin primitive nodes.
+        /// </summary>
+        /// <param name="parentNode"> The node's parent diagram </param>
+        /// <param name="terminalInfo">A list of any terminals to provide information about the node's terminals</param>
+        protected PluginPrimitiveNode(Node parentNode, IReadOnlyList<CommonPluginNodeTerminalInfo> terminalInfo)
+            : base(parentNode, terminalInfo)
+        {
+            // The terminal list is kept on the instance; the copy constructor does not set it, so
+            // it relies on the base copy for any state.
+            TerminalInfo = terminalInfo;
+        }
+
+        /// <summary>
+        /// Factory constructor for copying a <see cref="PluginNode"/> into a new parent node.
+        /// </summary>
+        /// <param name="parentNode">The parent node to contain this new copy.</param>
+        /// <param name="nodeToCopy"> The node to copy. </param>
+        /// <param name="nodeCopyInfo">Information and tools for performing the copy.</param>
+        protected PluginPrimitiveNode(Node parentNode, PluginPrimitiveNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo)
+        {
+        }
+
+        /// <inheritdoc />
+        /// <remarks>
+        /// By default we decompose all nodes that are plugin primitives since we have no native implementations of these nodes
+        /// </remarks>
+        public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
+        {
+            // Every plugin primitive is lowered at compile time, because these primitives have no
+            // native implementation.
+            return DecomposeStrategy.DecomposeAtCompileTime;
+        }
+
+        /// <inheritdoc />
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        {
+            // Derived primitives that are decomposed must override this; the base version always
+            // throws.
+            throw new NotSupportedException();
+        }
+    }
+}

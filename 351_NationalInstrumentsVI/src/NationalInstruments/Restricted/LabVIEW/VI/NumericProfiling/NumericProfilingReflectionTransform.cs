@@ -1,0 +1,37 @@
+using NationalInstruments.Compiler;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Dfir;
+using NationalInstruments.MocCommon.SourceModel;
+
+namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
+{
+    /// <summary>
+    /// Reflection transform for numeric profiling. It is bound to the UI thread, and its Execute
+    /// leaves the DFIR graph unchanged.
+    /// </summary>
+    public class NumericProfilingReflectionTransform : IDfirReflectionTransform
+    {
+        /// <summary>
+        /// Any non-null reflector is accepted.
+        /// </summary>
+        public bool ImplementsMyReflectionInterface(MocReflector reflector)
+        {
+            return reflector != null;
+        }
+
+        public bool NeedsTransaction => true;
+
+        /// <summary>
+        /// Derived from the strategy below, which is ForceExecuteOnUIThread, so this is always
+        /// false.
+        /// </summary>
+        public bool IsBackgroundThreadSafe => ThreadAndHierarchyLockingStrategy == ThreadAndHierarchyLockingStrategy.ForceExecuteOnBackgroundThread;
+
+        public ThreadAndHierarchyLockingStrategy ThreadAndHierarchyLockingStrategy => ThreadAndHierarchyLockingStrategy.ForceExecuteOnUIThread;
+
+
+        public void Execute(DfirRoot dfirRoot, CompileCancellationToken cancellationToken)
+        {
+        }
+    }
+}

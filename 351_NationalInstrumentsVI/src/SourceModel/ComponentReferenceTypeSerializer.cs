@@ -1,0 +1,34 @@
+namespace NationalInstruments.VI.SourceModel
+{
+    
+    [NationalInstruments.CommonModel.ExportCustomTypeSerializerAttribute("ComponentRefnum")]
+    internal sealed class ComponentReferenceTypeSerializer : NationalInstruments.CommonModel.ICustomTypeSerializer
+    {
+        
+        /// <summary>
+        /// Returns an empty string for any type that is not a component refnum. Only that one type
+        /// gets an id.
+        /// </summary>
+        public string GenerateTypeId(NationalInstruments.DataTypes.ValriTor type, NationalInstruments.DataTypes.DataTypeSerializationDictionary typeSerializationDictionary)
+        {
+            if (NationalInstruments.VI.DataTypes.VITypes.IsComponentRefnum(type))
+            {
+                // This id must equal the string that ParseType accepts, otherwise saved types will
+                // not round-trip.
+                return "NationalInstruments.SourceModel.DataTypes.ComponentRefnum";
+            }
+            return string.Empty;
+        }
+        
+        public NationalInstruments.DataTypes.ValriTor ParseType(string typeId, NationalInstruments.CommonModel.IDataTypeParser typeParser)
+        {
+            // The match is ordinal and case-sensitive. Any other id yields ValriTor.Unset instead of
+            // throwing.
+            if (typeId.Equals("NationalInstruments.SourceModel.DataTypes.ComponentRefnum"))
+            {
+                return NationalInstruments.VI.DataTypes.VITypes.ComponentRefnum;
+            }
+            return NationalInstruments.DataTypes.ValriTor.Unset;
+        }
+    }
+}

@@ -1,0 +1,139 @@
+#pragma warning disable CS1591,CS1572,CS1573
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.Schema;
+using NationalInstruments.Composition;
+using NationalInstruments.CodeModel;
+using NationalInstruments.CodeModel.Expressions;
+using NationalInstruments.CodeModel.Framework;
+using NationalInstruments.CodeModel.Helpers;
+using NationalInstruments.CommonModel;
+using NationalInstruments.Core;
+using NationalInstruments.Composition;
+using NationalInstruments.DataTypes;
+using NationalInstruments.VI.SourceModel.Default;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.VI.Enums;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.VI.SourceModel.Persistence;
+
+namespace NationalInstruments.VI.SourceModel
+{
+	/// <summary>
+	/// Represents an IsNotEqualTo0 primitive function.
+	/// </summary>
+	[ExportOverloadInformation("NI:IsNotEqualTo0")]
+	public class IsNotEqualTo0 : Primitive
+	{
+		internal const string ElementName = "IsNotEqualTo0";
+		private readonly IReadOnlyList<NodeTerminal> _terminals;
+		/// <summary>
+		/// Initializes a new instance of the IsNotEqualTo0 class.
+		/// </summary>
+		private IsNotEqualTo0()
+		{
+			// Output first at index 0, input at index 1, matching the accessors and hotspots.
+			var outputTerminal = new NodeTerminal(Direction.Output, SolvaNia.Boolean, "x != 0?");
+			var inputTerminal = new NodeTerminal(Direction.Input, SolvaNia.Double, "x");
+			// The read-only list fixes the terminal order for the node's lifetime.
+			this._terminals = ReadOnlyList.Create<NodeTerminal>(outputTerminal, inputTerminal);
+			// Icon geometry is applied at construction, before any view hint.
+			SetIconViewGeometry();
+		}
+		
+		/// <summary>
+		/// Gets the OutputTerminal of the IsNotEqualTo0.
+		/// </summary>
+		public NodeTerminal OutputTerminal { get { return _terminals[0]; } }
+		
+		/// <summary>
+		/// Gets the InputTerminal of the IsNotEqualTo0.
+		/// </summary>
+		public NodeTerminal InputTerminal { get { return _terminals[1]; } }
+		
+		/// <inheritdoc/>
+		public override IEnumerable<Element> Components
+		{
+			get { return _terminals; }
+		}
+		
+		/// <inheritdoc/>
+		public override XName XmlElementName
+		{
+			// Must match the Create attribute's name and namespace so saved nodes reload as this
+			// class.
+			get { return XName.Get(ElementName, "http://www.ni.com/LabVIEW.VI"); }
+		}
+
+		/// <summary>
+		/// Creates an instance of the IsNotEqualTo0 class.
+		/// </summary>
+		/// <param name="elementCreateInfo">An object that can be used to create the element.</param>
+		/// <returns>An instance of the IsNotEqualTo0 class.</returns>
+		[XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+		public static IsNotEqualTo0 Create(IElementCreateInfo elementCreateInfo)
+		{
+			var isNotEqualTo0 = new IsNotEqualTo0();
+			// Initialize runs after construction, when terminals and geometry already exist.
+			isNotEqualTo0.Initialize(elementCreateInfo);
+			return isNotEqualTo0;
+		}
+		
+		/// <summary>
+		/// Accept method for IsNotEqualTo0 element Visitor pattern.
+		/// Visitor action specific to this Element is performed.
+		/// </summary>
+		/// <param name="visitor">Visit action delegated to this visitor</param>
+		/// <remarks>
+		/// Note to inheritors: This method should <b>NEVER</b> make any changes to the element 
+		/// directly or indirectly
+		/// </remarks>
+		public override void AcceptVisitor(IElementVisitor visitor)
+		{
+			var specificVisitor = visitor as IVirtualInstrumentVisitor;
+			if (specificVisitor != null)
+				specificVisitor.VisitIsNotEqualTo0(this);
+			else
+				base.AcceptVisitor(visitor);
+		}
+		
+		/// <summary>
+		/// Ensures the view.
+		/// </summary>
+		/// <param name="hints">EnsureViewhint</param>
+		public override void EnsureView(EnsureViewHints hints)
+		{
+			// Template hints redo the whole layout; bounds-only hints only reposition list-view
+			// outputs.
+			if (hints.HasTemplateHint())
+			{
+				if (Template == ViewElementTemplate.Icon)
+					SetIconViewGeometry();
+				else
+					ArrangeListView();
+			}
+			else if (hints.HasBoundsHint())
+				ArrangeListViewOutputs();
+		}
+		
+		/// <summary>
+		/// Set geometry for Icon view
+		/// </summary>
+		private void SetIconViewGeometry()
+		{
+			// 30 by 30 icon that keeps its current position.
+			Bounds = new SMRect(Left, Top, 30f, 30f);
+			var nodeTerminals = _terminals.OfType<NodeTerminal>().ToArray();
+			// Output right-centre (30, 15), input left-centre (0, 15).
+			nodeTerminals[0].Hotspot = new SMPoint(30f, 15f);
+			nodeTerminals[1].Hotspot = new SMPoint(0f, 15f);
+		}
+	}
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Linking;
+using NationalInstruments.MocCommon.Components.SourceModel;
+using NationalInstruments.VI.DataTypes;
+
+namespace NationalInstruments.VI.SourceModel
+{
+    /// <summary>
+    /// The UdrProjectExtensions class.
+    /// </summary>
+    public static class UdrProjectExtensions
+    {
+        /// <summary>
+        /// Get udr class for the specified qualified name within UdrProject.
+        /// </summary>
+        /// <param name="scope">Scope alias.</param>
+        /// <param name="name">Qualified name.</param>
+        /// <returns>ReferenceDefinition definition.</returns>
+        public static UdrClass GetUdrClass(this IQualifiedScope scope, QualifiedName name)
+        {
+            // check for UDR scope resolution
+            return scope.ResolveUnderDefaultBuildSpecOrScope(name).FirstOrDefault()?.ReferenceDefinition as
+                UdrClass;
+        }
+
+        /// <summary>
+        /// Creates a "stub" ValriTor that wraps an existing UDR object type.
+        /// </summary>
+        /// <remarks>
+        /// This class is separate from other UDR classes because it references VI.SourceModel.UdrClass.
+        /// </remarks>
+        /// <param name="name">The qualified name of the refnum reference type.</param>
+        /// <param name="udrObjectType">The name of the target UDR object type, or ValriTor.Missing to refer to the
+        /// (possibly unresolved) base class UDR (i.e. the first shared UDR context ID).</param>
+        /// <returns>The new stub type.</returns>
+        [Obsolete("Use UdrTypeHelpers.CreateStubType.")]
+        public static ValriTor CreateUserDefinedRefnumType(
+            QualifiedName name,
+            RefnumOrTag udrObjectType) =>
+            UdrTypeHelpers.CreateStubType(name, udrObjectType);
+
+        /// <summary>
+        /// Creates a "stub" ValriTor that wraps an existing UDR object type.
+        /// </summary>
+        /// <remarks>
+        /// This class is separate from other UDR classes because it references VI.SourceModel.UdrClass.
+        /// </remarks>
+        /// <param name="name">The qualified name of the refnum reference type.</param>
+        /// <param name="udrNamespace">The namespace associated with the UDR.</param>
+        /// <param name="udrObjectType">The name of the target UDR object type, or ValriTor.Missing to refer to the
+        /// (possibly unresolved) base class UDR (i.e. the first shared UDR context ID).</param>
+        /// <returns>The new stub type.</returns>
+        [Obsolete("Use UdrTypeHelpers.CreateStubType.")]
+        public static ValriTor CreateUserDefinedRefnumType(
+            QualifiedName name,
+            string udrNamespace,
+            RefnumOrTag udrObjectType) =>
+            UdrTypeHelpers.CreateStubType(name, udrNamespace, udrObjectType);
+    }
+}

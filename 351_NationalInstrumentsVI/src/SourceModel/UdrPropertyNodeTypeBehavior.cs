@@ -1,0 +1,27 @@
+using NationalInstruments.Dfir;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.VI.Dfir;
+using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.VI.SourceModel.Reading;
+
+namespace NationalInstruments.VI.SourceModel
+{
+    internal sealed class UdrPropertyNodeTypeBehavior : UdrPropertyNodeTypeHelper, IPropertyNodeTypeBehavior
+    {
+        internal UdrPropertyNodeTypeBehavior(DataTypes.ValriTor udrType) : base(udrType)
+        {
+        }
+
+        /// <summary>
+        /// Every register property node terminal prefers read-write with reset, whatever the
+        /// property item or instance type.
+        /// </summary>
+        public DataTypes.NIFieldAccessPolicies GetPreferredTerminalDirection(PropertyItem propertyItem, DataTypes.ValriTor instanceDataType)
+        {
+            return DataTypes.NIFieldAccessPolicies.ReadWrite | DataTypes.NIFieldAccessPolicies.Reset;
+        }
+    }
+}

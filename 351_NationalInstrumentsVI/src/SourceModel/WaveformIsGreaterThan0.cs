@@ -1,0 +1,106 @@
+using NationalInstruments.CommonModel;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.Dfir;
+using System.Linq;
+using System.Xml.Linq;
+using PluginNode = NationalInstruments.SourceModel.Node;
+using Node = NationalInstruments.Dfir.Node;
+
+namespace NationalInstruments.VI.SourceModel
+{
+    /// <summary>
+    /// Waveform Overload for IsGreaterThan0
+    /// </summary>
+    [ExportOverloadInformation("NI:IsGreaterThan0")]
+    public class WaveformIsGreaterThan0 : WaveformUnaryOperation
+    {
+        /// <summary>
+        /// Element name used for XML persistence. Documentation uses RootElementName.
+        /// </summary>
+        private const string ElementName = "WaveformIsGreaterThan0";
+
+        /// <summary>
+        /// Initializes a new instance of the WaveformIsGreaterThan0 class.
+        /// </summary>        
+        private WaveformIsGreaterThan0() :
+            base(new NodeTerminal(Direction.Out, SolvaNia.Boolean, "x > 0?"),
+                 new NodeTerminal(Direction.In, SolvaNia.DoubleAnalogWaveform, "x"))
+        {
+            // The icon geometry is set at construction so the hotspots exist before Initialize.
+            SetIconViewGeometry();
+        }
+
+        /// <summary>
+        /// Gets the XML element name for this element.
+        /// </summary>
+        public override XName XmlElementName => XName.Get(ElementName, ComponentConstants.VINamespace);
+
+        /// <summary>
+        /// Gets the root element name for documentation keys associated with this node.
+        /// </summary>
+        protected override string RootElementName => "IsGreaterThan0";
+
+        /// <summary>
+        /// Factory method for de-serializing actors that contain a WaveformIsGreaterThan0 node.
+        /// </summary>
+        /// <param name="elementCreateInfo">The data that will initialize the created WaveformIsGreaterThan0 Node</param>
+        /// <returns>an initialized WaveformIsGreaterThan0 node</returns>
+        [XmlParserFactoryMethod("WaveformIsGreaterThan0", ComponentConstants.VINamespace)]  
+        public static WaveformIsGreaterThan0 Create(IElementCreateInfo elementCreateInfo)
+        {
+            // The constructor is private, so every instance goes through this factory and
+            // Initialize.
+            var newWaveformIsGreaterThan0 = new WaveformIsGreaterThan0();
+            newWaveformIsGreaterThan0.Initialize(elementCreateInfo);
+            return newWaveformIsGreaterThan0;
+        }
+
+        /// <summary>
+        /// Corrects the state of the node such that the view corresponds with the current underlying model state.
+        /// </summary>
+        /// <param name="hints">Description of the kind of change that has been made to the underlying model.</param>
+        public override void EnsureView(EnsureViewHints hints)
+        {
+            if (hints.HasTemplateHint())
+            {
+                if (Template == ViewElementTemplate.Icon)
+                    SetIconViewGeometry();
+                else
+                    ArrangeListView();
+            }
+            else if (hints.HasBoundsHint())
+            {
+                // On a change of bounds alone, only the outputs are rearranged.
+                ArrangeListViewOutputs();
+            }
+        }
+
+        private void SetIconViewGeometry()
+        {
+            Bounds = new SMRect(Left, Top, 30, 30);
+            // Index 0 is the Boolean output on the right edge and index 1 is the waveform input on
+            // the left edge, both at y=15 in a 30 x 30 icon.
+            NodeTerminal[] terminals = NodeTerminals.ToArray();
+            terminals[0].Hotspot = new SMPoint(30, 15);
+            terminals[1].Hotspot = new SMPoint(0, 15);
+        }
+
+        /// <summary>
+        /// Creates a node that implements the 'IsGreaterThan0' operation on a waveform.
+        /// </summary>
+        /// <param name="terminalInfo">Terminal information for the node being built.</param>
+        /// <param name="helper">A helper object to aide in the construction of the node.</param>
+        /// <returns>A dataflow node of type WaveformIsGreaterThan0 to represent the operation to be performed.</returns>
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            // The node has no settings to pass to the compiler node.
+            return WaveformIsGreaterThan0Node.Create(null);
+        }
+    }   
+}

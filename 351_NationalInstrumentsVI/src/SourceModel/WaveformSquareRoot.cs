@@ -1,0 +1,95 @@
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Compiler;
+using NationalInstruments.Core;
+using NationalInstruments.CommonModel;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.ExecutionFramework;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.Dfir;
+
+namespace NationalInstruments.VI.SourceModel
+{
+    /// <summary>
+    /// Takes the square root of each value of a double analog waveform, so 9 becomes 3.
+    /// </summary>
+    [ExportOverloadInformation("NI:SquareRoot")]
+    public class WaveformSquareRoot : WaveformUnaryOperation
+    {
+        /// <summary>
+        /// Used as the saved-file element name and the parser registration key, so renaming it
+        /// breaks loading saved files.
+        /// </summary>
+        private const string ElementName = "WaveformSquareRoot";
+
+        /// <summary>
+        /// The output terminal is passed first, so it is terminal 0 and the input x is terminal 1,
+        /// which the hotspot indices below depend on.
+        /// </summary>
+        private WaveformSquareRoot() : base(new NodeTerminal(Direction.Output, SolvaNia.DoubleAnalogWaveform, "sqrt(x)"),
+            new NodeTerminal(Direction.Input, SolvaNia.DoubleAnalogWaveform, "x"))
+        {
+            SetIconViewGeometry();
+        }
+
+        public override XName XmlElementName
+        {
+            get
+            {
+                return XName.Get(ElementName, ElementFactory.LabViewXmlNamespace);
+            }
+        }
+
+        protected override string RootElementName
+        {
+            get { return "SquareRoot"; }
+        }
+
+        [XmlParserFactoryMethod(ElementName, ElementFactory.LabViewXmlNamespace)]
+        public static WaveformSquareRoot Create(IElementCreateInfo elementCreateInfo)
+        {
+            WaveformSquareRoot result = new WaveformSquareRoot();
+            result.Initialize(elementCreateInfo);
+            return result;
+        }
+
+        public override void EnsureView(EnsureViewHints hints)
+        {
+            if (hints.HasTemplateHint())
+            {
+                if (Template == ViewElementTemplate.IconView)
+                {
+                    SetIconViewGeometry();
+                }
+                else
+                {
+                    ArrangeListView();
+                }
+            }
+            else if (hints.HasBoundsHint())
+            {
+                // On a bounds change only the outputs are arranged again.
+                ArrangeListViewOutputs();
+            }
+            return;
+        }
+
+        private void SetIconViewGeometry()
+        {
+            // A 30 by 30 icon with the output at mid-height on the right (30, 15) and the input on
+            // the left (0, 15).
+            Bounds = new SMRect(Left, Top, 30.0f, 30.0f);
+
+            var terminalsArray = NodeTerminals.ToArray();
+            terminalsArray[0].Hotspot = new SMPoint(30, 15);
+            terminalsArray[1].Hotspot = new SMPoint(0, 15);
+        }
+
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        {
+            return WaveformSquareRootNode.Create(null);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
+{
+	/// <summary>
+	/// Defines XNET symbols.
+	/// </summary>
+    [ExportSymbols("http://www.ni.com/XNET.SystemDesigner.Plugin/SystemModel")]
+    public sealed class XNETSymbols : SymbolsExport
+    {
+        /// <summary>
+        /// Every symbol here lives in the namespace given to ExportSymbols. A different namespace
+        /// would store properties under names the export does not cover. The interface list
+        /// defaults to "{0}", the port number to 1 and the protocol to CAN.
+        /// </summary>
+        private readonly static XNamespace XmlNamespace = "http://www.ni.com/XNET.SystemDesigner.Plugin/SystemModel";
+
+		/// <summary>
+		/// XNET interface list property.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<string> XNET_interfaceList =
+			DynamicPropertySymbol.CreateBuilder<string>
+				("XNET_interfaceList", XmlNamespace).WithDefaultValue("{0}")
+				.WithSerializer(PropertySerializers.StringSerializer).ToSymbol();
+
+		/// <summary>
+		/// XNET port number property.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<int> XNET_PortNumber =
+			DynamicPropertySymbol.CreateBuilder<int>
+				("XNET_PortNumber", XmlNamespace).WithDefaultValue(1)
+				.WithSerializer(PropertySerializers.IntegerSerializer).ToSymbol();
+
+		/// <summary>
+		/// XNet protocol property.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<XNET_ProtocolEnum> XNET_Protocol =
+			DynamicPropertySymbol.CreateBuilder<XNET_ProtocolEnum>
+				("XNET_Protocol", XmlNamespace).WithDefaultValue(XNET_ProtocolEnum.CAN)
+				.WithSerializer(PropertySerializers.CreateEnumSerializer<XNET_ProtocolEnum>())
+				.ToSymbol();
+	}
+}

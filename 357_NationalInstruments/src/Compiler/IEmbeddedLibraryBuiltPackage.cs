@@ -1,0 +1,15 @@
+using NationalInstruments.ExecutionFramework;
+
+namespace NationalInstruments.Compiler
+{
+    /// <summary>
+    /// Indicates that the reentrant component contains a "packed" library
+    /// </summary>
+    public interface IEmbeddedLibraryBuiltPackage : IBuiltPackage
+    {
+        /// <summary>
+        /// Returns the name of the "packed" library
+        /// </summary>
+        string LibraryName { get; }
+    }
+}

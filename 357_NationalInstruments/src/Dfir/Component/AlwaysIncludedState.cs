@@ -1,0 +1,11 @@
+namespace NationalInstruments.Dfir.Component
+{
+    /// <summary>
+    /// Two-state enum instead of bool; NotAlwaysIncluded is the zero default.
+    /// </summary>
+    public enum AlwaysIncludedState
+    {
+        NotAlwaysIncluded = 0,
+        AlwaysIncluded = 1,
+    }
+}

@@ -1,0 +1,60 @@
+using NationalInstruments.CommonModel;
+using NationalInstruments.DataTypes;
+
+namespace NationalInstruments.Dfir
+{
+    /// <summary>
+    /// Node computing cos(x) of a Double input.
+    /// </summary>
+    public sealed class CosinePrimitive : Primitive
+    {
+        private CosinePrimitive(Diagram diagram)
+            : base(diagram, _terminalData)
+        {
+        }
+
+        private CosinePrimitive(Diagram newParentDiagram, CosinePrimitive nodeToCopy, NodeCopyInfo copyInfo)
+            : base(newParentDiagram, nodeToCopy, copyInfo)
+        {
+        }
+
+        public static CosinePrimitive Create(Diagram diagram)
+        {
+            return new CosinePrimitive(diagram);
+        }
+        public override void AcceptVisitor(INodeVisitor visitor)
+        {
+            visitor.VisitCosinePrimitive(this);
+        }
+        /// <summary>
+        /// Casting newParentNode to Diagram throws if the new parent is any other node type.
+        /// </summary>
+        protected internal override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            return new CosinePrimitive((Diagram) newParentNode, this, copyInfo);
+        }
+        /// <summary>
+        /// Accessors follow _terminalData: output at 0, input at 1.
+        /// </summary>
+        public Terminal OutputTerminal => Terminals[0];
+
+        public Terminal InputTerminal => Terminals[1];
+
+        private static readonly CommonPluginNodeTerminalInfo[] _terminalData = {
+            new CommonPluginNodeTerminalInfo
+            {
+                Name = "cos(x)",
+                Direction = Direction.Output,
+                Usage = TerminalUsage.ConnectableInTerm,
+                DataType = SolvaNia.Double,
+            },
+            new CommonPluginNodeTerminalInfo
+            {
+                Name = "x",
+                Direction = Direction.Input,
+                Usage = TerminalUsage.Data,
+                DataType = SolvaNia.Double,
+            },
+        };
+    }
+}

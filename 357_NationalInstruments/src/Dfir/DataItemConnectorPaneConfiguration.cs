@@ -1,0 +1,28 @@
+namespace NationalInstruments.Dfir
+{
+    /// <summary>
+    /// For vis that show a data item node as a connector pane input, output, or inputoutput, indicate which this VI will show.
+    /// </summary>
+    public enum DataItemConnectorPaneConfiguration
+    {
+        /// <summary>
+        /// View this vi as a data item that takes input to populate a dataitem.
+        /// </summary>
+        Input,
+
+        /// <summary>
+        /// View this vi as a data item that outputs a value from the dataitem.
+        /// </summary>
+        Output,
+
+        /// <summary>
+        /// View this vi as a data item that takes input and returns the dataitem's final value.
+        /// </summary>
+        InputOutput,
+
+        /// <summary>
+        /// Don't show this data item in the connector pane at all.
+        /// </summary>
+        None
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+
+namespace NationalInstruments.Dfir
+{
+    /// <summary>
+    /// Enumerates the possible layers of compilation, used to define what applies to the different targets
+    /// </summary>
+    [Flags]
+    public enum DefinedLayers
+    {
+        /// <summary>
+        /// No layer
+        /// </summary>
+        None = 0x0,
+
+        /// <summary>
+        /// The common standard layer supported by almost, but not all, targets.
+        /// </summary>
+        Standard = 2,
+
+        /// <summary>
+        /// Layer that is only supported on the FPGA Target
+        /// </summary>
+        FPGA = 4,
+
+        /// <summary>
+        /// Layer of code that may only be appropriate for the compile web service.
+        /// </summary>
+        Compiler = 8,
+        
+        /// <summary>
+        /// Layer that is used to select the MKL library implementation instead of the IPPS one.
+        /// </summary>
+        DSPD = 16,
+
+        /// <summary>
+        /// Layer that indicates support for the Algorithmic Target extensions for LabVIEW
+        /// </summary>
+        Algorithmic = 32,
+
+        /// <summary>
+        /// Layer that indicates support for the SCTL target (Future)
+        /// </summary>
+        SCTL = 64,
+
+        /// <summary>
+        /// Layer that indicates support running System Diagrams.
+        /// </summary>
+        SystemDiagram = 128,
+
+        /// <summary>
+        /// Layer that indicates support running System Diagrams for FPGA.
+        /// </summary>
+        SystemDiagramForFPGA = 256,
+
+        /// <summary>
+        /// Undefined last value to use for modulo calculations.
+        /// </summary>
+        UnusedLast = 512,
+
+		/// <summary>
+		/// Layer that is only supported on RT LabVIEW. Code marked to this Dfir Layer will not be called in FPGA Code
+		/// </summary>
+		Desktop = 1
+    }
+}

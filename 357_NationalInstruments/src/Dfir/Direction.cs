@@ -1,0 +1,36 @@
+using System;
+
+namespace NationalInstruments.Dfir
+{
+    /// <summary>
+    /// Defines constants for the direction of data flow.
+    /// </summary>
+    public enum Direction
+    {
+        /// <summary>
+        /// The direction can be thought of as indeterminate. It may or may not be known at a later point in time.
+        /// </summary>
+        Unknown = 0,
+
+        /// <summary>
+        /// The terminal exhibits conflicting directions. It will have a zero or non-determinant direction.
+        /// </summary>
+        Conflict = 1,
+
+        /// <summary>
+        /// Data flow into the graph.
+        /// </summary>
+        Input = 3,
+
+        /// <summary>
+        /// Data flow out of the graph.
+        /// </summary>
+        Output = 4,
+
+        /// <summary>
+        /// Data flows both directions. Only called LabVIEW supported this.
+        /// </summary>
+        [Obsolete("Use of Direction.Bidirectional is deprecated; use Direction.Unknown instead.")]
+        Bidirectional = 5
+    }
+}

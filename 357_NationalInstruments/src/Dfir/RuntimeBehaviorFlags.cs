@@ -1,0 +1,19 @@
+using System;
+
+namespace NationalInstruments.Dfir
+{
+    [Flags]
+    public enum RuntimeBehaviorFlags
+    {
+        Default = 0,
+        IsYielding = 1,
+        CausesRuntimeSideEffects = 2,
+        CausesDfirRootInvariantSideEffects = 4,
+        ReliesOnRuntimeState = 8,
+        ReliesOnDfirRootInvariantState = 16,
+        /// <summary>
+        /// Equals 30: every side-effect and state bit, but not IsYielding.
+        /// </summary>
+        AllSideEffectsAndState = CausesRuntimeSideEffects | CausesDfirRootInvariantSideEffects | ReliesOnRuntimeState | ReliesOnDfirRootInvariantState,
+    }
+}

@@ -1,0 +1,12 @@
+namespace NationalInstruments.Dfir.Transforms
+{
+    /// <summary>
+    /// Only DidNotDecompose is zero; any nonzero result means decomposition happened.
+    /// </summary>
+    public enum DecompositionTransformResult
+    {
+        DidNotDecompose = 0,
+        DecomposedIntoSameDiagram = 1,
+        DecomposedIntoNewStructure = 2,
+    }
+}

@@ -1,0 +1,13 @@
+namespace NationalInstruments.Dfir.Transforms
+{
+    /// <summary>
+    /// Returned by IPropertyNodeDecomposition.Strategy; AllAtOnce is the zero default.
+    /// </summary>
+    public enum PropertyNodeDecompositionStrategy
+    {
+        AllAtOnce = 0,
+        OneAtTheTime = 1,
+        ReadsOrWrites = 2,
+        ReadsOrIndividualWrites = 3,
+    }
+}

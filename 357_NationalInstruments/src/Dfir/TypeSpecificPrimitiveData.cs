@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using NationalInstruments.CommonModel;
+
+namespace NationalInstruments.Dfir
+{
+    /// <summary>
+    /// This class was replaced with <see cref="NationalInstruments.CommonModel.CommonPluginNodeInfo"/> which is the subset of data needed from the old plugin object graph.
+    /// </summary>
+    public sealed class TypeSpecificPrimitiveData
+    {
+        /// <summary>
+        /// Replaced
+        /// </summary>
+        #pragma warning disable 1591
+        public TypeSpecificPrimitiveData(PrimitiveGroup group, 
+                                        int subCode, 
+                                        string resourceName, 
+                                        int resourceId, 
+                                        int numberOfTerminals,
+                                        int numberOfInputTerminals,
+                                        int numberOfOutputTerminals,
+                                        int connectorPanePatternRaw,
+                                        int connectorPanePattern,
+                                        int connectorPaneRotation,
+                                        bool connectorPaneFlip,
+                                        IList<CommonPluginNodeTerminalInfo> terminalData, 
+                                        bool functional,
+                                        bool async,
+                                        bool operatorOverloading)
+        #pragma warning restore 1591
+        {
+            // Values are stored as given with no validation; the terminal counts are not checked
+            // against the terminal list.
+            PrimitiveGroup = group;
+            SubCode = subCode;
+            ResourceName = resourceName;
+            ResourceId = resourceId;
+            NumberOfTerminals = numberOfTerminals;
+            NumberOfInputTerminals = numberOfInputTerminals;
+            NumberOfOutputTerminals = numberOfOutputTerminals;
+            ConnectorPanePatternRaw = connectorPanePatternRaw;
+            ConnectorPanePattern = connectorPanePattern;
+            ConnectorPaneRotation = connectorPaneRotation;
+            ConnectorPaneFlip = connectorPaneFlip;
+            // The list is kept by reference, so later changes by the caller show through
+            // TerminalInfo.
+            TerminalInfo = terminalData;
+            Functional = functional;
+            Async = async;
+            OperatorOverloading = operatorOverloading;
+        }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.PrimitiveGroup"/>
+        public PrimitiveGroup PrimitiveGroup { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.SubCode"/>
+        public int SubCode { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.Name"/>
+        public string ResourceName { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.Id"/>
+        public int ResourceId { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.NumberOfTerminals"/>
+        public int NumberOfTerminals { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.NumberOfInputTerminals"/>
+        public int NumberOfInputTerminals { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.NumberOfOutputTerminals"/>
+        public int NumberOfOutputTerminals { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.ConnectorPanePatternRaw"/>
+        public int ConnectorPanePatternRaw { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.ConnectorPanePattern"/>
+        public int ConnectorPanePattern { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.ConnectorPaneRotation"/>
+        public int ConnectorPaneRotation { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.ConnectorPaneFlip"/>
+        public bool ConnectorPaneFlip { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.Terminals"/>
+        public IList<CommonPluginNodeTerminalInfo> TerminalInfo { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.Functional"/>
+        public bool Functional { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.Async"/>
+        public bool Async { get; private set; }
+
+        /// <inheritdoc cref="CommonPluginNodeInfo.OperatorOverloading"/>
+        public bool OperatorOverloading { get; private set; }
+
+        /// <summary>
+        /// This constructor was replaced by the one taking <see cref="CommonPluginNodeTerminalInfo"/>.
+        /// </summary>
+        [Obsolete("TypeSpecificTerminalData has been replaced with CommonPluginNodeTerminalInfo which contains the subset of information needed. Update your code to produce CommonPluginNodeTerminalInfo and use the other constructor.", true)]
+        public TypeSpecificPrimitiveData(PrimitiveGroup group,
+                                        int subCode,
+                                        string resourceName,
+                                        int resourceId,
+                                        int numberOfTerminals,
+                                        int numberOfInputTerminals,
+                                        int numberOfOutputTerminals,
+                                        int connectorPanePatternRaw,
+                                        int connectorPanePattern,
+                                        int connectorPaneRotation,
+                                        bool connectorPaneFlip,
+                                        IList<TypeSpecificTerminalData> terminalData,
+                                        bool functional,
+                                        bool async,
+                                        bool operatorOverloading)
+        {
+        }
+    }
+}

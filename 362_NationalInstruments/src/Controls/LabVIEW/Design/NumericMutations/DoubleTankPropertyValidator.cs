@@ -1,0 +1,17 @@
+using NationalInstruments.SourceModel.Modeling;
+using NationalInstruments.SourceModel.Modeling.Proxy;
+
+namespace NationalInstruments.Controls.LabVIEW.Design.NumericMutations
+{
+    /// <summary>
+    /// Registered for DoubleTank; the name contains "Tank", so a missing ScaleLocation defaults to
+    /// Near.
+    /// </summary>
+    [ExportPropertyValidator(
+        "DoubleTank",
+        "http://schemas.ni.com/controls/2009/xaml/presentation")]
+    public class DoubleTankPropertyValidator : NumericPointerPropertyValidator
+    {
+        protected override string ClassName { get { return "DoubleTank"; } }
+    }
+}

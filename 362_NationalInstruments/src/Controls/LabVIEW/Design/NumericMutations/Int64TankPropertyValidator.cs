@@ -1,0 +1,18 @@
+using NationalInstruments.SourceModel.Modeling;
+using NationalInstruments.SourceModel.Modeling.Proxy;
+using System.Windows;
+
+namespace NationalInstruments.Controls.LabVIEW.Design.NumericMutations
+{
+    /// <summary>
+    /// Registered for Int64Tank; the name contains "Tank", so a missing ScaleLocation defaults to
+    /// Near.
+    /// </summary>
+    [ExportPropertyValidator(
+        "Int64Tank",
+        "http://schemas.ni.com/controls/2009/xaml/presentation")]
+    public class Int64TankPropertyValidator : NumericPointerPropertyValidator
+    {
+        protected override string ClassName { get { return "Int64Tank"; } }
+    }
+}

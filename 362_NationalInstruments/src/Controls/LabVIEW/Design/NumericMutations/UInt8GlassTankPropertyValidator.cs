@@ -1,0 +1,17 @@
+using NationalInstruments.SourceModel.Modeling;
+using NationalInstruments.SourceModel.Modeling.Proxy;
+
+namespace NationalInstruments.Controls.LabVIEW.Design.NumericMutations
+{
+    /// <summary>
+    /// Registered for UInt8GlassTank; the name contains "Tank", so a missing ScaleLocation defaults
+    /// to Near.
+    /// </summary>
+    [ExportPropertyValidator(
+        "UInt8GlassTank",
+        "http://schemas.ni.com/controls/2009/xaml/presentation")]
+    public class UInt8GlassTankPropertyValidator : NumericPointerPropertyValidator
+    {
+        protected override string ClassName { get { return "UInt8GlassTank"; } }
+    }
+}

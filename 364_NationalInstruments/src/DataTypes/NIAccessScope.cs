@@ -1,0 +1,29 @@
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// Describes the scope from which a member can be accessed.
+    /// </summary>
+    public enum NIAccessScope
+    {
+        /// <summary>
+        /// Accessible from anywhere.
+        /// </summary>
+        Public = 0,
+        /// <summary>
+        /// Accessible from the owner and its community.
+        /// </summary>
+        Community = 1,
+        /// <summary>
+        /// Accessible from the owner and derived types.
+        /// </summary>
+        Protected = 2,
+        /// <summary>
+        /// Accessible only from the owner.
+        /// </summary>
+        Private = 3,
+        /// <summary>
+        /// Accessible from within the same library.
+        /// </summary>
+        Internal = 4,
+    }
+}

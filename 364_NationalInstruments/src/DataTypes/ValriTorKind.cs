@@ -1,0 +1,62 @@
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// The kinds of types that an ValriTor can represent.
+    /// </summary>
+    public enum ValriTorKind
+    {
+        /// <summary>
+        /// Explicit numbers keep each kind stable. Members 0 to 44 follow the same order as the
+        /// INITypeVisitor methods.
+        /// </summary>
+        Unknown = 0,
+        Incorrect = 1,
+        Boolean = 2,
+        UnicodeChar = 3,
+        Bit = 4,
+        Int8 = 5,
+        Int16 = 6,
+        Int32 = 7,
+        Int64 = 8,
+        UInt8 = 9,
+        UInt16 = 10,
+        UInt32 = 11,
+        UInt64 = 12,
+        Single = 13,
+        Double = 14,
+        Extended = 15,
+        ComplexSingle = 16,
+        ComplexDouble = 17,
+        ComplexExtended = 18,
+        Void = 19,
+        String = 20,
+        Pointer = 21,
+        VariableArray = 22,
+        SizedArray = 23,
+        Enumeration = 24,
+        Field = 25,
+        Property = 26,
+        Parameter = 27,
+        Function = 28,
+        Event = 29,
+        EnumerationMember = 30,
+        Composite = 31,
+        Union = 32,
+        SignedFixedPoint = 33,
+        SignedComplexFixedPoint = 34,
+        BigFixedPoint = 35,
+        BigComplexFixedPoint = 36,
+        UnsignedFixedPoint = 37,
+        UnsignedComplexFixedPoint = 38,
+        SizedInt = 39,
+        BigInt = 40,
+        SizedUInt = 41,
+        Generic = 42,
+        Typedef = 43,
+        Attributed = 44,
+        /// <summary>
+        /// AttributeValueListItem has no matching method in INITypeVisitor.
+        /// </summary>
+        AttributeValueListItem = 45,
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using NationalInstruments.DataInfrastructure;
+using NationalInstruments.DataInfrastructure.Descriptors;
+using NationalInstruments.DataInfrastructure.Primitives;
+using NationalInstruments.Restricted;
+
+namespace NationalInstruments.DataValues
+{
+    /// <summary>
+    /// Provides a <see cref="IDataTypeDescriptor{TData}"/> implementation for <see cref="NativeDataWrapperArray1D{T}"/>.
+    /// </summary>
+    [CLSCompliant(false)]
+    internal struct NativeDataWrapperArray1DDescriptor<T> : IDataTypeDescriptor<NativeDataWrapperArray1D<T>>, IOpMultiSample<NativeDataWrapperArray1D<T>>
+    {
+        /// <summary>
+        /// Method to get the list of element data types of the dimension, given the object of this data type and decomposition option.
+        /// </summary>
+        /// <param name="value">The instance of this data type whose properties we use to estimate the list of element data types.</param>
+        /// <param name="decomposeOption">The decomposition option that's used to decompose this instance.</param>
+        /// <returns>The list of element data types of the dimension after value is decomposed with the given decomposition option.</returns>
+        public ReadOnlyCollection<Type> GetDimensionDataTypes(NativeDataWrapperArray1D<T> value, Trait decomposeOption)
+        {
+            // An integer index paired with the element type; the same collection is returned for
+            // every value.
+            return _dimensionDataTypes;
+        }
+
+        /// <summary>
+        /// Decomposes the specified value into multiple dimensions.
+        /// </summary>
+        /// <remarks>
+        /// A user can pass in a trait to denote the type of Decomposition to perform. This affects the returned dimensions.
+        /// </remarks>
+        /// <param name="value">The value to decompose.</param>
+        /// <param name="decomposeOption">The decomposition option.</param>
+        /// <returns>A list of "IBuffers".</returns>
+        public IList<IBuffer> Decompose(NativeDataWrapperArray1D<T> value, Trait decomposeOption)
+        {
+            // The data buffer is created first because its size decides how long the index buffer
+            // is.
+            var dataBuffer = value.CreateBuffer<T>(Unit.None);
+            // Index values run 0 to Size - 1, one per sample.
+            var indexBuffer = dataBuffer.Size.Create1DIndexBuffer();
+
+            // Order matters: index buffer first, then data, matching the dimension types.
+            return new IBuffer[]
+            {
+                indexBuffer,
+                dataBuffer
+            };
+        }
+
+        /// <summary>
+        /// Composes the specified buffers into a type.
+        /// </summary>
+        /// <remarks>
+        /// A user can pass in a trait to denote the type of Composition to perform. This is used to determine how the dimension values are recomposed.
+        /// </remarks>
+        /// <param name="dimensionValues">The dimension values.</param>
+        /// <param name="composeOption">The option we need to know when support for arrays is added to analog waveforms.</param>
+        /// <returns></returns>
+        /// <exception cref="System.NotSupportedException"></exception>
+        public NativeDataWrapperArray1D<T> Compose(IList<IBuffer> dimensionValues, Trait composeOption)
+        {
+            // Composing and default values are not supported for this type and always throw.
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Gets the default value.
+        /// </summary>
+        /// <returns></returns>
+        public NativeDataWrapperArray1D<T> GetDefaultValue()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Defines the list of types that are the element data types of the dimension.
+        /// </summary>
+        private static readonly ReadOnlyCollection<Type> _dimensionDataTypes = new[]
+        {
+            typeof(int),
+            typeof(T)
+        }.ToReadOnlyCollection();
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace NationalInstruments.DynamicProperties
+{
+    /// <summary>
+    /// Describes the directions in which a mutation can be applied.
+    /// </summary>
+    [Flags]
+    public enum MutationAttributes
+    {
+        /// <summary>
+        /// The mutation can be applied forward.
+        /// </summary>
+        Forward = 1,
+        /// <summary>
+        /// The mutation can be applied backward.
+        /// </summary>
+        Backward = 2,
+        /// <summary>
+        /// The mutation can be applied in both directions.
+        /// </summary>
+        Bidirectional = Forward | Backward,
+        /// <summary>
+        /// The mutation belongs to a prerelease version.
+        /// </summary>
+        Prerelease = 4,
+    }
+}

@@ -1,0 +1,17 @@
+namespace NationalInstruments.DynamicProperties
+{
+    /// <summary>
+    /// The reason a parsable is created.
+    /// </summary>
+    public enum ParsableCreationReason
+    {
+        /// <summary>
+        /// Created as a new object.
+        /// </summary>
+        ForNew = 0,
+        /// <summary>
+        /// Created while parsing.
+        /// </summary>
+        ForParse = 1,
+    }
+}

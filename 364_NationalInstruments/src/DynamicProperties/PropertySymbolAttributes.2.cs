@@ -1,0 +1,23 @@
+using System;
+
+namespace NationalInstruments.DynamicProperties
+{
+    /// <summary>
+    /// Options for a property symbol.
+    /// </summary>
+    [Flags]
+    public enum PropertySymbolAttributes
+    {
+        None = 0,
+        /// <summary>
+        /// Values 1 and 4 are unassigned; every member is a single bit.
+        /// </summary>
+        SupportsAttachment = 2,
+        Localizable = 8,
+        ForMergeOnly = 16,
+        DoNotPersist = 32,
+        ValueAsXmlText = 64,
+        CustomSubTree = 128,
+        DoNotCopy = 256,
+    }
+}

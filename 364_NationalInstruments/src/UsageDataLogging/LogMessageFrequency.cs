@@ -1,0 +1,30 @@
+namespace NationalInstruments.UsageDataLogging
+{
+    /// <summary>
+    /// Frequency with which the message is usually logged.
+    /// Used to optionally prevent high volume or repeated messages from being logged.
+    /// </summary>
+    public enum LogMessageFrequency
+    {
+        /// <summary>
+        /// Non-repeating frequency
+        /// </summary>
+        OncePerSession,
+        /// <summary>
+        /// Low frequency
+        /// </summary>
+        LowFrequency,
+        /// <summary>
+        /// medium frequency
+        /// </summary>
+        MediumFrequency,
+        /// <summary>
+        /// high frequency
+        /// </summary>
+        HighFrequency,
+        /// <summary>
+        /// High frequency e.g., mouse and keyboard events
+        /// </summary>
+        KeyboardMouseEvents,
+    }
+}

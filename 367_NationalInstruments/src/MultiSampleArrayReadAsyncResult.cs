@@ -1,0 +1,46 @@
+using System;
+using System.Threading;
+
+using NationalInstruments.Restricted;
+using NationalInstruments.DAQmx;
+
+internal class MultiSampleArrayReadAsyncResult : TaskAsyncResult
+{
+    /// <summary>
+    /// Reader and sample count are stored before queuing, because the pool thread reads both.
+    /// </summary>
+    internal MultiSampleArrayReadAsyncResult(bool synchronizeCallbacks, Task task, AnalogSingleChannelReaderCore reader, int numSamplesPerChannel, AsyncCallback asyncCallback, object asyncState) : base(synchronizeCallbacks, task, asyncCallback, asyncState)
+    {
+        this.reader = reader;
+        this.numSamplesPerChannel = numSamplesPerChannel;
+        ThreadPool.QueueUserWorkItem(new WaitCallback(RunOnThreadPool));
+    }
+
+    internal void RunOnThreadPool(object state)
+    {
+        try
+        {
+            // Exceptions are captured with Fail and signaled like a completion, so waiters never
+            // hang.
+            data = this.reader.ReadMultiSample(this.numSamplesPerChannel);
+            Complete();
+        } 
+        catch (Exception e)
+        {
+            Fail(e);
+        }
+    }
+
+    internal double[] GetResult()
+    {
+        // Blocks until done; a stored failure is rethrown instead of the array being returned.
+        WaitForCompletion();
+    
+        Rethrow();
+        return data;
+    }
+    
+    private AnalogSingleChannelReaderCore reader;
+    private int numSamplesPerChannel;
+    private double[] data;
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace NationalInstruments.DAQmx.Internal
+{  
+    /// <summary>
+    /// Runs ReadUInt32 once on a pool thread and keeps either the array or the exception for End.
+    /// </summary>
+    internal class AnalogUnscaledUInt32ReadAsyncResult: DaqAsyncResult
+    {
+        internal AnalogUnscaledUInt32ReadAsyncResult([MarshalAs(UnmanagedType.U1)] bool synchronizeCallbacks, Task task, AnalogUnscaledReaderImpl reader, int samplesPerChannel, AsyncCallback callback, object state)
+            : base(synchronizeCallbacks, task, callback, state)
+        {
+            m_reader = reader;
+            m_samplesPerChannel = samplesPerChannel;
+            // The work is queued only after the fields are assigned, so the worker reads complete
+            // state.
+            ThreadPool.QueueUserWorkItem(WorkItem);
+        }
+         
+        internal void WorkItem(System.Object stateObject)
+        {
+            try
+            {
+                m_data = m_reader.ReadUInt32(m_samplesPerChannel);
+                AsyncOpDone();
+            }
+            catch(Exception ex)
+            {
+                // The exception is kept and rethrown by End rather than escaping on the pool
+                // thread.
+                AsyncOpDone(ex);
+            }
+        }
+        
+        internal UInt32[,] End()
+        {
+            // This blocks until completion, then rethrows any stored failure before the data is
+            // returned.
+            Wait();
+            ThrowAsyncException();
+            return m_data;
+        }
+        
+        AnalogUnscaledReaderImpl m_reader;
+        int m_samplesPerChannel;
+        UInt32[,] m_data;
+    }
+}

@@ -1,0 +1,54 @@
+namespace NationalInstruments.DAQmx.Internal
+{
+	using System.Runtime.InteropServices;
+	using System.Threading;
+
+	/// <summary>
+	/// Reads byte port samples into the caller's array. Under the given policy the reader may
+	/// replace that array, which is why it is passed by ref.
+	/// </summary>
+	internal class DigitalSingleChannelMemoryOptimizedReadMultiSamplePortByteAsyncResult : DaqAsyncResult
+	{
+		internal DigitalSingleChannelMemoryOptimizedReadMultiSamplePortByteAsyncResult([MarshalAs(UnmanagedType.U1)] bool SynchronizeCallbacks, Task task, DigitalSingleChannelReaderImpl reader, int numberOfSamples, System.AsyncCallback callback, object state, byte[] data, ReallocationPolicy policy) : base(SynchronizeCallbacks, task, callback, state)
+		{
+			m_data = data;
+			m_numberOfSamples = numberOfSamples;
+			m_reader = reader;
+			m_policy = policy;
+			// The array, count and policy must be stored before queueing, as the worker uses all
+			// of them.
+			System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(SampleBasedReadWorkItem));
+		}
+
+		internal void SampleBasedReadWorkItem(object param0)
+		{
+			try
+			{
+				m_reader.ReadMultiSamplePortByte(m_numberOfSamples, ref m_data, m_policy, ref m_actualNumberOfSamplesRead);
+				AsyncOpDone();
+			}
+			catch(System.Exception e)
+			{
+				AsyncOpDone(e);
+			}
+		}
+
+		internal byte[] End(ref int actualNumberOfSamplesRead)
+		{
+			Wait();
+			ThrowAsyncException();
+			// Report how many samples arrived, since this may differ from the array length.
+			actualNumberOfSamplesRead = m_actualNumberOfSamplesRead;
+			return m_data;
+		}
+		private byte[] m_data;
+
+		private int m_numberOfSamples;
+
+		private DigitalSingleChannelReaderImpl m_reader;
+
+		private ReallocationPolicy m_policy;
+
+		private int m_actualNumberOfSamplesRead;
+	}
+}

@@ -1,0 +1,45 @@
+namespace NationalInstruments.DAQmx.Internal
+{
+	using System.Runtime.InteropServices;
+	using System.Threading;
+
+	/// <summary>
+	/// Reads numberOfSamples ushort port values on a thread-pool thread.
+	/// </summary>
+	internal class DigitalSingleChannelMultiSamplePortUInt16ReadAsyncResult : DaqAsyncResult
+	{
+		internal DigitalSingleChannelMultiSamplePortUInt16ReadAsyncResult([MarshalAs(UnmanagedType.U1)] bool synchronizeCallbacks, Task task, DigitalSingleChannelReaderImpl reader, int numberOfSamples, System.AsyncCallback callback, object state) : base(synchronizeCallbacks, task, callback, state)
+		{
+			m_numberOfSamples = numberOfSamples;
+			m_reader = reader;
+			// The count and reader are stored first, because the worker reads both and may start
+			// at once.
+			System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(SampleBasedReadWorkItem));
+		}
+
+		internal void SampleBasedReadWorkItem(object param0)
+		{
+			try
+			{
+				m_data = m_reader.ReadMultiSamplePortUInt16(m_numberOfSamples);
+				AsyncOpDone();
+			}
+			catch (System.Exception e)
+			{
+				AsyncOpDone(e);
+			}
+		}
+
+		internal ushort[] End()
+		{
+			// Wait, then rethrow any failure so a null array is not returned silently.
+			Wait();
+			ThrowAsyncException();
+			return m_data;
+		}
+		private ushort[] m_data;
+		private int m_numberOfSamples;
+
+		private DigitalSingleChannelReaderImpl m_reader;
+	}
+}

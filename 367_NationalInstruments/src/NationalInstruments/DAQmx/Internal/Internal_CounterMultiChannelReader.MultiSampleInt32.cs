@@ -1,0 +1,38 @@
+namespace NationalInstruments.DAQmx.Internal {
+    /// <summary>
+    /// Background multi-sample Int32 read into a freshly allocated array.
+    /// </summary>
+    internal class CounterMultiChannelMultiSampleInt32ReadAsyncResult : DaqAsyncResult {
+        private int[,] m_data;
+        private int m_samplesPerChannel;
+        private CounterMultiChannelReaderImpl m_reader;
+
+        internal CounterMultiChannelMultiSampleInt32ReadAsyncResult([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool SynchronizeCallbacks, Task task, CounterMultiChannelReaderImpl reader, int samplesPerChannel, System.AsyncCallback callback, object state) : 
+                base(SynchronizeCallbacks, task, callback, state) {
+            this.m_samplesPerChannel = samplesPerChannel;
+            this.m_reader = reader;
+            // The fields are set before queuing, since the work item uses them on a pool thread.
+            System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(this.WorkItem));
+        }
+        
+        internal void WorkItem(object stateInfo) {
+            try {
+                // Exceptions are caught below and delivered through End instead of being lost.
+                this.m_data = this.m_reader.ReadMultiSampleInt32(this.m_samplesPerChannel);
+                this.AsyncOpDone();
+            }
+            catch (System.Exception exception) {
+                this.AsyncOpDone(exception);
+            }
+        }
+        
+        /// <summary>
+        /// Waits for the read, rethrows any failure, then returns the data.
+        /// </summary>
+        internal int[,] End() {
+            this.Wait();
+            this.ThrowAsyncException();
+            return this.m_data;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+    #region Display Info
+    /// <summary>
+    /// Palette and icon metadata for this model, attached to its catalog item through the addendum
+    /// class below. Parent category is the hidden DAQmx category, so the entry is kept out of the
+    /// visible palette tree. Weight 0.538 places it just before the 6343 model at 0.539. Both
+    /// license identifiers are listed, and the example identifier is the same one the 6343 model
+    /// uses.
+    /// </summary>
+    [PartMetadata("LicenseIdentifier", new object[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}" })]
+    [AddMetadataToCatalog(typeof(JalmeTec6323_7428C4C4DisplayInfo))]
+    [WithPaletteDisplayInfoMetadata(typeof(JalmeTec6323_7428C4C4DisplayInfo), "JalmeTec6323_7428C4C4",
+        SmallIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/TableView_GenericImage_16x16.xml",
+        PaletteIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_GenericImage_40x40.xml",
+        ParentCategory = typeof(DAQmxHiddenPaletteCategory),
+        Weight = 0.538)]
+    [WithDiagramIconsMetadata(
+        SearchIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_GenericImage_40x40.xml",
+        PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/PartsView_GenericImage_24x24.xml",
+        IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/IconView_GenericImage_160x160.xml")]
+    [WithContextHelpMetadata("Suppressed", "Model")]
+    [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+    public class JalmeTec6323_7428C4C4DisplayInfo : ICatalogMetadataAddendum<JalmeTec6323_7428C4C4CatalogItem>
+    {
+    }
+    #endregion
+}

@@ -1,0 +1,33 @@
+using System.ComponentModel.Composition;
+using System.Runtime.CompilerServices;
+using NationalInstruments.Core;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.PartModel;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.DAQmx.SystemDesigner.Resources;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+    /// <summary>
+    /// With no connector qualifier, help resolves to the plain 9422 model topic. Every attribute
+    /// here must keep naming NI9422_72BADisplayInfo, or the metadata will be attached to another
+    /// type.
+    /// </summary>
+    [WithContextHelpMetadata("9422", "Model")]
+    [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [AddMetadataToCatalog(typeof(NI9422_72BADisplayInfo), null)]
+    [WithPaletteDisplayInfoMetadata(typeof(NI9422_72BADisplayInfo), "NI9422_72BA", SmallIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/TableView_DigitalInput_16x16.xml", PaletteIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_DigitalInput_40x40.xml", ParentCategory = typeof(CSeriesDigitalIOPaletteCategory), Weight = 0.361)]
+    [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_DigitalInput_40x40.xml", IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_DigitalInput_40x40.xml", PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/PartsView_DigitalInput_24x24.xml")]
+    [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+    public class NI9422_72BADisplayInfo : ICatalogMetadataAddendum<NI9422_72BACatalogItem>
+    {
+        // The constructor stays public and parameterless so composition can create the addendum;
+        // the class holds no state of its own.
+        public NI9422_72BADisplayInfo()
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.ComponentModel.Composition;
+using System.Runtime.CompilerServices;
+using NationalInstruments.Core;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.PartModel;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.DAQmx.SystemDesigner.Resources;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+    /// <summary>
+    /// The SpringTerm qualifier marks the spring-terminal variant of 9425. The weight 0.364 follows
+    /// the DSUB variant at 0.363, so the two variants sit next to each other.
+    /// </summary>
+    [WithContextHelpMetadata("9425", "Model", "", "SpringTerm")]
+    [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [AddMetadataToCatalog(typeof(NI9425Spring_7923DisplayInfo), null)]
+    [WithPaletteDisplayInfoMetadata(typeof(NI9425Spring_7923DisplayInfo), "NI9425Spring_7923", SmallIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/TableView_DigitalInput_16x16.xml", PaletteIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_DigitalInput_40x40.xml", ParentCategory = typeof(CSeriesDigitalIOPaletteCategory), Weight = 0.364)]
+    [WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_DigitalInput_40x40.xml", IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_DigitalInput_40x40.xml", PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/PartsView_DigitalInput_24x24.xml")]
+    [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+    public class NI9425Spring_7923DisplayInfo : ICatalogMetadataAddendum<NI9425Spring_7923CatalogItem>
+    {
+        // The constructor stays public and parameterless so composition can create the addendum;
+        // it holds no state of its own.
+        public NI9425Spring_7923DisplayInfo()
+        {
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.ComponentModel.Composition;
+
+using NationalInstruments;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+	/// <summary>
+	/// Provides catalog metadata regarding the display of the PXI-6115.
+	/// </summary>
+	[PartMetadata("LicenseIdentifier", new[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+	[AddMetadataToCatalog(typeof(NIPXI6115_2EC0DisplayInfo))]
+	[WithPaletteDisplayInfoMetadata(
+		typeof(NIPXI6115_2EC0DisplayInfo),
+		"NIPXI6115_2EC0",
+		SmallIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/TableView_MultifunctionIO_16x16.xml",
+		PaletteIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_MultifunctionIO_40x40.xml",
+		ParentCategory = typeof(PxiMultifunctionIOPaletteCategory),
+		Weight = 0.157
+	)]
+	[WithDiagramIconsMetadata(
+		SearchIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_MultifunctionIO_40x40.xml",
+		PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/PartsView_MultifunctionIO_24x24.xml",
+		IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_MultifunctionIO_40x40.xml"
+	)]
+	[WithContextHelpMetadata("PXI-6115", "Model")]
+	[WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+	public class NIPXI6115_2EC0DisplayInfo : ICatalogMetadataAddendum<NIPXI6115_2EC0CatalogItem>
+	{
+	}
+}

@@ -1,0 +1,35 @@
+using System.ComponentModel.Composition;
+
+using NationalInstruments;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+	/// <summary>
+	/// Provides catalog metadata regarding the display of the PXI-6132.
+	/// </summary>
+	[PartMetadata("LicenseIdentifier", new[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+	[AddMetadataToCatalog(typeof(NIPXI6132_7147DisplayInfo))]
+	[WithPaletteDisplayInfoMetadata(
+		typeof(NIPXI6132_7147DisplayInfo),
+		"NIPXI6132_7147",
+		SmallIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/TableView_MultifunctionIO_16x16.xml",
+		PaletteIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_MultifunctionIO_40x40.xml",
+		ParentCategory = typeof(PxiMultifunctionIOPaletteCategory),
+		Weight = 0.161
+	)]
+	[WithDiagramIconsMetadata(
+		SearchIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_MultifunctionIO_40x40.xml",
+		PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/PartsView_MultifunctionIO_24x24.xml",
+		IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_MultifunctionIO_40x40.xml"
+	)]
+	[WithContextHelpMetadata("PXI-6132", "Model")]
+	[WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+	public class NIPXI6132_7147DisplayInfo : ICatalogMetadataAddendum<NIPXI6132_7147CatalogItem>
+	{
+	}
+}

@@ -1,0 +1,38 @@
+using System.ComponentModel.Composition;
+
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.PlatformFramework.Composition;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Composition;
+using NationalInstruments.SystemDiagram.SourceModel;
+using System.Diagnostics.CodeAnalysis;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
+{
+    /// <summary>
+    /// Display metadata for NITB4340_782ACatalogItem. It repeats the accessory pattern: both
+    /// licence identifiers, hidden placement under NotInPaletteCategory, the shared accessory
+    /// icons, the "Accessory" help topic and the common example identifier. Weight 0.518 keeps its
+    /// position in the series. The CA1506 suppression only silences the class-coupling rule for
+    /// this type and has no effect on what the catalog shows.
+    /// </summary>
+    [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [AddMetadataToCatalog(typeof(NITB4340_782ADisplayInfo))]
+    [WithPaletteDisplayInfoMetadata(typeof(NITB4340_782ADisplayInfo),
+        "NITB4340_782A",
+        SmallIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/TableView_Accessory_16x16.xml",
+        PaletteIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_Accessory_40x40.xml",
+        ParentCategory = typeof(NotInPaletteCategory),
+        Weight = 0.518)]
+    [WithDiagramIconsMetadata(
+        SearchIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_Accessory_40x40.xml",
+        PartsViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/PartsView_Accessory_16x16.xml",
+        IconViewIconPath = "pack://application:,,,/NationalInstruments.DAQmx.SystemDesigner.Nxg.Plugin;component/Resources/NineGridImages/Palette_Accessory_40x40.xml")]
+    [WithContextHelpMetadata("Accessory", "Model")]
+    [WithExampleIdentifierMetadata("{EE8EDE88-C28E-409E-9B02-C4F4F630848C}")]
+    [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
+    public class NITB4340_782ADisplayInfo : ICatalogMetadataAddendum<NITB4340_782ACatalogItem>
+    {
+    }
+}

@@ -1,0 +1,71 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SoftFrontPanel.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+  /// Catalog definition of GALTAVO6000OEM_76B0.
+  [ExportItemToCatalog(typeof(GALTAVO6000OEM_76B0CatalogItem), AccessModifier = CatalogAccessModifier.SessionOnly)]
+  [PartMetadata(LicenseAttribute.LicenseIdentifierKey, LicenseAttribute.DAQmx)]
+  [WithHardwareIdentifierMetadata(0x0002, 0x3923, 0x76B0)]
+  [WithHardwareDetectionMetadata(HardwareDetection.OnCatalogLoad)]
+  public class GALTAVO6000OEM_76B0CatalogItem : ICatalogItemExport<LowCostUSBDeviceKind>
+  {
+    /// <summary>
+    /// The local name doubles as the item's name in CreateRoot, so it must stay unique and match
+    /// the class.
+    /// </summary>
+    public static readonly XName Name = DAQmxSymbols.Namespace.GetName("GALTAVO6000OEM_76B0");
+
+    /// <summary>
+    /// Builds the system model structure that represents the catalog item.
+    /// </summary>
+    public void Build(ICatalogItemBuilder builder)
+    {
+      // The device helper is held through the IHardwareHighLevelHelper interface; CreateRoot and
+      // AddConnector below are the only calls made on it.
+      IHardwareHighLevelHelper hardwareHelper = builder.GetHighLevelHelper<IDeviceHighLevelHelper>();
+      IProcess device = hardwareHelper.CreateRoot(LowCostUSBDeviceKind.Name,
+                                                  Resources.LocalizedStrings.MultifunctionIODevice,
+                                                  Name.LocalName, null);
+      // Four soft front panels are listed, with no analog output panel, because this item declares
+      // no AO channels.
+      builder.SetValue(device, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[]
+      {
+        DAQmxSymbols.AnalogInput,
+        DAQmxSymbols.CounterInput,
+        DAQmxSymbols.DigitalInput,
+        DAQmxSymbols.DigitalOutput
+      });
+      builder.SetValue(device, DAQmxSymbols.AIChannels, new[] { "ai0", "ai1", "ai2", "ai3", "ai4", "ai5", "ai6", "ai7" });
+      builder.SetValue(device, DAQmxSymbols.CIChannels, new[] { "ctr0" });
+      // The DI and DO lists name the same four lines of port0; each line list must use only ports
+      // named in the matching port list.
+      builder.SetValue(device, DAQmxSymbols.DILines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3" });
+      builder.SetValue(device, DAQmxSymbols.DIPorts, new[] { "port0" });
+      builder.SetValue(device, DAQmxSymbols.DOLines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3" });
+      builder.SetValue(device, DAQmxSymbols.DOPorts, new[] { "port0" });
+      // Reset and self-test are stored as int casts of the mode enums rather than as the enums
+      // themselves.
+      builder.SetValue(device, DiscoverySymbols.SupportedResetModes, (int)ResetModes.Device);
+      builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, (int)SelfTestModes.Device);
+      // Self-calibration is declared unsupported, although reset and self-test work at device
+      // level.
+      builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, false);
+
+      // Create USB connector
+      IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
+      // The connector is created apart from the device and stays unattached until AddConnector
+      // runs.
+      IProcess usbConnector = connectorHelper.CreateInstance(UsbConnectorCatalogItem.Name,
+                              UsbConnectorCatalogItem.DisplayName, "USB");
+      // The direction is set before the connector is attached, so the device always receives a
+      // connector that has a direction.
+      connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.FemaleConnector);
+      hardwareHelper.AddConnector(device, usbConnector);
+    }
+  }
+}

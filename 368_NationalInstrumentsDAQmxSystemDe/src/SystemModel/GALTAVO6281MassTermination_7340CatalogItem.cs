@@ -1,0 +1,72 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
+using NationalInstruments.SoftFrontPanel.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+	/// <summary>
+	/// Same device family and channel set as the 0x733F entry, but matched to product 0x7340 and
+	/// adding a mass-termination accessory slot.
+	/// </summary>
+	[PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
+	[ExportItemToCatalog(typeof(GALTAVO6281MassTermination_7340CatalogItem), AccessModifier = CatalogAccessModifier.Free)]
+	[WithHardwareIdentifierMetadata(2, 0x3923, 0x7340)]
+	[WithHardwareDetectionMetadata(HardwareDetection.Permanent)]
+	public class GALTAVO6281MassTermination_7340CatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
+	{
+		public void Build(ICatalogItemBuilder builder)
+		{
+			var helper = builder.GetHighLevelHelper<IDeviceHighLevelHelper>();
+			// The "GALTAVO6281MassTermination_7340" string matches the local part of Name below;
+			// keep the two in step when renaming.
+			var rootProcess = helper.CreateRoot(MSeriesUSBDeviceKind.Name, LocalizedStrings.MultifunctionIODevice, "GALTAVO6281MassTermination_7340", null);
+
+			// CounterInput is listed twice; the order and count here are what the builder
+			// receives.
+			builder.SetValue(rootProcess, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.AnalogOutput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput" });
+			// Names are in string sort order rather than numeric order; 16 analog inputs.
+			builder.SetValue(rootProcess, DAQmxSymbols.AIChannels, new[] { "ai0", "ai1", "ai10", "ai11", "ai12", "ai13", "ai14", "ai15", "ai2", "ai3", "ai4", "ai5", "ai6", "ai7", "ai8", "ai9" });
+			builder.SetValue(rootProcess, DAQmxSymbols.AIInternalChannels, new[] { "_ai0_vs_calSrcHi", "_ai8_vs_calSrcHi", "_aignd_vs_aignd", "_aignd_vs_aisense", "_aignd_vs_aisense2", "_aignd_vs_calSrcHi", "_ao0_vs_aognd", "_ao1_vs_aognd", "_boardTempSensor_vs_aignd", "_calSrcHi_vs_aignd", "_calSrcHi_vs_calSrcHi", "_calSrcLo_vs_aignd", "_calSrcMid_vs_aignd", "_calref_vs_aignd", "_calref_vs_calSrcHi" });
+			builder.SetValue(rootProcess, DAQmxSymbols.AOChannels, new[] { "ao0", "ao1" });
+			builder.SetValue(rootProcess, DAQmxSymbols.CIChannels, new[] { "ctr0", "ctr1" });
+			builder.SetValue(rootProcess, DAQmxSymbols.COChannels, new[] { "ctr0", "ctr1", "freqout" });
+			builder.SetValue(rootProcess, DAQmxSymbols.DILines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7", "port1/line0", "port1/line1", "port1/line2", "port1/line3", "port1/line4", "port1/line5", "port1/line6", "port1/line7", "port2/line0", "port2/line1", "port2/line2", "port2/line3", "port2/line4", "port2/line5", "port2/line6", "port2/line7" });
+			builder.SetValue(rootProcess, DAQmxSymbols.DIPorts, new[] { "port0", "port1", "port2" });
+			builder.SetValue(rootProcess, DAQmxSymbols.DOLines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7", "port1/line0", "port1/line1", "port1/line2", "port1/line3", "port1/line4", "port1/line5", "port1/line6", "port1/line7", "port2/line0", "port2/line1", "port2/line2", "port2/line3", "port2/line4", "port2/line5", "port2/line6", "port2/line7" });
+			builder.SetValue(rootProcess, DAQmxSymbols.DOPorts, new[] { "port0", "port1", "port2" });
+			// Pairs by index with DigitalPowerUpStates on the next line: 24 lines (3 ports × 8)
+			// and 24 states, in the same order.
+			builder.SetValue(rootProcess, DAQmxSymbols.DigitalPowerUpStateLines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7", "port1/line0", "port1/line1", "port1/line2", "port1/line3", "port1/line4", "port1/line5", "port1/line6", "port1/line7", "port2/line0", "port2/line1", "port2/line2", "port2/line3", "port2/line4", "port2/line5", "port2/line6", "port2/line7" });
+			// One Tristate per line above; the two arrays must change together.
+			builder.SetValue(rootProcess, DAQmxSymbols.DigitalPowerUpStates, new[] { DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate, DigitalPowerUpStatesEnum.Tristate });
+			builder.SetValue(rootProcess, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
+			// The enum is stored as an int, so further modes would have to be combined as bits in
+			// this one value.
+			builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)(DiscoverySymbols.DeviceResetMode.Software));
+			builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)(DiscoverySymbols.DeviceSelfTestMode.Software));
+			builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, true);
+
+			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
+			// The connector kind is given as a qualified XML name string, so it is not checked at
+			// compile time.
+			var connectorIntroduction = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
+			// Output direction marks this device as the side that plugs into a host's USB port.
+			connectorHelper.SetConnectorDirection(connectorIntroduction, ConnectorDirection.Output);
+			helper.AddConnector(rootProcess, connectorIntroduction);
+
+			// The only connector slot, named "Connector0" at index 0; it accepts any of the five
+			// 68-pin accessory types listed here.
+			helper.AddAccessorySlot(rootProcess, "Connector0", 0, new []{"68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16"}, LocalizedStrings.Connector0);
+		}
+
+		/// <summary>
+		/// Local part must match the string passed to CreateRoot above.
+		/// </summary>
+		public static readonly XName Name = XName.Get("GALTAVO6281MassTermination_7340", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+	}
+}

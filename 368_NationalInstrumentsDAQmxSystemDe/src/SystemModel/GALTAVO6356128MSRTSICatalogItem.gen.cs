@@ -1,0 +1,73 @@
+using NationalInstruments;
+using NationalInstruments.Core;
+using System.ComponentModel.Composition;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+using System.Xml.Linq;
+
+using System.Collections.Generic;
+
+using NationalInstruments.DAQmx.SystemDesigner.Plugin;
+using NationalInstruments.SoftFrontPanel.SystemModel;
+using NationalInstruments.SystemModel.Common;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.Desktop.SystemDesign;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+	/// <summary>
+	/// Same license pair as the other two models in this set.
+	/// </summary>
+	[PartMetadata("LicenseIdentifier", new string[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}" })]
+	[ExportItemToCatalog(typeof(GALTAVO6356128MSRTSI_7566CatalogItem),AccessModifier = CatalogAccessModifier.Protected)]
+	[WithHardwareIdentifierMetadata(2, 14627, 30054)]
+	[WithHardwareDetectionMetadata(HardwareDetection.PlugAndPlay)]
+	public class GALTAVO6356128MSRTSI_7566CatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind>
+	{		
+		// Local name must equal the CreateRoot name string and the class name suffix.
+		public static readonly XName Name = XName.Get("GALTAVO6356128MSRTSI_7566", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+
+		public void Build(ICatalogItemBuilder builder)
+		{
+			var deviceHelper = builder.GetHighLevelHelper<IDeviceHighLevelHelper>();
+			var device = deviceHelper.CreateRoot(XSeriesUSBDeviceKind.Name, NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources.LocalizedStrings.MultifunctionIODevice, "GALTAVO6356128MSRTSI_7566");
+			
+			// Typed as IEnumerable<string> so the value is stored under that type, not string[].
+			builder.SetValue<IEnumerable<string>>(device,SoftFrontPanelSymbols.SupportedSoftFrontPanels, new []{"NationalInstruments.InstrumentFramework.AnalogInput",
+				"NationalInstruments.InstrumentFramework.AnalogOutput","NationalInstruments.InstrumentFramework.CounterInput","NationalInstruments.InstrumentFramework.CounterInput",
+				"NationalInstruments.InstrumentFramework.CounterOutput","NationalInstruments.InstrumentFramework.DigitalInput","NationalInstruments.InstrumentFramework.DigitalOutput"});
+
+            builder.SetValue(device,DAQmxSymbols.AIChannels, new string[]{"ai0","ai1","ai2","ai3","ai4","ai5","ai6","ai7"});
+            builder.SetValue(device,DAQmxSymbols.AOChannels, new string[]{"ao0","ao1"});
+            builder.SetValue(device,DAQmxSymbols.CIChannels, new string[]{"ctr0","ctr1","ctr2","ctr3"});
+            // freqout appears only among counter outputs, giving five entries against four counter
+            // inputs.
+            builder.SetValue(device,DAQmxSymbols.COChannels, new string[]{"ctr0","ctr1","ctr2","ctr3","freqout"});
+            // 3 ports × 8 lines = 24 digital lines; every port prefix here must appear in the port
+            // list.
+            builder.SetValue(device,DAQmxSymbols.DILines, new string[]{"port0/line0","port0/line1","port0/line2","port0/line3","port0/line4","port0/line5","port0/line6","port0/line7","port1/line0","port1/line1","port1/line2","port1/line3","port1/line4","port1/line5","port1/line6","port1/line7","port2/line0","port2/line1","port2/line2","port2/line3","port2/line4","port2/line5","port2/line6","port2/line7"});
+            builder.SetValue(device,DAQmxSymbols.DIPorts, new string[]{"port0","port1","port2"});
+            builder.SetValue(device,DAQmxSymbols.DOLines, new string[]{"port0/line0","port0/line1","port0/line2","port0/line3","port0/line4","port0/line5","port0/line6","port0/line7","port1/line0","port1/line1","port1/line2","port1/line3","port1/line4","port1/line5","port1/line6","port1/line7","port2/line0","port2/line1","port2/line2","port2/line3","port2/line4","port2/line5","port2/line6","port2/line7"});
+            builder.SetValue(device,DAQmxSymbols.DOPorts, new string[]{"port0","port1","port2"});
+            // Parallel to the states array below: entry i of each describes the same line, so both
+            // keep 24 entries in matching order.
+            builder.SetValue(device,DAQmxSymbols.DigitalPowerUpStateLines, new string[]{"port0/line0","port0/line1","port0/line2","port0/line3","port0/line4","port0/line5","port0/line6","port0/line7","port1/line0","port1/line1","port1/line2","port1/line3","port1/line4","port1/line5","port1/line6","port1/line7","port2/line0","port2/line1","port2/line2","port2/line3","port2/line4","port2/line5","port2/line6","port2/line7"});
+            builder.SetValue(device,DAQmxSymbols.DigitalPowerUpStates, new DigitalPowerUpStatesEnum[]{DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High,DigitalPowerUpStatesEnum.High});
+            // Marks the power-up state lists above as supported for this model.
+            builder.SetValue(device,DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
+            // Reset and self-test modes are set as a count or mode value of 1, matching the other
+            // two models.
+            builder.SetValue(device,DiscoverySymbols.SupportedResetModes, 1);
+            builder.SetValue(device,DiscoverySymbols.SupportedSelfTestModes, 1);
+            builder.SetValue(device,DiscoverySymbols.SupportsSelfCalibration, true);
+
+			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
+			var connector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
+            // The direction is set before AddConnector so the connector is attached already
+            // configured as Downline.
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Downline);
+			deviceHelper.AddConnector(device, connector);
+		}
+		
+	}
+}

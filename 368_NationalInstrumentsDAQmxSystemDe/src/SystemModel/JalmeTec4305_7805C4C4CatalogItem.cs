@@ -1,0 +1,90 @@
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
+    using NationalInstruments.Pxi.SystemModel;
+    using NationalInstruments.SoftFrontPanel.SystemModel;
+    using NationalInstruments.SourceModel;
+    using NationalInstruments.SourceModel.Envoys;
+    using NationalInstruments.SystemManagement;
+    using NationalInstruments.SystemModel;
+    using System.ComponentModel.Composition;
+    using System.ComponentModel.Composition.Hosting;
+    using System.Xml.Linq;
+    
+    /// <summary>
+    /// Hardware identifier for detecting this module; unlike the 4302 and 4303 entries, no internal
+    /// channel list is set.
+    /// </summary>
+    [ExportItemToCatalog(typeof(JalmeTec4305_7805C4C4CatalogItem))]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
+    [WithHardwareIdentifierMetadata(1u, 0x1093u, 2013643972u)]
+    [WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
+    [PartMetadata("LicenseIdentifier", new string[] {
+        "{D040593E-F184-4AE5-9FEF-C98560B096D8}",
+        "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
+    public class JalmeTec4305_7805C4C4CatalogItem : ICatalogItemExport<SCExpressPXIeModuleKind>
+    {
+        // Local part matches the identifier string passed to CreateRoot.
+        public static readonly XName Name = XName.Get("JalmeTec4305_7805C4C4", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+
+        // Builds the entry for this 32-channel analog input module; it has no cold-junction
+        // channel and a different accessory list.
+        public void Build(ICatalogItemBuilder builder)
+        {
+            IModuleHighLevelHelper helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+            IProcess process = helper.CreateRoot(SCExpressPXIeModuleKind.Name, LocalizedStrings.PXIAnalogInputModule, "JalmeTec4305_7805C4C4", null, 1);
+            builder.SetValue(process, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new []
+            {
+                "NationalInstruments.InstrumentFramework.AnalogInput"
+            });
+            // 32 channels in string sort order.
+            builder.SetValue(process, DAQmxSymbols.AIChannels, new []
+            {
+                "ai0",
+                "ai1",
+                "ai10",
+                "ai11",
+                "ai12",
+                "ai13",
+                "ai14",
+                "ai15",
+                "ai16",
+                "ai17",
+                "ai18",
+                "ai19",
+                "ai2",
+                "ai20",
+                "ai21",
+                "ai22",
+                "ai23",
+                "ai24",
+                "ai25",
+                "ai26",
+                "ai27",
+                "ai28",
+                "ai29",
+                "ai3",
+                "ai30",
+                "ai31",
+                "ai4",
+                "ai5",
+                "ai6",
+                "ai7",
+                "ai8",
+                "ai9"
+            });
+            builder.SetValue(process, DiscoverySymbols.SupportedResetModes, 1);
+            builder.SetValue(process, DiscoverySymbols.SupportedSelfTestModes, 1);
+            // Self-calibration is reported as unsupported for this module.
+            builder.SetValue(process, DiscoverySymbols.SupportsSelfCalibration, false);
+            helper.AddModuleConnector(process, new SlotConnectorInfo("PXIe", XName.Get("PxiePeripheralConnector", "http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel")));
+            // Only the 42V filtered accessory is accepted by name; the Unknown and Unsupported
+            // entries act as fallbacks.
+            helper.AddAccessorySlot(process, "Connector0", 0, new [] {
+                "PXIe SC 32-chan filtered AI 42V",
+                "Unknown SC Express",
+                "Unsupported SC Express"},
+                LocalizedStrings.Connector0);
+        }
+    }
+}

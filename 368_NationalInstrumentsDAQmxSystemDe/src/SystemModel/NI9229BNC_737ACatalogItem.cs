@@ -1,0 +1,67 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+	/// <summary>
+	/// Class to build the catalog item for the C Series voltage input module  NI9229BNC_737A.
+	/// </summary>
+	[ExportItemToCatalog(typeof(NI9229BNC_737ACatalogItem), AccessModifier = CatalogAccessModifier.NonPublic)]
+	[WithHardwareIdentifierMetadata(vendorId: 9, productId: 4243, revision: 29562)]
+	[WithHardwareDetectionMetadata(HardwareDetection.AutomaticAndDynamic)]
+	[PartMetadata("LicenseIdentifier", X3.Licensing.LicensingConstants.Feature_Digital_RT_HSDIO)]
+	[PartMetadata("LicenseIdentifier", X3.Licensing.LicensingConstants.Feature_SystemDesignerBase)]
+	[WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
+	public class NI9229BNC_737ACatalogItem : ICatalogItemExport<CompactDAQModuleKind>
+	{
+		/// <summary>
+		/// Name of the C Series voltage input module type.
+		/// </summary>
+		public static readonly XName Name = XName.Get("NI9229BNC_737A", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+
+		/// <summary>
+		/// Build the system model definition for the C Series voltage input module.
+		/// </summary>
+		/// <param name="builder">The catalog item builder.</param>
+		public void Build(ICatalogItemBuilder builder)
+		{
+			// Modules are built with the module helper instead of the device helper.
+			var moduleHighLevelHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+			// Passes null and 1 as the last two arguments; the four module entries pass the same
+			// values.
+			var moduleSystemModel = moduleHighLevelHelper.CreateRoot(CompactDAQModuleKind.Name, Resources.LocalizedStrings.CSeriesVoltageInputModule, "NI9229BNC_737A", null, 1);
+			// Only the analog input panel is listed, to match the AI-only channel list.
+			builder.SetValue(moduleSystemModel,
+				NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels,
+				new string[]
+				{
+					"NationalInstruments.InstrumentFramework.AnalogInput"
+				});
+			// Four analog input channels, ai0 to ai3.
+			builder.SetValue(moduleSystemModel, DAQmxSymbols.AIChannels,
+				new string[]
+				{
+				"ai0",
+					"ai1",
+					"ai2",
+					"ai3"
+				});
+			// Same reset, self-test and calibration values as the other modules; self-calibration
+			// is declared unsupported.
+			builder.SetValue(moduleSystemModel, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, 1);
+			builder.SetValue(moduleSystemModel, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, 1);
+			builder.SetValue(moduleSystemModel, NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration, false);
+			// The "cSeries" slot connector names CompactDAQDefinition in the plugin namespace,
+			// matching the WithModuleMetadata attribute on this class.
+			moduleHighLevelHelper.AddModuleConnector(moduleSystemModel, new SlotConnectorInfo("cSeries", XName.Get("CompactDAQDefinition", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel")));
+			// The helper takes the same builder, so its content goes into this same catalog item.
+			var cHelper = new CSeriesFpgaSdHelper(builder);
+			// "NI_9229" is the key passed to the helper; as the method name says, the content is
+			// added conditionally.
+			cHelper.ConditionalAddFpgaContent(moduleSystemModel, "NI_9229", Resources.LocalizedStrings.CSeriesVoltageInputModule);
+		}
+	}
+}

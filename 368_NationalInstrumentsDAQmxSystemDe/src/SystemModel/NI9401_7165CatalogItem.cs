@@ -1,0 +1,45 @@
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    /// <summary>
+    /// A type for the cSeries NI9401_7165.
+    /// </summary>
+    [NationalInstruments.SourceModel.ExportItemToCatalogAttribute(typeof(NI9401_7165CatalogItem))]
+    [System.ComponentModel.Composition.PartMetadata("LicenseIdentifier", new string[]{"{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}"})]
+    [NationalInstruments.SystemModel.WithHardwareIdentifierMetadataAttribute(9, 4243, 29029)]
+    [NationalInstruments.SystemManagement.WithHardwareDetectionMetadataAttribute(NationalInstruments.SystemManagement.HardwareDetection.None)]
+    [NationalInstruments.SystemModel.WithModuleMetadataAttribute(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
+    public class NI9401_7165CatalogItem : NationalInstruments.SourceModel.ICatalogItemExport<CompactDAQModuleKind>
+    {
+#pragma warning disable 0612
+        /// <summary>
+        /// Returns the node name for cSeries NI9401_7165.
+        /// </summary>
+        public static readonly System.Xml.Linq.XName Name = System.Xml.Linq.XName.Get("NI9401_7165", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+#pragma warning restore 0612
+
+        /// <summary>
+        /// Builds the cSeries NI9401_7165 model. Do not edit this method, instead use the catalog editor.
+        /// </summary>
+        /// <param name="builder">A parameter defining how the content should be built.</param>
+        [NationalInstruments.ExportLabVIEWCallable("NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.NI9401_7165CatalogItem.Build")]
+        public void Build(NationalInstruments.SourceModel.ICatalogItemBuilder builder)
+        {
+            var helper = builder.GetHighLevelHelper<NationalInstruments.SystemModel.IModuleHighLevelHelper>();
+            var element = helper.CreateRoot(CompactDAQModuleKind.Name, NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources.LocalizedStrings.CSeriesDigitalModule, "NI9401_7165");
+            builder.SetValue(element, NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[]{"NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput"});
+            builder.SetValue(element, NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols.CIChannels, new string[]{"ctr0","ctr1","ctr2","ctr3"});
+            builder.SetValue(element, NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols.COChannels, new string[]{"ctr0","ctr1","ctr2","ctr3","freqout"});
+            builder.SetValue(element, NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols.DILines, new string[]{"port0/line0","port0/line1","port0/line2","port0/line3","port0/line4","port0/line5","port0/line6","port0/line7"});
+            builder.SetValue(element, NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols.DIPorts, new string[]{"port0"});
+            builder.SetValue(element, NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols.DOLines, new string[]{"port0/line0","port0/line1","port0/line2","port0/line3","port0/line4","port0/line5","port0/line6","port0/line7"});
+            builder.SetValue(element, NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols.DOPorts, new string[]{"port0"});
+            builder.SetValue(element, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, 1);
+            builder.SetValue(element, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedSelfTestModes, 1);
+            builder.SetValue(element, NationalInstruments.SystemManagement.DiscoverySymbols.SupportsSelfCalibration, false);
+            helper.AddModuleConnector(element, new NationalInstruments.SystemModel.SlotConnectorInfo("cSeries", System.Xml.Linq.XName.Get("CompactDAQDefinition", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel")));
+            var fpga = new CSeriesFpgaSdHelper(builder);
+            fpga.ConditionalAddFpgaContent(element, "NI_9401", NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources.LocalizedStrings.CSeriesDigitalModule);
+        }
+
+    }
+}

@@ -1,0 +1,70 @@
+using System.Xml.Linq;
+using System.ComponentModel.Composition;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Versioning;
+using NationalInstruments.SystemModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
+
+using NationalInstruments.Pxi.SystemModel;
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+	/// <summary>
+	/// Defines how to export NIPCI6239_727BCatalogItem to the plugin catalog.
+	/// </summary>
+	[PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
+	[WithHardwareIdentifierMetadata(0x01, 0x1093, 0x727B)]
+	[ExportItemToCatalog(typeof(NIPCI6239_727BCatalogItem))]
+	[WithHardwareDetectionMetadata(default(HardwareDetection))]
+	public class NIPCI6239_727BCatalogItem : ICatalogItemExport<MSeriesPCIModuleKind>
+	{
+		/// <summary>
+		/// Qualified name of this catalog entry; the local part matches the model name given to
+		/// CreateRoot below.
+		/// </summary>
+		public static readonly XName Name = XName.Get("NIPCI6239_727B", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+
+		/// <summary>
+		/// Fills the catalog entry for this PCI board; it differs from the 6232 PCI entry only in
+		/// having eight analog input channels.
+		/// </summary>
+		public void Build(ICatalogItemBuilder builder)
+		{
+			var builderHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+			// No hardware identifier here; identity is carried by the
+			// WithHardwareIdentifierMetadata attribute on the class.
+			var mseriesPCIModuleKindModel = builderHelper.CreateRoot(
+				MSeriesPCIModuleKind.Name,
+				LocalizedStrings.MultifunctionIODevice,
+				"NIPCI6239_727B",
+				hardwareIdentifier: null,
+				catalogId: 1);
+			// CounterInput is duplicated, so seven entries cover six distinct panels.
+			builder.SetValue(mseriesPCIModuleKindModel, SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.AnalogOutput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput" });
+			// Eight channels, ai0 to ai7, yet the internal list below still includes
+			// _ai8_vs_calSrcHi.
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.AIChannels, new[] { "ai0", "ai1", "ai2", "ai3", "ai4", "ai5", "ai6", "ai7" });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.AIInternalChannels, new[] { "_ai0_vs_calSrcHi", "_ai8_vs_calSrcHi", "_aignd_vs_aignd", "_aignd_vs_aisense", "_aignd_vs_aisense2", "_aignd_vs_calSrcHi", "_ao0_vs_aognd", "_ao1_vs_aognd", "_boardTempSensor_vs_aignd", "_calSrcHi_vs_aignd", "_calSrcHi_vs_calSrcHi", "_calSrcLo_vs_aignd", "_calSrcMid_vs_aignd", "_calref_vs_aignd", "_calref_vs_calSrcHi" });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.AOChannels, new[] { "ao0", "ao1" });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.CIChannels, new[] { "ctr0", "ctr1" });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.COChannels, new[] { "ctr0", "ctr1", "freqout" });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.DILines, new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5" });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.DIPorts, new[] { "port0" });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.DOLines, new[] { "port1/line0", "port1/line1", "port1/line2", "port1/line3" });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.DOPorts, new[] { "port1" });
+			// These lines pair one to one with the states array below.
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.DigitalPowerUpStateLines, new[] { "port1/line0", "port1/line1", "port1/line2", "port1/line3" });
+			// One Low state per power-up line above; the two arrays must stay the same length.
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.DigitalPowerUpStates, new[] { DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low });
+			builder.SetValue(mseriesPCIModuleKindModel, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
+			builder.SetValue(mseriesPCIModuleKindModel, DiscoverySymbols.SupportedResetModes, 1);
+			builder.SetValue(mseriesPCIModuleKindModel, DiscoverySymbols.SupportedSelfTestModes, 1);
+			builder.SetValue(mseriesPCIModuleKindModel, DiscoverySymbols.SupportsSelfCalibration, true);
+			
+			// Single slot at index 0 that accepts only the 37-Pin TB accessory.
+			builderHelper.AddAccessorySlot(mseriesPCIModuleKindModel, "Connector0", 0, new[] { "37-Pin TB" }, LocalizedStrings.Connector0);
+		}
+
+	}
+}

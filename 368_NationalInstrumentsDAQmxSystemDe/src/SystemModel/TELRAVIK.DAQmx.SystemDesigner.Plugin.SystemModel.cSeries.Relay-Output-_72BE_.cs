@@ -1,0 +1,74 @@
+using System.ComponentModel.Composition;
+using System.Xml.Linq;
+using NationalInstruments.PlatformFramework.FabricCatalog;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SoftFrontPanel.SystemModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
+
+
+namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
+{
+    /// <summary>
+    /// Catalog item for the NI9485_72BE relay output module; MEF discovers it through the export
+    /// attributes, keyed by the hardware identifier values.
+    /// </summary>
+    [PartMetadata("LicenseIdentifier", new[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
+    [ExportItemToCatalog(typeof(NI9485_72BECatalogItem))]
+    [WithHardwareIdentifierMetadata(0x09, 0x1093, 0x72be)]
+    [WithHardwareDetectionMetadata(HardwareDetection.None)]
+    [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem))]
+    public class NI9485_72BECatalogItem : ICatalogItemExport<CompactDAQModuleKind>
+    {
+        // Must equal the name passed to CreateRoot and share the namespace used in the slot
+        // connector.
+        public static readonly XName Name = XName.Get("NI9485_72BE", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
+
+        // Builds the catalog entry; it uses the relay output display string, and the FPGA call at
+        // the end must pass the same string.
+        public void Build(ICatalogItemBuilder builder)
+        {
+            var catalogHighLevelHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+            var definition = catalogHighLevelHelper.CreateRoot(
+                CompactDAQModuleKind.Name,
+                LocalizedStrings.CSeriesRelayOutputModule,
+                "NI9485_72BE",
+                null);
+
+            // Output panels only, matching the counter output and digital output symbols set
+            // below.
+            builder.SetValue(definition, SoftFrontPanelSymbols.SupportedSoftFrontPanels,
+                new[] {  "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalOutput" });
+
+            // Four counter output channels, ctr0 to ctr3, with no freqout entry.
+            builder.SetValue(definition, DAQmxSymbols.COChannels,
+                new[] { "ctr0", "ctr1", "ctr2", "ctr3", });
+
+            // Eight digital output lines on port0, the single output port listed next.
+            builder.SetValue(definition, DAQmxSymbols.DOLines,
+                new[] { "port0/line0", "port0/line1", "port0/line2", "port0/line3", "port0/line4", "port0/line5", "port0/line6", "port0/line7", });
+
+            builder.SetValue(definition, DAQmxSymbols.DOPorts,
+                new[] { "port0" });
+
+            // Reset and self-test support are stored as int casts of the flag enums.
+            builder.SetValue(definition, DiscoverySymbols.SupportedResetModes, (int)HardwareComponentResetModifiers.ResetHardwareComponent);
+            builder.SetValue(definition, DiscoverySymbols.SupportedSelfTestModes, (int)HardwareComponentSelfTestModifiers.SelfTestHardwareComponents);
+
+            // False keeps self-calibration from being offered for this module.
+            builder.SetValue(definition, DiscoverySymbols.SupportsSelfCalibration, false);
+
+            // Ties the module to a cSeries slot on the CompactDAQDefinition carrier named in
+            // WithModuleMetadata.
+            catalogHighLevelHelper.AddModuleConnector(
+                definition,
+                new SlotConnectorInfo("cSeries", "{http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel}CompactDAQDefinition"));
+
+            // Add fpga glue contents to the catalogItemBuilder for FPGA targets
+            var ruggedFpgaHelper = new CSeriesFpgaSdHelper(builder);
+            // Runs last on the finished definition; "NI_9485" is the FPGA-side name.
+            ruggedFpgaHelper.ConditionalAddFpgaContent(definition, "NI_9485", LocalizedStrings.CSeriesRelayOutputModule);
+        }
+    }
+}

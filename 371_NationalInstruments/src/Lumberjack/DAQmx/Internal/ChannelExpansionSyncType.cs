@@ -1,0 +1,12 @@
+using NationalInstruments;
+
+namespace NationalInstruments.Lumberjack.DAQmx.Internal
+{
+    /// <summary>
+    /// The single member carries a driver code that must be kept as it is.
+    /// </summary>
+    internal enum ChannelExpansionSyncType
+    {
+        Master = 14831,
+    }
+}

@@ -1,0 +1,19 @@
+using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.Lumberjack.Core.HardwareTopology;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
+
+namespace NationalInstruments.Lumberjack.Providers.DAQmx
+{
+    internal class CdaqModuleDisplayStrategy : ModuleDisplayStrategy
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Adds no behaviour of its own; all module display logic comes from ModuleDisplayStrategy.
+        /// </summary>
+        [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "The query is at runtime so no issue here.")]
+        internal CdaqModuleDisplayStrategy(HardwareModel hardwareModel) : base(hardwareModel) { }
+
+        #endregion
+    }
+}

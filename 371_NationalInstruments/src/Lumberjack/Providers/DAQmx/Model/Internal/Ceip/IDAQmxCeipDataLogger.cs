@@ -1,0 +1,7 @@
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.Ceip
+{
+    internal interface IDAQmxCeipDataLogger
+    {
+        void LogCeipData();
+    }
+}

@@ -1,0 +1,14 @@
+using NationalInstruments.Core;
+using NationalInstruments.RuntimeSerialization;
+
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
+{
+    /// <summary>
+    /// TypeConverter for converting CurrentShuntResistorLocation to a string.
+    /// This is necessary to save the settings to config files.
+    /// </summary>
+    [type:Foundation.Preserve(AllMembers = true)]
+    [ExportTypeConverter(typeof(CurrentShuntResistorLocation), "CurrentShuntResistorLocation")]
+    internal class CurrentShuntResistorLocationSerializer : EnumSerializer<CurrentShuntResistorLocation>
+    { }
+}

@@ -1,0 +1,10 @@
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
+{
+    internal enum DAQmxProcessingElementType
+    {
+        None,
+        DAQmx,
+        ScalingAndCalibration,
+        Resampler
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
+{
+    internal interface ICounterInputConfigurationMediator : IRangeConfigurationMediator
+    {
+        IEnumerable<double> FrequencyRange { get; }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using NationalInstruments.CBSCommon.MeasurementValueFormatter;
+
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
+{
+    [Export(typeof(IPhysicalMeasurementProvider))]
+    internal sealed class LinearPositionMeasurementProvider : IPhysicalMeasurementProvider
+    {
+        public PhysicalMeasurement PhysicalMeasurement
+        {
+            get { return PhysicalMeasurement.LinearPosition; }
+        }
+
+        public Unit DefaultUnits
+        {
+            get { return Unit.Millimeter; }
+        }
+
+        public IUnitConverter UnitConverter
+        {
+            get { return DistanceUnitConverter.Instance; }
+        }
+
+        public IEnumerable<Unit> SupportedPhysicalUnits
+        {
+            get { return new List<Unit>{ Unit.Meter, Unit.Millimeter, Unit.Micrometer, Unit.Inch, Unit.Mil}; }
+        }
+    }
+}

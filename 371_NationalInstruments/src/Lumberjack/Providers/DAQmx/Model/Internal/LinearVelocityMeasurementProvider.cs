@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using NationalInstruments.CBSCommon.MeasurementValueFormatter;
+
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
+{
+    [Export(typeof(IPhysicalMeasurementProvider))]
+    internal sealed class LinearVelocityMeasurementProvider : IPhysicalMeasurementProvider
+    {
+        public PhysicalMeasurement PhysicalMeasurement
+        {
+            get { return PhysicalMeasurement.LinearVelocity; }
+        }
+
+        public Unit DefaultUnits
+        {
+            get { return Unit.MeterPerSecond; }
+        }
+
+        public IUnitConverter UnitConverter
+        {
+            get { return VelocityUnitConverter.Instance; }
+        }
+
+        public IEnumerable<Unit> SupportedPhysicalUnits
+        {
+            get { return new List<Unit> { Unit.MeterPerSecond, Unit.InchPerSecond }; }
+        }
+    }
+}

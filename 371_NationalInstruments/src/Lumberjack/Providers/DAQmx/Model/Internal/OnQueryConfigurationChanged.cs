@@ -1,0 +1,4 @@
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
+{
+    internal delegate void OnQueryConfigurationChanged();
+}

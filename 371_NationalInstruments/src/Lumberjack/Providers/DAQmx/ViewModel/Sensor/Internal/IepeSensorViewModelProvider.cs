@@ -1,0 +1,18 @@
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
+using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
+using System.ComponentModel.Composition;
+
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Sensor.Internal
+{
+#pragma warning disable CA2243 // MEF handles this
+    // MEF export that pairs IEPE sensor models with their view model for the configuration pane.
+    [Export(typeof(IConfigurationViewModelProvider))]
+#pragma warning restore CA2243
+    internal sealed class IepeSensorViewModelProvider : ConfigurationViewModelProvider<IepeSensorModel>
+    {
+        protected override ConfigurationViewModel CreateViewModel(IepeSensorModel model)
+        {
+            return new IepeSensorViewModel(model);
+        }
+    }
+}

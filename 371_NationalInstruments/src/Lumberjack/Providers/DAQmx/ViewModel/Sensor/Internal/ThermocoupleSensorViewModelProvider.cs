@@ -1,0 +1,19 @@
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
+using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
+using System.ComponentModel.Composition;
+
+namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Sensor.Internal
+{
+#pragma warning disable CA2243 // MEF handles this
+    // MEF export that pairs thermocouple sensor models with their view model for the configuration
+    // pane.
+    [Export(typeof(IConfigurationViewModelProvider))]
+#pragma warning restore CA2243
+    internal sealed class ThermocoupleSensorViewModelProvider : ConfigurationViewModelProvider<ThermocoupleSensorModel>
+    {
+        protected override ConfigurationViewModel CreateViewModel(ThermocoupleSensorModel model)
+        {
+            return new ThermocoupleSensorViewModel(model);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Text;
+using System.Windows.Data;
+
+#pragma warning disable 1591
+
+namespace NationalInstruments.DataManagement.Design
+{
+    /// <summary>
+    /// Small step is a hundredth of the log-scaled maximum; maximum 1000 (log 3) gives 0.03.
+    /// </summary>
+    public class SliderSmallChangeValueConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            var logValue = new SliderLogScaleConverter();
+            var returnvalue = (double)logValue.Convert(value, null, null, null) / 100;
+
+            return returnvalue;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Design;
+using NationalInstruments.VI.SourceModel;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// View model for numeric function TimestampToLongInteger
+    /// </summary>
+    [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
+    public class TimestampToLongIntegerViewModel : NodeViewModel
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="model">Model data</param>
+        [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", Justification = "Objects passed in from parent class are validated.")]
+        public TimestampToLongIntegerViewModel(TimestampToLongInteger model) : base(model)
+        {
+        }
+
+        /// <summary>
+        /// Gets RenderData required to render the object
+        /// </summary>
+        [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
+        public override IEnumerable<RenderData> RenderData
+        {
+            get
+            {
+                // Stock primitive bullet is the base layer. The glyph follows so it is drawn on
+                // top.
+                yield return StockAssets.GetPrimitiveBullet(this);
+                // Conversion glyph, drawn over the bullet.
+                yield return new ViewModelImageData(this)
+                    {
+                        ImageUri = new ResourceUri(typeof(MocCommon.MocCommonResource),
+                            "Resources/Diagram/Nodes/ToLongInteger")
+                    };
+            }
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using NationalInstruments.Design;
+using NationalInstruments.MocCommon;
+using NationalInstruments.SourceModel;
+using NationalInstruments.VI.SourceModel;
+using System.Collections.Generic;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// Class that derives from NodeViewModel for WaveformRoundTowardPlusInfinity
+    /// </summary>
+    internal class WaveformRoundTowardPlusInfinityViewModel : NodeViewModel
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WaveformRoundTowardPlusInfinityViewModel"/> class.
+        /// </summary>
+        /// <param name="model">Reference to the model.</param>
+        public WaveformRoundTowardPlusInfinityViewModel(WaveformRoundTowardPlusInfinity model)
+            : base(model)
+        {
+
+        }
+
+        /// <inheritdoc />
+        public override IEnumerable<RenderData> RenderData
+        {
+            // Draws the stock primitive triangle first and then the round toward positive infinity
+            // glyph; the yield order fixes which image lies on top.
+            get
+            {
+                yield return new ViewModelImageData(this)
+                {
+                    ImageUri = new ResourceUri(typeof(PlatformFrameworkResourceKey), "Resources/Diagram/Stock_Primitive_Triangle")
+                };
+                yield return new ViewModelImageData(this)
+                {
+                    ImageUri = new ResourceUri(typeof(MocCommonResource), "Resources/Diagram/Nodes/RoundTowardPositiveInfinity")
+                };
+            }
+        }
+    }
+}

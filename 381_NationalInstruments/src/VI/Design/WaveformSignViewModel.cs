@@ -1,0 +1,42 @@
+using NationalInstruments.Design;
+using NationalInstruments.MocCommon;
+using NationalInstruments.SourceModel;
+using NationalInstruments.VI.SourceModel;
+using System.Collections.Generic;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.VI.Design
+{
+    /// <summary>
+    /// Class that derives from NodeViewModel for WaveformSign
+    /// </summary>
+    internal class WaveformSignViewModel : NodeViewModel
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WaveformSignViewModel"/> class.
+        /// </summary>
+        /// <param name="model">Reference to the model.</param>
+        public WaveformSignViewModel(WaveformSign model)
+            : base(model)
+        {
+        }
+
+        /// <inheritdoc />
+        public override IEnumerable<RenderData> RenderData
+        {
+            // Draws the stock primitive triangle first and then the sign glyph; the yield order
+            // fixes which image lies on top of the other.
+            get
+            {
+                yield return new ViewModelImageData(this)
+                {
+                    ImageUri = new ResourceUri(typeof(PlatformFrameworkResourceKey), "Resources/Diagram/Stock_Primitive_Triangle")
+                };
+                yield return new ViewModelImageData(this)
+                {
+                    ImageUri = new ResourceUri(typeof(MocCommonResource), "Resources/Diagram/Nodes/Sign")
+                };
+            }
+        }
+    }
+}

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+
+using NationalInstruments;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Core;
+using NationalInstruments.Dfir;
+using NationalInstruments.RuntimeSerialization;
+using NationalInstruments.Dfir.Plugin;
+
+using NationalInstruments.Compiler;
+using NationalInstruments.Compiler.CodeGeneration.Templates;
+using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.Compiler.SourceModel;
+using NationalInstruments.NativeTarget.Compiler.Dfir;
+using System.Threading.Tasks;
+
+
+// Auto generated file, DO NOT EDIT BY HAND
+namespace NationalInstruments.VI.Dfir
+{
+    /// <summary>
+    /// Represents the code node type for the delete data value reference primitive.
+    /// </summary>
+    public sealed class DeleteDataValueReferencePrimitive : PluginNode
+    {
+        #region fields
+        private DeleteDataValueReferencePrimitive(Diagram diagram) : base(diagram, PluginPrimitiveNode.GetTerminalInfo(_terminalData))
+        {
+        }
+ 
+        private DeleteDataValueReferencePrimitive(Diagram newParentDiagram, DeleteDataValueReferencePrimitive nodeToCopy, NodeCopyInfo copyInfo) 
+            : base(newParentDiagram, nodeToCopy, copyInfo)
+        {
+        }
+
+        /// <summary>
+        /// Creates a new DeleteDataValueReferencePrimitive.
+        /// </summary>
+        /// <param name="diagram">The diagram in which to create the code node.</param>
+        public static DeleteDataValueReferencePrimitive Create(Diagram diagram)
+        {
+            return new DeleteDataValueReferencePrimitive(diagram);
+        }
+        #endregion // fields
+
+        #region Plugin Node Overrides
+        /// <summary>
+        /// Specifies the node's runtime behavior flags.
+        /// </summary>
+        public override RuntimeBehaviorFlags RuntimeBehavior
+        {
+            get
+            {
+                return RuntimeBehaviorFlags.AlwaysExecute | RuntimeBehaviorFlags.AlwaysHasNonTrivialBehavior;
+            }
+
+        }
+
+        /// <inheritdoc />
+        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            return new DeleteDataValueReferencePrimitive((Diagram)newParentNode, this, copyInfo);
+        }
+
+        /// <inheritdoc />
+        public Terminal ErrorOutTerminal
+        {
+            get
+            {
+                return this.Terminals[0];
+            }
+        }
+        /// <inheritdoc />
+        public Terminal DataValueTerminal
+        {
+            get
+            {
+                return this.Terminals[1];
+            }
+        }
+        /// <inheritdoc />
+        public Terminal ErrorInTerminal
+        {
+            get
+            {
+                return this.Terminals[2];
+            }
+        }
+        /// <inheritdoc />
+        public Terminal DataValueReferenceTerminal
+        {
+            get
+            {
+                return this.Terminals[3];
+            }
+        }
+
+
+        /// <inheritdoc />
+        public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
+        {
+            return DecomposeStrategy.DecomposeBeforeCodeGeneration;
+        }
+
+        /// <inheritdoc />
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        {
+            this.CreateLegacyPrimitiveFromPluginPrimitive(diagram, terminalAssociator, TypeSpecificData, _terminalData, ResourceId);
+
+            return AsyncHelpers.CompletedTask;
+        }
+
+        #endregion // PluginNode Overrides
+
+        #region Type specific data declarations
+
+        /// <summary>
+        /// The DfirPrimitiveProcNativeId of the DeleteDataValueReferencePrimitive
+        /// </summary>
+        public static readonly Int32 StaticResourceId = 2409;
+        /// <summary>
+        /// The type specific data of the DeleteDataValueReferencePrimitive
+        /// </summary>
+        private static readonly List<TypeSpecificTerminalData> _terminalData =new List<TypeSpecificTerminalData>
+        {
+            new TypeSpecificTerminalData("error out", 0, (DataFlowDirection)2, false, true, false, false, false, false, false, PFTypes.Error),
+            new TypeSpecificTerminalData("data value", 1, (DataFlowDirection)0, false, true, false, false, false, false, false, PFTypes.Double),
+            new TypeSpecificTerminalData("error in", 2, (DataFlowDirection)0, true, true, false, false, false, true, false, PFTypes.Error),
+            new TypeSpecificTerminalData("data value reference", 3, (DataFlowDirection)0, true, false, true, false, false, false, false, PFTypes.Void)
+        };
+        private static readonly TypeSpecificPrimitiveData _primitiveData = new TypeSpecificPrimitiveData((PrimitiveProc)7, 9, "Delete Data Value Reference", StaticResourceId, (CreateDataValueReferenceFlag)4, (PrimitiveProcRunState)2, (LocalSaveMask)2, (LocalHeaderFlag)4805, (WireIoSpecializedCase)5, (PolyInferenceFlag)0, false, _terminalData, false, true, false);
+
+        /// <inheritdoc />
+        public static TypeSpecificPrimitiveData StaticTypeSpecificData { get { return _primitiveData; } }
+        /// <inheritdoc />
+        public int ResourceId { get { return StaticResourceId; } }
+        /// <inheritdoc />
+        public TypeSpecificPrimitiveData TypeSpecificData { get { return StaticTypeSpecificData; } }
+        /// <inheritdoc />
+        public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index) { Verifier.VerifyArgumentInRange(index, _terminalData, nameof(index)); return _terminalData[index]; }
+        /// <inheritdoc />
+        public TypeSpecificTerminalData GetTypeSpecificTerminalData(int index) { return GetStaticTypeSpecificTerminalData(index); }
+
+        #endregion
+
+        #region Type Propagation Overrides
+
+        /// <inheritdoc />
+        public async override Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        {
+            await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
+            SemanticAnalysisTools.PullInputType(DataValueReferenceTerminal);
+            if (!PFTypes.IsDataValueReference(DataValueReferenceTerminal.DataType) && !PFTypes.IsExternalDataValueReference(DataValueReferenceTerminal.DataType))
+            {
+                DataValueReferenceTerminal.DataType = PFTypes.MakeDataValueReference(PFTypes.Double);
+            }
+            DataValueTerminal.DataType = DataValueReferenceTerminal.DataType.GetElementType();
+        }
+
+        #endregion
+    }
+}

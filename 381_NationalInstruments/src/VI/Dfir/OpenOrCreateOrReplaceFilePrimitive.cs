@@ -1,0 +1,383 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
+using NationalInstruments.Compiler;
+using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.AccessorExtensions;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.NativeTarget.Compiler.Dfir;
+using NationalInstruments.VI.DataTypes;
+
+namespace NationalInstruments.VI.Dfir
+{
+	//==================================================
+	/// <summary>
+	/// Code generation-time description of a Open/Create/Replace File built-in VI.
+	/// </summary>
+	//==================================================
+	public sealed class OpenOrCreateOrReplaceFilePrimitive : PluginNode
+	{
+		#region Construction
+
+		//----------------------------------------------
+		/// <summary>
+		/// Constructs an instance of the <see cref="OpenOrCreateOrReplaceFilePrimitive"/> class.
+		/// </summary>
+		/// <param name="diagram">The parent diagram.</param>
+		//----------------------------------------------
+		private OpenOrCreateOrReplaceFilePrimitive(Diagram diagram)
+			:base (diagram, GetTerminalInfo(_terminalData))
+		{
+		}
+
+		//----------------------------------------------
+		/// <summary>
+		/// Constructs a new instance of the <see cref="OpenOrCreateOrReplaceFilePrimitive"/> from an
+		/// existing instance.
+		/// </summary>
+		/// <param name="newParentDiagram">The new parent diagram.</param>
+		/// <param name="nodeToCopy">The node we are copying.</param>
+		/// <param name="copyInfo">A merged resource dictionary.</param>
+		//----------------------------------------------
+		private OpenOrCreateOrReplaceFilePrimitive(Diagram newParentDiagram, OpenOrCreateOrReplaceFilePrimitive nodeToCopy, NodeCopyInfo copyInfo)
+			:base (newParentDiagram, nodeToCopy, copyInfo)
+		{
+		}
+		
+		//----------------------------------------------
+		/// <summary>
+		/// Creates an instance of <see cref="OpenOrCreateOrReplaceFilePrimitive"/>.
+		/// </summary>
+		/// <param name="diagram">The parent diagram.</param>
+		/// <returns>An instance of <see cref="OpenOrCreateOrReplaceFilePrimitive"/>
+		/// </returns>
+		//----------------------------------------------
+		public static OpenOrCreateOrReplaceFilePrimitive Create(Diagram diagram)
+		{
+			// The constructors are private, so this factory is the only way to build a fresh node.
+			// Its terminals are created from _terminalData in list order.
+			return new OpenOrCreateOrReplaceFilePrimitive(diagram);
+		}
+
+		#endregion
+			
+		#region Overrides of Node
+
+		//----------------------------------------------
+		/// <summary>
+		/// The RuntimeBehavior of the OpenOrCreateOrReplaceFilePrimitive.
+		/// </summary>
+		//----------------------------------------------
+		public override RuntimeBehaviorFlags RuntimeBehavior
+		{
+			get
+			{
+				// These are the same RuntimeBehaviorFlags that are passed to _primitiveData below.
+				// If only one is edited, the node and its legacy primitive description will
+				// disagree.
+				return RuntimeBehaviorFlags.ExecutesUI | 
+					   RuntimeBehaviorFlags.AccessesUI;
+			}
+		}
+
+		//----------------------------------------------
+		/// <summary>
+		/// Copies current node into the parent diagram of the newNode.
+		/// </summary>
+		/// <param name="newParentNode">The new parent diagram.</param>
+		/// <param name="copyInfo">Specifies how to copy the node.</param>
+		/// <returns>The copy of this node.
+		/// </returns>
+		//----------------------------------------------
+		protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+		{
+			// The cast throws InvalidCastException if the new parent is not a Diagram.
+			return new OpenOrCreateOrReplaceFilePrimitive((Diagram) newParentNode, this, copyInfo);
+		}
+
+		#endregion
+
+		#region Terminal Accessors
+
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the Error out terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal ErrorOutTerminal
+		{
+			// The accessors index by position in _terminalData, not by the second constructor
+			// argument. For example, "refnum out" sits at list position 2 but carries 3.
+			// Reordering the list shifts every accessor in this region.
+			get { return Terminals[0]; }
+		}
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the Cancelled terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal CancelledTerminal
+		{
+			get { return Terminals[1]; }
+		}
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the Refnum Out terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal RefnumOutTerminal
+		{
+			get { return Terminals[2]; }
+		}
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the Disable Buffering terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal DisableBufferingTerminal
+		{
+			get { return Terminals[3]; }
+		}
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the Prompt terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal PromptTerminal
+		{
+			get { return Terminals[4]; }
+		}
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the Error In terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal ErrorInTerminal
+		{
+			get { return Terminals[5]; }
+		}
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the Access (0:Read/write) terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal AccessTerminal
+		{
+			get { return Terminals[6]; }
+		}
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the Operation (0:Open) terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal OperationTerminal
+		{
+			get { return Terminals[7]; }
+		}
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the File Path (use dialog) terminal.
+		/// </summary>
+		//----------------------------------------------
+		public Terminal FilePathTerminal
+		{
+			get { return Terminals[8]; }
+		}
+		#endregion
+
+		#region Decomposition
+
+		//----------------------------------------------
+		/// <summary>
+		/// Called during code generation to determine whether or not the primitive should decompose.
+		/// </summary>
+		/// <param name="targetInfo">Information about the semantic analysis target.</param>
+		public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
+		{
+			// The same strategy is returned for every target, and targetInfo is not read.
+			return DecomposeStrategy.WhenContainedInDiagram;
+		}
+		
+		//----------------------------------------------
+		/// <summary>
+		/// Replaces this node with the legacy primitive.
+		/// </summary>
+		/// <param name="diagram">The diagram.</param>
+		/// <param name="terminalAssociator">The terminal associator.</param>
+		/// <param name="targetInfo">Information about the semantic analysis target.</param>
+		/// <param name="cancellationToken">The compile cancellation token.</param>
+		/// <returns>
+		/// Task object associated with this method.
+		/// </returns>
+		/// <seealso cref="LegacyPrimitiveNodeExtensions.CreateLegacyPrimitiveFromPluginPrimitive"/>
+		//----------------------------------------------
+		public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo,
+	        CompileCancellationToken cancellationToken)
+		{
+			// Hands over the same _terminalData, so the legacy primitive's terminals line up with
+			// this node's by list position. The work is synchronous, which is why an already
+			// completed task is returned.
+			this.CreateLegacyPrimitiveFromPluginPrimitive(diagram, terminalAssociator, TypeSpecificData, _terminalData, ResourceId);
+			return AsyncHelpers.CompletedTask;
+		}
+		#endregion
+		
+		#region ResourceId
+
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the ResourceId of the node, which is used to distinguish between nodes
+		/// that share the same Guid (such as primitives).
+		/// </summary>
+		//----------------------------------------------
+		public int ResourceId
+		{
+			get { return StaticResourceId; }
+		}
+
+		// This unique number identifies the prim within the Open/Create/Replace File prim group
+
+		/// <summary>
+		/// The resource id for Open/Create/Replace File
+		/// </summary>
+		public static readonly int StaticResourceId = 8050;
+		#endregion
+
+		#region TypeSpecificData
+
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the type specific data for the Open/Create/Replace File .
+		/// </summary>
+		//----------------------------------------------
+		public static TypeSpecificPrimitiveData StaticTypeSpecificData
+		{
+			// This getter is marked as used from NationalInstruments.Vi.Dfir.dll, so its name and
+			// signature are relied on outside this assembly.
+			[GuardedCodeUtility.UsedBy("NationalInstruments.Vi.Dfir.dll")]
+			get { return _primitiveData; }
+		}
+
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the type specific data for the Open/Create/Replace File .
+		/// </summary>
+		//----------------------------------------------
+		[Browsable(false)]
+		public TypeSpecificPrimitiveData TypeSpecificData
+		{
+			get { return StaticTypeSpecificData; }
+		}
+		
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the type specific terminal data for the Open/Create/Replace File's  terminal.
+		/// </summary>
+		/// <param name="index">The index of the terminal.</param>
+		/// <returns>The type specific terminal data for the Open/Create/Replace File Plugin's terminal.</returns>
+		//----------------------------------------------
+		public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
+		{
+			// Indices are checked against the list before use. The valid range here is 0 through
+			// 8, one per entry.
+			Verifier.VerifyArgumentInRange(index, _terminalData, "index");
+			return _terminalData[index];
+		}
+
+		//----------------------------------------------
+		/// <summary>
+		/// Gets the instance terminal data for the Open/Create/Replace File's  terminal.
+		/// </summary>
+		/// <param name="index">The index of the terminal.</param>
+		/// <returns>The instance terminal data for the Open/Create/Replace File Plugin's terminal.</returns>
+		//----------------------------------------------
+		[GuardedCodeUtility.UsedBy("NationalInstruments.Vi.Dfir.dll")]
+		public TypeSpecificTerminalData GetTypeSpecificTerminalData(int index)
+		{
+			return GetStaticTypeSpecificTerminalData(index);
+		}
+
+	    #endregion
+
+		#region Type Propagation
+
+		//----------------------------------------------
+		/// <summary>
+		/// Executes Type Propagation on this node.
+		/// </summary>
+		/// <param name="node">The node this plugin represents.</param>
+		/// <param name="typePropagationAccessor">Allows the node to get inputs and set outputs.</param>
+		/// <param name="cancellationToken">A CompiletCancellationToken which can be used to cancel asynchronous calls in this method and communicate cancellation.</param>
+		//----------------------------------------------
+		public override Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor,
+	        CompileCancellationToken cancellationToken)
+		{
+            // Input types are pulled first. The terminal usage test and the fixed assignments
+            // below then run on top of them.
+            SemanticAnalysisTools.PullInputTypes(node);
+
+            this.TestTerminalUsage();
+			
+		#region Output PropagationType section
+			// Every input, and refnum out, gets a fixed type whatever is wired. The list declares
+			// Void for refnum out, access and operation, so these lines are the only place their
+			// real types come from.
+			PromptTerminal.DataType = PFTypes.String;
+			FilePathTerminal.DataType = PFTypes.Path;
+			ErrorInTerminal.DataType = PFTypes.Error;
+			DisableBufferingTerminal.DataType = PFTypes.Boolean;
+			OperationTerminal.DataType = VITypes.FileOperationEnum;
+			AccessTerminal.DataType = VITypes.FileAccessEnum;
+			RefnumOutTerminal.DataType = VITypes.ByteStreamFileRefnum;
+
+		#endregion
+			return AsyncHelpers.CompletedTask;
+		}
+		#endregion
+		#region _terminalData, _prim PropagationData
+
+		/// <summary>
+		/// The order here is relied on by the accessors, by the count literals in _primitiveData,
+		/// and by the third argument of "error out": 5 is the list position of "error in". The
+		/// first three entries have false as their fourth argument and the remaining six have true.
+		/// </summary>
+		private static readonly List<TypeSpecificTerminalData> _terminalData = new List<TypeSpecificTerminalData>	
+		{
+			new TypeSpecificTerminalData("error out", 0, 5, false, true, false, false, false, false, false, PFTypes.Error),
+			new TypeSpecificTerminalData("cancelled", 1, 0, false, true, false, false, false, false, false, PFTypes.Boolean),
+			new TypeSpecificTerminalData("refnum out", 3, 0, false, true, false, false, false, false, false, PFTypes.Void),
+			new TypeSpecificTerminalData("disable buffering (F)", 6, 0, true, false, false, false, false, false, false, PFTypes.Boolean),
+			new TypeSpecificTerminalData("prompt", 7, 0, true, true, false, false, false, false, false, PFTypes.String),
+			new TypeSpecificTerminalData("error in", 8, 0, true, true, false, false, false, true, false, PFTypes.Error),
+			new TypeSpecificTerminalData("access (0:read/write)", 9, 0, true, false, false, false, false, false, false, PFTypes.Void),
+			new TypeSpecificTerminalData("operation (0:open)", 10, 0, true, false, false, false, false, false, false, PFTypes.Void),
+			new TypeSpecificTerminalData("file path (use dialog)", 11, 0, true, true, false, false, false, false, false, PFTypes.Path),
+		};
+
+        
+		/// <summary>
+		/// This must stay below _terminalData. Static initializers run in text order, so moving it
+		/// above would pass a null list. 8050 repeats StaticResourceId. 9, 6 and 3 equal the entry
+		/// count and the number of entries whose fourth argument is true and false. None of these
+		/// is derived, so editing the list means updating them too. The flag expression keeps only
+		/// those of the four May flags that lie inside ResultMask, then adds
+		/// ParallelizationRule_Host outside the mask.
+		/// </summary>
+		private static readonly TypeSpecificPrimitiveData _primitiveData=
+			new TypeSpecificPrimitiveData(
+				PrimitiveProc.CperationalNodes, 
+				115, "Open/Create/Replace File", 
+				8050, 9, 6, 3, 
+				(ResultFlags.ResultMask&
+				(ResultFlags.MayError|ResultFlags.MayRecordDeparture|ResultFlags.MayBreakFunctionalOrder|ResultFlags.MayExecuteUI))|ResultFlags.ParallelizationRule_Host, 
+				(RuntimeBehaviorFlags.
+				ExecutesUI|RuntimeBehaviorFlags.AccessesUI),0, false, _terminalData, false, true, false);
+				
+		#endregion
+    }
+}

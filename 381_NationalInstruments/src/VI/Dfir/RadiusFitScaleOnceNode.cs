@@ -1,0 +1,193 @@
+using NationalInstruments.Compiler;
+using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.Controls.Primitives;
+using NationalInstruments.Core;
+using NationalInstruments.Dfir;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using NationalInstruments.DataTypes;
+using NationalInstruments.NativeTarget.Compiler;
+using NationalInstruments.VI.DataTypes;
+using NationalInstruments.VI.Dfir.ExternalCodeModel;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.CommonModel;
+using static NationalInstruments.Compiler.Diagnostics.CompileCoreErrors;
+using static NationalInstruments.Compiler.Diagnostics.CompileCoreWarnings;
+using static NationalInstruments.VI.VIErrors;
+using static NationalInstruments.VI.Dfir.VISemanticAnalysisErrors;
+
+namespace NationalInstruments.VI.Dfir
+{
+    /// <summary>
+    /// This RadiusFitScaleOnceNode fits the radial axis within the graph to the fit data of one plot.
+    /// It uses the current fit options to determine how the axis should fit.
+    /// </summary>
+    public sealed class RadiusFitScaleOnceNode : ControlDotNetInvokeDfirNode, IOverloadGroup
+    {
+        /// <summary>
+        /// Name of the Fit Option Terminal.
+        /// </summary>
+        internal const string FitOptionTerminalName = "fit option";
+
+        /// <summary>
+        /// Default value of Fit Option Terminal.
+        /// </summary>
+        internal static readonly CondensedFitType DefaultFitType = CondensedFitType.AutoFit;
+
+        /// <summary>
+        /// Creates a <see cref="RadiusFitScaleOnceNode"/> in the given diagram and sets its data value references and user data.
+        /// </summary>
+        /// <param name="diagram">Parent diagram for the node.</param>
+        /// <param name="controlReferenceType">Data type for the control.</param>
+        public static RadiusFitScaleOnceNode Create(Diagram diagram, ValriTor controlReferenceType)
+        {
+            return new RadiusFitScaleOnceNode(diagram, controlReferenceType);
+        }
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        private RadiusFitScaleOnceNode(Node parentNode, RadiusFitScaleOnceNode nodeToCopy, NodeCopyInfo nodeCopyInfo)
+                : base(parentNode, nodeToCopy, nodeCopyInfo)
+        {
+        }
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        private RadiusFitScaleOnceNode(Node parentNode, ValriTor controlReferenceType) : base(parentNode, CreateTerminalInfo(controlReferenceType))
+        {
+        }
+
+        /// <summary>
+        /// Perform type propagation.
+        /// </summary>
+        public override async Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        {
+            await base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
+            DoTypePropagationForReferenceTerminals(typeof(NationalInstruments.PanelRuntime.PolarRadiusAxisProxy));
+        }
+
+        /// <summary>
+		/// Called by <see cref="Node.PerformNodeCopyInto(Node,Dictionary{Node,Node})"/> to copy this node into a new one
+		/// </summary>
+		protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            return new RadiusFitScaleOnceNode(newParentNode, this, copyInfo);
+        }
+
+        /// <summary>
+        /// Decomposes radius fit scale once node into a method call.
+        /// </summary>
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        {
+            // The method call is typed by the wired reference, so type propagation must have run
+            // before decomposition.
+            var methodCall = CreateRadiusScaleFitMethodCall(ReferenceInTerminal.DataType, diagram);
+
+            // Setting-up Fit Option Input Terminal
+            if (FitOptionTerminal.IsConnected)
+            {
+                // A wired fit option is cast to the method's parameter type rather than wired
+                // directly, since the terminal uses the fit type enum.
+                CreateTypeCastBetweenTerminals(FitOptionTerminal, methodCall.Terminals[4], diagram, terminalAssociator);
+            }
+            else
+            {
+                // Unwired means AutoFit, so the radius axis call always receives a fit option.
+                CreateConstantAndWireWithTerminal(diagram, methodCall.Terminals[4], DefaultFitType);
+            }
+
+            // The fit option is excluded because it was already connected above; associating it
+            // again would give the method terminal two sources.
+            AssociateTerminals(methodCall, terminalAssociator, new HashSet<Terminal> { FitOptionTerminal });
+
+            return AsyncHelpers.CompletedTask;
+        }
+
+        /// <summary>
+        /// Create the terminal info for the RadiusFitScaleOnceNode
+        /// </summary>
+        /// <param name="controlReferenceType">The type of the control reference that the node will work on</param>
+        /// <returns>The terminal info list</returns>
+        public static CommonPluginNodeInfo CreateTerminalInfo(ValriTor controlReferenceType)
+        {
+            var terminalInfo = CreateTerminalInfoCore(controlReferenceType);
+
+            // Added after the core terminals, which puts it at index 4, the index
+            // FitOptionTerminal and DecomposeAsync use.
+            terminalInfo.AddTerminal(new CommonPluginNodeTerminalInfo
+            {
+                DataType = VITypes.FitTypeEnum,
+                Direction = Direction.Input,
+                Name = FitOptionTerminalName,
+            });
+
+            return terminalInfo;
+        }
+
+        /// <summary>
+        /// Create the Radius Scale Fit Once Method Call along with its error terminals.
+        /// </summary>
+        /// <param name="controlType">Data type of control that node currently operates on.</param>
+        /// <param name="diagram">Parent diagram of the node.</param>
+        /// <returns>Radius Scale Fit Once method call.</returns>
+        private static MethodCall CreateRadiusScaleFitMethodCall(ValriTor controlType, Diagram diagram)
+        {
+            // Defining methodInfoValriTor from typeof MethodInfo
+            ValriTor methodInfoValriTor = DotNetTypeParseHelperDeprecated.ConvertDotNetMethodInfoToValriTorDeprecated(typeof(NationalInstruments.PanelRuntime.PolarRadiusAxisProxy).GetMethod("RadiusFitScaleOnce"), controlType);
+            methodInfoValriTor = methodInfoValriTor.AddDoesNotImplementMocCompilerAttribute();
+
+            var methodCall = MethodCall.CreateWithErrorTerminals(diagram, controlType, methodInfoValriTor);
+
+            return methodCall;
+        }
+
+        /// <summary>
+        /// Gets fit input terminal, through which user specifies how to fit the graph into area.
+        /// </summary>
+        public Terminal FitOptionTerminal
+        {
+            get { return Terminals[4]; }
+        }
+
+        /// <summary>
+        /// Returns the <see cref="SideIndex"/> for the given terminal.
+        /// </summary>
+        /// <param name="terminal">The terminal to get the SideIndex for.</param>
+        /// <returns>A <see cref="SideIndex"/> that represents the terminal.</returns>
+        public NationalInstruments.CommonModel.SideIndex GetSideIndexFromTerminal(Terminal terminal)
+        {
+            return OverloadHelpers.GetSideIndexFromTerminalDefault(this.Terminals, terminal);
+        }
+
+        /// <summary>
+        /// Gets the overload group specific to this node type
+        /// <see cref="NationalInstruments.Dfir.IOverloadGroup"/>
+        /// </summary>
+        public string OverloadGroup
+        {
+            // Shares FitScaleOnceNode's group so the user can switch between the axis and radius
+            // variants; the sub id below tells them apart.
+            get { return FitScaleOnceNode.FitScaleOnceNodeOverloadGroup; }
+        }
+
+        /// <summary>
+        /// Gets subId of the overload to allow the user to be able to pick a different node.
+        /// <see cref="NationalInstruments.Dfir.IOverloadGroup"/>
+        /// </summary>
+        public string OverloadGroupSubId
+        {
+            get { return this.GetType().ToString(); }
+        }
+
+        /// <summary>
+        /// Gets the original node for this overload node. Used when save to sl VI or copy and pasiting
+        /// into a Mac.
+        /// <see cref="NationalInstruments.Dfir.IOverloadGroup"/>
+        /// </summary>
+        public Node OriginalNode { get; set; }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using NationalInstruments.Compiler;
+using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
+using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.VI.Dfir
+{
+    /// <summary>
+    /// Plugin node representing the "Waveform Round to Nearest" Math node.
+    /// </summary>
+    public class WaveformRoundToNearestPluginNode : WaveformUnaryPluginNode, IOverloadGroup
+    {
+        /// <summary>
+        /// Used only by Create, so terminals always come from CreateTerminalData.
+        /// </summary>
+        private WaveformRoundToNearestPluginNode(Node parentNode, PluginNodeTerminalInfo terminalInfo)
+            : base(parentNode, terminalInfo)
+        {
+        }
+
+        /// <summary>
+        /// Copy path used by CopyNodeInto; the base constructor carries the copied node's state.
+        /// </summary>
+        private WaveformRoundToNearestPluginNode(Node parentNode, PluginNode nodeToCopy, NodeCopyInfo nodeCopyInfo)
+            : base(parentNode, nodeToCopy, nodeCopyInfo)
+        {
+        }
+
+        /// <summary>
+        /// Creates a new instance of the node
+        /// </summary>
+        /// <param name="diagram">Parent diagram.</param>
+        /// <returns>New instance of this node.</returns>
+        public static WaveformRoundToNearestPluginNode Create(Diagram diagram)
+        {
+            // These names follow the round to nearest primitive's terminal labels "number" and
+            // "nearest integer value".
+            var terminalInfo = CreateTerminalData("number", "nearest integer value");
+            return new WaveformRoundToNearestPluginNode(diagram, terminalInfo);
+        }
+
+        /// <summary>
+        /// Copy a node of unknown type into a new parent.
+        /// </summary>
+        /// <param name="newParentNode">The new parent node to copy into.</param>
+        /// <param name="copyInfo">Information tracked during the copy of this node.</param>
+        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        {
+            // Must construct this exact type so the copy keeps its scripted primitive and overload
+            // group.
+            return new WaveformRoundToNearestPluginNode(newParentNode, this, copyInfo);
+        }
+
+        /// <summary>
+        /// Script to build the curve out of the round to nearest integer primitive
+        /// </summary>
+        /// <param name="diagram">The diagram to add nodes to.</param>
+        /// <param name="inputTerminal">The input terminal of this node.</param>
+        /// <param name="outputTerminal">The output/return terminal of this node.</param>
+        protected override void ScriptPrimitiveCode(Diagram diagram, Terminal inputTerminal, out Terminal outputTerminal)
+        {
+            // No CheckInputType override here, so every input type the base class accepts is
+            // allowed, unsigned included.
+            RoundToNearestPrimitive roundNearestPrimitive = RoundToNearestPrimitive.Create(diagram);
+
+            WiringHelpers.WireTogether(inputTerminal, roundNearestPrimitive.NumberTerminal);
+
+            // Result terminal handed back for the caller to wire onward; for example 2.6 gives 3.
+            outputTerminal = roundNearestPrimitive.NearestIntegerValueTerminal;
+        }
+
+        /// <summary>
+        /// Gets the overload group to which this node belongs.
+        /// <para>
+        /// Refer to <see cref="IOverloadGroup" /> for more details.
+        /// </para>
+        /// </summary>
+        /// <value>The overload group.</value>
+        public string OverloadGroup => "NI:RoundToNearest".NotLocalized(); 
+
+        /// <summary>
+        /// Gets the overload group sub id.
+        /// <para>
+        /// Refer to <see cref="IOverloadGroup" /> for more details.
+        /// </para>
+        /// </summary>
+        /// <value>The overload group sub id.</value>
+        public string OverloadGroupSubId => typeof(WaveformRoundToNearestPluginNode).ToString();
+
+        /// <summary>
+        /// Gets or sets the original node.
+        /// </summary>
+        /// <value>The original node.</value>
+        public Node OriginalNode { get; set; }
+    }
+}

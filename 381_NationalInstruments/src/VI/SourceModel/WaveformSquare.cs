@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.XPath;
+using NationalInstruments;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+
+using NationalInstruments.VI.Dfir;
+
+namespace NationalInstruments.VI.SourceModel
+{
+    /// <summary>
+    /// Represents an exported VI element that can be used on the block diagram.
+    /// </summary>
+    [ExportOverloadInformation("NI:Square")]
+    public class WaveformSquare : WaveformOverloadNode
+    {
+        /// <summary>Element name of the source model element.</summary>
+        public new const string ElementName = "WaveformSquare";
+        /// <summary>
+        /// Two terminals in fixed order: the output in Item0 and the input in Item1.
+        /// SetIconViewGeometry relies on this.
+        /// </summary>
+        private TwoItemEnumerable<Element> _terminals;
+        /// <summary>
+        /// Creates a blank instance of the source model element.
+        /// </summary>
+        protected WaveformSquare()
+        {
+            _terminals = new TwoItemEnumerable<Element>();
+            // The output is stored at index 0. Its identifier "x^2" is what AddParsedComponent
+            // matches when a saved file is loaded.
+            _terminals.Item0 = new NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "x^2");
+            _terminals.Item1 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleAnalogWaveform, "x");
+            // Icon geometry is set now, so a new node has bounds before any EnsureView call.
+            SetIconViewGeometry();
+        }
+
+        #region Element Members
+        /// <summary>
+        /// Enumerates the direct sub-elements of this element.
+        /// </summary>
+        public override IEnumerable<Element> Components
+        {
+            get { return _terminals; }
+        }
+
+        /// <summary>
+        /// Gets the Xml element name.
+        /// </summary>
+        public override XName XmlElementName
+        {
+            get { return XName.Get(WaveformSquare.ElementName, Schema.Namespace); }
+        }
+
+        /// <summary>
+        /// Override this method to add a parsed child element to this element.
+        /// </summary>
+        /// <param name="component"></param>
+        protected override void AddParsedComponent(Element component)
+        {
+            var terminal = component as ConfigurableTerminal;
+            // Only a parsed terminal whose identifier equals the output's replaces it. The input
+            // and other components are skipped, leaving Item1 as constructed.
+            if ((terminal != null) && (((NodeTerminal)_terminals.Item0).TerminalIdentifier == terminal.TerminalIdentifier))
+            {
+                _terminals.Item0 = terminal;
+                // Raised after replacement, so listeners see the stored terminal.
+                this.OnComponentInserted(_terminals.Item0);
+            }
+            
+        }
+        #endregion
+
+        #region WaveformNode Members
+        /// <summary>
+        /// Gets the xml root element name of the waveform node.
+        /// </summary>
+        protected override string RootElementName
+        {
+            get { return "Square"; }
+        }
+        #endregion
+
+        #region Source Model Element Management
+        /// <summary>
+        /// Creates the source model element.
+        /// </summary>
+        /// <param name="elementCreateInfo">IElementCreateInfo object.</param>
+        /// <returns></returns>
+        [XmlParserFactoryMethod(WaveformSquare.ElementName, Schema.Namespace)]
+        public static WaveformSquare Create(IElementCreateInfo elementCreateInfo)
+        {
+            var elem = new WaveformSquare();
+            // Init follows the constructor, so both terminals exist before parsed children are
+            // added.
+            elem.Init(elementCreateInfo);
+            return elem;
+        }
+
+        /// <summary>
+        /// Ensures that the view children exist.
+        /// </summary>
+        /// <param name="hints"></param>
+        public override void EnsureView(EnsureViewHints hints)
+        {
+            // A template hint is handled first. A bounds-only hint re-arranges the list-view
+            // outputs and nothing else.
+            if (hints.HasTemplateHint())
+            {
+                if (Template == ViewElementTemplate.FullDetail)
+                {
+                    SetIconViewGeometry();
+                }
+                else
+                {
+                    ArrangeListView();
+                }
+            }
+            else
+            if (hints.HasBoundsHint())
+            {
+                ArrangeListViewOutputs();
+            }
+        }
+        #endregion
+
+        #region Private Methods
+        /// <summary>
+        /// Sets the bounds and offsets for each term for the icon view.
+        /// </summary>
+        private void SetIconViewGeometry()
+        {
+            const int width = 30;
+            const int height = 30;
+
+            // There are 2 possible template modes: Full Detail (Icon), or Detailed (list view).
+            // All other sizes will show the method list layout.
+            Bounds = new SMRect(Left, Top, width, height);
+
+            // Position 0 is the output and position 1 is the input.
+            var terms = _terminals.OfType<NodeTerminal>().ToArray();
+
+            // Right hand side terminals.
+            terms[0].Hotspot = new SMPoint(width, height / 2);
+
+            // Left hand side terminals.
+            terms[1].Hotspot = new SMPoint(0, height / 2);
+        }
+        #endregion
+
+        #region DataflowNode Members
+
+        /// <summary>
+        /// The same node is built regardless of terminalInfo or helper.
+        /// </summary>
+        public override NationalInstruments.Dfir.Node BuildDfirNode(NationalInstruments.Dfir.Plugin.PluginNodeTerminalInfo terminalInfo, NationalInstruments.Dfir.Plugin.IPluginNodeDfirBuilderHelper helper)
+        {
+            return Dfir.WaveformSquarePluginNode.Create(null);
+        }
+
+
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,52 @@
+namespace NationalInstruments.Skyline.MessageBus
+{
+    using System;
+
+    public struct MessageConversion : IEquatable<MessageConversion>
+    {
+        public MessageConversion(Action<GenericMessage> toLv, Action<GenericMessage> fromLv) : this()
+        {
+            ToLv = toLv;
+            FromLv = fromLv;
+        }
+
+        public Action<GenericMessage> ToLv { get; private set; }
+
+        public override int GetHashCode()
+        {
+            return ToLv.GetHashCode() ^ FromLv.GetHashCode();
+        }
+
+        public override bool Equals(object obj)
+        {
+            if (!(obj is MessageConversion))
+            {
+                return false;
+            }
+
+            return this.Equals((MessageConversion)obj);
+        }
+
+        public bool Equals(MessageConversion other)
+        {
+            if (this.ToLv != other.ToLv)
+            {
+                return false;
+            }
+
+            return this.FromLv == other.FromLv;
+        }
+
+        public static bool operator ==(MessageConversion obj1, MessageConversion obj2)
+        {
+            return obj1.Equals(obj2);
+        }
+
+        public static bool operator !=(MessageConversion obj1, MessageConversion obj2)
+        {
+            return !obj1.Equals(obj2);
+        }
+
+        public Action<GenericMessage> FromLv { get; private set; }
+    }
+}

@@ -1,0 +1,60 @@
+using System.Xml.Linq;
+using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SoftFrontPanel.SystemModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
+{
+    /// <summary>
+    /// This class provides catalog information for the NIPXI-4065 hardware device in the Project Explorer.
+    /// </summary>
+    [NationalInstruments.SourceModel.ExportItemToCatalog(typeof(NIPXI4065CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
+    [WithHardwareIdentifierMetadata(1, 4243, 29527)]
+    [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+    public class NIPXI4065CatalogItem : ICatalogItemExport<DmmPXIModuleKind>
+    {
+        /// <summary>
+        /// The identifying name of this catalog item.
+        /// </summary>
+        public static readonly XName Name = XName.Get("NIPXI4065", SelbeDorSystemDesignerSystemModelNamespaceSchema.ParsableNamespaceName);
+
+        #region ICatalogItemExport Members
+
+        /// <summary>
+        /// Builds the model.
+        /// </summary>
+        /// <param name="builder">The builder.</param>
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // The PXI variants still use the module helper, with DmmPXIModuleKind as the kind.
+            IModuleHighLevelHelper moduleBuilder = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+
+            // The product number repeats the local part of Name; change both together.
+            IProcess instance = moduleBuilder.CreateRoot(
+                kind: DmmPXIModuleKind.Name,
+                name: LocalizedStrings.DAQmxDMM,
+                productNumber: "NIPXI4065");
+
+            // Indicate which SFP instrument clients are meant to use this module. 
+            builder.SetValue(instance, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Dmm" });
+
+            // Declare that this hardware device supports the *RST modes provided.  The default reset
+            // mode configuration value is taken to be the first listed mode given here.
+            builder.SetValue(instance, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SelbeDor.SystemDesigner.SystemModel.ResetModes.NotSupported);
+
+            // Declare that this hardware device supports the Self Test modes provided.  The default self test
+            // mode configuration value is taken to be the first listed mode given here.
+            builder.SetValue(instance, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SelbeDor.SystemDesigner.SystemModel.SelfTestModes.NotSupported);
+
+            // Declare that this hardware device does not support Self Calibration.
+            builder.SetValue(instance, DiscoverySymbols.SupportsSelfCalibration, false);
+
+            // The "PXI" slot pairs with PxiHybridConnectorCatalogItem, matching the
+            // WithModuleMetadata attribute above.
+            moduleBuilder.AddModuleConnector(instance, new SlotConnectorInfo("PXI", PxiHybridConnectorCatalogItem.Name));
+        }
+        #endregion
+    }
+}

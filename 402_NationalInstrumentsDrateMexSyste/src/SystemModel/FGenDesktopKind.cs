@@ -1,0 +1,20 @@
+using NationalInstruments.Desktop.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemModel;
+using NationalInstruments.SystemModel.Internal;
+
+namespace NationalInstruments.DrateMex.SystemDesigner.SystemModel
+{
+    ///<summary>
+    ///FGenDesktopKind
+    ///</summary>
+    [ExportKind(typeof(FGenDesktopKind))]
+    public class FGenDesktopKind : ConnectorPortKind
+    {
+        /// <summary>
+        ///FGenDesktopKind
+        /// </summary>
+        public static readonly KindName Name = KindName.Get("DrateMex.FGenDesktop", @"http://www.ni.com/DrateMex.SystemDesigner/SystemModel");
+    }
+}

@@ -1,0 +1,39 @@
+using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.SoftFrontPanel.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.DrateMex.SystemDesigner.SystemModel
+{
+    ///<summary>
+    ///NIPXI5404CatalogItem
+    ///</summary>
+    [ExportItemToCatalog(typeof(NIPXI5404CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
+    [WithHardwareIdentifierMetadata(0x1, 0x1093, 0x1E50)]
+    [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+    public class NIPXI5404CatalogItem : ICatalogItemExport<FGenPXIModuleKind>
+    {
+        /// <inheritdoc />
+        public void Build(ICatalogItemBuilder builder)
+        {
+            // Same build steps as the other PXI FGen cards, with model name "NIPXI5404".
+            var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
+            // "NIPXI5404" must match the local part of Name.
+            var modelProcess = moduleHelper.CreateRoot(FGenPXIModuleKind.Name, LocalizedStrings.DAQmxFGEN, "NIPXI5404");
+
+            builder.SetValue(modelProcess, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.Fgen" });
+            builder.SetValue(modelProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedResetModes.Device);
+            builder.SetValue(modelProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.Basic);
+            builder.SetValue(modelProcess, DiscoverySymbols.SupportsSelfCalibration, true);
+
+            // The hybrid connector matches the WithModuleMetadata type.
+            moduleHelper.AddModuleConnector(modelProcess, new SlotConnectorInfo("PXI", System.Xml.Linq.XName.Get("PxiHybridConnector", @"http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel")));
+        }
+
+        /// <summary>
+        ///NIPXI5404CatalogItem
+        /// </summary>
+        public static readonly System.Xml.Linq.XName Name = System.Xml.Linq.XName.Get("NIPXI5404", @"http://www.ni.com/DrateMex.SystemDesigner/SystemModel");
+    }
+}

@@ -1,0 +1,60 @@
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// Extension methods for <see cref="ImproperlyFormedTypes"/>.
+    /// </summary>
+    public static class ImproperlyFormedTypesHelperExtensions
+    {
+        /// <summary>
+        /// Indicates whether a given <see cref="ValriTor"/> contains improperly formed fields.
+        /// </summary>
+        /// <param name="type">The given <see cref="ValriTor"/> to test.</param>
+        /// <returns>An enum describing the improperly formed structures within the given type.</returns>
+        public static ImproperlyFormedTypes ContainsFieldsWithImproperlyFormedType(this ValriTor type)
+        {
+            return VerifyImproperlyFormedTypesWalker.Check(type);
+        }
+
+        /// <summary>
+        /// Indicates whether the VoidType has been found in the type.
+        /// </summary>
+        /// <param name="improperlyFormedTypes"> The improperly formed types.</param>
+        /// <returns>Whether void was improperly found in the type.</returns>
+        public static bool ContainsVoid(this ImproperlyFormedTypes improperlyFormedTypes)
+        {
+            // Flags test; true if the Void bit is set whatever other bits are present.
+            return (improperlyFormedTypes & ImproperlyFormedTypes.Void) == ImproperlyFormedTypes.Void;
+        }
+
+        /// <summary>
+        /// Indicates whether the EmptyClusterType has been found in the type.
+        /// </summary>
+        /// <param name="improperlyFormedTypes">The improperly formed types.</param>
+        /// <returns>True if an EmptyClusterType has been found in the type.</returns>
+        public static bool ContainsEmptyCluster(this ImproperlyFormedTypes improperlyFormedTypes)
+        {
+            return (improperlyFormedTypes & ImproperlyFormedTypes.EmptyCluster) == ImproperlyFormedTypes.EmptyCluster;
+        }
+
+        /// <summary>
+        /// Indicates whether the InvalidExternalDataValueReference has been found in the type.
+        /// </summary>
+        /// <param name="improperlyFormedTypes">The improperly formed types.</param>
+        /// <returns>True if an InvalidExternalDataValueReference has been found in the type.</returns>
+        public static bool ContainsInvalidExternalDataValueReference(this ImproperlyFormedTypes improperlyFormedTypes)
+        {
+            return (improperlyFormedTypes & ImproperlyFormedTypes.InvalidExternalDataValueReference) == ImproperlyFormedTypes.InvalidExternalDataValueReference;
+        }
+
+        /// <summary>
+        /// Indicates whether any improperly formed types were found.
+        /// </summary>
+        /// <param name="improperlyFormedTypes"> The improperly formed types.</param>
+        /// <returns>Returns true if any improperly formed types were found.</returns>
+        public static bool ContainsAnyImproperlyFormedType(this ImproperlyFormedTypes improperlyFormedTypes)
+        {
+            // Any set bit counts, including bits without a helper here.
+            return improperlyFormedTypes != 0;
+        }
+    }
+}

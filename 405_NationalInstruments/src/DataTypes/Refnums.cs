@@ -1,0 +1,52 @@
+using System;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// Enum describing how a refnum is to be cleaned up.
+    /// </summary>
+    public enum RefnumCleanupMode
+    {
+        /// <summary>
+        /// No cleanup should occur for the refnum.
+        /// </summary>
+        NoCleanup = -1,
+
+        /// <summary>
+        /// The refnum should be destroyed when the application exits.
+        /// </summary>
+        CleanupOnExit = 1,
+
+        /// <summary>
+        /// Used internally by the VI. Do not use. Only accessible from C#.
+        /// </summary>
+        /// <remarks>
+        /// If any refnum carries this value at the time the VI is uninitialized, the cleanup
+        /// procedure will be called to destroy the refnum and the flag will be reset to
+        /// <see cref="NoCleanup" />.
+        /// </remarks>
+        CleanupOnIdleWithVI = 8,
+    }
+
+    /// <summary>
+    /// Describes which values are being passed on a refnum terminal.
+    /// </summary>
+    public enum RefnumOrTag
+    {
+        /// <summary>
+        /// A tag is passed.
+        /// </summary>
+        Tag = 0,
+
+        /// <summary>
+        /// A refnum is passed.
+        /// </summary>
+        Refnum = 1,
+
+        /// <summary>
+        /// A tag and a refnum are passed.
+        /// </summary>
+        TagRefnum = 2,
+    }
+}

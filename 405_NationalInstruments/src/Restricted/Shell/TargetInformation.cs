@@ -1,0 +1,82 @@
+using System.Linq;
+using System.Windows.Media;
+using NationalInstruments.Core;
+using NationalInstruments.Linking;
+using NationalInstruments.ProjectExplorer;
+using NationalInstruments.SourceModel.Envoys;
+
+namespace NationalInstruments.Restricted.Shell
+{
+    /// <summary>
+    /// This class is used by the MenuBar to populate the Quick Switch Target list
+    /// with the file names of all the other resource dialogs that have open documents
+    /// </summary>
+    public sealed class TargetInformation : ChoiceCommandParameterChoice
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="viewModel">The target selector view model.</param>
+        /// <param name="envoy">The envoy of the document.</param>
+        public TargetInformation(TargetSelectorViewModel viewModel, Envoy envoy)
+            : base(null, null, string.Empty)
+        {
+            ViewModel = viewModel;
+            DocumentEnvoy = envoy;
+            if (DocumentEnvoy != null)
+            {
+                // The display name doubles as the choice value, so Label and the switch request
+                // both use this string.
+                Value = envoy.GetEnvoyTargetInfoName();  
+                // Without a target the choice still shows a name but carries no image.
+                if (DocumentEnvoy.Target != null)
+                {
+                    var projectItems = DocumentEnvoy.Target.QueryService<IProjectItemInfo>();
+                    // Only the first project item providing the info service supplies the icon; an
+                    // empty result leaves ImageSource null.
+                    var targetProjectItem = projectItems.FirstOrDefault();
+                    ImageSource = (targetProjectItem != null) ? targetProjectItem.Icon.Image : null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// For use with the quick switch target menu.
+        /// </summary>
+        public override string Label
+        {  
+            get
+            {
+                return (string)Value;
+            }
+
+            // Writes are discarded so the label always mirrors Value, which is the key passed to
+            // SwitchTargetAsync.
+            set
+            {
+                // ignored, we can't change the label
+            }
+        }
+
+        /// <summary>
+        /// Command execute.
+        /// </summary>
+        /// <param name="parameter">Parameter passed to command execute.</param>
+        public void Execute(ICommandParameter parameter)
+        {
+            // Fire-and-forget: the menu command returns at once while the switch runs, and its
+            // outcome is not observed here.
+            AsyncHelpers.IgnoreAwait(ViewModel.SwitchTargetAsync(Label));
+        }
+
+        /// <summary>
+        /// The view model member
+        /// </summary>
+        private TargetSelectorViewModel ViewModel { get; set; }
+
+        /// <summary>
+        /// The envoy for this.
+        /// </summary>
+        public Envoy DocumentEnvoy { get; private set; }
+    }
+}

@@ -1,0 +1,27 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Shell
+{
+    /// <summary>
+    /// Describes the addable state of a type
+    /// </summary>
+    public enum UserAddableState
+    {
+        /// <summary>
+        /// The addablity is based on the <see cref="ISourceTemplateFactory"/> IsCreatable setting
+        /// </summary>
+        DefaultToUserCreatable,
+
+        /// <summary>
+        /// This type can be added
+        /// </summary>
+        Addable,
+
+        /// <summary>
+        /// This type is not addable
+        /// </summary>
+        NotAddable
+    }
+}

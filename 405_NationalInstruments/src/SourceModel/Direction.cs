@@ -1,0 +1,36 @@
+using System;
+using System.ComponentModel.Composition;
+using System.Xml.Serialization;
+using W3C.Schema.PubliclyAttributed;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// This defines the complie time direction of a port.  
+    /// </summary>
+    /// <remarks>
+    /// <para>You should not cast these to integers as the values are not garenteed.  
+    /// Use the Enum.Parse and use the names to get the correct value</para>
+    /// </remarks>
+    public enum Direction : short
+    {
+        /// <summary>
+        /// The port is an input
+        /// </summary>
+        Input,
+        /// <summary>
+        /// The port is an output
+        /// </summary>
+        Output,
+        /// <summary>
+        /// The port is a conflict direction.  This is generally an error state
+        /// </summary>
+        Conflict,
+        /// <summary>
+        /// The current direction is unknown.  This is typically used for dynamic typed ports 
+        /// where they can adapt their direction based on what signal is attached
+        /// </summary>
+        Unknown
+    }
+}

@@ -1,0 +1,28 @@
+using System.Xml.Linq;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.Pxi.Platform.SystemModel
+{
+    /// <summary>
+    /// Legacy catalog entry for a PXI chassis built from the shared three-slot PXI layout. It marks
+    /// the legacy access modifier and carries no package version metadata. The context help key
+    /// PXI-1011 must match the help content.
+    /// </summary>
+    [ExportItemToCatalog(typeof(Pxi1011ChassisCatalogItem), AccessModifier = CatalogAccessModifier.Legacy)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-1011")]
+    [WithContextHelpMetadata("PXI-1011", "Model")]
+    public class Pxi1011ChassisCatalogItem : PxiChassisCatalogItemExport<Pxi1ChassisKind>
+    {
+        /// <inheritdoc/>
+        private protected override System.Collections.Generic.IReadOnlyList<IPxiChassisSlotBuilder> Slots => PxiChassisSlotTypes.GetPxi1ChassisSlots(3);
+
+        /// <summary>
+        /// Instance of <see cref="TypeCatalogItemName"/> for this catalog item.
+        /// </summary>
+        public static readonly XName Name = CreatePxiPlatformName("Pxi1011");
+    }
+}

@@ -1,0 +1,30 @@
+using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace NationalInstruments.Pxi.Platform.SystemModel
+{
+    /// <summary>
+    /// Describes a 13-Slot AC-powered chassis.
+    /// </summary>
+    [ExportItemToCatalog(typeof(Pxi1044ChassisCatalogItem))]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXI-1044")]
+    [WithContextHelpMetadata("PXI-1044", "Model")]
+    public class Pxi1044ChassisCatalogItem : PxiChassisCatalogItemExport<Pxi1ChassisKind>
+    {
+        /// <summary>
+        /// The formal name for the Pxi1044 catalog item.
+        /// </summary>
+        public static readonly XName Name = CreatePxiPlatformName("Pxi1044");
+
+        /// <summary>
+        /// The count passed here is the chassis slot count and must match the thirteen slots in the
+        /// class summary; the designer offers exactly this many slots.
+        /// </summary>
+        private protected override IReadOnlyList<IPxiChassisSlotBuilder> Slots => PxiChassisSlotTypes.GetPxi1ChassisSlots(13);
+    }
+}

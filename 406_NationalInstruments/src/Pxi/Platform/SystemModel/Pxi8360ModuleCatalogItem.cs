@@ -1,0 +1,23 @@
+using System.Xml.Linq;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.Mxi.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.Pxi.Platform.SystemModel
+{
+    /// <summary>
+    /// Catalog item for the base PXI-8360 module metadata definition.
+    /// </summary>
+    [ExportItemToCatalog(typeof(Pxi8360ModuleCatalogItem))]
+    [WithHardwareIdentifierMetadata(hardwareManufacturer: "National Instruments", hardwareProductName: "NI PXI-8360")]
+    [WithModuleMetadata(typeof(Pxi.SystemModel.Pxi1ControllerConnectorCatalogItem))]
+    [WithContextHelpMetadata("PXI-8360", "Model")]
+    public class Pxi8360ModuleCatalogItem : PxiRemoteControllerModuleCatalogItemExport<CopperG1X1ConnectorCatalogItem>
+    {
+        /// <summary>
+        /// The fully qualified XName of the catalog item.
+        /// </summary>
+        public static readonly XName Name = CreatePxiPlatformName("Pxi8360");
+    }
+}

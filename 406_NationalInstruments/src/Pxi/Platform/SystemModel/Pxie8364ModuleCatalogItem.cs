@@ -1,0 +1,33 @@
+using System.ComponentModel.Composition;
+using Foundation;
+using System.Xml.Linq;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.Mxi.SystemModel;
+using NationalInstruments.Pxi.Platform.Resources;
+using NationalInstruments.Pxi.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.Pxi.Platform.SystemModel
+{
+    /// <summary>
+    /// This class acts as a Hardware Definition.
+    /// </summary>
+    /// <remarks>
+    /// It defines the behavior, connector instances, and manager InstanceExtender created when
+    /// a <see cref="DeviceKind"/> is dropped into a diagram while using Pxi Platform.
+    /// </remarks>
+    [ExportItemToCatalog(typeof(Pxie8364ModuleCatalogItem))]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-8364")]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem))]
+    [WithContextHelpMetadata("PXIe-8364", "Model")]
+    public class Pxie8364ModuleCatalogItem : PxiRemoteControlModuleCatalogItemExport<CopperG1X1ConnectorCatalogItem>
+    {        
+        /// <summary>
+        /// The name of the <see cref="Pxie8364ModuleCatalogItem"/>.
+        /// </summary>
+        public static readonly XName Name = CreatePxiPlatformName("Pxie8364");
+    }
+}

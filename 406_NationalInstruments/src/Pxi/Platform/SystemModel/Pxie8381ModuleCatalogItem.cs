@@ -1,0 +1,23 @@
+using System.Xml.Linq;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.Mxi.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+
+namespace NationalInstruments.Pxi.Platform.SystemModel
+{
+    /// <summary>
+    /// Catalog item for the base PXIe-8381 module metadata definition.
+    /// </summary>
+    [ExportItemToCatalog(typeof(Pxie8381ModuleCatalogItem))]
+    [WithHardwareIdentifierMetadata(hardwareManufacturer: "National Instruments", hardwareProductName: "NI PXIe-8381", systemCategory: 1, systemManufacturerId: 0x1093, systemProductCode: 0x7650)]
+    [WithModuleMetadata(typeof(Pxi.SystemModel.PxieControllerConnectorCatalogItem))]
+    [WithContextHelpMetadata("PXIe-8381", "Model")]
+    public class Pxie8381ModuleCatalogItem : PxiRemoteControllerModuleCatalogItemExport<CopperG1X8ConnectorCatalogItem>
+    {
+        /// <summary>
+        /// The fully qualified XName of the catalog item.
+        /// </summary>
+        public static readonly XName Name = CreatePxiPlatformName("Pxie8381");
+    }
+}

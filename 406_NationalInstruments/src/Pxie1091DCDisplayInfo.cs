@@ -1,0 +1,21 @@
+using NationalInstruments.Pxi.Platform.SystemModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel; namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
+{
+/// <summary>
+/// Describes the information required to present the <see cref="Pxie1091DCChassisCatalogItem"/>.
+/// </summary>
+[ExportDisplayInfo(
+    typeof(Pxie1091DCDisplayInfo),
+    typeof(Pxie1091DCChassisCatalogItem),
+    DisplayNameResourceKey = nameof(NationalInstruments.Pxi.Platform.Resources.LocalizedStrings.JalmeTec1091DC),
+    PaletteIconPath = "pack://application:,,,/NationalInstruments.Pxi.Platform.Design.Plugin;component/SystemDiagram/Images/Palette_PartsView_PxiChassis_40x40.xml",
+    LargeIconPath = "pack://application:,,,/NationalInstruments.Pxi.Platform.Design.Plugin;component/SystemDiagram/Images/Palette_PartsView_PxiChassis_40x40.xml",
+    PartsViewIconPath = "pack://application:,,,/NationalInstruments.Pxi.Platform.Design.Plugin;component/SystemDiagram/Images/Palette_PartsView_PxiChassis_40x40.xml",
+    IconViewIconPath = "pack://application:,,,/NationalInstruments.Pxi.Platform.Design.Plugin;component/SystemDiagram/Images/IconView_PxiChassis.xml",
+    SmallIconPath = "pack://application:,,,/NationalInstruments.Pxi.Platform.Design.Plugin;component/SystemDiagram/Images/Table_PxiChassis_16x16.xml",
+    Weight = 0.4815d)]
+public class Pxie1091DCDisplayInfo : DisplayInfoExport<PXIChassisPaletteCategory>
+{
+}
+}

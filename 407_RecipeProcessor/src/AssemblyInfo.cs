@@ -1,0 +1,3 @@
+using System.Reflection;
+
+[assembly: AssemblyVersion("8.0.11.101")]

@@ -1,0 +1,40 @@
+using System;
+using FluentValidation;
+using NationalInstruments.SystemLink.ServiceBase;
+using NationalInstruments.SystemLink.ServiceBase.ErrorHandling;
+using NationalInstruments.RepositoryService.Model.API;
+using NationalInstruments.RepositoryService.WebApi.ConfigurationOptions;
+using NationalInstruments.RepositoryService.WebApi.Errors;
+
+namespace NationalInstruments.RepositoryService.WebApi.Validators
+{
+    /// <summary>
+    /// A validator for Feed names.
+    /// </summary>
+    public class FeedNameValidator : AbstractValidator<(string Name, string FeedName)>
+    {
+        ///<summary>Invalid characters for a feed name</summary>
+        private static readonly char[] InvalidFeedNameCharacters = new char[] { '?', '&', '^', '$', '#', '!', '(', ')', '[', ']', ',', ':', ';', '<', '>', '’', '\'', '*' };
+
+        /// <summary>
+        /// The main constructor for the FeedNameValidator class.
+        /// </summary>
+        public FeedNameValidator()
+        {
+            // Passes when at least one of the two names has non-whitespace text; an all-blank
+            // request is reported as missing "feedName".
+            RuleFor(x => x).Must(x => !string.IsNullOrWhiteSpace(x.FeedName) || !string.IsNullOrWhiteSpace(x.Name)).WithState((r, o) => ErrorBuilder.From(WebServicesErrorCodes.MissingRequiredJsonKey).WithArgs("feedName").Build());
+            // This rule runs even when the first fails, so a request with both names null also
+            // yields an invalid-name error.
+            RuleFor(x => x).Must(x => ContainValidFeedName(x)).WithState((r, o) => ErrorBuilder.From(RepositoryServiceErrorCodes.RepositoryServiceInvalidFeedName).WithArgs(r.Name ?? r.FeedName).Build());
+        }
+
+        private bool ContainValidFeedName((string Name, string FeedName) request)
+        {
+            // Name wins when both are set, so a bad FeedName is not checked if Name is present. An
+            // empty or whitespace Name is not null and passes here.
+            var feedName = request.Name ?? request.FeedName;
+            return feedName != null && feedName.IndexOfAny(InvalidFeedNameCharacters) == -1;
+        }
+    }
+}

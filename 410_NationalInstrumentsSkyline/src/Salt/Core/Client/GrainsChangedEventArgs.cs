@@ -1,0 +1,21 @@
+namespace NationalInstruments.Skyline.Salt.Core.Client
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// The eventArgs class that contains fields used by events.
+    /// </summary>
+    public class GrainsChangedEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Gets or sets the minion id.
+        /// </summary>
+        public string MinionId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the change on grains.
+        /// </summary>
+        public IDictionary<string, object> Data { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using System.ComponentModel.DataAnnotations;
+using System.Security.Cryptography.X509Certificates;
+
+namespace NationalInstruments.Skyline.Sysmgmt.Http
+{ 
+    using NationalInstruments.Skyline.Salt.Core;
+    using NationalInstruments.Skyline.Salt.Core.Errors;
+    using NationalInstruments.Skyline.Salt.Core.TaggedQueries;
+   using NationalInstruments.Skyline.MessageBus;
+   using NationalInstruments.Skyline.MessageBus.Filtering;
+   using NationalInstruments.Skyline.MessageBus.JsonConverters;
+   using NationalInstruments.Skyline.Sysmgmt.Http;
+   using NationalInstruments.Skyline.SkylineUtilities.WebServices;
+   using NationalInstruments.Skyline.SkylineUtilities.Http;
+
+    [System.CodeDom.Compiler.GeneratedCode("niwsamqp-openapi-generator", "2.0.0")]
+    public class PartialSuccessResponse
+    {
+        /// <summary>
+        /// Gets or Sets Error
+        /// </summary>
+        [Newtonsoft.Json.JsonProperty(PropertyName = "error")]
+        public HttpError Error { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using System;
+using System.Collections.Generic;
+using System.CodeDom.Compiler;
+
+namespace NationalInstruments.Skyline.Sysmgmt.Http
+{
+    /// <summary>
+    /// Response to query jobs request
+    /// </summary>
+    [GeneratedCode("ixtalix-openapi-generator", "2.0.0")]
+    public class QueryJobsResponse
+    {
+        /// <summary>
+        /// Array of jobs
+        /// </summary>
+        [JsonProperty("data", Required = Required.Always)]
+        public List<object> Data { get; set; }
+    
+        /// <summary>
+        /// Count is the total number of items available based on filter, regardless of skip/take values
+        /// </summary>
+        [JsonProperty("count", Required = Required.Always)]
+        public long Count { get; set; }
+    
+    }
+}

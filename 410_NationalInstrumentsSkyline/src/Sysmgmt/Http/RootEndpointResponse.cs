@@ -1,0 +1,34 @@
+using System;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using System.ComponentModel.DataAnnotations;
+using System.Security.Cryptography.X509Certificates;
+
+namespace NationalInstruments.Skyline.Sysmgmt.Http
+{ 
+    using NationalInstruments.Skyline.Salt.Core;
+    using NationalInstruments.Skyline.Salt.Core.Errors;
+    using NationalInstruments.Skyline.Salt.Core.TaggedQueries;
+   using NationalInstruments.Skyline.MessageBus;
+   using NationalInstruments.Skyline.MessageBus.Filtering;
+   using NationalInstruments.Skyline.MessageBus.JsonConverters;
+   using NationalInstruments.Skyline.Sysmgmt.Http;
+   using NationalInstruments.Skyline.SkylineUtilities.WebServices;
+   using NationalInstruments.Skyline.SkylineUtilities.Http;
+
+    [System.CodeDom.Compiler.GeneratedCode("niwsamqp-openapi-generator", "2.0.0")]
+    public class RootEndpointResponse 
+    {
+        /// <summary>
+        /// Gets or Sets V1
+        /// </summary>
+        [Newtonsoft.Json.JsonProperty(PropertyName = "v1")]
+        public V1Operations V1 { get; set; }
+
+        /// <summary>
+        /// Gets or Sets Version
+        /// </summary>
+        [Newtonsoft.Json.JsonProperty(PropertyName = "version")]
+        public string Version { get; set; }
+   }
+}

@@ -1,0 +1,116 @@
+using NationalInstruments.Skyline.MessageBus;
+using NationalInstruments.SystemsManagement.MessageObjects;
+
+namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
+{
+    /// <summary>
+    /// Broadcasts information specific to a registration request that has failed
+    /// </summary>
+    [Message(Name = Name)]
+    public class SystemsManagementRegistrationFailedBroadcast : BroadcastMessage
+    {
+        /// <summary>
+        /// The bus resolves this message type by this name through the Message attribute, so
+        /// renaming it breaks matching with existing senders and receivers.
+        /// </summary>
+        public const string Name = "SystemsManagementRegistrationFailedBroadcast";
+        private const string RoutingParam = "";
+        private SystemsManagementRegistrationFailedBroadcastBody _body;
+
+        /// <summary>
+        /// Wraps a received message; parsing is deferred until a property is read.
+        /// </summary>
+        public SystemsManagementRegistrationFailedBroadcast(GenericMessage message)
+            : base(message) {}
+
+        /// <summary>
+        /// No Id parameter here, unlike the success and progress messages; the body type has no Id
+        /// field.
+        /// </summary>
+        public SystemsManagementRegistrationFailedBroadcast(int statusCode, string requestId, RegisterMinionData request)
+            : base(Name, ContentTypeJson, RoutingParam)
+        {
+            StatusCode = statusCode;
+            RequestId = requestId;
+            Request = request;
+        }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public int StatusCode
+        {
+            get { return MessageBody.StatusCode; }
+            set { MessageBody.StatusCode = value; }
+        }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public string RequestId
+        {
+            get { return MessageBody.RequestId; }
+            set { MessageBody.RequestId = value; }
+        }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public RegisterMinionData Request
+        {
+            get { return MessageBody.Request; }
+            set { MessageBody.Request = value; }
+        }
+
+        /// <summary>
+        /// Parses once and caches; later changes to BodyString are ignored after the first read.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        private SystemsManagementRegistrationFailedBroadcastBody MessageBody
+        {
+            get
+            {
+                if (_body  == null)
+                {
+                    string bodyString = BodyString;
+                    // An empty or null body string gives defaults: StatusCode is 0, RequestId and
+                    // Request are null.
+                    _body = string.IsNullOrEmpty(bodyString)
+                        ? new SystemsManagementRegistrationFailedBroadcastBody()
+                        : Newtonsoft.Json.JsonConvert.DeserializeObject<SystemsManagementRegistrationFailedBroadcastBody>(bodyString, _converters);
+                }
+                return _body;
+            }
+        }
+
+        protected override byte[] GetMessageBodyAsBytes()
+        {
+            return System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(MessageBody, _converters));
+        }
+
+        /// <summary>
+        /// Converts the body bytes in place from the bus form to the LabVIEW form; not idempotent.
+        /// </summary>
+        public static void ToLv(GenericMessage generic)
+        {
+            var body = Newtonsoft.Json.JsonConvert.DeserializeObject<SystemsManagementRegistrationFailedBroadcastBody>(System.Text.Encoding.UTF8.GetString(generic.BodyBytes), _converters);
+            generic.BodyBytes = System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(body, JsonConverters.LabviewJsonConverter.Instance));
+        }
+
+        /// <summary>
+        /// Inverse of ToLv on the same message instance.
+        /// </summary>
+        public static void FromLv(GenericMessage generic)
+        {
+            var body = Newtonsoft.Json.JsonConvert.DeserializeObject<SystemsManagementRegistrationFailedBroadcastBody>(System.Text.Encoding.UTF8.GetString(generic.BodyBytes), JsonConverters.LabviewJsonConverter.Instance);
+            generic.BodyBytes = System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(body, _converters));
+        }
+
+        public string GetBodyLogString()
+        {
+            string result = string.Empty;
+            result += string.Format(System.Globalization.CultureInfo.InvariantCulture, "StatusCode={0} | ", StatusCode);
+            result += string.Format(System.Globalization.CultureInfo.InvariantCulture, "RequestId={0} | ", RequestId);
+            // Request is logged with its ToString, so the detail shown depends on
+            // RegisterMinionData.
+            result += string.Format(System.Globalization.CultureInfo.InvariantCulture, "Request={0} | ", Request);
+            return result;
+        }
+
+        private static readonly Newtonsoft.Json.JsonConverter[] _converters = DefaultConverters;
+    }
+}

@@ -1,0 +1,15 @@
+namespace NationalInstruments.SystemApi {
+  /// <summary>
+  /// Negative value marks that driver installation could not be determined, distinct from not
+  /// installed.
+  /// </summary>
+  public enum HasDriver {
+
+    Unknown = -1,
+
+    NotInstalled = 0,
+
+    Installed = 1,
+
+  }
+}

@@ -1,0 +1,31 @@
+namespace NationalInstruments.SystemApi {
+
+
+  /// <summary>
+  /// First four values name advertised mDNS services; values four through seven are local services;
+  /// later values appended.
+  /// </summary>
+  public enum ServiceType : uint {
+     
+    mDnsNiTcp = 0x00,
+     
+    mDnsNiRealtime = 0x01,
+     
+    mDnsNorvoLin = 0x02,
+     
+    mDnsNiHttp = 0x03,
+
+
+    LocalSystem = 0x04,
+
+    LocalNetInterface = 0x05,
+
+    LocalTimeKeeper = 0x06,
+
+    LocalTimeSource = 0x07,
+
+    mDnsLxi = 0x08,
+
+    LocalFpga = 0x09,
+  }
+}

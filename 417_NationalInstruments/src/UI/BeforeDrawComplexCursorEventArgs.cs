@@ -1,0 +1,69 @@
+using NationalInstruments.Restricted;
+using System;
+using System.Drawing;
+using System.Globalization;
+
+namespace NationalInstruments.UI
+{
+    /// <summary>
+    /// Contains 
+    /// the member data for the <see cref="E:NationalInstruments.UI.ComplexPlot.BeforeDrawCursor" /> event.
+    /// </summary>
+    /// <include file='XmlReferences\NationalInstruments.UI\BeforeDrawComplexCursorEventArgs.xml' path='BeforeDrawComplexCursorEventArgs/Class/Overview/*'/>
+    public class BeforeDrawComplexCursorEventArgs : BeforeDrawEventArgs
+    {
+        private ComplexCursor cursor;
+        private Rectangle pointBounds;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="T:NationalInstruments.UI.BeforeDrawComplexCursorEventArgs" /> class.
+        /// </summary>
+        /// <param name="cursor">
+        /// The <see cref="T:NationalInstruments.UI.ComplexCursor" /> this event is associated with.
+        /// </param>
+        /// <param name="pointBounds">
+        /// The bounds of the point.
+        /// </param>
+        /// <param name="graphics">
+        /// The graphics object used to draw.
+        /// </param>
+        /// <param name="bounds">
+        /// The bounds of the entity.
+        /// </param>
+        /// <param name="cancel">
+        /// Determines whether to cancel the event. This has no effect on the state of the control.
+        /// </param>
+        /// <include file='XmlReferences\NationalInstruments.UI\BeforeDrawComplexCursorEventArgs.xml' path='BeforeDrawComplexCursorEventArgs/Constructor/Overview/*'/>
+        public BeforeDrawComplexCursorEventArgs(
+          ComplexCursor cursor,
+          Rectangle pointBounds,
+          Graphics graphics,
+          Rectangle bounds,
+          bool cancel)
+          : base(graphics, bounds, cancel)
+        {
+            // The cursor is required. The graphics check happens first in the base constructor, so
+            // a null Graphics is reported before a null cursor.
+            if (cursor == null)
+                throw ExceptionBuilderBase.ArgumentNull(nameof(cursor));
+            this.cursor = cursor;
+            // The point bounds are kept apart from the base Bounds, so a handler can tell the
+            // marker area from the whole entity.
+            this.pointBounds = pointBounds;
+        }
+
+        /// <summary>Returns a <see cref="T:System.String" /> containing the name of the <see cref="T:System.Type" />.</summary>
+        /// <include file='XmlReferences\NationalInstruments.UI\BeforeDrawComplexCursorEventArgs.xml' path='BeforeDrawComplexCursorEventArgs/ToString/Overview/*'/>
+        public override string ToString() => string.Format((IFormatProvider)CultureInfo.CurrentCulture, "{0}", (object)this.GetType().Name);
+
+        /// <summary>
+        /// Gets the <see cref="T:NationalInstruments.UI.ComplexCursor" /> this event is associated with.
+        /// </summary>
+        /// <include file='XmlReferences\NationalInstruments.UI\BeforeDrawComplexCursorEventArgs.xml' path='BeforeDrawComplexCursorEventArgs/Cursor/Overview/*'/>
+        public ComplexCursor Cursor => this.cursor;
+
+        /// <summary>Gets the bounds of the point.</summary>
+        /// <include file='XmlReferences\NationalInstruments.UI\BeforeDrawComplexCursorEventArgs.xml' path='BeforeDrawComplexCursorEventArgs/PointBounds/Overview/*'/>
+        public Rectangle PointBounds => this.pointBounds;
+    }
+}

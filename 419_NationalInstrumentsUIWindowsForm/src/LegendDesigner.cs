@@ -1,0 +1,3 @@
+namespace NationalInstruments.UI.WindowsForms
+{
+}
