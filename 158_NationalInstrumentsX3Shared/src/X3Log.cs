@@ -138,9 +138,7 @@ namespace NationalInstruments.X3.Shared
                 }
             }
 
-            // The ?? applies to the concatenated string, which is never null, so a null version
-            // just prints an empty value.
-            DebugLog.WriteLine("MINDSTORMS EV3 assembly file version: " + assemblyFileVersion ?? "Unknown version");
+            DebugLog.WriteLine("MINDSTORMS EV3 assembly file version: " + (assemblyFileVersion ?? "Unknown version"));
             DebugLog.WriteLine("MINDSTORMS EV3 build drop: " + drop);
 // ReSharper restore CanBeReplacedWithTryCastAndCheckForNull
         }
