@@ -1,7 +1,7 @@
 namespace NationalInstruments.LicenseManagement
 {
 	/// <summary>
-	/// Wraps the ClientInteraction results and converts each public CheckoutRequest with A.A.ad
+	/// Wraps the ClientInteraction results and converts each public CheckoutRequest with ToInternalCheckoutRequest
 	/// before asking.
 	/// </summary>
 	public class CheckoutResults
@@ -17,42 +17,42 @@ namespace NationalInstruments.LicenseManagement
 		{
 			// The status is converted in both directions: the request going in and the status
 			// coming back.
-			return A.A.ad(inner.GetStatus(A.A.ad(checkoutRequest)));
+			return inner.GetStatus(checkoutRequest.ToInternalCheckoutRequest()).ToCheckoutStatus();
 		}
 
 		public string GetParentPackageName(CheckoutRequest checkoutRequest)
 		{
-			return inner.GetParentPackageName(A.A.ad(checkoutRequest));
+			return inner.GetParentPackageName(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public bool IsCheckoutFromServer(CheckoutRequest checkoutRequest)
 		{
-			return inner.IsCheckoutFromServer(A.A.ad(checkoutRequest));
+			return inner.IsCheckoutFromServer(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public System.Nullable<System.DateTime> WhenDoesSuccessExpire(CheckoutRequest checkoutRequest)
 		{
-			return inner.WhenDoesSuccessExpire(A.A.ad(checkoutRequest));
+			return inner.WhenDoesSuccessExpire(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public System.Nullable<System.DateTime> WhenDoesFullDemoExpire(CheckoutRequest checkoutRequest)
 		{
-			return inner.WhenDoesFullDemoExpire(A.A.ad(checkoutRequest));
+			return inner.WhenDoesFullDemoExpire(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public int GetPotentialDemoDays(CheckoutRequest checkoutRequest)
 		{
-			return inner.GetPotentialDemoDays(A.A.ad(checkoutRequest));
+			return inner.GetPotentialDemoDays(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public int GetPotentialFullDemoDays(CheckoutRequest checkoutRequest)
 		{
-			return inner.GetPotentialFullDemoDays(A.A.ad(checkoutRequest));
+			return inner.GetPotentialFullDemoDays(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public bool CanExtendDemo(CheckoutRequest checkoutRequest)
 		{
-			return inner.CanExtendDemo(A.A.ad(checkoutRequest));
+			return inner.CanExtendDemo(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		/// <summary>
@@ -61,22 +61,22 @@ namespace NationalInstruments.LicenseManagement
 		/// </summary>
 		public bool IsSuccessFromBackupLicense(CheckoutRequest checkoutRequest)
 		{
-			return inner.IsSuccessFromLocalBackup(A.A.ad(checkoutRequest));
+			return inner.IsSuccessFromLocalBackup(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public bool IsLocalLicenseExpired(CheckoutRequest checkoutRequest)
 		{
-			return inner.IsLocalLicenseExpired(A.A.ad(checkoutRequest));
+			return inner.IsLocalLicenseExpired(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public bool ClockRollbackOnLocalSystem(CheckoutRequest checkoutRequest)
 		{
-			return inner.ClockRollbackOnLocalSystem(A.A.ad(checkoutRequest));
+			return inner.ClockRollbackOnLocalSystem(checkoutRequest.ToInternalCheckoutRequest());
 		}
 
 		public string GetFailureMessage(CheckoutRequest checkoutRequest)
 		{
-			return inner.GetFailureMessage(A.A.ad(checkoutRequest));
+			return inner.GetFailureMessage(checkoutRequest.ToInternalCheckoutRequest());
 		}
 	}
 }

@@ -71,14 +71,14 @@ namespace NationalInstruments.LicenseManagement
 			{
 				// A null string makes Regex.Match throw, and that lands in the catch below like
 				// any other bad input.
-				System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(versionString, z.aa.A());
+				System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(versionString, EncodedStrings.String0());
 				if (!match.Success)
 				{
-					throw new System.ArgumentException(z.aa.a());
+					throw new System.ArgumentException(EncodedStrings.String1());
 				}
-				Major = System.Convert.ToInt16(match.Groups[z.aa.B()].Value, (System.IFormatProvider)System.Globalization.CultureInfo.InvariantCulture);
-				Minor = System.Convert.ToInt16(match.Groups[z.aa.b()].Value, (System.IFormatProvider)System.Globalization.CultureInfo.InvariantCulture);
-				string tinyText = match.Groups[z.aa.C()].Value;
+				Major = System.Convert.ToInt16(match.Groups[EncodedStrings.String2()].Value, (System.IFormatProvider)System.Globalization.CultureInfo.InvariantCulture);
+				Minor = System.Convert.ToInt16(match.Groups[EncodedStrings.String3()].Value, (System.IFormatProvider)System.Globalization.CultureInfo.InvariantCulture);
+				string tinyText = match.Groups[EncodedStrings.String4()].Value;
 				// The third group is optional in the pattern, so an absent tiny part reads as 0:
 				// "3.1" becomes 3.1.0.
 				if (string.IsNullOrEmpty(tinyText))
