@@ -308,6 +308,23 @@ namespace NationalInstruments.X3.ClientInterfaces
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Pseudopaths.LEGOModuleFolderName, "MINDSTORMS EV3", "config"); }
         }
 
+        /// <summary>
+        /// The downloaded web config, one file per edition in CachedConfigDirectory; callers append
+        /// ".&lt;language&gt;.xml".
+        /// </summary>
+        public static string CachedConfigFile
+        {
+            get { return Path.Combine(Pseudopaths.CachedConfigDirectory, Pseudopaths.EducationRetailFolderName); }
+        }
+
+        /// <summary>
+        /// The urls file: a UrlInfo root holding Urls and LocaleMappings.
+        /// </summary>
+        public static string UrlsFile
+        {
+            get { return Path.Combine(Pseudopaths.RootDirectory, "Resources", "urls.xml"); }
+        }
+
         public const string BlocksXmlFileName = "blocks.xml";
 
         public const string BlocksMutationXmlFileName = "blocksmutation.xml";
@@ -338,9 +355,9 @@ namespace NationalInstruments.X3.ClientInterfaces
         /// Resolves a pseudopath in two steps. First a leading RootDirectory marker is replaced
         /// with rootDirectory. Then every edition placeholder is replaced with "Education" or
         /// "Retail". A path without the marker still gets the edition substitution. A null path
-        /// throws.
+        /// throws. Callers that don't know the edition yet pass no educationVersion (Retail).
         /// </summary>
-        public static string AbsolutizePathCore(string path, string rootDirectory, bool educationVersion)
+        public static string AbsolutizePathCore(string path, string rootDirectory, bool educationVersion = false)
         {
             // The prefix check ignores case, but Replace compares by ordinal and with case. A
             // prefix in different case therefore passes the check, is not removed, and ends up
