@@ -8,7 +8,7 @@ using NationalInstruments.X3.Shared;
 
 namespace NationalInstruments.X3.Localization
 {
-    public class X3Localizer : NationalInstruments.Core.Localization.Restricted.LocalizerExtension
+    public class X3Localizer : NationalInstruments.Core.LocalizerExtension
     {
         public static bool EducationVersion { get; set; }
         private const string MissingString = "##MISSING##";
@@ -123,7 +123,7 @@ namespace NationalInstruments.X3.Localization
                 // && binds tighter than ||: the Edu suffix is skipped only for these two keys when
                 // datalogging is off. For example, key "TooltipProgramList" becomes
                 // "TooltipProgramListEdu" only when HasDatalogging is true.
-                if (key != GeneralEditor.TooltipAddProgram && key != Toolbar.TooltipProgramList || HasDatalogging)
+                if (key != nameof(GeneralEditor.TooltipAddProgram) && key != nameof(Toolbar.TooltipProgramList) || HasDatalogging)
                 {                    
                     key += "Edu";
                 }
