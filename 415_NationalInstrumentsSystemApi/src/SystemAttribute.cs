@@ -236,11 +236,12 @@ namespace NationalInstruments.SystemApi
             // Convert fraction to ticks:
             UInt64 fraction = ((UInt64)t2 << 32) | (UInt64)t1;
             // t2:t1 is a 64-bit binary fraction of a second. For example, 2^63 gives 0.5 s, which
-            // is 5,000,000 ticks. Double precision still resolves far finer than one tick.
+            // is 5,000,000 ticks.
             double fractionAsDouble = Math.Pow(2, -64) * fraction;
 
-            // Compute total ticks:
-            long ticks = (long)(secondsSince1AD * ticksConversionUnit + fractionAsDouble * 10000000.0);
+            // Compute total ticks; the whole seconds stay integral, so no tick is lost to double
+            // rounding:
+            long ticks = (long)(secondsSince1AD * ticksConversionUnit) + (long)(fractionAsDouble * 10000000.0);
 
             // Timestamps whose tick count falls outside the DateTime range land here.
             try

@@ -1454,22 +1454,22 @@ namespace NationalInstruments.SystemApi.Hardware
             switch (type)
             {
                 case PropertyType.Bool:
-                    return CopySinglePropertyFromItem(itemHandle, bag, tag, type,
+                    return CopySinglePropertyFromItem<bool>(itemHandle, bag, tag, type,
                         NativeMethods.GetItemBool);
                 case PropertyType.Int:
-                    return CopySinglePropertyFromItem(itemHandle, bag, tag, type,
+                    return CopySinglePropertyFromItem<int>(itemHandle, bag, tag, type,
                         NativeMethods.GetItemInt);
                 case PropertyType.UnsignedInt:
-                    return CopySinglePropertyFromItem(itemHandle, bag, tag, type,
+                    return CopySinglePropertyFromItem<uint>(itemHandle, bag, tag, type,
                         NativeMethods.GetItemUInt);
                 case PropertyType.Double:
-                    return CopySinglePropertyFromItem(itemHandle, bag, tag, type,
+                    return CopySinglePropertyFromItem<double>(itemHandle, bag, tag, type,
                         NativeMethods.GetItemDouble);
                 case PropertyType.UnicodeString:
-                    return CopySinglePropertyFromItem(itemHandle, bag, tag, type,
+                    return CopySinglePropertyFromItem<string>(itemHandle, bag, tag, type,
                         NativeMethods.GetItemString);
                 case PropertyType.Guid:
-                    return CopySinglePropertyFromItem(itemHandle, bag, tag, type,
+                    return CopySinglePropertyFromItem<Guid>(itemHandle, bag, tag, type,
                         NativeMethods.GetItemGuid);
                 case PropertyType.Timestamp:
                     return CopySingleTimestampPropertyFromItem(itemHandle, bag, tag);

@@ -71,8 +71,9 @@ namespace NationalInstruments.Restricted.SystemApi.Hardware
             var fractionalSeconds = Math.Pow(2, -64) * fractional;
 
             // Unchecked arithmetic: seconds outside DateTime's range wrap rather than throw here.
-            // They are caught when the DateTime is built.
-            long utcTicks = (long)(integer * TicksConversionUnit + (fractionalSeconds * TicksConversionUnit));
+            // They are caught when the DateTime is built. The whole seconds stay integral, so no
+            // tick is lost to double rounding.
+            long utcTicks = (long)(integer * TicksConversionUnit) + (long)(fractionalSeconds * TicksConversionUnit);
 
             try
             {
