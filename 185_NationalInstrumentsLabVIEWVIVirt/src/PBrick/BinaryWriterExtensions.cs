@@ -99,10 +99,13 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
 		public static void WriteStringArgument(this BinaryWriter writer, string value)
 		{
             writer.Write((byte)0x80);
-            // The string is written with no terminator of its own, so any terminator has to be in
-            // value.
+            // The brick reads the string up to a zero byte: one is added unless value ends in it.
             var temp = Latin1Encoder.GetBytes(value);
 			writer.Write(temp);
+			if (temp.Length == 0 || temp[temp.Length - 1] != 0)
+			{
+				writer.Write((byte)0);
+			}
 		}
 
 		public static void WriteFloatArgument(this BinaryWriter stream, float value)

@@ -561,7 +561,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
                 BinaryWriter commandStream = new BinaryWriter(stream);
 
                 commandStream.WriteOpCode(PBrickOpCode.opFILE);
-                commandStream.Write((byte)UIFileManagementCommand.PUT_IN_MRU_LIST);
+                commandStream.Write((byte)FileCommand.PutCacheFile);
                 commandStream.WriteStringArgument(fileName);
 
                 return stream.ToArray();
@@ -576,7 +576,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
                 BinaryWriter commandStream = new BinaryWriter(stream);
 
                 commandStream.WriteOpCode(PBrickOpCode.opFILE);
-                commandStream.Write((byte)UIFileManagementCommand.LOAD_IMAGE);
+                commandStream.Write((byte)FileCommand.LoadImage);
                 // The cast keeps only the low byte of slot before encoding.
                 commandStream.WriteIntArgument((byte)slot, ArgType.Integer);
                 commandStream.WriteStringArgument(imageName);
@@ -719,7 +719,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
                 commandStream.WriteOpCode(PBrickOpCode.opPROGRAMINFO);
                 // The subcommand is a raw byte between the opcode and its encoded arguments.
                 // ProgramObjectStart uses the same layout.
-                commandStream.Write((byte)ProgramInfoCommand.BRICKPROGRAM_STATUS);
+                commandStream.Write((byte)InfoCommand.GetStatus);
                 commandStream.WriteIntArgument((byte)slot, ArgType.Integer);
                 commandStream.WriteIntArgument(statusGlobalIndex, ArgType.GlobalOffset);
 
@@ -787,7 +787,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
             {
                 BinaryWriter commandStream = new BinaryWriter(stream);
                 commandStream.WriteOpCode(PBrickOpCode.opPROGRAMINFO);
-                commandStream.Write((byte)ProgramInfoCommand.BRICKPROGRAM_START_OBJECT);
+                commandStream.Write((byte)InfoCommand.ObjectStart);
                 commandStream.WriteIntArgument((byte)slot, ArgType.Integer);
                 commandStream.WriteIntArgument(objectID, ArgType.Integer);
 
@@ -836,7 +836,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
             {
                 BinaryWriter commandStream = new BinaryWriter(stream);
                 commandStream.WriteOpCode(PBrickOpCode.opFileName);
-                commandStream.Write((byte)FileNameCommand.DOES_FILE_EXIST);
+                commandStream.Write((byte)FileNameCommand.Exist);
                 commandStream.WriteStringArgument(fileName);
                 commandStream.WriteIntArgument(statusGlobalIndex, ArgType.GlobalOffset);
 
@@ -852,7 +852,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
                 BinaryWriter commandStream = new BinaryWriter(stream);
 
                 commandStream.WriteOpCode(PBrickOpCode.opFILE);
-                commandStream.Write((byte)UIFileManagementCommand.DELETE_FILE);
+                commandStream.Write((byte)FileCommand.Remove);
                 commandStream.WriteStringArgument(path);
 
                 return stream.ToArray();
@@ -867,7 +867,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
                 BinaryWriter commandStream = new BinaryWriter(stream);
 
                 commandStream.WriteOpCode(PBrickOpCode.opFILE);
-                commandStream.Write((byte)UIFileManagementCommand.FILE_COPY);
+                commandStream.Write((byte)FileCommand.Copy);
                 commandStream.WriteStringArgument(sourcePath);
                 commandStream.WriteStringArgument(destinationPath);
 

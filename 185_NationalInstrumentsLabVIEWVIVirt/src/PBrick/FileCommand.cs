@@ -97,5 +97,8 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
 
         /// <summary>Moves a file or folder in the file system</summary>
         Move = 0x1F,
+
+        /// <summary>Copies a file in the file system; the next code after Move</summary>
+        Copy = 0x20,
     }
 }

@@ -55,13 +55,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
 				case ArgType.FileCommand:
 					return ((FileCommand)IntValue).ToString();
 				case ArgType.MemoryCommand:
-					// Memory commands are shown through FileCommand names.
-					return ((FileCommand)IntValue).ToString();
+					return ((MemoryCommand)IntValue).ToString();
 				case ArgType.UiWriteCommand:
 					return ((UiWriteCommand)IntValue).ToString();
                 case ArgType.UiDrawCommand:
-				    // Draw commands are shown through UiWriteCommand names.
-				    return ((UiWriteCommand)IntValue).ToString();
+				    return ((UiDrawCommand)IntValue).ToString();
 				case ArgType.StringCommand:
 					return ((StringCommand)IntValue).ToString();
                 case ArgType.FileNameCommand:

@@ -143,8 +143,8 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm
         /// <param name="constValue">Data to encode.</param>
         public static void WriteConstArgBytes(this BinaryWriter stream, uint constValue)
         {
-            // Values above int.MaxValue become negative and are written as four bytes, since
-            // negatives never fit the short form.
+            // Values above int.MaxValue become negative and are written in that signed form, so
+            // they read back with the same 32 bits.
             WriteConstArgBytes(stream, (int)constValue);
         }
 
@@ -229,28 +229,27 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm
             if (realType == ArgType.Integer)
             {
                 var value = argument.IntegerValue;
-                // Values 0-31 fit in the lead byte itself. Negative values also pass this test,
-                // and the cast then overwrites the encoding bits.
-                if (value <= 0x1fL)
+                // Values 0-31 fit in the lead byte itself.
+                if (value >= 0 && value <= 0x1fL)
                 {
                     stream.Write((byte)((byte)encoding | (byte)value));
                 }
                 else
                 {
-                    // Bit 7 marks that the value follows in extra bytes, with the size code in the
-                    // low bits: 0 for one, 1 for two, 2 for four.
+                    // Bit 7 marks that a signed value follows in extra bytes, as ReadArg reads it,
+                    // with the size code in the low bits: 0 for one, 1 for two, 2 for four.
                     encoding |= (ArgEncoding)((byte)0x80);
-                    if (value <= 255)
+                    if (value >= sbyte.MinValue && value <= sbyte.MaxValue)
                     {
                         stream.Write((byte)encoding);
                         stream.Write((byte)value);
                     }
-                    else if (value <= 65535)
+                    else if (value >= short.MinValue && value <= short.MaxValue)
                     {
                         // Example: 300 in a local reference gives lead 0x20|0x80|0x01 followed by
                         // 0x2C 0x01.
                         stream.Write((byte)((byte)encoding | 0x01));
-                        stream.Write((ushort)value);
+                        stream.Write((short)value);
                     }
                     else
                     {
