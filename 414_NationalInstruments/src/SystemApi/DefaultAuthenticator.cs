@@ -1,10 +1,9 @@
 using System;
 using System.Windows;
-using System.Windows.Browser;
+using System.Windows.Interop;
 using System.Threading;
 using System.IO;
 using System.Net;
-using System.Net.Browser;
 
 using ni.auth.client;
 
@@ -158,14 +157,14 @@ namespace NationalInstruments.SystemApi
 		{
 			get
 			{
-				// The document URI is read at most once and cached; if the HTML bridge is disabled
+				// The document URI is read at most once and cached; if the application is not browser-hosted
 				// the result stays null and the check is repeated on every call.
-				if ( (_cachedDocumentUri == null) && HtmlPage.IsEnabled )
+				if ( (_cachedDocumentUri == null) && BrowserInteropHelper.IsBrowserHosted )
 				{
-					// HtmlPage must only be accessed on the UI thread
-					if (Deployment.Current.Dispatcher.CheckAccess())
+					// BrowserInteropHelper must only be accessed on the UI thread
+					if (Application.Current.Dispatcher.CheckAccess())
 					{
-						_cachedDocumentUri = HtmlPage.Document.DocumentUri;
+						_cachedDocumentUri = BrowserInteropHelper.Source;
 					}
 					else
 					{
@@ -173,9 +172,9 @@ namespace NationalInstruments.SystemApi
 						// thread blocks until it is done; calling this while the UI thread waits
 						// on the caller would deadlock.
 						AutoResetEvent evt = new AutoResetEvent(false);
-						Deployment.Current.Dispatcher.BeginInvoke(() =>
+						Application.Current.Dispatcher.InvokeAsync(() =>
 						{
-							_cachedDocumentUri = HtmlPage.Document.DocumentUri;
+							_cachedDocumentUri = BrowserInteropHelper.Source;
 							evt.Set();
 						});
 						evt.WaitOne();
@@ -192,7 +191,7 @@ namespace NationalInstruments.SystemApi
 			{
 				// Without an authenticator, requests go through the client HTTP stack with no
 				// credentials attached.
-				return WebRequestCreator.ClientHttp.Create(uri);
+				return WebRequest.Create(uri);
 			}
 
 			return AuthCreateWebRequest(uri);

@@ -1,11 +1,10 @@
 using System.IO;
 using System.Net;
-using System.Net.Browser;
 using System.Text;
 using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
-using System.Windows.Browser;
+using HttpUtility = System.Net.WebUtility;
 using System.Collections.Generic;
 using System;
 using System.Reflection;
@@ -121,7 +120,6 @@ namespace NationalInstruments.SystemApi
 		public void AddPostInput(string name, string value)
 		{
 			// HttpUtility.UrlEncode()
-			// This only works in the browser
 			string encodedValue = HttpUtility.UrlEncode(value);
 			// Every pair ends in '&', so the finished body carries a trailing separator.
 			_postData += name + "=" + encodedValue + "&";
@@ -249,7 +247,26 @@ namespace NationalInstruments.SystemApi
 		{
 			State requestState = asyncResult.AsyncState as State;
 
-			using (Stream postStream = requestState.Request.EndGetRequestStream(asyncResult))
+			// The desktop stack connects here rather than in BeginGetResponse, so a target that
+			// cannot be reached, or an encryption key that could not be fetched, fails here and is
+			// reported through the callback like a failed response.
+			Stream postStream;
+			try
+			{
+				postStream = requestState.Request.EndGetRequestStream(asyncResult);
+			}
+			catch (WebException we)
+			{
+				requestState.ParseResponse(null, GetMxErrorCodeForWebException(we), requestState.SysState);
+				return;
+			}
+			catch (SysApiException sae)
+			{
+				requestState.ParseResponse(null, sae.ErrorCode, requestState.SysState);
+				return;
+			}
+
+			using (postStream)
 			{
 				// The body is built and transformed only once the stream is open, so every
 				// AddPostInput call must come before SendRequest.

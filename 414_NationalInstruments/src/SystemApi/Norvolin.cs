@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.IO;
 using System.Collections.Generic;
-using System.Windows.Browser;
 
 namespace NationalInstruments.SystemApi
 {
@@ -78,6 +77,14 @@ namespace NationalInstruments.SystemApi
         E_SYSAPI_DECRYPTION_FAILED = -2147220591,           // 0x80040391
 
         E_SYSAPI_FIRMWARE_EXPERT_VERSION = -2147220590,     // 0x80040392
+
+        /// <summary>
+        /// Reported when the encryption key cannot be fetched from the server: it cannot be reached
+        /// (SERVER_NOT_FOUND) or it answers with another web failure (SERVER_WEBDAV). The codes
+        /// follow the last one of either SysApiException table.
+        /// </summary>
+        E_SYSAPI_SERVER_NOT_FOUND = -2147220585,            // 0x80040397
+        E_SYSAPI_SERVER_WEBDAV = -2147220584,               // 0x80040398
 
         /// <summary>
         /// This group carries no hex comments. By the same conversion, -2147220369 is 0x8004046F.
@@ -270,7 +277,7 @@ namespace NationalInstruments.SystemApi
         CalExtSupport = 0x01014000,
         CalExtLastTime = 0x01015000,
         [Obsolete("CalExtLastVerifyOrAdjustTime is deprecated as of schema 14.0")]
-        CalExtLastVerifyOrAdjustTime = 0x01104000,
+        CalExtLastVerifyOrAdjustTime = 0x01068000,
         CalExtLastTempC = 0x01016000,
         [Obsolete("CalExtExpire has been renamed to CalExtNextTime")]
         CalExtExpire = 0x01017000,
@@ -279,13 +286,13 @@ namespace NationalInstruments.SystemApi
         /// 0x01017000.
         /// </summary>
         CalExtNextTime = 0x01017000,
-        CalExtRecommendedInterval = 0x01105000,
+        CalExtRecommendedInterval = 0x01069000,
 
         CalMiscComments = 0x0102D000,
 
-        CalExtSupportsWrite = 0x01107000,
-        CalExtPassword = 0x01109000,
-        CalExtNewPassword = 0x01110000,
+        CalExtSupportsWrite = 0x0106B000,
+        CalExtPassword = 0x0106D000,
+        CalExtNewPassword = 0x0106E000,
 
         [Obsolete("CurrentTempC has been renamed to SensorTempReading0")]
         CurrentTempC = 0x0102E000,

@@ -7,7 +7,7 @@ namespace NationalInstruments.SystemApi {
         private string[] _plugins;
         private string[] _items;
 
-        public SysUri(string uri, bool allowItemsInURI) {
+        public SysUri(string uri, bool allowItemsInURI = false) {
             string[] sections = uri.Split('/');
             if (sections.Length > 5) {
                 throw new UriFormatException("Uri contains too many sections");

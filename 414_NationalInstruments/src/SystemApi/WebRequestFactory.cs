@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Windows.Browser;
 using System.Windows;
 using System.Threading;
 using System.Diagnostics.CodeAnalysis;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Threading;
-using NationalInstruments.Auth.Client;
 
 namespace NationalInstruments.SystemApi
 {

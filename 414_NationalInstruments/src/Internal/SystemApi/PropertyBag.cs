@@ -197,7 +197,7 @@ namespace NationalInstruments.Internal.SystemApi
         {
             // The check runs before the switch, so a zero tag is rejected even if the value's type
             // is also invalid.
-            if (tagID == AttributeTag.Invalid)
+            if (tagID == AttributeTag.None)
             {
                 throw new ArgumentException("Cannot set a property with an attribute tag ID of zero.");
             }

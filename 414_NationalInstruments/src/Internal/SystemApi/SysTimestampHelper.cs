@@ -29,9 +29,10 @@ namespace NationalInstruments.Internal.SystemApi
             ulong O2 = (((ulong)t2) << 32) | t1;
             // The fraction is scaled by 2^-64. For example, t2 = 0x80000000 with t1 = 0 gives 0.5
             // seconds, which is 5,000,000 ticks. A double carries about 53 bits, so the lowest
-            // fraction bits are lost.
+            // fraction bits are lost. The whole seconds are added as integer ticks: summed in a
+            // double they would round the result to a multiple of 128 ticks.
             double frac = Math.Pow(2, -64) * O2;
-            long ticks = (long)(O1 * ticksConversionUnit + frac * ticksConversionUnit);
+            long ticks = (long)(O1 * ticksConversionUnit) + (long)Math.Round(frac * ticksConversionUnit);
             try
             {
                 // Ticks outside DateTime's range make the constructor throw, and that is reported
