@@ -147,9 +147,9 @@ namespace NationalInstruments
         {
             get
             {
-                // Synchronization is delegated to the waveform's data collection so that one lock
+                // Synchronization is delegated to the waveform's digital data so that one lock
                 // guards both views.
-                return _waveform.DataCollection.IsSynchronized;
+                return _waveform.DigitalData.IsSynchronized;
             }
         }
 
@@ -203,7 +203,7 @@ namespace NationalInstruments
         {
             get
             {
-                return _waveform.DataCollection.SyncRoot;
+                return _waveform.DigitalData.SyncRoot;
             }
         }
 

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Collections.ObjectModel;
 using NationalInstruments.Internal;
 using NationalInstruments.Restricted;
-using NationalInstruments.Common.Restricted;
 
 namespace NationalInstruments
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Internal;
 using NationalInstruments.Restricted;
-using NationalInstruments.Common.Restricted;
 
 namespace NationalInstruments
 {

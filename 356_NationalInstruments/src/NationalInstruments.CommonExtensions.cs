@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 
-namespace NationalInstruments
+namespace NationalInstruments.Restricted
 {
 	/// <summary>
 	/// Provides common extension methods.
@@ -95,7 +95,8 @@ namespace NationalInstruments
 		/// <returns>
 		/// A collection of <typeparamref name="TAttribute"/>.
 		/// </returns>
-		public static TAttribute[] GetCustomAttributes<TAttribute>(this System.Reflection.MemberInfo member, bool inherit)
+		// Not an extension method: net48's CustomAttributeExtensions is the one that x.GetCustomAttributes<T>() binds to.
+		public static TAttribute[] GetCustomAttributes<TAttribute>(System.Reflection.MemberInfo member, bool inherit)
 			where TAttribute : Attribute
 		{
 			return (TAttribute[])member.GetCustomAttributes(typeof(TAttribute), inherit);
@@ -114,7 +115,8 @@ namespace NationalInstruments
 		/// <returns>
 		/// A collection of <typeparamref name="TAttribute"/>.
 		/// </returns>
-		public static TAttribute[] GetCustomAttributes<TAttribute>(this System.Reflection.Assembly assembly)
+		// Not an extension method: net48's CustomAttributeExtensions is the one that x.GetCustomAttributes<T>() binds to.
+		public static TAttribute[] GetCustomAttributes<TAttribute>(System.Reflection.Assembly assembly)
 			where TAttribute : Attribute
 		{
 			return (TAttribute[])assembly.GetCustomAttributes(typeof(TAttribute), false);
@@ -611,7 +613,7 @@ namespace NationalInstruments
 
 		#endregion> Other
 
-		internal static StringBuilder AppendTypeName(StringBuilder sb, Type type, IList<Type> typeArguments)
+		internal static StringBuilder AppendTypeName(this StringBuilder sb, Type type, IList<Type> typeArguments)
 		{
 			if (type.IsArray)
 			{

@@ -901,6 +901,12 @@ namespace NationalInstruments
 
         #region Properties
 
+        // The factories pass the six stored parts; the start time is the time stamp moved by the offset.
+        private PrecisionWaveformTiming(bool hasTimeStamp, PrecisionDateTime rawTimeStamp, PrecisionTimeSpan timeOffset, PrecisionTimeSpan rawSampleInterval, PrecisionDateTime[] timeStamps, WaveformSampleIntervalMode sampleIntervalMode)
+            : this(hasTimeStamp, rawTimeStamp, timeOffset, rawSampleInterval, timeStamps, sampleIntervalMode, hasTimeStamp ? rawTimeStamp + timeOffset : rawTimeStamp)
+        {
+        }
+
         private PrecisionWaveformTiming(bool _privateBackingFieldFor_HasTimeStamp, PrecisionDateTime _privateBackingFieldFor_RawTimeStamp, PrecisionTimeSpan _privateBackingFieldFor_TimeOffset, PrecisionTimeSpan _privateBackingFieldFor_RawSampleInterval, PrecisionDateTime[] _privateBackingFieldFor_TimeStamps, WaveformSampleIntervalMode _privateBackingFieldFor_SampleIntervalMode, PrecisionDateTime _privateBackingFieldFor_RawStartTime)
         {
             // The constructor stores every value as given and checks nothing, so the callers are

@@ -89,7 +89,7 @@ namespace NationalInstruments.DataInfrastructure
         /// no further scope validation happens here.
         /// </summary>
         private NamedIndicesTrait(Guard<TraitScope> scope, String name, IndexSet indexSet, String nominalStructure)
-            : base(scope)
+            : base(scope.Value)
         {
             _name = name;
             _indexSet = indexSet;

@@ -1,5 +1,6 @@
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DataInfrastructure.Internal;
+using NationalInstruments.Internal;
 using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.Restricted;
 using System;
@@ -34,7 +35,7 @@ namespace NationalInstruments.DataInfrastructure
         /// TryCreateIntervalBuffer.
         /// </summary>
         private static readonly IGenericMaker<Func<int, Unit, object, object, int, IBuffer>> _tryCreateIntervalMaker =
-            GenericMemberUtility.CreateMethodMaker(
+            GenericMemberUtility.CreateMethodMaker<int, Unit, object, object, int, IBuffer>(
                 () => CreateIntervalBuffer<double, double, DoubleDescriptor>(0, null, 0.0, 0.0, 0))
                                 .Cache(
                 (size, unit, value, increment, stride) => CreateIntervalBuffer<int, int, Int32Descriptor>(size, unit, (int)value, (int)increment, stride),

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.DataInfrastructure.Internal;
+using NationalInstruments.Internal;
 using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.Restricted;
 

@@ -167,7 +167,7 @@ namespace NationalInstruments.Restricted
       InternalDebugNotNull(value, info);
       // IndexOf returns a negative value when no null is present. The index is reported only when
       // the check fails.
-      int index = value.IndexOf(null);
+      int index = value.IndexOf((T)null);
       InternalDebugCondition(index < 0, "Collection contained unexpected null element at index {0}.", new object[] { index }, info);
     }
 

@@ -236,4 +236,38 @@ namespace NationalInstruments.Restricted // Sort order mirrors JetBrains.Annotat
 		/// </summary>
 		public string FormatParameterName { get; private set; }
 	}
+
+	/// <summary>
+	/// Describes how the output of a method depends on its inputs, for example
+	/// "value:null => void" for a method that does not return when value is null.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+	[Conditional("DEBUG")]
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public sealed class ContractAnnotationAttribute : Attribute
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="ContractAnnotationAttribute"/> class.
+		/// </summary>
+		/// <param name="contract">The contract.</param>
+		public ContractAnnotationAttribute(string contract)
+		{
+			Contract = contract;
+		}
+
+		/// <summary>
+		/// Gets the contract.
+		/// </summary>
+		public string Contract { get; private set; }
+	}
+
+	/// <summary>
+	/// Indicates that an enumerable parameter is not enumerated by the method.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Parameter)]
+	[Conditional("DEBUG")]
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public sealed class NoEnumerationAttribute : Attribute
+	{
+	}
 }

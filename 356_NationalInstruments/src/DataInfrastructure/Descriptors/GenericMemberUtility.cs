@@ -586,7 +586,7 @@ namespace NationalInstruments.DataInfrastructure.Descriptors
                     .NotNull()
                     .NotEmpty()
                     .NoNullElements();
-                m_candidates = candidates.ToReadOnlyCollection();
+                m_candidates = candidates.ToReadOnlyCollection<MemberInfo>();
                 m_resolvedCandidates = GetCandidates(candidates);
 
                 // Only the first candidate must have open type arguments. Later candidates may be

@@ -147,7 +147,7 @@ namespace NationalInstruments.DataInfrastructure.Internal
         /// Returns the byte size of a primitive type, or 0 for non-primitive types and for
         /// primitives not listed, such as IntPtr.
         /// </summary>
-        public static int GetPrimitiveByteSize(Type dataType)
+        public static int GetPrimitiveByteSize(this Type dataType)
         {
             if (!dataType.IsPrimitive)
             {
@@ -257,7 +257,7 @@ namespace NationalInstruments.DataInfrastructure.Internal
         /// <param name="timing">The timing.</param>
         /// <param name="decomposeOption">The decompose option.</param>
         /// <returns>The summarized waveform timing kind.</returns>
-        public static WaveformTimingKind SummarizeTiming(IWaveformTimingInternal timing, Trait decomposeOption)
+        public static WaveformTimingKind SummarizeTiming(this IWaveformTimingInternal timing, Trait decomposeOption)
         {
             // An explicit request for an index buffer takes priority over any timing that is
             // present.
@@ -272,7 +272,7 @@ namespace NationalInstruments.DataInfrastructure.Internal
             // kind.
             if (timing.HasTimeStamps())
             {
-                return (timing is PrecisionWaveformTiming) ? WaveformTimingKind.PrecisionAbsoluteTiming : WaveformTimingKind.AbsoluteTiming;
+                return (timing is PrecisionWaveformTiming) ? WaveformTimingKind.PrecisionDateTime : WaveformTimingKind.DateTime;
             }
 
             // A relative timing kind is only used when the option allows it and there is an
@@ -280,14 +280,14 @@ namespace NationalInstruments.DataInfrastructure.Internal
             if (hasAbsoluteTiming
                 && timing.HasSampleInterval())
             {
-                return (timing is PrecisionWaveformTiming) ? WaveformTimingKind.PrecisionRelativeTiming : WaveformTimingKind.RelativeTiming;
+                return (timing is PrecisionWaveformTiming) ? WaveformTimingKind.PrecisionTimeSpan : WaveformTimingKind.TimeSpan;
             }
 
             // Everything else falls back to index-based timing.
             return WaveformTimingKind.Index;
         }
 
-        public static IWaveformTimingInternal ReconstructTiming(IBuffer indexBuffer)
+        public static IWaveformTimingInternal ReconstructTiming(this IBuffer indexBuffer)
         {
             // Timing stored whole on the buffer is used as it is, before anything is rebuilt from
             // the samples.

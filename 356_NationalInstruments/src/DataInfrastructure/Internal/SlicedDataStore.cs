@@ -1,4 +1,5 @@
 using NationalInstruments.DataInfrastructure.Primitives;
+using NationalInstruments.Internal;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.DataInfrastructure.Internal

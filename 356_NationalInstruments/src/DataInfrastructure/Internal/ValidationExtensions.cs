@@ -60,7 +60,7 @@ namespace NationalInstruments.DataInfrastructure.Internal
             return guard.Satisfies(isMatch, "Buffers did not match the expected component data types.");
         }
 
-        public static void CopyToValid(int sourceIndex, int sourceSize, int destinationIndex, int destinationSize, int length)
+        public static void CopyToValid(this int sourceIndex, int sourceSize, int destinationIndex, int destinationSize, int length)
         {
             // The source index must be in range, with its end position allowed. Index plus length
             // must fit within sourceSize.

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.DataInfrastructure.Descriptors;
+using NationalInstruments.DataInfrastructure.Internal;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.DataInfrastructure.Primitives

@@ -51,7 +51,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
     /// </list>
     /// </para>
     /// </remarks>
-    public struct DigitalWaveformDescriptor : IOpObservable<DigitalWaveform>
+    public struct DigitalWaveformDescriptor : IOpMultiSample<DigitalWaveform>, IOpObservable<DigitalWaveform>
     {
         /// <summary>
         /// Each list gives the order of the Decompose buffers: timing at index 0, then the
@@ -321,8 +321,8 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         {
             var args = eventArgs.AssertType<DigitalWaveformChangedEventArgs>();
 
-            // Label changes don't necessarily change the behavior of an observer.
-            return args.ChangeType != DigitalChangeType.Label;
+            // Metadata (label) changes don't necessarily change the behavior of an observer.
+            return args.ChangeType != DigitalChangeType.Metadata;
         }
     }
 }

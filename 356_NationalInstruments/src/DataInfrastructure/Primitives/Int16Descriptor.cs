@@ -344,7 +344,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 		/// <param name="factor">The multiplication factor.</param>
 		/// <param name="product">When the method returns, contains the value, possibly clamped, of the computed product.</param>
 		/// <returns>Returns success if the result is lossless, LossOfPrecision if precision was lost, 
-		/// OutOfRange if the value was outside the range of the destination type, and LossOfIdentity if the result does not exist.</returns>
+		/// LossOfRange if the value was outside the range of the destination type, and LossOfIdentity if the result does not exist.</returns>
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters", Justification = "This method will be used by web service code, so we want to avoid generic methods.")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Common code for single and double code paths.")]
 		public ConversionResult TryMultiply(short value, double factor, out short product)
@@ -497,12 +497,12 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 			else if (value >= short.MaxValue)
 			{
 				result = short.MaxValue;
-				return value == short.MaxValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == short.MaxValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 			else if (value <= short.MinValue)
 			{
 				result = short.MinValue;
-				return value == short.MinValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == short.MinValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 
 			// The cast truncates toward zero, so 3.7 gives 3 with LossOfPrecision and -3.7 gives
@@ -541,12 +541,12 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 			else if (value >= short.MaxValue)
 			{
 				result = short.MaxValue;
-				return value == short.MaxValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == short.MaxValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 			else if (value <= short.MinValue)
 			{
 				result = short.MinValue;
-				return value == short.MinValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == short.MinValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 
 			result = (short)value;
@@ -573,17 +573,17 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 		/// <inheritdoc />
 		public ConversionResult TryConvert(int value, out short result)
 		{
-			// Out-of-range ints clamp instead of wrapping, so 70000 gives 32767 with OutOfRange.
+			// Out-of-range ints clamp instead of wrapping, so 70000 gives 32767 with LossOfRange.
 			// Anything inside the range converts exactly.
 			if (value >= short.MaxValue)
 			{
 				result = short.MaxValue;
-				return value == short.MaxValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == short.MaxValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 			else if (value <= short.MinValue)
 			{
 				result = short.MinValue;
-				return value == short.MinValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == short.MinValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 
 			result = (short)value;
@@ -614,12 +614,12 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 			if (value >= short.MaxValue)
 			{
 				result = short.MaxValue;
-				return value == short.MaxValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == short.MaxValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 			else if (value <= short.MinValue)
 			{
 				result = short.MinValue;
-				return value == short.MinValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == short.MinValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 
 			result = (short)value;

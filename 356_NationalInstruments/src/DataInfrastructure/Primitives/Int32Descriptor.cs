@@ -331,7 +331,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 		/// <param name="factor">The multiplication factor.</param>
 		/// <param name="product">When the method returns, contains the value, possibly clamped, of the computed product.</param>
 		/// <returns>Returns success if the result is lossless, LossOfPrecision if precision was lost, 
-		/// OutOfRange if the value was outside the range of the destination type, and LossOfIdentity if the result does not exist.</returns>
+		/// LossOfRange if the value was outside the range of the destination type, and LossOfIdentity if the result does not exist.</returns>
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters", Justification = "This method will be used by web service code, so we want to avoid generic methods.")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Common code for single and double code paths.")]
 		public ConversionResult TryMultiply(int value, double factor, out int product)
@@ -478,12 +478,12 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 			else if (value >= int.MaxValue)
 			{
 				result = int.MaxValue;
-				return value == int.MaxValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == int.MaxValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 			else if (value <= int.MinValue)
 			{
 				result = int.MinValue;
-				return value == int.MinValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == int.MinValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 
 			// The cast truncates toward zero, so 2.5 gives 2 with LossOfPrecision.
@@ -518,12 +518,12 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 			else if (value >= int.MaxValue)
 			{
 				result = int.MaxValue;
-				return value == int.MaxValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == int.MaxValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 			else if (value <= int.MinValue)
 			{
 				result = int.MinValue;
-				return value == int.MinValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == int.MinValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 
 			// In range the cast truncates toward zero, so 1.5f gives 1 with LossOfPrecision.
@@ -551,17 +551,17 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 		/// <inheritdoc />
 		public ConversionResult TryConvert(long value, out int result)
 		{
-			// Out-of-range longs clamp to the int bounds with OutOfRange. Values inside the range
+			// Out-of-range longs clamp to the int bounds with LossOfRange. Values inside the range
 			// convert exactly.
 			if (value >= int.MaxValue)
 			{
 				result = int.MaxValue;
-				return value == int.MaxValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == int.MaxValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 			else if (value <= int.MinValue)
 			{
 				result = int.MinValue;
-				return value == int.MinValue ? ConversionResult.Lossless : ConversionResult.OutOfRange;
+				return value == int.MinValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
 			}
 
 			result = (int)value;

@@ -14,7 +14,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
     /// <typeparam name="TCollection">The collection type.</typeparam>
     /// <typeparam name="TData">The element type.</typeparam>
     public struct ObservableCollectionDescriptor<TCollection, TData> :
-            IOpObservable<TCollection>
+            IOpMultiSample<TCollection>, IOpObservable<TCollection>
         where TCollection : class, INotifyCollectionChanged, IList<TData>
     {
         /// <summary>

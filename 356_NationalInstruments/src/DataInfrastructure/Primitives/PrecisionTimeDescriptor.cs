@@ -560,7 +560,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 
             // The exact path is used only when the factor is integral and the product of the whole
             // seconds cannot exceed long range. Fractional or huge factors fall through to the
-            // double path, which may report Lossy or LossOfRange.
+            // double path, which may report LossOfPrecision or LossOfRange.
             if (new Int64Descriptor().TryConvert(factor, out long convFactor) == ConversionResult.Lossless
                 && (value.WholeSeconds == 0 || Math.Abs(convFactor) <= Math.Abs(long.MaxValue / value.WholeSeconds)))    // Check for overflow
             {
@@ -848,10 +848,10 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             {
                 result = PrecisionTimeSpan.FromSeconds(value);
                 // The value is exact only if reading seconds back gives the same double. For
-                // example, 0.1 second usually fails this test and is reported as Lossy.
+                // example, 0.1 second usually fails this test and is reported as LossOfPrecision.
                 cr = result.TotalSeconds.Equals(value)
                           ? ConversionResult.Lossless
-                          : ConversionResult.Lossy;
+                          : ConversionResult.LossOfPrecision;
             }
             catch (OverflowException)
             {
@@ -875,7 +875,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
                 PrecisionTimeSpan timeSpan = PrecisionTimeSpan.FromSeconds(result);
                 cr = timeSpan == value
                     ? ConversionResult.Lossless
-                    : ConversionResult.Lossy;
+                    : ConversionResult.LossOfPrecision;
             }
             catch (OverflowException)
             {
@@ -891,7 +891,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             result = new PrecisionDateTime(value);
             // Exactness is checked by converting back and comparing with the input. The same
             // round-trip test is used for the DateTime and TimeSpan conversions below.
-            var cr = value == result.ToDateTime() ? ConversionResult.Lossless : ConversionResult.Lossy;
+            var cr = value == result.ToDateTime() ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
 
             return cr;
         }
@@ -900,7 +900,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         public ConversionResult TryConvert(PrecisionDateTime value, out DateTime result)
         {
             result = value.ToDateTime();
-            ConversionResult cr = value == new PrecisionDateTime(result) ? ConversionResult.Lossless : ConversionResult.Lossy;
+            ConversionResult cr = value == new PrecisionDateTime(result) ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
 
             return cr;
         }
@@ -909,7 +909,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         public ConversionResult TryConvert(TimeSpan value, out PrecisionTimeSpan result)
         {
             result = new PrecisionTimeSpan(value);
-            var cr = value == result.ToTimeSpan() ? ConversionResult.Lossless : ConversionResult.Lossy;
+            var cr = value == result.ToTimeSpan() ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
 
             return cr;
         }
@@ -918,7 +918,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         public ConversionResult TryConvert(PrecisionTimeSpan value, out TimeSpan result)
         {
             result = value.ToTimeSpan();
-            ConversionResult cr = value == new PrecisionTimeSpan(result) ? ConversionResult.Lossless : ConversionResult.Lossy;
+            ConversionResult cr = value == new PrecisionTimeSpan(result) ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
 
             return cr;
         }

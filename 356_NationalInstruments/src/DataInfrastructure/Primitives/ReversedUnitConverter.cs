@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.DataInfrastructure.Primitives
 {

@@ -413,22 +413,22 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             }
             // Finite doubles beyond the float range are clamped to float.MaxValue instead of
             // becoming infinity; only an exact float.MaxValue counts as lossless, so 1e39 gives
-            // float.MaxValue with Lossy.
+            // float.MaxValue with LossOfRange.
             if (value >= float.MaxValue)
             {
                 result = float.MaxValue;
-                return value == float.MaxValue ? ConversionResult.Lossless : ConversionResult.Lossy;
+                return value == float.MaxValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
             }
-            // Mirror of the upper clamp: -1e39 gives float.MinValue with Lossy.
+            // Mirror of the upper clamp: -1e39 gives float.MinValue with LossOfRange.
             if (value <= float.MinValue)
             {
                 result = float.MinValue;
-                return value == float.MinValue ? ConversionResult.Lossless : ConversionResult.Lossy;
+                return value == float.MinValue ? ConversionResult.Lossless : ConversionResult.LossOfRange;
             }
             // In range, the cast rounds to the nearest float; 0.1 comes back as about 0.100000001,
-            // so it is reported as WithinRange, while 0.5 survives exactly and is Lossless.
+            // so it is reported as LossOfPrecision, while 0.5 survives exactly and is Lossless.
             result = (float)value;
-            return result == value ? ConversionResult.Lossless : ConversionResult.WithinRange;
+            return result == value ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
         }
         #endregion IConvert
     }

@@ -57,7 +57,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             dimensionValues.NotNull().NoNullElements();
             // Checks both buffers against the expected double and TData types before the indexed
             // casts below.
-            dimensionValues.BufferTypesAndSizesMatch(DimensionDataTypes);
+            dimensionValues.GuardParam(nameof(dimensionValues)).BufferTypesAndSizesMatch(DimensionDataTypes);
 
             var dataSegment = dimensionValues[1].AssertType<Buffer<TData>>();
             // The new spectrum takes its length from the data buffer; the frequency buffer

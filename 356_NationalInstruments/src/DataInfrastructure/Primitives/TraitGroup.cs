@@ -25,7 +25,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 		/// </summary>
 		/// <param name="traits">The Traits to group.</param>
 		public TraitGroup(params Trait[] traits)
-			: base(Trait.TraitScope.BufferScope)
+			: base(TraitScope.BufferScope)
 		{
 			// Null elements are rejected here, so Contains and hashing can call members on every
 			// element.

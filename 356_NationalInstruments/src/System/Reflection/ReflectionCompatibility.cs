@@ -63,7 +63,8 @@ namespace System.Reflection
         /// <summary>
         /// This emulates the .NET 4.0.
         /// </summary>
-        public static Type GetTypeInfo(this Type type)
+        // Not an extension method: net48's IntrospectionExtensions.GetTypeInfo is the one that x.GetTypeInfo() binds to.
+        public static Type GetTypeInfo(Type type)
         {
             return type;
         }

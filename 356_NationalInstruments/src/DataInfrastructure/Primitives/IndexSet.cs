@@ -1,0 +1,98 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.DataInfrastructure.Internal;
+
+namespace NationalInstruments.DataInfrastructure.Primitives
+{
+    /// <summary>
+    /// An immutable, ordered set of sample indices without repeats, stored compactly as ranges,
+    /// patterns or values.
+    /// </summary>
+    [Serializable]
+    public sealed class IndexSet : IEquatable<IndexSet>
+    {
+        /// <summary>The set with no index.</summary>
+        public static readonly IndexSet Empty = new IndexSet(Indices.Empty);
+
+        private readonly Indices _indices;
+
+        private IndexSet(Indices indices)
+        {
+            _indices = indices;
+        }
+
+        /// <summary>Creates the set of the given indices; negative indices are refused.</summary>
+        public static IndexSet Create(IEnumerable<int> indices)
+        {
+            return new IndexSet(Indices.FromValues(indices));
+        }
+
+        internal static IndexSet Create(Indices indices)
+        {
+            return new IndexSet(indices);
+        }
+
+        /// <summary>Creates the set holding every index of the given sets.</summary>
+        public static IndexSet Union(IEnumerable<IndexSet> indexSets)
+        {
+            return new IndexSet(Indices.FromIndices(indexSets.Select(set => set._indices)));
+        }
+
+        /// <summary>Gets the indices in ascending order.</summary>
+        public IEnumerable<int> Values => new ValueEnumerable(_indices);
+
+        /// <summary>Gets the number of indices.</summary>
+        public int ValueCount => _indices.ValueCount;
+
+        /// <summary>Gets whether the set holds no index.</summary>
+        public bool IsEmpty => _indices.ValueCount == 0;
+
+        /// <summary>Moves the indices by an offset and keeps those that fall in the new scope.</summary>
+        public IndexSet ToScope(TraitScope newScope, int offset)
+        {
+            return new IndexSet(_indices.ToScope(newScope, offset));
+        }
+
+        /// <summary>Gives the indices as a list that is copied only once it is changed.</summary>
+        public IList<int> ToList()
+        {
+            return new LazilyMutableIndexList(this, _indices);
+        }
+
+        public bool Equals(IndexSet other)
+        {
+            return other != null && _indices.Equals(other._indices);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as IndexSet);
+        }
+
+        public override int GetHashCode()
+        {
+            return _indices.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return _indices.ToString();
+        }
+
+        private sealed class ValueEnumerable : IEnumerable<int>
+        {
+            private readonly Indices _indices;
+
+            public ValueEnumerable(Indices indices)
+            {
+                _indices = indices;
+            }
+
+            public IEnumerator<int> GetEnumerator() => _indices.GetValuesEnumerator();
+
+            IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace NationalInstruments.Restricted
+{
+    /// <summary>
+    /// A thread-safe cache that creates the value of a key on first use. The factory runs outside
+    /// the lock, so it may read the map again; when two threads create the same key, the first
+    /// value stored is the one every caller gets.
+    /// </summary>
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public sealed class LazyMap<TKey, TValue>
+    {
+        private readonly Func<TKey, TValue> _factory;
+        private readonly Dictionary<TKey, TValue> _values;
+        private bool _isCaching = true;
+
+        public LazyMap(Func<TKey, TValue> factory)
+            : this(factory, null)
+        {
+        }
+
+        public LazyMap(Func<TKey, TValue> factory, IEqualityComparer<TKey> comparer)
+        {
+            factory.GuardParam(nameof(factory)).NotNull();
+            _factory = factory;
+            _values = new Dictionary<TKey, TValue>(comparer ?? EqualityComparer<TKey>.Default);
+        }
+
+        /// <summary>Gets or sets which keys are stored; the values of other keys are created on every use.</summary>
+        public Func<TKey, bool> KeyFilter { get; set; }
+
+        /// <summary>Gets whether created values are stored.</summary>
+        public bool IsCaching
+        {
+            get { lock (_values) return _isCaching; }
+        }
+
+        /// <summary>Stops storing values and drops those stored.</summary>
+        public void DisableCaching()
+        {
+            lock (_values)
+            {
+                _isCaching = false;
+                _values.Clear();
+            }
+        }
+
+        /// <summary>Tells whether a value is stored for the key, without creating one.</summary>
+        public bool CurrentlyContainsKey(TKey key)
+        {
+            lock (_values)
+            {
+                return _values.ContainsKey(key);
+            }
+        }
+
+        public TValue this[TKey key]
+        {
+            get
+            {
+                TValue value;
+                lock (_values)
+                {
+                    if (_values.TryGetValue(key, out value))
+                    {
+                        return value;
+                    }
+                }
+                value = _factory(key);
+                Func<TKey, bool> keyFilter = KeyFilter;
+                if (keyFilter != null && !keyFilter(key))
+                {
+                    return value;
+                }
+                lock (_values)
+                {
+                    TValue stored;
+                    if (_values.TryGetValue(key, out stored))
+                    {
+                        return stored;
+                    }
+                    if (_isCaching)
+                    {
+                        _values.Add(key, value);
+                    }
+                }
+                return value;
+            }
+            set
+            {
+                lock (_values)
+                {
+                    if (_isCaching)
+                    {
+                        _values[key] = value;
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// A cache for one thread that creates the value of a key on first use. The factory may read
+    /// the map again while it builds a value.
+    /// </summary>
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public sealed class LazyLocalMap<TKey, TValue>
+    {
+        private readonly Func<TKey, TValue> _factory;
+        private readonly Dictionary<TKey, TValue> _values = new Dictionary<TKey, TValue>();
+
+        public LazyLocalMap(Func<TKey, TValue> factory)
+        {
+            factory.GuardParam(nameof(factory)).NotNull();
+            _factory = factory;
+        }
+
+        public TValue this[TKey key]
+        {
+            get
+            {
+                TValue value;
+                if (!_values.TryGetValue(key, out value))
+                {
+                    value = _factory(key);
+                    _values[key] = value;
+                }
+                return value;
+            }
+        }
+    }
+}
