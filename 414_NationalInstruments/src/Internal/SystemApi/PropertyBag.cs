@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
 using SysApi = NationalInstruments.SystemApi;
 
 namespace NationalInstruments.Internal.SystemApi
@@ -359,6 +360,304 @@ namespace NationalInstruments.Internal.SystemApi
             // Passing no tags sends an empty array. What that selects is decided by the wrapped
             // bag. A null tags array throws here.
             _bag.CopyTo(bag._bag, force, tags.Select(tag => (SysApi.AttributeTagID)tag).ToArray());
+        }
+
+        /// <summary>
+        /// Copies the properties of a native System API bag (a norvolin.ImxSysPropertyBag COM object) into this
+        /// PropertyBag.
+        /// </summary>
+        /// <param name="comObject">Source native bag</param>
+        /// <param name="force">True if properties changed in this PropertyBag should be overwritten too</param>
+        public void CopyFrom(object comObject, bool force = true)
+        {
+            CopyFrom((norvolin.ImxSysPropertyBag)comObject, force);
+        }
+
+        internal void CopyFrom(norvolin.ImxSysPropertyBag bag, bool force)
+        {
+            norvolin.ImxSysEnumPropertyTag attributes = null;
+            norvolin.ImxSysEnumPropertyTag changedProperties = null;
+            var bag2 = bag as norvolin.ImxSysPropertyBag2;
+            var bag3 = bag as norvolin.ImxSysPropertyBag3;
+
+            // The batch lock is held across every read below and released in the finally block.
+            if (bag3 != null)
+                bag3.AcquireBatchLock();
+
+            try
+            {
+                var changedThere = new HashSet<AttributeTag>();
+                if (bag2 != null)
+                {
+                    changedProperties = bag2.EnumChangedTags();
+                    uint tagtemp = 0;
+                    while (changedProperties != null && changedProperties.Next(1, ref tagtemp) == 1)
+                        changedThere.Add((AttributeTag)tagtemp);
+                }
+
+                // Tags changed here are kept unless force is set; a copied property is marked changed only if it
+                // was changed in the native bag.
+                attributes = bag.EnumProperties();
+                uint tempTag = 0;
+                while (attributes != null && attributes.Next(1, ref tempTag) == 1)
+                {
+                    var tag = (AttributeTag)tempTag;
+                    if (force || !IsPropertyChanged(tag))
+                    {
+                        try
+                        {
+                            CopyPropertyFromBag(bag, tag, changedThere.Contains(tag));
+                        }
+                        catch (FormatException)
+                        {
+                            // A value this version can't read (a new property) is skipped.
+                        }
+                    }
+                }
+
+                // A tag the native bag reports as not existing was deleted there; any other failure of
+                // GetPropertyType (local-only properties such as asynchronous timestamps) keeps it.
+                var propsToRemove = new List<AttributeTag>();
+                foreach (AttributeTag tag in AttributeTagIDs)
+                {
+                    try
+                    {
+                        if (force || !IsPropertyChanged(tag))
+                            bag.GetPropertyType((uint)tag);
+                    }
+                    catch (COMException ex)
+                    {
+                        if (ex.ErrorCode == SysApiException.E_SYSAPI_PROP_NOT_EXIST)
+                            propsToRemove.Add(tag);
+                    }
+                }
+                foreach (AttributeTag tag in propsToRemove)
+                    DeleteProperty(tag);
+            }
+            catch (COMException e)
+            {
+                throw SysApiException.FromHResult(e.ErrorCode);
+            }
+            finally
+            {
+                SysFramework.ReleaseComObject(ref attributes);
+                SysFramework.ReleaseComObject(ref changedProperties);
+                if (bag3 != null)
+                    bag3.ReleaseBatchLock();
+            }
+        }
+
+        /// <summary>
+        /// Copies the properties of this PropertyBag into a native System API bag (a norvolin.ImxSysPropertyBag
+        /// COM object).
+        /// </summary>
+        /// <param name="comObject">Destination native bag</param>
+        /// <param name="force">True if properties changed in the native bag should be overwritten too</param>
+        public void CopyTo(object comObject, bool force = true)
+        {
+            var nisysBag = (norvolin.ImxSysPropertyBag)comObject;
+            var bag2 = comObject as norvolin.ImxSysPropertyBag2;
+            var bag3 = comObject as norvolin.ImxSysPropertyBag3;
+            norvolin.ImxSysEnumPropertyTag changedPropertiesEnum = null;
+
+            if (bag3 != null)
+                bag3.AcquireBatchLock();
+
+            try
+            {
+                var changedThere = new HashSet<AttributeTag>();
+                if (bag2 != null)
+                {
+                    changedPropertiesEnum = bag2.EnumChangedTags();
+                    uint tagtemp = 0;
+                    while (changedPropertiesEnum != null && changedPropertiesEnum.Next(1, ref tagtemp) == 1)
+                        changedThere.Add((AttributeTag)tagtemp);
+                }
+
+                // Unchanged properties go first; the native changed list is then cleared, so the changed ones
+                // written after it are the ones the native bag reports as changed.
+                foreach (AttributeTag tag in AttributeTagIDs)
+                {
+                    if ((force || !changedThere.Contains(tag)) && !IsPropertyChanged(tag))
+                        CopyPropertyToBag(nisysBag, tag, GetProperty(tag));
+                }
+
+                if (bag2 != null)
+                    bag2.ClearChangedTags();
+
+                foreach (AttributeTag tag in ChangedTags)
+                {
+                    if (force || !changedThere.Contains(tag))
+                        CopyPropertyToBag(nisysBag, tag, GetProperty(tag));
+                }
+
+                // Without force, tags already changed natively lost their mark in the clear above; writing their
+                // own values back marks them again.
+                if (!force && bag2 != null)
+                {
+                    foreach (AttributeTag tag in changedThere)
+                        MarkPropertyChanged(bag2, tag);
+                }
+            }
+            catch (COMException e)
+            {
+                throw SysApiException.FromHResult(e.ErrorCode);
+            }
+            finally
+            {
+                SysFramework.ReleaseComObject(ref changedPropertiesEnum);
+                if (bag3 != null)
+                    bag3.ReleaseBatchLock();
+            }
+        }
+
+        private void CopyPropertyFromBag(norvolin.ImxSysPropertyBag bag, AttributeTag tagID, bool markAsChanged)
+        {
+            PropertyType convertedType = PropertyType.Unknown;
+            try
+            {
+                uint tag = (uint)tagID;
+                var realType = bag.GetPropertyType(tag);
+                convertedType = (PropertyType)realType;
+                object value;
+
+                switch (realType)
+                {
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Bool:
+                        value = bag.GetBooleanProperty(tag) != 0;
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Int:
+                        value = bag.GetIntegerProperty(tag);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_UnsignedInt:
+                        value = bag.GetUnsignedIntegerProperty(tag);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Double:
+                        value = bag.GetDoubleProperty(tag);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Guid:
+                        value = bag.GetGuidProperty(tag);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_UnicodeString:
+                        value = bag.GetStringProperty(tag);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Timestamp:
+                        var bag2 = bag as norvolin.ImxSysPropertyBag2;
+                        if (bag2 != null)
+                        {
+                            // SysProperty turns the UTC words into a DateTime.
+                            value = bag2.GetTimestampPropertyUTC(tag);
+                        }
+                        else
+                        {
+                            // Without the UTC interface only whole seconds, of unspecified kind, are known.
+                            var timestamp = bag.GetTimestampProperty(tag);
+                            value = new DateTime(timestamp.year, timestamp.month, timestamp.day, timestamp.hour, timestamp.minute, timestamp.second);
+                        }
+                        break;
+                    default:
+                        throw new InvalidOperationException();
+                }
+
+                SetProperty(tagID, new SysProperty(value, convertedType), markAsChanged);
+            }
+            catch (COMException e)
+            {
+                if (e.ErrorCode == SysApiException.E_SYSAPI_PROP_NOT_EXIST)
+                    throw new PropertyNotExistException(tagID);
+                if (e.ErrorCode == SysApiException.E_SYSAPI_PROP_MISMATCH)
+                    throw new PropertyMismatchException((PropertyType)bag.GetPropertyType((uint)tagID), convertedType);
+                throw SysApiException.FromHResult(e.ErrorCode);
+            }
+        }
+
+        private void CopyPropertyToBag(norvolin.ImxSysPropertyBag bag, AttributeTag tagID, SysProperty property)
+        {
+            var tag = (uint)tagID;
+            var type = (norvolin.mxSysAttributeType)property.Type;
+
+            try
+            {
+                switch (type)
+                {
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Bool:
+                        bag.SetBooleanProperty(tag, (bool)property ? 1 : 0);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Int:
+                        bag.SetIntegerProperty(tag, (int)property);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_UnsignedInt:
+                        bag.SetUnsignedIntegerProperty(tag, (uint)property);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Double:
+                        bag.SetDoubleProperty(tag, (double)property);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Guid:
+                        bag.SetGuidProperty(tag, (Guid)property);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_UnicodeString:
+                        bag.SetStringProperty(tag, (string)property);
+                        break;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Timestamp:
+                        // Timestamps can only be written through the UTC interface; older bags reject them.
+                        var bag2 = bag as norvolin.ImxSysPropertyBag2;
+                        if (bag2 == null)
+                            throw new ArgumentException();
+                        var timestamp = property.ToSysAttrTimestampUTC();
+                        bag2.SetTimestampPropertyUTC(tag, ref timestamp);
+                        break;
+                    default:
+                        throw new ArgumentException();
+                }
+            }
+            catch (COMException e)
+            {
+                if (e.ErrorCode == SysApiException.E_SYSAPI_PROP_MISMATCH)
+                    throw new PropertyMismatchException((PropertyType)bag.GetPropertyType(tag), (PropertyType)type);
+                throw SysApiException.FromHResult(e.ErrorCode);
+            }
+        }
+
+        /// <summary>
+        /// Writes a native property's own value back, which marks it changed there.
+        /// </summary>
+        private static void MarkPropertyChanged(norvolin.ImxSysPropertyBag2 bag, AttributeTag tagID)
+        {
+            try
+            {
+                uint tag = (uint)tagID;
+                switch (bag.GetPropertyType(tag))
+                {
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Bool:
+                        bag.SetBooleanProperty(tag, bag.GetBooleanProperty(tag));
+                        return;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Double:
+                        bag.SetDoubleProperty(tag, bag.GetDoubleProperty(tag));
+                        return;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Guid:
+                        bag.SetGuidProperty(tag, bag.GetGuidProperty(tag));
+                        return;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Int:
+                        bag.SetIntegerProperty(tag, bag.GetIntegerProperty(tag));
+                        return;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_Timestamp:
+                        var timestamp = bag.GetTimestampPropertyUTC(tag);
+                        bag.SetTimestampPropertyUTC(tag, ref timestamp);
+                        return;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_UnicodeString:
+                        bag.SetStringProperty(tag, bag.GetStringProperty(tag));
+                        return;
+                    case norvolin.mxSysAttributeType.mxSysAttrType_UnsignedInt:
+                        bag.SetUnsignedIntegerProperty(tag, bag.GetUnsignedIntegerProperty(tag));
+                        return;
+                    default:
+                        throw new ArgumentException();
+                }
+            }
+            catch (COMException e)
+            {
+                throw SysApiException.FromHResult(e.ErrorCode);
+            }
         }
 
         #region Events

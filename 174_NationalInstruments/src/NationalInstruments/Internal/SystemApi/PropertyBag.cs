@@ -1037,12 +1037,4 @@ namespace NationalInstruments.Internal.SystemApi
 			get { return _tagID; }
 		}
 	}
-
-	public sealed class ExpertInfo
-	{
-		public Guid ProductID { get; internal set; }
-		public string ProductDisplayName { get; internal set; }
-		public string ProductVersion { get; internal set; }
-		public string ProgrammaticName { get; internal set; }
-	}
 }
