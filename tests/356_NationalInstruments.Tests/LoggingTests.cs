@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using NationalInstruments.Logging;
 using NationalInstruments.Restricted;
@@ -40,7 +41,8 @@ namespace NationalInstruments.Common.Tests
             Assert.False(NILog.IsLevelEnabled(NILogMessageLevel.Error));
             lock (logger.Messages)
             {
-                NILogMessage message = Assert.Single(logger.Messages);
+                // Other tests running beside this one log their own categories (e.g. traced exceptions).
+                NILogMessage message = Assert.Single(logger.Messages.Where(m => m.Category == "Test"));
                 Assert.Equal(NILogMessageLevel.Error, message.Level);
                 Assert.Equal("failed 42", message.Message);
             }
