@@ -77,6 +77,14 @@ namespace NationalInstruments.X3.Communication.SocketClient
 
         private void ConnectAsyncCompleted(object sender, SocketAsyncEventArgs e)
         {
+            // A refused connection is not handed on: the helper's send loop would spin on the
+            // unconnected socket. The requests then stay unanswered.
+            if (e.SocketError != SocketError.Success)
+            {
+                X3Log.DebugLog.WriteLine("Could not connect to the launcher: " + e.SocketError);
+                return;
+            }
+
             var socketHelper = (SocketSendReceiveHelper)e.UserToken;
             socketHelper.Start(_socket, _messagesToSend, ReceiveAction, _sharedSecret, false);
         }

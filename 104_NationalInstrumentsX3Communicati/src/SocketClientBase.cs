@@ -91,7 +91,7 @@ namespace NationalInstruments.X3.Communication.SocketClient
         {
             // This is decided on the calling thread. The reply is marshalled back only when the
             // request came from the UI thread and the caller did not allow any thread.
-            bool responseMustBeOnUIThread = System.Windows.Deployment.Current.Dispatcher.CheckAccess() && !responseAllowedOnAnyThread;
+            bool responseMustBeOnUIThread = Application.Current.Dispatcher.CheckAccess() && !responseAllowedOnAnyThread;
 
             // After dispose, the handler still gets an ObjectDisposedException instead of the
             // caller seeing it thrown.
@@ -273,9 +273,9 @@ namespace NationalInstruments.X3.Communication.SocketClient
             if (handler != null)
             {
                 var requestCompletedEventArgs = new RequestCompletedEventArgs(e, false, userState, response);
-                if (responseMustBeOnUIThread && !Deployment.Current.Dispatcher.CheckAccess())
+                if (responseMustBeOnUIThread && !Application.Current.Dispatcher.CheckAccess())
                 {
-                    Deployment.Current.Dispatcher.BeginInvoke(handler, this, requestCompletedEventArgs);
+                    Application.Current.Dispatcher.BeginInvoke(handler, this, requestCompletedEventArgs);
                 }
                 else
                 {
