@@ -243,16 +243,19 @@ namespace NationalInstruments.Controls
 
         ICommand ICommandSourceEx.Command
         {
+            get { return Command; }
             set { Command = value; }
         }
 
         object ICommandSourceEx.CommandParameter
         {
+            get { return CommandParameter; }
             set { CommandParameter = value; }
         }
 
         IInputElement ICommandSourceEx.CommandTarget
         {
+            get { return CommandTarget; }
             set { CommandTarget = value; }
         }
         #endregion ICommandSourceEx Implementations

@@ -48,8 +48,8 @@ namespace NationalInstruments.Core
         void FlushActivities(CancellationToken token);
 
         /// <summary>
-        /// Timeout bounds the wait; the result reports whether shutdown finished.
+        /// Shuts down every activity; it returns once none is left.
         /// </summary>
-        bool Shutdown(int timeout);
+        void Shutdown();
     }
 }

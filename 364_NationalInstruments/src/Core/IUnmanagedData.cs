@@ -1,7 +1,7 @@
 using System;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PackedData;
-using FlatBuffers;
+using Google.FlatBuffers;
 
 namespace NationalInstruments.Core
 {

@@ -1,5 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
+using NationalInstruments.Core.Platform;
 using NationalInstruments.Core.Resources;
 using System;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-using FlatBuffers;
+using Google.FlatBuffers;
 using NationalInstruments.Core.FlatBuffers;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;

@@ -2322,7 +2322,7 @@ namespace NationalInstruments.DataValues
 					NationalInstruments.Restricted.Verifier.Verify(
                         value,
                         value.Exponent < 0,
-						NationalInstruments.Restricted.ExceptionGenerator.ArgumentMessage,
+						NationalInstruments.ExceptionGenerator.ArgumentMessage,
 						"value",
 						"Invalid NaN exponent");
 
@@ -2385,7 +2385,7 @@ namespace NationalInstruments.DataValues
 				NationalInstruments.Restricted.Verifier.Verify(
                     value,
                     value.Exponent < 0,
-					NationalInstruments.Restricted.ExceptionGenerator.ArgumentMessage,
+					NationalInstruments.ExceptionGenerator.ArgumentMessage,
 					"value",
 					"Invalid NaN exponent");
 

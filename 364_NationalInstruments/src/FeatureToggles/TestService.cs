@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Application;
 
 namespace NationalInstruments.FeatureToggles
 {

@@ -2,7 +2,7 @@ namespace NationalInstruments.PackedData {
 
 using global::System;
 using global::System.Collections.Generic;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 /// <summary>
 /// Flat array of fixed-size elements stored as raw bytes, with the element count kept separately in

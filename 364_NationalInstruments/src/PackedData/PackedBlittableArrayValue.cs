@@ -7,7 +7,7 @@ namespace NationalInstruments.PackedData
 
 using global::System;
 using global::System.Collections.Generic;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 /// Value is a byte array because flatbuffers does not support byte arrays. All types need to be represented in byte form.
 public struct PackedBlittableArrayValue : IFlatbufferObject

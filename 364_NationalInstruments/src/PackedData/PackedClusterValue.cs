@@ -2,7 +2,7 @@ namespace NationalInstruments.PackedData {
 
 using global::System;
 using global::System.Collections.Generic;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 /// <summary>
 /// A cluster is a FlatBuffers table whose fields are addressed by position, so readers and writers
@@ -49,7 +49,7 @@ public struct PackedClusterValue : IFlatbufferObject
   /// </summary>
   public ComplexSingle GetComplexSingle(int clusterOffset) { PackedComplexFloat32Value? value = GetClusterElement<PackedComplexFloat32Value>(clusterOffset); return value.HasValue ? new ComplexSingle(value.Value.Real, value.Value.Imaginary) : new ComplexSingle(); }
   public ComplexDouble GetComplexDouble(int clusterOffset) { PackedComplexFloat64Value? value = GetClusterElement<PackedComplexFloat64Value>(clusterOffset); return value.HasValue ? new ComplexDouble(value.Value.Real, value.Value.Imaginary) : new ComplexDouble(); }
-  public PrecisionDateTime GetTimestamp(int clusterOffset) { PackedTimestampValue? value = GetClusterElement<PackedTimestampValue>(clusterOffset); return value.HasValue ? new PrecisionDateTime(value.Value.Seconds, value.Value.Fractions) : new PrecisionDateTime(); }
+  public PrecisionDateTime GetTimestamp(int clusterOffset) { PackedTimeStampValue? value = GetClusterElement<PackedTimeStampValue>(clusterOffset); return value.HasValue ? new PrecisionDateTime(value.Value.Seconds, value.Value.Fractions) : new PrecisionDateTime(); }
   /// <summary>
   /// numberOfFields must exceed the highest clusterIndex added, since it sizes the vtable.
   /// </summary>

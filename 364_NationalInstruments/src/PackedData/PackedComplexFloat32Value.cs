@@ -2,7 +2,7 @@ namespace NationalInstruments.PackedData {
 
 using global::System;
 using global::System.Collections.Generic;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 /// <summary>
 /// Complex number of two floats stored as a table: Real in slot 4 (field 0), Imaginary in slot 6

@@ -2,7 +2,7 @@ namespace NationalInstruments.PackedData {
 
 using global::System;
 using global::System.Collections.Generic;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 /// <summary>
 /// Path stored as a type code plus a vector of string components.

@@ -7,7 +7,7 @@ namespace NationalInstruments.PackedData
 
 using global::System;
 using global::System.Collections.Generic;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 public struct PackedStringValue : IFlatbufferObject
 {

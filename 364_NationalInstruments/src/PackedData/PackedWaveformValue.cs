@@ -3,7 +3,7 @@ namespace NationalInstruments.PackedData
 
 using global::System;
 using global::System.Collections.Generic;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 public struct PackedWaveformValue : IFlatbufferObject
 {
@@ -22,7 +22,7 @@ public struct PackedWaveformValue : IFlatbufferObject
   /// Vtable offsets 4, 6, 8 and 10 are field slots 0 to 3 (4 + 2 × slot). An offset of 0 means the
   /// field was not written, so the getter returns null.
   /// </summary>
-  public PackedTimestampValue? T0 { get { int o = __p.__offset(4); return o != 0 ? (PackedTimestampValue?)(new PackedTimestampValue()).__assign(__p.__indirect(o + __p.bb_pos), __p.bb) : null; } }
+  public PackedTimeStampValue? T0 { get { int o = __p.__offset(4); return o != 0 ? (PackedTimeStampValue?)(new PackedTimeStampValue()).__assign(__p.__indirect(o + __p.bb_pos), __p.bb) : null; } }
   public double Dt { get { int o = __p.__offset(6); return o != 0 ? __p.bb.GetDouble(o + __p.bb_pos) : (double)0.0; } }
   public PackedBlittable1DArrayValue? Y { get { int o = __p.__offset(8); return o != 0 ? (PackedBlittable1DArrayValue?)(new PackedBlittable1DArrayValue()).__assign(__p.__indirect(o + __p.bb_pos), __p.bb) : null; } }
   public PackedVariantValue? Attributes { get { int o = __p.__offset(10); return o != 0 ? (PackedVariantValue?)(new PackedVariantValue()).__assign(__p.__indirect(o + __p.bb_pos), __p.bb) : null; } }
@@ -32,7 +32,7 @@ public struct PackedWaveformValue : IFlatbufferObject
   /// started while another is open.
   /// </summary>
   public static Offset<PackedWaveformValue> CreatePackedWaveformValue(FlatBufferBuilder builder,
-      Offset<PackedTimestampValue> t0Offset = default(Offset<PackedTimestampValue>),
+      Offset<PackedTimeStampValue> t0Offset = default(Offset<PackedTimeStampValue>),
       double dt = 0.0,
       Offset<PackedBlittable1DArrayValue> yOffset = default(Offset<PackedBlittable1DArrayValue>),
       Offset<PackedVariantValue> attributesOffset = default(Offset<PackedVariantValue>)) {
@@ -50,7 +50,7 @@ public struct PackedWaveformValue : IFlatbufferObject
   /// <summary>
   /// A default offset (Value 0) is skipped, so an omitted child reads back as null.
   /// </summary>
-  public static void AddT0(FlatBufferBuilder builder, Offset<PackedTimestampValue> t0Offset) { builder.AddOffset(0, t0Offset.Value, 0); }
+  public static void AddT0(FlatBufferBuilder builder, Offset<PackedTimeStampValue> t0Offset) { builder.AddOffset(0, t0Offset.Value, 0); }
   /// <summary>
   /// A dt of 0.0 is left out unless ForceDefaults is set, and it reads back as 0.0.
   /// </summary>

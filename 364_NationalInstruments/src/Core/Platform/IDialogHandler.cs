@@ -1,5 +1,4 @@
 using System.Windows;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.Core.Platform
 {

@@ -284,7 +284,7 @@ namespace NationalInstruments.Restricted.DataTypes
 			set { AttributedType.TypeTableEntry.Interfaces = value; }
 		}
 
-		public override IReadOnlyCollection<Core.QualifiedName> Friends
+		public override IReadOnlyCollection<NationalInstruments.Core.QualifiedName> Friends
 		{
 			get { return AttributedType.TypeTableEntry.Friends; }
 			set { AttributedType.TypeTableEntry.Friends = value; }

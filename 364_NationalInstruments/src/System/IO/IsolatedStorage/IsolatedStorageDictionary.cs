@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO.IsolatedStorage;
+using NationalInstruments.Core;
 using System.Windows;
 using System.Xml.Schema;
 using System.Xml.Serialization;

@@ -1,0 +1,36 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Priority tiers of asynchronous work, lowest first. The worker tiers run on background threads,
+    /// the dispatcher tiers on the UI thread; each dispatcher tier lies one below the WPF
+    /// <see cref="System.Windows.Threading.DispatcherPriority"/> it maps to.
+    /// </summary>
+    public enum AsyncTaskPriority
+    {
+        Priority0 = 0,
+        Priority1 = 1,
+        Priority2 = 2,
+        Priority3 = 3,
+        Priority4 = 4,
+        Priority5 = 5,
+        Priority6 = 6,
+        Priority7 = 7,
+        Priority8 = 8,
+        Priority9 = 9,
+
+        WorkerLowest = Priority0,
+        WorkerLow = Priority1,
+        WorkerNormal = Priority2,
+        WorkerHigh = Priority3,
+        DispatcherInput = Priority4,
+        DispatcherLoaded = Priority5,
+        DispatcherRender = Priority6,
+        DispatcherDataBind = Priority7,
+        DispatcherNormal = Priority8,
+        DispatcherSend = Priority9,
+
+        /// <summary>No priority of its own: the lowest tier, which any other priority raises.</summary>
+        DoNotCare = Priority0,
+        Normal = WorkerNormal,
+    }
+}

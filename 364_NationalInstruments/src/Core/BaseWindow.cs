@@ -1,0 +1,73 @@
+using System;
+using System.Windows;
+using NationalInstruments.Composition;
+using NationalInstruments.Core.Platform;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// The base of the application's windows and dialogs: shown modally or modelessly over the
+    /// window of a reference element, with a handler that runs when it closes.
+    /// </summary>
+    public class BaseWindow : Window
+    {
+        /// <summary>
+        /// While set (in tests), ShowModal and ShowModeless do not show the window; they run the close
+        /// handler at once.
+        /// </summary>
+        public static bool ShowModalTestMode;
+
+        private DialogCloseHandler _closeHandler;
+        private object _userState;
+
+        /// <summary>
+        /// Shows the window modally over the window of <paramref name="reference"/>, then runs the
+        /// close handler.
+        /// </summary>
+        public virtual void ShowModal(DependencyObject reference, DialogCloseHandler closeHandler, object userState, ICompositionHost host)
+        {
+            if (ShowModalTestMode)
+            {
+                closeHandler?.Invoke(this, userState);
+                return;
+            }
+            PrepareToShow(reference, closeHandler, userState);
+            ShowDialog();
+        }
+
+        /// <summary>
+        /// Shows the window over the window of <paramref name="reference"/> without waiting; the close
+        /// handler runs when it closes.
+        /// </summary>
+        public virtual void ShowModeless(DependencyObject reference, DialogCloseHandler closeHandler, object userState, ICompositionHost host)
+        {
+            if (ShowModalTestMode)
+            {
+                closeHandler?.Invoke(this, userState);
+                return;
+            }
+            PrepareToShow(reference, closeHandler, userState);
+            Show();
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+            var closeHandler = _closeHandler;
+            _closeHandler = null;
+            closeHandler?.Invoke(this, _userState);
+        }
+
+        private void PrepareToShow(DependencyObject reference, DialogCloseHandler closeHandler, object userState)
+        {
+            _closeHandler = closeHandler;
+            _userState = userState;
+            var owner = reference != null ? GetWindow(reference) : null;
+            if (owner != null && !ReferenceEquals(owner, this))
+            {
+                Owner = owner;
+                WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Raises application-wide events.
+    /// </summary>
+    public interface IApplicationEventManager
+    {
+    }
+}

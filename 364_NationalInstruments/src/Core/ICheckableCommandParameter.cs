@@ -1,0 +1,9 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// A command parameter with a checked state.
+    /// </summary>
+    public interface ICheckableCommandParameter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Resolves named colors to brushes.
+    /// </summary>
+    public interface IColorResolver
+    {
+    }
+}

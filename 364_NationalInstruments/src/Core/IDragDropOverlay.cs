@@ -1,0 +1,9 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Draws the feedback of a drag-and-drop operation.
+    /// </summary>
+    public interface IDragDropOverlay
+    {
+    }
+}

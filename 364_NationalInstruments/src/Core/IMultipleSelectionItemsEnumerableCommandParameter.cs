@@ -1,0 +1,9 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// An items-enumerable command parameter whose items can be selected together.
+    /// </summary>
+    public interface IMultipleSelectionItemsEnumerableCommandParameter
+    {
+    }
+}

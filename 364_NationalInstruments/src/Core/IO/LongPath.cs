@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+
+namespace NationalInstruments.Core.IO
+{
+    /// <summary>
+    /// Path operations that work on paths longer than the Windows limit of 260 characters. Such paths
+    /// get the "\\?\" prefix that lets the Windows file functions accept them; the other operations
+    /// look at a path without that prefix.
+    /// </summary>
+    public static class LongPath
+    {
+        private const int MaxPath = 260;
+        private const string LongPathPrefix = @"\\?\";
+        private const string LongUncPathPrefix = @"\\?\UNC\";
+
+        public static readonly char DirectorySeparatorChar = Path.DirectorySeparatorChar;
+
+        /// <summary>
+        /// The path in a form the file functions accept: on Windows, a rooted path of the maximum length
+        /// or longer gets the long-path prefix.
+        /// </summary>
+        public static string EnsureLongPathCompatible(string path)
+        {
+            if (string.IsNullOrEmpty(path) || Path.DirectorySeparatorChar != '\\' || path.StartsWith(LongPathPrefix, StringComparison.Ordinal))
+            {
+                return path;
+            }
+            if (path.Length < MaxPath || !Path.IsPathRooted(path))
+            {
+                return path;
+            }
+            return path.StartsWith(@"\\", StringComparison.Ordinal)
+                ? LongUncPathPrefix + path.Substring(2)
+                : LongPathPrefix + path;
+        }
+
+        /// <summary>
+        /// The path without the long-path prefix.
+        /// </summary>
+        public static string TrimLongPathPrefix(string path)
+        {
+            if (path == null)
+            {
+                return null;
+            }
+            if (path.StartsWith(LongUncPathPrefix, StringComparison.Ordinal))
+            {
+                return @"\\" + path.Substring(LongUncPathPrefix.Length);
+            }
+            return path.StartsWith(LongPathPrefix, StringComparison.Ordinal) ? path.Substring(LongPathPrefix.Length) : path;
+        }
+
+        public static string Combine(params string[] paths)
+        {
+            var trimmed = new string[paths.Length];
+            for (var i = 0; i < paths.Length; i++)
+            {
+                trimmed[i] = TrimLongPathPrefix(paths[i]);
+            }
+            return Path.Combine(trimmed);
+        }
+
+        public static string GetDirectoryName(string path)
+        {
+            return Path.GetDirectoryName(TrimLongPathPrefix(path));
+        }
+
+        public static string GetFileName(string path)
+        {
+            return Path.GetFileName(TrimLongPathPrefix(path));
+        }
+
+        public static string GetFileNameWithoutExtension(string path)
+        {
+            return Path.GetFileNameWithoutExtension(TrimLongPathPrefix(path));
+        }
+
+        public static string GetExtension(string path)
+        {
+            return Path.GetExtension(TrimLongPathPrefix(path));
+        }
+
+        public static string ChangeExtension(string path, string extension)
+        {
+            return Path.ChangeExtension(TrimLongPathPrefix(path), extension);
+        }
+
+        public static bool IsPathRooted(string path)
+        {
+            return Path.IsPathRooted(TrimLongPathPrefix(path));
+        }
+
+        /// <summary>
+        /// The absolute form of the path (long paths are resolved through their prefixed form).
+        /// </summary>
+        public static string GetFullPath(string path)
+        {
+            return TrimLongPathPrefix(Path.GetFullPath(EnsureLongPathCompatible(TrimLongPathPrefix(path))));
+        }
+
+        /// <summary>
+        /// The absolute path with "." and ".." parts resolved and separators made uniform.
+        /// </summary>
+        public static string NormalizePath(string path)
+        {
+            return GetFullPath(path);
+        }
+
+        public static string GetTempPath()
+        {
+            return Path.GetTempPath();
+        }
+    }
+}

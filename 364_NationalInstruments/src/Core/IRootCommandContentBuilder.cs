@@ -1,0 +1,9 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Adds content to the root of a command presentation.
+    /// </summary>
+    public interface IRootCommandContentBuilder
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// A gradient brush of the source model.
+    /// </summary>
+    public interface ISMGradientBrush
+    {
+        /// <summary>
+        /// Returns a brush like this one with the given gradient stops.
+        /// </summary>
+        ISMGradientBrush SetGradientStops(IEnumerable<SMGradientStop> stops);
+    }
+}

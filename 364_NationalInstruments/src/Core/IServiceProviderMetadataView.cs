@@ -1,0 +1,9 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Metadata of an exported service provider.
+    /// </summary>
+    public interface IServiceProviderMetadataView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// A position in text: a line and a column.
+    /// </summary>
+    public interface ITextPosition
+    {
+    }
+}

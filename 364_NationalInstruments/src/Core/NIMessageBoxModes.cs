@@ -1,0 +1,12 @@
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// How message boxes behave: shown, suppressed, or asserted against (tests).
+    /// </summary>
+    public enum NIMessageBoxModes
+    {
+        Standard = 0,
+        NoOp,
+        Assert,
+    }
+}

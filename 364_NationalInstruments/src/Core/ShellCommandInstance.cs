@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Media;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// One use of a command: it presents and runs the wrapped command, with its own parameter and
+    /// with the labels, weight, identity and menu place it overrides.
+    /// </summary>
+    public class ShellCommandInstance : ICommandEx
+    {
+        private string _labelTitle;
+        private double? _weight;
+        private string _uniqueId;
+        private ICommandEx _popupMenuParent;
+        private bool _popupMenuParentSet;
+
+        public ShellCommandInstance(ICommandEx command)
+        {
+            Command = command;
+        }
+
+        /// <summary>
+        /// The command this instance presents.
+        /// </summary>
+        public ICommandEx Command { get; }
+
+        /// <summary>
+        /// The parameter the command runs with when it is invoked from this instance.
+        /// </summary>
+        public object CommandParameter { get; set; }
+
+        public ImageSource LargeImageSource => Command.LargeImageSource;
+
+        public ImageSource SmallImageSource => Command.SmallImageSource;
+
+        public string LabelTitle
+        {
+            get { return _labelTitle ?? Command.LabelTitle; }
+            set { _labelTitle = value; }
+        }
+
+        public string UIType => Command.UIType;
+
+        public ICommandEx MenuParent => Command.MenuParent;
+
+        public ICommandEx PopupMenuParent
+        {
+            get { return _popupMenuParentSet ? _popupMenuParent : Command.PopupMenuParent; }
+            set
+            {
+                _popupMenuParent = value;
+                _popupMenuParentSet = true;
+            }
+        }
+
+        public double Weight
+        {
+            get { return _weight ?? Command.Weight; }
+            set { _weight = value; }
+        }
+
+        public IEnumerable<BindingKeyword> RequiredKeywords => Command.RequiredKeywords;
+
+        public IEnumerable<BindingKeyword> BindsToKeywords => Command.BindsToKeywords;
+
+        public IEnumerable<BindingKeyword> ExcludedIfKeywords => Command.ExcludedIfKeywords;
+
+        public ShellKeyGesture Shortcut => Command.Shortcut;
+
+        public string UniqueId
+        {
+            get { return _uniqueId ?? Command.UniqueId; }
+            set { _uniqueId = value; }
+        }
+
+        public event EventHandler CanExecuteChanged
+        {
+            add { Command.CanExecuteChanged += value; }
+            remove { Command.CanExecuteChanged -= value; }
+        }
+
+        public void AttachToVisual(ICommandSourceEx visual)
+        {
+            Command.AttachToVisual(visual);
+        }
+
+        public void DetachFromVisual(ICommandSourceEx visual)
+        {
+            Command.DetachFromVisual(visual);
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return Command.CanExecute(parameter);
+        }
+
+        public bool CanExecute(object parameter, object target)
+        {
+            return Command.CanExecute(parameter, target);
+        }
+
+        public void Execute(object parameter)
+        {
+            Command.Execute(parameter);
+        }
+
+        public void Execute(object parameter, object target)
+        {
+            Command.Execute(parameter, target);
+        }
+
+        public override string ToString()
+        {
+            return LabelTitle ?? Command.ToString();
+        }
+    }
+}

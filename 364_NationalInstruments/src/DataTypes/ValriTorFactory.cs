@@ -1,0 +1,12 @@
+using System;
+using NationalInstruments.Restricted.DataTypes;
+
+namespace NationalInstruments.DataTypes
+{
+    public sealed partial class ValriTorFactory
+    {
+        public ValriTorFactory()
+        {
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.DynamicProperties
+{
+    /// <summary>
+    /// Identifies a dynamic property: its name, value type, owning type and the metadata each owner
+    /// type gives it. A type without metadata of its own uses that of its nearest base type.
+    /// </summary>
+    public class PropertySymbol
+    {
+        /// <summary>
+        /// The prefix of the XML element that holds the value of a property in a persisted model.
+        /// </summary>
+        public const string NestedXmlElementPrefix = "p.";
+
+        /// <summary>
+        /// Stands for a value that was never set.
+        /// </summary>
+        public static readonly object UnsetValue = PlatformDependencyProperty.UnsetValue;
+
+        private readonly Dictionary<Type, PropertySymbolMetadata> _metadata = new Dictionary<Type, PropertySymbolMetadata>();
+
+        public PropertySymbol(XName name, Type valueType, Type owningType, string displayName, PropertySymbolMetadata metadata)
+        {
+            FullyQualifiedName = name;
+            ValueType = valueType;
+            OwningType = owningType;
+            DisplayName = displayName;
+            DefaultMetadata = metadata ?? CreateDefaultMetadata();
+            if (owningType != null)
+            {
+                _metadata[owningType] = DefaultMetadata;
+            }
+        }
+
+        public XName FullyQualifiedName { get; }
+
+        /// <summary>
+        /// The local name of the property.
+        /// </summary>
+        public string Name => FullyQualifiedName.LocalName;
+
+        public Type ValueType { get; }
+
+        public Type OwningType { get; }
+
+        public string DisplayName { get; }
+
+        /// <summary>
+        /// The metadata the symbol was declared with.
+        /// </summary>
+        public PropertySymbolMetadata DefaultMetadata { get; }
+
+        /// <summary>
+        /// The metadata of the property for the owner type.
+        /// </summary>
+        public PropertySymbolMetadata GetMetadata(Type forType)
+        {
+            return GetMetadata(forType, false);
+        }
+
+        /// <summary>
+        /// The metadata of the property for the owner type; <paramref name="seal"/> seals it against
+        /// later overrides.
+        /// </summary>
+        public PropertySymbolMetadata GetMetadata(Type forType, bool seal)
+        {
+            PropertySymbolMetadata metadata;
+            lock (_metadata)
+            {
+                metadata = FindMetadata(forType);
+            }
+            if (seal)
+            {
+                metadata.WeaklySeal();
+            }
+            return metadata;
+        }
+
+        /// <summary>
+        /// Gives the property other metadata for the type and the types derived from it; what the new
+        /// metadata leaves out is taken from the metadata of the base type.
+        /// </summary>
+        public void OverrideMetadata(PropertySymbolMetadata metadata, Type forType)
+        {
+            lock (_metadata)
+            {
+                metadata.Merge(FindMetadata(forType.BaseType), this);
+                _metadata[forType] = metadata;
+            }
+        }
+
+        /// <summary>
+        /// Makes the type an owner of the property, with the metadata it inherits.
+        /// </summary>
+        public PropertySymbol AddOwner(Type ownerType)
+        {
+            lock (_metadata)
+            {
+                if (!_metadata.ContainsKey(ownerType))
+                {
+                    _metadata[ownerType] = FindMetadata(ownerType);
+                }
+            }
+            return this;
+        }
+
+        /// <summary>
+        /// The default value of the property for the owner.
+        /// </summary>
+        public object GetDefaultValue(object owner)
+        {
+            var metadata = GetMetadata(owner?.GetType() ?? OwningType);
+            return metadata.GetDefaultValue != null ? metadata.GetDefaultValue(owner) : metadata.DefaultValue;
+        }
+
+        /// <summary>
+        /// Whether the property can be attached to the owner, which need not declare it.
+        /// </summary>
+        public bool GetSupportsAttachment(object owner)
+        {
+            return GetMetadata(owner?.GetType() ?? OwningType).SupportsAttachment;
+        }
+
+        /// <summary>
+        /// Attaches a service to the metadata of the property for the type.
+        /// </summary>
+        public void AttachService(object service, Type forType)
+        {
+            ((IServiceAggregator)GetMetadata(forType)).AttachService(service);
+        }
+
+        protected virtual PropertySymbolMetadata CreateDefaultMetadata()
+        {
+            return new PropertySymbolMetadata();
+        }
+
+        public override string ToString()
+        {
+            return FullyQualifiedName.ToString();
+        }
+
+        private PropertySymbolMetadata FindMetadata(Type forType)
+        {
+            for (var type = forType; type != null; type = type.BaseType)
+            {
+                if (_metadata.TryGetValue(type, out var metadata))
+                {
+                    return metadata;
+                }
+            }
+            return DefaultMetadata;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+
+namespace NationalInstruments
+{
+    /// <summary>
+    /// Makes the exceptions that <see cref="Verifier"/> throws.
+    /// </summary>
+    public static class ExceptionGenerator
+    {
+        public static Exception Argument(string message)
+        {
+            return new ArgumentException(message);
+        }
+
+        public static Exception ArgumentMessage(string parameterName, string message)
+        {
+            return new ArgumentException(message, parameterName);
+        }
+
+        public static Exception ArgumentNull(string message)
+        {
+            return new ArgumentNullException(null, message);
+        }
+
+        public static Exception ArgumentOutOfRange(string message)
+        {
+            return new ArgumentOutOfRangeException(null, message);
+        }
+
+        public static Exception ArgumentOutOfRangeMessage(string parameterName, string message)
+        {
+            return new ArgumentOutOfRangeException(parameterName, message);
+        }
+
+        public static Exception InvalidOperation(string message)
+        {
+            return new InvalidOperationException(message);
+        }
+    }
+}

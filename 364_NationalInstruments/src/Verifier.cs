@@ -1,0 +1,88 @@
+using System;
+using System.Collections;
+
+namespace NationalInstruments
+{
+    /// <summary>
+    /// Checks arguments and values, throwing the exception an <see cref="ExceptionGenerator"/> method
+    /// makes when a check fails.
+    /// </summary>
+    public static class Verifier
+    {
+        public static void Verify(bool condition, Func<string, Exception> exception, string message)
+        {
+            if (!condition)
+            {
+                throw exception(message);
+            }
+        }
+
+        public static void Verify<T>(T value, bool condition, Func<string, Exception> exception, string message)
+        {
+            Verify(condition, exception, message);
+        }
+
+        public static void Verify<T>(T value, bool condition, Func<string, string, Exception> exception, string parameterName, string message)
+        {
+            if (!condition)
+            {
+                throw exception(parameterName, message);
+            }
+        }
+
+        public static void Verify<T>(T value, Func<T, bool> condition, Func<string, string, Exception> exception, string parameterName, string message)
+        {
+            Verify(value, condition(value), exception, parameterName, message);
+        }
+
+        public static void VerifyArgument<T>(T value, bool condition, string parameterName, string message)
+        {
+            Verify(value, condition, ExceptionGenerator.ArgumentMessage, parameterName, message);
+        }
+
+        public static void VerifyArgumentIsNotNull(object value, string parameterName)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException(parameterName);
+            }
+        }
+
+        public static void VerifyArgumentIsNotNullOrEmpty(string value, string parameterName)
+        {
+            VerifyArgumentIsNotNull(value, parameterName);
+            if (value.Length == 0)
+            {
+                throw new ArgumentException("The value must not be empty.", parameterName);
+            }
+        }
+
+        public static void VerifyArgumentIsNotNullOrContainsNull(IEnumerable values, string parameterName)
+        {
+            VerifyArgumentIsNotNull(values, parameterName);
+            foreach (var value in values)
+            {
+                if (value == null)
+                {
+                    throw new ArgumentException("The collection must not hold null.", parameterName);
+                }
+            }
+        }
+
+        public static void VerifyArgumentIsOfType<T>(object value, string parameterName)
+        {
+            if (!(value is T))
+            {
+                throw new ArgumentException("The value must be a " + typeof(T).Name + ".", parameterName);
+            }
+        }
+
+        public static void VerifyValueIsNotNull(object value, string message)
+        {
+            if (value == null)
+            {
+                throw new InvalidOperationException(message);
+            }
+        }
+    }
+}
