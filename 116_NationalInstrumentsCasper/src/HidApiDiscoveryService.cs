@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using NationalInstruments.X3.Shared;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 using Microsoft.Win32;
 using MonoMac.Foundation;
 using System.Threading;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Casper
 {

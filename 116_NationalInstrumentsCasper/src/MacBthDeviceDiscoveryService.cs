@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using MonoMac.CoreBluetooth;
 using MonoMac.Foundation;
 using NationalInstruments.X3.Shared;
 
