@@ -71,7 +71,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
         {
             // Connecting must be overridden to ever succeed; the base class always reports
             // failure.
-            return ConnectionResult.Failed;
+            return ConnectionResult.Failure;
         }
         
         /// <summary>
@@ -240,7 +240,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
         {
             // The default session reports no error and an empty log path, so a caller that only
             // checks Error will think logging started.
-            return new HighRateDatalogSessionInfo {ResolvedLogFilePath = string.Empty,Error = false, StorageLocation = FileStorageLocation.Program };
+            return new HighRateDatalogSessionInfo {ResolvedLogFilePath = string.Empty,Error = false, StorageLocation = FileStorageLocation.Brick };
         }
         /// <summary>
         /// Stop a data log session
@@ -371,7 +371,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
         {
             // The default reports a connection without trying one, so a brick without Wi-Fi
             // support will still look connected.
-            return WifiConnectionStatus.Connected;
+            return WifiConnectionStatus.Success;
         }
 
     }

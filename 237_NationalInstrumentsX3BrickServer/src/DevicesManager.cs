@@ -95,7 +95,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                         return _connectedDevice.Connect(desiredTransport, passkey);
                     }
                 }
-                return ConnectionResult.DeviceCannotBeConnected;
+                return ConnectionResult.Failure;
             }
         }
 

@@ -1002,7 +1002,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 }
 
                 // default error; fallthrough
-                return ConnectionResult.FailedToConnect;
+                return ConnectionResult.Failure;
             }
 
             public override void Disconnect()

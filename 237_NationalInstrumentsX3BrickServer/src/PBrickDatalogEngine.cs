@@ -117,7 +117,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 var name = _currentDeploymentFolderName + "/" + _logFileBaseName;
                 var fileName = DirectCommandBuilder.ResolveLogFileName(name);
 
-                var command = DirectCommandBuilder.BuildCommand(CommandType.Direct, 60, 0,
+                var command = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 60, 0,
                     fileName);
 
                 byte[] reply;
@@ -125,7 +125,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
                 var logFileName = String.Empty;
 
-                if (gotReply && reply[0] == (byte)MessageType.DirectCommandResponse)
+                if (gotReply && reply[0] == (byte)CommandType.DirectCommandResponse)
                 {
                     // The file name starts at byte 14 of the reply and runs to the first zero
                     // byte; with no zero it takes the rest of the reply.
@@ -137,7 +137,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
         private bool DoesFileExist(string logFileName)
         {
-            var command = DirectCommandBuilder.BuildCommand(CommandType.Direct, 1, 0,
+            var command = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 1, 0,
                 DirectCommandBuilder.DoesFileExist(logFileName, 0));
 
             byte[] reply;
@@ -152,7 +152,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
             {
                 // A reply of any other type is treated as a failure and throws, unlike a missing
                 // reply, which returns false.
-                if (reply[0] == (byte)MessageType.DirectCommandResponse)
+                if (reply[0] == (byte)CommandType.DirectCommandResponse)
                     return Convert.ToBoolean(reply[1]);
 
                 throw new IOException("DirectCommandResponseError while determining log file name");

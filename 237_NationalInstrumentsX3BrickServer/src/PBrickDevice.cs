@@ -199,7 +199,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
         {
             // The client is told only on a transition, so an already idle brick with no active
             // name sends nothing.
-            if ((currentStatus == NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick.ProgramStatus.Idle) && !string.IsNullOrEmpty(this.ActiveProgramName))
+            if ((currentStatus == NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick.ProgramStatus.Stopped) && !string.IsNullOrEmpty(this.ActiveProgramName))
             {
                 this.ActiveProgramName = string.Empty;
                 PingBuffer.AddResponse(new GetCurrentProgramNameResponse { FileName = string.Empty });
@@ -267,11 +267,11 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 }
 
                 // Get the running status.
-                readValues[statusCount++] = DirectCommandBuilder.GetProgramStatus(ProgramSlot.User, (byte)totalReadLength);
+                readValues[statusCount++] = DirectCommandBuilder.GetProgramStatus(ProgramSlot.UserSlot, (byte)totalReadLength);
                 totalReadLength += 1;
 
                 // Build and send the message.
-                byte[] thePingValue = DirectCommandBuilder.BuildCommand(CommandType.Direct, totalReadLength, 0, readValues);
+                byte[] thePingValue = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, totalReadLength, 0, readValues);
 
                 lock (this.CasperDevice)
                 {
@@ -381,17 +381,17 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
             switch (result)
             {
-                case CasperErrorCode.None:
+                case CasperErrorCode.NoError:
                     this.TheDeviceInfo.ConnectedTransport = this.CasperDevice.ConnectedTransport;
                     X3Log.DebugLog.WriteLine("PBR:Connected over {0} transport", this.TheDeviceInfo.ConnectedTransport);
                     break;
 
-                case CasperErrorCode.NeedPasskey:
+                case CasperErrorCode.AuthenticationNeeded:
                     X3Log.DebugLog.WriteLine("PBR:Pass key needed in order to connect");
-                    return ConnectionResult.NeedPasskey;
+                    return ConnectionResult.PromptForPasskey;
 
                 default:
-                    return ConnectionResult.GenericError;
+                    return ConnectionResult.Failure;
             }
 
             // Perform a bluetooth authentication handshake over USB.
@@ -424,7 +424,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
                 // The 24-byte reply holds 4 bytes for the sync result followed by 20 bytes of
                 // brick name starting at offset 4.
-                byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 24, 0, DirectCommandBuilder.SetDatalogSyncTimeAndTick(0), DirectCommandBuilder.GetBrickName(20, 4));
+                byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 24, 0, DirectCommandBuilder.SetDatalogSyncTimeAndTick(0), DirectCommandBuilder.GetBrickName(20, 4));
                 PendingResponse syncRequest = this.CasperDevice.SendMessage(commandBuffer, true);
 
                 byte[] response;
@@ -443,7 +443,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     X3Log.DebugLog.WriteLine("PBR:Unable to get response to initial command");
                     // Polling and datalogging are not started when the name request fails,
                     // although the transport stays connected.
-                    return ConnectionResult.GenericError;
+                    return ConnectionResult.ProtocolFailure;
                 }
             }
 
@@ -585,7 +585,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
                         break;
 
-                    case FileHandlingStatus.DiskFull:
+                    case FileHandlingStatus.SizeError:
                         response.InsufficientStorage = true;
                         response.Error = true;
                         break;
@@ -619,7 +619,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
             lock (this.CasperDevice)
             {
                 // Build and send the message.
-                commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 0, 0, DirectCommandBuilder.DownloadCompleteSound());
+                commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 0, 0, DirectCommandBuilder.DownloadCompleteSound());
                 this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues);
             }
         }
@@ -647,10 +647,10 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 // The reply holds a 4-byte voltage at offset 0 and SD card status fields at 4, 8
                 // and 12; as seen from the buffer, index 0 is the status byte so each is shifted
                 // by one.
-                byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 16, 0, DirectCommandBuilder.GetBrickPowerStatus(0), DirectCommandBuilder.GetBrickSDCardStatus(4, 8, 12));
+                byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 16, 0, DirectCommandBuilder.GetBrickPowerStatus(0), DirectCommandBuilder.GetBrickSDCardStatus(4, 8, 12));
 
                 bool success = this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues);
-                if (success && readValues[0] == (int)PBrickResultCode.Success)
+                if (success && readValues[0] == (int)CommandType.DirectCommandResponse)
                 {
                     double voltage = BitConverter.ToSingle(readValues, 1);
 
@@ -669,7 +669,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     di.BatteryLevel = (int)(((voltage - 7.1) / .4) * 100.0);
                     // The default storage location follows SD card presence, so paths without an
                     // explicit location move to the SD card as soon as one is detected.
-                    this._defaultStorageLocation = readValues[5] == 0x00 ? FileStorageLocation.OnBrick : FileStorageLocation.SDCard;
+                    this._defaultStorageLocation = readValues[5] == 0x00 ? FileStorageLocation.Brick : FileStorageLocation.SDCard;
                     di.SDCardPresent = readValues[5] != 0x00;
                 }
             }
@@ -687,10 +687,10 @@ namespace NationalInstruments.X3.BrickServerService.Core
         {
             // SD card fields come first at 0, 4 and 8 and flash at 12 and 16; the reply indices
             // below are shifted by one for the leading status byte.
-            byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 20, 0, DirectCommandBuilder.GetBrickSDCardStatus(0, 4, 8), DirectCommandBuilder.GetOnBrickStorageStatus(12, 16));
+            byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 20, 0, DirectCommandBuilder.GetBrickSDCardStatus(0, 4, 8), DirectCommandBuilder.GetOnBrickStorageStatus(12, 16));
             byte[] readValues;
             bool success = this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues);
-            if (success && readValues[0] == (int)PBrickResultCode.Success)
+            if (success && readValues[0] == (int)CommandType.DirectCommandResponse)
             {
                 theResponse.SDCardTotalKB = BitConverter.ToInt32(readValues, 5);
                 theResponse.SDCardFreeKB = BitConverter.ToInt32(readValues, 9);
@@ -715,7 +715,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
                 // The port is switched to the new mode with a single read before the local state
                 // is updated, and the result of that read is not checked.
-                byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 4, 0, DirectCommandBuilder.SensorReadyRead(port.LayerNumber, port.PortNumber, port.Type, mode, 0x01, true, 0));
+                byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 4, 0, DirectCommandBuilder.SensorReadyRead(port.LayerNumber, port.PortNumber, port.Type, mode, 0x01, true, 0));
                 lock (this.CasperDevice)
                 {
                     this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues);
@@ -745,7 +745,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
         {
             var pbrickSourcePath = PrettyPathToBrickPath(sourcePath, sourceStorageLocation);
             var pbrickDestinationPath = PrettyPathToBrickPath(destinationPath, destinationStorageLocation);
-            byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 0, 0, DirectCommandBuilder.CopyFile(pbrickSourcePath, pbrickDestinationPath));
+            byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 0, 0, DirectCommandBuilder.CopyFile(pbrickSourcePath, pbrickDestinationPath));
             byte[] readValues;
             lock (this.CasperDevice)
             {
@@ -764,13 +764,13 @@ namespace NationalInstruments.X3.BrickServerService.Core
         public override bool DeleteFile(FileStorageLocation fileStorageLocation, string path)
         {
             var pbrickPath = PrettyPathToBrickPath(path, fileStorageLocation);
-            byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 0, 0, DirectCommandBuilder.DeleteFile(pbrickPath));
+            byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 0, 0, DirectCommandBuilder.DeleteFile(pbrickPath));
             byte[] readValues;
             lock (this.CasperDevice)
             {
                 // A longer 10-second timeout is used since deleting can take longer than ordinary
                 // commands.
-                if (!this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues, 10000) || readValues[0] != (int)PBrickResultCode.Success)
+                if (!this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues, 10000) || readValues[0] != (int)CommandType.DirectCommandResponse)
                 {
                     return false;
                 }
@@ -852,7 +852,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 }
             }
 
-            if (storageLocation == FileStorageLocation.OnBrick)
+            if (storageLocation == FileStorageLocation.Brick)
             {
                 var applications = ListDirectory(this.CasperDevice, BrickApplicationPrefix + string.Empty);
                 foreach (string file in applications)
@@ -905,18 +905,18 @@ namespace NationalInstruments.X3.BrickServerService.Core
             byte numItems;
             lock (this.CasperDevice)
             {
-                commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 1, 0, DirectCommandBuilder.GetFavorItemsCount());
+                commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 1, 0, DirectCommandBuilder.GetFavorItemsCount());
                 success = this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out rawValue);
-                if (success && rawValue[0] == (int)PBrickResultCode.Success)
+                if (success && rawValue[0] == (int)CommandType.DirectCommandResponse)
                 {
                     // The count is one byte, so at most 255 favourite items are requested, each
                     // with its own round trip.
                     numItems = rawValue[1];
                     for (byte item = 0; item < numItems; item++)
                     {
-                        commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 34, 0, DirectCommandBuilder.GetFavorItem(item));
+                        commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 34, 0, DirectCommandBuilder.GetFavorItem(item));
                         success = this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out rawValue);
-                        if (success && rawValue[0] == (int)PBrickResultCode.Success)
+                        if (success && rawValue[0] == (int)CommandType.DirectCommandResponse)
                         {
                             var tempDeviceInfo = new PairedDeviceInfo();
                             var rawString = Encoding.UTF8.GetString(rawValue, 1, 30);
@@ -1031,17 +1031,17 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     // with count + 12 bytes in total; in the received message these are one byte
                     // further on.
                     commandBuffer = DirectCommandBuilder.BuildCommand(
-                                                                      CommandType.Direct,
+                                                                      CommandType.DirectWithReply,
                                                                       count + 12,
                                                                       0,
-                                                                      DirectCommandBuilder.GetProgramStatus(ProgramSlot.User, 0),
-                                                                      DirectCommandBuilder.MemoryRead(ProgramSlot.User, targetSegment, targetOffset, 2, 2),
-                                                                      DirectCommandBuilder.ReadArrayContent(ProgramSlot.User, 2, 0, count, 8),
-                                                                      DirectCommandBuilder.ReadArraySize(ProgramSlot.User, 2, 4));
+                                                                      DirectCommandBuilder.GetProgramStatus(ProgramSlot.UserSlot, 0),
+                                                                      DirectCommandBuilder.MemoryRead(ProgramSlot.UserSlot, targetSegment, targetOffset, 2, 2),
+                                                                      DirectCommandBuilder.ReadArrayContent(ProgramSlot.UserSlot, 2, 0, count, 8),
+                                                                      DirectCommandBuilder.ReadArraySize(ProgramSlot.UserSlot, 2, 4));
                 }
                 else
                 {
-                    commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, count + 1, 0, DirectCommandBuilder.GetProgramStatus(ProgramSlot.User, 0), DirectCommandBuilder.MemoryRead(ProgramSlot.User, targetSegment, targetOffset, count, 1));
+                    commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, count + 1, 0, DirectCommandBuilder.GetProgramStatus(ProgramSlot.UserSlot, 0), DirectCommandBuilder.MemoryRead(ProgramSlot.UserSlot, targetSegment, targetOffset, count, 1));
                 }
 
                 bool success = this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues);
@@ -1101,10 +1101,10 @@ namespace NationalInstruments.X3.BrickServerService.Core
             // Build and send the message.
             lock (this.CasperDevice)
             {
-                using (var commandObject = new PBrickDirectCommandObject(CommandType.Direct, 1, 2))
+                using (var commandObject = new PBrickDirectCommandObject(CommandType.DirectWithReply, 1, 2))
                 {
                     commandObject.Write(DirectCommandBuilder.InitBytes(0, data));
-                    commandObject.Write(DirectCommandBuilder.MemoryWrite(ProgramSlot.User, targetSegment, targetOffset, data.Length, 0));
+                    commandObject.Write(DirectCommandBuilder.MemoryWrite(ProgramSlot.UserSlot, targetSegment, targetOffset, data.Length, 0));
                     this.CasperDevice.SendMessage(commandObject.ToArray(), true).TryReceiveMessage(out readValues);
                 }
             }
@@ -1132,7 +1132,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
             {
                 byte[] readValues;
                 var cleanCommand = DirectCommandBuilder.CleanDirectory(pbrickPath);
-                byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.Direct, 100, 0, cleanCommand);
+                byte[] commandBuffer = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 100, 0, cleanCommand);
                 this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues);
             }
         }
@@ -1338,7 +1338,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
             lock (this.CasperDevice)
             {
-                using (var commandObject = new PBrickDirectCommandObject(CommandType.Direct, 0, 0))
+                using (var commandObject = new PBrickDirectCommandObject(CommandType.DirectWithReply, 0, 0))
                 {
                     commandObject.Write(DirectCommandBuilder.RenameBrick(name));
                     byte[] readValues;
@@ -1369,9 +1369,9 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 DeviceTransportStatus status = item.GetState();
                 // Devices in a broken state are still listed so the user can see them; other
                 // unworkable devices are left out.
-                if (status.IsWorkable() || status == DeviceTransportStatus.InBrokenState)
+                if (status.IsWorkable() || status == DeviceTransportStatus.Broken)
                 {
-                    if (status == DeviceTransportStatus.InBrokenState)
+                    if (status == DeviceTransportStatus.Broken)
                     {
                         X3Log.DebugLog.WriteLine("PBR:Brick with communication in broken state detected");
                     }
@@ -1426,22 +1426,22 @@ namespace NationalInstruments.X3.BrickServerService.Core
             lock (this.CasperDevice)
             {
                 // Send a stop to the bootup VI and any previous program.  Don't care about the response because we force a download.  This is fire and forget communication.
-                using (var stopCommand = new PBrickDirectCommandObject(CommandType.Stop, 0, 0))
+                using (var stopCommand = new PBrickDirectCommandObject(CommandType.DirectNoReply, 0, 0))
                 {
-                    stopCommand.Write(DirectCommandBuilder.ProgramStop(ProgramSlot.Shell));
-                    stopCommand.Write(DirectCommandBuilder.ProgramStop(ProgramSlot.User));
+                    stopCommand.Write(DirectCommandBuilder.ProgramStop(ProgramSlot.GuiSlot));
+                    stopCommand.Write(DirectCommandBuilder.ProgramStop(ProgramSlot.UserSlot));
                     // Stopping both the shell and the user slot first clears any program left
                     // running; the reply is not awaited.
                     this.CasperDevice.SendMessage(stopCommand.ToArray(), false);
                 }
 
-                using (var startCommand = new PBrickDirectCommandObject(CommandType.Direct, 0, 10))
+                using (var startCommand = new PBrickDirectCommandObject(CommandType.DirectWithReply, 0, 10))
                 {
                     startCommand.Write(DirectCommandBuilder.PutInMruList(fileName));
                     startCommand.Write(DirectCommandBuilder.LoadImage(fileName, 1, 0, 4));
 
                     // Use our special start mode rather than plain old start to save state from previous run.
-                    startCommand.Write(DirectCommandBuilder.ProgramStart(ProgramSlot.User, 0, 4, ProgramStartMode.LoadRun));
+                    startCommand.Write(DirectCommandBuilder.ProgramStart(ProgramSlot.UserSlot, 0, 4, ProgramStartMode.LoadOnly));
 
                     // Default to top panel only opening.
                     startCommand.Write(DirectCommandBuilder.InitBytes(8, new byte[] { 0x01 }));
@@ -1449,11 +1449,11 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     // Now patch starts based on which panels were opened.
                     foreach (var startBlockOffset in startBlockOffsets)
                     {
-                        startCommand.Write(DirectCommandBuilder.MemoryWrite(ProgramSlot.User, 0, startBlockOffset, 1, 8));
+                        startCommand.Write(DirectCommandBuilder.MemoryWrite(ProgramSlot.UserSlot, 0, startBlockOffset, 1, 8));
                     }
 
                     // close shell vi start it again in run mode.
-                    startCommand.Write(DirectCommandBuilder.ProgramObjectStart(ProgramSlot.User, 1));
+                    startCommand.Write(DirectCommandBuilder.ProgramObjectStart(ProgramSlot.UserSlot, 1));
                     byte[] readValues;
                     PendingResponse outstandingRequest = this.CasperDevice.SendMessage(startCommand.ToArray(), true);
                     var success = outstandingRequest.TryReceiveMessage(out readValues);
@@ -1476,11 +1476,11 @@ namespace NationalInstruments.X3.BrickServerService.Core
             lock (this.CasperDevice)
             {
                 byte[] commandBuffer = DirectCommandBuilder.BuildCommand(
-                    CommandType.Direct,
+                    CommandType.DirectWithReply,
                     0,
                     0,
-                    DirectCommandBuilder.ProgramStop(ProgramSlot.User),
-                    DirectCommandBuilder.OutputStop(0, PortId.All, false));
+                    DirectCommandBuilder.ProgramStop(ProgramSlot.UserSlot),
+                    DirectCommandBuilder.OutputStop(0, PortId.AllOutputs, false));
 
                 byte[] readValues;
                 bool success = this.CasperDevice.SendMessage(commandBuffer, true).TryReceiveMessage(out readValues);
@@ -1491,7 +1491,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
             }
 
             // Local state is set to idle even if the brick did not reply to the stop.
-            this.UpdateRunningStatus(ProgramStatus.Idle);
+            this.UpdateRunningStatus(ProgramStatus.Stopped);
         }
 
         /// <summary>
@@ -1506,7 +1506,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
                 if (string.IsNullOrEmpty(port))
                 {
-                    cmd = DirectCommandBuilder.BuildCommand(CommandType.Direct, 0, 0, DirectCommandBuilder.InputClearAll(-1));
+                    cmd = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 0, 0, DirectCommandBuilder.InputClearAll(-1));
                 }
                 else
                 {
@@ -1517,7 +1517,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     {
                         // Outputs use a bit mask: A (16) is 1, B is 2, C is 4, D is 8.
                         byte ouputPort = (byte)Math.Pow(2, devicePort.PortNumber - 16);
-                        cmd = DirectCommandBuilder.BuildCommand(CommandType.Direct, 0, 0, DirectCommandBuilder.OutputClearCount(0, ouputPort));
+                        cmd = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 0, 0, DirectCommandBuilder.OutputClearCount(0, ouputPort));
                     }
                     else
                     {
@@ -1527,7 +1527,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                             // sensor instead of the generic clear.
                             case 32:  // Accelerometer
                                 cmd = DirectCommandBuilder.BuildCommand(
-                                        CommandType.Direct,
+                                        CommandType.DirectWithReply,
                                         0x04,
                                         0x00,
                                         DirectCommandBuilder.SensorReadyRead(devicePort.LayerNumber, devicePort.PortNumber, 0x20, 0x00, 0x01, true, 0x0),
@@ -1535,7 +1535,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                                 break;
 
                             default:
-                                cmd = DirectCommandBuilder.BuildCommand(CommandType.Direct, 0, 0, DirectCommandBuilder.InputClear(devicePort.LayerNumber, devicePort.PortNumber));
+                                cmd = DirectCommandBuilder.BuildCommand(CommandType.DirectWithReply, 0, 0, DirectCommandBuilder.InputClear(devicePort.LayerNumber, devicePort.PortNumber));
                                 break;
                         }
                     }
@@ -1803,13 +1803,13 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
                 if (!success)
                 {
-                    return WifiConnectionStatus.Fail;
+                    return WifiConnectionStatus.UnknownFailure;
                 }
 
                 return WifiConnectionStatus.Success;
             }
 
-            return WifiConnectionStatus.ConnectCommandFailed;
+            return WifiConnectionStatus.CommandFailure;
         }
 
         /// <summary>

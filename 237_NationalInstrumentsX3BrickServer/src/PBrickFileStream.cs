@@ -108,11 +108,11 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 case FileHandlingStatus.Success:
                     _state = PBrickStreamState.Upload;
                     break;
-                case FileHandlingStatus.Error_FileNotFound:
+                case FileHandlingStatus.NoPermission:
                     throw new FileNotFoundException();
-                case FileHandlingStatus.Error_NoHandlesLeft:
-                case FileHandlingStatus.Error_FileIsBeingWrittenTo:
-                case FileHandlingStatus.Error_FileHandleInUse:
+                case FileHandlingStatus.NoHandlesAvailable:
+                case FileHandlingStatus.HandleNotReady:
+                case FileHandlingStatus.UnknownHandle:
                     throw new IOException("No PBrick handles available.");
             }
             _state = PBrickStreamState.Upload;
@@ -252,14 +252,14 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
                 switch (status)
                 {
-                    case FileHandlingStatus.Error_InvalidParameter:
-                    case FileHandlingStatus.Error_InvalidHandle:
-                    case FileHandlingStatus.Error_InvalidPath:
+                    case FileHandlingStatus.UnknownError:
+                    case FileHandlingStatus.UnknownHandle:
+                    case FileHandlingStatus.IllegalPath:
                         _state = PBrickStreamState.EndOfFile;
                         return 0;
                     // The final chunk still carries data, so it is copied like a normal success;
                     // the next Read turns UploadComplete into EndOfFile and returns 0.
-                    case FileHandlingStatus.UploadComplete:
+                    case FileHandlingStatus.EndOfFile:
                         _state = PBrickStreamState.UploadComplete;
                         goto case FileHandlingStatus.Success;
                     case FileHandlingStatus.Success:

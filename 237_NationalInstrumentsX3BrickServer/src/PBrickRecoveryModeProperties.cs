@@ -1,7 +1,7 @@
 using System;
 using NationalInstruments;
 using NationalInstruments.X3.BrickServerShared;
-using NationalInstruments.X3.Casper;
+using NationalInstruments.Casper;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick;
 using System.Diagnostics.CodeAnalysis;
 

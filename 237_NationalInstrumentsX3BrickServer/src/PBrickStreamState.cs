@@ -1,6 +1,6 @@
 using NationalInstruments;
 using NationalInstruments.X3.BrickServerShared;
-using NationalInstruments.X3.Casper;
+using NationalInstruments.Casper;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick;
 using System.Diagnostics.CodeAnalysis;
 

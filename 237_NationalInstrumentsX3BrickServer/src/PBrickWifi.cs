@@ -21,11 +21,11 @@ namespace NationalInstruments.X3.BrickServerService.Core
         /// </summary>
         public static bool IsPresent(CasperDevice device)
         {
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiIsPresent);
-                command.Write(0x3);
-                command.WriteIntArgument(0, ArgType.DataConstFloat);
+                command.WriteOpCode(PBrickOpCode.OpComGetPresent);
+                command.Write((byte)0x3);
+                command.WriteIntArgument(0, ArgType.GlobalOffset);
                 var rtry = default(byte[]);
                 // The lock spans send and receive so the reply read here belongs to this command.
                 lock (device)
@@ -46,11 +46,11 @@ namespace NationalInstruments.X3.BrickServerService.Core
         /// </summary>
         public static bool IsEnabled(CasperDevice device)
         {
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiIsEnabled);
-                command.Write(0x3);
-                command.WriteIntArgument(0, ArgType.DataConstFloat);
+                command.WriteOpCode(PBrickOpCode.OpComGetOnOff);
+                command.Write((byte)0x3);
+                command.WriteIntArgument(0, ArgType.GlobalOffset);
                 var rtry = default(byte[]);
                 lock (device)
                 {
@@ -69,10 +69,10 @@ namespace NationalInstruments.X3.BrickServerService.Core
         /// </summary>
         public static void SetEnabled(CasperDevice device, bool value)
         {
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiEnable);
-                command.Write(0x3);
+                command.WriteOpCode(PBrickOpCode.opComSetOnOff);
+                command.Write((byte)0x3);
                 // Encodes the flag as one byte, 1 to enable and 0 to disable.
                 command.Write((byte)(value ? 1 : 0));
                 lock (device)
@@ -92,10 +92,10 @@ namespace NationalInstruments.X3.BrickServerService.Core
         /// </summary>
         public static bool StartSearch(CasperDevice device)
         {
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiStartSearch);
-                command.Write(0x3);
+                command.WriteOpCode(PBrickOpCode.opComSetSearch);
+                command.Write((byte)0x3);
                 command.Write((byte)1);
                 lock (device)
                 {
@@ -148,13 +148,13 @@ namespace NationalInstruments.X3.BrickServerService.Core
         /// </summary>
         public static bool WaitBusy(CasperDevice device, int waitTime)
         {
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0xA))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0xA))
             {
                 var endTime = DateTime.Now.AddMilliseconds(waitTime);
-                command.WriteOpCode(PBrickOpCode.exceptionState);
-                command.Write(0x3);
-                command.WriteIntArgument(0, ArgType.DataConstTimert8);
-                command.WriteIntArgument(0, ArgType.DataConstFloat);
+                command.WriteOpCode(PBrickOpCode.OpComGetResult);
+                command.Write((byte)0x3);
+                command.WriteIntArgument(0, ArgType.Integer);
+                command.WriteIntArgument(0, ArgType.GlobalOffset);
                 var bytes = command.ToArray();
                 // Starts at 1 so the loop runs at least once when waitTime is positive.
                 var state = (byte)1;
@@ -189,10 +189,10 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
         static bool SetEncrypted(CasperDevice device, string name, bool encrypted)
         {
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiSetEncryptionState);
-                command.Write(0x3);
+                command.WriteOpCode(PBrickOpCode.opComSetEncrypt);
+                command.Write((byte)0x3);
                 command.WriteStringArgument(name);
                 command.Write((byte)(encrypted ? 1 : 0));
                 var bytes = default(byte[]);
@@ -210,10 +210,10 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
         static bool SetPin(CasperDevice device, string name, string pin)
         {
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiSetPin);
-                command.Write(0x3);
+                command.WriteOpCode(PBrickOpCode.opComSetPin);
+                command.Write((byte)0x3);
                 command.WriteStringArgument(name);
                 command.WriteStringArgument(pin);
                 var bytes = default(byte[]);
@@ -232,10 +232,10 @@ namespace NationalInstruments.X3.BrickServerService.Core
         {
             // Empty string replaces null so the string argument can still be written.
             var tryName = name ?? String.Empty;
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiConnectTo);
-                command.Write(0x3);
+                command.WriteOpCode(PBrickOpCode.opComSetConnection);
+                command.Write((byte)0x3);
                 command.WriteStringArgument(tryName);
                 command.Write(!disconnect ? (byte)0x1 : (byte)0x0);
                 var bytes = default(byte[]);
@@ -254,11 +254,11 @@ namespace NationalInstruments.X3.BrickServerService.Core
         /// </summary>
         static int NumResults(CasperDevice device)
         {
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 10, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 10, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiGetSearchResultCount);
-                command.Write(0x3);
-                command.WriteIntArgument(0, ArgType.DataConstFloat);
+                command.WriteOpCode(PBrickOpCode.OpComSearchItems);
+                command.Write((byte)0x3);
+                command.WriteIntArgument(0, ArgType.GlobalOffset);
                 var rtry = default(byte[]);
                 lock (device)
                 {
@@ -275,17 +275,17 @@ namespace NationalInstruments.X3.BrickServerService.Core
             var success = false;
             // The 40 passed here, versus 10 elsewhere, matches the larger reply of four flag bytes
             // plus a 32-byte name.
-            using (var command = new PBrickDirectCommandObject(CommandType.Direct, 40, 0))
+            using (var command = new PBrickDirectCommandObject(CommandType.DirectWithReply, 40, 0))
             {
-                command.WriteOpCode(PBrickOpCode.wifiGetSearchResult);
-                command.Write(0x3);
-                command.WriteIntArgument(index);
-                command.WriteIntArgument(32);
-                command.WriteIntArgument(4, ArgType.DataConstFloat);
-                command.WriteIntArgument(0,  ArgType.DataConstFloat);
-                command.WriteIntArgument(1,  ArgType.DataConstFloat);
-                command.WriteIntArgument(2,  ArgType.DataConstFloat);
-                command.WriteIntArgument(3,  ArgType.DataConstFloat);
+                command.WriteOpCode(PBrickOpCode.OpComSearchItem);
+                command.Write((byte)0x3);
+                command.WriteIntArgument(index, ArgType.Integer);
+                command.WriteIntArgument(32, ArgType.Integer);
+                command.WriteIntArgument(4, ArgType.GlobalOffset);
+                command.WriteIntArgument(0,  ArgType.GlobalOffset);
+                command.WriteIntArgument(1,  ArgType.GlobalOffset);
+                command.WriteIntArgument(2,  ArgType.GlobalOffset);
+                command.WriteIntArgument(3,  ArgType.GlobalOffset);
                 lock (device)
                 {
                     var task = device.SendMessage(command.ToArray(), true);

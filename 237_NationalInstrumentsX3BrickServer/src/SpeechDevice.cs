@@ -4,7 +4,7 @@ using System.Threading;
 
 using NationalInstruments;
 using NationalInstruments.X3.BrickServerShared;
-using NationalInstruments.X3.Casper;
+using NationalInstruments.Casper;
 using System.Diagnostics.CodeAnalysis;
 
 

@@ -4,9 +4,10 @@ using System;
 namespace MonoMac.CoreFoundation
 {
     /// <summary>
-    /// A CoreFoundation string.
+    /// A CoreFoundation string. One made from a native handle keeps the handle but has no text here,
+    /// since no CoreFoundation stands behind this stand-in to read it.
     /// </summary>
-    public class CFString
+    public class CFString : IDisposable
     {
         private readonly string _value;
 
@@ -19,11 +20,24 @@ namespace MonoMac.CoreFoundation
             _value = str;
         }
 
+        public CFString(IntPtr handle)
+        {
+            Handle = handle;
+        }
+
         public IntPtr Handle { get; protected set; }
 
         public override string ToString()
         {
             return _value;
+        }
+
+        /// <summary>
+        /// Lets go of the native handle.
+        /// </summary>
+        public void Dispose()
+        {
+            Handle = IntPtr.Zero;
         }
     }
 
