@@ -20,7 +20,7 @@ using NationalInstruments.X3.LauncherCore;
 using NationalInstruments.X3.LauncherService;
 using NationalInstruments.X3.ServerInterfaces;
 using NationalInstruments.X3.Shared;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 using NationalInstruments.X3.WebServer;
 
 namespace NationalInstruments.X3.LauncherCore
