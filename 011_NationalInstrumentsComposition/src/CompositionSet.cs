@@ -4,8 +4,13 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition.Primitives;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows;
+using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.FeatureToggles;
+using NationalInstruments.Restricted.Composition;
 
 namespace NationalInstruments.Composition
 {
@@ -27,6 +32,7 @@ namespace NationalInstruments.Composition
         /// list is empty and no lock is held.
         /// </summary>
         private List<CompositionContainer> _activeLeftContainers = new List<CompositionContainer>();
+        private List<CompositionHost> _hosts = new List<CompositionHost>();
         /// <summary>
         /// Each CompositionSetLock raises this count, so a set can stay alive with no hosts.
         /// </summary>
@@ -37,7 +43,37 @@ namespace NationalInstruments.Composition
         /// disposed, so an unused set with no host or lock never leaves it.
         /// </summary>
         private static List<CompositionSet> _compositionSets = new List<CompositionSet>();
+        /// <summary>
+        /// The catalogs of the assemblies found in the component locations, and the same by file path, so that a
+        /// file the watcher reports removed takes its parts out again.
+        /// </summary>
+        private AggregateCatalog _locationsCatalog;
+        private Dictionary<string, ComposablePartCatalog> _catalogsByFile = new Dictionary<string, ComposablePartCatalog>(StringComparer.OrdinalIgnoreCase);
+        private CompositionCatalogWatcher _watcher;
+        private int _pauseCount;
+        private bool _changesPending;
         #endregion Private Members
+
+        /// <summary>
+        /// Gets whether the core composition was loaded from a composition cache; the dynamic composition cache is
+        /// read and written only then. Catalogs are built from the assemblies themselves here, so it stays false.
+        /// </summary>
+        public static bool IsCoreCached { get; internal set; }
+
+        /// <summary>
+        /// Gets the filter that decides which catalogs and parts the set's hosts compose.
+        /// </summary>
+        internal ICompositionFilter Filter { get; private set; } = CompositionFilter.Empty;
+
+        /// <summary>
+        /// Gets the locations that the set composes components from.
+        /// </summary>
+        internal IReadOnlyList<ComponentLocation> ComponentLocations { get; private set; } = new ComponentLocation[0];
+
+        /// <summary>
+        /// Gets the cache of the exports that dynamic compositions made from files.
+        /// </summary>
+        internal DynamicCompositionCacheManager DynamicCompositionCache { get; } = DynamicCompositionCacheManager.LoadOrCreate();
 
         /// <summary>
         /// Sets a part to Disposed() after all the parts that belong to a particular
@@ -147,6 +183,228 @@ namespace NationalInstruments.Composition
             }
         }
 
+        /// <summary>
+        /// Initializes a new instance of the CompositionSet class over the assemblies found in the component
+        /// locations, and this assembly, which holds the composition framework's own parts.
+        /// </summary>
+        /// <param name="filter">The composition filter, or null</param>
+        /// <param name="locations">The component locations</param>
+        internal CompositionSet(ICompositionFilter filter, IEnumerable<ComponentLocation> locations)
+        {
+            _compositionSets.Add(this);
+            Filter = filter ?? CompositionFilter.Empty;
+            ComponentLocations = locations.ToList();
+            _locationsCatalog = new AggregateCatalog();
+            AddAssembly(typeof(CompositionSet).Assembly);
+            foreach (var location in ComponentLocations)
+            {
+                NIManifestCache.Instance.AddToManifestCache(location);
+                if (location.TryGetPathsForExtension(".dll", out IReadOnlyList<string> paths))
+                {
+                    foreach (var path in paths)
+                    {
+                        AddAssemblyFile(path);
+                    }
+                }
+            }
+
+            _rootCatalog = new FilteredCatalog(_locationsCatalog, part => IsRootPart(part) && IsComposed(part));
+            _leafCatalog = new FilteredCatalog(_locationsCatalog, part => !IsRootPart(part));
+            _rootContainer = new HostedCompositionContainer(Filter, _rootCatalog);
+
+            if (ComponentLocations.Any(location => location.WatchChanges))
+            {
+                _watcher = new CompositionCatalogWatcher(ComponentLocations);
+                _watcher.CatalogChanged += (sender, e) => RecomposeChanges();
+            }
+        }
+
+        /// <summary>
+        /// Parts that carry RootContainer or ForRootCatalog metadata live in the root container.
+        /// </summary>
+        private static bool IsRootPart(ComposablePartDefinition part)
+        {
+            return part.Metadata.ContainsKey("RootContainer") || part.Metadata.ContainsKey(ForRootCatalog);
+        }
+
+        /// <summary>
+        /// Decides whether a part is composed: the filter must include its export identifier and its licences,
+        /// the feature toggles it requires must be on and those that exclude it off, and its readiness allowed.
+        /// </summary>
+        internal bool IsComposed(ComposablePartDefinition part)
+        {
+            var metadata = part.Metadata;
+            object value;
+            if (metadata.TryGetValue("ExportIdentifier", out value) && value is string exportIdentifier
+                && Filter.FilterExport(part, exportIdentifier) == FilterResult.Exclude)
+            {
+                return false;
+            }
+            if (metadata.TryGetValue("LicenseIdentifier", out value) && Filter.FilterLicensedExport(part, AsStrings(value)) == FilterResult.Exclude)
+            {
+                return false;
+            }
+            if (metadata.TryGetValue(FeatureToggleSupport.RequiredFeatureToggleKey, out value) && !AsStrings(value).All(FeatureToggleSupport.IsFeatureEnabled))
+            {
+                return false;
+            }
+            if (metadata.TryGetValue(FeatureToggleSupport.ExcludedIfFeatureToggleKey, out value) && AsStrings(value).Any(FeatureToggleSupport.IsFeatureEnabled))
+            {
+                return false;
+            }
+            return !(metadata.TryGetValue(CodeReadinessSupport.CodeReadinessKey, out value) && value is CodeReadiness readiness
+                && !CodeReadinessSupport.AllowReadiness(readiness));
+        }
+
+        private static IEnumerable<string> AsStrings(object value)
+        {
+            return value as IEnumerable<string> ?? new[] { (string)value };
+        }
+
+        /// <summary>
+        /// Adds the assembly of a file. A file that is no assembly is skipped.
+        /// </summary>
+        private void AddAssemblyFile(string path)
+        {
+            var asm = LoadAssembly(path);
+            var catalog = asm == null ? null : AddAssembly(asm);
+            if (catalog != null)
+            {
+                _catalogsByFile[path] = catalog;
+            }
+        }
+
+        /// <summary>
+        /// Adds an assembly's parts once, unless the filter excludes the licence the assembly carries.
+        /// </summary>
+        private ComposablePartCatalog AddAssembly(Assembly asm)
+        {
+            if (_leafAssemblies.Contains(asm))
+            {
+                return null;
+            }
+            ComposablePartCatalog catalog = new AssemblyCatalog(asm);
+            List<ComposablePartDefinition> parts;
+            try
+            {
+                parts = catalog.Parts.ToList();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // As with the deployment's assemblies, a type that cannot be loaded, or whose members need an
+                // assembly that is not there, does not stop the set from being built: the other parts are composed.
+                catalog = new TypeCatalog(e.Types.Where(type => type != null && IsPart(type)));
+                parts = catalog.Parts.ToList();
+            }
+            var license = parts.Select(part => part.Metadata.TryGetValue("AssemblyLicense", out object value) ? value as string : null)
+                .FirstOrDefault(value => value != null);
+            if (license != null && Filter.FilterCatalog(license) == FilterResult.Exclude)
+            {
+                return null;
+            }
+
+            NIManifest manifest = asm.IsDynamic ? null : NIManifestCache.Instance.GetManifestForAssembly(asm.GetAssemblyLocation());
+            foreach (var part in parts)
+            {
+                FeatureToggleSupport.UpdateFromPart(part, Filter);
+                if (manifest != null)
+                {
+                    foreach (var export in part.ExportDefinitions)
+                    {
+                        export.SetPropertyValue(CompositionHost.NIManifestProperty, manifest);
+                    }
+                }
+            }
+            _leafAssemblies.Add(asm);
+            _locationsCatalog.Catalogs.Add(catalog);
+            return catalog;
+        }
+
+        private static bool IsPart(Type type)
+        {
+            try
+            {
+                return new TypeCatalog(type).Parts.Any();
+            }
+            catch (Exception e) when (e is TypeLoadException || e is IOException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Composes the files that the watcher reports added and removed, unless recomposition is paused. A
+        /// change that cannot be composed is left out, and every host of the set raises RecompositionFailed.
+        /// </summary>
+        private void RecomposeChanges()
+        {
+            lock (_catalogsByFile)
+            {
+                if (_pauseCount > 0)
+                {
+                    _changesPending = true;
+                    return;
+                }
+                _changesPending = false;
+                ComponentLocations = ComponentLocations.Select(location => location.Refresh()).ToList();
+                foreach (var location in ComponentLocations)
+                {
+                    NIManifestCache.Instance.AddToManifestCache(location);
+                }
+                foreach (var path in _watcher.ExtractPathsToDelete())
+                {
+                    if (_catalogsByFile.TryGetValue(path, out var catalog))
+                    {
+                        _catalogsByFile.Remove(path);
+                        TryChange(() => _locationsCatalog.Catalogs.Remove(catalog));
+                    }
+                }
+                foreach (var path in _watcher.ExtractPathsToAdd().Where(path => path.EndsWith(".dll", StringComparison.OrdinalIgnoreCase) && !_catalogsByFile.ContainsKey(path)))
+                {
+                    TryChange(() => AddAssemblyFile(path));
+                }
+            }
+        }
+
+        private void TryChange(Action change)
+        {
+            try
+            {
+                change();
+            }
+            catch (Exception e) when (e is ChangeRejectedException || e is CompositionException || e is IOException)
+            {
+                var messages = e is CompositionException composition ? composition.Errors.Select(error => error.Description) : new[] { e.Message };
+                foreach (var host in _hosts.ToList())
+                {
+                    host.OnRecompositionFailed(messages);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Defers the composition of component changes until the returned object is disposed.
+        /// </summary>
+        internal IDisposable PauseRecomposition()
+        {
+            lock (_catalogsByFile)
+            {
+                _pauseCount++;
+            }
+            return new DisposeAction(() =>
+            {
+                bool recompose;
+                lock (_catalogsByFile)
+                {
+                    recompose = --_pauseCount == 0 && _changesPending;
+                }
+                if (recompose)
+                {
+                    RecomposeChanges();
+                }
+            });
+        }
+
         internal void Lock()
         {
             _lockCount++;
@@ -196,8 +454,8 @@ namespace NationalInstruments.Composition
 
             // Filter the catalog into two subcatalogs - one which will be disposed when the application exists, the other of which will be disposed at the last possible moment
             Func<ComposablePartDefinition, bool> disposeAtTheEnd = part => part.Metadata.ContainsKey(DisposeLeafPartAfterEverythingElse);
-            ComposablePartCatalog leafCatalogForNormalExports = new FilteredCatalog(combinedLeafCatalog, part => !(disposeAtTheEnd(part)));
-            ComposablePartCatalog leafCatalogForLateExports = new FilteredCatalog(combinedLeafCatalog, disposeAtTheEnd);
+            ComposablePartCatalog leafCatalogForNormalExports = new FilteredCatalog(combinedLeafCatalog, part => !(disposeAtTheEnd(part)) && IsComposed(part));
+            ComposablePartCatalog leafCatalogForLateExports = new FilteredCatalog(combinedLeafCatalog, part => disposeAtTheEnd(part) && IsComposed(part));
 
             // Compose the exports in the catalog not to be disposed immediately with the root catalog
             ExportProvider[] parents = null;
@@ -208,13 +466,13 @@ namespace NationalInstruments.Composition
 
             // The late container sits between the root and the normal leaf container. Its parts
             // can import root services and are visible to normal leaf parts.
-            var containter = new CompositionContainer(leafCatalogForLateExports, true, parents);
+            var containter = new HostedCompositionContainer(Filter, leafCatalogForLateExports, parents);
 
             // Compose the local normal export catalog above the normal exports that are decorated with the late-create export metadata
             parents = new ExportProvider[] { containter };
             // The chain is root, then late, then normal. A lookup falls through to the parents
             // when the normal leaf catalog has no match.
-            var leafContainter = new CompositionContainer(leafCatalogForNormalExports, true, parents);
+            var leafContainter = new HostedCompositionContainer(Filter, leafCatalogForNormalExports, parents);
             _activeLeftContainers.Add(leafContainter);
             
             // CompositionHost exports itself as ICompositionHost, so the host object comes from
@@ -222,6 +480,13 @@ namespace NationalInstruments.Composition
             // export shadows it.
             var host = (CompositionHost)leafContainter.GetExportedValue<ICompositionHost>();
             host.Initialize(this, leafContainter, containter, combinedLeafCatalog);
+            _hosts.Add(host);
+            (host.GetSharedExportedValueOrDefault<ICompositionHostManager>() as CompositionHostManager)?.AddCompositionHost(host);
+            if (_locationsCatalog != null)
+            {
+                DynamicCompositionCache.LoadDynamicParts(host, Filter);
+                DynamicCompositionCache.SaveMetadata();
+            }
 
             return host;
         }
@@ -232,6 +497,7 @@ namespace NationalInstruments.Composition
             {
                 _activeLeftContainers.Remove(container);
             }
+            _hosts.RemoveAll(host => host.IsDisposed);
 
             DisposeIfReady();
         }
@@ -300,6 +566,7 @@ namespace NationalInstruments.Composition
                         _compositionSets.Remove(this);
                     }
 
+                    _watcher?.Dispose();
                     var temp = _rootContainer;
                     if (temp != null)
                     {
@@ -333,11 +600,8 @@ namespace NationalInstruments.Composition
         {
             CompositionSetLock setLock = null;
             var assemblies = new List<Assembly>();
-            foreach (AssemblyPart part in Deployment.Current.Parts)
+            foreach (Assembly asm in DeployedAssemblies())
             {
-                var sri = Application.GetResourceStream(new Uri(part.Source, UriKind.Relative));
-                var ra = new AssemblyPart();
-                var asm = ra.Load(sri.Stream);
                 var attr = Attribute.GetCustomAttribute(asm, typeof(ParticipatesInCompositionAttribute)) as ParticipatesInCompositionAttribute;
                 if (attr != null)
                 {
@@ -350,6 +614,29 @@ namespace NationalInstruments.Composition
             // The returned lock keeps the set alive until it is disposed.
             setLock = new CompositionSetLock(compositionSet);
             return setLock;
+        }
+
+        /// <summary>
+        /// The assemblies deployed beside the application: those of the libraries in its base directory.
+        /// </summary>
+        internal static IEnumerable<Assembly> DeployedAssemblies()
+        {
+            return Directory.EnumerateFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Select(LoadAssembly).Where(asm => asm != null);
+        }
+
+        /// <summary>
+        /// Loads the assembly of a file; a library that is no assembly (a native one) gives null.
+        /// </summary>
+        private static Assembly LoadAssembly(string path)
+        {
+            try
+            {
+                return Assembly.LoadFrom(path);
+            }
+            catch (BadImageFormatException)
+            {
+                return null;
+            }
         }
     }
 }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition.Primitives;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows.Threading;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Composition
 {
@@ -63,7 +66,7 @@ namespace NationalInstruments.Composition
         /// <summary>
         /// Gets the Dispatcher for this temp composition host
         /// </summary>
-        Dispatcher Dispatcher { get; }
+        PlatformDispatcher Dispatcher { get; }
         
         /// <summary>
         /// Gets the component directory of this host
@@ -74,5 +77,84 @@ namespace NationalInstruments.Composition
         /// Gets whether composition host is disposed
         /// </summary>
         bool IsDisposed { get; }
+
+        /// <summary>
+        /// Raised when a change of the catalogs could not be composed.
+        /// </summary>
+        event EventHandler RecompositionFailed;
+
+        T GetSharedExportedValue<T>();
+
+        T GetNonSharedExportedValue<T>();
+
+        T GetSharedExportedValueOrDefault<T>();
+
+        T GetNonSharedExportedValueOrDefault<T>();
+
+        IEnumerable<T> GetSharedExportedValues<T>();
+
+        IEnumerable<T> GetNonSharedExportedValues<T>();
+
+        T GetExportedValue<T>(string contractName);
+
+        IEnumerable<Lazy<T>> GetExports<T>();
+
+        IEnumerable<Lazy<T, TMetadata>> GetExports<T, TMetadata>();
+
+        IEnumerable<Lazy<T, TMetadataView>> GetExports<T, TMetadataView>(string contractName);
+
+        IEnumerable<Lazy<object, object>> GetExports(Type type, Type metadataViewType, string contractName);
+
+        IEnumerable<Export> GetExports(ImportDefinition definition);
+
+        IEnumerable<ExportedFunction<T, TMetadata>> GetExportedFunctions<T, TMetadata>(string contractName)
+            where T : class
+            where TMetadata : class;
+
+        IEnumerable<NIManifest> GetManifestsForDirectory(string path, bool recursive);
+
+        void Compose(CompositionBatch batch);
+
+        ComposablePart SatisfyImportsOnce(object attributedPart);
+
+        void ComposeParts(params object[] attributedParts);
+
+        /// <summary>
+        /// Creates another host over the same catalogs: it shares the shared exports and has its own
+        /// non-shared ones.
+        /// </summary>
+        ICompositionHost CreateClone();
+
+        /// <summary>
+        /// The directories the host composes components from.
+        /// </summary>
+        IEnumerable<ComponentLocation> ComponentDirectories { get; }
+
+        /// <summary>
+        /// Adds an action that runs before the host disposes its parts.
+        /// </summary>
+        void AddPredisposeAction(Action action);
+
+        /// <summary>
+        /// Defers recomposition until the returned object is disposed.
+        /// </summary>
+        IDisposable PauseRecomposition();
+
+        /// <summary>
+        /// A number that tells hosts apart in traces.
+        /// </summary>
+        int DebugId { get; }
+
+        void BeginInvoke(Action action, [CallerMemberName] string description = "");
+
+        void BeginInvoke(AsyncTaskPriority priority, Action action, [CallerMemberName] string description = "");
+
+        void BeginInvokeIfNecessary(Action action, [CallerMemberName] string description = "");
+
+        void BeginInvokeIfNecessary(AsyncTaskPriority priority, Action action, [CallerMemberName] string description = "");
+
+        void InvokeIfNecessary(Action action, [CallerMemberName] string description = "");
+
+        void Invoke(Action action, [CallerMemberName] string description = "");
     }
 }

@@ -29,6 +29,37 @@ namespace NationalInstruments
             _analogData = new AnalogData<TData>(sampleCount);
         }
 
+        /// <summary>Creates a waveform of <paramref name="sampleCount"/> samples with room for <paramref name="capacity"/> samples.</summary>
+        public AnalogWaveform(int sampleCount, int capacity)
+        {
+            VerifySampleType();
+            if (sampleCount < 0)
+            {
+                throw ExceptionBuilder.ArgumentLessThanZero("sampleCount");
+            }
+            if (capacity < 0)
+            {
+                throw ExceptionBuilder.ArgumentLessThanZero("capacity");
+            }
+            if (capacity < sampleCount)
+            {
+                throw ExceptionBuilder.CapacityLessThanNumberOfSamples("capacity");
+            }
+            _analogData = new AnalogData<TData>(sampleCount, capacity);
+        }
+
+        /// <summary>Creates a waveform whose samples are a copy of the given array.</summary>
+        public static AnalogWaveform<TData> FromArray1D(TData[] array)
+        {
+            if (array == null)
+            {
+                throw ExceptionBuilderBase.ArgumentNull("array");
+            }
+            var copy = new TData[array.Length];
+            Array.Copy(array, copy, array.Length);
+            return new AnalogWaveform<TData>(copy);
+        }
+
         /// <summary>Creates a waveform over the given array, which it keeps without copying.</summary>
         internal AnalogWaveform(TData[] array)
         {
@@ -38,6 +69,11 @@ namespace NationalInstruments
         }
 
         public int SampleCount => _analogData.SampleCount;
+
+        /// <summary>Gets the samples of the waveform.</summary>
+        public AnalogWaveformSampleCollection<TData> Samples => new AnalogWaveformSampleCollection<TData>(this);
+
+        internal TData GetSample(int sampleIndex) => _analogData[sampleIndex];
 
         public string ChannelName
         {

@@ -39,6 +39,18 @@ namespace NationalInstruments
 
         public bool IsPrecisionTimingInitialized => _timing.IsPrecisionTimingInitialized;
 
+        public ExtendedPropertyDictionary ExtendedProperties => _timing.ExtendedProperties;
+
+        public string ChannelName
+        {
+            get { return _timing.ChannelName; }
+            set
+            {
+                _timing.ChannelName = value;
+                StorageService.OnChanged(new DigitalWaveformChangedEventArgs(this, DigitalChangeType.Metadata));
+            }
+        }
+
         public WaveformTiming Timing
         {
             get { return _timing.Timing; }

@@ -20,7 +20,7 @@ namespace NationalInstruments
             get
             {
                 key.GuardParam(nameof(key)).NotNull();
-                return _properties[key];
+                return _properties.TryGetValue(key, out var value) ? value : null;
             }
             set
             {
@@ -38,6 +38,12 @@ namespace NationalInstruments
         public bool Contains(string key)
         {
             return key != null && _properties.ContainsKey(key);
+        }
+
+        /// <summary>Removes the property of the given name; returns whether it was held.</summary>
+        public bool Remove(string key)
+        {
+            return key != null && _properties.Remove(key);
         }
 
         /// <summary>Adds the properties of <paramref name="other"/> that this dictionary does not hold; values already held stay.</summary>

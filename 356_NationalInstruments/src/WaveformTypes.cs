@@ -36,12 +36,17 @@ namespace NationalInstruments
 
         bool IsReadOnly { get; }
 
+        /// <summary>Gets the custom properties of the waveform, by name.</summary>
+        ExtendedPropertyDictionary ExtendedProperties { get; }
+
         void MakeSamplesReadOnly();
     }
 
     /// <summary>A waveform whose samples carry timing.</summary>
     public interface ITimedWaveform : IWaveform
     {
+        /// <summary>Gets the timing of the samples, with precision time stamps and intervals.</summary>
+        PrecisionWaveformTiming PrecisionTiming { get; }
     }
 
     /// <summary>What the data infrastructure asks of a waveform timing.</summary>

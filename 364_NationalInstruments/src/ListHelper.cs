@@ -42,11 +42,17 @@ namespace NationalInstruments
         }
 
         /// <summary>
-        /// Returns the number of dimensions of the array.
+        /// Removes every item that matches and returns how many were removed (the extension form of <see cref="RemoveWhere{T}"/>).
         /// </summary>
-        public static int GetRank(Array array)
+        public static int DeleteWhere<T>(this IList<T> list, Func<T, bool> match) => RemoveWhere(list, match);
+
+        /// <summary>
+        /// Returns the number of dimensions of the list: the rank of an array, else 1.
+        /// </summary>
+        public static int GetRank(this IList list)
         {
-            return array.Rank;
+            var array = list as Array;
+            return array != null ? array.Rank : 1;
         }
 
         /// <summary>
@@ -58,11 +64,20 @@ namespace NationalInstruments
         }
 
         /// <summary>
-        /// Returns the number of items in the given dimension of the array.
+        /// Returns the number of items in the given dimension of the list (a list that is no array has one dimension).
         /// </summary>
-        public static int GetLength(Array array, int dimension)
+        public static int GetLength(IList list, int dimension)
         {
-            return array.GetLength(dimension);
+            var array = list as Array;
+            if (array != null)
+            {
+                return array.GetLength(dimension);
+            }
+            if (dimension != 0)
+            {
+                throw new IndexOutOfRangeException();
+            }
+            return list.Count;
         }
 
         /// <summary>
@@ -75,27 +90,48 @@ namespace NationalInstruments
         }
 
         /// <summary>
-        /// Returns the type of the items of the array.
+        /// Returns the type of the items of the list: the element type of an array, the item type of a generic list, else object.
         /// </summary>
-        public static Type GetElementType(Array array)
+        public static Type GetElementType(this IList list)
         {
-            return array.GetType().GetElementType();
+            var listType = list.GetType();
+            if (listType.IsArray)
+            {
+                return listType.GetElementType();
+            }
+            foreach (var implemented in listType.GetInterfaces())
+            {
+                if (implemented.IsGenericType && implemented.GetGenericTypeDefinition() == typeof(IList<>))
+                {
+                    return implemented.GetGenericArguments()[0];
+                }
+            }
+            return typeof(object);
         }
 
         /// <summary>
-        /// Returns the item at the given indices of the array.
+        /// Returns the item at the given indices of the list (one index for a list that is no array).
         /// </summary>
-        public static object GetValue(Array array, params int[] indices)
+        public static object GetValue(IList list, params int[] indices)
         {
-            return array.GetValue(indices);
+            var array = list as Array;
+            return array != null ? array.GetValue(indices) : list[indices[0]];
         }
 
         /// <summary>
-        /// Sets the item at the given indices of the array.
+        /// Sets the item at the given indices of the list (one index for a list that is no array).
         /// </summary>
-        public static void SetValue(Array array, object value, params int[] indices)
+        public static void SetValue(IList list, object value, params int[] indices)
         {
-            array.SetValue(value, indices);
+            var array = list as Array;
+            if (array != null)
+            {
+                array.SetValue(value, indices);
+            }
+            else
+            {
+                list[indices[0]] = value;
+            }
         }
 
         /// <summary>

@@ -77,7 +77,18 @@ namespace NationalInstruments
             }
         }
 
-        public static void VerifyValueIsNotNull(object value, string message)
+        /// <summary>
+        /// Runs <paramref name="onFailure"/> when the condition is false.
+        /// </summary>
+        public static void Verify(bool condition, Action onFailure)
+        {
+            if (!condition)
+            {
+                onFailure();
+            }
+        }
+
+        public static void VerifyValueIsNotNull(object value, string message = null)
         {
             if (value == null)
             {

@@ -43,6 +43,16 @@ namespace NationalInstruments.DataInfrastructure
             return _traits.Add(trait);
         }
 
+        /// <summary>Adds each of the traits, as <see cref="Add"/> does.</summary>
+        public void UnionWith(IEnumerable<Trait> traits)
+        {
+            traits.GuardParam(nameof(traits)).NotNull();
+            foreach (var trait in traits)
+            {
+                Add(trait);
+            }
+        }
+
         /// <summary>Gets the traits that match the query, creating them where the query asks for it.</summary>
         public IEnumerable<Trait> GetTraits(TraitQueryOptions queryOptions)
         {

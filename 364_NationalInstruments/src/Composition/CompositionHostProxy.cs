@@ -28,7 +28,7 @@ namespace NationalInstruments.Composition
         /// <summary>
         /// Gets the underlying host instance to which all calls should delegate.
         /// </summary>
-        protected ICompositionHost UnderlyingHost => _underlyingHost;
+        protected internal ICompositionHost UnderlyingHost => _underlyingHost;
 
         /// <summary>
         /// Initializes a new instance of the CompositionHostProxy class.
@@ -493,6 +493,32 @@ namespace NationalInstruments.Composition
         /// Debug identifier for the composition host
         /// </summary>
         public int DebugId => _underlyingHost.DebugId;
+
+        /// <summary>
+        /// Gets the composition container of the underlying host.
+        /// </summary>
+        public virtual CompositionContainer CompositionContainer => _underlyingHost.CompositionContainer;
+
+        /// <summary>
+        /// Gets an exported value of the given type from the underlying host.
+        /// </summary>
+        public virtual T GetExportedValue<T>()
+        {
+            return _underlyingHost.GetExportedValue<T>();
+        }
+
+        /// <summary>
+        /// Gets an exported value of the given type from the underlying host, or the default when there is none.
+        /// </summary>
+        public virtual T GetExportedValueOrDefault<T>()
+        {
+            return _underlyingHost.GetExportedValueOrDefault<T>();
+        }
+
+        /// <summary>
+        /// Gets the component directory of the underlying host.
+        /// </summary>
+        public virtual string ComponentDirectory => _underlyingHost.ComponentDirectory;
 
         /// <summary>
         /// Determines whether the specified object is equal to the current object.

@@ -143,7 +143,7 @@ namespace NationalInstruments.Composition
             // after shutdown.
             _container.DoDisposedCheck();
             object value = _wrapped.Value;
-            CoreEventSource.Log.ExportValueCreated(this, value);
+            CoreEventSourceHelpers.ExportValueCreated(this, value);
             return value;
         }
     }

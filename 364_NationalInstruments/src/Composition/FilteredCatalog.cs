@@ -57,9 +57,9 @@ namespace NationalInstruments.Composition
                 // updated Parts.
                 _notifyChanged.Changed += OnCatalogChanged;
                 _notifyChanged.Changed += _catalogChangedEventChainer.SourceEventHandler;
-                // Changing is forwarded untouched; during that event Parts still reflects the
-                // previous filter result.
-                _notifyChanged.Changing += _catalogChangingEventChainer.SourceEventHandler;
+                // Changing is forwarded with the definitions that pass the filter; during that event
+                // Parts still reflects the previous filter result.
+                _notifyChanged.Changing += OnCatalogChanging;
             }
         }
 
@@ -73,9 +73,18 @@ namespace NationalInstruments.Composition
             // The whole filtered list is materialized once per build, so the predicate runs once
             // per part per rebuild and never on query.
             _filteredParts = catalogToFilter.Parts.Where(p => filter(p)).ToList();
+            AttachPartMetadata(_filteredParts);
 
+            // Parts is replaced with a new queryable over a new list, so a query obtained earlier
+            // keeps enumerating the old results.
+            _partsBacking = new EnumerableQuery<ComposablePartDefinition>(_filteredParts).AsQueryable();
+
+        }
+
+        private static void AttachPartMetadata(IEnumerable<ComposablePartDefinition> parts)
+        {
             // Part identity service uses a property on export definition to get back to the composable part.
-            foreach (ComposablePartDefinition part in _filteredParts)
+            foreach (ComposablePartDefinition part in parts)
             {
                 object value;
                 // Only parts carrying an ExportIdentifier metadata entry get their metadata
@@ -88,12 +97,8 @@ namespace NationalInstruments.Composition
                     }
                 }
             }
-
-            // Parts is replaced with a new queryable over a new list, so a query obtained earlier
-            // keeps enumerating the old results.
-            _partsBacking = new EnumerableQuery<ComposablePartDefinition>(_filteredParts).AsQueryable();
-
         }
+
         /// <summary>
         /// Gets the filtered composable part definitions.
         /// </summary>
@@ -115,6 +120,19 @@ namespace NationalInstruments.Composition
             // ComposablePartCatalog is cast to null.
             ComposablePartCatalog catalogToFilter = sender as ComposablePartCatalog;
             CacheFilteredResults(catalogToFilter);
+        }
+
+        /// <summary>
+        /// Forwards a change of the underlying catalog with only the definitions that pass the filter, so that a
+        /// container over this catalog recomposes with this catalog's parts alone.
+        /// </summary>
+        private void OnCatalogChanging(object sender, ComposablePartCatalogChangeEventArgs eventArgs)
+        {
+            var added = eventArgs.AddedDefinitions.Where(part => _filter(part)).ToList();
+            AttachPartMetadata(added);
+            _catalogChangingEventChainer.SourceEventHandler(sender, new ComposablePartCatalogChangeEventArgs(added,
+                eventArgs.RemovedDefinitions.Where(part => _filter(part)).ToList(),
+                eventArgs.AtomicComposition));
         }
 
         /// <summary>
@@ -164,7 +182,7 @@ namespace NationalInstruments.Composition
             {
                 _notifyChanged.Changed -= OnCatalogChanged;
                 _notifyChanged.Changed -= _catalogChangedEventChainer.SourceEventHandler;
-                _notifyChanged.Changing -= _catalogChangingEventChainer.SourceEventHandler;
+                _notifyChanged.Changing -= OnCatalogChanging;
             }
             _notifyChanged = null;
             _filter = null;

@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Composition
@@ -7,6 +8,11 @@ namespace NationalInstruments.Composition
     /// </summary>
     public interface ICompositionHostManager
     {
+        /// <summary>
+        /// The hosts that currently exist.
+        /// </summary>
+        ReadOnlyCollection<ICompositionHost> Hosts { get; }
+
         bool CheckAccess();
 
         PlatformDispatcher Dispatcher { get; }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace NationalInstruments.Composition
 {
     /// <summary>
-    /// Changes the metadata of an export before it is handed out.
+    /// Changes the metadata of an export in place before it is handed out.
     /// </summary>
-    public delegate IDictionary<string, object> MetadataFilter(IDictionary<string, object> metadata);
+    public delegate void MetadataFilter(IDictionary<string, object> metadata);
 }

@@ -2,11 +2,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition.Primitives;
 using System.Linq;
 using System.Runtime.Serialization.Json;
-using NationalInstruments.Composition.Security;
-using NationalInstruments.Configuration;
 using NationalInstruments.Licensing;
-using NationalInstruments.ResourceManagement;
-using NationalInstruments.SystemServices.PackageManagement;
 
 namespace NationalInstruments.Composition
 {

@@ -482,7 +482,7 @@ namespace NationalInstruments.Controls
                 {
                     if (!IsInfinityOrNaN(rect.Bottom))
                     {
-                        var bottom = rect.Bottom;
+                        double bottom = rect.Bottom;
                         if (!string.IsNullOrEmpty(item.BottomGuideline))
                         {
                             IGuideline guideline = GetVerticalGuideline(item.BottomGuideline);
@@ -517,7 +517,7 @@ namespace NationalInstruments.Controls
                 {
                     if (!IsInfinityOrNaN(rect.Right))
                     {
-                        var right = rect.Right;
+                        double right = rect.Right;
                         if (!string.IsNullOrEmpty(item.RightGuideline))
                         {
                             IGuideline guideline = GetHorizontalGuideline(item.RightGuideline);

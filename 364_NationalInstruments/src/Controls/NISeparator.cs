@@ -146,7 +146,7 @@ namespace NationalInstruments.Controls
 		void OnLoaded(object sender, RoutedEventArgs e)
 		{
 
-			var panel = this.GetVisualAncestorsOfType<Panel>().FirstOrDefault();
+			var panel = VisualTreeWalker.GetVisualAncestorsOfType<Panel>(this).FirstOrDefault();
 			var wrapPanel = panel as WrapPanel;
 			var stackPanel = panel as StackPanel;
 			Orientation = panel is WrapPanel ? wrapPanel.Orientation :

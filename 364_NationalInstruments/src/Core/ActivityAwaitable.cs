@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
-using NationalInstruments.Collections;
 
 namespace NationalInstruments.Core
 {

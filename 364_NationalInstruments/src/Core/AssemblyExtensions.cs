@@ -28,7 +28,7 @@ namespace NationalInstruments.Core
         /// Gets the assembly location.
         /// </summary>
         /// <param name="assembly">The assembly.</param>
-        public static string GetAssemblyLocation(Assembly assembly)
+        public static string GetAssemblyLocation(this Assembly assembly)
         {
             // CodeBase gives the original location as a URI even when shadow-copied, so this
             // yields the source path rather than the shadow copy.

@@ -22,6 +22,7 @@ namespace NationalInstruments.Core
         WorkerLow = Priority1,
         WorkerNormal = Priority2,
         WorkerHigh = Priority3,
+        WorkerHighest = Priority8,
         DispatcherInput = Priority4,
         DispatcherLoaded = Priority5,
         DispatcherRender = Priority6,

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Globalization;
-using NationalInstruments.Core.Internal;
 
 namespace NationalInstruments.Core
 {

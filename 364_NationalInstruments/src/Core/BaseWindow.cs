@@ -36,6 +36,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Shows the window modally over the window of <paramref name="reference"/>, with no composition host.
+        /// </summary>
+        public void ShowModal(DependencyObject reference, DialogCloseHandler closeHandler, object userState)
+        {
+            ShowModal(reference, closeHandler, userState, null);
+        }
+
+        /// <summary>
         /// Shows the window over the window of <paramref name="reference"/> without waiting; the close
         /// handler runs when it closes.
         /// </summary>

@@ -114,5 +114,13 @@ namespace NationalInstruments.Core
         /// Converts an SMBrush object to a platform Brush object.
         /// </summary>
         public abstract SWM.Brush AsBrush { get; }
+
+        /// <summary>
+        /// Gets the WPF brush that this brush describes, as <see cref="AsBrush"/> does.
+        /// </summary>
+        public SWM.Brush ToBrush()
+        {
+            return AsBrush;
+        }
     }
 }

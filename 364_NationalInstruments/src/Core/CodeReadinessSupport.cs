@@ -1,5 +1,5 @@
+using System;
 using System.Linq;
-using NationalInstruments.Configuration;
 
 namespace NationalInstruments.Core
 {
@@ -12,7 +12,25 @@ namespace NationalInstruments.Core
         /// Gets or sets the current code readiness level.  The default is
         /// Production ready code.
         /// </summary>
-        public static CodeReadiness ReadinessLevel { get; set; }
+        public static CodeReadiness ReadinessLevel
+        {
+            get => _readinessLevel;
+            set
+            {
+                if (_readinessLevel != value)
+                {
+                    _readinessLevel = value;
+                    ReadinessLevelChanged?.Invoke(null, EventArgs.Empty);
+                }
+            }
+        }
+
+        private static CodeReadiness _readinessLevel;
+
+        /// <summary>
+        /// Raised when <see cref="ReadinessLevel"/> changes.
+        /// </summary>
+        public static event EventHandler ReadinessLevelChanged;
 
         /// <summary>
         /// Indicates whether or not the current readiness level allows the specified

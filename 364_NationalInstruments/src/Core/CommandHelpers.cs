@@ -205,7 +205,7 @@ namespace NationalInstruments.Core
         /// </summary>
         /// <param name="commandSource">Command source to check </param>
         /// <returns>Returns true if the source can be used to execute its command, false otherwise.</returns>
-        public static bool CanExecuteCommandSource(ICommandSourceEx commandSource)
+        public static bool CanExecuteCommandSource(this ICommandSourceEx commandSource)
         {
             try
             {

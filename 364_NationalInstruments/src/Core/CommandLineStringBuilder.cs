@@ -41,7 +41,7 @@ namespace NationalInstruments.Core
             // We need to quote any string that contains a space or a quotation mark. Because trying to find both potential conditions
             // that need to be fixed would involve iterating the string twice, we will instead look for a condition
             // that does not require fixups. The index of the first quotation mark is reused later within QuoteArgument.
-            bool hasNoSpace = !argument.Contains(' ');
+            bool hasNoSpace = !argument.Contains(" ");
             // This index is passed on so QuoteArgumentCore starts from the first quote without
             // searching again.
             int quotationMarkIndex = argument.IndexOf(QuotationMark);

@@ -1,4 +1,3 @@
-using NationalInstruments.SourceModel.Authoring;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;

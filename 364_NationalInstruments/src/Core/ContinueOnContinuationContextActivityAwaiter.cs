@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Security;
 using System.Threading.Tasks;
-using NationalInstruments.Collections;
 
 namespace NationalInstruments.Core
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Composition;
-using NationalInstruments.Internal.EventTrace;
 
 namespace NationalInstruments.Core
 {

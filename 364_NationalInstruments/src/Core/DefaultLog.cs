@@ -255,7 +255,7 @@ namespace NationalInstruments.Core
 						// Any dump left from an earlier run with the same number is removed first;
 						// a failed dump is ignored so the text file is still written.
 						LongPathFile.Delete(path2);
-						NativeMethods.MiniDumpToFile(path2, NierHelper.GetDumpType());
+						NativeMethods.MiniDumpToFile(path2, NierHelper.GetMiniDumpType());
 					}
 					catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
 					{

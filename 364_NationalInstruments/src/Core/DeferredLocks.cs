@@ -38,7 +38,7 @@ namespace NationalInstruments.Core
         {
             lock (_lock)
             {
-                _deferredContexts.Remove(undeferredInfo.OriginalContext);
+                _deferredContexts.Remove(undeferredInfo.ContextId);
             }
         }
 
@@ -46,7 +46,7 @@ namespace NationalInstruments.Core
         {
             lock (_lock)
             {
-                _deferredContexts.Add(deferredInfo.OriginalContext);
+                _deferredContexts.Add(deferredInfo.ContextId);
             }
         }
 
@@ -58,7 +58,7 @@ namespace NationalInstruments.Core
             PrioritizedReaderWriterLockWaiterInfo readerWaiterInfo,
             Dictionary<int, PrioritizedReaderWriterLockWaiterInfo> unsafeList)
         {
-            var (deferred, blockedByInfo) = DeferContextIfSafe(readerWaiterInfo.OriginalContext, unsafeList);
+            var (deferred, blockedByInfo) = DeferContextIfSafe(readerWaiterInfo.ContextId, unsafeList);
             if (!deferred)
             {
                 CoreEventSource.Log.ReaderPreemptedHigherPriorityWaitingWriter(readerWaiterInfo, blockedByInfo);

@@ -9,8 +9,8 @@ namespace NationalInstruments.Core
 		/// <summary> The Dispatcher for this application </summary>
 		public static Dispatcher Dispatcher
 		{
-			// Resolved on every read from the current deployment, so no instance is cached.
-			get { return Deployment.Current.Dispatcher; }
+			// Resolved on every read from the current application, so no instance is cached.
+			get { return Application.Current.Dispatcher; }
 		}
 	}
 }

@@ -23,6 +23,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Whether the value is greater than <paramref name="value2"/> by more than the tolerance, as
+        /// <see cref="MathExtensions.IsGreater"/> tells.
+        /// </summary>
+        public static bool IsGreater(this double value1, double value2, double tolerance)
+        {
+            return MathExtensions.IsGreater(value1, value2, tolerance);
+        }
+
+        /// <summary>
         /// Checks if <paramref name="value"/> is negative zero.
         /// </summary>
         /// <param name="value">The value to check</param>

@@ -7,9 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using NationalInstruments.Common.Internal.ExceptionHandling;
 using NationalInstruments.Internal;
-using NationalInstruments.VI.Design;
 
 namespace NationalInstruments.Core
 {

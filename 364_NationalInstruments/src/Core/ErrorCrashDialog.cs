@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.Resources;
 using System.Globalization;
 using System.Windows.Controls;
-using NationalInstruments.Common.Utilities;
 
 namespace NationalInstruments.Core
 {

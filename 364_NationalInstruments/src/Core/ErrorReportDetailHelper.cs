@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Core.Resources;
-using NationalInstruments.Resources.Globalization;
 
 namespace NationalInstruments.Core
 {

@@ -61,7 +61,7 @@ namespace NationalInstruments.Core
         /// </summary>
         /// <param name="generalException">The exception to check.</param>
         /// <returns><c>True</c> if exception should be suppressed, <c>False</c> otherwise.</returns>
-        public static bool ShouldExceptionBeCaught(Exception generalException)
+        public static bool ShouldExceptionBeCaught(this Exception generalException)
         {
             // Never suppress a thread abort exception - let the thread gracefully shut down.
             if (generalException is ThreadAbortException)

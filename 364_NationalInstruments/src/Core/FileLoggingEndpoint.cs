@@ -6,7 +6,6 @@ using System.IO;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Core.Resources;
 using NationalInstruments.Internal;
-using NationalInstruments.Resources.Globalization;
 
 namespace NationalInstruments.Core
 {

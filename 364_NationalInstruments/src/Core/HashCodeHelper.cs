@@ -1,3 +1,6 @@
+using System.Collections;
+using System.Linq;
+
 namespace NationalInstruments.Core
 {
     /// <summary>
@@ -19,6 +22,26 @@ namespace NationalInstruments.Core
             for (var i = 0; i < hashes.Length; i++)
             {
                 hash = i == 0 ? hashes[0] : CombineHashCodes(hash, hashes[i]);
+            }
+            return hash;
+        }
+
+        /// <summary>
+        /// Combines hash codes, a missing one counting as 0.
+        /// </summary>
+        public static int CombineHashCodes(params int?[] hashes)
+        {
+            return CombineHashCodes(hashes.Select(hash => hash ?? 0).ToArray());
+        }
+
+        /// <summary>
+        /// Combines a hash code with the hash codes of the items, in order; a null item counts as 0.
+        /// </summary>
+        public static int CombineHashCodes(int hash, IEnumerable items)
+        {
+            foreach (var item in items)
+            {
+                hash = CombineHashCodes(hash, item?.GetHashCode() ?? 0);
             }
             return hash;
         }

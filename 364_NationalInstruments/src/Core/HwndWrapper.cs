@@ -2,7 +2,6 @@ using System;
 using System.Security;
 using System.Security.Permissions;
 using System.Windows.Interop;
-using NationalInstruments.Interop;
 
 using static NationalInstruments.Core.NativeMethods;
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace NationalInstruments.Core
 {
     /// <summary>
@@ -5,5 +7,19 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IBindableService
     {
+        /// <summary>
+        /// The keywords that must all be present for the service to bind.
+        /// </summary>
+        IEnumerable<BindingKeyword> RequiredKeywords { get; }
+
+        /// <summary>
+        /// The keywords that the service binds to.
+        /// </summary>
+        IEnumerable<BindingKeyword> BindsToKeywords { get; }
+
+        /// <summary>
+        /// The keywords that keep the service from binding.
+        /// </summary>
+        IEnumerable<BindingKeyword> ExcludedIfKeywords { get; }
     }
 }

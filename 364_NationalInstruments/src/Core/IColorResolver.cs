@@ -5,5 +5,9 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IColorResolver
     {
+        /// <summary>
+        /// Resolves a color name to a brush.
+        /// </summary>
+        PlatformBrush ResolveBrush(string color);
     }
 }

@@ -1,4 +1,3 @@
-using NationalInstruments.Presentation;
 using System.Linq;
 
 namespace NationalInstruments.Core

@@ -5,7 +5,7 @@ namespace NationalInstruments.Core
     /// <summary>
     /// A command visual that holds child command visuals (a menu or a submenu).
     /// </summary>
-    public interface ICommandSourceParent
+    public interface ICommandSourceParent : ICommandSourceEx
     {
         /// <summary>
         /// The label the parent shows.

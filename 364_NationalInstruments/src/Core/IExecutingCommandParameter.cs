@@ -5,5 +5,9 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IExecutingCommandParameter
     {
+        /// <summary>
+        /// Gets or sets whether the command of this parameter is executing.
+        /// </summary>
+        bool Executing { get; set; }
     }
 }

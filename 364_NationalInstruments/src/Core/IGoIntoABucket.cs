@@ -5,5 +5,9 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IGoIntoABucket
     {
+        /// <summary>
+        /// Gets the id of the bucket the item goes into.
+        /// </summary>
+        System.Guid Bucket { get; }
     }
 }

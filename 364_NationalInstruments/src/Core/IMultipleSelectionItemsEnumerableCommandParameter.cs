@@ -5,5 +5,9 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IMultipleSelectionItemsEnumerableCommandParameter
     {
+        /// <summary>
+        /// Gets or sets how many items are selected.
+        /// </summary>
+        int NumberOfSelectedItems { get; set; }
     }
 }

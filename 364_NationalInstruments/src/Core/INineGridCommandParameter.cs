@@ -5,5 +5,9 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface INineGridCommandParameter
     {
+        /// <summary>
+        /// Gets or sets the nine-grid render data.
+        /// </summary>
+        RenderDataCollection Data { get; set; }
     }
 }

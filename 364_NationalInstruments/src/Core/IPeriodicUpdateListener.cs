@@ -5,5 +5,9 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IPeriodicUpdateListener
     {
+        /// <summary>
+        /// Updates the listener for a periodic update of the given condition.
+        /// </summary>
+        void Update(PeriodicUpdateCondition condition);
     }
 }

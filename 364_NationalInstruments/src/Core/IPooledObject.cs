@@ -7,5 +7,14 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IPooledObject<T> : IDisposable where T : class
     {
+        /// <summary>
+        /// Gets the pooled object.
+        /// </summary>
+        T Value { get; }
+
+        /// <summary>
+        /// Gets the pool the object came from.
+        /// </summary>
+        IPooledAllocator<T> Allocator { get; }
     }
 }

@@ -5,5 +5,9 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IQueryService
     {
+        /// <summary>
+        /// Returns the services of type <typeparamref name="T"/> that this object holds or stands for.
+        /// </summary>
+        QueryResult<T> QueryService<T>() where T : class;
     }
 }

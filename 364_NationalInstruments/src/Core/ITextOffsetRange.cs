@@ -5,5 +5,19 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface ITextOffsetRange
     {
+        /// <summary>
+        /// Gets the offset at which the range starts.
+        /// </summary>
+        int StartOffset { get; }
+
+        /// <summary>
+        /// Gets the offset at which the range ends.
+        /// </summary>
+        int EndOffset { get; }
+
+        /// <summary>
+        /// Gets whether the range is invalid.
+        /// </summary>
+        bool IsInvalid { get; }
     }
 }

@@ -5,5 +5,19 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface ITextPosition
     {
+        /// <summary>
+        /// Gets the zero-based line.
+        /// </summary>
+        int Line { get; }
+
+        /// <summary>
+        /// Gets the zero-based column.
+        /// </summary>
+        int Column { get; }
+
+        /// <summary>
+        /// Gets whether the position is invalid.
+        /// </summary>
+        bool IsInvalid { get; }
     }
 }

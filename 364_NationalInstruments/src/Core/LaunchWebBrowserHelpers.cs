@@ -98,7 +98,7 @@ namespace NationalInstruments.Core
             object iQueryAssociationsAsObject;
             // A nonzero HRESULT from AssocCreate means no association object, so nothing below can
             // run.
-            if (NationalInstruments.NativeMethods.AssocCreate(NationalInstruments.NativeMethods.CLSID_QueryAssociations, ref NationalInstruments.NativeMethods.IID_IQueryAssociations, out iQueryAssociationsAsObject) != 0)
+            if (NativeMethods.AssocCreate(NativeMethods.CLSID_QueryAssociations, ref NativeMethods.IID_IQueryAssociations, out iQueryAssociationsAsObject) != 0)
             {
                 throw new InvalidOperationException("AssocCreate call in LaunchWebBrowserHelpers failed?");   // Should never happen.
             }

@@ -758,7 +758,7 @@ namespace NationalInstruments.Core
     /// <returns>A localized value, if possible. Returns a value obtained from fallbackValue parameter
     /// if something went wrong when trying to retrieve a localized string from LocalizedStrings instance, or if
     /// said instance is null.</returns>
-    public static string GetLocalizedString(this LocalizedStringsDictionary stringsDictionary, string key, string fallbackValue)
+    public static string GetLocalizedString(this LocalizedStringsDictionary stringsDictionary, string key, string fallbackValue = null)
     {
       string localizedString = fallbackValue;
 
@@ -853,7 +853,7 @@ namespace NationalInstruments.Core
     /// <param name="culture">The instance for the culture to be used to look up the localized string if null culture of the current user interface culture is used.
     /// </param>
     /// <returns>Returns a non-empty string, which will look something like "Missing String" or the value for the resource.</returns>
-    public static string GetLocalizedString(Type typeToLocateResources, string resourceKey, string fallbackName, bool appendTypeNameToFallback, bool returnNullIfNotFound, CultureInfo culture)
+    public static string GetLocalizedString(Type typeToLocateResources, string resourceKey, string fallbackName, bool appendTypeNameToFallback, bool returnNullIfNotFound, CultureInfo culture = null)
     {
       // The fallback gets ": <full type name>" appended only when the caller asks for it and the
       // fallback is not blank. The result of the lookup replaces it only when that result is
@@ -901,6 +901,16 @@ namespace NationalInstruments.Core
       }
 
       return localizedName;
+    }
+
+    /// <summary>
+    /// Returns the string <paramref name="resourceKey"/> of the string table <paramref name="resourcesName"/> of
+    /// <paramref name="assembly"/>, or the missing-string marker followed by the key when there is none.
+    /// </summary>
+    public static string GetLocalizedString(Assembly assembly, string resourceKey, string resourcesName)
+    {
+      string localizedString = string.IsNullOrEmpty(resourcesName) ? null : new ResourceManager(resourcesName, assembly).GetString(resourceKey);
+      return string.IsNullOrEmpty(localizedString) ? PublicResources.MissingStringResource + ": " + resourceKey : localizedString;
     }
 
     /// <summary>

@@ -128,7 +128,7 @@ namespace NationalInstruments.Core
         /// every submenu; otherwise only submenus whose Label equals the parent's Label are
         /// processed.
         /// </summary>
-        public void RemoveConsecutiveSeparators(ApplicationMenuItem parent)
+        public void RemoveConsecutiveSeparators(ApplicationMenuItem parent = null)
         {
             if (InUpdate)
             {

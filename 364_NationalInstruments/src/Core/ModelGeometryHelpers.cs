@@ -35,7 +35,7 @@ namespace NationalInstruments.Core
             public void FlipSegment()
             {
                 // Flips the segment object itself, then swaps Start and End to match.
-                FlipSegment(Segment, Start, End);
+                ModelGeometryHelpers.FlipSegment(Segment, Start, End);
                 SMPoint temp = Start;
                 Start = End;
                 End = temp;
@@ -2041,7 +2041,7 @@ namespace NationalInstruments.Core
         /// Flips all of the segments in figure and changes the start and end of the segments.
         /// </summary>
         /// <param name="figure">The figure whose segments we want to flip.</param>
-        public static void FlipAllSegmentsOfFigure(PathFigure figure)
+        public static void FlipAllSegmentsOfFigure(this PathFigure figure)
         {
             // The new start is the old last end. It must be read before the segments are flipped,
             // since flipping overwrites each end. An empty figure throws here.

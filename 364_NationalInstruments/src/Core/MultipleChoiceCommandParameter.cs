@@ -7,7 +7,7 @@ namespace NationalInstruments.Core
     /// <summary>
     /// Represents a multi-choice command parameter.
     /// </summary>
-    public class MultipleChoiceCommandParameter : BaseCommandParameter, IMultipleChoiceCommandParameter
+    public class MultipleChoiceCommandParameter : ValueCommandParameter, IMultipleChoiceCommandParameter
     {
         private IEnumerable<ChoiceCommandParameterChoice> _choices;
         /// <summary>

@@ -44,7 +44,7 @@ namespace NationalInstruments.Core
                     // offsetIndex advances only for non-scalar fields, matching the order of the
                     // first pass. An offset equal to the default 0 is not written, so unsupported
                     // elements leave their field absent.
-                    builder.AddFieldOffset(i, offsets[offsetIndex++].Value, 0);
+                    builder.AddOffset(i, offsets[offsetIndex++].Value, 0);
                 }
             }
             return new PackedDataOffset(PackedClusterValue.EndPackedClusterValue(builder).Value);

@@ -1,4 +1,3 @@
-using NationalInstruments.Collections;
 using System;
 using System.Collections.Generic;
 using System.Threading;

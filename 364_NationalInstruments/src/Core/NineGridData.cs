@@ -158,7 +158,6 @@ namespace NationalInstruments.Core
                 _slicing = _slicing,
                 MaskBrush = MaskBrush,
                 _stretch = _stretch,
-                _slicing = _slicing,
                 _slicingStretchMode = _slicingStretchMode
 
             };

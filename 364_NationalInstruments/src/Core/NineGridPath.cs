@@ -354,7 +354,7 @@ namespace NationalInstruments.Core
 
             var parsedPath = ParsedPath;
             var final = new StreamGeometry();
-            final.FillRule = parsedPath.FillRule == NationalInstruments.Controls.FillRule.EvenOdd ? System.Windows.Media.FillRule.EvenOdd : System.Windows.Media.FillRule.Nonzero;
+            final.FillRule = parsedPath.FillRule == NationalInstruments.Controls.SMFillRule.EvenOdd ? System.Windows.Media.FillRule.EvenOdd : System.Windows.Media.FillRule.Nonzero;
             var context = final.Open();
             foreach (var figure in parsedPath.Figures)
             {

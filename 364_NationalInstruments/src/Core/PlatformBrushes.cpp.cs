@@ -1,4 +1,3 @@
-using NationalInstruments.Common;
 
 namespace NationalInstruments.Core
 {

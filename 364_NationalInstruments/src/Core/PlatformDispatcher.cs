@@ -25,7 +25,7 @@ namespace NationalInstruments.Core
         /// It will make call along non-critical paths transparently succeed instead of causing a NRE.
         /// Calls along critical paths will still cause a warning log.
         /// </summary>
-        public static readonly PlatformDispatcher EmptyDispatcher = Restricted.Core.EmptyDispatcher.Instance;
+        public static readonly PlatformDispatcher EmptyDispatcher = NationalInstruments.Restricted.Core.EmptyDispatcher.Instance;
         /// <summary>
         /// One lock guards both the handler list and the hook into the WPF dispatcher, so
         /// subscribing and unsubscribing stay consistent with each other.

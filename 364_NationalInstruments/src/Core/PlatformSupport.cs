@@ -312,7 +312,7 @@ namespace NationalInstruments.Core
 		public static void InitPlatformControls()
 		{
 			// Registration runs on every call. Only the frame-rate override below is guarded.
-			Restricted.LicenseProviderBase.RegisterNIAssembly(GetKey(CommonLName));
+			NationalInstruments.Restricted.LicenseProviderBase.RegisterNIAssembly(GetKey(CommonLName));
 			// OverrideMetadata throws if repeated for the same type, so the flag limits it to the
 			// first call.
 			if (!_didTimelineInit)

@@ -10,3 +10,28 @@ namespace NationalInstruments.Core
         Collapsed = 2,
     }
 }
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Converts between <see cref="PlatformVisibility"/> and the WPF <see cref="System.Windows.Visibility"/>, which have the same values.
+    /// </summary>
+    public static class PlatformVisibilityExtensions
+    {
+        /// <summary>
+        /// Gets the platform visibility of a WPF visibility.
+        /// </summary>
+        public static PlatformVisibility ToPlatformVisibility(this System.Windows.Visibility visibility)
+        {
+            return (PlatformVisibility)visibility;
+        }
+
+        /// <summary>
+        /// Gets the WPF visibility of a platform visibility.
+        /// </summary>
+        public static System.Windows.Visibility ToPlatformSpecificVisibility(this PlatformVisibility visibility)
+        {
+            return (System.Windows.Visibility)visibility;
+        }
+    }
+}

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using NationalInstruments.Controls;
-using NationalInstruments.Core.Internal;
 
 namespace NationalInstruments.Core
 {

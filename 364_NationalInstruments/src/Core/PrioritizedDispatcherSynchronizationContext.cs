@@ -28,7 +28,7 @@ namespace NationalInstruments.Core
         private readonly AsyncTaskPriorityToken _asyncPriority;
         private readonly string _description;
         private readonly DispatcherSynchronizationContext _syncContext;
-        private EventHandler<PriorityChangedEventArgs> _handlePriorityChanged;
+        private EventHandler<EventArgs> _handlePriorityChanged;
 
         #region Static Members
 
@@ -274,7 +274,7 @@ namespace NationalInstruments.Core
             get
             {
                 // Elevation needs both the constructor flag and the feature toggle.
-                return _enableElevation && CoreFeatureToggles.IsTryElevateDispatcherOperationPriorityEnabled;
+                return _enableElevation && NationalInstruments.Restricted.FeatureToggles.CoreFeatureToggles.IsTryElevateDispatcherOperationPriorityEnabled;
             }
         }
 
@@ -283,7 +283,44 @@ namespace NationalInstruments.Core
             return ref GetHandlerInfo(allowCreate, Dispatcher.Thread.ManagedThreadId);
         }
 
-        private void HandlePriorityChanged(object sender, PriorityChangedEventArgs e)
+        private static ThreadHandlerInfo _noHandlerInfo = new ThreadHandlerInfo { Handlers = new LinkedList<DispatcherOperationHandler>() };
+
+        /// <summary>
+        /// Gets the bookkeeping of a thread, creating it when <paramref name="allowCreate"/> is set; a thread without
+        /// bookkeeping otherwise gets a shared entry with no handlers. The table grows by copy, entries keeping their
+        /// handler lists.
+        /// </summary>
+        private static ref ThreadHandlerInfo GetHandlerInfo(bool allowCreate, int managedThreadId)
+        {
+            var handlers = _highPriorityHandlersByThreadId;
+            if (managedThreadId < handlers.Length && handlers[managedThreadId].Handlers != null)
+            {
+                return ref handlers[managedThreadId];
+            }
+            if (!allowCreate)
+            {
+                return ref _noHandlerInfo;
+            }
+            lock (_noHandlerInfo.Handlers)
+            {
+                handlers = _highPriorityHandlersByThreadId;
+                if (managedThreadId >= handlers.Length)
+                {
+                    var grown = new ThreadHandlerInfo[managedThreadId + 1];
+                    Array.Copy(handlers, grown, handlers.Length);
+                    handlers = grown;
+                }
+                if (handlers[managedThreadId].Handlers == null)
+                {
+                    handlers[managedThreadId].ThreadId = managedThreadId;
+                    handlers[managedThreadId].Handlers = new LinkedList<DispatcherOperationHandler>();
+                }
+                _highPriorityHandlersByThreadId = handlers;
+                return ref handlers[managedThreadId];
+            }
+        }
+
+        private void HandlePriorityChanged(object sender, EventArgs e)
         {
             var priority = Priority.ToDispatcherPriority();
             var handlerCount = 0;
@@ -300,7 +337,7 @@ namespace NationalInstruments.Core
                 }
             }
             CoreEventSource.Log.PrioritizedSynchronizationContextPriorityChanged(_description, Priority.Priority, handlerCount);
-            PriorityChanged?.Invoke(this, e);
+            PriorityChanged?.Invoke(this, e as PriorityChangedEventArgs ?? new PriorityChangedEventArgs(Priority.Priority, Priority.Priority));
         }
 
         private void AddHighPriorityOperationHandlerIfNecessary(DispatcherPriority priority, DispatcherOperationHandler handler)

@@ -369,7 +369,7 @@ namespace NationalInstruments.Core
                     if (toWaitOn == null)
                     {
                         // We are now starved
-                        toWaitOn = new NITaskCompletionSource<bool>(sourceName: "Scheduler StarvedBy");
+                        toWaitOn = new NITaskCompletionSource<bool>("Scheduler StarvedBy");
 
                         // Make sure we don't already have an item for this scheduler
                         // This should never happen as a scheduler can't really be

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
 
 namespace NationalInstruments.Core
 {
@@ -14,6 +17,117 @@ namespace NationalInstruments.Core
         public QualifiedName(params string[] identifiers)
         {
             _identifiers = (string[])identifiers.Clone();
+        }
+
+        /// <summary>
+        /// The text between two identifiers.
+        /// </summary>
+        private const string Separator = "::";
+
+        public IEnumerable<string> Identifiers => _identifiers;
+
+        public int NumberOfIdentifiers => _identifiers.Length;
+
+        public bool IsEmpty => _identifiers.Length == 0;
+
+        /// <summary>
+        /// A name that starts at the root, written with a leading separator: its first identifier is empty.
+        /// </summary>
+        public bool IsAbsolute => _identifiers.Length > 0 && _identifiers[0].Length == 0;
+
+        /// <summary>
+        /// The last identifier, such as the name of a type after its namespace.
+        /// </summary>
+        public string Last => _identifiers.Length == 0 ? string.Empty : _identifiers[_identifiers.Length - 1];
+
+        /// <summary>
+        /// The name without its last identifier, such as the namespace of a type.
+        /// </summary>
+        public QualifiedName BeginningSegment => new QualifiedName(_identifiers.Take(Math.Max(0, _identifiers.Length - 1)).ToArray());
+
+        public QualifiedName Add(string identifier)
+        {
+            return new QualifiedName(_identifiers.Concat(new[] { identifier }).ToArray());
+        }
+
+        public static QualifiedName Join(QualifiedName first, QualifiedName second)
+        {
+            return new QualifiedName(first._identifiers.Concat(second._identifiers).ToArray());
+        }
+
+        public QualifiedName RemoveIdentifiers(int index, int count)
+        {
+            var identifiers = _identifiers.ToList();
+            identifiers.RemoveRange(index, count);
+            return new QualifiedName(identifiers.ToArray());
+        }
+
+        public QualifiedName ReplaceIdentifier(string newIdentifier, int index)
+        {
+            var identifiers = (string[])_identifiers.Clone();
+            identifiers[index] = newIdentifier;
+            return new QualifiedName(identifiers);
+        }
+
+        /// <summary>
+        /// A name has no resolve-up markers, so this is <see cref="Equals(QualifiedName)"/>.
+        /// </summary>
+        public bool EqualsIgnoreResolveUp(QualifiedName other)
+        {
+            return Equals(other);
+        }
+
+        /// <summary>
+        /// The identifiers joined by the separator.
+        /// </summary>
+        public string ToUserVisibleString()
+        {
+            return string.Join(Separator, _identifiers);
+        }
+
+        public override string ToString()
+        {
+            return ToUserVisibleString();
+        }
+
+        /// <summary>
+        /// The text <see cref="Parse"/> reads back: ':' and '\' in an identifier are escaped with '\'.
+        /// </summary>
+        public string ToEncodedString()
+        {
+            return string.Join(Separator, _identifiers.Select(identifier => identifier.Replace("\\", "\\\\").Replace(":", "\\:")));
+        }
+
+        /// <summary>
+        /// Reads a name written by <see cref="ToEncodedString"/>; empty text is <see cref="Empty"/>.
+        /// </summary>
+        public static QualifiedName Parse(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return Empty;
+            }
+            var identifiers = new List<string>();
+            var identifier = new StringBuilder();
+            for (var i = 0; i < text.Length; i++)
+            {
+                if (text[i] == '\\' && i + 1 < text.Length)
+                {
+                    identifier.Append(text[++i]);
+                }
+                else if (string.CompareOrdinal(text, i, Separator, 0, Separator.Length) == 0)
+                {
+                    identifiers.Add(identifier.ToString());
+                    identifier.Clear();
+                    i += Separator.Length - 1;
+                }
+                else
+                {
+                    identifier.Append(text[i]);
+                }
+            }
+            identifiers.Add(identifier.ToString());
+            return new QualifiedName(identifiers.ToArray());
         }
 
         public bool Equals(QualifiedName other)

@@ -93,14 +93,14 @@ namespace NationalInstruments.Core
 		{
 			// If one is in and other is out, choose the one inside.
 			bool thisIsInside = 
-				(Position == RelativePositionOfPointToRectangle.Contains)
+				(Position == RelativePositionOfPointToRectangle.None)
 				|| (Position == RelativePositionOfPointToRectangle.Left)
 				|| (Position == RelativePositionOfPointToRectangle.Right)
 				|| (Position == RelativePositionOfPointToRectangle.Top)
 				|| (Position == RelativePositionOfPointToRectangle.Bottom);
 
 			bool otherIsInside = 
-				(other.Position == RelativePositionOfPointToRectangle.Contains)
+				(other.Position == RelativePositionOfPointToRectangle.None)
 				|| (other.Position == RelativePositionOfPointToRectangle.Left)
 				|| (other.Position == RelativePositionOfPointToRectangle.Right)
 				|| (other.Position == RelativePositionOfPointToRectangle.Top)

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using NationalInstruments.Controls;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.Core
 {

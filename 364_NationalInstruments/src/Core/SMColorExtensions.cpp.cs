@@ -1,5 +1,4 @@
 using System.Globalization;
-using NationalInstruments.Common;
 
 namespace NationalInstruments.Core
 {

@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.Common;
 
 namespace NationalInstruments.Core
 {

@@ -268,7 +268,7 @@ namespace NationalInstruments.Core
             identifier = identifier.Replace(Ellipsis, string.Empty);
             // The ellipsis is stripped first so repeated trimming never stacks ellipses; one
             // character then comes off the front.
-            parsedText.ReplaceIdentifier(string.Concat(Ellipsis, identifier.GetSubstringOrSpan(1)), indexToTrim);
+            parsedText.ReplaceIdentifier(string.Concat(Ellipsis, identifier.GetSubstringOrSpan(1).ToString()), indexToTrim);
         }
 
         private static void TrimIdentifierEllipsisRight(DelimiterSeparatedName parsedText, int indexToTrim)

@@ -1,4 +1,3 @@
-using NationalInstruments.Core.Diagnostics;
 using NationalInstruments.Restricted.Core;
 using System;
 using System.Diagnostics;

@@ -1096,7 +1096,7 @@ namespace NationalInstruments.Core
                 // starts events from each in with the ends events for each, so we can compute more accurate
                 // durations.  We do this by adding a "UDO: " string to the names of tasks that
                 // correspond to UI delegate operations.
-                int logId = LoggingDispatcherSynchronizationContext.NextLogId;
+                int logId = PrioritizedDispatcherSynchronizationContext.NextLogId;
 
                 // Dispatcher priorities are one above the matching AsyncTaskPriority value, so one
                 // is subtracted before logging. The same mapping is used for the stop event.
@@ -1724,7 +1724,7 @@ namespace NationalInstruments.Core
                 var dispatcher = AsyncHelpers.DispatcherFromSynchronizationContext();
                 if (dispatcher != null && (options & UnwrappedActivityOptions.DontSetSynchronizationContext) != UnwrappedActivityOptions.DontSetSynchronizationContext)
                 {
-                    SynchronizationContext.SetSynchronizationContext(new LoggingDispatcherSynchronizationContext(dispatcher, priority, description));
+                    SynchronizationContext.SetSynchronizationContext(new PrioritizedDispatcherSynchronizationContext(dispatcher, priority, description));
                     contextUpdated = true;
                 }
 
@@ -1979,7 +1979,7 @@ namespace NationalInstruments.Core
             if (Host.Dispatcher.Dispatcher != null)
             {
                 var dispatcher = Host.Dispatcher;
-                var context = new LoggingDispatcherSynchronizationContext((Dispatcher)dispatcher, scheduledActivity.Priority, scheduledActivity.Description);
+                var context = new PrioritizedDispatcherSynchronizationContext((Dispatcher)dispatcher, scheduledActivity.Priority, scheduledActivity.Description);
                 context.Post(state =>
                 {
                     ScheduledActivity activity;

@@ -13,5 +13,13 @@ namespace NationalInstruments.Core
             // Every service matches, so the aggregator is left empty.
             aggregator.RemoveAll(_ => true); // using a non-capturing lambda so no allocation
         }
+
+        /// <summary>
+        /// Sets the service as the one of its own type (see <see cref="IServiceAggregator.SetService{T}"/>).
+        /// </summary>
+        public static void SetService<T>(this IServiceAggregator aggregator, T service) where T : class
+        {
+            aggregator.SetService<T>((object)service);
+        }
     }
 }

@@ -13,6 +13,8 @@ namespace NationalInstruments.Core
         private string _labelTitle;
         private double? _weight;
         private string _uniqueId;
+        private ICommandEx _menuParent;
+        private bool _menuParentSet;
         private ICommandEx _popupMenuParent;
         private bool _popupMenuParentSet;
 
@@ -43,7 +45,15 @@ namespace NationalInstruments.Core
 
         public string UIType => Command.UIType;
 
-        public ICommandEx MenuParent => Command.MenuParent;
+        public ICommandEx MenuParent
+        {
+            get { return _menuParentSet ? _menuParent : Command.MenuParent; }
+            set
+            {
+                _menuParent = value;
+                _menuParentSet = true;
+            }
+        }
 
         public ICommandEx PopupMenuParent
         {

@@ -177,7 +177,7 @@ namespace NationalInstruments.Core
             Size containingSize,
             Thickness padding,
             DrawingContext drawingContext,
-            bool usingClipGeometry)
+            bool usingClipGeometry = false)
         {
             // Nothing is drawn for empty text and no clipping is reported.
             if (string.IsNullOrEmpty(formattedText.Text))

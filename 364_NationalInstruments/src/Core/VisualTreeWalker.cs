@@ -301,7 +301,7 @@ namespace NationalInstruments.Core
         /// <typeparam name="T">The type to search for.</typeparam>
         /// <param name="visual">The visual to query for the requested type.</param>
         /// <returns>The given visual or its first ancestor of type T.</returns>
-        public static T FindSelfOrAncestorOfType<T>(PlatformVisual visual) where T : class
+        public static T FindSelfOrAncestorOfType<T>(this PlatformVisual visual) where T : class
         {
             // The visual itself is tested before any of its ancestors.
             T asType = visual.AsType<T>();
@@ -523,7 +523,7 @@ namespace NationalInstruments.Core
         /// <typeparam name="T">The type to search for.</typeparam>
         /// <param name="visual">The visual to start searching for visual children at.</param>
         /// <returns>The direct children of type T.</returns>
-        public static IEnumerable<T> FindVisualChildren<T>(PlatformVisual visual) where T : class
+        public static IEnumerable<T> FindVisualChildren<T>(this PlatformVisual visual) where T : class
         {
             return FindVisualChildren<T>(visual, null);
         }

@@ -17,5 +17,19 @@ namespace NationalInstruments.Core
         public string ClrNamespace { get; }
 
         public string AssemblyName { get; }
+
+        /// <summary>
+        /// Creates the definition of an assembly's namespace; its name is the assembly's full name.
+        /// </summary>
+        public XmlnsDefinition(string xmlNamespace, string clrNamespace, System.Reflection.Assembly assembly)
+            : this(xmlNamespace, clrNamespace, assembly.FullName)
+        {
+            Assembly = assembly;
+        }
+
+        /// <summary>
+        /// Gets the assembly holding the namespace, when the definition was made from the assembly.
+        /// </summary>
+        public System.Reflection.Assembly Assembly { get; }
     }
 }

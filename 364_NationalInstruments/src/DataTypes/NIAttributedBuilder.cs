@@ -1,19 +1,41 @@
+using System.Collections.Generic;
+
 namespace NationalInstruments.DataTypes
 {
     /// <summary>
-    /// Builds a type from an existing type, with attribute values added.
+    /// Builds an existing type with more attributes; with none, the type itself.
     /// </summary>
     public class NIAttributedBuilder : NIAttributedBaseBuilder
     {
-        public NIAttributedBuilder(ValriTor attributedType)
-            : base(attributedType)
+        internal NIAttributedBuilder(ValriTorFactory factory)
         {
+            Factory = factory;
+        }
+
+        public NIAttributedBuilder(ValriTor attributedType)
+        {
+            Factory = attributedType.IsUnset() ? null : attributedType.Factory;
             AttributedType = attributedType;
         }
 
-        /// <summary>
-        /// The existing type.
-        /// </summary>
-        public ValriTor AttributedType { get; }
+        public ValriTor AttributedType { get; private set; }
+
+        public IEnumerable<AttributeValue> Attributes => AttributeValues;
+
+        public override void SetAttributedType(ValriTor attributedType)
+        {
+            AttributedType = attributedType;
+            Factory = Factory ?? attributedType.Factory;
+        }
+
+        protected internal override ValriTor CreateTypeInternal()
+        {
+            return ApplyAttributes(AttributedType);
+        }
+
+        public override void AcceptVisitor(INITypeBuilderVisitor visitor)
+        {
+            visitor.VisitAttributedBuilder(this);
+        }
     }
 }

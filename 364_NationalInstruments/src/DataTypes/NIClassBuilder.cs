@@ -1,27 +1,320 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.DataTypes;
+
 namespace NationalInstruments.DataTypes
 {
     /// <summary>
-    /// Builds a class: its fields, methods, properties, base class, interfaces and generic parameters.
+    /// Builds a class or an interface: its members (fields, functions, events, properties) in the order they are
+    /// defined, its base class, interfaces, friends and generic parameters.
     /// </summary>
     public class NIClassBuilder : NIFieldContainerBuilder
     {
         /// <summary>
-        /// The kinds of class.
+        /// The kinds of class; Reference combines with Class or Interface.
         /// </summary>
+        [Flags]
         public enum TypeOfClass
         {
-            Class,
-            ReferenceClass,
-            Interface,
+            Class = 1,
+            Reference = 2,
+            Interface = 4,
         }
+
+        private readonly TypeOfClass _typeOfClass;
+        private readonly NIGenericParameterListBuilder _genericParameterListBuilder;
+        // The functions, events and properties, each with the number of fields defined before it.
+        private readonly List<ValriTorBuilder> _otherMemberBuilders = new List<ValriTorBuilder>();
+        private readonly List<int> _fieldCountsBefore = new List<int>();
+        private readonly List<NIAttributedBaseBuilder> _interfaceBuilders = new List<NIAttributedBaseBuilder>();
+        private readonly List<QualifiedName> _friends = new List<QualifiedName>();
+        private readonly List<string> _functionNames = new List<string>();
+        private readonly List<NIAccessScope> _functionNameScopes = new List<NIAccessScope>();
+        // The entry being built: members that refer back to the class get this same entry.
+        private TypeTableEntry _typeTableEntry;
 
         internal NIClassBuilder(ValriTorFactory factory, string name, TypeOfClass typeOfClass)
             : base(name)
         {
             Factory = factory;
-            ClassKind = typeOfClass;
+            _typeOfClass = typeOfClass;
+            _genericParameterListBuilder = new NIGenericParameterListBuilder(factory);
         }
 
-        public TypeOfClass ClassKind { get; }
+        internal NIClassBuilder(ValriTor sourceClass)
+            : base(sourceClass)
+        {
+            _typeOfClass = (sourceClass.GetInterfaceFlag() ? TypeOfClass.Interface : TypeOfClass.Class)
+                | (sourceClass.GetReferenceClassFlag() ? TypeOfClass.Reference : 0);
+            IsSealed = sourceClass.GetIsSealed();
+            _genericParameterListBuilder = new NIGenericParameterListBuilder(Factory, sourceClass);
+            if (!sourceClass.TypeTableEntry.IsOpenGenericType && sourceClass.GetGenericParameters().Any())
+            {
+                GenericTypeDefinitionBuilder = new NIClassBuilder(sourceClass.GetGenericTypeDefinition());
+            }
+
+            var fieldCount = 0;
+            var propertyCount = 0;
+            foreach (var member in sourceClass.GetMembers())
+            {
+                if (member.IsField())
+                {
+                    fieldCount++;
+                }
+                else if (member.IsFunction())
+                {
+                    AddMember(new NIFunctionBuilder(member, this, sourceClass.GetMemberAccessScope(member)), fieldCount);
+                }
+                else if (member.IsEvent())
+                {
+                    AddMember(new NIEventBuilder(member) { AccessScope = sourceClass.GetMemberAccessScope(member) }, fieldCount);
+                }
+                else if (member.IsProperty())
+                {
+                    propertyCount++;
+                    AddMember(new NIPropertyBuilder(member, sourceClass), fieldCount);
+                }
+            }
+
+            var baseType = sourceClass.GetBaseType();
+            if (!baseType.IsUnset() && !baseType.IsVoid())
+            {
+                BaseClassBuilder = new NIAttributedBuilder(baseType);
+            }
+            _interfaceBuilders.AddRange(sourceClass.GetInterfaces().Select(type => new NIAttributedBuilder(type)));
+            _friends.AddRange(sourceClass.GetFriends());
+            _functionNames.AddRange(sourceClass.GetFunctionNames());
+            // The scopes of the function names follow those of the members that have a scope.
+            _functionNameScopes.AddRange(sourceClass.GetMemberAccessScopes().Skip(sourceClass.GetMembers().Count - propertyCount));
+        }
+
+        public bool IsSealed { get; set; }
+
+        /// <summary>
+        /// The builder of the open generic class a closed generic class is made from.
+        /// </summary>
+        public NIClassBuilder GenericTypeDefinitionBuilder { get; set; }
+
+        internal NIGenericParameterListBuilder GenericParameterListBuilder => _genericParameterListBuilder;
+
+        public NIAttributedBaseBuilder BaseClassBuilder { get; private set; }
+
+        public IEnumerable<NIAttributedBaseBuilder> InterfaceBuilders => _interfaceBuilders;
+
+        /// <summary>
+        /// The members, in the order they were defined.
+        /// </summary>
+        public IReadOnlyCollection<ValriTorBuilder> MemberBuilders
+        {
+            get
+            {
+                var fields = FieldBuilders.ToList();
+                var members = new List<ValriTorBuilder>();
+                var fieldIndex = 0;
+                for (var i = 0; i < _otherMemberBuilders.Count; i++)
+                {
+                    while (fieldIndex < _fieldCountsBefore[i] && fieldIndex < fields.Count)
+                    {
+                        members.Add(fields[fieldIndex++]);
+                    }
+                    members.Add(_otherMemberBuilders[i]);
+                }
+                members.AddRange(fields.Skip(fieldIndex));
+                return members;
+            }
+        }
+
+        #region Members
+        public NIFieldBuilder DefineField(ValriTor type, string name, NIFieldAccessPolicies fieldAccessPolicy)
+        {
+            return DefineFieldInternal(new NIAttributedBuilder(type), name, fieldAccessPolicy, NIAccessScope.Public, false);
+        }
+
+        public NIFunctionBuilder DefineFunctionFromExisting(NIFunctionBuilder sourceFunction)
+        {
+            if (sourceFunction.DeclaringTypeBuilder == null)
+            {
+                sourceFunction.SetDeclaringTypeBuilder(this);
+            }
+            return AddMember(sourceFunction);
+        }
+
+        public NIFunctionBuilder DefineFunctionFromExisting(ValriTor sourceFunction)
+        {
+            return AddMember(new NIFunctionBuilder(sourceFunction, this, NIAccessScope.Public));
+        }
+
+        public NIEventBuilder DefineEventFromExisting(NIEventBuilder sourceEvent)
+        {
+            return AddMember(sourceEvent);
+        }
+
+        public NIEventBuilder DefineEventFromExisting(ValriTor sourceEvent)
+        {
+            return AddMember(new NIEventBuilder(sourceEvent));
+        }
+
+        public NIPropertyBuilder DefinePropertyFromExisting(NIPropertyBuilder sourceProperty)
+        {
+            return AddMember(sourceProperty);
+        }
+
+        public NIPropertyBuilder DefinePropertyFromExisting(ValriTor sourceProperty)
+        {
+            return AddMember(new NIPropertyBuilder(sourceProperty, ValriTor.Unset));
+        }
+
+        /// <summary>
+        /// Records a function by name only, with its scope.
+        /// </summary>
+        public void AddFunctionName(string name, NIAccessScope accessScope)
+        {
+            _functionNames.Add(name);
+            _functionNameScopes.Add(accessScope);
+        }
+
+        public void AddFriend(QualifiedName friend)
+        {
+            _friends.Add(friend);
+        }
+
+        private T AddMember<T>(T memberBuilder) where T : ValriTorBuilder
+        {
+            return AddMember(memberBuilder, FieldBuilders.Count());
+        }
+
+        private T AddMember<T>(T memberBuilder, int fieldCountBefore) where T : ValriTorBuilder
+        {
+            _otherMemberBuilders.Add(memberBuilder);
+            _fieldCountsBefore.Add(fieldCountBefore);
+            return memberBuilder;
+        }
+        #endregion
+
+        #region Base class and interfaces
+        public void DefineBaseClassFromExisting(NIClassBuilder baseClass)
+        {
+            BaseClassBuilder = baseClass;
+        }
+
+        public void DefineBaseClassFromExisting(NITypedefBuilder baseClass)
+        {
+            BaseClassBuilder = baseClass;
+        }
+
+        public void DefineBaseClassFromExisting(ValriTor baseClass)
+        {
+            BaseClassBuilder = new NIAttributedBuilder(baseClass);
+        }
+
+        public void DefineImplementedInterfaceFromExisting(NIClassBuilder interfaceBuilder)
+        {
+            _interfaceBuilders.Add(interfaceBuilder);
+        }
+
+        public void DefineImplementedInterfaceFromExisting(NITypedefBuilder interfaceBuilder)
+        {
+            _interfaceBuilders.Add(interfaceBuilder);
+        }
+
+        public void DefineImplementedInterfaceFromExisting(ValriTor interfaceType)
+        {
+            _interfaceBuilders.Add(new NIAttributedBuilder(interfaceType));
+        }
+
+        /// <summary>
+        /// Implements an interface given by a typedef, rebuilt from the typedef.
+        /// </summary>
+        public void DefineImplementedInterfaceFromExistingTypedef(ValriTor interfaceTypedef)
+        {
+            _interfaceBuilders.Add(interfaceTypedef.DefineTypedefFromExisting());
+        }
+        #endregion
+
+        #region Generics
+        public IReadOnlyCollection<ValriTorBuilder> MakeGenericParameters(IEnumerable<ValriTorBuilder> genericParameters)
+        {
+            return _genericParameterListBuilder.MakeGenericParameters(genericParameters);
+        }
+
+        public void ReplaceGenericParameters(params ValriTorBuilder[] replacementTypes)
+        {
+            _genericParameterListBuilder.ReplaceGenericParameters(replacementTypes);
+        }
+        #endregion
+
+        /// <summary>
+        /// Forgets the entry of the last build, so that the next build makes a new one.
+        /// </summary>
+        internal void ClearTypeTableEntry()
+        {
+            _typeTableEntry = null;
+        }
+
+        protected internal override IEnumerable<ValriTor> CreateMemberTypes(out IList<NIAccessScope> memberAccessScopes)
+        {
+            var scopes = new List<NIAccessScope>();
+            var memberTypes = new List<ValriTor>();
+            foreach (var memberBuilder in MemberBuilders)
+            {
+                memberTypes.Add(memberBuilder.CreateTypeInternal());
+                // Properties have no scope of their own: their getter and setter functions do.
+                if (memberBuilder is NIFieldBuilder fieldBuilder)
+                {
+                    scopes.Add(fieldBuilder.AccessScope);
+                }
+                else if (memberBuilder is NIFunctionOrEventBuilderBase functionOrEventBuilder)
+                {
+                    scopes.Add(functionOrEventBuilder.AccessScope);
+                }
+            }
+            scopes.AddRange(_functionNameScopes);
+            memberAccessScopes = scopes;
+            return memberTypes;
+        }
+
+        protected internal override ValriTor CreateTypeInternal()
+        {
+            if (_typeTableEntry == null)
+            {
+                var entry = Factory.NewComposite();
+                _typeTableEntry = entry;
+                if (_typeOfClass.HasFlag(TypeOfClass.Reference))
+                {
+                    entry.SetReferenceClass();
+                }
+                if (_typeOfClass.HasFlag(TypeOfClass.Interface))
+                {
+                    entry.SetInterface();
+                }
+                ValriTor.SetUserDefinedName(entry, Name);
+                entry.IsSealed = IsSealed;
+                ValriTor.SetFriends(entry, _friends.ToList().AsReadOnly());
+                ValriTor.SetFunctionNames(entry, _functionNames.ToList().AsReadOnly());
+
+                var genericParameters = _genericParameterListBuilder.CreateTypeListInternal();
+                ValriTor.SetGenericParameters(entry, genericParameters.AsReadOnly());
+                ValriTor.SetIsOpenGenericType(entry, _genericParameterListBuilder.IsOpenGenericType || genericParameters.Any());
+                ValriTor.SetGenericTypeDefinition(entry, genericParameters.Any() ? new ValriTor(entry) : Factory.InitialGenericTypeDefinitionValue);
+                ValriTor.SetBaseType(entry, BaseClassBuilder == null ? Factory.InitialBaseTypeDefinitionValue : BaseClassBuilder.CreateTypeInternal());
+                ValriTor.SetInterfaces(entry, _interfaceBuilders.Select(builder => builder.CreateTypeInternal()).ToList().AsReadOnly());
+            }
+
+            var type = CreateTypeInternal(_typeTableEntry);
+            var closedGenericParameters = _genericParameterListBuilder.ClosedGenericParameters;
+            if (closedGenericParameters.Any())
+            {
+                var definition = GenericTypeDefinitionBuilder != null ? GenericTypeDefinitionBuilder.CreateTypeInternal() : type;
+                type = new ValriTor(ReplaceGenericParametersWalker.Replace(definition, closedGenericParameters.ToArray(), true));
+            }
+            return type;
+        }
+
+        public override void AcceptVisitor(INITypeBuilderVisitor visitor)
+        {
+            visitor.VisitClassBuilder(this);
+        }
     }
 }

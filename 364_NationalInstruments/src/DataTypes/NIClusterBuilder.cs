@@ -3,7 +3,6 @@ namespace NationalInstruments.DataTypes
     using System.Collections.Generic;
     using System.Linq;
     using Restricted.DataTypes;
-    using Errors = NationalInstruments.Restricted.Errors;
 
     /// <summary>
     /// Cluster Type Builder

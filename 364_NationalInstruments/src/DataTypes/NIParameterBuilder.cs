@@ -2,7 +2,6 @@ namespace NationalInstruments.DataTypes
 {
     using System;
     using Restricted.DataTypes;
-    using Errors = NationalInstruments.Restricted.Errors;
 
     /// <summary>
     /// Parameter Type Builder

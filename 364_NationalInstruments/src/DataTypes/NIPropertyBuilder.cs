@@ -3,7 +3,6 @@ namespace NationalInstruments.DataTypes
     using System;
     using System.Linq;
     using Restricted.DataTypes;
-    using Errors = NationalInstruments.Restricted.Errors;
 
     /// <summary>
     /// NIPropertyBuilder Type Builder

@@ -18,12 +18,12 @@ public sealed class NISizedArrayBuilder : NIArrayBuilder
     {
         Factory = factory;
     }
-    internal NISizedArrayBuilder(ValriTorBuilder elementTypeBuilder, IEnumerable<long> dimensionSizes, bool fixedSize)
+    internal NISizedArrayBuilder(ValriTorBuilder elementTypeBuilder, IEnumerable<long> dimensionSizes, bool isFixedSize)
         : base(elementTypeBuilder, dimensionSizes.Count())
     {
         _lowerBounds = null;
         UpperBounds = dimensionSizes.ToArray();
-        IsFixedSize = fixedSize;
+        IsFixedSize = isFixedSize;
     }
 
     internal NISizedArrayBuilder(ValriTor sourceArray)

@@ -174,7 +174,7 @@ namespace NationalInstruments.DataTypes
         public static void AddRefnumAttributes(NIAttributedBaseBuilder typeBuilder, RefnumOrTag refnumTypeEnum)
         {
             RefnumAttributes attributes = new RefnumAttributes(refnumTypeEnum);
-            typeBuilder.AddAttribute(RefnumAttributeName, attributes, visible: true);
+            typeBuilder.AddAttribute(RefnumAttributeName, attributes, persisted: true);
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace NationalInstruments.DataTypes
         public static NIAttributedBuilder AddRefnumAttributes(ValriTor type, RefnumOrTag refnumTypeEnum)
         {
             RefnumAttributes attributes = new RefnumAttributes(refnumTypeEnum);
-            return type.DefineAttributed(RefnumAttributeName, attributes, visible: true);
+            return type.DefineAttributed(RefnumAttributeName, attributes, persisted: true);
         }
 
         /// <summary>

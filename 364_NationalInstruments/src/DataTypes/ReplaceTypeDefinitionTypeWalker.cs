@@ -68,7 +68,7 @@ internal class ReplaceTypeDefinitionTypeWalker : DeepCopyTypeTableEntryWalker
     private readonly ValriTor _startingType;
 
     private ReplaceTypeDefinitionTypeWalker(ReplaceType replaceType, ValriTor startingType)
-        : base(deepCopyTypedefsAndTopClusters: true, deepCopyGTDReferences: false, shallowCopyTypeReferences: true)
+        : base(copyGenericTypeDefinition: false, copyNamedTypes: true, copyTypesAlreadyInTable: true)
     {
         _replaceType = replaceType;
         _startingType = startingType;

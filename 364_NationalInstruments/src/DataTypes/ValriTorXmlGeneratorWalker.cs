@@ -992,6 +992,25 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Writes the persisted attribute values as the AttributeValue elements the parser reads.
+        /// </summary>
+        public override void VisitAttributeValuesProperty(IEnumerable<AttributeValue> attributeValues)
+        {
+            XmlWriter.WriteStartElement("AttributeValues");
+            foreach (var attributeValue in attributeValues.Where(value => value.Persisted))
+            {
+                XmlWriter.WriteStartElement("AttributeValue");
+                XmlWriter.WriteAttributeString("Name", attributeValue.Name);
+                if (attributeValue.Value != null)
+                {
+                    XmlWriter.WriteAttributeString("Value", Convert.ToString(attributeValue.Value, CultureInfo.InvariantCulture));
+                }
+                XmlWriter.WriteEndElement();
+            }
+            XmlWriter.WriteEndElement();
+        }
+
+        /// <summary>
         /// Visit the AttributedType element.
         /// </summary>
         /// <param name="type">The child node.</param>

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
-using NationalInstruments.Collections;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 

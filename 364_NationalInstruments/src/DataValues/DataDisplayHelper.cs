@@ -1,5 +1,4 @@
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Native;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Resources;

@@ -5,7 +5,6 @@ using System.Numerics;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.DataInfrastructure.Descriptors;
-using NationalInstruments.DataInfrastructure.ElementDescriptors;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Resources;
 using NationalInstruments.Restricted;

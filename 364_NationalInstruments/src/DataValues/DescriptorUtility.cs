@@ -128,7 +128,7 @@ namespace NationalInstruments.DataValues
         /// <param name="waveform">Waveform to update from</param>
         /// <param name="ignoreTimeStamp">When true, always use the timing information provided on waveform to create timing buffer, otherwise use time buffer on waveform</param>
         /// <returns>Updated buffer</returns>
-        public static IBuffer UpdateWaveformTimingBuffer(IBuffer timingBuffer, ITimedWaveform waveform, bool ignoreTimeStamp)
+        public static IBuffer UpdateWaveformTimingBuffer(this IBuffer timingBuffer, ITimedWaveform waveform, bool ignoreTimeStamp)
         {
             if (timingBuffer.DataType == typeof(PrecisionDateTime))
             {
@@ -195,7 +195,7 @@ namespace NationalInstruments.DataValues
         /// <typeparam name="TData">Type of buffer</typeparam>
         /// <param name="dataStore">Data store to use</param>
         /// <param name="unit">Unit to use</param>
-        public static Buffer<TData> CreateBuffer<TData>(RawDataStore<TData> dataStore, Unit unit)
+        public static Buffer<TData> CreateBuffer<TData>(this RawDataStore<TData> dataStore, Unit unit)
         {
             return UtilityBufferPool.CreateBufferCore(dataStore, unit);
         }
@@ -234,7 +234,7 @@ namespace NationalInstruments.DataValues
             return assignedAttributes.FirstOrDefault()?.Assignments[0];
         }
 
-        internal static IBuffer CreateBuffer<T>(NativeDataWrapperArray1D<T> wrapper, Unit unit)
+        internal static IBuffer CreateBuffer<T>(this NativeDataWrapperArray1D<T> wrapper, Unit unit)
         {
             ILockableDataStore dataStore;
             // Arrays of analog waveforms get a per-element reference store built by reflection;

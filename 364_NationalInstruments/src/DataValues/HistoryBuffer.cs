@@ -111,8 +111,7 @@ namespace NationalInstruments.DataValues
 		/// <returns>A <see cref="string"/> representing this instance.</returns>
 		public override string ToString()
 		{
-			return FormattableString.Invariant($"{GetType().GetDisplayName()}: " +
-				$"Capacity={this.Capacity}, Count={this.Count}");
+			return FormattableString.Invariant($"{GetType().GetDisplayName()}: Capacity={this.Capacity}, Count={this.Count}");
 		}
 
 		internal HistoryBuffer<T> CloneVerifiers()

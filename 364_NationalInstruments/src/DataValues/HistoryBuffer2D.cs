@@ -5,7 +5,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.DataInfrastructure.Internal;
-using NationalInstruments.DataValues.Descriptors;
 using NationalInstruments.Restricted;
 
 

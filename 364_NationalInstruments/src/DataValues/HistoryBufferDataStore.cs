@@ -28,7 +28,7 @@ namespace NationalInstruments.DataValues
 
         public override int Size
         {
-            get { return _source?.Count ?? 0; }
+            get { return ((IHistoryBuffer)_source)?.Count ?? 0; }
         }
 
         public override bool IsVolatile
@@ -68,7 +68,7 @@ namespace NationalInstruments.DataValues
 
         protected override RawDataStore<TData> SliceCore(int startIndex, int length)
         {
-            return new LVSlicedDataStore<TData>(this, startIndex, length);
+            return base.SliceCore(startIndex, length);
         }
     }
 }

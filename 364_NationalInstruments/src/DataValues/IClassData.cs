@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.SystemServices;
-using NationalInstruments.Reflection;
 
 namespace NationalInstruments.DataValues
 {

@@ -49,7 +49,7 @@ namespace NationalInstruments.DataValues
             {
                 // Each field is deep-copied, so the new cluster shares no changeable field values
                 // with its source. A null field fails here.
-                _fields.Add(field.DeepCopy());
+                _fields.Add(DataCopyHelper.DeepCopy(field));
             }
 
             // The assert runs only in debug builds; release builds accept mismatched counts.

@@ -28,6 +28,11 @@ namespace NationalInstruments.DataValues
         /// <inheritdoc />
         public override NativeDataWrapper CreateShallowCopy() => new NativeDataWrapperArray1D<T>(LockableValue);
 
+        /// <summary>
+        /// Gets the array held, without taking a lock.
+        /// </summary>
+        internal T[] Value => ((LockableValue<T[]>)LockableValue).Value;
+
         #region IReadLockedDataViewProvider<IReadLockedDataView<T[]>> members
 
         /// <summary>

@@ -2,10 +2,8 @@ using System;
 using NationalInstruments.Core;
 using System.ComponentModel;
 using NationalInstruments.DataInfrastructure.Descriptors;
-using NationalInstruments.DataValues.Restricted;
 using NationalInstruments.Restricted;
 using System.Numerics;
-using NationalInstruments.DataValues.DataConversion;
 using System.Globalization;
 using NationalInstruments.DataTypes;
 using System.Diagnostics.CodeAnalysis;
@@ -668,7 +666,7 @@ namespace NationalInstruments.DataValues
 
             // Negative zero is tested before the raw bits, because its pattern is not 0 and would
             // otherwise fall through as a finite value.
-            if (value.IsNegativeZero())
+            if (DoubleExtensions.IsNegativeZero(value))
             {
                 return NegativeZero;
             }
@@ -2319,7 +2317,7 @@ namespace NationalInstruments.DataValues
 				case SpecialCase.SignalNaN:
 					// A NaN payload must carry a negative exponent to be packed into the 52
 					// fraction bits. Other exponents throw ArgumentException.
-					NationalInstruments.Restricted.Verifier.Verify(
+					NationalInstruments.Verifier.Verify(
                         value,
                         value.Exponent < 0,
 						NationalInstruments.ExceptionGenerator.ArgumentMessage,
@@ -2382,7 +2380,7 @@ namespace NationalInstruments.DataValues
 
 			if (value.IsNaN)
 			{
-				NationalInstruments.Restricted.Verifier.Verify(
+				NationalInstruments.Verifier.Verify(
                     value,
                     value.Exponent < 0,
 					NationalInstruments.ExceptionGenerator.ArgumentMessage,
@@ -2735,7 +2733,7 @@ namespace NationalInstruments.DataValues
         /// </summary>
         /// <param name="provider">Not used.</param>
         /// <returns>Double precision floating point equivalent of the value of this instance.</returns>
-        public double ToDouble(IFormatProvider provider)
+        public double ToDouble(IFormatProvider provider = null)
         {
             return (double)(this);
         }

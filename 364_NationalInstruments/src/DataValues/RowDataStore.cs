@@ -134,7 +134,7 @@ namespace NationalInstruments.DataValues
         {
             // Slices are views over this store, so they read the live history buffer rather than a
             // snapshot.
-            return new LVSlicedDataStore<TData>(this, startIndex, length);
+            return base.SliceCore(startIndex, length);
         }
     }
 }

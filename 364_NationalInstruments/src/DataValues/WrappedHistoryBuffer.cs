@@ -2,7 +2,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DataInfrastructure.Primitives;
-using NationalInstruments.DataInfrastructure.WaveformHistory;
 using NationalInstruments.Restricted;
 using System;
 using System.Collections;
@@ -278,7 +277,7 @@ namespace NationalInstruments.DataValues
                 for (int i = startIndex; i < waveforms.Length; i++)
                 {
                     var waveform = waveforms[i];
-                    Log.Assert(708394024, (int)waveform.PrecisionTiming.SampleIntervalMode != (int)SampleIntervalMode.None,
+                    Log.Assert(708394024, (int)waveform.PrecisionTiming.SampleIntervalMode != (int)WaveformSampleIntervalMode.None,
                         "History buffer requires waveforms to use precision timing.");
 
                     var subBuffers = operations.Decompose(waveform, trait);

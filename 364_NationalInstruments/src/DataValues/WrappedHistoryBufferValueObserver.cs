@@ -4,7 +4,6 @@ using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.Restricted;
 using System;
 using System.Numerics;
-using NationalInstruments.DataInfrastructure.WaveformHistory;
 
 using System.Collections.Concurrent;
 using System.Linq.Expressions;

@@ -36,6 +36,14 @@ namespace NationalInstruments.DynamicProperties
             }
         }
 
+        /// <summary>
+        /// Creates a symbol with its default value and attributes; its display name is its local name.
+        /// </summary>
+        public PropertySymbol(XName name, object defaultValue, Type valueType, Type owningType, PropertySymbolAttributes attributes)
+            : this(name, valueType, owningType, name.LocalName, new PropertySymbolMetadata(attributes, defaultValue))
+        {
+        }
+
         public XName FullyQualifiedName { get; }
 
         /// <summary>
@@ -53,6 +61,14 @@ namespace NationalInstruments.DynamicProperties
         /// The metadata the symbol was declared with.
         /// </summary>
         public PropertySymbolMetadata DefaultMetadata { get; }
+
+        /// <summary>
+        /// Gets the metadata for an owner: that of its type, or the owning type's when there is no owner.
+        /// </summary>
+        public PropertySymbolMetadata GetMetadata(object owner)
+        {
+            return GetMetadata(owner?.GetType() ?? OwningType);
+        }
 
         /// <summary>
         /// The metadata of the property for the owner type.

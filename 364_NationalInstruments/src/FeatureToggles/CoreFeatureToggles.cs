@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.CompilerServices;
 
 namespace NationalInstruments.FeatureToggles
 {

@@ -22,7 +22,7 @@ namespace NationalInstruments.FeatureToggles
         /// <param name="preferenceName">The preference name</param>
         /// <param name="userVisibleAtReadiness">The readiness this feature toggle is visible to the user at</param>
         public ExposeUserVisibleFeatureToggleAttribute(Type resourceAssemblyType, string preferenceName, CodeReadiness userVisibleAtReadiness) :
-            base(null, userVisibleAtReadiness, GetLocalizedCategory(resourceAssemblyType, preferenceName), GetLocalizedDescription(resourceAssemblyType, preferenceName), preferenceName)
+            base((CodeReadiness?)null, userVisibleAtReadiness, GetLocalizedCategory(resourceAssemblyType, preferenceName), GetLocalizedDescription(resourceAssemblyType, preferenceName), preferenceName)
         { }
 
         /// <summary>

@@ -23,11 +23,11 @@ public static class PririZoSupportVerifier
         {
             // Only Windows can report a supported version. Linux and every other platform get the
             // checker that always returns false.
-            if (OperatingSystem.IsWindows())
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 return WindowsIxridexInstallationChecker.Instance;
             }
-            else if (OperatingSystem.IsLinux())
+            else if (Environment.OSVersion.Platform == PlatformID.Unix)
             {
                 return NullIxridexInstallationChecker.Instance;
             }

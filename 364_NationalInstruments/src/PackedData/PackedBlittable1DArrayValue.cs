@@ -107,7 +107,7 @@ public struct PackedBlittable1DArrayValue : IFlatbufferObject
   }
 
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static PackedBlittable1DArrayValue GetRootAsPackedBlittable1DArrayValue(ByteBuffer _bb) { return GetRootAsPackedBlittable1DArrayValue(_bb, new PackedBlittable1DArrayValue()); }
   public static PackedBlittable1DArrayValue GetRootAsPackedBlittable1DArrayValue(ByteBuffer _bb, PackedBlittable1DArrayValue obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }

@@ -14,7 +14,7 @@ public struct PackedBlittableArrayValue : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static PackedBlittableArrayValue GetRootAsPackedBlittableArrayValue(ByteBuffer _bb) { return GetRootAsPackedBlittableArrayValue(_bb, new PackedBlittableArrayValue()); }
   public static PackedBlittableArrayValue GetRootAsPackedBlittableArrayValue(ByteBuffer _bb, PackedBlittableArrayValue obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }

@@ -118,7 +118,7 @@ public struct PackedClusterValue : IFlatbufferObject
       return value;
   }
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static PackedClusterValue GetRootAsPackedClusterValue(ByteBuffer _bb) { return GetRootAsPackedClusterValue(_bb, new PackedClusterValue()); }
   public static PackedClusterValue GetRootAsPackedClusterValue(ByteBuffer _bb, PackedClusterValue obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }

@@ -37,7 +37,7 @@ public struct PackedComplexFloat32Value : IFlatbufferObject
     return EndPackedComplexFloat32Value(builder);
   }
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static PackedComplexFloat32Value GetRootAsPackedComplexFloat32Value(ByteBuffer _bb) { return GetRootAsPackedComplexFloat32Value(_bb, new PackedComplexFloat32Value()); }
   public static PackedComplexFloat32Value GetRootAsPackedComplexFloat32Value(ByteBuffer _bb, PackedComplexFloat32Value obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }

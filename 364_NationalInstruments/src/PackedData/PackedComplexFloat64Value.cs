@@ -35,7 +35,7 @@ public struct PackedComplexFloat64Value : IFlatbufferObject
     return EndPackedComplexFloat64Value(builder);
   }
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static PackedComplexFloat64Value GetRootAsPackedComplexFloat64Value(ByteBuffer _bb) { return GetRootAsPackedComplexFloat64Value(_bb, new PackedComplexFloat64Value()); }
   public static PackedComplexFloat64Value GetRootAsPackedComplexFloat64Value(ByteBuffer _bb, PackedComplexFloat64Value obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }

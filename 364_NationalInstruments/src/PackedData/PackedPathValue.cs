@@ -26,8 +26,8 @@ public struct PackedPathValue : IFlatbufferObject
           {
               components[i] = this.Components(i);
           }
-          // Only 0 means Windows; any other stored code, including unknown ones, becomes Linux.
-          var type = this.PathType == 0 ? NationalInstruments.DataValues.NIPathType.Windows : NationalInstruments.DataValues.NIPathType.Linux;
+          // Only 0 means Absolute; any other stored code, including unknown ones, becomes Relative.
+          var type = this.PathType == 0 ? NationalInstruments.DataValues.NIPathType.Absolute : NationalInstruments.DataValues.NIPathType.Relative;
           return new NationalInstruments.DataValues.NIPath(type, components);
       }
   }
@@ -44,7 +44,7 @@ public struct PackedPathValue : IFlatbufferObject
     return EndPackedPathValue(builder);
   }
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static PackedPathValue GetRootAsPackedPathValue(ByteBuffer _bb) { return GetRootAsPackedPathValue(_bb, new PackedPathValue()); }
   public static PackedPathValue GetRootAsPackedPathValue(ByteBuffer _bb, PackedPathValue obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }

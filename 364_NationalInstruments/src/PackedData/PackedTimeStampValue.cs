@@ -16,7 +16,7 @@ public struct PackedTimeStampValue : IFlatbufferObject
   /// position to it.
   /// </summary>
   public static PackedTimeStampValue GetRootAsPackedTimeStampValue(ByteBuffer _bb, PackedTimeStampValue obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
-  public void __init(int _i, ByteBuffer _bb) { __p.bb_pos = _i; __p.bb = _bb; }
+  public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
   public PackedTimeStampValue __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
   /// <summary>
@@ -24,24 +24,24 @@ public struct PackedTimeStampValue : IFlatbufferObject
   /// instead of reading bytes.
   /// </summary>
   public long Seconds { get { int o = __p.__offset(4); return o != 0 ? __p.bb.GetLong(o + __p.bb_pos) : (long)0; } }
-  public double Fractions { get { int o = __p.__offset(6); return o != 0 ? __p.bb.GetDouble(o + __p.bb_pos) : (double)0.0; } }
+  public ulong Fractions { get { int o = __p.__offset(6); return o != 0 ? __p.bb.GetUlong(o + __p.bb_pos) : (ulong)0; } }
 
   public static Offset<PackedTimeStampValue> CreatePackedTimeStampValue(FlatBufferBuilder builder,
       long seconds = 0,
-      double fractions = 0.0) {
-    builder.StartObject(2);
-    // The 8-byte double and long are added before EndObject; passing the default value makes the
+      ulong fractions = 0) {
+    builder.StartTable(2);
+    // The two 8-byte fields are added before EndTable; passing the default value makes the
     // builder omit the field, which readers then report as 0.
     PackedTimeStampValue.AddFractions(builder, fractions);
     PackedTimeStampValue.AddSeconds(builder, seconds);
     return PackedTimeStampValue.EndPackedTimeStampValue(builder);
   }
 
-  public static void StartPackedTimeStampValue(FlatBufferBuilder builder) { builder.StartObject(2); }
+  public static void StartPackedTimeStampValue(FlatBufferBuilder builder) { builder.StartTable(2); }
   public static void AddSeconds(FlatBufferBuilder builder, long seconds) { builder.AddLong(0, seconds, 0); }
-  public static void AddFractions(FlatBufferBuilder builder, double fractions) { builder.AddDouble(1, fractions, 0.0); }
+  public static void AddFractions(FlatBufferBuilder builder, ulong fractions) { builder.AddUlong(1, fractions, 0); }
   public static Offset<PackedTimeStampValue> EndPackedTimeStampValue(FlatBufferBuilder builder) {
-    int o = builder.EndObject();
+    int o = builder.EndTable();
     return new Offset<PackedTimeStampValue>(o);
   }
 };

@@ -9,7 +9,7 @@ public struct PackedWaveformValue : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static PackedWaveformValue GetRootAsPackedWaveformValue(ByteBuffer _bb) { return GetRootAsPackedWaveformValue(_bb, new PackedWaveformValue()); }
   /// <summary>
   /// The first int at Position is the root table's offset relative to Position.

@@ -13,5 +13,11 @@ namespace NationalInstruments.UsageDataLogging
         /// <summary>Object indicating the expected size of the message..</summary>
         /// <remarks>Object of type LogMessageSize</remarks>
         public const string MessageSizeKey = "NationalInstruments.UsageDataLogging.LogMessageKeys.MessageSizeKey";
+
+        /// <summary>Unique identifier of the usage message of a handled command action.</summary>
+        public const string ActionCommandActionHandledEvent = "NationalInstruments.UsageDataLogging.LogMessageKeys.ActionCommandActionHandledEvent";
+
+        /// <summary>Unique identifier of the usage message of an executed command.</summary>
+        public const string CommandExecutedEvent = "NationalInstruments.UsageDataLogging.LogMessageKeys.CommandExecutedEvent";
     }
 }

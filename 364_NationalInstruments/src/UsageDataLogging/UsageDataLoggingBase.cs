@@ -145,7 +145,7 @@ namespace NationalInstruments.UsageDataLogging
             // frequency.
             switch (usageArgs.UsageDetail)
             {
-                case UsageDetail.Sessioninfo:
+                case UsageDetail.SessionInfo:
                     //This is the session information we only want to log this once a session.
                     frequency = LogMessageFrequency.OncePerSession;
                     size = LogMessageSize.Small;

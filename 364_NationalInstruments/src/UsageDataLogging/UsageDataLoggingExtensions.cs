@@ -239,5 +239,17 @@ namespace NationalInstruments.UsageDataLogging
                     {name, value }
                 };
         }
+
+        /// <summary>
+        /// Adds <paramref name="value"/> under <paramref name="key"/> unless it is null, an empty string or an empty collection.
+        /// </summary>
+        public static void AddMetadataIfNotNullOrEmpty(this Dictionary<string, object> metadata, string key, object value)
+        {
+            if (value == null || (value is string text && text.Length == 0) || (value is System.Collections.ICollection collection && collection.Count == 0))
+            {
+                return;
+            }
+            metadata[key] = value;
+        }
     }
 }

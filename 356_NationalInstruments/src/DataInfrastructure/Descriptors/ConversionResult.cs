@@ -17,5 +17,14 @@ namespace NationalInstruments.DataInfrastructure.Descriptors
 
         /// <summary>The value has no counterpart in the result type (for example NaN to an integer).</summary>
         LossOfIdentity = 3,
+
+        /// <summary>The value could not be converted at all (for example text that is no number).</summary>
+        Unsupported = 4,
+
+        /// <summary>The conversion succeeded: the same as <see cref="Lossless"/>.</summary>
+        Success = Lossless,
+
+        /// <summary>The conversion lost precision: the same as <see cref="LossOfPrecision"/>.</summary>
+        Lossy = LossOfPrecision,
     }
 }

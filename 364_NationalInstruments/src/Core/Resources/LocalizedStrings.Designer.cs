@@ -280,6 +280,15 @@ namespace NationalInstruments.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to CSV File.
+        /// </summary>
+        public static string CsvConstants_FileFilterDescription {
+            get {
+                return ResourceManager.GetString("CsvConstants_FileFilterDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Copy to clipboard.
         /// </summary>
         public static string CopyToClipboardButtonText {
@@ -1809,6 +1818,33 @@ namespace NationalInstruments.Core.Resources {
         public static string ShortcutKey_Up {
             get {
                 return ResourceManager.GetString("ShortcutKey_Up", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The image file is corrupt or cannot be read..
+        /// </summary>
+        public static string SMEmbeddedImageSourceFactory_CreateFromFilePath_CorruptFileErrorMessage {
+            get {
+                return ResourceManager.GetString("SMEmbeddedImageSourceFactory_CreateFromFilePath_CorruptFileErrorMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The image is too large to load..
+        /// </summary>
+        public static string SMEmbeddedImageSourceFactory_CreateFromFilePath_ImageTooLargeErrorMessage {
+            get {
+                return ResourceManager.GetString("SMEmbeddedImageSourceFactory_CreateFromFilePath_ImageTooLargeErrorMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The file is not an image of a supported format..
+        /// </summary>
+        public static string SMEmbeddedImageSourceFactory_CreateFromFilePath_NotSupportedErrorMessage {
+            get {
+                return ResourceManager.GetString("SMEmbeddedImageSourceFactory_CreateFromFilePath_NotSupportedErrorMessage", resourceCulture);
             }
         }
         

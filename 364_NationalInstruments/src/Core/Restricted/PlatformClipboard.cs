@@ -1,7 +1,7 @@
 using System.Security;
 using System.Windows;
 
-namespace NationalInstruments.Core.Restricted
+namespace NationalInstruments.Core
 {
 	/// <summary>
 	/// This is used as a temporary wrapper over the System.Windows.Clipboard.

@@ -68,7 +68,7 @@ namespace NationalInstruments.Core.Web
             cancellationToken.ThrowIfCancellationRequested();
             try
             {
-                var addresses = await Dns.GetHostAddressesAsync(hostAddress, cancellationToken).ConfigureAwait(false);
+                var addresses = await Dns.GetHostAddressesAsync(hostAddress).ConfigureAwait(false);
                 cancellationToken.ThrowIfCancellationRequested();
                 // The filter is lazy and keeps the resolver's order; it is re-evaluated each time
                 // the result is enumerated.

@@ -450,7 +450,7 @@ namespace NationalInstruments.Restricted.DataTypes
         /// <summary>
         /// The target type stays null until it is assigned.
         /// </summary>
-        public sealed override ValriTor DereferenceType { get; set; } = null;
+        public sealed override ValriTor DereferenceType { get; set; } = default;
     }
 
     /// <summary>
@@ -504,7 +504,7 @@ namespace NationalInstruments.Restricted.DataTypes
         /// </summary>
         private const Int32 MultiDimensionalFlag = 1 << 0;
 
-        public sealed override ValriTor DereferenceType { get; set; } = null;
+        public sealed override ValriTor DereferenceType { get; set; } = default;
         public sealed override Int32 Flags { get; set; } = 0;
 
         /// <summary>
@@ -588,7 +588,7 @@ namespace NationalInstruments.Restricted.DataTypes
         /// </summary>
         private const Int32 MultiDimensionalFlag = 1 << 0;
 
-        public sealed override ValriTor DereferenceType { get; set; } = null;
+        public sealed override ValriTor DereferenceType { get; set; } = default;
         /// <summary>
         /// Both bounds start at 0 until they are assigned.
         /// </summary>
@@ -631,7 +631,7 @@ namespace NationalInstruments.Restricted.DataTypes
             visitor.VisitEnumeration(type);
         }
 
-        public sealed override ValriTor DataType { get; set; } = null;
+        public sealed override ValriTor DataType { get; set; } = default;
 
         public sealed override IReadOnlyCollection<ValriTor> Members
         {
@@ -712,7 +712,7 @@ namespace NationalInstruments.Restricted.DataTypes
         /// </summary>
         public sealed override NIFieldAccessPolicies FieldAccessPolicy { get; set; } = 0;
         public sealed override Int32 Flags { get; set; } = 0;
-        public sealed override ValriTor DataType { get; set; } = null;
+        public sealed override ValriTor DataType { get; set; } = default;
 
         /// <summary>
         /// Static uses the same bit-0 test as MultiDimensional. Any other bit gives false, so Flags
@@ -789,7 +789,7 @@ namespace NationalInstruments.Restricted.DataTypes
         public sealed override String UserDefinedName { get; set; } = null;
         public sealed override String PropertyGetterName { get; set; } = null;
         public sealed override String PropertySetterName { get; set; } = null;
-        public sealed override ValriTor DataType { get; set; } = null;
+        public sealed override ValriTor DataType { get; set; } = default;
 
         public override Int32 ComputeNonTypePropertiesHashCode()
         {
@@ -860,7 +860,7 @@ namespace NationalInstruments.Restricted.DataTypes
         /// </summary>
         public sealed override NIParameterPassingRule InputParameterPassingRule { get; set; } = 0;
         public sealed override NIParameterPassingRule OutputParameterPassingRule { get; set; } = 0;
-        public sealed override ValriTor DataType { get; set; } = null;
+        public sealed override ValriTor DataType { get; set; } = default;
 
         public override Int32 ComputeNonTypePropertiesHashCode()
         {

@@ -151,7 +151,7 @@ namespace NationalInstruments.Restricted.DataTypes
 			TypeTableEntry entryFromMap;
 			// Plain primitives are kept and shared. A modifier is still copied even when its kind
 			// is primitive.
-			if (type.VisitedType.IsPrimitive && (!type.VisitedType.IsModifier()))
+			if (type.VisitedType.IsPrimitive() && (!type.VisitedType.IsModifier()))
 			{
 				newType = type.VisitedType;
 			}

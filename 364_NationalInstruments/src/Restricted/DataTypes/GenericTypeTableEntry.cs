@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using NationalInstruments.Core.Support;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.DataTypes.Support;
 
 
 namespace NationalInstruments.Restricted.DataTypes

@@ -206,7 +206,7 @@ namespace NationalInstruments.Restricted.DataTypes
         {
             // Equality of the table entries is used, not name matching, so a foreign T with the
             // same name is not replaced.
-            var indexToReplace = _genericParameters.IndexOf(type => type.TypeTableEntry.CheckEquality(genericParameterType.TypeTableEntry));
+            var indexToReplace = _genericParameters.IndexOf(type => CheckTypeTableEntryEquality.CheckEquality(type.TypeTableEntry, genericParameterType.TypeTableEntry));
 
             if (indexToReplace == -1)
             {

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
-using NationalInstruments.Core.Support;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.DataTypes.Support;
 
 namespace NationalInstruments.Restricted.DataTypes
 {

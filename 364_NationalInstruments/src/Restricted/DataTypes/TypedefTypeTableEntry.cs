@@ -5,9 +5,7 @@ using System.Text;
 namespace NationalInstruments.Restricted.DataTypes
 {
     using NationalInstruments.Core;
-    using NationalInstruments.Core.Support;
     using NationalInstruments.DataTypes;
-    using NationalInstruments.Restricted.DataTypes.Support;
 
     /// <summary>
     /// Type table entry for Typedefs

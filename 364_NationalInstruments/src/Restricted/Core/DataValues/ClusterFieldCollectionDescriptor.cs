@@ -106,7 +106,7 @@ namespace NationalInstruments.Restricted.Core.DataValues
             else
             {
                 // The index buffer has ClusterCount entries and is marked as the index dimension.
-                returnValue.Add(SequenceBufferPool.CreateIntervalBuffer(value.ClusterCount, Unit.None));
+                returnValue.Add(SequenceBufferPool.CreateIntervalBuffer(value.ClusterCount, Unit.None, 0, 1));
                 returnValue[0].Traits.Add(IndexBufferTrait.Instance);
                 returnValue.Add(BufferPool.Default.GetBuffer(value, Unit.None));
             }

@@ -1,0 +1,154 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Threading;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Helpers for tasks: cached completed tasks, fire-and-forget, and synchronous waits.
+    /// </summary>
+    public static class AsyncHelpers
+    {
+        /// <summary>
+        /// Gets a task that has already completed.
+        /// </summary>
+        public static Task CompletedTask { get; } = Task.CompletedTask;
+
+        /// <summary>
+        /// Gets a task that has already completed with true.
+        /// </summary>
+        public static Task<bool> TrueCompletedTask { get; } = Task.FromResult(true);
+
+        /// <summary>
+        /// Gets a task that has already completed with false.
+        /// </summary>
+        public static Task<bool> FalseCompletedTask { get; } = Task.FromResult(false);
+
+        /// <summary>
+        /// Returns the cached completed task for <paramref name="value"/>.
+        /// </summary>
+        public static Task<bool> CompletedTaskFromBoolean(bool value)
+        {
+            return value ? TrueCompletedTask : FalseCompletedTask;
+        }
+
+        /// <summary>
+        /// Lets a task run on without awaiting it. A task that has already faulted throws at once; a failure
+        /// that comes later (other than a cancellation) is reported as an error.
+        /// </summary>
+        public static void IgnoreAwait(this Task task)
+        {
+            if (task.IsFaulted)
+            {
+                task.GetAwaiter().GetResult();
+            }
+            else if (!task.IsCompleted)
+            {
+                task.ContinueWith(
+                    t =>
+                    {
+                        var exception = t.Exception?.GetBaseException();
+                        if (exception != null && !(exception is OperationCanceledException))
+                        {
+                            Log.ReportError(2148406016u, exception, "Exception in a task that was not awaited");
+                        }
+                    },
+                    CancellationToken.None,
+                    TaskContinuationOptions.ExecuteSynchronously,
+                    TaskScheduler.Default);
+            }
+        }
+
+        /// <summary>
+        /// Ends a task that is expected to have completed synchronously, throwing its exception if it failed.
+        /// A task that is still running is reported and left to run.
+        /// </summary>
+        public static void AssertSynchronous(this Task task)
+        {
+            Log.Assert(2148406017u, task.IsCompleted, "The task was expected to complete synchronously.");
+            if (task.IsCompleted)
+            {
+                task.GetAwaiter().GetResult();
+            }
+            else
+            {
+                task.IgnoreAwait();
+            }
+        }
+
+        /// <summary>
+        /// Gets the result of a task that has completed synchronously.
+        /// </summary>
+        /// <exception cref="InvalidOperationException">The task has not completed.</exception>
+        public static T GetImmediateResult<T>(this Task<T> task)
+        {
+            if (!task.IsCompleted)
+            {
+                throw new InvalidOperationException("The task did not complete synchronously.");
+            }
+            return task.GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// Blocks the calling thread until the task completes, and returns its result (or throws its exception).
+        /// </summary>
+        public static T SynchronouslyWait<T>(this Task<T> task)
+        {
+            return task.GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// Rethrows the innermost exception of <paramref name="exception"/> with its original stack trace; never returns.
+        /// </summary>
+        public static void UnwrapAndThrowException(this AggregateException exception)
+        {
+            ExceptionDispatchInfo.Capture(exception.GetBaseException()).Throw();
+        }
+
+        /// <summary>
+        /// Sets the result of <paramref name="source"/> on the thread pool, so that the continuations of its
+        /// task do not run on the calling thread.
+        /// </summary>
+        public static void ScheduleSetResult<T>(NITaskCompletionSource<T> source, T result)
+        {
+            Task.Factory.StartNew(() => source.TrySetResult(result), CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+        }
+
+        /// <summary>
+        /// Gets the dispatcher behind the current synchronization context, or null when the current
+        /// context is not a dispatcher's.
+        /// </summary>
+        public static Dispatcher DispatcherFromSynchronizationContext()
+        {
+            var context = SynchronizationContext.Current;
+            if (context is PrioritizedDispatcherSynchronizationContext prioritizedContext)
+            {
+                return prioritizedContext.Dispatcher;
+            }
+            return context is DispatcherSynchronizationContext ? Dispatcher.FromThread(Thread.CurrentThread) : null;
+        }
+
+        /// <summary>
+        /// Lets a wait handle be awaited: the await completes when the handle is signaled.
+        /// </summary>
+        public static TaskAwaiter GetAwaiter(this WaitHandle handle)
+        {
+            var completion = new TaskCompletionSource<bool>();
+            RegisteredWaitHandle registration = null;
+            registration = ThreadPool.RegisterWaitForSingleObject(
+                handle,
+                (state, timedOut) =>
+                {
+                    registration?.Unregister(null);
+                    completion.TrySetResult(true);
+                },
+                null,
+                Timeout.Infinite,
+                true);
+            return ((Task)completion.Task).GetAwaiter();
+        }
+    }
+}

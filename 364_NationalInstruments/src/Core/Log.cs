@@ -1,0 +1,118 @@
+using System;
+using System.Diagnostics;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// The global log of the core: asserts, errors and usage go to <see cref="Global"/>, a <see cref="DefaultLog"/>
+    /// whose events <see cref="DefaultLoggingConfiguration"/> and the other listeners handle.
+    /// </summary>
+    public static class Log
+    {
+        static Log()
+        {
+            StartTime = DateTime.UtcNow;
+            Global = new DefaultLog("Global") { WriteLineEnabled = true };
+        }
+
+        /// <summary>
+        /// Gets the root of the log tree.
+        /// </summary>
+        public static CoreEventLog Global { get; }
+
+        /// <summary>
+        /// Gets the time (UTC) logging started; event times are offsets from it.
+        /// </summary>
+        public static DateTime StartTime { get; }
+
+        /// <summary>
+        /// Gets or sets whether nonfatal (logged and internal) errors also write a mini dump and a text file.
+        /// </summary>
+        public static bool LogNonfatalErrors { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether internal errors are reported as standard errors, which crash or show the error dialog.
+        /// </summary>
+        public static bool CrashNonfatalErrors { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether errors are reported even while a debugger is attached.
+        /// </summary>
+        public static bool AlwaysShowErrorDialog { get; set; }
+
+        /// <summary>
+        /// Reports an internal error with <paramref name="errorId"/> when <paramref name="condition"/> is false.
+        /// </summary>
+        public static void Assert(uint errorId, bool condition, string message)
+        {
+            if (!condition)
+            {
+                Global.ReportErrorInternal(errorId, null, message);
+            }
+        }
+
+        /// <summary>
+        /// Reports an internal error with <paramref name="errorId"/> when <paramref name="value"/> is null.
+        /// </summary>
+        public static void AssertIsNotNull(uint errorId, object value, string message)
+        {
+            Assert(errorId, value != null, message);
+        }
+
+        /// <summary>
+        /// Reports an error to the user.
+        /// </summary>
+        public static void ReportError(uint errorId, string message)
+        {
+            Global.ReportError(errorId, null, message);
+        }
+
+        /// <summary>
+        /// Reports an error to the user.
+        /// </summary>
+        public static void ReportError(uint errorId, Exception exception, string message)
+        {
+            Global.ReportError(errorId, exception, message);
+        }
+
+        /// <summary>
+        /// Reports an internal error.
+        /// </summary>
+        public static void ReportErrorInternal(uint errorId, string message)
+        {
+            Global.ReportErrorInternal(errorId, null, message);
+        }
+
+        /// <summary>
+        /// Reports an exception as an internal error.
+        /// </summary>
+        public static void ReportErrorInternal(uint errorId, Exception exception)
+        {
+            Global.ReportErrorInternal(errorId, exception, exception?.Message);
+        }
+
+        /// <summary>
+        /// Reports an internal error.
+        /// </summary>
+        public static void ReportErrorInternal(uint errorId, Exception exception, string message)
+        {
+            Global.ReportErrorInternal(errorId, exception, message);
+        }
+
+        /// <summary>
+        /// Logs an error that is not shown to the user.
+        /// </summary>
+        public static void LogError(uint errorId, Exception exception, string message)
+        {
+            Global.LogError(errorId, exception, message);
+        }
+
+        /// <summary>
+        /// Gets the stack trace of the caller of the logging method, skipping <paramref name="framesToSkip"/> frames above it.
+        /// </summary>
+        public static StackTrace GetUserStackTrace(int framesToSkip)
+        {
+            return new StackTrace(framesToSkip + 1, true);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Windows;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Shows message boxes in an <see cref="NIMessageBoxWindow"/>, in the process-wide <see cref="Mode"/>
+    /// (tests and automation run in <see cref="NIMessageBoxModes.NoOp"/> or <see cref="NIMessageBoxModes.Assert"/>).
+    /// </summary>
+    public class NIMessageBox
+    {
+        /// <summary>
+        /// Gets or sets the mode every message box is shown in.
+        /// </summary>
+        public static NIMessageBoxModes Mode { get; set; }
+
+        /// <summary>
+        /// Gets or sets the message.
+        /// </summary>
+        public string MessageBoxText { get; set; }
+
+        /// <summary>
+        /// Gets or sets the title.
+        /// </summary>
+        public string Caption { get; set; }
+
+        /// <summary>
+        /// Gets or sets the icon.
+        /// </summary>
+        public NIMessageBoxImage Icon { get; set; }
+
+        /// <summary>
+        /// Shows the message box, with a Close button, and waits for it to close.
+        /// </summary>
+        public MessageBoxResult Show()
+        {
+            return Show(null, MessageBoxText, Caption, NIMessageBoxButton.Close, null, null, null, null, Icon);
+        }
+
+        /// <summary>
+        /// Shows a message box with <paramref name="button"/> and <paramref name="image"/>, and waits for it to close.
+        /// </summary>
+        public static MessageBoxResult Show(string messageBoxText, string caption, NIMessageBoxButton button, MessageBoxImage image)
+        {
+            return Show(null, messageBoxText, caption, button, null, null, null, null, ToNIMessageBoxImage(image));
+        }
+
+        /// <summary>
+        /// Shows a message box owned by <paramref name="owner"/>, with the given button texts (null for the default
+        /// ones), and waits for it to close.
+        /// </summary>
+        public static MessageBoxResult Show(Window owner, string messageBoxText, string caption, NIMessageBoxButton button, string yesButtonText,
+            string noButtonText, string cancelButtonText, string okayButtonText, NIMessageBoxImage icon)
+        {
+            var window = new NIMessageBoxWindow(owner, messageBoxText, caption, button, yesButtonText, noButtonText, cancelButtonText,
+                okayButtonText, icon, null, MessageBoxResult.None, false)
+            {
+                Mode = Mode
+            };
+            window.ShowModal();
+            return window.Result;
+        }
+
+        private static NIMessageBoxImage ToNIMessageBoxImage(MessageBoxImage image)
+        {
+            switch (image)
+            {
+                case MessageBoxImage.Error:
+                    return NIMessageBoxImage.Error;
+                case MessageBoxImage.Question:
+                    return NIMessageBoxImage.Question;
+                case MessageBoxImage.Exclamation:
+                    return NIMessageBoxImage.Exclamation;
+                case MessageBoxImage.Asterisk:
+                    return NIMessageBoxImage.Asterisk;
+                default:
+                    return NIMessageBoxImage.None;
+            }
+        }
+    }
+}

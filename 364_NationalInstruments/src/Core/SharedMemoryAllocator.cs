@@ -1,0 +1,37 @@
+using System;
+using Google.FlatBuffers;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// The memory that packed data (<see cref="NIPackedDataAdaptor.PackDataIntoSharedMemory"/>) is built in. A flat
+    /// buffer is built from its end towards its start, so the memory grows at the front, keeping what was built at
+    /// the end.
+    /// </summary>
+    public class SharedMemoryAllocator : ByteBufferAllocator
+    {
+        private const int InitialSize = 1024;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SharedMemoryAllocator"/> class.
+        /// </summary>
+        public SharedMemoryAllocator()
+        {
+            Buffer = new byte[InitialSize];
+            Length = InitialSize;
+        }
+
+        /// <inheritdoc />
+        public override void GrowFront(int newSize)
+        {
+            if (newSize < Length)
+            {
+                throw new ArgumentOutOfRangeException(nameof(newSize), "The memory cannot shrink.");
+            }
+            var newBuffer = new byte[newSize];
+            System.Buffer.BlockCopy(Buffer, 0, newBuffer, newSize - Length, Length);
+            Buffer = newBuffer;
+            Length = newSize;
+        }
+    }
+}

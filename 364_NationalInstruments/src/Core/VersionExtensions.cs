@@ -1,0 +1,31 @@
+using System;
+using System.Globalization;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Formats assembly versions the way file versions are written: major.minor.fix followed by the phase letter and the build.
+    /// </summary>
+    public static class VersionExtensions
+    {
+        private const string PhaseLetters = "dabf";
+        private const int PhaseShift = 14;
+        private const int BuildMask = (1 << PhaseShift) - 1;
+
+        /// <summary>
+        /// Formats the version as major.minor.fix{phase}{build}, where the revision field holds the phase
+        /// (development, alpha, beta or final: d, a, b, f) in its two top bits and the build below them,
+        /// so 1.2.3.49157 gives "1.2.3f5".
+        /// </summary>
+        /// <exception cref="ArgumentException">The version has no build or revision field.</exception>
+        public static string ToAssemblyFileVersionString(this Version version)
+        {
+            if (version.Build < 0 || version.Revision < 0)
+            {
+                throw new ArgumentException("The version has no build or revision.", nameof(version));
+            }
+            var phase = PhaseLetters[(version.Revision >> PhaseShift) & 3];
+            return string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}{3}{4}", version.Major, version.Minor, version.Build, phase, version.Revision & BuildMask);
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Windows;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Base class of view models: reports its property changes, and ties a view model to the visuals that present it
+    /// through the attached ViewModel property.
+    /// </summary>
+    public abstract class ViewModelBase : INotifyPropertyChanged
+    {
+        /// <summary>
+        /// The attached property that holds the view model of a visual.
+        /// </summary>
+        public static readonly DependencyProperty ViewModelProperty =
+            DependencyProperty.RegisterAttached("ViewModel", typeof(IViewModel), typeof(ViewModelBase), new PropertyMetadata(null));
+
+        /// <inheritdoc />
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Sets the view model of a visual.
+        /// </summary>
+        public static void SetViewModel(DependencyObject visual, IViewModel viewModel)
+        {
+            visual.SetValue(ViewModelProperty, viewModel);
+        }
+
+        /// <summary>
+        /// Gets the view model set on the visual or, when it has none, on the nearest of its ancestors (visual parent,
+        /// owner window, logical parent) that has one; null when none has.
+        /// </summary>
+        public static IViewModel GetNearestViewModel(PlatformVisual visual)
+        {
+            return visual.GetPseudoInheritedValue(ViewModelProperty) as IViewModel;
+        }
+
+        /// <summary>
+        /// Raises PropertyChanged for the named property.
+        /// </summary>
+        protected virtual void NotifyPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
