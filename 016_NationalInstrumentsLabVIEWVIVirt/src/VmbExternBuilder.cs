@@ -1,5 +1,6 @@
 using NationalInstruments;
 using System.IO;
+using System.Text;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm;
 
@@ -38,8 +39,10 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Emit.Vivm
 		{
 			get
 			{
+				// WriteConstArgBytes writes the name as a 0x85 lead byte, its UTF-8 length and its bytes.
+				int nameLength = Encoding.UTF8.GetByteCount(ViName);
 				return
-					base.ContentLength;
+					base.ContentLength + 1 + nameLength.GetVbwUInt32Size() + nameLength;
 			}
 		}
 

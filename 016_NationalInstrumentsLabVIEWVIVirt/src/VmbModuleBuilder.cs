@@ -97,7 +97,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Emit.Vivm
 		{
 			// Globals are packed with no alignment. An Int8 and then an Int32 land at offsets 0
 			// and 1, and the next global starts at 5.
-			var newArg = new VmbArg(_nextGlobalOffset, ArgType.Direct);
+			var newArg = new VmbArg(_nextGlobalOffset, ArgType.GlobalOffset);
 			_nextGlobalOffset += LookupType(type).GetTopSize();
 			return newArg;
 		}
@@ -109,7 +109,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Emit.Vivm
 		/// <returns>A direct argument for the global variable.</returns>
 		public VmbArg DefineGlobal(VmbTypeBuilder type)
 		{
-			var newArg = new VmbArg(_nextGlobalOffset, ArgType.Direct);
+			var newArg = new VmbArg(_nextGlobalOffset, ArgType.GlobalOffset);
 			_nextGlobalOffset += type.GetTopSize();
 			return newArg;
 		}

@@ -25,7 +25,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Emit.Vivm
 		{
 			// A subclump always serializes as SubVIClump. Its trigger count comes from the caller,
 			// rather than being fixed as it is for a VI.
-			SectionType = ModuleSection.SubVIClump;
+			SectionType = ModuleSection.SubClump;
 			TriggersNeeded = triggersNeeded;
 			OwingVI = owningVI;
 		}

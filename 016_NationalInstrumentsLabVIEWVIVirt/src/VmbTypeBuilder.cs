@@ -44,11 +44,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Emit.Vivm
 					return 2;
 				case TypePrim.Int32:
 				case TypePrim.UInt32:
-				case TypePrim.Single:
-				case TypePrim.Array:
+				case TypePrim.Float32:
+				case TypePrim.ArrayPrefix:
 					return 4;
 				case TypePrim.Int64:
-				case TypePrim.Double:
+				case TypePrim.Float64:
 					return 8;
 				// Any primitive not listed here, like Void, reserves no space. A global of such a
 				// type shares its offset with the next global defined.

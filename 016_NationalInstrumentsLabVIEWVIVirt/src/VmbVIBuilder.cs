@@ -33,7 +33,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Emit.Vivm
 		{
 			// The top-level VI needs no trigger, so it can always run. A called VI waits for one
 			// trigger.
-			SectionType = isTop ? ModuleSection.TopRootCode : ModuleSection.VI;
+			SectionType = isTop ? ModuleSection.TopVISection : ModuleSection.VISection;
 			TriggersNeeded = isTop ? 0 : 1;
 			Locals = locals;
 			Parameters = parameters;

@@ -89,7 +89,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm
         /// <param name = "size">Number of bytes to represent.</param>
         /// <returns>Number of bytes.</returns>
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Vbw", Justification = "TODO")]
-        public static int GetVbwUInt32Size(int size)
+        public static int GetVbwUInt32Size(this int size)
         {
             // Must stay in step with WriteVbwUInt: 200 needs 2 bytes, 70000 needs 5.
             if (size < 0)
