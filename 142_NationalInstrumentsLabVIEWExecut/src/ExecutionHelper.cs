@@ -6,7 +6,8 @@ using System.Windows;
 using System.Windows.Markup;
 using System.Threading;
 #else
-using System.Windows.Threading;
+using System.Threading;
+using System.Windows.Markup;
 #endif
 
 
@@ -26,7 +27,7 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
             get
             {
                 if (_uiDispatcher == null)
-                    _uiDispatcher = Deployment.Current.Dispatcher;
+                    _uiDispatcher = System.Windows.Application.Current.Dispatcher;
                 return _uiDispatcher;
             }
         }
@@ -38,7 +39,7 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
         /// <returns>The result</returns>
         public static object XamlLoad(string xamlValue)
         {
-            return XamlReader.Load(xamlValue);
+            return XamlReader.Parse(xamlValue);
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
 using System;
 

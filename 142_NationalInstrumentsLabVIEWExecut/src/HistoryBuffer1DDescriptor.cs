@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using NationalInstruments.Data;
-using NationalInstruments.Data.Descriptors;
+using System.Linq;
+using NationalInstruments.DataInfrastructure;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
 
@@ -28,6 +30,18 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
         public ReadOnlyCollection<Type> GetDimensionDataTypes(THistoryBuffer value, Trait decomposeOption)
         {
             return _dimensionDataTypes;
+        }
+
+        public IList<IBuffer> Decompose(THistoryBuffer value, Trait decomposeOption)
+        {
+            // Each value's index in the history (TotalCount 1000 with 200 held gives 800 to 999), then the values, oldest first.
+            var values = value.ToList();
+            return new IBuffer[] { BufferPool.Default.GetBuffer(Enumerable.Range(value.TotalCount - values.Count, values.Count).Select(i => (double)i), Unit.None), BufferPool.Default.GetBuffer(values, Unit.None) };
+        }
+
+        public THistoryBuffer Compose(IList<IBuffer> dimensionValues, Trait composeOption)
+        {
+            throw new NotSupportedException();
         }
 
         public IValueObserver<THistoryBuffer> GetValueObserver(THistoryBuffer value)

@@ -1,11 +1,12 @@
-using NationalInstruments.Data;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
 using NationalInstruments.Restricted;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace NationalInstruments.LabVIEW.ExecutionFramework
 {
@@ -377,6 +378,18 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
         public ReadOnlyCollection<Type> GetDimensionDataTypes(THistoryBuffer value, Trait decomposeOption)
         {
             return _dimensionDataTypes;
+        }
+
+        public IList<IBuffer> Decompose(THistoryBuffer value, Trait decomposeOption)
+        {
+            // Each row's index in the history, then one history per column, each holding that column's values, oldest first.
+            var rows = value.ToList();
+            return new IBuffer[] { BufferPool.Default.GetBuffer(Enumerable.Range(value.TotalCount - rows.Count, rows.Count).Select(i => (double)i), Unit.None), BufferPool.Default.GetBuffer(Enumerable.Range(0, value.Width).Select(column => new HistoryBuffer<TData>(value.Capacity, value.TotalCount, rows.Select(row => row[column]).ToList())), Unit.None) };
+        }
+
+        public THistoryBuffer Compose(IList<IBuffer> dimensionValues, Trait composeOption)
+        {
+            throw new NotSupportedException();
         }
 
         public IValueObserver<THistoryBuffer> GetValueObserver(THistoryBuffer value)

@@ -95,7 +95,7 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
                 // The runtime assembly comes from the application package. If its owner type
                 // cannot be found, the bare panel is returned.
                 StreamResourceInfo streamInfo = Application.GetResourceStream(new Uri("NationalInstruments.LabVIEW.FrontPanelRuntime.dll", UriKind.Relative));
-                Assembly frontPanelRuntimeAssembly = new AssemblyPart().Load(streamInfo.Stream);
+                Assembly frontPanelRuntimeAssembly = Assembly.Load(new System.IO.BinaryReader(streamInfo.Stream).ReadBytes((int)streamInfo.Stream.Length));
                 const string RUNTIME_PANEL_TYPENAME = "NationalInstruments.LabVIEW.FrontPanelRuntime.FrontPanelRuntimeOwner";
 
                 if (frontPanelRuntimeAssembly != null)
