@@ -25,6 +25,11 @@ namespace NationalInstruments.ExecutionFramework
 		private IReadOnlyDictionary<string, object> _metadata;
 
 		/// <summary>
+		/// Gets the key-value pairs of the metadata.
+		/// </summary>
+		public IReadOnlyDictionary<string, object> Metadata => _metadata;
+
+		/// <summary>
 		/// Creates a new instance of <see cref="CompileMetadata"/>.
 		/// </summary>
 		public CompileMetadata()

@@ -45,5 +45,19 @@ namespace NationalInstruments.Core
             }
             return hash;
         }
+
+        /// <summary>
+        /// Combines the hash codes of the items in any order: the same items in another order give the same hash
+        /// code; a null item counts as 0.
+        /// </summary>
+        public static int CombineHashCodesOrderInvariant(this IEnumerable items)
+        {
+            var hash = 0;
+            foreach (var item in items)
+            {
+                hash = unchecked(hash + (item?.GetHashCode() ?? 0));
+            }
+            return hash;
+        }
     }
 }

@@ -19,6 +19,11 @@ namespace NationalInstruments.Core
             _identifiers = (string[])identifiers.Clone();
         }
 
+        public QualifiedName(IEnumerable<string> identifiers)
+            : this(identifiers.ToArray())
+        {
+        }
+
         /// <summary>
         /// The text between two identifiers.
         /// </summary>
@@ -53,6 +58,15 @@ namespace NationalInstruments.Core
         public static QualifiedName Join(QualifiedName first, QualifiedName second)
         {
             return new QualifiedName(first._identifiers.Concat(second._identifiers).ToArray());
+        }
+
+        /// <summary>
+        /// Joins a target's name and a runtime name, removing the runtime name's first identifier: the owning
+        /// component's runtime name, which stands in the target's place.
+        /// </summary>
+        public static QualifiedName JoinWhileRemoving(QualifiedName first, QualifiedName second)
+        {
+            return Join(first, second.IsEmpty ? second : second.RemoveIdentifiers(0, 1));
         }
 
         public QualifiedName RemoveIdentifiers(int index, int count)
@@ -96,6 +110,14 @@ namespace NationalInstruments.Core
         public string ToEncodedString()
         {
             return string.Join(Separator, _identifiers.Select(identifier => identifier.Replace("\\", "\\\\").Replace(":", "\\:")));
+        }
+
+        /// <summary>
+        /// The text that stays the same across sessions: <see cref="ToEncodedString"/>, which <see cref="Parse"/> reads back.
+        /// </summary>
+        public string ToSerializedString()
+        {
+            return ToEncodedString();
         }
 
         /// <summary>
@@ -149,6 +171,16 @@ namespace NationalInstruments.Core
         public override bool Equals(object obj)
         {
             return Equals(obj as QualifiedName);
+        }
+
+        public static bool operator ==(QualifiedName left, QualifiedName right)
+        {
+            return ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && left.Equals(right));
+        }
+
+        public static bool operator !=(QualifiedName left, QualifiedName right)
+        {
+            return !(left == right);
         }
 
         public override int GetHashCode()
