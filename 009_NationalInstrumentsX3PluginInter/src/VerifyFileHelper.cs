@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
@@ -64,37 +65,24 @@ namespace NationalInstruments.X3.PluginInterfaces
         }
 
         /// <summary>
-        /// Exactly one of the two callbacks runs per image, because each handler detaches both
-        /// handlers before calling out.
+        /// Exactly one of the two callbacks runs per image, because only the decode that is returned
+        /// reports its outcome.
         /// </summary>
         private static BitmapImage CreateBitmapInternal(Stream imageDataStream, byte[] imageData, Action onImageFailed, Action<byte[]> onImageSucceeded)
         {
             // Captured by the opened handler so the success callback receives the resized bytes
             // when a resize happened, otherwise the original array.
             var imageDataToBeResized = imageData;
-            EventHandler<RoutedEventArgs> imageOpenedHandler = null;
-            EventHandler<ExceptionRoutedEventArgs> imageFailedHandler = null;
-
-            imageOpenedHandler = (s, e) =>
+            Action imageOpenedHandler = () =>
             {
-                var image = (BitmapImage)s;
-                // Detaching both handlers keeps a later decode from firing a second callback and
-                // lets the caller's lambdas be released.
-                image.ImageOpened -= imageOpenedHandler;
-                image.ImageFailed -= imageFailedHandler;
-
                 if (onImageSucceeded != null)
                 {
                     onImageSucceeded(imageDataToBeResized);
                 }
             };
 
-            imageFailedHandler = (s, e) =>
+            Action imageFailedHandler = () =>
             {
-                var image = (BitmapImage)s;
-                image.ImageOpened -= imageOpenedHandler;
-                image.ImageFailed -= imageFailedHandler;
-
                 if (onImageFailed != null)
                 {
                     onImageFailed();
@@ -104,10 +92,9 @@ namespace NationalInstruments.X3.PluginInterfaces
             // This may be a locally loaded image so use our dimension limiter.
             if (imageData != null)
             {
-                // Decoding here, before any handlers are attached, fills PixelWidth and
-                // PixelHeight for the size check without raising callbacks.
-                var bitmapImage = new BitmapImage { CreateOptions = BitmapCreateOptions.None };
-                bitmapImage.SetSource(imageDataStream);
+                // Decoding here, with no callbacks, fills PixelWidth and PixelHeight for the size
+                // check.
+                var bitmapImage = SetSource(imageDataStream, null, null);
 
                 byte[] imageResizedData = null;
                 // An image is resized if either side is over its limit; 1920x1000 passes, 1921x500
@@ -119,7 +106,7 @@ namespace NationalInstruments.X3.PluginInterfaces
                 {
                     // Requires the application's root visual to implement IHaveImageLoader;
                     // otherwise this cast throws.
-                    var iHaveImageLoader = (IHaveImageLoader)Application.Current.RootVisual;
+                    var iHaveImageLoader = (IHaveImageLoader)Application.Current.MainWindow;
                     imageResizedData = iHaveImageLoader.ResizeImage(bitmapImage);
                     if (imageResizedData != null)
                     {
@@ -128,10 +115,7 @@ namespace NationalInstruments.X3.PluginInterfaces
                         using (var resizedStream = new MemoryStream(imageResizedData))
                         {
                             imageDataToBeResized = imageResizedData;
-                            var resizedImage = new BitmapImage();
-                            resizedImage.ImageOpened += imageOpenedHandler;
-                            resizedImage.ImageFailed += imageFailedHandler;
-                            resizedImage.SetSource(resizedStream);
+                            var resizedImage = SetSource(resizedStream, imageOpenedHandler, imageFailedHandler);
                             // Returns the resized bitmap, not the one used for measuring, so the
                             // caller's image matches the bytes passed to onImageSucceeded.
                             bitmapImage = resizedImage;
@@ -141,25 +125,21 @@ namespace NationalInstruments.X3.PluginInterfaces
                     {
                         // When resizing yields null, the original is loaded again with handlers so
                         // a result is still reported, with the original bytes.
-                        bitmapImage.ImageOpened += imageOpenedHandler;
-                        bitmapImage.ImageFailed += imageFailedHandler;
-                        bitmapImage.SetSource(imageDataStream);
+                        bitmapImage = SetSource(imageDataStream, imageOpenedHandler, imageFailedHandler);
                     }
                 }
                 else
                 {
-                    bitmapImage.ImageOpened += imageOpenedHandler;
-                    bitmapImage.ImageFailed += imageFailedHandler;
-                    bitmapImage.SetSource(imageDataStream);
+                    bitmapImage = SetSource(imageDataStream, imageOpenedHandler, imageFailedHandler);
                 }
 
                 // The root visual's LoadImage runs later on the UI thread, after this method has
                 // returned the bitmap.
-                Application.Current.RootVisual.Dispatcher.BeginInvoke(() =>
+                Application.Current.MainWindow.Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        var iHaveImageLoader = (IHaveImageLoader)Application.Current.RootVisual;
+                        var iHaveImageLoader = (IHaveImageLoader)Application.Current.MainWindow;
                         iHaveImageLoader.LoadImage(bitmapImage);
-                    });
+                    }));
 
                 return bitmapImage;
             }
@@ -170,20 +150,51 @@ namespace NationalInstruments.X3.PluginInterfaces
             {
                 // No measuring or resizing happens on this path, so the success callback gets null
                 // instead of bytes.
-                var bitmapImage = new BitmapImage { CreateOptions = BitmapCreateOptions.None };
+                var bitmapImage = SetSource(imageDataStream, imageOpenedHandler, imageFailedHandler);
 
-                bitmapImage.ImageOpened += imageOpenedHandler;
-                bitmapImage.ImageFailed += imageFailedHandler;
-                bitmapImage.SetSource(imageDataStream);
-
-                Application.Current.RootVisual.Dispatcher.BeginInvoke(() =>
+                Application.Current.MainWindow.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    var iHaveImageLoader = (IHaveImageLoader)Application.Current.RootVisual;
+                    var iHaveImageLoader = (IHaveImageLoader)Application.Current.MainWindow;
                     iHaveImageLoader.LoadImage(bitmapImage);
-                });
+                }));
 
                 return bitmapImage;
             }
+        }
+
+        /// <summary>
+        /// Silverlight's BitmapImage.SetSource with its ImageOpened and ImageFailed events, on WPF: WPF decodes a
+        /// stream source at once and throws when it holds no image, and a BitmapImage is initialized only once,
+        /// so each decode is a new image and its outcome is reported afterwards on the dispatcher, as the events were.
+        /// </summary>
+        private static BitmapImage SetSource(Stream stream, Action onImageOpened, Action onImageFailed)
+        {
+            var bitmapImage = new BitmapImage();
+            Action outcome = onImageOpened;
+            try
+            {
+                // Silverlight read the whole stream, so a stream decoded before is read again from its start.
+                if (stream.CanSeek)
+                {
+                    stream.Position = 0;
+                }
+
+                bitmapImage.BeginInit();
+                bitmapImage.CacheOption = BitmapCacheOption.OnLoad;
+                bitmapImage.StreamSource = stream;
+                bitmapImage.EndInit();
+            }
+            catch (Exception e) when (e is NotSupportedException || e is FormatException || e is IOException || e is ArgumentException || e is ExternalException)
+            {
+                outcome = onImageFailed;
+            }
+
+            if (outcome != null)
+            {
+                bitmapImage.Dispatcher.BeginInvoke(outcome);
+            }
+
+            return bitmapImage;
         }
 
         /// <summary>
@@ -192,7 +203,7 @@ namespace NationalInstruments.X3.PluginInterfaces
         /// <param name="mediaElement">MediaElement being loaded.</param>
         /// <param name="stream">Stream being loaded into the MediaElement.</param>
         /// <param name="onMediaFailed">Action called when MediaElement has failed to load.</param>
-        public static void SetMediaElementSource(MediaElement mediaElement, Stream stream, Action onMediaFailed)
+        public static void SetMediaElementSource(View.MediaElement mediaElement, Stream stream, Action onMediaFailed)
         {
             // The opened handler only detaches both handlers, so a later failure on a reused
             // element does not call this onMediaFailed.

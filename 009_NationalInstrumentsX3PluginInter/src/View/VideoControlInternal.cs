@@ -40,11 +40,22 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             }
         }
 
+        /// <summary>
+        /// The storyboard of this control's resources, under its key.
+        /// </summary>
+        private Storyboard HideControlsGridAnimation
+        {
+            get
+            {
+                return (Storyboard)this.Resources["HideControlsGridAnimation"];
+            }
+        }
+
         private bool _hasOverlayImage = false;
         private bool _hasVideo = false;
 
         private ImageBrush _imageBrush;
-        private VideoBrush _videoBrush;
+        private VisualBrush _videoBrush;
         private Stream _videoStream;
         private bool _resetAtEnd;
 
@@ -128,7 +139,7 @@ namespace NationalInstruments.X3.PluginInterfaces.View
         /// <param name="e">The event arguments.  Unused.</param>
         private void _dispatcherTimerForDebugging_Tick(object sender, EventArgs e)
         {
-            this.FPSDebuggingInfo.Text = "Rendered/dropped fps: " + string.Format(CultureInfo.InvariantCulture, "{0:00}", this.MediaElement.RenderedFramesPerSecond) + "/" + string.Format(CultureInfo.InvariantCulture, "{0:00}", this.MediaElement.DroppedFramesPerSecond);
+            this.FPSDebuggingInfo.Text = "Rendered fps: " + string.Format(CultureInfo.InvariantCulture, "{0:00}", this.MediaElement.RenderedFramesPerSecond);
         }
 
         /// <summary>
@@ -180,10 +191,10 @@ namespace NationalInstruments.X3.PluginInterfaces.View
                 else
                 {
                     //No video and we're playing?  should be showing image.
-                    if (Application.Current.RootVisual is IShowX3Dialog)
+                    if (Application.Current.MainWindow is IShowX3Dialog)
                     {
-                        ((IShowX3Dialog)Application.Current.RootVisual).ShowErrorDialog(
-                            this._videoControlParent.HideVideoElement ? ErrorType.ErrorHideFeedbackLocationNoVideo : ErrorType.ErrorErrorIconNoVideo);
+                        ((IShowX3Dialog)Application.Current.MainWindow).ShowErrorDialog(
+                            ErrorType.NoVideoError);
                     }
                 }
             }
@@ -251,12 +262,12 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             this._totalTimeTextBlock.Text = "0:00";
             this._totalTimeTextBlock.Opacity = 0;
 
-            // A single VideoBrush, tied to the parent's MediaElement, is reused for the control's
+            // A single VisualBrush, tied to the parent's MediaElement, is reused for the control's
             // whole lifetime. Switching between video and image is just a change of
             // _videoGrid.Background.
-            this._videoBrush = new VideoBrush();
+            this._videoBrush = new VisualBrush();
             this._videoBrush.Stretch = Stretch.Uniform;
-            this._videoBrush.SetSource(this.MediaElement);
+            this._videoBrush.Visual = this.MediaElement;
 
 
             this._hasVideo = false;
@@ -348,7 +359,7 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             this._playButtonBig.Visibility = this._videoControlParent.HideVideoElement ? Visibility.Collapsed : Visibility.Visible;
             this._playButton.Visibility = System.Windows.Visibility.Visible;
             this._pauseButton.Visibility = System.Windows.Visibility.Collapsed;
-            this.HideControlsGridAnimation.Stop();
+            this.HideControlsGridAnimation.Stop(this);
             // The controls are forced fully visible whenever playback is not running.
             this.ControlsGrid.Opacity = 1.0;
             this._hideVideoControlsTimer.Stop();
@@ -583,9 +594,9 @@ namespace NationalInstruments.X3.PluginInterfaces.View
                             this.SetVideoSource(videoStream);
                             this._videoGrid.Background = this._videoBrush;
 
-                            if (Application.Current.RootVisual is IShowX3Dialog)
+                            if (Application.Current.MainWindow is IShowX3Dialog)
                             {
-                                ((IShowX3Dialog)Application.Current.RootVisual).ShowErrorDialog(ErrorType.ErrorVideoOpenFail);
+                                ((IShowX3Dialog)Application.Current.MainWindow).ShowErrorDialog(ErrorType.BadImageError);
                             }
                         }
                     );
@@ -656,10 +667,10 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             this._playButtonBig.Visibility = System.Windows.Visibility.Collapsed;
             this._videoSlider.IsEnabled = false;
 
-            if (Application.Current.RootVisual is IShowX3Dialog)
+            if (Application.Current.MainWindow is IShowX3Dialog)
             {
-                ((IShowX3Dialog)Application.Current.RootVisual).ShowErrorDialog(
-                    this._videoControlParent.HideVideoElement ? ErrorType.ErrorHideFeedbackLocationVideoError : ErrorType.ErrorErrorIconVideoError);
+                ((IShowX3Dialog)Application.Current.MainWindow).ShowErrorDialog(
+                    ErrorType.BadVideoError);
             }
 
             OnVideoOpenedOrFailed();
@@ -754,9 +765,9 @@ namespace NationalInstruments.X3.PluginInterfaces.View
         {
             if (this.MediaElement.CurrentState == MediaElementState.Paused || this.MediaElement.CurrentState == MediaElementState.Stopped)
             {
-                if (Application.Current.RootVisual is IDebugAssertLog)
+                if (Application.Current.MainWindow is IDebugAssertLog)
                 {
-                    ((IDebugAssertLog)Application.Current.RootVisual).DebugLogAssert(false, "Warning: We're showing the pause button even though we're stopped or paused... bad.");
+                    ((IDebugAssertLog)Application.Current.MainWindow).DebugLogAssert(false, "Warning: We're showing the pause button even though we're stopped or paused... bad.");
                 }
             }
             if (this.MediaElement.CurrentState == MediaElementState.Playing)
@@ -785,9 +796,9 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             //don't play if we're playing
             if (this.MediaElement.CurrentState == MediaElementState.Playing)
             {
-                if (Application.Current.RootVisual is IDebugAssertLog)
+                if (Application.Current.MainWindow is IDebugAssertLog)
                 {
-                    ((IDebugAssertLog)Application.Current.RootVisual).DebugLogAssert(false, "Warning: We're showing the play button even though we're stopped or playing... bad.");
+                    ((IDebugAssertLog)Application.Current.MainWindow).DebugLogAssert(false, "Warning: We're showing the play button even though we're stopped or playing... bad.");
                 }
             }
 
@@ -806,7 +817,7 @@ namespace NationalInstruments.X3.PluginInterfaces.View
         private bool _inFullScreen = false;
         private void _fullScreenButton_Click(object sender, RoutedEventArgs e)
         {
-            if (!(Application.Current.RootVisual is IFullScreenVideo))
+            if (!(Application.Current.MainWindow is IFullScreenVideo))
             {
                 return;
             }
@@ -818,12 +829,12 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             {
                 // Full screen works by moving this control into a grid supplied by the root
                 // visual. If that grid already has children, the move is refused.
-                Grid fullScreenRootVideoGrid = ((IFullScreenVideo)Application.Current.RootVisual).FullScreenVideoGrid;
+                Grid fullScreenRootVideoGrid = ((IFullScreenVideo)Application.Current.MainWindow).FullScreenVideoGrid;
                 if (fullScreenRootVideoGrid.Children.Count != 0)
                 {
-                    if (Application.Current.RootVisual is IDebugAssertLog)
+                    if (Application.Current.MainWindow is IDebugAssertLog)
                     {
-                        ((IDebugAssertLog)Application.Current.RootVisual).DebugLogAssert(false, "Warning: Something is in our video grid that shouldn't be and we're trying to full screen into it...");
+                        ((IDebugAssertLog)Application.Current.MainWindow).DebugLogAssert(false, "Warning: Something is in our video grid that shouldn't be and we're trying to full screen into it...");
                     }
                 }
                 else
@@ -837,7 +848,7 @@ namespace NationalInstruments.X3.PluginInterfaces.View
 
         private void ShowFullScreen()
         {
-            Grid fullScreenRootVideoGrid = ((IFullScreenVideo)Application.Current.RootVisual).FullScreenVideoGrid;
+            Grid fullScreenRootVideoGrid = ((IFullScreenVideo)Application.Current.MainWindow).FullScreenVideoGrid;
 
             this._inFullScreen = true;
             this._ignoreUnloaded = true;
@@ -849,22 +860,22 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             this.VideoControlLayoutRoot.Children.Remove(this);
             fullScreenRootVideoGrid.Children.Add(this);
 
-            Application.Current.Host.Content.IsFullScreen = true;
+            Application.Current.MainWindow.WindowState = WindowState.Maximized;
             fullScreenRootVideoGrid.Visibility = System.Windows.Visibility.Visible;
 
             // Escape is handled on the root visual because in full screen the keyboard focus may
             // not be in this control.
-            Application.Current.RootVisual.KeyDown += new KeyEventHandler(FullScreenRootVisual_KeyDown);
+            Application.Current.MainWindow.KeyDown += new KeyEventHandler(FullScreenRootVisual_KeyDown);
 
-            this._fullScreenButton.ImageSource = new BitmapImage(new Uri("Resources/restore-full-screen-button.png", UriKind.Relative));
-            this._fullScreenButton.ImageSourceMouseOver = new BitmapImage(new Uri("Resources/restore-full-screen-button-mouseover.png", UriKind.Relative));
-            this._fullScreenButton.ImageSourcePressed = new BitmapImage(new Uri("Resources/restore-full-screen-button-pressed.png", UriKind.Relative));
-            this._fullScreenButton.ImageSourceDisabled = new BitmapImage(new Uri("Resources/restore-full-screen-button.png", UriKind.Relative));
+            this._fullScreenButton.ImageSource = new BitmapImage(new Uri("/NationalInstruments.X3.PluginInterfaces;component/src/View/Resources/restore-full-screen-button.png", UriKind.Relative));
+            this._fullScreenButton.ImageSourceMouseOver = new BitmapImage(new Uri("/NationalInstruments.X3.PluginInterfaces;component/src/View/Resources/restore-full-screen-button-mouseover.png", UriKind.Relative));
+            this._fullScreenButton.ImageSourcePressed = new BitmapImage(new Uri("/NationalInstruments.X3.PluginInterfaces;component/src/View/Resources/restore-full-screen-button-pressed.png", UriKind.Relative));
+            this._fullScreenButton.ImageSourceDisabled = new BitmapImage(new Uri("/NationalInstruments.X3.PluginInterfaces;component/src/View/Resources/restore-full-screen-button.png", UriKind.Relative));
         }
 
         private void HideFullScreen()
         {
-            Grid fullScreenRootVideoGrid = ((IFullScreenVideo)Application.Current.RootVisual).FullScreenVideoGrid;
+            Grid fullScreenRootVideoGrid = ((IFullScreenVideo)Application.Current.MainWindow).FullScreenVideoGrid;
 
             this._inFullScreen = false;
             // The same reasoning applies in reverse: the move back into the layout root must not
@@ -874,17 +885,17 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             fullScreenRootVideoGrid.Children.Remove(this);
             this.VideoControlLayoutRoot.Children.Add(this);
 
-            Application.Current.Host.Content.IsFullScreen = false;
+            Application.Current.MainWindow.WindowState = WindowState.Normal;
             fullScreenRootVideoGrid.Visibility = System.Windows.Visibility.Collapsed;
 
             // A new delegate removes the earlier subscription because delegates with the same
             // target and method compare equal.
-            Application.Current.RootVisual.KeyDown -= new KeyEventHandler(FullScreenRootVisual_KeyDown);
+            Application.Current.MainWindow.KeyDown -= new KeyEventHandler(FullScreenRootVisual_KeyDown);
 
-            this._fullScreenButton.ImageSource = new BitmapImage(new Uri("Resources/full-screen-button.png", UriKind.Relative));
-            this._fullScreenButton.ImageSourceMouseOver = new BitmapImage(new Uri("Resources/full-screen-button-mouseover.png", UriKind.Relative));
-            this._fullScreenButton.ImageSourcePressed = new BitmapImage(new Uri("Resources/full-screen-button-pressed.png", UriKind.Relative));
-            this._fullScreenButton.ImageSourceDisabled = new BitmapImage(new Uri("Resources/full-screen-button.png", UriKind.Relative));
+            this._fullScreenButton.ImageSource = new BitmapImage(new Uri("/NationalInstruments.X3.PluginInterfaces;component/src/View/Resources/full-screen-button.png", UriKind.Relative));
+            this._fullScreenButton.ImageSourceMouseOver = new BitmapImage(new Uri("/NationalInstruments.X3.PluginInterfaces;component/src/View/Resources/full-screen-button-mouseover.png", UriKind.Relative));
+            this._fullScreenButton.ImageSourcePressed = new BitmapImage(new Uri("/NationalInstruments.X3.PluginInterfaces;component/src/View/Resources/full-screen-button-pressed.png", UriKind.Relative));
+            this._fullScreenButton.ImageSourceDisabled = new BitmapImage(new Uri("/NationalInstruments.X3.PluginInterfaces;component/src/View/Resources/full-screen-button.png", UriKind.Relative));
         }
 
         private void FullScreenRootVisual_KeyDown(object sender, KeyEventArgs e)
@@ -940,7 +951,7 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             // Stopping the animation and forcing opacity to 1 brings the controls back at once
             // even if they are half faded. The interval is changed only while the timer is
             // stopped.
-            this.HideControlsGridAnimation.Stop();
+            this.HideControlsGridAnimation.Stop(this);
             this.ControlsGrid.Opacity = 1.0;
             this._hideVideoControlsTimer.Stop();
             this._hideVideoControlsTimer.Interval = timespan;
@@ -954,7 +965,7 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             if (this.MediaElement.CurrentState == MediaElementState.Playing && !this._videoControlParent.HideVideoElement)
             {
                 //No mouse movements for the timer interval.  Start hiding again.
-                this.HideControlsGridAnimation.Begin();
+                this.HideControlsGridAnimation.Begin(this, true);
             }
 
             // This timer is one-shot. It fires once per reset and is restarted only by
