@@ -22,12 +22,19 @@ public struct PackedArrayValue : IFlatbufferObject
   public int ValueLength { get { int o = __p.__offset(6); return o != 0 ? __p.__vector_len(o) : 0; } }
 
   /// <summary>
-  /// The table of element <paramref name="index"/>, or null when the element holds no value.
+  /// The table of element <paramref name="index"/> (the packer stores each element's own table in the vector), or null
+  /// when the array holds no values.
   /// </summary>
   public T? GetArrayElement<T>(int index) where T : struct, IFlatbufferObject
   {
-      var element = Value(index);
-      return element.HasValue ? element.Value.Value<T>() : null;
+      int o = __p.__offset(6);
+      if (o == 0)
+      {
+          return null;
+      }
+      var element = new T();
+      element.__init(__p.__indirect(__p.__vector(o) + index * 4), __p.bb);
+      return element;
   }
 
   /// <summary>

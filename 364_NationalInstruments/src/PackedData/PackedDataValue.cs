@@ -20,7 +20,7 @@ public struct PackedDataValue : IFlatbufferObject
   public PackedDataValue __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
   public NationalInstruments.PackedData.AnyValue ValueType { get { int o = __p.__offset(4); return o != 0 ? (NationalInstruments.PackedData.AnyValue)__p.bb.Get(o + __p.bb_pos) : NationalInstruments.PackedData.AnyValue.NONE; } }
-  public TTable? Value<TTable>() where TTable : struct, IFlatbufferObject { int o = __p.__offset(6); return o != 0 ? (TTable?)__p.__union<TTable>(o) : null; }
+  public TTable? Value<TTable>() where TTable : struct, IFlatbufferObject { int o = __p.__offset(6); return o != 0 ? (TTable?)__p.__union<TTable>(o + __p.bb_pos) : null; }
   public static Offset<NationalInstruments.PackedData.PackedDataValue> CreatePackedDataValue(FlatBufferBuilder builder,
       NationalInstruments.PackedData.AnyValue value_type = NationalInstruments.PackedData.AnyValue.NONE,
       int valueOffset = 0) {

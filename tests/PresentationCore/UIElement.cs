@@ -1,0 +1,8 @@
+// Stand-in for WPF's PresentationCore for the tests under Mono, which has no WPF (see CompositionTarget.cs).
+// The core's guideline layout has overloads over elements; looking its methods up needs the type to load.
+namespace System.Windows
+{
+    public class UIElement
+    {
+    }
+}
