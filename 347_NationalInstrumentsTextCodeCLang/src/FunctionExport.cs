@@ -245,7 +245,7 @@ namespace NationalInstruments.TextCode.CLanguageParsing
             {
                 // Searching from just after the previous match forces each match to lie later, so
                 // two equal parameters here need two separate matches in the other list.
-                startSearchIndex = otherExport.Parameters.FindIndex(startSearchIndex+1, (Parameter p) => p.Equals(param));
+                startSearchIndex = otherExport._parameters.FindIndex(startSearchIndex+1, (Parameter p) => p.Equals(param));
                 if (startSearchIndex == -1)
                 {
                     return false;

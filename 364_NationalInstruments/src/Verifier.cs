@@ -69,7 +69,7 @@ namespace NationalInstruments
             }
         }
 
-        public static void VerifyArgumentIsOfType<T>(object value, string parameterName)
+        public static void VerifyArgumentIsOfType<T>(this object value, string parameterName)
         {
             if (!(value is T))
             {

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 
 namespace NationalInstruments.Core;
@@ -20,6 +21,11 @@ public readonly struct ContentId :
     public static ContentId NewContentId() => new(Guid.NewGuid());
 
     internal Guid Id => _id;
+
+    /// <summary>
+    /// The numeric id: the low 32 bits of the hex digits that TryParse pads, so a short id such as "1a" gives 0x1a.
+    /// </summary>
+    public uint IdValue => uint.Parse(Id.ToString("N", CultureInfo.InvariantCulture).Substring(24), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
 
     /// <summary>
     /// A Guid equal to InvalidId's is swapped for a fresh one, so only InvalidId itself holds that

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
@@ -25,7 +26,7 @@ public class ColorSerializer : TwoWaySerializer<Color>
     {
         string str = input;
 
-        if (str.StartsWith('#'))
+        if (str.StartsWith("#", StringComparison.Ordinal))
         {
             var m = SolidColorBrushConverter.ColorRegex.Match(str);
             Color color = new();

@@ -73,7 +73,7 @@ namespace NationalInstruments.RuntimeSerialization
             // Reading and writing of path text live in separate parser and generator types; both
             // must agree on the same path mini-language for a saved geometry to load back
             // unchanged.
-            return PathDescriptionParser.ParsePathGeometry(input);
+            return new PathDescriptionParser().ParsePathGeometry(input);
         }
 
         protected override string TypeToString(ITypeDescriptorContext context, CultureInfo culture, SMPathGeometry input)
@@ -462,12 +462,12 @@ namespace NationalInstruments.RuntimeSerialization
         
         private string EscapeString(string input)
         {
-            return input.Replace("\"", "\"\"", StringComparison.Ordinal); // Takes a string like abc"abd"asd"a"sd"asd and make it abc""abd""asd""a""sd""asd
+            return input.Replace("\"", "\"\""); // Takes a string like abc"abd"asd"a"sd"asd and make it abc""abd""asd""a""sd""asd
         }
 
         private string UnEscapeString(string input)
         {
-            return input.Replace("\"\"", "\"", StringComparison.Ordinal); // Takes a string like abc""abd""asd""a""sd""asd and make it abc"abd"asd"a"sd"asd
+            return input.Replace("\"\"", "\""); // Takes a string like abc""abd""asd""a""sd""asd and make it abc"abd"asd"a"sd"asd
         }
     }
 
@@ -601,7 +601,7 @@ namespace NationalInstruments.RuntimeSerialization
             string fillStr = input;
             // Text that starts with '#' is a hex colour. Any other text is looked up as the name
             // of a public static property on Brushes, such as a named colour.
-            if (fillStr.StartsWith('#'))
+            if (fillStr.StartsWith("#", StringComparison.Ordinal))
             {
                 Match m = SolidColorBrushConverter.ColorRegex.Match(fillStr);
                 if (m.Success)

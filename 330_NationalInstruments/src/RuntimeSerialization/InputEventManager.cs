@@ -306,7 +306,7 @@ namespace NationalInstruments.RuntimeSerialization
 				// remove) and adds each wheel delta, which sits in the high word of wParam. For
 				// example, three notches of 120 become one message with delta 360. The last peeked
 				// message supplies the position and time.
-				while(NativeMessagePump.PeekMessage(ref peek, message.hwnd, NativeMessagePump.WM_MOUSEWHEEL, NativeMessagePump.WM_MOUSEWHEEL, 1))
+				while(NativeMessagePump.PeekMessage(out peek, message.hwnd, NativeMessagePump.WM_MOUSEWHEEL, NativeMessagePump.WM_MOUSEWHEEL, 1))
 				{
 					HighLowParameter peekHeld = new HighLowParameter(peek.wParam);
 					accumulator.High += peekHeld.High;
@@ -328,7 +328,7 @@ namespace NationalInstruments.RuntimeSerialization
 					System.Windows.Interop.MSG peek = default;
 					// Drops all queued moves but the last, so only the latest cursor position is
 					// delivered.
-					while(NativeMessagePump.PeekMessage(ref peek, message.hwnd, NativeMessagePump.WM_MOUSEMOVE, NativeMessagePump.WM_MOUSEMOVE,
+					while(NativeMessagePump.PeekMessage(out peek, message.hwnd, NativeMessagePump.WM_MOUSEMOVE, NativeMessagePump.WM_MOUSEMOVE,
 						1))
 					{
 						numberPeeked++;
@@ -350,7 +350,7 @@ namespace NationalInstruments.RuntimeSerialization
 						System.Windows.Interop.MSG peekMessage = default;
 						if(message.message == NativeMessagePump.WM_KEYDOWN)
 						{
-							if(NativeMessagePump.PeekMessage(ref peekMessage, message.hwnd, NativeMessagePump.WM_KEYUP,
+							if(NativeMessagePump.PeekMessage(out peekMessage, message.hwnd, NativeMessagePump.WM_KEYUP,
 								NativeMessagePump.WM_KEYUP, 0))
 							{
 								parameterInfo = new HighLowParameter(peekMessage.wParam);
@@ -359,7 +359,7 @@ namespace NationalInstruments.RuntimeSerialization
 						}
 						else if(message.message == NativeMessagePump.WM_KEYUP)
 						{
-							if(NativeMessagePump.PeekMessage(ref peekMessage, message.hwnd, NativeMessagePump.WM_KEYDOWN,
+							if(NativeMessagePump.PeekMessage(out peekMessage, message.hwnd, NativeMessagePump.WM_KEYDOWN,
 								NativeMessagePump.WM_KEYDOWN, 0))
 							{
 								parameterInfo = new HighLowParameter(peekMessage.wParam);

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows.Media.Animation;
 using NationalInstruments.Core;
@@ -12,16 +13,16 @@ public class KeyTimeSerializer : ToStringSerializer<KeyTime>
 {
     protected override KeyTime StringToType(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, string input)
     {
-        if (input.Contains(':'))
+        if (input.Contains(":"))
         {
             // A colon marks a time span, which is parsed with the current culture rather than the
             // culture passed in.
             return KeyTime.FromTimeSpan(TimeSpan.Parse(input, System.Globalization.CultureInfo.CurrentCulture));
         }
-        else if (input.Contains('%'))
+        else if (input.Contains("%"))
         {
             // The trailing '%' is dropped and the number scaled to 0..1, so "25%" gives 0.25.
-            return KeyTime.FromPercent(double.Parse(input[..^1], System.Globalization.CultureInfo.InvariantCulture) / 100.0);
+            return KeyTime.FromPercent(double.Parse(input.Substring(0, input.Length - 1), System.Globalization.CultureInfo.InvariantCulture) / 100.0);
         }
         else if (input == "Paced")
         {

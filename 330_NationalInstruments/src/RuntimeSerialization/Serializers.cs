@@ -605,13 +605,13 @@ namespace NationalInstruments.RuntimeSerialization
                 // Size is always invariant, matching TypeToString.
                 var size = float.Parse(props[1], CultureInfo.InvariantCulture);
 
-                var style = SMFontStyles.Regular;
+                var style = SMFontStyles.Normal;
 
                 if (props.Length == 3)
                 {
                     var s = props[2];
                     // Style words are found by substring, so "Bold Italic" sets both flags and any
-                    // other text leaves Regular.
+                    // other text leaves Normal.
                     if (s.Contains("Bold"))
                     {
                         style |= SMFontStyles.Bold;
@@ -644,10 +644,10 @@ namespace NationalInstruments.RuntimeSerialization
             // The family goes in as a format string, so a '{' or '}' in the name makes
             // AppendFormat throw.
             result.AppendFormat(CultureInfo.InvariantCulture, input.Family);
-            // "Arial" at 12 gives "Arial,12," and the trailing comma stays even for Regular, so
+            // "Arial" at 12 gives "Arial,12," and the trailing comma stays even for Normal, so
             // the read-back has three parts with an empty style.
             result.AppendFormat(CultureInfo.InvariantCulture, ",{0},", input.Size);
-            if (input.Style != SMFontStyles.Regular)
+            if (input.Style != SMFontStyles.Normal)
             {
                 if ((input.Style & SMFontStyles.Bold) == SMFontStyles.Bold)
                 {

@@ -50,7 +50,7 @@ namespace NationalInstruments.RuntimeSerialization
             {
                 // The prefix match ignores case but the ')' must be the last character, so
                 // trailing whitespace makes the text fall through to the base converter.
-                if (text.StartsWith("matrix(", StringComparison.OrdinalIgnoreCase) && text.EndsWith(')'))
+                if (text.StartsWith("matrix(", StringComparison.OrdinalIgnoreCase) && text.EndsWith(")", StringComparison.Ordinal))
                 {
                     // Strips the 7-character "matrix(" and the closing ')', so the length taken is
                     // Length - 8; "matrix(1,0,0,1,5,6)" yields the six items

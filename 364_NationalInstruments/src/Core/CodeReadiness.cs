@@ -1,11 +1,14 @@
 namespace NationalInstruments.Core
 {
     /// <summary>
-    /// How far along a feature is; a feature is shown to users whose readiness level admits it.
+    /// How far along a feature is; a feature is shown to users whose readiness level admits it. The order runs
+    /// from most ready to least (CodeReadinessSupport.AllowReadiness admits the levels at or below the current
+    /// one), and the zero value, the unset default, is production-ready code.
     /// </summary>
     public enum CodeReadiness
     {
-        Incomplete = 0,
-        Release,
+        Release = 0,
+        Explore,
+        Incomplete,
     }
 }

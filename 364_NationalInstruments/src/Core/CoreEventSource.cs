@@ -234,5 +234,8 @@ namespace NationalInstruments.Core
 
         [Event(32, Level = EventLevel.Warning)]
         public void MissedRender(double elapsedMilliseconds, double intervalMilliseconds) => WriteEvent(32, elapsedMilliseconds, intervalMilliseconds);
+
+        [Event(33, Level = EventLevel.Verbose)]
+        public void MouseDownDequeue() => WriteEvent(33);
     }
 }

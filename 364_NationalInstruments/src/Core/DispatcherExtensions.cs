@@ -55,6 +55,22 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Runs <paramref name="action"/> now when called on the dispatcher's thread; else runs it there at
+        /// <paramref name="priority"/> and waits for it.
+        /// </summary>
+        public static void InvokeIfNecessary(this Dispatcher dispatcher, DispatcherPriority priority, Action action, string description)
+        {
+            if (dispatcher.CheckAccess())
+            {
+                action();
+            }
+            else
+            {
+                Invoke(dispatcher, priority, PlatformDispatcher.AsyncOperationAlwaysValid, action, description);
+            }
+        }
+
+        /// <summary>
         /// Lets a queued dispatcher operation run on without awaiting it; a failure is reported as an error.
         /// </summary>
         public static void IgnoreAwait(this DispatcherOperation operation)

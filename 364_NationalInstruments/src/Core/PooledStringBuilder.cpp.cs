@@ -62,6 +62,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets a pooled builder; dispose it to hand the builder back to the pool.
+        /// </summary>
+        public static PooledStringBuilder GetInstance()
+        {
+            return new PooledStringBuilder();
+        }
+
+        /// <summary>
         /// Dispose Destructor.
         /// </summary>
         ~PooledStringBuilder()

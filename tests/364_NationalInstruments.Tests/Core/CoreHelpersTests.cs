@@ -15,6 +15,22 @@ namespace NationalInstruments.Core.Tests
     /// </summary>
     public class CoreHelpersTests
     {
+        [Fact]
+        public void TheDefaultReadinessAdmitsReleasedCodeOnlyAndALowerLevelAdmitsEverythingMoreReady()
+        {
+            Assert.True(CodeReadinessSupport.AllowReadiness(CodeReadiness.Release));
+            Assert.False(CodeReadinessSupport.AllowReadiness(CodeReadiness.Incomplete));
+            CodeReadinessSupport.ReadinessLevel = CodeReadiness.Incomplete;
+            try
+            {
+                Assert.True(CodeReadinessSupport.AllowReadiness(CodeReadiness.Explore));
+            }
+            finally
+            {
+                CodeReadinessSupport.ReadinessLevel = CodeReadiness.Release;
+            }
+        }
+
         [Theory]
         [InlineData(NIPathDisplayFormatter.Windows, @"C:\dir\file.txt", @"C:\", @"C:\dir", "file.txt", NIPathType.Absolute)]
         [InlineData(NIPathDisplayFormatter.Windows, @"C:\", @"C:\", null, "", NIPathType.Absolute)]
