@@ -117,7 +117,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
         {
             // Every null-argument failure carries the same LabVIEW error code, which
             // GetLabVIEWErrorCode reads back.
-            throw ExceptionHelpers.SetLabVIEWErrorCode(new ArgumentNullException(message, argName), -1967362033);
+            throw ExceptionHelpers.SetLabVIEWErrorCode(new ArgumentNullException(argName, message), -1967362033);
         }
 
         private static void ThrowArgumentException(string argName, string message)

@@ -416,3 +416,357 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
     }
     #endregion
 }
+
+namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
+{
+    using System.Globalization;
+    using System.IO;
+    using System.Text;
+
+    /// <summary>
+    /// One LabVIEW flex data value held as its packet: a 16-bit metadata word (element kind and
+    /// FlexDataType), the value's little-endian bytes, then any attribute elements. A new instance
+    /// holds an empty packet, whose type is Illegal.
+    /// </summary>
+    public sealed class FlexData : ISerializable, IComparable<FlexData>
+    {
+        const int MetadataSize = sizeof(ushort);
+
+        byte[] _packet = new byte[0];
+
+        public FlexData()
+        {
+        }
+
+        public FlexData(FlexData that)
+        {
+            DSCArgumentValidation.DSCVerifyArgumentIsNotNull(that, "that");
+            _packet = (byte[])that._packet.Clone();
+        }
+
+        public FlexData(bool value) { SetScalar(value); }
+        public FlexData(sbyte value) { SetScalar(value); }
+        public FlexData(byte value) { SetScalar(value); }
+        public FlexData(short value) { SetScalar(value); }
+        public FlexData(ushort value) { SetScalar(value); }
+        public FlexData(int value) { SetScalar(value); }
+        public FlexData(uint value) { SetScalar(value); }
+        public FlexData(ulong value) { SetScalar(value); }
+        public FlexData(float value) { SetScalar(value); }
+        public FlexData(double value) { SetScalar(value); }
+
+        public FlexData(AbsTime value)
+        {
+            byte[] packet = NewPacket(FlexDataType.Timestamp, AbsTime.StaticSerializationSize);
+            FlexDataBufferHelpers.SetTimestamp(packet, MetadataSize, value);
+            _packet = packet;
+        }
+
+        /// <summary>
+        /// A string as an AnsiString (bytes of the platform's ANSI code page) or a Utf16String.
+        /// </summary>
+        public FlexData(string value, FlexDataType stringType)
+        {
+            DSCArgumentValidation.DSCVerifyArgumentIsNotNull(value, "value");
+            if (FlexDataType.Utf16String == stringType)
+            {
+                SetVector(Encoding.Unicode.GetBytes(value), stringType, sizeof(char));
+            }
+            else if (FlexDataType.AnsiString == stringType)
+            {
+                SetOneByteVector(LittleEndian.AnsiEncodingForPlatform.GetBytes(value), stringType);
+            }
+            else
+            {
+                throw new BadTypeException("expected a string type");
+            }
+        }
+
+        public FlexDataType FlexType
+        {
+            get
+            {
+                return _packet.Length < MetadataSize
+                    ? FlexDataType.Illegal
+                    : (FlexDataType)(FlexDataBufferHelpers.GetUI16(_packet, 0) & (ushort)FlexDataMetadataType.DataTypeMask);
+            }
+        }
+
+        /// <summary>
+        /// True when attribute elements follow the value in the packet.
+        /// </summary>
+        public bool HasAttributes
+        {
+            get { return ValueEnd < _packet.Length; }
+        }
+
+        public double NumericAsFloatingPoint
+        {
+            get { return Convert.ToDouble(ReadNumeric(), CultureInfo.InvariantCulture); }
+        }
+
+        public ulong NumericAsUnsignedInteger
+        {
+            get
+            {
+                try
+                {
+                    return Convert.ToUInt64(ReadNumeric(), CultureInfo.InvariantCulture);
+                }
+                catch (OverflowException overflow)
+                {
+                    throw new UnableToConvertException("numeric value is out of the unsigned range", overflow);
+                }
+            }
+        }
+
+        public bool Boolean
+        {
+            get
+            {
+                if (FlexDataType.OneByteBoolean != FlexType && FlexDataType.TwoByteBoolean != FlexType)
+                {
+                    throw new BadTypeException("expected a boolean type");
+                }
+                return (bool)ReadScalar();
+            }
+        }
+
+        public string String
+        {
+            get
+            {
+                if (FlexDataType.Utf16String == FlexType)
+                {
+                    return Encoding.Unicode.GetString(FlexDataBufferHelpers.CopyByteVectorFromBuffer(_packet, MetadataSize, sizeof(char)));
+                }
+                if (FlexDataType.AnsiString == FlexType)
+                {
+                    return LittleEndian.AnsiEncodingForPlatform.GetString(OneByteVector);
+                }
+                throw new BadTypeException("expected a string type");
+            }
+        }
+
+        public byte[] OneByteVector
+        {
+            get
+            {
+                if (TypeGroup(FlexType) != (int)FlexDataByteType.OneByteVectors)
+                {
+                    throw new BadTypeException("expected a one-byte vector type");
+                }
+                return FlexDataBufferHelpers.CopyByteVectorFromBuffer(_packet, MetadataSize, 1);
+            }
+        }
+
+        public AbsTime Timestamp
+        {
+            get
+            {
+                if (FlexDataType.Timestamp != FlexType)
+                {
+                    throw new BadTypeException("expected a timestamp");
+                }
+                return FlexDataBufferHelpers.GetTimestamp(_packet, MetadataSize);
+            }
+        }
+
+        public void SetVoid()
+        {
+            _packet = NewPacket(FlexDataType.Void, 0);
+        }
+
+        /// <summary>
+        /// Sets a one-byte vector type (AnsiString, Binary, ...) to the given bytes.
+        /// </summary>
+        public void SetOneByteVector(IList<byte> bytes, FlexDataType vectorType)
+        {
+            DSCArgumentValidation.DSCVerifyArgumentIsNotNull(bytes, "bytes");
+            if (TypeGroup(vectorType) != (int)FlexDataByteType.OneByteVectors)
+            {
+                throw new BadTypeException("expected a one-byte vector type");
+            }
+            SetVector(bytes, vectorType, 1);
+        }
+
+        /// <summary>
+        /// A UInt32 packet length, then the packet.
+        /// </summary>
+        public int SerializationSize
+        {
+            get { return sizeof(uint) + _packet.Length; }
+        }
+
+        public void Serialize(BinaryWriter stream)
+        {
+            LittleEndian.Serialize((uint)_packet.Length, stream);
+            stream.Write(_packet);
+        }
+
+        public void Deserialize(BinaryReader stream)
+        {
+            uint length;
+            LittleEndian.Deserialize(out length, stream);
+            if (length > int.MaxValue)
+            {
+                throw new FlexDataSyntaxErrorException("FlexData packet is limited to 2^31 bytes in managed code");
+            }
+            LittleEndian.CheckDeserializationSize((int)length, stream);
+
+            var read = new FlexData { _packet = stream.ReadBytes((int)length) };
+            if (read._packet.Length > 0 && (read._packet.Length < MetadataSize
+                || (FlexDataBufferHelpers.GetUI16(read._packet, 0) & (ushort)FlexDataMetadataType.ElementTypeMask) != (ushort)FlexDataMetadataType.TypeElement
+                || read.ValueEnd > read._packet.Length))
+            {
+                throw new FlexDataSyntaxErrorException("invalid FlexData buffer");
+            }
+            _packet = read._packet;
+        }
+
+        /// <summary>
+        /// Orders by type, then by value for numbers, booleans and timestamps, then byte by byte.
+        /// </summary>
+        public int CompareTo(FlexData other)
+        {
+            DSCArgumentValidation.DSCVerifyArgumentIsNotNull(other, "other");
+            int result = ((ushort)FlexType).CompareTo((ushort)other.FlexType);
+            if (0 == result && (FlexDataBufferHelpers.IsSupportedScalarNumericType(FlexType, true) || FlexDataType.TwoByteBoolean == FlexType))
+            {
+                result = ((IComparable)ReadScalar()).CompareTo(other.ReadScalar());
+            }
+            else if (0 == result && FlexDataType.Timestamp == FlexType)
+            {
+                result = Timestamp.CompareTo(other.Timestamp);
+            }
+            if (0 == result)
+            {
+                result = FlexDataBufferHelpers.CompareBuffers(_packet, 0, other._packet, 0, Math.Min(_packet.Length, other._packet.Length));
+            }
+            return 0 != result ? result : _packet.Length - other._packet.Length;
+        }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as FlexData;
+            return null != other && 0 == CompareTo(other);
+        }
+
+        public override int GetHashCode()
+        {
+            int hash = _packet.Length;
+            foreach (byte b in _packet)
+            {
+                hash = (hash * 31) + b;
+            }
+            return hash;
+        }
+
+        public override string ToString()
+        {
+            FlexDataType type = FlexType;
+            if (FlexDataBufferHelpers.IsSupportedScalarNumericType(type, true) || FlexDataType.TwoByteBoolean == type)
+            {
+                return string.Format(CultureInfo.InvariantCulture, "{0}:{1}", type, ReadScalar());
+            }
+            if (FlexDataType.Utf16String == type || FlexDataType.AnsiString == type)
+            {
+                return string.Format(CultureInfo.InvariantCulture, "{0}:{1}", type, String);
+            }
+            if (FlexDataType.Timestamp == type)
+            {
+                return string.Format(CultureInfo.InvariantCulture, "{0}:{1}", type, Timestamp);
+            }
+            return string.Format(CultureInfo.InvariantCulture, "{0}({1} bytes)", type, _packet.Length);
+        }
+
+        void SetScalar<TNumeric>(TNumeric value)
+        {
+            var properties = (FlexDataNumericTypeProperties<TNumeric>)FlexDataBufferHelpers.GetPropertiesForNumericType(typeof(TNumeric));
+            byte[] packet = NewPacket(properties.FlexType, (int)properties.SizeInBytes);
+            properties.WriteValue(packet, MetadataSize, value);
+            _packet = packet;
+        }
+
+        void SetVector(IList<byte> bytes, FlexDataType vectorType, uint elementSize)
+        {
+            byte[] packet = NewPacket(vectorType, sizeof(uint) + bytes.Count);
+            FlexDataBufferHelpers.CopyByteVectorToBuffer(packet, MetadataSize, bytes, elementSize);
+            _packet = packet;
+        }
+
+        static byte[] NewPacket(FlexDataType type, int valueSize)
+        {
+            var packet = new byte[MetadataSize + valueSize];
+            FlexDataBufferHelpers.SetUI16(packet, 0, (ushort)((ushort)FlexDataMetadataType.TypeElement | (ushort)type));
+            return packet;
+        }
+
+        /// <summary>
+        /// The size group of a type: bits 8 to 12 (FlexDataByteType).
+        /// </summary>
+        static int TypeGroup(FlexDataType type)
+        {
+            return (ushort)type & (ushort)FlexDataByteType.TypeSizeMask;
+        }
+
+        /// <summary>
+        /// Where the value ends in the packet: scalars take 1, 2, 4, 8, 16 or 32 bytes by their size
+        /// group, vectors a UInt32 element count and the elements; aggregates run to the packet's end.
+        /// </summary>
+        long ValueEnd
+        {
+            get
+            {
+                int group = TypeGroup(FlexType);
+                if (_packet.Length < MetadataSize)
+                {
+                    return _packet.Length;
+                }
+                if (group <= (int)FlexDataByteType.LastScalarType)
+                {
+                    return MetadataSize + (0 == group ? 0 : 1 << ((group >> 8) - 1));
+                }
+                if (group >= (int)FlexDataByteType.OneByteVectors && group <= (int)FlexDataByteType.FourByteVectors)
+                {
+                    if (_packet.Length < MetadataSize + sizeof(uint))
+                    {
+                        return long.MaxValue;
+                    }
+                    long elementSize = 1L << ((group - (int)FlexDataByteType.OneByteVectors) >> 8);
+                    return MetadataSize + sizeof(uint) + (FlexDataBufferHelpers.GetUI32(_packet, MetadataSize) * elementSize);
+                }
+                return _packet.Length;
+            }
+        }
+
+        object ReadNumeric()
+        {
+            if (!FlexDataBufferHelpers.IsSupportedScalarNumericType(FlexType, false))
+            {
+                throw new BadTypeException("expected a scalar numeric type");
+            }
+            return ReadScalar();
+        }
+
+        object ReadScalar()
+        {
+            switch (FlexType)
+            {
+                case FlexDataType.OneByteSignedInteger: return FlexDataBufferHelpers.GetI8(_packet, MetadataSize);
+                case FlexDataType.OneByteUnsignedInteger: return FlexDataBufferHelpers.GetUI8(_packet, MetadataSize);
+                case FlexDataType.OneByteBoolean: return FlexDataBufferHelpers.GetOneByteBoolean(_packet, MetadataSize);
+                case FlexDataType.TwoByteSignedInteger: return FlexDataBufferHelpers.GetI16(_packet, MetadataSize);
+                case FlexDataType.TwoByteUnsignedInteger: return FlexDataBufferHelpers.GetUI16(_packet, MetadataSize);
+                case FlexDataType.TwoByteBoolean: return 0 != FlexDataBufferHelpers.GetUI16(_packet, MetadataSize);
+                case FlexDataType.FourByteSignedInteger: return FlexDataBufferHelpers.GetI32(_packet, MetadataSize);
+                case FlexDataType.FourByteUnsignedInteger: return FlexDataBufferHelpers.GetUI32(_packet, MetadataSize);
+                case FlexDataType.FourByteFloatingPoint: return FlexDataBufferHelpers.GetF32(_packet, MetadataSize);
+                case FlexDataType.EightByteSignedInteger: return FlexDataBufferHelpers.GetI64(_packet, MetadataSize);
+                case FlexDataType.EightByteUnsignedInteger: return FlexDataBufferHelpers.GetUI64(_packet, MetadataSize);
+                case FlexDataType.EightByteFloatingPoint: return FlexDataBufferHelpers.GetF64(_packet, MetadataSize);
+                default: throw new BadTypeException("expected a scalar type");
+            }
+        }
+    }
+}

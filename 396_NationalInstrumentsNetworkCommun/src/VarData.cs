@@ -1213,7 +1213,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
                 case VarDataType.RelativeTime:
                 {
                     AbsTime time = new AbsTime();
-                    LittleEndian.Deserialize(time, stream);
+                    time.Deserialize(stream);
                     _value = time;
                 }
                 break;

@@ -4,7 +4,6 @@ using System.IO;
 using System.IO.MemoryMappedFiles;
 using System.Security.AccessControl;
 using System.Threading;
-using NationalInstruments.Tools;
 
 namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies
 {
