@@ -372,9 +372,8 @@ namespace NationalInstruments.Skyline.MessageBus
                     // can't save
                     return false;
                 }
-                // Each file receives the serialized manager instance, not the single configuration
-                // it came from.
-                var configJson = JsonConvert.SerializeObject(_instance, Formatting.Indented);
+                // Each file receives the configuration it came from.
+                var configJson = JsonConvert.SerializeObject(configuration, Formatting.Indented);
                 try
                 {
                     File.WriteAllText(fi, configJson);

@@ -1,4 +1,3 @@
-using NationalInstruments.Shared.ApplicationPathProviders;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Exceptions;
 using System;
@@ -52,7 +51,7 @@ namespace NationalInstruments.Skyline.MessageBus
                 UserName = config.User,
                 Password = config.Password,
                 AutomaticRecoveryEnabled = true,
-                RequestedHeartbeat = 270,
+                RequestedHeartbeat = TimeSpan.FromSeconds(270),
                 VirtualHost = config.VirtualHost ?? DefaultVirtualHost,
             };
             // Port 0 means unset and keeps the client's default port.

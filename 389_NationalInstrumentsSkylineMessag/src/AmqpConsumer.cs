@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using NationalInstruments.Skyline.MessageBus.Errors;
 using Newtonsoft.Json;
@@ -244,7 +245,7 @@ namespace NationalInstruments.Skyline.MessageBus
         /// <summary>
         /// Gets the consumer tag.
         /// </summary>
-        public string ConsumerTag => _consumer?.ConsumerTag;
+        public string ConsumerTag => _consumer?.ConsumerTags.FirstOrDefault();
 
         #endregion
 
@@ -341,7 +342,7 @@ namespace NationalInstruments.Skyline.MessageBus
                 {
                     try
                     {
-                        _channel.BasicCancel(_consumer.ConsumerTag);
+                        _channel.BasicCancel(ConsumerTag);
                     }
                     catch (OperationInterruptedException ex)
                     {
@@ -400,7 +401,7 @@ namespace NationalInstruments.Skyline.MessageBus
                 // it to AcknowledgeMessage or NotAcknowledgeMessage.
                 header.DeliveryTag = e.DeliveryTag;
 
-                var msg = new GenericMessage(header, e.Body);
+                var msg = new GenericMessage(header, e.Body.ToArray());
                 try
                 {
                     // Authentication runs synchronously on the dispatch thread, so a slow auth

@@ -136,8 +136,7 @@ namespace NationalInstruments.Skyline.MessageBus
             // The flag is always written, so a value already set on the message is replaced by the
             // argument, which defaults to true.
             routedMessage.IgnoreResponse = ignoreResponse;
-            // The second argument is always true here, whatever ignoreResponse is.
-            _messageService.PublishRoutedMessage(routedMessage, true);
+            _messageService.PublishRoutedMessage(routedMessage, ignoreResponse);
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace NationalInstruments.Skyline.MessageBus
             _channel.BasicReturn += (sender, args) =>
             {
                 var header = MessageHeader.Parse(args.RoutingKey, args.BasicProperties, null);
-                var message = new GenericMessage(header, args.Body);
+                var message = new GenericMessage(header, args.Body.ToArray());
 
                 callback.Invoke(message);
             };

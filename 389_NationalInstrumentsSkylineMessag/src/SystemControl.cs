@@ -114,8 +114,7 @@ namespace NationalInstruments.Skyline.MessageBus
                         NativeMethods.SetConsoleCtrlHandler(_handler, true);
                     }
 
-                    // The enableFallbacks argument is not passed on; true is always used here.
-                    AmqpConfigurationManager.Initialize(id, true);
+                    AmqpConfigurationManager.Initialize(id, enableFallbacks);
 
                     // Because actions run in reverse, the connection shutdown registered here runs
                     // after anything registered later.
