@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net;
-using System.Net.Browser;
 using System.Security;
 using System.Text;
 using System.Threading;
@@ -655,7 +654,7 @@ namespace NationalInstruments.Internal
             public virtual HttpWebRequest CreateHttpRequest(Uri uri)
             {
                 // The client stack is used, which supports cookie containers and all four verbs.
-                return (HttpWebRequest)WebRequestCreator.ClientHttp.Create(uri);
+                return (HttpWebRequest)WebRequest.Create(uri);
             }
 
             public virtual Dictionary<string, HttpMethod> GetSupportedHttpMethods()
@@ -744,9 +743,9 @@ namespace NationalInstruments.Internal
         {
             public override HttpWebRequest CreateHttpRequest(Uri uri)
             {
-                // The browser stack uses the browser's own cookies and connection, and supports
-                // only GET and POST here.
-                return (HttpWebRequest)WebRequestCreator.BrowserHttp.Create(uri);
+                // On the desktop this is the same stack as the default handler; only GET and POST
+                // are offered here.
+                return (HttpWebRequest)WebRequest.Create(uri);
             }
 
             public override Dictionary<string, HttpMethod> GetSupportedHttpMethods()

@@ -19,6 +19,14 @@ namespace NationalInstruments.Core
         private static readonly Brush _gridDotBrush = CreateFrozenBrush(Color.FromArgb(0x80, 0x80, 0x80, 0x80));
 
         /// <summary>
+        /// Gets the root of the application's visual tree, its main window; null when it has none.
+        /// </summary>
+        public static Window RootVisual
+        {
+            get { return Application.Current != null ? Application.Current.MainWindow : null; }
+        }
+
+        /// <summary>
         /// Gets the visual that the event came from.
         /// </summary>
         public static PlatformVisual GetOriginalSource(RoutedEventArgs e)

@@ -7,6 +7,7 @@ using NationalInstruments.LabVIEW.ExecutionFramework;
 using NationalInstruments.SourceModel.Design;
 using System.Runtime.InteropServices;
 using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.LabVIEW.CoreRuntime
 {
@@ -66,7 +67,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime
                 // message.
                 ExecutionHelper.UIDispatcher.BeginInvoke((Action)(() =>
                     {
-                        DebugHostSupport.LogMessage(fullMessage);
+                        DebugHostSupport.LogMessage(new DebugMessage(null, DebugMessageSeverity.Info, fullMessage));
                         _logFloodReducer.Signal();
                     }));
             }

@@ -8,6 +8,7 @@ using System.Windows.Input;
 
 using ni.auth.client;
 
+using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
 using NationalInstruments.LabVIEW.ExecutionFramework;
 

@@ -93,9 +93,6 @@ namespace NationalInstruments.LabVIEW.CoreRuntime
     [Optional][Parameter(@"unused")] bool useXapDomain,
     [Parameter(@"result URL")] out string url)
     {
-      StreamResourceInfo s = 
-      Application.GetResourceStream(new Uri("CompiledAssembly.txt", UriKind.Relative));
-
       // A non-empty user URL always takes precedence; the reference URL is used only when the user
       // URL is null or empty.
       if (!string.IsNullOrEmpty(userUrl))
@@ -888,16 +885,14 @@ namespace NationalInstruments.LabVIEW.CoreRuntime
         // The page address is read on the dispatcher thread and handed back through the shared
         // results array and the errorOut instance, which the lambda mutates in place. The caller's
         // thread blocks on syncEvent until the lambda has filled them in.
-        Deployment.Current.Dispatcher.BeginInvoke(
+        Application.Current.Dispatcher.BeginInvoke(
         new Action<string[], ManualResetEvent, Error>((r, waitHandle, err) =>
         {
-          StreamResourceInfo s = 
-          Application.GetResourceStream(new Uri("CompiledAssembly.txt", UriKind.Relative));
-          // The resource stream is used only as a presence test; when it is null the application
-          // is treated as not deployed and the three URLs stay empty with errorOut set.
-          if (s != null)
+          // Only an application hosted in the browser has a URL; otherwise the three URLs stay
+          // empty with errorOut set.
+          if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
           {
-            Uri uri = System.Windows.Browser.HtmlPage.Document.DocumentUri;
+            Uri uri = System.Windows.Interop.BrowserInteropHelper.Source;
             r[0] = uri.AbsoluteUri;
             r[1] = new UriBuilder(uri.Scheme, uri.Host, uri.Port).ToString();
             if (!string.IsNullOrEmpty(uri.Query) && uri.Query.Length > 1)

@@ -31,9 +31,8 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
 
         public XPathExpression Operator(XPathOperator op, XPathExpression left, XPathExpression right)
         {
-            // Minus always becomes a unary expression, with the right operand dropped, so binary
-            // subtraction is never built here.
-            if(op == XPathOperator.Minus)
+            // Only a negation becomes a unary expression; its right operand is unused.
+            if(op == XPathOperator.UnaryMinus)
             {
                 return new XPathUnaryExpression(left, op);
             }
