@@ -6,19 +6,19 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
-using NationalInstruments.Core.Logging;
 using Assert = Microsoft.VisualStudio.TestTools.UnitTesting.Assert;
 using Thread = System.Threading.Thread;
 using Microsoft.Silverlight.Testing;
-using NationalInstruments.Core.Logging.Appenders;
 using Microsoft.Silverlight.Testing.Harness;
 using System.Net.Sockets;
 using System.Windows.Threading;
-using Aggregation = NationalInstruments.Aggregation;
 using NationalInstruments.Core.Restricted;
 
 namespace NationalInstruments.Core.TestUtilities
 {
+    using NationalInstruments.Core.Logging;
+    using NationalInstruments.Core.Logging.Appenders;
+
     /// <summary>
     /// Provides a base class for tests that need to be able to pause in the middle of the test. This can help when simulating asynchronous
     /// or user input without resorting to the sleep function.
@@ -128,7 +128,7 @@ namespace NationalInstruments.Core.TestUtilities
                 // Out of browser the log goes to a file and, when the application exposes a
                 // nonzero Port property, also over a socket; in browser it goes to the test
                 // context.
-                if (Application.Current.IsRunningOutOfBrowser)
+                if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
                 {
                     MyDocumentsLogger.WriteLog(testLog);
 

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
-using NationalInstruments.Core.Logging;
-using NationalInstruments.Core.Logging.Appenders;
 
 namespace NationalInstruments.Core.TestUtilities
 {
-    internal class ExpectWriteLinesAppender : IAppender
+    using NationalInstruments.Core.Logging;
+    using NationalInstruments.Core.Logging.Appenders;
+
+    internal class ExpectWriteLinesAppender : IAppender, IDisposable
     {
         private readonly int _expectedMatches;
         private readonly string _failureMessage;

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Windows.Media;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using NationalInstruments.Core.Logging;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 
 namespace NationalInstruments.Core.TestUtilities

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.Core.TestUtilities
 {

@@ -22,7 +22,7 @@ namespace NationalInstruments.Core.TestUtilities
             // on its own.
             string logFileRootDirectory = string.Empty;
 
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 // A Documents folder is used only when out of browser; all test logs share one
                 // subfolder there.

@@ -1,9 +1,11 @@
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using NationalInstruments.Core.Restricted;
-using NationalInstruments.Core.Logging;
+using NationalInstruments.X3.Shared;
 
 namespace NationalInstruments.Core.TestUtilities
 {
+    using NationalInstruments.Core.Logging;
+
     /// <summary>
     /// Base class for unit tests
     /// </summary>
@@ -34,13 +36,13 @@ namespace NationalInstruments.Core.TestUtilities
         internal static void SetupTestEnvironment()
         {
             PlatformDirectory.DisableDirectorySupport = true;
-            NIMessageBox.Mode = NIMessageBoxModes.TestHarness;
+            NIMessageBox.Mode = NIMessageBoxModes.Assert;
             UIPosition.AssertOnFallingBackToMousePosition = true;
             DebugSupport.FailTestIfInternalErrorReported = true;
             PlatformClipboard.InternalOnly = true;
-            PreferencesHelper.InMemoryOnly = true;
+            X3PreferencesHelper.InMemoryOnly = true;
             // Clears stored preferences so none carry over from an earlier test.
-            PreferencesHelper.ClearInMemoryPreferences();
+            X3PreferencesHelper.ClearInMemoryPreferences();
         }
         
         [TestInitialize]

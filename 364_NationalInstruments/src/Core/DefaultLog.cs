@@ -428,6 +428,7 @@ namespace NationalInstruments.Core
 			// Internal reports only reach the event source; ReportErrorCore returns before dumping
 			// or raising ErrorReported for them.
 			ReportErrorCore(errorId, ReportedErrorType.Internal, exception, message);
+			DebugSupport.OnInternalErrorReported(exception, message);
 		}
 
 		public override void ReportError(uint errorId, Exception exception, string message)

@@ -34,10 +34,16 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets or sets whether reading the position from the mouse device asserts (tests, which simulate the mouse).
+        /// </summary>
+        public static bool AssertOnFallingBackToMousePosition { get; set; }
+
+        /// <summary>
         /// The position of the mouse relative to the visual, read from the mouse device.
         /// </summary>
         public static UIPosition GetCurrentMousePosition(PlatformVisual visual)
         {
+            Log.Assert(3067913521u, !AssertOnFallingBackToMousePosition, "The position fell back to the current mouse position.");
             return new UIPosition(visual, Mouse.GetPosition(visual.AsUIElement));
         }
 
