@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 
 namespace NationalInstruments.X3.Plugins
 {
-    public partial class AddToProjectDialog : ChildWindow
+    public partial class AddToProjectDialog : Window
     {
         /// <summary>
         /// Text typed by the user, without the extension. The text box updates it only through its
@@ -54,7 +54,7 @@ namespace NationalInstruments.X3.Plugins
         public void ShowDialog(Action<bool> complete)
         {
             this.Closed += (param0, param1) => complete(this.DialogResult ?? false);
-            this.Show();
+            this.ShowDialog();
         }
 
         private void OKButton_Click(object sender, RoutedEventArgs e)

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace NationalInstruments.X3.Plugins
 {
-    public partial class ConfirmOverwriteDialog : ChildWindow
+    public partial class ConfirmOverwriteDialog : Window
     {
         /// <summary>
         /// Registered for binding parity with AddToProjectDialog. The XAML binds only Message and
@@ -38,7 +38,7 @@ namespace NationalInstruments.X3.Plugins
         public void ShowDialog(Action<bool> complete)
         {
             this.Closed += (param0, param1) => complete(this.DialogResult ?? false);
-            this.Show();
+            this.ShowDialog();
         }
 
         private void OKButton_Click(object sender, RoutedEventArgs e)

@@ -25,10 +25,10 @@ namespace NationalInstruments.X3.Plugins
         }
 
         /// <summary>
-        /// The lambda body must be a plain member access, such as x =&gt; this.Title, or the cast
+        /// The lambda body must be a plain member access, such as () =&gt; this.Title, or the cast
         /// throws. Its member name becomes the key.
         /// </summary>
-        public virtual T Get<T>(Expression<Func<object, T>> propertyExpression, PropertyGetOptions? options = null)
+        public virtual T Get<T>(Expression<Func<T>> propertyExpression, PropertyGetOptions? options = null)
         {
             var property = ((MemberExpression)propertyExpression.Body).Member.Name;
 
@@ -43,7 +43,7 @@ namespace NationalInstruments.X3.Plugins
             return (T)prop.Get(options);
         }
 
-        public virtual void Set<T>(Expression<Func<object, T>> propertyExpression, T value, PropertySetOptions? options = null)
+        public virtual void Set<T>(Expression<Func<T>> propertyExpression, T value, PropertySetOptions? options = null)
         {
             var propertyName = ((MemberExpression)propertyExpression.Body).Member.Name;
 
@@ -113,7 +113,7 @@ namespace NationalInstruments.X3.Plugins
             }
         }
 
-        protected virtual void OnPropertyChanged<T>(Expression<Func<object, T>> propertyExpression)
+        protected virtual void OnPropertyChanged<T>(Expression<Func<T>> propertyExpression)
         {
             var propertyName = ((MemberExpression)propertyExpression.Body).Member.Name;
             if (this.PropertyChanged != null)

@@ -85,6 +85,7 @@ namespace NationalInstruments.X3.Plugins
             if(!childPropertyNames.TryGetValue(child, out names))
             {
                 childPropertyNames.Add(child, names = new HashSet<string>());
+                child.SubscribeWeak(OnChildChanged);
             }
             names.Add(propertyName);
         }
@@ -131,7 +132,7 @@ namespace NationalInstruments.X3.Plugins
                 // A Reset event carries no OldItems or NewItems, so neither loop runs for it.
                 foreach (var notify in e.OldItems.OfType<INotifyPropertyChanged>().Where(o => o != null))
                 {
-                    notify.UnsubscribeWeak(OnChildChanged);
+                    UnsubscribeLeafChild(notify, this.Name);
                 }
             }
 
@@ -140,7 +141,7 @@ namespace NationalInstruments.X3.Plugins
             {
                 foreach (var notify in e.NewItems.OfType<INotifyPropertyChanged>().Where(o => o != null))
                 {
-                    notify.SubscribeWeak(OnChildChanged);
+                    SubscribeLeafChild(notify, this.Name);
                 }
             }            
         }

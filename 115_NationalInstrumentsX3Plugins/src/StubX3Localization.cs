@@ -199,20 +199,20 @@ namespace NationalInstruments.X3.Plugins
         }
 
         /// <summary>
-        /// Adapts the Silverlight OpenFileDialog to IX3OpenFileDialog.
+        /// Adapts the WPF OpenFileDialog to IX3OpenFileDialog.
         /// </summary>
         private class SilverlightOpenFileDialog : IX3OpenFileDialog
         {
-            private System.Windows.Controls.OpenFileDialog dialog;
+            private Microsoft.Win32.OpenFileDialog dialog;
 
             public SilverlightOpenFileDialog()
             {
-                dialog = new System.Windows.Controls.OpenFileDialog();
+                dialog = new Microsoft.Win32.OpenFileDialog();
             }
 
             public System.IO.FileInfo File
             {
-                get { return dialog.File; }
+                get { return string.IsNullOrEmpty(dialog.FileName) ? null : new FileInfo(dialog.FileName); }
             }
 
             public IEnumerable<System.IO.FileInfo> Files
@@ -240,7 +240,7 @@ namespace NationalInstruments.X3.Plugins
 
             public void ShowDialog(Action<bool> showDialogFinished)
             {
-                // Silverlight's ShowDialog blocks and must be called from a user-initiated event.
+                // ShowDialog blocks until the dialog closes.
                 // A null result counts as cancel, and the callback runs before this method
                 // returns.
                 bool success = dialog.ShowDialog() ?? false;
@@ -250,17 +250,17 @@ namespace NationalInstruments.X3.Plugins
 
         private class SilverlightSaveFileDialog : IX3SaveFileDialog
         {
-            private System.Windows.Controls.SaveFileDialog dialog;
+            private Microsoft.Win32.SaveFileDialog dialog;
 
             public SilverlightSaveFileDialog()
             {
-                dialog = new System.Windows.Controls.SaveFileDialog();
+                dialog = new Microsoft.Win32.SaveFileDialog();
             }
 
             public string DefaultFileName
             {
-                get { return dialog.DefaultFileName; }
-                set { dialog.DefaultFileName = value; }
+                get { return dialog.FileName; }
+                set { dialog.FileName = value; }
             }
 
             public string FileName

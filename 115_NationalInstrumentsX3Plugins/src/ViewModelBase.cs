@@ -44,7 +44,7 @@ namespace NationalInstruments.X3.Plugins
 
         public CommandMap Commands { get; private set; }
 
-        public override void Set<T>(Expression<Func<object, T>> propertyExpression, T value, PropertySetOptions? options = null)
+        public override void Set<T>(Expression<Func<T>> propertyExpression, T value, PropertySetOptions? options = null)
         {
             // Null resolves to DefaultSetOptions, so the UpdatesCanExecute check below sees the
             // defaults.
