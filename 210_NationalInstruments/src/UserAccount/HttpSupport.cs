@@ -12,6 +12,7 @@ namespace NationalInstruments.UserAccount
     using System.Text;
     using System.Web;
     using System.Text.RegularExpressions;
+    using NationalInstruments.Core;
 
 
     internal static class HttpSupport

@@ -387,7 +387,7 @@ namespace NationalInstruments.UserAccount
 
             try
             {
-                return JsonConvert.DeserializeObject<Hashtable>(jsonText);
+                return JsonConvert.DeserializeObject<Hashtable>(jsonText) ?? new Hashtable();
             }
             catch
             {

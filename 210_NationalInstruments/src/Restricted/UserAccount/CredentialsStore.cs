@@ -8,6 +8,7 @@ using System.Threading;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
+using NationalInstruments.UserAccount;
 
 namespace NationalInstruments.Restricted.UserAccount
 {
