@@ -6,6 +6,7 @@ namespace NationalInstruments.Config.Controls
     using System.Windows.Input;
 
     using NationalInstruments.Config.ObjectModel;
+    using NationalInstruments.Config.Controls.Primitives;
 
     /// <summary>
     /// Represents a non-moveable visual layout segment within a view module

@@ -57,16 +57,16 @@ namespace NationalInstruments.Config.Controls
             switch (filter)
             {
                 case TextBoxFilterType.PositiveInteger:
-                    e.Handled = !TextBoxFilterService.IsValidIntegerKey(textBox, e.Key, e.PlatformKeyCode, false);
+                    e.Handled = !TextBoxFilterService.IsValidIntegerKey(textBox, e.Key, KeyInterop.VirtualKeyFromKey(e.Key), false);
                     break;
                 case TextBoxFilterType.Integer:
-                    e.Handled = !TextBoxFilterService.IsValidIntegerKey(textBox, e.Key, e.PlatformKeyCode, true);
+                    e.Handled = !TextBoxFilterService.IsValidIntegerKey(textBox, e.Key, KeyInterop.VirtualKeyFromKey(e.Key), true);
                     break;
                 case TextBoxFilterType.PositiveDecimal:
-                    e.Handled = !TextBoxFilterService.IsValidDecimalKey(textBox, e.Key, e.PlatformKeyCode, false);
+                    e.Handled = !TextBoxFilterService.IsValidDecimalKey(textBox, e.Key, KeyInterop.VirtualKeyFromKey(e.Key), false);
                     break;
                 case TextBoxFilterType.Decimal:
-                    e.Handled = !TextBoxFilterService.IsValidDecimalKey(textBox, e.Key, e.PlatformKeyCode, true);
+                    e.Handled = !TextBoxFilterService.IsValidDecimalKey(textBox, e.Key, KeyInterop.VirtualKeyFromKey(e.Key), true);
                     break;
                 case TextBoxFilterType.Alpha:
                     e.Handled = !TextBoxFilterService.IsValidAlphaKey(e.Key);
@@ -123,7 +123,7 @@ namespace NationalInstruments.Config.Controls
             }
             else if (negativeAllowed
                 && (key == Key.Subtract
-                    || (key == Key.Unknown && platformKeyCode == 189)))
+                    || (key == Key.OemMinus && platformKeyCode == 189)))
             {
                 // Allow minus sign to be entered if it's at the beginning of the text box and
                 // there isn't already a minus sign.
@@ -149,7 +149,7 @@ namespace NationalInstruments.Config.Controls
                 // Allow the decimal point if the number isn't already a decimal, including
                 // entries like "-5"
                 (key == Key.Decimal 
-                    || (key == Key.Unknown && platformKeyCode == 190))
+                    || (key == Key.OemPeriod && platformKeyCode == 190))
                 && !textBox.Text.Contains(".")
                 // Decimal doesn't come before negative
                 && textBox.Text.IndexOf("-") < textBox.SelectionStart;

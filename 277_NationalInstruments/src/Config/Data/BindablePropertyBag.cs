@@ -233,13 +233,13 @@ namespace NationalInstruments.Config.Data
                     return new DoubleBindableProperty(this, propertyKey);
                 case AttributeType.Guid:
                     return new GuidBindableProperty(this, propertyKey);
-                case AttributeType.Int32:
+                case AttributeType.Int:
                     return new IntBindableProperty(this, propertyKey);
                 case AttributeType.Timestamp:
                     return new TimestampBindableProperty(this, propertyKey);
-                case AttributeType.String:
+                case AttributeType.UnicodeString:
                     return new StringBindableProperty(this, propertyKey);
-                case AttributeType.UInt32:
+                case AttributeType.UnsignedInt:
                     return new UIntBindableProperty(this, propertyKey);
                 default:
                     return null;
@@ -734,7 +734,7 @@ namespace NationalInstruments.Config.Data
                     // Some drivers use 32 bit integers, while other use 32 bit unsigned integers...
                     int count = 0;
 
-                    if (bag.GetPropertyType(_countPropertyTag) == AttributeType.UInt32)
+                    if (bag.GetPropertyType(_countPropertyTag) == AttributeType.UnsignedInt)
                     {
                         // A uint count above int.MaxValue becomes negative here, and the loop then
                         // adds nothing.

@@ -379,7 +379,7 @@ namespace NationalInstruments.Internal.Uixml
 	        // Convert the "string" representation of expected value to the appropriate type.
 	        switch (bag[tagToUse].Type)
             {
-                case NationalInstruments.Internal.SystemApi.PropertyType.Enum:    
+                case NationalInstruments.Internal.SystemApi.PropertyType.UnicodeString:    
                     // Enum values are compared directly against the expected string.
                     isEqual = (bag[tagToUse] == ExpectedValue);
 	        	    break;
@@ -392,10 +392,10 @@ namespace NationalInstruments.Internal.Uixml
                 case NationalInstruments.Internal.SystemApi.PropertyType.Int:    
                     isEqual = MatchesPrimitive<int>(bag, tagToUse);
 	        	    break;
-                case NationalInstruments.Internal.SystemApi.PropertyType.UInt:    
+                case NationalInstruments.Internal.SystemApi.PropertyType.UnsignedInt:    
                     isEqual = MatchesPrimitive<uint>(bag, tagToUse);
 	        	    break;
-                case NationalInstruments.Internal.SystemApi.PropertyType.Time:    
+                case NationalInstruments.Internal.SystemApi.PropertyType.Timestamp:    
                     isEqual = MatchesPrimitive<System.DateTime>(bag, tagToUse);
 	        	    break;
                 case NationalInstruments.Internal.SystemApi.PropertyType.Guid:
@@ -966,17 +966,17 @@ namespace NationalInstruments.Internal.Uixml
 		{
 			// If no Visible change is recorded, the default captured from the message definition
 			// is returned.
-			get { return this.GetValue<bool>(ChangeType.Visible, DefaultIsVisible); }
+			get { return this.GetValue(ChangeType.Visible, DefaultIsVisible); }
 		}
 		
 		public MessageSeverity Severity
 		{
-			get { return this.GetValue<MessageSeverity>(ChangeType.Severity, DefaultSeverity); }
+			get { return this.GetValue(ChangeType.Severity, DefaultSeverity); }
 		}
 
 		public string Message
 		{
-			get { return this.GetValue<string>(ChangeType.Caption, DefaultMessage); }
+			get { return this.GetValue(ChangeType.Caption, DefaultMessage); }
 		}
 
 		public bool DefaultIsVisible { get; set; }

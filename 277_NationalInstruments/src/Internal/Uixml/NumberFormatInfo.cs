@@ -5,7 +5,6 @@ namespace NationalInstruments.Internal.Uixml
     using System.Text;
     using NationalInstruments.Internal.MAX.ObjectModel;
     using NationalInstruments.Internal.SystemApi;
-    using NationalInstruments.Internal.Tdms;
 
     /// <summary>
     /// Represents formatting information for a single property as it relates to content

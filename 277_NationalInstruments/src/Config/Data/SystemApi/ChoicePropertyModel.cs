@@ -325,7 +325,7 @@ namespace NationalInstruments.Config.Data.SystemApi
             {
                 int availableChoices = 0;
                 // The count may be stored as either uint or int; both are read as int.
-                if (Bag.GetPropertyType(_countPropertyTag) == AttributeType.Uint32)
+                if (Bag.GetPropertyType(_countPropertyTag) == AttributeType.UnsignedInt)
                 {
                     availableChoices = (int)Bag.GetProperty<uint>(_countPropertyTag);
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Internal.MAX.Windows.MAX;
 using NationalInstruments.Internal.SystemApi;
 using System.Collections.Specialized;
 using NationalInstruments.Internal.MAX.ObjectModel;
@@ -313,13 +312,13 @@ namespace NationalInstruments.Internal.MAX.ObjectModel
         {
             switch (type)
             {
-                case PropertyType.Boolean:
+                case PropertyType.Bool:
                     return typeof(Boolean);
                 case PropertyType.Double:
                     return typeof(Double);
-                case PropertyType.Int32:
+                case PropertyType.Int:
                     return typeof(Int32);
-                case PropertyType.UInt32:
+                case PropertyType.UnsignedInt:
                     return typeof(UInt32);
             }
             // Any other PropertyType maps to String.

@@ -60,13 +60,13 @@ namespace NationalInstruments.Internal.MAX.ObjectModel
                 {
                     case PropertyType.Bool:
                         return TemplateType.BoolRow;
-                    case PropertyType.UnsignedInteger:
+                    case PropertyType.UnsignedInt:
                         return TemplateType.DefaultUnsignedIntegerRow;
-                    case PropertyType.Integer:
+                    case PropertyType.Int:
                         return TemplateType.DefaultIntegerRow;
                     case PropertyType.Double:
                         return TemplateType.DefaultDoubleRow;
-                    case PropertyType.DateTime:
+                    case PropertyType.Timestamp:
                         return TemplateType.DateTimeRow;
                     default:
                         return TemplateType.DefaultRow;
@@ -206,16 +206,16 @@ namespace NationalInstruments.Internal.MAX.ObjectModel
                         case PropertyType.Double:
                             this.Bag.SetProperty(this._tag, Convert.ToDouble(args.NewValue), true);
                             break;
-                        case PropertyType.Integer:
+                        case PropertyType.Int:
                             this.Bag.SetProperty(this._tag, Convert.ToInt32(args.NewValue), true);
                             break;
-                        case PropertyType.DateTime:
+                        case PropertyType.Timestamp:
                             this.Bag.SetProperty(this._tag, Convert.ToDateTime(args.NewValue), true);
                             break;
-                        case PropertyType.String:
+                        case PropertyType.UnicodeString:
                             this.Bag.SetProperty(this._tag, args.NewValue.ToString(), true);
                             break;
-                        case PropertyType.UnsignedInteger:
+                        case PropertyType.UnsignedInt:
                             this.Bag.SetProperty(this._tag, Convert.ToUInt32(args.NewValue), true);
                             break;
                         default:
@@ -401,7 +401,7 @@ namespace NationalInstruments.Internal.MAX.ObjectModel
                 }
                 SysProperty value = this.Bag[this._tag];
                 // For date time, treat min value as uninitialized (only for writable prop fields)
-                if (value.Type == PropertyType.DateTime && (DateTime)(value) == DateTime.MinValue)
+                if (value.Type == PropertyType.Timestamp && (DateTime)(value) == DateTime.MinValue)
                 {
                     return base.IsWritable;
                 }

@@ -256,7 +256,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
             PropertyType type = bag[countTag].Type;
 
             // Only integer counts are used; a count of any other type means no rows.
-            if (type == PropertyType.Int32 || type == PropertyType.UInt32)
+            if (type == PropertyType.Int || type == PropertyType.UnsignedInt)
                 return (int)bag[countTag];
             else
                 return 0;

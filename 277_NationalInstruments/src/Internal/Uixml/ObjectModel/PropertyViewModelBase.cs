@@ -1,6 +1,7 @@
 using NationalInstruments.Config.Controls;
 using NationalInstruments.Config.ObjectModel;
 using NationalInstruments.Internal.MAX.ObjectModel;
+using SimplePropertyModel = NationalInstruments.Internal.MAX.ObjectModel.SimplePropertyModel;
 using NationalInstruments.Internal.SystemApi;
 using System;
 using System.Collections.Generic;
@@ -369,9 +370,9 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
                         return PropertyValueType.Boolean;
                     case PropertyType.Double:
                         return !isRange ? PropertyValueType.Double : PropertyValueType.DoubleRange;
-                    case PropertyType.Int32:
+                    case PropertyType.Int:
                         return !isRange ? PropertyValueType.Int32 : PropertyValueType.Int32Range;
-                    case PropertyType.UInt32:
+                    case PropertyType.UnsignedInt:
                         return !isRange ? PropertyValueType.UInt32 : PropertyValueType.UInt32Range;
                     default:
                         return PropertyValueType.String;

@@ -1,5 +1,6 @@
 using NationalInstruments.Config.ObjectModel;
 using NationalInstruments.Internal.MAX.ObjectModel;
+using SimplePropertyModel = NationalInstruments.Internal.MAX.ObjectModel.SimplePropertyModel;
 using NationalInstruments.Internal.SystemApi;
 using System;
 using System.Collections.Generic;
