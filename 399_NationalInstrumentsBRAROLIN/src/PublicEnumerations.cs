@@ -103,7 +103,19 @@ namespace NationalInstruments.BRAROLIN
         ListenerAddressed = 4,
         DeviceTrigger = 2,
         DeviceClear = 1,
-        None = 0
+        None = 0,
+        // Bits 9 and 10 are not status bits the driver reports; a notification mask that holds them cannot be
+        // rearmed (ErrorChecker.CheckForRearmErrorAndThrow): bit 9 for a board or a device, bit 10 for a device.
+        EventNotificationFailedToRearm = 0x0200,
+        EventNotificationContainingCriticalErrorCode = 0x0200,
+        Event = 0x0200,
+        PerformingSerialPoll = 0x0400,
+        SendEndSet = 0x0400,
+        ReadCompleted = 0x0400,
+        WriteCompleted = 0x0400,
+        TransferInProgress = 0x0400,
+        RcvCommand = 0x0400,
+        Ready = 0x0400
     }
 
     public delegate void NotifyCallback(Object sender, NotifyData notifyData);

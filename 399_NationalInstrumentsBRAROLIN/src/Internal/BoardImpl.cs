@@ -797,7 +797,7 @@ namespace NationalInstruments.BRAROLIN.Internal
         {
             // The lock state and timeout are passed through to the driver unchanged. A driver
             // error status throws.
-            CheckStatusAndThrow(GpibDll.iblck(_handle.ToHandle(), AquireLock, timeout, IntPtr.Zero));
+            CheckStatusAndThrow(GpibDll.iblck(_handle.ToHandle(), AquireLock, timeout, 0));
         }
 
         /// <summary>

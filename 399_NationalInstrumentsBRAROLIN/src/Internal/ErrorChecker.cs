@@ -20,7 +20,7 @@ namespace NationalInstruments.BRAROLIN.Internal
             // Either bit alone is enough to throw, so a timeout is reported even when the Error
             // bit is clear. The builder gives TimeOut priority when it picks the message.
             if ((status & GpibStatusFlags.Error) == GpibStatusFlags.Error ||
-                (status & GpibStatusFlags.TimeOut) == GpibStatusFlags.TimeOut)
+                (status & GpibStatusFlags.Timeout) == GpibStatusFlags.Timeout)
             {
                 // The exception carries the thread's error code and count, which are read inside
                 // the builder. This call must come before any other driver call on the same

@@ -123,7 +123,7 @@ namespace NationalInstruments.BRAROLIN.Internal
             int ibCnt = GpibDll.ThreadIbcnt();
             // A timeout takes the fixed timeout text no matter what the error code is, because the
             // driver's error code need not describe a timeout.
-            if ((status & GpibStatusFlags.TimeOut) == GpibStatusFlags.TimeOut)
+            if ((status & GpibStatusFlags.Timeout) == GpibStatusFlags.Timeout)
             {
                 error = TIMO;
             }
@@ -202,7 +202,7 @@ namespace NationalInstruments.BRAROLIN.Internal
         /// <returns> newly created exception of type Exception </returns>
         public static Exception InvalidAsyncResult()
         {
-            return ExceptionBuilderBase.InvalidArgument(InvalidAsyncResultMessage);
+            return ExceptionBuilderBase.InvalidArgument("asyncResult", InvalidAsyncResultMessage);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Text;
-using NationalInstruments.Common.Internal;
 
 namespace NationalInstruments.BRAROLIN.Internal
 {
@@ -10,7 +9,7 @@ namespace NationalInstruments.BRAROLIN.Internal
     /// Provides static access methods to GPIB-32.DLL.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    internal sealed class Gpib32Dll
+    internal sealed class GpibDll
     {
         /// <summary>
         /// Every import below resolves this one file name through the normal Windows DLL search. If
@@ -29,7 +28,7 @@ namespace NationalInstruments.BRAROLIN.Internal
         public static int _globalError;
 
         // Keep this constructor to prevent compilers from synthesizing a public one.
-        private Gpib32Dll()
+        private GpibDll()
         {
         }
 
