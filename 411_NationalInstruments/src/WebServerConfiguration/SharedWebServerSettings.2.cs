@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using static NationalInstruments.WebServerConfiguration.ApplicationWebServerHttpsBindingModelSSLEntry;
 
 namespace NationalInstruments.WebServerConfiguration
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using NationalInstruments.Security.Authentication.Client;
-using NationalInstruments.Security.Cryptography;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -95,7 +94,7 @@ namespace NationalInstruments.WebServerConfiguration
                 if (baseServerName.EndsWith("+"))
                 {
                     // Strip + for equality comparisons
-                    baseServerName = baseServerName[0..^1].Trim();
+                    baseServerName = baseServerName.Substring(0, baseServerName.Length - 1).Trim();
 
                     // Settings are loaded only from the server marked "+"; if both carried the
                     // mark, the one listed later would win.

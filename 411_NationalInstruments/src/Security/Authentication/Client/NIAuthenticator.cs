@@ -222,4 +222,30 @@ namespace NationalInstruments.Security.Authentication.Client
         /// </summary>
         GetUser, GetDB, SetUser, SetDB, Other
     }
+
+    /// <summary>
+    /// The process-wide authenticator for the target host whose services this process configures.
+    /// </summary>
+    public class NIAuthenticator
+    {
+        private NIAuthenticator(Uri host)
+        {
+            Host = host;
+        }
+
+        /// <summary>
+        /// The authenticator made by CreateInstance; null until then.
+        /// </summary>
+        public static NIAuthenticator Instance { get; private set; }
+
+        /// <summary>
+        /// The target host the authenticator was created for.
+        /// </summary>
+        public Uri Host { get; }
+
+        public static void CreateInstance(Uri host)
+        {
+            Instance = new NIAuthenticator(host);
+        }
+    }
 }
