@@ -1,9 +1,9 @@
 using System;
 
 #nullable disable
-internal class FormattedException : Exception
+internal class RecipeProcessorException : Exception
 {
-  public FormattedException(string message)
+  public RecipeProcessorException(string message)
     : base(message)
   {
   }
@@ -11,7 +11,7 @@ internal class FormattedException : Exception
   /// <summary>
   /// Message is a format pattern; bad placeholders throw FormatException here.
   /// </summary>
-  public FormattedException(string message, params object[] arguments)
+  public RecipeProcessorException(string message, params object[] arguments)
     : base(string.Format(message, arguments))
   {
   }

@@ -18,7 +18,7 @@ internal class MultiErrorException :Exception
 	#endregion
 
 	#region Public methods
-	public MultiErrorException():base(ResourceLoader.Keys.PictureKey())
+	public MultiErrorException():base(ResourceLoader.Keys.PictureKey)
 	{						
 		count=0;
 		maxErrors=10;

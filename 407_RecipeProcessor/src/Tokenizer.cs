@@ -126,7 +126,7 @@ internal partial class Tokenizer
             {
                 b(out token);
             }
-        } while (token.Type == NationalInstruments.RecipeProcessor.TokenType.Newline || state.Suppressed);
+        } while (token.Type == NationalInstruments.RecipeProcessor.TokenType.Newline || (state.Suppressed && token.Type != NationalInstruments.RecipeProcessor.TokenType.EndOfInput));
         if (token.Type == NationalInstruments.RecipeProcessor.TokenType.EndOfInput && states.Count > 0)
         {
             state = (LexerState)states.Pop();

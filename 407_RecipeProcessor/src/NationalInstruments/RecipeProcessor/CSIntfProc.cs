@@ -266,7 +266,7 @@ partial class RecipeConverter
 		StringCollection usingTable = new StringCollection();
 
 		// copy in the using statements
-		foreach (CodeNamespaceImport used in fUsingInfo.Attributes)
+		foreach (CodeNamespaceImport used in fUsingInfo.Imports)
 		{
 			if (!usingTable.Contains(used.Namespace))
 			{
@@ -287,7 +287,7 @@ partial class RecipeConverter
 		StringCollection membersTable = new StringCollection();
 
 		// copy in the members
-		foreach (CodeTypeMember member in fUsingInfo.Attributes)
+		foreach (CodeTypeMember member in fUsingInfo.Members)
 		{
 			if (membersTable.Contains(member.Name))
 				throw new RecipeProcessorException(LiteralStrings.ConditionString(""));
@@ -320,7 +320,7 @@ partial class RecipeConverter
 		theClass.Members.Add(CodeRun());
 
 		// copy in the base types
-		foreach (CodeTypeReference baseType in fUsingInfo.Attributes)
+		foreach (CodeTypeReference baseType in fUsingInfo.BaseTypes)
 		{
 			theClass.BaseTypes.Add(baseType);
 		}
@@ -375,7 +375,7 @@ partial class RecipeConverter
 		if (CodeDomRewriter.HasNamedAttribute(tab))
 		{
 			placeHolder = new CodeDomRewriter();
-			placeHolder.PutPlaceHolder(TemplateIdForEnums(template, tab, existingParamNames));
+			placeHolder.SetSuffix(TemplateIdForEnums(template, tab, existingParamNames));
 			
 			CodeCommentStatement[] statements = new CodeCommentStatement[tab.Comments.Count];
 			tab.Comments.CopyTo(statements, 0);

@@ -1,0 +1,4 @@
+internal partial class GenerationOptions
+{
+	private ParseCallback language;
+}
