@@ -12,8 +12,11 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
     /// <summary>Stand-in licence client: the licence service is not available, so it refuses.</summary>
     public sealed class Client
     {
-        private Client()
+        private readonly CultureInfo locale;
+
+        private Client(CultureInfo locale)
         {
+            this.locale = locale;
             CheckoutResults = new CheckoutResults(Enumerable.Empty<CheckoutRequest>());
         }
 
@@ -31,7 +34,13 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 
         public static Client CreateClient(CultureInfo locale)
         {
-            return new Client();
+            return new Client(locale);
+        }
+
+        /// <summary>The locale the client was created with.</summary>
+        public CultureInfo GetLocale()
+        {
+            return locale;
         }
 
         /// <summary>No computer ID is made without the licence service.</summary>

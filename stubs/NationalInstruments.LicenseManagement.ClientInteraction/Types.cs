@@ -16,7 +16,30 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 
     public enum ActivationResult { Success, Failure, FailureLicenseFileNotPresent, Canceled, ServerError, NetworkConnectionError, UnknownError }
 
-    public struct Version
+    public enum WizardAction { NoAction, Failure }
+
+    public enum SourceOfActivation { Installer, Application, LicensingWizard, LicenseManagerGraphicalInterface, ProductInstallingOrLicenseManagerCommandLineActivation, Other }
+
+    public enum TypeOfActivation { SingleProductActivation, LicenseSelectionWizardActivation }
+
+    /// <summary>In rising rank: the grants, then the denials (DeniedTimeout &gt; DeniedServer &gt; DeniedLocal).</summary>
+    public enum UpdateServiceResult { GrantedLocal, GrantedServer, GrantedCriticalOnly, GrantedNoNotifications, DeniedLocal, DeniedServer, DeniedTimeout }
+
+    /// <summary>What a licence server says about itself.</summary>
+    public class ServerInfo
+    {
+        public ServerInfo(string serverName, string information)
+        {
+            ServerName = serverName;
+            Information = information;
+        }
+
+        public string ServerName { get; }
+
+        public string Information { get; }
+    }
+
+    public struct Version : System.IComparable<Version>
     {
         public Version(short major, short minor, short tiny)
         {
@@ -25,15 +48,63 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
             Tiny = tiny;
         }
 
+        /// <summary>Reads "major[.minor[.tiny]]"; missing parts are zero, and text that is not a version throws.</summary>
+        public Version(string version)
+        {
+            string[] parts = version.Split('.');
+            if (parts.Length > 3)
+            {
+                throw new System.FormatException(version);
+            }
+
+            Major = short.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture);
+            Minor = parts.Length > 1 ? short.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : (short)0;
+            Tiny = parts.Length > 2 ? short.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture) : (short)0;
+        }
+
         public short Major { get; }
 
         public short Minor { get; }
 
         public short Tiny { get; }
+
+        public static bool operator ==(Version left, Version right) => left.CompareTo(right) == 0;
+
+        public static bool operator !=(Version left, Version right) => left.CompareTo(right) != 0;
+
+        public static bool operator <(Version left, Version right) => left.CompareTo(right) < 0;
+
+        public static bool operator >(Version left, Version right) => left.CompareTo(right) > 0;
+
+        public static bool operator <=(Version left, Version right) => left.CompareTo(right) <= 0;
+
+        public static bool operator >=(Version left, Version right) => left.CompareTo(right) >= 0;
+
+        public int CompareTo(Version other)
+        {
+            int result = Major.CompareTo(other.Major);
+            if (result == 0)
+            {
+                result = Minor.CompareTo(other.Minor);
+            }
+
+            return result != 0 ? result : Tiny.CompareTo(other.Tiny);
+        }
+
+        public override bool Equals(object obj) => obj is Version other && this == other;
+
+        public override int GetHashCode() => (Major << 20) ^ (Minor << 10) ^ Tiny;
+
+        public override string ToString() => Major + "." + Minor + "." + Tiny;
     }
 
     public struct CheckoutRequest
     {
+        public CheckoutRequest(string requestName, Version version, RequestType requestType)
+            : this(requestName, version, requestType, null)
+        {
+        }
+
         public CheckoutRequest(string requestName, Version version, RequestType requestType, string clientId)
         {
             RequestName = requestName;
@@ -88,6 +159,11 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 
     public struct SerialNumberInfo
     {
+        public SerialNumberInfo(string licenseName, Version version, string serialNumber)
+            : this(licenseName, version, serialNumber, null)
+        {
+        }
+
         public SerialNumberInfo(string licenseName, Version version, string serialNumber, string productDisplayName)
         {
             LicenseName = licenseName;
@@ -107,6 +183,14 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 
     public struct PackageInfo
     {
+        public PackageInfo(string packageName, Version packageVersion, string productName, string displayName)
+        {
+            PackageName = packageName;
+            PackageVersion = packageVersion;
+            ProductName = productName;
+            DisplayName = displayName;
+        }
+
         public string PackageName { get; }
 
         public Version PackageVersion { get; }
@@ -125,6 +209,15 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 
     public struct VlaPolicyResult
     {
+        public VlaPolicyResult(string serverName, int? serverPolicyVersion, int? resultInt, string resultString, VlaPolicyStatus status)
+        {
+            ServerName = serverName;
+            ServerPolicyVersion = serverPolicyVersion;
+            ResultInt = resultInt;
+            ResultString = resultString;
+            Status = status;
+        }
+
         public string ServerName { get; }
 
         public int? ServerPolicyVersion { get; }
@@ -133,19 +226,32 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 
         public string ResultString { get; }
 
-        public VlaPolicyStatus Status { get; }
+        public VlaPolicyStatus Status { get; set; }
     }
 }
 
 namespace NationalInstruments.LicenseManagement.Activation
 {
-    /// <summary>The signed-in user; the stand-in never has one.</summary>
+    /// <summary>The signed-in user; the stand-in never has one, callers build one from names they are given.</summary>
     public class UserInfo
     {
+        public UserInfo(string profileId, string firstName, string lastName, string organization, string email)
+        {
+            ProfileId = profileId;
+            FirstName = firstName;
+            LastName = lastName;
+            Organization = organization;
+            EmailAddress = email;
+        }
+
+        public string ProfileId { get; }
+
         public string FirstName { get; }
 
         public string LastName { get; }
 
         public string Organization { get; }
+
+        public string EmailAddress { get; }
     }
 }

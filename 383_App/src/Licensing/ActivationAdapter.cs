@@ -1,5 +1,5 @@
 using App.Activation;
-using Acme.LicenseManagement.Activation;
+using NationalInstruments.LicenseManagement.Activation;
 using System.Threading;
 using System.Threading.Tasks;
 

@@ -127,8 +127,8 @@ namespace Licensing
             // A preview applies the keycodes without the source and type of activation; only the
             // non-preview overload receives them.
             var packageApplyResults = isPreview
-                ? App.Activation.ActivationService.A(keycodesByPackageId)
-                : App.Activation.ActivationService.A(keycodesByPackageId, activationResponse.A().SourceOfActivation,
+                ? NationalInstruments.LicenseManagement.Engine.ActivationService.Apply(keycodesByPackageId)
+                : NationalInstruments.LicenseManagement.Engine.ActivationService.Apply(keycodesByPackageId, activationResponse.A().SourceOfActivation,
                     activationResponse.A().TypeOfActivation);
             return GetResultAfterSuccessfulWebRequest(activationResponse.A(), activationResponse.C(), packageApplyResults.ToList());
         }
@@ -172,17 +172,17 @@ namespace Licensing
             return NationalInstruments.LicenseManagement.Activation.ActivationResultStatus.Failure;
         }
 
-        private IReadOnlyList<NationalInstruments.LicenseManagement.Activation.PackageActivationResult> GetFeatureActivationResults(NationalInstruments.LicenseManagement.Activation.ActivationRequest activationRequest, IReadOnlyDictionary<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest, NationalInstruments.LicenseManagement.Activation.PackageActivationResponse> responsesByRequest, IReadOnlyList<App.Activation.ActivationService.ActivationResult2> packageApplyResults)
+        private IReadOnlyList<NationalInstruments.LicenseManagement.Activation.PackageActivationResult> GetFeatureActivationResults(NationalInstruments.LicenseManagement.Activation.ActivationRequest activationRequest, IReadOnlyDictionary<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest, NationalInstruments.LicenseManagement.Activation.PackageActivationResponse> responsesByRequest, IReadOnlyList<NationalInstruments.LicenseManagement.Engine.ActivationService.ActivationResult2> packageApplyResults)
         {
             return GetPackageActivationResults(activationRequest.PackageActivationRequests, responsesByRequest, packageApplyResults, activationRequest.UserInfo, activationRequest.IsEvaluation);
         }
 
-        private IReadOnlyList<NationalInstruments.LicenseManagement.Activation.PackageActivationResult> GetBatchFeatureActivationResults(NationalInstruments.LicenseManagement.Activation.ActivationRequest activationRequest, IReadOnlyDictionary<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest, NationalInstruments.LicenseManagement.Activation.PackageActivationResponse> responsesByRequest, IReadOnlyList<App.Activation.ActivationService.ActivationResult2> packageApplyResults)
+        private IReadOnlyList<NationalInstruments.LicenseManagement.Activation.PackageActivationResult> GetBatchFeatureActivationResults(NationalInstruments.LicenseManagement.Activation.ActivationRequest activationRequest, IReadOnlyDictionary<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest, NationalInstruments.LicenseManagement.Activation.PackageActivationResponse> responsesByRequest, IReadOnlyList<NationalInstruments.LicenseManagement.Engine.ActivationService.ActivationResult2> packageApplyResults)
         {
             return GetPackageActivationResults(activationRequest.BatchFeatures, responsesByRequest, packageApplyResults, activationRequest.UserInfo, activationRequest.IsEvaluation);
         }
 
-        private IReadOnlyList<NationalInstruments.LicenseManagement.Activation.PackageActivationResult> GetPackageActivationResults(IEnumerable<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest> packageRequests, IReadOnlyDictionary<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest, NationalInstruments.LicenseManagement.Activation.PackageActivationResponse> responsesByRequests, IReadOnlyList<App.Activation.ActivationService.ActivationResult2> packageApplyResults, NationalInstruments.LicenseManagement.Activation.UserInfo userInfo, bool isEvaluation)
+        private IReadOnlyList<NationalInstruments.LicenseManagement.Activation.PackageActivationResult> GetPackageActivationResults(IEnumerable<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest> packageRequests, IReadOnlyDictionary<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest, NationalInstruments.LicenseManagement.Activation.PackageActivationResponse> responsesByRequests, IReadOnlyList<NationalInstruments.LicenseManagement.Engine.ActivationService.ActivationResult2> packageApplyResults, NationalInstruments.LicenseManagement.Activation.UserInfo userInfo, bool isEvaluation)
         {
             var packageActivationResults = new List<NationalInstruments.LicenseManagement.Activation.PackageActivationResult>();
 
@@ -215,8 +215,8 @@ namespace Licensing
                             // whitespace-filtered out of the keycode map would fail here and
                             // escape to the caller, since this path is outside ProcessActivation's
                             // catch.
-                            var packageApplyResult = packageApplyResults.First(c => response.b().Equals(c.A()));
-                            switch (packageApplyResult.a())
+                            var packageApplyResult = packageApplyResults.First(c => response.b().Equals(c.GetCode()));
+                            switch (packageApplyResult.GetStatus())
                             {
                                 case NationalInstruments.LicenseManagement.Engine.ApplyActivationCodeStatus.Success:
                                     activationResultStatus = NationalInstruments.LicenseManagement.Activation.PackageActivationResultStatus.Success;
@@ -225,8 +225,8 @@ namespace Licensing
                                     if (!isEvaluation)
                                     {
                                         productImage = CreatePackageLicense(packageRequest, response);
-                                        NationalInstruments.LicenseManagement.Engine.LicensingEngine.ActivateLicense(packageApplyResult.B().H(),
-                                            packageApplyResult.B().K(), productImage);
+                                        NationalInstruments.LicenseManagement.Engine.LicensingEngine.ActivateLicense(packageApplyResult.GetActivatedLicense().GetName(),
+                                            packageApplyResult.GetActivatedLicense().GetVersion(), productImage);
                                     }
                                     NationalInstruments.LicenseManagement.Engine.LicensingEngine.SetUserInfo(packageRequest.PackageName,
                                         new NationalInstruments.LicenseManagement.Engine.LicensingVersion(packageRequest.PackageVersion),
@@ -280,7 +280,7 @@ namespace Licensing
             return packageActivationResults;
         }
 
-        private NationalInstruments.LicenseManagement.Activation.ActivationResult GetResultAfterSuccessfulWebRequest(NationalInstruments.LicenseManagement.Activation.ActivationRequest activationRequest, IReadOnlyDictionary<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest, NationalInstruments.LicenseManagement.Activation.PackageActivationResponse> responsesByRequest, IReadOnlyList<App.Activation.ActivationService.ActivationResult2> applyPackageResults)
+        private NationalInstruments.LicenseManagement.Activation.ActivationResult GetResultAfterSuccessfulWebRequest(NationalInstruments.LicenseManagement.Activation.ActivationRequest activationRequest, IReadOnlyDictionary<NationalInstruments.LicenseManagement.Activation.PackageActivationRequest, NationalInstruments.LicenseManagement.Activation.PackageActivationResponse> responsesByRequest, IReadOnlyList<NationalInstruments.LicenseManagement.Engine.ActivationService.ActivationResult2> applyPackageResults)
         {
             var featureActivationResults = GetFeatureActivationResults(activationRequest, responsesByRequest, applyPackageResults);
             var batchFeatureActivationResults = GetBatchFeatureActivationResults(activationRequest, responsesByRequest, applyPackageResults);

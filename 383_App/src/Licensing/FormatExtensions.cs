@@ -42,7 +42,7 @@ namespace Licensing
 		{
 			if (StringComparer.Ordinal.Equals(text, ResourceStrings.DE()) || StringComparer.Ordinal.Equals(text, ResourceStrings.De()))
 			{
-				return ActivationCodeValidator.EF;
+				return ActivationCodeValidator.LicenseUnbound;
 			}
 			try
 			{
@@ -64,7 +64,7 @@ namespace Licensing
 		/// </summary>
 		public static string FormatDateValue(DateTimeOffset date)
 		{
-			if (date == ActivationCodeValidator.EF)
+			if (date == ActivationCodeValidator.LicenseUnbound)
 			{
 				return ResourceStrings.DE();
 			}

@@ -13,7 +13,7 @@ namespace Licensing
 		{
 			get
 			{
-				return this.source.C();
+				return this.source.GetFileType();
 			}
 		}
 

@@ -15,6 +15,16 @@ namespace Licensing {
         private readonly List<aT> activeLicenses;
         private readonly List<aT> pendingLicenses;
         
+        /// <summary>
+        /// A licence set as the native core reports it; its active and pending lists start empty.
+        /// </summary>
+        public LicenseSet2(string feature, LicensingVersion version, Model model, DateTimeOffset location, int flags, string vendor, string owner, IEnumerable<Component> components, LicenseFileInfo source, IEnumerable<LicenseProperty> properties, ProductFilter filter) :
+                base(feature, version, model, location, flags, vendor, owner, components, source, properties) {
+            this.activeLicenses = new List<aT>();
+            this.pendingLicenses = new List<aT>();
+            this.licenses = new Lazy<List<aT>>(new LicenseQuery { Owner = this }.Collect);
+        }
+        
         public bool IsDirty {
             get {
                 return this.isDirty;

@@ -1,6 +1,7 @@
 using App.Activation;
 using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.EngineInterface;
+using LicensingEngine = NationalInstruments.LicenseManagement.Engine.LicensingEngine;
 
 namespace Licensing
 {

@@ -1,4 +1,4 @@
-using Acme.LicenseManagement.Engine;
+using NationalInstruments.LicenseManagement.Engine;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -13,6 +13,7 @@ using NationalInstruments.LicenseManagement.Engine.Common;
 using NationalInstruments.LicenseManagement.EngineInterface;
 using Component = NationalInstruments.LicenseManagement.Engine.Component;
 using LicensingEngine = NationalInstruments.LicenseManagement.Engine.LicensingEngine;
+using LicenseKey = App.Activation.LicenseKey;
 
 namespace NationalInstruments.LicenseManagement.ClientInteraction
 {
@@ -128,7 +129,7 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
                     Component component = new Component(checkoutRequest.RequestName, licensingVersion, false);
 
                     DemoMode demoMode = DemoMode.DoNotStartDemo;
-                    if (demoStartMode == DemoStartMode.BeginAnyDemo)
+                    if (demoStartMode == DemoStartMode.BeginAnyVersionDemo)
                     {
                         demoMode = DemoMode.StartAnyDemo;
                     }
@@ -1047,7 +1048,7 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
             var serialNumber = LicensingEngine.GetMainDatastore().GetSerialNumber(licenseLine.GetName(), licenseLine.GetVersion());
 
             // If we didn't get a serial number back for a keyed component, fall back to looking it up by component name and version
-            if (!string.IsNullOrEmpty(serialNumber) || licenseLine.GetLicenseKey()?.GetName() != singleComponentName)
+            if (!string.IsNullOrEmpty(serialNumber) || licenseLine.GetLicenseKey()?.FullKey() != singleComponentName)
             {
                 return serialNumber;
             }
@@ -1112,7 +1113,7 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
             // If any license entry has a key with this name, the engine's best license for that
             // key wins. Otherwise the first entry whose own name and exact version match is used,
             // and null comes back when nothing matches.
-            if (!LicenseQueries.GetLicenseEntries().Where(l => l.GetLicenseKey() != null).Select(l => l.GetLicenseKey().GetName()).Contains(licenseName))
+            if (!LicenseQueries.GetLicenseEntries().Where(l => l.GetLicenseKey() != null).Select(l => l.GetLicenseKey().FullKey()).Contains(licenseName))
             {
                 return LicenseQueries.GetLicenseEntries().FirstOrDefault(l => l.GetName() == licenseName && l.GetVersion() == licensingVersion);
             }

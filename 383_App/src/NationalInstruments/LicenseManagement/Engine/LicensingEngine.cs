@@ -16,6 +16,7 @@ using NationalInstruments.LicenseManagement.Activation;
 using NationalInstruments.LicenseManagement.ClientInteraction;
 using NationalInstruments.LicenseManagement.Engine.Common;
 using Version = NationalInstruments.LicenseManagement.ClientInteraction.Version;
+using PackageActivationRequest = NationalInstruments.LicenseManagement.Activation.PackageActivationRequest;
 
 namespace NationalInstruments.LicenseManagement.Engine
 {
@@ -732,7 +733,7 @@ namespace NationalInstruments.LicenseManagement.Engine
                 GetMainDatastore().SetActivationCode(packageName, version, activationRecord);
                 GetMainDatastore().Save();
 
-                ActivationStore.Record(packageName, version, activationRecord.GetCode());
+                ActivationStore.Record(packageName, version, activationRecord.GetActivationCode());
             }
             catch (Exception e)
             {
@@ -794,7 +795,7 @@ namespace NationalInstruments.LicenseManagement.Engine
         {
             // The description of the matching license set is used when there is one. Otherwise the
             // default description for the name is used, both localised to the engine's culture.
-            return FindLicenseMatch(name, version)?.GetDescription().Localize(GetCulture()) ?? LicenseQueries.GetDefaultDescription(name).Localize(GetCulture());
+            return FindLicenseMatch(name, version)?.GetDescription().Lookup(GetCulture()) ?? LicenseQueries.GetDefaultDescription(name).Lookup(GetCulture());
         }
 
         /// <summary>
@@ -850,7 +851,7 @@ namespace NationalInstruments.LicenseManagement.Engine
         [SuppressMessage("Microsoft.Usage", "CA2234:PassSystemUriObjectsInsteadOfStrings", Justification = "To be evaluated")]
         public static string GetLicenseUrl(string name, Version version)
         {
-            string rawUri = FindLicenseMatch(name, version)?.GetHelpLink()?.Localize(GetCulture());
+            string rawUri = FindLicenseMatch(name, version)?.GetHelpLink()?.Lookup(GetCulture());
             // A link that cannot be parsed is logged and returned unchanged. A null or blank link
             // is returned as is.
             if (!string.IsNullOrWhiteSpace(rawUri))
@@ -1008,6 +1009,14 @@ namespace NationalInstruments.LicenseManagement.Engine
         }
 
         /// <summary>
+        /// Checks whether any of the licenses is activated
+        /// </summary>
+        internal static bool HasActivatedLicenses(IEnumerable<LicenseInfo> licenses)
+        {
+            return licenses.Any(x => x.GetLicense()?.IsActivated() ?? false);
+        }
+
+        /// <summary>
         /// Gets the highest ranked license for the key
         /// </summary>
         internal static LicenseEntry GetBestLicense(global::App.Activation.LicenseKey licenseKey)
@@ -1085,7 +1094,7 @@ namespace NationalInstruments.LicenseManagement.Engine
             // The license set is the one with a bundle that both contains the found license and
             // matches the same key. The set stays null when no bundle matches, and the family
             // request is then dropped.
-            licenseSet = LicenseQueries.GetLicenseSets().FirstOrDefault(x => x.Bundles().Any(bundle => bundle.GetLicenses().Contains(foundLicense, LicenseComparer.Instance) && bundle.GetMatch()?.GetKey() == licenseKey));
+            licenseSet = LicenseQueries.GetLicenseSets().FirstOrDefault(x => x.Bundles.Any(bundle => bundle.Licenses.Contains(foundLicense, LicenseComparer.Instance) && bundle.GetMatch()?.GetKey() == licenseKey));
             LicenseRank rank = new LicenseRank(foundLicense);
             // Backups are looked up only when the best license is not fully licensed and the
             // protected datastore has data.
@@ -1367,11 +1376,11 @@ namespace NationalInstruments.LicenseManagement.Engine
                 return;
             }
 
-            string description = licenseSet.Context()?.GetDescription().Localize(GetCulture()) ?? license.GetDescription();
+            string description = licenseSet.Context?.GetDescription().Lookup(GetCulture()) ?? license.GetDescription();
             // If no bundle matches the key, the key's name is used as the description. The inner
             // GetMatch() is dereferenced without a null check inside the predicate.
-            string bundleDescription = licenseSet.Bundles().FirstOrDefault(x => x.GetMatch().GetKey() == licenseKey)?.GetMatch()?.GetDescription()?.Localize(GetCulture()) ?? licenseKey.GetName();
-            VersionLabel setVersion = licenseSet.Context()?.GetVersionLabel();
+            string bundleDescription = licenseSet.Bundles.FirstOrDefault(x => x.GetMatch().GetKey() == licenseKey)?.GetMatch()?.GetDescription()?.Lookup(GetCulture()) ?? licenseKey.FullKey();
+            VersionLabel setVersion = licenseSet.Context?.GetVersionLabel();
             VersionLabel licenseVersion = license.GetVersionLabel();
             // The license's own version label is appended only when it differs from the set's
             // label. For example, a set at label A with a license at label B gives "description,
@@ -1382,7 +1391,7 @@ namespace NationalInstruments.LicenseManagement.Engine
 
             // A family result always needs activation when the worst license for the key does. The
             // license found above is not null, so the worst license for the same key exists too.
-            licenseInfoList.Add(new LicenseInfo(familyRequest.RequestName, licenseKey.GetVersion(), summary, GetLicenseEndDate(licenseKey), license, backupLicense, GetWorstLicense(licenseKey).NeedsActivation(), (LicenseDetails)null));
+            licenseInfoList.Add(new LicenseInfo(familyRequest.RequestName, licenseKey.Version(), summary, GetLicenseEndDate(licenseKey), license, backupLicense, GetWorstLicense(licenseKey).NeedsActivation(), (LicenseDetails)null));
         }
 
         /// <summary>
@@ -1553,7 +1562,7 @@ namespace NationalInstruments.LicenseManagement.Engine
             }
 
             // Sets are compared by their context key. The first matching set wins.
-            return licenseSets.FirstOrDefault(x => x.Context().GetKey() == componentKey)?.Context();
+            return licenseSets.FirstOrDefault(x => x.Context.GetKey() == componentKey)?.Context;
         }
 
         [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate", Justification = "More appropriate to be a method")]

@@ -14,6 +14,9 @@ using NationalInstruments.LicenseManagement.ClientInteraction;
 using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.Engine.Common;
 using Version = NationalInstruments.LicenseManagement.ClientInteraction.Version;
+using ActivationResult = NationalInstruments.LicenseManagement.Activation.ActivationResult;
+using PackageActivationRequest = NationalInstruments.LicenseManagement.Activation.PackageActivationRequest;
+using LicenseKey = Licensing.LicenseKey;
 
 namespace NationalInstruments.LicenseManagement.EngineInterface
 {
@@ -415,7 +418,7 @@ namespace NationalInstruments.LicenseManagement.EngineInterface
         public static IEnumerable<Tuple<LicenseInfo, ApplyActivationCodeStatus>> PreviewApplyActivationCodes(
             IEnumerable<string> activationCodes)
         {
-            return Engine.LicensingEngine.PreviewApplyActivationCodes(activationCodes);
+            return Engine.LicensingEngine.ApplyActivationCodes(activationCodes);
         }
 
         /// <summary>
@@ -482,7 +485,7 @@ namespace NationalInstruments.LicenseManagement.EngineInterface
         /// <param name="packageActivationRequests">Package Activation Requests to add serial numbers from the datastore to</param>
         public static void AddSerialNumbersFromDatastore(IEnumerable<PackageActivationRequest> packageActivationRequests)
         {
-            Engine.LicensingEngine.AddSerialNumbersFromDatastore(packageActivationRequests);
+            Engine.LicensingEngine.GetStatusForPackageRequests(packageActivationRequests);
         }
 
         /// <summary>
@@ -559,7 +562,7 @@ namespace NationalInstruments.LicenseManagement.EngineInterface
         /// <param name="licenseInfos">LicenseInfos to analyze.</param>
         public static bool AggregateNeedsAttention(IEnumerable<ILicenseInfo> licenseInfos)
         {
-            return Engine.LicensingEngine.AggregateNeedsAttention(licenseInfos);
+            return Engine.LicensingEngine.HasLicensesNeedingAttention(licenseInfos);
         }
 
         /// <summary>
