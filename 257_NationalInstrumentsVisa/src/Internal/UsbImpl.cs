@@ -314,10 +314,10 @@ namespace NationalInstruments.Visa.Internal
         {
             int eventStatusNative = eventObjectWrapper.GetAttributeInt32(NativeVisaAttribute.EventStatus);
 
-            // Only a SuccessfulCompletion status marks the event as expected; every other mapped
+            // Only a Success status marks the event as expected; every other mapped
             // status gives false.
             bool isExpectedEvent
-                = EventQueueStatusMap.ToStandard(eventStatusNative) == EventQueueStatus.SuccessfulCompletion;
+                = EventQueueStatusMap.ToStandard(eventStatusNative) == EventQueueStatus.Success;
 
             short byteCount
                 = eventObjectWrapper.GetAttributeInt16(NativeVisaAttribute.UsbInterruptSize);
