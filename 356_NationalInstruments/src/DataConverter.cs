@@ -46,6 +46,24 @@ namespace NationalInstruments
         }
 
         /// <summary>
+        /// Determines whether <paramref name="value"/> converts to <paramref name="resultType"/>, by converting it.
+        /// </summary>
+        public static bool CanConvert(object value, Type resultType)
+        {
+            resultType.GuardParam(nameof(resultType)).NotNull();
+            try
+            {
+                Convert(value, resultType);
+                return true;
+            }
+            catch (Exception ex) when (ex is InvalidCastException || ex is FormatException || ex is OverflowException
+                || ex is NotSupportedException || ex is ArgumentException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Complex values convert part by part (a real number has a zero imaginary part); any other
         /// value goes through the type's converters and <see cref="IConvertible"/>.
         /// </summary>

@@ -40,6 +40,11 @@ namespace NationalInstruments.Restricted
     /// <summary>
     /// The feature name which will allow you to compile source code with the LabVIEW compiler.
     /// </summary>
-    Compile = 4
+    Compile = 4,
+
+    /// <summary>
+    /// The feature of the DataSocket components; the license providers name it by its string.
+    /// </summary>
+    DataSocket
   }
 }

@@ -27,5 +27,27 @@ namespace NationalInstruments.Restricted
         _registeredAssemblies[assembly] = key;
       }
     }
+
+    /// <summary>
+    /// Gets the license that this provider checks; null once the provider is disposed.
+    /// </summary>
+    public abstract LicenseBase License { get; }
+
+    /// <summary>
+    /// Gets the license of the given type from the provider's license; without one nothing is granted.
+    /// </summary>
+    public sealed override System.ComponentModel.License GetLicense(LicenseContext context, System.Type type, object instance, bool allowExceptions)
+    {
+      LicenseBase license = License;
+      if (license == null)
+      {
+        if (allowExceptions)
+        {
+          throw ExceptionBuilderBase.LicenseException(type, instance, "The license provider has been disposed.");
+        }
+        return null;
+      }
+      return license.GetLicense(context, type, instance, allowExceptions);
+    }
   }
 }

@@ -1090,7 +1090,7 @@ namespace NationalInstruments.Net
 		{
 			ValidateNotDisposed();
 			ValidateTimeout(timeout);
-			return this.nativeAxDataSocket.SyncWrite(DataSocketData.VariantConverter.ToVariant(data), timeout);
+			return this.nativeAxDataSocket.SyncWrite(DataSocketData.ValueProxy.GetReturnValue(data), timeout);
 		}
 
 		/// <summary>

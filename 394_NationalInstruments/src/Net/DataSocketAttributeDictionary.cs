@@ -3,7 +3,7 @@ using System.Collections;
 using System.Globalization;
 
 using NationalInstruments.Net.Internal;
-using NationalInstruments.Net.Internal.Win32;
+using static NationalInstruments.Net.Internal.Win32;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Net
@@ -225,7 +225,7 @@ namespace NationalInstruments.Net
 
             // A null value is let through and passed unchanged to the new item's Value; any other
             // value must be of a type that DataSocketData can convert.
-            if (value != null && !DataSocketData.DataTypeConversion.IsConvertibleType(value.GetType()))
+            if (value != null && !DataSocketData.ValueProxy.IsTypeSupported(value.GetType()))
             {
                 throw ExceptionBuilder.DataSocketDataDoesNotSupportType(value.GetType());
             }

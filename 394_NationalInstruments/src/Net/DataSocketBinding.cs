@@ -30,7 +30,7 @@ namespace NationalInstruments.Net
 		/// <include file="Includes.xml" path="Docs/constructor[@name='DataSocketBinding-constructor']/*" />
 		public DataSocketBinding ( )
 		{
-			dataSocket = DataSocket.CreateInstance ( ) ;
+			dataSocket = new DataSocket ( ) ;
 			name = this.GetType ( ).Name ;
 
 			eventHandlerList = new EventHandlerList ( ) ;

@@ -435,7 +435,6 @@ namespace NationalInstruments.Net
 		/// such that the properties of a data source or target is exposed as
 		/// a property.
 		/// </summary>
-		[DefaultMember("Item")]
 		internal class BindingList : ITypedList, IBindingList
 		{
 			#region Constructor
@@ -1043,7 +1042,7 @@ namespace NationalInstruments.Net
 						return BindingIsDisconnected;
 					}else
 					{
-						return _binding.Data.ObjectValue;
+						return _binding.Data.Value;
 					}
 				}
 
@@ -1060,7 +1059,7 @@ namespace NationalInstruments.Net
 						case AccessMode.Write:
 						case AccessMode.ReadWriteAutoUpdate:
 						case AccessMode.WriteAutoUpdate:
-							_binding.Data.ObjectValue = value;
+							_binding.Data.Value = value;
 							break;
 						default:
 							return;
@@ -1078,76 +1077,76 @@ namespace NationalInstruments.Net
 				
 				/// <summary>
 				/// Stands in as the value of a disconnected binding. Each ToXxx call returns
-				/// whatever DataSocketData.TypeCheckingSuspender.GetTypeValue gives for that target
+				/// whatever DataSocketData.ValueProxy.GetTypeDefaultInstance gives for that target
 				/// type, so a conversion to a primitive target yields a value instead of failing.
-				/// Each cast unboxes, so GetTypeValue must return a boxed value of exactly the
+				/// Each cast unboxes, so GetTypeDefaultInstance must return a boxed value of exactly the
 				/// requested type, or the cast throws InvalidCastException.
 				/// </summary>
 				private class DisconnectedBindingValueMarker : IConvertible
 				{
 					public ulong ToUInt64(IFormatProvider provider)
 					{
-						return (ulong)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(ulong));
+						return (ulong)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(ulong));
 					}
 
 					public sbyte ToSByte(IFormatProvider provider)
 					{
-						return (sbyte)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(sbyte));
+						return (sbyte)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(sbyte));
 					}
 
 					public double ToDouble(IFormatProvider provider)
 					{
-						return (double)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(double));
+						return (double)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(double));
 					}
 
 					public DateTime ToDateTime(IFormatProvider provider)
 					{
-						return (DateTime)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(DateTime));
+						return (DateTime)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(DateTime));
 					}
 
 					public float ToSingle(IFormatProvider provider)
 					{
-						return (float)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(float));
+						return (float)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(float));
 					}
 
 					public bool ToBoolean(IFormatProvider provider)
 					{
-						return (bool)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(bool));
+						return (bool)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(bool));
 					}
 
 					public int ToInt32(IFormatProvider provider)
 					{
-						return (int)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(int));
+						return (int)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(int));
 					}
 
 					public ushort ToUInt16(IFormatProvider provider)
 					{
-						return (ushort)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(ushort));
+						return (ushort)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(ushort));
 					}
 
 					public short ToInt16(IFormatProvider provider)
 					{
-						return (short)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(short));
+						return (short)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(short));
 					}
 
 					public string ToString(IFormatProvider provider)
 					{
-						return (string)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(string));
+						return (string)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(string));
 					}
 
 					public byte ToByte(IFormatProvider provider)
 					{
-						return (byte)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(byte));
+						return (byte)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(byte));
 					}
 
 					public char ToChar(IFormatProvider provider)
 					{
-						return (char)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(char));
+						return (char)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(char));
 					}
 
 					public long ToInt64(IFormatProvider provider)
 					{
-						return (long)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(long));
+						return (long)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(long));
 					}
 
 					public TypeCode GetTypeCode()
@@ -1159,7 +1158,7 @@ namespace NationalInstruments.Net
 
 					public decimal ToDecimal(IFormatProvider provider)
 					{
-						return (decimal)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(decimal));
+						return (decimal)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(decimal));
 					}
 
 					/// <summary>
@@ -1173,7 +1172,7 @@ namespace NationalInstruments.Net
 
 					public uint ToUInt32(IFormatProvider provider)
 					{
-						return (uint)DataSocketData.TypeCheckingSuspender.GetTypeValue(typeof(uint));
+						return (uint)DataSocketData.ValueProxy.GetTypeDefaultInstance(typeof(uint));
 					}
 				}
 			}

@@ -17,7 +17,7 @@ namespace NationalInstruments.Net.Internal
             {
                 throw ExceptionBuilderBase.ArgumentNull("destinationType");
             }
-            if (DataSocketData.ConvertibleValue.CanConvertTo(destinationType))
+            if (DataSocketData.ValueProxy.IsTypeSupported(destinationType))
             {
                 return true;
             }
@@ -45,10 +45,10 @@ namespace NationalInstruments.Net.Internal
                     {
                         // An existing wrapper is unwrapped, so its stored value is converted, not
                         // the wrapper itself.
-                        return ((IConvertible)wrapper.GetWrappedValue()).ToType(destinationType, null);
+                        return ((IConvertible)wrapper.DataProxy).ToType(destinationType, null);
                     }
                     // If unknown type - will throw an exception.
-                    return ((IConvertible)new DataSocketData.ConvertibleValue(val)).ToType(destinationType, null);
+                    return ((IConvertible)new DataSocketData.ValueProxy(val)).ToType(destinationType, null);
                 }
             }
             catch (InvalidCastException invalidCastException)

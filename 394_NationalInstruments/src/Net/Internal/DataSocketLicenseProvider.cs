@@ -7,7 +7,7 @@ namespace NationalInstruments.Net.Internal
     internal class DataSocketLicenseProvider : LicenseProviderBase, IDisposable
     {
         private static readonly string[] ReleaseLicenseRing = { LicenseType.Release.ToString() };
-        private static readonly string[] EvalLicenseRing = { LicenseType.Trial.ToString() };
+        private static readonly string[] EvalLicenseRing = { LicenseType.Eval.ToString() };
         private static readonly string FeatureName = LicenseManagerFeature.DataSocket.ToString();
         private const bool DebugAllowed = true;
 

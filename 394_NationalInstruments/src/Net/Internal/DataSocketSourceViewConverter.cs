@@ -19,7 +19,7 @@ namespace NationalInstruments.Net.Internal
             }
             // Checked before the base converter so any type the wrapped value supports is reported
             // as convertible.
-            if (DataSocketData.ConvertibleValue.CanConvertTo(destinationType))
+            if (DataSocketData.ValueProxy.IsTypeSupported(destinationType))
             {
                 return true;
             }
@@ -33,9 +33,9 @@ namespace NationalInstruments.Net.Internal
                 throw ExceptionBuilderBase.ArgumentNull("destinationType");
             }
             // The result comes from the type's own conversion, so val is not read on this path.
-            if (DataSocketData.ConvertibleValue.CanConvertTo(destinationType))
+            if (DataSocketData.ValueProxy.IsTypeSupported(destinationType))
             {
-                return DataSocketData.ConvertibleValue.ConvertTo(destinationType);
+                return DataSocketData.ValueProxy.GetTypeDefaultInstance(destinationType);
             }
             // Types the wrapped value cannot reach fall back to the standard TypeConverter
             // behaviour, which usually handles string.
