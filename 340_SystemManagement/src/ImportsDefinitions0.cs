@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Primitives;
+using NationalInstruments.SystemApi.SystemManagement;
 
 /// <summary>
 /// Each method returns the constructor imports of one composable part, so the part can be wired
@@ -15,7 +16,7 @@ internal static class ImportsDefinitions0
 	{
 		return new ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.CreateDictionary("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.CreateDictionary("ParameterPosition", 0, "ParameterConstructor", 100663304)))
+			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.GetDictionary("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.GetDictionary("ParameterPosition", 0, "ParameterConstructor", 100663304)))
 		};
 	}
 	/// <summary>
@@ -29,8 +30,8 @@ internal static class ImportsDefinitions0
 		// of one constructor.
 		return new ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.CreateDictionary("ContractName", "NationalInstruments.Core.TaskSchedulerManager", "RequiredTypeIdentity", "NationalInstruments.Core.TaskSchedulerManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.CreateDictionary("ParameterPosition", 0, "ParameterConstructor", 100663351))),
-			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.CreateDictionary("ContractName", "NationalInstruments.Composition.ICompositionHostManager", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHostManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.CreateDictionary("ParameterPosition", 1, "ParameterConstructor", 100663351)))
+			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.GetDictionary("ContractName", "NationalInstruments.Core.TaskSchedulerManager", "RequiredTypeIdentity", "NationalInstruments.Core.TaskSchedulerManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.GetDictionary("ParameterPosition", 0, "ParameterConstructor", 100663351))),
+			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.GetDictionary("ContractName", "NationalInstruments.Composition.ICompositionHostManager", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHostManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.GetDictionary("ParameterPosition", 1, "ParameterConstructor", 100663351)))
 		};
 	}
 	/// <summary>
@@ -41,8 +42,8 @@ internal static class ImportsDefinitions0
 	{
 		return new ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.CreateDictionary("ContractName", "NationalInstruments.Composition.ICompositionHostManager", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHostManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.CreateDictionary("ParameterPosition", 0, "ParameterConstructor", 100663377))),
-			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.CreateDictionary("ContractName", "NationalInstruments.SystemApi.SystemManagement.LocalHardwareManager", "RequiredTypeIdentity", "NationalInstruments.SystemApi.SystemManagement.LocalHardwareManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.CreateDictionary("ParameterPosition", 1, "ParameterConstructor", 100663377)))
+			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.GetDictionary("ContractName", "NationalInstruments.Composition.ICompositionHostManager", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHostManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.GetDictionary("ParameterPosition", 0, "ParameterConstructor", 100663377))),
+			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.GetDictionary("ContractName", "NationalInstruments.SystemApi.SystemManagement.LocalHardwareManager", "RequiredTypeIdentity", "NationalInstruments.SystemApi.SystemManagement.LocalHardwareManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.GetDictionary("ParameterPosition", 1, "ParameterConstructor", 100663377)))
 		};
 	}
 	/// <summary>
@@ -52,7 +53,7 @@ internal static class ImportsDefinitions0
 	{
 		return new ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.CreateDictionary("ContractName", "NationalInstruments.SystemManagement.HardwareIdentifierToCatalogItemMap", "RequiredTypeIdentity", "NationalInstruments.SystemManagement.HardwareIdentifierToCatalogItemMap", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.CreateDictionary("ParameterPosition", 0, "ParameterConstructor", 100663426)))
+			CachingStub0.CreateImportDefinition(definition, StandardDictionaryGeneratorStub.GetDictionary("ContractName", "NationalInstruments.SystemManagement.HardwareIdentifierToCatalogItemMap", "RequiredTypeIdentity", "NationalInstruments.SystemManagement.HardwareIdentifierToCatalogItemMap", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.GetDictionary("ParameterPosition", 0, "ParameterConstructor", 100663426)))
 		};
 	}
 }
