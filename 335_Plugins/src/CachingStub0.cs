@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using NationalInstruments.Search.Plugins;
 
 /// <summary>
 /// Entry point of the precomputed catalog. It hands the host part definitions and an index of
@@ -65,7 +66,7 @@ public static class CachingStub0
     /// </summary>
     public static IDictionary<string, object> GetCatalogMetadata()
     {
-        return StandardDictionaryGeneratorStub.Pair("Assembly", StandardDictionaryGeneratorStub.Triplet(
+        return StandardDictionaryGeneratorStub.c("Assembly", StandardDictionaryGeneratorStub.d(
                                                         "Location",
                                                         "C:\\Builds\\Binaries\\WPF\\NationalInstruments.Search.Plugins\\Distribution\\NationalInstruments.Search.Plugins.dll", "TimeStamp",
                                                         636621099217026050L, "FullName",

@@ -19,7 +19,7 @@ internal abstract class StandardDictionaryGeneratorStub
     /// Dictionary.Add throws ArgumentException on a duplicate key and ArgumentNullException on a
     /// null key; values may be null.
     /// </summary>
-    internal static Dictionary<string, object> Single(string key1, object value1)
+    internal static Dictionary<string, object> b(string key1, object value1)
     {
         Dictionary<string, object> cached = new Dictionary<string, object>(1);
         cached.Add(key1, value1);
@@ -29,7 +29,7 @@ internal abstract class StandardDictionaryGeneratorStub
     /// <summary>
     /// Keys are added in argument order; key1 and key2 must differ, or the second Add throws.
     /// </summary>
-    internal static Dictionary<string, object> Pair(string key1, object value1, string key2, object value2)
+    internal static Dictionary<string, object> c(string key1, object value1, string key2, object value2)
     {
         Dictionary<string, object> cached = new Dictionary<string, object>(2);
         cached.Add(key1, value1);
@@ -37,7 +37,7 @@ internal abstract class StandardDictionaryGeneratorStub
         return cached;
     }
 
-    internal static Dictionary<string, object> Triplet(string key1, object value1, string key2, object value2, string key3, object value3)
+    internal static Dictionary<string, object> d(string key1, object value1, string key2, object value2, string key3, object value3)
     {
         Dictionary<string, object> cached = new Dictionary<string, object>(3);
         cached.Add(key1, value1);
@@ -50,7 +50,7 @@ internal abstract class StandardDictionaryGeneratorStub
     /// Each of these builders sizes the dictionary to its argument count, for example 4 here, and
     /// all keys passed in one call must be distinct.
     /// </summary>
-    internal static Dictionary<string, object> Quadruplet(string key1, object value1, string key2, object value2, string key3, object value3, string key4, object value4)
+    internal static Dictionary<string, object> e(string key1, object value1, string key2, object value2, string key3, object value3, string key4, object value4)
     {
         Dictionary<string, object> cached = new Dictionary<string, object>(4);
         cached.Add(key1, value1);
@@ -60,7 +60,7 @@ internal abstract class StandardDictionaryGeneratorStub
         return cached;
     }
 
-    internal static Dictionary<string, object> Quintuplet(string key1, object value1, string key2, object value2, string key3, object value3, string key4, object value4, string key5,
+    internal static Dictionary<string, object> f(string key1, object value1, string key2, object value2, string key3, object value3, string key4, object value4, string key5,
                                                           object value5)
     {
         Dictionary<string, object> cached = new Dictionary<string, object>(5);
@@ -88,7 +88,7 @@ internal abstract class StandardDictionaryGeneratorStub
     /// <summary>
     /// Same rule as the smaller builders: seven distinct non-null keys, capacity fixed at seven.
     /// </summary>
-    internal static Dictionary<string, object> Septuplet(string key1, object value1, string key2, object value2, string key3, object value3, string key4, object value4, string key5, object value5,
+    internal static Dictionary<string, object> h(string key1, object value1, string key2, object value2, string key3, object value3, string key4, object value4, string key5, object value5,
                                                          string key6, object value6, string key7, object value7)
     {
         Dictionary<string, object> cached = new Dictionary<string, object>(7);

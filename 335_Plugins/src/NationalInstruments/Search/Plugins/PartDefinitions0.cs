@@ -21,7 +21,7 @@ namespace NationalInstruments.Search.Plugins
         /// below. The two must stay equal, or the definition will carry a different type than the
         /// one this method is listed under.
         /// </summary>
-        public static unsafe ComposablePartDefinition k/* Part index: 33554436 */()
+        public static unsafe ComposablePartDefinition E1/* Part index: 33554436 */()
         {
             // The import and export lists are passed as raw function pointers cast to IntPtr, so
             // the cast drops the signature. The delegate* type written at each cast is the only
@@ -37,7 +37,7 @@ namespace NationalInstruments.Search.Plugins
         /// This part adds a "Metadata" entry that sets CreationPolicy to NonShared. The "PartType"
         /// entry sits beside that entry, not inside it.
         /// </summary>
-        public static unsafe ComposablePartDefinition l/* Part index: 33554437 */()
+        public static unsafe ComposablePartDefinition F1/* Part index: 33554437 */()
         {
             // Taking &ImportsDefinitions0.cj requires that member to be static and its signature
             // to match the delegate* type exactly. This is also why the method is declared unsafe.
@@ -51,7 +51,7 @@ namespace NationalInstruments.Search.Plugins
         /// Shared creation policy with both an import list and an export list. The sharing value
         /// sits inside the nested "Metadata" dictionary, not at the top level.
         /// </summary>
-        public static unsafe ComposablePartDefinition m/* Part index: 33554444 */()
+        public static unsafe ComposablePartDefinition P1/* Part index: 33554444 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "PartType", (object)33554444),
@@ -63,7 +63,7 @@ namespace NationalInstruments.Search.Plugins
         /// Same shape as the previous part, with its own import and export targets. Each part
         /// points at a distinct pair of members, and no two parts here share one.
         /// </summary>
-        public static unsafe ComposablePartDefinition n/* Part index: 33554445 */()
+        public static unsafe ComposablePartDefinition V1/* Part index: 33554445 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "PartType", (object)33554445),
@@ -74,7 +74,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// No "Metadata" entry, only "PartType". No creation policy is stated for this part.
         /// </summary>
-        public static unsafe ComposablePartDefinition o/* Part index: 33554446 */()
+        public static unsafe ComposablePartDefinition W1/* Part index: 33554446 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554446),
@@ -86,7 +86,7 @@ namespace NationalInstruments.Search.Plugins
         /// "ExportIdentifier" is the only metadata entry, so no creation policy is set. The
         /// identifier is a fixed string and must match byte for byte wherever it is compared.
         /// </summary>
-        public static unsafe ComposablePartDefinition p/* Part index: 33554447 */()
+        public static unsafe ComposablePartDefinition X1/* Part index: 33554447 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{BB312989-107B-4CAD-8279-FB1AC7E5D335}"), "PartType", (object)33554447),
@@ -99,7 +99,7 @@ namespace NationalInstruments.Search.Plugins
         /// Only the export pointer is set. Any code reading these definitions has to accept a zero
         /// pointer here.
         /// </summary>
-        public static unsafe ComposablePartDefinition q/* Part index: 33554452 */()
+        public static unsafe ComposablePartDefinition Q1/* Part index: 33554452 */()
         {
             // The nested metadata holds two pairs here, sharing policy and "ExportIdentifier",
             // where other parts hold one pair.
@@ -114,7 +114,7 @@ namespace NationalInstruments.Search.Plugins
         /// NonShared policy, so one identifier maps to two part types. Identifiers are therefore
         /// not unique keys across this class.
         /// </summary>
-        public static unsafe ComposablePartDefinition r/* Part index: 33554453 */()
+        public static unsafe ComposablePartDefinition L1/* Part index: 33554453 */()
         {
             // This call uses the four-pair form at the top level because of the extra
             // "IsDisposalRequired" entry. In this class that flag appears on NonShared parts and
@@ -128,7 +128,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// NonShared with "IsDisposalRequired" set to true, but with no "ExportIdentifier".
         /// </summary>
-        public static unsafe ComposablePartDefinition s/* Part index: 33554454 */()
+        public static unsafe ComposablePartDefinition M1/* Part index: 33554454 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.d("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "PartType", (object)33554454, "IsDisposalRequired", (object)true),
@@ -140,7 +140,7 @@ namespace NationalInstruments.Search.Plugins
         /// Shared part whose "ExportIdentifier" is reused by the NonShared, disposal-requiring part
         /// that follows. Keep the two strings identical if either one changes.
         /// </summary>
-        public static unsafe ComposablePartDefinition t/* Part index: 33554455 */()
+        public static unsafe ComposablePartDefinition R1/* Part index: 33554455 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.c("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared, "ExportIdentifier", "{CC0D4699-AB97-4592-9B11-1A9AFE9D8637}"), "PartType", (object)33554455),
@@ -152,7 +152,7 @@ namespace NationalInstruments.Search.Plugins
         /// Second part with the identifier above. It is NonShared and flagged for disposal, the
         /// same pairing as the earlier identifier pair.
         /// </summary>
-        public static unsafe ComposablePartDefinition u/* Part index: 33554457 */()
+        public static unsafe ComposablePartDefinition N1/* Part index: 33554457 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.d("Metadata", StandardDictionaryGeneratorStub.c("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared, "ExportIdentifier", "{CC0D4699-AB97-4592-9B11-1A9AFE9D8637}"), "PartType", (object)33554457, "IsDisposalRequired", (object)true),
@@ -163,7 +163,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Shared, with both import and export lists, and no identifier.
         /// </summary>
-        public static unsafe ComposablePartDefinition v/* Part index: 33554459 */()
+        public static unsafe ComposablePartDefinition S1/* Part index: 33554459 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "PartType", (object)33554459),
@@ -172,9 +172,9 @@ namespace NationalInstruments.Search.Plugins
             );
         }
         /// <summary>
-        /// NonShared with disposal required and no identifier, the same metadata shape as s.
+        /// NonShared with disposal required and no identifier, the same metadata shape as M1.
         /// </summary>
-        public static unsafe ComposablePartDefinition w/* Part index: 33554460 */()
+        public static unsafe ComposablePartDefinition O1/* Part index: 33554460 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.d("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "PartType", (object)33554460, "IsDisposalRequired", (object)true),
@@ -186,7 +186,7 @@ namespace NationalInstruments.Search.Plugins
         /// Carries a "RootContainer" metadata entry next to Shared policy, and supplies no import
         /// pointer.
         /// </summary>
-        public static unsafe ComposablePartDefinition x/* Part index: 33554463 */()
+        public static unsafe ComposablePartDefinition Y1/* Part index: 33554463 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.c("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared, "RootContainer", ""), "PartType", (object)33554463),
@@ -197,7 +197,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Export-only part with no metadata beyond its type.
         /// </summary>
-        public static unsafe ComposablePartDefinition y/* Part index: 33554474 */()
+        public static unsafe ComposablePartDefinition Z1/* Part index: 33554474 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554474),
@@ -208,7 +208,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Shared, export-only, with its own distinct "ExportIdentifier".
         /// </summary>
-        public static unsafe ComposablePartDefinition z/* Part index: 33554476 */()
+        public static unsafe ComposablePartDefinition AA1/* Part index: 33554476 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.c("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared, "ExportIdentifier", "{A96D62DB-6E72-4D08-83FA-5C76F2423B58}"), "PartType", (object)33554476),
@@ -219,7 +219,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Export-only part with no metadata beyond its type.
         /// </summary>
-        public static unsafe ComposablePartDefinition aa/* Part index: 33554477 */()
+        public static unsafe ComposablePartDefinition AB1/* Part index: 33554477 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554477),
@@ -230,7 +230,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Shared with both lists.
         /// </summary>
-        public static unsafe ComposablePartDefinition ab/* Part index: 33554480 */()
+        public static unsafe ComposablePartDefinition AC1/* Part index: 33554480 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "PartType", (object)33554480),
@@ -241,7 +241,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Export-only part with no metadata beyond its type.
         /// </summary>
-        public static unsafe ComposablePartDefinition ac/* Part index: 33554506 */()
+        public static unsafe ComposablePartDefinition AD1/* Part index: 33554506 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554506),
@@ -252,7 +252,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Export-only part with no metadata beyond its type.
         /// </summary>
-        public static unsafe ComposablePartDefinition ad/* Part index: 33554510 */()
+        public static unsafe ComposablePartDefinition AE1/* Part index: 33554510 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554510),
@@ -263,7 +263,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Export-only part with no metadata beyond its type.
         /// </summary>
-        public static unsafe ComposablePartDefinition ae/* Part index: 33554520 */()
+        public static unsafe ComposablePartDefinition AF1/* Part index: 33554520 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554520),
@@ -275,7 +275,7 @@ namespace NationalInstruments.Search.Plugins
         /// The only Shared part in this class that also sets "IsDisposalRequired". It carries
         /// "RootContainer" as well and supplies no import pointer.
         /// </summary>
-        public static unsafe ComposablePartDefinition af/* Part index: 33554523 */()
+        public static unsafe ComposablePartDefinition AG1/* Part index: 33554523 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.d("Metadata", StandardDictionaryGeneratorStub.c("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared, "RootContainer", ""), "PartType", (object)33554523, "IsDisposalRequired", (object)true),
@@ -287,7 +287,7 @@ namespace NationalInstruments.Search.Plugins
         /// NonShared with an identifier but without the disposal flag, unlike the other NonShared
         /// identifier parts.
         /// </summary>
-        public static unsafe ComposablePartDefinition ag/* Part index: 33554524 */()
+        public static unsafe ComposablePartDefinition AH1/* Part index: 33554524 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.c("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared, "ExportIdentifier", "{CF9EEAA2-1FB2-4820-9443-BB07522AD13E}"), "PartType", (object)33554524),
@@ -296,9 +296,9 @@ namespace NationalInstruments.Search.Plugins
             );
         }
         /// <summary>
-        /// An identifier with no creation policy, like p.
+        /// An identifier with no creation policy, like X1.
         /// </summary>
-        public static unsafe ComposablePartDefinition ah/* Part index: 33554529 */()
+        public static unsafe ComposablePartDefinition AI1/* Part index: 33554529 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{414FAEA1-AAEE-47A8-95E9-9DA17D6D29C2}"), "PartType", (object)33554529),
@@ -309,7 +309,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Shared with both lists.
         /// </summary>
-        public static unsafe ComposablePartDefinition ai/* Part index: 33554534 */()
+        public static unsafe ComposablePartDefinition T1/* Part index: 33554534 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "PartType", (object)33554534),
@@ -320,7 +320,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Shared with both lists.
         /// </summary>
-        public static unsafe ComposablePartDefinition aj/* Part index: 33554535 */()
+        public static unsafe ComposablePartDefinition U1/* Part index: 33554535 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "PartType", (object)33554535),
@@ -331,7 +331,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Export-only part with no metadata beyond its type.
         /// </summary>
-        public static unsafe ComposablePartDefinition ak/* Part index: 33554538 */()
+        public static unsafe ComposablePartDefinition AL1/* Part index: 33554538 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554538),
@@ -342,7 +342,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Has imports but no metadata beyond its type.
         /// </summary>
-        public static unsafe ComposablePartDefinition al/* Part index: 33554539 */()
+        public static unsafe ComposablePartDefinition G1/* Part index: 33554539 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554539),
@@ -354,7 +354,7 @@ namespace NationalInstruments.Search.Plugins
         /// Shared with both lists. The export target skips a name in the running sequence, so do
         /// not assume that target names follow part order.
         /// </summary>
-        public static unsafe ComposablePartDefinition am/* Part index: 33554540 */()
+        public static unsafe ComposablePartDefinition AM1/* Part index: 33554540 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "PartType", (object)33554540),
@@ -365,7 +365,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// No metadata beyond the type, with both lists.
         /// </summary>
-        public static unsafe ComposablePartDefinition an/* Part index: 33554548 */()
+        public static unsafe ComposablePartDefinition AN1/* Part index: 33554548 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554548),
@@ -376,7 +376,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// No metadata beyond the type, with both lists.
         /// </summary>
-        public static unsafe ComposablePartDefinition ao/* Part index: 33554550 */()
+        public static unsafe ComposablePartDefinition AO1/* Part index: 33554550 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554550),
@@ -387,7 +387,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// No metadata beyond the type, with both lists.
         /// </summary>
-        public static unsafe ComposablePartDefinition ap/* Part index: 33554554 */()
+        public static unsafe ComposablePartDefinition H1/* Part index: 33554554 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554554),
@@ -399,10 +399,10 @@ namespace NationalInstruments.Search.Plugins
         /// The metadata value here is an enum member from another assembly, boxed as object. This
         /// file therefore needs that assembly referenced at compile time.
         /// </summary>
-        public static unsafe ComposablePartDefinition aq/* Part index: 33554555 */()
+        public static unsafe ComposablePartDefinition I1/* Part index: 33554555 */()
         {
             return CachingStub0.CreatePartDefinition(
-                StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("CodeReadiness", (object)NationalInstruments.Core.CodeReadiness.Production), "PartType", (object)33554555),
+                StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("CodeReadiness", (object)NationalInstruments.Core.CodeReadiness.Release), "PartType", (object)33554555),
                 (IntPtr)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.de),
                 (IntPtr)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cd)
             );
@@ -410,7 +410,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// No metadata beyond the type, with both lists.
         /// </summary>
-        public static unsafe ComposablePartDefinition ar/* Part index: 33554557 */()
+        public static unsafe ComposablePartDefinition J1/* Part index: 33554557 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554557),
@@ -419,13 +419,12 @@ namespace NationalInstruments.Search.Plugins
             );
         }
         /// <summary>
-        /// Same "CodeReadiness" metadata as aq. The method name skips from ar to at, so method
-        /// names do not follow a strict sequence.
+        /// Same "CodeReadiness" metadata as I1.
         /// </summary>
-        public static unsafe ComposablePartDefinition at/* Part index: 33554558 */()
+        public static unsafe ComposablePartDefinition K1/* Part index: 33554558 */()
         {
             return CachingStub0.CreatePartDefinition(
-                StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("CodeReadiness", (object)NationalInstruments.Core.CodeReadiness.Production), "PartType", (object)33554558),
+                StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("CodeReadiness", (object)NationalInstruments.Core.CodeReadiness.Release), "PartType", (object)33554558),
                 (IntPtr)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.dg),
                 (IntPtr)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.cf)
             );
@@ -433,7 +432,7 @@ namespace NationalInstruments.Search.Plugins
         /// <summary>
         /// Export-only part with no metadata beyond its type.
         /// </summary>
-        public static unsafe ComposablePartDefinition au/* Part index: 33554559 */()
+        public static unsafe ComposablePartDefinition AP1/* Part index: 33554559 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554559),
@@ -445,7 +444,7 @@ namespace NationalInstruments.Search.Plugins
         /// Export-only part with no metadata beyond its type. It is the last entry, and its export
         /// target ends the sequence used in this class.
         /// </summary>
-        public static unsafe ComposablePartDefinition av/* Part index: 33554560 */()
+        public static unsafe ComposablePartDefinition AQ1/* Part index: 33554560 */()
         {
             return CachingStub0.CreatePartDefinition(
                 StandardDictionaryGeneratorStub.b("PartType", (object)33554560),
