@@ -1492,8 +1492,7 @@ namespace NationalInstruments.LabVIEW.Interop
 				}
 
 				IntPtr lvClassInstance = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(System.IntPtr)));
-				IntPtr instanceIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(System.Int32)));
-				// A pointer-sized value is written into a block sized for an Int32.
+				IntPtr instanceIndex = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(System.IntPtr)));
 				Marshal.WriteIntPtr(instanceIndex, Marshal.ReadIntPtr(value.InstanceIndex));
 				// Resolves the stored instance by its index in the client's cookie jar; the
 				// instance reference then supplies the source for the copy through the descriptor.
@@ -1935,43 +1934,43 @@ namespace NationalInstruments.LabVIEW.Interop
 					array = instanceArray;
 
 				if (hasZero)
-					return array;
+					return instanceArray;
 
 				// Signed and unsigned types of the same width share one copy path, because the
 				// bits are moved unchanged.
 				if (arraytype == typeof(byte) || arraytype == typeof(sbyte))
 				{
 					arrayPointer = ByteAlignment(arrayPointer, Marshal.SizeOf(arraytype));
-					Marshal.Copy(arrayPointer, (byte[])array, 0, DimLenArray[0]);
+					Marshal.Copy(arrayPointer, (byte[])array, 0, array.Length);
 				}
 
 				else if (arraytype == typeof(Int16) || arraytype == typeof(UInt16))
 				{
 					arrayPointer = ByteAlignment(arrayPointer, Marshal.SizeOf(arraytype));
-					Marshal.Copy(arrayPointer, (Int16[])array, 0, DimLenArray[0]);
+					Marshal.Copy(arrayPointer, (Int16[])array, 0, array.Length);
 				}
 
 				else if (arraytype == typeof(Int32) || arraytype == typeof(UInt32))
 				{
 					arrayPointer = ByteAlignment(arrayPointer, Marshal.SizeOf(arraytype));
-					Marshal.Copy(arrayPointer, (Int32[])array, 0, DimLenArray[0]);
+					Marshal.Copy(arrayPointer, (Int32[])array, 0, array.Length);
 				}
 
 				else if (arraytype == typeof(Int64) || arraytype == typeof(UInt64))
 				{
 					arrayPointer = ByteAlignment(arrayPointer, Marshal.SizeOf(arraytype));
-					Marshal.Copy(arrayPointer, (Int64[])array, 0, DimLenArray[0]);
+					Marshal.Copy(arrayPointer, (Int64[])array, 0, array.Length);
 				}
 
 				else if (arraytype == typeof(Single))
 				{
 					arrayPointer = ByteAlignment(arrayPointer, Marshal.SizeOf(arraytype));
-					Marshal.Copy(arrayPointer, (float[])array, 0, DimLenArray[0]);
+					Marshal.Copy(arrayPointer, (float[])array, 0, array.Length);
 				}
 				else if (arraytype == typeof(Double))
 				{
 					arrayPointer = ByteAlignment(arrayPointer, Marshal.SizeOf(arraytype));
-					Marshal.Copy(arrayPointer, (double[])array, 0, DimLenArray[0]);
+					Marshal.Copy(arrayPointer, (double[])array, 0, array.Length);
 				}
 				else if (arraytype == typeof(Cmplx128) || arraytype == typeof(Cmplx64))
 				{
