@@ -20,10 +20,8 @@ namespace NationalInstruments.MeasurementStudio
         /// <exception cref="System.ArgumentException"><paramref name="suggestion" /> is empty.</exception>
         /// <exception cref="System.ArgumentOutOfRangeException"><paramref name="errorType" /> is not a member of <see cref="NationalInstruments.MeasurementStudio.Interfaces80.ErrorType" />.</exception>
         public ServiceException(Type service, string suggestion, ErrorType errorType) :
-            base(Resources.ServiceException + service.ToString(), suggestion, errorType)
+            base(string.Format(System.Globalization.CultureInfo.CurrentCulture, Resources.ServiceException, service), suggestion, errorType)
         {
-            // The base call already dereferences service, so a null service throws
-            // NullReferenceException before this check can run.
             ParameterCheck.ValidateNotNull(service, "service");
             // A null suggestion throws ArgumentNullException here, not ArgumentException.
             ParameterCheck.ValidateNotEmpty(suggestion, "suggestion");

@@ -1,7 +1,6 @@
 using System.Security.Permissions;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
-using NationalInstruments.Design;
 
 namespace NationalInstruments.MeasurementStudio.AssistantFramework
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Security.Permissions;
-using NationalInstruments.Design;
 
 namespace NationalInstruments.MeasurementStudio.AssistantFramework
 {

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualStudio.TemplateWizard;
 using System.Collections;
 using System.Collections.Generic;
 using EnvDTE;

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
-using NationalInstruments.Design;
 using NationalInstruments.MeasurementStudio.Max;
 using NationalInstruments.MeasurementStudio.Text;
 

@@ -1,5 +1,4 @@
 using System.Security.Permissions;
-using NationalInstruments.Design;
 using NationalInstruments.MeasurementStudio.Text;
 
 namespace NationalInstruments.MeasurementStudio.AssistantFramework

@@ -111,7 +111,7 @@ namespace NationalInstruments.MeasurementStudio.WizardFramework
         /// <param name="retVal">The result of the wizard.</param>
         public void Execute(
                 object application, 
-                int hwndOwner, 
+                IntPtr hwndOwner, 
                 ref object[] contextParameters, 
                 ref object[] customParameters, 
                 ref wizardResult retVal)
@@ -124,7 +124,7 @@ namespace NationalInstruments.MeasurementStudio.WizardFramework
                 ParameterCheck.ValidateNotNull(application, "application");
                 // Negative handles are rejected. Zero passes here but is refused by the HwndOwner
                 // setter.
-                ParameterCheck.ValidateRange(hwndOwner, 0, Int32.MaxValue, "hwndOwner");
+                ParameterCheck.ValidateRange(hwndOwner.ToInt32(), 0, Int32.MaxValue, "hwndOwner");
                 ParameterCheck.ValidateNotNull(contextParameters, "contextParameters");
                 ParameterCheck.ValidateNotNull(customParameters, "customParameters");
                 ParameterCheck.ValidateEnum(retVal, "retVal");
@@ -136,7 +136,7 @@ namespace NationalInstruments.MeasurementStudio.WizardFramework
                 // The disposed check comes after reading SuppressUI, so the finally block can
                 // still restore it.
                 ThrowIfDisposed();
-                this.HwndOwner = hwndOwner;
+                this.HwndOwner = hwndOwner.ToInt32();
 
                 // If application is not a COM service provider, the cast gives null and SetSite
                 // throws ArgumentNullException.

@@ -151,7 +151,7 @@ namespace NationalInstruments.MeasurementStudio.WizardFramework
             if (loader == null)
             {
                 throw new ServiceException(typeof(IMsVCClassLibraryLoader2008),
-                    PublicResources.RepairOrReinstallMeasurementStudio, ErrorType.Warning);
+                    MeasurementStudio.PublicResources.RepairOrReinstallMeasurementStudio, ErrorType.Warning);
             }
 
             // The loader must be filled from the project before its libraries can be matched by
@@ -202,7 +202,7 @@ namespace NationalInstruments.MeasurementStudio.WizardFramework
                     message.Append(Environment.NewLine);
                 }
 
-                throw new MStudioException(message.ToString(), PublicResources.RepairOrReinstallMeasurementStudio,
+                throw new MStudioException(message.ToString(), MeasurementStudio.PublicResources.RepairOrReinstallMeasurementStudio,
                     ErrorType.Warning);
             }
 

@@ -142,7 +142,7 @@ namespace NationalInstruments.MeasurementStudio.WizardFramework
             }
             catch (Exception ex)
             {
-                ExceptionHandler.HandleException(this, ex, PublicResources.ContactNationalInstruments,
+                ExceptionHandler.HandleException(this, ex, MeasurementStudio.PublicResources.ContactNationalInstruments,
                     ErrorType.Warning);
             }
         }

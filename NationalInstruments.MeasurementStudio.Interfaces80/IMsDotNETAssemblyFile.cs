@@ -1,0 +1,9 @@
+namespace NationalInstruments.MeasurementStudio.Interfaces80
+{
+    /// <summary>
+    /// A .NET assembly of a Measurement Studio library.
+    /// </summary>
+    public interface IMsDotNETAssemblyFile
+    {
+    }
+}
