@@ -16,7 +16,7 @@ namespace NationalInstruments.VisaNS
         /// <param name="eventHandle">This validates this argument and does not throw if it fails.</param>
         /// <param name="closeEventContext">whether or not the event context (eventHandle) should be closed
         ///  when the event is disposed.</param>
-        internal VxiSessionTriggerEventArgs(VisaHandle eventHandle, bool closeEventContext) : base(eventHandle, EventType.Trigger, closeEventContext)
+        internal VxiSessionTriggerEventArgs(VisaHandle eventHandle, bool closeEventContext) : base(eventHandle, NationalInstruments.VisaNS.Internal.EventType.Trigger, closeEventContext)
         {
         }
 

@@ -21,7 +21,7 @@ namespace NationalInstruments.VisaNS
         /// <param name="eventHandle">This validates this argument and does not throw if it fails.</param>
         /// <param name="closeEventContext">whether or not the event context (eventHandle) should be closed
         ///  when the event is disposed.</param>
-        internal VxiSessionVxiVmeInterruptEventArgs(VisaHandle eventHandle, bool closeEventContext) : base(eventHandle, EventType.VxiVmeInterrupt, closeEventContext)
+        internal VxiSessionVxiVmeInterruptEventArgs(VisaHandle eventHandle, bool closeEventContext) : base(eventHandle, NationalInstruments.VisaNS.Internal.EventType.VxiVmeInterrupt, closeEventContext)
         {
         }
 

@@ -47,7 +47,7 @@ namespace NationalInstruments.NetworkVariable.Internal
 				DataType internalDataType;
 				WaveformState hasWaveforms;
 				ExceptionBuilder.CheckErrorAndThrow(NetworkVariableDll.CNVGetDataWaveformState(this, out hasWaveforms));
-				if (hasWaveforms == WaveformState.HasSingleValue)
+				if (hasWaveforms == WaveformState.NoWaveform)
 				{
 					ExceptionBuilder.CheckErrorAndThrow(NetworkVariableDll.CNVGetDataType(this, out internalDataType, out internalDimension));
 					// A dimension count of 0 means a scalar and gives an empty array. A 2-D array

@@ -2135,7 +2135,7 @@ namespace NationalInstruments.NetworkVariable.Internal
                 // Each value is converted through ConvertToHandle with object, so its runtime type
                 // must be registered. Otherwise InvalidNetworkVariableType is thrown and the
                 // container handle is left undisposed.
-                foreach (System.Collections.DictionaryEntry entry in attributes)
+                foreach (KeyValuePair<string, object> entry in attributes)
                 {
                     // A key that is not a string yields a null name.
                     string name = entry.Key as string;
@@ -2179,10 +2179,10 @@ namespace NationalInstruments.NetworkVariable.Internal
                 {
                     seconds =
                         precisionDateTimeService.GetWholeSecondsByEpoch(
-                            PrecisionDateTimeEpoch.LabView),
+                            PrecisionDateTimeEpoch.LabViewEpoch),
                     fractions =
                         precisionDateTimeService.GetFractionalSecondTicksByEpoch(
-                            PrecisionDateTimeEpoch.LabView)
+                            PrecisionDateTimeEpoch.LabViewEpoch)
                 };
                 dt = timing.SampleInterval.TotalSeconds;
             }
@@ -2269,7 +2269,7 @@ namespace NationalInstruments.NetworkVariable.Internal
                     // count is the sample count and GetRawData supplies the samples. Both must
                     // describe the same data.
                     this.CreateSingleWaveform(out returnValue, (uint)waveform.Samples.Count, 
-                        waveform.GetRawData(), ref to, dt, extendedAttributes);
+                        waveform.GetRawData(0, waveform.SampleCount), ref to, dt, extendedAttributes);
                 }
                 return returnValue;
             }
@@ -2292,15 +2292,8 @@ namespace NationalInstruments.NetworkVariable.Internal
 
                 this.GetWaveformData(data, count, waveformValues, out to, out dt, out extendedAttributes);
 
-                // The waveform is created empty, then filled through LoadData, which takes the
-                // buffer as its samples.
-                AnalogWaveform<TValue> returnValue = new AnalogWaveform<TValue>(0);
-                var loggingService =
-                    ((IServiceProvider)returnValue).GetService(
-                        typeof(IAnalogWaveformService<TValue[]>)) as
-                    IAnalogWaveformService<TValue[]>;
-
-                loggingService.LoadData(waveformValues);
+                // The waveform is created from a copy of the buffer.
+                AnalogWaveform<TValue> returnValue = AnalogWaveform<TValue>.FromArray1D(waveformValues);
 
                 // The attribute handle comes from the native read and is only read here.
                 PopulateExtendedProperties(returnValue.ExtendedProperties, extendedAttributes);
@@ -2923,7 +2916,7 @@ namespace NationalInstruments.NetworkVariable.Internal
                     // bytes. It is freed after the native create below.
                     interopValueArray[loop] = Marshal.AllocHGlobal(
                         analogWaveform.Samples.Count * Marshal.SizeOf(typeof(TValue)));
-                    this.ToUnmanagedMemory(analogWaveform.GetRawData(), interopValueArray[loop]);
+                    this.ToUnmanagedMemory(analogWaveform.GetRawData(0, analogWaveform.SampleCount), interopValueArray[loop]);
 
                     dataAttributesArray[loop] = ExtendedPropertiesToHandle(analogWaveform.ExtendedProperties);
                     // Timing is checked after the buffer and container for this waveform have been
@@ -3022,12 +3015,7 @@ namespace NationalInstruments.NetworkVariable.Internal
                     Marshal.FreeHGlobal(interopValues[i]);
 
                     // Copy the data into the appropriate structure.
-                    AnalogWaveform<TValue> analogWaveform = new AnalogWaveform<TValue>(0);
-                    var loggingService = 
-                        ((IServiceProvider)analogWaveform).GetService(
-                            typeof(IAnalogWaveformService<TValue[]>)) as
-                        IAnalogWaveformService<TValue[]>;
-                    loggingService.LoadData(analogData);
+                    AnalogWaveform<TValue> analogWaveform = AnalogWaveform<TValue>.FromArray1D(analogData);
 
                     // Copy the property bag data from the data handle
                     using (DataHandle attributesHandle = DataHandle.FromHandleNoInit(attributesArray[i]))

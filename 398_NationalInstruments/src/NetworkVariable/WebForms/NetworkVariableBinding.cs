@@ -22,7 +22,7 @@ namespace NationalInstruments.NetworkVariable.WebForms
 	public sealed class NetworkVariableBinding : NetworkVariableBindingBase, IStateManager
 	{
 		private const string BindingTypeViewStateKey = "BindingType";
-		private const NetworkVariableBindingType DefaultBindingType = NetworkVariableBindingType.Object;
+		private static readonly NetworkVariableBindingType DefaultBindingType = NetworkVariableBindingType.Object;
 
 		/// <summary>
 		/// Instantiate a new instance of this type.
@@ -125,7 +125,7 @@ namespace NationalInstruments.NetworkVariable.WebForms
 			{
 				throw ExceptionBuilder.MustBeInBindingCollection();
 			}
-			else if (BindingMode == BindingMode.OneTime)
+			else if (BindingMode == NetworkVariableBindingMode.Read)
 			{
 				throw ExceptionBuilder.BindingReadWrite();
 			}
