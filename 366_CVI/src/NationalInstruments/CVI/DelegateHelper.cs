@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Runtime.InteropServices;
 
 namespace NationalInstruments.CVI
 {
@@ -63,6 +64,97 @@ namespace NationalInstruments.CVI
         public Delegate GetDelegate()
         {
             return _delegate;
+        }
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate int UserCallback(IntPtr @delegate, IntPtr parameters, UIntPtr numParameters,
+            IntPtr returnValue, IntPtr callbackData, IntPtr reserved);
+
+        // Indexed by the type ids of ConvertFromObject; any other type travels as a handle (17).
+        private static readonly Type[] _typeIds = { null, typeof(string), typeof(bool), typeof(byte),
+            typeof(sbyte), typeof(short), typeof(int), typeof(long), typeof(ushort), typeof(uint),
+            typeof(ulong), typeof(float), typeof(double), typeof(decimal), typeof(char), typeof(IntPtr) };
+
+        //
+        // Handler is what the generated handler type calls with the delegate's arguments. They are
+        // copied into native slots laid out as ConvertToObject(Type, void*) reads them, so enums are
+        // plain values, and the user callback gets (delegate, parameters[], numParameters,
+        // returnValue, callbackData, reserved). By-reference arguments are read back into the array
+        // and the return value is returned. A negative callback result is thrown as a
+        // ReflectionError with that code.
+        //
+        public unsafe object Handler(object[] parameters)
+        {
+            MethodInfo invokeMethodInfo = _delegateType.GetMethod("Invoke");
+            ParameterInfo[] invokeParamsInfo = invokeMethodInfo.GetParameters();
+            Type returnType = invokeMethodInfo.ReturnType;
+            int count = invokeParamsInfo.Length;
+
+            void** slots = (void**)Module1.AllocateMemory((ulong)((count + 1) * sizeof(void*)), true);
+            void* returnValue = returnType.Equals(typeof(void)) ? null : Module1.AllocateParameterValue(returnType);
+            ulong delegateHandle = Module1.ToHandle(_delegate);
+            try
+            {
+                for (int i = 0; i < count; ++i)
+                {
+                    Type paramType = invokeParamsInfo[i].ParameterType;
+                    slots[i] = Module1.AllocateParameterValue(paramType);
+                    if (parameters[i] == null)
+                        continue;
+                    if (GetElementType(paramType).IsEnum)
+                        Module1.GetEnumValue(parameters[i], slots[i]);
+                    else
+                        Module1.ConvertFromObject(parameters[i], GetTypeId(paramType), slots[i], GetElementType(paramType).IsArray);
+                }
+
+                // A pointer to a managed delegate's thunk gives back that delegate, whatever its type,
+                // so the callback is invoked late-bound.
+                Delegate callback = Marshal.GetDelegateForFunctionPointer(_userCallbackFn, typeof(UserCallback));
+                int result = (int)callback.DynamicInvoke(new IntPtr((long)delegateHandle), new IntPtr(slots),
+                    new UIntPtr((uint)count), new IntPtr(returnValue), _userCallbackData, _reserved);
+                if (result < 0)
+                    throw new ReflectionError(result);
+
+                for (int i = 0; i < count; ++i)
+                {
+                    if (invokeParamsInfo[i].ParameterType.IsByRef)
+                        parameters[i] = Module1.ConvertToObject(invokeParamsInfo[i].ParameterType, slots[i]);
+                }
+                return returnValue == null ? null : Module1.ConvertToObject(returnType, returnValue);
+            }
+            finally
+            {
+                for (int i = 0; i < count; ++i)
+                {
+                    FreeSlot(slots + i, invokeParamsInfo[i].ParameterType);
+                }
+                FreeSlot(&returnValue, returnType);
+                Module1.FreeMemory(&slots);
+                Module1.DiscardHandle(delegateHandle);
+            }
+        }
+
+        private static Type GetElementType(Type type)
+        {
+            while (type.IsByRef)
+                type = type.GetElementType();
+            return type;
+        }
+
+        private static uint GetTypeId(Type type)
+        {
+            int typeId = Array.IndexOf(_typeIds, GetElementType(type));
+            return typeId > 0 ? (uint)typeId : 17u;
+        }
+
+        // Releases what the slot holds (a string or a handle; enums are values) and then the slot.
+        private static unsafe void FreeSlot(void** slotPtr, Type type)
+        {
+            if (*slotPtr == null)
+                return;
+            if (!GetElementType(type).IsEnum)
+                Module1.FreeParameter(*slotPtr, GetTypeId(type));
+            Module1.FreeMemory(slotPtr);
         }
 
         //----------------------------------------------------------------

@@ -358,7 +358,8 @@ namespace NationalInstruments.CVI
                     }
                 }
 
-                Marshal.ReleaseComObject(m_CVI);
+                if (Marshal.IsComObject(m_CVI))
+                    Marshal.ReleaseComObject(m_CVI);
 
                 m_CVI = null;
             }
@@ -770,7 +771,7 @@ namespace NationalInstruments.CVI
             {
                 cTypeName = "float";
                 typeIdOut = "CDOTNET_SINGLE";
-                *typeId = 17;
+                *typeId = 11;
             }
             else if (type.Equals(typeof(UInt32)))
             {
