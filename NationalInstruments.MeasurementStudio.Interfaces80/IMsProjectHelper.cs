@@ -10,5 +10,12 @@ namespace NationalInstruments.MeasurementStudio.Interfaces80
         Project Project { get; }
 
         ProjectItem GetItem(string name);
+
+        /// <summary>
+        /// Sets the project to work on; <see cref="SpecificProjectHelper"/> is then the helper for its kind.
+        /// </summary>
+        void Initialize(Project project);
+
+        object SpecificProjectHelper { get; }
     }
 }

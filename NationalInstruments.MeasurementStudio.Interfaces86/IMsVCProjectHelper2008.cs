@@ -11,5 +11,10 @@ namespace NationalInstruments.MeasurementStudio.Interfaces86
         /// Updates the project with the selected class libraries.
         /// </summary>
         void Update(IEnumerable classLibraries, bool autoSetMultiByteCharacterSupport);
+
+        /// <summary>
+        /// Updates the project with the selected class libraries, as the host's own settings say.
+        /// </summary>
+        void Update(IEnumerable classLibraries);
     }
 }

@@ -128,6 +128,11 @@ namespace NationalInstruments.MeasurementStudio.Tests
             UpdatedWith = classLibraries;
             MultiByte = autoSetMultiByteCharacterSupport;
         }
+
+        public void Update(IEnumerable classLibraries)
+        {
+            UpdatedWith = classLibraries;
+        }
     }
 
     public class WizardHelperTests

@@ -54,7 +54,7 @@ namespace NationalInstruments.MeasurementStudio.Tools.VC.IIOAssistant
 
 			wizardResult wizardResult = wizardResult.wizardResultSuccess;
 
-			ProjectItemWizardInfo projectItemWizardInfo = new AddItemWizardInfo(contextParameters);
+			AddItemWizardInfo projectItemWizardInfo = new AddItemWizardInfo(contextParameters);
 
 			// Only the file name part is kept, and any other extension is replaced, so "Task1.txt"
 			// becomes "Task1.mxb" and "Task1" becomes "Task1.mxb".
@@ -148,7 +148,7 @@ namespace NationalInstruments.MeasurementStudio.Tools.VC.IIOAssistant
 			if (classLibraryLoader == null)
 			{
 				throw new ServiceException(typeof(IMsVCClassLibraryLoader2008),
-										   PublicResources.RepareOrReInstallMeasurementStudio);
+										   PublicResources.RepareOrReInstallMeasurementStudio, ErrorType.Default);
 			}
 
 			IMsVCProjectHelper2008 msVcProjectHelper =
@@ -156,7 +156,7 @@ namespace NationalInstruments.MeasurementStudio.Tools.VC.IIOAssistant
 			if (msVcProjectHelper == null)
 			{
 				throw new ServiceException(typeof(IMsVCProjectHelper2008),
-										   PublicResources.RepareOrReInstallMeasurementStudio);
+										   PublicResources.RepareOrReInstallMeasurementStudio, ErrorType.Default);
 			}
 
 			classLibraryLoader.Load(msVcProjectHelper);
@@ -191,7 +191,7 @@ namespace NationalInstruments.MeasurementStudio.Tools.VC.IIOAssistant
 			
 			if (customParameters.Length < 1)
 			{
-				throw new MStudioException(Resources.AddItemWizard_VSZFileError, PublicResources.RepareOrReInstallMeasurementStudio);
+				throw new MStudioException(Resources.AddItemWizard_VSZFileError, PublicResources.RepareOrReInstallMeasurementStudio, ErrorType.Default);
 			}
 
 			// Every custom parameter is treated as a required component name; an entry that is not

@@ -72,7 +72,7 @@ namespace NationalInstruments.MeasurementStudio.Tools.VC.IIOAssistant
                 if (!File.Exists(wizardFilePath))
                 {
                     throw new MStudioException(Resources.WizardResourceNotFound,
-                                               PublicResources.RepareOrReInstallMeasurementStudio);
+                                               PublicResources.RepareOrReInstallMeasurementStudio, ErrorType.Default);
                 }
 
                 //Launch wizard
