@@ -2257,7 +2257,7 @@ namespace NationalInstruments.LabVIEW.Interop
 		/// 64-bit-only alignment as ByteAlignment. Example on 64-bit: a struct of {byte, double}
 		/// gives 1, then double aligned to 8, then 16.
 		/// </summary>
-		internal static int CalcSizeWithOffset(System.Type dataType, int Offset)
+		public static int CalcSizeWithOffset(System.Type dataType, int Offset)
 		{
 			if (dataType == typeof(byte) || dataType == typeof(sbyte) || dataType == typeof(Int16)
 				|| dataType == typeof(UInt16) || dataType == typeof(Int32) || dataType == typeof(UInt32)

@@ -12,11 +12,11 @@ namespace NationalInstruments.LabVIEW.Interop
     {
         private readonly IntPtr _instanceIndex;
 
-        protected LVClassRoot(string lvClassPath, string lvClassQualifiedName, IntPtr lvClient)
+        public LVClassRoot(string lvClassPath, string lvClassQualifiedName, IntPtr lvClient)
         {
         }
 
-        protected LVClassRoot(IntPtr instanceIndex, IntPtr lvClient)
+        public LVClassRoot(IntPtr instanceIndex, IntPtr lvClient)
         {
             _instanceIndex = instanceIndex;
         }

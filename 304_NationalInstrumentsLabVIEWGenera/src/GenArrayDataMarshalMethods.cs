@@ -139,24 +139,24 @@ namespace NationalInstruments.LabVIEW.Generator
             }
             else if (eltType == typeof(Single))
             {
-                return DataMarshal.Marshal1DArray.Float32;
+                return DataMarshal.Marshal1DArray.Single;
             }
             else if (eltType == typeof(Double))
             {
-                return DataMarshal.Marshal1DArray.Float64;
+                return DataMarshal.Marshal1DArray.Double;
             }
-            return DataMarshal.Marshal1DArray.None;
+            return DataMarshal.Marshal1DArray.NoMarshal;
 
 
         }
         internal bool HasMarshalInFuncFor1DArray(Type eltType)
         {
-            return (GetMarshalTypeFor1DArray(eltType) != DataMarshal.Marshal1DArray.None);
+            return (GetMarshalTypeFor1DArray(eltType) != DataMarshal.Marshal1DArray.NoMarshal);
         }
 
         internal bool HasMarshalOutFuncFor1DArray(Type eltType)
         {
-            return (GetMarshalTypeFor1DArray(eltType) != DataMarshal.Marshal1DArray.None);
+            return (GetMarshalTypeFor1DArray(eltType) != DataMarshal.Marshal1DArray.NoMarshal);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NationalInstruments.LabVIEW.Interop;
+using NationalInstruments.LabVIEW.Generator.GenerateParameter;
 
 namespace NationalInstruments.LabVIEW.Generator
 {

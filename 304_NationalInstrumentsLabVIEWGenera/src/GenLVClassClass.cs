@@ -5,7 +5,6 @@ using System.Security.Permissions;
 using System.Xml.Serialization;
 using NationalInstruments.LabVIEW.Interop;
 using NationalInstruments.LabVIEW.VIParser;
-using NationalInstruments.LabVIEW.RefnumTypes;
 using NationalInstruments.LabVIEW.Generator.Documentation;
 
 namespace NationalInstruments.LabVIEW.Generator
@@ -146,8 +145,8 @@ namespace NationalInstruments.LabVIEW.Generator
 
         #region Generate Default Constructor
         /// <summary>
-        /// FamANDAssem | Family combine to the FamORAssem bit pattern, so the constructor can be
-        /// reached from derived types and from inside the emitted assembly.
+        /// FamANDAssem | Family (2 | 4) combine to the Public bit pattern (6), so this constructor and
+        /// the (IntPtr, IntPtr) one are public, and DataMarshal's Activator call finds the latter.
         /// </summary>
         protected void GenDefultConstructor()
         {

@@ -4,6 +4,7 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
     using System.Reflection;
     using System.Reflection.Emit;
     using NationalInstruments.LabVIEW.Interop;
+    using Exceptionstrings = NationalInstruments.LabVIEW.Generator.Exceptionstrings;
     using NationalInstruments.LabVIEW.VIParser;
 
     internal sealed class GenVIParamWaveform : GenerateParameterStructType
@@ -62,7 +63,7 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
         {
             // Stack order must match the marshal method's parameters: data space pointer, then the
             // value, then the input index.
-            ilGen.GenBestLdloc(GenerateLVClient.EntryPointDataSpaceLocation);
+            GenerateClass.GenBestLdloc(ilGen, GenerateLVClient.EntryPointDataSpaceLocation);
             // A ref argument arrives as a managed pointer, so the waveform is loaded from it
             // before being handed to the marshal method.
             if (IsRef)
@@ -71,8 +72,8 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
             }
             // Argument slots are one lower than index, since index 0 is reserved for the return
             // value.
-            ilGen.GenBestLdarg(index - 1);
-            ilGen.GenBestLdc_I4(viParam.inputIndex);
+            GenerateClass.GenBestLdarg(ilGen, index - 1);
+            GenerateClass.GenBestLdc_I4(ilGen, viParam.inputIndex);
 
             MethodInfo methodInfo = null;
             // Digital types have their own non-generic overloads, so the exact signature is given
@@ -98,10 +99,10 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
             // address below the marshalled value.
             if (IsRef || IsOut)
             {
-                ilGen.GenBestLdarg(index - 1);
+                GenerateClass.GenBestLdarg(ilGen, index - 1);
             }
-            ilGen.GenBestLdloc(GenerateLVClient.EntryPointDataSpaceLocation);
-            ilGen.GenBestLdc_I4(viParam.outputIndex);
+            GenerateClass.GenBestLdloc(ilGen, GenerateLVClient.EntryPointDataSpaceLocation);
+            GenerateClass.GenBestLdc_I4(ilGen, viParam.outputIndex);
 
             MethodInfo methodInfo = null;
             if (InstanceType == MDTFlavor.MDTFlavorDigitalTable || InstanceType == MDTFlavor.MDTFlavorDigitalWaveform)
@@ -132,7 +133,7 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
             // writes through the ref or out argument.
             if (index == 0)
             {
-                ilGen.GenBestStloc(GenerateLVClient.ReturnLocation);
+                GenerateClass.GenBestStloc(ilGen, GenerateLVClient.ReturnLocation);
             }
             else
             {

@@ -3,6 +3,7 @@ using NationalInstruments.LabVIEW.Interop;
 using System.Reflection.Emit;
 using System.Reflection;
 using NationalInstruments.LabVIEW.Refnums;
+using NationalInstruments.LabVIEW.VIParser;
 
 namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
 {

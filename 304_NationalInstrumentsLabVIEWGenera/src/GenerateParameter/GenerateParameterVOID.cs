@@ -3,6 +3,7 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
     using System;
     using System.Reflection.Emit;
     using NationalInstruments.LabVIEW.Interop;
+    using Exceptionstrings = NationalInstruments.LabVIEW.Generator.Exceptionstrings;
     /// <summary>
     /// Generate code for a VOID return type (ie return nothing).  This result isn't actually the provided result
     /// since we don't want to ever return an error cluster.

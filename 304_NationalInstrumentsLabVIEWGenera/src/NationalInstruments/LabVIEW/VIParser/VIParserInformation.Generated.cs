@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.LabVIEW.Generator;
+using GenerateParameter = NationalInstruments.LabVIEW.Generator.GenerateParameter;
 
 namespace NationalInstruments.LabVIEW.VIParser
 {

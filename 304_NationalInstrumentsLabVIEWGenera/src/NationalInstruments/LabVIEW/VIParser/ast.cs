@@ -2,6 +2,7 @@ using System;
 using NationalInstruments.LabVIEW.Generator;
 using NationalInstruments.LabVIEW.Generator.GenerateParameter;
 using NationalInstruments.LabVIEW.Interop;
+using Exceptionstrings = NationalInstruments.LabVIEW.Generator.Exceptionstrings;
 
 namespace NationalInstruments.LabVIEW.VIParser
 {
@@ -981,7 +982,7 @@ namespace NationalInstruments.LabVIEW.VIParser
         {
             // Digital data uses the same waveform generator as the waveforms, but with its own
             // flavor, and it does not derive from AstWaveform.
-            return new GenVIParamWaveform(MDTFlavor.DigitalData);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorDigitalTable);
         }
 
         public override string ToString()
@@ -1013,7 +1014,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.DigitalWfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorDigitalWaveform);
         }
 
         public override string ToString()
@@ -1034,7 +1035,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.DoubleWfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorDouble);
         }
 
         public override string ToString()
@@ -1055,7 +1056,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.SingleWfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorSingle);
         }
 
         public override string ToString()
@@ -1076,7 +1077,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.ExtendedWfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorExtended);
         }
 
         public override string ToString()
@@ -1097,7 +1098,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.ComplexExtendedWfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorComplexExtended);
         }
 
         public override string ToString()
@@ -1118,7 +1119,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.ComplexDoubleWfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorComplexDouble);
         }
 
         public override string ToString()
@@ -1139,7 +1140,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.ComplexSingleWfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorComplexSingle);
         }
 
         public override string ToString()
@@ -1160,7 +1161,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.I64Wfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorInt64);
         }
 
         public override string ToString()
@@ -1181,7 +1182,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.I32Wfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorInt32);
         }
 
         public override string ToString()
@@ -1202,7 +1203,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.I16Wfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorInt16);
         }
 
         public override string ToString()
@@ -1223,7 +1224,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.I8Wfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorInt8);
         }
 
         public override string ToString()
@@ -1244,7 +1245,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.U64Wfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorUInt64);
         }
 
         public override string ToString()
@@ -1265,7 +1266,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.U32Wfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorUInt32);
         }
 
         public override string ToString()
@@ -1286,7 +1287,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.U16Wfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorUInt16);
         }
 
         public override string ToString()
@@ -1307,7 +1308,7 @@ namespace NationalInstruments.LabVIEW.VIParser
 
         public override GenerateParameterBase GenerateParameter()
         {
-            return new GenVIParamWaveform(MDTFlavor.U8Wfm);
+            return new GenVIParamWaveform(MDTFlavor.MDTFlavorUInt8);
         }
 
         public override string ToString()
