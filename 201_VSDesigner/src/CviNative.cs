@@ -88,7 +88,7 @@ internal sealed class CviNative
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}
 	}
 	
@@ -104,7 +104,7 @@ internal sealed class CviNative
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}
 	}
 	
@@ -115,7 +115,7 @@ internal sealed class CviNative
 	internal static int LoadPanel (int controlID, string filePath, int resID)
 	{
 		if (filePath == null || filePath == String.Empty || !System.IO.File.Exists(filePath))
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text02());
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text02);
 
 		try
 		{
@@ -123,7 +123,7 @@ internal sealed class CviNative
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}			
 	}
 
@@ -158,7 +158,7 @@ internal sealed class CviNative
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}
 	}
 
@@ -182,7 +182,7 @@ internal sealed class CviNative
 			//it just ends the loop
 			if (err != -13)
 			{
-				throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text05());
+				throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text05);
 			}				
 			
 			return false;
@@ -226,7 +226,7 @@ internal sealed class CviNative
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}
 	}
 	
@@ -240,7 +240,7 @@ internal sealed class CviNative
 	internal static int LoadMenuBar (int controlID, string filePath, int resID)
 	{
 		if (filePath == null || filePath == String.Empty || !System.IO.File.Exists(filePath))
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text02());
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text02);
 
 		try
 		{
@@ -248,7 +248,7 @@ internal sealed class CviNative
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}
 	}
 
@@ -271,7 +271,7 @@ internal sealed class CviNative
 			// It's possible the attribute just didn't exist.
 			if (controlID != 0 && err != -13)
 			{
-				throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text05());
+				throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text05);
 			}
 
 			return false;
@@ -315,7 +315,7 @@ internal sealed class CviNative
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}
 	}
 
@@ -329,12 +329,12 @@ internal sealed class CviNative
 		{
 			if (NativeMethods.DiscardMenuBar (uirMenu) < 0)
 			{
-				throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text04());
+				throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text04);
 			}
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}
 	}
 
@@ -348,12 +348,12 @@ internal sealed class CviNative
 		{
 			if (NativeMethods.DiscardPanel ( uirPanel ) < 0)
 			{
-				throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text03());
+				throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text03);
 			}
 		}
 		catch (DllNotFoundException x)
 		{
-			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01(), x);
+			throw new MStudioException(Resources2.RootKeys.TenthGroupKeys.Text01, x);
 		}
 	}
 

@@ -102,9 +102,9 @@ namespace NationalInstruments.VSDesigner
 			{
 				if (License is BetaLicense)
 				{
-					return Resources2.RootKeys.EleventhGroupKeys.Text01();
+					return Resources2.RootKeys.EleventhGroupKeys.Text01;
 				}
-				return Resources2.RootKeys.EleventhGroupKeys.Text03();
+				return Resources2.RootKeys.EleventhGroupKeys.Text03;
 			}
 		}
 
@@ -114,9 +114,9 @@ namespace NationalInstruments.VSDesigner
 			{
 				if (License is BetaLicense)
 				{
-					return Resources2.RootKeys.EleventhGroupKeys.Text02();
+					return Resources2.RootKeys.EleventhGroupKeys.Text02;
 				}
-				return Resources2.RootKeys.EleventhGroupKeys.Text04();
+				return Resources2.RootKeys.EleventhGroupKeys.Text04;
 			}
 		}
 	}

@@ -8,7 +8,7 @@ using System.Reflection;
 using System.Text;
 
 using NationalInstruments.VSDesigner.VS;
-using NationalInstruments.VSDesigner.VS.VsProject;
+using static NationalInstruments.VSDesigner.VS.VsProject;
 using NationalInstruments.VSDesigner.Utilities;
 using NationalInstruments.VSDesigner.CodeGeneration;
 using NationalInstruments.VSDesigner.ErrorHandling;
@@ -218,7 +218,7 @@ namespace NationalInstruments.VSDesigner
             //
             if (hr == unchecked((int)0x80040102))
             {
-                throw new MStudioException(Resources2.RootKeys.TwelfthGroupKeys.Text03());
+                throw new MStudioException(Resources2.RootKeys.TwelfthGroupKeys.Text03);
             }
 
             if (hrInfo == IntPtr.Zero)
@@ -577,14 +577,14 @@ namespace NationalInstruments.VSDesigner
                 SourceCodeGenerator g = this.GetCodeGenerator(type, generatorOptions);
                 if(g == null)
                 {
-                    throw new MStudioException(Resources2.RootKeys.NineteenthGroupKeys.Text03());
+                    throw new MStudioException(Resources2.RootKeys.NineteenthGroupKeys.Text03);
                 }
 
                 AddLicense(generatedCode, g);
 
                 generatedCode = generatedCode.Append(g.GeneratateSourceCode(recipe, className, namespaceName));
 
-		generatedCode.Replace(Resources2.RootKeys.TwentiethGroupKeys.Text05(), Resources2.RootKeys.TwentiethGroupKeys.Text06());
+		generatedCode.Replace(Resources2.RootKeys.TwentiethGroupKeys.Text05, Resources2.RootKeys.TwentiethGroupKeys.Text06);
 
             }
             finally
@@ -598,10 +598,10 @@ namespace NationalInstruments.VSDesigner
         {
             if (LicenseManager.License is EvaluationLicense || LicenseManager.License is BetaLicense || (!LicenseManager.Licensed) )
             {
-                generatedCode = generatedCode.Append(g.GenerateStatementCode(new CodeCommentStatement(Resources2.RootKeys.TwentiethGroupKeys.Text01())));
-                generatedCode = generatedCode.Append(g.GenerateStatementCode(new CodeCommentStatement(Resources2.RootKeys.TwentiethGroupKeys.Text02())));
-                generatedCode = generatedCode.Append(g.GenerateStatementCode(new CodeCommentStatement(Resources2.RootKeys.TwentiethGroupKeys.Text03())));
-                generatedCode = generatedCode.Append(g.GenerateStatementCode(new CodeCommentStatement(Resources2.RootKeys.TwentiethGroupKeys.Text04())));
+                generatedCode = generatedCode.Append(g.GenerateStatementCode(new CodeCommentStatement(Resources2.RootKeys.TwentiethGroupKeys.Text01)));
+                generatedCode = generatedCode.Append(g.GenerateStatementCode(new CodeCommentStatement(Resources2.RootKeys.TwentiethGroupKeys.Text02)));
+                generatedCode = generatedCode.Append(g.GenerateStatementCode(new CodeCommentStatement(Resources2.RootKeys.TwentiethGroupKeys.Text03)));
+                generatedCode = generatedCode.Append(g.GenerateStatementCode(new CodeCommentStatement(Resources2.RootKeys.TwentiethGroupKeys.Text04)));
             }
         }
 
@@ -732,7 +732,7 @@ namespace NationalInstruments.VSDesigner
             AddLicense(sourceCode, GetCodeGenerator(type, cppOptions) );
             sourceCode = sourceCode.Append(cppOptions.ImplementationWriter.ToString());
 
-			sourceCode.Replace(Resources2.RootKeys.TwentiethGroupKeys.Text05(), Resources2.RootKeys.TwentiethGroupKeys.Text06());
+			sourceCode.Replace(Resources2.RootKeys.TwentiethGroupKeys.Text05, Resources2.RootKeys.TwentiethGroupKeys.Text06);
 
             if(headerCode.Length <= 0)
                 return;

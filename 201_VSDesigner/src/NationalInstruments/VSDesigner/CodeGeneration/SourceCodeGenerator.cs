@@ -41,7 +41,7 @@ namespace NationalInstruments.VSDesigner.CodeGeneration
 					languageId = 2;
 					return;
 				default:
-					throw new MStudioException(Resources2.RootKeys.NineteenthGroupKeys.Text01());
+					throw new MStudioException(Resources2.RootKeys.NineteenthGroupKeys.Text01);
 			}
 		}
 
@@ -75,7 +75,7 @@ namespace NationalInstruments.VSDesigner.CodeGeneration
 				Type builderType = assistantAssembly.GetType(StringDecoder.Decode(""));
 				if (builderType == null)
 				{
-					throw new MStudioException(Resources2.RootKeys.NineteenthGroupKeys.Text02());
+					throw new MStudioException(Resources2.RootKeys.NineteenthGroupKeys.Text02);
 				}
 				object builder = builderType.InvokeMember(null,
 					BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly,

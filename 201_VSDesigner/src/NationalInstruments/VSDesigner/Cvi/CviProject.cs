@@ -193,7 +193,7 @@ namespace NationalInstruments.VSDesigner.Cvi
                 projectFile == String.Empty ||
                 !( File.Exists(projectFile) ))
             {
-                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text01(), projectFile);
+                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text01, projectFile);
             }
 
             ResetState();
@@ -328,7 +328,7 @@ namespace NationalInstruments.VSDesigner.Cvi
         {
             if (!File.Exists(s))
             {
-                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text01(), s);
+                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text01, s);
             }
 
             m_prjFile = s;
@@ -420,7 +420,7 @@ namespace NationalInstruments.VSDesigner.Cvi
             catch (Exception e)
             {
                 ResetState();
-                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text03(), s, e);
+                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text03, s, e);
             }
         }
 
@@ -432,13 +432,13 @@ namespace NationalInstruments.VSDesigner.Cvi
             // loaded by Measurement Studio
             if (!GetIntValue(StringDecoder.Decode("\n(50?9.z\u0012?;>?("), StringDecoder.Decode("\u000C?()354"), out m_version))
             {
-                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text04(),
+                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text04,
                     String.Format(MagicString.STR22, m_prjFile, StringDecoder.Decode("\n(50?9.z\u0012?;>?(")));
             }
 
             if (m_version < 600)
             {
-                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text05(),
+                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text05,
                     String.Format(MagicString.STR22, m_prjFile, StringDecoder.Decode("\n(50?9.z\u0012?;>?(")));
             }
 
@@ -446,7 +446,7 @@ namespace NationalInstruments.VSDesigner.Cvi
 
             if (!GetStringValue(StringDecoder.Decode("\n(50?9.z\u0012?;>?("), MagicString.STR22, out targetType))
             {
-                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text06(),
+                throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text06,
                     String.Format(MagicString.STR22, m_prjFile, StringDecoder.Decode("\n(50?9.z\u0012?;>?(")));
             }
 
@@ -507,12 +507,12 @@ namespace NationalInstruments.VSDesigner.Cvi
 
                         if (!FunctionPanel.IsValid(fpPath))
                         {
-                            throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text11(), fpPath);
+                            throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text11, fpPath);
                         }
 
                         if (!FunctionPanel.IsSupported(fpPath))
                         {
-                            throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text12(), fpPath);
+                            throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text12, fpPath);
                         }
 
                         ResolveFunctionPanel(fpPath, exclude);
@@ -796,13 +796,13 @@ namespace NationalInstruments.VSDesigner.Cvi
             {
                 if (!GetPathValue(sectionName, StringDecoder.Decode("\n;.2"), out filePath))
                 {
-                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07(),
+                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07,
                         String.Format(MagicString.STR22, m_prjFile, sectionName));
                 }
 
                 if (!File.Exists(filePath))
                 {
-                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07(),
+                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07,
                         String.Format(MagicString.STR22, m_prjFile, sectionName));
                 }
             }
@@ -812,7 +812,7 @@ namespace NationalInstruments.VSDesigner.Cvi
 
                 if (!GetStringValue(sectionName, MagicString.STR1, out pathRoot))
                 {
-                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07(),
+                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07,
                         String.Format(MagicString.STR22, m_prjFile, sectionName));
                 }
 
@@ -820,7 +820,7 @@ namespace NationalInstruments.VSDesigner.Cvi
 
                 if (!GetStringValue(sectionName, MagicString.STR25, out pathPostfix))
                 {
-                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07(),
+                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07,
                         String.Format(MagicString.STR22, m_prjFile, sectionName));
                 }
 
@@ -837,7 +837,7 @@ namespace NationalInstruments.VSDesigner.Cvi
                     if (!IoUtil.FindFileInPath(Config.VxiPnpPath,
                         Path.GetFileName(pathPostfix), out filePath))
                     {
-                        throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07(),
+                        throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07,
                             String.Format(MagicString.STR22, m_prjFile, sectionName));
                     }
                 }
@@ -847,14 +847,14 @@ namespace NationalInstruments.VSDesigner.Cvi
                     if (!IoUtil.FindFileInPath(Config.VxiPnpKBasePath,
                         Path.GetFileName(pathPostfix), out filePath))
                     {
-                        throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07(),
+                        throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07,
                             String.Format(MagicString.STR22, m_prjFile, sectionName));
                     }
                 }
 
                 if (filePath == String.Empty || !(File.Exists(filePath)))
                 {
-                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07(),
+                    throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text07,
                         String.Format(MagicString.STR22, m_prjFile, sectionName));
                 }
             }

@@ -26,7 +26,7 @@ namespace NationalInstruments.VSDesigner.Cvi
 		{
 			if (filename == null || filename == String.Empty || !File.Exists(filename))
 			{
-				throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text02());
+				throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text02);
 			}
 
 			CviUiCallbackList cbArr = new CviUiCallbackList();
@@ -47,7 +47,7 @@ namespace NationalInstruments.VSDesigner.Cvi
 			}
 			catch (Exception x)
 			{
-				throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text10(), x);
+				throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text10, x);
 			}
 
 			return cbArr;
@@ -176,7 +176,7 @@ namespace NationalInstruments.VSDesigner.Cvi
 		{
 			if (!Directory.Exists(directoryName))
 			{
-				throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text14());
+				throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text14);
 			}
 			string filename = StringUtil.EnsureTrailingBackslash(directoryName) + CviUiResource.UirCallbackFile;
 
@@ -258,7 +258,7 @@ namespace NationalInstruments.VSDesigner.Cvi
 			}
 			catch (Exception ex)
 			{
-				throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text14(), ex);
+				throw new MStudioException(Resources2.RootKeys.NinthGroupKeys.Text14, ex);
 			}
 		}
 	}

@@ -133,11 +133,11 @@ namespace NationalInstruments.VSDesigner.Cvi {
 
 								// If we're to recurse, do it.
 								if (recurse && !FunctionPanel.GetAutoLoadedPanels (fpFilepath, fps, true)) {
-									throw new MStudioException (Resources2.RootKeys.Text01 ());
+									throw new MStudioException (Resources2.RootKeys.Text01);
 								}
 							}
 							else {
-								throw new MStudioException (Resources2.RootKeys.Text01 ());
+								throw new MStudioException (Resources2.RootKeys.Text01);
 							}
 						}
 					}

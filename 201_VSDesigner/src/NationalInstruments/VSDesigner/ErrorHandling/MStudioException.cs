@@ -18,7 +18,7 @@ namespace NationalInstruments.VSDesigner.ErrorHandling
 
 		public MStudioException(string errorMessage) : base(errorMessage)
 		{
-			details = Resources2.RootKeys.Text01();
+			details = Resources2.RootKeys.Text01;
 			stackTrace = base.StackTrace;
 		}
 
@@ -30,7 +30,7 @@ namespace NationalInstruments.VSDesigner.ErrorHandling
 
 		public MStudioException(string errorMessage, Exception exception) : base(errorMessage, exception)
 		{
-			details = Resources2.RootKeys.Text01();
+			details = Resources2.RootKeys.Text01;
 			stackTrace = exception.StackTrace;
 		}
 

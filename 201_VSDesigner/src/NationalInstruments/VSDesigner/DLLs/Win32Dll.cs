@@ -1,0 +1,63 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace NationalInstruments.VSDesigner.DLLs
+{
+	/// <summary>
+	/// The Windows functions, structures and interface ids the integration calls.
+	/// </summary>
+	public sealed class Win32Dll
+	{
+		private Win32Dll()
+		{
+		}
+
+		/// <summary>
+		/// The interface id of stdole's IPictureDisp.
+		/// </summary>
+		public static Guid IID_IPictureDisp = new Guid("7BF80981-BF32-101A-8BBB-00AA00300CAB");
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct RECT
+		{
+			public int left;
+			public int top;
+			public int right;
+			public int bottom;
+		}
+
+		/// <summary>
+		/// Describes the image that OleCreatePictureIndirect wraps: 20 bytes, the size of the structure's largest form.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct PICTDESC
+		{
+			public uint cbSizeofStruct;
+			public uint picType;
+			public IntPtr hImage;
+			public IntPtr hPal;
+			public int yExt;
+		}
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
+		public static extern IntPtr LoadLibrary(string fileName);
+
+		[DllImport("kernel32.dll", SetLastError = true)]
+		public static extern bool FreeLibrary(IntPtr module);
+
+		[DllImport("user32.dll", SetLastError = true)]
+		public static extern bool MoveWindow(IntPtr hWnd, int x, int y, int width, int height, bool repaint);
+
+		[DllImport("user32.dll", SetLastError = true)]
+		public static extern int SetFocus(IntPtr hWnd);
+
+		[DllImport("user32.dll", SetLastError = true)]
+		public static extern int InvalidateRect(IntPtr hWnd, ref RECT rect, bool erase);
+
+		[DllImport("user32.dll", SetLastError = true)]
+		public static extern int UpdateWindow(IntPtr hWnd);
+
+		[DllImport("oleaut32.dll")]
+		public static extern int OleCreatePictureIndirect(ref PICTDESC pictDesc, ref Guid riid, bool own, ref stdole.IPictureDisp picture);
+	}
+}

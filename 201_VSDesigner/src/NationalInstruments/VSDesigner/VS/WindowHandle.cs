@@ -1,0 +1,22 @@
+using System;
+
+namespace NationalInstruments.VSDesigner.VS
+{
+	/// <summary>
+	/// The handle of a window that the integration parents its dialogs and editors to.
+	/// </summary>
+	public class WindowHandle
+	{
+		private readonly IntPtr handle;
+
+		public WindowHandle(IntPtr handle)
+		{
+			this.handle = handle;
+		}
+
+		public IntPtr Handle
+		{
+			get { return handle; }
+		}
+	}
+}
