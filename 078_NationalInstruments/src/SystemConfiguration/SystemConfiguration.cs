@@ -790,9 +790,9 @@ namespace NationalInstruments.SystemConfiguration
         public SoftwareComponentCollection InstallStartup(SoftwareComponent startup)
         {
             SoftwareComponentCollection toInstall = new SoftwareComponentCollection();
-            // A null or empty version selects LatestValid. Any other version string is installed
+            // A null or empty version selects Highest. Any other version string is installed
             // exactly as given.
-            VersionSelectionMode mode = String.IsNullOrEmpty(startup.Version) ? VersionSelectionMode.LatestValid : VersionSelectionMode.Explicit;
+            VersionSelectionMode mode = String.IsNullOrEmpty(startup.Version) ? VersionSelectionMode.Highest : VersionSelectionMode.Exact;
             toInstall.Add(startup.Id, startup.Version, mode);
             // InstallStartup(SoftwareComponent) discards the collection of components marked for
             // uninstallation.

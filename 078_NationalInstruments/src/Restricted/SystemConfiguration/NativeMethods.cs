@@ -19,6 +19,11 @@ namespace NationalInstruments.Restricted.SystemConfiguration
         private const string SysCfgCDll = "nisyscfg";
 
         /// <summary>
+        /// Capacity of the fixed-size string buffers that the software calls fill (id, version, title).
+        /// </summary>
+        internal const int MaxStaticStringLengthBytes = SysCfgUtil.DefaultStringSize;
+
+        /// <summary>
         /// CharSet.Unicode without ExactSpelling makes the runtime look for the name with a W
         /// suffix first and then the plain name. Declarations marked ExactSpelling bind only to the
         /// exact name given.

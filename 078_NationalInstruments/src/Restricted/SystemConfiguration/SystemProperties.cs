@@ -34,6 +34,42 @@ namespace NationalInstruments.Restricted.SystemConfiguration
 		RepositoryLocation = 16941084,
 		SystemResourceHandle = 16941086,
 		InstalledApiVersion = 16941087,
-		HasAdminPassword = 16941088
+		HasAdminPassword = 16941088,
+		// Members below were declared nowhere; SystemResource and the sensors read them. The system
+		// properties continue the run above; the resource properties are the attribute tags of the
+		// same items, read through the resource (sensor entry i at the id plus i).
+		OperatingSystemVersion = 16941089,
+		OperatingSystemDescription = 16941090,
+		TotalPhysicalMemory = 16941091,
+		FreePhysicalMemory = 16941092,
+		LargestMemoryBlock = 16941093,
+		TotalVirtualMemory = 16941094,
+		FreeVirtualMemory = 16941095,
+		PrimaryDiskTotal = 16941096,
+		PrimaryDiskFree = 16941097,
+		SystemStartTime = AttributeTag.SystemBootTime,
+		NumberOfCpuCores = AttributeTag.SystemCpuCoreCount,
+		NumberOfLogicalProcessors = AttributeTag.SystemCpuCount,
+		CpuModelName = AttributeTag.SystemCpuModelName,
+		CpuSteppingRevision = AttributeTag.SystemCpuSteppingRevision,
+		ImageDescription = SystemAttribute.ImageDescription,
+		ImageId = SystemAttribute.ImageId,
+		ImageTitle = SystemAttribute.ImageTitle,
+		ImageVersion = SystemAttribute.ImageVersion,
+		SystemConfigurationWebAccess = SystemAttribute.SystemConfigurationAccess,
+		UserDirectedSafeMode = SystemAttribute.UserDirectedSafeModeSwitch,
+		ConsoleOut = SystemAttribute.ConsoleOutSwitch,
+		IpReset = SystemAttribute.IpResetSwitch,
+		CurrentTime = SystemAttribute.CurrentTime,
+		TimeZone = SystemAttribute.TimeZone,
+		TemperatureSensorsName = AttributeTag.SensorTempName0,
+		TemperatureSensorsReading = AttributeTag.SensorTempReading0,
+		TemperatureSensorsLowerCritical = AttributeTag.SensorTempLowerCritical0,
+		TemperatureSensorsUpperCritical = AttributeTag.SensorTempUpperCritical0,
+		VoltageSensorsName = AttributeTag.SensorVoltName0,
+		VoltageSensorsReading = AttributeTag.SensorVoltReading0,
+		VoltageSensorsNominal = AttributeTag.SensorVoltNominal0,
+		VoltageSensorsLowerCritical = AttributeTag.SensorVoltLowerCritical0,
+		VoltageSensorsUpperCritical = AttributeTag.SensorVoltUpperCritical0
 	}
 }
