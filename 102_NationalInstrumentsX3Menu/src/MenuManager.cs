@@ -59,7 +59,7 @@ namespace NationalInstruments.X3.Menu
             {
                 var command = _tagToCommandMap[tag];
                 // Commands run on the UI thread, queued asynchronously; an unknown tag is ignored.
-                Application.Current.RootVisual.Dispatcher.BeginInvoke(
+                Application.Current.MainWindow.Dispatcher.BeginInvoke(
                     new Action(() =>
                         {
                             command.Execute(null);

@@ -40,7 +40,7 @@ namespace NationalInstruments.Shell
 			// Register the font family aliases as global resources so that styles can find them
 			if(Application.Current != null && Application.Current.TryFindResource("IdeFont") == null)
 			{
-				var idefontfamily = new FontFamily(SMFont.IdeFontFamilyName);
+				var idefontfamily = new FontFamily(SMFont.WpfDefaultFontFamily);
 				Application.Current.Resources["IdeFont"] = idefontfamily;
 			}
 

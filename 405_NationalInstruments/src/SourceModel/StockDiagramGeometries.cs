@@ -1,0 +1,16 @@
+using NationalInstruments.Core;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Stock geometry and font settings shared by the diagrams.
+    /// </summary>
+    public static class StockDiagramGeometries
+    {
+        /// <summary>
+        /// Gets the font family name of diagram text. The tree gives no diagram font of its own, so
+        /// diagrams use the IDE's default family.
+        /// </summary>
+        public static string DiagramFontFamilyName => SMFont.WpfDefaultFontFamily;
+    }
+}
