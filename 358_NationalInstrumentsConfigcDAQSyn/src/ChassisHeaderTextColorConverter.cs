@@ -21,7 +21,7 @@ namespace NationalInstruments.Config.cDAQSync
             {
                 return YellowBrush;
             }
-            else if (chassis.Presence == DevicePresence.NotPresent)
+            else if (chassis.Presence == DevicePresence.Disconnected)
             {
                 return BlueBrush;
             }

@@ -21,6 +21,14 @@ namespace NationalInstruments.Config.cDAQSync
             }
             return connections;
         }
+
+        /// <summary>
+        /// The connections that a job's result set holds under the given key.
+        /// </summary>
+        public static ConnectionList GetConnectionListForKey(DAQResultSet results, DAQResultSet.DAQKey key)
+        {
+            return GetConnectionList(results.getStringForKey(key));
+        }
         
 		/// <summary>
 		/// Order-insensitive comparison. Counts must be equal, and each item in list1 needs only

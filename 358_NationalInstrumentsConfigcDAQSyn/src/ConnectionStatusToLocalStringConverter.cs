@@ -1,4 +1,3 @@
-using NationalInstruments.Config.Converters;
 using System;
 using System.Globalization;
 

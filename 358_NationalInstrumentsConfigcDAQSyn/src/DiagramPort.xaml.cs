@@ -31,7 +31,7 @@ namespace NationalInstruments.Config.cDAQSync
         public Point GetPoint(PortSide portSide, double offset, UIElement relativeTo)
         {
             double x;
-            if (portSide == PortSide.Input)
+            if (portSide == PortSide.Entrance)
             {
                 x = this.ActualWidth / 2 - border.ActualWidth / 2 - offset;
             }

@@ -22,7 +22,7 @@ namespace NationalInstruments.Config.cDAQSync
             {
                 return YellowBrush;
             }
-            else if (chassis.Presence == DevicePresence.NotPresent)
+            else if (chassis.Presence == DevicePresence.Disconnected)
             {
                 return BlueBrush;
             }

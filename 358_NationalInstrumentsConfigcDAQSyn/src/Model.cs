@@ -8,7 +8,7 @@ using NationalInstruments.Config.cDAQSync.MIG;
 using NationalInstruments.Internal.SystemApi;
 
 using AttributeTag = NationalInstruments.Internal.SystemApi.AttributeTag;
-using DaqTag = NationalInstruments.Config.cDAQSync.MIG.AttributeTag;
+using DaqTag = NationalInstruments.Config.cDAQSync.DaqTag;
 
 namespace NationalInstruments.Config.cDAQSync
 {
@@ -332,13 +332,13 @@ namespace NationalInstruments.Config.cDAQSync
             var searchBag = new PropertyBag();
             // The cDAQ pair is searched first. A second search with the cRIO pair reuses the same
             // bag and appends its results.
-            searchBag.SetProperty(AttributeTag.ProvidesBusType, CDAQ_BUS_PROVIDED, searchCriteria: true);
-            searchBag.SetProperty(AttributeTag.ModelNumber, CDAQ_9469_MODEL_NUMBER, searchCriteria: true);
-            var allBags = sysFrame.SearchForItemsAndProperties(searchBag, FilterMode.ExactMatch);
+            searchBag.SetProperty(AttributeTag.ProvidesBusType, CDAQ_BUS_PROVIDED, markAsChanged: true);
+            searchBag.SetProperty(AttributeTag.ModelNumber, CDAQ_9469_MODEL_NUMBER, markAsChanged: true);
+            var allBags = sysFrame.SearchForItemsAndProperties(searchBag, FilterMode.ValueMatchAny);
 
-            searchBag.SetProperty(AttributeTag.ProvidesBusType, CRIO_BUS_PROVIDED, searchCriteria: true);
-            searchBag.SetProperty(AttributeTag.ModelNumber, CRIO_9469_MODEL_NUMBER, searchCriteria: true);
-            allBags.AddRange(sysFrame.SearchForItemsAndProperties(searchBag, FilterMode.ExactMatch));
+            searchBag.SetProperty(AttributeTag.ProvidesBusType, CRIO_BUS_PROVIDED, markAsChanged: true);
+            searchBag.SetProperty(AttributeTag.ModelNumber, CRIO_9469_MODEL_NUMBER, markAsChanged: true);
+            allBags.AddRange(sysFrame.SearchForItemsAndProperties(searchBag, FilterMode.ValueMatchAny));
             return allBags;
         }
 		
@@ -374,7 +374,7 @@ namespace NationalInstruments.Config.cDAQSync
                 cDAQChassis.UserAlias = maxTreeItems[driverItemName].DriverUserAlias;
                 cDAQChassis.DeviceModelName = maxTreeItems[driverItemName].ModelName;
                 cDAQChassis.DriverItemName = maxTreeItems[driverItemName].DriverItemName;
-                cDAQChassis.Presence = maxTreeItems[driverItemName].IsPresent ? DevicePresence.Connected : DevicePresence.Disconnected;
+                cDAQChassis.Presence = maxTreeItems[driverItemName].IsPresent ? DevicePresence.Present : DevicePresence.Disconnected;
                 cDAQChassis.DeviceType = maxTreeItems[driverItemName].IsSimulated ? DeviceType.Simulated : DeviceType.Real;
                 // Get the supports cDAQ attribute via mig call
                 var daqItemUI = (ITestSDCAttribClassInterfaceItem) this._myItemUI;
@@ -395,7 +395,7 @@ namespace NationalInstruments.Config.cDAQSync
                         // Found that this module is connected to the current chassis created a module
                         var cDAQModule = new Module();
                         cDAQModule.UserAlias = module.DriverUserAlias;
-                        cDAQModule.Presence = module.IsPresent ? DevicePresence.Connected : DevicePresence.Disconnected;
+                        cDAQModule.Presence = module.IsPresent ? DevicePresence.Present : DevicePresence.Disconnected;
                         cDAQModule.DeviceModelName = module.ModelName;
                         cDAQModule.DriverItemName = module.DriverItemName;
                         cDAQModule.DeviceType = module.IsSimulated ? DeviceType.Simulated : DeviceType.Real;

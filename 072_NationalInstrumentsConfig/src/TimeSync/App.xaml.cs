@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using System.Windows;
-using System.Windows.Browser;
 using System.Windows.Threading;
 using NationalInstruments.Config.MAX;
 
@@ -19,9 +18,7 @@ namespace NationalInstruments.Config.TimeSync
         {
             this.Startup += this.Application_Startup;
             this.Exit += this.Application_Exit;
-            this.UnhandledException += this.Application_UnhandledException;
-
-            InitializeComponent();
+            this.DispatcherUnhandledException += this.Application_UnhandledException;
         }
 
         /// Silverlight UI Specific Code ///
@@ -34,10 +31,6 @@ namespace NationalInstruments.Config.TimeSync
             Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
             var page = new TimeConfigPage();
 
-            // Script in the hosting page reaches the page under the name "RemoteView", so renaming
-            // it breaks those callers.
-            HtmlPage.RegisterScriptableObject("RemoteView", page);
-            
             // Set before communication starts so the setting is in effect from the first exchange.
             ExternalHostApp.Current.ExternalHostHandlesFailover = true;
             ExternalHostApp.Current.StartExternalCommunication();
@@ -62,7 +55,8 @@ namespace NationalInstruments.Config.TimeSync
             }
 
             // Assigned last, after the page is fully configured.
-            this.RootVisual = page;
+            this.MainWindow = new Window { Content = page };
+            this.MainWindow.Show();
         }
 
         private void Application_Exit(object sender, EventArgs e)
@@ -72,30 +66,24 @@ namespace NationalInstruments.Config.TimeSync
         /// <summary>
         /// With a debugger attached, the exception is left unhandled so it reaches the debugger.
         /// </summary>
-        private void Application_UnhandledException(object sender, ApplicationUnhandledExceptionEventArgs e)
+        private void Application_UnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
             // Catch all top-level exceptions so the world doesn't implode
             if (!Debugger.IsAttached)
             {
                 e.Handled = true;
                 // Deferred to the dispatcher so reporting happens outside the handler.
-                Deployment.Current.Dispatcher.BeginInvoke(delegate { ReportErrorToDOM(e); });
+                Dispatcher.BeginInvoke(new Action(delegate { ReportErrorToDOM(e); }));
             }
         }
 
-        private void ReportErrorToDOM(ApplicationUnhandledExceptionEventArgs e)
+        private void ReportErrorToDOM(DispatcherUnhandledExceptionEventArgs e)
         {
             try
             {
-                var errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
+                var errorMsg = e.Exception.Message + e.Exception.StackTrace;
 
                 MessageBox.Show("Unhandled exception in the Time Settings page\n\n" + errorMsg, "Unhandled Exception", MessageBoxButton.OK);
-
-                // Escapes the text for a double-quoted JavaScript string. Backslashes are doubled
-                // first so the \n escapes added afterward are not doubled. "\r\n" is replaced
-                // before lone "\n" and "\r" so one line break yields one escape.
-                errorMsg = errorMsg.Replace("\\", "\\\\").Replace('"', '\'').Replace("\r\n", "\\n").Replace("\n", "\\n").Replace("\r", "\\n");
-                HtmlPage.Window.Eval("alert(\"Unhandled Error in Silverlight Application\\n\\n" + errorMsg + "\");");
             }
             catch (Exception)
             { }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
@@ -64,7 +63,6 @@ namespace NationalInstruments.Config.TimeSync
             UpdateDateTimeControlsEnabled();
         }
 
-        [ScriptableMember]
         public bool IsLocked
         {
             get { return ExternalHostApp.Current.SysApiFramework.IsLocked; }
@@ -76,7 +74,6 @@ namespace NationalInstruments.Config.TimeSync
             }
         }
 
-        [ScriptableMember]
         public string LockPassword
         {
             get { return ExternalHostApp.Current.SysApiFramework.LockPassword; }
@@ -88,7 +85,6 @@ namespace NationalInstruments.Config.TimeSync
             }
         }
 
-        [ScriptableMember]
         public bool DSTSupported { get; set; }
 
         private bool IsPageInvalid
@@ -105,7 +101,7 @@ namespace NationalInstruments.Config.TimeSync
             ExternalHostApp.Current.IsConnectedChanged += new EventHandler(ExternalHostApp_IsConnectedChanged);
             ExternalHostApp.Current.IsSysWebServerRunningChanged += new EventHandler(ExternalHostApp_IsSysWebServerRunningChanged);
             ExternalHostApp.Current.IsSysWebServerKnownChanged += new EventHandler(ExternalHostApp_IsSysWebServerKnownChanged);
-            ExternalHostApp.Current.Authenticator.PermissionsChanged += new MaxPermissionsChangedEventHandler(Authenticator_PermissionsChanged);
+            ExternalHostApp.Current.Authenticator.PermissionsChanged += new EventHandler<MaxPermissionsChangedEventArgs>(Authenticator_PermissionsChanged);
 
             bool isConnected = ExternalHostApp.Current.SysApiFramework.IsTargetConnected;
             OuterScrollBar.Background = new SolidColorBrush(isConnected ? SystemColors.WindowColor : SystemColors.ControlColor);
@@ -235,11 +231,11 @@ namespace NationalInstruments.Config.TimeSync
             string message = null;
             switch (result.Code)
             {
-                case mxSysErrorCode.mxSysErrorCode_mxErrAccessDenied:
+                case mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED:
                     message = StringLibrary.SaveAccessDeniedMessage;
                     break;
 
-                case mxSysErrorCode.mxSysErrorCode_mxErrWarningCouldNotChangeClock:
+                case mxSysErrorCode.E_SYSAPI_VALIDATION_VALUE:
                     if (string.IsNullOrEmpty(result.WorkerName))
                     {
                         message = StringLibrary.ValidationErrorGeneral;
@@ -251,14 +247,14 @@ namespace NationalInstruments.Config.TimeSync
 
                     break;
 
-                case mxSysErrorCode.mxSysErrorCode_mxErrWarningInconsitentSourceConfig:
+                case mxSysErrorCode.E_SYSAPI_VALIDATION_INCONSISTENT:
                     message = string.Format(StringLibrary.ValidationErrorSourceInconsistent, result.WorkerName);
                     break;
 
                 default:
                     // Code 1 is the same value this page reports when it skips an apply or revert,
                     // so it is treated as success along with mxErrNone.
-                    if (result.Code != mxSysErrorCode.mxSysErrorCode_mxErrNone &&
+                    if (result.Code != mxSysErrorCode.S_OK &&
                         (int)result.Code != 1)
                     {
                         message = StringLibrary.SaveErrorDescription;
@@ -472,7 +468,7 @@ namespace NationalInstruments.Config.TimeSync
 
                 if (hideWarningMessageBoxStart != null)
                 {
-                    hideWarningMessageBoxStart.Begin();
+                    hideWarningMessageBoxStart.Begin(this.WarningMessageBox);
                 }
             }
             else
@@ -484,7 +480,7 @@ namespace NationalInstruments.Config.TimeSync
 
                 if (showWarningMessageBoxStart != null)
                 {
-                    showWarningMessageBoxStart.Begin();
+                    showWarningMessageBoxStart.Begin(this.WarningMessageBox);
                 }
             }
         }
@@ -529,7 +525,7 @@ namespace NationalInstruments.Config.TimeSync
 
             // Closes the placeholder worker opened above; the combined completion fires only after
             // this and every model worker finish.
-            state.OnWorkerComplete(mxSysErrorCode.mxSysErrorCode_mxErrNone);
+            state.OnWorkerComplete(mxSysErrorCode.S_OK);
         }
 
         private void ExternalHostApp_RevertRequested(object sender, EventArgs e)
@@ -553,7 +549,7 @@ namespace NationalInstruments.Config.TimeSync
             this.RevertDateTime(state);
             this.RevertTimeSync(state);
 
-            state.OnWorkerComplete(mxSysErrorCode.mxSysErrorCode_mxErrNone);
+            state.OnWorkerComplete(mxSysErrorCode.S_OK);
 
             // The permission refresh starts only after the revert is issued. PermissionsChanged
             // then re-runs CheckPermissions, which reverts again with the updated permissions.
@@ -640,7 +636,7 @@ namespace NationalInstruments.Config.TimeSync
 
             // Access denied is excluded because the permission messages already explain it; other
             // negative codes mean the revert failed.
-            if (result.Code < 0 && result.Code != mxSysErrorCode.mxSysErrorCode_mxErrAccessDenied)
+            if (result.Code < 0 && result.Code != mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED)
             {
                 message = this.GetRevertFailureString();
             }

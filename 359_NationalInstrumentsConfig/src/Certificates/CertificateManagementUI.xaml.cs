@@ -133,6 +133,11 @@ namespace NationalInstruments.Config.Certificates
             }
         }
 
+        private void KeyPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            UploadModel.PrivateKeyPassword = ((PasswordBox)sender).Password;
+        }
+
         private void UploadButton_Click(object sender, RoutedEventArgs e)
         {
             UploadModel.BeginUpload();
@@ -147,25 +152,25 @@ namespace NationalInstruments.Config.Certificates
 
         private void UploadCertFileBrowseButton_Click(object sender, RoutedEventArgs e)
         {
-            var dialog = new OpenFileDialog();
+            var dialog = new Microsoft.Win32.OpenFileDialog();
             dialog.Filter = NetworkConfig.StringLibrary.CertMgmtCertFileFilter;
             var succeeded = dialog.ShowDialog();
             // ShowDialog returns a nullable bool; only an explicit true means a file was picked,
             // and cancel leaves the previous file in place.
             if (succeeded == true && succeeded.HasValue)
             {
-                UploadModel.CertificateFile = dialog.File;
+                UploadModel.CertificateFile = new System.IO.FileInfo(dialog.FileName);
             }
         }
 
         private void UploadKeyFileBrowseButton_Click(object sender, RoutedEventArgs e)
         {
-            var dialog = new OpenFileDialog();
+            var dialog = new Microsoft.Win32.OpenFileDialog();
             dialog.Filter = NetworkConfig.StringLibrary.CertMgmtKeyFileFilter;
             var succeeded = dialog.ShowDialog();
             if (succeeded == true && succeeded.HasValue)
             {
-                UploadModel.PrivateKeyFile = dialog.File;
+                UploadModel.PrivateKeyFile = new System.IO.FileInfo(dialog.FileName);
             }
         }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
-using System.Windows.Browser;
+using System.Runtime.InteropServices;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
@@ -136,7 +136,7 @@ namespace NationalInstruments.Config.NetworkConfig
         /// Script function. 
         /// Determines whether any authentication is on target
         /// </summary>
-        [ScriptableMember]
+        [ComVisible(true)]
         public bool IsLocked
         {
             get
@@ -155,7 +155,7 @@ namespace NationalInstruments.Config.NetworkConfig
         /// Script function. 
         /// Authentication token passed in from MAX. Required for write operations when IsLocked is true
         /// </summary>
-        [ScriptableMember]
+        [ComVisible(true)]
         public string LockPassword
         {
             get
@@ -174,7 +174,7 @@ namespace NationalInstruments.Config.NetworkConfig
         /// Script function.
         /// Gets or sets whether the model is simulated
         /// </summary>
-        [ScriptableMember]
+        [ComVisible(true)]
         public bool IsSimulated
         {
             get
@@ -279,33 +279,33 @@ namespace NationalInstruments.Config.NetworkConfig
             // are not reported.
             switch (firstErrorOrWarning.Code)
             {
-                case mxSysErrorCode.NETWORK_ACCESS_DENIED:
+                case mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED:
                     message = StringLibrary.SaveAccessDeniedMessage;
                     break;
-                case mxSysErrorCode.NETWORK_INVALID_IP:
+                case mxSysErrorCode.E_NISYSCFG_INVALID_IP:
                     message = string.Format(StringLibrary.ValidationErrorInvalidIP, firstErrorOrWarning.WorkerName);
                     break;
-                case mxSysErrorCode.NETWORK_INVALID_SUBNET:
+                case mxSysErrorCode.E_NISYSCFG_INVALID_SUBNET:
                     message = string.Format(StringLibrary.ValidationErrorInvalidSubnet, firstErrorOrWarning.WorkerName);
                     break;
-                case mxSysErrorCode.NETWORK_INVALID_GATEWAY:
+                case mxSysErrorCode.E_NISYSCFG_INVALID_GATEWAY:
                     message = string.Format(StringLibrary.ValidationErrorInvalidGateway, firstErrorOrWarning.WorkerName);
                     break;
-                case mxSysErrorCode.NETWORK_INVALID_DNS:
+                case mxSysErrorCode.E_NISYSCFG_INVALID_DNS:
                     message = string.Format(StringLibrary.ValidationErrorInvalidDns, firstErrorOrWarning.WorkerName);
                     break;
-                case mxSysErrorCode.SvrSystemConfigBadWeb01:
+                case mxSysErrorCode.E_SYSAPI_VALIDATION_VALUE:
 
                     // This is a semantic validation failure from the Web Service, not a functional failure.
                     message = string.Format(StringLibrary.ValidationErrorGeneral, firstErrorOrWarning.WorkerName);
                     break;
-                case mxSysErrorCode.INCONSISTENT_OPERATION:
+                case mxSysErrorCode.E_SYSAPI_VALIDATION_INCONSISTENT:
                     message = StringLibrary.ValidationErrorInconsistent;
                     break;
                 // Success and "no system configuration found" both give a null message, which
                 // clears the warning box below.
-                case mxSysErrorCode.SNC_OK:
-                case mxSysErrorCode.SVR_NOSYSTEMCONFIG_FOUND:
+                case mxSysErrorCode.S_OK:
+                case mxSysErrorCode.S_FALSE:
                     message = null;
                     break;
                 default:
@@ -318,7 +318,7 @@ namespace NationalInstruments.Config.NetworkConfig
             if (!String.IsNullOrEmpty(message) && !String.IsNullOrEmpty(firstErrorOrWarning.DetailedMessage))
                 message += "\n" + string.Format(StringLibrary.ValidationErrorDetails, firstErrorOrWarning.DetailedMessage);
 
-            if (firstErrorOrWarning.Code == mxSysErrorCode.SNC_OK)
+            if (firstErrorOrWarning.Code == mxSysErrorCode.S_OK)
             {
                 // The sender is the SaveOperationState created in BeginSave. Only that type
                 // carries RequiresReboot.
@@ -351,7 +351,7 @@ namespace NationalInstruments.Config.NetworkConfig
             // the empty page.
             if (ExternalHostApp.Current.SysApiFramework.IsTargetConnected)
             {
-                if (firstErrorOrWarning.Code == mxSysErrorCode.NETWORK_CANT_CONTACT_SERVICE)
+                if (firstErrorOrWarning.Code == mxSysErrorCode.E_NISYSCFG_CONTACTHOST)
                 {
                     message = StringLibrary.RevertFailedMessageWIF;
                 }
@@ -360,8 +360,8 @@ namespace NationalInstruments.Config.NetworkConfig
                     message = StringLibrary.RevertFailedMessageInvalidResponse;
                 }
                 else if (((int) firstErrorOrWarning.Code < 0)
-                    && (firstErrorOrWarning.Code != mxSysErrorCode.NETWORK_ACCESS_DENIED)
-                    && (firstErrorOrWarning.Code != mxSysErrorCode.INSUFFICIENT_PERMISSION))
+                    && (firstErrorOrWarning.Code != mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED)
+                    && (firstErrorOrWarning.Code != mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED))
                 {
                     // This is an actual functional refresh failure; display an error message
                     message = GetRefreshRevertFailureString();
@@ -381,7 +381,7 @@ namespace NationalInstruments.Config.NetworkConfig
             {
                 StatusTextPanel.Visibility = Visibility.Collapsed;
             }
-            else if (firstErrorOrWarning.Code != mxSysErrorCode.INSUFFICIENT_PERMISSION)
+            else if (firstErrorOrWarning.Code != mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED)
             {
                 StatusTextPanel.Visibility = Visibility.Visible;
                 StatusTextSpinner.Visibility = Visibility.Collapsed;
@@ -510,19 +510,19 @@ namespace NationalInstruments.Config.NetworkConfig
                 string message;
                 switch (firstErrorOrWarning.Code)
                 {
-                    case mxSysErrorCode.NETWORK_ACCESS_DENIED:
+                    case mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED:
                         message = StringLibrary.SaveAccessDeniedMessage;
                         break;
-                    case mxSysErrorCode.NETWORK_INVALID_IP:
-                    case mxSysErrorCode.NETWORK_INVALID_SUBNET:
-                    case mxSysErrorCode.NETWORK_INVALID_GATEWAY:
-                    case mxSysErrorCode.NETWORK_INVALID_DNS:
-                    case mxSysErrorCode.SvrSystemConfigBadWeb01:
+                    case mxSysErrorCode.E_NISYSCFG_INVALID_IP:
+                    case mxSysErrorCode.E_NISYSCFG_INVALID_SUBNET:
+                    case mxSysErrorCode.E_NISYSCFG_INVALID_GATEWAY:
+                    case mxSysErrorCode.E_NISYSCFG_INVALID_DNS:
+                    case mxSysErrorCode.E_SYSAPI_VALIDATION_VALUE:
                         // Unlike save, every field-level validation code maps to the one general
                         // message naming the worker.
                         message = string.Format(StringLibrary.ValidationErrorGeneral, firstErrorOrWarning.WorkerName);
                         break;
-                    case mxSysErrorCode.INCONSISTENT_OPERATION:
+                    case mxSysErrorCode.E_SYSAPI_VALIDATION_INCONSISTENT:
                         message = StringLibrary.ValidationErrorInconsistent;
                         break;
                     default:
@@ -895,9 +895,9 @@ namespace NationalInstruments.Config.NetworkConfig
         {
             if (_editingTextBox != null)
             {
-                // PasswordBox binds Password and TextBox binds Text. Any other control has no
-                // binding here and is only cleared.
-                DependencyProperty dependencyProperty = (_editingTextBox is PasswordBox) ? PasswordBox.PasswordProperty : TextBox.TextProperty;
+                // TextBox binds Text. A PasswordBox (whose Password cannot be bound) or any other
+                // control has no binding here and is only cleared.
+                DependencyProperty dependencyProperty = TextBox.TextProperty;
                 var bindingExpression = _editingTextBox.GetBindingExpression(dependencyProperty);
                 if (bindingExpression != null)
                 {

@@ -20,7 +20,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Net.NetworkInformation;
-using System.Windows.Browser;
+using System.Runtime.InteropServices;
 
 using NationalInstruments.Config.Controls;
 using NationalInstruments.Config.Data;
@@ -51,7 +51,7 @@ namespace NationalInstruments.Config.SysConfig
         }
 
         /// <summary>Gets or sets the system state string; exposed to script.</summary>
-        [ScriptableMember]
+        [ComVisible(true)]
         public string SystemStateString
         {
             get { return Model.SystemStateString; }
@@ -59,7 +59,7 @@ namespace NationalInstruments.Config.SysConfig
         }
         
         /// <summary>This method Will be called directly from javascript</summary>
-        [ScriptableMember]
+        [ComVisible(true)]
         public void SetInitialSystemPropertyBagString(string value)
         {
             Model.SetInitialDisplayedSystemBag(value);
@@ -103,7 +103,7 @@ namespace NationalInstruments.Config.SysConfig
 
         //-----------------------------------------------------------------------------
 
-        [ScriptableMember]
+        [ComVisible(true)]
         public bool IsLocked
         {
             get { return ExternalHostApp.Current.SysApiFramework.IsLocked; }
@@ -117,7 +117,7 @@ namespace NationalInstruments.Config.SysConfig
 
         //-----------------------------------------------------------------------------
 
-        [ScriptableMember]
+        [ComVisible(true)]
         public string LockPassword
         {
             get { return ExternalHostApp.Current.SysApiFramework.LockPassword; }
@@ -132,7 +132,7 @@ namespace NationalInstruments.Config.SysConfig
 
         //-----------------------------------------------------------------------------
 
-        [ScriptableMember]
+        [ComVisible(true)]
         public bool SupportsSystemMonitor
         {
             get { return Model.SupportsSystemMonitor; }
@@ -141,7 +141,7 @@ namespace NationalInstruments.Config.SysConfig
 
         //-----------------------------------------------------------------------------
 
-        [ScriptableMember]
+        [ComVisible(true)]
         public string UserDefinedCaption1
         {
             get { return Model.UserData1Caption; }
@@ -150,7 +150,7 @@ namespace NationalInstruments.Config.SysConfig
 
         //-----------------------------------------------------------------------------
 
-        [ScriptableMember]
+        [ComVisible(true)]
         public string UserDefinedCaption2
         {
             get { return Model.UserData2Caption; }
@@ -166,7 +166,7 @@ namespace NationalInstruments.Config.SysConfig
             // empty message, and nothing is flushed or sent.
             if (!ExternalHostApp.Current.SysApiFramework.IsWebServerKnown)
             {
-                ExternalHostApp.Current.NotifyApplyComplete((int)mxSysErrorCode.mxSysWarningNoSelectApiServers, string.Empty);
+                ExternalHostApp.Current.NotifyApplyComplete((int)mxSysErrorCode.S_FALSE, string.Empty);
                 return;
             }
 
@@ -177,7 +177,7 @@ namespace NationalInstruments.Config.SysConfig
             // code together with the invalid-settings text.
             if (IsPageInvalid)
             {
-                ExternalHostApp.Current.NotifyApplyComplete((int)mxSysErrorCode.mxSysErrorGenericWebApiPropertyError, StringLibrary.InvalidSettingsMessage);
+                ExternalHostApp.Current.NotifyApplyComplete((int)mxSysErrorCode.E_SYSAPI_VALIDATION_VALUE, StringLibrary.InvalidSettingsMessage);
                 return;
             }
 
@@ -223,7 +223,7 @@ namespace NationalInstruments.Config.SysConfig
             {
                 if (force)
                 {
-                    ExternalHostApp.Current.NotifyRevertComplete((int)mxSysErrorCode.mxSysWarningNoSelectApiServers, string.Empty);
+                    ExternalHostApp.Current.NotifyRevertComplete((int)mxSysErrorCode.S_FALSE, string.Empty);
                 }
                 return;
             }
@@ -318,15 +318,15 @@ namespace NationalInstruments.Config.SysConfig
             {
                 // An invalid-value code is left out of the generic failure message; any other
                 // negative code falls back to the failure string for the current host.
-                if (result.Code == mxSysErrorCode.mxSysErrorWebApiInterfaceKeyTooLarge)
+                if (result.Code == mxSysErrorCode.E_NISYSCFG_CONTACTHOST)
                 {
                     message = StringLibrary.RevertFailedMessageWIF;
                 }
-                else if (result.Code == mxSysErrorCode.mxSysErrorUnexpectedItemReturned)
+                else if (result.Code == mxSysErrorCode.E_SYSAPI_RESPONSE_SYNTAX)
                 {
                     message = StringLibrary.RevertFailedMessageInvalidResponse;
                 }
-                else if (result.Code < 0 && result.Code != mxSysErrorCode.mxSysErrorInvalidValue)
+                else if (result.Code < 0 && result.Code != mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED)
                 {
                     message = GetRefreshRevertFailureString();
                 }
@@ -353,18 +353,18 @@ namespace NationalInstruments.Config.SysConfig
             // Figure out if error code is specific enough for user to understand
             switch (result.Code)
             {
-                case mxSysErrorCode.mxSysErrorSettingNameSyntax:
+                case mxSysErrorCode.E_SYSAPI_NAME_SYNTAX:
                     message = StringLibrary.ValidationErrorNameSyntax;
                     break;
                 // An invalid-value result from a save is shown to the user as access denied.
-                case mxSysErrorCode.mxSysErrorInvalidValue:
+                case mxSysErrorCode.E_SYSAPI_URI_UNAUTHORIZED:
                     message = StringLibrary.SaveAccessDeniedMessage;
                     break;
-                case mxSysErrorCode.mxSysErrorGenericWebApiPropertyError:
+                case mxSysErrorCode.E_SYSAPI_VALIDATION_VALUE:
                     message = StringLibrary.ValidationErrorGeneral;
                     break;
-                case mxSysErrorCode.mxSysSuccess:
-                case mxSysErrorCode.mxSysWarningNoSelectApiServers:
+                case mxSysErrorCode.S_OK:
+                case mxSysErrorCode.S_FALSE:
                     message = null;
                     break;
                 default:

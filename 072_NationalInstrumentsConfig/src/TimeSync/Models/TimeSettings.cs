@@ -256,11 +256,11 @@ namespace NationalInstruments.Config.TimeSync.Models
                 // Get bags
                 string criteria = "//" + ExternalHostApp.Current.TargetHostUri.Host + "/nisyscfg,NetworkConfig";
                 // MatchAll requires both filter attributes to match.
-                SysFramework.SearchForItemsAndPropertiesFiltered(criteria, FilterMode.MatchAll, filterBag, GetPropertyBagsCallback, state);
+                SysFramework.SearchForItemsAndPropertiesFiltered(criteria, FilterMode.All, filterBag, GetPropertyBagsCallback, state);
             }
             else
             {
-                GetTimeSettingsComplete(false, false, mxSysErrorCode.None, state);
+                GetTimeSettingsComplete(false, false, mxSysErrorCode.S_OK, state);
             }
         }
 
@@ -271,7 +271,7 @@ namespace NationalInstruments.Config.TimeSync.Models
         /// <remarks>Executed in the context of the dispatcher</remarks>
         private void GetPropertyBagsCallback(List<SysPropertyBag> bags, mxSysErrorCode returnCode, object param)
         {
-            if (returnCode == mxSysErrorCode.None && bags != null)
+            if (returnCode == mxSysErrorCode.S_OK && bags != null)
             {
                 // Only the first bag is kept. All later reads, edits and the save go through it.
                 _bag = bags[0];
@@ -331,7 +331,7 @@ namespace NationalInstruments.Config.TimeSync.Models
 
             // The search itself succeeded, so the page counts as available even if both attribute
             // reads failed.
-            GetTimeSettingsComplete(dateTimeSucceeded, true, mxSysErrorCode.None, param);
+            GetTimeSettingsComplete(dateTimeSucceeded, true, mxSysErrorCode.S_OK, param);
         }
 
         /// <summary>Completes the get time settings operation.</summary>
@@ -501,7 +501,7 @@ namespace NationalInstruments.Config.TimeSync.Models
             if (!_isDirty)
             {
                 // The operation is still completed, so the caller is not left waiting.
-                state.OnWorkerComplete(mxSysErrorCode.None);
+                state.OnWorkerComplete(mxSysErrorCode.S_OK);
                 return;
             }
             else
@@ -523,7 +523,7 @@ namespace NationalInstruments.Config.TimeSync.Models
         {
             OperationState state = (OperationState)param;
             // IsDirty is cleared only on success, so after a failed save the edits stay pending.
-            if (result == mxSysErrorCode.None)
+            if (result == mxSysErrorCode.S_OK)
             {
                 // Not dirty
                 IsDirty = false;

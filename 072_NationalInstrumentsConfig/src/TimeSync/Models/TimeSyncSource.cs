@@ -11,6 +11,7 @@ using System.Net;
 using System.Windows.Controls;
 using System.Reflection;
 using System.IO;
+using System.IO.Compression;
 using System.Xml.Linq;
 using System.ComponentModel;
 
@@ -43,8 +44,8 @@ namespace NationalInstruments.Config.TimeSync.Models
         static TimeSyncSource()
         {
             // Add aliases to the time source properties so they can be used in the display
-            BindablePropertyBag.AddCustomTagAlias(AttributeTagID.GlobalTimeBackendEnable, "TimeSourceEnable");
-            BindablePropertyBag.AddCustomTagAlias(AttributeTagID.GlobalTimeBackendPriority, "TimeSourcePriority");
+            BindablePropertyBag.AddCustomTagAlias(TimeSourceAttribute.Enable, "TimeSourceEnable");
+            BindablePropertyBag.AddCustomTagAlias(TimeSourceAttribute.Priority, "TimeSourcePriority");
         }
         /// <summary>
         /// Initializes a new instance of the <see cref="TimeSyncSource"/> class.
@@ -55,7 +56,7 @@ namespace NationalInstruments.Config.TimeSync.Models
         {
             // The chained constructor has already started the download and applied the visibility
             // rules before this URI is set.
-            _bag.SetProperty(AttributeTagID.ItemUri, itemUri);
+            _bag.SetProperty(AttributeTagID.ItemURI, itemUri);
         }
 
         /// <summary>
@@ -228,7 +229,7 @@ namespace NationalInstruments.Config.TimeSync.Models
                 try
                 {
                     // Returns null when the bag cannot supply the item URI.
-                    return _bag.GetProperty<string>(AttributeTagID.ItemUri);
+                    return _bag.GetProperty<string>(AttributeTagID.ItemURI);
                 }
                 catch (SysApiException)
                 {
@@ -246,7 +247,7 @@ namespace NationalInstruments.Config.TimeSync.Models
             {
                 try
                 {
-                    string sourceName = _bag.GetProperty<string>(AttributeTagID.GlobalTimeBackend);
+                    string sourceName = _bag.GetProperty<string>(TimeSourceAttribute.Name);
                     if (!string.IsNullOrEmpty(sourceName))
                     {
                         // Only the first character is upper-cased, so "abc" becomes "Abc". The
@@ -301,7 +302,7 @@ namespace NationalInstruments.Config.TimeSync.Models
         /// </summary>
         public bool Enabled
         {
-            get { return _bag.GetPropertyOrDefault<bool>(AttributeTagID.GlobalTimeBackendEnable, false); }
+            get { return _bag.GetPropertyOrDefault<bool>(TimeSourceAttribute.Enable, false); }
         }
 
         /// <summary>
@@ -312,7 +313,7 @@ namespace NationalInstruments.Config.TimeSync.Models
         {
             // -1 is returned when no priority is stored, and UpdatePriorityButtons treats that
             // value as having no position.
-            get { return _bag.GetPropertyOrDefault<int>(AttributeTagID.GlobalTimeBackendPriority, -1); }
+            get { return _bag.GetPropertyOrDefault<int>(TimeSourceAttribute.Priority, -1); }
 
             set
             {
@@ -320,7 +321,7 @@ namespace NationalInstruments.Config.TimeSync.Models
                 {
                     // If the bag rejects the value, no change notification is raised and the
                     // stored priority is unchanged.
-                    _bag.SetProperty(AttributeTagID.GlobalTimeBackendPriority, value);
+                    _bag.SetProperty(TimeSourceAttribute.Priority, value);
                     OnPropertyChanged("Priority");
                 }
                 catch (SysApiException)
@@ -430,9 +431,8 @@ namespace NationalInstruments.Config.TimeSync.Models
                 try
                 {
                     Stream stream = eventArgs.Result;
-                    string mainAppManifestXaml = new StreamReader(Application.GetResourceStream(
-                        new StreamResourceInfo(stream, null),
-                        new Uri("AppManifest.xaml", UriKind.Relative)).Stream).ReadToEnd();
+                    ZipArchive xap = new ZipArchive(stream);
+                    string mainAppManifestXaml = new StreamReader(xap.GetEntry("AppManifest.xaml").Open()).ReadToEnd();
                     XElement mainAppManifest = XDocument.Parse(mainAppManifestXaml).Root;
                     // This takes the grandchildren of the manifest root. Each one must carry a
                     // Source attribute naming an assembly inside the same package stream.
@@ -443,10 +443,9 @@ namespace NationalInstruments.Config.TimeSync.Models
                     foreach (var partManifest in partManifests)
                     {
                         string assemblyFilename = partManifest.Attribute("Source").Value;
-                        AssemblyPart part = new AssemblyPart();
-                        StreamResourceInfo assemblyInfo =
-                            Application.GetResourceStream(new StreamResourceInfo(stream, "application/binary"), new Uri(assemblyFilename, UriKind.Relative));
-                        Assembly assembly = part.Load(assemblyInfo.Stream);
+                        MemoryStream assemblyBytes = new MemoryStream();
+                        xap.GetEntry(assemblyFilename).Open().CopyTo(assemblyBytes);
+                        Assembly assembly = Assembly.Load(assemblyBytes.ToArray());
                         // Assemblies are loaded in manifest order, and the loop stops at the first
                         // one with exactly this full name. Parts listed after it are not loaded,
                         // and the shared dictionary is merged instead of the per-source one.
@@ -502,8 +501,8 @@ namespace NationalInstruments.Config.TimeSync.Models
         /// </summary>
         public void ProcessVisibilityRules()
         {
-            _timeSyncBindingWrapper.ShowProperty(AttributeTagID.GlobalTimeBackendEnable);
-            _timeSyncBindingWrapper.SetPropertyWritable(AttributeTagID.GlobalTimeBackendEnable, AttributeTagID.GlobalTimeBackendPriority);
+            _timeSyncBindingWrapper.ShowProperty(TimeSourceAttribute.Enable);
+            _timeSyncBindingWrapper.SetPropertyWritable(TimeSourceAttribute.Enable, TimeSourceAttribute.Priority);
         }
 
         /// <summary>
@@ -519,7 +518,7 @@ namespace NationalInstruments.Config.TimeSync.Models
             //then quit early and don't notify the device. 
             if (_isDirty == false)
             {
-                state.OnWorkerComplete(mxSysErrorCode.noError);
+                state.OnWorkerComplete(mxSysErrorCode.S_OK);
                 return;
             }
             SysFramework.PersistPropertyChanges(_bag, false, SaveTimeSyncBagCallback, state);
@@ -533,7 +532,7 @@ namespace NationalInstruments.Config.TimeSync.Models
         {
             // The dirty flag is cleared only on success, so a failed save leaves the source dirty
             // and the next Save persists it again.
-            if (result == mxSysErrorCode.noError)
+            if (result == mxSysErrorCode.S_OK)
             {
                 IsDirty = false;
             }
@@ -574,7 +573,7 @@ namespace NationalInstruments.Config.TimeSync.Models
 
         private void TimeSyncBag_PropertyChanged(object sender, SysPropertyEventArgs e)
         {
-            if (e.Tag == AttributeTagID.GlobalTimeBackendEnable)
+            if (e.Tag == TimeSourceAttribute.Enable)
             {
                 if (Enabled == true)
                 {

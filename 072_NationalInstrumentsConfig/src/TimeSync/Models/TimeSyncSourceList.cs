@@ -102,8 +102,8 @@ namespace NationalInstruments.Config.TimeSync.Models
 
             state.OnWorkerComplete(
                 this.Count > 0
-                    ? mxSysErrorCode.mxErrCodeSuccess
-                    : mxSysErrorCode.mxErrCodeInvalidParameterError
+                    ? mxSysErrorCode.S_OK
+                    : mxSysErrorCode.E_SYSAPI_INVALIDARG
             );
         }
 
@@ -123,11 +123,11 @@ namespace NationalInstruments.Config.TimeSync.Models
                 SysPropertyBag filterBag = SysFramework.CreateFilterBag();
                 filterBag.SetProperty(SourceFilterAttribute, SourceFilterValue);
                 // State is passed through so SearchCallback can complete the same operation.
-                SysFramework.SearchForItemsAndPropertiesFiltered(fullPath, FilterMode.mxFilterAND, filterBag, SearchCallback, state);
+                SysFramework.SearchForItemsAndPropertiesFiltered(fullPath, FilterMode.All, filterBag, SearchCallback, state);
             }
             else
             {
-                state.OnWorkerComplete(mxSysErrorCode.mxErrCodeSuccess);
+                state.OnWorkerComplete(mxSysErrorCode.S_OK);
             }
         }
 

@@ -96,14 +96,14 @@ namespace NationalInstruments.Config.NetworkConfig.Models
             {
                 // An empty list completes with a warning code instead of success, so callers can
                 // tell that nothing was saveable.
-                state.OnWorkerComplete(mxSysErrorCode.mxSysErrorCodeFacilityStillExists); // Warning that we currently had no saveable items
+                state.OnWorkerComplete(mxSysErrorCode.S_FALSE); // Warning that we currently had no saveable items
                 return;
             }
 
             // Check for dirty
             if (!IsDirty)
             {
-                state.OnWorkerComplete(mxSysErrorCode.mxSysErrorCodeSuccess);
+                state.OnWorkerComplete(mxSysErrorCode.S_OK);
                 return;
             }
 
@@ -139,7 +139,7 @@ namespace NationalInstruments.Config.NetworkConfig.Models
                 }
 
                 // Signal that we're done saving.
-                state.OnWorkerComplete(mxSysErrorCode.mxSysErrorCodeSuccess);
+                state.OnWorkerComplete(mxSysErrorCode.S_OK);
             }
         }
 
@@ -150,7 +150,7 @@ namespace NationalInstruments.Config.NetworkConfig.Models
 
             // Codes at or above success, including warnings, count as a saved primary; only
             // negative codes block the non-primary saves.
-            if (firstResult.Code >= mxSysErrorCode.mxSysErrorCodeSuccess)
+            if (firstResult.Code >= mxSysErrorCode.S_OK)
             {
                 // Now that the primary is saved save all non-primaries
                 foreach (NetworkAdapterSource source in Items)
@@ -179,17 +179,17 @@ namespace NationalInstruments.Config.NetworkConfig.Models
             // revert fails at once with FacilityNotFound.
             if (!SysFramework.UseProxy && (!SysFramework.IsWebServerKnown || !SysFramework.IsWebServerRunning))
             {
-                state.OnWorkerComplete(mxSysErrorCode.mxSysErrorCodeFacilityNotFound);
+                state.OnWorkerComplete(mxSysErrorCode.E_SYSAPI_SERVER_NOT_FOUND);
                 return;
             }
 
             SysPropertyBag filterBag = SysFramework.CreateFilterBag();
-            filterBag.SetProperty(AttributeTagID.IsNetworkAdapter, true);
+            filterBag.SetProperty(AttributeTagID.ServiceType0, (uint)ServiceType.LocalNetInterface);
  
             RevertState revertState = new RevertState() {OuterState = state, Force = force};
             // The search is scoped to the target host only.
             string searchPath = "//" + ExternalHostApp.Current.TargetHostUri.Host;
-            SysFramework.SearchForItemsAndPropertiesFiltered(searchPath, FilterMode.NiSysCfgFilterModeIncludeAllProperties, filterBag, RevertSearchCallback, revertState);
+            SysFramework.SearchForItemsAndPropertiesFiltered(searchPath, FilterMode.All, filterBag, RevertSearchCallback, revertState);
         }
 
         private class RevertState
@@ -203,11 +203,11 @@ namespace NationalInstruments.Config.NetworkConfig.Models
         {
             RevertState myState = (RevertState) param;
 
-            if (returnCode == mxSysErrorCode.mxSysErrorCodeSuccess)
+            if (returnCode == mxSysErrorCode.S_OK)
             {
                 // Success from the search alone is not enough: unless at least one bag describes a
                 // front-end adapter, the callback reports Not_Found_NotAFile to the caller.
-                returnCode = mxSysErrorCode.Not_Found_NotAFile;
+                returnCode = mxSysErrorCode.E_SYSAPI_ITEM_NOT_EXIST;
 
                 // Existing sources are matched and updated in place rather than recreated, so
                 // their IsDirtyChanged subscriptions and any bindings to them survive a revert.
@@ -223,7 +223,7 @@ namespace NationalInstruments.Config.NetworkConfig.Models
                     if (propertyBag.HasProperty(SysConfigAttribute.AdapterMode) &&
                         propertyBag.GetProperty<uint>(SysConfigAttribute.AdapterMode) != 0)
                     {
-                        returnCode = mxSysErrorCode.mxSysErrorCodeSuccess;
+                        returnCode = mxSysErrorCode.S_OK;
 
                         NetworkAdapterSource newSource = null;
                         // Find the source that is a clone of this one if it exists
@@ -307,7 +307,7 @@ namespace NationalInstruments.Config.NetworkConfig.Models
             // and nothing is saved.
             if (adapterToMakePrimary.IsPrimary)
             {
-                state.OnWorkerComplete(mxSysErrorCode.mxSysErrorCodeFacilityNotFound);
+                state.OnWorkerComplete(mxSysErrorCode.E_SYSAPI_SERVER_NOT_FOUND);
                 return;
             }
 
@@ -349,7 +349,7 @@ namespace NationalInstruments.Config.NetworkConfig.Models
 
             // On a failed save the primary flags are rolled back: every adapter that is now
             // primary is cleared and the remembered original is restored.
-            if (firstResult.Code < mxSysErrorCode.mxSysErrorCodeSuccess)
+            if (firstResult.Code < mxSysErrorCode.S_OK)
             {
                 // There was some kind of save error, revert IsPrimary
                 foreach (NetworkAdapterSource source in Items)

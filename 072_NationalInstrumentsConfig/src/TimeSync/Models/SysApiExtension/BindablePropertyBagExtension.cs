@@ -30,7 +30,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
             // Keys are applied in the order given. An empty list does nothing, and a null array
             // throws in the foreach.
             foreach (TimeSyncAttribute attr in propertyKeys)
-                bindableBag.ShowProperty(attr);
+                bindableBag.ShowProperty((AttributeTagID)attr);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
             // Same rule as ShowProperty: applied in order, nothing happens on empty, and null
             // throws.
             foreach (TimeSyncAttribute attr in propertyKeys)
-                bindableBag.HideProperty(attr);
+                bindableBag.HideProperty((AttributeTagID)attr);
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
             // Keys are locked one by one in argument order. A duplicate key is simply applied
             // again.
             foreach (TimeSyncAttribute attr in propertyKeys)
-                bindableBag.SetPropertyReadonly(attr);
+                bindableBag.SetPropertyReadonly((AttributeTagID)attr);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
         public static void SetPropertyWritable(this BindablePropertyBag bindableBag, params TimeSyncAttribute[] propertyKeys)
         {
             foreach (TimeSyncAttribute attr in propertyKeys)
-                bindableBag.SetPropertyWritable(attr);
+                bindableBag.SetPropertyWritable((AttributeTagID)attr);
         }
     }
 }

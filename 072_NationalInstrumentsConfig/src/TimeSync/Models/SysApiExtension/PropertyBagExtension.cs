@@ -18,7 +18,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
         {
             // The call binds to the bag's own member when one accepts this key type, because
             // instance members win over extension methods.
-            return bag.HasProperty(tag); 
+            return bag.HasProperty((AttributeTagID)tag); 
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
         /// <param name="value"></param>
         public static void SetProperty(this SysPropertyBag bag, TimeSyncAttribute tag, string value)
         {
-            bag.SetProperty(tag, value);                    
+            bag.SetProperty((AttributeTagID)tag, value);                    
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
         /// <param name="value"></param>
         public static void SetProperty(this SysPropertyBag bag, TimeSyncAttribute tag, bool value)
         {
-            bag.SetProperty(tag, value);                    
+            bag.SetProperty((AttributeTagID)tag, value);                    
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
         {
             // Choosing uint rather than int picks a different overload. The value type, not the
             // key, decides which SetProperty of the bag is reached.
-            bag.SetProperty(tag, value);                    
+            bag.SetProperty((AttributeTagID)tag, value);                    
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
         /// <param name="value"></param>
         public static void SetProperty(this SysPropertyBag bag, TimeSyncAttribute tag, int value)
         {
-            bag.SetProperty(tag, value);                    
+            bag.SetProperty((AttributeTagID)tag, value);                    
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
         public static void SetProperty(this SysPropertyBag bag, TimeSyncAttribute tag, System.DateTime timestamp)
         {
             // The DateTime is passed as given, so its Kind is whatever the caller set.
-            bag.SetProperty(tag, timestamp);                    
+            bag.SetProperty((AttributeTagID)tag, timestamp);                    
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace NationalInstruments.Config.TimeSync.Models.SysApiExtension
         /// </summary>
         public static T GetProperty<T>(this SysPropertyBag bag, TimeSyncAttribute tag)
         {
-            return bag.GetProperty<T>(tag); 
+            return bag.GetProperty<T>((AttributeTagID)tag); 
         }
     }
 }

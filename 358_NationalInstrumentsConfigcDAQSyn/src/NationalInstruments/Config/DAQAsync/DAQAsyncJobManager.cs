@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Browser;
+using System.Runtime.InteropServices;
 using NationalInstruments.Config.cDAQSync;
 using NationalInstruments.Config.MAX;
 
@@ -35,7 +35,7 @@ namespace NationalInstruments.Config.DAQAsync
 		/// Called from page script. Every failure is swallowed, including an unknown job key, so
 		/// the page never sees an exception.
 		/// </summary>
-		[ScriptableMember]
+		[ComVisible(true)]
 		public void ProviderAsyncJobComplete(string returns)
 		{
 			try

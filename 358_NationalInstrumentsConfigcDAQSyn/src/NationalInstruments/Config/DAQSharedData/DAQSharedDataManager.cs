@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Browser;
+using System.Runtime.InteropServices;
 using NationalInstruments.Config.MAX;
 
 
@@ -80,7 +80,7 @@ namespace NationalInstruments.Config.DAQSharedData
 		/// MXS shared data change from the provider
 		/// </summary>
 		/// <param name="updatedKey">Key which was updated</param>
-		[ScriptableMember]
+		[ComVisible(true)]
 		public void ProviderSharedDataUpdate(string updatedKey)
 		{
 			// Called from page script. Either event throws NullReferenceException if it has no
