@@ -1314,7 +1314,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex
             throw FgenExceptionBuilder.OperationNotSupported();
         }
 
-        PrecisionTimeSpan IIviFgenTriggerStart.GetDelay(string channelName)
+        Ivi.Driver.PrecisionTimeSpan IIviFgenTriggerStart.GetDelay(string channelName)
         {
             throw FgenExceptionBuilder.OperationNotSupported();
         }
@@ -1355,7 +1355,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex
             throw FgenExceptionBuilder.OperationNotSupported();
         }
 
-        void IIviFgenTriggerStart.SetDelay(string channelName, PrecisionTimeSpan delay)
+        void IIviFgenTriggerStart.SetDelay(string channelName, Ivi.Driver.PrecisionTimeSpan delay)
         {
             throw FgenExceptionBuilder.OperationNotSupported();
         }

@@ -669,7 +669,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex
             // pass this check.
             if (frequencies.Length != durations.Length)
             {
-                throw ExceptionBuilderBase.InvalidArgument("The lengths of " + "frequencies" + " and " + "durations" + " do not match. " + "These arrays must be the same length.");
+                throw ExceptionBuilderBase.InvalidArgument("durations", "The lengths of " + "frequencies" + " and " + "durations" + " do not match. " + "These arrays must be the same length.");
             }
 
             using (Session.Utility.Lock())

@@ -131,7 +131,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex
                 {
                     // Only lengths are checked here; loop count values are not compared with
                     // loopCountMax.
-                    throw NationalInstruments.Restricted.ExceptionBuilderBase.InvalidArgument("The lengths of waveformHandle and loopCount do not match. These arrays must be the same length.");
+                    throw NationalInstruments.Restricted.ExceptionBuilderBase.InvalidArgument("loopCount", "The lengths of waveformHandle and loopCount do not match. These arrays must be the same length.");
                 }
                 return Session.Impl.CreateArbitrarySequence(waveformHandle, loopCount);
             }
@@ -164,15 +164,15 @@ namespace NationalInstruments.ModularInstruments.DrateMex
                 // 2, 3, 1 report sampleCounts, not markers.
                 if (len_waveformHandle != len_loopCount)
                 {
-                    throw NationalInstruments.Restricted.ExceptionBuilderBase.InvalidArgument("The lengths of waveformHandle and loopCount do not match. These arrays must be the same length.");
+                    throw NationalInstruments.Restricted.ExceptionBuilderBase.InvalidArgument("loopCount", "The lengths of waveformHandle and loopCount do not match. These arrays must be the same length.");
                 }
                 if (len_waveformHandle != len_sampleCounts)
                 {
-                    throw NationalInstruments.Restricted.ExceptionBuilderBase.InvalidArgument("The lengths of waveformHandle and sampleCounts do not match. These arrays must be the same length.");
+                    throw NationalInstruments.Restricted.ExceptionBuilderBase.InvalidArgument("sampleCounts", "The lengths of waveformHandle and sampleCounts do not match. These arrays must be the same length.");
                 }
                 if (len_waveformHandle != len_markers)
                 {
-                    throw NationalInstruments.Restricted.ExceptionBuilderBase.InvalidArgument("The lengths of waveformHandle and markers do not match. These arrays must be the same length.");
+                    throw NationalInstruments.Restricted.ExceptionBuilderBase.InvalidArgument("markers", "The lengths of waveformHandle and markers do not match. These arrays must be the same length.");
                 }
                 // When a length check throws, the driver is never called and the caller receives
                 // no coercedMarkers.

@@ -104,7 +104,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex
         /// <param name="maxTime">Number of milliseconds to wait to block this implementing component from other concurrent lock requests. Specify the maximum amount of time to block on a lock in this field.</param>
         /// <remarks>A standard use of this method would be in a using block: using( iviFgenComponent.Driver.Lock() ){}</remarks>
         /// <returns>Returns a value that represents the lock.</returns>
-        public IIviDriverLock Lock(PrecisionTimeSpan maxTime)
+        public IIviDriverLock Lock(Ivi.Driver.PrecisionTimeSpan maxTime)
         {
             ThrowIfDisposed();
             // Checks disposal before delegating, so a lock is never requested from a disposed lock

@@ -135,8 +135,8 @@ namespace NationalInstruments.ModularInstruments.DrateMex
 		{
 		    // The standard interface's output mode uses the same property, so both read and write
 		    // the same driver attribute.
-		    get { return this.OutputMode; }
-            set { this.OutputMode = value; }
+		    get { return (Ivi.Fgen.OutputMode)this.OutputMode; }
+            set { this.OutputMode = (OutputMode)value; }
 		}
 
 		/// <summary>

@@ -173,6 +173,12 @@ namespace NationalInstruments
             return copy.GetData();
         }
 
+        /// <summary>Returns a copy of every sample as a double; the waveform keeps no scale, so the values are the raw samples.</summary>
+        public double[] GetScaledData()
+        {
+            return WaveformScaleMode.None.GetScaledData(this);
+        }
+
         public DataInfrastructure.Buffer<TData> GetBuffer(bool copy)
         {
             return _analogData.CreateBuffer(copy, UnitDescription, ExtendedProperties);

@@ -70,7 +70,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
             return firFilterCoefficients;
         }
 
-        internal int CreateFrequencyList(StandardWaveform waveform, double[] frequencies, PrecisionTimeSpan[] durations)
+        internal int CreateFrequencyList(StandardWaveform waveform, double[] frequencies, Ivi.Driver.PrecisionTimeSpan[] durations)
         {
             int frequencyListHandle;
             // convert durations
@@ -318,7 +318,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
             // interval.
             if (waveform.Timing.SampleInterval.TotalSeconds == 0)
             {
-                throw ExceptionBuilderBase.InvalidArgument("The sample interval of the waveform cannot be zero.");
+                throw ExceptionBuilderBase.InvalidArgument("waveform", "The sample interval of the waveform cannot be zero.");
             }
 
             // The rate is the reciprocal of the sample interval. For example, an interval of 1 µs
@@ -347,7 +347,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
             {
                 // A waveform with null data surfaces as ArgumentNullException from GetAllElements.
                 // It is rethrown as an invalid-argument error with a clearer message.
-                throw ExceptionBuilderBase.InvalidArgument("The data inside the waveform is null.");
+                throw ExceptionBuilderBase.InvalidArgument("waveform", "The data inside the waveform is null.");
             }
 
             int numberOfSamples = preScaledData.Length;
