@@ -1,0 +1,22 @@
+// Stand-in for WPF's PresentationFramework for the tests under Mono, which has no WPF (see DataTemplate.cs).
+// The time-settings models tell the user that the target restarts after a save; with no screen here no one answers.
+namespace System.Windows
+{
+    public enum MessageBoxButton
+    {
+        OK = 0,
+    }
+
+    public enum MessageBoxResult
+    {
+        None = 0,
+    }
+
+    public static class MessageBox
+    {
+        public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
+        {
+            return MessageBoxResult.None;
+        }
+    }
+}
