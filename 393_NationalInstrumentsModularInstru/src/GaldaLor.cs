@@ -315,14 +315,14 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
             _driverUtility = new SwitchDriverUtility(this);
             _errorInfoUtility = new SwitchErrorInfoUtility(this);
             _driverIdentity = new SwitchDriverIdentity(this);
-            // The service object wraps an implementation bound to this session. GetService hands
-            // out this single instance.
-            _advancedPropertyAccessService = new AdvancedPropertyAccessService(new SwitchAdvancedPropertyAccessServiceImpl(this));
 
             // initialize lock manager object before any work is done but after impl object is created
             IviLockManager = new Ivi.Driver.LockManager(this, locktype, accesskey);
-            // Created last, after the lock manager.
+            // Created after the lock manager.
             Properties = new SwitchProperties(this);
+            // The service object wraps an implementation bound to this session's Properties, so it
+            // comes after them. GetService hands out this single instance.
+            _advancedPropertyAccessService = new AdvancedPropertyAccessService(new SwitchAdvancedPropertyAccessServiceImpl(this));
         }
         #endregion
 

@@ -62,7 +62,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// Gets the number of channels available for this driver instance.
         /// </summary>
         /// <returns>The count of the channels available for this driver instance.</returns>
-        [SwitchCAttributeIdentity(SwitchAttributeId.ChannelCount)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.ChannelCount)]
         public int Count
         {
             get
@@ -200,7 +200,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Specifies whether the channel is a source channel. \t0 = Is not a source channel \t1 = Is a source channel
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.IsSourceChannel)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.IsSourceChannel)]
         public bool IsSourceChannel
         {
             get
@@ -226,7 +226,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Specifies whether the channel is a configuration channel. Append ! after the channel name to treat the channel as a source rather than the default value. \t0 = Is not a configuration channel \t1 = Is a configuration channel
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.IsConfigurationChannel)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.IsConfigurationChannel)]
         public bool IsConfigurationChannel
         {
             get
@@ -248,7 +248,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Enables or disables the sharing of analog buses in SMA switch modules.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.AnalogBusSharingEnable)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.AnalogBusSharingEnable)]
         public bool AnalogBusSharingEnable
         {
             get

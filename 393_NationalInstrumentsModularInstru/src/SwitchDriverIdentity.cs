@@ -35,7 +35,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Gets the driver revision for the driver.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttribute.SpecificDriverRevision)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.SpecificDriverRevision)]
         public string Revision
         {
             get
@@ -52,7 +52,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Gets the name of the vendor who wrote the driver.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttribute.SpecificDriverVendor)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.SpecificDriverVendor)]
         public string Vendor
         {
             get
@@ -67,7 +67,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Gets a brief one- or two-line description of the driver. 
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttribute.SpecificDriverDescription)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.SpecificDriverDescription)]
         public string Description
         {
             get
@@ -83,7 +83,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// Gets the name of the manufacturer of the instrument or the instrument
         /// from which the driver is currently reading.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttribute.InstrumentManufacturer)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.InstrumentManufacturer)]
         public string InstrumentManufacturer
         {
             get
@@ -110,7 +110,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary> 
         /// Gets the model number or name of the instrument that the driver is currently reading.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttribute.InstrumentModel)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.InstrumentModel)]
         public string InstrumentModel
         {
             get
@@ -125,7 +125,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Gets the instrument firmware revision.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttribute.InstrumentFirmwareRevision)] 
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.InstrumentFirmwareRevision)] 
         public string InstrumentFirmwareRevision
         {
             get
@@ -140,7 +140,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Gets the major version number of this class specification that the driver implements.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttribute.SpecificationMajorVersion)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.SpecificDriverClassSpecMajorVersion)]
         public int SpecificationMajorVersion
         {
             get
@@ -155,7 +155,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Gets the minor version number of this class specification that the driver implements. 
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttribute.SpecificationMinorVersion)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.SpecificDriverClassSpecMinorVersion)]
         public int SpecificationMinorVersion
         {
             get

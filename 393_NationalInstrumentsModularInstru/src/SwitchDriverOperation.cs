@@ -90,7 +90,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// to the device each time its Set method is called and always gets the values from the device when its 
         /// Get method is called.
         /// </remarks>
-        [SwitchCAttributeIdentity(SwitchAttributes.Cache)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.Cache)]
         public bool Cache
         {
             get
@@ -229,7 +229,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// Returns the hardware setup.
         /// </summary>
         /// <returns>Hardware setup string for the given instrument.</returns>
-        [SwitchCAttributeIdentity(SwitchAttributes.DriverSetup)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.DriverSetup)]
         public string DriverSetup
         {
             get
@@ -279,7 +279,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// Query functions return empty arrays.
         /// The default is false.
         /// </remarks>
-        [SwitchCAttributeIdentity(SwitchAttributes.Simulate)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.Simulate)]
         public bool Simulate
         {
             get
@@ -303,7 +303,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// Returns the instrument descriptor that the driver uses to identify and communicate with the instrument.
         /// </summary>
         /// <returns>Instrument descriptor used to communicate with the instrument.</returns>
-        [SwitchCAttributeIdentity(SwitchAttributes.IoResourceDescriptor)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.IoResourceDescriptor)]
         public string IOResourceDescriptor
         {
             get
@@ -333,7 +333,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Returns the logical name that identifies the instrument.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributes.LogicalName)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.LogicalName)]
         public string LogicalName
         {
             get
@@ -390,7 +390,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <remarks>
         /// True corresponds to GALDALOR_QUERY_INSTRUMENT_STATUS_TRUE. False corresponds to GALDALOR_QUERY_INSTRUMENT_STATUS_FALSE. 
         /// </remarks>
-        [SwitchCAttributeIdentity(SwitchAttributes.QueryInstrumentStatus)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.QueryInstrumentStatus)]
         public bool QueryInstrumentStatus
         {
             get
@@ -419,7 +419,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// driver coerces it to the nearest legal settings based on its capabilities. 
         /// If RangeCheck is set to True, the driver does not coerce values, but instead returns an error.
         /// </remarks>
-        [SwitchCAttributeIdentity(SwitchAttributes.RangeCheck)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.RangeCheck)]
         public bool RangeCheck
         {
             get
@@ -461,7 +461,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Specifies whether to perform interchangeability checking.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributes.InterchangeCheck)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.InterchangeCheck)]
         public bool InterchangeCheck
         {
             get
@@ -488,7 +488,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Specifies whether to record value coercions.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributes.RecordCoercions)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.RecordCoercions)]
         public bool RecordCoercions
         {
             get

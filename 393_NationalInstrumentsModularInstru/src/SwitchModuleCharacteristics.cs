@@ -28,7 +28,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Specifies whether to power down latching relays after debounce.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.PowerDownLatchingRelaysAfterDebounce)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.PowerDownLatchingRelaysAfterDebounce)]
         public bool PowerDownLatchingRelaysAfterDebounce
         {
             get
@@ -51,7 +51,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Returns the serial number for the switch module.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.SerialNumber)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.SerialNumber)]
         public string SerialNumber
         {
             get
@@ -65,7 +65,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Indicates the number of relays in the switch module.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.NumberOfRelays)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.NumberOfRelays)]
         public int NumberOfRelays
         {
             get
@@ -82,7 +82,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Returns the number of columns in the switch fabric.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.NumOfColumns)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.NumOfColumns)]
         public int NumberOfColumns
         {
             get
@@ -99,7 +99,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Returns the number of rows in the switch fabric.
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.NumOfRows)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.NumOfRows)]
         public int NumberOfRows
         {
             get
@@ -116,7 +116,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         /// <summary>
         /// Returns the last temperature of the instrument read by the driver. The value is recorded for the following conditions:  \t * The device driver initializes the instrument  * The driver runs the self-calibration routine  * The call to the ConfigureTemperatureCalculationMode function enables or disables temperature-dependent error correction for the instrument, depending on the mode you specify  * The call to the self-test function is successful  * The call to the ReadCurrentTemperature function is successful  
         /// </summary>
-        [SwitchCAttributeIdentity(SwitchAttributeId.Temperature)]
+        [SwitchCAttributeIdentity((int)SwitchPropertyId.Temperature)]
         public double Temperature
         {
             get

@@ -442,9 +442,8 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         [SecuritySafeCritical]
         void Ivi.Swtch.IIviSwtchScan.ConfigureList(string list, Ivi.Swtch.ScanMode mode)
         {
-            // Relies on the conversion from Ivi.Swtch.ScanMode to SwitchScanMode that the compiler
-            // accepts for this call.
-            ConfigureList(list, mode);
+            // The two scan-mode enums share their numbers, so the IVI value is cast across.
+            ConfigureList(list, (SwitchScanMode)mode);
         }
 
         /// <summary>This method configures the scan trigger, the scan advanced output, and the scan delay.</summary>
@@ -518,12 +517,12 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
         Ivi.Swtch.ScanMode Ivi.Swtch.IIviSwtchScan.Mode
         {
             [SecuritySafeCritical]
-            get { return Mode; }
+            get { return (Ivi.Swtch.ScanMode)Mode; }
 
             [SecuritySafeCritical]
             set
             {
-                Mode = value;
+                Mode = (SwitchScanMode)value;
             }
         }
         

@@ -1,6 +1,5 @@
 using System;
 
-using NationalInstruments.ModularInstruments.Interop;
 using NationalInstruments.ModularInstruments.GaldaLor.Internal;
 
 namespace NationalInstruments.ModularInstruments.GaldaLor

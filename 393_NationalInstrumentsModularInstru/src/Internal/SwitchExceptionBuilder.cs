@@ -222,7 +222,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor.Internal
 
         internal static Exception IOException(string description)
         {
-            return new IOException(GetCompleteErrorDescription(description));
+            return new System.IO.IOException(GetCompleteErrorDescription(description));
         }
 
         internal static Exception FileNotFound(string description)
