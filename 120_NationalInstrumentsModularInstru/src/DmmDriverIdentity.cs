@@ -2,7 +2,6 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
 {
     using System;
     using Ivi.Driver;
-    using NationalInstruments.ModularInstruments.Internal;
     using NationalInstruments.ModularInstruments.SelbeDor.Internal;
 
     /// <summary>

@@ -8,7 +8,6 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
     using Ivi.Driver;
     using Ivi.Dmm;
     using NationalInstruments;
-    using NationalInstruments.ModularInstruments.Internal;
     using NationalInstruments.ModularInstruments.SelbeDor.Internal;
     using NationalInstruments.Restricted;
 

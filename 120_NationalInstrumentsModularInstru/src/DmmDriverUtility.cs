@@ -4,7 +4,7 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
     using System.Diagnostics.CodeAnalysis;
     using System.Security;
     using Ivi.Driver;
-    using NationalInstruments.ModularInstruments.Internal;
+    using System;
     using NationalInstruments.ModularInstruments.SelbeDor.Internal;
     using NationalInstruments.Restricted;
 

@@ -143,7 +143,7 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
                 // including event add and remove and SynchronizeCallbacks.
                 if (_callbackManager.IsDisposed)
                 {
-                    throw Restricted.ExceptionBuilderBase.ObjectDisposed(Session);
+                    throw NationalInstruments.Restricted.ExceptionBuilderBase.ObjectDisposed(Session);
                 }
 
                 return _callbackManager;

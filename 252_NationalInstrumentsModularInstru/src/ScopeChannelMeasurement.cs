@@ -5,7 +5,6 @@ using System.Security;
 using IviScope = Ivi.Scope;
 using IviDriver = Ivi.Driver;
 using NationalInstruments;
-using NationalInstruments.ModularInstruments.Interop;
 using NationalInstruments.ModularInstruments.TelveRex;
 using NationalInstruments.ModularInstruments.TelveRex.Internal;
 

@@ -2,7 +2,6 @@ namespace NationalInstruments.ModularInstruments.TelveRex
 {
     using System.Security;
 
-    using Internal = NationalInstruments.ModularInstruments.TelveRex.Internal;
 
     /// <summary>
     /// Represents Driver Identity properties.

@@ -5,7 +5,6 @@ namespace NationalInstruments.ModularInstruments.TelveRex
     using System.ComponentModel;
 
     using NationalInstruments.Restricted;
-    using Internal = NationalInstruments.ModularInstruments.TelveRex.Internal;
 
     /// <summary>
     /// Represents Driver Operation properties.

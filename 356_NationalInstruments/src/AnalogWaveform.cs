@@ -113,21 +113,26 @@ namespace NationalInstruments
         public WaveformTiming Timing
         {
             get { return _propertyManager.Timing; }
-            set
+            set { SetTiming(value, true); }
+        }
+
+        private void SetTiming(WaveformTiming value, bool raiseChangedEvent)
+        {
+            if (value == null)
             {
-                if (value == null)
-                {
-                    throw ExceptionBuilderBase.ArgumentNull("value");
-                }
-                if (!WaveformUtility.AllTimeStampsValid(value, SampleCount))
-                {
-                    throw ExceptionBuilder.SampleTimeStampOverflow();
-                }
-                if (value.SampleIntervalMode == WaveformSampleIntervalMode.Irregular && value.IrregularTimeStampCount != SampleCount)
-                {
-                    throw ExceptionBuilder.InvalidIrregularTimeStampLength();
-                }
-                _propertyManager.Timing = value;
+                throw ExceptionBuilderBase.ArgumentNull("value");
+            }
+            if (!WaveformUtility.AllTimeStampsValid(value, SampleCount))
+            {
+                throw ExceptionBuilder.SampleTimeStampOverflow();
+            }
+            if (value.SampleIntervalMode == WaveformSampleIntervalMode.Irregular && value.IrregularTimeStampCount != SampleCount)
+            {
+                throw ExceptionBuilder.InvalidIrregularTimeStampLength();
+            }
+            _propertyManager.Timing = value;
+            if (raiseChangedEvent)
+            {
                 OnChanged(new WaveformChangedEventArgs<TData>(this, WaveformChangeType.Timing));
             }
         }
@@ -135,23 +140,48 @@ namespace NationalInstruments
         public PrecisionWaveformTiming PrecisionTiming
         {
             get { return _propertyManager.PrecisionTiming; }
+            set { SetPrecisionTiming(value, true); }
+        }
+
+        private void SetPrecisionTiming(PrecisionWaveformTiming value, bool raiseChangedEvent)
+        {
+            if (value == null)
+            {
+                throw ExceptionBuilderBase.ArgumentNull("value");
+            }
+            if (!value.AllTimeStampsValid(SampleCount))
+            {
+                throw ExceptionBuilder.SampleTimeStampOverflow();
+            }
+            if (value.SampleIntervalMode == WaveformSampleIntervalMode.Irregular && value.IrregularTimeStampCount != SampleCount)
+            {
+                throw ExceptionBuilder.InvalidIrregularTimeStampLength();
+            }
+            _propertyManager.PrecisionTiming = value;
+            if (raiseChangedEvent)
+            {
+                OnChanged(new WaveformChangedEventArgs<TData>(this, WaveformChangeType.Timing));
+            }
+        }
+
+        /// <summary>Gets or sets how <see cref="GetScaledData"/> turns the raw samples into values.</summary>
+        public WaveformScaleMode ScaleMode
+        {
+            get { return _propertyManager.ScaleMode; }
             set
             {
                 if (value == null)
                 {
                     throw ExceptionBuilderBase.ArgumentNull("value");
                 }
-                if (!value.AllTimeStampsValid(SampleCount))
-                {
-                    throw ExceptionBuilder.SampleTimeStampOverflow();
-                }
-                if (value.SampleIntervalMode == WaveformSampleIntervalMode.Irregular && value.IrregularTimeStampCount != SampleCount)
-                {
-                    throw ExceptionBuilder.InvalidIrregularTimeStampLength();
-                }
-                _propertyManager.PrecisionTiming = value;
-                OnChanged(new WaveformChangedEventArgs<TData>(this, WaveformChangeType.Timing));
+                _propertyManager.ScaleMode = value;
             }
+        }
+
+        /// <summary>Returns a copy of every raw sample.</summary>
+        public TData[] GetRawData()
+        {
+            return GetRawData(0, SampleCount);
         }
 
         public TData[] GetRawData(int sampleIndex, int count)
@@ -173,10 +203,10 @@ namespace NationalInstruments
             return copy.GetData();
         }
 
-        /// <summary>Returns a copy of every sample as a double; the waveform keeps no scale, so the values are the raw samples.</summary>
+        /// <summary>Returns every sample as a double, scaled by <see cref="ScaleMode"/>.</summary>
         public double[] GetScaledData()
         {
-            return WaveformScaleMode.None.GetScaledData(this);
+            return ScaleMode.GetScaledData(this);
         }
 
         public DataInfrastructure.Buffer<TData> GetBuffer(bool copy)
@@ -219,7 +249,7 @@ namespace NationalInstruments
             {
                 _analogData.OnChanged();
             }
-            StorageService.OnChanged(e);
+            StorageService.OnChangedInternal(e);
         }
 
         private static void VerifySampleType()
@@ -249,7 +279,82 @@ namespace NationalInstruments
 
             public void OnChanged(WaveformChangedEventArgs<TData> e)
             {
+                if (e == null)
+                {
+                    throw ExceptionBuilderBase.ArgumentNull("e");
+                }
+                _waveform.OnChanged(e);
+            }
+
+            public void OnChangedInternal(WaveformChangedEventArgs<TData> e)
+            {
                 Changed?.Invoke(this, e);
+            }
+
+            /// <summary>Wraps the given range of <paramref name="data"/> without copying it.</summary>
+            public void LoadData(TData[] data, int sampleIndex, int sampleCount)
+            {
+                if (data == null)
+                {
+                    throw ExceptionBuilderBase.ArgumentNull("data");
+                }
+                if (sampleIndex < 0)
+                {
+                    throw ExceptionBuilder.ArgumentLessThanZero("sampleIndex");
+                }
+                if (sampleCount < 0)
+                {
+                    throw ExceptionBuilder.ArgumentLessThanZero("sampleCount");
+                }
+                if (sampleIndex + sampleCount > data.Length)
+                {
+                    throw ExceptionBuilder.ArrayCapacityOverflow("sampleIndex", "sampleCount", "samples", "data");
+                }
+                ReplaceData(new AnalogData<TData>(data, sampleIndex, sampleCount));
+                _waveform.OnChanged(new WaveformChangedEventArgs<TData>(_waveform, 0, sampleCount));
+            }
+
+            /// <summary>
+            /// Growing beyond the room of the storage allocates a new array, and no old samples are carried over;
+            /// within it, the same array is re-wrapped. No Changed event is raised.
+            /// </summary>
+            public ArraySegment<TData> RequestBuffer(int requestedSize)
+            {
+                var data = _waveform._analogData;
+                TData[] array = data.GetData();
+                if (array.Length - data.StartIndex < requestedSize)
+                {
+                    ReplaceData(new AnalogData<TData>(requestedSize));
+                }
+                else if (requestedSize != data.SampleCount)
+                {
+                    ReplaceData(new AnalogData<TData>(array, data.StartIndex, requestedSize));
+                }
+                return GetBuffer();
+            }
+
+            public void InvalidateData()
+            {
+                // Notifies the data object only; Changed subscribers are not told.
+                _waveform._analogData.OnChanged();
+            }
+
+            public void SetTimingNoChangedEvent(WaveformTiming timing)
+            {
+                _waveform.SetTiming(timing, false);
+            }
+
+            public void SetTimingNoChangedEvent(PrecisionWaveformTiming timing)
+            {
+                _waveform.SetPrecisionTiming(timing, false);
+            }
+
+            private void ReplaceData(AnalogData<TData> data)
+            {
+                // A read-only waveform rejects the replacement; readers of the old samples are told.
+                _waveform._analogData.GuardWritable();
+                _waveform._analogData.OnChanged();
+                _waveform._analogData = data;
             }
         }
     }

@@ -156,6 +156,22 @@ namespace NationalInstruments.Restricted
         ArraySegment<TData> GetBuffer();
 
         event EventHandler<WaveformChangedEventArgs<TData>> Changed;
+
+        /// <summary>Makes <paramref name="sampleCount"/> samples of <paramref name="data"/> from <paramref name="sampleIndex"/> on the samples, without copying them.</summary>
+        void LoadData(TData[] data, int sampleIndex, int sampleCount);
+
+        /// <summary>Resizes the samples to <paramref name="requestedSize"/> and returns their storage to write into; no Changed event is raised.</summary>
+        ArraySegment<TData> RequestBuffer(int requestedSize);
+
+        /// <summary>Tells the readers of the samples that they are about to change; no Changed event is raised.</summary>
+        void InvalidateData();
+
+        void SetTimingNoChangedEvent(WaveformTiming timing);
+
+        void SetTimingNoChangedEvent(PrecisionWaveformTiming timing);
+
+        /// <summary>Raises the Changed event.</summary>
+        void OnChanged(WaveformChangedEventArgs<TData> e);
     }
 }
 

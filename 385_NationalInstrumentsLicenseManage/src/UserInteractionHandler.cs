@@ -9,6 +9,7 @@ using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.Engine.Common;
 using NationalInstruments.LicenseManagement.EngineInterface;
 using NationalInstruments.LicenseManagement.UI.LocalizedResources;
+using NationalInstruments.LicenseManagement.UI.Model;
 using NationalInstruments.LicenseManagement.UI.Models;
 using CrossDMClient = NationalInstruments.LicenseManagement.UI.Models.WizardClient;
 using WindowsMessageBox = System.Windows.MessageBox;
@@ -47,7 +48,7 @@ namespace NationalInstruments.LicenseManagement.UI
     {
       // Browse All has no specific requests, so it passes an empty request list and a BrowseAll
       // wizard info with no name, a default version and BrowseAll demo start.
-      CustomWizardInfo browseAllWizardInfo = new(WizardMode.BrowseAll, string.Empty, default(ClientInteraction.Version), DemoStartMode.BrowseAll);
+      CustomWizardInfo browseAllWizardInfo = new(WizardMode.ActivateAll, string.Empty, default(ClientInteraction.Version), DemoStartMode.BrowseAll);
       return ShowWizardUsingAppropriateAppDomain(locale, sourceOfActivation, new List<CheckoutRequest>(), browseAllWizardInfo, client);
     }
 
@@ -215,7 +216,7 @@ namespace NationalInstruments.LicenseManagement.UI
 
         // The engine is set up anew in this domain using the caller's engine locale, without the
         // XML configuration.
-        LicensingEngine.Initialize(engineLocale, initializeXmlConfiguration: false);
+        LicensingEngine.Initialize(engineLocale, loadExtraServerMetadata: false);
         using (IWizardModel wizardModel = new WizardModel(checkoutRequests, customWizardInfo, client, sourceOfActivation))
         {
           WizardInterface wizard = new(locale, wizardModel);

@@ -68,5 +68,11 @@ namespace Ivi.Driver
             : this((double)seconds)
         {
         }
+
+        /// <summary>The fraction of a second beyond <see cref="SecondsTotal"/>, in seconds.</summary>
+        public double SecondsFractional
+        {
+            get { return _seconds >= long.MaxValue ? 0 : _seconds - System.Math.Truncate(_seconds); }
+        }
     }
 }

@@ -44,6 +44,8 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 
         public bool IsCheckoutFromServer(CheckoutRequest checkoutRequest) => false;
 
+        public string GetServerDisplayName(CheckoutRequest checkoutRequest) => results.TryGetValue(checkoutRequest, out CheckoutResult result) ? result.ServerDisplayName : null;
+
         public DateTime? WhenDoesSuccessExpire(CheckoutRequest checkoutRequest) => null;
 
         public DateTime? WhenDoesFullDemoExpire(CheckoutRequest checkoutRequest) => null;

@@ -4,11 +4,11 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 {
     public enum CheckoutStatus { Success, FullDemoSuccess, DemoSuccess, Failure }
 
-    public enum RequestType { Component, Package, Family }
+    public enum RequestType { Component, Package, Family, CoreComponent }
 
-    public enum DemoStartMode { BeginAnyVersionDemo, BeginOnlySameVersionDemo, DoNotBeginDemo }
+    public enum DemoStartMode { BeginAnyVersionDemo, BeginOnlySameVersionDemo, DoNotBeginDemo, BrowseAll, DoNothing, LaunchMostRecentlyUsed, NoDemo, UseExtendedDemo }
 
-    public enum WizardMode { LaunchProduct, ActivateRequest, ActivateAll, ExtendEvaluationRequest }
+    public enum WizardMode { LaunchProduct, ActivateRequest, ActivateAll, ExtendEvaluationRequest, ValueEditing, CustomerActivationNetwork, EnterCode }
 
     public enum VlaPolicyStatus { Success, NotSupported, Timeout, Failure }
 
@@ -16,7 +16,7 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
 
     public enum ActivationResult { Success, Failure, FailureLicenseFileNotPresent, Canceled, ServerError, NetworkConnectionError, UnknownError }
 
-    public enum WizardAction { NoAction, Failure }
+    public enum WizardAction { NoAction, Failure, Continue, Close, Cancel, Back, Save, ViewLicenseFeedback }
 
     public enum SourceOfActivation { Installer, Application, LicensingWizard, LicenseManagerGraphicalInterface, ProductInstallingOrLicenseManagerCommandLineActivation, Other }
 
@@ -120,6 +120,14 @@ namespace NationalInstruments.LicenseManagement.ClientInteraction
         public RequestType RequestType { get; }
 
         public string ClientId { get; }
+
+        public static bool operator ==(CheckoutRequest left, CheckoutRequest right) => left.Equals(right);
+
+        public static bool operator !=(CheckoutRequest left, CheckoutRequest right) => !left.Equals(right);
+
+        public override bool Equals(object obj) => obj is CheckoutRequest other && RequestName == other.RequestName && Version == other.Version && RequestType == other.RequestType && ClientId == other.ClientId;
+
+        public override int GetHashCode() => (RequestName ?? string.Empty).GetHashCode() ^ Version.GetHashCode() ^ (int)RequestType;
     }
 
     public struct CustomWizardInfo

@@ -23,7 +23,7 @@ namespace NationalInstruments.ModularInstruments.SelbeDor.Internal
         private const int ErrorMessageBufferSize = 256;
         private const string SpecificDriverPrefix = "selbeDor";
 
-        private readonly NationalInstruments.ModularInstruments.SelbeDor.DmmHandle _handle;
+        private readonly DmmHandle _handle;
         
         private bool _disposed;
 
@@ -50,7 +50,7 @@ namespace NationalInstruments.ModularInstruments.SelbeDor.Internal
             CheckErrorStatus(instrumentHandleVal, status);
             // The unsigned handle is widened through Int64 so that values above Int32.MaxValue are
             // not sign-extended into the IntPtr.
-            _handle = new NationalInstruments.ModularInstruments.SelbeDor.DmmHandle(new IntPtr((Int64)instrumentHandleVal), true);
+            _handle = new DmmHandle(new IntPtr((Int64)instrumentHandleVal), true);
         }
 
         // Constructors.
@@ -62,7 +62,7 @@ namespace NationalInstruments.ModularInstruments.SelbeDor.Internal
             }
 
             this.Session = session;
-            _handle = new NationalInstruments.ModularInstruments.SelbeDor.DmmHandle(instrumentHandle, false);
+            _handle = new DmmHandle(instrumentHandle, false);
 
             // Checks that the given instrumentHandle is a valid handle,
             // and query the specific driver prefix to ensure that the
@@ -87,7 +87,7 @@ namespace NationalInstruments.ModularInstruments.SelbeDor.Internal
         }
 
         // We need direct access to the Handle in certain scenarios.
-        internal NationalInstruments.ModularInstruments.SelbeDor.DmmHandle Handle
+        internal DmmHandle Handle
         {
           get { return this._handle; }
         }

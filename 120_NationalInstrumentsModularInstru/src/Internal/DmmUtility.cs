@@ -5,7 +5,6 @@ using System.Security;
 using Ivi.Driver;
 using Ivi.Dmm;
 using NationalInstruments;
-using NationalInstruments.ModularInstruments.Interop;
 using NationalInstruments.ModularInstruments.SelbeDor;
 using NationalInstruments.Restricted;
 

@@ -16,7 +16,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         {
             switch (((ScopeSampleMode)source))
             {
-                case ScopeSampleMode.RealTime:
+                case ScopeSampleMode.Realtime:
                     {
                         return Ivi.Scope.SampleMode.RealTime;
                     }
@@ -391,7 +391,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
             {
                 case Ivi.Scope.SampleMode.RealTime:
                     {
-                        return ScopeSampleMode.RealTime;
+                        return ScopeSampleMode.Realtime;
                     }
                 case Ivi.Scope.SampleMode.EquivalentTime:
                     {

@@ -380,7 +380,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// </summary>
         internal int AdjustDataSizeForInterleaving(int sampleCount)
         {
-            bool interleaving = GetAttributeBoolean((int) ScopePropertyId.AcquisitionArrayActualInterleaving, string.Empty);
+            bool interleaving = GetAttributeBoolean((int) ScopePropertyId.FetchInterleavedIqData, string.Empty);
             if (interleaving)
                 return 2 * sampleCount;
             return sampleCount;

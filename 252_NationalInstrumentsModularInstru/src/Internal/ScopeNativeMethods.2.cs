@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 
 using NationalInstruments;
-using NationalInstruments.ModularInstruments.Common;
 
 namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using System.Security;
-using NationalInstruments.ModularInstruments.Internal.Interop;
-using NationalInstruments.ModularInstruments.Internal;
 
 namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 {

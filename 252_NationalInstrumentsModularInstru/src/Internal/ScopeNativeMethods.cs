@@ -9,7 +9,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 	/// Methods imported from the driver.
 	/// </summary>
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static class ScopeNativeMethods
+	internal static partial class ScopeNativeMethods
 	{
 		#region Constant Definitions
 

@@ -22,6 +22,7 @@ namespace NationalInstruments.Internal
         private WaveformTiming _timing = WaveformTiming.Empty;
         private PrecisionWaveformTiming _precisionTiming;
         private ComplexWaveformScaleMode _complexScaleMode = ComplexWaveformScaleMode.None;
+        private WaveformScaleMode _scaleMode = WaveformScaleMode.None;
 
         public ExtendedPropertyDictionary ExtendedProperties => _extendedProperties;
 
@@ -64,6 +65,12 @@ namespace NationalInstruments.Internal
         {
             get { return _complexScaleMode; }
             set { _complexScaleMode = value; }
+        }
+
+        public WaveformScaleMode ScaleMode
+        {
+            get { return _scaleMode; }
+            set { _scaleMode = value; }
         }
 
         /// <summary>Extends the irregular timing by the time stamps of an appended waveform's timing.</summary>

@@ -22,6 +22,21 @@ namespace NationalInstruments.Restricted
         /// <summary>
         /// Describes the labels (IdentityBlock, user label etc.) of the waveform changed.
         /// </summary>
-        Label = 4
+        Label = 4,
+
+        /// <summary>
+        /// Describes the attributes (unit description, scaling) of the waveform changed.
+        /// </summary>
+        Attributes = 8,
+
+        /// <summary>
+        /// Nothing of the waveform changed.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Describes the number of samples of the waveform changed.
+        /// </summary>
+        SampleCount = 16
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.LicenseManagement.EngineInterface;
 using System.Windows;
 using System.Windows.Data;
 using System.Globalization;

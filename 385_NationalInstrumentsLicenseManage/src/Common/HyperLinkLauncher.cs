@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Web;
 using NationalInstruments.LicenseManagement.Engine;
+using NationalInstruments.LicenseManagement.Engine.Common;
 
 namespace NationalInstruments.LicenseManagement.UI.Common
 {

@@ -6,11 +6,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using NationalInstruments.LicenseManagement.Activation;
 using NationalInstruments.LicenseManagement.ClientInteraction;
-using NationalInstruments.LicenseManagement.ComponentModel;
 using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.Engine.Common;
 using NationalInstruments.LicenseManagement.UI.Models;
 using NationalInstruments.LicenseManagement.EngineInterface;
+using ActivationResult = NationalInstruments.LicenseManagement.Activation.ActivationResult;
+using PackageActivationRequest = NationalInstruments.LicenseManagement.Activation.PackageActivationRequest;
 
 namespace NationalInstruments.LicenseManagement.UI.Common
 {

@@ -1,4 +1,5 @@
 using NationalInstruments.LicenseManagement.Activation;
+using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.Engine.Common;
 
 namespace NationalInstruments.LicenseManagement.UI.Common

@@ -9,8 +9,9 @@ using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.Engine.Common;
 using NationalInstruments.LicenseManagement.EngineInterface;
 using NationalInstruments.LicenseManagement.UI.Common;
-using NationalInstruments.LicenseManagement.UI.CustomizedWizards;
-using NationalInstruments.LicenseManagement.UI.Forms;
+using NationalInstruments.LicenseManagement.UI.Models;
+using ActivationResult = NationalInstruments.LicenseManagement.Activation.ActivationResult;
+using PackageActivationRequest = NationalInstruments.LicenseManagement.Activation.PackageActivationRequest;
 
 namespace NationalInstruments.LicenseManagement.UI.Model
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.LicenseManagement.UI.Model
     {
         public WizardModel(
             IReadOnlyList<CheckoutRequest> checkoutRequests, CustomWizardInfo customWizardInfo,
-            Client client, SourceOfActivation sourceOfActivation)
+            IWizardClient client, SourceOfActivation sourceOfActivation)
         {
             this.checkoutRequests = checkoutRequests;
             this.client = client;
@@ -92,7 +93,7 @@ namespace NationalInstruments.LicenseManagement.UI.Model
             }
         }
 
-        public Client Client
+        public IWizardClient Client
         {
             get
             {
@@ -407,6 +408,65 @@ namespace NationalInstruments.LicenseManagement.UI.Model
             }
         }
 
+        public WizardAction WizardAction { get; set; }
+
+        /// <summary>What the wizard answers its caller: the action it ended with.</summary>
+        public WizardResponse WizardResponse => new WizardResponse(WizardAction);
+
+        public ActivationType LastActivationType { get; set; }
+
+        public ActivationResult LastSuccessfulActivationResult { get; set; }
+
+        /// <summary>The core licence with the most days left, or null when no licence is the core's.</summary>
+        public WizardLicenseInfo BestCoreWizardLicenseInfo =>
+            WizardLicenseInfos.Where(info => info.IsCoreLicense).OrderByDescending(info => info.AvailableDays).FirstOrDefault();
+
+        public NotificationState CoreNotificationState => BestCoreWizardLicenseInfo?.NotificationState ?? NotificationState.NoNotification;
+
+        /// <summary>The first notification of a licence other than the core's.</summary>
+        public NotificationState AddonNotificationState =>
+            WizardLicenseInfos.Where(info => !info.IsCoreLicense).Select(info => info.NotificationState).FirstOrDefault(state => state != NotificationState.NoNotification);
+
+        /// <summary>An evaluation extension or a product's own requests activate that product; else licences chosen in the wizard's list.</summary>
+        public TypeOfActivation GetTypeOfActivation(bool isExtendingEvaluation)
+        {
+            return isExtendingEvaluation || (checkoutRequests != null && checkoutRequests.Any())
+                ? TypeOfActivation.SingleProductActivation
+                : TypeOfActivation.LicenseSelectionWizardActivation;
+        }
+
+        /// <summary>The requests of the licences not yet activated that activate them the given way.</summary>
+        public void UpdatePackageActivationRequests(ActivationType activationType)
+        {
+            switch (activationType)
+            {
+                case ActivationType.ExtendedDemo:
+                    PackageActivationRequests = WizardLicenseInfos.Select(info => info.EvaluationExtensionRequest).Where(request => request != null).ToList();
+                    break;
+                case ActivationType.EntitlementUpdate:
+                    PackageActivationRequests = WizardLicenseInfos.Select(info => info.EntitlementUpdateRequest).Where(request => request != null).ToList();
+                    break;
+                default:
+                    UpdatePackageActivationRequests(activationType == ActivationType.SerialNumberActivation);
+                    break;
+            }
+        }
+
+        public CheckoutResults Checkout(IEnumerable<CheckoutRequest> checkoutRequests, DemoStartMode demoStartMode)
+        {
+            return client.Checkout(checkoutRequests, demoStartMode);
+        }
+
+        public void Checkin(IEnumerable<CheckoutRequest> checkinRequests)
+        {
+            client.Checkin(checkinRequests);
+        }
+
+        /// <summary>The model holds nothing to release: the client belongs to the caller.</summary>
+        public void Dispose()
+        {
+        }
+
         private readonly IReadOnlyList<CheckoutRequest> checkoutRequests;
 
         private IDictionary<CheckoutRequest, DemoInfo> checkoutRequestDemoInfoMapping =
@@ -414,7 +474,7 @@ namespace NationalInstruments.LicenseManagement.UI.Model
 
         private readonly CheckoutResults checkoutResults;
 
-        private readonly Client client;
+        private readonly IWizardClient client;
 
         private readonly CustomWizardInfo customWizardInfo;
 

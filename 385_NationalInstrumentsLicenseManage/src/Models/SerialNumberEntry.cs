@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using static NationalInstruments.LicenseManagement.UI.Common.Constants;
+using static NationalInstruments.LicenseManagement.Common.Constants;
 
 namespace NationalInstruments.LicenseManagement.UI.Models
 {

@@ -108,7 +108,7 @@ namespace NationalInstruments.LicenseManagement.UI.ViewModels
         public bool HasCustomFields => PermissionRequestModel.UserInfo.Any() || PermissionRequestModel.ComputerInfo.Any();
 
         public string Title => 
-            $"{LocalizedResources.PermissionRequestGroupsPage_GroupRequestTitle}" +
+            $"{LocalizedResources.LocalizedResources.PermissionRequestGroupsPage_GroupRequestTitle}" +
             $" ({PermissionRequestModel.ServerDisplayName})";
 
         public IEnumerable<DisplayGroup> GroupInfo => PermissionRequestModel.GroupInfo;

@@ -1,3 +1,4 @@
+using NationalInstruments.LicenseManagement.ClientInteraction;
 using NationalInstruments.LicenseManagement.Engine;
 using NationalInstruments.LicenseManagement.UI.Common;
 using NationalInstruments.LicenseManagement.UI.Models;
@@ -38,10 +39,10 @@ namespace NationalInstruments.LicenseManagement.UI.ViewModels
         /// <summary>
         /// Gets the server name hint text.
         /// </summary>
-        public static string ServerNameHint => LocalizedResources.VolumeLicenseServerConfigurationPage_ServerNameHint;
+        public static string ServerNameHint => LocalizedResources.LocalizedResources.VolumeLicenseServerConfigurationPage_ServerNameHint;
 
         /// <inheritdoc />
-        public override string SelectionText => LocalizedResources.VolumeLicenseServerConfigurationPage_SelectionText;
+        public override string SelectionText => LocalizedResources.LocalizedResources.VolumeLicenseServerConfigurationPage_SelectionText;
 
         /// <summary>
         /// Gets or sets a value indicating whether or not the server is able to be connected to.
@@ -61,9 +62,9 @@ namespace NationalInstruments.LicenseManagement.UI.ViewModels
                 if (_unableToConnect)
                 {
                     _errorBanner.Show(
-                        LocalizedResources.VolumeLicenseServerConfigurationPage_UnableToConnectString,
+                        LocalizedResources.LocalizedResources.VolumeLicenseServerConfigurationPage_UnableToConnectString,
                         includesLearnMoreLink: true,
-                        learnMoreUrl: LocalizedResources.VolumeLicenseServerConfigurationPage_LearnMoreUrl);
+                        learnMoreUrl: LocalizedResources.LocalizedResources.VolumeLicenseServerConfigurationPage_LearnMoreUrl);
                 }
             }
         }
@@ -199,9 +200,9 @@ namespace NationalInstruments.LicenseManagement.UI.ViewModels
             {
                 HasInvalidServerName = true;
                 _errorBanner.Show(
-                    LocalizedResources.VolumeLicenseServerConfigurationPage_InvalidServerName,
+                    LocalizedResources.LocalizedResources.VolumeLicenseServerConfigurationPage_InvalidServerName,
                     includesLearnMoreLink: true,
-                    learnMoreUrl: LocalizedResources.VolumeLicenseServerConfigurationPage_LearnMoreUrl);
+                    learnMoreUrl: LocalizedResources.LocalizedResources.VolumeLicenseServerConfigurationPage_LearnMoreUrl);
             }
         }
         

@@ -61,7 +61,7 @@ namespace NationalInstruments.LicenseManagement.UI.Views
         {
             // Index 0 is the first serial number entry; the first WizardTextBox inside its
             // container gets the focus.
-            WizardTextBox child = FindVisualChild<WizardTextBox>(ActivationPageTemplate.Body.ItemContainerGenerator.ContainerFromIndex(0));
+            WizardTextBox child = FindVisualChild<WizardTextBox>(((ItemsControl)ActivationPageTemplate.Body).ItemContainerGenerator.ContainerFromIndex(0));
             Keyboard.Focus(child);
         }
     }

@@ -51,7 +51,11 @@ namespace App.Activation {
             // The count is reset on each call, so FailureCount reports only the most recent
             // attempt.
             this.failureCount = 0;
-            Uri uri = new Uri(ConfigValues.GetCustomerLabel());
+            // Without the address of the service (its string table is not in the tree) there is nothing to reach.
+            Uri uri;
+            if (!Uri.TryCreate(ConfigValues.GetCustomerLabel(), UriKind.Absolute, out uri)) {
+                return false;
+            }
             do {
                 retry = false;
                 try {

@@ -1,3 +1,4 @@
+using NationalInstruments.LicenseManagement.EngineInterface;
 using NationalInstruments.LicenseManagement.UI.Common;
 using NationalInstruments.LicenseManagement.UI.LocalizedResources;
 using NationalInstruments.LicenseManagement.UI.Models;

@@ -2,7 +2,6 @@ using NationalInstruments.LicenseManagement.EngineInterface;
 using NationalInstruments.LicenseManagement.UI.Common;
 using NationalInstruments.LicenseManagement.UI.LocalizedResources;
 using NationalInstruments.LicenseManagement.UI.Models;
-using NationalInstruments.LicenseManagement.UI.ViewModels.ActivationPageViewModels.Common;
 using System;
 using System.Collections.Generic;
 

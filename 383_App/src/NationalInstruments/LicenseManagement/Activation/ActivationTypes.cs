@@ -1,5 +1,6 @@
 // The activation model that the engine sends to the activation service and reads back, which no part holds: only the
 // members the tree calls.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -99,6 +100,7 @@ namespace NationalInstruments.LicenseManagement.Activation
             this.keycode = keycode;
             this.transactionId = transactionId;
             this.serialNumber = serialNumber;
+            ConflictResolutionData = new ConflictResolutionData(packageName, serialNumber, DateTimeOffset.MinValue);
         }
 
         internal PackageActivationResponse(string packageName, string packageVersion, int statusCode, string keycode, string transactionId, ExpirationInfo expirationInfo, string details)
@@ -113,6 +115,9 @@ namespace NationalInstruments.LicenseManagement.Activation
         internal ExpirationInfo ExpirationInfo { get; }
 
         public string Details { get; }
+
+        /// <summary>What tells this answer apart from the others for the same package; its end date is unknown (MinValue) unless the service gave one.</summary>
+        public ConflictResolutionData ConflictResolutionData { get; }
 
         /// <summary>The service's status code; 0 means the keycode was issued.</summary>
         public int B() => statusCode;
@@ -174,6 +179,38 @@ namespace NationalInstruments.LicenseManagement.Activation
         public IReadOnlyDictionary<PackageActivationRequest, PackageActivationResponse> ResponsesByRequest { get; }
 
         /// <summary>The result of the package's request; a request the activation didn't cover failed for an unknown reason.</summary>
+        /// <summary>The result the service's answer for the package says, or null when it didn't answer for it.</summary>
+        public PackageActivationResultStatus? GetPackageActivationResultFromResponses(string packageName, string packageVersion)
+        {
+            var response = ResponsesByRequest.FirstOrDefault(x => x.Key.PackageName == packageName && x.Key.PackageVersion == packageVersion).Value;
+            if (response == null)
+            {
+                return null;
+            }
+
+            switch (response.B())
+            {
+                case 0:
+                    return PackageActivationResultStatus.Success;
+                case 100:
+                    return PackageActivationResultStatus.FailureFetchingKeycodeServerTechnicalDifficulties;
+                case 200:
+                    return PackageActivationResultStatus.FailureFetchingKeycodeNoSerialNumberMatch;
+                case 300:
+                    return PackageActivationResultStatus.FailureFetchingKeycodeSerialNumberFlagged;
+                case 400:
+                    return PackageActivationResultStatus.FailureFetchingKeycodeServerDownForMaintenance;
+                case 500:
+                    return PackageActivationResultStatus.FailureFetchingKeycodeInvalidSubmission;
+                case 600:
+                    return PackageActivationResultStatus.FailureFetchingKeycodeBlockedDueToVla;
+                case 800:
+                    return PackageActivationResultStatus.FailureFetchingKeycodeProductTypeMismatch;
+                default:
+                    return PackageActivationResultStatus.FailureUnknownError;
+            }
+        }
+
         public PackageActivationResultStatus GetPackageActivationResult(PackageActivationRequest packageActivationRequest)
         {
             return PackageActivationResults.Concat(BatchFeatureActivationResults).FirstOrDefault(x => ReferenceEquals(x.PackageActivationRequest, packageActivationRequest))?.PackageActivationResultStatus
@@ -193,11 +230,13 @@ namespace NationalInstruments.LicenseManagement.Activation
         FailureServerDownForMaintenance,
         FailureNetworkConnectionError,
         FailureCanceledByUser,
+        VSMSConnectionFailed,
     }
 
     public enum PackageActivationResultStatus
     {
         Success,
+        Succeeded = Success,
         FailureUnknownError,
         FailureFetchingKeycodeServerTechnicalDifficulties,
         FailureFetchingKeycodeServerDownForMaintenance,
@@ -211,10 +250,46 @@ namespace NationalInstruments.LicenseManagement.Activation
         FailureApplyingKeycodeNoChange,
         FailureApplyingKeycodeDateExpired,
         FailureApplyingKeycodeDateWorseThanCurrentLicense,
+        Failed,
+        InvalidPermissions,
+        NotOnServer,
+        UnableToConnectToNationalInstrumentsRegistrationManager,
     }
 
     /// <summary>Chooses between the answers the service gave for the same packages; true when resolved.</summary>
     public delegate bool ResolveConflictsCallback(IReadOnlyDictionary<PackageActivationRequest, IEnumerable<PackageActivationResponse>> conflicts);
 
-    public delegate Task<bool> ResolveConflictsAsyncCallback(IReadOnlyDictionary<PackageActivationRequest, IEnumerable<PackageActivationResponse>> conflicts);
+    public delegate Task<ConflictResolutionResult> ResolveConflictsAsyncCallback(IReadOnlyDictionary<PackageActivationRequest, IEnumerable<PackageActivationResponse>> conflicts);
+
+    /// <summary>What the user is shown to choose between answers for the same package.</summary>
+    public class ConflictResolutionData
+    {
+        public ConflictResolutionData(string packageDisplayName, string serialNumber, DateTimeOffset expirationDate)
+        {
+            PackageDisplayName = packageDisplayName;
+            SerialNumber = serialNumber;
+            ExpirationDate = expirationDate;
+        }
+
+        public string PackageDisplayName { get; }
+
+        public string SerialNumber { get; }
+
+        /// <summary>MinValue when unknown, MaxValue when the licence doesn't end.</summary>
+        public DateTimeOffset ExpirationDate { get; }
+    }
+
+    /// <summary>What the user chose for the conflicts: whether they were resolved, and the answer kept for each request.</summary>
+    public class ConflictResolutionResult
+    {
+        public ConflictResolutionResult(bool resolved, IDictionary<PackageActivationRequest, PackageActivationResponse> resolvedConflicts)
+        {
+            Resolved = resolved;
+            ResolvedConflicts = resolvedConflicts;
+        }
+
+        public bool Resolved { get; }
+
+        public IDictionary<PackageActivationRequest, PackageActivationResponse> ResolvedConflicts { get; }
+    }
 }

@@ -226,7 +226,7 @@ namespace NationalInstruments.LicenseManagement.Engine
         }
     }
 
-    internal sealed class HttpClientTimeoutUserPreference
+    public sealed class HttpClientTimeoutUserPreference
     {
         /// <summary>The stored timeout for web requests, in seconds, or null when none is stored.</summary>
         public double? HttpClientTimeout

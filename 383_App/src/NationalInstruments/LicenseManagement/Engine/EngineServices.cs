@@ -19,7 +19,7 @@ namespace NationalInstruments.LicenseManagement.Engine
     /// <summary>What the engine knows about a licence: the licence line, its backup and how it was checked out.</summary>
     public class LicenseInfo : ILicenseInfo
     {
-        private readonly License license;
+        private License license;
         private readonly string code;
         private readonly string name;
         private readonly LicensingVersion version;
@@ -99,6 +99,64 @@ namespace NationalInstruments.LicenseManagement.Engine
 
         public DemoInfo DemoInfo => new DemoInfo(license);
 
+        /// <summary>The name the user sees: the licence's description, else its name.</summary>
+        public string LicenseDisplayName => license?.GetDescription() ?? name;
+
+        /// <summary>When the licence ends; DateTimeOffset.MaxValue when it doesn't.</summary>
+        public DateTimeOffset ExpirationDate => EndDate ?? license?.GetExpirationDate() ?? DateTimeOffset.MaxValue;
+
+        /// <summary>Whole days left until the licence ends: 0 on its last day, -1 when it doesn't end.</summary>
+        public int AvailableDays => ExpirationDate == DateTimeOffset.MaxValue ? -1 : (int)Math.Floor((ExpirationDate - DateTimeOffset.Now).TotalDays);
+
+        /// <summary>A licence kept from a network licence server, in use while the server can't be reached.</summary>
+        public bool IsNetworkBackup => backup != null;
+
+        /// <summary>A licence granted through an entitlement rather than a serial number.</summary>
+        public bool IsEntitlement => LicensingEngine.GetMainDatastore().GetEntitlementRecord(name, version).GetEntitlementLineId() != null;
+
+        /// <summary>What the licence has to tell its user.</summary>
+        public NotificationState NotificationState
+        {
+            get
+            {
+                if (HasHardwareChanged)
+                {
+                    return NotificationState.HardwareChanged;
+                }
+
+                if (IsNetworkBackup)
+                {
+                    return NotificationState.BackupNetworkServer;
+                }
+
+                if (IsActivatable)
+                {
+                    return NotificationState.ActivationNeeded;
+                }
+
+                switch (LicensingStatus)
+                {
+                    case LicensingStatus.Evaluation:
+                        return ExpirationDate < DateTimeOffset.Now ? NotificationState.TrialExpired : NotificationState.TrialExpiring;
+                    case LicensingStatus.Licensed:
+                        return ExpirationDate < DateTimeOffset.Now ? NotificationState.LicenseExpired : NotificationState.NoNotification;
+                    default:
+                        return NotificationState.NoNotification;
+                }
+            }
+        }
+
+        public bool IsFromSameLicense(LicenseInfo other)
+        {
+            return other != null && StringComparer.OrdinalIgnoreCase.Equals(name, other.name) && version == other.version;
+        }
+
+        /// <summary>Takes up the licence as the engine now holds it, after an activation changed it.</summary>
+        public void RefreshStatus()
+        {
+            license = LicenseQueries.GetLicenseEntries().FirstOrDefault(entry => StringComparer.OrdinalIgnoreCase.Equals(entry.GetName(), name) && entry.GetVersion() == version) ?? license;
+        }
+
         public IEnumerable<Tuple<string, string>> ComponentList => (license?.GetComponents() ?? Enumerable.Empty<Component>()).Select(x => Tuple.Create(x.Name, x.Version.ToString())).ToList();
 
         internal License GetLicense() => license;
@@ -119,7 +177,7 @@ namespace NationalInstruments.LicenseManagement.Engine
         }
 
         /// <summary>The request to activate the licence's package, or null when there is no licence.</summary>
-        internal Activation.PackageActivationRequest CreatePackageActivationRequest()
+        public Activation.PackageActivationRequest CreatePackageActivationRequest()
         {
             if (name == null)
             {
@@ -129,6 +187,21 @@ namespace NationalInstruments.LicenseManagement.Engine
             return new Activation.PackageActivationRequest(name, version.ToString())
             {
                 SerialNumber = LicensingEngine.GetMainDatastore().GetSerialNumber(name, version),
+            };
+        }
+
+        /// <summary>The request to extend the licence's evaluation, or null when there is no licence.</summary>
+        public Activation.PackageActivationRequest CreateEvaluationExtensionRequest()
+        {
+            return name == null ? null : new Activation.PackageActivationRequest(name, version.ToString());
+        }
+
+        /// <summary>The request to update the licence's entitlement, or null when there is no licence.</summary>
+        public Activation.PackageActivationRequest CreateEntitlementUpdateRequest()
+        {
+            return name == null ? null : new Activation.PackageActivationRequest(name, version.ToString())
+            {
+                EntitlementLineId = LicensingEngine.GetMainDatastore().GetEntitlementRecord(name, version).GetEntitlementLineId(),
             };
         }
 

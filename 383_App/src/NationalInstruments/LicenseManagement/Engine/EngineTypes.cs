@@ -214,6 +214,7 @@ namespace NationalInstruments.LicenseManagement.Engine
         BorrowExpired,
         BlockedPackage,
         IncompatibleServerVersion,
+        PermissionNotProvided,
     }
 
     internal static class CheckoutResultExtensions
@@ -233,6 +234,9 @@ namespace NationalInstruments.LicenseManagement.Engine
         Unlicensed,
         Evaluation,
         Licensed,
+        Activated,
+        Backup,
+        Success,
     }
 
     public enum ApplyActivationCodeStatus
@@ -243,6 +247,10 @@ namespace NationalInstruments.LicenseManagement.Engine
         NoChange,
         DateExpired,
         DateWorseThanCurrentLicense,
+        NotOnServer,
+        InvalidPermissions,
+        UnableToConnectToNationalInstrumentsRegistrationManager,
+        Failed,
     }
 
     internal enum DemoMode
@@ -277,14 +285,29 @@ namespace NationalInstruments.LicenseManagement.Engine
         Public,
     }
 
-    /// <summary>A user's or computer's membership in a server group (no values are named in the tree).</summary>
-    internal enum GroupMembershipStatus
+    /// <summary>A user's or computer's membership in a server group.</summary>
+    public enum GroupMembershipStatus
     {
+        NotAMember,
+        NotMember,
+        Member,
+        MemberOfGroup,
+        Joined,
+        Pending,
+        PendingMembership,
+        RequestMembership,
+        RequestPermissionForGroup,
+        NoPermissionForGroup,
+        AvailableOnServer,
+        RemoteAssetMember,
+        Ineligible,
     }
 
-    /// <summary>The kind of a server group (no values are named in the tree).</summary>
-    internal enum GroupType
+    /// <summary>The kind of a server group: the user's or the computer's.</summary>
+    public enum GroupType
     {
+        User,
+        Computer,
     }
 
     internal enum QueryResult

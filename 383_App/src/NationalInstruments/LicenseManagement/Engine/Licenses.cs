@@ -415,6 +415,10 @@ namespace NationalInstruments.LicenseManagement.Engine
         public bool CanExtendDemo => false;
 
         public bool HasInitialDemoStarted() => false;
+
+        public bool IsInitialDemoAvailable() => false;
+
+        public bool IsExtendedDemoAvailable() => false;
     }
 
     /// <summary>Where and for which computer a licence was activated.</summary>

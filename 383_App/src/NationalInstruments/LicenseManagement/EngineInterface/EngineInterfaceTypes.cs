@@ -20,6 +20,20 @@ namespace NationalInstruments.LicenseManagement.EngineInterface
     {
         string DisplayName { get; }
 
+        /// <summary>The server's groups that a user or computer may ask to join.</summary>
+        IEnumerable<IGroup> Groups { get; }
+
+        /// <summary>The fields the server asks of a user who requests permission.</summary>
+        IEnumerable<ICustomField> UserInfo { get; }
+
+        /// <summary>The fields the server asks of a computer that requests permission.</summary>
+        IEnumerable<ICustomField> ComputerInfo { get; }
+
+        IAdminInfo AdminInfo { get; }
+
+        /// <summary>Asks the server to admit the user or computer to the groups, with the fields filled in; true when it accepted.</summary>
+        bool SendRequestToServer(IEnumerable<string> groupIds, IEnumerable<ICustomField> customFields, GroupType groupType);
+
         /// <summary>Keeps the package from being checked out from this server.</summary>
         void BlockPackage(string packageName);
 
@@ -114,6 +128,10 @@ namespace NationalInstruments.LicenseManagement.EngineInterface
     /// <summary>The signed-in user of the sign-in service.</summary>
     public interface IUserAccountService
     {
+        event EventHandler UserAccountLoggedIn;
+
+        event EventHandler UserAccountLoggedOut;
+
         bool UserLoggedIn { get; }
 
         UserInfo CurrentUserInfo { get; }
@@ -127,9 +145,35 @@ namespace NationalInstruments.LicenseManagement.EngineInterface
     {
         public static IUserAccountService CreateUserAccountService() => new SignedOutUserAccountService();
 
+        /// <summary>The user interface's dispatcher, on whose thread the sign-in service shows its windows.</summary>
+        public static IDispatcher Dispatcher { get; private set; }
+
+        public static void AssignDispatcher(IDispatcher dispatcher)
+        {
+            Dispatcher = dispatcher;
+        }
+
+        public static void ResetDispatcher()
+        {
+            Dispatcher = null;
+        }
+
         /// <summary>Stand-in for the sign-in service, which is not rebuilt: nobody is signed in and nobody can sign in.</summary>
         private sealed class SignedOutUserAccountService : IUserAccountService
         {
+            /// <summary>Nobody ever signs in or out here.</summary>
+            public event EventHandler UserAccountLoggedIn
+            {
+                add { }
+                remove { }
+            }
+
+            public event EventHandler UserAccountLoggedOut
+            {
+                add { }
+                remove { }
+            }
+
             public bool UserLoggedIn => false;
 
             public UserInfo CurrentUserInfo => null;
@@ -151,6 +195,21 @@ namespace NationalInstruments.LicenseManagement.EngineInterface
         }
 
         public string DisplayName => server.Id.DisplayName;
+
+        /// <summary>The server's groups and fields come with its metadata, which it never sends here: there are none.</summary>
+        public IEnumerable<IGroup> Groups => Enumerable.Empty<IGroup>();
+
+        public IEnumerable<ICustomField> UserInfo => Enumerable.Empty<ICustomField>();
+
+        public IEnumerable<ICustomField> ComputerInfo => Enumerable.Empty<ICustomField>();
+
+        public IAdminInfo AdminInfo => server.GetAdminInfo() is AdminInfo adminInfo ? new AdminInfoWrapper(adminInfo) : null;
+
+        public bool SendRequestToServer(IEnumerable<string> groupIds, IEnumerable<ICustomField> customFields, GroupType groupType)
+        {
+            var request = Tuple.Create(groupType, groupIds.ToList(), customFields.ToDictionary(field => field.Id, field => field.Value));
+            return server.SendQuery(request, TimeSpan.FromSeconds(30)) == QueryResult.Success;
+        }
 
         public void BlockPackage(string packageName) => server.BlockPackage(packageName);
 

@@ -539,6 +539,15 @@ namespace NationalInstruments.LicenseManagement.EngineInterface
         /// <summary>
         /// This function returns whether we are connected to the internet.
         /// </summary>
+        /// <summary>
+        /// The evaluation each request could start, by request. Evaluations are started by the licensing core, which is
+        /// not here: none could.
+        /// </summary>
+        public static IDictionary<CheckoutRequest, DemoInfo> CalculateDemoDays(IReadOnlyList<CheckoutRequest> checkoutRequests, bool useExtendedDemo)
+        {
+            return new Dictionary<CheckoutRequest, DemoInfo>();
+        }
+
         public static bool IsConnectedToInternet()
         {
             // Connectivity here is whatever the engine's IsLicensingAvailable reports.
