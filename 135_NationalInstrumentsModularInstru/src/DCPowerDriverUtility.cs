@@ -55,9 +55,9 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         /// </remarks>
         public DCPowerDriverLock Lock(Ivi.Driver.PrecisionTimeSpan maximumTime)
         {
-            // A new PrecisionTimeSpan is built from maximumTime's TotalSeconds and
+            // A new PrecisionTimeSpan is built from maximumTime's whole seconds and
             // SecondsFractional before it is passed to the lock manager.
-            Ivi.Driver.PrecisionTimeSpan precisionTimeSpan = new Ivi.Driver.PrecisionTimeSpan(maximumTime.TotalSeconds, maximumTime.SecondsFractional);
+            Ivi.Driver.PrecisionTimeSpan precisionTimeSpan = new Ivi.Driver.PrecisionTimeSpan(maximumTime.SecondsTotal, maximumTime.SecondsFractional);
             return new DCPowerDriverLock(Session.IviLockManager.Lock(precisionTimeSpan));
         }
         #endregion

@@ -11,7 +11,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen.Internal
     /// layer and sends the returned status through TestForErrorAndWarning, so each call can throw,
     /// raise warning events, and raise coercion and interchange events.
     /// </summary>
-    internal sealed class DCPowerImpl : DCPowerSubObject, IDisposable
+    internal sealed partial class DCPowerImpl : DCPowerSubObject, IDisposable
     {
         private const int StringBufferSize = 256;
         private const int RecordBufferSize = 10240;

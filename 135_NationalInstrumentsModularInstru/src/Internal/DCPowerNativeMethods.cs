@@ -11,7 +11,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen.Internal
     /// permission check of its own.
     /// </summary>
     [SuppressUnmanagedCodeSecurityAttribute()]
-    internal static class DCPowerNativeMethods
+    internal static partial class DCPowerNativeMethods
     {
         /// <summary>
         /// Platform Invoke binds a library on the first call to a declaration that names it. So a
