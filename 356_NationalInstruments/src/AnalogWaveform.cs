@@ -70,6 +70,9 @@ namespace NationalInstruments
 
         public int SampleCount => _analogData.SampleCount;
 
+        /// <summary>Gets the number of samples the waveform's storage holds from its first sample on.</summary>
+        public int Capacity => _analogData.GetData().Length - _analogData.StartIndex;
+
         /// <summary>Gets the samples of the waveform.</summary>
         public AnalogWaveformSampleCollection<TData> Samples => new AnalogWaveformSampleCollection<TData>(this);
 

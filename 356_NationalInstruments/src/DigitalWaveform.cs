@@ -35,6 +35,9 @@ namespace NationalInstruments
 
         public int SampleCount => _digitalData.SampleCount;
 
+        /// <summary>Gets the waveform's signals (lines), one state column each.</summary>
+        public System.Collections.Generic.IReadOnlyList<DigitalState> Signals => new DigitalState[_digitalData.SignalCount];
+
         public DigitalWaveformSampleCollection Samples => _samples ?? (_samples = new DigitalWaveformSampleCollection(this));
 
         public bool IsPrecisionTimingInitialized => _timing.IsPrecisionTimingInitialized;

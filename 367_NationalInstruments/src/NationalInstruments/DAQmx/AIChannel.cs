@@ -15,7 +15,7 @@ namespace NationalInstruments.DAQmx
 	/// <remarks>
 	/// For more information, refer to the <strong>DAQmx Help</strong>.
 	/// </remarks>
-	public partial class AIChannel : Channel, NationalInstruments.ConfigurationDesign.IFilteredTypeDescriptor
+	public partial class AIChannel : Channel, IFilteredTypeDescriptor
 	{
         #region IFilteredTypeDescriptor Members
         /// <summary>

@@ -19,7 +19,7 @@ ISupportSynchronizationContext
     {
         // The service looked up by AnalogMultiChannelReaderImpl.Id is cast straight to the
         // interface, so a stream that does not supply it makes this constructor fail.
-        m_pImpl = (NationalInstruments.Restricted.IAnalogMultiChannelReader)(stream.GetService(AnalogMultiChannelReaderImpl.Id));
+        m_pImpl = (NationalInstruments.Restricted.IAnalogMultiChannelReader)(stream.GetService(Internal.AnalogMultiChannelReaderImpl.Id));
     }
     #endregion
     public double[] ReadSingleSample()

@@ -99,7 +99,7 @@ public  AnalogMultiEdgeReferenceTriggerSlope[] Slopes
 			m_owner.m_pTask.GetAnlgMultiEdgeRefTrigSlopes (out val);
 			// Each element goes through a named conversion rather than a cast, so the mapping
 			// between driver and public slopes lives in one place.
-			return Array.ConvertAll<Slope1, AnalogMultiEdgeReferenceTriggerSlope>(val,EnumConversions.ToAnalogMultiEdgeReferenceTriggerSlope);
+			return Array.ConvertAll<Slope1, AnalogMultiEdgeReferenceTriggerSlope>(val,Module1.ToReferenceTriggerSlope);
 			}
 			set
 			{
@@ -112,7 +112,7 @@ public  AnalogMultiEdgeReferenceTriggerSlope[] Slopes
 			Slope1[] temp_value;
 			// Conversion happens before the driver call, so a value the conversion rejects leaves
 			// the driver setting unchanged.
-			temp_value = Array.ConvertAll<AnalogMultiEdgeReferenceTriggerSlope, Slope1>(value,EnumConversions.ToSlope1);
+			temp_value = Array.ConvertAll<AnalogMultiEdgeReferenceTriggerSlope, Slope1>(value,Module1.FromReferenceTriggerSlope);
 			
 			m_owner.m_pTask.SetAnlgMultiEdgeRefTrigSlopes (temp_value);
 			}
@@ -197,7 +197,7 @@ public  AnalogMultiEdgeReferenceTriggerCoupling[] Couplings
 			
 			m_owner.m_pTask.GetAnlgMultiEdgeRefTrigCouplings (out val);
 			// Coupling arrays use the same per-element conversion as slopes, one entry per edge.
-			return Array.ConvertAll<Coupling2, AnalogMultiEdgeReferenceTriggerCoupling>(val,EnumConversions.ToAnalogMultiEdgeReferenceTriggerCoupling);
+			return Array.ConvertAll<Coupling2, AnalogMultiEdgeReferenceTriggerCoupling>(val,Module1.ToReferenceTriggerCoupling);
 			}
 			set
 			{
@@ -208,7 +208,7 @@ public  AnalogMultiEdgeReferenceTriggerCoupling[] Couplings
 				throw ExceptionBuilder.ArgumentNull("value");
 				}
 			Coupling2[] temp_value;
-			temp_value = Array.ConvertAll<AnalogMultiEdgeReferenceTriggerCoupling, Coupling2>(value,EnumConversions.ToCoupling2);
+			temp_value = Array.ConvertAll<AnalogMultiEdgeReferenceTriggerCoupling, Coupling2>(value,Module1.FromReferenceTriggerCoupling);
 			
 			m_owner.m_pTask.SetAnlgMultiEdgeRefTrigCouplings (temp_value);
 			}

@@ -35,7 +35,7 @@ namespace NationalInstruments.DAQmx
         {
             // A null stream fails here with a null dereference before the service lookup. The
             // implementation's own null check is never reached through this path.
-            m_pImpl = (IAnalogUnscaledReader) stream.GetService((uint) DaqService.IAnalogUnscaledReader);
+            m_pImpl = (IAnalogUnscaledReader) stream.GetService(NationalInstruments.DAQmx.Internal.AnalogUnscaledReaderImpl.Id);
         }
 
         /// <overloads>

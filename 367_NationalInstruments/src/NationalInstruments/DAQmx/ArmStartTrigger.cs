@@ -152,7 +152,7 @@ namespace NationalInstruments.DAQmx
 			{
 			   	 m_owner.ThrowIfDisposed();
 				m_owner.ThrowIfNotVerified();
-				Api.Internal.Timescale2 val=Api.Internal.Timescale2.Unknown;
+				Api.Internal.Timescale2 val=Api.Internal.Timescale2.HostTime;
                 m_owner.m_pTask.GetArmStartTrigTimestampTimescale(out val);
 				return (ArmStartTriggerTimestampTimescale)val;
 			}

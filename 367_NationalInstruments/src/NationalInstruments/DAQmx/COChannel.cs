@@ -16,7 +16,7 @@ namespace NationalInstruments.DAQmx
     {
         System.ComponentModel.ICustomTypeDescriptor IFilteredTypeDescriptor.GetFilteredTypeDescriptor(PropertyFilterType filterType)
         {
-            return GetFilteredTypeDescriptor(filterType, PropertyFilterFlags.None);
+            return ((IFilteredTypeDescriptor)this).GetFilteredTypeDescriptor(filterType, PropertyFilterFlags.None);
         }
         
         /// <summary>

@@ -31,7 +31,7 @@ namespace NationalInstruments.DAQmx
             // A null stream throws NullReferenceException here. If GetService returns an object of
             // another type, the cast throws InvalidCastException. If it returns null, construction
             // succeeds and the first read throws NullReferenceException instead.
-            m_pImpl = (NationalInstruments.Restricted.ICounterReader)(stream.GetService(typeof(NationalInstruments.Restricted.ICounterReader)));
+            m_pImpl = (NationalInstruments.Restricted.ICounterReader)(stream.GetService(NationalInstruments.DAQmx.Internal.CounterReaderImpl.Id));
         }
 
         #region ReadSingleSample

@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx
               // The stream supplies the implementation through GetService. The cast throws
               // InvalidCastException if the returned service does not implement the expected
               // interface.
-              m_pImpl = (NationalInstruments.Restricted.ICounterSingleChannelWriter)stream.GetService(DaqStreamServiceType.CounterSingleChannelWriter);
+              m_pImpl = (NationalInstruments.Restricted.ICounterSingleChannelWriter)stream.GetService(NationalInstruments.DAQmx.Internal.CounterSingleChannelWriterImpl.Id);
         }
 
         //Synchronous Operations

@@ -18,7 +18,7 @@ namespace NationalInstruments.DAQmx
 
         ComponentModel.ICustomTypeDescriptor IFilteredTypeDescriptor.GetFilteredTypeDescriptor(PropertyFilterType filterType)
         {
-            return this.GetFilteredTypeDescriptor(filterType, PropertyFilterFlags.None);
+            return ((IFilteredTypeDescriptor)this).GetFilteredTypeDescriptor(filterType, PropertyFilterFlags.None);
         }
 
         ComponentModel.ICustomTypeDescriptor IFilteredTypeDescriptor.GetFilteredTypeDescriptor(PropertyFilterType filterType, PropertyFilterFlags filterFlags)
@@ -269,7 +269,7 @@ namespace NationalInstruments.DAQmx
                 m_owner.ThrowIfNotVerified();
                 // The driver's enum value is cast straight to the public enum, so the two must
                 // keep the same numeric values.
-                LogicFamily val = (LogicFamily)0;
+                Api.Internal.LogicFamily val = (Api.Internal.LogicFamily)0;
 
                 m_owner.m_pTask.GetDILogicFamily(m_channelString, out val);
 
@@ -279,7 +279,7 @@ namespace NationalInstruments.DAQmx
             set
             {
                 ThrowIfDisposed();
-                m_owner.m_pTask.SetDILogicFamily(m_channelString, (LogicFamily)value);
+                m_owner.m_pTask.SetDILogicFamily(m_channelString, (Api.Internal.LogicFamily)value);
             }
         }
 

@@ -336,7 +336,7 @@ namespace NationalInstruments.DAQmx
         public void SaveTaskAs(Task task, string persistedName, string author, SaveOptions options)
         {
             // Throws a null reference if task is null; there is no argument check.
-            task.m_pTask.SaveTask(persistedName, author, TranslateSaveOptions(options));
+            task.m_pTask.SaveTask(persistedName, author, Module1.ToSaveOptionsFlags(options));
         }
         #region delete task
 
@@ -394,7 +394,7 @@ namespace NationalInstruments.DAQmx
         {
             // The channel is saved through the task that owns it, so the owning task must still be
             // valid.
-            channel.m_owner.m_pTask.SaveGlobalChan(channel.m_channelString, persistedName, author, TranslateSaveOptions(options));
+            channel.m_owner.m_pTask.SaveGlobalChan(channel.m_channelString, persistedName, author, Module1.ToSaveOptionsFlags(options));
         }
 
         #region delete globalchannel
@@ -451,7 +451,7 @@ namespace NationalInstruments.DAQmx
         /// <param name="options">Specifies which options to save. </param>
         public void SaveScaleAs(Scale scale, string persistedName, string author, SaveOptions options)
         {
-            Api.Internal.DaqSystem.SaveScale(scale.m_name, persistedName, author, TranslateSaveOptions(options), m_logger);
+            Api.Internal.DaqSystem.SaveScale(scale.m_name, persistedName, author, Module1.ToSaveOptionsFlags(options), m_logger);
         }
 
         /// <summary>
@@ -726,7 +726,7 @@ namespace NationalInstruments.DAQmx
         [Obsolete("This method is obsolete.")]
         public string SwitchFindPath(string switchChannel1, string switchChannel2)
         {
-            return SwitchFindPath(switchChannel1, switchChannel2, SwitchPathStatus.PathUnsupported);
+            return SwitchFindPath(switchChannel1, switchChannel2, Api.Internal.SwitchPathStatus.PathUnsupported);
         }
 
         /// <summary>
@@ -1077,9 +1077,9 @@ namespace NationalInstruments.DAQmx
                     case DigitalPullUpPullDownResistorState.Tristated:
                         return Api.Internal.PullUpPullDownStates.Tristated;
                     case DigitalPullUpPullDownResistorState.PullDown:
-                        return Api.Internal.PullUpPullDownStates.PulledDown;
+                        return Api.Internal.PullUpPullDownStates.PullDown;
                     case DigitalPullUpPullDownResistorState.PullUp:
-                        return Api.Internal.PullUpPullDownStates.PulledUp;
+                        return Api.Internal.PullUpPullDownStates.PullUp;
                     case DigitalPullUpPullDownResistorState.DoNotCare:
                     // Unknown enum values fall back to DoNotCare so a cast integer never reaches
                     // the driver unmapped.
@@ -1246,7 +1246,7 @@ namespace NationalInstruments.DAQmx
                     case DigitalPowerUpState.Tristate:
                     // Unknown values fall back to tristated.
                     default:
-                        return Api.Internal.PowerUpStates.Tristated;
+                        return Api.Internal.PowerUpStates.Tristate;
                 }
             };
             var convertedStates = Array.ConvertAll(powerUpStates, convert);
@@ -1278,9 +1278,9 @@ namespace NationalInstruments.DAQmx
             {
                 switch (pullupPullDownStateInternal)
                 {
-                    case Api.Internal.PullUpPullDownStates.PulledUp:
+                    case Api.Internal.PullUpPullDownStates.PullUp:
                         return DigitalPullUpPullDownResistorState.PullUp;
-                    case Api.Internal.PullUpPullDownStates.PulledDown:
+                    case Api.Internal.PullUpPullDownStates.PullDown:
                         return DigitalPullUpPullDownResistorState.PullDown;
                     case Api.Internal.PullUpPullDownStates.DoNotCare:
                         return DigitalPullUpPullDownResistorState.DoNotCare;
@@ -1380,7 +1380,7 @@ namespace NationalInstruments.DAQmx
                         return DigitalPowerUpState.High;
                     case Api.Internal.PowerUpStates.Low:
                         return DigitalPowerUpState.Low;
-                    case Api.Internal.PowerUpStates.Tristated:
+                    case Api.Internal.PowerUpStates.Tristate:
                     default:
                         return DigitalPowerUpState.Tristate;
                 }

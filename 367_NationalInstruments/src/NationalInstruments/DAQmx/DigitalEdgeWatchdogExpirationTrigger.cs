@@ -23,7 +23,7 @@ namespace NationalInstruments.DAQmx
 
         ICustomTypeDescriptor IFilteredTypeDescriptor.GetFilteredTypeDescriptor(PropertyFilterType filterType)
         {
-            return this.GetFilteredTypeDescriptor(filterType, PropertyFilterFlags.None);
+            return ((IFilteredTypeDescriptor)this).GetFilteredTypeDescriptor(filterType, PropertyFilterFlags.None);
         }
 
         ICustomTypeDescriptor IFilteredTypeDescriptor.GetFilteredTypeDescriptor(

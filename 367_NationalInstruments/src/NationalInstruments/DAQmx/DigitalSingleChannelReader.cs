@@ -32,7 +32,7 @@ namespace NationalInstruments.DAQmx
             // a different type, the cast throws InvalidCastException here, at construction. If it
             // returns null, the cast passes and the first read throws NullReferenceException
             // instead.
-            m_pImpl = (NationalInstruments.Restricted.IDigitalSingleChannelReader)stream.GetService(typeof(NationalInstruments.Restricted.IDigitalSingleChannelReader));
+            m_pImpl = (NationalInstruments.Restricted.IDigitalSingleChannelReader)stream.GetService(NationalInstruments.DAQmx.Internal.DigitalSingleChannelReaderImpl.Id);
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace NationalInstruments.DAQmx
             // The explicit cast throws InvalidCastException at construction if the service has the
             // wrong type. A null service instead surfaces as NullReferenceException on the first
             // write.
-            m_pImpl = (NationalInstruments.Restricted.IDigitalSingleChannelWriter)stream.GetService(typeof(NationalInstruments.Restricted.IDigitalSingleChannelWriter));
+            m_pImpl = (NationalInstruments.Restricted.IDigitalSingleChannelWriter)stream.GetService(NationalInstruments.DAQmx.Internal.DigitalSingleChannelWriterImpl.Id);
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace NationalInstruments.DAQmx
             {
                 // Pre-scaled units are always volts here, and the empty string is passed through
                 // unchanged for every scale created by this class.
-                DaqSystem.CreateLinScale(
+                Api.Internal.DaqSystem.CreateLinScale(
                     name,
                     slope,
                     yIntercept,

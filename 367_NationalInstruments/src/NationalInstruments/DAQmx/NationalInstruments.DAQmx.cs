@@ -24,7 +24,7 @@ namespace NationalInstruments.DAQmx
         {
             // The reader holds only this implementation reference and no state of its own, so
             // several readers on one stream share whatever state the stream keeps.
-            m_pImpl = (IDigitalMultiChannelReader) stream.GetService(InternalInterfaces.CreateServiceRequestDigitalMultiChannelReader);
+            m_pImpl = (IDigitalMultiChannelReader) stream.GetService(NationalInstruments.DAQmx.Internal.DigitalMultiChannelReaderImpl.Id);
         }
 
         public bool[] ReadSingleSampleSingleLine()
@@ -496,7 +496,7 @@ namespace NationalInstruments.DAQmx
         /// </summary>
         public DigitalMultiChannelWriter(DaqStream stream)
         {
-            m_pImpl = (IDigitalMultiChannelWriter) stream.GetService(InternalInterfaces.CreateServiceRequestDigitalMultiChannelWriter);
+            m_pImpl = (IDigitalMultiChannelWriter) stream.GetService(NationalInstruments.DAQmx.Internal.DigitalMultiChannelWriterImpl.Id);
         }
 
         /// <summary>

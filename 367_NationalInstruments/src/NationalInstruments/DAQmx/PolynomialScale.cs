@@ -44,7 +44,7 @@ namespace NationalInstruments.DAQmx
 
                 // Coefficient contents and lengths, including empty arrays, are passed as given.
                 // Any rejection comes back from the native layer as a DaqException.
-                DaqSystem.CreatePolynomialScale(
+                Api.Internal.DaqSystem.CreatePolynomialScale(
                     name,
                     forwardCoefficients,
                     reverseCoefficients,
@@ -176,7 +176,7 @@ namespace NationalInstruments.DAQmx
                 ThrowIfDisposed();
 
                 temp = null;
-                DaqSystem.GetScalePolyForwardCoeff(m_name, out temp, m_logger);
+                Api.Internal.DaqSystem.GetScalePolyForwardCoeff(m_name, out temp, m_logger);
                 return temp;
             }
             // A null array is rejected before the native call. An empty array is passed through.
@@ -188,7 +188,7 @@ namespace NationalInstruments.DAQmx
                     throw ExceptionBuilder.ArgumentNull("value");
                 }
 
-                DaqSystem.SetScalePolyForwardCoeff(m_name, value, m_logger);
+                Api.Internal.DaqSystem.SetScalePolyForwardCoeff(m_name, value, m_logger);
             }
         }
 
@@ -210,7 +210,7 @@ namespace NationalInstruments.DAQmx
                 ThrowIfDisposed();
 
                 temp = null;
-                DaqSystem.GetScalePolyReverseCoeff(m_name, out temp, m_logger);
+                Api.Internal.DaqSystem.GetScalePolyReverseCoeff(m_name, out temp, m_logger);
                 return temp;
             }
             // A null array is rejected here. Length and contents are left to the native layer.
@@ -222,7 +222,7 @@ namespace NationalInstruments.DAQmx
                     throw ExceptionBuilder.ArgumentNull("value");
                 }
 
-                DaqSystem.SetScalePolyReverseCoeff(m_name, value, m_logger);
+                Api.Internal.DaqSystem.SetScalePolyReverseCoeff(m_name, value, m_logger);
             }
         }
         #endregion PolynomialScale Properties
@@ -252,7 +252,7 @@ namespace NationalInstruments.DAQmx
                 // array.
                 if (coefficients.Length > 0)
                 {
-                    DaqSystem.CalculateReversePolyCoeff(
+                    Api.Internal.DaqSystem.CalculateReversePolyCoeff(
                      coefficients,
                      rangeMinimum,
                      rangeMaximum,
@@ -285,7 +285,7 @@ namespace NationalInstruments.DAQmx
                 {
                     case PolynomialDirection.Forward:
                         {
-                            DaqSystem.CreatePolynomialScale(
+                            Api.Internal.DaqSystem.CreatePolynomialScale(
                             m_name,
                             coefficients,
                             temp,
@@ -297,7 +297,7 @@ namespace NationalInstruments.DAQmx
                         break;
                     case PolynomialDirection.Reverse:
                         {
-                            DaqSystem.CreatePolynomialScale(
+                            Api.Internal.DaqSystem.CreatePolynomialScale(
                             m_name,
                             temp,
                             coefficients,

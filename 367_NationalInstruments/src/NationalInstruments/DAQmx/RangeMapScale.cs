@@ -55,7 +55,7 @@ namespace NationalInstruments.DAQmx
             {
                 // The four limits are passed as given. Ordering, equal minimum and maximum, and
                 // any other range errors are judged only by the native layer.
-                DaqSystem.CreateMapScale(
+                Api.Internal.DaqSystem.CreateMapScale(
                     name,
                     prescaledMinimum,
                     prescaledMaximum,

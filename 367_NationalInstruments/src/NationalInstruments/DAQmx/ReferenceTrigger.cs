@@ -125,7 +125,7 @@ namespace NationalInstruments.DAQmx
 			// throws here, and nothing is sent to the task.
 			if(slopeCount!=levelCount)
 			{
-				throw NationalInstruments.DAQmx.Internal.ExceptionBuilder.DaqExceptionWithCode(DaqError.NotEqualArrayLengthsMismatch,NationalInstruments.DAQmx.Internal.StatusDescription.Create().AddUsage(NationalInstruments.DAQmx.Resources.UsageTypes.ParameterName,("slopes")).AddUsage(NationalInstruments.DAQmx.Resources.UsageTypes.ParameterName,("levels")));
+				throw NationalInstruments.DAQmx.Internal.ExceptionBuilder.DaqExceptionWithCode(-200672,NationalInstruments.DAQmx.Internal.StatusDescription.Create().AddUsage(NationalInstruments.DAQmx.Resources.UsageTypes.ParameterName,("slopes")).AddUsage(NationalInstruments.DAQmx.Resources.UsageTypes.ParameterName,("levels")));
 			}
 			// EdgeConfiguration is a struct array, so its elements exist as soon as it is
 			// allocated and can be filled field by field.

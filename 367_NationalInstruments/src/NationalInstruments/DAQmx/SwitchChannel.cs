@@ -25,7 +25,7 @@ namespace NationalInstruments.DAQmx
                 SwitchUsageTypes value = 0;
                 // The channel name is converted to UTF-8 for each call, because the native API
                 // takes narrow strings.
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanUsage(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanUsage(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 // Assumes SwitchChannelUsage and SwitchUsageTypes share underlying values; the
                 // cast does no range check, so an unknown driver value passes through unchanged.
                 return (SwitchChannelUsage) value;
@@ -35,7 +35,7 @@ namespace NationalInstruments.DAQmx
                 ThrowIfDisposed();
                 // The cast does no range check; a value that is not defined reaches the driver,
                 // and the driver's error code is turned into an exception.
-                DaqException.ThrowOnError(Native.DAQmxSetSwitchChanUsage(Utf8.ConvertString(m_switchChannelName), (SwitchUsageTypes) value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxSetSwitchChanUsage(Utf8.ConvertString(m_switchChannelName), (SwitchUsageTypes) value), m_logger);
             }
         }
 
@@ -50,7 +50,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 int value = 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanAnlgBusSharingEnable(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanAnlgBusSharingEnable(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 // The driver returns an int flag, and any nonzero value counts as enabled.
                 return value != 0;
             }
@@ -59,7 +59,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 // Sent as 1 or 0, since the driver takes an int and not a managed bool.
-                DaqException.ThrowOnError(Native.DAQmxSetSwitchChanAnlgBusSharingEnable(Utf8.ConvertString(m_switchChannelName), value ? 1 : 0), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxSetSwitchChanAnlgBusSharingEnable(Utf8.ConvertString(m_switchChannelName), value ? 1 : 0), m_logger);
             }
         }
 
@@ -75,7 +75,7 @@ namespace NationalInstruments.DAQmx
                 // Each limit getter queries the driver on every access and caches nothing, so
                 // repeated reads cost one native call each.
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACCarryCurrent(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACCarryCurrent(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -90,7 +90,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACSwitchCurrent(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACSwitchCurrent(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -105,7 +105,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACCarryPwr(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACCarryPwr(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -119,7 +119,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACSwitchPwr(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACSwitchPwr(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -134,7 +134,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCCarryCurrent(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCCarryCurrent(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -149,7 +149,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCSwitchCurrent(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCSwitchCurrent(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -164,7 +164,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCCarryPwr(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCCarryPwr(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -178,7 +178,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCSwitchPwr(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCSwitchPwr(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -192,7 +192,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACVoltage(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxACVoltage(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -206,7 +206,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCVoltage(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanMaxDCVoltage(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -223,7 +223,7 @@ namespace NationalInstruments.DAQmx
                 // keeps values above Int32.MaxValue positive, so 4294967295 is returned as
                 // 4294967295, not -1.
                 uint value = 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanWireMode(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanWireMode(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return (Int64) value;
             }
         }
@@ -238,7 +238,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanBandwidth(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanBandwidth(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -253,7 +253,7 @@ namespace NationalInstruments.DAQmx
             {
                 ThrowIfDisposed();
                 Double value = (double) 0;
-                DaqException.ThrowOnError(Native.DAQmxGetSwitchChanImpedance(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
+                Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanImpedance(Utf8.ConvertString(m_switchChannelName), ref value), m_logger);
                 return value;
             }
         }
@@ -290,7 +290,7 @@ namespace NationalInstruments.DAQmx
             
             // The value is not kept, and Usage always queries the driver afresh.
             SwitchUsageTypes value = 0;
-            DaqException.ThrowOnError(Native.DAQmxGetSwitchChanUsage(Utf8.ConvertString(switchChannelName), ref value), m_logger);
+            Api.Internal.DaqException.ThrowOnError(Native.DAQmxGetSwitchChanUsage(Utf8.ConvertString(switchChannelName), ref value), m_logger);
         }
 
         #endregion

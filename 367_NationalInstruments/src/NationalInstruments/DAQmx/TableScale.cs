@@ -46,7 +46,7 @@ namespace NationalInstruments.DAQmx
 
                 // The arrays are passed in parallel by index, so element i of preScaledValues is
                 // paired with element i of scaledValues.
-                DaqSystem.CreateTableScale(
+                Api.Internal.DaqSystem.CreateTableScale(
                     name,
                     preScaledValues,
                     scaledValues,
@@ -90,7 +90,7 @@ namespace NationalInstruments.DAQmx
                 ThrowIfDisposed();
 
                 temp = null;
-                DaqSystem.GetScaleTableScaledVals(m_name, out temp, m_logger);
+                Api.Internal.DaqSystem.GetScaleTableScaledVals(m_name, out temp, m_logger);
                 return temp;
             }
             // Replaces only the scaled half of the table. Keeping its length matched to
@@ -103,7 +103,7 @@ namespace NationalInstruments.DAQmx
                     throw ExceptionBuilder.ArgumentNull("value");
                 }
 
-                DaqSystem.SetScaleTableScaledVals(m_name, value, m_logger);
+                Api.Internal.DaqSystem.SetScaleTableScaledVals(m_name, value, m_logger);
             }
         }
         
@@ -119,7 +119,7 @@ namespace NationalInstruments.DAQmx
                 ThrowIfDisposed();
 
                 temp = null;
-                DaqSystem.GetScaleTablePreScaledVals(m_name, out temp, m_logger);
+                Api.Internal.DaqSystem.GetScaleTablePreScaledVals(m_name, out temp, m_logger);
                 return temp;
             }
             // A null array is rejected. The length is not compared with ScaledValues here.
@@ -131,7 +131,7 @@ namespace NationalInstruments.DAQmx
                     throw ExceptionBuilder.ArgumentNull("value");
                 }
 
-                DaqSystem.SetScaleTablePreScaledVals(m_name, value, m_logger);
+                Api.Internal.DaqSystem.SetScaleTablePreScaledVals(m_name, value, m_logger);
             }
         }
         #endregion TableScale Properties

@@ -7,7 +7,7 @@ namespace NationalInstruments.DAQmx
     using System.Runtime.InteropServices;
     using System.Threading;
 
-    public partial class Task : MarshalByRefObject, IDisposable, ISynchronizeCallbacks, NationalInstruments.DAQmx.ISupportSynchronizationContext
+    public partial class Task : MarshalByRefObject, IDisposable, ISynchronizeCallbacks, NationalInstruments.ISupportSynchronizationContext
     {
         internal NationalInstruments.DAQmx.Api.Internal.IDaqTask m_pTask;
         private Enum m_pChType;
@@ -514,8 +514,8 @@ namespace NationalInstruments.DAQmx
             // because the channel must already be in the task.
             this.m_pTask.AddGlobalChansToTask(channelName);
             this.InvalidateEnumerators();
-            ChannelType type = global::ChannelFactory.GetChannelType(this, channelName);
-            return global::ChannelFactory.CreateChannel(this, type, channelName);
+            ChannelType type = global::Module1.GetChannelType(this, channelName);
+            return global::Module1.CreateChannel(this, type, channelName);
         }
 
         public void Control(TaskAction mode)
@@ -789,7 +789,7 @@ namespace NationalInstruments.DAQmx
             }
         }
 
-        internal void SendSoftwareTrigger(NationalInstruments.DAQmx.Internal.SoftwareTriggerName triggerName)
+        internal void SendSoftwareTrigger(SoftwareTriggerName triggerName)
         {
             this.ThrowIfDisposed();
             this.m_pTask.SendSoftwareTrigger((NationalInstruments.DAQmx.Api.Internal.SoftwareTrigger) triggerName);

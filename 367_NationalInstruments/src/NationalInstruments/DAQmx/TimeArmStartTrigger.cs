@@ -43,7 +43,7 @@ namespace NationalInstruments.DAQmx
 			   	 m_owner.ThrowIfDisposed();
 				m_owner.ThrowIfNotVerified();
 				// Unknown is only a placeholder until the driver writes the real timescale.
-				Api.Internal.Timescale2 val=Api.Internal.Timescale2.Unknown;
+				Api.Internal.Timescale2 val=Api.Internal.Timescale2.HostTime;
                 m_owner.m_pTask.GetArmStartTrigTimescale(out val);
 				return (TimeArmStartTriggerTimescale)val;
 			}

@@ -81,7 +81,7 @@ public class Timing : MarshalByRefObject, IFilteredTypeDescriptor, IServiceProvi
     /// </summary>
     object IServiceProvider.GetService(Type serviceType)
     {
-        if (serviceType.Equals(typeof(IIndexableSubobjectService)))
+        if (serviceType.Equals(typeof(Restricted.IIndexableSubobjectService)))
         {
             return new InternalIndexableSubobjectService(this);
         }

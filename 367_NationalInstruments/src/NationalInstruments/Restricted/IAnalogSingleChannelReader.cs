@@ -48,6 +48,7 @@ namespace NationalInstruments.Restricted
         AIPowerMeasurement ReadSingleSamplePower();
         AnalogWaveform<double> ReadWaveformGeneric(int numberOfSamples);
         AnalogWaveform<double> ReadWaveformGeneric(int numberOfSamples, AnalogWaveform<double> data, ReallocationPolicy policy);
+        AnalogWaveform<double> ReadWaveformGeneric(int numberOfSamples, AnalogWaveform<double> data);
         AnalogWaveform<double> ReadWaveformGeneric(TimeSpan duration);
         AnalogWaveform<double> ReadWaveformGeneric(TimeSpan duration, AnalogWaveform<double> data, ReallocationPolicy policy);
     }

@@ -287,9 +287,9 @@ namespace NationalInstruments.DAQmx.Internal
 
             ReaderUtilities.ValidateReallocationPolicy(policy);
 
-            // With ToPreventGrowth, asking for more samples than the buffer's second dimension is
+            // With DoNotReallocate, asking for more samples than the buffer's second dimension is
             // an error up front, before any capping.
-            if (policy == ReallocationPolicy.ToPreventGrowth && samplesPerChannel > data.GetLength(1))
+            if (policy == ReallocationPolicy.DoNotReallocate && samplesPerChannel > data.GetLength(1))
             {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
@@ -301,7 +301,7 @@ namespace NationalInstruments.DAQmx.Internal
             bool callerAllocatedBuffer = true;
             if (samplesPerChannel > data.GetLength(1))
             {
-                if (policy == ReallocationPolicy.ToPreventGrowth)
+                if (policy == ReallocationPolicy.DoNotReallocate)
                 {
                     // Capping is repeated against the caller's buffer so the driver never writes
                     // past its columns.
@@ -400,14 +400,14 @@ namespace NationalInstruments.DAQmx.Internal
 
             ReaderUtilities.ValidateReallocationPolicy(policy);
             // The waveform capacity limit is the smallest capacity among all waveforms.
-            if (policy == ReallocationPolicy.ToPreventGrowth && samplesPerChannel > GetMinSamplesPerChannel(data))
+            if (policy == ReallocationPolicy.DoNotReallocate && samplesPerChannel > GetMinSamplesPerChannel(data))
             {
                 throw ExceptionBuilder.InvalidWaveformCapacity();
             }
 
             samplesPerChannel = ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(m_owner, samplesPerChannel, 8);
 
-            if (samplesPerChannel > GetMinSamplesPerChannel(data) && ReallocationPolicy.ToPreventGrowth == policy)
+            if (samplesPerChannel > GetMinSamplesPerChannel(data) && ReallocationPolicy.DoNotReallocate == policy)
             {
                 samplesPerChannel = GetMinSamplesPerChannel(data);
             }
@@ -452,32 +452,27 @@ namespace NationalInstruments.DAQmx.Internal
                     // The caller's buffer has been invalidated, so the invalid segment
                     // is at the end of the array.  We allocate the full size here,
                     // and will later copy the re-invalidated invalid segment from the
-                    // end and then call allocator with ToPreventGrowth
+                    // end and then call allocator with DoNotReallocate
                     locDestinationBuffers[locA] = new double[samplesPerChannel];
                     callerAllocatedBuffer = false;
                 }
             }
 
             WaveformAttributeModes waveformAttributeMode = m_owner.Stream.WaveformAttributeMode;
-            var timingComponent = WaveformChangeType.ValueChanged;
+            var timingComponent = WaveformChangeType.Data;
             Waveform[] waveformInfos = null;
             // Timing info is collected only when requested, and then the change event reports all
             // components instead of values only.
             if ((waveformAttributeMode & WaveformAttributeModes.Timing) != 0)
             {
                 waveformInfos = new Waveform[waveformCount];
-                timingComponent = WaveformChangeType.All;
+                timingComponent = WaveformChangeType.Data | WaveformChangeType.Timing;
             }
 
             DAQmxSetWfmAttrCallbackPtr waveformAttributeCallback = null;
             IntPtr waveformAttributeData = IntPtr.Zero;
             if ((waveformAttributeMode & WaveformAttributeModes.ExtendedProperties) != 0)
             {
-                // Extended properties must be the same objects as the channels' own, index by
-                // index, because the attribute callback writes into the waveforms.
-                Debug.Assert( m_owner.AIChannels.Select((channel, index) => new { Value = channel, Index = index })
-                        .All(it => ReferenceEquals(data[it.Index].ExtendedProperties, it.Value.ExtendedProperties)));
-
                 var waveformAttributeCallbackManager = new WaveformAttributeCallback<AnalogWaveform<double>>(data);
                 waveformAttributeCallback = waveformAttributeCallbackManager.Delegate;
                 waveformAttributeData = waveformAttributeCallbackManager.CallbackData;
@@ -558,7 +553,7 @@ namespace NationalInstruments.DAQmx.Internal
             for (uint locA = 0; locA < waveformCount; ++locA)
             {
                 // Each waveform raises one change notification covering the samples read.
-                locWaveServices[locA].OnChanged(0, locSamplesRead, timingComponent);
+                locWaveServices[locA].OnChanged(new WaveformChangedEventArgs<double>(data[locA], 0, locSamplesRead, timingComponent));
             }
 
             return data;
@@ -694,10 +689,10 @@ namespace NationalInstruments.DAQmx.Internal
 
             ReaderUtilities.ValidateReallocationPolicy(policy);
 
-            if (policy == ReallocationPolicy.ToPreventGrowth)
+            if (policy == ReallocationPolicy.DoNotReallocate)
             {
                 var locData = data;
-                // With ToPreventGrowth a request larger than the buffer's columns is rejected
+                // With DoNotReallocate a request larger than the buffer's columns is rejected
                 // before capping.
                 if (locData == null || samplesPerChannel > locData.GetLength(1))
                 {
@@ -710,7 +705,7 @@ namespace NationalInstruments.DAQmx.Internal
             var locDataForChannels = data;
             if (locDataForChannels != null && samplesPerChannel > locDataForChannels.GetLength(1))
             {
-                if (policy == ReallocationPolicy.ToPreventGrowth)
+                if (policy == ReallocationPolicy.DoNotReallocate)
                 {
                     samplesPerChannel = data.GetLength(1);
                 }

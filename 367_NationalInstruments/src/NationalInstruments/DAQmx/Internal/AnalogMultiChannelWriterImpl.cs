@@ -100,7 +100,7 @@ internal class AnalogMultiChannelWriterImpl : MarshalByRefObject, NationalInstru
         {
             for (i = 0; i < numChannels; i++)
             {
-                samplesDataHandles[i] = GCHandle.Alloc(WriterUtilities.GetScaledDataFast(data[i]), GCHandleType.Pinned);
+                samplesDataHandles[i] = GCHandle.Alloc(data[i].GetScaledData(), GCHandleType.Pinned);
                 dataPerChan[i] = samplesDataHandles[i].AddrOfPinnedObject();
             }
             int numSampsPerChanWritten = 0; // not used

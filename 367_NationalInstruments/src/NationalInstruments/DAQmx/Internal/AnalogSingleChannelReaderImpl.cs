@@ -134,6 +134,11 @@ namespace NationalInstruments.DAQmx.Internal
 			return new global::NationalInstruments.DAQmx.Internal.AnalogSingleChannelWaveformGenericReadAsyncResult(this.SynchronizeCallbacks, this.m_owner, this, duration, callback, state, data, policy);
 		}
 
+		public virtual global::System.IAsyncResult BeginReadWaveformGeneric(global::System.TimeSpan duration, global::System.AsyncCallback callback, object state, AnalogWaveform<double> data)
+		{
+			return new global::NationalInstruments.DAQmx.Internal.AnalogSingleChannelWaveformGenericReadAsyncResult(this.SynchronizeCallbacks, this.m_owner, this, duration, callback, state, data, global::NationalInstruments.DAQmx.ReallocationPolicy.ToGrow);
+		}
+
 		public virtual global::System.IAsyncResult BeginReadWaveformGeneric(global::System.TimeSpan duration, global::System.AsyncCallback callback, object state)
 		{
 			return new global::NationalInstruments.DAQmx.Internal.AnalogSingleChannelWaveformGenericReadAsyncResult(this.SynchronizeCallbacks, this.m_owner, this, duration, callback, state);
@@ -247,7 +252,7 @@ namespace NationalInstruments.DAQmx.Internal
 		}
 
 		/// <summary>
-		/// Validation order matters: a UserBuffer that is too small for the requested count throws
+		/// Validation order matters: a DoNotReallocate buffer that is too small for the requested count throws
 		/// before capping, while a request that only exceeds the buffer after capping is shrunk to
 		/// fit instead.
 		/// </summary>
@@ -258,7 +263,7 @@ namespace NationalInstruments.DAQmx.Internal
 				throw global::NationalInstruments.DAQmx.Internal.ExceptionBuilder.ArgumentNullWithTaskName("data", this.m_owner.Name);
 			}
 			global::NationalInstruments.DAQmx.Internal.ReaderUtilities.ValidateReallocationPolicy(policy);
-			if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.UserBuffer && numberOfSamples > data.GetLength(0))
+			if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.DoNotReallocate && numberOfSamples > data.GetLength(0))
 			{
 				throw global::NationalInstruments.DAQmx.Internal.ExceptionBuilder.InvalidArrayLength();
 			}
@@ -266,7 +271,7 @@ namespace NationalInstruments.DAQmx.Internal
 			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 8);
 			if (numberOfSamples > data.GetLength(0))
 			{
-				if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.UserBuffer)
+				if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.DoNotReallocate)
 				{
 					// A user buffer is never replaced; the read is limited to its length.
 					numberOfSamples = data.GetLength(0);
@@ -312,14 +317,14 @@ namespace NationalInstruments.DAQmx.Internal
 				throw global::NationalInstruments.DAQmx.Internal.ExceptionBuilder.ArgumentNullWithTaskName("data", this.m_owner.Name);
 			}
 			global::NationalInstruments.DAQmx.Internal.ReaderUtilities.ValidateReallocationPolicy(policy);
-			// A UserBuffer waveform must already hold the requested count; capacity is never
+			// A DoNotReallocate waveform must already hold the requested count; capacity is never
 			// increased for that policy.
-			if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.UserBuffer && numberOfSamples > data.Capacity)
+			if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.DoNotReallocate && numberOfSamples > data.Capacity)
 			{
 				throw global::NationalInstruments.DAQmx.Internal.ExceptionBuilder.InvalidWaveformCapacity();
 			}
 			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 8);
-			if (numberOfSamples > data.Capacity && policy == global::NationalInstruments.DAQmx.ReallocationPolicy.UserBuffer)
+			if (numberOfSamples > data.Capacity && policy == global::NationalInstruments.DAQmx.ReallocationPolicy.DoNotReallocate)
 			{
 				numberOfSamples = data.Capacity;
 			}
@@ -343,7 +348,7 @@ namespace NationalInstruments.DAQmx.Internal
 				array = new double[numberOfSamples];
 			}
 			global::NationalInstruments.DAQmx.WaveformAttributeModes waveformAttributeMode = this.m_owner.Stream.WaveformAttributeMode;
-			global::NationalInstruments.Restricted.WaveformChangeType waveformChangeType = global::NationalInstruments.Restricted.WaveformChangeType.ValuesChanged;
+			global::NationalInstruments.Restricted.WaveformChangeType waveformChangeType = global::NationalInstruments.Restricted.WaveformChangeType.Data;
 			global::NationalInstruments.DAQmx.Api.Internal.Waveform[] array2 = null;
 			// Timing is requested from the driver only when the Timing flag is set, and only then
 			// is a timing change reported.
@@ -351,7 +356,7 @@ namespace NationalInstruments.DAQmx.Internal
 			if (num != 0)
 			{
 				array2 = new NationalInstruments.DAQmx.Api.Internal.Waveform[1];
-				waveformChangeType = global::NationalInstruments.Restricted.WaveformChangeType.ValuesChanged | global::NationalInstruments.Restricted.WaveformChangeType.TimingChanged;
+				waveformChangeType = global::NationalInstruments.Restricted.WaveformChangeType.Data | global::NationalInstruments.Restricted.WaveformChangeType.Timing;
 			}
 			global::NationalInstruments.DAQmx.Api.Internal.DAQmxSetWfmAttrCallbackPtr callback = null;
 			global::System.IntPtr zero = global::System.IntPtr.Zero;
@@ -392,7 +397,7 @@ namespace NationalInstruments.DAQmx.Internal
 				}
 			}
 			// Listeners are notified once, after data and timing are both in place.
-			analogWaveformService.OnChanged(0, num2, waveformChangeType);
+			analogWaveformService.OnChanged(new global::NationalInstruments.WaveformChangedEventArgs<double>(data, 0, num2, waveformChangeType));
 			return data;
 		}
 
@@ -443,7 +448,7 @@ namespace NationalInstruments.DAQmx.Internal
 			global::NationalInstruments.DAQmx.Internal.ReaderUtilities.ValidateReallocationPolicy(policy);
 			// The null check inside is redundant with the earlier throw but keeps the length test
 			// guarded.
-			if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.UserBuffer)
+			if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.DoNotReallocate)
 			{
 				global::NationalInstruments.DAQmx.AIPowerMeasurement[] array = data;
 				if (array == null || (long)numberOfSamples > (long)array.Length)
@@ -455,7 +460,7 @@ namespace NationalInstruments.DAQmx.Internal
 			global::NationalInstruments.DAQmx.AIPowerMeasurement[] array2 = data;
 			if (array2 != null && numberOfSamples > array2.GetLength(0))
 			{
-				if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.UserBuffer)
+				if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.DoNotReallocate)
 				{
 					numberOfSamples = data.GetLength(0);
 				}

@@ -86,7 +86,7 @@ namespace NationalInstruments.DAQmx.Internal
             WriterUtilities.ValidateSingleChannel(this.m_owner);
             // Waveform samples are converted to doubles before the write, because the native write
             // accepts only F64 data.
-            double[] scaledDataFast = WriterUtilities.GetScaledDataFast<TData>(data);
+            double[] scaledDataFast = data.GetScaledData();
             int arg = 0;
             // SampleCount, not the converted array length, sets how many samples are written.
             this.m_owner.m_pTask.WriteAnalogF64(data.SampleCount, autoStart ? 1 : 0, this.m_owner.Stream.TimeoutAsDouble, FillMode.GroupByChannel, scaledDataFast, out arg);

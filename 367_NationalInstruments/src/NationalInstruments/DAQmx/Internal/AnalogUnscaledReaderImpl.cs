@@ -30,7 +30,7 @@ namespace NationalInstruments.DAQmx.Internal
             m_synchronizeCallbacks = true;
         }
 
-        public static int Id = (int) DaqService.IAnalogUnscaledReader;
+        public static int Id = 5;
 
         public virtual short[,] ReadInt16(int samplesPerChannel)                            {return ReadInt16_(samplesPerChannel);}
         public virtual UInt16[,] ReadUInt16(int samplesPerChannel)                          {return ReadUInt16_(samplesPerChannel);}

@@ -26,7 +26,7 @@ namespace NationalInstruments.DAQmx.Internal
             m_synchronizeCallbacks = true;
         }
 
-        public static int Id = (int) DaqService.IAnalogUnscaledWriter;
+        public static int Id = 6;
 
         [CLSCompliant(false)] public virtual void Write([MarshalAs(UnmanagedType.U1)] bool autoStart, UInt32[,] data)        {Write_(autoStart, data);}
         public virtual void Write([MarshalAs(UnmanagedType.U1)] bool autoStart, Int32[,] data)                              {Write_(autoStart, data);}

@@ -9,7 +9,7 @@ namespace NationalInstruments.DAQmx.Internal
     /// construction. Reads use the stream's TimeoutAsDouble at the moment of each call.
     /// </summary>
     [Obsolete("This type is deprecated in favor of CounterSingleChannelReaderImpl.")]
-    internal class CounterReaderImpl : MarshalByRefObject, Restricted.ICounterReader
+    internal class CounterReaderImpl : MarshalByRefObject, NationalInstruments.Restricted.ICounterReader
     {
         public static int Id = 8;
 
@@ -38,21 +38,21 @@ namespace NationalInstruments.DAQmx.Internal
         }
 
         /// <summary>
-        /// Reads into a caller-supplied buffer. An Invariant policy never replaces the buffer. A
+        /// Reads into a caller-supplied buffer. A DoNotReallocate policy never replaces the buffer. A
         /// ToGrow policy replaces it with a new array when the capped request is larger than the
         /// buffer. The caller's ref then points at the new array.
         /// </summary>
         public virtual double[] ReadMultiSampleDouble(int numberOfSamples, ref double[] data, ReallocationPolicy policy, ref int actualNumberOfSamplesRead)
         {
             // The null and length checks run on the buffer as passed, before any capping. An
-            // Invariant request larger than the buffer is rejected even if capping would have
+            // DoNotReallocate request larger than the buffer is rejected even if capping would have
             // shrunk it.
             var suppliedData = data;
             if (suppliedData == null)
             {
                 throw ExceptionBuilder.ArgumentNull("data");
             }
-            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.Invariant)
+            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.DoNotReallocate)
             {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
@@ -63,7 +63,7 @@ namespace NationalInstruments.DAQmx.Internal
             // If user asks for more than everything then we will get the user to ask for what fit
             if (numberOfSamples > oldDataLength)
             {
-                if (policy == ReallocationPolicy.Invariant)
+                if (policy == ReallocationPolicy.DoNotReallocate)
                 {
                     numberOfSamples = oldDataLength;
                 }
@@ -133,7 +133,7 @@ namespace NationalInstruments.DAQmx.Internal
             {
                 throw ExceptionBuilder.ArgumentNull("data");
             }
-            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.Invariant)
+            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.DoNotReallocate)
             {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
@@ -143,7 +143,7 @@ namespace NationalInstruments.DAQmx.Internal
             // If user asks for more than everything then we will get the user to ask for what fit
             if (numberOfSamples > oldDataLength)
             {
-                if (policy == ReallocationPolicy.Invariant)
+                if (policy == ReallocationPolicy.DoNotReallocate)
                 {
                     numberOfSamples = oldDataLength;
                 }
@@ -205,7 +205,7 @@ namespace NationalInstruments.DAQmx.Internal
             {
                 throw ExceptionBuilder.ArgumentNull("data");
             }
-            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.Invariant)
+            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.DoNotReallocate)
             {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
@@ -215,7 +215,7 @@ namespace NationalInstruments.DAQmx.Internal
             // If user asks for more than everything then we will get the user to ask for what fit
             if (numberOfSamples > oldDataLength)
             {
-                if (policy == ReallocationPolicy.Invariant)
+                if (policy == ReallocationPolicy.DoNotReallocate)
                 {
                     numberOfSamples = oldDataLength;
                 }
@@ -279,7 +279,7 @@ namespace NationalInstruments.DAQmx.Internal
             {
                 throw ExceptionBuilder.ArgumentNull("data");
             }
-            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.Invariant)
+            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.DoNotReallocate)
             {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
@@ -293,7 +293,7 @@ namespace NationalInstruments.DAQmx.Internal
             // If user asks for more than everything then we will get the user to ask for what fit
             if (numberOfSamples > oldDataLength)
             {
-                if (policy == ReallocationPolicy.Invariant)
+                if (policy == ReallocationPolicy.DoNotReallocate)
                 {
                     numberOfSamples = oldDataLength;
                 }
@@ -343,7 +343,7 @@ namespace NationalInstruments.DAQmx.Internal
             {
                 throw ExceptionBuilder.ArgumentNull("data");
             }
-            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.Invariant)
+            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.DoNotReallocate)
             {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
@@ -355,7 +355,7 @@ namespace NationalInstruments.DAQmx.Internal
             // If user asks for more than everything then we will get the user to ask for what fit
             if (numberOfSamples > oldDataLength)
             {
-                if (policy == ReallocationPolicy.Invariant)
+                if (policy == ReallocationPolicy.DoNotReallocate)
                 {
                     numberOfSamples = oldDataLength;
                 }
@@ -400,7 +400,7 @@ namespace NationalInstruments.DAQmx.Internal
             {
                 throw ExceptionBuilder.ArgumentNull("data");
             }
-            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.Invariant)
+            if (numberOfSamples > suppliedData.Length && policy == ReallocationPolicy.DoNotReallocate)
             {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
@@ -412,7 +412,7 @@ namespace NationalInstruments.DAQmx.Internal
             // If user asks for more than everything then we will get the user to ask for what fit
             if (numberOfSamples > oldDataLength)
             {
-                if (policy == ReallocationPolicy.Invariant)
+                if (policy == ReallocationPolicy.DoNotReallocate)
                 {
                     numberOfSamples = oldDataLength;
                 }
@@ -556,7 +556,7 @@ namespace NationalInstruments.DAQmx.Internal
                 readArray = new CIDataTicks[sampsPerChanRead];
             }
             // A supplied buffer must hold at least sampsPerChanRead entries, or indexing throws.
-            // The callers' Invariant checks keep the request within the buffer length.
+            // The callers' DoNotReallocate checks keep the request within the buffer length.
             for (int index = 0; index < sampsPerChanRead; index++)
             {
                 // The constructor argument order is low then high, matching the native struct

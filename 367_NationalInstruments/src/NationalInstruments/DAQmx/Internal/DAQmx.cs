@@ -3,9 +3,7 @@ using System.Drawing.Design;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using NationalInstruments;
-using NationalInstruments.Design;
 using NationalInstruments.Restricted;
-using NationalInstruments.DtbXmlPersistence;
 using System.Threading;
 using System.Xml.Schema;
 using System.Security;
@@ -14,7 +12,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.Internal;
-using AOP = NationalInstruments.DAQmx.Internal.DaqAsyncOperationResultHandler;
 namespace NationalInstruments.DAQmx.Internal 
 {
     #region Digital Multi Channel Write Async Operation

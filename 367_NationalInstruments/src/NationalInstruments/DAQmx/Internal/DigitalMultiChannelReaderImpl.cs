@@ -69,7 +69,7 @@ namespace NationalInstruments.DAQmx.Internal
 				Boolean[] returnData = dataBuffer;
 				return returnData;
             }
-			catch (ExceptionDisposed ex)
+			catch (ObjectDisposedException ex)
 			{
 				// A disposed task surfaces as ObjectDisposedException named after the owning
 				// task's type. The class's own type name is used only when there is no owner.
@@ -101,7 +101,7 @@ namespace NationalInstruments.DAQmx.Internal
 				m_owner.m_pTask.ReadDigitalLines2DBool( 1, m_owner.Stream.TimeoutAsDouble, FillMode.GroupByChannel, data, out sampsPerChanUsed, out bytesPerChan);
 				return data;
             }
-			catch (ExceptionDisposed ex)
+			catch (ObjectDisposedException ex)
 			{
 				throw new ObjectDisposedException((m_owner == null) ? GetType().Name: m_owner.GetType().Name, ex);
 			}
@@ -132,7 +132,7 @@ namespace NationalInstruments.DAQmx.Internal
 				
 				return returnData;
             }
-			catch (ExceptionDisposed ex)
+			catch (ObjectDisposedException ex)
 			{
 				throw new ObjectDisposedException((m_owner == null) ? GetType().Name: m_owner.GetType().Name, ex);
 			}

@@ -16,9 +16,9 @@ namespace NationalInstruments.DAQmx.Internal
             if (dataLocalCopySquashing == null) {
                 throw ExceptionBuilder.ArgumentNull("data");
             }
-            // This check runs before capping, so under NoReallocation an oversized request throws
+            // This check runs before capping, so under DoNotReallocate an oversized request throws
             // rather than being trimmed.
-            if ((samplesPerChannel > dataLocalCopySquashing.GetLength(1)) && (policy == ReallocationPolicy.NoReallocation)) {
+            if ((samplesPerChannel > dataLocalCopySquashing.GetLength(1)) && (policy == ReallocationPolicy.DoNotReallocate)) {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
 
@@ -26,7 +26,7 @@ namespace NationalInstruments.DAQmx.Internal
             samplesPerChannel = ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(m_owner, samplesPerChannel, 8);
             policyDoesNotRequireInPlaceUnsquashing = true;
             if (samplesPerChannel > data.GetLength(1)) {
-                if (policy == ReallocationPolicy.NoReallocation) {
+                if (policy == ReallocationPolicy.DoNotReallocate) {
                     // If capping still leaves the request above the buffer width, it is clamped to
                     // the width. For example, a 100-wide buffer with a capped request of 120 reads
                     // 100.

@@ -14,17 +14,17 @@ namespace NationalInstruments.DAQmx.Internal
             if (dataLocalCopySquashing == null) {
                 throw ExceptionBuilder.ArgumentNull("data");
             }
-            // This check runs before capping, so under NoReallocation an oversized request throws.
-            if ((samplesPerChannel > dataLocalCopySquashing.GetLength(1)) && (policy == ReallocationPolicy.NoReallocation)) {
+            // This check runs before capping, so under DoNotReallocate an oversized request throws.
+            if ((samplesPerChannel > dataLocalCopySquashing.GetLength(1)) && (policy == ReallocationPolicy.DoNotReallocate)) {
                 throw ExceptionBuilder.InvalidArrayLength();
             }
 
             samplesPerChannel = ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(m_owner, samplesPerChannel, 4);
             policyDoesNotRequireInPlaceUnsquashing = true;
-            // If the request still exceeds the buffer width, NoReallocation clamps it and ToGrow
+            // If the request still exceeds the buffer width, DoNotReallocate clamps it and ToGrow
             // allocates a wider array.
             if (samplesPerChannel > data.GetLength(1)) {
-                if (policy == ReallocationPolicy.NoReallocation) {
+                if (policy == ReallocationPolicy.DoNotReallocate) {
                     samplesPerChannel = data.GetLength(1);
                 } else if (policy == ReallocationPolicy.ToGrow) {
                     data = new int[data.GetLength(0), samplesPerChannel];

@@ -17,7 +17,7 @@ namespace NationalInstruments.DAQmx.Internal
         {
             // The public filter flags are converted to the driver's display filter before the
             // query.
-            return GetFilteredIOControlNames(IOClass.Channel, Enums.ToFlags(filters));
+            return GetFilteredIOControlNames(IOClass.Channel, Module1.ToDisplayFilter(filters));
         }
          
         public string[] GetScales()
@@ -37,7 +37,7 @@ namespace NationalInstruments.DAQmx.Internal
         public string[] GetTerminals(TerminalFilters filters, string deviceName)
         {
             string output = null;
-            NationalInstruments.DAQmx.Api.Internal.DaqSystem.InternalGetFilteredIOControlNames(IOClass.Terminal, Enums.ToFlags(filters), deviceName, out output, m_logger);
+            NationalInstruments.DAQmx.Api.Internal.DaqSystem.InternalGetFilteredIOControlNames(IOClass.Terminal, Module1.ToDisplayFilter(filters), deviceName, out output, m_logger);
             // The driver returns a single comma-separated string, for example "Dev1/ai0,
             // Dev1/ai1", which is split into two entries.
             return ParseUtilities.SplitCommaSeparatedList(output);
@@ -51,7 +51,7 @@ namespace NationalInstruments.DAQmx.Internal
         public string[] GetPhysicalChannels(PhysicalChannelFilters filters, string deviceName)
         {
             string output = null;
-            NationalInstruments.DAQmx.Api.Internal.DaqSystem.InternalGetFilteredIOControlNames(IOClass.PhysChan, Enums.ToFlags(filters), deviceName, out output,m_logger);
+            NationalInstruments.DAQmx.Api.Internal.DaqSystem.InternalGetFilteredIOControlNames(IOClass.PhysChan, Module1.ToDisplayFilter(filters), deviceName, out output,m_logger);
             return ParseUtilities.SplitCommaSeparatedList(output);
         }
         public string[] GetPhysicalChannels(PhysicalChannelFilters filters)
@@ -62,7 +62,7 @@ namespace NationalInstruments.DAQmx.Internal
         public string[] GetSwitches(SwitchFilters filters, string deviceName)
         {
             string output = null;
-            NationalInstruments.DAQmx.Api.Internal.DaqSystem.InternalGetFilteredIOControlNames(IOClass.Switch, Enums.ToFlags(filters), deviceName, out output,m_logger);
+            NationalInstruments.DAQmx.Api.Internal.DaqSystem.InternalGetFilteredIOControlNames(IOClass.Switch, Module1.ToDisplayFilter(filters), deviceName, out output,m_logger);
             return ParseUtilities.SplitCommaSeparatedList(output);
         } 
 

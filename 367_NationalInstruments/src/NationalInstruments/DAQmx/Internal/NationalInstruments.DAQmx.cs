@@ -70,7 +70,7 @@ namespace NationalInstruments.DAQmx { /// This class writes unscaled samples to 
 public class AnalogUnscaledWriter : System.MarshalByRefObject,ISynchronizeCallbacks,ISupportSynchronizationContext { private NationalInstruments.Restricted.IAnalogUnscaledWriter m_pImpl;
  /// Constructs a new instance of AnalogUnscaledWriter
  public AnalogUnscaledWriter(DaqStream stream)
-{m_pImpl = (NationalInstruments.Restricted.IAnalogUnscaledWriter) stream.GetService(NationalInstruments.Restricted.DaqServiceType.AnalogUnscaledWriter);
+{m_pImpl = (NationalInstruments.Restricted.IAnalogUnscaledWriter) stream.GetService(NationalInstruments.DAQmx.Internal.AnalogUnscaledWriterImpl.Id);
 }
  /// Writes unscaled samples to a Task that uses Analog Output Channels.
  /// Bool indicating whether to automatically start the task
@@ -199,7 +199,7 @@ set{m_pImpl.SynchronizeCallbacks=value;}
  /// path.
  /// </summary>
  ICustomTypeDescriptor IFilteredTypeDescriptor.GetFilteredTypeDescriptor(PropertyFilterType filterType)
-{return GetFilteredTypeDescriptor(filterType, PropertyFilterFlags.None);
+{return ((IFilteredTypeDescriptor)this).GetFilteredTypeDescriptor(filterType, PropertyFilterFlags.None);
 }
  ICustomTypeDescriptor IFilteredTypeDescriptor.GetFilteredTypeDescriptor(PropertyFilterType filterType, PropertyFilterFlags filterFlags)
 {Internal.DaqFilteredTypeDescriptor filteredTypeDescriptor = new Internal.DaqFilteredTypeDescriptor(m_owner.m_logger);
@@ -889,6 +889,8 @@ namespace NationalInstruments.DAQmx.Internal { /// Describes a property of a DAQ
  /// </summary>
  internal class DaqPropertyDescriptor : PropertyDescriptor { private PropertyInfo _pi;
  private System.String _category;
+ internal DaqPropertyDescriptor(PropertyInfo pi, System.String category) : base(pi.Name, null)
+{_pi = pi; _category = category;}
  [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
  public override Boolean CanResetValue(System.Object component)
 {return false;}

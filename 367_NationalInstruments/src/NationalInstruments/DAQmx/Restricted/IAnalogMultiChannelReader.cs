@@ -28,7 +28,7 @@ namespace NationalInstruments.DAQmx.Restricted
         /// <summary>
         /// Returns one waveform per channel.
         /// </summary>
-        AnalogWaveform[] ReadWaveformDouble(int samplesPerChannel);
+        AnalogWaveform<double>[] ReadWaveformDouble(int samplesPerChannel);
 
         /// <summary>
         /// Every Begin call must be paired with its matching End call, passing back the
@@ -41,7 +41,7 @@ namespace NationalInstruments.DAQmx.Restricted
         double[,] EndReadMultiSample(IAsyncResult asyncResult);
 
         IAsyncResult BeginReadWaveformDouble(int samplesPerChannel, AsyncCallback callback, object state);
-        AnalogWaveform[] EndReadWaveformDouble(IAsyncResult asyncResult);
+        AnalogWaveform<double>[] EndReadWaveformDouble(IAsyncResult asyncResult);
 
         /// <summary>
         /// Redeclared here so the member appears on the interface itself.

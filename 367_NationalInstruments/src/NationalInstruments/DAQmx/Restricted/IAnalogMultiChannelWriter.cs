@@ -21,7 +21,7 @@ namespace NationalInstruments.DAQmx.Restricted
         /// The two-dimensional array carries samples for every channel in one call.
         /// </summary>
         void WriteMultiSample(bool autoStart, double[,] data);
-        void WriteWaveformDouble(bool autoStart, AnalogWaveform[] data);
+        void WriteWaveformDouble(bool autoStart, AnalogWaveform<double>[] data);
 
         //Async.
         IAsyncResult BeginWriteSingleSample(bool autoStart, double[] data, AsyncCallback callback, object state);
@@ -29,7 +29,7 @@ namespace NationalInstruments.DAQmx.Restricted
         /// Each async write, whatever its data shape, is finished by the single EndWrite.
         /// </summary>
         IAsyncResult BeginWriteMultiSample(bool autoStart, double[,] data, AsyncCallback callback, object state);
-        IAsyncResult BeginWriteWaveformDouble(bool autoStart, AnalogWaveform[] data, AsyncCallback callback, object state);
+        IAsyncResult BeginWriteWaveformDouble(bool autoStart, AnalogWaveform<double>[] data, AsyncCallback callback, object state);
         /// <summary>
         /// Takes the IAsyncResult returned by any of the Begin write methods above.
         /// </summary>

@@ -24,7 +24,7 @@ namespace NationalInstruments.DAQmx.Restricted
         /// Returns a flat array of numberOfSamples values for the one channel.
         /// </summary>
         double[] ReadMultiSample(int numberOfSamples);
-        AnalogWaveform ReadWaveformDouble(int numberOfSamples);
+        AnalogWaveform<double> ReadWaveformDouble(int numberOfSamples);
 
         IAsyncResult BeginReadSingleSample(AsyncCallback callback, object state);
         double EndReadSingleSample(IAsyncResult asyncResult);
@@ -42,7 +42,7 @@ namespace NationalInstruments.DAQmx.Restricted
         /// <summary>
         /// Pairs only with BeginReadWaveformDouble.
         /// </summary>
-        AnalogWaveform EndReadWaveformDouble(IAsyncResult asyncResult);
+        AnalogWaveform<double> EndReadWaveformDouble(IAsyncResult asyncResult);
 
         string ToString();
     }

@@ -22,14 +22,14 @@ namespace NationalInstruments.DAQmx.Restricted
         /// A flat array holds the samples for the single channel.
         /// </summary>
         void WriteMultiSample(bool autoStart, double[] data);
-        void WriteWaveformDouble(bool autoStart, AnalogWaveform data);
+        void WriteWaveformDouble(bool autoStart, AnalogWaveform<double> data);
 
         //Async.
         IAsyncResult BeginWriteSingleSample(bool autoStart, double data, AsyncCallback callback, object state);
         //Multi sample.
         IAsyncResult BeginWriteMultiSample(bool autoStart, double[] data, AsyncCallback callback, object state);
         //Waveform.
-        IAsyncResult BeginWriteWaveformDouble(bool autoStart, AnalogWaveform data, AsyncCallback callback, object state);
+        IAsyncResult BeginWriteWaveformDouble(bool autoStart, AnalogWaveform<double> data, AsyncCallback callback, object state);
 
         //End async.
         void EndWrite(IAsyncResult asyncResult);

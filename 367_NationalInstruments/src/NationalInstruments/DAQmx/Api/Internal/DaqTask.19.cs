@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using NationalInstruments.DAQmx.Api.SignalConfiguration;
 
 namespace NationalInstruments.DAQmx.Api.Internal
 {

@@ -1,5 +1,4 @@
 using System;
-using Utf8 = NationalInstruments.Internal.Utf8;
 
 namespace NationalInstruments.DAQmx.Api.Internal
 {

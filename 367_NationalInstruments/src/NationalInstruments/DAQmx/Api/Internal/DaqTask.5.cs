@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.Core;
 
 namespace NationalInstruments.DAQmx.Api.Internal;
 
@@ -376,7 +375,7 @@ internal partial class DaqTask : IDaqTask, IDisposable
 	{
 		byte[] array = Utf8.ConvertString(channel);
 		// This enum member is only the definite-assignment value for the ref call.
-		data = AccelUnits2.MeterPerSecondSquared;
+		data = AccelUnits2.MetersPerSecondSquared;
 		DaqException.ThrowOnError(Native.DAQmxGetAIAccelUnits(handle, array, ref data), logger);
 	}
 
@@ -442,7 +441,7 @@ internal partial class DaqTask : IDaqTask, IDisposable
 	public virtual void GetAIAccel4WireDCVoltageSensitivityUnits(string channel, out AccelSensitivityUnits1 data)
 	{
 		byte[] array = Utf8.ConvertString(channel);
-		data = AccelSensitivityUnits1.MillivoltsPerGScaled;
+		data = AccelSensitivityUnits1.MillivoltsPerG;
 		DaqException.ThrowOnError(Native.DAQmxGetAIAccel4WireDCVoltageSensitivityUnits(handle, array, ref data), logger);
 	}
 
@@ -484,7 +483,7 @@ internal partial class DaqTask : IDaqTask, IDisposable
 	public virtual void GetAIAccelSensitivityUnits(string channel, out AccelSensitivityUnits1 data)
 	{
 		byte[] array = Utf8.ConvertString(channel);
-		data = AccelSensitivityUnits1.MillivoltsPerGScaled;
+		data = AccelSensitivityUnits1.MillivoltsPerG;
 		DaqException.ThrowOnError(Native.DAQmxGetAIAccelSensitivityUnits(handle, array, ref data), logger);
 	}
 
@@ -733,7 +732,7 @@ internal partial class DaqTask : IDaqTask, IDisposable
 		// Bridge units, electrical units, physical units and scale type are four separate
 		// attributes, each with its own Get, Set and Reset. The driver may reject combinations
 		// that disagree.
-		data = BridgeUnits.Volts;
+		data = BridgeUnits.VoltsPerVolt;
 		DaqException.ThrowOnError(Native.DAQmxGetAIBridgeUnits(handle, array, ref data), logger);
 	}
 
@@ -753,7 +752,7 @@ internal partial class DaqTask : IDaqTask, IDisposable
 	{
 		byte[] array = Utf8.ConvertString(channel);
 		// The placeholder electrical unit is overwritten by the driver's value.
-		data = BridgeElectricalUnits.MillivoltsPerVoltScaled;
+		data = BridgeElectricalUnits.MillivoltsPerVolt;
 		DaqException.ThrowOnError(Native.DAQmxGetAIBridgeElectricalUnits(handle, array, ref data), logger);
 	}
 
@@ -772,8 +771,8 @@ internal partial class DaqTask : IDaqTask, IDisposable
 	public virtual void GetAIBridgePhysicalUnits(string channel, out BridgePhysicalUnits data)
 	{
 		byte[] array = Utf8.ConvertString(channel);
-		// NewtonsPerNewton is only a placeholder for definite assignment.
-		data = BridgePhysicalUnits.NewtonsPerNewton;
+		// Newtons is only a placeholder for definite assignment.
+		data = BridgePhysicalUnits.Newtons;
 		DaqException.ThrowOnError(Native.DAQmxGetAIBridgePhysicalUnits(handle, array, ref data), logger);
 	}
 
@@ -792,9 +791,9 @@ internal partial class DaqTask : IDaqTask, IDisposable
 	public virtual void GetAIBridgeScaleType(string channel, out ScaleType4 data)
 	{
 		byte[] array = Utf8.ConvertString(channel);
-		// Linear is assigned only so the ref argument compiles. The scale type actually in force
+		// TwoPointLinear is assigned only so the ref argument compiles. The scale type actually in force
 		// is read from the channel.
-		data = ScaleType4.Linear;
+		data = ScaleType4.TwoPointLinear;
 		DaqException.ThrowOnError(Native.DAQmxGetAIBridgeScaleType(handle, array, ref data), logger);
 	}
 

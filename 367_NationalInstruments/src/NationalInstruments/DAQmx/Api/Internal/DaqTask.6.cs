@@ -1727,22 +1727,6 @@ namespace NationalInstruments.DAQmx.Api.Internal
 
         #endregion
 
-        #region AIExcitDCorAC
-        /// <summary>
-        /// Only a getter is exposed for this property in this class.
-        /// </summary>
-        public virtual void GetAIExcitDCorAC(string channel, out ExcitationDCorAC data)
-        {
-            var nulTerminatedChannel = Utf8.ConvertString(channel);
-            data = (ExcitationDCorAC)0;
-            DaqException.ThrowOnError(
-                Native.DAQmxGetAIExcitDCorAC(
-                this.handle,
-                nulTerminatedChannel,
-                ref data),
-            this.logger);
-        }
-        #endregion
 
         #endregion
     }

@@ -4,8 +4,6 @@ using System.Security;
 using System.Security.Permissions;
 
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.DAQmx.Api.Internal.Shared;
-using NationalInstruments.DAQmx.Api.Internal.Shared.Task;
 
 namespace NationalInstruments.DAQmx.Api.Internal
 {

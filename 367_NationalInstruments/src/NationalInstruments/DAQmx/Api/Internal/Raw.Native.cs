@@ -105,7 +105,10 @@ namespace NationalInstruments.DAQmx.Api.Internal
   internal enum PullUpPullDownStates : int
   {
     PullUp = 15950,
-    PullDown = 15951
+    PullDown = 15951,
+    // The driver's tristate code (as PowerUpStates gives it); DoNotCare's value is chosen, the tree gives none.
+    Tristated = 10310,
+    DoNotCare = -1
   }
 
   internal enum RTDType1 : int
