@@ -35,8 +35,24 @@ namespace NationalInstruments
 
         public int SampleCount => _digitalData.SampleCount;
 
-        /// <summary>Gets the waveform's signals (lines), one state column each.</summary>
-        public System.Collections.Generic.IReadOnlyList<DigitalState> Signals => new DigitalState[_digitalData.SignalCount];
+        private DigitalSignal[] _signals;
+
+        /// <summary>Gets the waveform's signals (lines), one state column each; a signal keeps its name while the signal count stays.</summary>
+        public System.Collections.Generic.IReadOnlyList<DigitalSignal> Signals
+        {
+            get
+            {
+                if (_signals == null || _signals.Length != _digitalData.SignalCount)
+                {
+                    _signals = new DigitalSignal[_digitalData.SignalCount];
+                    for (int i = 0; i < _signals.Length; i++)
+                    {
+                        _signals[i] = new DigitalSignal(this, i);
+                    }
+                }
+                return _signals;
+            }
+        }
 
         public DigitalWaveformSampleCollection Samples => _samples ?? (_samples = new DigitalWaveformSampleCollection(this));
 
@@ -202,8 +218,12 @@ namespace NationalInstruments
 
         internal DigitalWaveformSample(DigitalWaveform waveform, int sampleIndex)
         {
+            Owner = waveform;
             _states = new DigitalStateCollection(new SampleStates(waveform, sampleIndex));
         }
+
+        /// <summary>Gets the waveform the sample belongs to.</summary>
+        public DigitalWaveform Owner { get; }
 
         /// <summary>Gets the states of the sample, one per signal.</summary>
         public DigitalStateCollection States => _states;
@@ -261,6 +281,41 @@ namespace NationalInstruments
         public bool IsSynchronized => false;
 
         public object SyncRoot => _syncRoot;
+    }
+}
+
+namespace NationalInstruments
+{
+    /// <summary>One signal (line) of a digital waveform: its name and its state in every sample.</summary>
+    public sealed class DigitalSignal
+    {
+        private readonly DigitalWaveform _waveform;
+        private readonly int _index;
+
+        internal DigitalSignal(DigitalWaveform waveform, int index)
+        {
+            _waveform = waveform;
+            _index = index;
+            Name = string.Empty;
+        }
+
+        public string Name { get; set; }
+
+        /// <summary>Gets a copy of the signal's states, one a sample.</summary>
+        public DigitalState[] States
+        {
+            get
+            {
+                DigitalState[] states = new DigitalState[_waveform.SampleCount];
+                for (int i = 0; i < states.Length; i++)
+                {
+                    states[i] = _waveform.DigitalData[i, _index];
+                }
+                return states;
+            }
+        }
+
+        public override string ToString() => Name;
     }
 }
 

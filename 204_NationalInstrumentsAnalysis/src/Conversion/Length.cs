@@ -263,7 +263,7 @@ namespace NationalInstruments.Analysis.Conversion
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return (int)Math.IEEERemainder(this.GetValue(LengthUnit.Feet2), Int32.MaxValue);
+			return (int)System.Math.IEEERemainder(this.GetValue(LengthUnit.Feet2), Int32.MaxValue);
 		}
 
 		/// <summary>

@@ -227,7 +227,7 @@ namespace NationalInstruments.Analysis.Conversion
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return (int)Math.IEEERemainder(this.GetValue(MassUnit.Kilograms2), Int32.MaxValue);
+			return (int)System.Math.IEEERemainder(this.GetValue(MassUnit.Kilograms2), Int32.MaxValue);
 		}
 
 		public int CompareTo(Object obj)

@@ -198,7 +198,7 @@ namespace NationalInstruments.Analysis.Conversion
             // units hash from a common scale. IEEERemainder by Int32.MaxValue yields a result
             // within about ±Int32.MaxValue/2, so the cast to int cannot overflow for finite
             // values.
-            return (int)(Math.IEEERemainder(this.ConvertTo(TemperatureUnit.Rankine2), Int32.MaxValue));
+            return (int)(System.Math.IEEERemainder(this.ConvertTo(TemperatureUnit.Rankine2), Int32.MaxValue));
         }
 
         /// <summary>

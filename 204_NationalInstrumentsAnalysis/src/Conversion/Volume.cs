@@ -290,7 +290,7 @@ namespace NationalInstruments.Analysis.Conversion
             // Hashing in liters puts equal volumes from different units on one scale.
             // IEEERemainder keeps finite values within about ±Int32.MaxValue/2, so the cast cannot
             // overflow.
-            return (int)(Math.IEEERemainder(this.ConvertTo(VolumeUnit.Liters2), Int32.MaxValue));
+            return (int)(System.Math.IEEERemainder(this.ConvertTo(VolumeUnit.Liters2), Int32.MaxValue));
         }
 
         /// <summary>

@@ -1111,7 +1111,7 @@ namespace NationalInstruments.Analysis.Dsp
 
 			// Only the overlapping length is transformed. With 10 X samples and 8 Y samples, the
 			// transform size is 8 and the last 2 X samples are ignored.
-			int transformSize = Math.Min(inputXData.Length, inputYData.Length);
+			int transformSize = System.Math.Min(inputXData.Length, inputYData.Length);
 
 			// Both part arrays match the transform size so they can be combined element by element
 			// afterwards.
@@ -1156,7 +1156,7 @@ namespace NationalInstruments.Analysis.Dsp
 
 			// The length of the shorter input sets the size of the cross spectrum. An empty input
 			// on either side gives a transform size of 0.
-			int transformSize = Math.Min(inputXData.Length, inputYData.Length);
+			int transformSize = System.Math.Min(inputXData.Length, inputYData.Length);
 
 
 			// The result has the overlap length of the two inputs.
@@ -1197,7 +1197,7 @@ namespace NationalInstruments.Analysis.Dsp
 
 			// The same rule holds here. The out arrays get the overlap length, so 12 and 16
 			// samples give 12 values each.
-			int transformSize = Math.Min(inputXData.Length, inputYData.Length);
+			int transformSize = System.Math.Min(inputXData.Length, inputYData.Length);
 
 			// The out arrays are assigned before the native call. They are therefore always set if
 			// the call throws past this point, but their contents are only meaningful when the
@@ -1258,7 +1258,7 @@ namespace NationalInstruments.Analysis.Dsp
 			}
 
 			// After the equality check, this minimum always equals stimulus.Length.
-			int impulseResponseSize = Math.Min(stimulus.Length, response.Length);
+			int impulseResponseSize = System.Math.Min(stimulus.Length, response.Length);
 
 			double[] impResponse = new double[impulseResponseSize];
 

@@ -100,8 +100,8 @@ namespace NationalInstruments.Analysis.Internal
 			}
 			// Taking the minimum of both lengths and count keeps every index in range. A zero or
 			// negative count copies nothing.
-			int limit = Math.Min(source.Length, destination.Length);
-			limit = Math.Min(limit, count);
+			int limit = System.Math.Min(source.Length, destination.Length);
+			limit = System.Math.Min(limit, count);
 			for (int index = 0; index < limit; index++)
 			{
 				// The unchecked narrowing keeps the low 32 bits, so out-of-range values wrap

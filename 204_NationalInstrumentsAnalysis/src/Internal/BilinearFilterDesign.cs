@@ -4,7 +4,6 @@ using System.Security.Permissions;
 using NationalInstruments.Restricted;
 
 using NationalInstruments.Analysis.Math;
-using NationalInstruments.Analysis.Signals;
 using NationalInstruments.Analysis.Dsp;
 using NationalInstruments.Analysis.Internal;
 

@@ -18,7 +18,7 @@ namespace NationalInstruments.Analysis.Internal
        }
        
        /// <include file='NationalInstruments.Restricted.xdoc' path='//member[@name="M:NationalInstruments.UnmanagedHandle.ReleaseHandle"]/*' />
-       protected override void ReleaseHandle()
+       protected override void CloseHandle()
        {
            // The release path mirrors NativeSignalHandle but frees through a different native
            // routine, so the two handle types cannot be swapped.

@@ -19,7 +19,7 @@ namespace NationalInstruments.Analysis.Internal
         /// Only frees the buffer for a non-zero handle, so a wrapper around IntPtr.Zero frees
         /// nothing.
         /// </summary>
-        protected override void ReleaseHandle()
+        protected override void CloseHandle()
         {
             IntPtr session = this.ToHandle();
             if (session != IntPtr.Zero)

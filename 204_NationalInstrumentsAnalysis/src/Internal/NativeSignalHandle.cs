@@ -16,7 +16,7 @@ namespace NationalInstruments.Analysis.Internal
         }
 
         /// <include file='NationalInstruments.Restricted.xdoc' path='//member[@name="M:NationalInstruments.UnmanagedHandle.ReleaseHandle"]/*' />
-        protected override void ReleaseHandle()
+        protected override void CloseHandle()
         {
             // A zero handle means the native side holds nothing for this wrapper, so the check
             // skips the free call in that case.

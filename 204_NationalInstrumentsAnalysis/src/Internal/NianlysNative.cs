@@ -443,7 +443,7 @@ namespace NationalInstruments.Analysis.Internal
 		/// are visible to the caller afterwards.
 		/// </summary>
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc409")]
-		public static extern int AALFunc409(double A_0, double A_1, double A_2, double A_3, double A_4, double A_5, FilterBand A_6, ref AnalysisParams A_7);
+		public static extern int AALFunc409(double A_0, double A_1, double A_2, double A_3, double A_4, double A_5, FilterType A_6, ref AnalysisParams A_7);
 
 		/// <summary>
 		/// AnalysisParams is passed by value here, so the native side gets a copy and any change it
@@ -1294,19 +1294,19 @@ namespace NationalInstruments.Analysis.Internal
 		public static extern int AALFunc290(double[] A_0, double[] A_1, double[] A_2, nint A_3, FitMethod A_4, double A_5, double[] A_6, out double A_7, out double A_8, out double A_9);
 
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc291")]
-		public static extern int AALFunc291(double[] A_0, double[] A_1, double[] A_2, nint A_3, FitSpec A_4, double A_5, double A_6, double A_7, double[] A_8, double[] A_9, out double A_10, out double A_11);
+		public static extern int AALFunc291(double[] A_0, double[] A_1, double[] A_2, nint A_3, IntervalType A_4, double A_5, double A_6, double A_7, double[] A_8, double[] A_9, out double A_10, out double A_11);
 
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc292")]
-		public static extern int AALFunc292(double[] A_0, double[] A_1, double[] A_2, nint A_3, FitSpec A_4, double A_5, double A_6, double A_7, double A_8, double[] A_9, double[] A_10, out double A_11, out double A_12, out double A_13);
+		public static extern int AALFunc292(double[] A_0, double[] A_1, double[] A_2, nint A_3, IntervalType A_4, double A_5, double A_6, double A_7, double A_8, double[] A_9, double[] A_10, out double A_11, out double A_12, out double A_13);
 
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc293")]
-		public static extern int AALFunc293(double[] A_0, double[] A_1, double[] A_2, nint A_3, FitSpec A_4, double A_5, double A_6, double A_7, double[] A_8, double[] A_9, out double A_10, out double A_11);
+		public static extern int AALFunc293(double[] A_0, double[] A_1, double[] A_2, nint A_3, IntervalType A_4, double A_5, double A_6, double A_7, double[] A_8, double[] A_9, out double A_10, out double A_11);
 
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc294")]
-		public static extern int AALFunc294(double[] A_0, double[] A_1, double[] A_2, nint A_3, double A_4, FitSpec A_5, double A_6, double A_7, double A_8, double[] A_9, double[] A_10, out double A_11, out double A_12);
+		public static extern int AALFunc294(double[] A_0, double[] A_1, double[] A_2, nint A_3, double A_4, IntervalType A_5, double A_6, double A_7, double A_8, double[] A_9, double[] A_10, out double A_11, out double A_12);
 
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc295")]
-		public static extern int AALFunc295(double[] A_0, double[] A_1, double[] A_2, nint A_3, FitSpec A_4, double A_5, double A_6, double A_7, double[] A_8, double[] A_9, out double A_10, out double A_11);
+		public static extern int AALFunc295(double[] A_0, double[] A_1, double[] A_2, nint A_3, IntervalType A_4, double A_5, double A_6, double A_7, double[] A_8, double[] A_9, out double A_10, out double A_11);
 
 		/// <summary>
 		/// int and long overloads of AALFunc296. A_3 is passed by reference, so the native side can
@@ -1426,10 +1426,10 @@ namespace NationalInstruments.Analysis.Internal
 		public static extern int AALFunc300(ComplexDouble[] A_0, int A_1, [Out] ComplexDouble[] A_2);
 
 		/// <summary>
-		/// FilterBand and FirWindowType are passed as their integer values.
+		/// FilterType and FirWindowType are passed as their integer values.
 		/// </summary>
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc335")]
-		public static extern int AALFunc335(FilterBand A_0, double A_1, double A_2, double A_3, int A_4, FirWindowType A_5, double A_6, double[] A_7);
+		public static extern int AALFunc335(FilterType A_0, double A_1, double A_2, double A_3, int A_4, FirWindowType A_5, double A_6, double[] A_7);
 
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc343")]
 		public static extern int AALFunc343(double[] A_0, nint A_1);
@@ -1579,23 +1579,23 @@ namespace NationalInstruments.Analysis.Internal
 		public static extern int AALFunc162(double[] A_0, nint A_1, SpectrumType A_2, ScalingMode A_3, DisplayUnits A_4, double A_5, BoundsPair A_6, double[] A_7, StringBuilder A_8);
 
 		/// <summary>
-		/// EigenSpec crosses as an integer; A_4 is a rectangular array passed as contiguous
+		/// EigenOutput crosses as an integer; A_4 is a rectangular array passed as contiguous
 		/// row-major data.
 		/// </summary>
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc202")]
-		public static extern int AALFunc202(double[,] A_0, nint A_1, EigenSpec A_2, double[] A_3, double[,] A_4);
+		public static extern int AALFunc202(double[,] A_0, nint A_1, EigenOutput A_2, double[] A_3, double[,] A_4);
 
 		/// <summary>
 		/// Both outputs are [Out] complex arrays; the caller allocates them before the call.
 		/// </summary>
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc211")]
-		public static extern int AALFunc211(ComplexDouble[,] A_0, nint A_1, EigenMatrixType A_2, EigenSpec A_3, [Out] ComplexDouble[] A_4, [Out] ComplexDouble[,] A_5);
+		public static extern int AALFunc211(ComplexDouble[,] A_0, nint A_1, EigenMatrixType A_2, EigenOutput A_3, [Out] ComplexDouble[] A_4, [Out] ComplexDouble[,] A_5);
 
 		/// <summary>
 		/// Real input produces complex outputs in [Out] arrays the caller allocates.
 		/// </summary>
 		[DllImport("nianlys.dll", CallingConvention=CallingConvention.StdCall, EntryPoint="AALFunc201")]
-		public static extern int AALFunc201(double[,] A_0, nint A_1, EigenSpec A_2, [Out] ComplexDouble[] A_3, [Out] ComplexDouble[,] A_4);
+		public static extern int AALFunc201(double[,] A_0, nint A_1, EigenOutput A_2, [Out] ComplexDouble[] A_3, [Out] ComplexDouble[,] A_4);
 
 		/// <summary>
 		/// Runs once, before any static member of this class is used, so the load attempt always

@@ -1423,9 +1423,9 @@ namespace NationalInstruments.Analysis.Math
             upperBound = new double[inputXData.Length];
             lowerBound = new double[inputXData.Length];
 
-            // FitSpec.ConfidenceInterval selects the confidence form of this native routine.
+            // IntervalType.Confidence selects the confidence form of this native routine.
             // amplitude and damping are used as given rather than being refitted.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc291(inputXData, inputYData, weight, (IntPtr)inputXData.Length, FitSpec.ConfidenceInterval, confidenceLevel, amplitude, damping, upperBound, lowerBound, out deltaAmplitude, out deltaDamping));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc291(inputXData, inputYData, weight, (IntPtr)inputXData.Length, IntervalType.Confidence, confidenceLevel, amplitude, damping, upperBound, lowerBound, out deltaAmplitude, out deltaDamping));
         }
 
         /// <overloads>
@@ -1462,7 +1462,7 @@ namespace NationalInstruments.Analysis.Math
             double s, dof;
             // The prediction form of the same routine fills two extra outputs, which are received
             // into locals and discarded.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc291(inputXData, inputYData, weight, (IntPtr)inputXData.Length, FitSpec.PredictionInterval, confidenceLevel, amplitude, damping, upperBound, lowerBound, out s, out dof));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc291(inputXData, inputYData, weight, (IntPtr)inputXData.Length, IntervalType.Prediction, confidenceLevel, amplitude, damping, upperBound, lowerBound, out s, out dof));
         }
 
         /// <overloads>
@@ -1496,9 +1496,9 @@ namespace NationalInstruments.Analysis.Math
             upperBound = new double[inputXData.Length];
             lowerBound = new double[inputXData.Length];
             
-            // The Gaussian parameters are used as given. FitSpec selects the confidence interval,
+            // The Gaussian parameters are used as given. IntervalType selects the confidence interval,
             // which also returns a delta for each parameter.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc292(inputXData, inputYData, weight, (IntPtr)inputXData.Length, FitSpec.ConfidenceInterval, confidenceLevel, amplitude, center, standardDeviation, upperBound, lowerBound, out deltaAmplitude, out deltaCenter, out deltaStandardDeviation));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc292(inputXData, inputYData, weight, (IntPtr)inputXData.Length, IntervalType.Confidence, confidenceLevel, amplitude, center, standardDeviation, upperBound, lowerBound, out deltaAmplitude, out deltaCenter, out deltaStandardDeviation));
         }
 
         /// <overloads>
@@ -1534,7 +1534,7 @@ namespace NationalInstruments.Analysis.Math
             double s, dof, g;
             // The prediction form returns three extra values, which are received into locals and
             // discarded.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc292(inputXData, inputYData, weight, (IntPtr)inputXData.Length, FitSpec.PredictionInterval, confidenceLevel, amplitude, center, standardDeviation, upperBound, lowerBound, out s, out dof, out g));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc292(inputXData, inputYData, weight, (IntPtr)inputXData.Length, IntervalType.Prediction, confidenceLevel, amplitude, center, standardDeviation, upperBound, lowerBound, out s, out dof, out g));
         }
 
         /// <overloads>
@@ -1568,9 +1568,9 @@ namespace NationalInstruments.Analysis.Math
             upperBound = new double[inputXData.Length];
             lowerBound = new double[inputXData.Length];
 
-            // slope and intercept are used as given. FitSpec selects the confidence interval with
+            // slope and intercept are used as given. IntervalType selects the confidence interval with
             // per-parameter deltas.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc293(inputXData, inputYData, weight, (IntPtr)inputXData.Length, FitSpec.ConfidenceInterval, confidenceLevel, slope, intercept, upperBound, lowerBound, out deltaSlope, out deltaIntercept));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc293(inputXData, inputYData, weight, (IntPtr)inputXData.Length, IntervalType.Confidence, confidenceLevel, slope, intercept, upperBound, lowerBound, out deltaSlope, out deltaIntercept));
         }
 
         /// <overloads>
@@ -1606,7 +1606,7 @@ namespace NationalInstruments.Analysis.Math
             double s, dof;
             // The two extra outputs from the prediction form are received into locals and
             // discarded.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc293(inputXData, inputYData, weight, (IntPtr)inputXData.Length, FitSpec.PredictionInterval, confidenceLevel, slope, intercept, upperBound, lowerBound, out s, out dof));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc293(inputXData, inputYData, weight, (IntPtr)inputXData.Length, IntervalType.Prediction, confidenceLevel, slope, intercept, upperBound, lowerBound, out s, out dof));
         }
 
         /// <overloads>
@@ -1663,9 +1663,9 @@ namespace NationalInstruments.Analysis.Math
             upperBound = new double[inputXData.Length];
             lowerBound = new double[inputXData.Length];
 
-            // The base is passed before FitSpec in this native call, unlike the argument order of
+            // The base is passed before IntervalType in this native call, unlike the argument order of
             // the linear and power routines.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc294(inputXData, inputYData, weight, (IntPtr)inputXData.Length, realBase, FitSpec.ConfidenceInterval, confidenceLevel, amplitude, scale, upperBound, lowerBound, out deltaAmplitude, out deltaScale));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc294(inputXData, inputYData, weight, (IntPtr)inputXData.Length, realBase, IntervalType.Confidence, confidenceLevel, amplitude, scale, upperBound, lowerBound, out deltaAmplitude, out deltaScale));
         }
 
         /// <overloads>
@@ -1724,7 +1724,7 @@ namespace NationalInstruments.Analysis.Math
             double s, dof;
             // The prediction form shares the base handling with the confidence form, and its two
             // extra outputs are discarded.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc294(inputXData, inputYData, weight, (IntPtr)inputXData.Length, realBase, FitSpec.PredictionInterval, confidenceLevel, amplitude, scale, upperBound, lowerBound, out s, out dof));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc294(inputXData, inputYData, weight, (IntPtr)inputXData.Length, realBase, IntervalType.Prediction, confidenceLevel, amplitude, scale, upperBound, lowerBound, out s, out dof));
         }
 
         /// <overloads>
@@ -1760,7 +1760,7 @@ namespace NationalInstruments.Analysis.Math
 
             // amplitude and power are used as given. The confidence form also returns their
             // deltas.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc295(inputXData, inputYData, weight, (IntPtr)inputXData.Length, FitSpec.ConfidenceInterval, confidenceLevel, amplitude, power, upperBound, lowerBound, out deltaAmplitude, out deltaPower));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc295(inputXData, inputYData, weight, (IntPtr)inputXData.Length, IntervalType.Confidence, confidenceLevel, amplitude, power, upperBound, lowerBound, out deltaAmplitude, out deltaPower));
         }
 
         /// <overloads>
@@ -1796,7 +1796,7 @@ namespace NationalInstruments.Analysis.Math
             double s, dof;
             // The two extra outputs from the prediction form are received into locals and
             // discarded.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc295(inputXData, inputYData, weight, (IntPtr)inputXData.Length, FitSpec.PredictionInterval, confidenceLevel, amplitude, power, upperBound, lowerBound, out s, out dof));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc295(inputXData, inputYData, weight, (IntPtr)inputXData.Length, IntervalType.Prediction, confidenceLevel, amplitude, power, upperBound, lowerBound, out s, out dof));
         }
 
         /// <overloads>

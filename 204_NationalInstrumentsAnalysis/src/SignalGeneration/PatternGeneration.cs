@@ -495,7 +495,7 @@ namespace NationalInstruments.Analysis.SignalGeneration
             IntPtr[] tempIndices = new IntPtr[n];
             int[] indices = new int[n];
             // The data itself is not reordered. Only the permutation of its indices comes back.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.Riffle_LongProc(data, (IntPtr)n, seed, tempIndices));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc396(data, (IntPtr)n, seed, tempIndices));
             // The narrowing cast assumes every index fits in an int, which holds because no index
             // can exceed data.Length.
             for (int i = 0; i < n; i++)
@@ -547,7 +547,7 @@ namespace NationalInstruments.Analysis.SignalGeneration
             int[] indices = new int[n];
             // The same native entry point handles int arrays. Only the index permutation is
             // returned, and the input is left as it is.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.Riffle_LongProc(data, (IntPtr)n, seed, tempIndices));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc398(data, (IntPtr)n, seed, tempIndices));
             for (int i = 0; i < n; i++)
                 indices[i] = (int)tempIndices[i];
             return indices;
@@ -597,7 +597,7 @@ namespace NationalInstruments.Analysis.SignalGeneration
             int[] indices = new int[n];
             // Complex elements go to the same native shuffle. The result has one index per complex
             // element.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.Riffle_LongProc(data, (IntPtr)n, seed, tempIndices));
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc397(data, (IntPtr)n, seed, tempIndices));
             for (int i = 0; i < n; i++)
                 indices[i] = (int)tempIndices[i];
             return indices;

@@ -299,7 +299,7 @@ namespace NationalInstruments.Analysis.SpectralMeasurements
             double[] autoPowerSpectrum,
             int frameSize,
             int numberOfHarmonics,
-            WindowType windowType,
+            Dsp.ScaledWindowType windowType,
             double samplingRate,
             double fundamentalFrequency,
             out double[] harmonicAmplitudes,
@@ -310,8 +310,8 @@ namespace NationalInstruments.Analysis.SpectralMeasurements
                 throw ExceptionBuilderBase.ArgumentNull("autoPowerSpectrum");
 
             // windowType is checked here and then passed to the native routine as an int.
-            if (!Enum.IsDefined(typeof(WindowType), windowType))
-                throw ExceptionBuilderBase.InvalidEnumArgument("windowType", (int)windowType, typeof(WindowType));
+            if (!Enum.IsDefined(typeof(Dsp.ScaledWindowType), windowType))
+                throw ExceptionBuilderBase.InvalidEnumArgument("windowType", (int)windowType, typeof(Dsp.ScaledWindowType));
 
             // Both outputs are sized to numberOfHarmonics, which is not checked here. A negative
             // count makes the array allocation throw.

@@ -64,7 +64,7 @@ namespace NationalInstruments.Analysis.SpectralMeasurements
             // Runs once per type, before any instance is created.
             var l = new NationalInstruments.Restricted.AnalysisLicenser ();
 			cache = new Hashtable(10);
-            sqrtOf2 = Math.Sqrt(2);
+            sqrtOf2 = System.Math.Sqrt(2);
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ namespace NationalInstruments.Analysis.Internal
     /// <summary>
     /// None is 0, the value of an uninitialized field.
     /// </summary>
-    internal enum ScalingMode
+    public enum ScalingMode
     {
         None = 0,
         Linear = 1,

@@ -43,6 +43,25 @@ namespace NationalInstruments.Restricted
     }
 
     /// <summary>
+    /// Tells whether <paramref name="nextType"/>, the type of the next frame up the stack from
+    /// <paramref name="currentType"/>, is the caller whose license applies to <paramref name="licensedType"/>:
+    /// by default, the first type other than the licensed one.
+    /// </summary>
+    protected virtual bool IsCallingAssembly(Type currentType, Type nextType, Type licensedType)
+    {
+      return nextType != null && nextType != licensedType;
+    }
+
+    /// <summary>
+    /// The caller test of the licenses that apply to a whole assembly: the first type outside the licensed type's
+    /// assembly.
+    /// </summary>
+    protected bool IsCallingAssemblyUsingAssemblyCompare(Type currentType, Type nextType, Type licensedType)
+    {
+      return nextType != null && nextType.Assembly != licensedType.Assembly;
+    }
+
+    /// <summary>
     /// Releases the license; it holds no checked-out feature.
     /// </summary>
     public void Dispose()

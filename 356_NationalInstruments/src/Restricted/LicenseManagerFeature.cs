@@ -45,6 +45,11 @@ namespace NationalInstruments.Restricted
     /// <summary>
     /// The feature of the DataSocket components; the license providers name it by its string.
     /// </summary>
-    DataSocket
+    DataSocket,
+
+    /// <summary>
+    /// The feature of the analysis library; its license provider names it by its string.
+    /// </summary>
+    Analysis
   }
 }

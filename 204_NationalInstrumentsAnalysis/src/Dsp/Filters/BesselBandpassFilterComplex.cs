@@ -71,7 +71,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             get
             {
                 // Throws once the filter is disposed, even though the value is still held.
-                CheckFilterDispose();
+                EnsureNotDisposed();
                 return _lowerCutoffFrequency;
             }
         }
@@ -82,7 +82,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
         {
             get
             {
-                CheckFilterDispose();
+                EnsureNotDisposed();
                 return _upperCutoffFrequency;
             }
         }
@@ -101,7 +101,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
                                       double upperCutoffFrequency)
         {
             // The disposed check comes first, so a disposed filter changes no state.
-            CheckFilterDispose();
+            EnsureNotDisposed();
             _lowerCutoffFrequency = lowerCutoffFrequency;
             _upperCutoffFrequency = upperCutoffFrequency;
             FilterOrder = filterOrder;

@@ -693,7 +693,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
         {
             var lic = new AnalysisLicenser();
             // Subclasses only fix the band type, and every filtering call designs with it.
-            FilterType = FilterBand.Bandpass;
+            FilterType = FilterType.BandPass;
         }
 
         public NarrowbandFirBandpassFilter(double samplingFrequency,
@@ -703,7 +703,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             stopbandFrequency, centerFrequency, ripple, attenuation)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Bandpass;
+            FilterType = FilterType.BandPass;
         }
         #endregion
     }
@@ -716,7 +716,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
     {
         #region Private Members
         private AnalysisParams critical;
-        internal FilterBand filterKind;
+        internal FilterType filterKind;
 
         private double samplingFrequency;
         private double passbandFrequency;
@@ -763,7 +763,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
         #endregion
 
         #region Properties
-        internal FilterBand FilterType
+        internal FilterType FilterType
         {
             get
             {
@@ -900,7 +900,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             : base(samplingFrequency, passbandFrequency, stopbandFrequency, centerFrequency)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Bandpass;
+            FilterType = FilterType.BandPass;
         }
 
         public NarrowbandFirBandpassFilterComplex(double samplingFrequency,
@@ -910,7 +910,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             stopbandFrequency, centerFrequency, ripple, attenuation)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Bandpass;
+            FilterType = FilterType.BandPass;
         }
         #endregion
     }
@@ -923,7 +923,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
     {
         #region Private Members
         private AnalysisParams critical;
-        internal FilterBand complexFilterKind;
+        internal FilterType complexFilterKind;
 
         private double samplingFrequency;
         private double passbandFrequency;
@@ -964,7 +964,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
         #endregion
 
         #region Properties
-        internal FilterBand FilterType
+        internal FilterType FilterType
         {
             get
             {
@@ -1091,7 +1091,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             : base(samplingFrequency, passbandFrequency, stopbandFrequency, centerFrequency)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Bandstop;
+            FilterType = FilterType.BandStop;
         }
 
         public NarrowbandFirBandstopFilter(double samplingFrequency,
@@ -1101,7 +1101,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             stopbandFrequency, centerFrequency, ripple, attenuation)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Bandstop;
+            FilterType = FilterType.BandStop;
         }
         #endregion
     }
@@ -1115,7 +1115,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             : base(samplingFrequency, passbandFrequency, stopbandFrequency, centerFrequency)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Bandstop;
+            FilterType = FilterType.BandStop;
         }
 
         public NarrowbandFirBandstopFilterComplex(double samplingFrequency,
@@ -1125,7 +1125,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             stopbandFrequency, centerFrequency, ripple, attenuation)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Bandstop;
+            FilterType = FilterType.BandStop;
         }
         #endregion
     }
@@ -1139,7 +1139,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             : base(samplingFrequency, passbandFrequency,stopbandFrequency, centerFrequency)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Highpass;
+            FilterType = FilterType.HighPass;
         }
 
         public NarrowbandFirHighpassFilter(double samplingFrequency,
@@ -1149,7 +1149,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             stopbandFrequency, centerFrequency, ripple, attenuation)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Highpass;
+            FilterType = FilterType.HighPass;
         }
         #endregion
     }
@@ -1163,7 +1163,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             : base(samplingFrequency, passbandFrequency, stopbandFrequency, centerFrequency)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Highpass;
+            FilterType = FilterType.HighPass;
         }
 
         public NarrowbandFirHighpassFilterComplex(double samplingFrequency,
@@ -1173,7 +1173,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             stopbandFrequency, centerFrequency, ripple, attenuation)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Highpass;
+            FilterType = FilterType.HighPass;
         }
         #endregion
     }
@@ -1188,7 +1188,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             : base(samplingFrequency, passbandFrequency, stopbandFrequency, centerFrequency)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Lowpass;
+            FilterType = FilterType.LowPass;
         }
 
         public NarrowbandFirLowpassFilter(double samplingFrequency,
@@ -1198,7 +1198,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             stopbandFrequency, centerFrequency, ripple, attenuation)
         {
             var lic = new AnalysisLicenser();
-            FilterType = FilterBand.Lowpass;
+            FilterType = FilterType.LowPass;
         }
         #endregion
     }

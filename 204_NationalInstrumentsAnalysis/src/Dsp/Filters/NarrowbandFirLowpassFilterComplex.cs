@@ -16,7 +16,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             new Restricted.AnalysisLicenser();
             // The base constructor stores the frequencies; this subclass only fixes the band to
             // lowpass, so the base presumably reads FilterType when it designs or filters.
-            FilterType = Internal.FilterBand.Lowpass;
+            FilterType = Internal.FilterType.LowPass;
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             // Same licensing step as the shorter constructor, run after the base has already
             // stored ripple and attenuation.
             new Restricted.AnalysisLicenser();
-            FilterType = Internal.FilterBand.Lowpass;
+            FilterType = Internal.FilterType.LowPass;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
             // Coefficients are designed once here; a nonzero native status throws, leaving the
             // object unusable.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandpass,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandPass,
                 samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency,
                 numberOfCoefficients, windowType, _windowParameter, Coefficients));
         }
@@ -72,7 +72,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             Coefficients = new double[numberOfCoefficients];
 
             // The caller's windowParameter is passed for window types that need one.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandpass,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandPass,
                 samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency,
                 numberOfCoefficients, windowType, windowParameter, Coefficients));
         }
@@ -148,7 +148,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
             // This overload does not change the window parameter; WindowParameter still holds the
             // value from construction or the last Reset.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandpass, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandPass, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
 
@@ -177,7 +177,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             TemporaryFilterConditions = new double[numberOfCoefficients];
             Coefficients = new double[numberOfCoefficients];
 
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandpass, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandPass, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }

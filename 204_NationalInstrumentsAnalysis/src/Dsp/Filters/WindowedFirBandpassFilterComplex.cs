@@ -40,7 +40,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
             // _windowParameter is never assigned in this overload, so its default value of 0.0 is
             // what gets passed.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandpass, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandPass, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, _windowParameter, Coefficients));
         }
@@ -66,7 +66,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
             // The same real-valued design routine as the real filter is used, with the band fixed
             // to bandpass.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandpass, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandPass, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, windowParameter, Coefficients));
         }
@@ -142,7 +142,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             Coefficients = new double[numberOfCoefficients];
 
             // This overload keeps the current window parameter.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandpass, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandPass, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }
@@ -171,7 +171,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             Coefficients = new double[numberOfCoefficients];
 
             // The result check throws if the native design fails.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandpass, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandPass, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }

@@ -43,7 +43,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
             // The same routine as the bandpass filters is used; only the band argument selects
             // bandstop.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandstop,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandStop,
                 samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency,
                 numberOfCoefficients, windowType, WindowParameter, Coefficients));
         }
@@ -69,7 +69,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             _windowParameter = windowParameter;
             Coefficients = new double[numberOfCoefficients];
 
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandstop,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandStop,
                 samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency,
                 numberOfCoefficients, windowType, WindowParameter, Coefficients));
         }
@@ -142,7 +142,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             Coefficients = new double[numberOfCoefficients];
 
             // This overload keeps the previous window parameter.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandstop, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandStop, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }
@@ -171,7 +171,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             Coefficients = new double[numberOfCoefficients];
 
             // The result check throws if the native design fails.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandstop, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandStop, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }

@@ -38,7 +38,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             Coefficients = new double[numberOfCoefficients];
 
             // _windowParameter is unassigned here, so WindowParameter returns 0.0.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandstop, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandStop, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }
@@ -64,7 +64,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             _windowParameter = windowParameter;
             Coefficients = new double[numberOfCoefficients];
 
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandstop, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandStop, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }
@@ -136,7 +136,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             Coefficients = new double[numberOfCoefficients];
 
             // The current window parameter is kept.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandstop, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandStop, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }
@@ -165,7 +165,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             Coefficients = new double[numberOfCoefficients];
 
             // The result check throws if the native design fails.
-            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterBand.Bandstop, samplingFrequency,
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc335(Internal.FilterType.BandStop, samplingFrequency,
                 lowerCutoffFrequency, upperCutoffFrequency, numberOfCoefficients,
                 windowType, WindowParameter, Coefficients));
         }

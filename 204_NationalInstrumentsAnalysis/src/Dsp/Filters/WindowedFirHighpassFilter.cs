@@ -68,7 +68,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			Coefficients = new double[numberOfCoefficients];
 			// The design reads the WindowParameter property rather than a parameter, so
 			// m_windowParameter must be assigned above before this call.
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Highpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.HighPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		/// <summary>
@@ -108,7 +108,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			m_windowParameter = windowParameter;
 
 			Coefficients = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Highpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.HighPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		/// <summary>
@@ -188,7 +188,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			Coefficients = new double[numberOfCoefficients];
 			// WindowParameter here is the retained value, not zero, unless no window parameter was
 			// ever set.
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Highpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.HighPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		/// <summary>
@@ -228,7 +228,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			TemporaryFilterConditions = new double[numberOfCoefficients];
 
 			Coefficients = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Highpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.HighPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 	}
 
@@ -267,7 +267,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			Coefficients = new double[numberOfCoefficients];
 			// The native call writes into this freshly allocated buffer of numberOfCoefficients
 			// elements.
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Highpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.HighPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		[SecurityPermission(SecurityAction.Demand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -287,7 +287,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			m_windowParameter = windowParameter;
 
 			Coefficients = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Highpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.HighPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		public FirWindowType WindowType
@@ -326,7 +326,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			TemporaryFilterConditions = new ComplexDouble[numberOfCoefficients];
 
 			Coefficients = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Highpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.HighPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		[SecurityPermission(SecurityAction.Demand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -346,7 +346,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			TemporaryFilterConditions = new ComplexDouble[numberOfCoefficients];
 
 			Coefficients = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Highpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.HighPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 	}
 }

@@ -66,7 +66,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			Coefficients = new double[numberOfCoefficients];
 			// WindowParameter is read from the field, so m_windowParameter must already be set by
 			// this point.
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Lowpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.LowPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		/// <summary>
@@ -105,7 +105,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			m_windowParameter = windowParameter;
 
 			Coefficients = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Lowpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.LowPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		/// <summary>
@@ -181,7 +181,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			// The state array is reallocated at the new length, which clears any filtering
 			// history.
 			TemporaryFilterConditions = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Lowpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.LowPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		/// <summary>
@@ -220,7 +220,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
 			Coefficients = new double[numberOfCoefficients];
 			TemporaryFilterConditions = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Lowpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.LowPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 	}
 
@@ -253,7 +253,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			m_windowType = windowType;
 
 			Coefficients = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Lowpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.LowPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		[SecurityPermission(SecurityAction.Demand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -272,7 +272,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			m_windowParameter = windowParameter;
 
 			Coefficients = new double[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Lowpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.LowPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		public FirWindowType WindowType
@@ -309,7 +309,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 			Coefficients = new double[numberOfCoefficients];
 			// The complex state is rebuilt at the new length, which drops earlier history.
 			TemporaryFilterConditions = new ComplexDouble[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Lowpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.LowPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 
 		[SecurityPermission(SecurityAction.Demand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -329,7 +329,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
 			Coefficients = new double[numberOfCoefficients];
 			TemporaryFilterConditions = new ComplexDouble[numberOfCoefficients];
-			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterBand.Lowpass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
+			AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc335(FilterType.LowPass, samplingFrequency, cutoffFrequency, m_filterType, numberOfCoefficients, windowType, WindowParameter, Coefficients));
 		}
 	}
 }
