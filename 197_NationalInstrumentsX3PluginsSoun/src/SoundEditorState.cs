@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
+using MediaElement = NationalInstruments.X3.PluginInterfaces.View.MediaElement;
 using NationalInstruments.X3.PluginInterfaces;
 
 namespace NationalInstruments.X3.Plugins.SoundEditor
@@ -321,7 +322,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
             PluginHost.Environment.ShowMessageDialog(dialogMessage, ok, cancel, string.Empty,
             response =>
             {
-                if (response == IX3EditorDialogResponse.Ok)
+                if (response == IX3EditorDialogResponse.Button0)
                 {
                     // Loading goes ahead only after the user confirms that the current audio will
                     // be replaced.
@@ -341,7 +342,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
             PluginHost.Environment.ShowMessageDialog(dialogMessage, ok, cancel, string.Empty,
             response =>
             {
-                if (response == IX3EditorDialogResponse.Ok)
+                if (response == IX3EditorDialogResponse.Button0)
                 {
                     base.ClickRecord();
                 }
@@ -369,7 +370,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
                                                           string.Empty,
                                                           (response, inputString) =>
                                                           {
-                                                              if (response == IX3EditorDialogResponse.Ok)
+                                                              if (response == IX3EditorDialogResponse.Button0)
                                                               {
                                                                   // The suffix is always added, so a typed extension
                                                                   // ends up doubled.
@@ -401,7 +402,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
                                                                       PluginHost.Environment.ShowWarningDialog(PluginHost.Environment.GetLocalizedString("SoundEditor", "ConfirmFileOverwriteDialogPrompt"), PluginHost.Environment.GetLocalizedString("SoundEditor", "ConfirmFileOverwriteDialogOk"), PluginHost.Environment.GetLocalizedString("SoundEditor", "ConfirmFileOverwriteDialogCancel"), null,
                                                                       response2 =>
                                                                       {
-                                                                          if (response2 == IX3EditorDialogResponse.Ok)
+                                                                          if (response2 == IX3EditorDialogResponse.Button0)
                                                                           {
                                                                               finishSave();
                                                                           }

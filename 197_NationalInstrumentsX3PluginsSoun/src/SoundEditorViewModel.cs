@@ -7,8 +7,6 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
     using NationalInstruments.X3.PluginInterfaces;
 
     using System.Collections.Generic;
-
-    using NationalInstruments.X3.Plugins.Common;
     
     /// <summary>
     /// View model class for SoundEditor plugin;
@@ -18,7 +16,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
     /// because most of the implementation is in events.
     /// </remarks>
     /// </summary>
-    public class SoundEditorViewModel : ViewModelBase, ISoundEditor
+    public class SoundEditorViewModel : ViewModelBase<SoundEditor>, ISoundEditor
     {
         #region public properties
 
@@ -113,7 +111,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
         public void InitAfterLoad(int w, int h)
         {
             _waveformWidth = w;
-            WaveformBitmap = new WriteableBitmap(w, h);
+            WaveformBitmap = new WriteableBitmap(w, h, 96, 96, System.Windows.Media.PixelFormats.Pbgra32, null);
             // ResetSelection reads WaveformBitmap.PixelWidth, so the bitmap has to be created
             // first.
             ResetSelection();
@@ -257,7 +255,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
             
          }
 
-         public void PlayButtonPressed(System.Windows.Controls.MediaElement mediaPlayer)
+         public void PlayButtonPressed(NationalInstruments.X3.PluginInterfaces.View.MediaElement mediaPlayer)
          {
             State.ClickPlay(mediaPlayer);
          }
@@ -359,7 +357,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
                     message, saveButton, dontSaveButton, cancelButton,
                     (response) => 
                     {
-                        if(response == IX3EditorDialogResponse.Yes)
+                        if(response == IX3EditorDialogResponse.Button0)
                         {
                             // onComplete is passed on to ClickSave, so closing waits for the
                             // outcome of the save.
@@ -370,8 +368,8 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
                             var thingsAreFine = true;
                             // Cancel, or a dialog dismissed without a choice, keeps the plugin
                             // open by passing false. "Don't save" passes true.
-                            if(response == IX3EditorDialogResponse.Cancel 
-                               || response == IX3EditorDialogResponse.None)
+                            if(response == IX3EditorDialogResponse.Button2 
+                               || response == IX3EditorDialogResponse.Close)
                             {
                                 thingsAreFine = false;
                             }

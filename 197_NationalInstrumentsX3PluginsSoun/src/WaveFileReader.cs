@@ -1,4 +1,4 @@
-using NWaveFileReader = NationalInstruments.X3.Plugins.SoundEditor.NAudio.WaveFileReader;
+using NWaveFileReader = global::NAudio.Wave.WaveFileReader;
 
 using System.IO;
 using System.Linq;

@@ -22,16 +22,18 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
         static Color[] colorLUT = null;
 
         /// <summary>
-        /// The color table loads asynchronously; it stays null until the image opens, and drawing
-        /// before then fails.
+        /// The color table is read from the resource image when the painter is first used.
         /// </summary>
         static WaveformPainter()
         {
             string asmName = typeof(SoundEditor).Assembly.FullName.Split(',')[0];
             BitmapImage bi = new BitmapImage();
+            bi.BeginInit();
             bi.CreateOptions = BitmapCreateOptions.None;
-            bi.ImageOpened += new EventHandler<RoutedEventArgs>(img_ImageOpened);
             bi.UriSource = new Uri(String.Format("/{0};component/Resources/colorTex.png", asmName), UriKind.Relative);
+            bi.EndInit();
+            // WPF opens a resource image at once and reports no opening.
+            img_ImageOpened(bi, null);
         }
 
         private static void img_ImageOpened(object sender, RoutedEventArgs e)

@@ -1,3 +1,5 @@
+using WaveFormat = global::NAudio.Wave.WaveFormat;
+
 namespace NationalInstruments.X3.Plugins.SoundEditor.NAudio
 {
     /// <summary>
