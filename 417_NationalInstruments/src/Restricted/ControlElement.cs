@@ -1276,7 +1276,7 @@ namespace NationalInstruments.Restricted
 							// In Background mode, cancelling here skips the image, focus,
 							// foreground, children and PostDraw, but the background colour has
 							// already been drawn.
-							if (PreDrawEventPhase == DrawEventPhase.Background)
+							if (PreDrawEventPhase == DrawEventPhase.BackgroundImage)
 							{
 								cancel = this.PreDraw(args);
 								if (!cancel)

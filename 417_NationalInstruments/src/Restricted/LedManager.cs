@@ -187,9 +187,8 @@ namespace NationalInstruments.Restricted
         /// </summary>
         protected override object CreateElement()
         {
-            // The element is built from the control element's DefaultObject so it starts from the
-            // control's default values.
-            return new LedElement(this.ControlElement.DefaultObject);
+            // The element draws the control the manager manages.
+            return new LedElement(this.Object);
         }
 
         /// <summary>

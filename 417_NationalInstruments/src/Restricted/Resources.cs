@@ -3,6 +3,7 @@ namespace NationalInstruments.Restricted
 	using System.Windows.Forms;
 
 	using NationalInstruments.UI;
+	using Cursor = System.Windows.Forms.Cursor;
 
 	/// <summary>
 	/// The type is hidden from IntelliSense and designer listings but can still be compiled

@@ -449,8 +449,8 @@ namespace NationalInstruments.Restricted {
             /// </summary>
             protected static NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment GetQuadrantSegments(NationalInstruments.Restricted.SpindleLayoutArgs args, out float horizontalAngle, out float verticalAngle) {
                 float startAngle = args.StartAngle, endAngle = args.EndAngle;
-                NationalInstruments.Quadrant startQuadrant = MathInternal.GetQuadrant(startAngle);
-                NationalInstruments.Quadrant endQuadrant = MathInternal.GetQuadrant(endAngle);
+                NationalInstruments.UI.Internal.Quadrant startQuadrant = MathInternal.GetQuadrant(startAngle);
+                NationalInstruments.UI.Internal.Quadrant endQuadrant = MathInternal.GetQuadrant(endAngle);
                 // This starting value is always replaced, because every path through the if chain
                 // below assigns a segment.
                 NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
@@ -461,44 +461,44 @@ namespace NationalInstruments.Restricted {
                 // directions give the same segment for the same visible arc.
                 if ((args.IsClockWiseSweep == false))
                 {
-                    if (((startQuadrant == NationalInstruments.Quadrant.One) 
-                                && (endQuadrant == NationalInstruments.Quadrant.Three))) {
+                    if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.One) 
+                                && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Three))) {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top;
                         horizontalAngle = startAngle;
                         verticalAngle = endAngle;
                     }
-                    else if (((startQuadrant == NationalInstruments.Quadrant.Three) 
-                                && (endQuadrant == NationalInstruments.Quadrant.One))) {
+                    else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Three) 
+                                && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.One))) {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                         horizontalAngle = startAngle;
                         verticalAngle = endAngle;
                     } 
-                    else if (((startQuadrant == NationalInstruments.Quadrant.Four) 
-                                && (endQuadrant == NationalInstruments.Quadrant.Two))) {
+                    else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Four) 
+                                && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Two))) {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top;
                         verticalAngle = startAngle;
                         horizontalAngle = endAngle;
                     } 
-                    else if (((startQuadrant == NationalInstruments.Quadrant.Two) 
-                                && (endQuadrant == NationalInstruments.Quadrant.Four))) {
+                    else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Two) 
+                                && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Four))) {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                         verticalAngle = startAngle;
                         horizontalAngle = endAngle;
                     } 
-                    else if (((startQuadrant == NationalInstruments.Quadrant.Four) 
-                                && (endQuadrant == NationalInstruments.Quadrant.Three))) {
+                    else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Four) 
+                                && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Three))) {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left;
                     }
-                    else if (((startQuadrant == NationalInstruments.Quadrant.One) 
-                                && (endQuadrant == NationalInstruments.Quadrant.Four))) {
+                    else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.One) 
+                                && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Four))) {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                     }
-                    else if (((startQuadrant == NationalInstruments.Quadrant.Two) 
-                                && (endQuadrant == NationalInstruments.Quadrant.One))) {
+                    else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Two) 
+                                && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.One))) {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                     }
-                    else if (((startQuadrant == NationalInstruments.Quadrant.Three) 
-                                && (endQuadrant == NationalInstruments.Quadrant.Two))) {
+                    else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Three) 
+                                && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Two))) {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                     }
                     else {
@@ -508,51 +508,51 @@ namespace NationalInstruments.Restricted {
                         quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.All;
                     }
                 }
-                else if (((endQuadrant == NationalInstruments.Quadrant.One) 
-                            && (startQuadrant == NationalInstruments.Quadrant.Three)))
+                else if (((endQuadrant == NationalInstruments.UI.Internal.Quadrant.One) 
+                            && (startQuadrant == NationalInstruments.UI.Internal.Quadrant.Three)))
 				{
                     quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top;
                     horizontalAngle = endAngle;
                     verticalAngle = startAngle;
                 }
-				else if (((endQuadrant == NationalInstruments.Quadrant.Three) 
-                            && (startQuadrant == NationalInstruments.Quadrant.One)))
+				else if (((endQuadrant == NationalInstruments.UI.Internal.Quadrant.Three) 
+                            && (startQuadrant == NationalInstruments.UI.Internal.Quadrant.One)))
 				{
                     quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                     horizontalAngle = endAngle;
                     verticalAngle = startAngle;
                 } 
-                else if (((endQuadrant == NationalInstruments.Quadrant.Four) 
-                            && (startQuadrant == NationalInstruments.Quadrant.Two)))
+                else if (((endQuadrant == NationalInstruments.UI.Internal.Quadrant.Four) 
+                            && (startQuadrant == NationalInstruments.UI.Internal.Quadrant.Two)))
 				{
                     quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top;
                     verticalAngle = endAngle;
                     horizontalAngle = startAngle;
                 } 
-                else if (((endQuadrant == NationalInstruments.Quadrant.Two) 
-                            && (startQuadrant == NationalInstruments.Quadrant.Four)))
+                else if (((endQuadrant == NationalInstruments.UI.Internal.Quadrant.Two) 
+                            && (startQuadrant == NationalInstruments.UI.Internal.Quadrant.Four)))
 				{
                     quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                     verticalAngle = endAngle;
                     horizontalAngle = startAngle;
                 } 
-                else if (((startQuadrant == NationalInstruments.Quadrant.Three) 
-                            && (endQuadrant == NationalInstruments.Quadrant.Four)))
+                else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Three) 
+                            && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Four)))
 				{
                     quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left;
                 } 
-                else if (((startQuadrant == NationalInstruments.Quadrant.Four) 
-                            && (endQuadrant == NationalInstruments.Quadrant.One)))
+                else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Four) 
+                            && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.One)))
 				{
                     quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                 } 
-                else if (((startQuadrant == NationalInstruments.Quadrant.One) 
-                            && (endQuadrant == NationalInstruments.Quadrant.Two)))
+                else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.One) 
+                            && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Two)))
 				{
                     quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Left | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                 }
-				else if (((startQuadrant == NationalInstruments.Quadrant.Two) 
-                            && (endQuadrant == NationalInstruments.Quadrant.Three)))
+				else if (((startQuadrant == NationalInstruments.UI.Internal.Quadrant.Two) 
+                            && (endQuadrant == NationalInstruments.UI.Internal.Quadrant.Three)))
 				{
                     quadrant = NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Right | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Top | NationalInstruments.Restricted.SpindlePointLocation.QuadrantSegment.Bottom;
                 }

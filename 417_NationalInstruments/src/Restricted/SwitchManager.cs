@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted
         /// <exclude />
         protected override object CreateElement()
         {
-            return new SwitchElement(this.ControlElement.DefaultObject);
+            return new SwitchElement(this.Object);
         }
 
         /// <exclude />

@@ -96,7 +96,7 @@ namespace NationalInstruments.UI
 		/// The NaN default is always overwritten by the constructor, which assigns position
 		/// unconditionally.
 		/// </summary>
-		private ComplexDouble position = ComplexDouble.NaNComplexDouble;
+		private ComplexDouble position = new ComplexDouble(double.NaN, double.NaN);
 		#endregion Public Properties
 	}
 }

@@ -4,7 +4,6 @@ namespace NationalInstruments.UI
     using NationalInstruments.Restricted;
     using NationalInstruments.UI.Converters;
     using NationalInstruments.UI.Internal;
-    using NationalInstruments.UI.Internal.Design;
     using System;
     using System.Collections;
     using System.CodeDom;

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Drawing.Design;
 using System.Globalization;
-using NationalInstruments.UI.Design;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted;
 

@@ -30,9 +30,8 @@ namespace NationalInstruments.UI
             {
                 get
                 {
-                    // Reached through the element's XAxis rather than a ControlEntity as the Y
-                    // axis does; a null link throws.
-                    NationalInstruments.Restricted.ControlManager manager = m_this.DigitalXAxisElement.XAxis.Manager;
+                    // Reached through the element's manager; a null link throws.
+                    NationalInstruments.Restricted.ControlManager manager = m_this.DigitalXAxisElement.Manager;
                     // IsUnsitedObject is not overridden, so the axis still reports as unsited
                     // while exposing this site.
                     return manager.ControlBroker.Site;

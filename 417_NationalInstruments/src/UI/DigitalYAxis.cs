@@ -30,9 +30,8 @@ namespace NationalInstruments.UI
             {
                 get
                 {
-                    // Goes through the element's owning entity to reach the manager; a null link
-                    // in that chain throws.
-                    NationalInstruments.Restricted.ControlManager manager = m_this.DigitalYAxisElement.ControlEntity.Manager;
+                    // Goes through the element's manager; a null link throws.
+                    NationalInstruments.Restricted.ControlManager manager = m_this.DigitalYAxisElement.Manager;
                     // IsUnsitedObject is not overridden, so an axis still reports as unsited while
                     // exposing this site.
                     return manager.ControlBroker.Site;

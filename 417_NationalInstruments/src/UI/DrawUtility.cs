@@ -177,14 +177,14 @@ namespace NationalInstruments.UI
                 angle = MathInternal.ToDegrees(Math.Atan(slope));
                 switch (MathInternal.GetQuadrant(referencePoint, point))
                 {
-                    case NationalInstruments.Restricted.Quadrant.One:
+                    case NationalInstruments.UI.Internal.Quadrant.One:
                         angle = -angle;
                         break;
-                    case NationalInstruments.Restricted.Quadrant.Two:
-                    case NationalInstruments.Restricted.Quadrant.Three:
+                    case NationalInstruments.UI.Internal.Quadrant.Two:
+                    case NationalInstruments.UI.Internal.Quadrant.Three:
                         angle = 180 - angle;
                         break;
-                    case NationalInstruments.Restricted.Quadrant.Four:
+                    case NationalInstruments.UI.Internal.Quadrant.Four:
                         angle = 360 - angle;
                         break;
                 }

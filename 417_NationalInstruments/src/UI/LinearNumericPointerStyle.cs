@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System;
 using NationalInstruments.Restricted;
-using ResourcesBase = NationalInstruments.Restricted.LocalizableResourcesBase;
 using NationalInstruments.Design;
 using NationalInstruments.UI.Internal;
 

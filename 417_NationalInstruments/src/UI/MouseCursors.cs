@@ -20,7 +20,7 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for X-only zoom cursor.
 		/// </summary>
-		public static Cursor ZoomX
+		public static System.Windows.Forms.Cursor ZoomX
 		{
 			get 
 			{ 
@@ -33,7 +33,7 @@ namespace NationalInstruments.UI
                     // namespace-qualified name exactly. If it does not, the stream is null and the
                     // Cursor constructor fails on the first read of this property, not at load
                     // time.
-                    s_zoomX = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomXCursor.cur"));
+                    s_zoomX = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomXCursor.cur"));
 				}
 				// Every caller gets the same shared instance, so callers must not dispose it. Once
 				// it is disposed, the field stays non-null and this getter keeps returning the
@@ -45,13 +45,13 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for Y-only zoom cursor.
 		/// </summary>
-		public static Cursor ZoomY
+		public static System.Windows.Forms.Cursor ZoomY
 		{
 			get 
 			{ 
 				if (s_zoomY == null)
 				{                    
-                    s_zoomY = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomYCursor.cur"));
+                    s_zoomY = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomYCursor.cur"));
 				}
 				return s_zoomY;		
 			}
@@ -60,13 +60,13 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for X and Y zoom cursor.
 		/// </summary>
-		public static Cursor ZoomXY
+		public static System.Windows.Forms.Cursor ZoomXY
 		{
 			get 
 			{ 
 				if (s_zoomXY == null)
 				{                    
-					s_zoomXY = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomXYCursor.cur"));
+					s_zoomXY = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomXYCursor.cur"));
 				}
 				return s_zoomXY;		
 			}
@@ -75,7 +75,7 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for zoom to point cursor.
 		/// </summary>
-		public static Cursor ZoomPoint
+		public static System.Windows.Forms.Cursor ZoomPoint
 		{
 			get 
 			{ 
@@ -83,7 +83,7 @@ namespace NationalInstruments.UI
 				{                    
                     // The ZoomPoint cursors are loaded the same lazy way and share one cached
                     // instance per resource.
-                    s_zoomPoint = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomPointCursor.cur"));
+                    s_zoomPoint = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomPointCursor.cur"));
 				}
 				return s_zoomPoint;		
 			}
@@ -92,13 +92,13 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for zoom to point and X cursor.
 		/// </summary>
-		public static Cursor ZoomPointZoomX
+		public static System.Windows.Forms.Cursor ZoomPointZoomX
 		{
 			get 
 			{ 
 				if (s_zoomPointZoomX == null)
 				{                    
-                    s_zoomPointZoomX = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomPointZoomXCursor.cur"));
+                    s_zoomPointZoomX = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomPointZoomXCursor.cur"));
 				}
 				return s_zoomPointZoomX;		
 			}
@@ -107,13 +107,13 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for zoom to point and Y cursor.
 		/// </summary>
-		public static Cursor ZoomPointZoomY
+		public static System.Windows.Forms.Cursor ZoomPointZoomY
 		{
 			get 
 			{ 
 				if (s_zoomPointZoomY == null)
 				{
-                    s_zoomPointZoomY = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomPointZoomYCursor.cur"));
+                    s_zoomPointZoomY = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomPointZoomYCursor.cur"));
 				}
 				return s_zoomPointZoomY;		
 			}
@@ -122,13 +122,13 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for zoom to point and X and Y cursor.
 		/// </summary>
-		public static Cursor ZoomPointZoomXY
+		public static System.Windows.Forms.Cursor ZoomPointZoomXY
 		{
 			get 
 			{ 
 				if (s_zoomPointZoomXY == null)
 				{                    
-                    s_zoomPointZoomXY = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomPointZoomXYCursor.cur"));
+                    s_zoomPointZoomXY = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.ZoomPointZoomXYCursor.cur"));
 				}
 				return s_zoomPointZoomXY;		
 			}
@@ -137,7 +137,7 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for pan cursor.
 		/// </summary>
-		public static Cursor Pan
+		public static System.Windows.Forms.Cursor Pan
 		{
 			get 
 			{ 
@@ -145,7 +145,7 @@ namespace NationalInstruments.UI
 				{                    
 					// Pan loads PanActiveCursor.cur, while Panning below loads PanCursor.cur. Keep
 					// these pairings as they are when renaming the resources.
-					s_pan = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.PanActiveCursor.cur"));
+					s_pan = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.PanActiveCursor.cur"));
 				}
 				return s_pan;		
 			}
@@ -154,7 +154,7 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for pan while panning cursor.
 		/// </summary>
-		public static Cursor Panning
+		public static System.Windows.Forms.Cursor Panning
 		{
 			get 
 			{ 
@@ -162,7 +162,7 @@ namespace NationalInstruments.UI
 				{                    
                     // This is the cursor shown while a pan drag is in progress. It uses the plain
                     // PanCursor.cur resource, not the active one.
-                    s_panning = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.PanCursor.cur"));
+                    s_panning = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.PanCursor.cur"));
 				}
 				return s_panning;		
 			}
@@ -171,13 +171,13 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for hand open cursor.
 		/// </summary>
-		public static Cursor HandOpen
+		public static System.Windows.Forms.Cursor HandOpen
 		{
 			get 
 			{ 
 				if (s_handOpen == null)
 				{                    
-                    s_handOpen = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.HandCursor.cur"));
+                    s_handOpen = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.HandCursor.cur"));
 				}
 				return s_handOpen;		
 			}
@@ -186,7 +186,7 @@ namespace NationalInstruments.UI
 		/// <summary>
 		/// Gets the image used for hand pressed cursor.
 		/// </summary>
-		public static Cursor HandPressed
+		public static System.Windows.Forms.Cursor HandPressed
 		{
 			get 
 			{ 
@@ -194,7 +194,7 @@ namespace NationalInstruments.UI
 				{                    
                     // HandPressed is the drag-in-progress form of HandOpen. Each loads its own
                     // separate resource and is cached on its first read.
-                    s_handPressed = new Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.HandPressedCursor.cur"));
+                    s_handPressed = new System.Windows.Forms.Cursor(Assembly.GetExecutingAssembly().GetManifestResourceStream("NationalInstruments.UI.Resources.HandPressedCursor.cur"));
 				}
 				return s_handPressed;		
 			}
@@ -203,56 +203,56 @@ namespace NationalInstruments.UI
 		/// <remarks>
 		/// This class provides a ZoomX image.
 		/// </remarks>
-		private static Cursor s_zoomX = null;
+		private static System.Windows.Forms.Cursor s_zoomX = null;
 
 		/// <remarks>
 		/// This class provides a ZoomY image.
 		/// </remarks>
-		private static Cursor s_zoomY = null;
+		private static System.Windows.Forms.Cursor s_zoomY = null;
 
 		/// <remarks>
 		/// This class provides a ZoomXY image.
 		/// </remarks>
-		private static Cursor s_zoomXY = null;
+		private static System.Windows.Forms.Cursor s_zoomXY = null;
 
 		/// <remarks>
 		/// This class provides a ZoomPoint image.
 		/// </remarks>
-		private static Cursor s_zoomPoint = null;
+		private static System.Windows.Forms.Cursor s_zoomPoint = null;
 
 		/// <remarks>
 		/// This class provides a ZoomPoint and ZoomX image.
 		/// </remarks>
-		private static Cursor s_zoomPointZoomX = null;
+		private static System.Windows.Forms.Cursor s_zoomPointZoomX = null;
 
 		/// <remarks>
 		/// This class provides a ZoomPoint and ZoomY image.
 		/// </remarks>
-		private static Cursor s_zoomPointZoomY = null;
+		private static System.Windows.Forms.Cursor s_zoomPointZoomY = null;
 
 		/// <remarks>
 		/// This class provides a ZoomPoint and ZoomXY image.
 		/// </remarks>
-		private static Cursor s_zoomPointZoomXY = null;
+		private static System.Windows.Forms.Cursor s_zoomPointZoomXY = null;
 
 		/// <remarks>
 		/// This class provides a Pan image.
 		/// </remarks>
-		private static Cursor s_pan = null;
+		private static System.Windows.Forms.Cursor s_pan = null;
 
 		/// <remarks>
 		/// This class provides a Panning image.
 		/// </remarks>
-		private static Cursor s_panning = null;
+		private static System.Windows.Forms.Cursor s_panning = null;
 
 		/// <remarks>
 		/// This class provides a Hand Open image.
 		/// </remarks>
-		private static Cursor s_handOpen = null;
+		private static System.Windows.Forms.Cursor s_handOpen = null;
 
 		/// <remarks>
 		/// This class provides a Hand Pressed image.
 		/// </remarks>
-		private static Cursor s_handPressed = null;
+		private static System.Windows.Forms.Cursor s_handPressed = null;
 	}
 }

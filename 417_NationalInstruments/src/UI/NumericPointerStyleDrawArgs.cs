@@ -4,7 +4,6 @@ using NationalInstruments.UI.Internal;
 using NationalInstruments;
 using System.Globalization;
 
-using ResourcesBase = NationalInstruments.Restricted.LocalizableResourcesBase;
 using NationalInstruments.Restricted;
 
 

@@ -536,7 +536,7 @@ namespace NationalInstruments.UI
                 MathInternal.RotatePoints(points, point, Convert.ToSingle(-rotation));
                 // Bounds are taken after rotation so a gradient or pattern brush covers the
                 // rotated shape.
-                Rectangle bounds = Rectangle.Round(MathInternal.GetBoundingRectangle(points));
+                Rectangle bounds = System.Drawing.Rectangle.Round(MathInternal.GetBoundingRectangle(points));
                 // Rounding to whole pixels happens after rotation and after the bounds are
                 // measured.
                 points = MathInternal.Round(points);

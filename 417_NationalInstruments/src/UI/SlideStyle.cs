@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Design;
 using System.Reflection;
 using NationalInstruments.Restricted;
-using NationalInstruments.Serialization;
 using NationalInstruments.UI.Internal;
 
 namespace NationalInstruments.UI
@@ -1508,7 +1507,7 @@ namespace NationalInstruments.UI
                 switch (position)
                 {
                     case NumericScalePosition.Left:
-                        NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.RaisedLarge, graphics, pointerBounds, pointerColor);
+                        NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.Left, graphics, pointerBounds, pointerColor);
                         break;
 
                     case NumericScalePosition.Right:
@@ -1518,7 +1517,7 @@ namespace NationalInstruments.UI
                         {
                             using (Graphics tempGraphics = Graphics.FromImage(temp))
                             {
-                                NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.RaisedLarge, tempGraphics, new Rectangle(0, 0, pointerBounds.Width, pointerBounds.Height), pointerColor);
+                                NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.Left, tempGraphics, new Rectangle(0, 0, pointerBounds.Width, pointerBounds.Height), pointerColor);
                                 temp.RotateFlip(RotateFlipType.RotateNoneFlipX);
                                 graphics.DrawImage(temp, pointerBounds);
                             }
@@ -1530,7 +1529,7 @@ namespace NationalInstruments.UI
                         {
                             using (Graphics tempGraphics = Graphics.FromImage(temp))
                             {
-                                NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.RaisedSmall, tempGraphics, new Rectangle(0, 0, pointerBounds.Width, pointerBounds.Height), pointerColor);
+                                NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.Bottom, tempGraphics, new Rectangle(0, 0, pointerBounds.Width, pointerBounds.Height), pointerColor);
                                 // Rotate180FlipX amounts to a vertical flip, turning the
                                 // Bottom-facing small pointer to face a scale on top.
                                 temp.RotateFlip(RotateFlipType.Rotate180FlipX);
@@ -1541,12 +1540,12 @@ namespace NationalInstruments.UI
 
                     case NumericScalePosition.Bottom:
                     case NumericScalePosition.TopBottom:
-                        NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.RaisedSmall, graphics, pointerBounds, pointerColor);
+                        NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.Bottom, graphics, pointerBounds, pointerColor);
                         break;
 
                     // On a two-sided vertical scale, the large pointer is drawn as it is for Left.
                     case NumericScalePosition.LeftRight:
-                        NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.RaisedLarge, graphics, pointerBounds, pointerColor);
+                        NationalInstruments.Restricted.Styles3D.DrawSlidePointer(NationalInstruments.Restricted.SlidePointerStyle3D.Left, graphics, pointerBounds, pointerColor);
                         break;
 
                     default:

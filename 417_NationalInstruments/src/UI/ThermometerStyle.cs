@@ -9,7 +9,6 @@ namespace NationalInstruments.UI
 	using System.Windows.Forms;
 	using NationalInstruments;
 	using NationalInstruments.Restricted;
-	using Converters = NationalInstruments.UI.Converters;
 
 	/// <summary>
 	/// Abstract base class for thermometer styles.
@@ -462,15 +461,15 @@ namespace NationalInstruments.UI
                     fillBackAreaBorderBulb = new Rectangle(fillAreaOuterTube.Left, fillAreaOuterTube.Bottom, fillAreaOuterTube.Width, BorderRectangleSize);
 
                     // Draw FillBackColor for FillBackArea
-                    Styles3D.DrawThermometer(ThermometerStyle3D.Bulb, graphics, fillBackAreaInnerTube, context.FillBackColor);
-                    Styles3D.DrawThermometer(ThermometerStyle3D.Bulb, graphics, fillBackAreaInnerBulb, context.FillBackColor);
+                    Styles3D.DrawThermometer(ThermometerStyle3D.FillArea, graphics, fillBackAreaInnerTube, context.FillBackColor);
+                    Styles3D.DrawThermometer(ThermometerStyle3D.FillArea, graphics, fillBackAreaInnerBulb, context.FillBackColor);
 
                     //Draw the fill unless there is no fill mode.
                     if (context.FillMode != NumericFillMode.None)
                     {
                         // The fill tube is drawn over the background tube and bulb, so the draw
                         // order gives the fill priority.
-                        Styles3D.DrawThermometer(ThermometerStyle3D.Bulb, graphics, fillAreaInnerTube, context.FillColor);
+                        Styles3D.DrawThermometer(ThermometerStyle3D.FillArea, graphics, fillAreaInnerTube, context.FillColor);
                     }
                     Styles3D.DrawThermometer(ThermometerStyle3D.Top, graphics, fillBackAreaBorderTube, fillBackBorderTopLeft);
                     Styles3D.DrawThermometer(ThermometerStyle3D.Bottom, graphics, fillBackAreaBorderBulb, fillBackBorderBottomRight);
@@ -483,13 +482,13 @@ namespace NationalInstruments.UI
                     fillBackAreaBorderBulb = new Rectangle(fillAreaOuterTube.Left - BorderRectangleSize, fillAreaOuterTube.Top, BorderRectangleSize, fillAreaOuterTube.Height);
 
                     // Draw FillBackColor for FillBackArea
-                    DrawThermometerRotated(graphics, ThermometerStyle3D.Bulb, fillBackAreaInnerTube, context.FillBackColor);
-                    DrawThermometerRotated(graphics, ThermometerStyle3D.Bulb, fillBackAreaInnerBulb, context.FillBackColor);
+                    DrawThermometerRotated(graphics, ThermometerStyle3D.FillArea, fillBackAreaInnerTube, context.FillBackColor);
+                    DrawThermometerRotated(graphics, ThermometerStyle3D.FillArea, fillBackAreaInnerBulb, context.FillBackColor);
 
                     //Draw the fill unless there is no fill mode.
                     if (context.FillMode != NumericFillMode.None)
                     {
-                        DrawThermometerRotated(graphics, ThermometerStyle3D.Bulb, fillAreaInnerTube, context.FillColor);
+                        DrawThermometerRotated(graphics, ThermometerStyle3D.FillArea, fillAreaInnerTube, context.FillColor);
                     }
                     DrawThermometerRotatedTopLeft(graphics, ThermometerStyle3D.Bottom, fillBackAreaBorderTube, fillBackBorderTopLeft);
                     DrawThermometerRotatedTopLeft(graphics, ThermometerStyle3D.Top, fillBackAreaBorderBulb, fillBackBorderBottomRight);
@@ -504,7 +503,7 @@ namespace NationalInstruments.UI
 
                     RectangleF fillLineRectangle = GetFillLineRectangle(context, graphics, bounds, fillAreaOuterTube, value);
 
-                    Styles3D.DrawThermometer(ThermometerStyle3D.Bulb, graphics,
+                    Styles3D.DrawThermometer(ThermometerStyle3D.FillArea, graphics,
                         Rectangle.Round(fillLineRectangle),
                         context.FillColor);
                 }

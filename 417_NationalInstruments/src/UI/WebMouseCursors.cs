@@ -136,7 +136,7 @@ namespace NationalInstruments.UI
 		/// differently cased or unknown string falls through every check and returns null, so
 		/// callers must handle a null cursor.
 		/// </summary>
-		internal static Cursor GetCursorFromString(string value)
+		internal static System.Windows.Forms.Cursor GetCursorFromString(string value)
 		{
 			if (value == handString) return Cursors.Hand;
 			if (value == crosshairString) return Cursors.Cross;

@@ -83,12 +83,12 @@ namespace NationalInstruments.UI
 
     private bool ShouldSerializeCaptionPosition()
     {
-      return this.AxisElement.ShouldSerializeValue(AxisElement.PropertyCaptionPosition);
+      return this.AxisElement.ShouldSerializeValue(Internal.AxisElement.PropertyCaptionPosition);
     }
 
     private void ResetCaptionPosition()
     {
-      this.AxisElement.ResetValue(AxisElement.PropertyCaptionPosition);
+      this.AxisElement.ResetValue(Internal.AxisElement.PropertyCaptionPosition);
     }
 
     /// <summary>
@@ -180,12 +180,12 @@ namespace NationalInstruments.UI
 
     private bool ShouldSerializePosition()
     {
-      return this.AxisElement.ShouldSerializeValue(AxisElement.PropertyPosition);
+      return this.AxisElement.ShouldSerializeValue(Internal.AxisElement.PropertyPosition);
     }
 
     private void ResetPosition()
     {
-      this.AxisElement.ResetValue(AxisElement.PropertyPosition);
+      this.AxisElement.ResetValue(Internal.AxisElement.PropertyPosition);
     }
 
     /// <summary>
@@ -359,7 +359,7 @@ namespace NationalInstruments.UI
       this.ThrowExceptionIfDisposed();
       YAxis yAxis = new YAxis();
       this.AxisElement.Clone((ControlElement) yAxis.AxisElement);
-      foreach (AxisCustomDivision axisCustomDivision1 in (CollectionBase) this.CustomDivisions)
+      foreach (AxisCustomDivision axisCustomDivision1 in this.CustomDivisions)
       {
         AxisCustomDivision axisCustomDivision2 = axisCustomDivision1.Clone() as AxisCustomDivision;
         yAxis.CustomDivisions.Add(axisCustomDivision2);

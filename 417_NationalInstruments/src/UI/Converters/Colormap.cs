@@ -7,7 +7,6 @@ using System.Windows.Forms.Design;
 using NationalInstruments;
 using NationalInstruments.UI;
 using NationalInstruments.UI.Internal;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.UI.Converters
 {	

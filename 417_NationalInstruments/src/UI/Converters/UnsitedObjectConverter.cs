@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Reflection;
-using NationalInstruments.Internal.Design;
 using NationalInstruments.UI;
 
 namespace NationalInstruments.UI.Converters
@@ -170,7 +169,7 @@ namespace NationalInstruments.UI.Converters
                 ISite componentSite = GetSite(component);
                 if (componentSite == null)
                 {
-                    componentSite = UnsitedObjectProvider.GetSite(component);
+                    componentSite = NationalInstruments.Restricted.UnsitedObjectProvider.GetSite(component);
                 }
                 return componentSite;
             }

@@ -34,7 +34,7 @@ namespace NationalInstruments.UI.Internal
 		{
 			// Sets DrawPhases with events locked, so setting it during construction raises no
 			// change events.
-			using (NationalInstruments.Restricted.GenericScope.CreateEventLockScope(this.Events))
+			using (NationalInstruments.UI.Internal.GenericScope.CreateEventLockScope(this.Events))
 			{
 				// Only the Foreground and Children phases are drawn for this container.
 				this.DrawPhases = DrawPhases.Foreground | DrawPhases.Children;

@@ -11,6 +11,10 @@ namespace NationalInstruments.UI.Internal
 	[SuppressMessage("Microsoft.Performance", "CA1812:AvoidUninstantiatedInternalClasses")]
     internal abstract class AxisElement : AxisBaseElement
     {
+        // The property categories of the axis properties in the property grid.
+        internal const string AppearanceCategory = "Appearance";
+        internal const string BehaviorCategory = "Behavior";
+
         // Static initializers
 
 		static readonly Size DefaultCaptionDimensions = System.Drawing.Size.Empty;
@@ -313,7 +317,7 @@ namespace NationalInstruments.UI.Internal
 		{
 			if (customDivision.LabelVisible)
 			{
-				if (customDivision.DisplayStyle == ScaleElement.CustomDivisionDisplayStyle.DataCoordinate)
+				if (customDivision.DisplayStyle == CustomDivisionDisplayStyle.ShowValue)
 				{
 					// We need to format our text if the display style is data coordinates
 					string formattedLabel = customDivision.LabelFormat.FormatDouble(customDivision.Value);
@@ -339,7 +343,7 @@ namespace NationalInstruments.UI.Internal
 			{
 				if (customDivision.LabelVisible)
 				{
-					if (customDivision.DisplayStyle == ScaleElement.CustomDivisionDisplayStyle.DataCoordinate)
+					if (customDivision.DisplayStyle == CustomDivisionDisplayStyle.ShowValue)
 					{
 						// We need to format our text if the display style is data coordinates
 						string formattedLabel = customDivision.LabelFormat.FormatDouble(customDivision.Value);

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using NationalInstruments.Restricted;
 using PointF = System.Drawing.PointF;
-using NationalInstruments.Restricted.Palettes;
 
 namespace NationalInstruments.UI.Internal
 {

@@ -865,8 +865,8 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         [Category(BehaviorCategory)]
         [Description("Specifies the format to display values along the axis when the EditRangeNumericFormatMode property is set to FormatString.")]
-        [Editor(typeof(NationalInstruments.UI.Design.YAxisFormatEditor), typeof(System.Drawing.Design.UITypeEditor))]
-        [TypeConverter(typeof(StringTypeConverter))]
+        [Editor("NationalInstruments.UI.Design.YAxisFormatEditor" + Config.DesignAssembly, typeof(System.Drawing.Design.UITypeEditor))]
+        [TypeConverter(typeof(Converters.FormatStringConverter))]
         public override FormatString EditRangeElapsedTimeFormat
         {
             get

@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using NationalInstruments.Restricted;
 
 #endregion
 

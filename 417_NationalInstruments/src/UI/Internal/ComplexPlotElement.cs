@@ -875,10 +875,8 @@ namespace NationalInstruments.UI.Internal
             // Only the first HistoryCount entries are used, because the buffers can hold more than
             // the current count.
             return ComplexDouble.ComposeArray(
-                               this.XData,
-                               this.YData,
-                               0,
-                               this.HistoryCount);
+                               System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Take(this.XData, this.HistoryCount)),
+                               System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Take(this.YData, this.HistoryCount)));
         }
 
         /// <summary>

@@ -77,5 +77,24 @@ namespace NationalInstruments.UI.Internal
             }
         } // end class Categories   
         #endregion Converter Categories
+
+        /// <summary>
+        /// The cursors of the assembly's resources (written new: the generated accessor is not in the tree); each is
+        /// the cursor MouseCursors loads from the same resource.
+        /// </summary>
+        internal static class Resources
+        {
+            public static System.Windows.Forms.Cursor ZoomPointCursor { get { return MouseCursors.ZoomPoint; } }
+            public static System.Windows.Forms.Cursor ZoomPointZoomXCursor { get { return MouseCursors.ZoomPointZoomX; } }
+            public static System.Windows.Forms.Cursor ZoomPointZoomYCursor { get { return MouseCursors.ZoomPointZoomY; } }
+            public static System.Windows.Forms.Cursor ZoomPointZoomXYCursor { get { return MouseCursors.ZoomPointZoomXY; } }
+            public static System.Windows.Forms.Cursor ZoomXCursor { get { return MouseCursors.ZoomX; } }
+            public static System.Windows.Forms.Cursor ZoomYCursor { get { return MouseCursors.ZoomY; } }
+            public static System.Windows.Forms.Cursor ZoomXYCursor { get { return MouseCursors.ZoomXY; } }
+            public static System.Windows.Forms.Cursor PanActiveCursor { get { return MouseCursors.Pan; } }
+            public static System.Windows.Forms.Cursor PanCursor { get { return MouseCursors.Panning; } }
+            public static System.Windows.Forms.Cursor HandCursor { get { return MouseCursors.HandOpen; } }
+            public static System.Windows.Forms.Cursor HandPressedCursor { get { return MouseCursors.HandPressed; } }
+        }
     }
 }

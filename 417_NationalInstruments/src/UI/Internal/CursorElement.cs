@@ -10,7 +10,8 @@ namespace NationalInstruments.UI.Internal
     using NationalInstruments.Design;
     using NationalInstruments.Restricted;
     using NationalInstruments.UI;
-    using NationalInstruments.UI.Design;
+    using Cursor = System.Windows.Forms.Cursor;
+    using PropertyChangedEventArgs = NationalInstruments.Restricted.PropertyChangedEventArgs;
 
     /// <summary>
     /// Base class for cursors.

@@ -72,7 +72,7 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         [Category("DigitalBehavior")]
         [Description("DigitalSignalPlotElementPropertyStateLabelVisibleDescription")]
-        [TypeConverter(typeof(GenericBooleanConverter))]
+        [TypeConverter(typeof(BooleanConverter))]
         public bool StateLabelVisible
         {
             get { return m_stateLabelVisible; }
@@ -90,7 +90,7 @@ namespace NationalInstruments.UI.Internal
         /// <summary>
         /// Style of transition drawing for a digital plot element.
         /// </summary>
-        [TypeConverter(typeof(GenericEnumConverter))]
+        [TypeConverter(typeof(Converters.DigitalSignalTransitionStyleConverter))]
         [Description("DigitalSignalPlotElementPropertyTransitionStyleDescription")]
         [Category("DigitalBehavior")]
         public DigitalStateTransitionStyle TransitionStyle
@@ -110,7 +110,7 @@ namespace NationalInstruments.UI.Internal
         /// <summary>
         /// Style of state drawing for a digital plot element.
         /// </summary>
-        [TypeConverter(typeof(GenericEnumConverter))]
+        [TypeConverter(typeof(Converters.DigitalSignalStateStyleConverter))]
         [Description("DigitalSignalPlotElementPropertyStateStyleDescription")]
         [Category("DigitalBehavior")]
         public DigitalStateStyle StateStyle
@@ -132,8 +132,8 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         [Category("DigitalBehavior")]
         [Description("DigitalSignalPlotElementPropertyEmphasisLocationDescription")]
-        [TypeConverter(typeof(GenericEnumConverter))]
-        [Editor(typeof(FlagEnumUITypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [TypeConverter(typeof(EnumConverter))]
+        [Editor("NationalInstruments.Internal.Design.FlagsEditor" + Config.DesignAssembly, typeof(System.Drawing.Design.UITypeEditor))]
         public DigitalEmphasisLocations EmphasisLocation
         {
             get { return m_emphasisLocation; }
@@ -153,7 +153,7 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         [Category("Line")]
         [Description("DigitalSignalPlotElementPropertyEmphasisWidthDescription")]
-        [TypeConverter(typeof(ThicknessTypeConverter))]
+        [TypeConverter(typeof(SingleConverter))]
         public float EmphasisWidth
         {
             get { return m_emphasisWidth; }

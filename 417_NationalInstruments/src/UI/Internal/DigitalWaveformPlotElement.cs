@@ -126,7 +126,7 @@ namespace NationalInstruments.UI.Internal
         /// <summary>
         /// Indicates if digital signals will be collapsed in the digital waveform graph.
         /// </summary>
-        [TypeConverter(typeof(GenericBooleanConverter))]
+        [TypeConverter(typeof(BooleanConverter))]
         [Description("DigitalWaveformPlotElementPropertyCollapseSignalsDescription")]
         [Category("DigitalBehavior")]
         public bool CollapseSignals
@@ -143,7 +143,7 @@ namespace NationalInstruments.UI.Internal
         /// <summary>
         /// Style of transition drawing for a digital plot element.
         /// </summary>
-        [TypeConverter(typeof(GenericEnumConverter))]
+        [TypeConverter(typeof(Converters.DigitalWaveformTransitionStyleConverter))]
         [Description("DigitalWaveformPlotElementPropertyTransitionStyleDescription")]
         [Category("DigitalBehavior")]
         public DigitalWaveformSampleTransitionStyle TransitionStyle
@@ -163,7 +163,7 @@ namespace NationalInstruments.UI.Internal
         /// <summary>
         /// Style of state drawing for a digital plot element.
         /// </summary>
-        [TypeConverter(typeof(GenericEnumConverter))]
+        [TypeConverter(typeof(Converters.DigitalWaveformStateStyleConverter))]
         [Description("DigitalWaveformPlotElementPropertySampleStyleDescription")]
         [Category("DigitalBehavior")]
         public DigitalWaveformSampleStyle SampleStyle
@@ -183,7 +183,7 @@ namespace NationalInstruments.UI.Internal
         /// <summary>
         /// Specifies the format of current sample state(Binary, Hexadecimal, Decimal, Octal, Ascii or Auto) for digital waveform plot element.
         /// </summary>
-        [TypeConverter(typeof(GenericEnumConverter))]
+        [TypeConverter(typeof(Converters.DigitalLabelFormatConverter))]
         [Description("DigitalWaveformPlotElementPropertySampleLabelFormatDescription")]
         [Category("DigitalBehavior")]
         public DigitalWaveformSampleFormat SampleLabelFormat
@@ -224,7 +224,7 @@ namespace NationalInstruments.UI.Internal
         /// Gets the collection of signal children in this plot.
         /// </summary>
         [Browsable(false)]
-        [Editor(typeof(ControlSubObjectCollectionEditor), typeof(UITypeEditor))]
+        [Editor(typeof(System.ComponentModel.Design.CollectionEditor), typeof(UITypeEditor))]
         [Category("Data")]
         public ControlElementCollection SignalPlots
         {

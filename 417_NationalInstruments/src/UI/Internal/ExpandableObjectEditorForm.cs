@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 
-using NationalInstruments.Internal.Design;
 using NationalInstruments.Restricted;
 
 #pragma warning disable 1591

@@ -918,7 +918,7 @@ namespace NationalInstruments.UI.Internal
                 if(load)
                     OnPlotDataLoaded();
                 else
-                    OnPlotDataChanged(append ? PlotDataChangeCause.Insert : PlotDataChangeCause.Plot, this.HistoryCount);
+                    OnPlotDataChanged(append ? PlotDataChangeCause.PlotAppend : PlotDataChangeCause.Plot, this.HistoryCount);
             }
         }
 

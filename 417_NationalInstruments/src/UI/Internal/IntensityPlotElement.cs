@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NationalInstruments.Restricted;
-using NationalInstruments.UI.Design;
 using System.Drawing;
 
 namespace NationalInstruments.UI.Internal

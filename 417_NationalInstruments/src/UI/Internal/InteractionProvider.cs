@@ -5,6 +5,8 @@ using NationalInstruments.Restricted;
 
 namespace NationalInstruments.UI.Internal
 {
+	using Cursor = System.Windows.Forms.Cursor;
+
 	/// <summary>
 	/// Routes mouse and focus events from the host services to registered items, keeps one active
 	/// item per left-button press, and saves and restores the host cursor around hover feedback.

@@ -8,6 +8,8 @@ using PropertyChangedEventHandler = NationalInstruments.Restricted.PropertyChang
 using PropertyChangedEventArgs = NationalInstruments.Restricted.PropertyChangedEventArgs;
 namespace NationalInstruments.UI.Internal
 {
+	using Cursor = System.Windows.Forms.Cursor;
+
 	internal class NumericPointerElement : ControlElement, IInteractionItem, IDefaultValueService
 	{
 		const bool defaultAutoDivisionSpacing=true;

@@ -46,7 +46,7 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         protected override ControlElementCollection CreateChildrenCollection()
         {
-            return new Restricted.ControlSubObjectCollection();
+            return new ControlSubObjectCollection();
         }
 
         #endregion

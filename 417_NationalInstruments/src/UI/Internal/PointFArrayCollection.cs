@@ -12,7 +12,7 @@ namespace NationalInstruments.UI.Internal
 	/// to be edited via the designer
 	/// </summary>
 	[Serializable]
-    [TypeConverter(typeof(NumericCollectionConverter))]
+    [TypeConverter(typeof(CollectionConverter))]
 	internal class PointFArrayCollection : IList
     {
 		/// <summary>

@@ -1024,7 +1024,7 @@ namespace NationalInstruments.UI.Internal
                     paddedTickLength += CustomLabelSpacing;
 
                     string stringToMeasure = cust.Text;
-                    if (cust.DisplayStyle == ScaleElement.CustomDisplayStyle.Value)
+                    if (cust.DisplayStyle == CustomDivisionDisplayStyle.ShowValue)
                         stringToMeasure = cust.LabelFormat.FormatDouble(cust.Value);
 
                     labelHeight = g.MeasureString(stringToMeasure, cust.LabelFont).Height;

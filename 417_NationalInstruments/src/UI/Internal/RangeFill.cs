@@ -13,7 +13,7 @@ namespace NationalInstruments.UI.Internal
 	/// <summary>
 	/// Represents a visual indicator that indicates a certain range on a scale.
 	/// </summary>
-	[TypeConverter(typeof(ObjectConverterInternal))]
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	[Serializable]
 	internal class RangeFill
 	{

@@ -9,7 +9,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using NationalInstruments.Restricted;
 using NationalInstruments.UI;
-using NationalInstruments.Internal.Design;
 
 using PropertyChangedEventHandler = NationalInstruments.Restricted.PropertyChangedEventHandler;
 using PropertyChangedEventArgs = NationalInstruments.Restricted.PropertyChangedEventArgs;
@@ -3308,7 +3307,7 @@ namespace NationalInstruments.UI.Internal
                     nearestMajorDivisionTickValue = divisionsCount * actualInterval;
                 }
 
-                double nearestMajorDivisionTickValueDistance = actualRange.Contains(nearestMajorDivisionTickValue) ? Math.Abs(nearestMajorDivisionTickValue - minimumAndMaximum) : DoubleConstants.PositiveInfinity;
+                double nearestMajorDivisionTickValueDistance = actualRange.Contains(nearestMajorDivisionTickValue) ? Math.Abs(nearestMajorDivisionTickValue - minimumAndMaximum) : double.PositiveInfinity;
 
                 // On a tie, the custom division wins over the major tick.
                 if (nearestMajorDivisionTickValueDistance < nearestCustomDivisionTickValueDistance)

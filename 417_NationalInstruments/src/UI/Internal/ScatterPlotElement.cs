@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using NationalInstruments.Restricted;
-using NationalInstruments.UI.XmlSerialization;
 
 namespace NationalInstruments.UI.Internal
 {

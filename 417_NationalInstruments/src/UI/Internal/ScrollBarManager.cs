@@ -4,6 +4,7 @@ namespace NationalInstruments.UI.Internal
 	using System.Windows.Forms;
 	using System.Drawing;
 	using NationalInstruments.Restricted;
+	using Action = NationalInstruments.UI.Action;
 	
 	/// <summary>
 	/// Summary description for ScrollBarManager.

@@ -1,5 +1,4 @@
 using System.Drawing;
-using NationalInstruments.UI.XmlSerialization;
 using NationalInstruments.Restricted;
 using NationalInstruments.Design;
 

@@ -827,7 +827,7 @@ namespace NationalInstruments.UI.Internal
             }
 
             xDataT = timing.GetTimeStamps(waveform.Samples.Count);
-            xDatad = (double[])NationalInstruments.UI.Internal.DataConverter.Convert(xDataT, typeof(double[]));
+            xDatad = (double[])NationalInstruments.DataConverter.Convert(xDataT, typeof(double[]));
 
             return xDatad;
         }
@@ -865,7 +865,7 @@ namespace NationalInstruments.UI.Internal
             }
 
             xDataT = timing.GetTimeStamps(waveform.Samples.Count);
-            xDatad = (double[])NationalInstruments.UI.Internal.DataConverter.Convert(xDataT, typeof(double[]));
+            xDatad = (double[])NationalInstruments.DataConverter.Convert(xDataT, typeof(double[]));
 
             return xDatad;
         }
@@ -946,7 +946,7 @@ namespace NationalInstruments.UI.Internal
             }
 
             xDataT = timing.GetTimeStamps(waveform.Samples.Count);
-            xData = (double[])NationalInstruments.UI.Internal.DataConverter.Convert(xDataT, typeof(double[]));
+            xData = (double[])NationalInstruments.DataConverter.Convert(xDataT, typeof(double[]));
         }
 
         private void PlotComplexWaveformT<T>(ComplexWaveform<T> waveform, ComplexWaveformPlotOptions options)

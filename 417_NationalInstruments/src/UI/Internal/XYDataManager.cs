@@ -618,7 +618,7 @@ namespace NationalInstruments.UI.Internal
             if (raiseDataChanged)
             {
                 // For an append that overflows, the count reported is capped at the capacity.
-                OnDataChanged(append ? PlotDataChangeCause.Append : PlotDataChangeCause.Plot, dataPointsAdded);
+                OnDataChanged(append ? PlotDataChangeCause.PlotAppend : PlotDataChangeCause.Plot, dataPointsAdded);
             }
         }
 
@@ -783,7 +783,7 @@ namespace NationalInstruments.UI.Internal
 
             if (raiseDataChanged)
             {
-                OnDataChanged(append ? PlotDataChangeCause.Append : PlotDataChangeCause.Plot, dataPointsAdded);
+                OnDataChanged(append ? PlotDataChangeCause.PlotAppend : PlotDataChangeCause.Plot, dataPointsAdded);
             }
         }
 
@@ -923,7 +923,7 @@ namespace NationalInstruments.UI.Internal
                 }
                 else
                 {
-                    OnDataChanged(append ? PlotDataChangeCause.Append : PlotDataChangeCause.Plot, dataPointsAdded);
+                    OnDataChanged(append ? PlotDataChangeCause.PlotAppend : PlotDataChangeCause.Plot, dataPointsAdded);
                 }
             }
         }

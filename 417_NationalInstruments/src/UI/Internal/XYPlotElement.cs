@@ -125,7 +125,7 @@ namespace NationalInstruments.UI.Internal
 		[DefaultValue(typeof(XYErrorDataMode), "None")]
 		[Description("Specifies how error values are determined to display error bands around curves when ErrorBandsEnabled is true.")]
 		[DisplayName("Horizontal error data mode")]
-		[TypeConverter(typeof(EnumeratedValueConverter))]
+		[TypeConverter(typeof(Converters.XYErrorDataModeConverter))]
 		public XYErrorDataMode XErrorDataMode
 		{
 			// The data mode is stored only in the manager; this element keeps no copy of it.
@@ -169,8 +169,8 @@ namespace NationalInstruments.UI.Internal
 		[Description("Specifies how to display X error information for the plot.")]
 		[DefaultValue(typeof(ErrorBandDisplayModes), "Caps")]
 		[DisplayName("Horizontal error display mode")]
-		[Editor(typeof(EnumeratedValueEditor), typeof(System.Drawing.Design.UITypeEditor))]
-		[TypeConverter(typeof(EnumeratedValueConverter))]
+		[Editor("NationalInstruments.Internal.Design.FlagsEditor" + Config.DesignAssembly, typeof(System.Drawing.Design.UITypeEditor))]
+		[TypeConverter(typeof(EnumConverter))]
 		public ErrorBandDisplayModes XErrorDisplayMode
 		{
 			// The value lives in the base's HorizontalErrorDisplayMode; this property only adds
@@ -375,7 +375,7 @@ namespace NationalInstruments.UI.Internal
 		[DefaultValue(typeof(XYErrorDataMode), "None")]
 		[Description("Specifies how error values are determined to display error bands around curves when ErrorBandsEnabled is true.")]
 		[DisplayName("Vertical error data mode")]
-		[TypeConverter(typeof(EnumeratedValueConverter))]
+		[TypeConverter(typeof(Converters.XYErrorDataModeConverter))]
 		public XYErrorDataMode YErrorDataMode
 		{
 			// The data mode is read straight from the vertical manager.
@@ -413,8 +413,8 @@ namespace NationalInstruments.UI.Internal
 		[Description("Specifies how to display Y error information for the plot.")]
 		[DefaultValue(typeof(ErrorBandDisplayModes), "Caps")]
 		[DisplayName("Vertical error display mode")]
-		[Editor(typeof(EnumeratedValueEditor), typeof(System.Drawing.Design.UITypeEditor))]
-		[TypeConverter(typeof(EnumeratedValueConverter))]
+		[Editor("NationalInstruments.Internal.Design.FlagsEditor" + Config.DesignAssembly, typeof(System.Drawing.Design.UITypeEditor))]
+		[TypeConverter(typeof(EnumConverter))]
 		public ErrorBandDisplayModes YErrorDisplayMode
 		{
 			// The value is stored in the base's VerticalErrorDisplayMode.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using NationalInstruments.Restricted;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.UI.Internal
 {

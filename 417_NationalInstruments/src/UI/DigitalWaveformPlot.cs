@@ -1,0 +1,147 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using NationalInstruments.Restricted;
+using NationalInstruments.UI.Internal;
+
+namespace NationalInstruments.UI
+{
+	/// <summary>
+	/// A plot of a digital waveform graph that shows a whole digital waveform, sample by sample (written new:
+	/// declared nowhere in the tree; built like <see cref="DigitalSignalPlot"/>, on DigitalWaveformPlotElement,
+	/// with the members its styles and callers read).
+	/// </summary>
+	[TypeConverter(typeof(NationalInstruments.UI.Converters.DigitalWaveformPlotConverter))]
+	public class DigitalWaveformPlot : DigitalPlot, ICloneable
+	{
+		public DigitalWaveformPlot()
+			: this(false)
+		{
+		}
+
+		internal DigitalWaveformPlot(bool isItemTemplate)
+			: base(isItemTemplate)
+		{
+		}
+
+		private DigitalWaveformPlotElement WaveformElement
+		{
+			get { return Element as DigitalWaveformPlotElement; }
+		}
+
+		[Description("The color of the lines of the plot."), Category("Appearance")]
+		public Color LineColor
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return WaveformElement.LineColor;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				WaveformElement.LineColor = value;
+			}
+		}
+
+		[Description("The width of the lines of the plot."), Category("Appearance")]
+		public float LineWidth
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return WaveformElement.LineWidth;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				if (value <= 0)
+				{
+					throw ExceptionBuilderBase.ArgumentOutOfRange("value");
+				}
+				WaveformElement.LineWidth = value;
+			}
+		}
+
+		[Description("The font of the sample labels."), Category("Appearance")]
+		public Font SampleLabelFont
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return WaveformElement.StateLabelFont;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				if (value == null)
+				{
+					throw ExceptionBuilderBase.ArgumentNull("value");
+				}
+				WaveformElement.StateLabelFont = value;
+			}
+		}
+
+		[Description("The text color of the sample labels."), Category("Appearance")]
+		public Color SampleLabelForeColor
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return WaveformElement.StateLabelForeColor;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				WaveformElement.StateLabelForeColor = value;
+			}
+		}
+
+		[Description("The background color of the sample labels."), Category("Appearance")]
+		public Color SampleLabelBackColor
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return WaveformElement.StateLabelBackColor;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				WaveformElement.StateLabelBackColor = value;
+			}
+		}
+
+		[Description("The format of the sample labels."), Category("Appearance")]
+		public DigitalWaveformSampleFormat SampleLabelFormat
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return WaveformElement.SampleLabelFormat;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				if (value == null)
+				{
+					throw ExceptionBuilderBase.ArgumentNull("value");
+				}
+				WaveformElement.SampleLabelFormat = value;
+			}
+		}
+
+		internal override ControlElement CreateElement()
+		{
+			return new DigitalWaveformPlotElement(this);
+		}
+
+		public virtual object Clone()
+		{
+			ThrowExceptionIfDisposed();
+			DigitalWaveformPlot plot = new DigitalWaveformPlot();
+			WaveformElement.Clone(plot.WaveformElement);
+			return plot;
+		}
+	}
+}
