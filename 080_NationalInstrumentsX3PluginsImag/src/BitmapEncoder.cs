@@ -15,14 +15,15 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
     public class BitmapEncoder
     {
         private WriteableBitmap bmp;
+        private int[] pixels;
 
         public BitmapEncoder(FrameworkElement element)
         {
             // The size is truncated from ActualWidth and ActualHeight, so the element must already
             // be laid out or the bitmap is empty.
-            bmp = new WriteableBitmap((int)element.ActualWidth, (int)element.ActualHeight);
-            bmp.Render(element, new ScaleTransform());
-            bmp.Invalidate();
+            var rendered = new RenderTargetBitmap((int)element.ActualWidth, (int)element.ActualHeight, 96, 96, PixelFormats.Pbgra32);
+            rendered.Render(element);
+            bmp = new WriteableBitmap(rendered);
         }
         
         public BitmapEncoder(BitmapSource bitmap)
@@ -97,6 +98,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
         private void WriteRowsToBytes(List<byte> bytes)
         {        
+            pixels = bmp.GetPixels();
             // rows are read upside-down in the bmp.
             for (int y = bmp.PixelHeight - 1; y >= 0; y--)
             {                
@@ -113,7 +115,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             int width = bmp.PixelWidth;
             for (int x = 0; x < width; x++)
             {
-                int color = bmp.Pixels[width * y + x];
+                int color = pixels[width * y + x];
                 byte R = (byte)((color >> 16) & 0xff);
                 byte G = (byte)((color >> 8) & 0xff);
                 byte B = (byte)((color) & 0xff);

@@ -29,6 +29,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
         {
             var h = (int)(w / aspectRatio);
             var scaledImage = image.Resize(w, h, WriteableBitmapExtensions.Interpolation.Bilinear);
+            var scaledPixels = scaledImage.GetPixels();
             {
                 // The bulk write is wrapped in Suspend(), the same pattern every multi-pixel write
                 // in this class follows.
@@ -40,7 +41,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                             // WriteableBitmap.Pixels is row-major and premultiplied. Pixel (x, y)
                             // sits at x + y * PixelWidth and is converted back to straight ARGB
                             // before it is stored.
-                            this[x, y] = PArgbInt32ToArgb(scaledImage.Pixels[x + y * scaledImage.PixelWidth]);
+                            this[x, y] = PArgbInt32ToArgb(scaledPixels[x + y * scaledImage.PixelWidth]);
                         }
                 }
             }
@@ -131,7 +132,8 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
             // A WriteableBitmap passed as source is reused as is. It must be at least bitmapWidth
             // × bitmapHeight, or the index writes below go out of range.
-            var bitmap = source as WriteableBitmap ?? new WriteableBitmap(bitmapWidth, bitmapHeight);
+            var bitmap = source as WriteableBitmap ?? WriteableBitmapPixels.Create(bitmapWidth, bitmapHeight);
+            var pixels = bitmap.GetPixels();
 
             var offPArgb = ArgbToPArgbInt32(offColor);
             var border = ArgbToPArgbInt32(borderColor);
@@ -177,7 +179,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                             var intelliWriterX = x * 4 + xOffset;
                             var intelliWriterY = y * 4 + yOffset;
                             var index = intelliWriterX + (intelliWriterY * bitmapWidth);
-                            bitmap.Pixels[index] = ArgbToPArgbInt32(p);
+                            pixels[index] = ArgbToPArgbInt32(p);
                         }
                 }
 
@@ -190,7 +192,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                 var index = i * 16 * 3 + i * 16 - 1;
                 for (var w = 0; w < bitmapHeight; w++)
                 {
-                    bitmap.Pixels[index + w * bitmapWidth] = border;
+                    pixels[index + w * bitmapWidth] = border;
                 }
             }
 
@@ -202,10 +204,11 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                 var index = i * 16 * 3 + i * 16 - 1;
                 for (var w = 0; w < bitmapWidth; w++)
                 {
-                    bitmap.Pixels[w + index * bitmapWidth] = border;
+                    pixels[w + index * bitmapWidth] = border;
                 }
             }
 
+            bitmap.SetPixels(pixels);
             return bitmap;
         }
 
@@ -229,7 +232,8 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             bitmapWidth = (3 * wDestinationGrid) + (wDestinationGrid - 1);
             bitmapHeight = (3 * hDestinationGrid) + (hDestinationGrid - 1);
 
-            var bitmap = source as WriteableBitmap ?? new WriteableBitmap(bitmapWidth, bitmapHeight);
+            var bitmap = source as WriteableBitmap ?? WriteableBitmapPixels.Create(bitmapWidth, bitmapHeight);
+            var pixels = bitmap.GetPixels();
 
             var offPArgb = ArgbToPArgbInt32(offColor);
             var onPArgb = ArgbToPArgbInt32(onColor);
@@ -272,7 +276,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                             var intelliWriterX = x * 4 + xOffset;
                             var intelliWriterY = y * 4 + yOffset;
                             var index = intelliWriterX + (intelliWriterY * bitmapWidth);
-                            bitmap.Pixels[index] = ArgbToPArgbInt32(p);
+                            pixels[index] = ArgbToPArgbInt32(p);
                         }
                 }
 
@@ -282,7 +286,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                 var index = i * 16 * 3 + i * 16 - 1;
                 for (var w = 0; w < bitmapHeight; w++)
                 {
-                    bitmap.Pixels[index + w * bitmapWidth] = border;
+                    pixels[index + w * bitmapWidth] = border;
                 }
             }
 
@@ -292,10 +296,11 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                 var index = i * 16 * 3 + i * 16 - 1;
                 for (var w = 0; w < bitmapWidth; w++)
                 {
-                    bitmap.Pixels[w + index * bitmapWidth] = border;
+                    pixels[w + index * bitmapWidth] = border;
                 }
             }
 
+            bitmap.SetPixels(pixels);
             return bitmap;
         }
 
@@ -345,7 +350,8 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             Color onColor,
             Color offColor)
         {
-            var bitmap = source as WriteableBitmap ?? new WriteableBitmap(Width, Height);
+            var bitmap = source as WriteableBitmap ?? WriteableBitmapPixels.Create(Width, Height);
+            var pixels = bitmap.GetPixels();
 
             for (
                 var x = 0;
@@ -360,10 +366,11 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                         grid[x, y];
                     var index =
                         x + y*Width;
-                    bitmap.Pixels[index] =
+                    pixels[index] =
                         ArgbToPArgbInt32(color);
                 }
 
+            bitmap.SetPixels(pixels);
             return bitmap;
         }
 

@@ -93,7 +93,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
         { 
             { "Control", ModifierKeys.Control },
             { "Alt", ModifierKeys.Alt },
-            { "Apple", ModifierKeys.Apple},
+            { "Apple", ModifierKeys.Windows}, // WPF has no Apple modifier: the Mac command key is its Windows key
             { "None", ModifierKeys.None},
             { "Shift", ModifierKeys.Shift},
             { "Windows", ModifierKeys.Windows},

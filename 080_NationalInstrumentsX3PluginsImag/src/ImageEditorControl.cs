@@ -166,13 +166,13 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
         #region Tracking properties
         /// <summary>
-        /// Stylus is the default cursor. null stands for it in both directions, so a tool sets null
+        /// The pen (Silverlight's Stylus) is the default cursor. null stands for it in both directions, so a tool sets null
         /// to restore the default.
         /// </summary>
         public Cursor OverrideCursor
         {
-            get { return Cursor == Cursors.Stylus ? null : Cursor; }
-            set { Cursor = value ?? Cursors.Stylus; }
+            get { return Cursor == Cursors.Pen ? null : Cursor; }
+            set { Cursor = value ?? Cursors.Pen; }
         }
 
         public int CursorX { get;  private set; }
@@ -619,9 +619,12 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
         #region UIElement input events
 
-        protected override void OnTap(GestureEventArgs e)
+        // Silverlight's Tap gesture is WPF's stylus (and touch) Tap system gesture.
+        protected override void OnStylusSystemGesture(StylusSystemGestureEventArgs e)
         {
-            base.OnTap(e);
+            base.OnStylusSystemGesture(e);
+            if (e.SystemGesture != SystemGesture.Tap)
+                return;
             UpdateCursorPosition(e.GetPosition(this));
             if (CurrentTool != null)
                 CurrentTool.GridTapped(this);

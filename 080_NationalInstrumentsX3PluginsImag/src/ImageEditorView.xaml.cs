@@ -44,6 +44,11 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             this.OnCloseWindow();
         }
 
+        private void ToolButton_OnClick(object sender, RoutedEventArgs e)
+        {
+            imageEditorViewModel.CurrentTool = (ITool)Activator.CreateInstance((Type)((FrameworkElement)sender).Tag);
+        }
+
         /// <summary>
         /// The first close request is always cancelled, and the view model decides asynchronously
         /// through ClosingCompleted whether the window may close.

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using NationalInstruments.X3.PluginInterfaces;
-using NationalInstruments.X3.Plugins.Common;
 
 namespace NationalInstruments.X3.Plugins.ImageEditor
 {
@@ -102,15 +101,14 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                                    {
                                        try
                                        {
-                                           openedImage = new WriteableBitmap(PBrickImageWidth, PBrickImageHeight);
-                                           openedImage.SetSource(imageFile);
+                                           openedImage = WriteableBitmapPixels.FromStream(imageFile);
                                        }
                                        catch
                                        {
                                            // A picture that cannot be decoded becomes a blank
                                            // bitmap of device size, so the wizard always has an
                                            // image.
-                                           openedImage = new WriteableBitmap(PBrickImageWidth, PBrickImageHeight);
+                                           openedImage = WriteableBitmapPixels.Create(PBrickImageWidth, PBrickImageHeight);
                                        }
                                    }
                                    imageFile.Close();
@@ -150,7 +148,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             // This action is called by the text box after the user has made a choice of file name.
             var saveFileTextInput = new Action<IX3EditorDialogResponse, string>((response, inputString) =>
                 {
-                    if (response != IX3EditorDialogResponse.Ok)
+                    if (response != IX3EditorDialogResponse.Button0)
                     {
                         onComplete(false);
                         return;
@@ -189,7 +187,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                                 {
                                     // Declining the overwrite adds nothing but still reports true.
                                     // A close waiting on this save then goes ahead.
-                                    if (response2 == IX3EditorDialogResponse.Ok) finishSave();
+                                    if (response2 == IX3EditorDialogResponse.Button0) finishSave();
                                     else onComplete(true);
                                 });
                     else finishSave();
@@ -223,7 +221,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             // The points are copied to an array, so later changes to Selection do not alter the
             // clipboard.
             Clipboard = Selection.ToArray();
-            UpdateSelection(null);
+            this.UpdateSelection(null);
         }
 
         public bool CanCut()
@@ -233,7 +231,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
         public void OnDelete()
         {
-            UpdateSelection(null);
+            this.UpdateSelection(null);
         }
 
         public bool CanDelete()
@@ -275,7 +273,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             // An existing selection is dropped and the pasted one is set in a single batch, so one
             // undo reverts both.
             if (Selection != null && Selection.Any()) Invoke(new BatchCommand(new DropSelectionCommand(), new SelectionCommand(translated)));
-            else UpdateSelection(translated);
+            else this.UpdateSelection(translated);
 
             // The selection tool is switched on so the pasted pixels can be moved straight away.
             CurrentTool = new SelectionTool();
@@ -299,7 +297,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                                                          response3,
                                                          result =>
                                                              {
-                                                                 if (result == IX3EditorDialogResponse.Ok)
+                                                                 if (result == IX3EditorDialogResponse.Button0)
                                                                  {
                                                                      // Saving passes the close callback through, so the
                                                                      // editor closes only after the save dialogs finish.
@@ -311,7 +309,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                                                                  // Cancel and dismissing the dialog keep the editor
                                                                  // open. The remaining answer closes it without
                                                                  // saving.
-                                                                 if (result == IX3EditorDialogResponse.Cancel || result == IX3EditorDialogResponse.Close)
+                                                                 if (result == IX3EditorDialogResponse.Button2 || result == IX3EditorDialogResponse.Close)
                                                                  {
                                                                      close = false;
                                                                  }

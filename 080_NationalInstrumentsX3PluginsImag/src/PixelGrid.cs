@@ -134,9 +134,10 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             WriteableBitmap editImage = source as WriteableBitmap;
             if (editImage == null)
             {
-                editImage = new WriteableBitmap(bitmapWidth, bitmapHeight);
+                editImage = WriteableBitmapPixels.Create(bitmapWidth, bitmapHeight);
                 isNewBitmap = true;
             }
+            var pixels = editImage.GetPixels();
 
             // Convert colors to PARGB
             int pOnColor = ArgbToPArgbInt32(onColor);
@@ -158,13 +159,14 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                                 int pixelX = ((x*4) + dx);
                                 int pixelY = ((y*4) + dy);
                                 int index = pixelX + (pixelY*bitmapWidth);
-                                editImage.Pixels[index] = state == PixelState.On ? pOnColor : pOffColor;
+                                pixels[index] = state == PixelState.On ? pOnColor : pOffColor;
                             }
                         }
                     }
                 }
             }
 
+            editImage.SetPixels(pixels);
             if (!isNewBitmap)
             {
                 return editImage;
@@ -178,7 +180,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
                 for (int y = 0; y < bitmapHeight; y++)
                 {
-                    editImage.Pixels[pixelX + (y*bitmapWidth)] = pBorderColor;
+                    pixels[pixelX + (y*bitmapWidth)] = pBorderColor;
                 }
             }
             for (int y = 1; y < (Height/16); y++) // once per 16 rows
@@ -187,9 +189,10 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
                 for (int x = 0; x < bitmapWidth; x++)
                 {
-                    editImage.Pixels[x + (pixelY*bitmapWidth)] = pBorderColor;
+                    pixels[x + (pixelY*bitmapWidth)] = pBorderColor;
                 }
             }
+            editImage.SetPixels(pixels);
             return editImage;
         }
 
@@ -205,7 +208,8 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
         public override ImageSource ToPreviewImage(ImageSource source, Color onColor, Color offColor)
         {
             // 1 communal point of the grid = 1 pixel of image
-            var editImage = source as WriteableBitmap ?? new WriteableBitmap(Width, Height);
+            var editImage = source as WriteableBitmap ?? WriteableBitmapPixels.Create(Width, Height);
+            var pixels = editImage.GetPixels();
 
             // Convert colors to PARGB
             int pOnColor = ArgbToPArgbInt32(onColor);
@@ -222,10 +226,11 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                     {
                         int indexPixel = ((x*1) + 0) + (((y*1) + 0)*Width);
 
-                        editImage.Pixels[indexPixel] = state == PixelState.On ? pOnColor : pOffColor;
+                        pixels[indexPixel] = state == PixelState.On ? pOnColor : pOffColor;
                     }
                 }
             }
+            editImage.SetPixels(pixels);
             return editImage;
         }
 

@@ -27,8 +27,10 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 		protected bool hasUnreportedChanges = false;
 		protected int suspendCount = 0;
 
-		public abstract ImageSource ToDesignImage(ImageSource source, Color onColor, Color offColor, Color borderColor, out int bitmapWidth, out int bitmapHeight);
-        public abstract ImageSource ToDesignImage(ImageSource source, Color offColor, Color borderColor, int w, int h, int startx, int starty, out int bitmapWidth, out int bitmapHeight);
+		// Each grid draws one form of design image: the on/off grid its whole self, the colour grid a window of a destination
+		// grid. The control asks each only for its own form, so neither overrides the other and that form is not supported.
+		public virtual ImageSource ToDesignImage(ImageSource source, Color onColor, Color offColor, Color borderColor, out int bitmapWidth, out int bitmapHeight) { throw new NotSupportedException(); }
+        public virtual ImageSource ToDesignImage(ImageSource source, Color offColor, Color borderColor, int w, int h, int startx, int starty, out int bitmapWidth, out int bitmapHeight) { throw new NotSupportedException(); }
 		public abstract ImageSource ToPreviewImage(ImageSource source, Color onColor, Color offColor);
 
 		/// <summary>
@@ -360,10 +362,13 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 				e.FontSize = size;
 				e.FontFamily = new FontFamily("Verdana");
 				e.Text = s;
-				// Render the string to a WriteableBitmap
-				var bmp = new WriteableBitmap((int)e.ActualWidth, (int)e.ActualHeight);
-				bmp.Render(e, new RotateTransform());
-				bmp.Invalidate();
+				// WPF sizes a text block in layout only, which one outside a window gets here
+				e.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+				e.Arrange(new Rect(e.DesiredSize));
+				// Render the string to a bitmap
+				var bmp = new RenderTargetBitmap((int)e.ActualWidth, (int)e.ActualHeight, 96, 96, PixelFormats.Pbgra32);
+				bmp.Render(e);
+				var pixels = bmp.GetPixels();
 				// Sampling rows start at 1, so bitmap row 0 is never read.
 				for (int xx = 0; xx <= bmp.PixelWidth - factor; xx += factor)
 				{
@@ -376,7 +381,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 							for (int pyy = 0; pyy < factor; pyy++)
 							{
 								// Shift right by 24 to get the alpha value, mask off everything else
-								int val = ((bmp.Pixels[(yy + pyy) * bmp.PixelWidth + xx + pxx] >> 24) & 0x7f);
+								int val = ((pixels[(yy + pyy) * bmp.PixelWidth + xx + pxx] >> 24) & 0x7f);
 								// Alpha is masked to 7 bits and divided by 128, so avg stays below
 								// 1 and a threshold of 1 or more draws nothing.
 								double alpha = val / 128.0;

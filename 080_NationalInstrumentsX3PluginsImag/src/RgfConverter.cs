@@ -86,7 +86,8 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
             BitArray bits = new BitArray(rgfData.Skip(2).ToArray());
 
-            var image = new WriteableBitmap(width, height);
+            var image = WriteableBitmapPixels.Create(width, height);
+            var pixels = new int[width * height];
             int bitPos = 0;
             for (int row = 0; row < height; row++)
             {
@@ -95,7 +96,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                     Color color = bits[bitPos] ? Colors.Black : Colors.White;
 
                     // Pixels are stored premultiplied.
-                    image.Pixels[(int)(column + row * width)] = PixelGridBase<PixelState>.ArgbToPArgbInt32(color);
+                    pixels[(int)(column + row * width)] = PixelGridBase<PixelState>.ArgbToPArgbInt32(color);
 
                     bitPos++;
                 }
@@ -104,6 +105,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                     bitPos += 8 - bitPos % 8;
                 }
             }
+            image.SetPixels(pixels);
             return image;
         }
     }

@@ -6,7 +6,6 @@ using NationalInstruments.X3.PluginInterfaces.Silverlight.ImageEditor;
 using System.Windows.Media;
 #else //WPF
 using System.Windows.Input;
-using NationalInstruments.X3.PluginInterfaces.WPF.ImageEditor;
 using System.Windows.Media;
 #endif
 using System.Linq;

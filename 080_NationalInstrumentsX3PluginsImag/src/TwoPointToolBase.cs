@@ -1,7 +1,6 @@
 #if SILVERLIGHT
 using NationalInstruments.X3.PluginInterfaces.Silverlight.ImageEditor;
 #else //WPF
-using NationalInstruments.X3.PluginInterfaces.WPF.ImageEditor;
 #endif
 
 namespace NationalInstruments.X3.Plugins.ImageEditor

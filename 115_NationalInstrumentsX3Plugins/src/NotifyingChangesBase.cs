@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace NationalInstruments.X3.Plugins
 {
-    public abstract class NotifyingChangesBase : INotifyPropertyChanged
+    public abstract class NotifyingChangesBase : INotifyPropertyChanged, INotifyPropertyChanging
     {
         /// <summary>
         /// Keyed by property name. Entries are created lazily on the first Get or Set of that name.
@@ -68,6 +68,7 @@ namespace NationalInstruments.X3.Plugins
             var notifyingProperty = OnCreateProperty<T>(propertyName);
             this.NotifyingProperties.Add(propertyName, notifyingProperty);
             notifyingProperty.SubscribeWeak(this.OnChanged);
+            notifyingProperty.PropertyChanging += (sender, e) => this.OnPropertyChanging(e.PropertyName);
 
             return notifyingProperty;
         }
@@ -110,6 +111,19 @@ namespace NationalInstruments.X3.Plugins
             if (this.PropertyChanged != null)
             {
                 this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        /// <summary>
+        /// Occurs before a stored property that raises changing events (EnableChangingEvents) changes.
+        /// </summary>
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        protected virtual void OnPropertyChanging(string propertyName)
+        {
+            if (this.PropertyChanging != null)
+            {
+                this.PropertyChanging(this, new PropertyChangingEventArgs(propertyName));
             }
         }
 

@@ -188,9 +188,15 @@ namespace NationalInstruments.X3.Plugins
             // An equal value skips notifications and re-observation entirely. AlwaysNotifyOnSet
             // bypasses this check.
             if(!options.HasFlag(PropertySetOptions.AlwaysNotifyOnSet) //comparing two Files always returns false, regardless of contents                                                                                                   
-                && object.Equals(oldVal, newVal))
+                && (options.HasFlag(PropertySetOptions.AggregateChanges) && oldVal is IEnumerable && newVal is IEnumerable
+                    ? ((IEnumerable)oldVal).Cast<object>().SequenceEqual(((IEnumerable)newVal).Cast<object>())
+                    : object.Equals(oldVal, newVal)))
             {
                 return;
+            }
+            if (options.HasFlag(PropertySetOptions.EnableChangingEvents))
+            {
+                OnPropertyChanging();
             }
             // The old child is dropped before the new one is recorded. Re-setting the same
             // instance with AlwaysNotifyOnSet therefore leaves its name recorded once.

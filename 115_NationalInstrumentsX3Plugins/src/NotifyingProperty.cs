@@ -47,5 +47,18 @@ namespace NationalInstruments.X3.Plugins
         /// Occurs when a property value changes.
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Occurs before a property value changes, where its setter asks for it (EnableChangingEvents).
+        /// </summary>
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        protected void OnPropertyChanging()
+        {
+            if (this.PropertyChanging != null)
+            {
+                this.PropertyChanging(this, new PropertyChangingEventArgs(Name));
+            }
+        }
     }
 }

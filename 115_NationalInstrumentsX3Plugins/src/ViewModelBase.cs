@@ -31,6 +31,18 @@ namespace NationalInstruments.X3.Plugins
         /// execute.
         /// </summary>
         UpdatesCanExecute = 1 << 2,        
+        /// <summary>
+        /// Raises PropertyChanging, before the new value is stored, when the value changes.
+        /// </summary>
+        EnableChangingEvents = 1 << 3,
+        /// <summary>
+        /// The value is a collection replaced as a whole: one that holds the same items in the same order is no change.
+        /// </summary>
+        AggregateChanges = 1 << 4,
+        /// <summary>
+        /// Old and new values are compared with their own Equals, which is also the rule without this flag.
+        /// </summary>
+        MemberwiseEquality = 1 << 5,
     }
 
     public abstract class ViewModelBase : NotifyingChangesBase, IDisposable

@@ -1,8 +1,19 @@
 // Stand-in for WPF's PresentationFramework for the tests under Mono, which has no WPF (see DataTemplate.cs).
 // The execution framework's VI caller implements an interface whose Panel property is a FrameworkElement, so without it the caller does not load.
+// The syntax editor's license provider adorns an element once it is loaded; no element is ever shown here.
 namespace System.Windows
 {
     public class FrameworkElement
     {
+        public event RoutedEventHandler Loaded
+        {
+            add { }
+            remove { }
+        }
+
+        public bool IsLoaded
+        {
+            get { return false; }
+        }
     }
 }
