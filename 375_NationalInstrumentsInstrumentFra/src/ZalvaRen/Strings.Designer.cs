@@ -57,6 +57,15 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The instrument session is no longer valid. Close and reopen the document to continue..
+        /// </summary>
+        public static string ReopenDocumentMessage {
+            get {
+                return ResourceManager.GetString("ReopenDocumentMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The NI 4141/4142/4143 has detected a sense lead reversal error. This error occurs under the following conditions:
         ///
         ///- The HI force output is &lt; LO sense output is &lt; LO force output

@@ -15,6 +15,8 @@ using IDriverOperationsStrategy = NationalInstruments.InstrumentFramework.ZalvaR
 using IFetchStrategy = NationalInstruments.InstrumentFramework.ZalvaRen.Internal.IFetchStrategy;
 namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
 {
+    using ZalvaRen = NationalInstruments.ModularInstruments.ZalvaRen.ZalvaRen;
+
     /// <summary>
     /// Bridges the front panel, the debug state machine and the driver sessions. Most calls are
     /// forwarded to a strategy picked from the current monitor mode and debug status. Sessions are
@@ -88,8 +90,8 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
         private static readonly IDriverValueConverter<NationalInstruments.InstrumentFramework.Converters.MonitorMode, PrivilegeLevel> DebugPrivilegeValueConverter = DriverValueConverterFactory.Create<NationalInstruments.InstrumentFramework.Converters.MonitorMode, PrivilegeLevel>(
             new Dictionary<NationalInstruments.InstrumentFramework.Converters.MonitorMode, PrivilegeLevel>
                 {
-                    { NationalInstruments.InstrumentFramework.Converters.MonitorMode.MonitorMode, PrivilegeLevel.Observer },
-                    { NationalInstruments.InstrumentFramework.Converters.MonitorMode.ControlMode, PrivilegeLevel.Controller }
+                    { NationalInstruments.InstrumentFramework.Converters.MonitorMode.MonitorMode, PrivilegeLevel.Monitor },
+                    { NationalInstruments.InstrumentFramework.Converters.MonitorMode.ControlMode, PrivilegeLevel.RevocableControl }
                 });
         // Fields
         private readonly IDictionary<string, bool> firstFetchCompleteForSource = new Dictionary<string, bool>();

@@ -96,7 +96,7 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
 			string transientResponsePath = NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal.JsonParser.CreateQualifiedString ("Transient Response", this.jsonKeyForChannels);
 			// Transient response modes are parsed only when the "Transient Response" token has
 			// children. Otherwise the list stays empty.
-			if (this.jsonCapabilities.TryGetValueForKeyOrDefault<Newtonsoft.Json.Linq.JToken> (transientResponsePath, null).Count () != 0) {
+			if (this.jsonCapabilities.TryGetValueForKeyOrDefault<Newtonsoft.Json.Linq.JToken> (transientResponsePath, new Newtonsoft.Json.Linq.JArray ()).Count () != 0) {
 				this.transientResponseModes = GetTransientResponseOptions (transientResponsePath).ToList ();
 			}
 			string amperageLevelDefaultPath = NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal.JsonParser.CreateQualifiedString ("Default Current Level", this.jsonKeyForChannels);

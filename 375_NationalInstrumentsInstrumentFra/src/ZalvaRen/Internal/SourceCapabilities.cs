@@ -9,7 +9,7 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
     /// <summary>
     /// Source capability metadata class for VPS. 
     /// </summary>
-    internal sealed class SourceCapabilities : Vps.ISourceCapabilities, ISourceCapabilities
+    internal sealed class SourceCapabilities : Vps.ISourceCapabilities, InstrumentFramework.ISourceCapabilities
     {
         #region Construction
         /// <summary>
