@@ -352,7 +352,7 @@ namespace QuaneniaSoftware.Products {
 
 			// The cache is filled only after a license exists. A null from the abstract GetLicense
 			// is not cached, and the dereferences below would then fail.
-			if ((license != null) && !cachedLicense)
+			if ((license != null) && !cachedLicense && (type != null))
 				cachedLicenses[type] = license;
 
 			// See if we should return the license immediately
