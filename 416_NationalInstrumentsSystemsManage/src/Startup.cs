@@ -60,12 +60,12 @@ namespace NationalInstruments.SystemsManagementService.WebApi
                 .AddLifecycleService(TimeSpan.FromMilliseconds(settingsProvider.ShutdownDelayPeriodMs))
                 .AddHttpClients(settingsProvider, logger)
                 .SetupPersistence(settingsProvider)
-                .SetupAppServices(settingsProvider)
+                .SetupAppServices()
                 .SetupSalt(settingsProvider)
-                .AddEventBusConnection(settingsProvider)
+                .AddEventBusConnection()
                 .AddEventBusHandlers()
                 .AddJobExecutionStrategies()
-                .AddEncryptionProvider(settingsProvider);
+                .AddEncryptionProvider();
 
             services
                 .AddControllers(GetOptions(logger))

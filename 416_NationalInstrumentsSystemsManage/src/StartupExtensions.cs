@@ -31,6 +31,7 @@ using NationalInstruments.SystemsManagementService.WebApi.Communication.V0;
 using NationalInstruments.SystemsManagementService.WebApi.Core;
 using NationalInstruments.SystemsManagementService.WebApi.Core.Jobs;
 using NationalInstruments.SystemsManagementService.WebApi.Core.Migration;
+using JobEntry = NationalInstruments.SystemsManagementService.Infrastructure.Jobs.JobEntry;
 
 namespace NationalInstruments.SystemsManagementService.WebApi
 {

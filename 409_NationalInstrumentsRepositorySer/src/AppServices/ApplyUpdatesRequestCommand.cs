@@ -210,7 +210,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
                 // ignoreImportErrors, only the errors are returned.
                 if (_ignoreImportErrors)
                 {
-                    return new FeedResult(errors, updatedFeed, returnUpdatedFeed: true);
+                    return new FeedResult(errors, updatedFeed, completedPartially: true);
                 }
 
                 return new FeedResult(errors);

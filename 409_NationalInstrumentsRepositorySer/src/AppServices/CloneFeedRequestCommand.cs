@@ -99,7 +99,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
             // runs only when the source has any.
             if (existingFeed.PackageReferences.Any())
             {
-                var addPackagesCommand = new AddPackagesToFeedCommand(_databaseSubsystem, _authResult.Org.Id, createResult.Feed.Id, existingFeed.PackageReferences, asyncCommand: true);
+                var addPackagesCommand = new AddPackagesToFeedCommand(_databaseSubsystem, _authResult.Org.Id, createResult.Feed.Id, existingFeed.PackageReferences, addToDatabase: true);
                 var addPackagesResult = await addPackagesCommand.ExecuteAsync().ConfigureAwait(false);
                 if (addPackagesResult.HasError)
                 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.RepositoryService.WebApi.Repository.Core;
-using NationalInstruments.RepositoryService.WebApi.Repository.Conversions;
 using System;
 using NationalInstruments.RepositoryService.WebApi.Repository.Messages;
 using NationalInstruments.RepositoryService.WebApi.Repository.Store;

@@ -3,7 +3,6 @@ using NationalInstruments.RepositoryService.WebApi.Errors;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using NationalInstruments.RepositoryService.WebApi.Repository.Core;
-using NationalInstruments.RepositoryService.WebApi.Repository.Conversions;
 using System;
 using NationalInstruments.SystemLink.Auth;
 

@@ -12,6 +12,11 @@ using NationalInstruments.SystemLink.ServiceBase;
 using NationalInstruments.SystemLink.ServiceBase.ErrorHandling;
 using System.Linq;
 using System.Threading.Tasks;
+using JobOperation = NationalInstruments.RepositoryService.WebApi.Repository.Messages.JobOperation;
+using JobReturnType = NationalInstruments.RepositoryService.WebApi.Repository.Messages.JobReturnType;
+using FeedData = NationalInstruments.RepositoryService.Model.API.FeedData;
+using PackageImportDescriptor = NationalInstruments.RepositoryService.Model.API.PackageImportDescriptor;
+using UpdateDescriptor = NationalInstruments.RepositoryService.Model.API.UpdateDescriptor;
 
 namespace NationalInstruments.RepositoryService.WebApi.Controllers
 {

@@ -47,7 +47,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Controllers
             var authResult = await _authHandler.AuthorizeRequest(Request.Headers.ToDictionary(h => h.Key.ToUpperInvariant(), h => h.Value.FirstOrDefault()));
 
             // Both a successful authentication and the feed:Read action are required.
-            if (authResult.Status != SystemLink.Auth.AuthStatus.Ok || !SystemLink.Auth.PolicyEvaluator.HasAction("feed:Read", authResult.Policies))
+            if (authResult.Status != SystemLink.Auth.AuthStatus.OK || !SystemLink.Auth.PolicyEvaluator.HasAction("feed:Read", authResult.Policies))
             {
                 return CreateUnauthorizedResponse();
             }

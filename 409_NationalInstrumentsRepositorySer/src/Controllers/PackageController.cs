@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Package = NationalInstruments.RepositoryService.Model.API.Package;
 
 namespace NationalInstruments.RepositoryService.WebApi.Controllers
 {

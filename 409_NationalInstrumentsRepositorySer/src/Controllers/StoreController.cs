@@ -14,6 +14,9 @@ using NationalInstruments.RepositoryService.WebApi.Validators;
 using NationalInstruments.SystemLink.Logging;
 using NationalInstruments.SystemLink.ServiceBase;
 using NationalInstruments.SystemLink.ServiceBase.ErrorHandling;
+using StoreItemDescriptor = NationalInstruments.RepositoryService.Model.API.StoreItemDescriptor;
+using JobOperation = NationalInstruments.RepositoryService.WebApi.Repository.Messages.JobOperation;
+using JobReturnType = NationalInstruments.RepositoryService.WebApi.Repository.Messages.JobReturnType;
 
 namespace NationalInstruments.RepositoryService.WebApi.Controllers
 {

@@ -747,6 +747,11 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
         }
 
         /// <summary>
+        /// The same look-up under a single policy.
+        /// </summary>
+        public Task<(FeedModel, ErrorModel)> GetFeedByIdAsync(string orgId, AuthPolicy policy, string id) => GetFeedByIdAsync(orgId, new[] { policy }, id);
+
+        /// <summary>
         /// Gets a feed with a given ID
         /// </summary>
         /// <param name="orgId">The organization of the feed.</param>
@@ -844,6 +849,11 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
             var update = Builders<FeedModel>.Update.AddToSetEach(MongoPackageSources, sourcesToAdd).AddTimestampUpdate();
             await _feedCollection.UpdateOneAsync(orgFilter & filter, update).ConfigureAwait(false);
         }
+
+        /// <summary>
+        /// The same look-up under a single policy.
+        /// </summary>
+        public Task<(FeedModel, ErrorModel)> GetFeedByUriAsync(string orgId, AuthPolicy policy, string uri) => GetFeedByUriAsync(orgId, new[] { policy }, uri);
 
         /// <summary>
         /// Gets the specified feed.

@@ -1,8 +1,8 @@
+using System;
 using FluentValidation;
 using NationalInstruments.SystemLink.ServiceBase;
 using NationalInstruments.SystemLink.ServiceBase.ErrorHandling;
 using NationalInstruments.RepositoryService.Model.API;
-using NationalInstruments.RepositoryService.WebApi.ConfigurationOptions;
 using NationalInstruments.RepositoryService.WebApi.Errors;
 
 namespace NationalInstruments.RepositoryService.WebApi.Validators
@@ -19,7 +19,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Validators
         {
             // The tuple lets one validator accept either property; a request may carry its feed
             // name under Name or FeedName.
-            RuleFor(x => (x.Name, x.FeedName)).SetValidator(new FeedNameValidator());
+            RuleFor(x => new Tuple<string, string>(x.Name, x.FeedName).ToValueTuple()).SetValidator(new FeedNameValidator());
             // WithState attaches the structured error that the response is built from, rather than
             // relying on the default message.
             RuleFor(x => x.Platform).NotNull().WithState((r, o) => GetSkylineError(WebServicesErrorCodes.MissingRequiredJsonKey));

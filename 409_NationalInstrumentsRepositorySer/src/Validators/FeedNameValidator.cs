@@ -3,7 +3,6 @@ using FluentValidation;
 using NationalInstruments.SystemLink.ServiceBase;
 using NationalInstruments.SystemLink.ServiceBase.ErrorHandling;
 using NationalInstruments.RepositoryService.Model.API;
-using NationalInstruments.RepositoryService.WebApi.ConfigurationOptions;
 using NationalInstruments.RepositoryService.WebApi.Errors;
 
 namespace NationalInstruments.RepositoryService.WebApi.Validators

@@ -1,9 +1,6 @@
 using NationalInstruments.SystemLink.Logging;
-using NationalInstruments.SystemsManagementService.Infrastructure.Communication;
-using NationalInstruments.SystemsManagementService.Infrastructure.File;
 using NationalInstruments.SystemsManagementService.Infrastructure.Jobs;
 using NationalInstruments.SystemsManagementService.Infrastructure.Minion;
-using NationalInstruments.SystemsManagementService.Infrastructure.Salt.RestApi;
 using Renci.SshNet;
 using System.Threading.Tasks;
 using JsonException = System.Text.Json.JsonException;

@@ -1,10 +1,7 @@
-using NationalInstruments.SystemLink.ApplicationLog;
 using NationalInstruments.SystemLink.Auth;
-using NationalInstruments.SystemsManagementService.Infrastructure.File;
 using NationalInstruments.SystemsManagementService.Infrastructure.Minion;
 using NationalInstruments.SystemsManagementService.Infrastructure.Model;
 using NationalInstruments.SystemsManagementService.Infrastructure.Salt;
-using NationalInstruments.SystemsManagementService.Infrastructure.Security;
 using NationalInstruments.SystemsManagementService.Model.API;
 using NationalInstruments.SystemsManagementService.WebApi.Communication;
 using NationalInstruments.SystemsManagementService.WebApi.Core;

@@ -100,8 +100,8 @@ namespace NationalInstruments.SystemsManagementService.WebApi.AppServices
                 insertedJobs: insertedJobs,
                 notFoundSystems: notFoundSystems,
                 unauthorizedSystems: unauthorizedSystems.Select(minion => minion.Resource),
-                resourcesWithDisabledWorkspace: resourcesValidationResult.ResourcesWithDisabledWorkspace,
-                resourcesWithUnknownWorkspace: resourcesValidationResult.ResourcesWithUnknownWorkspace);
+                disabledWorkspaceSystems: resourcesValidationResult.ResourcesWithDisabledWorkspace,
+                unknownWorkspaceSystems: resourcesValidationResult.ResourcesWithUnknownWorkspace);
         }
 
         /// <inheritdoc cref="IJobsFacade.PostJob"/>
@@ -195,7 +195,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.AppServices
 
             var fun = new List<string> { "nisysmgmt.unregister" };
 
-            var jobEntry = JobFactory.CreateJobEntry(_context.SaltUser, minionIds, fun, metadata: metadata);
+            var jobEntry = JobFactory.CreateJobEntry(_context.SaltUser, minionIds, fun, null, metadata: metadata);
             var jobs = await PostJob(jobEntry);
             if (force)
             {
@@ -252,10 +252,10 @@ namespace NationalInstruments.SystemsManagementService.WebApi.AppServices
             var canceledJobs = authorizedJobs.Except(notCanceled);
 
             return new CancelJobsResult(
-                cancelledJobs: canceledJobs,
-                unauthorizedJobs: notCanceled.Concat(notAuthorizedJobs),
-                resourcesWithDisabledWorkspace: resourcesValidationResult.ResourcesWithDisabledWorkspace,
-                resourcesWithUnknownWorkspace: resourcesValidationResult.ResourcesWithUnknownWorkspace);
+                canceledJobs: canceledJobs,
+                notCanceledJobs: notCanceled.Concat(notAuthorizedJobs),
+                disabledWorkspaceSystems: resourcesValidationResult.ResourcesWithDisabledWorkspace,
+                unknownWorkspaceSystems: resourcesValidationResult.ResourcesWithUnknownWorkspace);
         }
 
         /// <summary>

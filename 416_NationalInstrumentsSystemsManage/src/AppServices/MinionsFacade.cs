@@ -777,7 +777,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.AppServices
                 // as soon as it connects.
                 var (publicKeyContents, privateKeyContents) = await _saltClient.GenerateApprovedKeys(orgId, minionId).ConfigureAwait(false);
                 var masterConfContents = await GenerateMasterConf(orgId).ConfigureAwait(false);
-                await minionRemoteExecutionClient.DeployKeys(publicKeyContents, privateKeyContents).ConfigureAwait(false);
+                await minionRemoteExecutionClient.DeployKeys(privateKeyContents, publicKeyContents).ConfigureAwait(false);
                 await minionRemoteExecutionClient.DeployMasterConf(masterConfContents).ConfigureAwait(false);
                 // The old master key and the HTTP and AMQP settings are deleted so the system does
                 // not keep any earlier master's identity or endpoints.

@@ -2,7 +2,6 @@ using FluentValidation;
 using FluentValidation.Results;
 using NationalInstruments.SystemLink.EventBus;
 using NationalInstruments.SystemLink.ServiceBase.ErrorHandling;
-using NationalInstruments.SystemLink.ServiceBase.Validation;
 using NationalInstruments.SystemsManagementService.WebApi.Communication;
 using NationalInstruments.SystemsManagementService.WebApi.Communication.AmqpUtilities;
 using NationalInstruments.SystemsManagementService.WebApi.Errors;

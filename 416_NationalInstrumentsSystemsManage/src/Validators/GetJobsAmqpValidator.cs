@@ -1,7 +1,6 @@
 using FluentValidation;
 using NationalInstruments.SystemLink.EventBus;
 using NationalInstruments.SystemLink.ServiceBase.ErrorHandling;
-using NationalInstruments.SystemLink.ServiceBase.Validation;
 using NationalInstruments.SystemsManagementService.WebApi.Communication;
 using NationalInstruments.SystemsManagementService.WebApi.Errors;
 

@@ -10,10 +10,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
-using NationalInstruments.Auth;
-using NationalInstruments.Server;
 using NationalInstruments.RepositoryService.WebApi.Repository.Store.Models;
-using NationalInstruments.RepositoryService.WebApi.Authorization;
 
 namespace NationalInstruments.RepositoryService.WebApi.Repository.Store
 {

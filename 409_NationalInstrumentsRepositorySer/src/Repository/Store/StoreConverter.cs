@@ -1,4 +1,3 @@
-using NationalInstruments.RepositoryService.WebApi.Authorization;
 using NationalInstruments.RepositoryService.WebApi.Repository.Store.Models;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.RepositoryService.WebApi.Model.Dto;
 
 namespace NationalInstruments.RepositoryService.WebApi.Repository.Tuples
 {

@@ -5,8 +5,6 @@ using NationalInstruments.SystemsManagementService.WebApi.Controllers;
 using NationalInstruments.SystemsManagementService.WebApi.Core;
 using Microsoft.AspNetCore.Http;
 using NationalInstruments.SystemsManagementService.Infrastructure.Extensions;
-using NationalInstruments.SystemsManagementService.Infrastructure.Logging;
-using NationalInstruments.SystemsManagementService.WebApi.Core.Jobs.JobProcessors;
 
 namespace NationalInstruments.SystemsManagementService.WebApi.Core.Jobs
 {
