@@ -3,7 +3,6 @@ using System.Reflection;
 using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition.Primitives;
 using System.Collections.Generic;
-using Caching;
 
 internal static partial class ExportsDefinitions0
 {

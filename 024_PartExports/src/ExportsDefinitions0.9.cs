@@ -15,7 +15,7 @@ static partial class ExportsDefinitions0
     /// a saved element. Both are attached to the part definition passed in, and no other export in
     /// this file names this block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandpassFilterDBLArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aef(ComposablePartDefinition @composablePartDefinition)
     {
         // The first entry registers the diagram node and the second the XML parser, and every
         // method below keeps that order. Each call builds a fresh array and fresh metadata
@@ -56,7 +56,7 @@ static partial class ExportsDefinitions0
     /// OverloadGroup string has to match the DBL array entry character for character, or the two
     /// variants stop being listed as overloads of one block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandpassFilterCDBArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aeg(ComposablePartDefinition @composablePartDefinition)
     {
         // The parser entry's XmlLocalName is the node type name without its trailing "Node". A
         // saved element is matched to this factory by that local name together with the namespace,
@@ -96,7 +96,7 @@ static partial class ExportsDefinitions0
     /// overload group as the array variants, so all of them appear as overloads of one diagram
     /// block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandpassFilterDBLNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aeh(ComposablePartDefinition @composablePartDefinition)
     {
         // Across the file, the node exports' Accessors values run one apart from method to method:
         // 33554687 here is followed by 33554688, 33554689 and so on. No two entries share a value,
@@ -134,7 +134,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the scalar CDB variant of the bandpass block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandpassFilterCDBNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aei(ComposablePartDefinition @composablePartDefinition)
     {
         // The parser exports' Accessors values run eight apart from method to method, for example
         // 100665316, 100665324, 100665332. Like the node values, each appears only once in this
@@ -173,7 +173,7 @@ static partial class ExportsDefinitions0
     /// Same pair for the 2D DBL array variant of the bandpass block, which is still grouped with
     /// the 1D and scalar overloads.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandpassFilter2DDBLArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aej(ComposablePartDefinition @composablePartDefinition)
     {
         // The node export uses the contract name itself as its ExportTypeIdentity. The parser
         // export names a method that takes one IElementCreateInfo, which fits its member type of
@@ -212,7 +212,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the single-channel variant of the bandpass block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandpassFilterSingleChannelNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aek(ComposablePartDefinition @composablePartDefinition)
     {
         // XmlLocalName and XmlNamespace are arrays, so a factory could be matched under more than
         // one name. Every entry in this file lists exactly one of each.
@@ -250,7 +250,7 @@ static partial class ExportsDefinitions0
     /// Same pair for the multiple-channel variant. It is the seventh and last entry in the
     /// Equi-Ripple Bandpass Filter overload group.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandpassFilterMultipleChannelNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> ael(ComposablePartDefinition @composablePartDefinition)
     {
         // The namespace string is the same for every parser entry here. Changing it in one entry
         // alone would separate that block from the namespace its saved elements use.
@@ -288,7 +288,7 @@ static partial class ExportsDefinitions0
     /// First of the bandstop entries. Its OverloadGroup string differs from the bandpass one, so
     /// these seven variants form a separate diagram block with its own set of overloads.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandstopFilterDBLArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aem(ComposablePartDefinition @composablePartDefinition)
     {
         // Same two-export layout as the bandpass entries; only the group, local name, identity and
         // Accessors values differ.
@@ -326,7 +326,7 @@ static partial class ExportsDefinitions0
     /// Same pair for the complex (CDB) array variant of the bandstop block. The group string must
     /// match the other bandstop entries exactly.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandstopFilterCDBArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aen(ComposablePartDefinition @composablePartDefinition)
     {
         // The local name is the type name without "Node", as in every other entry.
         return new ExportDefinition[]
@@ -362,7 +362,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the scalar DBL variant of the bandstop block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandstopFilterDBLNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aeo(ComposablePartDefinition @composablePartDefinition)
     {
         // The Accessors values keep the same steps as in the bandpass entries: this node value is
         // one above the previous method's and the parser value eight above.
@@ -399,7 +399,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the scalar CDB variant of the bandstop block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandstopFilterCDBNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aep(ComposablePartDefinition @composablePartDefinition)
     {
         // The parser identity names this variant's own node type. Pointing it at another variant
         // would rebuild saved elements as the wrong block.
@@ -436,7 +436,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the 2D DBL array variant of the bandstop block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandstopFilter2DDBLArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aeq(ComposablePartDefinition @composablePartDefinition)
     {
         // The node export carries no XML names. Only the parser export is matched against saved
         // elements.
@@ -473,7 +473,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the single-channel variant of the bandstop block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandstopFilterSingleChannelNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aer(ComposablePartDefinition @composablePartDefinition)
     {
         // Each parser entry lists exactly one local name and one namespace.
         return new ExportDefinition[]
@@ -510,7 +510,7 @@ static partial class ExportsDefinitions0
     /// Same pair for the multiple-channel variant. It closes the seven-entry Equi-Ripple Bandstop
     /// Filter group.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> EquiRippleBandstopFilterMultipleChannelNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aes(ComposablePartDefinition @composablePartDefinition)
     {
         // The Accessors values here are 33554700 and 100665420, continuing the one and eight steps
         // from the entries above.
@@ -548,7 +548,7 @@ static partial class ExportsDefinitions0
     /// First of the FIR windowed lowpass entries. This starts a third overload group with the same
     /// seven variants as the equi-ripple blocks.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> FIRWindowedLowpassFilterDBLArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aet(ComposablePartDefinition @composablePartDefinition)
     {
         // Same two-export layout. The group string must be identical across all lowpass entries so
         // they are listed together.
@@ -585,7 +585,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the complex (CDB) array variant of the lowpass block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> FIRWindowedLowpassFilterCDBArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aeu(ComposablePartDefinition @composablePartDefinition)
     {
         // The local name follows the type-name-without-"Node" pattern used throughout.
         return new ExportDefinition[]
@@ -621,7 +621,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the scalar DBL variant of the lowpass block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> FIRWindowedLowpassFilterDBLNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aev(ComposablePartDefinition @composablePartDefinition)
     {
         // A saved element named FIRWindowedLowpassFilterDBL in the namespace below is routed to
         // this factory and no other in this file.
@@ -658,7 +658,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the scalar CDB variant of the lowpass block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> FIRWindowedLowpassFilterCDBNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aew(ComposablePartDefinition @composablePartDefinition)
     {
         // Node and parser Accessors values are 33554704 and 100665452, each used only once.
         return new ExportDefinition[]
@@ -694,7 +694,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the 2D DBL array variant of the lowpass block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> FIRWindowedLowpassFilter2DDBLArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aex(ComposablePartDefinition @composablePartDefinition)
     {
         // The identity string's parameter type is the same IElementCreateInfo used by every parser
         // entry in this file.
@@ -731,7 +731,7 @@ static partial class ExportsDefinitions0
     /// <summary>
     /// Same pair for the single-channel variant of the lowpass block.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> FIRWindowedLowpassFilterSingleChannelNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aey(ComposablePartDefinition @composablePartDefinition)
     {
         // Only the parser export sets a member type. The node export leaves it out.
         return new ExportDefinition[]
@@ -768,7 +768,7 @@ static partial class ExportsDefinitions0
     /// Same pair for the multiple-channel variant. It is the last of the seven FIR Windowed Lowpass
     /// Filter entries.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> FIRWindowedLowpassFilterMultipleChannelNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> aez(ComposablePartDefinition @composablePartDefinition)
     {
         // The Accessors values continue the one and eight steps at 33554707 and 100665476.
         return new ExportDefinition[]
@@ -805,7 +805,7 @@ static partial class ExportsDefinitions0
     /// The only FIR windowed highpass entry here, for the DBL array variant. Any other highpass
     /// variant must use this exact group string to be listed with it as an overload.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> FIRWindowedHighpassFilterDBLArrayNode_ExportDefinitions0_0(ComposablePartDefinition @composablePartDefinition)
+    internal static IEnumerable<ExportDefinition> afa(ComposablePartDefinition @composablePartDefinition)
     {
         // The last entry in the file. Its Accessors values, 33554708 and 100665484, keep the one
         // and eight steps from the lowpass entries before it.

@@ -10,7 +10,7 @@ using System.ComponentModel.Composition.Primitives;
 /// product-level ExportIdentifier, so that value groups the whole set and cannot tell two parts
 /// apart.
 /// </summary>
-public static class PartDefinitions0 {
+public static partial class PartDefinitions0 {
     /// <summary>
     /// The unsafe modifier is required both for taking a method's address and for the delegate*
     /// type, and it is needed on every method below for the same reason. As a type token, the

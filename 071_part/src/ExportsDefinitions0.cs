@@ -17,7 +17,7 @@ internal static partial class ExportsDefinitions0
 		// matching that member, or the host binds the export to the wrong member or to none.
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Image", null, "Weight", 0.55, "HasIncompleteFeatureToggles", false, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", 33555983))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.e("Image", null, "Weight", 0.55, "HasIncompleteFeatureToggles", false, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", 33555983))
 		};
 	}
 
@@ -72,7 +72,7 @@ internal static partial class ExportsDefinitions0
 		// name, so renaming or dropping a key leaves that setting unset for this document type.
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.Envoys.ExportDocumentAndFileTypeKey", "Metadata", metadata, "Accessors", 33555988))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.Envoys.ExportDocumentAndFileTypeKey", "Metadata", metadata, "Accessors", 33555988))
 		};
 	}
 
@@ -80,7 +80,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Design.IFixedPointConfiguratorAnalysis", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("ExportTypeIdentity", "NationalInstruments.Design.IFixedPointConfiguratorAnalysis"), "Accessors", 33556004))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Design.IFixedPointConfiguratorAnalysis", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.Design.IFixedPointConfiguratorAnalysis"), "Accessors", 33556004))
 		};
 	}
 
@@ -88,7 +88,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("BindsToKeywords", new string[2]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new string[2]
 			{
 				"{http://www.ni.com/LabVIEW.VI}VIDocument",
 				"NationalInstruments.MocCommon.Design.DiagramDocumentEditControl"
@@ -107,11 +107,11 @@ internal static partial class ExportsDefinitions0
 		// hands out one instance for every import of this export.
 		return new ExportDefinition[2]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Search.HitActions", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Categories", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.HitActions", "Metadata", StandardDictionaryGeneratorStub.d("Categories", new string[1]
 			{
 				"Palette::Panel"
 			}, "ExportTypeIdentity", "NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556012)),
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Search.IHitActionsMetadata", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Categories", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IHitActionsMetadata", "Metadata", StandardDictionaryGeneratorStub.d("Categories", new string[1]
 			{
 				"Palette::Panel"
 			}, "ExportTypeIdentity", "NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556012))
@@ -126,11 +126,11 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[2]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Search.HitActions", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Categories", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.HitActions", "Metadata", StandardDictionaryGeneratorStub.d("Categories", new string[1]
 			{
 				"Palette::Diagram"
 			}, "ExportTypeIdentity", "NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556013)),
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Search.IHitActionsMetadata", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Categories", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IHitActionsMetadata", "Metadata", StandardDictionaryGeneratorStub.d("Categories", new string[1]
 			{
 				"Palette::Diagram"
 			}, "ExportTypeIdentity", "NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556013))
@@ -148,11 +148,11 @@ internal static partial class ExportsDefinitions0
 		// the host to compare. Both indexes list the same client id.
 		return new ExportDefinition[2]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Category", "Palette::Panel", "DisplayName", "Palette de l'interface G", "ClientIds", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", StandardDictionaryGeneratorStub.f("Category", "Palette::Panel", "DisplayName", "Palette de l'interface G", "ClientIds", new string[1]
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", 0.9, "ExportTypeIdentity", "NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", 33556014)),
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Search.IIndexMetadata", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Category", "Palette::Panel", "DisplayName", "Palette de l'interface G", "ClientIds", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IIndexMetadata", "Metadata", StandardDictionaryGeneratorStub.f("Category", "Palette::Panel", "DisplayName", "Palette de l'interface G", "ClientIds", new string[1]
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", 0.9, "ExportTypeIdentity", "NationalInstruments.Search.IIndexMetadata"), "Accessors", 33556014))
@@ -166,11 +166,11 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[2]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Category", "Palette::Diagram", "DisplayName", "Palette du diagramme G", "ClientIds", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", StandardDictionaryGeneratorStub.f("Category", "Palette::Diagram", "DisplayName", "Palette du diagramme G", "ClientIds", new string[1]
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", 0.8, "ExportTypeIdentity", "NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", 33556015)),
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Search.IIndexMetadata", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Category", "Palette::Diagram", "DisplayName", "Palette du diagramme G", "ClientIds", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IIndexMetadata", "Metadata", StandardDictionaryGeneratorStub.f("Category", "Palette::Diagram", "DisplayName", "Palette du diagramme G", "ClientIds", new string[1]
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", 0.8, "ExportTypeIdentity", "NationalInstruments.Search.IIndexMetadata"), "Accessors", 33556015))
@@ -181,7 +181,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.ContextualHelp.IContextHelpContentProvider", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("ExportTypeIdentity", "NationalInstruments.ContextualHelp.IContextHelpContentProvider"), "Accessors", 33556016))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.ContextualHelp.IContextHelpContentProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.ContextualHelp.IContextHelpContentProvider"), "Accessors", 33556016))
 		};
 	}
 
@@ -194,7 +194,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[1]
 			{
 				"Modes"
 			}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556017))
@@ -205,7 +205,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[1]
 			{
 				"Overloads"
 			}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556018))
@@ -216,7 +216,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[1]
 			{
 				"Replacements"
 			}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556019))
@@ -234,7 +234,7 @@ internal static partial class ExportsDefinitions0
 		// this list are not covered by this palette type.
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteType", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "Diagram", "PaletteTypeIdentifier", "DiagramPaletteType", "PaletteName", "Palette du diagramme G", "Weight", 0.1, "UserCreatable", true, "BindsToKeywords", new string[3]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteType", "Metadata", StandardDictionaryGeneratorStub.i("PaletteIdentifier", "Diagram", "PaletteTypeIdentifier", "DiagramPaletteType", "PaletteName", "Palette du diagramme G", "Weight", 0.1, "UserCreatable", true, "BindsToKeywords", new string[3]
 			{
 				"NativeTarget",
 				"Fpga",
@@ -251,7 +251,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.VI.Design.ProtectedVIDocument", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("ExportTypeIdentity", "NationalInstruments.VI.Design.ProtectedVIDocument", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", 33556023))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.VI.Design.ProtectedVIDocument", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.VI.Design.ProtectedVIDocument", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", 33556023))
 		};
 	}
 
@@ -263,7 +263,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", 33556095))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", 33556095))
 		};
 	}
 
@@ -277,7 +277,7 @@ internal static partial class ExportsDefinitions0
 		// axa.
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("ProvidedInterface", new string[2]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e("ProvidedInterface", new string[2]
 			{
 				"NationalInstruments.VI.Design.NativeTargetRuntimeServices,NationalInstruments.SourceModel.Envoys.EnvoyService",
 				"NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"
@@ -299,7 +299,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "PaletteEditor", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader"), "Accessors", 33556198))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.c("PaletteIdentifier", "PaletteEditor", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader"), "Accessors", 33556198))
 		};
 	}
 
@@ -311,7 +311,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("BindsToKeywords", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new string[1]
 			{
 				"NationalInstruments.VI.Design.VIDiagramControl"
 			}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", 33556200))
@@ -325,8 +325,8 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[2]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", 33556203)),
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", 33556203))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", 33556203)),
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", 33556203))
 		};
 	}
 
@@ -338,7 +338,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[2]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[2]
 			{
 				"NativeTarget",
 				"SCL"
@@ -350,7 +350,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[2]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[2]
 			{
 				"NativeTarget",
 				"SCL"
@@ -365,7 +365,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "VILibrary", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556232))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.d("PaletteIdentifier", "VILibrary", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.Shared), "Accessors", 33556232))
 		};
 	}
 
@@ -373,7 +373,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[2]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[2]
 			{
 				"NativeTarget",
 				"SCL"
@@ -389,7 +389,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[1]
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.f("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[1]
 			{
 				"NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument"
 			}, "ExcludedIfKeywords", new string[1]
@@ -407,7 +407,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[1]
 		{
-			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.FromKVPs("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.FromKVPs("Weight", 0.1, "Image", null, "HasIncompleteFeatureToggles", true, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", 33556260))
+			CachingStub0.CreateExportDefinition(_, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.e("Weight", 0.1, "Image", null, "HasIncompleteFeatureToggles", true, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", 33556260))
 		};
 	}
 }

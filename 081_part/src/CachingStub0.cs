@@ -5,7 +5,7 @@ using System.ComponentModel.Composition.Hosting;
 
 
 /// <summary>Support Type: Generated Static Catalog Type</summary>
-public static class CachingStub0 
+public static partial class CachingStub0 
 {
     /// <summary>Supports the catalog in browsing and injecting exports.</summary>
     public static System.Func<System.ComponentModel.Composition.Primitives.ComposablePartDefinition, System.Collections.Generic.IDictionary<string, object>, System.ComponentModel.Composition.Primitives.ExportDefinition> ExportDefinitionFactory;

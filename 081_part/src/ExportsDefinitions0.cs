@@ -15,27 +15,27 @@ internal static class ExportsDefinitions0
         /// </summary>
         internal static IEnumerable<ExportDefinition> aa(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554438))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.Create1("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554438))};
         }
 
         internal static IEnumerable<ExportDefinition> ab(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554439))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.Create1("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554439))};
         }
 
         internal static IEnumerable<ExportDefinition> ac(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554440))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.Create1("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554440))};
         }
 
         internal static IEnumerable<ExportDefinition> ad(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554441))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.Create1("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554441))};
         }
 
         internal static IEnumerable<ExportDefinition> ae(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554443))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand", "Metadata", StandardDictionaryGeneratorStub.Create1("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IDiagnosticCommand"), "Accessors", (object)33554443))};
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ internal static class ExportsDefinitions0
         /// </summary>
         internal static IEnumerable<ExportDefinition> af(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.DeclareDiagnostics", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.DeclareDiagnostics"), "Accessors", (object)33554444))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.DeclareDiagnostics", "Metadata", StandardDictionaryGeneratorStub.Create1("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.DeclareDiagnostics"), "Accessors", (object)33554444))};
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ internal static class ExportsDefinitions0
         /// </summary>
         internal static IEnumerable<ExportDefinition> ag(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.Envoys.IProjectInitialization", "Metadata", StandardDictionaryGeneratorStub.c("Weight", (object)0.1f, "ExportTypeIdentity", "NationalInstruments.SourceModel.Envoys.IProjectInitialization"), "Accessors", (object)33554445))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.SourceModel.Envoys.IProjectInitialization", "Metadata", StandardDictionaryGeneratorStub.Create2("Weight", (object)0.1f, "ExportTypeIdentity", "NationalInstruments.SourceModel.Envoys.IProjectInitialization"), "Accessors", (object)33554445))};
         }
 
         /// <summary>
@@ -62,12 +62,12 @@ internal static class ExportsDefinitions0
         /// </summary>
         internal static IEnumerable<ExportDefinition> ah(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new [] {"StudioWindow"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554447))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.Create2("BindsToKeywords", new [] {"StudioWindow"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554447))};
         }
 
         internal static IEnumerable<ExportDefinition> ai(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new [] {"StudioWindow"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554448))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.Create2("BindsToKeywords", new [] {"StudioWindow"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554448))};
         }
 
         /// <summary>
@@ -93,12 +93,12 @@ internal static class ExportsDefinitions0
                 { "VisibleInApplicationMenu", (NationalInstruments.Shell.VisibilityOption)0 },
                 { "ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType" }
             };
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IToolWindowType", "Metadata", metadata, "Accessors", (object)33554449))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Shell.IToolWindowType", "Metadata", metadata, "Accessors", (object)33554449))};
         }
 
         internal static IEnumerable<ExportDefinition> ak(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IHtmlDiagnosticTool", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IHtmlDiagnosticTool"), "Accessors", (object)33554453))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.IHtmlDiagnosticTool", "Metadata", StandardDictionaryGeneratorStub.Create1("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.IHtmlDiagnosticTool"), "Accessors", (object)33554453))};
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ internal static class ExportsDefinitions0
         /// </summary>
         internal static IEnumerable<ExportDefinition> al(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.e("Image", null, "Weight", (object)0.79, "HasIncompleteFeatureToggles", (object)false, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (object)33554454))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.Create4("Image", null, "Weight", (object)0.79, "HasIncompleteFeatureToggles", (object)false, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (object)33554454))};
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ internal static class ExportsDefinitions0
         /// </summary>
         internal static IEnumerable<ExportDefinition> am(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.ShellScripter", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.ShellScripter", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", (object)33554465))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.PlatformFramework.Diagnostics.ShellScripter", "Metadata", StandardDictionaryGeneratorStub.Create2("ExportTypeIdentity", "NationalInstruments.PlatformFramework.Diagnostics.ShellScripter", "System.ComponentModel.Composition.CreationPolicy", (object)CreationPolicy.NonShared), "Accessors", (object)33554465))};
         }
 
         /// <summary>
@@ -141,16 +141,16 @@ internal static class ExportsDefinitions0
                 { "VisibleInApplicationMenu", (NationalInstruments.Shell.VisibilityOption)0 },
                 { "ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType" }
             };
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IToolWindowType", "Metadata", metadata, "Accessors", (object)33554477))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Shell.IToolWindowType", "Metadata", metadata, "Accessors", (object)33554477))};
         }
 
         internal static IEnumerable<ExportDefinition> ao(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new [] {"StudioWindow"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554504))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.Create2("BindsToKeywords", new [] {"StudioWindow"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554504))};
         }
 
         internal static IEnumerable<ExportDefinition> ap(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new [] {"StudioWindow"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554514))};
+            return new [] {CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.Create2("BindsToKeywords", new [] {"StudioWindow"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554514))};
         }
 }

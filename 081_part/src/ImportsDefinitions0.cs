@@ -12,32 +12,32 @@ internal static class ImportsDefinitions0
         /// </summary>
         internal static IEnumerable<ImportDefinition> aq(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
         }
 
         internal static IEnumerable<ImportDefinition> ar(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
         }
 
         internal static IEnumerable<ImportDefinition> at(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
         }
 
         internal static IEnumerable<ImportDefinition> au(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
         }
 
         internal static IEnumerable<ImportDefinition> av(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663310, 100663311}))};
         }
 
         internal static IEnumerable<ImportDefinition> aw(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IDocumentManager", "RequiredTypeIdentity", "NationalInstruments.Shell.IDocumentManager", "Accessors", new [] {100663347, 100663348}))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Shell.IDocumentManager", "RequiredTypeIdentity", "NationalInstruments.Shell.IDocumentManager", "Accessors", new [] {100663347, 100663348}))};
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ internal static class ImportsDefinitions0
         /// </summary>
         internal static IEnumerable<ImportDefinition> ax(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.c("0", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100679153, "Assembly", StandardDictionaryGeneratorStub.d("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100679154, "Assembly", StandardDictionaryGeneratorStub.d("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.Create2("0", StandardDictionaryGeneratorStub.Create2("MetadataToken", (object)100679153, "Assembly", StandardDictionaryGeneratorStub.Create3("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.Create2("MetadataToken", (object)100679154, "Assembly", StandardDictionaryGeneratorStub.Create3("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))};
         }
 
         /// <summary>
@@ -58,12 +58,12 @@ internal static class ImportsDefinitions0
         /// </summary>
         internal static IEnumerable<ImportDefinition> ay(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Core.IProvideSettings", "RequiredTypeIdentity", "NationalInstruments.Core.IProvideSettings", "Cardinality", (object)ImportCardinality.ZeroOrMore, "Accessors", new [] {100663384, 100663385}))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create4("ContractName", "NationalInstruments.Core.IProvideSettings", "RequiredTypeIdentity", "NationalInstruments.Core.IProvideSettings", "Cardinality", (object)ImportCardinality.ZeroOrMore, "Accessors", new [] {100663384, 100663385}))};
         }
 
         internal static IEnumerable<ImportDefinition> az(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.c("0", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100677909, "Assembly", StandardDictionaryGeneratorStub.d("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100677910, "Assembly", StandardDictionaryGeneratorStub.d("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.Create2("0", StandardDictionaryGeneratorStub.Create2("MetadataToken", (object)100677909, "Assembly", StandardDictionaryGeneratorStub.Create3("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.Create2("MetadataToken", (object)100677910, "Assembly", StandardDictionaryGeneratorStub.Create3("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))};
         }
 
         /// <summary>
@@ -72,11 +72,11 @@ internal static class ImportsDefinitions0
         /// </summary>
         internal static IEnumerable<ImportDefinition> ba(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663503, 100663504}))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", new [] {100663503, 100663504}))};
         }
 
         internal static IEnumerable<ImportDefinition> bb(ComposablePartDefinition partDefinition)
         {
-            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.c("0", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100679153, "Assembly", StandardDictionaryGeneratorStub.d("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100679154, "Assembly", StandardDictionaryGeneratorStub.d("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))};
+            return new [] {CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create3("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.Create2("0", StandardDictionaryGeneratorStub.Create2("MetadataToken", (object)100679153, "Assembly", StandardDictionaryGeneratorStub.Create3("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.Create2("MetadataToken", (object)100679154, "Assembly", StandardDictionaryGeneratorStub.Create3("Location", "C:\\agent\\w\\1\\s\\Binaries\\WPF\\Assemblies\\Distribution\\NationalInstruments.PlatformFramework.dll", "TimeStamp", (object)636887097418743030L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))};
         }
 }

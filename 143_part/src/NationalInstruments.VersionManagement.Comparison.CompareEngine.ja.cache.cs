@@ -30,12 +30,12 @@ internal static class ExportsDefinitions0
 		// check.
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.FeatureToggles.IFeatureTogglesProvider",
 				"Metadata",
-				StandardDictionaryGeneratorStub.i(new object[]
+				StandardDictionaryGeneratorStub.Octonary(new object[]
 				{
 					"Weight",
 					0.0,
@@ -92,12 +92,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Core.IEventSourceProvider",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Core.IEventSourceProvider",
@@ -120,12 +120,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.Shell.IEditorScreenCaptureGenerator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"SupportedEditorTypes",
 					new System.Type[]
@@ -152,12 +152,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -177,12 +177,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.ViewModel.ResultsSorter.IResultsSorter",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.ViewModel.ResultsSorter.IResultsSorter"
@@ -201,12 +201,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.ViewModel.Preferences.ICompareViewTemporaryConfiguration",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.ViewModel.Preferences.ICompareViewTemporaryConfiguration",
@@ -227,12 +227,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.ViewModel.ComparableValueConverter.IComparableValueConverterManager",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.ViewModel.ComparableValueConverter.IComparableValueConverterManager"
@@ -251,12 +251,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.ViewModel.ComparableValueConverter.IComparableValueConverter",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.ViewModel.ComparableValueConverter.IComparableValueConverter"
@@ -275,12 +275,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.ICompareEngineManager",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.ICompareEngineManager"
@@ -300,12 +300,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -320,12 +320,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -340,12 +340,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -360,12 +360,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -380,12 +380,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -400,12 +400,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -420,12 +420,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -440,12 +440,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -460,12 +460,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -480,12 +480,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -500,12 +500,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -520,12 +520,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -540,12 +540,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -560,12 +560,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -580,12 +580,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -600,12 +600,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -620,12 +620,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -640,12 +640,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -660,12 +660,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -680,12 +680,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -700,12 +700,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -720,12 +720,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -740,12 +740,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -760,12 +760,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -780,12 +780,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -800,12 +800,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -820,12 +820,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -840,12 +840,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -860,12 +860,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -880,12 +880,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -900,12 +900,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -920,12 +920,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -940,12 +940,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -960,12 +960,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -980,12 +980,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1000,12 +1000,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1020,12 +1020,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1040,12 +1040,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1060,12 +1060,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1080,12 +1080,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1100,12 +1100,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1120,12 +1120,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1140,12 +1140,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1160,12 +1160,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1180,12 +1180,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1200,12 +1200,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1220,12 +1220,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1240,12 +1240,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1260,12 +1260,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1280,12 +1280,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1300,12 +1300,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1320,12 +1320,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1340,12 +1340,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1360,12 +1360,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1380,12 +1380,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1400,12 +1400,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1420,12 +1420,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1440,12 +1440,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1460,12 +1460,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1480,12 +1480,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1500,12 +1500,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1520,12 +1520,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1544,12 +1544,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1569,12 +1569,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.IDefinitionCompareEngineType",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"BindsToModelDefinitionType",
 					new string[]
@@ -1598,12 +1598,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.Shell.IEditorScreenCaptureGenerator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"SupportedEditorTypes",
 					new System.Type[]
@@ -1627,12 +1627,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.Shell.IEditorScreenCaptureGenerator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"SupportedEditorTypes",
 					new System.Type[]
@@ -1656,12 +1656,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Shell.IPushCommandContent",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"BindsToKeywords",
 					new string[]
@@ -1684,12 +1684,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Shell.IPushCommandContent",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"BindsToKeywords",
 					new string[]
@@ -1713,12 +1713,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Comparison.CompareEngine.WrapperFactories.ICompareWrapperFactory"
@@ -1738,12 +1738,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.IDefinitionCompareEngineType",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"BindsToModelDefinitionType",
 					new string[]
@@ -1767,12 +1767,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.ContextualHelp.IOnlineHelpSupport",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"Weight",
 					1.0,
@@ -1793,12 +1793,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Shell.IUserPreferencesProvider",
 				"Metadata",
-				StandardDictionaryGeneratorStub.e(new object[]
+				StandardDictionaryGeneratorStub.Quadruple(new object[]
 				{
 					"Image",
 					null,
@@ -1824,12 +1824,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Preferences.ICompareFiltersTab",
 				"Metadata",
-				StandardDictionaryGeneratorStub.d(new object[]
+				StandardDictionaryGeneratorStub.Triple(new object[]
 				{
 					"Weight",
 					0.45,
@@ -1852,12 +1852,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Shell.IUserPreferencesProvider",
 				"Metadata",
-				StandardDictionaryGeneratorStub.e(new object[]
+				StandardDictionaryGeneratorStub.Quadruple(new object[]
 				{
 					"Weight",
 					0.65,
@@ -1881,12 +1881,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Preferences.ICompareFiltersTab",
 				"Metadata",
-				StandardDictionaryGeneratorStub.d(new object[]
+				StandardDictionaryGeneratorStub.Triple(new object[]
 				{
 					"Weight",
 					0.55,
@@ -1908,12 +1908,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Preferences.ICompareFiltersTab",
 				"Metadata",
-				StandardDictionaryGeneratorStub.d(new object[]
+				StandardDictionaryGeneratorStub.Triple(new object[]
 				{
 					"Weight",
 					0.35,
@@ -1936,12 +1936,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator"
@@ -1956,12 +1956,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator"
@@ -1976,12 +1976,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator"
@@ -1999,12 +1999,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelection.IRecentComparisonFilesManager",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelection.IRecentComparisonFilesManager"
@@ -2024,12 +2024,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.d(new object[]
+				StandardDictionaryGeneratorStub.Triple(new object[]
 				{
 					"ProvidedInterface",
 					new string[]
@@ -2067,12 +2067,12 @@ internal static class ExportsDefinitions0
 		// arrays, and they stay index-aligned.
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Quadruple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
 				"Metadata",
-				StandardDictionaryGeneratorStub.e(new object[]
+				StandardDictionaryGeneratorStub.Quadruple(new object[]
 				{
 					"XmlLocalName",
 					new string[]
@@ -2094,12 +2094,12 @@ internal static class ExportsDefinitions0
 				"Accessors",
 				100666561
 			})),
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Quadruple(new object[]
 			{
 				"ContractName",
 				"ExportDefinitionFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.e(new object[]
+				StandardDictionaryGeneratorStub.Quadruple(new object[]
 				{
 					"XmlLocalName",
 					new string[]
@@ -2132,12 +2132,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.d(new object[]
+				StandardDictionaryGeneratorStub.Triple(new object[]
 				{
 					"ProvidedInterface",
 					new string[]
@@ -2167,12 +2167,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.SourceModel.Envoys.IProjectInitialization",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"Weight",
 					0.1f,
@@ -2196,12 +2196,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Quadruple(new object[]
 			{
 				"ContractName",
 				"ExportDefinitionFactory",
 				"Metadata",
-				StandardDictionaryGeneratorStub.e(new object[]
+				StandardDictionaryGeneratorStub.Quadruple(new object[]
 				{
 					"ModelDefinitionType",
 					"NationalInstruments.Restricted.VersionManagement.Comparison.CompareEngine.CompareDocument",
@@ -2223,12 +2223,12 @@ internal static class ExportsDefinitions0
 				"Accessors",
 				100666576
 			})),
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Quadruple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
 				"Metadata",
-				StandardDictionaryGeneratorStub.e(new object[]
+				StandardDictionaryGeneratorStub.Quadruple(new object[]
 				{
 					"ModelDefinitionType",
 					"NationalInstruments.Restricted.VersionManagement.Comparison.CompareEngine.CompareDocument",
@@ -2262,12 +2262,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.DynamicProperties.INamespaceSchema",
 				"Metadata",
-				StandardDictionaryGeneratorStub.e(new object[]
+				StandardDictionaryGeneratorStub.Quadruple(new object[]
 				{
 					"NamespaceName",
 					"http://www.ni.com/CompareEngine",
@@ -2292,12 +2292,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.Report.IReportGenerator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.d(new object[]
+				StandardDictionaryGeneratorStub.Triple(new object[]
 				{
 					"FileExtension",
 					".html",
@@ -2320,12 +2320,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.Shell.IEditorScreenCaptureGenerator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"SupportedEditorTypes",
 					new System.Type[]
@@ -2349,12 +2349,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Comparison.Shell.IEditorScreenCaptureGenerator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"SupportedEditorTypes",
 					new System.Type[]
@@ -2378,12 +2378,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.Design.CompareDocument",
 				"Metadata",
-				StandardDictionaryGeneratorStub.c(new object[]
+				StandardDictionaryGeneratorStub.Pair(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.Design.CompareDocument",
@@ -2400,12 +2400,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator"
@@ -2497,7 +2497,7 @@ internal static class ExportsDefinitions0
 		// built fresh on every call and nothing in this class keeps it.
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.SourceModel.Envoys.ExportDocumentAndFileTypeKey",
@@ -2513,12 +2513,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator"
@@ -2533,12 +2533,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.ViewModel.ComparableValueConverter.IComparableValueConverter",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.ViewModel.ComparableValueConverter.IComparableValueConverter"
@@ -2558,12 +2558,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Shell.IProvideViewModels",
 				"Metadata",
-				StandardDictionaryGeneratorStub.d(new object[]
+				StandardDictionaryGeneratorStub.Triple(new object[]
 				{
 					"DiagramType",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.Design.ProjectCompare.ProjectDiffEditControl",
@@ -2582,12 +2582,12 @@ internal static class ExportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(new object[]
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Triple(new object[]
 			{
 				"ContractName",
 				"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator",
 				"Metadata",
-				StandardDictionaryGeneratorStub.b(new object[]
+				StandardDictionaryGeneratorStub.Singleton(new object[]
 				{
 					"ExportTypeIdentity",
 					"NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator.ICompareViewDecorator"

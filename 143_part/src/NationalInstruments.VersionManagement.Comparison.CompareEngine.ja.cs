@@ -26,7 +26,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition k() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554441),
 		IntPtr.Zero,
@@ -42,9 +42,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition l() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.c(
+			StandardDictionaryGeneratorStub.Pair(
 				"System.ComponentModel.Composition.CreationPolicy",
 				(System.Object)System.ComponentModel.Composition.CreationPolicy.Shared,
 				"RootContainer",
@@ -62,7 +62,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition m() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554496),
 		IntPtr.Zero,
@@ -71,7 +71,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition n() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554584),
 		IntPtr.Zero,
@@ -80,7 +80,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition o() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554611),
 		IntPtr.Zero,
@@ -93,9 +93,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition p() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"System.ComponentModel.Composition.CreationPolicy",
 				(System.Object)System.ComponentModel.Composition.CreationPolicy.Shared),
 			"PartType",
@@ -112,7 +112,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition q() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554621),
 		(IntPtr)(delegate*<ComposablePartDefinition, System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ImportDefinition>>)(&ImportsDefinitions0.hp),
@@ -121,7 +121,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition r() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554623),
 		IntPtr.Zero,
@@ -133,7 +133,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition s() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554672),
 		(IntPtr)(delegate*<ComposablePartDefinition, System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ImportDefinition>>)(&ImportsDefinitions0.hq),
@@ -142,7 +142,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition t() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554685),
 		IntPtr.Zero,
@@ -151,7 +151,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition u() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554686),
 		IntPtr.Zero,
@@ -160,7 +160,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition v() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554687),
 		IntPtr.Zero,
@@ -169,7 +169,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition w() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554688),
 		IntPtr.Zero,
@@ -178,7 +178,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition x() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554689),
 		IntPtr.Zero,
@@ -187,7 +187,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition y() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554690),
 		IntPtr.Zero,
@@ -196,7 +196,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition z() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554691),
 		IntPtr.Zero,
@@ -205,7 +205,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition aa() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554692),
 		IntPtr.Zero,
@@ -214,7 +214,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ab() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554693),
 		IntPtr.Zero,
@@ -223,7 +223,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ac() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554694),
 		IntPtr.Zero,
@@ -232,7 +232,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ad() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554695),
 		IntPtr.Zero,
@@ -241,7 +241,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ae() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554696),
 		IntPtr.Zero,
@@ -250,7 +250,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition af() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554697),
 		IntPtr.Zero,
@@ -259,7 +259,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ag() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554698),
 		IntPtr.Zero,
@@ -268,7 +268,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ah() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554699),
 		IntPtr.Zero,
@@ -277,7 +277,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ai() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554700),
 		IntPtr.Zero,
@@ -286,7 +286,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition aj() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554701),
 		IntPtr.Zero,
@@ -295,7 +295,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ak() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554702),
 		IntPtr.Zero,
@@ -304,7 +304,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition al() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554703),
 		IntPtr.Zero,
@@ -313,7 +313,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition am() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554704),
 		IntPtr.Zero,
@@ -322,7 +322,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition an() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554705),
 		IntPtr.Zero,
@@ -331,7 +331,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ao() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554706),
 		IntPtr.Zero,
@@ -340,7 +340,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ap() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554707),
 		IntPtr.Zero,
@@ -349,7 +349,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition aq() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554708),
 		IntPtr.Zero,
@@ -358,7 +358,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ar() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554709),
 		IntPtr.Zero,
@@ -367,7 +367,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition at() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554710),
 		IntPtr.Zero,
@@ -376,7 +376,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition au() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554711),
 		IntPtr.Zero,
@@ -385,7 +385,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition av() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554712),
 		IntPtr.Zero,
@@ -394,7 +394,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition aw() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554713),
 		IntPtr.Zero,
@@ -407,7 +407,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition ax() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554715),
 		IntPtr.Zero,
@@ -416,7 +416,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ay() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554716),
 		IntPtr.Zero,
@@ -425,7 +425,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition az() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554717),
 		IntPtr.Zero,
@@ -434,7 +434,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ba() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554718),
 		IntPtr.Zero,
@@ -443,7 +443,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bb() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554719),
 		IntPtr.Zero,
@@ -452,7 +452,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bc() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554720),
 		IntPtr.Zero,
@@ -461,7 +461,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bd() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554721),
 		IntPtr.Zero,
@@ -470,7 +470,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition be() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554722),
 		IntPtr.Zero,
@@ -479,7 +479,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bf() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554723),
 		IntPtr.Zero,
@@ -488,7 +488,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bg() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554724),
 		IntPtr.Zero,
@@ -497,7 +497,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bh() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554725),
 		IntPtr.Zero,
@@ -506,7 +506,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bi() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554726),
 		IntPtr.Zero,
@@ -515,7 +515,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bj() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554727),
 		IntPtr.Zero,
@@ -524,7 +524,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bk() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554728),
 		IntPtr.Zero,
@@ -533,7 +533,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bl() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554729),
 		IntPtr.Zero,
@@ -542,7 +542,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bm() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554730),
 		IntPtr.Zero,
@@ -551,7 +551,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bn() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554731),
 		IntPtr.Zero,
@@ -560,7 +560,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bo() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554732),
 		IntPtr.Zero,
@@ -569,7 +569,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bp() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554733),
 		IntPtr.Zero,
@@ -578,7 +578,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bq() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554734),
 		IntPtr.Zero,
@@ -587,7 +587,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition br() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554735),
 		IntPtr.Zero,
@@ -596,7 +596,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bs() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554736),
 		IntPtr.Zero,
@@ -605,7 +605,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bt() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554737),
 		IntPtr.Zero,
@@ -614,7 +614,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bu() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554738),
 		IntPtr.Zero,
@@ -623,7 +623,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bv() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554739),
 		IntPtr.Zero,
@@ -632,7 +632,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bw() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554740),
 		IntPtr.Zero,
@@ -641,7 +641,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition bx() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554741),
 		IntPtr.Zero,
@@ -654,7 +654,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition bz() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554742),
 		IntPtr.Zero,
@@ -663,7 +663,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ca() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554743),
 		IntPtr.Zero,
@@ -672,7 +672,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cb() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554744),
 		IntPtr.Zero,
@@ -681,7 +681,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cc() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554745),
 		IntPtr.Zero,
@@ -690,7 +690,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cd() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554746),
 		IntPtr.Zero,
@@ -699,7 +699,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ce() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554747),
 		IntPtr.Zero,
@@ -708,7 +708,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cf() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554748),
 		IntPtr.Zero,
@@ -722,9 +722,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cg() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"CodeReadiness",
 				(System.Object)NationalInstruments.Core.CodeReadiness.Candidate),
 			"PartType",
@@ -735,7 +735,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ch() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554755),
 		IntPtr.Zero,
@@ -744,7 +744,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ci() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554758),
 		IntPtr.Zero,
@@ -758,9 +758,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cj() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"ExportIdentifier",
 				"{D7A70148-9A7C-414D-9D72-3E0717418393}"),
 			"PartType",
@@ -775,7 +775,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition ck() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554766),
 		(IntPtr)(delegate*<ComposablePartDefinition, System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ImportDefinition>>)(&ImportsDefinitions0.hr),
@@ -784,7 +784,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cl() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554812),
 		IntPtr.Zero,
@@ -793,7 +793,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cm() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554830),
 		IntPtr.Zero,
@@ -806,9 +806,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cn() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"ExportIdentifier",
 				"{A6663F5D-F5EB-4B96-A708-BBD34CA6732E}"),
 			"PartType",
@@ -824,9 +824,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition co() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"ExportIdentifier",
 				"{9C5A2F8B-F973-434C-BA81-D994D6AFD5F1}"),
 			"PartType",
@@ -842,9 +842,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cp() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"System.ComponentModel.Composition.CreationPolicy",
 				(System.Object)System.ComponentModel.Composition.CreationPolicy.NonShared),
 			"PartType",
@@ -859,9 +859,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cq() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"ExportIdentifier",
 				"{9C5A2F8B-F973-434C-BA81-D994D6AFD5F1}"),
 			"PartType",
@@ -876,9 +876,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cr() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"System.ComponentModel.Composition.CreationPolicy",
 				(System.Object)System.ComponentModel.Composition.CreationPolicy.NonShared),
 			"PartType",
@@ -893,9 +893,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cs() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"System.ComponentModel.Composition.CreationPolicy",
 				(System.Object)System.ComponentModel.Composition.CreationPolicy.NonShared),
 			"PartType",
@@ -906,7 +906,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition ct() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554874),
 		IntPtr.Zero,
@@ -915,7 +915,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cu() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554875),
 		IntPtr.Zero,
@@ -924,7 +924,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cv() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554877),
 		IntPtr.Zero,
@@ -937,7 +937,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cw() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554894),
 		(IntPtr)(delegate*<ComposablePartDefinition, System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ImportDefinition>>)(&ImportsDefinitions0.hx),
@@ -949,7 +949,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cx() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554895),
 		(IntPtr)(delegate*<ComposablePartDefinition, System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ImportDefinition>>)(&ImportsDefinitions0.hy),
@@ -958,7 +958,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition cy() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554896),
 		IntPtr.Zero,
@@ -971,7 +971,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition cz() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554897),
 		(IntPtr)(delegate*<ComposablePartDefinition, System.Collections.Generic.IEnumerable<System.ComponentModel.Composition.Primitives.ImportDefinition>>)(&ImportsDefinitions0.hz),
@@ -980,7 +980,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition da() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554898),
 		IntPtr.Zero,
@@ -989,7 +989,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition db() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554899),
 		IntPtr.Zero,
@@ -1003,9 +1003,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition dc() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"System.ComponentModel.Composition.CreationPolicy",
 				(System.Object)System.ComponentModel.Composition.CreationPolicy.Shared),
 			"PartType",
@@ -1016,7 +1016,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition dd() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554906),
 		IntPtr.Zero,
@@ -1025,7 +1025,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition de() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554918),
 		IntPtr.Zero,
@@ -1034,7 +1034,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition df() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554919),
 		IntPtr.Zero,
@@ -1046,9 +1046,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition dg() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"System.ComponentModel.Composition.CreationPolicy",
 				(System.Object)System.ComponentModel.Composition.CreationPolicy.NonShared),
 			"PartType",
@@ -1059,7 +1059,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition dh() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554930),
 		IntPtr.Zero,
@@ -1073,9 +1073,9 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition di() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.c(
+		StandardDictionaryGeneratorStub.Pair(
 			"Metadata",
-			StandardDictionaryGeneratorStub.b(
+			StandardDictionaryGeneratorStub.Singleton(
 				"ExportIdentifier",
 				"{7E53BBBA-011C-43AF-870B-C393A20F432C}"),
 			"PartType",
@@ -1086,7 +1086,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition dj() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554948),
 		IntPtr.Zero,
@@ -1095,7 +1095,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition dk() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554951),
 		IntPtr.Zero,
@@ -1104,7 +1104,7 @@ public static class PartDefinitions0 {
 	}
 	public static unsafe ComposablePartDefinition dl() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554959),
 		IntPtr.Zero,
@@ -1117,7 +1117,7 @@ public static class PartDefinitions0 {
 	/// </summary>
 	public static unsafe ComposablePartDefinition dm() {
 		return CachingStub0.CreatePartDefinition(
-		StandardDictionaryGeneratorStub.b(
+		StandardDictionaryGeneratorStub.Singleton(
 			"PartType",
 			(System.Object)(int)33554966),
 		IntPtr.Zero,

@@ -18,7 +18,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SystemDiagram.SourceModel.ICatalogItemDisplayInfo", "Metadata", new Dictionary<string, object>(25){
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SystemDiagram.SourceModel.ICatalogItemDisplayInfo", "Metadata", new Dictionary<string, object>(25){
 					{"DisplayNameResourceKey", "HardwareConnectivitySystemModelConstants_SerialConnectorDisplayName"},
 					{"IconViewIconPath", "pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Connector/PartsView_SerialConnector16x16.xml"},
 					{"PartsViewIconPath", "pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Connector/PartsView_SerialConnector16x16.xml"},
@@ -58,7 +58,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SystemDiagram.SourceModel.ICatalogItemDisplayInfo", "Metadata", new Dictionary<string, object>(25){
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SystemDiagram.SourceModel.ICatalogItemDisplayInfo", "Metadata", new Dictionary<string, object>(25){
 					{"DisplayNameResourceKey", "HardwareConnectivitySystemModelConstants_GpibConnectorDisplayName"},
 					{"IconViewIconPath", "pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Connector/PartsView_GpibConnector16x16.xml"},
 					{"PartsViewIconPath", "pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Connector/PartsView_GpibConnector16x16.xml"},
@@ -97,7 +97,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SystemDiagram.SourceModel.ICatalogItemDisplayInfo", "Metadata", new Dictionary<string, object>(25){
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SystemDiagram.SourceModel.ICatalogItemDisplayInfo", "Metadata", new Dictionary<string, object>(25){
 					{"DisplayNameResourceKey", "HardwareConnectivitySystemModelConstants_ThunderboltDisplayName"},
 					{"IconViewIconPath", "pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Connector/PartsView_Thunderbolt16x16.xml"},
 					{"PartsViewIconPath", "pack://application:,,,/NationalInstruments.SystemDesigner;component/SystemDiagram/Design/Images/Connector/PartsView_Thunderbolt16x16.xml"},
@@ -136,7 +136,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/Common/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555638)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/Common/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555638)))};
 	}
 
 	/// <summary>
@@ -150,7 +150,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/SystemModelCore"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555640)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/SystemModelCore"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555640)))};
 	}
 
 	/// <summary>
@@ -163,7 +163,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.Restricted.SystemDiagram.Design.SystemManagementDocument", "Metadata", StandardDictionaryGeneratorStub.CreateWith2Entries("ExportTypeIdentity", "NationalInstruments.Restricted.SystemDiagram.Design.SystemManagementDocument", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (Int32)(33555646)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.SystemDiagram.Design.SystemManagementDocument", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.Restricted.SystemDiagram.Design.SystemManagementDocument", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (Int32)(33555646)))};
 	}
 
 	/// <summary>
@@ -177,7 +177,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.CreateWith3Entries("ProvidedInterface", new string[]{"NationalInstruments.ProjectExplorer.IProjectItemInfo"}, "BindsToModelDefinitionType", new string[]{"NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), "Accessors", (Int32)(33555647)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.d("ProvidedInterface", new string[]{"NationalInstruments.ProjectExplorer.IProjectItemInfo"}, "BindsToModelDefinitionType", new string[]{"NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), "Accessors", (Int32)(33555647)))};
 	}
 
 	/// <summary>
@@ -190,7 +190,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/SystemModel", "http://www.ni.com/SystemDesigner/Common/SystemModel", "http://www.ni.com/SystemDesigner/Common/Decoration/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555648)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/SystemModel", "http://www.ni.com/SystemDesigner/Common/SystemModel", "http://www.ni.com/SystemDesigner/Common/Decoration/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555648)))};
 	}
 
 	/// <summary>
@@ -203,7 +203,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555651)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555651)))};
 	}
 
 	/// <summary>
@@ -216,7 +216,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555668)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555668)))};
 	}
 
 	/// <summary>
@@ -228,7 +228,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.ContextualHelp.IContextHelpContentProvider", "Metadata", StandardDictionaryGeneratorStub.CreateWith1Entry("ExportTypeIdentity", "NationalInstruments.ContextualHelp.IContextHelpContentProvider"), "Accessors", (Int32)(33555675)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.ContextualHelp.IContextHelpContentProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.ContextualHelp.IContextHelpContentProvider"), "Accessors", (Int32)(33555675)))};
 	}
 
 	/// <summary>
@@ -241,7 +241,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.CreateWith2Entries("BindsToKeywords", new string[]{"NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (Int32)(33555678)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new string[]{"NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (Int32)(33555678)))};
 	}
 
 	/// <summary>
@@ -254,10 +254,10 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SystemDiagram.Design.IDiscoveryPalette", "Metadata", StandardDictionaryGeneratorStub.CreateWith1Entry("ExportTypeIdentity", "NationalInstruments.SystemDiagram.Design.IDiscoveryPalette"), "Accessors", (Int32)(33555701))), 
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SystemDiagram.Design.IDiscoveryPalette", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.SystemDiagram.Design.IDiscoveryPalette"), "Accessors", (Int32)(33555701))), 
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith4Entries("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateWith3Entries("XmlLocalName", new string[]{"DiscoveredItem"}, "XmlNamespace", new string[]{"http://www.ni.com/SystemDesigner/SystemDiagram"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", System.Reflection.MemberTypes.Method, "Accessors", (Int32)(100672279)))};
+				StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[]{"DiscoveredItem"}, "XmlNamespace", new string[]{"http://www.ni.com/SystemDesigner/SystemDiagram"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", System.Reflection.MemberTypes.Method, "Accessors", (Int32)(100672279)))};
 	}
 
 	/// <summary>
@@ -269,7 +269,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("PaletteIdentifier", "SystemDiagram", "ExcludedIfKeywords", new string[]{"Modes", "Replace"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555703)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "SystemDiagram", "ExcludedIfKeywords", new string[]{"Modes", "Replace"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555703)))};
 	}
 
 	/// <summary>
@@ -283,7 +283,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IPaletteType", "Metadata", StandardDictionaryGeneratorStub.CreateWith7Entries("PaletteIdentifier", "SystemDiagram", "PaletteTypeIdentifier", "SystemDiagramPaletteType", "PaletteName", "Palette SystemDesigner", "Weight", 0.0, "UserCreatable", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteType", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555704)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteType", "Metadata", StandardDictionaryGeneratorStub.h("PaletteIdentifier", "SystemDiagram", "PaletteTypeIdentifier", "SystemDiagramPaletteType", "PaletteName", "Palette SystemDesigner", "Weight", 0.0, "UserCreatable", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteType", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555704)))};
 	}
 
 	/// <summary>
@@ -296,7 +296,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.CreateWith3Entries("PaletteIdentifier", "", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555705)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.d("PaletteIdentifier", "", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555705)))};
 	}
 
 	/// <summary>
@@ -309,10 +309,10 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("DiagramType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl", "PresentationTypes", "NationalInstruments.Restricted.SystemDiagram.SourceModel", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (Int32)(33555714))), 
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl", "PresentationTypes", "NationalInstruments.Restricted.SystemDiagram.SourceModel", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (Int32)(33555714))), 
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("DiagramType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl", "PresentationTypes", "NationalInstruments.Restricted.SystemDiagram.SourceModel", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (Int32)(33555714)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl", "PresentationTypes", "NationalInstruments.Restricted.SystemDiagram.SourceModel", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (Int32)(33555714)))};
 	}
 
 	/// <summary>
@@ -325,7 +325,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.ContextualHelp.IContextHelpContentProvider", "Metadata", StandardDictionaryGeneratorStub.CreateWith1Entry("ExportTypeIdentity", "NationalInstruments.ContextualHelp.IContextHelpContentProvider"), "Accessors", (Int32)(33555719)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.ContextualHelp.IContextHelpContentProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.ContextualHelp.IContextHelpContentProvider"), "Accessors", (Int32)(33555719)))};
 	}
 
 	/// <summary>
@@ -338,10 +338,10 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.Shell.IProvidePresentationResources", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("RootDiagramType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramCanvas", "DictionaryType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl", "PresentationTypes", null, "ExportTypeIdentity", "NationalInstruments.Shell.IProvidePresentationResources"), "Accessors", (Int32)(33555731))), 
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvidePresentationResources", "Metadata", StandardDictionaryGeneratorStub.e("RootDiagramType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramCanvas", "DictionaryType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl", "PresentationTypes", null, "ExportTypeIdentity", "NationalInstruments.Shell.IProvidePresentationResources"), "Accessors", (Int32)(33555731))), 
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.Shell.IProvidePresentationResources", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("RootDiagramType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramCanvas", "DictionaryType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl", "PresentationTypes", null, "ExportTypeIdentity", "NationalInstruments.Shell.IProvidePresentationResources"), "Accessors", (Int32)(33555731)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvidePresentationResources", "Metadata", StandardDictionaryGeneratorStub.e("RootDiagramType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramCanvas", "DictionaryType", "NationalInstruments.Restricted.SystemDiagram.Design.SystemDiagramEditControl", "PresentationTypes", null, "ExportTypeIdentity", "NationalInstruments.Shell.IProvidePresentationResources"), "Accessors", (Int32)(33555731)))};
 	}
 
 	/// <summary>
@@ -353,7 +353,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.CommonModel.IStringResourceProvider", "Metadata", StandardDictionaryGeneratorStub.CreateWith2Entries("ResourceDictionary", "SystemDiagramSourceModelErrors", "ExportTypeIdentity", "NationalInstruments.CommonModel.IStringResourceProvider"), "Accessors", (Int32)(33555735)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.CommonModel.IStringResourceProvider", "Metadata", StandardDictionaryGeneratorStub.c("ResourceDictionary", "SystemDiagramSourceModelErrors", "ExportTypeIdentity", "NationalInstruments.CommonModel.IStringResourceProvider"), "Accessors", (Int32)(33555735)))};
 	}
 
 	/// <summary>
@@ -366,7 +366,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.Shell.Launcher.View.ILeafFactory", "Metadata", StandardDictionaryGeneratorStub.CreateWith3Entries("PageIdentifier", "{7B34A7FE-79F3-4ADD-AD7E-D434DBE33850}", "Weight", 0.5, "ExportTypeIdentity", "NationalInstruments.Shell.Launcher.View.ILeafFactory"), "Accessors", (Int32)(33555740)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.Launcher.View.ILeafFactory", "Metadata", StandardDictionaryGeneratorStub.d("PageIdentifier", "{7B34A7FE-79F3-4ADD-AD7E-D434DBE33850}", "Weight", 0.5, "ExportTypeIdentity", "NationalInstruments.Shell.Launcher.View.ILeafFactory"), "Accessors", (Int32)(33555740)))};
 	}
 
 	/// <summary>
@@ -379,7 +379,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.Shell.Launcher.View.ILeafFactory", "Metadata", StandardDictionaryGeneratorStub.CreateWith3Entries("PageIdentifier", "{7B498882-3276-4C51-A84A-D835178F080B}", "Weight", 0.5, "ExportTypeIdentity", "NationalInstruments.Shell.Launcher.View.ILeafFactory"), "Accessors", (Int32)(33555741)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.Launcher.View.ILeafFactory", "Metadata", StandardDictionaryGeneratorStub.d("PageIdentifier", "{7B498882-3276-4C51-A84A-D835178F080B}", "Weight", 0.5, "ExportTypeIdentity", "NationalInstruments.Shell.Launcher.View.ILeafFactory"), "Accessors", (Int32)(33555741)))};
 	}
 
 	/// <summary>
@@ -392,7 +392,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.SymbolsExport", "Metadata", StandardDictionaryGeneratorStub.CreateWith2Entries("NamespaceName", "http://www.ni.com/SystemDesigner/SystemDiagram", "ExportTypeIdentity", "NationalInstruments.SourceModel.SymbolsExport"), "Accessors", (Int32)(33555759)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.SymbolsExport", "Metadata", StandardDictionaryGeneratorStub.c("NamespaceName", "http://www.ni.com/SystemDesigner/SystemDiagram", "ExportTypeIdentity", "NationalInstruments.SourceModel.SymbolsExport"), "Accessors", (Int32)(33555759)))};
 	}
 
 	/// <summary>
@@ -404,7 +404,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.SymbolsExport", "Metadata", StandardDictionaryGeneratorStub.CreateWith2Entries("NamespaceName", "http://www.ni.com/SystemDesigner/SystemDiagram", "ExportTypeIdentity", "NationalInstruments.SourceModel.SymbolsExport"), "Accessors", (Int32)(33555770)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.SymbolsExport", "Metadata", StandardDictionaryGeneratorStub.c("NamespaceName", "http://www.ni.com/SystemDesigner/SystemDiagram", "ExportTypeIdentity", "NationalInstruments.SourceModel.SymbolsExport"), "Accessors", (Int32)(33555770)))};
 	}
 
 	/// <summary>
@@ -416,7 +416,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.SymbolsExport", "Metadata", StandardDictionaryGeneratorStub.CreateWith2Entries("NamespaceName", "http://www.ni.com/SystemDesigner/SystemDiagram", "ExportTypeIdentity", "NationalInstruments.SourceModel.SymbolsExport"), "Accessors", (Int32)(33555771)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.SymbolsExport", "Metadata", StandardDictionaryGeneratorStub.c("NamespaceName", "http://www.ni.com/SystemDesigner/SystemDiagram", "ExportTypeIdentity", "NationalInstruments.SourceModel.SymbolsExport"), "Accessors", (Int32)(33555771)))};
 	}
 
 	/// <summary>
@@ -429,7 +429,7 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SystemDiagram.SourceModel.SystemDiagramFeatureVisibilityEnabled", "Metadata", StandardDictionaryGeneratorStub.CreateWith2Entries("ExportTypeIdentity", "NationalInstruments.SystemDiagram.SourceModel.SystemDiagramFeatureVisibilityEnabled", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555801)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SystemDiagram.SourceModel.SystemDiagramFeatureVisibilityEnabled", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.SystemDiagram.SourceModel.SystemDiagramFeatureVisibilityEnabled", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555801)))};
 	}
 
 	/// <summary>
@@ -441,6 +441,6 @@ internal static partial class ExportsDefinitions0
 		return new ExportDefinition[]{
 			CachingStub0.CreateExportDefinition(
 				partDefinition, 
-				StandardDictionaryGeneratorStub.CreateWith3Entries("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.CreateWith4Entries("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/Common/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555803)))};
+				StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IProcessServiceBuilder", "Metadata", StandardDictionaryGeneratorStub.e("AssociatedNamespaces", new string[]{"http://www.ni.com/SystemDesigner/Common/SystemModel"}, "IsRestrictedToInternalNamespaces", false, "ExportTypeIdentity", "NationalInstruments.SourceModel.IProcessServiceBuilder", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (Int32)(33555803)))};
 	}
 }

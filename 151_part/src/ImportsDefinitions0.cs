@@ -13,7 +13,7 @@ using System.Resources;
 /// </summary>
 [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Generated code.")]
 [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode", Justification = "Generated code.")]
-internal static class ImportsDefinitions0
+internal static partial class ImportsDefinitions0
 {
 /// <summary>
 /// The single import accepts zero or more IPropertyNodeFilter exports, so a part with no filters

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Primitives;
 using System.Reflection;
-using NationalInstruments.Caching;
 
 /// <summary>
 /// Each method returns the import definitions of one part, all bound to the definition passed in. A
 /// fresh array is built on every call.
 /// </summary>
-internal static class ImportsDefinitions0
+internal static partial class ImportsDefinitions0
 {
    /// <summary>
    /// ZeroOrMore means composition still succeeds when no export matches; the import then receives

@@ -12,10 +12,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.MocCommon.SourceModel.INameControlTargetService"},
                             "BindsToKeywords", (string[])new string[] {"InProcessNativeDesktopTarget", "RemoteExecutionTarget"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"),
@@ -29,10 +29,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.IProcessServiceBuilder",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.e(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "AssociatedNamespaces", (string[])new string[] {"http://www.ni.com/SystemDesigner/Desktop/SystemModel"},
                             "IsRestrictedToInternalNamespaces", (bool)false,
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.IProcessServiceBuilder",
@@ -52,10 +52,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.FeatureToggles.IFeatureTogglesProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.j(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "Weight", (double)0,
                             "FeatureCategory", (string[])new string[] {"Python", "Python", "Python"},
                             "FeatureName", (string[])new string[] {"Enable Python nodes", "Enable marshaling arrays as NumPy arrays", "Enable pointing to Python executable"},
@@ -75,19 +75,19 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.NativeTarget.SourceModel.UdrNativeDataTypeToValriTorExecutionHelper",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.c(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.SourceModel.UdrNativeDataTypeToValriTorExecutionHelper",
                             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared),
                     "Accessors", 33554439)),
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeDataTypeToValriTorExecutionHelper",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.c(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeDataTypeToValriTorExecutionHelper",
                             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared),
                     "Accessors", 33554439))
@@ -100,10 +100,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.VI.SourceModel.IUdrTargetRegistration"},
                             "BindsToKeywords", (string[])new string[] {"InProcessNativeDesktopTarget", "RemoteExecutionTarget"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"),
@@ -117,10 +117,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.ITypeServiceProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.f(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.NativeTarget.Runtime.IRefnumNativeExecutionJsonSerializerHelper"},
                             "RequiredKeywords", (string[])new string[] {"ReferenceType"},
                             "Weight", (double)0.25,
@@ -136,10 +136,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.MocCommon.Components.SourceModel.IComponentRuntimePackageDependenciesCalculationService"},
                             "BindsToKeywords", (string[])new string[] {"InProcessNativeDesktopTarget"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"),
@@ -154,10 +154,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.e(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.NativeTarget.Design.NativeTargetRuntimeServices,NationalInstruments.SourceModel.Envoys.EnvoyService", "NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"},
                             "BindsToModelDefinitionType", (string[])new string[] {"NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument"},
                             "ImmediateBind", (bool[])new bool[] {true},
@@ -172,10 +172,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.DataTypes.ITargetTypeSerializer"},
                             "BindsToModelDefinitionType", (string[])new string[] {"NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument", "NationalInstruments.MocCommon.Modeling.TypeDefinition"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"),
@@ -191,10 +191,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"CallPythonFunction"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.NativeTarget.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.CallPythonFunction(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -209,10 +209,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"ClosePythonSession"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.NativeTarget.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.ClosePythonSession(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -228,10 +228,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.DynamicProperties.INamespaceSchema",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.e(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "NamespaceName", (string)"http://www.ni.com/LabVIEW.NativeTarget.VI",
                             "SchemaVersion", (string)"7.0.0f0",
                             "ExportTypeIdentity", (string)"NationalInstruments.DynamicProperties.INamespaceSchema",
@@ -246,10 +246,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"ActiveXMethodCall"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.ActiveXMethodCall(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -263,10 +263,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.ITypeKeywordProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "RequiredKeywords", (string[])new string[] {"NI.ActiveX"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.ITypeKeywordProvider",
                             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared),
@@ -280,10 +280,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.ITypeServiceProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.e(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.SourceModel.ITypeAssetProvider"},
                             "RequiredKeywords", (string[])new string[] {"ActiveX"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.ITypeServiceProvider",
@@ -297,10 +297,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.CommonModel.ICustomTypeSerializer",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.c(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "TypePrefix", (string)"COM",
                             "ExportTypeIdentity", (string)"NationalInstruments.CommonModel.ICustomTypeSerializer"),
                     "Accessors", (int)33554462))
@@ -312,10 +312,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.ITypeServiceProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.e(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.SourceModel.Persistence.ICustomDataValueSerializer"},
                             "RequiredKeywords", (string[])new string[] {"NI.NativeTarget.ActiveX.Variant.Keyword"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.ITypeServiceProvider",
@@ -329,10 +329,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"AutomationOpen"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.AutomationOpen(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -347,10 +347,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"DotNetObjectToDataNode"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.NativeTarget.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.DotNetObjectToDataNode(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -364,10 +364,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"DotNetReferenceLiteralBehavior"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/MocCommon"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.DotNetReferenceLiteralBehavior(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -382,10 +382,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.PanelCommon.SourceModel.IControlFactory",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.e(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "PanelPaletteIdentifier", (string)"Panel",
                             "Weight", (double)0.41,
                             "ExportTypeIdentity", (string)"NationalInstruments.PanelCommon.SourceModel.IControlFactory",
@@ -399,10 +399,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.MocCommon.SourceModel.ILiteralFactory",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "Weight", (double)0.41,
                             "ExportTypeIdentity", (string)"NationalInstruments.MocCommon.SourceModel.ILiteralFactory",
                             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared),
@@ -416,10 +416,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"OpenPythonSession"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.NativeTarget.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.OpenPythonSession(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -434,10 +434,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.IElementTypeServiceProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.SourceModel.ITypeAssetProvider"},
                             "RequiredKeywords", (string[])new string[] {"ArrayType"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.IElementTypeServiceProvider"),
@@ -451,10 +451,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"PythonParameterTerminal"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.NativeTarget.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.PythonParameterTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -470,10 +470,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.ITypeServiceProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.e(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.SourceModel.ITypeAssetProvider"},
                             "BindsToKeywords", (string[])new string[] {"ReferenceType"},
                             "ExportTypeIdentity", (string)"NationalInstruments.SourceModel.ITypeServiceProvider",
@@ -481,10 +481,10 @@ internal static class ExportsDefinitions0 {
                     "Accessors", (int)33554474)),
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.NativeTarget.VI.SourceModel.PythonSessionReferenceTypeServiceProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.e(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ProvidedInterface", (string[])new string[] {"NationalInstruments.SourceModel.ITypeAssetProvider"},
                             "BindsToKeywords", (string[])new string[] {"ReferenceType"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.PythonSessionReferenceTypeServiceProvider",
@@ -500,10 +500,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"RefToSessionNode"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.RefToSession(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -514,10 +514,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"ToDotNetObjectNode"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.NativeTarget.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.ToDotNetObjectNode(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -531,10 +531,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.e(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "XmlLocalName", (string[])new string[] {"VIInterop"},
                             "XmlNamespace", (string[])new string[] {"http://www.ni.com/LabVIEW.VI"},
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.VI.SourceModel.VIInterop(NationalInstruments.SourceModel.IElementCreateInfo)"),
@@ -549,10 +549,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.Core.IAssemblyResources",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "AssemblyName", (string)"NationalInstruments.NativeTarget.VI",
                             "ProvidedResourcesPrefix", (string)"",
                             "ExportTypeIdentity", (string)"NationalInstruments.Core.IAssemblyResources"),
@@ -566,10 +566,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeExecutionJsonSerializerHelper",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.b(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeExecutionJsonSerializerHelper"),
                     "Accessors", (int)33554483))
         }; }
@@ -581,10 +581,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeDataTypeToValriTorExecutionHelper",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.b(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeDataTypeToValriTorExecutionHelper"),
                     "Accessors", (int)33554484))
         }; }
@@ -595,10 +595,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeExecutionJsonSerializerHelper",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.b(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeExecutionJsonSerializerHelper"),
                     "Accessors", (int)33554485))
         }; }
@@ -609,10 +609,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeDataTypeToValriTorExecutionHelper",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.b(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.NativeTarget.Runtime.IRefnumNativeDataTypeToValriTorExecutionHelper"),
                     "Accessors", (int)33554486))
         }; }
@@ -623,10 +623,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.Dfir.Transforms.IPropertyNodeDecomposition",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.b(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.Dfir.Transforms.IPropertyNodeDecomposition"),
                     "Accessors", (int)33554493))
         }; }
@@ -637,10 +637,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.CommonModel.IStringResourceProvider",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.c(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ResourceDictionary", (string)"NI.NativeTarget.VI.Dfir",
                             "ExportTypeIdentity", (string)"NationalInstruments.CommonModel.IStringResourceProvider"),
                     "Accessors", (int)33554496))
@@ -652,10 +652,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.Dfir.Transforms.IPropertyNodeDecomposition",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.b(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.Dfir.Transforms.IPropertyNodeDecomposition"),
                     "Accessors", (int)33554502))
         }; }
@@ -666,10 +666,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.ContextualHelp.IHelpBroker",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.c(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "Domain", (string)"NI.VI.ActiveX",
                             "ExportTypeIdentity", (string)"NationalInstruments.ContextualHelp.IHelpBroker"),
                     "Accessors", (int)33554508))
@@ -681,10 +681,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.Shell.IApplicationWarmUp",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.b(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "ExportTypeIdentity", (string)"NationalInstruments.Shell.IApplicationWarmUp"),
                     "Accessors", (int)33554516))
         }; }
@@ -696,10 +696,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.SourceModel.IPaletteLoader",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.f(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "PaletteIdentifier", (string)"Diagram",
                             "BindsToKeywords", (string[])new string[] {"NativeTarget"},
                             "ExcludedIfKeywords", (string[])new string[] {"Fpga"},
@@ -714,10 +714,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.Shell.IPushCommandContent",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.c(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "BindsToKeywords", (string[])new string[] {"NationalInstruments.VI.Design.VIDiagramControl", "ProjectOpen"},
                             "ExportTypeIdentity", (string)"NationalInstruments.Shell.IPushCommandContent"),
                     "Accessors", (int)33554519))
@@ -730,10 +730,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.Shell.IProvideViewModels",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "SupportedEditorType", (string)"NationalInstruments.VI.Design.VIDiagramControl",
                             "SupportedModels", (string)"NationalInstruments.NativeTarget.VI.SourceModel",
                             "ExportTypeIdentity", (string)"NationalInstruments.Shell.IProvideViewModels"),
@@ -747,10 +747,10 @@ internal static class ExportsDefinitions0 {
         return new System.ComponentModel.Composition.Primitives.ExportDefinition[] {
             CachingStub0.CreateExportDefinition(
                 @as,
-                StandardDictionaryGeneratorStub.d(
+                StandardDictionaryGeneratorStub.CreateDictionary(
                     "ContractName", (string)"NationalInstruments.Shell.IProvideViewModels",
                     "Metadata",
-                        StandardDictionaryGeneratorStub.d(
+                        StandardDictionaryGeneratorStub.CreateDictionary(
                             "SupportedEditorType", (string)"NationalInstruments.VI.Design.VIDiagramControl",
                             "SupportedModels", (string)"FacadeViewModelProvider",
                             "ExportTypeIdentity", (string)"NationalInstruments.Shell.IProvideViewModels"),

@@ -21,19 +21,19 @@ internal static class ImportsDefinitions0
 		// type name, because an export only satisfies this import when both strings match. The
 		// "Accessors" entry keyed "0" and "1" lists two members located by metadata token inside
 		// the named assembly, together with its location, timestamp and full name.
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
-			"Accessors", StandardDictionaryGeneratorStub.c(
-				"0", StandardDictionaryGeneratorStub.c(
+			"Accessors", StandardDictionaryGeneratorStub.CreateDictionary(
+				"0", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687415,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")),
-				"1", StandardDictionaryGeneratorStub.c(
+				"1", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687416,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")))))
@@ -46,19 +46,19 @@ internal static class ImportsDefinitions0
 	/// </summary>
 	internal static IEnumerable<ImportDefinition> cv(ComposablePartDefinition partDefinition)
 	{
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
-			"Accessors", StandardDictionaryGeneratorStub.c(
-				"0", StandardDictionaryGeneratorStub.c(
+			"Accessors", StandardDictionaryGeneratorStub.CreateDictionary(
+				"0", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687415,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")),
-				"1", StandardDictionaryGeneratorStub.c(
+				"1", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687416,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")))))
@@ -70,19 +70,19 @@ internal static class ImportsDefinitions0
 	/// </summary>
 	internal static IEnumerable<ImportDefinition> cw(ComposablePartDefinition partDefinition)
 	{
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
-			"Accessors", StandardDictionaryGeneratorStub.c(
-				"0", StandardDictionaryGeneratorStub.c(
+			"Accessors", StandardDictionaryGeneratorStub.CreateDictionary(
+				"0", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687415,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")),
-				"1", StandardDictionaryGeneratorStub.c(
+				"1", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687416,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")))))
@@ -95,19 +95,19 @@ internal static class ImportsDefinitions0
 	/// </summary>
 	internal static IEnumerable<ImportDefinition> cx(ComposablePartDefinition partDefinition)
 	{
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
-			"Accessors", StandardDictionaryGeneratorStub.c(
-				"0", StandardDictionaryGeneratorStub.c(
+			"Accessors", StandardDictionaryGeneratorStub.CreateDictionary(
+				"0", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687415,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")),
-				"1", StandardDictionaryGeneratorStub.c(
+				"1", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687416,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")))))
@@ -120,19 +120,19 @@ internal static class ImportsDefinitions0
 	/// </summary>
 	internal static IEnumerable<ImportDefinition> cy(ComposablePartDefinition partDefinition)
 	{
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
-			"Accessors", StandardDictionaryGeneratorStub.c(
-				"0", StandardDictionaryGeneratorStub.c(
+			"Accessors", StandardDictionaryGeneratorStub.CreateDictionary(
+				"0", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687415,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")),
-				"1", StandardDictionaryGeneratorStub.c(
+				"1", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100687416,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")))))
@@ -146,19 +146,19 @@ internal static class ImportsDefinitions0
 	/// </summary>
 	internal static IEnumerable<ImportDefinition> cz(ComposablePartDefinition partDefinition)
 	{
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
-			"Accessors", StandardDictionaryGeneratorStub.c(
-				"0", StandardDictionaryGeneratorStub.c(
+			"Accessors", StandardDictionaryGeneratorStub.CreateDictionary(
+				"0", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100685418,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")),
-				"1", StandardDictionaryGeneratorStub.c(
+				"1", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100685419,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")))))
@@ -174,7 +174,7 @@ internal static class ImportsDefinitions0
 	{
 		// The two tokens are consecutive, 100663501 and 100663502, and keep the same pair layout
 		// as the dictionary-based accessors.
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
 			"Accessors", new int[] { 100663501, 100663502 }))
@@ -188,19 +188,19 @@ internal static class ImportsDefinitions0
 	/// </summary>
 	internal static IEnumerable<ImportDefinition> db(ComposablePartDefinition partDefinition)
 	{
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
-			"Accessors", StandardDictionaryGeneratorStub.c(
-				"0", StandardDictionaryGeneratorStub.c(
+			"Accessors", StandardDictionaryGeneratorStub.CreateDictionary(
+				"0", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100664969,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PanelCommon.DLL",
 						"TimeStamp", (object)637232026730018859L,
 						"FullName", "NationalInstruments.PanelCommon, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")),
-				"1", StandardDictionaryGeneratorStub.c(
+				"1", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100664970,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PanelCommon.DLL",
 						"TimeStamp", (object)637232026730018859L,
 						"FullName", "NationalInstruments.PanelCommon, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")))))
@@ -212,7 +212,7 @@ internal static class ImportsDefinitions0
 	/// </summary>
 	internal static IEnumerable<ImportDefinition> dc(ComposablePartDefinition partDefinition)
 	{
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
 			"Accessors", new int[] { 100663575, 100663576 }))
@@ -225,19 +225,19 @@ internal static class ImportsDefinitions0
 	/// </summary>
 	internal static IEnumerable<ImportDefinition> dd(ComposablePartDefinition partDefinition)
 	{
-		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
+		return new ImportDefinition[] { CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(
 			"ContractName", "NationalInstruments.Composition.ICompositionHost",
 			"RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost",
-			"Accessors", StandardDictionaryGeneratorStub.c(
-				"0", StandardDictionaryGeneratorStub.c(
+			"Accessors", StandardDictionaryGeneratorStub.CreateDictionary(
+				"0", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100709702,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")),
-				"1", StandardDictionaryGeneratorStub.c(
+				"1", StandardDictionaryGeneratorStub.CreateDictionary(
 					"MetadataToken", (object)100709703,
-					"Assembly", StandardDictionaryGeneratorStub.d(
+					"Assembly", StandardDictionaryGeneratorStub.CreateDictionary(
 						"Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\8.1\\objects\\meas_satellite\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL",
 						"TimeStamp", (object)637232026731292651L,
 						"FullName", "NationalInstruments.PlatformFramework, Version=8.0.0.0, Culture=neutral, PublicKeyToken=null")))))

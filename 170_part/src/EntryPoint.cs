@@ -1,10 +1,6 @@
 using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition.Primitives;
 using System.ComponentModel.Composition.ReflectionModel;
-using Microsoft.Internal;
-using Microsoft.Internal.Collections;
-using CompositionServices.Runtime;
-using CompositionServices.Runtime.Serialization;
 /// <summary>
 /// Entry point of the stored catalog, which lets the plugin framework skip scanning assemblies.
 /// </summary>

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition.Primitives;
 using System.ComponentModel.Composition.ReflectionModel;
-using Microsoft.Internal;
-using Microsoft.Internal.Collections;
-using CompositionServices.Runtime;
-using CompositionServices.Runtime.Serialization;
 /// <summary>
 /// Stored import definitions. Each method rebuilds the imports of one part from saved data instead
 /// of reflecting over the part's type.

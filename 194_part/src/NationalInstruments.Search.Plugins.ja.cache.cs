@@ -20,11 +20,11 @@ internal static class ExportsDefinitions0
 		// the part as Any and the importer's requested policy decides sharing.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Palette::All", "DisplayName", null, "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Palette::All", "DisplayName", null, "ClientIds", (object)new string[]
 			{
 				"{CF9EEAA2-1FB2-4820-9443-BB07522AD13E}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", (object)33554436)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Palette::All", "DisplayName", null, "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Palette::All", "DisplayName", null, "ClientIds", (object)new string[]
 			{
 				"{CF9EEAA2-1FB2-4820-9443-BB07522AD13E}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IIndexMetadata"), "Accessors", (object)33554436))
@@ -43,7 +43,7 @@ internal static class ExportsDefinitions0
 		// instance, and state on the attached search is never shared between clients.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.AttachedSearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.AttachedSearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"TextSearchAttachedPlugin"
 			}, "DisplayNames", (object)new global::System.Collections.Generic.List<string>().ToArray(), "IndexManager", (object)0, "ClientIds", (object)new string[]
@@ -52,7 +52,7 @@ internal static class ExportsDefinitions0
 				"{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}",
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.AttachedSearchBase", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33554437)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"TextSearchAttachedPlugin"
 			}, "DisplayNames", (object)new global::System.Collections.Generic.List<string>().ToArray(), "IndexManager", (object)0, "ClientIds", (object)new string[]
@@ -75,11 +75,11 @@ internal static class ExportsDefinitions0
 		// That instance must therefore tolerate calls from every search that yields palette hits.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Palette::All"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554445)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Palette::All"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554445))
@@ -97,11 +97,11 @@ internal static class ExportsDefinitions0
 		// package manager hits.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Package Manager"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554446)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Package Manager"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554446))
@@ -120,7 +120,7 @@ internal static class ExportsDefinitions0
 		// both.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.SearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.SearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"Package Manager"
 			}, "DisplayNames", (object)new string[]
@@ -130,7 +130,7 @@ internal static class ExportsDefinitions0
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", (object)0.7, "ExportTypeIdentity", (object)"NationalInstruments.Search.SearchBase", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33554447)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"Package Manager"
 			}, "DisplayNames", (object)new string[]
@@ -153,7 +153,7 @@ internal static class ExportsDefinitions0
 		// like the other searches use. It is copied unchanged into both entries.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.SearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.SearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"Reference"
 			}, "DisplayNames", (object)new string[]
@@ -163,7 +163,7 @@ internal static class ExportsDefinitions0
 			{
 				"{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.SearchBase", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33554448)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"Reference"
 			}, "DisplayNames", (object)new string[]
@@ -185,11 +185,11 @@ internal static class ExportsDefinitions0
 		// Shared single instance for all online help hits.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Online Help"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554449)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Online Help"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554449))
@@ -206,7 +206,7 @@ internal static class ExportsDefinitions0
 		// together.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.SearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.SearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"Online Help"
 			}, "DisplayNames", (object)new string[]
@@ -216,7 +216,7 @@ internal static class ExportsDefinitions0
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", (object)0.6, "ExportTypeIdentity", (object)"NationalInstruments.Search.SearchBase", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33554451)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"Online Help"
 			}, "DisplayNames", (object)new string[]
@@ -237,11 +237,11 @@ internal static class ExportsDefinitions0
 		// Shared across every command hit.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Command"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554453)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Command"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554453))
@@ -257,7 +257,7 @@ internal static class ExportsDefinitions0
 		// NonShared, like the other searches, so each request builds a new search object.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.SearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.SearchBase", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"Command"
 			}, "DisplayNames", (object)new string[]
@@ -267,7 +267,7 @@ internal static class ExportsDefinitions0
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", (object)0.1, "ExportTypeIdentity", (object)"NationalInstruments.Search.SearchBase", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33554454)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary7("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.ISearchMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.h("Categories", (object)new string[]
 			{
 				"Command"
 			}, "DisplayNames", (object)new string[]
@@ -290,7 +290,7 @@ internal static class ExportsDefinitions0
 		// nothing to filter on.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Core.IEventSourceProvider", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("ExportTypeIdentity", (object)"NationalInstruments.Core.IEventSourceProvider", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554457))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Core.IEventSourceProvider", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("ExportTypeIdentity", (object)"NationalInstruments.Core.IEventSourceProvider", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554457))
 		};
 	}
 
@@ -302,7 +302,7 @@ internal static class ExportsDefinitions0
 		// Identity is the only metadata here.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IFindProviderFactory", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary1("ExportTypeIdentity", (object)"NationalInstruments.Search.IFindProviderFactory"), "Accessors", (object)33554468))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IFindProviderFactory", "Metadata", (object)global::StandardDictionaryGeneratorStub.b("ExportTypeIdentity", (object)"NationalInstruments.Search.IFindProviderFactory"), "Accessors", (object)33554468))
 		};
 	}
 
@@ -314,7 +314,7 @@ internal static class ExportsDefinitions0
 	{
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Shell.IFindReplaceControlProvider", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("ExportTypeIdentity", (object)"NationalInstruments.Shell.IFindReplaceControlProvider", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554470))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Shell.IFindReplaceControlProvider", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("ExportTypeIdentity", (object)"NationalInstruments.Shell.IFindReplaceControlProvider", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554470))
 		};
 	}
 
@@ -328,7 +328,7 @@ internal static class ExportsDefinitions0
 		// No CreationPolicy key, so sharing is left to the importer.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Shell.IPushCommandContent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("BindsToKeywords", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Shell.IPushCommandContent", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("BindsToKeywords", (object)new string[]
 			{
 				"StudioWindow"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554471))
@@ -345,8 +345,8 @@ internal static class ExportsDefinitions0
 		// The two entries differ only in contract name and type identity.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IFindSettings", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("ExportTypeIdentity", (object)"NationalInstruments.Search.IFindSettings", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554474)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.Plugins.Utility.IOverridableFindSettings", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.Plugins.Utility.IOverridableFindSettings", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554474))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IFindSettings", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("ExportTypeIdentity", (object)"NationalInstruments.Search.IFindSettings", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554474)),
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.Plugins.Utility.IOverridableFindSettings", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.Plugins.Utility.IOverridableFindSettings", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554474))
 		};
 	}
 
@@ -359,7 +359,7 @@ internal static class ExportsDefinitions0
 		// Identity is the only metadata here.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup.IProvideCategoryViewModels", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary1("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup.IProvideCategoryViewModels"), "Accessors", (object)33554499))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup.IProvideCategoryViewModels", "Metadata", (object)global::StandardDictionaryGeneratorStub.b("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup.IProvideCategoryViewModels"), "Accessors", (object)33554499))
 		};
 	}
 
@@ -372,7 +372,7 @@ internal static class ExportsDefinitions0
 		// Only the Accessors value differs from the first StudioWindow export.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Shell.IPushCommandContent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("BindsToKeywords", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Shell.IPushCommandContent", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("BindsToKeywords", (object)new string[]
 			{
 				"StudioWindow"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554503))
@@ -388,7 +388,7 @@ internal static class ExportsDefinitions0
 		// Identity is the only metadata here.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Shell.IPushCommandContent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary1("ExportTypeIdentity", (object)"NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554513))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Shell.IPushCommandContent", "Metadata", (object)global::StandardDictionaryGeneratorStub.b("ExportTypeIdentity", (object)"NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33554513))
 		};
 	}
 
@@ -402,7 +402,7 @@ internal static class ExportsDefinitions0
 		// interface.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.FrequentSearchManager", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.FrequentSearchManager", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554516))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.FrequentSearchManager", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.FrequentSearchManager", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554516))
 		};
 	}
 
@@ -415,7 +415,7 @@ internal static class ExportsDefinitions0
 		// The contract is the concrete type name.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.LocalPaletteSearchProvider", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.LocalPaletteSearchProvider", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33554517))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.LocalPaletteSearchProvider", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette.LocalPaletteSearchProvider", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33554517))
 		};
 	}
 
@@ -427,7 +427,7 @@ internal static class ExportsDefinitions0
 		// Identity is the only metadata here.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Design.IDockedPaletteOverlayElementFactory", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary1("ExportTypeIdentity", (object)"NationalInstruments.Design.IDockedPaletteOverlayElementFactory"), "Accessors", (object)33554522))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Design.IDockedPaletteOverlayElementFactory", "Metadata", (object)global::StandardDictionaryGeneratorStub.b("ExportTypeIdentity", (object)"NationalInstruments.Design.IDockedPaletteOverlayElementFactory"), "Accessors", (object)33554522))
 		};
 	}
 
@@ -439,7 +439,7 @@ internal static class ExportsDefinitions0
 		// The contract is the concrete type name.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.SearchSettings.QuickDropModel", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.SearchSettings.QuickDropModel", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554527))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.SearchSettings.QuickDropModel", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.SearchSettings.QuickDropModel", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554527))
 		};
 	}
 
@@ -453,7 +453,7 @@ internal static class ExportsDefinitions0
 		// No policy key, so sharing is left to the importer.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary4("Image", null, "Weight", (object)0.55, "HasIncompleteFeatureToggles", (object)false, "ExportTypeIdentity", (object)"NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (object)33554528))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", (object)global::StandardDictionaryGeneratorStub.e("Image", null, "Weight", (object)0.55, "HasIncompleteFeatureToggles", (object)false, "ExportTypeIdentity", (object)"NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (object)33554528))
 		};
 	}
 
@@ -467,17 +467,17 @@ internal static class ExportsDefinitions0
 		// array.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Document Text Content",
 				"Document Object Content"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554534)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Document Text Content",
 				"Document Object Content"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554534)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Document Text Content",
 				"Document Object Content"
@@ -495,35 +495,35 @@ internal static class ExportsDefinitions0
 		// editing.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.HitActions", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Project Text Content",
 				"Project Object Content",
 				"Project Files",
 				"Reference"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554535)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Project Text Content",
 				"Project Object Content",
 				"Project Files",
 				"Reference"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554535)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Project Text Content",
 				"Project Object Content",
 				"Project Files",
 				"Reference"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554535)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Project Text Content",
 				"Project Object Content",
 				"Project Files",
 				"Reference"
 			}, "ExportTypeIdentity", (object)"NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554535)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary3("Categories", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IHitActionsMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.d("Categories", (object)new string[]
 			{
 				"Project Text Content",
 				"Project Object Content",
@@ -541,7 +541,7 @@ internal static class ExportsDefinitions0
 		// Identity is the only metadata here.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content.IEnvoyLoader", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary1("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content.IEnvoyLoader"), "Accessors", (object)33554538))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content.IEnvoyLoader", "Metadata", (object)global::StandardDictionaryGeneratorStub.b("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content.IEnvoyLoader"), "Accessors", (object)33554538))
 		};
 	}
 
@@ -556,11 +556,11 @@ internal static class ExportsDefinitions0
 		// above.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Project Files", "DisplayName", (object)"ファイル", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Project Files", "DisplayName", (object)"ファイル", "ClientIds", (object)new string[]
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", (object)0.4, "ExportTypeIdentity", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", (object)33554539)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Project Files", "DisplayName", (object)"ファイル", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Project Files", "DisplayName", (object)"ファイル", "ClientIds", (object)new string[]
 			{
 				"{C4421260-2122-48A1-B7A8-3910667D2D0A}"
 			}, "Weight", (object)0.4, "ExportTypeIdentity", (object)"NationalInstruments.Search.IIndexMetadata"), "Accessors", (object)33554539))
@@ -575,7 +575,7 @@ internal static class ExportsDefinitions0
 		// The contract is the concrete type name.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content.SearchableDirtyFileInfo", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary2("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content.SearchableDirtyFileInfo", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554540))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content.SearchableDirtyFileInfo", "Metadata", (object)global::StandardDictionaryGeneratorStub.c("ExportTypeIdentity", (object)"NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content.SearchableDirtyFileInfo", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33554540))
 		};
 	}
 
@@ -590,7 +590,7 @@ internal static class ExportsDefinitions0
 		// No policy key, so sharing is left to the importer.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("ProvidedInterface", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("ProvidedInterface", (object)new string[]
 			{
 				"",
 				"NationalInstruments.SourceModel.Envoys.IBindOnLoadedService"
@@ -617,7 +617,7 @@ internal static class ExportsDefinitions0
 		// factory.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("ProvidedInterface", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("ProvidedInterface", (object)new string[]
 			{
 				"",
 				"NationalInstruments.SourceModel.Envoys.IBindOnLoadedService"
@@ -643,11 +643,11 @@ internal static class ExportsDefinitions0
 		// The category must equal "Document Text Content" in the document result actions.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Document Text Content", "DisplayName", (object)"ドキュメント内で検索", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Document Text Content", "DisplayName", (object)"ドキュメント内で検索", "ClientIds", (object)new string[]
 			{
 				"{823C210B-5109-4591-BD22-5BEBF4A381C0}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", (object)33554554)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Document Text Content", "DisplayName", (object)"ドキュメント内で検索", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Document Text Content", "DisplayName", (object)"ドキュメント内で検索", "ClientIds", (object)new string[]
 			{
 				"{823C210B-5109-4591-BD22-5BEBF4A381C0}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IIndexMetadata"), "Accessors", (object)33554554))
@@ -663,11 +663,11 @@ internal static class ExportsDefinitions0
 		// The category must equal "Document Object Content" in the document result actions.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Document Object Content", "DisplayName", (object)"ドキュメント内で検索", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Document Object Content", "DisplayName", (object)"ドキュメント内で検索", "ClientIds", (object)new string[]
 			{
 				"{823C210B-5109-4591-BD22-5BEBF4A381C0}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", (object)33554555)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Document Object Content", "DisplayName", (object)"ドキュメント内で検索", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Document Object Content", "DisplayName", (object)"ドキュメント内で検索", "ClientIds", (object)new string[]
 			{
 				"{823C210B-5109-4591-BD22-5BEBF4A381C0}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IIndexMetadata"), "Accessors", (object)33554555))
@@ -683,11 +683,11 @@ internal static class ExportsDefinitions0
 		// The category must match "Project Text Content" in the project result actions.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Project Text Content", "DisplayName", (object)"このプロジェクト内", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Project Text Content", "DisplayName", (object)"このプロジェクト内", "ClientIds", (object)new string[]
 			{
 				"{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", (object)33554557)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Project Text Content", "DisplayName", (object)"このプロジェクト内", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Project Text Content", "DisplayName", (object)"このプロジェクト内", "ClientIds", (object)new string[]
 			{
 				"{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IIndexMetadata"), "Accessors", (object)33554557))
@@ -702,11 +702,11 @@ internal static class ExportsDefinitions0
 		// The category must match "Project Object Content" in the project result actions.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Project Object Content", "DisplayName", (object)"このプロジェクト内", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Project Object Content", "DisplayName", (object)"このプロジェクト内", "ClientIds", (object)new string[]
 			{
 				"{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", (object)33554558)),
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary5("Category", (object)"Project Object Content", "DisplayName", (object)"このプロジェクト内", "ClientIds", (object)new string[]
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.Search.IIndexMetadata", "Metadata", (object)global::StandardDictionaryGeneratorStub.f("Category", (object)"Project Object Content", "DisplayName", (object)"このプロジェクト内", "ClientIds", (object)new string[]
 			{
 				"{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}"
 			}, "Weight", (object)1d, "ExportTypeIdentity", (object)"NationalInstruments.Search.IIndexMetadata"), "Accessors", (object)33554558))
@@ -721,7 +721,7 @@ internal static class ExportsDefinitions0
 		// Identity is the only metadata here.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.SourceModel.Envoys.IProvideProjectInformation", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary1("ExportTypeIdentity", (object)"NationalInstruments.SourceModel.Envoys.IProvideProjectInformation"), "Accessors", (object)33554559))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.SourceModel.Envoys.IProvideProjectInformation", "Metadata", (object)global::StandardDictionaryGeneratorStub.b("ExportTypeIdentity", (object)"NationalInstruments.SourceModel.Envoys.IProvideProjectInformation"), "Accessors", (object)33554559))
 		};
 	}
 
@@ -733,7 +733,7 @@ internal static class ExportsDefinitions0
 		// Identity is the only metadata here.
 		return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
 		{
-			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.CreateDictionary3("ContractName", (object)"NationalInstruments.ProjectExplorer.IProjectExplorerInitialization", "Metadata", (object)global::StandardDictionaryGeneratorStub.CreateDictionary1("ExportTypeIdentity", (object)"NationalInstruments.ProjectExplorer.IProjectExplorerInitialization"), "Accessors", (object)33554560))
+			global::CachingStub0.CreateExportDefinition(partDefinition, global::StandardDictionaryGeneratorStub.d("ContractName", (object)"NationalInstruments.ProjectExplorer.IProjectExplorerInitialization", "Metadata", (object)global::StandardDictionaryGeneratorStub.b("ExportTypeIdentity", (object)"NationalInstruments.ProjectExplorer.IProjectExplorerInitialization"), "Accessors", (object)33554560))
 		};
 	}
 }

@@ -29,9 +29,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.FeatureToggles.IFeatureTogglesProvider",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.i(
 					"Weight", 0d,
 					"FeatureCategory", new string[]
 					{
@@ -76,9 +76,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.Restricted.PackageManagement.IVelleviaCoreSessionInitializer",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.b(
 					"ExportTypeIdentity", "NationalInstruments.Restricted.PackageManagement.IVelleviaCoreSessionInitializer"),
 				"Accessors", 33554440))
 		};
@@ -94,15 +94,15 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.Restricted.PackageManagement.IPackageManagerCoreApiWrapper",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.Restricted.PackageManagement.IPackageManagerCoreApiWrapper",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554441)),
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.Restricted.PackageManagement.PackageManagerCoreApiWrapper",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.Restricted.PackageManagement.PackageManagerCoreApiWrapper",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554441))
@@ -113,9 +113,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.Restricted.PackageManagement.VelleviaPackageCache",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.Restricted.PackageManagement.VelleviaPackageCache",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554442))
@@ -126,9 +126,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.PackageManagement.IPackageManagerUserInterface",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.PackageManagement.IPackageManagerUserInterface",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554443))
@@ -139,9 +139,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.Restricted.PackageManagement.RestartComputerHandler",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.Restricted.PackageManagement.RestartComputerHandler",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554444))
@@ -152,9 +152,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.Restricted.PackageManagement.IStoreApiConfiguration",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.Restricted.PackageManagement.IStoreApiConfiguration",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554445))
@@ -172,9 +172,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"ProvidedInterface", new string[]
 					{
 						"NationalInstruments.SourceModel.Envoys.IReferencedFileService,NationalInstruments.SourceModel.Envoys.IDirtyStateNotificationService"
@@ -198,9 +198,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.f(
 					"ProvidedInterface", new string[]
 					{
 						"NationalInstruments.Restricted.PackageManagement.SourceModel.PackageDependencyStateServiceFactory+PackageDependencyStateService,NationalInstruments.SourceModel.IModelObserver,NationalInstruments.SourceModel.Envoys.EnvoyService",
@@ -226,9 +226,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.DynamicProperties.INamespaceSchema",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.e(
 					"NamespaceName", "http://www.ni.com/PackageManagement",
 					"SchemaVersion", "6.1.0f0",
 					"ExportTypeIdentity", "NationalInstruments.DynamicProperties.INamespaceSchema",
@@ -311,7 +311,7 @@ internal static class ExportsDefinitions
 		// models open with it.
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.ExportDocumentAndFileTypeKey",
 				"Metadata", metadata,
 				"Accessors", 33554451))
@@ -322,9 +322,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"ProvidedInterface", new string[]
 					{
 						"NationalInstruments.ProjectExplorer.IProjectItemInfo",
@@ -343,9 +343,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.PackageManagement.IPackageDeploymentOptionsFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.PackageManagement.IPackageDeploymentOptionsFactory",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554456))
@@ -356,9 +356,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.PackageManagement.PackageManagerWrapper",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.PackageManagement.PackageManagerWrapper",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554474))
@@ -369,9 +369,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.PackageManagement.StoreApiWrapper",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.PackageManagement.StoreApiWrapper",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554477))
@@ -382,9 +382,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.PackageManagement.SourceModel.IElementPackageDependencyDescriptor",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"SupportedModels", new Type[]
 					{
 						typeof(NationalInstruments.SourceModel.Element)
@@ -405,9 +405,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(
 				"ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"XmlLocalName", new string[]
 					{
 						"ApplicationPackageDependencyContent"
@@ -426,9 +426,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.IProjectInitialization",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"Weight", 0.8f,
 					"ExportTypeIdentity", "NationalInstruments.SourceModel.Envoys.IProjectInitialization"),
 				"Accessors", 33554491))
@@ -445,9 +445,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.DynamicProperties.ExposeExportedPropertySymbolsAttribute",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"BindingKeyword", new string[]
 					{
 						"NationalInstruments.SourceModel.ExposeAttachedPropertiesAttribute,http://www.ni.com/PackageManagement,"
@@ -458,9 +458,9 @@ internal static class ExportsDefinitions
 					},
 					"ExportTypeIdentity", "NationalInstruments.PackageManagement.SourceModel.PackageDependenciesDefinition"),
 				"Accessors", 33554492)),
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(
 				"ContractName", "ExportDefinitionFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.f(
 					"ModelDefinitionType", "{http://www.ni.com/PackageManagement}PackageDependenciesDefinition",
 					"StaticBindingKeywords", new string[]
 					{
@@ -478,9 +478,9 @@ internal static class ExportsDefinitions
 					"ExportTypeIdentity", "NationalInstruments.PackageManagement.SourceModel.PackageDependenciesDefinition(NationalInstruments.SourceModel.IElementCreateInfo)"),
 				"MembertType", MemberTypes.Method,
 				"Accessors", 100663814)),
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(
 				"ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.f(
 					"ModelDefinitionType", "{http://www.ni.com/PackageManagement}PackageDependenciesDefinition",
 					"StaticBindingKeywords", new string[]
 					{
@@ -509,9 +509,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"ProvidedInterface", new string[]
 					{
 						"NationalInstruments.SourceModel.Envoys.ICreateItemsInScopeRules"
@@ -529,9 +529,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"ProvidedInterface", new string[]
 					{
 						"NationalInstruments.SourceModel.Envoys.ITargetInfoService"
@@ -549,9 +549,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.PackageManagement.SourceModel.PackageDependencyDescriptorCatalog",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.PackageManagement.SourceModel.PackageDependencyDescriptorCatalog",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared),
 				"Accessors", 33554497))
@@ -562,9 +562,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"ProvidedInterface", new string[]
 					{
 						"NationalInstruments.PackageManagement.SourceModel.IPackageDependencyResolveService",
@@ -583,9 +583,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(
 				"ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"XmlLocalName", new string[]
 					{
 						"PackageDependencyContent"
@@ -604,9 +604,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.e(
 				"ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.d(
 					"XmlLocalName", new string[]
 					{
 						"VersionConditionContent"
@@ -625,9 +625,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.Shell.IPushCommandContent",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.b(
 					"ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"),
 				"Accessors", 33554511))
 		};
@@ -637,9 +637,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.f(
 					"ProvidedInterface", new string[]
 					{
 						"NationalInstruments.PackageManagement.Design.PackageDependenciesTransactionObserverServiceFactory+PackageDependenciesDefinitionTransactionObserver,NationalInstruments.SourceModel.Envoys.EnvoyService",
@@ -664,9 +664,9 @@ internal static class ExportsDefinitions
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Create(
+			CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d(
 				"ContractName", "NationalInstruments.PackageManagement.Design.PackageDependenciesDocument",
-				"Metadata", StandardDictionaryGeneratorStub.Create(
+				"Metadata", StandardDictionaryGeneratorStub.c(
 					"ExportTypeIdentity", "NationalInstruments.PackageManagement.Design.PackageDependenciesDocument",
 					"System.ComponentModel.Composition.CreationPolicy", CreationPolicy.NonShared),
 				"Accessors", 33554528))

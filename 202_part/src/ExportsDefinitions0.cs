@@ -19,8 +19,8 @@ internal static class ExportsDefinitions0
 		// the part differently.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.AttachedSearchBase", "Metadata", StandardDictionaryGeneratorStub.g("Categories", new String[]{"Text Code Search Plugin"}, "DisplayNames", new String[0], "IndexManager", (Int32)0, "ClientIds", new String[]{"{823C210B-5109-4591-BD22-5BEBF4A381C0}", "{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}", "{C4421260-2122-48A1-B7A8-3910667D2D0A}"}, "Weight", (Double)1, "ExportTypeIdentity", "NationalInstruments.Search.AttachedSearchBase"), "Accessors", (Int32)33554437)),
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.ISearchMetadata", "Metadata", StandardDictionaryGeneratorStub.g("Categories", new String[]{"Text Code Search Plugin"}, "DisplayNames", new String[0], "IndexManager", (Int32)0, "ClientIds", new String[]{"{823C210B-5109-4591-BD22-5BEBF4A381C0}", "{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}", "{C4421260-2122-48A1-B7A8-3910667D2D0A}"}, "Weight", (Double)1, "ExportTypeIdentity", "NationalInstruments.Search.ISearchMetadata"), "Accessors", (Int32)33554437)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Search.AttachedSearchBase", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator7("Categories", new String[]{"Text Code Search Plugin"}, "DisplayNames", new String[0], "IndexManager", (Int32)0, "ClientIds", new String[]{"{823C210B-5109-4591-BD22-5BEBF4A381C0}", "{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}", "{C4421260-2122-48A1-B7A8-3910667D2D0A}"}, "Weight", (Double)1, "ExportTypeIdentity", "NationalInstruments.Search.AttachedSearchBase"), "Accessors", (Int32)33554437)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Search.ISearchMetadata", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator7("Categories", new String[]{"Text Code Search Plugin"}, "DisplayNames", new String[0], "IndexManager", (Int32)0, "ClientIds", new String[]{"{823C210B-5109-4591-BD22-5BEBF4A381C0}", "{7D4F3A7A-6D75-41B0-A74F-68855E59B94B}", "{C4421260-2122-48A1-B7A8-3910667D2D0A}"}, "Weight", (Double)1, "ExportTypeIdentity", "NationalInstruments.Search.ISearchMetadata"), "Accessors", (Int32)33554437)),
 		};
 	}
 	/// <summary>
@@ -31,7 +31,7 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{"UserDefinedCollapsibleRegionManager" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.UserDefinedCollapsibleRegionManager(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100663325)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("XmlLocalName", new[]{"UserDefinedCollapsibleRegionManager" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.UserDefinedCollapsibleRegionManager(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100663325)),
 		};
 	}
 	/// <summary>
@@ -42,15 +42,15 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.TextCode.SourceModel.PlaintextLanguage", "Metadata", StandardDictionaryGeneratorStub.c("NodeType", typeof(NationalInstruments.Restricted.TextCode.SourceModel.PlaintextNode), "ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.PlaintextLanguage"), "Accessors", (Int32)33554439)),
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.TextCode.SourceModel.TextCodeLanguage", "Metadata", StandardDictionaryGeneratorStub.c("NodeType", typeof(NationalInstruments.Restricted.TextCode.SourceModel.PlaintextNode), "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeLanguage"), "Accessors", (Int32)33554439)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Restricted.TextCode.SourceModel.PlaintextLanguage", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("NodeType", typeof(NationalInstruments.Restricted.TextCode.SourceModel.PlaintextNode), "ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.PlaintextLanguage"), "Accessors", (Int32)33554439)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.TextCode.SourceModel.TextCodeLanguage", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("NodeType", typeof(NationalInstruments.Restricted.TextCode.SourceModel.PlaintextNode), "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeLanguage"), "Accessors", (Int32)33554439)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> ay(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{"UserDefinedCollapsibleRegion" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.UserDefinedCollapsibleRegion(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100663369)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("XmlLocalName", new[]{"UserDefinedCollapsibleRegion" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.UserDefinedCollapsibleRegion(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100663369)),
 		};
 	}
 	/// <summary>
@@ -63,8 +63,8 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{"PlaintextCodeNode" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.PlaintextNode(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100663394)),
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.DynamicProperties.ExposeExportedPropertySymbolsAttribute", "Metadata", StandardDictionaryGeneratorStub.d("BindingKeyword", new[]{"NationalInstruments.Search.SearchableSymbolService" }, "AssemblyQualifiedTypeName", new[]{"NationalInstruments.TextCode.SourceModel.TextCodeNode, NationalInstruments.TextCode.Editor, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeNode"), "Accessors", (Int32)33554682)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("XmlLocalName", new[]{"PlaintextCodeNode" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.PlaintextNode(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100663394)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.DynamicProperties.ExposeExportedPropertySymbolsAttribute", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("BindingKeyword", new[]{"NationalInstruments.Search.SearchableSymbolService" }, "AssemblyQualifiedTypeName", new[]{"NationalInstruments.TextCode.SourceModel.TextCodeNode, NationalInstruments.TextCode.Editor, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeNode"), "Accessors", (Int32)33554682)),
 		};
 	}
 	/// <summary>
@@ -75,14 +75,14 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.TextCode.SourceModel.Internal.TextCodeMessageHandler", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.Internal.TextCodeMessageHandler", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554448)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Restricted.TextCode.SourceModel.Internal.TextCodeMessageHandler", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.SourceModel.Internal.TextCodeMessageHandler", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554448)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bb(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.TextCode.SourceModel.IParseRequestDispatcher", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.IParseRequestDispatcher", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554452)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.TextCode.SourceModel.IParseRequestDispatcher", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.IParseRequestDispatcher", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554452)),
 		};
 	}
 	/// <summary>
@@ -93,7 +93,7 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.TextCode.Text.IExecutionMonitor", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Text.IExecutionMonitor", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.NonShared), "Accessors", (Int32)33554501)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Restricted.TextCode.Text.IExecutionMonitor", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Text.IExecutionMonitor", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.NonShared), "Accessors", (Int32)33554501)),
 		};
 	}
 	/// <summary>
@@ -104,28 +104,28 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.Shell.DocumentEditControl", "PresentationTypes", "", "BindsToKeywords", new[]{"UserSettings"}, "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels"), "Accessors", (Int32)33554539)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("DiagramType", "NationalInstruments.Shell.DocumentEditControl", "PresentationTypes", "", "BindsToKeywords", new[]{"UserSettings"}, "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels"), "Accessors", (Int32)33554539)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> be(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.ISearchInfoProvider", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.ISearchInfoProvider", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554548)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.ISearchInfoProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.ISearchInfoProvider", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554548)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bf(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.IFindReplaceSchedular", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.IFindReplaceSchedular", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554549)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.IFindReplaceSchedular", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.IFindReplaceSchedular", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554549)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bg(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.FindViewModel", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.FindViewModel", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554562)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.FindViewModel", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.FindViewModel", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554562)),
 		};
 	}
 	/// <summary>
@@ -136,14 +136,14 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.e("Image", null, "Weight", (Double)0.45, "HasIncompleteFeatureToggles", (Boolean)false, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (Int32)33554565)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("Image", null, "Weight", (Double)0.45, "HasIncompleteFeatureToggles", (Boolean)false, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (Int32)33554565)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bi(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554569)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ExportTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554569)),
 		};
 	}
 	/// <summary>
@@ -154,7 +154,7 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.TextCode.Text.ITextCodePreferencesTreeViewItem", "Metadata", StandardDictionaryGeneratorStub.c("Name", "Fonts & Colors", "ExportTypeIdentity", "NationalInstruments.TextCode.Text.ITextCodePreferencesTreeViewItem"), "Accessors", (Int32)33554574)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.TextCode.Text.ITextCodePreferencesTreeViewItem", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("Name", "Fonts & Colors", "ExportTypeIdentity", "NationalInstruments.TextCode.Text.ITextCodePreferencesTreeViewItem"), "Accessors", (Int32)33554574)),
 		};
 	}
 	/// <summary>
@@ -166,28 +166,28 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider"), "Accessors", (Int32)33554586)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider"), "Accessors", (Int32)33554586)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bl(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider"), "Accessors", (Int32)33554587)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider"), "Accessors", (Int32)33554587)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bm(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider"), "Accessors", (Int32)33554588)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider"), "Accessors", (Int32)33554588)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bn(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider"), "Accessors", (Int32)33554589)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.IAdornmentManagerProvider"), "Accessors", (Int32)33554589)),
 		};
 	}
 	/// <summary>
@@ -199,42 +199,42 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Text.Tagging.ICodeDocumentTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ICodeDocumentTaggerProvider"), "Accessors", (Int32)33554592)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Text.Tagging.ICodeDocumentTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ICodeDocumentTaggerProvider"), "Accessors", (Int32)33554592)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bp(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554593)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554593)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bq(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554600)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554600)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> br(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554601)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554601)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bs(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554602)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554602)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bt(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554603)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator2("ExportTypeIdentity", "QuaneniaSoftware.Text.Tagging.ITextViewTaggerProvider"), "Accessors", (Int32)33554603)),
 		};
 	}
 	/// <summary>
@@ -245,7 +245,7 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.CommonModel.IStringResourceProvider", "Metadata", StandardDictionaryGeneratorStub.c("ResourceDictionary", "NationalInstruments.TextCode.Dfir.TextCodePluginNode", "ExportTypeIdentity", "NationalInstruments.CommonModel.IStringResourceProvider"), "Accessors", (Int32)33554611)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.CommonModel.IStringResourceProvider", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ResourceDictionary", "NationalInstruments.TextCode.Dfir.TextCodePluginNode", "ExportTypeIdentity", "NationalInstruments.CommonModel.IStringResourceProvider"), "Accessors", (Int32)33554611)),
 		};
 	}
 	/// <summary>
@@ -256,21 +256,21 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Core.IAssemblyResources", "Metadata", StandardDictionaryGeneratorStub.d("AssemblyName", "NationalInstruments.TextCode.Editor", "ProvidedResourcesPrefix", "", "ExportTypeIdentity", "NationalInstruments.Core.IAssemblyResources"), "Accessors", (Int32)33554629)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Core.IAssemblyResources", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("AssemblyName", "NationalInstruments.TextCode.Editor", "ProvidedResourcesPrefix", "", "ExportTypeIdentity", "NationalInstruments.Core.IAssemblyResources"), "Accessors", (Int32)33554629)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bw(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{"TextCodeProbe" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeProbe(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100665473)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("XmlLocalName", new[]{"TextCodeProbe" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeProbe(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100665473)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> bx(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{"TextCodeBookmark" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeBookmark(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100665515)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("XmlLocalName", new[]{"TextCodeBookmark" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeBookmark(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100665515)),
 		};
 	}
 	/// <summary>
@@ -281,7 +281,7 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.BatchRuleFactory", "Metadata", StandardDictionaryGeneratorStub.c("SupportedDefinitionTypes", "NationalInstruments.SourceModel.DiagramDefinition", "ExportTypeIdentity", "NationalInstruments.SourceModel.BatchRuleFactory"), "Accessors", (Int32)33554652)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.SourceModel.BatchRuleFactory", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("SupportedDefinitionTypes", "NationalInstruments.SourceModel.DiagramDefinition", "ExportTypeIdentity", "NationalInstruments.SourceModel.BatchRuleFactory"), "Accessors", (Int32)33554652)),
 		};
 	}
 	/// <summary>
@@ -292,21 +292,21 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.DynamicProperties.INamespaceSchema", "Metadata", StandardDictionaryGeneratorStub.e("NamespaceName", "http://www.ni.com/TextCode.Editor", "SchemaVersion", "4.5.0f0", "ExportTypeIdentity", "NationalInstruments.DynamicProperties.INamespaceSchema", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554654)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.DynamicProperties.INamespaceSchema", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("NamespaceName", "http://www.ni.com/TextCode.Editor", "SchemaVersion", "4.5.0f0", "ExportTypeIdentity", "NationalInstruments.DynamicProperties.INamespaceSchema", "System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "Accessors", (Int32)33554654)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> cb(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{"TextCodeBreakpoint" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeBreakpoint(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100665665)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("XmlLocalName", new[]{"TextCodeBreakpoint" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeBreakpoint(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100665665)),
 		};
 	}
 	internal static IEnumerable<ExportDefinition> cc(ComposablePartDefinition @as)
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{"Variable" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TerminalVariable(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100665836)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("XmlLocalName", new[]{"Variable" }, "XmlNamespace", new[]{"http://www.ni.com/TextCode.Editor" }, "ExportTypeIdentity", "NationalInstruments.TextCode.SourceModel.TerminalVariable(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100665836)),
 		};
 	}
 	/// <summary>
@@ -317,7 +317,7 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{"BookmarkManager" }, "XmlNamespace", new[]{"http://www.ni.com/PlatformFramework" }, "ExportTypeIdentity", "NationalInstruments.TextCode.Text.BookmarkManager(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100666034)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("XmlLocalName", new[]{"BookmarkManager" }, "XmlNamespace", new[]{"http://www.ni.com/PlatformFramework" }, "ExportTypeIdentity", "NationalInstruments.TextCode.Text.BookmarkManager(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (Int32)100666034)),
 		};
 	}
 	/// <summary>
@@ -329,8 +329,8 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.TextCode.Text.TextCodeBookmarkManager", "Metadata", StandardDictionaryGeneratorStub.c("LanguageIdentifier", "TextCodeBookmarkManager", "ExportTypeIdentity", "NationalInstruments.TextCode.Text.TextCodeBookmarkManager"), "Accessors", (Int32)33554692)),
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.TextCode.Text.TextCodeBookmarkManager", "Metadata", StandardDictionaryGeneratorStub.c("LanguageIdentifier", "TextCodeBookmarkManager", "ExportTypeIdentity", "NationalInstruments.TextCode.Text.TextCodeBookmarkManager"), "Accessors", (Int32)33554692)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.TextCode.Text.TextCodeBookmarkManager", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("LanguageIdentifier", "TextCodeBookmarkManager", "ExportTypeIdentity", "NationalInstruments.TextCode.Text.TextCodeBookmarkManager"), "Accessors", (Int32)33554692)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.TextCode.Text.TextCodeBookmarkManager", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("LanguageIdentifier", "TextCodeBookmarkManager", "ExportTypeIdentity", "NationalInstruments.TextCode.Text.TextCodeBookmarkManager"), "Accessors", (Int32)33554692)),
 		};
 	}
 	/// <summary>
@@ -341,7 +341,7 @@ internal static class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvidePresentationResources", "Metadata", StandardDictionaryGeneratorStub.d("DictionaryType", "StudioWindow", "PresentationTypes", null, "ExportTypeIdentity", "NationalInstruments.Shell.IProvidePresentationResources"), "Accessors", (Int32)33554795)),
+			CachingStub0.CreateExportDefinition(@as, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Shell.IProvidePresentationResources", "Metadata", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("DictionaryType", "StudioWindow", "PresentationTypes", null, "ExportTypeIdentity", "NationalInstruments.Shell.IProvidePresentationResources"), "Accessors", (Int32)33554795)),
 		};
 	}
 }

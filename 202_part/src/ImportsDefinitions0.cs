@@ -12,7 +12,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.SourceModel.IMessageDescriptorTranslator", "RequiredTypeIdentity", "NationalInstruments.SourceModel.IMessageDescriptorTranslator", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100663429)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.SourceModel.IMessageDescriptorTranslator", "RequiredTypeIdentity", "NationalInstruments.SourceModel.IMessageDescriptorTranslator", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100663429)))
 		};
 	}
 
@@ -25,8 +25,8 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.f("ContractName", "NationalInstruments.TextCode.SourceModel.IDelayedParseRequestConfiguration", "RequiredTypeIdentity", "NationalInstruments.TextCode.SourceModel.IDelayedParseRequestConfiguration", "Cardinality", (object)System.ComponentModel.Composition.Primitives.ImportCardinality.ZeroOrMore, "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100663459))),
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)1, "ParameterConstructor", (object)100663459)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator6("ContractName", "NationalInstruments.TextCode.SourceModel.IDelayedParseRequestConfiguration", "RequiredTypeIdentity", "NationalInstruments.TextCode.SourceModel.IDelayedParseRequestConfiguration", "Cardinality", (object)System.ComponentModel.Composition.Primitives.ImportCardinality.ZeroOrMore, "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100663459))),
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)1, "ParameterConstructor", (object)100663459)))
 		};
 	}
 
@@ -38,7 +38,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100663970)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100663970)))
 		};
 	}
 
@@ -50,7 +50,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664411)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664411)))
 		};
 	}
 
@@ -62,7 +62,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664445)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664445)))
 		};
 	}
 
@@ -74,9 +74,9 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664542))), 
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.IFindReplaceSchedular", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.IFindReplaceSchedular", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)1, "ParameterConstructor", (object)100664542))), 
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.ISearchInfoProvider", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.ISearchInfoProvider", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)2, "ParameterConstructor", (object)100664542)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664542))), 
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.IFindReplaceSchedular", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.IFindReplaceSchedular", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)1, "ParameterConstructor", (object)100664542))), 
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.ISearchInfoProvider", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal.ISearchInfoProvider", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)2, "ParameterConstructor", (object)100664542)))
 		};
 	}
 
@@ -89,7 +89,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.c("0", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100693878, "Assembly", StandardDictionaryGeneratorStub.d("Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2.1\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL", "TimeStamp", (object)636754272459979362L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100693879, "Assembly", StandardDictionaryGeneratorStub.d("Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2.1\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL", "TimeStamp", (object)636754272459979362L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("0", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("MetadataToken", (object)100693878, "Assembly", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2.1\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL", "TimeStamp", (object)636754272459979362L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("MetadataToken", (object)100693879, "Assembly", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2.1\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL", "TimeStamp", (object)636754272459979362L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))
 		};
 	}
 
@@ -101,7 +101,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.f("ContractName", "NationalInstruments.TextCode.SourceModel.TextCodeLanguage", "RequiredTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeLanguage", "Cardinality", (object)System.ComponentModel.Composition.Primitives.ImportCardinality.ZeroOrMore, "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664667)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator6("ContractName", "NationalInstruments.TextCode.SourceModel.TextCodeLanguage", "RequiredTypeIdentity", "NationalInstruments.TextCode.SourceModel.TextCodeLanguage", "Cardinality", (object)System.ComponentModel.Composition.Primitives.ImportCardinality.ZeroOrMore, "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664667)))
 		};
 	}
 
@@ -113,7 +113,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "Accessors", new int[]
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "Accessors", new int[]
 			{
 				100664816,
 				100664817
@@ -128,7 +128,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664914)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664914)))
 		};
 	}
 
@@ -140,7 +140,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664938)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "RequiredTypeIdentity", "NationalInstruments.Restricted.TextCode.Editor.UserSettings.EditorUserSettingsManager", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664938)))
 		};
 	}
 
@@ -151,7 +151,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664943)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664943)))
 		};
 	}
 
@@ -162,7 +162,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664992)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664992)))
 		};
 	}
 
@@ -173,7 +173,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664994)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664994)))
 		};
 	}
 
@@ -184,7 +184,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664996)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664996)))
 		};
 	}
 
@@ -195,7 +195,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.e("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.c("ParameterPosition", (object)0, "ParameterConstructor", (object)100664998)))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator5("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "ImportType", "Parameter", "Parameter", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("ParameterPosition", (object)0, "ParameterConstructor", (object)100664998)))
 		};
 	}
 
@@ -208,7 +208,7 @@ internal static class ImportsDefinitions0
 	{
 		return new System.ComponentModel.Composition.Primitives.ImportDefinition[]
 		{
-			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.c("0", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100682655, "Assembly", StandardDictionaryGeneratorStub.d("Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2.1\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL", "TimeStamp", (object)636754272459979362L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.c("MetadataToken", (object)100682656, "Assembly", StandardDictionaryGeneratorStub.d("Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2.1\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL", "TimeStamp", (object)636754272459979362L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))
+			CachingStub0.CreateImportDefinition(partDefinition, StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("ContractName", "NationalInstruments.Composition.ICompositionHost", "RequiredTypeIdentity", "NationalInstruments.Composition.ICompositionHost", "Accessors", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("0", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("MetadataToken", (object)100682655, "Assembly", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2.1\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL", "TimeStamp", (object)636754272459979362L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")), "1", StandardDictionaryGeneratorStub.StandardDictionaryGenerator3("MetadataToken", (object)100682656, "Assembly", StandardDictionaryGeneratorStub.StandardDictionaryGenerator4("Location", "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2.1\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PlatformFramework.DLL", "TimeStamp", (object)636754272459979362L, "FullName", "NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))
 		};
 	}
 }

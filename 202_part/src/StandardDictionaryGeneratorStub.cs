@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Primitives;
 using System.ComponentModel.Composition.Hosting;
-using System.ComponentModel.Composition.Caching;
 
 /// <summary>
 /// Builds small string-to-object dictionaries from alternating key/value arguments. The number in

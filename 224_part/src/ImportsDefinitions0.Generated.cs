@@ -3,7 +3,7 @@
 /// import, always on the contract NationalInstruments.Composition.ICompositionHost, and the same
 /// string is used as both the contract name and the required type identity.
 /// </summary>
-internal static class ImportsDefinitions0
+internal static partial class ImportsDefinitions0
 {
     /// <summary>
     /// The key pairs are passed to StandardDictionaryGeneratorStub.d and .c as alternating name and

@@ -5,7 +5,7 @@
 /// composition host. Methods that list the same accessor tokens describe the same import and differ
 /// only in name.
 /// </summary>
-internal static class ImportsDefinitions0
+internal static partial class ImportsDefinitions0
 {
 	/// <summary>
 	/// Accessor tokens 100695529 and 100695530, the pair shared with bw, bz and ca. In a .NET

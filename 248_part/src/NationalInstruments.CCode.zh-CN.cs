@@ -24,9 +24,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> be(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.SourceModel.IFilesAndFoldersBlacklist", 
-            "Metadata", StandardDictionaryGeneratorStub.b(
+            "Metadata", StandardDictionaryGeneratorStub.Create1(
             "ExportTypeIdentity", @"NationalInstruments.SourceModel.IFilesAndFoldersBlacklist"), 
             "Accessors", 33554439))
         };
@@ -40,9 +40,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> bf(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554471))
@@ -50,9 +50,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bg(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554472))
@@ -60,9 +60,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bh(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554473))
@@ -70,9 +70,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bi(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554474))
@@ -80,9 +80,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bj(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554475))
@@ -90,9 +90,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bk(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554477))
@@ -100,9 +100,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bl(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554478))
@@ -110,9 +110,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bm(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554479))
@@ -120,9 +120,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bn(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554480))
@@ -130,9 +130,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bo(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554482))
@@ -140,9 +140,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bp(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554483))
@@ -150,9 +150,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bq(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554484))
@@ -160,9 +160,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> br(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554485))
@@ -170,9 +170,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bs(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554486))
@@ -184,9 +184,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> bt(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.StateLexer", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554491))
@@ -194,9 +194,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> bu(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Text.Lexing.IStateLexerProvider", 
-            "Metadata", StandardDictionaryGeneratorStub.b(
+            "Metadata", StandardDictionaryGeneratorStub.Create1(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Text.Lexing.IStateLexerProvider"), 
             "Accessors", 33554492))
         };
@@ -206,9 +206,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> bv(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Core.IAssemblyResources", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "AssemblyName", @"NationalInstruments.CCode", 
             "ProvidedResourcesPrefix", @"", 
             "ExportTypeIdentity", @"NationalInstruments.Core.IAssemblyResources"), 
@@ -226,9 +226,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> bw(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.e(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create4(
             "ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", 
-            "Metadata", StandardDictionaryGeneratorStub.e(
+            "Metadata", StandardDictionaryGeneratorStub.Create4(
             "StaticBindingKeywords", new string[] {@"CCodeMocForCLibraryComponent"}, 
             "XmlLocalName", new string[] {@"CCodeNodeDll"}, 
             "XmlNamespace", new string[] {@"http://www.ni.com/CCode"}, 
@@ -245,15 +245,15 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> bx(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.TextCode.SourceModel.TextCodeLanguage", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "NodeType", typeof(NationalInstruments.Restricted.CCode.Modeling.CCodeNode), 
             "ExportTypeIdentity", @"NationalInstruments.TextCode.SourceModel.TextCodeLanguage"), 
             "Accessors", 33554511)), 
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Modeling.CLanguage", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "NodeType", typeof(NationalInstruments.Restricted.CCode.Modeling.CCodeNode), 
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Modeling.CLanguage"), 
             "Accessors", 33554511))
@@ -266,9 +266,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> bz(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.DynamicProperties.INamespaceSchema", 
-            "Metadata", StandardDictionaryGeneratorStub.e(
+            "Metadata", StandardDictionaryGeneratorStub.Create4(
             "NamespaceName", @"http://www.ni.com/CCode", 
             "SchemaVersion", @"4.5.0f0", 
             "ExportTypeIdentity", @"NationalInstruments.DynamicProperties.INamespaceSchema", 
@@ -285,24 +285,24 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> ca(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.e(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create4(
             "ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "XmlLocalName", new string[] {@"CCodeNode"}, 
             "XmlNamespace", new string[] {@"http://www.ni.com/CCode"}, 
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Modeling.CCodeNode(NationalInstruments.SourceModel.IElementCreateInfo)"), 
             "MembertType", System.Reflection.MemberTypes.Method, 
             "Accessors", 100664128)), 
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.DynamicProperties.ExposeExportedPropertySymbolsAttribute", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "BindingKeyword", new string[] {@"NationalInstruments.Search.SearchableSymbolService"}, 
             "AssemblyQualifiedTypeName", new string[] {@"NationalInstruments.TextCode.SourceModel.TextCodeNode, NationalInstruments.TextCode.Editor, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d"}, 
             "ExportTypeIdentity", @"NationalInstruments.TextCode.SourceModel.TextCodeNode"), 
-            "Accessors", StandardDictionaryGeneratorStub.b(
-            "0", StandardDictionaryGeneratorStub.c(
+            "Accessors", StandardDictionaryGeneratorStub.Create1(
+            "0", StandardDictionaryGeneratorStub.Create2(
             "MetadataToken", 33554682, 
-            "Assembly", StandardDictionaryGeneratorStub.d(
+            "Assembly", StandardDictionaryGeneratorStub.Create3(
             "Location", @"c:\p4\penguin\lvdist\branches\ng\r4\l10n\satellites\trunk\6.4\objects\lv_satellite-zh-CN\win32U\allproc\dotnet-4.6.2\release\NationalInstruments.TextCode.Editor.DLL", 
             "TimeStamp", 636883056251657535L, 
             "FullName", @"NationalInstruments.TextCode.Editor, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d")))))
@@ -310,9 +310,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> cb(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.TextCode.Editor.UserSettings.ITextCodePreferencePageName", 
-            "Metadata", StandardDictionaryGeneratorStub.b(
+            "Metadata", StandardDictionaryGeneratorStub.Create1(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.TextCode.Editor.UserSettings.ITextCodePreferencePageName"), 
             "Accessors", 33554515))
         };
@@ -323,9 +323,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cc(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.e(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create4(
             "ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "XmlLocalName", new string[] {@"CVariable"}, 
             "XmlNamespace", new string[] {@"http://www.ni.com/CCode"}, 
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Modeling.CVariable(NationalInstruments.SourceModel.IElementCreateInfo)"), 
@@ -338,9 +338,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cd(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Shell.IProvideViewModels", 
-            "Metadata", StandardDictionaryGeneratorStub.e(
+            "Metadata", StandardDictionaryGeneratorStub.Create4(
             "DiagramType", @"NationalInstruments.Shell.DocumentEditControl", 
             "PresentationTypes", @"", 
             "BindsToKeywords", new string[] {@"UserSettings"}, 
@@ -354,9 +354,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> ce(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.SourceModel.IPaletteLoader", 
-            "Metadata", StandardDictionaryGeneratorStub.e(
+            "Metadata", StandardDictionaryGeneratorStub.Create4(
             "PaletteIdentifier", @"Diagram", 
             "BindsToKeywords", new string[] {@"NativeTarget"}, 
             "ExportTypeIdentity", @"NationalInstruments.SourceModel.IPaletteLoader", 
@@ -371,9 +371,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cf(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "ProvidedInterface", new string[] {@"NationalInstruments.MocCommon.Design.IDebuggingCommandsAvailability"}, 
             "BindsToKeywords", new string[] {@"{NationalInstruments.RemoteNativeTarget.SourceModel}BuiltApplicationDebugTarget"}, 
             "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), 
@@ -386,9 +386,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cg(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Debugging.CDebuggerSuspensions", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Debugging.CDebuggerSuspensions", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), 
             "Accessors", 33554540))
@@ -396,9 +396,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> ch(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.e(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create4(
             "ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "XmlLocalName", new string[] {@"CExpression"}, 
             "XmlNamespace", new string[] {@"http://www.ni.com/CCode"}, 
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Debugging.CExpression(NationalInstruments.SourceModel.IElementCreateInfo)"), 
@@ -408,9 +408,9 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> ci(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.e(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create4(
             "ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "XmlLocalName", new string[] {@"CExpressionManager"}, 
             "XmlNamespace", new string[] {@"http://www.ni.com/CCode"}, 
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Debugging.CExpressionManager(NationalInstruments.SourceModel.IElementCreateInfo)"), 
@@ -420,18 +420,18 @@ internal static class ExportsDefinitions0 {
     }
     internal static IEnumerable<ExportDefinition> cj(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.MocCommon.Design.IWatchExpressionsViewModel", 
-            "Metadata", StandardDictionaryGeneratorStub.b(
+            "Metadata", StandardDictionaryGeneratorStub.Create1(
             "ExportTypeIdentity", @"NationalInstruments.MocCommon.Design.IWatchExpressionsViewModel"), 
             "Accessors", 33554545))
         };
     }
     internal static IEnumerable<ExportDefinition> ck(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.e(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create4(
             "ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "XmlLocalName", new string[] {@"CBreakpoint"}, 
             "XmlNamespace", new string[] {@"http://www.ni.com/CCode"}, 
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Debugging.CBreakpoint(NationalInstruments.SourceModel.IElementCreateInfo)"), 
@@ -445,9 +445,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cl(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "ProvidedInterface", new string[] {@"NationalInstruments.ExecutionFramework.IDebugTarget"}, 
             "BindsToKeywords", new string[] {@"InProcessNativeDesktopTarget"}, 
             "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), 
@@ -462,18 +462,18 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cm(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Debugging.CCodeDebugTarget", 
-            "Metadata", StandardDictionaryGeneratorStub.f(
+            "Metadata", StandardDictionaryGeneratorStub.Create5(
             "TargetModel", @"InProcessNativeDesktopTarget", 
             "UserFriendlyName", @"原生", 
             "DefaultDefaultWeighting", 0, 
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Debugging.CCodeDebugTarget", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554560)), 
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.ExecutionFramework.IDebugTarget", 
-            "Metadata", StandardDictionaryGeneratorStub.f(
+            "Metadata", StandardDictionaryGeneratorStub.Create5(
             "TargetModel", @"InProcessNativeDesktopTarget", 
             "UserFriendlyName", @"原生", 
             "DefaultDefaultWeighting", 0, 
@@ -487,9 +487,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cn(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Debugging.IDebuggerMessageResolver", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Debugging.IDebuggerMessageResolver", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), 
             "Accessors", 33554568))
@@ -504,7 +504,7 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> co(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Shell.IToolWindowType", 
             "Metadata", new Dictionary<string, object>(13) {
             { "UniqueID", "{52E6F1E2-48BA-46AF-BD83-08B9446A7BA0}" }, 
@@ -528,9 +528,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cp(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Debugging.ResourceTrackingViewModelSharedData", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Debugging.ResourceTrackingViewModelSharedData", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), 
             "Accessors", 33554606))
@@ -542,15 +542,15 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cq(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Debugging.CBreakpointManager", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "LanguageIdentifier", @"NationalInstruments.C.Implementation", 
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Debugging.CBreakpointManager"), 
             "Accessors", 33554607)), 
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.TextCode.Text.TextCodeBreakpointManager", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "LanguageIdentifier", @"NationalInstruments.C.Implementation", 
             "ExportTypeIdentity", @"NationalInstruments.TextCode.Text.TextCodeBreakpointManager"), 
             "Accessors", 33554607))
@@ -562,18 +562,18 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cr(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Conversion.Classic.Converters.IBasicObjectConversionTransformer", 
-            "Metadata", StandardDictionaryGeneratorStub.b(
+            "Metadata", StandardDictionaryGeneratorStub.Create1(
             "ExportTypeIdentity", @"NationalInstruments.Conversion.Classic.Converters.IBasicObjectConversionTransformer"), 
             "Accessors", 33554608))
         };
     }
     internal static IEnumerable<ExportDefinition> cs(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Conversion.Classic.Converters.IBasicObjectConversionTransformer", 
-            "Metadata", StandardDictionaryGeneratorStub.b(
+            "Metadata", StandardDictionaryGeneratorStub.Create1(
             "ExportTypeIdentity", @"NationalInstruments.Conversion.Classic.Converters.IBasicObjectConversionTransformer"), 
             "Accessors", 33554609))
         };
@@ -584,9 +584,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> ct(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", 
-            "Metadata", StandardDictionaryGeneratorStub.d(
+            "Metadata", StandardDictionaryGeneratorStub.Create3(
             "ProvidedInterface", new string[] {@"NationalInstruments.Compiler.ITargetCompileHandlerFactory"}, 
             "BindsToKeywords", new string[] {@"InProcessNativeDesktopTarget"}, 
             "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), 
@@ -598,9 +598,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cu(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.Restricted.CCode.Build.CDllCompileHandlerFactory", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ExportTypeIdentity", @"NationalInstruments.Restricted.CCode.Build.CDllCompileHandlerFactory", 
             "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), 
             "Accessors", 33554617))
@@ -614,9 +614,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cv(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", 
-            "Metadata", StandardDictionaryGeneratorStub.e(
+            "Metadata", StandardDictionaryGeneratorStub.Create4(
             "ProvidedInterface", new string[] {@"NationalInstruments.Compiler.CompilerService,NationalInstruments.SourceModel.IModelObserver,NationalInstruments.SourceModel.IDependencyTargetExportChanged,NationalInstruments.Composition.IUseComposition,NationalInstruments.SourceModel.Envoys.IReferencedFileRefreshedObserver,NationalInstruments.SourceModel.Envoys.IUserPriorityEnvoyService,NationalInstruments.SourceModel.Envoys.EnvoyService", @"NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"}, 
             "BindsToKeywords", new string[] {@"CCodeMocForCCode"}, 
             "ImmediateBind", new bool[] {true}, 
@@ -630,9 +630,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cw(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", 
-            "Metadata", StandardDictionaryGeneratorStub.e(
+            "Metadata", StandardDictionaryGeneratorStub.Create4(
             "ProvidedInterface", new string[] {@"NationalInstruments.Compiler.CompilerService,NationalInstruments.SourceModel.IModelObserver,NationalInstruments.SourceModel.IDependencyTargetExportChanged,NationalInstruments.Composition.IUseComposition,NationalInstruments.SourceModel.Envoys.IReferencedFileRefreshedObserver,NationalInstruments.SourceModel.Envoys.IUserPriorityEnvoyService,NationalInstruments.SourceModel.Envoys.EnvoyService", @"NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"}, 
             "BindsToKeywords", new string[] {@"CCodeMocForCLibraryComponent"}, 
             "ImmediateBind", new bool[] {true}, 
@@ -645,9 +645,9 @@ internal static class ExportsDefinitions0 {
     /// </summary>
     internal static IEnumerable<ExportDefinition> cx(ComposablePartDefinition  partDef) {
         return new ExportDefinition[] {
-            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.d(
+            CachingStub0.CreateExportDefinition(partDef, StandardDictionaryGeneratorStub.Create3(
             "ContractName", @"NationalInstruments.CommonModel.IStringResourceProvider", 
-            "Metadata", StandardDictionaryGeneratorStub.c(
+            "Metadata", StandardDictionaryGeneratorStub.Create2(
             "ResourceDictionary", @"NationalInstruments.Restricted.CCode.Build.Dfir", 
             "ExportTypeIdentity", @"NationalInstruments.CommonModel.IStringResourceProvider"), 
             "Accessors", 33554628))

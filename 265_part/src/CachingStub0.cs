@@ -7,7 +7,7 @@ using System.ComponentModel.Composition.Primitives;
 /// imports are known without reflecting over its type. Each method returns a one-element array,
 /// meaning the part it serves declares exactly one import.
 /// </summary>
-internal static class ImportsDefinitions0 {
+internal static partial class ImportsDefinitions0 {
     /// <summary>
     /// Builds the single import of one part on the host contract. The part definition is passed
     /// straight through to CachingStub0.CreateImportDefinition, so anything this method adds to the

@@ -5,9 +5,6 @@ using System.ComponentModel.Composition.Primitives;
 using System.ComponentModel.Design;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
-using Microsoft.Internal;
-using Microsoft.Internal.Runtime;
-using Microsoft.Internal.Runtime.Caching;
 
 static partial class ImportsDefinitions0
 {

@@ -7,29 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 
 internal static partial class ImportsDefinitions0
 {
-	/// <summary>
-	/// This one constant is used as both the contract name and the required type identity in every
-	/// import below, so a change here changes both keys in all of them at once.
-	/// </summary>
-	private const string CompositionHostContract = "NationalInstruments.Composition.ICompositionHost";
-	/// <summary>
-	/// This is the assembly location recorded for both accessor tokens in every import. It is a
-	/// fixed absolute path, so nothing here adjusts it when the assembly is deployed somewhere
-	/// else.
-	/// </summary>
-	private const string PanelRuntimeLocation = "c:\\p4\\penguin\\lvdist\\branches\\ng\\r4\\l10n\\measure_satellites\\trunk\\6.2\\objects\\meas_satellite-zh-CN\\win32U\\allproc\\mscs-14.0\\release\\NationalInstruments.PanelRuntime.DLL";
-	/// <summary>
-	/// This timestamp is stored as a raw long next to the location and full name. It must describe
-	/// the same build of the assembly as the two metadata tokens, because a token only identifies a
-	/// member within one particular build.
-	/// </summary>
-	private const long PanelRuntimeTimeStamp = 636728970489981506L;
-	/// <summary>
-	/// The full name includes a version and public key token, so binding by this name only matches
-	/// an assembly with that exact identity. If the assembly is rebuilt, update this constant, the
-	/// timestamp, the location and the two tokens together.
-	/// </summary>
-	private const string PanelRuntimeFullName = "NationalInstruments.PanelRuntime, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d";
 
 	/// <summary>
 	/// Returns a one-element array holding the single import for a cached part, which is the

@@ -11,7 +11,7 @@ using NationalInstruments.Core;
 /// the contract name, the type identity or either accessor entry must be made in every method, or
 /// the parts will be wired differently from one another.
 /// </summary>
-internal static class ImportsDefinitions0
+internal static partial class ImportsDefinitions0
 {
   /// <summary>
   /// Returns exactly one import, on the composition host contract, for the given part. The part

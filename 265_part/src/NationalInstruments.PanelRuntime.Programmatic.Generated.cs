@@ -5,10 +5,6 @@ using System.ComponentModel.Composition.Primitives;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using NationalInstruments.Composition;
-using NationalInstruments.ApplicationFramework.AttributedModel.Composition;
-using NationalInstruments.Composition.Discovery.CodeGeneration;
-using NationalInstruments.ApplicationFramework.SoftwareModel.Composition;
-using NationalInstruments.Controls.Runtime;
 [assembly: CompositionOptions(ExportCustomAttributes=true)]
 static partial class ImportsDefinitions0
 {

@@ -4,7 +4,7 @@ using System.ComponentModel.Composition.Primitives;
 using System.Diagnostics.CodeAnalysis;
 
 [GeneratedCode("NationalInstruments.Controls.Runtime.cache", "")]
-internal static class ImportsDefinitions0
+internal static partial class ImportsDefinitions0
 {
 	internal static IEnumerable<ImportDefinition> sm(ComposablePartDefinition @as)
 	{
