@@ -59,6 +59,8 @@ namespace NationalInstruments.InstrumentFramework.Debug
         NoFlags = 0,
         SuppressException = 1,
         ChangeMonitorModeToSimulated = 2,
+        None = NoFlags,
+        ExceptionSuppressed = SuppressException,
     }
 
     /// <summary>The debug operations of a task's driver operations.</summary>

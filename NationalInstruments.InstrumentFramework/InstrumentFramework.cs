@@ -37,6 +37,8 @@ namespace NationalInstruments.InstrumentFramework
     /// <summary>
     /// The kinds of driver session a plug-in keeps per source. Hardware and Simulated are the stored kinds; the others
     /// name sets of them: a debug session is a hardware session, and standalone and active sessions are either kind.
+    /// HighPriority and Exclusive are the stored kinds of a driver's own session priorities; a monitorable session is
+    /// either of them.
     /// </summary>
     [Flags]
     public enum SessionType
@@ -46,6 +48,9 @@ namespace NationalInstruments.InstrumentFramework
         Debug = Hardware,
         Standalone = Hardware | Simulated,
         Active = Hardware | Simulated,
+        HighPriority = 4,
+        Exclusive = 8,
+        Monitorable = HighPriority | Exclusive,
     }
 
     public static class SessionTypeExtensions
@@ -242,6 +247,8 @@ namespace NationalInstruments.InstrumentFramework
         IDeviceInformation GetDeviceInformation(DeviceIdentificationInformation deviceIdentificationInformation);
 
         IDeviceCapabilities GetDeviceCapabilitiesForSource(SourceIdentificationInformation sourceIdentificationInformation);
+
+        void GetModelNamesForSource(SourceIdentificationInformation sourceIdentificationInformation, out string deviceModelName, out string accessoryModelName);
     }
 
     public enum DevicePresence
@@ -260,6 +267,50 @@ namespace NationalInstruments.InstrumentFramework
         string ProductName { get; }
 
         DevicePresence DevicePresence { get; }
+
+        string SerialNumber { get; }
+
+        IHelpSource HelpSource { get; }
+
+        string ChassisOrParentName { get; }
+
+        ulong ChassisNumber { get; }
+
+        ulong ChassisOrParentSlot { get; }
+    }
+
+    /// <summary>Help the host shows for a device, such as how to connect its pins.</summary>
+    public interface IHelpSource
+    {
+    }
+
+    /// <summary>A device as the host lists it, with the capabilities its plug-ins gave.</summary>
+    public interface IDeviceDescriptor
+    {
+        string DeviceName { get; }
+
+        IDeviceCapabilities FirstDeviceCapabilities { get; }
+
+        /// <summary>The device's sources that a soft front panel of the given type serves.</summary>
+        IEnumerable<string> SourcesForSfpType(string softFrontPanelType);
+    }
+
+    public enum BusType
+    {
+        Pxi,
+        Pci,
+        Usb,
+        Simulated,
+    }
+
+    public enum DeviceType
+    {
+        SignalGenerator,
+    }
+
+    /// <summary>The instrument whose error is being translated; the host hands it to a translator.</summary>
+    public interface IInstrumentInformation
+    {
     }
 
     public interface IDeviceCapabilities

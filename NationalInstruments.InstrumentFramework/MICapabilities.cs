@@ -56,6 +56,9 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common
     {
     }
 
+    /// <summary>Translates a driver's exception into the error information the host shows under the title.</summary>
+    public delegate IErrorInformation TranslateErrorDelegate(Exception exception, string title, IInstrumentInformation instrumentInformation);
+
     public interface IDriverDeployment
     {
     }
@@ -70,7 +73,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common
     public sealed class ExportDriverFactoryAttribute : ExportAttribute
     {
         public ExportDriverFactoryAttribute(string softFrontPanelType, string driverName, string minimumDriverVersion, string packageName,
-            bool supportsOfflineDevices, string[] runtimeRegistryLocations)
+            bool supportsOfflineDevices, params string[] runtimeRegistryLocations)
             : base(typeof(BaseDriverFactory))
         {
             SoftFrontPanelType = softFrontPanelType;

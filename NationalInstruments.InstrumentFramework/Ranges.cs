@@ -8,6 +8,10 @@ namespace NationalInstruments.InstrumentFramework
         Volts,
         Amps,
         Seconds,
+        Hertz,
+        VoltsPeakToPeak,
+        Percent,
+        Samples,
     }
 
     /// <summary>A unit with the metric prefix its values are shown in.</summary>

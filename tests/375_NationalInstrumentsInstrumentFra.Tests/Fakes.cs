@@ -22,6 +22,12 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Tests
             return null;
         }
 
+        public void GetModelNamesForSource(SourceIdentificationInformation sourceIdentificationInformation, out string deviceModelName, out string accessoryModelName)
+        {
+            deviceModelName = ProductName;
+            accessoryModelName = string.Empty;
+        }
+
         private sealed class Info : IDeviceInformation
         {
             public string ProductName { get; set; }
@@ -47,6 +53,16 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Tests
         public string ProductName { get; set; } = "NI PXIe-4139";
 
         public DevicePresence DevicePresence { get; set; } = DevicePresence.Present;
+
+        public string SerialNumber { get; set; }
+
+        public IHelpSource HelpSource { get; set; }
+
+        public string ChassisOrParentName { get; set; }
+
+        public ulong ChassisNumber { get; set; }
+
+        public ulong ChassisOrParentSlot { get; set; }
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.InstrumentFramework.Fgen;
+using NationalInstruments.InstrumentFramework.MICapabilities.Common;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
 using NationalInstruments.InstrumentFramework.DrateMex.Internal;
 
@@ -65,7 +66,7 @@ namespace NationalInstruments.InstrumentFramework.DrateMex
         /// <returns>Driver exception translator.</returns>
         public override IExceptionTranslator CreateDriverExceptionTranslator()
         {
-            return new BaseInstrumentExceptionTranslator();
+            return new DriverExceptionTranslator();
         }
 
         #endregion

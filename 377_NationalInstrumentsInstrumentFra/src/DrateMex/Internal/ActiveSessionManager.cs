@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Ivi.Driver;
-using NationalInstruments.InstrumentFramework.Fgen.Internal;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
 using NationalInstruments.ModularInstruments.DrateMex;
 
 namespace NationalInstruments.InstrumentFramework.DrateMex.Internal
 {
+    using DrateMex = NationalInstruments.ModularInstruments.DrateMex.DrateMex;
+
     /// <summary>
     /// Manages the active driver sessions.
     /// </summary>

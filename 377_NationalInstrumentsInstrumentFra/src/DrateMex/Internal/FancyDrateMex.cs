@@ -3,16 +3,15 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.Fgen;
-using NationalInstruments.InstrumentFramework.Hardware.DeviceSpecific.DrateMex;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
-using NationalInstruments.InstrumentFramework.Plugin;
+using NationalInstruments.InstrumentFramework.MICapabilities.Common;
 using NationalInstruments.ModularInstruments.DrateMex;
 using TerminalConfiguration = NationalInstruments.InstrumentFramework.Fgen.TerminalConfiguration;
 
 namespace NationalInstruments.InstrumentFramework.DrateMex.Internal
 {
     [DebuggerDisplay("{DeviceName} : {ProductName}")]
-    internal sealed class DeviceCapabilities : BaseDeviceCapabilities, IDeviceCapabilities
+    internal sealed class DeviceCapabilities : BaseDeviceCapabilities, Fgen.IDeviceCapabilities
     {
         private const uint NoProductNumber = 0;
         private StaticCapabilities staticCapabilities;

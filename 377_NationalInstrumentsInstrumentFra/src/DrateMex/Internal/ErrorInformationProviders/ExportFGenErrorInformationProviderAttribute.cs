@@ -1,4 +1,3 @@
-using NationalInstruments.ErrorInformation;
 using System.ComponentModel.Composition;
 
 namespace NationalInstruments.InstrumentFramework.DrateMex.Internal.ErrorInformationProviders

@@ -36,7 +36,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
 
         public virtual NotificationIdentifier NotificationIdentifier(Exception error)
         {
-            return MICapabilities.Common.NotificationIdentifier.Unknown;
+            return InstrumentFramework.NotificationIdentifier.Unknown;
         }
 
         #endregion

@@ -49,7 +49,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
             {
                 // Throws KeyNotFoundException if the type was never added; check
                 // SessionExistsForType first.
-                return this.sessionForSessionType[sessionType];
+                return this.sessionForSessionType[this.StoredTypeFor(sessionType)];
             }
         }
 
@@ -93,7 +93,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         /// <returns>True if session for the type exists, else false</returns>
         public bool SessionExistsForType(SessionType sessionType)
         {
-            return this.sessionForSessionType.ContainsKey(sessionType);
+            return this.sessionForSessionType.ContainsKey(this.StoredTypeFor(sessionType));
         }
 
         /// <summary>
@@ -104,6 +104,15 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         {
             // Used by the collection to drop a source entry once its last session is gone.
             return this.sessionForSessionType.Any();
+        }
+
+        /// <summary>
+        /// Sessions are stored under their own kind (Hardware, Simulated, ...) and asked for also under a set of kinds
+        /// (Active is either): the stored kind the set covers, the lowest first (hardware before simulated).
+        /// </summary>
+        private SessionType StoredTypeFor(SessionType sessionType)
+        {
+            return this.sessionForSessionType.Keys.Where(storedType => (storedType & sessionType) != 0).DefaultIfEmpty(sessionType).Min();
         }
         #endregion
     }
