@@ -370,6 +370,11 @@ namespace NationalInstruments.Controls
         /// They do not include the lip or the margin.
         /// This method is intended to be used when the diameter you want is "set" by the arc sweep itself.
         /// </remarks>
+        internal static Rect GetFullBounds(Rect relativeBounds, Size finalSize)
+        {
+            return GetFullBounds(relativeBounds, finalSize, 0, 0);
+        }
+
         internal static Rect GetFullBounds(Rect relativeBounds, Size finalSize, double margin, double lip)
         {
             Vector relativeSize;

@@ -180,7 +180,7 @@ namespace NationalInstruments.Controls
             {
                 // An empty composite reports null instead of indexing past the end. Otherwise the
                 // first presenter's division stands for the whole composite.
-                get { return Count == 0 ? null : this[0].Division; }
+                get { return Count == 0 ? null : ((ICustomDivisionPresenter)this[0]).Division; }
             }
         }
 

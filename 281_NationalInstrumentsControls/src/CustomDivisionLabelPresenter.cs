@@ -261,9 +261,14 @@ namespace NationalInstruments.Controls
 
         private static void SetCanSwitchToFastTemplateNow(ScaleHost host, bool value)
         {
+            // The Core interface only reads the flag, so it is set on the owners that let it be set.
             if (host?.Owner is IInteractiveTemplateOwner owner)
             {
-                owner.CanSwitchToFastTemplateNow = value;
+                var property = owner.GetType().GetProperty(nameof(IInteractiveTemplateOwner.CanSwitchToFastTemplateNow));
+                if (property != null && property.CanWrite)
+                {
+                    property.SetValue(owner, value);
+                }
             }
         }
 

@@ -24,19 +24,19 @@ namespace NationalInstruments.Controls
   public class LVFixedPointFormatter : RadixValueFormatter
   {
     public static readonly DependencyProperty LeftBitsProperty = DependencyProperty.Register("LeftBits", typeof(int), typeof(LVFixedPointFormatter),
-      new PropertyMetadata(0, Primitives.ValuePresenter.OnDescriptionPropertyChanged));
+      new PropertyMetadata(0, ValuePresenter.OnDescriptionPropertyChanged));
 
     public static readonly DependencyProperty RightBitsProperty = DependencyProperty.Register("RightBits", typeof(int), typeof(LVFixedPointFormatter),
-      new PropertyMetadata(0, Primitives.ValuePresenter.OnDescriptionPropertyChanged));
+      new PropertyMetadata(0, ValuePresenter.OnDescriptionPropertyChanged));
 
     public static readonly DependencyProperty IsSignedProperty = DependencyProperty.Register("IsSigned", typeof(bool), typeof(LVFixedPointFormatter),
-      new PropertyMetadata(false, Primitives.ValuePresenter.OnDescriptionPropertyChanged));
+      new PropertyMetadata(false, ValuePresenter.OnDescriptionPropertyChanged));
 
     public static readonly DependencyProperty IsComplexProperty = DependencyProperty.Register("IsComplex", typeof(bool), typeof(LVFixedPointFormatter),
-      new PropertyMetadata(false, Primitives.ValuePresenter.OnDescriptionPropertyChanged));
+      new PropertyMetadata(false, ValuePresenter.OnDescriptionPropertyChanged));
 
     public static readonly DependencyProperty FormatProperty = GeneralValueFormatter.FormatProperty.AddOwner(typeof(LVFixedPointFormatter),
-      new PropertyMetadata((string)null, Primitives.ValuePresenter.OnDescriptionPropertyChanged));
+      new PropertyMetadata((string)null, ValuePresenter.OnDescriptionPropertyChanged));
 
     private static readonly string _powerOfTwoExponentSeparator = "x2^";
     private readonly GeneralValueFormatter _generalFormatter;
@@ -183,7 +183,7 @@ namespace NationalInstruments.Controls
           LeftBits,
           RightBits,
           IsSigned,
-          RoundMode.Closest,
+          RoundMode.HalfEven,
           NumericOverflow.Saturate);
         parsedValue = (TData)Convert.ChangeType(parsedNumber, typeof(TData), CultureInfo.InvariantCulture);
       }
@@ -196,7 +196,7 @@ namespace NationalInstruments.Controls
           LeftBits,
           RightBits,
           IsSigned,
-          RoundMode.Closest,
+          RoundMode.HalfEven,
           NumericOverflow.Saturate);
         parsedValue = (TData)Convert.ChangeType(parsedComplexNumber, typeof(TData), CultureInfo.InvariantCulture);
       }
@@ -309,7 +309,7 @@ namespace NationalInstruments.Controls
     {
       int totalLength = LeftBits + RightBits;
       int exponent = -RightBits;
-      Number coercedNumber = Numbers.Coerce(number, LeftBits, RightBits, IsSigned, RoundMode.Closest, NumericOverflow.Saturate);
+      Number coercedNumber = Numbers.Coerce(number, LeftBits, RightBits, IsSigned, RoundMode.HalfEven, NumericOverflow.Saturate);
       // A negative value is shown as its two's complement bit pattern: adding 2^LeftBits to the
       // saturated value moves it into the unsigned range of the same width, so its significand
       // holds the raw bits. For example, with LeftBits 4 and RightBits 0, -3 becomes 16 - 3 = 13,
@@ -332,8 +332,8 @@ namespace NationalInstruments.Controls
       {
         // Reconstitute the unstored bits by shifting the significand and padding the LSBs with 0
         DigitalState next = (coercedNumber.Exponent > exponent) ?
-                            DigitalState.Zero :
-                            BigInteger.Zero == (significand & BigInteger.One) ? DigitalState.Zero : DigitalState.One;
+                            DigitalState.ForceDown :
+                            BigInteger.Zero == (significand & BigInteger.One) ? DigitalState.ForceDown : DigitalState.ForceUp;
 
         if (coercedNumber.Exponent <= exponent)
         {
@@ -427,11 +427,11 @@ namespace NationalInstruments.Controls
         DigitalState nextBit = sample[i];
         if (i == signIndex)
         {
-          signBit = (nextBit == DigitalState.One);
+          signBit = (nextBit == DigitalState.ForceUp);
         }
         else
         {
-          if (nextBit == DigitalState.One)
+          if (nextBit == DigitalState.ForceUp)
           {
             significand += shift;
           }
@@ -499,7 +499,7 @@ namespace NationalInstruments.Controls
         if (typeof(TData).IsAssignableTo(typeof(Number)))
         {
           value = Number.Create(significand, exponent).AssertType<TData>();
-          return ConversionResult.Exact;
+          return ConversionResult.Lossless;
         }
         else
         {

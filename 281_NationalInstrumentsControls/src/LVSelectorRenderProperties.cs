@@ -1,5 +1,4 @@
 using System.Windows;
-using NationalInstruments.Collections;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 

@@ -91,7 +91,7 @@ namespace NationalInstruments.Controls
             // The base string is taken after the general prefix, and the mode-specific prefix is
             // put in its place, so the mode and the UseTimeStamp choice survive a round trip
             // through the string.
-            return string.Concat(result.AsSpan(), base.ToString().GetSubstringOrSpan(ValueFormatterConverter.GeneralFormatterPrefix.Length));
+            return result + base.ToString().Substring(ValueFormatterConverter.GeneralFormatterPrefix.Length);
         }
 
         /// <inheritdoc />
@@ -207,7 +207,7 @@ namespace NationalInstruments.Controls
 
         private string GetExpandedAbsoluteFormat(CultureInfo culture)
         {
-            return ExpandCustomFormat(Format ?? string.Empty, culture, true, Environment.NewLine, FractionalSeconds, out _);
+            return TimeValueFormatter.ExpandCustomFormat(Format ?? string.Empty, culture, true, Environment.NewLine, FractionalSeconds, out _);
         }
 
         private bool TryParseAbsoluteTime<TData>(string value, ValuePresenterArgs args, out TData parsedValue)

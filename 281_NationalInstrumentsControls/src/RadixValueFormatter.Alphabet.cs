@@ -161,15 +161,38 @@ namespace NationalInstruments.Controls
 			/// Low and High map to the digits 0 and 1. Other states use DigitalStateUtility's
 			/// character, lowered when the alphabet is lowercase.
 			/// </summary>
+			public bool TryGetBinaryState(char character, out DigitalState state)
+			{
+				// The digits 0 and 1 of the alphabet are low and high; other characters are the
+				// characters of the other digital states, in either case.
+				if (character == this[0])
+				{
+					state = DigitalState.ForceDown;
+					return true;
+				}
+
+				if (character == this[1])
+				{
+					state = DigitalState.ForceUp;
+					return true;
+				}
+
+				return DigitalStateUtility.TryGetState(character, out state);
+			}
+
+			/// <summary>
+			/// Low and High map to the digits 0 and 1. Other states use DigitalStateUtility's
+			/// character, lowered when the alphabet is lowercase.
+			/// </summary>
 			public char GetBinaryCharacter(DigitalState state)
 			{
 				char targetCharacter;
 				switch (state)
 				{
-					case DigitalState.Low:
+					case DigitalState.ForceDown:
 						targetCharacter = this[0];
 						break;
-					case DigitalState.High:
+					case DigitalState.ForceUp:
 						targetCharacter = this[1];
 						break;
 					default:

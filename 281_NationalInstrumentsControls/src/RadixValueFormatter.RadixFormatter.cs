@@ -354,11 +354,11 @@ namespace NationalInstruments.Controls
 					if (accumulator >= 0)
 					{
 						DigitalState state = sample[i];
-						if (state == DigitalState.High)
+						if (state == DigitalState.ForceUp)
 						{
 							accumulator = checked(accumulator + delta);
 						}
-						else if (state != DigitalState.Low)
+						else if (state != DigitalState.ForceDown)
 						{
 							// An X or Z state anywhere in a group marks the whole digit invalid,
 							// and the indexer turns -1 into '?'.
@@ -398,11 +398,11 @@ namespace NationalInstruments.Controls
 				for (int i = 0; accumulator >= 0 && i <= last; i++)
 				{
 					DigitalState state = sample[i];
-					if (state == DigitalState.High)
+					if (state == DigitalState.ForceUp)
 					{
 						accumulator += delta;
 					}
-					else if (state != DigitalState.Low)
+					else if (state != DigitalState.ForceDown)
 					{
 						accumulator = -1;
 					}
@@ -559,7 +559,7 @@ namespace NationalInstruments.Controls
 
 				int targetSignificandAccuracy;
 				RadixBase targetBase;
-				compositor.GetComposeParameterRequirements(out targetBase, out targetSignificandAccuracy);
+				compositor.GetComposeParameterRequirements<TData>(out targetBase, out targetSignificandAccuracy);
 
 				TData result;
 				bool isNegative;
@@ -715,7 +715,7 @@ namespace NationalInstruments.Controls
 				{
 					BigInteger remainder;
 					digit = BigInteger.DivRem(digit, bit, out remainder);
-					var state = remainder == BigInteger.Zero ? DigitalState.Low : DigitalState.High;
+					var state = remainder == BigInteger.Zero ? DigitalState.ForceDown : DigitalState.ForceUp;
 					states.Add(state);
 				}
 				while (digit > BigInteger.Zero);
@@ -862,11 +862,11 @@ namespace NationalInstruments.Controls
 					// Evaluate the most significant bit and convert negative numbers
 					// to two's complement.
 					DigitalState isNegativeState = sample[index];
-					isPositive = isNegativeState != DigitalState.High;
+					isPositive = isNegativeState != DigitalState.ForceUp;
 
 					// X and Z sort above High. The sample is left unconverted, and formatting
 					// marks the affected digits invalid.
-					if (isNegativeState > DigitalState.High)
+					if (isNegativeState > DigitalState.ForceUp)
 					{
 						// Return early if X or Z.
 						return index;
@@ -898,11 +898,28 @@ namespace NationalInstruments.Controls
 				if (isNumeric)
 				{
 					// Strip trailing zeros from numbers.
-					for (; index > 0 && sample[index] == DigitalState.Low; index--)
+					for (; index > 0 && sample[index] == DigitalState.ForceDown; index--)
 					{
 					}
 				}
 				return index;
+			}
+
+			/// <summary>
+			/// Returns the two's complement of the bits of the sample up to <paramref name="index"/>, or null when the
+			/// bits hold no high bit (the value is zero) or a state other than high and low.
+			/// </summary>
+			private static DigitalState[] TwosComplement(DigitalSample sample, ref int index)
+			{
+				var bits = new DigitalState[index + 1];
+				for (int i = 0; i <= index; i++)
+				{
+					bits[i] = sample[i];
+				}
+
+				bool carry;
+				TwosComplement(ref bits, out carry);
+				return carry ? null : bits;
 			}
 
 			private static void TwosComplement<TList>(ref TList twosComplement, out bool carry)
@@ -915,20 +932,20 @@ namespace NationalInstruments.Controls
 				{
 					switch (twosComplement[i])
 					{
-						case DigitalState.Low:
+						case DigitalState.ForceDown:
 							if (!carry)
 							{
-								twosComplement[i] = DigitalState.High;
+								twosComplement[i] = DigitalState.ForceUp;
 							}
 							break;
-						case DigitalState.High:
+						case DigitalState.ForceUp:
 							if (carry)
 							{
 								carry = false;
 							}
 							else
 							{
-								twosComplement[i] = DigitalState.Low;
+								twosComplement[i] = DigitalState.ForceDown;
 							}
 							break;
 						default:
@@ -1138,7 +1155,7 @@ namespace NationalInstruments.Controls
 					do
 					{
 						TData remainder = Ops.Remainder(magnitude, nextPlaceValue);
-						integral.Add(Ops.Compare(remainder, placeValue) >= 0 ? DigitalState.High : DigitalState.Low);
+						integral.Add(Ops.Compare(remainder, placeValue) >= 0 ? DigitalState.ForceUp : DigitalState.ForceDown);
 						placeValue = nextPlaceValue;
 
 						// Stops once the next place value exceeds the magnitude, or when doubling
@@ -1158,7 +1175,7 @@ namespace NationalInstruments.Controls
 					while (Ops.Compare(Ops.Remainder(scaled, one), Ops.Zero) > 0 &&
 						MathUtility.IsSuccess(Ops.TryMultiply(scaled, 2, out scaled)))
 					{
-						fractional.Add(Ops.Compare(Ops.Remainder(scaled, two), one) >= 0 ? DigitalState.High : DigitalState.Low);
+						fractional.Add(Ops.Compare(Ops.Remainder(scaled, two), one) >= 0 ? DigitalState.ForceUp : DigitalState.ForceDown);
 					}
 
 					// Bits were produced most significant first, so they are reversed to put bit 0
@@ -1245,8 +1262,8 @@ namespace NationalInstruments.Controls
 						if (digitIsValid)
 						{
 							int comparison = Ops.Compare(result, oldResult);
-							bool shiftOverflow = digitConversionResult == ConversionResult.Overflow ||
-												 shiftIntegralDigitConversionResult == ConversionResult.Overflow;
+							bool shiftOverflow = digitConversionResult == ConversionResult.LossOfRange ||
+												 shiftIntegralDigitConversionResult == ConversionResult.LossOfRange;
 							// A sum that moves against the sign means the result wrapped around or
 							// saturated.
 							bool additionOverflow = sign > 0 ? comparison < 0 : comparison > 0;
@@ -1334,7 +1351,7 @@ namespace NationalInstruments.Controls
 					var last = sample.Count - 1;
 
 					// A set sign bit means a two's complement value; take its magnitude and flip the sign.
-					if (success && sample[sample.Count - 1] == DigitalState.High)
+					if (success && sample[sample.Count - 1] == DigitalState.ForceUp)
 					{
 						sample = new DigitalSample(TwosComplement(sample, ref last));
 						isNegative = !isNegative;
@@ -1352,11 +1369,11 @@ namespace NationalInstruments.Controls
 					for (int j = 0; success && j < last; j++)
 					{
 						DigitalState state = sample[j];
-						if (state == DigitalState.High)
+						if (state == DigitalState.ForceUp)
 						{
 							result = Ops.Add(result, normalSign);
 						}
-						else if (state != DigitalState.Low)
+						else if (state != DigitalState.ForceDown)
 						{
 							success = false;
 						}

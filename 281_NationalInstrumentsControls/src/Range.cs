@@ -541,7 +541,7 @@ namespace NationalInstruments.Controls
                 TData result = default(TData);
                 // Every conversion result other than InvalidOperation is accepted, so a conversion
                 // the converter reports as lossy still succeeds.
-                pair = Internal.Create.Pair(ParseValue(formatter, value, formatProvider, out innerValue, tryParse) && (converter.TryConvert(innerValue, out result) != ConversionResult.InvalidOperation), result);
+                pair = Internal.Create.Pair(ParseValue(formatter, value, formatProvider, out innerValue, tryParse) && (converter.TryConvert(innerValue, out result) != ConversionResult.Unsupported), result);
             }
 
             // Throws on failure unless tryParse is set. A missing converter fails here as well,

@@ -1324,7 +1324,7 @@ namespace NationalInstruments.Controls
                     // The first overflow fixes the chunk size at factor - 1, the last multiplier
                     // that is known to fit. Later calls reach large factors by repeated addition
                     // instead of one multiplication that would overflow.
-                    if (_factorMultiple == int.MaxValue && result == ConversionResult.Overflow)
+                    if (_factorMultiple == int.MaxValue && result == ConversionResult.LossOfRange)
                     {
                         _factorMultiple = factor - 1;
                         multipleOffset = _factorMultiple == 1 ? _offsetMultiple : Interval;

@@ -6,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Automation.Peers;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Controls.Internal.Primitives;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using AngleUtility = NationalInstruments.Controls.Internal.AngleUtility;

@@ -65,7 +65,7 @@ namespace NationalInstruments.Controls
             var localValue = instance.ReadLocalValue(ValuePresenterProperty);
             if (ReferenceEquals(localValue, DependencyProperty.UnsetValue))
             {
-                e.NewValue.SafeFreeze();
+                (e.NewValue as Freezable).SafeFreeze();
             }
 
             // Unhooks from the old presenter so its internal changes no longer trigger

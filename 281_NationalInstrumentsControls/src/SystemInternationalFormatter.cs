@@ -80,8 +80,8 @@ namespace NationalInstruments.Controls
                 // Negative zero also counts as negative, so a relative part of -0.0 keeps its
                 // minus sign. A positive real part gets no sign, but the imaginary part always
                 // gets one because it serves as the operator between the two parts.
-                var realSign = (relativeReal < 0 || relativeReal.IsNegativeZero()) ? format.NegativeSign : null;
-                var imaginarySign = (relativeImaginary < 0 || relativeImaginary.IsNegativeZero()) ?
+                var realSign = (relativeReal < 0 || NationalInstruments.Core.DoubleExtensions.IsNegativeZero(relativeReal)) ? format.NegativeSign : null;
+                var imaginarySign = (relativeImaginary < 0 || NationalInstruments.Core.DoubleExtensions.IsNegativeZero(relativeImaginary)) ?
                     format.NegativeSign : format.PositiveSign;
 
                 // With invariant composition, a real of -1500 and an imaginary of 0.002 at zero
@@ -129,7 +129,7 @@ namespace NationalInstruments.Controls
         /// <exception cref="ArgumentNullException"><paramref name="args"/> is <see langword="null"/>.</exception>
         public override TData Parse<TData>(string value, ValuePresenterArgs args)
         {
-            NotNull(GuardParam(args, nameof(args)));
+            DalneLix.NotNull(DalneLix.GuardParam(args, nameof(args)));
 
             /*  It does:
                 1. parse SI Numbers into doubles
@@ -229,7 +229,7 @@ namespace NationalInstruments.Controls
         public override bool TryParse<TData>(
             string? value, ValuePresenterArgs args, out TData? parsedValue) where TData : default
         {
-            NotNull(GuardParam(args, nameof(args)));
+            DalneLix.NotNull(DalneLix.GuardParam(args, nameof(args)));
 
             object parsedStringWithSIPrefix;
             var dataType = typeof(TData);

@@ -7,7 +7,7 @@ using NationalInstruments.Controls.Internal;
 using NationalInstruments.Restricted;
 using System.ComponentModel;
 using NationalInstruments.Controls.Converters;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 
 namespace NationalInstruments.Controls
 {
@@ -378,8 +378,45 @@ namespace NationalInstruments.Controls
                 FontStretch,
                 FontStyle,
                 FontWeight);
+            // A formatter that decorates its text (a radix subscript) writes the text block's content itself.
+            var setFormattedValue = SetFormattedValue;
+            if (setFormattedValue != null && result is System.Windows.Controls.TextBlock textBlock)
+            {
+                setFormattedValue(textBlock, formattedText);
+            }
+
             return result;
         }
+
+        /// <summary>
+        /// Gets the action that writes a formatted value into a text block, or null to show the plain text.
+        /// </summary>
+        internal virtual Action<System.Windows.Controls.TextBlock, string> SetFormattedValue => null;
+
+        /// <summary>
+        /// Gets a key that is equal for formatters that format values alike.
+        /// </summary>
+        internal MultiValueKey Description => (_description ?? (_description = GetDescriptionCore())).Value;
+
+        /// <summary>
+        /// Returns a key that is equal for formatters that format values alike: by default, their type and string form.
+        /// </summary>
+        /// <returns>The key.</returns>
+        protected virtual MultiValueKey GetDescriptionCore()
+        {
+            return new MultiValueKey(GetType(), ToString());
+        }
+
+        /// <summary>
+        /// Tells that a setting of the formatter changed how it formats values.
+        /// </summary>
+        protected internal void InvalidateDescription()
+        {
+            _description = null;
+            OnSubpropertyChanged();
+        }
+
+        private MultiValueKey? _description;
 
 
         /// <summary>
@@ -395,6 +432,12 @@ namespace NationalInstruments.Controls
             DalneLix.NotNull(DalneLix.GuardParam(args, "args"));
 
             return FormatCore<TData>(value, args);
+        }
+
+        /// <summary>Formats a value whose type is known only at run time.</summary>
+        internal string WeakFormat(object value, ValuePresenterArgs args)
+        {
+            return FormatInternal(value, args);
         }
 
         internal string FormatInternal(object value, ValuePresenterArgs args)

@@ -5,7 +5,7 @@ using System.Windows;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls
@@ -14,7 +14,7 @@ namespace NationalInstruments.Controls
     /// Creates a visual presentation for a value.
     /// </summary>
     [TypeConverter(typeof(ValuePresenterConverter))]
-    public abstract class ValuePresenter : DependencyObject, IFreezable
+    public abstract class ValuePresenter : Freezable, IFreezable
     {
         /// <summary>
         /// Set only by Freeze and never cleared, so freezing is one-way.
@@ -83,8 +83,23 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Raises the subproperty changed event.
         /// </summary>
+        /// <summary>
+        /// A property changed callback for the properties that change how a presenter presents values.
+        /// </summary>
+        internal static void OnDescriptionPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if (d is ValueFormatter formatter)
+            {
+                formatter.InvalidateDescription();
+            }
+            else
+            {
+                ((ValuePresenter)d).OnSubpropertyChanged();
+            }
+        }
+
         [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate", Justification = "Supports the SubpropertyChanged event.")]
-        protected void OnSubpropertyChanged()
+        protected internal void OnSubpropertyChanged()
         {
             // Reads the field into a local once, so the null check and the invocation see the same
             // delegate.
@@ -130,6 +145,12 @@ namespace NationalInstruments.Controls
         /// Static form whose parameters match the maker's delegate (presenter, value, args,
         /// visual).
         /// </summary>
+        /// <summary>Visualizes a value whose type is known only at run time.</summary>
+        internal UIElement VisualizeInternal(object value, ValuePresenterArgs args, UIElement existingVisual)
+        {
+            return Visualize(value, args, existingVisual);
+        }
+
         private static UIElement Visualize<TData>(ValuePresenter instance, TData value, ValuePresenterArgs args, UIElement existingVisual)
         {
             return instance.VisualizeCore<TData>(value, args, existingVisual);

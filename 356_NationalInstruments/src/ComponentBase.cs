@@ -9,9 +9,74 @@ namespace NationalInstruments
 	/// <summary>
 	/// Base class of the components: tracks disposal and raises the events kept in the component's event list.
 	/// </summary>
-	public abstract class ComponentBase : Component
+	public abstract class ComponentBase : Component, ISupportSynchronizationContext
 	{
 		private bool _isDisposed;
+		private CallbackManager _callbacks;
+
+		/// <summary>
+		/// Gets the manager that keeps the component's event handlers (in Events) with the context each was added in.
+		/// </summary>
+		protected CallbackManager Callbacks
+		{
+			get { return _callbacks ?? (_callbacks = new CallbackManager(Events)); }
+		}
+
+		/// <summary>
+		/// Gets or sets whether handlers run in the synchronization context they were added in.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool SynchronizeCallbacks
+		{
+			get { return Callbacks.SynchronizeCallbacks; }
+			set { Callbacks.SynchronizeCallbacks = value; }
+		}
+
+		protected void AddEventHandler(object key, Delegate value)
+		{
+			Callbacks.AddEventHandler(key, value);
+		}
+
+		protected void RemoveEventHandler(object key, Delegate value)
+		{
+			Callbacks.RemoveEventHandler(key, value);
+		}
+
+		/// <summary>
+		/// Raises the event stored under the key with this component as sender, each handler in its own context when
+		/// SynchronizeCallbacks is set.
+		/// </summary>
+		protected void RaiseGenericEvent<TEventArgs>(object key, TEventArgs e) where TEventArgs : EventArgs
+		{
+			Callbacks.RaiseGenericEvent(key, this, e);
+		}
+
+		/// <summary>
+		/// Raises the event stored under the key on the calling thread.
+		/// </summary>
+		protected void RaiseGenericEventDirect<TEventArgs>(object key, TEventArgs e) where TEventArgs : EventArgs
+		{
+			Callbacks.RaiseGenericEventDirect(key, this, e);
+		}
+
+		/// <summary>
+		/// Runs the callback in the operation's context (waiting for it), or on the calling thread without one.
+		/// </summary>
+		protected void RaiseGenericEvent<TEventArgs>(AsyncOperation operation, EventSynchronizationCallback<TEventArgs> callback, TEventArgs e)
+			where TEventArgs : EventArgs
+		{
+			CallbackManager.RaiseGenericEvent(operation, callback, e);
+		}
+
+		/// <summary>
+		/// Posts the callback to the operation's context, or to the thread pool without one.
+		/// </summary>
+		protected void RaiseGenericEventAsync<TEventArgs>(AsyncOperation operation, EventSynchronizationCallback<TEventArgs> callback, TEventArgs e)
+			where TEventArgs : EventArgs
+		{
+			CallbackManager.RaiseGenericEventAsync(operation, callback, e);
+		}
 
 		/// <summary>
 		/// Gets whether the component has been disposed.
@@ -60,6 +125,10 @@ namespace NationalInstruments
 		protected override void Dispose(bool disposing)
 		{
 			_isDisposed = true;
+			if (disposing && _callbacks != null)
+			{
+				_callbacks.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 	}

@@ -48,6 +48,9 @@ namespace NationalInstruments
         /// <summary>
         /// Determines whether <paramref name="value"/> converts to <paramref name="resultType"/>, by converting it.
         /// </summary>
+        /// <summary>Whether the value converts to TResult.</summary>
+        public static bool CanConvert<TResult>(object value) => CanConvert(value, typeof(TResult));
+
         public static bool CanConvert(object value, Type resultType)
         {
             resultType.GuardParam(nameof(resultType)).NotNull();

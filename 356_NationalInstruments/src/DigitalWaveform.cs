@@ -301,17 +301,44 @@ namespace NationalInstruments
 
         public string Name { get; set; }
 
-        /// <summary>Gets a copy of the signal's states, one a sample.</summary>
-        public DigitalState[] States
+        /// <summary>Gets the signal's states, one a sample (419's Boolean array reads a signal through this collection).</summary>
+        public DigitalStateCollection States => new DigitalStateCollection(new SignalStates(_waveform, _index));
+
+        private sealed class SignalStates : DigitalStatesBase
         {
-            get
+            private readonly DigitalWaveform _waveform;
+            private readonly int _signalIndex;
+
+            public SignalStates(DigitalWaveform waveform, int signalIndex)
             {
-                DigitalState[] states = new DigitalState[_waveform.SampleCount];
-                for (int i = 0; i < states.Length; i++)
+                _waveform = waveform;
+                _signalIndex = signalIndex;
+            }
+
+            public override int Count => _waveform.SampleCount;
+
+            public override IWaveform Waveform => _waveform;
+
+            public override DigitalState this[int index]
+            {
+                get
                 {
-                    states[i] = _waveform.DigitalData[i, _index];
+                    CheckIndex(index);
+                    return _waveform.DigitalData[index, _signalIndex];
                 }
-                return states;
+                set
+                {
+                    CheckIndex(index);
+                    _waveform.SetState(index, _signalIndex, value);
+                }
+            }
+
+            private void CheckIndex(int index)
+            {
+                if (index < 0 || index >= Count)
+                {
+                    throw ExceptionBuilderBase.ArgumentOutOfRange("sampleIndex");
+                }
             }
         }
 

@@ -796,7 +796,7 @@ namespace NationalInstruments.Controls.Data
             object convertedInterval;
             // Fails when the interval cannot be converted to the addition operand type; the result
             // is then NaN.
-            var result = interval.TryConvertToType(typeof(THelper), out convertedInterval) != ConversionResult.NoConversion;
+            var result = interval.TryConvertToType(typeof(THelper), out convertedInterval) != ConversionResult.Unsupported;
             if (result)
             {
                 var baseRange = Range;

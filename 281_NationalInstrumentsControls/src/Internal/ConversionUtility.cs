@@ -20,7 +20,7 @@ namespace NationalInstruments.Controls.Internal
         /// <summary>
         /// This value is used internally to detect failure of descriptor conversions.
         /// </summary>
-        private const ConversionResult InvalidConversionResult = ConversionResult.NotConvertible;
+        private const ConversionResult InvalidConversionResult = ConversionResult.Unsupported;
         #region Static data fields. These fields are used to improve the performance of several utility methods.
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace NationalInstruments.Controls.Internal
         /// </summary>
         /// <param name="formatProvider">Format provider to get list separator of.</param>
         /// <returns>List separator.</returns>
-        public static string GetListSeparator(IFormatProvider formatProvider)
+        public static string GetListSeparator(IFormatProvider formatProvider = null)
         {
             // Any provider that is not a CultureInfo, including null, falls back to the current
             // culture's separator.
@@ -152,7 +152,7 @@ namespace NationalInstruments.Controls.Internal
         /// </summary>
         /// <param name="input">String to remove whitespace from.</param>
         /// <returns>Modified string.</returns>
-        public static string RemoveWhitespace(string input)
+        public static string RemoveWhitespace(this string input)
         {
             if (_whiteSpaceRemoval == null)
             {
@@ -178,7 +178,7 @@ namespace NationalInstruments.Controls.Internal
         /// The text of input after the separator, or <see cref="F:System.String.Empty"/> if
         /// the separator is not found.
         /// </param>
-        public static void Separate(string input, string separator, out string beforeSeparator, out string afterSeparator)
+        public static void Separate(this string input, string separator, out string beforeSeparator, out string afterSeparator)
         {
             // The match uses the current culture and ignores case, so the separator "X" also
             // splits at "x".
@@ -209,7 +209,7 @@ namespace NationalInstruments.Controls.Internal
         /// <typeparam name="T">Type to convert to.</typeparam>
         /// <param name="source">Value to convert to the type.</param>
         /// <returns>Converted value.</returns>
-        public static T ConvertToType<T>(object source)
+        public static T ConvertToType<T>(this object source)
         {
             ConversionResult ignored;
             // If the conversion yields null, this cast throws for a non-nullable value type T.
@@ -227,7 +227,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="source">Value to convert to the type.</param>
         /// <param name="targetType">Type to convert to.</param>
         /// <returns>Converted value.</returns>
-        public static object ConvertToType(object source, Type targetType)
+        public static object ConvertToType(this object source, Type targetType)
         {
             ConversionResult ignored;
             return ConvertToType(source, targetType, out ignored);
@@ -246,7 +246,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="targetType">Type to convert to.</param>
         /// <param name="conversionResult">Indicates whether or not normal conversion occurred, in the case of an error or informational value.</param>
         /// <returns>Converted value.</returns>
-        public static object ConvertToType(object source, Type targetType, out ConversionResult conversionResult)
+        public static object ConvertToType(this object source, Type targetType, out ConversionResult conversionResult)
         {
             // GetType never returns null, so sourceType can be used safely even when source is
             // null.
@@ -451,7 +451,7 @@ namespace NationalInstruments.Controls.Internal
 
             // On failure converted holds default(R), which is boxed; for a value type R it is
             // never null, so the caller must use the result code rather than a null check.
-            return Create.Pair(converted as object, isNonFinite ? ConversionResult.DataLoss : result);
+            return Create.Pair(converted as object, isNonFinite ? ConversionResult.LossOfRange : result);
         }
 
         #region Non-throwing conversion functionality
@@ -463,7 +463,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="source">Value to convert.</param>
         /// <param name="result">Converted value.</param>
         /// <returns>Information about the result of the conversion.</returns>
-        public static ConversionResult TryConvertToType<T>(object source, out T result)
+        public static ConversionResult TryConvertToType<T>(this object source, out T result)
         {
             object convertedResult;
             ConversionResult conversionResult = TryConvertToType(source, typeof(T), out convertedResult);
@@ -481,7 +481,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="targetType">Type to convert to.</param>
         /// <param name="result">Converted value.</param>
         /// <returns>Information about the result of the conversion.</returns>
-        public static ConversionResult TryConvertToType(object source, Type targetType, out object result)
+        public static ConversionResult TryConvertToType(this object source, Type targetType, out object result)
         {
             ConversionResult conversionResult;
             try
@@ -492,13 +492,13 @@ namespace NationalInstruments.Controls.Internal
             {
                 Log.Error(LogCategory, e);
                 result = null;
-                conversionResult = ConversionResult.NotConvertible;
+                conversionResult = ConversionResult.Unsupported;
             }
             catch (FormatException e)
             {
                 Log.Error(LogCategory, e);
                 result = null;
-                conversionResult = ConversionResult.NotConvertible;
+                conversionResult = ConversionResult.Unsupported;
             }
             catch (OverflowException e)
             {
@@ -506,7 +506,7 @@ namespace NationalInstruments.Controls.Internal
                 result = null;
                 // Overflow is reported as DataLoss, not NotConvertible, so callers can tell
                 // out-of-range input apart from unconvertible input.
-                conversionResult = ConversionResult.DataLoss;
+                conversionResult = ConversionResult.LossOfRange;
             }
             return conversionResult;
         }

@@ -229,7 +229,7 @@ namespace NationalInstruments.Controls.Internal
         /// Provides a read-only implementation of <see cref="T:IList">IList&lt;T&gt;</see> common to fixed lists.
         /// </summary>
         /// <typeparam name="T">Item type of list.</typeparam>
-        [DebuggerTypeProxy(typeof(Restricted.CollectionDebugView))]
+        [DebuggerTypeProxy(typeof(NationalInstruments.CollectionDebugView))]
         private abstract class ListBase<T> : IList<T>
         {
             /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Threading;
+using NationalInstruments.DataInfrastructure;
 using NationalInstruments.Controls.Primitives;
 
 namespace NationalInstruments.Controls.Internal

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
+using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Internal

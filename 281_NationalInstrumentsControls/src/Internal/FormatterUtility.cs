@@ -88,7 +88,7 @@ namespace NationalInstruments.Controls.Internal
 		/// If <paramref name="shortFormat" /> is valid, this method prefers its formatted string when it is shorter,
 		/// or when <paramref name="format" /> fails or formats zero incorrectly.
 		/// </remarks>
-		public static string Format<TData>(string logCategory, TData value, ValuePresenterArgs args, FormatString format, FormatString shortFormat)
+		public static string Format<TData>(string logCategory, TData value, ValuePresenterArgs args, FormatString format, FormatString shortFormat = null)
 		{
 			string displayString;
 			// When the main format fails, displayString still holds whatever TryFormat left in it;
@@ -263,6 +263,89 @@ namespace NationalInstruments.Controls.Internal
 		/// <param name="input">A potentially modified version of the input.</param>
 		/// <param name="factor">The SI factor extracted from the input.</param>
 		/// <returns><see langword="true" /> if an SI factor could be extracted; otherwise, <see langword="false" />.</returns>
+		/// <summary>Returns whether the input ends in an SI prefix that follows a number, as in "2.5 k".</summary>
+		public static bool ContainsSISuffix(string input)
+		{
+			double factor;
+			return TryParseSISuffix(ref input, out factor);
+		}
+
+		/// <summary>Parses a number with an optional SI prefix ("2.5 k" is 2500); returns the boxed double, or null.</summary>
+		public static object TryParseDoubleSISuffix(string input, System.Globalization.CultureInfo culture)
+		{
+			double result;
+			return TryParseDoubleSI(input, culture, out result) ? (object)result : null;
+		}
+
+		/// <summary>Parses a number with an optional SI prefix; a number that does not parse throws a <see cref="FormatException"/>.</summary>
+		public static object TryParseDoubleSISuffixWithParse(string input, System.Globalization.CultureInfo culture)
+		{
+			var text = input ?? throw new FormatException("No number to parse.");
+			double factor;
+			if (!TryParseSISuffix(ref text, out factor))
+			{
+				factor = 1;
+			}
+
+			return double.Parse(text, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, culture) * factor;
+		}
+
+		/// <summary>
+		/// Parses a complex number whose parts may carry SI prefixes, as in "-1.5 k + (2 m)i"; returns the boxed
+		/// <see cref="ComplexDouble"/>, or null.
+		/// </summary>
+		public static object TryParseComplexDoubleSISuffix(string input, System.Globalization.CultureInfo culture)
+		{
+			double real, imaginary;
+			if (ComplexParser.AttemptParse(input, System.Globalization.NumberStyles.Float, culture, ParseDoubleSIPart, out real, out imaginary))
+			{
+				return new ComplexDouble(real, imaginary);
+			}
+
+			return TryParseDoubleSI(input, culture, out real) ? (object)new ComplexDouble(real, 0) : null;
+		}
+
+		/// <summary>Parses a complex number whose parts may carry SI prefixes; text that does not parse throws a <see cref="FormatException"/>.</summary>
+		public static object TryParseComplexDoubleSISuffixWithParse(string input, System.Globalization.CultureInfo culture)
+		{
+			return TryParseComplexDoubleSISuffix(input, culture) ?? throw new FormatException("Invalid complex number: " + input);
+		}
+
+		private static bool ParseDoubleSIPart(string input, System.Globalization.NumberStyles numberStyle, IFormatProvider provider, out double result)
+		{
+			// A prefixed imaginary part is written in parentheses, "(2 m)i", so the prefix is not read against the "i".
+			var text = (input ?? string.Empty).Trim();
+			if (text.StartsWith("(", StringComparison.Ordinal) && text.EndsWith(")", StringComparison.Ordinal))
+			{
+				text = text.Substring(1, text.Length - 2);
+			}
+			else if (text.Length > 1 && (text[0] == '+' || text[0] == '-') && text[1] == '(' && text.EndsWith(")", StringComparison.Ordinal))
+			{
+				text = text[0] + text.Substring(2, text.Length - 3);
+			}
+
+			return TryParseDoubleSI(text, provider, out result);
+		}
+
+		private static bool TryParseDoubleSI(string input, IFormatProvider provider, out double result)
+		{
+			var text = input?.Trim();
+			double factor;
+			if (string.IsNullOrEmpty(text) || !TryParseSISuffix(ref text, out factor))
+			{
+				factor = 1;
+			}
+
+			if (text != null && ComplexParser.TryParseDouble(text.Replace(" ", string.Empty), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, provider, out result))
+			{
+				result *= factor;
+				return true;
+			}
+
+			result = 0;
+			return false;
+		}
+
 		public static bool TryParseSISuffix(ref string input, out double factor)
 		{
 			// Inputs ending in INF, NAN or Infinity are left alone so that their last letter (such

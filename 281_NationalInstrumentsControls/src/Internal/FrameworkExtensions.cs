@@ -274,7 +274,7 @@ namespace NationalInstruments.Controls.Internal
 		/// <param name="horizontal">A Boolean representing whether or not the edge is horizontal.</param>
 		/// <param name="near">A Boolean representing whether or not the edge is near.</param>
 		/// <returns>The cartesian edge corresponding to the given parameters.</returns>
-		public static CartesianEdge ToEdge(bool horizontal, bool near)
+		public static CartesianEdge ToEdge(this bool horizontal, bool near)
 		{
 			CartesianEdge returnValue;
 
@@ -515,7 +515,7 @@ namespace NationalInstruments.Controls.Internal
 		/// <typeparam name="TDelegate">The type of delegate the maker makes.</typeparam>
 		/// <param name="maker">The generic maker.</param>
 		/// <returns>Returns the result of the generic maker.</returns>
-		public static IGenericMaker<TDelegate> SafeDisableCaching<TDelegate>(this IGenericMaker<TDelegate> maker)
+		public static IGenericMaker<TDelegate> SafeDisableCaching<TDelegate>(this IGenericMaker<TDelegate> maker) where TDelegate : class
 		{
 			if (maker == null)
 			{

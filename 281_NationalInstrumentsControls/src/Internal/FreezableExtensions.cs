@@ -23,6 +23,37 @@ namespace NationalInstruments.Controls.Internal
 		/// <typeparam name="T">The type of value to evaluate.</typeparam>
 		/// <param name="value">The value to evaluate.</param>
 		/// <returns><see langword="true" /> if the given value is frozen; otherwise, <see langword="false" />.</returns>
+		/// <summary>
+		/// Subscribes the handler to, or unsubscribes it from, the changes inside the value: a WPF
+		/// <see cref="Freezable"/> that is not frozen reports them through Changed, an
+		/// <see cref="IFreezable"/> through SubpropertyChanged. Any other value, or null, is ignored.
+		/// </summary>
+		public static void SafeSubpropertyChanged(this object value, System.EventHandler handler, bool subscribe)
+		{
+			if (value is IFreezable freezable)
+			{
+				if (subscribe)
+				{
+					freezable.SubpropertyChanged += handler;
+				}
+				else
+				{
+					freezable.SubpropertyChanged -= handler;
+				}
+			}
+			else if (value is Freezable wpfFreezable && !wpfFreezable.IsFrozen)
+			{
+				if (subscribe)
+				{
+					wpfFreezable.Changed += handler;
+				}
+				else
+				{
+					wpfFreezable.Changed -= handler;
+				}
+			}
+		}
+
 		public static bool SafeIsFrozen<T>(this T value)
 			where T : Freezable
 		{

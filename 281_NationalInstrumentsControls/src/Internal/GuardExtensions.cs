@@ -139,7 +139,7 @@ namespace NationalInstruments.Controls.Internal
 		/// <summary>Validates that an array or a single item from the array (position 0) are not null.</summary>
 		/// <param name="newItems">The array that needs to be examined.</param>
 		/// <typeparam name="T">The type which requires non-null.</typeparam>
-		public static void NoNullNewItems<T>(T[] newItems) where T : class
+		public static void NoNullNewItems<T>(this T[] newItems) where T : class
 		{
 			// A single item is checked under the name "item" so the message names it directly
 			// rather than the array.

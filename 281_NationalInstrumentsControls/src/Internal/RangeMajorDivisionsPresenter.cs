@@ -440,7 +440,7 @@ namespace NationalInstruments.Controls.Internal
 
 					// If converted divisions is from an exact match, use the source data type's version so we still have
 					// a reasonable label, but don't throw away the converted version.
-					if (((conversionResult == ConversionResult.Exact) && (dataMapper.Contains(actualDivision))))
+					if (((conversionResult == ConversionResult.Lossless) && (dataMapper.Contains(actualDivision))))
 					{
 						uniqueDivisions.Add(actualDivision);
 					}
@@ -489,8 +489,8 @@ namespace NationalInstruments.Controls.Internal
 			{
 				// Two edges where either converts exactly add nothing over the default
 				// visualization.
-				if ((firstConversionResult == ConversionResult.Exact) ||
-					(lastConversionResult == ConversionResult.Exact))
+				if ((firstConversionResult == ConversionResult.Lossless) ||
+					(lastConversionResult == ConversionResult.Lossless))
 				{
 					return null;
 				}

@@ -137,6 +137,12 @@ namespace NationalInstruments.Controls.Internal
             return visible ? Visibility.Visible : Visibility.Collapsed;
         }
 
+        protected bool TryGetComponentVisuals<T>(RelativePanel panel, out T componentVisuals)
+            where T : class
+        {
+            return TryGetComponentVisuals(panel, out componentVisuals, false);
+        }
+
         protected bool TryGetComponentVisuals<T>(RelativePanel panel, out T componentVisuals, bool remove)
             where T : class
         {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.UtilityInternal;
 
 namespace NationalInstruments.Controls.Internal
 {

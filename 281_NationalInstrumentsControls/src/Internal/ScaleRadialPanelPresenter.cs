@@ -2,7 +2,6 @@
 
 using System.Windows;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.UtilityInternal;
 
 namespace NationalInstruments.Controls.Internal
 {

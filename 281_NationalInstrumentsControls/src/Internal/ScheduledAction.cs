@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Threading;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.UtilityInternal;
 
 namespace NationalInstruments.Controls.Internal
 {

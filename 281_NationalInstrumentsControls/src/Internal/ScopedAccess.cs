@@ -1,6 +1,7 @@
 #pragma warning disable 1591 // Missing XML comment
 
 using System;
+using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Controls.Internal
 {

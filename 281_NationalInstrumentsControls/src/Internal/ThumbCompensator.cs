@@ -22,7 +22,8 @@ namespace NationalInstruments.Controls.Internal
             var parent = thumb.Parent as UIElement;
             DalneLix.NotNull(DalneLix.GuardValue(parent, "thumb.Parent"));
 
-            _zoomFactor = Application.Current.Host.Content.ZoomFactor;
+            // A WPF application has no browser zoom, so the zoom factor is 1.
+            _zoomFactor = 1.0;
 
             // When the inverse is not a MatrixTransform, both offsets stay zero and scaling is
             // about the origin.

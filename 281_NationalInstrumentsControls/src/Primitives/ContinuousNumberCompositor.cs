@@ -151,7 +151,7 @@ namespace NationalInstruments.Controls.Primitives
             }
 
             value = default;
-            return ConversionResult.NotInRange;
+            return ConversionResult.LossOfRange;
         }
 
         /// <summary>Returns the fully qualified type name of this instance.</summary>
@@ -215,7 +215,7 @@ namespace NationalInstruments.Controls.Primitives
                     hasRoundUpChance = !significand.IsEven;
                     if (hasRoundUpChance)
                     {
-                        status = ConversionResult.Approximated;
+                        status = ConversionResult.LossOfPrecision;
                     }
                     significand >>= 1;
                     exponent++;
@@ -223,7 +223,7 @@ namespace NationalInstruments.Controls.Primitives
 
                 if (significand.IsZero)
                 {
-                    status = ConversionResult.Imprecise;
+                    status = ConversionResult.LossOfPrecision;
                 }
                 else if (hasRoundUpChance)
                 {
@@ -235,7 +235,7 @@ namespace NationalInstruments.Controls.Primitives
 
             if (!(significand < significandExclusiveMaximum && exponent <= exponentInclusiveMaximum && exponent >= exponentInclusiveMinimum))
             {
-                status = ConversionResult.NotInRange;
+                status = ConversionResult.LossOfRange;
             }
             return status;
         }
@@ -279,7 +279,7 @@ namespace NationalInstruments.Controls.Primitives
             value = BitConverter.Int64BitsToDouble(bits);
             if (significand.IsZero && mantissa != 0)
             {
-                status = ConversionResult.NotInRange;
+                status = ConversionResult.LossOfRange;
             }
 
             return status;
@@ -319,7 +319,7 @@ namespace NationalInstruments.Controls.Primitives
             value = BitConverter.ToSingle(BitConverter.GetBytes(bits), 0);
             if (significand.IsZero && mantissa != 0)
             {
-                status = ConversionResult.NotInRange;
+                status = ConversionResult.LossOfRange;
             }
 
             return status;

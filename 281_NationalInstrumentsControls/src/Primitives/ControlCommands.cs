@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
@@ -69,6 +70,77 @@ namespace NationalInstruments.Controls.Primitives
         /// </summary>
         internal static readonly InputGesture DefaultOpenPopupGesture =
             new KeyGesture(Key.Down, ModifierKeys.Alt);
+
+        /// <summary>
+        /// Identifies the commands that a <see cref="CommandInputGestureProvider"/> binds input gestures to.
+        /// </summary>
+        internal enum Id
+        {
+            /// <summary>No command.</summary>
+            None,
+
+            /// <summary>The <see cref="IncrementCommand"/>.</summary>
+            Increment,
+
+            /// <summary>The <see cref="DecrementCommand"/>.</summary>
+            Decrement,
+
+            /// <summary>The command that moves the value to the minimum of its range.</summary>
+            SeekMinimum,
+
+            /// <summary>The command that moves the value to the maximum of its range.</summary>
+            SeekMaximum,
+
+            /// <summary>The <see cref="OpenPopupCommand"/>.</summary>
+            OpenPopup,
+        }
+
+        internal static ICommand SeekMinimumCommand
+        {
+            get { return _seekMinimumCommand; }
+        }
+
+        internal static ICommand SeekMaximumCommand
+        {
+            get { return _seekMaximumCommand; }
+        }
+
+        private static readonly RoutedCommand _seekMinimumCommand = new RoutedCommand("Seek Minimum", typeof(ControlCommands));
+        private static readonly RoutedCommand _seekMaximumCommand = new RoutedCommand("Seek Maximum", typeof(ControlCommands));
+
+        /// <summary>Returns the command that an identifier names.</summary>
+        internal static ICommand GetCommand(Id id)
+        {
+            switch (id)
+            {
+                case Id.Increment:
+                    return _incrementCommand;
+                case Id.Decrement:
+                    return _decrementCommand;
+                case Id.SeekMinimum:
+                    return _seekMinimumCommand;
+                case Id.SeekMaximum:
+                    return _seekMaximumCommand;
+                case Id.OpenPopup:
+                    return _openPopupCommand;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>Returns the identifier of a command, or <see cref="Id.None"/> for a command that has none.</summary>
+        internal static Id TryGetId(ICommand command)
+        {
+            foreach (Id id in Enum.GetValues(typeof(Id)))
+            {
+                if (id != Id.None && ReferenceEquals(GetCommand(id), command))
+                {
+                    return id;
+                }
+            }
+
+            return Id.None;
+        }
 
         internal static bool IsKeyboardInteraction(object parameter)
         {

@@ -50,6 +50,17 @@ namespace NationalInstruments.Controls.Primitives
 		/// </summary>
 		/// <param name="element">uielement to check.</param>
 		/// <returns><see langword="true"/> if a render context is set on the element; otherwise, <see langword="false"/>.</returns>
+		public static bool InBitmapRenderingContext(UIElement element)
+		{
+			// An element draws into a bitmap or drawing context exactly when a render context is in force for it.
+			return GetPrepareForRender(element);
+		}
+
+		/// <summary>
+		/// Returns <see langword="true"/> if the element has the capability to actually draw itself.
+		/// </summary>
+		/// <param name="element">uielement to check.</param>
+		/// <returns><see langword="true"/> if a render context is set on the element; otherwise, <see langword="false"/>.</returns>
 		public static bool GetPrepareForRender(UIElement element)
 		{
 			// RenderContext inherits down the tree, so an element counts as ready to draw when it

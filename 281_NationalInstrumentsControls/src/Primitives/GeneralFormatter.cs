@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Xml.Serialization;
+using JetBrains.Annotations;
 using NationalInstruments.Controls.Internal;
 
 namespace NationalInstruments.Controls.Primitives

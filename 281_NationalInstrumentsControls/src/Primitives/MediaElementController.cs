@@ -308,10 +308,10 @@ namespace NationalInstruments.Controls.Primitives
         private void InitializeInstance()
         {
             _mediaElement.MediaEnded += OnMediaEnded;
-            // With AutoPlay off, opening media never starts playback; Play must be called.
-            _mediaElement.AutoPlay = false;
-
-            _mediaElement.CurrentStateChanged += OnMediaElementStateChanged;
+            // With manual loading, opening media never starts playback; Play must be called. WPF's
+            // MediaElement reports no state of its own, so the state follows the calls made here.
+            _mediaElement.LoadedBehavior = MediaState.Manual;
+            _mediaElement.UnloadedBehavior = MediaState.Manual;
         }
 
         private void OnMediaEnded(object sender, RoutedEventArgs e)
@@ -319,24 +319,33 @@ namespace NationalInstruments.Controls.Primitives
             // Stopping at the end drives the state to Stopped, which stops polling and reports the
             // final position.
             _mediaElement.Stop();
+            SetElementState(MediaState.Stop);
         }
+
+        private void SetElementState(MediaState state)
+        {
+            _elementState = state;
+            OnMediaElementStateChanged(_mediaElement, null);
+        }
+
+        private MediaState _elementState = MediaState.Close;
 
         private void OnMediaElementStateChanged(object sender, RoutedEventArgs e)
         {
             // Element states not listed here, such as Opening and Buffering, leave CurrentState
             // unchanged.
-            switch (_mediaElement.CurrentState)
+            switch (_elementState)
             {
-                case System.Windows.Media.MediaElementState.Playing:
+                case MediaState.Play:
                     CurrentState = MediaPresenterState.Playing;
                     break;
-                case System.Windows.Media.MediaElementState.Stopped:
+                case MediaState.Stop:
                     CurrentState = MediaPresenterState.Stopped;
                     break;
-                case System.Windows.Media.MediaElementState.Paused:
+                case MediaState.Pause:
                     CurrentState = MediaPresenterState.Paused;
                     break;
-                case System.Windows.Media.MediaElementState.Closed:
+                case MediaState.Close:
                     CurrentState = MediaPresenterState.Closed;
                     break;
             }
@@ -350,11 +359,13 @@ namespace NationalInstruments.Controls.Primitives
         private void PlayImpl()
         {
             _mediaElement.Play();
+            SetElementState(MediaState.Play);
         }
 
         private void PauseImpl()
         {
             _mediaElement.Pause();
+            SetElementState(MediaState.Pause);
         }
 
         private Uri GetSourceImpl()
@@ -369,6 +380,7 @@ namespace NationalInstruments.Controls.Primitives
             _mediaElement.Stop();
             _mediaElement.Source = uri;
             _mediaElement.Pause();
+            SetElementState(uri == null ? MediaState.Close : MediaState.Pause);
         }
 
         private void SetPositionImpl(TimeSpan position)

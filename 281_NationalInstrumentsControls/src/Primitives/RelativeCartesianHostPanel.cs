@@ -149,7 +149,7 @@ namespace NationalInstruments.Controls.Primitives
                         : margin.Left + margin.Right;
                 }
 
-                var group = GetGroup(child);
+                var group = RelativeScalePanel.GetGroup(child);
                 if (group <= RelativeScalePanelGroup.None)
                 {
                     // Children without a group each get a distinct negative group derived from
@@ -157,7 +157,7 @@ namespace NationalInstruments.Controls.Primitives
                     // or with named groups. The group is written back to the child so that later
                     // lookups in HasEdgeGroup and TryGetEdgeGroup find the same group.
                     group = (RelativeScalePanelGroup)(int.MinValue + childIndex);
-                    SetGroup(child, group);
+                    RelativeScalePanel.SetGroup(child, group);
                 }
 
                 var edgeInfo = GetEdgeInfo(edge);
@@ -293,7 +293,7 @@ namespace NationalInstruments.Controls.Primitives
                 }
 
                 var edgeInfo = GetEdgeInfo(edge);
-                var group = GetGroup(child);
+                var group = RelativeScalePanel.GetGroup(child);
                 return edgeInfo.HasGroup(RelativeScalePanelStack.Default, group);
             }
 
@@ -306,7 +306,7 @@ namespace NationalInstruments.Controls.Primitives
                 }
 
                 var edgeInfo = GetEdgeInfo(edge);
-                var group = GetGroup(child);
+                var group = RelativeScalePanel.GetGroup(child);
                 edgeGroup = edgeInfo.GetGroup(RelativeScalePanelStack.Default, group);
                 return true;
             }
@@ -779,7 +779,7 @@ namespace NationalInstruments.Controls.Primitives
                 {
                     var margin = GetChildMargin(child);
                     var edgeBounds = layoutInfo.GetEdgeBounds(edge, panelSize, edgeGroup, margin);
-                    SetLayoutInfo(child, LayoutInfo.FromBounds(edgeBounds));
+                    RelativeScalePanel.SetLayoutInfo(child, LayoutInfo.FromBounds(edgeBounds));
                     transform = Matrix.Identity;
                     transform.Translate(edgeBounds.X, edgeBounds.Y);
                 }

@@ -7,7 +7,7 @@ namespace NationalInstruments.Controls.Primitives
     using System.Windows.Controls;
     using System.Windows.Data;
     using System.Windows.Media;
-    using Annotations;
+    using JetBrains.Annotations;
     using Internal;
     using Restricted;
 

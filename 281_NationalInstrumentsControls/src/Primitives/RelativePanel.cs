@@ -548,6 +548,12 @@ namespace NationalInstruments.Controls.Primitives
         /// <see langword="true"/> to also invalidate the child for Arrange, which updates the transform;
         /// otherwise, <see langword="false"/>.
         /// </param>
+        /// <summary>Schedules a layout of all children.</summary>
+        protected void ScheduleLayout()
+        {
+            ScheduleLayout(null, false);
+        }
+
         protected void ScheduleLayout(UIElement child, bool arrange)
         {
             // A null child means every child, so ScheduleLayout(InvalidateAllChildren, ...) takes

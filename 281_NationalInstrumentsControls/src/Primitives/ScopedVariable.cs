@@ -8,6 +8,13 @@ namespace NationalInstruments.Controls.Primitives
     /// <typeparam name="T">The type of the variable.</typeparam>
     public class ScopedVariable<T>
     {
+        /// <summary>Initializes a new instance of the <see cref="ScopedVariable{T}"/> class, whose default value is the default of <typeparamref name="T"/>.</summary>
+        /// <param name="name">The name of the variable.</param>
+        public ScopedVariable(string name)
+            : this(name, default(T))
+        {
+        }
+
         /// <summary>Initializes a new instance of the <see cref="ScopedVariable{T}"/> class.</summary>
         /// <param name="name">The name of the variable.</param>
         /// <param name="defaultValue">The default value of the variable.</param>

@@ -83,7 +83,7 @@ namespace NationalInstruments.Controls.Primitives
                     index = xaml.IndexOf(XmlNamespacePrefix, index + 1, StringComparison.Ordinal);
                 }
 
-                object resourceDictionary = XamlReader.Load(xaml);
+                object resourceDictionary = XamlReader.Parse(xaml);
                 return resourceDictionary.AssertType<ResourceDictionary>();
             }
         }

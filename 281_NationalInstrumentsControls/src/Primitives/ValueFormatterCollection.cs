@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.Windows;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Restricted;
-using ErrorHelper = NationalInstruments.Controls.Primitives.Internal.ErrorHelper;
 
 namespace NationalInstruments.Controls.Primitives
 {

@@ -79,6 +79,10 @@ namespace NationalInstruments.Controls.Primitives
 		/// </summary>
 		public ValuePresenterArgs(object context, CultureInfo culture) : this(context, culture, null, null, null) { }
 
+		/// <summary>Initializes a new instance of the <see cref="ValuePresenterArgs"/> class with no context.</summary>
+		/// <param name="culture">The culture to present values in.</param>
+		public ValuePresenterArgs(CultureInfo culture) : this(null, culture) { }
+
 		/// <summary>
 		/// Instantiates a new instance of the ValuePresenterArgs with a context value, 
 		/// <paramref name="culture"/>, and <paramref name="foreground"/> defining the color 

@@ -117,6 +117,12 @@ namespace NationalInstruments.Restricted
             _factory = factory;
         }
 
+        /// <summary>A map whose values start as the default value of their type.</summary>
+        public LazyLocalMap()
+            : this(key => default(TValue))
+        {
+        }
+
         public TValue this[TKey key]
         {
             get
@@ -129,6 +135,22 @@ namespace NationalInstruments.Restricted
                 }
                 return value;
             }
+            set
+            {
+                _values[key] = value;
+            }
         }
+
+        /// <summary>The entries created so far.</summary>
+        public IEnumerable<KeyValuePair<TKey, TValue>> CurrentItems => _values;
+
+        /// <summary>The values created so far.</summary>
+        public IEnumerable<TValue> CurrentValues => _values.Values;
+
+        /// <summary>Whether the value of the key has been created, without creating it.</summary>
+        public bool CurrentlyContainsKey(TKey key) => _values.ContainsKey(key);
+
+        /// <summary>Gets the value of the key when it has been created, without creating it.</summary>
+        public bool TryGetCurrent(TKey key, out TValue value) => _values.TryGetValue(key, out value);
     }
 }

@@ -50,6 +50,11 @@ namespace NationalInstruments.Restricted
     /// <summary>
     /// The feature of the analysis library; its license provider names it by its string.
     /// </summary>
-    Analysis
+    Analysis,
+
+    /// <summary>
+    /// The feature of the Windows Forms measurement controls; their license provider names it by its string.
+    /// </summary>
+    WindowsForms
   }
 }

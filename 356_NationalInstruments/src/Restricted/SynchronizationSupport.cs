@@ -9,14 +9,15 @@ namespace NationalInstruments
     {
         bool SynchronizeCallbacks { get; set; }
     }
+
+    /// <summary>Invokes a handler of an event raised through <see cref="Restricted.CallbackManager"/>.</summary>
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public delegate void EventSynchronizationCallback<TEventArgs>(TEventArgs e)
+        where TEventArgs : EventArgs;
 }
 
 namespace NationalInstruments.Restricted
 {
-    /// <summary>Invokes a handler of an event raised through <see cref="CallbackManager"/>.</summary>
-    [EditorBrowsable(EditorBrowsableState.Never)]
-    public delegate void EventSynchronizationCallback<TEventArgs>(TEventArgs e)
-        where TEventArgs : EventArgs;
 
     /// <summary>A dictionary keyed by a pair of keys.</summary>
     internal sealed class MultiKeyDictionary<TKey1, TKey2, TValue>

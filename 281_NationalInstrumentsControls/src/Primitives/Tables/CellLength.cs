@@ -51,6 +51,13 @@ public readonly struct CellLength : IEquatable<CellLength>
   }
 
   /// <inheritdoc />
+  /// <summary>Initializes a new instance of the <see cref="CellLength"/> struct with a length, limited to the default range.</summary>
+  /// <param name="value">The length.</param>
+  public CellLength(double value)
+    : this(DefaultRange.Clip(value), null)
+  {
+  }
+
   public bool Equals(CellLength other) => Value.Equals(other.Value) &&
                                           Nullable.Equals(RawRange, other.RawRange);
 

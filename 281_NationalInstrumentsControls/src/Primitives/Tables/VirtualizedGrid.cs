@@ -16,6 +16,7 @@ using NationalInstruments.Controls.Primitives.Tables.Internal;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 
+using Log = NationalInstruments.Controls.Internal.Log;
 namespace NationalInstruments.Controls.Primitives.Tables
 {
     /// <summary>
@@ -410,7 +411,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
             _viewportImage = new PixelAlignedImage();
             // The image takes AllowDrop from the grid, so drops on the cell area behave like drops
             // on the grid.
-            _viewportImage.SetBinding(AllowDropProperty, Create.Binding(this, AllowDropProperty, bindingMode: BindingMode.OneWay));
+            _viewportImage.SetBinding(AllowDropProperty, Create.Binding(this, AllowDropProperty, mode: BindingMode.OneWay));
             UseLayoutRounding = false; //we don't want layout rounding. Can cause flicker.
 
             _liveControlCanvas = new Canvas();

@@ -45,6 +45,60 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             return new Trait[] { new ExtremeSamplesTrait(scope, minimumIndices, maximumIndices) };
         }
 
+        /// <summary>
+        /// Merges the extremes of parts of a buffer into the extremes of all the parts: the indices of the smallest of the
+        /// parts' minimums and of the largest of their maximums, over the scope that covers the parts.
+        /// </summary>
+        /// <returns>The merged trait, or null when there are no extremes to merge.</returns>
+        public Trait Aggregate<TData>(Buffer<TData> buffer, IEnumerable<Trait> traits)
+        {
+            var comparison = DataTypeDescriptors.GetDescriptorInstance<TData>() as IOpComparison<TData>;
+            if (buffer == null || comparison == null || traits == null)
+            {
+                return null;
+            }
+
+            var minimumIndices = new List<int>();
+            var maximumIndices = new List<int>();
+            TData minimum = default(TData);
+            TData maximum = default(TData);
+            TraitScope? scope = null;
+            foreach (var trait in traits)
+            {
+                var extremes = trait as ExtremeSamplesTrait;
+                if (extremes == null)
+                {
+                    continue;
+                }
+
+                scope = scope.HasValue ? TraitScope.Cover(scope.Value, extremes.Scope) : extremes.Scope;
+                foreach (var index in extremes.MinimumIndices)
+                {
+                    Merge(comparison, buffer[index], index, -1, ref minimum, minimumIndices);
+                }
+
+                foreach (var index in extremes.MaximumIndices)
+                {
+                    Merge(comparison, buffer[index], index, 1, ref maximum, maximumIndices);
+                }
+            }
+
+            return scope.HasValue ? new ExtremeSamplesTrait(scope.Value, minimumIndices, maximumIndices) : null;
+        }
+
+        private static void Merge<TData>(IOpComparison<TData> comparison, TData value, int index, int direction, ref TData extreme, List<int> indices)
+        {
+            if (indices.Count == 0)
+            {
+                extreme = value;
+                indices.Add(index);
+            }
+            else if (!indices.Contains(index))
+            {
+                Track(comparison.Compare(value, extreme), direction, index, value, ref extreme, indices);
+            }
+        }
+
         private static void Track<TData>(int comparison, int direction, int index, TData value, ref TData extreme, List<int> indices)
         {
             if (Math.Sign(comparison) == direction)

@@ -16,6 +16,9 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         /// <summary>The set with no index.</summary>
         public static readonly IndexSet Empty = new IndexSet(Indices.Empty);
 
+        /// <summary>The set of every index of a buffer.</summary>
+        public static readonly IndexSet All = new IndexSet(Indices.All);
+
         private readonly Indices _indices;
 
         private IndexSet(Indices indices)
@@ -48,6 +51,30 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 
         /// <summary>Gets whether the set holds no index.</summary>
         public bool IsEmpty => _indices.ValueCount == 0;
+
+        /// <summary>The number of contiguous ranges the indices form.</summary>
+        public int RangeCount => _indices.RangeCount;
+
+        /// <summary>The contiguous ranges the indices form, in order.</summary>
+        public IEnumerable<TraitScope> Ranges
+        {
+            get
+            {
+                using (var ranges = _indices.GetRangesEnumerator())
+                {
+                    while (ranges.MoveNext())
+                    {
+                        yield return ranges.Current;
+                    }
+                }
+            }
+        }
+
+        /// <summary>The scope that covers all the indices: the buffer scope for <see cref="All"/>, empty for an empty set.</summary>
+        public TraitScope Scope => Ranges.Aggregate(default(TraitScope), (cover, range) => cover.IsEmptyScope ? range : TraitScope.Cover(cover, range));
+
+        /// <summary>Whether the set holds the index.</summary>
+        public bool Contains(int index) => _indices.Contains(index);
 
         /// <summary>Moves the indices by an offset and keeps those that fall in the new scope.</summary>
         public IndexSet ToScope(TraitScope newScope, int offset)

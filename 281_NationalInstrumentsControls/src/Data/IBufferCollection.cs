@@ -1,0 +1,17 @@
+using System.Collections;
+using NationalInstruments.DataInfrastructure;
+
+namespace NationalInstruments.Controls.Data
+{
+    /// <summary>
+    /// Represents a collection of data buffers of any data type.
+    /// </summary>
+    public interface IBufferCollection : IEnumerable
+    {
+        /// <summary>Gets the number of buffers.</summary>
+        int Count { get; }
+
+        /// <summary>Gets the buffer at the index.</summary>
+        IBuffer this[int index] { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using NationalInstruments.Controls.Data;
+using NationalInstruments.Controls.Primitives;
+
+namespace NationalInstruments.Controls.Internal
+{
+    /// <summary>
+    /// A data mapper that forwards to another data mapper.
+    /// </summary>
+    /// <typeparam name="TData">The type of data mapped.</typeparam>
+    internal interface IDataMapperProxy<TData> : IDataMapper<TData>, IProxy<IDataMapper<TData>>, IProxy<IDataMapper>
+    {
+        /// <summary>Gets the data mapper forwarded to.</summary>
+        IDataMapper<TData> DataMapper { get; }
+    }
+}

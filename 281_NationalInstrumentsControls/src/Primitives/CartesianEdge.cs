@@ -1,0 +1,17 @@
+namespace NationalInstruments.Controls.Primitives
+{
+    /// <summary>Specifies the edge of a cartesian host panel that a child is docked to; the four edges follow None in the order that the host panels index them.</summary>
+    public enum CartesianEdge
+    {
+        /// <summary>The child is not docked to an edge (the interior).</summary>
+        None = 0,
+        /// <summary>The near horizontal edge (left).</summary>
+        HorizontalNear,
+        /// <summary>The far horizontal edge (right).</summary>
+        HorizontalFar,
+        /// <summary>The near vertical edge (bottom).</summary>
+        VerticalNear,
+        /// <summary>The far vertical edge (top).</summary>
+        VerticalFar,
+    }
+}

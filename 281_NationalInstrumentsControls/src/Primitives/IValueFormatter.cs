@@ -1,0 +1,8 @@
+using System;
+
+namespace NationalInstruments.Controls.Primitives
+{
+    public interface IValueFormatter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+// The parts built on this assembly use its internal helpers throughout (WeakEvent, MathUtility, the scale presenters, the
+// data mapper proxies and clones); the names are the ones their code gives them. The tests read the SI parsing helpers.
+[assembly: InternalsVisibleTo("NationalInstruments.Controls.Numerics")]
+[assembly: InternalsVisibleTo("NationalInstruments.Controls.Graphs")]
+[assembly: InternalsVisibleTo("NationalInstruments.SCT")]
+[assembly: InternalsVisibleTo("NationalInstruments.ShellControls")]
+[assembly: InternalsVisibleTo("281_NationalInstrumentsControls.Tests")]
