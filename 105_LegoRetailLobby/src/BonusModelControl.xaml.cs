@@ -91,21 +91,21 @@ namespace Lego.Retail.Lobby
             InitializeComponent();
             bonusModelCollections = new ObservableCollection<FanZone>();
 
-            leftArrowMouseDown = new ImageSourceConverter().ConvertFromString(@"image/previousmouseover.png") as ImageSource;
-            leftArrowMouseOver = new ImageSourceConverter().ConvertFromString(@"image/previousmouseover.png") as ImageSource;
-            leftArrowMouseLeave = new ImageSourceConverter().ConvertFromString(@"image/previousnormal.png") as ImageSource;
+            leftArrowMouseDown = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/previousmouseover.png") as ImageSource;
+            leftArrowMouseOver = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/previousmouseover.png") as ImageSource;
+            leftArrowMouseLeave = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/previousnormal.png") as ImageSource;
 
-            rightArrowMouseDown = new ImageSourceConverter().ConvertFromString(@"image/nextmouseover.png") as ImageSource;
-            rightArrowMouseOver = new ImageSourceConverter().ConvertFromString(@"image/nextmouseover.png") as ImageSource;
-            rightArrowMouseLeave = new ImageSourceConverter().ConvertFromString(@"image/nextnormal.png") as ImageSource;
+            rightArrowMouseDown = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/nextmouseover.png") as ImageSource;
+            rightArrowMouseOver = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/nextmouseover.png") as ImageSource;
+            rightArrowMouseLeave = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/nextnormal.png") as ImageSource;
 
-            buttonImage = new ImageSourceConverter().ConvertFromString(@"image/normal.png") as ImageSource;
-            buttonhoverImage = new ImageSourceConverter().ConvertFromString(@"image/hover.png") as ImageSource;
-            upgradeImage = new ImageSourceConverter().ConvertFromString(@"image/upgrade.png") as ImageSource;
+            buttonImage = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/normal.png") as ImageSource;
+            buttonhoverImage = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/hover.png") as ImageSource;
+            upgradeImage = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/upgrade.png") as ImageSource;
 
-            difficulty1 = new ImageSourceConverter().ConvertFromString(@"image/difficulty1.png") as ImageSource;
-            difficulty2 = new ImageSourceConverter().ConvertFromString(@"image/difficulty2.png") as ImageSource;
-            difficulty3 = new ImageSourceConverter().ConvertFromString(@"image/difficulty3.png") as ImageSource;
+            difficulty1 = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/difficulty1.png") as ImageSource;
+            difficulty2 = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/difficulty2.png") as ImageSource;
+            difficulty3 = new ImageSourceConverter().ConvertFromString(@"/Lego.Retail.Lobby;component/image/difficulty3.png") as ImageSource;
 
             var PathSeperator = Path.DirectorySeparatorChar;
             // Downloaded lists, models and record files all live under this per-user folder.
@@ -586,7 +586,7 @@ namespace Lego.Retail.Lobby
                 ImageControl curImage = GetChild<ImageControl>(FanZoneCoverFlow, id);              
                 // Tiles whose visual container does not exist yet are skipped. GetChild returns
                 // null for them.
-                FanZone curItem = (FanZone)(FanZoneCoverFlow.Items.ElementAt(id)); ;
+                FanZone curItem = (FanZone)(FanZoneCoverFlow.Items[id]); ;
                 int selectedIndex = id;
                 if (curItem != null && curImage!=null)
                 {
@@ -636,7 +636,7 @@ namespace Lego.Retail.Lobby
             for (int id = 0; id < FanZoneCoverFlow.Items.Count; id++)
             {
                 int selectedIndex = id;
-                FanZone curItem = (FanZone)(FanZoneCoverFlow.Items.ElementAt(id));
+                FanZone curItem = (FanZone)(FanZoneCoverFlow.Items[id]);
                 ImageControl curImage = GetChild<ImageControl>(FanZoneCoverFlow, id);
 
                 if (curItem != null)

@@ -13,8 +13,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Xml.Linq;
 using Lego.Retail.ControlLibrary;
-using Lego.X3.Extensions.X3Wrappers;
-using NationalInstruments.VI.PluginInterfaces;
 using NationalInstruments.X3.PluginInterfaces;
 
 namespace Lego.Retail.Lobby
@@ -105,8 +103,8 @@ namespace Lego.Retail.Lobby
                 LocalizedContentProvider.Load(localizedContent);
                 LoadQuickStartData(data);
 
-                string path = System.Windows.Application.Current.Host.Source.AbsoluteUri.ToString();
-                string subpath = System.Windows.Application.Current.Host.Source.AbsolutePath.ToString();
+                string path = System.Windows.Interop.BrowserInteropHelper.Source.AbsoluteUri.ToString();
+                string subpath = System.Windows.Interop.BrowserInteropHelper.Source.AbsolutePath.ToString();
                 string append = path.Substring(0, path.Length - subpath.Length);
 
                 foreach (XElement pack in data.Element("Lobby").Elements("ContentPack"))
@@ -618,7 +616,7 @@ namespace Lego.Retail.Lobby
 
             // Projects are only built when running out of browser, because they are read from the
             // local file system. Inside the browser the model gets a null project.
-            if (!System.Windows.Application.Current.IsRunningOutOfBrowser)
+            if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
                 return null;            
 
             IX3Editor editor = X3EditorWrapper.GetInstance();

@@ -8,7 +8,6 @@ using System.IO;
 using System.Xml.Linq;
 using System.Net;
 using System.Windows.Threading;
-using System.Windows.Browser;
 using System.Windows.Controls;
 
 namespace Lego.Retail.Lobby

@@ -26,13 +26,14 @@ namespace Lego.Retail.Lobby
         }
         public static string GetFontName()
         {
-            // SetFontName must run first. Until then the stored name is null.
-            return (new FontFamily(fontname)).ToString();
+            // Until SetFontName runs the stored name is null; WPF's FontFamily refuses a null name (Silverlight's
+            // took one), so no name yet is an empty one.
+            return (new FontFamily(fontname ?? string.Empty)).ToString();
 
         }
         public static string GetFallBackFontName()
         {
-            return (new FontFamily(fallbackfontname)).ToString();
+            return (new FontFamily(fallbackfontname ?? string.Empty)).ToString();
         }
     }
 

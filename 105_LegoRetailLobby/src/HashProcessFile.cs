@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
-using Delay;
 
 namespace Lego.Retail.Lobby
 {
@@ -38,7 +37,7 @@ namespace Lego.Retail.Lobby
             // Initialize the hash list
             Hashes = new Dictionary<string, HashAlgorithm>
             {
-                {"MD5", new MD5Managed()},
+                {"MD5", MD5.Create()},
             };
 
             // Allocate the two buffers

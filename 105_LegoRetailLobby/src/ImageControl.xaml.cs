@@ -9,8 +9,8 @@ using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using System.IO;
-using Lego.Retail.ControlLibrary.Common;
 using NationalInstruments.X3.PluginInterfaces.View;
+using MediaElement = NationalInstruments.X3.PluginInterfaces.View.MediaElement;
 using System.Windows.Media.Imaging;
 using NationalInstruments.X3.PluginInterfaces;
 using System.Collections.Generic;
@@ -98,7 +98,7 @@ namespace Lego.Retail.Lobby
             
                 if (_this.IsBottomCoverFlow)
                 {
-                    if (Application.Current.IsRunningOutOfBrowser == true)
+                    if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted == true)
                     {
                         _this.frames.Source = _this.LoadQuickStartImages(((BitmapImage)args.NewValue).UriSource.OriginalString);
                     }
@@ -245,8 +245,8 @@ namespace Lego.Retail.Lobby
         private MediaElement player;
         private Uri framesIdleSoundFilePath,framesActionSoundFilePath, MouseEnterSoundFilePath,MouseLeaveSoundFilePath;
         private MediaElement mediaPlayer;
-        private System.Windows.Media.ImageSource downloadnormal = new ImageSourceConverter().ConvertFromString("image/normal.png") as ImageSource;
-        private System.Windows.Media.ImageSource downloadhover = new ImageSourceConverter().ConvertFromString("image/hover.png") as ImageSource;
+        private System.Windows.Media.ImageSource downloadnormal = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/normal.png") as ImageSource;
+        private System.Windows.Media.ImageSource downloadhover = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/hover.png") as ImageSource;
         private List<HighLightInfo> highlightPoints;
         Dictionary<ModelState, int[]> modelarray = new Dictionary<ModelState, int[]>();
         LobbyFontProperties fontsettings = new LobbyFontProperties();
@@ -702,7 +702,7 @@ namespace Lego.Retail.Lobby
         /// </summary>
         private MemoryStream GetImageStream(string imagePath)
         {
-            if (!Application.Current.IsRunningOutOfBrowser)
+            if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
                 return null;
             try
             {
@@ -729,7 +729,7 @@ namespace Lego.Retail.Lobby
             BitmapImage _bitmapImage = null;
             CallGCToFreeMemory();
            
-            if (!Application.Current.IsRunningOutOfBrowser)
+            if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 _bitmapImage = new System.Windows.Media.Imaging.BitmapImage(new Uri(imgPath, UriKind.Absolute));
             }
@@ -793,7 +793,7 @@ namespace Lego.Retail.Lobby
         /// </summary>
         void video_PlayerStateChanged(object sender, MediaElementStateEventArgs e)
         {
-            if (e.MediaElementState == System.Windows.Media.MediaElementState.Buffering)
+            if (e.MediaElementState == MediaElementState.Buffering)
             {
                 this.IntroductionVideo.Play();
                 this.IntroductionVideo.PlayerStateChanged -= new EventHandler<MediaElementStateEventArgs>(video_PlayerStateChanged);
@@ -810,7 +810,7 @@ namespace Lego.Retail.Lobby
                 byte[] data = null;
                 string _filepath = this.videoSource;
 
-                if (Application.Current.IsRunningOutOfBrowser == true)
+                if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted == true)
                 {
                     if (File.Exists(videoSource))
                     {
@@ -1685,8 +1685,8 @@ namespace Lego.Retail.Lobby
                                                         (double)highlighter3.GetValue(Canvas.TopProperty),
                                                         highlighter3.Width,
                                                         highlighter3.Height);
-         (this.popupInfoCanvas.RenderTransform as CompositeTransform).ScaleX = 1 / zoomScale;
-         (this.popupInfoCanvas.RenderTransform as CompositeTransform).ScaleY = 1 / zoomScale;
+         (this.popupInfoCanvas.RenderTransform as ScaleTransform).ScaleX = 1 / zoomScale;
+         (this.popupInfoCanvas.RenderTransform as ScaleTransform).ScaleY = 1 / zoomScale;
          InfoBodyStack.Opacity = 1;
          infoHeadStack.Opacity = 1;
          infoHeadStack.Width = 0;

@@ -144,18 +144,18 @@ namespace Lego.Retail.Lobby
             loader.loaded += new DynamicLoader.DataLoaded(loader_loaded);
             loader.QuickStartLoaded += new DynamicLoader.QuickStartDataLoaded(loader_QuickStartLoaded);
 
-            tabMouseDown = (ImageSource)new ImageSourceConverter().ConvertFromString("image/tabactive.png");
-            tabMouseLeave = (ImageSource)new ImageSourceConverter().ConvertFromString("image/tabnormal.png");
-            tabMouseOver = (ImageSource)new ImageSourceConverter().ConvertFromString("image/tabmousehover.png");
-            lobbySoundMute = (ImageSource)new ImageSourceConverter().ConvertFromString("image/unmuteIcon.png");
-            lobbySoundUnMute = (ImageSource)new ImageSourceConverter().ConvertFromString("image/muteIcon.png");
+            tabMouseDown = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/tabactive.png");
+            tabMouseLeave = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/tabnormal.png");
+            tabMouseOver = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/tabmousehover.png");
+            lobbySoundMute = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/unmuteIcon.png");
+            lobbySoundUnMute = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/muteIcon.png");
 
             tabIntro.Source = tabMouseDown;
             tabNews.Source = tabMouseLeave;
             tabMore.Source = tabMouseLeave;
             currentTabIndex = IntroTabIndex;
 
-            if (!Application.Current.IsRunningOutOfBrowser)
+            if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 loader.Load("lobbyInBrowser.xml");
             }
@@ -175,9 +175,7 @@ namespace Lego.Retail.Lobby
 
         private double GetCurResolutionWidth()
         {
-            Content content = Application.Current.Host.Content;
-
-            int width = (int)Math.Round(content.ActualWidth);
+            int width = (int)Math.Round(SystemParameters.PrimaryScreenWidth);
 
             return width;
         }
@@ -189,10 +187,10 @@ namespace Lego.Retail.Lobby
 
         private void MainPage_Loaded(object sender, RoutedEventArgs e)
         {
-            Application.Current.Host.Content.Resized += new EventHandler(Content_Resized);
+            Application.Current.MainWindow.SizeChanged += new SizeChangedEventHandler(Content_Resized);
             this.SizeChanged += new SizeChangedEventHandler(MainPage_SizeChanged);
             audioPlayer.MediaOpened += new RoutedEventHandler(audioPlayer_MediaOpened);
-            Application.Current.Host.Content.FullScreenChanged += new EventHandler(Content_FullScreenChanged);
+            Application.Current.MainWindow.StateChanged += new EventHandler(Content_FullScreenChanged);
             IntroductionCtl.IntroItemClicked += new IntroductionContol.IntroItemClick(Item_Clicked);
             rssFeedCtl.NewsItemClicked += new RSSFeedDisplayControl.NewsItemClick(Item_Clicked);
             bonusModelCtl.MoreRobotsItemClicked += new BonusModelControl.MoreRobotsItemClick(Item_Clicked);
@@ -264,17 +262,17 @@ namespace Lego.Retail.Lobby
 
         private void loadImages()
         {
-            leftArrowMouseOver = (ImageSource)new ImageSourceConverter().ConvertFromString("image/previousmouseover.png");
-            leftArrowMouseLeave = (ImageSource)new ImageSourceConverter().ConvertFromString("image/previousnormal.png");
+            leftArrowMouseOver = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/previousmouseover.png");
+            leftArrowMouseLeave = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/previousnormal.png");
 
-            rightArrowMouseOver = (ImageSource)new ImageSourceConverter().ConvertFromString("image/nextmouseover.png");
-            rightArrowMouseLeave = (ImageSource)new ImageSourceConverter().ConvertFromString("image/nextnormal.png");
+            rightArrowMouseOver = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/nextmouseover.png");
+            rightArrowMouseLeave = (ImageSource)new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/nextnormal.png");
         }
 
         private void MainPage_Unloaded(object sender, RoutedEventArgs e)
         {
-            Application.Current.Host.Content.Resized -= new EventHandler(Content_Resized);
-            Application.Current.Host.Content.FullScreenChanged -= new EventHandler(Content_FullScreenChanged);
+            Application.Current.MainWindow.SizeChanged -= new SizeChangedEventHandler(Content_Resized);
+            Application.Current.MainWindow.StateChanged -= new EventHandler(Content_FullScreenChanged);
             IntroductionCtl.IntroItemClicked -= new IntroductionContol.IntroItemClick(Item_Clicked);
             rssFeedCtl.NewsItemClicked -= new RSSFeedDisplayControl.NewsItemClick(Item_Clicked);
             bonusModelCtl.MoreRobotsItemClicked -= new BonusModelControl.MoreRobotsItemClick(Item_Clicked);
@@ -340,7 +338,7 @@ namespace Lego.Retail.Lobby
             {
                 IntroductionCtl.loadX3Editor(editor);
             }
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 IntroductionCtl.IntroductionItemLoaded();
             }
@@ -441,7 +439,7 @@ namespace Lego.Retail.Lobby
                 }
                 textcontrol.Foreground = new SolidColorBrush(dummyEncapsulator.GetColorFromHex(selectedFontColor));
                 textcontrol.FontSize = fontproperties.TabHeaderSelectedFontSize;
-                textcontrol.CharacterSpacing = fontproperties.TabHeaderSelectedTracking;
+                // WPF's TextBlock has no character spacing (Silverlight's CharacterSpacing): TabHeaderSelectedTracking is not applied.
             }
             else if (imagecontrol.Source == tabMouseLeave)
             {
@@ -466,7 +464,7 @@ namespace Lego.Retail.Lobby
 
                 textcontrol.Foreground = new SolidColorBrush(dummyEncapsulator.GetColorFromHex(fontColor));
                 textcontrol.FontSize = fontproperties.TabHeaderNeutralFontSize;
-                textcontrol.CharacterSpacing = fontproperties.TabHeaderNeutralTracking;
+                // WPF's TextBlock has no character spacing (Silverlight's CharacterSpacing): TabHeaderNeutralTracking is not applied.
             }
             else if (imagecontrol.Source == tabMouseOver)
             {
@@ -489,7 +487,7 @@ namespace Lego.Retail.Lobby
                 }
                 textcontrol.Foreground = new SolidColorBrush(dummyEncapsulator.GetColorFromHex(fontColor));
                 textcontrol.FontSize = fontproperties.TabHeaderHoverFontSize;
-                textcontrol.CharacterSpacing = fontproperties.TabHeaderHoverTracking;
+                // WPF's TextBlock has no character spacing (Silverlight's CharacterSpacing): TabHeaderHoverTracking is not applied.
             }
         }
 
@@ -564,7 +562,7 @@ namespace Lego.Retail.Lobby
 
         void Content_FullScreenChanged(object sender, EventArgs e)
         {
-            if (Application.Current.Host.Content.IsFullScreen)
+            if (Application.Current.MainWindow.WindowState == WindowState.Maximized && Application.Current.MainWindow.WindowStyle == WindowStyle.None)
             {
                 if (zoomedIn)
                 {
@@ -698,12 +696,12 @@ namespace Lego.Retail.Lobby
                 }
                 background.SetValue(Canvas.TopProperty, backOffset);
                 CurBackOffset = backOffset;
-                (modelCell.RenderTransform as CompositeTransform).ScaleX = scaleX;
-                (modelCell.RenderTransform as CompositeTransform).ScaleY = scaleX;
-                (modelCanvas.RenderTransform as CompositeTransform).TranslateX = 0;
-                (modelCanvas.RenderTransform as CompositeTransform).TranslateY = 0;
-                (ModelInfoCanvas.RenderTransform as CompositeTransform).ScaleX = 1 / scaleModel;
-                (ModelInfoCanvas.RenderTransform as CompositeTransform).ScaleY = 1 / scaleModel;
+                (modelCell.RenderTransform as ScaleTransform).ScaleX = scaleX;
+                (modelCell.RenderTransform as ScaleTransform).ScaleY = scaleX;
+                (modelCanvas.RenderTransform as TranslateTransform).X = 0;
+                (modelCanvas.RenderTransform as TranslateTransform).Y = 0;
+                (ModelInfoCanvas.RenderTransform as ScaleTransform).ScaleX = 1 / scaleModel;
+                (ModelInfoCanvas.RenderTransform as ScaleTransform).ScaleY = 1 / scaleModel;
                 LayoutModels(backOffset, scaleX);
                 UpdateLayout();
 
@@ -740,14 +738,14 @@ namespace Lego.Retail.Lobby
             {
                 return;
             }
-            double prevZoom = (modelCell.RenderTransform as CompositeTransform).ScaleX;
+            double prevZoom = (modelCell.RenderTransform as ScaleTransform).ScaleX;
             double zoomIn = prevZoom;
             double zoomInOut = scaleModel;
             zoomScaling = zoomInOut;
-            (modelCell.RenderTransform as CompositeTransform).ScaleX = zoomInOut;
-            (modelCell.RenderTransform as CompositeTransform).ScaleY = zoomInOut;
+            (modelCell.RenderTransform as ScaleTransform).ScaleX = zoomInOut;
+            (modelCell.RenderTransform as ScaleTransform).ScaleY = zoomInOut;
             double moveX = placeOffsets[2].X - placeOffsets[selectedIndex].X;
-            (modelCanvas.RenderTransform as CompositeTransform).TranslateX = moveX;
+            (modelCanvas.RenderTransform as TranslateTransform).X = moveX;
 
             //Previously set min height 
             modelsRow.MinHeight = CurBrowserHeight - topRow.ActualHeight;
@@ -807,7 +805,7 @@ namespace Lego.Retail.Lobby
             }
             if (CurBrowserHeight > 0)
             {               
-                (modelCanvas.RenderTransform as CompositeTransform).TranslateX = modelsOffset;                    
+                (modelCanvas.RenderTransform as TranslateTransform).X = modelsOffset;                    
             }
         }
 
@@ -925,7 +923,7 @@ namespace Lego.Retail.Lobby
                 return;
             }
 
-            double prevZoom = (modelCell.RenderTransform as CompositeTransform).ScaleX;
+            double prevZoom = (modelCell.RenderTransform as ScaleTransform).ScaleX;
 
             bool isZoomOut = (curSelected == selectedIndex && Math.Abs(prevZoom - scaleModel) < 0.001);
 
@@ -965,15 +963,15 @@ namespace Lego.Retail.Lobby
             double moveX = placeOffsets[2].X - placeOffsets[selectedIndex].X;
             if (isZoomOut)
             {
-                coverInXStart.Value = (modelCanvas.RenderTransform as CompositeTransform).TranslateX;
+                coverInXStart.Value = (modelCanvas.RenderTransform as TranslateTransform).X;
                 coverInX.Value = modelsOffset;
             }
             else
             {
-                coverInXStart.Value = (modelCanvas.RenderTransform as CompositeTransform).TranslateX;
+                coverInXStart.Value = (modelCanvas.RenderTransform as TranslateTransform).X;
                 coverInX.Value = moveX;
 
-                backgroundInXStart.Value = (backgroundCanvas.RenderTransform as CompositeTransform).TranslateX;
+                backgroundInXStart.Value = (backgroundCanvas.RenderTransform as TranslateTransform).X;
                 backgroundInX.Value = 0;
             }
 
@@ -1358,9 +1356,9 @@ namespace Lego.Retail.Lobby
             {
                 if (modelsSelectOffset >= -1)
                 {
-                    double prevZoom = (modelCanvas.RenderTransform as CompositeTransform).ScaleX;
+                    double prevZoom = 1; // modelCanvas is moved, never scaled
 
-                    moveXStart.Value = (modelCanvas.RenderTransform as CompositeTransform).TranslateX;
+                    moveXStart.Value = (modelCanvas.RenderTransform as TranslateTransform).X;
                     modelsSelectOffset--;
                     moveX.Value = modelsOffset - ((placeOffsets[modelsSelectOffset + 2].X - placeOffsets[2].X) * prevZoom);
                     moveAnim.Begin();
@@ -1413,9 +1411,9 @@ namespace Lego.Retail.Lobby
             {
                 if (modelsSelectOffset < 2)
                 {
-                    double prevZoom = (modelCanvas.RenderTransform as CompositeTransform).ScaleX;
+                    double prevZoom = 1; // modelCanvas is moved, never scaled
 
-                    moveXStart.Value = (modelCanvas.RenderTransform as CompositeTransform).TranslateX;
+                    moveXStart.Value = (modelCanvas.RenderTransform as TranslateTransform).X;
                     modelsSelectOffset++;
                     moveX.Value = modelsOffset - ((placeOffsets[modelsSelectOffset + 2].X - placeOffsets[2].X) * prevZoom);
                     moveAnim.Begin();

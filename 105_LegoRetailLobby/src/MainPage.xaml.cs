@@ -66,12 +66,12 @@ namespace Lego.Retail.Lobby
             InitializeComponent();
 
             //Images
-            leftArrowMouseDown = new ImageSourceConverter().ConvertFromString("image/previousmouseover.png") as ImageSource;
-            leftArrowMouseOver = new ImageSourceConverter().ConvertFromString("image/previousmouseover.png") as ImageSource;
-            leftArrowMouseLeave = new ImageSourceConverter().ConvertFromString("image/previousnormal.png") as ImageSource;
-            rightArrowMouseDown = new ImageSourceConverter().ConvertFromString("image/nextmouseover.png") as ImageSource;
-            rightArrowMouseOver = new ImageSourceConverter().ConvertFromString("image/nextmouseover.png") as ImageSource;
-            rightArrowMouseLeave = new ImageSourceConverter().ConvertFromString("image/nextnormal.png") as ImageSource;
+            leftArrowMouseDown = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/previousmouseover.png") as ImageSource;
+            leftArrowMouseOver = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/previousmouseover.png") as ImageSource;
+            leftArrowMouseLeave = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/previousnormal.png") as ImageSource;
+            rightArrowMouseDown = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/nextmouseover.png") as ImageSource;
+            rightArrowMouseOver = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/nextmouseover.png") as ImageSource;
+            rightArrowMouseLeave = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/nextnormal.png") as ImageSource;
 
             this.Loaded+=new RoutedEventHandler(IntroductionContol_Loaded);
             this.Unloaded += new RoutedEventHandler(IntroductionContol_Unloaded);
@@ -93,7 +93,7 @@ namespace Lego.Retail.Lobby
         {
             // In the browser the arrow update is wired here and unwired on unload; out of browser,
             // IntroductionItemLoaded wires it instead.
-            if (!Application.Current.IsRunningOutOfBrowser)
+            if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 BottomCoverFlow.ItemsLoaded += new CoverFlowControl.ItemsChanged(bottomCoverflow_ItemsLoaded);
             }
@@ -101,7 +101,7 @@ namespace Lego.Retail.Lobby
 
        void IntroductionContol_Unloaded(object sender, RoutedEventArgs e)
         {
-            if (!Application.Current.IsRunningOutOfBrowser)
+            if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 // Removal works with a new delegate instance because delegates compare equal by
                 // target and method.

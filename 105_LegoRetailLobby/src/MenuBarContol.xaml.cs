@@ -7,6 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Lego.Retail.Styles;
 using MenuControl;
+using MenuItem = MenuControl.MenuItem;
 
 namespace Lego.Retail.Lobby
 {
@@ -43,8 +44,8 @@ namespace Lego.Retail.Lobby
         public  MenuBarContol()
         {
             this.InitializeComponent();
-            openRecentDownArrow = new ImageSourceConverter().ConvertFromString("image/downarrow.png") as ImageSource;
-            openRecentUpArrow = new ImageSourceConverter().ConvertFromString("image/uparrow.png") as ImageSource;
+            openRecentDownArrow = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/downarrow.png") as ImageSource;
+            openRecentUpArrow = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/uparrow.png") as ImageSource;
             
             this.Loaded += new RoutedEventHandler(MenuBarContol_Loaded);
             this.Unloaded += new RoutedEventHandler(MenuBarContol_Unloaded);
@@ -368,13 +369,31 @@ namespace Lego.Retail.Lobby
         }
 
         /// <summary>
+        /// Written new (no file held it): the preview of a recent project is its video, with its picture over it,
+        /// when it has one, else its picture.
+        /// </summary>
+        private void ImageVideoLayout(ref Visibility toImageVisibility, ref Visibility toVideoVisibility, OpenRecentMenu recentItem)
+        {
+            if (!string.IsNullOrEmpty(recentItem.VideoPath))
+            {
+                LoadVideo(recentItem.VideoPath, recentItem.ImagePath);
+                toVideoVisibility = Visibility.Visible;
+            }
+            else if (!string.IsNullOrEmpty(recentItem.ImagePath))
+            {
+                ImageProject.Source = ShowImage(recentItem.ImagePath);
+                toImageVisibility = Visibility.Visible;
+            }
+        }
+
+        /// <summary>
         /// Out of browser, the file is read fully into memory before decoding, with '/' changed to
         /// the platform separator. In the browser the path is treated as a relative URI.
         /// </summary>
         public static BitmapImage ShowImage(string imgPath)
         {
             BitmapImage bi = null;
-            if(Application.Current.IsRunningOutOfBrowser)
+            if(!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 imgPath = imgPath.Replace('/',System.IO.Path.DirectorySeparatorChar);
                 byte[] data = System.IO.File.ReadAllBytes(imgPath);
@@ -400,7 +419,7 @@ namespace Lego.Retail.Lobby
         {
             byte[] videoData = null;
             byte[] videoImageData = null;
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 if (System.IO.File.Exists(videoPath))
                 {
@@ -600,7 +619,7 @@ namespace Lego.Retail.Lobby
             {
                 OpenRecentMenuBar.EndIcon = openRecentUpArrow;
                 // Inside the browser there is no file access, so five placeholder items are shown.
-                if (!Application.Current.IsRunningOutOfBrowser)
+                if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
                 {
                     count = 0;
                     ObservableCollection<MenuItem> items = new ObservableCollection<MenuItem>();

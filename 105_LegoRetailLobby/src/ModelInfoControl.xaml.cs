@@ -30,8 +30,8 @@ namespace Lego.Retail.Lobby
         public ModelInfoControl()
         {
             InitializeComponent();
-            createnormal=new ImageSourceConverter().ConvertFromString("image/buttonnormal.png") as ImageSource;
-            createhover = new ImageSourceConverter().ConvertFromString("image/buttonhover.png") as ImageSource; 
+            createnormal=new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/buttonnormal.png") as ImageSource;
+            createhover = new ImageSourceConverter().ConvertFromString("/Lego.Retail.Lobby;component/image/buttonhover.png") as ImageSource; 
             ModelInfoButton.Source = createnormal;
         }
         
@@ -189,15 +189,15 @@ namespace Lego.Retail.Lobby
             switch (modelInfo.ModelInfoDifficultyLevel)
             {
                 case ModelInfo.DifficultyLevel.Easy:
-                    str = "image/difficulty1.png";
+                    str = "/Lego.Retail.Lobby;component/image/difficulty1.png";
                     break;
 
                 case ModelInfo.DifficultyLevel.Intermediate:
-                    str = "image/difficulty2.png";
+                    str = "/Lego.Retail.Lobby;component/image/difficulty2.png";
                     break;
 
                 case ModelInfo.DifficultyLevel.Difficult:
-                    str = "image/difficulty3.png";
+                    str = "/Lego.Retail.Lobby;component/image/difficulty3.png";
                     break;
             }
             ModelInfoDifficultyImage.Source = new ImageSourceConverter().ConvertFromString(str) as ImageSource;
@@ -222,7 +222,7 @@ namespace Lego.Retail.Lobby
 
             // Local files can be read only when running out of browser; in the browser the still
             // picture is always shown instead of the video.
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 if (File.Exists(videoPath))
                 {
@@ -293,7 +293,7 @@ namespace Lego.Retail.Lobby
                 return CreateDefaultImage(imgPath);
             }
 
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 imgPath = imgPath.Replace('/', Path.DirectorySeparatorChar);
                 // A missing file also gives the default picture rather than an error.

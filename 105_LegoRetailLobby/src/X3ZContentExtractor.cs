@@ -3,8 +3,8 @@ using System.Text;
 using System.IO;
 
 
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
-using ICSharpCode.SharpZipLib.Silverlight.Core;
+using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Core;
 
 using NationalInstruments.X3.PluginInterfaces;
 

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using System.Windows.Browser;
 using Lego.Retail.ControlLibrary;
 using System.ServiceModel.Syndication;
 using System.Linq;
@@ -59,15 +58,15 @@ namespace Lego.Retail.RSSReader
             InitializeComponent();
 
             //Cover flow navigation
-            leftArrowMouseDown = new ImageSourceConverter().ConvertFromString("image/previousmouseover.png") as ImageSource;
+            leftArrowMouseDown = new ImageSourceConverter().ConvertFromString("/Lego.Retail.RSSReader;component/image/previousmouseover.png") as ImageSource;
             // The pressed and hover images share one file, so a press shows the same image as
             // hovering.
-            leftArrowMouseOver = new ImageSourceConverter().ConvertFromString("image/previousmouseover.png") as ImageSource;
-            leftArrowMouseLeave = new ImageSourceConverter().ConvertFromString("image/previousnormal.png") as ImageSource;
+            leftArrowMouseOver = new ImageSourceConverter().ConvertFromString("/Lego.Retail.RSSReader;component/image/previousmouseover.png") as ImageSource;
+            leftArrowMouseLeave = new ImageSourceConverter().ConvertFromString("/Lego.Retail.RSSReader;component/image/previousnormal.png") as ImageSource;
 
-            rightArrowMouseDown = new ImageSourceConverter().ConvertFromString("image/nextmouseover.png") as ImageSource;
-            rightArrowMouseOver = new ImageSourceConverter().ConvertFromString("image/nextmouseover.png") as ImageSource;
-            rightArrowMouseLeave = new ImageSourceConverter().ConvertFromString("image/nextnormal.png") as ImageSource;
+            rightArrowMouseDown = new ImageSourceConverter().ConvertFromString("/Lego.Retail.RSSReader;component/image/nextmouseover.png") as ImageSource;
+            rightArrowMouseOver = new ImageSourceConverter().ConvertFromString("/Lego.Retail.RSSReader;component/image/nextmouseover.png") as ImageSource;
+            rightArrowMouseLeave = new ImageSourceConverter().ConvertFromString("/Lego.Retail.RSSReader;component/image/nextnormal.png") as ImageSource;
 
             //Initialize the class that loads RSS feed
             rssLoader = new RSSLoader();
@@ -282,7 +281,7 @@ namespace Lego.Retail.RSSReader
 
         private void SetFullStoryOnScaling(object UIelement, double scaleValue)
         {
-            HyperlinkButton fullStory = UIelement as HyperlinkButton;
+            Button fullStory = UIelement as Button;
             if (fullStory != null)
             {
                 // The width is divided by the scale. For example, a width of 120 at ScaleX 1.5
@@ -539,6 +538,12 @@ namespace Lego.Retail.RSSReader
 
         private void HyperlinkButton_Click(object sender, RoutedEventArgs e)
         {
+            // WPF's Button does not navigate as Silverlight's HyperlinkButton did: the story's link opens through the editor.
+            if (editor != null)
+            {
+                editor.OpenUrl((string)((Button)sender).Tag);
+            }
+
             // Opening a full story is reported through the same event as moving between stories.
             NewsItemClicked();
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ServiceModel.Syndication;
 using System.ComponentModel;
 using System.Windows;
-using MediaRSS;
+using MediaRss;
 using System.Linq;
 using System.Xml.Linq;
 using System.Windows.Data;

@@ -1,5 +1,6 @@
 // The members of Silverlight's MediaElement that the video control calls (CurrentState and CurrentStateChanged,
-// AutoPlay, SetSource, CanSeek, RenderedFramesPerSecond), on WPF's MediaElement, which has none of them.
+// AutoPlay, SetSource, CanSeek, RenderedFramesPerSecond), on WPF's MediaElement, which has none of them; a source set by
+// its location (the lobby's sounds, 105) opens and plays as in Silverlight.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -16,6 +17,8 @@ namespace NationalInstruments.X3.PluginInterfaces.View
     {
         private MediaElementState _stateWhenOpened;
         private string _temporaryCopy;
+        private bool _openingStream;
+        private bool _autoPlayWhenOpened;
         private int _renderedFrames;
         private readonly Stopwatch _sinceFramesRead = Stopwatch.StartNew();
 
@@ -27,6 +30,14 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             AutoPlay = true;
             MediaOpened += (s, e) =>
             {
+                // A source set by its location plays once open when AutoPlay is set by then, unless a call chose.
+                if (_autoPlayWhenOpened && AutoPlay)
+                {
+                    _stateWhenOpened = MediaElementState.Playing;
+                    base.Play();
+                }
+
+                _autoPlayWhenOpened = false;
                 // Silverlight buffers once opened, then plays or waits, unless a handler or an earlier call chose.
                 ChangeState(MediaElementState.Buffering);
                 if (CurrentState == MediaElementState.Buffering)
@@ -100,7 +111,9 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             }
 
             _stateWhenOpened = AutoPlay ? MediaElementState.Playing : MediaElementState.Stopped;
+            _openingStream = true;
             Source = new Uri(_temporaryCopy);
+            _openingStream = false;
             // In Manual mode WPF opens the media only when asked to play or pause it.
             if (AutoPlay)
             {
@@ -140,6 +153,14 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             {
                 ChangeState(MediaElementState.Closed);
             }
+            else if (e.Property == SourceProperty && !_openingStream)
+            {
+                // Silverlight opens a source as soon as it is set (in Manual mode WPF opens it when asked to pause).
+                _stateWhenOpened = MediaElementState.Stopped;
+                _autoPlayWhenOpened = true;
+                base.Pause();
+                ChangeState(MediaElementState.Opening);
+            }
         }
 
         /// <summary>
@@ -149,6 +170,7 @@ namespace NationalInstruments.X3.PluginInterfaces.View
         {
             if (CurrentState == MediaElementState.Opening)
             {
+                _autoPlayWhenOpened = false;
                 _stateWhenOpened = state;
             }
             else if (CurrentState != MediaElementState.Closed)
