@@ -3,7 +3,6 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Restricted;
-using NationalInstruments.Controls.Design;
 
 namespace NationalInstruments.Controls
 {

@@ -264,7 +264,7 @@ namespace NationalInstruments.Controls.Internal
 		/// <param name="factor">The SI factor extracted from the input.</param>
 		/// <returns><see langword="true" /> if an SI factor could be extracted; otherwise, <see langword="false" />.</returns>
 		/// <summary>Returns whether the input ends in an SI prefix that follows a number, as in "2.5 k".</summary>
-		public static bool ContainsSISuffix(string input)
+		public static bool ContainsSISuffix(this string input)
 		{
 			double factor;
 			return TryParseSISuffix(ref input, out factor);

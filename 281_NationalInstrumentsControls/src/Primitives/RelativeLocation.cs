@@ -1,4 +1,4 @@
-namespace NationalInstruments.Controls.Primitives
+namespace NationalInstruments.Controls
 {
     /// <summary>Specifies where a relative position lies with respect to the ends of the visible relative range.</summary>
     public enum RelativeLocation

@@ -15,5 +15,7 @@ namespace NationalInstruments.Controls.Primitives
         Divisions = 3,
         /// <summary>The group of the scale label, outermost.</summary>
         Label = 4,
+        /// <summary>The group of a secondary (dependent) scale, stacked outside the primary scale's groups.</summary>
+        Secondary = 5,
     }
 }

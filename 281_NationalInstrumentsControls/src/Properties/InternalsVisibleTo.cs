@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 // data mapper proxies and clones); the names are the ones their code gives them. The tests read the SI parsing helpers.
 [assembly: InternalsVisibleTo("NationalInstruments.Controls.Numerics")]
 [assembly: InternalsVisibleTo("NationalInstruments.Controls.Graphs")]
+[assembly: InternalsVisibleTo("NationalInstruments.Controls.Booleans")]
 [assembly: InternalsVisibleTo("NationalInstruments.SCT")]
 [assembly: InternalsVisibleTo("NationalInstruments.ShellControls")]
 [assembly: InternalsVisibleTo("281_NationalInstrumentsControls.Tests")]
