@@ -17,7 +17,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
         /// <summary>
         /// Sets the LabVIEWErrorCode in the Data dictionary for the exception.
         /// </summary>
-        public static Exception SetLabVIEWErrorCode(Exception exception, int error)
+        public static Exception SetLabVIEWErrorCode(this Exception exception, int error)
         {
             try
             {

@@ -248,6 +248,21 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         #region Serialization
 
         /// <summary>
+        /// Writes the count of services, then a name, type and value record for each, as Deserialize reads them.
+        /// </summary>
+        public void Serialize(BinaryWriter stream)
+        {
+            LittleEndian.Serialize((uint)_ads.Count, stream);
+            foreach (var pair in _ads)
+            {
+                string name;
+                string type;
+                SplitFullServiceName(pair.Key, out name, out type);
+                SerializeAd(name, type, pair.Value, stream);
+            }
+        }
+
+        /// <summary>
         /// The count is read first and is followed by that many name, type and value records.
         /// Duplicates in the stream merge into one entry.
         /// </summary>

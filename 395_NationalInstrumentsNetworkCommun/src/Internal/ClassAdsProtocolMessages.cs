@@ -2,6 +2,15 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 {
     internal static class ClassAdsProtocolMessages
     {
+        /// <summary>
+        /// The socket message ID that carries the classified ads protocol (the 221 that the
+        /// query and registration paths send and check).
+        /// </summary>
+        public const byte MessageId = 221;
+        /// <summary>
+        /// The lowest version a directory may answer the version exchange with: the query offers 3.
+        /// </summary>
+        public const byte MinimumVersion = 3;
         public const byte PlaceAdExCommand = (byte)22;
         public const byte PlaceAdResponse = 129;
         /// <summary>

@@ -112,7 +112,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             // so that WaitForConnection does not block forever.
             if (!_haveResponse && ConnectionStatus.Dead == socketStatus)
             {
-                TraceTags.Log(TraceLevels.Warning, "ClassAdsReceiver.Status", "Classads connection failed with error 0x{0:X8}", socketError.Status);
+                TraceTags.Log(TraceTags.ServiceRecordEE, "ClassAdsReceiver.Status", "Classads connection failed with error 0x{0:X8}", socketError.Status);
                 StoreResponse(socketError);
                 _connectedEvent.Set();
             }

@@ -86,7 +86,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     }
                     catch(LogosXTErrorException e)
                     {
-                        TraceTags.Log(TraceLevels.Info, "ConnStateAwaitAuthMessage.ProcessEvent", "Failed to send auth response: {0}", e);
+                        TraceTags.Log(TraceTags.ConnectionStatesInfo, "ConnStateAwaitAuthMessage.ProcessEvent", "Failed to send auth response: {0}", e);
                     }
 
                     break;

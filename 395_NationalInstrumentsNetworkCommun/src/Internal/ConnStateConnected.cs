@@ -156,7 +156,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 //The clock has gone backwards!?!  This can happen due to restoring time to the correct
                 //value or because the system is correcting its clock speed.  Disable heartbeats until
                 //the time relationship is restored.
-                TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.CheckReceiptOfPeerHeartbeat",
+                TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.CheckReceiptOfPeerHeartbeat",
                     "System clock has gone backwards. Heartbeat timeouts temporarily disabled.");
                 return true;
             }
@@ -166,7 +166,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
             if (!peerStillThere)
             {
-                TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.CheckReceiptOfPeerHeartbeat",
+                TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.CheckReceiptOfPeerHeartbeat",
                     "Peer hearbeat (or other data) not seen for too long (waited {0} seconds, limit was {1} seconds).  Assuming peer has died, disconnecting socket.",
                     timeSinceLastReceive.TotalSeconds,
                     _heartbeatAbsceneDetectTime.TotalSeconds);
@@ -175,9 +175,9 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 // timer, so no further ticks run while the connection shuts down.
                 _connection.InitiateShutdown();
             }
-            else if (TraceTags.IsEnabled(TraceTags.LogosConnection))
+            else if (TraceTags.IsEnabled(TraceTags.HeartbeatLogging))
             {
-                TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.CheckReceiptOfPeerHeartbeat",
+                TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.CheckReceiptOfPeerHeartbeat",
                     "Normal receipt of peer heartbeat (or other data now={0}, lastPingTime={1}, timeout={2})",
                     now, lastPingTime, _heartbeatAbsceneDetectTime.TotalSeconds);
             }
@@ -186,7 +186,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
         void HandleConnectionHeartbeat()
         {
-            TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.HandleConnectionHeartbeat", "Heartbeat timer fired");
+            TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.HandleConnectionHeartbeat", "Heartbeat timer fired");
 
             bool needHeartbeat = _connection.ShouldSendHeartbeatMessages;
 
@@ -226,7 +226,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
                 if (shouldHeartbeat)
                 {
-                    TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.HandleConnectionHeartbeat", "Sending heartbeat message");
+                    TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.HandleConnectionHeartbeat", "Sending heartbeat message");
                     try
                     {
                         LogosXTMessageProcessor.SendHeartbeatMessage(_connection);
@@ -240,7 +240,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             }
             else
             {
-                TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.HandleConnectionHeartbeat", "No need to send heartbeat");
+                TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.HandleConnectionHeartbeat", "No need to send heartbeat");
             }
 
             //Only reschedule the heartbeat if we're not about to close the connection
@@ -253,7 +253,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             HeartbeatParameterData data = (HeartbeatParameterData)evt.Data;
             if (data.IsAck)
             {
-                TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.HandleHeartbeatParamtersFromPeer",
+                TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.HandleHeartbeatParamtersFromPeer",
                     "Heartbeat parameters ack (sendTime={0} msecs, timeout={1} secs)", data.HeartbeatSendTimeMSecs, data.HeartbeatAbsenceDetectSecs);
                 // An ack is applied only if it matches exactly what we last proposed, so a stale
                 // ack for older values does not switch timing.
@@ -266,7 +266,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             else if (data.HeartbeatAbsenceDetectSecs <= _heartbeatAbsceneDetectTime.TotalSeconds)
             {
                 //Incoming values are more aggressive - respond with an ack, and use these values
-                TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.HandleHeartbeatParamtersFromPeer",
+                TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.HandleHeartbeatParamtersFromPeer",
                     "New heartbeat parameters from peer (sendTime={0} msecs, timeout={1} secs)", data.HeartbeatSendTimeMSecs, data.HeartbeatAbsenceDetectSecs);
                 _pendingHeartbeatTimeoutMSecs = data.HeartbeatSendTimeMSecs;
                 _pendingHeartbeatAbscenceDetectSecs = data.HeartbeatAbsenceDetectSecs;
@@ -388,7 +388,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
         void ScheduleHeartbeatTimer()
         {
-            TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.ScheduleHeartbeatTimer", "Scheduling heartbeat timer");
+            TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.ScheduleHeartbeatTimer", "Scheduling heartbeat timer");
             // Nothing is started while heartbeats are disabled for this connection.
             if (_connection.ShouldSendHeartbeatMessages)
                 _heartbeatTimer.Start();
@@ -396,7 +396,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
         void CancelHeartbeatTimer()
         {
-            TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.CancelHeartbeatTimer", "Cancelling heartbeat timer");
+            TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.CancelHeartbeatTimer", "Cancelling heartbeat timer");
             _heartbeatTimer.Stop();
         }
 
@@ -410,7 +410,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
             if (localHeartbeatsAreDumber)
             {
-                TraceTags.Log(TraceTags.LogosConnection, "ConnStateConnected.GetHeartbeatParameters",
+                TraceTags.Log(TraceTags.HeartbeatLogging, "ConnStateConnected.GetHeartbeatParameters",
                     "Heartbeat parameters changed locally (sendTime={0} secs, timeout={1} secs)", newSendTimeMSecs, newAbsenceSecs);
                 _pendingHeartbeatTimeoutMSecs = newSendTimeMSecs;
                 _pendingHeartbeatAbscenceDetectSecs = newAbsenceSecs;

@@ -327,17 +327,17 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         /// </summary>
         internal void DumpState()
         {
-            if (TraceTags.IsEnabled(TraceTags.Tag.State))
+            if (TraceTags.IsEnabled(TraceTags.ConnectionDump))
             {
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "Connection..............{0}", this);
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "id......................{0}", _id);
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "state...................{0}", this.StateDisplayString);
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "peer_is_set.............{0}", (this._peerHandler != null) ? "yes" : "no");
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "direction...............{0}", this.DirectionDisplayString());
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "create_time.............{0}", _createTime);
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "state_start_time........{0}", _currentStateStartTime);
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "peer_connection_time....{0}", _peerConnectionTime);
-                TraceTags.Log(TraceTags.Tag.State, "Connection::dumpState", "last_ping_time..........{0}", _lastPingTime);
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "Connection..............{0}", this);
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "id......................{0}", _id);
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "state...................{0}", this.StateDisplayString);
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "peer_is_set.............{0}", (this._peerHandler != null) ? "yes" : "no");
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "direction...............{0}", this.DirectionDisplayString());
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "create_time.............{0}", _createTime);
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "state_start_time........{0}", _currentStateStartTime);
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "peer_connection_time....{0}", _peerConnectionTime);
+                TraceTags.Log(TraceTags.ConnectionDump, "Connection::dumpState", "last_ping_time..........{0}", _lastPingTime);
             }
         }
 
@@ -449,7 +449,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
                 if (_xmitBuffer.Length > 0)
                 {
-                    TraceTags.Log(TraceTags.Tag.XmitBuf, "Connection.FlushXmitBuffer", "flushing xmit buffer ({0} bytes)", _xmitBuffer.Length);
+                    TraceTags.Log(TraceTags.ConnectionXmitBufferInfo, "Connection.FlushXmitBuffer", "flushing xmit buffer ({0} bytes)", _xmitBuffer.Length);
                     if (_peerHandler.HasSocket)
                     {
                         // TransmitImmediatelyAndBlock makes the call send now and wait, up to
@@ -505,9 +505,9 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         /// <param name="newState">The connection state to change into (old one will be exited)</param>
         private void SetNewState(ConnectionStates newState)
         {
-            if (TraceTags.IsEnabled(TraceTags.Tag.ConnectionDetail))
+            if (TraceTags.IsEnabled(TraceTags.ConnectionInfo))
             {
-                TraceTags.Log(TraceTags.Tag.ConnectionDetail, "Connection.SetNewState", 
+                TraceTags.Log(TraceTags.ConnectionInfo, "Connection.SetNewState", 
                     "Connection (id={0}) changed from state {1} to state {2}", this.ID, (_currentState != null ? _currentState.State.ToString() : "{null}"), newState.ToString());
             }
 
@@ -797,7 +797,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             {
                 if (!_isConnectedToPeer)
                 {
-                    TraceTags.Log(TraceTags.Tag.ConnectionDetail, "Connection.Send(Msg)", "Attempt to send while no peer is connected");
+                    TraceTags.Log(TraceTags.ConnectionInfo, "Connection.Send(Msg)", "Attempt to send while no peer is connected");
                     throw new DisconnectedException("Attempt to send while no peer is connected");
                 }
 
@@ -907,7 +907,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             {
                 if (!_peerHandler.HasSocket)
                 {
-                    TraceTags.Log(TraceTags.Tag.ConnectionDetail, "Connection.Send(Stream)", "Attempt to send while no peer is connected");
+                    TraceTags.Log(TraceTags.ConnectionInfo, "Connection.Send(Stream)", "Attempt to send while no peer is connected");
                     throw new DisconnectedException("Attempt to send while no peer is connected");
                 }
 
@@ -951,7 +951,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
             // Waiting needs both the blocking flag and a non-zero timeout. A timeout of 0 never
             // blocks, and a negative timeout waits with no limit.
-            bool shouldWaitForOpeningInBuffer = (((int)(mode & SendMode.BlockIfxmitterBufferIsFull)) != 0);
+            bool shouldWaitForOpeningInBuffer = (((int)(mode & SendMode.BlockUntilSendCompletes)) != 0);
             bool canWait = (shouldWaitForOpeningInBuffer && timeoutMS != 0);
 
             try
@@ -1009,7 +1009,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     }
                     catch (SocketException e)
                     {
-                        TraceTags.Log(TraceTags.Tag.ConnectionDetail, "Connection.TrySendXmitBlock", 
+                        TraceTags.Log(TraceTags.ConnectionInfo, "Connection.TrySendXmitBlock", 
                             "trySendXmitBlock failed due to socket error. error=0x{0:X8}", e.ErrorCode);
                         _xmitBuffer = _xmitBufferFactory.GetBuffer();
 
@@ -1052,7 +1052,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 try
                 {
                     _xmitTimer.Start();
-                    TraceTags.Log(TraceTags.Tag.XmitBuf, "Connection.StartXmitTimerIfNeeded", "Scheduled Timer for Connection {0}", _id);
+                    TraceTags.Log(TraceTags.ConnectionXmitBufferInfo, "Connection.StartXmitTimerIfNeeded", "Scheduled Timer for Connection {0}", _id);
                 }
                 catch (Exception timerEx)
                 {
@@ -1148,7 +1148,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                         }
                         else
                         {
-                            TraceTags.Log(TraceTags.Tag.ConnectionDetail, "Connection.PostEvent", "Generated PEER_DISCONNECTED event from {0} for connection {1}", origFN, ID);
+                            TraceTags.Log(TraceTags.ConnectionInfo, "Connection.PostEvent", "Generated PEER_DISCONNECTED event from {0} for connection {1}", origFN, ID);
                             this._disconnectEventAlreadyPosted = true;
                         }
                     }
@@ -1163,7 +1163,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             {
                 // Posting happens outside _stateMutex, so the peer handler's queue is never
                 // entered while the state lock is held.
-                connEvt.Log(TraceTags.Tag.Events, origFN, _id, EventActions.Post);
+                connEvt.Log(TraceTags.LogEvents, origFN, _id, EventActions.Post);
 
                 _peerHandler.Post(connEvt);
             }

@@ -405,8 +405,10 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 {
                     connection.ConnectionDirection = Connection.Direction.Inbound;
                     connection.NotifyConnected();
-                    inboundHandler.InitInbound(connection);
+                    // The state change is queued before receiving starts, so a peer's AUTH that is
+                    // already waiting is processed in AwaitAuthMessage, not dropped in New.
                     connection.PostEvent("ConnectionManager.RegisterInboundPeerHandler", EventTypes.NewStateAwaitAuthMessage);
+                    inboundHandler.InitInbound(connection);
                 }
                 catch (Exception)
                 {

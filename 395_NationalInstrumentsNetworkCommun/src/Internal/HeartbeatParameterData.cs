@@ -22,7 +22,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             LittleEndian.Deserialize( out _heartbeatSendTimeMSecs, stream );
             LittleEndian.Deserialize(out _heartbeatAbsenceDetectSecs, stream);
 #pragma warning restore 56518
-            _isAck = (0 != (flags & (int)PeerMessage.HeartbeatParameterAckFlags.Ack));
+            _isAck = (0 != (flags & LogosXTMessageProcessor.HeartbeatParameterAck));
         }
 
         internal UInt32 HeartbeatSendTimeMSecs { get { return _heartbeatSendTimeMSecs; } }

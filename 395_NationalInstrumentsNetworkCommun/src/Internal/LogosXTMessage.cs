@@ -122,7 +122,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             String errorMessage = String.Format(CultureInfo.InvariantCulture, "Unsupported Logos XT Message Version: {0}", _version);
             // Tags the IOException with the InvalidMessageVersion code, so callers can tell a
             // version mismatch from other read failures.
-            throw ExceptionHelpers.SetLabVIEWErrorCode(new IOException(errorMessage), (Int32)LogosXTSocketError.InvalidMessageVersion);
+            throw ExceptionHelpers.SetLabVIEWErrorCode(new IOException(errorMessage), ErrorCodes.VersionMismatch);
          }
 
          // Reached only for version 1 messages.

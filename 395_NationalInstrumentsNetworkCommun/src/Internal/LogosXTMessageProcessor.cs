@@ -38,7 +38,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 BinaryWriter writer = new BinaryWriter(buffer);
 
                 // No body is attached, so the header announces a body length of 0.
-                LogosXTMessage message = new LogosXTMessage(connection.ID, 0, (Byte)LogosXTMessageCodes.Auth, 0);
+                LogosXTMessage message = new LogosXTMessage(connection.ID, 0, MsgType.Auth, 0);
                 message.SerializeHeader(writer);
 
                 // Destroying the buffer while its being used to transmit data
@@ -98,7 +98,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 buffer = new MemoryStream(LogosXTMessage.DefaultHeaderLen);
                 BinaryWriter writer = new BinaryWriter(buffer);
 
-                LogosXTMessage message = new LogosXTMessage(sourceConnectionHandle, connection.PeerID, (Byte)LogosXTMessageCodes.AuthResponse, 0);
+                LogosXTMessage message = new LogosXTMessage(sourceConnectionHandle, connection.PeerID, MsgType.AuthResponse, 0);
                 message.SerializeHeader(writer);
 
                 // Only the 14 header bytes are sent. TransmitImmediately is used so the reply is
@@ -143,7 +143,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                connection.ID, connection.PeerID);
 
             // create the base message
-            LogosXTMessage message = new LogosXTMessage(connection.ID, connection.PeerID, (Byte)LogosXTMessageCodes.ServiceConnect, 0);
+            LogosXTMessage message = new LogosXTMessage(connection.ID, connection.PeerID, MsgType.ServiceConnect, 0);
 
             // Compute the size of the body
             Int32 bodySize = 
@@ -194,7 +194,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
             // Starts as a failure code, so any path that does not reach the assignment to 0
             // reports failure.
-            Int32 connectResult = (Int32)LogosXTSocketError.RemoteSocketError;
+            Int32 connectResult = ErrorCodes.InternalError;
             try
             {
                 BinaryReader reader        = new BinaryReader(msg.Body);
@@ -209,7 +209,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 TraceTags.Error("LogosXTMessageProcessor.ProcessServiceConnect", "deserialization failed");
                 // A malformed body gets its own code, so the sender can tell bad data from other
                 // socket errors.
-                connectResult = (Int32)LogosXTSocketError.InvalidMessageData;
+                connectResult = ErrorCodes.InvalidDataEncoding;
             }
             
             // If the service connect processing failed, respond indicating failure back to the originator of the message.
@@ -244,7 +244,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 new LogosXTMessage(
                        connection.ID,
                        connection.PeerID,
-                       (Byte)LogosXTMessageCodes.ServiceConnectResponse,
+                       MsgType.ServiceConnectResponse,
                        0);
                 // Must equal the four fields written below, since the peer reads exactly this many
                 // body bytes.
@@ -312,7 +312,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 buffer = new MemoryStream(LogosXTMessage.DefaultHeaderLen);
                 BinaryWriter writer = new BinaryWriter(buffer);
 
-                LogosXTMessage message = new LogosXTMessage(sourceSocketID, peerSocketID, (Byte)LogosXTMessageCodes.ServiceDisconnect, 0);
+                LogosXTMessage message = new LogosXTMessage(sourceSocketID, peerSocketID, MsgType.ServiceDisconnect, 0);
                 message.SerializeHeader(writer);
 
                 try
@@ -367,7 +367,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 buffer = new MemoryStream(LogosXTMessage.DefaultHeaderLen);
                 BinaryWriter writer = new BinaryWriter(buffer);
 
-                LogosXTMessage message = new LogosXTMessage(connection.ID, connection.PeerID, (Byte)LogosXTMessageCodes.HeartbeatMessage, 0);
+                LogosXTMessage message = new LogosXTMessage(connection.ID, connection.PeerID, MsgType.Heartbeat, 0);
                 message.SerializeHeader(writer);
 
                 connection.Send(buffer, message.HeaderLenAsInt, SendMode.TransmitImmediately);
@@ -400,7 +400,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             {
             	heartbeatFlags |= HeartbeatParameterAck;
             }
-            LogosXTMessage message = new LogosXTMessage(connection.ID, connection.PeerID, (Byte)LogosXTMessageCodes.HeartbeatMessage, heartbeatFlags);
+            LogosXTMessage message = new LogosXTMessage(connection.ID, connection.PeerID, MsgType.Heartbeat, heartbeatFlags);
 
             // Set the size of the body
             message.BodyLen =   (UInt32)(LittleEndian.SerializationSize(heartbeatSendTimeMSecs) + LittleEndian.SerializationSize(heartbeatAbsenceDetectSecs));
@@ -476,32 +476,32 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             // Codes in the range between _MessageCodeMIN and _MessageCodeMAX are control messages
             // handled here. Nil is handled separately, and every other code is passed to the
             // connection unchanged.
-            if ((msg.Type >= (Byte)LogosXTMessageCodes._MessageCodeMIN) &&
-               (msg.Type <= (Byte)LogosXTMessageCodes._MessageCodeMAX))
+            if ((msg.Type >= MsgType.FirstLogosXTMessage) &&
+               (msg.Type <= MsgType.LastLogosXTMessage))
             {
-                switch ((LogosXTMessageCodes)msg.Type)
+                switch (msg.Type)
                 {
-                    case LogosXTMessageCodes.Auth:
+                    case MsgType.Auth:
                         ProcessAuth(connection, msg);
                         break;
-                    case LogosXTMessageCodes.AuthResponse:
+                    case MsgType.AuthResponse:
                         ProcessAuthResponse(connection, msg);
                         break;
-                    case LogosXTMessageCodes.ServiceConnect:
+                    case MsgType.ServiceConnect:
                         ProcessServiceConnect(connection, msg);
                         break;
-                    case LogosXTMessageCodes.ServiceConnectResponse:
+                    case MsgType.ServiceConnectResponse:
                         ProcessServiceConnectResponse(connection, msg);
                         break;
-                    case LogosXTMessageCodes.ServiceDisconnect:
+                    case MsgType.ServiceDisconnect:
                         ProcessServiceDisconnect(connection, msg);
                         break;
-                    case LogosXTMessageCodes.HeartbeatMessage:
+                    case MsgType.Heartbeat:
                         ProcessHeartbeatMessage(connection, msg);
                         break;
 
                     // ignored
-                    case LogosXTMessageCodes.CbLwmReached:
+                    case MsgType.CbLwmReached:
                         break;
 
                     default:
@@ -512,7 +512,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                         break;
                 }
             }
-            else if ((Byte)LogosXTMessageCodes.Nil == msg.Type)
+            else if (MsgType.NotAMessage == msg.Type)
             {
                 TraceTags.Log(MessageCommunicationTraceTag, "LogosXTMessageProcessor.ProcessMessage", "RECV: NIL_MESSAGE");
                 // ignore - just used for testing

@@ -24,6 +24,11 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         public const byte ServiceConnectResponse = 228;
         public const byte ServiceDisconnect = 229;
         public const byte ServiceUserChanged = 230;
+        /// <summary>
+        /// Flow-control notice that the receive buffer fell to its low-water mark; the processor
+        /// ignores it. The tree gives it no number: it takes the next free code.
+        /// </summary>
+        public const byte CbLwmReached = 231;
         public const byte LastLogosXTMessage = 254;
         public const byte Invalid = 255;
     }

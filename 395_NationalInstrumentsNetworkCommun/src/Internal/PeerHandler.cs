@@ -201,7 +201,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     _socket = new Socket(
                         af,
                         SocketType.Stream,
-                        ProtocolType.Tcp
+                        System.Net.Sockets.ProtocolType.Tcp
                         );
 
                     // setup for async connect
@@ -258,7 +258,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                                 if (SocketError.Success != args.SocketError)
                                 {
                                     TraceTags.Log(
-                                        TraceMask.SocketUnexpectedError,
+                                        TraceTags.SocketErrors,
                                         "PeerHandler.SendData",
                                         "Fatal Socket Error. err=0x{0}, cid={1}",
                                         args.SocketError,
@@ -530,11 +530,11 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     if (null != _connection)
                     {
                         ConnectionEvent.Log(
-                            TraceMask.PeerHandlerSpecific,
+                            TraceTags.PeerHandlerInfo,
                             "PeerHandler.OnTimerTick",
                             _connection.ID,
                             EventActions.Process,
-                            eventType);
+                            eventType, null);
 
                         // we want to  post the event outside our mutex
                         // since we know this is valid while we have the mutex
@@ -582,7 +582,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     if (null != _connection)
                     {
                         ConnectionEvent evt = _eventQueue.Dequeue();
-                        evt.Log(TraceMask.PeerHandlerSpecific,
+                        evt.Log(TraceTags.PeerHandlerInfo,
                             "PeerHandler.ProcessEvent",
                             _connection.ID,
                             EventActions.Process);

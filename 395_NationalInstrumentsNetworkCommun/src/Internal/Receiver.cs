@@ -230,7 +230,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                         if (_message.BodyLen != _sizeofLastMessage) 
                         {
                             TraceTags.Log(
-                                TraceMask.ReceiverBufferOps,
+                                TraceTags.ReceiverInfo,
                                 "Receiver.Receive",
                                 "New Message Len={0}",_message.BodyLen);
                             _sizeofLastMessage = _message.BodyLen;
@@ -319,7 +319,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 if (_bigBuffer == null)
                 {
                     TraceTags.Log(
-                        TraceMask.ReceiverBufferOps,
+                        TraceTags.ReceiverInfo,
                         "Receiver.SwitchToBigBuffer",
                         "Allocating big buffer of size {0}",
                         _message.BodyLen);

@@ -331,8 +331,8 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             // Have to do failure here rather than EndGetHostEntry because we may take the IP we were given
             if (_shutdown) return;
 
-            if (TraceTags.IsEnabled(TraceLevel.Info))
-                TraceTags.Log(TraceLevel.Info, "ServiceQuery.DNSLookupComplete",
+            if (TraceTags.IsEnabled(TraceTags.ServiceQueryInfo))
+                TraceTags.Log(TraceTags.ServiceQueryInfo, "ServiceQuery.DNSLookupComplete",
                     "DNS Lookup complete for {0}, IP={1}",
                     _host,
                     hostIP);
@@ -365,7 +365,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             Debug.Assert(null != _connMgr);
             #endregion
             if (_shutdown) return;
-            TraceTags.Log(TraceLevel.Info, "ServiceQuery.DNSLookupFailed", "DNS Lookup failed for {0}", _host);            
+            TraceTags.Log(TraceTags.ServiceQueryInfo, "ServiceQuery.DNSLookupFailed", "DNS Lookup failed for {0}", _host);            
             _hostIP = IPAddress.None;
             // Status stays in error until a subscription update clears it, so LookupPort throws
             // during the DNS retry wait.
@@ -436,7 +436,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             #region AssertsAndVerifications
             Debug.Assert(null != _connMgr);
             #endregion
-            TraceTags.Log(TraceLevel.Info, "ServiceQuery.SchedulRetry",
+            TraceTags.Log(TraceTags.ServiceQueryInfo, "ServiceQuery.SchedulRetry",
                 "Scheduling retry with a timeout of {0} seconds", retryTimeoutSeconds);
 
             // Non-repeating timer, so each failure schedules exactly one retry; a new one replaces
@@ -651,10 +651,10 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         {
             // Anything other than a classified-ads message with at least one byte tears the
             // subscription down.
-            if ((LogosXT.MessageIDs.CLASSIFIEDADS_PROTOCOL_ID != msgID) || (msg.BaseStream.Length < 1))
+            if ((ClassAdsProtocolMessages.MessageId != msgID) || (msg.BaseStream.Length < 1))
             {
                 TraceTags.Error("ServiceQuerySubscription.Receive", "Invalid message type={0:X2}, len={1}", msgID, msg.BaseStream.Length);
-                ReportErrorAndCloseSocket(new StatusChain(ConnectErrorCodes.InvalidReceivedData), false);
+                ReportErrorAndCloseSocket(new StatusChain(ErrorCodes.InvalidMessageType), false);
             }
             else
             {
@@ -664,15 +664,15 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     commandCode = msg.ReadByte();
                     switch (commandCode)
                     {
-                        case ClassifiedAdsMessages.CLASSIFIEDADS_VERSION_REQ_CODE:
+                        case LogosVersionSync.ResponseMsg.MessageCode:
                             {
                                 // The reply to the version request sent on connect; the subscribe
                                 // request is only sent after the peer's version has been checked.
                                 LogosVersionSync.ResponseMsg response = new LogosVersionSync.ResponseMsg(msg);
-                                if (response.Version < ClassifiedAdsMessages.MIN_CLASSIFIEDADS_VERSION)
+                                if (response.Version < ClassAdsProtocolMessages.MinimumVersion)
                                 {
                                     TraceTags.Error("ServiceQuerySubscription.Receive", "Unsupported classified ads version {0}", response.Version);
-                                    ReportErrorAndCloseSocket(new StatusChain(ConnectErrorCodes.UnsupportedProtocol), false);
+                                    ReportErrorAndCloseSocket(new StatusChain(ErrorCodes.VersionMismatch), false);
                                 }
                                 else
                                 {
@@ -680,7 +680,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                                 }
                                 break;
                             }
-                        case ClassifiedAdsMessages.SUBSCRIBE_EX_RESP_CODE:
+                        case ClassAdsProtocolMessages.AllAdsExResponse:
                             {
                                 // The update payload starts after this byte; SubscriptionUpdate
                                 // expects the ads data right away.
@@ -691,7 +691,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                                 }
                                 break;
                             }
-                        case ClassifiedAdsMessages.CLASSIFIEDADS_ERROR_RESP_CODE:
+                        case ClassAdsProtocolMessages.ErrorResponse:
                             {
                                 Int32 error;
                                 LittleEndian.Deserialize(out error, msg);
@@ -701,7 +701,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                             }
                         default:
                             TraceTags.Error("ServiceQuerySubscription.Receive", "Invalid command code={0:X2}, len={1}", commandCode, msg.BaseStream.Length);
-                            ReportErrorAndCloseSocket(new StatusChain(ConnectErrorCodes.InvalidReceivedData), false);
+                            ReportErrorAndCloseSocket(new StatusChain(ErrorCodes.InvalidMessageType), false);
                             break;
                     }
                 }
@@ -732,7 +732,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             }
             else if ((ConnectionStatus.Dead == socketStatus) && (false == _shutdown))
             {
-                TraceTags.Log(TraceLevel.Info, "ServiceQuerySubscription.Status", "Classads connection failed with error {0:X8}", socketError.Status);
+                TraceTags.Log(TraceTags.ServiceQueryInfo, "ServiceQuerySubscription.Status", "Classads connection failed with error {0:X8}", socketError.Status);
                 ReportErrorAndCloseSocket(socketError, false);
             }
         }

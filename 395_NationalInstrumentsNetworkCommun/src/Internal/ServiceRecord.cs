@@ -32,7 +32,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             if (StringComparer.CurrentCultureIgnoreCase.Compare("LOGOS_INVALID_SERVICE_TYPE", serviceType) == 0)
             {
                 // LV uses this exception class to return relevant error messages to its users
-                throw DSC.ExceptionHelpers.SetLabVIEWErrorCode(new ArgumentException("cannot create a service of the Dummy type", "serviceType"), (int)LogosXTErrorCode.IllegalService);
+                throw DSC.ExceptionHelpers.SetLabVIEWErrorCode(new ArgumentException("cannot create a service of the Dummy type", "serviceType"), DSC.ErrorCodes.InvalidArgument);
             }
         }
 
@@ -295,13 +295,13 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         public object GetAttribute(ServiceAttribute requestedAttribute)
         {
             // there are no currently supported attributes of SSNs
-            throw DSC.ExceptionHelpers.SetLabVIEWErrorCode(new System.InvalidOperationException("no attributes currently supported"), (int)LogosXTErrorCode.InvalidAttribute);
+            throw DSC.ExceptionHelpers.SetLabVIEWErrorCode(new System.InvalidOperationException("no attributes currently supported"), DSC.ErrorCodes.InvalidArgument);
         }
 
         public void SetAttribute(ServiceAttribute requestedAttribute, object newValue)
         {
             // there are no currently supported attributes of SSNs
-            throw DSC.ExceptionHelpers.SetLabVIEWErrorCode(new System.InvalidOperationException("no attributes currently supported"), (int)LogosXTErrorCode.InvalidAttribute);
+            throw DSC.ExceptionHelpers.SetLabVIEWErrorCode(new System.InvalidOperationException("no attributes currently supported"), DSC.ErrorCodes.InvalidArgument);
         }
 
         #endregion
@@ -340,7 +340,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             catch (Exception ex)
             {
                 TraceTags.UnhandledException("ServiceRecord.DoCallOnServiceConnect", ex);
-                return new OnServiceConnectResult(LogosXTErrorCode.InternalError);
+                return new OnServiceConnectResult(ErrorCodes.InternalError);
             }
         }
 
@@ -352,7 +352,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         {
             if (!_readyForService)
             {
-                throw new LogosXTErrorException(LogosXTErrorCode.InternalError);
+                throw new LogosXTErrorException(ErrorCodes.InternalError);
             }
             if (_shuttingDown)
             {
@@ -412,10 +412,10 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 callbacks.WaitForConnection();
                 try
                 {
-                    socket.Send(PacketType.Message, 
-                        (int)LogosXTErrorCode.NoError, 
+                    socket.Send(ClassAdsProtocolMessages.MessageId, 
+                        0, 
                         buffer, 
-                        true);
+                        true, 0);
                     // The wait for a response has no timeout.
                     callbacks.WaitForResponse(-1);
                 }
@@ -423,9 +423,9 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 {
                     // Failures are logged with the ad's details and rethrown. The finally block
                     // still releases the receiver, the socket and the buffer.
-                    TraceTags.Log(TraceTags.ServiceRecord, "ServiceRecord.SendLKAdsMessage",
+                    TraceTags.Log(TraceTags.ServiceRecordInfo, "ServiceRecord.SendLKAdsMessage",
                       "command {0}: '{1}', type '{2}', vendor '{3}', version '{4}', failed '{5}'",
-                      commandToSend == CliDefs.InCommand_PlaceAd
+                      commandToSend == ClassAdsProtocolMessages.PlaceAdExCommand
                       ? "PLACE_AD_EX_CMD" : "PULL_AD_EX_CMD", serviceName, serviceType,
                       serviceAttributes.Vendor, serviceAttributes.Version, ex);
                     throw;
@@ -438,11 +438,11 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 if (buffer != null) buffer.Dispose();
             }
 
-            if (TraceTags.IsEnabled(TraceTags.ServiceRecord))
+            if (TraceTags.IsEnabled(TraceTags.ServiceRecordInfo))
             {
-                TraceTags.Log(TraceTags.ServiceRecord, "ServiceRecord.SendLKAdsMessage",
+                TraceTags.Log(TraceTags.ServiceRecordInfo, "ServiceRecord.SendLKAdsMessage",
                   "command {0}: '{1}', type '{2}', vendor '{3}', version '{4}', succeeded",
-                  commandToSend == CliDefs.InCommand_PlaceAd
+                  commandToSend == ClassAdsProtocolMessages.PlaceAdExCommand
                   ? "PLACE_AD_EX_CMD" : "PULL_AD_EX_CMD", serviceName, serviceType,
                   serviceAttributes.Vendor, serviceAttributes.Version);
             }

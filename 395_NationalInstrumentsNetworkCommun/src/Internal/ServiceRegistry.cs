@@ -54,7 +54,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
                 if (!_listening)
                 {
-                    TraceTags.Log(TraceTags.ServiceRegistry, "ServiceRegistry.RegisterServiceRecord", "First service record created -- creating acceptor");
+                    TraceTags.Log(TraceTags.ServiceRegistryInfo, "ServiceRegistry.RegisterServiceRecord", "First service record created -- creating acceptor");
                     port = _connectionManager.StartListening(record.UseLogosPort);
                     _listening = true;
                 }
@@ -64,7 +64,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     // The classified ads service needs the well-known port, which it only gets by
                     // being the first listener. A classified ads record that arrives after another
                     // service has started the listener on a different port is rejected.
-                    if (record.UseLogosPort && NetworkConstants.LogosPort != port)
+                    if (record.UseLogosPort && ServiceTypes.IPPortLogos != port)
                     {
                         throw new UnableToBindPortException("classified ads must be the first listener to register");
                     }
@@ -86,7 +86,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
                 if (!_listening)
                 {
-                    TraceTags.Log(TraceTags.ServiceRegistry,
+                    TraceTags.Log(TraceTags.ServiceRegistryInfo,
                       "ServiceRegistry.RegisterServiceRecord",
                       "First service record created -- creating acceptor");
                     _connectionManager.StartPrivateListening(port);
@@ -107,16 +107,21 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         {
             using (new CriticalSection.Guard(_mutex))
             {
-                // Removing a name that is not present does nothing, so repeated calls do no harm.
-                _services.Remove(record.FullName);
+                // Removing a name that is not present does nothing, so repeated calls do no harm. A
+                // record refused as a duplicate leaves the record that holds the name in place.
+                ServiceRecord registered;
+                if (_services.TryGetValue(record.FullName, out registered) && ReferenceEquals(registered, record))
+                {
+                    _services.Remove(record.FullName);
+                }
                 CleanupAliases(record);
-                TraceTags.Log(TraceTags.ServiceRegistry, "ServiceRegistry.UnregisterServiceRecord", "Unregistering {0}", record.FullName);
+                TraceTags.Log(TraceTags.ServiceRegistryInfo, "ServiceRegistry.UnregisterServiceRecord", "Unregistering {0}", record.FullName);
 
                 // Aliases count toward this total, but CleanupAliases has already removed this
                 // record's aliases by this point.
                 if (_services.Count == 0)
                 {
-                    TraceTags.Log(TraceTags.ServiceRegistry, "ServiceRegistry.UnregisterServiceRecord", "Last service record gone -- closing acceptor to stop listening");
+                    TraceTags.Log(TraceTags.ServiceRegistryInfo, "ServiceRegistry.UnregisterServiceRecord", "Last service record gone -- closing acceptor to stop listening");
 
                     _connectionManager.StopListening();
                     _listening = false;
@@ -141,7 +146,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         {
             using (new CriticalSection.Guard(_mutex))
             {
-                TraceTags.Log(TraceTags.ServiceRegistry,
+                TraceTags.Log(TraceTags.ServiceRegistryInfo,
                               "ServiceRegistry.UnregisterAlias", "Unregistering {0}",
                               fullServiceName);
                 _services.Remove(fullServiceName);
@@ -168,7 +173,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         {
             if (!_services.ContainsKey(fullServiceName))
             {
-                TraceTags.Log(TraceTags.ServiceRegistry, callingFunction, "Registering {0}", fullServiceName);
+                TraceTags.Log(TraceTags.ServiceRegistryInfo, callingFunction, "Registering {0}", fullServiceName);
                 _services.Add(fullServiceName, sourceRecord);
             }
             else

@@ -103,7 +103,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             // until we find the other end.  Since this registration process is run in
             // _serialized_ code chunks the best we can hope for is that services will come
             // into existence sequentially in some sort of order that is expected.
-            int error = (int)LogosXTErrorCode.NoError;
+            int error = 0;
 
             // Retries every 100 ms, up to 101 attempts or about 10 seconds, and only while the
             // directory is not running. If it never starts, the last error is thrown by
@@ -112,7 +112,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             {
                 // Try to send the registration message
                 bool serverWasRunning;
-                error = SendMessage(CliDefs.InCommand_PlaceAd, serviceName, serviceType, serviceAttributes, out serverWasRunning);
+                error = SendMessage(ClassAdsProtocolMessages.PlaceAdExCommand, serviceName, serviceType, serviceAttributes, out serverWasRunning);
 
                 // Any error other than the directory not running ends the loop, because retrying
                 // would not help.
@@ -127,17 +127,17 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 // give up if the server has not become available in a reasonable time (10 seconds at the moment)
                 if (message_count > 100)
                 {
-                    TraceTags.Log(TraceTags.ServiceRegistry, "SharedMemoryClassAdsRegistrar.RegisterService", "Classified ads not running; registration aborted", message_count);
+                    TraceTags.Log(TraceTags.ServiceRegistryInfo, "SharedMemoryClassAdsRegistrar.RegisterService", "Classified ads not running; registration aborted", message_count);
                     break;
                 }
 
-                TraceTags.Log(TraceTags.ServiceRegistry, "SharedMemoryClassAdsRegistrar.RegisterService", "Waiting for classified ads startup. Ticks = {0}", message_count);
+                TraceTags.Log(TraceTags.ServiceRegistryInfo, "SharedMemoryClassAdsRegistrar.RegisterService", "Waiting for classified ads startup. Ticks = {0}", message_count);
                 Thread.Sleep(100);
             }
 
             HandleMessageResult("SharedMemoryClassAdsRegistrar.RegisterService", 
                                 error, 
-                                CliDefs.InCommand_PlaceAd, 
+                                ClassAdsProtocolMessages.PlaceAdExCommand, 
                                 serviceName, 
                                 serviceType, 
                                 serviceAttributes);
@@ -154,11 +154,11 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             bool serverWasRunning;
             // Removal does not wait for the directory to start. It fails at once if the directory
             // is not running.
-            int error = SendMessage(CliDefs.InCommand_PullAd, serviceName, serviceType, serviceAttributes, out serverWasRunning);
+            int error = SendMessage(ClassAdsProtocolMessages.PullAdExCommand, serviceName, serviceType, serviceAttributes, out serverWasRunning);
 
             HandleMessageResult(
               "SharedMemoryClassAdsRegistrar.UnregisterService",
-              error, CliDefs.InCommand_PullAd, 
+              error, ClassAdsProtocolMessages.PullAdExCommand, 
               serviceName, serviceType, serviceAttributes);
         }
 
@@ -173,7 +173,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
             if (AdsMap.IsClassifiedAds(serviceName, serviceType))
             {
-                return (int)LogosXTErrorCode.IllegalService;
+                return DSC.ErrorCodes.InvalidArgument;
             }
 
             try
@@ -188,12 +188,12 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     _responseInBufferEvent.Reset();
 
                     int res = ValidateBufferState();
-                    if (res != (int)LogosXTErrorCode.NoError)
+                    if (res != 0)
                     {
-                        // ServiceNotOwned means the header version byte is not 1, meaning the
+                        // ServiceFailure means the header version byte is not 1, meaning the
                         // directory is not running. That is the only case in which the caller
                         // retries.
-                        serverWasRunning = (int)LogosXTErrorCode.ServiceNotOwned == res;
+                        serverWasRunning = DSC.ErrorCodes.ServiceFailure != res;
                         return res;
                     }
 
@@ -219,16 +219,16 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                             "Timeout sending class ads message via shared memory. This is an unrecoverable error. The shared memory buffer will be closed");
 
                         // After a timeout the header is set to an invalid version, so every later
-                        // sender gets ServiceNotOwned instead of waiting again.
+                        // sender gets ServiceFailure instead of waiting again.
                         MakeInactive();
 
-                        return (int)LogosXTErrorCode.ClassAdTimeout;
+                        return DSC.ErrorCodes.Timeout;
                     }
 
                     // The header is checked again because the directory, or another sender's
                     // MakeInactive, may have invalidated the region while this call was waiting.
                     res = ValidateBufferState();
-                    if (res != (int)LogosXTErrorCode.NoError)
+                    if (res != 0)
                     {
                         return res;
                     }
@@ -237,19 +237,19 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                     byte[] respByte = _region.ReadRaw(ResponseOffset, 1);
                     switch (respByte[0])
                     {
-                        case CliDefs.ErrorResponse:
+                        case ClassAdsProtocolMessages.ErrorResponse:
                             _region.DeserializeFromOffset(ResponseOffset + sizeof(byte),
                                 r =>
                                 {
                                     DSC.LittleEndian.Deserialize(out res, r);
                                 });
-                            TraceTags.Log(TraceTags.ServiceRegistry, "SharedMemoryClassAdsRegistrar.SendMessage", "Error Response: 0x{0:X8}", res);
+                            TraceTags.Log(TraceTags.ServiceRegistryInfo, "SharedMemoryClassAdsRegistrar.SendMessage", "Error Response: 0x{0:X8}", res);
                             return res;
 
                         default:
                             // Any response byte other than ErrorResponse counts as success, and
                             // the error code is not read.
-                            return (int)LogosXTErrorCode.NoError;
+                            return 0;
                     }
                 }
             }
@@ -263,18 +263,18 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
         static void HandleMessageResult(string FuncName, int res, byte command, string serviceName, string serviceType, AdsMapValue serviceAttributes)
         {
-            if (res == (int)LogosXTErrorCode.NoError)
+            if (res == 0)
             {
-                TraceTags.Log(TraceTags.ServiceRecord, FuncName,
+                TraceTags.Log(TraceTags.ServiceRecordInfo, FuncName,
                               "command {0}: '{1}', type '{2}', vendor '{3}', version '{4}', succeeded",
-                              (command == CliDefs.InCommand_PlaceAd ? "PLACE_AD_EX_CMD" : "PULL_AD_EX_CMD"), serviceName, serviceType,
+                              (command == ClassAdsProtocolMessages.PlaceAdExCommand ? "PLACE_AD_EX_CMD" : "PULL_AD_EX_CMD"), serviceName, serviceType,
                               serviceAttributes.Vendor, serviceAttributes.Version);
             }
             else
             {
-                TraceTags.Log(TraceTags.ServiceRecord, FuncName,
+                TraceTags.Log(TraceTags.ServiceRecordInfo, FuncName,
                               "command {0}: '{1}', type '{2}', vendor '{3}', version '{4}', failed with error 0x{05:X8}",
-                              (command == CliDefs.InCommand_PlaceAd ? "PLACE_AD_EX_CMD" : "PULL_AD_EX_CMD"), serviceName, serviceType,
+                              (command == ClassAdsProtocolMessages.PlaceAdExCommand ? "PLACE_AD_EX_CMD" : "PULL_AD_EX_CMD"), serviceName, serviceType,
                               serviceAttributes.Vendor, serviceAttributes.Version, res);
                 throw new LogosXTErrorException(res, string.Format(CultureInfo.InvariantCulture, "Failed to register service {0}\\{1}", serviceName, serviceType));
             }
@@ -309,17 +309,17 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             // 1.
             if (1 != header[0])
             {
-                return (int)LogosXTErrorCode.ServiceNotOwned;
+                return DSC.ErrorCodes.ServiceFailure;
             }
 
             if (1 != header[1])
             {
                 TraceTags.Error("SharedMemoryClassAdsRegistrar.ValidateBufferStateBeforeWritingClientMessage",
                   "Unsupported shared memory protocol version {0}", header[1]);
-                return (int)LogosXTErrorCode.ClassAdVersionMismatch;
+                return ErrorCodes.VersionMismatch;
             }
 
-            return (int)LogosXTErrorCode.NoError;
+            return 0;
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.NetworkCommunication.LogosXT.DSC;
 using NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies;
-using NationalInstruments.X3.Shared.X3Log;
+using NationalInstruments.X3.Shared;
 
 namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 {
