@@ -39,6 +39,14 @@ namespace NationalInstruments.MeasurementStudio.ParameterAssistant
         }
 
         /// <summary>
+        /// Gets the editor the assistant opens for the entry's value; none by default.
+        /// </summary>
+        public virtual System.Drawing.Design.UITypeEditor Editor
+        {
+            get { return null; }
+        }
+
+        /// <summary>
         /// Gets the descriptor through which the assistant shows this provider, made by <see cref="Init"/>
         /// or on first use.
         /// </summary>

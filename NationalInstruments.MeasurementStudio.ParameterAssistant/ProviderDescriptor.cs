@@ -45,6 +45,13 @@ namespace NationalInstruments.MeasurementStudio.ParameterAssistant
             get { return _provider.DescriptorConverter; }
         }
 
+        public override object GetEditor(Type editorBaseType)
+        {
+            if (editorBaseType == typeof(System.Drawing.Design.UITypeEditor) && _provider.Editor != null)
+                return _provider.Editor;
+            return base.GetEditor(editorBaseType);
+        }
+
         public override object GetValue(object component)
         {
             return _provider.DescriptorValue;

@@ -383,11 +383,11 @@ namespace NationalInstruments.UI.WindowsForms
 			for (int i = 0; i < states.Count; i++)
 			{
 				DigitalState state = states[i];
-				if (state == DigitalState.SteadyState1)
+				if (state == DigitalState.ForceUp)
 				{
 					data[i] = true;
 				}
-				else if (state == DigitalState.SteadyState0)
+				else if (state == DigitalState.ForceDown)
 				{
 					data[i] = false;
 				}

@@ -20,6 +20,8 @@ using NationalInstruments.Restricted;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.UI.WindowsForms.Internal;
+using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
+using PropertyChangedEventHandler = System.ComponentModel.PropertyChangedEventHandler;
 
 namespace NationalInstruments.UI.WindowsForms
 {

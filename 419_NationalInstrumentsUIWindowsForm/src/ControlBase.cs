@@ -380,7 +380,7 @@ namespace NationalInstruments.UI.WindowsForms
 		Description("The cursor that is displayed when the mouse pointer is over the control."),
 		Category("Appearance")
 		]
-		public override Cursor Cursor
+		public override System.Windows.Forms.Cursor Cursor
 		{
 			get
 			{
@@ -400,7 +400,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// <summary>
 		/// This sets the cursor while leaving IsCursorSet unchanged.
 		/// </summary>
-		internal void SansDesignTimeCursor(Cursor c)
+		internal void SansDesignTimeCursor(System.Windows.Forms.Cursor c)
 		{
 			base.Cursor = c;
 		}
@@ -1905,7 +1905,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// This is handed out by GetService for ISupportUpdate, and it delegates batching to the
 		/// owning control.
 		/// </summary>
-		private class ControlBaseUpdateSupport : NationalInstruments.Internal.Design.ISupportUpdate
+		private class ControlBaseUpdateSupport : ISupportUpdate
 		{
 			private ControlBase outerHost;
 			public ControlBaseUpdateSupport(ControlBase outerHost)

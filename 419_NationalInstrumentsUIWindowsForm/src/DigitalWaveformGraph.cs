@@ -176,12 +176,12 @@ namespace NationalInstruments.UI.WindowsForms
 		/// </summary>
 		private bool ShouldSerializeDisplayMode()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyDisplayMode);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyDisplayMode);
 		}
 
 		private void ResetDisplayMode()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyDisplayMode);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyDisplayMode);
 		}
 
 		/// <summary>
@@ -205,12 +205,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeShowGroupLines()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyShowGroupLines);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyShowGroupLines);
 		}
 
 		private void ResetShowGroupLines()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyShowGroupLines);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyShowGroupLines);
 		}
 
 		/// <summary>
@@ -234,12 +234,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeInteractionMode()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(GraphManager.PropertyInteractionMode);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(GraphManager.PropertyInteractionMode);
 		}
 
 		private void ResetInteractionMode()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(GraphManager.PropertyInteractionMode);
+			DigitalWaveformGraphManager.ResetValue(GraphManager.PropertyInteractionMode);
 		}
 
 		/// <summary>
@@ -281,12 +281,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeInteractionModeDefault()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(GraphManager.PropertyInteractionModeDefault);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(GraphManager.PropertyInteractionModeDefault);
 		}
 
 		private void ResetInteractionModeDefault()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(GraphManager.PropertyInteractionModeDefault);
+			DigitalWaveformGraphManager.ResetValue(GraphManager.PropertyInteractionModeDefault);
 		}
 
 		/// <summary>
@@ -342,12 +342,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeScrollBarBackColor()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyScrollBarBackColor);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyScrollBarBackColor);
 		}
 
 		private void ResetScrollBarBackColor()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyScrollBarBackColor);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyScrollBarBackColor);
 		}
 
 		/// <summary>
@@ -373,12 +373,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeScrollBarForeColor()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyScrollBarForeColor);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyScrollBarForeColor);
 		}
 
 		private void ResetScrollBarForeColor()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyScrollBarForeColor);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyScrollBarForeColor);
 		}
 
 		/// <summary>
@@ -408,12 +408,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeScrollBarStyle()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyScrollBarStyle);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyScrollBarStyle);
 		}
 
 		private void ResetScrollBarStyle()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyScrollBarStyle);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyScrollBarStyle);
 		}
 
 		/// <summary>
@@ -442,12 +442,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeVerticalScrollPosition()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyVerticalScrollPosition);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyVerticalScrollPosition);
 		}
 
 		private void ResetVerticalScrollPosition()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyVerticalScrollPosition);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyVerticalScrollPosition);
 		}
 
 		/// <summary>
@@ -477,12 +477,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeVerticalScrollMode()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyVerticalScrollMode);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyVerticalScrollMode);
 		}
 
 		private void ResetVerticalScrollMode()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyVerticalScrollMode);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyVerticalScrollMode);
 		}
 
 		/// <summary>
@@ -511,12 +511,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeHorizontalScrollPosition()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyHorizontalScrollPosition);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyHorizontalScrollPosition);
 		}
 
 		private void ResetHorizontalScrollPosition()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyHorizontalScrollPosition);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyHorizontalScrollPosition);
 		}
 
 		/// <summary>
@@ -546,12 +546,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeHorizontalScrollMode()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyHorizontalScrollMode);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyHorizontalScrollMode);
 		}
 
 		private void ResetHorizontalScrollMode()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyHorizontalScrollMode);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyHorizontalScrollMode);
 		}
 
 		/// <summary>
@@ -579,12 +579,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeSignalPlotPadding()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertySignalPlotPadding);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertySignalPlotPadding);
 		}
 
 		private void ResetSignalPlotPadding()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertySignalPlotPadding);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertySignalPlotPadding);
 		}
 
 		/// <summary>
@@ -611,12 +611,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializeWaveformPlotPadding()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyWaveformPlotPadding);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyWaveformPlotPadding);
 		}
 
 		private void ResetWaveformPlotPadding()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyWaveformPlotPadding);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyWaveformPlotPadding);
 		}
 
 		/// <summary>
@@ -644,12 +644,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializePlotHeight()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyPlotHeight);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyPlotHeight);
 		}
 
 		private void ResetPlotHeight()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyPlotHeight);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyPlotHeight);
 		}
 
 		/// <summary>
@@ -677,12 +677,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializePlotHeightIncrement()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyPlotHeightIncrement);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyPlotHeightIncrement);
 		}
 
 		private void ResetPlotHeightIncrement()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyPlotHeightIncrement);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyPlotHeightIncrement);
 		}
 
 		/// <summary>
@@ -776,12 +776,12 @@ namespace NationalInstruments.UI.WindowsForms
 
 		private bool ShouldSerializePlotLabelMode()
 		{
-			return ((ControlElement)DigitalWaveformGraphManager).ShouldSerializeValue(DigitalWaveformGraphManager.PropertyPlotLabelMode);
+			return DigitalWaveformGraphManager.ShouldSerializeValue(DigitalWaveformGraphManager.PropertyPlotLabelMode);
 		}
 
 		private void ResetPlotLabelMode()
 		{
-			((ControlElement)DigitalWaveformGraphManager).ResetValue(DigitalWaveformGraphManager.PropertyPlotLabelMode);
+			DigitalWaveformGraphManager.ResetValue(DigitalWaveformGraphManager.PropertyPlotLabelMode);
 		}
 
 		/// <summary>
@@ -1139,7 +1139,7 @@ namespace NationalInstruments.UI.WindowsForms
 						// The loop walks backward, so a plot that leaves the collection when
 						// disposed does not shift the indices still to be visited.
 						for (int i = plots.Count - 1; i >= 0; i--)
-							((Component)plots[i]).Dispose();
+							plots[i].Dispose();
 
 						if (toolTipHandler != null)
 						{

@@ -2,6 +2,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms.Internal;
 using NationalInstruments.UI.Internal;
+using ExceptionBuilder = NationalInstruments.UI.WindowsForms.Internal.ExceptionBuilder;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

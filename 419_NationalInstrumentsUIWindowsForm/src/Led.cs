@@ -6,6 +6,8 @@ namespace NationalInstruments.UI.WindowsForms
     using System.Drawing.Design;
     using NationalInstruments.Restricted;
     using NationalInstruments.UI.WindowsForms.Internal;
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
+    using PropertyChangedEventHandler = System.ComponentModel.PropertyChangedEventHandler;
 
     /// <summary>
     /// Represents a Measurement Studio Windows Forms LED control to display Boolean states.

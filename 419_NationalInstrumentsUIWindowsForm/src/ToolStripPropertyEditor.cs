@@ -55,7 +55,7 @@ namespace NationalInstruments.UI.WindowsForms
 			// Set after the base constructor, so this is the starting render mode for toolbar use;
 			// whether it differs from the editor's own default is decided by the editor's
 			// ShouldSerializeRenderMode.
-			m_control.RenderMode = PropertyEditorRenderMode.Office2007;
+			m_control.RenderMode = PropertyEditorRenderMode.Professional;
 			m_disposed = false;
 		}
 

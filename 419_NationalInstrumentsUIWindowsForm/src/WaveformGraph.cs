@@ -560,7 +560,7 @@ namespace NationalInstruments.UI.WindowsForms
 		public void PlotXAppendMultiple(double[,] xData, DataOrientation orientation, TimeSpan increment)
 		{
 			// A TimeSpan increment without an explicit precision uses seconds precision.
-			PlotXAppendMultiple(xData, orientation, increment, PlotDateTimePrecisionMode.Seconds);
+			PlotXAppendMultiple(xData, orientation, increment, PlotDateTimePrecisionMode.Default);
 		}
 
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_AppendMultiple_xData_orientation_timeSpan_precision"]/*' />
@@ -616,7 +616,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_Multiple_xData_orientation_start_timeSpan"]/*' />
 		public void PlotXMultiple(double[,] xData, DataOrientation orientation, DateTime start, TimeSpan increment)
 		{
-			PlotXMultiple(xData, orientation, start, increment, PlotDateTimePrecisionMode.Seconds);
+			PlotXMultiple(xData, orientation, start, increment, PlotDateTimePrecisionMode.Default);
 		}
 		
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_Multiple_xData_orientation_start_timeSpan_precision"]/*' />
@@ -701,7 +701,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_XAppend_xData_startIndex_length_timeSpan"]/*' />
 		public void PlotXAppend(double[] xData, int startIndex, int length, TimeSpan increment)
 		{
-			PlotXAppend(xData, startIndex, length, increment, PlotDateTimePrecisionMode.Seconds);
+			PlotXAppend(xData, startIndex, length, increment, PlotDateTimePrecisionMode.Default);
 		}
 
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_XAppend_xData_startIndex_length_timeSpan_precision"]/*' />
@@ -755,7 +755,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_X_xData_startIndex_length_start_timeSpan"]/*' />
 		public void PlotX(double[] xData, int startIndex, int length, DateTime start, TimeSpan increment)
 		{
-			PlotX(xData, startIndex, length, start, increment, PlotDateTimePrecisionMode.Seconds);
+			PlotX(xData, startIndex, length, start, increment, PlotDateTimePrecisionMode.Default);
 		}
 
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_X_xData_startIndex_length_start_timeSpan_precision"]/*' />
@@ -797,7 +797,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_AppendMultiple_yData_orientation_timeSpan"]/*' />
 		public void PlotYAppendMultiple(double[,] yData, DataOrientation orientation, TimeSpan increment)
 		{
-			PlotYAppendMultiple(yData, orientation, increment, PlotDateTimePrecisionMode.Seconds);
+			PlotYAppendMultiple(yData, orientation, increment, PlotDateTimePrecisionMode.Default);
 		}
 
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_AppendMultiple_yData_orientation_timeSpan_precision"]/*' />
@@ -851,7 +851,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_Multiple_yData_orientation_start_timeSpan"]/*' />
 		public void PlotYMultiple(double[,] yData, DataOrientation orientation, DateTime start, TimeSpan increment)
 		{
-			PlotYMultiple(yData, orientation, start, increment, PlotDateTimePrecisionMode.Seconds);
+			PlotYMultiple(yData, orientation, start, increment, PlotDateTimePrecisionMode.Default);
 		}
 		
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_Multiple_yData_orientation_start_timeSpan_precision"]/*' />
@@ -933,7 +933,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_YAppend_yData_startIndex_length_timeSpan"]/*' />
 		public void PlotYAppend(double[] yData, int startIndex, int length, TimeSpan increment)
 		{
-			PlotYAppend(yData, startIndex, length, increment, PlotDateTimePrecisionMode.Seconds);
+			PlotYAppend(yData, startIndex, length, increment, PlotDateTimePrecisionMode.Default);
 		}
 
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_YAppend_yData_startIndex_length_timeSpan_precision"]/*' />
@@ -987,7 +987,7 @@ namespace NationalInstruments.UI.WindowsForms
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_Y_yData_startIndex_length_start_timeSpan"]/*' />
 		public void PlotY(double[] yData, int startIndex, int length, DateTime start, TimeSpan increment)
 		{
-			PlotY(yData, startIndex, length, start, increment, PlotDateTimePrecisionMode.Seconds);
+			PlotY(yData, startIndex, length, start, increment, PlotDateTimePrecisionMode.Default);
 		}
 
 		/// <include file="WaveformPlot.cs.xml" path='docs/method[@name="WaveformGraph_Y_yData_startIndex_length_start_timeSpan_precision"]/*' />
@@ -1245,7 +1245,7 @@ namespace NationalInstruments.UI.WindowsForms
 						// plot removes itself.
 						for (int i = waveformPlotCollection.Count-1; i >= 0; i--)
 						{
-							((Component)waveformPlotCollection[i]).Dispose();
+							waveformPlotCollection[i].Dispose();
 						} 
 					} 
 				}	

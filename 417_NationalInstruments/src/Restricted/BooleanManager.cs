@@ -26,6 +26,12 @@ namespace NationalInstruments.Restricted
 		private const BooleanInteractionMode DefaultInteractionMode = BooleanInteractionMode.SwitchWhenPressed;
 
 		private BooleanInteractionMode interactionMode = DefaultInteractionMode;
+		private readonly BooleanInteractionMouseCursors interactionMouseCursors = new BooleanInteractionMouseCursors();
+
+		public BooleanInteractionMouseCursors InteractionMouseCursors
+		{
+			get { return interactionMouseCursors; }
+		}
 
 		public BooleanManager(ControlBroker broker)
 			: base(broker)
@@ -123,6 +129,13 @@ namespace NationalInstruments.Restricted
 		public void SetValueInternal(bool value)
 		{
 			BooleanElementBase.Value = value;
+		}
+
+		/// <summary>Gives the manager of a copy of the control this control's Boolean state and interaction mode.</summary>
+		public void Clone(BooleanManager target)
+		{
+			Element.Clone(target.Element);
+			target.InteractionMode = InteractionMode;
 		}
 
 		public override bool ShouldSerializeValue(object propertyKey)

@@ -36,11 +36,11 @@ namespace NationalInstruments.Restricted
 		public static readonly Size DefaultControlSize = new Size(100, 100);
 
 		private const bool DefaultImmediateUpdates = false;
-		private const int DefaultHoverInterval = 400;
+		private static readonly TimeSpan DefaultHoverInterval = TimeSpan.FromMilliseconds(400);
 
 		private readonly CaptionElement caption;
 		private bool immediateUpdates = DefaultImmediateUpdates;
-		private int hoverInterval = DefaultHoverInterval;
+		private TimeSpan hoverInterval = DefaultHoverInterval;
 
 		public ControlBaseManager(ControlBroker broker)
 			: base(broker)
@@ -216,13 +216,13 @@ namespace NationalInstruments.Restricted
 			}
 		}
 
-		/// <summary>The time in milliseconds the mouse rests before a hover.</summary>
-		public int HoverInterval
+		/// <summary>The time the mouse rests before a hover.</summary>
+		public TimeSpan HoverInterval
 		{
 			get { return hoverInterval; }
 			set
 			{
-				if (value < 0)
+				if (value < TimeSpan.Zero)
 				{
 					throw ExceptionBuilderBase.ArgumentOutOfRange("value");
 				}

@@ -224,7 +224,50 @@ namespace NationalInstruments.Restricted
 			events.RemoveHandler(eventKey, handler);
 		}
 
-		/// <summary>Calls the ControlElementDrawEventHandler handlers of one of the manager's events.</summary>
+		/// <summary>Holds the manager's events back until the matching EndEventLock.</summary>
+		public void BeginEventLock()
+		{
+			events.BeginEventLock();
+		}
+
+		public void EndEventLock()
+		{
+			events.EndEventLock();
+		}
+
+		/// <summary>The handlers of one of the manager's events; null while the events are locked or none is added.</summary>
+		protected Delegate GetEventHandler(object eventKey)
+		{
+			return events[eventKey];
+		}
+
+		/// <summary>Calls the EventHandler handlers of one of the manager's events.</summary>
+		protected void RaiseEvent(object eventKey, EventArgs e)
+		{
+			EventHandler handler = events[eventKey] as EventHandler;
+			if (handler != null)
+			{
+				handler(this, e);
+			}
+		}
+
+		/// <summary>Calls the handlers of an event that relays an event of one of the elements, with the element as sender.</summary>
+		protected void RelayEvent(object eventKey, object sender, EventArgs e)
+		{
+			Delegate handler = events[eventKey];
+			if (handler != null)
+			{
+				try
+				{
+					handler.DynamicInvoke(sender, e);
+				}
+				catch (System.Reflection.TargetInvocationException ex)
+				{
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+				}
+			}
+		}
+
 		/// <summary>Raises a draw event for the sender that drew (an element of the control), under the event's key.</summary>
 		protected void RaiseControlElementDrawEvent(object sender, ControlElementDrawEventArgs e, object eventKey)
 		{

@@ -23,4 +23,7 @@ namespace NationalInstruments.Restricted
 	public delegate void ControlElementDrawEventHandler(object sender, ControlElementDrawEventArgs e);
 
 	public delegate void PropertyChangedEventHandler(object sender, PropertyChangedEventArgs e);
+
+	/// <summary>Called when the property a control registered it under changes (the controls keep one a property key).</summary>
+	public delegate void PropertyChangedNotificationHandler(EventArgs e);
 }

@@ -25,6 +25,36 @@ namespace NationalInstruments.Restricted
 		object GetDefaultValue(object context, object propertyKey);
 	}
 
+	/// <summary>The window of the control: its handle and when it is made.</summary>
+	public interface IWindowHandleService
+	{
+		event EventHandler HandleCreated;
+
+		bool IsHandleCreated { get; }
+
+		IntPtr Handle { get; }
+	}
+
+	/// <summary>The colours and font that the control takes from its container when it sets none.</summary>
+	public interface IAmbientControlValueService
+	{
+		Color AmbientBackColor { get; }
+
+		Color AmbientForeColor { get; }
+
+		Font AmbientFont { get; }
+	}
+
+	/// <summary>The edit ranges of a numeric pointer's scale: where its end labels stand, and the new range typed over one.</summary>
+	public interface INumericScaleEditRange
+	{
+		EditRangeInfoCollection EditRangeData { get; }
+
+		NumericFormatMode EditRangeNumericFormatMode { get; }
+
+		bool SetEditRangeText(EditRangeTextChangedEventArgs e);
+	}
+
 	/// <summary>Maps control coordinates to the screen.</summary>
 	public interface IScreenMappingService
 	{
@@ -44,7 +74,13 @@ namespace NationalInstruments.Restricted
 
 		event EventHandler MouseHover;
 
+		event EventHandler MouseEnter;
+
+		event EventHandler MouseLeave;
+
 		Point MousePosition { get; }
+
+		System.Windows.Forms.MouseButtons MouseButtons { get; }
 
 		bool Capture { get; set; }
 	}
@@ -55,6 +91,8 @@ namespace NationalInstruments.Restricted
 		event System.Windows.Forms.KeyEventHandler KeyDown;
 
 		event System.Windows.Forms.KeyEventHandler KeyUp;
+
+		event System.Windows.Forms.KeyPressEventHandler KeyPress;
 
 		System.Windows.Forms.Keys ModifierKeys { get; }
 	}

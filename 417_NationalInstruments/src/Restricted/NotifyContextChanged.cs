@@ -10,7 +10,7 @@ namespace NationalInstruments.Restricted
 	/// for the object it draws and one for its owner's control).
 	/// </summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public sealed class NotifyContextChanged : INotifyContextChanged
+	public sealed class NotifyContextChanged : INotifyContextChanged, IDisposable
 	{
 		private readonly object target;
 		private bool enabled;
@@ -71,6 +71,13 @@ namespace NationalInstruments.Restricted
 			{
 				component.Disposed -= new EventHandler(OnContextChanged);
 			}
+		}
+
+		/// <summary>Stops the notices and lets go of every handler added to the target.</summary>
+		public void Dispose()
+		{
+			Disable();
+			ContextChanged = null;
 		}
 
 		private void OnContextChanged(object sender, EventArgs e)

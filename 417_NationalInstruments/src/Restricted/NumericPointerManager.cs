@@ -13,7 +13,7 @@ namespace NationalInstruments.Restricted
 	/// the derived managers, the styles and the controls call).
 	/// </summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public class NumericPointerManager : ControlBaseManager
+	public class NumericPointerManager : ControlBaseManager, INumericScaleEditRange
 	{
 		public static readonly PropertyKey PropertyAutoDivisionSpacing = NumericPointerElement.PropertyAutoDivisionSpacing;
 
@@ -208,6 +208,24 @@ namespace NationalInstruments.Restricted
 		{
 			get { return NumericPointer.CoercionInterval; }
 			set { NumericPointer.CoercionInterval = value; }
+		}
+
+		/// <summary>
+		/// Takes the text typed over an end label of the scale: a number in the edit range format moves that end of
+		/// the range (past the other end, the range keeps its width). False when the text is no number or the range
+		/// stays as it was.
+		/// </summary>
+		public bool SetEditRangeText(EditRangeTextChangedEventArgs e)
+		{
+			double value;
+			Range range;
+			if (!EditRangeNumericFormatMode.TryParse(e.NewLabel, out value) || double.IsNaN(value) || double.IsInfinity(value) ||
+				!NumericPointer.Scale.CalculateNewRange(e.OldValue, value, e.EditRangeValue, out range))
+			{
+				return false;
+			}
+			Range = range;
+			return true;
 		}
 
 		public NumericPointerStyle Style

@@ -21,6 +21,21 @@ namespace NationalInstruments.Restricted
 		public static readonly object EventAfterDrawPointAnnotation = new object();
 		public static readonly object EventBeforeDrawRangeAnnotation = new object();
 		public static readonly object EventAfterDrawRangeAnnotation = new object();
+		public static readonly object EventXAxesChanged = new object();
+		public static readonly object EventYAxesChanged = new object();
+		public static readonly object EventXAxisRangeChanged = new object();
+		public static readonly object EventYAxisRangeChanged = new object();
+		public static readonly object EventPlotDataChanged = new object();
+		public static readonly object EventCursorsChanged = new object();
+		public static readonly object EventAnnotationsChanged = new object();
+		public static readonly object EventBeforeCursorMove = new object();
+		public static readonly object EventAfterCursorMove = new object();
+		public static readonly object EventBeforeDragAnnotationCaption = new object();
+		public static readonly object EventAfterDragAnnotationCaption = new object();
+		public static readonly PropertyKey PropertyDefaultDataOrientation = new PropertyKey("DefaultDataOrientation");
+
+		private const DataOrientation DefaultDefaultDataOrientation = DataOrientation.DataInRows;
+		private DataOrientation defaultDataOrientation = DefaultDefaultDataOrientation;
 
 		private readonly XAxisManager topAxes = new XAxisManager(XAxisManagerOrientation.Top);
 		private readonly XAxisManager bottomAxes = new XAxisManager(XAxisManagerOrientation.Bottom);
@@ -41,7 +56,289 @@ namespace NationalInstruments.Restricted
 			xAxes = new AxisElementCollection(this, true);
 			yAxes = new AxisElementCollection(this, false);
 			Annotations.CollectionChanged += new CollectionChangeEventHandler(OnAnnotationsChanged);
+			xAxes.CollectionChanged += new CollectionChangeEventHandler(OnXAxesChanged);
+			yAxes.CollectionChanged += new CollectionChangeEventHandler(OnYAxesChanged);
+			Plots.CollectionChanged += new CollectionChangeEventHandler(OnXYPlotsChanged);
+			Cursors.CollectionChanged += new CollectionChangeEventHandler(OnXYCursorsChanged);
 		}
+
+		/// <summary>The orientation of two-dimensional data plotted without one.</summary>
+		public DataOrientation DefaultDataOrientation
+		{
+			get { return defaultDataOrientation; }
+			set
+			{
+				if (defaultDataOrientation != value)
+				{
+					defaultDataOrientation = value;
+					OnPropertyChanged(PropertyDefaultDataOrientation);
+				}
+			}
+		}
+
+		/// <summary>The number of plots in two-dimensional data: its rows, or its columns.</summary>
+		public static int GetLength(Array data, DataOrientation orientation)
+		{
+			return data.GetLength(orientation == DataOrientation.DataInRows ? 0 : 1);
+		}
+
+		public override bool ShouldSerializeValue(object propertyKey)
+		{
+			if (propertyKey == PropertyDefaultDataOrientation)
+			{
+				return defaultDataOrientation != DefaultDefaultDataOrientation;
+			}
+			return base.ShouldSerializeValue(propertyKey);
+		}
+
+		public override void ResetValue(object propertyKey)
+		{
+			if (propertyKey == PropertyDefaultDataOrientation)
+			{
+				DefaultDataOrientation = DefaultDefaultDataOrientation;
+			}
+			else
+			{
+				base.ResetValue(propertyKey);
+			}
+		}
+
+		/// <summary>The part of the graph at a point: the first of cursor, annotation, plot, error band, axes and plot area.</summary>
+		public XYGraphHitTestInfo HitTest(int x, int y)
+		{
+			if (GetCursorAt(x, y) != ControlElement.Empty)
+			{
+				return XYGraphHitTestInfo.Cursor;
+			}
+			if (GetAnnotationAt(x, y) != ControlElement.Empty)
+			{
+				return XYGraphHitTestInfo.Annotation;
+			}
+			if (GetPlotAt(x, y) != ControlElement.Empty)
+			{
+				return XYGraphHitTestInfo.Plot;
+			}
+			if (GetErrorBandAt(x, y) != ControlElement.Empty)
+			{
+				return XYGraphHitTestInfo.ErrorBand;
+			}
+			if (GetXAxisAt(x, y) != ControlElement.Empty)
+			{
+				return XYGraphHitTestInfo.XAxis;
+			}
+			if (GetYAxisAt(x, y) != ControlElement.Empty)
+			{
+				return XYGraphHitTestInfo.YAxis;
+			}
+			return PlotAreaBounds.Contains(x, y) ? XYGraphHitTestInfo.PlotArea : XYGraphHitTestInfo.None;
+		}
+
+		public void DrawOriginLines(ComponentDrawArgsInternal args)
+		{
+			XYGraphPlotAreaManager.DrawOriginLines(args);
+		}
+
+		internal override void GetInteractionScales(IList xScales, IList yScales)
+		{
+			foreach (ControlElement axis in xAxes)
+			{
+				xScales.Add(axis);
+			}
+			foreach (ControlElement axis in yAxes)
+			{
+				yScales.Add(axis);
+			}
+		}
+
+		/// <summary>Zooms to the rectangle given in the data of the plot's axes.</summary>
+		public void ZoomXY(CartesianPlot referencePlot, double xData, double yData, double width, double height)
+		{
+			XYPlot plot = referencePlot as XYPlot;
+			if (plot == null)
+			{
+				throw ExceptionBuilderBase.ArgumentNull("referencePlot");
+			}
+			ZoomXY(((ScaleElement)plot.XAxis.Element).DataDomain, ((ScaleElement)plot.YAxis.Element).DataDomain, xData, yData, width, height);
+		}
+
+		internal void ZoomXY(Domain xDomain, Domain yDomain, double xData, double yData, double width, double height)
+		{
+			float left = DataToVirtual(xData, xDomain);
+			float right = DataToVirtual(xData + width, xDomain);
+			float bottom = DataToVirtual(yData, yDomain);
+			float top = DataToVirtual(yData + height, yDomain);
+			ZoomXY(RectangleF.FromLTRB(Math.Min(left, right), Math.Min(bottom, top), Math.Max(left, right), Math.Max(bottom, top)));
+		}
+
+		#region Collection and element events
+
+		public event CollectionChangeEventHandler XAxesChanged
+		{
+			add { AddEventHandler(EventXAxesChanged, value); }
+			remove { RemoveEventHandler(EventXAxesChanged, value); }
+		}
+
+		public event CollectionChangeEventHandler YAxesChanged
+		{
+			add { AddEventHandler(EventYAxesChanged, value); }
+			remove { RemoveEventHandler(EventYAxesChanged, value); }
+		}
+
+		public event ControlElementEventHandler XAxisRangeChanged
+		{
+			add { AddEventHandler(EventXAxisRangeChanged, value); }
+			remove { RemoveEventHandler(EventXAxisRangeChanged, value); }
+		}
+
+		public event ControlElementEventHandler YAxisRangeChanged
+		{
+			add { AddEventHandler(EventYAxisRangeChanged, value); }
+			remove { RemoveEventHandler(EventYAxisRangeChanged, value); }
+		}
+
+		public event ControlElementEventHandler PlotDataChanged
+		{
+			add { AddEventHandler(EventPlotDataChanged, value); }
+			remove { RemoveEventHandler(EventPlotDataChanged, value); }
+		}
+
+		public event CollectionChangeEventHandler CursorsChanged
+		{
+			add { AddEventHandler(EventCursorsChanged, value); }
+			remove { RemoveEventHandler(EventCursorsChanged, value); }
+		}
+
+		public event CollectionChangeEventHandler AnnotationsChanged
+		{
+			add { AddEventHandler(EventAnnotationsChanged, value); }
+			remove { RemoveEventHandler(EventAnnotationsChanged, value); }
+		}
+
+		public event ControlElementCursorMoveEventHandler BeforeCursorMove
+		{
+			add { AddEventHandler(EventBeforeCursorMove, value); }
+			remove { RemoveEventHandler(EventBeforeCursorMove, value); }
+		}
+
+		public event ControlElementCursorMoveEventHandler AfterCursorMove
+		{
+			add { AddEventHandler(EventAfterCursorMove, value); }
+			remove { RemoveEventHandler(EventAfterCursorMove, value); }
+		}
+
+		public event ControlElementDragAnnotationCaptionEventHandler BeforeDragAnnotationCaption
+		{
+			add { AddEventHandler(EventBeforeDragAnnotationCaption, value); }
+			remove { RemoveEventHandler(EventBeforeDragAnnotationCaption, value); }
+		}
+
+		public event ControlElementDragAnnotationCaptionEventHandler AfterDragAnnotationCaption
+		{
+			add { AddEventHandler(EventAfterDragAnnotationCaption, value); }
+			remove { RemoveEventHandler(EventAfterDragAnnotationCaption, value); }
+		}
+
+		private void OnXAxesChanged(object sender, CollectionChangeEventArgs e)
+		{
+			HookRangeChanged(e, new ControlElementEventHandler(OnXAxisRangeChanged));
+			RelayEvent(EventXAxesChanged, this, e);
+		}
+
+		private void OnYAxesChanged(object sender, CollectionChangeEventArgs e)
+		{
+			HookRangeChanged(e, new ControlElementEventHandler(OnYAxisRangeChanged));
+			RelayEvent(EventYAxesChanged, this, e);
+		}
+
+		private static void HookRangeChanged(CollectionChangeEventArgs e, ControlElementEventHandler handler)
+		{
+			ScaleElement scale = e.Element as ScaleElement;
+			if (scale == null)
+			{
+				return;
+			}
+			if (e.Action == CollectionChangeAction.Add)
+			{
+				scale.RangeChanged += handler;
+			}
+			else if (e.Action == CollectionChangeAction.Remove)
+			{
+				scale.RangeChanged -= handler;
+			}
+		}
+
+		private void OnXAxisRangeChanged(object sender, ControlElementEventArgs e)
+		{
+			RelayEvent(EventXAxisRangeChanged, sender, e);
+		}
+
+		private void OnYAxisRangeChanged(object sender, ControlElementEventArgs e)
+		{
+			RelayEvent(EventYAxisRangeChanged, sender, e);
+		}
+
+		private void OnXYPlotsChanged(object sender, CollectionChangeEventArgs e)
+		{
+			PlotElement plot = e.Element as PlotElement;
+			if (plot == null)
+			{
+				return;
+			}
+			if (e.Action == CollectionChangeAction.Add)
+			{
+				plot.DataChanged += new ControlElementEventHandler(OnPlotDataChanged);
+			}
+			else if (e.Action == CollectionChangeAction.Remove)
+			{
+				plot.DataChanged -= new ControlElementEventHandler(OnPlotDataChanged);
+			}
+		}
+
+		private void OnPlotDataChanged(object sender, ControlElementEventArgs e)
+		{
+			RelayEvent(EventPlotDataChanged, sender, e);
+		}
+
+		private void OnXYCursorsChanged(object sender, CollectionChangeEventArgs e)
+		{
+			XYCursorElement cursor = e.Element as XYCursorElement;
+			if (cursor != null)
+			{
+				if (e.Action == CollectionChangeAction.Add)
+				{
+					cursor.BeforeMove += new ControlElementCursorMoveEventHandler(OnBeforeCursorMove);
+					cursor.AfterMove += new ControlElementCursorMoveEventHandler(OnAfterCursorMove);
+				}
+				else if (e.Action == CollectionChangeAction.Remove)
+				{
+					cursor.BeforeMove -= new ControlElementCursorMoveEventHandler(OnBeforeCursorMove);
+					cursor.AfterMove -= new ControlElementCursorMoveEventHandler(OnAfterCursorMove);
+				}
+			}
+			RelayEvent(EventCursorsChanged, this, e);
+		}
+
+		private void OnBeforeCursorMove(object sender, ControlElementCursorMoveEventArgs e)
+		{
+			RelayEvent(EventBeforeCursorMove, sender, e);
+		}
+
+		private void OnAfterCursorMove(object sender, ControlElementCursorMoveEventArgs e)
+		{
+			RelayEvent(EventAfterCursorMove, sender, e);
+		}
+
+		private void OnBeforeDragAnnotationCaption(object sender, ControlElementDragAnnotationCaptionEventArgs e)
+		{
+			RelayEvent(EventBeforeDragAnnotationCaption, sender, e);
+		}
+
+		private void OnAfterDragAnnotationCaption(object sender, ControlElementDragAnnotationCaptionEventArgs e)
+		{
+			RelayEvent(EventAfterDragAnnotationCaption, sender, e);
+		}
+
+		#endregion
 
 		internal override GraphPlotAreaManager CreatePlotAreaManager()
 		{
@@ -310,16 +607,22 @@ namespace NationalInstruments.Restricted
 			XYAnnotationElement annotation = e.Element as XYAnnotationElement;
 			if (annotation == null)
 			{
+				RelayEvent(EventAnnotationsChanged, this, e);
 				return;
 			}
 			if (e.Action == CollectionChangeAction.Add)
 			{
 				AddAnnotationDrawEventHandlers(annotation);
+				annotation.BeforeDragCaption += new ControlElementDragAnnotationCaptionEventHandler(OnBeforeDragAnnotationCaption);
+				annotation.AfterDragCaption += new ControlElementDragAnnotationCaptionEventHandler(OnAfterDragAnnotationCaption);
 			}
 			else if (e.Action == CollectionChangeAction.Remove)
 			{
 				RemoveAnnotationDrawEventHandlers(annotation);
+				annotation.BeforeDragCaption -= new ControlElementDragAnnotationCaptionEventHandler(OnBeforeDragAnnotationCaption);
+				annotation.AfterDragCaption -= new ControlElementDragAnnotationCaptionEventHandler(OnAfterDragAnnotationCaption);
 			}
+			RelayEvent(EventAnnotationsChanged, this, e);
 		}
 
 		internal virtual void AddAnnotationDrawEventHandlers(XYAnnotationElement annotation)

@@ -29,6 +29,43 @@ namespace NationalInstruments.UI
 			get { return Element as DigitalWaveformPlotElement; }
 		}
 
+		private bool toolTipsEnabled = true;
+
+		/// <summary>The signal plots under this waveform plot, one a signal of its waveform.</summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DigitalSignalPlotCollection SignalPlots
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return new DigitalSignalPlotCollection(WaveformElement.SignalPlots);
+			}
+		}
+
+		[Description("Whether the graph shows a tool tip with the sample under the mouse pointer."), Category("Behavior")]
+		[DefaultValue(true)]
+		public bool ToolTipsEnabled
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return toolTipsEnabled;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				toolTipsEnabled = value;
+			}
+		}
+
+		/// <summary>The tool tip text of a sample: its value in the plot's sample label format.</summary>
+		public string FormatDataToolTip(DigitalWaveformSample sample)
+		{
+			ThrowExceptionIfDisposed();
+			return WaveformElement.FormatDataToolTip(sample);
+		}
+
 		[Description("The color of the lines of the plot."), Category("Appearance")]
 		public Color LineColor
 		{

@@ -484,4 +484,99 @@ namespace NationalInstruments.UI
 		TopBottom,
 		ExtremesAndCenter
 	}
+
+	/// <summary>Specifies how the controls of a control array are laid out.</summary>
+	public enum ControlArrayLayoutMode
+	{
+		Vertical,
+		Horizontal
+	}
+
+	/// <summary>Specifies what a digital waveform graph does with the mouse when no interaction mode applies.</summary>
+	public enum DigitalWaveformGraphDefaultInteractionMode
+	{
+		None,
+		CollapseSignals
+	}
+
+	/// <summary>Specifies the part of a digital waveform graph at a point.</summary>
+	public enum DigitalWaveformGraphHitTestInfo
+	{
+		None,
+		PlotArea,
+		XAxis,
+		YAxis,
+		Plot,
+		Cursor
+	}
+
+	/// <summary>Specifies what a graph does with the mouse when no interaction mode applies.</summary>
+	public enum GraphDefaultInteractionMode
+	{
+		ZoomX,
+		ZoomY,
+		ZoomXY,
+		ZoomAroundPoint,
+		PanX,
+		PanY,
+		PanXY,
+		DragCursor,
+		DragAnnotationCaption,
+		EditRange
+	}
+
+	/// <summary>Specifies the part of an intensity graph at a point.</summary>
+	public enum IntensityGraphHitTestInfo
+	{
+		None,
+		PlotArea,
+		Plot,
+		XAxis,
+		YAxis,
+		ColorScale,
+		Cursor,
+		PlotAreaAnnotation
+	}
+
+	/// <summary>Specifies how the user can interact with an intensity graph.</summary>
+	[Flags]
+	public enum IntensityGraphInteractionModes
+	{
+		ZoomX = 1,
+		ZoomY = 2,
+		ZoomAroundPoint = 4,
+		PanX = 8,
+		PanY = 16,
+		DragCursor = 32,
+		DragAnnotationCaption = 64,
+		EditRange = 128
+	}
+
+	/// <summary>Specifies the part of a legend at a point.</summary>
+	public enum LegendHitTestInfo
+	{
+		None,
+		LegendItemSymbol,
+		LegendItemLabel,
+		LegendItemSymbolAndLabel,
+		Right,
+		Bottom
+	}
+
+	/// <summary>Specifies how the user can change the value of a numeric edit.</summary>
+	[Flags]
+	public enum NumericEditInteractionModes
+	{
+		None = 0,
+		Buttons = 1,
+		Text = 2,
+		ArrowKeys = 4
+	}
+
+	/// <summary>Specifies when a numeric edit takes the text typed into it as its value.</summary>
+	public enum NumericEditValidationMode
+	{
+		ValidateOnEnterOrLeave,
+		ValidateOnKeyPress
+	}
 }

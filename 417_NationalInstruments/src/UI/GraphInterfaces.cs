@@ -36,4 +36,12 @@ namespace NationalInstruments.UI
 	public interface IDigitalWaveformGraph : IGraph
 	{
 	}
+
+	public interface IWaveformGraph : IXYGraph
+	{
+	}
+
+	public interface IScatterGraph : IXYGraph
+	{
+	}
 }

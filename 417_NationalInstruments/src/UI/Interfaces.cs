@@ -136,4 +136,40 @@ namespace NationalInstruments.UI
 
 		RefreshCallbackResult RaiseRefreshCallbackEvent();
 	}
+
+	public interface INumericValueSource : IComponent
+	{
+		event BeforeChangeNumericValueEventHandler BeforeChangeValue;
+
+		event AfterChangeNumericValueEventHandler AfterChangeValue;
+
+		Range Range { get; }
+
+		double GetValue();
+
+		void SetValue(double value, Action action);
+
+		bool MoveNext(Action action);
+
+		bool MovePrevious(Action action);
+	}
+
+	public interface IBoolean : IControlBase
+	{
+		bool Value { get; set; }
+	}
+
+	public interface ILed : IBoolean
+	{
+		LedStyle LedStyle { get; set; }
+	}
+
+	public interface ISwitch : IBoolean
+	{
+		SwitchStyle SwitchStyle { get; set; }
+	}
+
+	public interface ILegend : IControlBase
+	{
+	}
 }

@@ -42,6 +42,17 @@ namespace NationalInstruments.UI
 		/// <summary>Reads a value written in this mode; false when the text is not one.</summary>
 		public abstract bool TryParse(string text, out double value);
 
+		/// <summary>
+		/// Whether text typed into a numeric edit may stand: empty text, a value in this mode, or the start of one
+		/// (a sign, a trailing decimal point or exponent that one more digit completes).
+		/// </summary>
+		public virtual bool IsValidChange(NumericEditChangeArgs args)
+		{
+			double value;
+			string text = args.NewValue;
+			return text.Length == 0 || TryParse(text, out value) || TryParse(text + "0", out value);
+		}
+
 		object IServiceProvider.GetService(Type serviceType)
 		{
 			return serviceType == typeof(NumericFormatModeDescriptor) ? descriptor : null;

@@ -21,7 +21,7 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 		/// Shared by every broker instance; it is never assigned here, so ResetCursor passes null
 		/// to SetCursor.
 		/// </summary>
-		private static Cursor _originalCursor = null;
+		private static System.Windows.Forms.Cursor _originalCursor = null;
 		/// <summary>
 		/// Each static object below is only a key into the base event list, one per forwarded
 		/// event, so a handler list is never mixed with another.
@@ -124,34 +124,34 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 
 		#region Default IWindowHandleService
 
-		public override int GetWidth()
+		public override int Width
 		{
-			return _control.Width;
+			get { return _control.Width; }
 		}
 
-		public override int GetHeight()
+		public override int Height
 		{
-			return _control.Height;
+			get { return _control.Height; }
 		}
 
-		public override Rectangle GetClientRectangle()
+		public override Rectangle Bounds
 		{
-			return _control.ClientRectangle;
+			get { return _control.ClientRectangle; }
 		}
 
-		public override Color GetBackColor()
+		public override Color BackColor
 		{
-			return _control.BackColor;
+			get { return _control.BackColor; }
 		}
 
-		public override Color GetForeColor()
+		public override Color ForeColor
 		{
-			return _control.ForeColor;
+			get { return _control.ForeColor; }
 		}
 
-		public override bool GetVisible()
+		public override bool Visible
 		{
-			return _control.Visible;
+			get { return _control.Visible; }
 		}
 
 		/// <summary>
@@ -160,16 +160,16 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 		/// </summary>
 		public override Graphics CreateGraphics()
 		{
-			if (!this.IsHandleCreated)
+			if (!_control.IsHandleCreated)
 			{
 				this.CreateHandle();
 			}
 			return _control.CreateGraphics();
 		}
 
-		public override bool IsTransparentBackground()
+		public override bool DrawBackground
 		{
-			return false;
+			get { return true; }
 		}
 
 		private bool HasUnmanagedCodePermission
@@ -180,14 +180,10 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 			}
 		}
 
-		public override void AddVisibleChangedHandler(EventHandler handler)
+		public override event EventHandler VisibleChanged
 		{
-			base.AddEventHandler(_visibleChangedEvent, handler);
-		}
-
-		public override void RemoveVisibleChangedHandler(EventHandler handler)
-		{
-			base.RemoveEventHandler(_visibleChangedEvent, handler);
+			add { base.AddEventHandler(_visibleChangedEvent, value); }
+			remove { base.RemoveEventHandler(_visibleChangedEvent, value); }
 		}
 
 		protected virtual void RaiseVisibleChanged(EventArgs e)
@@ -318,7 +314,7 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 			}
 		}
 
-		Cursor ICursorService.Cursor
+		System.Windows.Forms.Cursor ICursorService.Cursor
 		{
 			get
 			{
@@ -326,7 +322,7 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 			}
 			set
 			{
-				_control.SetCursor(value);
+				_control.SansDesignTimeCursor(value);
 			}
 		}
 
@@ -340,7 +336,7 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 
 		public void ResetCursor()
 		{
-			_control.SetCursor(_originalCursor);
+			_control.SansDesignTimeCursor(_originalCursor);
 		}
 
 		Point IMouseHandlerService.MousePosition
@@ -620,12 +616,12 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 		/// </summary>
 		private void BeginUpdateInternal()
 		{
-			if (!this.IsHandleCreated)
+			if (!_control.IsHandleCreated)
 				return;
 			// Message 11 is sent with wParam 0 to stop redrawing; EndUpdateInternal sends it again
 			// with -1 to allow it.
 			if (this._beginUpdateCount == 0)
-				Win32.SendMessage(new HandleRef((object)this, this.Handle), 11, 0, 0);
+				Win32.SendMessage(new HandleRef((object)this, _control.Handle), 11, 0, 0);
 			++this._beginUpdateCount;
 		}
 
@@ -651,7 +647,7 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 				this._beginUpdateCount = num;
 				if (num == 0)
 				{
-					Win32.SendMessage(new HandleRef((object)this, this.Handle), 11, -1, 0);
+					Win32.SendMessage(new HandleRef((object)this, _control.Handle), 11, -1, 0);
 					flag = true;
 				}
 			}

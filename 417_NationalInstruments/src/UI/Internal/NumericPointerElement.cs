@@ -211,7 +211,7 @@ namespace NationalInstruments.UI.Internal
 		/// <summary>
 		/// The scale element used to draw the scale.
 		/// </summary>
-		protected ScaleElement Scale
+		protected internal ScaleElement Scale
 		{
 			get
 			{
