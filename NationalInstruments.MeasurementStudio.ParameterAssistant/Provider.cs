@@ -39,6 +39,22 @@ namespace NationalInstruments.MeasurementStudio.ParameterAssistant
         }
 
         /// <summary>
+        /// Gets the category the assistant files the entry under; none by default.
+        /// </summary>
+        public virtual string Category
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>
+        /// Gets the assemblies a project must reference for the expressions the provider inserts; none by default.
+        /// </summary>
+        public virtual System.Reflection.AssemblyName[] GetSupportedAssemblies()
+        {
+            return new System.Reflection.AssemblyName[0];
+        }
+
+        /// <summary>
         /// Gets the editor the assistant opens for the entry's value; none by default.
         /// </summary>
         public virtual System.Drawing.Design.UITypeEditor Editor

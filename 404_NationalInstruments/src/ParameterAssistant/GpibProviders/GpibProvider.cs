@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Text;
 using NationalInstruments.BRAROLIN;
-using NationalInstruments.VSDesigner.Convert;
+using NationalInstruments.MeasurementStudio.ParameterAssistant;
 
 namespace NationalInstruments.ParameterAssistant.GpibProviders
 {
@@ -277,7 +277,7 @@ namespace NationalInstruments.ParameterAssistant.GpibProviders
 				}
 			}
 
-			public override string VbExpression
+			public override string VisualBasicExpression
 			{
 				get
 				{

@@ -39,6 +39,14 @@ namespace NationalInstruments.VSDesigner.DLLs
 			public int yExt;
 		}
 
+		/// <summary>
+		/// The kinds of picture a PICTDESC describes (OLE's PICTYPE values).
+		/// </summary>
+		public enum PictureType : uint
+		{
+			PICTYPE_BITMAP = 1,
+		}
+
 		[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
 		public static extern IntPtr LoadLibrary(string fileName);
 
