@@ -63,8 +63,8 @@ namespace NationalInstruments.InstrumentFramework.Debug
         ExceptionSuppressed = SuppressException,
     }
 
-    /// <summary>The debug operations of a task's driver operations.</summary>
-    public interface IDriverOperations
+    /// <summary>The debug operations of a task's driver operations, the state machine's among them.</summary>
+    public interface IDriverOperations : IDebugStateOperations
     {
     }
 
@@ -81,6 +81,19 @@ namespace NationalInstruments.InstrumentFramework.Debug
         DebugStatus DebugStatus { get; }
 
         void ChangeMonitorMode(MonitorMode newMonitorMode);
+    }
+
+    public static class DebugStateMachineExtensions
+    {
+        public static bool IsMonitorMode(this IDebugStateMachine debugStateMachine)
+        {
+            return debugStateMachine.MonitorMode.IsMonitorMode(debugStateMachine.DebugStatus);
+        }
+
+        public static bool IsControlMode(this IDebugStateMachine debugStateMachine)
+        {
+            return debugStateMachine.MonitorMode.IsControlMode(debugStateMachine.DebugStatus);
+        }
     }
 
     /// <summary>Reads and writes the debug attributes a device's driver keeps.</summary>

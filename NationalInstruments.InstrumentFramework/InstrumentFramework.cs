@@ -36,7 +36,8 @@ namespace NationalInstruments.InstrumentFramework
 
     /// <summary>
     /// The kinds of driver session a plug-in keeps per source. Hardware and Simulated are the stored kinds; the others
-    /// name sets of them: a debug session is a hardware session, and standalone and active sessions are either kind.
+    /// name sets of them: a debug session is a hardware session, and standalone and active sessions are either kind,
+    /// as are the session a task uses by default and those it acquires, configures and triggers with.
     /// HighPriority and Exclusive are the stored kinds of a driver's own session priorities; a monitorable session is
     /// either of them.
     /// </summary>
@@ -51,6 +52,10 @@ namespace NationalInstruments.InstrumentFramework
         HighPriority = 4,
         Exclusive = 8,
         Monitorable = HighPriority | Exclusive,
+        Default = Active,
+        Acquisition = Active,
+        ConfigureTriggerInternal = Active,
+        Configuration = Active,
     }
 
     public static class SessionTypeExtensions
@@ -108,6 +113,10 @@ namespace NationalInstruments.InstrumentFramework
         TDriverValue ConvertValueToDriver(TFrameworkValue value);
 
         TFrameworkValue ConvertValueFromDriver(TDriverValue value);
+
+        bool ContainsModelValue(TFrameworkValue value);
+
+        bool ContainsDriverValue(TDriverValue value);
     }
 
     public static class DriverValueConverterFactory
@@ -154,6 +163,16 @@ namespace NationalInstruments.InstrumentFramework
                 }
                 return frameworkValue;
             }
+
+            public bool ContainsModelValue(TFrameworkValue value)
+            {
+                return toDriver.ContainsKey(value);
+            }
+
+            public bool ContainsDriverValue(TDriverValue value)
+            {
+                return fromDriver.ContainsKey(value);
+            }
         }
     }
 
@@ -166,6 +185,7 @@ namespace NationalInstruments.InstrumentFramework
         InitializationFailure,
         InvalidatedSession,
         SequencingOperationError,
+        DriverWarning,
     }
 
     public sealed class InstrumentNotification
@@ -200,6 +220,15 @@ namespace NationalInstruments.InstrumentFramework
                 throw new ArgumentNullException(nameof(notificationCollection));
             }
             return new InstrumentNotification(title, message, identifier);
+        }
+    }
+
+    /// <summary>A driver error the plug-in hands to the host as the framework's own, with the driver's message.</summary>
+    public class InstrumentFrameworkException : Exception
+    {
+        public InstrumentFrameworkException(string message)
+            : base(message)
+        {
         }
     }
 
@@ -238,13 +267,24 @@ namespace NationalInstruments.InstrumentFramework
 
     public interface IDeviceInformation
     {
+        string Name { get; }
+
         string ProductName { get; }
+
+        ulong ProductIdentifier { get; }
     }
 
     /// <summary>The host's device list, handed to a driver factory.</summary>
     public interface IDeviceManager
     {
         IDeviceInformation GetDeviceInformation(DeviceIdentificationInformation deviceIdentificationInformation);
+
+        IDeviceInformation GetDeviceInformation(string deviceName);
+
+        /// <summary>The first device of the type that the predicate accepts.</summary>
+        IDeviceInformation GetDeviceInformation(Func<IDeviceInformation, bool> predicate, DeviceType deviceType);
+
+        IDeviceCapabilities GetDeviceCapabilities(DeviceIdentificationInformation deviceIdentificationInformation);
 
         IDeviceCapabilities GetDeviceCapabilitiesForSource(SourceIdentificationInformation sourceIdentificationInformation);
 
@@ -306,6 +346,7 @@ namespace NationalInstruments.InstrumentFramework
     public enum DeviceType
     {
         SignalGenerator,
+        PXI,
     }
 
     /// <summary>The instrument whose error is being translated; the host hands it to a translator.</summary>

@@ -73,15 +73,15 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common
     public sealed class ExportDriverFactoryAttribute : ExportAttribute
     {
         public ExportDriverFactoryAttribute(string softFrontPanelType, string driverName, string minimumDriverVersion, string packageName,
-            bool supportsOfflineDevices, params string[] runtimeRegistryLocations)
+            bool supportsSimulatedDevices, params string[] registryLocations)
             : base(typeof(BaseDriverFactory))
         {
             SoftFrontPanelType = softFrontPanelType;
             DriverName = driverName;
             MinimumDriverVersion = minimumDriverVersion;
             PackageName = packageName;
-            SupportsOfflineDevices = supportsOfflineDevices;
-            RuntimeRegistryLocations = runtimeRegistryLocations;
+            SupportsOfflineDevices = supportsSimulatedDevices;
+            RuntimeRegistryLocations = registryLocations;
         }
 
         public string SoftFrontPanelType { get; }

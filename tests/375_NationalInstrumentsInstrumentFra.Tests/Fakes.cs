@@ -17,6 +17,13 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Tests
             return new Info { ProductName = ProductName };
         }
 
+        // The framework's device lookups by name and by filter, which this plug-in does not make.
+        public IDeviceInformation GetDeviceInformation(string deviceName) => null;
+
+        public IDeviceInformation GetDeviceInformation(System.Func<IDeviceInformation, bool> predicate, DeviceType deviceType) => null;
+
+        public IDeviceCapabilities GetDeviceCapabilities(DeviceIdentificationInformation deviceIdentificationInformation) => null;
+
         public IDeviceCapabilities GetDeviceCapabilitiesForSource(SourceIdentificationInformation sourceIdentificationInformation)
         {
             return null;
@@ -30,7 +37,11 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Tests
 
         private sealed class Info : IDeviceInformation
         {
+            public string Name { get; set; }
+
             public string ProductName { get; set; }
+
+            public ulong ProductIdentifier { get; set; }
         }
     }
 

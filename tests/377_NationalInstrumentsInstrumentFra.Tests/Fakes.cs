@@ -94,6 +94,13 @@ namespace NationalInstruments.InstrumentFramework.DrateMex.Tests
             return new Info { ProductName = ProductName };
         }
 
+        // The framework's device lookups by name and by filter, which this plug-in does not make.
+        public IDeviceInformation GetDeviceInformation(string deviceName) => null;
+
+        public IDeviceInformation GetDeviceInformation(System.Func<IDeviceInformation, bool> predicate, DeviceType deviceType) => null;
+
+        public IDeviceCapabilities GetDeviceCapabilities(DeviceIdentificationInformation deviceIdentificationInformation) => Capabilities;
+
         public IDeviceCapabilities GetDeviceCapabilitiesForSource(SourceIdentificationInformation sourceIdentificationInformation)
         {
             return Capabilities;
@@ -107,7 +114,11 @@ namespace NationalInstruments.InstrumentFramework.DrateMex.Tests
 
         private sealed class Info : IDeviceInformation
         {
+            public string Name { get; set; }
+
             public string ProductName { get; set; }
+
+            public ulong ProductIdentifier { get; set; }
         }
     }
 

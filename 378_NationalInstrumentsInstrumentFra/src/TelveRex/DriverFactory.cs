@@ -1,10 +1,8 @@
 using System.Linq;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
-using NationalInstruments.InstrumentFramework.Common;
+using NationalInstruments.InstrumentFramework.MICapabilities.Common;
 using NationalInstruments.InstrumentFramework.Converters;
 using NationalInstruments.InstrumentFramework.TelveRex.Internal;
-using NationalInstruments.InstrumentFramework.Plugin;
-using NationalInstruments.InstrumentFramework.Scope.Plugin;
 
 namespace NationalInstruments.InstrumentFramework.TelveRex
 {

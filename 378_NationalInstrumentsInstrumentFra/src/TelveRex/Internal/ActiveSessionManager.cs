@@ -59,9 +59,9 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
                 {
                     return null;
                 }
-                // Reads only the hardware slot, while CreateHardwareSession stores under the debug
-                // type.
-                return sessionCollection[DeviceName, SessionType.StandaloneOrHardware];
+                // Reads the hardware session (CreateHardwareSession stores it under the debug type),
+                // else the simulated one.
+                return sessionCollection[DeviceName, SessionType.Standalone];
             }
         }
 
@@ -109,11 +109,11 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         public void CreateSessionForStandaloneMode(DeviceIdentificationInformation deviceIdInfo,
             SessionType preferredSessionType)
         {
-            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.Name, nameof(deviceIdInfo.Name));
+            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.DeviceName, nameof(deviceIdInfo.DeviceName));
 
             if (preferredSessionType.IsHardwareOnly())
             {
-                CreateHardwareSession(deviceIdInfo.Name);
+                CreateHardwareSession(deviceIdInfo.DeviceName);
             }
             else
             {
@@ -191,7 +191,7 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         {
             Verifier.VerifyArgumentIsNotNullOrEmpty(sourceName, nameof(sourceName));
             var deviceName = StringExtensions.GetDeviceNameFromChannelSource(sourceName);
-            return ContainsSession(deviceName, SessionType.StandaloneOrHardware);
+            return ContainsSession(deviceName, SessionType.Standalone);
         }
 
         /// <summary>
@@ -215,15 +215,14 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
 
             // Reaches here when this manager holds a debug session but the driver reports nothing
             // monitorable.
+            // A high priority session (from a prior polling)
+            // was detected to not exist since all the high priority sessions are closed,
+            // hence closing all high priority sessions created.
+            // NOTE: This implies that we should clear/close only high priority sessions for current driver session not the low priority ones.
+            // Flow will set their respective references to null
+            AbortAndCloseSession(deviceName, SessionType.Debug);
             if (!sessionCollection.Any(SessionType.Debug))
             {
-                // A high priority session (from a prior polling)
-                // was detected to not exist since all the high priority sessions are closed,
-                // hence closing all high priority sessions created.
-                // NOTE: This implies that we should clear/close only high priority sessions for current driver session not the low priority ones.
-                // Flow will set their respective references to null
-                AbortAndCloseSession(deviceName, SessionType.Debug);
-
                 // This flag ensures the first polling to the driver from driver operations interface of a fresh
                 // driver factory object will be treated as valid polling which means de-registration in driver 
                 // operations is not required
@@ -349,14 +348,14 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         private void CreateSimulatedSession(DeviceIdentificationInformation deviceIdInfo)
         {
             // Only one simulated session per device name; repeat calls do nothing.
-            if (ContainsSession(deviceIdInfo.Name, SessionType.Simulated))
+            if (ContainsSession(deviceIdInfo.DeviceName, SessionType.Simulated))
             {
                 return;
             }
 
             var deviceName = driverOperations.DeviceManager.GetDeviceInformation(deviceIdInfo).ProductName;
             var memorySize = driverOperations.DeviceCapabilities.OnboardMemorySize;
-            InitializeSession(deviceIdInfo.Name, SessionType.Simulated,
+            InitializeSession(deviceIdInfo.DeviceName, SessionType.Simulated,
                 DriverSessionOptionStringCreationUtility.GetOptionStringForSimulatedSessionWithMemorySize(deviceName, memorySize));
         }
 

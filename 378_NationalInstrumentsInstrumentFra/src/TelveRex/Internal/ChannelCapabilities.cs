@@ -1,3 +1,4 @@
+using NationalInstruments.InstrumentFramework.MICapabilities.Common;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
 using System.Collections.Generic;
 using System.Linq;

@@ -39,7 +39,7 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         {
             // Pairs the product ID reported for a simulated device with the display name shown for
             // it.
-            get { return Tuple.Create<UInt64, string>(1985529028, Strings.Simulated + "Scope"); }
+            get { return Tuple.Create<UInt64, string>(1985529028, Resources.Strings.Simulated + "Scope"); }
         }
 
         /// <summary>

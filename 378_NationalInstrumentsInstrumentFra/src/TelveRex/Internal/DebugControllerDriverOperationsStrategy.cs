@@ -14,14 +14,14 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         public void CreateSessionForDevice(DriverOperations driverOperations, MIDriverUtility driverUtility, DeviceIdentificationInformation deviceIdInfo, SessionType sessionType)
         {
             Verifier.VerifyArgumentIsNotNull(driverOperations, nameof(driverOperations));
-            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.Name, nameof(deviceIdInfo.Name));
+            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.DeviceName, nameof(deviceIdInfo.DeviceName));
 
             // For Remote Debugging scenarios, there is an existing MI monitor mode session that must be re-used. The framework
             // will never request the use of a high priority or debug mode session, so we must look for the monitor mode session.
             // By selecting the monitor mode session, use of the debug controller configuration is enabled. The generic code will
             // check for configuration to use and not get stuck in debug mode accidentally if the remote debugging is turned off.
-            if (driverUtility.DoesHighPrioritySessionExistForDevice(deviceIdInfo.Name))
-                driverOperations.ActiveSessionManager.CreateSessionForDebugMode(deviceIdInfo.Name);
+            if (driverUtility.DoesHighPrioritySessionExistForDevice(deviceIdInfo.DeviceName))
+                driverOperations.ActiveSessionManager.CreateSessionForDebugMode(deviceIdInfo.DeviceName);
         }
 
         /// <summary>

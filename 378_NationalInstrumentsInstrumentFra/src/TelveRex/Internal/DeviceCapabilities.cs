@@ -1,9 +1,7 @@
-using NationalInstruments.Common.Internal.Converters;
 using NationalInstruments.InstrumentFramework.Debug;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
 using NationalInstruments.InstrumentFramework.Resources;
 using NationalInstruments.InstrumentFramework.Scope;
-using NationalInstruments.SystemApi.SystemManagement;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,4 +1,3 @@
-using NationalInstruments.ExceptionsTranslation;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
 using Ivi.Driver;
 using System;

@@ -111,11 +111,11 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
             DeviceIdentificationInformation deviceIdInfo,
             SessionType preferredSessionType)
         {
-            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.Name, "Name");
+            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.DeviceName, "Name");
 
             // A repeated request for a device and session type that already have a session is a
             // no-op, so channel state and acquisition strategies are kept.
-            if (ActiveSessionManager.ContainsSession(deviceIdInfo.Name, preferredSessionType))
+            if (ActiveSessionManager.ContainsSession(deviceIdInfo.DeviceName, preferredSessionType))
             {
                 return;
             }
@@ -123,7 +123,7 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
             // The preferred type and device identity must be stored before the strategy runs,
             // because the strategy and DeviceCapabilities read them from this instance.
             this.preferredSessionType = preferredSessionType;
-            UpdateDeviceInformation(deviceIdInfo.Name, deviceIdInfo.ProductIdentifier);
+            UpdateDeviceInformation(deviceIdInfo.DeviceName, deviceIdInfo.ProductIdentifier);
             DriverOperationsStrategy.CreateSessionForDevice(
                 this,
                 DriverUtility,
@@ -922,7 +922,7 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         private static readonly IDriverValueConverter<MonitorMode, PrivilegeLevel> PrivilegeLevelValueConverter = DriverValueConverterFactory.Create(
             new Dictionary<MonitorMode, PrivilegeLevel>
             {
-                {MonitorMode.ControlMode, PrivilegeLevel.Controller},
+                {MonitorMode.ControlMode, PrivilegeLevel.RevocableControl},
                 {MonitorMode.MonitorMode, PrivilegeLevel.Monitor}
             });
 
@@ -945,7 +945,7 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
             {
                 {ChannelCoupling.ACCoupled, ScopeVerticalCoupling.AC},
                 {ChannelCoupling.DCCoupled, ScopeVerticalCoupling.DC},
-                {ChannelCoupling.GroundCoupled, ScopeVerticalCoupling.Gnd}
+                {ChannelCoupling.GroundCoupled, ScopeVerticalCoupling.Ground}
             });
 
         private static readonly IDriverValueConverter<TriggerType, ScopeTriggerType> TriggerTypeConverter = DriverValueConverterFactory.Create(
@@ -953,11 +953,11 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
             {
                 {TriggerType.Edge, ScopeTriggerType.Edge},
                 {TriggerType.Window, ScopeTriggerType.Window},
-                {TriggerType.Digital, ScopeTriggerType.Digital},
+                {TriggerType.Digital, ScopeTriggerType.DigitalEdge},
                 {TriggerType.Hysteresis, ScopeTriggerType.Hysteresis},
                 {TriggerType.Immediate, ScopeTriggerType.Immediate},
                 {TriggerType.Software, ScopeTriggerType.Software},
-                {TriggerType.Video, ScopeTriggerType.Video}
+                {TriggerType.Video, ScopeTriggerType.TV}
             });
 
         /// <summary>
@@ -1027,15 +1027,15 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
                 {TriggerCoupling.ACCoupled, ScopeTriggerCoupling.AC},
                 {TriggerCoupling.DCCoupled, ScopeTriggerCoupling.DC},
                 {TriggerCoupling.LowFrequencyReject, ScopeTriggerCoupling.LowFrequencyReject},
-                {TriggerCoupling.NoiseReject, ScopeTriggerCoupling.NoiseReject},
+                {TriggerCoupling.NoiseReject, ScopeTriggerCoupling.HighFrequencyReject},
                 {TriggerCoupling.ACPlusHighFrequencyReject, ScopeTriggerCoupling.ACPlusHighFrequencyReject}
             });
 
         private static readonly IDriverValueConverter<TriggerWindowCondition, ScopeWindowTriggerMode> TriggerWindowModeTypeConverter =
             DriverValueConverterFactory.Create(new Dictionary<TriggerWindowCondition, ScopeWindowTriggerMode>
             {
-                {TriggerWindowCondition.EnterWindow, ScopeWindowTriggerMode.EntersWindow},
-                {TriggerWindowCondition.LeaveWindow, ScopeWindowTriggerMode.LeavesWindow}
+                {TriggerWindowCondition.EnterWindow, ScopeWindowTriggerMode.Entering},
+                {TriggerWindowCondition.LeaveWindow, ScopeWindowTriggerMode.Leaving}
             });
 
         /// <summary>

@@ -45,12 +45,12 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
             // is still 0 at this point.
             if (Constants.DriverErrorCodesToBeSuppressed.Contains(errorCode))
             {
-                flags = MonitorModeExceptionFlags.SuppressInUI;
+                flags = MonitorModeExceptionFlags.SuppressException;
             }
             
             if (Constants.DriverErrorCodesRequiringMonitorModeChange.Contains(errorCode))
             {
-                flags |= MonitorModeExceptionFlags.MonitorModeChanged;
+                flags |= MonitorModeExceptionFlags.ChangeMonitorModeToSimulated;
             }
 
             return flags;

@@ -92,13 +92,13 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         {
             // driverUtility is not checked, and it is dereferenced below.
             Verifier.VerifyArgumentIsNotNull(driverOperations, nameof(driverOperations));
-            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.Name, nameof(deviceIdInfo.Name));
+            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.DeviceName, nameof(deviceIdInfo.DeviceName));
 
             // A session is created only when another program already holds a high-priority session
             // for the device. Otherwise no session exists afterward.
-            if (driverUtility.DoesHighPrioritySessionExistForDevice(deviceIdInfo.Name))
+            if (driverUtility.DoesHighPrioritySessionExistForDevice(deviceIdInfo.DeviceName))
             {
-                driverOperations.ActiveSessionManager.CreateSessionForDebugMode(deviceIdInfo.Name);
+                driverOperations.ActiveSessionManager.CreateSessionForDebugMode(deviceIdInfo.DeviceName);
             }
         }
 

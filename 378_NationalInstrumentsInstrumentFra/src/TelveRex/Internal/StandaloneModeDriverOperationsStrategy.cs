@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         {
             Verifier.VerifyArgumentIsNotNull(driverOperations, nameof(driverOperations));
             // driverUtility is unused in this mode, so it is not checked.
-            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.Name, nameof(deviceIdInfo.Name));
+            Verifier.VerifyArgumentIsNotNullOrEmpty(deviceIdInfo.DeviceName, nameof(deviceIdInfo.DeviceName));
 
             driverOperations.ActiveSessionManager.CreateSessionForStandaloneMode(deviceIdInfo, sessionType);
         }

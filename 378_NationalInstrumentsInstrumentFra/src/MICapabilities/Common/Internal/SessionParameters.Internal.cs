@@ -1,5 +1,3 @@
-using NationalInstruments.SourceModel;
-
 namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
 {
 	/// <summary>

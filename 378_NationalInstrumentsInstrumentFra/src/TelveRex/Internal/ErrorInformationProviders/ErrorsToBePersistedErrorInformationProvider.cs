@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
+using NationalInstruments.ModularInstruments.Common;
 
 namespace NationalInstruments.InstrumentFramework.TelveRex.Internal.ErrorInformationProviders
 {
