@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using NationalInstruments.Config.Hardware.Model;
+using NationalInstruments.Internal.Uixml.ObjectModel;
 
 namespace NationalInstruments.Config.Hardware
 {

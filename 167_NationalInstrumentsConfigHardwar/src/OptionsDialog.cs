@@ -7,7 +7,7 @@ namespace NationalInstruments.Config.Hardware
     /// Represents a simple dialog which contains a main message and two radio buttons for options along with
     /// OK and Cancel buttons.
     /// </summary>
-    public partial class OptionsDialog : ChildWindow
+    public partial class OptionsDialog : Window
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="OptionsDialog"/> class.

@@ -58,7 +58,7 @@ namespace NationalInstruments.Config.Hardware
                 // The state change is deferred to the dispatcher rather than made inside the
                 // property-change callback. UseTransitions is read when the delegate runs, so a
                 // value set right after StateString still applies.
-                control.Dispatcher.BeginInvoke(delegate
+                control.Dispatcher.BeginInvoke((System.Action)delegate
                 {
                     VisualStateManager.GoToState(control, state, GetUseTransitions(sender));
                 });

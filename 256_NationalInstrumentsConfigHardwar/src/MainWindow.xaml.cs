@@ -10,7 +10,6 @@ using System.Windows.Media;
 using System.ComponentModel;
 using System.Globalization;
 using NationalInstruments.Internal.MAX;
-using NationalInstruments.Internal.MAX.Controls;
 using NationalInstruments.Internal.MAX.Interop;
 using NationalInstruments.Internal.MAX.ObjectModel;
 using NationalInstruments.Internal.SystemApi;
@@ -309,7 +308,7 @@ namespace NationalInstruments.Config.Hardware
 		private IntPtr ViewSite_OperationStarted(IntPtr wParam, IntPtr lParam)
 		{
 			var operation = (ItemOperation)(int)wParam;
-			if (operation == ItemOperation.UpdateFirmware)
+			if (operation == ItemOperation.FirmwareUpdate)
 			{
 				// Commit any values edited in the UI; otherwise they won't be reverted and may produce errors when the UI is rebuilt
 				// This is only necessary when UpdateFirmware because that causes the device to reboot.

@@ -129,22 +129,22 @@ namespace NationalInstruments.Config.Hardware
 			var propertyTemplateType = propertyVM.Template;
 			switch (propertyTemplateType)
 			{
-				case TemplateType.Bool:
+				case TemplateType.BoolRow:
 				{
 					return BoolRow;
 				}
 
-				case TemplateType.Choice:
+				case TemplateType.ChoiceRow:
 				{
 					return ChoiceRow;
 				}
 
-				case TemplateType.Multiline:
+				case TemplateType.MultilineRow:
 				{
 					return MultilineRow;
 				}
 
-				case TemplateType.NumericRange:
+				case TemplateType.NumericRangeRow:
 				{
 					// Assumes a NumericRange template is only used by
 					// ContinuousRangePropertyModel; any other type throws InvalidCastException.
@@ -167,27 +167,27 @@ namespace NationalInstruments.Config.Hardware
 					return NumericRangeUnsignedIntegerRow;
 				}
 
-				case TemplateType.IPAddress:
+				case TemplateType.IPAddressRow:
 				{
 					return IPAddressRow;
 				}
 
-				case TemplateType.DefaultDouble:
+				case TemplateType.DefaultDoubleRow:
 				{
 					return DefaultDoubleRow;
 				}
 
-				case TemplateType.DefaultInteger:
+				case TemplateType.DefaultIntegerRow:
 				{
 					return DefaultIntegerRow;
 				}
 
-				case TemplateType.DefaultUnsignedInteger:
+				case TemplateType.DefaultUnsignedIntegerRow:
 				{
 					return DefaultUnsignedIntegerRow;
 				}
 
-				case TemplateType.DateTime:
+				case TemplateType.DateTimeRow:
 				{
 					return DateTimeRow;
 				}

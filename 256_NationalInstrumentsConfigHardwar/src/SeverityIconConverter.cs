@@ -29,7 +29,7 @@ namespace NationalInstruments.Config.Hardware
 				// icon.
 				switch ((MessageSeverity)value)
 				{
-					case MessageSeverity.Info: return "Images/Information.png";
+					case MessageSeverity.Information: return "Images/Information.png";
 					case MessageSeverity.Warning: return "Images/Warning.png";
 					case MessageSeverity.Error: return "Images/fail.png";
 				}

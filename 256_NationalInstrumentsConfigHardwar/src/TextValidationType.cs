@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using NationalInstruments.Internal.MAX.Interop;
 
 namespace NationalInstruments.Config.Hardware
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.Config.Hardware
     /// Field order and marshalling must match the native operation result record; reordering or
     /// retyping a field shifts every later field when the struct crosses into native code.
     /// </summary>
-    struct OperationResult
+    struct ViewOperationResult
     {
         [MarshalAs(UnmanagedType.I4)]
         public ItemOperation Command;

@@ -25,7 +25,15 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
         /// <summary>
         /// Does not appear in standard command area.
         /// </summary>
-        Background
+        Background,
+        /// <summary>
+        /// A view's background refresh or save is under way.
+        /// </summary>
+        Refreshing,
+        /// <summary>
+        /// A view's foreground operation (reset, self-test, firmware) is under way.
+        /// </summary>
+        Running
     }
 
     /// <summary>

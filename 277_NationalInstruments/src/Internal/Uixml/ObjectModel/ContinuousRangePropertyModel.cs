@@ -199,6 +199,26 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
         }
 
         /// <summary>
+        /// Gets how typed text is checked: as a signed or unsigned integer when the bag holds the value as one,
+        /// else as a double.
+        /// </summary>
+        public TextValidationType NumericType
+        {
+            get
+            {
+                switch (Template)
+                {
+                    case NationalInstruments.Internal.MAX.ObjectModel.TemplateType.DefaultIntegerRow:
+                        return TextValidationType.Integer;
+                    case NationalInstruments.Internal.MAX.ObjectModel.TemplateType.DefaultUnsignedIntegerRow:
+                        return TextValidationType.UnsignedInteger;
+                    default:
+                        return TextValidationType.Double;
+                }
+            }
+        }
+
+        /// <summary>
         /// Gets the tags inside of this ContinuousRangePropertyModel.
         /// </summary>
         public override IEnumerable<AttributeTag> ApplicableTags

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.InteropServices;
+using NationalInstruments.Config.Hardware;
 using NationalInstruments.Internal.SystemApi;
 
 namespace NationalInstruments.Internal.Uixml.ObjectModel
@@ -11,7 +12,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
     /// <summary>
     /// Child table ViewModel
     /// </summary>
-    public class ChildTableViewModel : INotifyPropertyChanged, IChildTableDataSite
+    public class ChildTableViewModel : INotifyPropertyChanged, Config.Hardware.IChildTableDataSite
     {
         private readonly IChildTableDataSource _unmanagedSource;
         private Dictionary<Guid, TableRowModel> _tableData = new Dictionary<Guid, TableRowModel>();
@@ -150,7 +151,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
         /// <param name="childID">Child ID.</param>
         /// <param name="tagID">Property ID.</param>
         /// <param name="value">The property value or default value to be added.</param>
-        void IChildTableDataSite.AddChildDataString(Guid childID, int tagID, string value)
+        void Config.Hardware.IChildTableDataSite.AddChildDataString(Guid childID, int tagID, string value)
         {
             // The row is created before the tag is checked, so a child reported only with
             // unhandled tags still gets a row.
@@ -180,7 +181,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
         /// <param name="childID">Child ID</param>
         /// <param name="tagID">Property ID</param>
         /// <param name="value">The property value or default value to be added.</param>
-        void IChildTableDataSite.AddChildDataInteger(Guid childID, int tagID, int value)
+        void Config.Hardware.IChildTableDataSite.AddChildDataInteger(Guid childID, int tagID, int value)
         {
             TableRowModel row = GetRowByID(childID);
 

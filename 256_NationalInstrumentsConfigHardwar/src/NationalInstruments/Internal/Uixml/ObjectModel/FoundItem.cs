@@ -182,7 +182,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
 
             // This must be known before UpdateIPAddresses, which only queries live addresses for
             // the local system.
-            _isLocalSystem = BagHasService(Bag, ServiceType.LocalSystemMax);
+            _isLocalSystem = BagHasService(Bag, ServiceType.LocalSystem);
 
             // The XML item manager is used to load eagerly cached XML and items not found in the SysAPI bag.
             _xmlItemManager = new XmlItemManager("localhost"
@@ -512,8 +512,8 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
 
         public IsPresentStatus PresentStatus
         {
-            // A missing status tag counts as PresentNormal, so the item reports Present.
-            get { return (IsPresentStatus)(int)Bag.GetPropertyOrDefault(AttributeTag.IsPresentStatus, (int)IsPresentStatus.PresentNormal); }
+            // A missing status tag counts as Present, so the item reports Present.
+            get { return (IsPresentStatus)(int)Bag.GetPropertyOrDefault(AttributeTag.IsPresentStatus, (int)IsPresentStatus.Present); }
         }
 
         public bool SimulatedVirtual
@@ -532,7 +532,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
                 }
                 else
                 {
-                    if (PresentStatus == IsPresentStatus.PresentNormal)
+                    if (PresentStatus == IsPresentStatus.Present)
                     {
                         return ItemStatus.Present;
                     }
@@ -540,9 +540,9 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
                     {
                         return ItemStatus.NotPresent;
                     }
-                    else if (PresentStatus == IsPresentStatus.NotifyMeChangeDetected)
+                    else if (PresentStatus == IsPresentStatus.Initializing)
                     {
-                        return ItemStatus.NotifyMeChangeDetected;
+                        return ItemStatus.Initializing;
                     }
                     else
                     {
@@ -835,7 +835,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
             try
             {
                 UpdatePropertyBag(Bag, force);
-                _isLocalSystem = BagHasService(Bag, ServiceType.LocalSystemMax);
+                _isLocalSystem = BagHasService(Bag, ServiceType.LocalSystem);
                 UpdateItemDefinitionIfNewer();
 
                 UpdateIPAddresses();
@@ -1195,7 +1195,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
             }
 
             string fwStatusMessage = null;
-            FirmwareStatus fwStatus = FirmwareStatus.Failed;
+            FirmwareStatus fwStatus = FirmwareStatus.UpdateFailure;
 
             var updateFailureString = result.Command == ItemOperation.FirmwareUpdate ? StringLibrary.FirmwareUpdateFailed : StringLibrary.FirmwareEraseFailed;
             var updateSuccessString = result.Command == ItemOperation.FirmwareUpdate ? StringLibrary.FirmwareUpdateSuccess : StringLibrary.FirmwareEraseSuccess;
@@ -1224,7 +1224,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
                         break;
 
                     // Code 0 is not enough on its own to count as success; the firmware status
-                    // decides. If CheckFirmwareStatus throws, fwStatus stays Failed and a failure
+                    // decides. If CheckFirmwareStatus throws, fwStatus stays UpdateFailure and a failure
                     // is reported.
                     case 0:
                         try
@@ -1235,22 +1235,22 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
                         catch (Exception)
                         {
                         }
-                        if (fwStatus == FirmwareStatus.NetFpgaCpuError)
+                        if (fwStatus == FirmwareStatus.ReadyPendingUserRestart)
                         {
                             errorIcon = "Images/Warning.png";
                             mainMessage = StringLibrary.RestartRequired;
                         }
-                        else if (fwStatus == FirmwareStatus.FirmwareEmptyMessage && !string.IsNullOrEmpty(fwStatusMessage))
+                        else if (fwStatus == FirmwareStatus.ReadyPendingUserAction && !string.IsNullOrEmpty(fwStatusMessage))
                         {
                             errorIcon = "Images/Warning.png";
                             mainMessage = StringLibrary.PendingUserAction;
                         }
-                        else if (fwStatus == FirmwareStatus.UpgraderLoadFailure)
+                        else if (fwStatus == FirmwareStatus.CorruptCannotRun)
                         {
                             errorIcon = "Images/Fail.png";
                             mainMessage = StringLibrary.FirmwareCorruptCannotRun;
                         }
-                        else if (fwStatus == FirmwareStatus.Failed)
+                        else if (fwStatus == FirmwareStatus.UpdateFailure)
                         {
                             errorIcon = "Images/Fail.png";
                             mainMessage = updateFailureString;
@@ -1368,19 +1368,19 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
         {
             switch (status)
             {
-                case FirmwareStatus.RestartingFpgaCpu:
+                case FirmwareStatus.ReadyPendingRestart:
                     OperationStatus = StringLibrary.AutoRestartBeginning;
                     break;
 
-                case FirmwareStatus.DownloadingUpgrader:
+                case FirmwareStatus.VerifyingNewImage:
                     OperationStatus = StringLibrary.VerifyFirmwareImage;
                     break;
 
-                case FirmwareStatus.UpgradingFPGA:
+                case FirmwareStatus.WritingFlashingNewImage:
                     OperationStatus = StringLibrary.FlashFirmwareImage;
                     break;
 
-                case FirmwareStatus.RestartingDevice:
+                case FirmwareStatus.UpdateModeWaitingForImage:
                     OperationStatus = StringLibrary.WaitForFirmware;
                     break;
 

@@ -50,7 +50,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
         {
             get
             {
-                return TemplateType.IPAddress;
+                return TemplateType.IPAddressRow;
             }
         }
 

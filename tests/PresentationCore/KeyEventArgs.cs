@@ -1,0 +1,8 @@
+// Stand-in for WPF's PresentationCore for the tests under Mono, which has no WPF (see CompositionTarget.cs).
+// The firmware dialog of the hardware-configuration plug-in handles keys; composing its plug-in needs the type to load.
+namespace System.Windows.Input
+{
+    public class KeyEventArgs : RoutedEventArgs
+    {
+    }
+}

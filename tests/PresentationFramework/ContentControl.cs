@@ -1,0 +1,9 @@
+// Stand-in for WPF's PresentationFramework for the tests under Mono, which has no WPF (see DataTemplate.cs).
+// The remote-configuration install dialog holds its page and footer presenters in fields of this type; the dialog's
+// factory names the dialog, so the type must load.
+namespace System.Windows.Controls
+{
+    public class ContentControl : Control
+    {
+    }
+}

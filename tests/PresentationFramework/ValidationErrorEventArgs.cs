@@ -1,0 +1,8 @@
+// Stand-in for WPF's PresentationFramework for the tests under Mono, which has no WPF (see DataTemplate.cs).
+// The hardware-configuration view collects controls with invalid entries; composing its plug-in needs the type to load.
+namespace System.Windows.Controls
+{
+    public class ValidationErrorEventArgs : RoutedEventArgs
+    {
+    }
+}
