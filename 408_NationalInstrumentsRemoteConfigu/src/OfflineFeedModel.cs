@@ -197,7 +197,7 @@ namespace NationalInstruments.RemoteConfiguration.Software
 		{
 			if (IsHostingFeeds)
 			{
-				throw new FeedHostException(FeedHostReturnCode.WebServerAlreadyRunning);
+				throw new FeedHostException(FeedHostReturnCode.ALREADY_EXISTING_WEB_SERVER);
 			}
 
 			// No server is started and IsHostingFeeds stays false, so a later
@@ -214,7 +214,7 @@ namespace NationalInstruments.RemoteConfiguration.Software
 			// target pointed at a server that never starts.
 			if (_feedHost.GetPortStatus(serverAddress).HasFlag(PortRestrictions.InUse))
 			{
-				throw new FeedHostException(FeedHostReturnCode.PortInUse);
+				throw new FeedHostException(FeedHostReturnCode.PORT_NOT_AVAILABLE);
 			}
 			var useLocalRepository = source == FeedConnectionSources.HostRepository;
 			IEnumerable<string> feedsWithoutCachedMetadata = await RedirectFeedsToHostAddressAsync(serverAddress, source).ConfigureAwait(true);

@@ -12,6 +12,12 @@ namespace NationalInstruments.SystemConfiguration
 		Startup,
 		Image,
 		Essential,
-		SystemPackage
+		SystemPackage,
+		// Named by the remote-configuration model (408, 145) and declared nowhere; values chosen after the others.
+		Firmware,
+		SoftwareSet,
+		BaseSystemImage,
+		CRioImage,
+		ApplicationInstaller
 	}
 }

@@ -217,6 +217,12 @@ namespace NationalInstruments.SystemConfiguration
 		NoRTS2CDF = -2147220281,
 		UnsupportedOS = -2147220280,
 		ExactVersionRequired = -2147220279,
-		InvalidStartup = -2147220277
+		InvalidStartup = -2147220277,
+		// The installer's codes that the remote-configuration dialogs (145) name and no file declares; values chosen
+		// in a free run below the others.
+		InstallerInvalidArg = -2147220200,
+		InstallerLocked = -2147220199,
+		InstallerAccessDenied = -2147220198,
+		InstallerSessionNewFeed = -2147220197
 	}
 }

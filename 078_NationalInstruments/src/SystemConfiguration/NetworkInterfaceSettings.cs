@@ -11,6 +11,8 @@ namespace NationalInstruments.SystemConfiguration
 		PreservePrimaryApplyOthers,
 		ApplyPrimaryResetOthers,
 		ApplyPrimaryPreserveOthers,
-		ApplyPrimaryApplyOthers
+		ApplyPrimaryApplyOthers,
+		// Named by the remote-configuration model (408) and declared nowhere; value chosen after the others.
+		IPv4StaticSupportIPv6Automatic
 	}
 }

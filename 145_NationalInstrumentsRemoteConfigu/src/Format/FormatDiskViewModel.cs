@@ -18,7 +18,7 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Format
             // DisposeManagedResources.
             _session = session;
             // Defaults to resetting every network adapter until the user picks otherwise.
-            NetworkInterfaceSettings = NetworkInterfaceSettings.ResetAllNetworkAdapterSettings;
+            NetworkInterfaceSettings = NetworkInterfaceSettings.ResetPrimaryResetOthers;
             DialogState = OperationState.Pending;
         }
 

@@ -1,12 +1,8 @@
-using NationalInstruments.Internal.MAX.Common.InputValidation;
 using NationalInstruments.RemoteConfiguration.Wpf.Resources;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
-using NationalInstruments.Internal.MAX.Common;
 using System.Threading.Tasks;
-using NationalInstruments.Internal.MAX.Common.ConfigurationData.References;
-using NationalInstruments.Link.Common.Core.NIFramework;
 
 namespace NationalInstruments.RemoteConfiguration.Wpf.Software
 {
@@ -91,5 +87,9 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>The pages set their properties through the view models' extension, called here by its short form.</summary>
+        protected bool SetPropertyValue<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) =>
+            ObservableExtensions.SetPropertyValue(this, ref field, value, propertyName);
     }
 }

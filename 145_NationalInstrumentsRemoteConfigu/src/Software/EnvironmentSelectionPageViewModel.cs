@@ -3,10 +3,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using NationalInstruments.RemoteConfiguration.Software;
-using Resources = NationalInstruments.RemoteConfiguration.Wpf.Resources.LocalizedResources;
 
 namespace NationalInstruments.RemoteConfiguration.Wpf.Software
 {
+    using Resources = NationalInstruments.RemoteConfiguration.Wpf.Resources.LocalizedResources;
+
     /// <summary>
     /// Represents navigation, commands, and events backing EnvironmentSelectionPage.
     /// </summary>

@@ -1,6 +1,4 @@
-using NationalInstruments.Internal.MAX.Common;
 using NationalInstruments.Internal.MAX.Interop;
-using NationalInstruments.Link.Common.Core.NIFramework;
 using NationalInstruments.RemoteConfiguration.Software;
 using System;
 using System.Collections.Generic;

@@ -73,7 +73,7 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
                     return LocalizedResources.InstallDialog_EnvironmentSelectionPage_OtherOption;
                 }
 
-                var selectedEnvironmentStringFormat = environment.ProgrammingEnvironmentType == ProgrammingEnvironmentType.LabViewNxg
+                var selectedEnvironmentStringFormat = environment.ProgrammingEnvironmentType == ProgrammingEnvironmentType.NextGen
                     ? LocalizedResources.InstallDialog_EnvironmentSelectionPage_LabViewNxgOption
                     : LocalizedResources.InstallDialog_EnvironmentSelectionPage_LabViewCgOptionWithVersion;
 

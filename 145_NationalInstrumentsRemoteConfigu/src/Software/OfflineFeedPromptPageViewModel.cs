@@ -138,19 +138,19 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
 
         public bool ShouldShowTargetOption
         {
-            get { return SupportsFeedConnectionSource(FeedConnectionSources.Target); }
+            get { return SupportsFeedConnectionSource(FeedConnectionSources.TargetConnection); }
         }
 
         public bool ShouldShowProxyOption
         {
             // Proxy is offered only when the target cannot reach feeds itself; if both flags are
             // set, only Target is shown.
-            get { return SupportsFeedConnectionSource(FeedConnectionSources.Proxy) && !ShouldShowTargetOption; }
+            get { return SupportsFeedConnectionSource(FeedConnectionSources.HostProxy) && !ShouldShowTargetOption; }
         }
 
         public bool ShouldShowLocalOption
         {
-            get { return SupportsFeedConnectionSource(FeedConnectionSources.Local); }
+            get { return SupportsFeedConnectionSource(FeedConnectionSources.HostRepository); }
         }
 
         public bool MultipleOptionsAvailable
@@ -173,7 +173,7 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
                 OfflineFeedModel.FeedConnectionSource != FeedConnectionSources.None &&
                 SupportsFeedConnectionSource(OfflineFeedModel.FeedConnectionSource))
             {
-                await OfflineFeedModel.EnsureFeedsConnectedAsync(OfflineFeedModel.FeedConnectionSource, showUpdateNIDF: false);
+                await OfflineFeedModel.EnsureFeedsConnectedAsync(OfflineFeedModel.FeedConnectionSource, isInteractive: false);
             }
 
             // There is no point for connecting to any feeds (local or remote) when host is the target
@@ -202,10 +202,10 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
                 SetTitleAndDescriptionStrings();
                 // Preselects the first visible option in the order Target, Proxy, Local.
                 SelectedInstallOption = ShouldShowTargetOption
-                    ? FeedConnectionSources.Target
+                    ? FeedConnectionSources.TargetConnection
                     : ShouldShowProxyOption
-                        ? FeedConnectionSources.Proxy
-                        : FeedConnectionSources.Local;
+                        ? FeedConnectionSources.HostProxy
+                        : FeedConnectionSources.HostRepository;
                 PageNavigator.SetActiveViewModel(this);
             }
         }
@@ -281,13 +281,13 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
 
         private void SetTitleAndDescriptionStrings()
         {
-            TitleMessage = OfflineFeedModel.PossibleFeedConnectionSources.HasFlag(FeedConnectionSources.Target)
+            TitleMessage = OfflineFeedModel.PossibleFeedConnectionSources.HasFlag(FeedConnectionSources.TargetConnection)
                 ? string.Empty // Similar to online version of install dialog, a title saying that the target is a Microsoft Windows OS can be confusing
                 : LocalizedResources.InstallDialog_OfflineTargetInstallation;
             // Text depends on the options: several choices, proxy only, or else local only.
             DetailsMessage = MultipleOptionsAvailable
                 ? LocalizedResources.InstallDialog_PackageSelection
-                : OfflineFeedModel.PossibleFeedConnectionSources == FeedConnectionSources.Proxy
+                : OfflineFeedModel.PossibleFeedConnectionSources == FeedConnectionSources.HostProxy
                     ? LocalizedResources.InstallDialog_AllowProxyPrompt
                     : LocalizedResources.InstallDialog_UseLocalPackages;
         }
@@ -296,9 +296,9 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
         {
             // Port is validated before hosting starts; an out-of-range value is shown inline and
             // the page stays.
-            if (SelectedInstallOption != FeedConnectionSources.Target) // No need to setup a server for target
+            if (SelectedInstallOption != FeedConnectionSources.TargetConnection) // No need to setup a server for target
             {
-                var selectedPort = SelectedInstallOption == FeedConnectionSources.Local
+                var selectedPort = SelectedInstallOption == FeedConnectionSources.HostRepository
                     ? LocalOptionSelectedPort
                     : ProxyOptionSelectedPort;
                 if (!OfflineFeedModel.TrySetPort(selectedPort))
@@ -311,9 +311,9 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
 
             try
             {
-                // Passing showUpdateNIDF true allows the update prompt here, unlike the silent
+                // Passing isInteractive true lets the feed host prompt (for the firewall) here, unlike the silent
                 // reconnect during initialization.
-                var connectionEstablished = await OfflineFeedModel.EnsureFeedsConnectedAsync(SelectedInstallOption, showUpdateNIDF: true);
+                var connectionEstablished = await OfflineFeedModel.EnsureFeedsConnectedAsync(SelectedInstallOption, isInteractive: true);
 
                 BasePageViewModel nextPage = connectionEstablished
                     ? GetNextPage()
@@ -357,7 +357,7 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
         private void SetPortErrorMessage(FeedConnectionSources connectionSource, string message)
         {
             // Any source other than Local, including Target, writes to the proxy error field.
-            if (connectionSource == FeedConnectionSources.Local)
+            if (connectionSource == FeedConnectionSources.HostRepository)
             {
                 LocalOptionSelectedPortErrorMessage = message;
                 return;

@@ -130,8 +130,8 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
         {
             // Hashes the same three fields that Equals compares.
             int? hash = Epoch?.GetHashCode();
-            hash = Restricted.HashCodeHelper.CombineHashCodes(hash, _version.GetHashCode());
-            hash = Restricted.HashCodeHelper.CombineHashCodes(hash, DebianRevision?.GetHashCode());
+            hash = Core.HashCodeHelper.CombineHashCodes(hash, _version.GetHashCode());
+            hash = Core.HashCodeHelper.CombineHashCodes(hash, DebianRevision?.GetHashCode());
             return hash.Value;
         }
 

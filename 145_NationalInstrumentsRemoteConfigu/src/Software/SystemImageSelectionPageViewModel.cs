@@ -1,7 +1,3 @@
-using NationalInstruments.Internal.MAX.Common;
-using NationalInstruments.Internal.MAX.Common.ConfigurationData.References;
-using NationalInstruments.Internal.MAX.Common.InputValidation;
-using NationalInstruments.Link.Common.Core.NIFramework;
 using NationalInstruments.RemoteConfiguration.Software;
 using NationalInstruments.RemoteConfiguration.Wpf.Resources;
 using NationalInstruments.SystemConfiguration;
