@@ -190,10 +190,10 @@ namespace NationalInstruments.Controls
         [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM009:ConsiderUsingWeakEventRegistration", Justification = "Index data objects are owned by the control.")]
         private void OnIndexEditorDataCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // OldItems or NewItems are null for some actions such as Reset; ForEach is given them
+            // OldItems or NewItems are null for some actions such as Reset; SafeForEach is given them
             // as they are.
-            e.OldItems.ForEach<ArrayIndexData>(p => p.PropertyChanged -= OnIndexDataChanged);
-            e.NewItems.ForEach<ArrayIndexData>(p => p.PropertyChanged += OnIndexDataChanged);
+            e.OldItems.SafeForEach<ArrayIndexData>(p => p.PropertyChanged -= OnIndexDataChanged);
+            e.NewItems.SafeForEach<ArrayIndexData>(p => p.PropertyChanged += OnIndexDataChanged);
         }
 
         /// <summary>
@@ -740,7 +740,7 @@ namespace NationalInstruments.Controls
             // provider may not be changed through this control.
             if (ReferenceEquals(localValue, DependencyProperty.UnsetValue))
             {
-                FreezableExtensions.SafeFreeze<object>(e.NewValue);
+                (e.NewValue as Freezable).SafeFreeze();
             }
 
             // The handler is moved from the old provider to the new one so that changes inside the

@@ -107,7 +107,7 @@ namespace NationalInstruments.Controls
 			// Dependency property access below must happen on the scale's dispatcher thread.
 			VerifyAccess();
 
-			var owner = GetOwnerFromContext(context);
+			var owner = NumericScale.GetOwnerFromContext(context);
 			// The proxy is created lazily on the first request per owner and then reused, so its
 			// listeners are wired only once.
 			return GetDataMapperProxy(owner)
@@ -215,7 +215,7 @@ namespace NationalInstruments.Controls
 			/// </summary>
 			public override bool CanUpdate => _primaryDataMapper == null;
 
-			public override IDataMapper<TData> DataMapper => _dataMapper.Unwrap();
+			public override IDataMapper<TData> DataMapper => _dataMapper.UnwrapTo<IDataMapper<TData>>();
 			#endregion
 
 			#region Methods

@@ -6,9 +6,10 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using NationalInstruments.Controls.Internal;
+using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Restricted;
 using DependencyPropertyCallbacks = NationalInstruments.Controls.Internal.DependencyPropertyCallbacks;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 
 
 namespace NationalInstruments.Controls

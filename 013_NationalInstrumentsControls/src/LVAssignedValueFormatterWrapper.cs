@@ -1,4 +1,5 @@
 using System.Windows;
+using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
@@ -71,11 +72,11 @@ namespace NationalInstruments.Controls
                     // Values outside the fixed-point range clamp to the largest or smallest
                     // representable value instead of wrapping. Extra precision rounds to the
                     // nearest representable value.
-                    result = Numbers.Coerce(numberToCoerce, f.LeftBits, f.RightBits, f.IsSigned, RoundMode.Nearest, NumericOverflow.Saturate);
+                    result = Numbers.Coerce(numberToCoerce, f.LeftBits, f.RightBits, f.IsSigned, RoundMode.HalfEven, NumericOverflow.Saturate);
                 }
                 else if (complexNumberToCoerce is not null)
                 {
-                    result = ComplexNumbers.Coerce(complexNumberToCoerce, f.LeftBits, f.RightBits, f.IsSigned, RoundMode.Nearest, NumericOverflow.Saturate);
+                    result = ComplexNumbers.Coerce(complexNumberToCoerce, f.LeftBits, f.RightBits, f.IsSigned, RoundMode.HalfEven, NumericOverflow.Saturate);
                 }
             }
 

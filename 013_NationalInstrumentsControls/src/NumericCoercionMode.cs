@@ -414,7 +414,7 @@ namespace NationalInstruments.Controls
 
 			private object GetConvertedIntervalBase(Type type)
 			{
-				var sourceType = ConversionUtility.GetType(_intervalBase, fallbackToUnderlyingValue: false);
+				var sourceType = ConversionUtility.GetType(_intervalBase);
 
 				Log.Verbose(LogCategory, "Converting {0} interval base value '{1}' to type {2}.", sourceType, _intervalBase, type);
 				// A failed conversion throws here, when the first value is coerced, not when the

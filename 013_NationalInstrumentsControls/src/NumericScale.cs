@@ -35,8 +35,8 @@ namespace NationalInstruments.Controls
         /// </summary>
         public static readonly DependencyProperty ScaleKindProperty = DependencyProperty.Register(nameof(ScaleKind), typeof(RangeScaleKind), typeof(NumericScale),
             new PropertyMetadata(RangeScaleKind.Linear, ScaleKindChangedShim), DependencyPropertyCallbacks.IsNotNull<RangeScaleKind>);
-        private static readonly DependencyProperty DataMapperProxyProperty = DependencyProperty.RegisterAttached(nameof(DataMapperProxy), typeof(IDataMapper), typeof(NumericScale), new PropertyMetadata(null));
-        private static readonly DependencyProperty ScaleKindListenerProperty = DependencyProperty.RegisterAttached(nameof(ScaleKindListener), typeof(RangeScaleKind), typeof(NumericScale), new PropertyMetadata(null, ScaleKindListenerChanged));
+        private static readonly DependencyProperty DataMapperProxyProperty = DependencyProperty.RegisterAttached("DataMapperProxy", typeof(IDataMapper), typeof(NumericScale), new PropertyMetadata(null));
+        private static readonly DependencyProperty ScaleKindListenerProperty = DependencyProperty.RegisterAttached("ScaleKindListener", typeof(RangeScaleKind), typeof(NumericScale), new PropertyMetadata(null, ScaleKindListenerChanged));
 #pragma warning restore SS003 // Public dependency properties should be documented
 
         /// <include file='NumericScale.xml' path='docs/member[@name="ScaleKindProperty"]/*' />
@@ -63,7 +63,7 @@ namespace NationalInstruments.Controls
         [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "AUTOGEN: Initializes static members.")]
         static NumericScale()
         {
-            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(NumericScale), new FrameworkPropertyMetadata(typeof(NumericScale)));
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(NumericScale), new FrameworkPropertyMetadata(typeof(NumericScale)));
             Scale.BaselineStrokeThicknessProperty.OverrideMetadata(typeof(NumericScale), new FrameworkPropertyMetadata((double)0));
         }
 
@@ -170,7 +170,7 @@ namespace NationalInstruments.Controls
             // Explicit values attached to the owner take precedence over the values computed by
             // the division modes. Minor values are computed from the final major values, whichever
             // way those were obtained.
-            var majorDivisionValues = (IList<TData>)GetMajorDivisionValues(owner) ?? MajorDivisions.Mode.GetDivisions(divisionDataMapper);
+            var majorDivisionValues = (IList<TData>)GetMajorDivisionValues(owner) ?? MajorDivisions.Mode.GetDivisions(divisionDataMapper, 0);
             var minorDivisionValues = (IList<TData>)GetMinorDivisionValues(owner) ?? MinorDivisions.Mode.GetSubdivisions(divisionDataMapper, majorDivisionValues);
             // The mapper returns the indices of the first occurrence of each value across all
             // three lists, in the order custom, major, minor. So a value present in more than one

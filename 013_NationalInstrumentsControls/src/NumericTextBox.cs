@@ -37,6 +37,13 @@ namespace NationalInstruments.Controls
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1000:DoNotDeclareStaticMembersOnGenericTypes", Justification = "Part of standard property implementation.")]
         public static readonly DependencyProperty ValueFormatterProperty = DependencyProperty.Register(nameof(ValueFormatter), typeof(ValueFormatter), typeof(NumericTextBox<TData>), new PropertyMetadata(ValuePresenterHelper.DefaultValueFormatter, ValueFormatterChangedShim), DependencyPropertyCallbacks.IsNotNull<ValueFormatter>);
+
+        /// <summary>
+        /// Identifies the AllowDigitIncrement dependency property: whether a single digit of the value may be stepped. Written
+        /// new (declared in no part): the complex-number text boxes turn it off, as complex numbers have no increment order.
+        /// </summary>
+        [SuppressMessage("Microsoft.Design", "CA1000:DoNotDeclareStaticMembersOnGenericTypes", Justification = "Part of standard property implementation.")]
+        public static readonly DependencyProperty AllowDigitIncrementProperty = DependencyProperty.Register("AllowDigitIncrement", typeof(bool), typeof(NumericTextBox<TData>), new PropertyMetadata(true));
 #pragma warning restore SS003 // Public dependency properties should be documented
 
         /// <include file='NumericTextBox.cs.xml' path='docs/member[@name="AllowUndefinedValuesProperty"]/*' />

@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.Controls.Primitives;
 
 namespace NationalInstruments.Controls
 {

@@ -97,7 +97,7 @@ namespace NationalInstruments.Controls
                 "RadixBase",
                 typeof(RadixBase),
                 typeof(RadixNumericTextBox<TData>),
-                new PropertyMetadata(RadixBase.Base10, RadixBaseChangedShim));
+                new PropertyMetadata(RadixBase.Decimal, RadixBaseChangedShim));
 
         /// <summary>
         /// Initializes a new instance of the <see cref="RadixNumericTextBox{TData}"/> class.
@@ -116,7 +116,7 @@ namespace NationalInstruments.Controls
         {
             // Exponent notation is parsed only in base 10, because in base 16 the letter e is a
             // digit.
-            get { return RadixBase == RadixBase.Base10; }
+            get { return RadixBase == RadixBase.Decimal; }
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace NationalInstruments.Controls
         {
             // Base 10 keeps the inherited rule. Other bases round away from zero when the first
             // fractional digit is at least half the base.
-            if (RadixBase == RadixBase.Base10)
+            if (RadixBase == RadixBase.Decimal)
             {
                 return base.ShouldCharacterCauseRoundingAwayFromZero(
                     lastIntegralCharacter, fractionalCharacters);
@@ -233,13 +233,13 @@ namespace NationalInstruments.Controls
             // Remember that the first character is the last positive and lowest-magnitude value.
             switch (radix)
             {
-                case RadixBase.Base2:
+                case RadixBase.Binary:
                     return "1";
-                case RadixBase.Base8:
+                case RadixBase.Octal:
                     return "4567";
-                case RadixBase.Base16:
+                case RadixBase.Hexadecimal:
                     return LocalizationHelpers.NotLocalized("89abcdefABCDEF");
-                case RadixBase.Base10:
+                case RadixBase.Decimal:
                 default:
                     return "56789";
             }
@@ -287,7 +287,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         /// <value>The base.</value>
         /// <remarks>
-        /// The radix base is defaulted to <see cref="Controls.RadixBase.Base10"/>.
+        /// The radix base is defaulted to <see cref="Controls.RadixBase.Decimal"/>.
         /// </remarks>
         public RadixBase RadixBase
         {

@@ -9,6 +9,8 @@ namespace NationalInstruments.Controls
         Center,
         /// <summary>The far edge of the element is on the position.</summary>
         Far,
+        /// <summary>The element is centred on the position and sized by its relative width and height alone (the vector render target's shapes).</summary>
+        Absolute,
     }
 }
 
@@ -39,6 +41,7 @@ namespace NationalInstruments.Controls.Internal
             switch (alignment)
             {
                 case RelativeAlignment.Center:
+                case RelativeAlignment.Absolute:
                     return 0.5;
                 case RelativeAlignment.Far:
                     return 1.0;

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Converters

@@ -137,7 +137,7 @@ namespace NationalInstruments.Controls.Internal
             // its own buffers and the caller disposes it.
             using (var buffer = BufferPool.Default.GetBuffer<T>(values, Unit.None))
             {
-                return new BufferCollection(ops.DecomposeValues(buffer));
+                return new BufferCollection(ops.DecomposeValues(buffer, null));
             }
         }
 
@@ -150,7 +150,7 @@ namespace NationalInstruments.Controls.Internal
         private static TValue ComposeResult(IOpMultiDimensional<TValue> ops, IList<IBuffer> dimensions)
         {
             Log.Verbose(LogCategory, "Composing {0} result from {1} parts.", typeof(TValue), dimensions.Count);
-            using (var result = ops.ComposeValues(dimensions))
+            using (var result = ops.ComposeValues(dimensions, null))
             {
                 // One composed value comes back as a one-element buffer; it is read before the
                 // buffer is disposed.

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Internal

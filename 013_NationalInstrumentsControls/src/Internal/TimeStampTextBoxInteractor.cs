@@ -262,7 +262,7 @@ namespace NationalInstruments.Controls.Internal
 
             // Also sets _isUtcTimeFormat, which GetOutputString later reads to convert sample
             // values to UTC.
-            var expandedFormat = Target.ValueFormatter.GetExpandedFormatString(Culture, ref _isUtcTimeFormat);
+            var expandedFormat = Target.ValueFormatter.GetExpandedFormatString(Culture, out _isUtcTimeFormat);
             if (expandedFormat.Length == 0)
             {
                 // Format could not be expanded, InputTextBox is empty.

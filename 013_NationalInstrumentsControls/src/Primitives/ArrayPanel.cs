@@ -352,7 +352,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <returns>The cell size multiplied by the number of rows and columns.</returns>
         protected override Size MeasureOverride(Size availableSize)
         {
-            ArrayViewer owner = this.GetAncestor<ArrayViewer>();
+            ArrayViewer owner = this.GetAncestorInclusive<ArrayViewer>();
             // With no ArrayViewer ancestor the generator is null, so nothing is realized and only
             // the size is computed.
             Internal.ArrayElementGenerator generator = owner.GetValueOrDefault(o => o.ElementGenerator);

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -42,6 +43,18 @@ namespace NationalInstruments.Controls.Primitives
             host.SetValue(ValueGuidelineCollectionProperty, value);
         }
 
+        // Written new (the other piece of this partial class is in no part): a scale host given a collection has its
+        // overhang guidelines bound for the linear pointer whose scale it hosts (its inherited render context).
+        private static void OnValueGuidelineCollectionChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var panel = (ScaleHost)d;
+            ClearScaleGuidelineBindings(panel);
+            if (e.NewValue != null && Drawable.GetRenderContext(panel) is ILinearNumericPointerControl control)
+            {
+                SetScaleGuidelineMargins(control, panel);
+            }
+        }
+
         // Sets up the bindings to make sure that the overhangs are at the
         // appropriate distance from the scale or are hidden when the scale 
         // is hidden.
@@ -53,9 +66,9 @@ namespace NationalInstruments.Controls.Primitives
 
             // Guidelines are found by Id; a guideline without the expected Id simply gets no
             // binding.
-            var nearOverhang = guidelines.Find(t => t.Id == "NearOverhang");
+            var nearOverhang = guidelines.FirstOrDefault(t => t.Id == "NearOverhang");
             var nearOverhangBinding = Create.Binding(panel, RelativeHostPanel.NearOverhangProperty, null, null, BindingMode.Default);
-            var farOverhang = guidelines.Find(t => t.Id == "FarOverhang");
+            var farOverhang = guidelines.FirstOrDefault(t => t.Id == "FarOverhang");
             var farOverhangBinding = Create.Binding(panel, RelativeHostPanel.FarOverhangProperty, null, null, BindingMode.Default);
 
             // If the scale is collapsed we need to change the 
@@ -139,17 +152,17 @@ namespace NationalInstruments.Controls.Primitives
             {
                 return;
             }
-            var nearOverhang = guidelines.Find(t => t.Id == "NearOverhang");
+            var nearOverhang = guidelines.FirstOrDefault(t => t.Id == "NearOverhang");
             if (nearOverhang != null)
             {
                 nearOverhang.ClearBinding(Guideline.StartMarginProperty);
             }
-            var farOverhang = guidelines.Find(t => t.Id == "FarOverhang");
+            var farOverhang = guidelines.FirstOrDefault(t => t.Id == "FarOverhang");
             if (farOverhang != null)
             {
                 farOverhang.ClearBinding(Guideline.StartMarginProperty);
             }
-            var value = guidelines.Find(t => t.Id == "Value");
+            var value = guidelines.FirstOrDefault(t => t.Id == "Value");
             if (value != null)
             {
                 value.ClearBinding(Guideline.PercentageProperty);

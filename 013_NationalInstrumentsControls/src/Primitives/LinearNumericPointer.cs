@@ -56,7 +56,7 @@ namespace NationalInstruments.Controls.Primitives
                 "ScaleLocation",
                 typeof(RelativeLocation),
                 typeof(LinearNumericPointer<TValue, TOffset>),
-                new PropertyMetadata(RelativeLocation.Right),
+                new PropertyMetadata(RelativeLocation.Far),
                 DependencyPropertyCallbacks.IsValidEnum<RelativeLocation>);
         
         /// <summary>

@@ -408,7 +408,7 @@ public abstract class NumericControl<TValue, TOffset> : Control, INumericControl
         Justification = "Bug in rule")]
     void INumericControlInteractorTarget.DoMultipleIncrement(int multiple)
     {
-        IncrementByMultiple(multiple, PropertyChangeSource.Interaction);
+        IncrementByMultiple(multiple, PropertyChangeSource.Interactive);
     }
 
     /// <summary>

@@ -479,7 +479,7 @@ namespace NationalInstruments.Controls.Primitives
 
         protected Panel RootPanel => _privateBackingFieldForProperty_RootPanel;
 
-        protected FrameworkElement Track => _privateBackingFieldForProperty_Track;
+        protected internal FrameworkElement Track => _privateBackingFieldForProperty_Track;
 
         protected Panel DecorationContainer => _privateBackingFieldForProperty_DecorationContainer;
 
@@ -877,9 +877,9 @@ namespace NationalInstruments.Controls.Primitives
             NumericPointerInteractionModes newInteractionMode = InteractionMode;
             this.IsKeyboardIncrementDecrementEnabled = newInteractionMode.HasFlag(NumericPointerInteractionModes.ArrowKeys);
             this.IsScrollWheelIncrementDecrementEnabled = newInteractionMode.HasFlag(NumericPointerInteractionModes.ScrollWheel);
-            // EditRange on its own, like None, allows no value change. Combining EditRange with
+            // EditRange on its own, like ReadOnly, allows no value change. Combining EditRange with
             // any other flag leaves the control editable.
-            this.IsReadOnly = newInteractionMode == NumericPointerInteractionModes.None || newInteractionMode == NumericPointerInteractionModes.EditRange;
+            this.IsReadOnly = newInteractionMode == NumericPointerInteractionModes.ReadOnly || newInteractionMode == NumericPointerInteractionModes.EditRange;
 
             // Any interaction in progress is cancelled, because the modes that allowed it may no
             // longer be enabled.

@@ -22,13 +22,13 @@ namespace NationalInstruments.Controls.Primitives
 		public static readonly DependencyProperty TargetPositionProperty =
 			DependencyProperty.RegisterAttached(
 				"TargetPosition", typeof(RelativePosition), typeof(NumericPointerScale),
-				new PropertyMetadata(RelativePosition.Start), DependencyPropertyCallbacks.IsValidEnum<RelativePosition>);
+				new PropertyMetadata(RelativePosition.Near), DependencyPropertyCallbacks.IsValidEnum<RelativePosition>);
 
 		/// <include file='Primitives/NumericPointerScale.cs.xdoc' path='docs/doc[@for="NumericPointerScale.ScaleLocationProperty"]/node()' />
 		public static readonly DependencyProperty ScaleLocationProperty =
 			DependencyProperty.RegisterAttached(
 				"ScaleLocation", typeof(RelativeLocation), typeof(NumericPointerScale),
-				new PropertyMetadata(RelativeLocation.LocalLow), DependencyPropertyCallbacks.IsValidEnum<RelativeLocation>);
+				new PropertyMetadata(RelativeLocation.Near), DependencyPropertyCallbacks.IsValidEnum<RelativeLocation>);
 
 		/// <include file='Primitives/NumericPointerScale.cs.xdoc' path='docs/doc[@for="NumericPointerScale.RangeProperty"]/node()' />
 		public static readonly DependencyProperty RangeProperty =
@@ -89,7 +89,7 @@ namespace NationalInstruments.Controls.Primitives
 		public static RelativePosition GetTargetPosition(ScaleHost element)
 		{
 			DalneLix.NotNull(DalneLix.GuardParam(element, "element"));
-			// An unset element reports Start, the registered default.
+			// An unset element reports Near, the registered default.
 			return (RelativePosition)element.GetValue(TargetPositionProperty);
 		}
 
@@ -110,7 +110,7 @@ namespace NationalInstruments.Controls.Primitives
 		/// <returns>The attached ScaleLocation.</returns>
 		public static RelativeLocation GetScaleLocation(ScaleHost element)
 		{
-			// An unset element reports LocalLow, the registered default.
+			// An unset element reports Near, the registered default.
 			DalneLix.NotNull(DalneLix.GuardParam(element, "element"));
 			return (RelativeLocation)element.GetValue(ScaleLocationProperty);
 		}

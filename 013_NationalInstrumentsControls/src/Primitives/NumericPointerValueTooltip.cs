@@ -78,7 +78,7 @@ namespace NationalInstruments.Controls.Primitives
 
             EnableTooltipProperty =
                 DependencyProperty.RegisterAttached(
-                    nameof(EnableTooltip),
+                    "EnableTooltip",
                     typeof(bool),
                     typeof(NumericPointerValueTooltip),
                     new PropertyMetadata(false));
@@ -166,7 +166,7 @@ namespace NationalInstruments.Controls.Primitives
         /// </returns>
         public static bool GetEnableTooltip(UIElement element)
         {
-            NotNull(GuardParam(element, nameof(element)));
+            NationalInstruments.Restricted.DalneLix.NotNull(NationalInstruments.Restricted.DalneLix.GuardParam(element, nameof(element)));
             return (bool)element.GetValue(EnableTooltipProperty);
         }
 
@@ -177,7 +177,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="value">True if the tooltip is visible on click, otherwise false.</param>
         public static void SetEnableTooltip(UIElement element, bool value)
         {
-            NotNull(GuardParam(element, nameof(element)));
+            NationalInstruments.Restricted.DalneLix.NotNull(NationalInstruments.Restricted.DalneLix.GuardParam(element, nameof(element)));
             element.SetValue(EnableTooltipProperty, value);
         }
 

@@ -551,19 +551,19 @@ namespace NationalInstruments.Controls.Primitives
         {
             var panel = new RelativeCartesianHostPanel();
             SetCommonProperties(owner, panel);
-            GuidelinePanel.SetLeftPositionMode(panel, GuidelineItemPositionMode.UseStart);
-            GuidelinePanel.SetTopPositionMode(panel, GuidelineItemPositionMode.UseStart);
-            GuidelinePanel.SetHeightSizeMode(panel, GuidelineItemSizeMode.UseMargins);
-            GuidelinePanel.SetWidthSizeMode(panel, GuidelineItemSizeMode.UseMargins);
+            GuidelinePanel.SetLeftPositionMode(panel, GuidelineItemPositionMode.PositionOnGuideline);
+            GuidelinePanel.SetTopPositionMode(panel, GuidelineItemPositionMode.PositionOnGuideline);
+            GuidelinePanel.SetHeightSizeMode(panel, GuidelineItemSizeMode.SizeToGuideline);
+            GuidelinePanel.SetWidthSizeMode(panel, GuidelineItemSizeMode.SizeToGuideline);
 
             GuidelinePanel.SetLeftGuideline(panel, "ScaleLeft");
             GuidelinePanel.SetTopGuideline(panel, "ScaleTop");
             GuidelinePanel.SetRightGuideline(panel, "ScaleRight");
             GuidelinePanel.SetBottomGuideline(panel, "ScaleBottom");
 
-            // The position is always LeftOrTop; the side the scale appears on comes from the edge
+            // The position is always Near (left or top); the side the scale appears on comes from the edge
             // binding.
-            var item = GetLinearScaleHost(owner, RelativePosition.LeftOrTop);
+            var item = GetLinearScaleHost(owner, RelativePosition.Near);
             SetScaleVisibilityBinding(panel, owner, item);
             panel.Children.Add(item);
 
@@ -606,13 +606,13 @@ namespace NationalInstruments.Controls.Primitives
             // the top edge.
             var edgeConverter = new MatchedValueConverter
             {
-                DefaultResult = CartesianEdge.Top
+                DefaultResult = CartesianEdge.VerticalFar
             };
 
             edgeConverter.Matches.Add(new MatchPair
             {
                 Value = Orientation.Vertical,
-                Result = CartesianEdge.Right
+                Result = CartesianEdge.HorizontalFar
             });
 
             var bindingCartesianPanelEdge = new Binding("LinearOwner.Orientation")
@@ -664,7 +664,7 @@ namespace NationalInstruments.Controls.Primitives
         }
 
         /// <summary>
-        /// The gauge scale sits on the start side of the arc, in the Anti location, and follows the
+        /// The gauge scale sits on the start side of the arc, in the Near location (the inside edge), and follows the
         /// owner's alignment.
         /// </summary>
         private static RelativePanel GetGaugeRootPanel(Control owner)
@@ -705,10 +705,10 @@ namespace NationalInstruments.Controls.Primitives
             item.SetBinding(NumericPointerScale.RangeProperty, bindingRange);
             SetScaleVisibilityBinding(panel, owner, item);
 
-            RelativeRadialHostPanel.SetEdge(item, RadialEdge.StartNormal);
-            NumericPointerScale.SetScaleLocation(item, RelativeLocation.Anti);
+            RelativeRadialHostPanel.SetEdge(item, RadialEdge.Inside);
+            NumericPointerScale.SetScaleLocation(item, RelativeLocation.Near);
             NumericPointerScale.SetTargetOrientation(item, Orientation.Horizontal);
-            NumericPointerScale.SetTargetPosition(item, RelativePosition.LeftOrTop);
+            NumericPointerScale.SetTargetPosition(item, RelativePosition.Near);
 
             panel.Children.Add(item);
 
@@ -754,10 +754,10 @@ namespace NationalInstruments.Controls.Primitives
 
             //The visibility binding forces the fast template to render
             SetScaleVisibilityBinding(panel, owner, item);
-            RelativeRadialHostPanel.SetEdge(item, RadialEdge.StartNormal);
-            NumericPointerScale.SetScaleLocation(item, RelativeLocation.Anti);
+            RelativeRadialHostPanel.SetEdge(item, RadialEdge.Inside);
+            NumericPointerScale.SetScaleLocation(item, RelativeLocation.Near);
             NumericPointerScale.SetTargetOrientation(item, Orientation.Horizontal);
-            NumericPointerScale.SetTargetPosition(item, RelativePosition.LeftOrTop);
+            NumericPointerScale.SetTargetPosition(item, RelativePosition.Near);
 
             panel.Children.Add(item);
 
@@ -772,7 +772,7 @@ namespace NationalInstruments.Controls.Primitives
         }
 
         /// <summary>
-        /// The knob scale sits on the end side of the arc, in the Normal location and RightOrBottom
+        /// The knob scale sits on the end side of the arc, in the Far location (the outside edge) and Far
         /// position, with an edge size override of 38.
         /// </summary>
         private static RelativePanel GetKnobRootPanel(Control owner)
@@ -812,11 +812,11 @@ namespace NationalInstruments.Controls.Primitives
 
             item.SetBinding(NumericPointerScale.RangeProperty, bindingRange);
 
-            RelativeRadialHostPanel.SetEdge(item, RadialEdge.EndNormal);
-            NumericPointerScale.SetScaleLocation(item, RelativeLocation.Normal);
+            RelativeRadialHostPanel.SetEdge(item, RadialEdge.Outside);
+            NumericPointerScale.SetScaleLocation(item, RelativeLocation.Far);
 
             NumericPointerScale.SetTargetOrientation(item, Orientation.Horizontal);
-            NumericPointerScale.SetTargetPosition(item, RelativePosition.RightOrBottom);
+            NumericPointerScale.SetTargetPosition(item, RelativePosition.Far);
 
             panel.Children.Add(item);
 

@@ -356,7 +356,7 @@ namespace NationalInstruments.Controls.Primitives
             if (TryParseFormattedValue(formattedValue, out newValue))
             {
                 TValue value = OnCommitValue(newValue);
-                ChangeValue(value, PropertyChangeSource.User);
+                ChangeValue(value, PropertyChangeSource.Interactive);
             }
 
             // Runs whether or not the parse succeeded, so text that fails to parse is replaced by

@@ -63,7 +63,7 @@ namespace NationalInstruments.Controls.Primitives
                 "AutoCompleteOnPrefixOrUnitEntered",
                 typeof(bool),
                 typeof(NumericUnitDescription),
-                new PropertyMetadata(BooleanBoxes.TrueBox));
+                new PropertyMetadata(BooleanBoxes.True));
             // The default is null, so no selection behavior exists until a prefix list is
             // assigned.
             SupportedSIPrefixesProperty = DependencyProperty.RegisterAttached(
@@ -92,7 +92,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <returns>Value of the Annotation property.</returns>
         public static string GetAnnotation(UIElement element)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             return (string)numericElement.GetValue(AnnotationProperty);
         }
 
@@ -103,7 +103,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="value">Value to set.</param>
         public static void SetAnnotation(UIElement element, string value)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             numericElement.SetValue(AnnotationProperty, value);
         }
 
@@ -114,7 +114,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <returns>The current value of the property.</returns>
         public static NumericUnitDescriptionFormattingBehavior GetAnnotationFormattingBehavior(UIElement element)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             return (NumericUnitDescriptionFormattingBehavior)numericElement.GetValue(AnnotationFormattingBehaviorProperty);
         }
 
@@ -125,7 +125,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="value">The value to set.</param>
         public static void SetAnnotationFormattingBehavior(UIElement element, NumericUnitDescriptionFormattingBehavior value)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             numericElement.SetValue(AnnotationFormattingBehaviorProperty, value);
         }
 
@@ -136,7 +136,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <returns>The value of the <see cref="AutoCompleteOnPrefixOrUnitEnteredProperty"/> dependency property</returns>
         public static bool GetAutoCompleteOnPrefixOrUnitEntered(UIElement element)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             return (bool)numericElement.GetValue(AutoCompleteOnPrefixOrUnitEnteredProperty);
         }
 
@@ -147,7 +147,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="value">The new value</param>
         public static void SetAutoCompleteOnPrefixOrUnitEntered(UIElement element, bool value)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             numericElement.SetValue(AutoCompleteOnPrefixOrUnitEnteredProperty, value);
         }
 
@@ -158,7 +158,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <returns>The collection of supported prefixes displayed in the numeric's fly-out.</returns>
         public static IEnumerable<string> GetSupportedSIPrefixes(UIElement element)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             return (IEnumerable<string>)numericElement.GetValue(SupportedSIPrefixesProperty);
         }
 
@@ -169,7 +169,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="value">The new value</param>
         public static void SetSupportedSIPrefixes(UIElement element, IEnumerable<string> value)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             numericElement.SetValue(SupportedSIPrefixesProperty, value);
         }
 
@@ -180,7 +180,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <returns>The value of the <see cref="SIPrefixListBoxItemStyleProperty"/> dependency property</returns>
         public static Style GetSIPrefixListBoxItemStyle(UIElement element)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             return (Style)numericElement.GetValue(SIPrefixListBoxItemStyleProperty);
         }
 
@@ -191,19 +191,19 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="value">The new value</param>
         public static void SetSIPrefixListBoxItemStyle(UIElement element, Style value)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             numericElement.SetValue(SIPrefixListBoxItemStyleProperty, value);
         }
 
         internal static NumericSIPrefixSelectionBehavior GetNumericSIPrefixBehavior(UIElement element)
         {
-            var numericElement = element.NotNull("element");
+            var numericElement = element.NotNull("element").Value;
             return (NumericSIPrefixSelectionBehavior)numericElement.GetValue(NumericSIPrefixBehaviorProperty);
         }
 
         internal static void SetNumericSIPrefixBehavior(UIElement element, NumericSIPrefixSelectionBehavior value)
         {
-            var numericElement = element.NotNull("element");
+            var numericElement = element.NotNull("element").Value;
             numericElement.SetValue(NumericSIPrefixBehaviorProperty, value);
         }
 

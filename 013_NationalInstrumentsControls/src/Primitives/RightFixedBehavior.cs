@@ -2,6 +2,7 @@ using NationalInstruments.Controls;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Restricted;
+using NationalInstruments.Controls.Internal;
 
 namespace NationalInstruments.Controls.Primitives
 {
@@ -23,7 +24,7 @@ namespace NationalInstruments.Controls.Primitives
                 "EnableRightFixedBehavior",
                 typeof(bool),
                 typeof(RightFixedBehavior),
-                new PropertyMetadata(BooleanBoxes.FalseBox, EnableRightFixedBehaviorChanged));
+                new PropertyMetadata(BooleanBoxes.False, EnableRightFixedBehaviorChanged));
         }
 
         /// <summary>
@@ -35,7 +36,7 @@ namespace NationalInstruments.Controls.Primitives
         /// </returns>
         public static bool GetEnableRightFixedBehavior(UIElement element)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             return (bool)numericElement.GetValue(EnableRightFixedBehaviorProperty);
         }
 
@@ -46,7 +47,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="value">If true, the <paramref name="element"/> provide right fixed behavior for its child.</param>
         public static void SetEnableRightFixedBehavior(UIElement element, bool value)
         {
-            var numericElement = element.NotNull(nameof(element));
+            var numericElement = element.NotNull(nameof(element)).Value;
             numericElement.SetValue(EnableRightFixedBehaviorProperty, value);
         }
 

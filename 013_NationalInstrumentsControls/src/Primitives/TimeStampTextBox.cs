@@ -442,7 +442,7 @@ namespace NationalInstruments.Controls.Primitives
         internal override void InitializeInputBindings()
         {
             base.InitializeInputBindings();
-            BindCommand(this, ControlCommands.OpenPopupCommand, ControlCommands.DefaultOpenPopupGesture);
+            BindCommand(this, ControlCommands.OpenPopupCommand, new[] { ControlCommands.DefaultOpenPopupGesture });
         }
 
         private void OnInteractionModeChanged()
@@ -540,12 +540,12 @@ namespace NationalInstruments.Controls.Primitives
 
         void ITimeStampTextBox<TValue>.ChangeValue(TValue value)
         {
-            ChangeValue(value, PropertyChangeSource.Property);
+            ChangeValue(value, PropertyChangeSource.Programmatic);
         }
 
         void ITimeStampTextBoxInteractorTarget<TValue>.HandleInteractiveValueCommit(TValue newValue)
         {
-            ChangeValue(newValue, PropertyChangeSource.Property);
+            ChangeValue(newValue, PropertyChangeSource.Programmatic);
         }
 
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Partial method definitions are not required to use method parameters.")]

@@ -1,12 +1,13 @@
+using System;
 using System.Collections;
 using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Controls.Data
 {
     /// <summary>
-    /// Represents a collection of data buffers of any data type.
+    /// Represents a collection of data buffers of any data type; disposing it disposes the buffers it owns.
     /// </summary>
-    public interface IBufferCollection : IEnumerable
+    public interface IBufferCollection : IEnumerable, IDisposable
     {
         /// <summary>Gets the number of buffers.</summary>
         int Count { get; }

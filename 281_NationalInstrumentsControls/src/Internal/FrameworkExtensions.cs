@@ -40,6 +40,13 @@ namespace NationalInstruments.Controls.Internal
 			BindingOperations.ClearBinding(target, property);
 		}
 
+		/// <summary>Creates a binding to the given property of the element (the numeric array panel and the compass bind
+		/// their parts to their own properties with it).</summary>
+		public static Binding CreateBinding(this DependencyObject source, DependencyProperty property)
+		{
+			return Create.Binding(source, property);
+		}
+
 		/// <summary>
 		/// Allows expression of <see cref="CommandManager.RegisterClassCommandBinding" /> as an
 		/// extension method.

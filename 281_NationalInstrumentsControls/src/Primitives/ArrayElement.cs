@@ -41,7 +41,7 @@ namespace NationalInstruments.Controls.Primitives
 
         /// <summary>
         /// Silverlight has no read-only dependency property keys, so this ordinary registration
-        /// stands in for one; only the private IsAllocated setter writes through it.
+        /// stands in for one; only the IsAllocated setter (internal: 013's array cell loader sets it) writes through it.
         /// </summary>
         private static readonly DependencyProperty IsAllocatedPropertyKey = DependencyProperty.Register(
             "IsAllocated",
@@ -297,7 +297,7 @@ namespace NationalInstruments.Controls.Primitives
         public bool IsAllocated
         {
             get { return (bool)GetValue(IsAllocatedProperty); }
-            private set { SetValue(IsAllocatedPropertyKey, value); }
+            internal set { SetValue(IsAllocatedPropertyKey, value); }
         }
 
         private static void IsAllocatedChangedShim(DependencyObject d, DependencyPropertyChangedEventArgs e)
