@@ -8,7 +8,7 @@ namespace NationalInstruments.Core
     /// </summary>
     public static class HashCodeHelper
     {
-        public static int CombineHashCodes(int hash1, int hash2)
+        public static int CombineHashCodes(this int hash1, int hash2)
         {
             unchecked
             {
