@@ -2,3 +2,7 @@ using System.Runtime.CompilerServices;
 
 // The tests drive the channel-name parsing, the enum and filter mappings and the error building through their internal members.
 [assembly: InternalsVisibleTo("367_NationalInstruments.Tests")]
+// The component model's tests build tasks over a driver task that answers in place of the native library.
+[assembly: InternalsVisibleTo("106_NationalInstrumentsDAQmxComponen.Tests")]
+// The DAQmx parameter providers' tests check the query lists' cache key.
+[assembly: InternalsVisibleTo("198_NationalInstruments.Tests")]

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using NationalInstruments.MeasurementStudio.ParameterAssistant;
 using NationalInstruments.DAQmxUtil;
+using NationalInstruments.DAQmx.Internal;
 
 namespace NationalInstruments.MeasurementStudio.Tools.DAQmx
 {

@@ -1,6 +1,7 @@
 using System.Collections;
 using NationalInstruments.MeasurementStudio.ParameterAssistant;
 using NationalInstruments.DAQmxUtil;
+using NationalInstruments.DAQmx.Internal;
 
 namespace NationalInstruments.MeasurementStudio.Tools.DAQmx
 {

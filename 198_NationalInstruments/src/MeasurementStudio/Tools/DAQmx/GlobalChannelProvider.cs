@@ -2,6 +2,7 @@ using System.Collections;
 using System.ComponentModel;
 using NationalInstruments.MeasurementStudio.ParameterAssistant;
 using NationalInstruments.DAQmxUtil;
+using NationalInstruments.DAQmx.Internal;
 
 namespace NationalInstruments.MeasurementStudio.Tools.DAQmx
 {

@@ -2,6 +2,7 @@ using System.Collections;
 using System.ComponentModel;
 using NationalInstruments.MeasurementStudio.ParameterAssistant;
 using NationalInstruments.DAQmxUtil;
+using NationalInstruments.DAQmx.Internal;
 
 namespace NationalInstruments.MeasurementStudio.Tools.DAQmx
 {
@@ -51,15 +52,15 @@ namespace NationalInstruments.MeasurementStudio.Tools.DAQmx
             _aoProvider = new PhysicalChannelProvider("AO Channels", "an analog output", PhysicalChannelFilters.AO);
             _ciProvider = new PhysicalChannelProvider("CI Channels", "a counter input", PhysicalChannelFilters.CI);
             _coProvider = new PhysicalChannelProvider("CO Channels", "a counter output", PhysicalChannelFilters.CO);
-            // Lines and ports are listed separately. Line entries use the DI and DO filters, while
+            // Lines and ports are listed separately. Line entries use the DILine and DOLine filters, while
             // ports use their own port filters.
-            _diLineProvider = new PhysicalChannelProvider("DILine Channels", "a digital input line", PhysicalChannelFilters.DI);
-            _diPortProvider = new PhysicalChannelProvider("DIPort Channels", "a digital input port", PhysicalChannelFilters.DigitalInputPort);
-            _doLineProvider = new PhysicalChannelProvider("DOLine Channels", "a digital output line", PhysicalChannelFilters.DO);
-            _doPortProvider = new PhysicalChannelProvider("DOPort Channels", "a digital output port", PhysicalChannelFilters.DigitalOutputPort);
-            _externalProvider = new PhysicalChannelProvider("External Channels", "an external", PhysicalChannelFilters.External);
-            _internalProvider = new PhysicalChannelProvider("Internal Channels", "an internal", PhysicalChannelFilters.Internal);
-            _switchProvider = new PhysicalChannelProvider("Switch Channels", "a switch", PhysicalChannelFilters.SwitchChannel);
+            _diLineProvider = new PhysicalChannelProvider("DILine Channels", "a digital input line", PhysicalChannelFilters.DILine);
+            _diPortProvider = new PhysicalChannelProvider("DIPort Channels", "a digital input port", PhysicalChannelFilters.DIPort);
+            _doLineProvider = new PhysicalChannelProvider("DOLine Channels", "a digital output line", PhysicalChannelFilters.DOLine);
+            _doPortProvider = new PhysicalChannelProvider("DOPort Channels", "a digital output port", PhysicalChannelFilters.DOPort);
+            _externalProvider = new PhysicalChannelProvider("External Channels", "an external", PhysicalChannelFilters.ExtCommon);
+            _internalProvider = new PhysicalChannelProvider("Internal Channels", "an internal", PhysicalChannelFilters.IntCommon);
+            _switchProvider = new PhysicalChannelProvider("Switch Channels", "a switch", PhysicalChannelFilters.Switch);
         }
 
         #endregion

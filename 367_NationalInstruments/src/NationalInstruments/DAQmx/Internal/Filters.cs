@@ -2,10 +2,11 @@ namespace NationalInstruments.DAQmx.Internal
 {
     using System;
 
-    // The name-query filters; Module1.ToDisplayFilter maps each bit to the driver's DisplayFilter.
+    // The name-query filters; Module1.ToDisplayFilter maps each bit to the driver's DisplayFilter. Public: the query
+    // lists (QueryList) take them, and the parameter assistant's providers pick their lists with them.
 
     [Flags]
-    internal enum VirtualChannelFilters
+    public enum VirtualChannelFilters
     {
         None = 0,
         AI = 1,
@@ -20,7 +21,7 @@ namespace NationalInstruments.DAQmx.Internal
     /// The public PhysicalChannelTypes and PhysicalChannelAccess are cast to this enum, so their bits are these.
     /// </summary>
     [Flags]
-    internal enum PhysicalChannelFilters
+    public enum PhysicalChannelFilters
     {
         None = 0,
         AI = 1,
@@ -42,7 +43,7 @@ namespace NationalInstruments.DAQmx.Internal
     /// The public TerminalTypes is cast to this enum, so their bits are these.
     /// </summary>
     [Flags]
-    internal enum TerminalFilters
+    public enum TerminalFilters
     {
         None = 0,
         Basic = 1,
@@ -50,8 +51,17 @@ namespace NationalInstruments.DAQmx.Internal
         Private = 4
     }
 
+    /// <summary>
+    /// The filters of a trigger query list; the driver's name query lists no triggers, so none narrows it.
+    /// </summary>
     [Flags]
-    internal enum SwitchFilters
+    public enum TriggerFilters
+    {
+        None = 0
+    }
+
+    [Flags]
+    public enum SwitchFilters
     {
         None = 0,
         Channel = 1,

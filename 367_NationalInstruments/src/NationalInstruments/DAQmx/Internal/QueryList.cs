@@ -11,7 +11,7 @@ namespace NationalInstruments.DAQmx.Internal
     /// <summary>
     /// Represents an instance of a query list item.
     /// </summary>
-    internal partial class QueryListItem
+    public partial class QueryListItem
     {
         /// <summary>
         /// Back-reference to the owning list; items are built only by the list and keep their
@@ -114,6 +114,15 @@ namespace NationalInstruments.DAQmx.Internal
             // sum to the same total share a hash code.
             return _type.GetHashCode() + _filters.GetHashCode();
         }
+
+        /// <summary>
+        /// Two IDs of the same type and filters are one list, so the cache finds the list made before.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            QueryListID other = obj as QueryListID;
+            return other != null && other._type == _type && other._filters == _filters;
+        }
     }
 
     /// <summary>
@@ -123,7 +132,7 @@ namespace NationalInstruments.DAQmx.Internal
     /// empty upon creation.
     /// </summary>
     [DefaultMemberAttribute("Item")]
-    internal partial class QueryList : IEnumerable
+    public partial class QueryList : IEnumerable
     {
         private QueryListID _id;
         private ArrayList _enumerators;
@@ -188,8 +197,8 @@ namespace NationalInstruments.DAQmx.Internal
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         public static QueryList GetOtherQuery(QueryListType type, int filters)
         {
-            // A fresh ID is built on every call, so a cache hit depends on how the Hashtable
-            // compares IDs.
+            // A fresh ID is built on every call; the Hashtable finds the cached list through the
+            // ID's Equals.
             QueryListID id = new QueryListID(type, filters);
 
             // Is this query list already cached?
