@@ -13,6 +13,8 @@ namespace NationalInstruments.UI.WebForms
     using System.Drawing.Design;
     using NationalInstruments.UI.WebForms.Internal;
     using NationalInstruments.Restricted;
+    using RefreshEventArgs = NationalInstruments.UI.RefreshEventArgs;
+    using RefreshEventHandler = NationalInstruments.UI.RefreshEventHandler;
 
     /// <summary>
     /// Updates a group of controls on a timed interval.
@@ -73,7 +75,7 @@ namespace NationalInstruments.UI.WebForms
                 EnsureNotDisposed();
                 // Kept in view state so a change made in a handler survives postbacks. When unset
                 // the interval is 3 seconds.
-                return ClientSupport.GetStructValue(ViewState, propertyInterval, defaultInterval);
+                return WebControlHelper.GetViewStateValue(ViewState, propertyInterval, defaultInterval);
             }
 
             set
@@ -86,7 +88,7 @@ namespace NationalInstruments.UI.WebForms
                     throw ExceptionBuilderBase.ArgumentOutOfRange("value");
                 }
 
-                ClientSupport.SetStructValue(ViewState, propertyInterval, value);
+                WebControlHelper.SetViewStateValue(ViewState, propertyInterval, value);
             }
         }
         bool ShouldSerializeInterval()
@@ -96,7 +98,7 @@ namespace NationalInstruments.UI.WebForms
 
         void ResetInterval()
         {
-            ClientSupport.ClearValue(ViewState, propertyInterval);
+            WebControlHelper.ClearViewStateValue(ViewState, propertyInterval);
         }
         #endregion
 
@@ -150,7 +152,7 @@ namespace NationalInstruments.UI.WebForms
         protected override void RaisePostBackEvent(string eventArgument)
         {
             // Only a postback whose argument identifies the refresh event raises Refresh.
-            if (ClientSupport.IsThisEvent(eventArgument, postbackEventRefresh))
+            if (WebControlHelper.EqualsIgnoreCase(eventArgument, postbackEventRefresh))
             {
                 RaiseInteractiveEvents(GetRefreshEventArgs());
             }
@@ -166,7 +168,7 @@ namespace NationalInstruments.UI.WebForms
             // GetCallbackResult, which ASP.NET calls after this method.
             base.RaiseCallbackEvent(eventArgument);
 
-            if (ClientSupport.IsThisEvent(this.CallbackEventArgument, postbackEventRefresh))
+            if (WebControlHelper.EqualsIgnoreCase(this.CallbackEventArgument, postbackEventRefresh))
             {
                 // Implicit refresh items therefore run during RaiseCallbackEvent, before
                 // GetCallbackResult raises the Refresh event.
@@ -182,7 +184,7 @@ namespace NationalInstruments.UI.WebForms
         protected override string GetCallbackResult()
         {
             string groupResults = string.Empty;
-            if (ClientSupport.IsThisEvent(CallbackEventArgument, postbackEventRefresh))
+            if (WebControlHelper.EqualsIgnoreCase(CallbackEventArgument, postbackEventRefresh))
             {
                 RefreshEventArgs refreshArgs = GetRefreshEventArgs();
                 // Captured before the Refresh handlers run, so a handler that changes Interval can
@@ -198,7 +200,7 @@ namespace NationalInstruments.UI.WebForms
                 ICollection<RefreshCallbackResult> refreshResults = GetRefreshCallbackResults(refreshArgs.RefreshItems);
                 if (refreshResults != null && refreshResults.Count > 0)
                 {
-                    groupResults = ClientScriptBuilder.CallbackResultSerializer.Serialize(refreshResults);
+                    groupResults = ClientScripts.RefreshScripts.BuildRefreshResults(refreshResults);
                 }
 
                 List<string> results = new List<string>();
@@ -257,7 +259,7 @@ namespace NationalInstruments.UI.WebForms
 
             // This must use the same function family as GetSetTimeout. Callback-capable pages use
             // a repeating setInterval, all others a one-shot setTimeout.
-            if (BrowserCapabilities.IsPageCallbackScriptEnabled(this.Page))
+            if (BrowserHelper.SupportsAjaxCallbacks(this.Page))
             {
                 clearTimeoutString = string.Format(CultureInfo.InvariantCulture, "{0}({1});", "clearInterval", timeOutID);
             }
@@ -280,7 +282,7 @@ namespace NationalInstruments.UI.WebForms
                 {
                     // IDs that match no control, and controls that do not implement
                     // IRefreshCallbackEventHandler, are skipped without error.
-                    object obj = PageControls.FindControlById(this.Page, refreshItem.ItemID);
+                    object obj = PageControls.FindControl(this.Page, refreshItem.ItemID);
                     IRefreshCallbackEventHandler refreshableControl = obj as IRefreshCallbackEventHandler;
                     if (refreshableControl != null)
                     {
@@ -317,7 +319,7 @@ namespace NationalInstruments.UI.WebForms
             // While disabled no client script is registered, so the page starts no timer.
             if (Enabled && this.Page != null)
             {
-                ClientSupport.RegisterClientSupport(this);
+                WebControlHelper.RegisterClientSupportScript(this);
 
                 RegisterScript();
             }
@@ -346,10 +348,10 @@ namespace NationalInstruments.UI.WebForms
             string postbackReference = string.Empty;
             string setTimeoutFunctionName = string.Empty;
 
-            if (BrowserCapabilities.IsPageCallbackScriptEnabled(this.Page))
+            if (BrowserHelper.SupportsAjaxCallbacks(this.Page))
             {
-                string argument = ClientSupport.ToScriptLiteral(postbackEventRefresh);
-                string callbackKey = ClientSupport.ToScriptLiteral(PageControls.GetFormUniqueId(Page));
+                string argument = WebControlHelper.QuoteString(postbackEventRefresh);
+                string callbackKey = WebControlHelper.QuoteString(PageControls.GetFormUniqueId(Page));
 
                 // In callback mode the argument is "AutoRefresh". NI.RefreshManager.ClientCallback
                 // handles the reply, with the form unique ID as context, and the call is sent

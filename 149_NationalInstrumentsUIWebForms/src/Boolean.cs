@@ -327,7 +327,7 @@ namespace NationalInstruments.UI.WebForms
             add
             {
                 // Stored under the PropertyValue key, the same key OnValueChangedInternal passes
-                // to RaisePropertyChangedNotificationEvent.
+                // to InvokeEventHandler.
                 this.AddEventHandler(BooleanManager.PropertyValue, value);
             }
 
@@ -442,11 +442,11 @@ namespace NationalInstruments.UI.WebForms
             {
                 // The hidden field registered in OnPreRender carries the browser-side state. Its
                 // name must match here, in OnPreRender and in RaiseRefreshCallbackEvent.
-                string serializedValue = postCollection[ClientSupport.GetPostBackElementName(this)];
+                string serializedValue = postCollection[WebControlHelper.GetHiddenFieldId(this)];
 
                 if (serializedValue != null)
                 {
-                    bool deserializedValue = ClientSupport.ConvertFromString<bool>(serializedValue);
+                    bool deserializedValue = WebControlHelper.ConvertFromInvariantString<bool>(serializedValue);
                     // Assigned only when it differs, so a post with an unchanged state leaves
                     // Value untouched.
                     if (deserializedValue != this.Value)
@@ -486,7 +486,7 @@ namespace NationalInstruments.UI.WebForms
             RefreshCallbackResult result = base.RaiseRefreshCallbackEvent();
             if (result != null && result.Type != RefreshCallbackResultTypes.None)
             {
-                string valueKey = ClientSupport.GetPostBackElementName(this);
+                string valueKey = WebControlHelper.GetHiddenFieldId(this);
                 string serializedValue = this.SerializeValue();
 
                 // Replaces the image result with one that also carries the hidden field name and
@@ -509,12 +509,12 @@ namespace NationalInstruments.UI.WebForms
             {
                 // Registered on every render, enabled or not, so LoadPostData can read the state
                 // back on the next postback.
-                ScriptManager.RegisterHiddenField(this, ClientSupport.GetPostBackElementName(this), this.SerializeValue());
+                ScriptManager.RegisterHiddenField(this, WebControlHelper.GetHiddenFieldId(this), this.SerializeValue());
 
                 if (this.CanUseClientBehavior)
                 {
                     // Keyed by client ID, so each control registers a single startup script.
-                    ScriptManager.RegisterStartupScript(this, typeof(Boolean), ClientSupport.GetClientID(this), ClientBehaviors.ClientBehaviorScripts.GetStartupScript(this), true);
+                    ScriptManager.RegisterStartupScript(this, typeof(Boolean), WebControlHelper.GetBehaviorId(this), BehaviorScripts.BooleanScripts.BuildBooleanScript(this), true);
                 }
             }
         }
@@ -549,7 +549,7 @@ namespace NationalInstruments.UI.WebForms
                 if (!result)
                 {
                     // Client support is added only when the page can use browser callbacks.
-                    result = this.CanUseClientBehavior && BrowserCapabilities.IsPageCallbackScriptEnabled(this.Page);
+                    result = this.CanUseClientBehavior && BrowserHelper.SupportsAjaxCallbacks(this.Page);
                 }
                 return this.Enabled && result;
             }
@@ -567,7 +567,7 @@ namespace NationalInstruments.UI.WebForms
             {
                 // The cursor data is written as an xml element after the base output, with an id
                 // from GetRepresentativeCursorClientID.
-                writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientSupport.GetRepresentativeCursorClientID(this));
+                writer.AddAttribute(HtmlTextWriterAttribute.Id, WebControlHelper.GetXmlFieldId(this));
                 writer.RenderBeginTag(HtmlTextWriterTag.Xml);
                 this.RenderCursorXml(writer);
                 writer.RenderEndTag();
@@ -622,13 +622,13 @@ namespace NationalInstruments.UI.WebForms
         #region Private Methods
         private string SerializeValue()
         {
-            return ClientSupport.ConvertToString(this.Value);
+            return WebControlHelper.ConvertToInvariantString(this.Value);
         }
 
         private void OnValueChangedInternal(EventArgs e)
         {
             this.ThrowExceptionIfDisposed();
-            this.RaisePropertyChangedNotificationEvent(BooleanManager.PropertyValue, e);
+            this.InvokeEventHandler(BooleanManager.PropertyValue, e);
         }
 
         private NationalInstruments.Restricted.BooleanManager BooleanManager

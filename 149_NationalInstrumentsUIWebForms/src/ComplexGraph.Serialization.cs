@@ -48,7 +48,7 @@ namespace NationalInstruments.UI.WebForms
 			// later rebuild the right annotation subclass.
 			SaveComplexAnnotationExtraViewState(data);
 
-			XYGraphBehaviorScriptWriter.SaveRanges(ComplexGraphManager, data);
+			GraphWebHelper.SaveViewState(ComplexGraphManager, data);
 
 			// Plot data is saved through each plot's own data state management and is not part of
 			// the property view state.
@@ -67,13 +67,13 @@ namespace NationalInstruments.UI.WebForms
 				// Axes are loaded before plots, and plots before cursors and annotations; the
 				// virtual proxy fix-up that follows resolves references by index in these
 				// collections.
-				ViewStateData.LoadCollection<ComplexXAxis>(data.GetHashCore(), XAxesKey, XAxes, LoadCustomDivisions);
-				ViewStateData.LoadCollection<ComplexYAxis>(data.GetHashCore(), YAxesKey, YAxes, LoadCustomDivisions);
-				ViewStateData.LoadCollection<ComplexPlot>(data.GetHashCore(), PlotsKey, Plots);
+				ViewStateData.LoadViewStateData<ComplexXAxis>(data.NonPropertyData, XAxesKey, XAxes, LoadCustomDivisions);
+				ViewStateData.LoadViewStateData<ComplexYAxis>(data.NonPropertyData, YAxesKey, YAxes, LoadCustomDivisions);
+				ViewStateData.LoadViewStateData<ComplexPlot>(data.NonPropertyData, PlotsKey, Plots);
 
-				LoadCursorsViewState(data.GetHashCore());
+				LoadCursorsViewState(data.NonPropertyData);
 
-				ViewStateData.LoadCollection<ComplexAnnotation>(data.GetHashCore(), AnnotationsKey, Annotations, new ViewStateDeserializationCreator<ComplexAnnotation>(CreateComplexAnnotationFromHashtable));
+				ViewStateData.LoadViewStateData<ComplexAnnotation>(data.NonPropertyData, AnnotationsKey, Annotations, new ViewStateDeserializationCreator<ComplexAnnotation>(CreateComplexAnnotationFromHashtable));
 			}
 		}
 
@@ -106,11 +106,11 @@ namespace NationalInstruments.UI.WebForms
 				// The first pass loads the cursors without their plot references; the second pass
 				// applies only those references to the cursors that now exist. The references are
 				// then put back, so the caller's hashtable is left as it was.
-				ViewStateData.LoadCollection<ComplexCursor>(hashCore, CursorsKey, Cursors);
+				ViewStateData.LoadViewStateData<ComplexCursor>(hashCore, CursorsKey, Cursors);
 				tempHashCore.Add(CursorsKey, returnPlots);
 				if(!noPlotReferences)
 				{
-					ViewStateData.LoadCollection<ComplexCursor>(tempHashCore, CursorsKey, Cursors);
+					ViewStateData.LoadViewStateData<ComplexCursor>(tempHashCore, CursorsKey, Cursors);
 					foreach(Hashtable element in returnPlots)
 					{
 						if(element.Contains(Plot))
@@ -125,12 +125,12 @@ namespace NationalInstruments.UI.WebForms
 
 		private void LoadCustomDivisions(ComplexXAxis serializable, Hashtable hashCore)
 		{
-			ViewStateData.LoadCollection<AxisCustomDivision>(hashCore, CustomDivisions, serializable.CustomDivisions);
+			ViewStateData.LoadViewStateData<AxisCustomDivision>(hashCore, CustomDivisions, serializable.CustomDivisions);
 		}
 
 		private void LoadCustomDivisions(ComplexYAxis serializable, Hashtable hashCore)
 		{
-			ViewStateData.LoadCollection<AxisCustomDivision>(hashCore, CustomDivisions, serializable.CustomDivisions);
+			ViewStateData.LoadViewStateData<AxisCustomDivision>(hashCore, CustomDivisions, serializable.CustomDivisions);
 		}
 
 		internal override void LoadNonPropertyViewState(ViewStateData data)
@@ -139,7 +139,7 @@ namespace NationalInstruments.UI.WebForms
 
 			LoadComplexAnnotationExtraViewState(data);
 
-			XYGraphBehaviorScriptWriter.LoadRanges(ComplexGraphManager, data);
+			GraphWebHelper.LoadViewState(ComplexGraphManager, data);
 		}
 
 		#endregion LoadViewState
@@ -321,9 +321,9 @@ namespace NationalInstruments.UI.WebForms
 		#region Complex Annotation State Management
 		private void SaveComplexAnnotationExtraViewState(ViewStateData data)
 		{
-			if (data != null && data.GetHashCore().ContainsKey(AnnotationsKey))
+			if (data != null && data.NonPropertyData.ContainsKey(AnnotationsKey))
 			{
-				ArrayList annotations = data.GetHashCore()[AnnotationsKey] as ArrayList;
+				ArrayList annotations = data.NonPropertyData[AnnotationsKey] as ArrayList;
 				if (annotations != null)
 				{
 					// Only indexes present in both the live and the saved collection are tagged,
@@ -361,9 +361,9 @@ namespace NationalInstruments.UI.WebForms
 
 		private void LoadComplexAnnotationExtraViewState(ViewStateData data)
 		{
-			if (data != null && data.GetHashCore().ContainsKey(AnnotationsKey))
+			if (data != null && data.NonPropertyData.ContainsKey(AnnotationsKey))
 			{
-				ArrayList annotations = data.GetHashCore()[AnnotationsKey] as ArrayList;
+				ArrayList annotations = data.NonPropertyData[AnnotationsKey] as ArrayList;
 				if (annotations != null)
 				{
 					// The tags are removed again after loading, so they do not stay in the state
@@ -464,7 +464,7 @@ namespace NationalInstruments.UI.WebForms
 			{
 				double[] outerXData = emptyDoubleArray;
 				double[] innerXData = emptyDoubleArray;
-				xyPlotStatePersistence.Save(ref outerXData, ref innerXData);
+				xyPlotStatePersistence.Save(out outerXData, out innerXData);
 				// Data is stored as one complex value per point, with x as the real part and y as
 				// the imaginary part. If the x and y lengths differ, an empty array is stored.
 				if(outerXData != null && innerXData != null && outerXData.Length == innerXData.Length)
@@ -506,7 +506,7 @@ namespace NationalInstruments.UI.WebForms
 
 		internal override int GetInteractionEntryCount()
 		{
-			return XYGraphBehaviorScriptWriter.GetInteractionEntryCount(ComplexGraphManager);
+			return GraphWebHelper.GetInteractionEntryCount(ComplexGraphManager);
 		}
 
 		internal override bool HasEditRanges
@@ -655,7 +655,7 @@ namespace NationalInstruments.UI.WebForms
 
 		internal override void RenderEditRangesBehaviorData(XmlWriter xml)
 		{
-			XYGraphBehaviorScriptWriter.RenderEditRanges(ComplexGraphManager, xml);
+			GraphWebHelper.RenderEditRangesBehaviorData(ComplexGraphManager, xml);
 		}
 
 		internal override bool DispatchRemoteMethod(XmlElement element)
@@ -666,7 +666,7 @@ namespace NationalInstruments.UI.WebForms
 				switch (element.Name)
 				{
 					case "UpdateRange":
-						XYGraphBehaviorScriptWriter.ProcessMUpdateRange(ComplexGraphManager, element);
+						GraphWebHelper.HandleUpdateRangeInteractionEntry(ComplexGraphManager, element);
 						break;
 
 					default:

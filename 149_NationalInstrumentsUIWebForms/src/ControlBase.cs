@@ -78,7 +78,7 @@ namespace NationalInstruments.UI.WebForms
         /// <param name="disposing">True to release both managed and unmanaged
         /// resources; false to release only unmanaged resources.</param>
         protected override void Dispose(
-            Boolean disposing)
+            bool disposing)
         {
             // The IsDisposed check makes a second Dispose call skip manager and broker cleanup, so
             // the handlers are never removed twice and the list is never disposed twice.
@@ -244,7 +244,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
 
-        private Boolean ShouldSerializeBackgroundImageAlignment()
+        private bool ShouldSerializeBackgroundImageAlignment()
         {
             // Whether to serialize is decided by the manager's own per-property tracking, not by
             // comparing against a constant default.
@@ -275,7 +275,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
 
-        private Boolean ShouldSerializeBackgroundImage()
+        private bool ShouldSerializeBackgroundImage()
         {
             return ControlElementManager.ShouldSerializeValue(ControlElement.PropertyBackgroundImage);
         }
@@ -372,7 +372,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
 
-        private new Boolean ShouldSerializeBackColor()
+        private new bool ShouldSerializeBackColor()
         {
             // Unlike the caption and image properties, this decides serialization by comparing
             // with the default colour. A control explicitly set to white is therefore not
@@ -410,7 +410,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
 
-        private new Boolean ShouldSerializeForeColor()
+        private new bool ShouldSerializeForeColor()
         {
             return ForeColor.Equals(DefaultForeColor) == false;
         }
@@ -510,7 +510,7 @@ namespace NationalInstruments.UI.WebForms
             get { return Border.None; }
         }
 
-        private Boolean ShouldSerializeBorder()
+        private bool ShouldSerializeBorder()
         {
             // This uses reference inequality unless Border overloads the != operator. An equal but
             // separate Border instance may therefore still be serialized.
@@ -549,7 +549,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
         
-        private Boolean ShouldSerializeCaption()
+        private bool ShouldSerializeCaption()
         {
             // The caption properties live on ControlBaseManager but are tracked through the
             // ControlElement serialization store, using the keys that ControlBaseManager defines.
@@ -570,7 +570,7 @@ namespace NationalInstruments.UI.WebForms
         /// </summary>
         [Category("Appearance")]
         [Description("A value indicating if the caption is displayed by the control.")]        
-        public Boolean CaptionVisible
+        public bool CaptionVisible
         {
             get
             {
@@ -584,7 +584,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
 
-        private Boolean ShouldSerializeCaptionVisible()
+        private bool ShouldSerializeCaptionVisible()
         {
             return ControlElementManager.ShouldSerializeValue(ControlBaseManager.PropertyCaptionVisible);
         }
@@ -617,7 +617,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
         
-        private Boolean ShouldSerializeCaptionFont()
+        private bool ShouldSerializeCaptionFont()
         {
             return ControlElementManager.ShouldSerializeValue(ControlBaseManager.PropertyCaptionFont);
         }
@@ -651,7 +651,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
         
-        private Boolean ShouldSerializeCaptionForeColor()
+        private bool ShouldSerializeCaptionForeColor()
         {
             return CaptionForeColor.Equals(DefaultCaptionForeColor) == false;
         }
@@ -686,7 +686,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
         
-        private Boolean ShouldSerializeCaptionBackColor()
+        private bool ShouldSerializeCaptionBackColor()
         {
             return CaptionBackColor.Equals(DefaultCaptionBackColor) == false;
         }
@@ -724,7 +724,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
         
-        private Boolean ShouldSerializeCaptionPosition()
+        private bool ShouldSerializeCaptionPosition()
         {
             return ControlElementManager.ShouldSerializeValue(ControlBaseManager.PropertyCaptionPosition);
         }
@@ -761,7 +761,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
         
-        private Boolean ShouldSerializeCaptionVerticalOrientation()
+        private bool ShouldSerializeCaptionVerticalOrientation()
         {
             return ControlElementManager.ShouldSerializeValue(
                 ControlBaseManager.PropertyCaptionVerticalOrientation);
@@ -1222,7 +1222,7 @@ namespace NationalInstruments.UI.WebForms
         #endregion
 
         [EditorBrowsable(EditorBrowsableState.Never)]
-        internal Object Manager
+        internal ControlBaseManager Manager
         {
             get
             {
@@ -1241,7 +1241,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
 
-        private ControlElement ControlElementManager
+        private ControlBaseManager ControlElementManager
         {
             get
             {
@@ -1249,7 +1249,7 @@ namespace NationalInstruments.UI.WebForms
             }
         }
 
-        internal Boolean DesignModeInternal
+        internal bool DesignModeInternal
         {
             get
             {

@@ -182,7 +182,7 @@ namespace NationalInstruments.UI.WebForms
 				// The field and the manager are kept equal; ShouldSerialize reads the field
 				// through the getter.
 				interactionMode = value;
-                DigitalWaveformGraphManager.InteractionMode = value;
+                DigitalWaveformGraphManager.InteractionMode = (DigitalWaveformGraphInteractionModes)(value & DigitalWaveformGraphWebInteractionModes.ExpandCollapseWaveform);
 			}
 		}
 		private bool ShouldSerializeInteractionMode()
@@ -779,8 +779,8 @@ namespace NationalInstruments.UI.WebForms
 		[Category("Data"), Description("Occurs when a new set of data is plotted.")]
         public event EventHandler DataChanged
 		{
-            add { AddHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventDataChanged, value); }
-            remove { RemoveHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventDataChanged, value); }
+            add { AddEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventDataChanged, value); }
+            remove { RemoveEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventDataChanged, value); }
 		}
         /// <include file='NationalInstruments.UI.WebForms.doc.xml' path='/doc/type[@name="NationalInstruments.UI.WebForms.DigitalWaveformGraph"]/methods[@name="OnDataChanged(EventArgs)"]/*' />
         protected virtual void OnDataChanged(EventArgs e)
@@ -801,8 +801,8 @@ namespace NationalInstruments.UI.WebForms
         [Category("Action"), Description("Occurs before a digital signal is collapsed on a digital waveform plot.")]
         public event BeforeDigitalWaveformPlotEventHandler BeforeCollapseWaveform
         {
-            add { AddHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventBeforeCollapseWaveform, value); }
-            remove { RemoveHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventBeforeCollapseWaveform, value); }
+            add { AddEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventBeforeCollapseWaveform, value); }
+            remove { RemoveEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventBeforeCollapseWaveform, value); }
         }
         /// <include file='NationalInstruments.UI.WebForms.doc.xml' path='/doc/type[@name="NationalInstruments.UI.WebForms.DigitalWaveformGraph"]/methods[@name="OnBeforeCollapseWaveform(BeforeDigitalWaveformPlotEventArgs)"]/*' />
         protected virtual void OnBeforeCollapseWaveform(BeforeDigitalWaveformPlotEventArgs e)
@@ -842,8 +842,8 @@ namespace NationalInstruments.UI.WebForms
         [Category("Action"), Description("Occurs before a digital signal is expanded on a digital waveform plot.")]
         public event BeforeDigitalWaveformPlotEventHandler BeforeExpandWaveform
         {
-            add { AddHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventBeforeExpandWaveform, value); }
-            remove { RemoveHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventBeforeExpandWaveform, value); }
+            add { AddEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventBeforeExpandWaveform, value); }
+            remove { RemoveEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventBeforeExpandWaveform, value); }
         }
         /// <include file='NationalInstruments.UI.WebForms.doc.xml' path='/doc/type[@name="NationalInstruments.UI.WebForms.DigitalWaveformGraph"]/methods[@name="OnBeforeExpandWaveform(BeforeDigitalWaveformPlotEventArgs)"]/*' />
         protected virtual void OnBeforeExpandWaveform(BeforeDigitalWaveformPlotEventArgs e)
@@ -863,8 +863,8 @@ namespace NationalInstruments.UI.WebForms
         [Category("Action"), Description("Occurs after a digital signal is collapsed on a digital waveform plot.")]
         public event AfterDigitalWaveformPlotEventHandler AfterCollapseWaveform
         {
-            add { AddHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventAfterCollapseWaveform, value); }
-            remove { RemoveHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventAfterCollapseWaveform, value); }
+            add { AddEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventAfterCollapseWaveform, value); }
+            remove { RemoveEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventAfterCollapseWaveform, value); }
         }
         /// <include file='NationalInstruments.UI.WebForms.doc.xml' path='/doc/type[@name="NationalInstruments.UI.WebForms.DigitalWaveformGraph"]/methods[@name="OnAfterCollapseWaveform(AfterDigitalWaveformPlotEventArgs)"]/*' />
         protected virtual void OnAfterCollapseWaveform(AfterDigitalWaveformPlotEventArgs e)
@@ -901,8 +901,8 @@ namespace NationalInstruments.UI.WebForms
         [Category("Action"), Description("Occurs after a digital signal is expanded on a digital waveform plot.")]
         public event AfterDigitalWaveformPlotEventHandler AfterExpandWaveform
         {
-            add { AddHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventAfterExpandWaveform, value); }
-            remove { RemoveHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventAfterExpandWaveform, value); }
+            add { AddEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventAfterExpandWaveform, value); }
+            remove { RemoveEventHandler(NationalInstruments.Restricted.DigitalWaveformGraphManager.EventAfterExpandWaveform, value); }
         }
         /// <include file='NationalInstruments.UI.WebForms.doc.xml' path='/doc/type[@name="NationalInstruments.UI.WebForms.DigitalWaveformGraph"]/methods[@name="OnAfterExpandWaveform(AfterDigitalWaveformPlotEventArgs)"]/*' />
         protected virtual void OnAfterExpandWaveform(AfterDigitalWaveformPlotEventArgs e)
@@ -993,7 +993,7 @@ namespace NationalInstruments.UI.WebForms
                 {
                     result = true;
                 }
-                else if (HorizontalScrollMode != ScrollMode.None || VerticalScrollMode != ScrollMode.None)
+                else if (HorizontalScrollMode != ScrollMode.Hidden || VerticalScrollMode != ScrollMode.Hidden)
                 {
                     result = true;
                 }
@@ -1015,7 +1015,7 @@ namespace NationalInstruments.UI.WebForms
             if (this.DigitalWaveformGraphManager.ShouldSerializeValue(NationalInstruments.Restricted.DigitalWaveformGraphManager.PropertyYAxisRange))
             {
                 string axisRangeString = WebControlHelper.ConvertToInvariantString<Range>(this.DigitalWaveformGraphManager.YAxisRange);
-                data.Generic.Add(ViewStateCustomAxisKey, axisRangeString);
+                data.NonPropertyData.Add(ViewStateCustomAxisKey, axisRangeString);
             }
 
             GraphWebHelper.SaveViewState(this.DigitalWaveformGraphManager, data);
@@ -1041,23 +1041,23 @@ namespace NationalInstruments.UI.WebForms
         }
 
         /// <summary>
-        /// The range key is removed after it is read so later loading steps that walk data.Generic
+        /// The range key is removed after it is read so later loading steps that walk data.NonPropertyData
         /// do not see it.
         /// </summary>
         internal override void LoadNonPropertyViewState(ViewStateData data)
         {
             base.LoadNonPropertyViewState(data);
 
-            if (data.Generic.ContainsKey(ViewStateCustomAxisKey))
+            if (data.NonPropertyData.ContainsKey(ViewStateCustomAxisKey))
             {
-                string axisRangeString = data.Generic[ViewStateCustomAxisKey] as string;
+                string axisRangeString = data.NonPropertyData[ViewStateCustomAxisKey] as string;
                 // A non-string value under the key is skipped, leaving the current Y-axis range in
                 // place, but the key is still removed.
                 if (axisRangeString != null)
                 {
                     this.DigitalWaveformGraphManager.YAxisRange = WebControlHelper.ConvertFromInvariantString<Range>(axisRangeString);
                 }
-                data.Generic.Remove(ViewStateCustomAxisKey);
+                data.NonPropertyData.Remove(ViewStateCustomAxisKey);
             }
 
             GraphWebHelper.LoadViewState(this.DigitalWaveformGraphManager, data);
@@ -1080,14 +1080,14 @@ namespace NationalInstruments.UI.WebForms
         {
             if (data != null)
             {
-                if (data.Generic.ContainsKey(ViewStateXAxisKey))
+                if (data.NonPropertyData.ContainsKey(ViewStateXAxisKey))
                 {
-                    Hashtable xAxisData = data.Generic[ViewStateXAxisKey] as Hashtable;
+                    Hashtable xAxisData = data.NonPropertyData[ViewStateXAxisKey] as Hashtable;
                     if (xAxisData != null)
                     {
                         if (xAxisData.ContainsKey(ViewStateCustomDivisionsKey))
                         {
-                            ViewStateData.TryLoadDeserializableCollection<AxisCustomDivision>(
+                            ViewStateData.LoadViewStateData<AxisCustomDivision>(
                                 xAxisData, ViewStateCustomDivisionsKey, this.XAxis.CustomDivisions);
                         }
                     }
@@ -1099,13 +1099,13 @@ namespace NationalInstruments.UI.WebForms
         private void LoadPlotsViewState(ViewStateData data)
         {
             if (data != null)
-                ViewStateData.TryLoadSupportsViewStateSerializableCollection<DigitalWaveformPlot>(
-                    data.InternalNonPropertyCollections, CollectionPropertyName, this.Plots, new ViewStateDeserializationCallback<DigitalWaveformPlot>(LoadPlotViewDataCallback));
+                ViewStateData.LoadViewStateData<DigitalWaveformPlot>(
+                    data.NonPropertyData, CollectionPropertyName, this.Plots, new ViewStateDeserializationCallback<DigitalWaveformPlot>(LoadPlotViewDataCallback));
         }
 
         private void LoadPlotViewDataCallback(DigitalWaveformPlot plot, Hashtable data)
         {
-            ViewStateData.TryLoadDeserializableCollection<DigitalSignalPlot>(data, ViewStateCollectionSignalPlotsKey, plot.SignalPlots);
+            ViewStateData.LoadViewStateData<DigitalSignalPlot>(data, ViewStateCollectionSignalPlotsKey, plot.SignalPlots);
         }
 
         /// <summary>
@@ -1119,11 +1119,11 @@ namespace NationalInstruments.UI.WebForms
             DigitalWaveformStateManagementArgs args = new DigitalWaveformStateManagementArgs(Context, StateId, EmptyWaveformArray);
             DataStateManagement.Load(this, args);
 
-            // Plots must exist before RestoreData hands the waveforms to the manager, which is why
+            // Plots must exist before SetWaveforms hands the waveforms to the manager, which is why
             // EnsurePlotsForWaveforms comes first.
             NationalInstruments.DigitalWaveform[] waveforms = args.GetWaveforms();
             this.EnsurePlotsForWaveforms(waveforms);
-            DigitalWaveformGraphManager.RestoreData(waveforms);
+            DigitalWaveformGraphManager.SetWaveforms(waveforms);
         }
 
         #endregion

@@ -24,7 +24,7 @@ namespace NationalInstruments.UI.WebForms
     /// </summary>
     [ToolboxItem("NationalInstruments.UI.Internal.Design.WebForms.WebFormsToolboxItem, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4"), 
     Designer("NationalInstruments.UI.Internal.Design.WebForms.DynamicWebImageDesigner, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4")]
-    [ControlBuilder(typeof(MiscellaneousControlBuilder))]    
+    [ControlBuilder(typeof(DynamicWebImageBuilder))]    
     public abstract class DynamicWebImage : WebControl, IServiceProvider, 
        IRefreshCallbackEventHandler, IPostBackEventHandler, IPostBackDataHandler, ICallbackEventHandler
     {
@@ -47,7 +47,7 @@ namespace NationalInstruments.UI.WebForms
         private bool imageInputClick;
         private int imageInputClickX;
         private int imageInputClickY;
-        private ViewStateStore viewState;
+        private ViewStateData viewState;
         private static readonly object EventDrawImage = new object();
 
         #region Construction and Destruction
@@ -427,7 +427,7 @@ namespace NationalInstruments.UI.WebForms
             // against it, so only values changed after tracking began are persisted.
             if (this.viewState == null)
             {
-                this.viewState = ViewStateStore.CaptureState(this);
+                this.viewState = ViewStateData.CaptureState(this);
             }
         }
 
@@ -441,7 +441,7 @@ namespace NationalInstruments.UI.WebForms
         /// </returns>
         protected override object SaveViewState()
         {
-            ViewStateStore data = ViewStateStore.CaptureState(this);
+            ViewStateData data = ViewStateData.CaptureState(this);
             if (this.viewState != null)
             {
                 // Values that still match the tracking snapshot are dropped, which keeps the saved
@@ -457,7 +457,7 @@ namespace NationalInstruments.UI.WebForms
         /// Save non-property view state to the return value.
         /// </summary>
         /// <param name="data">The data to save.</param>
-        internal virtual void SaveNonPropertyViewState(ViewStateStore data)
+        internal virtual void SaveNonPropertyViewState(ViewStateData data)
         {            
         }
 
@@ -467,9 +467,9 @@ namespace NationalInstruments.UI.WebForms
         /// <param name="savedState">An <see cref="Object"/> that represents the control state to be restored.</param>
         protected override void LoadViewState(object savedState)
         {
-            // Anything FromPair cannot read as a ViewStateStore returns null and falls back to the
+            // Anything FromPair cannot read as a ViewStateData returns null and falls back to the
             // base StateBag handling.
-            ViewStateStore state = ViewStateStore.FromPair(savedState);
+            ViewStateData state = ViewStateData.FromPair(savedState);
             if (state != null)
             {
                 // These steps run in a fixed order. Non-property data is applied first, then
@@ -488,15 +488,15 @@ namespace NationalInstruments.UI.WebForms
             }
         }
         
-        internal virtual void LoadNonPropertyViewState(ViewStateStore data)
+        internal virtual void LoadNonPropertyViewState(ViewStateData data)
         {       
         }
 
-        internal virtual void LoadCollectionPropertiesViewState(ViewStateStore data)
+        internal virtual void LoadCollectionPropertiesViewState(ViewStateData data)
         {            
         }
 
-        internal virtual void LoadViewStatePostProcessedVirtualProxies(ViewStateStore data)
+        internal virtual void LoadViewStatePostProcessedVirtualProxies(ViewStateData data)
         {        
         }
                 
@@ -539,10 +539,10 @@ namespace NationalInstruments.UI.WebForms
                 
                 if (this.UsesClientSupport)
                 {
-                    ClientSupport.RegisterClientScripts(this);
+                    WebControlHelper.RegisterClientSupportScript(this);
                     if (this.UsesBehaviorSupport)
                     {
-                        ClientSupport.RegisterBehaviorScripts(this, this.Context);
+                        WebControlHelper.RegisterBehaviorScript(this, this.Context);
                     }
                 }
             }
@@ -612,12 +612,12 @@ namespace NationalInstruments.UI.WebForms
                         writer.AddAttribute(HtmlTextWriterAttribute.Longdesc, this.ResolveClientUrl(this.DescriptionUrl));                        
                     }
 
-                    Stage capabilities = BrowserCapabilities.GetCapabilities(this.Context);
+                    ClientCapabilityLevel capabilities = BrowserHelper.GetIEVersion(this.Context);
                     if (!this.Selectable)
                     {
-                        // The thresholds are checked independently. A browser at Step3 or higher
+                        // The thresholds are checked independently. A browser at IExplore55 or higher
                         // receives both onselectstart and unselectable.
-                        if (capabilities >= Stage.Step1)
+                        if (capabilities >= ClientCapabilityLevel.IExplore4)
                         {
                             // When making an image unselectable on non-IE browsers, 
                             // they will also disable drag and drop of the image, 
@@ -626,16 +626,16 @@ namespace NationalInstruments.UI.WebForms
                             writer.AddAttribute("onselectstart", "return false;");
                         }
                         
-                        if (capabilities >= Stage.Step3)
+                        if (capabilities >= ClientCapabilityLevel.IExplore55)
                         {                            
                             // unselectable="on" disallows selecting the image on IE and other browsers that support this attribute.
                             writer.AddAttribute("unselectable", "on");                            
                         }
                     }
                     
-                    // The galleryimg attribute is written only for browsers at Step4 or higher,
+                    // The galleryimg attribute is written only for browsers at IExplore6 or higher,
                     // and only while the toolbar is disabled.
-                    if (!this.ImageToolBarEnabled && capabilities >= Stage.Step4)
+                    if (!this.ImageToolBarEnabled && capabilities >= ClientCapabilityLevel.IExplore6)
                     {                        
                         writer.AddAttribute("galleryimg", "no");
                     }
@@ -697,9 +697,9 @@ namespace NationalInstruments.UI.WebForms
         {
             get
             {
-                // Rich client interaction needs the control to be enabled and a browser at Step2
+                // Rich client interaction needs the control to be enabled and a browser at IExplore5
                 // or higher.
-                return this.Enabled && BrowserCapabilities.GetCapabilities(this.Context) >= Stage.Step2;
+                return this.Enabled && BrowserHelper.GetIEVersion(this.Context) >= ClientCapabilityLevel.IExplore5;
             }
         }
 
@@ -1400,7 +1400,7 @@ namespace NationalInstruments.UI.WebForms
                 System.Drawing.Image image,
                 ImageType imageType)
             {
-                string guid = ClientSupport.CreateUniqueId();
+                string guid = WebControlHelper.NewGuidString();
                 // The file name is a unique id plus the image type's Name as extension, placed in
                 // the system temp folder. The URI is the file: URI of that path.
                 string path = System.IO.Path.GetTempPath() + guid + "." + imageType.Name;
@@ -1612,7 +1612,7 @@ namespace NationalInstruments.UI.WebForms
                 // across postbacks for as long as the page's control state round-trips.
                 if (this.stateId == null)
                 {
-                    this.stateId = ClientSupport.CreateUniqueId();
+                    this.stateId = WebControlHelper.NewGuidString();
                 }
 
                 return stateId;

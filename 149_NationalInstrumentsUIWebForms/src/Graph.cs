@@ -86,12 +86,12 @@ namespace NationalInstruments.UI.WebForms
 
         private bool ShouldSerializePlotAreaBorder()
         {
-            return ((ControlElement)GraphManager).ShouldSerializeValue(GraphManager.PropertyPlotAreaBorder);
+            return GraphManager.ShouldSerializeValue(GraphManager.PropertyPlotAreaBorder);
         }
 
         private void ResetPlotAreaBorder()
         {
-            ((ControlElement)GraphManager).ResetValue(GraphManager.PropertyPlotAreaBorder);
+            GraphManager.ResetValue(GraphManager.PropertyPlotAreaBorder);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -124,12 +124,12 @@ namespace NationalInstruments.UI.WebForms
 
         private bool ShouldSerializePlotAreaColor()
         {
-            return ((ControlElement)GraphManager).ShouldSerializeValue(GraphManager.PropertyPlotAreaColor);
+            return GraphManager.ShouldSerializeValue(GraphManager.PropertyPlotAreaColor);
         }
 
         private void ResetPlotAreaColor()
         {
-            ((ControlElement)GraphManager).ResetValue(GraphManager.PropertyPlotAreaColor);
+            GraphManager.ResetValue(GraphManager.PropertyPlotAreaColor);
         }
 
         [TypeConverter(typeof(Base64ImageConverter))]
@@ -150,12 +150,12 @@ namespace NationalInstruments.UI.WebForms
 
         private bool ShouldSerializePlotAreaImage()
         {
-            return ((ControlElement)GraphManager).ShouldSerializeValue(GraphManager.PropertyPlotAreaImage);
+            return GraphManager.ShouldSerializeValue(GraphManager.PropertyPlotAreaImage);
         }
 
         private void ResetPlotAreaImage()
         {
-            ((ControlElement)GraphManager).ResetValue(GraphManager.PropertyPlotAreaImage);
+            GraphManager.ResetValue(GraphManager.PropertyPlotAreaImage);
         }
 
         [Description("The alignment of the image that is displayed in the plot area of the graph.")]
@@ -182,12 +182,12 @@ namespace NationalInstruments.UI.WebForms
 
         private bool ShouldSerializePlotAreaImageAlignment()
         {
-            return ((ControlElement)GraphManager).ShouldSerializeValue(GraphManager.PropertyPlotAreaImageAlignment);
+            return GraphManager.ShouldSerializeValue(GraphManager.PropertyPlotAreaImageAlignment);
         }
 
         private void ResetPlotAreaImageAlignment()
         {
-            ((ControlElement)GraphManager).ResetValue(GraphManager.PropertyPlotAreaImageAlignment);
+            GraphManager.ResetValue(GraphManager.PropertyPlotAreaImageAlignment);
         }
 
         [Description("The color of a selection in the graph.")]
@@ -260,12 +260,12 @@ namespace NationalInstruments.UI.WebForms
 
         private bool ShouldSerializeZoomFactor()
         {
-            return ((ControlElement)GraphManager).ShouldSerializeValue(GraphManager.PropertyZoomFactor);
+            return GraphManager.ShouldSerializeValue(GraphManager.PropertyZoomFactor);
         }
 
         private void ResetZoomFactor()
         {
-            ((ControlElement)GraphManager).ResetValue(GraphManager.PropertyZoomFactor);
+            GraphManager.ResetValue(GraphManager.PropertyZoomFactor);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -373,9 +373,7 @@ namespace NationalInstruments.UI.WebForms
             {
                 throw ExceptionBuilderBase.ArgumentOutOfRangeNaNOrInfinity("virtualY");
             }
-            // The float coordinates are widened to double for the manager. Widening from float to
-            // double never loses precision.
-            GraphManager.ZoomAroundPoint(zoomFactor, (double)virtualX, (double)virtualY);
+            GraphManager.ZoomAroundPoint(zoomFactor, virtualX, virtualY);
         }
 
         public void ZoomXY(RectangleF virtualRectangle)
@@ -916,7 +914,7 @@ namespace NationalInstruments.UI.WebForms
             // Custom cursors are turned on only when the detected Internet Explorer level is at
             // least version 6.
             ClientCapabilityLevel level = BrowserHelper.GetIEVersion(Context);
-            return WebControlHelper.BoolToString(level >= ClientCapabilityLevel.InternetExplorer6);
+            return WebControlHelper.BoolToString(level >= ClientCapabilityLevel.IExplore6);
         }
 
         internal virtual string GetInteractionModeAttribute()

@@ -308,11 +308,11 @@ namespace NationalInstruments.UI.WebForms
 		{
 			add
 			{
-				this.AddHandler(LegendManager.EventBeforeDrawItem, value);
+				this.AddEventHandler(LegendManager.EventBeforeDrawItem, value);
 			}
 			remove
 			{
-				this.RemoveHandler(LegendManager.EventBeforeDrawItem, value);
+				this.RemoveEventHandler(LegendManager.EventBeforeDrawItem, value);
 			}
 		}
 
@@ -342,11 +342,11 @@ namespace NationalInstruments.UI.WebForms
 		{
 			add
 			{
-				this.AddHandler(global::NationalInstruments.Restricted.LegendManager.EventAfterDrawItem, value);
+				this.AddEventHandler(global::NationalInstruments.Restricted.LegendManager.EventAfterDrawItem, value);
 			}
 			remove
 			{
-				this.RemoveHandler(global::NationalInstruments.Restricted.LegendManager.EventAfterDrawItem, value);
+				this.RemoveEventHandler(global::NationalInstruments.Restricted.LegendManager.EventAfterDrawItem, value);
 			}
 		}
 
@@ -371,11 +371,11 @@ namespace NationalInstruments.UI.WebForms
 		{
 			add
 			{
-				this.AddHandler(global::NationalInstruments.Restricted.LegendManager.EventItemsChanged, value);
+				this.AddEventHandler(global::NationalInstruments.Restricted.LegendManager.EventItemsChanged, value);
 			}
 			remove
 			{
-				this.RemoveHandler(global::NationalInstruments.Restricted.LegendManager.EventItemsChanged, value);
+				this.RemoveEventHandler(global::NationalInstruments.Restricted.LegendManager.EventItemsChanged, value);
 			}
 		}
 
@@ -474,7 +474,7 @@ namespace NationalInstruments.UI.WebForms
             if (data != null)
             {
                 // Collection: Items
-                ViewStateData.LoadSubCollectionViewState<LegendItem>(data.GetCollectionData(), Legend.PropertyItems, Items);
+                ViewStateData.LoadViewStateData<LegendItem>(data.NonPropertyData, Legend.PropertyItems, Items);
             }
         }
 
@@ -524,7 +524,7 @@ namespace NationalInstruments.UI.WebForms
             if (page != null && proxy != null)
             {
                 // Try to find the control that owns the legend item source.
-                Control associatedControl = PageControlFinder.FindControl(page, proxy.OwnerId);
+                Control associatedControl = PageControls.FindControl(page, proxy.OwnerId);
                 if (associatedControl != null)
                 {
                     // Get the legend item source provider from the control.
@@ -594,7 +594,7 @@ namespace NationalInstruments.UI.WebForms
             if (BehaviorScripts.IsRemoteMethodResult(this.CallbackEventArgument))
             {
                 this.ProcessLegendData(this.CallbackEventArgument);
-                string imageUrl = this.GenerateImageUrl(true);
+                string imageUrl = this.GetImageUrl(true);
                 result = this.GetLegendDataString(imageUrl);
             }
             else
@@ -795,10 +795,10 @@ namespace NationalInstruments.UI.WebForms
             string hsDataRange    = WebControlHelper.ConvertToInvariantString<Range>(this.LegendManager.HorizontalScrollBarDataRange);
             string vsViewRange    = WebControlHelper.ConvertToInvariantString<Range>(this.LegendManager.VerticalScrollBarViewRange);
             string vsDataRange    = WebControlHelper.ConvertToInvariantString<Range>(this.LegendManager.VerticalScrollBarDataRange);
-            data.GetNonPropertyData().Add(NonPropertyLastHSScrollBarViewRange, hsViewRange);
-            data.GetNonPropertyData().Add(NonPropertyLastHSScrollBarDataRange, hsDataRange);
-            data.GetNonPropertyData().Add(NonPropertyLastVSScrollBarViewRange, vsViewRange);
-            data.GetNonPropertyData().Add(NonPropertyLastVSScrollBarDataRange, vsDataRange);
+            data.NonPropertyData.Add(NonPropertyLastHSScrollBarViewRange, hsViewRange);
+            data.NonPropertyData.Add(NonPropertyLastHSScrollBarDataRange, hsDataRange);
+            data.NonPropertyData.Add(NonPropertyLastVSScrollBarViewRange, vsViewRange);
+            data.NonPropertyData.Add(NonPropertyLastVSScrollBarDataRange, vsDataRange);
         }
 
         /// <summary>
@@ -851,12 +851,12 @@ namespace NationalInstruments.UI.WebForms
 
             // Load Last Scroll Bar Ranges.
             string emptyRange = WebControlHelper.ConvertToInvariantString<Range>(Range.Empty);
-            if (data.GetNonPropertyData().ContainsKey(NonPropertyLastHSScrollBarViewRange) && data.GetNonPropertyData().ContainsKey(NonPropertyLastHSScrollBarDataRange))
+            if (data.NonPropertyData.ContainsKey(NonPropertyLastHSScrollBarViewRange) && data.NonPropertyData.ContainsKey(NonPropertyLastHSScrollBarDataRange))
             {
-                this.savedViewState_lastHSScrollBarViewRange = data.GetNonPropertyData()[NonPropertyLastHSScrollBarViewRange] as string;
-                this.savedViewState_lastHSScrollBarDataRange = data.GetNonPropertyData()[NonPropertyLastHSScrollBarDataRange] as string;
-                data.GetNonPropertyData().Remove(NonPropertyLastHSScrollBarViewRange);
-                data.GetNonPropertyData().Remove(NonPropertyLastHSScrollBarDataRange);
+                this.savedViewState_lastHSScrollBarViewRange = data.NonPropertyData[NonPropertyLastHSScrollBarViewRange] as string;
+                this.savedViewState_lastHSScrollBarDataRange = data.NonPropertyData[NonPropertyLastHSScrollBarDataRange] as string;
+                data.NonPropertyData.Remove(NonPropertyLastHSScrollBarViewRange);
+                data.NonPropertyData.Remove(NonPropertyLastHSScrollBarDataRange);
 
                 if (this.savedViewState_lastHSScrollBarViewRange == emptyRange)
                     this.savedViewState_lastHSScrollBarViewRange = null;
@@ -865,12 +865,12 @@ namespace NationalInstruments.UI.WebForms
                     this.savedViewState_lastHSScrollBarDataRange = null;
             }
 
-            if (data.GetNonPropertyData().ContainsKey(NonPropertyLastVSScrollBarViewRange) && data.GetNonPropertyData().ContainsKey(NonPropertyLastVSScrollBarDataRange))
+            if (data.NonPropertyData.ContainsKey(NonPropertyLastVSScrollBarViewRange) && data.NonPropertyData.ContainsKey(NonPropertyLastVSScrollBarDataRange))
             {
-                this.savedViewState_lastVSScrollBarViewRange = data.GetNonPropertyData()[NonPropertyLastVSScrollBarViewRange] as string;
-                this.savedViewState_lastVSScrollBarDataRange = data.GetNonPropertyData()[NonPropertyLastVSScrollBarDataRange] as string;
-                data.GetNonPropertyData().Remove(NonPropertyLastVSScrollBarViewRange);
-                data.GetNonPropertyData().Remove(NonPropertyLastVSScrollBarDataRange);
+                this.savedViewState_lastVSScrollBarViewRange = data.NonPropertyData[NonPropertyLastVSScrollBarViewRange] as string;
+                this.savedViewState_lastVSScrollBarDataRange = data.NonPropertyData[NonPropertyLastVSScrollBarDataRange] as string;
+                data.NonPropertyData.Remove(NonPropertyLastVSScrollBarViewRange);
+                data.NonPropertyData.Remove(NonPropertyLastVSScrollBarDataRange);
 
                 if (this.savedViewState_lastVSScrollBarViewRange == emptyRange)
                     this.savedViewState_lastVSScrollBarViewRange = null;

@@ -144,7 +144,7 @@ namespace NationalInstruments.UI.WebForms
         /// Gets or sets the style that determines the appearance of the meter.
         /// </summary>
         /// <value>
-        /// The style that determines the appearance of the control. <see cref="P:NationalInstruments.UI.WebForms.MeterStyle.Default"/>
+        /// The style that determines the appearance of the control. <see cref="P:NationalInstruments.UI.MeterStyle.Default"/>
         /// is the default value.
         /// </value>
         /// <exception cref="System.ObjectDisposedException">
@@ -152,7 +152,7 @@ namespace NationalInstruments.UI.WebForms
         /// </exception>
         [System.ComponentModel.Category("Appearance")]
         [System.ComponentModel.Description("The style that determines the appearance of the meter.")]
-        public NationalInstruments.UI.WebForms.MeterStyle MeterStyle
+        public NationalInstruments.UI.MeterStyle MeterStyle
         {
             get
             {

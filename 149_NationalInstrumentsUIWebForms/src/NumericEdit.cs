@@ -70,7 +70,7 @@ namespace NationalInstruments.UI.WebForms
 		private HorizontalAlign textAlign;
 		private string callbackEventArgument;
 		private double? lastBeforeChangeValue;
-		private ViewStateStore changes;
+		private ViewStateData changes;
 		private NumericEditWebInteractionMouseCursors interactionMouseCursors;
 
 		#endregion Fields
@@ -738,7 +738,7 @@ namespace NationalInstruments.UI.WebForms
 			// The refresh result carries the same formatted text, hidden field id and persisted
 			// value that a normal render produces.
 			return RefreshCallbackResult.CreateValueResult(
-				ClientID, GetFormattedValue(), ClientSupport.GetUniqueHiddenFieldId(this), GetPersistedValue());
+				ClientID, GetFormattedValue(), WebControlHelper.GetHiddenFieldId(this), GetPersistedValue());
 		}
 
 		/// <summary>
@@ -753,7 +753,7 @@ namespace NationalInstruments.UI.WebForms
 
 			if (postCollection != null) 
 			{
-				string postValue = postCollection[ClientSupport.GetUniqueHiddenFieldId(this)];
+				string postValue = postCollection[WebControlHelper.GetHiddenFieldId(this)];
 				double newPostValue;
 
 				// The value is read from the hidden field registered in OnPreRender, not from
@@ -839,13 +839,13 @@ namespace NationalInstruments.UI.WebForms
 
 			// The result is built even when parsing failed or a handler cancelled, so the client
 			// always receives the current server value and its persisted form.
-			string scriptReference = ClientSupport.GetClientBehaviorReference(this);
+			string scriptReference = WebControlHelper.GetBehaviorName(this);
 			string uniqueId = UniqueID;
 			string formattedValue = GetFormattedValue();
-			string hiddenFieldId = ClientSupport.GetUniqueHiddenFieldId(this);
+			string hiddenFieldId = WebControlHelper.GetHiddenFieldId(this);
 			string persistedValue = GetPersistedValue();
 
-			return ClientScriptBuilder.NumericEditScript.BuildCallbackResult(scriptReference, uniqueId, formattedValue, hiddenFieldId, persistedValue);
+			return ClientScripts.NumericEditClientScripts.JoinArguments(scriptReference, uniqueId, formattedValue, hiddenFieldId, persistedValue);
 		}
 		#endregion Protected Methods
 
@@ -874,12 +874,12 @@ namespace NationalInstruments.UI.WebForms
 			// enabled.
 			if (!DesignMode && UsesClientSupport)
 			{
-				ClientSupport.CreateControlObject(this);
+				WebControlHelper.RegisterClientSupportScript(this);
 			}
 
 			if (UsesBehaviorSupport)
 			{
-				ClientSupport.CreateServerBehaviorState(this, Context);
+				WebControlHelper.RegisterBehaviorScript(this, Context);
 			}
 
 			if (Page != null && Page.ClientScript != null)
@@ -887,12 +887,12 @@ namespace NationalInstruments.UI.WebForms
 				// The persisted form of Value goes in a hidden field on every render. LoadPostData
 				// reads this field back, so FormatMode must be able to parse what the Persistence
 				// state produces.
-				ScriptManager.RegisterHiddenField(this, ClientSupport.GetUniqueHiddenFieldId(this), GetPersistedValue());
+				ScriptManager.RegisterHiddenField(this, WebControlHelper.GetHiddenFieldId(this), GetPersistedValue());
 
 				// Re-attach the client behavior to the control upon asynchronous postback.
 				if (CanUseClientBehavior)
 				{
-					ScriptManager.RegisterStartupScript(this, typeof(NumericEdit), ClientSupport.GetClientBehaviorScriptKeyName(this), ClientBehaviors.NumericEditBehavior.BuildStartupScript(this), true);
+					ScriptManager.RegisterStartupScript(this, typeof(NumericEdit), WebControlHelper.GetBehaviorId(this), BehaviorScripts.NumericEditScripts.BuildNumericEditScript(this), true);
 				}
 			}
 		}
@@ -914,7 +914,7 @@ namespace NationalInstruments.UI.WebForms
 			// behavior can be used.
 			if (CanUseClientBehavior)
 			{
-				writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientSupport.GetClientDesignStateId(this));
+				writer.AddAttribute(HtmlTextWriterAttribute.Id, WebControlHelper.GetXmlFieldId(this));
 				writer.RenderBeginTag(HtmlTextWriterTag.Xml);
 				WriteClientDesignState(writer);
 				writer.RenderEndTag();
@@ -965,7 +965,7 @@ namespace NationalInstruments.UI.WebForms
 			{
 				// The baseline is captured only once, on the first call, so later SaveViewState
 				// calls compare against the state from when tracking began.
-				changes = ViewStateStore.CaptureState(this);
+				changes = ViewStateData.CaptureState(this);
 			}
 		}
 
@@ -974,7 +974,7 @@ namespace NationalInstruments.UI.WebForms
 		/// </summary>
 		protected override object SaveViewState()
 		{
-			ViewStateStore newChanges = ViewStateStore.CaptureState(this);
+			ViewStateData newChanges = ViewStateData.CaptureState(this);
 
 			if (changes != null)
 			{
@@ -991,7 +991,7 @@ namespace NationalInstruments.UI.WebForms
 		/// </summary>
 		protected override void LoadViewState(object savedState)
 		{
-			ViewStateStore loadedChanges = ViewStateStore.FromPair(savedState);
+			ViewStateData loadedChanges = ViewStateData.FromPair(savedState);
 			if (loadedChanges != null)
 			{
 				try
@@ -1008,7 +1008,7 @@ namespace NationalInstruments.UI.WebForms
 			}
 			else
 			{
-				// When the saved state is not a ViewStateStore pair, it is passed to the base
+				// When the saved state is not a ViewStateData pair, it is passed to the base
 				// class unchanged.
 				base.LoadViewState(savedState);
 			}
@@ -1033,12 +1033,12 @@ namespace NationalInstruments.UI.WebForms
 		{
 			// Client behavior needs the control to be enabled and a browser adapter category of at
 			// least CompactFramework.
-			get { return Enabled && (BrowserCapabilities.GetAdapterCategory(Context) >= AdapterCategory.CompactFramework); }
+			get { return Enabled && (BrowserHelper.GetIEVersion(Context) >= ClientCapabilityLevel.IExplore5); }
 		}
 
 		private bool SupportsRichClientInteraction
 		{
-			get { return Editable && BrowserCapabilities.SupportsRichClientInteraction(Page); }
+			get { return Editable && BrowserHelper.SupportsAjaxCallbacks(Page); }
 		}
 
 		private bool Editable
@@ -1156,7 +1156,7 @@ namespace NationalInstruments.UI.WebForms
 		{
 			if (writer != null && !DesignMode)
 			{
-				writer.AddAttribute(s_htmlOnFocus, ClientScriptBuilder.NumericEditScript.OnFocus(this));
+				writer.AddAttribute(s_htmlOnFocus, ClientScripts.NumericEditClientScripts.BuildOnFocusScript(this));
 
 				if (Page != null)
 				{
@@ -1168,21 +1168,21 @@ namespace NationalInstruments.UI.WebForms
 						PostBackOptions postBack = BuildPostBackOptions();
 						string postBackEventReference = Page.ClientScript.GetPostBackEventReference(postBack);
 
-						writer.AddAttribute(HtmlTextWriterAttribute.Onchange, ClientScriptBuilder.NumericEditScript.OnChange(this, postBackEventReference));
+						writer.AddAttribute(HtmlTextWriterAttribute.Onchange, ClientScripts.NumericEditClientScripts.BuildOnChangeWithScript(this, postBackEventReference));
 						writer.AddAttribute(s_htmlOnKeyPress, s_onKeyPressGetEndIfAutoPost);
 					}
 					else if (SupportsRichClientInteraction)
 					{
-						string callbackTargetControlString = ClientSupport.ComputeCallbackTargetControlString(ClientID);
-						string clientCallbackString = ClientScriptBuilder.NumericEditScript.BuildClientCallbackString(this);
+						string callbackTargetControlString = WebControlHelper.QuoteString(ClientID);
+						string clientCallbackString = ClientScripts.NumericEditClientScripts.BuildCallbackArgumentScript(this);
 						string callbackEventReference = Page.ClientScript.GetCallbackEventReference(this, clientCallbackString, s_onCallbackSuccessJSHandler, callbackTargetControlString);
 
 						writer.AddAttribute(s_htmlOnKeyPress, s_onKeyPressWithClientCallback);
-						writer.AddAttribute(HtmlTextWriterAttribute.Onchange, ClientScriptBuilder.NumericEditScript.OnChange(this, callbackEventReference));
+						writer.AddAttribute(HtmlTextWriterAttribute.Onchange, ClientScripts.NumericEditClientScripts.BuildOnChangeWithScript(this, callbackEventReference));
 					}
 					else
 					{
-						writer.AddAttribute(HtmlTextWriterAttribute.Onchange, ClientScriptBuilder.NumericEditScript.OnChange(this));
+						writer.AddAttribute(HtmlTextWriterAttribute.Onchange, ClientScripts.NumericEditClientScripts.BuildOnChangeScript(this));
 					}
 				}
 			}

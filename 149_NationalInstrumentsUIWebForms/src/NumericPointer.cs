@@ -15,7 +15,7 @@ namespace NationalInstruments.UI.WebForms
     using System.Xml;
 
     [Designer("NationalInstruments.UI.Internal.Design.WebForms.NumericPointerDesigner, NationalInstruments.UI.Design, Version=19.0.0.22, Culture=neutral, PublicKeyToken=dc6ad606294fc298")]
-    [ControlBuilder(typeof(NumericPointerControlBuilder))]
+    [ControlBuilder(typeof(DynamicWebImageBuilder))]
     [ValidationProperty("Value")]
     [DefaultProperty("Value")]
     [DefaultEvent("AfterChangeValue")]
@@ -376,11 +376,11 @@ namespace NationalInstruments.UI.WebForms
         {
             add
             {
-                base.AddHandler(NumericPointerManager.EventBeforeChangeValue, value);
+                base.AddEventHandler(NumericPointerManager.EventBeforeChangeValue, value);
             }
             remove
             {
-                base.RemoveHandler(NumericPointerManager.EventBeforeChangeValue, value);
+                base.RemoveEventHandler(NumericPointerManager.EventBeforeChangeValue, value);
             }
         }
 
@@ -390,11 +390,11 @@ namespace NationalInstruments.UI.WebForms
         {
             add
             {
-                base.AddHandler(NumericPointerManager.EventAfterChangeValue, value);
+                base.AddEventHandler(NumericPointerManager.EventAfterChangeValue, value);
             }
             remove
             {
-                base.RemoveHandler(NumericPointerManager.EventAfterChangeValue, value);
+                base.RemoveEventHandler(NumericPointerManager.EventAfterChangeValue, value);
             }
         }
 
@@ -404,11 +404,11 @@ namespace NationalInstruments.UI.WebForms
         {
             add
             {
-                base.AddHandler(NumericPointerManager.EventRangeFillsChanged, value);
+                base.AddEventHandler(NumericPointerManager.EventRangeFillsChanged, value);
             }
             remove
             {
-                base.RemoveHandler(NumericPointerManager.EventRangeFillsChanged, value);
+                base.RemoveEventHandler(NumericPointerManager.EventRangeFillsChanged, value);
             }
         }
 
@@ -418,11 +418,11 @@ namespace NationalInstruments.UI.WebForms
         {
             add
             {
-                base.AddHandler(NumericPointerManager.EventCustomDivisionsChanged, value);
+                base.AddEventHandler(NumericPointerManager.EventCustomDivisionsChanged, value);
             }
             remove
             {
-                base.RemoveHandler(NumericPointerManager.EventCustomDivisionsChanged, value);
+                base.RemoveEventHandler(NumericPointerManager.EventCustomDivisionsChanged, value);
             }
         }
 
@@ -432,11 +432,11 @@ namespace NationalInstruments.UI.WebForms
         {
             add
             {
-                base.AddHandler(NumericPointerManager.EventValueEnterRange, value);
+                base.AddEventHandler(NumericPointerManager.EventValueEnterRange, value);
             }
             remove
             {
-                base.RemoveHandler(NumericPointerManager.EventValueEnterRange, value);
+                base.RemoveEventHandler(NumericPointerManager.EventValueEnterRange, value);
             }
         }
 
@@ -446,11 +446,11 @@ namespace NationalInstruments.UI.WebForms
         {
             add
             {
-                base.AddHandler(NumericPointerManager.EventValueLeaveRange, value);
+                base.AddEventHandler(NumericPointerManager.EventValueLeaveRange, value);
             }
             remove
             {
-                base.RemoveHandler(NumericPointerManager.EventValueLeaveRange, value);
+                base.RemoveEventHandler(NumericPointerManager.EventValueLeaveRange, value);
             }
         }
 
@@ -1255,8 +1255,8 @@ namespace NationalInstruments.UI.WebForms
             base.LoadCollectionPropertiesViewState(data);
             if (data != null)
             {
-                ViewStateData.LoadCollectionPropertyState<ScaleCustomDivision>(data.GetCollectionsState(), customDivisionsKey, this.CustomDivisions);
-                ViewStateData.LoadCollectionPropertyState<ScaleRangeFill>(data.GetCollectionsState(), rangeFillsKey, this.RangeFills);
+                ViewStateData.LoadViewStateData<ScaleCustomDivision>(data.NonPropertyData, customDivisionsKey, this.CustomDivisions);
+                ViewStateData.LoadViewStateData<ScaleRangeFill>(data.NonPropertyData, rangeFillsKey, this.RangeFills);
             }
         }
 

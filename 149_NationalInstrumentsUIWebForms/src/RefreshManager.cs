@@ -67,13 +67,13 @@ namespace NationalInstruments.UI.WebForms
                 EnsureNotDisposed();
                 // Kept in view state so the setting persists across postbacks and can be changed
                 // by handlers.
-                return ClientSupport.GetStructValue(this.ViewState, RefreshManager.propertyEnabled, defaultEnabled);
+                return WebControlHelper.GetViewStateValue(this.ViewState, RefreshManager.propertyEnabled, defaultEnabled);
             }
 
             set
             {
                 EnsureNotDisposed();
-                ClientSupport.SetStructValue(this.ViewState, RefreshManager.propertyEnabled, value);
+                WebControlHelper.SetViewStateValue(this.ViewState, RefreshManager.propertyEnabled, value);
             }
         }
         bool ShouldSerializeEnabled()
@@ -83,7 +83,7 @@ namespace NationalInstruments.UI.WebForms
 
         void ResetEnabled()
         {
-            ClientSupport.ClearValue(this.ViewState, RefreshManager.propertyEnabled);
+            WebControlHelper.ClearViewStateValue(this.ViewState, RefreshManager.propertyEnabled);
         }
         /// <summary>
         /// Gets the collection of controls that are updated by default when the Refresh 

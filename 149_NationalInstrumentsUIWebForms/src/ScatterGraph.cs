@@ -526,7 +526,7 @@ namespace NationalInstruments.UI.WebForms
             {
                 // Saved plot settings are stored under the "Plots" key and are read back into the
                 // existing collection.
-                ViewStateData.LoadSettings<ScatterPlot>(data.GetValues(), PlotsPropertyName, this.plots);
+                ViewStateData.LoadViewStateData<ScatterPlot>(data.NonPropertyData, PlotsPropertyName, this.plots);
             }
         }
 

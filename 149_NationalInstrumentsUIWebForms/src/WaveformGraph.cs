@@ -588,8 +588,8 @@ namespace NationalInstruments.UI.WebForms
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotXAppendMultiple2TimeSpan/Docs/*'/>
         public void PlotXAppendMultiple(double[,] xData, DataOrientation orientation, TimeSpan increment)
         {
-            // The TimeSpan overload with no precision mode uses PlotDateTimePrecisionMode.Auto.
-            this.PlotXAppendMultiple(xData, orientation, increment, PlotDateTimePrecisionMode.Auto);
+            // The TimeSpan overload with no precision mode uses PlotDateTimePrecisionMode.Default.
+            this.PlotXAppendMultiple(xData, orientation, increment, PlotDateTimePrecisionMode.Default);
         }
 
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotXAppendMultiple2TimeSpanPrecisionMode/Docs/*'/>
@@ -647,7 +647,7 @@ namespace NationalInstruments.UI.WebForms
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotXMultiple1DateTimeTimeSpanArray/Docs/*'/>
         public void PlotXMultiple(double[,] xData, DataOrientation orientation, DateTime start, TimeSpan increment)
         {
-            PlotXMultiple(xData, orientation, start, increment, PlotDateTimePrecisionMode.Auto);
+            PlotXMultiple(xData, orientation, start, increment, PlotDateTimePrecisionMode.Default);
         }
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotXMultiple1DateTimeTimeSpanArrayPrecisionMode/Docs/*'/>
         public void PlotXMultiple(double[,] xData, DataOrientation orientation, DateTime start, TimeSpan increment, PlotDateTimePrecisionMode precisionMode)
@@ -734,7 +734,7 @@ namespace NationalInstruments.UI.WebForms
         {
             // Uses Auto as the precision mode. It does not check for disposal itself, because the
             // overload it calls does.
-            this.PlotXAppend(xData, startIndex, length, increment, PlotDateTimePrecisionMode.Auto);
+            this.PlotXAppend(xData, startIndex, length, increment, PlotDateTimePrecisionMode.Default);
         }
 
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotXAppend1DoubleArrayIntIntTimeSpanPrecisionMode/Docs/*'/>
@@ -789,7 +789,7 @@ namespace NationalInstruments.UI.WebForms
         public void PlotX(double[] xData, int startIndex, int length, DateTime start, TimeSpan increment)
         {
             // Uses Auto as the precision mode, the same as the other DateTime overloads.
-            PlotX(xData, startIndex, length, start, increment, PlotDateTimePrecisionMode.Auto);
+            PlotX(xData, startIndex, length, start, increment, PlotDateTimePrecisionMode.Default);
         }
 
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotX1DoubleArrayIntIntDateTimeTimeSpanArrayPrecisionMode/Docs/*'/>
@@ -831,7 +831,7 @@ namespace NationalInstruments.UI.WebForms
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotYAppendMultiple1DoubleArrayTimeSpan/Docs/*'/>
         public void PlotYAppendMultiple(double[,] yData, DataOrientation orientation, TimeSpan increment)
         {
-            PlotYAppendMultiple(yData, orientation, increment, PlotDateTimePrecisionMode.Auto);
+            PlotYAppendMultiple(yData, orientation, increment, PlotDateTimePrecisionMode.Default);
         }
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotYAppendMultiple1DoubleArrayTimeSpanPrecisionMode/Docs/*'/>
         public void PlotYAppendMultiple(double[,] yData, DataOrientation orientation, TimeSpan increment, PlotDateTimePrecisionMode precisionMode)
@@ -887,7 +887,7 @@ namespace NationalInstruments.UI.WebForms
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotYMultiple1DoubleArrayDateTimeTimeSpan/Docs/*'/>
         public void PlotYMultiple(double[,] yData, DataOrientation orientation, DateTime start, TimeSpan increment)
         {
-            PlotYMultiple(yData, orientation, start, increment, PlotDateTimePrecisionMode.Auto);
+            PlotYMultiple(yData, orientation, start, increment, PlotDateTimePrecisionMode.Default);
         }
 
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotYMultiple1DoubleArrayDateTimeTimeSpanPrecisionMode/Docs/*'/>
@@ -969,7 +969,7 @@ namespace NationalInstruments.UI.WebForms
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotYAppend1DoubleArrayIntIntTimeSpan/Docs/*'/>
         public void PlotYAppend(double[] yData, int startIndex, int length, TimeSpan increment)
         {
-            PlotYAppend(yData, startIndex, length, increment, PlotDateTimePrecisionMode.Auto);
+            PlotYAppend(yData, startIndex, length, increment, PlotDateTimePrecisionMode.Default);
         }
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotYAppend1DoubleArrayIntIntTimeSpanPrecisionMode/Docs/*'/>
         public void PlotYAppend(double[] yData, int startIndex, int length, TimeSpan increment, PlotDateTimePrecisionMode precisionMode)
@@ -1019,7 +1019,7 @@ namespace NationalInstruments.UI.WebForms
         {
             // Uses Auto as the precision mode. Disposal and data checks happen in the overload it
             // calls.
-            PlotY(yData, startIndex, length, start, increment, PlotDateTimePrecisionMode.Auto);
+            PlotY(yData, startIndex, length, start, increment, PlotDateTimePrecisionMode.Default);
         }
         /// <include file='XmlReferences/WaveformGraph.xml' path='WaveformGraph/PlotY1DoubleArrayIntIntDateTimeTimeSpanPrecisionMode/Docs/*'/>
         public void PlotY(double[] yData, int startIndex, int length, DateTime start, TimeSpan increment, PlotDateTimePrecisionMode precisionMode)
@@ -1303,7 +1303,7 @@ namespace NationalInstruments.UI.WebForms
             {
                 // Plots are stored in view state under the key "Plots", so plotsPropertyName must
                 // keep matching the name that was used when the state was saved.
-                ViewStateData.ConvertToCollection<WaveformPlot>(data.GetCollectionData(), plotsPropertyName, this.Plots);
+                ViewStateData.LoadViewStateData<WaveformPlot>(data.NonPropertyData, plotsPropertyName, this.Plots);
             }
         }
 

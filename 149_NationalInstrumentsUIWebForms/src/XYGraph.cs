@@ -1135,7 +1135,7 @@ namespace NationalInstruments.UI.WebForms
 			get
 			{
 				bool result = false;
-				if (InteractionMode == GraphWebInteractionModes.Edit)
+				if (InteractionMode == GraphWebInteractionModes.EditRange)
 				{
 					result = HasEditRanges;
 				}
@@ -1167,7 +1167,7 @@ namespace NationalInstruments.UI.WebForms
 			base.SaveNonPropertyViewState(data);
 			SaveAnnotationPlotTypes(data);
 
-			XYGraphSerializer.SaveViewStateNonPropertyData(XYGraphManager, data);
+			GraphWebHelper.SaveViewState(XYGraphManager, data);
 
 			// Save Data
 			SaveStatePostEventLock();
@@ -1248,7 +1248,7 @@ namespace NationalInstruments.UI.WebForms
 		{
 			base.LoadNonPropertyViewState(data);
 			LoadAnnotationPlotTypes(data);
-			XYGraphSerializer.LoadViewStateNonPropertyData(XYGraphManager, data);
+			GraphWebHelper.LoadViewState(XYGraphManager, data);
 		}
 
 		/// <summary>
@@ -1306,7 +1306,7 @@ namespace NationalInstruments.UI.WebForms
 							double[] x = null;
 							double[] y = null;
 
-							eventArgs.GetData(ref x, ref y);
+							eventArgs.GetData(out x, out y);
 
 							SetDataOnSource(plot, x, y);
 						}
@@ -1639,7 +1639,7 @@ namespace NationalInstruments.UI.WebForms
 		internal override int GetInteractionEntryCount()
 		{
 			int count = 0;
-			count += XYGraphSerializer.GetInteractionEntryCount(XYGraphManager);
+			count += GraphWebHelper.GetInteractionEntryCount(XYGraphManager);
 			return count;
 		}
 
@@ -1653,7 +1653,7 @@ namespace NationalInstruments.UI.WebForms
 			{
 				bool result = false;
 
-				if (Enabled && (0 != (InteractionMode & GraphWebInteractionModes.Edit)))
+				if (Enabled && (0 != (InteractionMode & GraphWebInteractionModes.EditRange)))
 				{
 					foreach (XAxis axis in XAxes)
 					{
@@ -1693,7 +1693,7 @@ namespace NationalInstruments.UI.WebForms
 
 				if (String.Compare(name, "UpdateRange", StringComparison.Ordinal) == 0)
 				{
-					XYGraphSerializer.LoadRangeState(XYGraphManager, element);
+					GraphWebHelper.HandleUpdateRangeInteractionEntry(XYGraphManager, element);
 					return true;
 				}
 
@@ -1704,7 +1704,7 @@ namespace NationalInstruments.UI.WebForms
 
 		internal override void RenderEditRangesBehaviorData(System.Xml.XmlWriter xml)
 		{
-			XYGraphSerializer.RenderEditRangesBehaviorData(XYGraphManager, xml);
+			GraphWebHelper.RenderEditRangesBehaviorData(XYGraphManager, xml);
 		}
 
 		/// <summary>
@@ -1726,7 +1726,7 @@ namespace NationalInstruments.UI.WebForms
 			IXYDataPersistence xASource = WebControlHelper.GetService<IXYDataPersistence>(plot);
 			if (null != xASource)
 			{
-				xASource.Save(ref x, ref y);
+				xASource.Save(out x, out y);
 			}
 		}
 

@@ -247,10 +247,10 @@ namespace NationalInstruments.Controls
       // they must never see an empty list.
       if (values.Count > 0)
       {
-        const Monotonicity NotMonotonic = Monotonicity.None;
+        const Monotonicity NotMonotonic = Monotonicity.NonMonotonic;
         // Only a Buffer that carries a monotonicity trait can take the cheap end-point check. A
         // plain IList, or a buffer without the trait, is checked pair by pair.
-        var monotonicity = (indices as Buffer<TIndexData>)?.Traits.GetMonotonicity() ?? NotMonotonic;
+        var monotonicity = indices is Buffer<TIndexData> indexBuffer ? MonotonicityTrait.GetMonotonicity(indexBuffer.Traits) : NotMonotonic;
         if (monotonicity == NotMonotonic)
         {
           // We can't make any assumptions about the order of the index elements, so validate each one individually.

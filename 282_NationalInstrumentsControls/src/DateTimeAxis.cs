@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 
 namespace NationalInstruments.Controls
 {

@@ -8,7 +8,7 @@ using System.Reflection;
 using System.Windows;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls

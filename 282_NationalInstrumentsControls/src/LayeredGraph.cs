@@ -14,7 +14,7 @@ using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
-using NationalInstruments.Data;
+using NationalInstruments.DataInfrastructure;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls

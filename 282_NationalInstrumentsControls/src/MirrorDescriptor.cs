@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.InteropServices;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 
 namespace NationalInstruments.Controls
 {

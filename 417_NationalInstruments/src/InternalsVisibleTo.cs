@@ -1,5 +1,7 @@
 using System.Runtime.CompilerServices;
 
-// The Windows Forms controls (419) build on the internals of the elements and managers (the scale elements' data
-// domains, the plot collections' color generators, the managers' 3D style flag), as their code names them.
+// The Windows Forms controls (419) and the Web Forms controls (149) build on the internals of the elements and
+// managers (the scale elements' data domains, the plot collections' color generators, the managers' 3D style flag,
+// the axes' edit ranges and the interaction history), as their code names them.
 [assembly: InternalsVisibleTo("NationalInstruments.UI.WindowsForms")]
+[assembly: InternalsVisibleTo("NationalInstruments.UI.WebForms")]

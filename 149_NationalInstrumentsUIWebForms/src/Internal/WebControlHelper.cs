@@ -104,7 +104,7 @@ namespace NationalInstruments.UI.WebForms.Internal
             string formUniqueID = string.Empty;
             if(webControl != null && webControl.Page != null)
             {
-                formUniqueID = PageControlFinder.GetMasterFormUniqueID(webControl.Page); 
+                formUniqueID = PageControls.GetFormUniqueId(webControl.Page); 
             }
             return formUniqueID;
         }

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("NationalInstruments.Controls.Numerics")]
 [assembly: InternalsVisibleTo("NationalInstruments.Controls.Graphs")]
 [assembly: InternalsVisibleTo("NationalInstruments.Controls.Booleans")]
+[assembly: InternalsVisibleTo("NationalInstruments.Controls.Industry")]
 [assembly: InternalsVisibleTo("NationalInstruments.SCT")]
 [assembly: InternalsVisibleTo("NationalInstruments.ShellControls")]
 [assembly: InternalsVisibleTo("281_NationalInstrumentsControls.Tests")]

@@ -6,7 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 namespace NationalInstruments.Controls.Data
 {

@@ -7,8 +7,8 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Controls.Data.Internal;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Data;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Data

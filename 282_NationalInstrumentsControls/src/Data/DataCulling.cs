@@ -183,7 +183,7 @@ namespace NationalInstruments.Controls.Data
                 // uncut and the segment scan is skipped.
                 var traits = horizontalData[0].Traits;
                 var monotonicity = MonotonicityTrait.GetMonotonicity(traits);
-                if (monotonicity != NationalInstruments.DataInfrastructure.Monotonicity.None)
+                if (monotonicity != NationalInstruments.DataInfrastructure.Monotonicity.NonMonotonic)
                 {
                     return data;
                 }

@@ -909,7 +909,7 @@ namespace NationalInstruments.Controls.Data
                     var xData = data[horizontalIndices[0]];
                     var yData = data[verticalIndices[0]];
                     var monotonicity = xData.Traits.GetMonotonicity();
-                    if (monotonicity != Monotonicity.None)
+                    if (monotonicity != Monotonicity.NonMonotonic)
                     {
                         return DecimateWaveform(data, xData, yData, screenWidth);
                     }

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Rendering;
-using NationalInstruments.Controls.Translation;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DataInfrastructure.Primitives;
@@ -175,7 +174,7 @@ namespace NationalInstruments.Controls.Internal
             {
                 // A buffer of zero or one sample is accepted whatever its monotonicity, since
                 // ordering cannot be violated.
-                DalneLix.GuardParam(buffer, "buffer").Satisfies(monotonicity != Monotonicity.None, "BinarySearch requires a buffer that is monotonically increasing or decreasing.");
+                DalneLix.GuardParam(buffer, "buffer").Satisfies(monotonicity != Monotonicity.NonMonotonic, "BinarySearch requires a buffer that is monotonically increasing or decreasing.");
             }
             // A decreasing buffer is searched with a reversed comparer so that the same ascending
             // search logic applies to it.
@@ -341,7 +340,7 @@ namespace NationalInstruments.Controls.Internal
             }
             // Monotonic data can use binary search to find a contiguous visible run; other data
             // falls back to a full scan.
-            var getVisibleIndicesMaker = MonotonicityTrait.GetMonotonicity(buffer.Traits) == Monotonicity.None // monotonic data?
+            var getVisibleIndicesMaker = MonotonicityTrait.GetMonotonicity(buffer.Traits) == Monotonicity.NonMonotonic // monotonic data?
                 ? _getScatterVisibleIndicesMaker : _getMonotonicVisibleIndicesMaker;
             return getVisibleIndicesMaker.Make(buffer.DataType)(buffer, referenceDataMapper);
         }

@@ -4,6 +4,7 @@ namespace NationalInstruments.Controls.Internal {
 
     using Primitives;
     using Restricted;
+    using NationalInstruments.DataInfrastructure;
 
     /// <summary>
     /// This type should be used to implement data item descriptions.

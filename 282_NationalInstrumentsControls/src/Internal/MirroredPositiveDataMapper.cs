@@ -7,8 +7,8 @@ using System.Windows.Controls.Primitives;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Data;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Internal

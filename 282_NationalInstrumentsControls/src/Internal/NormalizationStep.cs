@@ -268,7 +268,7 @@ namespace NationalInstruments.Controls.Internal
 
 			private static bool IsDataMonotonic(TraitSet traits)
 			{
-				return traits != null && (traits.GetMonotonicity() != Monotonicity.None);
+				return traits != null && (traits.GetMonotonicity() != Monotonicity.NonMonotonic);
 			}
 			private static bool TryConvertToType<TInput, TOutput>(TInput rawValue, out TOutput convertedValue)
 			{

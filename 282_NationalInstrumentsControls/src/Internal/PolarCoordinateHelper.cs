@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using NationalInstruments.DataInfrastructure.Domains.Logic;
 
 namespace NationalInstruments.Controls.Internal
 {

@@ -213,7 +213,7 @@ namespace NationalInstruments.Controls.Internal
 			// The fast path needs the axis dimension to exist and its data to hold at least two
 			// samples with known monotonicity.
 			if (axisDimension < allRawData.Count && allRawData[axisDimension].Size > 1
-				&& allRawData[axisDimension].Traits.GetMonotonicity() != Monotonicity.None)
+				&& allRawData[axisDimension].Traits.GetMonotonicity() != Monotonicity.NonMonotonic)
 			{
 				var rawData = allRawData[axisDimension];
 				var searchArgs = new FindAdjacentValuesSearchArgs(lookup, plot, relativeValue, axisDimension, isInclusive);

@@ -36,7 +36,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="relativeStart">The starting point in relative coordinates.</param>
         /// <param name="relativeEnd">The ending point in relative coordinates.</param>
         /// <returns>An action that will draw create a line when performed.</returns>
-        public static VectorDrawAction CreateLine([NonNullParameter] [SettingCondition(RenderTargetOptionsSetting.Brush | RenderTargetOptionsSetting.LineThickness)] RenderTargetOptions options, Point relativeStart, Point relativeEnd)
+        public static VectorDrawAction CreateLine([NonNullParameter] RenderTargetOptions options, Point relativeStart, Point relativeEnd)
         {
             return new LineImpl(options, relativeStart, relativeEnd);
         }
@@ -48,7 +48,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="relativeStart">The starting point in relative coordinates.</param>
         /// <param name="relativeEnd">The ending point in relative coordinates.</param>
         /// <returns>An action that will draw create a polar line when performed.</returns>
-        public static VectorDrawAction CreatePolarLine([NonNullParameter] [SettingCondition(RenderTargetOptionsSetting.Brush | RenderTargetOptionsSetting.LineThickness)] RenderTargetOptions options, Point relativeStart, Point relativeEnd)
+        public static VectorDrawAction CreatePolarLine([NonNullParameter] RenderTargetOptions options, Point relativeStart, Point relativeEnd)
         {
             return new PolarLineImpl(options, relativeStart, relativeEnd);
         }
@@ -59,7 +59,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="options">The options for rendering this line.</param>
         /// <param name="relativeAngle">The angle of the line in relative coordinates.</param>
         /// <returns>An action that will draw create a polar line when performed.</returns>
-        public static VectorDrawAction CreatePolarRadialLine([NonNullParameter] [SettingCondition(RenderTargetOptionsSetting.Brush | RenderTargetOptionsSetting.LineThickness)] RenderTargetOptions options, double relativeAngle)
+        public static VectorDrawAction CreatePolarRadialLine([NonNullParameter] RenderTargetOptions options, double relativeAngle)
         {
             return new PolarLineImpl(options, new Point(relativeAngle, 0), new Point(relativeAngle, 1));
         }
@@ -70,7 +70,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="options">The options for rendering this line.</param>
         /// <param name="relativeRadius">The radius of the line in relative coordinates.</param>
         /// <returns>An action that will draw create a polar line when performed.</returns>
-        public static VectorDrawAction CreatePolarAngularLine([NonNullParameter] [SettingCondition(RenderTargetOptionsSetting.Brush | RenderTargetOptionsSetting.LineThickness)] RenderTargetOptions options, double relativeRadius)
+        public static VectorDrawAction CreatePolarAngularLine([NonNullParameter] RenderTargetOptions options, double relativeRadius)
         {
             return new PolarAngularLineImpl(options, relativeRadius);
         }
@@ -84,7 +84,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="shape">The actual shape to draw.</param>
         /// <param name="shapeSize">The size of the rendered shape.</param>
         /// <returns>An action that will draw a shape when performed.</returns>
-        public static VectorDrawAction CreateShapePath([NonNullParameter] [SettingCondition(RenderTargetOptionsSetting.Brush)] RenderTargetOptions options,
+        public static VectorDrawAction CreateShapePath([NonNullParameter] RenderTargetOptions options,
             Point relativePosition, PointShape shape, Size shapeSize)
         {
             return new ShapeImpl(options, relativePosition, shape, shapeSize);
@@ -100,7 +100,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="shapeSize">The size of the rendered shape.</param>
         /// <param name="isPolar">If the shape uses a polar positioning, that does not rotate the shape.</param>
         /// <returns>An action that will draw the shape when performed.</returns>
-        public static VectorDrawAction CreateShapesPath([NonNullParameter] [SettingCondition(RenderTargetOptionsSetting.Brush | RenderTargetOptionsSetting.LineThickness)] RenderTargetOptions options,
+        public static VectorDrawAction CreateShapesPath([NonNullParameter] RenderTargetOptions options,
             [NonNullParameter] PathPointsIterator pointsIterator, PointShape shape, Size shapeSize, bool isPolar)
         {
             return new ShapesPathImpl(options, pointsIterator, shape, shapeSize, isPolar);
@@ -114,7 +114,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="isFigureFilled">Whether or not the resulting geometry should have a filled figure.</param>
         /// <param name="isPolar">If the shape uses a polar positioning, that does not rotate the shape.</param>
         /// <returns>An action that will draw the path when performed.</returns>
-        public static VectorDrawAction CreatePath([NonNullParameter] [SettingCondition(RenderTargetOptionsSetting.Brush | RenderTargetOptionsSetting.FillRule | RenderTargetOptionsSetting.IsClosed | RenderTargetOptionsSetting.LineThickness)] RenderTargetOptions options,
+        public static VectorDrawAction CreatePath([NonNullParameter] RenderTargetOptions options,
             [NonNullParameter] PathPointsIterator pointsIterator, bool isFigureFilled, bool isPolar)
         {
             return new PathImpl(options, pointsIterator, isFigureFilled, isPolar);
@@ -127,7 +127,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="pointsIterator">The iterator that returns a series of points to make a polygon from.</param>
         /// <param name="isFigureFilled">Whether or not the resulting geometry should have a filled figure.</param>
         /// <returns>An action that will draw the path when performed.</returns>
-        public static VectorDrawAction CreateArcs([NonNullParameter] [SettingCondition(RenderTargetOptionsSetting.Brush | RenderTargetOptionsSetting.FillRule | RenderTargetOptionsSetting.IsClosed | RenderTargetOptionsSetting.LineThickness)] RenderTargetOptions options,
+        public static VectorDrawAction CreateArcs([NonNullParameter] RenderTargetOptions options,
             [NonNullParameter] PathPointsIterator pointsIterator, bool isFigureFilled)
         {
             return new ArcImpl(options, pointsIterator, isFigureFilled);

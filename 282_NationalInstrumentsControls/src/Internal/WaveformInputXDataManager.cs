@@ -3,14 +3,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Data;
+using NationalInstruments.DataInfrastructure;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Restricted;
 
 using System.Windows;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using System.Diagnostics.CodeAnalysis;
 
 #endregion Using directives

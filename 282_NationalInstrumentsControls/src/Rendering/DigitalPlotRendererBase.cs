@@ -358,7 +358,7 @@ namespace NationalInstruments.Controls.Rendering
         private static void GetOnScreenDataIndices(Buffer<double> positionData, Monotonicity monotonicity,
             double horizontalOffset, out int startIndex, out int endIndex)
         {
-            if (monotonicity == Monotonicity.None)
+            if (monotonicity == Monotonicity.NonMonotonic)
             {
                 // No monotonicity trait, all points need to be rendered. (slow)
                 startIndex = 0;

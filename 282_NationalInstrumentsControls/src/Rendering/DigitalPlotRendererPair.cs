@@ -70,7 +70,7 @@ namespace NationalInstruments.Controls.Rendering
         /// The field is set in a method instead of inline because DefaultIntervalProperty must
         /// already be registered when the requirements refer to it.
         /// </summary>
-        [SuppressMessage(Microsoft.Performance.CodeAnalysis.FxCopRuleNames.InitializeReferenceTypeStaticFieldsInline, Justification = Microsoft.Usage.ReviewedMessages.InitMethodRequiredToFinishBeforeProperties)]
+        [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "The static constructor must finish before the properties are used.")]
         static DigitalPlotRendererPair()
         {
             InitializeType();

@@ -17,7 +17,7 @@ namespace NationalInstruments.Controls.Rendering
     /// </summary>
     public class FadeRamp : ColorRamp
     {
-        [SuppressMessage(Microsoft.Performance.CodeAnalysis.FxCopRuleNames.InitializeReferenceTypeStaticFieldsInline, Justification = Microsoft.Usage.ReviewedMessages.InitMethodRequiredToFinishBeforeProperties)]
+        [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "The static constructor must finish before the properties are used.")]
         static FadeRamp()
         {
             FadeColorProperty = DependencyProperty.Register("FadeColor", 

@@ -80,7 +80,7 @@ namespace NationalInstruments.Controls.Rendering
         /// <summary>
         /// Invokes the underlying delegate or property setter to retrieve the value now.
         /// </summary>
-        [SuppressMessage(Microsoft.Design.FxCopRuleNames.UsePropertiesWhereAppropriate, Justification = Strings.ResultRequiresCalculation)]
+        [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate", Justification = "Result requires calculation.")]
         public abstract DataDimensionSource GetDataSource();
 
         /// <summary>

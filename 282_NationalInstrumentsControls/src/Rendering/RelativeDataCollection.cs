@@ -111,7 +111,7 @@ namespace NationalInstruments.Controls.Rendering
                 string optionalMessagePart = null;
                 // Raises the validation failure for the named element; the extra message part is
                 // empty here.
-                GuardParam(this, "data")
+                DalneLix.GuardParam(this, "data")
                     .ElementSatisfies(indexOfWrongSize,
                         "All buffers must have the same Size. Expected a Size of {0}, but was {1}.{2}",
                         Size, wrongBuffer.Size, optionalMessagePart);
@@ -125,7 +125,7 @@ namespace NationalInstruments.Controls.Rendering
                 Buffer<double> buffer = this[indexOfWrongUnit];
 
                 string optionalMessagePart = null;
-                GuardParam(this, "data")
+                DalneLix.GuardParam(this, "data")
                     .ElementSatisfies(indexOfWrongUnit,
                         "All buffers must have the relative value unit set. Expected a Unit of '{0}', but was '{1}'.{2}",
                         RelativeValueUnit.Instance, buffer.Unit, optionalMessagePart);

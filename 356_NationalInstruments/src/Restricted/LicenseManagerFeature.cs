@@ -55,6 +55,11 @@ namespace NationalInstruments.Restricted
     /// <summary>
     /// The feature of the Windows Forms measurement controls; their license provider names it by its string.
     /// </summary>
-    WindowsForms
+    WindowsForms,
+
+    /// <summary>
+    /// The feature of the Web Forms measurement controls; their license provider names it by its string.
+    /// </summary>
+    WebForms
   }
 }

@@ -37,6 +37,7 @@ namespace NationalInstruments.Restricted
 		public static readonly PropertyKey PropertyScrollBarStyle = new PropertyKey("ScrollBarStyle");
 		public static readonly PropertyKey PropertyScrollBarBackColor = new PropertyKey("ScrollBarBackColor");
 		public static readonly PropertyKey PropertyScrollBarForeColor = new PropertyKey("ScrollBarForeColor");
+		public static readonly PropertyKey PropertyYAxisRange = new PropertyKey("YAxisRange");
 
 		public static readonly object EventBeforeCollapseWaveform = new object();
 		public static readonly object EventAfterCollapseWaveform = new object();
@@ -105,6 +106,22 @@ namespace NationalInstruments.Restricted
 		public DigitalYAxis DigitalYAxis
 		{
 			get { return digitalYAxis; }
+		}
+
+		/// <summary>The range of the Y axis: the part of the stacked plots that is shown (the Web Forms graph keeps it in its view state).</summary>
+		public Range YAxisRange
+		{
+			get { return digitalYAxis.DigitalYAxisElement.Range; }
+			set { digitalYAxis.DigitalYAxisElement.Range = value; }
+		}
+
+		/// <summary>A click on the graph: a click on a waveform's tree box expands or collapses its signals when the interaction mode allows it.</summary>
+		public void PerformClick(int x, int y)
+		{
+			if ((InteractionMode & DigitalWaveformGraphInteractionModes.CollapseSignals) != 0)
+			{
+				digitalYAxis.DigitalYAxisElement.HitTreeBox(x, y);
+			}
 		}
 
 		public DigitalWaveformPlot WaveformPlotTemplate
@@ -798,6 +815,10 @@ namespace NationalInstruments.Restricted
 
 		public override bool ShouldSerializeValue(object propertyKey)
 		{
+			if (propertyKey == PropertyYAxisRange)
+			{
+				return digitalYAxis.DigitalYAxisElement.ShouldSerializeValue(ScaleElement.PropertyRange);
+			}
 			if (propertyKey == PropertyPlotLabelMode)
 			{
 				return plotLabelMode != DefaultPlotLabelMode;

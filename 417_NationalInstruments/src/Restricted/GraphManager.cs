@@ -344,6 +344,12 @@ namespace NationalInstruments.Restricted
 			get { return interactionHistory.Count; }
 		}
 
+		/// <summary>The zooms and pans that UndoZoomPan can undo, oldest first (the Web Forms graphs keep them in view state).</summary>
+		internal IList InteractionHistory
+		{
+			get { return interactionHistory; }
+		}
+
 		#region Events
 
 		public event ControlElementDrawEventHandler BeforeDrawPlotArea
@@ -601,6 +607,32 @@ namespace NationalInstruments.Restricted
 			ChangeVisibleArea(virtualRectangle, true, true, EventZoom, Action.Programmatic);
 		}
 
+		/// <summary>Zooms around the virtual point for the given action (the Web Forms graphs' clicks and calls).</summary>
+		public void ZoomAroundPoint(float zoomFactor, PointF virtualPoint, bool zoomAnimation, GraphAction action)
+		{
+			ZoomAroundPoint(zoomFactor, virtualPoint.X, virtualPoint.Y, true, true, ToAction(action));
+		}
+
+		/// <summary>Shows the virtual rectangle in the whole plot area, for the given action.</summary>
+		public void ZoomXY(RectangleF virtualRectangle, bool zoomAnimation, GraphAction action)
+		{
+			ChangeVisibleArea(virtualRectangle, true, true, EventZoom, ToAction(action));
+		}
+
+		/// <summary>The action that the event arguments report for what caused a graph operation.</summary>
+		private static Action ToAction(GraphAction action)
+		{
+			switch (action)
+			{
+				case GraphAction.Mouse:
+					return Action.ByMouse;
+				case GraphAction.Keyboard:
+					return Action.ByKeyboard;
+				default:
+					return Action.Programmatic;
+			}
+		}
+
 		/// <summary>Pans by the given percentages of the visible ranges (negative: left and down).</summary>
 		public void PanXY(float xFactor, float yFactor)
 		{
@@ -708,6 +740,12 @@ namespace NationalInstruments.Restricted
 		/// <summary>Gives the scales back the ranges they had before the last zoom or pan.</summary>
 		public void UndoZoomPan()
 		{
+			UndoZoomPan(GraphAction.Programmatic);
+		}
+
+		/// <summary>As above, for an undo that the given action caused (the Web Forms graphs' client requests).</summary>
+		public void UndoZoomPan(GraphAction action)
+		{
 			if (interactionHistory.Count == 0)
 			{
 				return;
@@ -716,11 +754,17 @@ namespace NationalInstruments.Restricted
 			interactionHistory.RemoveAt(interactionHistory.Count - 1);
 			Restore(entry);
 			RaiseEvent(EventInteractionHistoryCountChanged, EventArgs.Empty);
-			RaiseActionEvent(EventZoomPanUndone, new ActionEventArgs(Action.Programmatic));
+			RaiseActionEvent(EventZoomPanUndone, new ActionEventArgs(ToAction(action)));
 		}
 
 		/// <summary>Gives the scales back the ranges they had before the first zoom or pan, and forgets them all.</summary>
 		public void ResetZoomPan()
+		{
+			ResetZoomPan(GraphAction.Programmatic);
+		}
+
+		/// <summary>As above, for a reset that the given action caused.</summary>
+		public void ResetZoomPan(GraphAction action)
 		{
 			if (interactionHistory.Count == 0)
 			{
@@ -732,7 +776,7 @@ namespace NationalInstruments.Restricted
 			}
 			interactionHistory.Clear();
 			RaiseEvent(EventInteractionHistoryCountChanged, EventArgs.Empty);
-			RaiseActionEvent(EventZoomPanReset, new ActionEventArgs(Action.Programmatic));
+			RaiseActionEvent(EventZoomPanReset, new ActionEventArgs(ToAction(action)));
 		}
 
 		private void Restore(InteractionStackEntry entry)

@@ -10,15 +10,17 @@ namespace NationalInstruments.Restricted
 	/// <summary>
 	/// Keeps the images of Web Forms controls in the control state that a state management broker holds (the
 	/// server cache or the session) and gives them to the image handler (written new: declared nowhere in the tree;
-	/// the members are those the image state management and the image handler call). Save returns the query of the
-	/// handler URL: the state id, a unique id when asked for (so browsers don't reuse a cached image) and the name of
-	/// the broker; Load reads those three back.
+	/// the members are those the image state management and the image handler call). Save returns the URL of the
+	/// image: the path of the Web Forms image handler (149's ImageStateHandler.HandlerPath, which a site registers)
+	/// with the state id, a unique id when asked for (so browsers don't reuse a cached image) and the name of the
+	/// broker; Load reads those three back.
 	/// </summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public static class ImageState
 	{
 		private const string ImageKey = "NationalInstruments.UI.ImageState.Image";
 		private const string ContentTypeKey = "NationalInstruments.UI.ImageState.ContentType";
+		private const string HandlerPath = "ImageStateHandler.axd";
 
 		public static string Save(object context, ImageStateManagementArgs args, StateManagementBroker broker)
 		{
@@ -41,7 +43,7 @@ namespace NationalInstruments.Restricted
 				state[ImageKey] = args.ImageType.ToBytes(args.Image);
 				state[ContentTypeKey] = args.ImageType.ContentType;
 			}
-			string query = "Id=" + HttpUtility.UrlEncode(args.StateId);
+			string query = HandlerPath + "?Id=" + HttpUtility.UrlEncode(args.StateId);
 			if (args.CreateUniqueUrl)
 			{
 				query += "&Uid=" + Guid.NewGuid().ToString("N", CultureInfo.InvariantCulture);

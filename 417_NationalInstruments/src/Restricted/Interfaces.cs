@@ -159,6 +159,9 @@ namespace NationalInstruments.Restricted
 		ILegendItemSource[] GetLegendItemSources();
 
 		VirtualProxyDescriptor GetVirtualProxyDescriptor(ILegendItemSource source);
+
+		/// <summary>The source that the virtual proxy stands for (the Web Forms legend resolves its items' sources by it).</summary>
+		ILegendItemSource GetLegendItemSource(VirtualProxyDescriptor descriptor);
 	}
 
 	/// <summary>Saves and restores the X and Y data of a plot (Web Forms keeps it across requests).</summary>

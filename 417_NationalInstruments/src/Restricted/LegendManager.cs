@@ -51,6 +51,56 @@ namespace NationalInstruments.Restricted
 			get { return (LegendElement)Element; }
 		}
 
+		/// <summary>
+		/// The scroll positions the Web Forms legend keeps across requests. The legend lays out all its items and draws
+		/// no scroll bars: a data range is the extent of the laid-out items in its direction, a view range the part of
+		/// it last set (the whole extent until one is set).
+		/// </summary>
+		private Range horizontalScrollBarViewRange;
+		private Range verticalScrollBarViewRange;
+
+		public Range HorizontalScrollBarDataRange
+		{
+			get { return new Range(0, LegendElement.TotalItemWidth); }
+		}
+
+		public Range HorizontalScrollBarViewRange
+		{
+			get { return horizontalScrollBarViewRange ?? HorizontalScrollBarDataRange; }
+		}
+
+		public Range VerticalScrollBarDataRange
+		{
+			get { return new Range(0, LegendElement.TotalItemHeight); }
+		}
+
+		public Range VerticalScrollBarViewRange
+		{
+			get { return verticalScrollBarViewRange ?? VerticalScrollBarDataRange; }
+		}
+
+		/// <summary>Restores the view range when the items still span the data range it was saved with.</summary>
+		public void SetHorizontalScrollBarDataAndViewRange(Range dataRange, Range viewRange)
+		{
+			if (dataRange == HorizontalScrollBarDataRange)
+			{
+				horizontalScrollBarViewRange = viewRange;
+			}
+		}
+
+		public void SetVerticalScrollBarDataAndViewRange(Range dataRange, Range viewRange)
+		{
+			if (dataRange == VerticalScrollBarDataRange)
+			{
+				verticalScrollBarViewRange = viewRange;
+			}
+		}
+
+		/// <summary>A click of the client on the legend: the legend's items have no click action, so nothing changes.</summary>
+		public void PerformClick(int x, int y)
+		{
+		}
+
 		/// <summary>The legend item elements, in layout order.</summary>
 		public ControlElementCollection Items
 		{

@@ -81,6 +81,82 @@ namespace NationalInstruments.UI
 			}
 		}
 
+		[Description("The base plot used by fill or lines to base."), Category("Fill/Lines To Base")]
+		public ComplexPlot BasePlot
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return ComplexPlotElement.BasePlot == null ? null : ComplexPlotElement.BasePlot.Object as ComplexPlot;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				if (value == this)
+				{
+					throw ExceptionBuilder.ValueCannotEqualCurrentInstance("value", GetType());
+				}
+				ComplexPlotElement.BasePlot = value == null ? null : value.Element as CartesianPlotElement;
+			}
+		}
+
+		[Description("The data state management strategy for the complex data of the ComplexPlot."), Category("Behavior")]
+		public ComplexDoubleDataStateManagement DataStateManagement
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return ComplexPlotElement.DataStateManagement;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				if (value == null)
+				{
+					throw ExceptionBuilder.ArgumentNull("value");
+				}
+				ComplexPlotElement.DataStateManagement = value;
+			}
+		}
+
+		/// <summary>Appends the complex value to the plotted data (the Web Forms complex graph plots through these).</summary>
+		public void PlotComplexAppend(ComplexDouble complexData)
+		{
+			ThrowExceptionIfDisposed();
+			ComplexPlotElement.PlotComplexAppend(complexData);
+		}
+
+		public void PlotComplexAppend(ComplexDouble[] complexData)
+		{
+			ThrowExceptionIfDisposed();
+			ComplexPlotElement.PlotComplexAppend(complexData);
+		}
+
+		public void PlotComplexAppend(ComplexDouble[] complexData, int startIndex, int length)
+		{
+			ThrowExceptionIfDisposed();
+			ComplexPlotElement.PlotComplexAppend(complexData, startIndex, length);
+		}
+
+		/// <summary>Plots the complex value in place of the plotted data.</summary>
+		public void PlotComplex(ComplexDouble complexData)
+		{
+			ThrowExceptionIfDisposed();
+			ComplexPlotElement.PlotComplex(complexData);
+		}
+
+		public void PlotComplex(ComplexDouble[] complexData)
+		{
+			ThrowExceptionIfDisposed();
+			ComplexPlotElement.PlotComplex(complexData);
+		}
+
+		public void PlotComplex(ComplexDouble[] complexData, int startIndex, int length)
+		{
+			ThrowExceptionIfDisposed();
+			ComplexPlotElement.PlotComplex(complexData, startIndex, length);
+		}
+
 		protected override object GetService(Type service)
 		{
 			if (typeof(VirtualProxyDescriptor).IsAssignableFrom(service))

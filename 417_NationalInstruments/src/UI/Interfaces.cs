@@ -157,6 +157,8 @@ namespace NationalInstruments.UI
 	public interface IBoolean : IControlBase
 	{
 		bool Value { get; set; }
+
+		event EventHandler ValueChanged;
 	}
 
 	public interface ILed : IBoolean

@@ -3,18 +3,16 @@ using System.Windows.Media;
 namespace NationalInstruments.Controls.Primitives.Tables
 {
     /// <summary>
-    /// Provides the cells and headers of a <see cref="TabularView"/>.
+    /// Provides the cells and headers of a <see cref="TabularView"/>; its row and column counts are those of the data it
+    /// provides (the data grid implements them once, as <see cref="ITabularDataProvider"/>'s).
     /// </summary>
-    public interface ITabularCellContentProvider
+    public interface ITabularCellContentProvider : ITabularDataProvider
     {
         /// <summary>Occurs when the cells changed so that the rendered viewport is no longer valid.</summary>
         event System.EventHandler InvalidateViewportRender;
 
-        /// <summary>Gets the number of rows.</summary>
-        int Rows { get; }
-
-        /// <summary>Gets the number of columns.</summary>
-        int Columns { get; }
+        /// <summary>Gets whether navigation and selection stop at the last row or column of the data.</summary>
+        TrimToDataModes TrimToData { get; }
 
         /// <summary>Returns the loader of the visual of a cell.</summary>
         TabularCellLoader GetCellTemplate(int row, int column);

@@ -5,6 +5,12 @@ namespace NationalInstruments.Controls.Primitives.Tables
     /// </summary>
     public interface ITabularDataProvider
     {
+        /// <summary>Gets the number of rows.</summary>
+        int Rows { get; }
+
+        /// <summary>Gets the number of columns.</summary>
+        int Columns { get; }
+
         /// <summary>Returns the value of a cell.</summary>
         object GetCellValue(int row, int column);
 

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Restricted;
+using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Controls.Data.Internal
 {

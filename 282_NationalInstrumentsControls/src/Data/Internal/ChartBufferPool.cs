@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.Data;
+using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Controls.Data.Internal
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using NationalInstruments.Data;
-using NationalInstruments.Data.Primitives;
+using NationalInstruments.DataInfrastructure;
+using NationalInstruments.DataInfrastructure.Primitives;
 
 namespace NationalInstruments.Controls.Data.Internal
 {

@@ -11,9 +11,7 @@ namespace NationalInstruments.Controls.Data.Internal
     using NationalInstruments.Controls.Primitives;
     using NationalInstruments.DataInfrastructure;
     using NationalInstruments.DataInfrastructure.Primitives;
-    using NationalInstruments.DataInfrastructure.Utility;
     using NationalInstruments.Restricted;
-    using NationalInstruments.Utility;
 
     /// <summary>
     /// Holds the on-screen sizes of a digital axis's group row, signal rows and the padding between

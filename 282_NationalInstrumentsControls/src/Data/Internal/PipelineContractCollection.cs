@@ -5,6 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Restricted;
+using JetBrains.Annotations;
 
 namespace NationalInstruments.Controls.Data.Internal
 {

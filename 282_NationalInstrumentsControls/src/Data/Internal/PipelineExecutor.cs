@@ -7,6 +7,7 @@ using System.Threading;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Restricted;
+using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Controls.Data.Internal
 {

@@ -5,6 +5,7 @@ using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using SharpDX;
 using SharpDX.Direct3D11;
+using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Controls.Direct3D.Internal
 {

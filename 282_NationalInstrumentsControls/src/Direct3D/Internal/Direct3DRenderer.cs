@@ -10,7 +10,9 @@ using SharpDX;
 using SharpDX.Direct3D;
 using SharpDX.Direct3D11;
 using SharpDX.DXGI;
+using NationalInstruments.DataInfrastructure;
 using Format = SharpDX.DXGI.Format;
+using Device = SharpDX.Direct3D11.Device;
 
 namespace NationalInstruments.Controls.Direct3D.Internal
 {

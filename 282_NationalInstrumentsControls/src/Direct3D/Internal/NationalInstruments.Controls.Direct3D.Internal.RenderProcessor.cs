@@ -8,6 +8,7 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Restricted;
 using SharpDX;
 using SharpDX.Direct3D11;
+using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Controls.Direct3D.Internal
 {

@@ -5,6 +5,7 @@ using NationalInstruments.Restricted;
 using SharpDX;
 using SharpDX.Direct3D11;
 using SharpDX.DXGI;
+using Point = System.Windows.Point;
 
 namespace NationalInstruments.Controls.Direct3D.Internal
 {

@@ -1,7 +1,7 @@
-using NationalInstruments.Controls.Shaders;
 using NationalInstruments.Restricted;
 using SharpDX.Direct3D11;
 using SharpDX.DXGI;
+using Device = SharpDX.Direct3D11.Device;
 
 namespace NationalInstruments.Controls.Direct3D.Shaders.Internal
 {

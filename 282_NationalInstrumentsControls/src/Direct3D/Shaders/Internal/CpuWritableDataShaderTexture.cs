@@ -5,6 +5,7 @@ using NationalInstruments.Controls.Internal;
 using NationalInstruments.DataInfrastructure;
 using SharpDX.Direct3D11;
 using SharpDX.DXGI;
+using Device = SharpDX.Direct3D11.Device;
 
 namespace NationalInstruments.Controls.Direct3D.Shaders.Internal
 {

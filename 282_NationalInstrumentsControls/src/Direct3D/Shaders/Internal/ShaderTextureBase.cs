@@ -3,6 +3,7 @@ using SharpDX.DXGI;
 using SharpDX.Direct3D;
 using NationalInstruments.Restricted;
 using NationalInstruments.Controls.Direct3D.Internal;
+using Device = SharpDX.Direct3D11.Device;
 
 namespace NationalInstruments.Controls.Direct3D.Shaders.Internal
 {

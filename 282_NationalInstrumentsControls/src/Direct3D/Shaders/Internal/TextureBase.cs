@@ -6,6 +6,7 @@ using NationalInstruments.Controls.Direct3D.Internal;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Restricted;
 using SharpDX.DXGI;
+using Device = SharpDX.Direct3D11.Device;
 
 namespace NationalInstruments.Controls.Direct3D.Shaders.Internal
 {

@@ -1,0 +1,13 @@
+// Written new: declared nowhere in the tree; the graph hit test uses DataValuesOnly.
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// Specifies what a plot hit test finds.
+    /// </summary>
+    public enum PlotHitTestMode
+    {
+        DataValues,
+        DataValuesOnly
+    }
+}

@@ -1,0 +1,15 @@
+// Written new: declared nowhere in the tree; Axis implements it; the Cartesian graphs, plots and their helpers read an axis through it (351 names it in NationalInstruments.Controls.Primitives).
+using System.Windows.Controls;
+
+namespace NationalInstruments.Controls.Primitives
+{
+    /// <summary>
+    /// An axis of a Cartesian graph.
+    /// </summary>
+    public interface ICartesianAxis : IScale
+    {
+        Orientation Orientation { get; }
+        RelativeLocation Location { get; }
+        RangeAdjuster Adjuster { get; }
+    }
+}
