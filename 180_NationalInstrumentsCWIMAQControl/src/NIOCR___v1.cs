@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using NationalInstruments.CWIMAQControls.VisionInterop;
 
 namespace NationalInstruments.CWIMAQControls
 {

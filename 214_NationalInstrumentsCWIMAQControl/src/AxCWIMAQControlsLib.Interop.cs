@@ -44,7 +44,7 @@ namespace NationalInstruments.CWIMAQControls
         {
             // Suppressing finalization right after this explicit Finalize call keeps the runtime
             // from running it a second time.
-            Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);
             GC.SuppressFinalize(this);
         }
     }

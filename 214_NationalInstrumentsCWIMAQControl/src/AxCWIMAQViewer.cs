@@ -12,21 +12,6 @@ namespace NationalInstruments.CWIMAQControls
 	#region ActiveX Support for CWIMAQViewer
 
 	/// <summary>
-	///Toolbox item class to handle aximp.exe generated ActiveX controls in VS.NET tool box 
-	///</summary>
-	public class AxCWIMAQViewerToolboxItem : System.Drawing.Design.ToolboxItem 
-	{ 
-		/// <summary>
-		/// The toolbox entry is titled with the native interface name, CWIMAQViewer, rather than
-		/// this wrapper's type name.
-		/// </summary>
-		public AxCWIMAQViewerToolboxItem(Type t) : base(t) 
-		{
-			this.DisplayName = typeof (CWIMAQViewer).Name;
-		} 
-	} 
-
-	/// <summary>
 	/// This class id must match the string passed to the base constructor. AxHost uses that
 	/// constructor argument to create the native control, and the designer uses this attribute.
 	/// </summary>

@@ -706,7 +706,7 @@ namespace NationalInstruments.CWIMAQControls {
 	[ComSourceInterfaces("NationalInstruments.CWIMAQControls._DCWIMAQViewerEvents\0\0")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FControl)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class CWIMAQViewerClass : _DCWIMAQViewer, CWIMAQViewer, _DCWIMAQViewerEvents_Event {
+	public partial class CWIMAQViewerClass : _DCWIMAQViewer, CWIMAQViewer, _DCWIMAQViewerEvents_Event {
 
 		/// <summary>
 		/// Method ImportStyle: 

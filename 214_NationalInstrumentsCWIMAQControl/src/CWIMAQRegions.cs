@@ -35,28 +35,30 @@ namespace NationalInstruments.CWIMAQControls {
     /// <summary>
     /// Count is a short, so the collection can report at most 32767 regions through this property.
     /// </summary>
-    [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(256)]
-    [SpecialName]
-    public virtual extern short get_Count();
-    
-    [SpecialName]
-    [DispId(256)]
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    public virtual extern void set_Count([In] short A_1);
+    public virtual extern short Count
+    {
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      [DispId(256)]
+      get;
+      [DispId(256)]
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      set;
+    }
     
     /// <summary>
     /// Color travels as an unsigned 32-bit value; keep the uint type when passing it on.
     /// </summary>
-    [SpecialName]
     [DispId(1)]
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    public virtual extern uint get_DefaultRegionColor();
-    
-    [DispId(1)]
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    [SpecialName]
-    public virtual extern void set_DefaultRegionColor([In] uint A_1);
+    public virtual extern uint DefaultRegionColor
+    {
+      [DispId(1)]
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      get;
+      [DispId(1)]
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      set;
+    }
     
     /// <summary>
     /// Default member (DispId 0), so indexer-style access from late-bound callers routes here; the

@@ -11,35 +11,38 @@ namespace NationalInstruments.CWIMAQControls {
   [ClassInterface(ClassInterfaceType.None)]
   public class CWIMAQRotatedRectangleClass : _CWIMAQRotatedRectangle, CWIMAQRotatedRectangle {
     
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    [SpecialName]
     [DispId(2)]
-    public virtual extern float get_Angle();
+    public virtual extern float Angle
+    {
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      [DispId(2)]
+      get;
+      [DispId(2)]
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      set;
+    }
     
-    [DispId(2)]
-    [SpecialName]
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    public virtual extern void set_Angle([In] float A_1);
-    
-    [SpecialName]
     [DispId(3)]
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    public virtual extern float get_Width();
+    public virtual extern float Width
+    {
+      [DispId(3)]
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      get;
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      [DispId(3)]
+      set;
+    }
     
-    [SpecialName]
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    [DispId(3)]
-    public virtual extern void set_Width([In] float A_1);
-    
-    [SpecialName]
-    [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(4)]
-    public virtual extern float get_Height();
-    
-    [SpecialName]
-    [DispId(4)]
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    public virtual extern void set_Height([In] float A_1);
+    public virtual extern float Height
+    {
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      [DispId(4)]
+      get;
+      [DispId(4)]
+      [MethodImpl(MethodImplOptions.InternalCall)]
+      set;
+    }
     
     [DispId(256)]
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
@@ -49,11 +52,14 @@ namespace NationalInstruments.CWIMAQControls {
     /// Center is read-only here and returns a point object; there is no setter, so move the
     /// rectangle with Initialize.
     /// </summary>
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-    [SpecialName]
     [DispId(1)]
-    [return: MarshalAs(UnmanagedType.Interface)]
-    public virtual extern CWIMAQPoint get_Center();
+    public virtual extern CWIMAQPoint Center
+    {
+      [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+      [DispId(1)]
+      [return: MarshalAs(UnmanagedType.Interface)]
+      get;
+    }
     
     /// <summary>
     /// Sets all five values in one call; Angle is last, after the center and size.

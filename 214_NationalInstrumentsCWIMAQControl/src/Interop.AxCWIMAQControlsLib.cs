@@ -283,7 +283,7 @@ namespace NationalInstruments.CWIMAQControls
 		
 		public void  Dispose ()
 		{
-			Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);
 			System.GC.SuppressFinalize (this);
 		}
 		private System.Runtime.InteropServices.UCOMIConnectionPointContainer m_ConnectionPointContainer;

@@ -13,7 +13,7 @@ namespace NationalInstruments.CWIMAQControls
 	[Guid("0FD3AD01-0824-11D1-B582-00A024D63828")]
 	[DefaultMember("_Image")]
 	[ComImport()]
-	public interface _DCWIMAQViewer
+	public partial interface _DCWIMAQViewer
 	{
 				
 		/// <summary>
@@ -167,7 +167,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_ClickEventHandler();
 
 	/// <summary>
@@ -176,7 +175,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_DblClickEventHandler();
 
 	/// <summary>
@@ -185,7 +183,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_ImageMouseDownEventHandler(ref short Button, ref short Shift, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object X, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object Y);
 
 	/// <summary>
@@ -194,7 +191,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_ImageMouseMoveEventHandler(ref short Button, ref short Shift, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object X, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object Y);
 
 	/// <summary>
@@ -203,7 +199,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_ImageMouseUpEventHandler(ref short Button, ref short Shift, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object X, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object Y);
 
 	/// <summary>
@@ -212,7 +207,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_RegionsChangedEventHandler([In, Out, MarshalAs(UnmanagedType.Struct)] ref object Count);
 
 	/// <summary>
@@ -221,7 +215,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_ToolChangedEventHandler([In, Out, MarshalAs(UnmanagedType.Struct)] ref object Tool);
 
 	/// <summary>
@@ -230,7 +223,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_PaletteChangedEventHandler([In, Out, MarshalAs(UnmanagedType.Struct)] ref object Palette);
 
 	/// <summary>
@@ -239,7 +231,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_ImagePannedEventHandler([In, Out, MarshalAs(UnmanagedType.Struct)] ref object dx, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object dy);
 
 	/// <summary>
@@ -248,7 +239,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_ImageZoomedEventHandler([In, Out, MarshalAs(UnmanagedType.Struct)] ref object ZoomScale);
 
 	/// <summary>
@@ -257,7 +247,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_KeyDownEventHandler(ref short KeyCode, [In] short Shift);
 
 	/// <summary>
@@ -266,7 +255,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_KeyPressEventHandler(ref short KeyAscii);
 
 	/// <summary>
@@ -275,7 +263,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_KeyUpEventHandler(ref short KeyCode, [In] short Shift);
 
 	/// <summary>
@@ -284,7 +271,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_MouseDownEventHandler([In] short Button, [In] short Shift, [ComAliasName("stdole.OLE_XPOS_PIXELS")] [In] int X, [ComAliasName("stdole.OLE_YPOS_PIXELS")] [In] int Y);
 
 	/// <summary>
@@ -293,7 +279,6 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_MouseMoveEventHandler([In] short Button, [In] short Shift, [ComAliasName("stdole.OLE_XPOS_PIXELS")] [In] int X, [ComAliasName("stdole.OLE_YPOS_PIXELS")] [In] int Y);
 
 	/// <summary>
@@ -302,6 +287,5 @@ namespace NationalInstruments.CWIMAQControls
 	/// has a delegate signature that is compatible with this delegate, and then add the method to the source event.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void _DCWIMAQViewerEvents_MouseUpEventHandler([In] short Button, [In] short Shift, [ComAliasName("stdole.OLE_XPOS_PIXELS")] [In] int X, [ComAliasName("stdole.OLE_YPOS_PIXELS")] [In] int Y);
 }

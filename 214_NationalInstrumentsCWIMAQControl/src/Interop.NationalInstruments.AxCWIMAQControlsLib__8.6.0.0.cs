@@ -156,7 +156,7 @@ namespace NationalInstruments.CWIMAQControls
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("NationalInstruments.CWIMAQControls._DCWIMAQEvents\0\0")]
     [System.Runtime.InteropServices.GuidAttribute("8655EE93-D864-11D0-B521-00A024D63828")]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate | System.Runtime.InteropServices.TypeLibTypeFlags.FLicensed | System.Runtime.InteropServices.TypeLibTypeFlags.FControl)]
-    public class CWIMAQClass : NationalInstruments.CWIMAQControls._DCWIMAQ, NationalInstruments.CWIMAQControls.CWIMAQ, NationalInstruments.CWIMAQControls._DCWIMAQEvents_Event
+    public partial class CWIMAQClass : NationalInstruments.CWIMAQControls._DCWIMAQ, NationalInstruments.CWIMAQControls.CWIMAQ, NationalInstruments.CWIMAQControls._DCWIMAQEvents_Event
     {
         
         /// <summary>

@@ -159,78 +159,107 @@ namespace NationalInstruments.CWIMAQControls
         /// Type and the members down to BitDepth have both getter and setter under one DispId, as
         /// is usual for a COM property; the getter and setter must keep the same id.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispId(1)]
-        public virtual extern CWIMAQImageTypes get_Type();
+        public virtual extern CWIMAQImageTypes Type
+        {
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(1)]
+          get;
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(1)]
+          set;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispId(1)]
-        public virtual extern void set_Type(CWIMAQImageTypes A_1);
-
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispId(2)]
-        public virtual extern int get_BorderWidth();
+        public virtual extern int BorderWidth
+        {
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(2)]
+          get;
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(2)]
+          set;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispId(2)]
-        public virtual extern void set_BorderWidth(int A_1);
-
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispId(3)]
-        public virtual extern int get_SkipCount();
+        public virtual extern int SkipCount
+        {
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(3)]
+          get;
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(3)]
+          set;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispId(3)]
-        public virtual extern void set_SkipCount(int A_1);
-
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispId(4)]
-        public virtual extern int get_MaskOffsetX();
+        public virtual extern int MaskOffsetX
+        {
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(4)]
+          get;
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(4)]
+          set;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispId(4)]
-        public virtual extern void set_MaskOffsetX(int A_1);
-
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispId(5)]
-        public virtual extern int get_MaskOffsetY();
-
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispId(5)]
-        public virtual extern void set_MaskOffsetY(int A_1);
+        public virtual extern int MaskOffsetY
+        {
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(5)]
+          get;
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(5)]
+          set;
+        }
 
         /// <summary>
         /// Channel and BitDepth use dispatch ids 18 and 19 although they are declared before
         /// members with ids 6 to 17. Reordering these declarations in the source is harmless, but
         /// changing the ids is not.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispId(18)]
-        public virtual extern int get_Channel();
+        public virtual extern int Channel
+        {
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(18)]
+          get;
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(18)]
+          set;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispId(18)]
-        public virtual extern void set_Channel(int A_1);
-
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
         [DispId(19)]
-        public virtual extern int get_BitDepth();
-
-        [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        [DispId(19)]
-        public virtual extern void set_BitDepth(int A_1);
+        public virtual extern int BitDepth
+        {
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(19)]
+          get;
+          [MethodImplAttribute(MethodImplOptions.InternalCall)]
+          [DispId(19)]
+          set;
+        }
 
         /// <summary>
         /// Height and Width are read-only here; SetSize below is the only member shown that changes
         /// them, taking width first and height second.
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(6)]
-        public virtual extern int get_Height();
+        public virtual extern int Height
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(6)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(7)]
-        public virtual extern int get_Width();
+        public virtual extern int Width
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(7)]
+          get;
+        }
 
         [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(8)]
@@ -249,43 +278,79 @@ namespace NationalInstruments.CWIMAQControls
         [return: MarshalAs(UnmanagedType.Struct)]
         public virtual extern object ImageToArray([MarshalAs(UnmanagedType.Struct)] [Optional] object Left, [MarshalAs(UnmanagedType.Struct)] [Optional] object Top, [MarshalAs(UnmanagedType.Struct)] [Optional] object Width, [MarshalAs(UnmanagedType.Struct)] [Optional] object Height);
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(11)]
-        public virtual extern bool get_IsClear();
+        public virtual extern bool IsClear
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(11)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(12)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern CWIMAQOverlays get_Overlays();
+        public virtual extern CWIMAQOverlays Overlays
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(12)]
+          [return: MarshalAs(UnmanagedType.Interface)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(13)]
-        public virtual extern bool get_HasAnyVisionInfo();
+        public virtual extern bool HasAnyVisionInfo
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(13)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(14)]
-        public virtual extern bool get_IsTemplate();
+        public virtual extern bool IsTemplate
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(14)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(15)]
-        public virtual extern bool get_IsCalibrated();
+        public virtual extern bool IsCalibrated
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(15)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(16)]
-        public virtual extern bool get_HasOverlay();
+        public virtual extern bool HasOverlay
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(16)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(17)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern CWIMAQPoint get_MaskOffset();
+        public virtual extern CWIMAQPoint MaskOffset
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(17)]
+          [return: MarshalAs(UnmanagedType.Interface)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(20)]
-        public virtual extern bool get_IsGrayscaleTemplate();
+        public virtual extern bool IsGrayscaleTemplate
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(20)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(21)]
-        public virtual extern bool get_IsColorTemplate();
+        public virtual extern bool IsColorTemplate
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(21)]
+          get;
+        }
 
         /// <summary>
         /// infoTypes is a plain int, so any flag combination is passed through unchecked to the
@@ -295,17 +360,29 @@ namespace NationalInstruments.CWIMAQControls
         [DispId(22)]
         public virtual extern void RemoveVisionInfo(int infoTypes);
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(23)]
-        public virtual extern bool get_HasCustomData();
+        public virtual extern bool HasCustomData
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(23)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(24)]
-        public virtual extern bool get_IsGeometricTemplate();
+        public virtual extern bool IsGeometricTemplate
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(24)]
+          get;
+        }
 
-        [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(25)]
-        public virtual extern bool get_IsGoldenTemplate();
+        public virtual extern bool IsGoldenTemplate
+        {
+          [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+          [DispId(25)]
+          get;
+        }
     }
 
     [ComImport()]

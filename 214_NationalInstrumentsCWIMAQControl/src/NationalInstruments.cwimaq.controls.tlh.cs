@@ -351,148 +351,164 @@ namespace NationalInstruments.CWIMAQControls {
     [ComImport()]
     public class CWIMAQMatchGeometricPatternAdvancedOptionsClass : _CWIMAQMatchGeometricPatternAdvancedOptions, CWIMAQMatchGeometricPatternAdvancedOptions {
         /// <summary>
-        /// The getter and setter pairs in this class are written as explicit SpecialName methods
-        /// rather than as properties. Each pair shares one DispId, and the component binds its get
-        /// and set to that id, so the two halves of a pair must keep the same DispId.
+        /// Each property's getter and setter share one DispId, and the component binds its get
+        /// and set to that id, so the two halves must keep the same DispId.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(1)]
-        public extern virtual int get_MinimumFeaturesUsed();
+        public virtual extern int MinimumFeaturesUsed
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(1)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(1)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(1)]
-        public extern virtual void set_MinimumFeaturesUsed(int A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(2)]
-        public extern virtual int get_MaximumFeaturesUsed();
+        public virtual extern int MaximumFeaturesUsed
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(2)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(2)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(2)]
-        public extern virtual void set_MaximumFeaturesUsed(int A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(3)]
-        public extern virtual bool get_CorrelationScore();
+        public virtual extern bool CorrelationScore
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(3)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(3)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(3)]
-        public extern virtual void set_CorrelationScore(bool A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(4)]
-        public extern virtual int get_SubPixelIterations();
+        public virtual extern int SubPixelIterations
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(4)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(4)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(4)]
-        public extern virtual void set_SubPixelIterations(int A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(5)]
-        public extern virtual double get_SubPixelTolerance();
+        public virtual extern double SubPixelTolerance
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(5)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(5)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(5)]
-        public extern virtual void set_SubPixelTolerance(double A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(6)]
-        public extern virtual int get_InitialMatchListLength();
+        public virtual extern int InitialMatchListLength
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(6)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(6)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(6)]
-        public extern virtual void set_InitialMatchListLength(int A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(7)]
-        public extern virtual bool get_MatchTemplateCurveScore();
+        public virtual extern bool MatchTemplateCurveScore
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(7)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(7)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(7)]
-        public extern virtual void set_MatchTemplateCurveScore(bool A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(8)]
-        public extern virtual double get_MinimumMatchSeparationDistance();
+        public virtual extern double MinimumMatchSeparationDistance
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(8)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(8)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(8)]
-        public extern virtual void set_MinimumMatchSeparationDistance(double A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(9)]
-        public extern virtual double get_MinimumMatchSeparationAngle();
+        public virtual extern double MinimumMatchSeparationAngle
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(9)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(9)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(9)]
-        public extern virtual void set_MinimumMatchSeparationAngle(double A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(10)]
-        public extern virtual double get_MinimumMatchSeparationScale();
+        public virtual extern double MinimumMatchSeparationScale
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(10)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(10)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(10)]
-        public extern virtual void set_MinimumMatchSeparationScale(double A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(11)]
-        public extern virtual double get_MaximumMatchOverlap();
+        public virtual extern double MaximumMatchOverlap
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(11)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(11)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(11)]
-        public extern virtual void set_MaximumMatchOverlap(double A_1);
-
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(12)]
-        public extern virtual bool get_CoarseResult();
+        public virtual extern bool CoarseResult
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(12)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(12)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(12)]
-        public extern virtual void set_CoarseResult(bool A_1);
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(13)]
-        public extern virtual bool get_SmoothContours();
+        public virtual extern bool SmoothContours
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(13)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(13)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(13)]
-        public extern virtual void set_SmoothContours(bool A_1);
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
         [DispId(14)]
-        public extern virtual bool get_EnableCalibrationSupport();
+        public virtual extern bool EnableCalibrationSupport
+        {
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(14)]
+          get;
+          [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+          [DispId(14)]
+          set;
+        }
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [SpecialName]
-        [DispId(14)]
-        public extern virtual void set_EnableCalibrationSupport(bool A_1);
     }
 }

@@ -13,7 +13,7 @@ namespace NationalInstruments.CWIMAQControls;
 [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FHidden)]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [ComImport]
-public interface _DCWIMAQ
+public partial interface _DCWIMAQ
 {
 	[DispId(514)]
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]

@@ -6,5 +6,4 @@ namespace NationalInstruments.CWIMAQControls;
 /// Delegate for AcquiredImage. Its ref parameter must match the event signature exactly.
 /// </summary>
 [ComVisible(false)]
-[TypeLibType(TypeLibTypeFlags.FHidden)]
 public delegate void _DCWIMAQEvents_AcquiredImageEventHandler([MarshalAs(UnmanagedType.Struct)] ref object ImageIndex);

@@ -6,5 +6,4 @@ namespace NationalInstruments.CWIMAQControls;
 /// Delegate for IMAQError. The description string is marshalled from a BSTR.
 /// </summary>
 [ComVisible(false)]
-[TypeLibType(TypeLibTypeFlags.FHidden)]
 public delegate void _DCWIMAQEvents_IMAQErrorEventHandler(int StatusCode, int ContextID, [MarshalAs(UnmanagedType.BStr)] string ContextDescription);
