@@ -19,6 +19,11 @@ namespace NationalInstruments
         public static bool IsInSynchronousTestCode { get; set; }
 
         /// <summary>
+        /// Whether the code runs under tests or under a debugger: the extra checks and logs meant for development run then.
+        /// </summary>
+        public static bool IsDebugOrTestCode => IsInTestCode || System.Diagnostics.Debugger.IsAttached;
+
+        /// <summary>
         /// Whether every self-check is on.
         /// </summary>
         public static bool AllSanityChecksEnabled { get; set; }

@@ -66,7 +66,7 @@ namespace NationalInstruments
         /// <summary>
         /// Returns the number of items in the given dimension of the list (a list that is no array has one dimension).
         /// </summary>
-        public static int GetLength(IList list, int dimension)
+        public static int GetLength(this IList list, int dimension)
         {
             var array = list as Array;
             if (array != null)
@@ -112,7 +112,7 @@ namespace NationalInstruments
         /// <summary>
         /// Returns the item at the given indices of the list (one index for a list that is no array).
         /// </summary>
-        public static object GetValue(IList list, params int[] indices)
+        public static object GetValue(this IList list, params int[] indices)
         {
             var array = list as Array;
             return array != null ? array.GetValue(indices) : list[indices[0]];

@@ -862,5 +862,27 @@ namespace NationalInstruments.Core
 			// the calling thread at that moment.
 			get { return PrioritizedTaskSchedulerManager.CurrentThreadAsyncPriority; }
 		}
+
+		/// <summary>
+		/// Continues with the given action on the scheduler that suits the synchronization context at the point of
+		/// execution: the UI thread's when called under a dispatcher, else the current task scheduler. This does not
+		/// capture the execution context or the synchronization context.
+		/// </summary>
+		/// <param name="task">The task being awaited</param>
+		/// <param name="host">The composition host</param>
+		/// <param name="continuationAction">The action to perform upon completion</param>
+		public static void NIContinueWith(this Task task, Composition.ICompositionHost host, Action<Task> continuationAction)
+		{
+			// The continuation is not returned to the caller, so its faults are ignored rather than awaited.
+			task.ContinueWith(continuationAction, System.Threading.CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, DetermineSchedulerForCompletion()).IgnoreAwait();
+		}
+
+		private static TaskScheduler DetermineSchedulerForCompletion()
+		{
+			// Off the UI thread there may be no synchronization context at all, so the ambient scheduler is used.
+			return System.Threading.SynchronizationContext.Current is System.Windows.Threading.DispatcherSynchronizationContext
+				? TaskScheduler.FromCurrentSynchronizationContext()
+				: TaskScheduler.Current;
+		}
 	}
 }

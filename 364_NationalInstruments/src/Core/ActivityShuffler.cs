@@ -256,13 +256,13 @@ namespace NationalInstruments.Core
             {
                 if (_activitiesType == ActivitiesType.ThreadPool)
                 {
-                    // The NoShuffle entry points hand work back to the manager without going
+                    // These manager entry points hand work back to the manager without going
                     // through this shuffler again.
-                    _scheduledActivityShuffler.ScheduledActivityManager.EnqueueThreadPoolActivityExecutionSingleNoShuffle(activity);
+                    _scheduledActivityShuffler.ScheduledActivityManager.EnqueueThreadPoolActivity(activity);
                 }
                 else
                 {
-                    _scheduledActivityShuffler.ScheduledActivityManager.EnqueueUIActivityExecutionNoShuffle(activity);
+                    _scheduledActivityShuffler.ScheduledActivityManager.EnqueueUIActivityNoShuffle(activity);
                 }
             }
 

@@ -2079,7 +2079,7 @@ namespace NationalInstruments.Restricted.DataTypes
                             if (_sourceTypeWalker.PerformConversion)
                                 ConvertedResult = (string)_valueToConvert;
                             break;
-                        case RefnumOrTag.TagRef:
+                        case RefnumOrTag.TagRefnum:
                             if (_sourceTypeWalker.PerformConversion)
                                 ConvertedResult = (TagRefnum)_valueToConvert;
                             break;

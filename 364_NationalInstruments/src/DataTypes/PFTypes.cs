@@ -1,0 +1,271 @@
+using System;
+using System.Collections.Generic;
+using System.Numerics;
+using NationalInstruments.DataValues;
+
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// The types of the framework and their mapping to the run-time (.NET) types that hold their values.
+    /// </summary>
+    public static partial class PFTypes
+    {
+        /// <summary>
+        /// Gets the run-time type that holds values of the given type, or null when no run-time type stands for it
+        /// (a user-defined class, an interface, void).
+        /// </summary>
+        public static Type ValriTorToRuntimeType(this ValriTor type) => type.GetDotNetRuntimeType();
+
+        /// <summary>
+        /// Gets the run-time type that holds values of the given type, or null when no run-time type stands for it.
+        /// Integers and floating-point numbers are held in their .NET types, extended and fixed-point numbers in
+        /// <see cref="Number"/>, their complex forms in <see cref="ComplexNumber"/>, enumerations in the integer type
+        /// of their data, arrays in .NET arrays of the same rank, clusters in <see cref="ICluster"/>, waveforms in
+        /// <see cref="AnalogWaveform{TData}"/> and <see cref="ComplexWaveform{TData}"/>, refnums in <see cref="Refnum"/>,
+        /// tags in strings and tag refnums in <see cref="TagRefnum"/>. Typedefs and other attributes hold the values of
+        /// the type they modify.
+        /// </summary>
+        public static Type GetDotNetRuntimeType(this ValriTor type)
+        {
+            if (type.IsUnset())
+            {
+                return null;
+            }
+            if (type.HasRefnumAttribute())
+            {
+                switch (type.GetRefnumOrTag())
+                {
+                    case RefnumOrTag.Refnum:
+                        return typeof(Refnum);
+                    case RefnumOrTag.Tag:
+                        return typeof(string);
+                    case RefnumOrTag.TagRefnum:
+                        return typeof(TagRefnum);
+                }
+            }
+            if (type.IsModifier())
+            {
+                return type.GetModifiedType().GetDotNetRuntimeType();
+            }
+            switch (type.GetKind())
+            {
+                case ValriTorKind.Boolean:
+                    return typeof(bool);
+                case ValriTorKind.UnicodeChar:
+                    return typeof(char);
+                case ValriTorKind.String:
+                    return typeof(string);
+                case ValriTorKind.Enumeration:
+                    return type.GetDataType().GetDotNetRuntimeType();
+                case ValriTorKind.BigInt:
+                    return typeof(BigInteger);
+                case ValriTorKind.VariableArray:
+                case ValriTorKind.SizedArray:
+                    var elementType = type.GetElementType().GetDotNetRuntimeType();
+                    var rank = type.GetRank();
+                    return elementType == null ? null : rank == 1 ? elementType.MakeArrayType() : elementType.MakeArrayType(rank);
+                case ValriTorKind.Composite:
+                    return GetCompositeRuntimeType(type);
+            }
+            Type runtimeType;
+            if (_kindRuntimeTypes.TryGetValue(type.GetKind(), out runtimeType))
+            {
+                return runtimeType;
+            }
+            if (ValriTor.IsAnyRealFixedPointKind(type.GetKind()) || ValriTor.IsSizedIntegerKind(type.GetKind()))
+            {
+                return typeof(Number);
+            }
+            return ValriTor.IsAnyComplexFixedPointKind(type.GetKind()) ? typeof(ComplexNumber) : null;
+        }
+
+        /// <summary>
+        /// Gets the type whose values the given run-time type holds: the inverse of <see cref="GetDotNetRuntimeType"/>
+        /// for the run-time types that stand for one type (numbers, Booleans, strings, the named value classes,
+        /// waveforms and arrays of these).
+        /// </summary>
+        /// <exception cref="InvalidOperationException">No type stands for the run-time type.</exception>
+        public static ValriTor TypeToValriTor(this Type runtimeType)
+        {
+            if (runtimeType == null)
+            {
+                throw new ArgumentNullException(nameof(runtimeType));
+            }
+            if (runtimeType.IsArray)
+            {
+                return runtimeType.GetElementType().TypeToValriTor().MakeArray(runtimeType.GetArrayRank());
+            }
+            if (runtimeType.IsGenericType && (runtimeType.GetGenericTypeDefinition() == typeof(AnalogWaveform<>) || runtimeType.GetGenericTypeDefinition() == typeof(ComplexWaveform<>)))
+            {
+                var waveformType = runtimeType.GetGenericArguments()[0].TypeToValriTor().GetAnalogWaveformFromSample();
+                if (!waveformType.IsVoid())
+                {
+                    return waveformType;
+                }
+            }
+            foreach (var pair in _kindRuntimeTypes)
+            {
+                if (pair.Value == runtimeType)
+                {
+                    return GetPrimitive(pair.Key);
+                }
+            }
+            if (runtimeType == typeof(bool))
+            {
+                return SolvaNia.Boolean;
+            }
+            if (runtimeType == typeof(char))
+            {
+                return SolvaNia.UnicodeChar;
+            }
+            if (runtimeType == typeof(string))
+            {
+                return SolvaNia.String;
+            }
+            if (runtimeType == typeof(void))
+            {
+                return SolvaNia.Void;
+            }
+            if (runtimeType == typeof(object))
+            {
+                return SolvaNia.Object;
+            }
+            if (runtimeType == typeof(NIVariant))
+            {
+                return SolvaNia.Variant;
+            }
+            if (runtimeType == typeof(NIPath))
+            {
+                return SolvaNia.Path;
+            }
+            if (runtimeType == typeof(PrecisionDateTime))
+            {
+                return SolvaNia.Timestamp;
+            }
+            if (runtimeType == typeof(IntPtr))
+            {
+                return SolvaNia.IntPtr;
+            }
+            if (runtimeType == typeof(UIntPtr))
+            {
+                return SolvaNia.UIntPtr;
+            }
+            if (runtimeType == typeof(DigitalWaveform))
+            {
+                return SolvaNia.DigitalWaveform;
+            }
+            if (runtimeType == typeof(Refnum))
+            {
+                return SolvaNia.GenericRefnum;
+            }
+            if (runtimeType == typeof(TagRefnum))
+            {
+                return SolvaNia.GenericTagRefnum;
+            }
+            throw new InvalidOperationException("No type stands for the run-time type " + runtimeType.FullName + ".");
+        }
+
+        /// <summary>
+        /// Whether the type is a class that the program's code defines, rather than one of the named classes that
+        /// stand for built-in values (object, variant, pointers, timestamp, path, waveforms, refnums).
+        /// </summary>
+        public static bool IsUserDefinedClass(this ValriTor type)
+        {
+            if (!type.IsClass() || type.HasRefnumAttribute())
+            {
+                return false;
+            }
+            return !(type.IsWaveform() || type.IsDigitalTable() || type.IsObject() || type.IsVariant() || type.IsTimestamp()
+                || type.IsIntPtr() || type.IsUIntPtr() || type.IsPath()
+                || type.IsGenericRefnum() || type.IsGenericTagRefnum() || type.IsOccurrence());
+        }
+
+        /// <summary>
+        /// Gets the element type of an array type. The ephemeral mark of inferred types stands on the outermost
+        /// type (see the compiler's MakeArrayUsingEphemeral); no type of this assembly carries it, so the element
+        /// type is the array's own.
+        /// </summary>
+        public static ValriTor GetElementTypeUsingEphemeral(this ValriTor arrayType) => arrayType.GetElementType();
+
+        private static ValriTor GetPrimitive(ValriTorKind kind)
+        {
+            switch (kind)
+            {
+                case ValriTorKind.Int8: return SolvaNia.Int8;
+                case ValriTorKind.Int16: return SolvaNia.Int16;
+                case ValriTorKind.Int32: return SolvaNia.Int32;
+                case ValriTorKind.Int64: return SolvaNia.Int64;
+                case ValriTorKind.UInt8: return SolvaNia.UInt8;
+                case ValriTorKind.UInt16: return SolvaNia.UInt16;
+                case ValriTorKind.UInt32: return SolvaNia.UInt32;
+                case ValriTorKind.UInt64: return SolvaNia.UInt64;
+                case ValriTorKind.Single: return SolvaNia.Single;
+                case ValriTorKind.Double: return SolvaNia.Double;
+                case ValriTorKind.Extended: return SolvaNia.Extended;
+                case ValriTorKind.ComplexSingle: return SolvaNia.ComplexSingle;
+                case ValriTorKind.ComplexDouble: return SolvaNia.ComplexDouble;
+                default: return SolvaNia.ComplexExtended;
+            }
+        }
+
+        private static Type GetCompositeRuntimeType(ValriTor type)
+        {
+            if (type.IsCluster())
+            {
+                return typeof(ICluster);
+            }
+            if (type.IsAnalogWaveform())
+            {
+                var sampleType = type.GetAnalogWaveformSampleType();
+                return (sampleType.IsComplex() ? typeof(ComplexWaveform<>) : typeof(AnalogWaveform<>))
+                    .MakeGenericType(sampleType.GetDotNetRuntimeType());
+            }
+            if (type.IsDigitalWaveform())
+            {
+                return typeof(DigitalWaveform);
+            }
+            if (type.IsObject())
+            {
+                return typeof(object);
+            }
+            if (type.IsVariant())
+            {
+                return typeof(NIVariant);
+            }
+            if (type.IsPath())
+            {
+                return typeof(NIPath);
+            }
+            if (type.IsTimestamp())
+            {
+                return typeof(PrecisionDateTime);
+            }
+            if (type.IsIntPtr())
+            {
+                return typeof(IntPtr);
+            }
+            return type.IsUIntPtr() ? typeof(UIntPtr) : null;
+        }
+
+        /// <summary>
+        /// The kinds whose values one run-time type holds, both ways.
+        /// </summary>
+        private static readonly Dictionary<ValriTorKind, Type> _kindRuntimeTypes = new Dictionary<ValriTorKind, Type>
+        {
+            { ValriTorKind.Int8, typeof(sbyte) },
+            { ValriTorKind.Int16, typeof(short) },
+            { ValriTorKind.Int32, typeof(int) },
+            { ValriTorKind.Int64, typeof(long) },
+            { ValriTorKind.UInt8, typeof(byte) },
+            { ValriTorKind.UInt16, typeof(ushort) },
+            { ValriTorKind.UInt32, typeof(uint) },
+            { ValriTorKind.UInt64, typeof(ulong) },
+            { ValriTorKind.Single, typeof(float) },
+            { ValriTorKind.Double, typeof(double) },
+            { ValriTorKind.Extended, typeof(Number) },
+            { ValriTorKind.ComplexSingle, typeof(ComplexSingle) },
+            { ValriTorKind.ComplexDouble, typeof(ComplexDouble) },
+            { ValriTorKind.ComplexExtended, typeof(ComplexNumber) },
+        };
+    }
+}

@@ -1,0 +1,141 @@
+using System;
+using System.Linq;
+using System.Numerics;
+using NationalInstruments.DataValues;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// The default values of types.
+    /// </summary>
+    public static class ValriTorDefaultDataExtensions
+    {
+        /// <summary>
+        /// Creates the default value of a type, held in the type's run-time type (<see cref="PFTypes.GetDotNetRuntimeType"/>):
+        /// zero for numbers and enumerations, false, the empty string, an empty array (a fixed-size array full of
+        /// element defaults), a cluster of its fields' defaults, an empty waveform, path or variant, and null for
+        /// void, objects, reference classes and interfaces.
+        /// </summary>
+        /// <exception cref="VisitedValriTorNotSupportedException">The type has no value, such as a function type.</exception>
+        public static object CreateDefaultValue(this ValriTor type)
+        {
+            if (type.IsUnset())
+            {
+                throw new VisitedValriTorNotSupportedException(type);
+            }
+            if (type.HasRefnumAttribute())
+            {
+                switch (type.GetRefnumOrTag())
+                {
+                    case RefnumOrTag.Refnum:
+                        return default(Refnum);
+                    case RefnumOrTag.Tag:
+                        return string.Empty;
+                    case RefnumOrTag.TagRefnum:
+                        return new TagRefnum(string.Empty);
+                }
+            }
+            if (type.IsModifier())
+            {
+                return type.GetModifiedType().CreateDefaultValue();
+            }
+            var kind = type.GetKind();
+            switch (kind)
+            {
+                case ValriTorKind.Void:
+                case ValriTorKind.Unknown:
+                    return null;
+                case ValriTorKind.String:
+                    return string.Empty;
+                case ValriTorKind.BigInt:
+                    return BigInteger.Zero;
+                case ValriTorKind.VariableArray:
+                case ValriTorKind.SizedArray:
+                    return CreateDefaultArray(type);
+                case ValriTorKind.Composite:
+                    return CreateDefaultComposite(type);
+            }
+            if (ValriTor.IsAnyComplexFixedPointKind(kind) || kind == ValriTorKind.ComplexExtended)
+            {
+                return ComplexNumber.Zero;
+            }
+            if (ValriTor.IsSizedNumericKind(kind) || kind == ValriTorKind.Extended)
+            {
+                return Number.Zero;
+            }
+            var runtimeType = type.GetDotNetRuntimeType();
+            if (runtimeType == null || !runtimeType.IsValueType)
+            {
+                throw new VisitedValriTorNotSupportedException(type);
+            }
+            // Booleans, characters, the native numbers and enumerations: the zero of their run-time type.
+            return Activator.CreateInstance(runtimeType);
+        }
+
+        private static object CreateDefaultArray(ValriTor type)
+        {
+            var elementType = type.GetElementType();
+            var elementRuntimeType = elementType.GetDotNetRuntimeType();
+            if (elementRuntimeType == null)
+            {
+                throw new VisitedValriTorNotSupportedException(type);
+            }
+            var sizes = type.IsFixedSizeArray() ? type.GetRankSizes().Select(size => (int)size).ToArray() : new int[type.GetRank()];
+            var array = Array.CreateInstance(elementRuntimeType, sizes);
+            if (array.Length > 0)
+            {
+                var indices = new int[sizes.Length];
+                for (long i = 0; i < array.Length; i++)
+                {
+                    // Row-major walk over the indices, the last dimension fastest.
+                    var remainder = i;
+                    for (int dimension = sizes.Length - 1; dimension >= 0; dimension--)
+                    {
+                        indices[dimension] = (int)(remainder % sizes[dimension]);
+                        remainder /= sizes[dimension];
+                    }
+                    array.SetValue(elementType.CreateDefaultValue(), indices);
+                }
+            }
+            return array;
+        }
+
+        private static object CreateDefaultComposite(ValriTor type)
+        {
+            if (type.IsCluster())
+            {
+                var fields = type.GetFields().ToList();
+                return new DynamicCluster(fields.Select(field => field.GetName()), fields.Select(field => field.GetDataType().CreateDefaultValue()));
+            }
+            if (type.IsInterface() || (type.IsReferenceClass() && !type.HasRefnumAttribute()))
+            {
+                return null;
+            }
+            if (type.IsVariant())
+            {
+                return new NIVariant();
+            }
+            if (type.IsPath())
+            {
+                return new NIPath();
+            }
+            if (type.IsDigitalWaveform())
+            {
+                return new DigitalWaveform(0, 0);
+            }
+            var runtimeType = type.GetDotNetRuntimeType();
+            if (type.IsAnalogWaveform() && runtimeType != null)
+            {
+                return Activator.CreateInstance(runtimeType, 0);
+            }
+            if (runtimeType == null || !runtimeType.IsValueType)
+            {
+                // A value class that no run-time type stands for (a user-defined value class, the digital table).
+                throw new VisitedValriTorNotSupportedException(type);
+            }
+            // Timestamp and the pointer-sized integers.
+            return Activator.CreateInstance(runtimeType);
+        }
+    }
+}
