@@ -306,7 +306,7 @@ namespace NationalInstruments.Controls
         {
             base.OnMouseLeftButtonDown(e);
 
-            if (!e.Handled && InteractionMode.HasFlag(NumericPointerInteractionModes.Focusable))
+            if (!e.Handled && InteractionMode.HasFlag(NumericPointerInteractionModes.ArrowKeys))
             {
                 e.Handled = Focus();
             }
@@ -396,10 +396,10 @@ namespace NationalInstruments.Controls
 
         private void OnInteractionModeChanged()
         {
-            // A drag already under way is cancelled only when the new mode drops Draggable;
+            // A drag already under way is cancelled only when the new mode drops Drag;
             // OnDragCompleted then restores the roll saved at drag start because the cancel
             // reports Canceled.
-            bool needToCancelDrag = _dragging && !InteractionMode.HasFlag(NumericPointerInteractionModes.Draggable);
+            bool needToCancelDrag = _dragging && !InteractionMode.HasFlag(NumericPointerInteractionModes.Drag);
 
             if (needToCancelDrag && MouseInteractionArea != null)
             {
@@ -425,11 +425,11 @@ namespace NationalInstruments.Controls
 
         /// <summary>
         /// Up and Down step pitch by PitchInterval and Right and Left step roll by RollInterval,
-        /// but only in Focusable mode; returns false for other keys so they keep routing.
+        /// but only in ArrowKeys mode; returns false for other keys so they keep routing.
         /// </summary>
         internal bool TryHandleKey(Key key)
         {
-            if (InteractionMode.HasFlag(NumericPointerInteractionModes.Focusable))
+            if (InteractionMode.HasFlag(NumericPointerInteractionModes.ArrowKeys))
             {
                 switch (key)
                 {
@@ -454,7 +454,7 @@ namespace NationalInstruments.Controls
         private void MouseWheelHandler(object sender, MouseWheelEventArgs e)
         {
             MouseWheelHandlerCore(e.Delta);
-            // The wheel event is marked handled even when Scrollable is off, so an enclosing
+            // The wheel event is marked handled even when ScrollWheel is off, so an enclosing
             // scroll viewer never receives it from this control.
             e.Handled = true;
         }
@@ -465,7 +465,7 @@ namespace NationalInstruments.Controls
         /// <param name="delta">The MouseWheel event delta value</param>
         internal void MouseWheelHandlerCore(double delta)
         {
-            if (InteractionMode.HasFlag(NumericPointerInteractionModes.Scrollable))
+            if (InteractionMode.HasFlag(NumericPointerInteractionModes.ScrollWheel))
             {
                 // Only the sign of the delta is used, so one wheel notch moves pitch by exactly
                 // one interval however large the platform delta is.
@@ -494,7 +494,7 @@ namespace NationalInstruments.Controls
         {
             // A press starts out as a possible click; the first DragDelta clears this, so only a
             // press without movement reaches the click branch in OnDragCompleted.
-            _clicking = InteractionMode.HasFlag(NumericPointerInteractionModes.AbsoluteMovable);
+            _clicking = InteractionMode.HasFlag(NumericPointerInteractionModes.Snap);
             // Kept so a cancelled drag can put Roll back to where it was before dragging began.
             _originalRoll = Roll;
             _lastRoll = Roll;
@@ -504,7 +504,7 @@ namespace NationalInstruments.Controls
             _thumbCompensator = new ThumbCompensator(MouseInteractionArea);
             _lastMousePosition = _thumbCompensator.GetPosition(e.HorizontalOffset, e.VerticalOffset);
             _lastMousePositionRawAngle = AngleUtility.GetInverseAngle(_lastMousePosition, InteractionAreaActualSize);
-            if (InteractionMode.HasFlag(NumericPointerInteractionModes.Focusable))
+            if (InteractionMode.HasFlag(NumericPointerInteractionModes.ArrowKeys))
             {
                 Focus();
             }
@@ -514,7 +514,7 @@ namespace NationalInstruments.Controls
         {
             _clicking = false;
 
-            if (InteractionMode.HasFlag(NumericPointerInteractionModes.Draggable))
+            if (InteractionMode.HasFlag(NumericPointerInteractionModes.Drag))
             {
                 _dragging = true;
                 Point currentPosition = _thumbCompensator.AdjustPosition(_lastMousePosition, e.HorizontalChange, e.VerticalChange);

@@ -21,7 +21,7 @@ namespace NationalInstruments.Controls
         /// <param name="element"><see cref="IInputElement"/> of the cell where the edit event is taking place.</param>
         /// <param name="type"><see cref="CellEditEventType"/> for this edit event.</param>
         /// <param name="initiatingEventArgs">The args from the event which initiated the cell editing event.</param>
-        public CellEditEventArgs(TableIndex index, DataViewerCellInfo info, IInputElement element, CellEditEventType type, EventArgs initiatingEventArgs)
+        public CellEditEventArgs(TableIndex index, DataGridCellInfo info, IInputElement element, CellEditEventType type, EventArgs initiatingEventArgs)
         {
             // No argument is checked here: each value is stored exactly as passed. The properties
             // are get-only, so they are set only in this constructor and stay fixed for every
@@ -45,7 +45,7 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Gets the <see cref="DataViewerCellInfo"/> corresponding to the relevant edit cell.
         /// </summary>
-        public DataViewerCellInfo CellInfo { get; }
+        public DataGridCellInfo CellInfo { get; }
 
         /// <summary>
         /// Gets the underlying visual element where a cell edit is taking place.

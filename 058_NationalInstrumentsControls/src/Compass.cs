@@ -163,7 +163,7 @@ namespace NationalInstruments.Controls
             ReverseNeedleVisibilityProperty = DependencyProperty.Register("ReverseNeedleVisibility", typeof(Visibility), typeof(Compass), new PropertyMetadata(Visibility.Visible));
             NumericHeadingVisibilityProperty = DependencyProperty.Register("NumericHeadingVisibility", typeof(Visibility), typeof(Compass), new PropertyMetadata(Visibility.Visible));
             UseAnimationProperty = DependencyProperty.Register("UseAnimation", typeof(bool), typeof(Compass), new PropertyMetadata(true));
-            InteractionModeProperty = DependencyProperty.Register("InteractionMode", typeof(NumericPointerInteractionModes), typeof(Compass), new PropertyMetadata(NumericPointerInteractionModes.None, InteractionModeChanged));
+            InteractionModeProperty = DependencyProperty.Register("InteractionMode", typeof(NumericPointerInteractionModes), typeof(Compass), new PropertyMetadata(NumericPointerInteractionModes.ReadOnly, InteractionModeChanged));
         }
 
         #pragma warning restore 169
@@ -387,7 +387,7 @@ namespace NationalInstruments.Controls
         {
             // A click is only provisional here. Any drag movement clears it, so it is applied in
             // OnDragCompleted only if the pointer never moved.
-            this._clicking = this.InteractionMode.HasFlag(NumericPointerInteractionModes.ClickGesture);
+            this._clicking = this.InteractionMode.HasFlag(NumericPointerInteractionModes.Snap);
 
             // Both values start equal. _lastCoercedValue then advances with each drag step, while
             // _originalCoercedValue stays fixed for cancel.
@@ -420,7 +420,7 @@ namespace NationalInstruments.Controls
             // the click jump is suppressed.
             this._clicking = false;
 
-            if (this.InteractionMode.HasFlag(NumericPointerInteractionModes.DragGesture))
+            if (this.InteractionMode.HasFlag(NumericPointerInteractionModes.Drag))
             {
                 this._dragging = true;
 
@@ -438,7 +438,7 @@ namespace NationalInstruments.Controls
                 // 2-degree move.
                 double delta = this._lastMousePositionRawAngle - newMousePositionRawAngle;
 
-                this.ChangeValue(this._lastCoercedValue - delta, PropertyChangeSource.UserAction);
+                this.ChangeValue(this._lastCoercedValue - delta, PropertyChangeSource.Interactive);
 
                 this._lastMousePosition = newMousePosition;
                 this._lastMousePositionRawAngle = AngleUtility.GetInverseAngle(this._lastMousePosition, this.InteractionAreaActualSize);
@@ -455,11 +455,11 @@ namespace NationalInstruments.Controls
                 // Rotates by the gap between 90 and the clicked raw angle. For example, a raw
                 // angle of 90 changes nothing, and a raw angle of 30 adds 60.
                 double deltaInDegree = 90 - this._lastMousePositionRawAngle;
-                this.ChangeValue(this.CoercedValue + deltaInDegree, PropertyChangeSource.UserAction);
+                this.ChangeValue(this.CoercedValue + deltaInDegree, PropertyChangeSource.Interactive);
             }
             else if (this._dragging && e.Canceled)
             {
-                this.ChangeValue(this._originalCoercedValue, PropertyChangeSource.UserAction);
+                this.ChangeValue(this._originalCoercedValue, PropertyChangeSource.Interactive);
             }
 
             // Both flags are reset whatever the outcome, so the next press starts fresh and
@@ -498,10 +498,10 @@ namespace NationalInstruments.Controls
                 switch (key)
                 {
                     case Key.Right:
-                        this.IncrementByMultiple(1, PropertyChangeSource.UserAction);
+                        this.IncrementByMultiple(1, PropertyChangeSource.Interactive);
                         return true;
                     case Key.Left:
-                        this.IncrementByMultiple(-1, PropertyChangeSource.UserAction);
+                        this.IncrementByMultiple(-1, PropertyChangeSource.Interactive);
                         return true;
                 }
             }
@@ -590,7 +590,7 @@ namespace NationalInstruments.Controls
 
             // Only an active drag whose drag gesture was just removed is cancelled. The Thumb then
             // reports a canceled completion, which restores the original heading.
-            bool forceCompleted = this._dragging && !newMode.HasFlag(NumericPointerInteractionModes.DragGesture);
+            bool forceCompleted = this._dragging && !newMode.HasFlag(NumericPointerInteractionModes.Drag);
 
             if (forceCompleted && this.MouseInteractionArea != null)
             {
@@ -604,11 +604,11 @@ namespace NationalInstruments.Controls
         /// <param name="mode">The mode chosen.</param>
         private void UpdateAvailableInteractions(NumericPointerInteractionModes mode)
         {
-            this.IsKeyboardIncrementDecrementEnabled = mode.HasFlag(NumericPointerInteractionModes.KeyboardGesture);
-            this.IsScrollWheelIncrementDecrementEnabled = mode.HasFlag(NumericPointerInteractionModes.MouseWheelGesture);
-            // Only None makes the control read-only. Any other flag combination leaves it
+            this.IsKeyboardIncrementDecrementEnabled = mode.HasFlag(NumericPointerInteractionModes.ArrowKeys);
+            this.IsScrollWheelIncrementDecrementEnabled = mode.HasFlag(NumericPointerInteractionModes.ScrollWheel);
+            // Only ReadOnly makes the control read-only. Any other flag combination leaves it
             // editable, even if no gesture could change the value.
-            this.IsReadOnly = mode == NumericPointerInteractionModes.None;
+            this.IsReadOnly = mode == NumericPointerInteractionModes.ReadOnly;
         }
 
         #endregion

@@ -248,7 +248,7 @@ namespace NationalInstruments.Controls
             // Order inside the flag: drop any deferred sort, clear the other columns' directions,
             // raise Sorting, then redraw. Clearing directions here cannot schedule a new sort,
             // because null directions are ignored by OnColumnSortDirectionChanged.
-            using (_sorting.SetFlag(nameof(PerformSort)))
+            using (_sorting.SetFlag())
             {
                 ClearPendingSorting();
                 PrepareForSort(column);
@@ -454,7 +454,7 @@ namespace NationalInstruments.Controls
         {
             // With TrimRows set, no header context is made when ItemsSource is null or the row
             // lies past its count.
-            if (TrimToData.HasFlag(TrimToDataModes.TrimRows))
+            if (TrimToData.HasFlag(TrimToDataModes.Rows))
             {
                 if (ItemsSource == null || row > ItemsSource.Count)
                 {
@@ -1330,10 +1330,10 @@ namespace NationalInstruments.Controls
         object IDataGridInteractionTarget.CreateRow(TableIndex index)
         {
             // A row is generated only at or past the end of ItemsSource and only when a
-            // RowGenerator is set. false is returned when no row is made.
+            // RowGenerator is set. null is returned when no row is made.
             if (RowGenerator == null || index.RowIndex < ItemsSource.Count)
             {
-                return false;
+                return null;
             }
 
             var col = GetColumn(index.ColumnIndex) as DataGridTemplateColumn;
@@ -1342,7 +1342,7 @@ namespace NationalInstruments.Controls
             // CellDataContextProvider cannot generate rows.
             if (provider == null)
             {
-                return false;
+                return null;
             }
 
             return RowGenerator.CreateRow(this, provider.ValueProperty, index.RowIndex);

@@ -376,6 +376,23 @@ namespace NationalInstruments.Controls
         }
 
         /// <summary>
+        /// Sets one bound of the <see cref="NumericTextBase{TValue,TOffset}.Range"/> of a numeric text box, whose base holds
+        /// its minimum and maximum as that range; like <see cref="SetProperty"/>, a null control or value, unparsable text, or
+        /// a bound that would pass the other one leaves the range as it is.
+        /// </summary>
+        private static void SetRangeBound(NumericTextBase<double, double> numeric, object newValue, bool isMinimum)
+        {
+            double val;
+            Range<double> range;
+            if (numeric != null && newValue != null
+                && double.TryParse(newValue.ToString(), NumberStyles.Any, _serializationFormatProvider, out val)
+                && Range.TryCreate(isMinimum ? val : numeric.Range.Minimum, isMinimum ? numeric.Range.Maximum : val, out range))
+            {
+                numeric.Range = range;
+            }
+        }
+
+        /// <summary>
         /// Called when the <see cref="InitialValueProperty"/> attached property is changed.
         /// </summary>
         /// <param name="sender">An instance of a UIElement on which the attached property is set.</param>
@@ -404,10 +421,11 @@ namespace NationalInstruments.Controls
         /// <param name="e">Event data for the <see cref="DependencyPropertyChangedEventArgs"/> event.</param>
         private static void InitialMinimumChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            // Minimum is declared separately on the two base classes, so each cast covers one
-            // family. For a sender of neither type, both calls receive null and do nothing.
+            // Minimum is a property of the finite numeric controls and a bound of the text boxes'
+            // Range, so each cast covers one family. For a sender of neither type, both calls
+            // receive null and do nothing.
             SetProperty(sender as FiniteNumericControl<double, double>, FiniteNumericControl<double, double>.MinimumProperty, e.NewValue);
-            SetProperty(sender as NumericTextBase<double, double>, NumericTextBase<double, double>.MinimumProperty, e.NewValue);
+            SetRangeBound(sender as NumericTextBase<double, double>, e.NewValue, isMinimum: true);
         }
 
         /// <summary>
@@ -417,9 +435,9 @@ namespace NationalInstruments.Controls
         /// <param name="e">Event data for the <see cref="DependencyPropertyChangedEventArgs"/> event.</param>
         private static void InitialMaximumChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            // Maximum is likewise declared separately on each family, so both casts are needed.
+            // Maximum likewise differs between the two families, so both casts are needed.
             SetProperty(sender as FiniteNumericControl<double, double>, FiniteNumericControl<double, double>.MaximumProperty, e.NewValue);
-            SetProperty(sender as NumericTextBase<double, double>, NumericTextBase<double, double>.MaximumProperty, e.NewValue);
+            SetRangeBound(sender as NumericTextBase<double, double>, e.NewValue, isMinimum: false);
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace NationalInstruments.Controls
             ScaleProperty = DependencyProperty.Register("Scale",
                 typeof(NumericScale),
                 typeof(FuelGauge),
-                new PropertyMetadata(new NumericScale().SafeFreeze(), ScaleChangedShim));
+                new PropertyMetadata(null, ScaleChangedShim));
         }
 
         /// <summary>
@@ -122,13 +122,13 @@ namespace NationalInstruments.Controls
         private static void ScaleChangedShim(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             FuelGauge source = (FuelGauge)d;
-            // The shared default scale is frozen; a scale that comes from elsewhere without a
-            // local value is also frozen so it can be shared, while a locally set scale stays
+            // A scale that comes from elsewhere without a local value is frozen when it can be
+            // (a scale element can't, so each gauge has its own), while a locally set value stays
             // editable.
             if (ReferenceEquals(source.ReadLocalValue(ScaleProperty), DependencyProperty.UnsetValue))
             {
                 // No local value was set.
-                e.NewValue.SafeFreeze();
+                (e.NewValue as Freezable).SafeFreeze();
             }
         }
 
@@ -168,6 +168,8 @@ namespace NationalInstruments.Controls
         {
             // The gauge only displays a level, so user edits are turned off.
             IsReadOnly = true;
+            // Each gauge gets its own default scale (a scale is an element and can't be shared).
+            this.SafeSetCurrentValue(ScaleProperty, new NumericScale());
 
             // Run once at construction so IsLowOnFuel matches the default value, maximum and
             // percentage before any change callback fires.

@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Value")]
         [TypeConverter(typeof(PrimitiveConverter<Int16>))]
-        public sealed override Int16 Value
+        public new Int16 Value
         {
             // Forwards to the base; the override only adds the Int16 type converter and designer
             // category.
@@ -49,7 +49,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Behavior")]
         [TypeConverter(typeof(PrimitiveConverter<Int16>))]
-        public sealed override Int16 Interval
+        public new Int16 Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }

@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<Int16>))]
         [Category("Value")]
-        public sealed override Int16 Value
+        public new Int16 Value
         {
             // Forwards to the base; the override exists only to carry the Int16 type converter and
             // designer category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<Int16>))]
         [Category("Behavior")]
-        public sealed override Int16 Interval
+        public new Int16 Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }
@@ -62,11 +62,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<Int16>))]
         [Category("Behavior")]
-        public sealed override Int16 Minimum
+        public Int16 Minimum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as Int16.
-            get { return base.Minimum; }
-            set { base.Minimum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as Int16.
+            get { return Range.Minimum; }
+            set { Range = new Range<Int16>(value, Range.Maximum); }
         }
 
         /// <summary>
@@ -74,11 +74,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Behavior")]
         [TypeConverter(typeof(PrimitiveConverter<Int16>))]
-        public sealed override Int16 Maximum
+        public Int16 Maximum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as Int16.
-            get { return base.Maximum; }
-            set { base.Maximum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as Int16.
+            get { return Range.Maximum; }
+            set { Range = new Range<Int16>(Range.Minimum, value); }
         }
     }
 }

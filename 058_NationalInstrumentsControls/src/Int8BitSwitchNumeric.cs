@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Value")]
         [TypeConverter(typeof(PrimitiveConverter<SByte>))]
-        public sealed override SByte Value
+        public new SByte Value
         {
             // Forwards to the base; the override only adds the SByte type converter and designer
             // category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<SByte>))]
         [Category("Behavior")]
-        public sealed override SByte Interval
+        public new SByte Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<SByte>))]
         [Category("Value")]
-        public sealed override SByte Value
+        public new SByte Value
         {
             // Forwards to the base; the override only adds the SByte type converter and designer
             // category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<SByte>))]
         [Category("Behavior")]
-        public sealed override SByte Interval
+        public new SByte Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }
@@ -62,11 +62,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<SByte>))]
         [Category("Behavior")]
-        public sealed override SByte Minimum
+        public SByte Minimum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as SByte.
-            get { return base.Minimum; }
-            set { base.Minimum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as SByte.
+            get { return Range.Minimum; }
+            set { Range = new Range<SByte>(value, Range.Maximum); }
         }
 
         /// <summary>
@@ -74,11 +74,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<SByte>))]
         [Category("Behavior")]
-        public sealed override SByte Maximum
+        public SByte Maximum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as SByte.
-            get { return base.Maximum; }
-            set { base.Maximum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as SByte.
+            get { return Range.Maximum; }
+            set { Range = new Range<SByte>(Range.Minimum, value); }
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Data.Descriptors;
+using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 
 #pragma warning disable 1591
@@ -935,7 +935,7 @@ namespace NationalInstruments.Controls
         /// <value>The value.</value>
         [Category("Value")]
         [TypeConverter(typeof(Converters.PrimitiveConverter<long>))]
-        public sealed override long Value
+        public new long Value
         {
             get { return base.Value; }
             set { base.Value = value; }
@@ -947,7 +947,7 @@ namespace NationalInstruments.Controls
         /// <value>The interval.</value>
         [Category("Behavior")]
         [TypeConverter(typeof(Converters.PrimitiveConverter<long>))]
-        public sealed override long Interval
+        public new long Interval
         {
             get { return base.Interval; }
             set { base.Interval = value; }

@@ -25,7 +25,7 @@ namespace NationalInstruments.Controls
         /// <value>The value.</value>
         [Category("Value")]
         [TypeConverter(typeof(Converters.PrimitiveConverter<int>))]
-        public sealed override int Value
+        public new int Value
         {
             get { return base.Value; }
             set { base.Value = value; }
@@ -37,7 +37,7 @@ namespace NationalInstruments.Controls
         /// <value>The interval.</value>
         [Category("Behavior")]
         [TypeConverter(typeof(Converters.PrimitiveConverter<int>))]
-        public sealed override int Interval
+        public new int Interval
         {
             get { return base.Interval; }
             set { base.Interval = value; }

@@ -27,7 +27,7 @@ namespace NationalInstruments.Controls
         /// <value>The value.</value>
         [Category("Value")]
         [TypeConverter(typeof(Converters.PrimitiveConverter<int>))]
-        public sealed override int Value
+        public new int Value
         {
             get { return base.Value; }
             set { base.Value = value; }
@@ -39,7 +39,7 @@ namespace NationalInstruments.Controls
         /// <value>The interval.</value>
         [Category("Behavior")]
         [TypeConverter(typeof(Converters.PrimitiveConverter<int>))]
-        public sealed override int Interval
+        public new int Interval
         {
             get { return base.Interval; }
             set { base.Interval = value; }
@@ -51,10 +51,10 @@ namespace NationalInstruments.Controls
         /// <value>The minimum.</value>
         [Category("Behavior")]
         [TypeConverter(typeof(Converters.PrimitiveConverter<int>))]
-        public sealed override int Minimum
+        public int Minimum
         {
-            get { return base.Minimum; }
-            set { base.Minimum = value; }
+            get { return Range.Minimum; }
+            set { Range = new Range<int>(value, Range.Maximum); }
         }
 
         /// <summary>
@@ -63,10 +63,10 @@ namespace NationalInstruments.Controls
         /// <value>The maximum.</value>
         [Category("Behavior")]
         [TypeConverter(typeof(Converters.PrimitiveConverter<int>))]
-        public sealed override int Maximum
+        public int Maximum
         {
-            get { return base.Maximum; }
-            set { base.Maximum = value; }
+            get { return Range.Maximum; }
+            set { Range = new Range<int>(Range.Minimum, value); }
         }
     }
 }

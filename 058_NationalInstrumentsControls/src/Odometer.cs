@@ -522,7 +522,7 @@ namespace NationalInstruments.Controls
             // Wrapping by the range maximum then makes values past the top roll over, so with six
             // integer digits 1000002.46 becomes 2.5.
             double roundedValue = Math.Round(value, ActualFractionDigitCount);
-            double positiveValue = roundedValue.PositiveModulus(ActualRange.Maximum);
+            double positiveValue = MathUtility.PositiveModulus(roundedValue, ActualRange.Maximum);
             return positiveValue;
         }
 

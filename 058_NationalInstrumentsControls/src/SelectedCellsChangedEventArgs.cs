@@ -18,7 +18,7 @@ namespace NationalInstruments.Controls
         /// <param name="removedCells">Any cells that were removed from the collection.</param>
         /// <param name="removedRows">Any rows that were removed from the collection.</param>
         /// <param name="removedColumns">Any columns that were removed from the collection.</param>
-        public SelectedCellsChangedEventArgs(IEnumerable<DataViewerCellInfo> addedCells, IEnumerable<object> addedRows, IEnumerable<DataViewerColumn> addedColumns, IEnumerable<DataViewerCellInfo> removedCells, IEnumerable<object> removedRows, IEnumerable<DataViewerColumn> removedColumns)
+        public SelectedCellsChangedEventArgs(IEnumerable<DataGridCellInfo> addedCells, IEnumerable<object> addedRows, IEnumerable<DataGridColumn> addedColumns, IEnumerable<DataGridCellInfo> removedCells, IEnumerable<object> removedRows, IEnumerable<DataGridColumn> removedColumns)
         {
             // All six sequences are stored as given, not copied or enumerated here. A lazy query
             // or a caller-owned collection is therefore read in whatever state it has when the
@@ -36,7 +36,7 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Gets the cells that were added to the collection.
         /// </summary>
-        public IEnumerable<DataViewerCellInfo> AddedCells { get; }
+        public IEnumerable<DataGridCellInfo> AddedCells { get; }
 
         /// <summary>
         /// Gets the rows that were added to the collection.
@@ -46,12 +46,12 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Gets the columns that were added to the collection.
         /// </summary>
-        public IEnumerable<DataViewerColumn> AddedColumns { get; }
+        public IEnumerable<DataGridColumn> AddedColumns { get; }
 
         /// <summary>
         /// Gets the cells that were removed from the collection.
         /// </summary>
-        public IEnumerable<DataViewerCellInfo> RemovedCells { get; }
+        public IEnumerable<DataGridCellInfo> RemovedCells { get; }
 
         /// <summary>
         /// Gets the rows that were removed from the collection.
@@ -61,6 +61,6 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Gets the columns that were removed from the collection.
         /// </summary>
-        public IEnumerable<DataViewerColumn> RemovedColumns { get; }
+        public IEnumerable<DataGridColumn> RemovedColumns { get; }
     }
 }

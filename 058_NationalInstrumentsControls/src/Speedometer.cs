@@ -175,7 +175,7 @@ namespace NationalInstruments.Controls
 			// caller can keep editing it.
 			if (object.ReferenceEquals(localValue, DependencyProperty.UnsetValue))
 			{
-				e.NewValue.SafeFreeze();
+				(e.NewValue as Freezable).SafeFreeze();
 			}
 		}
 		#endregion // ScaleArc
@@ -189,7 +189,7 @@ namespace NationalInstruments.Controls
 			"Scale",
 			typeof(PrimaryNumericScale),
 			typeof(Speedometer),
-			new PropertyMetadata(new PrimaryNumericScale().SafeFreeze(), ScaleChangedShim));
+			new PropertyMetadata(null, ScaleChangedShim));
 
 		/// <summary>
 		/// Gets or sets a PrimaryNumericScale value that represents the control's scale.
@@ -204,11 +204,11 @@ namespace NationalInstruments.Controls
 		{
 			var target = (Speedometer)d;
 			var localValue = target.ReadLocalValue(ScaleProperty);
-			// A frozen scale is skipped by UpdateScales, so the shared default is never given a
-			// unit map; only a locally set scale gets one.
+			// A scale without a local value is frozen when it can be; a scale element can't, so
+			// each speedometer has its own default scale, which UpdateScales maps too.
 			if (object.ReferenceEquals(localValue, DependencyProperty.UnsetValue))
 			{
-				e.NewValue.SafeFreeze();
+				(e.NewValue as Freezable).SafeFreeze();
 			}
 		}
 

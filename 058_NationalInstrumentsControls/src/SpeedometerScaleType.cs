@@ -59,16 +59,16 @@ namespace NationalInstruments.Controls
 			DalneLix.NotNull(DalneLix.GuardParam(speedometer, "speedometer"));
 			var primaryScale = speedometer.Scale;
 
-			// Frozen scales, such as the shared default, cannot be modified, so they are left
-			// unchanged rather than written to.
-			if (primaryScale != null && !primaryScale.IsFrozen)
+			// A scale is an element of its own speedometer (never a shared frozen default), so any
+			// scale present is updated.
+			if (primaryScale != null)
 			{
 				UpdatePrimaryScale(primaryScale);
 			}
 			// The dependent scale is reached only through the primary scale, so a null primary
 			// scale means no dependent scale is updated.
 			var dependentScale = primaryScale != null ? primaryScale.DependentScale : null;
-			if (dependentScale != null && !dependentScale.IsFrozen)
+			if (dependentScale != null)
 			{
 				UpdateDependentScale(dependentScale);
 			}

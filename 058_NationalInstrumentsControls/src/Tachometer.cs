@@ -118,7 +118,7 @@ namespace NationalInstruments.Controls
 			// Only the shared default is frozen; a locally set arc stays modifiable.
 			if (object.ReferenceEquals(localValue, DependencyProperty.UnsetValue))
 			{
-				e.NewValue.SafeFreeze();
+				(e.NewValue as Freezable).SafeFreeze();
 			}
 		}
 		#endregion // ScaleArc
@@ -132,7 +132,7 @@ namespace NationalInstruments.Controls
 			"Scale",
 			typeof(NumericScale),
 			typeof(Tachometer),
-			new PropertyMetadata(new NumericScale().SafeFreeze(), ScaleChangedShim));
+			new PropertyMetadata(null, ScaleChangedShim));
 
 		/// <summary>
 		/// Gets or sets a NumericScale value that represents the control's scale.
@@ -147,11 +147,11 @@ namespace NationalInstruments.Controls
 		{
 			var target = (Tachometer)d;
 			var localValue = target.ReadLocalValue(ScaleProperty);
-			// Only the default scale shared by all instances is frozen, so one control cannot
-			// change the default seen by the others.
+			// A scale without a local value is frozen when it can be; a scale element can't, so
+			// each tachometer has its own default scale instead of a shared one.
 			if (object.ReferenceEquals(localValue, DependencyProperty.UnsetValue))
 			{
-				e.NewValue.SafeFreeze();
+				(e.NewValue as Freezable).SafeFreeze();
 			}
 		}
 
@@ -214,6 +214,8 @@ namespace NationalInstruments.Controls
 		{
 			// The tachometer only displays engine speed, so it cannot be edited by the user.
 			IsReadOnly = true;
+			// Each tachometer gets its own default scale (a scale is an element and can't be shared).
+			this.SafeSetCurrentValue(ScaleProperty, new NumericScale());
 			// The flag is computed once at construction because the change callbacks do not run
 			// for default values.
 			UpdateIsAboveThreshold();

@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt16>))]
         [Category("Value")]
-        public sealed override UInt16 Value
+        public new UInt16 Value
         {
             // Forwards to the base; the override only adds the UInt16 type converter and designer
             // category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt16>))]
         [Category("Behavior")]
-        public sealed override UInt16 Interval
+        public new UInt16 Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt16>))]
         [Category("Value")]
-        public sealed override UInt16 Value
+        public new UInt16 Value
         {
             // Forwards to the base; the override only adds the UInt16 type converter and designer
             // category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt16>))]
         [Category("Behavior")]
-        public sealed override UInt16 Interval
+        public new UInt16 Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }
@@ -62,11 +62,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt16>))]
         [Category("Behavior")]
-        public sealed override UInt16 Minimum
+        public UInt16 Minimum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as UInt16.
-            get { return base.Minimum; }
-            set { base.Minimum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as UInt16.
+            get { return Range.Minimum; }
+            set { Range = new Range<UInt16>(value, Range.Maximum); }
         }
 
         /// <summary>
@@ -74,11 +74,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt16>))]
         [Category("Behavior")]
-        public sealed override UInt16 Maximum
+        public UInt16 Maximum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as UInt16.
-            get { return base.Maximum; }
-            set { base.Maximum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as UInt16.
+            get { return Range.Maximum; }
+            set { Range = new Range<UInt16>(Range.Minimum, value); }
         }
     }
 }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt32>))]
         [Category("Value")]
-        public sealed override UInt32 Value
+        public new UInt32 Value
         {
             // Forwards to the base; the override only adds the UInt32 type converter and designer
             // category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Behavior")]
         [TypeConverter(typeof(PrimitiveConverter<UInt32>))]
-        public sealed override UInt32 Interval
+        public new UInt32 Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt32>))]
         [Category("Value")]
-        public sealed override UInt32 Value
+        public new UInt32 Value
         {
             // Forwards to the base; the override only adds the UInt32 type converter and designer
             // category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt32>))]
         [Category("Behavior")]
-        public sealed override UInt32 Interval
+        public new UInt32 Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }
@@ -62,11 +62,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt32>))]
         [Category("Behavior")]
-        public sealed override UInt32 Minimum
+        public UInt32 Minimum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as UInt32.
-            get { return base.Minimum; }
-            set { base.Minimum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as UInt32.
+            get { return Range.Minimum; }
+            set { Range = new Range<UInt32>(value, Range.Maximum); }
         }
 
         /// <summary>
@@ -74,11 +74,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt32>))]
         [Category("Behavior")]
-        public sealed override UInt32 Maximum
+        public UInt32 Maximum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as UInt32.
-            get { return base.Maximum; }
-            set { base.Maximum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as UInt32.
+            get { return Range.Maximum; }
+            set { Range = new Range<UInt32>(Range.Minimum, value); }
         }
     }
 }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Value")]
         [TypeConverter(typeof(PrimitiveConverter<UInt64>))]
-        public sealed override UInt64 Value
+        public new UInt64 Value
         {
             // Forwards to the base; the override only adds the UInt64 type converter and designer
             // category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Behavior")]
         [TypeConverter(typeof(PrimitiveConverter<UInt64>))]
-        public sealed override UInt64 Interval
+        public new UInt64 Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt64>))]
         [Category("Value")]
-        public sealed override UInt64 Value
+        public new UInt64 Value
         {
             // Forwards to the base; the override only adds the UInt64 type converter and designer
             // category.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt64>))]
         [Category("Behavior")]
-        public sealed override UInt64 Interval
+        public new UInt64 Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }
@@ -62,11 +62,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt64>))]
         [Category("Behavior")]
-        public sealed override UInt64 Minimum
+        public UInt64 Minimum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as UInt64.
-            get { return base.Minimum; }
-            set { base.Minimum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as UInt64.
+            get { return Range.Minimum; }
+            set { Range = new Range<UInt64>(value, Range.Maximum); }
         }
 
         /// <summary>
@@ -74,11 +74,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<UInt64>))]
         [Category("Behavior")]
-        public sealed override UInt64 Maximum
+        public UInt64 Maximum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as UInt64.
-            get { return base.Maximum; }
-            set { base.Maximum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as UInt64.
+            get { return Range.Maximum; }
+            set { Range = new Range<UInt64>(Range.Minimum, value); }
         }
     }
 }

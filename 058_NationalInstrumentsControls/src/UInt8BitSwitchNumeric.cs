@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Value")]
         [TypeConverter(typeof(PrimitiveConverter<Byte>))]
-        public sealed override Byte Value
+        public new Byte Value
         {
             // Forwards to the base; the override only adds the Byte type converter and designer
             // category.
@@ -49,7 +49,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Behavior")]
         [TypeConverter(typeof(PrimitiveConverter<Byte>))]
-        public sealed override Byte Interval
+        public new Byte Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }

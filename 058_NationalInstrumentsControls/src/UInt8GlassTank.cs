@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [TypeConverter(typeof(PrimitiveConverter<Byte>))]
         [Category("Value")]
-        public sealed override Byte Value
+        public new Byte Value
         {
             // Forwards to the base; the override only adds the Byte type converter and designer
             // category.
@@ -49,7 +49,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Behavior")]
         [TypeConverter(typeof(PrimitiveConverter<Byte>))]
-        public sealed override Byte Interval
+        public new Byte Interval
         {
             // Forwards to the base so the attributes above apply to the typed property.
             get { return base.Interval; }
@@ -61,11 +61,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Behavior")]
         [TypeConverter(typeof(PrimitiveConverter<Byte>))]
-        public sealed override Byte Minimum
+        public Byte Minimum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as Byte.
-            get { return base.Minimum; }
-            set { base.Minimum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as Byte.
+            get { return Range.Minimum; }
+            set { Range = new Range<Byte>(value, Range.Maximum); }
         }
 
         /// <summary>
@@ -73,11 +73,11 @@ namespace NationalInstruments.Controls
         /// </summary>
         [Category("Behavior")]
         [TypeConverter(typeof(PrimitiveConverter<Byte>))]
-        public sealed override Byte Maximum
+        public Byte Maximum
         {
-            // Forwards to the base; the converter lets markup strings be parsed as Byte.
-            get { return base.Maximum; }
-            set { base.Maximum = value; }
+            // The bound of the base Range; the converter lets markup strings be parsed as Byte.
+            get { return Range.Maximum; }
+            set { Range = new Range<Byte>(Range.Minimum, value); }
         }
     }
 }

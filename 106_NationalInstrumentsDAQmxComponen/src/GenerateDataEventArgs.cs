@@ -29,11 +29,11 @@ namespace NationalInstruments.DAQmx.ComponentModel
         {
             if (numberOfChannelsToWrite < 0)
             {
-                throw Restricted.ExceptionBuilderBase.ArgumentOutOfRange("numberOfOutputChannelsToWrite");
+                throw NationalInstruments.Restricted.ExceptionBuilderBase.ArgumentOutOfRange("numberOfOutputChannelsToWrite");
             }
             if (numberOfSamplesToWrite < 0)
             {
-                throw Restricted.ExceptionBuilderBase.ArgumentOutOfRange("numberOfSamplesToWrite");
+                throw NationalInstruments.Restricted.ExceptionBuilderBase.ArgumentOutOfRange("numberOfSamplesToWrite");
             }
 
             _numberOfChannelsToWrite = numberOfChannelsToWrite;

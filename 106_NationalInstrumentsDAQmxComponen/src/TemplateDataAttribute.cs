@@ -23,7 +23,7 @@ namespace NationalInstruments.DAQmx.ComponentModel
         {
             if (templateId == null)
             {
-                throw Restricted.ExceptionBuilderBase.ArgumentNull("templateId");
+                throw NationalInstruments.Restricted.ExceptionBuilderBase.ArgumentNull("templateId");
             }
 
             _mxbFile = DefaultMxbFile;
@@ -48,7 +48,7 @@ namespace NationalInstruments.DAQmx.ComponentModel
             {
                 if (value == null)
                 {
-                    throw Restricted.ExceptionBuilderBase.ArgumentNull("value");
+                    throw NationalInstruments.Restricted.ExceptionBuilderBase.ArgumentNull("value");
                 }
                 _mxbFile = value;
             }

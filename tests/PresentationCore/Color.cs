@@ -16,6 +16,23 @@ namespace System.Windows.Media
         {
             return new Color { A = a, R = r, G = g, B = b };
         }
+        // The shell controls' colour model compares colours, as WPF's Color does, channel by channel.
+        public static bool operator ==(Color x, Color y)
+        {
+            return x.A == y.A && x.R == y.R && x.G == y.G && x.B == y.B;
+        }
+        public static bool operator !=(Color x, Color y)
+        {
+            return !(x == y);
+        }
+        public override bool Equals(object obj)
+        {
+            return obj is Color && this == (Color)obj;
+        }
+        public override int GetHashCode()
+        {
+            return (A << 24) | (R << 16) | (G << 8) | B;
+        }
     }
 
     public static class Colors

@@ -15,5 +15,8 @@ namespace System.Windows
         }
 
         public static Application Current { get; private set; }
+
+        // The application's resources, where the shell controls' theme helpers find their styles.
+        public ResourceDictionary Resources { get; } = new ResourceDictionary();
     }
 }

@@ -4,5 +4,14 @@ namespace System.Windows
 {
     public class ResourceDictionary
     {
+        // The shell controls' theme helpers look styles up in the application's resources by name or by type; as in WPF,
+        // a key that is not there reads as null.
+        private readonly System.Collections.Generic.Dictionary<object, object> _items = new System.Collections.Generic.Dictionary<object, object>();
+
+        public object this[object key]
+        {
+            get { object value; return _items.TryGetValue(key, out value) ? value : null; }
+            set { _items[key] = value; }
+        }
     }
 }

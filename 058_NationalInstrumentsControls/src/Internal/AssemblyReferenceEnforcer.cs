@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Reflection;
 
 #region Do not remove! Assembly Reference Enforcer
-using NationalInstruments.Controls.Booleans;
 #endregion
 // AssemblyReferenceEnforcer.cs must be the only file in at least one .cs file in the project.
 // This ensures that the compiler finds at least one file that has a reference to the

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Input;
-using NationalInstruments.Common.Internal.Primitives;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Restricted;
 
@@ -164,7 +163,7 @@ namespace NationalInstruments.Controls.Internal
 		{
 			// A cell that is missing or already in summary mode will never raise its own change
 			// back to summary, so the end is completed here directly.
-			if (Cell == null || Cell.State == DataGridCellState.SummaryMode)
+			if (Cell == null || Cell.State == DataGridCellState.Summary)
 			{
 				CellChangedToSummary();
 			}

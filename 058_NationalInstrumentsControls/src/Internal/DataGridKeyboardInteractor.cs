@@ -94,18 +94,18 @@ namespace NationalInstruments.Controls.Internal
 			KeyboardNavigationMode navigationMode;
 			if (key.IsTabNavigationKey(modifiers))
 			{
-				navigationMode = KeyboardNavigation.GetTabNavigation(_target);
+				navigationMode = KeyboardNavigation.GetTabNavigation((DependencyObject)_target);
 			}
 			else if (key.IsControlTabNavigationKey(modifiers))
 			{
 				// Ctrl+Tab hands focus to the grid itself within its focus scope, and no cell move
 				// follows.
-				FocusManager.SetFocusedElement(FocusManager.GetFocusScope(_target), _target);
+				FocusManager.SetFocusedElement(FocusManager.GetFocusScope((DependencyObject)_target), (IInputElement)_target);
 				navigationMode = KeyboardNavigationMode.None;
 			}
 			else if ((key.IsDirectionalKey(modifiers) || key.IsSpecialNavigationKey(modifiers)))
 			{
-				navigationMode = KeyboardNavigation.GetDirectionalNavigation(_target);
+				navigationMode = KeyboardNavigation.GetDirectionalNavigation((DependencyObject)_target);
 			}
 			else
 			{

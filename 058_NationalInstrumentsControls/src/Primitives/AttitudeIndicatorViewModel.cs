@@ -44,8 +44,8 @@ namespace NationalInstruments.Controls.Primitives
         {
             // The bindings are set before the first update so that their current values are
             // already in place.
-            BindingOperations.SetBinding(this, UpperForegroundProperty, parent.CreateBinding("UpperForeground"));
-            BindingOperations.SetBinding(this, ForegroundProperty, parent.CreateBinding("Foreground"));
+            BindingOperations.SetBinding(this, UpperForegroundProperty, parent.CreateBinding(AttitudeIndicator.UpperForegroundProperty));
+            BindingOperations.SetBinding(this, ForegroundProperty, parent.CreateBinding(AttitudeIndicator.ForegroundProperty));
 
             // When both bound brushes stay null, no change callback fires, so the initial result
             // is set explicitly here.

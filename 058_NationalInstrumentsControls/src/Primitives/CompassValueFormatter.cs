@@ -40,7 +40,7 @@ namespace NationalInstruments.Controls.Primitives
             UIElement visual;
             if (!String.IsNullOrEmpty(text))
             {
-                visual = ValuePresenterHelper.Visualize(
+                visual = ValueFormatterHelper.Visualize(
                     text,
                     existingVisual,
                     Background,
@@ -49,9 +49,7 @@ namespace NationalInstruments.Controls.Primitives
                     FontSize,
                     FontStretch,
                     FontStyle,
-                    FontWeight,
-                    Padding,
-                    TextAlignment);
+                    FontWeight);
 
                 // Clears any Collapsed value left by an earlier empty label, so a reused visual
                 // shows again.

@@ -133,7 +133,7 @@ namespace NationalInstruments.Controls.Primitives
             double maxHeight = 0;
             // Every child is measured, not just the visible one, because any child can slide into
             // view and all share one slot size.
-            foreach (var child in Children)
+            foreach (UIElement child in Children)
             {
                 // Force measure on all child members, so everything is queued for invalidation..
                 child.Measure(availableSize);

@@ -101,7 +101,7 @@ namespace NationalInstruments.Controls.Primitives
             // Maximum and threshold follow the owner through bindings, and their change callbacks
             // recompute the warning arc.
             this.SetBinding(MaximumValueProperty, Create.Binding(owner, VehicleNumericControl.MaximumValueProperty, null, null, BindingMode.Default));
-            this.SetBinding(WarningArcThresholdProperty, Create.Binding(owner, nameof(VehicleNumericControl.WarningArcThreshold), null, null, BindingMode.Default));
+            this.SetBinding(WarningArcThresholdProperty, Create.Binding(owner, nameof(Speedometer.WarningArcThreshold), null, null, BindingMode.Default));
 
             // Speedometer owners get a primary scale with a dependent scale; any other owner gets
             // a plain NumericScale.

@@ -61,6 +61,12 @@ namespace NationalInstruments.Controls.Internal
             return value1.Equals(value2);
         }
 
+        /// <summary>Returns whether two values are exactly equal (NaN equals NaN).</summary>
+        public static bool IsExactly(this float value1, float value2)
+        {
+            return value1.Equals(value2);
+        }
+
         /// <summary>Returns whether a value is set and exactly equal to another.</summary>
         public static bool IsExactly(this double? value1, double value2)
         {
@@ -101,7 +107,7 @@ namespace NationalInstruments.Controls.Internal
         }
 
         /// <summary>Returns the remainder of <paramref name="value"/> by <paramref name="modulus"/> in [0, modulus): -30 mod 360 is 330.</summary>
-        public static double PositiveModulus(double value, double modulus)
+        public static double PositiveModulus(this double value, double modulus)
         {
             double result = value % modulus;
             return result < 0 ? result + modulus : result;
@@ -112,6 +118,12 @@ namespace NationalInstruments.Controls.Internal
         {
             double result = PositiveModulus(value, modulus);
             return result > modulus / 2 ? result - modulus : result;
+        }
+
+        /// <summary>Returns whether the value is odd.</summary>
+        public static bool IsOdd(int value)
+        {
+            return (value & 1) != 0;
         }
 
         /// <summary>Returns the smallest power of two that is greater than or equal to the value (at least 1).</summary>
@@ -159,6 +171,12 @@ namespace NationalInstruments.Controls.Internal
             return value < minimum ? minimum : value > maximum ? maximum : value;
         }
 
+        /// <summary>Returns the value limited to the range, or NaN (an automatic length) unchanged.</summary>
+        public static double ClampOrNaN(double value, double minimum, double maximum)
+        {
+            return double.IsNaN(value) ? value : value.Clamp(minimum, maximum);
+        }
+
         /// <summary>Returns the value limited to the range from <paramref name="minimum"/> to <paramref name="maximum"/>.</summary>
         public static int Clamp(this int value, int minimum, int maximum)
         {
@@ -182,6 +200,26 @@ namespace NationalInstruments.Controls.Internal
         {
             return traits != null && traits.Any(trait =>
                 (trait as NamedValueTrait)?.Name == name || (trait as NamedIndicesTrait)?.Name == name);
+        }
+
+        /// <summary>Returns the integer value of the named trait, or null when the traits hold no such trait with an integer value.</summary>
+        public static int? GetIntegerTrait(this TraitSet traits, string name)
+        {
+            if (traits == null)
+            {
+                return null;
+            }
+
+            foreach (var trait in traits)
+            {
+                var namedValue = trait as NamedValueTrait;
+                if (namedValue != null && namedValue.Name == name && namedValue.Value is int)
+                {
+                    return (int)namedValue.Value;
+                }
+            }
+
+            return null;
         }
 
         /// <summary>Returns whether all defined values of the buffer are equal (an empty buffer is constant).</summary>
@@ -332,6 +370,30 @@ namespace NationalInstruments.Controls.Internal
         }
 
         /// <summary>Returns the remainder of <paramref name="value"/> by <paramref name="modulus"/>, moved into [0, modulus).</summary>
+        /// <summary>
+        /// Returns whether the span of the range overflows its offset type (a minimum below zero and a maximum above, far
+        /// apart); when it does, <paramref name="halfRange"/> is the range with both ends halved, whose span is half the span.
+        /// </summary>
+        public static bool HalveRangeForOverflow<TData, TOffset, TOperations>(TOperations ops, Range<TData> range, out Range<TData> halfRange)
+            where TOperations : struct, IOpComparison<TData>, IOpNumeric<TData>, IOpSubtraction<TData, TOffset>, IOpRatio<TOffset>, IOpScalarMultiplication<TData>
+        {
+            halfRange = range;
+            if (ops.Compare(range.Minimum, ops.Zero) >= 0 || ops.Compare(range.Maximum, ops.Zero) <= 0)
+            {
+                return false;
+            }
+
+            // Across zero the span is at least the distance from zero to the maximum; a wrapped or infinite span is not.
+            double ratio = ops.Ratio(ops.Difference(range.Maximum, range.Minimum), ops.Difference(range.Maximum, ops.Zero));
+            if (ratio >= 1 && !double.IsInfinity(ratio))
+            {
+                return false;
+            }
+
+            halfRange = Range.Create(ops.Multiply(range.Minimum, 0.5), ops.Multiply(range.Maximum, 0.5));
+            return true;
+        }
+
         public static TOffset PositiveModulus<TData, TOffset, TOperations>(TOperations ops, TData value, TOffset modulus)
             where TOperations : IOpDivision<TData, TOffset>, IOpComparison<TOffset>, IOpNumeric<TOffset>, IOpAddition<TOffset, TOffset>
         {

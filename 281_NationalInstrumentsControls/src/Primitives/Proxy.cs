@@ -49,6 +49,27 @@ namespace NationalInstruments.Controls.Primitives
             return UnwrapTo<T>(value);
         }
 
+        /// <summary>
+        /// Returns the <typeparamref name="T"/> at the end of the chain of proxies that <paramref name="value"/> starts, or
+        /// <paramref name="value"/> itself when it stands for nothing.
+        /// </summary>
+        public static T Unwrap<T>(this T value) where T : class
+        {
+            var current = value;
+            for (int depth = 0; current != null && depth < MaximumDepth; depth++)
+            {
+                var next = GetProxiedValue(current) as T;
+                if (next == null)
+                {
+                    break;
+                }
+
+                current = next;
+            }
+
+            return current;
+        }
+
         /// <summary>Creates a proxy that forwards to the data mapper, and whose data mapper can be replaced.</summary>
         internal static IDataMapperProxy<TData> Create<TData>(IDataMapper<TData> dataMapper)
         {

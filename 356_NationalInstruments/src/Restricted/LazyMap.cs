@@ -147,6 +147,21 @@ namespace NationalInstruments.Restricted
         /// <summary>The values created so far.</summary>
         public IEnumerable<TValue> CurrentValues => _values.Values;
 
+        /// <summary>The keys whose values have been created so far.</summary>
+        public IEnumerable<TKey> CurrentKeys => _values.Keys;
+
+        /// <summary>Removes the value of the key when it has been created, and gives it back.</summary>
+        public bool TryRemoveCurrent(TKey key, out TValue value)
+        {
+            return _values.TryGetValue(key, out value) && _values.Remove(key);
+        }
+
+        /// <summary>The number of values created so far.</summary>
+        public int CurrentCount => _values.Count;
+
+        /// <summary>Forgets the values created so far; they are created again on next use.</summary>
+        public void Clear() => _values.Clear();
+
         /// <summary>Whether the value of the key has been created, without creating it.</summary>
         public bool CurrentlyContainsKey(TKey key) => _values.ContainsKey(key);
 

@@ -5,6 +5,7 @@ using global::System.Collections.Specialized;
 using global::System.ComponentModel;
 using global::System.Globalization;
 using global::System.Windows;
+using DataGridLength = global::System.Windows.Controls.DataGridLength;
 using global::System.Windows.Media;
 using global::NationalInstruments.Controls;
 using global::NationalInstruments.Controls.Internal;

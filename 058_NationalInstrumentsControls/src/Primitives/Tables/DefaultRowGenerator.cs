@@ -38,7 +38,7 @@ public class DefaultRowGenerator : RowGenerator
 	/// <param name="itemsSource">The items source containing the row that is being generated.</param>
 	/// <param name="descriptor">The descriptor that is currently described by the list.</param>
 	/// <param name="rowIndex">The index of the item to create.</param>
-	protected override object? CreateRowCore(DataViewer dataViewer, IList itemsSource, PropertyDescriptor? descriptor,
+	protected override object? CreateRowCore(DataGrid dataViewer, IList itemsSource, PropertyDescriptor? descriptor,
 		int rowIndex)
 	{
 		Func<IList, object?>? createAndAddItem =

@@ -17,7 +17,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// for the primary value of the context.</param>
         /// <param name="sourceColumn">This <see cref="DataViewerColumn"/> is used for retreiving this
         /// instance's <see cref="CellProperties"/>.</param>
-        public PropertyDescriptorCellDataContextProvider(PropertyDescriptor valueProperty, DataViewerColumn sourceColumn)
+        public PropertyDescriptorCellDataContextProvider(PropertyDescriptor valueProperty, DataGridColumn sourceColumn)
         {
             ValueProperty = valueProperty;
             SourceColumn = sourceColumn;
@@ -33,7 +33,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// specific cell data.</param>
         /// <param name="sourceColumn">This <see cref="DataViewerColumn"/> is used for retreiving this
         /// instance's <see cref="CellProperties"/>.</param>
-        public PropertyDescriptorCellDataContextProvider(PropertyDescriptor valueProperty, IEnumerable<PropertyDescriptor> cellProperties, DataViewerColumn sourceColumn)
+        public PropertyDescriptorCellDataContextProvider(PropertyDescriptor valueProperty, IEnumerable<PropertyDescriptor> cellProperties, DataGridColumn sourceColumn)
         {
             ValueProperty = valueProperty;
             // ToDictionary keys by descriptor Name with the default comparer, so names are
@@ -53,10 +53,10 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// <summary>
         /// Gets the data viewer column used by this instance to obtain cell property values.
         /// </summary>
-        public DataViewerColumn SourceColumn { get; }
+        public DataGridColumn SourceColumn { get; }
 
         /// <inheritdoc/>
-        public IProvideTabularCellDataKey GetCellDataContext(object item, TableIndex cellIndex, DataViewer sourceDataViewer)
+        public IProvideTabularCellDataKey GetCellDataContext(object item, TableIndex cellIndex, DataGrid sourceDataViewer)
         {
             // With no item there is no cell to describe, so callers get null rather than an empty
             // context.
@@ -67,7 +67,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
             // A column passed as the item marks the column header. It gets a header context built
             // from the column's own header and style properties, and selection and read-only state
             // are not evaluated.
-            if (item is DataViewerColumn)
+            if (item is DataGridColumn)
             {
                 return new ColumnHeaderDataContext(
                     SourceColumn.Header,

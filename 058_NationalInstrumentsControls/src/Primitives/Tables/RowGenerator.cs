@@ -16,7 +16,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// <param name="rowIndex">The current index of the row.</param>
         /// <returns>Null if the items source of <paramref name="dataViewer"/> is null or
         /// <paramref name="descriptor"/> is null, otherwise returns a value from <see cref="CreateRowCore"/>.</returns>
-        public object CreateRow(NationalInstruments.Controls.DataViewer dataViewer, PropertyDescriptor descriptor, int rowIndex)
+        public object CreateRow(NationalInstruments.Controls.DataGrid dataViewer, PropertyDescriptor descriptor, int rowIndex)
         {
             // The viewer is dereferenced first, so dataViewer must not be null. Only a null
             // descriptor or a null items source yields null.
@@ -39,6 +39,6 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// <param name="descriptor">The meta-property used to create the row, never null.</param>
         /// <param name="rowIndex">The current index of the row.</param>
         /// <returns>The result of the row creation, whether its a row or not.</returns>
-        protected abstract object CreateRowCore(DataViewer dataViewer, IList itemsSource, PropertyDescriptor descriptor, int rowIndex);
+        protected abstract object CreateRowCore(DataGrid dataViewer, IList itemsSource, PropertyDescriptor descriptor, int rowIndex);
     }
 }

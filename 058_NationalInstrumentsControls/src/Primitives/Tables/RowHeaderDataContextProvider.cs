@@ -28,7 +28,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
         public PropertyDescriptor ValueProperty => null;
 
         /// <inheritdoc/>
-        public IProvideTabularCellDataKey GetCellDataContext(object item, TableIndex cellIndex, DataViewer sourceDataViewer)
+        public IProvideTabularCellDataKey GetCellDataContext(object item, TableIndex cellIndex, DataGrid sourceDataViewer)
         {
             // Only the row index is used and item and viewer are ignored, so row headers carry no
             // selection or read-only state.

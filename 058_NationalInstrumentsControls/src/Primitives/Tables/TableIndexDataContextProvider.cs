@@ -19,7 +19,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// for the primary value of the context.</param>
         /// <param name="sourceColumn">This <see cref="DataViewerColumn"/> is used for retreiving this
         /// instance's cell properties.</param>
-        public TableIndexDataContextProvider(PropertyDescriptor valueProperty, DataViewerColumn sourceColumn)
+        public TableIndexDataContextProvider(PropertyDescriptor valueProperty, DataGridColumn sourceColumn)
             : this(valueProperty, sourceColumn, null)
         {
         }
@@ -33,7 +33,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// instance's cell properties.</param>
         /// <param name="cellProperties">This set of descriptors provides additional properties to access
         /// specific cell data.</param>
-        public TableIndexDataContextProvider(PropertyDescriptor valueProperty, DataViewerColumn sourceColumn, IEnumerable<PropertyDescriptor> cellProperties)
+        public TableIndexDataContextProvider(PropertyDescriptor valueProperty, DataGridColumn sourceColumn, IEnumerable<PropertyDescriptor> cellProperties)
         {
             ValueProperty = valueProperty;
             // A null set keeps the dictionary null rather than empty. The data bag of each context
@@ -46,7 +46,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// <summary>
         /// Gets the data viewer column used by this instance to obtain cell property values.
         /// </summary>
-        public DataViewerColumn SourceColumn { get; }
+        public DataGridColumn SourceColumn { get; }
 
         /// <summary>
         /// Gets the <see cref="PropertyDescriptor"/> that gets and sets the source object's primary value.
@@ -54,7 +54,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
         public PropertyDescriptor ValueProperty { get; }
 
         /// <inheritdoc/>
-        public IProvideTabularCellDataKey GetCellDataContext(object item, TableIndex cellIndex, DataViewer sourceDataViewer)
+        public IProvideTabularCellDataKey GetCellDataContext(object item, TableIndex cellIndex, DataGrid sourceDataViewer)
         {
             // There is no null-item or column-header branch here; every call yields a cell
             // context.

@@ -58,6 +58,16 @@ public readonly struct CellLength : IEquatable<CellLength>
   {
   }
 
+  /// <summary>Initializes a new instance of the <see cref="CellLength"/> struct with a length, limited to the given range.</summary>
+  /// <param name="value">The length.</param>
+  /// <param name="minimum">The allowed minimum.</param>
+  /// <param name="maximum">The allowed maximum.</param>
+  public CellLength(double value, double minimum, double maximum)
+    : this(value, Range.Create<double>(minimum, maximum, default(DoubleDescriptor)))
+  {
+    _value = ActualRange.Clip(value);
+  }
+
   public bool Equals(CellLength other) => Value.Equals(other.Value) &&
                                           Nullable.Equals(RawRange, other.RawRange);
 

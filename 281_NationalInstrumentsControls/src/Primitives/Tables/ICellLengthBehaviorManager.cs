@@ -10,6 +10,9 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// <summary>Gets or sets the behavior of the cells that have no behavior of their own.</summary>
         CellLengthBehavior DefaultCellBehavior { get; set; }
 
+        /// <summary>Replaces the behaviors of the cells that have a behavior of their own.</summary>
+        void SetCellBehaviorExceptions(IDictionary<int, CellLengthBehavior> exceptions);
+
         /// <summary>Gets a value indicating whether any cell is star-sized.</summary>
         bool HasStarSizedCells { get; }
 

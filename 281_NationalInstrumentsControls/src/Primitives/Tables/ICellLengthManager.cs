@@ -13,6 +13,9 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// <summary>Gets or sets the length of the cells that have no length of their own.</summary>
         CellLength DefaultCellLength { get; set; }
 
+        /// <summary>Replaces the lengths of the cells that have a length of their own (null: none).</summary>
+        void SetCellLengthExceptions(System.Collections.Generic.IDictionary<int, CellLength> exceptions);
+
         /// <summary>Returns the total length of the first <paramref name="cellCount"/> cells.</summary>
         double GetTableLength(int cellCount);
 

@@ -32,6 +32,12 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             return new IndexSet(Indices.FromValues(indices));
         }
 
+        /// <summary>Creates the set of every index in the scope.</summary>
+        public static IndexSet Create(TraitScope scope)
+        {
+            return new IndexSet(Indices.FromScope(scope));
+        }
+
         internal static IndexSet Create(Indices indices)
         {
             return new IndexSet(indices);
@@ -75,6 +81,12 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 
         /// <summary>Whether the set holds the index.</summary>
         public bool Contains(int index) => _indices.Contains(index);
+
+        /// <summary>Keeps the indices that fall in the scope.</summary>
+        public IndexSet InScope(TraitScope scope)
+        {
+            return new IndexSet(_indices.InScope(scope));
+        }
 
         /// <summary>Moves the indices by an offset and keeps those that fall in the new scope.</summary>
         public IndexSet ToScope(TraitScope newScope, int offset)

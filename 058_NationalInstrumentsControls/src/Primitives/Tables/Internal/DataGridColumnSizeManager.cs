@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Controls;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Internal;
 

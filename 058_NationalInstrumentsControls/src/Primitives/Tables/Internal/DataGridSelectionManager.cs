@@ -288,7 +288,7 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
                     // Bottom is Y + Height, which is inclusive, so a rect is dropped only once
                     // currentRowIndex is past its last row. For example, Y 2 with Height 1 covers
                     // rows 2 and 3 and is dropped at row 4.
-                    boundsContainingCurrentRow.RemoveWhere(bounds => currentRowIndex > bounds.Y + bounds.Height);
+                    ListHelper.RemoveWhere(boundsContainingCurrentRow, bounds => currentRowIndex > bounds.Y + bounds.Height);
                 }
             }
         }
