@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using NationalInstruments;
 using NationalInstruments.Controls;
-using NationalInstruments.Shell;
 using System.ComponentModel;
 using System.Windows.Controls.Primitives;
 using Divelements.SandRibbon;

@@ -7,7 +7,7 @@ namespace NationalInstruments.ShellControls
     {
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "HSV", Justification = "HSV is an acronym")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "hsv", Justification = "TODO")]
-        public static Color FromHSV(HSV hsv, byte alpha)
+        public static Color FromHSV(this HSV hsv, byte alpha)
         {
             // Hue is in degrees. Any value at or above 360 becomes 0 rather than wrapping, so 370
             // gives the hue-0 colour, not the hue-10 one.

@@ -49,7 +49,7 @@ namespace NationalInstruments.ShellControls
         /// Occurs when a brush is picked.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRE003:EventsHaveProtectedEventRaiserMethods", Justification = "TODO")]
-        public event EventHandler<ColorListEventArgs> ColorPickedEvent;
+        public event EventHandler<ColorListEventArgs> ColorPicked;
 
         /// <summary>
         /// Called when the user clicks a color.
@@ -57,9 +57,9 @@ namespace NationalInstruments.ShellControls
         /// <param name="e">The event args.</param>
         protected virtual void OnColorPicked(ColorListEventArgs e)
         {
-            if (ColorPickedEvent != null)
+            if (ColorPicked != null)
             {
-                ColorPickedEvent(this, e);
+                ColorPicked(this, e);
             }
         }
 

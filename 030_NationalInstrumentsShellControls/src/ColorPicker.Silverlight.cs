@@ -15,7 +15,7 @@ namespace NationalInstruments.ShellControls
     /// A fully featured control for picking colors which shows the current 
     /// color in HSVA and RGBA.
     /// </summary>
-    public class ColorPicker : UserControl
+    public partial class ColorPicker : UserControl
     {
         bool _tracking;
         HSVRGBModel _colorModel;
@@ -119,13 +119,8 @@ namespace NationalInstruments.ShellControls
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "TODO")]
         private Point GetPositionWorkAround(MouseEventArgs e, FrameworkElement forWho)
         {
-            // Takes the position relative to the root and maps it through the inverse of the
-            // element's transform to the root.
-            Point realPos = e.GetPosition(null); // get position relative to the root visual
-
-            // transform that position to be relative to the right framework element (weird)
-            GeneralTransform gf = forWho.TransformToVisual(null).Inverse;
-            return gf.Transform(realPos);
+            // The position relative to the element (WPF gives it directly).
+            return e.GetPosition(forWho);
         }
 
         private void OnOperateClick(object sender, MouseButtonEventArgs e)
@@ -175,40 +170,5 @@ namespace NationalInstruments.ShellControls
             var v = ((asz.Height - pt.Y) * (ColorRamp.Maximum - ColorRamp.Minimum)) / asz.Height;
             ColorRamp.Value = v;
         }
-
-#pragma warning disable 1591
-
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-                return;
-            _contentLoaded = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri("/NationalInstruments.ShellControls;component/ColorPicker.Silverlight.xaml", System.UriKind.Relative));
-            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
-            this.Overlay1 = ((System.Windows.Shapes.Rectangle)(this.FindName("Overlay1")));
-            this.Overlay2 = ((System.Windows.Shapes.Rectangle)(this.FindName("Overlay2")));
-            this.OperationArea = ((NationalInstruments.ShellControls.PercentCanvas)(this.FindName("OperationArea")));
-            this.PositionIndicator = ((System.Windows.Shapes.Ellipse)(this.FindName("PositionIndicator")));
-            this.TempPositionIndicator = ((System.Windows.Shapes.Ellipse)(this.FindName("TempPositionIndicator")));
-            this.ColorRamp = ((System.Windows.Controls.Slider)(this.FindName("ColorRamp")));
-        }
-
-        internal System.Windows.Controls.Grid LayoutRoot;
-        
-        internal System.Windows.Shapes.Rectangle Overlay1;
-        
-        internal System.Windows.Shapes.Rectangle Overlay2;
-        
-        internal NationalInstruments.ShellControls.PercentCanvas OperationArea;
-        
-        internal System.Windows.Shapes.Ellipse PositionIndicator;
-        
-        internal System.Windows.Shapes.Ellipse TempPositionIndicator;
-        
-        internal System.Windows.Controls.Slider ColorRamp;
-
-        private bool _contentLoaded;
-
-#pragma warning restore 1591
     }
 }

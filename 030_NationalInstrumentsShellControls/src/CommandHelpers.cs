@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.ShellControls
 {
@@ -26,7 +27,7 @@ namespace NationalInstruments.ShellControls
 
             if (commands != null && CommandExtensions.GetCommandBindings(element) != null)
             {
-                foreach (var binding in commands)
+                foreach (CommandBinding binding in commands)
                 {
                     // Removal is per binding, so bindings the element got from elsewhere stay
                     // attached.
@@ -36,7 +37,7 @@ namespace NationalInstruments.ShellControls
 
             if (inputs != null && CommandExtensions.GetInputBindings(element) != null)
             {
-                foreach (var binding in inputs)
+                foreach (InputBinding binding in inputs)
                 {
                     CommandExtensions.GetInputBindings(element).Remove(binding);
                 }

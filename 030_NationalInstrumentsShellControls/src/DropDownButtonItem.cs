@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Divelements.SandRibbon;
 using NationalInstruments.Core;
 using NationalInstruments.ShellControls.Ribbon;
 
@@ -258,7 +257,7 @@ namespace NationalInstruments.ShellControls
 
             // Closing the menu comes last, after the command and the check update. An item outside
             // a PopupMenuFrame closes nothing.
-            PopupMenuFrame parentFrame = this.GetParentOfType<PopupMenuFrame>();
+            PopupMenuFrame parentFrame = VisualTreeWalker.FindAncestorOfType<PopupMenuFrame>(this);
             if (parentFrame != null)
             {
                 parentFrame.ClosePopup();

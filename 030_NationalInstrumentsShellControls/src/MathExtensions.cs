@@ -4,10 +4,10 @@ using System.Windows.Controls.Primitives;
 namespace NationalInstruments.ShellControls
 {
     /// <summary>MathExtensions</summary>
-    public abstract class MathExtensions
+    public static class MathExtensions
     {
         /// <summary>MathExtensions</summary>
-        public static double Pin(double proposed, double min, double max)
+        public static double Pin(this double proposed, double min, double max)
         {
             // This clamps to the inclusive range, for example Pin(5, 0, 3) returns 3 and Pin(-1,
             // 0, 3) returns 0.

@@ -20,13 +20,11 @@ namespace NationalInstruments.ShellControls
         private Boolean _nullableValueChanging;
         private NumericTextBox<TData> _coreNumeric;
 
-        private void OnValueChanged()
+        private void OnValueChanged(TData? oldValue)
         {
             UpdateTemplatePartsForValue();
 
-            // The event carries only the new value; the old value given to the typed callback is
-            // not passed on.
-            var args = new ValueChangedEventArgs<TData?>(Value, PropertyChangeSource.Program);
+            var args = new ValueChangedEventArgs<TData?>(oldValue, Value, PropertyChangeSource.Programmatic);
             OnValueChanged(args);
         }
 

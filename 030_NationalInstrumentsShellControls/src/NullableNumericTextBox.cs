@@ -301,9 +301,9 @@ namespace NationalInstruments.ShellControls
         /// </summary>
         protected virtual void OnValueChanged(TData? oldValue, TData? newValue)
         {
-            // Every change, including one made by the user typing, is reported with a Program
+            // Every change, including one made by the user typing, is reported with a Programmatic
             // source by the method this calls.
-            OnValueChanged();
+            OnValueChanged(oldValue);
         }
 
         private static Boolean IsValidEnum<T>(Object value) where T : struct

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using ComponentFactory.Quartz.ShellControl.Utilities;
 
 namespace NationalInstruments.ShellControls
 {

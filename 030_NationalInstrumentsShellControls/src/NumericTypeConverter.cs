@@ -48,7 +48,7 @@ namespace NationalInstruments.ShellControls
             string s = value as String;
             if (s != null)
             {
-                s = s.ToUpper(culture);
+                s = s.ToUpperInvariant();
                 if (_mappings.ContainsKey(s))
                     return _mappings[s];
             }

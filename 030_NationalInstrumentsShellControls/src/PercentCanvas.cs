@@ -57,7 +57,7 @@ namespace NationalInstruments.ShellControls
             // Unbounded space makes each child's DesiredSize its natural size, and arrange uses
             // that size unchanged.
             Size available = new Size(Double.PositiveInfinity, Double.PositiveInfinity);
-            foreach (var child in Children)
+            foreach (UIElement child in Children)
             {
                 if (child != null)
                 {

@@ -176,7 +176,7 @@ namespace NationalInstruments.ShellControls
             if (Command != null)
             {
                 // The button itself is passed as the routed command's target.
-                Command.Execute(CommandParameter, sender);
+                Command.Execute(CommandParameter, sender as IInputElement);
             }
         }
 

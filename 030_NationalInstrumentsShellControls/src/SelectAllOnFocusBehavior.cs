@@ -1,10 +1,6 @@
-#if SILVERLIGHT
 using System.Windows.Interactivity;
 using System.Windows.Controls;
 using System.Windows;
-#else
-using System.Windows.Controls;
-#endif
 namespace NationalInstruments.ShellControls
 {
     /// <summary>

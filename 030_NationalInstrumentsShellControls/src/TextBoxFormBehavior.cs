@@ -1,11 +1,7 @@
-#if SILVERLIGHT
 using System.Windows.Interactivity;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Input;
-#else
-using System.Windows.Controls;
-#endif
 namespace NationalInstruments.ShellControls
 {
     public class TextBoxFormBehavior : Behavior<TextBox>

@@ -1,6 +1,7 @@
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Input;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.ShellControls
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using NationalInstruments.Controls;
-using NationalInstruments.Data.Descriptors;
-using NationalInstruments.Data.Primitives;
+using NationalInstruments.DataInfrastructure.Descriptors;
+using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.ShellControls.Internal

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
-using System.Windows.Controls.Theming;
+using NationalInstruments.Core;
 using Divelements.SandRibbon;
 
 namespace NationalInstruments.ShellControls.Ribbon
@@ -91,8 +91,8 @@ namespace NationalInstruments.ShellControls.Ribbon
         public event RoutedEventHandler Click
         {
             // Handlers go through the routed ClickEvent, which bubbles to ancestors.
-            add { EventManager.AddHandler(this, ClickEvent, value); }
-            remove { EventManager.RemoveHandler(this, ClickEvent, value); }
+            add { AddHandler(ClickEvent, value); }
+            remove { RemoveHandler(ClickEvent, value); }
         }
 
         /// <summary>
@@ -102,14 +102,14 @@ namespace NationalInstruments.ShellControls.Ribbon
         {
             // Click is raised before the command runs, so Click handlers see the state from before
             // execution.
-            EventManager.RaiseEvent(this, new RoutedUIEventArgs(ClickEvent, this));
+            RaiseEvent(new RoutedUIEventArgs(ClickEvent, this));
             // Only a RoutedCommand is executed. The Command setter stores nothing else, so any
             // stored command passes here.
             RoutedCommand command = Command as RoutedCommand;
             if(command != null)
             {
                 // this requires the handlers to be called synchronously.
-                command.Execute(CommandParameter, sender);
+                command.Execute(CommandParameter, sender as IInputElement);
             }
         }
 
@@ -306,7 +306,7 @@ namespace NationalInstruments.ShellControls.Ribbon
         /// <summary>
         /// The routed command
         /// </summary>
-        public static readonly RoutedUIEvent ClickEvent = EventManager.RegisterRoutedEvent("RibbonButtonClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(RibbonButton));
+        public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent("RibbonButtonClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(RibbonButton));
 
         /// <summary>
         /// Change in the CanExecuteChanged

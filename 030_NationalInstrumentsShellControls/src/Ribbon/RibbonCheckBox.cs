@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Input;
 using System.ComponentModel;
-using System.Windows.Controls.Theming;
 using Divelements.SandRibbon;
 
 namespace NationalInstruments.ShellControls.Ribbon

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Theming;
 
 namespace NationalInstruments.ShellControls.Ribbon
 {

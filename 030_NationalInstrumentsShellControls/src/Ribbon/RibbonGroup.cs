@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using System.Windows.Controls.Theming;
+using NationalInstruments.Core;
 using System.Windows.Input;
 using System.Windows.Markup;
 using NationalInstruments.Core.Localization.Restricted;
@@ -43,12 +43,12 @@ namespace NationalInstruments.ShellControls.Ribbon
             Style = ThemeHelpers.GetThemeStyle(typeof (Divelements.SandRibbon.RibbonGroup));
 
             string itemsPanelTemplate =
-                   "<ItemsPanelTemplate xmlns='http://schemas.microsoft.com/client/2007' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'"
+                   "<ItemsPanelTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'"
                    + " xmlns:ribbon='clr-namespace:Divelements.SandRibbon;assembly=Divelements.SandRibbon'>"
                    + "<ribbon:CollapsiblePanel/></ItemsPanelTemplate>";
             // Items are arranged on SandRibbon's CollapsiblePanel; the template is parsed from
             // XAML at construction.
-            ItemsPanel = (ItemsPanelTemplate) XamlReader.Load(itemsPanelTemplate);
+            ItemsPanel = (ItemsPanelTemplate) XamlReader.Parse(itemsPanelTemplate);
 
             // Reduction variants go Medium, Small, Collapsed, with the third argument rising 0, 1,
             // 2 in that order.

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Divelements.SandRibbon;
+using NationalInstruments.Core;
 using NationalInstruments.Core.ValueConverters;
 using System.Windows.Data;
 
@@ -77,7 +78,7 @@ namespace NationalInstruments.ShellControls.Ribbon
         /// <summary>
         /// Identifies the <see cref="RibbonMenuItem.Click"/> event.
         /// </summary>
-        public static readonly RoutedUIEvent ClickEvent =
+        public static readonly RoutedEvent ClickEvent =
             EventManager.RegisterRoutedEvent("Click", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(RibbonMenuItem));
 
         /// <summary>
@@ -87,8 +88,8 @@ namespace NationalInstruments.ShellControls.Ribbon
             Justification = "TODO")]
         public event RoutedEventHandler Click
         {
-            add { EventManager.AddHandler(this, ClickEvent, value); }
-            remove { EventManager.RemoveHandler(this, ClickEvent, value); }
+            add { AddHandler(ClickEvent, value); }
+            remove { RemoveHandler(ClickEvent, value); }
         }
 
         #endregion
@@ -142,7 +143,7 @@ namespace NationalInstruments.ShellControls.Ribbon
 
             // Order: the base activation, then the routed Click, then the command. A RoutedCommand
             // gets this item as target, while any other ICommand gets only the parameter.
-            EventManager.RaiseEvent(this, new RoutedUIEventArgs(ClickEvent, this));
+            RaiseEvent(new RoutedUIEventArgs(ClickEvent, this));
 
             // Now execute the command (if any)
             RoutedCommand rcmd = Command as RoutedCommand;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using System.Windows.Controls.Theming;
 using Divelements.SandRibbon;
 
 namespace NationalInstruments.ShellControls.Ribbon
@@ -22,7 +21,7 @@ namespace NationalInstruments.ShellControls.Ribbon
 
             // Focus is captured when the popup is constructed, not when it opens; a focused
             // element that is not a Control records null.
-            _previousControlFocused = FocusManager.GetFocusedElement() as Control;
+            _previousControlFocused = Keyboard.FocusedElement as Control;
         }
 
         public void Close()

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Input;
-using System.Windows.Controls.Theming;
 using Divelements.SandRibbon;
 
 namespace NationalInstruments.ShellControls.Ribbon

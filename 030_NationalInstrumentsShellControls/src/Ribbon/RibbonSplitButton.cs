@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using System.Windows.Controls.Theming;
 using Divelements.SandRibbon;
 
 namespace NationalInstruments.ShellControls.Ribbon

@@ -4,11 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using NationalInstruments.Core.Localization;
+using NationalInstruments.Core;
 using NationalInstruments.Core.Localization.Restricted;
 using Divelements.SandRibbon;
 using System.Collections;
-using System.Windows.Controls.Theming;
 using System.Windows.Markup;
 
 namespace NationalInstruments.ShellControls.Ribbon

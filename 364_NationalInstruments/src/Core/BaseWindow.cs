@@ -12,6 +12,30 @@ namespace NationalInstruments.Core
     public class BaseWindow : Window
     {
         /// <summary>
+        /// Attached and inherited: the element that displays popups and modal windows for the elements below the one
+        /// it is set on.
+        /// </summary>
+        public static readonly DependencyProperty DisplaysPopupWindowProperty =
+            DependencyProperty.RegisterAttached("DisplaysPopupWindow", typeof(IDisplayPopupWindow), typeof(BaseWindow),
+                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>
+        /// Sets the value of the DisplaysPopupWindow attached property on the specified Dependency Object.
+        /// </summary>
+        public static void SetDisplaysPopupWindow(DependencyObject d, IDisplayPopupWindow displaysPopup)
+        {
+            d.SetValue(DisplaysPopupWindowProperty, displaysPopup);
+        }
+
+        /// <summary>
+        /// Gets the attached property value from the specified dependency object.
+        /// </summary>
+        public static IDisplayPopupWindow GetDisplaysPopupWindow(DependencyObject d)
+        {
+            return d.GetValue(DisplaysPopupWindowProperty) as IDisplayPopupWindow;
+        }
+
+        /// <summary>
         /// While set (in tests), ShowModal and ShowModeless do not show the window; they run the close
         /// handler at once.
         /// </summary>

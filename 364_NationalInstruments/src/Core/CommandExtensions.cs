@@ -283,5 +283,41 @@ namespace NationalInstruments.Core
         {
             return element.InputBindings;
         }
+
+        /// <summary>
+        /// Tells whether a text box handles the key itself (true) or leaves it to the commands and shortcuts
+        /// around it (false).
+        /// </summary>
+        public static bool CanProcessKeyEvent(this System.Windows.Controls.TextBox textBox, KeyEventArgs e)
+        {
+            if (Keyboard.Modifiers == ModifierKeys.None || Keyboard.Modifiers == ModifierKeys.Shift)
+            {
+                // A wrapping or return-accepting box uses Up, Down and Enter itself, so those keys
+                // are passed on only for single-line boxes.
+                bool multiline = textBox.AcceptsReturn || textBox.TextWrapping == TextWrapping.Wrap;
+                if (!multiline && Keyboard.Modifiers == ModifierKeys.None)
+                {
+                    if (e.Key == Key.Up || e.Key == Key.Down || e.Key == Key.Enter || e.Key == Key.Escape)
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+            // Any Alt combination goes to shortcuts, even together with Control.
+            if ((Keyboard.Modifiers & ModifierKeys.Alt) > 0)
+            {
+                return false;
+            }
+            if ((Keyboard.Modifiers & ModifierKeys.Control) > 0 || (Keyboard.Modifiers & ModifierKeys.Windows) > 0)
+            {
+                // Editing and navigation keys the text box keeps when Control or Windows is held; every
+                // other chord goes on as a shortcut.
+                var allowedKeys = new[] { Key.A, Key.C, Key.X, Key.V, Key.Left, Key.Right, Key.Up, Key.Down, Key.Insert,
+                                          Key.Home, Key.Delete, Key.Back, Key.End, Key.PageUp, Key.PageDown, Key.Tab };
+                return Array.IndexOf(allowedKeys, e.Key) >= 0;
+            }
+            return false;
+        }
     }
 }

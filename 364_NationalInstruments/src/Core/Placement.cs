@@ -9,5 +9,10 @@ namespace NationalInstruments.Core
         Top,
         Left,
         Right,
+
+        /// <summary>
+        /// Below the target, as the list of a drop-down button (030's DropDownButton).
+        /// </summary>
+        DropDown,
     }
 }

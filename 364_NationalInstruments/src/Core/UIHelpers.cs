@@ -27,6 +27,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets whether the application has a root visual (<see cref="RootVisual"/>).
+        /// </summary>
+        public static bool HasRootVisual
+        {
+            get { return RootVisual != null; }
+        }
+
+        /// <summary>
         /// Gets the visual that the event came from.
         /// </summary>
         public static PlatformVisual GetOriginalSource(RoutedEventArgs e)
