@@ -1,4 +1,4 @@
-using FlatBuffers;
+using Google.FlatBuffers;
 using Newtonsoft.Json;
 using NationalInstruments.Core;
 using NationalInstruments.Core.FlatBuffers;

@@ -105,7 +105,7 @@ namespace NationalInstruments.Controls
                 // An empty root means the current directory. The trailing separator stops "C:\app"
                 // from also matching "C:\app2".
                 var rootPath = Path.GetFullPath(string.IsNullOrEmpty(resourceRoot) ? "." : resourceRoot);
-                if (!Path.EndsInDirectorySeparator(rootPath))
+                if (!rootPath.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal))
                 {
                     rootPath += Path.DirectorySeparatorChar;
                 }

@@ -1,4 +1,4 @@
-using Resources = NationalInstruments.Controls.Resources.WellaVan;
+using WellaVanResources = NationalInstruments.Controls.Resources.WellaVan;
 
 namespace NationalInstruments.Controls
 {
@@ -17,11 +17,11 @@ namespace NationalInstruments.Controls
             if (restartApp)
             {
                 // restartApp picks which of the two resource messages is shown.
-                PART_ErrorText.Text = Resources.ExplanationErrorMessage;
+                PART_ErrorText.Text = WellaVanResources.ExplanationErrorMessage;
             }
             else
             {
-                PART_ErrorText.Text = Resources.ReopenViewErrorMessage;
+                PART_ErrorText.Text = WellaVanResources.ReopenViewErrorMessage;
             }
         }
     }

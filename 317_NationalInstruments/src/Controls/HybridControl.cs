@@ -325,7 +325,7 @@ namespace NationalInstruments.Controls
 				// SetupContentHost can replace the cached value.
 				if (_htmlHost == null)
 				{
-					_htmlHost = this.GetVisualAncestorsOfType<IHtmlContentHost>().FirstOrDefault();
+					_htmlHost = VisualTreeWalker.GetVisualAncestorsOfType<IHtmlContentHost>(this).FirstOrDefault();
 				}
 				return _htmlHost;
 			}

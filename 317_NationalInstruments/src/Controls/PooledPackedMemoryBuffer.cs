@@ -43,8 +43,8 @@ namespace NationalInstruments.Controls
         }
 
         private SharedMemoryAllocator _allocator;
-        private FlatBuffers.ByteBuffer _updateBuffer;
-        private FlatBuffers.FlatBufferBuilder _updateBuilder;
+        private Google.FlatBuffers.ByteBuffer _updateBuffer;
+        private Google.FlatBuffers.FlatBufferBuilder _updateBuilder;
 
         /// <summary>
         /// Access the buffer allocator with memory management support
@@ -54,12 +54,12 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Access the buffer
         /// </summary>
-        public FlatBuffers.ByteBuffer UpdateBuffer => _updateBuffer ?? (_updateBuffer = new FlatBuffers.ByteBuffer(Allocator, 0));
+        public Google.FlatBuffers.ByteBuffer UpdateBuffer => _updateBuffer ?? (_updateBuffer = new Google.FlatBuffers.ByteBuffer(Allocator, 0));
 
         /// <summary>
         /// Access the buffer builder
         /// </summary>
-        public FlatBuffers.FlatBufferBuilder UpdateBuilder => _updateBuilder ?? (_updateBuilder = new FlatBuffers.FlatBufferBuilder(UpdateBuffer));
+        public Google.FlatBuffers.FlatBufferBuilder UpdateBuilder => _updateBuilder ?? (_updateBuilder = new Google.FlatBuffers.FlatBufferBuilder(UpdateBuffer));
     }
 
 }

@@ -34,34 +34,11 @@ namespace NationalInstruments.Core
     {
         /// <summary>
         /// Send a jQuery trigger event to the JavaScript in the browser control loaded
-        /// with the name provided.
+        /// with the name provided and the data objects provided, if any.
         /// </summary>
         /// <param name="name">Name of the event to trigger.</param>
-        void SendEventToJS(string name);
-
-        /// <summary>
-        /// Send a jQuery trigger event to the JavaScript in the browser control loaded
-        /// with the name provided and the data object provided.
-        /// </summary>
-        void SendEventToJS<T>(string name, T data);
-
-        /// <summary>
-        /// Send a jQuery trigger event to the JavaScript in the browser control loaded
-        /// with the name provided and the data objects provided.
-        /// </summary>
-        void SendEventToJS<T1, T2>(string name, T1 data1, T2 data2);
-
-        /// <summary>
-        /// Send a jQuery trigger event to the JavaScript in the browser control loaded
-        /// with the name provided and the data objects provided.
-        /// </summary>
-        void SendEventToJS<T1, T2, T3>(string name, T1 data1, T2 data2, T3 data3);
-
-        /// <summary>
-        /// Send a jQuery trigger event to the JavaScript in the browser control loaded
-        /// with the name provided and the data objects provided.
-        /// </summary>
-        void SendEventToJS<T1, T2, T3, T4>(string name, T1 data1, T2 data2, T3 data3, T4 data4);
+        /// <param name="parameters">The event's data, passed to the JavaScript handlers in order.</param>
+        void SendEventToJS(string name, params object[] parameters);
 
         /// <summary>
         /// Evaluate the provided script in the currently loaded browser control.
@@ -161,6 +138,14 @@ namespace NationalInstruments.Core
         ///     T3 data1 - Event data that JS code provides.
         /// </param>
         void RegisterCallback<T1, T2, T3, TResult>(string name, Func<IHtmlBridge, T1, T2, T3, TResult> callback);
+
+        /// <summary>
+        /// Register a callback that can be invoked by JavaScript in this control, with four
+        /// arguments from the JavaScript side.
+        /// </summary>
+        /// <param name="name">The name of the event which invokes the provided callback.</param>
+        /// <param name="callback">Method called with the bridge and the four arguments.</param>
+        void RegisterCallback<T1, T2, T3, T4, TResult>(string name, Func<IHtmlBridge, T1, T2, T3, T4, TResult> callback);
         
         /// <summary>
         /// Register a callback that can be invoked by JavaScript in this control.

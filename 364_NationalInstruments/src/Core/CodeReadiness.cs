@@ -8,6 +8,7 @@ namespace NationalInstruments.Core
     public enum CodeReadiness
     {
         Release = 0,
+        PreRelease,
         Explore,
         Incomplete,
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace NationalInstruments.Core
 {
@@ -127,6 +128,21 @@ namespace NationalInstruments.Core
       /// on the UI dispatcher. Registering a listener again resets its update condition.
       /// </summary>
       /// <param name="listener">A pointer to an object that implements IPeriodicUpdateListener</param>
+      static readonly List<Task> _pendingNotifications = new List<Task>();
+
+      /// <summary>
+      /// Holds the updates back until <paramref name="notification"/>, work that a listener started in an update
+      /// (such as a batch sent to a browser), has completed, so notifications do not go out faster than they are
+      /// handled.
+      /// </summary>
+      public static void RegisterNotificationCompletion(Task notification)
+      {
+         lock (_pendingNotifications)
+         {
+            _pendingNotifications.Add(notification);
+         }
+      }
+
       public static void Register(IPeriodicUpdateListener listener)
       {
          lock (_listeners)
@@ -425,6 +441,15 @@ namespace NationalInstruments.Core
          // The moving average must be updated before the listeners run, so it measures tick
          // spacing and not update cost.
          CalculateMovingAverage(ellapsedTime);
+
+         lock (_pendingNotifications)
+         {
+            _pendingNotifications.RemoveAll(notification => notification.IsCompleted);
+            if (_pendingNotifications.Count != 0)
+            {
+               return stopwatch.Elapsed.TotalMilliseconds;
+            }
+         }
 
          // Copy the listeners so they are updated outside of the lock.
          List<KeyValuePair<IPeriodicUpdateListener, PeriodicUpdateCondition>> listeners;

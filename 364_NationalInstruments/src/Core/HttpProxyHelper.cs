@@ -25,5 +25,26 @@ namespace NationalInstruments.Core
             initializeRequest?.Invoke(request);
             return request.GetResponse();
         }
+
+        /// <summary>
+        /// Gives the credentials to answer a proxy's challenge for a request to the URI: those of the user who runs
+        /// the process, when the system's proxy stands between (for local addresses too, if the options say so).
+        /// Null when no proxy stands between, or when those credentials were refused already
+        /// (<see cref="ProxyAuthenticationModes.Back"/>): there is nothing else to give without asking the user.
+        /// </summary>
+        /// <param name="uri">The URI requested.</param>
+        /// <param name="options">How to authenticate.</param>
+        /// <param name="userCanceled">Whether the user declined to give credentials; no one is asked here.</param>
+        public static NetworkCredential GetProxyCredential(Uri uri, ProxyAuthenticationOptions options, out bool userCanceled)
+        {
+            userCanceled = false;
+            var proxy = WebRequest.GetSystemWebProxy();
+            var proxied = !proxy.IsBypassed(uri) || (options.ForceAuthenticationForLocalHostAddresses && uri.IsLoopback);
+            if (!proxied || (options.Mode & ProxyAuthenticationModes.Back) != 0)
+            {
+                return null;
+            }
+            return CredentialCache.DefaultNetworkCredentials;
+        }
     }
 }

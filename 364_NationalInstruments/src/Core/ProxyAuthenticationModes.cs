@@ -29,6 +29,11 @@ namespace NationalInstruments.Core
         /// Copy authentication credentials provided by the user in the Internet Control Panel
         /// and provide those credentials to the proxy server.
         /// </summary>
-        User = 0x4
+        User = 0x4,
+
+        /// <summary>
+        /// The credentials given last were refused: they are not given again.
+        /// </summary>
+        Back = 0x8
     }
 }

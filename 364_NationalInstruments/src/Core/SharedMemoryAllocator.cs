@@ -21,6 +21,25 @@ namespace NationalInstruments.Core
             Length = InitialSize;
         }
 
+        private SharedMemoryBuffer _sharedMemory;
+
+        /// <summary>
+        /// The memory id (<see cref="SharedMemoryBuffer.MemoryId"/>) under which another process, such as the embedded
+        /// browser, reads what was built: the built bytes are copied into a new shared block, which stays until the
+        /// next call.
+        /// </summary>
+        public string MemoryId
+        {
+            get
+            {
+                _sharedMemory?.Dispose();
+                _sharedMemory = new SharedMemoryBuffer(nameof(SharedMemoryAllocator), string.Empty);
+                _sharedMemory.Allocate(Length);
+                new Span<byte>(Buffer, 0, Length).CopyTo(_sharedMemory.Buffer);
+                return _sharedMemory.MemoryId;
+            }
+        }
+
         /// <inheritdoc />
         public override void GrowFront(int newSize)
         {

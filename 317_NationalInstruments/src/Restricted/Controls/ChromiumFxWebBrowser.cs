@@ -412,7 +412,7 @@ namespace NationalInstruments.Restricted.Controls
         {
             // When menus drop right-aligned, the popup is shifted right by its own width. Example:
             // left 100 and width 80 give an offset of 180; otherwise it stays 100.
-            double popupXOffsetForMenuPopupRounding = SystemParameters.MenuDropAlignment ? popupWidth : 0;
+            double popupXOffsetForMenuPopupRounding = System.Windows.SystemParameters.MenuDropAlignment ? popupWidth : 0;
             return popupLeft + popupXOffsetForMenuPopupRounding;
         }
 
@@ -959,7 +959,7 @@ namespace NationalInstruments.Restricted.Controls
                 // An explicit buttonState overrides the event's own state, so replayed or
                 // synthesized events decide whether this is a press or a release.
                 bool mouseUp = (buttonState ?? e.ButtonState) == MouseButtonState.Released;
-                BrowserHost.SendMouseClickEvent(cfxEvent, e.ChangedButton, mouseUp, e.ClickCount);
+                BrowserHost.SendMouseClickEvent(cfxEvent, (CfxMouseButtonType)e.ChangedButton, mouseUp, e.ClickCount);
 
                 if (setHandled)
                 {

@@ -14,7 +14,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using CfxHeaderDict = System.Collections.Generic.Dictionary<string, string>;
-using CfxValueExtensions = NationalInstruments.Restricted.ChromiumFxInternal.CfxValueExtensions;
+using CfxValueExtensions = NationalInstruments.Restricted.Controls.CfxValueExtensions;
 
 namespace NationalInstruments.Restricted.Controls
 {
@@ -662,7 +662,7 @@ namespace NationalInstruments.Restricted.Controls
         {
             try
             {
-                _owner.Content = new ErrorPage(addGoBackLink: false);
+                _owner.Content = new ErrorPage(restartApp: false);
                 _cfxBrowser?.Dispose();
                 _cfxBrowser = null;
                 _owner.OnBrowserProcessTerminated(new BrowserProcessTerminatedEventArgs(BrowserProcessType.RenderProcess));
@@ -766,7 +766,7 @@ namespace NationalInstruments.Restricted.Controls
                     {
                         // The existing User-Agent is removed before the new one is added, so the
                         // request never carries two.
-                        existingHeaders.RemoveWhere(keyVal => keyVal[0] == "User-Agent");
+                        existingHeaders.RemoveAll(keyVal => keyVal[0] == "User-Agent");
                         existingHeaders.Add(new[] { "User-Agent", _owner.UserAgentHeaderRequestCallback(userAgent) });
                         headersModified = true;
                     }

@@ -1,5 +1,5 @@
 using System;
-using FlatBuffers;
+using Google.FlatBuffers;
 
 namespace NationalInstruments.Web.Interop
 {
@@ -7,13 +7,13 @@ namespace NationalInstruments.Web.Interop
 using global::System;
 using global::System.Collections.Generic;
 using global::System.Threading.Tasks;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 public struct BatchUpdateFromJson : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static BatchUpdateFromJson GetRootAsBatchUpdateFromJson(ByteBuffer _bb) { return GetRootAsBatchUpdateFromJson(_bb, new BatchUpdateFromJson()); }
   public static BatchUpdateFromJson GetRootAsBatchUpdateFromJson(ByteBuffer _bb, BatchUpdateFromJson obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
@@ -47,7 +47,7 @@ public struct BatchUpdateFromBuffer : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static BatchUpdateFromBuffer GetRootAsBatchUpdateFromBuffer(ByteBuffer _bb) { return GetRootAsBatchUpdateFromBuffer(_bb, new BatchUpdateFromBuffer()); }
   public static BatchUpdateFromBuffer GetRootAsBatchUpdateFromBuffer(ByteBuffer _bb, BatchUpdateFromBuffer obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
@@ -89,7 +89,7 @@ public struct UnknownTable : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static UnknownTable GetRootAsUnknownTable(ByteBuffer _bb) { return GetRootAsUnknownTable(_bb, new UnknownTable()); }
   public static UnknownTable GetRootAsUnknownTable(ByteBuffer _bb, UnknownTable obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
@@ -107,7 +107,7 @@ public struct BatchUpdateFromOffset : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static BatchUpdateFromOffset GetRootAsBatchUpdateFromOffset(ByteBuffer _bb) { return GetRootAsBatchUpdateFromOffset(_bb, new BatchUpdateFromOffset()); }
   public static BatchUpdateFromOffset GetRootAsBatchUpdateFromOffset(ByteBuffer _bb, BatchUpdateFromOffset obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
@@ -139,7 +139,7 @@ public struct UpdateItem : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static UpdateItem GetRootAsUpdateItem(ByteBuffer _bb) { return GetRootAsUpdateItem(_bb, new UpdateItem()); }
   public static UpdateItem GetRootAsUpdateItem(ByteBuffer _bb, UpdateItem obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
@@ -185,7 +185,7 @@ public struct Batch : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static Batch GetRootAsBatch(ByteBuffer _bb) { return GetRootAsBatch(_bb, new Batch()); }
   public static Batch GetRootAsBatch(ByteBuffer _bb, Batch obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
