@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.Properties;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls

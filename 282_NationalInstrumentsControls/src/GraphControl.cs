@@ -7,11 +7,11 @@ using System.Linq;
 using System.Reflection;
 using System.Windows;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Controls.Primitives;
+using NationalInstruments.Controls.Rendering;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
 
-namespace NationalInstruments.Controls
+namespace NationalInstruments.Controls.Primitives
 {
     /// <summary>
     /// Defines the settings for data collection, updates, and rendering,
@@ -20,14 +20,14 @@ namespace NationalInstruments.Controls
     /// </summary>
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
     [DefaultProperty("DataSource")]
-    public abstract class GraphControl : InitializingControl, IGraphBase
+    public abstract class GraphBase : InitializingControl, IGraphBase, IGraph
     {
         /// <summary>
-        /// Initializes a new instance of the <see cref="GraphControl"/>
+        /// Initializes a new instance of the <see cref="GraphBase"/>
         /// class.
         /// </summary>
         /// <param name="dataProcessor">The data processor.</param>
-        protected GraphControl(DataProcessorBase dataProcessor)
+        protected GraphBase(DataProcessorBase dataProcessor)
         {
             // The processor is checked before anything else, since InitializeInstance sets its
             // Owner.
@@ -46,12 +46,12 @@ namespace NationalInstruments.Controls
         private void InitializeInstance()
         {
             Data.CollectionChanging += OnDataCollectionChanging;
-            DataProcessor.Owner = this;
+            DataProcessor.Initialize(this, ReceiveData);
         }
 
         private static void InitializeType()
         {
-            DataTypeDescriptors.ExamineAssembly(typeof(GraphControl).Assembly);
+            DataTypeDescriptors.ExamineAssembly(typeof(GraphBase).Assembly);
         }
 
         #region State Logic And Helpers
@@ -72,7 +72,7 @@ namespace NationalInstruments.Controls
         {
             // Returns early while the processor is busy, so a refresh requested during processing
             // is dropped rather than queued.
-            if (DataProcessor.IsProcessingData)
+            if (IsProcessingData)
             {
                 return;
             }
@@ -177,12 +177,12 @@ namespace NationalInstruments.Controls
         }
 
         /// <summary>
-        /// Routes through the virtual handler when the parent is a GraphControl, so subclasses can
-        /// intercept child changes. Other IGraphBase parents get the shared default handling.
+        /// Routes through the virtual handler when the parent is a GraphBase, so subclasses can
+        /// intercept child changes. Other IGraph parents get the shared default handling.
         /// </summary>
-        internal static void OnGraphChildrenCollectionChanging(IGraphBase parent, object sender, NotifyCollectionChangingEventArgs e)
+        internal static void OnGraphChildrenCollectionChanging(IGraph parent, object sender, NotifyCollectionChangingEventArgs e)
         {
-            var graphControl = parent as GraphControl;
+            var graphControl = parent as GraphBase;
             if (graphControl != null)
             {
                 graphControl.OnGraphChildrenChanging(sender, e);
@@ -193,7 +193,7 @@ namespace NationalInstruments.Controls
             }
         }
 
-        private static void OnGraphChildrenCollectionChangingCore(IGraphBase parent, object sender, NotifyCollectionChangingEventArgs e)
+        private static void OnGraphChildrenCollectionChangingCore(IGraph parent, object sender, NotifyCollectionChangingEventArgs e)
         {
             // The sender must be enumerable, because the completion callback walks it to
             // initialize every child.
@@ -233,14 +233,17 @@ namespace NationalInstruments.Controls
             // Initialize called again.
             e.AddChangeCompleteCallback(() =>
             {
+                int index = 0;
                 foreach (var item in source)
                 {
                     IGraphChild graphChild;
                     if (item.TryUnwrapTo(out graphChild))
                     {
                         Log.Verbose(LogCategory, "Initializing graph child: {0}", graphChild);
-                        graphChild.Initialize();
+                        graphChild.Initialize(index);
                     }
+
+                    index++;
                 }
             });
         }
@@ -310,11 +313,11 @@ namespace NationalInstruments.Controls
         }
 
         [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "AUTOGEN: Initializes static members.")]
-        static GraphControl()
+        static GraphBase()
         {
             // The property is registered before InitializeType runs, so the static field is set as
             // soon as the type is first used.
-            DataSourceProperty = DependencyProperty.Register("DataSource", typeof(object), typeof(GraphControl), new PropertyMetadata(null, DataSourceChangedShim));
+            DataSourceProperty = DependencyProperty.Register("DataSource", typeof(object), typeof(GraphBase), new PropertyMetadata(null, DataSourceChangedShim));
             InitializeType();
         }
 
@@ -325,9 +328,9 @@ namespace NationalInstruments.Controls
         /// <param name="e">The event args.</param>
         private static void DataSourceChangedShim(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // The property is registered on GraphControl, so the owner is always a GraphControl
+            // The property is registered on GraphBase, so the owner is always a GraphBase
             // here.
-            var instance = (GraphControl)d;
+            var instance = (GraphBase)d;
             instance.OnDataSourceChanged();
         }
 
@@ -394,6 +397,20 @@ namespace NationalInstruments.Controls
         {
             get { return _privateBackingFieldForProperty_DataProcessor; }
         }
+
+        /// <summary>
+        /// Gets a value indicating whether the data processor is processing data on any of its threads.
+        /// </summary>
+        public bool IsProcessingData
+        {
+            get { return DataProcessor.IsProcessingDataOnAnyThread; }
+        }
+
+        /// <summary>
+        /// Receives the data that the data processor has processed, by plot index.
+        /// </summary>
+        /// <param name="processedData">The processed data of each updated plot.</param>
+        protected abstract void ReceiveData(IReadOnlyDictionary<int, PlotData> processedData);
 
         /// <summary>
         /// Gets a collection that stores the data for which to render the

@@ -17,7 +17,7 @@ using NationalInstruments.Controls.Rendering;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.Restricted;
 
-namespace NationalInstruments.Controls
+namespace NationalInstruments.Controls.Primitives
 {
     /// <summary>
     /// A base graph that supports subelements that are rendered in vector mode.
@@ -28,7 +28,7 @@ namespace NationalInstruments.Controls
         "Microsoft.Maintainability",
         "CA1506:AvoidExcessiveClassCoupling",
         Justification = "TODO")]
-    public abstract class LayeredGraph : GraphControl, IQueryableGraph, IGraphBase, ISupportChildren
+    public abstract class LayeredGraph : GraphBase, IQueryableGraph, IGraphBase, ISupportChildren
     {
         #region Data
         private readonly ObjectCollection _internalChildren = new ObjectCollection();
@@ -532,7 +532,7 @@ namespace NationalInstruments.Controls
         public Point DataToRelative(IPlot plot, IList value)
         {
             GuardPlot(plot);
-            GuardValue(value);
+            DalneLix.GuardValue(value);
             return DataToRelativeCore(plot, value);
         }
 
@@ -545,7 +545,7 @@ namespace NationalInstruments.Controls
         public Point DataToScreen(IPlot plot, IList value)
         {
             GuardPlot(plot);
-            GuardValue(value);
+            DalneLix.GuardValue(value);
             var relativePosition = DataToRelativeCore(plot, value);
             var screenPosition = RelativeToScreen(relativePosition);
             return screenPosition;
@@ -832,7 +832,7 @@ namespace NationalInstruments.Controls
             "Microsoft.Performance",
             "CA1822:MarkMembersAsStatic",
             Justification = "TODO")]
-        private void GuardValue(IList value, string parameterName = "value")
+        private void DalneLix.GuardValue(IList value, string parameterName = "value")
         {
             DalneLix.NotNull(DalneLix.GuardParam(value, parameterName)).Satisfies(
                 value.Count >= 2,

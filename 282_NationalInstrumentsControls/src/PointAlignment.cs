@@ -69,7 +69,7 @@ namespace NationalInstruments.Controls
             
             RelativePanel.SetRelativeHorizontalPosition(elementToPosition, relativePosition.X);
             // Maps the WPF alignment into the panel's relative alignment. For horizontal, Left
-            // becomes FarEdge and Right becomes NearEdge.
+            // becomes Far and Right becomes Near.
             RelativePanel.SetRelativeHorizontalAlignment(elementToPosition, GetRelativeAlignment(horizontalAlignment));
             
             RelativePanel.SetRelativeVerticalPosition(elementToPosition, relativePosition.Y);
@@ -94,9 +94,9 @@ namespace NationalInstruments.Controls
             // relative Y of 0.25 becomes 0.75 of the height from the top.
             relativePosition.Y = 1 - relativePosition.Y;
 
-            var horizontalRelativeAlignmentFactor = MathUtility.ToRelativeFactor(horizontalAlignment);
+            var horizontalRelativeAlignmentFactor = horizontalAlignment.ToRelativeFactor();
             // The vertical factor is also inverted to match the flipped Y axis.
-            var verticalRelativeAlignmentFactor = 1 - MathUtility.ToRelativeFactor(verticalAlignment);
+            var verticalRelativeAlignmentFactor = 1 - verticalAlignment.ToRelativeFactor();
 
             // Example: with a panel width of 200, an element width of 20, a relative X of 0.25 and
             // a factor f, x = 50 - 20f + horizontalOffset.
@@ -110,9 +110,9 @@ namespace NationalInstruments.Controls
         /// Only the element itself or the direct children of a Panel are searched. Deeper
         /// descendants are not realigned.
         /// </summary>
-        private static IEnumerable<SingleValuePresenter> GetSingleValuePresenters(UIElement element)
+        private static IEnumerable<Primitives.SingleValuePresenter> GetSingleValuePresenters(UIElement element)
         {
-            var presenter = element as SingleValuePresenter;
+            var presenter = element as Primitives.SingleValuePresenter;
             if (presenter != null)
             {
                 return presenter.MakeEnumerable();
@@ -121,10 +121,10 @@ namespace NationalInstruments.Controls
             var panel = element as Panel;
             if (panel != null)
             {
-                return panel.Children.OfType<SingleValuePresenter>();
+                return panel.Children.OfType<Primitives.SingleValuePresenter>();
             }
 
-            return Enumerable.Empty<SingleValuePresenter>();
+            return Enumerable.Empty<Primitives.SingleValuePresenter>();
         }
         
         /// <summary>
@@ -134,29 +134,29 @@ namespace NationalInstruments.Controls
         {
             if (alignment == HorizontalAlignment.Left)
             {
-                return RelativeAlignment.FarEdge;
+                return RelativeAlignment.Far;
             }
             if (alignment == HorizontalAlignment.Right)
             {
-                return RelativeAlignment.NearEdge;
+                return RelativeAlignment.Near;
             }
 
             return RelativeAlignment.Center;
         }
 
         /// <summary>
-        /// For vertical, Top maps to NearEdge and Bottom maps to FarEdge; this is the reverse of
+        /// For vertical, Top maps to Near and Bottom maps to Far; this is the reverse of
         /// the horizontal mapping. Stretch maps to Center.
         /// </summary>
         private static RelativeAlignment GetRelativeAlignment(VerticalAlignment alignment)
         {
             if (alignment == VerticalAlignment.Top)
             {
-                return RelativeAlignment.NearEdge;
+                return RelativeAlignment.Near;
             }
             if (alignment == VerticalAlignment.Bottom)
             {
-                return RelativeAlignment.FarEdge;
+                return RelativeAlignment.Far;
             }
 
             return RelativeAlignment.Center;
@@ -240,8 +240,8 @@ namespace NationalInstruments.Controls
             {
                 // Uses its own relative alignments instead of going through GetRelativeAlignment.
                 // Each axis uses the same choice at the 0.5 split.
-                var horizontalRelativeAlignment = relativePosition.X <= 0.5 ? RelativeAlignment.FarEdge : RelativeAlignment.NearEdge;
-                var verticalRelativeAlignment = relativePosition.Y <= 0.5 ? RelativeAlignment.FarEdge : RelativeAlignment.NearEdge;
+                var horizontalRelativeAlignment = relativePosition.X <= 0.5 ? RelativeAlignment.Far : RelativeAlignment.Near;
+                var verticalRelativeAlignment = relativePosition.Y <= 0.5 ? RelativeAlignment.Far : RelativeAlignment.Near;
 
                 return PointAlignment.PositionOnBitmap(panelSize, elementSize, relativePosition, horizontalOffset, verticalOffset, horizontalRelativeAlignment, verticalRelativeAlignment);
             }

@@ -65,43 +65,43 @@ namespace NationalInstruments.Controls
         /// Gets a <see cref="PointShape"/> that is in the shape of a diamond.
         /// </summary>
         public static PointShape Diamond { get; } = 
-            new PointShapeImpl(FigureCreator.Create(ShapeType.Diamond, stable: true));
+            new PointShapeImpl(FigureCreator.Create(ShapeType.Diamond, isFilled: true));
 
         /// <summary>
         /// Gets a <see cref="PointShape"/> that is in the shape of an ellipse.
         /// </summary>
         public static PointShape Ellipse { get; } = 
-            new PointShapeImpl(FigureCreator.Create(ShapeType.Ellipse, stable: true));
+            new PointShapeImpl(FigureCreator.Create(ShapeType.Ellipse, isFilled: true));
 
         /// <summary>
         /// Gets a <see cref="PointShape"/> that is in the shape of in inward triangle.
         /// </summary>
         public static PointShape InwardTriangle { get; } = 
-            new PointShapeImpl(FigureCreator.Create(ShapeType.InwardTriangle, stable: true));
+            new PointShapeImpl(FigureCreator.Create(ShapeType.InwardTriangle, isFilled: true));
 
         /// <summary>
         /// Gets a <see cref="PointShape"/> that is in the shape of an outward triangle.
         /// </summary>
         public static PointShape OutwardTriangle { get; } = 
-            new PointShapeImpl(FigureCreator.Create(ShapeType.OutwardTriangle, stable: true));
+            new PointShapeImpl(FigureCreator.Create(ShapeType.OutwardTriangle, isFilled: true));
 
         /// <summary>
         /// Gets a <see cref="PointShape"/> that is in the shape of a normal square or rectangle.
         /// </summary>
         public static PointShape Rectangle { get; } = 
-            new PointShapeImpl(FigureCreator.Create(ShapeType.Rectangle, stable: true));
+            new PointShapeImpl(FigureCreator.Create(ShapeType.Rectangle, isFilled: true));
 
         /// <summary>
         /// Gets a <see cref="PointShape"/> is the shape of an "X".
         /// </summary>
         public static PointShape Cross { get; } = 
-            new PointShapeImpl(FigureCreator.Create(ShapeType.Cross, stable: true));
+            new PointShapeImpl(FigureCreator.Create(ShapeType.Cross, isFilled: true));
 
         /// <summary>
         /// Gets a <see cref="PointShape"/> is the shape of a "+".
         /// </summary>
         public static PointShape Plus { get; } = 
-            new PointShapeImpl(FigureCreator.Create(ShapeType.Plus, stable: true));
+            new PointShapeImpl(FigureCreator.Create(ShapeType.Plus, isFilled: true));
 
         #endregion
 
@@ -147,10 +147,10 @@ namespace NationalInstruments.Controls
         internal virtual ShapeType ShapeType
         {
             // Shapes derived outside this assembly cannot override this internal member and always
-            // report Custom.
+            // report UserDefined.
             get
             {
-                return ShapeType.Custom;
+                return ShapeType.UserDefined;
             }
         }
 

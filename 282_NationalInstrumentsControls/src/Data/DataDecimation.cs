@@ -10,6 +10,7 @@ using System.Windows;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
+using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Converters;
@@ -346,10 +347,10 @@ namespace NationalInstruments.Controls.Data
                     var xBuffer = BufferPool.Default.GetBuffer(_xDecimatedList, _xData.Unit);
                     var yBuffer = BufferPool.Default.GetBuffer(_yDecimatedList, _yData.Unit);
 
-                    xBuffer.Traits.AddRange(_xData.Traits.RemoveSequenceTraits(false, true));
+                    xBuffer.Traits.UnionWith(_xData.Traits.RemoveSequenceTraits(false, true));
                     xBuffer.Traits.Add(MonotonicityTrait.GetTrait(TraitScope.StreamScope, _intervalInfo.Monotonicity, false));
 
-                    yBuffer.Traits.AddRange(_yData.Traits.RemoveSequenceTraits(false, true));
+                    yBuffer.Traits.UnionWith(_yData.Traits.RemoveSequenceTraits(false, true));
 
                     return new BufferCollection(xBuffer, yBuffer);
                 }
@@ -908,7 +909,7 @@ namespace NationalInstruments.Controls.Data
                 {
                     var xData = data[horizontalIndices[0]];
                     var yData = data[verticalIndices[0]];
-                    var monotonicity = xData.Traits.GetMonotonicity();
+                    var monotonicity = MonotonicityTrait.GetMonotonicity(xData.Traits);
                     if (monotonicity != Monotonicity.NonMonotonic)
                     {
                         return DecimateWaveform(data, xData, yData, screenWidth);
@@ -929,7 +930,7 @@ namespace NationalInstruments.Controls.Data
                 var xIntervalForWholeBuffer = Math.Abs(xData[dataSize - 1] - xData[0]);
                 if ((!DisableMinimumDecimationDensity.Value && 
                     (dataSize / MinimumLinearValuesPerPixel) < (screenWidth * xIntervalForWholeBuffer + 3)) ||
-                    false.Equals(xData.Traits.GetNamedValue(TraitScope.BufferScope, BufferExtensions.EnablePostMappingDecimation)))
+                    false.Equals(NamedValueTrait.GetNamedValue(xData.Traits, TraitScope.BufferScope, BufferExtensions.EnablePostMappingDecimation)))
                 {
                     return data;
                 }
@@ -1136,8 +1137,8 @@ namespace NationalInstruments.Controls.Data
                 return result ?? base.DecimateCore(data, horizontalIndices, verticalIndices, horizontalMapper, verticalMapper, screenWidth, screenHeight);
             }
 
-            private static readonly IGenericMaker<Func<IBuffer, bool>> _isConstantBufferMaker = DataTypeDescriptors.CreateGenericDelegateMakerFromMethod(
-                typeof(LinearImpl).GetMethod(nameof(IsConstantBufferCore), BindingFlags.Static | BindingFlags.NonPublic));
+            private static readonly IGenericMaker<Func<IBuffer, bool>> _isConstantBufferMaker = GenericMemberUtility.CreateMethodMaker<IBuffer, bool>(
+                () => IsConstantBufferCore<double, DoubleDescriptor>(null));
 
             private static bool IsLinearData(BufferCollection data, IList<int> horizontalIndices, IList<int> verticalIndices)
             {
@@ -1183,7 +1184,7 @@ namespace NationalInstruments.Controls.Data
                 where TOperations : struct, IOpComparison<T>
             {
                 var buf = (Buffer<T>)buffer;
-                var values = buf.CopyOut();
+                var values = buf.ToArray();
                 var ops = default(TOperations);
 
                 if (values.Length == 0)
@@ -1200,8 +1201,8 @@ namespace NationalInstruments.Controls.Data
             }
 
             private static readonly IGenericMaker<Func<IBuffer, IBuffer, IRange, int, bool, BufferCollection>> _decimateIntervalBufferMaker =
-                DataTypeDescriptors.CreateGenericDelegateMakerFromMethod(typeof(LinearImpl).GetMethod(nameof(DecimateIntervalBuffer),
-                        BindingFlags.Static | BindingFlags.NonPublic));
+                GenericMemberUtility.CreateMethodMaker<IBuffer, IBuffer, IRange, int, bool, BufferCollection>(
+                    () => DecimateIntervalBuffer<double, double, double, DoubleDescriptor, DoubleDescriptor>(null, null, default(Range<double>), 0, false));
 
             private static Trait RemoveGlobalNonIntervalTraits(Trait trait)
             {

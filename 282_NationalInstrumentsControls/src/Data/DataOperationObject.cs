@@ -221,7 +221,7 @@ namespace NationalInstruments.Controls.Data
             var queryOptions = new TraitQueryOptions
             {
                 Scope = TraitScope.BufferScope,
-                ScopeComparison = ScopeComparison.Contained
+                ScopeComparison = ScopeComparison.ContainedBy
             };
             foreach (var trait in buffer.Traits.GetTraits(queryOptions))
             {

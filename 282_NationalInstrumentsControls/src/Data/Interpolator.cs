@@ -15,7 +15,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Restricted;
-using NationalInstruments.UnitsEngine;
 using static NationalInstruments.Controls.Converters.InterpolatorConverter;
 
 namespace NationalInstruments.Controls.Data

@@ -7,8 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using NationalInstruments.Controls.Data;
-using NationalInstruments.Controls.Internal.Gpu;
-using NationalInstruments.Controls.LinePatterns;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Rendering.Internal;

@@ -1,6 +1,7 @@
 #define CODE_ANALYSIS
 
 using System;
+using NationalInstruments.Controls.Primitives;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -17,16 +18,16 @@ using NationalInstruments.Restricted;
 namespace NationalInstruments.Controls.Internal
 {
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "It's complicated")]
-    internal static class BufferExtensions
+    internal static partial class BufferExtensions
     {
         public static readonly string Aggregator = "Aggregator";
         public static readonly string IsMultiSample = "Is Multi-Sample";
         public static readonly string InvalidData = "Invalid Data";
-        public static readonly NamedValueTrait InvalidDataTrait = new NamedValueTrait(InvalidData, null);
-        public static readonly NamedValueTrait BypassMappingTrait = new NamedValueTrait("Graph.Internal.Buffers.BypassMapping", null);
-        public static readonly NamedValueTrait AllowRelativeTimingTrait = new NamedValueTrait("AllowRelativeTiming", null);
-        public static readonly NamedValueTrait InteractiveDataTrait = new NamedValueTrait("InteractiveData", null);
-        public static readonly NamedValueTrait DecimatedLinearDataTrait = new NamedValueTrait("PerformedDecimation", null);
+        public static readonly NamedValueTrait InvalidDataTrait = new NamedValueTrait(InvalidData, true);
+        public static readonly NamedValueTrait BypassMappingTrait = new NamedValueTrait("Graph.Internal.Buffers.BypassMapping", true);
+        public static readonly NamedValueTrait AllowRelativeTimingTrait = new NamedValueTrait(NamedValueTrait.AllowRelativeTiming, true);
+        public static readonly NamedValueTrait InteractiveDataTrait = new NamedValueTrait("InteractiveData", true);
+        public static readonly NamedValueTrait DecimatedLinearDataTrait = new NamedValueTrait("PerformedDecimation", true);
         public static readonly string GeneratedData = "Generated Data";
         public static readonly string DigitalData = "Digital Data";
         public static readonly string ObservedDataSource = "Observed Data Source";
@@ -149,7 +150,7 @@ namespace NationalInstruments.Controls.Internal
             return GetCullLocations(values.AsEnumerable());
         }
 
-        public static IList<int> GetCullLocations(IEnumerable<IBuffer> values)
+        public static IList<int> GetCullLocations(this IEnumerable<IBuffer> values)
         {
             return NamedIndicesTrait.GetAllIndices(values
             .SelectMany(buffer => buffer.Traits.GetTraits<NamedIndicesTrait>()), "Remove Locations");

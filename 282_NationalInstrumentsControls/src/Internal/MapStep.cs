@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Data.Internal;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.Primitives.Internal;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DataInfrastructure.Primitives;

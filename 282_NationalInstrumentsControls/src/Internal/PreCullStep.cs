@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Controls.Primitives;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
@@ -243,7 +244,7 @@ namespace NationalInstruments.Controls.Internal
 
                 Range<TData> range = rangeMapper.Range;
 
-                bool ascending = MonotonicityTrait.GetMonotonicity(monotonicBuffer.Traits) == Monotonicity.Ascending;
+                bool ascending = MonotonicityTrait.GetMonotonicity(monotonicBuffer.Traits) == Monotonicity.Increasing;
 
                 // For descending data the range bounds are swapped so the search runs in buffer
                 // order.

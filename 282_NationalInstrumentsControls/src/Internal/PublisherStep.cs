@@ -34,7 +34,7 @@ namespace NationalInstruments.Controls.Internal
             var retData = PlotData.Empty;
             var digitalDataIndex = -1;
 
-            var buffers = data.ExtractAll<IBuffer>();
+            IList<IBuffer> buffers = data.ExtractAll<IBuffer>();
             // Mappers stay index-aligned with buffers until the digital buffer is removed from
             // both lists together.
             IList<IDataMapper> mappers = new IDataMapper[buffers.Count];
@@ -68,7 +68,7 @@ namespace NationalInstruments.Controls.Internal
                     // longer carries it.
                     var traitValue = ProcessingContextTrait.Get(readableBuffer.Traits);
                     // Use the cloned mapper if available, if not use what we were sent
-                    mappers[i] = traitValue.SourceMapper ?? traitValue.OriginalDataMapper;
+                    mappers[i] = (traitValue.SourceMapper as IDataMapper) ?? traitValue.OriginalDataMapper;
                     if (readableBuffer is Buffer<DigitalSample>)
                     {
                         digitalDataIndex = i;

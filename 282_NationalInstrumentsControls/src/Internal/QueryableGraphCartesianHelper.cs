@@ -8,7 +8,6 @@ using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
-using NationalInstruments.DataInfrastructure.Descriptors.Reflection;
 using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.Restricted;
 

@@ -144,7 +144,7 @@ namespace NationalInstruments.Controls.Internal
 			// One cache entry per signal index is kept on the sample buffer, so each signal maps
 			// its data only once.
 			var key = "Cached Mapped Signal Data " + signalIndex;
-			var cached = sampleBuffer.Retrieve<ValidatableRelativeData>(key);
+			var cached = CachingServiceTrait.Retrieve<ValidatableRelativeData>(sampleBuffer, key);
 			var cachedData = cached?.TryGetData();
 			// TryGetData gives null when the cached data no longer fits the current mapper, and
 			// the data is then mapped again.
@@ -156,7 +156,7 @@ namespace NationalInstruments.Controls.Internal
 			var mappedData =
 				sampleBuffer.Transform(s => mapperCalculator.Map(s, plotIndex, signalIndex), RelativeValueUnit.Instance, Default<Trait>.EmptyArray);
 			cached = new ValidatableRelativeData(mappedData, mapper);
-			sampleBuffer.Cache(key, cached);
+			CachingServiceTrait.Cache(sampleBuffer, key, cached);
 			return mappedData;
 		}
 

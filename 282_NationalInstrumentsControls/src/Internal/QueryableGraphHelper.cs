@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq; 
 using System.Windows; 
 using System.Windows.Controls; 
-using NationalInstruments.Collections; 
 using NationalInstruments.Controls.Data; 
 using NationalInstruments.Controls.Primitives; 
 using NationalInstruments.Controls.Rendering; 

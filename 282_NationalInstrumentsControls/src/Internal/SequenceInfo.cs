@@ -22,7 +22,7 @@ namespace NationalInstruments.Controls.Internal
             Stride = stride;
             Scope = scope;
             JoinIndices = joinIndices.InScope(scope);
-            NonIntervalNonZeroValueTraits = alreadyFiltered ? traits : BufferExtensions.RemoveSequenceTraits(traits, removeIntervalTrait:true, removeZeroValueTrait:false);
+            NonIntervalNonZeroValueTraits = alreadyFiltered ? traits : BufferExtensions.RemoveSequenceTraits(traits, removeZeroValue: false);
         }
 
         private SequenceInfo(SequenceInfo baseInfo, TraitScope newScope) : this(baseInfo.Monotonicity, baseInfo.ZeroValue, baseInfo.Interval, baseInfo.Stride, newScope, baseInfo.JoinIndices, baseInfo.NonIntervalNonZeroValueTraits, true) {}

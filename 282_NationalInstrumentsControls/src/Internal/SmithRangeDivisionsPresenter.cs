@@ -11,7 +11,7 @@ namespace NationalInstruments.Controls.Internal
   internal sealed class SmithRangeDivisionsPresenter : RangeDivisionsPresenter<double>
   {
     public SmithRangeDivisionsPresenter(bool isMajor)
-      : base(new RangeDivisions(), RangeScale.MinorDivisionsProperty, RelativeScalePanelStack.Minor)
+      : base(new RangeDivisions(), RangeScale.MinorDivisionsProperty, RelativeScalePanelStack.MinorDivisions)
     {
     }
 

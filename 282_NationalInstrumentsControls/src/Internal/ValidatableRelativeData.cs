@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.DataInfrastructure;
 

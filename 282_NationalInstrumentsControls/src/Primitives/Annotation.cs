@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using NationalInstruments.Controls.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using NationalInstruments.Controls.Internal;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.Components.Internal;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;

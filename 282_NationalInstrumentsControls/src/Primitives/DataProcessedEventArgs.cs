@@ -28,7 +28,7 @@ namespace NationalInstruments.Controls.Primitives
       var updatedPlots2 = updatedPlots?.ToArray();
       // A null or empty list is rejected; the event is only meant to be raised when at least one
       // plot actually processed data.
-      GuardParam(updatedPlots2, nameof(updatedPlots)).NotNull().NotEmpty();
+      DalneLix.GuardParam(updatedPlots2, nameof(updatedPlots)).NotNull().NotEmpty();
       UpdatedPlots = ((IList<int>)updatedPlots2).ToReadOnlyCollection();
     }
 

@@ -84,9 +84,9 @@ namespace NationalInstruments.Controls.Primitives
     {
       // Both arguments are required, and a processor may be initialized only once; a second call
       // throws instead of moving the processor to another graph.
-      GuardParam(owner, nameof(owner)).NotNull();
-      GuardParam(dataProcessed, nameof(dataProcessed)).NotNull();
-      GuardValue(Owner, nameof(Owner)).Satisfies(Owner == null,
+      DalneLix.GuardParam(owner, nameof(owner)).NotNull();
+      DalneLix.GuardParam(dataProcessed, nameof(dataProcessed)).NotNull();
+      DalneLix.GuardValue(Owner, nameof(Owner)).Satisfies(Owner == null,
         "Data processor has already been initialized with an owner.");
       // Owner and the callback are assigned before OnOwnerInitialized, so overrides can rely on
       // both being set.
@@ -100,7 +100,7 @@ namespace NationalInstruments.Controls.Primitives
     public IEnumerable<object> SplitDataSource(object dataSource)
     {
       // Null is rejected here, so SplitDataSourceCore implementations never receive a null source.
-      GuardParam(dataSource, nameof(dataSource)).NotNull();
+      DalneLix.GuardParam(dataSource, nameof(dataSource)).NotNull();
       return SplitDataSourceCore(dataSource);
     }
 
@@ -112,7 +112,7 @@ namespace NationalInstruments.Controls.Primitives
     /// data.</param>
     public void ProcessData(IDictionary<int, object> changedData)
     {
-      GuardParam(changedData, nameof(changedData)).NotNull();
+      DalneLix.GuardParam(changedData, nameof(changedData)).NotNull();
       // An empty dictionary is a no-op, so derived processors never see an empty change set.
       if (changedData.Count > 0)
       {
@@ -126,7 +126,7 @@ namespace NationalInstruments.Controls.Primitives
       MessageId = "Indices", Justification = "Matches existing naming convention.")]
     public bool RemapData(ICollection<int> dataIndices)
     {
-      GuardParam(dataIndices, nameof(dataIndices)).NotNull();
+      DalneLix.GuardParam(dataIndices, nameof(dataIndices)).NotNull();
       // An empty index collection returns false without calling RemapDataCore, which is treated
       // the same as an unsuccessful remap.
       return dataIndices.Count > 0 && RemapDataCore(dataIndices);

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using NationalInstruments.Controls.Internal;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Primitives

@@ -38,7 +38,7 @@ namespace NationalInstruments.Controls.Primitives
         /// Constructs a new observed change from a property change.
         /// </summary>
         public ObservedChangeEventArgs(string propertyName, object oldValue, object newValue, bool isObserverProperty)
-            :this(propertyName, isObserverProperty ? ObservedChangeSource.Observer : ObservedChangeSource.Component, new ValueChangedEventArgs<object>(oldValue, newValue, default(PropertyChangeSource)))
+            :this(propertyName, isObserverProperty ? ObservedChangeSource.ObserverProperty : ObservedChangeSource.ComponentProperty, new ValueChangedEventArgs<object>(oldValue, newValue, default(PropertyChangeSource)))
         {
         }
         

@@ -8,7 +8,6 @@ using System.Windows.Shapes;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Data.Manipulation;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.Restricted;
 

@@ -8,7 +8,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Controls.Markup;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataInfrastructure;
 

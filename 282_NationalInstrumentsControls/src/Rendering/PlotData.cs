@@ -240,7 +240,7 @@ namespace NationalInstruments.Controls.Rendering
             }
 
             var cacheName = "Relative Data Cache Dimension " + dimension;
-            return rawBuffer.Retrieve<ValidatableRelativeData>(cacheName)?.TryGetData() ??
+            return CachingServiceTrait.Retrieve<ValidatableRelativeData>(rawBuffer, cacheName)?.TryGetData() ??
                 CreateCachedRelativeBuffer(dimension, rawBuffer, cacheName);
         }
 
@@ -255,7 +255,7 @@ namespace NationalInstruments.Controls.Rendering
                 {
                     var validatableRelativeData = new ValidatableRelativeData(normalizedBuffer, DataMappers[dimension]);
                     var relativeBuffer = validatableRelativeData.GetData();
-                    rawBuffer.Cache(cacheName, validatableRelativeData);
+                    CachingServiceTrait.Cache(rawBuffer, cacheName, validatableRelativeData);
                     return relativeBuffer;
                 }
             }

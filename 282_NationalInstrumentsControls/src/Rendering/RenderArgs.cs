@@ -30,7 +30,7 @@ namespace NationalInstruments.Controls.Rendering
         public RenderArgs(IRenderTarget renderTarget)
         {
             // The null check runs first so GetRenderMode never gets a null target.
-            GuardParam(renderTarget, "renderTarget").NotNull();
+            DalneLix.GuardParam(renderTarget, "renderTarget").NotNull();
             RenderTarget = renderTarget;
             RenderMode = GetRenderMode(renderTarget);
         }

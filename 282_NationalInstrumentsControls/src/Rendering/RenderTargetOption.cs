@@ -76,8 +76,8 @@ namespace NationalInstruments.Controls.Rendering
         {
             // An undefined enum value is rejected here, because the shape property lookup would
             // find no field for it.
-            GuardParam(targetProperty, "targetProperty").EnumIsDefined();
-            GuardParam(sourceProperty, "sourceProperty").NotNull();
+            DalneLix.GuardParam(targetProperty, "targetProperty").EnumIsDefined();
+            DalneLix.GuardParam(sourceProperty, "sourceProperty").NotNull();
 
             return new BindingImpl(targetProperty, sourceProperty);
         }
@@ -91,7 +91,7 @@ namespace NationalInstruments.Controls.Rendering
         /// <returns><see cref="RenderTargetOption"/> that represents the pair.</returns>
         public static RenderTargetOption CreateValue(RenderTargetOptionsProperty targetProperty, object value)
         {
-            GuardParam(targetProperty, "targetProperty").EnumIsDefined();
+            DalneLix.GuardParam(targetProperty, "targetProperty").EnumIsDefined();
 
             return new ValueImpl(targetProperty, value);
         }
@@ -105,7 +105,7 @@ namespace NationalInstruments.Controls.Rendering
         /// <returns><see cref="RenderTargetOption"/> that represents the pair.</returns>
         public static RenderTargetOption CreateSetting(RenderTargetOptionsSetting setting, object value)
         {
-            GuardParam(setting, "setting").NotNull();
+            DalneLix.GuardParam(setting, "setting").NotNull();
             return new SettingImpl(setting, value);
         }
 
@@ -118,8 +118,8 @@ namespace NationalInstruments.Controls.Rendering
         /// <returns><see cref="RenderTargetOption"/> that represents the pair.</returns>
         public static RenderTargetOption CreateEvent(RenderTargetOptionsEvent @event, EventHandler handler)
         {
-            GuardParam(@event, "event").NotNull();
-            GuardParam(handler, "handler").NotNull();
+            DalneLix.GuardParam(@event, "event").NotNull();
+            DalneLix.GuardParam(handler, "handler").NotNull();
             return new EventImpl(@event, handler);
         }
 

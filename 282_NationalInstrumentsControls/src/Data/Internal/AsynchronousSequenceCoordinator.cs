@@ -89,7 +89,7 @@ namespace NationalInstruments.Controls.Data.Internal
         {
             // The configuration contract must come first so that Extract(0) in
             // ExtractConfiguration reads the configuration.
-            IEnumerable<PipelineContractCollection> all = PipelineContractCollection.ForGroup(ConfigurationContract, _asyncableStep.Contracts).MakeEnumerable().Concat(contracts);
+            IEnumerable<PipelineContractCollection> all = PipelineContractCollection.ForGroup(new[] { ConfigurationContract, _asyncableStep.Contracts }).MakeEnumerable().Concat(contracts);
             return base.AggregateContracts(all);
         }
 

@@ -9,7 +9,6 @@ namespace NationalInstruments.Controls.Data.Internal
     using NationalInstruments;
     using NationalInstruments.Controls;
     using NationalInstruments.Controls.Internal;
-    using NationalInstruments.Controls.Persistence;
     using NationalInstruments.Controls.Primitives;
     using NationalInstruments.DataInfrastructure;
     using NationalInstruments.DataInfrastructure.Primitives;

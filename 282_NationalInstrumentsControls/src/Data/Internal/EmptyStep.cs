@@ -6,6 +6,7 @@ namespace NationalInstruments.Controls.Data.Internal
     using NationalInstruments;
     using NationalInstruments.Controls.Internal;
     using NationalInstruments.Restricted;
+    using NationalInstruments.DataInfrastructure;
 
     /// <summary>
     /// A <see cref="IPipelineStep"/> that produces no values (other than the value passed as <see cref="outputValue"/>).

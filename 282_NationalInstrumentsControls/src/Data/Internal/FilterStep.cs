@@ -8,6 +8,7 @@ namespace NationalInstruments.Controls.Data.Internal
     using NationalInstruments;
     using NationalInstruments.Controls.Internal;
     using NationalInstruments.Restricted;
+    using NationalInstruments.DataInfrastructure;
 
     /// <summary>
     /// A <see cref="IPipelineStep"/> that filters the input values to the subset that will be consumed downstream.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Restricted;
+using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Controls.Data.Internal
 {

@@ -93,7 +93,7 @@ namespace NationalInstruments.Controls.Direct3D.Internal
             DataBox data;
             try
             {
-                data = DeviceContext.MapSubresource(BackBuffer, 0, MapMode.Read, MapFlags.None);
+                data = DeviceContext.MapSubresource(BackBuffer, 0, MapMode.Read, SharpDX.Direct3D11.MapFlags.None);
                 OnEndRenderCore(data, outputPixels);
             }
             finally

@@ -19,10 +19,24 @@ namespace NationalInstruments.Controls.Direct3D.Internal
         /// The parent is accepted but not used; only the type name and the description are logged,
         /// e.g. "SamplerState:_colorRamps".
         /// </summary>
-        public static void Track(this SharpDX.CppObject item, SharpDX.CppObject parent, string logCategory, string nameOrAdditionalDescription)
+        public static void Track(this SharpDX.CppObject disposable, SharpDX.CppObject parent, string logCategory, string details)
         {
-            var description = GetFullDescription(item, nameOrAdditionalDescription);
+            var description = GetFullDescription(disposable, details);
             Log.Verbose(logCategory, "Initializing {0}", description);
+        }
+
+        /// <summary>
+        /// Disposes the tracked object, if any, logs it and clears the caller's variable.
+        /// </summary>
+        public static void SafeDispose<T>(ref T disposable, string logCategory, string details) where T : SharpDX.CppObject
+        {
+            T item = disposable;
+            disposable = null;
+            if (item != null)
+            {
+                Log.Verbose(logCategory, "Disposing {0}", GetFullDescription(item, details));
+                item.Dispose();
+            }
         }
 
         [SuppressMessage("Microsoft.Design", "CA1024:Use properties where appropriate", Justification = "Requires calculation.")]

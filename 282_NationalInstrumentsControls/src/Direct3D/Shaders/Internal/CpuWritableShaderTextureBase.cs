@@ -39,6 +39,19 @@ namespace NationalInstruments.Controls.Direct3D.Shaders.Internal
 
         private readonly int _sizeOfDataType;
 
+        /// <summary>
+        /// Creates a dynamic texture that the CPU writes; the format is the data type's entry in <see cref="SupportedFormats"/>
+        /// unless one is given, and the sizes grow to powers of two when asked.
+        /// </summary>
+        protected CpuWritableShaderTextureBase(string description, Device device, int width, int height, int sizeOfDataType, Type dataType,
+            bool usePowerOfTwoSizing, Format? format)
+            : base(description, device, GetNextPowerOfTwo(width, usePowerOfTwoSizing), GetNextPowerOfTwo(height, usePowerOfTwoSizing),
+                SampleCount, ResourceUsage.Dynamic, CpuAccessFlags.Write, null, format ?? SupportedFormats[dataType])
+        {
+            _sizeOfDataType = sizeOfDataType;
+            DataType = dataType;
+        }
+
         public int DataWidth { get; private set; }
 
         public int DataHeight { get; private set; }

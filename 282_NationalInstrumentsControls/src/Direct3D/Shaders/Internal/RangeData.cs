@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.Controls.Data;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.Restricted;

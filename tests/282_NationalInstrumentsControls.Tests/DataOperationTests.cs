@@ -1,0 +1,77 @@
+using System.Linq;
+using System.Windows;
+using NationalInstruments.Controls.Data;
+using NationalInstruments.Controls.Internal;
+using NationalInstruments.Controls.Rendering;
+using NationalInstruments.DataInfrastructure;
+using Xunit;
+
+namespace NationalInstruments.Controls.Graphs.Tests
+{
+    /// <summary>
+    /// Decimation and culling of plot data that is already mapped to the plot area (relative values, 0 to 1 visible):
+    /// dense data is cut to the few points that each pixel column shows, and points off the plot area are dropped.
+    /// </summary>
+    public class DataOperationTests
+    {
+        private static Buffer<double> Relative(params double[] values) => BufferPool.Default.GetBuffer(values, RelativeValueUnit.Instance);
+
+        private static Buffer<double> IncreasingRelative(int count)
+        {
+            var buffer = Relative(Enumerable.Range(0, count).Select(i => (double)i / (count - 1)).ToArray());
+            buffer.Traits.Add(MonotonicityTrait.GetTrait(TraitScope.BufferScope, Monotonicity.Increasing, false));
+            return buffer;
+        }
+
+        [Fact]
+        public void LinearDecimationCutsDenseDataToEachPixelColumnAndKeepsItsExtremes()
+        {
+            const int count = 2000;
+            var y = Enumerable.Range(0, count).Select(i => 0.5 + 0.4 * System.Math.Sin(i / 7.0)).ToArray();
+            y[1234] = 0.99;
+            y[321] = 0.01;
+            var data = new RelativeDataCollection(IncreasingRelative(count), Relative(y));
+
+            var decimated = DataDecimation.Linear.Decimate(data, new[] { 0 }, new[] { 1 }, new Size(20, 10));
+
+            Assert.Equal(2, decimated.Count);
+            Assert.True(decimated.Size < count / 10, "decimated to " + decimated.Size);
+            Assert.Equal(decimated[0].Size, decimated[1].Size);
+            var xs = decimated[0].ToArray();
+            Assert.Equal(xs.OrderBy(v => v), xs);
+            Assert.Contains(0.99, decimated[1].ToArray());
+            Assert.Contains(0.01, decimated[1].ToArray());
+        }
+
+        [Fact]
+        public void LinearDecimationLeavesSparseDataAsItIs()
+        {
+            var data = new RelativeDataCollection(IncreasingRelative(50), Relative(Enumerable.Repeat(0.5, 50).ToArray()));
+
+            Assert.Same(data, DataDecimation.Linear.Decimate(data, new[] { 0 }, new[] { 1 }, new Size(400, 300)));
+        }
+
+        [Fact]
+        public void PointCullingDropsThePointsOffThePlotAreaAndMarksWhereTheyWere()
+        {
+            var x = Relative(0.1, 1.5, 0.5, -0.2, 0.7);
+            var y = Relative(0.5, 0.5, 0.2, 0.5, 2.0);
+            var data = new RelativeDataCollection(x, y);
+
+            var culled = DataCulling.PreservePoints.Cull(data, new[] { 0 }, new[] { 1 });
+
+            Assert.Equal(new[] { 0.1, 0.5 }, culled[0].ToArray());
+            Assert.Equal(new[] { 0.5, 0.2 }, culled[1].ToArray());
+            Assert.NotEmpty(culled.GetCullLocations());
+        }
+
+        [Fact]
+        public void LineCullingKeepsMonotonicDataWhole()
+        {
+            var x = IncreasingRelative(5);
+            var data = new RelativeDataCollection(x, Relative(3.0, -1.0, 0.5, 4.0, 0.5));
+
+            Assert.Same(data, DataCulling.PreserveLines.Cull(data, new[] { 0 }, new[] { 1 }));
+        }
+    }
+}
