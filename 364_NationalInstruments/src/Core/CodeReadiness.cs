@@ -11,5 +11,10 @@ namespace NationalInstruments.Core
         PreRelease,
         Explore,
         Incomplete,
+
+        // The levels that NationalInstruments.PlatformFramework's feature toggles name; less ready than the above.
+        NeedsReview,
+        Development,
+        Internal,
     }
 }

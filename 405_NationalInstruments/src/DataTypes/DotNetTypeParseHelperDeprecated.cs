@@ -10,6 +10,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using NationalInstruments.FeatureToggles;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.DataTypes
 {

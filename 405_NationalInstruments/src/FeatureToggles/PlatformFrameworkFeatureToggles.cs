@@ -14,8 +14,8 @@ namespace NationalInstruments.FeatureToggles
     #region Editor
 
     // Project Cache Manager
-    [ExposeFeatureToggle(ProjectCacheManager, codeReadiness: CodeReadiness.Internal)]
-    [ExposeFeatureToggle(ProjectResolveCache, codeReadiness: CodeReadiness.Internal)]
+    [ExposeFeatureToggle(ProjectCacheManager, enabledAtReadiness: CodeReadiness.Internal)]
+    [ExposeFeatureToggle(ProjectResolveCache, enabledAtReadiness: CodeReadiness.Internal)]
     // Collapse palette categories when it grows too wide
     [ExposeFeatureToggle(EditorCategory, CollapseThePaletteWhenTooWideDescription,
         CollapseThePaletteWhenTooWide)]
@@ -160,7 +160,7 @@ namespace NationalInstruments.FeatureToggles
 
     [ExposeUserVisibleFeatureToggle(typeof(PlatformFrameworkFeatureToggles),
         PlatformFrameworkFeatureToggles.CreatingModesAndOverloads,
-        codeReadiness: CodeReadiness.NeedsReview,
+        userVisibleAtReadiness: CodeReadiness.NeedsReview,
         learnMoreLink: CreatingModesAndOverloadsLearnMoreLink)]
     [ExposeFeatureToggle(ApiDevelopmentCategory, ClosedOverloadGroupsDescription, ClosedOverloadGroups,
         CodeReadiness.NeedsReview)]

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Xml.Serialization;
-using W3C.Schema.PubliclyAttributed;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel

@@ -1,4 +1,3 @@
-using TypeAlias = NationalInstruments.Core.TypeAlias;
 
 namespace NationalInstruments.SourceModel
 {

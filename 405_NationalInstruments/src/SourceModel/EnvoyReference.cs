@@ -5,6 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Restricted.SourceModel.Envoys;
 
 namespace NationalInstruments.SourceModel
 {

@@ -1,4 +1,3 @@
-using W3C.Schema.PubliclyAttributed;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel

@@ -5,7 +5,7 @@ namespace Microsoft.CodeAnalysis
 	/// <summary>
 	/// Specifies that the attributed type is embedded into the compilation.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Method | AttributeTargets.Interface | AttributeTargets.Delegate,
+	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Method | AttributeTargets.Interface | AttributeTargets.Delegate,
 		Inherited = false)]
 	internal sealed class EmbeddedAttribute : Attribute
 	{

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Collections.Generic;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel.Envoys
 {

@@ -51,14 +51,14 @@ namespace NationalInstruments.SourceModel.Mutation
         public DateTime DateAdded { get; private set; }
 
         /// <inheritdoc/>
-        public bool MutateForward(ref XElement rootElement, string fileExtension, out IDictionary<string, Version> addedNamespaces)
+        public bool MutateForward(ref XElement rootElement, out IDictionary<string, Version> addedNamespaces)
         {
             addedNamespaces = null;
             return Mutate(ref rootElement, true);
         }
 
         /// <inheritdoc/>
-        public bool MutateBackward(ref XElement rootElement, string fileExtension, out IDictionary<string, Version> addedNamespaces)
+        public bool MutateBackward(ref XElement rootElement, out IDictionary<string, Version> addedNamespaces)
         {
             addedNamespaces = null;
             return Mutate(ref rootElement, false);

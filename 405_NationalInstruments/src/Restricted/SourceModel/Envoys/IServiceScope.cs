@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Linking;
+
+namespace NationalInstruments.Restricted.SourceModel.Envoys
+{
+    /// <summary>
+    /// A scope of envoy services.
+    /// </summary>
+    public interface IServiceScope
+    {
+    }
+}

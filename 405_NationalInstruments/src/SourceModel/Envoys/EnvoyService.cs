@@ -1,0 +1,88 @@
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// A service bound to an envoy by its factory. The envoy attaches it when it binds, tells it when its definition loads
+    /// and closes, and detaches it when the envoy goes away.
+    /// </summary>
+    public abstract class EnvoyService
+    {
+        /// <summary>
+        /// Gets the envoy the service is attached to, or null.
+        /// </summary>
+        public Envoy AssociatedEnvoy { get; private set; }
+
+        /// <summary>
+        /// Attaches the service to its envoy.
+        /// </summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        public void Attach(Envoy associatedEnvoy)
+        {
+            AssociatedEnvoy = associatedEnvoy;
+            OnAttached(associatedEnvoy);
+        }
+
+        /// <summary>
+        /// Tells the service that its envoy is being detached.
+        /// </summary>
+        public void Detaching()
+        {
+            OnDetaching(AssociatedEnvoy);
+        }
+
+        /// <summary>
+        /// Detaches the service from its envoy.
+        /// </summary>
+        public void Detach()
+        {
+            var envoy = AssociatedEnvoy;
+            OnDetach(envoy);
+            AssociatedEnvoy = null;
+        }
+
+        /// <summary>
+        /// Tells the service that its envoy's definition loaded.
+        /// </summary>
+        public void ModelLoaded()
+        {
+            OnModelLoaded(AssociatedEnvoy);
+        }
+
+        /// <summary>
+        /// Tells the service that its envoy's definition is closing.
+        /// </summary>
+        public void ModelClosing()
+        {
+            OnModelClosing(AssociatedEnvoy);
+        }
+
+        /// <summary>Called when the service was attached.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        protected virtual void OnAttached(Envoy associatedEnvoy)
+        {
+        }
+
+        /// <summary>Called when the envoy is being detached.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        protected virtual void OnDetaching(Envoy associatedEnvoy)
+        {
+        }
+
+        /// <summary>Called when the service is detached.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        protected virtual void OnDetach(Envoy associatedEnvoy)
+        {
+        }
+
+        /// <summary>Called when the envoy's definition loaded.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        protected virtual void OnModelLoaded(Envoy associatedEnvoy)
+        {
+        }
+
+        /// <summary>Called when the envoy's definition is closing.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        protected virtual void OnModelClosing(Envoy associatedEnvoy)
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// Creates the service of each envoy it binds to.
+    /// </summary>
+    public abstract class EnvoyServiceFactory : IEnvoyServiceFactory
+    {
+        /// <inheritdoc />
+        public virtual EnvoyService BindToEnvoy(Envoy envoy)
+        {
+            return VerifyBinding(envoy) ? CreateService() : null;
+        }
+
+        /// <inheritdoc />
+        public virtual IEnvoyServiceFactory Clone()
+        {
+            return (IEnvoyServiceFactory)MemberwiseClone();
+        }
+
+        /// <summary>
+        /// Creates a service.
+        /// </summary>
+        /// <returns>The service.</returns>
+        protected abstract EnvoyService CreateService();
+
+        /// <summary>
+        /// Decides whether the factory serves an envoy; all of them, unless overridden.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether a service is created for it.</returns>
+        protected virtual bool VerifyBinding(Envoy envoy)
+        {
+            return true;
+        }
+    }
+}

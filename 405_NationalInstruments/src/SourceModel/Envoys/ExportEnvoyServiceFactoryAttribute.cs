@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel.Composition;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// Exports an <see cref="IEnvoyServiceFactory"/> whose services provide the given interface; the interface name is the
+    /// ProvidedInterface metadata that envoys query services by.
+    /// </summary>
+    [MetadataAttribute]
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    [Foundation.Preserve(AllMembers = true)]
+    public sealed class ExportEnvoyServiceFactoryAttribute : ExportAttribute
+    {
+        private readonly ProvidedInterfaceParser _parser;
+
+        /// <summary>
+        /// Exports the factory for services providing <paramref name="providedInterface"/>.
+        /// </summary>
+        /// <param name="providedInterface">The interface the created services provide.</param>
+        public ExportEnvoyServiceFactoryAttribute(Type providedInterface)
+            : base(typeof(IEnvoyServiceFactory))
+        {
+            _parser = new ProvidedInterfaceParser(providedInterface);
+        }
+
+        /// <summary>
+        /// Gets the provided interfaces as a "TypeOne|TypeTwo" string.
+        /// </summary>
+        public string ProvidedInterface => _parser.ToString();
+    }
+}

@@ -1,0 +1,23 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Why the exports of a dependency target changed.
+    /// </summary>
+    public enum ExportsChangeReason
+    {
+        /// <summary>A property of the target that it exports changed.</summary>
+        PropertyChange,
+
+        /// <summary>The target's envoy loaded its definition.</summary>
+        EnvoyLoaded,
+
+        /// <summary>A dependency resolved to the target.</summary>
+        Resolve,
+
+        /// <summary>A dependency stopped resolving to the target.</summary>
+        Unresolve,
+
+        /// <summary>The target was renamed.</summary>
+        Rename
+    }
+}

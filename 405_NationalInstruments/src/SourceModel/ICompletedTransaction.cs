@@ -1,0 +1,14 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A transaction as seen once it is committed or canceled.
+    /// </summary>
+    public interface ICompletedTransaction : ITransactionInfo
+    {
+        /// <summary>Gets the state the transaction ended in.</summary>
+        TransactionState State { get; }
+
+        /// <summary>Gets the result of its rules.</summary>
+        TransactionResultStatus Status { get; }
+    }
+}

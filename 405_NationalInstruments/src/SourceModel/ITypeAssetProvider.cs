@@ -1,0 +1,9 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Provides the assets (images, templates) of a data type.
+    /// </summary>
+    public interface ITypeAssetProvider
+    {
+    }
+}

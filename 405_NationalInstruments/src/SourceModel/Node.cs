@@ -1,0 +1,9 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A node of a diagram.
+    /// </summary>
+    public abstract class Node : Wireable
+    {
+    }
+}

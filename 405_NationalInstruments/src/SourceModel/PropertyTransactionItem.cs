@@ -1,0 +1,9 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The change of a property of an element.
+    /// </summary>
+    public abstract class PropertyTransactionItem : TransactionItem
+    {
+    }
+}

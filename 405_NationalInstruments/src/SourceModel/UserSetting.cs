@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Linking;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A setting of the user stored with a file.
+    /// </summary>
+    public abstract class UserSetting : Element, IUserSetting
+    {
+    }
+}

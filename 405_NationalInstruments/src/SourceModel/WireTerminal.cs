@@ -1,0 +1,9 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The end of a wire, connected to a wireable terminal.
+    /// </summary>
+    public class WireTerminal : Terminal
+    {
+    }
+}
