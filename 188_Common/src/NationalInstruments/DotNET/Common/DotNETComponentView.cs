@@ -44,7 +44,7 @@ namespace NationalInstruments.DotNET.Common
 
 		#region Regular Expressions 
 
-		private static readonly Regex m_Regex = new Regex(StringDecoder.a("ref{\u0006\u0006su"));
+		private static readonly Regex m_Regex = new Regex(StringDecoder.Decode("ref{\u0006\u0006su"));
 	
 		#endregion
 		
@@ -98,12 +98,12 @@ namespace NationalInstruments.DotNET.Common
 			// 
 			this.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.CheckBoxes = true;
-			this.Name = StringDecoder.a("\u0005957*54?4.\u000C3?-");
+			this.Name = StringDecoder.Decode("\u0005957*54?4.\u000C3?-");
 			this.Size = new System.Drawing.Size(200, 200);
 			this.TabIndex = 0;
 			this.components = new System.ComponentModel.Container();
 			this.m_ToolTip = new System.Windows.Forms.ToolTip(this.components);
-			this.Name = StringDecoder.a("");
+			this.Name = StringDecoder.Decode("");
 			this.Size = new System.Drawing.Size(200, 200);
 			this.ResumeLayout(false);
 		}

@@ -30,7 +30,7 @@ namespace NationalInstruments.DotNET.Common
 		{    
 			if(project == null)
 			{
-				throw new ArgumentNullException(StringDecoder.a("*(50?9."), Resources.GetString_License());
+				throw new ArgumentNullException(StringDecoder.Decode("*(50?9."), Resources.GetString_License());
 			}
 			
 			m_dndProject = new DotNETProject(project);
@@ -475,7 +475,7 @@ namespace NationalInstruments.DotNET.Common
 		// Strip a license string to get the license name
 		private string ExtractLicenseName(string licenseString)
 		{
-			string[] tokens = Regex.Split(licenseString, StringDecoder.a("v"));
+			string[] tokens = Regex.Split(licenseString, StringDecoder.Decode("v"));
 			if(tokens.Length >= 5)
 			{
 				return tokens[1].Trim();
@@ -489,7 +489,7 @@ namespace NationalInstruments.DotNET.Common
 		// Strip a license string to get the key
 		private string ExtractLicenseKey(string licenseString)
 		{
-			string[] tokens = Regex.Split(licenseString, StringDecoder.a("v"));
+			string[] tokens = Regex.Split(licenseString, StringDecoder.Decode("v"));
 			if(tokens.Length >= 5)
 			{
 				return tokens[2].Trim();
@@ -503,7 +503,7 @@ namespace NationalInstruments.DotNET.Common
 		// Strip a license string to get the path	
 		private string ExtractLicensePath(string licenseString)
 		{
-			string[] tokens = Regex.Split(licenseString, StringDecoder.a("v"));
+			string[] tokens = Regex.Split(licenseString, StringDecoder.Decode("v"));
 			if(tokens.Length >= 5)
 			{
 				return tokens[4].Trim();
@@ -517,7 +517,7 @@ namespace NationalInstruments.DotNET.Common
 		// extract the license name and license path from the strip and return
 		private string GetLicenseName(string licenseString)
 		{
-			string[] tokens = Regex.Split(licenseString, StringDecoder.a("v"));
+			string[] tokens = Regex.Split(licenseString, StringDecoder.Decode("v"));
 			if(tokens.Length >= 5)
 			{
 				string[] newTokens = new string[tokens.Length-1];
@@ -529,7 +529,7 @@ namespace NationalInstruments.DotNET.Common
                         newTokens[i++] = tokens[j];
 					}
 				}
-				return string.Join(StringDecoder.a("v"), newTokens);
+				return string.Join(StringDecoder.Decode("v"), newTokens);
 			}
 			else
 			{

@@ -24,6 +24,52 @@ namespace NationalInstruments.VSDesigner.DLLs
 			public int top;
 			public int right;
 			public int bottom;
+
+			public RECT(int left, int top, int right, int bottom)
+			{
+				this.left = left;
+				this.top = top;
+				this.right = right;
+				this.bottom = bottom;
+			}
+		}
+
+		/// <summary>
+		/// The header of a WM_NOTIFY message.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct NMHDR
+		{
+			public IntPtr hwndFrom;
+			public UIntPtr idFrom;
+			public uint code;
+		}
+
+		/// <summary>
+		/// The NM_CUSTOMDRAW notification of a common control.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct NMCUSTOMDRAW
+		{
+			public NMHDR hdr;
+			public uint dwDrawStage;
+			public IntPtr hdc;
+			public RECT rc;
+			public UIntPtr dwItemSpec;
+			public uint uItemState;
+			public IntPtr lItemlParam;
+		}
+
+		/// <summary>
+		/// The NM_CUSTOMDRAW notification of a tree view.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct NMTVCUSTOMDRAW
+		{
+			public NMCUSTOMDRAW nmcd;
+			public uint clrText;
+			public uint clrTextBk;
+			public int iLevel;
 		}
 
 		/// <summary>
@@ -64,6 +110,9 @@ namespace NationalInstruments.VSDesigner.DLLs
 
 		[DllImport("user32.dll", SetLastError = true)]
 		public static extern int UpdateWindow(IntPtr hWnd);
+
+		[DllImport("user32.dll")]
+		public static extern bool DrawFrameControl(IntPtr hdc, ref RECT rect, uint type, uint state);
 
 		[DllImport("oleaut32.dll")]
 		public static extern int OleCreatePictureIndirect(ref PICTDESC pictDesc, ref Guid riid, bool own, ref stdole.IPictureDisp picture);

@@ -65,6 +65,20 @@ namespace NationalInstruments.VSDesigner.Utilities
 		}
 
 		/// <summary>
+		/// The value at the index in a delimited list, such as a name in a path; a negative index counts from the end
+		/// (-1 is the last value). An index outside the list gives an empty string.
+		/// </summary>
+		public static string GetDelimitedValue(string value, int index, char delimiter)
+		{
+			string[] values = value.Split(delimiter);
+			if (index < 0)
+			{
+				index += values.Length;
+			}
+			return index >= 0 && index < values.Length ? values[index] : string.Empty;
+		}
+
+		/// <summary>
 		/// Removes the spaces from a name, such as a file name made into a class name.
 		/// </summary>
 		public static string RemoveSpace(string value)

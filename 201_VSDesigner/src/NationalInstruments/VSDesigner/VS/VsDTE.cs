@@ -19,6 +19,38 @@ namespace NationalInstruments.VSDesigner.VS
 		public static DTE Instance { get; internal set; }
 
 		/// <summary>
+		/// True once the add-in is connected to the IDE.
+		/// </summary>
+		public static bool IsInitialized
+		{
+			get { return Instance != null; }
+		}
+
+		/// <summary>
+		/// True when the Visual C++ project engine, whose projects hold Visual C++ references, can be loaded.
+		/// </summary>
+		public static bool VCProjectEngineInstalled
+		{
+			get
+			{
+				try
+				{
+					return VCProjectEngineAssembly() != null;
+				}
+				catch (System.IO.FileNotFoundException)
+				{
+					return false;
+				}
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static System.Reflection.Assembly VCProjectEngineAssembly()
+		{
+			return typeof(Microsoft.VisualStudio.VCProjectEngine.VCProject).Assembly;
+		}
+
+		/// <summary>
 		/// The project selected in the IDE, or null when none is (or the add-in is not connected).
 		/// </summary>
 		public static Project ActiveProject

@@ -5,7 +5,7 @@ namespace NationalInstruments.VSDesigner.VS
 	/// <summary>
 	/// The handle of a window that the integration parents its dialogs and editors to.
 	/// </summary>
-	public class WindowHandle
+	public class WindowHandle : System.Windows.Forms.IWin32Window
 	{
 		private readonly IntPtr handle;
 

@@ -207,6 +207,7 @@ namespace NationalInstruments.DotNET.ComponentWizard
                     }
                 }
 
+                InstallEventHandlers();
                 UpdateMStudioCommandBarItem();
             }
             catch (Exception exception)
@@ -229,6 +230,7 @@ namespace NationalInstruments.DotNET.ComponentWizard
                 // Do a licensing integrity check on added project.
                 LicensingIntegrityCheck(VsDTE.ActiveProject);
 
+                InstallEventHandlers();
                 UpdateMStudioCommandBarItem();
             }
             catch (Exception exception)
