@@ -32,7 +32,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
 			// table.
 			referenceBasePathKeyTable.Add("NationalInstruments.Common.dll", @"SOFTWARE\National Instruments\Measurement Studio\VS2013\Components\DotNET\Common");
 			referenceBasePathKeyTable.Add("NationalInstruments.DAQmx.dll", @"SOFTWARE\National Instruments\Measurement Studio\VS2013\Components\DotNET\NationalInstruments.DAQmx");
-			referenceBasePathKeyTable.Add("NationalInstruments.DAQmx.ComponentsModel.dll", @"SOFTWARE\National Instruments\Measurement Studio\VS2013\Components\DotNET\NationalInstruments.DAQmx.ComponentModel");
+			referenceBasePathKeyTable.Add("NationalInstruments.DAQmx.ComponentModel.dll", @"SOFTWARE\National Instruments\Measurement Studio\VS2013\Components\DotNET\NationalInstruments.DAQmx.ComponentModel");
 			referenceBasePathKeyTable.Add("NationalInstruments.UI.dll", @"SOFTWARE\National Instruments\Measurement Studio\VS2013\Components\DotNET\UI");
 			referenceBasePathKeyTable.Add("NationalInstruments.UI.WindowsForms.dll", @"SOFTWARE\National Instruments\Measurement Studio\VS2013\Components\DotNET\UI.WindowsForms");
 		}

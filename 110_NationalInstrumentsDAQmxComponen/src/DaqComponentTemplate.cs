@@ -1,7 +1,6 @@
 using System;
 
 using NationalInstruments;
-using NationalInstruments.Design;
 using NationalInstruments.MeasurementStudio;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.ComponentModel;

@@ -1,5 +1,4 @@
 using NationalInstruments.MeasurementStudio;
-using NationalInstruments.MeasurementStudio.Design;
 using NationalInstruments.MeasurementStudio.WizardFramework;
 
 using Microsoft.Win32;

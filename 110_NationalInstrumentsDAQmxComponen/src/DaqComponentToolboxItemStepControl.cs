@@ -162,8 +162,8 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
             StringBuilder sb = new StringBuilder();
 
             sb.Append(DesignUtility.ToDisplayName(template.MeasurementType.ToString()));
-            // Acquisition type None adds no text, leaving only the measurement type.
-            if (template.AcquisitionType != DaqComponentAcquisitionType.None)
+            // Acquisition type Generic adds no text, leaving only the measurement type.
+            if (template.AcquisitionType != AcquisitionType.Generic)
             {
                 sb.Append(" ");
                 sb.Append(DesignUtility.ToDisplayName(template.AcquisitionType.ToString()));

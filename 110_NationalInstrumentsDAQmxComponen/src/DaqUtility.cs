@@ -5,6 +5,7 @@ using Microsoft.Win32;
 using NationalInstruments.MeasurementStudio;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmxUtil;
+using NationalInstruments.DAQmx.Internal;
 
 namespace NationalInstruments.DAQmx.ComponentModel.Design
 {

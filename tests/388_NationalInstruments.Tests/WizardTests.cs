@@ -66,6 +66,7 @@ namespace NationalInstruments.MeasurementStudio.Tools.VC.IIOAssistant.Tests
         public string VisualStudioEnvironmentDirectory { get; set; }
         public string VCProductDirectory { get; set; }
         public Project ActiveProject { get; set; }
+        public System.Windows.Forms.IWin32Window VisualStudioWindow { get; set; }
         public string ProductName { get; set; }
 
         public wizardResult LaunchWizard(string wizardFile, ref object[] contextParameters)

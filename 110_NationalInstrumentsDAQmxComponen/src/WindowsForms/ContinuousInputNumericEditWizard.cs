@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using NationalInstruments.Design;
 using NationalInstruments.MeasurementStudio;
 
 

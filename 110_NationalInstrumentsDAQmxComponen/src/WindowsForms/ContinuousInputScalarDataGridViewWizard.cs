@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using NationalInstruments.Design;
 using NationalInstruments.MeasurementStudio;
 
 

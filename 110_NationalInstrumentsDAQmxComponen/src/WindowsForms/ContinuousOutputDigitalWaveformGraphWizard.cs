@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using NationalInstruments.Design;
 using NationalInstruments.MeasurementStudio;
 
 

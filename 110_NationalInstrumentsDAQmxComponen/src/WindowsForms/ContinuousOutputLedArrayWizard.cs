@@ -52,7 +52,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
         #region Public Properties
 
         [DesignerWizardOption]
-        [ResourceDisplayName("WizardDescriptionLedArrayName")]
+        [ResourceDisplayName("WizardDisplayNameLedArrayName")]
         [ResourceDescription("WizardDescriptionLedArrayName")]
         [Category("Code Generation")]
         public String LedArrayName

@@ -57,7 +57,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
         #region Public Properties
 
         [DesignerWizardOption]
-        [ResourceDisplayName("WizardDescriptionSwitchArrayName")]
+        [ResourceDisplayName("WizardDisplayNameSwitchArrayName")]
         [ResourceDescription("WizardDescriptionSwitchArrayName")]
         [Category("Code Generation")]
         public String SwitchArrayName

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using System.Windows.Forms;
-using NationalInstruments.Design;
 using NationalInstruments.MeasurementStudio;
 
 

@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms;
 
-using NationalInstruments.DAQmx.ComponentModel.Design.Wizards;
 using NationalInstruments.MeasurementStudio;
 
 namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms;
 
-using NationalInstruments.DAQmx.ComponentModel.Design.Wizards;
 using NationalInstruments.MeasurementStudio;
 
 namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms

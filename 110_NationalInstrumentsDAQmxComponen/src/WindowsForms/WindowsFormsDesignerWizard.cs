@@ -5,7 +5,6 @@ using System.ComponentModel.Design;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using NationalInstruments.Design;
 using NationalInstruments.DAQmx;
 using NationalInstruments.MeasurementStudio;
 using NationalInstruments.MeasurementStudio.WizardFramework;
@@ -126,7 +125,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
                         {
                             // Cancelling the dialog leaves the form untouched and the method
                             // returns false.
-                            if (dialog.ShowDialog() == DialogResult.OK)
+                            if (dialog.ShowDialog() == EnvDTE.wizardResult.wizardResultSuccess)
                             {
                                 applied = ApplyUpdates();
                             }
@@ -247,9 +246,9 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
 
             Control switchControl = CreateControl(context, "NationalInstruments.UI.WindowsForms.Switch", name);
 
-            // Preview objects are styled here only in the Toolbox context; in the Project context
+            // Preview objects are styled here only in the Preview context; in the Project context
             // the control keeps its designer defaults.
-            if (context == DesignerWizardUpdateContext.Toolbox)
+            if (context == DesignerWizardUpdateContext.Preview)
             {
                 object switchStyle = Host.GetPropertyValue(SwitchStyleType, SwitchStyleValueProperty);
                 DesignUtility.SetProperty(switchControl, SwitchStylePropertyName, switchStyle);
@@ -269,7 +268,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
 
             Control waveformGraph = CreateControl(context, "NationalInstruments.UI.WindowsForms.WaveformGraph", name);
 
-            if (context == DesignerWizardUpdateContext.Toolbox)
+            if (context == DesignerWizardUpdateContext.Preview)
             {
                 // The preview graph gets one axis pair and one plot, and the plot is linked to
                 // both axes before they are added, so the preview draws without needing a designer

@@ -13,6 +13,7 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework
 
         private static bool _libraryLoaded;
         private IntPtr _handle;
+        private IntPtr _window;
 
         private MxwTask(IntPtr handle)
         {
@@ -38,6 +39,131 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework
             int hr = NativeMethods.mxwLoadTaskFromBlob(blob, blob.Length, out handle, info);
             CheckError(hr, info);
             return new MxwTask(handle);
+        }
+
+        /// <summary>
+        /// Creates a new task of a style; <see langword="null"/> when the user cancels its creation.
+        /// </summary>
+        public static MxwTask CreateNewTask(Guid style, IntPtr parent)
+        {
+            EnsureLibrary();
+
+            IntPtr info;
+            NativeMethods.mxwCreateMsgInfo(out info);
+            IntPtr handle;
+            int hr = NativeMethods.mxwCreateNewTask(style.ToByteArray(), parent, 0, out handle, info);
+            if (hr == 1)
+            {
+                NativeMethods.mxwCleanupMsgInfo(info);
+                return null;
+            }
+            CheckError(hr, info);
+            return new MxwTask(handle);
+        }
+
+        /// <summary>
+        /// Creates a task that copies a task stored in MAX, given the style of the copy.
+        /// </summary>
+        public static MxwTask CreateCopyFromMaxTask(Guid taskId, Guid style)
+        {
+            EnsureLibrary();
+
+            IntPtr info;
+            NativeMethods.mxwCreateMsgInfo(out info);
+            IntPtr handle;
+            int hr = NativeMethods.mxwCreateCopyOfMXSTask(IntPtr.Zero, taskId.ToByteArray(), out handle, info);
+            CheckError(hr, info);
+            MxwTask task = new MxwTask(handle);
+            hr = NativeMethods.mxwTask_SetActiveStyle(handle, ref style);
+            CheckError(hr, IntPtr.Zero);
+            return task;
+        }
+
+        /// <summary>
+        /// Whether the task's editor allows changes now.
+        /// </summary>
+        public bool CanModify
+        {
+            get
+            {
+                ThrowIfNotInitialized();
+                int hr = NativeMethods.mxwTask_CanModifyTask(_handle);
+                if (hr < 0 || hr > 1)
+                {
+                    CheckError(hr, IntPtr.Zero);
+                }
+                return hr == 0;
+            }
+        }
+
+        /// <summary>
+        /// The window of the task's editor, while it is open.
+        /// </summary>
+        public MxwHostedWindow HostedWindow
+        {
+            get { return new MxwHostedWindow(_window); }
+        }
+
+        /// <summary>
+        /// Opens the task's editor in a window of the parent.
+        /// </summary>
+        public void Edit(IntPtr parent, bool childWindow, bool synchronous, bool actAsDialog)
+        {
+            ThrowIfNotInitialized();
+            int hr = NativeMethods.mxwEditTask(ref _handle, parent, childWindow, synchronous, actAsDialog, out _window);
+            CheckError(hr, IntPtr.Zero);
+        }
+
+        /// <summary>
+        /// Accepts the editor's contents; <see langword="false"/> when the editor refuses them.
+        /// </summary>
+        public bool DoDlgOK()
+        {
+            ThrowIfNotInitialized();
+            return NativeMethods.mxwDoDlgOK(_handle) == 0;
+        }
+
+        /// <summary>
+        /// Closes the task's editor window, if one is open.
+        /// </summary>
+        public void CloseWindow()
+        {
+            if (_window != IntPtr.Zero)
+            {
+                int hr = NativeMethods.mxwCloseAsyncTaskEditor(_window.ToInt32());
+                CheckError(hr, IntPtr.Zero);
+                _window = IntPtr.Zero;
+            }
+        }
+
+        /// <summary>
+        /// The data of the task, as a task file holds it.
+        /// </summary>
+        public byte[] GetBlob()
+        {
+            ThrowIfNotInitialized();
+            IntPtr blob;
+            int length;
+            int hr = NativeMethods.mxwGetTaskBlob(_handle, out blob, out length);
+            CheckError(hr, IntPtr.Zero);
+
+            byte[] buffer = new byte[length];
+            Marshal.Copy(blob, buffer, 0, length);
+            hr = NativeMethods.mxwCleanupTaskBlob(blob);
+            CheckError(hr, IntPtr.Zero);
+            return buffer;
+        }
+
+        /// <summary>
+        /// The name of the task.
+        /// </summary>
+        public string GetName()
+        {
+            ThrowIfNotInitialized();
+            string name;
+            int hr = NativeMethods.mxwTask_GetName(_handle, out name);
+            CheckError(hr, IntPtr.Zero);
+            return name;
         }
 
         /// <summary>
@@ -149,9 +275,67 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework
             [DllImport(MxwTaskLibrary, EntryPoint = "_mxwTask_Release@4")]
             internal static extern int mxwTask_Release(IntPtr task);
 
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwCreateNewTask@20")]
+            internal static extern int mxwCreateNewTask(byte[] style, IntPtr parent, uint styleId, out IntPtr task, IntPtr info);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwCreateCopyOfMXSTask@16")]
+            internal static extern int mxwCreateCopyOfMXSTask(IntPtr taskIn, byte[] taskId, out IntPtr task, IntPtr info);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwTask_SetActiveStyle@8")]
+            internal static extern int mxwTask_SetActiveStyle(IntPtr task, ref Guid style);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwTask_CanModifyTask@4")]
+            internal static extern int mxwTask_CanModifyTask(IntPtr task);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwEditTask@24")]
+            internal static extern int mxwEditTask(ref IntPtr task, IntPtr parent, bool childWindow, bool synchronous,
+                bool actAsDialog, out IntPtr editorWindow);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwDoDlgOK@4")]
+            internal static extern int mxwDoDlgOK(IntPtr task);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwCloseAsyncTaskEditor@4")]
+            internal static extern int mxwCloseAsyncTaskEditor(int editorWindow);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwGetTaskBlob@12")]
+            internal static extern int mxwGetTaskBlob(IntPtr task, out IntPtr blob, out int blobSize);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwCleanupTaskBlob@4")]
+            internal static extern int mxwCleanupTaskBlob(IntPtr blob);
+
+            [DllImport(MxwTaskLibrary, EntryPoint = "_mxwTask_GetName@8")]
+            internal static extern int mxwTask_GetName(IntPtr task, [MarshalAs(UnmanagedType.BStr)] out string name);
+
             [DllImport(MxwTaskLibrary, EntryPoint = "_mxwDisplayErrorDlg@16")]
             internal static extern int mxwDisplayErrorDlg([MarshalAs(UnmanagedType.BStr)] string title,
                 [MarshalAs(UnmanagedType.BStr)] string intro, IntPtr info, int flags);
         }
+    }
+
+    /// <summary>
+    /// The window of a task's editor, hosted in a window of the caller's.
+    /// </summary>
+    public sealed class MxwHostedWindow
+    {
+        private readonly IntPtr _handle;
+
+        internal MxwHostedWindow(IntPtr handle)
+        {
+            _handle = handle;
+        }
+
+        /// <summary>
+        /// Moves and sizes the window within its parent.
+        /// </summary>
+        public void Move(int x, int y, int width, int height)
+        {
+            if (_handle != IntPtr.Zero && !MoveWindow(_handle, x, y, width, height, true))
+            {
+                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+            }
+        }
+
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool MoveWindow(IntPtr window, int x, int y, int width, int height, bool repaint);
     }
 }
