@@ -93,6 +93,11 @@ namespace NationalInstruments.VSDesigner.DLLs
 			PICTYPE_BITMAP = 1,
 		}
 
+		/// <summary>
+		/// The PICTDESC type of a bitmap.
+		/// </summary>
+		public const uint PICTYPE_BITMAP = (uint)PictureType.PICTYPE_BITMAP;
+
 		[DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
 		public static extern IntPtr LoadLibrary(string fileName);
 
