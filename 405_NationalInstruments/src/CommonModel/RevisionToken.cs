@@ -1,16 +1,45 @@
 using System;
-using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.CommonModel
 {
     /// <summary>
-    /// A token of the revision of a cached file.
+    /// A token of the revision of a stored file: two tokens are equal when the file did not change between them.
     /// </summary>
-    public class RevisionToken
+    public sealed class RevisionToken : IEquatable<RevisionToken>
     {
+        /// <summary>
+        /// The token of a file whose revision is not known; it equals no other token.
+        /// </summary>
+        public static readonly RevisionToken Invalid = new RevisionToken(null);
+
+        /// <summary>
+        /// Creates a token from the text that tells the revision (a modification time, a hash, a version).
+        /// </summary>
+        /// <param name="value">The text.</param>
+        public RevisionToken(string value)
+        {
+            Value = value;
+        }
+
+        /// <summary>Gets the text that tells the revision, or null when it is not known.</summary>
+        public string Value { get; }
+
+        /// <summary>Gets whether the revision is known.</summary>
+        public bool IsValid => Value != null;
+
+        /// <inheritdoc />
+        public bool Equals(RevisionToken other)
+        {
+            return other != null && IsValid && other.IsValid && Value == other.Value;
+        }
+
+        /// <inheritdoc />
+        public override bool Equals(object obj) => Equals(obj as RevisionToken);
+
+        /// <inheritdoc />
+        public override int GetHashCode() => Value?.GetHashCode() ?? 0;
+
+        /// <inheritdoc />
+        public override string ToString() => Value ?? string.Empty;
     }
 }

@@ -1,15 +1,61 @@
-using System;
 using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A transaction rule that handles the items of a transaction together, after they were made.
+    /// A transaction rule that handles the items of a transaction together, after they were made: the transaction
+    /// manager hands it the items and it may make further changes in the same transaction.
     /// </summary>
     public abstract class BatchRule
     {
+        /// <summary>
+        /// Runs the rule over the items of a transaction.
+        /// </summary>
+        /// <param name="items">The items.</param>
+        /// <param name="context">The context the rule runs in.</param>
+        public void ExecuteRule(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
+        {
+            OnBeginExecuteTransactionItems(context);
+            ExecuteCore(items, context);
+            OnEndExecuteTransactionItems(context);
+        }
+
+        /// <summary>
+        /// Runs the rule on each item.
+        /// </summary>
+        /// <param name="items">The items.</param>
+        /// <param name="context">The context the rule runs in.</param>
+        protected virtual void ExecuteCore(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
+        {
+            foreach (var item in new List<TransactionItem>(items))
+            {
+                Execute(item, context);
+            }
+        }
+
+        /// <summary>
+        /// Called before the items are handled.
+        /// </summary>
+        /// <param name="context">The context the rule runs in.</param>
+        protected virtual void OnBeginExecuteTransactionItems(IRuleExecuteContext context)
+        {
+        }
+
+        /// <summary>
+        /// Called after the items are handled.
+        /// </summary>
+        /// <param name="context">The context the rule runs in.</param>
+        protected virtual void OnEndExecuteTransactionItems(IRuleExecuteContext context)
+        {
+        }
+
+        /// <summary>
+        /// Handles one item.
+        /// </summary>
+        /// <param name="item">The item.</param>
+        /// <param name="context">The context the rule runs in.</param>
+        protected virtual void Execute(TransactionItem item, IRuleExecuteContext context)
+        {
+        }
     }
 }

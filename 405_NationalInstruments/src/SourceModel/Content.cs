@@ -1,9 +1,54 @@
+using NationalInstruments.Core;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// An element that is content of a definition, with an identifier that is unique within its definition.
+    /// An element that is content of a definition, with an identifier that is unique within its model: the identifier
+    /// is handed out when the content joins a model without one, and the content is found by it there.
     /// </summary>
     public abstract class Content : Element
     {
+        private ContentId _identifier;
+
+        /// <summary>
+        /// Gets or sets the identifier of the content.
+        /// </summary>
+        public ContentId Identifier
+        {
+            get
+            {
+                return _identifier;
+            }
+
+            set
+            {
+                if (_identifier != value)
+                {
+                    var dictionary = Rooted ? TransactionRecruiter.IdentifierDictionary : null;
+                    dictionary?.Unregister(this);
+                    var oldValue = _identifier;
+                    _identifier = value;
+                    dictionary?.Register(this);
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Identifier), oldValue, value, (v, _) => _identifier = v);
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        private protected override void OnAttachingToTree(IElementServices services)
+        {
+            var dictionary = TransactionRecruiter.IdentifierDictionary;
+            if (_identifier.IsDefault())
+            {
+                _identifier = dictionary.CreateUniqueIdentifier();
+            }
+            dictionary.Register(this);
+        }
+
+        /// <inheritdoc />
+        private protected override void OnDetachingFromTree(IElementServices services)
+        {
+            TransactionRecruiter.IdentifierDictionary.Unregister(this);
+        }
     }
 }

@@ -1,15 +1,83 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Linking;
+using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A dependency of a source on a target.
+    /// A dependency of a source on a target found by its qualified name.
     /// </summary>
     public abstract class Dependency
     {
+        /// <summary>
+        /// Creates a dependency with no target yet.
+        /// </summary>
+        protected Dependency(IQualifiedSource source)
+            : this(source, null, null, null, null)
+        {
+        }
+
+        /// <summary>
+        /// Creates a dependency on a target name.
+        /// </summary>
+        protected Dependency(IQualifiedSource source, QualifiedName targetName)
+            : this(source, targetName, null, null, null)
+        {
+        }
+
+        /// <summary>
+        /// Creates a dependency with no target yet whose observer is told of changes of the given export properties.
+        /// </summary>
+        protected Dependency(IQualifiedSource source, IDependencyTargetExportChanged observer, IEnumerable<string> propertyNames)
+            : this(source, null, null, observer, propertyNames)
+        {
+        }
+
+        /// <summary>
+        /// Creates a dependency on a target name whose observer is told of changes of the given export properties.
+        /// </summary>
+        protected Dependency(IQualifiedSource source, QualifiedName targetName, IDependencyTargetExportChanged observer, IEnumerable<string> propertyNames)
+            : this(source, targetName, null, observer, propertyNames)
+        {
+        }
+
+        /// <summary>
+        /// Creates a dependency on a target name that was renamed from an old one.
+        /// </summary>
+        protected Dependency(IQualifiedSource source, QualifiedName targetName, QualifiedName oldTargetName, IDependencyTargetExportChanged observer, IEnumerable<string> propertyNames)
+        {
+            Source = source;
+            TargetName = targetName;
+            OldTargetName = oldTargetName;
+            Observer = observer;
+            PropertyNames = propertyNames?.ToList() ?? new List<string>();
+        }
+
+        /// <summary>Gets the source of the dependency.</summary>
+        public IQualifiedSource Source { get; }
+
+        /// <summary>Gets or sets the name of the target.</summary>
+        public QualifiedName TargetName { get; set; }
+
+        /// <summary>Gets the name the target had before it was renamed, or null.</summary>
+        public QualifiedName OldTargetName { get; protected set; }
+
+        /// <summary>Gets the observer told of export changes of the target.</summary>
+        public IDependencyTargetExportChanged Observer { get; }
+
+        /// <summary>Gets the export properties the observer watches.</summary>
+        public IEnumerable<string> PropertyNames { get; }
+
+        /// <summary>
+        /// Gets whether the dependency may resolve to the given target.
+        /// </summary>
+        /// <param name="target">The candidate target.</param>
+        /// <returns>Whether it may.</returns>
+        public virtual bool CanResolveTo(Envoy target)
+        {
+            return true;
+        }
     }
 }

@@ -143,7 +143,7 @@ namespace NationalInstruments.SourceModel
         private async Task HandleTransactionStateChangedAsync(object sender, TransactionEventArgs e)
         {
             // Cancelled transactions changed nothing, so observers are not notified.
-            if (e.Reason == TransactionState.Canceled)
+            if (e.Reason == TransactionChangeReason.Canceled)
 
             {
                 return;

@@ -1,20 +1,27 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// The base of every model element: its owner and components, the change notification of its properties, the
-    /// services of its tree and the transaction manager its changes are recorded by.
+    /// The base of every model element: its owner and components, its properties (CLR properties exposed as property
+    /// symbols, and symbols stored on the element), the change notification of its properties, the services of its tree
+    /// and the transaction manager its changes are recorded by.
     /// </summary>
-    public abstract class Element : INotifyPropertyChanged, IQueryService
+    public abstract class Element : INotifyPropertyChanged, IQueryService, IPropertyLocalStorage, IParsable
     {
-        private readonly List<Element> _components = new List<Element>();
+        private static readonly Dictionary<Type, IReadOnlyList<SerializablePropertySymbol>> _symbolsByType = new Dictionary<Type, IReadOnlyList<SerializablePropertySymbol>>();
+        private readonly Dictionary<PropertySymbol, object> _storedValues = new Dictionary<PropertySymbol, object>();
         private IElementServices _elementServices;
+        private ITransactionManager _transactionManager;
 
         /// <inheritdoc />
         public event PropertyChangedEventHandler PropertyChanged;
@@ -25,9 +32,9 @@ namespace NationalInstruments.SourceModel
         public Element Owner { get; private set; }
 
         /// <summary>
-        /// Gets the owned components, in order.
+        /// Gets the owned components, in order. Elements that own components return an <see cref="OwnerComponentCollection"/>.
         /// </summary>
-        public virtual IEnumerable<Element> Components => _components;
+        public virtual IEnumerable<Element> Components => Enumerable.Empty<Element>();
 
         /// <summary>
         /// Gets the XML name the element is stored under.
@@ -45,9 +52,36 @@ namespace NationalInstruments.SourceModel
         public ICompositionHost Host => ElementServices?.Host;
 
         /// <summary>
+        /// Gets the file the tree is stored in, or null.
+        /// </summary>
+        public SourceFileBase File => ElementServices?.File;
+
+        /// <summary>
         /// Gets the transaction manager that records the changes of the element tree, or null.
         /// </summary>
-        public virtual ITransactionManager TransactionManager => Owner?.TransactionManager;
+        public virtual ITransactionManager TransactionManager
+            => _transactionManager ?? Owner?.TransactionManager ?? _elementServices?.GetTransactionServices()?.TransactionManager;
+
+        /// <summary>
+        /// Gets the recruiter that records the changes of the element; elements of no model with a manager record nothing.
+        /// </summary>
+        public ITransactionRecruiter TransactionRecruiter => TransactionManager?.TransactionRecruiter ?? NullRecruiter.Current;
+
+        /// <summary>
+        /// Gets where the element stands in the life of its tree.
+        /// </summary>
+        public ElementState State { get; private set; }
+
+        /// <summary>
+        /// Gets whether the element belongs to a tree with services.
+        /// </summary>
+        public bool Rooted => State == ElementState.Attached;
+
+        /// <summary>
+        /// Gets whether the element is not (or no longer) part of a tree with services, or is leaving it.
+        /// </summary>
+        /// <returns>Whether it is.</returns>
+        public bool IsDetachedOrDetaching() => State != ElementState.Attached;
 
         /// <summary>
         /// Gets the root of the element tree.
@@ -66,9 +100,73 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the properties whose values are set on the element.
+        /// </summary>
+        public IEnumerable<KeyValuePair<PropertySymbol, object>> AllSetPropertyValues
+        {
+            get
+            {
+                var exposed = SerializableSymbols.OfType<ElementPropertySymbol>()
+                    .Where(symbol => IsSet(symbol))
+                    .Select(symbol => new KeyValuePair<PropertySymbol, object>(symbol, symbol.GetValue(this)));
+                return exposed.Concat(_storedValues.ToList()).ToList();
+            }
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<KeyValuePair<PropertySymbol, object>> AllPropertyValues
+            => SerializableSymbols.Select(symbol => new KeyValuePair<PropertySymbol, object>(symbol, this.GetPropertyValue(symbol))).ToList();
+
+        /// <summary>
+        /// Gets the serializable properties of the element: the property symbols its type and base types declare.
+        /// </summary>
+        public virtual IEnumerable<SerializablePropertySymbol> SerializableSymbols => GetSymbolsOfType(GetType());
+
+        /// <inheritdoc />
+        public virtual IEnumerable<ParsableNamespaceVersionCompatibility> ParsableNamespaceVersionCompatibility
+            => Enumerable.Empty<ParsableNamespaceVersionCompatibility>();
+
+        /// <inheritdoc />
+        XName IParsable.Name => XmlElementName;
+
+        /// <summary>
         /// Gets a value indicating whether the element keeps an identifier that is unique within its definition.
         /// </summary>
         protected internal virtual bool UsesUniqueIdentifier => false;
+
+        /// <summary>
+        /// Exposes a CLR property of an element type as a serializable property symbol; its value is read and written
+        /// through the property (whose setter records the change).
+        /// </summary>
+        /// <typeparam name="T">The element type.</typeparam>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="getter">Reads the property.</param>
+        /// <param name="setter">Writes the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="defaultValue">The default value, which is not written.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeStaticProperty<T>(string name, Func<T, object> getter, Action<T, object> setter, IElementPropertySerializer serializer, object defaultValue = null)
+            where T : Element
+        {
+            return ExposeStaticProperty(name, getter, setter, serializer, defaultValue, PropertySymbolAttributes.None);
+        }
+
+        /// <summary>
+        /// Exposes a CLR property of an element type as a serializable property symbol with attributes.
+        /// </summary>
+        /// <typeparam name="T">The element type.</typeparam>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="getter">Reads the property.</param>
+        /// <param name="setter">Writes the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="defaultValue">The default value, which is not written.</param>
+        /// <param name="attributes">The attributes of the symbol.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeStaticProperty<T>(string name, Func<T, object> getter, Action<T, object> setter, IElementPropertySerializer serializer, object defaultValue, PropertySymbolAttributes attributes)
+            where T : Element
+        {
+            return new ElementPropertySymbol(XName.Get(name), typeof(T), element => getter((T)element), setter == null ? null : new Action<Element, object>((element, value) => setter((T)element, value)), serializer, defaultValue, attributes);
+        }
 
         /// <summary>
         /// Adds a component at the end.
@@ -76,7 +174,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="component">The component.</param>
         public void AddComponent(Element component)
         {
-            InsertComponent(_components.Count, component);
+            InsertComponent(OwnedComponents.Count, component);
         }
 
         /// <summary>
@@ -86,14 +184,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="component">The component.</param>
         public virtual void InsertComponent(int index, Element component)
         {
-            component.Owner?.RemoveComponent(component);
-            _components.Insert(index, component);
-            component.Owner = this;
-            var services = ElementServices;
-            if (services != null)
-            {
-                component.AttachTree(services);
-            }
+            OwnedComponents.Insert(index, component);
         }
 
         /// <summary>
@@ -103,23 +194,27 @@ namespace NationalInstruments.SourceModel
         /// <returns>Whether it was a component of this element.</returns>
         public virtual bool RemoveComponent(Element component)
         {
-            if (!_components.Contains(component))
-            {
-                return false;
-            }
-            var services = component.ElementServices;
-            component.OnDetaching();
-            _components.Remove(component);
-            component.Owner = null;
-            if (services != null)
-            {
-                component.OnDetached(services);
-            }
-            return true;
+            return OwnedComponents.Remove(component);
         }
 
         /// <summary>
-        /// Gets the element and its descendants, breadth first.
+        /// Moves a component of this element to another index.
+        /// </summary>
+        /// <param name="index">The new index.</param>
+        /// <param name="component">The component.</param>
+        public void MoveComponent(int index, Element component)
+        {
+            var components = OwnedComponents;
+            if (components.IndexOf(component) == index)
+            {
+                return;
+            }
+            components.Remove(component);
+            components.Insert(Math.Min(index, components.Count), component);
+        }
+
+        /// <summary>
+        /// Gets the element and its descendants, breadth first (the element itself excluded).
         /// </summary>
         /// <returns>The elements.</returns>
         public IEnumerable<Element> GetDescendantsBreadthFirst()
@@ -133,6 +228,31 @@ namespace NationalInstruments.SourceModel
                 {
                     queue.Enqueue(component);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Gets the element and its owners, nearest first.
+        /// </summary>
+        /// <returns>The elements.</returns>
+        public IEnumerable<Element> GetSelfAndAncestors()
+        {
+            for (var element = this; element != null; element = element.Owner)
+            {
+                yield return element;
+            }
+        }
+
+        /// <summary>
+        /// Runs an action on each descendant of type <typeparamref name="T"/>.
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="action">The action.</param>
+        public void ForEachDescendantOfType<T>(Action<T> action) where T : class
+        {
+            foreach (var element in GetDescendantsBreadthFirst().OfType<T>().ToList())
+            {
+                action(element);
             }
         }
 
@@ -175,6 +295,185 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Takes the read lock of the model; disposing the token releases it.
+        /// </summary>
+        /// <returns>The token.</returns>
+        public IDisposable AcquireModelReadLock()
+        {
+            var manager = TransactionManager;
+            return manager != null ? manager.Lock.AcquireReadLock() : new DisposeAction(() => { });
+        }
+
+        /// <summary>
+        /// Gets the components to write when the element is generated to XML.
+        /// </summary>
+        /// <param name="options">How the element is generated.</param>
+        /// <returns>The components.</returns>
+        public virtual IEnumerable<Element> ComponentsForGenerate(ElementGenerationOptions options)
+        {
+            return Components.Where(component => !component.DoNotGenerateThisElement(options));
+        }
+
+        /// <summary>
+        /// Gets whether the element is left out when its owner is generated to XML.
+        /// </summary>
+        /// <param name="options">How the element is generated.</param>
+        /// <returns>Whether it is.</returns>
+        public virtual bool DoNotGenerateThisElement(ElementGenerationOptions options)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Gets the properties to write when the element is generated to XML: those whose value differs from the default.
+        /// </summary>
+        /// <param name="options">How the element is generated.</param>
+        /// <returns>The properties and values.</returns>
+        public virtual IEnumerable<KeyValuePair<PropertySymbol, object>> PropertiesForGenerate(IParsableGenerationOptions options)
+        {
+            foreach (var symbol in SerializableSymbols)
+            {
+                var metadata = symbol.GetMetadata(this);
+                if ((metadata.Attributes & PropertySymbolAttributes.DoNotPersist) != 0)
+                {
+                    continue;
+                }
+                var serializer = symbol.GetSerializer(this);
+                var value = this.GetPropertyValue(symbol);
+                var defaultValue = symbol.GetDefaultValue(this);
+                var isSet = serializer != null ? serializer.IsSet(symbol, this, value, defaultValue) : !Equals(value, defaultValue);
+                if (isSet)
+                {
+                    yield return new KeyValuePair<PropertySymbol, object>(symbol, value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds a component read by the parser.
+        /// </summary>
+        /// <param name="component">The component.</param>
+        public virtual void AddParsedComponent(Element component)
+        {
+            AddComponent(component);
+        }
+
+        /// <inheritdoc />
+        void IParsable.AddParsedComponent(IParsable component)
+        {
+            AddParsedComponent((Element)component);
+        }
+
+        /// <inheritdoc />
+        IEnumerable<IParsable> IParsable.ComponentsForGenerate(IParsableGenerationOptions options)
+        {
+            return ComponentsForGenerate(options as ElementGenerationOptions ?? new ElementGenerationOptions(GenerationReason.Save));
+        }
+
+        /// <inheritdoc />
+        bool IParsable.DoNotGenerateThisComponent(IParsableGenerationOptions options)
+        {
+            return DoNotGenerateThisElement(options as ElementGenerationOptions ?? new ElementGenerationOptions(GenerationReason.Save));
+        }
+
+        /// <summary>
+        /// Gets whether a property's value is set on the element (for an exposed CLR property: differs from its default).
+        /// </summary>
+        /// <param name="symbol">The property.</param>
+        /// <returns>Whether it is set.</returns>
+        public bool IsSet(PropertySymbol symbol)
+        {
+            var exposed = symbol as ElementPropertySymbol;
+            if (exposed != null)
+            {
+                return !Equals(exposed.GetValue(this), symbol.GetDefaultValue(this));
+            }
+            return _storedValues.ContainsKey(symbol);
+        }
+
+        /// <inheritdoc />
+        public bool TrySetValue(PropertySymbol symbol, object value)
+        {
+            var exposed = symbol as ElementPropertySymbol;
+            if (exposed != null)
+            {
+                exposed.SetValue(this, value);
+                return true;
+            }
+            if (symbol.GetSupportsAttachment(this) && !(symbol.OwningType?.IsInstanceOfType(this) ?? false))
+            {
+                return false;
+            }
+            object oldValue;
+            var wasSet = _storedValues.TryGetValue(symbol, out oldValue);
+            if (wasSet && Equals(oldValue, value))
+            {
+                return true;
+            }
+            _storedValues[symbol] = value;
+            TransactionRecruiter.EnlistPropertyItem(this, symbol.Name, oldValue, value, (v, reason) => RestoreStoredValue(symbol, v, reason == TransactionItemCallbackReason.Redo || wasSet));
+            return true;
+        }
+
+        /// <inheritdoc />
+        public bool TryGetValue(PropertySymbol symbol, out object value)
+        {
+            var exposed = symbol as ElementPropertySymbol;
+            if (exposed != null)
+            {
+                value = exposed.GetValue(this);
+                return true;
+            }
+            return _storedValues.TryGetValue(symbol, out value);
+        }
+
+        /// <inheritdoc />
+        public void ClearValue(PropertySymbol symbol)
+        {
+            var exposed = symbol as ElementPropertySymbol;
+            if (exposed != null)
+            {
+                exposed.SetValue(this, symbol.GetDefaultValue(this));
+                return;
+            }
+            object oldValue;
+            if (_storedValues.TryGetValue(symbol, out oldValue))
+            {
+                _storedValues.Remove(symbol);
+                TransactionRecruiter.EnlistPropertyItem(this, symbol.Name, oldValue, null, (v, reason) => RestoreStoredValue(symbol, v, reason != TransactionItemCallbackReason.Redo));
+            }
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<KeyValuePair<PropertySymbol, object>> MatchingPropertyValues(PropertySymbolAttributes matchingAttributes, bool onlySetProperties)
+        {
+            var values = onlySetProperties ? AllSetPropertyValues : AllPropertyValues;
+            return values.Where(pair => (pair.Key.GetMetadata(this).Attributes & matchingAttributes) == matchingAttributes).ToList();
+        }
+
+        /// <inheritdoc />
+        public PropertySymbol GetSymbolForParsing(XName symbolName)
+        {
+            return SerializableSymbols.FirstOrDefault(symbol => symbol.FullyQualifiedName == symbolName)
+                ?? _storedValues.Keys.FirstOrDefault(symbol => symbol.FullyQualifiedName == symbolName);
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<PropertySymbol> GetDefinedSymbolsForType(Type type)
+        {
+            return GetSymbolsOfType(type);
+        }
+
+        /// <summary>
+        /// Raises <see cref="PropertyChanged"/> for a property, once its change is complete.
+        /// </summary>
+        /// <param name="propertyName">The property name.</param>
+        public void RaisePropertyChanged(string propertyName)
+        {
+            NotifyPropertyChanged(propertyName);
+        }
+
+        /// <summary>
         /// Initializes a new element from how it is created.
         /// </summary>
         /// <param name="info">How the element is created.</param>
@@ -213,13 +512,41 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Called after a component was added.
+        /// </summary>
+        /// <param name="component">The component.</param>
+        protected internal virtual void ComponentAdded(Element component)
+        {
+        }
+
+        /// <summary>
+        /// Called after a component was removed.
+        /// </summary>
+        /// <param name="component">The component.</param>
+        protected internal virtual void ComponentRemoved(Element component)
+        {
+        }
+
+        /// <summary>
+        /// Makes this element the root of a tree with its own transaction manager.
+        /// </summary>
+        /// <param name="transactionManager">The manager.</param>
+        protected void SetTransactionManager(ITransactionManager transactionManager)
+        {
+            _transactionManager = transactionManager;
+        }
+
+        /// <summary>
         /// Sets the services of a root element and attaches its tree.
         /// </summary>
         /// <param name="services">The services.</param>
         protected void SetElementServices(IElementServices services)
         {
             _elementServices = services;
-            AttachTree(services);
+            if (services != null)
+            {
+                AttachTree(services);
+            }
         }
 
         /// <summary>
@@ -231,12 +558,123 @@ namespace NationalInstruments.SourceModel
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
+        /// <summary>
+        /// Sets the owner of a component as its owner's component collection changes.
+        /// </summary>
+        /// <param name="newOwner">The owner, or null.</param>
+        internal void SetOwner(Element newOwner)
+        {
+            if (Owner == newOwner)
+            {
+                return;
+            }
+            var oldServices = ElementServices;
+            if (Owner != null && oldServices != null)
+            {
+                DetachTree(oldServices);
+            }
+            Owner = newOwner;
+            var newServices = ElementServices;
+            if (newServices != null)
+            {
+                AttachTree(newServices);
+            }
+        }
+
+        /// <summary>
+        /// Gets the components as the collection that owns them; elements without one cannot own components.
+        /// </summary>
+        private OwnerComponentCollection OwnedComponents
+        {
+            get
+            {
+                var components = Components as OwnerComponentCollection;
+                if (components == null)
+                {
+                    throw new InvalidOperationException(GetType().Name + " cannot own components.");
+                }
+                return components;
+            }
+        }
+
+        private void RestoreStoredValue(PropertySymbol symbol, object value, bool set)
+        {
+            if (set)
+            {
+                _storedValues[symbol] = value;
+            }
+            else
+            {
+                _storedValues.Remove(symbol);
+            }
+        }
+
         private void AttachTree(IElementServices services)
         {
+            State = ElementState.Attached;
+            OnAttachingToTree(services);
             Attach(services);
-            foreach (var component in _components)
+            foreach (var component in Components.ToList())
             {
                 component.AttachTree(services);
+            }
+        }
+
+        private void DetachTree(IElementServices services)
+        {
+            State = ElementState.Detaching;
+            foreach (var component in Components.ToList())
+            {
+                component.DetachTree(services);
+            }
+            OnDetaching();
+            OnDetachingFromTree(services);
+            State = ElementState.Detached;
+            OnDetached(services);
+        }
+
+        /// <summary>
+        /// Called as the element joins a tree, before <see cref="Attach"/>.
+        /// </summary>
+        /// <param name="services">The services of the tree.</param>
+        private protected virtual void OnAttachingToTree(IElementServices services)
+        {
+        }
+
+        /// <summary>
+        /// Called as the element leaves a tree, after <see cref="OnDetaching"/>.
+        /// </summary>
+        /// <param name="services">The services of the tree.</param>
+        private protected virtual void OnDetachingFromTree(IElementServices services)
+        {
+        }
+
+        private static IReadOnlyList<SerializablePropertySymbol> GetSymbolsOfType(Type type)
+        {
+            lock (_symbolsByType)
+            {
+                IReadOnlyList<SerializablePropertySymbol> symbols;
+                if (!_symbolsByType.TryGetValue(type, out symbols))
+                {
+                    var list = new List<SerializablePropertySymbol>();
+                    for (var current = type; current != null && current != typeof(object); current = current.BaseType)
+                    {
+                        foreach (var field in current.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
+                        {
+                            if (typeof(SerializablePropertySymbol).IsAssignableFrom(field.FieldType) || typeof(PropertySymbol).IsAssignableFrom(field.FieldType))
+                            {
+                                var symbol = field.GetValue(null) as SerializablePropertySymbol;
+                                if (symbol != null && !list.Contains(symbol))
+                                {
+                                    list.Add(symbol);
+                                }
+                            }
+                        }
+                    }
+                    symbols = list;
+                    _symbolsByType[type] = symbols;
+                }
+                return symbols;
             }
         }
     }

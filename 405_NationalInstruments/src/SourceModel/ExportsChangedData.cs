@@ -1,15 +1,56 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// What changed in the exports of a dependency target.
+    /// What changed in the exports of a dependency target: why, and the changed properties or the old name.
     /// </summary>
     public class ExportsChangedData
     {
+        /// <summary>
+        /// Creates the data.
+        /// </summary>
+        /// <param name="reason">Why the exports changed.</param>
+        /// <param name="changedProperties">The changed properties, for a property change.</param>
+        /// <param name="oldName">The old name, for a rename.</param>
+        public ExportsChangedData(ExportsChangeReason reason, IEnumerable<string> changedProperties = null, QualifiedName oldName = null)
+        {
+            Reason = reason;
+            ChangedProperties = changedProperties?.ToList() ?? new List<string>();
+            OldName = oldName;
+        }
+
+        /// <summary>Gets why the exports changed.</summary>
+        public ExportsChangeReason Reason { get; }
+
+        /// <summary>Gets the changed properties, for a property change.</summary>
+        public IEnumerable<string> ChangedProperties { get; }
+
+        /// <summary>Gets the old name of the target, for a rename.</summary>
+        public QualifiedName OldName { get; }
+
+        /// <summary>Gets whether properties of the exports changed.</summary>
+        public bool IsForPropertyChange => Reason == ExportsChangeReason.PropertyChange;
+
+        /// <summary>Gets whether the dependency resolved to the target.</summary>
+        public bool IsForResolve => Reason == ExportsChangeReason.Resolve;
+
+        /// <summary>Gets whether the dependency no longer resolves to the target.</summary>
+        public bool IsForUnresolve => Reason == ExportsChangeReason.Unresolve;
+
+        /// <summary>Gets whether the target was renamed.</summary>
+        public bool IsForRename => Reason == ExportsChangeReason.Rename;
+
+        /// <summary>
+        /// Creates the data of a change of properties.
+        /// </summary>
+        /// <param name="propertyNames">The changed properties.</param>
+        /// <returns>The data.</returns>
+        public static ExportsChangedData CreateForPropertyChange(IEnumerable<string> propertyNames)
+        {
+            return new ExportsChangedData(ExportsChangeReason.PropertyChange, propertyNames);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel
     public interface IActiveTransaction : ICompletedTransaction, IDisposable
     {
         /// <summary>Gets or sets a value indicating whether the transaction propagates to linked copies of its content.</summary>
-        bool ShouldPropagate { get; set; }
+        new bool ShouldPropagate { get; set; }
 
         /// <summary>Commits the transaction.</summary>
         /// <returns>The completed transaction.</returns>

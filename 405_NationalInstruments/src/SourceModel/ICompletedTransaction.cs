@@ -10,5 +10,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the result of its rules.</summary>
         TransactionResultStatus Status { get; }
+
+        /// <summary>Gets a value indicating whether the transaction propagates to linked copies of its content.</summary>
+        bool ShouldPropagate { get; }
     }
 }

@@ -1,8 +1,5 @@
-using System;
-using System.Collections.Generic;
-using NationalInstruments.Core;
+using System.Threading.Tasks;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
 {
@@ -11,5 +8,12 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public interface IDependencyTargetExportChanged
     {
+        /// <summary>
+        /// Called when the exports of a target change.
+        /// </summary>
+        /// <param name="envoy">The target.</param>
+        /// <param name="data">What changed.</param>
+        /// <returns>The task of the update.</returns>
+        Task OnExportsChangedAsync(Envoy envoy, ExportsChangedData data);
     }
 }

@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using System.Threading.Tasks;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.InternalUtilities;
 
 namespace NationalInstruments.SourceModel
 {

@@ -1,5 +1,3 @@
-using NationalInstruments.Shell;
-
 namespace NationalInstruments.SourceModel
 {
     /// <summary>

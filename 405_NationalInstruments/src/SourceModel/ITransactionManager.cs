@@ -1,9 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using NationalInstruments.Restricted.SourceModel;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
     /// Opens and completes the transactions of a model, and holds its undo and redo stacks.
     /// </summary>
-    public interface ITransactionManager
+    public interface ITransactionManager : INotifyPropertyChanged
     {
+        /// <summary>Raised when a transaction is committed, canceled, undone or redone.</summary>
+        event EventHandler<TransactionEventArgs> TransactionStateChanged;
+
+        /// <summary>Gets the recruiter that records the changes in the open transaction.</summary>
+        ITransactionRecruiter TransactionRecruiter { get; }
+
+        /// <summary>Gets the lock of the model.</summary>
+        SourceModelLock Lock { get; }
+
+        /// <summary>Gets whether the model is locked against edits.</summary>
+        bool Locked { get; }
+
+        /// <summary>Gets the outermost open transaction, or null.</summary>
+        IActiveTransaction ActiveCompositeTransaction { get; }
+
+        /// <summary>Gets whether a transaction is open.</summary>
+        bool IsTransacting { get; }
+
+        /// <summary>Gets whether a transaction is being undone.</summary>
+        bool IsInRollback { get; }
+
+        /// <summary>Gets whether a transaction is being redone.</summary>
+        bool IsInRecommit { get; }
+
+        /// <summary>Gets or sets whether the model counts as changed when its undo stack is at the last save.</summary>
+        bool DefaultDirtyState { get; set; }
+
+        /// <summary>Gets whether the model changed since it was last saved.</summary>
+        bool IsDirty { get; }
+
+        /// <summary>Gets the committed transactions that can be undone, oldest first.</summary>
+        IList<ICompletedTransaction> UndoList { get; }
+
+        /// <summary>Gets the undone transactions that can be redone, the next to redo last.</summary>
+        IList<ICompletedTransaction> RedoList { get; }
+
+        /// <summary>Opens a user transaction (nested in the open one, if any).</summary>
+        IActiveTransaction BeginTransaction(string description);
+
+        /// <summary>Opens a transaction (nested in the open one, if any).</summary>
+        IActiveTransaction BeginTransaction(string description, TransactionPurpose purpose);
+
+        /// <summary>Runs an action in a transaction and commits it.</summary>
+        void Transact(string description, TransactionPurpose purpose, Action action);
+
+        /// <summary>Runs an action in a transaction of its own (not nested) and commits it.</summary>
+        void TransactTopLevel(string description, TransactionPurpose purpose, Action action);
+
+        /// <summary>Runs an action in a transaction of its own, commits it and keeps it off the undo stack.</summary>
+        void TransactTopLevelAndDiscard(string description, Action action);
+
+        /// <summary>As <see cref="TransactTopLevelAndDiscard"/>, and the model counts as changed afterwards.</summary>
+        void TransactTopLevelAndDiscardMarkingDirty(string description, Action action);
+
+        /// <summary>Undoes the last committed transaction; false when there is none.</summary>
+        bool Undo();
+
+        /// <summary>Redoes the last undone transaction; false when there is none.</summary>
+        bool Redo();
+
+        /// <summary>Marks the current state as saved: the model is not dirty until it changes again.</summary>
+        void MarkSaved();
+
+        /// <summary>Clears the undo and redo stacks.</summary>
+        void DiscardAllTransactions();
+
+        /// <summary>Runs an action once when the open transaction is committed (at once if none is open); a later action of the same owner and name replaces it.</summary>
+        void AttachNamedPostTransactionSideEffect(object owner, string name, Action action);
+
+        /// <summary>Gets the items of a transaction and of the transactions nested in it, in order.</summary>
+        IEnumerable<TransactionItem> GetFlattenedListOfTransactionItems(ITransactionInfo transaction);
+
+        /// <summary>Writes the undo stack, from one index for a count of transactions, for diagnostics.</summary>
+        void PrintUndoStack(System.Text.StringBuilder builder, int startIndex, int count);
+
+        /// <summary>Writes the whole undo stack, for diagnostics.</summary>
+        void PrintUndoStack(System.Text.StringBuilder builder);
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using NationalInstruments.Annotations;
 using System.Collections.Specialized;
 
 namespace NationalInstruments.SourceModel

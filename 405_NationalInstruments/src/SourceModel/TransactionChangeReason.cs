@@ -1,14 +1,20 @@
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// Why a transaction ended.
+    /// Why the transactions of a manager changed state.
     /// </summary>
     public enum TransactionChangeReason
     {
-        /// <summary>The transaction was committed.</summary>
+        /// <summary>A transaction was committed.</summary>
         Completed,
 
-        /// <summary>The transaction was canceled.</summary>
-        Canceled
+        /// <summary>A transaction was canceled.</summary>
+        Canceled,
+
+        /// <summary>A transaction was undone.</summary>
+        Undone,
+
+        /// <summary>A transaction was redone.</summary>
+        Redone
     }
 }

@@ -1,9 +1,514 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.SourceModel;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// Opens and completes the transactions of a model, and holds its undo and redo stacks.
+    /// Opens and completes the transactions of a model, and holds its undo and redo stacks. Transactions nest: a
+    /// transaction begun while another is open is part of it, and committing it hands its changes to the outer one.
+    /// Committing the outermost transaction puts it on the undo stack (unless it is not the user's, or discarded),
+    /// runs its side effects and tells the observers of the changed elements.
     /// </summary>
-    public class TransactionManager : ITransactionManager
+    public class TransactionManager : ITransactionManager, ITransactionReporter
     {
+        private readonly List<Transaction> _openTransactions = new List<Transaction>();
+        private readonly List<ICompletedTransaction> _undoList = new List<ICompletedTransaction>();
+        private readonly List<ICompletedTransaction> _redoList = new List<ICompletedTransaction>();
+        private readonly Dictionary<Tuple<object, string>, PostTransactionInfo> _namedSideEffects = new Dictionary<Tuple<object, string>, PostTransactionInfo>();
+        private ICompletedTransaction _savedTransaction;
+        private bool _markedDirty;
+        private bool _defaultDirtyState;
+        private bool _locked;
+
+        /// <summary>
+        /// Creates the transaction manager of a model.
+        /// </summary>
+        /// <param name="owner">The root element of the model, or null.</param>
+        public TransactionManager(Element owner)
+        {
+            Owner = owner;
+            Lock = new SourceModelLock(owner?.GetType().Name ?? nameof(TransactionManager));
+            TransactionRecruiter = new ManagerRecruiter(this);
+        }
+
+        /// <inheritdoc />
+        public event EventHandler<TransactionEventArgs> TransactionStateChanged;
+
+        /// <inheritdoc />
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Gets the root element of the model, or null.</summary>
+        public Element Owner { get; }
+
+        /// <inheritdoc />
+        public ITransactionRecruiter TransactionRecruiter { get; }
+
+        /// <inheritdoc />
+        public SourceModelLock Lock { get; }
+
+        /// <inheritdoc />
+        public bool Locked
+        {
+            get
+            {
+                return _locked;
+            }
+
+            set
+            {
+                if (_locked != value)
+                {
+                    _locked = value;
+                    OnPropertyChanged(nameof(Locked));
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        public IActiveTransaction ActiveCompositeTransaction => _openTransactions.Count > 0 ? new ActiveTransaction(_openTransactions[0], false) : null;
+
+        /// <inheritdoc />
+        public bool IsTransacting => _openTransactions.Count > 0;
+
+        /// <inheritdoc />
+        public bool IsInRollback { get; private set; }
+
+        /// <inheritdoc />
+        public bool IsInRecommit { get; private set; }
+
+        /// <inheritdoc />
+        public bool DefaultDirtyState
+        {
+            get
+            {
+                return _defaultDirtyState;
+            }
+
+            set
+            {
+                _defaultDirtyState = value;
+                OnPropertyChanged(nameof(IsDirty));
+            }
+        }
+
+        /// <inheritdoc />
+        public bool IsDirty => _defaultDirtyState || _markedDirty || _undoList.LastOrDefault() != _savedTransaction;
+
+        /// <inheritdoc />
+        public IList<ICompletedTransaction> UndoList => _undoList.AsReadOnly();
+
+        /// <inheritdoc />
+        public IList<ICompletedTransaction> RedoList => _redoList.AsReadOnly();
+
+        /// <summary>Gets whether there is a transaction to undo.</summary>
+        public bool CanUndo => _undoList.Count > 0 && !IsTransacting;
+
+        /// <summary>Gets whether there is a transaction to redo.</summary>
+        public bool CanRedo => _redoList.Count > 0 && !IsTransacting;
+
+        /// <inheritdoc />
+        CommitLevel ITransactionReporter.CommitLevel => _openTransactions.Count > 1 ? CommitLevel.Intermediate : CommitLevel.Final;
+
+        /// <summary>Gets the innermost open transaction, or null.</summary>
+        internal Transaction CurrentTransaction => _openTransactions.LastOrDefault();
+
+        /// <inheritdoc />
+        public IActiveTransaction BeginTransaction(string description)
+        {
+            return BeginTransaction(description, TransactionPurpose.User);
+        }
+
+        /// <inheritdoc />
+        public IActiveTransaction BeginTransaction(string description, TransactionPurpose purpose)
+        {
+            return new ActiveTransaction(Begin(description, purpose, CurrentTransaction), false);
+        }
+
+        /// <inheritdoc />
+        public void Transact(string description, TransactionPurpose purpose, Action action)
+        {
+            using (var transaction = BeginTransaction(description, purpose))
+            {
+                action();
+                transaction.Commit();
+            }
+        }
+
+        /// <inheritdoc />
+        public void TransactTopLevel(string description, TransactionPurpose purpose, Action action)
+        {
+            VerifyNoOpenTransaction(description);
+            Transact(description, purpose, action);
+        }
+
+        /// <inheritdoc />
+        public void TransactTopLevelAndDiscard(string description, Action action)
+        {
+            VerifyNoOpenTransaction(description);
+            using (var transaction = BeginTransaction(description, TransactionPurpose.NonUser))
+            {
+                action();
+                transaction.CommitAndDiscardUnsafely();
+            }
+        }
+
+        /// <inheritdoc />
+        public void TransactTopLevelAndDiscardMarkingDirty(string description, Action action)
+        {
+            TransactTopLevelAndDiscard(description, action);
+            _markedDirty = true;
+            OnPropertyChanged(nameof(IsDirty));
+        }
+
+        /// <inheritdoc />
+        public bool Undo()
+        {
+            if (!CanUndo)
+            {
+                return false;
+            }
+            var transaction = (Transaction)_undoList[_undoList.Count - 1];
+            _undoList.RemoveAt(_undoList.Count - 1);
+            IsInRollback = true;
+            try
+            {
+                using (Lock.AcquireWriteLock())
+                {
+                    transaction.Rollback(TransactionItemCallbackReason.Undo);
+                }
+            }
+            finally
+            {
+                IsInRollback = false;
+            }
+            transaction.SetState(TransactionState.RolledBack);
+            _redoList.Add(transaction);
+            Notify(transaction, NotificationOrder.Reverse, TransactionChangeReason.Undone);
+            return true;
+        }
+
+        /// <inheritdoc />
+        public bool Redo()
+        {
+            if (!CanRedo)
+            {
+                return false;
+            }
+            var transaction = (Transaction)_redoList[_redoList.Count - 1];
+            _redoList.RemoveAt(_redoList.Count - 1);
+            IsInRecommit = true;
+            try
+            {
+                using (Lock.AcquireWriteLock())
+                {
+                    transaction.Recommit();
+                }
+            }
+            finally
+            {
+                IsInRecommit = false;
+            }
+            transaction.SetState(TransactionState.RolledForward);
+            _undoList.Add(transaction);
+            Notify(transaction, NotificationOrder.Forward, TransactionChangeReason.Redone);
+            return true;
+        }
+
+        /// <inheritdoc />
+        public void MarkSaved()
+        {
+            _savedTransaction = _undoList.LastOrDefault();
+            _markedDirty = false;
+            _defaultDirtyState = false;
+            OnPropertyChanged(nameof(IsDirty));
+        }
+
+        /// <inheritdoc />
+        public void DiscardAllTransactions()
+        {
+            var wasDirty = IsDirty;
+            _undoList.Clear();
+            _redoList.Clear();
+            _savedTransaction = null;
+            _markedDirty = wasDirty;
+            OnPropertyChanged(nameof(IsDirty));
+        }
+
+        /// <inheritdoc />
+        public void AttachNamedPostTransactionSideEffect(object owner, string name, Action action)
+        {
+            var transaction = CurrentTransaction;
+            if (transaction == null)
+            {
+                action();
+                return;
+            }
+            var key = Tuple.Create(owner, name);
+            PostTransactionInfo existing;
+            if (_namedSideEffects.TryGetValue(key, out existing))
+            {
+                foreach (var open in _openTransactions)
+                {
+                    open.RemovePostTransactionInfo(existing);
+                }
+            }
+            var info = new PostTransactionInfo(action);
+            _namedSideEffects[key] = info;
+            transaction.AddPostTransactionInfo(info);
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<TransactionItem> GetFlattenedListOfTransactionItems(ITransactionInfo transaction)
+        {
+            var concrete = transaction as ITransaction;
+            if (concrete == null)
+            {
+                return transaction?.Transactions ?? Enumerable.Empty<TransactionItem>();
+            }
+            var all = new List<ITransaction>();
+            concrete.GetNestedTransactionsIncludingThisOne(all);
+            return all.SelectMany(t => t.Transactions).ToList();
+        }
+
+        /// <inheritdoc />
+        public void PrintUndoStack(StringBuilder builder, int startIndex, int count)
+        {
+            for (var index = Math.Max(0, startIndex); index < Math.Min(_undoList.Count, startIndex + count); index++)
+            {
+                var transaction = _undoList[index] as Transaction;
+                builder.Append(index.ToString(CultureInfo.InvariantCulture)).Append(": ")
+                    .Append(transaction != null ? transaction.AsFormattedString : _undoList[index].Description + Environment.NewLine);
+            }
+        }
+
+        /// <inheritdoc />
+        public void PrintUndoStack(StringBuilder builder)
+        {
+            PrintUndoStack(builder, 0, _undoList.Count);
+        }
+
+        /// <inheritdoc />
+        public override string ToString()
+        {
+            return FormattableString.Invariant($"TransactionManager: {_openTransactions.Count} open, {_undoList.Count} to undo, {_redoList.Count} to redo");
+        }
+
+        /// <summary>
+        /// Ends a transaction: commits it (into its parent, or onto the undo stack) or rolls it back.
+        /// </summary>
+        internal void EndTransaction(ITransaction activeTransaction, bool commit, bool runRules, bool suppressNotifications, bool discard)
+        {
+            var transaction = (Transaction)activeTransaction;
+            if (transaction.State != TransactionState.Pending)
+            {
+                return;
+            }
+            if (CurrentTransaction != transaction)
+            {
+                throw new InvalidOperationException("Only the innermost open transaction can be ended: " + transaction.Description);
+            }
+            transaction.Process = commit ? TransactionProcess.Committing : TransactionProcess.RollingBack;
+            _openTransactions.RemoveAt(_openTransactions.Count - 1);
+            if (!commit)
+            {
+                using (Lock.AcquireWriteLock())
+                {
+                    transaction.Rollback(TransactionItemCallbackReason.Cancel);
+                }
+            }
+            transaction.TransactionEnding(commit, discard);
+            transaction.Process = TransactionProcess.None;
+            var parent = (ITransaction)transaction.ParentTransaction;
+            if (parent != null)
+            {
+                parent.CloseNestedTransaction(transaction, commit);
+                return;
+            }
+            if (commit)
+            {
+                if (!discard && transaction.Purpose != TransactionPurpose.NonUser && transaction.Status == TransactionResultStatus.Changed)
+                {
+                    _undoList.Add(transaction);
+                    _redoList.Clear();
+                }
+                foreach (var info in transaction.PostTransactionSideEffects.ToList())
+                {
+                    info.Action();
+                }
+                _namedSideEffects.Clear();
+            }
+            else
+            {
+                _namedSideEffects.Clear();
+            }
+            if (!suppressNotifications)
+            {
+                Notify(transaction, commit ? NotificationOrder.Forward : NotificationOrder.Reverse, commit ? TransactionChangeReason.Completed : TransactionChangeReason.Canceled);
+            }
+        }
+
+        /// <summary>
+        /// Commits a transaction; its notifications go out now either way (they are not queued).
+        /// </summary>
+        internal void EndTransactionDelayed(ITransaction activeTransaction, bool delayNotifications)
+        {
+            EndTransaction(activeTransaction, true, true, false, false);
+        }
+
+        /// <summary>
+        /// Cancels a transaction: its changes are rolled back.
+        /// </summary>
+        internal void CancelTransaction(ITransaction transaction)
+        {
+            EndTransaction(transaction, false, false, false, false);
+        }
+
+        /// <inheritdoc />
+        void ITransactionReporter.SendNotifications(ITransaction transaction, NotificationOrder order)
+        {
+            Notify((Transaction)transaction, order, TransactionChangeReason.Completed);
+        }
+
+        /// <inheritdoc />
+        void ITransactionReporter.RollbackCommittedNestedTransaction(ITransaction nestedTransaction)
+        {
+            nestedTransaction.RollbackThroughSelf();
+            var parent = (ITransaction)nestedTransaction.ParentTransaction;
+            if (parent != null)
+            {
+                foreach (var item in nestedTransaction.Transactions)
+                {
+                    parent.RemoveTransactionItem(item);
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        void ITransactionReporter.EndTransaction(ITransaction activeTransaction, bool commit, bool runRules, bool suppressNotifications, bool discard)
+        {
+            EndTransaction(activeTransaction, commit, runRules, suppressNotifications, discard);
+        }
+
+        /// <inheritdoc />
+        void ITransactionReporter.EndTransactionDelayed(ITransaction activeTransaction, bool delayNotifications)
+        {
+            EndTransactionDelayed(activeTransaction, delayNotifications);
+        }
+
+        /// <inheritdoc />
+        bool ITransactionReporter.IsTransactionAtTopOfCommittedOrRolledbackStack(ITransaction transaction)
+        {
+            return _undoList.LastOrDefault() == transaction || _redoList.LastOrDefault() == transaction;
+        }
+
+        /// <inheritdoc />
+        void ITransactionReporter.CancelTransaction(ITransaction transaction)
+        {
+            CancelTransaction(transaction);
+        }
+
+        /// <summary>
+        /// Raises <see cref="PropertyChanged"/>.
+        /// </summary>
+        /// <param name="propertyName">The property.</param>
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        private Transaction Begin(string description, TransactionPurpose purpose, Transaction parent)
+        {
+            if (IsInRollback || IsInRecommit)
+            {
+                throw new InvalidOperationException("No transaction can be begun while a transaction is undone or redone: " + description);
+            }
+            var transaction = new Transaction();
+            transaction.Initialize(this, parent, description, purpose, Owner);
+            if (parent == null)
+            {
+                transaction.LockToken = new SourceModelLockToken(Lock.AcquireWriteLock().Dispose);
+            }
+            _openTransactions.Add(transaction);
+            return transaction;
+        }
+
+        private void VerifyNoOpenTransaction(string description)
+        {
+            if (IsTransacting)
+            {
+                throw new InvalidOperationException("A top-level transaction cannot be begun inside another transaction: " + description);
+            }
+        }
+
+        private void Notify(Transaction transaction, NotificationOrder order, TransactionChangeReason reason)
+        {
+            var items = order == NotificationOrder.Forward ? transaction.Transactions.ToList() : transaction.Transactions.Reverse().ToList();
+            foreach (var item in items)
+            {
+                item.Notify();
+            }
+            OnPropertyChanged(nameof(IsDirty));
+            TransactionStateChanged?.Invoke(this, new TransactionEventArgs(this, transaction, reason));
+        }
+
+        /// <summary>
+        /// Records changes in the innermost open transaction of its manager. A change made with no transaction open is
+        /// refused, except while a transaction is undone or redone (its items set the values back and forth).
+        /// </summary>
+        private sealed class ManagerRecruiter : ITransactionRecruiter
+        {
+            private readonly TransactionManager _manager;
+            private int _disableCount;
+
+            public ManagerRecruiter(TransactionManager manager)
+            {
+                _manager = manager;
+            }
+
+            public IdentifierDictionary IdentifierDictionary { get; } = new IdentifierDictionary();
+
+            public bool IsRecording => _disableCount == 0 && !_manager.IsInRollback && !_manager.IsInRecommit;
+
+            public void EnlistPropertyItem<T>(Element element, string propertyName, T oldValue, T newValue, PropertySetter<T> setter, TransactionHints hints = TransactionHints.Semantic)
+            {
+                EnlistTransactionItem(new TypedPropertyTransactionItem<T>(element, propertyName, oldValue, newValue, setter, hints));
+            }
+
+            public void EnlistPropertyChanged(Element element, string propertyName)
+            {
+                EnlistTransactionItem(new PropertyChangedTransactionItem(element, propertyName));
+            }
+
+            public void EnlistTransactionItem(TransactionItem item)
+            {
+                if (_manager.IsInRollback || _manager.IsInRecommit)
+                {
+                    return;
+                }
+                if (_disableCount > 0)
+                {
+                    item.Notify();
+                    return;
+                }
+                var transaction = _manager.CurrentTransaction;
+                if (transaction == null)
+                {
+                    throw new InvalidOperationException("A change of the model must be made inside a transaction: " + item);
+                }
+                transaction.AddTransactionItem(item, false);
+            }
+
+            public IDisposable DisableTransactionRecording()
+            {
+                _disableCount++;
+                return new DisposeAction(() => _disableCount--);
+            }
+        }
     }
 }

@@ -13,9 +13,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Creation;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Diagram;
 
 #nullable disable
 namespace NationalInstruments.Restricted.SourceModel

@@ -1,13 +1,25 @@
+using System;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.SourceModel
 {
     /// <summary>
-    /// An owner of transaction tags.
+    /// An owner of transaction tags (a transaction, or the context its rules run in).
     /// </summary>
     public interface ITagCollectionOwner
     {
-        /// <summary>Gets the tags.</summary>
-        TagCollection Tags { get; }
+        /// <summary>Adds a tag; a tag of the same name is replaced.</summary>
+        /// <param name="tag">The tag.</param>
+        void AddTag(ITag tag);
+
+        /// <summary>Gets whether a tag of the given name is attached.</summary>
+        /// <param name="tagName">The name.</param>
+        /// <returns>Whether it is.</returns>
+        bool HasTag(string tagName);
+
+        /// <summary>Gets whether a tag of the given type is attached.</summary>
+        /// <param name="tagType">The type.</param>
+        /// <returns>Whether it is.</returns>
+        bool HasTag(Type tagType);
     }
 }

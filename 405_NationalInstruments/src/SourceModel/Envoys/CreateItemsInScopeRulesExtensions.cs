@@ -15,6 +15,18 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return false;
         }
+
+        /// <inheritdoc />
+        public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+        {
+            return false;
+        }
+
+        /// <inheritdoc />
+        public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+        {
+            return false;
+        }
     }
 
     /// <summary>
@@ -23,6 +35,18 @@ namespace NationalInstruments.SourceModel.Envoys
     public sealed class DisallowSupportForItemsInScopeService : EnvoyService, ICreateItemsInScopeRules
     {
         public bool DisallowEditDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+        {
+            return true;
+        }
+
+        /// <inheritdoc />
+        public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+        {
+            return true;
+        }
+
+        /// <inheritdoc />
+        public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
         {
             return true;
         }

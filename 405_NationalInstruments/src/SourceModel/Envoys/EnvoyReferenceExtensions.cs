@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.Restricted.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

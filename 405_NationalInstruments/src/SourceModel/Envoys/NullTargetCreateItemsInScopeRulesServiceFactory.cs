@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
@@ -44,6 +45,22 @@ namespace NationalInstruments.SourceModel.Envoys
                 }
                 
                 return true;
+            }
+
+            /// <summary>
+            /// Under a null target only the types that may be edited there may be created.
+            /// </summary>
+            public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
+            }
+
+            /// <summary>
+            /// Under a null target only the types that may be edited there may be added.
+            /// </summary>
+            public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
             }
         }
     }

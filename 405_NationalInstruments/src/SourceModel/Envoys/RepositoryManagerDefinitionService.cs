@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
-using NationalInstruments.DependencyInjection;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.Restricted.SourceModel.Envoys;

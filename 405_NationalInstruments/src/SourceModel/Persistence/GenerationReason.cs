@@ -15,6 +15,27 @@ namespace NationalInstruments.SourceModel.Persistence
         LinkedContextPropagation,
 
         /// <summary>The model is copied to the clipboard.</summary>
-        Clipboard
+        Clipboard,
+
+        /// <summary>The model is copied.</summary>
+        Copy,
+
+        /// <summary>The edit content of a diagram is applied.</summary>
+        ApplyDiagramEditContent,
+
+        /// <summary>The model is generated for a binding.</summary>
+        Binding,
+
+        /// <summary>The model is generated to compute its checksum.</summary>
+        Checksum,
+
+        /// <summary>The model is generated for a merge script.</summary>
+        MergeScript,
+
+        /// <summary>The model is generated for overload resolution.</summary>
+        OverloadResolution,
+
+        /// <summary>The model is generated to rebuild it.</summary>
+        Rebuild
     }
 }

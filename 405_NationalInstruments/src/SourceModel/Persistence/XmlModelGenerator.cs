@@ -1,9 +1,4 @@
-using System;
 using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel.Persistence
 {
@@ -12,5 +7,21 @@ namespace NationalInstruments.SourceModel.Persistence
     /// </summary>
     public abstract class XmlModelGenerator
     {
+        /// <summary>
+        /// Gets the context the model is generated in.
+        /// </summary>
+        public virtual IModelGeneratorContext ModelGeneratorContext => null;
+
+        /// <summary>
+        /// Generates a model.
+        /// </summary>
+        public abstract IEnumerable<object> Generate(Element model, PropertyContext propertyContext);
+
+        /// <summary>
+        /// Generates an element and its components.
+        /// </summary>
+        protected virtual void GenerateDynamicElementAndChildComponents(Element element, PropertyContext propertyContext)
+        {
+        }
     }
 }

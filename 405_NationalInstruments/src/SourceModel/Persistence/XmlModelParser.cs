@@ -1,10 +1,3 @@
-using System;
-using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
-
 namespace NationalInstruments.SourceModel.Persistence
 {
     /// <summary>
@@ -12,5 +5,19 @@ namespace NationalInstruments.SourceModel.Persistence
     /// </summary>
     public class XmlModelParser
     {
+        /// <summary>
+        /// Parses below an owner.
+        /// </summary>
+        protected virtual bool OnParse(Element owner)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Holds back the final preparations of parsed elements until it is opened.
+        /// </summary>
+        public sealed class FinishPreparationsGate
+        {
+        }
     }
 }

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -8,5 +9,47 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
     /// </summary>
     public class ContentReference : Envoy
     {
+        /// <summary>
+        /// Gets the identifier of the referenced content.
+        /// </summary>
+        public ContentId ContentIdentifier { get; private set; }
+
+        /// <summary>
+        /// Gets the referenced content, once it is found.
+        /// </summary>
+        public Content ReferencedContent { get; private set; }
+
+        /// <summary>
+        /// Points the reference at content by its identifier.
+        /// </summary>
+        internal virtual void Initialize(ContentId identifier, BindingKeyword overridingModelDefinitionType, QualifiedName name, NameUniqueness scopeRequirement)
+        {
+            ContentIdentifier = identifier;
+            OverridingModelDefinitionType = overridingModelDefinitionType;
+            Name = GetStorageName(name, scopeRequirement);
+        }
+
+        /// <summary>
+        /// Points the reference at content.
+        /// </summary>
+        internal virtual void Initialize(Content content, BindingKeyword overridingModelDefinitionType, QualifiedName name, NameUniqueness scopeRequirement)
+        {
+            ReferencedContent = content;
+            Initialize(content.Identifier, overridingModelDefinitionType, name, scopeRequirement);
+        }
+
+        /// <summary>
+        /// Finds the referenced content by its identifier once the tree is attached.
+        /// </summary>
+        /// <param name="services">The services of the tree.</param>
+        protected virtual void FixupContentReference(IElementServices services)
+        {
+            Content content;
+            if (ReferencedContent == null
+                && services.GetTransactionServices().TransactionRecruiter.IdentifierDictionary.TryGetValue(ContentIdentifier, out content))
+            {
+                ReferencedContent = content;
+            }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Persistence;

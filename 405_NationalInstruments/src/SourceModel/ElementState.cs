@@ -1,0 +1,17 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Where an element stands in the life of its tree.
+    /// </summary>
+    public enum ElementState
+    {
+        /// <summary>The element is not (or not yet) part of a tree with services.</summary>
+        Detached,
+
+        /// <summary>The element is part of a tree with services (a definition of a file or a project).</summary>
+        Attached,
+
+        /// <summary>The element is being removed from its tree.</summary>
+        Detaching
+    }
+}

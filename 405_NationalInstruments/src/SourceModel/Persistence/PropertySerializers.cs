@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+
+namespace NationalInstruments.SourceModel.Persistence
+{
+    /// <summary>
+    /// The serializers of the common property value types. Values are written in the invariant culture, so a saved
+    /// file reads back the same on every machine.
+    /// </summary>
+    public static class PropertySerializers
+    {
+        /// <summary>Writes strings as they are.</summary>
+        public static readonly IElementPropertySerializer StringSerializer = new ValueSerializer<string>(v => v ?? string.Empty, (string text, out string v) => { v = text; return text != null; });
+
+        /// <summary>Writes booleans as "True" and "False".</summary>
+        public static readonly IElementPropertySerializer BooleanSerializer = new ValueSerializer<bool>(v => v.ToString(CultureInfo.InvariantCulture), bool.TryParse);
+
+        /// <summary>Writes 32-bit integers.</summary>
+        public static readonly IElementPropertySerializer IntegerSerializer = new ValueSerializer<int>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out int v) => int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
+
+        /// <summary>Writes unsigned 32-bit integers.</summary>
+        public static readonly IElementPropertySerializer UnsignedIntegerSerializer = new ValueSerializer<uint>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out uint v) => uint.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
+
+        /// <summary>Writes doubles so that they read back exactly.</summary>
+        public static readonly IElementPropertySerializer DoubleSerializer = new ValueSerializer<double>(v => v.ToString("R", CultureInfo.InvariantCulture), (string text, out double v) => double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out v));
+
+        /// <summary>Writes singles so that they read back exactly.</summary>
+        public static readonly IElementPropertySerializer FloatSerializer = new ValueSerializer<float>(v => v.ToString("R", CultureInfo.InvariantCulture), (string text, out float v) => float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out v));
+
+        /// <summary>Writes GUIDs.</summary>
+        public static readonly IElementPropertySerializer GuidSerializer = new ValueSerializer<Guid>(v => v.ToString("D"), Guid.TryParse);
+
+        /// <summary>Writes qualified names in their serialized form.</summary>
+        public static readonly IElementPropertySerializer QualifiedNameSerializer = new ValueSerializer<QualifiedName>(
+            v => (v ?? QualifiedName.Empty).ToSerializedString(),
+            (string text, out QualifiedName v) =>
+            {
+                v = text == null ? null : QualifiedName.Parse(text);
+                return v != null;
+            });
+
+        /// <summary>Writes content identifiers.</summary>
+        public static readonly IElementPropertySerializer IdentifierSerializer = new IdSerializer();
+
+        /// <summary>Writes lists of strings, separated by semicolons.</summary>
+        public static readonly IElementPropertySerializer StringEnumerableSerializer = new EnumerableSerializer<string>(v => v, (string text, out string v) => { v = text; return true; });
+
+        /// <summary>Writes nothing: for properties that are never saved (their value is computed).</summary>
+        public static readonly IElementPropertySerializer NullSerializer = new NothingSerializer();
+
+        /// <summary>
+        /// Creates the serializer of an enumeration, which writes the names of its values.
+        /// </summary>
+        /// <typeparam name="T">The enumeration.</typeparam>
+        /// <returns>The serializer.</returns>
+        public static IElementPropertySerializer CreateEnumSerializer<T>() where T : struct
+        {
+            return new ValueSerializer<T>(v => v.ToString(), (string text, out T v) => Enum.TryParse(text, false, out v));
+        }
+
+        /// <summary>
+        /// Writes values of one type with a pair of functions.
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        private sealed class ValueSerializer<T> : BasePropertySerializer
+        {
+            private readonly SerializeFunction<T> _serialize;
+            private readonly TryDeserializeFunction<T> _deserialize;
+
+            public ValueSerializer(SerializeFunction<T> serialize, TryDeserializeFunction<T> deserialize)
+            {
+                _serialize = serialize;
+                _deserialize = deserialize;
+            }
+
+            public override void Generate(SerializablePropertySymbol symbol, IElementPropertyGenerator generator, object value)
+            {
+                generator.WriteValue(_serialize(value is T ? (T)value : default(T)));
+            }
+
+            public override bool TryParse(SerializablePropertySymbol symbol, IElementPropertyParser parser, out object value)
+            {
+                T parsed;
+                if (_deserialize(parser.PropertyValue, out parsed))
+                {
+                    value = parsed;
+                    return true;
+                }
+                value = null;
+                return false;
+            }
+        }
+
+        private sealed class NothingSerializer : BasePropertySerializer
+        {
+            public override void Generate(SerializablePropertySymbol symbol, IElementPropertyGenerator generator, object value)
+            {
+            }
+
+            public override bool TryParse(SerializablePropertySymbol symbol, IElementPropertyParser parser, out object value)
+            {
+                value = null;
+                return false;
+            }
+
+            public override bool IsSet(SerializablePropertySymbol symbol, Element element, object currentValue, object defaultValue)
+            {
+                return false;
+            }
+        }
+    }
+}
