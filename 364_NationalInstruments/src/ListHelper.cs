@@ -27,7 +27,7 @@ namespace NationalInstruments
         /// <summary>
         /// Removes every item that matches and returns how many were removed.
         /// </summary>
-        public static int RemoveWhere<T>(IList<T> list, Func<T, bool> match)
+        public static int RemoveWhere<T>(this IList<T> list, Func<T, bool> match)
         {
             var removed = 0;
             for (var i = list.Count - 1; i >= 0; i--)
@@ -47,6 +47,45 @@ namespace NationalInstruments
         public static int DeleteWhere<T>(this IList<T> list, Func<T, bool> match) => RemoveWhere(list, match);
 
         /// <summary>
+        /// Returns the index of the first item equal to <paramref name="item"/>, or -1 when none is.
+        /// </summary>
+        public static int IndexOf<T>(IEnumerable<T> items, T item)
+        {
+            return FindIndex(items, candidate => EqualityComparer<T>.Default.Equals(candidate, item));
+        }
+
+        /// <summary>
+        /// Returns the index of the first item that matches, or -1 when none does.
+        /// </summary>
+        public static int FindIndex<T>(IEnumerable<T> items, Func<T, bool> match)
+        {
+            var index = 0;
+            foreach (var item in items)
+            {
+                if (match(item))
+                {
+                    return index;
+                }
+                index++;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// Returns the targets of the list's weak references that are still alive and of type <typeparamref name="T"/>.
+        /// </summary>
+        public static IEnumerable<T> GetAlive<T>(this IEnumerable<WeakReference> references) where T : class
+        {
+            foreach (var reference in references)
+            {
+                if (reference.Target is T target)
+                {
+                    yield return target;
+                }
+            }
+        }
+
+        /// <summary>
         /// Returns the number of dimensions of the list: the rank of an array, else 1.
         /// </summary>
         public static int GetRank(this IList list)
@@ -58,7 +97,7 @@ namespace NationalInstruments
         /// <summary>
         /// Returns the number of items in the list.
         /// </summary>
-        public static int GetLength(IList list)
+        public static int GetLength(this IList list)
         {
             return list.Count;
         }

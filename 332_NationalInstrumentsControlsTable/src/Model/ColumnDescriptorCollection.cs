@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Tables.Model
 {
@@ -23,6 +24,15 @@ namespace NationalInstruments.Controls.Tables.Model
         /// </summary>
         public ColumnDescriptorCollection()
             :base(Array.Empty<PropertyDescriptor>())
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of <see cref="ColumnDescriptorCollection"/> holding the given descriptors.
+        /// </summary>
+        /// <param name="columns">The descriptors, in order.</param>
+        public ColumnDescriptorCollection(PropertyDescriptor[] columns)
+            : base(columns)
         {
         }
 

@@ -95,7 +95,7 @@ namespace NationalInstruments.Controls.Tables.Model
         /// </summary>
         /// <param name="value">The object to check </param>
         /// <returns>true if the object is numeric, otherwise false</returns>
-        public static bool IsNumericValue(object value)
+        public static bool IsNumericValue(this object value)
         {
             Type type = value?.GetType();
             return _numericTypes.Contains(type);

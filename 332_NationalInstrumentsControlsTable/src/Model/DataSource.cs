@@ -758,7 +758,7 @@ namespace NationalInstruments.Controls.Tables.Model
                     {
                         // A null column clears every message of the row; otherwise only messages
                         // reported on that exact column instance go.
-                        var removemessage = hintColumn == null || message.ReportingColumn == hintColumn;
+                        var removemessage = hintColumn == null || message.HintColumn == hintColumn;
                         if (removemessage)
                         {
                             // Keep these messages around so that we can notify our observers that the messages

@@ -184,4 +184,24 @@ namespace NationalInstruments.Controls.Tables.Model
         /// <returns>A list of grouping possible for the given sort description.</returns>
         IEnumerable<GroupDescription> GroupBy(SortDescription sortDescription);
     }
+
+    /// <summary>
+    /// A data source over rows of type <typeparamref name="T"/>: the rows in order, the observers of their changes and
+    /// the messages that rows report.
+    /// </summary>
+    /// <typeparam name="T">The class of the data rows.</typeparam>
+    public interface IDataSource<T> : IDataSource, IDataNotificationManager<T>, IReadOnlyList<T>
+    {
+        IEnumerable<IMessage<T>> GetMessages(T row);
+
+        void AddMessage(IMessage<T> message);
+
+        void AddMessages(IEnumerable<IMessage<T>> messages);
+
+        void RemoveMessage(IMessage<T> message);
+
+        void ClearMessages(T rowContent, IDataColumn hintColumn);
+
+        void FlushMessages();
+    }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using NationalInstruments.Controls.Numerics;
 
 namespace NationalInstruments.Controls.Tables.Model
 {

@@ -14,23 +14,24 @@ namespace NationalInstruments.Controls.Tables.View
     using Primitives;
     using ViewModel;
     using VisualTreeWalker = Core.VisualTreeWalker;
+    using SortDescription = Model.SortDescription;
 
     public static class BehaviorHelpers
     {
         public static readonly DependencyProperty ColumnDescriptorProperty =
             DependencyProperty.RegisterAttached("ColumnDescriptor", typeof(ColumnDescriptor), typeof(BehaviorHelpers), new PropertyMetadata(null));
 
-        public static void SetColumnDescriptor(DependencyObject element, ColumnDescriptor value)
+        public static void SetColumnDescriptor(this DependencyObject element, ColumnDescriptor value)
         {
             element.SetValue(ColumnDescriptorProperty, value);
         }
 
-        public static ColumnDescriptor GetColumnDescriptor(DependencyObject element)
+        public static ColumnDescriptor GetColumnDescriptor(this DependencyObject element)
         {
             return (ColumnDescriptor)element.GetValue(ColumnDescriptorProperty);
         }
 
-        public static IDataColumn? GetDataColumn(DependencyObject element)
+        public static IDataColumn? GetDataColumn(this DependencyObject element)
         {
             return BehaviorHelpers.GetColumnDescriptor(element)?.Column;
         }
@@ -40,7 +41,7 @@ namespace NationalInstruments.Controls.Tables.View
         /// a tree column is redirected to its associated path column, so the sort description names
         /// the path column.
         /// </summary>
-        public static ListSortDirection? PerformSort(ColumnDescriptor columnDescriptor, ListSortDirection direction, SctGroupViewModel group, bool primarySort)
+        public static ListSortDirection? PerformSort(this ColumnDescriptor columnDescriptor, ListSortDirection direction, SctGroupViewModel group, bool primarySort)
         {
             var shouldSort = true;
             var dataColumn = columnDescriptor.Column;

@@ -14,11 +14,11 @@ namespace NationalInstruments.Controls.Tables.View
             // A non-bool or null value falls through to the gray gradient.
             if (value is bool isDuplicate && isDuplicate)
             {
-                return PlatformBrushes.NIHighlight.Brush;
+                return PlatformBrushes.NIHighlightBrush.Brush;
             }
 
             var notDuplicateStart = ((SolidColorBrush)PlatformBrushes.NIGrayCool92.Brush).Color;
-            var notDuplicateEnd = ((SolidColorBrush)PlatformBrushes.NIGrayCool88.Brush).Color;
+            var notDuplicateEnd = ((SolidColorBrush)PlatformBrushes.NIGrayCool88Brush.Brush).Color;
             // An angle of 90 runs the gradient top to bottom, from the lighter to the darker gray.
             return new LinearGradientBrush(notDuplicateStart, notDuplicateEnd, 90);
         }

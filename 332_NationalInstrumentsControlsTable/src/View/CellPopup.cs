@@ -57,7 +57,7 @@ namespace NationalInstruments.Controls.Tables.View
             if (cell is null || !cell.IsEditable || cell.Column is null)
             {
                 var voidColumnName = XName.Get("VoidColumn");
-                return new DataColumn(voidColumnName, voidColumnName.LocalName, typeof(void), isVisible: false);
+                return new DataColumn(voidColumnName, voidColumnName.LocalName, typeof(void), false);
             }
 
             return cell.Column;

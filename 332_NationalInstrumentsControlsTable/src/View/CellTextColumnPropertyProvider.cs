@@ -58,13 +58,13 @@ namespace NationalInstruments.Controls.Tables.View
 
         internal Brush CellTextForeground(SctRowViewModel row, ColumnDescriptor columnDescriptor)
         {
-            return IsWhiteForeground(row, columnDescriptor) ? PlatformBrushes.NITrueWhite : PlatformBrushes.NIBlack;
+            return IsWhiteForeground(row, columnDescriptor) ? PlatformBrushes.NITrueWhiteBrush : PlatformBrushes.NIBlackBrush;
         }
 
         internal Brush RowIconMaskBrush(SctRowViewModel row, ColumnDescriptor columnDescriptor)
         {
             // Null means no mask is applied to the icon.
-            return IsWhiteForeground(row, columnDescriptor) ? PlatformBrushes.NITrueWhite : null;
+            return IsWhiteForeground(row, columnDescriptor) ? PlatformBrushes.NITrueWhiteBrush : null;
         }
 
         internal bool IsWhiteForeground(SctRowViewModel row, ColumnDescriptor columnDescriptor)

@@ -113,10 +113,10 @@ namespace NationalInstruments.Controls.Tables.View
             // selected, so this check must come before the selection check.
             if (IsFrozenColumn(columnDescriptor) && StyleFrozenColumnsLikeRowHeaders)
             {
-                return PlatformBrushes.NICoolWhite;
+                return PlatformBrushes.NICoolWhiteBrush;
             }
 
-            return IsCellSelected(row, columnDescriptor) ? PlatformBrushes.NIHighlight : PlatformBrushes.Transparent;
+            return IsCellSelected(row, columnDescriptor) ? PlatformBrushes.NIHighlightBrush : PlatformBrushes.Transparent;
         }
 
         internal Visibility CellDividerVisibility(SctRowViewModel row, ColumnDescriptor columnDescriptor)
@@ -143,7 +143,7 @@ namespace NationalInstruments.Controls.Tables.View
         {
             // The knurling turns white on a selected cell so it stays visible against the
             // highlight background.
-            return IsCellSelected(row, columnDescriptor) ? PlatformBrushes.NICoolWhite : PlatformBrushes.NIGrayNeutral68;
+            return IsCellSelected(row, columnDescriptor) ? PlatformBrushes.NICoolWhiteBrush : PlatformBrushes.NIGrayNeutral68;
         }
 
         internal Visibility FrozenCellBorderVisibility(SctRowViewModel row,

@@ -12,6 +12,9 @@ using System.Windows.Threading;
 
 namespace NationalInstruments.Controls.Tables.View
 {
+    using DataGrid = System.Windows.Controls.DataGrid;
+    using DataGridCellInfo = System.Windows.Controls.DataGridCellInfo;
+
     /// <summary>
     /// Extension methods for the @(System.Windows.Controls.DataGridCell) class.
     /// </summary>

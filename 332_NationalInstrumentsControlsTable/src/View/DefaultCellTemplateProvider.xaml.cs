@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;
-using NationalInstruments.Controls.Tables.ViewResourceHelpers;
 
 namespace NationalInstruments.Controls.Tables.View
 {

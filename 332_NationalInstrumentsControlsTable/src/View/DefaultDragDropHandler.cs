@@ -5,8 +5,8 @@ using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Core;
 using DataObject = NationalInstruments.Core.DataObject;
 using DragDrop = NationalInstruments.Core.DragDrop;
-using DragDropEffects = NationalInstruments.Core.DragDropEffects;
-using DragDropKeyStates = NationalInstruments.Core.DragDropKeyStates;
+using DragDropEffects = System.Windows.DragDropEffects;
+using DragDropKeyStates = System.Windows.DragDropKeyStates;
 
 namespace NationalInstruments.Controls.Tables.View
 {

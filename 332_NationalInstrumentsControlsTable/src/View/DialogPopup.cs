@@ -56,7 +56,7 @@ namespace NationalInstruments.Controls.Tables.View
         /// <summary>
         /// Color of text
         /// </summary>
-        protected virtual Brush TextColor => PlatformBrushes.NIBlack;
+        protected virtual Brush TextColor => PlatformBrushes.NIBlackBrush;
 
         protected virtual Button CreateDialogButton(string label)
 		{
@@ -71,8 +71,8 @@ namespace NationalInstruments.Controls.Tables.View
 		{
 			return new Border
 			{
-				Background = PlatformBrushes.NICoolWhite,
-				BorderBrush = PlatformBrushes.NIHighlight,
+				Background = PlatformBrushes.NICoolWhiteBrush,
+				BorderBrush = PlatformBrushes.NIHighlightBrush,
 				BorderThickness = new Thickness(1),
 			};
 		}

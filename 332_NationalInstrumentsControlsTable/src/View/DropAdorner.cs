@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
-using NationalInstruments.Controls.Tables.View.Configuration;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Controls.Tables.View
@@ -35,13 +34,13 @@ namespace NationalInstruments.Controls.Tables.View
 			switch (_position)
 			{
 				case DropPosition.DropOnRow:
-					drawingContext.DrawRectangle(null, new Pen(PlatformBrushes.NIBlue, 1), _rect);
+					drawingContext.DrawRectangle(null, new Pen(PlatformBrushes.NIBlueBrush, 1), _rect);
 					break;
 				case DropPosition.DropAboveRow:
-					drawingContext.DrawLine(new Pen(PlatformBrushes.NIBlue, 3), _rect.TopLeft, _rect.TopRight);
+					drawingContext.DrawLine(new Pen(PlatformBrushes.NIBlueBrush, 3), _rect.TopLeft, _rect.TopRight);
 					break;
 				case DropPosition.DropBelowRow:
-					drawingContext.DrawLine(new Pen(PlatformBrushes.NIBlue, 3), _rect.BottomLeft, _rect.BottomRight);
+					drawingContext.DrawLine(new Pen(PlatformBrushes.NIBlueBrush, 3), _rect.BottomLeft, _rect.BottomRight);
 					break;
 			}
 		}

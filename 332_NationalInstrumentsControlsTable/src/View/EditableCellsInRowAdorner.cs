@@ -41,7 +41,7 @@ namespace NationalInstruments.Controls.Tables.View
 		{
 			// Every pen and brush is frozen once here, so none can be changed later and all are
 			// reused on each render.
-			_lightBackgroundCellOutlinePen = new Pen(PlatformBrushes.NIBlack, 1);
+			_lightBackgroundCellOutlinePen = new Pen(PlatformBrushes.NIBlackBrush, 1);
 			_lightBackgroundCellOutlinePen.Freeze();
 
 			// The colors come from application resources. The cast throws if the resource is
@@ -52,7 +52,7 @@ namespace NationalInstruments.Controls.Tables.View
 			_lightBackgroundCellFillBrush.Opacity = 0.15;
 			_lightBackgroundCellFillBrush.Freeze();
 
-			_darkBackgroundCellOutlinePen = new Pen(PlatformBrushes.NITrueWhite, 1);
+			_darkBackgroundCellOutlinePen = new Pen(PlatformBrushes.NITrueWhiteBrush, 1);
 			_darkBackgroundCellOutlinePen.Freeze();
 
 			Color darkBgColor = (Color)Application.Current.Resources["NITrueWhite"];

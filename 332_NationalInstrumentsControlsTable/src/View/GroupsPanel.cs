@@ -9,6 +9,7 @@ using System.Windows.Media;
 using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Controls.Tables.View;
+using SystemParameters = System.Windows.SystemParameters;
 
 namespace NationalInstruments.Controls.Tables.View
 {

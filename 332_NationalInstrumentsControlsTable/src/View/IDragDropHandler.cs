@@ -4,9 +4,8 @@ using System.Windows.Controls.Primitives;
 using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Tooltips;
 using NationalInstruments.Restricted.Controls.Tables.View;
-using DragDropKeyStates = NationalInstruments.Core.DragDropKeyStates;
+using DragDropKeyStates = System.Windows.DragDropKeyStates;
 
 
 namespace NationalInstruments.Controls.Tables.View

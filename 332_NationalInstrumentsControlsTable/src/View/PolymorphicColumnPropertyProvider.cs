@@ -19,8 +19,8 @@ namespace NationalInstruments.Controls.Tables.View
         /// Falls back to system brushes when the platform brush is null, so the dim brush below
         /// always has a source to clone.
         /// </summary>
-        private static readonly Brush _blackBrush = PlatformBrushes.NIBlack.Brush ?? Brushes.Black;
-        private static readonly Brush _whiteBrush = PlatformBrushes.NITrueWhite.Brush ?? Brushes.White;
+        private static readonly Brush _blackBrush = PlatformBrushes.NIBlackBrush.Brush ?? Brushes.Black;
+        private static readonly Brush _whiteBrush = PlatformBrushes.NITrueWhiteBrush.Brush ?? Brushes.White;
         /// <summary>
         /// Must be declared after _blackBrush, because static fields initialize in order and
         /// BuildDimBrush would otherwise receive null.

@@ -20,9 +20,9 @@ namespace NationalInstruments.Controls.Tables.View
         {
             // Freezing the pens makes them read-only, so WPF can share them across renders without
             // change tracking.
-            _lightBackgroundPen = new Pen(PlatformBrushes.NIHighlight, 1);
+            _lightBackgroundPen = new Pen(PlatformBrushes.NIHighlightBrush, 1);
             _lightBackgroundPen.Freeze();
-            _darkBackgroundPen = new Pen(PlatformBrushes.NIWhiteBlue, 1);
+            _darkBackgroundPen = new Pen(PlatformBrushes.NIWhiteBlueBrush, 1);
             _darkBackgroundPen.Freeze();
         }
 

@@ -39,13 +39,13 @@ namespace NationalInstruments.Controls.Tables.View
                 case RowStyleType.Root:
                     return PlatformBrushes.NIBlueGray.Brush;
                 case RowStyleType.RootSelected:
-                    return PlatformBrushes.NIBlueAccent.Brush;
+                    return PlatformBrushes.NIBlueAccentBrush.Brush;
                 case RowStyleType.ChildBlue:
-                    return PlatformBrushes.NIBackground.Brush;
+                    return PlatformBrushes.NIBackgroundBrush.Brush;
                 case RowStyleType.ChildWhite:
-                    return PlatformBrushes.NICoolWhite.Brush;
+                    return PlatformBrushes.NICoolWhiteBrush.Brush;
                 case RowStyleType.ChildSelected:
-                    return PlatformBrushes.NIHighlight.Brush;
+                    return PlatformBrushes.NIHighlightBrush.Brush;
                 default:
                     return PlatformBrushes.Transparent.Brush;
             }

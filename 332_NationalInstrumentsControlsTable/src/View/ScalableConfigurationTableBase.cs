@@ -1,5 +1,3 @@
-using NationalInstruments.AssemblyResources;
-using NationalInstruments.Controls.Internal.Data;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;

@@ -11,7 +11,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interactivity;
 using System.Windows.Media;
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;
@@ -20,9 +19,12 @@ using PlatformCommandBinding = System.Windows.Input.CommandBinding;
 using PlatformInputBinding = System.Windows.Input.InputBinding;
 using DragDrop = NationalInstruments.Core.DragDrop;
 using DragEventArgs = NationalInstruments.Core.DragEventArgs;
-using DragDropEffects = NationalInstruments.Core.DragDropEffects;
+using DragDropEffects = System.Windows.DragDropEffects;
 
 namespace NationalInstruments.Controls.Tables.View {
+	using DataViewerLength = System.Windows.Controls.DataGridLength;
+	using DataViewerLengthUnitType = System.Windows.Controls.DataGridLengthUnitType;
+
 	/// <summary>
 	/// DataViewerBehavior is the baseclass that bridges a ScalableConfigurationTable with the an instance of StationConfig.Model
 	/// DataViewer is our version of the Grid control that allows us to have virtualization of the rows and columns.
@@ -312,7 +314,7 @@ namespace NationalInstruments.Controls.Tables.View {
 			DataViewer.Focusable = Focusable;
 
 			// Only the vertical trim flag is cleared; other trim modes stay as configured.
-			DataViewer.TrimToData &= ~TrimToDataModes.TopBottom;  // If TrimToData is enabled vertically, Groups won't be aligned with each other.
+			DataViewer.TrimToData &= ~TrimToDataModes.Rows;  // If TrimToData is enabled vertically, Groups won't be aligned with each other.
 
 			// This sets the DataViewer to the correct offset as defined in the StationConfig Model
 			SetDataViewerOffset();
@@ -775,7 +777,7 @@ namespace NationalInstruments.Controls.Tables.View {
 				// Model ranges are local, but the grid selects by treeble row, so the start is
 				// converted first. The range is assumed to stay contiguous in treeble rows for its
 				// length.
-				int firstChildIndex = range.StartIndex.LocalToLocalTreebleIndex(SctGroupViewModel);
+				int firstChildIndex = SctGroupViewModel.LocalToLocalTreebleIndex(range.StartIndex);
 				var rangeStart = new TableIndex(firstChildIndex, 0);
 				var rangeEnd = new TableIndex(firstChildIndex + range.Length - 1, 0);
 				DataViewer.Select(rangeStart, rangeEnd);
@@ -1165,6 +1167,21 @@ namespace NationalInstruments.Controls.Tables.View {
 			}
 		}
 
+		/// <summary>
+		/// Perform actions in response to a mouse click on a live data cell: its text box takes the focus and its
+		/// text is selected.
+		/// </summary>
+		private void HandleLiveDataCellClickBehavior(SctDataViewerCell niCell, DependencyObject source) {
+			if (niCell.Column.LiveDataColumn && source != null) {
+				var textBox = VisualTreeWalker.FindAncestorOfType<TextBox>(source);
+				if (textBox != null) {
+					textBox.Focus();
+					// SelectAll is queued so it runs after the focus change finishes.
+					UIDispatcher?.BeginInvoke(PlatformDispatcherPriority.Input, () => true, () => textBox.SelectAll(), nameof(HandleLiveDataCellClickBehavior));
+				}
+			}
+		}
+
 		private void HandleDragDropCellClickBehavior(SctDataViewerCell niCell, bool isInlineEditableArea) {
 			if (IsDragDropCell(niCell) && niCell.ColumnDescriptor is DragDropColumnDescriptor && !isInlineEditableArea && !KeyboardHelpers.IsShiftKeyDown() && !niCell.IsColumnHeader) {
 				_mouseDown = true;
@@ -1263,7 +1280,7 @@ namespace NationalInstruments.Controls.Tables.View {
 		private static bool IsPointWithinCheckboxRect(ICell cell, SMPoint point) {
 			// The offset of 7 places the rectangle's top-left corner relative to the centre, so a
 			// 14-by-14 box would be centred on the cell.
-			var topLeftCheckboxPoint = cell.Bounds.GetCenter().OffsetBy(-7, -7);
+			var topLeftCheckboxPoint = cell.Bounds.GetCenter().Offseted(-7, -7);
 			var targetRect = new Rect(topLeftCheckboxPoint, CheckBoxThemeProperties.DefaultCheckboxSize);
 			return targetRect.Contains(point);
 		}
@@ -1282,7 +1299,7 @@ namespace NationalInstruments.Controls.Tables.View {
 			_treeCellSingleClickTimer.Stop();
 			// The row comes from the focused cell, not the click position, so it assumes the click
 			// already moved focus.
-			var expanderClickedTreebleIndex = FocusedRowIndex.GlobalToGlobalTreebleIndex(SctGroupViewModel);
+			var expanderClickedTreebleIndex = SctGroupViewModel.GlobalToGlobalTreebleIndex(FocusedRowIndex);
 			// With drag-and-drop on, a drag-drop column sits before the tree column, so the view
 			// index shifts by one.
 			var tempTreeIndex = EnableDragDrop ? SctViewModel.TreeColumnIndex + 1 : SctViewModel.TreeColumnIndex;
@@ -1373,7 +1390,7 @@ namespace NationalInstruments.Controls.Tables.View {
 		}
 
 		private void UpdateCurrentCellIndexIfNeeded(int localRowIndex) {
-			var currentTableIndex = new TableIndex(localRowIndex.LocalToLocalTreebleIndex(SctGroupViewModel),
+			var currentTableIndex = new TableIndex(SctGroupViewModel.LocalToLocalTreebleIndex(localRowIndex),
 				GetViewColumnIndex(SctViewModel.LastClickedColumn));
 			// We avoid setting the current cell index to invalid, because many control templates assume the current column is valid
 			if (DataViewer.CurrentCellIndex != currentTableIndex && currentTableIndex.RowIndex >= 0) {
@@ -1616,7 +1633,7 @@ namespace NationalInstruments.Controls.Tables.View {
 			var startIndicesArray = new List<TableIndex>();
 			var endIndicesArray = new List<TableIndex>();
 			foreach (var range in ranges) {
-				int localStartTreebleIndex = range.StartIndex.LocalToLocalTreebleIndex(SctGroupViewModel);
+				int localStartTreebleIndex = SctGroupViewModel.LocalToLocalTreebleIndex(range.StartIndex);
 				startIndicesArray.Add(new TableIndex(localStartTreebleIndex, 0));
 				// The end index is start plus Length minus 1, inclusive. For example, start 4 with
 				// Length 3 selects treeble rows 4 through 6.

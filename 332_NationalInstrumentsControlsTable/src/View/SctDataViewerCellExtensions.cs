@@ -1,6 +1,5 @@
 using System.Windows;
 using NationalInstruments.Controls.Primitives.Tables;
-using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;
 

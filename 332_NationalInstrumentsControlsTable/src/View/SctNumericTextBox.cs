@@ -4,7 +4,6 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Tables.Model;
 using System.Windows.Controls;
-using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.Tables.ViewModel;
 

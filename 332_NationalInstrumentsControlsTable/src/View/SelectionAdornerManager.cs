@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Threading;
 using NationalInstruments.Controls.Primitives.Tables;
-using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.Core;
 

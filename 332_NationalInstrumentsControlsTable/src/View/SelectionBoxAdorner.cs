@@ -36,7 +36,7 @@ namespace NationalInstruments.Controls.Tables.View
             {
                 drawingContext.DrawRectangle(
                     null,
-                    new Pen(PlatformBrushes.NIHighlight, 1),
+                    new Pen(PlatformBrushes.NIHighlightBrush, 1),
                     Nudge(rect));
             }
         }

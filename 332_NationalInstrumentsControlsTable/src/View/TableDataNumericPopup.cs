@@ -9,7 +9,6 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Tables;
 using NationalInstruments.Controls.Tables.Model;
 using System.Threading;
-using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Controls.Tables.View
@@ -102,12 +101,10 @@ namespace NationalInstruments.Controls.Tables.View
             {
                 NumericTextBox.Focus();
                 var data = (ITableDataNumericValue<T>)Cell.Value;
-                NumericTextBox.ValueFormatter = data.ValueFormatter;
+                NumericTextBox.ValueFormatter = (ValueFormatter)data.ValueFormatter;
                 NumericTextBox.Value = data.Value;
 
-                NumericTextBox.Maximum = data.MaximumValue;
-
-                NumericTextBox.Minimum = data.MinimumValue;
+                NumericTextBox.Range = new Range<T>(data.MinimumValue, data.MaximumValue);
 
                 NumericUnitDescription.SetAnnotation(NumericTextBox, data.FormattedUnits);
             }));

@@ -1,6 +1,5 @@
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Core;
-using NationalInstruments.NETComponentModel;
 using System.Windows;
 
 namespace NationalInstruments.Controls.Tables.ViewModel

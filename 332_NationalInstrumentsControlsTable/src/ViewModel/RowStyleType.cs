@@ -20,5 +20,8 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
 		/// <summary>The style for a row that has been selected and has a parent.</summary>
 		ChildSelected,
+
+		/// <summary>The style for a row drawn with no row style background.</summary>
+		None,
 	}
 }

@@ -8,6 +8,8 @@ using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Tables.Model;
+using GroupDescription = NationalInstruments.Controls.Tables.Model.GroupDescription;
+using SortDescription = NationalInstruments.Controls.Tables.Model.SortDescription;
 using NationalInstruments.SCT;
 using NationalInstruments.SCT.Resources;
 

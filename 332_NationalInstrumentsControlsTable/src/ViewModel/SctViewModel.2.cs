@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls.Tables.Model;
+using GroupDescription = NationalInstruments.Controls.Tables.Model.GroupDescription;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Controls.Tables.ViewModel
@@ -100,7 +101,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 		/// <inheritdoc />
 		public virtual void ModelPropertyChanged(string propertyName)
 		{
-			if (propertyName == nameof(IDataSource.Count))
+			if (propertyName == nameof(IDataSource<T>.Count))
 			{
 				// When Count falls to zero, everything is treated as cleared, and view models and
 				// selection are reset before the count properties are raised.

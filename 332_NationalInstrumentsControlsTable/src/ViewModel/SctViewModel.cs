@@ -11,10 +11,10 @@ namespace NationalInstruments.Controls.Tables.ViewModel
     using System.Windows;
     using NationalInstruments;
     using NationalInstruments.Controls.Tables.Model;
+    using GroupDescription = NationalInstruments.Controls.Tables.Model.GroupDescription;
+    using SortDescription = NationalInstruments.Controls.Tables.Model.SortDescription;
     using NationalInstruments.Controls.Tables.ViewModel;
     using System.Windows.Input;
-    using SearchingAndSorting;
-    using Behavior;
     using NationalInstruments.Controls.Primitives.Tables;
     using NationalInstruments.Core;
     #endregion
@@ -430,7 +430,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
         private void UpdateSelectionAfterGrouping(ISet<object> selectedIds)
         {
-            SelectRangesOnly(GetRowRangesFromIds(selectedIds));
+            this.SelectRangesOnly(GetRowRangesFromIds(selectedIds));
 
             // No UI when running in unit tests.
             if (Application.Current != null)
@@ -471,7 +471,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
             {
                 // The row is a local index in that group, because group selections are local.
                 var row = firstSelectGroup.SelectedRowRanges.First().StartIndex;
-                var column = firstSelectGroup.VisibleColumns.Select(c => c.Column).IndexOf(_lastSetColumn);
+                var column = ListHelper.IndexOf(firstSelectGroup.VisibleColumns.Select(c => c.Column), _lastSetColumn);
                 firstSelectGroup.CellIndexToFocusWhenBehaviorAttaches = new TableIndex(row, column);
             }
         }
@@ -554,7 +554,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         /// <param name="range">The SelectionRange to select.</param>
         public void SelectRange(DataRowRange range)
         {
-            using (BeginSelectionChange())
+            using (this.BeginSelectionChange())
             {
                 DeselectOrReselectRange(range, true);
             }
@@ -566,7 +566,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         /// <param name="range">The SelectionRange to deselect.</param>
         public void DeselectRange(DataRowRange range)
         {
-            using (BeginSelectionChange())
+            using (this.BeginSelectionChange())
             {
                 DeselectOrReselectRange(range, false);
             }
@@ -661,6 +661,25 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         }
 
         /// <summary>
+        /// Adds a local range to a group's selection. In a tree only the expanded rows are selected, so
+        /// collapsed rows inside the range split it into several ranges.
+        /// </summary>
+        private void SelectRangeInGroup(SctGroupViewModel group, DataRowRange localRange)
+        {
+            if (IsTree)
+            {
+                foreach (var selectedSubRange in ConsolidateIntoRanges(localRange.Indices.Where(group.IsRowExpanded)))
+                {
+                    group.AddSelectedRange(selectedSubRange);
+                }
+            }
+            else
+            {
+                group.AddSelectedRange(localRange);
+            }
+        }
+
+        /// <summary>
         /// Removes one local range from a group's selection and keeps the parts of each selected
         /// range outside it. For example, selected [2..9] minus [4..5] leaves [2..3] and [6..9].
         /// </summary>
@@ -705,7 +724,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         /// <param name="except">The SctGroupViewModel that should not be cleared.</param>
         public void ClearSelectionInOtherGroups(SctGroupViewModel except)
         {
-            using (BeginSelectionChange())
+            using (this.BeginSelectionChange())
             {
                 // Passing null clears every group, since no group equals null.
                 AllGroupViewModels.Where(group => group != except).ForEach(group => group.ClearSelection());
@@ -714,7 +733,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
         internal void ClearSelectionInGroup(SctGroupViewModel group)
         {
-            using (BeginSelectionChange())
+            using (this.BeginSelectionChange())
             {
                 group.ClearSelection();
             }
@@ -797,7 +816,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
             }
 
             AllGroupViewModels.ForEach(group => group.Filter());
-            SelectRangesOnly(GetRowRangesFromIds(selectedIds));
+            this.SelectRangesOnly(GetRowRangesFromIds(selectedIds));
 
             filterChronograph.CheckNullStop();
             this.Metrics.CheckNullStartRenderViewTimer(MetricsExtensions.ViewFilter);
@@ -822,7 +841,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
                 FrozenColumnCount++;
             }
 
-            SelectRangesOnly(GetRowRangesFromIds(selectedIds));
+            this.SelectRangesOnly(GetRowRangesFromIds(selectedIds));
 
             clearFilterChronograph.CheckNullStop();
             this.Metrics.CheckNullStartRenderViewTimer(MetricsExtensions.ViewClearFilter);
@@ -876,7 +895,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         {
             var selectedIds = GetRowIds(SelectedRowRanges.Indices());
             _dataSource.Sort();
-            SelectRangesOnly(GetRowRangesFromIds(selectedIds));
+            this.SelectRangesOnly(GetRowRangesFromIds(selectedIds));
         }
         #endregion
 

@@ -497,7 +497,7 @@ namespace NationalInstruments.Core
 			PlatformVisual dragSource,
 			object data,
 			DragDropEffects allowedEffects,
-			Action<DragDropEffects> dragComplete)
+			Action<DragDropEffects> dragComplete = null)
 		{
 			// This is read before FinishDragDrop because FinishDragDrop resets InDragDrop; it is
 			// needed later to decide whether a restarted click-placement drag should send an

@@ -47,6 +47,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Combines a hash code with the hash codes of the items taken in any order (see
+        /// <see cref="CombineHashCodesOrderInvariant(IEnumerable)"/>).
+        /// </summary>
+        public static int CombineHashCodesOrderInvariant(int hash, IEnumerable items)
+        {
+            return CombineHashCodes(hash, items.CombineHashCodesOrderInvariant());
+        }
+
+        /// <summary>
         /// Combines the hash codes of the items in any order: the same items in another order give the same hash
         /// code; a null item counts as 0.
         /// </summary>

@@ -705,7 +705,7 @@ namespace NationalInstruments.Core
     /// T may be inferred as object instead of the underlying enum type.</param>
     /// <returns>Returns a non-empty string.  If the enum value doesn't have a display name, then this returns
     /// the string value of the enum as a fallback.</returns>
-    public static string GetLocalizedEnumString<T>(T enumValue, Type enumType)
+    public static string GetLocalizedEnumString<T>(this T enumValue, Type enumType)
     {
       string displayName = GetLocalizedEnumString(enumValue, enumType, null);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 
 namespace NationalInstruments.Core
@@ -57,6 +58,15 @@ namespace NationalInstruments.Core
         public static void AssertIsNotNull(uint errorId, object value, string message)
         {
             Assert(errorId, value != null, message);
+        }
+
+        /// <summary>
+        /// Reports an internal error with <paramref name="errorId"/> when <paramref name="actual"/> is not equal to
+        /// <paramref name="expected"/>.
+        /// </summary>
+        public static void AssertAreEqual<T>(uint errorId, T expected, T actual, string message)
+        {
+            Assert(errorId, EqualityComparer<T>.Default.Equals(expected, actual), message);
         }
 
         /// <summary>

@@ -48,6 +48,7 @@ namespace NationalInstruments.Core
         private static PlatformBrush _niBlackBrush;
         private static PlatformBrush _niTrueWhiteBrush;
         private static PlatformBrush _niGrayCool36;
+        private static PlatformBrush _niBlueGray;
         private static PlatformBrush _niGray;
         private static PlatformBrush _niWarning;
 
@@ -251,6 +252,18 @@ namespace NationalInstruments.Core
                     _niTrueWhiteBrush = LoadFromResource("NITrueWhiteBrush");
                 }
                 return _niTrueWhiteBrush;
+            }
+        }
+
+        public static PlatformBrush NIBlueGray
+        {
+            get
+            {
+                if (_niBlueGray == PlatformBrush.NullBrush)
+                {
+                    _niBlueGray = LoadFromResource("NIBlueGrayBrush");
+                }
+                return _niBlueGray;
             }
         }
 

@@ -46,6 +46,38 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Captures the mouse to <paramref name="element"/>, with its subtree when <paramref name="captureSubtree"/> is
+        /// true; a null element releases the capture.
+        /// </summary>
+        public static bool Capture(IInputElement element, bool captureSubtree)
+        {
+            return Mouse.Capture(element, captureSubtree ? CaptureMode.SubTree : CaptureMode.Element);
+        }
+
+        /// <summary>
+        /// Gets or sets where the left mouse button last went down, or <see cref="UIPosition.InvalidPosition"/>.
+        /// </summary>
+        public static UIPosition MouseLeftButtonDownPosition { get; set; } = UIPosition.InvalidPosition;
+
+        /// <summary>
+        /// Gets whether the user started a drag: the left button is still down and the mouse has moved farther than
+        /// the system drag distance from <see cref="MouseLeftButtonDownPosition"/>.
+        /// </summary>
+        public static bool UserStartedDrag(MouseEventArgs e)
+        {
+            var downPosition = MouseLeftButtonDownPosition;
+            if (e.LeftButton != MouseButtonState.Pressed || downPosition == UIPosition.InvalidPosition
+                || !((DependencyObject)downPosition.Reference is IInputElement reference))
+            {
+                return false;
+            }
+            var start = downPosition.GetPosition(downPosition.Reference);
+            var current = e.GetPosition(reference);
+            return Math.Abs(current.X - start.X) > SystemParameters.MinimumHorizontalDragDistance
+                || Math.Abs(current.Y - start.Y) > SystemParameters.MinimumVerticalDragDistance;
+        }
+
+        /// <summary>
         /// Sets the override cursor until the result is disposed, which restores the previous one.
         /// </summary>
         public static IDisposable SetMouseCursor(Cursor cursor)

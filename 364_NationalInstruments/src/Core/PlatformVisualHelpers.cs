@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 
@@ -168,5 +170,40 @@ namespace NationalInstruments.Core
                 PlatformVisual.CastToVisual(obj).PrintHierarchy(nameOptions, visualHierarchyKindHeader, printFullPaths, pathNameOptions);
             }
         }
+
+        /// <summary>
+        /// Returns the visual parent of the dependency object (the extension form of <see cref="VisualTreeWalker.GetParent"/>).
+        /// </summary>
+        public static PlatformVisual GetParent(this DependencyObject obj) => VisualTreeWalker.GetParent(obj);
+
+        /// <summary>
+        /// Returns the visual ancestors of the dependency object, nearest first.
+        /// </summary>
+        public static IEnumerable<PlatformVisual> GetVisualAncestors(this DependencyObject obj) => VisualTreeWalker.GetVisualAncestors(obj);
+
+        /// <summary>
+        /// Returns the first visual ancestor of the dependency object of type <typeparamref name="T"/>, or null.
+        /// </summary>
+        public static T FindAncestorOfType<T>(this DependencyObject obj) where T : class => VisualTreeWalker.FindAncestorOfType<T>(obj);
+
+        /// <summary>
+        /// Returns the dependency object when it is of type <typeparamref name="T"/>, else its first visual ancestor of that type.
+        /// </summary>
+        public static T FindSelfOrAncestorOfType<T>(this DependencyObject obj) where T : class => ((PlatformVisual)obj).FindSelfOrAncestorOfType<T>();
+
+        /// <summary>
+        /// Returns the first visual of type <typeparamref name="T"/> at or below the dependency object, or null.
+        /// </summary>
+        public static T FindVisualChild<T>(this DependencyObject obj) where T : class => VisualTreeWalker.FindVisualChild<T>(obj);
+
+        /// <summary>
+        /// Returns the first visual of type <typeparamref name="T"/> at or below the dependency object that passes the filter, or null.
+        /// </summary>
+        public static T FindVisualChild<T>(this DependencyObject obj, Func<T, bool> filter) where T : class => VisualTreeWalker.FindVisualChild<T>(obj, filter);
+
+        /// <summary>
+        /// Returns the visuals of type <typeparamref name="T"/> at or below the dependency object.
+        /// </summary>
+        public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject obj) where T : class => VisualTreeWalker.FindVisualChildren<T>(obj);
     }
 }

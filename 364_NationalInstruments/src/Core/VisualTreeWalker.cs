@@ -495,7 +495,7 @@ namespace NationalInstruments.Core
         /// <typeparam name="T">The type to search for.</typeparam>
         /// <param name="visual">The visual to start searching for visual children at.</param>
         /// <returns>The first direct child of type T.</returns>
-        public static T FindVisualChild<T>(PlatformVisual visual) where T : class
+        public static T FindVisualChild<T>(this PlatformVisual visual) where T : class
         {
             // Only the first match is needed. Because the search is lazy, it stops as soon as one
             // is found.
@@ -509,7 +509,7 @@ namespace NationalInstruments.Core
         /// <param name="visual">The visual to start searching for visual children at.</param>
         /// <param name="filter">The filter predicate to apply to the search.</param>
         /// <returns>The first direct child of type T, or null if one is not found.</returns>
-        public static T FindVisualChild<T>(PlatformVisual visual, Func<T, bool> filter) where T : class
+        public static T FindVisualChild<T>(this PlatformVisual visual, Func<T, bool> filter) where T : class
         {
             return FindVisualChildren<T>(visual, filter).FirstOrDefault();
         }

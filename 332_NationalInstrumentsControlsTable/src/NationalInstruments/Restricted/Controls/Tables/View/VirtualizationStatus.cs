@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Core.ViewModels;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Restricted.Core;
 using System.Windows;
