@@ -11,6 +11,8 @@ namespace NationalInstruments.Controls
         Far,
         /// <summary>The element is centred on the position and sized by its relative width and height alone (the vector render target's shapes).</summary>
         Absolute,
+        /// <summary>The elements are centred on their positions, and the outermost ones are moved inward to stay within their range (a polar radius axis's labels).</summary>
+        AllCenteredInward,
     }
 }
 

@@ -16,7 +16,7 @@ namespace NationalInstruments.Controls
     /// <typeparam name="TData">
     /// The type of data the scale represents.
     /// </typeparam>
-    public class Axis<TData> : RangeScale, ICartesianAxis, IGridLinesOwner
+    public class Axis<TData> : RangeScale, ICartesianAxis, IGridLinesOwner, IGraphChild, ISourceDataProvider
     {
         #region Fields
 

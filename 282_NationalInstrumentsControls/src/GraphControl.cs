@@ -60,10 +60,10 @@ namespace NationalInstruments.Controls.Primitives
         private Dictionary<int, object> _delayedChangedData;
 
         /// <summary>
-        /// Prepares the plot at the given index to receive new data.
+        /// Prepares the plots to receive new data, such as creating the plots that the data needs.
         /// </summary>
-        /// <param name="plotIndex">The index of the plot to be updated.</param>
-        protected abstract void PrepareForData(int plotIndex);
+        /// <param name="plotData">The new data of each updated plot, by plot index.</param>
+        protected abstract void PrepareForData(Dictionary<int, object> plotData);
 
         /// <summary>
         /// Refreshes the graph control by reprocessing the data of every plot in the graph.
@@ -293,9 +293,6 @@ namespace NationalInstruments.Controls.Primitives
                 var plotIndex = e.StartingIndex + i;
                 Log.Verbose(LogCategory, "Updating data for plot {0} to '{1}'.", plotIndex, item);
 
-                // The plot is prepared before its data is queued, because processing happens later
-                // in the change-complete callback and expects the plot to be ready.
-                PrepareForData(plotIndex);
                 changedData[plotIndex] = item;
             }
 
@@ -309,6 +306,8 @@ namespace NationalInstruments.Controls.Primitives
         private void ProcessData(IDictionary<int, object> changedData)
         {
             Log.Verbose(LogCategory, "Processing {0} Data updates.", changedData.Count);
+            // The plots are prepared before their data is processed, which expects them to be ready.
+            PrepareForData(changedData as Dictionary<int, object> ?? new Dictionary<int, object>(changedData));
             DataProcessor.ProcessData(changedData);
         }
 

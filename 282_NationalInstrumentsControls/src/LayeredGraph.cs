@@ -10,11 +10,13 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Threading;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.DataInfrastructure;
+using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Primitives
@@ -28,7 +30,7 @@ namespace NationalInstruments.Controls.Primitives
         "Microsoft.Maintainability",
         "CA1506:AvoidExcessiveClassCoupling",
         Justification = "TODO")]
-    public abstract class LayeredGraph : GraphBase, IQueryableGraph, IGraphBase, ISupportChildren
+    public abstract class LayeredGraph : GraphBase, IQueryableGraph, IGraphBase, ISupportChildren, IDispatchTarget
     {
         #region Data
         private readonly ObjectCollection _internalChildren = new ObjectCollection();
@@ -132,6 +134,40 @@ namespace NationalInstruments.Controls.Primitives
                 new PropertyMetadata(
                     PlotHitTestMode.DataValuesOnly,
                     HitTestModeChangedShim));
+
+        private static readonly DependencyPropertyKey ActualRenderModePropertyKey =
+            DependencyProperty.RegisterReadOnly(
+                "ActualRenderMode",
+                typeof(RenderMode),
+                typeof(LayeredGraph),
+                new PropertyMetadata(RenderMode.Vector));
+
+        /// <summary>
+        /// Identifies the NationalInstruments.Controls.LayeredGraph.ActualRenderMode dependency property.
+        /// </summary>
+        public static readonly DependencyProperty ActualRenderModeProperty = ActualRenderModePropertyKey.DependencyProperty;
+
+        /// <summary>
+        /// Identifies the NationalInstruments.Controls.LayeredGraph.TargetOrientation attached property: the orientation
+        /// of the plot-area edge that a scale presenter is placed along.
+        /// </summary>
+        public static readonly DependencyProperty TargetOrientationProperty =
+            DependencyProperty.RegisterAttached(
+                "TargetOrientation",
+                typeof(Orientation),
+                typeof(LayeredGraph),
+                new FrameworkPropertyMetadata(Orientation.Horizontal, FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>
+        /// Identifies the NationalInstruments.Controls.LayeredGraph.TargetPosition attached property: the side of the plot
+        /// area that a scale presenter is placed on.
+        /// </summary>
+        public static readonly DependencyProperty TargetPositionProperty =
+            DependencyProperty.RegisterAttached(
+                "TargetPosition",
+                typeof(RelativePosition),
+                typeof(LayeredGraph),
+                new FrameworkPropertyMetadata(default(RelativePosition), FrameworkPropertyMetadataOptions.Inherits));
 		#endregion
 
         /// <summary>
@@ -140,6 +176,8 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="dataProcessor">A custom data processor to use when rendering.</param>
         protected LayeredGraph(DataProcessorBase dataProcessor) : base(dataProcessor)
         {
+            // The licence is verified before anything else is set up.
+            this.VerifyLicense(LicenseCheck());
             Children = new ObjectCollection();
             InitializeInstance();
         }
@@ -163,7 +201,11 @@ namespace NationalInstruments.Controls.Primitives
         /// <see cref="P:NationalInstruments.Controls.LayeredGraph.RenderMode"/> property as well 
         /// as the number of data points.  
         /// </remarks>
-        public RenderMode ActualRenderMode => PlotArea.GetValueOrDefault(p => p.ActualRenderMode, RenderMode);
+        public RenderMode ActualRenderMode
+        {
+            get { return (RenderMode)GetValue(ActualRenderModeProperty); }
+            private set { SetValue(ActualRenderModePropertyKey, value); }
+        }
 
         /// <summary>
         /// Gets the children contained by this graph.  
@@ -440,8 +482,6 @@ namespace NationalInstruments.Controls.Primitives
 
         #region IQueryableGraph Members
 
-        internal abstract bool TryGetRelativeData(int plotIndex, out RelativeDataCollection data);
-
         public abstract PlotObserverCollection AllPlots { get; }
 
         public abstract ScaleObserverCollection AllScales { get; }
@@ -460,7 +500,7 @@ namespace NationalInstruments.Controls.Primitives
             IPlotObserver plot,
             int dataIndex);
 
-        protected abstract IList<IBuffer> FindValuesCore(
+        protected abstract BufferCollection FindValuesCore(
             IPlot plot,
             IRange horizontalRange,
             IRange verticalRange,
@@ -476,10 +516,105 @@ namespace NationalInstruments.Controls.Primitives
             double relativeValue,
             GraphQueryArgs args);
 
+        protected abstract IEnumerable<IList<PlotValue>> FindAdjacentValuesCore(
+            IPlotObserver plot,
+            double relativeValue,
+            Orientation orientation,
+            bool isInclusive);
+
+        protected abstract IEnumerable<IList<PlotValue>> FindNearestAdjacentValuesCore(
+            IPlotObserver plot,
+            Point relativePosition,
+            bool isInclusive);
+
+        /// <summary>
+        /// Gets the observer of a plot of this graph.
+        /// </summary>
+        protected virtual IPlotObserver GetPlotObserverCore(IPlot plot)
+        {
+            var index = AllPlots.IndexOf(plot);
+            return index >= 0 ? AllPlots[index] : null;
+        }
+
+        /// <summary>
+        /// Gets the observer of a scale of this graph.
+        /// </summary>
+        protected virtual IScaleObserver GetScaleObserverCore(IScale scale)
+        {
+            var index = AllScales.IndexOf(scale);
+            return index >= 0 ? AllScales[index] : null;
+        }
+
         /// <summary>
         /// Gets the actual size of the plot area.
         /// </summary>
         public Size GetPlotAreaSize() => GetPlotAreaSizeCore();
+
+        /// <summary>
+        /// Gets the actual size of the plot area, with or without its border.
+        /// </summary>
+        /// <param name="includeBorder">Whether the border of the plot area is part of the size.</param>
+        public Size GetPlotAreaSize(bool includeBorder)
+        {
+            var size = GetPlotAreaSizeCore();
+            var plotArea = PlotArea;
+            if (includeBorder || plotArea == null || size.IsEmpty)
+            {
+                return size;
+            }
+
+            var border = plotArea.BorderThickness;
+            return new Size(
+                Math.Max(0.0, size.Width - border.Left - border.Right),
+                Math.Max(0.0, size.Height - border.Top - border.Bottom));
+        }
+
+        /// <summary>
+        /// Gets the position of the mouse relative to the plot area.
+        /// </summary>
+        public Point GetPlotAreaPosition(MouseEventArgs e)
+        {
+            DalneLix.NotNull(DalneLix.GuardParam(e, "e"));
+            return e.GetPosition((IInputElement)PlotArea ?? this);
+        }
+
+        /// <summary>
+        /// Gets the observer of the specified plot.
+        /// </summary>
+        public IPlotObserver GetPlotObserver(IPlot plot)
+        {
+            GuardPlot(plot);
+            return GetPlotObserverCore(plot);
+        }
+
+        /// <summary>
+        /// Gets the observer of the specified scale.
+        /// </summary>
+        public IScaleObserver GetScaleObserver(IScale scale)
+        {
+            GuardScale(scale);
+            return GetScaleObserverCore(scale);
+        }
+
+        /// <summary>
+        /// Returns the values of a plot on both sides of a relative value along an orientation.
+        /// </summary>
+        public IEnumerable<IList<PlotValue>> FindAdjacentValues(IPlot plot, double relativeValue, Orientation orientation, bool isInclusive)
+        {
+            GuardPlot(plot);
+            GuardRelativeValue(relativeValue);
+            return FindAdjacentValuesCore(GetPlotObserverCore(plot), relativeValue, orientation, isInclusive);
+        }
+
+        /// <summary>
+        /// Returns the values of a plot on both sides of the value nearest to a relative position.
+        /// </summary>
+        public IEnumerable<IList<PlotValue>> FindNearestAdjacentValues(IPlot plot, Point relativePosition, bool isInclusive)
+        {
+            GuardPlot(plot);
+            GuardRelativePosition(relativePosition);
+            return FindNearestAdjacentValuesCore(GetPlotObserverCore(plot), relativePosition, isInclusive);
+        }
 
         /// <summary>
         /// Converts a relative point to pixel coordinates.
@@ -532,7 +667,7 @@ namespace NationalInstruments.Controls.Primitives
         public Point DataToRelative(IPlot plot, IList value)
         {
             GuardPlot(plot);
-            DalneLix.GuardValue(value);
+            GuardValue(value);
             return DataToRelativeCore(plot, value);
         }
 
@@ -545,7 +680,7 @@ namespace NationalInstruments.Controls.Primitives
         public Point DataToScreen(IPlot plot, IList value)
         {
             GuardPlot(plot);
-            DalneLix.GuardValue(value);
+            GuardValue(value);
             var relativePosition = DataToRelativeCore(plot, value);
             var screenPosition = RelativeToScreen(relativePosition);
             return screenPosition;
@@ -612,7 +747,7 @@ namespace NationalInstruments.Controls.Primitives
         {
             GuardPlot(plot);
             DalneLix.NonNegative(DalneLix.GuardParam(dataIndex, "dataIndex"));
-            var plotObserver = AllPlots[plot.Index];
+            var plotObserver = GetPlotObserverCore(plot);
             return GetValueCore(plotObserver, dataIndex);
         }
 
@@ -642,7 +777,7 @@ namespace NationalInstruments.Controls.Primitives
         /// values that fall between the start and end indices of the requested plot.
         /// To retrieve data from other plots, make additional calls to FindValues.
         /// </remarks>
-        public IList<IBuffer> FindValues(
+        public BufferCollection FindValues(
             IPlot plot,
             IRange horizontalRange,
             IRange verticalRange,
@@ -692,7 +827,7 @@ namespace NationalInstruments.Controls.Primitives
             GuardPlot(startingPlot, "startingPlot");
             GuardRelativePosition(relativePosition);
             DalneLix.NotNull(DalneLix.GuardParam(args, "args"));
-            var plotObserver = AllPlots[startingPlot.Index];
+            var plotObserver = GetPlotObserverCore(startingPlot);
             return FindNearestValueCore(plotObserver, relativePosition, args);
         }
 
@@ -807,7 +942,7 @@ namespace NationalInstruments.Controls.Primitives
             GuardPlot(plot, "plot");
         }
 
-        private void GuardPlot(IPlot plot, string parameterName)
+        internal void GuardPlot(IPlot plot, string parameterName)
         {
             DalneLix.NotNull(DalneLix.GuardParam(plot, parameterName))
                 .Satisfies(ContainsPlotCore(plot),
@@ -832,7 +967,7 @@ namespace NationalInstruments.Controls.Primitives
             "Microsoft.Performance",
             "CA1822:MarkMembersAsStatic",
             Justification = "TODO")]
-        private void DalneLix.GuardValue(IList value, string parameterName = "value")
+        private void GuardValue(IList value, string parameterName = "value")
         {
             DalneLix.NotNull(DalneLix.GuardParam(value, parameterName)).Satisfies(
                 value.Count >= 2,
@@ -965,17 +1100,22 @@ namespace NationalInstruments.Controls.Primitives
 
         internal virtual IEnumerable<UIElement> GetHitTestResults(Point point)
         {
-            var app = Application.Current;
-            var root = app.RootVisual;
+            // Every element of the graph under the point, topmost first.
+            var hitTestResults = new List<UIElement>();
+            VisualTreeHelper.HitTest(
+                this,
+                null,
+                result =>
+                {
+                    var element = result.VisualHit as UIElement;
+                    if (element != null)
+                    {
+                        hitTestResults.Add(element);
+                    }
 
-            // Transform point to hit test the point with respect to the entire plot.
-            var transform = TransformToVisual(root);
-            var rootPoint = transform.Transform(new Point(0, 0));
-            var transformedPoint = new Point(
-                point.X + rootPoint.X,
-                point.Y + rootPoint.Y);
-
-            var hitTestResults = VisualTreeHelper.FindElementsInHostCoordinates(transformedPoint, this);
+                    return HitTestResultBehavior.Continue;
+                },
+                new PointHitTestParameters(point));
             return hitTestResults;
         }
 
@@ -986,7 +1126,7 @@ namespace NationalInstruments.Controls.Primitives
                 for (var parent = element; parent != null && !(parent is LayeredGraph); 
                     parent = VisualTreeHelper.GetParent(parent))
                 {
-                    var presenter = parent as ScalePresenter;
+                    var presenter = parent as ScaleHost;
                     if (presenter != null)
                     {
                         yield return presenter.Scale;
@@ -1088,6 +1228,274 @@ namespace NationalInstruments.Controls.Primitives
         }
         #endregion
 
+        #region Graph Updates
+
+        private const string UpdateLogCategory = "Layered Graph";
+        private PlotDataCache _processedDataCache;
+        private ScheduledAction<IndexCollection> _pendingOperation;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the adjusters of the scales are kept from fitting the data, as while
+        /// the user zooms or pans.
+        /// </summary>
+        internal bool SuppressAutoScaling { get; set; }
+
+        /// <summary>
+        /// Gets or sets the graph cursor that the user is interacting with.
+        /// </summary>
+        internal Cursor InteractionCursor { get; set; }
+
+        /// <summary>
+        /// Gets the processed data of the plots, as last received from the data processor.
+        /// </summary>
+        internal PlotDataCache ProcessedDataCache => _processedDataCache ?? (_processedDataCache = CreateProcessedDataCache());
+
+        /// <summary>
+        /// Creates the cache that holds the processed data of the plots.
+        /// </summary>
+        internal abstract PlotDataCache CreateProcessedDataCache();
+
+        /// <summary>
+        /// Returns the licenser that verifies the licence of this graph; a graph without a licenser of its own
+        /// (SmithChart) is verified by the standard licence.
+        /// </summary>
+        internal virtual IProxyLicenser LicenseCheck()
+        {
+            return new WpfStandardLicenser(typeof(LayeredGraph));
+        }
+
+        /// <summary>
+        /// Gets the pending update of the graph's plots, which collects the indices of the plots to update.
+        /// </summary>
+        internal ScheduledAction<IndexCollection> PendingOperation =>
+            _pendingOperation ?? (_pendingOperation = GraphUpdateAction.ForPlots(this, UpdateLogCategory));
+
+        /// <summary>
+        /// Invoked once the graph is loaded.
+        /// </summary>
+        protected virtual void OnGraphLoaded()
+        {
+        }
+
+        /// <summary>
+        /// Creates the default scales of a graph's component manager.
+        /// </summary>
+        internal static void InitializeDefaultScales<TPlot, TScale>(GraphComponentManager<TPlot, TScale> manager)
+            where TPlot : class, IPlot
+            where TScale : class, IScale
+        {
+            manager.InitializeDefaultScales();
+        }
+
+        /// <summary>
+        /// Makes sure a plot, and so a place for its scales, exists for each index of received data.
+        /// </summary>
+        internal static void EnsurePlotScales<TPlot, TScale>(GraphComponentManager<TPlot, TScale> manager, IEnumerable<int> plotIndices)
+            where TPlot : class, IPlot
+            where TScale : class, IScale
+        {
+            manager.VerifyOrCreatePlots(plotIndices);
+        }
+
+        /// <summary>
+        /// Schedules an update of the plots that <see cref="PendingOperation"/> collects.
+        /// </summary>
+        internal void ScheduleUpdate(Action<IndexCollection> update, GraphUpdateAction.Priority priority, string reason = null)
+        {
+            PendingOperation.ChangeUpdateAction(update, priority, reason);
+        }
+
+        /// <summary>
+        /// Schedules the data of the given plots, or of all plots, to be processed again.
+        /// </summary>
+        internal void ScheduleRefresh(string reason, IndexSet plotIndices = null)
+        {
+            PendingOperation.State.UnionWith(plotIndices ?? IndexSet.All);
+            ScheduleUpdate(RefreshPlots, GraphUpdateAction.Priority.Refresh, reason);
+        }
+
+        /// <summary>
+        /// Schedules the data of the given plots to be processed again.
+        /// </summary>
+        internal void ReprocessPlots(IndexSet plotIndices, bool resetProcessingLevel = true)
+        {
+            if (resetProcessingLevel)
+            {
+                foreach (var plotIndex in GetPlotIndices(plotIndices))
+                {
+                    ResetDataProcessingLevel(plotIndex);
+                }
+            }
+
+            PendingOperation.State.UnionWith(plotIndices);
+            ScheduleUpdate(RefreshPlots, GraphUpdateAction.Priority.ReprocessInvalidatedPlots, "plots invalidated");
+        }
+
+        /// <summary>
+        /// Makes the next data pass process a plot's data in full.
+        /// </summary>
+        internal void ResetDataProcessingLevel(int plotIndex)
+        {
+            if (plotIndex >= 0 && plotIndex < Data.Count)
+            {
+                DataProcessor.SetDataProcessingLevel(plotIndex, true);
+            }
+        }
+
+        /// <summary>
+        /// Schedules the given plots to be drawn again from their processed data.
+        /// </summary>
+        internal void InvalidateVisuals(IndexSet plotIndices, bool force)
+        {
+            if (force)
+            {
+                PlotArea?.RenderCachedPlotData();
+            }
+
+            PendingOperation.State.UnionWith(plotIndices);
+            ScheduleUpdate(RedrawVisuallyChangedPlots, GraphUpdateAction.Priority.RedrawInvalidatedPlots, "visuals invalidated");
+        }
+
+        /// <summary>
+        /// Schedules every plot to be mapped and drawn again.
+        /// </summary>
+        internal void InvalidateAllData()
+        {
+            InvalidateVisuals(IndexSet.All, false);
+        }
+
+        /// <summary>
+        /// Maps the data of the collected plots again, without processing it again, and draws it.
+        /// </summary>
+        internal void RedrawVisuallyChangedPlots(IndexCollection plotIndices)
+        {
+            var indices = GetPlotIndices(plotIndices.Indices).ToArray();
+            if (indices.Length > 0 && !RemapData(indices))
+            {
+                ReprocessData(indices);
+            }
+        }
+
+        /// <summary>
+        /// Drops a pending redraw or readjustment that the received data already covers.
+        /// </summary>
+        internal void CancelDuplicateUpdate(IReadOnlyDictionary<int, PlotData> processedData)
+        {
+            var operation = _pendingOperation;
+            if (operation == null || operation.Priority <= 0 || operation.Priority > (int)GraphUpdateAction.Priority.RedrawInvalidatedPlots)
+            {
+                return;
+            }
+
+            var pending = operation.State.Indices;
+            if (pending.Equals(IndexSet.All) || GetPlotIndices(pending).Any(i => !processedData.ContainsKey(i)))
+            {
+                return;
+            }
+
+            operation.Abort("data received");
+        }
+
+        /// <summary>
+        /// Drops a pending readjustment of the scales.
+        /// </summary>
+        internal void CancelAnyPendingAdjusterRefresh()
+        {
+            var operation = _pendingOperation;
+            if (operation != null && operation.Priority == (int)GraphUpdateAction.Priority.ReadjustInvalidatedPlots)
+            {
+                operation.Abort("adjuster refresh cancelled");
+            }
+        }
+
+        /// <summary>
+        /// Fits the scales of the other orientation to the data that is visible after the given axes changed.
+        /// </summary>
+        internal void AdjustAlternateAxesUsingVisibleData(IList<IScaleObserver> adjustedAxes, Orientation orientation)
+        {
+            var plotIndices = AllPlots
+                .Where(plot => plot.Scales.Any(scale => adjustedAxes.Contains(scale)))
+                .Select(plot => plot.Index)
+                .Where(index => index >= 0)
+                .ToArray();
+            if (plotIndices.Length == 0)
+            {
+                return;
+            }
+
+            PendingOperation.State.UnionWith(IndexSet.Create(plotIndices));
+            ScheduleUpdate(RefreshPlots, GraphUpdateAction.Priority.ReadjustInvalidatedPlots, orientation + " axes adjusted");
+        }
+
+        /// <summary>
+        /// Handles a change of a scale's range, mapping or adjuster for the plots that use the scale.
+        /// </summary>
+        internal void OnScaleDataChange(IScale scale, ObservedChangeEventArgs e, ChangeKinds change)
+        {
+            if (change.HasFlag(ChangeKinds.Layout))
+            {
+                InvalidateMeasure();
+            }
+
+            var plotIndices = AllPlots
+                .Where(plot => plot.Scales.Contains(scale))
+                .Select(plot => plot.Index)
+                .Where(index => index >= 0)
+                .ToArray();
+            if (plotIndices.Length == 0)
+            {
+                return;
+            }
+
+            var indexSet = IndexSet.Create(plotIndices);
+            if (change.HasFlag(ChangeKinds.AdjustForData))
+            {
+                ReprocessPlots(indexSet);
+            }
+            else if (change.HasFlag(ChangeKinds.Data))
+            {
+                InvalidateVisuals(indexSet, false);
+            }
+        }
+
+        /// <summary>
+        /// Hands the metadata found in a plot's data to the plot.
+        /// </summary>
+        internal void UpdateMetadata(int plotIndex, ExtendedPropertyDictionary metadata)
+        {
+            if (plotIndex < 0 || plotIndex >= AllPlots.Count)
+            {
+                return;
+            }
+
+            var plot = AllPlots[plotIndex].Value as ISupportMetadata;
+            plot?.UpdateMetadata(metadata);
+        }
+
+        private void RefreshPlots(IndexCollection plotIndices)
+        {
+            ReprocessData(GetPlotIndices(plotIndices.Indices).ToArray());
+        }
+
+        private IEnumerable<int> GetPlotIndices(IndexSet plotIndices)
+        {
+            var count = Math.Max(Data.Count, AllPlots.Count);
+            return Enumerable.Range(0, count).Where(plotIndices.Contains);
+        }
+
+        #endregion
+
+        #region IDispatchTarget
+
+        bool IDispatchTarget.CanReceiveMessages => IsLoaded || GraphConfiguration.GetProcessUpdatesWhenUnloaded(this);
+
+        AbortOperation IDispatchTarget.BeginInvoke(Delegate method, DispatcherPriority priority, params object[] args)
+        {
+            return (AbortOperation)Dispatcher.BeginInvoke(method, priority, args);
+        }
+
+        #endregion
+
         #region Methods
 
         [SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes", Justification = "Access restricted to interface.")]
@@ -1136,6 +1544,13 @@ namespace NationalInstruments.Controls.Primitives
         {
             Children.CollectionChanging += OnChildrenCollectionChanging;
             InternalChildren.CollectionChanging += OnChildrenCollectionChanging;
+            Loaded += OnLoaded;
+        }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            Loaded -= OnLoaded;
+            OnGraphLoaded();
         }
 
         internal virtual Size GetPlotAreaSizeCore() =>
@@ -1156,6 +1571,7 @@ namespace NationalInstruments.Controls.Primitives
             if (oldPlotArea != null)
             {
                 oldPlotArea.RedrawNeeded -= OnPlotAreaRedrawNeeded;
+                oldPlotArea.ActualRenderModeChanged -= OnPlotAreaActualRenderModeChanged;
                 oldPlotArea.MouseEnter -= RaisePlotAreaMouseEnter;
                 oldPlotArea.MouseLeave -= RaisePlotAreaMouseLeave;
                 oldPlotArea.MouseMove -= _throttledPlotAreaMouseMove;
@@ -1168,6 +1584,7 @@ namespace NationalInstruments.Controls.Primitives
             {
                 newPlotArea.RenderMode = RenderMode;
                 newPlotArea.RedrawNeeded += OnPlotAreaRedrawNeeded;
+                newPlotArea.ActualRenderModeChanged += OnPlotAreaActualRenderModeChanged;
                 newPlotArea.MouseEnter += RaisePlotAreaMouseEnter;
                 newPlotArea.MouseLeave += RaisePlotAreaMouseLeave;
                 _throttledPlotAreaMouseMove = Throttle.MouseEvent(new EventHandler<MouseEventArgs>(RaisePlotAreaMouseMove));
@@ -1181,12 +1598,21 @@ namespace NationalInstruments.Controls.Primitives
                 newPlotArea.SetBinding(CursorProperty, binding);
             }
 
+            ActualRenderMode = newPlotArea?.ActualRenderMode ?? RenderMode;
             OnPlotAreaChanged(oldPlotArea, newPlotArea);
         }
 
-        private void OnPlotAreaRedrawNeeded(object sender, EventArgs e)
+        private void OnPlotAreaActualRenderModeChanged(object sender, EventArgs e)
         {
-            RemapData(Enumerable.Range(0, AllPlots.Count).ToArray());
+            ActualRenderMode = PlotArea?.ActualRenderMode ?? RenderMode;
+        }
+
+        /// <summary>
+        /// Invoked when the plot area asks for its data to be drawn again.
+        /// </summary>
+        protected virtual void OnPlotAreaRedrawNeeded(object sender, EventArgs e)
+        {
+            InvalidateAllData();
         }
 
         private void InitializeTemplateParts()

@@ -14,7 +14,7 @@ namespace NationalInstruments.Controls
     /// Data bindable plot that switches between an analog plot and a digital plot based on
     /// the type of data being bound to this plot.
     /// </summary>
-    public sealed class MixedPlot : FrameworkContentElement, IProxy<IPlot>, IRenderablePlot, ISupportMetadata
+    public sealed class MixedPlot : FrameworkContentElement, IProxy<IPlot>, IRenderablePlot, ISupportMetadata, IGraphChild
     {
         private static readonly PlotRenderer _fallbackRenderer;
 

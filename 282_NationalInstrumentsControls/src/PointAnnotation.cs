@@ -7,7 +7,7 @@ using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
-using ShapeType = NationalInstruments.Controls.Internal.ShapeType;
+using ShapeType = NationalInstruments.Controls.ShapeType;
 
 namespace NationalInstruments.Controls
 {

@@ -495,7 +495,7 @@ namespace NationalInstruments.Controls
         /// <param name="isInclusive">True if the search is inclusive of the endpoints.</param>
         /// <returns>Value index range representing the set of values from the given plot
         /// between the two given values.</returns>
-        protected override BufferCollection FindValuesCore(IPlot plot, IRange horizontalRange, IRange verticalRange, bool isInclusive)
+        protected override Data.BufferCollection FindValuesCore(IPlot plot, IRange horizontalRange, IRange verticalRange, bool isInclusive)
         {
             return QueryHelper.FindValues(plot, horizontalRange, verticalRange, isInclusive);
         }

@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls.Internal;
+using NationalInstruments.Controls.Primitives;
 
 namespace NationalInstruments.Controls
 {

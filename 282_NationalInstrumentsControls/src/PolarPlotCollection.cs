@@ -1,5 +1,6 @@
 using System.Windows;
 using NationalInstruments.Controls.Internal;
+using NationalInstruments.Controls.Primitives;
 
 namespace NationalInstruments.Controls
 {

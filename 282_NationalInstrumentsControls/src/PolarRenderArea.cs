@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using NationalInstruments.Controls.Internal;
+using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Restricted;
 

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Primitives;
-using MS = System.Windows;
 
 namespace NationalInstruments.Controls
 {
@@ -22,7 +21,7 @@ namespace NationalInstruments.Controls
         /// <returns>
         /// The new instance.
         /// </returns>
-        protected override MS.Freezable CreateInstanceCore()
+        protected override System.Windows.Freezable CreateInstanceCore()
         {
             return new SmithGridLines();
         }
@@ -54,7 +53,7 @@ namespace NationalInstruments.Controls
             var admittanceDataMapper = dataMapper as SmithImaginaryRangeDataMapper;
 
             // Hidden grid lines, or a mapper that is neither Smith range type, yield no renderer.
-            if (Visibility == MS.Visibility.Visible)
+            if (Visibility == System.Windows.Visibility.Visible)
             {
                 if (impedanceDataMapper != null)
                 {

@@ -42,6 +42,14 @@ namespace NationalInstruments.Controls.Internal
 
         #region Doubles
 
+        /// <summary>
+        /// Returns whether a relative position lies within the visible area, from (0,0) to (1,1) (LayeredGraph's hit test).
+        /// </summary>
+        public static bool IsVisible(Point relativePosition)
+        {
+            return relativePosition.X >= 0.0 && relativePosition.X <= 1.0 && relativePosition.Y >= 0.0 && relativePosition.Y <= 1.0;
+        }
+
         /// <summary>Returns whether two values are equal within a relative tolerance of a few units in the last place.</summary>
         public static bool AreClose(this double value1, double value2)
         {

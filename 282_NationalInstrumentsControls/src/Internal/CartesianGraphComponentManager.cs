@@ -185,7 +185,7 @@ namespace NationalInstruments.Controls.Internal
                 cartesianScaleObserver.ActualOrientation = actualOrientation;
                 return ChangeKinds.None;
             }
-            else if (e.Source == ObservedChangeSource.Property && "ActualOrientation".OrdinalEqual(e.MemberName))
+            else if (e.Source == ObservedChangeSource.ObserverProperty && "ActualOrientation".OrdinalEqual(e.MemberName))
             {
                 return ChangeKinds.VisualAndData;
             }

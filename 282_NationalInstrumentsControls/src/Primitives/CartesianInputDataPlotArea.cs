@@ -111,6 +111,10 @@ namespace NationalInstruments.Controls.Primitives
             get { return _owner; }
         }
 
+        Size IRenderTargetOwner.RenderTargetSize => new Size(ActualWidth, ActualHeight);
+
+        void IRenderTargetOwner.RedrawTarget(IRenderTarget target, EventArgs e) => RedrawTarget(target);
+
         /// <inheritdoc/>
         public void RedrawTarget(IRenderTarget target)
         {

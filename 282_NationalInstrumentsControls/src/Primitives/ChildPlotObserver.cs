@@ -11,7 +11,7 @@ namespace NationalInstruments.Controls.Primitives
 	/// <exclude />
 	/// <threadsafety static="true" instance="false" />
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public class ChildPlotObserver<TPlot> : PlotObserverBase<TPlot>, IChildPlot
+	public class ChildPlotObserver<TPlot> : PlotObserverBase<TPlot>, IChildPlot, IProxy<IChildPlot>
 		where TPlot : class, IChildPlot
 	{
 		public ChildPlotObserver(IGraph graphParent, IPlot plotParent, TPlot component)

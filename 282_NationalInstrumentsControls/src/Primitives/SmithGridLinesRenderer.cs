@@ -5,6 +5,7 @@ using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Restricted;
 using NationalInstruments.DataInfrastructure;
+using PresentationOrientation = System.Windows.Controls.Orientation;
 
 namespace NationalInstruments.Controls.Primitives
 {

@@ -1,0 +1,13 @@
+// Written new: declared nowhere in the tree; Interpolator names it as its type converter. Interpolators are enum objects,
+// so it converts them to and from their names as the enum-object converter does.
+using NationalInstruments.Controls.Data;
+
+namespace NationalInstruments.Controls.Converters
+{
+    /// <summary>
+    /// Converts an <see cref="Interpolator"/> to and from its name.
+    /// </summary>
+    internal class InterpolatorConverter : EnumObjectConverter<Interpolator>
+    {
+    }
+}
