@@ -45,4 +45,24 @@ namespace NationalInstruments.Web.RalmeMex
             _rememberMeToken = rememberMeToken;
         }
     }
+
+    internal class UsernamePasswordCredentials : Credentials
+    {
+        public UsernamePasswordCredentials(string username, string password)
+        {
+            Username = username;
+            Password = password;
+        }
+
+        public string Username { get; private set; }
+
+        public string Password { get; private set; }
+    }
+
+    /// <summary>
+    /// Sign-in through the cookies of the hosting browser; it carries no data of its own.
+    /// </summary>
+    internal class NiCookieCredentials : Credentials
+    {
+    }
 }

@@ -60,5 +60,15 @@ namespace NationalInstruments.Web.RalmeMex
         /// unable to deploy project to thin client
         /// </summary>
         DeployThinClientFailed,
+
+        /// <summary>
+        /// the user name or password (or the remember me token) given to sign in was not accepted
+        /// </summary>
+        InvalidUserNameOrPassword,
+
+        /// <summary>
+        /// the session (or the remember me token) given to sign in has expired
+        /// </summary>
+        ExpiredSession,
     }
 }

@@ -147,7 +147,9 @@ namespace NationalInstruments.Web.RalmeMex.Auth
                         // survive a transient fault.
                         if (svcException != null &&
                             (svcException.ErrorCode == ErrorCode.NotAuthenticated ||
-                            svcException.ErrorCode == ErrorCode.NotAuthorized))
+                            svcException.ErrorCode == ErrorCode.NotAuthorized ||
+                            svcException.ErrorCode == ErrorCode.InvalidUserNameOrPassword ||
+                            svcException.ErrorCode == ErrorCode.ExpiredSession))
                         {
                             // Session could not be established with current credentials.
                             // Clear them as they can't be used for authentication.

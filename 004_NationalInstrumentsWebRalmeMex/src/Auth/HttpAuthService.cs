@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Browser;
 using NationalInstruments.Web.RalmeMex.Base;
 using NationalInstruments.Web.RalmeMex.Endpoints;
 
@@ -87,6 +86,21 @@ namespace NationalInstruments.Web.RalmeMex.Auth
                     // rejected.
                     throw new NotSupportedException("Unknown credential type");
                 }
+            }
+
+            /// <summary>
+            /// A sign-in that is not authenticated was refused for its credentials: the sign-in
+            /// dialog tells a refused user name, password or token from an expired one.
+            /// </summary>
+            public override Exception GetExceptionForStatusXml(StatusXml status)
+            {
+                var error = base.GetExceptionForStatusXml(status) as ServiceException;
+                if (error != null && error.ErrorCode == ErrorCode.NotAuthenticated)
+                {
+                    return new ServiceException(status.ToString(), status.SubCode == (int)StatusSubcodes.ExpiredSession ?
+                        ErrorCode.ExpiredSession : ErrorCode.InvalidUserNameOrPassword);
+                }
+                return error;
             }
         }
 

@@ -12,15 +12,14 @@ namespace NationalInstruments.Web.RalmeMex.Auth
         /// operation would not be needed).
         /// </summary>
         /// <param name="credentials">A credentials object encapsulating the username, password, or token information as applicable.</param>
-        /// <param name="settings">Login-specific settings object, containing items such as the permission scope.</param>
+        /// <param name="rememberMe">Whether to persist future sessions.</param>
         /// <param name="onComplete">Returns status of login operation (success or failure) and the session_id for authenticated calls.</param>
-        void Login(Credentials credentials, LoginSettings settings, ServiceCompletedAction<SessionStatusXml> onComplete);
+        void Login(Credentials credentials, bool rememberMe, ServiceCompletedAction<SessionStatusXml> onComplete);
 
         /// <summary>
         /// Optionally logs out of the authentication service, clearing the session_id.
         /// </summary>
-        /// <param name="credentials">A credentials object encapsulating the username, password, or token information as applicable.</param>
         /// <param name="onComplete">Returns a successful service call if logging out succeeded, otherwise an exception is raised.</param>
-        void Logout(Credentials credentials, ServiceCompletedAction<bool> onComplete);
+        void Logout(ServiceCompletedAction<bool> onComplete);
     }
 }

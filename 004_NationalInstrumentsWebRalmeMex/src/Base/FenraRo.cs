@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
@@ -119,6 +120,30 @@ namespace NationalInstruments.Web.RalmeMex.Base
                 }
             }
             return output;
+        }
+
+        /// <summary>
+        /// Parses the service's date time string into a DateTimeOffset.
+        /// </summary>
+        public static DateTimeOffset ParseDateTime(string dateTime)
+        {
+            DateTime parsedDateTime;
+            DateTimeStyles style = DateTimeStyles.None;
+            int utcIndex = dateTime.LastIndexOf(" UTC", StringComparison.Ordinal);
+            if (utcIndex >= 0)
+            {
+                dateTime = dateTime.Substring(0, utcIndex);
+                style = DateTimeStyles.AssumeUniversal;
+            }
+
+            if (DateTime.TryParse(dateTime, CultureInfo.InvariantCulture, style, out parsedDateTime))
+            {
+                return new DateTimeOffset(parsedDateTime);
+            }
+            else
+            {
+                return DateTimeOffset.MinValue;
+            }
         }
     }
 

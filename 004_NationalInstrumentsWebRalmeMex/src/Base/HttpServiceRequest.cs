@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Net;
-using System.Net.Browser;
 
 namespace NationalInstruments.Web.RalmeMex.Base
 {
@@ -14,6 +13,7 @@ namespace NationalInstruments.Web.RalmeMex.Base
     {
         private HttpWebRequest _request;
         private ServiceState _serviceState;
+        private bool _hasBody;
 
         /// <summary>
         /// Gets the HttpWebRequest instance.
@@ -61,7 +61,7 @@ namespace NationalInstruments.Web.RalmeMex.Base
         public HttpServiceRequest(Uri uri, ServiceState serviceState, string method, bool useMethodOverride)
         {
             _serviceState = serviceState;
-            _request = (HttpWebRequest)WebRequestCreator.ClientHttp.Create(uri);
+            _request = (HttpWebRequest)WebRequest.Create(uri);
             Initialize(method, useMethodOverride);
         }
 
@@ -153,6 +153,7 @@ namespace NationalInstruments.Web.RalmeMex.Base
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "Exception is returned to caller")]
         public virtual void GetRequestStreamAsync(GetStreamComplete getComplete)
         {
+            _hasBody = true;
             _request.BeginGetRequestStream(
                 delegate(IAsyncResult asyncResult)
                 {
@@ -183,6 +184,12 @@ namespace NationalInstruments.Web.RalmeMex.Base
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope", Justification = "The stream may be kept by the getComplete delegate so we can't dispose here")]
         public virtual void GetResponseStreamAsync(GetStreamComplete getComplete)
         {
+            // A request sent without a body (a POST carrying a method override, a sign-in) states
+            // its empty length; the desktop stack does not add it by itself.
+            if (!_hasBody && _request.Method != HttpMethods.GET)
+            {
+                _request.ContentLength = 0;
+            }
             _request.BeginGetResponse(
                 delegate(IAsyncResult asyncResult)
                 {

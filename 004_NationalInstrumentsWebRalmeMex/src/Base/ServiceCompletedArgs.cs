@@ -35,5 +35,13 @@ namespace NationalInstruments.Web.RalmeMex.Base
         {
             this.Result = result;
         }
+
+        /// <summary>
+        /// Constructs an instance of <see cref="ServiceCompletedArgs{T}"/> that is not cancelled and has no user state.
+        /// </summary>
+        public ServiceCompletedArgs(T result, Exception error)
+            : this(result, error, false, null)
+        {
+        }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using NationalInstruments.Web.StorageServices.Project;
 using System.Collections.Generic;
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
 using System.ComponentModel;
 

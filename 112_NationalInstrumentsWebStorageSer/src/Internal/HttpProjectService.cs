@@ -240,7 +240,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
     }
 
     /// <summary>
-    /// Read request that maps a 404 status to ErrorCode.ItemNotFound, so callers can tell a missing
+    /// Read request that maps a 404 status to ErrorCode.FileNotFound, so callers can tell a missing
     /// item apart from other failures.
     /// </summary>
     private class HttpReadProjectItemRequest : HttpServiceRequest
@@ -256,7 +256,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
         // Only 404 is remapped; every other status keeps the base mapping.
         if (status.StatusCode == 404)
         {
-          return new ServiceException(status.ToString(), ErrorCode.ItemNotFound);
+          return new ServiceException(status.ToString(), ErrorCode.FileNotFound);
         }
         return base.GetExceptionForStatusXml(status);
       }

@@ -94,7 +94,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
         {
             private IsolatedStorageFile CreateIsolatedStorageFile()
             {
-                return IsolatedStorageFile.GetUserStoreForApplication();
+                return IsolatedStorageFile.GetUserStoreForAssembly();
             }
 
             public override void ValidateProjectDirectoryExists(string projectID)

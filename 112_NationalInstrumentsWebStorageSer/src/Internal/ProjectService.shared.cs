@@ -270,12 +270,12 @@ namespace NationalInstruments.Web.StorageServices.Internal
                             }
                             catch (IOException ex)
                             {
-                                e = new ServiceException("Error writing to input stream", ex, ErrorCode.Internal);
+                                e = new ServiceException("Error writing to input stream", ex, ErrorCode.InternalError);
                             }
                         }
                         else
                         {
-                            e = new ServiceException("Cannot write to input stream", ErrorCode.Internal);
+                            e = new ServiceException("Cannot write to input stream", ErrorCode.InternalError);
                         }
                     }
                     // Merges the two errors, giving the transport error priority, and keeps the

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using NationalInstruments.Web.StorageServices.Project;
 
 namespace NationalInstruments.Web.StorageServices.Internal
