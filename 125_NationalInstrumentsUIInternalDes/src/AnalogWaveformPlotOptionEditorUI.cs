@@ -62,15 +62,14 @@ namespace NationalInstruments.UI.Internal.Design
 			}
 			
 			// A mode with no matching case leaves every button in that group unchecked.
-			switch (_value.ScaleMode)
+			// The scale modes are objects, not constants, so they are compared one by one.
+			if (_value.ScaleMode == AnalogWaveformPlotScaleMode.Raw)
 			{
-				case AnalogWaveformPlotScaleMode.Raw:
-					_radioButtonRaw.Checked = true;
-					break;
-				
-				case AnalogWaveformPlotScaleMode.Scaled:
-					_radioButtonScaled.Checked = true;
-					break;
+				_radioButtonRaw.Checked = true;
+			}
+			else if (_value.ScaleMode == AnalogWaveformPlotScaleMode.Scaled)
+			{
+				_radioButtonScaled.Checked = true;
 			}
 			
 			

@@ -465,11 +465,11 @@ namespace NationalInstruments.UI.Internal.Design
             {
                 switch ((AnnotationZOrder)item)
                 {
-                    case AnnotationZOrder.InFrontOfPlot:
+                    case AnnotationZOrder.AbovePlot:
                         DrawPreviewPlot(g, bounds);
                         DrawPreviewShape(g, bounds);
                         break;
-                    case AnnotationZOrder.BehindPlot:
+                    case AnnotationZOrder.BelowPlot:
                         DrawPreviewShape(g, bounds);
                         DrawPreviewPlot(g, bounds);
                         break;

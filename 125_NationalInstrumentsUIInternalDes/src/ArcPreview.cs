@@ -6,6 +6,9 @@ using System.Drawing.Drawing2D;
 
 namespace NationalInstruments.UI.Internal.Design
 {
+	// The Windows Forms mouse cursor, not the graph cursor of NationalInstruments.UI.
+	using Cursor = System.Windows.Forms.Cursor;
+
 	/// <summary>
 	/// A control that previews an arc and lets the user drag its start and sweep angles.
 	/// </summary>

@@ -4,6 +4,7 @@ using System.Drawing;
 using NationalInstruments;
 using NationalInstruments.Internal.Design;
 using NationalInstruments.UI;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.UI.Internal.Design
 {

@@ -264,7 +264,7 @@ namespace NationalInstruments.UI.Internal.Design
 		private static Quadrant FindLargestQuadrantInfo(Range xRange, Range yRange,
 			out double xMin, out double yMin, out double xMax, out double yMax)
 		{
-			Quadrant quadrant = Quadrant.PosXPosY;
+			Quadrant quadrant = Quadrant.One;
 			xMin = xRange.Minimum;
 			xMax = xRange.Maximum;
 			yMin = yRange.Minimum;
@@ -275,13 +275,13 @@ namespace NationalInstruments.UI.Internal.Design
 				if (0 - yMin > yMax - 0)
 				{
 					// Neg Y - - Quad 3
-					quadrant = Quadrant.NegXNegY;
+					quadrant = Quadrant.Three;
 					if (0 < yMax) yMax = 0;
 				}
 				else 
 				{
 					// Pos Y - - Quad 2
-					quadrant = Quadrant.NegXPosY;
+					quadrant = Quadrant.Two;
 					if (0 > yMin) yMin = 0;
 				}
 				if (0 < xMax) xMax = 0;
@@ -292,13 +292,13 @@ namespace NationalInstruments.UI.Internal.Design
 				if (0 - yMin > yMax - 0)
 				{
 					// Neg Y - - Quad 4
-					quadrant = Quadrant.PosXNegY;
+					quadrant = Quadrant.Four;
 					if (0 < yMax) yMax = 0;
 				}
 				else 
 				{
 					// Pos Y - - Quad 1
-					quadrant = Quadrant.PosXPosY;
+					quadrant = Quadrant.One;
 					if (0 > yMin) yMin = 0;
 				}
 				if (0 > xMin) xMin = 0;
@@ -372,28 +372,28 @@ namespace NationalInstruments.UI.Internal.Design
 
 			switch (quadrant)
 			{
-				case Quadrant.PosXPosY:
+				case Quadrant.One:
 					minMagnitude = minComplex.Magnitude;
 					maxMagnitude = maxComplex.Magnitude;
 					minPhase = (xMaxYMinPhase + xMaxYMaxPhase) / 2;
 					maxPhase = (xMinYMaxPhase + xMaxYMaxPhase) / 2;
 					break;
 
-				case Quadrant.NegXPosY:
+				case Quadrant.Two:
 					minMagnitude = altMinComplex.Magnitude;
 					maxMagnitude = altMaxComplex.Magnitude;
 					minPhase = (xMinYMaxPhase + xMaxYMaxPhase) / 2;
 					maxPhase = (xMinYMaxPhase + xMinYMinPhase) / 2;
 					break;
 					
-				case Quadrant.NegXNegY:
+				case Quadrant.Three:
 					minMagnitude = maxComplex.Magnitude;
 					maxMagnitude = minComplex.Magnitude;
 					minPhase = (xMinYMinPhase + xMinYMaxPhase) / 2;
 					maxPhase = (xMaxYMinPhase + xMinYMinPhase) / 2;
 					break;
 					
-				case Quadrant.PosXNegY:
+				case Quadrant.Four:
 					minMagnitude = altMaxComplex.Magnitude;
 					maxMagnitude = altMinComplex.Magnitude;
 					// In quadrant 4 the corner on the positive X axis normalizes to 0 degrees.

@@ -10,6 +10,7 @@ using System.Windows.Forms.Design;
 using System.Windows.Forms;
 using NationalInstruments.Restricted;
 using NationalInstruments.Internal;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.UI.Internal.Design
 {

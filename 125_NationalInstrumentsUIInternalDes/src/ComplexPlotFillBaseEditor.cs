@@ -118,9 +118,9 @@ namespace NationalInstruments.UI.Internal.Design
 				{
 					// The lower plot fills to the X value while the upper plot fills to the lower
 					// plot. BasePlot is linked before the upper plot's style is set.
-					SetEditorPlotProperties(displayPlot, lowerPlot, PlotFillMode.FillToBase, ComplexPlotFillBase.XValue);
+					SetEditorPlotProperties(displayPlot, lowerPlot, PlotFillMode.Fill, ComplexPlotFillBase.XValue);
 					upperPlot.BasePlot = lowerPlot;
-					SetEditorPlotProperties(displayPlot, upperPlot, PlotFillMode.AreaUnderPlot, ComplexPlotFillBase.Plot);
+					SetEditorPlotProperties(displayPlot, upperPlot, PlotFillMode.Fill, ComplexPlotFillBase.Plot);
 				
 					// With X set to 0 to 10, all 11 sample indices fit across the preview.
 					xAxis.Range = new Range(0.0, Amplitude);
@@ -153,7 +153,7 @@ namespace NationalInstruments.UI.Internal.Design
 				using (ComplexYAxis yAxis = new ComplexYAxis())
 				using (ComplexPlot plot = new ComplexPlot(xAxis, yAxis))
 				{
-					SetEditorPlotProperties(displayPlot, plot, PlotFillMode.AreaUnderPlot, ComplexPlotFillBase.XValue);
+					SetEditorPlotProperties(displayPlot, plot, PlotFillMode.Fill, ComplexPlotFillBase.XValue);
 
 					yAxis.Range = new Range(0.0, Amplitude);
 					xAxis.Range = new Range(0.0, Amplitude);
@@ -180,7 +180,7 @@ namespace NationalInstruments.UI.Internal.Design
 				using (ComplexYAxis yAxis = new ComplexYAxis())
 				using (ComplexPlot plot = new ComplexPlot(xAxis, yAxis))
 				{
-					SetEditorPlotProperties(displayPlot, plot, PlotFillMode.AreaUnderPlot, ComplexPlotFillBase.YValue);
+					SetEditorPlotProperties(displayPlot, plot, PlotFillMode.Fill, ComplexPlotFillBase.YValue);
 
 					yAxis.Range = new Range(0.0, Amplitude);
 					xAxis.Range = new Range(0.0, Amplitude);

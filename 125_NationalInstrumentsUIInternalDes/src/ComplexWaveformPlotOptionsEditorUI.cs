@@ -51,10 +51,10 @@ namespace NationalInstruments.UI.Internal.Design
 			{
 				// Checking a button here fires its handler, which rebuilds _value with the value
 				// it already has, so the initial selection does not change the options.
-				case ComplexWaveformPlotDisplayMode.XYGraph:
+				case ComplexWaveformPlotDisplayMode.Samples:
 					_radioButtonSamples.Checked = true;
 					break;
-				case ComplexWaveformPlotDisplayMode.TimeGraph:
+				case ComplexWaveformPlotDisplayMode.Time:
 					_radioButtonTime.Checked = true;
 					break;
 			}
@@ -288,13 +288,13 @@ namespace NationalInstruments.UI.Internal.Design
 		/// </summary>
 		private void _radioButtonSamples_CheckedChanged(object sender, System.EventArgs e)
 		{
-			_value = new ComplexWaveformPlotOptions(ComplexWaveformPlotDisplayMode.XYGraph, 
+			_value = new ComplexWaveformPlotOptions(ComplexWaveformPlotDisplayMode.Samples, 
 				_value.ScaleMode, _value.DataToPlot);
 		}
 
 		private void _radioButtonTime_CheckedChanged(object sender, System.EventArgs e)
 		{
-			_value = new ComplexWaveformPlotOptions(ComplexWaveformPlotDisplayMode.TimeGraph, 
+			_value = new ComplexWaveformPlotOptions(ComplexWaveformPlotDisplayMode.Time, 
 				_value.ScaleMode, _value.DataToPlot);
 		}
 

@@ -7,6 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using NationalInstruments.Internal.Design;
 using NationalInstruments.Restricted;
+using ISupportUpdate = NationalInstruments.Restricted.ISupportUpdate;
 
 namespace NationalInstruments.UI.Internal.Design
 {

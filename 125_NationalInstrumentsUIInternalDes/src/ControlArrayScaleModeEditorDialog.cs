@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.UI.Internal.Design
 {
@@ -118,8 +119,8 @@ namespace NationalInstruments.UI.Internal.Design
             this._countNumericEdit.Dock = System.Windows.Forms.DockStyle.Fill;
             this._countNumericEdit.FormatMode = NumericFormatMode.CreateSimpleDoubleMode(0);
             this._countNumericEdit.InteractionMode =
-                ((NationalInstruments.UI.NumericEditInteractionModes)(((NationalInstruments.UI.NumericEditInteractionModes.UpDownButton | NationalInstruments.UI.NumericEditInteractionModes.UpDownKeys)
-                        | NationalInstruments.UI.NumericEditInteractionModes.MouseWheel)));
+                ((NationalInstruments.UI.NumericEditInteractionModes)(((NationalInstruments.UI.NumericEditInteractionModes.Buttons | NationalInstruments.UI.NumericEditInteractionModes.ArrowKeys)
+                        | NationalInstruments.UI.NumericEditInteractionModes.Text)));
             this._countNumericEdit.Location = new System.Drawing.Point(170, 0);
             this._countNumericEdit.Margin = new System.Windows.Forms.Padding(0);
             this._countNumericEdit.Name = "_countNumericEdit";
@@ -194,7 +195,7 @@ namespace NationalInstruments.UI.Internal.Design
             // Text that has been typed but not yet committed is parsed and stored before closing,
             // so the ScaleMode read afterwards sees it; unparsable text keeps the last committed
             // value.
-            if (_countNumericEdit.FormatMode.TryParse(_countNumericEdit.Text, ref value))
+            if (_countNumericEdit.FormatMode.TryParse(_countNumericEdit.Text, out value))
             {
                 _countNumericEdit.Value = value;
             }

@@ -89,10 +89,10 @@ namespace NationalInstruments.UI.Internal.Design
 
             switch (displayStyle)
             {
-                case CustomDivisionDisplayStyle.Numeric:
+                case CustomDivisionDisplayStyle.ShowValue:
                     text = NumericText;
                     break;
-                case CustomDivisionDisplayStyle.Text:
+                case CustomDivisionDisplayStyle.ShowText:
                     text = LabelText;
                     break;
             }

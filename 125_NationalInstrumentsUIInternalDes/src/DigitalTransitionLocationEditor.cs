@@ -173,7 +173,7 @@ namespace NationalInstruments.UI.Internal.Design
 
             switch (transitionLocation)
             {
-                case DigitalTransitionLocation.Centered:
+                case DigitalTransitionLocation.Center:
                     {
                         // The kind of the edited instance decides whether the whole waveform plot
                         // or only its first signal plot is drawn, matching the property being
@@ -184,14 +184,14 @@ namespace NationalInstruments.UI.Internal.Design
                             as DigitalSignalPlot;
                         if (waveformInstance != null)
                         {
-                            templatePlot.TransitionLocation = DigitalTransitionLocation.Centered;
+                            templatePlot.TransitionLocation = DigitalTransitionLocation.Center;
                             templatePlot.Draw(new ComponentDrawArgs(graphics, plotBounds));
                         }
                         else if (signalInstance != null)
                         {
                             // SignalPlots[0] is expected to hold the signal plotted from the
                             // one-signal waveform.
-                            templatePlot.SignalPlots[0].TransitionLocation = DigitalTransitionLocation.Centered;
+                            templatePlot.SignalPlots[0].TransitionLocation = DigitalTransitionLocation.Center;
                             templatePlot.SignalPlots[0].Draw(new ComponentDrawArgs(graphics, plotBounds));
                         }
                     }

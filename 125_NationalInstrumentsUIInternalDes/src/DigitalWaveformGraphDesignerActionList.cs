@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using NationalInstruments.UI.Internal.Design;
 using NationalInstruments.Internal.Design;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.UI.Internal.Design
 {
@@ -268,7 +269,7 @@ namespace NationalInstruments.UI.Internal.Design
         /// Gets or sets the HorizontalAxisDisplayMode of the DigitalWaveformGraph to show in the designer property grid.
         /// </summary>
         [RefreshProperties(RefreshProperties.Repaint)]
-        [Editor(typeof(DigitalAxisDisplayModeEditor), typeof(UITypeEditor))]
+        [Editor("NationalInstruments.UI.Internal.Design.DigitalAxisDisplayModeEditor", typeof(UITypeEditor))]
         public DigitalAxisDisplayMode XAxisDisplayMode
         {
             get { return GetPropertyValue<DigitalAxisDisplayMode>(Target.XAxis, MemberNameAxisDisplayMode); }

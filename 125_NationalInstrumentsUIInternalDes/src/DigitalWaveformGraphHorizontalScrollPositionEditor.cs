@@ -109,8 +109,8 @@ namespace NationalInstruments.UI.Internal.Design
 						plotAreaRect = new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height - scrollBarHeight);
 						break;
 				}
-				scrollBarStyle.DrawArrowButton(digitalWaveformGraph, new ScrollBarButtonDrawArgs(graphics, leftButtonBounds, digitalWaveformGraph.BackColor, digitalWaveformGraph.ForeColor, ScrollBarState.Normal, ScrollBarOrientation.Horizontal, ScrollBarButton.Minus));
-				scrollBarStyle.DrawArrowButton(digitalWaveformGraph, new ScrollBarButtonDrawArgs(graphics, rightButtonBounds, digitalWaveformGraph.BackColor, digitalWaveformGraph.ForeColor, ScrollBarState.Normal, ScrollBarOrientation.Horizontal, ScrollBarButton.Plus));
+				scrollBarStyle.DrawArrowButton(digitalWaveformGraph, new ScrollBarButtonDrawArgs(graphics, leftButtonBounds, digitalWaveformGraph.BackColor, digitalWaveformGraph.ForeColor, ScrollBarState.Normal, ScrollBarOrientation.Horizontal, ScrollBarButton.Left));
+				scrollBarStyle.DrawArrowButton(digitalWaveformGraph, new ScrollBarButtonDrawArgs(graphics, rightButtonBounds, digitalWaveformGraph.BackColor, digitalWaveformGraph.ForeColor, ScrollBarState.Normal, ScrollBarOrientation.Horizontal, ScrollBarButton.Right));
 				scrollBarStyle.DrawTrack(digitalWaveformGraph, new ScrollBarDrawArgs(graphics, trackBounds, digitalWaveformGraph.ForeColor, digitalWaveformGraph.BackColor, ScrollBarState.Normal, ScrollBarOrientation.Horizontal));
 			}
 			// This line runs even when no graph was found, so the graph lookup is expected to

@@ -79,7 +79,7 @@ namespace NationalInstruments.UI.Internal.Design
                         // Labels are turned off so only the line and its transitions show in the
                         // small cell.
                         dwp.SampleLabelFormat = DigitalWaveformSampleFormat.None;
-                        dwp.TransitionLocation = DigitalTransitionLocation.Leading;
+                        dwp.TransitionLocation = DigitalTransitionLocation.Edge;
                         dwg.Plots.Add(dwp);
                         // Three samples of two signals, each flipping every sample, so both
                         // signals make a transition at every sample and each style is visible.

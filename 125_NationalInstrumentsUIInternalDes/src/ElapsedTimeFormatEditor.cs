@@ -21,7 +21,7 @@ namespace NationalInstruments.UI.Internal.Design
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object val)
         {
-            FormatStringMode[] elapsedCollection = new FormatStringMode[] { FormatStringMode.Time };
+            FormatStringMode[] elapsedCollection = new FormatStringMode[] { FormatStringMode.ElapsedTime };
             Array ary = elapsedCollection;
             ary = elapsedCollection;
 
@@ -34,7 +34,7 @@ namespace NationalInstruments.UI.Internal.Design
                                                     as IWindowsFormsEditorService;
                 if (svc != null)
                 {
-                    FormatString format = new FormatString(FormatStringMode.Time, tmpFormatString as String);
+                    FormatString format = new FormatString(FormatStringMode.ElapsedTime, tmpFormatString as String);
                     using (ElapsedTimeFormatEditorDialog dlg = new ElapsedTimeFormatEditorDialog(format, ary))
                     {
                         // Cancel or any other result leaves the incoming value in place.

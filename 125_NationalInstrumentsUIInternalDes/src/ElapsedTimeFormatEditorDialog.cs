@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI;
 using NationalInstruments.Internal.Design;
 using NationalInstruments.Internal;
@@ -84,7 +83,7 @@ namespace NationalInstruments.UI.Internal.Design
 			{
 				get
 				{
-					return FormatStringMode.Time;
+					return FormatStringMode.ElapsedTime;
 				}
 			}
 
@@ -336,7 +335,7 @@ namespace NationalInstruments.UI.Internal.Design
 
 		public FormatStringMode FormatMode
 		{
-			get { return FormatStringMode.Time; }
+			get { return FormatStringMode.ElapsedTime; }
 		}
 
 		#endregion

@@ -209,7 +209,7 @@ namespace NationalInstruments.UI.Internal.Design
 
             public override FormatStringMode Mode
             {
-                get { return FormatStringMode.Time; }
+                get { return FormatStringMode.ElapsedTime; }
             }
 
             public override string[] GetFormatStrings()
@@ -304,7 +304,7 @@ namespace NationalInstruments.UI.Internal.Design
 
             public override FormatStringMode Mode
             {
-                get { return FormatStringMode.EngineeringNotation; }
+                get { return FormatStringMode.Engineering; }
             }
 
             public override string[] GetFormatStrings()
@@ -334,7 +334,7 @@ namespace NationalInstruments.UI.Internal.Design
 
             public override FormatStringMode Mode
             {
-                get { return FormatStringMode.EngineeringNotation; }
+                get { return FormatStringMode.Engineering; }
             }
 
             public override string[] GetFormatStrings()
@@ -362,7 +362,7 @@ namespace NationalInstruments.UI.Internal.Design
 
             public override FormatStringMode Mode
             {
-                get { return FormatStringMode.EngineeringNotation; }
+                get { return FormatStringMode.Engineering; }
             }
 
             public override string[] GetFormatStrings()
@@ -851,11 +851,11 @@ namespace NationalInstruments.UI.Internal.Design
                     case FormatStringMode.DateTime:
                         m_currentValue = DateTime.Parse(text, CultureInfo.CurrentCulture);
                         break;
-                    case FormatStringMode.Time:
+                    case FormatStringMode.ElapsedTime:
                         m_currentValue = ElapsedTimeHelper.Parse(text, CultureInfo.CurrentCulture);
                         break;
                     case FormatStringMode.Numeric:
-                    case FormatStringMode.EngineeringNotation:
+                    case FormatStringMode.Engineering:
                         // This parses with the current culture, the same culture the constructor
                         // uses to write DefaultSampleValue.
                         m_currentValue = System.Double.Parse(text);
@@ -920,7 +920,7 @@ namespace NationalInstruments.UI.Internal.Design
             switch (FormatMode)
             {
                 case FormatStringMode.Numeric:
-                case FormatStringMode.EngineeringNotation:
+                case FormatStringMode.Engineering:
                     m_sampleValue.Text = DefaultSampleValue.ToString();
                     break;
 
@@ -928,11 +928,11 @@ namespace NationalInstruments.UI.Internal.Design
                     m_sampleValue.Text = DefaultDateTime.ToString();
                     break;
 
-                case FormatStringMode.Time:
+                case FormatStringMode.ElapsedTime:
                     // The fixed DefaultTime is converted to a double and shown with the Time "G"
                     // format, so the text can be parsed back by ElapsedTimeHelper.Parse.
                     double timeValue = (double)DataConverter.Convert(DefaultTime, typeof(double));
-                    m_sampleValue.Text = new FormatString(FormatStringMode.Time, "G").FormatDouble(timeValue);
+                    m_sampleValue.Text = new FormatString(FormatStringMode.ElapsedTime, "G").FormatDouble(timeValue);
                     break;
             }
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Design;
 using System.Drawing;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.UI;
 
 namespace NationalInstruments.UI.Internal.Design

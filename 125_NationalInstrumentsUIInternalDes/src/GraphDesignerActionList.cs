@@ -1,4 +1,4 @@
-using NationalInstruments.ComponentModel;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.UI.Internal.Design
 {

@@ -27,20 +27,20 @@ namespace NationalInstruments.UI.Internal.Design
         {
             // The vertical crosshair is always hidden so that the preview isolates the horizontal
             // mode being shown.
-            newCursor.VerticalCrosshairMode = CursorCrosshairMode.Hidden;
+            newCursor.VerticalCrosshairMode = CursorCrosshairMode.None;
             // The preview takes the current cursor's color, so each entry looks like the cursor
             // being edited.
             newCursor.Color = cursor.Color;
             switch (crosshairMode)
             {
-                case CursorCrosshairMode.Hidden:
-                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.Hidden;
+                case CursorCrosshairMode.None:
+                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.None;
                     break;
-                case CursorCrosshairMode.Full:
-                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.Full;
+                case CursorCrosshairMode.FullLength:
+                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.FullLength;
                     break;
-                case CursorCrosshairMode.Partial:
-                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.Partial;
+                case CursorCrosshairMode.Custom:
+                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.Custom;
                     // A partial crosshair needs an explicit length to show in the small preview;
                     // the other modes do not use one.
                     newCursor.HorizontalCrosshairLength = HorizontalCrosshairLength;

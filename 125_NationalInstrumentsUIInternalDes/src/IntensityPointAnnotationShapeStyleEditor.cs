@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
-using NationalInstruments.UI.Design;
 using NationalInstruments.Internal.Design;
 using NationalInstruments.UI;
 using System.Windows.Forms;

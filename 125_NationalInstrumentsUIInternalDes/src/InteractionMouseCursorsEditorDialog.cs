@@ -15,6 +15,9 @@ using NationalInstruments.UI.Converters;
 
 namespace NationalInstruments.UI.Internal.Design
 {
+	// The Windows Forms mouse cursor, not the graph cursor of NationalInstruments.UI.
+	using Cursor = System.Windows.Forms.Cursor;
+
     /// <summary>
     /// Modal designer dialog that edits every browsable Cursor or string property of one object.
     /// Edits are written to the object as they happen. The first value of each changed property is

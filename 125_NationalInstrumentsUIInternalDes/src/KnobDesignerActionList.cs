@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.Design;
 using NationalInstruments.Internal.Design;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.UI;
 using System.Drawing.Design;
 

@@ -106,10 +106,10 @@ namespace NationalInstruments.UI.Internal.Design
 
                     // Turning off scroll bars shows all items in the legend
                     // while it is still sized around the available space.
-                    legend.HorizontalScrollMode = ScrollMode.None;
+                    legend.HorizontalScrollMode = ScrollMode.Hidden;
                     // With scrolling off, all ten sample items stay visible in the bounds so the
                     // layout direction is clear.
-                    legend.VerticalScrollMode = ScrollMode.None;
+                    legend.VerticalScrollMode = ScrollMode.Hidden;
 
                     // Define some items--requires a source plot (the plot on which
                     // the item is defined) as well as the item's text.

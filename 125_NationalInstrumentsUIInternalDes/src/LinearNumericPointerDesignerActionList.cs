@@ -1,4 +1,5 @@
 using System.Drawing.Design;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.UI.Internal.Design
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 
-using NationalInstruments.UI.Design; 
 using NationalInstruments.UI;
 using NationalInstruments.Internal.Design;
 

@@ -4,10 +4,8 @@ using NationalInstruments.Internal.Design;
 using System.Drawing.Design;
 using NationalInstruments.Internal;
 using System.Windows.Forms;
-using NationalInstruments.Restricted.Design;
 using System.Drawing;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using System.Windows.Forms.Design;
 
 namespace NationalInstruments.UI.Internal.Design
@@ -65,7 +63,7 @@ namespace NationalInstruments.UI.Internal.Design
             {
                 this.AddPropertyItem(MemberNameWindowsInteractionMode, DisplayNameInteractionMode, MemberNameInteractionMode, CategoryBehavior);
             }
-            else if (ControlBroker.IsWebForms(Target))
+            else if (NationalInstruments.Restricted.ControlBroker.IsWebForms(Target))
             {
                 this.AddPropertyItem(MemberNameWebInteractionMode, DisplayNameInteractionMode, MemberNameInteractionMode, CategoryBehavior);
             }

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
-using NationalInstruments.UI.Design;
 using NationalInstruments.Internal.Design;
 using System.Windows.Forms;
 using NationalInstruments.UI;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using NationalInstruments.UI;
 using System.Drawing.Design;
 using NationalInstruments.Internal.Design;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.UI.Internal.Design
 {
@@ -288,6 +287,28 @@ namespace NationalInstruments.UI.Internal.Design
 	}
 	internal class NumericScalePositionEditor : PreviewDropDownEditor
 	{
+		// NumericScalePosition is not a flags enum: the sides that a position puts the scale on are told apart here
+		// (LeftRight stands for the vertical sides, TopBottom for the horizontal ones).
+		private static bool HasSide(NumericScalePosition position, NumericScalePosition side)
+		{
+			switch (side)
+			{
+				case NumericScalePosition.Left:
+				case NumericScalePosition.Right:
+				case NumericScalePosition.Top:
+				case NumericScalePosition.Bottom:
+					return position == side
+						|| (position == NumericScalePosition.LeftRight && (side == NumericScalePosition.Left || side == NumericScalePosition.Right))
+						|| (position == NumericScalePosition.TopBottom && (side == NumericScalePosition.Top || side == NumericScalePosition.Bottom));
+				case NumericScalePosition.LeftRight:
+					return HasSide(position, NumericScalePosition.Left) || HasSide(position, NumericScalePosition.Right);
+				case NumericScalePosition.TopBottom:
+					return HasSide(position, NumericScalePosition.Top) || HasSide(position, NumericScalePosition.Bottom);
+				default:
+					return false;
+			}
+		}
+
 		protected override int ItemHeight
 		{
 			get { return 65; }
@@ -326,13 +347,13 @@ namespace NationalInstruments.UI.Internal.Design
 
 				// The vertical bit is tested first, so a value carrying both vertical and
 				// horizontal bits draws only Y axes here, while DrawPreview draws ticks for both.
-				if ((position & NumericScalePosition.Vertical) > 0)
+				if (HasSide(position, NumericScalePosition.LeftRight))
 				{
 					using (YAxis axis = new YAxis())
 					{
 						ConfigureAxis(axis);
 
-						if ((position & NumericScalePosition.Left) > 0)
+						if (HasSide(position, NumericScalePosition.Left))
 						{
 							// The left axis takes a 6-pixel strip flush with the left edge, the
 							// full height of the cell.
@@ -341,7 +362,7 @@ namespace NationalInstruments.UI.Internal.Design
 							axis.Draw(new ComponentDrawArgs(g, axisRect), YAxisPosition.Left);
 						}
 
-						if ((position & NumericScalePosition.Right) > 0)
+						if (HasSide(position, NumericScalePosition.Right))
 						{
 							// The right strip starts 6 pixels in from the right edge so it ends
 							// exactly on it.
@@ -351,20 +372,20 @@ namespace NationalInstruments.UI.Internal.Design
 						}
 					}
 				}
-				else if ((position & NumericScalePosition.Horizontal) > 0)
+				else if (HasSide(position, NumericScalePosition.TopBottom))
 				{
 					using (XAxis axis = new XAxis())
 					{
 						ConfigureAxis(axis);
 
-						if ((position & NumericScalePosition.Top) > 0)
+						if (HasSide(position, NumericScalePosition.Top))
 						{
 							Rectangle axisRect = new Rectangle(bounds.X, bounds.Y,
 								bounds.Width, PreviewScaleSize);
 							axis.Draw(new ComponentDrawArgs(g, axisRect), XAxisPosition.Top);
 						}
 
-						if ((position & NumericScalePosition.Bottom) > 0)
+						if (HasSide(position, NumericScalePosition.Bottom))
 						{
 							Rectangle axisRect = new Rectangle(bounds.X, bounds.Bottom - PreviewScaleSize,
 								bounds.Width, PreviewScaleSize);
@@ -395,10 +416,10 @@ namespace NationalInstruments.UI.Internal.Design
 				else
 					tickColor = SystemColors.WindowText;
 
-				if ((position & NumericScalePosition.Horizontal) > 0)
+				if (HasSide(position, NumericScalePosition.TopBottom))
 					DrawHorizontalPaintValuePreview(graphics, bounds, position, tickColor);
 
-				if ((position & NumericScalePosition.Vertical) > 0)
+				if (HasSide(position, NumericScalePosition.LeftRight))
 					DrawVerticalPaintValuePreview(graphics, bounds, position, tickColor);
 			}
 			else
@@ -427,13 +448,13 @@ namespace NationalInstruments.UI.Internal.Design
 				// The condition x < Right keeps ticks off the right edge itself.
 				for (; x < bounds.Right; x += PreviewPaintValueTickInterval)
 				{
-					if ((position & NumericScalePosition.Top) > 0)
+					if (HasSide(position, NumericScalePosition.Top))
 					{
 						Point p1 = new Point(x, bounds.Y);
 						Point p2 = new Point(x, bounds.Y + PreviewPaintValueTickLength);
 						g.DrawLine(pen, p1, p2);
 					}
-					if ((position & NumericScalePosition.Bottom) > 0)
+					if (HasSide(position, NumericScalePosition.Bottom))
 					{
 						// Bottom ticks start at bounds.Bottom and run 4 pixels upward.
 						Point p1 = new Point(x, bounds.Bottom);
@@ -453,13 +474,13 @@ namespace NationalInstruments.UI.Internal.Design
 				int y = bounds.Top + bounds.Height % PreviewPaintValueTickInterval;
 				for (; y < bounds.Bottom; y += PreviewPaintValueTickInterval)
 				{
-					if ((position & NumericScalePosition.Left) > 0)
+					if (HasSide(position, NumericScalePosition.Left))
 					{
 						Point p1 = new Point(bounds.Left, y);
 						Point p2 = new Point(bounds.Left + PreviewPaintValueTickLength, y);
 						g.DrawLine(pen, p1, p2);
 					}
-					if ((position & NumericScalePosition.Right) > 0)
+					if (HasSide(position, NumericScalePosition.Right))
 					{
 						// Right ticks start at bounds.Right and run 4 pixels inward.
 						Point p1 = new Point(bounds.Right, y);

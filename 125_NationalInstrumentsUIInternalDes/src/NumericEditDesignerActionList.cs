@@ -1,13 +1,13 @@
 using System;
+using System.ComponentModel;
 using System.ComponentModel.Design;
 using NationalInstruments.Internal.Design;
 using System.Drawing.Design;
 using NationalInstruments.Internal;
 using System.Windows.Forms;
-using NationalInstruments.Restricted.Design;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using System.Windows.Forms.Design;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.UI.Internal.Design
 {
@@ -93,7 +93,7 @@ namespace NationalInstruments.UI.Internal.Design
             {
                 AddPropertyItem(MemberNameWindowsInteractionMode, DisplayNameInteractionMode, MemberNameInteractionMode, CategoryDefault);
             }
-            else if (ControlBroker.IsWebForms(Target))
+            else if (NationalInstruments.Restricted.ControlBroker.IsWebForms(Target))
             {
                 AddPropertyItem(MemberNameWebInteractionMode, DisplayNameInteractionMode, MemberNameInteractionMode, CategoryDefault);
             }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using NationalInstruments.Internal;
 using NationalInstruments.Internal.Design;
 using NationalInstruments.Restricted;
+using ISupportUpdate = NationalInstruments.Restricted.ISupportUpdate;
 using NationalInstruments.UI;
 
 namespace NationalInstruments.UI.Internal.Design

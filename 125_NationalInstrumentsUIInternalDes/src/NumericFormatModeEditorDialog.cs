@@ -758,7 +758,7 @@ namespace NationalInstruments.UI.Internal.Design
 
         private void OnModeGenericEditClick(object sender, System.EventArgs e)
         {
-            _modeGenericFormat.Text = EditFormatString(FormatStringMode.BasicNumeric, _modeGenericFormat.Text);
+            _modeGenericFormat.Text = EditFormatString(FormatStringMode.Numeric, _modeGenericFormat.Text);
         }
 
         /// <summary>
@@ -783,7 +783,7 @@ namespace NationalInstruments.UI.Internal.Design
         {
             try
             {
-                NumericFormatModeArgs args = new NumericFormatModeArgs(PreviewValue, NumericFormatState.General);                
+                NumericFormatModeArgs args = new NumericFormatModeArgs(PreviewValue, NumericFormatState.Display);                
                 // FormatValue gets a null first argument here because the sample is formatted
                 // outside any control.
                 _preview.Text = SelectedMode.FormatValue(null, args); 

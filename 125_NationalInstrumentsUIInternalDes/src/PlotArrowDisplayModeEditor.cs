@@ -257,7 +257,7 @@ namespace NationalInstruments.UI.Internal.Design
 			// The typed text may not yet be committed to Value, so it is parsed here; if parsing
 			// fails, the last committed value is kept.
 			double value = _arrowCountNumericEdit.Value;
-			if (_arrowCountNumericEdit.FormatMode.TryParse(_arrowCountNumericEdit.Text, ref value))
+			if (_arrowCountNumericEdit.FormatMode.TryParse(_arrowCountNumericEdit.Text, out value))
 			{
 				_arrowCountNumericEdit.Value = value;
 			}

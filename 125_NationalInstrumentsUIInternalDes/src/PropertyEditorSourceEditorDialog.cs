@@ -224,7 +224,7 @@ namespace NationalInstruments.UI.Internal.Design
             {
                 if (editor.GetPaintValueSupported())
                 {
-                    _propertyNamePropertyEditor.DisplayMode = PropertyEditorDisplayMode.Preview;
+                    _propertyNamePropertyEditor.DisplayMode = PropertyEditorDisplayMode.PaintValue;
                 }
                 else
                 {

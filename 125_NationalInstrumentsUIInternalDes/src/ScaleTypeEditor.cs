@@ -76,7 +76,7 @@ namespace NationalInstruments.UI.Internal.Design
                     x3 = ticksWidth * SixthTick;
                     x4 = ticksWidth * EightTick;
                     break;
-                case ScaleType.Log:
+                case ScaleType.Logarithmic:
                     x1 = ticksWidth * SecondTick;
                     x2 = ticksWidth * FifthTick;
                     x3 = ticksWidth * SeventhTick;
@@ -114,13 +114,13 @@ namespace NationalInstruments.UI.Internal.Design
                         SetAxisPropertiesAndDraw(g, bounds, xAxis);
                     }
                     break;
-                case ScaleType.Log:
+                case ScaleType.Logarithmic:
                     using (XAxis xAxis = new XAxis())
                     {
                         xAxis.Range = XAxisLogRange;
                         // ScaleType is set after Range, matching the linear case, so both axes are
                         // configured in the same order.
-                        xAxis.ScaleType = ScaleType.Log;
+                        xAxis.ScaleType = ScaleType.Logarithmic;
                         SetAxisPropertiesAndDraw(g, bounds, xAxis);
                     }
                     break;

@@ -3,7 +3,6 @@ using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using Microsoft.CSharp;
 
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI;
 
 namespace NationalInstruments.UI.Internal.Design

@@ -130,7 +130,7 @@ namespace NationalInstruments.UI.Internal.Design
                     scrollBarForegroundColor,
                     DefaultScrollBarState,
                     DefaultScrollBarOrientation,
-                    ScrollBarButton.Arrow1));
+                    ScrollBarButton.Up));
 
                 style.DrawArrowButton(Context, new ScrollBarButtonDrawArgs(
                     graphics,
@@ -139,7 +139,7 @@ namespace NationalInstruments.UI.Internal.Design
                     scrollBarForegroundColor,
                     DefaultScrollBarState,
                     DefaultScrollBarOrientation,
-                    ScrollBarButton.Arrow2));
+                    ScrollBarButton.Down));
 
                 style.DrawThumb(Context, new ScrollBarDrawArgs(graphics,
                                         thumbBounds,

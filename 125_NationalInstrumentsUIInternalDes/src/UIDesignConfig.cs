@@ -10,6 +10,9 @@ using System.Globalization;
 
 namespace NationalInstruments.UI.Internal.Design
 {    
+	// The Windows Forms mouse cursor, not the graph cursor of NationalInstruments.UI.
+	using Cursor = System.Windows.Forms.Cursor;
+
 	/// <summary>
     /// Defines the base design configurations for UI.
 	/// </summary>

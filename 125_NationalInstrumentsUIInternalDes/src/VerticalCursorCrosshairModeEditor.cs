@@ -15,26 +15,26 @@ namespace NationalInstruments.UI.Internal.Design
         /// </summary>
         protected override void SetProperties(Cursor newCursor, Cursor cursor, CursorCrosshairMode crosshairMode)
         {
-            newCursor.HorizontalCrosshairMode = CursorCrosshairMode.Off;
+            newCursor.HorizontalCrosshairMode = CursorCrosshairMode.None;
             newCursor.Color = cursor.Color;
 
             switch (crosshairMode)
             {
-                case CursorCrosshairMode.Off:
+                case CursorCrosshairMode.None:
                 {
-                    newCursor.VerticalCrosshairMode = CursorCrosshairMode.Off;
+                    newCursor.VerticalCrosshairMode = CursorCrosshairMode.None;
                     break;
                 }
-                case CursorCrosshairMode.Infinite:
+                case CursorCrosshairMode.FullLength:
                 {
-                    newCursor.VerticalCrosshairMode = CursorCrosshairMode.Infinite;
+                    newCursor.VerticalCrosshairMode = CursorCrosshairMode.FullLength;
                     break;
                 }
                 // Limited mode needs a finite length; a fixed short length is used so it fits the
                 // preview.
-                case CursorCrosshairMode.Limited:
+                case CursorCrosshairMode.Custom:
                 {
-                    newCursor.VerticalCrosshairMode = CursorCrosshairMode.Limited;
+                    newCursor.VerticalCrosshairMode = CursorCrosshairMode.Custom;
                     newCursor.VerticalCrosshairLength = VerticalCrosshairLength;
                     break;
                 }

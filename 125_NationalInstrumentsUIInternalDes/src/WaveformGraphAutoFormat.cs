@@ -65,7 +65,7 @@ namespace NationalInstruments.UI.Internal.Design
                 // The line color is copied from the fill color so the line blends into the filled
                 // area.
                 plot.LineStep = LineStep.CenteredXYStep;
-                plot.FillMode = PlotFillMode.ExtendedFill;
+                plot.FillMode = PlotFillMode.FillAndLines;
                 plot.LineColor = plot.LineToBaseColor;
             }
         }

@@ -49,7 +49,7 @@ namespace NationalInstruments.UI.Internal.Design
 
             switch (xAxisPosition)
             {
-                case XAxisPosition.CaptionLeft:
+                case XAxisPosition.Top:
                 {
                     using (Font font = new Font(Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {
@@ -57,7 +57,7 @@ namespace NationalInstruments.UI.Internal.Design
                     }
                     break;
                 }
-                case XAxisPosition.CaptionRight:
+                case XAxisPosition.Bottom:
                 {
                     using (Font font = new Font(Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {
@@ -65,7 +65,7 @@ namespace NationalInstruments.UI.Internal.Design
                     }
                     break;
                 }
-                case XAxisPosition.CaptionMiddle:
+                case XAxisPosition.TopBottom:
                 {
                     using (Font font = new Font(Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {

@@ -137,19 +137,19 @@ namespace NationalInstruments.UI.Internal.Design
 
 			switch (axisPosition)
 			{
-				case UI.XAxisPosition.BottomNormal:
+				case UI.XAxisPosition.Bottom:
 					GraphicsUtility.DrawCaptionPreview(
 						graphics, 
-						UI.CaptionPosition.Center, 
+						UI.CaptionPosition.Bottom, 
 						AmbientCaptionBackColor, 
 						bounds, 
 						HorizontalPreviewCaptionHeight, 
 						VerticalPreviewCaptionHeight);
 					break;
-				case UI.XAxisPosition.TopNormal:
+				case UI.XAxisPosition.Top:
 					GraphicsUtility.DrawCaptionPreview(
 						graphics, 
-						UI.CaptionPosition.Outside, 
+						UI.CaptionPosition.Top, 
 						AmbientCaptionBackColor, 
 						bounds, 
 						HorizontalPreviewCaptionHeight, 
@@ -157,17 +157,17 @@ namespace NationalInstruments.UI.Internal.Design
 					break;
 				// Both captions are drawn so the preview shows an axis at the top and at the
 				// bottom.
-				case UI.XAxisPosition.TopAndBottom:
+				case UI.XAxisPosition.TopBottom:
 					GraphicsUtility.DrawCaptionPreview(
 						graphics, 
-						UI.CaptionPosition.Center, 
+						UI.CaptionPosition.Bottom, 
 						AmbientCaptionBackColor, 
 						bounds, 
 						HorizontalPreviewCaptionHeight, 
 						VerticalPreviewCaptionHeight);
 					GraphicsUtility.DrawCaptionPreview(
 						graphics, 
-						UI.CaptionPosition.Outside, 
+						UI.CaptionPosition.Top, 
 						AmbientCaptionBackColor, 
 						bounds, 
 						HorizontalPreviewCaptionHeight, 
@@ -213,7 +213,7 @@ namespace NationalInstruments.UI.Internal.Design
 
 			switch (axisPosition)
 			{
-				case UI.XAxisPosition.BottomNormal:
+				case UI.XAxisPosition.Bottom:
 				{
 					// The plot area starts one tick length down, leaving the top strip for the
 					// axis.
@@ -237,11 +237,11 @@ namespace NationalInstruments.UI.Internal.Design
 									bounds.Y, 
 									bounds.Width, 
 									tickLength)), 
-							UI.XAxisPosition.BottomNormal);
+							UI.XAxisPosition.Bottom);
 					}
 					break;
 				}
-				case UI.XAxisPosition.TopNormal:
+				case UI.XAxisPosition.Top:
 				{
 					// The bottom strip of one tick length is taken from the plot area, and the
 					// axis is then drawn just below its new Bottom.
@@ -260,11 +260,11 @@ namespace NationalInstruments.UI.Internal.Design
 									bounds.Bottom, 
 									bounds.Width, 
 									tickLength)), 
-							UI.XAxisPosition.TopNormal);
+							UI.XAxisPosition.Top);
 					}
 					break;
 				}
-				case UI.XAxisPosition.TopAndBottom:
+				case UI.XAxisPosition.TopBottom:
 				{
 					// Inflating by minus the tick length removes one tick length from the top and
 					// one from the bottom, so the two axis strips sit just above and just below
@@ -287,7 +287,7 @@ namespace NationalInstruments.UI.Internal.Design
 									bounds.Y - tickLength, 
 									bounds.Width, 
 									tickLength)), 
-							UI.XAxisPosition.BottomNormal);
+							UI.XAxisPosition.Bottom);
 						xAxis.Draw(
 							new ComponentDrawArgs(
 								graphics, 
@@ -296,7 +296,7 @@ namespace NationalInstruments.UI.Internal.Design
 									bounds.Bottom, 
 									bounds.Width, 
 									tickLength)), 
-							UI.XAxisPosition.TopNormal);
+							UI.XAxisPosition.Top);
 					}
 					break;
 				}

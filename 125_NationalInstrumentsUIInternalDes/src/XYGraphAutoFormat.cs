@@ -232,8 +232,8 @@ namespace NationalInstruments.UI.Internal.Design
                 // down (or up) to y = 0.
                 plot.BaseYValue = 0.0;
                 plot.LineColor = Color.BurlyWood;
-                plot.FillBase = XYPlotFillBase.Base0;
-                plot.FillMode = PlotFillMode.FillToBase;
+                plot.FillBase = XYPlotFillBase.YValue;
+                plot.FillMode = PlotFillMode.Fill;
                 // The vertical gradient applies to the area between the line and the base.
                 plot.FillToBaseStyle = NationalInstruments.UI.FillStyle.VerticalGradient;
 
@@ -339,7 +339,7 @@ namespace NationalInstruments.UI.Internal.Design
 			protected override void ApplyChanges(IXYGraph graph, XYPlot plot, XAxis xAxis, YAxis yAxis)
 			{
 				// A single Y axis drawn on both sides, not a second independent axis.
-				yAxis.Position = YAxisPosition.Both;
+				yAxis.Position = YAxisPosition.LeftRight;
 			}
 		}
 
@@ -418,7 +418,7 @@ namespace NationalInstruments.UI.Internal.Design
                 // TimeSpan format string. The backslashes escape the '.' and ':' separators as
                 // literals, so days precede the hours, e.g. 1.02:03:04 for one day and 2 h 3 min 4
                 // s.
-                xAxis.MajorDivisions.LabelFormat = new FormatString(FormatStringMode.TimeSpan,
+                xAxis.MajorDivisions.LabelFormat = new FormatString(FormatStringMode.ElapsedTime,
                                                                     @"E:d\.hh\:mm\:ss");
             }
         }
@@ -439,7 +439,7 @@ namespace NationalInstruments.UI.Internal.Design
             {
                 // Same elapsed-time format as the X axis preset, applied to the Y axis major
                 // labels.
-                yAxis.MajorDivisions.LabelFormat = new FormatString(FormatStringMode.TimeSpan,
+                yAxis.MajorDivisions.LabelFormat = new FormatString(FormatStringMode.ElapsedTime,
                                                                     @"E:d\.hh\:mm\:ss");
             }
         }

@@ -104,10 +104,10 @@ namespace NationalInstruments.UI.Internal.Design
                 using (WaveformPlot plot = new WaveformPlot(xAxis, yAxis))
                 {
                     // Set the editor plot' properties.
-                    SetEditorPlotProperties(editorPlot, basePlot, PlotFillMode.ToBaseZero, XYPlotFillBase.XValue); // The fill base has no effect since the fill mode doesn't use the fill base.
+                    SetEditorPlotProperties(editorPlot, basePlot, PlotFillMode.Fill, XYPlotFillBase.XValue); // The fill base has no effect since the fill mode doesn't use the fill base.
                     // The base plot must be set before plotting, so the fill is drawn to it.
                     plot.BasePlot = basePlot;
-                    SetEditorPlotProperties(editorPlot, plot, PlotFillMode.ToBase, XYPlotFillBase.Plot);
+                    SetEditorPlotProperties(editorPlot, plot, PlotFillMode.Fill, XYPlotFillBase.Plot);
 
                     // Draw
                     yAxis.Mode = AxisMode.Fixed;
@@ -138,7 +138,7 @@ namespace NationalInstruments.UI.Internal.Design
                 using (WaveformPlot plot = new WaveformPlot(xAxis, yAxis))
                 {
                     // Set the editor plot' properties.
-                    SetEditorPlotProperties(editorPlot, plot, PlotFillMode.ToBase, XYPlotFillBase.XValue); // PlotFillMode must be ToBase, ToBaseZero cannot be used with an X based value.
+                    SetEditorPlotProperties(editorPlot, plot, PlotFillMode.Fill, XYPlotFillBase.XValue); // PlotFillMode must be ToBase, ToBaseZero cannot be used with an X based value.
                     // PlotX puts the samples on the X axis, so a fill toward an X value is visible
                     // in the preview.
                     plot.PlotX(data);
@@ -161,7 +161,7 @@ namespace NationalInstruments.UI.Internal.Design
                 using (WaveformPlot plot = new WaveformPlot(xAxis, yAxis))
                 {
                     // Set the editor plot' properties.
-                    SetEditorPlotProperties(editorPlot, plot, PlotFillMode.ToBase, XYPlotFillBase.YValue);
+                    SetEditorPlotProperties(editorPlot, plot, PlotFillMode.Fill, XYPlotFillBase.YValue);
                     plot.PlotY(data);
                     plot.Draw(new ComponentDrawArgs(graphics, bounds));
                 }

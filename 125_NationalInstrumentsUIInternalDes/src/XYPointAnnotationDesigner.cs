@@ -5,7 +5,6 @@ using System.Windows.Forms.Design;
 using System.Reflection;
 
 using NationalInstruments;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI;
 using NationalInstruments.Internal.Design;
 

@@ -6,7 +6,6 @@ using System.ComponentModel.Design;
 using System.Drawing;
 
 using NationalInstruments.Design;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI;
 using NationalInstruments.Restricted;
 using NationalInstruments.Internal.Design;

@@ -7,7 +7,6 @@ using System.Drawing;
 using NationalInstruments;
 using NationalInstruments.Design;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using NationalInstruments.Internal.Design;
 
 namespace NationalInstruments.UI.Internal.Design

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using NationalInstruments;
 using NationalInstruments.Design;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using NationalInstruments.Internal.Design;
 
 

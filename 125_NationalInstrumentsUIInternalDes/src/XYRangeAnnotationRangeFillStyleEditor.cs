@@ -3,7 +3,6 @@ using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
 using System.Drawing;
 
-using NationalInstruments.UI.Design;
 
 using NationalInstruments;
 using NationalInstruments.UI;

@@ -4,7 +4,6 @@ using NationalInstruments.Design;
 using NationalInstruments.Internal.Design;
 using NationalInstruments.Restricted;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.UI.Internal.Design
 {
@@ -100,7 +99,7 @@ namespace NationalInstruments.UI.Internal.Design
                             graphics, captionFont, CaptionForeColor, CaptionBackColor, ref bounds);
                     }
                     break;
-                case YAxisPosition.Both:
+                case YAxisPosition.LeftRight:
                     using (Font captionFont = new Font(System.Windows.Forms.Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {
                         // The original bounds are saved because the first caption call changes

@@ -4,7 +4,6 @@ using System.Drawing;
 using NationalInstruments.Internal.Design;
 using NationalInstruments.Restricted;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.UI.Internal.Design
 {
@@ -115,7 +114,7 @@ namespace NationalInstruments.UI.Internal.Design
                     GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Bottom, AmbientCaptionBackColor,
                         bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
                     break;
-                case YAxisPosition.Both:
+                case YAxisPosition.LeftRight:
                     // caption(s)
                     GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Top, AmbientCaptionBackColor,
                         bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
@@ -167,7 +166,7 @@ namespace NationalInstruments.UI.Internal.Design
                             YAxisPosition.Right);
                     }
                     break;
-                case YAxisPosition.Both:
+                case YAxisPosition.LeftRight:
                     // Removes tickLength from each side, e.g. width 86 becomes 74, leaving a strip
                     // for an axis on either side.
                     bounds.Inflate(-tickLength, 0);

@@ -5,3 +5,6 @@ using System.Runtime.CompilerServices;
 // the axes' edit ranges and the interaction history), as their code names them.
 [assembly: InternalsVisibleTo("NationalInstruments.UI.WindowsForms")]
 [assembly: InternalsVisibleTo("NationalInstruments.UI.WebForms")]
+// The design-time support (125: designers, editors and converters of the controls) builds on the color scale element,
+// the annotation quadrants and the data domains.
+[assembly: InternalsVisibleTo("NationalInstruments.UI.Design")]

@@ -7,7 +7,6 @@ using System.Web.UI.Design;
 
 using NationalInstruments.Internal.Design;
 using NationalInstruments.Internal.Design.WebForms;
-using NationalInstruments.UI.WebForms.Internal.Design;
 
 namespace NationalInstruments.UI.Internal.Design.WebForms
 {

@@ -10,7 +10,6 @@ using NationalInstruments.UI;
 using NationalInstruments.UI.WebForms;
 
 using NationalInstruments.Internal.Design;
-using NationalInstruments.UI.WebForms.Internal.Design;
 
 namespace NationalInstruments.UI.Internal.Design.WebForms
 {

@@ -293,10 +293,10 @@ namespace NationalInstruments.UI.Internal.Design.WebForms
             if (propertyValue is FormatStringMode)
             {
                 FormatStringMode fsm = (FormatStringMode)propertyValue;
-                // Scientific and Time are hidden from the displayed values; all other values, and
+                // DateTime and ElapsedTime are hidden from the displayed values; all other values, and
                 // anything that is not a FormatStringMode, are shown.
-                if (fsm == FormatStringMode.Scientific ||
-                    fsm == FormatStringMode.Time)
+                if (fsm == FormatStringMode.DateTime ||
+                    fsm == FormatStringMode.ElapsedTime)
                 {
                     ret = true;
                 }

@@ -421,7 +421,7 @@ namespace NationalInstruments.UI.Internal.Design.WebForms
             }
             else
             {
-                isChild = UnsitedObjectProvider.IsUnsitedObjectProvider(obj);
+                isChild = NationalInstruments.Restricted.UnsitedObjectProvider.IsUnsitedObjectProvider(obj);
             }
             return isChild;
         }
@@ -977,8 +977,8 @@ namespace NationalInstruments.UI.Internal.Design.WebForms
         #region Private Methods
 
         /// <summary>
-        /// Left and right are mirrored, and the corner positions swap sides. Top, Bottom and None
-        /// fall through to the initial value, so they become Right.
+        /// Left and right are mirrored. Top, Bottom and the other positions fall through to the
+        /// initial value, so they become Right.
         /// </summary>
         private static NumericScalePosition GetInvertedScalePosition(NumericScalePosition position)
         {
@@ -993,25 +993,8 @@ namespace NationalInstruments.UI.Internal.Design.WebForms
                     newScalePosition = NumericScalePosition.Left;
                     break;
 
-                case NumericScalePosition.TopLeft:
-                    newScalePosition = NumericScalePosition.TopRight;
-                    break;
-
-                case NumericScalePosition.BottomRight:
-                    newScalePosition = NumericScalePosition.BottomLeft;
-                    break;
-
-                case NumericScalePosition.BottomLeft:
-                    newScalePosition = NumericScalePosition.BottomRight;
-                    break;
-
-                case NumericScalePosition.TopRight:
-                    newScalePosition = NumericScalePosition.TopLeft;
-                    break;
-
                 case NumericScalePosition.Top:
                 case NumericScalePosition.Bottom:
-                case NumericScalePosition.None:
                 default:
                     break;
             }

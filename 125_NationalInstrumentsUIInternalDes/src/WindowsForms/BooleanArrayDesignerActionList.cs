@@ -6,7 +6,6 @@ using NationalInstruments;
 using NationalInstruments.Design;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using NationalInstruments.Design.WindowsForms;
 using NationalInstruments.Internal.Design;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms

@@ -254,7 +254,7 @@ namespace NationalInstruments.UI.Internal.Design.WindowsForms
 			{
 				if (_hitTest)
 				{
-					Cursor.Current = Cursors.Arrow;
+					System.Windows.Forms.Cursor.Current = Cursors.Arrow;
 				}
 				else
 				{
@@ -266,7 +266,7 @@ namespace NationalInstruments.UI.Internal.Design.WindowsForms
 			{
 				if (_hitTest)
 				{
-					Cursor.Current = Cursors.Arrow;
+					System.Windows.Forms.Cursor.Current = Cursors.Arrow;
 				}
 				else
 				{

@@ -13,9 +13,9 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments;
 using NationalInstruments.UI;
 using NationalInstruments.Internal.Design;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.UI.WebForms;
+using DigitalWaveformGraph = NationalInstruments.UI.WindowsForms.DigitalWaveformGraph;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms
 {

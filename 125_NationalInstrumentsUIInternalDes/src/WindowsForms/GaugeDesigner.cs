@@ -1,3 +1,4 @@
+using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
@@ -6,8 +7,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using NationalInstruments.Internal.Design;
 using NationalInstruments.UI.WindowsForms;
-using NationalInstruments.UI.Internal.Design.Properties;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms
 {

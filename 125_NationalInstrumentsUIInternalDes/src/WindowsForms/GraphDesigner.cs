@@ -9,7 +9,6 @@ using System.Drawing.Drawing2D;
 using System.Collections;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Internal.Design;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI.WindowsForms;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms

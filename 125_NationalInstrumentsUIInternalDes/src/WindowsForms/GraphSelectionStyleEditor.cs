@@ -1,5 +1,4 @@
 using System.Drawing;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.Internal.Design;
 

@@ -10,7 +10,6 @@ using NationalInstruments;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.Internal.Design;
-using NationalInstruments.UI.Design;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms

@@ -7,8 +7,6 @@ using System.Drawing.Drawing2D;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.Internal.Design;
-using NationalInstruments.UI.Internal.Design.Properties;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms
 {

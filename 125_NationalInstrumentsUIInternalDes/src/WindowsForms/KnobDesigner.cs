@@ -1,3 +1,4 @@
+using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
@@ -5,8 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using NationalInstruments.Internal.Design;
 using NationalInstruments.UI.WindowsForms;
-using NationalInstruments.UI.Design;
-using NationalInstruments.UI.Internal.Design.Properties;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms
 {

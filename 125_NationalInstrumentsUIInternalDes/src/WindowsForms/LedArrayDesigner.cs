@@ -4,8 +4,6 @@ using System.Windows.Forms.Design;
 using System.Drawing.Design;
 using System.ComponentModel;
 using NationalInstruments.UI.WindowsForms;
-using NationalInstruments.UI.Internal.Design.Properties;
-using NationalInstruments.UI.Design;
 using System.ComponentModel.Design;
 using System.Diagnostics.CodeAnalysis;
 

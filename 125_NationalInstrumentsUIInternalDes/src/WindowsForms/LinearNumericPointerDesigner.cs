@@ -89,7 +89,7 @@ namespace NationalInstruments.UI.Internal.Design.WindowsForms
 
 		private static NumericScalePosition GetInvertedScalePosition(NumericScalePosition position)
 		{
-            // TopLeft, BottomLeft, Bidirectional and any other value fall through to Left.
+            // ExtremesAndCenter and any other value fall through to Left.
             NumericScalePosition newPosition = NumericScalePosition.Left;
 
 			switch (position)
@@ -102,8 +102,8 @@ namespace NationalInstruments.UI.Internal.Design.WindowsForms
                 case NumericScalePosition.Left:
                     newPosition = NumericScalePosition.Top;
 					break;
-                case NumericScalePosition.LeftAndRight:
-                    newPosition = NumericScalePosition.TopAndBottom;
+                case NumericScalePosition.LeftRight:
+                    newPosition = NumericScalePosition.TopBottom;
 					break;
                 case NumericScalePosition.Right:
                     newPosition = NumericScalePosition.Bottom;
@@ -111,15 +111,9 @@ namespace NationalInstruments.UI.Internal.Design.WindowsForms
                 case NumericScalePosition.Bottom:
                     newPosition = NumericScalePosition.Right;
 					break;
-                case NumericScalePosition.TopAndBottom:
-                    newPosition = NumericScalePosition.LeftAndRight;
+                case NumericScalePosition.TopBottom:
+                    newPosition = NumericScalePosition.LeftRight;
 					break;
-                case NumericScalePosition.TopLeft:
-                    break;
-                case NumericScalePosition.BottomLeft:
-                    break;
-                case NumericScalePosition.Bidirectional:
-                    break;
 			}
             return newPosition;
 		}

@@ -8,8 +8,6 @@ using System.Windows.Forms.Design;
 
 using NationalInstruments.Internal.Design;
 using NationalInstruments.UI.Internal.Design.WindowsForms;
-using NationalInstruments.UI.Internal.Design.WindowsForms.ToolStrip;
-using NationalInstruments.UI.Internal.Design.Serializers;
 using NationalInstruments.UI.WindowsForms;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms

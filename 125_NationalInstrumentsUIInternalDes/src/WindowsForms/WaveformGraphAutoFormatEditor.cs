@@ -5,7 +5,6 @@ using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Drawing.Design;
 
-using NationalInstruments.UI.Internal.Design.Serializers;
 using NationalInstruments.UI.WindowsForms;
 
 namespace NationalInstruments.UI.Internal.Design.WindowsForms

@@ -24,6 +24,12 @@ namespace NationalInstruments.Restricted
 		private readonly IComplexFormatProvider provider;
 		private string formatString;
 
+		/// <summary>A formatter with the default complex X and Y formats (the format-string editor's preview).</summary>
+		public ComplexDataFormatter()
+			: this(null)
+		{
+		}
+
 		public ComplexDataFormatter(IComplexFormatProvider provider)
 		{
 			this.provider = provider;

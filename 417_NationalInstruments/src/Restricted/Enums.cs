@@ -59,7 +59,8 @@ namespace NationalInstruments.Restricted
 		Precision = 1,
 		Padding = 2,
 		Uppercase = 4,
-		WysiwygEditing = 8
+		WysiwygEditing = 8,
+		Format = 16
 	}
 
 	/// <summary>Identifies the kind of an error data mode.</summary>

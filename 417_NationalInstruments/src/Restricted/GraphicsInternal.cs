@@ -108,6 +108,16 @@ namespace NationalInstruments.Restricted
 			}
 		}
 
+		/// <summary>Draws the image at the top-left corner of the bounds and covers it as <see cref="DrawImageDisabled(Graphics, Image)"/> does.</summary>
+		public static void DrawImageDisabled(Graphics graphics, Image image, Rectangle bounds)
+		{
+			graphics.DrawImage(image, bounds.X, bounds.Y, image.Width, image.Height);
+			using (Brush brush = new SolidBrush(Color.FromArgb(96, SystemColors.Window)))
+			{
+				graphics.FillRectangle(brush, bounds.X, bounds.Y, Math.Min(image.Width, bounds.Width), Math.Min(image.Height, bounds.Height));
+			}
+		}
+
 		public static void DrawRectangle(Graphics graphics, Pen pen, float x, float y, float width, float height)
 		{
 			graphics.DrawRectangle(pen, x, y, Math.Max(0f, width - 1f), Math.Max(0f, height - 1f));
@@ -281,6 +291,22 @@ namespace NationalInstruments.Restricted
 			}
 		}
 
+		/// <summary>Draws a scale range fill across the bounds of the arguments with its style (the range fill editors'
+		/// swatches of 125).</summary>
+		public static void DrawScaleRangeFill(ComponentDrawArgsInternal args, ScaleRangeFill scaleRangeFill)
+		{
+			if (scaleRangeFill != null && scaleRangeFill.Style != null)
+			{
+				scaleRangeFill.Style.Draw(args, scaleRangeFill.Element);
+			}
+		}
+
+		/// <summary>Fills the bounds of the arguments with the color, clipped to them.</summary>
+		public static void DrawBackgroundWithClipping(ComponentDrawArgsInternal args, Color color)
+		{
+			DrawBackgroundWithClipping(args, color, args.Bounds);
+		}
+
 		/// <summary>Draws the image in the bounds of the arguments: stretched, tiled, or at the top-left corner.</summary>
 		public static void DrawBackgroundImage(ComponentDrawArgsInternal args, Image image, ImageAlignment alignment)
 		{
@@ -325,6 +351,13 @@ namespace NationalInstruments.Restricted
 			Size size = Size.Ceiling(graphics.MeasureString(text, font));
 			size = new Size(size.Width + paddingWidth, size.Height + paddingHeight);
 			return position == CaptionPosition.Left || position == CaptionPosition.Right ? new Size(size.Height, size.Width) : size;
+		}
+
+		/// <summary>Draws a caption centered in the bounds, read upwards at the left and downwards at the right.</summary>
+		public static void DrawCaptionText(string text, CaptionPosition position, Graphics graphics, Font font, Color color, Rectangle bounds)
+		{
+			VerticalCaptionOrientation orientation = position == CaptionPosition.Right ? VerticalCaptionOrientation.TopToBottom : VerticalCaptionOrientation.BottomToTop;
+			DrawCaptionText(text, position, orientation, graphics, font, color, bounds);
 		}
 
 		/// <summary>Draws a caption centered in the bounds, turned on its side at the left and right.</summary>

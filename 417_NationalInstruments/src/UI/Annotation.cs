@@ -6,7 +6,7 @@ namespace NationalInstruments.UI
 	[System.ComponentModel.TypeConverter(typeof(NationalInstruments.UI.Converters.AnnotationConverter))]
 	[System.ComponentModel.Designer("NationalInstruments.UI.Internal.Design.AnnotationDesigner, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4")]
 	[System.Diagnostics.DebuggerDisplay ( "\\{Caption={Caption}}" )]
-	public abstract class Annotation : ControlEntity
+	public abstract partial class Annotation : ControlEntity
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Annotation"/> class.

@@ -12,7 +12,7 @@ namespace NationalInstruments.UI
 	/// members that the cursors, converters and arrow display modes call).
 	/// </summary>
 	[TypeConverter(typeof(NationalInstruments.UI.Converters.ComplexPlotBasePlotConverter))]
-	public class ComplexPlot : CartesianPlot, ICloneable
+	public partial class ComplexPlot : CartesianPlot, ICloneable
 	{
 		private VirtualProxyDescriptor virtualProxyDescriptor = VirtualProxyDescriptor.None;
 

@@ -13,13 +13,14 @@ namespace NationalInstruments.UI
 	/// </summary>
 	[ToolboxItem(false)]
 	[DesignTimeVisible(false)]
-	public abstract class ControlEntity : IDisposable, IServiceProvider, INotifyPropertyChanged
+	public abstract class ControlEntity : IComponent, IServiceProvider, INotifyPropertyChanged
 	{
 		private static readonly object EventDisposed = new object();
 
 		private readonly ControlElement element;
 		private EventHandlerList events;
 		private bool isDisposed;
+		private ISite site;
 
 		/// <summary>
 		/// Creates the entity and its element; subclasses wire themselves to the element in their constructors.
@@ -120,6 +121,18 @@ namespace NationalInstruments.UI
 				ControlBroker broker = element == null ? null : element.Owner;
 				return broker == null ? null : broker.Control;
 			}
+		}
+
+		/// <summary>
+		/// The site of the entity while a designer hosts it (the design-time support of 125 creates axes, plots and
+		/// annotations through the designer host and gives them designers); null otherwise.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public virtual ISite Site
+		{
+			get { return site; }
+			set { site = value; }
 		}
 
 		/// <summary>Whether this entity has been disposed.</summary>
@@ -228,6 +241,10 @@ namespace NationalInstruments.UI
 			if (result == null && element != null && element.Owner != null)
 			{
 				result = element.Owner.GetService(service);
+			}
+			if (result == null && site != null)
+			{
+				result = site.GetService(service);
 			}
 			return result;
 		}

@@ -155,7 +155,9 @@ namespace NationalInstruments.UI
 	{
 		Fixed,
 		AutoScaleLoose,
-		AutoScaleExact
+		AutoScaleExact,
+		/// <summary>The color scale designer's default mode (125); the color scale element keeps its scaler for it.</summary>
+		Smooth
 	}
 
 	/// <summary>Specifies where a color scale stands.</summary>

@@ -46,6 +46,13 @@ namespace NationalInstruments.UI
 			get { return dark; }
 		}
 
+		/// <summary>The number of colors in the set, after which the colors repeat (the color generator editor of 125
+		/// lays them out).</summary>
+		public int TotalColors
+		{
+			get { return colors.Length; }
+		}
+
 		public override Color GetColor(int index)
 		{
 			int i = index % colors.Length;

@@ -22,6 +22,19 @@ namespace NationalInstruments.UI
 		int Height { get; set; }
 
 		bool IsDisposed { get; }
+
+		// The design-time support (125) previews and auto-formats the controls through these.
+		Color BackColor { get; set; }
+
+		Color CaptionBackColor { get; set; }
+
+		Color CaptionForeColor { get; set; }
+
+		Border Border { get; set; }
+
+		Rectangle InnerBounds { get; }
+
+		void Draw(ComponentDrawArgs args);
 	}
 
 	/// <summary>A control that holds a numeric value in a range, with coercion.</summary>
@@ -45,11 +58,17 @@ namespace NationalInstruments.UI
 	{
 		bool AntiAliased { get; }
 
-		Color PointerColor { get; }
+		Color PointerColor { get; set; }
 
 		Color ForeColor { get; }
 
-		bool ScaleVisible { get; }
+		bool ScaleVisible { get; set; }
+
+		ScaleLabeledDivisions MajorDivisions { get; }
+
+		ScaleDivisions MinorDivisions { get; }
+
+		bool AutoDivisionSpacing { get; set; }
 
 		ScaleRangeFillCollection RangeFills { get; }
 
@@ -59,7 +78,7 @@ namespace NationalInstruments.UI
 	/// <summary>A numeric pointer on a straight scale.</summary>
 	public interface ILinearNumericPointer : INumericPointer
 	{
-		NumericScalePosition ScalePosition { get; }
+		NumericScalePosition ScalePosition { get; set; }
 
 		bool InvertedScale { get; }
 
@@ -69,52 +88,67 @@ namespace NationalInstruments.UI
 
 		FillStyle FillStyle { get; }
 
-		NumericFillMode FillMode { get; }
+		NumericFillMode FillMode { get; set; }
 
-		double FillBaseValue { get; }
+		double FillBaseValue { get; set; }
 	}
 
 	/// <summary>A numeric pointer on a circular scale.</summary>
 	public interface IRadialNumericPointer : INumericPointer
 	{
-		Arc ScaleArc { get; }
+		Arc ScaleArc { get; set; }
+
+		Color DialColor { get; set; }
 	}
 
 	/// <summary>A slide control.</summary>
 	public interface ISlide : ILinearNumericPointer
 	{
+		SlideStyle SlideStyle { get; set; }
 	}
 
 	/// <summary>A tank control.</summary>
 	public interface ITank : ILinearNumericPointer
 	{
+		TankStyle TankStyle { get; set; }
 	}
 
 	/// <summary>A thermometer control.</summary>
 	public interface IThermometer : ILinearNumericPointer
 	{
 		float MaximumBulbDiameter { get; }
+
+		ThermometerStyle ThermometerStyle { get; set; }
 	}
 
 	/// <summary>A gauge control.</summary>
 	public interface IGauge : IRadialNumericPointer
 	{
+		GaugeStyle GaugeStyle { get; set; }
+
+		Color SpindleColor { get; set; }
 	}
 
 	/// <summary>A knob control.</summary>
 	public interface IKnob : IRadialNumericPointer
 	{
+		KnobStyle KnobStyle { get; set; }
 	}
 
 	/// <summary>A meter control.</summary>
 	public interface IMeter : IRadialNumericPointer
 	{
+		MeterStyle MeterStyle { get; set; }
 	}
 
 	/// <summary>A graph control.</summary>
 	public interface IGraph : IControlBase
 	{
-		Color PlotAreaColor { get; }
+		Color PlotAreaColor { get; set; }
+
+		Rectangle PlotAreaBounds { get; }
+
+		Border PlotAreaBorder { get; set; }
 
 		IList GetPlotCollection();
 	}
@@ -158,6 +192,10 @@ namespace NationalInstruments.UI
 	{
 		bool Value { get; set; }
 
+		Color OnColor { get; set; }
+
+		Color OffColor { get; set; }
+
 		event EventHandler ValueChanged;
 	}
 
@@ -173,5 +211,6 @@ namespace NationalInstruments.UI
 
 	public interface ILegend : IControlBase
 	{
+		LegendItemCollection Items { get; }
 	}
 }

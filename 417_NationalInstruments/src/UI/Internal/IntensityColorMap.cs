@@ -10,8 +10,9 @@ namespace NationalInstruments.UI.Internal
 	/// The color map of a color scale: entries kept in ascending value order, one entry a value (written new:
 	/// declared nowhere in the tree). The color scale's filter and color lookup walk the entries in that order;
 	/// adding a value that is already mapped replaces its color. Every change raises CollectionChanged.
+	/// Public: ColorScale.ColorMap hands it to the color map editor of the design-time support (125).
 	/// </summary>
-	internal class IntensityColorMap : IEnumerable
+	public class IntensityColorMap : IEnumerable
 	{
 		private readonly ArrayList entries = new ArrayList();
 

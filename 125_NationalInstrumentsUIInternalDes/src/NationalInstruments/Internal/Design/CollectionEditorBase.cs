@@ -155,7 +155,7 @@ namespace NationalInstruments.Internal.Design
             {
                 // on this editor we want to track any changes to objects that are in the item list,
                 // otherwise we could potentially cache all changes from the item list
-                bool isUnsitedObject = UnsitedObjectProvider.IsUnsitedObjectProvider(e.Component);
+                bool isUnsitedObject = NationalInstruments.Restricted.UnsitedObjectProvider.IsUnsitedObjectProvider(e.Component);
 
                 if (e.Component != null && (CollectionItemType.IsAssignableFrom(e.Component.GetType()) || isUnsitedObject) &&
                     !(typeof(ICollection).IsAssignableFrom(propertyDescriptor.PropertyType)) && !(propertyDescriptor.IsReadOnly))
