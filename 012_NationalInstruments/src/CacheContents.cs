@@ -2,7 +2,7 @@
 /// Holds one static method per exported part. Each method maps a part definition to the imports
 /// that part declares. Every method here imports the same composition host contract.
 /// </summary>
-internal static class ImportsDefinitions0 {
+internal static partial class ImportsDefinitions0 {
 	internal static global::System.Collections.Generic.IEnumerable<global::System.ComponentModel.Composition.Primitives.ImportDefinition> nx(global::System.ComponentModel.Composition.Primitives.ComposablePartDefinition @as) {
 		// Each call returns an array, so enumerating the result never yields an empty sequence for
 		// this part. A part that has no imports would need a separate method that returns an empty

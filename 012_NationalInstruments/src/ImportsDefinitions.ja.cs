@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Primitives;
-using Caching;
 
 internal static partial class ImportsDefinitions0
 {

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 /// result. All seventeen methods currently describe the same single import. An edit meant for every
 /// part has to be repeated in each one.
 /// </summary>
-internal static class ImportsDefinitions0
+internal static partial class ImportsDefinitions0
 {
     /// <summary>
     /// Returns a new one-element array on every call, so this part declares exactly one import. A

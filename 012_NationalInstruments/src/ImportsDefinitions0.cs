@@ -8,7 +8,7 @@ using System.ComponentModel.Composition.Primitives;
 /// single import. Only the method name differs, and all of them embed the same accessor tokens and
 /// assembly record.
 /// </summary>
-internal static class ImportsDefinitions0
+internal static partial class ImportsDefinitions0
 {
     /// <summary>
     /// Returns a one-element array holding the part's only import. A new array and new dictionaries

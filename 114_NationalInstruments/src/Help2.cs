@@ -856,8 +856,8 @@ namespace NationalInstruments
             bool allow = false;
             Win32.IServiceProvider serviceProvider = null;
             Win32.IInternetSecurityManager security = null;
-            object objectHandleObj = default(IntPtr);
-            object objectInstObj = default(IntPtr);
+            object objectHandleObj = null;
+            object objectInstObj = null;
 
             try
             {
@@ -889,7 +889,7 @@ namespace NationalInstruments
                     {
                         Guid IID_IInternetSecurityManager = typeof(Win32.IInternetSecurityManager).GUID;
                         Guid SID_SInternetSecurityManager = typeof(Win32.IInternetSecurityManager).GUID;
-                        objectHandleObj = default(IntPtr);
+                        objectHandleObj = null;
                         ret = serviceProvider.QueryService(ref SID_SInternetSecurityManager, ref IID_IInternetSecurityManager, out objectHandleObj);
 
                         if (ret == 0 && (objectHandleObj != null))

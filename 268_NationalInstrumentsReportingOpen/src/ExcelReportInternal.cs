@@ -12,6 +12,7 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml.Drawing.Spreadsheet;
 using Border = DocumentFormat.OpenXml.Spreadsheet.Border;
 using Borders = DocumentFormat.OpenXml.Spreadsheet.Borders;
+using Chart = DocumentFormat.OpenXml.Drawing.Charts.Chart;
 using Drawing = DocumentFormat.OpenXml.Spreadsheet.Drawing;
 using Extents = DocumentFormat.OpenXml.Drawing.Extents;
 using Fill = DocumentFormat.OpenXml.Spreadsheet.Fill;
@@ -19,12 +20,14 @@ using Fills = DocumentFormat.OpenXml.Spreadsheet.Fills;
 using Font = DocumentFormat.OpenXml.Spreadsheet.Font;
 using Fonts = DocumentFormat.OpenXml.Spreadsheet.Fonts;
 using Formula = DocumentFormat.OpenXml.Drawing.Charts.Formula;
+using FromMarker = DocumentFormat.OpenXml.Drawing.Spreadsheet.FromMarker;
 using GraphicFrame = DocumentFormat.OpenXml.Drawing.Spreadsheet.GraphicFrame;
 using Index = DocumentFormat.OpenXml.Drawing.Charts.Index;
 using NonVisualDrawingProperties = DocumentFormat.OpenXml.Drawing.Spreadsheet.NonVisualDrawingProperties;
 using NonVisualGraphicFrameDrawingProperties = DocumentFormat.OpenXml.Drawing.Spreadsheet.NonVisualGraphicFrameDrawingProperties;
 using NonVisualGraphicFrameProperties = DocumentFormat.OpenXml.Drawing.Spreadsheet.NonVisualGraphicFrameProperties;
 using Offset = DocumentFormat.OpenXml.Drawing.Offset;
+using ToMarker = DocumentFormat.OpenXml.Drawing.Spreadsheet.ToMarker;
 using Transform = DocumentFormat.OpenXml.Drawing.Spreadsheet.Transform;
 
 namespace NationalInstruments.Reporting.OpenXML

@@ -4,7 +4,6 @@ namespace NationalInstruments.Cca
 	using System.Collections.Generic;
 	using System.ComponentModel.Composition.Primitives;
 	using NationalInstruments.Core;
-	using NationalInstruments.Caching;
 	internal static partial class ImportsDefinitions0
 	{
 		/// <summary>
