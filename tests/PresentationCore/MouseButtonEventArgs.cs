@@ -2,7 +2,7 @@
 // The firmware dialog of the hardware-configuration plug-in handles mouse clicks; composing its plug-in needs the type to load.
 namespace System.Windows.Input
 {
-    public class MouseButtonEventArgs : RoutedEventArgs
+    public class MouseButtonEventArgs : MouseEventArgs
     {
     }
 }

@@ -15,5 +15,30 @@ namespace System.Windows
         {
             get { return false; }
         }
+
+        // The handlers controls override (the image editor's control and buttons); nothing raises them here.
+        public virtual void OnApplyTemplate()
+        {
+        }
+
+        protected virtual void OnMouseLeftButtonDown(System.Windows.Input.MouseButtonEventArgs e)
+        {
+        }
+
+        protected virtual void OnMouseLeftButtonUp(System.Windows.Input.MouseButtonEventArgs e)
+        {
+        }
+
+        protected virtual void OnMouseMove(System.Windows.Input.MouseEventArgs e)
+        {
+        }
+
+        protected virtual void OnStylusSystemGesture(System.Windows.Input.StylusSystemGestureEventArgs e)
+        {
+        }
+
+        protected virtual void OnTextInput(System.Windows.Input.TextCompositionEventArgs e)
+        {
+        }
     }
 }
