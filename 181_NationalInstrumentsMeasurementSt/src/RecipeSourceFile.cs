@@ -180,12 +180,10 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
             {
                 throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, ErrorFormat, Resources.ParameterNullError, RuntimeVersionCacheKey));
             }
-            else if (RuntimeVersionCacheKey == null)
+            else if (!(obj is string))
             {
                 throw new InvalidOperationException(string.Format(CultureInfo.CurrentCulture, ErrorFormat, Resources.WrongTypeInCacheError, RuntimeVersionCacheKey));
             }
-            // Unlike the other string entries, this value has no type check, so a non-string entry
-            // leaves RuntimeVersion null.
             _runtimeVersion = obj as string;
 
             // Get the arguments.

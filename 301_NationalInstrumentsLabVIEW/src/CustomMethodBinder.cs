@@ -83,8 +83,9 @@ namespace NationalInstruments.LabVIEW
                         // A method of a constructed generic type shares its metadata token with
                         // the matching method on the generic type definition, so the token links
                         // each candidate to its definition. The first candidate whose definition
-                        // reports no generic parameters wins.
-                        if (match[m].MetadataToken == defMethods[d].MetadataToken && !defMethods[d].ContainsGenericParameters)
+                        // takes no parameter of a generic type wins (every method of the type
+                        // definition itself reports ContainsGenericParameters).
+                        if (match[m].MetadataToken == defMethods[d].MetadataToken && !Array.Exists(defMethods[d].GetParameters(), p => p.ParameterType.ContainsGenericParameters))
                         {
                             return match[m];
                         }
