@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.Native
 
 				// The 16 bytes are zeroed as two longs below, so a new instance starts with every
 				// field of the native value at zero.
-				result = (tSSTimeAbsolute*)NationalInstruments.Restricted.Native.Module1.@new(16u);
+				result = (tSSTimeAbsolute*)global::Module1.@new(16u);
 				bool success = false;
 				// If anything before success is set throws, the finally block frees the
 				// allocation, so no native memory leaks.
@@ -156,7 +156,7 @@ namespace NationalInstruments.Restricted.Native
 				{
 					if (!success)
 					{
-						NationalInstruments.Restricted.Native.Module1.delete(result);
+						global::Module1.delete(result);
 					}
 				}
 
@@ -213,7 +213,7 @@ namespace NationalInstruments.Restricted.Native
 			{
 				if (_timeAbsolute != null)
 				{
-					NationalInstruments.Restricted.Native.Module1.delete(_timeAbsolute);
+					global::Module1.delete(_timeAbsolute);
 				}
 			}
     }
@@ -230,7 +230,7 @@ namespace NationalInstruments.Restricted.Native
       if (timeAbsolute != null)
       {
         _timeAbsolute = null;
-        NationalInstruments.Restricted.Native.Module1.delete(timeAbsolute);
+        global::Module1.delete(timeAbsolute);
       }
     }
 

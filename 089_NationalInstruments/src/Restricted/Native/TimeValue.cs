@@ -12,7 +12,7 @@ namespace NationalInstruments.Restricted.Native
     {
         /// <summary>
         /// Points to a 16-byte native block owned by this instance and freed through
-        /// NativeMethods.delete.
+        /// Module1.delete.
         /// </summary>
         private tSSTimeValue* _timeValue;
 
@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.Native
         {
             tSSTimeValue* newTimeValue;
             // The native value is 16 bytes, copied below as two 8-byte halves.
-            newTimeValue = (tSSTimeValue*)NativeMethods.@new(16u);
+            newTimeValue = (tSSTimeValue*)global::Module1.@new(16u);
             bool success = false;
             try
             {
@@ -46,7 +46,7 @@ namespace NationalInstruments.Restricted.Native
             {
                 if (!success)
                 {
-                    NativeMethods.@delete((void *)newTimeValue);
+                    global::Module1.@delete((void *)newTimeValue);
                 }
             }
             // Allocation failure is reported only once the try/finally has finished.
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.Native
         {
             tSSTimeValue* newTimeValue;
             // Same 16-byte layout as the copying constructor, with both halves zeroed.
-            newTimeValue = (tSSTimeValue*)NativeMethods.@new(16u);
+            newTimeValue = (tSSTimeValue*)global::Module1.@new(16u);
             bool success = false;
             try
             {
@@ -84,7 +84,7 @@ namespace NationalInstruments.Restricted.Native
             {
                 if (!success)
                 {
-                    NativeMethods.@delete((void *)newTimeValue);
+                    global::Module1.@delete((void *)newTimeValue);
                 }
             }
             if (_timeValue == null)
@@ -107,7 +107,7 @@ namespace NationalInstruments.Restricted.Native
             timeValue = _timeValue;
             if (timeValue != null)
             {
-                NativeMethods.@delete((void *)timeValue);
+                global::Module1.@delete((void *)timeValue);
                 _timeValue = null;
             }
         }
@@ -121,7 +121,7 @@ namespace NationalInstruments.Restricted.Native
             timeValue = _timeValue;
             if (timeValue != null)
             {
-                NativeMethods.@delete((void *)timeValue);
+                global::Module1.@delete((void *)timeValue);
             }
         }
 
@@ -131,7 +131,7 @@ namespace NationalInstruments.Restricted.Native
             timeValue = _timeValue;
             if (timeValue != null)
             {
-                NativeMethods.@delete((void *)timeValue);
+                global::Module1.@delete((void *)timeValue);
             }
         }
 
@@ -158,7 +158,7 @@ namespace NationalInstruments.Restricted.Native
         {
             // The native call gives seconds, and every unit below is derived from them; for 7200
             // seconds this gives 120 minutes, 2 hours, 7,200,000 milliseconds.
-            double tempDouble = NativeMethods.getTSSTimeValueAsDoubleSeconds(_timeValue);
+            double tempDouble = global::Module1.getTSSTimeValueAsDoubleSeconds(_timeValue);
             switch (timeUnit)
             {
                 case TimeUnit.Seconds:
