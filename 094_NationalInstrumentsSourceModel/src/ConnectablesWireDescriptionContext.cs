@@ -1,3 +1,4 @@
+using NationalInstruments.SourceModel.Modeling;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;

@@ -101,6 +101,12 @@ namespace NationalInstruments.SourceModel
 			get { return null; }
 		}
 
+		// The root scope is never outside the tree, so it has no recruiter of its own to hand over.
+		internal override NationalInstruments.SourceModel.Modeling.ITransactionRecruiter ReleaseUnattachedRecruiter()
+		{
+			return null;
+		}
+
 		/// <summary>
 		/// Begins a batch load for efficiency across multiple adds to the root level scope.
 		/// </summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Windows;
-using NationalInstruments.Shell.Projects;
 using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Shell;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
-using DdoDiagnostics;
 
 namespace NationalInstruments.SourceModel.DataTypes
 {

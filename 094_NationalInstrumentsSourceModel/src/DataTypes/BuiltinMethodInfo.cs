@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Diagnostics.CodeAnalysis;
-using DdoDiagnostics;
 using NationalInstruments.SourceModel.Design;
-using NationalInstruments.SourceModel.Editing;
 using NationalInstruments.SourceModel.Naming;
 
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using System.Globalization;
-using DdoDiagnostics;
 using NationalInstruments.SourceModel.Design;
 
 namespace NationalInstruments.SourceModel.DataTypes

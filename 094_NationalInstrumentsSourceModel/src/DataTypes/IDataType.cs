@@ -80,7 +80,7 @@ namespace NationalInstruments.SourceModel.DataTypes
     /// <summary>
     /// This interface mirrors the System.Type class.
     /// </summary>
-    public interface IDataType : IMemberInfo
+    public interface IDataType : IMemberInfo, NationalInstruments.SourceModel.Naming.IQualifiedObject
     {
         /// <summary>
         /// Returns the full name of the Assembly of the type.

@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel.DataTypes
     /// <summary>
     /// This interface represents a method datatype.
     /// </summary>
-    public interface IMethodBase : IMemberInfo
+    public interface IMethodBase : IMemberInfo, NationalInstruments.SourceModel.Naming.IQualifiedObject
     {
         /// <summary>
         /// Returns a value representing the attributes associated with this type.

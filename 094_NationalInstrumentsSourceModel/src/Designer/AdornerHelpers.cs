@@ -5,10 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Automation.Peers;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.SourceModel.Modeling.Restricted;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Core;
 

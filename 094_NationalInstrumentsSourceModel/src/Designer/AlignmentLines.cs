@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -6,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using NationalInstruments.Core.Platform.Restricted;
 using System.ComponentModel.Composition;
 
 namespace NationalInstruments.SourceModel.Designer

@@ -6,7 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -460,7 +460,7 @@ namespace NationalInstruments.SourceModel.Designer
             return new TranslateTransform();
         }
 
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             return _visualChildren[index];
         }

@@ -77,7 +77,7 @@ namespace NationalInstruments.SourceModel.Designer
 			base.OnActivate(e);
 			// Activation, whether from mouse or keyboard, always raises ClickEvent after the base
 			// activation has run.
-			EventManager.RaiseEvent(this, new RoutedUIEventArgs(ClickEvent, this));
+			EventManager.RaiseEvent(this, new RoutedEventArgs(ClickEvent, this));
 		}
 
 		/// <summary>
@@ -96,7 +96,7 @@ namespace NationalInstruments.SourceModel.Designer
 		/// <summary>
 		/// The button click event.
 		/// </summary>
-		public static readonly RoutedUIEvent ClickEvent =
+		public static readonly RoutedEvent ClickEvent =
 			EventManager.RegisterRoutedEvent("CanvasButtonClick", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(CanvasButton));
 	}
 }

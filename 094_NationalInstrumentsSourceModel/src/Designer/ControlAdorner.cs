@@ -5,8 +5,8 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 
 namespace NationalInstruments.SourceModel.Designer
@@ -293,7 +293,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="index">The 0-based index of the visual child to retrieve.</param>
         /// <returns>The visual child at the specified index.</returns>
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             return _visualChildren[index];
         }

@@ -47,7 +47,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="index">The index.</param>
         /// <returns>The visual child.</returns>
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             // The index is ignored: the only child is whatever Canvas holds at the time of the
             // call.

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using NationalInstruments.SourceModel.Geometry;
 using NationalInstruments.SourceModel.Modeling;
 
 namespace NationalInstruments.SourceModel.Designer

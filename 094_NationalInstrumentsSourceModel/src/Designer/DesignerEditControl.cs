@@ -16,10 +16,8 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using Divelements.SandDock.Primitives;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.ShellControls;
 using NationalInstruments.SourceModel.Modeling;
@@ -104,16 +102,16 @@ namespace NationalInstruments.SourceModel.Designer
                 typeof(DesignerEditControl),
                 new PropertyMetadata(false, ShowMessageAdornersChanged));
 
-        public static readonly RoutedUIEvent ModelVisualAddedEvent =
+        public static readonly RoutedEvent ModelVisualAddedEvent =
             EventManager.RegisterRoutedEvent("ModelVisualAdded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DesignerEditControl));
 
-        public static readonly RoutedUIEvent ModelVisualRemovingEvent =
+        public static readonly RoutedEvent ModelVisualRemovingEvent =
             EventManager.RegisterRoutedEvent("ModelVisualRemoved", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DesignerEditControl));
 
-        public static readonly RoutedUIEvent SelectedMouseButtonDownEvent =
+        public static readonly RoutedEvent SelectedMouseButtonDownEvent =
             EventManager.RegisterRoutedEvent("SelectedMouseButtonDown", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DesignerEditControl));
 
-        public static readonly RoutedUIEvent SelectedMouseButtonUpEvent =
+        public static readonly RoutedEvent SelectedMouseButtonUpEvent =
             EventManager.RegisterRoutedEvent("SelectedMouseButtonUp", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DesignerEditControl));
 
         private LayoutTransformControl _layoutTransformControl;
@@ -834,7 +832,7 @@ namespace NationalInstruments.SourceModel.Designer
 
                 // The selection tool, when present, is reported as the source, so listeners see
                 // the current selection rather than the control.
-                EventManager.RaiseEvent(this, new RoutedUIEventArgs(DocumentEditControl.SelectionChangedEvent, focusTarget));
+                EventManager.RaiseEvent(this, new RoutedEventArgs(DocumentEditControl.SelectionChangedEvent, focusTarget));
             }
         }
 

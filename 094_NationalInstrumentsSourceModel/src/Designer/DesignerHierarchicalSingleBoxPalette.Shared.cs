@@ -11,11 +11,10 @@ namespace NationalInstruments.SourceModel.Designer
 	using System.Windows.Documents;
 	using System.Windows.Input;
 	using NationalInstruments.Core;
-	using NationalInstruments.Core.Platform.Restricted;
-	using DataObject = NationalInstruments.Core.Platform.Restricted.DataObject;
-	using DragDropEffects = NationalInstruments.Core.Platform.Restricted.DragDropEffects;
-	using DragEventArgs = NationalInstruments.Core.Platform.Restricted.DragEventArgs;
-	using IDataObject = NationalInstruments.Core.Platform.Restricted.IDataObject;
+	using DataObject = System.Windows.DataObject;
+	using DragDropEffects = System.Windows.DragDropEffects;
+	using DragEventArgs = System.Windows.DragEventArgs;
+	using IDataObject = System.Windows.IDataObject;
 
 	/// <inheritdoc />
 	public partial class DesignerHierarchicalSingleBoxPalette

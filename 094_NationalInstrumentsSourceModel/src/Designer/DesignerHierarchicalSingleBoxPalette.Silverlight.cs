@@ -15,9 +15,8 @@ namespace NationalInstruments.SourceModel.Designer
 	using System.Xml;
 	using NationalInstruments;
 	using NationalInstruments.Core;
-	using NationalInstruments.Core.Platform.Restricted;
-	using DragDrop = NationalInstruments.Core.Platform.Restricted.DragDrop;
-	using DragDropEffects = NationalInstruments.Core.Platform.Restricted.DragDropEffects;
+	using DragDrop = NationalInstruments.Core.DragDrop;
+	using DragDropEffects = System.Windows.DragDropEffects;
 
 	[Export(typeof(DesignerHierarchicalSingleBoxPalette))]
 	[PartCreationPolicy(CreationPolicy.NonShared)]

@@ -1,4 +1,3 @@
-using NationalInstruments.SourceModel.Versioning;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -9,7 +9,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;

@@ -1,5 +1,5 @@
+using NationalInstruments.Core;
 using System.Windows;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 using System.ComponentModel;

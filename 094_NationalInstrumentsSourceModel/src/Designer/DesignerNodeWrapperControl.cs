@@ -27,8 +27,8 @@ namespace NationalInstruments.SourceModel.Designer
 
 		private void HandleModelVisualChanged(object sender, RoutedEventArgs e)
 		{
-			// Direct cast; these handlers are only registered for RoutedUIEventArgs events.
-			var args = (RoutedUIEventArgs)e;
+			// Direct cast; these handlers are only registered for RoutedEventArgs events.
+			var args = (RoutedEventArgs)e;
 			// Marks the event handled so model visual added and removing events stop at the
 			// wrapper.
 			args.Handled = true;

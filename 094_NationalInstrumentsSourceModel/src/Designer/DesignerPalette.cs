@@ -13,7 +13,6 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Shell;
 
 namespace NationalInstruments.SourceModel.Designer

@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using NationalInstruments.Composition;
 using NationalInstruments.Composition.Localization.Restricted;
 using NationalInstruments.SourceModel.Shell;
+using NameAttribute = NationalInstruments.Composition.Localization.Restricted.NameAttribute;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -9,6 +9,7 @@ namespace NationalInstruments.SourceModel.Designer
 	using System.Windows.Media;
 	using System.Windows.Media.Imaging;
 	using NationalInstruments.Core;
+	using VisualCollection = System.Windows.Media.VisualCollection;
 	#endregion
 
 	/// <summary>
@@ -93,7 +94,7 @@ namespace NationalInstruments.SourceModel.Designer
 			get { return _visualChildren.Count; }
 		}
 
-		protected override UIElement GetVisualChild(int index)
+		protected override Visual GetVisualChild(int index)
 		{
 			return _visualChildren[index];
 		}

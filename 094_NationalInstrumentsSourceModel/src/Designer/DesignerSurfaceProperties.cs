@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 
@@ -542,7 +541,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <summary>
         /// Routed event raised when a designer surface property changes.
         /// </summary>
-        public static readonly RoutedUIEvent DesignerSurfacePropertyChangedEvent = EventManager.RegisterRoutedEvent(
+        public static readonly RoutedEvent DesignerSurfacePropertyChangedEvent = EventManager.RegisterRoutedEvent(
             "DesignerSurfacePropertyChanged",
             RoutingStrategy.Bubble,
             typeof(EventHandler<DesignerSurfacePropertiesChangedEventArgs>),

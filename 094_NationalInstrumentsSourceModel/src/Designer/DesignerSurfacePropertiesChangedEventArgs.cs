@@ -2,7 +2,7 @@ using System.Windows;
 
 namespace NationalInstruments.SourceModel.Designer
 {
-    public class DesignerSurfacePropertiesChangedEventArgs : RoutedUIEventArgs
+    public class DesignerSurfacePropertiesChangedEventArgs : RoutedEventArgs
     {
         public DesignerSurfacePropertiesChangedEventArgs(string property, DependencyObject source)
             : base(DesignerSurfaceProperties.DesignerSurfacePropertyChangedEvent, source)

@@ -147,13 +147,13 @@ namespace NationalInstruments.SourceModel.Designer
         {
             // Sources are tried in this order: the UI event, then the drag event, then the
             // canvas-wide OriginalSource, and only then the args' own OriginalSource.
-            RoutedUIEventArgs uiEvent = args as RoutedUIEventArgs;
+            RoutedEventArgs uiEvent = args as RoutedEventArgs;
             if (uiEvent != null)
             {
                 return uiEvent.Source;
             }
 
-            NationalInstruments.Core.Platform.Restricted.DragEventArgs dragEvent = args as NationalInstruments.Core.Platform.Restricted.DragEventArgs;
+            System.Windows.DragEventArgs dragEvent = args as System.Windows.DragEventArgs;
             if (dragEvent != null)
             {
                 return dragEvent.Source;

@@ -10,7 +10,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 
 namespace NationalInstruments.SourceModel.Designer

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -6,7 +7,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using NationalInstruments.Core.Platform.Restricted;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.SourceModel.Designer

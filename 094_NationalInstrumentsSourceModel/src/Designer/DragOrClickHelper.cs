@@ -1,9 +1,9 @@
+using NationalInstruments.Core;
 using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.SourceModel.Designer
 {

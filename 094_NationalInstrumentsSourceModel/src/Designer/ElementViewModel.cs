@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel;
@@ -11,7 +12,6 @@ using System.Reflection;
 using NationalInstruments.SourceModel.Modeling;
 using MediaAnimation = System.Windows.Media.Animation;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.Core.Platform.Restricted;
 using System.Windows.Controls;
 
 namespace NationalInstruments.SourceModel.Designer

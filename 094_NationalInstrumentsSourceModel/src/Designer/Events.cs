@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.SourceModel.Modeling.Restricted;
 
 
 namespace NationalInstruments.SourceModel.Designer
@@ -10,7 +9,7 @@ namespace NationalInstruments.SourceModel.Designer
     /// <summary>
     /// Represents a mouse button event on the designer.
     /// </summary>
-    public class SelectedMouseButtonEventArgs : RoutedUIEventArgs
+    public class SelectedMouseButtonEventArgs : RoutedEventArgs
     {
         /// <summary>
         /// Constructor.
@@ -18,7 +17,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="buttonArgs">Mouse button event args.</param>
         /// <param name="uiEvent">Event.</param>
         /// <param name="source">Where the event came from.</param>
-        protected SelectedMouseButtonEventArgs(MouseButtonEventArgs buttonArgs, RoutedUIEvent uiEvent, DependencyObject source) : base(uiEvent, source)
+        protected SelectedMouseButtonEventArgs(MouseButtonEventArgs buttonArgs, RoutedEvent uiEvent, DependencyObject source) : base(uiEvent, source)
         {
             // Protected constructor: only the Down and Up subclasses choose which routed event
             // this is raised as.
@@ -66,7 +65,7 @@ namespace NationalInstruments.SourceModel.Designer
     /// <summary>
     /// Event notifictation that a visual is being removed from a panel.
     /// </summary>
-    public class ModelVisualRemovingEventArgs : RoutedUIEventArgs
+    public class ModelVisualRemovingEventArgs : RoutedEventArgs
     {
         /// <summary>
         /// Constructor.
@@ -89,7 +88,7 @@ namespace NationalInstruments.SourceModel.Designer
     /// <summary>
     /// Event notifictation that a visual is added to a panel.
     /// </summary>
-    public class ModelVisualAddedEventArgs : RoutedUIEventArgs
+    public class ModelVisualAddedEventArgs : RoutedEventArgs
     {
         /// <summary>
         /// Constructor.

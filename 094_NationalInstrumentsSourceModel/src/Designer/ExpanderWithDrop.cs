@@ -1,7 +1,7 @@
+using NationalInstruments.Core;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.ShellControls;
 
 namespace NationalInstruments.SourceModel.Designer

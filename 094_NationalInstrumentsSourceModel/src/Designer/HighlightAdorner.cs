@@ -5,6 +5,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using NationalInstruments.Core;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -160,7 +161,7 @@ public class HighlightAdorner : Adorner
     /// </summary>
     /// <param name="index">The index to get the visual from</param>
     /// <returns>The child visual found</returns>
-    protected override UIElement GetVisualChild(int index)
+    protected override Visual GetVisualChild(int index)
     {
         return _visualChildren[index];
     }

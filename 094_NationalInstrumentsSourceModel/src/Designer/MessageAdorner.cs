@@ -9,7 +9,7 @@ using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel;
 using System;
 using System.Windows.Controls;
-using NationalInstruments.Core.Platform.Restricted;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -126,7 +126,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="index">Index of the child element.</param>
         /// <returns>A child element within the visual tree.</returns>
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             return _visualChildren[index];
         }

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Restricted;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.SilverlightSupport;
 

@@ -1,5 +1,4 @@
 using NationalInstruments.ShellControls.Ribbon;
-using NationalInstruments.VI.Resources;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.SourceModel.Designer

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core.Restricted;
-using NationalInstruments.Shell.SourceModel;
 
 namespace NationalInstruments.SourceModel.Designer
 {

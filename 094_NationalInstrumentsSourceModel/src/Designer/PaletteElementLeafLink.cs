@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.ShellControls.PropertyEditing;
 
 namespace NationalInstruments.SourceModel.Designer
 {

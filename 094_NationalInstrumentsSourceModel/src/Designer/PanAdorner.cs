@@ -10,9 +10,9 @@ using System.Windows.Documents;
 using NationalInstruments.Core;
 using NationalInstruments.Controls;
 using NationalInstruments.ShellControls;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.Controls.Primitives;
 using System.Diagnostics.CodeAnalysis;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {

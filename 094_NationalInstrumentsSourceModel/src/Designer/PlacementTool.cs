@@ -9,14 +9,13 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel.SilverlightSupport;
-using DragEventArgs = NationalInstruments.Core.Platform.Restricted.DragEventArgs;
-using DragDropEffects = NationalInstruments.Core.Platform.Restricted.DragDropEffects;
-using IDataObject = NationalInstruments.Core.Platform.Restricted.IDataObject;
+using DragEventArgs = System.Windows.DragEventArgs;
+using DragDropEffects = System.Windows.DragDropEffects;
+using IDataObject = System.Windows.IDataObject;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -23,7 +23,7 @@ namespace NationalInstruments.SourceModel.Designer
         {
             get { return 0; }
         }
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             // Null matches the zero-child count above.
             return null;

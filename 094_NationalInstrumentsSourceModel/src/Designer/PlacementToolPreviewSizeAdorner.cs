@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel.Designer
     [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]
     internal class PlacementToolPreviewSizeAdorner : Adorner
     {
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             // Returns a fresh, unsized Rectangle on every call, so repeated calls for one index
             // never yield the same object.

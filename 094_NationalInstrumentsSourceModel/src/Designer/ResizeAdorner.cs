@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Controls.Primitives;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.Core;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Restricted;
 

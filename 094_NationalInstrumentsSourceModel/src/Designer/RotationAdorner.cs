@@ -12,6 +12,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
 using System.Windows.Controls.Primitives;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {   

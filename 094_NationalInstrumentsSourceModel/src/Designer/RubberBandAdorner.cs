@@ -6,6 +6,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using Path = System.Windows.Shapes.Path;
 using NationalInstruments.Core;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {

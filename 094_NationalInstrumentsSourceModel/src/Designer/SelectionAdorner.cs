@@ -7,10 +7,10 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.Core;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -449,7 +449,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="index">Index for the adorner.</param>
         /// <returns>Requested child.</returns>
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             return _visualChildren[index];
         }

@@ -13,17 +13,16 @@ using System.Windows.Input;
 using NationalInstruments.Composition;
 using System.Collections.Generic;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.Shared;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using Proxy = NationalInstruments.SourceModel.Modeling.Proxy;
-using IDataObject = NationalInstruments.Core.Platform.Restricted.IDataObject;
-using DragEventArgs = NationalInstruments.Core.Platform.Restricted.DragEventArgs;
-using DragDropEffects = NationalInstruments.Core.Platform.Restricted.DragDropEffects;
-using DragDrop = NationalInstruments.Core.Platform.Restricted.DragDrop;
+using IDataObject = System.Windows.IDataObject;
+using DragEventArgs = System.Windows.DragEventArgs;
+using DragDropEffects = System.Windows.DragDropEffects;
+using DragDrop = NationalInstruments.Core.DragDrop;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -2205,7 +2204,7 @@ namespace NationalInstruments.SourceModel.Designer
 			// keeps listeners from reading a selection while the model is half-changed.
 			if (force || _monitoredTransactionManager == null ||
 				!(_monitoredTransactionManager.IsTransacting || _monitoredTransactionManager.InAtomicActionOrNotification))
-				EventManager.RaiseEvent(source, new RoutedUIEventArgs(DocumentEditControl.SelectionChangedEvent, this));
+				EventManager.RaiseEvent(source, new RoutedEventArgs(DocumentEditControl.SelectionChangedEvent, this));
 			else
 				_pendingNotifySelectionChanged = true;
 		}

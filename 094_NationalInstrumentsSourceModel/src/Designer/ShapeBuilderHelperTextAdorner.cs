@@ -123,7 +123,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="index">Index to retrieve.</param>
         /// <returns>Child element.</returns>
-        protected override System.Windows.UIElement GetVisualChild(int index)
+        protected override System.Windows.Media.Visual GetVisualChild(int index)
         {
             if (index == 0)
             {

@@ -14,7 +14,6 @@ using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using System.ComponentModel.Composition;
 using System.Windows;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.SourceModel.Designer
 {

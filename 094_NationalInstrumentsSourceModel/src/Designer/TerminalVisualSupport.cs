@@ -3,7 +3,6 @@ using System.ComponentModel.Composition.Primitives;
 using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Modeling;
 

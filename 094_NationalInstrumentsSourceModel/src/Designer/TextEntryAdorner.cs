@@ -11,6 +11,7 @@ using NationalInstruments.SourceModel.Modeling;
 using Key = System.Windows.Input.Key;
 using NationalInstruments.Core;
 using NationalInstruments.ShellControls;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 
 namespace NationalInstruments.SourceModel.Designer
@@ -441,7 +442,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <returns>
         /// The requested child element, or null when there is no collection of child elements.
         /// </returns>
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             if (_visualCollection != null)
             {

@@ -3,6 +3,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Modeling;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Restricted;
-using NationalInstruments.Core.Platform.Restricted;
 using System.Windows.Input;
 
 namespace NationalInstruments.SourceModel.Designer

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Windows = System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;

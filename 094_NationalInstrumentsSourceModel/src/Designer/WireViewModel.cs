@@ -1,9 +1,9 @@
+using NationalInstruments.Core;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
 using System.Diagnostics.CodeAnalysis;

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
@@ -5,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 
 namespace NationalInstruments.SourceModel.Designer

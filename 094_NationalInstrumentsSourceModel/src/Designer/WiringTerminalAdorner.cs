@@ -15,10 +15,10 @@ using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using MouseHelper = System.Windows.Input.MouseHelper;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -304,7 +304,7 @@ namespace NationalInstruments.SourceModel.Designer
         }
 
         /// <inheritdoc />
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             return m_visualChildren[index];
         }

@@ -11,14 +11,11 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Composition;
 using NationalInstruments.Core.Restricted;
-using NationalInstruments.SourceModel.Designer.Adorners;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel.SilverlightSupport;
-using SilverlightCompatibility;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -8,6 +8,7 @@ using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
 using System.ComponentModel.Composition;
 using ContentState = NationalInstruments.SourceModel.Modeling.ContentState;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.SourceModel.Envoys
 {

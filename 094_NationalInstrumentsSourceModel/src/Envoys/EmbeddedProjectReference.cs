@@ -39,7 +39,7 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             // Only a full validation re-binds the definition; it expects exactly one namespace
             // named like this reference, and First throws if none exists.
-            if (context.State == ValidateProjectState.ValidateAll)
+            if (context.State == ValidationState.Start)
             {
                 // Find the namespace within the file that matches the envoy name
 				var validateNamespace = File.Namespaces.Where(n => n.Name == Name).First();

@@ -70,7 +70,7 @@ namespace NationalInstruments.SourceModel.Envoys
             // With no target element the prompt defaults to opening a file rather than saving one.
             PromptForOpen = forWho == null;
             // The default filter matches every file extension.
-            Pattern = StringUtilities.MakeFilenameFilter(Resources.Project.AllFiles, ".*");
+            Pattern = StringUtilities.MakeFileNameFilter(Resources.Project.AllFiles, ".*");
             // Streams are opened by default; callers turn this off when they only need the name.
             OpenStream = true;
         }

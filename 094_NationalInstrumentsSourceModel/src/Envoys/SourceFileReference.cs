@@ -5,14 +5,13 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 using NationalInstruments.SourceModel.Resources;
 using NationalInstruments.X3.Shared;
 using System.ComponentModel.Composition;
 using System.Windows.Threading;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Compilation;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
@@ -649,7 +648,6 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             //This only works if we already have a cache, otherwise worker thread tries to make one and ovearwrites UI threads update
             // It does not block on background thread command
-            ReflectionHelpers.CacheXAPAssemblies();
 
             // We need an XamlElementFactory so the ModelDefinition can load asynchronously
             Host.GetExportedValue<XamlElementFactory>();
@@ -709,7 +707,7 @@ namespace NationalInstruments.SourceModel.Envoys
             }
             else
             {
-                Host.Dispatcher.PlatformBeginInvokeBackground(() => UIThreadFinishLoadStringComplete(loadedFile, e));
+                Host.BeginInvoke(() => UIThreadFinishLoadStringComplete(loadedFile, e));
             }
         }
 

@@ -6,8 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Composition;
-using NationalInstruments.Composition.Services;
-using NationalInstruments.Modeling.ProxySchema;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 
 namespace NationalInstruments.SourceModel.Modeling
@@ -109,67 +107,6 @@ namespace NationalInstruments.SourceModel.Modeling
 		Element SelectableMasterElement { get; }
 	}
 	
-	/// <summary>
-	/// Denotes where the wire branched from.
-	/// </summary>
-	[SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]
-	[SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]
-	internal enum ManhattanShaperOrigin
-	{
-		/// <summary>
-		/// Branched from a terminal.
-		/// </summary>
-		Terminal,
-		
-		/// <summary>
-		/// Branched from a segment.
-		/// </summary>
-		Segment,
-		
-		/// <summary>
-		/// Shaped to match an alignment.
-		/// </summary>
-		Alignment,
-		
-		/// <summary>
-		/// Sheered at a terminal.
-		/// </summary>
-		TerminalSheer,
-		
-		/// <summary>
-		/// Sheered by an element that does not shape the wire.
-		/// </summary>
-		NonShapingSheer,
-		
-		/// <summary>
-		/// Sheered by an element that shapes the wire.
-		/// </summary>
-		ShapingSheer,
-		
-		/// <summary>
-		/// Shaped from a nub.
-		/// </summary>
-		Nub
-	}
-	
-	/// <summary>
-	/// How much does this indicate a choice in terms of shape?
-	/// </summary>
-	[SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]
-	[SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]
-	internal enum ManhattanShaperWeight
-	{
-		/// <summary>
-		/// A weak sign of the chosen shape, which may be overridden.
-		/// </summary>
-		Light,
-		
-		/// <summary>
-		/// A strong sign of the chosen shape, which should be kept.
-		/// </summary>
-		Heavy
-	}
-
 	/// <summary>
 	/// Directions of grow. 
 	/// </summary>

@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.SourceModel.Modeling.Proxy;
-using ModelingStateException = NationalInstruments.SourceModel.Modeling.Exceptions.ModelingStateException;
 
 namespace NationalInstruments.SourceModel.Modeling
 {

@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
-using NationalInstruments.Diagramming;
 
 namespace NationalInstruments.SourceModel.Modeling
 {
@@ -334,7 +333,7 @@ namespace NationalInstruments.SourceModel.Modeling
         /// <summary>
         /// Makes the primary <see cref="BorderNodeTerminalRole.Outer"/> <see cref="BorderNodeTerminal"/> of the <see cref="BorderNode"/>.
         /// </summary>
-        public BorderNodeTerminal MakePrimaryOuterTerminal(Structure structure)
+        public BorderNodeTerminal MakePrimaryOuterTerminal(Structure structure = null)
         {
             BorderNodeTerminal terminal = MakeOuterTerminal("{0}", _primaryOuterTerminalName, structure);
             // Primary is set after the terminal is already added and aliased. Lookups filtering on
@@ -380,7 +379,7 @@ namespace NationalInstruments.SourceModel.Modeling
         /// <summary>
         /// Makes the primary <see cref="BorderNodeTerminalRole.Inner"/> <see cref="BorderNodeTerminal"/> of the <see cref="BorderNode"/>.
         /// </summary>
-        public BorderNodeTerminal MakePrimaryInnerTerminal(NestedDiagram diagram)
+        public BorderNodeTerminal MakePrimaryInnerTerminal(NestedDiagram diagram = null)
         {
             BorderNodeTerminal terminal = MakeInnerTerminal("{0}", _primaryInnerTerminalName, diagram);
             // Primary is set last. PrimaryInnerTerminals finds the terminal only after this line.

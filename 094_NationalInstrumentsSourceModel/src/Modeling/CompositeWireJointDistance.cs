@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using NationalInstruments.SourceModel.Migration;
 
 namespace NationalInstruments.SourceModel.Modeling
 {

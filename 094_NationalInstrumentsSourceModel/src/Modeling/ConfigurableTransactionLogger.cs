@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
@@ -163,7 +164,7 @@ namespace NationalInstruments.SourceModel.Modeling
             ResetRuleTimes();
             LogMessageAction = s =>
                 {
-                    DebugHostSupport.LogMessage(s + "\n");
+                    DebugHostSupport.LogMessage(new DebugMessage("Transactions", DebugMessageSeverity.Info, s + "\n"));
                 };
         }
 
@@ -475,6 +476,9 @@ namespace NationalInstruments.SourceModel.Modeling
             TransactionDescription.Pop();
         }
     }
+
+    /// <summary>A test a transaction logging condition makes (written new: declared in no part of the tree).</summary>
+    public delegate bool Condition();
 
     /// <summary>
     /// Represents a logging condition.

@@ -1,10 +1,11 @@
+using NationalInstruments.Core;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
-using NationalInstruments.Core.Platform.Restricted;
+using RectDifference = System.Windows.RectDifference;
 
 namespace NationalInstruments.SourceModel.Modeling
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.SourceModel.Modeling
 {
@@ -45,12 +46,12 @@ namespace NationalInstruments.SourceModel.Modeling
 			{
 				Type type = GetType();
 
-				ModelDefinitionTypeAttribute[] identifierAttributes = type.GetAttributesForType<ModelDefinitionTypeAttribute>();
+				ModelDefinitionTypeAttribute[] identifierAttributes = ReflectionHelpers.GetAttributesForType<ModelDefinitionTypeAttribute>(type);
 				// Exactly one attribute must be present for it to count; zero or two or more
 				// ModelDefinitionType attributes fall through to the ExportDefinition lookup.
 				if (identifierAttributes.Length != 1)
 				{
-					ExportDefinitionAttribute[] exportAttributes = type.GetAttributesForType<ExportDefinitionAttribute>();
+					ExportDefinitionAttribute[] exportAttributes = ReflectionHelpers.GetAttributesForType<ExportDefinitionAttribute>(type);
 					// The same one-attribute rule applies here; without a single ExportDefinition
 					// attribute the type's full name becomes the identifier.
 					if (exportAttributes.Length != 1)

@@ -9,7 +9,6 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Naming;
 using System.Globalization;
 using NationalInstruments.SourceModel.Modeling.Persistence;
-using NationalInstruments.Composition.Naming;
 using NationalInstruments.SourceModel.Modeling.Parsing;
 
 namespace NationalInstruments.SourceModel.Modeling

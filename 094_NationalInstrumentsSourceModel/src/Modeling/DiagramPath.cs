@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using NationalInstruments.SourceModel.CallStack;
-using NationalInstruments.SourceModel.Migration;
 using NationalInstruments.SourceModel.PropertyEditing;
-using NationalInstruments.SourceModel.Validation;
 
 namespace NationalInstruments.SourceModel.Modeling
 {

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.Composition.Naming;
 using NationalInstruments.SourceModel.Naming;
 
 namespace NationalInstruments.SourceModel.Modeling

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.ExecutionFramework.Design;
 using System.Windows;
 using System.Diagnostics.CodeAnalysis;
 

@@ -8,6 +8,11 @@ namespace NationalInstruments.SourceModel.Modeling
 	public enum ValidationState
 	{
 		/// <summary>
+		/// Validation is starting (before any other state).
+		/// </summary>
+		Start,
+
+		/// <summary>
 		/// The model was parsed, but not validated.
 		/// </summary>
 		PostParse,
@@ -288,7 +293,10 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// The tack location is used as the hit point in the diagram
 		/// BDIO attribute.
 		/// </summary>
-		UseDiagramInPoint
+		UseDiagramInPoint,
+
+		/// <summary>Hit the visible diagram whose bounds hold the point.</summary>
+		HitInBoundsVisibleDiagram,
 	}
 
 	/// <summary>

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
-using NationalInstruments.Collections;
 using NationalInstruments.Design;
 
 namespace NationalInstruments.SourceModel.Modeling

@@ -27,7 +27,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// whether or not visiting joint denotes seeing a joint again (not if visit first visit - i.e. branch connection, pass through, or end of branch).
 		/// Skips joints in the skipJoint path.</returns>
 		[SuppressMessage("Microsoft.Design", "CA1006:DoNotNestGenericTypesInMemberSignatures", Justification = "TODO")]
-		public static IEnumerable<AdjacentOrderedPair<ICompositeWireJoint>> WalkCompositeJoints(this ICompositeWireJoint startJoint, ICompositeWireJoint skipJoint)
+		public static IEnumerable<AdjacentOrderedPair<ICompositeWireJoint>> WalkCompositeJoints(this ICompositeWireJoint startJoint, ICompositeWireJoint skipJoint = null)
 		{
 			// Because this is an iterator, nothing runs until enumeration starts; a null start
 			// joint yields an empty sequence.

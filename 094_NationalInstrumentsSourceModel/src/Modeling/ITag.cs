@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Composition;
-using NationalInstruments.Modeling.ProxySchema;
 using NationalInstruments.SourceModel.Modeling;
 using System.Windows;
 

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Composition;
-using NationalInstruments.Composition.Services;
 
 namespace NationalInstruments.SourceModel.Modeling
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Composition;
-using NationalInstruments.Modeling.ProxySchema;
 using NationalInstruments.SourceModel.Modeling;
 
 namespace NationalInstruments.SourceModel.Modeling

@@ -1,9 +1,9 @@
+using NationalInstruments.Core;
+using NationalInstruments.Layout;
 using System;
 using System.Windows;
 using System.Linq;
-using NationalInstruments.Core.Platform.Restricted;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.Layout;
 
 namespace NationalInstruments.SourceModel.Modeling
 {

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using System.Windows;
 using NationalInstruments.Composition;
-using NationalInstruments.Modeling.ProxySchema;
 using NationalInstruments.SourceModel.Modeling;
 
 namespace NationalInstruments.SourceModel.Modeling

@@ -1,7 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using NationalInstruments.Modeling.ProxySchema;
-using NationalInstruments.PropertyEditing;
 using NationalInstruments.SourceModel.Modeling;
 
 namespace NationalInstruments.SourceModel.Modeling

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
-using NationalInstruments.Modeling.ProxySchema;
 using NationalInstruments.SourceModel.Modeling;
 
 namespace NationalInstruments.SourceModel.Modeling

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using NationalInstruments.Layout;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.SourceModel.Modeling
@@ -173,7 +172,7 @@ namespace NationalInstruments.SourceModel.Modeling
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "behavior", Justification = "TODO")]
         public static IEnumerable<WireJoint> AddThisDiagramPoints(this IWiringBehavior behavior, WireJoint previousJoint, IList<DiagramPoint> points, int lastJointIndex, DiagramPoint additionalPoint)
         {
-            Verifier.VerifyArgumentIsNotNull<WireJoint>(previousJoint, "previousJoint");
+            Verifier.VerifyArgumentIsNotNull(previousJoint, "previousJoint");
             Point previousPoint = previousJoint.Point;
             List<DiagramPoint> newDiagramPoints = new List<DiagramPoint>();
             // Takes points 0 through lastJointIndex inclusive, so lastJointIndex must be below
@@ -202,7 +201,7 @@ namespace NationalInstruments.SourceModel.Modeling
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "behavior", Justification = "TODO")]
         public static IEnumerable<WireJoint> AddThisDiagramPoints(this IWiringBehavior behavior, WireJoint previousJoint, IList<DiagramPoint> points, int lastJointIndex)
         {
-            Verifier.VerifyArgumentIsNotNull<WireJoint>(previousJoint, "previousJoint");
+            Verifier.VerifyArgumentIsNotNull(previousJoint, "previousJoint");
             Point previousPoint = previousJoint.Point;
             List<DiagramPoint> newDiagramPoints = new List<DiagramPoint>();
             int i = 0;

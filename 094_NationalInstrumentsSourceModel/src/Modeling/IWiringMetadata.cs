@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.Composition.Services;
 
 namespace NationalInstruments.SourceModel.Modeling
 {

@@ -21,7 +21,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <param name="newValue">Value after the change.</param>
 		/// <param name="index">The index into the list.</param>
 		/// <param name="hints">Transaction hints for the field item.</param>
-		public static void EnlistListItem<T>(this ITransactionRecruiter recruiter, Element targetElement, IList<T> transactedList, ListChangeTypes changeType, T oldValue, T newValue, int index, TransactionHints hints)
+		public static void EnlistListItem<T>(this ITransactionRecruiter recruiter, Element targetElement, IList<T> transactedList, ListChangeTypes changeType, T oldValue, T newValue, int index, TransactionHints hints = TransactionHints.None)
 		{
 			// A generic list goes through GenericListTransactionItem<T>, so the values stay typed.
 			GenericListTransactionItem<T> newTransactionItem = new GenericListTransactionItem<T>(targetElement, transactedList, changeType, oldValue, newValue, index);
@@ -42,7 +42,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <param name="newValue">Value after the change.</param>
 		/// <param name="index">The index into the list.</param>
 		/// <param name="hints">Transaction hints for the field item.</param>
-		public static void EnlistListItem(this ITransactionRecruiter recruiter, Element targetElement, IList transactedList, ListChangeTypes changeType, object oldValue, object newValue, int index, TransactionHints hints)
+		public static void EnlistListItem(this ITransactionRecruiter recruiter, Element targetElement, IList transactedList, ListChangeTypes changeType, object oldValue, object newValue, int index, TransactionHints hints = TransactionHints.None)
 		{
 			// A non-generic IList uses ListTransactionItem. For Clear it copies the list right
 			// here, so enlist before clearing.

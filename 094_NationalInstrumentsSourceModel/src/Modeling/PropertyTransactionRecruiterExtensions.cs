@@ -23,7 +23,7 @@ namespace NationalInstruments.SourceModel.Modeling
                 T oldValue,
                 T newValue,
                 PropertySetter<T> setter,
-                TransactionHints indicator)
+                TransactionHints indicator = TransactionHints.None)
         {
             TypedPropertyTransactionItem<T> item = new TypedPropertyTransactionItem<T>(targetElement, propertyName, oldValue, newValue, setter);
             // The hints are set before recording so the recruiter sees them with the item.

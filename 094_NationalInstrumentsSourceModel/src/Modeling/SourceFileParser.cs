@@ -129,6 +129,10 @@ namespace NationalInstruments.SourceModel.Modeling
                         }
                     }
                     while (_reader.MoveToNextAttribute());
+
+                    // Back on the element, so the empty-element test below sees the SourceFile
+                    // element and not its last attribute.
+                    _reader.MoveToElement();
                 }
 
                 // A file with no Version attribute leaves _version null and skips this check, so

@@ -1,10 +1,10 @@
+using NationalInstruments.Core;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 namespace NationalInstruments.SourceModel.Modeling
 {

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments;
 using NationalInstruments.Core;
-using NationalInstruments.Modeling;
 using NationalInstruments.SourceModel;
 
 #endregion

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
-using NationalInstruments.Common.DataStructures;
 
 namespace NationalInstruments.SourceModel.Naming
 {

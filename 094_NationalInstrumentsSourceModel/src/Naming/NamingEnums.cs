@@ -41,6 +41,7 @@ namespace NationalInstruments.SourceModel.Naming
 		/// of <see cref="IQualifiedObject"/>.
 		/// </summary>
 		ObjectResolvesDependency,
+		ObjectUnresolvesDependency,
 	}
 
 	/// <summary>

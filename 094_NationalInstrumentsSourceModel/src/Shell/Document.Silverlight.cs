@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
@@ -8,21 +9,17 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel.Envoys;
 using System.Collections.ObjectModel;
-using NationalInstruments.SourceModel.Edit;
 using ICSharpCode.SharpZipLib.Zip;
 using NationalInstruments.SourceModel.Resources;
-using NationalInstruments.SourceModel.Serialization;
 using DependencyPropertyHelper = NationalInstruments.Core.DependencyPropertyHelper;
 using ValidateValueCallback = NationalInstruments.Core.ValidateValueCallback;
 using System.Linq;
-using NationalInstruments.Core.Platform.Restricted;
 using System.Collections.Generic;
 using NationalInstruments.SourceModel.Designer;
 using System.Windows.Controls.Primitives;
 using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.ShellControls;
 using System.Windows.Threading;
-using NationalInstruments.ShellControls.Ribbon.Controls;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.SilverlightSupport;
 

@@ -11,7 +11,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.SourceModel.Shell
 {
@@ -36,7 +35,7 @@ namespace NationalInstruments.SourceModel.Shell
         /// </summary>
         /// <remarks>This routed event will be raised when things should know that something in the EditControl's selection changed.
         /// This could mean a piece of data changed, the selection of the designer changed, or something else.</remarks>
-        public static readonly RoutedUIEvent SelectionChangedEvent =
+        public static readonly RoutedEvent SelectionChangedEvent =
             EventManager.RegisterRoutedEvent("SelectionChanged", RoutingStrategy.Bubble,
             typeof(RoutedEventHandler), typeof(DocumentEditControl));
 
@@ -45,7 +44,7 @@ namespace NationalInstruments.SourceModel.Shell
         /// </summary>
         /// <remarks>This routed event could be raised when the list of editors should rebuild themselves.
         /// This could occur when new items were added to the model or selection.</remarks>
-        public static readonly RoutedUIEvent NewItemAddedEvent =
+        public static readonly RoutedEvent NewItemAddedEvent =
             EventManager.RegisterRoutedEvent("NewItemAdded", RoutingStrategy.Bubble,
             typeof(RoutedEventHandler), typeof(DocumentEditControl));
 
@@ -54,7 +53,7 @@ namespace NationalInstruments.SourceModel.Shell
         /// </summary>
         /// <remarks>This routed event is raised on a document when another document should no longer receive updates. This
         /// occurs when the user switches documents.</remarks>
-        public static readonly RoutedUIEvent DocumentEditControlActivatedEvent =
+        public static readonly RoutedEvent DocumentEditControlActivatedEvent =
             EventManager.RegisterRoutedEvent("DocumentEditControlActivated", RoutingStrategy.Bubble,
             typeof(RoutedEventHandler), typeof(DocumentEditControl));
 
@@ -319,7 +318,7 @@ namespace NationalInstruments.SourceModel.Shell
             {
                 // Without a designer, raising SelectionChanged with null args data still notifies
                 // listeners that the selection context changed.
-                EventManager.RaiseEvent(this, new RoutedUIEventArgs(SelectionChangedEvent, null));
+                EventManager.RaiseEvent(this, new RoutedEventArgs(SelectionChangedEvent, null));
             }
 
             OnActivate();
@@ -345,8 +344,8 @@ namespace NationalInstruments.SourceModel.Shell
         /// <param name="args"> The <see cref="RoutedEventArgs"/> to build the event with. </param>
         public virtual void RouteToSelection(RoutedEventArgs args)
         {
-            // The cast throws InvalidCastException if args is not a RoutedUIEventArgs.
-            var eventArgs = (RoutedUIEventArgs)args;
+            // The cast throws InvalidCastException if args is not a RoutedEventArgs.
+            var eventArgs = (RoutedEventArgs)args;
             // Raises on the most specific target available: the designer's edit panel, then the
             // designer, then this control.
             if (this.Designer != null)

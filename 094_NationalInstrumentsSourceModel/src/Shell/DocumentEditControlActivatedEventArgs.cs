@@ -5,14 +5,14 @@ namespace NationalInstruments.SourceModel.Shell
 	/// <summary>
 	/// Event args for the DocumentEditControlActivatedEvent.
 	/// </summary>
-	public sealed class DocumentEditControlActivatedEventArgs : RoutedUIEventArgs
+	public sealed class DocumentEditControlActivatedEventArgs : RoutedEventArgs
 	{
 		/// <summary>
 		/// Initializes a new instance of the DocumentEditControlActivatedEventArgs class.
 		/// </summary>
 		/// <param name="routedEvent">The event that is raising these args.</param>
 		/// <param name="source">The source of the event.</param>
-		public DocumentEditControlActivatedEventArgs(RoutedUIEvent routedEvent, DocumentEditControl source)
+		public DocumentEditControlActivatedEventArgs(RoutedEvent routedEvent, DocumentEditControl source)
             : base(routedEvent, source)
 		{
 			// Source is stored as its concrete type, so handlers need not cast

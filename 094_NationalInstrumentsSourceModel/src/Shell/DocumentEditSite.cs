@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.SilverlightSupport;
 

@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel.Shell
     /// <summary>
     /// Event arguments specific to events raised when a new item is added to the shell.
     /// </summary>
-    public class NewItemAddedEventArgs : RoutedUIEventArgs
+    public class NewItemAddedEventArgs : RoutedEventArgs
     {
         /// <summary>
         /// The items that were added.

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using NationalInstruments.ShellControls;
 using NationalInstruments.ShellControls.Ribbon;
-using NationalInstruments.ShellControls.Ribbon.Controls;
 using System.ComponentModel.Composition;
 using MenuButton = NationalInstruments.ShellControls.MenuButton;
 using System.ComponentModel.Composition.Hosting;

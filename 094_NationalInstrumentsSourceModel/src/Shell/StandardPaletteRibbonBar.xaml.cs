@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
@@ -7,8 +8,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Divelements.SandRibbon;
 using NationalInstruments.Composition;
-using NationalInstruments.Core.Platform.Restricted;
-using NationalInstruments.Shell.Projects;
 using NationalInstruments.ShellControls;
 using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.SourceModel.Designer;

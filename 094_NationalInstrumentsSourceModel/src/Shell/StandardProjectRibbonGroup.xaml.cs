@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Windows;
 using NationalInstruments.Composition;
-using NationalInstruments.Shell.Projects;
 using NationalInstruments.ShellControls;
 using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.SourceModel.Envoys;

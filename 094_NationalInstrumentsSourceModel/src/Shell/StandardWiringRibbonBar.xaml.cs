@@ -2,10 +2,8 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Windows;
 using NationalInstruments.Composition;
-using NationalInstruments.Shell.Projects;
 using NationalInstruments.ShellControls;
 using NationalInstruments.ShellControls.Ribbon;
-using NationalInstruments.ShellControls.Ribbon.Commands;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Envoys;
 

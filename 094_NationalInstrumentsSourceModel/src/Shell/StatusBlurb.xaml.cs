@@ -1,9 +1,9 @@
+using NationalInstruments.Core;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.SilverlightSupport;
 
 namespace NationalInstruments.SourceModel.Shell

@@ -1,5 +1,5 @@
+using NationalInstruments.Core;
 using System.Windows;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.SourceModel.Shell
 {

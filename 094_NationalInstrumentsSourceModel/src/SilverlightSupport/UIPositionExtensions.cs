@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.SourceModel.SilverlightSupport
 {

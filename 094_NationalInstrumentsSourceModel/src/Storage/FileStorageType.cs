@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Composition;
 using NationalInstruments.Composition.Localization.Restricted;
 using NationalInstruments.SourceModel.Envoys;
+using NameAttribute = NationalInstruments.Composition.Localization.Restricted.NameAttribute;
 
 namespace NationalInstruments.SourceModel.Storage
 {

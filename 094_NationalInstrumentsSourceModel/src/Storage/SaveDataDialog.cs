@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -5,7 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 using NationalInstruments.Composition.Localization.Restricted;
 using NationalInstruments.Core.Platform;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.SilverlightSupport;
 

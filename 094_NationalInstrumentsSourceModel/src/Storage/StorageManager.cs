@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Threading;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 

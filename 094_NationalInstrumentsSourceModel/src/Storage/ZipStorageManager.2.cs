@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Threading;
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
 using NationalInstruments.SourceModel.Envoys;
 using System.ComponentModel.Composition;

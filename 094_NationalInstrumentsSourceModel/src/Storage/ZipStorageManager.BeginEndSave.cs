@@ -7,7 +7,7 @@ using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using System.IO;
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 namespace NationalInstruments.SourceModel.Storage
 {
     public partial class ZipStorageManager

@@ -1,12 +1,13 @@
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
-using ICSharpCode.SharpZipLib.Silverlight.Core;
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
+using ICSharpCode.SharpZipLib.Core;
+using ICSharpCode.SharpZipLib.Zip;
 using NationalInstruments.Composition;
 using NationalInstruments.Composition.Localization.Restricted;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Storage;
+using NameAttribute = NationalInstruments.Composition.Localization.Restricted.NameAttribute;
 
 namespace NationalInstruments.SourceModel.Storage
 {

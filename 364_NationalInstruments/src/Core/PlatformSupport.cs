@@ -236,6 +236,16 @@ namespace NationalInstruments.Core
 			return rect.Contains(toTest);
 		}
 
+		/// <summary>
+		/// Returns whether two rectangles overlap: unlike <see cref="Rect.IntersectsWith"/>, rectangles
+		/// that only touch on an edge don't (as the left-out Platform/Restricted copy of this class has it).
+		/// </summary>
+		public static bool Overlaps(this Rect rect, Rect other)
+		{
+			rect.Intersect(other);
+			return rect != Rect.Empty && rect.Width != 0 && rect.Height != 0;
+		}
+
 		/// <summary> Returns whether a rectangle intersects a rectangle. </summary> 
 		public static bool PlatformIntersectsWith(this Rect rect, Rect toTest)
 		{

@@ -24,6 +24,27 @@ namespace NationalInstruments.Core
 
         /// <summary>The text is a number to parse in the notation of the culture.</summary>
         Parse = 8,
+
+        /// <summary>The source model's inline parser reads data (094's MixedInlineParser and converters).</summary>
+        Data = 16,
+
+        /// <summary>The inline parser reads a data type.</summary>
+        DataType = 32,
+
+        /// <summary>The inline parser reads a single scalar.</summary>
+        Scalar = 64,
+
+        /// <summary>The inline parser reads numbers as hexadecimal.</summary>
+        Hex = 128,
+
+        /// <summary>The inline tokenizer reads identifiers as numbers (Inf, NaN).</summary>
+        IdentifiersAsNumerics = 256,
+
+        /// <summary>What the inline parser reads by default: data.</summary>
+        Default = Data,
+
+        /// <summary>What the inline converter reads normally: data, with identifiers read as numbers.</summary>
+        Normal = Data | IdentifiersAsNumerics,
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.SourceModel.Modeling.Parsing
 {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.SourceModel.Modeling.Parsing
 {

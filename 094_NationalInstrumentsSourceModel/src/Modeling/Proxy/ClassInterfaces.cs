@@ -393,6 +393,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 	[Flags]
 	public enum XamlGeneratingHints
 	{
+		/// <summary>No hint.</summary>
+		None = 0,
 		/// <summary>
 		/// Hints to write element inline
 		/// </summary>
@@ -417,7 +419,11 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 		/// Hints to generate designtime templates
 		/// </summary>
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1702:CompoundWordsShouldBeCasedCorrectly", MessageId = "Designtime")]
-		ForDesigntimeTemplate = 0x20
+		ForDesigntimeTemplate = 0x20,
+		/// <summary>Write the whole element, its content included.</summary>
+		FullElement = 0x40,
+		/// <summary>Don't write the attributes of the root element.</summary>
+		DontWriteRootAttributes = 0x80
 	}
 
 	/// <summary>
@@ -434,6 +440,9 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 		/// Specifies to not include design-time XAML while generating XAML
 		/// </summary>
 		CompileTime,
+
+		/// <summary>For the XAML code itself (the reflected type is written).</summary>
+		XamlCode,
 	}
 
 	/// <summary>
@@ -441,6 +450,9 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 	/// </summary>
 	public enum XamlPlatformOption
 	{
+		/// <summary>No platform given (read as Silverlight by XamlModelGenerator.Platform).</summary>
+		None = -1,
+
 		/// <summary>
 		/// The current platform. This is usually WPF, but the XamlGenerationService is responsible for deciding this property.
 		/// </summary>

@@ -291,7 +291,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
         internal static T LoadFromXAML<T>(string xaml) where T : class
         {
             // Returns null if the XAML loads as something other than T.
-            return System.Windows.Markup.XamlReader.Load(xaml) as T;
+            return System.Windows.Markup.XamlReader.Parse(xaml) as T;
         }
 
 

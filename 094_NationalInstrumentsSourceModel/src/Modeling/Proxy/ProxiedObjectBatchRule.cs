@@ -26,7 +26,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             foreach (ParentChildTransactionItem parentChildItem in parentChildTransactionItems)
             {
                 XamlElement sourceElem = parentChildItem.TargetElement as XamlElement;
-                if (parentChildItem.ChangeType == ParentChildChangeTypes.ChildAdded && parentChildItem.NewParent is XamlElement)
+                if (parentChildItem.ChangeType == ParentChildChangeType.Insert && parentChildItem.NewParent is XamlElement)
                 {
                     XamlElement parentElem = parentChildItem.NewParent as XamlElement;
                     foreach (ProxiedElementEntry entry in parentElem.ProxiedEntries)

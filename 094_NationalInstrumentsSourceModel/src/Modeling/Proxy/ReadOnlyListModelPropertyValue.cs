@@ -32,7 +32,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             _valueSource = valueSource;
             // Weak subscription so the source list does not keep this value alive after the editor
             // drops it.
-            WeakEventManagerBase<INotifyCollectionChanged, CollectionChangedEventManager>.AddListener(_sourceList, this);
+            CollectionChangedEventManager.AddListener(_sourceList, this);
         }
         
         /// <summary>

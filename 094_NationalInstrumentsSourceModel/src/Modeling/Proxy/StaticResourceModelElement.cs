@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Xml;
 using NationalInstruments.Composition;
-using NationalInstruments.SourceModel.Inspector;
 
 namespace NationalInstruments.SourceModel.Modeling.Proxy
 {

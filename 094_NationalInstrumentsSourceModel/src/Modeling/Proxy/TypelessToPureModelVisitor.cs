@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel.Naming;
 using System.Windows.Markup;
 using NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters;
 using System.Collections.ObjectModel;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.SourceModel.Modeling.Proxy
 {

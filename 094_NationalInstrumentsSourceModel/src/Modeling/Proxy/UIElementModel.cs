@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 
 #endregion
@@ -298,7 +297,10 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                 var adorner = AdornerLayer.GetAdornerLayer(uiChild);
                 if (adorner != null)
                 {
-                    adorner.Clear(uiChild);
+                    foreach (Adorner childAdorner in adorner.GetAdorners(uiChild) ?? new Adorner[0])
+                    {
+                        adorner.Remove(childAdorner);
+                    }
                 }
 
                 RemoveVisualFromParent(parentProxy, uiChild);

@@ -20,6 +20,7 @@ using System.Text.RegularExpressions;
 using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 using NationalInstruments.Core.Restricted;
 using Binding = System.Windows.Data.Binding;
 
@@ -965,7 +966,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
         SetValueProperty(identifier, ext, useTransactions);
     }
 
-    public void SetPropertyAsStaticResource(PropertyIdentifier identifier, string key, bool useTransactions)
+    public void SetPropertyAsStaticResource(PropertyIdentifier identifier, string key, bool useTransactions = true)
     {
         var property = identifier.GetPropertyObject(ReflectedType, true);
         if (property == null || !(property is DependencyProperty))
@@ -1772,7 +1773,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             if (ident.AttachedType != null)
             {
                 var field = ident.AttachedType.GetField(ident.Name + "Property");
-                if (field != null && DependencyPropertyHelper.IsAttachedPropertyMemo[field])
+                if (field != null && NationalInstruments.SourceModel.PropertyEditing.DependencyPropertyHelper.IsAttachedPropertyMemo[field])
                 {
                     var entry = new DependencyPropertyEntry(field, propertyMetadata);
                     if (!list.Contains(entry))
@@ -1786,7 +1787,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
     public virtual PropertyValue GetPropertyValue(PropertyEntry prop)
     {
         object val = GetValueProperty(PropertyIdentifierFromPropertyEntry(prop));
-        return new BasePropertyValue(prop, val, PropertyValueSource.Local);
+        return new BasePropertyValue(prop, val, PropertyValueSource.LocalValue);
     }
 
     [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope", Justification = "Rule doesn't like returning as non-IDisposable interface")]

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Text.RegularExpressions;
 using NationalInstruments.SourceModel.PropertyEditing;
 using NationalInstruments.Composition;
-using NationalInstruments.ComponentModel.Composition;
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 

@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using System.Xml;
-using NationalInstruments.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters;
 

@@ -1,0 +1,100 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+
+// Written new: helpers over IDataType that no part of the tree declares; CompareDataTypes, DataRange,
+// DataAndDataTypeVisitor and BuiltinDataType call them.
+namespace NationalInstruments.SourceModel.DataTypes
+{
+    /// <summary>Tells the numeric data types apart and reads numbers of them.</summary>
+    public static class NumericDataTypeHelper
+    {
+        private static readonly Type[] _integerTypes =
+        {
+            typeof(sbyte), typeof(byte), typeof(short), typeof(ushort), typeof(int), typeof(uint), typeof(long), typeof(ulong)
+        };
+
+        private static readonly Type[] _floatingTypes = { typeof(float), typeof(double), typeof(decimal) };
+
+        /// <summary>Whether the type is an integer or a floating-point number.</summary>
+        public static bool IsNumeric(IDataType dataType)
+        {
+            Type type = dataType != null ? dataType.CompiledType : null;
+            return type != null && (_integerTypes.Contains(type) || _floatingTypes.Contains(type));
+        }
+
+        /// <summary>Whether the type is an integer.</summary>
+        public static bool IsInteger(this IDataType dataType)
+        {
+            Type type = dataType != null ? dataType.CompiledType : null;
+            return type != null && _integerTypes.Contains(type);
+        }
+
+        /// <summary>Reads a number of the given type from invariant text.</summary>
+        /// <exception cref="FormatException">The text is no number.</exception>
+        /// <exception cref="OverflowException">The number doesn't fit the type.</exception>
+        public static object ParseNumber(IDataType dataType, string text)
+        {
+            Type type = dataType.CompiledType;
+            if (!IsNumeric(dataType))
+            {
+                throw new FormatException("The data type is not numeric");
+            }
+            return Convert.ChangeType(decimal.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture), type, CultureInfo.InvariantCulture);
+        }
+    }
+
+    /// <summary>Sorts data types into the classes a <see cref="DataAndDataTypeVisitor"/> visits.</summary>
+    public static class DataTypeVisitor
+    {
+        /// <summary>Gets the class of a data type: numeric, Boolean, string, array, cluster, value type, class.</summary>
+        public static VisitorTypeClass GetTypeClass(IDataType dataType)
+        {
+            if (NumericDataTypeHelper.IsNumeric(dataType))
+            {
+                return VisitorTypeClass.Numeric;
+            }
+            Type type = dataType.CompiledType;
+            if (type == typeof(bool))
+            {
+                return VisitorTypeClass.Boolean;
+            }
+            if (type == typeof(string))
+            {
+                return VisitorTypeClass.String;
+            }
+            if (dataType.IsArray)
+            {
+                return VisitorTypeClass.Array;
+            }
+            if (dataType.IsCluster)
+            {
+                return VisitorTypeClass.Cluster;
+            }
+            if (dataType.IsValueType)
+            {
+                return dataType.IsPrimitive || dataType.IsEnum ? VisitorTypeClass.Value : VisitorTypeClass.ValueClass;
+            }
+            return VisitorTypeClass.Class;
+        }
+    }
+
+    /// <summary>The parameterless forms of IDataType's member queries, with System.Type's defaults (public instance and static members).</summary>
+    public static class DataTypeMemberExtensions
+    {
+        private const BindingFlags DefaultLookup = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+        /// <summary>Gets the public members.</summary>
+        public static IMemberInfo[] GetMembers(this IDataType dataType)
+        {
+            return dataType.GetMembers(DefaultLookup);
+        }
+
+        /// <summary>Gets the public nested types.</summary>
+        public static IDataType[] GetNestedTypes(this IDataType dataType)
+        {
+            return dataType.GetNestedTypes(BindingFlags.Public);
+        }
+    }
+}
