@@ -1321,7 +1321,7 @@ namespace NationalInstruments.Vision.Analysis
 		                                       CurveOptions curveParameters, ClampSettings clampSettings, ClampOverlaySettings clampOverlaySettings)
 		{
 			// The chain forwards with a new CoordinateTransform as the final default.
-			return ClampMax2(image, roi, curveParameters, clampSettings, clampOverlaySettings, new CoordinateTransform());
+			return ClampMax(image, roi, curveParameters, clampSettings, clampOverlaySettings, new CoordinateTransform());
 		}
 	}
 }

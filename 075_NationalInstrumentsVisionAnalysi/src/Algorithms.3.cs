@@ -632,7 +632,7 @@ namespace NationalInstruments.Vision.Analysis
 		{
 			// Both the element and the ROI default to null here, by way of the five-argument
 			// overload.
-			GrayMorphologyReconstruct(source, destination, points, method, null);
+			GrayMorphologyReconstruct(source, destination, points, method, (StructuringElement)null);
 		}
 
 		/// <summary>
@@ -729,7 +729,7 @@ namespace NationalInstruments.Vision.Analysis
 		public static void GrayMorphologyReconstruct(VisionImage source, VisionImage destination, VisionImage marker, MorphologyReconstructOperation method)
 		{
 			// The element and the ROI both default to null.
-			GrayMorphologyReconstruct(source, destination, marker, method, null);
+			GrayMorphologyReconstruct(source, destination, marker, method, (StructuringElement)null);
 		}
 
 		/// <summary>

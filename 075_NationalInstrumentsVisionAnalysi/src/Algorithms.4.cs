@@ -224,7 +224,7 @@ namespace NationalInstruments.Vision.Analysis
             CVI_CoordinateSystem system = new CVI_CoordinateSystem();
             // With three or more points both axes are taken from the points; with exactly two only
             // the x-axis is, and the y-axis follows from the orientation.
-            Utilities.ThrowError(VisionDll.imaqBuildCoordinateSystem(pointsArray, pointsArray.Length > 2 ? CVI_ReferenceMode.BothAxes : CVI_ReferenceMode.XAxis, orientation, out system));
+            Utilities.ThrowError(VisionDll.imaqBuildCoordinateSystem(pointsArray, pointsArray.Length > 2 ? CVI_ReferenceMode.CoordXY : CVI_ReferenceMode.CoordOriginX, orientation, out system));
             
             return system.ConvertToExternal();
         }

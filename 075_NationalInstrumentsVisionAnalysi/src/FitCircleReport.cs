@@ -140,7 +140,7 @@ namespace NationalInstruments.Vision.Analysis
                 _perimeter == other._perimeter &&
                 _error == other._error &&
                 _valid == other._valid &&
-                Internal.Utilities.CollectionsEqual(_pointsUsed, other._pointsUsed);
+                Vision.Internal.Utilities.CollectionsEqual(_pointsUsed, other._pointsUsed);
         }
         #endregion
 

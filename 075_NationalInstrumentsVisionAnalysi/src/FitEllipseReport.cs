@@ -142,7 +142,7 @@ namespace NationalInstruments.Vision.Analysis
                 _perimeter == other._perimeter &&
                 _error == other._error &&
                 _valid == other._valid &&
-                Internal.Utilities.CollectionsEqual(_pointsUsed, other._pointsUsed) &&
+                Vision.Internal.Utilities.CollectionsEqual(_pointsUsed, other._pointsUsed) &&
                 object.Equals(_majorAxis, other._majorAxis) &&
                 object.Equals(_minorAxis, other._minorAxis);
         }

@@ -82,7 +82,7 @@ namespace NationalInstruments.Vision.Analysis
         {
             return other != null &&
                 object.Equals(_report, other._report) &&
-                Internal.Utilities.CollectionsEqual(_pixels, other._pixels);
+                Vision.Internal.Utilities.CollectionsEqual(_pixels, other._pixels);
         }
         #endregion
 
