@@ -124,6 +124,7 @@ namespace NationalInstruments.Design
 				this.OnAfterResetValues(component);
 				
 				this.ApplyChanges(component);
+				this.OnAfterApplyChanges(component);
 			}
 			catch
 			{
@@ -153,6 +154,13 @@ namespace NationalInstruments.Design
 
 		protected virtual void OnAfterResetValues(IComponent component)
 		{ }
+
+		/// <summary>
+		/// Called after the preset's changes are applied (the XY graph presets set their axis ranges here).
+		/// </summary>
+		protected virtual void OnAfterApplyChanges(IComponent component)
+		{
+		}
 
 		/// <summary>
 		/// Resets every visible, serialized, non-excluded property to its default, descending into

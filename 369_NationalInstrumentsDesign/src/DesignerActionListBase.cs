@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
-using NationalInstruments.Architecture;
 using NationalInstruments.Design;
 using NationalInstruments.Internal;
 using NationalInstruments.Restricted;

@@ -667,17 +667,17 @@ namespace NationalInstruments.Design.UI
 			switch (xAxisPosition)
 			{
 				case XAxisPosition.Top:
-					GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Near, AmbientCaptionBackColor,
+					GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Top, AmbientCaptionBackColor,
 						bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
 					break;
 				case XAxisPosition.Bottom:
-					GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Far, AmbientCaptionBackColor,
+					GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Bottom, AmbientCaptionBackColor,
 						bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
 					break;
-				case XAxisPosition.TopAndBottom:
-					GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Near, AmbientCaptionBackColor,
+				case XAxisPosition.TopBottom:
+					GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Top, AmbientCaptionBackColor,
 						bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
-					GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Far, AmbientCaptionBackColor,
+					GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Bottom, AmbientCaptionBackColor,
 						bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
 					break;
 			}
@@ -724,7 +724,7 @@ namespace NationalInstruments.Design.UI
 							bounds.Width, axisHeight)), XAxisPosition.Bottom);
 					}
 					break;
-				case XAxisPosition.TopAndBottom:
+				case XAxisPosition.TopBottom:
 					// Inflating by -axisHeight removes axisHeight from both the top and the
 					// bottom. The two axes are then drawn just above bounds.Y and just below
 					// bounds.Bottom. A 56 px tall cell leaves a 44 px plot.

@@ -8,7 +8,6 @@ using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
 
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 
 #endregion
 

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using NationalInstruments.UI;
 using System.Threading;
 using System.Globalization;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.Design
 {

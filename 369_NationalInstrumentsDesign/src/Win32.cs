@@ -7,7 +7,7 @@ namespace NationalInstruments.Design
 	/// <summary>
 	/// Win32 helper methods.
 	/// </summary>
-	internal sealed class Win32
+	internal sealed partial class Win32
 	{	
 		/// <summary>Notification that this window should set the cursor resource.</summary>
 		public const int WM_SETCURSOR = 0x0020;

@@ -8,3 +8,6 @@ using System.Runtime.CompilerServices;
 // The design-time support (125: designers, editors and converters of the controls) builds on the color scale element,
 // the annotation quadrants and the data domains.
 [assembly: InternalsVisibleTo("NationalInstruments.UI.Design")]
+// The older design-time assembly (369: NationalInstruments.Design) compiles 125's format string dialog, which reads the
+// elapsed-time helper.
+[assembly: InternalsVisibleTo("NationalInstruments.Design")]

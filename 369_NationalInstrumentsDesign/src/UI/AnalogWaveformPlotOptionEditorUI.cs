@@ -2,7 +2,6 @@
 
 using System.Windows.Forms;
 using System.ComponentModel;
-using NationalInstruments.UI.Design; 
 
 using NationalInstruments.Restricted;
 using NationalInstruments.UI;
@@ -10,10 +9,6 @@ using NationalInstruments.UI;
 using CategoryAttribute = System.ComponentModel.CategoryAttribute;
 using DescriptionAttribute = System.ComponentModel.DescriptionAttribute;
 using FlagsAttribute = System.FlagsAttribute;
-using LocCategoryAttribute = NationalInstruments.Design.LocalizableCategoryAttribute;
-using LocDescriptionAttribute = NationalInstruments.Design.LocalizableDescriptionAttribute;
-using LocDisplayNameAttribute = NationalInstruments.Design.LocalizableDisplayNameAttribute;
-using LocEditorAttribute = NationalInstruments.Design.LocalizableEditorAttribute;
 
 #endregion
 

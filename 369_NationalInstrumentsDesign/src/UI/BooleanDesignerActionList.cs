@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using NationalInstruments.UI;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.Design.UI
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using NationalInstruments.Design.Extenders;
 using NationalInstruments.UI;
 
 namespace NationalInstruments.Design.UI

@@ -9,8 +9,8 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design.Behavior;
 using System.Drawing.Design;
 using NationalInstruments.UI;
+using NationalInstruments.UI.WebForms;
 using NationalInstruments.Restricted;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.Design.UI
 {

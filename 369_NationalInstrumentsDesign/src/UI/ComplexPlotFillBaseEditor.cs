@@ -85,7 +85,7 @@ namespace NationalInstruments.Design.UI
             // Values outside the three handled cases draw nothing and leave only the background.
             switch (fillBase)
             {
-                case ComplexPlotFillBase.OwnPlot:
+                case ComplexPlotFillBase.Plot:
                     DrawToPlot(graphics, bounds);
                     break;
                 case ComplexPlotFillBase.XValue:
@@ -131,11 +131,11 @@ namespace NationalInstruments.Design.UI
                     SetEditorPlotProperties(originalCartesianPlot, baseEditorPlot, PlotFillMode.None,
                     ComplexPlotFillBase.XValue);
 
-                    // BasePlot must be assigned before the ToBase fill mode is applied so that
+                    // BasePlot must be assigned before the fill mode is applied so that
                     // OwnPlot fill has a plot to fill to.
                     filledEditorPlot.BasePlot = baseEditorPlot;
-                    SetEditorPlotProperties(originalCartesianPlot, filledEditorPlot, PlotFillMode.ToBase,
-                    ComplexPlotFillBase.OwnPlot);
+                    SetEditorPlotProperties(originalCartesianPlot, filledEditorPlot, PlotFillMode.Fill,
+                    ComplexPlotFillBase.Plot);
 
                     //Set properties
                     editorXAxis.Range = new Range(0, Amplitude);
@@ -172,7 +172,7 @@ namespace NationalInstruments.Design.UI
                 using (ComplexYAxis editorYAxis = new ComplexYAxis())
                 using (ComplexPlot filledEditorPlot = new ComplexPlot(editorXAxis, editorYAxis))
                 {
-                    SetEditorPlotProperties(originalCartesianPlot, filledEditorPlot, PlotFillMode.ToBase,
+                    SetEditorPlotProperties(originalCartesianPlot, filledEditorPlot, PlotFillMode.Fill,
                     ComplexPlotFillBase.XValue);
 
                     //Set properties
@@ -204,7 +204,7 @@ namespace NationalInstruments.Design.UI
                 using (ComplexYAxis editorYAxis = new ComplexYAxis())
                 using (ComplexPlot filledEditorPlot = new ComplexPlot(editorXAxis, editorYAxis))
                 {
-                    SetEditorPlotProperties(originalCartesianPlot, filledEditorPlot, PlotFillMode.ToBase,
+                    SetEditorPlotProperties(originalCartesianPlot, filledEditorPlot, PlotFillMode.Fill,
                     ComplexPlotFillBase.YValue);
 
                     //Set properties

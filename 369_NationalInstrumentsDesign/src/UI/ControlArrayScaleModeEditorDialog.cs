@@ -1,5 +1,6 @@
 namespace NationalInstruments.Design.UI
 {
+    using NationalInstruments.Restricted;
     using NationalInstruments.UI;
     using NationalInstruments.UI.WindowsForms;
     using System;
@@ -66,7 +67,7 @@ namespace NationalInstruments.Design.UI
             this._automaticRadioButton = new RadioButton();
             this._countLabel = new Label();
             this._countNumericEdit = new NumericEdit();
-            this._countNumericEdit.BeginInit();
+            ((ISupportInitialize)this._countNumericEdit).BeginInit();
             base.SuspendLayout();
             base._okButton.Location = new Point(0x77, 0x4d);
             base._cancelButton.Location = new Point(0xc7, 0x4d);
@@ -94,7 +95,7 @@ namespace NationalInstruments.Design.UI
             this._countNumericEdit.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this._countNumericEdit.CoercionMode = NumericCoercionMode.ToInterval;
             this._countNumericEdit.FormatMode = NumericFormatMode.CreateSimpleDoubleMode(0);
-            this._countNumericEdit.InteractionMode = NumericEditInteractionModes.EditWithTextBox | NumericEditInteractionModes.EditWithUpDown;
+            this._countNumericEdit.InteractionMode = NumericEditInteractionModes.Text | NumericEditInteractionModes.Buttons;
             this._countNumericEdit.Location = new Point(0x9a, 14);
             this._countNumericEdit.Name = "_countNumericEdit";
             this._countNumericEdit.Range = new Range(0.0, double.PositiveInfinity);
@@ -116,7 +117,7 @@ namespace NationalInstruments.Design.UI
             base.Controls.SetChildIndex(this._automaticRadioButton, 0);
             base.Controls.SetChildIndex(this._countLabel, 0);
             base.Controls.SetChildIndex(this._fixedRadioButton, 0);
-            this._countNumericEdit.EndInit();
+            ((ISupportInitialize)this._countNumericEdit).EndInit();
             base.ResumeLayout(false);
             base.PerformLayout();
         }

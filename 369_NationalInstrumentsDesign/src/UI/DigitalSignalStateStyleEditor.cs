@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
 
-using NationalInstruments.Design.Resources;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.UI;
 

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 
 using NationalInstruments.Design;
-using NationalInstruments.Design.Resources;
 using NationalInstruments.Restricted;
 using NationalInstruments.UI;
+using NationalInstruments.UI.WebForms;
 
 using WinForms = System.Windows.Forms;
 
@@ -80,7 +80,7 @@ namespace NationalInstruments.Design.UI
 
 		protected override void AddActionItems()
 		{
-            AddPropertyItem(nameof(Target.Caption), nameof(Target.Caption), CategoryGraph);
+            AddPropertyItem(MemberNameCaption, DisplayNameCaption, CategoryGraph);
             AddPropertyItem(MemberNameDigitalGraphDisplayMode, DisplayNameDigitalGraphDisplayMode, CategoryGraph);
 			// Windows Forms and Web Forms use different interaction mode enums, so each gets its
 			// own wrapper property with the same display name; data state management is only
@@ -212,7 +212,7 @@ namespace NationalInstruments.Design.UI
         /// <summary>
         /// Repaint makes the panel redraw after a display mode change.
         /// </summary>
-        [Editor(typeof(DigitalAxisDisplayModeEditor), typeof(UITypeEditor))]
+        [Editor("NationalInstruments.Design.UI.DigitalAxisDisplayModeEditor", typeof(UITypeEditor))]
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public DigitalAxisDisplayMode XAxisDisplayMode
 		{

@@ -1,7 +1,6 @@
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using NationalInstruments.Design.PropertyEditing;
 using NationalInstruments.Restricted;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;

@@ -242,7 +242,7 @@ namespace NationalInstruments.Design.UI
             this._percentLowOffsetNumericEdit.Enabled = false;
             this._percentLowOffsetNumericEdit.Location = new System.Drawing.Point(468, 141);
             this._percentLowOffsetNumericEdit.Name = "_percentLowOffsetNumericEdit";
-            this._percentLowOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.Coerce;
+            this._percentLowOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.CoerceToRange;
             this._percentLowOffsetNumericEdit.Range = new NationalInstruments.UI.Range(0, Double.PositiveInfinity);
             this._percentLowOffsetNumericEdit.Size = new System.Drawing.Size(72, 22);
             this._percentLowOffsetNumericEdit.TabIndex = 16;
@@ -258,7 +258,7 @@ namespace NationalInstruments.Design.UI
             this._percentHighOffsetNumericEdit.Enabled = false;
             this._percentHighOffsetNumericEdit.Location = new System.Drawing.Point(272, 141);
             this._percentHighOffsetNumericEdit.Name = "_percentHighOffsetNumericEdit";
-            this._percentHighOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.Coerce;
+            this._percentHighOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.CoerceToRange;
             this._percentHighOffsetNumericEdit.Range = new NationalInstruments.UI.Range(0, Double.PositiveInfinity);
             this._percentHighOffsetNumericEdit.Size = new System.Drawing.Size(72, 22);
             this._percentHighOffsetNumericEdit.TabIndex = 14;
@@ -274,7 +274,7 @@ namespace NationalInstruments.Design.UI
             this._symmetricPercentOffsetNumericEdit.Enabled = false;
             this._symmetricPercentOffsetNumericEdit.Location = new System.Drawing.Point(272, 110);
             this._symmetricPercentOffsetNumericEdit.Name = "_symmetricPercentOffsetNumericEdit";
-            this._symmetricPercentOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.Coerce;
+            this._symmetricPercentOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.CoerceToRange;
             this._symmetricPercentOffsetNumericEdit.Range = new NationalInstruments.UI.Range(0, Double.PositiveInfinity);
             this._symmetricPercentOffsetNumericEdit.Size = new System.Drawing.Size(72, 22);
             this._symmetricPercentOffsetNumericEdit.TabIndex = 12;
@@ -290,7 +290,7 @@ namespace NationalInstruments.Design.UI
             this._constantLowOffsetNumericEdit.Enabled = false;
             this._constantLowOffsetNumericEdit.Location = new System.Drawing.Point(468, 79);
             this._constantLowOffsetNumericEdit.Name = "_constantLowOffsetNumericEdit";
-            this._constantLowOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.Coerce;
+            this._constantLowOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.CoerceToRange;
             this._constantLowOffsetNumericEdit.Range = new NationalInstruments.UI.Range(0, Double.PositiveInfinity);
             this._constantLowOffsetNumericEdit.Size = new System.Drawing.Size(72, 22);
             this._constantLowOffsetNumericEdit.TabIndex = 10;
@@ -306,7 +306,7 @@ namespace NationalInstruments.Design.UI
             this._constantHighOffsetNumericEdit.Enabled = false;
             this._constantHighOffsetNumericEdit.Location = new System.Drawing.Point(272, 79);
             this._constantHighOffsetNumericEdit.Name = "_constantHighOffsetNumericEdit";
-            this._constantHighOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.Coerce;
+            this._constantHighOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.CoerceToRange;
             this._constantHighOffsetNumericEdit.Range = new NationalInstruments.UI.Range(0, Double.PositiveInfinity);
             this._constantHighOffsetNumericEdit.Size = new System.Drawing.Size(72, 22);
             this._constantHighOffsetNumericEdit.TabIndex = 8;
@@ -322,7 +322,7 @@ namespace NationalInstruments.Design.UI
             this._symmetricConstantOffsetNumericEdit.Enabled = false;
             this._symmetricConstantOffsetNumericEdit.Location = new System.Drawing.Point(272, 50);
             this._symmetricConstantOffsetNumericEdit.Name = "_symmetricConstantOffsetNumericEdit";
-            this._symmetricConstantOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.Coerce;
+            this._symmetricConstantOffsetNumericEdit.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.CoerceToRange;
             this._symmetricConstantOffsetNumericEdit.Range = new NationalInstruments.UI.Range(0, Double.PositiveInfinity);
             this._symmetricConstantOffsetNumericEdit.Size = new System.Drawing.Size(72, 22);
             this._symmetricConstantOffsetNumericEdit.TabIndex = 6;
@@ -387,7 +387,7 @@ namespace NationalInstruments.Design.UI
             this._previewGroupBox.TabStop = false;
             this._previewGroupBox.Text = "Sample Preview";
             this._sampleLowValueNumericEdit.BackColor = System.Drawing.SystemColors.Control;
-            this._sampleLowValueNumericEdit.InteractionMode = NationalInstruments.UI.NumericEditInteractionModes.NoAction;
+            this._sampleLowValueNumericEdit.InteractionMode = NationalInstruments.UI.NumericEditInteractionModes.None;
             this._sampleLowValueNumericEdit.Location = new System.Drawing.Point(405, 47);
             this._sampleLowValueNumericEdit.Name = "_sampleLowValueNumericEdit";
             this._sampleLowValueNumericEdit.Size = new System.Drawing.Size(64, 22);
@@ -400,7 +400,7 @@ namespace NationalInstruments.Design.UI
             this._sampleLowValueLabel.Text = "Low value:";
             this._sampleLowValueLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this._sampleHighValueNumericEdit.BackColor = System.Drawing.SystemColors.Control;
-            this._sampleHighValueNumericEdit.InteractionMode = NationalInstruments.UI.NumericEditInteractionModes.NoAction;
+            this._sampleHighValueNumericEdit.InteractionMode = NationalInstruments.UI.NumericEditInteractionModes.None;
             this._sampleHighValueNumericEdit.Location = new System.Drawing.Point(405, 15);
             this._sampleHighValueNumericEdit.Name = "_sampleHighValueNumericEdit";
             this._sampleHighValueNumericEdit.Size = new System.Drawing.Size(64, 22);
@@ -610,7 +610,7 @@ namespace NationalInstruments.Design.UI
             exampleLowValue = exampleValue - Math.Abs(exampleLowValue);
 
             // The high and low values are written as text in the current culture, since the
-            // preview edits are display-only, with interaction set to NoAction.
+            // preview edits are display-only, with interaction set to None.
             IFormatProvider provider = CultureInfo.CurrentCulture;
             this._sampleHighValueNumericEdit.Text = exampleHighValue.ToString(provider);
             this._sampleLowValueNumericEdit.Text = exampleLowValue.ToString(provider);

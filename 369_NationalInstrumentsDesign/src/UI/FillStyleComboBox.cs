@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using NationalInstruments.UI;
+using MTF = NationalInstruments.Restricted.GraphicsInternal;
 
 namespace NationalInstruments.Design.UI
 {

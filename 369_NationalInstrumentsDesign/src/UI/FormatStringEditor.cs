@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using NationalInstruments.Design.Properties;
 
 namespace NationalInstruments.Design.UI 
 {
@@ -73,7 +72,7 @@ namespace NationalInstruments.Design.UI
             if (val == null)
             {
                 // Value that need to be sent to the EditDialog in case of null input
-                val = new FormatString(FormatStringMode.Cartesian, "G5");
+                val = new FormatString(FormatStringMode.Numeric, "G5");
             }
 
             // if the value is a format string, bring up the dialog

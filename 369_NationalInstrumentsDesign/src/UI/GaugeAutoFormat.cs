@@ -1,5 +1,4 @@
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using System.Drawing;
 using System.ComponentModel;
 

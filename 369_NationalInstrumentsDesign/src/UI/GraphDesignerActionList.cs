@@ -1,4 +1,5 @@
 using NationalInstruments.UI;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.Design.UI
 {

@@ -1,5 +1,4 @@
 using System.Drawing.Design;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.UI;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -34,13 +33,13 @@ namespace NationalInstruments.Design.UI
                     newCursor.HorizontalCrosshairMode = CursorCrosshairMode.None;
 
                     break;
-                case CursorCrosshairMode.Intersecting:
-                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.Intersecting;
+                case CursorCrosshairMode.FullLength:
+                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.FullLength;
                     break;
-                // Only Outside mode uses a crosshair length; here it is fixed at 6 so the short
+                // Only Custom mode uses a crosshair length; here it is fixed at 6 so the short
                 // outside marks fit in the preview.
-                case CursorCrosshairMode.Outside:
-                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.Outside;
+                case CursorCrosshairMode.Custom:
+                    newCursor.HorizontalCrosshairMode = CursorCrosshairMode.Custom;
                     newCursor.HorizontalCrosshairLength = HorizontalCrosshairLength;
                     break;
             }

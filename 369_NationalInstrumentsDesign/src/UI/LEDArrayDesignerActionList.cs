@@ -1,9 +1,7 @@
 using System.ComponentModel.Design;
 using System.Design;
-using NationalInstruments.WinFormsUI;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.UI;
-using NationalInstruments.Design.Internal;
 
 namespace NationalInstruments.Design.UI
 {

@@ -69,8 +69,8 @@ namespace NationalInstruments.Design.UI
             {
                 previewLegend.ItemLayoutMode = layoutMode;
                 // Scrolling is off so the sample draws without scroll bars.
-                previewLegend.HorizontalScrollMode = ScrollMode.None;
-                previewLegend.VerticalScrollMode = ScrollMode.None;
+                previewLegend.HorizontalScrollMode = ScrollMode.Hidden;
+                previewLegend.VerticalScrollMode = ScrollMode.Hidden;
 
                 // Ten items fill the sample so the layout's wrapping is visible; the arrow
                 // placement below assumes this count.

@@ -4,6 +4,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 
 using NationalInstruments.UI;
+using NationalInstruments.UI.WebForms;
 using NationalInstruments.Design;
 
 namespace NationalInstruments.Design.UI

@@ -1,5 +1,4 @@
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI.WindowsForms;
 using System;
 using System.ComponentModel;

@@ -3,12 +3,11 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Design;
 using System.Drawing.Design;
-using NationalInstruments.UI.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using NationalInstruments.Design.Properties;
 using NationalInstruments.Restricted;
 using NationalInstruments.UI;
+using NationalInstruments.UI.WebForms;
 
 namespace NationalInstruments.Design.UI
 {

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using NationalInstruments.Design;
-using NationalInstruments.Editors;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Design.UI

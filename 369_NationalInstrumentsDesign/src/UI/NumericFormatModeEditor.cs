@@ -1,6 +1,5 @@
 using System;
 using System.Drawing.Design;
-using NationalInstruments.Design.Properties;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;

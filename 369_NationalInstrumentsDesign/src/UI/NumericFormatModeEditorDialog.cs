@@ -673,7 +673,7 @@ namespace NationalInstruments.Design.UI
 		void OnModeGenericEditClick(object sender, EventArgs e)
 		{
 			_modeGenericFormat.Text = 
-				EditFormatString(FormatStringMode.Generic, _modeGenericFormat.Text);
+				EditFormatString(FormatStringMode.Numeric, _modeGenericFormat.Text);
 		}
 
 		void OnTabModeParametersEnter(object sender, EventArgs e)
@@ -693,7 +693,7 @@ namespace NationalInstruments.Design.UI
 			{
 				// The preview always formats the fixed 123.45, so a mode's output can be compared
 				// between settings.
-				NumericFormatModeArgs args =  new NumericFormatModeArgs(PreviewValue, NumericFormatState.Default);
+				NumericFormatModeArgs args =  new NumericFormatModeArgs(PreviewValue, NumericFormatState.Display);
 				_preview.Text = SelectedMode.FormatValue(null, args);
 			}
 			catch(Exception)

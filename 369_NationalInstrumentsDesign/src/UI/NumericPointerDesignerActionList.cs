@@ -5,7 +5,6 @@ using System.ComponentModel.Design;
 using System.ComponentModel;
 using System.Drawing;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Editors;
 
 namespace NationalInstruments.Design.UI
 {

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI.WindowsForms;
 
 namespace NationalInstruments.Design.UI

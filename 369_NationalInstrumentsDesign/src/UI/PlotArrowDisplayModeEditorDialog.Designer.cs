@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using NationalInstruments.WinFormsUI;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 namespace NationalInstruments.Design.UI

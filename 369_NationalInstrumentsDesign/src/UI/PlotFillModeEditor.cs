@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
 
-using NationalInstruments.Design.Resources;
 using NationalInstruments.UI;
 
 namespace NationalInstruments.Design.UI

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
-using NationalInstruments.Architecture;
 using NationalInstruments.Design;
 using NationalInstruments.Internal;
 using NationalInstruments.Restricted;

@@ -211,7 +211,7 @@ namespace NationalInstruments.Design.UI
             {
                 if (editor.GetPaintValueSupported())
                 {
-                    _propertyNamePropertyEditor.DisplayMode = PropertyEditorDisplayMode.PreviewAndText;
+                    _propertyNamePropertyEditor.DisplayMode = PropertyEditorDisplayMode.TextAndPaintValue;
                 }
                 else
                 {

@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
 using NationalInstruments.UI;
+using NationalInstruments.UI.WebForms;
 using System.Drawing;
 
 namespace NationalInstruments.Design.UI

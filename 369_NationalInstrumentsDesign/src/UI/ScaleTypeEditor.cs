@@ -105,7 +105,7 @@ namespace NationalInstruments.Design.UI
                     // type other than Linear or Log leaves all four ticks at zero.
                     fourthTick = padding * EightTick;
                     break;
-                case ScaleType.Log:
+                case ScaleType.Logarithmic:
                     firstTick = padding * SecondTick;
                     secondTick = padding * FifthTick;
                     thirdTick = padding * SeventhTick;
@@ -148,12 +148,12 @@ namespace NationalInstruments.Design.UI
                             break;
                         }
                     }
-                case ScaleType.Log:
+                case ScaleType.Logarithmic:
                     {
                         using (XAxis xAxis = new XAxis())
                         {
                             xAxis.Range = XAxisLogRange;
-                            xAxis.ScaleType = ScaleType.Log;
+                            xAxis.ScaleType = ScaleType.Logarithmic;
                             SetAxisPropertiesAndDraw(g, bounds, xAxis);
                             break;
                         }
@@ -183,7 +183,7 @@ namespace NationalInstruments.Design.UI
             xaxis.MajorDivisions.LabelBackColor = backColor;
 
             // The axis is drawn first, and the black line along the top edge is drawn over it.
-            xaxis.Draw(new ComponentDrawArgs(g, bounds), XAxisPosition.BottomOrLeft);
+            xaxis.Draw(new ComponentDrawArgs(g, bounds), XAxisPosition.Bottom);
 
             //Draw z-plane
             using (Pen pen = new Pen(Color.Black))

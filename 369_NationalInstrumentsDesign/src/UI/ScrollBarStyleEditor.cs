@@ -13,10 +13,10 @@ namespace NationalInstruments.Design.UI
     {
         #region Private constants
         /// <summary>
-        /// ThumbDragging is chosen so the preview shows the most styled state of every scroll bar
+        /// Pressed (the state of a dragged thumb) is chosen so the preview shows the most styled state of every scroll bar
         /// part.
         /// </summary>
-        private const ScrollBarState DefaultScrollBarState = ScrollBarState.ThumbDragging; //Show all states
+        private const ScrollBarState DefaultScrollBarState = ScrollBarState.Pressed; //Show all states
         private const ScrollBarOrientation DefaultScrollBarOrientation = ScrollBarOrientation.Horizontal;
         private static readonly Color DefaultBackColor = SystemColors.Control;
         private static readonly Color DefaultForeColor = SystemColors.ControlDark;
@@ -136,12 +136,12 @@ namespace NationalInstruments.Design.UI
 
                 scrollBarStyle.DrawArrowButton(Context,
                     new ScrollBarButtonDrawArgs(graphics, leftArrowBounds, backColor, foreColor,
-                        DefaultScrollBarState, DefaultScrollBarOrientation, ScrollBarButton.LeftArrow)
+                        DefaultScrollBarState, DefaultScrollBarOrientation, ScrollBarButton.Left)
                 );
 
                 scrollBarStyle.DrawArrowButton(Context,
                     new ScrollBarButtonDrawArgs(graphics, rightArrowBounds, backColor, foreColor,
-                        DefaultScrollBarState, DefaultScrollBarOrientation, ScrollBarButton.RightArrow)
+                        DefaultScrollBarState, DefaultScrollBarOrientation, ScrollBarButton.Right)
                 );
 
                 scrollBarStyle.DrawThumb(Context,

@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Editors;
-using NationalInstruments.UI.ComponentModel;
 
 namespace NationalInstruments.Design.UI
 {

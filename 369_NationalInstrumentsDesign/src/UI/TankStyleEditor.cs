@@ -6,7 +6,6 @@ using System.Windows.Forms.Design;
 
 using NationalInstruments.Restricted;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.Design.UI
 {

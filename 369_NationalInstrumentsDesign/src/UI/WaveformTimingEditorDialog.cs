@@ -9,7 +9,7 @@ namespace NationalInstruments.Design.UI
     /// <summary>
     /// The dialog box for editing a WaveformTiming value.
     /// </summary>
-    internal class WaveformTimingEditorDialog : NationalInstruments.Design.UI.ModalEditorDialog
+    internal class WaveformTimingEditorDialog : ModalEditorDialog
     {
 		/// <summary> 
 		/// Required designer variable.

@@ -61,7 +61,7 @@ namespace NationalInstruments.Design.UI
                     }
                     break;
 
-                case XAxisPosition.Both:
+                case XAxisPosition.TopBottom:
                     using (Font captionFont = new Font (Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {
                         // The full rectangle is kept so the bottom caption can use the original X

@@ -10,10 +10,8 @@ using System.Reflection;
 using System.Resources;
 using System.Collections;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.Restricted;
-using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.Design.UI
 {

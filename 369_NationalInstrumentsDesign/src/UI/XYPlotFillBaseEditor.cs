@@ -128,11 +128,11 @@ namespace NationalInstruments.Design.UI
                         {
                             using (WaveformPlot cosineWavePlot = new WaveformPlot(xAxis, yAxis))
                             {
-                                SetEditorPlotProperties(plot, sineWavePlot, PlotFillMode.ToBase, XYPlotFillBase.XValue);
+                                SetEditorPlotProperties(plot, sineWavePlot, PlotFillMode.Fill, XYPlotFillBase.XValue);
                                 // The cosine plot fills down to the sine plot, which is how the
                                 // Plot fill base is shown.
                                 cosineWavePlot.BasePlot = sineWavePlot;
-                                SetEditorPlotProperties(plot, cosineWavePlot, PlotFillMode.FilledToBase, XYPlotFillBase.Plot);
+                                SetEditorPlotProperties(plot, cosineWavePlot, PlotFillMode.Fill, XYPlotFillBase.Plot);
                                 // A fixed range of -15 to 15 holds the amplitude 10 curves with
                                 // margin, and both plots keep the same scale.
                                 yAxis.Mode = AxisMode.Fixed;
@@ -169,7 +169,7 @@ namespace NationalInstruments.Design.UI
                     {
                         using (WaveformPlot sineWavePlot = new WaveformPlot(xAxis, yAxis))
                         {
-                            SetEditorPlotProperties(plot, sineWavePlot, PlotFillMode.FilledToBase, XYPlotFillBase.XValue);
+                            SetEditorPlotProperties(plot, sineWavePlot, PlotFillMode.Fill, XYPlotFillBase.XValue);
 
                             // The data goes to X here, so the curve runs vertically and fills
                             // toward the X base, unlike the YValue preview.
@@ -199,7 +199,7 @@ namespace NationalInstruments.Design.UI
                     {
                         using (WaveformPlot sineWavePlot = new WaveformPlot(xAxis, yAxis))
                         {
-                            SetEditorPlotProperties(plot, sineWavePlot, PlotFillMode.FilledToBase, XYPlotFillBase.YValue);
+                            SetEditorPlotProperties(plot, sineWavePlot, PlotFillMode.Fill, XYPlotFillBase.YValue);
 
                             sineWavePlot.PlotY(sineData);
 

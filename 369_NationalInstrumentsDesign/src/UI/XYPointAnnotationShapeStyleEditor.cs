@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using NationalInstruments.Design.UI.Dialogs;
 using NationalInstruments.UI;
 using Structs = NationalInstruments.UI;
 

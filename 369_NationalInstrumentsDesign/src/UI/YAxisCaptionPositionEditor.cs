@@ -98,7 +98,7 @@ namespace NationalInstruments.Design.UI
                     }
                 }
                 break;
-                case YAxisPosition.Both:
+                case YAxisPosition.LeftRight:
                 {
                     using (Font captionFont = new Font(Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {

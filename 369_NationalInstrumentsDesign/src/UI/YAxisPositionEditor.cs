@@ -138,7 +138,7 @@ namespace NationalInstruments.Design.UI
 						VerticalPreviewCaptionHeight,
 						HorizontalPreviewCaptionHeight);
 					break;
-				case YAxisPosition.LeftAndRight:
+				case YAxisPosition.LeftRight:
 					GraphicsUtility.DrawCaptionPreview(
 						graphics,
 						CaptionPosition.Left,
@@ -221,7 +221,7 @@ namespace NationalInstruments.Design.UI
 						secondAxis?.Dispose();
 					}
 					break;
-				case YAxisPosition.LeftAndRight:
+				case YAxisPosition.LeftRight:
 					// Removes 6 pixels from each side, 12 in total. The left strip then starts at
 					// X - 6 and the right strip at Right.
 					bounds.Inflate(-majorTickLength, 0);

@@ -380,7 +380,7 @@ namespace NationalInstruments.Design.NetworkVariable.WebForms
 			{
 				// A field is read-only only when its binding mode is ReadOnly; other modes allow
 				// writes.
-				get { return _binding.BindingMode == NetworkVariableBindingMode.ReadOnly; }
+				get { return _binding.BindingMode == NetworkVariableBindingMode.Read; }
 			}
 
 			/// <summary>

@@ -64,8 +64,8 @@ namespace NationalInstruments.Design.UI.WebForms
                 case NumericScalePosition.Bottom:
                     result = NumericScalePosition.Left;
                     break;
-                case NumericScalePosition.TopAndBottom:
-                    result = NumericScalePosition.LeftAndRight;
+                case NumericScalePosition.TopBottom:
+                    result = NumericScalePosition.LeftRight;
                     break;
                 case NumericScalePosition.Top:
                     result = NumericScalePosition.Right;
@@ -73,8 +73,8 @@ namespace NationalInstruments.Design.UI.WebForms
                 case NumericScalePosition.Right:
                     result = NumericScalePosition.Top;
                     break;
-                case NumericScalePosition.LeftAndRight:
-                    result = NumericScalePosition.TopAndBottom;
+                case NumericScalePosition.LeftRight:
+                    result = NumericScalePosition.TopBottom;
                     break;
             }
 

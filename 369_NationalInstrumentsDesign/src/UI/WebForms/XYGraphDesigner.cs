@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using NationalInstruments.IControls;
 using NationalInstruments.UI;
-using NationalInstruments.UI.Design;
 
 namespace NationalInstruments.Design.UI.WebForms
 {

@@ -283,7 +283,7 @@ namespace NationalInstruments.Design.UI.WindowsForms
                 // designer's move cursor.
                 if (_hitTest)
                 {
-                    Cursor.Current = Cursors.Arrow;
+                    System.Windows.Forms.Cursor.Current = Cursors.Arrow;
                     return;
                 }
                 OnSetCursor();
@@ -295,7 +295,7 @@ namespace NationalInstruments.Design.UI.WindowsForms
             {
                 if (_hitTest)
                 {
-                    Cursor.Current = Cursors.Arrow;
+                    System.Windows.Forms.Cursor.Current = Cursors.Arrow;
                     return;
                 }
                 OnSetCursor();

@@ -10,7 +10,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 
-using RuntimeResources = NationalInstruments.UI.Resources;
 
 namespace NationalInstruments.Design.UI.WindowsForms
 {

@@ -98,8 +98,8 @@ namespace NationalInstruments.Design.UI.WindowsForms
                 case NumericScalePosition.Top:
                     newPosition = NumericScalePosition.Left;
                     break;
-                case NumericScalePosition.TopAndBottom:
-                    newPosition = NumericScalePosition.LeftAndRight;
+                case NumericScalePosition.TopBottom:
+                    newPosition = NumericScalePosition.LeftRight;
                     break;
                 case NumericScalePosition.Bottom:
                     newPosition = NumericScalePosition.Right;
@@ -107,8 +107,8 @@ namespace NationalInstruments.Design.UI.WindowsForms
                 case NumericScalePosition.Right:
                     newPosition = NumericScalePosition.Bottom;
                     break;
-                case NumericScalePosition.LeftAndRight:
-                    newPosition = NumericScalePosition.TopAndBottom;
+                case NumericScalePosition.LeftRight:
+                    newPosition = NumericScalePosition.TopBottom;
                     break;
             }
 
