@@ -36,5 +36,10 @@ namespace NationalInstruments
         {
             return new InvalidOperationException(message);
         }
+
+        public static void ThrowInvalidOperation(string message)
+        {
+            throw InvalidOperation(message);
+        }
     }
 }

@@ -40,7 +40,7 @@ namespace NationalInstruments
             Verify(value, condition, ExceptionGenerator.ArgumentMessage, parameterName, message);
         }
 
-        public static void VerifyArgumentIsNotNull(object value, string parameterName)
+        public static void VerifyArgumentIsNotNull(this object value, string parameterName)
         {
             if (value == null)
             {

@@ -476,7 +476,7 @@ namespace NationalInstruments.Core
 		/// <returns>An awaitable corresponding to the continuation</returns>
 		[SuppressMessage("Microsoft.Naming", "CA2209:LiteralsShouldBeSpelledCorrectly", Justification = "UI is proper spelling")]
 		public static ActivityAwaitable ContinueOnUI(
-			Composition.ICompositionHost host,
+			this Composition.ICompositionHost host,
 			[CallerMemberName] string description = "")
 		{
 			// The task is null, so this only switches onto the UI thread; there is no prior work
@@ -498,7 +498,7 @@ namespace NationalInstruments.Core
 		/// <returns>An awaitable corresponding to the continuation.</returns>
 		[SuppressMessage("Microsoft.Naming", "CA2209:LiteralsShouldBeSpelledCorrectly", Justification = "UI is proper spelling")]
 		public static ActivityAwaitable ContinueOnUI(
-			Composition.ICompositionHost host,
+			this Composition.ICompositionHost host,
 			AsyncTaskPriorityToken priority,
 			[CallerMemberName] string description = "")
 		{

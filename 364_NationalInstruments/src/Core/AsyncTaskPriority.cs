@@ -33,5 +33,8 @@ namespace NationalInstruments.Core
         /// <summary>No priority of its own: the lowest tier, which any other priority raises.</summary>
         DoNotCare = Priority0,
         Normal = WorkerNormal,
+        Low = WorkerLow,
+        Medium = WorkerNormal,
+        High = WorkerHigh,
     }
 }

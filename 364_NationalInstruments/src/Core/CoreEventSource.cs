@@ -44,6 +44,16 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Logs usage with metadata: <paramref name="value"/> is serialized and logged as a string.
+        /// </summary>
+        [NonEvent]
+        public void LogUsage(string name, object value, string uniqueIdentifier, UsageLogMetadata metadata)
+        {
+            UsageDataSerializer.TrySerializeUsageDataEventValue(value, out string serializedValue, true);
+            LogUsage(name, serializedValue, uniqueIdentifier, metadata);
+        }
+
+        /// <summary>
         /// Logs usage with the default metadata.
         /// </summary>
         [NonEvent]

@@ -37,6 +37,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Shows a message with an OK button, and waits for the box to close.
+        /// </summary>
+        public static MessageBoxResult Show(string messageBoxText)
+        {
+            return Show(messageBoxText, string.Empty, NIMessageBoxButton.OK, MessageBoxImage.None);
+        }
+
+        /// <summary>
         /// Shows a message box with <paramref name="button"/> and <paramref name="image"/>, and waits for it to close.
         /// </summary>
         public static MessageBoxResult Show(string messageBoxText, string caption, NIMessageBoxButton button, MessageBoxImage image)

@@ -50,6 +50,25 @@ namespace NationalInstruments.Core
         /// </summary>
         public QualifiedName BeginningSegment => new QualifiedName(_identifiers.Take(Math.Max(0, _identifiers.Length - 1)).ToArray());
 
+        /// <summary>
+        /// The first identifier, or an empty string.
+        /// </summary>
+        public string First => _identifiers.Length == 0 ? string.Empty : _identifiers[0];
+
+        /// <summary>
+        /// The name without the identifiers it shares at its beginning with another name.
+        /// </summary>
+        public QualifiedName TrimCommonBeginningSegment(QualifiedName other)
+        {
+            var common = 0;
+            var otherIdentifiers = other?._identifiers ?? new string[0];
+            while (common < _identifiers.Length && common < otherIdentifiers.Length && _identifiers[common] == otherIdentifiers[common])
+            {
+                ++common;
+            }
+            return RemoveIdentifiers(0, common);
+        }
+
         public QualifiedName Add(string identifier)
         {
             return new QualifiedName(_identifiers.Concat(new[] { identifier }).ToArray());

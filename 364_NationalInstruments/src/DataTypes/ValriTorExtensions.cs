@@ -4042,6 +4042,15 @@ namespace NationalInstruments.DataTypes
         /// <param name="attributeValue">the attribute value</param>
         /// <param name="persisted">the attribute is persisted in storage</param>
         /// <returns>the attribute</returns>
+        public static NIAttributedBuilder DefineAttributed(this ValriTor typeToAttribute, string name, object attributeValue)
+        {
+            // An attribute given without saying otherwise is kept with the type in storage.
+            return typeToAttribute.DefineAttributed(name, attributeValue, true);
+        }
+
+        /// <summary>
+        /// Defines an attributed type of the type with one attribute.
+        /// </summary>
         public static NIAttributedBuilder DefineAttributed(this ValriTor typeToAttribute, string name, object attributeValue, bool persisted)
         {
             var attributed = typeToAttribute.DefineAttributed();

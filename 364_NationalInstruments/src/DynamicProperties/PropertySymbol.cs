@@ -110,6 +110,16 @@ namespace NationalInstruments.DynamicProperties
         }
 
         /// <summary>
+        /// Gives the property, for the type and the types derived from it, the attributes of its metadata there with
+        /// some set and others cleared.
+        /// </summary>
+        public void OverrideMetadataAttributes(PropertySymbolAttributes set, PropertySymbolAttributes clear, Type forType)
+        {
+            var attributes = (GetMetadata(forType).Attributes | set) & ~clear;
+            OverrideMetadata(new PropertySymbolMetadata(attributes), forType);
+        }
+
+        /// <summary>
         /// Makes the type an owner of the property, with the metadata it inherits.
         /// </summary>
         public PropertySymbol AddOwner(Type ownerType)

@@ -19,5 +19,11 @@ namespace NationalInstruments.DynamicProperties
         ValueAsXmlText = 64,
         CustomSubTree = 128,
         DoNotCopy = 256,
+        Attached = 512,
+        DoNotSerialize = 1024,
+        DoNotClone = 2048,
+        DoNotCompare = 4096,
+        Nonlocalizable = 8192,
+        Cached = 16384,
     }
 }

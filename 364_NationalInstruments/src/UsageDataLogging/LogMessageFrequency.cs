@@ -26,5 +26,9 @@ namespace NationalInstruments.UsageDataLogging
         /// High frequency e.g., mouse and keyboard events
         /// </summary>
         KeyboardMouseEvents,
+        /// <summary>
+        /// At most twice a day
+        /// </summary>
+        TwicePerDay,
     }
 }

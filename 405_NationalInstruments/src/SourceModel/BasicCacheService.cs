@@ -1,15 +1,17 @@
-using System;
-using System.Collections.Generic;
-using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A service that caches what it computes from its envoy's definition, and validates the cache against the definition's dependencies.
+    /// The base of the services that cache what they work out from an envoy's definition, with the state of their
+    /// initialization.
     /// </summary>
-    public abstract class BasicCacheService : Envoys.EnvoyService
+    public abstract class BasicCacheService : EnvoyService
     {
+        /// <summary>The XML namespace of the properties the cache services attach.</summary>
+        public const string BasicCacheServiceNamespaceName = "http://www.ni.com/PlatformFramework/BasicCacheService";
+
+        /// <summary>Gets or sets the state of the service's initialization.</summary>
+        internal InitializationFlags InitializationState { get; set; }
     }
 }

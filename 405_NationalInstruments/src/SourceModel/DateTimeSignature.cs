@@ -43,6 +43,12 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public override string ToString() => DateTime.Ticks.ToString(CultureInfo.InvariantCulture);
 
+        /// <summary>
+        /// Writes the time as a Windows file time (UTC), in hexadecimal.
+        /// </summary>
+        /// <returns>The text.</returns>
+        public string ToFileTimeUtcHex() => DateTime.ToFileTimeUtc().ToString("X", CultureInfo.InvariantCulture);
+
         /// <summary>Compares two signatures by their times.</summary>
         public static bool operator ==(DateTimeSignature left, DateTimeSignature right) => Equals(left, right);
 

@@ -1,5 +1,8 @@
 using System;
+using System.Threading.Tasks;
 using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -10,6 +13,33 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract class Definition : Content
     {
+        /// <summary>
+        /// How the definition's text is localized.
+        /// </summary>
+        public static readonly PropertySymbol LocalizationPolicyPropertySymbol = ExposeStaticProperty<Definition>(
+            "LocalizationPolicy",
+            definition => definition.LocalizationPolicy,
+            (definition, value) => definition.LocalizationPolicy = (string)value,
+            PropertySerializers.StringSerializer,
+            null);
+
+        /// <summary>Gets or sets how the definition's text is localized, or null for the default.</summary>
+        public string LocalizationPolicy { get; set; }
+
+        /// <summary>Gets the name of the definition: that of the envoy that stands for it.</summary>
+        public QualifiedName Name => ReferencingEnvoy?.Name ?? QualifiedName.Empty;
+
+        /// <summary>
+        /// Waits until the dependencies of the definition are resolved and initialized (the linker resolves them as the
+        /// definition joins its scope, so they are once it is attached).
+        /// </summary>
+        /// <param name="options">How (unused).</param>
+        /// <returns>Completes when they are.</returns>
+        public Task WaitForDependencyInitializationAsync(object options = null)
+        {
+            return AsyncHelpers.CompletedTask;
+        }
+
         /// <summary>
         /// Gets the model definition type the definition is registered under (its factory's keyword).
         /// </summary>

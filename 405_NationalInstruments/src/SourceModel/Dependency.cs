@@ -9,8 +9,10 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A dependency of a source on a target found by its qualified name.
     /// </summary>
-    public abstract class Dependency
+    public abstract class Dependency : IQualifiedDependency
     {
+        private readonly List<Envoy> _qualifiedTargets = new List<Envoy>();
+
         /// <summary>
         /// Creates a dependency with no target yet.
         /// </summary>
@@ -78,6 +80,90 @@ namespace NationalInstruments.SourceModel
         public virtual bool CanResolveTo(Envoy target)
         {
             return true;
+        }
+
+        /// <inheritdoc />
+        public virtual string SourcePropertyName => "Target";
+
+        /// <inheritdoc />
+        public Element Element => Source as Element;
+
+        /// <inheritdoc />
+        public IEnumerable<Envoy> QualifiedTargets => _qualifiedTargets.ToList();
+
+        /// <summary>Gets the target the dependency is resolved to: its first target, or null.</summary>
+        public Envoy SelectedQualifiedTarget => _qualifiedTargets.FirstOrDefault();
+
+        /// <summary>Gets the export of the selected target the dependency uses, or null.</summary>
+        public virtual IDependencyTargetExport SelectedDependencyTargetExport => SelectedQualifiedTarget?.QueryService<IDependencyTargetExport>().FirstOrDefault();
+
+        /// <inheritdoc />
+        public virtual DependencyResolutionResult EvaluateResolve(Envoy addedTarget)
+        {
+            if (addedTarget == null || !CanResolveTo(addedTarget))
+            {
+                return DependencyResolutionResult.DependencyNotResolved;
+            }
+            if (!_qualifiedTargets.Contains(addedTarget))
+            {
+                _qualifiedTargets.Add(addedTarget);
+                NotifyObserver(addedTarget, new ExportsChangedData(ExportsChangeReason.Resolve));
+            }
+            return DependencyResolutionResult.TargetResolvesDependency;
+        }
+
+        /// <inheritdoc />
+        public virtual void EvaluateUnresolve(Envoy removedTarget, DependencyUnresolveReason reason)
+        {
+            if (_qualifiedTargets.Remove(removedTarget))
+            {
+                NotifyObserver(removedTarget, new ExportsChangedData(ExportsChangeReason.Unresolve));
+            }
+        }
+
+        /// <inheritdoc />
+        public virtual DependencyResolutionResult EvaluateNameChange(Envoy renamedTarget)
+        {
+            return _qualifiedTargets.Contains(renamedTarget) && renamedTarget.MakeRelativeDependencyName() == TargetName
+                ? DependencyResolutionResult.TargetResolvesDependency
+                : DependencyResolutionResult.DependencyNotResolved;
+        }
+
+        /// <inheritdoc />
+        public virtual void EnsureStateFromQualifiedTargets()
+        {
+        }
+
+        /// <inheritdoc />
+        public virtual CachedDependency CreateCachedDependency()
+        {
+            return null;
+        }
+
+        /// <inheritdoc />
+        public virtual void UpdateTargetNameForAbsoluteNameChange(QualifiedName newName)
+        {
+            TargetName = newName;
+        }
+
+        /// <summary>
+        /// Drops the targets without notification (the dependency left its scope).
+        /// </summary>
+        internal void ClearQualifiedTargets()
+        {
+            _qualifiedTargets.Clear();
+        }
+
+        private void NotifyObserver(Envoy target, ExportsChangedData data)
+        {
+            var observer = Observer;
+            if (observer == null)
+            {
+                return;
+            }
+            var linker = (Source?.ParentScope)?.Linker;
+            var task = linker != null ? linker.NotifyExportsChanged(observer, target, data) : observer.OnExportsChangedAsync(target, data);
+            task.IgnoreAwait();
         }
     }
 }

@@ -21,6 +21,12 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         public SimpleDependency Dependency => _dependency ?? (_dependency = CreateSimpleDependency());
 
+        /// <summary>Gets the dependencies of this content: its one dependency.</summary>
+        public DependencyCollection Dependencies => DependencyCollection.CreateReadOnly(new IQualifiedDependency[] { Dependency });
+
+        /// <summary>Gets the target the dependency is resolved to, or null.</summary>
+        public Envoy SelectedQualifiedTarget => Dependency.SelectedQualifiedTarget;
+
         /// <summary>
         /// Gets or sets the name of the target.
         /// </summary>
@@ -37,7 +43,12 @@ namespace NationalInstruments.SourceModel
                 if (oldValue != value)
                 {
                     Dependency.TargetName = value;
-                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Target), oldValue, value, (name, _) => Dependency.TargetName = name, TransactionHints.Semantic);
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Target), oldValue, value, (name, _) =>
+                    {
+                        Dependency.TargetName = name;
+                        Relink();
+                    }, TransactionHints.Semantic);
+                    Relink();
                 }
             }
         }
@@ -75,6 +86,29 @@ namespace NationalInstruments.SourceModel
         public virtual Task OnExportsChangedAsync(Envoy envoy, ExportsChangedData data)
         {
             return AsyncHelpers.CompletedTask;
+        }
+
+        /// <inheritdoc />
+        protected override void Attach(IElementServices contentServices)
+        {
+            base.Attach(contentServices);
+            contentServices?.Scope?.Linker?.Register(Dependency);
+        }
+
+        /// <inheritdoc />
+        protected internal override void OnDetached(IElementServices contentServices)
+        {
+            contentServices?.Scope?.Linker?.Unregister(Dependency);
+            Dependency.ClearQualifiedTargets();
+            base.OnDetached(contentServices);
+        }
+
+        private void Relink()
+        {
+            if (Rooted)
+            {
+                ParentScope?.Linker?.Relink(Dependency);
+            }
         }
     }
 }

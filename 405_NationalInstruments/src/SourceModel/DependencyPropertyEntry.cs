@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using NationalInstruments.SourceModel.PropertyEditing;
 
 namespace NationalInstruments.SourceModel
 {

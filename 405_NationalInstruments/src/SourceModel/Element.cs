@@ -44,7 +44,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the services of the element tree (its file, its host), or null while the element is not attached.
         /// </summary>
-        public IElementServices ElementServices => _elementServices ?? Owner?.ElementServices;
+        public IElementServices ElementServices => _elementServices ?? (Owner as IElementServices) ?? Owner?.ElementServices;
 
         /// <summary>
         /// Gets the composition host of the element tree, or null.
@@ -228,6 +228,18 @@ namespace NationalInstruments.SourceModel
                 {
                     queue.Enqueue(component);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Gets the owners of the element, nearest first.
+        /// </summary>
+        /// <returns>The elements.</returns>
+        public IEnumerable<Element> GetAncestors()
+        {
+            for (var element = Owner; element != null; element = element.Owner)
+            {
+                yield return element;
             }
         }
 

@@ -1,15 +1,14 @@
-using System;
-using System.Collections.Generic;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// How a new element is created (new, parsed, copied) and the services it is created with.
+    /// How an element is created; the objects handed to its factory are found through
+    /// <see cref="IQueryService.QueryService{T}"/>.
     /// </summary>
     public interface IElementCreateInfo : IQueryService
     {
+        /// <summary>Gets whether the element is made by the parser (its content is read from a file).</summary>
+        bool ForParse { get; }
     }
 }

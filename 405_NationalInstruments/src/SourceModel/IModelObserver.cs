@@ -23,5 +23,12 @@ namespace NationalInstruments.SourceModel
         /// <param name="oldComponent">The removed component.</param>
         /// <param name="transactionItem">The item that made the change.</param>
         void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem);
+
+        /// <summary>
+        /// Invoked after the observed element left its tree.
+        /// </summary>
+        /// <param name="modelElement">The element.</param>
+        /// <returns>Whether the observer handled it.</returns>
+        bool ModelDetached(Element modelElement);
     }
 }

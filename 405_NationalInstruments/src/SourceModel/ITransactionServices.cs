@@ -24,7 +24,12 @@ namespace NationalInstruments.SourceModel
         /// <returns>The transaction services, or null.</returns>
         public static ITransactionServices GetTransactionServices(this IElementServices services)
         {
-            return services as ITransactionServices ?? services?.File as ITransactionServices;
+            var found = services as ITransactionServices ?? services?.File as ITransactionServices;
+            if (found == null && services?.ReferencingEnvoy != null && !ReferenceEquals(services.ReferencingEnvoy.ElementServices, services))
+            {
+                found = services.ReferencingEnvoy.ElementServices.GetTransactionServices();
+            }
+            return found;
         }
     }
 }

@@ -1,15 +1,17 @@
-using System;
-using System.Collections.Generic;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A setting of the user stored with a file.
+    /// A setting of a user, kept apart from the model: its name and, for a setting of one element, that element's
+    /// identifier.
     /// </summary>
     public interface IUserSetting
     {
+        /// <summary>Gets the name of the setting.</summary>
+        string Name { get; }
+
+        /// <summary>Gets the identifier of the element the setting is for, or the default identifier.</summary>
+        ContentId ElementIdentifier { get; }
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
+using NationalInstruments.SourceModel.PropertyEditing;
 using System.Resources;
 using NationalInstruments.Core;
 

@@ -1,9 +1,106 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.Linking;
+using NationalInstruments.Restricted.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Envoys;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A source file: the definition it holds and where it is stored.
+    /// The root of a file of the model: it owns the file's definitions, has its own transaction manager, and is the
+    /// services of its content (the file, its host, the envoy that stands for it and that envoy's scope). It keeps the
+    /// parse tables read with it and the messages reported about it.
     /// </summary>
-    public abstract class SourceFileBase : Element
+    public abstract class SourceFileBase : Element, IElementServices, ITransactionServices
     {
+        private readonly List<IParseTable> _parseTables = new List<IParseTable>();
+        private readonly List<Message> _messages = new List<Message>();
+        private readonly ICompositionHost _host;
+        private OwnerComponentCollection _components;
+
+        /// <summary>
+        /// Initializes a new file.
+        /// </summary>
+        /// <param name="host">The host.</param>
+        /// <param name="referencingEnvoy">The envoy that stands for the file, or null.</param>
+        protected SourceFileBase(ICompositionHost host, Envoy referencingEnvoy)
+        {
+            _host = host;
+            ReferencingEnvoy = referencingEnvoy;
+            SetTransactionManager(new TransactionManager(this));
+            SetElementServices(this);
+        }
+
+        /// <inheritdoc />
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
+
+        /// <summary>Gets the main definition of the file: its first definition.</summary>
+        public Definition MainDefinition => Components.OfType<Definition>().FirstOrDefault();
+
+        /// <summary>Gets or sets the envoy that stands for the file.</summary>
+        public Envoy ReferencingEnvoy { get; set; }
+
+        /// <summary>Gets the parse tables kept with the file.</summary>
+        public IEnumerable<IParseTable> ParseTables => _parseTables.ToList();
+
+        /// <summary>Gets the messages reported about the file.</summary>
+        public IEnumerable<Message> AllMessages => _messages.ToList();
+
+        /// <inheritdoc />
+        SourceFileBase IElementServices.File => this;
+
+        /// <inheritdoc />
+        ICompositionHost IElementServices.Host => _host;
+
+        /// <inheritdoc />
+        IQualifiedScope IElementServices.Scope => ReferencingEnvoy?.ParentScope;
+
+        /// <inheritdoc />
+        Envoy IElementServices.ReferencingEnvoy => ReferencingEnvoy;
+
+        /// <inheritdoc />
+        IServiceScope IElementServices.ServiceScope => ReferencingEnvoy?.ElementServices?.ServiceScope;
+
+        /// <inheritdoc />
+        ITransactionRecruiter ITransactionServices.TransactionRecruiter => TransactionRecruiter;
+
+        /// <summary>
+        /// Keeps a parse table with the file (merged into the one of its type already kept).
+        /// </summary>
+        /// <param name="parseTable">The table.</param>
+        public void AddParseTable(IParseTable parseTable)
+        {
+            var existing = _parseTables.FirstOrDefault(table => table.GetType() == parseTable.GetType());
+            if (existing != null)
+            {
+                existing.Merge(parseTable);
+            }
+            else
+            {
+                _parseTables.Add(parseTable);
+            }
+        }
+
+        /// <summary>
+        /// Reports a warning about the file.
+        /// </summary>
+        /// <param name="category">The category of the warning.</param>
+        /// <param name="element">The element it is about, or null for the file.</param>
+        /// <param name="descriptor">What is reported.</param>
+        /// <returns>The message.</returns>
+        public Message ReportWarning(string category, Element element, MessageDescriptor descriptor)
+        {
+            var message = new Message(category, element ?? this, descriptor, MessageSeverity.Warning);
+            _messages.Add(message);
+            return message;
+        }
+
+        /// <inheritdoc />
+        public override void AddParsedComponent(Element component)
+        {
+            AddComponent(component);
+        }
     }
 }

@@ -452,6 +452,7 @@ namespace NationalInstruments.SourceModel
             foreach (var item in items)
             {
                 item.Notify();
+                Envoys.Envoy.NotifyModelObservers(item);
             }
             OnPropertyChanged(nameof(IsDirty));
             TransactionStateChanged?.Invoke(this, new TransactionEventArgs(this, transaction, reason));

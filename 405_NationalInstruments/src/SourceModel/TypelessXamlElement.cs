@@ -1,15 +1,28 @@
-using System;
 using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A XAML element built without its CLR type.
+    /// An element of generated XAML, by name only: its attribute values and its property element values.
     /// </summary>
     public class TypelessXamlElement
     {
+        /// <summary>
+        /// Initializes a new element.
+        /// </summary>
+        /// <param name="name">The element's name.</param>
+        public TypelessXamlElement(NameWithNamespace name)
+        {
+            Name = name;
+        }
+
+        /// <summary>Gets the element's name.</summary>
+        public NameWithNamespace Name { get; }
+
+        /// <summary>Gets the values written as attributes.</summary>
+        public IDictionary<NameWithNamespace, object> AttributePropertyValues { get; } = new Dictionary<NameWithNamespace, object>();
+
+        /// <summary>Gets the values written as property elements.</summary>
+        public IDictionary<NameWithNamespace, object> ElementPropertyValues { get; } = new Dictionary<NameWithNamespace, object>();
     }
 }

@@ -1,15 +1,14 @@
-using System;
-using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
-
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// The context of generating XAML.
+    /// What XAML is generated for, and how data types are written for the target.
     /// </summary>
     public class XamlGenerationContext
     {
+        /// <summary>Gets or sets what the XAML is generated for.</summary>
+        public XamlGeneratingHints Hints { get; set; }
+
+        /// <summary>Gets or sets the writer of data types for the target, or null.</summary>
+        public ITargetTypeSerializer TypeSerializer { get; set; }
     }
 }

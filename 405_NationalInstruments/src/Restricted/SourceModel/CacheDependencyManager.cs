@@ -402,7 +402,7 @@ namespace NationalInstruments.Restricted.SourceModel
                     }
                 }
             }
-            catch (Exception e) when (Core.ExceptionHelper.ShouldExceptionBeCaught(e))
+            catch (Exception e) when (NationalInstruments.Core.ExceptionHelper.ShouldExceptionBeCaught(e))
             {
                 allDependenciesAreValid = false;
                 Log.LogError(0xB7601477u, e, "Exception during cached dependency validation for " + EnvoyNameDebugHelper.MakeDebugAbsoluteQualifiedName(CacheServiceUnderValidation?.AssociatedEnvoy));

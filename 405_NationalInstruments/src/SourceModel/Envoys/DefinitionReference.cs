@@ -1,9 +1,23 @@
+using NationalInstruments.Core;
+
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// An envoy that refers to a definition.
+    /// An envoy that stands for a definition.
     /// </summary>
     public abstract class DefinitionReference : Envoy
     {
+        /// <summary>
+        /// Sets the model definition type that overrides the definition's own; the services are bound again.
+        /// </summary>
+        /// <param name="overridingModelDefinitionType">The type, or an empty keyword.</param>
+        public void SetOverridingModelDefinitionType(BindingKeyword overridingModelDefinitionType)
+        {
+            if (OverridingModelDefinitionType != overridingModelDefinitionType)
+            {
+                OverridingModelDefinitionType = overridingModelDefinitionType;
+                RebindServices();
+            }
+        }
     }
 }

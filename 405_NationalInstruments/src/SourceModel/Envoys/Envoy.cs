@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 using NationalInstruments.Core;
+using NationalInstruments.Linking;
+using NationalInstruments.Restricted.SourceModel.Envoys;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
@@ -9,12 +12,16 @@ namespace NationalInstruments.SourceModel.Envoys
     /// A project item: it stands for a definition (loaded or not) by its qualified name, carries the services bound to
     /// it, and owns the envoys of its scope. Envoys that stand for the same definition share a link identifier.
     /// </summary>
-    public abstract class Envoy : Content
+    public abstract class Envoy : Content, IQualifiedSource
     {
-        private readonly List<IDependencyTargetExportChanged> _observers = new List<IDependencyTargetExportChanged>();
+        private readonly List<IModelObserver> _observers = new List<IModelObserver>();
+        private readonly List<EnvoyService> _services = new List<EnvoyService>();
+        private List<BindingKeyword> _bindings = new List<BindingKeyword>();
         private QualifiedName _name = QualifiedName.Empty;
         private OwnerComponentCollection _components;
         private bool _persistent = true;
+        private bool _explicitlyDeleted;
+        private bool _servicesBound;
 
         /// <summary>Raised when the envoys linked to this one change.</summary>
         public event EventHandler<LinkedEnvoysChangedEventArgs> LinkedEnvoysChangedEvent;
@@ -45,18 +52,63 @@ namespace NationalInstruments.SourceModel.Envoys
                 if (_name != newValue)
                 {
                     var oldValue = _name;
-                    _name = newValue;
-                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Name), oldValue, newValue, (v, _) => _name = v);
-                    Project?.UpdateLinkedEnvoyName(LinkId, newValue);
+                    SetNameAndUpdateRelationshipsForThisLinkNonTransacting(newValue, oldValue);
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Name), oldValue, newValue, (v, _) =>
+                    {
+                        SetNameAndUpdateRelationshipsForThisLinkNonTransacting(v, _name);
+                        Project?.UpdateLinkedEnvoyName(LinkId, CalculateLinkReferenceName());
+                    });
+                    Project?.UpdateLinkedEnvoyName(this, newValue);
                 }
             }
         }
 
         /// <summary>
-        /// Gets the identifier shared by the envoys that stand for the same definition (its storage path when it has
-        /// one, else its identifier).
+        /// Gets the identifier shared by the envoys of the project that stand for the same item (the same link reference
+        /// name); invalid while the envoy is not in a project.
         /// </summary>
-        public virtual string LinkId => Identifier.ToString();
+        public LinkId LinkId { get; internal set; }
+
+        /// <summary>
+        /// Gets or sets the keywords added to the envoy beyond its type's (the services bound to it are found by them).
+        /// </summary>
+        public IEnumerable<BindingKeyword> Bindings
+        {
+            get
+            {
+                return _bindings;
+            }
+
+            set
+            {
+                var newValue = (value ?? Enumerable.Empty<BindingKeyword>()).Distinct().ToList();
+                if (!newValue.SequenceEqual(_bindings))
+                {
+                    var oldValue = _bindings;
+                    _bindings = newValue;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Bindings), oldValue, newValue, (v, _) => _bindings = v);
+                    RebindServices();
+                }
+            }
+        }
+
+        /// <summary>Gets or sets whether the envoy may be moved to another owner.</summary>
+        public bool Reparentable { get; set; } = true;
+
+        /// <summary>Gets the target scope the envoy stands in, or null.</summary>
+        public ITargetScopeService Target => this.GetOwningTargetScope();
+
+        /// <summary>Gets the envoy of the target the envoy stands in, or null.</summary>
+        public Envoy TargetEnvoy => Target?.Envoy;
+
+        /// <summary>Gets what the factory of the envoy's definition type says about it, or null.</summary>
+        public DefinitionMetadata DefinitionMetadata => DefinitionMetadata.FromExportMetadata(DefinitionFactories.GetMetadata(Host, ModelDefinitionType));
+
+        /// <summary>Gets the scope the envoy's name is resolved in.</summary>
+        public IQualifiedScope ParentScope => ElementServices?.Scope;
+
+        /// <summary>Gets whether the envoy was deleted (rather than moved away).</summary>
+        internal bool ExplicitlyDeleted => _explicitlyDeleted;
 
         /// <summary>Gets the envoys this envoy owns.</summary>
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
@@ -97,6 +149,7 @@ namespace NationalInstruments.SourceModel.Envoys
                     keywords.Add(OverridingModelDefinitionType);
                 }
                 keywords.AddRange(GetEnvoyKeywords().Where(keyword => !keywords.Contains(keyword)));
+                keywords.AddRange(_bindings.Where(keyword => !keywords.Contains(keyword)));
                 return keywords;
             }
         }
@@ -146,6 +199,20 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Moves the envoy under another envoy.
+        /// </summary>
+        /// <param name="newParent">The new owner.</param>
+        public void ReparentUnder(Envoy newParent)
+        {
+            if (Owner == newParent)
+            {
+                return;
+            }
+            Owner?.RemoveComponent(this);
+            newParent.AddEnvoy(this);
+        }
+
+        /// <summary>
         /// Removes the envoy from its owner (and so from the project).
         /// </summary>
         public void RemoveFromProject()
@@ -154,10 +221,10 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Adds an observer told when the exports of the envoy's definition change.
+        /// Adds an observer told of the changes of the envoy: its properties, its components, its detaching.
         /// </summary>
         /// <param name="observer">The observer.</param>
-        public void AddObserver(IDependencyTargetExportChanged observer)
+        public void AddObserver(IModelObserver observer)
         {
             if (!_observers.Contains(observer))
             {
@@ -169,13 +236,186 @@ namespace NationalInstruments.SourceModel.Envoys
         /// Removes an observer.
         /// </summary>
         /// <param name="observer">The observer.</param>
-        public void RemoveObserver(IDependencyTargetExportChanged observer)
+        public void RemoveObserver(IModelObserver observer)
         {
             _observers.Remove(observer);
         }
 
-        /// <summary>Gets the observers of the envoy's exports.</summary>
-        public IEnumerable<IDependencyTargetExportChanged> Observers => _observers.ToList();
+        /// <summary>Gets the observers of the envoy.</summary>
+        public IEnumerable<IModelObserver> Observers => _observers.ToList();
+
+        /// <summary>
+        /// Deletes the envoy: it leaves its owner (and the project) for good, unlike an envoy that is moved.
+        /// </summary>
+        public void Delete()
+        {
+            if (!_explicitlyDeleted)
+            {
+                _explicitlyDeleted = true;
+                TransactionRecruiter.EnlistPropertyItem(this, nameof(ExplicitlyDeleted), false, true, (v, _) => _explicitlyDeleted = v);
+            }
+            RemoveFromProject();
+        }
+
+        /// <summary>
+        /// Adds and removes keywords of the envoy (see <see cref="Bindings"/>).
+        /// </summary>
+        /// <param name="addKeywords">The keywords to add.</param>
+        /// <param name="removeKeywords">The keywords to remove.</param>
+        public void UpdateBindingKeywords(IEnumerable<BindingKeyword> addKeywords, IEnumerable<BindingKeyword> removeKeywords)
+        {
+            var remove = (removeKeywords ?? Enumerable.Empty<BindingKeyword>()).ToList();
+            Bindings = _bindings.Where(keyword => !remove.Contains(keyword)).Concat(addKeywords ?? Enumerable.Empty<BindingKeyword>()).ToList();
+        }
+
+        /// <summary>
+        /// Adds and removes keywords of the envoy as its scope asks (see <see cref="UpdateBindingKeywords"/>).
+        /// </summary>
+        /// <param name="addKeywords">The keywords to add.</param>
+        /// <param name="removeKeywords">The keywords to remove.</param>
+        public void ChangeBindingKeywords(IEnumerable<BindingKeyword> addKeywords, IEnumerable<BindingKeyword> removeKeywords)
+        {
+            UpdateBindingKeywords(addKeywords, removeKeywords);
+        }
+
+        /// <summary>
+        /// Adds a keyword to the envoy.
+        /// </summary>
+        /// <param name="keyword">The keyword.</param>
+        /// <param name="transacted">Whether the change is recorded in the current transaction.</param>
+        public void AddBindingKeyword(BindingKeyword keyword, bool transacted)
+        {
+            if (_bindings.Contains(keyword))
+            {
+                return;
+            }
+            if (transacted)
+            {
+                Bindings = _bindings.Concat(new[] { keyword }).ToList();
+            }
+            else
+            {
+                _bindings = _bindings.Concat(new[] { keyword }).ToList();
+                RebindServices();
+            }
+        }
+
+        /// <inheritdoc />
+        public override QueryResult<T> QueryService<T>()
+        {
+            BindServices();
+            var self = this as T;
+            var found = _services.OfType<T>().Cast<object>();
+            return new QueryResult<T>(self != null ? new object[] { self }.Concat(found) : found);
+        }
+
+        /// <summary>
+        /// Queries the services of the envoy and, where it has none of the type, of its owning envoys.
+        /// </summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <returns>The services.</returns>
+        public QueryResult<T> QueryInheritedService<T>() where T : class
+        {
+            for (var envoy = this; envoy != null; envoy = envoy.Owner as Envoy)
+            {
+                var result = envoy.QueryService<T>();
+                if (result.Any())
+                {
+                    return result;
+                }
+            }
+            return new QueryResult<T>(Enumerable.Empty<object>());
+        }
+
+        /// <summary>
+        /// Listens to the property changes of the envoy's services of a type (through the weak event manager).
+        /// </summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <param name="listener">The listener.</param>
+        public void AddServicePropertyChangedListener<T>(IWeakEventListener listener) where T : class
+        {
+            foreach (var service in QueryService<T>().OfType<System.ComponentModel.INotifyPropertyChanged>())
+            {
+                System.ComponentModel.PropertyChangedEventManager.AddListener(service, listener, string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Stops listening to the property changes of the envoy's services of a type.
+        /// </summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <param name="listener">The listener.</param>
+        public void RemoveServicePropertyChangedListener<T>(IWeakEventListener listener) where T : class
+        {
+            foreach (var service in QueryService<T>().OfType<System.ComponentModel.INotifyPropertyChanged>())
+            {
+                System.ComponentModel.PropertyChangedEventManager.RemoveListener(service, listener, string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Sets the name of the envoy without recording it, and moves the link of the envoy to its new reference name.
+        /// </summary>
+        /// <param name="newName">The new name.</param>
+        /// <param name="oldName">The old name.</param>
+        public void SetNameAndUpdateRelationshipsForThisLinkNonTransacting(QualifiedName newName, QualifiedName oldName)
+        {
+            var absoluteOldName = Rooted ? MakeAbsoluteQualifiedName() : null;
+            _name = newName ?? QualifiedName.Empty;
+            NotifyPropertyChanged(nameof(Name));
+            if (Rooted)
+            {
+                ParentScope?.Linker.ScopeChanged();
+                ParentScope?.Linker.OnAbsoluteNameChanged(absoluteOldName, MakeAbsoluteQualifiedName());
+            }
+        }
+
+        /// <summary>
+        /// Tells the envoy's observers of a change recorded in a transaction.
+        /// </summary>
+        /// <param name="item">The change.</param>
+        internal static void NotifyModelObservers(TransactionItem item)
+        {
+            var move = item as OwnerComponentTransactionItem;
+            if (move != null)
+            {
+                var component = move.TargetElement;
+                var forward = component.Owner == move.NewOwner;
+                var from = forward ? move.OldOwner : move.NewOwner;
+                var to = forward ? move.NewOwner : move.OldOwner;
+                if (from is Envoy fromEnvoy)
+                {
+                    fromEnvoy.Observers.ToList().ForEach(observer => observer.ComponentRemoved(from, component, item));
+                }
+                if (to is Envoy toEnvoy)
+                {
+                    var index = to.Components.ToList().IndexOf(component);
+                    toEnvoy.Observers.ToList().ForEach(observer => observer.ComponentAdded(to, component, index, item));
+                }
+                if (to == null && component is Envoy detached)
+                {
+                    detached.Observers.ToList().ForEach(observer => observer.ModelDetached(component));
+                }
+                return;
+            }
+            if (item.PropertyName != null && item.TargetElement is Envoy envoy)
+            {
+                envoy.Observers.ToList().ForEach(observer => observer.ModelPropertyChanged(envoy, item.PropertyName, item));
+            }
+        }
+
+        /// <summary>
+        /// Gets the name by which links refer to the envoy, from its envoy manager (an envoy owned by the project itself
+        /// has its relative dependency name).
+        /// </summary>
+        /// <returns>The name.</returns>
+        protected string CalculateLinkReferenceNameFromEnvoyManager()
+        {
+            var manager = EnvoyManager;
+            var name = MakeRelativeDependencyName().ToString();
+            var managerEnvoy = manager?.ReferencingEnvoy;
+            return managerEnvoy != null && !(manager is Project) ? managerEnvoy.CalculateLinkReferenceName() + "::" + name : name;
+        }
 
         /// <summary>
         /// Gets the absolute name of the envoy: the names of its owning envoys and its own, from the project down.
@@ -219,7 +459,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <param name="linkedEnvoys">The changed envoys.</param>
         /// <param name="reason">Why.</param>
-        internal void OnLinkedEnvoysChanged(IEnumerable<Envoy> linkedEnvoys, LinkedEnvoyChangedReason reason)
+        internal void OnLinkedEnvoysChanged(IEnumerable<Envoy> linkedEnvoys, LinkedEnvoysChangedReason reason)
         {
             LinkedEnvoysChangedEvent?.Invoke(this, new LinkedEnvoysChangedEventArgs(linkedEnvoys, reason));
         }
@@ -264,6 +504,52 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Binds the services of the envoy: those of the host's envoy service factories whose keywords the envoy has.
+        /// </summary>
+        internal void BindServices()
+        {
+            if (_servicesBound || !Rooted || Host == null)
+            {
+                return;
+            }
+            _servicesBound = true;
+            foreach (var factory in EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords))
+            {
+                var service = factory.BindToEnvoy(this);
+                if (service != null)
+                {
+                    _services.Add(service);
+                    service.Attach(this);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Drops the bound services, to be bound again by the envoy's current keywords.
+        /// </summary>
+        internal void RebindServices()
+        {
+            if (!_servicesBound)
+            {
+                return;
+            }
+            UnbindServices();
+            BindServices();
+        }
+
+        private void UnbindServices()
+        {
+            var services = _services.ToList();
+            _services.Clear();
+            _servicesBound = false;
+            foreach (var service in services)
+            {
+                service.Detaching();
+                service.Detach();
+            }
+        }
+
+        /// <summary>
         /// Gets the keywords the envoy will have under a new ancestor.
         /// </summary>
         /// <param name="currentAncestor">The current ancestor.</param>
@@ -279,13 +565,16 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             base.OnAttachingToTree(services);
             Project?.AddLinkedEnvoy(this);
+            ParentScope?.Linker.ScopeChanged();
         }
 
         /// <inheritdoc />
         private protected override void OnDetachingFromTree(IElementServices services)
         {
             Project?.RemoveLinkedEnvoy(this);
+            UnbindServices();
             base.OnDetachingFromTree(services);
+            services.Scope?.Linker.ScopeChanged();
         }
     }
 }

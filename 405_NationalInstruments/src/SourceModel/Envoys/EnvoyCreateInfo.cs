@@ -1,15 +1,84 @@
-using System;
-using System.Collections.Generic;
+using System.IO;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// How a new envoy is created: its model definition type, its file, the envoy it duplicates.
+    /// How a new envoy is created: its model definition type and why it is made (new, from a file, from a stream, as a
+    /// duplicate of another envoy), with the path, stream or original that goes with the reason.
     /// </summary>
     public class EnvoyCreateInfo
     {
+        private EnvoyCreateInfo(BindingKeyword modelDefinitionType, ReferencedFileOwnerCreateReason reason)
+        {
+            ModelDefinitionType = modelDefinitionType;
+            Reason = reason;
+        }
+
+        /// <summary>Gets or sets the priority of the work of making the envoy (the load of its file).</summary>
+        public AsyncTaskPriorityToken Priority { get; set; } = AsyncTaskPriorityToken.WorkerNormal;
+
+        /// <summary>Gets the model definition type of the envoy's definition.</summary>
+        public BindingKeyword ModelDefinitionType { get; }
+
+        /// <summary>Gets why the envoy is made.</summary>
+        public ReferencedFileOwnerCreateReason Reason { get; }
+
+        /// <summary>Gets the storage path of the file the envoy stands for, when made for a file.</summary>
+        public string StoragePath { get; private set; }
+
+        /// <summary>Gets the stream the envoy's definition is read from, when made for a stream.</summary>
+        public Stream Stream { get; private set; }
+
+        /// <summary>Gets the envoy duplicated, when made as a duplicate.</summary>
+        public Envoy Duplicate { get; private set; }
+
+        /// <summary>Gets whether the envoy is made for a file.</summary>
+        public bool IsForFile => Reason.IsForFile();
+
+        /// <summary>Gets whether the envoy is made as a duplicate.</summary>
+        public bool IsForDuplicate => Reason.IsForDuplicate();
+
+        /// <summary>
+        /// Creates the info of an envoy for a new item.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForNew(BindingKeyword modelDefinitionType)
+        {
+            return new EnvoyCreateInfo(modelDefinitionType, ReferencedFileOwnerCreateReason.ForNew);
+        }
+
+        /// <summary>
+        /// Creates the info of an envoy for an existing file.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="storagePath">The file's storage path.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForFile(BindingKeyword modelDefinitionType, string storagePath)
+        {
+            return new EnvoyCreateInfo(modelDefinitionType, ReferencedFileOwnerCreateReason.ForFile) { StoragePath = storagePath };
+        }
+
+        /// <summary>
+        /// Creates the info of an envoy whose definition is read from a stream.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="stream">The stream.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForStream(BindingKeyword modelDefinitionType, Stream stream)
+        {
+            return new EnvoyCreateInfo(modelDefinitionType, ReferencedFileOwnerCreateReason.ForStream) { Stream = stream };
+        }
+
+        /// <summary>
+        /// Creates the info of an envoy that duplicates another.
+        /// </summary>
+        /// <param name="original">The envoy duplicated.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForDuplicate(Envoy original)
+        {
+            return new EnvoyCreateInfo(original.ModelDefinitionType, ReferencedFileOwnerCreateReason.ForDuplicate) { Duplicate = original };
+        }
     }
 }

@@ -1,15 +1,32 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// Options of loading an envoy's definition.
+    /// How an envoy's file is loaded: the priority of the work and the settings attached for the load.
     /// </summary>
-    public class EnvoyLoadOptions
+    public class EnvoyLoadOptions : IQueryService
     {
+        private readonly List<object> _services = new List<object>();
+
+        /// <summary>Gets or sets the priority of the load.</summary>
+        public AsyncTaskPriorityToken OpenPriority { get; set; } = AsyncTaskPriorityToken.WorkerNormal;
+
+        /// <summary>
+        /// Attaches a setting for the load.
+        /// </summary>
+        /// <param name="service">The setting.</param>
+        public void AttachService(object service)
+        {
+            _services.Add(service);
+        }
+
+        /// <inheritdoc />
+        public QueryResult<T> QueryService<T>() where T : class
+        {
+            return new QueryResult<T>(_services.OfType<T>().Cast<object>());
+        }
     }
 }

@@ -1,20 +1,49 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// The definition that owns the envoys of a project or of a nested scope.
+    /// The definition that owns the envoys of a project or of a nested scope. It is the qualified scope of its envoys:
+    /// a relative name is the name of an envoy below the manager (see <see cref="Envoy.MakeRelativeDependencyName"/>),
+    /// an absolute name the name of an envoy from the project down.
     /// </summary>
-    public class EnvoyManager : Definition
+    public class EnvoyManager : Definition, IQualifiedScope
     {
         private OwnerComponentCollection _components;
+        private Linker _linker;
+        private bool _automaticallyResolveUp = true;
 
         /// <inheritdoc />
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         /// <summary>Gets the envoys of the manager's scope.</summary>
         public IEnumerable<Envoy> Envoys => Components.OfType<Envoy>();
+
+        /// <inheritdoc />
+        public bool AutomaticallyResolveUp
+        {
+            get
+            {
+                return _automaticallyResolveUp;
+            }
+
+            set
+            {
+                if (_automaticallyResolveUp != value)
+                {
+                    var oldValue = _automaticallyResolveUp;
+                    _automaticallyResolveUp = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(AutomaticallyResolveUp), oldValue, value, (v, _) => _automaticallyResolveUp = v);
+                }
+            }
+        }
+
+        /// <summary>Gets the linker of the manager's project (every scope of a project shares it), or its own.</summary>
+        public Linker Linker => GetFirstAncestorOfType<Project>()?.Linker ?? (_linker ?? (_linker = new Linker(this)));
 
         /// <summary>
         /// Adds an envoy to the manager's scope.
@@ -33,6 +62,50 @@ namespace NationalInstruments.SourceModel.Envoys
         public bool RemoveEnvoy(Envoy envoy)
         {
             return RemoveComponent(envoy);
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<Envoy> Resolve(QualifiedName name, ResolveOptions options)
+        {
+            if (name == null || name.IsEmpty)
+            {
+                return Enumerable.Empty<Envoy>();
+            }
+            var found = LocalResolve(name).ToList();
+            var modes = options?.AutoResolveModes ?? AutoResolveModes.None;
+            if (!found.Any() && !name.IsAbsolute && AutomaticallyResolveUp && (modes & AutoResolveModes.Auto) != 0)
+            {
+                var parent = ParentScope;
+                if (parent != null && parent != this)
+                {
+                    return parent.Resolve(name, options);
+                }
+            }
+            return found;
+        }
+
+        /// <inheritdoc />
+        public void Resolve(QualifiedName name, ResolveOptions options, Action<IEnumerable<Envoy>> onComplete)
+        {
+            var found = Resolve(name, options).ToList();
+            onComplete?.Invoke(found);
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<Envoy> LocalResolve(QualifiedName name)
+        {
+            if (name == null || name.IsEmpty)
+            {
+                return Enumerable.Empty<Envoy>();
+            }
+            if (name.IsAbsolute)
+            {
+                var root = (Element)GetFirstAncestorOfType<Project>() ?? this;
+                return root.GetDescendantsBreadthFirst().OfType<Envoy>().Where(envoy => envoy.MakeAbsoluteQualifiedName() == name).ToList();
+            }
+            return GetDescendantsBreadthFirst().OfType<Envoy>()
+                .Where(envoy => envoy.EnvoyManager == this && envoy.MakeRelativeDependencyName() == name)
+                .ToList();
         }
     }
 }

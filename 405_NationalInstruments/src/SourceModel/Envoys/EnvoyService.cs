@@ -11,6 +11,9 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         public Envoy AssociatedEnvoy { get; private set; }
 
+        /// <summary>Gets the composition host of the associated envoy.</summary>
+        public NationalInstruments.Composition.ICompositionHost Host => AssociatedEnvoy?.Host;
+
         /// <summary>
         /// Attaches the service to its envoy.
         /// </summary>

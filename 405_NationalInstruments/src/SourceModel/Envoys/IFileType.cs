@@ -1,15 +1,24 @@
-using System;
-using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel;
-using NationalInstruments.Linking;
-
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// A file type: how its files are loaded.
+    /// A type of file items are kept in: it makes the envoys that stand for such files.
     /// </summary>
     public interface IFileType
     {
+        /// <summary>
+        /// Adds under a parent an envoy for an existing file.
+        /// </summary>
+        /// <param name="parent">The parent.</param>
+        /// <param name="createInfo">The envoy's type and the file's path.</param>
+        /// <returns>The envoy.</returns>
+        Envoy AddEnvoyForFile(Element parent, EnvoyCreateInfo createInfo);
+
+        /// <summary>
+        /// Adds under a parent an envoy whose file is read from a stream, and starts reading it.
+        /// </summary>
+        /// <param name="parent">The parent.</param>
+        /// <param name="createInfo">The envoy's type and the stream.</param>
+        /// <returns>The envoy and its load.</returns>
+        EnvoyAndLoadResult AddEnvoyForStream(Element parent, EnvoyCreateInfo createInfo);
     }
 }

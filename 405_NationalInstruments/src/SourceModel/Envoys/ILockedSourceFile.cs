@@ -1,15 +1,13 @@
 using System;
-using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel;
-using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// A source file held loaded while the lock is held.
+    /// Keeps the file of an envoy in memory until disposed.
     /// </summary>
     public interface ILockedSourceFile : IDisposable
     {
+        /// <summary>Gets the envoy whose file is kept, or null.</summary>
+        Envoy Envoy { get; }
     }
 }

@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <param name="linkedEnvoys">The changed envoys.</param>
         /// <param name="reason">Why they changed.</param>
-        public LinkedEnvoysChangedEventArgs(IEnumerable<Envoy> linkedEnvoys, LinkedEnvoyChangedReason reason)
+        public LinkedEnvoysChangedEventArgs(IEnumerable<Envoy> linkedEnvoys, LinkedEnvoysChangedReason reason)
         {
             LinkedEnvoys = linkedEnvoys;
             Reason = reason;
@@ -23,6 +23,6 @@ namespace NationalInstruments.SourceModel.Envoys
         public IEnumerable<Envoy> LinkedEnvoys { get; }
 
         /// <summary>Gets why they changed.</summary>
-        public LinkedEnvoyChangedReason Reason { get; }
+        public LinkedEnvoysChangedReason Reason { get; }
     }
 }

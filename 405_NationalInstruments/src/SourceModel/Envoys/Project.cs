@@ -16,7 +16,8 @@ namespace NationalInstruments.SourceModel.Envoys
     public class Project : EnvoyManager, IElementServices, ITransactionServices
     {
         private readonly ICompositionHost _host;
-        private readonly Dictionary<string, List<Envoy>> _linkedEnvoys = new Dictionary<string, List<Envoy>>();
+        private readonly Dictionary<LinkId, List<Envoy>> _linkedEnvoys = new Dictionary<LinkId, List<Envoy>>();
+        private readonly Dictionary<string, LinkId> _linkIdsByName = new Dictionary<string, LinkId>();
         private readonly CancellationTokenSource _closing = new CancellationTokenSource();
 
         /// <summary>
@@ -56,7 +57,7 @@ namespace NationalInstruments.SourceModel.Envoys
         ICompositionHost IElementServices.Host => _host;
 
         /// <inheritdoc />
-        IQualifiedScope IElementServices.Scope => null;
+        IQualifiedScope IElementServices.Scope => this;
 
         /// <inheritdoc />
         Envoy IElementServices.ReferencingEnvoy => null;
@@ -67,6 +68,31 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <inheritdoc />
         ITransactionRecruiter ITransactionServices.TransactionRecruiter => TransactionRecruiter;
 
+        /// <summary>Gets the feature set of the application the project is open in.</summary>
+        public IApplicationFeatureSet FeatureSet => Host?.GetSharedExportedValue<IApplicationFeatureSet>();
+
+        /// <summary>Gets or sets whether the project's model may be changed from any thread (not only the UI thread).</summary>
+        public bool AnyThreadAccess { get; set; }
+
+        /// <summary>
+        /// Gets whether the project's model may be changed from any thread.
+        /// </summary>
+        /// <returns>Whether it may.</returns>
+        public bool AllowAnyThread() => AnyThreadAccess;
+
+        /// <summary>
+        /// Called when a target was found for dependencies whose names do not match it in their scopes: the scopes
+        /// link to it through their sparse envoy managers where their options allow.
+        /// </summary>
+        /// <param name="target">The target.</param>
+        /// <param name="possibleDependencies">The dependencies.</param>
+        /// <param name="options">How far the dependencies resolve.</param>
+        /// <param name="onComplete">Called when done, with the errors if any.</param>
+        public void OnQualifiedTargetWithNonMatchingDependenciesAdded(Envoy target, IEnumerable<IQualifiedDependency> possibleDependencies, ResolveOptions options, Action<Exception> onComplete)
+        {
+            QualifiedTargetAddedEventHelper.QualifiedTargetWithNonMatchingDependenciesAdded(target, possibleDependencies, options, onComplete);
+        }
+
         /// <summary>
         /// Closes the project: the closing token is canceled.
         /// </summary>
@@ -76,18 +102,18 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Gets the envoys of the project that have a link identifier.
+        /// Gets the envoys of the project that share a link identifier.
         /// </summary>
         /// <param name="linkId">The link identifier.</param>
         /// <returns>The envoys.</returns>
-        public IEnumerable<Envoy> GetLinkedEnvoys(string linkId)
+        public IEnumerable<Envoy> GetLinkedEnvoys(LinkId linkId)
         {
             List<Envoy> envoys;
-            return linkId != null && _linkedEnvoys.TryGetValue(linkId, out envoys) ? envoys.ToList() : Enumerable.Empty<Envoy>();
+            return !linkId.IsInvalid && _linkedEnvoys.TryGetValue(linkId, out envoys) ? envoys.ToList() : Enumerable.Empty<Envoy>();
         }
 
         /// <summary>
-        /// Gets the envoys of the project that stand for the same definition as an envoy (itself included).
+        /// Gets the envoys of the project linked to an envoy, the envoy included.
         /// </summary>
         /// <param name="envoy">The envoy.</param>
         /// <returns>The envoys.</returns>
@@ -97,69 +123,107 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Indexes an envoy under its link identifier; the envoys already linked are told.
+        /// Adds an envoy to the link index: it shares the link identifier of the envoys with its link reference name.
         /// </summary>
         /// <param name="envoy">The envoy.</param>
         public void AddLinkedEnvoy(Envoy envoy)
         {
-            var linkId = envoy.LinkId;
-            if (string.IsNullOrEmpty(linkId))
+            var name = envoy.CalculateLinkReferenceName();
+            LinkId linkId;
+            if (string.IsNullOrEmpty(name))
+            {
+                linkId = LinkId.CreateUnique();
+            }
+            else if (!_linkIdsByName.TryGetValue(name, out linkId))
+            {
+                linkId = LinkId.CreateUnique();
+                _linkIdsByName[name] = linkId;
+            }
+            if (envoy.LinkId == linkId)
             {
                 return;
             }
+            RemoveLinkedEnvoy(envoy);
+            envoy.LinkId = linkId;
             List<Envoy> envoys;
             if (!_linkedEnvoys.TryGetValue(linkId, out envoys))
             {
                 envoys = new List<Envoy>();
                 _linkedEnvoys[linkId] = envoys;
             }
-            if (envoys.Contains(envoy))
-            {
-                return;
-            }
             envoys.Add(envoy);
             foreach (var linked in envoys.Where(e => e != envoy).ToList())
             {
-                linked.OnLinkedEnvoysChanged(new[] { envoy }, LinkedEnvoyChangedReason.EnvoyAdded);
+                linked.OnLinkedEnvoysChanged(new[] { envoy }, LinkedEnvoysChangedReason.EnvoyAdded);
             }
         }
 
         /// <summary>
-        /// Removes an envoy from the index; the envoys still linked are told.
+        /// Removes an envoy from the link index; its link identifier becomes invalid.
         /// </summary>
         /// <param name="envoy">The envoy.</param>
         public void RemoveLinkedEnvoy(Envoy envoy)
         {
-            foreach (var pair in _linkedEnvoys.Where(p => p.Value.Contains(envoy)).ToList())
+            var linkId = envoy.LinkId;
+            envoy.LinkId = LinkId.Invalid;
+            List<Envoy> envoys;
+            if (linkId.IsInvalid || !_linkedEnvoys.TryGetValue(linkId, out envoys) || !envoys.Remove(envoy))
             {
-                pair.Value.Remove(envoy);
-                if (pair.Value.Count == 0)
+                return;
+            }
+            if (envoys.Count == 0)
+            {
+                _linkedEnvoys.Remove(linkId);
+                foreach (var key in _linkIdsByName.Where(pair => pair.Value == linkId).Select(pair => pair.Key).ToList())
                 {
-                    _linkedEnvoys.Remove(pair.Key);
+                    _linkIdsByName.Remove(key);
                 }
-                foreach (var linked in pair.Value.ToList())
-                {
-                    linked.OnLinkedEnvoysChanged(new[] { envoy }, LinkedEnvoyChangedReason.EnvoyRemoved);
-                }
+            }
+            foreach (var linked in envoys.ToList())
+            {
+                linked.OnLinkedEnvoysChanged(new[] { envoy }, LinkedEnvoysChangedReason.EnvoyRemoved);
             }
         }
 
         /// <summary>
-        /// Tells the envoys of a link identifier that the name of their definition changed; envoys that refer to the
-        /// definition by a reference take the new name.
+        /// After an envoy was renamed: the linked envoys that are embedded references take the name too, and the link
+        /// moves to the envoy's new link reference name.
+        /// </summary>
+        /// <param name="envoy">The renamed envoy.</param>
+        /// <param name="name">Its new name.</param>
+        public void UpdateLinkedEnvoyName(Envoy envoy, QualifiedName name)
+        {
+            var envoys = GetLinkedEnvoys(envoy.LinkId).ToList();
+            foreach (var linked in envoys.Where(e => e != envoy && e is EmbeddedDefinitionReference && e.Name != name))
+            {
+                linked.Name = name;
+            }
+            UpdateLinkedEnvoyName(envoy.LinkId, envoy.CalculateLinkReferenceName());
+        }
+
+        /// <summary>
+        /// Moves a link to a new link reference name; the linked envoys are told that their name or path changed.
         /// </summary>
         /// <param name="linkId">The link identifier.</param>
-        /// <param name="name">The new name.</param>
-        public void UpdateLinkedEnvoyName(string linkId, QualifiedName name)
+        /// <param name="name">The new link reference name.</param>
+        public void UpdateLinkedEnvoyName(LinkId linkId, string name)
         {
+            if (linkId.IsInvalid)
+            {
+                return;
+            }
+            foreach (var key in _linkIdsByName.Where(pair => pair.Value == linkId).Select(pair => pair.Key).ToList())
+            {
+                _linkIdsByName.Remove(key);
+            }
+            if (!string.IsNullOrEmpty(name))
+            {
+                _linkIdsByName[name] = linkId;
+            }
             var envoys = GetLinkedEnvoys(linkId).ToList();
             foreach (var envoy in envoys)
             {
-                if (envoy is EmbeddedDefinitionReference && envoy.Name != name)
-                {
-                    envoy.Name = name;
-                }
-                envoy.OnLinkedEnvoysChanged(envoys, LinkedEnvoyChangedReason.NameOrPathChanged);
+                envoy.OnLinkedEnvoysChanged(envoys, LinkedEnvoysChangedReason.NameOrPathChanged);
             }
         }
     }

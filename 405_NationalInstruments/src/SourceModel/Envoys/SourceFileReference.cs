@@ -1,9 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using NationalInstruments.Core;
+
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// An envoy that refers to the definition of a source file.
+    /// An envoy that stands for a source file of its own: the file is loaded from its storage path (or a stream) into a
+    /// <see cref="SourceFile"/>, and the envoy's definition is the file's main definition while it is loaded.
     /// </summary>
-    public sealed class SourceFileReference : DefinitionReference
+    public sealed class SourceFileReference : FileReference
     {
+        private SourceFileReferenceStorageHelper _storageHelper;
+        private ReferencedFileService _referencedFileService;
+        private int _fileLocks;
+
+        /// <summary>Gets or sets the storage path of the file.</summary>
+        public string StoragePath { get; set; }
+
+        /// <summary>Gets the loaded file, or null.</summary>
+        public SourceFileBase ReferencedFile { get; private set; }
+
+        /// <summary>Gets whether the file is loaded.</summary>
+        public bool ReferencedFileLoaded => ReferencedFile != null;
+
+        /// <summary>Gets the helper that keeps and loads the file.</summary>
+        public IReferencedFileStorageHelper ReferencedFileStorageHelper => _storageHelper ?? (_storageHelper = new SourceFileReferenceStorageHelper(this));
+
+        /// <inheritdoc />
+        public override Definition ReferenceDefinition => ReferencedFile?.MainDefinition;
+
+        /// <inheritdoc />
+        public override bool Loading => _storageHelper?.Loading ?? false;
+
+        /// <summary>
+        /// Makes a file the envoy's loaded file.
+        /// </summary>
+        /// <param name="file">The file, or null to unload.</param>
+        public void SetReferencedFile(SourceFileBase file)
+        {
+            if (ReferencedFile != null)
+            {
+                ReferencedFile.ReferencingEnvoy = null;
+            }
+            ReferencedFile = file;
+            if (file != null)
+            {
+                file.ReferencingEnvoy = this;
+            }
+            NotifyPropertyChanged(nameof(ReferencedFile));
+            NotifyPropertyChanged(nameof(ReferenceDefinition));
+        }
+
+        /// <inheritdoc />
+        public override QueryResult<T> QueryService<T>()
+        {
+            var result = base.QueryService<T>();
+            var service = _referencedFileService ?? (_referencedFileService = new ReferencedFileService(ReferencedFileStorageHelper));
+            return service is T typed && !result.Contains(typed) ? new QueryResult<T>(result.Cast<object>().Concat(new object[] { typed })) : result;
+        }
+
+        /// <inheritdoc />
+        internal override System.Collections.Generic.IEnumerable<BindingKeyword> GetEnvoyKeywords()
+        {
+            return base.GetEnvoyKeywords().Concat(new[] { (BindingKeyword)"SourceFileReference" });
+        }
+
+        /// <inheritdoc />
+        internal override string CalculateLinkReferenceName()
+        {
+            return string.IsNullOrEmpty(StoragePath) ? base.CalculateLinkReferenceName() : StoragePath;
+        }
+
+        /// <summary>Takes a lock that keeps the file in memory.</summary>
+        internal void AddFileLock()
+        {
+            ++_fileLocks;
+        }
+
+        /// <summary>Releases a lock; the file stays loaded (it is unloaded with the envoy).</summary>
+        internal void ReleaseFileLock()
+        {
+            if (_fileLocks > 0)
+            {
+                --_fileLocks;
+            }
+        }
+
+        private sealed class SourceFileReferenceStorageHelper : IReferencedFileStorageHelper
+        {
+            private readonly SourceFileReference _envoy;
+            private bool _loading;
+
+            public SourceFileReferenceStorageHelper(SourceFileReference envoy)
+            {
+                _envoy = envoy;
+            }
+
+            public event EventHandler LoadingChanged;
+
+            public Envoy Envoy => _envoy;
+
+            public string StoragePath => _envoy.StoragePath;
+
+            public bool ReferencedFileLoaded => _envoy.ReferencedFileLoaded;
+
+            public bool Loading
+            {
+                get
+                {
+                    return _loading;
+                }
+
+                private set
+                {
+                    if (_loading != value)
+                    {
+                        _loading = value;
+                        LoadingChanged?.Invoke(this, EventArgs.Empty);
+                    }
+                }
+            }
+
+            public async Task<ILockedSourceFile> LoadAsync(EnvoyLoadOptions options)
+            {
+                if (_envoy.ReferencedFileLoaded)
+                {
+                    return new EnvoyLockedSourceFile(_envoy);
+                }
+                var storageManager = _envoy.GetOverridingStorageManager(_envoy.Project?.StorageManager);
+                if (storageManager == null || string.IsNullOrEmpty(StoragePath))
+                {
+                    throw new EnvoyLoadException("The file of " + _envoy.Name + " has no storage to be loaded from.");
+                }
+                var priority = options?.OpenPriority.Priority ?? AsyncTaskPriority.WorkerNormal;
+                using (var stream = await storageManager.OpenReadStreamAsync(storageManager.MakeFullStoragePath(StoragePath), priority, _envoy.Project?.IsClosingToken ?? default(System.Threading.CancellationToken)))
+                {
+                    return await LoadFromStreamAsync(stream, options);
+                }
+            }
+
+            public Task<ILockedSourceFile> LoadFromStreamAsync(Stream stream, EnvoyLoadOptions options)
+            {
+                Loading = true;
+                try
+                {
+                    var file = new SourceFile(_envoy.Host, _envoy);
+                    using (file.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+                    {
+                        SourceModelFeatureSet featureSet;
+                        new SourceFileParser(_envoy.Host, stream, StoragePath, false).ParseSourceFile(file, out featureSet);
+                    }
+                    _envoy.SetReferencedFile(file);
+                    return Task.FromResult<ILockedSourceFile>(new EnvoyLockedSourceFile(_envoy));
+                }
+                catch (Exception e) when (e.ShouldExceptionBeCaught())
+                {
+                    return Task.FromException<ILockedSourceFile>(e is EnvoyLoadException ? e : new EnvoyLoadException("The file of " + _envoy.Name + " could not be loaded.", e));
+                }
+                finally
+                {
+                    Loading = false;
+                }
+            }
+        }
     }
 }

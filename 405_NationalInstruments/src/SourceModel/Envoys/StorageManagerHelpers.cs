@@ -59,5 +59,99 @@ namespace NationalInstruments.SourceModel.Envoys
             Verifier.VerifyArgumentIsNotNull(envoy, nameof(envoy));
             return envoy.GetOverridingStorageManager(envoy.Project.StorageManager);
         }
+
+        /// <summary>
+        /// Gets the time a file was last written (see <see cref="IStorageManager.LastWriteTime"/>).
+        /// </summary>
+        /// <param name="storageManager">The storage manager.</param>
+        /// <param name="path">The file's path.</param>
+        /// <returns>The time.</returns>
+        public static DateTimeSignature GetLastWriteTime(this IStorageManager storageManager, string path)
+        {
+            return storageManager.LastWriteTime(path);
+        }
+
+        /// <summary>
+        /// Gets the full path of a storage path relative to a directory (see <see cref="IStorageManager.GetAbsolutePath"/>).
+        /// </summary>
+        /// <param name="storageManager">The storage manager.</param>
+        /// <param name="storagePath">The relative path.</param>
+        /// <param name="baseDirectory">The directory.</param>
+        /// <returns>The full path.</returns>
+        public static string MakeFullStoragePath(this IStorageManager storageManager, string storagePath, string baseDirectory)
+        {
+            return storageManager.GetAbsolutePath(storagePath, baseDirectory);
+        }
+
+        /// <summary>
+        /// Makes a full path relative to a directory; a path on another root stays full.
+        /// </summary>
+        /// <param name="storageManager">The storage manager.</param>
+        /// <param name="fullStoragePath">The full path.</param>
+        /// <param name="baseDirectory">The directory.</param>
+        /// <returns>The relative path.</returns>
+        public static string CreateRelativeStoragePath(this IStorageManager storageManager, string fullStoragePath, string baseDirectory)
+        {
+            if (string.IsNullOrEmpty(baseDirectory) || string.IsNullOrEmpty(fullStoragePath))
+            {
+                return storageManager.CreateRelativeStoragePath(fullStoragePath);
+            }
+            var separator = System.IO.Path.DirectorySeparatorChar.ToString();
+            var baseUri = new Uri(baseDirectory.EndsWith(separator, StringComparison.Ordinal) ? baseDirectory : baseDirectory + separator);
+            var fullUri = new Uri(fullStoragePath);
+            if (baseUri.Scheme != fullUri.Scheme || !string.Equals(System.IO.Path.GetPathRoot(baseDirectory), System.IO.Path.GetPathRoot(fullStoragePath), StringComparison.OrdinalIgnoreCase))
+            {
+                return fullStoragePath;
+            }
+            return Uri.UnescapeDataString(baseUri.MakeRelativeUri(fullUri).ToString()).Replace('/', System.IO.Path.DirectorySeparatorChar);
+        }
+
+        /// <summary>
+        /// Opens a file for reading and hands the stream (or the error) to a callback on a dispatcher.
+        /// </summary>
+        /// <param name="storageManager">The storage manager.</param>
+        /// <param name="path">The file's path.</param>
+        /// <param name="priority">The priority of the read.</param>
+        /// <param name="dispatcher">The dispatcher the callback runs on, or null to run it where the read completes.</param>
+        /// <param name="openComplete">Called with the stream or the error.</param>
+        public static void OpenReadStream(this IStorageManager storageManager, string path, AsyncTaskPriority priority, PlatformDispatcher dispatcher, OpenStreamComplete openComplete)
+        {
+            storageManager.OpenReadStreamAsync(path, priority, System.Threading.CancellationToken.None).ContinueWith(task =>
+            {
+                Action complete = () => openComplete(task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion ? task.Result : null, task.Exception?.GetBaseException());
+                if (dispatcher == null || dispatcher == PlatformDispatcher.EmptyDispatcher)
+                {
+                    complete();
+                }
+                else
+                {
+                    dispatcher.BeginInvoke(priority, PlatformDispatcher.AsyncOperationAlwaysValid, complete, nameof(OpenReadStream));
+                }
+            }, System.Threading.Tasks.TaskScheduler.Default);
+        }
+
+        /// <summary>
+        /// Ends a save and tells the callbacks whether it succeeded.
+        /// </summary>
+        /// <param name="storageManager">The storage manager.</param>
+        /// <param name="saveStream">The stream begun by <see cref="IStorageManager.BeginSave"/>.</param>
+        /// <param name="dispatcher">The dispatcher of the save.</param>
+        /// <param name="saveStarted">Called when the save is written, or null.</param>
+        /// <param name="saveComplete">Called with whether the save succeeded and the error, or null.</param>
+        public static void EndSave(this IStorageManager storageManager, System.IO.Stream saveStream, PlatformDispatcher dispatcher, Action<bool, Exception> saveStarted, Action<bool, Exception> saveComplete)
+        {
+            try
+            {
+                storageManager.EndSave(saveStream, dispatcher);
+            }
+            catch (Exception e) when (e.ShouldExceptionBeCaught())
+            {
+                saveStarted?.Invoke(false, e);
+                saveComplete?.Invoke(false, e);
+                return;
+            }
+            saveStarted?.Invoke(true, null);
+            saveComplete?.Invoke(true, null);
+        }
     }
 }

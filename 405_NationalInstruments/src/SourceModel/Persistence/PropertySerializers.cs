@@ -51,6 +51,22 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Writes nothing: for properties that are never saved (their value is computed).</summary>
         public static readonly IElementPropertySerializer NullSerializer = new NothingSerializer();
 
+        /// <summary>Writes the keywords a scope adds to its items: keywords separated by ';' (a scoping envoy writes
+        /// them only when it has some).</summary>
+        public static readonly IElementPropertySerializer EnumerableCheckAddKeywordsSerializer =
+            new EnumerableEnvoyKeywordCheckAddKeywordsSerializer<BindingKeyword>(keyword => keyword.ToString(), TryParseKeyword);
+
+        /// <summary>Writes the keywords a scope removes from its items: keywords separated by ';' (a scoping envoy
+        /// writes them only when it has some).</summary>
+        public static readonly IElementPropertySerializer EnumerableCheckRemoveKeywordsSerializer =
+            new EnumerableEnvoyKeywordCheckRemoveKeywordsSerializer<BindingKeyword>(keyword => keyword.ToString(), TryParseKeyword);
+
+        private static bool TryParseKeyword(string text, out BindingKeyword keyword)
+        {
+            keyword = BindingKeyword.Parse(text);
+            return !keyword.IsEmpty();
+        }
+
         /// <summary>
         /// Creates the serializer of an enumeration, which writes the names of its values.
         /// </summary>

@@ -1,16 +1,15 @@
-using System;
-using System.Collections.Generic;
-using NationalInstruments.Core;
-using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Linking;
-
 namespace NationalInstruments.SourceModel.Persistence
 {
     /// <summary>
-    /// Serializes a value to XML.
+    /// Reads a value from the text it is saved as.
     /// </summary>
     public abstract class XmlValueSerializer
     {
+        /// <summary>
+        /// Reads a value.
+        /// </summary>
+        /// <param name="serializedValue">The text.</param>
+        /// <returns>The value.</returns>
+        public abstract object Parse(string serializedValue);
     }
 }

@@ -14,7 +14,7 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
     /// <summary>
     /// An envoy reference to a dependency on a ServiceScope Envoy.
     /// </summary>
-    internal abstract class ServiceScopingEnvoy : EmbeddedDefinitionReference, IElementServices, IQueryService
+    internal abstract class ServiceScopingEnvoy : EmbeddedDefinitionReference, IElementServices, IQueryService, IServiceScope
     {
         /// <summary>
         /// Definition of ScopingAddKeywords symbol

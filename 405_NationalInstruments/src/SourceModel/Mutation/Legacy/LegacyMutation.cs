@@ -18,6 +18,19 @@ namespace NationalInstruments.SourceModel.Mutation.Legacy
         /// <param name="addedNamespaces">Collects the namespaces the step adds, with their versions.</param>
         /// <returns>Whether the element changed.</returns>
         public abstract bool Mutate(ref XElement rootElement, string fileExtension, IDictionary<string, Version> addedNamespaces);
+
+        /// <summary>
+        /// Gets whether a file extension is that of the files that hold system diagrams (project files).
+        /// </summary>
+        /// <param name="fileExtension">The file extension.</param>
+        /// <returns>Whether it is.</returns>
+        protected static bool IsSystemDiagramExtension(string fileExtension)
+        {
+            return string.Equals(fileExtension, ProjectFileExtension, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The extension of project files.</summary>
+        protected const string ProjectFileExtension = ".lvproject";
     }
 
     /// <summary>

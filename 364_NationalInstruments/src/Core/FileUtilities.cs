@@ -1,0 +1,31 @@
+using System.IO;
+
+namespace NationalInstruments.Core
+{
+    /// <summary>
+    /// Paths of files.
+    /// </summary>
+    public static class FileUtilities
+    {
+        /// <summary>
+        /// Joins two paths.
+        /// </summary>
+        public static string Combine(string path1, string path2)
+        {
+            return Path.Combine(path1 ?? string.Empty, path2 ?? string.Empty);
+        }
+
+        /// <summary>
+        /// The file name of a path (with its extension); either separator counts.
+        /// </summary>
+        public static string GetFileName(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return path;
+            }
+            var index = path.LastIndexOfAny(new[] { '\\', '/' });
+            return index < 0 ? path : path.Substring(index + 1);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// How an element is created: the host it belongs to, whether it is made by the parser, and the objects handed to
+    /// its factory (found through <see cref="QueryService{T}"/>).
+    /// </summary>
+    public class ElementCreateInfo : IElementCreateInfo
+    {
+        private readonly List<object> _services = new List<object>();
+
+        /// <summary>
+        /// Initializes a new create info.
+        /// </summary>
+        /// <param name="host">The host.</param>
+        /// <param name="forParse">Whether the element is made by the parser.</param>
+        /// <param name="services">The objects handed to the factory.</param>
+        public ElementCreateInfo(ICompositionHost host, bool forParse = false, params object[] services)
+        {
+            Host = host;
+            ForParse = forParse;
+            _services.AddRange(services.Where(service => service != null));
+        }
+
+        /// <summary>Gets the host.</summary>
+        public ICompositionHost Host { get; }
+
+        /// <inheritdoc />
+        public bool ForParse { get; }
+
+        /// <inheritdoc />
+        public QueryResult<T> QueryService<T>() where T : class
+        {
+            var services = _services.OfType<T>().Cast<object>();
+            if (Host is T host)
+            {
+                services = services.Concat(new object[] { host });
+            }
+            return new QueryResult<T>(services);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// Envoys that stand for definitions.
+    /// </summary>
+    public static class DefinitionReferenceExtensions
+    {
+        /// <summary>
+        /// Gets whether an envoy stands for a definition.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsDefinitionReferenceEnvoy(this Envoy envoy)
+        {
+            return envoy is DefinitionReference;
+        }
+    }
+}

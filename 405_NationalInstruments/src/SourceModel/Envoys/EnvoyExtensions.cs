@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.SourceModel.Envoys;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// What an envoy stands for and where it stands: the envoy managers it references, its file, its storage, its
+    /// embedded definitions.
+    /// </summary>
+    public static class EnvoyExtensions
+    {
+        private const string EnvoyManagerKeyword = "EnvoyManager";
+        private const string SparseEnvoyManagerKeyword = "SparseEnvoyManager";
+
+        /// <summary>
+        /// Gets the name by which dependencies refer to an envoy (see <see cref="Envoy.MakeRelativeDependencyName"/>).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The name.</returns>
+        public static QualifiedName MakeRelativeDependencyName(Envoy envoy)
+        {
+            return envoy.MakeRelativeDependencyName();
+        }
+
+        /// <summary>
+        /// Gets whether an envoy stands for an envoy manager (a nested scope of envoys).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool ReferencesEnvoyManager(this Envoy envoy)
+        {
+            return envoy.ReferenceDefinition is EnvoyManager || envoy.FullBindingKeywords.Any(keyword => keyword.ToString() == EnvoyManagerKeyword);
+        }
+
+        /// <summary>
+        /// Gets whether an envoy stands for a sparse envoy manager.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool ReferencesSparseEnvoyManager(this Envoy envoy)
+        {
+            return envoy.ReferenceDefinition is SparseEnvoyManager || envoy.ModelDefinitionType.ToString() == SparseEnvoyManagerKeyword;
+        }
+
+        /// <summary>
+        /// Gets the sparse envoy manager an envoy stands in: that of the envoy or of its nearest owning envoy that has one.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The manager, or null.</returns>
+        public static SparseEnvoyManager GetSparseEnvoyManager(this Envoy envoy)
+        {
+            return envoy.GetSelfAndAncestors().OfType<Envoy>().Select(e => e.ReferenceDefinition as SparseEnvoyManager).FirstOrDefault(manager => manager != null);
+        }
+
+        /// <summary>
+        /// Gets whether an envoy mirrors the items of another envoy manager (it stands in a sparse envoy manager).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsAssociatedWithByReferenceRoot(this Envoy envoy)
+        {
+            return envoy.GetSparseEnvoyManager() != null;
+        }
+
+        /// <summary>
+        /// Gets whether an element is an envoy manager or an envoy that stands for one.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsEnvoyManager(this Element element)
+        {
+            return element is EnvoyManager || (element as Envoy)?.ReferencesEnvoyManager() == true;
+        }
+
+        /// <summary>
+        /// Gets the envoy manager that owns an envoy.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The manager, or null.</returns>
+        public static EnvoyManager GetEnvoyManager(this Envoy envoy)
+        {
+            return envoy.EnvoyManager;
+        }
+
+        /// <summary>
+        /// Gets whether an envoy's definition is embedded in it.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsEmbeddedDefinitionReferenceEnvoy(this Envoy envoy)
+        {
+            return envoy is EmbeddedDefinitionReference;
+        }
+
+        /// <summary>
+        /// Gets whether an envoy was deleted rather than moved away.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it was.</returns>
+        public static bool IsExplicitlyDeleted(this Envoy envoy)
+        {
+            return envoy.ExplicitlyDeleted;
+        }
+
+        /// <summary>
+        /// Gets the storage path of the file an envoy stands for, or null.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The path.</returns>
+        public static string GetFilePath(this Envoy envoy)
+        {
+            return envoy.GetReferencedFileService()?.StoragePath ?? (envoy as EmbeddedDefinitionReference)?.StoragePath;
+        }
+
+        /// <summary>
+        /// Gets the directory that relative paths of an envoy's items are resolved against: that of the file the envoy
+        /// stands in (its nearest owning envoy with a file), else that of its project.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The directory, or an empty string for a new, unsaved project.</returns>
+        public static string GetBaseDirectory(this Envoy envoy)
+        {
+            var storageManager = envoy.Project?.StorageManager;
+            foreach (var owner in envoy.GetAncestors().OfType<Envoy>())
+            {
+                var path = owner.GetFilePath();
+                if (!string.IsNullOrEmpty(path))
+                {
+                    return storageManager?.GetDirectory(storageManager.MakeFullStoragePath(path)) ?? Path.GetDirectoryName(path);
+                }
+            }
+            var projectPath = envoy.Project?.StoragePath;
+            if (string.IsNullOrEmpty(projectPath))
+            {
+                return string.Empty;
+            }
+            return storageManager?.GetDirectory(projectPath) ?? Path.GetDirectoryName(projectPath);
+        }
+
+        /// <summary>
+        /// Gets the storage manager an envoy's files are kept by: the one a service of the envoy (or of an owning envoy)
+        /// puts in place of the default, else the default.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="defaultStorageManager">The default (its project's).</param>
+        /// <returns>The manager.</returns>
+        public static IStorageManager GetOverridingStorageManager(this Envoy envoy, IStorageManager defaultStorageManager)
+        {
+            return envoy.QueryInheritedService<IOverrideStorageManager>().Select(service => service.OverridingStorageManager).FirstOrDefault(manager => manager != null)
+                ?? defaultStorageManager;
+        }
+
+        /// <summary>
+        /// Gets the file storage manager behind an envoy's storage.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The manager.</returns>
+        public static FileStorageManager GetFileStorageManager(this Envoy envoy)
+        {
+            var storageManager = envoy.GetOverridingStorageManager(envoy.Project?.StorageManager);
+            return storageManager?.BackingStorageManagerOrSelf as FileStorageManager ?? new FileStorageManager { Host = envoy.Host };
+        }
+
+        /// <summary>
+        /// Gets the repository manager definition an envoy stands under, or null.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The definition.</returns>
+        public static RepositoryManagerDefinition GetOwningRepositoryManagerDefinition(this Envoy envoy)
+        {
+            return envoy.GetAncestors().OfType<Envoy>().Select(owner => owner.ReferenceDefinition as RepositoryManagerDefinition).FirstOrDefault(definition => definition != null);
+        }
+
+        /// <summary>
+        /// Gets whether an envoy stands under a repository manager definition.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsUnderRepositoryManagerDefinition(this Envoy envoy)
+        {
+            return envoy.GetOwningRepositoryManagerDefinition() != null;
+        }
+
+        /// <summary>
+        /// Gets the envoys linked to an envoy (itself included) by the envoy manager they stand in.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The envoys by manager, or null when the envoy is not in a project.</returns>
+        public static Dictionary<EnvoyManager, List<Envoy>> LinkedEnvoysByEnvoyManager(this Envoy envoy)
+        {
+            var project = envoy.Project;
+            if (project == null || envoy.LinkId.IsInvalid || envoy.EnvoyManager == null)
+            {
+                return null;
+            }
+            return project.GetLinkedEnvoys(envoy.LinkId)
+                .Where(linked => linked.EnvoyManager != null)
+                .GroupBy(linked => linked.EnvoyManager)
+                .ToDictionary(group => group.Key, group => group.ToList());
+        }
+
+        /// <summary>
+        /// Adds under an envoy a new envoy whose definition of the given type is embedded in it.
+        /// </summary>
+        /// <param name="parent">The owning envoy.</param>
+        /// <param name="modelDefinitionType">The model definition type of the new definition.</param>
+        /// <param name="name">The name of the new envoy.</param>
+        /// <param name="scopeRequirement">How unique the name must be: a name already used in the scope gets a number.</param>
+        /// <returns>The new envoy.</returns>
+        public static Envoy AddNewEmbeddedDefinitionReference(this Envoy parent, string modelDefinitionType, QualifiedName name, NameUniqueness scopeRequirement = NameUniqueness.LocalToScope)
+        {
+            var type = BindingKeyword.Parse(modelDefinitionType);
+            var createInfo = new ElementCreateInfo(parent.Host, false, EnvoyCreateInfo.CreateForNew(type));
+            var definition = DefinitionFactories.Create(parent.Host, type, createInfo);
+            var reference = new EmbeddedDefinitionReference { ModelDefinitionType = type };
+            reference.Name = scopeRequirement == NameUniqueness.None ? name : MakeUniqueName(parent, name, scopeRequirement);
+            reference.SetEmbeddedDefinition(definition);
+            parent.AddEnvoy(reference);
+            return reference;
+        }
+
+        /// <summary>
+        /// Makes a name unique among the names of a scope by adding a number to its last identifier.
+        /// </summary>
+        /// <param name="parent">The envoy the name is used under.</param>
+        /// <param name="name">The name.</param>
+        /// <param name="scopeRequirement">Unique among the envoy's children, or in the whole project.</param>
+        /// <returns>The unique name.</returns>
+        public static QualifiedName MakeUniqueName(Envoy parent, QualifiedName name, NameUniqueness scopeRequirement)
+        {
+            IEnumerable<Envoy> scope = scopeRequirement == NameUniqueness.GloballyUnique && parent.Project != null
+                ? parent.Project.GetDescendantsBreadthFirst().OfType<Envoy>()
+                : parent.Envoys;
+            var used = new HashSet<QualifiedName>(scope.Select(envoy => envoy.Name));
+            var candidate = name;
+            for (var number = 2; used.Contains(candidate); ++number)
+            {
+                candidate = name.BeginningSegment.Add(name.Last + " " + number.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return candidate;
+        }
+
+        /// <summary>
+        /// Loads the file of an envoy that stands for one, and tells the callback (on the dispatcher) when it is done.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="loadComplete">Called with a handle on the loaded file, or the error.</param>
+        /// <param name="dispatcher">The dispatcher the callback runs on, or null.</param>
+        /// <param name="loadOptions">How, or null for the envoy's priority.</param>
+        /// <returns>A handle that keeps the file in memory.</returns>
+        public static ILockedSourceFile BeginLoad(this Envoy envoy, Action<ILockedSourceFile, Exception> loadComplete, PlatformDispatcher dispatcher, EnvoyLoadOptions loadOptions = null)
+        {
+            var storageHelper = (envoy.GetReferencedFileService() as ReferencedFileService)?.FileStorageHelper
+                ?? (envoy as SourceFileReference)?.ReferencedFileStorageHelper;
+            if (storageHelper == null)
+            {
+                var lockedSourceFile = new EnvoyLockedSourceFile(envoy);
+                loadComplete?.Invoke(lockedSourceFile, null);
+                return lockedSourceFile;
+            }
+            return storageHelper.BeginLoad(dispatcher, loadOptions ?? new EnvoyLoadOptions { OpenPriority = new AsyncTaskPriorityToken(envoy.AssociatedWorkerPriority) }, loadComplete);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// The file of an envoy could not be loaded.
+    /// </summary>
+    [Serializable]
+    public class EnvoyLoadException : Exception
+    {
+        /// <summary>
+        /// Initializes a new exception.
+        /// </summary>
+        /// <param name="message">What went wrong.</param>
+        /// <param name="innerException">The cause.</param>
+        public EnvoyLoadException(string message, Exception innerException = null)
+            : base(message, innerException)
+        {
+        }
+    }
+}

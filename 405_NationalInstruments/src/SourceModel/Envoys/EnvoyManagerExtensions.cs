@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using NationalInstruments.Restricted.SourceModel.Envoys;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// The envoy managers nested in an envoy manager.
+    /// </summary>
+    public static class EnvoyManagerExtensions
+    {
+        /// <summary>
+        /// Gets an envoy manager and the envoy managers nested in it (those its envoys stand for), loading the files of
+        /// the nested ones that are not loaded.
+        /// </summary>
+        /// <param name="envoyManager">The envoy manager.</param>
+        /// <param name="options">How.</param>
+        /// <returns>The envoy manager and the nested ones.</returns>
+        public static async Task<IReadOnlyCollection<EnvoyManager>> LoadNestedEnvoyManagersAsync(EnvoyManager envoyManager, LoadNestedEnvoyManagersOptions options)
+        {
+            var managers = new List<EnvoyManager> { envoyManager };
+            for (var index = 0; index < managers.Count; ++index)
+            {
+                foreach (var envoy in managers[index].GetDescendantsBreadthFirst().OfType<Envoy>().Where(e => e.ReferencesEnvoyManager()).ToList())
+                {
+                    if (envoy.ReferenceDefinition == null && envoy is SourceFileReference fileReference)
+                    {
+                        using (await fileReference.ReferencedFileStorageHelper.LoadAsync(new EnvoyLoadOptions()))
+                        {
+                        }
+                    }
+                    var nested = envoy.ReferenceDefinition as EnvoyManager;
+                    if (nested != null && !managers.Contains(nested))
+                    {
+                        managers.Add(nested);
+                    }
+                }
+            }
+            return managers;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Linq;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// Finds the referenced file service of an envoy.
+    /// </summary>
+    public static class ReferencedFileServiceHelpers
+    {
+        /// <summary>
+        /// Gets the referenced file service of an envoy, or null when the envoy stands for no file of its own.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The service.</returns>
+        public static IReferencedFileService GetReferencedFileService(this Envoy envoy)
+        {
+            return envoy?.QueryService<IReferencedFileService>().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Gets whether an envoy stands for a file of its own.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsReferencedFileEnvoy(this Envoy envoy)
+        {
+            return envoy.GetReferencedFileService() != null;
+        }
+    }
+}

@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.DynamicProperties;
+
+namespace NationalInstruments.SourceModel.Persistence
+{
+    /// <summary>
+    /// Writes models as XML, the form <see cref="UniversalParser"/> reads: an element is written under its XML name,
+    /// the properties it reports as set as attributes (through their serializers), and its components as child
+    /// elements.
+    /// </summary>
+    public class UniversalGenerator : XmlModelGenerator
+    {
+        private const string SourceFileElementName = "SourceFile";
+
+        /// <summary>
+        /// Initializes a new generator.
+        /// </summary>
+        /// <param name="reason">Why the model is written.</param>
+        public UniversalGenerator(GenerationReason reason = GenerationReason.Save)
+        {
+            Options = new ElementGenerationOptions(reason);
+        }
+
+        /// <summary>Gets why the model is written.</summary>
+        public ElementGenerationOptions Options { get; }
+
+        /// <inheritdoc />
+        public override IEnumerable<object> Generate(Element model, PropertyContext propertyContext)
+        {
+            if (model == null || model.DoNotGenerateThisElement(Options))
+            {
+                return Enumerable.Empty<object>();
+            }
+            var element = new XElement(model.XmlElementName);
+            foreach (var property in model.PropertiesForGenerate(Options))
+            {
+                var symbol = property.Key as SerializablePropertySymbol;
+                var serializer = symbol?.GetSerializer(model) as IElementPropertySerializer;
+                if (serializer == null)
+                {
+                    continue;
+                }
+                var writer = new PropertyWriter(this, model);
+                serializer.Generate(symbol, writer, property.Value);
+                if (writer.Value != null)
+                {
+                    element.SetAttributeValue(symbol.FullyQualifiedName, writer.Value);
+                }
+            }
+            foreach (var component in model.ComponentsForGenerate(Options))
+            {
+                element.Add(Generate(component, propertyContext));
+            }
+            return new object[] { element };
+        }
+
+        /// <summary>
+        /// Writes a source file: a SourceFile element of the platform framework namespace that holds its content.
+        /// </summary>
+        /// <param name="sourceFile">The file.</param>
+        /// <returns>The XML.</returns>
+        public XElement GenerateSourceFile(SourceFileBase sourceFile)
+        {
+            var root = new XElement(XName.Get(SourceFileElementName, Constants.Namespace));
+            foreach (var component in sourceFile.ComponentsForGenerate(Options))
+            {
+                root.Add(Generate(component, null));
+            }
+            return root;
+        }
+
+        /// <summary>
+        /// Writes a source file to a stream.
+        /// </summary>
+        /// <param name="sourceFile">The file.</param>
+        /// <param name="stream">The stream.</param>
+        public void WriteSourceFile(SourceFileBase sourceFile, Stream stream)
+        {
+            new XDocument(new XDeclaration("1.0", "utf-8", null), GenerateSourceFile(sourceFile)).Save(stream);
+        }
+
+        /// <inheritdoc />
+        protected override void GenerateDynamicElementAndChildComponents(Element element, PropertyContext propertyContext)
+        {
+            Generate(element, propertyContext);
+        }
+
+        private sealed class PropertyWriter : IElementPropertyGenerator
+        {
+            public PropertyWriter(UniversalGenerator generator, Element owner)
+            {
+                Generator = generator;
+                Owner = owner;
+            }
+
+            public string Value { get; private set; }
+
+            public Element Owner { get; }
+
+            IParsable IPropertyGenerator.Owner => Owner;
+
+            public XmlModelGenerator Generator { get; }
+
+            public GenerationReason GenerationReason => ((UniversalGenerator)Generator).Options.GenerationReason;
+
+            public void WriteValue(string value)
+            {
+                Value = value;
+            }
+        }
+    }
+}

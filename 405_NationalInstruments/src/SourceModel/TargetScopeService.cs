@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Linking;
+using NationalInstruments.SourceModel.Envoys;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The target scope of an envoy: names are resolved among the envoys below it, then in the scope of its envoy
+    /// manager. Envoys linked to it under other targets mirror it.
+    /// </summary>
+    public class TargetScopeService : EnvoyService, ITargetScopeService, ITargetScope
+    {
+        /// <summary>The keyword of the null target: the target of the items that run on no target.</summary>
+        public const string NullTargetKeyword = "NullTarget";
+
+        /// <inheritdoc />
+        public Envoy Envoy => AssociatedEnvoy;
+
+        /// <inheritdoc />
+        public IQualifiedScope Scope => this;
+
+        /// <inheritdoc />
+        public ITargetScope TargetScope => this;
+
+        /// <inheritdoc />
+        public IEnumerable<ITargetScopeService> MirroringScopes
+        {
+            get
+            {
+                var envoy = AssociatedEnvoy;
+                if (envoy?.Project == null)
+                {
+                    return Enumerable.Empty<ITargetScopeService>();
+                }
+                return envoy.Project.GetLinkedEnvoys(envoy.LinkId)
+                    .Where(linked => linked != envoy)
+                    .Select(linked => linked.GetTargetScopeService())
+                    .Where(scope => scope != null)
+                    .ToList();
+            }
+        }
+
+        /// <inheritdoc />
+        public bool AutomaticallyResolveUp { get; set; } = true;
+
+        /// <inheritdoc />
+        public Linker Linker => ParentScope?.Linker;
+
+        private IQualifiedScope ParentScope => AssociatedEnvoy?.ParentScope;
+
+        /// <inheritdoc />
+        public IEnumerable<Envoy> Resolve(QualifiedName name, ResolveOptions options)
+        {
+            var found = LocalResolve(name).ToList();
+            if (!found.Any() && AutomaticallyResolveUp && ParentScope != null && (name.IsAbsolute || ((options?.AutoResolveModes ?? AutoResolveModes.None) & AutoResolveModes.Auto) != 0))
+            {
+                return ParentScope.Resolve(name, options);
+            }
+            return found;
+        }
+
+        /// <inheritdoc />
+        public void Resolve(QualifiedName name, ResolveOptions options, Action<IEnumerable<Envoy>> onComplete)
+        {
+            onComplete?.Invoke(Resolve(name, options).ToList());
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<Envoy> LocalResolve(QualifiedName name)
+        {
+            var envoy = AssociatedEnvoy;
+            if (envoy == null || name == null || name.IsEmpty || name.IsAbsolute)
+            {
+                return Enumerable.Empty<Envoy>();
+            }
+            var prefix = envoy.MakeRelativeDependencyName();
+            var relative = QualifiedName.Join(prefix, name);
+            return envoy.GetDescendantsBreadthFirst().OfType<Envoy>()
+                .Where(child => child.MakeRelativeDependencyName() == relative || child.MakeRelativeDependencyName() == name)
+                .ToList();
+        }
+
+        /// <inheritdoc />
+        public void FindAndLinkToEnvoyWithSparseEnvoyManager(QualifiedName name, ResolveOptions options, Action<IEnumerable<Envoy>> onComplete)
+        {
+            var found = Resolve(name, options).ToList();
+            found.AddRange(PullScopingEnvoyUsingSparseEnvoyManagerUnsafe(name).Where(envoy => !found.Contains(envoy)));
+            onComplete?.Invoke(found);
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<Envoy> PullScopingEnvoyUsingSparseEnvoyManagerUnsafe(QualifiedName name)
+        {
+            var envoy = AssociatedEnvoy;
+            if (envoy == null || name == null)
+            {
+                return Enumerable.Empty<Envoy>();
+            }
+            return envoy.GetDescendantsBreadthFirst().OfType<Envoy>()
+                .Where(child => child.GetSparseEnvoyManager() != null && child.Name == name)
+                .ToList();
+        }
+    }
+}

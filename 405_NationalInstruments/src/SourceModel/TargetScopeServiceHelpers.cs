@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Linking;
+using NationalInstruments.SourceModel.Envoys;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Finds the target scopes of envoys and elements.
+    /// </summary>
+    public static class TargetScopeServiceHelpers
+    {
+        /// <summary>
+        /// Gets the target scope service of an envoy itself, or null.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The service.</returns>
+        public static ITargetScopeService GetTargetScopeService(this Envoy envoy)
+        {
+            return envoy?.QueryService<ITargetScopeService>().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Gets the target scope of an envoy: its own when it is a target, else that of its nearest owning envoy.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The service, or null.</returns>
+        public static ITargetScopeService GetSelfOwningTargetScope(this Envoy envoy)
+        {
+            return envoy?.GetSelfAndAncestors().OfType<Envoy>().Select(GetTargetScopeService).FirstOrDefault(scope => scope != null);
+        }
+
+        /// <summary>
+        /// Gets the target scope an element stands in: that of its nearest owning envoy that is a target (for an element
+        /// of a definition, that of the definition's envoy).
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <param name="visitOwner">Whether the owners of the element's envoy are searched too, not only the envoys the
+        /// element is in.</param>
+        /// <returns>The service, or null.</returns>
+        public static ITargetScopeService GetOwningTargetScope(this Element element, bool visitOwner = false)
+        {
+            if (element == null)
+            {
+                return null;
+            }
+            var start = element is Envoy ? element.Owner : element;
+            var found = start?.GetSelfAndAncestors().OfType<Envoy>().Select(GetTargetScopeService).FirstOrDefault(scope => scope != null);
+            if (found == null && (visitOwner || !(element is Envoy)))
+            {
+                var referencingEnvoy = element.ElementServices?.ReferencingEnvoy;
+                if (referencingEnvoy != null && referencingEnvoy != element)
+                {
+                    found = referencingEnvoy.GetSelfOwningTargetScope();
+                }
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// Gets the target scope that truly owns an envoy (see <see cref="GetOwningTargetScope"/>).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The service, or null.</returns>
+        public static ITargetScopeService GetOwningTrueTargetScope(this Envoy envoy)
+        {
+            return envoy.GetOwningTargetScope();
+        }
+
+        /// <summary>
+        /// Gets the scope service of the nearest owning envoy of an envoy that holds a scope.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The service, or null.</returns>
+        public static IQualifiedScopeService GetOwningScope(this Envoy envoy)
+        {
+            return envoy?.GetAncestors().OfType<Envoy>().Select(owner => owner.QueryService<IQualifiedScopeService>().FirstOrDefault()).FirstOrDefault(scope => scope != null);
+        }
+
+        /// <summary>
+        /// Gets the target scopes above an envoy, nearest first.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The scopes.</returns>
+        public static IEnumerable<ITargetScopeService> GetAncestorScopes(this Envoy envoy)
+        {
+            return envoy.GetAncestors().OfType<Envoy>().Select(GetTargetScopeService).Where(scope => scope != null).ToList();
+        }
+
+        /// <summary>
+        /// Gets whether a target scope is the null target (or no target at all).
+        /// </summary>
+        /// <param name="target">The target scope.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsNullTarget(this ITargetScopeService target)
+        {
+            return target == null || target.Envoy.FullBindingKeywords.Any(keyword => keyword.ToString() == TargetScopeService.NullTargetKeyword);
+        }
+
+        /// <summary>
+        /// Gets whether an envoy stands under the null target (or under no target).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsUnderNullTarget(this Envoy envoy)
+        {
+            return envoy.Target.IsNullTarget();
+        }
+    }
+}

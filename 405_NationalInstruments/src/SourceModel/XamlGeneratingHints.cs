@@ -1,0 +1,17 @@
+using System;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// What the XAML is generated for.
+    /// </summary>
+    [Flags]
+    public enum XamlGeneratingHints
+    {
+        /// <summary>No hint.</summary>
+        None = 0,
+
+        /// <summary>The XAML is generated when the diagram is compiled (for the running panel).</summary>
+        CompileTime = 1
+    }
+}

@@ -1,0 +1,147 @@
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
+using Xunit;
+
+namespace NationalInstruments.Tests.PlatformFramework
+{
+    /// <summary>
+    /// Saving models as XML and reading them back: the generator writes elements, their set properties and their
+    /// components; the source file parser reads them through the factories the host exports.
+    /// </summary>
+    public class PersistenceTests
+    {
+        // The host of the tests: itself, and the factories of the tests' elements.
+        private static readonly ICompositionHost Host = CompositionHost.InitializeNew(
+            new TypeCatalog(typeof(CompositionHost), typeof(TestDefinition), typeof(TestContent)));
+
+        private static SourceFile CreateModel()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(Host, definition);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                definition.Label = "a & <b>";
+                definition.AddComponent(new TestContent { Value = 0 });
+                var second = new TestContent();
+                definition.AddComponent(second);
+                second.Value = 42;
+            });
+            return file;
+        }
+
+        private static MemoryStream Save(SourceFileBase file)
+        {
+            var stream = new MemoryStream();
+            new UniversalGenerator().WriteSourceFile(file, stream);
+            stream.Position = 0;
+            return stream;
+        }
+
+        private static SourceFile Load(Stream stream, bool throwForUnknown = false)
+        {
+            var file = new SourceFile(Host, null);
+            using (file.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+            {
+                new SourceFileParser(Host, stream, "Model.test", throwForUnknown).ParseSourceFile(file, out _);
+            }
+            return file;
+        }
+
+        [Fact]
+        public void AModelSavedAndReadBackHasTheSameElementsAndValues()
+        {
+            var loaded = Load(Save(CreateModel()));
+
+            var definition = Assert.IsType<TestDefinition>(loaded.MainDefinition);
+            Assert.Equal("a & <b>", definition.Label);
+            Assert.Equal(new[] { 0, 42 }, definition.Components.Cast<TestContent>().Select(c => c.Value).ToArray());
+            Assert.All(definition.Components, c => Assert.True(c.Rooted));
+        }
+
+        [Fact]
+        public void OnlyPropertiesThatDifferFromTheirDefaultsAreWritten()
+        {
+            var xml = new UniversalGenerator().GenerateSourceFile(CreateModel());
+
+            var contents = xml.Descendants(XName.Get(TestContent.ElementName, TestDefinition.Namespace)).ToList();
+            Assert.Null(contents[0].Attribute("Value"));
+            Assert.Equal("42", (string)contents[1].Attribute("Value"));
+            Assert.Equal(XName.Get("SourceFile", Constants.Namespace), xml.Name);
+        }
+
+        [Fact]
+        public void UnknownContentIsSkippedWithAWarningOrRefusedWhenAsked()
+        {
+            var xml = new UniversalGenerator().GenerateSourceFile(CreateModel());
+            xml.Add(new XElement(XName.Get("Unknown", TestDefinition.Namespace)));
+            var text = xml.ToString();
+
+            var file = new SourceFile(Host, null);
+            ModelParserResult result;
+            using (file.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+            {
+                result = new SourceFileParser(Host, new MemoryStream(Encoding.UTF8.GetBytes(text)), "Model.test", false).ParseSourceFile(file, out _);
+            }
+            Assert.IsType<TestDefinition>(file.MainDefinition);
+            Assert.Single(result.Messages);
+            Assert.Same(FileFormatMessageDescriptors.SkippedContent, result.Messages[0].Descriptor);
+
+            Assert.Throws<ModelParserException>(() => Load(new MemoryStream(Encoding.UTF8.GetBytes(text)), true));
+        }
+
+        [Fact]
+        public void AFileWhoseRootIsNotASourceFileOrThatHoldsNoDefinitionIsRefused()
+        {
+            var notASourceFile = new XElement(XName.Get("Other", Constants.Namespace)).ToString();
+            Assert.Throws<SourceFileParser.InvalidSourceFileException>(() => Load(new MemoryStream(Encoding.UTF8.GetBytes(notASourceFile))));
+
+            var empty = new XElement(XName.Get("SourceFile", Constants.Namespace),
+                new XElement(XName.Get(TestContent.ElementName, TestDefinition.Namespace))).ToString();
+            Assert.Throws<ModelParserException>(() => Load(new MemoryStream(Encoding.UTF8.GetBytes(empty))));
+        }
+
+        [Fact]
+        public void AnEnvoyLoadsItsFileFromTheProjectStorage()
+        {
+            var directory = Path.Combine(Path.GetTempPath(), "405tests_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            try
+            {
+                var path = Path.Combine(directory, "Model.test");
+                using (var stream = File.Create(path))
+                {
+                    new UniversalGenerator().WriteSourceFile(CreateModel(), stream);
+                }
+                var project = new Project(Host, new FileStorageManager { Host = Host }, Path.Combine(directory, "Project.lvproject"));
+                var envoy = new SourceFileReference { StoragePath = path };
+                project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
+                {
+                    envoy.Name = new QualifiedName("Model.test");
+                    project.AddEnvoy(envoy);
+                });
+                Assert.False(envoy.ReferencedFileLoaded);
+
+                using (var locked = envoy.ReferencedFileStorageHelper.LoadAsync(new EnvoyLoadOptions()).Result)
+                {
+                    Assert.Same(envoy, locked.Envoy);
+                }
+
+                var definition = Assert.IsType<TestDefinition>(envoy.ReferenceDefinition);
+                Assert.Equal("a & <b>", definition.Label);
+                Assert.Same(envoy, definition.ReferencingEnvoy);
+            }
+            finally
+            {
+                Directory.Delete(directory, true);
+            }
+        }
+    }
+}

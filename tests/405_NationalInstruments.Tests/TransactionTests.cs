@@ -1,0 +1,239 @@
+using System;
+using System.Linq;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using Xunit;
+
+namespace NationalInstruments.Tests.PlatformFramework
+{
+    /// <summary>
+    /// The transaction manager of a model: changes are recorded in transactions that can be undone, redone, canceled
+    /// and nested, and the manager knows whether the model changed since it was saved.
+    /// </summary>
+    public class TransactionTests
+    {
+        private static (SourceFile file, TestDefinition definition) CreateFile()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(null, definition);
+            return (file, definition);
+        }
+
+        [Fact]
+        public void UndoAndRedoSetThePropertyBackAndForth()
+        {
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+
+            manager.TransactTopLevel("Label", TransactionPurpose.User, () => definition.Label = "first");
+            manager.TransactTopLevel("Label", TransactionPurpose.User, () => definition.Label = "second");
+
+            Assert.True(manager.Undo());
+            Assert.Equal("first", definition.Label);
+            Assert.Single(manager.RedoList);
+            Assert.True(manager.Undo());
+            Assert.Equal(string.Empty, definition.Label);
+            Assert.False(manager.Undo());
+
+            Assert.True(manager.Redo());
+            Assert.True(manager.Redo());
+            Assert.Equal("second", definition.Label);
+            Assert.False(manager.Redo());
+        }
+
+        [Fact]
+        public void ANewChangeAfterUndoDropsTheRedo()
+        {
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+            manager.TransactTopLevel("Label", TransactionPurpose.User, () => definition.Label = "first");
+            manager.Undo();
+
+            manager.TransactTopLevel("Label", TransactionPurpose.User, () => definition.Label = "other");
+
+            Assert.Empty(manager.RedoList);
+            Assert.False(manager.Redo());
+            Assert.Equal("other", definition.Label);
+        }
+
+        [Fact]
+        public void ACanceledTransactionRollsItsChangesBackAndLeavesNoUndo()
+        {
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+            var content = new TestContent();
+
+            using (var transaction = manager.BeginTransaction("Change", TransactionPurpose.User))
+            {
+                definition.Label = "changed";
+                definition.AddComponent(content);
+                content.Value = 5;
+                transaction.Cancel();
+            }
+
+            Assert.Equal(string.Empty, definition.Label);
+            Assert.Empty(definition.Components);
+            Assert.Null(content.Owner);
+            Assert.Empty(manager.UndoList);
+        }
+
+        [Fact]
+        public void ATransactionDisposedWithoutCommitIsCanceled()
+        {
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+
+            using (manager.BeginTransaction("Change", TransactionPurpose.User))
+            {
+                definition.Label = "changed";
+            }
+
+            Assert.Equal(string.Empty, definition.Label);
+            Assert.False(manager.IsTransacting);
+        }
+
+        [Fact]
+        public void NestedTransactionsAreUndoneAsOneAndCanceledWithTheirParent()
+        {
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+
+            manager.TransactTopLevel("Outer", TransactionPurpose.User, () =>
+            {
+                definition.Label = "outer";
+                manager.Transact("Inner", TransactionPurpose.User, () => definition.Label = "inner");
+            });
+            Assert.Single(manager.UndoList);
+            manager.Undo();
+            Assert.Equal(string.Empty, definition.Label);
+
+            using (var outer = manager.BeginTransaction("Outer", TransactionPurpose.User))
+            {
+                using (var inner = manager.BeginTransaction("Inner", TransactionPurpose.User))
+                {
+                    definition.Label = "inner";
+                    inner.Commit();
+                }
+                outer.Cancel();
+            }
+            Assert.Equal(string.Empty, definition.Label);
+        }
+
+        [Fact]
+        public void AChangeOutsideATransactionIsRefused()
+        {
+            var (_, definition) = CreateFile();
+
+            Assert.Throws<InvalidOperationException>(() => definition.Label = "changed");
+        }
+
+        [Fact]
+        public void TheModelIsDirtyUntilSavedAndAgainAfterUndoingPastTheSave()
+        {
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+            Assert.False(manager.IsDirty);
+
+            manager.TransactTopLevel("Label", TransactionPurpose.User, () => definition.Label = "first");
+            Assert.True(manager.IsDirty);
+            manager.MarkSaved();
+            Assert.False(manager.IsDirty);
+
+            manager.Undo();
+            Assert.True(manager.IsDirty);
+            manager.Redo();
+            Assert.False(manager.IsDirty);
+        }
+
+        [Fact]
+        public void ADiscardedTransactionChangesTheModelWithoutAnUndoOrDirtying()
+        {
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+
+            manager.TransactTopLevelAndDiscard("Label", () => definition.Label = "quiet");
+
+            Assert.Equal("quiet", definition.Label);
+            Assert.Empty(manager.UndoList);
+            Assert.False(manager.IsDirty);
+        }
+    }
+
+    /// <summary>
+    /// Ownership of components and the stored properties of elements, under undo.
+    /// </summary>
+    public class OwnershipTests
+    {
+        [Fact]
+        public void UndoingAnAddDetachesTheComponentAndRedoAttachesItAgain()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(null, definition);
+            var content = new TestContent();
+
+            file.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () => definition.AddComponent(content));
+            Assert.Same(definition, content.Owner);
+            Assert.True(content.Rooted);
+            Assert.Same(file, content.File);
+
+            file.TransactionManager.Undo();
+            Assert.Null(content.Owner);
+            Assert.False(content.Rooted);
+            Assert.Empty(definition.Components);
+
+            file.TransactionManager.Redo();
+            Assert.Same(definition, content.Owner);
+            Assert.True(content.Rooted);
+        }
+
+        [Fact]
+        public void UndoingAMoveRestoresTheOldOwnerAndIndex()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(null, definition);
+            var first = new TestContent();
+            var second = new TestContent();
+            var target = new TestDefinition();
+            file.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
+            {
+                definition.AddComponent(first);
+                definition.AddComponent(second);
+                definition.AddComponent(target);
+            });
+
+            file.TransactionManager.TransactTopLevel("Move", TransactionPurpose.User, () =>
+            {
+                definition.RemoveComponent(first);
+                target.AddComponent(first);
+            });
+            Assert.Same(target, first.Owner);
+
+            file.TransactionManager.Undo();
+            Assert.Same(definition, first.Owner);
+            Assert.Equal(new Element[] { first, second, target }, definition.Components.ToArray());
+        }
+
+        [Fact]
+        public void AStoredPropertyIsSetAndClearedUnderUndo()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(null, definition);
+            var content = new TestContent();
+            var stored = new NationalInstruments.DynamicProperties.PropertySymbol(
+                System.Xml.Linq.XName.Get("Note", TestDefinition.Namespace), null, typeof(string), typeof(TestContent),
+                NationalInstruments.DynamicProperties.PropertySymbolAttributes.None);
+            file.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () => definition.AddComponent(content));
+
+            file.TransactionManager.TransactTopLevel("Set", TransactionPurpose.User, () => content.TrySetValue(stored, "note"));
+            Assert.True(content.IsSet(stored));
+            file.TransactionManager.TransactTopLevel("Clear", TransactionPurpose.User, () => content.ClearValue(stored));
+            Assert.False(content.IsSet(stored));
+
+            file.TransactionManager.Undo();
+            Assert.True(content.TryGetValue(stored, out var value));
+            Assert.Equal("note", value);
+            file.TransactionManager.Undo();
+            Assert.False(content.IsSet(stored));
+        }
+    }
+}
