@@ -247,7 +247,7 @@ namespace NationalInstruments.Controls
         /// <inheritdoc/>
         protected override IScalePresenter CreateDefaultPresenter(ScaleHost host)
         {
-            var locationPresenter = new CompositeScaleLocationPresenter(InteractionModeProperty, LocationProperty, LayeredGraph.TargetPositionProperty, isRenderedInPlotArea: false)
+            var locationPresenter = new CompositeScaleLocationPresenter(InteractionModeProperty, LocationProperty, LayeredGraph.TargetPositionProperty)
             {
                 CreateDefaultCartesianPresenter(LayeredGraph.TargetOrientationProperty, LayeredGraph.TargetPositionProperty)
             };
@@ -438,7 +438,7 @@ namespace NationalInstruments.Controls
         [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "Initializes static members.")]
         static Axis()
         {
-            FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(
+            DefaultStyleKeyProperty.OverrideMetadata(
                 typeof(Axis<TData>),
                 new FrameworkPropertyMetadata(typeof(Axis<TData>)));
             OrientationProperty = DependencyProperty.Register(
@@ -473,7 +473,7 @@ namespace NationalInstruments.Controls
                 "Location",
                 typeof(RelativeLocation),
                 typeof(Axis<TData>),
-                new PropertyMetadata(RelativeLocation.NearRangeEdge, LocationChangedShim),
+                new PropertyMetadata(RelativeLocation.Near, LocationChangedShim),
                 DependencyPropertyCallbacks.IsValidEnum<RelativeLocation>);
             // This default GridLines instance is created once and shared by every axis of the same
             // TData type that keeps the default. Minor grid lines default to null.
@@ -593,7 +593,7 @@ namespace NationalInstruments.Controls
                 // other non-inversion change as programmatic. The value is scoped around the
                 // property write so that OnRangeChanged can report it in RangeChanged.
                 PropertyChangeSource source = e.Source.OrdinalEqual(DataMapperChangedEventArgs.RangeSource)
-                    ? PropertyChangeSource.User
+                    ? PropertyChangeSource.Interactive
                     : PropertyChangeSource.Programmatic; // If the source is RangeSource update with User change source. Otherwise update with Programmatic change source.
                 // Disposing the scope restores the previous change source. This keeps nested or
                 // re-entrant range writes from inheriting this source.
@@ -718,7 +718,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         void OnScaleObserverChange(object sender, ObservedChangeEventArgs e)
         {
-            if (e.Source == ObserverEvaluationSource.ObservedValue &&
+            if (e.Source == ObservedChangeSource.ObserverProperty &&
                 e.MemberName.OrdinalEqual("ActualOrientation"))
             {
                 UpdateGridLinesRendererOrientation();

@@ -245,7 +245,7 @@ namespace NationalInstruments.Controls
 				OnRangeChanged(new ValueChangedEventArgs<Range<TData>>(
 					oldRange,
 					newRange,
-					PropertyChangeSource.User));
+					PropertyChangeSource.Interactive));
 				return;
 			}
 			Range = coercedNewRange;

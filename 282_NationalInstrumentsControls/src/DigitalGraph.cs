@@ -1100,7 +1100,7 @@ namespace NationalInstruments.Controls
         RelativePosition IGraphScrollBarInteractorTarget.VerticalTargetPosition
         {
             // The vertical scroll bar is always placed to the right of the plot area.
-            get { return RelativePosition.Right; }
+            get { return RelativePosition.Far; }
         }
 
         [SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1604:ElementDocumentationMustHaveSummary", Justification = "Bug in rule")]
@@ -1124,7 +1124,7 @@ namespace NationalInstruments.Controls
                 "HorizontalScrollBarPosition",
                 typeof(RelativePosition),
                 typeof(DigitalGraph),
-                new PropertyMetadata(RelativePosition.Bottom, HorizontalScrollBarPositionChangedShim),
+                new PropertyMetadata(RelativePosition.Far, HorizontalScrollBarPositionChangedShim),
                 DependencyPropertyCallbacks.IsValidEnum<RelativePosition>);
 
         /// <summary>
@@ -1153,7 +1153,7 @@ namespace NationalInstruments.Controls
                 "VerticalScrollBarPosition",
                 typeof(RelativePosition),
                 typeof(DigitalGraph),
-                new PropertyMetadata(RelativePosition.Bottom, VerticalScrollBarPositionChangedShim),
+                new PropertyMetadata(RelativePosition.Far, VerticalScrollBarPositionChangedShim),
                 DependencyPropertyCallbacks.IsValidEnum<RelativePosition>);
 
         /// <summary>

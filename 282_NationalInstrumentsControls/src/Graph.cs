@@ -285,7 +285,7 @@ namespace NationalInstruments.Controls
             "VerticalScrollBarPosition", // Do not localize // Do not localize
             typeof(RelativePosition), //RelativePosition
             typeof(Graph),
-            new PropertyMetadata(RelativePosition.Right,
+            new PropertyMetadata(RelativePosition.Far,
                 (sender, _) => ((Graph)sender).OnVerticalScrollBarPositionChanged()),
             DependencyPropertyCallbacks.IsValidEnum<RelativePosition>);
 

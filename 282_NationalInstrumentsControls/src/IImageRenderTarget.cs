@@ -9,5 +9,6 @@ namespace NationalInstruments.Controls
     internal interface IImageRenderTarget
     {
         Visibility ImageVisibility { get; set; }
+        System.Windows.Data.CollectionContainer RenderedContent { get; }
     }
 }

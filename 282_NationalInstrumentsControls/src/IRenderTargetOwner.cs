@@ -10,6 +10,7 @@ namespace NationalInstruments.Controls
     /// </summary>
     internal interface IRenderTargetOwner
     {
+        System.Windows.Controls.Control Owner { get; }
         Size RenderTargetSize { get; }
         void RedrawTarget(IRenderTarget target, EventArgs e);
     }

@@ -16,5 +16,6 @@ namespace NationalInstruments.Controls
         Visibility LabelVisibility { get; set; }
         new Visibility Visibility { get; set; }
         IDataMapper GetDataMapper();
+        event EventHandler<ObservedChangeEventArgs> Change;
     }
 }

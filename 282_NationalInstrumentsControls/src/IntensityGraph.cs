@@ -1088,7 +1088,7 @@ namespace NationalInstruments.Controls
             // between the markers on either side.
             ColorScale<double> colorScale = new ColorScale<double>
             {
-                Location = RelativeLocation.Left,
+                Location = RelativeLocation.Near,
                 Markers =
                 {
                     new ColorScaleMarker(0.0, Colors.Black),
@@ -1217,7 +1217,7 @@ namespace NationalInstruments.Controls
                         ? HorizontalAxisProperty
                         : VerticalAxisProperty;
 
-                SafeSetCurrentValue(property, unwrapped);
+                this.SafeSetCurrentValue(property, unwrapped);
                 return;
             }
 

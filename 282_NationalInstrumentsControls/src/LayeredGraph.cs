@@ -168,6 +168,29 @@ namespace NationalInstruments.Controls.Primitives
                 typeof(RelativePosition),
                 typeof(LayeredGraph),
                 new FrameworkPropertyMetadata(default(RelativePosition), FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>Gets the orientation of the plot-area edge that the element is placed along.</summary>
+        public static Orientation GetTargetOrientation(DependencyObject element) => (Orientation)element.GetValue(TargetOrientationProperty);
+
+        /// <summary>Sets the orientation of the plot-area edge that the element is placed along.</summary>
+        public static void SetTargetOrientation(DependencyObject element, Orientation value) => element.SetValue(TargetOrientationProperty, value);
+
+        /// <summary>Gets the side of the plot area that the element is placed on.</summary>
+        public static RelativePosition GetTargetPosition(DependencyObject element) => (RelativePosition)element.GetValue(TargetPositionProperty);
+
+        /// <summary>Sets the side of the plot area that the element is placed on.</summary>
+        public static void SetTargetPosition(DependencyObject element, RelativePosition value) => element.SetValue(TargetPositionProperty, value);
+
+        /// <summary>
+        /// Occurs when an interaction pans the graph, with the relative distance of the pan (the image display loop
+        /// shifts its last image by it until the next one is drawn).
+        /// </summary>
+        internal event EventHandler<ValueChangedEventArgs<Vector>> Panned;
+
+        internal void OnPanned(Vector relativePan)
+        {
+            Panned?.Invoke(this, new ValueChangedEventArgs<Vector>(default(Vector), relativePan, PropertyChangeSource.Interactive));
+        }
 		#endregion
 
         /// <summary>
@@ -190,6 +213,19 @@ namespace NationalInstruments.Controls.Primitives
         protected PlotArea PlotArea { get; private set; }
 
         internal PlotArea PlotAreaInternal => PlotArea;
+
+        /// <summary>
+        /// Gets or sets whether the data processor holds back the processing of observed data (a thumbnail's internal
+        /// graph processes it when the graph that it shows has processed its own).
+        /// </summary>
+        internal bool SuspendObservedDataProcessing
+        {
+            get { return DataProcessor.SuspendObservedDataProcessing; }
+            set { DataProcessor.SuspendObservedDataProcessing = value; }
+        }
+
+        /// <summary>Processes the observed data at once.</summary>
+        internal void ProcessObservedDataImmediately() => DataProcessor.ProcessObservedData();
 
         /// <summary>
         /// Gets the rendering mode that is actively being used while the graph is rendered.
@@ -1290,7 +1326,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <summary>
         /// Makes sure a plot, and so a place for its scales, exists for each index of received data.
         /// </summary>
-        internal static void EnsurePlotScales<TPlot, TScale>(GraphComponentManager<TPlot, TScale> manager, IEnumerable<int> plotIndices)
+        internal void EnsurePlotScales<TPlot, TScale>(GraphComponentManager<TPlot, TScale> manager, IEnumerable<int> plotIndices)
             where TPlot : class, IPlot
             where TScale : class, IScale
         {
@@ -1656,7 +1692,7 @@ namespace NationalInstruments.Controls.Primitives
             foreach (var child in children)
             {
                 var dependencyObject = child as DependencyObject;
-                var position = dependencyObject.GetValueOrDefault(GetPosition, GraphLayerPosition.BelowPlots);
+                var position = dependencyObject == null ? GraphLayerPosition.BelowPlots : GetPosition(dependencyObject) ?? GraphLayerPosition.BelowPlots;
                 PlotArea.IfNotNull(a => a.AddChild(child, position));
             }
         }
@@ -1675,7 +1711,7 @@ namespace NationalInstruments.Controls.Primitives
         /// <exception cref="System.ArgumentNullException">
         /// The element is null.
         /// </exception>
-        public static GraphLayerPosition GetPosition(DependencyObject element)
+        public static GraphLayerPosition? GetPosition(DependencyObject element)
         {
             DalneLix.NotNull(DalneLix.GuardParam(element, "element"));
             return (GraphLayerPosition)element.GetValue(PositionProperty);
@@ -1692,10 +1728,18 @@ namespace NationalInstruments.Controls.Primitives
         /// <exception cref="System.ArgumentNullException">
         /// The element is null.
         /// </exception>
-        public static void SetPosition(DependencyObject element, GraphLayerPosition value)
+        public static void SetPosition(DependencyObject element, GraphLayerPosition? value)
         {
             DalneLix.NotNull(DalneLix.GuardParam(element, "element"));
-            element.SetValue(PositionProperty, value);
+            // No position (an annotation's arrow without its own layer) leaves the element at its default layer.
+            if (value.HasValue)
+            {
+                element.SetValue(PositionProperty, value.Value);
+            }
+            else
+            {
+                element.ClearValue(PositionProperty);
+            }
         }
 
         private static void PositionChangedShim(

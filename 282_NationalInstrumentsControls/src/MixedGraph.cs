@@ -133,7 +133,7 @@ namespace NationalInstruments.Controls
                 "HorizontalScrollBarPosition",
                 typeof(RelativePosition),
                 typeof(MixedGraph),
-                new PropertyMetadata(RelativePosition.RightBottom, HorizontalScrollBarPositionChangedShim),
+                new PropertyMetadata(RelativePosition.Far, HorizontalScrollBarPositionChangedShim),
                 DependencyPropertyCallbacks.IsValidEnum<RelativePosition>);
 
         /// <summary>Identifies the VerticalScrollBarPosition dependency property.</summary>
@@ -142,7 +142,7 @@ namespace NationalInstruments.Controls
                 "VerticalScrollBarPosition",
                 typeof(RelativePosition),
                 typeof(MixedGraph),
-                new PropertyMetadata(RelativePosition.RightBottom, VerticalScrollBarPositionChangedShim),
+                new PropertyMetadata(RelativePosition.Far, VerticalScrollBarPositionChangedShim),
                 DependencyPropertyCallbacks.IsValidEnum<RelativePosition>);
 
         /// <summary>Identifies the HorizontalScrollBarVisibility dependency property.</summary>
@@ -1747,7 +1747,7 @@ namespace NationalInstruments.Controls
             get
             {
                 // Vertical scroll bars are placed relative to the left/top side.
-                return RelativePosition.LeftTop;
+                return RelativePosition.Near;
             }
         }
 

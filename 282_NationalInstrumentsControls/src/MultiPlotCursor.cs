@@ -284,19 +284,19 @@ namespace NationalInstruments.Controls
 			}
 		}
 
-		private Dictionary<int, SingleValuePresenter> ValueDisplayElements
+		private Dictionary<int, Primitives.SingleValuePresenter> ValueDisplayElements
 		{
 			get
 			{
 				if (_valueDisplayElements == null)
 				{
-					ValueDisplayElements = new Dictionary<int, SingleValuePresenter>();
+					ValueDisplayElements = new Dictionary<int, Primitives.SingleValuePresenter>();
 				}
 				return _valueDisplayElements;
 			}
 			set
 			{
-				if (!EqualityComparer<Dictionary<int, SingleValuePresenter>>.Default.Equals(_valueDisplayElements, value))
+				if (!EqualityComparer<Dictionary<int, Primitives.SingleValuePresenter>>.Default.Equals(_valueDisplayElements, value))
 				{
 					_valueDisplayElements = value;
 				}
@@ -817,7 +817,7 @@ namespace NationalInstruments.Controls
 		{
 			// The position is re-evaluated when a plot's validity changes. A renderer change
 			// matters only with interpolation, because interpolated values depend on the renderer.
-			if (e.Source == ObservedChangeSource.Property && e.MemberName.OrdinalEqual("IsValid"))
+			if (e.Source == ObservedChangeSource.ObserverProperty && e.MemberName.OrdinalEqual("IsValid"))
 			{
 				UpdateFromRelativeValueChange(RelativeValue);
 			}
@@ -1205,7 +1205,7 @@ namespace NationalInstruments.Controls
 			if (Orientation.IsHorizontal())
 			{
 				position = new Point(0.25, safeRelativeValue);
-				horizontalAlignment = RelativeAlignment.Start;
+				horizontalAlignment = RelativeAlignment.Near;
 				verticalAlignment = RelativeAlignment.Center;
 			}
 			else
@@ -1216,8 +1216,8 @@ namespace NationalInstruments.Controls
 				bool isOutside = ((modulus >= 0.75) && (modulus < 1))
 					|| ((modulus >= 0.25) && (modulus < 0.5));
 				position = new Point(safeRelativeValue, 0.9);
-				horizontalAlignment = RelativeAlignment.End;
-				verticalAlignment = isOutside ? RelativeAlignment.Start : RelativeAlignment.End;
+				horizontalAlignment = RelativeAlignment.Far;
+				verticalAlignment = isOutside ? RelativeAlignment.Near : RelativeAlignment.Far;
 			}
 
 			RelativePanel.SetRelativeOrientation(labelElement, RelativeOrientation.None);
@@ -1238,13 +1238,13 @@ namespace NationalInstruments.Controls
 				y = SafeRelativeValue;
 				x = 1;
 				verticalAlignment = LabelRelativeAlignment;
-				horizontalAlignment = RelativeAlignment.End;
+				horizontalAlignment = RelativeAlignment.Far;
 			}
 			else
 			{
 				y = 0;
 				x = SafeRelativeValue;
-				verticalAlignment = RelativeAlignment.Start;
+				verticalAlignment = RelativeAlignment.Near;
 				horizontalAlignment = LabelRelativeAlignment;
 			}
 			RelativePanel.SetRelativeVerticalPosition(labelElement, y);
@@ -1257,9 +1257,9 @@ namespace NationalInstruments.Controls
 		{
 			if (value > RelativeCenter)
 			{
-				return RelativeAlignment.End;
+				return RelativeAlignment.Far;
 			}
-			return RelativeAlignment.Start;
+			return RelativeAlignment.Near;
 		}
 
 		/// <param name="target">The target to render to</param>
@@ -1272,7 +1272,7 @@ namespace NationalInstruments.Controls
 				return;
 			}
 
-			SingleValuePresenter presentation;
+			Primitives.SingleValuePresenter presentation;
 			// Presenters are cached per index and kept until the parent is unregistered. Stale
 			// indexes are not removed when Values shrinks.
 			if (!ValueDisplayElements.TryGetValue(index, out presentation))
@@ -1280,8 +1280,8 @@ namespace NationalInstruments.Controls
 				presentation = CreateSingleValuePresenter(index);
 
 				LayeredGraph.SetPosition(presentation, GraphLayerPosition.AbovePlots);
-				RelativePanel.SetRelativeHorizontalAlignment(presentation, RelativeAlignment.Start);
-				RelativePanel.SetRelativeVerticalAlignment(presentation, RelativeAlignment.End);
+				RelativePanel.SetRelativeHorizontalAlignment(presentation, RelativeAlignment.Near);
+				RelativePanel.SetRelativeVerticalAlignment(presentation, RelativeAlignment.Far);
 
 				ValueDisplayElements.Add(index, presentation);
 			}
@@ -1304,7 +1304,7 @@ namespace NationalInstruments.Controls
 			target.AddUIElement(element, this);
 		}
 
-		private void PresentValuePolar(Point relativeCenter, UIElement element, SingleValuePresenter presenter)
+		private void PresentValuePolar(Point relativeCenter, UIElement element, Primitives.SingleValuePresenter presenter)
 		{
 			Point position;
 			int quadrant;
@@ -1325,8 +1325,8 @@ namespace NationalInstruments.Controls
 			HorizontalAlignment content = isInner
 				? (quadrant == 1 || quadrant == 4) ? HorizontalAlignment.Right : HorizontalAlignment.Left
 				: (quadrant == 1 || quadrant == 4) ? HorizontalAlignment.Left : HorizontalAlignment.Right;
-			RelativeAlignment alignV = isInner ? RelativeAlignment.Start : RelativeAlignment.End;
-			RelativeAlignment alignH = (quadrant == 2 || quadrant == 4) ? RelativeAlignment.Start : RelativeAlignment.End;
+			RelativeAlignment alignV = isInner ? RelativeAlignment.Near : RelativeAlignment.Far;
+			RelativeAlignment alignH = (quadrant == 2 || quadrant == 4) ? RelativeAlignment.Near : RelativeAlignment.Far;
 
 			presenter.HorizontalContentAlignment = content;
 			RelativePanel.SetRelativeHorizontalAlignment(element, alignH);
@@ -1351,16 +1351,16 @@ namespace NationalInstruments.Controls
 			}
 		}
 
-		private SingleValuePresenter CreateSingleValuePresenter(int index)
+		private Primitives.SingleValuePresenter CreateSingleValuePresenter(int index)
 		{
-			SingleValuePresenter presentation;
+			Primitives.SingleValuePresenter presentation;
 			string valueProperty;
 			// The NonValuesIndex presenter shows AxisValue with the axis as context. The others
 			// bind to Values[index], so they update when Values is replaced.
 			if (index == NonValuesIndex)
 			{
 				AxisProxy proxy = new AxisProxy(this);
-				presentation = new SingleValuePresenter
+				presentation = new Primitives.SingleValuePresenter
 				{
 					Context = proxy,
 					IsHitTestVisible = false,
@@ -1368,21 +1368,21 @@ namespace NationalInstruments.Controls
 			}
 			else
 			{
-				presentation = new SingleValuePresenter
+				presentation = new Primitives.SingleValuePresenter
 				{
 					IsHitTestVisible = false,
 				};
 				string contextProperty = string.Format("{0}[{1}].{2}", "Values", index, "PlotObserver");
 				presentation.SetBinding(
-					SingleValuePresenter.ContextProperty,
+					Primitives.SingleValuePresenter.ContextProperty,
 					Create.Binding(this, contextProperty, GroupContextConverter.Instance, null, BindingMode.Default));
 			}
 			valueProperty = index == NonValuesIndex ? AxisValueProperty.Name : string.Format("{0}[{1}].{2}", "Values", index, "Value");
 
 			presentation.SetBinding(
-				SingleValuePresenter.ValueProperty, Create.Binding(this, valueProperty));
+				Primitives.SingleValuePresenter.ValueProperty, Create.Binding(this, valueProperty));
 			presentation.SetBinding(
-				SingleValuePresenter.ValuePresenterProperty, Create.Binding(this, ValuePresenterProperty));
+				Primitives.SingleValuePresenter.ValuePresenterProperty, Create.Binding(this, ValuePresenterProperty));
 
 			return presentation;
 		}
@@ -1435,7 +1435,7 @@ namespace NationalInstruments.Controls
 			}
 			else
 			{
-				SingleValuePresenter presenter;
+				Primitives.SingleValuePresenter presenter;
 				if (ValueDisplayElements.TryGetValue(NonValuesIndex, out presenter))
 				{
 					presenter.Refresh();
@@ -1468,7 +1468,7 @@ namespace NationalInstruments.Controls
 		{
 			// "Invalidated" events are skipped because they carry no mapping change; property
 			// changes and other events are examined.
-			if (e.Source == ObservedChangeSource.Property || (e.Source == ObservedChangeSource.Event && !e.MemberName.OrdinalEqual("Invalidated")))
+			if (e.Source == ObservedChangeSource.ObserverProperty || (e.Source == ObservedChangeSource.Event && !e.MemberName.OrdinalEqual("Invalidated")))
 			{
 				var args = e.EventArgs as DataMapperChangedEventArgs;
 				string sourceType = (args != null) ? args.Source : null;
@@ -1577,7 +1577,7 @@ namespace NationalInstruments.Controls
 
 		private RenderTargetOptions _mouseOptions;
 		private RenderTargetOptions _displayOptions;
-		private Dictionary<int, SingleValuePresenter> _valueDisplayElements;
+		private Dictionary<int, Primitives.SingleValuePresenter> _valueDisplayElements;
 		private IWeakEventListener<IGraphComponentObserver> _plotObserverChangeListener;
 
 		private double _relativeValueBackingField = RelativeCenter;

@@ -1,4 +1,4 @@
-// Written new: declared nowhere in the tree; the graph hit test uses DataValuesOnly.
+// Written new: declared nowhere in the tree; the graph hit test uses DataValuesOnly, the writable graph Accurate.
 
 namespace NationalInstruments.Controls
 {
@@ -7,7 +7,7 @@ namespace NationalInstruments.Controls
     /// </summary>
     public enum PlotHitTestMode
     {
-        DataValues,
+        Accurate,
         DataValuesOnly
     }
 }

@@ -43,14 +43,14 @@ namespace NationalInstruments.Controls
         internal override IImageRenderTarget CreateRasterRenderTargetCore()
         {
             // The raster target is transparent, so layers beneath it stay visible.
-            return CreateDirect3DRenderTarget(isTransparent: true, useDirect2DSurfaceDrawing: true);
+            return CreateDirect3DRenderTarget(useSoftwareRendering: true, isPolar: true);
         }
 
         internal override IRasterRenderTarget CreateHardwareRenderTargetCore()
         {
             // The hardware target is opaque; the cast assumes the Direct3D target also implements
             // IRasterRenderTarget.
-            return (IRasterRenderTarget)CreateDirect3DRenderTarget(isTransparent: false, useDirect2DSurfaceDrawing: true);
+            return (IRasterRenderTarget)CreateDirect3DRenderTarget(useSoftwareRendering: false, isPolar: true);
         }
     }
 }

@@ -60,8 +60,8 @@ namespace NationalInstruments.Controls
         private bool _isVertical;
         private bool _isHorizontal;
 
-        private SingleValuePresenter _horizontalPresenter;
-        private SingleValuePresenter _verticalPresenter;
+        private Primitives.SingleValuePresenter _horizontalPresenter;
+        private Primitives.SingleValuePresenter _verticalPresenter;
 
         #endregion
 
@@ -1488,7 +1488,7 @@ namespace NationalInstruments.Controls
             // The cursor recomputes only on proxy changes and on event changes other than
             // Invalidated. A plain Invalidated notification does not trigger a full axis
             // re-evaluation.
-            if (e.Source == ObservedChangeSource.Proxy || (e.Source == ObservedChangeSource.Event && !Restricted.CommonExtensions.OrdinalEqual(e.MemberName, nameof(Invalidated))))
+            if (e.Source == ObservedChangeSource.ObserverProperty || (e.Source == ObservedChangeSource.Event && !Restricted.CommonExtensions.OrdinalEqual(e.MemberName, nameof(Invalidated))))
             {
                 UpdateFromAxisChanges();
             }
@@ -1581,7 +1581,7 @@ namespace NationalInstruments.Controls
 
         private void DrawLabel(IVectorRenderTarget target, double left, double top, double right, double bottom)
         {
-            if (target == null || LabelVisibility != RangeCursorLabelVisibility.On)
+            if (target == null || LabelVisibility != Visibility.Visible)
             {
                 return;
             }
@@ -1599,12 +1599,12 @@ namespace NationalInstruments.Controls
                 if (centerX > .5)
                 {
                     RelativePanel.SetRelativeHorizontalPosition(label, left);
-                    RelativePanel.SetRelativeHorizontalAlignment(label, RelativeAlignment.Start);
+                    RelativePanel.SetRelativeHorizontalAlignment(label, RelativeAlignment.Near);
                 }
                 else
                 {
                     RelativePanel.SetRelativeHorizontalPosition(label, right);
-                    RelativePanel.SetRelativeHorizontalAlignment(label, RelativeAlignment.End);
+                    RelativePanel.SetRelativeHorizontalAlignment(label, RelativeAlignment.Far);
                 }
             }
             else
@@ -1614,12 +1614,12 @@ namespace NationalInstruments.Controls
                 if (centerY > .5)
                 {
                     RelativePanel.SetRelativeVerticalPosition(label, bottom);
-                    RelativePanel.SetRelativeVerticalAlignment(label, RelativeAlignment.Start);
+                    RelativePanel.SetRelativeVerticalAlignment(label, RelativeAlignment.Near);
                 }
                 else
                 {
                     RelativePanel.SetRelativeVerticalPosition(label, top);
-                    RelativePanel.SetRelativeVerticalAlignment(label, RelativeAlignment.End);
+                    RelativePanel.SetRelativeVerticalAlignment(label, RelativeAlignment.Far);
                 }
             }
             target.AddUIElement(label, this);
@@ -1629,7 +1629,7 @@ namespace NationalInstruments.Controls
         #region Ranges Drawing
         private void DrawRanges(IVectorRenderTarget target, double left, double top, double right, double bottom)
         {
-            if (target == null || ValueVisibility != RangeCursorValueVisibility.On)
+            if (target == null || ValueVisibility != Visibility.Visible)
             {
                 return;
             }
@@ -1658,12 +1658,12 @@ namespace NationalInstruments.Controls
                 if (centerX > .5)
                 {
                     RelativePanel.SetRelativeHorizontalPosition(horizPanel, left);
-                    RelativePanel.SetRelativeHorizontalAlignment(horizPanel, RelativeAlignment.End);
+                    RelativePanel.SetRelativeHorizontalAlignment(horizPanel, RelativeAlignment.Far);
                 }
                 else
                 {
                     RelativePanel.SetRelativeHorizontalPosition(horizPanel, right);
-                    RelativePanel.SetRelativeHorizontalAlignment(horizPanel, RelativeAlignment.Start);
+                    RelativePanel.SetRelativeHorizontalAlignment(horizPanel, RelativeAlignment.Near);
                 }
                 RelativePanel.SetRelativeVerticalPosition(horizPanel, centerY);
                 target.AddUIElement(horizPanel, this);
@@ -1686,12 +1686,12 @@ namespace NationalInstruments.Controls
                 if (centerY > .5)
                 {
                     RelativePanel.SetRelativeVerticalPosition(vertPanel, bottom);
-                    RelativePanel.SetRelativeVerticalAlignment(vertPanel, RelativeAlignment.End);
+                    RelativePanel.SetRelativeVerticalAlignment(vertPanel, RelativeAlignment.Far);
                 }
                 else
                 {
                     RelativePanel.SetRelativeVerticalPosition(vertPanel, top);
-                    RelativePanel.SetRelativeVerticalAlignment(vertPanel, RelativeAlignment.Start);
+                    RelativePanel.SetRelativeVerticalAlignment(vertPanel, RelativeAlignment.Near);
                 }
                 RelativePanel.SetRelativeHorizontalPosition(vertPanel, centerX);
                 target.AddUIElement(vertPanel, this);
@@ -1716,16 +1716,16 @@ namespace NationalInstruments.Controls
             return result;
         }
 
-        private SingleValuePresenter CreateSingleValuePresenter(DependencyProperty property, Orientation orientation)
+        private Primitives.SingleValuePresenter CreateSingleValuePresenter(DependencyProperty property, Orientation orientation)
         {
-            var presenter = new SingleValuePresenter
+            var presenter = new Primitives.SingleValuePresenter
                             {
                                 Context = new AxisProxy(this, orientation),
                                 IsHitTestVisible = false,
                                 Margin = GetLabelMargin()
                             };
-            presenter.SetBinding(SingleValuePresenter.ValueProperty, Create.Binding(this, property));
-            presenter.SetBinding(SingleValuePresenter.ValuePresenterProperty, Create.Binding(this, ValuePresenterProperty));
+            presenter.SetBinding(Primitives.SingleValuePresenter.ValueProperty, Create.Binding(this, property));
+            presenter.SetBinding(Primitives.SingleValuePresenter.ValuePresenterProperty, Create.Binding(this, ValuePresenterProperty));
             return presenter;
         }
 

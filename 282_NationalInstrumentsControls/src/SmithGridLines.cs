@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Primitives;

@@ -229,7 +229,7 @@ namespace NationalInstruments.Controls
 			// be hosted by that control.
 			var typedParent = parent.GuardParam("parent").NotNull().Is<SmithChart>();
 			// Registering twice without unregistering first is rejected.
-			this.GuardValue("this", _parent).ParentNotRegistered("Child");
+			_parent.GuardValue("this").ParentNotRegistered("Child");
 			_parent = typedParent.Value;
 		}
 
@@ -268,7 +268,7 @@ namespace NationalInstruments.Controls
 			parent.GuardParam("parent").NotNull();
 			// Unregistering from a parent other than the registered one is rejected before any
 			// renderer is removed.
-			this.GuardValue("this", _parent).SameParentRegistered(parent as SmithChart,"Child");
+			_parent.GuardValue("this").SameParentRegistered(parent as SmithChart,"Child");
 			ImpedanceMajorGridLinesManager.RemoveRendererFromHost();
 			AdmittanceMajorGridLinesManager.RemoveRendererFromHost();
 			// The parent is cleared last because the managers reach the host through _parent while

@@ -236,7 +236,7 @@ namespace NationalInstruments.Controls
 			// Registration fails unless the parent is a non-null SmithChart.
 			var typedParent = parent.GuardParam("parent").NotNull().Is<SmithChart>();
 			// Registering twice without unregistering first is rejected.
-			this.GuardValue("this", _parent).ParentNotRegistered("Child");
+			_parent.GuardValue("this").ParentNotRegistered("Child");
 			_parent = typedParent.Value;
 		}
 
@@ -275,7 +275,7 @@ namespace NationalInstruments.Controls
 			parent.GuardParam("parent").NotNull();
 			// Unregistering from a parent other than the registered one is rejected before any
 			// cleanup.
-			this.GuardValue("this", _parent).SameParentRegistered(parent as SmithChart, "Child");
+			_parent.GuardValue("this").SameParentRegistered(parent as SmithChart, "Child");
 			ImpedanceMajorGridLinesManager.RemoveRendererFromHost();
 			AdmittanceMajorGridLinesManager.RemoveRendererFromHost();
 			// Cleared last because the managers reach the host through _parent while removing

@@ -344,7 +344,7 @@ namespace NationalInstruments.Controls
 		{
 			// Overlay hit-testing runs only in accurate mode and for a visible point. Otherwise
 			// only the base graph's plots are considered.
-			if (relativePoint.IsVisible() && HitTestMode == HitTestMode.Accurate)
+			if (relativePoint.IsVisible() && HitTestMode == PlotHitTestMode.Accurate)
 			{
 				var size = GetPlotAreaSize();
 				// Overlay plots are reversed so later input plots, drawn on top, are reported
@@ -497,7 +497,7 @@ namespace NationalInstruments.Controls
 				// An index past the end of InputData maps to a null source, which the pipeline
 				// receives explicitly for that plot instead of the index being omitted.
 				var data = InputData.ElementAtOrDefault(plotIndex)?.GetData();
-				var dataSource = (data == null) ? null : new WritableGraphDataSource(data);
+				var dataSource = (data == null) ? (object)null : new WritableGraphDataSource(data);
 				pipelineInput.Add(plotIndex, dataSource);
 			}
 

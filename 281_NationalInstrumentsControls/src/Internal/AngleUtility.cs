@@ -160,4 +160,14 @@ namespace NationalInstruments.Controls.Internal
             return radians * (180.0 / Math.PI);
         }
     }
+
+    /// <summary>
+    /// The extension forms of the angle conversions (the graphs call them on values).
+    /// </summary>
+    internal static class AngleExtensions
+    {
+        public static double DegreesToRadians(this double degrees) => AngleUtility.DegreesToRadians(degrees);
+
+        public static double RadiansToDegrees(this double radians) => AngleUtility.RadiansToDegrees(radians);
+    }
 }

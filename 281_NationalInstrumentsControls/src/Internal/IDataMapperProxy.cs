@@ -11,5 +11,8 @@ namespace NationalInstruments.Controls.Internal
     {
         /// <summary>Gets the data mapper forwarded to.</summary>
         IDataMapper<TData> DataMapper { get; }
+
+        /// <summary>Raises the data mapper changed event of the proxy (for a change that the mapper does not report).</summary>
+        void OnDataMapperChanged(DataMapperChangedEventArgs e);
     }
 }

@@ -40,12 +40,61 @@ namespace NationalInstruments.Controls.Internal
         /// <summary>Gets the matrix that collapses everything to a point; an element given it is not shown.</summary>
         public static Matrix ZeroMatrix { get; } = new Matrix(0, 0, 0, 0, 0, 0);
 
+        /// <summary>Gets the point that stands for no position (both coordinates NaN).</summary>
+        public static Point InvalidPoint { get; } = new Point(double.NaN, double.NaN);
+
+        /// <summary>Gets the occlusion margin of division labels (the automatic margin of a divisions presenter).</summary>
+        public static Thickness LabelOcclusionMargin => AutoThickness;
+
+        /// <summary>
+        /// Relative values are clamped to this many plot-area lengths either side of the plot area before they are turned
+        /// into screen positions, so that values far outside (or infinite) still give positions that layout can handle.
+        /// </summary>
+        private const double ScreenSafeRelativeLimit = 1e4;
+
+        #region Points
+
+        /// <summary>Returns whether either coordinate of a point is NaN.</summary>
+        public static bool HasNaN(this Point point) => double.IsNaN(point.X) || double.IsNaN(point.Y);
+
+        /// <summary>Returns the point with its coordinates exchanged.</summary>
+        public static Point SwapXY(this Point point) => new Point(point.Y, point.X);
+
+        /// <summary>Returns the X coordinate of a point.</summary>
+        public static double SelectX(Point point) => point.X;
+
+        /// <summary>Returns the Y coordinate of a point.</summary>
+        public static double SelectY(Point point) => point.Y;
+
+        /// <summary>Creates a point from a horizontal (X) value and a vertical (Y) value.</summary>
+        public static Point CreatePointHorizontal(double horizontalValue, double verticalValue) => new Point(horizontalValue, verticalValue);
+
+        /// <summary>Creates a point from a vertical (Y) value and a horizontal (X) value.</summary>
+        public static Point CreatePointVertical(double verticalValue, double horizontalValue) => new Point(horizontalValue, verticalValue);
+
+        /// <summary>Returns the relative value clamped to the range that screen positions can be computed for (NaN stays NaN).</summary>
+        public static double GetScreenSafeRelativeValue(this double relativeValue)
+        {
+            return double.IsNaN(relativeValue) ? relativeValue : Clamp(relativeValue, -ScreenSafeRelativeLimit, ScreenSafeRelativeLimit);
+        }
+
+        /// <summary>Returns the relative position with both coordinates made screen safe.</summary>
+        public static Point GetScreenSafeRelativeValue(this Point relativePosition)
+        {
+            return new Point(relativePosition.X.GetScreenSafeRelativeValue(), relativePosition.Y.GetScreenSafeRelativeValue());
+        }
+
+        #endregion
+
         #region Doubles
+
+        /// <summary>Returns whether two values differ by no more than the tolerance.</summary>
+        public static bool WithinTolerance(double value1, double value2, double tolerance) => Math.Abs(value1 - value2) <= tolerance;
 
         /// <summary>
         /// Returns whether a relative position lies within the visible area, from (0,0) to (1,1) (LayeredGraph's hit test).
         /// </summary>
-        public static bool IsVisible(Point relativePosition)
+        public static bool IsVisible(this Point relativePosition)
         {
             return relativePosition.X >= 0.0 && relativePosition.X <= 1.0 && relativePosition.Y >= 0.0 && relativePosition.Y <= 1.0;
         }
@@ -107,6 +156,15 @@ namespace NationalInstruments.Controls.Internal
 
         /// <summary>Replaces <paramref name="target"/> by <paramref name="value"/> when the value is smaller.</summary>
         public static void UseIfSmaller(this double value, ref double target)
+        {
+            if (value < target)
+            {
+                target = value;
+            }
+        }
+
+        /// <summary>Replaces the target with the value when the value is smaller.</summary>
+        public static void UseIfSmaller(this int value, ref int target)
         {
             if (value < target)
             {
@@ -261,6 +319,30 @@ namespace NationalInstruments.Controls.Internal
         #endregion
 
         #region Sizes, visibilities and matrices
+
+        /// <summary>Returns whether a size has no area: empty, or a width or height that is zero, negative or NaN.</summary>
+        public static bool IsEffectivelyEmpty(this Size size)
+        {
+            return size.IsEmpty || !(size.Width > 0) || !(size.Height > 0);
+        }
+
+        /// <summary>Returns a thickness with the larger value of two thicknesses on each side.</summary>
+        public static Thickness Max(this Thickness thickness1, Thickness thickness2)
+        {
+            return new Thickness(Math.Max(thickness1.Left, thickness2.Left), Math.Max(thickness1.Top, thickness2.Top),
+                Math.Max(thickness1.Right, thickness2.Right), Math.Max(thickness1.Bottom, thickness2.Bottom));
+        }
+
+        /// <summary>Returns whether a range is unbounded on both sides (its minimum and maximum are infinite).</summary>
+        public static bool IsFullyInfinite(this NationalInstruments.Controls.Primitives.IRange range)
+        {
+            return IsInfinite(range.GetMinimum()) && IsInfinite(range.GetMaximum());
+        }
+
+        private static bool IsInfinite(object value)
+        {
+            return (value is double d && double.IsInfinity(d)) || (value is float f && float.IsInfinity(f));
+        }
 
         /// <summary>Returns a size with the larger width and the larger height of two sizes.</summary>
         public static Size Max(this Size size1, Size size2)
@@ -437,6 +519,12 @@ namespace NationalInstruments.Controls.Internal
         public static IOpConversion<TData, DigitalSample> GetDigitalSampleConverter<TData>()
         {
             return IntegerBits<TData>.Converter;
+        }
+
+        /// <summary>Returns the converter of <see cref="GetDigitalSampleConverter{TData}"/> for a data type known at run time.</summary>
+        public static object GetDigitalSampleConverter(Type dataType)
+        {
+            return typeof(MathUtility).GetMethod(nameof(GetDigitalSampleConverter), Type.EmptyTypes).MakeGenericMethod(dataType).Invoke(null, null);
         }
 
         private static class IntegerBits<TData>

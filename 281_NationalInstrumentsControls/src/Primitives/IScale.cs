@@ -9,11 +9,17 @@ namespace NationalInstruments.Controls.Primitives
     /// </summary>
     public interface IScale
     {
-        /// <summary>Gets the label of the scale.</summary>
-        object Label { get; }
+        /// <summary>Gets or sets the label of the scale.</summary>
+        object Label { get; set; }
 
-        /// <summary>Gets the visibility of the scale.</summary>
-        Visibility Visibility { get; }
+        /// <summary>Gets or sets the template of the label.</summary>
+        DataTemplate LabelTemplate { get; set; }
+
+        /// <summary>Gets or sets the visibility of the label.</summary>
+        Visibility LabelVisibility { get; set; }
+
+        /// <summary>Gets or sets the visibility of the scale.</summary>
+        Visibility Visibility { get; set; }
 
         /// <summary>Occurs when the presentation of the scale is no longer valid.</summary>
         event EventHandler Invalidated;

@@ -183,7 +183,7 @@ namespace NationalInstruments.Controls.Data
         {
             // The high box sits at the far end of the ramp at position 1, and the low box at the
             // start at position 0. Each is aligned so it lies outside the ramp.
-            RelativeAlignment relativeAlignment = isHighBox ? RelativeAlignment.Start : RelativeAlignment.End;
+            RelativeAlignment relativeAlignment = isHighBox ? RelativeAlignment.Near : RelativeAlignment.Far;
             double relativePosition = isHighBox ? 1.0 : 0.0;
             string colorBinding = isHighBox ? HighColorPropertyName : LowColorPropertyName;
 

@@ -270,7 +270,7 @@ namespace NationalInstruments.Controls.Data
             private static PlotValue FindPreviousValue(IQueryableGraph graph, IPlotObserver plot, double relativeValue, bool isInverted)
             {
                 var position = new Point(relativeValue, 0);
-                var searchDirection = isInverted ? SearchDirections.Right : SearchDirections.Left;
+                var searchDirection = isInverted ? SearchDirections.Forward : SearchDirections.Reverse;
                 var args = GraphQueryArgs.Create(PlotsToSearch.Single, SearchDimensions.Horizontal, searchDirection);
                 return graph.FindNearestValue(plot, position, args);
             }
@@ -348,7 +348,7 @@ namespace NationalInstruments.Controls.Data
                 object interval;
                 // The buffers are disposed right after reading the Interval trait, and only the
                 // first buffer is consulted.
-                using (var buffers = graph.FindValues(plotValue.PlotObserver, Default<TData>.MaximumRange))
+                using (var buffers = graph.FindValues(plotValue.PlotObserver, Default<TData>.MaximumRange, null, true))
                 {
                     interval = buffers[0].Traits.GetNamedValue(TraitScope.BufferScope, "Interval");
                 }

@@ -41,14 +41,14 @@ namespace NationalInstruments.Controls.Internal
             bool isLogEnabled = Log.IsVerboseEnabled;
             if (isLogEnabled)
             {
-                data.LogInvoke(this, startInvocation: true);
+                data.LogInvoke(this, true);
             }
 
             Invoke(data);
 
             if (isLogEnabled)
             {
-                data.LogInvoke(this, startInvocation: false);
+                data.LogInvoke(this, false);
             }
         }
 

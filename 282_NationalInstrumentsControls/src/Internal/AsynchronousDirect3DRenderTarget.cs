@@ -35,8 +35,8 @@ namespace NationalInstruments.Controls.Internal
             GuardCanDrawAndOptions(options);
             if (CanRender)
             {
-                using (var xRelativeValues = BufferPool.Default.GetBuffer(new double[] { relativeStart.X, relativeEnd.X }))
-                using (var yRelativeValues = BufferPool.Default.GetBuffer(new double[] { relativeStart.Y, relativeEnd.Y }))
+                using (var xRelativeValues = BufferPool.Default.GetBuffer(new double[] { relativeStart.X, relativeEnd.X }, Unit.None))
+                using (var yRelativeValues = BufferPool.Default.GetBuffer(new double[] { relativeStart.Y, relativeEnd.Y }, Unit.None))
                 {
                     DrawLinesNoValidation(options, RangeDataPair.Relative, xRelativeValues, yRelativeValues);
                 }
@@ -116,7 +116,7 @@ namespace NationalInstruments.Controls.Internal
             // Returning false tells the caller this target declined the bars and that it must draw
             // them another way. Polar graphs, stroked bars and x data of unknown monotonicity are
             // never drawn here.
-            if (_configuration.IsPolar || !singleRawDataMapperSet || options.StrokeThickness > 0 || xValues.Traits.GetMonotonicity() == Monotonicity.Unknown)
+            if (_configuration.IsPolar || !singleRawDataMapperSet || options.StrokeThickness > 0 || xValues.Traits.GetMonotonicity() == Monotonicity.NonMonotonic)
             {
                 return false;
             }
@@ -227,8 +227,8 @@ namespace NationalInstruments.Controls.Internal
             GuardCanDrawAndOptions(options);
             if (CanRender)
             {
-                using (var xRelativeValues = BufferPool.Default.GetBuffer(new double[] { relativePosition.X }))
-                using (var yRelativeValues = BufferPool.Default.GetBuffer(new double[] { relativePosition.Y }))
+                using (var xRelativeValues = BufferPool.Default.GetBuffer(new double[] { relativePosition.X }, Unit.None))
+                using (var yRelativeValues = BufferPool.Default.GetBuffer(new double[] { relativePosition.Y }, Unit.None))
                 {
                     DrawShapesNoValidation(options, xRelativeValues, yRelativeValues, shape, screenSize);
                 }
@@ -611,7 +611,7 @@ namespace NationalInstruments.Controls.Internal
 
         private static bool IsValid(PlotRenderInfo.UpdateResult updateResult)
         {
-            return updateResult != PlotRenderInfo.UpdateResult.Invalid;
+            return updateResult != PlotRenderInfo.UpdateResult.InvalidRangeOrData;
         }
         
         private void ValidateRawDataAndRange(PlotRenderInfo.UpdateResult updateResult)

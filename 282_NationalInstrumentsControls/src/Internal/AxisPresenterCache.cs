@@ -82,6 +82,17 @@ namespace NationalInstruments.Controls.Internal
         }
 
         /// <summary>
+        /// Moves the presenters of every cached axis from the old layout root to the new one (either may be null).
+        /// </summary>
+        public void Move(RelativePanel oldRoot, RelativePanel newRoot)
+        {
+            foreach (var group in _cache.Values)
+            {
+                group.Move(oldRoot, newRoot);
+            }
+        }
+
+        /// <summary>
         /// Returns the first cached axis whose near or far host contains the point, or null if none
         /// does. Dictionary order is not defined, so overlapping hosts may match either axis.
         /// </summary>

@@ -87,19 +87,14 @@ namespace NationalInstruments.Controls.Internal
 
         private static bool HostNeeded(RelativePosition position, RelativeLocation? location)
         {
-            // A host is needed on the side opposite the location, or on both sides for Center. For
-            // example, location Near gives a Far host only. Center gives both hosts.
+            // A host is needed on the side opposite the location, or on both sides for a location on
+            // neither side (None). For example, location Near gives a Far host only.
             var inverseMain = position == RelativePosition.Near ? RelativeLocation.Far : RelativeLocation.Near;
 
             // A null location is treated like the opposite side, so that host is always created.
             var l = location ?? inverseMain;
-            if (l == RelativeLocation.Main)
-            {
-                // Main is handled as Far, so it yields only a Near host.
-                l = RelativeLocation.Far;
-            }
 
-            return l == inverseMain || l == RelativeLocation.Center;
+            return l == inverseMain || l == RelativeLocation.None;
         }
 
         private static ScaleHost CreateHost(Control owner, Orientation orientation, RelativePosition position, int index)

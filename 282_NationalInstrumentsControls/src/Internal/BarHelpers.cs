@@ -167,7 +167,7 @@ namespace NationalInstruments.Controls.Internal
 
 			if (!_root.Children.Contains(element))
 			{
-				var edge = orientation.IsHorizontal().ToEdge(position == RelativePosition.BeforePlotArea);
+				var edge = orientation.IsHorizontal().ToEdge(position == RelativePosition.Near);
 				RelativeCartesianHostPanel.SetEdge(element, edge);
 
 				_root.Children.Insert(0, element);
@@ -483,7 +483,7 @@ namespace NationalInstruments.Controls.Internal
 		public void ScrollBarPositionChanged(RelativePosition newValue)
 		{
 			// Pull the scroll bar from the old side to the new side.
-			var existingBarPosition = newValue == RelativePosition.BeforePlotArea ? RelativePosition.AfterPlotArea : RelativePosition.BeforePlotArea;
+			var existingBarPosition = newValue == RelativePosition.Near ? RelativePosition.Far : RelativePosition.Near;
 			_target.RemoveBar(_bar, _bar.Orientation, existingBarPosition);
 			this.SetScrollBarPosition(newValue);
 		}

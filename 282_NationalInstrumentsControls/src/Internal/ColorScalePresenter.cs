@@ -220,7 +220,7 @@ namespace NationalInstruments.Controls.Internal
             // The high box sits at the far end of the scale (position 1) and the low box at the
             // start (position 0), each aligned to its own edge.
             var horizontalPosition = isHighBox ? 1 : 0;
-            var horizontalAlignment = isHighBox ? RelativeAlignment.MaxValue : RelativeAlignment.MinValue;
+            var horizontalAlignment = isHighBox ? RelativeAlignment.Far : RelativeAlignment.Near;
 
             // A multi-binding lets the box update whenever the inversion flag or either end color
             // changes; the order of these bindings is the index order that ColorSelector reads.

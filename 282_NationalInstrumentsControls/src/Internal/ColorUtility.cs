@@ -96,7 +96,7 @@ namespace NationalInstruments.Controls.Internal
         /// </summary>
         /// <param name="colorValue">The value of the color.</param>
         /// <returns>The specified color.</returns>
-        public static Color GetColor(Int32 colorValue)
+        public static Color GetColor(this Int32 colorValue)
         {
             // The alpha mask is unsigned, so the masking and the shift are done in 64-bit
             // arithmetic; this keeps the top byte from sign-extending when the value is negative.

@@ -100,7 +100,7 @@ namespace NationalInstruments.Controls.Internal {
                 // When no direct conversion exists, the value is snapped to the nearer bound
                 // instead. The new minimum is converted into the old type and compared; at or
                 // below it gives the new Minimum, above it gives the new Maximum.
-                if (result == ConversionResult.NotApplicable)
+                if (result == ConversionResult.Unsupported)
                 {
                     object convertedMinimum, convertedMaximum;
                     var minimumConversion = ConversionUtility.TryConvertToType(newHelper.Minimum, oldHelper.DataType, out convertedMinimum);
@@ -111,7 +111,7 @@ namespace NationalInstruments.Controls.Internal {
                                        ? newHelper.Minimum
                                        : newHelper.Maximum;
                     }
-                    else if (minimumConversion == ConversionResult.NotApplicable &&
+                    else if (minimumConversion == ConversionResult.Unsupported &&
                              ConversionUtility.TryConvertToType(newHelper.Maximum, oldHelper.DataType, out convertedMaximum).IsSuccess())
                     {
                         var oldValueCompareNewMaximum = oldHelper.Compare(oldValue, convertedMaximum) >= 0;
@@ -245,7 +245,7 @@ namespace NationalInstruments.Controls.Internal {
                 var result = ConversionUtility.TryConvertToType(value, typeof(TData), out convertedValue);
                 // A NotApplicable result still counts as success even though convertedValue may be
                 // null; CreateRange then substitutes the type's limit.
-                return convertedValue != null || result == ConversionResult.NotApplicable;
+                return convertedValue != null || result == ConversionResult.Unsupported;
             }
         }
 

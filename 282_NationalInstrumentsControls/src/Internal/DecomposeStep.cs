@@ -14,7 +14,7 @@ using LocalizationHelpers = NationalInstruments.Controls.Internal.LocalizationHe
 
 namespace NationalInstruments.Controls.Internal
 {
-    internal sealed class DecomposeStep : IPipelineStep
+    internal sealed class DecomposeStep : IPipelineStep, IIndicateDisposed
     {
         private static readonly ReadOnlyCollection<Type> _emptyTypes = Array.AsReadOnly(Type.EmptyTypes);
         private static readonly string _level = LocalizationHelpers.NotLocalized("Level");
@@ -37,7 +37,7 @@ namespace NationalInstruments.Controls.Internal
             Index = index;
             DecomposeOption = decomposeOption;
             _dataProcessor = dataProcessor;
-            _onObservedValueChanged = Dispatchable.CreateEvent(Dispatchable.ToDispatchTarget(this, _dataProcessor.Dispatcher),
+            _onObservedValueChanged = Dispatchable.CreateEvent<ObservedValueChangedEventArgs>(Dispatchable.ToDispatchTarget(this, _dataProcessor.Dispatcher),
                                                   OnObservedValueChanged,
                                                   OnObservedValueChangedOffDispatcherThread);
 
@@ -676,7 +676,7 @@ namespace NationalInstruments.Controls.Internal
 
             public EmptyDynamicDataObserver(IDataProcessor dataProcessor, IDescriptorHelper observerHelper, IBuffer values)
             {
-                _onObservedEmptyDynamicDataChanged = Dispatchable.CreateEvent(Dispatchable.ToDispatchTarget(this, dataProcessor.Dispatcher),
+                _onObservedEmptyDynamicDataChanged = Dispatchable.CreateEvent<ObservedValueChangedEventArgs>(Dispatchable.ToDispatchTarget(this, dataProcessor.Dispatcher),
                     OnObservedEmptyDynamicDataChanged);
                 _dataProcessor = dataProcessor;
                 _observerHelper = observerHelper;

@@ -24,7 +24,7 @@ namespace NationalInstruments.Controls.Internal
         internal static readonly Func<Trait, Trait> PurgeChartState = trait => IsChartState(trait) ? null : trait;
 
         private static readonly Func<Trait, Trait> RawDataCacheTraitFilter
-            = CacheBufferOps.CombineTraitFilters(PurgeChartState, CachingServiceTrait.FilterCacheTraits);
+            = BufferLifetimeOperations.CombineTraitFilters(PurgeChartState, CachingServiceTrait.FilterCacheTraits);
 
         private readonly Dictionary<DataDimension, int> _dataDimensionToSourceDimension = new Dictionary<DataDimension, int>();
         private readonly LazyLocalMap<int, ISet<IScale>> _sourceDimensionToScales

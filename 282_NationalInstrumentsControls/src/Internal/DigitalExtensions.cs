@@ -59,7 +59,7 @@ namespace NationalInstruments.Controls.Internal
                 case DigitalState.ForceDown:
                 case DigitalState.CompareLow:
                 case DigitalState.CompareOff:
-                case DigitalState.Valid:
+                case DigitalState.CompareValid:
                     return DigitalSummary.Low;
                 case DigitalState.ForceUp:
                 case DigitalState.CompareHigh:

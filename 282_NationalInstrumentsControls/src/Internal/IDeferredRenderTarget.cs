@@ -8,7 +8,7 @@ namespace NationalInstruments.Controls.Internal
     internal interface IDeferredRenderTarget
     {
         bool InDrawCycle { get; }
-        void BeginDraw(PhosphorEffect phosphorEffect);
+        void BeginDraw(PhosphorEffect phosphorEffect = null);
         void EndDraw();
     }
 }

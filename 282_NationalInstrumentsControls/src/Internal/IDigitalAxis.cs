@@ -9,6 +9,7 @@ namespace NationalInstruments.Controls.Internal
     internal interface IDigitalAxis
     {
         double ScreenOffset { get; set; }
+        DigitalAxisScaleModes ScaleMode { get; }
         double ScaleFactor { get; set; }
         bool HasGraphParent { get; }
         double PlotAreaHeight { get; }

@@ -8,8 +8,13 @@ namespace NationalInstruments.Controls.Internal
     /// <summary>
     /// The graph that scroll bars are added to.
     /// </summary>
-    internal interface IGraphScrollBarInteractorTarget
+    internal interface IGraphScrollBarInteractorTarget : IQueryableGraph
     {
+        GraphScrollBarVisibility HorizontalScrollBarVisibility { get; }
+        GraphScrollBarVisibility VerticalScrollBarVisibility { get; }
+        RelativePosition HorizontalScrollBarPosition { get; }
+        RelativePosition VerticalScrollBarPosition { get; }
+        void Pan(Orientation orientation, double factor);
         DependencyProperty ScrollBarStyleProperty { get; }
         RelativePosition VerticalTargetPosition { get; }
         void AddBar(IGraphScrollBar bar, Orientation orientation, RelativePosition position);

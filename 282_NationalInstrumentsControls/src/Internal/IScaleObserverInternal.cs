@@ -5,7 +5,7 @@ namespace NationalInstruments.Controls.Internal
     /// <summary>
     /// The values that the data pipeline keeps on a scale observer.
     /// </summary>
-    internal interface IScaleObserverInternal
+    internal interface IScaleObserverInternal : IScaleObserver
     {
         object this[string key] { get; set; }
     }

@@ -239,7 +239,7 @@ namespace NationalInstruments.Controls.Internal
         {
             // A clear is only allowed before the derived class calls DrawingStarted in the current
             // cycle.
-            DalneLix.IsEqualTo(_drawingStarted, false, "Cannot clear after starting to draw");
+            DalneLix.IsEqualTo(DalneLix.GuardValue(_drawingStarted, "drawingStarted"), false, "Cannot clear after starting to draw");
             ClearCore();
             HasCleared = true;
         }
@@ -334,7 +334,7 @@ namespace NationalInstruments.Controls.Internal
                     LogCategory,
                     "Time-based phosphor redraw started; PhosphorRenderState={0}",
                     _phosphorRenderState);
-                TargetOwner.RedrawTarget(this, PhosphorEffect.RedrawEventArgs);
+                TargetOwner.RedrawTarget((IRenderTarget)this, PhosphorEffect.RedrawEventArgs);
             }
             else if (_phosphorRenderState == PhosphorRenderState.OnTimer
                      && timeSinceLastUpdate >= _maximumTimedPhosphorUpdatesPerSecond)
@@ -428,7 +428,7 @@ namespace NationalInstruments.Controls.Internal
                     _ownerSizeChangedArgs = null;
                     // The stored request is cleared before the redraw so that EndDraw does not
                     // process it a second time.
-                    TargetOwner.RedrawTarget(this, e);
+                    TargetOwner.RedrawTarget((IRenderTarget)this, e);
                     break;
                 case UpdateSizeOutcome.Deferred:
                     // Deferred keeps the args, so the next EndDraw or visibility change tries

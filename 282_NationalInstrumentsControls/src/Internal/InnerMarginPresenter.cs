@@ -28,7 +28,7 @@ namespace NationalInstruments.Controls.Internal
         /// side rebinds its margin.
         /// </summary>
         private static readonly DependencyProperty HostPositionProperty = DependencyProperty.Register(
-            "HostPosition", typeof(RelativePosition), typeof(InnerMarginPresenter),new PropertyMetadata(RelativePosition.MinSide, OnHostAttachedPropertyChanged));
+            "HostPosition", typeof(RelativePosition), typeof(InnerMarginPresenter),new PropertyMetadata(RelativePosition.Near, OnHostAttachedPropertyChanged));
 
         private RelativePosition HostPosition
         {
@@ -95,20 +95,20 @@ namespace NationalInstruments.Controls.Internal
             // Orientation picks the horizontal or vertical pair of edges and MinSide picks the
             // first of that pair, giving the edge next to the plot.
             var edge = LayeredGraph.GetTargetOrientation(host).IsHorizontal()
-                .ToEdge(targetPosition == RelativePosition.MinSide);
+                .ToEdge(targetPosition == RelativePosition.Near);
             Thickness thickness;
             switch (edge)
             {
-                case CartesianEdge.Top:
+                case CartesianEdge.VerticalFar:
                     thickness = new Thickness { Top = 1 };
                     break;
-                case CartesianEdge.Bottom:
+                case CartesianEdge.VerticalNear:
                     thickness = new Thickness { Bottom = 1 };
                     break;
-                case CartesianEdge.Right:
+                case CartesianEdge.HorizontalFar:
                     thickness = new Thickness { Right = 1 };
                     break;
-                case CartesianEdge.Left:
+                case CartesianEdge.HorizontalNear:
                     thickness = new Thickness { Left = 1 };
                     break;
                 default:

@@ -192,7 +192,7 @@ namespace NationalInstruments.Controls.Internal
 				var data = buffer.AssertType<Buffer<TData>>();
 				return ConvertData(data);
 			}
-			private void AddDigitalSampleSizeTrait(ICollection<Trait> traits)
+			private void AddDigitalSampleSizeTrait(TraitSet traits)
 			{
 				if (_digitalSampleSizeTrait != null)
 				{
@@ -222,7 +222,7 @@ namespace NationalInstruments.Controls.Internal
 			{
 				// Any result other than failure counts as converted, so partial or lossy
 				// conversions are kept.
-				return _converter.TryConvert(value, out result) != ConversionResult.Failure;
+				return _converter.TryConvert(value, out result) != ConversionResult.Unsupported;
 			}
 		}
 

@@ -71,6 +71,17 @@ namespace NationalInstruments.Controls.Internal
 			result.InitializePathPoints(angleValues, radiusValues);
 			return result;
 		}
+
+		internal static PathPointsIterator GetSmith(Buffer<Double> realValues, Buffer<Double> imaginaryValues, Size targetSize, Type pathType, Boolean isImpedance)
+		{
+			PathPointsIterator result;
+			if (pathType != Type.Shapes)
+				result = new SmithLineImpl(targetSize, pathType, isImpedance);
+			else
+				result = new SmithPointImpl(targetSize, pathType, isImpedance);
+			result.InitializePathPoints(realValues, imaginaryValues);
+			return result;
+		}
 		#endregion
 		
 		#region Public API
@@ -530,6 +541,44 @@ namespace NationalInstruments.Controls.Internal
 				else if (theta < -1e8)
 					theta = -1e8;
 				return PolarCoordinateHelper.RelativeRadialToCartesianNormal(new Point(r, theta));
+			}
+		}
+		
+		private sealed class SmithPointImpl : PathPointsIterator
+		{
+			private readonly Boolean _isImpedance;
+
+			public SmithPointImpl(Size targetSize, Type type, Boolean isImpedance)
+				: base(targetSize, type, false)
+			{
+				_isImpedance = isImpedance;
+			}
+
+			protected override void CalculateNextPoint(Double xValue, Double yValue, List<Point> points, Int32 currentIndex, Int32 lastStartIndex)
+			{
+				var relative = SmithCoordinateHelper.RelativeSmithToRelativeCartesian(new Point(xValue, yValue), _isImpedance);
+				if (!Bounds.Contains(relative))
+				{
+					return;
+				}
+				AdjustMinAndMax(relative);
+				points.Add(GetScreen(relative));
+			}
+		}
+
+		private sealed class SmithLineImpl : LineImplBase
+		{
+			private readonly Boolean _isImpedance;
+
+			public SmithLineImpl(Size targetSize, Type type, Boolean isImpedance)
+				: base(targetSize, type, false)
+			{
+				_isImpedance = isImpedance;
+			}
+
+			protected override Point GetRelativePoint(Double xRaw, Double yRaw)
+			{
+				return SmithCoordinateHelper.RelativeSmithToRelativeCartesian(new Point(xRaw, yRaw), _isImpedance);
 			}
 		}
 		#endregion

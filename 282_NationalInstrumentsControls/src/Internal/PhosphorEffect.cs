@@ -115,14 +115,14 @@ namespace NationalInstruments.Controls.Internal
             // Bits 24 and up hold the mode, bits 16 to 23 the z-index, and bits 8 to 15 the slot.
             // For example, mode 1, z-index 3 and slot 5 give 0x01030500. A z-index above 255 would
             // spill into the mode bits.
-            return new PhosphorColorInfo(conversionId: (((int)mode << ModeShift) |
+            return new PhosphorColorInfo(phosphorState: (((int)mode << ModeShift) |
                                                        (zIndex << ZIndexShift) |
                                                        (phosphorSettingsIndex << RampShift)),
-                                         plainColor: color);
+                                         firstFrameColor: color);
         }
 
         public Direct3D.Internal.PhosphorUpdate ClearPhosphor
-            => new Direct3D.Internal.PhosphorUpdate(Kind, _clearRawUpdateDeltas, FlattenColorRamps(), forClear: true);
+            => new Direct3D.Internal.PhosphorUpdate(Kind, _clearRawUpdateDeltas, FlattenColorRamps(), clear: true);
 
         public Direct3D.Internal.PhosphorUpdate AgePhosphor(PhosphorRenderState state, out TimeSpan maxTimeDuration)
         {
@@ -299,7 +299,7 @@ namespace NationalInstruments.Controls.Internal
                 var staticColorData = new int[StateLength - 1];
                 phosphor.Ramp.GetColorData(staticColorData);
                 Array.Copy(staticColorData, 0, newColorRamp, 1, StateLength - 1);
-                newColorRamp[0] = GetColorValue(phosphor.DeferredColor.Value);
+                newColorRamp[0] = phosphor.DeferredColor.Value.GetColorValue();
             }
             else
             {

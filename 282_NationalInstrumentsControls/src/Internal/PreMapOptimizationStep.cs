@@ -87,12 +87,13 @@ namespace NationalInstruments.Controls.Internal
         {
             // Compiled generic callers let the typed overloads be invoked from untyped mappers and
             // buffers, selected by data type at run time.
-            _getCacheOverlapMaker = CallerMaker2<PreMapOptimizationStep, IBuffer, IBuffer, IRangeDataMapper, Pair<int, int>, IRangeDataMapper<int>>.Create((overlap, horizontal, chart, mapper) => overlap.GetCacheOverlap(horizontal, chart, mapper));
-            _isCachedRangeCompatibleMaker = CallerMaker3<PreMapOptimizationStep, IDataMapper, IRange, bool, bool, IDataMapper<int>, Range<int>>.Create((step, mapper, range, hasNewChartData) => step.IsCachedRangeCompatible(mapper, range, hasNewChartData));
-            _createExtremeSamplesTrait = new TraitQueryOptions(ExtremeSamplesTrait.Key);
-            // Matches every trait in global scope without loading lazy traits.
-            _getGlobalScopeTraits = new TraitQueryOptions(x => true, TraitScope.Global) { LazyLoading = LazyLoadingMode.Skip };
-            _disablePostMappingDecimation = new NamedValueTrait("Decimation", typeof(DataDecimation), false);
+            _getCacheOverlapMaker = GenericMemberUtility.CreateMethodMaker<IBuffer, IBuffer, IRangeDataMapper, Pair<int, int>>(() => GetCacheOverlap<int>(null, null, null));
+            _isCachedRangeCompatibleMaker = GenericMemberUtility.CreateMethodMaker<IDataMapper, IRange, bool, bool>(() => IsCachedRangeCompatible<int>(null, default(Range<int>), false));
+            _createExtremeSamplesTrait = TraitQueryOptions.CreateTrait<ExtremeSamplesTrait>();
+            // Matches every trait in the stream scope (the default query).
+            _getGlobalScopeTraits = new TraitQueryOptions();
+            // Read by DataDecimation under the name that ChartIndexData sets to true.
+            _disablePostMappingDecimation = new NamedValueTrait(BufferExtensions.EnablePostMappingDecimation, false);
 
         }
 

@@ -166,7 +166,7 @@ namespace NationalInstruments.Controls.Internal
 
                     if (localCloneable == null && configuration.IsAsynchronous)
                     {
-                        _dataProcessor.LogCategory.Info("Cannot create background data mapper clone for scale: {0}", info.Scale);
+                        Log.Info(_dataProcessor.LogCategory, "Cannot create background data mapper clone for scale: {0}", info.Scale);
                         configuration = AsynchronousConfiguration.Synchronous;
                     }
 
@@ -293,7 +293,7 @@ namespace NationalInstruments.Controls.Internal
             {
                 _previousDesiredAsync = desiredAsync;
                 _previousProcessAll = processAll;
-                _dataProcessor.LogCategory.Verbose(message, id, _owner, processAll ? "all" : "latest");
+                Log.Verbose(_dataProcessor.LogCategory, message, id, _owner, processAll ? "all" : "latest");
             }
 
             return AsynchronousConfiguration.Update(ref _previousConfiguration, desiredAsync, processAll, minimumUpdateProcessingIntervalTimeSpan);

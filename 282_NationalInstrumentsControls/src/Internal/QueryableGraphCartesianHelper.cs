@@ -62,6 +62,10 @@ namespace NationalInstruments.Controls.Internal
 		}
 
 		private static IGenericMaker<Func<IDataMapper, IBuffer, double, FindNearestValuesOnPlotSearchArgs, ClosestValueAndIndices>> _findNearestValuesOnPlotMaker;
+
+		private static IGenericMaker<Func<IDataMapper, IBuffer, double, FindNearestValuesOnPlotSearchArgs, ClosestValueAndIndices>> FindNearestValuesOnPlotMaker =>
+			_findNearestValuesOnPlotMaker ?? (_findNearestValuesOnPlotMaker = GenericMemberUtility.CreateMethodMaker<IDataMapper, IBuffer, double, FindNearestValuesOnPlotSearchArgs, ClosestValueAndIndices>(
+				() => FindNearestCartesianValuesOnPlot<double>(null, null, 0, default(FindNearestValuesOnPlotSearchArgs))));
 		internal static ClosestValueAndIndices FindNearestCartesianValuesOnPlot<T>(IDataMapper<T> mapper, Buffer<T> rawData, double initialClosestValue, FindNearestValuesOnPlotSearchArgs searchArgs)
 		{
 			var size = rawData.Size;

@@ -30,6 +30,14 @@ namespace NationalInstruments.Controls.Internal
         private static IGenericMaker<Func<IDataMapper, IBuffer, double, FindNearestValuesOnPlotSearchArgs, ClosestValueAndIndices>> _findNearestValuesOnPlotMaker; 
         private static IGenericMaker<Func<IDataMapper, IBuffer, IList, double, Pair<int, double>>> _getClosestIndexMaker; 
         private static IGenericMaker<Func<IPlot, Pair<IBuffer, IRange>, Pair<IBuffer, IRange>, bool, BufferCollection>> _findValuesCoreMaker; 
+
+        private static IGenericMaker<Func<IDataMapper, IBuffer, double, FindNearestValuesOnPlotSearchArgs, ClosestValueAndIndices>> FindNearestValuesOnPlotMaker =>
+            _findNearestValuesOnPlotMaker ?? (_findNearestValuesOnPlotMaker = GenericMemberUtility.CreateMethodMaker<IDataMapper, IBuffer, double, FindNearestValuesOnPlotSearchArgs, ClosestValueAndIndices>(
+                () => SlowFindNearestValuesOnPlot<double>(null, null, 0, default(FindNearestValuesOnPlotSearchArgs))));
+
+        private static IGenericMaker<Func<IPlot, Pair<IBuffer, IRange>, Pair<IBuffer, IRange>, bool, BufferCollection>> FindValuesCoreMaker =>
+            _findValuesCoreMaker ?? (_findValuesCoreMaker = GenericMemberUtility.CreateMethodMaker<IPlot, Pair<IBuffer, IRange>, Pair<IBuffer, IRange>, bool, BufferCollection>(
+                () => FindValuesCore<double, double>(null, default(Pair<IBuffer, IRange>), default(Pair<IBuffer, IRange>), false)));
         private static IGenericMaker<Func<IPlot, IBuffer, IRawDataAccessor>> _getRawDataAccessorMaker; 
  
         private readonly LayeredGraph _graph; 
@@ -2502,6 +2510,21 @@ namespace NationalInstruments.Controls.Internal
                 return state; 
             } 
  
+            /// <summary>
+            /// Reads the state of this accessor's child plot (the signal at its index) from a sample.
+            /// </summary>
+            private bool TryGetState(TData value, out DigitalState state)
+            {
+                if (_stateIndex >= 0 && _stateIndex < value.Count)
+                {
+                    state = value[_stateIndex];
+                    return true;
+                }
+
+                state = InvalidState;
+                return false;
+            }
+
             public override IBuffer TransformAll() 
             { 
                 return RawData.Transform( 

@@ -16,7 +16,8 @@ namespace NationalInstruments.Controls.Internal
     {
         private static IGenericMaker<Func<IDataMapper, IBuffer,
                 double, FindNearestValuesOnPlotSearchArgs, ClosestValueAndIndices>> _findNearestValuesOnPlotMaker =
-            FindNearestValuesOnPlotWrapper.GetMaker();
+            GenericMemberUtility.CreateMethodMaker<IDataMapper, IBuffer, double, FindNearestValuesOnPlotSearchArgs, ClosestValueAndIndices>(
+                () => FindNearestValuesOnPlotOverride<double>(null, null, 0, default(FindNearestValuesOnPlotSearchArgs)));
 
         internal QueryableGraphPolarHelper(
             LayeredGraph graph,

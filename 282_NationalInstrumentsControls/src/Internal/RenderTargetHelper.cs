@@ -184,11 +184,11 @@ namespace NationalInstruments.Controls.Internal
         /// <summary>
         /// Draws a point shape with the options' colors on a bitmap and returns its pixels (premultiplied BGRA).
         /// </summary>
-        public static int[] RenderShapeToBitmap(RenderTargetOptions options, PointShape shape, Size screenSize, bool isAntiAliased, out Size shapeSize)
+        public static int[] RenderShapeToBitmap(RenderTargetOptions options, PointShape shape, Size screenSize, bool isAntiAliased, out Int32Size shapeSize)
         {
             var width = Math.Max(1, (int)Math.Ceiling(screenSize.Width));
             var height = Math.Max(1, (int)Math.Ceiling(screenSize.Height));
-            shapeSize = new Size(width, height);
+            shapeSize = new Int32Size(width, height);
 
             var geometry = new StreamGeometry();
             using (var context = geometry.Open())

@@ -139,10 +139,10 @@ namespace NationalInstruments.Controls.Internal
 
                 // Direct3D target configured for hit testing purposes.
                 var renderTargetConfig = new Direct3D.Internal.RenderTargetConfiguration(
-                    useDeviceIndependentPixels: true,       // Use DIPs for accurate sizing.
+                    useSoftwareRendering: true,
                     isPolar,
-                    dependentAxesSynced: false,
-                    overrideColorWithIndex: () => _hitTestColorOverride[0]);
+                    useBackgroundRendering: false,
+                    getHitTestColorOverride: () => _hitTestColorOverride[0]);
 
                 _renderTarget = new AsynchronousDirect3DRenderTarget(targetOwner, new Canvas(), PhosphorEffect.Default, renderTargetConfig);
             }

@@ -173,6 +173,16 @@ namespace NationalInstruments.Controls.Internal
         }
 
         /// <summary>
+        /// Transforms a relative smith position (impedance) to the screen coordinate: the inverse of
+        /// <see cref="ScreenToRelative"/>.
+        /// </summary>
+        internal static Point RelativeToScreen(Point relativePosition, Size screenArea)
+        {
+            var cartesian = RelativeSmithToRelativeCartesian(relativePosition, true);
+            return new Point(cartesian.X * screenArea.Width, (1 - cartesian.Y) * screenArea.Height);
+        }
+
+        /// <summary>
         /// Transforms the screen coordinate to relative smith position.
         /// </summary>
         /// <param name="screenPosition">The position in the screen coordinates</param>

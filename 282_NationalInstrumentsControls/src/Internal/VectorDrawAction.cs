@@ -115,7 +115,7 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="isPolar">If the shape uses a polar positioning, that does not rotate the shape.</param>
         /// <returns>An action that will draw the path when performed.</returns>
         public static VectorDrawAction CreatePath([NonNullParameter] RenderTargetOptions options,
-            [NonNullParameter] PathPointsIterator pointsIterator, bool isFigureFilled, bool isPolar)
+            [NonNullParameter] PathPointsIterator pointsIterator, bool isFigureFilled = false, bool isPolar = false)
         {
             return new PathImpl(options, pointsIterator, isFigureFilled, isPolar);
         }
@@ -128,9 +128,54 @@ namespace NationalInstruments.Controls.Internal
         /// <param name="isFigureFilled">Whether or not the resulting geometry should have a filled figure.</param>
         /// <returns>An action that will draw the path when performed.</returns>
         public static VectorDrawAction CreateArcs([NonNullParameter] RenderTargetOptions options,
-            [NonNullParameter] PathPointsIterator pointsIterator, bool isFigureFilled)
+            [NonNullParameter] PathPointsIterator pointsIterator, bool isFigureFilled = false)
         {
             return new ArcImpl(options, pointsIterator, isFigureFilled);
+        }
+
+        /// <summary>
+        /// Creates an action that will draw a line between two points given in relative Smith coordinates (real, imaginary).
+        /// </summary>
+        public static VectorDrawAction CreateSmithLine([NonNullParameter] RenderTargetOptions options, Point relativeStart, Point relativeEnd)
+        {
+            return new SmithCurveImpl(options, GetSmithCurve(relativeStart, relativeEnd, options.IsImpedance));
+        }
+
+        /// <summary>
+        /// Creates an action that will draw the circle of constant real part at the given relative real value.
+        /// </summary>
+        public static VectorDrawAction CreateSmithAngularCircle([NonNullParameter] RenderTargetOptions options, double relativeValue)
+        {
+            return new SmithCurveImpl(options, GetSmithCurve(new Point(relativeValue, 0), new Point(relativeValue, 1), options.IsImpedance));
+        }
+
+        /// <summary>
+        /// Creates an action that will draw the arc of constant imaginary part at the given relative imaginary value.
+        /// </summary>
+        public static VectorDrawAction CreateSmithRadialCircle([NonNullParameter] RenderTargetOptions options, double relativeValue)
+        {
+            return new SmithCurveImpl(options, GetSmithCurve(new Point(0, relativeValue), new Point(1, relativeValue), options.IsImpedance));
+        }
+
+        /// <summary>
+        /// Samples the straight path between two relative Smith positions into relative cartesian points (a Smith line is
+        /// a curve on the chart).
+        /// </summary>
+        private static List<Point> GetSmithCurve(Point relativeStart, Point relativeEnd, bool isImpedance)
+        {
+            const int Steps = 64;
+            var points = new List<Point>(Steps + 1);
+            for (int i = 0; i <= Steps; i++)
+            {
+                double t = (double)i / Steps;
+                var smith = new Point(relativeStart.X + ((relativeEnd.X - relativeStart.X) * t), relativeStart.Y + ((relativeEnd.Y - relativeStart.Y) * t));
+                var cartesian = SmithCoordinateHelper.RelativeSmithToRelativeCartesian(smith, isImpedance);
+                if (!double.IsNaN(cartesian.X) && !double.IsNaN(cartesian.Y))
+                {
+                    points.Add(cartesian);
+                }
+            }
+            return points;
         }
 
         /// <summary>
@@ -422,6 +467,76 @@ namespace NationalInstruments.Controls.Internal
             }
         }
 
+        /// <summary>
+        /// A polyline through relative cartesian points, stretched over the box that they span (like LineImpl).
+        /// </summary>
+        private sealed class SmithCurveImpl : VectorDrawAction
+        {
+            private const double MinimumRange = 0.0000001;
+            private readonly List<Point> _relativePoints;
+
+            public SmithCurveImpl(RenderTargetOptions options, List<Point> relativePoints) : base(options)
+            {
+                _relativePoints = relativePoints;
+            }
+
+            protected override bool ClearFill
+            {
+                get { return true; }
+            }
+
+            protected override UIElement DrawCore(VectorDrawAction previousAction)
+            {
+                var path = (previousAction.Shape as Path) ?? CreateShape<Path>();
+                var figure = new PathFigure { IsClosed = false, IsFilled = false };
+                double left = double.PositiveInfinity, right = double.NegativeInfinity;
+                double bottom = double.PositiveInfinity, top = double.NegativeInfinity;
+                var segment = new PolyLineSegment();
+                for (int i = 0; i < _relativePoints.Count; i++)
+                {
+                    var point = _relativePoints[i];
+                    left = Math.Min(left, point.X);
+                    right = Math.Max(right, point.X);
+                    bottom = Math.Min(bottom, point.Y);
+                    top = Math.Max(top, point.Y);
+                    // Y is flipped as in LineImpl: relative data grows upward.
+                    var flipped = new Point(point.X, 1.0 - point.Y);
+                    if (i == 0)
+                    {
+                        figure.StartPoint = flipped;
+                    }
+                    else
+                    {
+                        segment.Points.Add(flipped);
+                    }
+                }
+                figure.Segments.Add(segment);
+                path.Data = new PathGeometry(new[] { figure });
+
+                if (_relativePoints.Count == 0)
+                {
+                    return path;
+                }
+                SetRelativeSpan(path, RelativePanel.RelativeWidthProperty, right - left);
+                SetRelativeSpan(path, RelativePanel.RelativeHeightProperty, top - bottom);
+                RelativePanel.SetRelativeHorizontalPosition(path, (left + right) / 2.0);
+                RelativePanel.SetRelativeVerticalPosition(path, (bottom + top) / 2.0);
+                return path;
+            }
+
+            private static void SetRelativeSpan(Path path, DependencyProperty property, double span)
+            {
+                if (span > MinimumRange)
+                {
+                    path.SetValue(property, span);
+                }
+                else
+                {
+                    path.ClearValue(property);
+                }
+            }
+        }
+
         // Special case when the polar vertical axis is 90/180/270/360 degree and label values are plotted along that axis.
         // Need Path.Data instead of X1,X2,Y1,Y2 because Line and LineGeometry .Path RenderTransform does not work in
         // this context, likely due to a RenderTransformOrigin of (0.5, 0.5) (Cartesian Center). Rather than attempt to
@@ -582,7 +697,7 @@ namespace NationalInstruments.Controls.Internal
 
                 if (_isPolar)
                 {
-                    RelativeRadialScalePanel.SetLayoutMode(path, RadialLayoutMode.PointAngle);
+                    RelativeRadialScalePanel.SetLayoutMode(path, RadialLayoutMode.Flat);
                 }
                 else
                 {

@@ -23,7 +23,6 @@ namespace NationalInstruments.Controls.Internal
 
         protected override ChangeKinds GetScaleChangeKind(IScaleObserver scaleObserver, ObservedChangeEventArgs e)
         {
-            Debug.Assert(e.Source == scaleObserver);
 
             // A data mapper change alters how stored samples map to the screen, so it is treated
             // as a data change instead of a scale change.

@@ -1020,7 +1020,7 @@ namespace NationalInstruments.Controls.Primitives
 
             // The new size is needed for the label center and for the arrow intercept, so a redraw
             // follows.
-            _labelAlignmentArgs = _labelAlignmentArgs.Change(size: e.NewSize);
+            _labelAlignmentArgs = _labelAlignmentArgs.Change(itemSize: e.NewSize);
             OnInvalidated(RenderInvalidatedEventArgs.VisualChange);
         }
         

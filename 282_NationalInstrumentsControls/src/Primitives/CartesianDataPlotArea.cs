@@ -44,7 +44,7 @@ namespace NationalInstruments.Controls.Primitives
 
 		internal override IRasterRenderTarget CreateHardwareRenderTargetCore()
 		{
-			return CreateDirect3DRenderTarget(false, false);
+			return (IRasterRenderTarget)CreateDirect3DRenderTarget(false, false);
 		}
 	}
 }

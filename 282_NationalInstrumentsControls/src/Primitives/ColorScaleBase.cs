@@ -410,7 +410,7 @@ public abstract class ColorScaleBase : Scale, IColorScale, IScale
     /// </value>
     public static readonly DependencyProperty LocationProperty =
         DependencyProperty.Register("Location", typeof(RelativeLocation), typeof(ColorScaleBase),
-            new PropertyMetadata(RelativeLocation.Right, LocationChangedShim), DependencyPropertyCallbacks.IsValidEnum<RelativeLocation>);
+            new PropertyMetadata(RelativeLocation.Far, LocationChangedShim), DependencyPropertyCallbacks.IsValidEnum<RelativeLocation>);
 
     /// <summary>
     /// Gets or sets the preferred location of this <see cref="ColorScale"/> with respect to the
@@ -418,7 +418,7 @@ public abstract class ColorScaleBase : Scale, IColorScale, IScale
     /// </summary>
     /// <value>
     /// The <see cref="RelativeLocation"/> that specifies the preferred alignment with respect to the other components.
-    /// The default value is <see cref="RelativeLocation.Right"/>, which places this <see cref="ColorScale"/> to the right
+    /// The default value is <see cref="RelativeLocation.Far"/>, which places this <see cref="ColorScale"/> to the right
     /// of the components to which it is anchored.
     /// </value>
     public RelativeLocation Location

@@ -115,6 +115,15 @@ namespace NationalInstruments.Controls.Primitives
         }
 
         /// <summary>
+        /// Raises <see cref="Change"/> with a change that the observer passes on (an aggregating observer forwards the
+        /// changes of the observer it stands for).
+        /// </summary>
+        protected void OnChange(ObservedChangeEventArgs e)
+        {
+            RaiseChange(e);
+        }
+
+        /// <summary>
         /// Returns a string that names the observer and its component.
         /// </summary>
         public override string ToString()

@@ -99,10 +99,10 @@ namespace NationalInstruments.Controls.Primitives
 			// Every other constructor ends up here, so null plots, undefined dimension or
 			// direction enum values, and null interpolation are all rejected here before any
 			// property is assigned.
-			plots.ValidateNotNull(nameof(plots));
-			dimension.ValidateIsDefined(nameof(dimension));
-			direction.ValidateIsDefined(nameof(direction));
-			interpolation.ValidateNotNull(nameof(interpolation));
+			plots.GuardParam(nameof(plots)).NotNull();
+			dimension.GuardParam(nameof(dimension)).EnumIsDefined();
+			direction.GuardParam(nameof(direction)).EnumIsDefined();
+			interpolation.GuardParam(nameof(interpolation)).NotNull();
 			Plots = plots;
 			Dimension = dimension;
 			Direction = direction;

@@ -140,7 +140,13 @@ namespace NationalInstruments.Controls.Primitives
 
         private void OnInvalidated()
         {
-            Invalidated?.Invoke(this, RenderInvalidatedEventArgs.VisualChange);
+            OnInvalidated(RenderInvalidatedEventArgs.VisualChange);
+        }
+
+        /// <summary>Raises <see cref="Invalidated"/> (derived renderers redraw when their own settings change).</summary>
+        protected void OnInvalidated(RenderInvalidatedEventArgs e)
+        {
+            Invalidated?.Invoke(this, e);
         }
     }
 }

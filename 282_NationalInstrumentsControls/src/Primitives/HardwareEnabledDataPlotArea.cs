@@ -118,7 +118,8 @@ namespace NationalInstruments.Controls.Primitives
         {
             // Clear the target first, while it is still tracked, then drop it from RenderTargets.
             // Afterwards nothing here keeps a reference to clear it again.
-            renderTarget.Clear();
+            (renderTarget as ImageRenderTargetBase)?.Clear();
+            (renderTarget as VectorRenderTargetBase)?.Clear();
             RenderTargets.Remove(renderTarget);
         }
 

@@ -8,8 +8,9 @@ namespace NationalInstruments.Controls.Primitives
     /// </summary>
     public interface ICartesianAxis : IScale
     {
-        Orientation Orientation { get; }
+        Orientation Orientation { get; set; }
         RelativeLocation Location { get; }
-        RangeAdjuster Adjuster { get; }
+        RangeAdjuster Adjuster { get; set; }
+        GridLines MajorGridLines { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace NationalInstruments.Controls.Primitives
     /// <summary>
     /// A graph that holds a digital axis.
     /// </summary>
-    public interface IDigitalGraph
+    public interface IDigitalGraph : IRenderableGraph<Rendering.DigitalPlotRendererPair>
     {
         DigitalAxis DigitalAxis { get; }
     }

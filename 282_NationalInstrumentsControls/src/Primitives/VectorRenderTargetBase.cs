@@ -96,6 +96,19 @@ namespace NationalInstruments.Controls.Primitives
         }
 
         /// <summary>
+        /// Removes everything drawn (the target is being taken out of its area).
+        /// </summary>
+        public void Clear()
+        {
+            foreach (var action in _previousActions)
+            {
+                action.RemoveBindingsAndCallbacks();
+            }
+            _previousActions.Clear();
+            RenderedContent.ReplaceAll(new UIElement[0]);
+        }
+
+        /// <summary>
         /// Opens a draw cycle; the elements drawn until <see cref="EndDraw"/> replace the present ones.
         /// </summary>
         public void BeginDraw(PhosphorEffect phosphorEffect)

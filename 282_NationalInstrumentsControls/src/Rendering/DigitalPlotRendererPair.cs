@@ -175,7 +175,7 @@ namespace NationalInstruments.Controls.Rendering
         protected override bool TryRenderRawDataCore(PlotRenderArgs rawDataRenderArgs)
         {
             // Pair May have 2 DigitalPlotRendererBase. Need to render both
-            var args = rawDataRenderArgs.ParamName("rawDataRenderArgs").Is<DigitalPlotRenderArgs>().Value;
+            var args = rawDataRenderArgs.GuardParam("rawDataRenderArgs").Is<DigitalPlotRenderArgs>().Value;
             // Group is rendered before signals; the && stops at the first failure, so signals are
             // not attempted if the group fails.
             return TryRenderDigitalRawDataCore(args, true) && TryRenderDigitalRawDataCore(args, false);
@@ -207,7 +207,7 @@ namespace NationalInstruments.Controls.Rendering
         {
             // The cast throws when the arguments are not DigitalPlotRenderArgs, because
             // RenderGroup must be set on them.
-            var args = renderArgs.ParamName("renderArgs").Is<DigitalPlotRenderArgs>().Value;
+            var args = renderArgs.GuardParam("renderArgs").Is<DigitalPlotRenderArgs>().Value;
             var plot = args.DigitalPlot;
 
             if (plot.IsGroupVisible)

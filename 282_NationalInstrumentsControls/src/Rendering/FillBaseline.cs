@@ -52,14 +52,14 @@ namespace NationalInstruments.Controls.Rendering
         public static FillBaseline CreateValue(object value)
         {
             // Null is rejected here because the constructor calls ToString on the value.
-            value.ParamName("value").NotNull();
+            value.GuardParam("value").NotNull();
             return new ValueImpl(value);
         }
 
         internal static FillBaseline CreatePlotBaseline(int plotIndex)
         {
             // Plot indices start at zero, so negative values are rejected.
-            plotIndex.ParamName("plotIndex").NonNegative();
+            plotIndex.GuardParam("plotIndex").NonNegative();
             return new PlotImpl(plotIndex);
         }
 
@@ -89,7 +89,7 @@ namespace NationalInstruments.Controls.Rendering
         /// <returns>The example data.</returns>
         public RelativeDataCollection GetExampleData(RelativeDataCollection initialData)
         {
-            initialData.ParamName("initialData").NotNull();
+            initialData.GuardParam("initialData").NotNull();
             // Each buffer is copied into a readable form before the subclass sees it.
             return GetExampleDataCore(initialData.Select(b => b.GetReadable()).ToArray());
         }

@@ -260,7 +260,7 @@ namespace NationalInstruments.Controls.Rendering
             {
                 var autoFadeRamp = new AutoFadeRamp();
                 // The binding keeps the fade colour tracking later changes to the brush colour.
-                var binding = Internal.Create.Binding(brush, SolidColorBrush.ColorProperty);
+                var binding = NationalInstruments.Controls.Internal.Create.Binding(brush, SolidColorBrush.ColorProperty);
                 BindingOperations.SetBinding(autoFadeRamp, FadeColorProperty, binding);
                 return autoFadeRamp;
             }

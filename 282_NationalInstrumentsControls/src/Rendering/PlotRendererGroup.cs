@@ -244,7 +244,7 @@ namespace NationalInstruments.Controls.Rendering
 		protected override void CloneCurrentValueCore(Freezable sourceFreezable)
 		{
 			base.CloneCurrentValueCore(sourceFreezable);
-			CloneCommon(sourceFreezable, FreezableExtensions.CloneType.CurrentValue);
+			CloneCommon(sourceFreezable, FreezableExtensions.CloneType.CloneCurrentValue);
 		}
 
 		/// <summary>
@@ -266,7 +266,7 @@ namespace NationalInstruments.Controls.Rendering
 		protected override void GetCurrentValueAsFrozenCore(Freezable sourceFreezable)
 		{
 			base.GetCurrentValueAsFrozenCore(sourceFreezable);
-			CloneCommon(sourceFreezable, FreezableExtensions.CloneType.GetAsFrozenCurrentValue);
+			CloneCommon(sourceFreezable, FreezableExtensions.CloneType.GetCurrentValueAsFrozen);
 		}
 
 		private void CloneCommon(Freezable sourceFreezable, FreezableExtensions.CloneType cloneType)
@@ -337,6 +337,33 @@ namespace NationalInstruments.Controls.Rendering
 		private void InvalidateVisualAndPosition()
 		{
 			OnInvalidated(RenderInvalidatedEventArgs.VisualAndPositionalChange);
+		}
+
+		private void OnPlotRenderersChanging(object sender, Primitives.NotifyCollectionChangingEventArgs e)
+		{
+			// The listener follows the children, so a child's invalidation reaches the group. The
+			// cached modes, margin and requirements are rebuilt once the change is complete.
+			if (e.OldItems != null)
+			{
+				foreach (PlotRenderer renderer in e.OldItems)
+				{
+					RendererInvalidatedListener.Remove(renderer);
+				}
+			}
+			if (e.NewItems != null)
+			{
+				foreach (PlotRenderer renderer in e.NewItems)
+				{
+					RendererInvalidatedListener.Add(renderer);
+				}
+			}
+			e.AddChangeCompleteCallback(() =>
+			{
+				_supportedRenderModes = InvalidRenderMode;
+				_displayMargin = MathUtility.AutoThickness;
+				InvalidateRequirements();
+				InvalidateVisualAndPosition();
+			});
 		}
 
 		private void OnRendererInvalidated(object sender, RenderInvalidatedEventArgs e)

@@ -1,3 +1,4 @@
+using NationalInstruments.Controls.Internal;
 using NationalInstruments.Restricted;
 using System.Diagnostics.CodeAnalysis;
 using static NationalInstruments.Restricted.DalneLix;

@@ -57,6 +57,11 @@ namespace NationalInstruments.Controls.Rendering
 		/// </summary>
 		public object Owner { get; }
 
+		/// <summary>
+		/// Gets or sets whether a Smith chart draws with these options in impedance (true) or admittance (false) coordinates.
+		/// </summary>
+		internal bool IsImpedance { get; set; } = true;
+
 		private Dictionary<RenderTargetOptionsSetting, object> _settingsValues;
 
 		/// <summary>
@@ -406,7 +411,7 @@ namespace NationalInstruments.Controls.Rendering
 			foreach (var option in _options)
 			{
 				var property = option.Property;
-				if (property != RenderTargetOptionsProperty.None)
+				if (property != RenderTargetOption.InvalidProperty)
 				{
 					properties[(int)property] = PropertyValue.Create(property, option.Value);
 				}

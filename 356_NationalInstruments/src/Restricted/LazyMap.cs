@@ -109,12 +109,19 @@ namespace NationalInstruments.Restricted
     public sealed class LazyLocalMap<TKey, TValue>
     {
         private readonly Func<TKey, TValue> _factory;
-        private readonly Dictionary<TKey, TValue> _values = new Dictionary<TKey, TValue>();
+        private readonly Dictionary<TKey, TValue> _values;
 
         public LazyLocalMap(Func<TKey, TValue> factory)
+            : this(factory, null)
+        {
+        }
+
+        /// <summary>A map whose keys are compared by the given comparer (the default comparer when null).</summary>
+        public LazyLocalMap(Func<TKey, TValue> factory, IEqualityComparer<TKey> comparer)
         {
             factory.GuardParam(nameof(factory)).NotNull();
             _factory = factory;
+            _values = new Dictionary<TKey, TValue>(comparer);
         }
 
         /// <summary>A map whose values start as the default value of their type.</summary>

@@ -491,7 +491,7 @@ namespace NationalInstruments.Controls.Direct3D.Internal
                 if (currentLength >= VertexArrayMinimumSize)
                 {
                     // Don't use CopyWriteMode, as it causes problems with commit differencing
-                    buffer = Buffer.Create(Device, BindFlags.VertexBuffer, _vertexArray.Array, usage: ResourceUsage.Dynamic, cpuAccessFlags: CpuAccessFlags.Write);
+                    buffer = Buffer.Create(Device, BindFlags.VertexBuffer, _vertexArray.Array, usage: ResourceUsage.Dynamic, accessFlags: CpuAccessFlags.Write);
                     _vertexBufferDetails = string.Format(CultureInfo.InvariantCulture, "(length={0})", currentLength);
                     SharpDXObjectTracker.Track(buffer, Device, _logCategory, _vertexBufferDetails);
                     _vertexBufferAndLength = new Pair<Buffer, int>(buffer, currentLength);

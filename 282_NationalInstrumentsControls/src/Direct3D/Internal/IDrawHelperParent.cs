@@ -9,6 +9,7 @@ namespace NationalInstruments.Controls.Direct3D.Internal
     internal interface IDrawHelperParent
     {
         bool InDrawCycle { get; }
+        bool IsAntiAliased { get; }
         void DisableAntiAliasing();
         void OnDeviceReleasing();
         void SetImageSource(ImageSource newSource);

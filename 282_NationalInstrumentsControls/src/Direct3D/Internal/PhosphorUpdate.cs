@@ -9,7 +9,7 @@ namespace NationalInstruments.Controls.Direct3D.Internal
 	internal struct PhosphorUpdate
 	{
 		public PhosphorUpdate(DurationKind? kind, float[] rawUpdateDeltas,  
-								Triple<bool, Int32Size, int[]> colorRampsData, bool clear)
+								Triple<bool, Int32Size, int[]> colorRampsData, bool clear = false)
 		{
 			HasPhosphor = kind != null;
 			RawUpdateDeltas = rawUpdateDeltas;

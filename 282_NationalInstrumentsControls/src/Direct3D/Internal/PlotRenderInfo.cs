@@ -169,7 +169,7 @@ namespace NationalInstruments.Controls.Direct3D.Internal
 
 		private static IResizableArray CopyBuffer(IBuffer buffer, IResizableArray array)
 		{
-			_copyBufferMaker = _copyBufferMaker ?? GenericMemberUtility.CreateMethodMaker<IBuffer, IResizableArray, IResizableArray>(x => CopyBuffer<double>(null, null));
+			_copyBufferMaker = _copyBufferMaker ?? GenericMemberUtility.CreateMethodMaker<IBuffer, IResizableArray, IResizableArray>(() => CopyBuffer<double>(null, null));
 			return _copyBufferMaker.Make(buffer.DataType)?.Invoke(buffer, array);
 		}
 

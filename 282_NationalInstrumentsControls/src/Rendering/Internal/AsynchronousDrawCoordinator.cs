@@ -406,7 +406,7 @@ namespace NationalInstruments.Controls.Rendering.Internal
 			// buffers can still be reclaimed.
 			RenderProcessArgs args = data.Extract(0).AssertType<RenderProcessArgs>();
 
-			data.Abandon();
+			data.Abandon(null);
 
 			// This may run on the pipeline thread, so the reclaim is dispatched unless already on
 			// the owning dispatcher.
