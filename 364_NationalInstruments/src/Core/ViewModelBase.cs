@@ -37,6 +37,19 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets the view this view model is bound to (set by <see cref="BindToView"/>).
+        /// </summary>
+        public PlatformVisual View { get; private set; }
+
+        /// <summary>
+        /// Binds the view model to a view; overrides register their view-specific handlers after calling this.
+        /// </summary>
+        public virtual void BindToView(PlatformVisual view)
+        {
+            View = view;
+        }
+
+        /// <summary>
         /// Raises PropertyChanged for the named property.
         /// </summary>
         protected virtual void NotifyPropertyChanged([CallerMemberName] string propertyName = null)

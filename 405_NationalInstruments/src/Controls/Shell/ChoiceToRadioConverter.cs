@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using NationalInstruments.Core;
+using NationalInstruments.Core.ValueConverters;
 
 namespace NationalInstruments.Controls.Shell
 {

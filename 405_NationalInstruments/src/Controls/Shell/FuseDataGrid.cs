@@ -1,11 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.Controls.Dialogs;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.Threading;
 
 namespace NationalInstruments.Controls.Shell
 {

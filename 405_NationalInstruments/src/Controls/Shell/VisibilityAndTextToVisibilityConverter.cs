@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.Controls.Dialogs;
 using System.Windows;
 using System.Windows.Data;
 

@@ -1,0 +1,9 @@
+namespace NationalInstruments.Controls.Shell
+{
+    /// <summary>
+    /// A data grid for the shell's panes and dialogs.
+    /// </summary>
+    public class DataGrid : System.Windows.Controls.DataGrid
+    {
+    }
+}

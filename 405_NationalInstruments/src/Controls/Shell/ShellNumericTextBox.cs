@@ -1,0 +1,153 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using NationalInstruments.Controls.Primitives;
+
+namespace NationalInstruments.Controls.Shell
+{
+    /// <summary>
+    /// A numeric text box for the shell's panes whose value is of whatever numeric type is given to it (a command binds
+    /// an int, a double, a uint...). The text shows the value; an edit is committed on Enter or when the box loses the
+    /// keyboard focus, parsed as the value's type (else the range's, else double) and clipped to the
+    /// <see cref="Range"/>; Escape restores the text of the value.
+    /// </summary>
+    public class ShellNumericTextBox : TextBox
+    {
+        /// <summary>
+        /// Identifies the Value property.
+        /// </summary>
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(
+            "Value",
+            typeof(object),
+            typeof(ShellNumericTextBox),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (sender, e) => ((ShellNumericTextBox)sender).OnValueChanged()));
+
+        /// <summary>
+        /// Identifies the Range property: a <see cref="IRange"/> (a Range of the value's type) or null for no limits.
+        /// </summary>
+        public static readonly DependencyProperty RangeProperty = DependencyProperty.Register(
+            "Range",
+            typeof(object),
+            typeof(ShellNumericTextBox),
+            new PropertyMetadata(null, (sender, e) => ((ShellNumericTextBox)sender).OnRangeChanged()));
+
+        /// <summary>
+        /// Raised when the value has changed.
+        /// </summary>
+        public event EventHandler ValueChanged;
+
+        /// <summary>
+        /// Gets or sets the value.
+        /// </summary>
+        public object Value
+        {
+            get { return GetValue(ValueProperty); }
+            set { SetValue(ValueProperty, value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the range the value is clipped to.
+        /// </summary>
+        public object Range
+        {
+            get { return GetValue(RangeProperty); }
+            set { SetValue(RangeProperty, value); }
+        }
+
+        /// <inheritdoc />
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                CommitText();
+                e.Handled = true;
+            }
+            else if (e.Key == Key.Escape)
+            {
+                ShowValue();
+                e.Handled = true;
+            }
+            base.OnKeyDown(e);
+        }
+
+        /// <inheritdoc />
+        protected override void OnLostKeyboardFocus(KeyboardFocusChangedEventArgs e)
+        {
+            CommitText();
+            base.OnLostKeyboardFocus(e);
+        }
+
+        private void OnValueChanged()
+        {
+            ShowValue();
+            ValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void OnRangeChanged()
+        {
+            var clipped = Clip(Value);
+            if (!Equals(clipped, Value))
+            {
+                SetCurrentValue(ValueProperty, clipped);
+            }
+        }
+
+        private void ShowValue()
+        {
+            var formattable = Value as IFormattable;
+            Text = formattable != null ? formattable.ToString(null, CultureInfo.CurrentCulture) : Value?.ToString() ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Parses the text as the value's type; text that does not parse restores the text of the value.
+        /// </summary>
+        private void CommitText()
+        {
+            var range = Range as IRange;
+            var valueType = Value?.GetType() ?? range?.DataType ?? typeof(double);
+            object parsed;
+            try
+            {
+                parsed = Convert.ChangeType(Text.Trim(), valueType, CultureInfo.CurrentCulture);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException)
+            {
+                ShowValue();
+                return;
+            }
+
+            parsed = Clip(parsed);
+            if (Equals(parsed, Value))
+            {
+                ShowValue();
+            }
+            else
+            {
+                SetCurrentValue(ValueProperty, parsed);
+            }
+        }
+
+        /// <summary>
+        /// Clips a value to the range when both are of one comparable type.
+        /// </summary>
+        private object Clip(object value)
+        {
+            var range = Range as IRange;
+            var comparable = value as IComparable;
+            if (range == null || comparable == null || range.DataType != value.GetType())
+            {
+                return value;
+            }
+
+            var minimum = range.GetMinimum();
+            var maximum = range.GetMaximum();
+            if (comparable.CompareTo(minimum) < 0)
+            {
+                return minimum;
+            }
+            return comparable.CompareTo(maximum) > 0 ? maximum : value;
+        }
+    }
+}
