@@ -14,6 +14,18 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 		/// </summary>
 		private Utility.WeakEventListener<ParseErrorTagger, EventArgs> documentParseDataChangedWeakEventListener;
 
+		/// <summary>
+		/// Tags the errors of the document's parse data, and again each time the parse data changes.
+		/// </summary>
+		public ParseErrorTagger(ICodeDocument document) : base("ParseError", null, document, true) {
+			if (document == null)
+				throw new ArgumentNullException(nameof(document));
+			this.documentParseDataChangedWeakEventListener = new Utility.WeakEventListener<ParseErrorTagger, EventArgs>(this,
+				(tagger, sender, e) => tagger.OnDocumentParseDataChanged(sender, e), listener => document.ParseDataChanged -= listener.OnEvent);
+			document.ParseDataChanged += this.documentParseDataChangedWeakEventListener.OnEvent;
+			this.UpdateTaggedRanges();
+		}
+
 		private void OnDocumentParseDataChanged(object sender, EventArgs e) {
 			this.UpdateTaggedRanges();
 		}

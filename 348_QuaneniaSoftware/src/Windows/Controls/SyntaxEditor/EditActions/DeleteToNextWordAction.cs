@@ -4,7 +4,6 @@ using QuaneniaSoftware.Text.Implementation;
 using QuaneniaSoftware.Text.Parsing;
 using QuaneniaSoftware.Text.Utility;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Utility;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Controls;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Utility;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Commands;
 using QuaneniaSoftware.Text.Analysis;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {

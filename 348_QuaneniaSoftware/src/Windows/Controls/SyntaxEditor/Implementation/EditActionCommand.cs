@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Commands;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 

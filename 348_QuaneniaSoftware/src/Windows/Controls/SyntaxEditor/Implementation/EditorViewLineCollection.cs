@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using QuaneniaSoftware.Text;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation.Rendering;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media.TextFormatting;
 using QuaneniaSoftware.Text;
+using TextRange = QuaneniaSoftware.Text.TextRange;
 using QuaneniaSoftware.Text.Tagging;
 using QuaneniaSoftware.Text.Utility;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;

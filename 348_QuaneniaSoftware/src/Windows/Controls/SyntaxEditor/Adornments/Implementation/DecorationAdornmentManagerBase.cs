@@ -4,8 +4,6 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.Implementati
 	using QuaneniaSoftware.Compatibility;
 	using QuaneniaSoftware.Text;
 	using QuaneniaSoftware.Text.Tagging;
-	using QuaneniaSoftware.Utilities;
-	using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Threading;
 
 	/// <summary>
 	/// Represents a base implementation for adornment managers supporting decoration tags.

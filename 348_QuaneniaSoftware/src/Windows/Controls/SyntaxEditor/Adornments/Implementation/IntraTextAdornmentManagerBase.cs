@@ -1,6 +1,5 @@
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.Implementation {
 	using QuaneniaSoftware.Text.Tagging;
-	using QuaneniaSoftware.Utilities;
 
 	/// <summary>
 	/// Represents a base implementation for adornment managers supporting intra-text tags.

@@ -2,7 +2,6 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.Implementati
 	using System;
 	using QuaneniaSoftware.Compatibility;
 	using QuaneniaSoftware.Text.Tagging;
-	using QuaneniaSoftware.Utilities;
 	using System.Windows;
 	using System.Windows.Media;
 	using System.Windows.Shapes;

@@ -4,7 +4,6 @@ using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Tagging;
 using QuaneniaSoftware.Text.Tagging.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Indicators;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Indicators.State;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Indicators.Implementation
 {

@@ -1,0 +1,269 @@
+// Stand-in for the syntax editor's IntelliPrompt contracts and sessions (a third party's library that no registry
+// serves), compiled into the editor assembly with the tree's part 348: the members that 348 and 361 call. A completion
+// session keeps its items and options and, when opened, joins the editor's open sessions; no popup is drawn.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Text.RegularExpressions;
+using System.Windows.Media;
+using QuaneniaSoftware.Text;
+using QuaneniaSoftware.Text.Utility;
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
+
+	/// <summary>What an IntelliPrompt provider or tag shows: text, an element, or HTML.</summary>
+	public interface IContentProvider {
+		object GetContent();
+	}
+
+	public interface IImageSourceProvider {
+		ImageSource GetImageSource();
+	}
+
+	/// <summary>A kind of IntelliPrompt session.</summary>
+	public interface IIntelliPromptSessionType {
+		bool AreMultipleSessionsAllowed { get; }
+	}
+
+	/// <summary>An open IntelliPrompt popup session.</summary>
+	public interface IIntelliPromptSession {
+		bool IsOpen { get; }
+		IIntelliPromptSessionType SessionType { get; }
+		IEditorView View { get; }
+		void Close(bool cancelled);
+		void Reposition();
+	}
+
+	public interface IIntelliPromptSessionCollection : IList<IIntelliPromptSession> {
+		bool Contains(IIntelliPromptSessionType sessionType);
+		int IndexOf(IIntelliPromptSessionType sessionType);
+		IIntelliPromptSession this[IIntelliPromptSessionType sessionType] { get; }
+	}
+
+	public enum CompletionSelectionState {
+		Partial,
+		Full,
+	}
+
+	[Flags]
+	public enum CompletionMatchOptions {
+		None = 0,
+		IsCaseInsensitive = 1,
+		TargetsDisplayText = 2,
+		UseAcronyms = 4,
+		UseShorthand = 8,
+		RequiresExact = 16,
+	}
+
+	/// <summary>An item of a completion list.</summary>
+	public interface ICompletionItem {
+		string AutoCompletePreText { get; }
+		string Text { get; }
+	}
+
+	/// <summary>Finds the completion item that matches typed text.</summary>
+	public interface ICompletionItemMatcher : IKeyedObject {
+		IEnumerable<TextRange> GetHighlightedTextRanges(ICompletionSession session, ICompletionItem item, string text);
+		CompletionSelection Match(ICompletionSession session, IEnumerable items, string text, bool uniqueFullMatchOnly);
+	}
+
+	public interface ICompletionItemMatcherCollection : IList<ICompletionItemMatcher> {
+	}
+
+	public interface ICompletionFilter : IKeyedObject {
+		bool Filter(ICompletionSession session, ICompletionItem item);
+	}
+
+	public delegate bool CompletionFilterPredicate(ICompletionSession session, ICompletionItem item);
+
+	/// <summary>A completion list session.</summary>
+	public interface ICompletionSession : IIntelliPromptSession {
+		bool CanHighlightMatchedText { get; set; }
+		object Context { get; set; }
+		IList<ICompletionItem> Items { get; }
+		ICompletionItemMatcherCollection ItemMatchers { get; }
+		CompletionMatchOptions MatchOptions { get; set; }
+		string TypedText { get; }
+		void Open(IEditorView view, TextRange textRange);
+	}
+
+	/// <summary>Opens completion sessions for a view.</summary>
+	public interface ICompletionProvider : IOrderable {
+		bool RequestSession(IEditorView view, bool canCommitWithoutPopup);
+	}
+
+	public interface IQuickInfoSession : IIntelliPromptSession {
+		object Content { get; set; }
+		object Context { get; set; }
+	}
+
+	public interface IQuickInfoProvider : IOrderable {
+		object GetContext(IEditorView view, int offset);
+		bool RequestSession(IEditorView view, object context, bool canTrackMouse);
+	}
+
+	public interface IParameterInfoSession : IIntelliPromptSession {
+		void SelectNext();
+		void SelectPrevious();
+	}
+
+	public interface INavigableRequestContext {
+	}
+
+	public interface ICodeSnippetAssemblyReference {
+		string Assembly { get; set; }
+		string Url { get; set; }
+	}
+
+	public interface ICodeSnippetDeclaration {
+		string DefaultText { get; set; }
+		string FunctionInvocation { get; set; }
+		string Id { get; set; }
+		bool IsEditable { get; set; }
+		string ToolTip { get; set; }
+	}
+
+	public interface ICodeSnippetLiteralDeclaration : ICodeSnippetDeclaration {
+	}
+
+	/// <summary>A code snippet: text with fields to fill in.</summary>
+	public interface ICodeSnippet {
+		string Author { get; set; }
+		string CodeDelimiter { get; set; }
+		string CodeKind { get; set; }
+		string CodeLanguage { get; set; }
+		string CodeText { get; set; }
+		IList<ICodeSnippetDeclaration> Declarations { get; }
+		string Description { get; set; }
+		string HelpUrl { get; set; }
+		IList<string> ImportedNamespaces { get; }
+		IList<string> Keywords { get; }
+		IList<ICodeSnippetAssemblyReference> References { get; }
+		string Shortcut { get; set; }
+		IList<string> SnippetTypes { get; }
+		string Title { get; set; }
+	}
+
+	/// <summary>What is known of a snippet before it is loaded.</summary>
+	public interface ICodeSnippetMetadata {
+		string CodeLanguage { get; }
+		string Shortcut { get; }
+		ICodeSnippet GetCodeSnippet();
+	}
+
+	public interface ICodeSnippetFolder {
+		IList<ICodeSnippetFolder> Folders { get; }
+		IList<ICodeSnippetMetadata> Items { get; }
+		string Name { get; set; }
+		ICodeSnippetMetadata FindItemByShortcut(string shortcut, bool isCaseSensitive);
+	}
+
+	public interface ICodeSnippetSelectionSession : IIntelliPromptSession {
+		string Label { get; set; }
+		ICodeSnippetFolder RootFolder { get; set; }
+		void PopFolder();
+	}
+}
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation {
+
+	public enum CompletionFilterDisplayMode {
+		ToggleButton,
+		TabItem,
+	}
+
+	/// <summary>The base of a snippet's metadata.</summary>
+	public abstract class CodeSnippetMetadataBase : ICodeSnippetMetadata {
+		public string CodeLanguage { get; set; }
+		public string Shortcut { get; set; }
+		public abstract ICodeSnippet GetCodeSnippet();
+	}
+
+	/// <summary>An item of a completion list.</summary>
+	public class CompletionItem : ICompletionItem {
+		public CompletionItem() { }
+		public CompletionItem(string text) { this.Text = text; }
+		public string AutoCompletePreText { get; set; }
+		public object Description { get; set; }
+		public IImageSourceProvider ImageSourceProvider { get; set; }
+		public string Text { get; set; }
+		public object Tag { get; set; }
+	}
+
+	/// <summary>
+	/// A completion list session: its items and options, and the range that a committed item replaces.
+	/// </summary>
+	public class CompletionSession : ICompletionSession {
+
+		private readonly CompletionItemMatcherCollection itemMatchers = new CompletionItemMatcherCollection();
+
+		public CompletionSession() {
+			this.Items = new List<ICompletionItem>();
+			this.CommitCharacters = new List<char>();
+			this.AllowedCharacters = new Regex("[\\w]");
+		}
+
+		public Regex AllowedCharacters { get; set; }
+		public bool CanCommitWithoutPopup { get; set; }
+		public bool CanFilterUnmatchedItems { get; set; }
+		public bool CanHighlightMatchedText { get; set; }
+		public IList<char> CommitCharacters { get; }
+		public object Context { get; set; }
+		public bool IsOpen { get; private set; }
+		public IList<ICompletionItem> Items { get; }
+		public ICompletionItemMatcherCollection ItemMatchers { get { return this.itemMatchers; } }
+		public CompletionMatchOptions MatchOptions { get; set; }
+		public IIntelliPromptSessionType SessionType { get { return IntelliPromptSessionTypes.Completion; } }
+		public TextRange SnapshotTextRange { get; private set; }
+		public string TypedText { get { return (this.View != null) && this.IsOpen ? this.View.CurrentSnapshot.GetSubstring(this.SnapshotTextRange) : null; } }
+		public IEditorView View { get; private set; }
+
+		public void Close(bool cancelled) {
+			if (!this.IsOpen)
+				return;
+			this.IsOpen = false;
+			this.View.SyntaxEditor.IntelliPrompt.Sessions.Remove(this);
+		}
+
+		public void Open(IEditorView view, TextRange textRange) {
+			if (view == null)
+				throw new ArgumentNullException("view");
+			this.View = view;
+			this.SnapshotTextRange = textRange;
+			this.IsOpen = true;
+			view.SyntaxEditor.IntelliPrompt.Sessions.Add(this);
+		}
+
+		public void Reposition() { }
+	}
+
+	/// <summary>A keyed context of a navigation request.</summary>
+	public class NavigableRequestContext : INavigableRequestContext, IKeyedObject {
+		public NavigableRequestContext(string key) { this.Key = key; }
+		public string Key { get; }
+	}
+
+	/// <summary>The editor's common images; the tree holds none of their pictures.</summary>
+	public enum CommonImage {
+	}
+
+	/// <summary>Gives a common image; as the tree lacks the pictures, a blank placeholder.</summary>
+	public class CommonImageSourceProvider : IImageSourceProvider {
+		public CommonImageSourceProvider(CommonImage image) { this.Image = image; }
+		public CommonImage Image { get; }
+		public ImageSource GetImageSource() {
+			var image = new DrawingImage(new GeometryDrawing(Brushes.Transparent, null, new RectangleGeometry(new System.Windows.Rect(0, 0, 16, 16))));
+			image.Freeze();
+			return image;
+		}
+	}
+
+	/// <summary>The editor's own session types.</summary>
+	public static class IntelliPromptSessionTypes {
+		public static readonly IIntelliPromptSessionType Completion = new IntelliPromptSessionType("Completion");
+		public static readonly IIntelliPromptSessionType QuickInfo = new IntelliPromptSessionType("QuickInfo", true);
+		public static readonly IIntelliPromptSessionType ParameterInfo = new IntelliPromptSessionType("ParameterInfo");
+		public static readonly IIntelliPromptSessionType CodeSnippetSelection = new IntelliPromptSessionType("CodeSnippetSelection");
+	}
+}

@@ -1,0 +1,181 @@
+// Stand-in for the syntax editor's control (a third party's library that no registry serves), compiled into the editor
+// assembly with the tree's part 348: the members that 348 and 361 call. It holds an editor document and one view,
+// forwards the document's text changes to its event sinks and events, and keeps the licence in force: the control
+// asks the product licence for itself, which the tree's licence (349) never grants.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using QuaneniaSoftware.Products.SyntaxEditor;
+using QuaneniaSoftware.Text;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives;
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
+
+	/// <summary>
+	/// A code editor control over an editor document.
+	/// </summary>
+	public class SyntaxEditor : Control {
+
+		public static readonly DependencyProperty DocumentProperty = DependencyProperty.Register("Document", typeof(IEditorDocument), typeof(SyntaxEditor),
+			new FrameworkPropertyMetadata(null, OnDocumentPropertyChanged));
+
+		public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(SyntaxEditor),
+			new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnTextPropertyChanged));
+
+		public static readonly RoutedEvent ViewOpenedEvent = EventManager.RegisterRoutedEvent("ViewOpened", RoutingStrategy.Bubble, typeof(EventHandler<TextViewEventArgs>), typeof(SyntaxEditor));
+		public static readonly RoutedEvent ViewSplitAddedEvent = EventManager.RegisterRoutedEvent("ViewSplitAdded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SyntaxEditor));
+		public static readonly RoutedEvent ViewSplitMovedEvent = EventManager.RegisterRoutedEvent("ViewSplitMoved", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SyntaxEditor));
+		public static readonly RoutedEvent ViewSplitRemovedEvent = EventManager.RegisterRoutedEvent("ViewSplitRemoved", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SyntaxEditor));
+
+		private readonly List<object> services = new List<object>();
+		private readonly SyntaxEditorLicenseToken licenseToken;
+		private bool isUpdatingText;
+		private int selectionEventSuspendCount;
+
+		public SyntaxEditor() {
+			// The licence check stays in force: the token asks the product licence, which no key passes.
+			this.licenseToken = new SyntaxEditorLicenseToken(this);
+			this.UniversalTimer = new UniversalTimer();
+			this.IntelliPrompt = new SyntaxEditorIntelliPrompt(this);
+			this.ActiveView = new EditorView(this, EditorViewPlacement.Default);
+			this.Document = new EditorDocument();
+		}
+
+		public bool AcceptsTab { get; set; } = true;
+		public EditorView ActiveView { get; private set; }
+		public bool CanMoveCaretToNextLineAtLineEnd { get; set; } = true;
+		public bool CanMoveCaretToPreviousLineAtLineStart { get; set; } = true;
+		public ICaret Caret { get { return this.ActiveView.Caret; } }
+		public double CharacterWidth { get { return this.ActiveView.DefaultCharacterWidth; } }
+
+		public IEditorDocument Document {
+			get { return (IEditorDocument)this.GetValue(DocumentProperty); }
+			set { this.SetValue(DocumentProperty, value); }
+		}
+
+		public SyntaxEditorIntelliPrompt IntelliPrompt { get; }
+		public bool IsDelimiterHighlightingEnabled { get; set; }
+		public bool IsIncrementalSearchResultHighlightingEnabled { get; set; }
+		public bool IsLicensed { get { return this.licenseToken.IsValid; } }
+		public bool IsTextDataBindingEnabled { get; set; }
+		public bool IsVirtualSpaceAtLineEndEnabled { get; set; }
+		public bool SelectionCollapsesToAnchor { get; set; }
+		public SelectionModes AllowedSelectionModes { get; set; } = SelectionModes.All;
+
+		public bool IsSelectionModeAllowed(SelectionModes mode) { return (this.AllowedSelectionModes & mode) == mode; }
+
+		public string Text {
+			get { return (string)this.GetValue(TextProperty); }
+			set { this.SetValue(TextProperty, value); }
+		}
+
+		internal UniversalTimer UniversalTimer { get; }
+
+		public event EventHandler<EditorDocumentChangedEventArgs> DocumentChanged;
+		public event EventHandler<EditorSnapshotChangedEventArgs> DocumentTextChanged;
+		public event EventHandler<EditorSnapshotChangingEventArgs> DocumentTextChanging;
+		public event EventHandler<EditorViewSearchEventArgs> ViewSearch;
+		public event EventHandler<TextViewEventArgs> ViewIsIncrementalSearchActiveChanged;
+
+		/// <summary>
+		/// The registered services of a type, the document language's first unless only the editor's are asked for.
+		/// </summary>
+		public IList<T> GetServices<T>(bool editorOnly) where T : class {
+			var result = new List<T>();
+			if (!editorOnly) {
+				var language = this.Document?.Language;
+				if (language != null)
+					result.AddRange(language.GetServices<T>());
+			}
+			result.AddRange(this.services.OfType<T>());
+			return result;
+		}
+
+		public void RegisterService(object service) {
+			if (service == null)
+				throw new ArgumentNullException("service");
+			this.services.Add(service);
+		}
+
+		public void SuspendEditorViewSelectionEvents() { this.selectionEventSuspendCount++; }
+		public void ResumeEditorViewSelectionEvents() { this.selectionEventSuspendCount = Math.Max(0, this.selectionEventSuspendCount - 1); }
+		internal bool AreEditorViewSelectionEventsSuspended { get { return this.selectionEventSuspendCount > 0; } }
+
+		internal void RaiseViewSearch(EditorViewSearchEventArgs e) { this.ViewSearch?.Invoke(this, e); }
+		internal void RaiseViewIsIncrementalSearchActiveChanged(TextViewEventArgs e) { this.ViewIsIncrementalSearchActiveChanged?.Invoke(this, e); }
+
+		private static void OnDocumentPropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e) {
+			var editor = (SyntaxEditor)obj;
+			var oldDocument = e.OldValue as IEditorDocument;
+			var newDocument = e.NewValue as IEditorDocument;
+			if (oldDocument != null) {
+				oldDocument.TextChanging -= editor.OnDocumentTextChanging;
+				oldDocument.TextChanged -= editor.OnDocumentTextChanged;
+			}
+			if (newDocument != null) {
+				newDocument.TextChanging += editor.OnDocumentTextChanging;
+				newDocument.TextChanged += editor.OnDocumentTextChanged;
+			}
+			editor.ActiveView.NotifyDocumentChanged();
+			editor.DocumentChanged?.Invoke(editor, new EditorDocumentChangedEventArgs(oldDocument, newDocument));
+			editor.UpdateTextProperty();
+		}
+
+		private static void OnTextPropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e) {
+			var editor = (SyntaxEditor)obj;
+			if (!editor.isUpdatingText && (editor.Document != null))
+				editor.Document.SetText(TextChangeTypes.Replace, (string)e.NewValue ?? string.Empty);
+		}
+
+		private void OnDocumentTextChanging(object sender, TextSnapshotChangingEventArgs e) {
+			var args = new EditorSnapshotChangingEventArgs(e);
+			foreach (var sink in this.GetServices<IEditorDocumentTextChangeEventSink>(false))
+				sink.NotifyDocumentTextChanging(this, args);
+			this.DocumentTextChanging?.Invoke(this, args);
+			e.Cancel = args.Cancel;
+		}
+
+		private void OnDocumentTextChanged(object sender, TextSnapshotChangedEventArgs e) {
+			this.ActiveView.NotifyDocumentTextChanged(e);
+			var args = new EditorSnapshotChangedEventArgs(e);
+			foreach (var sink in this.GetServices<IEditorDocumentTextChangeEventSink>(false))
+				sink.NotifyDocumentTextChanged(this, args);
+			this.DocumentTextChanged?.Invoke(this, args);
+			this.UpdateTextProperty();
+		}
+
+		private void UpdateTextProperty() {
+			if (!this.IsTextDataBindingEnabled)
+				return;
+			this.isUpdatingText = true;
+			try {
+				this.SetCurrentValue(TextProperty, this.Document?.CurrentSnapshot.Text ?? string.Empty);
+			}
+			finally {
+				this.isUpdatingText = false;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The editor's IntelliPrompt sessions.
+	/// </summary>
+	public class SyntaxEditorIntelliPrompt {
+		private readonly IntelliPromptSessionCollection sessions = new IntelliPromptSessionCollection();
+
+		internal SyntaxEditorIntelliPrompt(SyntaxEditor syntaxEditor) {
+			this.SyntaxEditor = syntaxEditor;
+		}
+
+		public IIntelliPromptSessionCollection Sessions { get { return this.sessions; } }
+		public SyntaxEditor SyntaxEditor { get; }
+
+		public void CloseAllSessions() { this.sessions.CloseAllSessions(); }
+	}
+}

@@ -1,0 +1,229 @@
+// Stand-in for the syntax editor's text core (a third party's library that no registry serves): a code document (a text
+// document with a language, tab settings and parse data) and syntax languages as service registries.
+using System;
+using System.Collections.Generic;
+using QuaneniaSoftware.Text.Analysis;
+using QuaneniaSoftware.Text.Parsing;
+using QuaneniaSoftware.Text.Utility;
+
+namespace QuaneniaSoftware.Text {
+
+	/// <summary>
+	/// A dictionary of properties that can be read back typed.
+	/// </summary>
+	public class PropertyDictionary : Dictionary<object, object> {
+		/// <summary>
+		/// The value under the key, created and stored on first request.
+		/// </summary>
+		public T GetOrCreateSingleton<T>(object key, Func<T> creator) where T : class {
+			T value;
+			if (!this.TryGetValue(key, out value)) {
+				value = creator();
+				if (value != null)
+					this[key] = value;
+			}
+			return value;
+		}
+
+		public bool TryGetValue<T>(object key, out T value) {
+			object raw;
+			if (base.TryGetValue(key, out raw) && (raw is T)) {
+				value = (T)raw;
+				return true;
+			}
+			value = default(T);
+			return false;
+		}
+	}
+
+	/// <summary>
+	/// A document of code in a syntax language.
+	/// </summary>
+	public interface ICodeDocument : ITextDocument {
+		bool AutoConvertTabsToSpaces { get; set; }
+		ISyntaxLanguage Language { get; set; }
+		IParseData ParseData { get; set; }
+		event EventHandler LanguageChanged;
+		event EventHandler ParseDataChanged;
+	}
+
+	/// <summary>
+	/// A text document with a language, tab settings and the latest parse data.
+	/// </summary>
+	public class CodeDocument : TextDocument, ICodeDocument {
+
+		private ISyntaxLanguage language = SyntaxLanguage.PlainText;
+		private IParseData parseData;
+
+		public CodeDocument() : this(null) { }
+
+		public CodeDocument(string text) : base(text) { }
+
+		public bool AutoConvertTabsToSpaces { get; set; }
+
+		/// <summary>Null sets the plain-text language.</summary>
+		public ISyntaxLanguage Language {
+			get { return this.language; }
+			set {
+				value = value ?? SyntaxLanguage.PlainText;
+				if (this.language != value) {
+					this.language = value;
+					this.LanguageChanged?.Invoke(this, EventArgs.Empty);
+				}
+			}
+		}
+
+		public IParseData ParseData {
+			get { return this.parseData; }
+			set {
+				if (this.parseData != value) {
+					this.parseData = value;
+					this.ParseDataChanged?.Invoke(this, EventArgs.Empty);
+				}
+			}
+		}
+
+		public event EventHandler LanguageChanged;
+		public event EventHandler ParseDataChanged;
+	}
+
+	/// <summary>
+	/// A syntax language: a key and the services (formatters, outliners, taggers, ...) registered with it.
+	/// </summary>
+	public interface ISyntaxLanguage : IServiceLocator {
+		string Key { get; }
+		void RegisterService<T>(T service) where T : class;
+		void UnregisterService<T>() where T : class;
+	}
+
+	/// <summary>
+	/// A syntax language whose services are registered by type.
+	/// </summary>
+	public class SyntaxLanguage : ISyntaxLanguage {
+
+		public static readonly ISyntaxLanguage PlainText = new SyntaxLanguage("PlainText");
+
+		private readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
+
+		public SyntaxLanguage(string key) {
+			this.Key = key;
+		}
+
+		public string Key { get; }
+
+		public T GetService<T>() where T : class {
+			object service;
+			return this.services.TryGetValue(typeof(T), out service) ? (T)service : null;
+		}
+
+		public IEnumerable<T> GetServices<T>() where T : class {
+			foreach (var service in this.services.Values) {
+				var typed = service as T;
+				if (typed != null)
+					yield return typed;
+			}
+		}
+
+		public void RegisterService<T>(T service) where T : class {
+			if (service == null)
+				throw new ArgumentNullException("service");
+			this.services[typeof(T)] = service;
+		}
+
+		public void UnregisterService<T>() where T : class {
+			this.services.Remove(typeof(T));
+		}
+
+		public override string ToString() { return this.Key; }
+	}
+
+	/// <summary>
+	/// Typed reads of a language's services.
+	/// </summary>
+	public static class SyntaxLanguageExtensions {
+		public static ICodeBlockFinder GetCodeBlockFinder(this ISyntaxLanguage language) { return language.GetService<ICodeBlockFinder>(); }
+		public static IStructureMatcher GetStructureMatcher(this ISyntaxLanguage language) { return language.GetService<IStructureMatcher>(); }
+		public static ITextFormatter GetTextFormatter(this ISyntaxLanguage language) { return language.GetService<ITextFormatter>(); }
+		public static IWordBreakFinder GetWordBreakFinder(this ISyntaxLanguage language) { return language.GetService<IWordBreakFinder>(); }
+	}
+
+	/// <summary>
+	/// Formats a document's text (indentation, spacing) in a language's way.
+	/// </summary>
+	public interface ITextFormatter {
+		void Format(TextSnapshotRange snapshotRange);
+	}
+
+	/// <summary>
+	/// Finds where words start and end.
+	/// </summary>
+	public interface IWordBreakFinder {
+		int FindCurrentWordEnd(TextSnapshotOffset snapshotOffset);
+		int FindCurrentWordStart(TextSnapshotOffset snapshotOffset);
+		int FindNextWordStart(TextSnapshotOffset snapshotOffset);
+		int FindPreviousWordStart(TextSnapshotOffset snapshotOffset);
+	}
+}
+
+namespace QuaneniaSoftware.Text.Implementation {
+
+	/// <summary>
+	/// Word breaks between runs of word characters (letters, digits, '_'), whitespace and other characters.
+	/// </summary>
+	public class DefaultWordBreakFinder : IWordBreakFinder {
+
+		private static int Classify(char ch) {
+			if (char.IsLetterOrDigit(ch) || (ch == '_'))
+				return 0;
+			return char.IsWhiteSpace(ch) ? 1 : 2;
+		}
+
+		public int FindCurrentWordEnd(TextSnapshotOffset snapshotOffset) {
+			string text = snapshotOffset.Snapshot.Text;
+			int offset = snapshotOffset.Offset;
+			if (offset >= text.Length)
+				return text.Length;
+			int kind = Classify(text[offset]);
+			while ((offset < text.Length) && (Classify(text[offset]) == kind))
+				offset++;
+			return offset;
+		}
+
+		public int FindCurrentWordStart(TextSnapshotOffset snapshotOffset) {
+			string text = snapshotOffset.Snapshot.Text;
+			int offset = Math.Min(snapshotOffset.Offset, text.Length);
+			if (offset == 0)
+				return 0;
+			int kind = Classify(text[offset - 1]);
+			while ((offset > 0) && (Classify(text[offset - 1]) == kind))
+				offset--;
+			return offset;
+		}
+
+		/// <summary>The start of the next word after the current one and the whitespace that follows it.</summary>
+		public int FindNextWordStart(TextSnapshotOffset snapshotOffset) {
+			string text = snapshotOffset.Snapshot.Text;
+			int offset = snapshotOffset.Offset;
+			if (offset >= text.Length)
+				return text.Length;
+			if (text[offset] == '\n')
+				return offset + 1;
+			if (Classify(text[offset]) != 1)
+				offset = this.FindCurrentWordEnd(new TextSnapshotOffset(snapshotOffset.Snapshot, offset));
+			while ((offset < text.Length) && (text[offset] != '\n') && (Classify(text[offset]) == 1))
+				offset++;
+			return offset;
+		}
+
+		/// <summary>The start of the word before the offset, passing over whitespace first.</summary>
+		public int FindPreviousWordStart(TextSnapshotOffset snapshotOffset) {
+			string text = snapshotOffset.Snapshot.Text;
+			int offset = Math.Min(snapshotOffset.Offset, text.Length);
+			if ((offset > 0) && (text[offset - 1] == '\n'))
+				return offset - 1;
+			while ((offset > 0) && (text[offset - 1] != '\n') && (Classify(text[offset - 1]) == 1))
+				offset--;
+			return this.FindCurrentWordStart(new TextSnapshotOffset(snapshotOffset.Snapshot, offset));
+		}
+	}
+}

@@ -1,0 +1,373 @@
+// Stand-in for the syntax editor's text core (a third party's library that no registry serves): a text document whose
+// every change makes a new immutable snapshot with a new version, text changes built from operations, and the
+// undo/redo history of the applied changes.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using QuaneniaSoftware.Text.Implementation;
+using QuaneniaSoftware.Text.Undo;
+
+namespace QuaneniaSoftware.Text {
+
+	/// <summary>
+	/// The kind of a text change (typing, paste, delete, ...); its key names it in the undo history.
+	/// </summary>
+	public interface ITextChangeType {
+		string Key { get; }
+	}
+
+	/// <summary>
+	/// The change kinds the editor uses.
+	/// </summary>
+	public static class TextChangeTypes {
+		private sealed class TextChangeType : ITextChangeType {
+			public TextChangeType(string key) { this.Key = key; }
+			public string Key { get; }
+			public override string ToString() { return this.Key; }
+		}
+
+		public static readonly ITextChangeType AutoComplete = new TextChangeType("AutoComplete");
+		public static readonly ITextChangeType AutoCorrect = new TextChangeType("AutoCorrect");
+		public static readonly ITextChangeType AutoFormat = new TextChangeType("AutoFormat");
+		public static readonly ITextChangeType AutoIndent = new TextChangeType("AutoIndent");
+		public static readonly ITextChangeType Backspace = new TextChangeType("Backspace");
+		public static readonly ITextChangeType Custom = new TextChangeType("Custom");
+		public static readonly ITextChangeType Cut = new TextChangeType("Cut");
+		public static readonly ITextChangeType Delete = new TextChangeType("Delete");
+		public static readonly ITextChangeType DragAndDrop = new TextChangeType("DragAndDrop");
+		public static readonly ITextChangeType DuplicateLine = new TextChangeType("DuplicateLine");
+		public static readonly ITextChangeType Enter = new TextChangeType("Enter");
+		public static readonly ITextChangeType Indent = new TextChangeType("Indent");
+		public static readonly ITextChangeType MoveSelectedLinesDown = new TextChangeType("MoveSelectedLinesDown");
+		public static readonly ITextChangeType MoveSelectedLinesUp = new TextChangeType("MoveSelectedLinesUp");
+		public static readonly ITextChangeType OpenLine = new TextChangeType("OpenLine");
+		public static readonly ITextChangeType Outdent = new TextChangeType("Outdent");
+		public static readonly ITextChangeType Paste = new TextChangeType("Paste");
+		public static readonly ITextChangeType Redo = new TextChangeType("Redo");
+		public static readonly ITextChangeType Replace = new TextChangeType("Replace");
+		public static readonly ITextChangeType ToggleCase = new TextChangeType("ToggleCase");
+		public static readonly ITextChangeType Typing = new TextChangeType("Typing");
+		public static readonly ITextChangeType Undo = new TextChangeType("Undo");
+	}
+
+	/// <summary>
+	/// How the offsets of a change's later operations are read.
+	/// </summary>
+	public enum TextChangeOffsetDelta {
+		/// <summary>Each offset is in the text that the operations before it produced.</summary>
+		Next,
+		/// <summary>Offsets are in the change's snapshot and given in ascending order; earlier operations shift them.</summary>
+		SequentialOnly,
+		/// <summary>Offsets are in the change's snapshot in any order; one inside a replaced range moves to its end.</summary>
+		Collapse,
+	}
+
+	/// <summary>
+	/// Options of a text change.
+	/// </summary>
+	public interface ITextChangeOptions {
+		bool CheckReadOnly { get; set; }
+		TextChangeOffsetDelta OffsetDelta { get; set; }
+		bool RetainSelection { get; set; }
+	}
+
+	/// <summary>
+	/// One replacement within a change: at Offset, DeletedText is replaced by InsertedText.
+	/// </summary>
+	public interface ITextChangeOperation {
+		string DeletedText { get; }
+		TextRange DeletedTextRange { get; }
+		string InsertedText { get; }
+		TextRange InsertedTextRange { get; }
+		int LengthDelta { get; }
+		int Offset { get; }
+	}
+
+	/// <summary>
+	/// A set of operations applied together to a document as one step of its history.
+	/// </summary>
+	public interface ITextChange {
+		ITextDocument Document { get; }
+		bool IsApplied { get; }
+		int LastTextReplacementOperationIndex { get; }
+		IList<ITextChangeOperation> Operations { get; }
+		ITextChangeOptions Options { get; }
+		ITextSnapshot Snapshot { get; }
+		ITextSnapshot NewSnapshot { get; }
+		ITextChangeType Type { get; }
+		bool Apply();
+		bool DeleteText(int offset, int length);
+		bool DeleteText(TextRange textRange);
+		bool InsertText(int offset, string text);
+		bool ReplaceText(int offset, int length, string text);
+		bool ReplaceText(TextRange textRange, string text);
+	}
+
+	/// <summary>
+	/// A text document; every applied change gives it a new current snapshot.
+	/// </summary>
+	public interface ITextDocument {
+		ITextSnapshot CurrentSnapshot { get; }
+		bool IsReadOnly { get; set; }
+		PropertyDictionary Properties { get; }
+		int TabSize { get; set; }
+		IUndoHistory UndoHistory { get; }
+		Guid UniqueId { get; }
+		event EventHandler<TextSnapshotChangingEventArgs> TextChanging;
+		event EventHandler<TextSnapshotChangedEventArgs> TextChanged;
+		ITextChange CreateTextChange(ITextChangeType type);
+		ITextChange CreateTextChange(ITextChangeType type, ITextChangeOptions options);
+		bool DeleteText(ITextChangeType type, TextRange textRange);
+		bool DeleteText(ITextChangeType type, TextRange textRange, ITextChangeOptions options);
+		bool DeleteText(ITextChangeType type, int offset, int length, ITextChangeOptions options);
+		bool InsertText(ITextChangeType type, int offset, string text);
+		bool InsertText(ITextChangeType type, int offset, string text, ITextChangeOptions options);
+		bool ReplaceText(ITextChangeType type, TextRange textRange, string text);
+		bool ReplaceText(ITextChangeType type, TextRange textRange, string text, ITextChangeOptions options);
+		bool ReplaceText(ITextChangeType type, int offset, int length, string text, ITextChangeOptions options);
+		bool SetText(string text);
+		bool SetText(ITextChangeType type, string text);
+	}
+
+	/// <summary>
+	/// Raised before a change is applied; setting Cancel keeps the document as it is.
+	/// </summary>
+	public class TextSnapshotChangingEventArgs : EventArgs {
+		public TextSnapshotChangingEventArgs(ITextChange textChange) { this.TextChange = textChange; }
+		public bool Cancel { get; set; }
+		public ITextSnapshot OldSnapshot { get { return this.TextChange.Snapshot; } }
+		public ITextChange TextChange { get; }
+	}
+
+	/// <summary>
+	/// Raised after a change made a new snapshot.
+	/// </summary>
+	public class TextSnapshotChangedEventArgs : EventArgs {
+		public TextSnapshotChangedEventArgs(ITextSnapshot oldSnapshot, ITextSnapshot newSnapshot, ITextChange textChange) {
+			this.OldSnapshot = oldSnapshot;
+			this.NewSnapshot = newSnapshot;
+			this.TextChange = textChange;
+		}
+		public ITextSnapshot NewSnapshot { get; }
+		public ITextSnapshot OldSnapshot { get; }
+		public ITextChange TextChange { get; }
+		public string TypedText {
+			get {
+				// Only a typing change of one inserting operation has typed text.
+				if ((this.TextChange == null) || (this.TextChange.Type != TextChangeTypes.Typing) || (this.TextChange.Operations.Count != 1))
+					return null;
+				string inserted = this.TextChange.Operations[0].InsertedText;
+				return string.IsNullOrEmpty(inserted) ? null : inserted;
+			}
+		}
+	}
+
+	/// <summary>
+	/// A text document.
+	/// </summary>
+	public class TextDocument : ITextDocument {
+
+		private TextSnapshot currentSnapshot;
+		private readonly PropertyDictionary properties = new PropertyDictionary();
+		private readonly UndoHistory undoHistory;
+		private int tabSize = 4;
+
+		public TextDocument() : this(null) { }
+
+		public TextDocument(string text) {
+			this.UniqueId = Guid.NewGuid();
+			this.undoHistory = new UndoHistory(this);
+			this.currentSnapshot = new TextSnapshot(this, new TextVersion(0), text ?? string.Empty);
+		}
+
+		public ITextSnapshot CurrentSnapshot { get { return this.currentSnapshot; } }
+		public bool IsReadOnly { get; set; }
+
+		public int TabSize {
+			get { return this.tabSize; }
+			set {
+				if (value < 1)
+					throw new ArgumentOutOfRangeException("value");
+				this.tabSize = value;
+			}
+		}
+
+		public PropertyDictionary Properties { get { return this.properties; } }
+		public IUndoHistory UndoHistory { get { return this.undoHistory; } }
+		public Guid UniqueId { get; }
+
+		public event EventHandler<TextSnapshotChangingEventArgs> TextChanging;
+		public event EventHandler<TextSnapshotChangedEventArgs> TextChanged;
+
+		public ITextChange CreateTextChange(ITextChangeType type) { return this.CreateTextChange(type, null); }
+		public ITextChange CreateTextChange(ITextChangeType type, ITextChangeOptions options) { return new TextChange(this.currentSnapshot, type, options); }
+
+		public bool DeleteText(ITextChangeType type, TextRange textRange) { return this.DeleteText(type, textRange, null); }
+		public bool DeleteText(ITextChangeType type, TextRange textRange, ITextChangeOptions options) { return this.ReplaceText(type, textRange, null, options); }
+		public bool DeleteText(ITextChangeType type, int offset, int length, ITextChangeOptions options) { return this.ReplaceText(type, new TextRange(offset, offset + length), null, options); }
+		public bool ReplaceText(ITextChangeType type, int offset, int length, string text, ITextChangeOptions options) { return this.ReplaceText(type, new TextRange(offset, offset + length), text, options); }
+		public bool InsertText(ITextChangeType type, int offset, string text) { return this.InsertText(type, offset, text, null); }
+		public bool InsertText(ITextChangeType type, int offset, string text, ITextChangeOptions options) { return this.ReplaceText(type, new TextRange(offset), text, options); }
+		public bool ReplaceText(ITextChangeType type, TextRange textRange, string text) { return this.ReplaceText(type, textRange, text, null); }
+
+		public bool ReplaceText(ITextChangeType type, TextRange textRange, string text, ITextChangeOptions options) {
+			var change = this.CreateTextChange(type, options);
+			change.ReplaceText(textRange, text);
+			return change.Apply();
+		}
+
+		public bool SetText(string text) { return this.SetText(TextChangeTypes.Replace, text); }
+		public bool SetText(ITextChangeType type, string text) { return this.ReplaceText(type, this.currentSnapshot.TextRange, text); }
+
+		/// <summary>
+		/// Applies a change made on the current snapshot: raises TextChanging, makes the next snapshot, records the change
+		/// in the undo history (unless it is an undo or redo step) and raises TextChanged.
+		/// </summary>
+		internal bool ApplyChange(TextChange change, bool recordUndo) {
+			if (change.Snapshot != this.currentSnapshot)
+				throw new InvalidOperationException("The text change was created on a snapshot that is no longer current.");
+			if ((this.IsReadOnly) && (change.Options != null) && (change.Options.CheckReadOnly))
+				return false;
+			if (change.Operations.Count == 0)
+				return false;
+
+			var changingArgs = new TextSnapshotChangingEventArgs(change);
+			this.OnTextChanging(changingArgs);
+			if (changingArgs.Cancel)
+				return false;
+
+			var builder = new StringBuilder(this.currentSnapshot.Text);
+			foreach (var operation in change.Operations)
+				builder.Remove(operation.Offset, operation.DeletedText.Length).Insert(operation.Offset, operation.InsertedText);
+
+			var oldSnapshot = this.currentSnapshot;
+			var version = oldSnapshot.TextVersion.CreateNext(change);
+			this.currentSnapshot = new TextSnapshot(this, version, builder.ToString());
+			change.SetApplied(this.currentSnapshot);
+
+			if (recordUndo)
+				this.undoHistory.Record(change);
+
+			this.OnTextChanged(new TextSnapshotChangedEventArgs(oldSnapshot, this.currentSnapshot, change));
+			return true;
+		}
+
+		protected virtual void OnTextChanging(TextSnapshotChangingEventArgs e) {
+			this.TextChanging?.Invoke(this, e);
+		}
+
+		protected virtual void OnTextChanged(TextSnapshotChangedEventArgs e) {
+			this.TextChanged?.Invoke(this, e);
+		}
+	}
+
+	/// <summary>
+	/// One operation of a text change, with its offset in the text that the operations before it produced.
+	/// </summary>
+	internal sealed class TextChangeOperation : ITextChangeOperation {
+		public TextChangeOperation(int offset, string deletedText, string insertedText) {
+			this.Offset = offset;
+			this.DeletedText = deletedText ?? string.Empty;
+			this.InsertedText = insertedText ?? string.Empty;
+		}
+		public string DeletedText { get; }
+		public TextRange DeletedTextRange { get { return new TextRange(this.Offset, this.Offset + this.DeletedText.Length); } }
+		public string InsertedText { get; }
+		public TextRange InsertedTextRange { get { return new TextRange(this.Offset, this.Offset + this.InsertedText.Length); } }
+		public int LengthDelta { get { return this.InsertedText.Length - this.DeletedText.Length; } }
+		public int Offset { get; }
+
+		/// <summary>
+		/// Moves an offset of the text before this operation into the text after it.
+		/// </summary>
+		public int TranslateOffset(int offset, bool towardsEnd) {
+			int deletedEnd = this.Offset + this.DeletedText.Length;
+			if ((offset > deletedEnd) || ((offset == deletedEnd) && ((this.DeletedText.Length > 0) || towardsEnd)))
+				return offset + this.LengthDelta;
+			if (offset > this.Offset)
+				return towardsEnd ? this.Offset + this.InsertedText.Length : this.Offset;
+			return offset;
+		}
+	}
+
+	/// <summary>
+	/// A change under construction on one snapshot; Apply makes the document's next snapshot.
+	/// </summary>
+	internal sealed class TextChange : ITextChange {
+
+		private readonly List<ITextChangeOperation> operations = new List<ITextChangeOperation>();
+		private readonly TextSnapshot snapshot;
+		private string workingText;
+
+		public TextChange(TextSnapshot snapshot, ITextChangeType type, ITextChangeOptions options) {
+			this.snapshot = snapshot;
+			this.Type = type;
+			this.Options = options ?? new TextChangeOptions();
+			this.workingText = snapshot.Text;
+			this.LastTextReplacementOperationIndex = -1;
+		}
+
+		internal bool IsUndoRedo { get; set; }
+		public ITextDocument Document { get { return this.snapshot.Document; } }
+		public bool IsApplied { get { return this.NewSnapshot != null; } }
+		public int LastTextReplacementOperationIndex { get; private set; }
+		public IList<ITextChangeOperation> Operations { get { return this.operations; } }
+		public ITextChangeOptions Options { get; }
+		public ITextSnapshot Snapshot { get { return this.snapshot; } }
+		public ITextSnapshot NewSnapshot { get; private set; }
+		public ITextChangeType Type { get; }
+
+		public bool Apply() {
+			if (this.IsApplied)
+				throw new InvalidOperationException("The text change has already been applied.");
+			return ((TextDocument)this.snapshot.Document).ApplyChange(this, !this.IsUndoRedo);
+		}
+
+		public bool DeleteText(int offset, int length) { return this.ReplaceText(offset, length, null); }
+		public bool DeleteText(TextRange textRange) { return this.ReplaceText(textRange, null); }
+		public bool InsertText(int offset, string text) { return this.ReplaceText(offset, 0, text); }
+		public bool ReplaceText(TextRange textRange, string text) { return this.ReplaceText(textRange.FirstOffset, textRange.AbsoluteLength, text); }
+
+		public bool ReplaceText(int offset, int length, string text) {
+			if (this.IsApplied)
+				throw new InvalidOperationException("The text change has already been applied.");
+			text = text ?? string.Empty;
+			if ((length == 0) && (text.Length == 0))
+				return false;
+
+			int start = offset, end = offset + length;
+			if (this.Options.OffsetDelta != TextChangeOffsetDelta.Next) {
+				// Offsets are in the change's snapshot: carry them through the operations queued before.
+				foreach (TextChangeOperation operation in this.operations) {
+					start = operation.TranslateOffset(start, true);
+					end = Math.Max(start, operation.TranslateOffset(end, true));
+				}
+			}
+			if ((start < 0) || (end > this.workingText.Length))
+				throw new ArgumentOutOfRangeException("offset");
+
+			var newOperation = new TextChangeOperation(start, this.workingText.Substring(start, end - start), text);
+			this.workingText = this.workingText.Remove(start, end - start).Insert(start, text);
+			this.operations.Add(newOperation);
+			if (length > 0)
+				this.LastTextReplacementOperationIndex = this.operations.Count - 1;
+			return true;
+		}
+
+		internal void SetApplied(ITextSnapshot newSnapshot) {
+			this.NewSnapshot = newSnapshot;
+		}
+	}
+}
+
+namespace QuaneniaSoftware.Text.Implementation {
+
+	/// <summary>
+	/// A plain set of change options.
+	/// </summary>
+	public class TextChangeOptions : ITextChangeOptions {
+		public bool CheckReadOnly { get; set; }
+		public TextChangeOffsetDelta OffsetDelta { get; set; }
+		public bool RetainSelection { get; set; }
+	}
+}

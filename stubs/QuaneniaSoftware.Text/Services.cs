@@ -1,0 +1,315 @@
+// Stand-in for the syntax editor's text core (a third party's library that no registry serves): the contracts of a
+// language's services (structure matching, code blocks, parsing, auto-correction) and plain-text searching. No language
+// parser or matcher is rebuilt; searching runs on .NET regular expressions.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Text.RegularExpressions;
+using QuaneniaSoftware.Text.Searching;
+
+namespace QuaneniaSoftware.Text.Analysis {
+
+	/// <summary>
+	/// Which edges of a matched structure a result is.
+	/// </summary>
+	[Flags]
+	public enum StructureMatchEdges {
+		None = 0,
+		Start = 1,
+		End = 2,
+	}
+
+	public interface IStructureMatchOptions {
+		bool IsNavigationRequest { get; }
+	}
+
+	public class StructureMatchOptions : IStructureMatchOptions {
+		public bool IsNavigationRequest { get; set; }
+	}
+
+	public interface IStructureMatchResult {
+		bool IsSource { get; }
+		StructureMatchEdges MatchEdges { get; }
+		long? NavigationSnapshotOffset { get; }
+		TextSnapshotRange SnapshotRange { get; }
+	}
+
+	public interface IStructureMatchResultSet {
+		IList<IStructureMatchResult> Results { get; }
+	}
+
+	/// <summary>
+	/// Finds the brackets or keywords that belong together with the one at an offset.
+	/// </summary>
+	public interface IStructureMatcher {
+		IStructureMatchResultSet Match(TextSnapshotOffset snapshotOffset, IStructureMatchOptions options);
+	}
+
+	/// <summary>
+	/// Finds the code block that holds a range.
+	/// </summary>
+	public interface ICodeBlockFinder {
+		TextSnapshotRange FindContaining(TextSnapshotRange snapshotRange);
+	}
+}
+
+namespace QuaneniaSoftware.Text.Analysis.Implementation {
+
+	/// <summary>
+	/// The base of auto-correctors, which correct the text of a range after it was typed.
+	/// </summary>
+	public abstract class AutoCorrectorBase {
+		public abstract void AutoCorrect(TextSnapshotRange snapshotRange);
+	}
+}
+
+namespace QuaneniaSoftware.Text.Parsing {
+
+	/// <summary>
+	/// The result of a parse.
+	/// </summary>
+	public interface IParseData { }
+
+	public interface IParseError {
+		IClassificationType ClassificationType { get; }
+		string Description { get; }
+		TextPositionRange PositionRange { get; }
+	}
+
+	/// <summary>
+	/// Parse data that holds errors found in a snapshot.
+	/// </summary>
+	public interface IParseErrorProvider {
+		IEnumerable<IParseError> Errors { get; }
+		ITextSnapshot Snapshot { get; }
+	}
+
+	/// <summary>
+	/// Parses the text of a request.
+	/// </summary>
+	public interface IParser {
+		IParseData Parse(IParseRequest request);
+	}
+
+	/// <summary>
+	/// Is told when a parse of its request is done.
+	/// </summary>
+	public interface IParseTarget {
+		Guid UniqueId { get; }
+		void NotifyParseComplete(IParseRequest request, IParseData result);
+	}
+
+	public interface IParseRequest {
+		string Key { get; }
+		IParser Parser { get; }
+		int Priority { get; set; }
+		int RepeatedRequestPause { get; set; }
+		ITextSnapshot Snapshot { get; set; }
+		object Tag { get; set; }
+		IParseTarget Target { get; }
+		ITextBufferReader TextBufferReader { get; }
+	}
+
+	/// <summary>
+	/// Runs parse requests away from the caller.
+	/// </summary>
+	public interface IParseRequestDispatcher {
+		void QueueRequest(IParseRequest request);
+	}
+}
+
+namespace QuaneniaSoftware.Text.Parsing.Implementation {
+
+	public class ParseRequest : IParseRequest {
+		public ParseRequest(string key, ITextBufferReader textBufferReader, IParser parser, IParseTarget target) {
+			this.Key = key;
+			this.TextBufferReader = textBufferReader;
+			this.Parser = parser;
+			this.Target = target;
+		}
+		public string Key { get; }
+		public IParser Parser { get; }
+		public int Priority { get; set; }
+		public int RepeatedRequestPause { get; set; }
+		public ITextSnapshot Snapshot { get; set; }
+		public object Tag { get; set; }
+		public IParseTarget Target { get; }
+		public ITextBufferReader TextBufferReader { get; }
+	}
+
+	/// <summary>
+	/// The application's parse request dispatcher; none unless the application sets one, and then requests run at once.
+	/// </summary>
+	public static class AmbientParseRequestDispatcherProvider {
+		public static IParseRequestDispatcher Dispatcher { get; set; }
+	}
+}
+
+namespace QuaneniaSoftware.Text.RegularExpressions {
+
+	/// <summary>
+	/// Character classes a completion session lets through.
+	/// </summary>
+	public static class CharClass {
+		public static readonly Regex All = new Regex("[\\s\\S]");
+	}
+
+	/// <summary>
+	/// A search pattern that is not a valid regular expression.
+	/// </summary>
+	[Serializable]
+	public class InvalidRegexPatternException : Exception {
+		public InvalidRegexPatternException(string message, Exception innerException) : base(message, innerException) { }
+	}
+}
+
+namespace QuaneniaSoftware.Text.Searching {
+
+	public enum SearchOperationType {
+		FindAll,
+		FindNext,
+		Incremental,
+		ReplaceAll,
+		ReplaceNext,
+	}
+
+	/// <summary>
+	/// Turns the text searched for into a regular expression.
+	/// </summary>
+	public interface ISearchPatternProvider : Utility.IKeyedObject {
+		string Description { get; }
+		string GetFindPattern(string findText);
+	}
+
+	public interface ISearchPatternProviderFactory {
+		IEnumerable<ISearchPatternProvider> GetSearchPatternProviders();
+	}
+
+	public static class SearchPatternProviders {
+		private sealed class Provider : ISearchPatternProvider {
+			private readonly Func<string, string> pattern;
+			public Provider(string key, string description, Func<string, string> pattern) {
+				this.Key = key;
+				this.Description = description;
+				this.pattern = pattern;
+			}
+			public string Description { get; }
+			public string Key { get; }
+			public string GetFindPattern(string findText) { return this.pattern(findText ?? string.Empty); }
+		}
+
+		/// <summary>The text as it is.</summary>
+		public static readonly ISearchPatternProvider Normal = new Provider("Normal", "Normal", Regex.Escape);
+		/// <summary>The text is a .NET regular expression.</summary>
+		public static readonly ISearchPatternProvider RegularExpression = new Provider("RegularExpression", "Regular Expression", t => t);
+	}
+
+	public interface ISearchOptions {
+		string FindText { get; set; }
+		int MaximumResultCount { get; set; }
+		bool MatchCase { get; set; }
+		bool MatchWholeWord { get; set; }
+		ISearchPatternProvider PatternProvider { get; set; }
+		string ReplaceText { get; set; }
+		bool SearchUp { get; set; }
+	}
+
+	public interface ISearchResult {
+		TextSnapshotRange FindSnapshotRange { get; }
+		TextSnapshotRange ReplaceSnapshotRange { get; }
+	}
+
+	public interface ISearchResultSet {
+		ISearchOptions Options { get; }
+		SearchOperationType OperationType { get; }
+		IList<ISearchResult> Results { get; }
+	}
+
+	/// <summary>
+	/// The search options of a text search.
+	/// </summary>
+	public class SearchOptions : ISearchOptions, ICloneable {
+		public SearchOptions() {
+			this.PatternProvider = SearchPatternProviders.Normal;
+		}
+		public string FindText { get; set; }
+		public int MaximumResultCount { get; set; }
+		public bool MatchCase { get; set; }
+		public bool MatchWholeWord { get; set; }
+		public ISearchPatternProvider PatternProvider { get; set; }
+		public string ReplaceText { get; set; }
+		public bool SearchUp { get; set; }
+
+		public virtual object Clone() { return this.MemberwiseClone(); }
+
+		public override bool Equals(object obj) {
+			var other = obj as SearchOptions;
+			return (other != null) && (other.GetType() == this.GetType()) && (other.FindText == this.FindText) && (other.MatchCase == this.MatchCase)
+				&& (other.MatchWholeWord == this.MatchWholeWord) && (other.PatternProvider == this.PatternProvider)
+				&& (other.ReplaceText == this.ReplaceText) && (other.SearchUp == this.SearchUp);
+		}
+
+		public override int GetHashCode() { return (this.FindText ?? string.Empty).GetHashCode(); }
+	}
+
+	internal sealed class SearchResult : ISearchResult {
+		public SearchResult(TextSnapshotRange findSnapshotRange) { this.FindSnapshotRange = findSnapshotRange; }
+		public TextSnapshotRange FindSnapshotRange { get; }
+		public TextSnapshotRange ReplaceSnapshotRange { get; set; }
+	}
+
+	internal sealed class SearchResultSet : ISearchResultSet {
+		public SearchResultSet(ISearchOptions options, SearchOperationType operationType, IList<ISearchResult> results) {
+			this.Options = options;
+			this.OperationType = operationType;
+			this.Results = results;
+		}
+		public ISearchOptions Options { get; }
+		public SearchOperationType OperationType { get; }
+		public IList<ISearchResult> Results { get; }
+	}
+}
+
+namespace QuaneniaSoftware.Text {
+
+	/// <summary>
+	/// Searching a snapshot.
+	/// </summary>
+	public static class TextSnapshotSearchExtensions {
+
+		public static Regex CreateRegex(ISearchOptions options) {
+			var provider = options.PatternProvider ?? SearchPatternProviders.Normal;
+			string pattern = provider.GetFindPattern(options.FindText);
+			if (options.MatchWholeWord)
+				pattern = "\\b" + pattern + "\\b";
+			var regexOptions = RegexOptions.Multiline | (options.MatchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
+			try {
+				return new Regex(pattern, regexOptions);
+			}
+			catch (ArgumentException ex) {
+				throw new RegularExpressions.InvalidRegexPatternException(ex.Message, ex);
+			}
+		}
+
+		/// <summary>
+		/// All matches of the options' find text within the range, at most MaximumResultCount when that is positive.
+		/// </summary>
+		public static ISearchResultSet FindAll(this ITextSnapshot snapshot, ISearchOptions options, TextSnapshotRange snapshotRange) {
+			if (options == null)
+				throw new ArgumentNullException("options");
+			var results = new List<ISearchResult>();
+			if (!string.IsNullOrEmpty(options.FindText)) {
+				var range = snapshotRange.IsDeleted ? snapshot.TextRange : snapshotRange.TextRange.NormalizedTextRange;
+				var regex = CreateRegex(options);
+				string text = snapshot.GetSubstring(range);
+				foreach (Match match in regex.Matches(text)) {
+					if ((match.Length == 0) || ((options.MaximumResultCount > 0) && (results.Count >= options.MaximumResultCount)))
+						continue;
+					results.Add(new SearchResult(new TextSnapshotRange(snapshot, range.StartOffset + match.Index, range.StartOffset + match.Index + match.Length)));
+				}
+			}
+			return new SearchResultSet(options, SearchOperationType.FindAll, new ReadOnlyCollection<ISearchResult>(results));
+		}
+	}
+}
