@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
-using NationalInstruments.SourceModel.Modeling.XmlSerialization;
 using NationalInstruments.SourceModel.DataTypes;
 
 namespace NationalInstruments.LabVIEW.Design

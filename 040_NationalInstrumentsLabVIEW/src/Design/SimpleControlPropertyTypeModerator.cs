@@ -9,6 +9,12 @@ namespace NationalInstruments.LabVIEW.Design
     /// </summary>
     public class SimpleControlPropertyTypeModerator : IPropertyTypeModerator
     {
+        // A default property with no preferred behavior: its behavior is worked out from the type.
+        public SimpleControlPropertyTypeModerator(string defaultProperty)
+            : this(defaultProperty, null)
+        {
+        }
+
         public SimpleControlPropertyTypeModerator(string defaultProperty, PropertyBindingBehavior defaultPropertyBehavior)
         {
             DefaultProperty = defaultProperty;

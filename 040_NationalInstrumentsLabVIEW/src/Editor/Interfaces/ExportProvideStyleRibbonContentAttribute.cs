@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.SourceModel.Modeling.XmlSerialization;
 
 namespace NationalInstruments.LabVIEW.Editor.Interfaces
 {
