@@ -45,7 +45,7 @@ namespace NationalInstruments.ContextHelp
         private FrameworkElement _rootVisual; // The visual in which all the help information lives
         private FrameworkElement _overrideVisual; // Can be set explicity by the consumer, otherwise null.
         /// <summary>
-        /// Records whether SetRootVisual subscribed to the global mouse move, so Dispose only
+        /// Records whether SetRootVisual subscribed to the root visual's mouse move, so Dispose only
         /// unsubscribes what was subscribed.
         /// </summary>
         private bool _rootVisualRegisteredForMouseMove;
@@ -308,8 +308,8 @@ namespace NationalInstruments.ContextHelp
                 return;
             }
 
-            // Hooks the global mouse move rather than an event on the root visual itself.
-            CommandManager.MouseMove += OnMouseMove;
+            // Hooks the root visual's mouse move, which every move within it bubbles to.
+            _rootVisual.MouseMove += OnMouseMove;
             _rootVisualRegisteredForMouseMove = true;
         }
 
@@ -520,12 +520,12 @@ namespace NationalInstruments.ContextHelp
         {
             if (disposing)
             {
-                // Unhooks both the override visual and the global mouse move, so no further
+                // Unhooks both the override visual and the root visual's mouse move, so no further
                 // pointer events reach the framework.
                 ClearOverrideRootVisual();
                 if (_rootVisualRegisteredForMouseMove)
                 {
-                    CommandManager.MouseMove -= OnMouseMove;
+                    _rootVisual.MouseMove -= OnMouseMove;
                 }
                 DispatcherTimer delayTimer = _delayTimer; // A defensive move against non-syncronized timer callbacks
                 _delayTimer = null;

@@ -294,6 +294,9 @@ namespace NationalInstruments
                 Changed?.Invoke(this, e);
             }
 
+            /// <summary>Wraps all of <paramref name="data"/> without copying it.</summary>
+            public void LoadData(TData[] data) => LoadData(data, 0, data == null ? 0 : data.Length);
+
             /// <summary>Wraps the given range of <paramref name="data"/> without copying it.</summary>
             public void LoadData(TData[] data, int sampleIndex, int sampleCount)
             {

@@ -160,6 +160,9 @@ namespace NationalInstruments.Restricted
         /// <summary>Makes <paramref name="sampleCount"/> samples of <paramref name="data"/> from <paramref name="sampleIndex"/> on the samples, without copying them.</summary>
         void LoadData(TData[] data, int sampleIndex, int sampleCount);
 
+        /// <summary>Makes all of <paramref name="data"/> the samples, without copying them.</summary>
+        void LoadData(TData[] data);
+
         /// <summary>Resizes the samples to <paramref name="requestedSize"/> and returns their storage to write into; no Changed event is raised.</summary>
         ArraySegment<TData> RequestBuffer(int requestedSize);
 

@@ -1,5 +1,5 @@
 // Stand-in for Divelements SandRibbon (commercial, not served): the base of the ribbon's content items, the editing
-// context that contextual tabs name, and the activation event the ribbon's buttons and menu items raise when clicked.
+// context that contextual tabs name, the ribbon's combo box (a plain WPF one), and the activation event the ribbon's buttons and menu items raise when clicked.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -12,6 +12,10 @@ namespace Divelements.SandRibbon
     }
 
     public class RibbonControl : ContentControl
+    {
+    }
+
+    public class ComboBox : System.Windows.Controls.ComboBox
     {
     }
 

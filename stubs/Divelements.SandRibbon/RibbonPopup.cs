@@ -1,5 +1,6 @@
 // Stand-in for Divelements SandRibbon (commercial, not served): a popup holds the items a drop-down button or menu
-// item shows; it opens below the element that owns it, and CollapseAll closes every open one.
+// item shows; it opens below the element that owns it (raising BeforeOpen first), and CollapseAll closes every open one.
+using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,8 +19,11 @@ namespace Divelements.SandRibbon
             get { return _host != null && _host.IsOpen; }
         }
 
+        public event EventHandler<BeforeOpenEventArgs> BeforeOpen;
+
         public void Open(UIElement placementTarget)
         {
+            BeforeOpen?.Invoke(this, new BeforeOpenEventArgs());
             if (_host == null)
             {
                 _host = new Popup { StaysOpen = false, Placement = PlacementMode.Bottom };
@@ -50,5 +54,9 @@ namespace Divelements.SandRibbon
                 popup.Collapse();
             }
         }
+    }
+
+    public class BeforeOpenEventArgs : EventArgs
+    {
     }
 }

@@ -92,13 +92,14 @@ namespace NationalInstruments.ContextHelp.ConfigurationSettings
         {
             // Falls back to the empty domain only when a domain was given and produced no broker
             // name. The fallback result then replaces the domain result entirely, including
-            // content type and location.
+            // content type and location, and its broker is looked up in the empty domain.
             var info = GetContextHelpInfo(helpId, domainId);
             
             //try the default namespace of help Ids
             if (!String.IsNullOrEmpty(domainId) && (info == null || String.IsNullOrEmpty(info.Broker)))
             {
                 info = GetContextHelpInfo(helpId, string.Empty /*default namespace*/);
+                domainId = string.Empty;
             }
             if (info == null)
             {
@@ -173,7 +174,10 @@ namespace NationalInstruments.ContextHelp.ConfigurationSettings
                 }
             }
 
-            configurationSettingsForDomain.SortConfigurationItems(); // Sort Namespaces
+            foreach (var configuration in _configurationSettings.Values)
+            {
+                configuration.SortConfigurationItems(); // Sort Namespaces
+            }
         }
     }
 }

@@ -109,13 +109,13 @@ namespace NationalInstruments.ContextHelp.HelpContent
              text = tagsPrimary.Replace(text, (match) =>
             {
                 Annotation annotation = new Annotation();
-                Match matchedName = Regex.Match(match.Value, AnnotationAttribute + @"=""([^>]+)""", RegexOptions.Multiline);
+                Match matchedName = Regex.Match(match.Value, AnnotationAttribute + @"=""([^>""]+)""", RegexOptions.Multiline);
                 if (matchedName.Success && matchedName.Groups.Count > 1)
                 {
                     annotation.AnnotationName = matchedName.Groups[1].Value;
                 }
 
-                Match matchedParameter = Regex.Match(match.Value, ParameterAttribute + @"=""([^>]+)""", RegexOptions.Multiline);
+                Match matchedParameter = Regex.Match(match.Value, ParameterAttribute + @"=""([^>""]+)""", RegexOptions.Multiline);
                 if (matchedParameter.Success && matchedParameter.Groups.Count > 1)
                 {
                     annotation.AnnotationParameter = matchedParameter.Groups[1].Value;

@@ -1,5 +1,5 @@
 using System.Windows;
-using NationalInstruments.Core.Platform.Restricted;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.ContextHelp.Overridables
 {
@@ -20,7 +20,7 @@ namespace NationalInstruments.ContextHelp.Overridables
             {
                 // A missing or non-string value becomes null through "as", so callers always get a
                 // string, never null.
-                string domainId = UIElementHelpers.GetPseudoInheritedValue(element, AttachedProperties.DomainIdProperty) as string;
+                string domainId = ((PlatformVisual)element).GetPseudoInheritedValue(AttachedProperties.DomainIdProperty) as string;
                 if (domainId != null)
                 {
                     return domainId;

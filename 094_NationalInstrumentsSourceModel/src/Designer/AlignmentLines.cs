@@ -225,7 +225,7 @@ namespace NationalInstruments.SourceModel.Designer
                 Point stop;
                 // When the rects overlap, the line runs along the shared top edge from the
                 // leftmost left corner to the rightmost right corner.
-                if (PlatformSupport.IntersectsWith(eRect, sRect))
+                if (eRect.IntersectsWith(sRect))
                 {
                     start = eRect.Left < sRect.Left ? UIElementHelpers.TopLeft(eRect) : UIElementHelpers.TopLeft(sRect);
                     stop = eRect.Right > sRect.Right ? UIElementHelpers.TopRight(eRect) : UIElementHelpers.TopRight(sRect);
@@ -258,7 +258,7 @@ namespace NationalInstruments.SourceModel.Designer
                 Rect sRect = Rect;
                 Point start;
                 Point stop;
-                if (PlatformSupport.IntersectsWith(eRect, sRect))
+                if (eRect.IntersectsWith(sRect))
                 {
                     start = eRect.Left < sRect.Left ? UIElementHelpers.BottomLeft(eRect) : UIElementHelpers.BottomLeft(sRect);
                     stop = eRect.Right > sRect.Right ? UIElementHelpers.BottomRight(eRect) : UIElementHelpers.BottomRight(sRect);
@@ -292,7 +292,7 @@ namespace NationalInstruments.SourceModel.Designer
                 Rect sRect = Rect;
                 Point start;
                 Point stop;
-                if (PlatformSupport.IntersectsWith(eRect, sRect))
+                if (eRect.IntersectsWith(sRect))
                 {
                     start = eRect.Top < sRect.Top ? UIElementHelpers.TopLeft(eRect) : UIElementHelpers.TopLeft(sRect);
                     stop = eRect.Bottom > sRect.Bottom ? UIElementHelpers.BottomLeft(eRect) : UIElementHelpers.BottomLeft(sRect);
@@ -325,7 +325,7 @@ namespace NationalInstruments.SourceModel.Designer
                 Rect sRect = Rect;
                 Point start;
                 Point stop;
-                if (PlatformSupport.IntersectsWith(eRect, sRect))
+                if (eRect.IntersectsWith(sRect))
                 {
                     start = eRect.Top < sRect.Top ? UIElementHelpers.TopRight(eRect) : UIElementHelpers.TopRight(sRect);
                     stop = eRect.Bottom > sRect.Bottom ? UIElementHelpers.BottomRight(eRect) : UIElementHelpers.BottomRight(sRect);

@@ -21,8 +21,8 @@ namespace NationalInstruments.SourceModel.Designer
 		{
 			// The handlers are stored with the routed event system rather than a delegate field,
 			// so they are reached only through ClickEvent being raised on this button.
-			add { EventManager.AddHandler(this, ClickEvent, value); }
-			remove { EventManager.RemoveHandler(this, ClickEvent, value); }
+			add { this.AddHandler(ClickEvent, value); }
+			remove { this.RemoveHandler(ClickEvent, value); }
 		}
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace NationalInstruments.SourceModel.Designer
 			base.OnActivate(e);
 			// Activation, whether from mouse or keyboard, always raises ClickEvent after the base
 			// activation has run.
-			EventManager.RaiseEvent(this, new RoutedEventArgs(ClickEvent, this));
+			this.RaiseEvent(new RoutedEventArgs(ClickEvent, this));
 		}
 
 		/// <summary>

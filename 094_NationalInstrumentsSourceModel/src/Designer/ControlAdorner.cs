@@ -247,7 +247,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             Rect finalArrangement = new Rect(ptNear, _child.DesiredSize);
 
-            FrameworkElement parent = this.GetParent() as FrameworkElement;
+            FrameworkElement parent = this.GetParent().Visual as FrameworkElement;
             if(parent != null)
             {
                 // The adorner is kept inside its parent's bounds, or inside the visible viewport

@@ -23,6 +23,8 @@ using NationalInstruments.ShellControls;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel.SilverlightSupport;
+using ICheckableCommandParameter = NationalInstruments.ShellControls.ICheckableCommandParameter;
+using CommandHelpers = NationalInstruments.ShellControls.CommandHelpers;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -217,7 +219,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (element != null)
             {
-                EventManager.AddHandler(element, ModelVisualAddedEvent, handler);
+                element.AddHandler(ModelVisualAddedEvent, handler);
             }
         }
 
@@ -232,7 +234,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (element != null)
             {
-                EventManager.RemoveHandler(element, ModelVisualAddedEvent, handler);
+                element.RemoveHandler(ModelVisualAddedEvent, handler);
             }
         }
         /// <summary>
@@ -246,7 +248,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (element != null)
             {
-                EventManager.AddHandler(element, ModelVisualRemovingEvent, handler);
+                element.AddHandler(ModelVisualRemovingEvent, handler);
             }
         }
         /// <summary>
@@ -260,7 +262,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (element != null)
             {
-                EventManager.RemoveHandler(element, ModelVisualRemovingEvent, handler);
+                element.RemoveHandler(ModelVisualRemovingEvent, handler);
             }
         }
         /// <summary>
@@ -274,7 +276,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (element != null)
             {
-                EventManager.AddHandler(element, SelectedMouseButtonDownEvent, handler);
+                element.AddHandler(SelectedMouseButtonDownEvent, handler);
             }
         }
 
@@ -289,7 +291,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (element != null)
             {
-                EventManager.RemoveHandler(element, SelectedMouseButtonDownEvent, handler);
+                element.RemoveHandler(SelectedMouseButtonDownEvent, handler);
             }
         }
         /// <summary>
@@ -303,7 +305,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (element != null)
             {
-                EventManager.AddHandler(element, SelectedMouseButtonUpEvent, handler);
+                element.AddHandler(SelectedMouseButtonUpEvent, handler);
             }
         }
 
@@ -318,7 +320,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (element != null)
             {
-                EventManager.RemoveHandler(element, SelectedMouseButtonUpEvent, handler);
+                element.RemoveHandler(SelectedMouseButtonUpEvent, handler);
             }
         }
         /// <summary>
@@ -590,7 +592,7 @@ namespace NationalInstruments.SourceModel.Designer
         {
             this.Resources.Add("rootEditor", new BindingHelper());
 
-            (PlatformSupport.FindResource(this, "rootEditor") as BindingHelper).Value = this;
+            (this.FindResource("rootEditor") as BindingHelper).Value = this;
 
             KeyDown += OnPreviewKeyDown;
             KeyUp += OnPreviewKeyUp;
@@ -832,7 +834,7 @@ namespace NationalInstruments.SourceModel.Designer
 
                 // The selection tool, when present, is reported as the source, so listeners see
                 // the current selection rather than the control.
-                EventManager.RaiseEvent(this, new RoutedEventArgs(DocumentEditControl.SelectionChangedEvent, focusTarget));
+                this.RaiseEvent(new RoutedEventArgs(DocumentEditControl.SelectionChangedEvent, focusTarget));
             }
         }
 
@@ -1058,7 +1060,7 @@ namespace NationalInstruments.SourceModel.Designer
             // Only the designer and the active tool take focus, not the scroll and layout wrappers
             // around them.
             ScrollViewer.IsTabStop = false;
-            _designerDecorator.IsTabStop = false;
+            KeyboardNavigation.SetIsTabStop(_designerDecorator, false);
             _layoutTransformControl.IsTabStop = false;
 
             AddModelVisualAddedHandler(this, OnModelVisualAdded);
@@ -1478,7 +1480,7 @@ namespace NationalInstruments.SourceModel.Designer
                       new DocumentEditControlActivatedEventArgs(
                         DocumentEditControl.DocumentEditControlActivatedEvent,
                         documentEditor);
-                    EventManager.RaiseEvent(this, eventArgs);
+                    this.RaiseEvent(eventArgs);
                 }
             }
         }
@@ -2145,7 +2147,7 @@ namespace NationalInstruments.SourceModel.Designer
         {
             Rect rect = new Rect(0, 0, delta.X, delta.Y);
 
-            GeneralTransform xform = PlatformSupport.TransformToDescendant(ScrollViewer, EditPanel);
+            GeneralTransform xform = ScrollViewer.TransformToVisual(EditPanel);
 
             rect = xform.TransformBounds(rect);
 
@@ -2189,7 +2191,7 @@ namespace NationalInstruments.SourceModel.Designer
                 oldDesignerTool.Child = null;
             }
 
-            Grid contentParent = VisualTreeWalker.GetParent(_contentRoot) as Grid;
+            Grid contentParent = VisualTreeWalker.GetParent(_contentRoot).Visual as Grid;
             if (contentParent != null)
             {
                 contentParent.Children.Remove(_contentRoot);
@@ -2200,7 +2202,7 @@ namespace NationalInstruments.SourceModel.Designer
             {
                 // The tool takes focus as one tab stop, and Tab moves through it once.
                 newTool.IsTabStop = true;
-                newTool.TabNavigation = KeyboardNavigationMode.Once;
+                KeyboardNavigation.SetTabNavigation(newTool, KeyboardNavigationMode.Once);
                 _toolContainer.Children.Add(newTool);
 
                 bool useCustomEventRouting = true;
@@ -2394,7 +2396,7 @@ namespace NationalInstruments.SourceModel.Designer
             if (editPanelRooted)
             {
                 Point windowPosition = Mouse.GetPosition(this);
-                UIPosition uiPosition = null;
+                UIPosition uiPosition = UIPosition.InvalidPosition;
 
                 // Uses the same reference as the capture step: the mouse position when the pointer
                 // was inside, otherwise the viewport centre.

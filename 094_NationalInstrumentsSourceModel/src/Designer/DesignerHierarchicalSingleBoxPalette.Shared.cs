@@ -11,9 +11,10 @@ namespace NationalInstruments.SourceModel.Designer
 	using System.Windows.Documents;
 	using System.Windows.Input;
 	using NationalInstruments.Core;
+	using DragDrop = NationalInstruments.Core.DragDrop;
 	using DataObject = System.Windows.DataObject;
 	using DragDropEffects = System.Windows.DragDropEffects;
-	using DragEventArgs = System.Windows.DragEventArgs;
+	using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 	using IDataObject = System.Windows.IDataObject;
 
 	/// <inheritdoc />
@@ -277,7 +278,7 @@ namespace NationalInstruments.SourceModel.Designer
 		{
 			// A drag starts only when the platform's drag threshold is passed and the press began
 			// inside this palette.
-			if (PlatformSupport.UserStartedDrag(mousePosition) && _mouseDown)
+			if (PlatformMouse.UserStartedDrag(mousePosition) && _mouseDown)
 			{
 				(sender as FrameworkElement).ReleaseMouseCapture();
 				DragInformation dragInformation = new DragInformation(SelectedElements.Select(elem => elem.Target), string.Empty, DragAction.Placement);
@@ -285,7 +286,7 @@ namespace NationalInstruments.SourceModel.Designer
 				// The serialized elements are also stored as plain text, so text-only targets can
 				// accept the drag as well.
 				dataObject.SetData("System.String", dragInformation.GenerateSerializedElements(), true);
-				DragDropSupport.PlatformDoDragDrop(sender as DependencyObject, dataObject, DragDropEffects.Copy | DragDropEffects.Scroll, DragDropComplete);
+				DragDrop.PlatformDoDragDrop(sender as DependencyObject, dataObject, DragDropEffects.Copy | DragDropEffects.Scroll, DragDropComplete);
 			}
 		}
 	}

@@ -17,6 +17,7 @@ namespace NationalInstruments.SourceModel.Designer
 	using NationalInstruments.Core;
 	using DragDrop = NationalInstruments.Core.DragDrop;
 	using DragDropEffects = System.Windows.DragDropEffects;
+	using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 
 	[Export(typeof(DesignerHierarchicalSingleBoxPalette))]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
@@ -60,7 +61,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 			// Accepting drops on the whole palette lets dropped text create a custom item in the
 			// top category when no category handles it.
-			DragDrop.AllowDrop(this, true);
+			DragDrop.SetAllowDrop(this, true);
 			DragDrop.AddDropHandler(this, OnDrop);
 			DragDrop.AddDragEnterHandler(this, DesignerPalette_DragEnter);
 			DragDrop.AddDragLeaveHandler(this, DesignerPalette_DragLeave);
@@ -157,12 +158,6 @@ namespace NationalInstruments.SourceModel.Designer
 			// The preview follows the pointer whether or not the button is down.
 			AdjustImageAdorner(newPosition);
 		}
-
-		internal System.Windows.Documents.AdornerDecorator _designerDecorator;
-		internal System.Windows.Controls.Grid _mainContentGrid;
-		internal System.Windows.Controls.ScrollViewer _paletteMainScrollViewer;
-		internal System.Windows.Controls.TextBlock PaletteDisplayName;
-		internal System.Windows.Controls.ItemsControl PaletteItemsControl;
 
 		/// <inheritdoc />
 		protected override void SetupViewComponents()

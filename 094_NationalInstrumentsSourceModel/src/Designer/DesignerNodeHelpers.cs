@@ -67,7 +67,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <returns>Transform to convert coordinates from element to adornerChild.</returns>
         [SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters",
             Justification = "Can't use the base type because Silverlight requires the child type")]
-        public static GeneralTransform GetAdornerTransform(UIElement adornerChild, UIElement element)
+        public static GeneralTransform GetAdornerTransform(this UIElement adornerChild, UIElement element)
         {
             try
             {
@@ -100,7 +100,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <returns>Transform to convert coordinates from element to adorner.</returns>
         [SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters",
             Justification = "Can't use the base type because Silverlight requires the child type")]
-        public static GeneralTransform GetAdornerTransform(Adorner adorner, UIElement element)
+        public static GeneralTransform GetAdornerTransform(this Adorner adorner, UIElement element)
         {
             try
             {
@@ -166,7 +166,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="visual">The object to test.</param>
         /// <returns>The IViewElement that best describes this object.</returns>
-        public static IViewElement GetViewElement(DependencyObject visual)
+        public static IViewElement GetViewElement(this DependencyObject visual)
         {
             // The lookup goes to the nearest selectable ancestor first. If the walk finds none,
             // the result is null.
@@ -183,7 +183,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// An object implementing the IViewElement interface, or null if the the object
         /// does not, itself, implement IViewElement.
         /// </returns>
-        public static IViewElement GetNonInheritedViewElement(DependencyObject visual)
+        public static IViewElement GetNonInheritedViewElement(this DependencyObject visual)
         {
             return GetNonInheritedInterface<IViewElement>(visual);
         }
@@ -198,7 +198,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// The visual element that is at the root of the visual editor container, or null if
         /// there is an exception.
         /// </returns>
-        public static FrameworkElement GetRootElement(DependencyObject source)
+        public static FrameworkElement GetRootElement(this DependencyObject source)
         {
             DesignerEditControl designer = DesignerEditControl.GetDesigner(source);
             if (designer != null)
@@ -305,7 +305,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// the visual tree; null if the object does not have an interface
         /// of the given type.
         /// </returns>
-        public static T GetNonInheritedInterface<T>(DependencyObject visual) where T : class
+        public static T GetNonInheritedInterface<T>(this DependencyObject visual) where T : class
         {
             if (visual == null)
             {
@@ -387,7 +387,7 @@ namespace NationalInstruments.SourceModel.Designer
             // visual editor container:
             while (current != null)
             {
-                parent = VisualTreeWalker.GetParent(current) as FrameworkElement;
+                parent = VisualTreeWalker.GetParent(current).Visual as FrameworkElement;
                 ITextEditable textEditable = GetNonInheritedITextEditable(current);
                 IViewElement viewElement = GetNonInheritedInterface<IViewElement>(current);
                 // Editability is checked before the favor-child boundary, so an editable element
@@ -413,7 +413,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="toTest">The element that was just selected.</param>
         /// <param name="selectedItem">The element that is currently selected.</param>
         /// <returns>The element that is resizable, or null if there isn't one.</returns>
-        public static FrameworkElement GetResizableElement(FrameworkElement toTest, FrameworkElement selectedItem)
+        public static FrameworkElement GetResizableElement(this FrameworkElement toTest, FrameworkElement selectedItem)
         {
             return GetResizableElement(toTest, selectedItem, false);
         }
@@ -429,7 +429,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// even if non-resizable selectable element exists above.
         /// </param>
         /// <returns>The element that is resizable, or null if there isn't one.</returns>
-        public static FrameworkElement GetResizableElement(FrameworkElement toTest, FrameworkElement selectedItem, bool ignoreSelectable)
+        public static FrameworkElement GetResizableElement(this FrameworkElement toTest, FrameworkElement selectedItem, bool ignoreSelectable)
         {
             // Walk from the source of the MouseDownEvent to the root of the
             // visual editor container:
@@ -471,7 +471,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="visualElement">Visual to check.</param>
         /// <returns>The associated model, may be null.</returns>
-        public static Element GetModelForVisual(DependencyObject visualElement)
+        public static Element GetModelForVisual(this DependencyObject visualElement)
         {
             if (visualElement == null)
             {
@@ -528,7 +528,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// The visual representation of <paramref name="visual"/>'s model object (if it exists),
         /// otherwise <paramref name="visual"/> itself.
         /// </returns>
-        public static FrameworkElement ModeledVisualFromElement(FrameworkElement visual)
+        public static FrameworkElement ModeledVisualFromElement(this FrameworkElement visual)
         {
             FrameworkElement returnValue = visual;
             XamlElement element = GetNonInheritedModelForVisual(visual) as XamlElement;
@@ -610,7 +610,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="element">The element whose size to check.</param>
         /// <returns>Rectangle filled by the given element.</returns>
-        public static Rect GetElementRect(UIElement element)
+        public static Rect GetElementRect(this UIElement element)
         {
             Rect returnValue = new Rect();
             Element model = GetModelForVisual(element);
@@ -657,7 +657,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="element">Element whose size is being calculated.</param>
         /// <returns>Rectangle containing position and size of a UI element.</returns>
-        public static Rect GetUIElementRect(UIElement element)
+        public static Rect GetUIElementRect(this UIElement element)
         {
             return GetUIElementRect(element, GetParentPanel(element));
         }
@@ -669,9 +669,9 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="element">Element whose relative position we are trying to calculate.</param>
         /// <param name="forWho">Panel whose coordinates we are trying to fit this element into.</param>
         /// <returns>Rectangle with relationa positioning of the UIElement</returns>
-        public static Rect GetUIElementRect(UIElement element, FrameworkElement forWho)
+        public static Rect GetUIElementRect(this UIElement element, FrameworkElement forWho)
         {
-            return UIHelpers.GetVisualRect(element, forWho);
+            return PlatformSupport.GetVisualRect(element, forWho);
         }
 
         /// <summary>
@@ -680,7 +680,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="child">Element to get the parent panel from.</param>
         /// <returns>Panel from <paramref name="child"/> or null.</returns>
-        public static Panel GetParentPanel(DependencyObject child)
+        public static Panel GetParentPanel(this DependencyObject child)
         {
             if (child == null)
             {
@@ -693,7 +693,7 @@ namespace NationalInstruments.SourceModel.Designer
                 // The walk starts at the parent, so the child itself is never returned. Only
                 // panels that favor child selection count, and null is returned when the root is
                 // reached without finding one.
-                FrameworkElement parent = VisualTreeWalker.GetParent(child) as FrameworkElement;
+                FrameworkElement parent = VisualTreeWalker.GetParent(child).Visual as FrameworkElement;
                 if (parent == null)
                 {
                     break;
@@ -788,7 +788,7 @@ namespace NationalInstruments.SourceModel.Designer
                 Panel refAsPanel = reference as Panel;
                 if (refAsPanel != null)
                 {
-                    if (UIHelpers.GetVisualRect(refAsPanel, refAsPanel).Contains(position))
+                    if (PlatformSupport.GetVisualRect(refAsPanel, refAsPanel).Contains(position))
                     {
                         return refAsPanel;
                     }
@@ -821,7 +821,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// visible.
         /// </param>
         /// <returns>Provides the result Panel.</returns>
-        public static Panel PanelFromPosition(DependencyObject reference, UIPosition position, HitTestFilterCallback filter)
+        public static Panel PanelFromPosition(DependencyObject reference, UIPosition position, HitTestFilterCallback filter = null)
         {
             return PanelFromPosition(reference, position.GetPosition((FrameworkElement)reference), filter);
         }
@@ -831,7 +831,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="element">Element to move.</param>
         /// <param name="topLeft">Location to move to.</param>
-        public static void SetElementPosition(FrameworkElement element, Point topLeft)
+        public static void SetElementPosition(this FrameworkElement element, Point topLeft)
         {
             // If we can't move it, don't.
             if (!DesignerNodeProperties.GetMoveable(element))
@@ -880,7 +880,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="element">Element which we want to resize.</param>
         /// <param name="newSize">The size we want to bring the element to.</param>
-        public static void SetElementSize(FrameworkElement element, Size newSize)
+        public static void SetElementSize(this FrameworkElement element, Size newSize)
         {
             // First, try our canonical way of resizing the thing:
             IViewElement viewElement = element as IViewElement;
@@ -1060,7 +1060,7 @@ namespace NationalInstruments.SourceModel.Designer
         private static HitTestParameters CreateHitTestParameters(Rect hitTestRect)
         {
             HitTestParameters hitTestParams = null;
-            hitTestParams = new RectHitTestParameters(hitTestRect);
+            hitTestParams = new GeometryHitTestParameters(new RectangleGeometry(hitTestRect));
 
             return hitTestParams;
         }
@@ -1080,7 +1080,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </param>
         /// <returns>True if the entire visual is hit by the given region.</returns>
         public static bool HitTestVisual(
-            UIElement visual,
+            this UIElement visual,
             UIPosition topLeft,
             UIPosition bottomRight,
             HitTestFilterCallback filter)
@@ -1129,7 +1129,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <returns>
         /// Returns the FrameworkElement at the uiPosition.
         /// </returns>
-        public static FrameworkElement GetFrameworkElementAtPosition(UIElement reference, UIPosition position, HitTestFilterCallback filter)
+        public static FrameworkElement GetFrameworkElementAtPosition(this UIElement reference, UIPosition position, HitTestFilterCallback filter = null)
         {
             return GetFrameworkElementNearPosition(reference, position, filter, 0);
         }
@@ -1145,7 +1145,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <returns>
         /// Returns the FrameworkElement at the uiPosition.
         /// </returns>
-        public static FrameworkElement GetFrameworkElementAtPosition(UIElement reference, Point position, HitTestFilterCallback filter)
+        public static FrameworkElement GetFrameworkElementAtPosition(this UIElement reference, Point position, HitTestFilterCallback filter = null)
         {
             return GetFrameworkElementAtPosition(reference, new UIPosition(reference, position), filter);
         }
@@ -1220,7 +1220,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="rect">The rectangle to be checked.</param>
         /// <returns>Returns true if the rectangle has infinite or NaN value.</returns>
-        public static bool IsInvalidBoundingRect(Rect rect)
+        public static bool IsInvalidBoundingRect(this Rect rect)
         {
             // A NaN or infinite value in any of the four fields makes the rectangle invalid.
             if (rect.Top.IsNanOrInf() ||
@@ -1463,7 +1463,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="frameworkElement">The FrameworkElement being scaled.</param>
         /// <param name="flashComplete">The action to take when the flash is complete.</param>
         public static void FlashFrameworkElement(
-            FrameworkElement frameworkElement,
+            this FrameworkElement frameworkElement,
             Action flashComplete)
         {
             // Only animate elements whose render transform is a group, missing,
@@ -1579,7 +1579,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <returns>The Nearest Placement to the first element.</returns>
         [SuppressMessage("Microsoft.Design", "CA1021:AvoidOutParameters", MessageId = "2#",
             Justification = "Really not that big a deal.")]
-        public static Placement GetBestPlacementAlignment(Rect first, Rect second, out double distance)
+        public static Placement GetBestPlacementAlignment(this Rect first, Rect second, out double distance)
         {
             // Right is the baseline. Because the comparison is strictly less-than, a tie keeps the
             // placement found earlier.
@@ -1653,7 +1653,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// An IDesignerParent implemented by the current element, or null if the the
         /// object does not implement IDesignerParent.
         /// </returns>
-        public static IDesignerParent GetNonInheritedDesignerParent(DependencyObject visualElement)
+        public static IDesignerParent GetNonInheritedDesignerParent(this DependencyObject visualElement)
         {
             return GetNonInheritedInterface<IDesignerParent>(visualElement);
         }
@@ -1764,7 +1764,7 @@ namespace NationalInstruments.SourceModel.Designer
                 visual = editControl.TryGetVisualForModel(element);
                 if (visual != null)
                 {
-                    visual = VisualTreeWalker.GetParent(visual) as FrameworkElement;
+                    visual = VisualTreeWalker.GetParent(visual).Visual as FrameworkElement;
                     returnValue = GetNonInheritedDesignerParent(visual);
                 }
             }
@@ -1858,7 +1858,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="visual">The object to check.</param>
         /// <returns>True of the object is resizable.</returns>
-        public static bool GetResizable(DependencyObject visual)
+        public static bool GetResizable(this DependencyObject visual)
         {
             IViewElement el = GetModelForVisual(visual) as IViewElement;
             return el == null ? false : el.Resizable;

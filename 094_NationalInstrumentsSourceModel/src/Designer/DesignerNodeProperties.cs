@@ -339,7 +339,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         /// <param name="element">The element to retrieve from.</param>
         /// <returns>Snap to Grid Offset point.</returns>
-        public static Point GetSnapToGridOffset(DependencyObject element)
+        public static Point GetSnapToGridOffset(this DependencyObject element)
         {
             // The registered default is the point (0, 0), so an element with no offset snaps
             // against the unshifted grid origin, and the cast to Point never sees null.
@@ -421,7 +421,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="d">DependencyObject on which to get the property.</param>
         /// <returns>Target framework element of the selection</returns>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "d", Justification = "TODO")]
-        public static FrameworkElement GetSelectionTarget(DependencyObject d)
+        public static FrameworkElement GetSelectionTarget(this DependencyObject d)
         {
             // Registered with no metadata, so the default is null and callers must handle a
             // missing target; the "as" cast also gives null for a non-FrameworkElement value.
@@ -473,7 +473,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="d">Element to check</param>
         /// <returns>Whether the element is moveable</returns>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "d", Justification = "TODO")]
-        public static bool GetMoveable(DependencyObject d)
+        public static bool GetMoveable(this DependencyObject d)
         {
             // Registered default is true, so nodes can be moved unless explicitly set to false;
             // the cast never meets null.
@@ -498,7 +498,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="d">Element to check</param>
         /// <returns>Whether the element snaps to grid</returns>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "d", Justification = "TODO")]
-        public static bool GetSnapTo(DependencyObject d)
+        public static bool GetSnapTo(this DependencyObject d)
         {
             // Defaults to true, so snapping is on for any element that has not turned it off.
             return (bool)d.GetValue(SnapToProperty);

@@ -11,6 +11,7 @@ using System.Xml;
 
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using PreferencesHelper = NationalInstruments.X3.Shared.X3PreferencesHelper;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -28,7 +28,7 @@ namespace NationalInstruments.SourceModel.Designer
             // Targets that are not UIElements are ignored silently, and no handler is attached.
             UIElement element = target as UIElement;
             if (element != null) {
-                EventManager.AddHandler(element, DesignerSurfacePropertyChangedEvent, handler);
+                element.AddHandler(DesignerSurfacePropertyChangedEvent, handler);
             }
         }                
 
@@ -41,7 +41,7 @@ namespace NationalInstruments.SourceModel.Designer
             // Like the add method, a non-UIElement target is ignored.
             UIElement element = target as UIElement;
             if (element != null) {
-                EventManager.RemoveHandler(element, DesignerSurfacePropertyChangedEvent, handler);
+                element.RemoveHandler(DesignerSurfacePropertyChangedEvent, handler);
             }
         }
 
@@ -224,7 +224,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="source">The object to fetch the <see cref="SnapToObjectsProperty"/> setting for.</param>
         /// <returns>The current value of the <see cref="SnapToObjectsProperty"/> for the object.</returns>
         /// <exception cref="ArgumentNullException">If source is null.</exception>
-        public static bool GetSnapToObjects(DependencyObject source)
+        public static bool GetSnapToObjects(this DependencyObject source)
         {
             return (bool)source.GetInheritedValue(SnapToObjectsProperty);
         }
@@ -367,7 +367,7 @@ namespace NationalInstruments.SourceModel.Designer
             FrameworkElement element = source as FrameworkElement;
             if (element != null)
             {
-                EventManager.RaiseEvent(element, new DesignerSurfacePropertiesChangedEventArgs("ShowGridlines", source));
+                element.RaiseEvent(new DesignerSurfacePropertiesChangedEventArgs("ShowGridlines", source));
             }
         }
 
@@ -395,7 +395,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="source">The object to fetch the <see cref="SnapToGridProperty"/> setting for.</param>
         /// <returns>The current value of the <see cref="SnapToGridProperty"/> for the object.</returns>
         /// <exception cref="ArgumentNullException">If source is null.</exception>
-        public static bool GetSnapToGrid(DependencyObject source)
+        public static bool GetSnapToGrid(this DependencyObject source)
         {
             return (bool)source.GetInheritedValue(SnapToGridProperty);
         }
@@ -729,7 +729,7 @@ namespace NationalInstruments.SourceModel.Designer
          /// <param name="gridMultiple">The multiple of grid distance desired. A value of 1 will snap to the grid, a
          /// value of 2 will snap to even grid lines, etc</param>
          /// <returns>The rounded point.</returns>
-        public static Point RoundToGrid(DependencyObject reference, Point point, int gridMultiple)
+        public static Point RoundToGrid(this DependencyObject reference, Point point, int gridMultiple = 1)
         {
             double x = point.X;
             double y = point.Y;
@@ -745,7 +745,7 @@ namespace NationalInstruments.SourceModel.Designer
           /// <param name="gridMultiple">The multiple of grid distance desired. A value of 1 will snap to the grid, a
           /// value of 2 will snap to even grid lines, etc</param>
           /// <returns>The rounded point.</returns>
-        public static Size RoundToGrid(DependencyObject reference, Size size, int gridMultiple)
+        public static Size RoundToGrid(this DependencyObject reference, Size size, int gridMultiple = 1)
         {
             double x = size.Width;
             double y = size.Height;
@@ -1055,7 +1055,7 @@ namespace NationalInstruments.SourceModel.Designer
             // are used. The whole set of elements is moved with them, so all entries are expected
             // to share these.
             UIPosition newMovePosition = firstInfo.NewPoint;
-            EditControl editControl = firstInfo.EditControl;
+            DesignerEditControl editControl = firstInfo.EditControl;
             Collection<FrameworkElement> elements = new Collection<FrameworkElement>();
             foreach (ReparentingInformation info in reparentInfo)
             {

@@ -52,12 +52,7 @@ namespace NationalInstruments.SourceModel.Designer
             DesigntimeCanvas canvas = DesigntimeCanvas.GetDesigntimeCanvas(element);
             // Don't want to directly set so we know when removing
             bool captured = (canvas != null ? canvas.SetCapture(element) : element.CaptureMouse());
-            // Mouse.Captured is only set on success, so it never names an element that failed to
-            // capture.
-            if (captured)
-            {
-                Mouse.Captured = element;
-            }
+            // On success WPF's Mouse.Captured names the element.
             return captured;
         }
 
@@ -77,8 +72,6 @@ namespace NationalInstruments.SourceModel.Designer
             {
                 element.ReleaseMouseCapture();
             }
-            // Cleared in every case, whichever path released the capture.
-            Mouse.Captured = null;
         }
 
         /// <summary>
@@ -195,104 +188,13 @@ namespace NationalInstruments.SourceModel.Designer
 
             // The filter callback may be null. In that case every element found goes to
             // resultCallback.
-            PointHitTestParameters pointHit = hitTestParameters as PointHitTestParameters;
-            RectHitTestParameters rectHit = hitTestParameters as RectHitTestParameters;
-
-            if (pointHit == null && rectHit == null)
+            if (!(hitTestParameters is PointHitTestParameters) && !(hitTestParameters is GeometryHitTestParameters))
             {
-                throw new ArgumentException("Invalid Parameters Type, must be PointHitTestParameters or RectHitTestParameters", "hitTestParameters");
+                throw new ArgumentException("Invalid Parameters Type, must be PointHitTestParameters or GeometryHitTestParameters", "hitTestParameters");
             }
 
-            // Find the elements that are in the visual tree
-
-            IEnumerable<UIElement> elementsHit;
-            // FindElementsInHostCoordinates expects root-visual coordinates, so the hit point or
-            // rect is first moved out of the reference's space.
-            UIElement rootVisual = System.Windows.Application.Current.RootVisual as UIElement;
-
-            UIElement uiElementReference = reference as UIElement;
-            // One result object is reused for every callback, with only VisualHit changing. A
-            // callback that keeps it will see later hits.
-            HitTestResult hitTestResult = new HitTestResult();
-            GeneralTransform transform;
-            try
-            {
-                // An ArgumentException from the transform or the search ends the hit test and
-                // reports nothing.
-                transform = uiElementReference.TransformToVisual(rootVisual);
-                if (pointHit != null)
-                {
-                    Point initialHitPoint = pointHit.HitPoint;
-                    Point pointInRootElementCoords = transform.Transform(initialHitPoint);
-                    elementsHit = VisualTreeHelper.FindElementsInHostCoordinates(pointInRootElementCoords, reference as UIElement);
-                }
-                else /* rectHit != null */
-                {
-                    /* RectHitTestParameters is the only other option */
-                    Rect initialHitRect = rectHit.HitRect;
-                    // TransformBounds returns the axis-aligned box around the transformed rect.
-                    // Under a 45° rotation, a 10×10 rect becomes about 14.1×14.1.
-                    Rect rectInRootElementCoords = transform.TransformBounds(initialHitRect);
-                    elementsHit = VisualTreeHelper.FindElementsInHostCoordinates(rectInRootElementCoords, reference as UIElement);
-                }                
-            }
-            catch (ArgumentException)
-            {                
-                return;
-            }
-
-            // Process the Visual hits
-            foreach (UIElement element in elementsHit)
-            {
-                // Stop at the visual
-                if (element == reference)
-                {
-                    // The reference is reported when it is reached, and the search ends here
-                    // whichever behavior the callback returns.
-                    hitTestResult.VisualHit = element;
-                    HitTestResultBehavior resultBehavior = resultCallback(hitTestResult);
-                    if (resultBehavior != HitTestResultBehavior.Stop)
-                    {
-                        break;
-                    }
-                    else
-                    {
-                        return;
-                    }
-                }
-
-                // Check to see if the element was filtered, if not then get the results
-                bool isFiltered = false;
-                if (filterCallback != null)
-                {
-                    HitTestFilterBehavior behavior = filterCallback(element);
-                    switch (behavior)
-                    {
-                        case HitTestFilterBehavior.Stop:
-                            // Stop ends the whole search without reporting the current element.
-                            return;
-                        case HitTestFilterBehavior.ContinueSkipSelf:
-                            isFiltered = true;
-                            break;
-                        // This is treated like ContinueSkipSelf. The flat result list has no
-                        // parent links, so any children it contains are still tested one by one.
-                        case HitTestFilterBehavior.ContinueSkipSelfAndChildren:
-                            isFiltered = true;
-                            break;
-                    }
-                }
-
-                if (!isFiltered)
-                {
-                    hitTestResult.VisualHit = element;
-                    HitTestResultBehavior resultBehavior = resultCallback(hitTestResult);
-                    // Any result other than Stop moves on to the next element.
-                    if (resultBehavior == HitTestResultBehavior.Stop)
-                    {
-                        return;
-                    }
-                }
-            }
+            // WPF walks the visuals below the reference itself, topmost first.
+            VisualTreeHelper.HitTest((Visual)reference, filterCallback, resultCallback, hitTestParameters);
         }
         #endregion
     }

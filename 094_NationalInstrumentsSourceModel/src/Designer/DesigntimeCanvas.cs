@@ -11,6 +11,7 @@ using System.Windows.Threading;
 
 using NationalInstruments.Core;
 using NationalInstruments.Core.Restricted;
+using SystemParameters = System.Windows.SystemParameters;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -915,7 +916,7 @@ namespace NationalInstruments.SourceModel.Designer
 			Cursor = Cursors.Arrow;
 			// This marks the canvas as an overlay for hit testing. The routing below finds targets
 			// by its own hit test rather than through the platform's event source.
-			UIHelpers.SetHitTestOverlay(this, true);
+			VisualTreeWalker.SetHitTestOverlay(this, true);
 		}
 
 		private void DesigntimeCanvas_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
@@ -1158,11 +1159,11 @@ namespace NationalInstruments.SourceModel.Designer
 			// This walk only finds the topmost UIElement ancestor. The result is not used
 			// afterwards.
 			var keyboardFocus = (UIElement)VisualTreeWalker.GetParent(this);
-			var parent = VisualTreeWalker.GetParent(keyboardFocus) as UIElement;
+			var parent = VisualTreeWalker.GetParent(keyboardFocus).Visual as UIElement;
 			while (parent != null)
 			{
 				keyboardFocus = parent;
-				parent = VisualTreeWalker.GetParent(keyboardFocus) as UIElement;
+				parent = VisualTreeWalker.GetParent(keyboardFocus).Visual as UIElement;
 			}
 
 			var target = new List<UIElement>();
@@ -1176,7 +1177,7 @@ namespace NationalInstruments.SourceModel.Designer
 				{
 					foreach (var child in autoTool.Tools)
 					{
-						target.Add(child);
+						target.Add((UIElement)child);
 					}
 				}
 			}
@@ -1235,11 +1236,11 @@ namespace NationalInstruments.SourceModel.Designer
 
 			// This mirrors ProcessKeyEvent. The ancestor walk result is unused here as well.
 			var inputFocus = (UIElement)VisualTreeWalker.GetParent(this);
-			var parent = VisualTreeWalker.GetParent(inputFocus) as UIElement;
+			var parent = VisualTreeWalker.GetParent(inputFocus).Visual as UIElement;
 			while (parent != null)
 			{
 				inputFocus = parent;
-				parent = VisualTreeWalker.GetParent(inputFocus) as UIElement;
+				parent = VisualTreeWalker.GetParent(inputFocus).Visual as UIElement;
 			}
 
 			var target = new List<UIElement>();
@@ -1251,7 +1252,7 @@ namespace NationalInstruments.SourceModel.Designer
 				{
 					foreach (var child in autoTool.Tools)
 					{
-						target.Add(child);
+						target.Add((UIElement)child);
 					}
 				}
 			}
@@ -1322,7 +1323,7 @@ namespace NationalInstruments.SourceModel.Designer
 				}
 				// Without an event root, the hit test falls back to its default root. The result
 				// is ordered with the topmost element first.
-				hitTestResult = VisualTreeWalker.GetElementsAtCoordinates(pos, _eventRoot);
+				hitTestResult = VisualTreeWalker.GetElementsAtCoordinates(pos, _eventRoot).Select(visual => visual.Visual).OfType<UIElement>();
 
 				foreach (var element in hitTestResult)
 				{
@@ -1362,7 +1363,7 @@ namespace NationalInstruments.SourceModel.Designer
 					{
 						break;
 					}
-					target = VisualTreeWalker.GetParent(target) as UIElement;
+					target = VisualTreeWalker.GetParent(target).Visual as UIElement;
 				}
 
 				SendMouseEvent(hasTarget, sender, e, tunnelProperty, bubbleProperty);
@@ -1425,9 +1426,8 @@ namespace NationalInstruments.SourceModel.Designer
 
 		private void DesigntimeCanvas_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
-			// The project's button state is updated before routing, so that release handlers
-			// already see the button as up.
-			Mouse.LeftButton = MouseButtonState.Released;
+			// The press is forgotten before routing, so that release handlers see no drag.
+			PlatformMouse.MouseLeftButtonDownPosition = UIPosition.InvalidPosition;
 			ProcessMouseEvent(sender, e, PreviewMouseLeftButtonUpProperty, MouseLeftButtonUpProperty);
 		}
 
@@ -1584,9 +1584,9 @@ namespace NationalInstruments.SourceModel.Designer
 				// single click
 				_didMouseDoubleClick = false;
 			}
-			// The button state is set before routing, so that press handlers see the button as
-			// down.
-			Mouse.LeftButton = MouseButtonState.Pressed;
+			// The press is recorded before routing, so that move handlers can tell a drag
+			// (PlatformMouse.UserStartedDrag).
+			PlatformMouse.MouseLeftButtonDownPosition = new UIPosition(this, e);
 			ProcessMouseEvent(sender, e, PreviewMouseLeftButtonDownProperty, MouseLeftButtonDownProperty);
 			// The time and position are stored only after routing, so the next press is compared
 			// with this one.

@@ -15,6 +15,7 @@ using System.Windows.Input;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
+using DragDrop = NationalInstruments.Core.DragDrop;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -163,7 +164,7 @@ namespace NationalInstruments.SourceModel.Designer
 		{
 			// Deferred like the added event, so listeners run only once the visual tree is frozen.
 			RootDiagramCanvas.EnqueueEventForWhenVisualTreeFrozen(
-				() => EventManager.RaiseEvent(this, new ModelVisualRemovingEventArgs(child, reAdd)));
+				() => this.RaiseEvent(new ModelVisualRemovingEventArgs(child, reAdd)));
 		}
 
 		internal void RemoveChild(FrameworkElement child, bool force, bool forReuse)
@@ -315,7 +316,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 		private void PlatformInit()
 		{
-			DragDrop.AllowDrop(this, true);
+			DragDrop.SetAllowDrop(this, true);
 		}
 
 		[System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily", Justification = "TODO")]
@@ -505,7 +506,7 @@ namespace NationalInstruments.SourceModel.Designer
 			{
 				try
 				{
-					dt = PlatformSupport.TryFindResource(this, modelElement.Facade) as DataTemplate;
+					dt = this.TryFindResource(modelElement.Facade) as DataTemplate;
 				}
 				catch (System.Windows.Markup.XamlParseException)
 				{
@@ -523,7 +524,7 @@ namespace NationalInstruments.SourceModel.Designer
 				{
 					try
 					{
-						dt = PlatformSupport.TryFindResource(this, type.ToString()) as DataTemplate; 
+						dt = this.TryFindResource(type.ToString()) as DataTemplate; 
 					}
 					catch (System.Windows.Markup.XamlParseException)
 					{
@@ -553,7 +554,7 @@ namespace NationalInstruments.SourceModel.Designer
 				foreach (UIElement visual in toRemove)
 					RemoveChild(visual as FrameworkElement, false, false);
 				
-				WeakEventManagerBase<INotifyCollectionChanged, CollectionChangedEventManager>.RemoveListener((INotifyCollectionChanged)e.OldValue, this);
+				CollectionChangedEventManager.RemoveListener((INotifyCollectionChanged)e.OldValue, this);
 			}
 			// Pending additions belonged to the old collection and are dropped.
 			if (_pendingNewChildren != null)
@@ -564,7 +565,7 @@ namespace NationalInstruments.SourceModel.Designer
 			if (e.NewValue != null)
 			{
 				// listen for children changes
-				WeakEventManagerBase<INotifyCollectionChanged, CollectionChangedEventManager>.AddListener((INotifyCollectionChanged)e.NewValue, this);
+				CollectionChangedEventManager.AddListener((INotifyCollectionChanged)e.NewValue, this);
 
 				// find things that are already in the list at the root level and add them
 				// at least to get started
@@ -597,7 +598,7 @@ namespace NationalInstruments.SourceModel.Designer
 			if (DataContext is Diagram)
 			{
 				DesignerNodeProperties.SetModelElement(this, (e.NewValue as Element));
-				EventManager.RaiseEvent(this, new ModelVisualAddedEventArgs(this, e.OldValue as Element));
+				this.RaiseEvent(new ModelVisualAddedEventArgs(this, e.OldValue as Element));
 			}
 		}
 
@@ -729,7 +730,7 @@ namespace NationalInstruments.SourceModel.Designer
 			if (DataContext is Diagram)
 			{
 				DesignerNodeProperties.SetModelElement(this, (DataContext as Element));
-				EventManager.RaiseEvent(this, new ModelVisualAddedEventArgs(this, null));
+				this.RaiseEvent(new ModelVisualAddedEventArgs(this, null));
 			}
 		}
 
@@ -748,7 +749,7 @@ namespace NationalInstruments.SourceModel.Designer
 			// Only a canvas bound to a Diagram announces its own removal.
 			if (_inModificationDesigner != null && DesignerNodeHelpers.GetModelForVisual(this) is Diagram)
 			{
-				EventManager.RaiseEvent(_inModificationDesigner, new ModelVisualRemovingEventArgs(this, false));
+				_inModificationDesigner.RaiseEvent(new ModelVisualRemovingEventArgs(this, false));
 			}
 		}
 
@@ -844,7 +845,7 @@ namespace NationalInstruments.SourceModel.Designer
 		private void NotifyModelVisualAdded(FrameworkElement element, Element reboundFrom)
 		{
 			RootDiagramCanvas.EnqueueEventForWhenVisualTreeFrozen(
-				() => EventManager.RaiseEvent(this, new ModelVisualAddedEventArgs(element, reboundFrom)));
+				() => this.RaiseEvent(new ModelVisualAddedEventArgs(element, reboundFrom)));
 		}
 
 		#endregion

@@ -8,6 +8,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Diagnostics.CodeAnalysis;
+using System.Windows;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -87,7 +87,7 @@ namespace NationalInstruments.SourceModel.Designer
             DesignerUIHelpers.PlatformRecordMouseEvent(_element, e);
             // The flag is cleared before the drag is raised, so the later button release does not
             // also raise a click.
-            if (PlatformSupport.UserStartedDrag(e) && _mouseDown)
+            if (PlatformMouse.UserStartedDrag(e) && _mouseDown)
             {
                 _mouseDown = false;
                 NotifyPeformDrag();

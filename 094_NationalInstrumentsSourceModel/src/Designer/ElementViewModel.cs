@@ -251,7 +251,7 @@ namespace NationalInstruments.SourceModel.Designer
                     // template "default" and facade "F" the key is "default;F".
                     if (!string.IsNullOrEmpty(Element.Facade))
                     {
-                        resolvedStyle = PlatformSupport.TryFindResource(_view, template + ";" + Element.Facade) as Style;
+                        resolvedStyle = _view.TryFindResource(template + ";" + Element.Facade) as Style;
                     }
 
                     if (resolvedStyle == null)
@@ -268,7 +268,7 @@ namespace NationalInstruments.SourceModel.Designer
                             // Try to find a style associated with this element's type and template.  If we don't find one,
                             // keep walking down base types until we find one, or hit the base type object, at which point
                             // we haven't found a style at all.
-                            resolvedStyle = PlatformSupport.TryFindResource(_view, template + ";" + currentType.FullName) as Style;
+                            resolvedStyle = _view.TryFindResource(template + ";" + currentType.FullName) as Style;
                             currentType = currentType.BaseType;
                         }
                     }

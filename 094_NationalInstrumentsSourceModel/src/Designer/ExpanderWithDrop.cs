@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.ShellControls;
+using DragDrop = NationalInstruments.Core.DragDrop;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -16,7 +17,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         public ExpanderWithDrop()
         {
-            DragDrop.AllowDrop(this, true);
+            DragDrop.SetAllowDrop(this, true);
             // The palette is an inherited value that cannot be read until the control is in the
             // tree, so the drop handler is attached on Loaded.
             Loaded += ExpanderWithDrop_Loaded;

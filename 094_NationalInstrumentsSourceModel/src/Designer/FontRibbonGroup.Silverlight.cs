@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -222,7 +223,7 @@ namespace NationalInstruments.SourceModel.Designer
                 if (fontSize.HasValue)
                 {
                     int index;
-                    index = _fontSizeCombo.Items.FindIndex(item => (double)item == fontSize);
+                    index = _fontSizeCombo.Items.Cast<object>().ToList().FindIndex(item => (double)item == fontSize);
                     if (index == -1)
                     {
                         // A size that is not a preset (for example 13) is inserted at the top and
@@ -267,7 +268,7 @@ namespace NationalInstruments.SourceModel.Designer
                     // Families are matched by Source, because the model's instance and the combo's
                     // instance can differ for the same family. A family that is not among the
                     // system fonts gives -1, so the combo shows nothing.
-                    index = _familyComboBox.Items.FindIndex(family => ((FontFamily)family).Source == fontFamily.Source);
+                    index = _familyComboBox.Items.Cast<object>().ToList().FindIndex(family => ((FontFamily)family).Source == fontFamily.Source);
                     _familyComboBox.SelectedIndex = index;
                 }
             }

@@ -38,7 +38,7 @@ namespace NationalInstruments.SourceModel.Designer
             }
             
             //Set the model associated for retrieveing nodes.
-            DesignerNodeProperties.SetLocalModelElement(entry.EditingElement, Owner);
+            DesignerNodeProperties.SetLocalModelElement((DependencyObject)entry.EditingElement, Owner);
             
             // Clearing DataContext on both the proxied and editing element is skipped under a
             // DataTemplateProxy parent, since template selection there reads the DataContext.
@@ -66,7 +66,7 @@ namespace NationalInstruments.SourceModel.Designer
                 // entries raises one added event per entry.
                 var visual = entry.EditingElement as FrameworkElement;
                 var me = new ModelVisualAddedEventArgs(visual, null);
-                EventManager.RaiseEvent(visual, me);
+                visual.RaiseEvent(me);
             }
         }
 
@@ -81,7 +81,7 @@ namespace NationalInstruments.SourceModel.Designer
             {
                 var visual = entry.EditingElement as FrameworkElement;
                 var me = new ModelVisualRemovingEventArgs(visual, false);
-                EventManager.RaiseEvent(visual, me);
+                visual.RaiseEvent(me);
             }
         }
 
@@ -99,7 +99,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             // raise the ModelVisualRemovingEvent
             var args = new ModelVisualRemovingEventArgs(fe, false);
-            EventManager.RaiseEvent(fe, args);
+            fe.RaiseEvent(args);
             // The base removal runs after the event, so handlers still see the entry as registered
             // while they react.
             base.RemoveProxiedEntry(entry);
@@ -124,7 +124,7 @@ namespace NationalInstruments.SourceModel.Designer
             //from being actually drawn in the correct location.
             if (designer != null && designer.TryGetVisualForModel(Owner) != element)
             {
-                EventManager.RaiseEvent(element, new ModelVisualAddedEventArgs(element, null));
+                element.RaiseEvent(new ModelVisualAddedEventArgs(element, null));
             }
         }
 

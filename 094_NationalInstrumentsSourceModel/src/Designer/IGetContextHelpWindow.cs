@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using System.Windows.Controls;
+using System.Windows;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -11,9 +11,9 @@ namespace NationalInstruments.SourceModel.Designer
     public interface IGetContextHelpWindow
     {
         /// <summary>
-        /// ChildWindow control which is tied to the currently selected element or adorner to
+        /// Window which is tied to the currently selected element or adorner to
         /// which this interface is tied to.
         /// </summary>
-        ChildWindow ContextHelpWindow { get; }
+        Window ContextHelpWindow { get; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Windows;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel.Designer

@@ -152,12 +152,12 @@ namespace NationalInstruments.SourceModel.Designer
                     }
                     // Walk up to the topmost UIElement; with no parent, the thumb itself is the
                     // root.
-                    UIElement parentElement = VisualTreeWalker.GetParent(this) as UIElement;
+                    UIElement parentElement = VisualTreeWalker.GetParent(this).Visual as UIElement;
                     _rootParent = this;
                     while (parentElement != null)
                     {
                         _rootParent = parentElement;
-                        parentElement = VisualTreeWalker.GetParent(parentElement) as UIElement;
+                        parentElement = VisualTreeWalker.GetParent(parentElement).Visual as UIElement;
                     }
                     _startPosition = e.GetPosition(_rootParent);
                     // Each press creates a new timer, which FinishDrag stops and drops.

@@ -1087,8 +1087,8 @@ namespace NationalInstruments.SourceModel.Designer
       }
       // Items to the right move only horizontally and items below move only vertically. Items
       // found in both lists are repositioned in each call.
-      MoveElements(position, MovementDirection.LeftRight, _makeSpaceRightElements, null);
-      MoveElements(position, MovementDirection.UpDown, _makeSpaceDownElements, null);
+      MoveElements(position, MovementDirection.Horizontal, _makeSpaceRightElements, null);
+      MoveElements(position, MovementDirection.Vertical, _makeSpaceDownElements, null);
 
       _useTransactions = useTransactions;
     }
@@ -1127,7 +1127,7 @@ namespace NationalInstruments.SourceModel.Designer
 
           if (shellSubdiagram != null && shellSubdiagram != except)
           {
-            MovementDirection direction = MovementDirection.UpDown;
+            MovementDirection direction = MovementDirection.Vertical;
             AddChildrenToMakeSpace(child, shellSubdiagram, shellSubdiagram, startPosition, false, direction);
           }
         }
@@ -1155,17 +1155,17 @@ namespace NationalInstruments.SourceModel.Designer
               // if bounds below add point
               if (startY >= initialPosition.Y)
               {
-                if ((allowableDirections & MovementDirection.UpDown) != 0)
+                if ((allowableDirections & MovementDirection.Vertical) != 0)
                 {
-                  AddToMakeSpaceElements(_makeSpaceDownElements, childVisual, startPosition, MovementDirection.UpDown);
+                  AddToMakeSpaceElements(_makeSpaceDownElements, childVisual, startPosition, MovementDirection.Vertical);
                 }
               }
 
               if (startX >= initialPosition.X)
               {
-                if ((allowableDirections & MovementDirection.LeftRight) != 0)
+                if ((allowableDirections & MovementDirection.Horizontal) != 0)
                 {
-                  AddToMakeSpaceElements(_makeSpaceRightElements, childVisual, startPosition, MovementDirection.LeftRight);
+                  AddToMakeSpaceElements(_makeSpaceRightElements, childVisual, startPosition, MovementDirection.Horizontal);
                 }
               }
             }

@@ -3,29 +3,31 @@ using System.Linq;
 namespace NationalInstruments.SourceModel.Designer
 {
     /// <summary>
-    /// The type of movement and reparenting allowed on the node.
+    /// The type of movement and reparenting allowed on the node. The directions are flags: the make-space
+    /// code tests the allowed directions for each of them.
     /// </summary>
+    [System.Flags]
     public enum MovementDirection
     {
         /// <summary>
         /// Node can be moved both horizontally and vertically.
         /// </summary>
-        Any,
+        Any = Horizontal | Vertical,
 
         /// <summary>
         /// Node can only be moved horizontally.
         /// </summary>
-        Horizontal,
+        Horizontal = 1,
 
         /// <summary>
         /// Node can only be moved vertically.
         /// </summary>
-        Vertical,
+        Vertical = 2,
 
         /// <summary>
         /// Node can't be moved. Reparenting may be allowed.
         /// </summary>
-        None
+        None = 0
     }
 
     /// <summary>

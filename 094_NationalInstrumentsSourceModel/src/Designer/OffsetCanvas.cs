@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.Core;
 using NationalInstruments.Core.Restricted;
 
 namespace NationalInstruments.SourceModel.Designer
@@ -203,7 +204,7 @@ namespace NationalInstruments.SourceModel.Designer
                 // Only a direct OffsetCanvas parent or one reached through a chain of
                 // ContentPresenters is found; any other wrapper means the canvas is not
                 // invalidated by this change.
-                var offsetCanvas = VisualTreeWalker.GetParent(element) as OffsetCanvas;
+                var offsetCanvas = VisualTreeWalker.GetParent(element).Visual as OffsetCanvas;
                 if (offsetCanvas != null)
                 {
                     offsetCanvas.InvalidateArrange();
@@ -214,15 +215,15 @@ namespace NationalInstruments.SourceModel.Designer
                     //this search allows us to go up to two levels and  see if an OffsetCanvas is in the chain and invalidate arrange.
                     //this is necessary for  items that get moved by drag and drop in an ItemsControl and influence the offset 
                     //computation without the manual intervention of code.
-                    var presenter = VisualTreeWalker.GetParent(element) as ContentPresenter;
+                    var presenter = VisualTreeWalker.GetParent(element).Visual as ContentPresenter;
                     // The loop climbs while the parent is a ContentPresenter, invalidating any
                     // OffsetCanvas it meets; it stops at the first non-presenter ancestor.
                     while (presenter != null)
                     {
                         // The same parent is fetched twice, once tested as an OffsetCanvas and
                         // once as a ContentPresenter; only one of the casts can succeed.
-                        offsetCanvas = VisualTreeWalker.GetParent(presenter) as OffsetCanvas;
-                        presenter = VisualTreeWalker.GetParent(presenter) as ContentPresenter;
+                        offsetCanvas = VisualTreeWalker.GetParent(presenter).Visual as OffsetCanvas;
+                        presenter = VisualTreeWalker.GetParent(presenter).Visual as ContentPresenter;
                         if (offsetCanvas != null)
                         {
                             offsetCanvas.InvalidateArrange();

@@ -335,7 +335,7 @@ namespace NationalInstruments.SourceModel.Designer
         {
             Placed = true;
             _correctlyPlaced = true;
-            EndPlacement(null);
+            EndPlacement(UIPosition.InvalidPosition);
         }
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace NationalInstruments.SourceModel.Designer
         public void MovePlacement(UIPosition position)
         {
             // Nothing moves until the tool has a placement state other than None.
-            if (Tool.PlacementState != PlacementState.None)
+            if (Tool.PlacementState != PlacementToolState.None)
             {
                 // The revert of the previous move and the new move form one atomic action, so each
                 // pointer step is computed from the pre-move state instead of piling up on the
@@ -570,7 +570,7 @@ namespace NationalInstruments.SourceModel.Designer
             ReShowAdorners();
             foreach (var adorner in PlacementAdorners)
             {
-                AdornerManager.GetAdornerManager(Tool).RemoveAdorner(this, adorner.AdornedElement, adorner);
+                AdornerManager.GetAdornerManager(Tool).RemoveAdorner(this, (FrameworkElement)adorner.AdornedElement, adorner);
             }
 
             PlacementAdorners.Clear();
@@ -878,7 +878,7 @@ namespace NationalInstruments.SourceModel.Designer
 
         private void FinishPlacement(UIPosition movePosition)
         {
-            IDesignerParent parentPanel = ReparentingInformation[Elements.First()].NewDesignerParent;
+            DesignerParentInfo parentPanel = ReparentingInformation[Elements.First()].NewDesignerParent;
             var parent = parentPanel.Visual;
             PlacementToolPlacing(Tool, parent, Elements, movePosition);
         }
@@ -933,7 +933,7 @@ namespace NationalInstruments.SourceModel.Designer
             {
                 // Once the drag threshold is passed the flag stays set until ClearVariables, so
                 // sizing does not stop when the pointer comes back inside the threshold.
-                _dragSizingOverDelta = PlatformSupport.UserStartedDrag(movePosition);
+                _dragSizingOverDelta = PlatformMouse.UserStartedDrag(movePosition);
             }
 
             return _dragSizingOverDelta;
@@ -1076,7 +1076,7 @@ namespace NationalInstruments.SourceModel.Designer
                     continue;
                 }
 
-                if (!PlatformSupport.Contains(structure.Bounds, siblingInterface.Bounds))
+                if (!PlatformSupport.PlatformContains(structure.Bounds, siblingInterface.Bounds))
                 {
                     continue;
                 }

@@ -13,9 +13,10 @@ using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel.SilverlightSupport;
-using DragEventArgs = System.Windows.DragEventArgs;
+using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 using DragDropEffects = System.Windows.DragDropEffects;
 using IDataObject = System.Windows.IDataObject;
+using DragDrop = NationalInstruments.Core.DragDrop;
 
 namespace NationalInstruments.SourceModel.Designer
 {
@@ -156,8 +157,8 @@ namespace NationalInstruments.SourceModel.Designer
     {
       // This event shares the routed NewItemAddedEvent, so its handlers hear the release args
       // raised on the edit panel in FirePlacementToolRelease.
-      add { EventManager.AddHandler(this, DocumentEditControl.NewItemAddedEvent, value); }
-      remove { EventManager.RemoveHandler(this, DocumentEditControl.NewItemAddedEvent, value); }
+      add { this.AddHandler(DocumentEditControl.NewItemAddedEvent, value); }
+      remove { this.RemoveHandler(DocumentEditControl.NewItemAddedEvent, value); }
     }
 
     public PlacementTool()
@@ -172,7 +173,7 @@ namespace NationalInstruments.SourceModel.Designer
       // Drag and drop setup
       DragDrop.AddPreviewDropHandler(this, HandleDrop);
       DragDrop.AddPreviewDragLeaveHandler(this, HandlePreviewDragLeave);
-      DragDrop.AllowDrop(this, true);
+      DragDrop.SetAllowDrop(this, true);
 
       // Mouse events
       DesigntimeCanvas.AddPreviewMouseLeftButtonDown(this, HandlePreviewMouseLeftButtonDown);
@@ -209,12 +210,12 @@ namespace NationalInstruments.SourceModel.Designer
 
     private void HandleDragEnter(object sender, DragEventArgs e)
     {
-      BeginDragPlacement(new UIPosition(this, e), e.Data);
+      BeginDragPlacement(e.DragPosition, e.Data);
     }
 
     private void HandleDrop(object sender, DragEventArgs e)
     {
-      e.Handled = ProcessDrop(new UIPosition(this, e));
+      e.Handled = ProcessDrop(e.DragPosition);
     }
 
     private void HandleMouseEnter(object sender, MouseEventArgs e)
@@ -235,7 +236,7 @@ namespace NationalInstruments.SourceModel.Designer
     private void HandlePreviewDragOver(object sender, DragEventArgs e)
     {
     // Tools aren't receiving the drag over event when the event is hit tested properly.
-      e.Handled = ProcessPreviewDragOver(new UIPosition(this, e), e.Data);
+      e.Handled = ProcessPreviewDragOver(e.DragPosition, e.Data);
       // The drop effect is All only when the tool took over the drag. Otherwise None tells the
       // source that a drop is refused here.
       e.Effects = e.Handled ? DragDropEffects.All : DragDropEffects.None;
@@ -479,7 +480,7 @@ namespace NationalInstruments.SourceModel.Designer
       // nothing, so one EnableCommandManager call always undoes it.
       if (_commandManagerDisable == null)
       {
-        _commandManagerDisable = CommandManager.BeginIgnoreInvalidateRequery();
+        _commandManagerDisable = CommandExtensions.BeginIgnoreInvalidateRequery();
       }
     }
 
@@ -645,7 +646,7 @@ namespace NationalInstruments.SourceModel.Designer
       // set there it will attempt to place it. By waiting until the next time
       // the dispatcher is idle it processes the OnSelectionChanged first,
       // then this event and then nothing should be held on to in the palette.
-      Dispatcher.BeginInvoke(() => EventManager.RaiseEvent(editPanel, args));
+      Dispatcher.BeginInvoke(() => editPanel.RaiseEvent(args));
 
       foreach (var item in elements)
       {
@@ -747,7 +748,7 @@ namespace NationalInstruments.SourceModel.Designer
     {
       // A button release finishes the placement only while sizing, or during a drag and drop where
       // the drop arrives as a mouse release.
-      var allowDrop = PlacementState == PlacementToolState.Placing && DragDropSupport.InDragDrop;
+      var allowDrop = PlacementState == PlacementToolState.Placing && DragDrop.InDragDrop;
       if (PlacementState == PlacementToolState.Sizing || allowDrop)
       {
         if (allowDrop)
@@ -781,7 +782,7 @@ namespace NationalInstruments.SourceModel.Designer
           }
         }
       }
-      _lastMovePosition = null;
+      _lastMovePosition = UIPosition.InvalidPosition;
     }
 
     internal void ManualMouseMovePosition(UIPosition pos)

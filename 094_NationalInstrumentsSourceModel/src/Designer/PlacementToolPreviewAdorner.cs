@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Documents;
+using System.Windows.Media;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -13,6 +13,8 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
+using TypeHelpers = NationalInstruments.SourceModel.Modeling.Proxy.TypeHelpers;
 
 namespace NationalInstruments.SourceModel.Designer
 {

@@ -264,7 +264,7 @@ namespace NationalInstruments.SourceModel.Designer
 			var direction = DetermineResizeDirection((MoveThumb)sender);
 
 			var parentPanel = DesignerNodeHelpers.GetParentPanel(AdornedElement);
-			var parentPanelFE = new UIPosition(parentPanel);
+			var parentPanelFE = NationalInstruments.SourceModel.SilverlightSupport.UIPositionExtensions.CurrentPosition(parentPanel);
 			// The parent panel's position in model coordinates is passed to the helper so it can
 			// map mouse positions into model space.
 			var offset = DesignerSurfaceProperties.GetAsModelPosition(parentPanelFE, parentPanel);
@@ -287,7 +287,7 @@ namespace NationalInstruments.SourceModel.Designer
 				return;
 			}
 
-			var parentPanelFE = new UIPosition(parentPanel);
+			var parentPanelFE = NationalInstruments.SourceModel.SilverlightSupport.UIPositionExtensions.CurrentPosition(parentPanel);
 			var offset = DesignerSurfaceProperties.GetAsModelPosition(parentPanelFE, parentPanel);
 			// The panel's minimum size applies to both width and height.
 			double minItemWidth = DesignerSurfaceProperties.GetMinElementSize(parentPanel);

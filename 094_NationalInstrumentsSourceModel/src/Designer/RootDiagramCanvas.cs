@@ -425,7 +425,7 @@ namespace NationalInstruments.SourceModel.Designer
                 // this is the original thing that was removed so we can try and reclaim it but only if it isn't already parented here
                 child = this._removedPresentationElements[modelElement];
 
-                DiagramCanvas oldParent = VisualTreeWalker.GetParent(child) as DiagramCanvas;
+                DiagramCanvas oldParent = VisualTreeWalker.GetParent(child).Visual as DiagramCanvas;
                 if (oldParent != null && oldParent != parent)
                 {
                     oldParent.RemoveChild(child, true, true);
@@ -465,7 +465,7 @@ namespace NationalInstruments.SourceModel.Designer
                     {
                         child = elementCachePair.Value;
 
-                        DiagramCanvas oldParent = VisualTreeWalker.GetParent(child) as DiagramCanvas;
+                        DiagramCanvas oldParent = VisualTreeWalker.GetParent(child).Visual as DiagramCanvas;
                         if (oldParent != null && oldParent != parent)
                         {
                             oldParent.RemoveChild(child, true, true);
@@ -500,7 +500,7 @@ namespace NationalInstruments.SourceModel.Designer
                         {
                             child = elementCachePair.Value;
 
-                            DiagramCanvas oldParent = VisualTreeWalker.GetParent(child) as DiagramCanvas;
+                            DiagramCanvas oldParent = VisualTreeWalker.GetParent(child).Visual as DiagramCanvas;
                             if (oldParent != null && oldParent != parent)
                             {
                                 oldParent.RemoveChild(child, true, true);
@@ -569,7 +569,7 @@ namespace NationalInstruments.SourceModel.Designer
                 viewPort.Width = designerControl.ScrollViewer.ViewportWidth;
                 viewPort.Height = designerControl.ScrollViewer.ViewportHeight;
 
-                GeneralTransform diagramTransform = PlatformSupport.TransformToDescendant(designerControl.ScrollViewer, this);
+                GeneralTransform diagramTransform = designerControl.ScrollViewer.TransformToVisual(this);
                 if (diagramTransform != null)
                 {
                     // Converts the viewport into diagram units the same way; without a transform,
@@ -598,7 +598,7 @@ namespace NationalInstruments.SourceModel.Designer
                 Point translation = new Point(designerControl.ScrollViewer.HorizontalOffset, designerControl.ScrollViewer.VerticalOffset);
 
                 // translate local scroll position
-                GeneralTransform diagramTransform = PlatformSupport.TransformToDescendant(designerControl.ScrollViewer, this);
+                GeneralTransform diagramTransform = designerControl.ScrollViewer.TransformToVisual(this);
                 if (diagramTransform != null)
                 {
                     // TransformBounds is applied to a rect from the origin to the scroll offsets,
@@ -647,7 +647,7 @@ namespace NationalInstruments.SourceModel.Designer
                 }
 
                 // transform diagram scroll position to global scroll position
-                GeneralTransform diagramTransform = PlatformSupport.TransformToAncestor(this, designerControl.ScrollViewer);
+                GeneralTransform diagramTransform = this.TransformToVisual(designerControl.ScrollViewer);
                 // This is the inverse of GetScrollPosition, converting diagram units back to
                 // ScrollViewer units. The values are rounded to whole pixels before scrolling.
                 Rect transformed = diagramTransform.TransformBounds(new Rect(0, 0, scrollPosition.X, scrollPosition.Y));
@@ -779,7 +779,7 @@ namespace NationalInstruments.SourceModel.Designer
                     Point scrollPosition = GetScrollPosition();
 
                     // translate viewport into local coordinates
-                    GeneralTransform diagramTransform = PlatformSupport.TransformToDescendant(designerControl.ScrollViewer, this);
+                    GeneralTransform diagramTransform = designerControl.ScrollViewer.TransformToVisual(this);
                     if (diagramTransform != null)
                     {
                         Rect transformed = diagramTransform.TransformBounds(new Rect(0, 0, viewport.X, viewport.Y));

@@ -207,7 +207,7 @@ namespace NationalInstruments.SourceModel.Designer
             
             // To determine the size of the adorner, start with the model half of the designer.
             // Get the size of the visual.  Ask the owning panel.
-            Rect visualRect = selectedElement.GetVisualRect(DesignerNodeHelpers.GetParentPanel(selectedElement));
+            Rect visualRect = PlatformSupport.GetVisualRect(selectedElement, DesignerNodeHelpers.GetParentPanel(selectedElement));
 
             // If the size of something is infinity don't create an adorner. 
             // Doing this in a grid that isn't sized will cause infinity.
@@ -247,7 +247,6 @@ namespace NationalInstruments.SourceModel.Designer
                     // can find the selected element through GetInfoFromSource.
                     element.Tag = newInfo;
                     _visualChildren.Add(element);
-                    this.Children.Add(element);
                 }
                 InvalidateMeasure();
                 InvalidateArrange();
@@ -282,7 +281,6 @@ namespace NationalInstruments.SourceModel.Designer
                 foreach (FrameworkElement element in info.Visuals)
                 {
                     _visualChildren.Remove(element);
-                    Children.Remove(element);
                 }
                 info.Dispose();
                 _selectedItems.Remove(selectedElement);
@@ -382,7 +380,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <summary>
         /// Time to invalidate stuff.
         /// </summary>
-        protected override void Invalidate()
+        protected virtual void Invalidate()
         {
             // Each info invalidates first so custom visuals re-arrange, then the adorner
             // re-arranges all outlines.
@@ -537,7 +535,7 @@ namespace NationalInstruments.SourceModel.Designer
         {
             // The walk stops at the adorner itself so no Tag above it is ever matched; null is
             // returned when the source is not inside a selection visual.
-            for (FrameworkElement element = source; element != null && element != this; element = VisualTreeWalker.GetParent(element) as FrameworkElement)
+            for (FrameworkElement element = source; element != null && element != this; element = VisualTreeWalker.GetParent(element).Visual as FrameworkElement)
             {
                 if (element.Tag is SelectionInfo)
                 {
@@ -657,7 +655,7 @@ namespace NationalInstruments.SourceModel.Designer
         {
             // A drag starts only once the platform's drag threshold is passed while the left
             // button is still down; capture is released first so the tool can take the mouse.
-            if (PlatformSupport.UserStartedDrag(position) && _leftMouseDown)
+            if (PlatformMouse.UserStartedDrag(position) && _leftMouseDown)
             {
                 ReleaseCapture();
                 _owningTool.InitiateDrag();

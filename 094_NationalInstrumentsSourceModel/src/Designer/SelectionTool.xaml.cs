@@ -20,7 +20,7 @@ using NationalInstruments.X3.Shared;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using Proxy = NationalInstruments.SourceModel.Modeling.Proxy;
 using IDataObject = System.Windows.IDataObject;
-using DragEventArgs = System.Windows.DragEventArgs;
+using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 using DragDropEffects = System.Windows.DragDropEffects;
 using DragDrop = NationalInstruments.Core.DragDrop;
 
@@ -85,7 +85,7 @@ namespace NationalInstruments.SourceModel.Designer
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "value", Justification = "TODO")]
 	    private void NotifyOnDragging(bool value)
 	    {
-	        var contextHelpProvider = ((IGetContextHelpWindow)Application.Current.RootVisual).ContextHelpWindow;
+	        var contextHelpProvider = ((IGetContextHelpWindow)UIHelpers.RootVisual).ContextHelpWindow;
             if (contextHelpProvider != null)
                 contextHelpProvider.IsHitTestVisible = !value;
 	    }
@@ -448,7 +448,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 		public void InitiateDrag()
 		{
-			if (DragDropSupport.InDragDrop)
+			if (DragDrop.InDragDrop)
 			{
 				return;
 			}
@@ -482,7 +482,7 @@ namespace NationalInstruments.SourceModel.Designer
 				if (SelectedItems.Any())
 					_dragStartSelection = _hardSelectedItems.ToArray();
 
-				DragDropSupport.PlatformDoDragDrop(this, this, DragDropEffects.Move | DragDropEffects.Copy, DragDropComplete);
+				DragDrop.PlatformDoDragDrop(this, this, DragDropEffects.Move | DragDropEffects.Copy, DragDropComplete);
 			}
 		}
 
@@ -613,7 +613,7 @@ namespace NationalInstruments.SourceModel.Designer
 			DragDrop.AddDragLeaveHandler(this, HandleDragLeave);
 			DragDrop.AddDragOverHandler(this, HandleDragOver);
 			DragDrop.AddDropHandler(this, HandleDrop);
-			DragDrop.AllowDrop(this, true);
+			DragDrop.SetAllowDrop(this, true);
 		}
 
 		private void HandleDrop(object sender, DragEventArgs e)
@@ -637,7 +637,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 		private void HandleDragLeave(object sender, DragEventArgs e)
 		{
-			var position = new UIPosition(this, e);
+			var position = e.DragPosition;
 			OnDragLeave(e, position);
 		}
 
@@ -671,7 +671,7 @@ namespace NationalInstruments.SourceModel.Designer
 			{
 				FrameworkElement selectedElement = DesignerNodeHelpers.GetFrameworkElementNearPosition(this, position, 
                     null, GetClickSelectionThreshold(this));
-                EventManager.RaiseEvent(selectedElement, new SelectedMouseButtonDownEventArgs(e, this));
+                selectedElement.RaiseEvent(new SelectedMouseButtonDownEventArgs(e, this));
 			}
 
 			return result;
@@ -685,7 +685,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 			SetClickPosition(position);
 
-			var focusedElement = FocusManager.GetFocusedElement() as FrameworkElement;
+			var focusedElement = Keyboard.FocusedElement as FrameworkElement;
 			DesignerEditControl editControl = DesignerEditControl.GetDesigner(this);
 
 			if (!preview)
@@ -834,7 +834,7 @@ namespace NationalInstruments.SourceModel.Designer
 				{
                     var aboveVisual = PlatformSupport.GetVisualAboveTargetObject(DesignerUIHelpers.GetOriginalSource(e));
                     if (aboveVisual != null)
-                        EventManager.RaiseEvent(aboveVisual, new SelectedMouseButtonUpEventArgs(e, this));
+                        ((UIElement)aboveVisual).RaiseEvent(new SelectedMouseButtonUpEventArgs(e, this));
 					e.Handled = true;
 				}
 			}
@@ -901,7 +901,7 @@ namespace NationalInstruments.SourceModel.Designer
 		    _selectionAdorner.IsHitTestVisible = true;
 			_dragStartSelection = null;
 			FinishQueuedSelection();
-		    PlatformSupport.PlatformBeginInvokeBackground(Dispatcher, () => { AdornerManager.RestoreHiddenAdorners(this); });
+		    Dispatcher.BeginInvokeBackground(() => { AdornerManager.RestoreHiddenAdorners(this); });
 		}
 
 		internal bool ProcessMouseMove(UIPosition pos)
@@ -918,7 +918,7 @@ namespace NationalInstruments.SourceModel.Designer
 				result = !HandleMouseMoveDuringDrag(cPoint, false);
 			}
 
-			if (result && PlatformSupport.UserStartedDrag(pos) && _leftMouseDown)
+			if (result && PlatformMouse.UserStartedDrag(pos) && _leftMouseDown)
 			{
 				// Holding the extend key on an unselected item and dragging first makes it the
 				// only selection, so the copy holds the item the user grabbed.
@@ -945,7 +945,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 		internal bool ProcessPreviewMouseMove(UIPosition position)
 		{
-			if (DragDropSupport.InDragDrop)
+			if (DragDrop.InDragDrop)
 			{
 				return true;
 			}
@@ -1388,7 +1388,7 @@ namespace NationalInstruments.SourceModel.Designer
             }
 
 			AdornerLayer layer = AdornerLayer.GetAdornerLayer(this);
-			if (layer != null && !layer.Contains(_selectionAdorner))
+			if (layer != null && !NationalInstruments.Core.AdornerHelper.Contains(layer, _selectionAdorner))
 				layer.Add(_selectionAdorner);
 
 			RegisterTransactionStateChanged();
@@ -2204,7 +2204,7 @@ namespace NationalInstruments.SourceModel.Designer
 			// keeps listeners from reading a selection while the model is half-changed.
 			if (force || _monitoredTransactionManager == null ||
 				!(_monitoredTransactionManager.IsTransacting || _monitoredTransactionManager.InAtomicActionOrNotification))
-				EventManager.RaiseEvent(source, new RoutedEventArgs(DocumentEditControl.SelectionChangedEvent, this));
+				source.RaiseEvent(new RoutedEventArgs(DocumentEditControl.SelectionChangedEvent, this));
 			else
 				_pendingNotifySelectionChanged = true;
 		}
@@ -2580,7 +2580,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 			if (!handled)
 			{
-				NIMessageBox.Show("The clipboard contents are unsupported.", "Error", MessageBoxButton.OK, true);
+				NIMessageBox.Show("The clipboard contents are unsupported.", "Error", MessageBoxButton.OK);
 			}
 		}
 
@@ -3123,7 +3123,7 @@ namespace NationalInstruments.SourceModel.Designer
                 null, GetClickSelectionThreshold(testHit)) as UIElement;
 			while (firstHit != null && !ReferenceEquals(firstHit, testHit))
 			{
-				firstHit = VisualTreeWalker.GetParent(firstHit) as UIElement;
+				firstHit = VisualTreeWalker.GetParent(firstHit).Visual as UIElement;
 			}
 
 			return ReferenceEquals(firstHit, testHit);

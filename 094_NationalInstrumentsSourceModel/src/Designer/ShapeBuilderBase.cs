@@ -219,8 +219,8 @@ namespace NationalInstruments.SourceModel.Designer
         /// <returns>Localized message.</returns>
         protected string GetHelperTextFromResource(string resourceName)
         {
-            ResourceManager rm = null;
-            rm = new ResourceManager("ShapeBuilderText", GetType().Assembly);
+            System.Resources.ResourceManager rm = null;
+            rm = new System.Resources.ResourceManager("ShapeBuilderText", GetType().Assembly);
             return rm.GetString(resourceName);
         }
 

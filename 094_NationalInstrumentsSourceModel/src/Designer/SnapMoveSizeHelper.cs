@@ -75,7 +75,7 @@ namespace NationalInstruments.SourceModel.Designer
                         // so that the first element is at the same location as the mouse, and
                         // the other elements keep their relative offsets.
                         var viewElement = element.GetViewElement();
-                        var parent = element.GetParent() as ToolKitPanel;
+                        var parent = element.GetParent().Visual as ToolKitPanel;
                         if (viewElement != null && parent != null)
                         {
                             // The offset is the mouse position in the model minus the element's
@@ -278,11 +278,11 @@ namespace NationalInstruments.SourceModel.Designer
                             {
                                 element.SetElementPosition(new Point(rect.Left + delta.X, rect.Top + delta.Y));
                             }
-                            else if (direction == MovementDirection.LeftRight)
+                            else if (direction == MovementDirection.Horizontal)
                             {
                                 element.SetElementPosition(new Point(rect.Left + delta.X, rect.Top));
                             }
-                            else if (direction == MovementDirection.UpDown)
+                            else if (direction == MovementDirection.Vertical)
                             {
                                 element.SetElementPosition(new Point(rect.Left, rect.Top + delta.Y));
                             }
@@ -302,6 +302,15 @@ namespace NationalInstruments.SourceModel.Designer
         /// <param name="selectedItems">The list of items currently selected.</param>
         /// <returns>A point containing the new delta that will move or size the element to a
         /// snap-compliant location.</returns>
+        public Point SnapMoveSize(SizeMoveTypes type, FrameworkElement sizedElement, Point delta)
+        {
+            return SnapMoveSize(type, sizedElement, delta, null);
+        }
+
+        /// <summary>
+        /// Snaps a size/position delta of an element to the sizes and positions of other elements, the element's
+        /// panel being its parent panel.
+        /// </summary>
         public Point SnapMoveSize(
             SizeMoveTypes type,
             FrameworkElement sizedElement,

@@ -76,8 +76,8 @@ namespace NationalInstruments.SourceModel.Designer
             _textBox.KeyDown += HandleKeyDown;
             _textBox.KeyUp += HandleKeyUp;
             _textBox.TextInput += HandleTextInput;
-            _textBox.TextInputUpdate += HandleTextInput;
-            _textBox.TextInputStart += HandleTextInput;
+            TextCompositionManager.AddTextInputUpdateHandler(_textBox, new TextCompositionEventHandler(HandleTextInput));
+            TextCompositionManager.AddTextInputStartHandler(_textBox, new TextCompositionEventHandler(HandleTextInput));
             _visualCollection.Add(_layoutRoot);
 
             // Losing focus commits rather than cancels, so clicking elsewhere in the designer

@@ -46,9 +46,9 @@ namespace NationalInstruments.SourceModel.Designer
 
             // listen to changes to the WireControl's view model (no biggie, it won't leak memory)
             ViewModel.PropertyChanged += new PropertyChangedEventHandler(HandleViewModelPropertyChanged);
-            ViewModel.SelectedSegments.CollectionChanged += new NotifyCollectionChangedEventHandler(HandleSelectedSegmentsChanged);
-            MouseLeave += new Windows.Input.MouseEventHandler(HandleMouseLeave);
-            MouseMove += new Windows.Input.MouseEventHandler(HandleMouseMove);
+            ((INotifyCollectionChanged)ViewModel.SelectedSegments).CollectionChanged += new NotifyCollectionChangedEventHandler(HandleSelectedSegmentsChanged);
+            MouseLeave += new System.Windows.Input.MouseEventHandler(HandleMouseLeave);
+            MouseMove += new System.Windows.Input.MouseEventHandler(HandleMouseMove);
             MouseLeftButtonDown += new MouseButtonEventHandler(HandleMouseLeftButtonDown);
             MouseLeftButtonUp += new MouseButtonEventHandler(HandleMouseLeftButtonUp);
             LayoutUpdated += new EventHandler(HandleLayoutUpdated);
@@ -298,7 +298,7 @@ namespace NationalInstruments.SourceModel.Designer
                 {
                     return visual.Segment;
                 }
-                element = VisualTreeWalker.GetParent(element) as FrameworkElement;
+                element = VisualTreeWalker.GetParent(element).Visual as FrameworkElement;
             }
             return null;
         }
@@ -418,7 +418,7 @@ namespace NationalInstruments.SourceModel.Designer
         {
             // This returns null when the highlight's parent is not a highlight panel, for example
             // when it has not been added to one or has already been removed.
-            return VisualTreeWalker.GetParent(highlight) as WireSegmentHighlightPanel;
+            return VisualTreeWalker.GetParent(highlight).Visual as WireSegmentHighlightPanel;
         }
 
         #region ISoftSelectionAdorner Members

@@ -62,7 +62,6 @@ namespace NationalInstruments.SourceModel.Designer
                 if (VisualTreeWalker.GetParent(m_cursor) == null)
                 {
                     m_visualChildren.Add(m_cursor);
-                    Children.Add(m_cursor);
                 }
                 m_cursor.Visibility = Visibility.Visible;
                 // Forces layout at once so the cursor is placed before the next frame instead of

@@ -324,7 +324,7 @@ namespace NationalInstruments.SourceModel.Designer
 
         private void ArrangeNodeTerminals()
         {
-            Rect visualRect = UIHelpers.GetVisualRect(AdornedElement, this);
+            Rect visualRect = PlatformSupport.GetVisualRect(AdornedElement, this);
 
             GeneralTransform transform = DesignerNodeHelpers.GetAdornerTransform(this, AdornedElement);
 
@@ -468,12 +468,10 @@ namespace NationalInstruments.SourceModel.Designer
         {
             foreach (KeyValuePair<WireableTerminal, TerminalVisualInfo> terminalProperties in m_terminalVisuals)
             {
-                // Each entry is removed from both the visual collection and Children, matching how
+                // Each entry is removed from the visual collection, matching how
                 // CreateNodeTerminals adds it.
                 m_visualChildren.Remove(terminalProperties.Value.Text);
                 m_visualChildren.Remove(terminalProperties.Value.Visual);
-                Children.Remove(terminalProperties.Value.Text);
-                Children.Remove(terminalProperties.Value.Visual);
             }
 
             m_terminalVisuals = null;
@@ -588,24 +586,10 @@ namespace NationalInstruments.SourceModel.Designer
                 if (terminalVisual != null)
                 {
                     m_visualChildren.Add(terminalVisual);
-                    // If we don't yet have a parent, we don't put it into the Children
-                    // collectin yet, that will happen when we are added to the tree
-                    var panelParent = VisualTreeWalker.GetParent(this) as Panel;
-                    if (panelParent != null)
-                    {
-                        Children.Add(terminalVisual);
-                    }
                 }
                 if (terminalText != null)
                 {
                     m_visualChildren.Add(terminalText);
-                    // If we don't yet have a parent, we don't put it into the Children
-                    // collectin yet, that will happen when we are added to the tree
-                    var panelParent = VisualTreeWalker.GetParent(this) as Panel;
-                    if (panelParent != null)
-                    {
-                        Children.Add(terminalText);
-                    }
                 }
             }
         }
@@ -651,7 +635,7 @@ namespace NationalInstruments.SourceModel.Designer
             if (terminalVisual == null)
             {
                 // Search for an embedded resource to use for the visual
-                var template = PlatformSupport.TryFindResource((FrameworkElement)AdornedElement, TerminalVisualSupport.TerminalResourceName) as DataTemplate;
+                var template = ((FrameworkElement)AdornedElement).TryFindResource(TerminalVisualSupport.TerminalResourceName) as DataTemplate;
                 if (template != null)
                 {
                     terminalVisual = (FrameworkElement)template.LoadContent();
@@ -821,7 +805,7 @@ namespace NationalInstruments.SourceModel.Designer
 
         private void MeasureNodeTerminals(Size availableSize)
         {
-            Rect visualRect = UIHelpers.GetVisualRect(AdornedElement, this);
+            Rect visualRect = PlatformSupport.GetVisualRect(AdornedElement, this);
 
             GeneralTransform transform = DesignerNodeHelpers.GetAdornerTransform(this, AdornedElement);
 
@@ -932,7 +916,7 @@ namespace NationalInstruments.SourceModel.Designer
             // We want to guard ourselves against a late invocation.  When we are removed fromt he
             // tree, the adorner will call RemoveChild, but since this invokes a layout cycle and a
             // Measure, we may be notified of a change first.
-            var panelParent = VisualTreeWalker.GetParent(this) as Panel;
+            var panelParent = VisualTreeWalker.GetParent(this).Visual as Panel;
             // A change after leaving a panel parent unsubscribes instead of scheduling a rebuild
             // for an adorner that is going away.
             if (panelParent != null)

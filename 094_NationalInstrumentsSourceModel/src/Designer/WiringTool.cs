@@ -820,7 +820,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 						// Only a committed preview is recorded. Otherwise no joint is pushed and
 						// nothing is left to roll back.
-						if (completedtransaction.Status == TransactionStatus.Committed)
+						if (completedtransaction.Status == TransactionResultStatus.Committed)
 						{
 							_lastPreview = completedtransaction;
 							_lastPreviewJoints.Push(joint);
@@ -1006,7 +1006,7 @@ namespace NationalInstruments.SourceModel.Designer
 							_lastWiringEnd = terminal;
 							ICompletedTransaction completedtransaction = t.Commit();
 
-							if (completedtransaction.Status == TransactionStatus.Committed)
+							if (completedtransaction.Status == TransactionResultStatus.Committed)
 							{
 								_lastPreviewJoints.Push(endPosition);
 								_lastPreview = completedtransaction;
@@ -1027,7 +1027,7 @@ namespace NationalInstruments.SourceModel.Designer
 							this.PlatformFocus();
 							ICompletedTransaction completedtransaction = t.Commit();
 
-							if (completedtransaction.Status == TransactionStatus.Committed)
+							if (completedtransaction.Status == TransactionResultStatus.Committed)
 							{
 								_lastPreview = completedtransaction;
 								_lastPreviewJoints.Push(joint);
@@ -1092,7 +1092,7 @@ namespace NationalInstruments.SourceModel.Designer
 				// This lock is taken once per wire operation and released in ResetMembers.
 				if (_commandManagerLock == null)
 				{
-					_commandManagerLock = CommandManager.BeginIgnoreInvalidateRequery();
+					_commandManagerLock = CommandExtensions.BeginIgnoreInvalidateRequery();
 				}
 
 				_beginElement = presentationElement;
@@ -1140,7 +1140,7 @@ namespace NationalInstruments.SourceModel.Designer
 				{
 					var endPosition = _wiringContext.PreviewEndOnDiagram(_userHint, mousePoint);
 					ICompletedTransaction completedtransaction = t.Commit();
-					if (completedtransaction.Status == TransactionStatus.Committed)
+					if (completedtransaction.Status == TransactionResultStatus.Committed)
 					{
 						_lastPreview = completedtransaction;
 						_lastPreviewJoints.Push(endPosition);
@@ -1445,7 +1445,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 						ICompletedTransaction completedtransaction = transaction.Commit();
 
-						if (completedtransaction.Status == TransactionStatus.Committed)
+						if (completedtransaction.Status == TransactionResultStatus.Committed)
 						{
 							_lastPreviewJoints.Push(joint);
 							_lastPreview = completedtransaction;
@@ -1638,7 +1638,7 @@ namespace NationalInstruments.SourceModel.Designer
 		private NearWireChild GetNearestWireChild(FrameworkElement wirePresentation, Wire wireModel,
 			UIPosition position, WiringToolHitBehavior hitBehavior)
 		{
-			var canvas = wirePresentation.GetParent() as DiagramCanvas;
+			var canvas = wirePresentation.GetParent().Visual as DiagramCanvas;
 
 			var diagram = (Diagram)DesignerNodeHelpers.GetModelForVisual(canvas);
 
@@ -1795,7 +1795,7 @@ namespace NationalInstruments.SourceModel.Designer
 		private void HandleTransactionStarted(object sender, TransactionEventArgs e)
 		{
 			var designer = DesignerEditControl.GetDesigner(this);
-			if (e.Reason == TransactionReason.Application && e.Scope == TransactionScope.SourceFile && designer != null)
+			if (e.Reason == TransactionChangeReason.Started && e.Scope == TransactionScope.SourceFile && designer != null)
 			{
 				ShowTerminalsForChild(null);
 			}

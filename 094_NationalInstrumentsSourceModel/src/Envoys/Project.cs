@@ -85,6 +85,12 @@ namespace NationalInstruments.SourceModel.Envoys
 			get { return _pendingLoads > 0; }
 		}
 
+		/// <summary>Gets the items directly under the project (its targets and settings).</summary>
+		public IEnumerable<Envoy> ProjectItems
+		{
+			get { return Children.OfType<Envoy>(); }
+		}
+
 		/// <summary>Gets the targets of the project.</summary>
 		public IEnumerable<TargetEnvoy> Targets
 		{

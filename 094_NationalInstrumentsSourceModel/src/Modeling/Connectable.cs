@@ -54,6 +54,27 @@ namespace NationalInstruments.SourceModel.Modeling
 		}
 
 		/// <summary>Called before the identifier changes; returns false to refuse the new identifier.</summary>
+		/// <summary>
+		/// Gets the identifiers of the connectable and the connectables it stands in, from the root diagram down,
+		/// joined by ':' (the path <see cref="Diagram.GetConnectableWithPath(string)"/> reads).
+		/// </summary>
+		public string IdentifierPath
+		{
+			get
+			{
+				var identifiers = new List<string>();
+				for (Element element = this; element != null && !(element is RootDiagram); element = element.Parent)
+				{
+					var connectable = element as Connectable;
+					if (connectable != null)
+					{
+						identifiers.Insert(0, connectable.Identifier);
+					}
+				}
+				return string.Join(":", identifiers);
+			}
+		}
+
 		protected virtual bool OnIdentifierChanging(string newIdentifier)
 		{
 			return true;

@@ -473,7 +473,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <param name="visitChildrenPredicate">The predicate to allow queries to not recurse into sub trees. If it returns true the an item is in the result set and its children exist in the children.
 		/// If it returns false the item is in the result set but its children are not. Allows short-circuiting in recursive calls.</param>
 		/// <returns>An enumerator that iterates through the collection.</returns>
-		public IEnumerable<Element> GetSelfAndDescendantsBreadthFirst(Predicate<Element> visitChildrenPredicate)
+		public IEnumerable<Element> GetSelfAndDescendantsBreadthFirst(Predicate<Element> visitChildrenPredicate = null)
 		{
 			// When the predicate rejects this element, only this element is returned and no
 			// descendant is enumerated.
@@ -484,7 +484,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <param name="visitChildrenPredicate">The predicate to allow queries to not recurse into sub trees. If it returns true the an item is in the result set and its children exist in the children.
 		/// If it returns false the item is in the result set but its children are not. Allows short-circuiting in recursive calls.</param>
 		/// <returns>An enumerator that iterates through the collection.</returns>
-		public IEnumerable<Element> GetDescendantsBreadthFirst(Predicate<Element> visitChildrenPredicate)
+		public IEnumerable<Element> GetDescendantsBreadthFirst(Predicate<Element> visitChildrenPredicate = null)
 		{
 			// The capacity is only a starting size. The queue grows as needed. Alias children are
 			// included, unlike in the ForEach methods.

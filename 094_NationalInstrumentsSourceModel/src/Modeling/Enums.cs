@@ -241,6 +241,19 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// The wire route input is invalid for certain reasons.
 		/// </summary>
 		Invalid,
+		// Written new: the purposes 001's router names and this enumeration lacked.
+		/// <summary>No wiring operation has set a purpose yet.</summary>
+		Unknown,
+		/// <summary>A new wire is being drawn.</summary>
+		NewWire,
+		/// <summary>The end of the route is unchanged: the previous route is moved, not searched again.</summary>
+		Move,
+		/// <summary>An existing wire is being moved.</summary>
+		WireMove,
+		/// <summary>A branch is being drawn from an existing wire.</summary>
+		Branching,
+		/// <summary>The user toggled the direction the route leaves in.</summary>
+		Toggling,
 	}
 
 	/// <summary>

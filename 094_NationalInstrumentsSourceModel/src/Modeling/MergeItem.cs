@@ -205,5 +205,8 @@ namespace NationalInstruments.SourceModel.Modeling
 
 		/// <summary>Gets its distance from the point.</summary>
 		public double Distance { get; private set; }
+
+		/// <summary>Gets or sets the point the part was found near.</summary>
+		public DiagramPoint Point { get; set; }
 	}
 }

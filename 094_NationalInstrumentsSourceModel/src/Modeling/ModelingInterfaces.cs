@@ -56,6 +56,15 @@ namespace NationalInstruments.SourceModel.Modeling
 
 		/// <summary>Gets whether the transaction is a save marker.</summary>
 		bool IsSaveMarker { get; }
+
+		/// <summary>
+		/// Takes back the changes of the transaction (a step of a drag or a wiring preview, committed inside a
+		/// transaction that is still active); they leave the holding transaction.
+		/// </summary>
+		void RevertCommittedNestedTransaction();
+
+		/// <summary>Applies again the changes that <see cref="RevertCommittedNestedTransaction"/> took back.</summary>
+		void RecommitCommittedNestedTransaction();
 	}
 
 	/// <summary>An object that owns an asynchronous transaction (a tool that edits over several input events).</summary>
@@ -177,6 +186,11 @@ namespace NationalInstruments.SourceModel.Modeling
 
 		/// <summary>Gets the messages of every element in the scope.</summary>
 		MessageGroup AllMessages { get; }
+	}
+
+	/// <summary>Marks the comments (free text) of a diagram: the navigate tool takes them out of the selection when panning starts.</summary>
+	public interface IComment
+	{
 	}
 
 	/// <summary>The root of a model of one kind (a definition that knows its generator, rules and wiring).</summary>

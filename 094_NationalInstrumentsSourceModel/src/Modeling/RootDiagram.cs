@@ -6,6 +6,17 @@ namespace NationalInstruments.SourceModel.Modeling
 	/// </summary>
 	public abstract class RootDiagram : Diagram
 	{
+		/// <summary>
+		/// Wires a terminal to another terminal of the diagram's elements (the wiring tool's auto wire), in the
+		/// active transaction.
+		/// </summary>
+		public Wire WireBetween(WireableTerminal source, WireableTerminal destination)
+		{
+			var context = source.StartWiring(WiringScope.InterDiagram, WireDanglingEndHandling.Clip);
+			context.EndOnTerminal(WireRouteHint.AnyDirection, destination);
+			return context.CurrentWire;
+		}
+
 		/// <inheritdoc/>
 		public override void AcceptVisitor(IElementVisitor visitor)
 		{

@@ -157,9 +157,12 @@ namespace NationalInstruments.SourceModel.Modeling
 	/// <summary>A committed transaction on a manager's undo or redo stack.</summary>
 	public class CompletedTransaction : TransactionInfoBase, ICompletedTransaction
 	{
+		private readonly Transaction _transaction;
+
 		internal CompletedTransaction(Transaction transaction, TransactionResultStatus result, bool dirtying)
 			: base(transaction.Description, transaction.Purpose)
 		{
+			_transaction = transaction;
 			MergeTags(transaction);
 			TransactionItems = new List<TransactionItem>(transaction.TransactionItems);
 			Status = result;
@@ -177,6 +180,18 @@ namespace NationalInstruments.SourceModel.Modeling
 
 		/// <summary>Gets whether the transaction makes the file dirty.</summary>
 		public bool IsDirtying { get; private set; }
+
+		/// <inheritdoc/>
+		public void RevertCommittedNestedTransaction()
+		{
+			_transaction.Manager.RevertCommitted(this, _transaction.ParentTransaction);
+		}
+
+		/// <inheritdoc/>
+		public void RecommitCommittedNestedTransaction()
+		{
+			_transaction.Manager.RecommitReverted(this, _transaction.ParentTransaction);
+		}
 	}
 
 	/// <summary>What a batch rule gets with the changes it checks.</summary>

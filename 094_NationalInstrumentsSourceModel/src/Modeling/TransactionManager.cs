@@ -933,6 +933,57 @@ namespace NationalInstruments.SourceModel.Modeling
 			}
 		}
 
+		/// <summary>
+		/// Rolls back the changes of a committed transaction: a nested one leaves its holding transaction, an
+		/// outermost one leaves the undo stack.
+		/// </summary>
+		internal void RevertCommitted(CompletedTransaction transaction, Transaction parent)
+		{
+			var items = new List<TransactionItem>(transaction.TransactionItems);
+			if (parent != null)
+			{
+				foreach (TransactionItem item in items)
+				{
+					parent.TransactionItems.Remove(item);
+				}
+			}
+			else
+			{
+				_undoStack.Remove(transaction);
+			}
+			RollbackItems(items, TransactionItemCallbackReason.Rollback);
+			FireEvents(Enumerable.Reverse(items).ToList(), NotificationOrder.RollbackOrder);
+		}
+
+		/// <summary>Applies again the changes <see cref="RevertCommitted"/> took back, where they were.</summary>
+		internal void RecommitReverted(CompletedTransaction transaction, Transaction parent)
+		{
+			var items = new List<TransactionItem>(transaction.TransactionItems);
+			bool wasUndoing = _undoingOrRedoing;
+			_undoingOrRedoing = true;
+			try
+			{
+				foreach (TransactionItem item in items)
+				{
+					item.Recommit(false, TransactionItemCallbackReason.Recommit);
+					item.State = parent != null ? TransactionState.Active : TransactionState.Committed;
+				}
+			}
+			finally
+			{
+				_undoingOrRedoing = wasUndoing;
+			}
+			if (parent != null)
+			{
+				parent.AddRange(items);
+			}
+			else
+			{
+				_undoStack.Add(transaction);
+			}
+			FireEvents(items, NotificationOrder.CommitOrder);
+		}
+
 		private void Undo(CompletedTransaction transaction)
 		{
 			var items = new List<TransactionItem>(transaction.TransactionItems);

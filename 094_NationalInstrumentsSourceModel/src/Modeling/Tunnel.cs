@@ -61,6 +61,12 @@ namespace NationalInstruments.SourceModel.Modeling
 
 		#endregion
 
+		/// <summary>Gets the type of the data the tunnel passes (its first terminal's), or null when it has no terminal.</summary>
+		public DataTypes.IDataType DataType
+		{
+			get { return WireableTerminals.Select(t => t.DataType).FirstOrDefault(); }
+		}
+
 		/// <inheritdoc/>
 		public override void AcceptVisitor(IElementVisitor visitor)
 		{

@@ -134,7 +134,7 @@ namespace NationalInstruments.SourceModel.Shell
         {
             // By default, File Storage is only allowed when running out of browser
             if (Guid.Parse(storageTypeInfo.UniqueID) == StandardStorageTypeIDs.FileStorageID
-                && !Application.Current.IsRunningOutOfBrowser)
+                && System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 // File storage needs the out-of-browser runtime, so inside the browser it is
                 // refused by default.

@@ -115,7 +115,7 @@ namespace NationalInstruments.SourceModel.Shell
             var element = target as UIElement;
             if (element != null)
             {
-                EventManager.AddHandler(element, DocumentEditControl.NewItemAddedEvent, handler);
+                element.AddHandler(DocumentEditControl.NewItemAddedEvent, handler);
             }
         }
 
@@ -129,7 +129,7 @@ namespace NationalInstruments.SourceModel.Shell
             var element = target as UIElement;
             if (element != null)
             {
-                EventManager.RemoveHandler(element, DocumentEditControl.NewItemAddedEvent, handler);
+                element.RemoveHandler(DocumentEditControl.NewItemAddedEvent, handler);
             }
         }
 
@@ -143,7 +143,7 @@ namespace NationalInstruments.SourceModel.Shell
             var element = target as UIElement;
             if (element != null)
             {
-                EventManager.AddHandler(element, DocumentEditControl.SelectionChangedEvent, handler);
+                element.AddHandler(DocumentEditControl.SelectionChangedEvent, handler);
             }
         }
 
@@ -157,7 +157,7 @@ namespace NationalInstruments.SourceModel.Shell
             var element = target as UIElement;
             if (element != null)
             {
-                EventManager.RemoveHandler(element, DocumentEditControl.SelectionChangedEvent, handler);
+                element.RemoveHandler(DocumentEditControl.SelectionChangedEvent, handler);
             }
         }
 
@@ -171,7 +171,7 @@ namespace NationalInstruments.SourceModel.Shell
             var element = target as UIElement;
             if (element != null)
             {
-                EventManager.AddHandler(element, DocumentEditControl.DocumentEditControlActivatedEvent, handler);
+                element.AddHandler(DocumentEditControl.DocumentEditControlActivatedEvent, handler);
             }
         }
 
@@ -185,7 +185,7 @@ namespace NationalInstruments.SourceModel.Shell
             var element = target as UIElement;
             if (element != null)
             {
-                EventManager.RemoveHandler(element, DocumentEditControl.DocumentEditControlActivatedEvent, handler);
+                element.RemoveHandler(DocumentEditControl.DocumentEditControlActivatedEvent, handler);
             }
         }
 
@@ -198,7 +198,7 @@ namespace NationalInstruments.SourceModel.Shell
         {
             // Walks up the visual tree from source. The result depends on GetParentOfType and may
             // be null when no ancestor matches.
-            return source.GetParentOfType<DocumentEditControl>();
+            return source.FindAncestorOfType<DocumentEditControl>();
         }
 		#endregion
 		#region Windows publics
@@ -318,7 +318,7 @@ namespace NationalInstruments.SourceModel.Shell
             {
                 // Without a designer, raising SelectionChanged with null args data still notifies
                 // listeners that the selection context changed.
-                EventManager.RaiseEvent(this, new RoutedEventArgs(SelectionChangedEvent, null));
+                this.RaiseEvent(new RoutedEventArgs(SelectionChangedEvent, null));
             }
 
             OnActivate();
@@ -352,16 +352,16 @@ namespace NationalInstruments.SourceModel.Shell
             {
                 if (this.Designer.EditPanel != null)
                 {
-                    EventManager.RaiseEvent(this.Designer.EditPanel, eventArgs);
+                    this.Designer.EditPanel.RaiseEvent(eventArgs);
                 }
                 else
                 {
-                    EventManager.RaiseEvent(this.Designer, eventArgs);
+                    this.Designer.RaiseEvent(eventArgs);
                 }
             }
             else
             {
-                EventManager.RaiseEvent(this, eventArgs);
+                this.RaiseEvent(eventArgs);
             }
         }
 
@@ -752,7 +752,7 @@ namespace NationalInstruments.SourceModel.Shell
                 if ((this.Designer != null) && (this.Designer.EditPanel != null) &&
                     !PlatformSupport.IsAncestorOf(this, this.Designer.EditPanel))
                 {
-                    PlatformSupport.PlatformBeginInvokeBackground(Dispatcher, () => DoInitialize());
+                    Dispatcher.BeginInvokeBackground(() => DoInitialize());
                 }
                 else
                 {

@@ -209,7 +209,7 @@ namespace NationalInstruments.SourceModel.Shell
                             SwitchToEditor(info.EditorType);
                             // This is gross, but dispatching couldn't work any other way-
                             // several layers of controls and controllers are involved.
-                            Host.Dispatcher.BeginInvoke(() =>
+                            ((System.Windows.Threading.Dispatcher)Host.Dispatcher).BeginInvoke(() =>
                                 FindFrameworkElementForModelElement(modelElement, select, clearSelectionFirst, highlight,
                                     findComplete));
                         }
@@ -226,7 +226,7 @@ namespace NationalInstruments.SourceModel.Shell
                     // No edit control exists yet, likely because the editor just opened; the whole
                     // search is re-queued until one appears. If one never appears this retries on
                     // every dispatcher pass.
-                    Host.Dispatcher.BeginInvoke(() =>
+                    ((System.Windows.Threading.Dispatcher)Host.Dispatcher).BeginInvoke(() =>
                         FindFrameworkElementForModelElement(modelElement, select, clearSelectionFirst, highlight,
                             findComplete));
                 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using NationalInstruments.SourceModel.Designer;
 
 namespace NationalInstruments.SourceModel.Shell
 {

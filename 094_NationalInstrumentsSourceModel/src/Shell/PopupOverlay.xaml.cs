@@ -69,7 +69,7 @@ namespace NationalInstruments.SourceModel.Shell
             // as of WPF 3.5SP1. If this is ever changed in a future release, the 
             // line below can destroyed.
             Background = new SolidColorBrush(Colors.Transparent);
-            UIHelpers.SetHitTestOverlay(this, true);
+            VisualTreeWalker.SetHitTestOverlay(this, true);
             // The overlay ignores input while no popup is shown, so clicks reach the content
             // beneath it. ShowPopup turns hit testing on and ClosePopup turns it off again.
             IsHitTestVisible = false;

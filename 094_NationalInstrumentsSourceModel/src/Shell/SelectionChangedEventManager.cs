@@ -5,5 +5,14 @@ namespace NationalInstruments.SourceModel.Shell
     /// </summary>
     public class SelectionChangedEventManager : WeakEventManagerBase<IUserInterface, SelectionChangedEventManager> 
     {
+        protected override void StartListening(object source)
+        {
+            ((IUserInterface)source).SelectedChanged += DeliverEvent;
+        }
+
+        protected override void StopListening(object source)
+        {
+            ((IUserInterface)source).SelectedChanged -= DeliverEvent;
+        }
     }
 }

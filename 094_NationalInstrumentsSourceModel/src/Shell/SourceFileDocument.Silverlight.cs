@@ -10,7 +10,9 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using NationalInstruments.SourceModel.Designer;
-using ValidateValueCallback = NationalInstruments.Core.ValidateValueCallback;
+using ValidateValueCallback = System.Windows.ValidateValueCallback;
+using ApplicationCommands = System.Windows.Input.ApplicationCommands;
+using SaveFileDialog = Microsoft.Win32.SaveFileDialog;
 
 namespace NationalInstruments.SourceModel.Shell
 {
@@ -215,9 +217,8 @@ namespace NationalInstruments.SourceModel.Shell
         /// <param name="deleteComplete">The callback for when the delete finishes.</param>
         public override void Delete(bool prompt, Dispatcher dispatcher, SaveComplete deleteComplete)
         {
-            // The reference handles prompting and the completion callback. A null dispatcher is
-            // passed in place of the argument.
-            SourceFileReference.Delete(null, prompt, deleteComplete);
+            // The document manager handles prompting and the completion callback.
+            DocumentManager.DeleteSourceFileReference(SourceFileReference, prompt, deleteComplete);
         }
 
         /// <summary>

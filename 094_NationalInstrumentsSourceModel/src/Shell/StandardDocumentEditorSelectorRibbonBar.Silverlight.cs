@@ -4,7 +4,6 @@ using System.Windows.Controls.Primitives;
 using NationalInstruments.ShellControls;
 using NationalInstruments.ShellControls.Ribbon;
 using System.ComponentModel.Composition;
-using MenuButton = NationalInstruments.ShellControls.MenuButton;
 using System.ComponentModel.Composition.Hosting;
 
 namespace NationalInstruments.SourceModel.Shell

@@ -12,6 +12,7 @@ using NationalInstruments.ShellControls;
 using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Envoys;
+using RibbonGroup = NationalInstruments.ShellControls.Ribbon.RibbonGroup;
 
 namespace NationalInstruments.SourceModel.Shell
 {
@@ -97,7 +98,7 @@ namespace NationalInstruments.SourceModel.Shell
 
                     // The designer's top-right corner in root coordinates. Example: root 1200 wide
                     // and point.X 900 give a right margin of 1200 - 900 + 50 = 350.
-                    var point = PlatformSupport.TranslatePoint(editor, new Point(editor.ActualWidth, 0), rootElement);
+                    var point = editor.TranslatePoint(new Point(editor.ActualWidth, 0), rootElement);
 
                     // Leave a 50 pixel gap.
                     _popup.Margin = new Thickness(0, 0, rootElement.ActualWidth - point.X + 50, 0);

@@ -68,7 +68,7 @@ namespace NationalInstruments.SourceModel.Shell
 			// Value.MoreDetailsText), so they show nothing until Value points at this instance.
 			this.InitializeComponent();
 
-            ((BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+            ((BindingHelper)this.FindResource("self")).Value = this;
 
             // Set the notification type to none.
             this.StatusType = StatusType.None;
@@ -150,7 +150,7 @@ namespace NationalInstruments.SourceModel.Shell
             StatusBlurb notification = (StatusBlurb)d;
             // Found in this control's own resources, so it may be null if the markup lacks
             // "RotateIcon".
-            Storyboard sb = PlatformSupport.FindResource(notification, "RotateIcon") as Storyboard;
+            Storyboard sb = notification.FindResource("RotateIcon") as Storyboard;
 
             // If we have a notification displayed, show the widget.
             if (newValue != StatusType.None)

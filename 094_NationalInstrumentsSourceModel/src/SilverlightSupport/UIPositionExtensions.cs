@@ -33,5 +33,40 @@ namespace NationalInstruments.SourceModel.SilverlightSupport
 			// when that element is transformed.
 			return new UIPosition(reference, Mouse.GetPosition(reference));
 		}
+	
+		/// <summary>
+		/// Gets the position moved by <paramref name="offset"/> in the coordinates of its own reference.
+		/// </summary>
+		public static UIPosition AddOffset(this UIPosition position, Point offset)
+		{
+			return AddOffset(position, position.Reference, offset);
+		}
+
+		/// <summary>
+		/// Gets the position, taken relative to <paramref name="reference"/>, moved by <paramref name="offset"/> in
+		/// the coordinates of that reference.
+		/// </summary>
+		public static UIPosition AddOffset(this UIPosition position, PlatformVisual reference, Point offset)
+		{
+			Point point = position.GetPosition(reference);
+			return new UIPosition(reference, new Point(point.X + offset.X, point.Y + offset.Y));
+		}
+
+		/// <summary>
+		/// Gets the mouse position of the event relative to an element; false (and the origin) when it can't be had.
+		/// </summary>
+		public static bool TryGetPosition(this MouseEventArgs e, IInputElement relativeTo, out Point position)
+		{
+			try
+			{
+				position = e.GetPosition(relativeTo);
+				return true;
+			}
+			catch (System.InvalidOperationException)
+			{
+				position = new Point();
+				return false;
+			}
+		}
 	}
 }

@@ -10,6 +10,9 @@ using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
+using PlatformDirectory = NationalInstruments.Core.PlatformDirectory;
+using OpenFileDialog = Microsoft.Win32.OpenFileDialog;
+using System.Linq;
 
 namespace NationalInstruments.SourceModel.Storage
 {
@@ -525,7 +528,7 @@ namespace NationalInstruments.SourceModel.Storage
 
             if (options.OpenStream)
             {
-                foreach (FileInfo fileInfo in dialog.Files)
+                foreach (FileInfo fileInfo in dialog.FileNames.Select(name => new FileInfo(name)))
                 {
                     // No directory info means the file was opened from the Isolated Storage at SL
                     string canonicalName = string.Empty;

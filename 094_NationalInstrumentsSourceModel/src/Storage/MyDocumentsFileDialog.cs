@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
 
 namespace NationalInstruments.SourceModel.Storage

@@ -166,7 +166,7 @@ namespace NationalInstruments.SourceModel.Storage
             _Name.Text = name;
 
             // This will be ("self") bound in the XAML to expose public properties and functioins
-            ((BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+            ((BindingHelper)this.FindResource("self")).Value = this;
 
             // Set the File Type pattern list objects.  Also set the SelectedIndex to 0
             FileTypes = FileTypePattern.CreateList(pattern, true);
@@ -279,7 +279,7 @@ namespace NationalInstruments.SourceModel.Storage
             {
                 if (Dispatcher != null)
                 {
-                    Dispatcher.PlatformBeginInvokeBackground(() => OpenComplete(stream, e));
+                    Dispatcher.BeginInvokeBackground(() => OpenComplete(stream, e));
                 }
                 else
                 {

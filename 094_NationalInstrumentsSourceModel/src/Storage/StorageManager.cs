@@ -247,7 +247,7 @@ namespace NationalInstruments.SourceModel.Storage
 
                         // If the completion callback is never called, the next queued read never
                         // starts. InternalOpenReadStream must call it on both success and failure.
-                        PlatformSupport.PlatformBeginInvokeBackground(Host.Dispatcher, () => QueueNextOpenReadStream());
+                        PlatformSupport.BeginInvokeBackground(Host.Dispatcher, () => QueueNextOpenReadStream());
                     });
                 });
             }

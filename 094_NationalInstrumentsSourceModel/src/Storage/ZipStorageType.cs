@@ -177,6 +177,21 @@ namespace NationalInstruments.SourceModel.Storage
                 _zipEntryFactory.NameTransform = value;
             }
         }
+
+        public ZipEntry MakeFileEntry(string fileName, string entryName, bool useFileSystem)
+        {
+            return _zipEntryFactory.MakeFileEntry(fileName, entryName, useFileSystem);
+        }
+
+        public ZipEntryFactory.TimeSetting Setting
+        {
+            get { return _zipEntryFactory.Setting; }
+        }
+
+        public System.DateTime FixedDateTime
+        {
+            get { return _zipEntryFactory.FixedDateTime; }
+        }
         #endregion
 
     }

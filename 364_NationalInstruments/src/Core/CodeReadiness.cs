@@ -12,9 +12,13 @@ namespace NationalInstruments.Core
         Explore,
         Incomplete,
 
-        // The levels that NationalInstruments.PlatformFramework's feature toggles name; less ready than the above.
+        // The levels that NationalInstruments.PlatformFramework's feature toggles and parts name; less ready than the above.
         NeedsReview,
         Development,
         Internal,
+
+        // Named by PlatformFramework's auto layout (AutoLayoutCodeReadiness): code still under review.
+        CodeReview,
+        Checkin,
     }
 }

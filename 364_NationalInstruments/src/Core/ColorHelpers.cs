@@ -10,6 +10,15 @@ namespace NationalInstruments.Core
     public static class ColorHelpers
     {
         /// <summary>
+        /// Gets the style the application's theme defines for controls of <paramref name="controlType"/> (keyed by the
+        /// type), or null where the theme defines none; PlatformFramework's adorner popup panel takes its style from it.
+        /// </summary>
+        public static System.Windows.Style GetThemeStyle(Type controlType)
+        {
+            return System.Windows.Application.Current?.TryFindResource(controlType) as System.Windows.Style;
+        }
+
+        /// <summary>
         /// This method takes a Color and creates an int.
         /// </summary>
         /// <param name="color">Color to be converted to an Int32.</param>

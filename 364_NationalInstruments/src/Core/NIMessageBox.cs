@@ -45,6 +45,28 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Shows a message with a caption and an OK button, and waits for the box to close (the form the platform
+        /// framework's help and shell code calls).
+        /// </summary>
+        public static MessageBoxResult Show(string messageBoxText, string caption)
+        {
+            return Show(messageBoxText, caption, NIMessageBoxButton.OK, MessageBoxImage.None);
+        }
+
+        /// <summary>
+        /// Shows a message box with the framework's <paramref name="button"/> choice and no image, and waits for it to
+        /// close (the form the source model's and the VI editor's dialogs call).
+        /// </summary>
+        public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
+        {
+            var niButton = button == MessageBoxButton.OKCancel ? NIMessageBoxButton.OKCancel
+                : button == MessageBoxButton.YesNo ? NIMessageBoxButton.YesNo
+                : button == MessageBoxButton.YesNoCancel ? NIMessageBoxButton.YesNoCancel
+                : NIMessageBoxButton.OK;
+            return Show(messageBoxText, caption, niButton, MessageBoxImage.None);
+        }
+
+        /// <summary>
         /// Shows a message box with <paramref name="button"/> and <paramref name="image"/>, and waits for it to close.
         /// </summary>
         public static MessageBoxResult Show(string messageBoxText, string caption, NIMessageBoxButton button, MessageBoxImage image)

@@ -78,6 +78,24 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets whether the user started a drag at <paramref name="position"/>: the left button is still down and
+        /// the position is farther than the system drag distance from <see cref="MouseLeftButtonDownPosition"/>.
+        /// </summary>
+        public static bool UserStartedDrag(UIPosition position)
+        {
+            var downPosition = MouseLeftButtonDownPosition;
+            if (Mouse.LeftButton != MouseButtonState.Pressed || downPosition == UIPosition.InvalidPosition
+                || position == null || position == UIPosition.InvalidPosition)
+            {
+                return false;
+            }
+            var start = downPosition.GetPosition(downPosition.Reference);
+            var current = position.GetPosition(downPosition.Reference);
+            return Math.Abs(current.X - start.X) > SystemParameters.MinimumHorizontalDragDistance
+                || Math.Abs(current.Y - start.Y) > SystemParameters.MinimumVerticalDragDistance;
+        }
+
+        /// <summary>
         /// Sets the override cursor until the result is disposed, which restores the previous one.
         /// </summary>
         public static IDisposable SetMouseCursor(Cursor cursor)

@@ -221,6 +221,26 @@ namespace NationalInstruments.Core
 			return new Rect(0, 0, width, height);
 		}
 
+		/// <summary>
+		/// Gets whether <paramref name="source"/> is a visual ancestor of <paramref name="toTest"/> (an element is
+		/// not its own ancestor).
+		/// </summary>
+		public static bool IsAncestorOf(DependencyObject source, DependencyObject toTest)
+		{
+			if (toTest == source || toTest == null)
+			{
+				return false;
+			}
+			for (var parent = VisualTreeHelper.GetParent(toTest); parent != null; parent = VisualTreeHelper.GetParent(parent))
+			{
+				if (parent == source)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		public static void BeginInvokeBackground(this Dispatcher dispatcher, Action action)
 		{
 			// ApplicationIdle runs only after input and rendering work at higher priority has

@@ -148,6 +148,26 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets the value of a property that is not registered to inherit as if it were: the value set on the
+        /// element or, when it has none, on its nearest visual (else logical) ancestor that has one; null when
+        /// none has.
+        /// </summary>
+        public static object GetPseudoInheritedValue(this DependencyObject element, DependencyProperty property)
+        {
+            for (var current = element; current != null;
+                 current = (current is System.Windows.Media.Visual || current is System.Windows.Media.Media3D.Visual3D)
+                     ? System.Windows.Media.VisualTreeHelper.GetParent(current) ?? LogicalTreeHelper.GetParent(current)
+                     : LogicalTreeHelper.GetParent(current))
+            {
+                if (current.ReadLocalValue(property) != DependencyProperty.UnsetValue)
+                {
+                    return current.GetValue(property);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Gets the inherited property value by looking up the logical tree.  The value
         /// will be coerced using any CoerceValueCallback from this element or from
         /// any ancestor whose property value was explicitly set.

@@ -35,6 +35,128 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets the interval of the timers that animate moves and drags: one frame at 60 frames a second.
+        /// </summary>
+        public static TimeSpan FrameRateTimerSpan { get; } = TimeSpan.FromMilliseconds(1000.0 / 60);
+
+        /// <summary>
+        /// Gets whether the element is in a visual tree shown in a window (it has a presentation source).
+        /// </summary>
+        public static bool IsRooted(this Visual element)
+        {
+            return element != null && PresentationSource.FromVisual(element) != null;
+        }
+
+        /// <summary>
+        /// Gets the bounds of an element in its own coordinates: its laid-out size at the origin.
+        /// </summary>
+        public static Rect GetUIElementBounds(UIElement element)
+        {
+            return new Rect(element.RenderSize);
+        }
+
+        /// <summary>
+        /// Gets the bounds of an element (its declared size, see <see cref="PlatformSupport.GetDescendantBounds"/>) in
+        /// the coordinates of <paramref name="forWho"/>; in its own coordinates when forWho is null or shares no
+        /// ancestor with it.
+        /// </summary>
+        public static Rect GetVisualBoundingRect(this FrameworkElement element, FrameworkElement forWho)
+        {
+            Rect bounds = element.GetDescendantBounds();
+            if (forWho == null)
+            {
+                return bounds;
+            }
+            try
+            {
+                return element.TransformToVisual(forWho).TransformBounds(bounds);
+            }
+            catch (InvalidOperationException)
+            {
+                return bounds;
+            }
+        }
+
+        /// <summary>
+        /// Like <see cref="GetVisualBoundingRect"/>, but throws when the two elements share no ancestor.
+        /// </summary>
+        public static Rect GetVisualBoundingRectUnsafe(this FrameworkElement element, FrameworkElement forWho)
+        {
+            Rect bounds = element.GetDescendantBounds();
+            return forWho == null ? bounds : element.TransformToVisual(forWho).TransformBounds(bounds);
+        }
+
+        /// <summary>
+        /// Gets where to put <paramref name="child"/> (in the coordinates of <paramref name="reference"/>) so it
+        /// stands at <paramref name="placement"/> of <paramref name="relativeTo"/>.
+        /// </summary>
+        public static Point GetPreferredRelativePosition(FrameworkElement child, FrameworkElement reference, FrameworkElement relativeTo, Placement placement)
+        {
+            return GetPreferredRelativePosition(child, reference, relativeTo, placement, new Point(), false);
+        }
+
+        /// <summary>
+        /// Gets where to put <paramref name="child"/> (in the coordinates of <paramref name="reference"/>) so it
+        /// stands at <paramref name="placement"/> of <paramref name="relativeTo"/>, <paramref name="offset"/> away.
+        /// </summary>
+        public static Point GetPreferredRelativePosition(FrameworkElement child, FrameworkElement reference, FrameworkElement relativeTo, Placement placement, Point offset, bool forceOffset)
+        {
+            Rect target = relativeTo != null ? GetVisualBoundingRect(relativeTo, reference) : new Rect();
+            return GetPreferredRelativePosition(target, child.DesiredSize, placement, offset, forceOffset);
+        }
+
+        /// <summary>
+        /// Gets the top left corner of a rectangle of <paramref name="size"/> that stands at
+        /// <paramref name="placement"/> of <paramref name="target"/>. The offset is the gap kept from the target
+        /// on the side the placement names; with <paramref name="forceOffset"/> both its coordinates are added
+        /// whatever the placement. None, Fixed, Custom and CustomPlacement give the target's top left corner.
+        /// </summary>
+        public static Point GetPreferredRelativePosition(Rect target, Size size, Placement placement, Point offset, bool forceOffset)
+        {
+            double left = target.Left - size.Width;
+            double right = target.Right;
+            double above = target.Top - size.Height;
+            double below = target.Bottom;
+            double centerX = target.Left + ((target.Width - size.Width) / 2);
+            double centerY = target.Top + ((target.Height - size.Height) / 2);
+            double x = target.Left;
+            double y = target.Top;
+            int gapX = 0;
+            int gapY = 0;
+            switch (placement)
+            {
+                case Placement.Right: x = right; y = centerY; gapX = 1; break;
+                case Placement.RightTop: x = right; y = above; gapX = 1; gapY = -1; break;
+                case Placement.RightBottom: x = right; y = below; gapX = 1; gapY = 1; break;
+                case Placement.RightTopAligned: x = right; gapX = 1; break;
+                case Placement.Left:
+                case Placement.LeftAligned: x = left; y = centerY; gapX = -1; break;
+                case Placement.LeftTop: x = left; y = above; gapX = -1; gapY = -1; break;
+                case Placement.LeftBottom: x = left; y = below; gapX = -1; gapY = 1; break;
+                case Placement.LeftTopAligned: x = left; gapX = -1; break;
+                case Placement.LeftBottomAligned: x = left; y = target.Bottom - size.Height; gapX = -1; break;
+                case Placement.Top:
+                case Placement.TopCenter: x = centerX; y = above; gapY = -1; break;
+                case Placement.TopLeft: x = left; y = above; gapX = -1; gapY = -1; break;
+                case Placement.TopRight: x = right; y = above; gapX = 1; gapY = -1; break;
+                case Placement.TopAligned:
+                case Placement.AboveLeftAligned: y = above; gapY = -1; break;
+                case Placement.AboveRightAligned: x = target.Right - size.Width; y = above; gapY = -1; break;
+                case Placement.Bottom: x = centerX; y = below; gapY = 1; break;
+                case Placement.BottomLeft: x = left; y = below; gapX = -1; gapY = 1; break;
+                case Placement.BottomRight: x = right; y = below; gapX = 1; gapY = 1; break;
+                case Placement.DropDown:
+                case Placement.BelowLeftAligned: y = below; gapY = 1; break;
+                case Placement.BelowRightAligned: x = target.Right - size.Width; y = below; gapY = 1; break;
+            }
+            if (forceOffset)
+            {
+                return new Point(x + offset.X, y + offset.Y);
+            }
+            return new Point(x + (gapX * offset.X), y + (gapY * offset.Y));
+        }
+
+        /// <summary>
         /// Gets the visual that the event came from.
         /// </summary>
         public static PlatformVisual GetOriginalSource(RoutedEventArgs e)

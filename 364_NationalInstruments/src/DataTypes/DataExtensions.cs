@@ -45,5 +45,12 @@ namespace NationalInstruments.DataTypes
             }
             return data.GetType().TypeToValriTor();
         }
+
+        /// <summary>
+        /// Gets the type that a run-time type stands for (<see cref="PFTypes.TypeToValriTor"/>): the type of the values
+        /// that it holds, not that of the <see cref="Type"/> object.
+        /// </summary>
+        /// <exception cref="InvalidOperationException">No type stands for the run-time type.</exception>
+        public static ValriTor GetValriTor(this Type runtimeType) => runtimeType.TypeToValriTor();
     }
 }

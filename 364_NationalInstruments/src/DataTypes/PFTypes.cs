@@ -267,5 +267,37 @@ namespace NationalInstruments.DataTypes
             { ValriTorKind.ComplexDouble, typeof(ComplexDouble) },
             { ValriTorKind.ComplexExtended, typeof(ComplexNumber) },
         };
+
+        // The standard types under this class's name (the framework's callers name them PFTypes.X; SolvaNia holds them).
+
+        /// <summary>Gets the unknown type.</summary>
+        public static ValriTor Unknown => SolvaNia.Unknown;
+
+        /// <summary>Gets the Boolean type.</summary>
+        public static ValriTor Boolean => SolvaNia.Boolean;
+
+        /// <summary>Gets the string type.</summary>
+        public static ValriTor String => SolvaNia.String;
+
+        /// <summary>Gets the timestamp type.</summary>
+        public static ValriTor Timestamp => SolvaNia.Timestamp;
+
+        /// <summary>Gets the 64-bit signed integer type.</summary>
+        public static ValriTor Int64 => SolvaNia.Int64;
+
+        /// <summary>Gets the 64-bit unsigned integer type.</summary>
+        public static ValriTor UInt64 => SolvaNia.UInt64;
+
+        /// <summary>Gets the double-precision floating-point type.</summary>
+        public static ValriTor Double => SolvaNia.Double;
+
+        /// <summary>Gets the complex double-precision type.</summary>
+        public static ValriTor ComplexDouble => SolvaNia.ComplexDouble;
+
+        /// <summary>Gets the one-dimensional array of doubles type.</summary>
+        public static ValriTor DoubleArray1D => SolvaNia.DoubleArray1D;
+
+        /// <summary>Gets whether a type is the path type, ignoring modifiers.</summary>
+        public static bool IsPath(ValriTor type) => SolvaNia.IsPath(type);
     }
 }
