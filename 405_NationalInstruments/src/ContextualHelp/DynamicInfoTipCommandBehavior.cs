@@ -158,13 +158,13 @@ namespace NationalInstruments.ContextualHelp
         {
             var element = parameter.AssociatedVisual as FrameworkElement;
             var infoTipHelper = CreateNewInfoTipProvider(command, state);
-            InfoTipHelper.SetupInfoTip(element, infoTipHelper);
+            InfoTipFramework.SetupInfoTip(element, infoTipHelper);
 
             // The parent element and every child share the single provider built above, so they
             // all show the same title and help id.
             foreach (var childElement in GetChildElementsNeedingInfoTip(parameter.AssociatedVisual))
             {
-                InfoTipHelper.SetupInfoTip(childElement, infoTipHelper);
+                InfoTipFramework.SetupInfoTip(childElement, infoTipHelper);
             }
         }
 

@@ -23,7 +23,7 @@ namespace NationalInstruments.ContextualHelp
         /// <param name="title"></param>
         public ShowMessageBoxActivity(string text, string title)
             : base(
-                ActivityResourceAffinities.Ui,
+                ActivityResourceAffinities.UIThread,
                 AsyncTaskPriorityToken.WorkerNormal,
                 "Showing Message Box")
         {

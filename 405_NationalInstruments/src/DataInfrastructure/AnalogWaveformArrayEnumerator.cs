@@ -107,7 +107,7 @@ namespace NationalInstruments.DataInfrastructure
         }
 
         /// <inheritdoc />
-        public override void WriteDataToFile(IEnumeratorWriter writer)
+        public override void WriteDataToFile(Core.IEnumeratorWriter writer)
         {
             // Null waveforms are skipped, so the written columns may be fewer than the array
             // elements.

@@ -75,7 +75,7 @@ namespace NationalInstruments.DataInfrastructure
         /// Writes csv data for waveform to file using <see cref="IEnumeratorWriter"/> instance.
         /// </summary>
         /// <param name="writer">An instance of <see cref="IEnumeratorWriter"/> used to write CSV data.</param>
-        public override void WriteDataToFile(IEnumeratorWriter writer)
+        public override void WriteDataToFile(Core.IEnumeratorWriter writer)
         {
             foreach (IEnumerable<string> rowForWriter in EnumerateWaveformForWriter(_waveform))
             {

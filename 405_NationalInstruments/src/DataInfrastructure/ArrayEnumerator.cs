@@ -146,7 +146,7 @@ namespace NationalInstruments.DataInfrastructure
         /// using the <see cref="IEnumeratorWriter" /> provided.
         /// </summary>
         /// <param name="writer">The writer used to write the CSV data.</param>
-        public virtual void WriteDataToFile(IEnumeratorWriter writer)
+        public virtual void WriteDataToFile(Core.IEnumeratorWriter writer)
         {
             // The file layout is transposed relative to GetDataForCell. The file writes one line
             // per outer index, while display uses the outer index as the column.

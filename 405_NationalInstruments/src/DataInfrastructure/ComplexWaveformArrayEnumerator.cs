@@ -111,7 +111,7 @@ namespace NationalInstruments.DataInfrastructure
         }
 
         /// <inheritdoc />
-        public override void WriteDataToFile(IEnumeratorWriter writer)
+        public override void WriteDataToFile(Core.IEnumeratorWriter writer)
         {
             // One enumerator per waveform, each yielding one row's cells at a time.
             var waveformEnums = _waveformArray.Select(waveform => EnumerateWaveformForWriter(waveform).GetEnumerator()).ToArray();

@@ -102,7 +102,7 @@ namespace NationalInstruments.DataInfrastructure
 
         #region Write to File
 
-        public override void WriteDataToFile(IEnumeratorWriter writer)
+        public override void WriteDataToFile(Core.IEnumeratorWriter writer)
         {
             IEnumerator<IEnumerable<string>> iterator = null;
 

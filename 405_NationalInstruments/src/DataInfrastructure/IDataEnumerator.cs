@@ -19,7 +19,7 @@ namespace NationalInstruments.DataInfrastructure
         /// <summary>
         /// Write data to a file, based on format type
         /// </summary>
-        void WriteDataToFile(IEnumeratorWriter writer);
+        void WriteDataToFile(Core.IEnumeratorWriter writer);
 
         /// <summary>
         /// Returns string data for the specified cell

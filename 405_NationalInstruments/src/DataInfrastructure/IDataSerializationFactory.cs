@@ -1,4 +1,3 @@
-using NationalInstruments.ICodeDataSerialization;
 using NationalInstruments.DataTypes;
 namespace NationalInstruments.DataInfrastructure
 {

@@ -64,7 +64,7 @@ namespace NationalInstruments.DataInfrastructure
             }
         }
 
-        public override void WriteDataToFile(IEnumeratorWriter writer)
+        public override void WriteDataToFile(Core.IEnumeratorWriter writer)
         {
             for (var row = 0; row < NumberOfRows; row++)
             {

@@ -48,30 +48,29 @@ namespace NationalInstruments.DataInfrastructure
                 case ValriTorKind.Int16:
                 case ValriTorKind.Int32:
                 case ValriTorKind.Int64:
-                case ValriTorKind.Char:
+                case ValriTorKind.UnicodeChar:
                 case ValriTorKind.UInt8:
                 case ValriTorKind.UInt16:
                 case ValriTorKind.UInt32:
                 case ValriTorKind.UInt64:
-                case ValriTorKind.Number:
-                case ValriTorKind.Float32:
-                case ValriTorKind.Float64:
-                case ValriTorKind.ExtendedFloat:
+                case ValriTorKind.Single:
+                case ValriTorKind.Double:
+                case ValriTorKind.Extended:
                 case ValriTorKind.String:
                 case ValriTorKind.Enumeration:
-                case ValriTorKind.DateTime:
-                case ValriTorKind.ComplexNumber:
                 case ValriTorKind.ComplexSingle:
                 case ValriTorKind.ComplexDouble:
-                case ValriTorKind.ComplexExtendedFloat:
-                case ValriTorKind.FixedPoint:
-                case ValriTorKind.ComplexFixedPoint:
-                case ValriTorKind.Path:
-                case ValriTorKind.Tag:
-                case ValriTorKind.RefNum:
+                case ValriTorKind.ComplexExtended:
+                case ValriTorKind.SignedFixedPoint:
+                case ValriTorKind.UnsignedFixedPoint:
+                case ValriTorKind.BigFixedPoint:
+                case ValriTorKind.SignedComplexFixedPoint:
+                case ValriTorKind.UnsignedComplexFixedPoint:
+                case ValriTorKind.BigComplexFixedPoint:
                     return true;
             }
-            return false;
+            // Timestamps and paths are value classes, tags and refnums attributed types: no kind of their own.
+            return dataType.IsTimestamp() || dataType.IsPath() || dataType.IsTag() || RefnumAttributes.IsRefnum(dataType);
         }
 
         private ScalarEnumerator(object value, bool oneBasedTable)
@@ -103,7 +102,7 @@ namespace NationalInstruments.DataInfrastructure
             return new ScalarEnumerator(input);
         }
 
-        public void WriteDataToFile(IEnumeratorWriter writer)
+        public void WriteDataToFile(Core.IEnumeratorWriter writer)
         {
             // The file gets the non-display form of the value, while GetDataForCell returns the
             // display form.

@@ -41,7 +41,7 @@ namespace NationalInstruments.DataInfrastructure
         /// Writes csv data for waveform to file using <see cref="IEnumeratorWriter"/> instance.
         /// </summary>
         /// <param name="writer">An instance of <see cref="IEnumeratorWriter"/> used to write CSV data.</param>
-        public abstract void WriteDataToFile(IEnumeratorWriter writer);
+        public abstract void WriteDataToFile(Core.IEnumeratorWriter writer);
 
         /// <summary>
         /// Gets the header cell data from an index provided 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.FeatureToggles;
 
 
 namespace NationalInstruments.Shell

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.FeatureToggles;
 
 namespace NationalInstruments.Shell
 {
@@ -9,7 +10,7 @@ namespace NationalInstruments.Shell
     /// </summary>
     [ExportFeatureToggles]
     [PartMetadata("CodeReadiness", CodeReadiness.Checkin)]
-    public class WebBrowserTogglePreferencesProvider : IFeatureTogglesProvider
+    public class WebBrowserTogglePreferencesProvider : FeatureToggles.IFeatureTogglesProvider
     {
         private const string FeatureCategoryName = "Web Browser";
 

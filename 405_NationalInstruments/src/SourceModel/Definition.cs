@@ -43,7 +43,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the model definition type the definition is registered under (its factory's keyword).
         /// </summary>
-        public virtual BindingKeyword ModelDefinitionType => BindingKeyword.Empty;
+        public virtual BindingKeyword ModelDefinitionType => ModelDefinitionTypeAttribute.GetModelDefinitionType(GetType());
 
         /// <summary>
         /// Called before the storage of the definition changes (its file is moved or saved elsewhere); the definition

@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel
     /// Gives the binding keywords that every element a definition factory creates carries (StaticBindingKeywords metadata).
     /// </summary>
     [MetadataAttribute]
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = false)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = true)]
     [Foundation.Preserve(AllMembers = true)]
     public sealed class StaticBindingKeywordsAttribute : Attribute
     {

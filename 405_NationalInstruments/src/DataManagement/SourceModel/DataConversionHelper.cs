@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataValues.AnyData;
 
 namespace NationalInstruments.DataManagement.SourceModel
 {

@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
-using NationalInstruments.Source;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.DataManagement.SourceModel
@@ -11,7 +10,7 @@ namespace NationalInstruments.DataManagement.SourceModel
     /// <summary>
     /// Class that holds all the metadata for a DataDepot item in an AddressableXNode.
     /// </summary>
-    public class DataDepotMetadata : IControlMetadata, ISourceMetadata, ITimingMetadata, IIndexableDataMetadata, IDocumentMetadata
+    public class DataDepotMetadata : IControlMetadata, ISourceMetadata, ITimingMetadata, IIndexableDataMetadata, IDocumentMetadata, IQueryService
     {
         /// <summary>
         /// Each flag gates one interface in QueryService, so a facet stays invisible until its
@@ -226,6 +225,11 @@ namespace NationalInstruments.DataManagement.SourceModel
             // Reached for any unknown T, or when the matching facet's setter has never run.
             return null;
         }
+
+        /// <summary>
+        /// The facet of type T, as the data elements ask their metadata for it.
+        /// </summary>
+        QueryResult<T> IQueryService.QueryService<T>() => new QueryResult<T>(QueryService<T>());
 
         #endregion
 

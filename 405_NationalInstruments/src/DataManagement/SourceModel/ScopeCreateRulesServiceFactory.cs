@@ -1,5 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.DataManagement.SourceModel
@@ -37,6 +38,22 @@ namespace NationalInstruments.DataManagement.SourceModel
                 modelDefinitionType == (BindingKeyword)"TDMSGroupDefinition")
                 return false;
             return true;
+        }
+
+        /// <summary>
+        /// As for editing: only the two TDMS definition types may be created in the scope.
+        /// </summary>
+        public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+        {
+            return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
+        }
+
+        /// <summary>
+        /// No per-item restriction; only the type rules apply.
+        /// </summary>
+        public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+        {
+            return false;
         }
     }
 }

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.DataManagement.SourceModel

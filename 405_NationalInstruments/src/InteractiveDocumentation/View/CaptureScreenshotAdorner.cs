@@ -7,6 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using NationalInstruments.Core;
+using VisualCollection = System.Windows.Media.VisualCollection;
 using NationalInstruments.PlatformFramework.Resources;
 using Panel = System.Windows.Controls.Panel;
 

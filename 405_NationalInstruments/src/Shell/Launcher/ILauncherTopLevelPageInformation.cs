@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.Core;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.Shell.Launcher
 {

@@ -39,5 +39,13 @@ namespace NationalInstruments.Shell.Launcher.View
             // only when WelcomeCards is enumerated.
             WelcomeCards = WelcomeCardImports.OrderBy(import => import.Metadata.Weight).Select(import => import.Value);
         }
+
+        /// <summary>
+        /// Adds a card that leads to a top-level page (WelcomeMatControl adds one for each page the setup service names).
+        /// </summary>
+        public void AddWelcomeCard(ILauncherTopLevelPageInformation pageInformation, string pageIdentifier)
+        {
+            WelcomeCards = (WelcomeCards ?? Enumerable.Empty<IWelcomeCardViewModel>()).Concat(new[] { new PageWelcomeCardViewModel(pageInformation, pageIdentifier) }).ToList();
+        }
     }
 }

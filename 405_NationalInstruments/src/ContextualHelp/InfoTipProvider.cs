@@ -1,0 +1,85 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace NationalInstruments.ContextualHelp
+{
+    /// <summary>How an info tip shows.</summary>
+    public enum InfoTipBehavior
+    {
+        /// <summary>The info tip is hidden when it has nothing to show (no title).</summary>
+        ConditionallyHide,
+
+        /// <summary>The info tip always shows.</summary>
+        AlwaysShow,
+    }
+
+    /// <summary>
+    /// The content of an info tip: a title, an image and the help id of the item (read when the tip opens, so an id
+    /// that depends on state is current). An element's tool tip shows it as its data context. Written new (declared in
+    /// no part) from its callers in this folder and in 405's Design group.
+    /// </summary>
+    public class InfoTipProvider
+    {
+        private readonly Func<string> _getFullHelpId;
+
+        /// <summary>Initializes a new instance of the <see cref="InfoTipProvider"/> class.</summary>
+        public InfoTipProvider(string title, ImageSource image, Func<string> getFullHelpId)
+            : this(title, image, getFullHelpId, InfoTipBehavior.ConditionallyHide)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="InfoTipProvider"/> class.</summary>
+        public InfoTipProvider(string title, ImageSource image, Func<string> getFullHelpId, InfoTipBehavior behavior)
+        {
+            Title = title;
+            Image = image;
+            _getFullHelpId = getFullHelpId;
+            Behavior = behavior;
+        }
+
+        /// <summary>Gets the title.</summary>
+        public string Title { get; }
+
+        /// <summary>Gets the image.</summary>
+        public ImageSource Image { get; }
+
+        /// <summary>Gets how the tip shows.</summary>
+        public InfoTipBehavior Behavior { get; }
+
+        /// <summary>Gets the description shown under the title, if any.</summary>
+        public string Description { get; private set; }
+
+        /// <summary>Gets the full help id of the item, empty when there is none.</summary>
+        public string HelpId => _getFullHelpId?.Invoke() ?? string.Empty;
+
+        /// <summary>Gets whether the tip shows: always for <see cref="InfoTipBehavior.AlwaysShow"/>, otherwise only with
+        /// a title.</summary>
+        public bool ShouldShow => Behavior == InfoTipBehavior.AlwaysShow || !string.IsNullOrEmpty(Title);
+
+        /// <summary>Makes an element's tool tip show the provider.</summary>
+        public static void ConfigureInfoTip(FrameworkElement element, InfoTipProvider provider, string description)
+        {
+            var toolTip = element.ToolTip as ToolTip;
+            if (toolTip == null || provider == null)
+            {
+                return;
+            }
+            provider.Description = description;
+            toolTip.DataContext = provider;
+            toolTip.Content = provider.Title;
+            ToolTipService.SetIsEnabled(element, provider.ShouldShow);
+        }
+
+        /// <summary>Detaches the provider from a tool tip.</summary>
+        public static void Cleanup(ToolTip toolTip)
+        {
+            if (toolTip != null)
+            {
+                toolTip.DataContext = null;
+                toolTip.Content = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,482 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel.Envoys;
+
+namespace NationalInstruments.Shell
+{
+    // Written new (declared in no part of this generation; 094 holds the older generation's namesakes): the shell's
+    // document bookkeeping that the commands, tool windows and view models of this assembly call. A document is an
+    // envoy opened in an editor; the document manager keeps one document per envoy and the active project; an edit
+    // site is where an editor and its tool windows live, and is found from any visual inside them.
+
+    /// <summary>An envoy opened for editing.</summary>
+    public class Document
+    {
+        /// <summary>Initializes a new instance of the <see cref="Document"/> class.</summary>
+        public Document(Envoy envoy, IDocumentManager documentManager)
+        {
+            Envoy = envoy;
+            DocumentManager = documentManager;
+        }
+
+        /// <summary>Gets the envoy of the document.</summary>
+        public Envoy Envoy { get; }
+
+        /// <summary>Gets the document manager that opened the document.</summary>
+        public IDocumentManager DocumentManager { get; }
+
+        /// <summary>Gets the document's title, the last part of its envoy's name.</summary>
+        public string Title => Envoy?.Name.Last;
+    }
+
+    /// <summary>Keeps the open documents and the active project.</summary>
+    public interface IDocumentManager : INotifyPropertyChanged
+    {
+        /// <summary>Gets the active project.</summary>
+        Project ActiveProject { get; }
+
+        /// <summary>Gets the open documents.</summary>
+        IEnumerable<Document> OpenDocuments { get; }
+
+        /// <summary>Gets the document of an envoy, opening it when it is not open yet; null for no envoy.</summary>
+        Document BindDocument(Envoy envoy);
+
+        /// <summary>Closes a document.</summary>
+        void CloseDocument(Document document);
+
+        /// <summary>Saves the active project; <paramref name="saveComplete"/> gets whether it saved and the error.</summary>
+        void SaveProject(Action<bool, Exception> saveComplete);
+    }
+
+    /// <summary>The document manager of the application.</summary>
+    [Export(typeof(IDocumentManager))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class DocumentManager : IDocumentManager
+    {
+        private readonly ObservableCollection<Document> _documents = new ObservableCollection<Document>();
+        private Project _activeProject;
+
+        /// <inheritdoc />
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <inheritdoc />
+        public Project ActiveProject
+        {
+            get { return _activeProject; }
+            set
+            {
+                if (_activeProject != value)
+                {
+                    // The documents of the project that is left are closed with it.
+                    foreach (var document in _documents.Where(d => d.Envoy.Project == _activeProject).ToList())
+                    {
+                        CloseDocument(document);
+                    }
+                    _activeProject = value;
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ActiveProject)));
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<Document> OpenDocuments => _documents;
+
+        /// <inheritdoc />
+        public Document BindDocument(Envoy envoy)
+        {
+            if (envoy == null)
+            {
+                return null;
+            }
+            var document = _documents.FirstOrDefault(d => d.Envoy == envoy);
+            if (document == null)
+            {
+                document = new Document(envoy, this);
+                _documents.Add(document);
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
+            }
+            return document;
+        }
+
+        /// <inheritdoc />
+        public void CloseDocument(Document document)
+        {
+            if (_documents.Remove(document))
+            {
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
+            }
+        }
+
+        /// <inheritdoc />
+        public async void SaveProject(Action<bool, Exception> saveComplete)
+        {
+            var project = ActiveProject;
+            if (project == null)
+            {
+                saveComplete?.Invoke(false, null);
+                return;
+            }
+            try
+            {
+                // Saving a project is its services saving what they hold.
+                foreach (var envoy in project.GetDescendantsBreadthFirst().OfType<Envoy>().ToList())
+                {
+                    foreach (var service in envoy.QueryService<ProjectService>().ToList())
+                    {
+                        await service.OnProjectSaveAsync().ConfigureAwait(true);
+                    }
+                }
+                saveComplete?.Invoke(true, null);
+            }
+            catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
+            {
+                saveComplete?.Invoke(false, e);
+            }
+        }
+    }
+
+    /// <summary>The tool bar of a document editor.</summary>
+    public class DocumentToolBar : Control
+    {
+        /// <summary>Gets or sets the view model of the tool bar.</summary>
+        public object ViewModel
+        {
+            get { return DataContext; }
+            set { DataContext = value; }
+        }
+    }
+
+    /// <summary>The view model of a document editor's tool bar.</summary>
+    public class DocumentToolBarViewModel : ViewModelBase
+    {
+        private bool _showTargetSelector = true;
+
+        /// <summary>Gets or sets whether the tool bar shows the target selector.</summary>
+        public bool ShowTargetSelector
+        {
+            get { return _showTargetSelector; }
+            set
+            {
+                _showTargetSelector = value;
+                NotifyPropertyChanged();
+            }
+        }
+    }
+
+    /// <summary>The editor of a document.</summary>
+    public class DocumentEditor : ContentControl
+    {
+        private Document _document;
+
+        /// <summary>Initializes a new instance of the <see cref="DocumentEditor"/> class.</summary>
+        public DocumentEditor(Document document)
+        {
+            _document = document;
+            ToolBar = new DocumentToolBar { ViewModel = new DocumentToolBarViewModel() };
+        }
+
+        /// <summary>Raised when the editor shows another document.</summary>
+        public event EventHandler DocumentChanged;
+
+        /// <summary>Gets or sets the document edited.</summary>
+        public Document Document
+        {
+            get { return _document; }
+            set
+            {
+                if (_document != value)
+                {
+                    _document = value;
+                    DocumentChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
+        }
+
+        /// <summary>Gets the editor's tool bar.</summary>
+        public DocumentToolBar ToolBar { get; }
+    }
+
+    /// <summary>A tool window type: creates the content of the tool windows of its unique id.</summary>
+    public interface IToolWindowType
+    {
+        /// <summary>Creates the content of a tool window.</summary>
+        PlatformVisual CreateToolWindow(ToolWindowEditSite editSite);
+    }
+
+    /// <summary>The well-known ids of the standard tool windows.</summary>
+    public static class StandardToolWindowIDs
+    {
+        /// <summary>The output window.</summary>
+        public const string OutputWindowID = "{9D4DCD08-3D0A-4A0E-A5D1-0A1C6E6F6E2B}";
+    }
+
+    /// <summary>When a tool window is created.</summary>
+    public enum ToolWindowCreationTime
+    {
+        /// <summary>When the user asks for it.</summary>
+        UserRequested,
+
+        /// <summary>When the application starts.</summary>
+        OnApplicationStartup,
+
+        /// <summary>When a selection or double click asks for it.</summary>
+        SelectionOrDoubleClick,
+    }
+
+    /// <summary>How a tool window is created.</summary>
+    public enum ToolWindowCreationMode
+    {
+        /// <summary>Pinned open.</summary>
+        Pinned,
+
+        /// <summary>Hidden until it is activated.</summary>
+        OnActivation,
+
+        /// <summary>As the shell decides.</summary>
+        Auto,
+    }
+
+    /// <summary>Where a tool window is docked.</summary>
+    public enum ToolWindowLocation
+    {
+        /// <summary>On the left.</summary>
+        Left,
+
+        /// <summary>On the right.</summary>
+        Right,
+
+        /// <summary>At the bottom.</summary>
+        Bottom,
+
+        /// <summary>At the top.</summary>
+        Top,
+    }
+
+    /// <summary>Whether an item is visible in a menu.</summary>
+    public enum VisibilityOption
+    {
+        /// <summary>Not shown.</summary>
+        None,
+
+        /// <summary>Shown.</summary>
+        Visible,
+
+        /// <summary>Shown and selected.</summary>
+        Show,
+    }
+
+    /// <summary>
+    /// Where a document editor and its tool windows live. Visuals find their edit site through the inherited
+    /// <see cref="EditSiteProperty"/>.
+    /// </summary>
+    public class DocumentEditSite
+    {
+        /// <summary>The attached, inherited property that holds the edit site of a visual.</summary>
+        public static readonly DependencyProperty EditSiteProperty = DependencyProperty.RegisterAttached(
+            "EditSite", typeof(DocumentEditSite), typeof(DocumentEditSite), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+
+        private readonly Dictionary<string, PlatformVisual> _toolWindows = new Dictionary<string, PlatformVisual>(StringComparer.OrdinalIgnoreCase);
+        private object _documentEditor;
+
+        /// <summary>Initializes a new instance of the <see cref="DocumentEditSite"/> class.</summary>
+        public DocumentEditSite(ICompositionHost host)
+        {
+            Host = host;
+        }
+
+        /// <summary>Raised when the active document changes.</summary>
+        public event EventHandler ActiveDocumentChanged;
+
+        /// <summary>Gets the composition host.</summary>
+        public ICompositionHost Host { get; }
+
+        /// <summary>Gets or sets the editor of the site.</summary>
+        public object DocumentEditor
+        {
+            get { return _documentEditor; }
+            set
+            {
+                if (_documentEditor != value)
+                {
+                    _documentEditor = value;
+                    if (value is DependencyObject visual)
+                    {
+                        SetEditSite(visual, this);
+                    }
+                    ActiveDocumentChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
+        }
+
+        /// <summary>Gets the document of the site's editor.</summary>
+        public Document ActiveDocument => (DocumentEditor as DocumentEditor)?.Document;
+
+        /// <summary>Gets the edit site of a visual, or null when it is in none.</summary>
+        public static DocumentEditSite GetEditSite(DependencyObject visual)
+        {
+            return visual?.GetValue(EditSiteProperty) as DocumentEditSite;
+        }
+
+        /// <summary>Sets the edit site of a visual and its descendants.</summary>
+        public static void SetEditSite(DependencyObject visual, DocumentEditSite site)
+        {
+            visual.SetValue(EditSiteProperty, site);
+        }
+
+        /// <summary>Shows a document linked to the active one (the same source in another target) in the site's
+        /// editor.</summary>
+        public void SwitchToLinkedDocument(Document document)
+        {
+            var editor = DocumentEditor as DocumentEditor;
+            if (editor != null && document != null && editor.Document != document)
+            {
+                editor.Document = document;
+                ActiveDocumentChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Gets whether a tool window type of the id is registered or a tool window of the id is open.</summary>
+        public bool ToolWindowExists(string id)
+        {
+            return _toolWindows.ContainsKey(id) || FindToolWindowType(id) != null;
+        }
+
+        /// <summary>Shows the tool window of an id, creating it on first use; an empty visual when no tool window type
+        /// has the id.</summary>
+        public PlatformVisual ShowToolWindow(string id, bool activate)
+        {
+            PlatformVisual visual;
+            if (!_toolWindows.TryGetValue(id, out visual))
+            {
+                var type = FindToolWindowType(id);
+                if (type == null)
+                {
+                    return PlatformVisual.NullVisual;
+                }
+                var toolWindowSite = new ToolWindowEditSite(this, id);
+                visual = type.CreateToolWindow(toolWindowSite);
+                toolWindowSite.RootVisual = visual;
+                if (visual.Visual != null)
+                {
+                    SetEditSite(visual.Visual, this);
+                }
+                _toolWindows[id] = visual;
+            }
+            if (activate && visual.Visual != null)
+            {
+                visual.Focus();
+            }
+            return visual;
+        }
+
+        /// <summary>Shows the tool window of an id.</summary>
+        public PlatformVisual ShowToolWindow(Guid id, bool activate)
+        {
+            return ShowToolWindow(id.ToString(), activate);
+        }
+
+        /// <summary>Forgets the tool window of an id, so the next <see cref="ShowToolWindow(string, bool)"/>
+        /// creates it again.</summary>
+        public void CloseToolWindow(string id)
+        {
+            _toolWindows.Remove(id);
+        }
+
+        private IToolWindowType FindToolWindowType(string id)
+        {
+            if (Host == null)
+            {
+                return null;
+            }
+            Guid guid;
+            var isGuid = Guid.TryParse(id, out guid);
+            return Host.GetExports<IToolWindowType, IDictionary<string, object>>()
+                .FirstOrDefault(export =>
+                {
+                    object uniqueId;
+                    if (!export.Metadata.TryGetValue("UniqueID", out uniqueId) || uniqueId == null)
+                    {
+                        return false;
+                    }
+                    Guid other;
+                    return string.Equals(uniqueId.ToString(), id, StringComparison.OrdinalIgnoreCase)
+                        || (isGuid && Guid.TryParse(uniqueId.ToString(), out other) && other == guid);
+                })?.Value;
+        }
+    }
+
+    /// <summary>The site of a tool window: its id, its content and the edit site it belongs to.</summary>
+    public class ToolWindowEditSite
+    {
+        /// <summary>Initializes a new instance of the <see cref="ToolWindowEditSite"/> class.</summary>
+        public ToolWindowEditSite(DocumentEditSite editSite, string id)
+        {
+            EditSite = editSite;
+            Id = id;
+        }
+
+        /// <summary>Gets the edit site the tool window belongs to.</summary>
+        public DocumentEditSite EditSite { get; }
+
+        /// <summary>Gets the tool window's id.</summary>
+        public string Id { get; }
+
+        /// <summary>Gets the composition host.</summary>
+        public ICompositionHost Host => EditSite?.Host;
+
+        /// <summary>Gets the content of the tool window.</summary>
+        public PlatformVisual RootVisual { get; internal set; }
+
+        /// <summary>Closes the tool window.</summary>
+        public void Close()
+        {
+            EditSite?.CloseToolWindow(Id);
+        }
+    }
+
+    /// <summary>What committing a user preferences page needs of the application.</summary>
+    [Flags]
+    public enum UserPreferencesChangeResults
+    {
+        /// <summary>Nothing.</summary>
+        None = 0,
+
+        /// <summary>The open editors must be refreshed.</summary>
+        RefreshEditors = 1,
+
+        /// <summary>The application must restart for the changes to take effect.</summary>
+        RestartRequired = 2,
+    }
+
+    /// <summary>A control that observes the selection of an edit site.</summary>
+    public interface ISelectionChangedObserver
+    {
+        /// <summary>Attaches to a new selection.</summary>
+        void Attach(IEnumerable<IViewModel> selectedItems, ICompositionHost host, DocumentEditSite site);
+
+        /// <summary>Detaches from the selection.</summary>
+        void Detach();
+    }
+
+    /// <summary>Finds the command source that shows a command.</summary>
+    public interface ICommandSourceLocator
+    {
+        /// <summary>Gets the command source of a command, or null.</summary>
+        ICommandSourceEx FindCommandSource(ICommandEx command, DocumentEditSite editSite, bool show);
+    }
+
+    /// <summary>Creates the activities that warm up the application after it starts.</summary>
+    public interface IApplicationWarmUp
+    {
+        /// <summary>Creates the warm-up activities.</summary>
+        IEnumerable<ScheduledActivity> CreateWarmUpActivities(ICompositionHost host);
+    }
+}
