@@ -39,7 +39,7 @@ namespace NationalInstruments.Design
         {
             var mainWindow = VisualTreeWalker.FindAncestorOfType<Window>(this);
             var xLocation = (double)GetValue(Canvas.LeftProperty);
-            if (!xLocation.IsNanOrInf()
+            if (!xLocation.IsNanOrInfinity()
                 && (xLocation + ActualWidth) > mainWindow.ActualWidth)
             {
                 // If the panel is wider than the window this gives a negative left coordinate.

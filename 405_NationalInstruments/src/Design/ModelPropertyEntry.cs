@@ -1,7 +1,6 @@
 using NationalInstruments.SourceModel;
 using System;
 using System.ComponentModel;
-using NationalInstruments.Design.ObjectContexts;
 using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.Design

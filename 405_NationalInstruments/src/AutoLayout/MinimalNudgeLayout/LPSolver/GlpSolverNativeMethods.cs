@@ -16,6 +16,17 @@ namespace NationalInstruments.AutoLayout.MinimalNudgeLayout.LPSolver
         private const string LibraryPathGlpk = "glpk_4_55.dll";
         
         /// <summary>
+        /// The direction of the objective (GLPK's GLP_MIN and GLP_MAX), for <see cref="GlpSetObtimizationDirection"/>.
+        /// </summary>
+        internal enum OptimizationDirection
+        {
+            /// <summary>Minimize the objective.</summary>
+            Minimize = 1,
+            /// <summary>Maximize the objective.</summary>
+            Maximize = 2,
+        }
+
+        /// <summary>
         /// Enumerates the different configurations of bounds of an LP variable
         /// </summary>
         internal enum VariableType

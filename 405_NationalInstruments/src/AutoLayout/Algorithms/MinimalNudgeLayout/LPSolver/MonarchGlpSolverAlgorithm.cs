@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.InteropServices;
+using NationalInstruments.AutoLayout.MinimalNudgeLayout.LPSolver;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 namespace NationalInstruments.AutoLayout.Algorithms.MinimalNudgeLayout.LPSolver

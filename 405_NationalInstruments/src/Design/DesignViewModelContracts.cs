@@ -1,0 +1,71 @@
+using System.ComponentModel;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+
+// Contracts of the designer's view models that the Design folder's interfaces name: written from their users in this
+// folder and in 351 and 381 (the docked palette controls, the fixed-point configurator, the test panel preview), as
+// no part held them.
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// The view model of a docked palette.
+    /// </summary>
+    public interface IDockedPaletteViewModel
+    {
+        /// <summary>Gets the control that shows the palette.</summary>
+        IDockedPaletteControl DockedPaletteControl { get; }
+    }
+
+    /// <summary>
+    /// A control that shows a docked palette.
+    /// </summary>
+    public interface IDockedPaletteControl
+    {
+        /// <summary>Gets the view model of the palette.</summary>
+        IDockedPaletteViewModel ViewModel { get; }
+
+        /// <summary>Gets the control's visual.</summary>
+        PlatformVisual Visual { get; }
+    }
+
+    /// <summary>
+    /// The view model of a fixed-point type being configured (the rulers and the float-to-fixed analysis edit it).
+    /// </summary>
+    public interface IFixedPointViewModel : INotifyPropertyChanged
+    {
+        /// <summary>Gets the composition host of the editor.</summary>
+        ICompositionHost Host { get; }
+
+        /// <summary>Gets whether a scalar (rather than an array) is configured.</summary>
+        bool IsScalarView { get; }
+
+        /// <summary>Gets or sets the fixed-point type being configured.</summary>
+        ValriTor FixedPointType { get; set; }
+
+        /// <summary>Gets the type the configuration started from.</summary>
+        ValriTor InitialFixedPointType { get; }
+
+        /// <summary>Gets or sets whether the type is signed.</summary>
+        bool IsSigned { get; set; }
+
+        /// <summary>Gets whether the type is complex.</summary>
+        bool IsComplex { get; }
+
+        /// <summary>Gets or sets the number of bits.</summary>
+        uint WordLength { get; set; }
+
+        /// <summary>Gets or sets the number of integer bits.</summary>
+        int IntegerBits { get; set; }
+
+        /// <summary>Gets or sets the number of fractional bits.</summary>
+        int FractionalBits { get; set; }
+    }
+
+    /// <summary>
+    /// Provides the preview of a diagram in a test panel; the panel follows its property changes.
+    /// </summary>
+    public interface ITestPanelDiagramPreviewProvider : INotifyPropertyChanged
+    {
+    }
+}
