@@ -42,21 +42,21 @@ namespace NationalInstruments.LabVIEW.DFIR
             _terminalData = teList;
 
             _primitiveData = new TypeSpecificPrimitiveData(
-                primProc: PrimitiveProc.String, 
-                menuOrder: 34, 
-                defaultName: "Array To Spreadsheet String", 
-                resourceId: StaticResourceId, 
-                terminalsCount: 4, 
-                inCount: 3, 
-                outCount: 1, 
-                srn: 4830, 
-                defaultPaneHeight: 30, 
-                defaultPaneWidth: 0, 
-                variableInputs: false, 
-                terminalData: _terminalData, 
-                hasCorrespondingVI: true, 
-                canFitInline: false, 
-                isPolymorphic: false);
+                PrimitiveProc.String, 
+                34, 
+                "Array To Spreadsheet String", 
+                StaticResourceId, 
+                4, 
+                3, 
+                1, 
+                4830, 
+                30, 
+                0, 
+                false, 
+                _terminalData, 
+                true, 
+                false, 
+                false);
 
         }
 

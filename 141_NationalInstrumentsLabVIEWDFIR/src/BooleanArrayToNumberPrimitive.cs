@@ -51,21 +51,21 @@ namespace NationalInstruments.LabVIEW.DFIR
             _terminalData = teList;
 
             _primitiveData = new TypeSpecificPrimitiveData(
-                primProc: PrimitiveProc.UnaryMathAndLogic, 
-                menuOrder: 0, 
-                defaultName: "Boolean Array To Number", 
-                resourceId: StaticResourceId, 
-                terminalsCount: 2, 
-                inCount: 1, 
-                outCount: 1, 
-                srn: 4801, 
-                defaultPaneHeight: 1, 
-                defaultPaneWidth: 0, 
-                variableInputs: false, 
-                terminalData: _terminalData, 
-                hasCorrespondingVI: true, 
-                canFitInline: false, 
-                isPolymorphic: false);
+                PrimitiveProc.UnaryMathAndLogic, 
+                0, 
+                "Boolean Array To Number", 
+                StaticResourceId, 
+                2, 
+                1, 
+                1, 
+                4801, 
+                1, 
+                0, 
+                false, 
+                _terminalData, 
+                true, 
+                false, 
+                false);
 
         }
 

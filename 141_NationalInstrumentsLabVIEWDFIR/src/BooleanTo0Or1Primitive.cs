@@ -40,21 +40,21 @@ namespace NationalInstruments.LabVIEW.DFIR
             _terminalData = teList;
 
             _primitiveData = new TypeSpecificPrimitiveData(
-                primProc: PrimitiveProc.UnaryMathAndLogic, 
-                menuOrder: 82, 
-                defaultName: "Boolean To (0,1)", 
-                resourceId: StaticResourceId, 
-                terminalsCount: 2, 
-                inCount: 1, 
-                outCount: 1, 
-                srn: 4801, 
-                defaultPaneHeight: 1, 
-                defaultPaneWidth: 0, 
-                variableInputs: false, 
-                terminalData: _terminalData, 
-                hasCorrespondingVI: true, 
-                canFitInline: false, 
-                isPolymorphic: false);
+                PrimitiveProc.UnaryMathAndLogic, 
+                82, 
+                "Boolean To (0,1)", 
+                StaticResourceId, 
+                2, 
+                1, 
+                1, 
+                4801, 
+                1, 
+                0, 
+                false, 
+                _terminalData, 
+                true, 
+                false, 
+                false);
 
         }
 

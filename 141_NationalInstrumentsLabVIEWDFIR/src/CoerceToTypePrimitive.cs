@@ -41,21 +41,21 @@ namespace NationalInstruments.LabVIEW.DFIR
             _terminalData = teList;
 
             _primitiveData = new TypeSpecificPrimitiveData(
-                primProc: PrimitiveProc.Miscellaneous, 
-                menuOrder: 104, 
-                defaultName: "Coerce To Type", 
-                resourceId: StaticResourceId, 
-                terminalsCount: 3, 
-                inCount: 2, 
-                outCount: 1, 
-                srn: 4803, 
-                defaultPaneHeight: 3, 
-                defaultPaneWidth: 1, 
-                variableInputs: false, 
-                terminalData: _terminalData, 
-                hasCorrespondingVI: true, 
-                canFitInline: false, 
-                isPolymorphic: false);
+                PrimitiveProc.Miscellaneous, 
+                104, 
+                "Coerce To Type", 
+                StaticResourceId, 
+                3, 
+                2, 
+                1, 
+                4803, 
+                3, 
+                1, 
+                false, 
+                _terminalData, 
+                true, 
+                false, 
+                false);
 
         }
 

@@ -41,21 +41,21 @@ namespace NationalInstruments.LabVIEW.DFIR
             _terminalData = teList;
 
             _primitiveData = new TypeSpecificPrimitiveData(
-                primProc: PrimitiveProc.UnaryMathAndLogic, 
-                menuOrder: 52, 
-                defaultName: "Complex To Polar", 
-                resourceId: StaticResourceId, 
-                terminalsCount: 3, 
-                inCount: 1, 
-                outCount: 2, 
-                srn: 4802, 
-                defaultPaneHeight: 2, 
-                defaultPaneWidth: 2, 
-                variableInputs: false, 
-                terminalData: _terminalData, 
-                hasCorrespondingVI: true, 
-                canFitInline: false, 
-                isPolymorphic: true);
+                PrimitiveProc.UnaryMathAndLogic, 
+                52, 
+                "Complex To Polar", 
+                StaticResourceId, 
+                3, 
+                1, 
+                2, 
+                4802, 
+                2, 
+                2, 
+                false, 
+                _terminalData, 
+                true, 
+                false, 
+                true);
 
         }
 

@@ -397,7 +397,7 @@ namespace NationalInstruments.LabVIEW.DFIR
 
             // The input column and its "|" separator are added only when an input exists. An empty
             // "{}" field would draw an empty cell.
-            if (node.Terminals.Find(Terminal.IsInput) != null)
+            if (ListHelper.Find(node.Terminals, Terminal.IsInput) != null)
             // DOT supports the nested labels as shown below.
             {
                 _stringBuilder.Append("{");
@@ -430,7 +430,7 @@ namespace NationalInstruments.LabVIEW.DFIR
             // record-special characters themselves, as GetNodeAnnotation does for constants.
             _stringBuilder.Append(nodeAnnotation.Text);
 
-            if (node.Terminals.Find(Terminal.IsOutput) != null)
+            if (ListHelper.Find(node.Terminals, Terminal.IsOutput) != null)
             // DOT supports the nested labels as shown below.
             {
                 _stringBuilder.Append("|{");

@@ -287,7 +287,7 @@ namespace NationalInstruments.LabVIEW.DFIR
         {
             Verifier.VerifyArgumentIsNotNull(reorderedNodes, "reorderedNodes");
             // Verify that the same nodes are present but ignore the order
-            Verifier.Verify(reorderedNodes, ListHelper.UnorderedReferenceEquals(Nodes, reorderedNodes), ExceptionGenerator.Argument, "reorderedNodes");
+            Verifier.Verify(reorderedNodes, EnumerableHelper.UnorderedReferenceEquals(Nodes, reorderedNodes), ExceptionGenerator.Argument, "reorderedNodes");
             // Replaces the list with a copy, so later changes by the caller do not affect this
             // diagram.
             _nodes = reorderedNodes.ToList();

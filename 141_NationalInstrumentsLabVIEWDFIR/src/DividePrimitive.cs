@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel;
-using NationalInstruments.LabVIEW.Design.CodeGeneration;
 using NationalInstruments.LabVIEW.DFIR;
 
 namespace NationalInstruments.LabVIEW.DFIR

@@ -178,12 +178,12 @@ namespace NationalInstruments.LabVIEW.DFIR
             {
                 // An input tunnel reads from the frame before this one, so the first frame in a
                 // chain cannot have one.
-                Verifier.Verify(direction, PreviousFrame != null, ExceptionGenerator.Argument, "direction", "To create an input sibling tunnel, there must be a previous frame.");
+                Verifier.Verify(direction, PreviousFrame != null, ExceptionGenerator.ArgumentMessage, "direction", "To create an input sibling tunnel, there must be a previous frame.");
                 siblingFrame = PreviousFrame;
             }
             else
             {
-                Verifier.Verify(direction, NextFrame != null, ExceptionGenerator.Argument, "direction", "To create an output sibling tunnel, there must be a next frame.");
+                Verifier.Verify(direction, NextFrame != null, ExceptionGenerator.ArgumentMessage, "direction", "To create an output sibling tunnel, there must be a next frame.");
                 siblingFrame = NextFrame;
             }
             

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using NationalInstruments;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.Compiler;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Persistence;

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
-using NationalInstruments.SourceModel.IO;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Pipes;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.LabVIEW.Core;
 using NationalInstruments.LabVIEW.DFIR;
 
 #pragma warning disable 642, 1591, 6056

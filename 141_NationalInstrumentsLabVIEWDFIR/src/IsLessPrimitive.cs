@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.VI.SyntaxTree.DFIR;  using NationalInstruments.VI.Semantics.Procedure; using ProcParams = NationalInstruments.VI.Semantics.Params; 
 
 namespace NationalInstruments.LabVIEW.DFIR
 {

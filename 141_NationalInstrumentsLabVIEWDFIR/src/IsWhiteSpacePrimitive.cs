@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.LabVIEW.Design.Mathematics.ControlModels;
-using NationalInstruments.LabVIEW.Design.Mathematics;
 using NationalInstruments.LabVIEW.CoreRuntime;
 using NationalInstruments.SourceModel.DataTypes;
 

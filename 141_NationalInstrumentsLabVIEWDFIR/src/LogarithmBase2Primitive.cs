@@ -113,7 +113,7 @@ namespace NationalInstruments.LabVIEW.DFIR
 		{
 			// Valid indices are 0 and 1, one per terminal descriptor; anything else reports an
 			// out-of-range argument.
-			Verifier.Verify(index, (index < 2) && (index >= 0), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+			Verifier.Verify(index, (index < 2) && (index >= 0), ExceptionGenerator.ArgumentOutOfRange, "index");
 
 			return _terminalData[index];
 		}

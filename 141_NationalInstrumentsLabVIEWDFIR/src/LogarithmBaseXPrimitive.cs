@@ -114,7 +114,7 @@ namespace NationalInstruments.LabVIEW.DFIR
 		public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(Int32 index)
 		{
 			// Valid indices are 0 through 2, one per descriptor.
-			Verifier.Verify(index, (index < 3) && (index >= 0), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+			Verifier.Verify(index, (index < 3) && (index >= 0), ExceptionGenerator.ArgumentOutOfRange, "index");
 
 			return _terminalData[index];
 		}

@@ -108,7 +108,7 @@ namespace NationalInstruments.LabVIEW.DFIR
 		public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(Int32 index)
 		{
 			// Valid indices are 0 through 2; anything else reports an out-of-range argument.
-			Verifier.Verify(index, (index < 3) && (index >= 0), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+			Verifier.Verify(index, (index < 3) && (index >= 0), ExceptionGenerator.ArgumentOutOfRange, "index");
 
 			return _terminalData[index];
 		}

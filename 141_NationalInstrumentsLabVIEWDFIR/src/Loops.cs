@@ -218,9 +218,10 @@ namespace NationalInstruments.LabVIEW.DFIR
             : base(parentForLoop)
         {
             Verifier.VerifyArgumentIsNotNull(parentForLoop, "parentForLoop");
-            // Creates a single UInt32 input terminal. The second argument is 1 here, where the
-            // other loop border nodes pass 0.
-            CreateStandardTerminals(Direction.Input, 1, 1, BuiltinDataType.UInt32);
+            // Creates a single Int32 input terminal (the count N, Int32 as the sanity checker and
+            // type propagation take it). The second argument is 1 here, where the other loop
+            // border nodes pass 0.
+            CreateStandardTerminals(Direction.Input, 1, 1, BuiltinDataType.Int32);
 
             parentForLoop.AssociateLoopMax(this);
         }

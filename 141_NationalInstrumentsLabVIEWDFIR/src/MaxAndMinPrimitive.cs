@@ -113,7 +113,7 @@ namespace NationalInstruments.LabVIEW.DFIR
 		public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(Int32 index)
 		{
 			// Valid indices are 0 through 3.
-			Verifier.Verify(index, (index < 4) && (index >= 0), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+			Verifier.Verify(index, (index < 4) && (index >= 0), ExceptionGenerator.ArgumentOutOfRange, "index");
 
 			return _terminalData[index];
 		}

@@ -87,7 +87,7 @@ namespace NationalInstruments.LabVIEW.DFIR
             // Accepts only 0, 1 or 2, the three terminals this primitive has; anything else raises
             // an argument-out-of-range error before the list is read.
             Verifier.Verify<int>(index, ((index < 3) 
-                                && (!(index < 0))), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+                                && (!(index < 0))), ExceptionGenerator.ArgumentOutOfRange, "index");
             return _terminalData[index];
         }
         

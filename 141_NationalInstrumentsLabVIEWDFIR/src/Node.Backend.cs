@@ -237,7 +237,7 @@ namespace NationalInstruments.LabVIEW.DFIR
             Verifier.VerifyValueIsNotNull(sink, "sink");
             Verifier.Verify(source, !(source is Diagram) && !(source is BorderNode), ExceptionGenerator.Argument, "source");
             Verifier.Verify(sink, !(sink is Diagram) && !(sink is BorderNode), ExceptionGenerator.Argument, "sink");
-            Verifier.Verify(sink, sink != source, ExceptionGenerator.Argument, "sink", "sink and source should not be same for creating order connection");
+            Verifier.Verify(sink, sink != source, ExceptionGenerator.ArgumentMessage, "sink", "sink and source should not be same for creating order connection");
             Verifier.Verify(sink, sink.ParentDiagram == source.ParentDiagram, ExceptionGenerator.InvalidOperation, "order connections should be for nodes on the same diagram");
             // A duplicate request does nothing, so a pair is never listed twice.
             if (!source._orderDownstreamNodes.Contains(sink))
@@ -494,7 +494,7 @@ namespace NationalInstruments.LabVIEW.DFIR
         {
             Verifier.Verify(index, index >= 0 && index < _terminals.Count, ExceptionGenerator.ArgumentOutOfRange, "index");
             // Wired terminals have to be disconnected first; this method never breaks wires.
-            Verifier.Verify(index, !_terminals[index].IsConnected, ExceptionGenerator.Argument, "index", "Cannot remove a terminal that is currently wired.");
+            Verifier.Verify(index, !_terminals[index].IsConnected, ExceptionGenerator.ArgumentMessage, "index", "Cannot remove a terminal that is currently wired.");
 
             _terminals.RemoveAt(index);
             for (var i = index; i < _terminals.Count; i++)
@@ -519,7 +519,7 @@ namespace NationalInstruments.LabVIEW.DFIR
             Verifier.VerifyArgumentIsNotNull(reorderedTerminals, "reorderedTerminals");
             // The new order must hold exactly the same terminal references, only reordered, so no
             // terminal is gained or lost.
-            Verifier.Verify(reorderedTerminals, ListHelper.UnorderedReferenceEquals(_terminals, reorderedTerminals), ExceptionGenerator.Argument, "reorderedTerminals");
+            Verifier.Verify(reorderedTerminals, EnumerableHelper.UnorderedReferenceEquals(_terminals, reorderedTerminals), ExceptionGenerator.Argument, "reorderedTerminals");
             // A copy is made so that later changes to the caller's list do not change this node's
             // terminals.
             _terminals = reorderedTerminals.ToList();

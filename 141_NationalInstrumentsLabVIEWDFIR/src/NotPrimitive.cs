@@ -80,7 +80,7 @@ namespace NationalInstruments.LabVIEW.DFIR
         {
             // Accepts only 0 or 1; other values raise an argument-out-of-range error.
             Verifier.Verify<int>(index, ((index < 2) 
-                                && (!(index < 0))), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+                                && (!(index < 0))), ExceptionGenerator.ArgumentOutOfRange, "index");
             return _terminalData[index];
         }
         

@@ -49,14 +49,22 @@ namespace NationalInstruments.LabVIEW.DFIR
         }
 
         /// <summary>
-        /// This copy path fills neither _terminalNamesInOrder, _terminalNameMap nor _associator, so
-        /// on a copy they stay null.
+        /// The copy keeps the terminal names; its terminals, copied in the same order by the base
+        /// constructor, are mapped to them again, and it starts with an associator of its own.
         /// </summary>
         private PluginNode(Diagram newParentDiagram, PluginNode nodeToCopy, NodeCopyInfo copyInfo)
             : base(newParentDiagram, nodeToCopy, copyInfo)
         {
             DecomposeImplementation = nodeToCopy.DecomposeImplementation;
             TypePropagationImplementation = nodeToCopy.TypePropagationImplementation;
+
+            _terminalNamesInOrder = nodeToCopy._terminalNamesInOrder;
+            _terminalNameMap = new Dictionary<string, Terminal>();
+            for (int i = 0; i < _terminalNamesInOrder.Length; i++)
+            {
+                _terminalNameMap[_terminalNamesInOrder[i]] = Terminals[i];
+            }
+            _associator = new PluginNodeTerminalAssociator(_terminalNamesInOrder);
         }
 
         /// <summary>

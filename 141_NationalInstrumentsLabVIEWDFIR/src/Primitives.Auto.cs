@@ -4,7 +4,6 @@ namespace NationalInstruments.LabVIEW.DFIR
     using System.CodeDom.Compiler;
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
-    using NationalInstruments.SourceModel.Nodes;
 
     /// <summary> Represends the 'Subtract' primitive. </summary> 
     public class SubtractPrimitive : Primitive

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.Data;
-using NationalInstruments.Dfir;
 
 namespace NationalInstruments.LabVIEW.DFIR
 {

@@ -626,7 +626,7 @@ namespace NationalInstruments.LabVIEW.DFIR
             TestTrue(terminal.DataType == BuiltinDataType.Boolean, "Loop Condition Data Type");
 
             LoopConditionType conditionType = loopCondition.Condition;
-            TestTrue(conditionType == LoopConditionType.ContinueIfFalse ||
+            TestTrue(conditionType == LoopConditionType.StopIfTrue ||
                      conditionType == LoopConditionType.ContinueIfTrue,
                      "Loop Condition Condition");
         }

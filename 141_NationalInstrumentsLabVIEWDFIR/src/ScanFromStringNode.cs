@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.SourceModel.Nodes;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.LabVIEW.DFIR

@@ -2,25 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments;
-using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.ExecutionEngine;
-using NationalInstruments.Linking;
 using NationalInstruments.Core;
 using NationalInstruments.Composition;
-using NationalInstruments.FunctionalDataTypes;
-using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Creation;
-using NationalInstruments.VI.DiagramAlgorithms.Primitives;
-using NationalInstruments.VI.DiagramAlgorithms.PrimitiveEvaluators;
-using NationalInstruments.VI.SemanticAnalysis;
-using NationalInstruments.ExecutionEngine.Annotation;
-using NationalInstruments.ExecutionEngine.Annotation.Properties;
-using NationalInstruments.ExecutionEngine.Annotation.Runtime;
-using NationalInstruments.VI.DiagramAlgorithms.PrimitiveExpanders;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.LabVIEW.DFIR
@@ -119,7 +106,7 @@ namespace NationalInstruments.LabVIEW.DFIR
         public static TypeSpecificTerminalData GetStaticTypeSpecificTerminalData(int index)
         {
             // Only 0 and 1 are accepted; other indices are reported as an argument out of range.
-            Verifier.Verify(index, index < 2 && !(index < 0), new Action<string>(ExceptionGenerator.ArgumentOutOfRange), "index");
+            Verifier.Verify(index, index < 2 && !(index < 0), ExceptionGenerator.ArgumentOutOfRange, "index");
             return _terminalData[index];
         }
 

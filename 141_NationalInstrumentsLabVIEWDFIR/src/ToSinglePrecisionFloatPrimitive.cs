@@ -4,7 +4,6 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using ScriptDataType = NationalInstruments.SourceModel.DataTypes.UnresolvedDataType;
 
 namespace NationalInstruments.LabVIEW.DFIR
 {

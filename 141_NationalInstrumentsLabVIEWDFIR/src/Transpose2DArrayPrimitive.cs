@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using ScriptDataType = NationalInstruments.SourceModel.DataTypes.UnresolvedDataType;
 
 namespace NationalInstruments.LabVIEW.DFIR
 {
