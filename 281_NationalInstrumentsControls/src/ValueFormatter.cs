@@ -396,7 +396,7 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Gets a key that is equal for formatters that format values alike.
         /// </summary>
-        internal MultiValueKey Description => (_description ?? (_description = GetDescriptionCore())).Value;
+        internal override MultiValueKey Description => (_description ?? (_description = GetDescriptionCore())).Value;
 
         /// <summary>
         /// Returns a key that is equal for formatters that format values alike: by default, their type and string form.

@@ -165,5 +165,11 @@ namespace NationalInstruments.Controls
         /// <param name="existingVisual">An existing visual to recycle.</param>
         /// <returns>A <see cref="UIElement"/> that serves as presentation for the given value.</returns>
         protected abstract UIElement VisualizeCore<TData>(TData value, ValuePresenterArgs args, UIElement existingVisual);
+
+        /// <summary>
+        /// Gets a key that is equal for presenters that present values alike, or <see cref="MultiValueKey.NotAKey"/> when
+        /// the presenter's visuals cannot be told apart by a key (then they are never cached).
+        /// </summary>
+        internal virtual MultiValueKey Description => MultiValueKey.NotAKey;
     }
 }

@@ -741,7 +741,7 @@ namespace NationalInstruments.Controls
         /// Sets the cursor of the plot area.
         /// </summary>
         [SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1604:ElementDocumentationMustHaveSummary", Justification = "Bug in rule")]
-        Cursor IGraphInteractionHelperTarget.InteractionCursor
+        System.Windows.Input.Cursor IGraphInteractionHelperTarget.InteractionCursor
         {
             get { return InteractionCursor; }
             set { InteractionCursor = value; }

@@ -568,7 +568,7 @@ namespace NationalInstruments.Controls
                 IDataMapper yMapper = plotData.DataMappers[1];
                 // The span passed is max minus min. For example, x values from 2 to 10 give a span
                 // of 8.
-                xMapper.Transform(-minXValue, maxXValue - minXValue);
+                xMapper.Transform(minXValue, maxXValue - minXValue);
                 yMapper.Transform(minYValue, maxYValue - minYValue);
             }
         }
@@ -1610,7 +1610,7 @@ namespace NationalInstruments.Controls
             DesiredPlotAreaMargin = e.NewValue.AssertType<Thickness>();
         }
 
-        Cursor IGraphInteractionHelperTarget.InteractionCursor
+        System.Windows.Input.Cursor IGraphInteractionHelperTarget.InteractionCursor
         {
             get
             {

@@ -47,7 +47,7 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Gets the mouse cursor to display when the interaction is active.
         /// </summary>
-        public override Cursor Cursor
+        public override System.Windows.Input.Cursor Cursor
         {
             get { return Cursors.Pen; }
         }

@@ -156,7 +156,7 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Gets the mouse cursor to display when the interaction is active.
         /// </summary>
-        public virtual Cursor Cursor
+        public virtual System.Windows.Input.Cursor Cursor
         {
             get { return null; }
         }
@@ -166,7 +166,7 @@ namespace NationalInstruments.Controls
         /// This cursor is shown along with <see cref="Cursor"/>. It should be a smaller version of the
         /// <see cref="Cursor"/> when possible.
         /// </summary>
-        public virtual Cursor ActiveCursor
+        public virtual System.Windows.Input.Cursor ActiveCursor
         {
             get { return Cursor; }
         }
@@ -361,7 +361,7 @@ namespace NationalInstruments.Controls
                 get { return "Zoom"; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.Zoom; }
             }
@@ -385,7 +385,7 @@ namespace NationalInstruments.Controls
                 get { return "ZoomHorizontal"; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.ZoomHorizontal; }
             }
@@ -418,7 +418,7 @@ namespace NationalInstruments.Controls
                 get { return "ZoomVertical"; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.ZoomVertical; }
             }
@@ -450,7 +450,7 @@ namespace NationalInstruments.Controls
                 get { return "ZoomIn"; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.ZoomIn; }
             }
@@ -492,7 +492,7 @@ namespace NationalInstruments.Controls
                 get { return "ZoomOut"; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.ZoomOut; }
             }
@@ -542,7 +542,7 @@ namespace NationalInstruments.Controls
                 get { return true; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.ZoomToFit; }
             }
@@ -662,12 +662,12 @@ namespace NationalInstruments.Controls
                 get { return "Pan"; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.Pan; }
             }
 
-            public override Cursor ActiveCursor
+            public override System.Windows.Input.Cursor ActiveCursor
             {
                 get { return NICursors.PanPressed; }
             }
@@ -690,12 +690,12 @@ namespace NationalInstruments.Controls
                 get { return "PanHorizontal"; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.PanHorizontal; }
             }
 
-            public override Cursor ActiveCursor
+            public override System.Windows.Input.Cursor ActiveCursor
             {
                 get { return NICursors.PanHorizontalPressed; }
             }
@@ -726,12 +726,12 @@ namespace NationalInstruments.Controls
                 get { return "PanVertical"; }
             }
 
-            public override Cursor Cursor
+            public override System.Windows.Input.Cursor Cursor
             {
                 get { return NICursors.PanVertical; }
             }
 
-            public override Cursor ActiveCursor
+            public override System.Windows.Input.Cursor ActiveCursor
             {
                 get { return NICursors.PanVerticalPressed; }
             }

@@ -13,7 +13,7 @@ namespace NationalInstruments.Controls
     /// </summary>
     internal interface IGraphInteractionHelperTarget
     {
-        Cursor InteractionCursor { get; set; }
+        System.Windows.Input.Cursor InteractionCursor { get; set; }
         Dispatcher Dispatcher { get; }
         PlotArea PlotArea { get; }
         bool CanAdjustAlternateAxes { get; }

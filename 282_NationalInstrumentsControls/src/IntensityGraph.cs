@@ -459,7 +459,7 @@ namespace NationalInstruments.Controls
         #region IGraphInteractionHelperTarget Members
 
         /// <inheritdoc/>
-        Cursor IGraphInteractionHelperTarget.InteractionCursor
+        System.Windows.Input.Cursor IGraphInteractionHelperTarget.InteractionCursor
         {
             get { return InteractionCursor; }
             set { InteractionCursor = value; }

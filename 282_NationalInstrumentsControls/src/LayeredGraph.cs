@@ -1277,9 +1277,9 @@ namespace NationalInstruments.Controls.Primitives
         internal bool SuppressAutoScaling { get; set; }
 
         /// <summary>
-        /// Gets or sets the graph cursor that the user is interacting with.
+        /// Gets or sets the mouse cursor of the interaction the user is performing on the plot area.
         /// </summary>
-        internal Cursor InteractionCursor { get; set; }
+        internal System.Windows.Input.Cursor InteractionCursor { get; set; }
 
         /// <summary>
         /// Gets the processed data of the plots, as last received from the data processor.

@@ -1483,7 +1483,7 @@ namespace NationalInstruments.Controls
         }
 
         /// <inheritdoc />
-        Cursor IGraphInteractionHelperTarget.InteractionCursor
+        System.Windows.Input.Cursor IGraphInteractionHelperTarget.InteractionCursor
         {
             get
             {

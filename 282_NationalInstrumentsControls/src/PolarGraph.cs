@@ -738,7 +738,7 @@ namespace NationalInstruments.Controls
         }
 
         [SuppressMessage("StyleCop.CSharp.DocumentationRules", "SA1604:ElementDocumentationMustHaveSummary", Justification = "Bug in rule")]
-        Cursor IGraphInteractionHelperTarget.InteractionCursor
+        System.Windows.Input.Cursor IGraphInteractionHelperTarget.InteractionCursor
         {
             get
             {

@@ -8,6 +8,7 @@ using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.DataInfrastructure.Descriptors;
+using NationalInstruments.DataInfrastructure.Primitives;
 
 namespace NationalInstruments.Controls
 {
@@ -45,15 +46,15 @@ namespace NationalInstruments.Controls
         /// </summary>
         private static readonly IGenericMaker<Func<IDataMapper, IRange, double, double, IRange>> ShiftRangeMaker = new DataTypeOpsService<Func<IDataMapper, IRange, double, double, IRange>>(
             _ => null,
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<double, double, DoubleOperations>((IDataMapper<double>)mapper, (Range<double>)range, oldPosition, newPosition)),
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<int, int, IntOperations>((IDataMapper<int>)mapper, (Range<int>)range, oldPosition, newPosition)),
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<float, float, FloatOperations>((IDataMapper<float>)mapper, (Range<float>)range, oldPosition, newPosition)),
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<sbyte, sbyte, SByteOperations>((IDataMapper<sbyte>)mapper, (Range<sbyte>)range, oldPosition, newPosition)),
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<long, long, LongOperations>((IDataMapper<long>)mapper, (Range<long>)range, oldPosition, newPosition)),
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<short, short, ShortOperations>((IDataMapper<short>)mapper, (Range<short>)range, oldPosition, newPosition)),
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<uint, int, UIntOperations>((IDataMapper<uint>)mapper, (Range<uint>)range, oldPosition, newPosition)),
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<ulong, long, ULongOperations>((IDataMapper<ulong>)mapper, (Range<ulong>)range, oldPosition, newPosition)),
-            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<ushort, short, UShortOperations>((IDataMapper<ushort>)mapper, (Range<ushort>)range, oldPosition, newPosition)));
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<double, double, DoubleDescriptor>((IDataMapper<double>)mapper, (Range<double>)range, oldPosition, newPosition)),
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<int, int, Int32Descriptor>((IDataMapper<int>)mapper, (Range<int>)range, oldPosition, newPosition)),
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<float, float, SingleDescriptor>((IDataMapper<float>)mapper, (Range<float>)range, oldPosition, newPosition)),
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<sbyte, sbyte, SByteDescriptor>((IDataMapper<sbyte>)mapper, (Range<sbyte>)range, oldPosition, newPosition)),
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<long, long, Int64Descriptor>((IDataMapper<long>)mapper, (Range<long>)range, oldPosition, newPosition)),
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<short, short, Int16Descriptor>((IDataMapper<short>)mapper, (Range<short>)range, oldPosition, newPosition)),
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<uint, uint, UInt32Descriptor>((IDataMapper<uint>)mapper, (Range<uint>)range, oldPosition, newPosition)),
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<ulong, ulong, UInt64Descriptor>((IDataMapper<ulong>)mapper, (Range<ulong>)range, oldPosition, newPosition)),
+            () => new Func<IDataMapper, IRange, double, double, IRange>((mapper, range, oldPosition, newPosition) => ShiftRange<ushort, ushort, UInt16Descriptor>((IDataMapper<ushort>)mapper, (Range<ushort>)range, oldPosition, newPosition)));
 
         /// <summary>
         /// The actual horizontal range.
@@ -320,9 +321,9 @@ namespace NationalInstruments.Controls
             TData newValue;
             mapper.TryInverseMap(newRelativePosition, out newValue);
             // The offset is measured in data units between the two inverse-mapped positions. For
-            // unsigned types TOffset is the signed type of the same width, so a negative
-            // difference can be carried. For example, on a linear axis from 0 to 100, moving from
-            // relative 0.2 to 0.5 maps 20 to 50, giving an offset of +30.
+            // example, on a linear axis from 0 to 100, moving from relative 0.2 to 0.5 maps 20 to
+            // 50, giving an offset of +30. The unsigned types' descriptors take unsigned offsets, so
+            // for them a shift toward smaller values counts as a wrap and leaves the range as it is.
             var offset = opsType.Difference(newValue, oldValue);
             var minimum = opsType.Add(range.Minimum, offset);
             var maximum = opsType.Add(range.Maximum, offset);

@@ -231,7 +231,7 @@ namespace NationalInstruments.Controls
         public static readonly DependencyProperty HorizontalCursorProperty =
             DependencyProperty.Register(
                 nameof(HorizontalCursor),
-                typeof(Cursor),
+                typeof(System.Windows.Input.Cursor),
                 typeof(RangeCursor),
                 new PropertyMetadata(Cursors.SizeWE));
 
@@ -241,7 +241,7 @@ namespace NationalInstruments.Controls
         public static readonly DependencyProperty VerticalCursorProperty =
             DependencyProperty.Register(
                 nameof(VerticalCursor),
-                typeof(Cursor),
+                typeof(System.Windows.Input.Cursor),
                 typeof(RangeCursor),
                 new PropertyMetadata(Cursors.SizeNS));
 
@@ -319,9 +319,9 @@ namespace NationalInstruments.Controls
         /// Gets or sets the cursor displayed when the user can move the vertical edges of the range cursor.
         /// </summary>
         /// <value>The horizontal cursor, used when the left or right edges can be dragged.</value>
-        public Cursor HorizontalCursor
+        public System.Windows.Input.Cursor HorizontalCursor
         {
-            get { return (Cursor)GetValue(HorizontalCursorProperty); }
+            get { return (System.Windows.Input.Cursor)GetValue(HorizontalCursorProperty); }
             set { SetValue(HorizontalCursorProperty, value); }
         }
 
@@ -329,9 +329,9 @@ namespace NationalInstruments.Controls
         /// Gets or sets the cursor displayed when the user can move the horizontal edges of the range cursor.
         /// </summary>
         /// <value>The vertical cursor, used when the lower and upper edges can be dragged.</value>
-        public Cursor VerticalCursor
+        public System.Windows.Input.Cursor VerticalCursor
         {
-            get { return (Cursor)GetValue(VerticalCursorProperty); }
+            get { return (System.Windows.Input.Cursor)GetValue(VerticalCursorProperty); }
             set { SetValue(VerticalCursorProperty, value); }
         }
 

@@ -606,13 +606,13 @@ namespace NationalInstruments.Controls.Primitives
             // the top edge.
             var edgeConverter = new MatchedValueConverter
             {
-                DefaultResult = CartesianEdge.VerticalFar
+                DefaultResult = CartesianEdge.HorizontalFar
             };
 
             edgeConverter.Matches.Add(new MatchPair
             {
                 Value = Orientation.Vertical,
-                Result = CartesianEdge.HorizontalFar
+                Result = CartesianEdge.VerticalFar
             });
 
             var bindingCartesianPanelEdge = new Binding("LinearOwner.Orientation")

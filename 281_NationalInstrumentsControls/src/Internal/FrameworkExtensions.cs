@@ -154,7 +154,7 @@ namespace NationalInstruments.Controls.Internal
 		/// Creates font property listeners to do CoerceValue when the changed text property affects font.
 		/// </summary>
 		/// <param name="target">The <see cref="UIElement"/> whose text properties should be listened to.</param>
-		public static DependencyPropertyListener[] GetFontPropertyListeners(UIElement target)
+		public static DependencyPropertyListener[] GetFontPropertyListeners(this UIElement target)
 		{
 			// Foreground is included alongside the font properties so colour changes are observed
 			// too.

@@ -5,13 +5,13 @@ namespace NationalInstruments.Controls.Primitives
     {
         /// <summary>The child is not docked to an edge (the interior).</summary>
         None = 0,
-        /// <summary>The near horizontal edge (left).</summary>
+        /// <summary>The near horizontal edge (bottom), along which a horizontal scale runs.</summary>
         HorizontalNear,
-        /// <summary>The far horizontal edge (right).</summary>
+        /// <summary>The far horizontal edge (top).</summary>
         HorizontalFar,
-        /// <summary>The near vertical edge (bottom).</summary>
+        /// <summary>The near vertical edge (left), along which a vertical scale runs.</summary>
         VerticalNear,
-        /// <summary>The far vertical edge (top).</summary>
+        /// <summary>The far vertical edge (right).</summary>
         VerticalFar,
     }
 }

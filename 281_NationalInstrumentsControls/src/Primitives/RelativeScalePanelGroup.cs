@@ -17,5 +17,7 @@ namespace NationalInstruments.Controls.Primitives
         Label = 4,
         /// <summary>The group of a secondary (dependent) scale, stacked outside the primary scale's groups.</summary>
         Secondary = 5,
+        /// <summary>The group of a digital axis' plot labels.</summary>
+        Labels = 6,
     }
 }

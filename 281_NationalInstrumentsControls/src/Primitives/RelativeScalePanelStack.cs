@@ -9,5 +9,7 @@ namespace NationalInstruments.Controls.Primitives
         MajorDivisions = 100,
         /// <summary>The stack of the minor divisions.</summary>
         MinorDivisions = 200,
+        /// <summary>The stack of a digital axis' divisions and plot labels.</summary>
+        Digital = 50,
     }
 }

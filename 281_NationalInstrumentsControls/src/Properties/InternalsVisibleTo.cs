@@ -9,3 +9,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("NationalInstruments.SCT")]
 [assembly: InternalsVisibleTo("NationalInstruments.ShellControls")]
 [assembly: InternalsVisibleTo("281_NationalInstrumentsControls.Tests")]
+[assembly: InternalsVisibleTo("282_NationalInstrumentsControls.Tests")]

@@ -103,7 +103,7 @@ namespace NationalInstruments.Controls.Internal
 
                 // Set only when the panel is newly created; a panel that was already there keeps
                 // its own layout target.
-                scalePanel.AttachedLayoutInformationTarget = Layout.InformationTarget.TargetView;
+                scalePanel.AttachedLayoutInformationTarget = AttachedLayoutInformationTarget.Child;
             }
 
             UIElement[] components;

@@ -246,7 +246,7 @@ namespace NationalInstruments.Controls.Internal
                     // fallback. NonNullMultiConverter chooses between them.
                     var multibinding = new MultiBinding
                     {
-                        Converter = Converters.NonNullMultiConverter.Instance,
+                        Converter = NonNullMultiConverter.Instance,
                         Bindings =
                         {
                             Create.Binding(Axis, DigitalAxis.PlotLabelTemplateProperty),

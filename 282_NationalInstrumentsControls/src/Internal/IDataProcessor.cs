@@ -1,4 +1,4 @@
-// Written new: declared nowhere in the tree; the pipeline steps (DecomposeStep, ProcessingContextStep, ReconciliationStep), DataCollection and the queryable-graph helpers call these members.
+// Written new: declared nowhere in the tree; the pipeline steps (DecomposeStep, ProcessingContextStep, ReconciliationStep), DataCollection and the queryable-graph helpers call these members; DefaultPipelineDataProcessor implements it.
 using System.Collections.Generic;
 using System.Windows.Threading;
 using NationalInstruments.Controls.Data;
@@ -19,5 +19,6 @@ namespace NationalInstruments.Controls.Internal
         void ClearDataSource();
         void OnProcessedDataTypeChange();
         void UpdateMetadata(int plotIndex, ExtendedPropertyDictionary metadata);
+        void ReceiveDecomposedObservedData(DecomposeStep source, IList<IBuffer> buffers);
     }
 }

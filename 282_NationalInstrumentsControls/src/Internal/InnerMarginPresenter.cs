@@ -99,16 +99,16 @@ namespace NationalInstruments.Controls.Internal
             Thickness thickness;
             switch (edge)
             {
-                case CartesianEdge.VerticalFar:
+                case CartesianEdge.HorizontalFar:
                     thickness = new Thickness { Top = 1 };
                     break;
-                case CartesianEdge.VerticalNear:
+                case CartesianEdge.HorizontalNear:
                     thickness = new Thickness { Bottom = 1 };
                     break;
-                case CartesianEdge.HorizontalFar:
+                case CartesianEdge.VerticalFar:
                     thickness = new Thickness { Right = 1 };
                     break;
-                case CartesianEdge.HorizontalNear:
+                case CartesianEdge.VerticalNear:
                     thickness = new Thickness { Left = 1 };
                     break;
                 default:

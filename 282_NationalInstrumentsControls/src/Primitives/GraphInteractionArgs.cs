@@ -38,7 +38,7 @@ namespace NationalInstruments.Controls.Primitives
 		/// <summary>
 		/// Gets or sets the cursor to be used while the mouse is in the plot area panel.
 		/// </summary>
-		public Cursor ActiveCursor { get; set; }
+		public System.Windows.Input.Cursor ActiveCursor { get; set; }
 
 		/// <summary>
 		/// Gets the point where the mouse left button was pushed down to start the drag operation.

@@ -505,12 +505,12 @@ namespace NationalInstruments.Controls.Primitives
 		internal static readonly object PlaceholderChild = new object();
 
 		private static readonly IGenericMaker<Func<ICartesianAxis, IRange, bool>> _setGraphDefaultAxisHorizontalRangeMaker =
-			GenericMaker.Create<Func<ICartesianAxis, IRange, bool>>(typeof(ThumbnailGraphAdapter),
-			                                                        "SetGraphDefaultAxisHorizontalRange");
+			GenericMemberUtility.CreateMethodMaker<ICartesianAxis, IRange, bool>(
+				() => SetGraphDefaultAxisHorizontalRange<double>(null, default(Range<double>)));
 
 		private static readonly IGenericMaker<Func<Triple<ICartesianAxis, DependencyProperty, DependencyProperty[]>>>
-			_createDefaultAxisMaker = GenericMaker.Create<Func<Triple<ICartesianAxis, DependencyProperty, DependencyProperty[]>>>(
-				typeof(ThumbnailGraphAdapter), "CreateDefaultAxis");
+			_createDefaultAxisMaker = GenericMemberUtility.CreateMethodMaker<Triple<ICartesianAxis, DependencyProperty, DependencyProperty[]>>(
+				() => CreateDefaultAxis<double>());
 
 		private static readonly DependencyPropertyKey BaseGraphPropertyKey = DependencyProperty.RegisterReadOnly(
 			"BaseGraph", typeof(LayeredGraph), typeof(ThumbnailGraphAdapter), new PropertyMetadata());

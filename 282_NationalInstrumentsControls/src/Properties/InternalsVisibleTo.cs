@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
 
-// The tests read the chart data store and the Smith chart coordinate helper, which are internal.
+// The tests read the chart data store, the Smith chart coordinate helper, the data processor and the pipeline steps,
+// which are internal.
 [assembly: InternalsVisibleTo("282_NationalInstrumentsControls.Tests")]

@@ -31,12 +31,12 @@ namespace NationalInstruments.Controls.Rendering
         {
             // The legend uses a fixed two-point buffer so CalculateLines always sees valid
             // position data.
-            _legendPositionData = new Buffer<double>(new[] { DigitalPlotRendererBase.RelativeMinimumBound, 1d });
+            _legendPositionData = BufferPool.Default.GetBuffer(new[] { DigitalPlotRendererBase.RelativeMinimumBound, 1d }, RelativeValueUnit.Instance);
 
             var legendData = new DigitalSample[1];
             // The legend sample is force-off, so a signal legend is drawn at the off level.
             legendData[0] = new DigitalSample(new[] { DigitalState.ForceOff });
-            _legendDigitalData = new Buffer<DigitalSample>(legendData);
+            _legendDigitalData = BufferPool.Default.GetBuffer(legendData, Unit.None);
         }
 
         #endregion
@@ -47,12 +47,21 @@ namespace NationalInstruments.Controls.Rendering
         private const double MinimumFontSize = 7d;
         private const double MinimumPixelWidthForValue = 2d;
 
+        /// <summary>
+        /// The relative position of the plot area's near edge, where the legend's example sample starts.
+        /// </summary>
+        internal const double RelativeMinimumBound = 0d;
+
         private static readonly Buffer<double> _legendPositionData;
         private static readonly Buffer<DigitalSample> _legendDigitalData;
 
         private static readonly DoubleCollection _dashArray = new DoubleCollection(new[] { 1.0, 1.0 });
 
-        private static readonly DataRequirements _dataRequirements = new DataRequirements(new[] { typeof(double) }, DataRequirementFlags.NonNullPositions, null);
+        private static readonly DataRequirements _dataRequirements = new DataRequirements(
+            DataCulling.None,
+            DataDecimation.None,
+            new DataDimension(DataDimensionSource.IndexData, DataDimensionScale.IndependentScale),
+            new DataDimension(DataDimensionSource.SampleData, DataDimensionScale.DependentScale));
         #endregion
 
         #region Abstracts
@@ -512,7 +521,7 @@ namespace NationalInstruments.Controls.Rendering
                 {
                     var valueSample = digitalData[value.SampleStartIndex];
                     renderTarget.DrawValue(valuePresenter, presenterArgs, valueSample, value.RelativePosition,
-                        PointAlignment.MiddleCenter, default(Vector), boundingSize: value.RelativeBounds);
+                        PointAlignment.MiddleCenter, default(Vector), value.RelativeBounds);
                 }
             }
 
@@ -596,7 +605,7 @@ namespace NationalInstruments.Controls.Rendering
                         var valueSample = digitalData[value.SampleStartIndex];
                         var valueState = valueSample[s];
                         renderTarget.DrawValue(valuePresenter, presenterArgs, valueState, value.RelativePosition,
-                            PointAlignment.MiddleCenter, default(Vector), boundingSize: value.RelativeBounds);
+                            PointAlignment.MiddleCenter, default(Vector), value.RelativeBounds);
                     }
                 }
 
