@@ -321,14 +321,14 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
         {
             // Directions are bit flags, so a combined value counts as horizontal if either
             // horizontal bit is set.
-            return (direction & WireRouteDirections.HorizontalStart) > 0 ||
-                   (direction & WireRouteDirections.HorizontalEnd) > 0;
+            return (direction & WireRouteDirections.East) > 0 ||
+                   (direction & WireRouteDirections.West) > 0;
         }
 
         internal static bool IsWireDirectionVertical(this WireRouteDirections direction)
         {
-            return (direction & WireRouteDirections.VerticalEnd) > 0 ||
-                   (direction & WireRouteDirections.VerticalStart) > 0;
+            return (direction & WireRouteDirections.North) > 0 ||
+                   (direction & WireRouteDirections.South) > 0;
         }
 
         /// <summary>
@@ -432,13 +432,13 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             if (horizontal)
             {
                 return startPoint.X < endPoint.X
-                           ? WireRouteDirections.HorizontalStart
-                           : WireRouteDirections.HorizontalEnd;
+                           ? WireRouteDirections.East
+                           : WireRouteDirections.West;
             }
 
             return startPoint.Y < endPoint.Y
-                       ? WireRouteDirections.VerticalStart
-                       : WireRouteDirections.VerticalEnd;
+                       ? WireRouteDirections.South
+                       : WireRouteDirections.North;
         }
 
         internal static IEnumerable<Point> TracePathBetweenPoints(
@@ -765,8 +765,8 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
         {
             // Matches only the combined flag value, so a single Start or End direction never
             // counts as equal.
-            if ((segmentOrientation == SpatialOrientation.LeftRight && wireRouteDirection == (WireRouteDirections.HorizontalEnd | WireRouteDirections.HorizontalStart)) ||
-                (segmentOrientation == SpatialOrientation.TopBottom && wireRouteDirection == (WireRouteDirections.VerticalEnd | WireRouteDirections.VerticalStart)))
+            if ((segmentOrientation == SpatialOrientation.Horizontal && wireRouteDirection == (WireRouteDirections.West | WireRouteDirections.East)) ||
+                (segmentOrientation == SpatialOrientation.Vertical && wireRouteDirection == (WireRouteDirections.North | WireRouteDirections.South)))
             {
                 return true;
             }
@@ -781,16 +781,16 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             // case, and the point is returned unmoved.
             switch (direction)
             {
-                case WireRouteDirections.HorizontalStart:
+                case WireRouteDirections.East:
                     point.X += gridSize.Width;
                     break;
-                case WireRouteDirections.HorizontalEnd:
+                case WireRouteDirections.West:
                     point.X -= gridSize.Width;
                     break;
-                case WireRouteDirections.VerticalEnd:
+                case WireRouteDirections.North:
                     point.Y -= gridSize.Height;
                     break;
-                case WireRouteDirections.VerticalStart:
+                case WireRouteDirections.South:
                     point.Y += gridSize.Height;
                     break;
                 default: // invalid
@@ -806,10 +806,10 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
         internal static WireRouteDirections GetOppositeDirection(
             WireRouteDirections startDirection, Wire wire)
         {
-            var direction = WireRouteDirections.Invalid;
+            var direction = WireRouteDirections.None;
             // The opposite of the first input terminal's side is preferred. startDirection is used
             // only when the wire has no input terminals.
-            var terminal = wire.InputTerminals.Count != 0
+            var terminal = wire.InputTerminals.Any()
                 ? wire.InputTerminals.First()
                 : null;
 
@@ -833,20 +833,20 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
         private static WireRouteDirections GetOppositeDirection(
             WireableTerminal wireableTerminal)
         {
-            var direction = WireRouteDirections.Invalid;
+            var direction = WireRouteDirections.None;
             switch (wireableTerminal.Side)
             {
                 case TerminalSide.Right:
-                    direction = WireRouteDirections.HorizontalStart;
+                    direction = WireRouteDirections.East;
                     break;
                 case TerminalSide.Left:
-                    direction = WireRouteDirections.HorizontalEnd;
+                    direction = WireRouteDirections.West;
                     break;
                 case TerminalSide.Top:
-                    direction = WireRouteDirections.VerticalEnd;
+                    direction = WireRouteDirections.North;
                     break;
                 case TerminalSide.Bottom:
-                    direction = WireRouteDirections.VerticalStart;
+                    direction = WireRouteDirections.South;
                     break;
                 default:
                     break;
@@ -861,20 +861,20 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
         private static WireRouteDirections GetOppositeDirection(
             WireRouteDirections startDirection)
         {
-            var direction = WireRouteDirections.Invalid;
+            var direction = WireRouteDirections.None;
             switch (startDirection)
             {
-                case WireRouteDirections.VerticalEnd:
-                    direction = WireRouteDirections.VerticalStart;
+                case WireRouteDirections.North:
+                    direction = WireRouteDirections.South;
                     break;
-                case WireRouteDirections.VerticalStart:
-                    direction = WireRouteDirections.VerticalEnd;
+                case WireRouteDirections.South:
+                    direction = WireRouteDirections.North;
                     break;
-                case WireRouteDirections.HorizontalStart:
-                    direction = WireRouteDirections.HorizontalEnd;
+                case WireRouteDirections.East:
+                    direction = WireRouteDirections.West;
                     break;
-                case WireRouteDirections.HorizontalEnd:
-                    direction = WireRouteDirections.HorizontalStart;
+                case WireRouteDirections.West:
+                    direction = WireRouteDirections.East;
                     break;
                 case WireRouteDirections.Vertical:
                     direction = WireRouteDirections.Horizontal;

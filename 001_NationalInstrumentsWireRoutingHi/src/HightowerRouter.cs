@@ -333,7 +333,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             _lastRoutedSegmentRects = null;
             if (!Options.PreferMiddlePath)
             {
-                endDirection = WireRouteDirections.AllDirections;
+                endDirection = WireRouteDirections.Any;
             }
             // The very first route, with nothing routed yet, or a route with optimizations
             // switched off, is always computed in full.
@@ -445,9 +445,9 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             if (startDirectionHorizontal || endDirectionHorizontal)
             {
                 // When the ends share an X coordinate, the stub sign comes from the shared
-                // direction: -1 for Left and +1 otherwise. For differing directions the sign is 0,
+                // direction: -1 for West and +1 otherwise. For differing directions the sign is 0,
                 // so no stub is added.
-                int xSign = (xDiff == 0) ? ((startDirection == endDirection) ? ((startDirection == WireRouteDirections.Left) ? -1 : 1) : 0) : System.Math.Sign(xDiff);
+                int xSign = (xDiff == 0) ? ((startDirection == endDirection) ? ((startDirection == WireRouteDirections.West) ? -1 : 1) : 0) : System.Math.Sign(xDiff);
                 xStub *= xSign;
 
                 tempStartPoint.X = tempStartPoint.X - (startDirectionHorizontal ? xStub : 0);
@@ -468,7 +468,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             }
             else if (startDirectionVertical || endDirectionVertical)
             {
-                int ySign = (yDiff == 0) ? ((startDirection == endDirection) ? ((startDirection == WireRouteDirections.Up) ? -1 : 1) : 0) : System.Math.Sign(yDiff);
+                int ySign = (yDiff == 0) ? ((startDirection == endDirection) ? ((startDirection == WireRouteDirections.North) ? -1 : 1) : 0) : System.Math.Sign(yDiff);
                 yStub *= ySign;
 
                 tempStartPoint.Y = tempStartPoint.Y - (startDirectionVertical ? yStub : 0);
@@ -848,8 +848,8 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
 
             if (HighTowerHelper.IsWireDirectionHorizontal(EndDirection))
             {
-                bool leftDirection = ((int)EndDirection & (int)(WireRouteDirections.Left)) > 0;
-                bool rightDirection = ((int)EndDirection & (int)(WireRouteDirections.Right)) > 0;
+                bool leftDirection = ((int)EndDirection & (int)(WireRouteDirections.West)) > 0;
+                bool rightDirection = ((int)EndDirection & (int)(WireRouteDirections.East)) > 0;
                 bool success = CalculateAdditionalPath(testPoints1, endPoint, minCounter, true);
 
                 // For a single horizontal end direction, a failed direct approach is retried
@@ -905,8 +905,8 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
 
             if (HighTowerHelper.IsWireDirectionVertical(EndDirection))
             {
-                bool belowDirection = ((int)EndDirection & (int)(WireRouteDirections.Down)) > 0;
-                bool aboveDirection = ((int)EndDirection & (int)(WireRouteDirections.Up)) > 0;
+                bool belowDirection = ((int)EndDirection & (int)(WireRouteDirections.South)) > 0;
+                bool aboveDirection = ((int)EndDirection & (int)(WireRouteDirections.North)) > 0;
                 bool success = CalculateAdditionalPath(testPoints2, endPoint, minCounter, false);
 
                 if (!success && (belowDirection ^ aboveDirection))
@@ -1045,7 +1045,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
 
                 var actionPoint = new Point((start.X + end.X) / 2, (start.Y + end.Y) / 2);
                 // A segment no longer than 8 on each axis is probed from one end instead of its
-                // midpoint. The far end is used for Left or Up starts, and the near end otherwise.
+                // midpoint. The far end is used for West or North starts, and the near end otherwise.
                 if (HighTowerHelper.CoordinateDistanceBetweenPointsDoesNotExceedLength(start, end, 8))
                 {
                     // A short first segment that runs against the original start direction is left
@@ -1053,7 +1053,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
                     if (index == 1 && ((HighTowerHelper.GetDirection(lineHorizontal, newPoints[0], newPoints[1])
                         & this._originalStartDirection) == 0
                         && newPoints[0] != newPoints[1])) continue;
-                    actionPoint = ((this.StartDirection & WireRouteDirections.Left) == WireRouteDirections.Left || (this.StartDirection & WireRouteDirections.Up) == WireRouteDirections.Up) ? end : start;
+                    actionPoint = ((this.StartDirection & WireRouteDirections.West) == WireRouteDirections.West || (this.StartDirection & WireRouteDirections.North) == WireRouteDirections.North) ? end : start;
                 }
                 var checkSegment = CreateRoutingLineSegment(actionPoint, lineHorizontal, newEndPoint, newEndPoint);
                 if ((this.StartDirection.IsWireDirectionHorizontal()

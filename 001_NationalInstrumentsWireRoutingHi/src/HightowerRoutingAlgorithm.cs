@@ -1566,12 +1566,12 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             {
                 switch (AutoRouter.StartDirection)
                 {
-                    case WireRouteDirections.DirectionEast:
+                    case WireRouteDirections.East:
                         // Example with grid 8 and start x=100: a point at x=105 becomes 113, and a
                         // point at x=110 stays where it is.
                         point.X = (point.X > AutoRouter.StartPoint.X + gridSize.Width) ? point.X : point.X + gridSize.Width;
                         break;
-                    case WireRouteDirections.DirectionWest:
+                    case WireRouteDirections.West:
                         point.X = (point.X < AutoRouter.StartPoint.X - gridSize.Width) ? point.X : point.X - gridSize.Width;
                         break;
                 }
@@ -1580,10 +1580,10 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             {
                 switch (AutoRouter.EndDirection)
                 {
-                    case WireRouteDirections.DirectionEast:
+                    case WireRouteDirections.East:
                         point.X = (point.X > AutoRouter.EndPoint.X + gridSize.Width) ? point.X : point.X + gridSize.Width;
                         break;
-                    case WireRouteDirections.DirectionWest:
+                    case WireRouteDirections.West:
                         point.X = (point.X < AutoRouter.EndPoint.X - gridSize.Width) ? point.X : point.X - gridSize.Width;
                         break;
                 }
@@ -1807,7 +1807,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
                 });
                 // A destination that accepts every direction also gets a seed on the perpendicular
                 // axis.
-                if (!source && AutoRouter.EndDirection == (WireRouteDirections.DirectionSouth | WireRouteDirections.DirectionNorth | WireRouteDirections.DirectionEast | WireRouteDirections.DirectionWest))
+                if (!source && AutoRouter.EndDirection == (WireRouteDirections.South | WireRouteDirections.North | WireRouteDirections.East | WireRouteDirections.West))
                 {
                     routePoints.SeedPoints.Add(new SeedPoint
                     {

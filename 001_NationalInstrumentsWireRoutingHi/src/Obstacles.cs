@@ -675,7 +675,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
         /// A list of segments that must not be included (typically because it would create
         /// circular dependencies in layering and thus ignore certain crossings)
         /// </param>
-        public void Insert(Wire wire, Point offset, bool joints, bool segments, bool checkOverlap, IEnumerable<WireSegment> nonObstructingSegments)
+        public void Insert(Wire wire, Point offset, bool joints, bool segments, bool checkOverlap, IEnumerable<WireSegment> nonObstructingSegments = null)
         {
             if (joints)
             {

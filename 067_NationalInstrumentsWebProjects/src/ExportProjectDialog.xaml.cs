@@ -7,6 +7,7 @@ namespace NationalInstruments.Web.Projects
     using System.IO;
     using System.Windows;
     using System.Windows.Controls;
+    using Microsoft.Win32;
     using NationalInstruments.Core;
     using NationalInstruments.Core.Platform;
     using NationalInstruments.Web.StorageServices.Project;
@@ -92,8 +93,7 @@ namespace NationalInstruments.Web.Projects
             if (error != null)
             {
                 _errorPanel.Visibility = Visibility.Visible;
-                ErrorHelper.GetErrorMessage(error);
-                _errorPanel.DataContext = error;
+                _errorPanel.DataContext = ErrorHelper.GetErrorMessage(error);
             }
             else
             {

@@ -5,6 +5,7 @@ namespace NationalInstruments.Web.Projects
     using NationalInstruments.Composition.Localization.Restricted;
     using NationalInstruments.SourceModel.Envoys;
     using NationalInstruments.SourceModel.Storage;
+    using NameAttribute = NationalInstruments.Composition.Localization.Restricted.NameAttribute;
 
     /// <summary>
     /// An implementation of the <see cref="IStorageType"/> interface that

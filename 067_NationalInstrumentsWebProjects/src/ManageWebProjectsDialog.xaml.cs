@@ -8,7 +8,6 @@ using System.IO.IsolatedStorage;
 using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using NationalInstruments.SourceModel.Shell;
@@ -147,8 +146,8 @@ namespace NationalInstruments.Web.Projects
             // here. The "self" helper must point at this window, since the XAML bindings read
             // Value.HasNoPendingOperations and Value.HasPendingOperations through it.
             OpenedProjects = new List<IProjectProvider>();
-            ((BindingHelper)PlatformSupport.FindResource(this, "projectContext")).Value = _projectViewer;
-            ((BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+            ((BindingHelper)this.FindResource("projectContext")).Value = _projectViewer;
+            ((BindingHelper)this.FindResource("self")).Value = this;
 
             Closing += OnClosing;
         }

@@ -9,6 +9,7 @@ using System.ComponentModel;
 using NationalInstruments.Web.RalmeMex;
 using NationalInstruments.Web.StorageServices;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
 
 namespace NationalInstruments.Web.Projects

@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Storage;
 using NationalInstruments.Web.RalmeMex;
 using NationalInstruments.Web.StorageServices;
+using NameAttribute = NationalInstruments.Composition.Localization.Restricted.NameAttribute;
 
 namespace NationalInstruments.Web.Projects
 {

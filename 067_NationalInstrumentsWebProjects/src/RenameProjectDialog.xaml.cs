@@ -8,8 +8,8 @@ using System.ComponentModel;
 
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.Web.Projects
 {
@@ -138,7 +138,7 @@ namespace NationalInstruments.Web.Projects
             // The handler is subscribed before the initial text is assigned below.
             _ProjectName.TextChanged += new TextChangedEventHandler(_ProjectName_TextChanged);
 
-            ((NationalInstruments.SourceModel.SilverlightSupport.BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+            ((NationalInstruments.SourceModel.SilverlightSupport.BindingHelper)this.FindResource("self")).Value = this;
 
             _ProjectName.Focus();
             // SelectAll highlights the whole existing name, so typing replaces it.
@@ -168,8 +168,8 @@ namespace NationalInstruments.Web.Projects
             StoragePathValidationResult result = _storageManager.ValidateStoragePath(projectName);
 
             // Only these two results block submission. Any other result leaves CanSubmit true.
-            HasInvalidName = (result == StoragePathValidationResult.FileNameIsInvalid);
-            HasTooLongName = (result == StoragePathValidationResult.FileNameIsTooLong);
+            HasInvalidName = (result == StoragePathValidationResult.InvalidPath);
+            HasTooLongName = (result == StoragePathValidationResult.PathTooLong);
 
             CanSubmit = (!HasInvalidName && !HasTooLongName);
         }

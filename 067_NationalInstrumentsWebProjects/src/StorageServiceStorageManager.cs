@@ -182,10 +182,10 @@ namespace NationalInstruments.Web.Projects
             // A path is rejected when it is empty, fails the client's item-identifier check, or
             // contains "/". Storage paths are flat item names, so nested folders are refused. The
             // character check runs before the length check, so a long path with bad characters
-            // reports InvalidCharacters.
+            // reports InvalidPath.
             if (string.IsNullOrEmpty(storagePath) || !ProjectServicesClient.IsValidItemIdentifier(storagePath, true) || storagePath.Contains("/"))
             {
-                return StoragePathValidationResult.InvalidCharacters;
+                return StoragePathValidationResult.InvalidPath;
             }
 
             // MaxPathLength is compared against the whole string, so a path exactly MaxPathLength
@@ -195,7 +195,7 @@ namespace NationalInstruments.Web.Projects
                 return StoragePathValidationResult.PathTooLong;
             }
 
-            return StoragePathValidationResult.Valid;
+            return StoragePathValidationResult.NoError;
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace NationalInstruments.Web.Projects
             // statement points that resource at this control so the XAML can bind to ViewDetails.
             InitializeComponent();
 
-            ((NationalInstruments.SourceModel.SilverlightSupport.BindingHelper)NationalInstruments.Core.Platform.Restricted.PlatformSupport.FindResource(this, "self")).Value = this;
+            ((NationalInstruments.SourceModel.SilverlightSupport.BindingHelper)this.FindResource("self")).Value = this;
         }
 
         private void OnViewDetails(object sender, RoutedEventArgs e)

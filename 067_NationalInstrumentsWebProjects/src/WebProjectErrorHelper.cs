@@ -45,21 +45,21 @@ namespace NationalInstruments.Web.Projects
                 // Codes not listed here leave errorText null, so only Details gets filled in.
                 switch (serviceException.ErrorCode)
                 {
-                    case ErrorCode.FailedToCompileMsg:
+                    case ErrorCode.CompilationFailed:
                         errorText = "CompilationError";
                         break;
-                    case ErrorCode.FailedToCreateWebAppMsg:
+                    case ErrorCode.DeployThinClientFailed:
                         errorText = "DeployFailed";
                         break;
-                    case ErrorCode.NoBetaAccessMsg:
+                    case ErrorCode.NoBetaAccess:
                         errorText = "NoBetaAccess";
                         break;
-                    case ErrorCode.NotAuthorizedMsg:
+                    case ErrorCode.NotAuthorized:
                     // An expired token is reported with the same text as a missing authorization.
-                    case ErrorCode.TokenTimeoutMsg:
+                    case ErrorCode.ExpiredSession:
                         errorText = "NotAuthorized";
                         break;
-                    case ErrorCode.InternalErrorMsg:
+                    case ErrorCode.InternalError:
                         errorText = "InternalError";
                         break;
                     default:

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Common;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.SilverlightSupport;
@@ -201,7 +200,7 @@ namespace NationalInstruments.Web.Projects
         [SuppressMessage("Microsoft.Naming", "CA2204:Literalsshouldbespelledcorrectly", MessageId = "IStorageType", Justification = "TODO")]
         public void Initialize(IStorageType storageType)
         {
-            ((BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+            ((BindingHelper)this.FindResource("self")).Value = this;
 
             // Enter on the dialog, Enter inside the grid, and a double-click on a row all commit
             // the current selection.
@@ -212,7 +211,7 @@ namespace NationalInstruments.Web.Projects
             // The collection must exist before any reload, because ReloadProjectPanel clears and
             // fills it. Initialize must therefore run before ReloadProjectPanel.
             _projectCollection = new ObservableCollection<ProjectMetadata>();
-            _ProjectCollectionView.Source = ProjectCollection;
+            ((System.Windows.Data.CollectionViewSource)FindResource("_ProjectCollectionView")).Source = ProjectCollection;
             _Projects.SelectionChanged += new SelectionChangedEventHandler(_Projects_SelectionChanged);
 
             FilteredStorageTypes = new List<StorageTypeData>();
@@ -448,7 +447,7 @@ namespace NationalInstruments.Web.Projects
                 // A fresh QuotaData is created on every reload and rebound through the "quota"
                 // resource. The flag records whether the client also supports increasing quota.
                 _quota = new QuotaData(_client is IQuotaIncrease);
-                ((BindingHelper)PlatformSupport.FindResource(this, "quota")).Value = _quota;
+                ((BindingHelper)this.FindResource("quota")).Value = _quota;
 
                 // The result is delivered to _client_GetQuotaCompleted through the
                 // GetQuotaCompleted event.

@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 
-using NationalInstruments.Core.Platform.Restricted;
+using System.Windows;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.ProjectExplorer.Modeling;
 

@@ -1,4 +1,4 @@
-using NationalInstruments.Core.Platform.Restricted;
+using System.Windows;
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.ProjectExplorer.Modeling;

@@ -3,7 +3,6 @@ using System.Windows.Media;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Core;
 using NationalInstruments.Composition;
-using NationalInstruments.Shell;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.ProjectExplorer.Resources;

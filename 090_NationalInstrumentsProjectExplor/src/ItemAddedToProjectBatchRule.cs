@@ -13,7 +13,7 @@ namespace NationalInstruments.ProjectExplorer
     {
         /// <summary>
         /// This runs over every item in a committed batch and keeps the project explorer tree in
-        /// step with parent/child changes in the model. It always returns Commit and never vetoes
+        /// step with parent/child changes in the model. It always returns Success and never vetoes
         /// the transaction.
         /// </summary>
         public override TransactionResultStatus Execute(List<TransactionItem> transactions, TransactionContext context)
@@ -28,7 +28,7 @@ namespace NationalInstruments.ProjectExplorer
                     {
                         switch (parentChildTransaction.ChangeType)
                         {
-                            case ParentChildChangeType.AddToParent:
+                            case ParentChildChangeType.Insert:
                                 {
                                     //item's associated project manager is our reference for accessing the tree of project explorer items
                                     ProjectManager projectManager = envoy.Project.GetProjectManager();
@@ -90,7 +90,7 @@ namespace NationalInstruments.ProjectExplorer
                                     }
                                     break;
                                 }
-                            case ParentChildChangeType.RemoveFromParent:
+                            case ParentChildChangeType.Remove:
                                 {
                                     //if we are removing an item from a folder and the folder is no longer allowed, remove it
                                     Envoy oldParent = parentChildTransaction.OldParent as Envoy;
@@ -116,7 +116,7 @@ namespace NationalInstruments.ProjectExplorer
                                     }
                                     break;
                                 }
-                            case ParentChildChangeType.MoveWithinParent:
+                            case ParentChildChangeType.Move:
                                 {
                                     ProjectManager projectManager = envoy.Project.GetProjectManager();
                                     if (projectManager != null)
@@ -177,7 +177,7 @@ namespace NationalInstruments.ProjectExplorer
                     }
                 }
             }
-            return TransactionResultStatus.Commit;
+            return TransactionResultStatus.Success;
         }
     }
 }

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Shell;
 using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.SourceModel.Shell;
 

@@ -34,7 +34,7 @@ namespace NationalInstruments.ProjectExplorer
                 IProjectItemInfo folderInfo = item.QueryService<IProjectItemInfo>().FirstOrDefault();
                 if (folderInfo != null)
                 {
-                    return folderInfo.FullPath.GetFilenameExtension();
+                    return folderInfo.FullPath.GetFileNameExtension();
                 }
             }
             //Null extensions are okay

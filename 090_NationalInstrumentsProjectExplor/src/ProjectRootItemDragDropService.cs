@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
+using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.ProjectExplorer.DefaultServices;
 using NationalInstruments.SourceModel;

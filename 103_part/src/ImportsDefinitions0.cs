@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Primitives;
-using NationalInstruments.Caching;
 
 /// <summary>
 /// Each method below describes the imports of one composable part as literal dictionaries. Each

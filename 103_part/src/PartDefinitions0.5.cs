@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Primitives;
-using __Caching__;
 public static partial class PartDefinitions0
 {
     /// <summary>

@@ -252,7 +252,7 @@ internal static partial class ExportsDefinitions0
                 {
 
                     "DefaultCreationTime",
-                    ToolWindowCreationTime.UponRequest
+                    ToolWindowCreationTime.UserRequested
                 },
 
                 {

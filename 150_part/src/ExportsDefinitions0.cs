@@ -44,7 +44,7 @@ internal static partial class ExportsDefinitions0 {
         metadata.Add("CanEditInProject", true);
         // The enum values are stored as enum objects, not as strings. A reader must therefore
         // compare them as that enum type.
-        metadata.Add("CanEditInProjectAtReadiness", NationalInstruments.Core.CodeReadiness.Released);
+        metadata.Add("CanEditInProjectAtReadiness", NationalInstruments.Core.CodeReadiness.Release);
         // The image value is a whole XML document held as a string, with the pixel data in a CDATA
         // section. It must stay well-formed XML for the reader to parse it.
         metadata.Add("SmallImage", "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<CachedImage Uri=\"pack://application:,,,/NationalInstruments.VI, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/Design/Presentation/Resources/ProtectedVIProjectItem_16x16.png\"><![CDATA[iVBORw0KGgoAAAANSUhEUgAAABAAAAAQCAYAAAAf8/9hAAAAAXNSR0IArs4c6QAAAARnQU1BAACxjwv8YQUAAAAJcEhZcwAADsQAAA7EAZUrDhsAAADqSURBVDhPjZPBEQIhDEXBsQBKsATtwC3Fox70qFePnhy92IYdaAdagh24HbD/A8EdZIA3kyVkNp8QQFlrlbDe7mfBbUZTQGvN5C/mBvaEHW/XE8cqTmCzO8zhv3wo0iQ0CSNXTlnCHqiMRj+LCJQoCpUEujAKWaGWClKiECdTfhJk5TeMPht8ZgAwxsbe/fR3Ck7VhyJMTmMrGMWk6X1pC1w55QNj8gJGMVMSkLKFeB+wBW6FYk1NZGKHpPRUHNLEPoxjcjfR9QQnEB/Q+C3wKnPf7PAld4XHiUIUIPjBIDFXjaMqUONfQKkBz45gsW+uVK0AAAAASUVORK5CYII=]]></CachedImage>");
@@ -61,8 +61,8 @@ internal static partial class ExportsDefinitions0 {
         metadata.Add("PaletteImage", "");
         metadata.Add("PaletteImageResourcePath", null);
         metadata.Add("UserCreatable", false);
-        metadata.Add("UserAddable", NationalInstruments.Shell.UserAddableState.None);
-        metadata.Add("UserCreatableAtReadiness", NationalInstruments.Core.CodeReadiness.Released);
+        metadata.Add("UserAddable", NationalInstruments.Shell.UserAddableState.DefaultToUserCreatable);
+        metadata.Add("UserCreatableAtReadiness", NationalInstruments.Core.CodeReadiness.Release);
         metadata.Add("CreateNewCommandParent", null);
         metadata.Add("ProvidesOverlayHelp", false);
         metadata.Add("Localizable", true);

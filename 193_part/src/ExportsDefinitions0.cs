@@ -48,7 +48,7 @@ internal static class ExportsDefinitions0
             { "PaletteImage", "" },
             { "PaletteImageResourcePath", null },
             { "UserCreatable", false },
-            { "UserAddable", UserAddableState.Unspecified },
+            { "UserAddable", UserAddableState.DefaultToUserCreatable },
             { "UserCreatableAtReadiness", default(CodeReadiness) },
             { "CreateNewCommandParent", null },
             { "ProvidesOverlayHelp", true },

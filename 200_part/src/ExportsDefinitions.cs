@@ -263,7 +263,7 @@ internal static class ExportsDefinitions
 			{ "CommandLineArguments", "openDocument {0}" },
 			{ "AutoCreatesProject", false },
 			{ "CanEditInProject", true },
-			{ "CanEditInProjectAtReadiness", NationalInstruments.Core.CodeReadiness.None },
+			{ "CanEditInProjectAtReadiness", NationalInstruments.Core.CodeReadiness.Release },
 			{ "SmallImage",
 				"<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n" +
 				"<CachedImage Uri=\"pack://application:,,,/NationalInstruments.PackageManagement, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d;component/Resources/PackageDependenciesDocument_16x16.xml\"><![CDATA[\uFEFF<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n" +
@@ -297,8 +297,8 @@ internal static class ExportsDefinitions
 			{ "PaletteImage", "" },
 			{ "PaletteImageResourcePath", null },
 			{ "UserCreatable", false },
-			{ "UserAddable", NationalInstruments.Shell.UserAddableState.NotUserAddable },
-			{ "UserCreatableAtReadiness", NationalInstruments.Core.CodeReadiness.None },
+			{ "UserAddable", NationalInstruments.Shell.UserAddableState.NotAddable },
+			{ "UserCreatableAtReadiness", NationalInstruments.Core.CodeReadiness.Release },
 			{ "CreateNewCommandParent", null },
 			{ "ProvidesOverlayHelp", true },
 			{ "Localizable", true },

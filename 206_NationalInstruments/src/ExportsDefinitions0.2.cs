@@ -1,5 +1,3 @@
-using CachingStub0 = NationalInstruments.DynamicProperties.ExportsDefinitions;
-using StandardDictionaryGeneratorStub = NationalInstruments.StandardDictionaryGenerator;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Primitives;

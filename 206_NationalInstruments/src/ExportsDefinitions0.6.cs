@@ -15,8 +15,8 @@ internal static partial class ExportsDefinitions0 {
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart0(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Core.IApplicationFeatureSet","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Core.IApplicationFeatureSet","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557053 /*0x2000A3D*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IPushCommandContent","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Shell.IPushCommandContent","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557053 /*0x2000A3D*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Core.IApplicationFeatureSet","Metadata",StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Core.IApplicationFeatureSet","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557053 /*0x2000A3D*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IPushCommandContent","Metadata",StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Shell.IPushCommandContent","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557053 /*0x2000A3D*/))
             };
         }
 
@@ -31,7 +31,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
             // window types. The empty LargeImagePath and AssociatedDocumentType are empty strings,
             // not nulls, so any reader that checks only for null will see them as present.
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IToolWindowType","Metadata",new Dictionary<string, object>(13)
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IToolWindowType","Metadata",new Dictionary<string, object>(13)
 {
 {"UniqueID" , "{72562866-AA95-49b2-BE38-4C78FE7C2B1A}" },
 {"Name" , "错误和警告" },
@@ -56,7 +56,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart2(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IUserInterface","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Shell.IUserInterface"),"Accessors",33557065 /*0x2000A49*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IUserInterface","Metadata",StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Shell.IUserInterface"),"Accessors",33557065 /*0x2000A49*/))
             };
         }
 
@@ -66,7 +66,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart3(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Restricted.Shell.StudioWindow","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Restricted.Shell.StudioWindow","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.NonShared  /*2*/),"Accessors",33557066 /*0x2000A4A*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Restricted.Shell.StudioWindow","Metadata",StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Restricted.Shell.StudioWindow","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.NonShared  /*2*/),"Accessors",33557066 /*0x2000A4A*/))
             };
         }
 
@@ -78,7 +78,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart4(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Composition.IDynamicComposition","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.e("FileExtensions",new string[]{".contentdef"},"DynamicCompositionType","NationalInstruments.Restricted.Shell.Launcher.LauncherCompositionManager","IsOwner",false,"ExportTypeIdentity","NationalInstruments.Composition.IDynamicComposition"),"Accessors",33557072 /*0x2000A50*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Composition.IDynamicComposition","Metadata",StandardDictionaryGeneratorStub.e("FileExtensions",new string[]{".contentdef"},"DynamicCompositionType","NationalInstruments.Restricted.Shell.Launcher.LauncherCompositionManager","IsOwner",false,"ExportTypeIdentity","NationalInstruments.Composition.IDynamicComposition"),"Accessors",33557072 /*0x2000A50*/))
             };
         }
 
@@ -91,8 +91,8 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart5(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.HitActions","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Lessons"},"ExportTypeIdentity","NationalInstruments.Search.HitActions","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557073 /*0x2000A51*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IHitActionsMetadata","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Lessons"},"ExportTypeIdentity","NationalInstruments.Search.IHitActionsMetadata","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557073 /*0x2000A51*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.HitActions","Metadata",StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Lessons"},"ExportTypeIdentity","NationalInstruments.Search.HitActions","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557073 /*0x2000A51*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IHitActionsMetadata","Metadata",StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Lessons"},"ExportTypeIdentity","NationalInstruments.Search.IHitActionsMetadata","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557073 /*0x2000A51*/))
             };
         }
 
@@ -104,7 +104,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart6(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.View.SubpageFactory","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("TopLevelPageIdentifier","{CAE9A952-83A3-4055-B413-D446F971A8F2}","Weight",0.1,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.View.SubpageFactory"),"Accessors",33557074 /*0x2000A52*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.View.SubpageFactory","Metadata",StandardDictionaryGeneratorStub.d("TopLevelPageIdentifier","{CAE9A952-83A3-4055-B413-D446F971A8F2}","Weight",0.1,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.View.SubpageFactory"),"Accessors",33557074 /*0x2000A52*/))
             };
         }
 
@@ -115,8 +115,8 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart7(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.HitActions","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Templates"},"ExportTypeIdentity","NationalInstruments.Search.HitActions","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557075 /*0x2000A53*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IHitActionsMetadata","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Templates"},"ExportTypeIdentity","NationalInstruments.Search.IHitActionsMetadata","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557075 /*0x2000A53*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.HitActions","Metadata",StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Templates"},"ExportTypeIdentity","NationalInstruments.Search.HitActions","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557075 /*0x2000A53*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IHitActionsMetadata","Metadata",StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Templates"},"ExportTypeIdentity","NationalInstruments.Search.IHitActionsMetadata","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557075 /*0x2000A53*/))
             };
         }
 
@@ -130,8 +130,8 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
             // The IndexGeneratorNonPersistent export and the IIndexMetadata export repeat the same
             // Category, DisplayName, ClientIds and Weight, and any edit must be applied to both.
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IndexGeneratorNonPersistent","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.f("Category","Lobby::Templates","DisplayName","模板","ClientIds",new string[]{"{C4421260-2122-48A1-B7A8-3910667D2D0A}"},"Weight",0.2,"ExportTypeIdentity","NationalInstruments.Search.IndexGeneratorNonPersistent"),"Accessors",33557076 /*0x2000A54*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IIndexMetadata","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.f("Category","Lobby::Templates","DisplayName","模板","ClientIds",new string[]{"{C4421260-2122-48A1-B7A8-3910667D2D0A}"},"Weight",0.2,"ExportTypeIdentity","NationalInstruments.Search.IIndexMetadata"),"Accessors",33557076 /*0x2000A54*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IndexGeneratorNonPersistent","Metadata",StandardDictionaryGeneratorStub.f("Category","Lobby::Templates","DisplayName","模板","ClientIds",new string[]{"{C4421260-2122-48A1-B7A8-3910667D2D0A}"},"Weight",0.2,"ExportTypeIdentity","NationalInstruments.Search.IndexGeneratorNonPersistent"),"Accessors",33557076 /*0x2000A54*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IIndexMetadata","Metadata",StandardDictionaryGeneratorStub.f("Category","Lobby::Templates","DisplayName","模板","ClientIds",new string[]{"{C4421260-2122-48A1-B7A8-3910667D2D0A}"},"Weight",0.2,"ExportTypeIdentity","NationalInstruments.Search.IIndexMetadata"),"Accessors",33557076 /*0x2000A54*/))
             };
         }
 
@@ -143,8 +143,8 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart9(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IndexGeneratorNonPersistent","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.f("Category","Lobby::Lessons","DisplayName",null,"ClientIds",new string[]{"{ABF27D00-BA8A-4EE5-B6F1-20EB1472D71A}"},"Weight",1.0,"ExportTypeIdentity","NationalInstruments.Search.IndexGeneratorNonPersistent"),"Accessors",33557077 /*0x2000A55*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IIndexMetadata","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.f("Category","Lobby::Lessons","DisplayName",null,"ClientIds",new string[]{"{ABF27D00-BA8A-4EE5-B6F1-20EB1472D71A}"},"Weight",1.0,"ExportTypeIdentity","NationalInstruments.Search.IIndexMetadata"),"Accessors",33557077 /*0x2000A55*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IndexGeneratorNonPersistent","Metadata",StandardDictionaryGeneratorStub.f("Category","Lobby::Lessons","DisplayName",null,"ClientIds",new string[]{"{ABF27D00-BA8A-4EE5-B6F1-20EB1472D71A}"},"Weight",1.0,"ExportTypeIdentity","NationalInstruments.Search.IndexGeneratorNonPersistent"),"Accessors",33557077 /*0x2000A55*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IIndexMetadata","Metadata",StandardDictionaryGeneratorStub.f("Category","Lobby::Lessons","DisplayName",null,"ClientIds",new string[]{"{ABF27D00-BA8A-4EE5-B6F1-20EB1472D71A}"},"Weight",1.0,"ExportTypeIdentity","NationalInstruments.Search.IIndexMetadata"),"Accessors",33557077 /*0x2000A55*/))
             };
         }
 
@@ -155,8 +155,8 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart10(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IndexGeneratorNonPersistent","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.f("Category","Lobby::Examples","DisplayName",null,"ClientIds",new string[]{"{ABF27D00-BA8A-4EE5-B6F1-20EB1472D71A}"},"Weight",1.0,"ExportTypeIdentity","NationalInstruments.Search.IndexGeneratorNonPersistent"),"Accessors",33557078 /*0x2000A56*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IIndexMetadata","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.f("Category","Lobby::Examples","DisplayName",null,"ClientIds",new string[]{"{ABF27D00-BA8A-4EE5-B6F1-20EB1472D71A}"},"Weight",1.0,"ExportTypeIdentity","NationalInstruments.Search.IIndexMetadata"),"Accessors",33557078 /*0x2000A56*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IndexGeneratorNonPersistent","Metadata",StandardDictionaryGeneratorStub.f("Category","Lobby::Examples","DisplayName",null,"ClientIds",new string[]{"{ABF27D00-BA8A-4EE5-B6F1-20EB1472D71A}"},"Weight",1.0,"ExportTypeIdentity","NationalInstruments.Search.IndexGeneratorNonPersistent"),"Accessors",33557078 /*0x2000A56*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IIndexMetadata","Metadata",StandardDictionaryGeneratorStub.f("Category","Lobby::Examples","DisplayName",null,"ClientIds",new string[]{"{ABF27D00-BA8A-4EE5-B6F1-20EB1472D71A}"},"Weight",1.0,"ExportTypeIdentity","NationalInstruments.Search.IIndexMetadata"),"Accessors",33557078 /*0x2000A56*/))
             };
         }
 
@@ -167,8 +167,8 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart11(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.HitActions","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Examples"},"ExportTypeIdentity","NationalInstruments.Search.HitActions","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557079 /*0x2000A57*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IHitActionsMetadata","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Examples"},"ExportTypeIdentity","NationalInstruments.Search.IHitActionsMetadata","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557079 /*0x2000A57*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.HitActions","Metadata",StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Examples"},"ExportTypeIdentity","NationalInstruments.Search.HitActions","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557079 /*0x2000A57*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IHitActionsMetadata","Metadata",StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Examples"},"ExportTypeIdentity","NationalInstruments.Search.IHitActionsMetadata","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557079 /*0x2000A57*/))
             };
         }
 
@@ -179,8 +179,8 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart12(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IndexGeneratorNonPersistent","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.f("Category","Lobby::Learning","DisplayName","学习","ClientIds",new string[]{"{C4421260-2122-48A1-B7A8-3910667D2D0A}"},"Weight",0.3,"ExportTypeIdentity","NationalInstruments.Search.IndexGeneratorNonPersistent"),"Accessors",33557080 /*0x2000A58*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IIndexMetadata","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.f("Category","Lobby::Learning","DisplayName","学习","ClientIds",new string[]{"{C4421260-2122-48A1-B7A8-3910667D2D0A}"},"Weight",0.3,"ExportTypeIdentity","NationalInstruments.Search.IIndexMetadata"),"Accessors",33557080 /*0x2000A58*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IndexGeneratorNonPersistent","Metadata",StandardDictionaryGeneratorStub.f("Category","Lobby::Learning","DisplayName","学习","ClientIds",new string[]{"{C4421260-2122-48A1-B7A8-3910667D2D0A}"},"Weight",0.3,"ExportTypeIdentity","NationalInstruments.Search.IndexGeneratorNonPersistent"),"Accessors",33557080 /*0x2000A58*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IIndexMetadata","Metadata",StandardDictionaryGeneratorStub.f("Category","Lobby::Learning","DisplayName","学习","ClientIds",new string[]{"{C4421260-2122-48A1-B7A8-3910667D2D0A}"},"Weight",0.3,"ExportTypeIdentity","NationalInstruments.Search.IIndexMetadata"),"Accessors",33557080 /*0x2000A58*/))
             };
         }
 
@@ -190,8 +190,8 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart13(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.HitActions","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Learning"},"ExportTypeIdentity","NationalInstruments.Search.HitActions","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557081 /*0x2000A59*/)),
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IHitActionsMetadata","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Learning"},"ExportTypeIdentity","NationalInstruments.Search.IHitActionsMetadata","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557081 /*0x2000A59*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.HitActions","Metadata",StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Learning"},"ExportTypeIdentity","NationalInstruments.Search.HitActions","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557081 /*0x2000A59*/)),
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Search.IHitActionsMetadata","Metadata",StandardDictionaryGeneratorStub.d("Categories",new string[]{"Lobby::Learning"},"ExportTypeIdentity","NationalInstruments.Search.IHitActionsMetadata","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557081 /*0x2000A59*/))
             };
         }
 
@@ -201,7 +201,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart14(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.ILauncherPageFactory","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Identifier","{CAE9A952-83A3-4055-B413-D446F971A8F2}","Weight",0.1,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.ILauncherPageFactory"),"Accessors",33557082 /*0x2000A5A*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.ILauncherPageFactory","Metadata",StandardDictionaryGeneratorStub.d("Identifier","{CAE9A952-83A3-4055-B413-D446F971A8F2}","Weight",0.1,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.ILauncherPageFactory"),"Accessors",33557082 /*0x2000A5A*/))
             };
         }
 
@@ -211,7 +211,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart15(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.ILauncherPageFactory","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Identifier","{8B6BE161-DF25-4FEA-88F4-3307019192DB}","Weight",0.3,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.ILauncherPageFactory"),"Accessors",33557083 /*0x2000A5B*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.ILauncherPageFactory","Metadata",StandardDictionaryGeneratorStub.d("Identifier","{8B6BE161-DF25-4FEA-88F4-3307019192DB}","Weight",0.3,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.ILauncherPageFactory"),"Accessors",33557083 /*0x2000A5B*/))
             };
         }
 
@@ -221,7 +221,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart16(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.ILauncherPageFactory","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("Identifier","{CB3649AC-99B1-4BC5-895A-FC779E49F5F1}","Weight",0.0,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.ILauncherPageFactory"),"Accessors",33557084 /*0x2000A5C*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.ILauncherPageFactory","Metadata",StandardDictionaryGeneratorStub.d("Identifier","{CB3649AC-99B1-4BC5-895A-FC779E49F5F1}","Weight",0.0,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.ILauncherPageFactory"),"Accessors",33557084 /*0x2000A5C*/))
             };
         }
 
@@ -232,7 +232,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart17(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.View.IWelcomeCardViewModel","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.c("Weight",0.3,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.View.IWelcomeCardViewModel"),"Accessors",33557087 /*0x2000A5F*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.View.IWelcomeCardViewModel","Metadata",StandardDictionaryGeneratorStub.c("Weight",0.3,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.View.IWelcomeCardViewModel"),"Accessors",33557087 /*0x2000A5F*/))
             };
         }
 
@@ -242,7 +242,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart18(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.View.IWelcomeCardViewModel","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.c("Weight",0.1,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.View.IWelcomeCardViewModel"),"Accessors",33557088 /*0x2000A60*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.View.IWelcomeCardViewModel","Metadata",StandardDictionaryGeneratorStub.c("Weight",0.1,"ExportTypeIdentity","NationalInstruments.Shell.Launcher.View.IWelcomeCardViewModel"),"Accessors",33557088 /*0x2000A60*/))
             };
         }
 
@@ -253,7 +253,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart19(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IUserPreferencesProvider","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.e("Image",null,"Weight",0.999,"HasIncompleteFeatureToggles",false,"ExportTypeIdentity","NationalInstruments.Shell.IUserPreferencesProvider"),"Accessors",33557129 /*0x2000A89*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IUserPreferencesProvider","Metadata",StandardDictionaryGeneratorStub.e("Image",null,"Weight",0.999,"HasIncompleteFeatureToggles",false,"ExportTypeIdentity","NationalInstruments.Shell.IUserPreferencesProvider"),"Accessors",33557129 /*0x2000A89*/))
             };
         }
 
@@ -263,7 +263,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart20(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IRecentProjectsManager","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Shell.IRecentProjectsManager","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557134 /*0x2000A8E*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IRecentProjectsManager","Metadata",StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Shell.IRecentProjectsManager","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557134 /*0x2000A8E*/))
             };
         }
 
@@ -279,7 +279,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
             // instead of a contract type. A change to that parameter list has to be reflected in
             // this string.
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.e("ContractName","NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("XmlLocalName",new string[]{"SplitViewOrientationSettingCache"},"XmlNamespace",new string[]{"http://www.ni.com/PlatformFramework"},"ExportTypeIdentity","NationalInstruments.Shell.SplitViewOrientationSettingCache(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType",MemberTypes.Method  /*8*/,"Accessors",100692454 /*0x60071E6*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.e("ContractName","NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata",StandardDictionaryGeneratorStub.d("XmlLocalName",new string[]{"SplitViewOrientationSettingCache"},"XmlNamespace",new string[]{"http://www.ni.com/PlatformFramework"},"ExportTypeIdentity","NationalInstruments.Shell.SplitViewOrientationSettingCache(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType",MemberTypes.Method  /*8*/,"Accessors",100692454 /*0x60071E6*/))
             };
         }
 
@@ -289,7 +289,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart22(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Restricted.SourceModel.IProjectMutationManager","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Restricted.SourceModel.IProjectMutationManager"),"Accessors",33557143 /*0x2000A97*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Restricted.SourceModel.IProjectMutationManager","Metadata",StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Restricted.SourceModel.IProjectMutationManager"),"Accessors",33557143 /*0x2000A97*/))
             };
         }
 
@@ -299,7 +299,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart23(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IOperatingSystemManager","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Shell.IOperatingSystemManager"),"Accessors",33557152 /*0x2000AA0*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IOperatingSystemManager","Metadata",StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Shell.IOperatingSystemManager"),"Accessors",33557152 /*0x2000AA0*/))
             };
         }
 
@@ -309,7 +309,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart24(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.ProjectExplorer.IProjectExplorerInitialization","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.ProjectExplorer.IProjectExplorerInitialization"),"Accessors",33557166 /*0x2000AAE*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.ProjectExplorer.IProjectExplorerInitialization","Metadata",StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.ProjectExplorer.IProjectExplorerInitialization"),"Accessors",33557166 /*0x2000AAE*/))
             };
         }
 
@@ -320,7 +320,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart25(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IUserPreferencesProvider","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.e("Weight",0.8,"Image",null,"HasIncompleteFeatureToggles",false,"ExportTypeIdentity","NationalInstruments.Shell.IUserPreferencesProvider"),"Accessors",33557182 /*0x2000ABE*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IUserPreferencesProvider","Metadata",StandardDictionaryGeneratorStub.e("Weight",0.8,"Image",null,"HasIncompleteFeatureToggles",false,"ExportTypeIdentity","NationalInstruments.Shell.IUserPreferencesProvider"),"Accessors",33557182 /*0x2000ABE*/))
             };
         }
 
@@ -329,7 +329,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart26(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IUserPreferencesProvider","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.e("Weight",1.0,"Image",null,"HasIncompleteFeatureToggles",false,"ExportTypeIdentity","NationalInstruments.Shell.IUserPreferencesProvider"),"Accessors",33557256 /*0x2000B08*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IUserPreferencesProvider","Metadata",StandardDictionaryGeneratorStub.e("Weight",1.0,"Image",null,"HasIncompleteFeatureToggles",false,"ExportTypeIdentity","NationalInstruments.Shell.IUserPreferencesProvider"),"Accessors",33557256 /*0x2000B08*/))
             };
         }
 
@@ -339,7 +339,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart27(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IPushCommandContent","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Shell.IPushCommandContent"),"Accessors",33557265 /*0x2000B11*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.IPushCommandContent","Metadata",StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Shell.IPushCommandContent"),"Accessors",33557265 /*0x2000B11*/))
             };
         }
 
@@ -348,7 +348,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart28(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.ProjectDocumentLanguageNameManager","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Shell.ProjectDocumentLanguageNameManager","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557285 /*0x2000B25*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.ProjectDocumentLanguageNameManager","Metadata",StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Shell.ProjectDocumentLanguageNameManager","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557285 /*0x2000B25*/))
             };
         }
 
@@ -358,7 +358,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart29(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.PresentationProviderController","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Shell.PresentationProviderController","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557319 /*0x2000B47*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.PresentationProviderController","Metadata",StandardDictionaryGeneratorStub.c("ExportTypeIdentity","NationalInstruments.Shell.PresentationProviderController","System.ComponentModel.Composition.CreationPolicy",System.ComponentModel.Composition.CreationPolicy.Shared  /*1*/),"Accessors",33557319 /*0x2000B47*/))
             };
         }
 
@@ -369,7 +369,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart30(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.e("ContractName","NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("XmlLocalName",new string[]{"OpenDocumentManager"},"XmlNamespace",new string[]{"http://www.ni.com/PlatformFramework"},"ExportTypeIdentity","NationalInstruments.Shell.OpenDocumentManager(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType",MemberTypes.Method  /*8*/,"Accessors",100694379 /*0x600796B*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.e("ContractName","NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata",StandardDictionaryGeneratorStub.d("XmlLocalName",new string[]{"OpenDocumentManager"},"XmlNamespace",new string[]{"http://www.ni.com/PlatformFramework"},"ExportTypeIdentity","NationalInstruments.Shell.OpenDocumentManager(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType",MemberTypes.Method  /*8*/,"Accessors",100694379 /*0x600796B*/))
             };
         }
 
@@ -379,7 +379,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart31(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.e("ContractName","NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("XmlLocalName",new string[]{"OpenDocument"},"XmlNamespace",new string[]{"http://www.ni.com/PlatformFramework"},"ExportTypeIdentity","NationalInstruments.Shell.OpenDocument(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType",MemberTypes.Method  /*8*/,"Accessors",100694403 /*0x6007983*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.e("ContractName","NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata",StandardDictionaryGeneratorStub.d("XmlLocalName",new string[]{"OpenDocument"},"XmlNamespace",new string[]{"http://www.ni.com/PlatformFramework"},"ExportTypeIdentity","NationalInstruments.Shell.OpenDocument(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType",MemberTypes.Method  /*8*/,"Accessors",100694403 /*0x6007983*/))
             };
         }
 
@@ -389,7 +389,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart32(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.e("ContractName","NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.d("XmlLocalName",new string[]{"FloatingDocumentContainer"},"XmlNamespace",new string[]{"http://www.ni.com/PlatformFramework"},"ExportTypeIdentity","NationalInstruments.Shell.FloatingDocumentContainer(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType",MemberTypes.Method  /*8*/,"Accessors",100694438 /*0x60079A6*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.e("ContractName","NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata",StandardDictionaryGeneratorStub.d("XmlLocalName",new string[]{"FloatingDocumentContainer"},"XmlNamespace",new string[]{"http://www.ni.com/PlatformFramework"},"ExportTypeIdentity","NationalInstruments.Shell.FloatingDocumentContainer(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType",MemberTypes.Method  /*8*/,"Accessors",100694438 /*0x60079A6*/))
             };
         }
 
@@ -399,7 +399,7 @@ ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.St
         /// </summary>
         internal static IEnumerable<ExportDefinition> GeneratedComposablePart33(ComposablePartDefinition part) {
             return new ExportDefinition[] {
-ExportsNamespace0.CachingStub0.CreateExportDefinition(part, ExportsNamespace0.StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.ILauncherProjectStatusManager","Metadata",ExportsNamespace0.StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Shell.Launcher.ILauncherProjectStatusManager"),"Accessors",33557419 /*0x2000BAB*/))
+CachingStub0.CreateExportDefinition(part, StandardDictionaryGeneratorStub.d("ContractName","NationalInstruments.Shell.Launcher.ILauncherProjectStatusManager","Metadata",StandardDictionaryGeneratorStub.b("ExportTypeIdentity","NationalInstruments.Shell.Launcher.ILauncherProjectStatusManager"),"Accessors",33557419 /*0x2000BAB*/))
             };
         }
 }

@@ -13,8 +13,8 @@ internal static partial class ExportsDefinitions0
         // XmlParserFactoryMethod.
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ModelDefinitionType", @"NationalInstruments.ProjectExplorer.ExternalFileSupport.Modeling.ExternalFileType", @"StaticBindingKeywords", new string[] { @"ProjectItemDragDropDefaultService", }, @"XmlLocalName", new string[] { @"ExternalFile", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100663401)),
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ModelDefinitionType", @"NationalInstruments.ProjectExplorer.ExternalFileSupport.Modeling.ExternalFileType", @"StaticBindingKeywords", new string[] { @"ProjectItemDragDropDefaultService", }, @"XmlLocalName", new string[] { @"ExternalFile", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100663401)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ModelDefinitionType", @"NationalInstruments.ProjectExplorer.ExternalFileSupport.Modeling.ExternalFileType", @"StaticBindingKeywords", new string[] { @"ProjectItemDragDropDefaultService", }, @"XmlLocalName", new string[] { @"ExternalFile", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100663401)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ModelDefinitionType", @"NationalInstruments.ProjectExplorer.ExternalFileSupport.Modeling.ExternalFileType", @"StaticBindingKeywords", new string[] { @"ProjectItemDragDropDefaultService", }, @"XmlLocalName", new string[] { @"ExternalFile", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100663401)),
         };
     }
     /// <summary>
@@ -29,8 +29,8 @@ internal static partial class ExportsDefinitions0
         // and the factory will disagree about the same element.
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"WorkbookAssociation", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"{http://www.ni.com/PlatformFramework}WorkbookAssociation", @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665431)),
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"WorkbookAssociation", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"{http://www.ni.com/PlatformFramework}WorkbookAssociation", @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665431)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"WorkbookAssociation", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"{http://www.ni.com/PlatformFramework}WorkbookAssociation", @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665431)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"WorkbookAssociation", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"{http://www.ni.com/PlatformFramework}WorkbookAssociation", @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665431)),
         };
     }
     /// <summary>
@@ -42,7 +42,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"WorkbookAssociationItem", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665438)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"WorkbookAssociationItem", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665438)),
         };
     }
     /// <summary>
@@ -55,7 +55,7 @@ internal static partial class ExportsDefinitions0
         // as an array should expect repeated entries rather than a set.
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ProvidedInterface", new string[] { @"NationalInstruments.ProjectExplorer.IProjectItemFileSupport", @"NationalInstruments.ProjectExplorer.IProjectItemFileSupport", }, @"BindsToModelDefinitionType", new string[] { @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), @"Accessors", 33554485)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ProvidedInterface", new string[] { @"NationalInstruments.ProjectExplorer.IProjectItemFileSupport", @"NationalInstruments.ProjectExplorer.IProjectItemFileSupport", }, @"BindsToModelDefinitionType", new string[] { @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), @"Accessors", 33554485)),
         };
     }
     /// <summary>
@@ -66,7 +66,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IProjectInitialization", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IProjectInitialization"), @"Accessors", 33554487)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IProjectInitialization", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IProjectInitialization"), @"Accessors", 33554487)),
         };
     }
     /// <summary>
@@ -78,7 +78,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.InteractiveDocumentation.View.IGuidedHelpExporter", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.View.IGuidedHelpExporter"), @"Accessors", 33554489)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.InteractiveDocumentation.View.IGuidedHelpExporter", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.View.IGuidedHelpExporter"), @"Accessors", 33554489)),
         };
     }
     /// <summary>
@@ -89,7 +89,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.InteractiveDocumentation.View.IGuidedHelpExporter", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.View.IGuidedHelpExporter"), @"Accessors", 33554490)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.InteractiveDocumentation.View.IGuidedHelpExporter", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.View.IGuidedHelpExporter"), @"Accessors", 33554490)),
         };
     }
     /// <summary>
@@ -101,7 +101,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ProvidedInterface", new string[] { @"NationalInstruments.ProjectExplorer.IProjectItemInfo", @"NationalInstruments.SourceModel.Envoys.IImmediateBindService", }, @"ImmediateBind", new bool[] { true, }, @"BindsToModelDefinitionType", new string[] { @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), @"Accessors", 33554491)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ProvidedInterface", new string[] { @"NationalInstruments.ProjectExplorer.IProjectItemInfo", @"NationalInstruments.SourceModel.Envoys.IImmediateBindService", }, @"ImmediateBind", new bool[] { true, }, @"BindsToModelDefinitionType", new string[] { @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), @"Accessors", 33554491)),
         };
     }
     /// <summary>
@@ -112,7 +112,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.ProjectExplorer.IProjectExplorerInitialization", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ExportTypeIdentity", @"NationalInstruments.ProjectExplorer.IProjectExplorerInitialization"), @"Accessors", 33554493)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.ProjectExplorer.IProjectExplorerInitialization", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ExportTypeIdentity", @"NationalInstruments.ProjectExplorer.IProjectExplorerInitialization"), @"Accessors", 33554493)),
         };
     }
     /// <summary>
@@ -123,7 +123,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelpMap", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelpMap"), @"Accessors", 33554494)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelpMap", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelpMap"), @"Accessors", 33554494)),
         };
     }
     /// <summary>
@@ -134,7 +134,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"Parameter", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665539)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"Parameter", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665539)),
         };
     }
     /// <summary>
@@ -145,7 +145,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"CssReference", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665544)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"CssReference", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665544)),
         };
     }
     /// <summary>
@@ -160,9 +160,9 @@ internal static partial class ExportsDefinitions0
         // with it.
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.DynamicProperties.ExposeExportedPropertySymbolsAttribute", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"BindingKeyword", new string[] { @"NationalInstruments.SourceModel.ExposeAttachedPropertiesAttribute,http://www.ni.com/PlatformFramework,", }, @"AssemblyQualifiedTypeName", new string[] { @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelp, NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d", }, @"ModelDefinitionType", @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", @"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelp"), @"Accessors", 33554500)),
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"HtmlGuidedHelp", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665554)),
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"HtmlGuidedHelp", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665554)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.DynamicProperties.ExposeExportedPropertySymbolsAttribute", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"BindingKeyword", new string[] { @"NationalInstruments.SourceModel.ExposeAttachedPropertiesAttribute,http://www.ni.com/PlatformFramework,", }, @"AssemblyQualifiedTypeName", new string[] { @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelp, NationalInstruments.PlatformFramework, Version=6.0.0.0, Culture=neutral, PublicKeyToken=2eaa5af0834e221d", }, @"ModelDefinitionType", @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", @"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelp"), @"Accessors", 33554500)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"HtmlGuidedHelp", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665554)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"HtmlGuidedHelp", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"NationalInstruments.HtmlGuidedHelpFramework.Model.HtmlGuidedHelp", @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665554)),
         };
     }
     /// <summary>
@@ -173,7 +173,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"Page", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665621)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"Page", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665621)),
         };
     }
     /// <summary>
@@ -184,7 +184,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"Trigger", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665640)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"Trigger", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665640)),
         };
     }
     /// <summary>
@@ -195,7 +195,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"HtmlGuidedHelpSettings", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelpSettings(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665643)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"HtmlGuidedHelpSettings", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ExportTypeIdentity", @"NationalInstruments.InteractiveDocumentation.Model.HtmlGuidedHelpSettings(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100665643)),
         };
     }
     /// <summary>
@@ -206,7 +206,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.Shell.IShellWindowInitializer", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ExportTypeIdentity", @"NationalInstruments.Shell.IShellWindowInitializer"), @"Accessors", 33554507)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.Shell.IShellWindowInitializer", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ExportTypeIdentity", @"NationalInstruments.Shell.IShellWindowInitializer"), @"Accessors", 33554507)),
         };
     }
     /// <summary>
@@ -217,7 +217,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.WebServer.IApplicationWebServerContentProvider", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ContentProviderName", @"resources", @"ExportTypeIdentity", @"NationalInstruments.WebServer.IApplicationWebServerContentProvider"), @"Accessors", 33554508)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.WebServer.IApplicationWebServerContentProvider", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContentProviderName", @"resources", @"ExportTypeIdentity", @"NationalInstruments.WebServer.IApplicationWebServerContentProvider"), @"Accessors", 33554508)),
         };
     }
     /// <summary>
@@ -229,7 +229,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.HelpServer.Triggers.ITriggerController", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"Triggers", new string[] { @"HIGHLIGHTLOBBYPAGE", }, @"ExportTypeIdentity", @"NationalInstruments.HelpServer.Triggers.ITriggerController"), @"Accessors", 33554517)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.HelpServer.Triggers.ITriggerController", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"Triggers", new string[] { @"HIGHLIGHTLOBBYPAGE", }, @"ExportTypeIdentity", @"NationalInstruments.HelpServer.Triggers.ITriggerController"), @"Accessors", 33554517)),
         };
     }
     /// <summary>
@@ -240,7 +240,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.HelpServer.Triggers.ITriggerController", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"Triggers", new string[] { @"HIGHLIGHTSOURCEFILEOBJECT", }, @"ExportTypeIdentity", @"NationalInstruments.HelpServer.Triggers.ITriggerController"), @"Accessors", 33554518)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.HelpServer.Triggers.ITriggerController", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"Triggers", new string[] { @"HIGHLIGHTSOURCEFILEOBJECT", }, @"ExportTypeIdentity", @"NationalInstruments.HelpServer.Triggers.ITriggerController"), @"Accessors", 33554518)),
         };
     }
     /// <summary>
@@ -251,7 +251,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.HelpServer.Triggers.TriggerControllerFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ExportTypeIdentity", @"NationalInstruments.HelpServer.Triggers.TriggerControllerFactory"), @"Accessors", 33554524)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.HelpServer.Triggers.TriggerControllerFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ExportTypeIdentity", @"NationalInstruments.HelpServer.Triggers.TriggerControllerFactory"), @"Accessors", 33554524)),
         };
     }
     /// <summary>
@@ -262,7 +262,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.HelpServer.Triggers.ITriggerController", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"Triggers", new string[] { @"HIGHLIGHTPALETTEITEM", @"OPENDOCUMENT", @"OPENPROJECT", @"HIGHLIGHTPANE", @"HIGHLIGHTMENUITEM", @"HIGHLIGHTDOCUMENTTOOLBARITEM", @"HIGHLIGHTCONFIGURATIONPANEITEM", }, @"ExportTypeIdentity", @"NationalInstruments.HelpServer.Triggers.ITriggerController"), @"Accessors", 33554527)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.HelpServer.Triggers.ITriggerController", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"Triggers", new string[] { @"HIGHLIGHTPALETTEITEM", @"OPENDOCUMENT", @"OPENPROJECT", @"HIGHLIGHTPANE", @"HIGHLIGHTMENUITEM", @"HIGHLIGHTDOCUMENTTOOLBARITEM", @"HIGHLIGHTCONFIGURATIONPANEITEM", }, @"ExportTypeIdentity", @"NationalInstruments.HelpServer.Triggers.ITriggerController"), @"Accessors", 33554527)),
         };
     }
     /// <summary>
@@ -272,16 +272,16 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.Shell.IPushCommandContent", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ExportTypeIdentity", @"NationalInstruments.Shell.IPushCommandContent"), @"Accessors", 33554551)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.Shell.IPushCommandContent", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ExportTypeIdentity", @"NationalInstruments.Shell.IPushCommandContent"), @"Accessors", 33554551)),
         };
     }
     internal static global::System.Collections.Generic.IEnumerable<global::System.ComponentModel.Composition.Primitives.ExportDefinition> DiagramTypeIdResolverExports(global::System.ComponentModel.Composition.Primitives.ComposablePartDefinition partDefinition)
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"TypeIdentifier", new string[] { @"GObjectProxy_Size", @"GObjectProxy_Position", @"GObjectProxy_Bounds", }, @"ExportTypeIdentity", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver"), @"Accessors", 33554554)),
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"TypeIdentifier", new string[] { @"GObjectProxy_Size", @"GObjectProxy_Position", @"GObjectProxy_Bounds", }, @"ExportTypeIdentity", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver"), @"Accessors", 33554554)),
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"TypeIdentifier", new string[] { @"GObjectProxy_Size", @"GObjectProxy_Position", @"GObjectProxy_Bounds", }, @"ExportTypeIdentity", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver"), @"Accessors", 33554554)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"TypeIdentifier", new string[] { @"GObjectProxy_Size", @"GObjectProxy_Position", @"GObjectProxy_Bounds", }, @"ExportTypeIdentity", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver"), @"Accessors", 33554554)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"TypeIdentifier", new string[] { @"GObjectProxy_Size", @"GObjectProxy_Position", @"GObjectProxy_Bounds", }, @"ExportTypeIdentity", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver"), @"Accessors", 33554554)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"TypeIdentifier", new string[] { @"GObjectProxy_Size", @"GObjectProxy_Position", @"GObjectProxy_Bounds", }, @"ExportTypeIdentity", @"NationalInstruments.DataTypes.IDiagramTypeIdResolver"), @"Accessors", 33554554)),
         };
     }
     /// <summary>
@@ -293,7 +293,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"System.ComponentModel.TypeConverter", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ConvertedType", @"NationalInstruments.DataTypes.RefnumAttributes", @"ConvertedTypeTag", @"NI_PlatformFramework_RefnumAttributes", @"ExportTypeIdentity", @"System.ComponentModel.TypeConverter"), @"Accessors", 33554600)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"System.ComponentModel.TypeConverter", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ConvertedType", @"NationalInstruments.DataTypes.RefnumAttributes", @"ConvertedTypeTag", @"NI_PlatformFramework_RefnumAttributes", @"ExportTypeIdentity", @"System.ComponentModel.TypeConverter"), @"Accessors", 33554600)),
         };
     }
     /// <summary>
@@ -304,7 +304,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"System.ComponentModel.TypeConverter", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ConvertedType", @"NationalInstruments.DataTypes.NativeMethodFields", @"ConvertedTypeTag", @"NativeMethodFieldsConverter", @"ExportTypeIdentity", @"System.ComponentModel.TypeConverter"), @"Accessors", 33554610)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"System.ComponentModel.TypeConverter", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ConvertedType", @"NationalInstruments.DataTypes.NativeMethodFields", @"ConvertedTypeTag", @"NativeMethodFieldsConverter", @"ExportTypeIdentity", @"System.ComponentModel.TypeConverter"), @"Accessors", 33554610)),
         };
     }
     /// <summary>
@@ -316,8 +316,8 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"DataDepot", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"DataDepot", @"StaticBindingKeywords", new string[] { @"ProjectDefaultCopyPasteServiceOptOut", @"ProjectDefaultDragDropServiceOptOut", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100667142)),
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"XmlLocalName", new string[] { @"DataDepot", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"DataDepot", @"StaticBindingKeywords", new string[] { @"ProjectDefaultCopyPasteServiceOptOut", @"ProjectDefaultDragDropServiceOptOut", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100667142)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"DataDepot", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"DataDepot", @"StaticBindingKeywords", new string[] { @"ProjectDefaultCopyPasteServiceOptOut", @"ProjectDefaultDragDropServiceOptOut", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100667142)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"XmlLocalName", new string[] { @"DataDepot", }, @"XmlNamespace", new string[] { @"http://www.ni.com/PlatformFramework", }, @"ModelDefinitionType", @"DataDepot", @"StaticBindingKeywords", new string[] { @"ProjectDefaultCopyPasteServiceOptOut", @"ProjectDefaultDragDropServiceOptOut", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Element(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100667142)),
         };
     }
     /// <summary>
@@ -328,7 +328,7 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ProvidedInterface", new string[] { @"NationalInstruments.SourceModel.Envoys.ITargetInfoService", }, @"BindsToKeywords", new string[] { @"DataDepot", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), @"Accessors", 33554665)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ProvidedInterface", new string[] { @"NationalInstruments.SourceModel.Envoys.ITargetInfoService", }, @"BindsToKeywords", new string[] { @"DataDepot", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), @"Accessors", 33554665)),
         };
     }
     /// <summary>
@@ -339,15 +339,15 @@ internal static partial class ExportsDefinitions0
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ProvidedInterface", new string[] { @"NationalInstruments.SourceModel.Envoys.ICreateItemsInScopeRules", }, @"BindsToKeywords", new string[] { @"DataDepot", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), @"Accessors", 33554666)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ProvidedInterface", new string[] { @"NationalInstruments.SourceModel.Envoys.ICreateItemsInScopeRules", }, @"BindsToKeywords", new string[] { @"DataDepot", }, @"ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), @"Accessors", 33554666)),
         };
     }
     internal static global::System.Collections.Generic.IEnumerable<global::System.ComponentModel.Composition.Primitives.ExportDefinition> TdmsDataItemDefinitionExports(global::System.ComponentModel.Composition.Primitives.ComposablePartDefinition partDefinition)
     {
         return new global::System.ComponentModel.Composition.Primitives.ExportDefinition[]
         {
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ModelDefinitionType", @"TDMSDataItemDefinition", @"StaticBindingKeywords", new string[] { @"ProjectDefaultCopyPasteServiceOptOut", @"ProjectDefaultDragDropServiceOptOut", }, @"XmlLocalName", new string[] { @"TDMSDataItemDefinition", }, @"XmlNamespace", new string[] { @"http://www.ni.com/Data", }, @"ExportTypeIdentity", @"NationalInstruments.DataManagement.SourceModel.TDMSDataProjectItemDefinition(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100667309)),
-            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.CreateDictionary(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.CreateDictionary(@"ModelDefinitionType", @"TDMSDataItemDefinition", @"StaticBindingKeywords", new string[] { @"ProjectDefaultCopyPasteServiceOptOut", @"ProjectDefaultDragDropServiceOptOut", }, @"XmlLocalName", new string[] { @"TDMSDataItemDefinition", }, @"XmlNamespace", new string[] { @"http://www.ni.com/Data", }, @"ExportTypeIdentity", @"NationalInstruments.DataManagement.SourceModel.TDMSDataProjectItemDefinition(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100667309)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"ExportDefinitionFactory", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ModelDefinitionType", @"TDMSDataItemDefinition", @"StaticBindingKeywords", new string[] { @"ProjectDefaultCopyPasteServiceOptOut", @"ProjectDefaultDragDropServiceOptOut", }, @"XmlLocalName", new string[] { @"TDMSDataItemDefinition", }, @"XmlNamespace", new string[] { @"http://www.ni.com/Data", }, @"ExportTypeIdentity", @"NationalInstruments.DataManagement.SourceModel.TDMSDataProjectItemDefinition(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100667309)),
+            CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", @"Metadata", StandardDictionaryGeneratorStub.Dictionary<string, object>(@"ModelDefinitionType", @"TDMSDataItemDefinition", @"StaticBindingKeywords", new string[] { @"ProjectDefaultCopyPasteServiceOptOut", @"ProjectDefaultDragDropServiceOptOut", }, @"XmlLocalName", new string[] { @"TDMSDataItemDefinition", }, @"XmlNamespace", new string[] { @"http://www.ni.com/Data", }, @"ExportTypeIdentity", @"NationalInstruments.DataManagement.SourceModel.TDMSDataProjectItemDefinition(NationalInstruments.SourceModel.IElementCreateInfo)"), @"MembertType", global::System.Reflection.MemberTypes.Method, @"Accessors", 100667309)),
         };
     }
 }

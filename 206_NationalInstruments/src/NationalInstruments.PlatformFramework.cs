@@ -48,7 +48,7 @@ internal static partial class ExportsDefinitions0
 		// An empty string is stored rather than leaving the key out, so readers that expect every
 		// key always find one.
 		dictionary.Add("LargeImagePath", "");
-		dictionary.Add("DefaultCreationTime", ToolWindowCreationTime.Startup);
+		dictionary.Add("DefaultCreationTime", ToolWindowCreationTime.OnApplicationStartup);
 		dictionary.Add("DefaultCreationMode", ToolWindowCreationMode.Pinned);
 		dictionary.Add("DefaultLocation", ToolWindowLocation.Left);
 		dictionary.Add("AssociatedDocumentType", "");
@@ -447,7 +447,7 @@ internal static partial class ExportsDefinitions0
 		dictionary.Add("MenuName", "项目文件(_F)");
 		dictionary.Add("SmallImagePath", "ProjectExplorer/Images/FilesPane_16x16.png");
 		dictionary.Add("LargeImagePath", "");
-		dictionary.Add("DefaultCreationTime", ToolWindowCreationTime.Startup);
+		dictionary.Add("DefaultCreationTime", ToolWindowCreationTime.OnApplicationStartup);
 		dictionary.Add("DefaultCreationMode", ToolWindowCreationMode.Pinned);
 		dictionary.Add("DefaultLocation", ToolWindowLocation.Left);
 		dictionary.Add("AssociatedDocumentType", "");

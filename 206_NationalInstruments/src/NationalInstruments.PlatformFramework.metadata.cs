@@ -6,7 +6,6 @@ using System.Reflection;
 
 using global::NationalInstruments;
 using global::NationalInstruments.Core;
-using global::NationalInstruments.ProjectExplorer.Modeling;
 using global::NationalInstruments.Shell;
 using global::NationalInstruments.SourceModel;
 using global::NationalInstruments.SourceModel.Envoys;

@@ -22,7 +22,7 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{8F54AEA0-1E03-422F-91BF-4B9A4A4F7DDA}"), "PartType", 33557077),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.acr),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.vz));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart9));
     }
     public static unsafe ComposablePartDefinition jn() {
         // This entry has only a PartType, with no Metadata key. Code that reads "Metadata" from it
@@ -30,7 +30,7 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557078),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.acs),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wa));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart10));
     }
     public static unsafe ComposablePartDefinition jo() {
         // The creation policy is stored as a metadata entry keyed by the full type name of
@@ -40,19 +40,19 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "PartType", 33557079),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.act),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wb));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart11));
     }
     public static unsafe ComposablePartDefinition jp() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557080),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.acu),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wc));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart12));
     }
     public static unsafe ComposablePartDefinition jq() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "PartType", 33557081),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.acv),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wd));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart13));
     }
     public static unsafe ComposablePartDefinition jr() {
         // ExportIdentifier values are written as braced GUID strings. They are stored as strings,
@@ -61,37 +61,37 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{CAE9A952-83A3-4055-B413-D446F971A8F2}"), "PartType", 33557082),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.acw),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.we));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart14));
     }
     public static unsafe ComposablePartDefinition js() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{8B6BE161-DF25-4FEA-88F4-3307019192DB}"), "PartType", 33557083),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.acx),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wf));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart15));
     }
     public static unsafe ComposablePartDefinition jt() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{CB3649AC-99B1-4BC5-895A-FC779E49F5F1}"), "PartType", 33557084),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.acy),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wg));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart16));
     }
     public static unsafe ComposablePartDefinition ju() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{5065D91C-74FC-4A72-B046-EAED1A1905E3}"), "PartType", 33557087),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.acz),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wh));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart17));
     }
     public static unsafe ComposablePartDefinition jv() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{D5CBC1CE-DB32-4905-87D4-F951412FE0AC}"), "PartType", 33557088),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.ada),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wi));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart18));
     }
     public static unsafe ComposablePartDefinition jw() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557129),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.adb),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wj));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart19));
     }
     public static unsafe ComposablePartDefinition jx() {
         // This is the only entry that uses d for the outer dictionary while also using c for the
@@ -101,7 +101,7 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.d("Metadata", StandardDictionaryGeneratorStub.c("System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared, "RootContainer", ""), "PartType", 33557134, "IsDisposalRequired", true),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.adc),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wk));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart20));
     }
     public static unsafe ComposablePartDefinition jy() {
         // IntPtr.Zero takes the place of an import function here. The shown calls pass zero only
@@ -110,13 +110,13 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557141),
             IntPtr.Zero,
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wl));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart21));
     }
     public static unsafe ComposablePartDefinition jz() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557143),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.ade),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wm));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart22));
     }
     public static unsafe ComposablePartDefinition ka() {
         // RootContainer is given an empty string as its value. Any code that tests this key should
@@ -124,32 +124,32 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("RootContainer", ""), "PartType", 33557152),
             IntPtr.Zero,
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wn));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart23));
     }
     public static unsafe ComposablePartDefinition kb() {
         // This entry has no metadata and no import function.
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557166),
             IntPtr.Zero,
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wo));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart24));
     }
     public static unsafe ComposablePartDefinition kc() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557182),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.adf),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wp));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart25));
     }
     public static unsafe ComposablePartDefinition kd() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("ExportIdentifier", "{303E0CCB-ECA1-4D96-AC0E-F153FD5EC9E1}"), "PartType", 33557256),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.adg),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wq));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart26));
     }
     public static unsafe ComposablePartDefinition ke() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557265),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.adh),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wr));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart27));
     }
     public static unsafe ComposablePartDefinition kf() {
         // This part is shared and has no import function, so it is built with only the export
@@ -157,31 +157,31 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "PartType", 33557285),
             IntPtr.Zero,
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ws));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart28));
     }
     public static unsafe ComposablePartDefinition kg() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("Metadata", StandardDictionaryGeneratorStub.b("System.ComponentModel.Composition.CreationPolicy", CreationPolicy.Shared), "PartType", 33557319),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.adi),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wt));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart29));
     }
     public static unsafe ComposablePartDefinition kh() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557320),
             IntPtr.Zero,
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wu));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart30));
     }
     public static unsafe ComposablePartDefinition ki() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557321),
             (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)(&ImportsDefinitions0.adj),
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wv));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart31));
     }
     public static unsafe ComposablePartDefinition kj() {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.b("PartType", 33557322),
             IntPtr.Zero,
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.ww));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart32));
     }
     public static unsafe ComposablePartDefinition kk() {
         // The disposal flag is the only setting besides PartType, so c is used with no Metadata
@@ -189,7 +189,7 @@ public static partial class PartDefinitions0 {
         return CachingStub0.CreatePartDefinition(
             StandardDictionaryGeneratorStub.c("PartType", 33557419, "IsDisposalRequired", true),
             IntPtr.Zero,
-            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.wx));
+            (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)(&ExportsDefinitions0.GeneratedComposablePart33));
     }
     public static unsafe ComposablePartDefinition kl() {
         return CachingStub0.CreatePartDefinition(

@@ -7,7 +7,7 @@ using System.ComponentModel.Composition.Primitives;
 /// points to the part's import list, and the third to its export list. The host relies on these
 /// factories so that composition can start without reflecting over types.
 /// </summary>
-public static class PartDefinitions0
+public static partial class PartDefinitions0
 {
 	public static unsafe ComposablePartDefinition bm()
 	{

@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Primitives;
 using System.Diagnostics.CodeAnalysis;
 
-using Caching;
 
 /// <summary>
 /// Each method builds one cached MEF part definition from a metadata dictionary plus function

@@ -1,3 +1,5 @@
+using NationalInstruments.Core;
+using System.Collections.Generic;
 using System.Windows;
 using NationalInstruments.Licensing.Resources;
 
@@ -50,12 +52,12 @@ namespace NationalInstruments.Licensing
         }
 
         /// <summary>
-        /// All errors share the "not found" caption. Only the message text tells the two cases
+        /// All errors share the licensing error caption. Only the message text tells the two cases
         /// apart.
         /// </summary>
         private void ShowError(string errorMessage)
         {
-            ShowError(errorMessage, LocalizedStrings.LicenseManagerNotFoundCaption);
+            ShowError(errorMessage, LocalizedStrings.LicenseManagerErrorCaption);
         }
 
         /// <summary>
@@ -80,6 +82,13 @@ namespace NationalInstruments.Licensing
         public string GetDisplayNameForLicense(string licenseName, string licenseVersion)
         {
             return _licenseClientProxy.GetDisplayNameForLicense(licenseName, licenseVersion);
+        }
+
+        /// <inheritdoc />
+        public IEnumerable<LicensePackage> GetPackageInfosForLicense(string licenseName, string licenseVersion)
+        {
+            // This proxy knows a license's display name only, so the license is its one package.
+            return new[] { new LicensePackage(licenseName, GetDisplayNameForLicense(licenseName, licenseVersion)) };
         }
     }
 }

@@ -29,7 +29,7 @@ namespace NationalInstruments.Licensing
         public void ActivateProduct(LicenseActivationStorage licenseActivationStorage)
         {
             // This mode lets the wizard install licensing software as well as activate licenses.
-            _licenseClientProxy.ActivateProduct(licenseActivationStorage, NationalInstruments.LicenseManagement.WizardMode.ActivateLicensingSoftwareAndLicense);
+            _licenseClientProxy.ActivateProduct(licenseActivationStorage, NationalInstruments.LicenseManagement.WizardMode.ActivateAll);
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace NationalInstruments.Licensing
         {
             // Extending runs the same activation path; only the wizard page differs, and the
             // result is ignored here.
-            _licenseClientProxy.ActivateProduct(licenseActivationStorage, NationalInstruments.LicenseManagement.WizardMode.ShowMyProducts);
+            _licenseClientProxy.ActivateProduct(licenseActivationStorage, NationalInstruments.LicenseManagement.WizardMode.ExtendEvaluationRequest);
         }
     }
 }

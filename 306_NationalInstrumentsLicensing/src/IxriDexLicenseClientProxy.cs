@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.LicenseManagement;
 using System;
 using System.Collections.Generic;
@@ -36,7 +37,7 @@ namespace NationalInstruments.Licensing
         {
             if (!_isBlockedGuest)
             {
-                var results = _client.Checkout(new[] { _coreComponentCheckoutRequest }, DemoStartMode.DoNotUseDemoIfUnlicensed);
+                var results = _client.Checkout(new[] { _coreComponentCheckoutRequest }, DemoStartMode.DoNotBeginDemo);
                 var status = results.GetStatus(_coreComponentCheckoutRequest);
                 // This is only a probe: the core license is checked in again right away, and no
                 // demo is started.
@@ -69,7 +70,7 @@ namespace NationalInstruments.Licensing
                     }
                     var productActivationInfo = new ProductLicenseActivationInfo
                     {
-                        IsDemo = status == CheckoutStatus.LicenseInTrialDemoMode || status == CheckoutStatus.LicenseInTrialDemoModeMaxComponentsReached,
+                        IsDemo = status == CheckoutStatus.DemoSuccess || status == CheckoutStatus.FullDemoSuccess,
                         CanExtendDemo = checkoutResults.CanExtendDemo(_coreComponentCheckoutRequest),
                         IsVolumeLicense = checkoutResults.IsCheckoutFromServer(_coreComponentCheckoutRequest),
                         SerialNumber = serialNumber,
@@ -97,7 +98,7 @@ namespace NationalInstruments.Licensing
             // entry that stays checked out until process exit.
             var componentLicenseInformation = new ComponentLicenseInformation(featureInfo.LicenseName, Guid.NewGuid().ToString(), featureInfo.LicenseVersion);
             var checkoutRequest = CreateCheckoutRequest(componentLicenseInformation);
-            var results = _client.Checkout(Enumerable.Repeat(checkoutRequest, 1), DemoStartMode.DoNotUseDemoIfUnlicensed);
+            var results = _client.Checkout(Enumerable.Repeat(checkoutRequest, 1), DemoStartMode.DoNotBeginDemo);
 
             ActivateFeature(licenseActivationStorage, featureInfo.FeatureName, componentLicenseInformation.Identifier, checkoutRequest, results);
 
@@ -122,8 +123,8 @@ namespace NationalInstruments.Licensing
         private CheckoutResults StartLicensingWizard(ReadOnlyCollection<CheckoutRequest> checkoutRequests)
         {
             WizardResponse operationResult;
-            var arguments = new CustomWizardInfo(WizardMode.ActivationKeyOnly, LicenseInformation.ApplicationPrefix,
-                new Version(LicenseInformation.ApplicationVersion), DemoStartMode.DoNotUseDemoIfUnlicensed);
+            var arguments = new CustomWizardInfo(WizardMode.ActivateRequest, LicenseInformation.ApplicationPrefix,
+                new Version(LicenseInformation.ApplicationVersion), DemoStartMode.DoNotBeginDemo);
 
             return _client.StartLicensingWizard(checkoutRequests, arguments, CultureInfo.CurrentUICulture, out operationResult);
         }
@@ -135,14 +136,14 @@ namespace NationalInstruments.Licensing
             // later and lets process exit check it in. A duplicate identifier replaces the earlier
             // entry.
             _licensingComponentIdToCheckoutRequestsMapping[componentLicenseInformation.Identifier] =
-                new CheckoutRequest(componentLicenseInformation.Name, new Version(componentLicenseInformation.Version), licenseRequestType);
+                new CheckoutRequest(componentLicenseInformation.Name, new Version(componentLicenseInformation.Version), (RequestType)licenseRequestType);
             return _licensingComponentIdToCheckoutRequestsMapping[componentLicenseInformation.Identifier];
         }
 
         private CheckoutRequest CreateCheckoutRequest(PackageLicenseInformation packageLicenseInformation)
         {
             var licenseRequestType = packageLicenseInformation.RequestType;
-            return new CheckoutRequest(packageLicenseInformation.Name, new Version(packageLicenseInformation.Version), licenseRequestType);
+            return new CheckoutRequest(packageLicenseInformation.Name, new Version(packageLicenseInformation.Version), (RequestType)licenseRequestType);
         }
 
         private List<CheckoutRequest> CreateCheckoutRequests(ILicenseInfo licenseInformation)
@@ -169,9 +170,9 @@ namespace NationalInstruments.Licensing
                 case CheckoutStatus.Success:
                     licenseActivationStorage.SetFeatureStatus(featureName, featureIdentifier, LicenseStatus.Licensed);
                     break;
-                case CheckoutStatus.LicenseInTrialDemoMode:
-                case CheckoutStatus.LicenseInTrialDemoModeMaxComponentsReached:
-                    licenseActivationStorage.SetFeatureStatus(featureName, featureIdentifier, LicenseStatus.Demoing);
+                case CheckoutStatus.DemoSuccess:
+                case CheckoutStatus.FullDemoSuccess:
+                    licenseActivationStorage.SetFeatureStatus(featureName, featureIdentifier, LicenseStatus.Evaluation);
                     break;
             }
         }

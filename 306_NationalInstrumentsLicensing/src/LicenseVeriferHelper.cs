@@ -12,7 +12,7 @@ namespace NationalInstruments.Licensing
             if (info != null && isSupportedIxriDexInstalled)
                 return new IxriDexLicenseClientProxy(info);
             else
-                return new LicenseClientProxy(info, isSupportedIxriDexInstalled);
+                return new NoOpLicenseClientProxy(info, isSupportedIxriDexInstalled);
         }
 
         private static bool IsSupportedIxriDexInstalled()

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.LicenseManagement;
 using System;
 using System.Collections.Generic;
@@ -51,11 +52,11 @@ namespace NationalInstruments.Licensing
                 return false;
             }
 
-            // UserInitiated may start a demo as part of this probe; the request is checked back in
+            // A demo of this version may start as part of this probe; the request is checked back in
             // straight away.
-            CheckoutStatus checkoutStatus = _client.Checkout(new[] { _coreComponentCheckoutRequest }, DemoStartMode.UserInitiated).GetStatus(_coreComponentCheckoutRequest);
+            CheckoutStatus checkoutStatus = _client.Checkout(new[] { _coreComponentCheckoutRequest }, DemoStartMode.BeginOnlySameVersionDemo).GetStatus(_coreComponentCheckoutRequest);
             _client.Checkin(new[] { _coreComponentCheckoutRequest });
-            return checkoutStatus == CheckoutStatus.LicenseValid;
+            return checkoutStatus == CheckoutStatus.Success;
         }
 
         public bool IsLicenseInformationAvailable()
@@ -65,7 +66,7 @@ namespace NationalInstruments.Licensing
 
         public bool ActivateProduct(LicenseActivationStorage licenseActivationStorage)
         {
-            return ActivateProduct(licenseActivationStorage, WizardMode.Default);
+            return ActivateProduct(licenseActivationStorage, WizardMode.LaunchProduct);
         }
 
         public bool ActivateProduct(LicenseActivationStorage licenseActivationStorage, WizardMode licensingWizardMode)
@@ -87,13 +88,13 @@ namespace NationalInstruments.Licensing
                 StartLicensingWizard(packageCheckoutRequests.AsReadOnly(), licensingWizardMode);
 
                 // activate the extended evaluation; don't checkout more when not needed
-                if (licensingWizardMode == WizardMode.Default)
+                if (licensingWizardMode == WizardMode.LaunchProduct)
                 {
                     // in the case where the core component is not licensed we can skip checkout as well
-                    if (_client.CheckoutResults.GetStatus(_coreComponentCheckoutRequest) != CheckoutStatus.LicenseInvalid)
+                    if (_client.CheckoutResults.GetStatus(_coreComponentCheckoutRequest) != CheckoutStatus.Failure)
                     {
-                        // Default mode checks out only non-core components, and only when the core
-                        // is not invalid; other modes also check out package requests.
+                        // Launch mode checks out only non-core components, and only when the core
+                        // has not failed; other modes also check out package requests.
                         CheckoutLicensedComponents(componentCheckoutRequests);
                     }
                 }
@@ -105,7 +106,7 @@ namespace NationalInstruments.Licensing
                 var checkoutResults = _client.CheckoutResults;
                 var productCheckoutStatus = checkoutResults.GetStatus(_coreComponentCheckoutRequest);
                 // A running or available demo counts as activated, not only a valid license.
-                if (productCheckoutStatus != CheckoutStatus.LicenseInvalid)
+                if (productCheckoutStatus != CheckoutStatus.Failure)
                 {
                     string serialNumber = null;
                     // The serial number stays null when the manager has none for the core package.
@@ -116,7 +117,7 @@ namespace NationalInstruments.Licensing
 
                     ProductLicenseActivationInfo productLicenseActivationInformation = new ProductLicenseActivationInfo
                     {
-                        IsDemo = productCheckoutStatus == CheckoutStatus.DemoAvailable || productCheckoutStatus == CheckoutStatus.DemoRunning,
+                        IsDemo = productCheckoutStatus == CheckoutStatus.FullDemoSuccess || productCheckoutStatus == CheckoutStatus.DemoSuccess,
                         CanExtendDemo = checkoutResults.CanExtendDemo(_coreComponentCheckoutRequest),
                         IsVolumeLicense = checkoutResults.IsCheckoutFromServer(_coreComponentCheckoutRequest),
                         SerialNumber = serialNumber,
@@ -140,7 +141,7 @@ namespace NationalInstruments.Licensing
         {
             // Only component-type requests are checked out; package and family requests are left
             // to the wizard.
-            return _client.Checkout(checkoutRequests.Where(request => request.RequestType == RequestType.Component), DemoStartMode.Disabled);
+            return _client.Checkout(checkoutRequests.Where(request => request.RequestType == RequestType.Component), DemoStartMode.DoNotBeginDemo);
         }
 
         private AddonLicenseInformation GetAddonLicensesToActivate(ILicenseInfo licenseInformation)
@@ -161,11 +162,11 @@ namespace NationalInstruments.Licensing
             ComponentLicenseInformation componnetLicenseInformation = new ComponentLicenseInformation(featureInfo.LicenseName, Guid.NewGuid().ToString(), featureInfo.LicenseVersion);
 
             CheckoutRequest checkoutRequest = CreateCheckoutRequest(componnetLicenseInformation);
-            CheckoutResults checkoutResults = _client.Checkout(Enumerable.Repeat(checkoutRequest, 1), DemoStartMode.Disabled);
+            CheckoutResults checkoutResults = _client.Checkout(Enumerable.Repeat(checkoutRequest, 1), DemoStartMode.DoNotBeginDemo);
             ActivateFeature(licenseActivationStorage, featureInfo.FeatureName, componnetLicenseInformation.Identifier, checkoutRequest, checkoutResults);
 
             // Demo statuses also return true here.
-            return checkoutResults.GetStatus(checkoutRequest) != CheckoutStatus.LicenseInvalid;
+            return checkoutResults.GetStatus(checkoutRequest) != CheckoutStatus.Failure;
         }
 
         public IEnumerable<LicensePackage> GetPackageInfosForComponent(string licenseName, string licenseVersion)
@@ -182,7 +183,7 @@ namespace NationalInstruments.Licensing
         private CheckoutResults StartLicensingWizard(ReadOnlyCollection<CheckoutRequest> checkoutRequests, WizardMode wizardMode)
         {
             var toolVersion = new Version(_licenseInformation.ApplicationVersion);
-            var customWizardInfo = new CustomWizardInfo(wizardMode, _licenseInformation.ApplicationPrefix, toolVersion, DemoStartMode.Disabled);
+            var customWizardInfo = new CustomWizardInfo(wizardMode, _licenseInformation.ApplicationPrefix, toolVersion, DemoStartMode.DoNotBeginDemo);
             return _client.StartLicensingWizard(checkoutRequests, customWizardInfo, CultureInfo.CurrentUICulture, out _);
         }
 
@@ -249,12 +250,12 @@ namespace NationalInstruments.Licensing
             // Invalid or other statuses leave any stored status unchanged.
             switch (checkoutResults.GetStatus(checkoutRequest))
             {
-                case CheckoutStatus.LicenseValid:
-                    licenseActivationStorage.SetFeatureStatus(featureName, featureIdentifier, LicenseStatus.Activated);
+                case CheckoutStatus.Success:
+                    licenseActivationStorage.SetFeatureStatus(featureName, featureIdentifier, LicenseStatus.Licensed);
                     break;
-                case CheckoutStatus.DemoRunning:
-                case CheckoutStatus.DemoAvailable:
-                    licenseActivationStorage.SetFeatureStatus(featureName, featureIdentifier, LicenseStatus.InDemoMode);
+                case CheckoutStatus.DemoSuccess:
+                case CheckoutStatus.FullDemoSuccess:
+                    licenseActivationStorage.SetFeatureStatus(featureName, featureIdentifier, LicenseStatus.Evaluation);
                     break;
                 default:
                     return;

@@ -1,4 +1,6 @@
+using NationalInstruments.Core;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using LSResources = NationalInstruments.Licensing.Resources.LocalizedStrings;
 
@@ -77,6 +79,14 @@ namespace NationalInstruments.Licensing
         public IEnumerable<LicensePackage> GetPackageInfosForLicense(string licenseName, string licenseVersion)
         {
             return LicenseClientProxy.GetPackageInfosForComponent(licenseName, licenseVersion);
+        }
+
+        /// <summary>
+        /// Gets the display name of the first package associated with a license, or the license name when there is none.
+        /// </summary>
+        public string GetDisplayNameForLicense(string licenseName, string licenseVersion)
+        {
+            return GetPackageInfosForLicense(licenseName, licenseVersion).FirstOrDefault()?.DisplayName ?? licenseName;
         }
 
         /// <summary>

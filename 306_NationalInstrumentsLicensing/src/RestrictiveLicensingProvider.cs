@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System.Collections.Generic;
 
 namespace NationalInstruments.Licensing
@@ -23,6 +24,11 @@ namespace NationalInstruments.Licensing
             // Echoes the license name as both package and display name, so callers still get one
             // entry.
             return new[] { new LicensePackage(licenseName, licenseName) };
+        }
+
+        public string GetDisplayNameForLicense(string licenseName, string licenseVersion)
+        {
+            return licenseName;
         }
     }
 }

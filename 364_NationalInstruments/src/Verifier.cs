@@ -35,6 +35,11 @@ namespace NationalInstruments
             Verify(value, condition(value), exception, parameterName, message);
         }
 
+        public static void Verify<T>(T value, Func<T, bool> condition, Func<string, Exception> exception, string message)
+        {
+            Verify(condition(value), exception, message);
+        }
+
         public static void VerifyArgument<T>(T value, bool condition, string parameterName, string message)
         {
             Verify(value, condition, ExceptionGenerator.ArgumentMessage, parameterName, message);

@@ -123,7 +123,7 @@ namespace NationalInstruments.ProjectExplorer.DefaultServices
 					// A cut item is moved, then unmarked, inside one undoable transaction.
 					if(pasteItem.IsInCutState)
 					{
-						transaction = thisItem.TransactionManager.BeginTransaction("Paste items", TransactionPurpose.UserInput);
+						transaction = thisItem.TransactionManager.BeginTransaction("Paste items", TransactionPurpose.User);
 
 						thisItem.Move(pasteItem, true);
 
@@ -135,7 +135,7 @@ namespace NationalInstruments.ProjectExplorer.DefaultServices
 					{
 						// This has been pasted from outside of the project - copy the item into the project
 						
-						transaction = AssociatedItem.Project.TransactionManager.BeginTransaction("Paste items", TransactionPurpose.UserInput);
+						transaction = AssociatedItem.Project.TransactionManager.BeginTransaction("Paste items", TransactionPurpose.User);
 
 						// Anything not in cut state is copied as a whole hierarchy, and the target
 						// is expanded so the copy is visible.

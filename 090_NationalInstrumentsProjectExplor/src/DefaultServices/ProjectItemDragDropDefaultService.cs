@@ -2,7 +2,7 @@ using System;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
-using NationalInstruments.Core.Platform.Restricted;
+using System.Windows;
 using NationalInstruments.ProjectExplorer.Modeling;
 namespace NationalInstruments.ProjectExplorer.DefaultServices
 {
@@ -135,7 +135,7 @@ namespace NationalInstruments.ProjectExplorer.DefaultServices
 					{
 						// Insert runs in one undoable transaction; the moved item is then selected
 						// so focus follows it.
-						IActiveTransaction transaction = dragItem.TransactionManager.BeginTransaction("Moving project item", TransactionPurpose.UserInput);
+						IActiveTransaction transaction = dragItem.TransactionManager.BeginTransaction("Moving project item", TransactionPurpose.User);
 
 						thisItem.InsertItem(dropInsertionIndex, dragItem, true);
 					

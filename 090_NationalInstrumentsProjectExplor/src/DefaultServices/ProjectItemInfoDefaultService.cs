@@ -1,6 +1,5 @@
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
-using NationalInstruments.SourceModel.Craft;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
 using System.Windows.Media;
@@ -66,7 +65,7 @@ namespace NationalInstruments.ProjectExplorer.DefaultServices
 					// The icon comes from the document manager for the file's document type;
 					// non-file items have no icon.
 					IDocumentManager docMgr = SourceFileReference.Host.GetExportedValue<IDocumentManager>();
-					return docMgr.GetIconForSourceFileReference(SourceFileReference, DocumentTypeIconKind.Small);
+					return docMgr.GetIconForSourceFileReference(SourceFileReference, DocumentTypeIconKind.smallIcon);
 				}
 
 				return null;

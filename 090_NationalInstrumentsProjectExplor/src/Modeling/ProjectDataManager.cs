@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using NationalInstruments.SourceModel.Craft;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Geometry;
 using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.Core.Platform.Restricted;
+using System.Windows;
 using NationalInstruments.Composition;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
@@ -116,7 +114,7 @@ namespace NationalInstruments.ProjectExplorer.Modeling
 		/// Initializes the ProjectDataManager with a ProjectRootDataItem.
 		/// </summary>
 		/// <param name="root"></param>
-		internal void Init(ProjectRootDataItem root)
+		internal void Init(ProjectRootDataItem root = null)
 		{
 			// A null root means no saved layout: one data item is built for each project item that
 			// offers IProjectItemInfo.

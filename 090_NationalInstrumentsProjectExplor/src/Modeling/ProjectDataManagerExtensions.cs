@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.SourceModel.Geometry;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Craft;
 using System.Diagnostics.CodeAnalysis;
 namespace NationalInstruments.ProjectExplorer.Modeling
 {

@@ -3,8 +3,6 @@ using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Persistence;
 using System.Xml;
 using NationalInstruments.SourceModel.Naming;
-using NationalInstruments.SourceModel.Craft;
-using NationalInstruments.SourceModel.Geometry;
 using NationalInstruments.Composition;
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel.Shell;

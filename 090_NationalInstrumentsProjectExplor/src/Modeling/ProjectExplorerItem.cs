@@ -8,17 +8,16 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Internal;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.ProjectExplorer.ProjectFolder;
-using IDataObject = NationalInstruments.Core.Platform.Restricted.IDataObject;
-using DataObject = NationalInstruments.Core.Platform.Restricted.DataObject;
+using IDataObject = System.Windows.IDataObject;
+using DataObject = System.Windows.DataObject;
 
 namespace NationalInstruments.ProjectExplorer.Modeling
 {
@@ -1120,10 +1119,10 @@ namespace NationalInstruments.ProjectExplorer.Modeling
           ProjectManager.DataItemMap.Remove(dataItem);
         }
         IActiveTransaction removeTransaction = null;
-        // A transaction is begun here only when the manager reports ShouldBegin. Otherwise
+        // A transaction is begun here only when the manager reports ShouldBeginTransaction. Otherwise
         // RemoveItem runs without one being opened by this method.
-        if (DataItem.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.ShouldBegin)
-          removeTransaction = DataItem.TransactionManager.BeginTransaction("Remove data item", TransactionPurpose.ModelChange);
+        if (DataItem.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.ShouldBeginTransaction)
+          removeTransaction = DataItem.TransactionManager.BeginTransaction("Remove data item", TransactionPurpose.User);
 			
         DataItem.RemoveItem();
         if (removeTransaction != null)

@@ -7,13 +7,14 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
+using System.Windows;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.ProjectExplorer.ProjectFolder;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 using NationalInstruments.SourceModel.Shell;
 
 namespace NationalInstruments.ProjectExplorer.Modeling
@@ -269,7 +270,7 @@ namespace NationalInstruments.ProjectExplorer.Modeling
         internal ProjectExplorerItem CreateNewFolderInternal(ProjectExplorerItem parent, string folderName, ProjectFolderContainerType folderType)
         {
             IActiveTransaction cookie = null;
-            if (AssociatedProject.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.BeginTransaction)
+            if (AssociatedProject.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.ShouldBeginTransaction)
             {
                 cookie = AssociatedProject.TransactionManager.BeginTransaction("Create new folder");
             }

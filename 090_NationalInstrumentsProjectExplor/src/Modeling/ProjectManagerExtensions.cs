@@ -2,7 +2,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
+using System.Windows;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.ProjectExplorer.ProjectFolder;
 using NationalInstruments.SourceModel;

@@ -1,9 +1,7 @@
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Windows.Media.Animation;
-using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Shell.Commands;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel.Shell;

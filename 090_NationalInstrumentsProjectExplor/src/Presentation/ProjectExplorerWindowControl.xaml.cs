@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.ProjectExplorer.Modeling;
 using NationalInstruments.ProjectExplorer.ProjectFolder;
 using NationalInstruments.Shell;
@@ -136,7 +137,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
                 Project project = documentManager.ActiveProject;
                 // Adding the file and creating its tree item share a single transaction. Together
                 // they form one user action.
-                var transaction = project.TransactionManager.BeginTransaction("Add Existing Item", TransactionPurpose.UserAction);
+                var transaction = project.TransactionManager.BeginTransaction("Add Existing Item", TransactionPurpose.User);
 
                 DefinitionReference newFile = project.AddFile(files.First());
 
@@ -351,7 +352,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
                 {
                     // When the active project has no project data manager item, one is created
                     // inside a transaction. This makes the creation a recorded user action.
-                    var transaction = documentManager.ActiveProject.TransactionManager.BeginTransaction("Create a new project data manager", TransactionPurpose.UserAction);
+                    var transaction = documentManager.ActiveProject.TransactionManager.BeginTransaction("Create a new project data manager", TransactionPurpose.User);
                     projectDataManager = ProjectExplorerInitialization.CreateProjectDataManager(documentManager.ActiveProject);
                     transaction.Commit();
                 }

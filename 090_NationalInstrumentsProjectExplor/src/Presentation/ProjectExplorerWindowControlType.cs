@@ -8,9 +8,9 @@ namespace NationalInstruments.ProjectExplorer.Presentation
     /// A tool window type for Project Explorer
     /// </summary>
     [ExportMetadata("ForceOpenPinned", false)]
-    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.OnDemand)]
-    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Default)]
-    [ExportMetadata("DefaultLocation", ToolWindowLocation.BottomLeft)]
+    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.UserRequested)]
+    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Pinned)]
+    [ExportMetadata("DefaultLocation", ToolWindowLocation.BottomLeftDock)]
     [ExportMetadata("AssociatedDocumentType", "")]
     [ExportMetadata("Weight", 0.5)]
     [Name(typeof(ProjectExplorerWindowControl))]

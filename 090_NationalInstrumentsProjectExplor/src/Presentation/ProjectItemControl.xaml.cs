@@ -12,22 +12,20 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.ProjectExplorer.Modeling;
 using NationalInstruments.ProjectExplorer.ProjectFolder;
-using NationalInstruments.Shell;
-using NationalInstruments.Shell.Commands;
 using NationalInstruments.ShellControls;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 using NationalInstruments.SourceModel.Shell;
-using DataObject = NationalInstruments.Core.Platform.Restricted.DataObject;
-using DragDrop = NationalInstruments.Core.Platform.Restricted.DragDrop;
-using DragDropEffects = NationalInstruments.Core.Platform.Restricted.DragDropEffects;
-using IDataObject = NationalInstruments.Core.Platform.Restricted.IDataObject;
+using DataObject = System.Windows.DataObject;
+using DragDrop = System.Windows.DragDrop;
+using DragDropEffects = System.Windows.DragDropEffects;
+using IDataObject = System.Windows.IDataObject;
 
 namespace NationalInstruments.ProjectExplorer.Presentation
 {
@@ -66,11 +64,6 @@ namespace NationalInstruments.ProjectExplorer.Presentation
             get;
             set;
         }
-        private MouseClickManager MouseClickManager
-        {
-            get;
-            set;
-        }
         /// <summary>
         /// Constructor
         /// </summary>
@@ -82,11 +75,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
             DragDrop.AddDragLeaveHandler(this, OnDragLeave);
             DragDrop.AddDragEnterHandler(this, OnDragEnter);
             DragDrop.AddDropHandler(this, OnDrop);
-            DragDrop.AllowDrop(this, true);
 
-            MouseClickManager = new MouseClickManager(400);
-            // A double click opens the item's document.
-            MouseClickManager.DoubleClick += OnDoubleClick;
             DragOrClickHelper = new DragOrClickHelper(this);
             // DragOrClickHelper raises PeformDrag once a press turns into a drag.
             DragOrClickHelper.PeformDrag += HandlePerformDrag;
@@ -111,7 +100,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
                     System.Windows.Data.Binding binding = new System.Windows.Data.Binding("FullPath");
                     binding.Mode = BindingMode.OneWay;
                     binding.Source = DataContext;
-                    toolTip.SetBinding(ToolTip.ContentProperty, binding);
+                    toolTip.SetBinding(System.Windows.Controls.ToolTip.ContentProperty, binding);
                 }
             }
         }
@@ -135,8 +124,11 @@ namespace NationalInstruments.ProjectExplorer.Presentation
                 AssociatedProjectExplorerItem.IsSelected = true;
             }
 
-            // Every press also goes to MouseClickManager, which is what detects double clicks.
-            MouseClickManager.HandleClick(sender, e);
+            // A double click opens the item's document (WPF counts the clicks).
+            if (e.ClickCount == 2)
+            {
+                OnDoubleClick(sender, e);
+            }
         }
 
         private void HandlePerformDrag(object sender, EventArgs e)
@@ -163,10 +155,10 @@ namespace NationalInstruments.ProjectExplorer.Presentation
 
             // Scroll, Move and Copy are all offered, but the drop handlers here only ever report
             // Move or None.
-            DragDropSupport.PlatformDoDragDrop(this, data,(DragDropEffects.Scroll | DragDropEffects.Move | DragDropEffects.Copy));
+            DragDrop.DoDragDrop(this, data,(DragDropEffects.Scroll | DragDropEffects.Move | DragDropEffects.Copy));
         }
 
-        private void OnDragEnter(object sender, NationalInstruments.Core.Platform.Restricted.DragEventArgs e)
+        private void OnDragEnter(object sender, System.Windows.DragEventArgs e)
         {
             var dragDropData = ProjectExplorerItem.GetDragDropData(e.Data);
             int insertionIndex;
@@ -212,7 +204,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
         /// pointer crosses the middle of the row. The highlight is cleared before the line is
         /// created, so the two never show together.
         /// </summary>
-        private void OnDragOver(object sender, NationalInstruments.Core.Platform.Restricted.DragEventArgs e)
+        private void OnDragOver(object sender, System.Windows.DragEventArgs e)
         {
             var dragDropData = ProjectExplorerItem.GetDragDropData(e.Data);
             int insertionIndex;
@@ -263,7 +255,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnDragLeave(object sender, NationalInstruments.Core.Platform.Restricted.DragEventArgs e)
+        private void OnDragLeave(object sender, System.Windows.DragEventArgs e)
         {
             // Clears both the line and the highlight so neither stays on a row the pointer has
             // left.
@@ -273,7 +265,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
             e.Handled = true;
         }
 
-        private void OnDrop(object sender, NationalInstruments.Core.Platform.Restricted.DragEventArgs e)
+        private void OnDrop(object sender, System.Windows.DragEventArgs e)
         {
             int insertionIndex;
             bool targetHasChanged;  // Not used here

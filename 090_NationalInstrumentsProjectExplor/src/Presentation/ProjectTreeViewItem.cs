@@ -8,7 +8,6 @@ using NationalInstruments.Composition.Localization.Restricted;
 using NationalInstruments.Core.ValueConverters;
 using NationalInstruments.ProjectExplorer.Modeling;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.Shell;
 
 namespace NationalInstruments.ProjectExplorer.Presentation
 {

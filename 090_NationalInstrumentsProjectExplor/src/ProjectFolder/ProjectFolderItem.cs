@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
+using System.Windows;
 using NationalInstruments.ProjectExplorer.DefaultServices;
 using NationalInstruments.ProjectExplorer.Modeling;
 using NationalInstruments.ProjectExplorer.Presentation;
@@ -162,14 +162,14 @@ namespace NationalInstruments.ProjectExplorer.ProjectFolder
         {
             // Only normal folders can be copied. A folder that filters by type fails here before
             // the base rules are even consulted.
-            return (AssociatedItem.GetFolderTypeFromProjectItem() == ProjectFolderContainerType.NormalFolder) && base.CanCopy();
+            return (AssociatedItem.GetFolderTypeFromProjectItem() == ProjectFolderContainerType.Folder) && base.CanCopy();
         }
 
         /// <inheritdoc />
         public override bool CanCut()
         {
             // Cut follows the same folder-type rule as copy.
-            return (AssociatedItem.GetFolderTypeFromProjectItem() == ProjectFolderContainerType.NormalFolder) && base.CanCut();
+            return (AssociatedItem.GetFolderTypeFromProjectItem() == ProjectFolderContainerType.Folder) && base.CanCut();
         }
 
         /// <inheritdoc />
@@ -177,7 +177,7 @@ namespace NationalInstruments.ProjectExplorer.ProjectFolder
         {
             // Pasting into a folder that filters by type is refused, so items can only get into it
             // through the drop rule above.
-            return (AssociatedItem.GetFolderTypeFromProjectItem() == ProjectFolderContainerType.NormalFolder) && base.CanPaste();
+            return (AssociatedItem.GetFolderTypeFromProjectItem() == ProjectFolderContainerType.Folder) && base.CanPaste();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace NationalInstruments.ProjectExplorer.ProjectFolder
     [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]
     internal static class ProjectFolderItemHelpers
     {
-        internal static ProjectFolderContainerType GetFolderTypeFromProjectItem(Envoy item)
+        internal static ProjectFolderContainerType GetFolderTypeFromProjectItem(this Envoy item)
         {
             // Unchecked cast, so an envoy whose definition is not ProjectFolderData fails with a
             // null reference here.

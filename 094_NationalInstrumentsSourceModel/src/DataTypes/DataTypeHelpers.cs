@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 
 // Written new: helpers over IDataType that no part of the tree declares; CompareDataTypes, DataRange,
-// DataAndDataTypeVisitor and BuiltinDataType call them.
+// DataAndDataTypeVisitor and BuiltinDataType call them (DataTypeHelper: 003's PolymorphicDecomposition).
 namespace NationalInstruments.SourceModel.DataTypes
 {
     /// <summary>Tells the numeric data types apart and reads numbers of them.</summary>
@@ -77,6 +77,16 @@ namespace NationalInstruments.SourceModel.DataTypes
                 return dataType.IsPrimitive || dataType.IsEnum ? VisitorTypeClass.Value : VisitorTypeClass.ValueClass;
             }
             return VisitorTypeClass.Class;
+        }
+    }
+
+    /// <summary>Makes array types from element types (003's polymorphic decomposition, 050, 073, 189).</summary>
+    public static class DataTypeHelper
+    {
+        /// <summary>The array of the given rank over the element type; rank 0 gives the element type itself.</summary>
+        public static IDataType MakeArrayOrScalar(IDataType elementType, int rank)
+        {
+            return rank > 0 ? elementType.MakeArrayDataType(rank) : elementType;
         }
     }
 

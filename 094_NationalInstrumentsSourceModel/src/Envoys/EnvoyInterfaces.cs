@@ -105,6 +105,26 @@ namespace NationalInstruments.SourceModel.Envoys
 		DoDefaultInitialization
 	}
 
+	/// <summary>
+	/// A project service giving the merge script of its item (dragged or copied into a diagram). Written new:
+	/// 090's project explorer items ask their envoys for it; the document types' plug-ins provide it.
+	/// </summary>
+	public interface IProvideMergeScriptData
+	{
+		/// <summary>Gets the merge script of the item.</summary>
+		string MergeScriptData { get; }
+	}
+
+	/// <summary>
+	/// A project service of a container item giving the merge scripts of the items under it (it takes
+	/// precedence over the items' own <see cref="IProvideMergeScriptData"/>). Written new, as that one.
+	/// </summary>
+	public interface IProvideMergeScriptDataForChildren
+	{
+		/// <summary>Gets the merge script of <paramref name="item"/>, an item under the container.</summary>
+		string GetMergeScriptDataForItem(Envoy item);
+	}
+
 	/// <summary>A project service that initializes a new item.</summary>
 	public interface IInitializeProjectItem
 	{
@@ -245,6 +265,44 @@ namespace NationalInstruments.SourceModel.Envoys
 
 		/// <summary>Gets the full name of the interface the services provide.</summary>
 		public string ProvidedInterface { get; private set; }
+	}
+
+	/// <summary>
+	/// Exports a project service that provides the named interface: each item the service binds to gets its own
+	/// instance (<see cref="Envoy.ExportedProjectServices"/>). Written new: 090's services carry it.
+	/// </summary>
+	[MetadataAttribute]
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class ExportProjectServiceAttribute : ExportAttribute
+	{
+		/// <summary>Initializes a new instance.</summary>
+		/// <param name="providedInterface">The full name of the interface the service provides.</param>
+		public ExportProjectServiceAttribute(string providedInterface)
+			: base(typeof(IProjectService))
+		{
+			ProvidedInterface = providedInterface;
+		}
+
+		/// <summary>Gets the full name of the interface the service provides.</summary>
+		public string ProvidedInterface { get; private set; }
+	}
+
+	/// <summary>
+	/// Names binding keywords (comma separated) an item must have one of for an exported project service to bind to
+	/// it. Written new: 090's services carry it.
+	/// </summary>
+	[MetadataAttribute]
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class BindsToKeywordsAttribute : Attribute
+	{
+		/// <summary>Initializes a new instance.</summary>
+		public BindsToKeywordsAttribute(string bindsToKeywords)
+		{
+			BindsToKeywords = bindsToKeywords;
+		}
+
+		/// <summary>Gets the keywords.</summary>
+		public string BindsToKeywords { get; private set; }
 	}
 
 	/// <summary>Names an interface an exported project service (or factory) provides.</summary>

@@ -169,6 +169,16 @@ namespace NationalInstruments.SourceModel.Envoys
 			return file;
 		}
 
+		/// <summary>
+		/// Gets the file name pattern of a project file: the application feature set's, or
+		/// <see cref="DefaultFileNamePattern"/> when there is none or it gives null (067's rename dialog).
+		/// </summary>
+		public static string GetFileNamePattern(ICompositionHost host)
+		{
+			var featureSet = host != null ? host.GetExportedValueOrDefault<NationalInstruments.SourceModel.Common.IApplicationFeatureSet>() : null;
+			return (featureSet != null ? featureSet.ProjectFileNamePattern : null) ?? DefaultFileNamePattern;
+		}
+
 		/// <summary>Sets the storage manager; the items are told first, so items the new storage can't see can drop their paths.</summary>
 		public void UpdateStorageManager(IStorageManager storageManager)
 		{

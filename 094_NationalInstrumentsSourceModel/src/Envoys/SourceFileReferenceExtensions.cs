@@ -340,5 +340,19 @@ namespace NationalInstruments.SourceModel.Envoys
             // search is depth first and returns the first hit, or null if none matches.
             return project.GetDescendantsDepthFirst(null).OfType<SourceFileReference>().Where(child => child.ReferencedFileLoaded && object.ReferenceEquals(child.ReferencedFile, sourceFile)).FirstOrDefault();
         }
+
+        /// <summary>
+        /// Opens the item's document in an editor (an open one is activated). Written new: the project explorer's
+        /// edit command calls it.
+        /// </summary>
+        public static void Edit(this SourceFileReference item)
+        {
+            var documentManager = item.Host.GetExportedValue<NationalInstruments.SourceModel.Shell.IDocumentManager>();
+            var document = documentManager.BindDocument(item);
+            if (document != null)
+            {
+                documentManager.EditDocument(document, true);
+            }
+        }
     }
 }

@@ -2,7 +2,11 @@
 // ModelDefinitionType, DefinitionReference reads the StaticBindingKeywords metadata of exported definitions.
 namespace NationalInstruments.SourceModel.Modeling
 {
-	/// <summary>Gives a definition class its model definition type (its document type identifier).</summary>
+	/// <summary>
+	/// Gives a definition class its model definition type (its document type identifier), also as the
+	/// ModelDefinitionType metadata of its Definition export (DefinitionReference finds definitions by it).
+	/// </summary>
+	[System.ComponentModel.Composition.MetadataAttribute]
 	[System.AttributeUsage(System.AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
 	public sealed class ModelDefinitionTypeAttribute : System.Attribute
 	{

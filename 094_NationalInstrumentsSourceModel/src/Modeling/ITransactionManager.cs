@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel.Modeling
 	/// <summary>
 	/// Manages transactions
 	/// </summary>
-	public interface ITransactionManager
+	public interface ITransactionManager : System.ComponentModel.INotifyPropertyChanged
 	{
 		/// <summary>
 		/// Gets or sets whether or not transactions will consider themselves dirty when committed

@@ -7,6 +7,14 @@ namespace NationalInstruments.SourceModel.Modeling
 	public static class ITransactionManagerExtensions
 	{
 		/// <summary>
+		/// Begins a user transaction (the form the shell and the project explorer call).
+		/// </summary>
+		public static IActiveTransaction BeginTransaction(this ITransactionManager transactionManager, string description)
+		{
+			return transactionManager.BeginTransaction(description, TransactionPurpose.User);
+		}
+
+		/// <summary>
 		/// Same as <see cref="ITransactionManager.BeginTransaction"/> but with null checking
 		/// on the <see cref="ITransactionManager"/> implementation itself.
 		/// </summary>

@@ -39,6 +39,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		private int _backgroundReadLocks;
 		private CompletedTransaction _saveMarker;
 		private bool _saveMarkerOnEmptyStack = true;
+		private bool _notifiedIsDirty;
 
 		/// <summary>Initializes a new instance.</summary>
 		public TransactionManager()
@@ -53,6 +54,23 @@ namespace NationalInstruments.SourceModel.Modeling
 
 		/// <summary>Gets or sets the host the exported batch rules are found in (may be null).</summary>
 		public ICompositionHost Host { get; set; }
+
+		/// <summary>Raised with "IsDirty" when a commit, undo, redo, save marker or discard changes <see cref="IsDirty"/>.</summary>
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+		private void NotifyIfDirtyChanged()
+		{
+			bool isDirty = IsDirty;
+			if (isDirty != _notifiedIsDirty)
+			{
+				_notifiedIsDirty = isDirty;
+				var handler = PropertyChanged;
+				if (handler != null)
+				{
+					handler(this, new System.ComponentModel.PropertyChangedEventArgs("IsDirty"));
+				}
+			}
+		}
 
 		/// <summary>Gets or sets the logger of the transactions (may be null).</summary>
 		public ITransactionLogger Logger { get; set; }
@@ -289,6 +307,7 @@ namespace NationalInstruments.SourceModel.Modeling
 			_undoStack.RemoveAt(_undoStack.Count - 1);
 			Undo(transaction);
 			_redoStack.Add(transaction);
+			NotifyIfDirtyChanged();
 			return transaction;
 		}
 
@@ -311,6 +330,7 @@ namespace NationalInstruments.SourceModel.Modeling
 				Redo(next);
 				_undoStack.Add(next);
 			}
+			NotifyIfDirtyChanged();
 			return transaction;
 		}
 
@@ -337,6 +357,7 @@ namespace NationalInstruments.SourceModel.Modeling
 			DiscardStack(_redoStack, _redoStack.Count);
 			_saveMarker = null;
 			_saveMarkerOnEmptyStack = !IsDirtyBeforeDiscard;
+			NotifyIfDirtyChanged();
 		}
 
 		// A file discarded with unsaved changes stays dirty.
@@ -431,6 +452,7 @@ namespace NationalInstruments.SourceModel.Modeling
 			{
 				lastDirtying.IsSaveMarker = true;
 			}
+			NotifyIfDirtyChanged();
 		}
 
 		/// <inheritdoc/>
@@ -815,6 +837,7 @@ namespace NationalInstruments.SourceModel.Modeling
 			MessageCollection messages = FireEvents(items, NotificationOrder.CommitOrder);
 			Raise(TransactionCommitted, new TransactionEventArgs(TransactionScope.Outer, completed, items, TransactionChangeReason.Completed, messages));
 			EndTransaction(transaction, items, TransactionChangeReason.Completed);
+			NotifyIfDirtyChanged();
 			return completed;
 		}
 

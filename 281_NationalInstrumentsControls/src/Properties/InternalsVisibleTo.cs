@@ -8,5 +8,6 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("NationalInstruments.Controls.Industry")]
 [assembly: InternalsVisibleTo("NationalInstruments.SCT")]
 [assembly: InternalsVisibleTo("NationalInstruments.ShellControls")]
+[assembly: InternalsVisibleTo("NationalInstruments.Controls.LabVIEW")]
 [assembly: InternalsVisibleTo("281_NationalInstrumentsControls.Tests")]
 [assembly: InternalsVisibleTo("282_NationalInstrumentsControls.Tests")]

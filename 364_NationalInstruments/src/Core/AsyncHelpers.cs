@@ -36,6 +36,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Lets a task run on without awaiting it, as <see cref="IgnoreAwait(Task)"/>; <paramref name="reason"/> names
+        /// the caller for the reader.
+        /// </summary>
+        public static void IgnoreAwait(this Task task, string reason)
+        {
+            IgnoreAwait(task);
+        }
+
+        /// <summary>
         /// Lets a task run on without awaiting it. A task that has already faulted throws at once; a failure
         /// that comes later (other than a cancellation) is reported as an error.
         /// </summary>

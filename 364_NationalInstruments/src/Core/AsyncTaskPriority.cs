@@ -36,5 +36,8 @@ namespace NationalInstruments.Core
         Low = WorkerLow,
         Medium = WorkerNormal,
         High = WorkerHigh,
+
+        /// <summary>Work whose result the user waits to see (opening an item): dispatched like input.</summary>
+        UIFeedback = DispatcherInput,
     }
 }

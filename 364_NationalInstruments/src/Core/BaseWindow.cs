@@ -41,6 +41,53 @@ namespace NationalInstruments.Core
         /// </summary>
         public static bool ShowModalTestMode;
 
+        /// <summary>
+        /// Gets or sets whether the window's own close button (the "Part_CloseButton" of its template) is shown.
+        /// </summary>
+        public bool ShowCloseButton
+        {
+            get { return _showCloseButton; }
+            set
+            {
+                _showCloseButton = value;
+                if (_closeButton != null)
+                {
+                    _closeButton.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs when the close button of the window's template is clicked, before the window closes.
+        /// </summary>
+        protected virtual void OnCloseButtonClick()
+        {
+        }
+
+        /// <inheritdoc />
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            if (_closeButton != null)
+            {
+                _closeButton.Click -= CloseButtonClicked;
+            }
+            _closeButton = GetTemplateChild("Part_CloseButton") as System.Windows.Controls.Primitives.ButtonBase;
+            if (_closeButton != null)
+            {
+                _closeButton.Visibility = _showCloseButton ? Visibility.Visible : Visibility.Collapsed;
+                _closeButton.Click += CloseButtonClicked;
+            }
+        }
+
+        private void CloseButtonClicked(object sender, RoutedEventArgs e)
+        {
+            OnCloseButtonClick();
+            Close();
+        }
+
+        private bool _showCloseButton = true;
+        private System.Windows.Controls.Primitives.ButtonBase _closeButton;
         private DialogCloseHandler _closeHandler;
         private object _userState;
 

@@ -20,5 +20,8 @@ namespace NationalInstruments.Core
         // Named by PlatformFramework's auto layout (AutoLayoutCodeReadiness): code still under review.
         CodeReview,
         Checkin,
+
+        // Named by PackageManagement's feature toggles: an exploratory spike, the least ready level.
+        Spike,
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -8,7 +9,7 @@ namespace NationalInstruments.Core
     /// Base class of view models: reports its property changes, and ties a view model to the visuals that present it
     /// through the attached ViewModel property.
     /// </summary>
-    public abstract class ViewModelBase : INotifyPropertyChanged
+    public abstract class ViewModelBase : INotifyPropertyChanged, IWeakEventListener
     {
         /// <summary>
         /// The attached property that holds the view model of a visual.
@@ -47,6 +48,15 @@ namespace NationalInstruments.Core
         public virtual void BindToView(PlatformVisual view)
         {
             View = view;
+        }
+
+        /// <summary>
+        /// Receives the events of the weak event managers the view model listens to; overrides handle theirs.
+        /// </summary>
+        /// <returns>Whether the event was handled; the base handles none.</returns>
+        public virtual bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
+        {
+            return false;
         }
 
         /// <summary>

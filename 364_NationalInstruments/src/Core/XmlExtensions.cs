@@ -22,7 +22,7 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Loads the XML document of the file <paramref name="path"/>.
         /// </summary>
-        public static XDocument LoadXDocument(string path)
+        public static XDocument LoadXDocument(this string path)
         {
             using (var reader = XmlReader.Create(path, ReaderSettings))
             {

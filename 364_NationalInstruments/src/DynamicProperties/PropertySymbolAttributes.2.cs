@@ -25,5 +25,10 @@ namespace NationalInstruments.DynamicProperties
         DoNotCompare = 4096,
         Nonlocalizable = 8192,
         Cached = 16384,
+
+        /// <summary>
+        /// A change of the property marks its file dirty through its element's own rule (not through the transaction).
+        /// </summary>
+        CustomDirty = 32768,
     }
 }

@@ -52,6 +52,12 @@ namespace NationalInstruments.Shell
         /// <summary>Closes a document.</summary>
         void CloseDocument(Document document);
 
+        /// <summary>Gets the document edited last.</summary>
+        Document ActiveDocument { get; }
+
+        /// <summary>Opens a document for editing: it becomes the active document.</summary>
+        void EditDocument(Document document, EditDocumentInfo info);
+
         /// <summary>Saves the active project; <paramref name="saveComplete"/> gets whether it saved and the error.</summary>
         void SaveProject(Action<bool, Exception> saveComplete);
     }
@@ -107,8 +113,32 @@ namespace NationalInstruments.Shell
         }
 
         /// <inheritdoc />
+        public Document ActiveDocument { get; private set; }
+
+        /// <inheritdoc />
+        public void EditDocument(Document document, EditDocumentInfo info)
+        {
+            if (document == null || document == ActiveDocument)
+            {
+                return;
+            }
+            if (!_documents.Contains(document))
+            {
+                _documents.Add(document);
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
+            }
+            ActiveDocument = document;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ActiveDocument)));
+        }
+
+        /// <inheritdoc />
         public void CloseDocument(Document document)
         {
+            if (document != null && document == ActiveDocument)
+            {
+                ActiveDocument = null;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ActiveDocument)));
+            }
             if (_documents.Remove(document))
             {
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
@@ -129,7 +159,7 @@ namespace NationalInstruments.Shell
                 // Saving a project is its services saving what they hold.
                 foreach (var envoy in project.GetDescendantsBreadthFirst().OfType<Envoy>().ToList())
                 {
-                    foreach (var service in envoy.QueryService<ProjectService>().ToList())
+                    foreach (var service in envoy.QueryService<EnvoyService>().ToList())
                     {
                         await service.OnProjectSaveAsync().ConfigureAwait(true);
                     }

@@ -23,6 +23,52 @@ namespace NationalInstruments.SourceModel
             PropertySerializers.StringSerializer,
             null);
 
+        /// <summary>
+        /// The title the user gave the definition (empty: its default title).
+        /// </summary>
+        public static readonly PropertySymbol CustomTitlePropertySymbol = ExposeStaticProperty<Definition>(
+            "CustomTitle",
+            definition => definition.CustomTitle,
+            (definition, value) => definition.CustomTitle = (string)value,
+            PropertySerializers.StringSerializer,
+            null);
+
+        private string _customTitle;
+
+        /// <summary>Gets or sets the title the user gave the definition, or null.</summary>
+        public string CustomTitle
+        {
+            get
+            {
+                return _customTitle;
+            }
+
+            set
+            {
+                if (_customTitle != value)
+                {
+                    var oldValue = _customTitle;
+                    _customTitle = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(CustomTitle), oldValue, value, (v, _) => _customTitle = v);
+                }
+            }
+        }
+
+        /// <summary>Gets whether the definition shows its default title (it has no title of its own).</summary>
+        public bool UseDefaultTitle => string.IsNullOrEmpty(_customTitle);
+
+        /// <summary>Gets the title of the definition: its own, else its default one.</summary>
+        public string Title => UseDefaultTitle ? GetDefaultTitle() : _customTitle;
+
+        /// <summary>
+        /// Gets the title of a definition that has none of its own: the name of its envoy without the extension.
+        /// </summary>
+        /// <returns>The title.</returns>
+        public virtual string GetDefaultTitle()
+        {
+            return System.IO.Path.GetFileNameWithoutExtension(Name.Last ?? string.Empty);
+        }
+
         /// <summary>Gets or sets how the definition's text is localized, or null for the default.</summary>
         public string LocalizationPolicy { get; set; }
 

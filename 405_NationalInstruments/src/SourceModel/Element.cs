@@ -49,7 +49,14 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the composition host of the element tree, or null.
         /// </summary>
-        public ICompositionHost Host => ElementServices?.Host;
+        public virtual ICompositionHost Host
+        {
+            get { return ElementServices?.Host ?? _host; }
+            set { _host = value; }
+        }
+
+        /// <summary>The host given to an element that is in no tree yet (its tree's host comes first).</summary>
+        private ICompositionHost _host;
 
         /// <summary>
         /// Gets the file the tree is stored in, or null.
@@ -517,6 +524,13 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Called on the elements of a source file once the file finished loading in the background.
+        /// </summary>
+        protected internal virtual void OnSourceFileBackgroundLoadComplete()
+        {
+        }
+
+        /// <summary>
         /// Called when the element and its components are created and attached.
         /// </summary>
         protected internal virtual void InitializationComplete()
@@ -630,7 +644,15 @@ namespace NationalInstruments.SourceModel
             {
                 component.AttachTree(services);
             }
+            // The first time the element and its components are attached, its initialization is complete.
+            if (!_initializationCompleted)
+            {
+                _initializationCompleted = true;
+                InitializationComplete();
+            }
         }
+
+        private bool _initializationCompleted;
 
         private void DetachTree(IElementServices services)
         {

@@ -10,5 +10,8 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>Gets whether the element is made by the parser (its content is read from a file).</summary>
         bool ForParse { get; }
+
+        /// <summary>Gets the composition host the element is created for.</summary>
+        NationalInstruments.Composition.ICompositionHost Host { get; }
     }
 }

@@ -39,6 +39,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the main definition of the file: its first definition.</summary>
         public Definition MainDefinition => Components.OfType<Definition>().FirstOrDefault();
 
+        /// <summary>Gets the definitions of the file: its main definition first, then the others it holds (components
+        /// of the file such as a project's information).</summary>
+        public IEnumerable<Definition> Definitions => Components.OfType<Definition>();
+
         /// <summary>Gets or sets the envoy that stands for the file.</summary>
         public Envoy ReferencingEnvoy { get; set; }
 

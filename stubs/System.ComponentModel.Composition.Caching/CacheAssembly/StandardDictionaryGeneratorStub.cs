@@ -4,7 +4,7 @@
 // entries as key/value pairs in order, the letter telling how many: b one, c two, ... j nine.
 using System.Collections.Generic;
 
-internal static class StandardDictionaryGeneratorStub
+internal static partial class StandardDictionaryGeneratorStub
 {
     private static Dictionary<string, object> Build(params object[] pairs)
     {

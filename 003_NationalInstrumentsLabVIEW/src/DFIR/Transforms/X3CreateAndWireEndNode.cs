@@ -1,5 +1,6 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
+using NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition;
 using System;
 namespace NationalInstruments.LabVIEW.DFIR.Transforms
 {   

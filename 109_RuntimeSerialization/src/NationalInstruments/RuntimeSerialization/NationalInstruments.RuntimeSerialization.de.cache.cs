@@ -47,28 +47,28 @@ namespace NationalInstruments.RuntimeSerialization
 			// matches it. The Accessors number is passed on unchanged, and each export in this
 			// class has its own value. Copying a method without changing it would give two exports
 			// the same number.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMLinearGradientBrush", "ConvertedTypeTag", "SMLinearGradientBrush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554438)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMLinearGradientBrush", "ConvertedTypeTag", "SMLinearGradientBrush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554438)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMRadialGradientBrushExports(ComposablePartDefinition containingPart)
 		{
 			// This entry has the same shape as the linear gradient brush entry. Only the type, the
 			// tag and the Accessors value differ.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMRadialGradientBrush", "ConvertedTypeTag", "SMRadialGradientBrush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554439)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMRadialGradientBrush", "ConvertedTypeTag", "SMRadialGradientBrush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554439)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMSolidColorBrushExports(ComposablePartDefinition containingPart)
 		{
 			// The SM solid colour brush is kept separate from the WPF SolidColorBrush entry. It
 			// has its own tag, so the two are never confused.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMSolidColorBrush", "ConvertedTypeTag", "SMSolidColorBrush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554440)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMSolidColorBrush", "ConvertedTypeTag", "SMSolidColorBrush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554440)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMColorExports(ComposablePartDefinition containingPart)
 		{
 			// SMColor is tagged "SMColor". It is separate from System.Windows.Media.Color, whose
 			// tag is "SolidColor".
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMColor", "ConvertedTypeTag", "SMColor", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554441)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMColor", "ConvertedTypeTag", "SMColor", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554441)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> TagValueConverterExports(ComposablePartDefinition containingPart)
@@ -78,62 +78,62 @@ namespace NationalInstruments.RuntimeSerialization
 			// TypeConverter. CreationPolicy.Shared makes the container hand every importer the
 			// same instance, so any state it keeps is seen by all of them. Changing the policy to
 			// NonShared would give each importer its own copy.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "NationalInstruments.RuntimeSerialization.TagValueConverter", "Metadata", StandardDictionaryGeneratorStub.DictC("ExportTypeIdentity", "NationalInstruments.RuntimeSerialization.TagValueConverter", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", 33554442)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.RuntimeSerialization.TagValueConverter", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.RuntimeSerialization.TagValueConverter", "System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", 33554442)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> PlatformTransformExports(ComposablePartDefinition containingPart)
 		{
 			// PlatformTransform follows the same pattern: the full type name goes in ConvertedType
 			// and the short name in the tag.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.PlatformTransform", "ConvertedTypeTag", "PlatformTransform", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554444)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.PlatformTransform", "ConvertedTypeTag", "PlatformTransform", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554444)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SolidColorBrushExports(ComposablePartDefinition containingPart)
 		{
 			// Registers the concrete SolidColorBrush separately from the Brush base type further
 			// down. A lookup by exact type can therefore find a converter for both.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.SolidColorBrush", "ConvertedTypeTag", "SolidColorBrush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554452)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.SolidColorBrush", "ConvertedTypeTag", "SolidColorBrush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554452)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> TimeSpanExports(ComposablePartDefinition containingPart)
 		{
 			// This entry converts System.TimeSpan. PrecisionTimeSpan has its own entry and tag, so
 			// the two types are never interchanged.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.TimeSpan", "ConvertedTypeTag", "TimeSpan", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554453)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.TimeSpan", "ConvertedTypeTag", "TimeSpan", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554453)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> NumberExports(ComposablePartDefinition containingPart)
 		{
 			// Number is the DataValues type and is tagged "Number". It is distinct from the CLR
 			// numeric primitives that are listed further down.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.DataValues.Number", "ConvertedTypeTag", "Number", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554454)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.DataValues.Number", "ConvertedTypeTag", "Number", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554454)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> ComplexNumberExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.DataValues.ComplexNumber", "ConvertedTypeTag", "ComplexNumber", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554455)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.DataValues.ComplexNumber", "ConvertedTypeTag", "ComplexNumber", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554455)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> ControlDesignPairExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.DataValues.ControlDesignPair", "ConvertedTypeTag", "ControlDesignPair", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554456)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.DataValues.ControlDesignPair", "ConvertedTypeTag", "ControlDesignPair", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554456)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> GuidExports(ComposablePartDefinition containingPart)
 		{
 			// Guid values are converted through this entry. It is independent of the GUID
 			// content-id switch declared at the end of this class.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Guid", "ConvertedTypeTag", "Guid", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554457)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Guid", "ConvertedTypeTag", "Guid", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554457)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMFontExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMFont", "ConvertedTypeTag", "SMFont", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554458)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMFont", "ConvertedTypeTag", "SMFont", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554458)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMThicknessExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMThickness", "ConvertedTypeTag", "SMThickness", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554459)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMThickness", "ConvertedTypeTag", "SMThickness", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554459)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> GenericClassRefnumExports(ComposablePartDefinition containingPart)
@@ -141,14 +141,14 @@ namespace NationalInstruments.RuntimeSerialization
 			// The converted type is the general Refnum, but the tag uses a long prefixed name and
 			// not "Refnum". Values are matched by the tag when read back, so this string must stay
 			// as it is for saved documents to reload.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.DataValues.Refnum", "ConvertedTypeTag", "NI_Core_DataValues_GenericClassRefnum", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554460)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.DataValues.Refnum", "ConvertedTypeTag", "NI_Core_DataValues_GenericClassRefnum", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554460)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> TagRefnumExports(ComposablePartDefinition containingPart)
 		{
 			// TagRefnum uses the same prefixed naming scheme as the generic class refnum above.
 			// Keep the two schemes consistent, so that two exports never share a tag.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.DataValues.TagRefnum", "ConvertedTypeTag", "NI_Core_DataValues_TagRefnum", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554461)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.DataValues.TagRefnum", "ConvertedTypeTag", "NI_Core_DataValues_TagRefnum", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554461)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> StringExports(ComposablePartDefinition containingPart)
@@ -156,83 +156,83 @@ namespace NationalInstruments.RuntimeSerialization
 			// The primitive types are tagged with C# keywords ("string", "double", "int" and so
 			// on), not with their CLR names. The tag strings must remain these exact lowercase
 			// spellings.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.String", "ConvertedTypeTag", "string", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554462)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.String", "ConvertedTypeTag", "string", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554462)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> DoubleExports(ComposablePartDefinition containingPart)
 		{
 			// Tagged "double" and not "Double". The C# keyword spelling applies to every primitive
 			// in this group.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Double", "ConvertedTypeTag", "double", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554463)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Double", "ConvertedTypeTag", "double", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554463)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> Int32Exports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Int32", "ConvertedTypeTag", "int", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554464)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Int32", "ConvertedTypeTag", "int", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554464)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SingleExports(ComposablePartDefinition containingPart)
 		{
 			// Single is tagged "float", its C# keyword, not "single".
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Single", "ConvertedTypeTag", "float", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554465)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Single", "ConvertedTypeTag", "float", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554465)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> Int16Exports(ComposablePartDefinition containingPart)
 		{
 			// Int16 is tagged "short"; the CLR name is not used.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Int16", "ConvertedTypeTag", "short", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554466)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Int16", "ConvertedTypeTag", "short", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554466)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> Int64Exports(ComposablePartDefinition containingPart)
 		{
 			// Int64 is tagged "long".
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Int64", "ConvertedTypeTag", "long", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554467)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Int64", "ConvertedTypeTag", "long", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554467)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> UInt32Exports(ComposablePartDefinition containingPart)
 		{
 			// The unsigned types use the "u" keyword forms: uint here, then ushort and ulong.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.UInt32", "ConvertedTypeTag", "uint", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554468)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.UInt32", "ConvertedTypeTag", "uint", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554468)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> UInt16Exports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.UInt16", "ConvertedTypeTag", "ushort", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554469)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.UInt16", "ConvertedTypeTag", "ushort", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554469)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> UInt64Exports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.UInt64", "ConvertedTypeTag", "ulong", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554470)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.UInt64", "ConvertedTypeTag", "ulong", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554470)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> ByteExports(ComposablePartDefinition containingPart)
 		{
 			// Byte is unsigned and tagged "byte". The signed form below is tagged "sbyte", so the
 			// two tags are distinct.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Byte", "ConvertedTypeTag", "byte", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554471)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Byte", "ConvertedTypeTag", "byte", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554471)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SByteExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.SByte", "ConvertedTypeTag", "sbyte", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554472)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.SByte", "ConvertedTypeTag", "sbyte", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554472)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> BooleanExports(ComposablePartDefinition containingPart)
 		{
 			// Boolean is tagged "bool".
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Boolean", "ConvertedTypeTag", "bool", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554473)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Boolean", "ConvertedTypeTag", "bool", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554473)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMPointExports(ComposablePartDefinition containingPart)
 		{
 			// SMPoint and SMSize are separate from the WPF Point and Size entries. Each pair uses
 			// different tags, so both can coexist.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMPoint", "ConvertedTypeTag", "SMPoint", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554474)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMPoint", "ConvertedTypeTag", "SMPoint", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554474)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMSizeExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMSize", "ConvertedTypeTag", "SMSize", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554475)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMSize", "ConvertedTypeTag", "SMSize", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554475)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMPathGeometryExports(ComposablePartDefinition containingPart)
@@ -240,84 +240,84 @@ namespace NationalInstruments.RuntimeSerialization
 			// The tag drops the SM prefix of the type name. Renaming it to match the class would
 			// change the tag written into documents, and documents saved with the old tag would no
 			// longer resolve.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Controls.SMPathGeometry", "ConvertedTypeTag", "PathGeometry", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554476)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Controls.SMPathGeometry", "ConvertedTypeTag", "PathGeometry", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554476)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> HorizontalAlignmentExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.HorizontalAlignment", "ConvertedTypeTag", "HorizontalAlignment", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554477)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.HorizontalAlignment", "ConvertedTypeTag", "HorizontalAlignment", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554477)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> VerticalAlignmentExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.VerticalAlignment", "ConvertedTypeTag", "VerticalAlignment", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554478)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.VerticalAlignment", "ConvertedTypeTag", "VerticalAlignment", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554478)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> TextWrappingExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.TextWrapping", "ConvertedTypeTag", "TextWrapping", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554479)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.TextWrapping", "ConvertedTypeTag", "TextWrapping", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554479)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> StretchExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.Stretch", "ConvertedTypeTag", "Stretch", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554480)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.Stretch", "ConvertedTypeTag", "Stretch", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554480)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMStretchExports(ComposablePartDefinition containingPart)
 		{
 			// There are two stretch enums, the WPF Stretch and SMStretch. They have separate tags.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMStretch", "ConvertedTypeTag", "SMStretch", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554481)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMStretch", "ConvertedTypeTag", "SMStretch", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554481)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMStretchDirectionExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMStretchDirection", "ConvertedTypeTag", "SMStretchDirection", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554482)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMStretchDirection", "ConvertedTypeTag", "SMStretchDirection", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554482)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMTextDisplayModeExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMTextDisplayMode", "ConvertedTypeTag", "SMTextDisplayMode", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554483)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMTextDisplayMode", "ConvertedTypeTag", "SMTextDisplayMode", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554483)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> EmbeddedDrawingImageExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.EmbeddedDrawingImage", "ConvertedTypeTag", "EmbeddedDrawingImage", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554484)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.EmbeddedDrawingImage", "ConvertedTypeTag", "EmbeddedDrawingImage", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554484)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMEmbeddedImageSourceExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMEmbeddedImageSource", "ConvertedTypeTag", "SMEmbeddedImageSource", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554485)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMEmbeddedImageSource", "ConvertedTypeTag", "SMEmbeddedImageSource", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554485)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMScrollBarVisibilityExports(ComposablePartDefinition containingPart)
 		{
 			// As with the path geometry, the tag omits the SM prefix. Do not assume that tag
 			// equals type name anywhere in this table.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMScrollBarVisibility", "ConvertedTypeTag", "ScrollBarVisibility", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554486)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMScrollBarVisibility", "ConvertedTypeTag", "ScrollBarVisibility", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554486)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> LineStyleExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.LineStyle", "ConvertedTypeTag", "LineStyle", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554487)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.LineStyle", "ConvertedTypeTag", "LineStyle", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554487)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SystemTypeExports(ComposablePartDefinition containingPart)
 		{
 			// System.Type is tagged "SystemType" rather than "Type", so the tag carries its
 			// namespace hint.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Type", "ConvertedTypeTag", "SystemType", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554488)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Type", "ConvertedTypeTag", "SystemType", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554488)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> GuidelineItemSizeModeExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Controls.GuidelineItemSizeMode", "ConvertedTypeTag", "GuidelineItemSizeMode", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554489)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Controls.GuidelineItemSizeMode", "ConvertedTypeTag", "GuidelineItemSizeMode", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554489)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> GuidelineItemPositionModeExports(ComposablePartDefinition containingPart)
 		{
 			// The guideline enums come from the Controls namespace, not Core. The ConvertedType
 			// string must name that namespace.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Controls.GuidelineItemPositionMode", "ConvertedTypeTag", "GuidelineItemPositionMode", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554490)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Controls.GuidelineItemPositionMode", "ConvertedTypeTag", "GuidelineItemPositionMode", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554490)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> StringDictionaryExports(ComposablePartDefinition containingPart)
@@ -326,17 +326,17 @@ namespace NationalInstruments.RuntimeSerialization
 			// produces for Dictionary<string, string>. A lookup that compares against the type's
 			// full name only matches if every character agrees, including spaces, version and key
 			// token. The tag, by contrast, is the short C#-style spelling.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Collections.Generic.Dictionary`2[[System.String, mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089],[System.String, mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089]]", "ConvertedTypeTag", "Dictionary<string, string>", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554491)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Collections.Generic.Dictionary`2[[System.String, mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089],[System.String, mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089]]", "ConvertedTypeTag", "Dictionary<string, string>", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554491)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SizingDirectionsExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SizingDirections", "ConvertedTypeTag", "SizingDirections", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554492)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SizingDirections", "ConvertedTypeTag", "SizingDirections", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554492)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> WindowTitleOptionExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.WindowTitleOption", "ConvertedTypeTag", "WindowTitleOption", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554493)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.WindowTitleOption", "ConvertedTypeTag", "WindowTitleOption", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554493)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SMTextAlignmentExports(ComposablePartDefinition containingPart)
@@ -344,118 +344,118 @@ namespace NationalInstruments.RuntimeSerialization
 			// The tag is "TextAlignment" even though the type is SMTextAlignment. No other export
 			// here uses that tag, so it must stay unique if a WPF TextAlignment converter is ever
 			// added.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.Core.SMTextAlignment", "ConvertedTypeTag", "TextAlignment", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554494)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.Core.SMTextAlignment", "ConvertedTypeTag", "TextAlignment", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554494)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> PrecisionDateTimeExports(ComposablePartDefinition containingPart)
 		{
 			// PrecisionDateTime and PrecisionTimeSpan live directly in the NationalInstruments
 			// namespace, not in Core or DataValues. The ConvertedType string must reflect that.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.PrecisionDateTime", "ConvertedTypeTag", "PrecisionDateTime", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554495)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.PrecisionDateTime", "ConvertedTypeTag", "PrecisionDateTime", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554495)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> PrecisionTimeSpanExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.PrecisionTimeSpan", "ConvertedTypeTag", "PrecisionTimeSpan", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554496)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.PrecisionTimeSpan", "ConvertedTypeTag", "PrecisionTimeSpan", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554496)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> ComplexSingleExports(ComposablePartDefinition containingPart)
 		{
 			// The complex types also sit in the root NationalInstruments namespace. ComplexNumber
 			// above is a separate DataValues type with its own tag.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.ComplexSingle", "ConvertedTypeTag", "ComplexSingle", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554497)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.ComplexSingle", "ConvertedTypeTag", "ComplexSingle", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554497)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> ComplexDoubleExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "NationalInstruments.ComplexDouble", "ConvertedTypeTag", "ComplexDouble", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554498)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.ComplexDouble", "ConvertedTypeTag", "ComplexDouble", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554498)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> BrushExports(ComposablePartDefinition containingPart)
 		{
 			// This is the base Brush entry, so it covers brushes that have no more specific export
 			// here. SolidColorBrush has its own entry above.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.Brush", "ConvertedTypeTag", "Brush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554499)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.Brush", "ConvertedTypeTag", "Brush", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554499)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> ImageSourceExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.ImageSource", "ConvertedTypeTag", "ImageSource", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554500)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.ImageSource", "ConvertedTypeTag", "ImageSource", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554500)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> DoubleCollectionExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.DoubleCollection", "ConvertedTypeTag", "DoubleCollection", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554501)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.DoubleCollection", "ConvertedTypeTag", "DoubleCollection", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554501)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> PointExports(ComposablePartDefinition containingPart)
 		{
 			// The WPF Point, Rect and Size entries use their plain names as tags. These tags must
 			// not collide with the SM variants.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Point", "ConvertedTypeTag", "Point", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554502)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Point", "ConvertedTypeTag", "Point", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554502)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> RectExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Rect", "ConvertedTypeTag", "Rect", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554503)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Rect", "ConvertedTypeTag", "Rect", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554503)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> SizeExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Size", "ConvertedTypeTag", "Size", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554504)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Size", "ConvertedTypeTag", "Size", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554504)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> FontFamilyExports(ComposablePartDefinition containingPart)
 		{
 			// The font entries cover FontFamily, FontWeight, FontStyle and FontStretch one by one.
 			// SMFont above has a separate tag of its own.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.FontFamily", "ConvertedTypeTag", "FontFamily", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554505)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.FontFamily", "ConvertedTypeTag", "FontFamily", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554505)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> FontWeightExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.FontWeight", "ConvertedTypeTag", "FontWeight", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554506)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.FontWeight", "ConvertedTypeTag", "FontWeight", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554506)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> FontStyleExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.FontStyle", "ConvertedTypeTag", "FontStyle", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554507)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.FontStyle", "ConvertedTypeTag", "FontStyle", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554507)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> FontStretchExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.FontStretch", "ConvertedTypeTag", "FontStretch", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554508)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.FontStretch", "ConvertedTypeTag", "FontStretch", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554508)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> ColorExports(ComposablePartDefinition containingPart)
 		{
 			// The WPF Color is tagged "SolidColor", not "Color". This keeps it apart from SMColor,
 			// whose tag is "SMColor", and from the brushes. Do not reuse this tag.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.Color", "ConvertedTypeTag", "SolidColor", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554509)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.Color", "ConvertedTypeTag", "SolidColor", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554509)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> KeyTimeExports(ComposablePartDefinition containingPart)
 		{
 			// KeyTime and RepeatBehavior are in System.Windows.Media.Animation, while Duration is
 			// in System.Windows. Each ConvertedType names its own namespace.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.Animation.KeyTime", "ConvertedTypeTag", "KeyTime", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554510)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.Animation.KeyTime", "ConvertedTypeTag", "KeyTime", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554510)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> DurationExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Duration", "ConvertedTypeTag", "Duration", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554511)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Duration", "ConvertedTypeTag", "Duration", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554511)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> RepeatBehaviorExports(ComposablePartDefinition containingPart)
 		{
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.Media.Animation.RepeatBehavior", "ConvertedTypeTag", "RepeatBehavior", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554512)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.Media.Animation.RepeatBehavior", "ConvertedTypeTag", "RepeatBehavior", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554512)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> PropertyPathExports(ComposablePartDefinition containingPart)
 		{
 			// This is the last converter export. The feature-switch export that follows uses a
 			// different contract and a different metadata shape.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.DictD("ConvertedType", "System.Windows.PropertyPath", "ConvertedTypeTag", "PropertyPath", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554513)) };
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "System.ComponentModel.TypeConverter", "Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "System.Windows.PropertyPath", "ConvertedTypeTag", "PropertyPath", "ExportTypeIdentity", "System.ComponentModel.TypeConverter"), "Accessors", 33554513)) };
 		}
 		
 		internal static IEnumerable<ExportDefinition> FeatureTogglesProviderExports(ComposablePartDefinition containingPart)
@@ -467,7 +467,7 @@ namespace NationalInstruments.RuntimeSerialization
 			// other. The preference name is the key under which the switch's state is looked up,
 			// so renaming it drops any stored setting. The readiness numbers are passed on
 			// unchanged, and their meaning is defined by whoever reads this metadata.
-			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.DictD("ContractName", "NationalInstruments.FeatureToggles.IFeatureTogglesProvider", "Metadata", StandardDictionaryGeneratorStub.DictI("Weight", (System.Double)0, "FeatureCategory", new string[] {
+			return new ExportDefinition[] { CachingStub0.CreateExportDefinition(containingPart, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.FeatureToggles.IFeatureTogglesProvider", "Metadata", StandardDictionaryGeneratorStub.i("Weight", (System.Double)0, "FeatureCategory", new string[] {
 				"Core"}, "FeatureName", new string[] {
 				"Use GUID ContentIds"}, "FeatureTogglePreferenceName", new string[] {
 				"RuntimeSerialization.FeatureToggle.ContentIdAsGuid"}, "RequiredFeatureToggles", new IEnumerable<string>[] {

@@ -39,6 +39,9 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// </summary>
         viIdleRunningReserved = 13,
         viActiveRunningThread = 14,
+        // Waiting (named by ExecutionStateExtensions, which reads it as idle); the value is chosen above the flag bits
+        // the other states combine, so no flag test matches it: the tree gives none.
+        viWaiting = 16,
 
         #pragma warning restore 1591
     }

@@ -5,9 +5,8 @@ namespace NationalInstruments.NativeTarget.Runtime
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using FlatBuffers;
+    using Google.FlatBuffers;
     using NativeTarget.Runtime.Marshaling;
-    using NationalInstruments.Connectivity;
     using NationalInstruments.Core;
     using NationalInstruments.DataValues;
     using NationalInstruments.ExecutionFramework;

@@ -15,7 +15,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// </summary>
         public PackedDataValue PackedData { get; set; }
 
-        public T? Value<T>() where T : struct, FlatBuffers.IFlatbufferObject
+        public T? Value<T>() where T : struct, Google.FlatBuffers.IFlatbufferObject
         {
             return PackedData.Value<T>();
         }
@@ -26,9 +26,9 @@ namespace NationalInstruments.NativeTarget.Runtime
     /// </summary>
     internal class PackedNonRootDataValueUnpackingSource : IUnpackingSource
     {
-        public FlatBuffers.IFlatbufferObject FlatBufferObject { get; set; }
+        public Google.FlatBuffers.IFlatbufferObject FlatBufferObject { get; set; }
 
-        public T? Value<T>() where T : struct, FlatBuffers.IFlatbufferObject
+        public T? Value<T>() where T : struct, Google.FlatBuffers.IFlatbufferObject
         {
             // The cast never yields null: a wrapped object of another type throws
             // InvalidCastException, and a null object throws NullReferenceException.
@@ -87,7 +87,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// <summary>
         /// Unpacks the data into the native buffer using a stand-alone/non-root flatbuffer object.
         /// </summary>
-        internal unsafe void UnpackFromNonRootSource(void* buffer, FlatBuffers.IFlatbufferObject flatbufferObject)
+        internal unsafe void UnpackFromNonRootSource(void* buffer, Google.FlatBuffers.IFlatbufferObject flatbufferObject)
         {
             // The non-root object is wrapped, so the procedure later casts it to the packed type
             // it expects.

@@ -12,7 +12,7 @@ using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.PackedData;
 using NationalInstruments.Restricted.NativeTarget.Runtime;
 
-using FlatBuffers;
+using Google.FlatBuffers;
 using NativeDataTypeId = System.UInt32;
 
 namespace NationalInstruments.NativeTarget.Runtime

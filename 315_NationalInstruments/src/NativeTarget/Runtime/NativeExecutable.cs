@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
+using ErrorReportedEventArgs = NationalInstruments.ExecutionFramework.ErrorReportedEventArgs;
 using NationalInstruments.Restricted.NativeTarget.Runtime;
 using System;
 using System.ComponentModel;

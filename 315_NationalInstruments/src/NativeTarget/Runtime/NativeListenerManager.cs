@@ -1,8 +1,8 @@
-using NationalInstruments.Compiler;
+//TMPUSING using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Schemas;
-using NationalInstruments.Diagnostics;
+//TMPUSING using NationalInstruments.DataTypes.Schemas;
+//TMPUSING using NationalInstruments.Diagnostics;
 using System;
 
 namespace NationalInstruments.NativeTarget.Runtime

@@ -11,6 +11,7 @@ using System.Windows.Media;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
+using ErrorReportedEventArgs = NationalInstruments.ExecutionFramework.ErrorReportedEventArgs;
 using System.Reflection;
 using NationalInstruments.DataValues;
 using NationalInstruments.NativeTarget.Runtime.Marshaling;

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using FlatBuffers;
+using Google.FlatBuffers;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PackedData;

@@ -1,10 +1,9 @@
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.InteropUtility;
 using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.PackedData;
 using System;
-using FlatBuffers;
+using Google.FlatBuffers;
 
 namespace NationalInstruments.NativeTarget.Runtime
 {
@@ -33,6 +32,14 @@ namespace NationalInstruments.NativeTarget.Runtime
             // caller must not go on using it after Dispose.
             _nativeType?.Dispose();
             base.DisposeManagedResources();
+        }
+
+        public unsafe IntPtr UnpackToNativeBuffer(PackedDataValue packedData)
+        {
+            // A new buffer of the packer's type, owned by the caller, as NativeMarshal.WriteIntoNativeHandle gives.
+            var buffer = NativeRuntimeExecutionLibrary.Instance.AllocateTdrDataBuffer(_nativeType, false);
+            _unpacker.Unpack(buffer.ToPointer(), packedData);
+            return buffer;
         }
 
         public unsafe PackedDataOffset PackNativeBuffer(FlatBufferBuilder builder, IntPtr buffer)

@@ -1,4 +1,4 @@
-using FlatBuffers;
+using Google.FlatBuffers;
 using NationalInstruments.PackedData;
 
 namespace NationalInstruments.NativeTarget.Runtime

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.NativeTarget.Runtime;
-using NationalInstruments.NativeTarget.Runtime.NativeDataLibrary;
+using static NationalInstruments.NativeTarget.Runtime.NativeDataLibrary;
 using NationalInstruments.Internal;
 
 namespace NationalInstruments.Restricted.NativeTarget

@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using System.Windows;
 using Foundation;
-using NationalInstruments.ProjectExplorer.Commands;
-using NationalInstruments.ProjectExplorer.Resources;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Core;
 

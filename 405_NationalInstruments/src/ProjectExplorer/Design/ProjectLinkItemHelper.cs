@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.ProjectExplorer.Resources;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.ProjectExplorer.Design

@@ -148,6 +148,11 @@ namespace NationalInstruments.SourceModel.Envoys
                 {
                     keywords.Add(OverridingModelDefinitionType);
                 }
+                // The keywords the factory of the envoy's definition type gives every element it creates
+                // (StaticBindingKeywords metadata) bind services to the envoy too.
+                var staticKeywords = EnvoyServiceFactories.MetadataStrings(DefinitionFactories.GetMetadata(Host, ModelDefinitionType), "StaticBindingKeywords")
+                    .Select(BindingKeyword.Parse);
+                keywords.AddRange(staticKeywords.Where(keyword => !keywords.Contains(keyword)).ToList());
                 keywords.AddRange(GetEnvoyKeywords().Where(keyword => !keywords.Contains(keyword)));
                 keywords.AddRange(_bindings.Where(keyword => !keywords.Contains(keyword)));
                 return keywords;
@@ -169,6 +174,17 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <returns>The definition.</returns>
         public Definition FindDefinition() => ReferenceDefinition;
+
+        /// <summary>
+        /// Gets the directory that relative paths of an envoy's items are resolved against (see
+        /// <see cref="EnvoyExtensions.GetBaseDirectory(Envoy)"/>).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The directory.</returns>
+        public static string GetBaseDirectory(Envoy envoy)
+        {
+            return EnvoyExtensions.GetBaseDirectory(envoy);
+        }
 
         /// <summary>
         /// Sets whether the envoy is saved with its owner.

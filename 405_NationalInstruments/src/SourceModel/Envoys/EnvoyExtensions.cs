@@ -107,6 +107,17 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets whether an envoy is the root of a by-reference hierarchy: it stands for a sparse envoy manager, whose
+        /// envoys refer to the items of another scope.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsByReferenceRoot(this Envoy envoy)
+        {
+            return envoy.ReferencesSparseEnvoyManager();
+        }
+
+        /// <summary>
         /// Gets the storage path of the file an envoy stands for, or null.
         /// </summary>
         /// <param name="envoy">The envoy.</param>
@@ -213,7 +224,19 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <returns>The new envoy.</returns>
         public static Envoy AddNewEmbeddedDefinitionReference(this Envoy parent, string modelDefinitionType, QualifiedName name, NameUniqueness scopeRequirement = NameUniqueness.LocalToScope)
         {
-            var type = BindingKeyword.Parse(modelDefinitionType);
+            return parent.AddNewEmbeddedDefinitionReference(BindingKeyword.Parse(modelDefinitionType), name, scopeRequirement);
+        }
+
+        /// <summary>
+        /// Adds under an envoy a new envoy whose definition of the given type is embedded in it.
+        /// </summary>
+        /// <param name="parent">The owning envoy.</param>
+        /// <param name="type">The model definition type of the new definition.</param>
+        /// <param name="name">The name of the new envoy.</param>
+        /// <param name="scopeRequirement">How unique the name must be: a name already used in the scope gets a number.</param>
+        /// <returns>The new envoy.</returns>
+        public static Envoy AddNewEmbeddedDefinitionReference(this Envoy parent, BindingKeyword type, QualifiedName name, NameUniqueness scopeRequirement = NameUniqueness.LocalToScope)
+        {
             var createInfo = new ElementCreateInfo(parent.Host, false, EnvoyCreateInfo.CreateForNew(type));
             var definition = DefinitionFactories.Create(parent.Host, type, createInfo);
             var reference = new EmbeddedDefinitionReference { ModelDefinitionType = type };

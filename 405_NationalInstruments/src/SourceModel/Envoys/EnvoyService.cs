@@ -18,7 +18,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// Attaches the service to its envoy.
         /// </summary>
         /// <param name="associatedEnvoy">The envoy.</param>
-        public void Attach(Envoy associatedEnvoy)
+        public virtual void Attach(Envoy associatedEnvoy)
         {
             AssociatedEnvoy = associatedEnvoy;
             OnAttached(associatedEnvoy);
@@ -27,7 +27,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>
         /// Tells the service that its envoy is being detached.
         /// </summary>
-        public void Detaching()
+        public virtual void Detaching()
         {
             OnDetaching(AssociatedEnvoy);
         }
@@ -35,7 +35,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>
         /// Detaches the service from its envoy.
         /// </summary>
-        public void Detach()
+        public virtual void Detach()
         {
             var envoy = AssociatedEnvoy;
             OnDetach(envoy);
@@ -56,6 +56,23 @@ namespace NationalInstruments.SourceModel.Envoys
         public void ModelClosing()
         {
             OnModelClosing(AssociatedEnvoy);
+        }
+
+        /// <summary>
+        /// Tells the service that the project of its envoy is being saved, so that it saves what it holds in memory.
+        /// </summary>
+        /// <returns>The task of the save.</returns>
+        public virtual System.Threading.Tasks.Task OnProjectSaveAsync()
+        {
+            return OnProjectSaveAsync(AssociatedEnvoy);
+        }
+
+        /// <summary>Called when the project of the envoy is being saved.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        /// <returns>The task of the save.</returns>
+        protected virtual System.Threading.Tasks.Task OnProjectSaveAsync(Envoy associatedEnvoy)
+        {
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
 
         /// <summary>Called when the service was attached.</summary>

@@ -15,6 +15,14 @@ namespace NationalInstruments.SourceModel.Envoys
         private readonly ProvidedInterfaceParser _parser;
 
         /// <summary>
+        /// Exports the factory for services that provide no particular interface.
+        /// </summary>
+        public ExportEnvoyServiceFactoryAttribute()
+            : base(typeof(IEnvoyServiceFactory))
+        {
+        }
+
+        /// <summary>
         /// Exports the factory for services providing <paramref name="providedInterface"/>.
         /// </summary>
         /// <param name="providedInterface">The interface the created services provide.</param>
@@ -27,6 +35,6 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>
         /// Gets the provided interfaces as a "TypeOne|TypeTwo" string.
         /// </summary>
-        public string ProvidedInterface => _parser.ToString();
+        public string ProvidedInterface => _parser?.ToString() ?? string.Empty;
     }
 }

@@ -6,6 +6,10 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>
     /// A callback interface <see cref="IProjectServiceFactory"/> instance.
     /// </summary>
+    /// <remarks>
+    /// The factory is exported as an <see cref="IEnvoyServiceFactory"/>, as the generated composition cache of this
+    /// assembly exports every project service factory: envoys bind project services with their envoy services.
+    /// </remarks>
     [MetadataAttribute]
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     [Foundation.Preserve(AllMembers = true)]
@@ -21,7 +25,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// The default constructor which will export the IProjectServiceFactory
         /// </summary>
         public ExportProjectServiceFactoryAttribute()
-            : base(typeof(IProjectServiceFactory))
+            : base(typeof(IEnvoyServiceFactory))
         {
             _parser = null;
         }
@@ -32,7 +36,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <param name="providedInterface">The enum defining the list of interfaces to be provided by an envoy</param>
         public ExportProjectServiceFactoryAttribute(Type providedInterface)
-            : base(typeof(IProjectServiceFactory))
+            : base(typeof(IEnvoyServiceFactory))
         {
             // providedInterface is described as an enum type listing the interfaces an envoy
             // provides.

@@ -41,6 +41,18 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets or sets the path of the project file.</summary>
         public string StoragePath { get; set; }
 
+        /// <summary>Gets the name of the project file, or an empty string while the project was never saved.</summary>
+        public string ProjectFileName => string.IsNullOrEmpty(StoragePath) ? string.Empty : (StorageManager?.GetFileName(StoragePath) ?? System.IO.Path.GetFileName(StoragePath));
+
+        /// <summary>Gets the folder of the project file: the root of the project's folders.</summary>
+        public string RootDirectoryPath => string.IsNullOrEmpty(StoragePath) ? string.Empty : (StorageManager?.GetDirectory(StoragePath) ?? System.IO.Path.GetDirectoryName(StoragePath));
+
+        /// <summary>Gets the root of the project's folders relative to the project file's folder: that folder itself.</summary>
+        public string ProjectRelativeRootDirectoryName => string.Empty;
+
+        /// <summary>Gets the source file the project is stored in, or null.</summary>
+        public SourceFileBase ProjectSourceFile => Owner as SourceFileBase;
+
         /// <summary>Gets whether the project was never saved.</summary>
         public bool IsNewAndUnsaved => string.IsNullOrEmpty(StoragePath);
 

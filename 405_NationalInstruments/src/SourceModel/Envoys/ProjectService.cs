@@ -9,7 +9,11 @@ namespace NationalInstruments.SourceModel.Envoys
     /// Implementation of the <see cref="IProjectService" /> interface that will handle resilence to
     /// the IProjectService aspects of the IProjectServiceFactory.
     /// </summary>
-    public class ProjectService : IProjectService
+    /// <remarks>
+    /// A project service is an envoy service: its factory is exported as an envoy service factory (the generated
+    /// composition cache of this assembly exports them so) and the envoy binds it with its other services.
+    /// </remarks>
+    public class ProjectService : EnvoyService, IProjectService
     {
         /// <summary>
         /// Helper routine for use with <see cref="IProjectServiceFactory.BindToEnvoy"/> or <see cref="IProjectService.VerifyBinding"/>
@@ -40,47 +44,22 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>
         /// The envoy that is associated with this ProjectService.
         /// </summary>
-        public Envoy AssociatedItem { get; private set; }
+        public Envoy AssociatedItem => AssociatedEnvoy;
 
         /// <summary>
         /// Called when a project service is instantiated and the <see cref="Envoy"/>
         /// as passed as the <paramref name="associatedItem"/>.
         /// </summary>
         /// <param name="associatedItem">The <see cref="Envoy"/> the service was created for.</param>
-        public virtual void Attach(Envoy associatedItem)
+        public override void Attach(Envoy associatedItem)
         {
             // Set before any other callback, and subclasses that override this must call it.
-            AssociatedItem = associatedItem;
-        }
-
-        /// <summary>
-        /// Called when a request has been made to detach the project service from the owning Envoy.
-        /// </summary>
-        public virtual void Detaching()
-        { }
-
-        /// <summary>
-        /// Called when an envoy is released and the service should release the links of the envoy and any 
-        /// references the service is holding true.
-        /// </summary>
-        public virtual void Detach()
-        {
-            // AssociatedItem is null after this, so members that use it must not be called
-            // afterwards.
-            AssociatedItem = null;
-        }
-
-        /// <summary>
-        /// Called when a project is going to be persisted within the container.
-        /// </summary>
-        public virtual Task OnProjectSaveAsync()
-        {
-            return AsyncHelpers.CompletedTask;
+            base.Attach(associatedItem);
         }
 
         /// <summary>
         /// Called with sufficient notification that the Project Services should release
-        /// any resource handles held and become disposable via <see cref="Detach"/> if possible.
+        /// any resource handles held and become disposable via <see cref="EnvoyService.Detach"/> if possible.
         /// </summary>
         public virtual void OnProjectClose()
         { }

@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// Creates a <see cref="IProjectService"/>
     /// </summary>
     [Foundation.Preserve(AllMembers = true)]
-    public abstract class ProjectServiceFactory : IProjectServiceFactory
+    public abstract class ProjectServiceFactory : IProjectServiceFactory, IEnvoyServiceFactory
     {
         /// <summary>
         /// Returns a <see cref="IProjectService"/> creating it if necessary.
@@ -46,6 +46,19 @@ namespace NationalInstruments.SourceModel.Envoys
                 return CreateService();
             }
             return null;
+        }
+
+        /// <inheritdoc />
+        EnvoyService IEnvoyServiceFactory.BindToEnvoy(Envoy envoy)
+        {
+            // Project services are envoy services; a factory whose service is not one binds nothing.
+            return BindToEnvoy(envoy) as EnvoyService;
+        }
+
+        /// <inheritdoc />
+        IEnvoyServiceFactory IEnvoyServiceFactory.Clone()
+        {
+            return Clone() as IEnvoyServiceFactory;
         }
 
         /// <summary>

@@ -153,6 +153,10 @@ namespace NationalInstruments.SourceModel.Envoys
                         new SourceFileParser(_envoy.Host, stream, StoragePath, false).ParseSourceFile(file, out featureSet);
                     }
                     _envoy.SetReferencedFile(file);
+                    foreach (var element in file.GetDescendantsBreadthFirst().ToList())
+                    {
+                        element.OnSourceFileBackgroundLoadComplete();
+                    }
                     return Task.FromResult<ILockedSourceFile>(new EnvoyLockedSourceFile(_envoy));
                 }
                 catch (Exception e) when (e.ShouldExceptionBeCaught())

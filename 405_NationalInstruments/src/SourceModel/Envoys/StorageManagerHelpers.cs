@@ -8,6 +8,47 @@ namespace NationalInstruments.SourceModel.Envoys
     /// </summary>
     public static class StorageManagerHelpers
     {
+        /// <summary>
+        /// Deletes a file of a storage; a file on the local disk goes to the recycle bin when asked (on Windows).
+        /// </summary>
+        /// <param name="storageManager">The storage.</param>
+        /// <param name="path">The file.</param>
+        /// <param name="recycleOption">Whether the file goes to the recycle bin.</param>
+        public static void DeleteFile(this IStorageManager storageManager, string path, RecycleOption recycleOption)
+        {
+            if (recycleOption == RecycleOption.SendToRecycleBin && Environment.OSVersion.Platform == PlatformID.Win32NT
+                && storageManager.BackingStorageManagerOrSelf is FileStorageManager && System.IO.File.Exists(path))
+            {
+                SendToRecycleBin(path);
+                return;
+            }
+            storageManager.DeleteFile(path);
+        }
+
+        /// <summary>
+        /// Resolves a linked file's location: its path relative to <paramref name="baseDirectory"/> when the file is
+        /// found there (it moved with the project), else its full path.
+        /// </summary>
+        /// <param name="storageManager">The storage.</param>
+        /// <param name="fullStoragePath">The full path stored for the file.</param>
+        /// <param name="relativeStoragePath">The relative path stored for the file.</param>
+        /// <param name="baseDirectory">The directory the relative path is relative to.</param>
+        /// <returns>The location.</returns>
+        public static string ResolveLocation(this IStorageManager storageManager, string fullStoragePath, string relativeStoragePath, string baseDirectory)
+        {
+            if (string.IsNullOrEmpty(relativeStoragePath) || string.IsNullOrEmpty(baseDirectory))
+            {
+                return fullStoragePath;
+            }
+            var relativeLocation = storageManager.GetAbsolutePath(relativeStoragePath, baseDirectory);
+            return storageManager.FileExists(relativeLocation) || !storageManager.FileExists(fullStoragePath) ? relativeLocation : fullStoragePath;
+        }
+
+        private static void SendToRecycleBin(string path)
+        {
+            Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(path, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
+        }
+
         private const string SchemeSeparator = ":";
 
         /// <summary>

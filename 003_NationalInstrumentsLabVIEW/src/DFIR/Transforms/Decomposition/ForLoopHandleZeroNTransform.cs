@@ -113,8 +113,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                                     zeroNCaseStructure.Selector);
 
                 // Wire the LoopMax to gate
-                var loopMaxTerminal = forLoop.LoopMax.GetOuterTerminal(0)
-                                             .GetImmediateSourceTerminal();
+                var loopMaxTerminal = Terminal.GetImmediateSourceTerminal(forLoop.LoopMax.GetOuterTerminal(0));
                 var selectorTerminal = zeroNCaseStructure.Selector.GetOuterTerminal(0);
                 // The LoopMax source also feeds the selector, so the gate and the loop see the
                 // same count.
@@ -132,7 +131,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                     if (forLoopTerminal.IsConnected)
                     {
                         var zeroNTunnel = zeroNCaseStructure.CreateTunnel(forLoopTerminal.Direction,
-                                                                          TunnelIndexingMode.Disabled,
+                                                                          TunnelIndexingMode.NonIndexing,
                                                                           forLoopTerminal.DataType,
                                                                           forLoopTerminal.DataType);
                         MarkNodesAsModified(zeroNTunnel);
@@ -178,7 +177,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                 {
                     var tunnel = borderNode as Tunnel;
                     var rightShiftRegister = borderNode as RightShiftRegister;
-                    if (tunnel != null && tunnel.IsOutput() 
+                    if (tunnel != null && BorderNode.IsOutput(tunnel) 
                         && tunnel.GetOuterTerminal(0).IsConnected)
                     {
                         var dataType = tunnel.GetOuterTerminal(0).DataType;
@@ -194,7 +193,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                         // A shift register output in the zero case passes through the value that
                         // initializes its left shift register.
                         var leftShiftRegisterInitializationTerminal = 
-                            rightShiftRegister.AssociatedLeftShiftRegister.GetOuterTerminal(0).GetImmediateSourceTerminal();
+                            Terminal.GetImmediateSourceTerminal(rightShiftRegister.AssociatedLeftShiftRegister.GetOuterTerminal(0));
                         if (leftShiftRegisterInitializationTerminal != null)
                         {
                             // Assumes the initializer source is a tunnel; if it is another node

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.LabVIEW.DFIR.Primitives.ArrayFamily;
 using NationalInstruments.SourceModel.Modeling;
 namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
 {
@@ -33,13 +32,13 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
         private Terminal CalculateActualN(ForLoop forLoop)
         {
             // Null when LoopMax is unwired; the first array size then becomes N.
-            var actualNTerminal = forLoop.LoopMax.GetOuterTerminal(0).GetImmediateSourceTerminal();
+            var actualNTerminal = Terminal.GetImmediateSourceTerminal(forLoop.LoopMax.GetOuterTerminal(0));
 
             foreach (var tunnel in forLoop.Tunnels)
             {
-                if (tunnel.IsInput() && tunnel.IsAutoIndexed)
+                if (BorderNode.IsInput(tunnel) && tunnel.IsAutoIndexed)
                 {
-                    var sourceTerminal = tunnel.GetOuterTerminal(0).GetImmediateSourceTerminal();
+                    var sourceTerminal = Terminal.GetImmediateSourceTerminal(tunnel.GetOuterTerminal(0));
                     // One size node is added per auto-indexed input tunnel.
                     var sizePrimitive = ArraySizePrimitive.Create(forLoop.ParentDiagram);
                     sourceTerminal.WireTo(sizePrimitive.ArrayTerminal);

@@ -128,7 +128,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                     var connection = terminal.ConnectedTerminal;
                     if (connection != null)
                     {
-                        Tunnel tunnel = structure.CreateTunnel(terminal.Direction, TunnelIndexingMode.NotIndexing, terminal.DataType, terminal.DataType);
+                        Tunnel tunnel = structure.CreateTunnel(terminal.Direction, TunnelIndexingMode.NonIndexing, terminal.DataType, terminal.DataType);
                         // The tunnel's outer terminal takes over the external connection that the
                         // plugin terminal had.
                         connection.ConnectTo(tunnel.GetOuterTerminal(0));

@@ -36,7 +36,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
             // Array terminals become auto-indexing tunnels so the loop iterates over the elements;
             // a scalar passes into every iteration unchanged.
             bool isIndexable = outsideType.IsArray;
-            TunnelIndexingMode tunnelMode = isIndexable ? TunnelIndexingMode.IndexOrReplace : TunnelIndexingMode.NotIndexing;
+            TunnelIndexingMode tunnelMode = isIndexable ? TunnelIndexingMode.Indexing : TunnelIndexingMode.NonIndexing;
             IDataType insideType = isIndexable ? DecrementArrayDimension(outsideType) : outsideType;
             Tunnel result = forloop.CreateTunnel(directionOfTunnel, tunnelMode, outsideType, insideType);
             return result;

@@ -125,7 +125,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                             // Tunnels are created on the structure, so the mapping below must be
                             // in place before the recursive call, which reads it from the inner
                             // diagrams.
-                            Tunnel interruptTunnel = structureNode.CreateTunnel(Direction.Input, TunnelIndexingMode.NoIndexing, BuiltinDataType.Int32, BuiltinDataType.Int32);
+                            Tunnel interruptTunnel = structureNode.CreateTunnel(Direction.Input, TunnelIndexingMode.NonIndexing, BuiltinDataType.Int32, BuiltinDataType.Int32);
                             interruptTunnel.SetAttribute<bool>(ModifiedNodesAttributeToken, true);
                             Terminal interruptParameterTerminal = GetInterruptParameterTerminal(diagram);
                             interruptParameterTerminal.SetAttribute<bool>(ModifiedNodesAttributeToken, true);
@@ -159,7 +159,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                             // A structure that is not interruptible still passes the outer
                             // interrupt value through unchanged, so interruptible loops nested
                             // deeper can read it.
-                            Tunnel interruptTunnel = structureNode.CreateTunnel(Direction.Input, TunnelIndexingMode.NoIndexing, BuiltinDataType.Int32, BuiltinDataType.Int32);
+                            Tunnel interruptTunnel = structureNode.CreateTunnel(Direction.Input, TunnelIndexingMode.NonIndexing, BuiltinDataType.Int32, BuiltinDataType.Int32);
                             interruptTunnel.SetAttribute<bool>(ModifiedNodesAttributeToken, true);
                             Terminal interruptParameterTerminal = GetInterruptParameterTerminal(diagram);
                             if (interruptParameterTerminal.ParentNode is Wire)

@@ -5,7 +5,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Optimization
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
-    using Compiler.Interfaces;
+    using NationalInstruments.LabVIEW.Compiler.Interfaces;
 
     /// <summary>
     /// Inlining.
@@ -46,10 +46,10 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Optimization
                 config = DataItemConnectorPaneConfiguration.Input;
             }
 
-            // An item set to Any matches either direction; otherwise its configuration must match
+            // An item set to InputOutput matches either direction; otherwise its configuration must match
             // the terminal's direction. Find returns null when nothing matches, and that null is
             // what Inline then looks up in the copy mapping.
-            return subVI.DataItems.Find(di => di.ConnectorPaneIndex == index && (di.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.Any || di.ConnectorPaneConfiguration == config));
+            return ListHelper.Find(subVI.DataItems, di => di.ConnectorPaneIndex == index && (di.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.InputOutput || di.ConnectorPaneConfiguration == config));
         }
 
         /// <summary>

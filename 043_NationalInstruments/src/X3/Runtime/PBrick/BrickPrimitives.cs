@@ -19,7 +19,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The timer is returned as an out Int32 alongside the wait time. The out value must be
         /// assigned before returning, hence the zero.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opTIMER_WAIT)]
+        [PBrickOpCodeId(PBrickOpCode.opTIMERWAIT)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "timeToWait", Justification = "TODO")]
         public static void PBrickTimerWait(Int32 timeToWait, out Int32 timer)
@@ -32,7 +32,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes the timer value produced by PBrickTimerWait.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opTIMER_READY)]
+        [PBrickOpCodeId(PBrickOpCode.opTIMERREADY)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "timer", Justification = "TODO")]
         public static void PBrickTimerReady(Int32 timer)
         {
@@ -41,7 +41,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The time is returned through a single out Int32.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opTIMER_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opTIMERREAD)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickTimerRead(out Int32 time)
         {
@@ -51,7 +51,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The microsecond read shares the Int32 out shape with PBrickTimerRead.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opTIMER_READ_US)]
+        [PBrickOpCodeId(PBrickOpCode.opTimerReadMicroseconds)]
         public static void PBrickTimerMicroseconds(out Int32 time)
         {
             time = 0;
@@ -67,7 +67,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "Mode", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opINPUTREAD)]
         public static void PBrickInputRead(Byte layer, Byte port, Byte type, Byte Mode, out Byte pct)
         {
             pct = 0;
@@ -83,7 +83,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "Mode", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READ_SI)]
+        [PBrickOpCodeId(PBrickOpCode.opINPUTREADSI)]
         public static void PBrickInputReadSI(Byte layer, Byte port, Byte type, Byte Mode, out Single value)
         {
             value = 0;
@@ -96,7 +96,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "CMD", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE)]
+        [PBrickOpCodeId(PBrickOpCode.opINPUTDEVICE)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "CMD", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
@@ -110,7 +110,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Byte type caps the expressible count at 255.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opINPUTWRITE)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "length", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "data", Justification = "TODO")]
@@ -126,7 +126,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "length", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "data", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opINPUTWRITE)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         public static void PBrickInputWriteOneByte(Byte layer, Byte port, Byte length, Byte data)
         {
@@ -136,7 +136,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// READY_PCT, READY_RAW and READY_SI share one parameter layout and differ in the result
         /// type.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READY_PCT)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceReadyPct)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickInputReadyPct(SByte layer, SByte port, SByte type, SByte Mode, SByte ValueCount, out Int32 Value)
         {
@@ -146,7 +146,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The raw form returns an Int32, like the pct form.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READY_RAW)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceReadyRaw)]
         public static void PBrickInputReadyRaw(SByte layer, SByte port, SByte type, SByte Mode, SByte ValueCount, out Int32 Value)
         {
             Value = 0;
@@ -155,14 +155,14 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The single-value SI form, returning a Single.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READY_SI)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceReadySI)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickInputReadySI(SByte layer, SByte port, SByte type, SByte Mode, SByte ValueCount, out Single Value)
         {
             Value = 0;
         }
 
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READY_SI)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceReadySI)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickInputReadySI2(SByte layer, SByte port, SByte type, SByte Mode, SByte ValueCount, out Single Value1, out Single Value2)
         {
@@ -174,7 +174,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         }
 
 
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READY_SI)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceReadySI)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickInputReadySI3(SByte layer, SByte port, SByte type, SByte Mode, SByte ValueCount, out Single Value1, out Single Value2, out Single Value3)
         {
@@ -185,7 +185,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
             Value3 = 0;
         }
 
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READY_SI)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceReadySI)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickInputReadySI4(SByte layer, SByte port, SByte type, SByte Mode, SByte ValueCount, out Single Value1, out Single Value2, out Single Value3, out Single Value4)
         {
@@ -199,7 +199,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
 
 
 
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READY_SI)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceReadySI)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickInputReadySI8(SByte layer, SByte port, SByte type, SByte Mode, SByte ValueCount, out Single Value1, out Single Value2, out Single Value3, out Single Value4, out Single Value5, out Single Value6, out Single Value7, out Single Value8)
         {
@@ -218,7 +218,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Waits on a layer and port given as SBytes.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_READY)]
+        [PBrickOpCodeId(PBrickOpCode.opINPUTREADY)]
         public static void PBrickInputReadyWait(SByte layer, SByte port)
         {
         }
@@ -228,7 +228,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The calibration opcodes all start with type and mode Bytes, then add Int32 bounds as
         /// needed.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_CAL_DEFAULT)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceCalDefault)]
         public static void PBrickInputCalibrateDefault(Byte type, Byte mode)
         {
         }
@@ -236,7 +236,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Both bounds are passed as Int32.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_CAL_MINMAX)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceCalMinMax)]
         public static void PBrickInputCalibrateMinMax(Byte type, Byte mode, Int32 min, Int32 max)
         {
         }
@@ -244,7 +244,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Only the minimum is given.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_CAL_MIN)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceCalMin)]
         public static void PBrickInputCalibrateMin(Byte type, Byte mode, Int32 min)
         {
         }
@@ -252,7 +252,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Only the maximum is given.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_CAL_MAX)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceCalMax)]
         public static void PBrickInputCalibrateMax(Byte type, Byte mode, Int32 max)
         {
         }
@@ -261,7 +261,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// I2C setup sends writeLength bytes and returns readLength bytes as an out array. Both
         /// lengths are Bytes, so at most 255 each.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_SETUP)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceSetup)]
         public static void PBrickInputSetupI2C(Byte layer, Byte port, Byte repeat, Byte time, Byte writeLength, [In()] Byte[] writeData, Byte readLength, out Byte[] readData)
         {
             readData = null;
@@ -271,7 +271,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes no parameters; the clear applies to every device.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_CLR_ALL)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceClrAll)]
         public static void PBrickInputClearAll()
         {
         }
@@ -280,7 +280,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The change counter is returned as a Single.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_GET_CHANGES)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceGetChanges)]
         public static void PBrickInputGetChanges(Byte layer, Byte port, out Single value)
         {
             value = 0;
@@ -290,7 +290,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes the same layer and port pair as the change read.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_CLR_CHANGES)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceClrChanges)]
         public static void PBrickInputClearChanges(Byte layer, Byte port)
         {
         }
@@ -299,7 +299,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The length SByte bounds the returned name. The placeholder returns an empty string.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_GET_NAME)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceGetName)]
         public static void PBrickInputGetSensorName(SByte layer, SByte port, SByte length, out String name)
         {
             name = String.Empty;
@@ -308,7 +308,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Same layout as the name read, returning a symbol.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_GET_SYMBOL)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceGetSymbol)]
         public static void PBrickInputGetSymbol(SByte layer, SByte port, SByte length, out String symbol)
         {
             symbol = String.Empty;
@@ -317,7 +317,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The mode is given as an SByte before the length.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_GET_MODENAME)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceGetModeName)]
         public static void PBrickInputGetModeName(Byte layer, Byte port, SByte mode, SByte length, out String name)
         {
             name = String.Empty;
@@ -326,7 +326,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Returns two SBytes, the total digit count and the decimal digit count.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_DEVICE_GET_FIGURES)]
+        [PBrickOpCodeId(PBrickOpCode.opInputDeviceGetFigures)]
         public static void PBrickInputGetDeviceFigures(Byte layer, Byte port, out SByte totalDigits, out SByte decimalDigits)
         {
             totalDigits = 0;
@@ -338,7 +338,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Sampling takes parallel arrays of devices, types, modes and data sets, all marked In.
         /// The values come back as an out Single array, which is null in the placeholder.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opINPUT_SAMPLE)]
+        [PBrickOpCodeId(PBrickOpCode.opInputSample)]
         public static void PBrickInputSample(Int32 time, Int16 numberOfSamples, [In()] Int16[] init, [In()] SByte[] devices, [In()] SByte[] types, [In()] SByte[] modes, [In()] SByte[] dataSets, out Single[] values)
         {
             values = null;
@@ -349,7 +349,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "value", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opUIWRITE)]
         public static void PBrickUIWrite(Byte code, String value)
         {
         }
@@ -358,7 +358,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// This shares UI_WRITE with PBrickUIWrite. It writes a Single instead of a String, while
         /// the code byte stays the first parameter in both.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opUIWRITE)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "value", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "TODO")]
         public static void PBrickUIWriteF(Byte code, Single value)
@@ -368,7 +368,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes no parameters.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_FLUSH)]
+        [PBrickOpCodeId(PBrickOpCode.opUIFLUSH)]
         public static void PBrickUIFlush()
         {
         }
@@ -379,7 +379,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The parameter list, led by the code byte, is what tells them apart.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "UILF", Justification = "TODO")]
         public static void PBrickUIDrawClean(Byte code)
         {
@@ -389,7 +389,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Same UI_DRAW opcode as DrawClean, with the same single code parameter.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         public static void PBrickUIDrawUpdate(Byte code)
         {
         }
@@ -405,7 +405,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "x", Justification = "No")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "No")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "Color", Justification = "No")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         public static void PBrickUIDrawPixel(Byte code, Byte color, UInt16 x, UInt16 y)
         {
         }
@@ -414,7 +414,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Text drawing follows the pixel layout of code, color, x and y, with the text appended
         /// last.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "text", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "x", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "y", Justification = "TODO")]
@@ -430,7 +430,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The rectangle is given by a start corner plus width and height as UInt16. It is not
         /// given by two corners.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "x", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "y", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "TODO")]
@@ -447,7 +447,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The line is given by two end points. Unlike DrawRect, the last two values are
         /// coordinates, not extents.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "x", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "y", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "color", Justification = "TODO")]
@@ -463,7 +463,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The circle takes a centre point named xStart and yStart, plus a UInt16 radius.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "x", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "y", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "TODO")]
@@ -481,7 +481,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// position. The picture handle is UInt32, although PBrickLoadPicture returns its handle as
         /// Int16.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "x", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "y", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd7", Justification = "TODO")]
@@ -497,7 +497,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// This uses its own DRAW_BMPFILE opcode rather than UI_DRAW. For that reason it has no
         /// leading code byte, only color, position and file name.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opDRAW_BMPFILE)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDrawBmpFile)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1702:CompoundWordsShouldBeCasedCorrectly", MessageId = "filename", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "filename", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "color", Justification = "TODO")]
@@ -511,7 +511,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// This is the same layout as DrawText, except that text is passed as an Int32 rather than
         /// a String.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "y", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "y", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "TODO")]
@@ -528,7 +528,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// figures and decimals are Bytes that follow the Single value, matching the layout of
         /// PBrickWriteNumber and PBrickValueToString.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDRAW)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "color", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "y", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "x", Justification = "TODO")]
@@ -548,7 +548,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "code", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opUIREAD)]
         public static void PBrickUIReadButton(Byte code, out Byte pressed)
         {
             // The pressed state defaults to zero in the placeholder.
@@ -558,7 +558,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes a button Byte and returns its state as a Byte.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_BUTTON_PRESSED)]
+        [PBrickOpCodeId(PBrickOpCode.opUIButtonPressed)]
         public static void PBrickUIButton(Byte button, out Byte state)
         {
             state = 0;
@@ -567,7 +567,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The bumped state comes from a separate opcode with the same signature as PBrickUIButton.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_BUTTON_GET_BUMPED)]
+        [PBrickOpCodeId(PBrickOpCode.opUIButtonGetBumped)]
         public static void PBrickUIButtonBumped(Byte button, out Byte state)
         {
             state = 0;
@@ -576,7 +576,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// A single Byte pattern.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_LED)]
+        [PBrickOpCodeId(PBrickOpCode.opUIWriteLed)]
         public static void PBrickUILed(Byte pattern)
         {
         }
@@ -585,7 +585,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes a Boolean rather than a numeric code.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW_TOPLINE)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDrawTopLine)]
         public static void PBrickUITopLine(Boolean enabled)
         {
         }
@@ -594,7 +594,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The font type is an SByte.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW_SELECT_FONT)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDrawSelectFont)]
         public static void PBrickUISelectFont(SByte type)
         {
         }
@@ -603,7 +603,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The level is an SByte.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_DRAW_RESTORE)]
+        [PBrickOpCodeId(PBrickOpCode.opUIDrawRestore)]
         public static void PBrickUIRestore(SByte levelNumber)
         {
         }
@@ -612,7 +612,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes no parameters.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opUI_WRITE_INIT_RUN)]
+        [PBrickOpCodeId(PBrickOpCode.opUIWriteInitRun)]
         public static void PBrickUIInitRun()
         {
         }
@@ -622,7 +622,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The time parameter is a by-value SByte marked Out, not a C# out parameter. Nothing the
         /// method does can reach the caller through it.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opKEEP_ALIVE)]
+        [PBrickOpCodeId(PBrickOpCode.opKeepAlive)]
         public static void PBrickKeepAlive([Out()] SByte time)
         {
         }
@@ -631,7 +631,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Same pattern as PBrickKeepAlive: minutes is passed by value and only marked Out.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opPBRICK_GET_SLEEP_MINUTES)]
+        [PBrickOpCodeId(PBrickOpCode.opInfoGetMinutes)]
         public static void PBrickGetSleepMinutes([Out()] SByte minutes)
         {
         }
@@ -640,7 +640,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The setter takes minutes by value as a normal input, unlike the getter.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opPBRICK_SET_SLEEP_MINUTES)]
+        [PBrickOpCodeId(PBrickOpCode.opInfoSetMinutes)]
         public static void PBrickSetSleepMinutes(SByte minutes)
         {
         }
@@ -649,7 +649,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Output commands address motors by layer plus the nos Byte. Power is an SByte, so it is
         /// signed.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_POWER)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTPOWER)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "power", Justification = "TODO")]
@@ -661,7 +661,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Same layout as power, with a signed speed.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_SPEED)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTSPEED)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "speed", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
@@ -676,7 +676,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_START)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTSTART)]
         public static void PBrickOutputStart(Byte layer, Byte nos)
         {
         }
@@ -686,7 +686,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_STOP)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTSTOP)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "brake", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         public static void PBrickOutputStop(Byte layer, Byte nos, Boolean brake)
@@ -702,7 +702,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "step2", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "step3", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_STEP_POWER)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTSTEPPOWER)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "brake", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
@@ -721,7 +721,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "step2", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "step3", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_STEP_SPEED)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTSTEPSPEED)]
         public static void PBrickOutputStepSpeed(Byte layer, Byte nos, SByte speed, UInt32 step1, UInt32 step2, UInt32 step3, Byte brake)
         {
         }
@@ -736,7 +736,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "steps", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "turn", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_STEP_SYNC)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTSTEPSYNC)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         public static void PBrickOutputStepSync(Byte layer, Byte nos, SByte speed, Int16 turn, Int32 steps, Byte brake)
         {
@@ -751,7 +751,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "speed", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "time", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "turn", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_TIME_SYNC)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTTIMESYNC)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         public static void PBrickOutputTimeSync(Byte layer, Byte nos, SByte speed, Int16 turn, Int32 time, Byte brake)
         {
@@ -760,7 +760,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Three UInt32 time phases, mirroring StepPower.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_TIME_POWER)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTTIMEPOWER)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "power", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "brake", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
@@ -776,7 +776,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The speed counterpart of TimePower.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_TIME_SPEED)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTTIMESPEED)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "time3", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "brake", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
@@ -793,7 +793,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Returns a signed speed and an unsigned pulse count; both are assigned for definite
         /// assignment.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTREAD)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
@@ -807,7 +807,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The first parameter is named later, and it sits where layer sits in the other output
         /// calls.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_READY)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTREADY)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "later", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
@@ -820,7 +820,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "nos", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_TEST)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTTEST)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "nos", Justification = "TODO")]
         public static void PBrickOutputTest(Byte layer, Byte nos, out Byte busy)
@@ -835,7 +835,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "tacho", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_GET_COUNT)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTGETCOUNT)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickOutputGetCount(Byte layer, Byte port, out Int32 tachoCount)
         {
@@ -845,7 +845,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Clears the count on the same layer and port pair.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_CLR_COUNT)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTCLRCOUNT)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
         public static void PBrickOutputClearCount(Byte layer, Byte port)
@@ -859,7 +859,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "polarity", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "layer", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opOUTPUT_POLARITY)]
+        [PBrickOpCodeId(PBrickOpCode.opOUTPUTPOLARITY)]
         public static void PBrickOutputPolarity(SByte layer, SByte port, SByte polarity)
         {
         }
@@ -868,7 +868,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Port conversion declares its results as by-value parameters marked Out. Because they are
         /// not C# out parameters, the body needs no assignments.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opPORT_CONVERT_OUTPUT)]
+        [PBrickOpCodeId(PBrickOpCode.opPortConverOutput)]
         public static void PBrickPortConvertMotor(Int32 port, [Out()] SByte layer, [Out()] SByte bitfield, [Out()] Boolean inverted)
         {
         }
@@ -877,7 +877,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The input variant of port conversion returns layer and port as by-value parameters
         /// marked Out.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opPORT_CONVERT_INPUT)]
+        [PBrickOpCodeId(PBrickOpCode.opPortConverInput)]
         public static void PBrickPortConvertInput(Int32 port, [Out()] SByte layer, [Out()] SByte portOut)
         {
         }
@@ -885,7 +885,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The note is passed as an In String, and the frequency comes back as an Int16.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opNOTE_TO_FREQ)]
+        [PBrickOpCodeId(PBrickOpCode.opNoteToFrequency)]
         public static void PBrickNoteToFrequency([In()] String note, out Int16 frequency)
         {
             frequency = 0;
@@ -894,7 +894,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Volume is a Byte. Frequency and duration_ms are UInt16, so duration tops out at 65535.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSOUND_TONE)]
+        [PBrickOpCodeId(PBrickOpCode.opSoundTone)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "ms", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "volume", Justification = "TODO")]
@@ -908,7 +908,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Volume comes first, then the file name.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSOUND_PLAY)]
+        [PBrickOpCodeId(PBrickOpCode.opSoundPlayFile)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1702:CompoundWordsShouldBeCasedCorrectly", MessageId = "filename", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "filename", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "volume", Justification = "TODO")]
@@ -920,7 +920,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Takes only a cmd Byte.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSOUND)]
+        [PBrickOpCodeId(PBrickOpCode.opSOUND)]
         public static void PBrickSoundBreak(Byte cmd)
         {
         }
@@ -928,7 +928,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes no parameters.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSOUND_READY)]
+        [PBrickOpCodeId(PBrickOpCode.opSOUNDREADY)]
         public static void PBrickSoundReady()
         {
         }
@@ -936,7 +936,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Busy is reported as a Byte.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSOUND_TEST)]
+        [PBrickOpCodeId(PBrickOpCode.opSOUNDTEST)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickSoundTest(out Byte busy)
         {
@@ -946,7 +946,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Same layout as PBrickSoundFile.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSOUND_REPEAT)]
+        [PBrickOpCodeId(PBrickOpCode.opSoundRepeat)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "volume", Justification = "TODO")]
         public static void PBrickSoundRepeat(Byte volume, String fileName)
         {
@@ -956,7 +956,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The handle is an Int16.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "name", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_LOAD_SOUND)]
+        [PBrickOpCodeId(PBrickOpCode.opFileLoadSound)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickLoadSound(String name, out Int16 handle)
@@ -967,7 +967,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The handle is an Int16, while PBrickUIDrawPicture takes its handle as UInt32.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_LOAD_IMAGE)]
+        [PBrickOpCodeId(PBrickOpCode.opFileLoadImage)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd10", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "name", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
@@ -979,7 +979,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The handle is passed by value.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_CLOSE)]
+        [PBrickOpCodeId(PBrickOpCode.opFileClose)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
         public static void PBrickCloseFile(Int16 handle)
@@ -991,7 +991,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Returns both the handle and an Int32 size.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "size", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_OPEN_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opFileOpenRead)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "name", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
         public static void PBrickOpenForRead(String name, out Int16 handle, out Int32 size)
@@ -1005,7 +1005,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "name", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_OPEN_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opFileOpenWrite)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickOpenForWrite(String name, out Int16 handle)
         {
@@ -1017,7 +1017,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "text", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_WRITE_TEXT)]
+        [PBrickOpCodeId(PBrickOpCode.opFileWriteText)]
         public static void PBrickWriteText(Int16 handle, Byte delimiterCode, String text)
         {
             handle = 0;
@@ -1029,7 +1029,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "figures", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "decimals", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "number", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_WRITE_VALUE)]
+        [PBrickOpCodeId(PBrickOpCode.opFileWriteValue)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
         public static void PBrickWriteNumber(Int16 handle, Byte delimiterCode, Single number, Byte figures, Byte decimals)
         {
@@ -1040,7 +1040,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Length is a Byte, capping the read at 255.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_READ_TEXT)]
+        [PBrickOpCodeId(PBrickOpCode.opFileReadText)]
         public static void PBrickReadText(Int16 handle, Byte delimiterCode, Byte length, out String text)
         {
             text = String.Empty;
@@ -1049,7 +1049,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Returns a Single parsed with the given delimiter.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_READ_VALUE)]
+        [PBrickOpCodeId(PBrickOpCode.opFileReadValue)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickReadNumber(Int16 handle, Byte delimiterCode, out Single value)
         {
@@ -1059,7 +1059,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes only the file name.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_REMOVE)]
+        [PBrickOpCodeId(PBrickOpCode.opFileRemove)]
         public static void PBrickRemoveFile(String name)
         {
         }
@@ -1067,7 +1067,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The existence result is a Byte flag.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILENAME_EXIST)]
+        [PBrickOpCodeId(PBrickOpCode.opFileNameExist)]
         public static void PBrickFileNameExist(String name, out Byte flag)
         {
             flag = 0;
@@ -1119,7 +1119,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The sync time and ticks, sample interval and duration are Int32, with MS units implied
         /// by the names. The handle is returned as Int16.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_OPEN_LOG)]
+        [PBrickOpCodeId(PBrickOpCode.opFileOpenLog)]
         public static void PBrickOpenLog(String filename, Int32 synchedTime, Int32 syncedTick, Int32 nowTick, Int32 sampleIntervalMS, Int32 durationMS, String sensorData, out Int16 handleOut)
         {
             handleOut = 0;
@@ -1128,7 +1128,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Closing takes both the handle and the name.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_CLOSE_LOG)]
+        [PBrickOpCodeId(PBrickOpCode.opFileCloseLog)]
         public static void PBrickCloseLog(Int16 handle, String name)
         {
         }
@@ -1136,7 +1136,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Returns the time and tick pair that PBrickSetLogSyncTime accepts.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_GET_LOG_SYNC_TIME)]
+        [PBrickOpCodeId(PBrickOpCode.opFileGetLogSyncTime)]
         public static void PBrickGetLogSyncTime(out Int32 syncTime, out Int32 syncTick)
         {
             syncTime = 0;
@@ -1146,7 +1146,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes the same pair PBrickGetLogSyncTime returns.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_SET_LOG_SYNC_TIME)]
+        [PBrickOpCodeId(PBrickOpCode.opFileSetLogSyncTime)]
         public static void PBrickSetLogSyncTime(Int32 syncTime, Int32 syncTick)
         {
         }
@@ -1154,7 +1154,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Returns an Int16 handle, like the other open calls.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_OPEN_APPEND)]
+        [PBrickOpCodeId(PBrickOpCode.opFileOpenAppend)]
         public static void PBrickOpenAppend(String name, out Int16 handle)
         {
             handle = 0;
@@ -1163,7 +1163,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Also reports whether the handle is open for writing.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opFILE_GET_HANDLE)]
+        [PBrickOpCodeId(PBrickOpCode.opFileGetHandle)]
         public static void PBrickGetHandle(String name, out Int16 handle, out Boolean openForWrite)
         {
             handle = 0;
@@ -1175,7 +1175,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Element counts are UInt32, while handles are UInt16.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "elements", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAY)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickArray(Byte cmd, UInt32 elements, out UInt16 handle)
@@ -1190,7 +1190,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "value", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYWRITE)]
         public static void PBrickArrayWrite8(UInt16 handle, UInt32 index, SByte value)
         {
         }
@@ -1201,7 +1201,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "value", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYWRITE)]
         public static void PBrickArrayWrite16(UInt16 handle, UInt32 index, Int16 value)
         {
         }
@@ -1212,7 +1212,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "value", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYWRITE)]
         public static void PBrickArrayWrite32(UInt16 handle, UInt32 index, Int32 value)
         {
         }
@@ -1223,7 +1223,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "value", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYWRITE)]
         public static void PBrickArrayWriteF(UInt16 handle, UInt32 index, Single value)
         {
         }
@@ -1231,7 +1231,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// ARRAY_READ mirrors the write forms, returning the value through out.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYREAD)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
@@ -1243,7 +1243,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The 16-bit read.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYREAD)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
@@ -1257,7 +1257,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYREAD)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "No")]
         public static void PBrickArrayRead32(UInt16 handle, UInt32 index, out Int32 value)
         {
@@ -1267,7 +1267,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The Single read.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYREAD)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "No")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
@@ -1280,7 +1280,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The destination handle is returned through out.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "No")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_COPY)]
+        [PBrickOpCodeId(PBrickOpCode.opArrayCopy)]
         public static void PBrickArrayCopy(UInt16 source, out UInt16 dest)
         {
             dest = 0;
@@ -1290,7 +1290,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// values is a params array, so callers can list elements inline. The handle parameter is a
         /// Single array.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_INIT)]
+        [PBrickOpCodeId(PBrickOpCode.opArrayInitF)]
         public static void PBrickArrayInitF([In()] Single[] handle, Int32 index, Int32 numberOfElements, params Single[] values)
         {
         }
@@ -1299,7 +1299,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// STRINGS is shared by concatenation, value-to-string and string-to-value. The leading
         /// Byte, named cmd, cmd6 or cmd7, is what separates the operations.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSTRINGS)]
+        [PBrickOpCodeId(PBrickOpCode.opSTRING)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "first", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
@@ -1313,7 +1313,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// String indexing reuses the ARRAY_READ opcode. The string stands in for the handle, and a
         /// Byte is read at an Int32 index.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opARRAY_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opARRAYREAD)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "index", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "handle", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
@@ -1327,7 +1327,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd6", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "value", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSTRINGS)]
+        [PBrickOpCodeId(PBrickOpCode.opSTRING)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "decimals", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "figures", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
@@ -1339,7 +1339,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// This is the STRINGS opcode once more, converting text back to a Single.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSTRINGS)]
+        [PBrickOpCodeId(PBrickOpCode.opSTRING)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "cmd7", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "input", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
@@ -1351,7 +1351,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The size comes back as an Int16.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSTRINGS_GET_SIZE)]
+        [PBrickOpCodeId(PBrickOpCode.opStringGetSize)]
         public static void PBrickStringLength(String value, out Int16 size)
         {
             size = 0;
@@ -1605,7 +1605,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Bounds and result are UInt16, so no negative values.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opRANDOM)]
+        [PBrickOpCodeId(PBrickOpCode.opRANDOM)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "max", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "min", Justification = "TODO")]
@@ -1619,7 +1619,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// name.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMATH)]
+        [PBrickOpCodeId(PBrickOpCode.opMATH)]
         public static void PBrickMathUnary(Byte cmd, Single input, out Single output)
         {
             output = 0;
@@ -1629,7 +1629,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// This overloads PBrickMathUnary on the same MATH opcode with two Single inputs. Overload
         /// resolution picks by arity, and cmd selects the operation in both.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMATH)]
+        [PBrickOpCodeId(PBrickOpCode.opMATH)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO")]
         public static void PBrickMathUnary(Byte cmd, Single input1, Single input2, out Single output)
         {
@@ -1639,7 +1639,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Precision is a Byte.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMATH_TRUNC)]
+        [PBrickOpCodeId(PBrickOpCode.opMathTrunc)]
         public static void PBrickMathTrunc(Single value, Byte precision, out Single result)
         {
             result = 0;
@@ -1650,7 +1650,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "prgid", Justification = "TODO")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "prgid", Justification = "TODO")]
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opPROGRAM_STOP)]
+        [PBrickOpCodeId(PBrickOpCode.opPROGRAMSTOP)]
         public static void PBrickProgramStop(Int16 prgid)
         {
         }
@@ -1658,7 +1658,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Takes no parameters.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opSLEEP)]
+        [PBrickOpCodeId(PBrickOpCode.opSLEEP)]
         public static void PBrickSleep()
         {
         }
@@ -1667,7 +1667,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// COM_TEST has two overloads. This one takes a Byte in the name position;
         /// PBrickComTestDevice takes a String there.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opCOM_TEST)]
+        [PBrickOpCodeId(PBrickOpCode.opComTest)]
         public static void PBrickComTestSelf(Byte hardware, Byte nullName, out Byte busy)
         {
             busy = 0;
@@ -1676,7 +1676,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The String-name form of COM_TEST. Busy is returned as a Byte in both.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opCOM_TEST)]
+        [PBrickOpCodeId(PBrickOpCode.opComTest)]
         public static void PBrickComTestDevice(Byte hardware, String name, out Byte busy)
         {
             busy = 0;
@@ -1686,7 +1686,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// The mailbox is opened with an SByte id. The read, test and ready calls later refer to it
         /// by that same id.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_OPEN)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxOpen)]
         public static void PBrickMailboxOpen(SByte id, String name, SByte type, SByte fifoSize, SByte numValues)
         {
         }
@@ -1696,7 +1696,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// payloads. They share the leading brickName, hardwareEnum, mailboxName, type and
         /// numValues parameters; only the last parameter's type varies.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxWrite)]
         public static void PBrickMailboxWrite32(String brickName, SByte hardwareEnum, String mailboxName, SByte type, SByte numValues, Int32 value)
         {
         }
@@ -1706,7 +1706,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// varying in type. Reference-type outputs are assigned null or an empty string in the
         /// placeholders.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxRead)]
         public static void PBrickMailboxRead32(SByte id, Int16 length, SByte numValues, out Int32 value)
         {
             value = 0;
@@ -1715,7 +1715,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Boolean payload form of MAILBOX_WRITE.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxWrite)]
         public static void PBrickMailboxWriteBool(String brickName, SByte hardwareEnum, String mailboxName, SByte type, SByte numValues, Boolean value)
         {
         }
@@ -1723,7 +1723,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Boolean form of MAILBOX_READ; the placeholder returns false.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxRead)]
         public static void PBrickMailboxReadBool(SByte id, Int16 length, SByte numValues, out Boolean value)
         {
             value = false;
@@ -1732,7 +1732,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Single payload form of MAILBOX_WRITE.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxWrite)]
         public static void PBrickMailboxWriteF(String brickName, SByte hardwareEnum, String mailboxName, SByte type, SByte numValues, Single value)
         {
         }
@@ -1740,7 +1740,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Single form of MAILBOX_READ.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxRead)]
         public static void PBrickMailboxReadF(SByte id, Int16 length, SByte numValues, out Single value)
         {
             value = 0;
@@ -1749,7 +1749,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// String payload form of MAILBOX_WRITE.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxWrite)]
         public static void PBrickMailboxWriteString(String brickName, SByte hardwareEnum, String mailboxName, SByte type, SByte numValues, String value)
         {
         }
@@ -1757,7 +1757,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Byte array payload form of MAILBOX_WRITE.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxWrite)]
         public static void PBrickMailboxByteArray(String brickName, SByte hardwareEnum, String mailboxName, SByte type, SByte numValues, Byte[] value)
         {
         }
@@ -1765,7 +1765,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// String read; the placeholder returns an empty string rather than null.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxRead)]
         public static void PBrickMailboxReadString(SByte id, Int16 length, SByte numValues, out String value)
         {
             value = String.Empty;
@@ -1774,7 +1774,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Byte array read; the placeholder returns null.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxRead)]
         public static void PBrickMailboxReadByteArray(SByte id, Int16 length, SByte numValues, out Byte[] value)
         {
             value = null;
@@ -1783,7 +1783,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Single array read; the placeholder returns null.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_READ)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxRead)]
         public static void PBrickMailboxReadFArray(SByte id, Int16 length, SByte numValues, out Single[] value)
         {
             value = null;
@@ -1792,7 +1792,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Single array payload form of MAILBOX_WRITE, with the array marked In.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_WRITE)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxWrite)]
         public static void PBrickMailboxWriteFArray(String brickName, SByte hardwareEnum, String mailboxName, SByte type, SByte numValues, [In()] Single[] value)
         {
         }
@@ -1800,7 +1800,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The test reports through newMessage whether the mailbox has something to read.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_TEST)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxTest)]
         public static void PBrickMailboxTest(SByte id, out Boolean newMessage)
         {
             newMessage = false;
@@ -1809,7 +1809,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The ready call takes only the mailbox id.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opMAILBOX_READY)]
+        [PBrickOpCodeId(PBrickOpCode.opMailboxReady)]
         public static void PBrickMailboxReady(SByte id)
         {
         }
@@ -1817,7 +1817,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The hardware type is a Byte, and a Boolean turns it on or off.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opCOM_SET_ON_OFF)]
+        [PBrickOpCodeId(PBrickOpCode.opComSetOnOff)]
         public static void PBrickComSetOnOff(Byte hardwareType, Boolean active)
         {
         }
@@ -1825,7 +1825,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The connect flag is a Boolean, with the device addressed by name.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opCOM_SET_CONNECTION)]
+        [PBrickOpCodeId(PBrickOpCode.opComSetConnection)]
         public static void PBrickSetConnection(Byte hardwareType, String name, Boolean connect)
         {
         }
@@ -1833,7 +1833,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// Reads the on or off state that PBrickComSetOnOff sets.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opCOM_GET_ON_OFF)]
+        [PBrickOpCodeId(PBrickOpCode.OpComGetOnOff)]
         public static void PBrickGetConnection(Byte hardwareType, out Boolean active)
         {
             active = false;
@@ -1843,7 +1843,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// <summary>
         /// The item count is a Byte.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opCOM_GET_FAVOUR_ITEMS)]
+        [PBrickOpCodeId(PBrickOpCode.OpComFavorItems)]
         public static void PBrickComGetFavorItems(Byte hardwareType, out Byte itemCount)
         {
             itemCount = 0;
@@ -1853,7 +1853,7 @@ namespace NationalInstruments.X3.Runtime.PBrick
         /// Items are indexed by Byte. The paired, connected and device type values all come back as
         /// Bytes.
         /// </summary>
-        [PBrickOpCodeId(PBrickOpCode.PBRICK_opCOM_GET_FAVOUR_ITEM)]
+        [PBrickOpCodeId(PBrickOpCode.OpComFavorItem)]
         public static void PBrickComGetFavorItem(Byte hardwareType, Byte item, Byte length, out String name, out Byte paired, out Byte connected, out Byte deviceType)
         {
             name = String.Empty;

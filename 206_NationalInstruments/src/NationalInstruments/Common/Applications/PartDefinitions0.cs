@@ -195,48 +195,48 @@ namespace   NationalInstruments.Common.Applications
         }
         public static unsafe ComposablePartDefinition jd()
         {
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), @"PartType", 33557053), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acj, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vq);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), @"PartType", 33557053), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acj, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart0);
         }
         public static unsafe ComposablePartDefinition je()
         {
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b(@"PartType", 33557056), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.ack, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vr);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b(@"PartType", 33557056), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.ack, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart1);
         }
         public static unsafe ComposablePartDefinition jf()
         {
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b(@"PartType", 33557065), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acl, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vs);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b(@"PartType", 33557065), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acl, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart2);
         }
         public static unsafe ComposablePartDefinition jg()
         {
             // This is the only part shown with a NonShared policy. Under MEF semantics, each
             // import request receives a new instance. Switching it to Shared would make all
             // importers share the state of one instance.
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), @"PartType", 33557066), IntPtr.Zero, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vt);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.NonShared), @"PartType", 33557066), IntPtr.Zero, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart3);
         }
         public static unsafe ComposablePartDefinition jh()
         {
             // The RootContainer key appears here without any creation policy, so this part is
             // tagged for the root container but keeps the default sharing behavior.
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"RootContainer", @""), @"PartType", 33557072), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acm, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vu);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"RootContainer", @""), @"PartType", 33557072), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acm, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart4);
         }
         public static unsafe ComposablePartDefinition ji()
         {
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), @"PartType", 33557073), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acn, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vv);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), @"PartType", 33557073), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acn, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart5);
         }
         public static unsafe ComposablePartDefinition jj()
         {
             // This is a second fixed GUID export identifier. It must stay unique among the
             // identifiers in this catalog, or lookups by identifier would resolve ambiguously.
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"ExportIdentifier", @"{7B498882-3276-4C51-A84A-D835178F080B}"), @"PartType", 33557074), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.aco, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vw);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"ExportIdentifier", @"{7B498882-3276-4C51-A84A-D835178F080B}"), @"PartType", 33557074), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.aco, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart6);
         }
         public static unsafe ComposablePartDefinition jk()
         {
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), @"PartType", 33557075), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acp, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vx);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.c(@"Metadata", StandardDictionaryGeneratorStub.b(@"System.ComponentModel.Composition.CreationPolicy", System.ComponentModel.Composition.CreationPolicy.Shared), @"PartType", 33557075), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acp, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart7);
         }
         public static unsafe ComposablePartDefinition jl()
         {
             // This is the last entry in this block. PartType values increase through the methods
             // in this class, so new entries added here should keep that order.
-            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b(@"PartType", 33557076), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acq, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.vy);
+            return CachingStub0.CreatePartDefinition(StandardDictionaryGeneratorStub.b(@"PartType", 33557076), (nint)(delegate*<ComposablePartDefinition, IEnumerable<ImportDefinition>>)&ImportsDefinitions0.acq, (nint)(delegate*<ComposablePartDefinition, IEnumerable<ExportDefinition>>)&ExportsDefinitions0.GeneratedComposablePart8);
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Common.ExtensionMethods;
+//TMPUSING using NationalInstruments.Common.ExtensionMethods;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 {

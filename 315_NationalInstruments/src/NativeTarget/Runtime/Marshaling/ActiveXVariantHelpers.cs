@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
-using NationalInstruments.Common.ExtensionMethods;
+//TMPUSING using NationalInstruments.Common.ExtensionMethods;
 using NationalInstruments.DataTypes;
 
 using SolvaNia = NationalInstruments.DataTypes.SolvaNia;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using FlatBuffers;
+using Google.FlatBuffers;
 
 using NationalInstruments.DataValues;
 using NationalInstruments.PackedData;

@@ -3,7 +3,7 @@ using System.Linq;
 using NationalInstruments.DataValues;
 using NationalInstruments.PackedData;
 using System.Runtime.CompilerServices;
-using FlatBuffers;
+using Google.FlatBuffers;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 {

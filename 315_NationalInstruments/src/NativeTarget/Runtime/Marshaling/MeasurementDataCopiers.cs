@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using FlatBuffers;
+using Google.FlatBuffers;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.PackedData;
@@ -255,7 +255,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 				var packedY = YPacker.Pack(builder, alwaysPackAsTable, helper.YBuffer, null, null);
 				ErrorPacker.Pack(builder, alwaysPackAsTable, helper.ErrorBuffer, null, null);
 				var packedAttributes = AttributesPacker.Pack(builder, alwaysPackAsTable, helper.AttributesBuffer, null, null);
-				return new PackedDataOffset(PackedWaveformValue.CreatePackedWaveformValue(builder, new Offset<PackedTimestampValue>(packedT0.Value), dt, new Offset<PackedBlittable1DArrayValue>(packedY.Value), new Offset<PackedVariantValue>(packedAttributes.Value)).Value);
+				return new PackedDataOffset(PackedWaveformValue.CreatePackedWaveformValue(builder, new Offset<PackedTimeStampValue>(packedT0.Value), dt, new Offset<PackedBlittable1DArrayValue>(packedY.Value), new Offset<PackedVariantValue>(packedAttributes.Value)).Value);
 			}
 		}
 
@@ -986,12 +986,12 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 			return new PackedDataOffset(offset.Value);
 		}
 
-		private static unsafe Offset<PackedTimestampValue> PackTimestamp(FlatBufferBuilder builder, void* buffer)
+		private static unsafe Offset<PackedTimeStampValue> PackTimestamp(FlatBufferBuilder builder, void* buffer)
 		{
 			ulong fractionalSeconds;
 			long seconds;
 			ReadTimestampFields(buffer, out seconds, out fractionalSeconds);
-			return PackedTimestampValue.CreatePackedTimestampValue(builder, seconds, fractionalSeconds);
+			return PackedTimeStampValue.CreatePackedTimestampValue(builder, seconds, fractionalSeconds);
 		}
 
 		private unsafe static NativeDataPacker CreateAnalogWaveformPacker(NativeMarshal marshaler, NativeDataType waveformType)
@@ -1032,13 +1032,13 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 
 		private static unsafe void UnpackTimestamp(void* buffer, IUnpackingSource packedData)
 		{
-			var packedTimestamp = packedData.Value<PackedTimestampValue>().Value;
+			var packedTimestamp = packedData.Value<PackedTimeStampValue>().Value;
 			MarshalTimestampFields(buffer, packedTimestamp.Seconds, packedTimestamp.Fractions);
 		}
 
 		private static unsafe void UnpackTimestampFromCluster(void* buffer, PackedClusterValue packedCluster, int fieldIndex)
 		{
-			var packedTimestamp = packedCluster.GetClusterElement<PackedTimestampValue>(fieldIndex).Value;
+			var packedTimestamp = packedCluster.GetClusterElement<PackedTimeStampValue>(fieldIndex).Value;
 			MarshalTimestampFields(buffer, packedTimestamp.Seconds, packedTimestamp.Fractions);
 		}
 

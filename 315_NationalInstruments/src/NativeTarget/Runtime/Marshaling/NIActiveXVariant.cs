@@ -6,7 +6,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.NativeTarget.Runtime.Resources;
-using NationalInstruments.ObjectModel;
+//TMPUSING using NationalInstruments.ObjectModel;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using FlatBuffers;
+using Google.FlatBuffers;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;

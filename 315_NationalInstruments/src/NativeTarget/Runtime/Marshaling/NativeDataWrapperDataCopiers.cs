@@ -1,6 +1,6 @@
 using System;
 using NationalInstruments.DataValues;
-using NationalInstruments.Measurements;
+//TMPUSING using NationalInstruments.Measurements;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 {

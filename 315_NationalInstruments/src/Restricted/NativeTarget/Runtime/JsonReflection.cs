@@ -1,5 +1,5 @@
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Schemas;
+//TMPUSING using NationalInstruments.DataTypes.Schemas;
 using System.Collections.Generic;
 
 namespace NationalInstruments.Restricted.NativeTarget.Runtime

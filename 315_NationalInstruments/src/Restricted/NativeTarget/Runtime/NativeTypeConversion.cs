@@ -1,6 +1,6 @@
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Schemas;
-using NationalInstruments.Diagnostics;
+//TMPUSING using NationalInstruments.DataTypes.Schemas;
+//TMPUSING using NationalInstruments.Diagnostics;
 using NationalInstruments.NativeTarget.Runtime;
 using System.Runtime.InteropServices;
 

@@ -36,10 +36,10 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Rxe
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "tachoLimit", Justification = "TODO")]
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "turnRatio", Justification = "TODO")]
         public static void NXTMotorProp(ref byte port,
-            [RxePropertyId(RxeOutPropertyId.TachoLimit)] uint tachoLimit, [RxePropertyId(RxeOutPropertyId.Power)] sbyte power,
-            [RxePropertyId(RxeOutPropertyId.MotorOnFlags)] byte mode, [RxePropertyId(RxeOutPropertyId.RegMode)] byte regMode,
+            [RxePropertyId(RxeOutPropertyId.TachLimit)] uint tachoLimit, [RxePropertyId(RxeOutPropertyId.Speed)] sbyte power,
+            [RxePropertyId(RxeOutPropertyId.Mode)] byte mode, [RxePropertyId(RxeOutPropertyId.RegMode)] byte regMode,
             [RxePropertyId(RxeOutPropertyId.RunState)] byte runState, [RxePropertyId(RxeOutPropertyId.TurnRatio)] sbyte turnRatio,
-            [RxePropertyId(RxeOutPropertyId.UpdateFlags)] byte flags)
+            [RxePropertyId(RxeOutPropertyId.Flags)] byte flags)
         {
             // Nothing to do here
         }
@@ -61,10 +61,10 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Rxe
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "tachoLimit", Justification = "TODO")]
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "turnRatio", Justification = "TODO")]
         public static void NXTMotorPropPortList(ref byte[] port,
-			[RxePropertyId(RxeOutPropertyId.TachoLimit)] uint tachoLimit, [RxePropertyId(RxeOutPropertyId.Power)] sbyte power,
-            [RxePropertyId(RxeOutPropertyId.MotorOnFlags)] byte mode, [RxePropertyId(RxeOutPropertyId.RegMode)] byte regMode,
+			[RxePropertyId(RxeOutPropertyId.TachLimit)] uint tachoLimit, [RxePropertyId(RxeOutPropertyId.Speed)] sbyte power,
+            [RxePropertyId(RxeOutPropertyId.Mode)] byte mode, [RxePropertyId(RxeOutPropertyId.RegMode)] byte regMode,
             [RxePropertyId(RxeOutPropertyId.RunState)] byte runState, [RxePropertyId(RxeOutPropertyId.TurnRatio)] sbyte turnRatio,
-            [RxePropertyId(RxeOutPropertyId.UpdateFlags)] byte flags)
+            [RxePropertyId(RxeOutPropertyId.Flags)] byte flags)
         {
             // Nothing to do here
         }
@@ -83,7 +83,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Rxe
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "NXT", Justification = "TODO")]
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
         public static void NXTGetInValue(ref byte port, [RxePropertyId(RxeInPropertyId.RawValue)] out ushort raw,
-            [RxePropertyId(RxeInPropertyId.NormalizedRawValue)] out ushort normailzed)
+            [RxePropertyId(RxeInPropertyId.NormalizedValue)] out ushort normailzed)
         {
             // Out parameters must be assigned before the method returns, so direct calls simply
             // get zeros.
@@ -122,8 +122,8 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Rxe
         [CustomTargetMnemonic("RxeGetIn")]
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "NXT", Justification = "TODO")]
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
-        public static void NXTGetInType(ref byte port, [RxePropertyId(RxeInPropertyId.SensorType)] out byte sensorType,
-			[RxePropertyId(RxeInPropertyId.SensorMode)] out byte sensorMode)
+        public static void NXTGetInType(ref byte port, [RxePropertyId(RxeInPropertyId.Type)] out byte sensorType,
+			[RxePropertyId(RxeInPropertyId.Mode)] out byte sensorMode)
         {
             sensorType = 0;
             sensorMode = 0;
@@ -144,7 +144,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Rxe
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "sensorMode", Justification = "TODO")]
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "sensorType", Justification = "TODO")]
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "scaled", Justification = "TODO")]
-        public static void NXTSetInType(ref byte port, [RxePropertyId(RxeInPropertyId.SensorType)] ushort sensorType, [RxePropertyId(RxeInPropertyId.SensorMode)] ushort sensorMode,
+        public static void NXTSetInType(ref byte port, [RxePropertyId(RxeInPropertyId.Type)] ushort sensorType, [RxePropertyId(RxeInPropertyId.Mode)] ushort sensorMode,
             [RxePropertyId(RxeInPropertyId.InvalidData)] bool invalidData, [RxePropertyId(RxeInPropertyId.ScaledValue)] ushort scaled)
         {
             // Nothing to do here
@@ -183,7 +183,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Rxe
         [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM004:UseReturnValueInsteadOfSingleOutParameter", Justification = "TODO"), CustomTargetMnemonic("RxeGetOut")]
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "NXT", Justification = "TODO")]
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "port", Justification = "TODO")]
-        public static void NXTGetOutPower(ref byte port, [RxePropertyId(RxeOutPropertyId.Power)] out sbyte power)
+        public static void NXTGetOutPower(ref byte port, [RxePropertyId(RxeOutPropertyId.Speed)] out sbyte power)
         {
             power = 0;
         }

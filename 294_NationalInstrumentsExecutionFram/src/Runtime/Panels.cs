@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Markup;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.ExecutionFramework
+{
+	/// <summary>
+	/// The panel of a running executable, shown while it runs.
+	/// </summary>
+	public interface IRuntimePanel
+	{
+		/// <summary>Gets whether the panel can be shown again for another run of its executable.</summary>
+		bool CanBeReusedInDifferentExecutions { get; }
+
+		/// <summary>Puts the panel's content (loaded from the executable's panel description) into the panel.</summary>
+		void AddContent(PlatformVisual content, IPanelExecutable executable);
+
+		/// <summary>A value of the executable's dataspace changed.</summary>
+		void DataspacePropertyChanged(string name, object oldValue, object newValue);
+	}
+
+	/// <summary>
+	/// A runtime panel that takes part in updating dataspace values.
+	/// </summary>
+	public interface IRuntimePanel2 : IRuntimePanel
+	{
+		/// <summary>Whether the panel starts updating the named dataspace value itself.</summary>
+		bool BeginUpdateDataspaceProperty(string name);
+	}
+
+	/// <summary>
+	/// Initializes each runtime panel that an executable creates (exported, shared).
+	/// </summary>
+	public interface IInitializeRuntimePanel
+	{
+		/// <summary>Initializes the panel.</summary>
+		void InitializePanel(IRuntimePanel panel);
+	}
+
+	/// <summary>
+	/// An executable with a panel.
+	/// </summary>
+	public interface IPanelExecutable : IExecutable
+	{
+		/// <summary>Gets the panel shown now, or null.</summary>
+		IRuntimePanel ActivePanel { get; }
+
+		/// <summary>Gets whether the panel's owner would release it to a new owner.</summary>
+		bool CanTakeOwnershipOfPanel { get; }
+
+		/// <summary>Finds the panel, or creates it, for an owner.</summary>
+		IRuntimePanel FindOrCreatePanel(IRuntimePanelOwner owner);
+
+		/// <summary>Gets the panels of the executables that call this one.</summary>
+		IEnumerable<IRuntimePanel> FindCallerPanels();
+
+		/// <summary>Gets the executable's data.</summary>
+		IDataspace Dataspace { get; }
+
+		/// <summary>Raised when the panel's owner changed.</summary>
+		event EventHandler<PanelOwnershipChangedEventArgs> PanelOwnershipChanged;
+
+		/// <summary>The panel was shown.</summary>
+		void OnPanelShown();
+
+		/// <summary>The panel was closed.</summary>
+		void OnPanelClosed();
+	}
+
+	/// <summary>
+	/// A top-level executable with a panel.
+	/// </summary>
+	public interface ITopLevelPanelExecutable : ITopLevelExecutable, IPanelExecutable, INotifyPanelOwnershipChanged
+	{
+	}
+
+	/// <summary>
+	/// The owner of a runtime panel changed.
+	/// </summary>
+	public class PanelOwnershipChangedEventArgs : EventArgs
+	{
+		/// <summary>Creates the arguments.</summary>
+		public PanelOwnershipChangedEventArgs(IRuntimePanelOwner oldOwner, IRuntimePanelOwner newOwner)
+		{
+			OldOwner = oldOwner;
+			NewOwner = newOwner;
+		}
+
+		/// <summary>Gets the owner before the change.</summary>
+		public IRuntimePanelOwner OldOwner { get; }
+
+		/// <summary>Gets the owner after the change.</summary>
+		public IRuntimePanelOwner NewOwner { get; }
+	}
+
+	/// <summary>
+	/// A runtime panel was asked for by a new owner while its owner would not release it.
+	/// </summary>
+	public class RuntimePanelOwnerException : InvalidOperationException
+	{
+		/// <summary>Creates the exception.</summary>
+		public RuntimePanelOwnerException(string message)
+			: base(message)
+		{
+		}
+	}
+
+	/// <summary>
+	/// The named data of a running executable.
+	/// </summary>
+	public interface IDataspace : INotifyPropertyChanged
+	{
+		/// <summary>Gets the names of the values.</summary>
+		IEnumerable<string> PropertyNames { get; }
+
+		/// <summary>Whether the dataspace holds any value.</summary>
+		bool Any();
+
+		/// <summary>Gets a value.</summary>
+		object GetPropertyValue(string propertyName);
+
+		/// <summary>Sets a value.</summary>
+		void SetPropertyValue(string propertyName, object value);
+
+		/// <summary>Keeps the values up to date until the returned object is disposed.</summary>
+		IDisposable EnsureDataAvailability();
+	}
+
+	/// <summary>
+	/// One named value of a dataspace that a panel binds to.
+	/// </summary>
+	public interface IBindableData : INotifyPropertyChanged
+	{
+		/// <summary>Gets the name of the value.</summary>
+		string Name { get; }
+
+		/// <summary>Gets the value.</summary>
+		object Value { get; }
+
+		/// <summary>Sets the value.</summary>
+		void SetValue(object newValue);
+	}
+
+	/// <summary>
+	/// Loads the panels of executables.
+	/// </summary>
+	public static class ExecutionHelper
+	{
+		/// <summary>
+		/// Loads the object that a XAML text describes.
+		/// </summary>
+		public static object XamlLoad(string xamlValue)
+		{
+			return XamlReader.Parse(xamlValue);
+		}
+	}
+}
+
+namespace NationalInstruments.ExecutionFramework
+{
+	/// <summary>
+	/// A dataspace kept in the native runtime's memory.
+	/// </summary>
+	public interface INativeDataspace
+	{
+	}
+}

@@ -1,0 +1,84 @@
+using System;
+using NationalInstruments.ProjectExplorer;
+using NationalInstruments.SourceModel.Envoys;
+
+namespace NationalInstruments.Shell
+{
+    // Written new (declared in no part of this generation): how an envoy is opened for editing, from the callers in
+    // this assembly (project item services, the palette's new-document drop) and the later parts.
+
+    /// <summary>Which open editor an edit request activates.</summary>
+    public enum ActivateExistingMode
+    {
+        /// <summary>Any editor of the document.</summary>
+        ActivateAny,
+
+        /// <summary>The editor in the current edit site.</summary>
+        ActivateCurrentEditSite,
+    }
+
+    /// <summary>Whether the editor opened takes the focus.</summary>
+    public enum ActivationFocusMode
+    {
+        /// <summary>As the shell decides.</summary>
+        Default,
+
+        /// <summary>The editor never takes the focus.</summary>
+        NeverFocus,
+    }
+
+    /// <summary>
+    /// How an envoy is opened for editing: why (a project item's <see cref="EditInfo"/>), which editor is activated and
+    /// whether it takes the focus.
+    /// </summary>
+    public class EditDocumentInfo : EditInfo
+    {
+        /// <summary>Initializes a new instance of the <see cref="EditDocumentInfo"/> class for a user's request.</summary>
+        public EditDocumentInfo()
+            : this(EditReason.UserRequested)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="EditDocumentInfo"/> class.</summary>
+        /// <param name="reason">Why the document is edited.</param>
+        public EditDocumentInfo(EditReason reason)
+            : base(reason)
+        {
+        }
+
+        /// <summary>Gets an edit info for a document just created.</summary>
+        public static new EditDocumentInfo InitialCreation => new EditDocumentInfo(EditReason.InitialCreation);
+
+        /// <summary>Gets an edit info for a user's request.</summary>
+        public static new EditDocumentInfo UserRequested => new EditDocumentInfo(EditReason.UserRequested);
+
+        /// <summary>Gets or sets which open editor is activated.</summary>
+        public ActivateExistingMode ActivateExistingMode { get; set; }
+
+        /// <summary>Gets or sets whether the editor takes the focus.</summary>
+        public ActivationFocusMode FocusMode { get; set; }
+
+        /// <summary>Gets or sets the type of editor asked for, or null for the document's default.</summary>
+        public Type EditorType { get; set; }
+    }
+
+    /// <summary>Opens envoys for editing.</summary>
+    public static class EnvoyEditExtensions
+    {
+        /// <summary>Opens an envoy in the document manager of its host.</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="info">How.</param>
+        /// <returns>The document, or null when the envoy's host has no document manager.</returns>
+        public static Document Edit(this Envoy envoy, EditDocumentInfo info)
+        {
+            var documentManager = envoy?.Host?.GetSharedExportedValue<IDocumentManager>();
+            if (documentManager == null)
+            {
+                return null;
+            }
+            var document = documentManager.BindDocument(envoy);
+            documentManager.EditDocument(document, info ?? new EditDocumentInfo());
+            return document;
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using NationalInstruments.DynamicProperties;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Written new (declared in no part of this generation; its callers are the definitions of this assembly and the
+    /// later parts): the localized values of element properties, with the alternate value a type gives a property
+    /// whose value is empty (a definition's title for its empty custom title).
+    /// </summary>
+    public static class ElementLocalizationHelpers
+    {
+        private static readonly Dictionary<Tuple<Type, PropertySymbol>, Func<Element, PropertySymbol, object>> _alternates =
+            new Dictionary<Tuple<Type, PropertySymbol>, Func<Element, PropertySymbol, object>>();
+
+        /// <summary>
+        /// Makes the elements of a type (and of the types derived from it) show another value of a property whose value
+        /// is empty.
+        /// </summary>
+        /// <typeparam name="T">The element type.</typeparam>
+        /// <param name="symbol">The property.</param>
+        /// <param name="alternateValue">Gives the value shown instead.</param>
+        public static void UseAlternateValueIfEmpty<T>(PropertySymbol symbol, Func<T, PropertySymbol, object> alternateValue) where T : Element
+        {
+            lock (_alternates)
+            {
+                _alternates[Tuple.Create(typeof(T), symbol)] = (element, s) => alternateValue((T)element, s);
+            }
+        }
+
+        /// <summary>
+        /// Gets the value an element shows for a property: its value, or the alternate value its type gives when the
+        /// value is empty.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <param name="symbol">The property.</param>
+        /// <param name="value">The property's value.</param>
+        /// <returns>The value shown.</returns>
+        public static object GetLocalizedValue(Element element, PropertySymbol symbol, object value)
+        {
+            if (element == null || !(value == null || (value is string text && text.Length == 0)))
+            {
+                return value;
+            }
+            for (var type = element.GetType(); type != null; type = type.BaseType)
+            {
+                Func<Element, PropertySymbol, object> alternate;
+                lock (_alternates)
+                {
+                    if (!_alternates.TryGetValue(Tuple.Create(type, symbol), out alternate))
+                    {
+                        continue;
+                    }
+                }
+                return alternate(element, symbol);
+            }
+            return value;
+        }
+    }
+}
