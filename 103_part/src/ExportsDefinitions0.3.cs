@@ -225,15 +225,15 @@ internal static partial class ExportsDefinitions0
 				},
 				{
 					"DefaultCreationTime",
-					(object)global::NationalInstruments.Shell.ToolWindowCreationTime.Initial
+					(object)global::NationalInstruments.Shell.ToolWindowCreationTime.OnApplicationStartup
 				},
 				{
 					"DefaultCreationMode",
-					(object)global::NationalInstruments.Shell.ToolWindowCreationMode.Initial
+					(object)global::NationalInstruments.Shell.ToolWindowCreationMode.Pinned
 				},
 				{
 					"DefaultLocation",
-					(object)global::NationalInstruments.Shell.ToolWindowLocation.RightTop
+					(object)global::NationalInstruments.Shell.ToolWindowLocation.Right
 				},
 				{
 					"AssociatedDocumentType",
@@ -249,7 +249,7 @@ internal static partial class ExportsDefinitions0
 				},
 				{
 					"VisibleInApplicationMenu",
-					(object)global::NationalInstruments.Shell.VisibilityOption.ShowOnlyInDevelopmentMode
+					(object)global::NationalInstruments.Shell.VisibilityOption.Visible
 				},
 				{
 					"ExportTypeIdentity",

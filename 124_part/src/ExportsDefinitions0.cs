@@ -288,7 +288,7 @@ internal static partial class ExportsDefinitions0
                 {
 
                     "VisibleInApplicationMenu",
-                    VisibilityOption.Always
+                    VisibilityOption.Visible
                 },
 
                 {
