@@ -156,7 +156,9 @@ namespace Lego.Retail.RSSReader.Tests
                     _loader.Load(new Uri(file).AbsoluteUri);
                     // Attached after the loader's own handler, so it runs once the loader has handled the download.
                     _client.DownloadStringCompleted += completed;
-                    Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+                    // A local file can be read before the probe's handler is attached: then the client is idle again.
+                    Assert.True(SpinWait.SpinUntil(() => done.IsSet || !_client.IsBusy, TimeSpan.FromSeconds(20)));
+                    done.Wait(TimeSpan.FromMilliseconds(500));
                 }
                 finally
                 {
