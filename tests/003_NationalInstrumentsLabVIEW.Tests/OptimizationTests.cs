@@ -22,7 +22,7 @@ namespace NationalInstruments.LabVIEW.Tests
         private static void EliminateDeadCode(VirtualInstrument vi)
         {
             new ExecutionOrderSortingVisitor(vi).SortVI();
-            EliminateDeadCode(vi);
+            Run(new DeadCodeElimination(), vi);
         }
 
         /// <summary>Writes a data item: a side effect, so it always stays.</summary>
@@ -118,7 +118,7 @@ namespace NationalInstruments.LabVIEW.Tests
             var call = MethodCall.Create(diagram, new IMethodBase[0], 2, new QualifiedName("sub"));
             call.Terminals[0].Direction = Direction.Input;
             call.Terminals[1].Direction = Direction.Output;
-            argument.OutputTerminal.WireTo(call.Terminals[0]);
+            argument?.OutputTerminal.WireTo(call.Terminals[0]);
             result = NegatePrimitive.Create(diagram);
             call.Terminals[1].WireTo(result.Terminals.Single(Terminal.IsInput));
             return call;
@@ -151,6 +151,29 @@ namespace NationalInstruments.LabVIEW.Tests
             // The local item is reset to its default before every inlined call.
             var resetCount = before.Diagram.Nodes.OfType<DataAccessor>().Single(a => a.DataItem.Name == "count");
             Assert.Equal(5.0, ((Constant)Terminal.GetImmediateSourceTerminal(resetCount.Terminal).ParentNode).Value);
+        }
+
+        [Fact]
+        public void AnUnwiredInputIsResetToItsDefaultAndANonReentrantSubVIStaysACall()
+        {
+            var vi = VirtualInstrument.Create();
+            var call = Call(vi.BlockDiagram, null, out _);
+            var cache = new Cache();
+            cache.VIs["sub"] = SubVI(reentrant: true);
+
+            Run(new Inlining(cache, c => true), vi);
+
+            Assert.DoesNotContain(call, vi.BlockDiagram.Nodes);
+            var before = vi.BlockDiagram.Nodes.OfType<Frame>().Single(f => f.OrderUpstreamNodes.Count == 0);
+            var resetX = before.Diagram.Nodes.OfType<DataAccessor>().Single(a => a.DataItem.Name == "x");
+            Assert.Equal(0.0, ((Constant)Terminal.GetImmediateSourceTerminal(resetX.Terminal).ParentNode).Value);
+
+            var other = VirtualInstrument.Create();
+            var kept = Call(other.BlockDiagram, Constant.Create(other.BlockDiagram, 2.0, BuiltinDataType.Double), out _);
+            cache.VIs["sub"] = SubVI(reentrant: false);
+            Run(new Inlining(cache, c => true), other);
+            Assert.Contains(kept, other.BlockDiagram.Nodes);
+            Assert.Empty(other.BlockDiagram.Nodes.OfType<Frame>());
         }
     }
 }

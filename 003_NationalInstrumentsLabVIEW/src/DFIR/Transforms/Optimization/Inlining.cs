@@ -78,10 +78,10 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Optimization
                 {
                     if (term.IsConnected)
                     {
-                        // The caller's output terminals take data into the callee, so they are
-                        // written in frame1; the caller's input terminals carry results out, so
+                        // The caller's input terminals take data into the callee, so they are
+                        // written in frame1; the caller's output terminals carry results out, so
                         // they are read in frame3.
-                        var diagram = term.Direction == Direction.Output ? frame1.Diagram : frame3.Diagram;
+                        var diagram = term.Direction == Direction.Input ? frame1.Diagram : frame3.Diagram;
                         var accessor = DataAccessor.Create(diagram, copiedDataItem, term.Direction);
                         var connectedTerm = term.ConnectedTerminal;
                         // The caller's wire is moved off the call terminal and onto the accessor,
@@ -89,9 +89,9 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Optimization
                         connectedTerm.Disconnect();
                         connectedTerm.WireTo(accessor.Terminal);
                     }
-                    else if (term.Direction == Direction.Output)
+                    else if (term.Direction == Direction.Input)
                     {
-                        var newInitAccessor = DataAccessor.Create(frame1.Diagram, copiedDataItem, Direction.Output);
+                        var newInitAccessor = DataAccessor.Create(frame1.Diagram, copiedDataItem, Direction.Input);
                         var newInitConstant = Constant.Create(frame1.Diagram, copiedDataItem.DefaultValue ?? copiedDataItem.DataType.CreateDefaultValue());
                         newInitConstant.OutputTerminal.WireTo(newInitAccessor.Terminal);
                     }
@@ -107,7 +107,7 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Optimization
                     var copiedDataItem = info.GetMappingFor(di);
                     if (copiedDataItem != null)
                     {
-                        var newInitAccessor = DataAccessor.Create(frame1.Diagram, copiedDataItem, Direction.Output);
+                        var newInitAccessor = DataAccessor.Create(frame1.Diagram, copiedDataItem, Direction.Input);
                         var newInitConstant = Constant.Create(frame1.Diagram, copiedDataItem.DefaultValue ?? copiedDataItem.DataType.CreateDefaultValue());
                         newInitConstant.OutputTerminal.WireTo(newInitAccessor.Terminal);
                     }
