@@ -20,9 +20,9 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// <summary>
         /// Derived classes should override this to add RefnumNativeExecutionHelper implementations.
         /// </summary>
-        protected virtual IEnumerable<Lazy<IRefnumNativeExecutionJSONSerializerHelper>> RefnumHelpers
+        protected virtual IEnumerable<Lazy<IRefnumNativeExecutionJsonSerializerHelper>> RefnumHelpers
         {
-            get { return Enumerable.Empty<Lazy<IRefnumNativeExecutionJSONSerializerHelper>>(); }
+            get { return Enumerable.Empty<Lazy<IRefnumNativeExecutionJsonSerializerHelper>>(); }
         }
 
         /// <summary>

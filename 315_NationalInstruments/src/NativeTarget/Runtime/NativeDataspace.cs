@@ -85,7 +85,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// the Dataspace Template and can return references to it.</param>
         /// <param name="propertyNameToIndex">A collection of the names of the properties and their
         /// index as defined by the Dataspace</param>
-        protected NativeDataspace(NativeTopLevelPanelExecutable nativeTopLevelPanelExecutable, Dictionary<string, int> propertyNameToIndex)
+        protected unsafe NativeDataspace(NativeTopLevelPanelExecutable nativeTopLevelPanelExecutable, Dictionary<string, int> propertyNameToIndex)
         {
             // Created before the argument checks, so it exists even if construction throws.
             _unmanagedDataspace = new UnmanagedNativeDataspace(this);
@@ -251,7 +251,7 @@ namespace NationalInstruments.NativeTarget.Runtime
             return typeof(NativeDataWrapper).IsAssignableFrom(bindableDataType);
         }
 
-        protected NativeDataspace(NativeDataspace abstractDataspace)
+        protected unsafe NativeDataspace(NativeDataspace abstractDataspace)
         {
             _unmanagedDataspace = new UnmanagedNativeDataspace(this);
 

@@ -39,7 +39,7 @@ namespace NationalInstruments.NativeTarget.Runtime
             {
                 // Logs and swallows the exception, so callers get the fallback results after each
                 // catch block.
-                NativeRuntimeExecutionLibrary.Instance.Log.ReportError(803321098u, e);
+                NativeRuntimeExecutionLibrary.Instance.Log.ReportError(803321098u, e, e.Message);
             };
             return new NativeDialogHandler(logExceptionHandler);
         }

@@ -276,7 +276,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// <param name="newState">The new state</param>
         /// <param name="reason">The reason that the state changed</param>
         protected internal virtual void SetCurrentState(DefaultExecutionState newState,
-            ExecutionStateChangeReason reason)
+            ExecutionStateChangeReason reason = ExecutionStateChangeReason.NotSpecified)
         {
             ThrowIfDisposed();
             var oldState = _currentState;

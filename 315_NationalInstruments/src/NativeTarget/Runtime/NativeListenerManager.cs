@@ -1,8 +1,5 @@
-//TMPUSING using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-//TMPUSING using NationalInstruments.DataTypes.Schemas;
-//TMPUSING using NationalInstruments.Diagnostics;
 using System;
 
 namespace NationalInstruments.NativeTarget.Runtime

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -63,7 +64,10 @@ namespace NationalInstruments.NativeTarget.Runtime
         internal Task<VIReference> OpenVIFromComponentAsync(NativeLVContext context, ComponentReference component, string viName, OpenVIReferenceFlags options)
         {
             return NativeUIThreadDispatcher.InvokeAsync(
-                () => (VIReference)EntryPoint<OpenVIDelegate>("NCGOpenVIFromComponent")(context, (uint)component, viName, (uint)options));
+                PlatformDispatcherPriority.Normal,
+                PlatformDispatcher.AsyncOperationAlwaysValid,
+                () => (VIReference)EntryPoint<OpenVIDelegate>("NCGOpenVIFromComponent")(context, (uint)component, viName, (uint)options),
+                CancellationToken.None);
         }
 
         #endregion
@@ -112,7 +116,7 @@ namespace NationalInstruments.NativeTarget.Runtime
 
         public Task<CallStackEntry[]> GetRunningCalleesAsync(VIReference viReference)
         {
-            return NativeUIThreadDispatcher.InvokeAsync(() => ReadCallStack("NCGGetRunningCallees", viReference));
+            return NativeUIThreadDispatcher.InvokeAsync(PlatformDispatcherPriority.Normal, PlatformDispatcher.AsyncOperationAlwaysValid, () => ReadCallStack("NCGGetRunningCallees", viReference), CancellationToken.None);
         }
 
         private CallStackEntry[] ReadCallStack(string entryPointName, VIReference viReference)
@@ -124,10 +128,10 @@ namespace NationalInstruments.NativeTarget.Runtime
             {
                 var entry = Marshal.PtrToStructure<NativeCallStackEntry>(entries + (i * size));
                 callStack[i] = new CallStackEntry(
-                    Utf8Marshaler.NativeToString(entry.CallerIdentifier),
                     Utf8Marshaler.NativeToString(entry.VIName),
-                    Utf8Marshaler.NativeToString(entry.CompiledOwningComponentRuntimeName),
-                    entry.CloneNumber);
+                    Utf8Marshaler.NativeToString(entry.CallerIdentifier),
+                    entry.CloneNumber,
+                    Utf8Marshaler.NativeToString(entry.CompiledOwningComponentRuntimeName));
             }
             if (entries != IntPtr.Zero)
             {

@@ -531,7 +531,7 @@ namespace NationalInstruments.NativeTarget.Runtime
             }
         }
 
-        protected internal override void SetCurrentState(DefaultExecutionState newState, ExecutionStateChangeReason reason)
+        protected internal override void SetCurrentState(DefaultExecutionState newState, ExecutionStateChangeReason reason = ExecutionStateChangeReason.NotSpecified)
         {
             ThrowIfDisposed();
             var oldState = CurrentState;

@@ -70,7 +70,23 @@ namespace NationalInstruments.NativeTarget.Runtime
         FixedPointCode = 95,
         refNumCode = 112,
         extDataCode = 132,
-        BadType = 255
+        BadType = 255,
+
+        // The long names that NativeTypeCodeExtensions and the event callbacks use for the same codes.
+        voidCode = kVoid,
+        Int8Code = iB,
+        Int16Code = iW,
+        Int32Code = iL,
+        Int64Code = iQ,
+        UInt8Code = uB,
+        UInt16Code = uW,
+        UInt32Code = uL,
+        UInt64Code = uQ,
+        SingleCode = fS,
+        DoubleCode = fD,
+        cXs = cS,
+        cXd = cD,
+        cXq = cX,
     }
     #pragma warning restore 1591 // Re-enable warning about missing comments.
 }

@@ -31,7 +31,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// <param name="bindableData">
         /// native bindable data type which wraps an unmanaged buffer.
         /// </param>
-        internal NativeUnmanagedBindableData(NativeBindableData bindableData)
+        internal unsafe NativeUnmanagedBindableData(NativeBindableData bindableData)
         {
             // Value must never be null, even before the first update, so listeners that read it
             // right after subscribing get a wrapper.

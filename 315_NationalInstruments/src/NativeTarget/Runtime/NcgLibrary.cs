@@ -226,6 +226,11 @@ namespace NationalInstruments.NativeTarget.Runtime
 
         public string InitializedLocation { get; private set; }
 
+        /// <summary>
+        /// Gets whether the library's unmanaged resources were released.
+        /// </summary>
+        public bool IsDisposed { get; private set; }
+
         public NativeDispatcher NativeUIThreadDispatcher { get; private set; }
 
         // Returns true if the caller is on the NativeUIThread, in which case the caller is able to make NativeUIThread native calls
@@ -244,6 +249,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// </summary>
         protected virtual void DisposeUnmanagedResources()
         {
+            IsDisposed = true;
             NativeUIThreadDispatcher = null!;
             _client = IntPtr.Zero;
 
@@ -385,7 +391,7 @@ namespace NationalInstruments.NativeTarget.Runtime
             }
         }
 
-        private static string ExecutingDirectory => Assembly.GetExecutingAssembly().GetAssemblyDirectory();
+        private static string ExecutingDirectory => AssemblyExtensions.GetAssemblyDirectory(Assembly.GetExecutingAssembly());
 
         /// <summary>
         /// Selects the release subfolder according to process bitness.

@@ -154,7 +154,7 @@ namespace NationalInstruments.NativeTarget.Runtime
             // Generic class tags use GenericRefnum with TagType.GenClassTag, not the Unused1Refnum
             // that FormRefnumInfoForTag uses.
             refInfo.RefnumKind = RefnumKind.GenericRefnum;
-            refInfo.TagType = TagType.GenClassTag;
+            refInfo.TagType = TagType.kGenClassTagType;
             refInfo.TypeName = null;
             refInfo.ClassName = className;
             refInfo.ClassId = ExecutionReferenceNativeClassId.None;
@@ -173,7 +173,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         {
             var refInfo = new RefnumNativeExecutionInformation();
             refInfo.RefnumKind = RefnumKind.GenericRefnum;
-            refInfo.TagType = TagType.GenClassTag;
+            refInfo.TagType = TagType.kGenClassTagType;
             // Unlike the one-argument overload, this sets TypeName. The two results compare equal
             // only when typeName is null.
             refInfo.TypeName = typeName;

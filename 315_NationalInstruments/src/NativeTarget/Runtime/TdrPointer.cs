@@ -44,7 +44,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         public override string ToString()
         {
             // Prints the address in decimal, for example 4096 rather than 0x1000.
-            return _tdrPointer.ToString(CultureInfo.InvariantCulture);
+            return _tdrPointer.ToInt64().ToString(CultureInfo.InvariantCulture);
         }
 
         #region IEquatable Implementation

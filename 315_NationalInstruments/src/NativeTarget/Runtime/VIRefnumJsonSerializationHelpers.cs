@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using NationalInstruments;
-//TMPUSING using NationalInstruments.CommonModel;
+using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Core;
 

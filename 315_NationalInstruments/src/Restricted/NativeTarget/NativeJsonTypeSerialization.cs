@@ -18,7 +18,7 @@ namespace NationalInstruments.Restricted.NativeTarget
         /// Provides the helpers used to convert data types to this family
         /// </summary>
         [ImportMany]
-        public IEnumerable<Lazy<IRefnumNativeExecutionJSONSerializerHelper>> ImportedRefnumHelpersForValriTorToNativeDataType { get; set; } = null!;
+        public IEnumerable<Lazy<IRefnumNativeExecutionJsonSerializerHelper>> ImportedRefnumHelpersForValriTorToNativeDataType { get; set; } = null!;
 
         /// <summary>
         /// Provides the helpers used to convert data types back to SolvaNia
@@ -29,7 +29,7 @@ namespace NationalInstruments.Restricted.NativeTarget
         /// <summary>
         /// Return a list of helpers that can convert SolvaNia to this family
         /// </summary>
-        protected override IEnumerable<Lazy<IRefnumNativeExecutionJSONSerializerHelper>> RefnumHelpers => ImportedRefnumHelpersForValriTorToNativeDataType;
+        protected override IEnumerable<Lazy<IRefnumNativeExecutionJsonSerializerHelper>> RefnumHelpers => ImportedRefnumHelpersForValriTorToNativeDataType;
 
         /// <summary>
         /// Implement the <see cref="System.IDisposable"/> interface.
@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.NativeTarget
         public void Dispose()
         {
             this.ImportedRefnumHelpersForNativeDataTypeToValriTor = Enumerable.Empty<Lazy<IRefnumNativeDataTypeToValriTorExecutionHelper>>();
-            this.ImportedRefnumHelpersForValriTorToNativeDataType = Enumerable.Empty<Lazy<IRefnumNativeExecutionJSONSerializerHelper>>();
+            this.ImportedRefnumHelpersForValriTorToNativeDataType = Enumerable.Empty<Lazy<IRefnumNativeExecutionJsonSerializerHelper>>();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-//TMPUSING using NationalInstruments.Common.ExtensionMethods;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 {

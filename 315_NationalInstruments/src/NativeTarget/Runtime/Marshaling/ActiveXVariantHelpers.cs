@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
-//TMPUSING using NationalInstruments.Common.ExtensionMethods;
 using NationalInstruments.DataTypes;
 
 using SolvaNia = NationalInstruments.DataTypes.SolvaNia;

@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.NativeTarget.Runtime.Resources;
-//TMPUSING using NationalInstruments.ObjectModel;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 {

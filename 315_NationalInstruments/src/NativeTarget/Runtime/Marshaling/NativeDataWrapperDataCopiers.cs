@@ -1,6 +1,6 @@
 using System;
 using NationalInstruments.DataValues;
-//TMPUSING using NationalInstruments.Measurements;
+using NationalInstruments.Measurements;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 {

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Google.FlatBuffers;
 using NationalInstruments.Core;
-//TMPUSING using NationalInstruments.Core.AsyncExecution;
+using NationalInstruments.Core.AsyncExecution;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.PackedData;

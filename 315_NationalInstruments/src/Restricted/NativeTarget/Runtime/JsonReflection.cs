@@ -1,5 +1,4 @@
 using NationalInstruments.DataTypes;
-//TMPUSING using NationalInstruments.DataTypes.Schemas;
 using System.Collections.Generic;
 
 namespace NationalInstruments.Restricted.NativeTarget.Runtime

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-//TMPUSING using NationalInstruments.Compiler;
+using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.NativeTarget.Runtime;
@@ -28,13 +28,13 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime
 		private JsonSerializedTypeCache TypeCache { get; }
 		
 		/// <summary>Gets the refnum information representation</summary>
-		private IEnumerable<Lazy<IRefnumNativeExecutionJSONSerializerHelper>> RefnumHelpers { get; }
+		private IEnumerable<Lazy<IRefnumNativeExecutionJsonSerializerHelper>> RefnumHelpers { get; }
 		
 		/// <summary>
 		/// Only SerializeType creates a walker, and each walker serves a single top-level type, so
 		/// the cacheability flag cannot leak from one call into the next.
 		/// </summary>
-		private JsonTypeSerializationTypeWalker(JsonSerializedTypeCache typeCache, IJsonSourceBasedTypeInfo typeInfo, IEnumerable<Lazy<IRefnumNativeExecutionJSONSerializerHelper>> refnumHelpers)
+		private JsonTypeSerializationTypeWalker(JsonSerializedTypeCache typeCache, IJsonSourceBasedTypeInfo typeInfo, IEnumerable<Lazy<IRefnumNativeExecutionJsonSerializerHelper>> refnumHelpers)
 		{
 			TypeCache = typeCache;
 			_activeTypeInfo = typeInfo;
@@ -48,7 +48,7 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime
 		/// <param name="refnumHelpers">Refnum serialization helpers</param>
 		/// <param name="needsQuoting">Whether the given type needs to be quoted</param>
 		/// <returns>Serialized Type</returns>
-		public static string SerializeType(ValriTor type, JsonSerializedTypeCache typeCache, IJsonSourceBasedTypeInfo typeInfo, IEnumerable<Lazy<IRefnumNativeExecutionJSONSerializerHelper>> refnumHelpers, bool needsQuoting)
+		public static string SerializeType(ValriTor type, JsonSerializedTypeCache typeCache, IJsonSourceBasedTypeInfo typeInfo, IEnumerable<Lazy<IRefnumNativeExecutionJsonSerializerHelper>> refnumHelpers, bool needsQuoting)
 		{
 			var typeSerializer = new JsonTypeSerializationTypeWalker(
 				typeCache,

@@ -41,11 +41,11 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime
                     case DebugOutputLevel.Warning:
                         // Warnings go through the internal error channel, and Abort and Crash
                         // entries go through ReportError.
-                        log.ReportErrorInternal((uint)uid, text);
+                        log.ReportErrorInternal((uint)uid, null, text);
                         break;
                     case DebugOutputLevel.Abort:
                     case DebugOutputLevel.Crash:
-                        log.ReportError((uint)uid, text);
+                        log.ReportError((uint)uid, null, text);
                         break;
                     default:
                         // An unknown level throws here, and the catch below reports it as an error
@@ -57,7 +57,7 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime
             {
                 // Any failure is reported to the log and never rethrown, so a logging problem
                 // can't propagate into the native caller.
-                log.ReportError((uint)uid, ex);
+                log.ReportError((uint)uid, ex, ex.Message);
             }
         }
     }

@@ -1,6 +1,4 @@
 using NationalInstruments.DataTypes;
-//TMPUSING using NationalInstruments.DataTypes.Schemas;
-//TMPUSING using NationalInstruments.Diagnostics;
 using NationalInstruments.NativeTarget.Runtime;
 using System.Runtime.InteropServices;
 

@@ -170,7 +170,7 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime.EventTracing
 			if (IsEnabled(EventLevel.Informational, Keywords.NcgRuntime))
 			{
 				// Invariant culture keeps the context value formatted the same on every machine.
-				NcgAllocateLVContext(projectGuid, context.Value.ToString(CultureInfo.InvariantCulture));
+				NcgAllocateLVContext(projectGuid, context.Value.ToInt64().ToString(CultureInfo.InvariantCulture));
 			}
 		}
 
@@ -190,7 +190,7 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime.EventTracing
 		{
 			if (IsEnabled(EventLevel.Informational, Keywords.NcgRuntime))
 			{
-				NcgDisposeLVContext(context.Value.ToString(CultureInfo.InvariantCulture));
+				NcgDisposeLVContext(context.Value.ToInt64().ToString(CultureInfo.InvariantCulture));
 			}
 		}
 
