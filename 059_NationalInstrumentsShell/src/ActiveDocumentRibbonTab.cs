@@ -5,7 +5,7 @@ namespace NationalInstruments.Shell
 	/// <summary>
 	/// The active document tab for the ribbon bar.
 	/// </summary>
-	public partial class ActiveDocumentRibbonTab : ShellControls.RibbonTab
+	public partial class ActiveDocumentRibbonTab : ShellControls.Ribbon.RibbonTab
 	{
 		/// <summary>
 		/// Constructs the active document tab.

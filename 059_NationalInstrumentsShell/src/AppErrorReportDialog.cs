@@ -148,7 +148,7 @@ namespace NationalInstruments.Shell
         internal void SetErrorDetailText(Paragraph errorText)
         {
             // This appends. A second call adds another paragraph rather than replacing the first.
-            _exceptionText.Blocks.Add(errorText);
+            _exceptionText.Document.Blocks.Add(errorText);
         }
     }
 }

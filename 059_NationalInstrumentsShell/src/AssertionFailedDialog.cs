@@ -37,8 +37,7 @@ namespace NationalInstruments.Shell
             paragraph.Inlines.Add(new Run() { Text = message });
 
             // Wrapping keeps long assertion messages within the dialog width.
-            _assertTextBox.TextWrapping = TextWrapping.Wrap;
-            _assertTextBox.Blocks.Add(paragraph);
+            _assertTextBox.Document.Blocks.Add(paragraph);
 
             _assertResult = DebugAssertResult.Continue;
             _displayComplete = displayComplete;

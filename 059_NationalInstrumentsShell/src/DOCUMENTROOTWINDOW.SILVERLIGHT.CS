@@ -11,7 +11,6 @@ using Divelements.SandDock;
 using Divelements.SandDock.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Restricted;
-using NationalInstruments.Platform;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Shell;
 
@@ -119,10 +118,10 @@ namespace NationalInstruments.Shell
             }
 
             DocumentCloseEditorState documentCloseEditorState = Document.CanCloseEditors(GetCreatedEditors(), CanCloseComplete);
-            if (documentCloseEditorState == DocumentCloseEditorState.WaitForComplete
-                || documentCloseEditorState == DocumentCloseEditorState.PromptForSaveAfterComplete)
+            if (documentCloseEditorState == DocumentCloseEditorState.WaitForDelegate
+                || documentCloseEditorState == DocumentCloseEditorState.PromptUser)
             {
-                if (documentCloseEditorState == DocumentCloseEditorState.PromptForSaveAfterComplete)
+                if (documentCloseEditorState == DocumentCloseEditorState.PromptUser)
                 {
                     CanCloseEditorDefaultSave(Dispatcher, Owner.DocumentManager, Document, CanCloseComplete);
                 }
@@ -131,7 +130,7 @@ namespace NationalInstruments.Shell
                 return;
             }
 
-            if (documentCloseEditorState == DocumentCloseEditorState.NoAction)
+            if (documentCloseEditorState == DocumentCloseEditorState.CancelClose)
             {
                 e.Cancel = true;
                 return;

@@ -15,7 +15,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using NationalInstruments.ShellControls.Ribbon;
 using NationalInstruments.Core.Restricted;
-using NationalInstruments.Core.Platform.Restricted;
 using Divelements.SandRibbon;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using RibbonGroup = NationalInstruments.ShellControls.Ribbon.RibbonGroup;
@@ -64,7 +63,7 @@ namespace NationalInstruments.Shell
         /// </summary>
         private void PlatformInit()
         {
-            (PlatformSupport.FindResource(this, "RootReference") as BindingHelper).Value = this;
+            (this.FindResource("RootReference") as BindingHelper).Value = this;
         }
 
         private void OnNextEditor(object sender, ExecutedRoutedEventArgs e)
@@ -591,7 +590,7 @@ namespace NationalInstruments.Shell
             // binding was causing an entire second Popup to never release (because the commands still held on
             // to references to the Popup). Since this commandbinding is the parent context, which is hooking 
             // into the routedEvent, we're clearing out the bindings to detach the references.
-            this.GetCommandBindings().BindingList.Clear();
+            this.GetCommandBindings().Clear();
         }
     }
 }

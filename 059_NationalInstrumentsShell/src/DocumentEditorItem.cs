@@ -32,7 +32,6 @@ namespace NationalInstruments.Shell
             // be assigned before these lines.
             _editCommand = new RibbonCommand(Name, GetType());
             _editCommand.LabelTitle = Name;
-            _editCommand.Executed += OnEditItem;
             _editCommand.LargeImageSource = Icon;
             _editCommand.SmallImageSource = SmallIcon;            
             _editCommandBinding = new CommandBinding(_editCommand, OnEditItem, CanEditItem);
@@ -260,7 +259,7 @@ namespace NationalInstruments.Shell
             // Switching to this view is always allowed; the checkable parameter only mirrors
             // whether this view is the active one, so the ribbon shows it as checked.
             e.CanExecute = true;
-            ICheckableCommandParameter paramater = e.Parameter as ICheckableCommandParameter;
+            NationalInstruments.ShellControls.ICheckableCommandParameter paramater = e.Parameter as NationalInstruments.ShellControls.ICheckableCommandParameter;
             if (paramater != null)
             {
                 paramater.IsChecked = IsActive;
@@ -291,7 +290,7 @@ namespace NationalInstruments.Shell
                 {
                     return RibbonItemSize.Large;
                 }
-                return RibbonItemSize.Standard;
+                return RibbonItemSize.Medium;
             }
         }
 
@@ -307,7 +306,6 @@ namespace NationalInstruments.Shell
             // command's handler and images are released so the ribbon no longer holds them. After
             // this, Command returns null.
             _owningEditor.GetCommandBindings().Remove(_editCommandBinding);
-            _editCommand.Executed -= OnEditItem;
             _editCommand.LargeImageSource = null;
             _editCommand.SmallImageSource = null;
             _editCommand = null;

@@ -8,12 +8,11 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using System.Windows.Browser;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
@@ -25,6 +24,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Common;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel.Storage;
 using NationalInstruments.X3.Shared;
@@ -461,7 +461,7 @@ namespace NationalInstruments.Shell
                     if (success)
                     {
                         this.ActiveProject.StorageManager.BeginBatchSave();
-                        IEnumerator<IReferencedFileProjectItem> documentEnum = this.ActiveProject.GetDescendantsDepthFirst().OfType<IReferencedFileProjectItem>().GetEnumerator();
+                        IEnumerator<IReferencedFileProjectItem> documentEnum = this.ActiveProject.GetDescendantsDepthFirst(null).OfType<IReferencedFileProjectItem>().GetEnumerator();
                         this.OnSaveNext(documentEnum, true, true, null, saveComplete);
                         return;
                     }
@@ -545,12 +545,12 @@ namespace NationalInstruments.Shell
 
         internal void ConnectCommands(UIElement root)
         {
-            CommandHelpers.ConnectToUIElement(root, this._commands, null);
+            NationalInstruments.ShellControls.CommandHelpers.ConnectToUIElement(root, this._commands, null);
         }
 
         internal void DisconnectCommands(UIElement root)
         {
-            CommandHelpers.DisconnectFromUIElement(root, this._commands, null);
+            NationalInstruments.ShellControls.CommandHelpers.DisconnectFromUIElement(root, this._commands, null);
         }
 
         /// <summary>
@@ -564,7 +564,7 @@ namespace NationalInstruments.Shell
             if (this.ActiveAde != null)
             {
                 var unnamedItems = new List<IReferencedFileProjectItem>();
-                foreach (IReferencedFileProjectItem item in this.ActiveProject.GetDescendantsDepthFirst().OfType<IReferencedFileProjectItem>())
+                foreach (IReferencedFileProjectItem item in this.ActiveProject.GetDescendantsDepthFirst(null).OfType<IReferencedFileProjectItem>())
                 {
                     if (item.Persistent && string.IsNullOrEmpty(item.StoragePath))
                     {
@@ -622,7 +622,7 @@ namespace NationalInstruments.Shell
                 Title = Resources.DocumentManager.ProjectOpenPrompt
             };
 
-            ProjectSaveFormat saveFormats = ProjectSaveFormat.All;
+            ProjectSaveFormat saveFormats = ProjectSaveFormat.Any;
             var storageTypeEntry = this.StorageTypes.Where(pair => pair.Value == storageManager.StorageType).FirstOrDefault();
             if (storageTypeEntry != null && this.FeatureSet != null)
             {
@@ -631,15 +631,15 @@ namespace NationalInstruments.Shell
 
             switch (saveFormats)
             {
-                case ProjectSaveFormat.All:
+                case ProjectSaveFormat.Any:
                     // Two filters joined by "|" form one filter list, with project files first and
                     // single-file ZIPs second.
                     options.Pattern = Project.GetFileNamePattern(this.Host) + "|" + Project.GetSingleFileZipFileNamePattern(this.Host);
                     break;
-                case ProjectSaveFormat.ProjectFile:
+                case ProjectSaveFormat.IndividualFiles:
                     options.Pattern = Project.GetFileNamePattern(this.Host);
                     break;
-                case ProjectSaveFormat.SingleFileZip:
+                case ProjectSaveFormat.Zip:
                     options.Pattern = Project.GetSingleFileZipFileNamePattern(this.Host);
                     break;
             }
@@ -825,7 +825,7 @@ namespace NationalInstruments.Shell
                             var projectFile = this.Host.CreateInstance<SourceFile>();
                             using (s)
                             {
-                                projectFile.Load(s);
+                                projectFile.Load(s, new ModelParserOptions());
                             }
 
                             // This replaces and disposes the current project. OnImportProject
@@ -1033,7 +1033,7 @@ namespace NationalInstruments.Shell
             {
                 YesNoCancelDialog dialog = new YesNoCancelDialog(string.Format(CultureInfo.CurrentCulture, Resources.DocumentManager.SavePrompMessagetFormat, document.DocumentName));
                 dialog.ShowModal(
-                    Application.Current.RootVisual,
+                    UIHelpers.RootVisual,
                     delegate(BaseWindow who, object state)
                     {
                         this.ProcessCloseDialog(document, dialog.Result, saveComplete);
@@ -1085,7 +1085,7 @@ namespace NationalInstruments.Shell
                     if (zipStorageManager.BackingStorageFilename == null && !zipStorageManager.SavingToMemoryOnlyInProgress)
                     {
                         zipStorageManager.BackingStorageManager.PromptForStorageName(
-                            new PromptForStorageNameOptions
+                            new PromptForStorageNameOptions(null)
                             {
                                 PromptForOpen = false,
                                 OpenStream = false,
@@ -1119,7 +1119,7 @@ namespace NationalInstruments.Shell
                     if (success)
                     {
                         this.ActiveAde.Dispatcher.BeginInvoke(
-                            delegate
+                            (Action)delegate
                             {
                                 this.SaveAll(saveComplete);
                             });
@@ -1135,7 +1135,7 @@ namespace NationalInstruments.Shell
             {
                 // for WebUIBuilder semantics, we're enabling batch writing for all the items in the project
                 this.ActiveProject.StorageManager.BeginBatchSave();
-                IEnumerator<IReferencedFileProjectItem> documentEnum = this.ActiveProject.GetDescendantsDepthFirst().OfType<IReferencedFileProjectItem>().GetEnumerator();
+                IEnumerator<IReferencedFileProjectItem> documentEnum = this.ActiveProject.GetDescendantsDepthFirst(null).OfType<IReferencedFileProjectItem>().GetEnumerator();
                 this.OnSaveNext(documentEnum, false, true, null, saveComplete);
             }
         }
@@ -1230,7 +1230,7 @@ namespace NationalInstruments.Shell
             zipStorageManager = this.Host.CreateInstance<ZipStorageManager>();
             // This query is lazy and is enumerated twice below. The Persistent filter is applied
             // again on each pass.
-            IEnumerable<SourceFileReference> sourceFileRefs = this._project.GetDescendantsDepthFirst().OfType<SourceFileReference>().Where(item => item.Persistent);
+            IEnumerable<SourceFileReference> sourceFileRefs = this._project.GetDescendantsDepthFirst(null).OfType<SourceFileReference>().Where(item => item.Persistent);
 
             // The storage manager reset and every path set below happen inside t. t is canceled
             // once the bytes are captured, so what it recorded is rolled back and the live project
@@ -1251,7 +1251,7 @@ namespace NationalInstruments.Shell
             {
                 projectStoragePath = StringUtilities.AddPathExtensionIfNeeded("Project", Project.GetFileNamePattern(this.Host));
             }
-            else if (zipStorageManager.ValidateStoragePath(projectStoragePath) != StoragePathValidationResult.OK)
+            else if (zipStorageManager.ValidateStoragePath(projectStoragePath) != StoragePathValidationResult.NoError)
             {
                 projectStoragePath = Path.GetFileName(projectStoragePath);
             }
@@ -1281,7 +1281,7 @@ namespace NationalInstruments.Shell
                 {
                     // A relative path the ZIP accepts is kept, so folders survive. Any other path
                     // is flattened to its file name.
-                    if (zipStorageManager.ValidateStoragePath(sourceFileRef.RelativeStoragePath) == StoragePathValidationResult.OK)
+                    if (zipStorageManager.ValidateStoragePath(sourceFileRef.RelativeStoragePath) == StoragePathValidationResult.NoError)
                     {
                         sourceFileRef.FullStoragePath = sourceFileRef.RelativeStoragePath;
                     }
@@ -1333,7 +1333,7 @@ namespace NationalInstruments.Shell
         /// </summary>
         public void ExportProjectToZipStream(Stream resultStream, Action<bool> exportComplete)
         {
-            IEnumerable<SourceFileReference> sourceFileRefs = this._project.GetDescendantsDepthFirst().OfType<SourceFileReference>().Where(item => item.Persistent);
+            IEnumerable<SourceFileReference> sourceFileRefs = this._project.GetDescendantsDepthFirst(null).OfType<SourceFileReference>().Where(item => item.Persistent);
 
             // if we have a storage manager and there are references that are not loaded
             // we need to open them all for the zip file generation
@@ -1418,7 +1418,7 @@ namespace NationalInstruments.Shell
             }
 
             using (var t = (this.Project.TransactionManager != null
-                && this.Project.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.NewTransactionRequired)
+                && this.Project.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.ShouldBeginTransaction)
                 ? this.Project.TransactionManager.BeginTransaction("Add To Project")
                 : null)
             {
@@ -1693,7 +1693,7 @@ namespace NationalInstruments.Shell
         [SuppressMessage("Microsoft.Naming", "CA1702:CompoundWordsShouldBeCasedCorrectly", MessageId = "Filename", Justification = "TODO")]
         public static string GetDocumentFilenameFilter(IDocumentTypeInfo documentTypeInfo)
         {
-            return StringUtilities.MakeFilenameFilter(documentTypeInfo.Name, documentTypeInfo.FileExtension);
+            return StringUtilities.MakeFileNameFilter(documentTypeInfo.Name, documentTypeInfo.FileExtension);
         }
 
         /// <summary>
@@ -1760,7 +1760,6 @@ namespace NationalInstruments.Shell
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate", Justification = "TODO")]
         [SuppressMessage("Microsoft.Usage", "CA1806:DoNotIgnoreMethodResults", MessageId = "System.Collections.Generic.List`1<NationalInstruments.SourceModel.Envoys.IReferencedFileProjectItem>", Justification = "TODO")]
-        [ScriptableMemberAttribute]
         public string GetUnloadWarningMessage()
         {
             // Called from page script before the page unloads. An empty string means nothing needs
@@ -1780,7 +1779,7 @@ namespace NationalInstruments.Shell
             var unloadedDefinitions = new List<IReferencedFileProjectItem>();
             // At most eight items are named and the rest are counted. For example, 11 unsaved
             // items list 8 names followed by "... (3 more) ...".
-            foreach (IReferencedFileProjectItem sourceFileReference in this.ActiveProject.GetDescendantsDepthFirst().OfType<IReferencedFileProjectItem>())
+            foreach (IReferencedFileProjectItem sourceFileReference in this.ActiveProject.GetDescendantsDepthFirst(null).OfType<IReferencedFileProjectItem>())
             {
                 /// If the definition is unsaved or has uncommitted transactions then it will prompt the user about unsaved changes.
                 if ((sourceFileReference.Persistent && string.IsNullOrEmpty(sourceFileReference.StoragePath)) || sourceFileReference.IsDirty)
@@ -1818,7 +1817,7 @@ namespace NationalInstruments.Shell
                 if (!this.TryImportFile(keyValuePair.Key, keyValuePair.Value, null, true))
                 {
                     var errorMessage = "The selected files cannot be added to a project.";
-                    NIMessageBox.Show(errorMessage, "Import Failed", MessageBoxButton.OK, true);
+                    NIMessageBox.Show(errorMessage, "Import Failed", MessageBoxButton.OK);
                 }
             }
         }
@@ -1855,8 +1854,8 @@ namespace NationalInstruments.Shell
                     string label = string.Format(CultureInfo.CurrentCulture, Resources.DocumentManager.NewDocumentFormat, documentType.Metadata.Name);
                     var command = new CreateNewRibbonCommand(label, typeof(DocumentManager));
                     command.LabelTitle = label;
-                    command.LargeImageSource = this.GetImageForDocumentType(documentType.Metadata.ModelDefinitionType, DocumentTypeIconKind.CreateNewLarge);
-                    command.SmallImageSource = this.GetImageForDocumentType(documentType.Metadata.ModelDefinitionType, DocumentTypeIconKind.CreateNewSmall);
+                    command.LargeImageSource = this.GetImageForDocumentType(documentType.Metadata.ModelDefinitionType, DocumentTypeIconKind.createNewLargeIcon);
+                    command.SmallImageSource = this.GetImageForDocumentType(documentType.Metadata.ModelDefinitionType, DocumentTypeIconKind.createNewSmallIcon);
                     command.DocumentTypeInfo = documentType.Metadata;
                     this.CreateNewCommands.Add(command);
                     this._commands.Add(new CommandBinding(command, this.OnNewDocument));
@@ -1935,9 +1934,9 @@ namespace NationalInstruments.Shell
                 }
             }
 
-            if (kind == DocumentTypeIconKind.CreateNewLarge || kind == DocumentTypeIconKind.Large)
+            if (kind == DocumentTypeIconKind.createNewLargeIcon || kind == DocumentTypeIconKind.largeIcon)
             {
-                string imageName = documentTypeInfo == null ? null : (kind == DocumentTypeIconKind.CreateNewLarge ? documentTypeInfo.CreateNewLargeImage : documentTypeInfo.LargeImage);
+                string imageName = documentTypeInfo == null ? null : (kind == DocumentTypeIconKind.createNewLargeIcon ? documentTypeInfo.CreateNewLargeImage : documentTypeInfo.LargeImage);
                 if (!string.IsNullOrEmpty(imageName))
                 {
                     image = ResourceHelpers.LoadBitmapImage(documentType, imageName);
@@ -1950,7 +1949,7 @@ namespace NationalInstruments.Shell
             }
             else
             {
-                string imageName = documentTypeInfo == null ? null : (kind == DocumentTypeIconKind.CreateNewSmall ? documentTypeInfo.CreateNewSmallImage : documentTypeInfo.SmallImage);
+                string imageName = documentTypeInfo == null ? null : (kind == DocumentTypeIconKind.createNewSmallIcon ? documentTypeInfo.CreateNewSmallImage : documentTypeInfo.SmallImage);
                 if (!string.IsNullOrEmpty(imageName))
                 {
                     image = ResourceHelpers.LoadBitmapImage(documentType, imageName);
@@ -2008,7 +2007,7 @@ namespace NationalInstruments.Shell
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "Exception is shown to the user")]
         private bool ImportProjectItems(ZipStorageManager manager, Project project, IEnumerable<string> items)
         {
-            IEnumerable<SourceFileReference> sourceFileRefs = project.GetDescendantsDepthFirst().OfType<SourceFileReference>();
+            IEnumerable<SourceFileReference> sourceFileRefs = project.GetDescendantsDepthFirst(null).OfType<SourceFileReference>();
             foreach (string item in items)
             {
                 SourceFileReference srcRef = sourceFileRefs.Where(srf => Path.GetFileName(srf.StoragePath) == Path.GetFileName(item)).FirstOrDefault();
@@ -2127,7 +2126,7 @@ namespace NationalInstruments.Shell
                     {
                         if (this.Host.Dispatcher != null)
                         {
-                            this.Host.Dispatcher.BeginInvoke(() => saveComplete(success, error));
+                            this.Host.Dispatcher.BeginInvoke(PlatformDispatcherPriority.Normal, () => true, () => saveComplete(success, error));
                             return;
                         }
 
@@ -2291,7 +2290,7 @@ namespace NationalInstruments.Shell
         /// </summary>
         private IEnumerable<string> GetProjectFileNames(ZipStorageManager zipStorageManager)
         {
-            string projectFileExtension = StringUtilities.GetFilenameExtension(Project.GetFileNamePattern(this.Host));
+            string projectFileExtension = StringUtilities.GetFileNameExtension(Project.GetFileNamePattern(this.Host));
             return zipStorageManager.Filenames.Where(s => s.EndsWith(projectFileExtension, StringComparison.CurrentCultureIgnoreCase));
         }
 
@@ -2323,7 +2322,7 @@ namespace NationalInstruments.Shell
             // The check is the ZIP extension, ignoring case. The second pass carries the project
             // file's own name, so it reaches the load step below as long as that name lacks the
             // ZIP extension.
-            if (storageName.EndsWith(StringUtilities.GetFilenameExtension(Project.GetSingleFileZipFileNamePattern(this.Host)), StringComparison.OrdinalIgnoreCase))
+            if (storageName.EndsWith(StringUtilities.GetFileNameExtension(Project.GetSingleFileZipFileNamePattern(this.Host)), StringComparison.OrdinalIgnoreCase))
             {
                 ZipStorageManager zipManager = this.Host.CreateInstance<ZipStorageManager>();
                 zipManager.SetZipStorage(fileInfo.First().FileStream);
@@ -2546,7 +2545,7 @@ namespace NationalInstruments.Shell
         {
             if (!string.IsNullOrEmpty(info.StorageName))
             {
-                SourceFileReference existingReference = this.Project.GetDescendantsDepthFirst().OfType<SourceFileReference>()
+                SourceFileReference existingReference = this.Project.GetDescendantsDepthFirst(null).OfType<SourceFileReference>()
                     .Where(envoy => envoy.MatchesStoragePath(info.StorageName))
                     .FirstOrDefault();
                 if (existingReference != null)
@@ -2657,7 +2656,7 @@ namespace NationalInstruments.Shell
                 {
                     if (this.Host.Dispatcher != null)
                     {
-                        this.Host.Dispatcher.BeginInvoke(() => saveComplete(success, error));
+                        this.Host.Dispatcher.BeginInvoke(PlatformDispatcherPriority.Normal, () => true, () => saveComplete(success, error));
                         return;
                     }
 
@@ -2689,7 +2688,7 @@ namespace NationalInstruments.Shell
             }
 
             var documentsToSave = new List<IReferencedFileProjectItem>();
-            foreach (IReferencedFileProjectItem item in this.ActiveProject.GetDescendantsDepthFirst().OfType<IReferencedFileProjectItem>())
+            foreach (IReferencedFileProjectItem item in this.ActiveProject.GetDescendantsDepthFirst(null).OfType<IReferencedFileProjectItem>())
             {
                 if (item.Persistent)
                 {
@@ -2809,33 +2808,23 @@ namespace NationalInstruments.Shell
         }
 
         /// <summary>
-        /// Only in the browser: this manager is registered for page script as "Bridge", and a
-        /// beforeunload handler is installed. The handler calls GetUnloadWarningMessage. A
-        /// non-empty string makes the browser ask before the page unloads; an empty one lets it
-        /// unload silently.
+        /// The main window asks before it closes while GetUnloadWarningMessage gives a non-empty
+        /// warning; an empty one lets it close silently (the desktop form of the browser's
+        /// beforeunload prompt).
         /// </summary>
         private void InitConfirmOnClose()
         {
-            if (!Application.Current.IsRunningOutOfBrowser)
+            Window mainWindow = UIHelpers.RootVisual;
+            if (mainWindow != null)
             {
-                HtmlPage.RegisterScriptableObject("Bridge", this);
-                string pluginId = HtmlPage.Plugin.Id;
-                try
+                mainWindow.Closing += (sender, e) =>
                 {
-                    // Doubled braces emit literal braces in string.Format. {0} is the plug-in
-                    // element id and {1} must equal the name registered above.
-                    string script = string.Format(
-                        CultureInfo.InvariantCulture,
-                        "window.onbeforeunload = function () {{\r\n                          var slApp = document.getElementById('{0}');\r\n                          if (slApp != null)\r\n                          {{\r\n                            var result = slApp.Content.{1}.GetUnloadWarningMessage();\r\n                            if (result.length > 0)\r\n                                return result;\r\n                          }}\r\n                       }}",
-                        pluginId,
-                        "Bridge");
-                    // If script access to the page is unavailable, Eval throws and the unload
-                    // warning is simply not installed.
-                    HtmlPage.Window.Eval(script);
-                }
-                catch (InvalidOperationException)
-                {
-                }
+                    string result = this.GetUnloadWarningMessage();
+                    if (result.Length > 0)
+                    {
+                        e.Cancel = MessageBox.Show(mainWindow, result, mainWindow.Title, MessageBoxButton.OKCancel) != MessageBoxResult.OK;
+                    }
+                };
             }
         }
 
@@ -2845,11 +2834,11 @@ namespace NationalInstruments.Shell
         /// </summary>
         private void OnImportProject(object sender, ExecutedRoutedEventArgs e)
         {
-            var dialog = new System.Windows.Controls.OpenFileDialog();
+            var dialog = new Microsoft.Win32.OpenFileDialog();
             dialog.Filter = Project.GetSingleFileZipFileNamePattern(this.Host);
             if (dialog.ShowDialog().Value)
             {
-                FileStream stream = dialog.File.OpenRead();
+                FileStream stream = new FileInfo(dialog.FileName).OpenRead();
                 this.CloseProject(
                     true,
                     success =>
@@ -2866,7 +2855,7 @@ namespace NationalInstruments.Shell
         private void OnExportProject(object sender, ExecutedRoutedEventArgs e)
         {
             Stream resultStream = null;
-            var dialog = new System.Windows.Controls.SaveFileDialog();
+            var dialog = new Microsoft.Win32.SaveFileDialog();
             dialog.Filter = Project.GetSingleFileZipFileNamePattern(this.Host);
             bool? result = dialog.ShowDialog();
             if (result.Value)
@@ -2929,7 +2918,7 @@ namespace NationalInstruments.Shell
 
         private void OnImport(object sender, ExecutedRoutedEventArgs e)
         {
-            var dialog = new System.Windows.Controls.OpenFileDialog();
+            var dialog = new Microsoft.Win32.OpenFileDialog();
             dialog.Filter = this.OpenDocumentFilter;
             string allExtensions = string.Empty;
             // Odd indexes hold the patterns. "A|*.a|B|*.b" gives "*.a;*.b", and the list then
@@ -2950,7 +2939,7 @@ namespace NationalInstruments.Shell
             var files = new Dictionary<string, Stream>();
             if (result.Value)
             {
-                foreach (FileInfo file in dialog.Files)
+                foreach (FileInfo file in dialog.FileNames.Select(name => new FileInfo(name)))
                 {
                     files.Add(file.Name, file.OpenRead());
                 }
@@ -2969,7 +2958,7 @@ namespace NationalInstruments.Shell
                 dialog.OpenedProjects.Add(storageManager.ProjectProvider);
             }
 
-            dialog.ShowModal(Application.Current.RootVisual, null, null);
+            dialog.ShowModal(UIHelpers.RootVisual, null, null);
         }
     }
 }

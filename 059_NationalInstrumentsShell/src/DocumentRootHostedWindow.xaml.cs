@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.ShellControls.Utilities;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Shell;
@@ -122,13 +121,13 @@ namespace NationalInstruments.Shell
             // Only editors whose edit control already exists are offered, so asking never creates
             // one.
             DocumentCloseEditorState state = Document.CanCloseEditors(GetCreatedEditors(), precloseComplete);
-            // Both AuthorityRequest and Cancel return true here. Every other state defers the
+            // Both PromptUser and CloseImmediately return true here. Every other state defers the
             // close and returns false.
-            if (state == DocumentCloseEditorState.AuthorityRequest)
+            if (state == DocumentCloseEditorState.PromptUser)
             {
                 DocumentRootWindow.CanCloseEditorDefaultSave(Dispatcher, _owner.DocumentManager, Document, precloseComplete);
             }
-            else if (state != DocumentCloseEditorState.Cancel)
+            else if (state != DocumentCloseEditorState.CloseImmediately)
             {
                 // Remember the deferral so repeated close requests don't start the check again.
                 _closePending = true;

@@ -17,7 +17,7 @@ namespace NationalInstruments.Shell
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export(typeof(IUserPreferencesPage))]
     [ExportMetadata("Image", "")]
-    [ExportMetadata("RestartNeeded", ChangesRequireRestart.AppRestart)]
+    [ExportMetadata("RestartNeeded", ChangesRequireRestart.AllRequireRestart)]
     public partial class EnvironmentPreferences : UserControl, IUserPreferencesPage
     {
         /// <summary>

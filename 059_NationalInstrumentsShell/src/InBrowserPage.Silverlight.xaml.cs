@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Composition;
-using NationalInstruments.Core.Platform.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
@@ -32,7 +32,7 @@ namespace NationalInstruments.Shell
         {
             InitializeComponent();
             _productName = productName;
-            ((BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+            ((BindingHelper)this.FindResource("self")).Value = this;
 
             // Both right-button events are marked handled, which keeps the browser plug-in's
             // default context menu from appearing over the page.

@@ -115,7 +115,7 @@ namespace NationalInstruments.Shell
             // whatever thread the service callback uses.
             if (LinksUpdated != null)
             {
-                Host.Dispatcher.BeginInvoke(() => LinksUpdated(this, args));
+                Host.Dispatcher.BeginInvoke(NationalInstruments.Core.PlatformDispatcherPriority.Normal, () => true, () => LinksUpdated(this, args));
             }
 		}
 

@@ -3,7 +3,7 @@ using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using NationalInstruments.Core.Platform.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using NationalInstruments.X3.Localization;
@@ -13,7 +13,7 @@ namespace NationalInstruments.Shell
 	/// <summary>
 	/// Interaction logic for LoadingDocumentsDialog.xaml
 	/// </summary>
-    public partial class LoadingDocumentsDialog : NationalInstruments.Core.Platform.BaseWindow
+    public partial class LoadingDocumentsDialog : NationalInstruments.Core.BaseWindow
     {
 	    private IStorageManager _storageManager;
 
@@ -50,7 +50,7 @@ namespace NationalInstruments.Shell
 			this.InitializeComponent();
             _storageManager = storageManager;
 			
-			((BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+			((BindingHelper)this.FindResource("self")).Value = this;
 
 		    // The dialog listens to the storage manager until it closes; OnClosing detaches this
 		    // handler so the manager does not keep the closed dialog alive.
@@ -77,7 +77,7 @@ namespace NationalInstruments.Shell
             {
                 // Closing is posted to the dispatcher, because PropertyChanged may be raised off
                 // the UI thread or in the middle of the manager's own update.
-                PlatformSupport.PlatformBeginInvokeBackground(Dispatcher, () =>
+                Dispatcher.BeginInvokeBackground(() =>
                     {
                         // DialogOK is set only on this path; Cancel leaves it false.
                         DialogOK = true;

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel.SilverlightSupport;
@@ -155,7 +154,7 @@ namespace NationalInstruments.Shell
 		public LoginDialog()
 		{
 			InitializeComponent();
-			((BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+			((BindingHelper)this.FindResource("self")).Value = this;
 			KeyUp += LoginDialog_KeyUp;
 			Loaded += LoginDialog_Loaded;
 			Closing += LoginDialog_Closing;    

@@ -5,7 +5,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core.Platform;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.Web.RalmeMex;
-using NationalInstruments.Core.Platform.Restricted;
+using NationalInstruments.Core;
 
 
 namespace NationalInstruments.Shell
@@ -52,7 +52,7 @@ namespace NationalInstruments.Shell
 		public void GetCredentials(bool forceNewCredentials, Action<Credentials> onComplete)
 		{
 			// PlatformBeginInvokeBackground since we may be called from Restricted.PlatformSupport.ContextSwitchResult
-			PlatformSupport.PlatformBeginInvokeBackground(Host.Dispatcher, () =>
+			PlatformSupport.BeginInvokeBackground(Host.Dispatcher, () =>
 				{
 					// Created through the host so its imports are satisfied and the auth client
 					// exists.

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
-using NationalInstruments.Platform;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Common;
 using NationalInstruments.SourceModel.Envoys;

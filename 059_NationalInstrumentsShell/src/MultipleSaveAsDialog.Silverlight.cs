@@ -13,7 +13,6 @@ using System.Windows.Media;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Restricted;
 using NationalInstruments.Shell.Resources;
 using NationalInstruments.SourceModel;
@@ -161,16 +160,16 @@ namespace NationalInstruments.Shell
 
             // Items that already have a path, used by the duplicate check. The query is lazy and
             // is re-evaluated on every enumeration.
-            SavedProjectItems = _project.GetDescendantsDepthFirst().OfType<IReferencedFileProjectItem>().Where(item => !string.IsNullOrEmpty(item.StoragePath));
+            SavedProjectItems = _project.GetDescendantsDepthFirst(null).OfType<IReferencedFileProjectItem>().Where(item => !string.IsNullOrEmpty(item.StoragePath));
             // Assigned before the project name text is set, because changing that text raises
             // OnProjectNameChanged, which validates against UnsavedItems.
             UnsavedItems = SaveDocumentItem.InitializeItems(items, this.DocumentManager);
             _projectStorageName.Text = Project.UntitledProjectName;
             UpdateProjectStoragePathWithFileExtension();
 
-            TabNavigation = KeyboardNavigationMode.Cycle;
+            KeyboardNavigation.SetTabNavigation(this, KeyboardNavigationMode.Cycle);
 
-            ((BindingHelper)PlatformSupport.FindResource(this, "self")).Value = this;
+            ((BindingHelper)this.FindResource("self")).Value = this;
             // Canceled stays true unless FinishOnSave completes without an exception, so closing
             // through Cancel reports a cancel.
             Canceled = true;
@@ -249,7 +248,7 @@ namespace NationalInstruments.Shell
                     path = GetTextBoxText(_projectStorageName);
                 }
 
-                if (StorageManager.ValidateStoragePath(path) == StoragePathValidationResult.Valid)
+                if (StorageManager.ValidateStoragePath(path) == StoragePathValidationResult.NoError)
                 {
                     path = StorageManager.GetDirectory(path);
                 }
@@ -868,7 +867,7 @@ namespace NationalInstruments.Shell
 
             switch (validationResult)
             {
-            case StoragePathValidationResult.DirectoryNotFound:
+            case StoragePathValidationResult.InvalidLocation:
                 //Detect change in value
                 if (HasInvalidSaveLocation!= true)
                 {
@@ -879,7 +878,7 @@ namespace NationalInstruments.Shell
                     HasInvalidSaveLocation = true;
                 }
                 break;
-            case StoragePathValidationResult.FileInvalid:
+            case StoragePathValidationResult.InvalidPath:
                 //Detect change in value
                 if (HasInvalidName != true)
                 {
@@ -890,7 +889,7 @@ namespace NationalInstruments.Shell
                     HasInvalidName = true;
                 }
                 break;
-            case StoragePathValidationResult.FilePathTooLong:
+            case StoragePathValidationResult.PathTooLong:
                 if (HasTooLongName != true)
                 {
                     HasTooLongName = true;
@@ -900,13 +899,13 @@ namespace NationalInstruments.Shell
                     HasTooLongName = true;
                 }
                 break;
-            case StoragePathValidationResult.Valid:
+            case StoragePathValidationResult.NoError:
                 break;//Leave the HasXXXName values alone
             }
 
             // The border reflects this box's path only, while the flags are shared by the whole
             // dialog.
-            SetClearTextBoxErrorBorder(box, validationResult != StoragePathValidationResult.Valid);
+            SetClearTextBoxErrorBorder(box, validationResult != StoragePathValidationResult.NoError);
         }
 
         /// <summary>
@@ -1387,7 +1386,7 @@ namespace NationalInstruments.Shell
             SaveDocumentItem saveItem = (SaveDocumentItem)((FrameworkElement)sender).DataContext;
             // Browsing starts in the project directory, so an unnamed project starts from the
             // typed project name.
-            var newOptions = new PromptForStorageNameOptions(saveItem.Document)
+            var newOptions = new PromptForStorageNameOptions(saveItem.Document as Element)
             {
                 InitialDirectory = ProjectStorageDirectory,
                 OpenStream = false,

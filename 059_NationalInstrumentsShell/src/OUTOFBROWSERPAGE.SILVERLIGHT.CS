@@ -7,8 +7,7 @@ using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Composition.Localization.Restricted;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.Platform;
-using NationalInstruments.Platform.Restricted;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Shell
 {

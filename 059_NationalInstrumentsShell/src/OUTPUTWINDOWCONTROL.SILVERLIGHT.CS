@@ -28,17 +28,17 @@ namespace NationalInstruments.Shell
         /// <summary>
         /// Gets the <c>_identifier_</c>.
         /// </summary>
-        internal BlockCollection Blocks { get { return _textBox.Blocks; } }
+        internal BlockCollection Blocks { get { return _textBox.Document.Blocks; } }
 
         /// <summary>
         /// Gets the <c>_identifier_</c>.
         /// </summary>
-        private TextPointer ContentEnd { get { return _textBox.ContentEnd; } }
+        private TextPointer ContentEnd { get { return _textBox.Document.ContentEnd; } }
 
         /// <summary>
         /// Gets the <c>_identifier_</c>.
         /// </summary>
-        private TextPointer ContentStart { get { return _textBox.ContentStart; } }
+        private TextPointer ContentStart { get { return _textBox.Document.ContentStart; } }
 
         /// <summary>
         /// Adds the message.
@@ -52,7 +52,7 @@ namespace NationalInstruments.Shell
             Blocks.Add(paragraph);
 
             // Place selection at the end
-            _textBox.Selection.Select(_textBox.ContentEnd, _textBox.ContentEnd);
+            _textBox.Selection.Select(_textBox.Document.ContentEnd, _textBox.Document.ContentEnd);
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using Markup = System.Windows.Markup;
 using NationalInstruments.Composition;
 using NationalInstruments.Composition.Localization.Restricted;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Resolution;
+using NameAttribute = NationalInstruments.Composition.Localization.Restricted.NameAttribute;
 using NationalInstruments.SourceModel.Shell;
 
 namespace NationalInstruments.Shell
@@ -16,7 +16,7 @@ namespace NationalInstruments.Shell
     [ExportMetadata("SmallImagePath", "")]
     [ExportMetadata("Weight", 0.5)]
     [ExportMetadata("ForceOpenPinned", false)]
-    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Visible)]
+    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Pinned)]
     [ExportMetadata("DefaultLocation", ToolWindowLocation.Bottom)]
     [Export(typeof(IToolWindowType))]
     [ExportMetadata("UniqueID", "{F847A3C9-11C3-48da-8524-AF86770691C5}")]

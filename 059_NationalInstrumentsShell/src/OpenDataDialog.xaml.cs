@@ -3,7 +3,7 @@ namespace NationalInstruments.Shell
     using System.Diagnostics.CodeAnalysis;
     using System.Windows;
     using System.Windows.Controls;
-    using NationalInstruments.Core.Platform;
+    using NationalInstruments.Core;
 
     /// <summary>
     /// A dialog for editing a RootElement or LibraryElement XML data.

@@ -40,8 +40,8 @@ namespace NationalInstruments.Shell
             _options = new List<ProjectSaveFormatOption>();
             
             // Loose files comes first.
-            _options.Add(new ProjectSaveFormatOption("Loose files", ProjectSaveFormat.LooseFiles));
-            _options.Add(new ProjectSaveFormatOption("Single-file project (ZIP)", ProjectSaveFormat.SingleFileZip));
+            _options.Add(new ProjectSaveFormatOption("Loose files", ProjectSaveFormat.IndividualFiles));
+            _options.Add(new ProjectSaveFormatOption("Single-file project (ZIP)", ProjectSaveFormat.Zip));
         }
 
         /// <summary>

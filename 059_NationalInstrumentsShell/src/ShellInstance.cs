@@ -7,7 +7,6 @@ namespace NationalInstruments.Shell
     using System.IO;
     using System.Diagnostics.CodeAnalysis;
     using System.Windows;
-    using System.Windows.Browser;
     using System.Windows.Controls;
     using Divelements.SandDock;
     using Divelements.SandRibbon;
@@ -15,6 +14,9 @@ namespace NationalInstruments.Shell
     using NationalInstruments.Core;
     using NationalInstruments.SourceModel.Shell;
     using NationalInstruments.Web.RalmeMex;
+    using System.Deployment.Application;
+    using System.Windows.Interop;
+    using Window = System.Windows.Window;
 
     /// <summary>
     /// A user interface instance.
@@ -328,7 +330,7 @@ namespace NationalInstruments.Shell
         /// Since this is now shared code between workbench and in-browser, the initparams will be saved
         /// in the shell instance. 
         /// They can be accessed in the same way:
-        /// (System.Windows.Application.Current.RootVisual as ShellInstance).InitParams.
+        /// (System.Windows.UIHelpers.RootVisual.Content as ShellInstance).InitParams.
         /// </summary>
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Params", Justification = "TODO")]
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Params", Justification = "TODO")]
@@ -348,7 +350,7 @@ namespace NationalInstruments.Shell
             FrameworkElement page = null;
             // Both branches build the same page. Only the out-of-browser branch restores window
             // bounds and hooks exit to save them.
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!BrowserInteropHelper.IsBrowserHosted)
             {
                 page = new InBrowserPage(productName);
                 try
@@ -401,16 +403,19 @@ namespace NationalInstruments.Shell
                 page = new InBrowserPage(productName);
             }
 
-            Application.Current.RootVisual = page;
+            if (Application.Current.MainWindow == null)
+            {
+                Application.Current.MainWindow = new Window();
+            }
+            Application.Current.MainWindow.Content = page;
 
             // Focus is given to the page body and then to the plug-in so keyboard input reaches
             // the application without a click first.
-            if (HtmlPage.IsEnabled)
+            if (BrowserInteropHelper.IsBrowserHosted)
             {
                 try
                 {
-                    HtmlPage.Document.Body.Focus();
-                    HtmlPage.Plugin.Focus();
+                    page.Focus();
                 }
                 catch (System.InvalidOperationException)
                 {
@@ -434,28 +439,28 @@ namespace NationalInstruments.Shell
         {
             // CreatePage must run first. Composition below relies on RootVisual being the page it
             // created.
-            IApplicationPage page = Application.Current.RootVisual as IApplicationPage;
+            IApplicationPage page = UIHelpers.RootVisual.Content as IApplicationPage;
             if (page == null)
             {
                 throw new InvalidOperationException("The current RootVisual was not created by CreatePage()");
             }
 
-            if (Application.Current.IsRunningOutOfBrowser && Application.Current.InstallState == InstallState.Installed)
+            if (ApplicationDeployment.IsNetworkDeployed)
             {
                 // The update check runs only for an installed out-of-browser app. Its completion
                 // handler unhooks itself, so it fires once.
-                Application.Current.CheckAndDownloadUpdateCompleted += OnCheckAndDownloadUpdateCompleted;
-                Application.Current.CheckAndDownloadUpdateAsync();
+                ApplicationDeployment.CurrentDeployment.CheckForUpdateCompleted += OnCheckAndDownloadUpdateCompleted;
+                ApplicationDeployment.CurrentDeployment.CheckForUpdateAsync();
             }
 
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!BrowserInteropHelper.IsBrowserHosted)
             {
                 _mainWindow = Application.Current.MainWindow;
             }
 
             // Composes the page itself so its imports are satisfied before ShowShell uses them.
             CompositionBatch batch = new CompositionBatch();
-            batch.AddPart(Application.Current.RootVisual as InBrowserPage);
+            batch.AddPart(UIHelpers.RootVisual.Content as InBrowserPage);
             host.CompositionContainer.Compose(batch);
 
             page.ShowShell();
@@ -471,7 +476,7 @@ namespace NationalInstruments.Shell
             // run only after that.
             if (shell.ActiveRootVisual == null || DocumentEditSite.GetEditSite(shell.ActiveRootVisual) == null)
             {
-                Deployment.Current.Dispatcher.BeginInvoke(new Action<IApplicationPage, ICompositionHost, Action>(WaitForInitializationComplete), page, host, onInitialized);
+                Application.Current.Dispatcher.BeginInvoke(new Action<IApplicationPage, ICompositionHost, Action>(WaitForInitializationComplete), page, host, onInitialized);
                 return;
             }
 
@@ -488,21 +493,21 @@ namespace NationalInstruments.Shell
             }
         }
 
-        private static void OnCheckAndDownloadUpdateCompleted(object sender, CheckAndDownloadUpdateCompletedEventArgs e)
+        private static void OnCheckAndDownloadUpdateCompleted(object sender, CheckForUpdateCompletedEventArgs e)
         {
-            Application.Current.CheckAndDownloadUpdateCompleted -= OnCheckAndDownloadUpdateCompleted;
+            ApplicationDeployment.CurrentDeployment.CheckForUpdateCompleted -= OnCheckAndDownloadUpdateCompleted;
             // Update failures are ignored. The page is told only when an update downloaded without
             // error.
             if (e.UpdateAvailable && e.Error == null)
             {
-                ((IApplicationPage)Application.Current.RootVisual).HandleUpdateAvailable();
+                ((IApplicationPage)UIHelpers.RootVisual.Content).HandleUpdateAvailable();
             }
         }
 
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "OK to fail and go on")]
         private static void ApplicationExit(object sender, EventArgs e)
         {
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!BrowserInteropHelper.IsBrowserHosted)
             {
                 try
                 {

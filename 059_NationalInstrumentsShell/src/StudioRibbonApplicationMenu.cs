@@ -9,7 +9,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
-using System.Windows.Browser;
+using System.Windows.Interop;
 using Divelements.SandDock;
 using Divelements.SandRibbon;
 using NationalInstruments.Controls;
@@ -90,7 +90,7 @@ namespace NationalInstruments.Shell
                     }
                     
                     // If the app is already installed, we don't have to give the option to install
-                    if (Application.Current.InstallState == InstallState.Installed)
+                    if (!BrowserInteropHelper.IsBrowserHosted)
                     {
                         // The install item lives in the Options submenu, so it must be removed
                         // from that popup and not from the top level.
@@ -98,7 +98,7 @@ namespace NationalInstruments.Shell
                     }
 
                     // If the application is running in the browser, remove the exit menu item because it doesn't work
-                    if (!Application.Current.IsRunningOutOfBrowser)
+                    if (BrowserInteropHelper.IsBrowserHosted)
                     {
                         Items.Remove(_exitMenuItem);
                     }
@@ -114,7 +114,7 @@ namespace NationalInstruments.Shell
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "OK to fail and go on")]
         private void MenuItem_Activate(object sender, ActivateEventArgs e)
         {
-            MenuItem menuItem = sender as MenuItem;
+            Divelements.SandRibbon.MenuItem menuItem = sender as Divelements.SandRibbon.MenuItem;
 
             // Only the install and exit items are wired to this handler in the XAML, and they are
             // matched by their display text, so renaming or localizing those texts silently stops
@@ -137,10 +137,10 @@ namespace NationalInstruments.Shell
                 case "Install Locally...":
                     // Any state other than NotInstalled, including an install still in progress,
                     // only shows the message.
-                    if (Application.Current.InstallState == InstallState.NotInstalled)
+                    if (BrowserInteropHelper.IsBrowserHosted)
                     {
-                        // If we can install, install
-                        Application.Current.Install();
+                        // If we can install, install (opening the deployment the page runs from installs it)
+                        System.Diagnostics.Process.Start(BrowserInteropHelper.Source.ToString());
                     }
                     else
                     {

@@ -80,7 +80,7 @@ namespace NationalInstruments.Shell
                         }
 
                         // Create the appropriate ribbon control
-                        RibbonButton ribbonControl = RibbonButton.Create(NationalInstruments.ShellControls.Ribbon.RibbonItemSize.Full, createNewCommand);
+                        RibbonButton ribbonControl = RibbonButton.Create(NationalInstruments.ShellControls.Ribbon.RibbonItemSize.Large, createNewCommand);
 
                         // Force the tool tip for the QATB buttons
                         ToolTipService.SetToolTip(ribbonControl, createNewCommand.LabelTitle);

@@ -12,8 +12,6 @@ using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.Core.Platform;
 using System.Diagnostics.CodeAnalysis;
-using Window = Divelements.SandDock.Window;
-using ResizeMode = Divelements.SandDock.ResizeMode;
 
 namespace NationalInstruments.Shell
 {
@@ -218,89 +216,36 @@ namespace NationalInstruments.Shell
         {
             // The modal window is sized against the Grid holding the owner; without such a parent
             // nothing is shown.
-            var parent = VisualTreeWalker.GetParent(Owner) as Grid;
+            var parent = (DependencyObject)VisualTreeWalker.GetParent(Owner) as Grid;
             if (parent == null)
                 return;
-            var window = new Window(content.Title, content); 
-            
-            // A window whose content gives an explicit width or height cannot be resized at all;
-            // otherwise it is only fixed in place.
-            if (!double.IsNaN(content.Width) || !double.IsNaN(content.Height))
-                window.ResizeMode = ResizeMode.NoResize;
-            else
-                window.ResizeMode = ResizeMode.Fixed;
-                        
-            // Honour the initial size suggested by the popup 
-            window.Height = content.InitialHeight;
-            window.Width = content.InitialWidth;
+            // On WPF the dialog is a window of its own: it closes itself (its Closing handlers may
+            // veto), and its own size is kept.
             // Keeps a 60-pixel margin inside the parent but never goes below 100; e.g. a 700x400
             // parent allows at most 640x340.
-            window.MaxHeight = Math.Max(parent.ActualHeight - 60, 100);
-            window.MaxWidth = Math.Max(parent.ActualWidth - 60, 100);
-            window.InitialPosition = InitialWindowPosition.CenterScreen;
-            window.Closed += ModalWindowClosed;
-            window.Closing += ModalWindowClosing;
-            window.SizeChanged += ModalWindowSizeChanged;
+            content.MaxHeight = Math.Max(parent.ActualHeight - 60, 100);
+            content.MaxWidth = Math.Max(parent.ActualWidth - 60, 100);
+            content.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            content.Closed += ModalWindowClosed;
             // Raised before ShowModal so the owner can react before the window appears;
             // ModalWindowClosed raises the matching close.
             Owner.OnModalWindowOpened();
-            window.ShowModal();
-        }
-
-        private void ModalWindowClosing(object sender, Divelements.SandDock.CancelEventArgs e)
-        {
-            var window = (Window)sender;
-            var widgetClosingArgs = new System.ComponentModel.CancelEventArgs();
-            ((BaseWindow)window.Content).WindowClosing(widgetClosingArgs);
-            // The content's own CancelEventArgs decides, letting the hosted BaseWindow veto
-            // closing the dock window.
-            e.Cancel = widgetClosingArgs.Cancel;
+            content.ShowModal(Owner, null, null);
         }
 
         private void ModalWindowClosed(object sender, EventArgs e)
         {
-            var window = (Window)sender;
-            ((BaseWindow)window.Content).Closed();
-            // Clearing Content and unhooking handlers lets the window and its content be released
-            // after close.
-            window.Content = null;
-            window.Closing -= ModalWindowClosing;
+            var window = (BaseWindow)sender;
+            // Unhooking the handler lets the window be released after close.
             window.Closed -= ModalWindowClosed;
             Owner.TakeFocus();
             Owner.OnModalWindowClosed();
-        }
-
-        /// <summary>
-        /// After the size is initially set we clear it out so that the size of the window changes with it's contents.
-        /// </summary>
-        private void ModalWindowSizeChanged(object sender, SizeChangedEventArgs sizeChangedArgs)
-        {
-            // On the first size change, fix the window size so that it looks nice.
-            var window = sender as Window;
-            if (window != null)
-            {
-                // NaN switches to auto sizing, so the initial size holds only for the first layout
-                // and the handler runs once.
-                window.Height = double.NaN;
-                window.Width = double.NaN;
-                window.SizeChanged -= ModalWindowSizeChanged;
-            }
         }
         #endregion
         #region CloseModalWindow Method :
         public override void CloseModalWindow(BaseWindow who)
         {
-            var source = VisualTreeWalker.GetParent(who);
-            var win = source as Window;
-            // Walks up the visual tree to the nearest enclosing dock Window; if none is found the
-            // call does nothing.
-            while (win == null && source != null)
-            {
-                source = VisualTreeWalker.GetParent(source);
-                win = source as Window;
-            }
-            if (win != null)
-                win.Close();
+            who.Close();
         }
         #endregion
     }

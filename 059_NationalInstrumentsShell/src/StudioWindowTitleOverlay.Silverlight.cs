@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Platform;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.SilverlightSupport;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.ShellControls;
@@ -71,7 +70,7 @@ namespace NationalInstruments.Shell
         {
             // The "self" BindingHelper resource is declared in the XAML; pointing it at this
             // control lets bindings reach it. This is repeated on every call.
-            var binding = PlatformSupport.FindResource(this, "self") as BindingHelper;
+            var binding = this.FindResource("self") as BindingHelper;
             binding.Value = this;
 
             // Resolves the window once; later calls reuse it, so a changed DataContext is not
@@ -133,7 +132,7 @@ namespace NationalInstruments.Shell
             if (_studioWindow != null)
             {
                 var loginDialog = _studioWindow.Host.CreateInstance<LoginDialog>();
-                loginDialog.ShowModal(_studioWindow.Host.GetExportedValue<IUserInterface>().ActiveRootVisual);
+                loginDialog.ShowModal(_studioWindow.Host.GetExportedValue<IUserInterface>().ActiveRootVisual, null, null);
             }
         }
         #endregion
@@ -158,11 +157,11 @@ namespace NationalInstruments.Shell
                     if (serviceState != null)
                     {
                         var authService = new AuthServiceClient(serviceState);
-                        if (Application.Current.IsRunningOutOfBrowser)
+                        if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
                         {
                             // Out of browser no login dialog follows the logout; the dialog is
                             // shown only in the browser case below.
-                            authService.LogoutAsync();
+                            authService.LogoutAsync(_studioWindow.Dispatcher, null);
                         }
                         else
                         {
@@ -173,7 +172,7 @@ namespace NationalInstruments.Shell
                                     var loginDialog = _studioWindow.Host.CreateInstance<LoginDialog>();
                                     loginDialog.RequireLogin = true;
                                     loginDialog.ShowModal(
-                                        _studioWindow.Host.GetExportedValue<IUserInterface>().ActiveRootVisual);
+                                        _studioWindow.Host.GetExportedValue<IUserInterface>().ActiveRootVisual, null, null);
                                 });
                         }
                     }
@@ -184,7 +183,7 @@ namespace NationalInstruments.Shell
                 var showProjectWarning = false;
                 // Out of browser, the close-project prompt appears only for a project stored
                 // through RalneLorStorageManager; in the browser it always appears.
-                if (Application.Current.IsRunningOutOfBrowser)
+                if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
                 {
                     showProjectWarning = (documentService.ActiveProject != null &&
                                           !string.IsNullOrEmpty(documentService.ActiveProject.StoragePath) &&

@@ -20,7 +20,6 @@ namespace NationalInstruments.Shell
     /// </summary>
     public partial class SubmitFeedbackPopup : UserControl, IPartImportsSatisfiedNotification
     {
-#if SILVERLIGHT
         private FeedbackServiceClient _feedbackClient;
         private bool _doneFirstFocus = false;
         [Import(AllowDefault = true)]
@@ -128,6 +127,5 @@ namespace NationalInstruments.Shell
 
             private SubmitFeedbackStates() { }
         }
-#endif
     }
 }

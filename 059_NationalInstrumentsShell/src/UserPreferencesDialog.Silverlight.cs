@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using NationalInstruments.Core.Platform;
+using NationalInstruments.Core;
 using NationalInstruments.Composition;
 using System;
 using System.ComponentModel;
@@ -111,7 +111,7 @@ namespace NationalInstruments.Shell
         private void _tabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // check the currently selected tab to determine if it will need a restart
-            var needsRestartType = ChangesRequireRestart.None;
+            var needsRestartType = ChangesRequireRestart.NoneRequireRestart;
 
             var tabControl = sender as TabControl;
             if (tabControl != null)
@@ -314,14 +314,14 @@ namespace NationalInstruments.Shell
                 {
                     // Only the application name is inserted, so the invariant culture does not
                     // change the localized resource text.
-                    case ChangesRequireRestart.SomeChanges:
+                    case ChangesRequireRestart.SomeRequireRestart:
                         // some changes require a restart of product
                         return string.Format(
                             CultureInfo.InvariantCulture,
                             Resources.UserPreferencesDialog.SomeRequireRestart,
                             _appName);
 
-                    case ChangesRequireRestart.AllChanges:
+                    case ChangesRequireRestart.AllRequireRestart:
                         // all changes require a restart of product
                         return string.Format(
                             CultureInfo.InvariantCulture,
@@ -831,7 +831,7 @@ namespace NationalInstruments.Shell
             // The resource exists only after InitializeComponent. Pointing it at this control lets
             // the markup bind to ZoomValue through it. The cast throws if "ZoomBinding" is not a
             // BindingHelper.
-            var binding = (BindingHelper)Core.Platform.Restricted.PlatformSupport.FindResource(this, "ZoomBinding");
+            var binding = (BindingHelper)this.FindResource("ZoomBinding");
             binding.Value = this;
         }
 

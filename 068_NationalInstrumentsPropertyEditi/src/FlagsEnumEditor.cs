@@ -155,7 +155,7 @@ namespace NationalInstruments.PropertyEditing.Design
             BitsNull.HiddenBitsMask = Bits.HiddenBitsMask;
             BitsNull.Range = Bits.Range;
             BitsNull.IsEnabled = Bits.IsEnabled;
-            BitsNull.BitLabelMode = Controls.BitLabelModeOption.DontShowIfEmpty;
+            BitsNull.BitLabelMode = Controls.BitLabelModeOption.None;
         }
 
         void UpdateBitsValueFromEnum()

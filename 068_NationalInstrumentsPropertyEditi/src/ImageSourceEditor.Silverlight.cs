@@ -2,10 +2,11 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Windows;
-using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
+using Microsoft.Win32;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.PropertyEditing.Design
 {
@@ -166,10 +167,13 @@ namespace NationalInstruments.PropertyEditing.Design
             {
                 // The image is decoded from the stream. UriSource holds just the file name, so the
                 // text box shows the name rather than a loadable address.
-                Stream s = fileDialog.File.OpenRead();
+                Stream s = fileDialog.OpenFile();
                 BitmapImage newValue = new BitmapImage();
-                newValue.SetSource(s);
-                newValue.UriSource = new Uri(fileDialog.File.Name, UriKind.RelativeOrAbsolute); // For displaying selected filename
+                newValue.BeginInit();
+                newValue.CacheOption = BitmapCacheOption.OnLoad;
+                newValue.StreamSource = s;
+                newValue.UriSource = new Uri(Path.GetFileName(fileDialog.FileName), UriKind.RelativeOrAbsolute); // For displaying selected filename
+                newValue.EndInit();
                 ImageSourceValue = newValue;
                 s.Close();
             }
@@ -182,7 +186,7 @@ namespace NationalInstruments.PropertyEditing.Design
             Uri url = null;
             if (Uri.TryCreate("about:blank", UriKind.Absolute, out url))
             {
-                HtmlPage.Window.Navigate(url, "_blank");
+                PlatformSupport.NavigateToUri(url);
             }
         }
     }

@@ -168,14 +168,14 @@ namespace NationalInstruments.PropertyEditing.Design
                 case PropertyContainerEditMode.Inline:
                     selectedTemplateBinding.Path = new PropertyPath("InlineRowTemplate");
                     break;
-                // Unpinned and floated modes are rejected; setting ActiveEditMode to either throws
+                // Popup and dialog modes are rejected; setting ActiveEditMode to either throws
                 // from the change callback, and the previous template binding stays in place.
-                case PropertyContainerEditMode.ExtendedUnpinned:
+                case PropertyContainerEditMode.ExtendedPopup:
                     throw new NotSupportedException();
                 case PropertyContainerEditMode.ExtendedPinned:
                     selectedTemplateBinding.Path = new PropertyPath("ExtendedPinnedRowTemplate");
                     break;
-                case PropertyContainerEditMode.ExtendedFloated:
+                case PropertyContainerEditMode.Dialog:
                     throw new NotSupportedException();
             }
             // Replaces whatever binding or value Template held before, so a Template set directly

@@ -19,12 +19,10 @@ using MenuItem = Divelements.SandRibbon.MenuItem;
 using NationalInstruments.Controls;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Designer;
-using NationalInstruments.SourceModel.Diagnostics;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.SourceModel.PropertyEditing;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.Utilities.Diagnostics;
 
 namespace NationalInstruments.PropertyEditing.Design
 {

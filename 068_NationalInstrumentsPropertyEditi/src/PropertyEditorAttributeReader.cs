@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Xml;
-using NationalInstruments.Modeling.XmlSerialization;
 using NationalInstruments.SourceModel.PropertyEditing;
 
 namespace NationalInstruments.PropertyEditing.Design

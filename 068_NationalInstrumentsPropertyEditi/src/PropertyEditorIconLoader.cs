@@ -8,9 +8,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Xml;
 using NationalInstruments.Core;
-using NationalInstruments.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
-using NationalInstruments.SourceModel.Modeling.XamlSerialization;
 
 namespace NationalInstruments.PropertyEditing.Design
 {

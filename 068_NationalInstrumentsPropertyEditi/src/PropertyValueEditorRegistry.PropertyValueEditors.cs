@@ -61,7 +61,7 @@ namespace NationalInstruments.PropertyEditing.Design
     {
         /// <summary>
         /// Derives from ExtendedPropertyValueEditor, so the edit-mode converter below gives
-        /// TemplateEdit once an ExtendedEditorTemplate is set.
+        /// ExtendedPinned once an ExtendedEditorTemplate is set.
         /// </summary>
         public BrushPropertyValueEditor()
         {
@@ -336,7 +336,7 @@ namespace NationalInstruments.PropertyEditing.Design
 
     /// <summary>
     /// Picks the container mode from the parent's editor. Only an ExtendedPropertyValueEditor with
-    /// a non-null ExtendedEditorTemplate gives TemplateEdit.
+    /// a non-null ExtendedEditorTemplate gives ExtendedPinned.
     /// </summary>
     public class PropertyValueToPropertyContainerEditModeConverter : System.Windows.Data.IValueConverter
     {
@@ -349,16 +349,16 @@ namespace NationalInstruments.PropertyEditing.Design
                 {
                     ExtendedPropertyValueEditor extendedEditor = pv.Parent.PropertyValueEditor as ExtendedPropertyValueEditor;
 
-                    // An extended editor with no template still falls back to ValueEdit.
+                    // An extended editor with no template still falls back to Inline.
                     if (extendedEditor != null && extendedEditor.ExtendedEditorTemplate != null)
                     {
-                        return PropertyContainerEditMode.TemplateEdit;
+                        return PropertyContainerEditMode.ExtendedPinned;
                     }
                 }
             }
 
             // Also reached when the value is null or is not a PropertyValue.
-            return PropertyContainerEditMode.ValueEdit;
+            return PropertyContainerEditMode.Inline;
         }
 
         /// <summary>

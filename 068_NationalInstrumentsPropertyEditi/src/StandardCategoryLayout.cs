@@ -88,15 +88,15 @@ namespace NationalInstruments.PropertyEditing.Design
             container.SetBinding(PropertyContainer.StyleProperty, styleBinding);
 
             // The extended edit mode is used only when the editor provides an extended template.
-            // Otherwise the row stays in default mode.
+            // Otherwise the row stays in inline mode.
             var editor = entry.PropertyValueEditor as ExtendedPropertyValueEditor;
             if (editor != null && editor.ExtendedEditorTemplate != null)
             {
-                container.ActiveEditMode = PropertyContainerEditMode.Extended;
+                container.ActiveEditMode = PropertyContainerEditMode.ExtendedPinned;
             }
             else
             {
-                container.ActiveEditMode = PropertyContainerEditMode.Default;
+                container.ActiveEditMode = PropertyContainerEditMode.Inline;
             }
         }
 

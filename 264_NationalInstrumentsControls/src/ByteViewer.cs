@@ -33,13 +33,10 @@ namespace NationalInstruments.Controls
         {
             if (oldByteEditor != null)
             {
-                // The handlers are detached through ByteEditor. The field has already been
-                // reassigned to the new part by the time this runs, so this unhooks the new editor
-                // and not oldByteEditor.
-                ByteEditor.TextChanged -= OnByteEditorTextChanged;
-                ByteEditor.SelectionChanged -= OnByteEditorSelectionChanged;
-                ByteEditor.PreviewKeyDown -= OnByteEditorPreviewKeyDown;
-                ByteEditor.PreviewMouseLeftButtonUp -= OnByteEditorPreviewLeftMouseButtonUp;
+                oldByteEditor.TextChanged -= OnByteEditorTextChanged;
+                oldByteEditor.SelectionChanged -= OnByteEditorSelectionChanged;
+                oldByteEditor.PreviewKeyDown -= OnByteEditorPreviewKeyDown;
+                oldByteEditor.PreviewMouseLeftButtonUp -= OnByteEditorPreviewLeftMouseButtonUp;
             }
             if (newByteEditor != null)
             {

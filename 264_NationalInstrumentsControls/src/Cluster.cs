@@ -130,7 +130,7 @@ namespace NationalInstruments.Controls
 			{
 				// When the cluster itself receives focus as a tab stop, focus moves on into its
 				// first child.
-				HierarchyTabBehaviorHelper.NavigateToNextElementWhenGotFocus(e, this, ClusterPanel); 
+				HierarchyTabBehaviorHelper.NavigateToNextElementWhenGotFocus<Cluster>(e, this, ClusterPanel); 
 			}
 		}
 		#endregion
@@ -148,7 +148,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         private void OnClusterPanelMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            Canvas clusterCanvas = VisualTreeWalker.FindVisualChild<Canvas>(ClusterPanel as PlatformVisual);
+            Canvas clusterCanvas = VisualTreeWalker.FindVisualChild<Canvas>(ClusterPanel);
             if (clusterCanvas != null)
             {
                 // The cluster takes focus when nothing has focus or the click landed on the empty

@@ -17,6 +17,7 @@ using System.Windows.Controls.Primitives;
 using NationalInstruments.Restricted;
 using System.Diagnostics.CodeAnalysis;
 
+using LocalizationHelpers = NationalInstruments.Controls.Internal.LocalizationHelpers;
 namespace NationalInstruments.Controls
 {
 	/// <summary>

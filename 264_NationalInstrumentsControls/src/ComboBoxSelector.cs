@@ -10,6 +10,7 @@ namespace NationalInstruments.Controls
     using Core;
     using Internal;
 
+    using LocalizationHelpers = NationalInstruments.Controls.Internal.LocalizationHelpers;
     /// <summary>
     /// The LabVIEW ComboBox Selector.
     /// </summary>

@@ -20,7 +20,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 using NationalInstruments.Controls.LabVIEW.Resources;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.LineStyling;
 
 namespace NationalInstruments.Controls
 {

@@ -38,7 +38,7 @@ namespace NationalInstruments.Controls
     [TemplatePart(Name = "PART_UnitAnnotations", Type = typeof(TextBlock))]
     public class DigitPicker<TData> : NumericControl<TData, TData>
     {
-        private static readonly string _digitPicker = LocalizationHelpers.NotLocalized("DigitPicker");
+        private static readonly string _digitPicker = NationalInstruments.Core.LocalizationHelpers.NotLocalized("DigitPicker");
         private const string NumericCharacters = "0123456789";
         private const int ExtraOffset = 4;
 
@@ -127,7 +127,7 @@ namespace NationalInstruments.Controls
                 nameof(InteractionMode),
                 typeof(NumericTextBoxInteractionModes),
                 typeof(DigitPicker<TData>),
-                new PropertyMetadata(NumericTextBoxInteractionModes.All, InteractionModeChangedShim),
+                new PropertyMetadata(NumericTextBoxInteractionModes.ArrowKeys | NumericTextBoxInteractionModes.ScrollWheel | NumericTextBoxInteractionModes.ButtonClicks | NumericTextBoxInteractionModes.TextInput, InteractionModeChangedShim),
                 DependencyPropertyCallbacks.IsValidEnum<NumericTextBoxInteractionModes>);
 
         /// <summary>
@@ -1326,11 +1326,11 @@ namespace NationalInstruments.Controls
         private void OnInteractionModeChanged()
         {
             NumericTextBoxInteractionModes mode = this.InteractionMode;
-            this.IsKeyboardIncrementDecrementEnabled = mode.HasFlag(NumericTextBoxInteractionModes.Keyboard);
-            this.IsScrollWheelIncrementDecrementEnabled = mode.HasFlag(NumericTextBoxInteractionModes.MouseWheel);
-            this._buttonClicksEnabled = mode.HasFlag(NumericTextBoxInteractionModes.UpDownButtons);
-            this._textInputEnabled = mode.HasFlag(NumericTextBoxInteractionModes.TextEntry);
-            this.IsReadOnly = mode == NumericTextBoxInteractionModes.None;
+            this.IsKeyboardIncrementDecrementEnabled = mode.HasFlag(NumericTextBoxInteractionModes.ArrowKeys);
+            this.IsScrollWheelIncrementDecrementEnabled = mode.HasFlag(NumericTextBoxInteractionModes.ScrollWheel);
+            this._buttonClicksEnabled = mode.HasFlag(NumericTextBoxInteractionModes.ButtonClicks);
+            this._textInputEnabled = mode.HasFlag(NumericTextBoxInteractionModes.TextInput);
+            this.IsReadOnly = mode == NumericTextBoxInteractionModes.ReadOnly;
         }
 
         private Range<TData> CalculateCoercedRangeToDisplayDigits(Range<TData> range)
@@ -1917,7 +1917,7 @@ namespace NationalInstruments.Controls
                     pre = this._picker.ValueInput.Text.Substring(0, caret - 1);
                     if (this._picker.ValueInput.Text[caret - 1] == ' ')
                     {
-                        Log.Assert(1828617639u, this._picker.ValueInput.Text.Length >= caret - 2, "Value should never start with a space!");
+                        NationalInstruments.Core.Log.Assert(1828617639u, this._picker.ValueInput.Text.Length >= caret - 2, "Value should never start with a space!");
                         post = this._picker.ValueInput.Text.Substring(caret - 2);
                     }
                     caret--;
@@ -1931,7 +1931,7 @@ namespace NationalInstruments.Controls
                     post = this._picker.ValueInput.Text.Substring(caret + 1);
                     if (this._picker.ValueInput.Text[caret] == ' ')
                     {
-                        Log.Assert(2178391267u, this._picker.ValueInput.Text.Length >= caret + 2, "Value should never end with a space!");
+                        NationalInstruments.Core.Log.Assert(2178391267u, this._picker.ValueInput.Text.Length >= caret + 2, "Value should never end with a space!");
                         post = this._picker.ValueInput.Text.Substring(caret + 2);
                     }
                 }

@@ -11,6 +11,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted;
 
+using LocalizationHelpers = NationalInstruments.Controls.Internal.LocalizationHelpers;
 namespace NationalInstruments.Controls
 {
     /// <summary>
@@ -165,9 +166,9 @@ namespace NationalInstruments.Controls
             // see real elements.
             var visualList = visuals.WhereNotNull().ToList();
             var commonAncestor =
-                visualList.Select(PlatformVisual.CastToVisual)
-                          .Where(visual => visual != PlatformVisual.NullVisual)
-                          .GetCommonVisualAncestor()
+                VisualTreeWalker.GetCommonVisualAncestor(
+                    visualList.Select(PlatformVisual.CastToVisual)
+                              .Where(visual => visual != PlatformVisual.NullVisual))
                           .AsFrameworkElement;
 
             // Visuals in separate trees have no shared ancestor to measure positions against, so

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using NationalInstruments.Controls.Bundles;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.LabVIEW.Resources;

@@ -28,13 +28,13 @@ namespace NationalInstruments.Controls
                 // Shift+Tab brought focus in from a descendant of this control, so focus moves
                 // back out to the element before the control instead of staying on the inner
                 // element.
-                if (UIHelpers.VisualAncestorWithType<T>(e.OldFocus as DependencyObject, false) == control)
+                if ((e.OldFocus is DependencyObject oldFocus ? VisualTreeWalker.FindAncestorOfType<T>(oldFocus, false, null, null) : null) == control)
                 {
                     control.MoveFocus(new TraversalRequest(FocusNavigationDirection.Previous));
                 }
             }
             else if (e.KeyboardDevice.IsKeyDown(Key.Tab)
-                 && !(UIHelpers.VisualAncestorWithType<T>(e.OldFocus as DependencyObject, false) == control))
+                 && !((e.OldFocus is DependencyObject oldFocus ? VisualTreeWalker.FindAncestorOfType<T>(oldFocus, false, null, null) : null) == control))
             {
                 innerElement.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
             }

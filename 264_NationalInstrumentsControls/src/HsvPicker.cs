@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Properties;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls

@@ -256,11 +256,11 @@ namespace NationalInstruments.Controls
 
             var content = RenderedTextElement as FrameworkElement ?? ContentPresenter;
 
-            content?.ToEnumerable().BeginLayout(GuidelineCollection.GetHorizontalGuidelines(this), GuidelineCollection.GetVerticalGuidelines(this), arrangeBounds).ArrangeAll();
+            if (content != null) GuidelineLayout.BeginLayout(content.ToEnumerable(), GuidelineCollection.GetHorizontalGuidelines(this), GuidelineCollection.GetVerticalGuidelines(this), arrangeBounds).ArrangeAll();
 
             // Checked after arranging, once the final size and guidelines have been applied to the
             // content.
-            this.TrySwapTemplatesIfNecessary();
+            RenderHelpers.TrySwapTemplatesIfNecessary(this);
 
             return sizeToFit;
         }

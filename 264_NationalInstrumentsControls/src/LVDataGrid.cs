@@ -12,7 +12,6 @@ using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Primitives.Tables.Internal;
-using NationalInstruments.Controls.Primitives.Tables.Internal.Interactivity.Editors;
 using NationalInstruments.Core;
 using NationalInstruments.DataValues;
 using NationalInstruments.Restricted;

@@ -263,7 +263,7 @@ namespace NationalInstruments.Controls
             }
 
             // This runs on every arrange pass, after the element has been positioned.
-            this.TrySwapTemplatesIfNecessary();
+            RenderHelpers.TrySwapTemplatesIfNecessary(this);
 
             return result;
         }

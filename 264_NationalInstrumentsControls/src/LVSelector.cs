@@ -1046,7 +1046,7 @@ namespace NationalInstruments.Controls
             // The parameter is read from the scoped variable that DispatchInputCommands fills
             // during dispatch.
             var isKeyboardInteractionCommand = ControlCommands.IsKeyboardInteraction(_commandParameter.Value);
-            return LVSelectorInteractor.CanExecuteCommandCore(this, command, isKeyboardInteractionCommand);
+            return LVSelectorInteractor.CanExecuteCommandCore(this, isKeyboardInteractionCommand);
         }
 
 

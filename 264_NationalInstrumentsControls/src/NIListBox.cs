@@ -13,12 +13,7 @@ using NationalInstruments.Controls.Converters;
 
 using NationalInstruments.Restricted;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Controls.Input.Primitives;
-using NationalInstruments.Controls.Input;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.Primitives.Commanding;
-using NationalInstruments.Controls.Serialization;
-using NationalInstruments.Controls.Primitives.Manipulation;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.Primitives.Tables;
 

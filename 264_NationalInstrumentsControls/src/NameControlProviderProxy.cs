@@ -113,7 +113,7 @@ namespace NationalInstruments.Controls
                 return true;
             // The first lazy provider in registration order whose metadata lists the namespace
             // wins.
-            int index = _lazyProviders.FindIndex((Lazy<INameControlProvider, INameControlProviderMetadata> p) => p.Metadata.UdrNamespace.Contains(udrNamespace));
+            int index = ListHelper.FindIndex(_lazyProviders, (Lazy<INameControlProvider, INameControlProviderMetadata> p) => p.Metadata.UdrNamespace.Contains(udrNamespace));
             if (index == -1)
             {
                 provider = null;

@@ -134,8 +134,8 @@ namespace NationalInstruments.Controls
 			// If the InteractiveRenderedTextElement is being used to display text, check if any of the text is trimmed.
 			// If so, set the path input's text to the unformatted path so that we support scrolling to any part of the path while it is being edited.
 			if (InteractiveRenderedTextElement.Visibility == Visibility.Visible &&
-				InteractiveRenderedTextElement.TextTrimming == TextTrimmingExt.CharacterEllipsis &&
-				InteractiveRenderedTextElement.TextIsClipped)
+				InteractiveRenderedTextElement.TextTrimming == NationalInstruments.Core.SMTextTrimming.CharacterEllipsis &&
+				InteractiveRenderedTextElement.TextIsClipped != NationalInstruments.Core.TextIsClipped.None)
 			{
 				// Reads the text as drawn at the current size, which includes the ellipsis when
 				// trimmed.

@@ -50,7 +50,7 @@ namespace NationalInstruments.Controls
 		    "PathParser",
 		    typeof(IPathParser),
 		    typeof(PathSelector),
-		    new PropertyMetadata(PathParserFactory.CreateOrGetPathParser(NIPathDisplayFormatter.Default),
+		    new PropertyMetadata(PathParserFactory.CreateOrGetPathParser(NIPathDisplayFormatter.Windows),
 				PathParserChangedShim));
 		
 		/// <summary>

@@ -15,6 +15,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 
+using LocalizationHelpers = NationalInstruments.Controls.Internal.LocalizationHelpers;
 namespace NationalInstruments.Controls {
     /// <summary>
     /// Provides support for commands in the context menu of the <see cref="NationalInstruments.Controls.Legend" /> control

@@ -23,7 +23,7 @@ namespace NationalInstruments.Controls
             nameof(WrapRadioButtonText),
             typeof(bool),
             typeof(RadioButtonGroup),
-            new FrameworkPropertyMetadata(BooleanBoxes.FalseObject, FrameworkPropertyMetadataOptions.AffectsMeasure));
+            new FrameworkPropertyMetadata(BooleanBoxes.False, FrameworkPropertyMetadataOptions.AffectsMeasure));
         
         /// <summary>
         /// Declare ShowBackground DependencyProperty
@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls
             nameof(ShowBackground),
             typeof(bool),
             typeof(RadioButtonGroup),
-            new FrameworkPropertyMetadata(BooleanBoxes.FalseObject, FrameworkPropertyMetadataOptions.AffectsRender));
+            new FrameworkPropertyMetadata(BooleanBoxes.False, FrameworkPropertyMetadataOptions.AffectsRender));
 
         /// <summary>
         /// Declare Orientation DependencyProperty

@@ -65,7 +65,7 @@ namespace NationalInstruments.Controls
             TValue tryParseResult;
             // Parsing uses the default formatter for TValue, not the ValueFormatter used for
             // display.
-            var wasParsed = Default<TValue>.Formatter.TryParse(input, out tryParseResult);
+            var wasParsed = Default<TValue>.Formatter.TryParse(input, null, System.Globalization.CultureInfo.CurrentCulture, out tryParseResult);
             // On failure the out value is still assigned (the default of TValue), so callers must
             // check the return value.
             result = tryParseResult;
@@ -97,7 +97,7 @@ namespace NationalInstruments.Controls
             // one uses the general formatter.
             if (!string.IsNullOrEmpty(ValueFormatter))
             {
-                return ValueFormatterConverter.ConvertFrom(ValueFormatter);
+                return (ValueFormatter)new ValueFormatterConverter().ConvertFrom(ValueFormatter);
             }
             else
             {

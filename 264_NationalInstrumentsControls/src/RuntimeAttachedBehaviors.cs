@@ -22,7 +22,7 @@ namespace NationalInstruments.Controls
             typeof(bool),
             typeof(RuntimeAttachedBehaviors),
             new PropertyMetadata(
-                BooleanBoxes.FalseObject,
+                BooleanBoxes.False,
                 AttachScrollBehaviorChanged));
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace NationalInstruments.Controls
             "IsVerticalScrollOffsetProgrammaticChanged",
             typeof(bool),
             typeof(RuntimeAttachedBehaviors),
-            new PropertyMetadata(BooleanBoxes.FalseObject));
+            new PropertyMetadata(BooleanBoxes.False));
 
         /// <summary>
         /// Horizontal counterpart of the vertical flag, set only around the programmatic horizontal
@@ -67,7 +67,7 @@ namespace NationalInstruments.Controls
             "IsHorizontalOffsetProgrammaticChanged",
             typeof(bool),
             typeof(RuntimeAttachedBehaviors),
-            new PropertyMetadata(BooleanBoxes.FalseObject));
+            new PropertyMetadata(BooleanBoxes.False));
 
         /// <summary>
         /// Sets the AttachScrollBehavior attached property.
@@ -254,7 +254,7 @@ namespace NationalInstruments.Controls
             typeof(bool),
             typeof(RuntimeAttachedBehaviors),
             new PropertyMetadata(
-                BooleanBoxes.FalseObject,
+                BooleanBoxes.False,
                 IgnoreBringIntoViewChanged));
 
         private static void IgnoreBringIntoViewChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -4,7 +4,6 @@ namespace NationalInstruments.Controls
     using NationalInstruments.Controls.Primitives;
     using NationalInstruments.Controls.LabVIEW.Resources;
     using NationalInstruments.Core;
-    using NationalInstruments.Design.Properties;
     using NationalInstruments.Restricted;
     using System.Collections.Generic;
     using System.Collections.Specialized;

@@ -10,6 +10,7 @@ using NationalInstruments.Core;
 using System.Collections.Generic;
 using System.Linq;
 
+using DataObject = System.Windows.DataObject;
 namespace NationalInstruments.Controls
 {
     /// <summary>

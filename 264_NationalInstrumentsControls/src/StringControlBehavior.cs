@@ -7,6 +7,8 @@ using System.Linq;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Core;
 
+using DataObject = System.Windows.DataObject;
+using DataFormats = System.Windows.DataFormats;
 namespace NationalInstruments.Controls
 {
     /// <summary>

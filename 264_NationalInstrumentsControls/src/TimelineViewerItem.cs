@@ -177,7 +177,7 @@ namespace NationalInstruments.Controls
             object localValue = item.ReadLocalValue(ScaleProperty);
             if (ReferenceEquals(localValue, DependencyProperty.UnsetValue))
             {
-                NationalInstruments.Controls.Internal.FreezableExtensions.SafeFreeze<object>(e.NewValue);
+                NationalInstruments.Controls.Internal.FreezableExtensions.SafeFreeze(e.NewValue as Freezable);
             }
             NationalInstruments.Controls.Internal.FreezableExtensions.SafeSubpropertyChanged(e.OldValue, new EventHandler(item.ScaleSubpropertyChanged_SL), false);
             NationalInstruments.Controls.Internal.FreezableExtensions.SafeSubpropertyChanged(e.NewValue, new EventHandler(item.ScaleSubpropertyChanged_SL), true);

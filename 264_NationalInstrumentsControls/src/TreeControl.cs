@@ -9,7 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Text.RegularExpressions;
 using System.Windows.Markup;
-using FlatBuffers;
+using Google.FlatBuffers;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Core.FlatBuffers;

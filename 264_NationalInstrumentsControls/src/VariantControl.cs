@@ -94,7 +94,7 @@ namespace NationalInstruments.Controls
 
             // Runs after each arrange, because clipping and scroll-bar state, which decide the
             // template, are only known once layout is done.
-            this.TrySwapTemplatesIfNecessary();
+            RenderHelpers.TrySwapTemplatesIfNecessary(this);
             return size;
         }
 
@@ -179,7 +179,7 @@ namespace NationalInstruments.Controls
                 // settings decides.
                 return RenderedTextElement == null
                     ? ContentHost == null || (ContentHost.ComputedVerticalScrollBarVisibility != Visibility.Visible && ContentHost.ComputedHorizontalScrollBarVisibility != Visibility.Visible)
-                    : !RenderedTextElement.TextIsClipped.ShouldTrySwitchTemplate(HorizontalScrollBarVisibility, VerticalScrollBarVisibility);
+                    : !RenderHelpers.ShouldTrySwitchTemplate(RenderedTextElement.TextIsClipped, HorizontalScrollBarVisibility, VerticalScrollBarVisibility);
             }
             // Writes are ignored; the value is always computed.
             set
@@ -257,6 +257,16 @@ namespace NationalInstruments.Controls
                 VirtualizedGrid.SetSyncRender(visual, false);
                 Drawable.SetRenderContext(visual, oldRenderContext);
             }
+        }
+
+        /// <summary>
+        /// The interface's form of <see cref="EnsureVisual(UIElement)"/>: the visual is laid out at once and hosted
+        /// nowhere, so there is nothing to undo and nothing is returned to dispose.
+        /// </summary>
+        IDisposable IVisualRenderer.EnsureVisual(UIElement visual)
+        {
+            EnsureVisual(visual);
+            return null;
         }
 
         /// <inheritdoc/>

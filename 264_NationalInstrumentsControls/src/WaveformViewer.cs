@@ -114,7 +114,7 @@ namespace NationalInstruments.Controls
             // This acts only when the control itself receives focus as a tab stop, not when focus
             // lands on a child, and then passes focus into the waveform grid.
             if (IsFocused && IsTabStop)
-                HierarchyTabBehaviorHelper.NavigateToNextElementWhenGotFocus(e, this, WaveformGrid);
+                HierarchyTabBehaviorHelper.NavigateToNextElementWhenGotFocus<WaveformViewer>(e, this, WaveformGrid);
         }
 
         void OnWaveformDataChanged(object oldValue, object newValue)

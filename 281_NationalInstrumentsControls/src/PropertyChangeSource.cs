@@ -13,6 +13,33 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Value was changed interactively by user (text box or increment button).
         /// </summary>
-        Interactive
+        Interactive,
+
+        // The sources below are those that 264's value controls (name control, selectors, waveform viewer, touch pad)
+        // tell their listeners apart by.
+
+        /// <summary>Value was changed by the control's own code (for example an adapter writing its data back).</summary>
+        Code,
+
+        /// <summary>Value was changed by the control's logic in answer to another change (for example a refresh).</summary>
+        Logic,
+
+        /// <summary>Value was changed by configuring the control (for example a provider or its instance data).</summary>
+        Config,
+
+        /// <summary>Value was changed from outside the control.</summary>
+        External,
+
+        /// <summary>Value was changed directly, by setting the property itself.</summary>
+        Direct,
+
+        /// <summary>Value was changed because a change of another property requested it.</summary>
+        IndirectRequested,
+
+        /// <summary>Value was changed with the mouse wheel.</summary>
+        MouseWheel,
+
+        /// <summary>Value was changed by another source.</summary>
+        Other
     }
 }

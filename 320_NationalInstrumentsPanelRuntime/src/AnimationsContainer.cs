@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Path = System.IO.Path;
 using static System.FormattableString;
-using static NationalInstruments.Strings.PanelExecutionResources;
 using Windows = System.Windows;
 using System.ComponentModel.Composition;
 

@@ -4,14 +4,11 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Composition;
-using NationalInstruments.Composition.Hosting;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.Interface;
 using NationalInstruments.Linking;
-using NationalInstruments.Network;
 using NationalInstruments.RuntimeSerialization;
 
 namespace NationalInstruments.PanelRuntime

@@ -75,7 +75,7 @@ namespace NationalInstruments.PanelRuntime
             ClickEventNativeData nativeData = new ClickEventNativeData { OldValue = false, NewValue = true };
 
             // Occur the event in native CPanelApplicationControl
-            AsyncHelpers.IgnoreAwait(OccurEventAsync((uint)HandlerEventId.ButtonClickEvent, nativeData));
+            AsyncHelpers.IgnoreAwait(OccurEventAsync((uint)CommonEventIndex.ButtonClick, nativeData));
         }
 
         /// <summary>

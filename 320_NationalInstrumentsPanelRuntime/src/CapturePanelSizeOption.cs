@@ -1,4 +1,3 @@
-using NationalInstruments.ExecutionFramework.CodeGeneration.Attributes;
 
 namespace NationalInstruments.PanelRuntime
 {

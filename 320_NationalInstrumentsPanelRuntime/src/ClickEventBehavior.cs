@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionEngine;
 
 namespace NationalInstruments.PanelRuntime
 {
@@ -112,7 +111,7 @@ namespace NationalInstruments.PanelRuntime
                 var nativeData = new ClickEventNativeData { ClickCount = e.ClickCount, XPosition = position.X, YPosition = position.Y, PanelXPosition = panelRelativePosition.X, PanelYPosition = panelRelativePosition.Y };
 
                 // Occur the event in native CPanelApplicationControl
-                AsyncHelpers.IgnoreAwait(OccurEventAsync((uint)HandlerEventId.ClickEvent, nativeData));
+                AsyncHelpers.IgnoreAwait(OccurEventAsync((uint)CommonEventIndex.Click, nativeData));
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionEngine;
 
 namespace NationalInstruments.PanelRuntime
 {

@@ -2,12 +2,9 @@ using System;
 using System.Windows;
 using Path = System.IO.Path;
 using static System.FormattableString;
-using static NationalInstruments.Strings.PanelExecutionResources;
 using Windows = System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.PanelRuntime.NativeEvents;
 using NationalInstruments.DataValues;
-using NationalInstruments.Application.EventServices;
 using System.ComponentModel.Composition;
 
 namespace NationalInstruments.PanelRuntime

@@ -9,7 +9,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows;
-using FlatBuffers;
+using Google.FlatBuffers;
 using Newtonsoft.Json;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
@@ -17,7 +17,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.FlatBuffers;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionTrace;
 using NationalInstruments.PackedData;
 using NationalInstruments.PanelRuntime.Resources;
 using NationalInstruments.Web.RemotePanel;
@@ -184,7 +183,7 @@ namespace NationalInstruments.PanelRuntime
                 {
                     // The span is read in place with no copy, so the packed data is used only
                     // during this call.
-                    var packedDataValue = PackedDataValue.GetRootAsPackedDataValue(new ByteBuffer(new SpanAllocator(packedValue)));
+                    var packedDataValue = PackedDataValue.GetRootAsPackedDataValue(new ByteBuffer(new SpanAllocator(packedValue), 0));
                     uiValueData.Data.SetValueFromPackedData(packedDataValue);
                 }
             }
@@ -222,7 +221,7 @@ namespace NationalInstruments.PanelRuntime
                         // In the non-inline case the value is packed into the alternating shared
                         // buffer and finished as its own PackedDataValue root. Only its position,
                         // length and memory id go into the batch.
-                        var buf = packInline ? null : new ByteBuffer(valueBuffer);
+                        var buf = packInline ? null : new ByteBuffer(valueBuffer, 0);
                         var builder = packInline ? batch.UpdateBuilder : new FlatBufferBuilder(buf);
                         var packedDataOffset = uiValueData.Data.Pack(builder);
                         // An offset of 0 means nothing was packed, so the property is not sent.
@@ -418,7 +417,7 @@ namespace NationalInstruments.PanelRuntime
                 // of the buffer, so the finished bytes run from buf.Position to the end of the
                 // array.
                 var allocator = new ByteArrayAllocator(new byte[1024]);
-                var buf = new ByteBuffer(allocator);
+                var buf = new ByteBuffer(allocator, 0);
                 var builder = new FlatBufferBuilder(buf);
 
                 string newValueAsString = JsonConvert.SerializeObject(newValue);
@@ -430,7 +429,7 @@ namespace NationalInstruments.PanelRuntime
 
                 // Example: if 200 bytes were written into the 1024-byte array, Position is 824 and
                 // the slice is bytes 824 to 1023.
-                var data = allocator.Memory.Slice(buf.Position, buf.Length - buf.Position);
+                var data = new Memory<byte>(allocator.Buffer).Slice(buf.Position, buf.Length - buf.Position);
 
                 await RemotePanelManager.SendRemoteMessageAsync(Owner.ExecutableFunction, transactionId, data);
             }
@@ -596,7 +595,7 @@ namespace NationalInstruments.PanelRuntime
             var transactionId = Guid.NewGuid();
 
             var allocator = new ByteArrayAllocator(new byte[1024]);
-            var buf = new ByteBuffer(allocator);
+            var buf = new ByteBuffer(allocator, 0);
             var builder = new FlatBufferBuilder(buf);
 
             var getPropertyValue = GetPropertyValue.CreateGetPropertyValue(builder, builder.CreateString(HtmlDocumentName),
@@ -605,7 +604,7 @@ namespace NationalInstruments.PanelRuntime
                 RemotePanelUpdateType.GetPropertyValue, getPropertyValue.Value);
             builder.Finish(remotePanelUpdate.Value);
 
-            var data = allocator.Memory.Slice(buf.Position, buf.Length - buf.Position);
+            var data = new Memory<byte>(allocator.Buffer).Slice(buf.Position, buf.Length - buf.Position);
             var remoteResponse = await RemotePanelManager.SendRemoteMessageAsync(Owner.ExecutableFunction, transactionId, data);
             // Only the first response is used when more than one remote connection answers.
             if (remoteResponse.Any())
@@ -623,7 +622,7 @@ namespace NationalInstruments.PanelRuntime
         {
             // The span is read without a copy. The returned native value must not reference it
             // after the caller releases the buffer.
-            var packedDataBuf = new ByteBuffer(new SpanAllocator(buffer));
+            var packedDataBuf = new ByteBuffer(new SpanAllocator(buffer), 0);
             var packedDataSupport = Owner.ExecutableFunction as IPackedDataExecutionSupport;
 
             var packedDataValue = PackedDataValue.GetRootAsPackedDataValue(packedDataBuf);
@@ -714,7 +713,7 @@ namespace NationalInstruments.PanelRuntime
         {
             // Pack the data directly into a FlatBuffers Batch.
             var allocator = NextValueBuffer();
-            var buf = new ByteBuffer(allocator);
+            var buf = new ByteBuffer(allocator, 0);
             var builder = new FlatBufferBuilder(buf);
             var packedDataOffset = packer(builder);
             var packedDataValue = PackedDataValue.CreatePackedDataValue(builder, 0, packedDataOffset.Value);
@@ -898,7 +897,7 @@ namespace NationalInstruments.PanelRuntime
                     {
                         failure = ExceptionDispatchInfo.Capture(ex);
                     }
-                }, caller: nameof(InvokeSetterCore));
+                }, description: nameof(InvokeSetterCore));
 
                 if (failure != null)
                 {
@@ -1030,7 +1029,7 @@ namespace NationalInstruments.PanelRuntime
                 {
                     failure = ExceptionDispatchInfo.Capture(ex);
                 }
-            }, caller: nameof(InvokeGetter));
+            }, description: nameof(InvokeGetter));
 
             if (failure != null)
             {
@@ -1119,7 +1118,7 @@ namespace NationalInstruments.PanelRuntime
                 {
                     resultSource.SetException(ex);
                 }
-            }, caller: nameof(InvokeAsync));
+            }, description: nameof(InvokeAsync));
 
             return resultSource.Task;
         }
@@ -1164,7 +1163,7 @@ namespace NationalInstruments.PanelRuntime
                 {
                     failure = ExceptionDispatchInfo.Capture(ex);
                 }
-            }, caller: nameof(InvokeMethod));
+            }, description: nameof(InvokeMethod));
 
             if (failure != null)
             {
@@ -1244,7 +1243,7 @@ namespace NationalInstruments.PanelRuntime
                 {
                     failure = ExceptionDispatchInfo.Capture(ex);
                 }
-            }, caller: nameof(InvokeMethod));
+            }, description: nameof(InvokeMethod));
 
             if (failure != null)
             {

@@ -1,6 +1,5 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.RuntimeDesign;
 using System;
 using System.Collections.Generic;
 using System.Json;

@@ -1,9 +1,7 @@
-using FlatBuffers;
-using NationalInstruments.Client;
+using Google.FlatBuffers;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Core.FlatBuffers;
-using NationalInstruments.PanelRuntime.Designer;
 using NationalInstruments.Web.RemotePanel;
 using System;
 using System.Collections.Generic;
@@ -164,7 +162,7 @@ namespace NationalInstruments.PanelRuntime
             Browser.BeforeUnload -= OnBeforeUnload;
 
             // Stop replacing links to new windows with this application launching the user's browser to that page
-            Browser.PopupBrowserRequested -= OnPopupBrowserRequested;
+            Browser.OpenPopupBrowserRequested -= OnPopupBrowserRequested;
         }
 
         protected override void InitializeBrowser()
@@ -178,7 +176,7 @@ namespace NationalInstruments.PanelRuntime
             // Replace any new windows from being created and instead hand the new URL to the user's browser.
             // This allows documentation to display a ?Find More Information Online? with a link that opens
             // in the user's browser as would be expected.
-            Browser.PopupBrowserRequested += OnPopupBrowserRequested;
+            Browser.OpenPopupBrowserRequested += OnPopupBrowserRequested;
         }
 
         protected override Size MeasureOverride(Size constraint)
@@ -316,7 +314,7 @@ namespace NationalInstruments.PanelRuntime
 
                 // FlatBuffers builds from the end of the buffer toward the start, so the finished
                 // message runs from byteBuffer.Position to the end.
-                var result = backingAllocator.Memory.Slice(byteBuffer.Position, byteBuffer.Length - byteBuffer.Position);
+                var result = new Memory<byte>(backingAllocator.Buffer).Slice(byteBuffer.Position, byteBuffer.Length - byteBuffer.Position);
                 
                 try
                 {
@@ -410,7 +408,7 @@ namespace NationalInstruments.PanelRuntime
             {
                 if (_nativeBindingsMap.TryGetValue((uint)controlChangedData.ControlId, out var element))
                 {
-                    element.ControlValueChanged(controlChangedData.PropertyName, controlChangedData.GetValueBytes());
+                    element.ControlValueChanged(controlChangedData.PropertyName, controlChangedData.GetValueArray());
                 }
             })).IgnoreAwait();
         }

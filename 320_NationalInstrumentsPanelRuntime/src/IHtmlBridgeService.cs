@@ -1,4 +1,5 @@
 using NationalInstruments.Controls;
+using NationalInstruments.Core;
 using System.Json;
 
 namespace NationalInstruments.PanelRuntime;

@@ -5,10 +5,7 @@ using System.Windows.Input;
 using NationalInstruments.Common;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Network;
-using NationalInstruments.Network.Interface;
 using NationalInstruments.RuntimeSerialization;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.PanelRuntime
 {
@@ -75,7 +72,7 @@ namespace NationalInstruments.PanelRuntime
             };
 
             // The send is fire-and-forget, so the UI thread never waits on the engine.
-            OccurEventAsync((ushort)ClientToServerMessageNames.MouseDown, nativeData).IgnoreAwait();
+            OccurEventAsync((ushort)CommonEventIndex.MouseDown, nativeData).IgnoreAwait();
         }
 
         /// <summary>
@@ -104,7 +101,7 @@ namespace NationalInstruments.PanelRuntime
                 PlatformModifiers = KeyboardEventBehaviorHelpers.GetPlatformModifiers(),
             };
 
-            OccurEventAsync((ushort)ClientToServerMessageNames.MouseDown, nativeData).IgnoreAwait();
+            OccurEventAsync((ushort)CommonEventIndex.MouseDown, nativeData).IgnoreAwait();
         }
     }
 }

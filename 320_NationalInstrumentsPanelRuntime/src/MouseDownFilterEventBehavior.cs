@@ -5,10 +5,7 @@ using System.Windows.Input;
 using NationalInstruments.Common;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Network;
-using NationalInstruments.Network.Interface;
 using NationalInstruments.RuntimeSerialization;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.PanelRuntime
 {
@@ -76,7 +73,7 @@ namespace NationalInstruments.PanelRuntime
 
             // This waits for the engine's reply, because the result decides whether the click goes
             // ahead.
-            var returnValues = SendFilterEvent((ushort)RTEventsClientToServerMessageNames.MouseDownFilter, nativeData);
+            var returnValues = SendFilterEvent((ushort)CommonEventIndex.MouseDownFilter, nativeData);
 
             // Slot 5 of the reply is read as the Discard flag. Marking the event handled
             // suppresses the click, and no reply lets it through.
@@ -110,7 +107,7 @@ namespace NationalInstruments.PanelRuntime
 
             // The web path sends a plain, non-blocking MouseDown message, so a web client's click
             // cannot be discarded by the filter.
-            OccurEventAsync((ushort)ClientToServerMessageNames.MouseDown, nativeData).IgnoreAwait();
+            OccurEventAsync((ushort)CommonEventIndex.MouseDown, nativeData).IgnoreAwait();
         }
     }
 }

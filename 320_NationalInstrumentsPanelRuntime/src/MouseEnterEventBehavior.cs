@@ -5,10 +5,7 @@ using System.Windows.Input;
 using NationalInstruments.Common;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Network;
-using NationalInstruments.Network.Interface;
 using NationalInstruments.RuntimeSerialization;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.PanelRuntime
 {
@@ -68,7 +65,7 @@ namespace NationalInstruments.PanelRuntime
                 Control = (uint)ControlReference
             };
             
-            OccurEventAsync((ushort)ClientToServerMessageNames.MouseEnter, nativeData).IgnoreAwait();
+            OccurEventAsync((ushort)CommonEventIndex.MouseEnter, nativeData).IgnoreAwait();
         }
 
         /// <summary>

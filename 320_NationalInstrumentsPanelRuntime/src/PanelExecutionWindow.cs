@@ -11,6 +11,8 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Threading;
 using NationalInstruments.Core;
+using NationalInstruments.Composition;
+using NationalInstruments.Core.Platform;
 using NationalInstruments.ExecutionFramework;
 
 namespace NationalInstruments.PanelRuntime

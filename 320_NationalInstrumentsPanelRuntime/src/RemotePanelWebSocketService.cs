@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Json;
 using System.Threading.Tasks;
-using FlatBuffers;
+using Google.FlatBuffers;
 
 namespace NationalInstruments.PanelRuntime
 {
@@ -192,7 +192,7 @@ namespace NationalInstruments.PanelRuntime
             // The 1024 bytes are only an initial size; the builder grows its buffer as needed for
             // larger shared-memory data.
             ByteArrayAllocator allocator = new ByteArrayAllocator(new byte[1024]);
-            ByteBuffer bb = new ByteBuffer(allocator);
+            ByteBuffer bb = new ByteBuffer(allocator, 0);
             FlatBufferBuilder builder = new FlatBufferBuilder(bb);
 
             var memoryIdOffset = builder.CreateString(request.MemoryId);
@@ -206,7 +206,7 @@ namespace NationalInstruments.PanelRuntime
 
             // FlatBuffers fill the buffer from the end toward the front, so the finished message
             // runs from Position to the end of the buffer, not from index 0.
-            var finalBuffer = allocator.Memory.Slice(bb.Position, bb.Length - bb.Position);
+            var finalBuffer = new Memory<byte>(allocator.Buffer).Slice(bb.Position, bb.Length - bb.Position);
 
             SendRemoteMessage(finalBuffer.Span);
         }
@@ -234,7 +234,7 @@ namespace NationalInstruments.PanelRuntime
             }
             catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
             {
-                Log.ReportErrorInternal(1778624651, "Error processing web socket request", e);
+                Log.ReportErrorInternal(1778624651, e, "Error processing web socket request");
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionEngine;
 
 namespace NationalInstruments.PanelRuntime
 {
@@ -116,7 +115,7 @@ namespace NationalInstruments.PanelRuntime
                 var nativeData = new ClickEventNativeData { ClickCount = e.ClickCount, XPosition = position.X, YPosition = position.Y, PanelXPosition = panelRelativePosition.X, PanelYPosition = panelRelativePosition.Y};
 
                 // Occur the event in native CPanelApplicationControl
-                AsyncHelpers.IgnoreAwait(OccurEventAsync((uint)HandlerEventId.RightClickEvent, nativeData));
+                AsyncHelpers.IgnoreAwait(OccurEventAsync((uint)CommonEventIndex.RightClick, nativeData));
             }
         }
 

@@ -57,7 +57,7 @@ namespace NationalInstruments.PanelRuntime
         /// <summary>
         /// The icon to display in the window title bar.
         /// </summary>
-        public PlatformImage? WindowIcon { get; }
+        public PlatformImage WindowIcon { get; }
 
         /// <summary>
         /// Defines the policy for resizing the window and the functionality of resizing buttons (e.g., maximize) in the Windows title bar.

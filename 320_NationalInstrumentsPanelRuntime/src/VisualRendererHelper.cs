@@ -5,7 +5,6 @@ using System.Windows.Interop;
 
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Desktop;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted;
 

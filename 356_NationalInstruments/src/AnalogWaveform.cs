@@ -297,8 +297,13 @@ namespace NationalInstruments
             /// <summary>Wraps all of <paramref name="data"/> without copying it.</summary>
             public void LoadData(TData[] data) => LoadData(data, 0, data == null ? 0 : data.Length);
 
+            /// <summary>Wraps all of <paramref name="data"/> without copying it or raising the Changed event.</summary>
+            public void LoadDataNoChangedEvent(TData[] data) => LoadData(data, 0, data == null ? 0 : data.Length, false);
+
             /// <summary>Wraps the given range of <paramref name="data"/> without copying it.</summary>
-            public void LoadData(TData[] data, int sampleIndex, int sampleCount)
+            public void LoadData(TData[] data, int sampleIndex, int sampleCount) => LoadData(data, sampleIndex, sampleCount, true);
+
+            private void LoadData(TData[] data, int sampleIndex, int sampleCount, bool raiseChanged)
             {
                 if (data == null)
                 {
@@ -317,7 +322,10 @@ namespace NationalInstruments
                     throw ExceptionBuilder.ArrayCapacityOverflow("sampleIndex", "sampleCount", "samples", "data");
                 }
                 ReplaceData(new AnalogData<TData>(data, sampleIndex, sampleCount));
-                _waveform.OnChanged(new WaveformChangedEventArgs<TData>(_waveform, 0, sampleCount));
+                if (raiseChanged)
+                {
+                    _waveform.OnChanged(new WaveformChangedEventArgs<TData>(_waveform, 0, sampleCount));
+                }
             }
 
             /// <summary>

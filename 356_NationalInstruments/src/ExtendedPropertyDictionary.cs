@@ -15,6 +15,8 @@ namespace NationalInstruments
 
         public int Count => _properties.Count;
 
+        public ICollection<string> Keys => _properties.Keys;
+
         public object this[string key]
         {
             get

@@ -46,7 +46,7 @@ namespace NationalInstruments
     public interface ITimedWaveform : IWaveform
     {
         /// <summary>Gets the timing of the samples, with precision time stamps and intervals.</summary>
-        PrecisionWaveformTiming PrecisionTiming { get; }
+        PrecisionWaveformTiming PrecisionTiming { get; set; }
     }
 
     /// <summary>What the data infrastructure asks of a waveform timing.</summary>
@@ -162,6 +162,9 @@ namespace NationalInstruments.Restricted
 
         /// <summary>Makes all of <paramref name="data"/> the samples, without copying them.</summary>
         void LoadData(TData[] data);
+
+        /// <summary>Wraps all of <paramref name="data"/> without raising the Changed event.</summary>
+        void LoadDataNoChangedEvent(TData[] data);
 
         /// <summary>Resizes the samples to <paramref name="requestedSize"/> and returns their storage to write into; no Changed event is raised.</summary>
         ArraySegment<TData> RequestBuffer(int requestedSize);

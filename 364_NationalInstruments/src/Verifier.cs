@@ -62,6 +62,15 @@ namespace NationalInstruments
             }
         }
 
+        public static void VerifyArgumentIsNotNullOrEmpty<T>(T[] values, string parameterName)
+        {
+            VerifyArgumentIsNotNull(values, parameterName);
+            if (values.Length == 0)
+            {
+                throw new ArgumentException("The collection must not be empty.", parameterName);
+            }
+        }
+
         public static void VerifyArgumentIsNotNullOrContainsNull(IEnumerable values, string parameterName)
         {
             VerifyArgumentIsNotNull(values, parameterName);

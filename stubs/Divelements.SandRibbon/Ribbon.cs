@@ -18,6 +18,17 @@ namespace Divelements.SandRibbon
             get { return (bool)GetValue(IsMinimizedProperty); }
         }
 
+        /// <summary>The ribbon's tabs (its items).</summary>
+        public ItemCollection Tabs
+        {
+            get { return Items; }
+        }
+
+        /// <summary>The stand-in has no licensing: the key is not checked and unlocks nothing.</summary>
+        public static void ActivateProduct(string key)
+        {
+        }
+
         public void ToggleMinimize()
         {
             SetValue(IsMinimizedPropertyKey, !IsMinimized);

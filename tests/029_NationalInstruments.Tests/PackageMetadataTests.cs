@@ -67,5 +67,26 @@ namespace NationalInstruments.PackageManagement.Tests
             Assert.Throws<ArgumentException>(() => Parse("Package: a\nXB-UserVisible: yes\n"));
             Assert.Throws<ArgumentNullException>(() => Parse(null));
         }
+
+        [Fact]
+        public void ParsedRecordsBecomePackagesAsTheCommandLinePathJoinsThem()
+        {
+            var packages = PackageConverter.ToPackages(Parse(
+                "Package: ni-labview\nVersion: 3.1.1b2\nDescription: LabVIEW\n The development environment\n"
+                + "DisplayName: LabVIEW 2019\nUserVisible: yes\nDepends: ni-daqmx (>= 19.0)\n\n"
+                + "Package: ni-daqmx\nVersion: 19.0.0\nUserVisible: no\n")).ToList();
+
+            Assert.Equal(new[] { "ni-labview", "ni-daqmx" }, packages.Select(p => p.PackageName));
+            Assert.Equal("LabVIEW 2019", packages[0].DisplayName);
+            Assert.Equal("LabVIEW", packages[0].ShortDescription);
+            Assert.Equal("The development environment", packages[0].LongDescription);
+            Assert.True(packages[0].IsUserVisible);
+            Assert.False(packages[1].IsUserVisible);
+            Assert.True(packages[0].PackageVersion > new PackageVersion("3.1.1"));
+            Assert.Equal(new[] { "ni-daqmx (>= 19.0)" }, packages[0].Attributes["Depends"]);
+
+            Assert.Throws<PackageNotCompleteException>(() => PackageConverter.ToPackages(Parse("Version: 1.0\n")));
+            Assert.Throws<PackageNotCompleteException>(() => PackageConverter.ToPackages(Parse("Package: a\nVersion: none\n")));
+        }
     }
 }

@@ -28,6 +28,11 @@ namespace NationalInstruments.Controls.Internal
         NumericControlInteractor Interactor { get; }
 
         /// <summary>
+        /// Gets whether the control's key gestures run its increment and decrement commands.
+        /// </summary>
+        bool EnableDispatch { get; }
+
+        /// <summary>
         /// Commits the pending value change to the control.
         /// </summary>
         void CommitValueChange();

@@ -141,8 +141,8 @@ namespace NationalInstruments.Controls.Internal
         internal static bool CanExecuteCommand(INumericControlInteractorTarget target, object parameter)
         {
             // Commands that are not raised by keyboard interaction are always allowed; only
-            // keyboard-raised commands depend on the keyboard setting and the read-only state.
-            return !ControlCommands.IsKeyboardInteraction(parameter) || target.Interactor.IsKeyboardInteractionEnabled;
+            // keyboard-raised commands depend on the dispatch switch, the keyboard setting and the read-only state.
+            return !ControlCommands.IsKeyboardInteraction(parameter) || (target.EnableDispatch && target.Interactor.IsKeyboardInteractionEnabled);
         }
 
         /// <summary>

@@ -371,6 +371,20 @@ public abstract class NumericControl<TValue, TOffset> : Control, INumericControl
         get { return IsChangePending; }
     }
 
+    bool INumericControlInteractorTarget.EnableDispatch
+    {
+        get { return EnableDispatch; }
+    }
+
+    /// <summary>
+    /// Gets whether the control's key gestures run its increment and decrement commands; a control that steps its value
+    /// with its own keys (264's digit picker) turns it off.
+    /// </summary>
+    protected virtual bool EnableDispatch
+    {
+        get { return true; }
+    }
+
 	[SuppressMessage(
         "StyleCop.CSharp.DocumentationRules",
         "SA1604:ElementDocumentationMustHaveSummary",

@@ -56,7 +56,7 @@ namespace NationalInstruments.Shell.Extensions
                     Message[] messages = new Message[count];
                     for (int i = 0; i < count; ++i)
                     {
-                        messages[i] = this._allMessages[i];
+                        messages[i] = this._allMessages.ElementAt(i);
                     }
                     // Comparing y to x gives descending severity. Array.Sort is not stable, so
                     // messages of equal severity may not keep their source order.

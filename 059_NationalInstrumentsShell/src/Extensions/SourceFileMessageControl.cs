@@ -165,7 +165,7 @@ namespace NationalInstruments.Shell.Extensions
 
                         // we need to ensure that the tool window is actually pinned, otherwise
                         // the user will see a toolwindow flash open then close
-                        var parent = VisualTreeWalker.GetParent(this);
+                        DependencyObject parent = VisualTreeWalker.GetParent(this);
                         // Walks up to the nearest SandDock tool window. When there is none, the
                         // pin step is skipped.
                         while (parent != null && !(parent is Divelements.SandDock.ToolWindow))
@@ -208,8 +208,8 @@ namespace NationalInstruments.Shell.Extensions
     [ExportMetadata("LargeImagePath", "")]
     [ExportMetadata("ForceOpenPinned", false)]
     [ExportMetadata("UniqueID", "{72562866-AA95-49b2-BE38-4C78FE7C2B1A}")]
-    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.WorkbenchLoaded)]
-    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.InitiallyHidden)]
+    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.Startup)]
+    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Unpinned)]
     [ExportMetadata("DefaultLocation", ToolWindowLocation.Bottom)]
     [ExportMetadata("AssociatedDocumentType", "")]
     [ExportMetadata("Weight", .5)]

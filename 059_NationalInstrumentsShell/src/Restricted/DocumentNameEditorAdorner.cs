@@ -13,13 +13,14 @@ using System.Windows.Media;
 using Divelements.SandDock;
 using Divelements.SandDock.Primitives;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.Localization;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.Shell.Restricted
 {
@@ -110,7 +111,7 @@ namespace NationalInstruments.Shell.Restricted
 					{
 						docInfo = _documentWindow.Document.DocumentManager.GetDocumentTypeInfo(_documentWindow.Document.Envoy.DocumentTypeIdentifier);
 					}
-					_fileFilter = StringUtilities.MakeFilenameFilter(docInfo.Name, docInfo.FileExtension);
+					_fileFilter = StringUtilities.MakeFileNameFilter(docInfo.Name, docInfo.FileExtension);
 				}
 				return _fileFilter;
 			}
@@ -172,8 +173,8 @@ namespace NationalInstruments.Shell.Restricted
 				_visual.ThinTextBox.KeyDown += HandleKeyDown;
 				_visual.ThinTextBox.KeyUp += HandleKeyUp;
 				_visual.ThinTextBox.TextInput += HandleTextInput;
-				_visual.ThinTextBox.TextInputUpdate += HandleTextInput;
-				_visual.ThinTextBox.TextInputStart += HandleTextInput;
+				TextCompositionManager.AddTextInputUpdateHandler(_visual.ThinTextBox, HandleTextInput);
+				TextCompositionManager.AddTextInputStartHandler(_visual.ThinTextBox, HandleTextInput);
 				_visualCollection = new VisualCollection(this);
 				_visualCollection.Add(_visual);
 				Loaded += DocumentNameEditorAdorner_Loaded;
@@ -218,7 +219,7 @@ namespace NationalInstruments.Shell.Restricted
 		{
 			// Leaving the editor renames only when the name is valid. Otherwise the edit is
 			// dropped.
-			if (FilePathErrors != StoragePathValidationResult.Allowed)
+			if (FilePathErrors != StoragePathValidationResult.NoError)
 			{
 				CancelAndClose();
 			}
@@ -248,7 +249,7 @@ namespace NationalInstruments.Shell.Restricted
 			}
 			// Shift alone is handled and skips validation. Every other key, including the eaten
 			// ones, revalidates the text.
-			if (key == Key.Shift)
+			if (key == Key.LeftShift || key == Key.RightShift)
 			{
 				handled = true;
 			}
@@ -273,7 +274,7 @@ namespace NationalInstruments.Shell.Restricted
 				CancelAndClose();
 			}
 			else if (key == Key.Enter && !_visual.ThinTextBox.AcceptsReturn //Only accept the text when return is pressed explicitly in a single line textbox.
-					&& FilePathErrors == StoragePathValidationResult.Allowed)
+					&& FilePathErrors == StoragePathValidationResult.NoError)
 			{
 				CommitTextAndClose();
 			}
@@ -339,9 +340,9 @@ namespace NationalInstruments.Shell.Restricted
 			FilePathErrors = _documentWindow.Document.DocumentManager.ActiveProject.StorageManager.ValidateStoragePath(nameWithExtension);
 
 			// Need to validate that we don't have a name collision with another document in the project, see CAR 375889
-			if (FilePathErrors == StoragePathValidationResult.Allowed && _documentNames.Contains(nameWithExtension, StringComparer.OrdinalIgnoreCase))
+			if (FilePathErrors == StoragePathValidationResult.NoError && _documentNames.Contains(nameWithExtension, StringComparer.OrdinalIgnoreCase))
 			{
-				FilePathErrors = StoragePathValidationResult.Invalid;
+				FilePathErrors = StoragePathValidationResult.InvalidPath;
 			}
 
 			// First assume no problem
@@ -352,7 +353,7 @@ namespace NationalInstruments.Shell.Restricted
 				nameWithExtension.Length > MaxFileNameLength)
 			{
 				// Program files get their own wording. All other types use the experiment wording.
-				if (StringUtilities.GetFilenameExtension(FileFilter) == ".ev3p")
+				if (StringUtilities.GetFileNameExtension(FileFilter) == ".ev3p")
 				{
 					_visual.ThinTextBox.ValidationMessage = string.Format(MessagesWarningsErrors.StringValidationProgramName, FileNameAllowedCharacters);
 				}
@@ -361,7 +362,7 @@ namespace NationalInstruments.Shell.Restricted
 					_visual.ThinTextBox.ValidationMessage = string.Format(MessagesWarningsErrors.StringValidationExperimentName, FileNameAllowedCharacters);
 				}
 				_visual.ThinTextBox.ShowValidationMessage();
-				FilePathErrors = StoragePathValidationResult.Invalid;
+				FilePathErrors = StoragePathValidationResult.InvalidPath;
 			}
 
 			// The text width may have changed, so the visual is measured and arranged again.
@@ -392,7 +393,7 @@ namespace NationalInstruments.Shell.Restricted
 			{
 				// Set before the transaction and save run, so a reentrant commit returns at once.
 				_alreadyCommitted = true;
-				if (!_cancelled && FilePathErrors == StoragePathValidationResult.Allowed)
+				if (!_cancelled && FilePathErrors == StoragePathValidationResult.NoError)
 				{ // validation messages are handled in UpdateText
 					string name = StringUtilities.AddPathExtensionIfNeeded(_visual.ThinTextBox.Text, FileFilter);
 					// Only change the name if it differs from the current document name
@@ -473,7 +474,7 @@ namespace NationalInstruments.Shell.Restricted
 		/// </summary>
 		/// <param name="index">The zero-based index of the child in the collection.</param>
 		/// <returns>The child element, or null if there are no children.</returns>
-		protected override UIElement GetVisualChild(int index)
+		protected override Visual GetVisualChild(int index)
 		{
 			if (_visualCollection != null)
 			{

@@ -6,7 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Threading;
 using System.Windows;
-using System.Windows.Browser;
+using System.Windows.Threading;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.Localization.Restricted;
@@ -41,7 +41,7 @@ namespace NationalInstruments.Shell.Restricted
         /// OnUnhandledError delegate.
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1711:IdentifiersShouldNotHaveIncorrectSuffix", Justification = "Delegate")]
-        protected delegate void DOMErrorReporter(ApplicationUnhandledExceptionEventArgs e);
+        protected delegate void DOMErrorReporter(DispatcherUnhandledExceptionEventArgs e);
 
         /// <summary>
         /// Gets/sets an action to take when an error occurs.
@@ -60,8 +60,8 @@ namespace NationalInstruments.Shell.Restricted
             // The handlers are attached in the constructor so they are in place before the Startup
             // event can fire.
             this.Startup += new StartupEventHandler(this.ShellApplicationStartup);
-            this.Exit += new EventHandler(this.ShellApplicationExit);
-            this.UnhandledException += new EventHandler<ApplicationUnhandledExceptionEventArgs>(this.ShellApplicationUnhandledException);
+            this.Exit += new ExitEventHandler(this.ShellApplicationExit);
+            this.DispatcherUnhandledException += new DispatcherUnhandledExceptionEventHandler(this.ShellApplicationUnhandledException);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace NationalInstruments.Shell.Restricted
 
             var newBatch = new CompositionBatch();
             // Each call adds another child of the global log and exports it as an ILog.
-            newBatch.AddExportedValue<ILog>(Log.Global.AddChildLog(name));
+            newBatch.AddExportedValue<ILog>(NationalInstruments.Core.Logging.Log.Global.AddChildLog(name));
             host.CompositionContainer.Compose(newBatch);
         }
 
@@ -195,13 +195,13 @@ namespace NationalInstruments.Shell.Restricted
 
             // we want to initialize the application model before anything else is
             // displayed, but also not before the application has finished loading.
-            Deployment.Current.Dispatcher.BeginInvoke(new Action(this.InitializeApplication));
+            this.Dispatcher.BeginInvoke(new Action(this.InitializeApplication));
         }
 
         /// <summary>
         /// Shutdown the application and cleanup resources.
         /// </summary>
-        protected virtual void ShellApplicationExit(object sender, EventArgs e)
+        protected virtual void ShellApplicationExit(object sender, ExitEventArgs e)
         {
             // Exit can occur before InitializeApplication has created the host, so the host may
             // still be null.
@@ -217,7 +217,7 @@ namespace NationalInstruments.Shell.Restricted
         /// <summary>
         /// Unhandled error handler.
         /// </summary>
-        protected virtual void ShellApplicationUnhandledException(object sender, ApplicationUnhandledExceptionEventArgs e)
+        protected virtual void ShellApplicationUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
             // With a debugger attached, the exception is left unhandled so the debugger can break
             // on it.
@@ -226,10 +226,10 @@ namespace NationalInstruments.Shell.Restricted
                 // Marking the exception handled keeps the plug-in running. The report is queued on
                 // the dispatcher, so it runs after this handler returns.
                 e.Handled = true;
-                Deployment.Current.Dispatcher.BeginInvoke( () =>
+                this.Dispatcher.BeginInvoke((Action)(() =>
                 {
                     this.ReportErrorToDOM(e);
-                });
+                }));
             }
         }
 
@@ -239,7 +239,7 @@ namespace NationalInstruments.Shell.Restricted
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "DOM", Justification = "TODO")]
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "DOM", Justification = "TODO")]
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "Wewanttocatchallexceptionshere.")]
-        protected virtual void ReportErrorToDOM(ApplicationUnhandledExceptionEventArgs e)
+        protected virtual void ReportErrorToDOM(DispatcherUnhandledExceptionEventArgs e)
         {
             // By default, use the X3 internal error reporting to yell at the user.
             // There are cases when the ShellControl.dll we work with is too old to pop up a dialog.
@@ -258,17 +258,17 @@ namespace NationalInstruments.Shell.Restricted
         /// <summary>
         /// Reports an error using the DebugSupport framework.
         /// </summary>
-        protected static void ReportErrorUsingDebugSupport(ApplicationUnhandledExceptionEventArgs e)
+        protected static void ReportErrorUsingDebugSupport(DispatcherUnhandledExceptionEventArgs e)
         {
-            DebugSupport.ReportInternalErrorToUser(e.ExceptionObject);
+            DebugSupport.ReportInternalErrorToUser(e.Exception);
         }
 
         /// <summary>
         /// Reports an error using the lameo, generic Silverlight DOM error reporting
         /// </summary>
-        protected static void ReportErrorToHtmlPage(ApplicationUnhandledExceptionEventArgs e)
+        protected static void ReportErrorToHtmlPage(DispatcherUnhandledExceptionEventArgs e)
         {
-            string errorMsg = DebugSupport.GetErrorReportDetail(e.ExceptionObject);
+            string errorMsg = DebugSupport.GetErrorReportDetail(e.Exception);
             // The message is embedded in a double-quoted script string. Backslashes are doubled
             // first, so the backslashes added later are not doubled again. Double quotes become
             // single quotes, and every line-break form becomes a \n escape. Example: a\b"c
@@ -276,7 +276,8 @@ namespace NationalInstruments.Shell.Restricted
             errorMsg = errorMsg.Replace("\\", "\\\\").Replace('"', '\'').Replace("\r\n", "\\n").Replace("\r", "\\n").Replace("\n", "\\n");
             // Throwing inside page script passes the error to the browser's own script error
             // reporting.
-            HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight Application " + errorMsg + "\");");
+            dynamic hostWindow = System.Windows.Interop.BrowserInteropHelper.HostScript;
+            hostWindow.eval("throw new Error(\"Unhandled Error in Silverlight Application " + errorMsg + "\");");
         }
 
         #endregion

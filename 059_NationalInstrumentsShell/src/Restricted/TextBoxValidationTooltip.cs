@@ -118,7 +118,7 @@ namespace NationalInstruments.Shell.Restricted
             _validationErrorElement.Visibility = Visibility.Visible;
             // if we call this directly and this control has the focused, show the validation tooltip
             // otherwise, the gotfocuse handler eventually shows it when focus is acquired.
-            if (FocusManager.GetFocusedElement() == this)
+            if (Keyboard.FocusedElement == this)
             {
                 _validationTooltip.IsOpen = true;
             }

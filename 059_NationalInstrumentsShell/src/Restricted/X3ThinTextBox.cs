@@ -2,6 +2,7 @@ namespace NationalInstruments.Shell.Restricted
 {
     using System.Windows;
     using System.Windows.Input;
+    using NationalInstruments.Core;
 
     /// <summary>
     /// TextBox for the X3 shell.

@@ -147,6 +147,9 @@ namespace NationalInstruments.SourceModel.Envoys
 		/// <summary>Gets the name of the item.</summary>
 		string Name { get; }
 
+		/// <summary>Gets the document type of the file (the shell's save dialogs pick its file filter by it).</summary>
+		string DocumentTypeIdentifier { get; }
+
 		/// <summary>Gets whether the file has unsaved changes.</summary>
 		bool IsDirty { get; }
 
@@ -161,8 +164,17 @@ namespace NationalInstruments.SourceModel.Envoys
 	}
 
 	/// <summary>Saves and opens the items of a project (a folder of files, a zip file).</summary>
-	public interface IStorageManager
+	public interface IStorageManager : System.ComponentModel.INotifyPropertyChanged
 	{
+		/// <summary>Gets whether reads are queued or running (the shell waits for them before it renames items).</summary>
+		bool HasActiveReadOperations { get; }
+
+		/// <summary>Gets the number of queued reads (the shell's loading dialog shows it).</summary>
+		int OpenReadStreamQueueCount { get; }
+
+		/// <summary>Gets the name of the single-file (ZIP) project the storage holds, if any.</summary>
+		string SingleFileZipFilename { get; }
+
 		/// <summary>Gets or sets the storage type that made the manager.</summary>
 		IStorageType StorageType { get; set; }
 
@@ -248,6 +260,14 @@ namespace NationalInstruments.SourceModel.Envoys
 		/// <summary>Gets the weight (the heaviest is the default).</summary>
 		[DefaultValue(0.0)]
 		double Weight { get; }
+
+		/// <summary>Gets the resource path of the storage type's large image (the shell's storage choices).</summary>
+		[DefaultValue(null)]
+		string LargeImage { get; }
+
+		/// <summary>Gets the resource path of the storage type's small image.</summary>
+		[DefaultValue(null)]
+		string SmallImage { get; }
 	}
 
 	/// <summary>Exports a project service factory that provides the named interface.</summary>

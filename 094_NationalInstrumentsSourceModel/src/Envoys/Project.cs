@@ -76,8 +76,8 @@ namespace NationalInstruments.SourceModel.Envoys
 			}
 		}
 
-		/// <summary>Gets whether the project has been closed.</summary>
-		public bool IsClosed { get; private set; }
+		/// <summary>Gets or sets whether the project has been closed (the shell's document manager marks a project closed while it is replaced).</summary>
+		public bool IsClosed { get; set; }
 
 		/// <summary>Gets whether items are being read through a storage manager other than the project's.</summary>
 		public bool LoadsPending
@@ -97,11 +97,17 @@ namespace NationalInstruments.SourceModel.Envoys
 			get { return Children.OfType<TargetEnvoy>(); }
 		}
 
-		/// <summary>Gets the default target (the first one), which the project's items go into.</summary>
+		/// <summary>
+		/// Gets or sets the default target, which the project's items go into: the one last set while it is still a
+		/// target of the project, else the first one (the shell sets the target of the active document).
+		/// </summary>
 		public TargetEnvoy DefaultTarget
 		{
-			get { return Targets.FirstOrDefault(); }
+			get { return _defaultTarget != null && Targets.Contains(_defaultTarget) ? _defaultTarget : Targets.FirstOrDefault(); }
+			set { _defaultTarget = value; }
 		}
+
+		private TargetEnvoy _defaultTarget;
 
 		/// <summary>Gets every item of the project that references a file.</summary>
 		public IEnumerable<IReferencedFileProjectItem> AllFiles
@@ -179,16 +185,38 @@ namespace NationalInstruments.SourceModel.Envoys
 			return (featureSet != null ? featureSet.ProjectFileNamePattern : null) ?? DefaultFileNamePattern;
 		}
 
+		/// <summary>
+		/// Gets the file name pattern of a single-file (ZIP) project: the application feature set's, or
+		/// <see cref="DefaultSingleFileZipFileNamePattern"/> when there is none or it gives null (the shell's dialogs).
+		/// </summary>
+		public static string GetSingleFileZipFileNamePattern(ICompositionHost host)
+		{
+			var featureSet = host != null ? host.GetExportedValueOrDefault<NationalInstruments.SourceModel.Common.IApplicationFeatureSet>() : null;
+			return (featureSet != null ? featureSet.SingleFileZipProjectFileNamePattern : null) ?? DefaultSingleFileZipFileNamePattern;
+		}
+
 		/// <summary>Sets the storage manager; the items are told first, so items the new storage can't see can drop their paths.</summary>
 		public void UpdateStorageManager(IStorageManager storageManager)
+		{
+			UpdateStorageManager(storageManager, true);
+		}
+
+		/// <summary>
+		/// Sets the storage manager; with <paramref name="updateItems"/> the items are told first (see
+		/// <see cref="UpdateStorageManager(IStorageManager)"/>), else only the project's own manager changes.
+		/// </summary>
+		public void UpdateStorageManager(IStorageManager storageManager, bool updateItems)
 		{
 			if (_storageManager == storageManager)
 			{
 				return;
 			}
-			foreach (Envoy envoy in GetDescendantsDepthFirst(null).OfType<Envoy>().ToList())
+			if (updateItems)
 			{
-				envoy.StorageManagerChanging(storageManager);
+				foreach (Envoy envoy in GetDescendantsDepthFirst(null).OfType<Envoy>().ToList())
+				{
+					envoy.StorageManagerChanging(storageManager);
+				}
 			}
 			_storageManager = storageManager;
 			if (_storageManager != null)
@@ -203,6 +231,56 @@ namespace NationalInstruments.SourceModel.Envoys
 		{
 			IsClosed = true;
 			OnPropertyChanged("IsClosed");
+		}
+
+		/// <summary>
+		/// Closes the project and lets go of its storage manager (disposed when it holds resources, as a ZIP storage
+		/// does); the shell's document manager calls it when it replaces the project.
+		/// </summary>
+		public void Dispose()
+		{
+			if (!IsClosed)
+			{
+				Close();
+			}
+			var disposable = _storageManager as IDisposable;
+			_storageManager = null;
+			if (disposable != null)
+			{
+				disposable.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Writes the project file to the project's storage at <see cref="StoragePath"/>; on success the file's
+		/// current state becomes its saved state. Errors go to <paramref name="saveComplete"/>.
+		/// </summary>
+		public void Save(System.Windows.Threading.Dispatcher dispatcher, SaveComplete saveComplete)
+		{
+			try
+			{
+				byte[] fileData = File.Save();
+				Stream writeStream = StorageManager.BeginSave(this, StoragePath);
+				if (writeStream != null)
+				{
+					writeStream.Write(fileData, 0, fileData.Length);
+				}
+				StorageManager.EndSave(writeStream, dispatcher, saveComplete, (success, error) =>
+				{
+					if (success)
+					{
+						File.TransactionManager.SetLastUserTransactionAsSaveMarker();
+						File.TransactionManager.DefaultDirtyState = false;
+					}
+				});
+			}
+			catch (Exception exception)
+			{
+				if (saveComplete != null)
+				{
+					saveComplete(false, exception);
+				}
+			}
 		}
 
 		/// <summary>

@@ -719,6 +719,6 @@ namespace NationalInstruments.Controls.Internal
         /// Any mode other than None counts as multiple selection, even if the mode later parses
         /// only a single entry.
         /// </summary>
-        private bool AllowMultipleSelection => Target.MultipleSelectionMode != MultipleSelectionMode.None;
+        private bool AllowMultipleSelection => Target.MultipleSelectionMode != MultipleSelectionModes.None;
     }
 }

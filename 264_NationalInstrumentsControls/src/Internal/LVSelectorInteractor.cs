@@ -193,13 +193,13 @@ namespace NationalInstruments.Controls.Internal
 
         public void HandleRingTextBlockMouseDown()
         {
-            if (_target.VisualMode == LabVIEWSelectorMode.Auto && this.EnableMouseClick)
+            if (_target.VisualMode == SelectorVisualMode.RingStyle && this.EnableMouseClick)
             {
                 _target.ShowRingPopup(true);
             }
         }
 
-        public bool QueryCursor(object originalSource, out Cursor cursor)
+        public bool QueryCursor(object originalSource, out System.Windows.Input.Cursor cursor)
         {
             cursor = null;
 

@@ -89,7 +89,7 @@ namespace NationalInstruments.Controls.Internal
 			// Without eraseFirst, empty data still produces an image of the drawings kept so far.
 			if (drawingVisual != null)
 			{
-				Log.Assert(2736286079, drawingVisual.Drawing != null, LocalizationHelpers.NotLocalized("drawingVisual.Drawing should not be null"));
+				NationalInstruments.Core.Log.Assert(2736286079, drawingVisual.Drawing != null, LocalizationHelpers.NotLocalized("drawingVisual.Drawing should not be null"));
 				_drawingGroup.Children.Add(drawingVisual.Drawing);
 			}
 
@@ -105,7 +105,7 @@ namespace NationalInstruments.Controls.Internal
 				// top left.
 				context.DrawRectangle(Brushes.Transparent, null, new Rect(0, 0, 1, 1));
 			}
-			Log.Assert(3377593231, visualHolder.Drawing != null, LocalizationHelpers.NotLocalized("visualHolder.Drawing should not be null"));
+			NationalInstruments.Core.Log.Assert(3377593231, visualHolder.Drawing != null, LocalizationHelpers.NotLocalized("visualHolder.Drawing should not be null"));
 			visualGroup.Children.Add(visualHolder.Drawing);
 
 			// Bounds are read after the origin rectangle is added, so Right and Bottom are never
@@ -200,7 +200,7 @@ namespace NationalInstruments.Controls.Internal
 				{
 					// if the xml data is not written in the expected format or some of the attributes
 					// are in the wrong format, the image should not be updated and the exception must be catched
-					Log.LogError(941270123, e, LocalizationHelpers.NotLocalized("Format exception of unexpected picture xml format"));
+					NationalInstruments.Core.Log.LogError(941270123, e, LocalizationHelpers.NotLocalized("Format exception of unexpected picture xml format"));
 				}
 			}
 
@@ -296,10 +296,10 @@ namespace NationalInstruments.Controls.Internal
 			// plus 1 count and 4 trailing values; e.g. 3 points give 11 items.
 			int length = data.Length;
 			string sizeAssertionString = LocalizationHelpers.NotLocalized("The parameters length is wrong to draw poly-line to");
-			Log.Assert(3817848592, length > 0, sizeAssertionString);
+			NationalInstruments.Core.Log.Assert(3817848592, length > 0, sizeAssertionString);
 			ushort n = ParseUInt16(data, 0);
 			// A zero count would make the First() call in DrawPolyLineCore throw.
-			Log.Assert(2836521681, n > 0 && length == n * 2 + 5, sizeAssertionString);
+			NationalInstruments.Core.Log.Assert(2836521681, n > 0 && length == n * 2 + 5, sizeAssertionString);
 			return DrawPolyLineCore(dc, data, n);
 		}
 
@@ -471,7 +471,7 @@ namespace NationalInstruments.Controls.Internal
 				case 0: // top
 					break;
 				default:
-					Log.Assert(3023460473, false, LocalizationHelpers.NotLocalized("vertical alignment opcode should always be between 0 and 2"));
+					NationalInstruments.Core.Log.Assert(3023460473, false, LocalizationHelpers.NotLocalized("vertical alignment opcode should always be between 0 and 2"));
 					break;
 			}
 			
@@ -493,7 +493,7 @@ namespace NationalInstruments.Controls.Internal
 					backgroundRectangle.X = origin.X - textWidth;
 					break;
 				default:
-					Log.Assert(3925724774, false, LocalizationHelpers.NotLocalized("invalid horizontal alignment"));
+					NationalInstruments.Core.Log.Assert(3925724774, false, LocalizationHelpers.NotLocalized("invalid horizontal alignment"));
 					break;
 			}
 
@@ -640,7 +640,7 @@ namespace NationalInstruments.Controls.Internal
 			}
 
 			// Eight bytes hold height and width; shorter data makes BitConverter throw.
-			Log.Assert(3968729657, imageData.Length >= 8, LocalizationHelpers.NotLocalized("the image data length must be greater than or equal to 8"));
+			NationalInstruments.Core.Log.Assert(3968729657, imageData.Length >= 8, LocalizationHelpers.NotLocalized("the image data length must be greater than or equal to 8"));
 
 			// swap order: pixel data from Motorola to Intel
 			for (int i = 0; i < imageData.Length; i += sizeof(int)) // LabVIEW sends 4 bytes chunks
@@ -657,7 +657,7 @@ namespace NationalInstruments.Controls.Internal
 				return false;
 			}
 			// E.g. a 2x3 image needs 2*3*4+8 = 32 bytes.
-			Log.Assert(493835629, imageData.Length == height * width * 4 + 8, LocalizationHelpers.NotLocalized("the image data length should be equal to height * width * 4 + 8"));
+			NationalInstruments.Core.Log.Assert(493835629, imageData.Length == height * width * 4 + 8, LocalizationHelpers.NotLocalized("the image data length should be equal to height * width * 4 + 8"));
 			WriteableBitmap image = DPI.Default.CreateWriteableBitmapForPixelSize(new Int32Size(width, height), PixelFormats.Bgra32);
 			Int32Rect sourceRect = new Int32Rect(0, 0, width, height);
 			// Stride is 4 bytes per pixel times the width; offset 8 skips the header.
@@ -766,7 +766,7 @@ namespace NationalInstruments.Controls.Internal
 			{
 				// The length check only logs; a short array then fails with
 				// IndexOutOfRangeException on access.
-				Log.Assert(2576583074, result.Length == expectedLength, assertionInformation + LocalizationHelpers.NotLocalized("the parameters length must be equal to ") + expectedLength.ToString(CultureInfo.InvariantCulture));
+				NationalInstruments.Core.Log.Assert(2576583074, result.Length == expectedLength, assertionInformation + LocalizationHelpers.NotLocalized("the parameters length must be equal to ") + expectedLength.ToString(CultureInfo.InvariantCulture));
 			}
 			return result;
 		}

@@ -65,7 +65,7 @@ namespace NationalInstruments.Controls.Internal
             bool hasReference = false;
             for (DependencyObject parent = _target.Grid; parent != null; parent = VisualTreeHelper.GetParent(parent))
             {
-                if (parent == (DependencyObject)Application.Current.RootVisual)
+                if (parent == (DependencyObject)Application.Current.MainWindow)
                 {
                     hasReference = true;
                 }

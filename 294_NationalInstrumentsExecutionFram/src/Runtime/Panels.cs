@@ -15,7 +15,7 @@ namespace NationalInstruments.ExecutionFramework
 		bool CanBeReusedInDifferentExecutions { get; }
 
 		/// <summary>Puts the panel's content (loaded from the executable's panel description) into the panel.</summary>
-		void AddContent(PlatformVisual content, IPanelExecutable executable);
+		void AddContent(PlatformVisual content, ITopLevelPanelExecutable executable);
 
 		/// <summary>A value of the executable's dataspace changed.</summary>
 		void DataspacePropertyChanged(string name, object oldValue, object newValue);

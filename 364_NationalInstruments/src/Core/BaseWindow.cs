@@ -137,8 +137,17 @@ namespace NationalInstruments.Core
             closeHandler?.Invoke(this, _userState);
         }
 
+        /// <summary>
+        /// Sizes the window before it is shown: to its content. A window that keeps its own size overrides this.
+        /// </summary>
+        protected virtual void InitializeSize()
+        {
+            SizeToContent = SizeToContent.WidthAndHeight;
+        }
+
         private void PrepareToShow(DependencyObject reference, DialogCloseHandler closeHandler, object userState)
         {
+            InitializeSize();
             _closeHandler = closeHandler;
             _userState = userState;
             var owner = reference != null ? GetWindow(reference) : null;

@@ -23,5 +23,8 @@ namespace NationalInstruments.Core
 
         // Named by PackageManagement's feature toggles: an exploratory spike, the least ready level.
         Spike,
+
+        // Named by PanelRuntime's feature toggles: released to some users ahead of the others.
+        StagedRelease,
     }
 }

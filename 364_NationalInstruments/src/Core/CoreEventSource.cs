@@ -84,6 +84,30 @@ namespace NationalInstruments.Core
             }
         }
 
+        /// <summary>
+        /// Traces the start of a command's execution (the shell's commands pair it with <see cref="CommandStop"/>).
+        /// </summary>
+        [NonEvent]
+        public void CommandStart(ICommandEx command)
+        {
+            if (IsEnabled())
+            {
+                CommandStarted(command?.UniqueId ?? command?.LabelTitle ?? string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Traces the end of a command's execution.
+        /// </summary>
+        [NonEvent]
+        public void CommandStop(ICommandEx command)
+        {
+            if (IsEnabled())
+            {
+                CommandStopped(command?.UniqueId ?? command?.LabelTitle ?? string.Empty);
+            }
+        }
+
         [NonEvent]
         public void AssemblyLoad(Assembly assembly)
         {
@@ -247,5 +271,11 @@ namespace NationalInstruments.Core
 
         [Event(33, Level = EventLevel.Verbose)]
         public void MouseDownDequeue() => WriteEvent(33);
+
+        [Event(34, Level = EventLevel.Informational)]
+        private void CommandStarted(string command) => WriteEvent(34, command);
+
+        [Event(35, Level = EventLevel.Informational)]
+        private void CommandStopped(string command) => WriteEvent(35, command);
     }
 }

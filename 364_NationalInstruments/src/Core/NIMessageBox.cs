@@ -67,6 +67,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Shows a message owned by <paramref name="owner"/> with an OK button, and waits for the box to close (the form
+        /// 264's image export calls).
+        /// </summary>
+        public static MessageBoxResult Show(Window owner, string messageBoxText)
+        {
+            return Show(owner, messageBoxText, string.Empty, NIMessageBoxButton.OK, null, null, null, null, NIMessageBoxImage.None);
+        }
+
+        /// <summary>
         /// Shows a message box with <paramref name="button"/> and <paramref name="image"/>, and waits for it to close.
         /// </summary>
         public static MessageBoxResult Show(string messageBoxText, string caption, NIMessageBoxButton button, MessageBoxImage image)

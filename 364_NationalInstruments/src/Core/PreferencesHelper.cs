@@ -59,6 +59,18 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Removes the stored value of a preference (<see cref="GetPreference{T}(Type, string, T)"/> gives its default again);
+        /// false when none was stored.
+        /// </summary>
+        public static bool ClearPreference(Type qualifier, string optionName)
+        {
+            EnsureStorage();
+            bool cleared = X3PreferencesHelper.ClearPreference(qualifier, optionName);
+            _instance.PropertyChanged?.Invoke(_instance, new PropertyChangedEventArgs(qualifier?.FullName + optionName));
+            return cleared;
+        }
+
+        /// <summary>
         /// Sets <paramref name="property"/> of <paramref name="target"/> from the preference, and writes each later
         /// change of the property back to the preference.
         /// </summary>

@@ -142,6 +142,15 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Reads a name written by <see cref="ToEncodedString"/>; empty text is <see cref="Empty"/>.
         /// </summary>
+        /// <summary>
+        /// Parses <paramref name="text"/>; an empty or null text does not parse and gives <see cref="Empty"/>.
+        /// </summary>
+        public static bool TryParse(string text, out QualifiedName result)
+        {
+            result = Parse(text);
+            return !string.IsNullOrEmpty(text);
+        }
+
         public static QualifiedName Parse(string text)
         {
             if (string.IsNullOrEmpty(text))

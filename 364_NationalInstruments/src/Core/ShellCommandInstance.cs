@@ -24,6 +24,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Creates an instance of a command with the parameter it runs with (264's context menus).
+        /// </summary>
+        public ShellCommandInstance(ICommandEx command, object commandParameter)
+            : this(command)
+        {
+            CommandParameter = commandParameter;
+        }
+
+        /// <summary>
         /// The command this instance presents.
         /// </summary>
         public ICommandEx Command { get; }

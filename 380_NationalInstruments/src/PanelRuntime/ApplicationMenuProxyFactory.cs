@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.VI.Composition.FrontPanel;
 using NationalInstruments.Common; //ExportFactory
 using NationalInstruments.Composition;
 using System.ComponentModel.Composition;
@@ -12,7 +11,7 @@ namespace NationalInstruments.PanelRuntime
 	/// <summary>
 	/// Factory for <see cref="ApplicationMenuProxy"/>.
 	/// </summary>
-	[ExportControlReferenceProxyFactory(typeof(WindowRuntimeMenu))] //windowruntimemenu is the control class, even thought MenuManager class represents the proxy object
+	[ExportControlReferenceProxyFactory("NationalInstruments.Controls.WindowRuntimeMenu")] //windowruntimemenu is the control class, even thought MenuManager class represents the proxy object
 	public class ApplicationMenuProxyFactory : ControlReferenceProxyFactory<ApplicationMenuProxy> 
 	{
 		/// <summary>

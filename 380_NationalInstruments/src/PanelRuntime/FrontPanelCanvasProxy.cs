@@ -30,9 +30,9 @@ namespace NationalInstruments.PanelRuntime
         /// <param name="host">the owning composition host</param>
         /// <param name="control">Control to be proxied</param>
         /// <param name="owner">The owner Front Panel, which contains the Control.</param>
-        protected internal override void Init(ICompositionHost host, DependencyObject control, FrontPanelRuntimeOwner owner)
+        protected internal override void Initialize(ICompositionHost host, DependencyObject control, FrontPanelRuntimeOwner owner)
         {
-            base.Init(host, control, owner);
+            base.Initialize(host, control, owner);
 
             ReferenceTypeString = PanelRuntimeAttachedProperties.GetReferenceValriTor(control);
         }

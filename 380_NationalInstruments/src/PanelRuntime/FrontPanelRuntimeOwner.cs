@@ -1092,6 +1092,14 @@ namespace NationalInstruments.PanelRuntime
         }
 
         /// <summary>
+        /// Serves <paramref name="dynamicContent"/> under a new URI ending in <paramref name="extension"/>.
+        /// </summary>
+        public Uri RegisterDynamicContent(string dynamicContent, string extension, bool oneTimeUse)
+        {
+            return Host.GetSharedExportedValue<IInApplicationWebServer>().RegisterDynamicContent(dynamicContent, extension, oneTimeUse);
+        }
+
+        /// <summary>
         /// Gets the implementation of ITargetTypeSerializer that targets the framework runtime target.
         /// This allows a TargetTypeSerializer to be created in the context of a panel
         /// </summary>

@@ -44,6 +44,9 @@ namespace NationalInstruments.Search
 
         /// <summary>Gets the hit at the given index, or null outside the list.</summary>
         IHit TryGetHit(int index);
+
+        /// <summary>Adds a hit at the end of the list (a search plug-in filling its category's list).</summary>
+        void Add(IHit hit);
     }
 
     /// <summary>The result of a search: one hit list per category searched.</summary>
@@ -137,6 +140,7 @@ namespace NationalInstruments.Search
     public class HitList : IHitList
     {
         private readonly List<IHit> _hits;
+        private int? _totalNumber;
 
         /// <summary>Initializes a new instance of the <see cref="HitList"/> class.</summary>
         public HitList(string category, IEnumerable<IHit> hits)
@@ -151,13 +155,24 @@ namespace NationalInstruments.Search
         /// <inheritdoc />
         public int HeadOffset => 0;
 
-        /// <inheritdoc />
-        public int TotalNumber => _hits.Count;
+        /// <summary>Gets or sets the number of hits found; until a plug-in sets it (an online search that holds
+        /// only the first page of a larger result), the number of hits held.</summary>
+        public int TotalNumber
+        {
+            get { return _totalNumber ?? _hits.Count; }
+            set { _totalNumber = value; }
+        }
 
         /// <inheritdoc />
         public IHit TryGetHit(int index)
         {
             return index >= 0 && index < _hits.Count ? _hits[index] : null;
+        }
+
+        /// <inheritdoc />
+        public void Add(IHit hit)
+        {
+            _hits.Add(hit);
         }
     }
 

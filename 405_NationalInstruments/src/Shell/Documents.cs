@@ -328,6 +328,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the composition host.</summary>
         public ICompositionHost Host { get; }
 
+        /// <summary>Gets whether the site can still be edited in: its host is alive.</summary>
+        public bool IsValid => Host != null && !Host.IsDisposed;
+
         /// <summary>Gets or sets the editor of the site.</summary>
         public object DocumentEditor
         {

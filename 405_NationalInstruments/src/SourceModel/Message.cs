@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A message reported about an element: its category, severity and what it says.
     /// </summary>
-    public class Message
+    public class Message : IMessage
     {
         /// <summary>
         /// Initializes a new message.

@@ -16,6 +16,9 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// <summary>Replaces the lengths of the cells that have a length of their own (null: none).</summary>
         void SetCellLengthExceptions(System.Collections.Generic.IDictionary<int, CellLength> exceptions);
 
+        /// <summary>Returns a copy of the lengths of the cells that have a length of their own.</summary>
+        System.Collections.Generic.Dictionary<int, CellLength> GetCellLengthExceptions();
+
         /// <summary>Returns the total length of the first <paramref name="cellCount"/> cells.</summary>
         double GetTableLength(int cellCount);
 

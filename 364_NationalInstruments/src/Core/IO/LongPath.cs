@@ -86,6 +86,11 @@ namespace NationalInstruments.Core.IO
             return Path.ChangeExtension(TrimLongPathPrefix(path), extension);
         }
 
+        public static string GetPathRoot(string path)
+        {
+            return Path.GetPathRoot(TrimLongPathPrefix(path));
+        }
+
         public static bool IsPathRooted(string path)
         {
             return Path.IsPathRooted(TrimLongPathPrefix(path));

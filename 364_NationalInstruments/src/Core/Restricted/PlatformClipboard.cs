@@ -46,6 +46,29 @@ namespace NationalInstruments.Core
 		}
 
 		/// <summary>
+		/// Sets the clipboard image (264's image export of graphs and tables); as for text, it is kept in the in-app
+		/// store when the internal clipboard is used or the system clipboard is denied.
+		/// </summary>
+		/// <param name="image">The image.</param>
+		public static void SetImage(System.Windows.Media.Imaging.BitmapSource image)
+		{
+			if (ShouldUseInternalClipboard())
+			{
+				_data = image;
+				return;
+			}
+
+			try
+			{
+				Clipboard.SetImage(image);
+			}
+			catch (SecurityException)
+			{
+				_data = image;
+			}
+		}
+
+		/// <summary>
 		/// Gets the clipboard text... or null if user denied security
 		/// </summary>
 		/// <returns>the clipboard text or null if not allowed.</returns>

@@ -46,11 +46,11 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
             Type type = f.GetType();
 
             // when an event is raised check to see if we need to set this as the last event to get the focus
-            EventInfo[] eventInfo = type.GetEvents(BindingFlags.Instance | BindingFlags.Public);
+            System.Reflection.EventInfo[] eventInfo = type.GetEvents(BindingFlags.Instance | BindingFlags.Public);
 
             // Every public instance event whose name matches exactly is hooked; an unknown name
             // hooks nothing and raises no error.
-            foreach (EventInfo event1 in eventInfo)
+            foreach (System.Reflection.EventInfo event1 in eventInfo)
             {
                 // register for the event propertly
                 if (event1.Name == name)

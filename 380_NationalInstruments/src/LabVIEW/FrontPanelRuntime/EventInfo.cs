@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using System.Runtime.InteropServices.Automation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -138,7 +137,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
 
             // Only the action info for the selected action type is compared. The other two may
             // differ and the events still count as equal.
-            if (EventInfoActionType.Animation == this.EventActionType && !this._eventAnimationActionInfo.Equals(other._eventAnimationActionInfo))
+            if (EventInfoActionType.RunAnimation == this.EventActionType && !this._eventAnimationActionInfo.Equals(other._eventAnimationActionInfo))
             {
                 return false;
             }
@@ -243,7 +242,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
                 // The script action has no control, so Script, and any other type, give null.
                 switch (this._eventActionType)
                 {
-                    case EventInfoActionType.Animation:
+                    case EventInfoActionType.RunAnimation:
                         return this._eventAnimationActionInfo.ControlName;
                     case EventInfoActionType.SetPropertyValue:
                         return this._eventSetPropertyActionInfo.ControlName;

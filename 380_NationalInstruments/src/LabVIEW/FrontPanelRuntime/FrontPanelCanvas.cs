@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 
 namespace NationalInstruments.LabVIEW.FrontPanelRuntime
 {
@@ -45,7 +44,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
             // MouseLeftButtonDown.
             this.Background = Brushes.White;
             // Children drawn outside the canvas bounds are clipped.
-            UIHelpers.SetClipToBounds(this, true);
+            ClipToBounds = true;
         }
         #endregion
 

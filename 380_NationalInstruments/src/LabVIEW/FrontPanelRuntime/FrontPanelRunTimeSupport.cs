@@ -14,7 +14,6 @@ using System.Reflection;
 using System.Windows.Media.Animation;
 using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using System.ComponentModel;
 
 namespace NationalInstruments.LabVIEW.FrontPanelRuntime
@@ -237,7 +236,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
       FrameworkElement animationTarget = _content.FindName(ev.ControlName) as FrameworkElement;
       if (animationTarget != null)
       {
-        controlStoryboard = PlatformSupport.FindResource(animationTarget, (object)ev.AnimationName) as Storyboard;
+        controlStoryboard = animationTarget.TryFindResource(ev.AnimationName) as Storyboard;
         if (controlStoryboard != null)
         {
           // The storyboard is stopped before SetTarget so it can be retargeted to this control.
@@ -323,7 +322,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
         //If this is a property changed event then make sure we can hook to this event as no property name refers to "ALl"
         if (eventType != EventInfoEventType.PropertyChanged || String.IsNullOrEmpty((string)eventInfo.EventData) || !(propertyName != (String)eventInfo.EventData))
         {
-          if (eventInfo.ActionType == EventInfoActionType.Animation)
+          if (eventInfo.ActionType == EventInfoActionType.RunAnimation)
           {
             RunAnimation(eventInfo);
           }
@@ -492,7 +491,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
     {
       String propVal = eventSetPropertyActionInfo.PropertyValue;
       // When el is null, as in CheckScript, the value is not typed and is inserted as written.
-      if (el != null && eventSetPropertyActionInfo.PropertyValueBehavior == PropertyValueBehaviors.Static)
+      if (el != null && eventSetPropertyActionInfo.PropertyValueBehavior == PropertyValueBehaviors.Constant)
       {
         // Look for the property            
         string propName;
@@ -548,7 +547,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
 
       // Make the script
       propertyValue += "from math import *\n";
-      if (eventSetPropertyActionInfo.PropertyValueBehavior == PropertyValueBehaviors.Static)
+      if (eventSetPropertyActionInfo.PropertyValueBehavior == PropertyValueBehaviors.Constant)
       {
         // Example: control "Led1", property "Value", value "True" gives "from math import
         // *\nruntime.SetProperty(\"Led1.Value\", (True))".

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
 
 namespace NationalInstruments.LabVIEW.FrontPanelRuntime
@@ -43,12 +42,12 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
 
         void FrontPanelRuntimeOwnerLoaded(object sender, RoutedEventArgs e)
         {
-            Application.Current.UnhandledException += MeasureUnhandledException;
+            Application.Current.DispatcherUnhandledException += MeasureUnhandledException;
         }
 
         void FrontPanelRuntimeOwnerUnloaded(object sender, RoutedEventArgs e)
         {
-            Application.Current.UnhandledException -= MeasureUnhandledException;
+            Application.Current.DispatcherUnhandledException -= MeasureUnhandledException;
             // Unloading re-arms the prompt so a later load can ask again.
             _messageOnce = false;
         }
@@ -86,7 +85,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
         /// Gets the unhandled exception.
         /// </summary>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design","CA1031:DoNotCatchGeneralExceptionTypes", Justification="global error handling")]
-        void MeasureUnhandledException(object sender, ApplicationUnhandledExceptionEventArgs e)
+        void MeasureUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
             // Exceptions raised outside measure are left untouched for other handlers.
             if (_inMeasure)

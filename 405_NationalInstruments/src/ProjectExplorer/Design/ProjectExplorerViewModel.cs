@@ -489,17 +489,4 @@ namespace NationalInstruments.ProjectExplorer.Design
             return site == null ? null : ProjectExplorerViewModel.FindExplorer(explorer => explorer.EditSite == site);
         }
     }
-
-    /// <summary>What the explorer reads of envoys.</summary>
-    public static class ProjectItemEnvoyExtensions
-    {
-        /// <summary>Gets the name of an envoy's file, or its name when it has none.</summary>
-        /// <param name="envoy">The envoy.</param>
-        /// <returns>The name.</returns>
-        public static string FileName(this Envoy envoy)
-        {
-            var path = envoy.GetFilePath();
-            return string.IsNullOrEmpty(path) ? envoy.Name.Last ?? string.Empty : Path.GetFileName(path);
-        }
-    }
 }

@@ -128,6 +128,31 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the name of an envoy's file, or its name when it has none.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The name.</returns>
+        public static string FileName(this Envoy envoy)
+        {
+            var path = envoy.GetFilePath();
+            return string.IsNullOrEmpty(path) ? envoy.Name.Last ?? string.Empty : Path.GetFileName(path);
+        }
+
+        /// <summary>
+        /// Points an envoy that references a file at another path (the file was moved or renamed).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="storagePath">The new path, in the form the envoy keeps (full, or relative to its base directory).</param>
+        public static void UpdateStoragePath(this Envoy envoy, string storagePath)
+        {
+            var fileReference = envoy as SourceFileReference;
+            if (fileReference != null)
+            {
+                fileReference.StoragePath = storagePath;
+            }
+        }
+
+        /// <summary>
         /// Gets the directory that relative paths of an envoy's items are resolved against: that of the file the envoy
         /// stands in (its nearest owning envoy with a file), else that of its project.
         /// </summary>

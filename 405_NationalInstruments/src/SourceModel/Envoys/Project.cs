@@ -56,6 +56,10 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets whether the project was never saved.</summary>
         public bool IsNewAndUnsaved => string.IsNullOrEmpty(StoragePath);
 
+        /// <summary>Gets or sets whether the project is the application's default one: the project the shell holds while
+        /// the user has none of their own open.</summary>
+        public bool IsDefault { get; set; }
+
         /// <summary>Gets whether the project is closing.</summary>
         public bool IsClosing => _closing.IsCancellationRequested;
 

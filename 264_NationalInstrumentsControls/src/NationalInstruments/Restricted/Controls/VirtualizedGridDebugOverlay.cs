@@ -121,7 +121,7 @@ namespace NationalInstruments.Restricted.Controls
             statsText.Text = $"{viewport.Name}\n" +
                              $"Lifetime Render Count:\t\t{GetDebugOverlayInfo(viewport).LifetimeRenderCount}\n" +
                              $"Active Cell Index:\t\t{viewport.LiveCellManager.ActiveCell.Index}\n" +
-                             $"Mouseover Cell Index:\t\t{viewport.LiveCellManager.MouseoverCell.Index}\n" +
+                             $"Mouseover Cell Index:\t\t{viewport.LiveCellManager.MouseOverCell.Index}\n" +
                              $"Logical Focus Cell Index:\t\t{viewport.FocusedLogicalCellIndex}\n" +
                              $"Viewport Position:\t\t{viewport.ViewportPosition}\n" +
                              $"Viewport Index:\t\t\t{viewport.ViewportIndex}\n" +
@@ -165,7 +165,7 @@ namespace NationalInstruments.Restricted.Controls
 
         private static void BuildOrRemoveMouseoverCellOverlay(VirtualizedGrid viewport)
         {
-            var cell = viewport.LiveCellManager.MouseoverCell;
+            var cell = viewport.LiveCellManager.MouseOverCell;
 
             var mouseoverCell = GetChildByName<Rectangle>(viewport, DebugOverlayMouseoverCellRectName);
             if (cell.Element != null)

@@ -6,13 +6,13 @@ namespace NationalInstruments.Web.RemotePanel
 
 using global::System;
 using global::System.Collections.Generic;
-using global::FlatBuffers;
+using global::Google.FlatBuffers;
 
 public struct RemotePanelControlChanged : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static RemotePanelControlChanged GetRootAsRemotePanelControlChanged(ByteBuffer _bb) { return GetRootAsRemotePanelControlChanged(_bb, new RemotePanelControlChanged()); }
   public static RemotePanelControlChanged GetRootAsRemotePanelControlChanged(ByteBuffer _bb, RemotePanelControlChanged obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
@@ -73,7 +73,7 @@ public struct RemotePanelConnect : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static RemotePanelConnect GetRootAsRemotePanelConnect(ByteBuffer _bb) { return GetRootAsRemotePanelConnect(_bb, new RemotePanelConnect()); }
   public static RemotePanelConnect GetRootAsRemotePanelConnect(ByteBuffer _bb, RemotePanelConnect obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
@@ -106,14 +106,14 @@ public struct RemotePanelRequest : IFlatbufferObject
 {
   private Table __p;
   public ByteBuffer ByteBuffer { get { return __p.bb; } }
-  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_1_11_1(); }
+  public static void ValidateVersion() { FlatBufferConstants.FLATBUFFERS_25_2_10(); }
   public static RemotePanelRequest GetRootAsRemotePanelRequest(ByteBuffer _bb) { return GetRootAsRemotePanelRequest(_bb, new RemotePanelRequest()); }
   public static RemotePanelRequest GetRootAsRemotePanelRequest(ByteBuffer _bb, RemotePanelRequest obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
   public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
   public RemotePanelRequest __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
   public RemotePanelRequestType RequestType { get { int o = __p.__offset(4); return o != 0 ? (RemotePanelRequestType)__p.bb.Get(o + __p.bb_pos) : RemotePanelRequestType.NONE; } }
-  public TTable? Request<TTable>() where TTable : struct, IFlatbufferObject { int o = __p.__offset(6); return o != 0 ? (TTable?)__p.__union<TTable>(o) : null; }
+  public TTable? Request<TTable>() where TTable : struct, IFlatbufferObject { int o = __p.__offset(6); return o != 0 ? (TTable?)__p.__union<TTable>(o + __p.bb_pos) : null; }
 
   public static Offset<RemotePanelRequest> CreateRemotePanelRequest(FlatBufferBuilder builder,
       RemotePanelRequestType request_type = RemotePanelRequestType.NONE,

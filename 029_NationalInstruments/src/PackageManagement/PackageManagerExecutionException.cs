@@ -1,0 +1,26 @@
+using System;
+
+namespace NationalInstruments.PackageManagement
+{
+    /// <summary>
+    /// Thrown when the package manager (its command line, its session or one of its requests) fails.
+    /// </summary>
+    public class PackageManagerExecutionException : Exception
+    {
+        /// <summary>
+        /// Creates the exception with its message.
+        /// </summary>
+        public PackageManagerExecutionException(string message)
+            : base(message)
+        {
+        }
+
+        /// <summary>
+        /// Creates the exception with its message and the failure that caused it.
+        /// </summary>
+        public PackageManagerExecutionException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+}

@@ -1,0 +1,43 @@
+// Written new: declared nowhere in the tree; PathSelector and NativeFileDialogService name it.
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// What a path selector's browse dialog lets the user choose: existing or new files and
+    /// folders, or a file to save.
+    /// </summary>
+    public enum BrowseOption
+    {
+        /// <summary>Existing files.</summary>
+        ExistingFiles,
+
+        /// <summary>Existing folders.</summary>
+        ExistingFolders,
+
+        /// <summary>Existing files or folders.</summary>
+        ExistingFilesOrFolders,
+
+        /// <summary>New files.</summary>
+        NewFiles,
+
+        /// <summary>New folders.</summary>
+        NewFolders,
+
+        /// <summary>New files or folders.</summary>
+        NewFilesOrFolders,
+
+        /// <summary>New or existing files.</summary>
+        NewOrExistingFiles,
+
+        /// <summary>New or existing folders.</summary>
+        NewOrExistingFolders,
+
+        /// <summary>New or existing files or folders.</summary>
+        NewOrExistingFilesOrFolders,
+
+        /// <summary>A file to save.</summary>
+        SaveFiles,
+
+        /// <summary>A file or folder to save.</summary>
+        SaveFilesOrFolders
+    }
+}

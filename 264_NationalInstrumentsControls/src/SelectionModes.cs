@@ -1,0 +1,136 @@
+// Written new: declared nowhere in the tree; the name control, selectors, path selector, list box, byte viewer,
+// gradient editor, image export and multi-plot cursor name these enums (273, 362, 380 and the MEF caches name them too).
+using System;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// How a name control accepts more than one resource in its text: a list (separated by
+    /// commas or semicolons), a range (separated by colons), or both.
+    /// </summary>
+    [Flags]
+    public enum MultipleSelectionModes
+    {
+        /// <summary>One resource only.</summary>
+        None = 0,
+
+        /// <summary>A range of resources.</summary>
+        Range = 1,
+
+        /// <summary>A list of resources.</summary>
+        List = 2
+    }
+
+    /// <summary>
+    /// How a ring selector looks: a ring with increment/decrement buttons or a combo box.
+    /// </summary>
+    public enum SelectorVisualMode
+    {
+        /// <summary>A ring with increment and decrement buttons.</summary>
+        RingStyle,
+
+        /// <summary>A combo box with a drop-down list.</summary>
+        ComboBoxStyle
+    }
+
+    /// <summary>
+    /// The ways a user can change a selector's value.
+    /// </summary>
+    [Flags]
+    public enum SelectorInteractionModes
+    {
+        /// <summary>No interaction: the selector is read-only.</summary>
+        ReadOnly = 0,
+
+        /// <summary>Typing selects the matching item.</summary>
+        Keyboard = 1,
+
+        /// <summary>The arrow keys increment and decrement the value.</summary>
+        ArrowKeys = 2,
+
+        /// <summary>A mouse click opens the item list.</summary>
+        MouseClick = 4,
+
+        /// <summary>The mouse wheel increments and decrements the value.</summary>
+        ScrollWheel = 8,
+
+        /// <summary>The increment and decrement buttons change the value.</summary>
+        ButtonClicks = 16
+    }
+
+    /// <summary>
+    /// The ways a user can change a path selector's path.
+    /// </summary>
+    [Flags]
+    public enum PathSelectorInteractionModes
+    {
+        /// <summary>The path can be typed.</summary>
+        TextInput = 1,
+
+        /// <summary>The browse button opens a file dialog.</summary>
+        BrowseDialog = 2,
+
+        /// <summary>The path can be set to "not a path".</summary>
+        AllowNullPathSelection = 4
+    }
+
+    /// <summary>
+    /// How a list box answers the user.
+    /// </summary>
+    public enum ListSelectorInteractionMode
+    {
+        /// <summary>The items can be selected but not edited.</summary>
+        SelectOnly
+    }
+
+    /// <summary>
+    /// How a byte viewer's text can be edited.
+    /// </summary>
+    public enum TextEditMode
+    {
+        /// <summary>The text cannot be edited.</summary>
+        ReadOnly,
+
+        /// <summary>The text can be edited.</summary>
+        Allowed
+    }
+
+    /// <summary>
+    /// The kind of brush a gradient editor edits.
+    /// </summary>
+    public enum BrushType
+    {
+        /// <summary>A linear gradient brush.</summary>
+        LinearGradient,
+
+        /// <summary>A radial gradient brush.</summary>
+        RadialGradient
+    }
+
+    /// <summary>
+    /// Where an image of a visual is exported to.
+    /// </summary>
+    public enum ExportVisualToImageOption
+    {
+        /// <summary>The clipboard.</summary>
+        Clipboard,
+
+        /// <summary>A file on disk.</summary>
+        Disk
+    }
+
+    /// <summary>
+    /// How a multi-plot cursor moves relative to the plots.
+    /// </summary>
+    public enum CursorSnapBehaviorSetting
+    {
+        /// <summary>The cursor moves freely.</summary>
+        FreePosition,
+
+        /// <summary>The cursor snaps to any plot.</summary>
+        SnapToAnyPlot,
+
+        /// <summary>The cursor snaps to the plots it watches.</summary>
+        SnapToWatchedPlots
+    }
+}
