@@ -290,6 +290,13 @@ namespace NationalInstruments.Shell
         Top,
     }
 
+    /// <summary>Where a floating tool window first opens (its metadata's InitialFloatingLocation, with X and Y offsets).</summary>
+    public enum ToolWindowInitialFloatingLocation
+    {
+        /// <summary>At the offsets from the main window.</summary>
+        RelativeToWindow,
+    }
+
     /// <summary>Whether an item is visible in a menu.</summary>
     public enum VisibilityOption
     {
