@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.Utility;
 using System.Windows;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel

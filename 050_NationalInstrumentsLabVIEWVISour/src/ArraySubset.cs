@@ -6,7 +6,6 @@ using System.Windows;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

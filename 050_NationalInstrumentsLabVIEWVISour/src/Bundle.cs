@@ -8,7 +8,6 @@ using NationalInstruments;
 using NationalInstruments.LabVIEW.VI;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.DataTypes;
 
 using PrimitiveGeometries = NationalInstruments.LabVIEW.VI.SourceModel.PrimitiveGeometries;

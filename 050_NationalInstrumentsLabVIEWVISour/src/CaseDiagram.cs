@@ -8,15 +8,12 @@ using System.Linq;
 using System.Security.Permissions;
 using System.Text;
 using System.Windows;
-using NationalInstruments.Collections;
 using NationalInstruments.Composition;
 using NationalInstruments.LabVIEW.CoreRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.SourceModel.PersistenceServices;
 using NationalInstruments.SourceModel.PropertyEditing;
-using NationalInstruments.SourceModel.Validation;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -4,13 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Composition;
-using NationalInstruments.DataOperations;
 using NationalInstruments.LabVIEW.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.SourceModel.PersistenceServices;
 using NationalInstruments.SourceModel.PropertyEditing;
-using NationalInstruments.SourceModel.Validation;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

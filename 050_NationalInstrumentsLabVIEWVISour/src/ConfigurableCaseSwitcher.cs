@@ -3,14 +3,10 @@ using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Windows;
-using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.ExecutionFramework.Serialization;
-using NationalInstruments.ExecutionFramework.Diagramming;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.Core;
-using NationalInstruments.Tools;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -2,11 +2,11 @@ using System.Windows;
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.VI.Design;
 using NationalInstruments.LabVIEW.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -4,13 +4,10 @@ using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
 using NationalInstruments.LabVIEW.VI.SourceModel;
-using NationalInstruments.PropertyEditing;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Utility;
 using NationalInstruments.ProjectExplorer;
-using NationalInstruments.SourceModel.Modeling.Expressions;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.SourceModel.Modeling.Proxy;
-using NationalInstruments.SourceModel.Partitioning;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -2,15 +2,12 @@ using System;
 using System.Linq;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel.Modeling.Proxy;
-using NationalInstruments.Shared.FrontPanel;
-using NationalInstruments.VI.FrontPanelRuntime.SourceModel;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -5,11 +5,8 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Specialized;
 using System.ComponentModel;
-using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.CommonModel.SourceModel;
-using NationalInstruments.Shared.FrontPanel;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

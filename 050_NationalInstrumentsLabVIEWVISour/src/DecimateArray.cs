@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -13,7 +13,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.SourceModel.Modeling.Validation;
 
 #endregion // Using Directives
 

@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.LabVIEW.Primitives;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel;
 using System.Text.RegularExpressions;

@@ -2,9 +2,7 @@ using System;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.SourceModel.Compatibility;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.SourceModel.PersistentId;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel

@@ -1,11 +1,8 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Windows;
-using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.ExecutionFramework.Serialization;
-using NationalInstruments.ExecutionFramework.Diagramming;
 using NationalInstruments.SourceModel.DataTypes;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel

@@ -183,7 +183,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// </summary>
         /// <param name="directions">The directions of the terminals of this paramter's geometries.</param>
         /// <returns>This <see cref="ParameterGeometry"/> with its directions set.</returns>
-        public ParameterGeometry Direct(Direction[] directions)
+        public ParameterGeometry Direct(params Direction[] directions)
         {
             // A count mismatch is rejected before any work, so a partly directed geometry is never
             // produced.

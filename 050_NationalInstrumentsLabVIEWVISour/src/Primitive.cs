@@ -6,6 +6,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel

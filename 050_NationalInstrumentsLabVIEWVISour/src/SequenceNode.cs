@@ -3,14 +3,11 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.Interfaces;
 using NationalInstruments.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel

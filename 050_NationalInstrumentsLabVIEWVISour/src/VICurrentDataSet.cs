@@ -4,7 +4,6 @@ using NationalInstruments.LabVIEW.VI.SourceModel.Data;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.PropertyEditing;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -16,10 +16,10 @@ using NationalInstruments.LabVIEW.VI.SourceModel.Rules;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Designer;
-using NationalInstruments.SourceModel.Errors;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel
 {

@@ -3,10 +3,8 @@ using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml;
 using System.Linq;
-using NationalInstruments.LabVIEW.Design.Settings;
 using NationalInstruments.SourceModel.PropertyEditing;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.SourceModel.Modeling.CallableItems;
 using NationalInstruments.SourceModel.Modeling.Parsing;
 using NationalInstruments.SourceModel.Modeling.Persistence;
 using NationalInstruments.SourceModel.Modeling.Proxy;
@@ -17,9 +15,9 @@ using NationalInstruments.LabVIEW.CoreRuntime;
 using NationalInstruments.LabVIEW.Design;
 using System.Text;
 using System.Globalization;
-using LVDesignerModeling = NationalInstruments.LabVIEW.Design.Modeling;
 using NationalInstruments.LabVIEW.VI.Modeling;
 using NationalInstruments.SourceModel.Naming;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel

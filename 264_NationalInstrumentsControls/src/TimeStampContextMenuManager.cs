@@ -114,7 +114,7 @@ namespace NationalInstruments.Controls
             {
                 // ChangeValue is used rather than setting Value directly, so the change goes
                 // through the text box's own value-change path.
-                textbox.ChangeValue(LVTimeStampFormatter.LVEpoch);
+                ((ITimeStampTextBox<PrecisionDateTime>)textbox).ChangeValue(LVTimeStampFormatter.LVEpoch);
             }
         }
 

@@ -502,7 +502,7 @@ namespace NationalInstruments.PanelRuntime
             var parentItem = ValidateAndGetParentFromTag(parentMenuItemTag);
             // Out-of-range indexes are clamped instead of rejected: a negative index inserts at
             // the front, and anything above Count appends.
-            index = MathUtilities.Clamp(index, 0, parentItem.Items.Count);
+            index = Math.Max(0, Math.Min(index, parentItem.Items.Count));
             InsertMenuItemInParent(parentMenuItemTag, itemName, itemTag, index, out uniqueItemTag);
         }
 
@@ -736,7 +736,7 @@ namespace NationalInstruments.PanelRuntime
             return
                 fromItem.Items.OfType<ItemsControl>()
                     .FirstOrDefault(
-                        item => item.FindVisualChildren<RuntimeMenuItem>(child => Equals(child, afterItem))
+                        item => VisualTreeWalker.FindVisualChildren<RuntimeMenuItem>(item, child => Equals(child, afterItem))
                                     .Any());
         }
 

@@ -14,7 +14,7 @@ namespace NationalInstruments.PanelRuntime
         /// </summary>
         public static readonly DependencyProperty ClosedEventBehaviorProperty =
             DependencyProperty.RegisterAttached(
-                nameof(VisualsDependencyProperty.Behavior),
+                "Behavior",
                 typeof(ClosedEventBehavior),
                 typeof(ClosedEventBehavior),
                 new FrameworkPropertyMetadata(null, HandleEventBehaviorChanged));
@@ -103,7 +103,7 @@ namespace NationalInstruments.PanelRuntime
 
             // The native panel is identified by the window reference, which is carried in the
             // event data alongside the event source.
-            uint nativePanelIdentifier = (uint)window.GetWindowReference();
+            uint nativePanelIdentifier = (uint)RuntimePanel.GetWindowReference(window);
             var nativeData = new ClosedEventNativeData { Control = nativePanelIdentifier };
             AsyncHelpers.IgnoreAwait(OccurEventAsync(ClosedEventIndexId, nativeData, true));
         }

@@ -196,9 +196,7 @@ namespace NationalInstruments.PanelRuntime
                             Keyboard.ClearFocus();
                         }
                     },
-                    checkAccess: false,
-                    checkHostingVisible: true,
-                    propertyName: "KeyFocus");
+                    setterName: "KeyFocus");
                 }
             }
         }

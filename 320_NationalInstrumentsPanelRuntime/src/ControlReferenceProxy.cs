@@ -184,7 +184,7 @@ namespace NationalInstruments.PanelRuntime
                     // The span is read in place with no copy, so the packed data is used only
                     // during this call.
                     var packedDataValue = PackedDataValue.GetRootAsPackedDataValue(new ByteBuffer(new SpanAllocator(packedValue), 0));
-                    uiValueData.Data.SetValueFromPackedData(packedDataValue);
+                    uiValueData.Data.SetValueFromPackedData(packedDataValue, SetUnmanagedValueMode.DeferredBindingSourceChanged);
                 }
             }
             else
@@ -276,7 +276,7 @@ namespace NationalInstruments.PanelRuntime
             // is, so "x" stays lowercase.
             if (javaScriptPropertyName.Length > 1)
             {
-                return string.Concat(javaScriptPropertyName.Substring(0, 1).ToUpperInvariant().AsSpan(), javaScriptPropertyName.GetSubstringOrSpan(1));
+                return javaScriptPropertyName.Substring(0, 1).ToUpperInvariant() + javaScriptPropertyName.Substring(1);
             }
 
             return javaScriptPropertyName;
@@ -363,6 +363,19 @@ namespace NationalInstruments.PanelRuntime
         /// <param name="propertyName">Name of the property on the javascript side of the panel</param>
         /// <param name="managedValue">CLR object to be packed</param>
         /// <param name="synchronousSet">True if the set should be processed synchronously. Use sparingly, since this uses SynchronouslyWait.</param>
+        protected internal void InvokeSetPackedHtmlProperty(object managedValue, bool throwIfFails = false, [CallerMemberName] string propertyName = "")
+        {
+            // A set whose failure must reach the caller waits for it; any other set goes on without waiting.
+            InvokeSetPackedHtmlProperty(propertyName, managedValue, throwIfFails);
+        }
+
+        /// <summary>
+        /// Sets the value of a property on an HTML panel from a CLR object.
+        /// If scheduleNow is true, waits for completion on the caller's thread (synchronously wait on the UI idlethread to complete the set)
+        /// </summary>
+        /// <param name="propertyName">Name of the property on the javascript side of the panel</param>
+        /// <param name="managedValue">CLR object to be packed</param>
+        /// <param name="synchronousSet">True if the set should be processed synchronously. Use sparingly, since this uses SynchronouslyWait.</param>
         protected internal virtual void InvokeSetPackedHtmlProperty(string propertyName, object managedValue, bool synchronousSet = false)
         {
             var task = SetPackedHtmlPropertyAsync(propertyName, managedValue, synchronousSet);
@@ -393,7 +406,7 @@ namespace NationalInstruments.PanelRuntime
                 return InvokeSetterAsync(async () =>
                 {
                     HybridControl.BeginBatchUpdates();
-                    await HybridControl.EndBatchUpdatesAsync();
+                    await HybridControl.EndBatchUpdatesAsync(false);
                     return true;
                 });
             }
@@ -568,7 +581,7 @@ namespace NationalInstruments.PanelRuntime
         /// <summary>
         /// Synchronously gets the value of the HTML property (could potentially make a remote call to do so)
         /// </summary>
-        protected virtual T GetHtmlProperty<T>(string propertyName)
+        protected virtual T GetHtmlProperty<T>([CallerMemberName] string propertyName = "")
         {
             // Calls the javascript side to get the value in package data format, then unpacks it to managed value.
             return InvokeAsyncGetter(async () => await GetHtmlPropertyFromPackedDataAsync<T>(propertyName));
@@ -727,13 +740,13 @@ namespace NationalInstruments.PanelRuntime
                 // The root is read from the same shared buffer at buf.Position, so the bound value
                 // matches exactly what the panel will receive.
                 var packedDataRootValue = PackedDataValue.GetRootAsPackedDataValue(new ByteBuffer(allocator, buf.Position));
-                unmanagedValue.Data.SetValueFromPackedData(packedDataRootValue);
+                unmanagedValue.Data.SetValueFromPackedData(packedDataRootValue, SetUnmanagedValueMode.DeferredBindingSourceChanged);
             }
 
             // Schedule the batch for execution on the panel. We flush the outbounding queue if requested.
             batch.AddBatchItem(HtmlElementId, propertyName, buf.Position, buf.Length, allocator.MemoryId);
             // Awaited, so the returned task finishes only after the batch has been handed off.
-            await HybridControl.EndBatchUpdatesAsync();
+            await HybridControl.EndBatchUpdatesAsync(false);
         }
 
 
@@ -746,7 +759,7 @@ namespace NationalInstruments.PanelRuntime
             // no panel message is sent from here.
             if (HtmlPanelControlElement?.CurrentValue is UnmanagedDataWrapper unmanagedValue)
             {
-                unmanagedValue.Data.SetValueFromManagedData(newValue);
+                unmanagedValue.Data.SetValueFromManagedData(newValue, SetUnmanagedValueMode.DeferredBindingSourceChanged);
             }
             else
             {
@@ -761,7 +774,7 @@ namespace NationalInstruments.PanelRuntime
         {
             if (HtmlPanelControlElement?.CurrentValue is UnmanagedDataWrapper unmanagedValue)
             {
-                unmanagedValue.Data.SetValueFromNativeData(newValue);
+                unmanagedValue.Data.SetValueFromNativeData(newValue, SetUnmanagedValueMode.DeferredBindingSourceChanged);
             }
             else
             {

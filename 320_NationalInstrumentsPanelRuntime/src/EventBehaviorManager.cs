@@ -318,7 +318,7 @@ namespace NationalInstruments.PanelRuntime
                         // Blocks the caller with no timeout and runs a nested dispatcher frame
                         // until the filter event returns, so that UI work can continue meanwhile.
                         // Code must be safe to re-enter during this call.
-                        Dispatcher.PushFrameUntilComplete(task, CancellationToken.None, Timeout.InfiniteTimeSpan, TimeSpan.Zero, PushFrameFlags.AllowNestedOperations, out result);
+                        ((PlatformDispatcher)Dispatcher).PushFrameUntilComplete(task, CancellationToken.None, Timeout.InfiniteTimeSpan, TimeSpan.Zero, PushFrameFlags.AllowNestedOperations, out result);
                     }
                     catch (InvalidOperationException)
                     {

@@ -60,14 +60,12 @@ namespace NationalInstruments.PanelRuntime
 
         private static bool ParentHasFocus(UIElement source)
         {
-            // throwIfNotFound is set to true, so a source with no focused ancestor before the
-            // canvas stop may throw instead of returning null. A null OriginalSource passes null
-            // here.
+            // The search stops at the canvas; a source with no focused ancestor before it gives null.
             var ancestor = Core.VisualTreeWalker.FindAncestorOfType<UIElement>(
-                source, 
-                throwIfNotFound: true, 
-                condition: element => element.AsUIElement != null && element.AsUIElement.IsKeyboardFocused,
-                stopCondition: element => element.AsUIElement is FrontPanelCanvas);
+                source,
+                false,
+                element => element.Visual is UIElement uiElement && uiElement.IsKeyboardFocused,
+                element => element.Visual is FrontPanelCanvas);
 
             return ancestor != null;
         }

@@ -3,6 +3,7 @@ using System.Json;
 using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Common;
+using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.RuntimeSerialization;

@@ -103,7 +103,7 @@ namespace NationalInstruments.PanelRuntime
             // This must be set before the handlers are registered, because
             // PanelExecutionWindow_Closed later unsubscribes from this same executable.
             ExecutableFunction = executable;
-            if (ExecutableFunction is ITopLevelExecutable executable1)
+            if (ExecutableFunction is ITopLevelPanelExecutable executable1)
             {
                 executable1.ExecutionStopped += OnExecutionStopped;
             }
@@ -505,7 +505,7 @@ namespace NationalInstruments.PanelRuntime
         {
             if (window != null)
             {
-                var screen1 = PlatformScreen.ScreenFromVisual((PlatformVisual)window, PlatformMonitorDefaultBehavior.UseNearest);
+                var screen1 = PlatformScreen.ScreenFromVisual((PlatformVisual)window, PlatformMonitorDefaultBehavior.DefaultToNearest);
 
                 // If the window is maximized, the Left and Top properties are incorrect. Instead use
                 // the screen working area, since maximized windows don't overlap the taskbar.
@@ -576,7 +576,7 @@ namespace NationalInstruments.PanelRuntime
         {
             WasClosed = true;
 
-            if (ExecutableFunction is ITopLevelExecutable executable)
+            if (ExecutableFunction is ITopLevelPanelExecutable executable)
             {
                 executable.ExecutionStopped -= OnExecutionStopped;
             }
@@ -646,16 +646,16 @@ namespace NationalInstruments.PanelRuntime
         private void HandleWindowShown(object sender, EventArgs e)
         {
             // Loaded is treated as the point where the window takes ownership of the panel.
-            ExecutableFunction.NotifyPanelOwnershipChanged(null, sender as IRuntimePanelOwner);
-            ExecutableFunction.NotifyPanelShown();
+            (ExecutableFunction as INotifyPanelOwnershipChanged)?.OnPanelOwnershipChanged(null, sender as IRuntimePanelOwner);
+            ExecutableFunction.OnPanelShown();
         }
 
         private void HandleWindowClosed(object sender, EventArgs e)
         {
-            ExecutableFunction.NotifyPanelClosed();
+            ExecutableFunction.OnPanelClosed();
             // Both handlers remove themselves, so a window that is activated again registers them
             // afresh without getting duplicates.
-            ExecutableFunction.NotifyPanelOwnershipChanged(sender as IRuntimePanelOwner, null);
+            (ExecutableFunction as INotifyPanelOwnershipChanged)?.OnPanelOwnershipChanged(sender as IRuntimePanelOwner, null);
             WeakEventManager<BaseWindow, EventArgs>.RemoveHandler(this, nameof(Loaded), HandleWindowShown);
             WeakEventManager<BaseWindow, EventArgs>.RemoveHandler(this, nameof(BaseWindow.Closed), HandleWindowClosed);
         }
@@ -676,8 +676,8 @@ namespace NationalInstruments.PanelRuntime
                 Height = window.Height,
                 Left = window.Left,
                 ResizeMode = window.ResizeMode,
-                ShowCloseButton = window.AllowClose,
-                ShowMinimizeButton = window.AllowMinimize,
+                ShowCloseButton = window.ShowCloseButton,
+                ShowMinimizeButton = window.ShowMinimizeButton,
                 ShowMaximizeButton = window.ShowMaximizeButton,
                 Title = window.Title,
                 Top = window.Top,

@@ -349,8 +349,8 @@ namespace NationalInstruments.PanelRuntime
                 return;
             }
 
-            var maxWindowTrackWidth = SystemParameters.MaximumWindowTrackWidth;
-            var maxWindowTrackHeight = SystemParameters.MaximumWindowTrackHeight;
+            var maxWindowTrackWidth = System.Windows.SystemParameters.MaximumWindowTrackWidth;
+            var maxWindowTrackHeight = System.Windows.SystemParameters.MaximumWindowTrackHeight;
 
             // Skips the first change from 0x0 unless it already fills the maximum track size, so
             // the stored size is not overwritten by the initial layout.

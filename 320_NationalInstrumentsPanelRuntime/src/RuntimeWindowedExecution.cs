@@ -76,12 +76,12 @@ namespace NationalInstruments.PanelRuntime
         /// <summary>
         /// If true, the window is resizable in the horizontal direction.
         /// </summary>
-        public bool CanResizeHorizontal => (_windowConfigurationBehavior.SizingDirection & WindowSizingDirection.Horizontal) == WindowSizingDirection.Horizontal;
+        public bool CanResizeHorizontal => (_windowConfigurationBehavior.SizingDirection & SizingDirections.Horizontal) == SizingDirections.Horizontal;
 
         /// <summary>
         /// If true, the window is resizable in the vertical direction.
         /// </summary>
-        public bool CanResizeVertical => (_windowConfigurationBehavior.SizingDirection & WindowSizingDirection.Vertical) == WindowSizingDirection.Vertical;
+        public bool CanResizeVertical => (_windowConfigurationBehavior.SizingDirection & SizingDirections.Vertical) == SizingDirections.Vertical;
 
         /// <summary>
         /// The minimum width in DIP units to which the window can be resized.
@@ -120,7 +120,7 @@ namespace NationalInstruments.PanelRuntime
             {
                 switch (_windowConfigurationBehavior.WindowTitleOption)
                 {
-                    case WindowTitleOption.Custom:
+                    case WindowTitleOption.Title:
                         return _windowConfigurationBehavior.Title;
 
                     case WindowTitleOption.Filename:

@@ -1,5 +1,6 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.DataValues;
 using System.Collections.Generic;
 using System.Linq;

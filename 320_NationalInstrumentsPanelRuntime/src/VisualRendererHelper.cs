@@ -25,7 +25,7 @@ namespace NationalInstruments.PanelRuntime
                 var runtimeWindowedExec = new RuntimeWindowedExecution(configurationBehavior, panelOwner);
                 // The window has no parent, is not activated and is not auto-positioned, so
                 // showing it neither takes focus nor moves it back on screen.
-                var nestedWindow = new PanelExecutionWindow(panelOwner.ExecutableFunction, runtimeWindowedExec, parentWindow: null);
+                var nestedWindow = new PanelExecutionWindow(panelOwner.ExecutableFunction, runtimeWindowedExec, null);
                 nestedWindow.ShowActivated = false;
                 nestedWindow.DisableAutoPositioning = true;
 

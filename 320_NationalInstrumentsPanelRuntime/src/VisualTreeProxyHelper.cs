@@ -29,8 +29,8 @@ namespace NationalInstruments.PanelRuntime
             // the search does not go into it.
             return VisualTreeWalker.FindVisualChildren<Control>(ownerVisual, control =>
                                                                     HasProxyIdentifier(control) && filter(control),
-                                                                    skipNonVisualElements: false,
-                                                                    shouldSkipPrivateClasses: visual =>
+                                                                    false,
+                                                                    visual =>
                                                                     {
                                                                         var control = visual.AsType<Control>();
                                                                         if (control != null && HasProxyIdentifier(control))

@@ -150,7 +150,7 @@ namespace NationalInstruments.PanelRuntime
 
         private static Point CalculateCenterOnOwnerPositionInVirtualCoordinates(SMRect ownerBoundsInVirtualCoordinates, Size windowSizeInLogicalUnits)
         {
-            var ownerScreen = PlatformScreen.ScreenFromPoint(ownerBoundsInVirtualCoordinates.TopLeft(), PlatformMonitorDefaultBehavior.Nearest);
+            var ownerScreen = PlatformScreen.ScreenFromPoint(ownerBoundsInVirtualCoordinates.TopLeft(), PlatformMonitorDefaultBehavior.DefaultToNearest);
 
             var workingAreaInDipCoords = ConvertToDpiAwareCoordinates(ownerScreen.WorkingArea, ownerScreen.DpiScale);
             var ownerWindowBoundsInDipCoords = ConvertToDpiAwareCoordinates(ownerBoundsInVirtualCoordinates, ownerScreen.DpiScale);

@@ -70,6 +70,8 @@ namespace NationalInstruments
 
         public int SampleCount => _analogData.SampleCount;
 
+        public Type DataType => typeof(TData);
+
         /// <summary>Gets the number of samples the waveform's storage holds from its first sample on.</summary>
         public int Capacity => _analogData.GetData().Length - _analogData.StartIndex;
 

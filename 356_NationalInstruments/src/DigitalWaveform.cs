@@ -35,6 +35,8 @@ namespace NationalInstruments
 
         public int SampleCount => _digitalData.SampleCount;
 
+        public Type DataType => typeof(DigitalState);
+
         private DigitalSignal[] _signals;
 
         /// <summary>Gets the waveform's signals (lines), one state column each; a signal keeps its name while the signal count stays.</summary>

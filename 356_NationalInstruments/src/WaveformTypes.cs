@@ -34,6 +34,9 @@ namespace NationalInstruments
     {
         int SampleCount { get; }
 
+        /// <summary>Gets the type of the waveform's samples.</summary>
+        Type DataType { get; }
+
         bool IsReadOnly { get; }
 
         /// <summary>Gets the custom properties of the waveform, by name.</summary>

@@ -10,6 +10,14 @@ namespace NationalInstruments
     public static class ListHelper
     {
         /// <summary>
+        /// Returns whether the list's items can't be set.
+        /// </summary>
+        public static bool IsReadOnly(IList list)
+        {
+            return list.IsReadOnly;
+        }
+
+        /// <summary>
         /// Returns the first item of the list that matches, or the default value when none does.
         /// </summary>
         public static T Find<T>(IList<T> list, Func<T, bool> match)

@@ -102,6 +102,17 @@ namespace NationalInstruments
             }
         }
 
+        /// <summary>
+        /// Throws when <paramref name="value"/> is not a <typeparamref name="T"/>.
+        /// </summary>
+        public static void VerifyValueIsOfType<T>(object value, string message = null)
+        {
+            if (!(value is T))
+            {
+                throw new InvalidOperationException(message);
+            }
+        }
+
         public static void VerifyValueIsNotNull(object value, string message = null)
         {
             if (value == null)

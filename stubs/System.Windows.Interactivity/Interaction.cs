@@ -1,6 +1,9 @@
 // Stand-in for System.Windows.Interactivity (Expression Blend SDK, not served): each element's behaviors, made on
 // first request; a behavior added to the collection is attached to the element, a removed one detached.
 using System.Collections.ObjectModel;
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("http://schemas.microsoft.com/expression/2010/interactivity", "System.Windows.Interactivity")]
 
 namespace System.Windows.Interactivity
 {

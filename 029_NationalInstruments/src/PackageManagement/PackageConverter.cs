@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.PackageManagement.Core;
 
 namespace NationalInstruments.PackageManagement
 {
@@ -15,6 +16,14 @@ namespace NationalInstruments.PackageManagement
         public static IEnumerable<Package> ToPackages(IEnumerable<IDictionary<string, IEnumerable<string>>> records)
         {
             return records.Select(ToPackage).ToList();
+        }
+
+        /// <summary>
+        /// Converts the package metadata that a package manager session raised.
+        /// </summary>
+        public static IEnumerable<Package> ToPackages(IEnumerable<PackageMetadata> packages)
+        {
+            return packages.Select(package => ToPackage(package.Fields)).ToList();
         }
 
         /// <summary>

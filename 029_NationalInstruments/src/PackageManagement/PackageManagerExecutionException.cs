@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.PackageManagement.Core;
 
 namespace NationalInstruments.PackageManagement
 {
@@ -22,5 +23,19 @@ namespace NationalInstruments.PackageManagement
             : base(message, innerException)
         {
         }
+
+        /// <summary>
+        /// Creates the exception for a failure of a package manager session.
+        /// </summary>
+        public PackageManagerExecutionException(string message, Exception innerException, PackageManager packageManager)
+            : base(message, innerException)
+        {
+            PackageManager = packageManager;
+        }
+
+        /// <summary>
+        /// Gets the session that failed, if any.
+        /// </summary>
+        public PackageManager PackageManager { get; }
     }
 }

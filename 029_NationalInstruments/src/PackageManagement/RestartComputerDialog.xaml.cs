@@ -26,13 +26,13 @@ namespace NationalInstruments.PackageManagement
             // it stays false, so callers never save files the user could not see offered.
             this.IsSaveAllChecked = saveSectionVisible;
 
-            this.RestartDialogTitle = Resources.LocalizedStrings.RestartComputerDialog_RestartDialogTitle;
-            this.RestartDialogText = Resources.LocalizedStrings.RestartComputerDialog_RestartDialogText;
-            this.WarningText = Resources.LocalizedStrings.RestartComputerDialog_WarningText;
-            this.WarningTextDetails = Resources.LocalizedStrings.RestartComputerDialog_WarningTextDetails;
-            this.SaveFilesText = Resources.LocalizedStrings.RestartComputerDialog_SaveFilesText;
-            this.RestartNowButtonText = Resources.LocalizedStrings.RestartComputerDialog_RestartNowButtonText;
-            this.RestartLaterButtonText = Resources.LocalizedStrings.RestartComputerDialog_RestartLaterButtonText;
+            this.RestartDialogTitle = PackageManagement.Resources.LocalizedStrings.RestartComputerDialog_RestartDialogTitle;
+            this.RestartDialogText = PackageManagement.Resources.LocalizedStrings.RestartComputerDialog_RestartDialogText;
+            this.WarningText = PackageManagement.Resources.LocalizedStrings.RestartComputerDialog_WarningText;
+            this.WarningTextDetails = PackageManagement.Resources.LocalizedStrings.RestartComputerDialog_WarningTextDetails;
+            this.SaveFilesText = PackageManagement.Resources.LocalizedStrings.RestartComputerDialog_SaveFilesText;
+            this.RestartNowButtonText = PackageManagement.Resources.LocalizedStrings.RestartComputerDialog_RestartNowButtonText;
+            this.RestartLaterButtonText = PackageManagement.Resources.LocalizedStrings.RestartComputerDialog_RestartLaterButtonText;
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 using System.Diagnostics.CodeAnalysis;

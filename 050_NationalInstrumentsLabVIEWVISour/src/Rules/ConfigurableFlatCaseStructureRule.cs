@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using NationalInstruments.LabVIEW.SourceModel;
-using NationalInstruments.LabVIEW.SourceModel.Persistence;
-using NationalInstruments.LabVIEW.SourceModel.Rules;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.CopyAndPaste;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.LabVIEW.SourceModel;
-using NationalInstruments.LabVIEW.SourceModel.Persistence;
-using NationalInstruments.LabVIEW.SourceModel.Rules;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Persistence;

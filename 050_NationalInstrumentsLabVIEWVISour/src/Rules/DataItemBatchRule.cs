@@ -12,10 +12,8 @@ using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 using NationalInstruments.SourceModel.Naming;
 
-using NationalInstruments.LabVIEW.Design.Interfaces;
 using NationalInstruments.LabVIEW.Editor.Interfaces;
 using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
-using NationalInstruments.LabVIEW.FrontPanel;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
 {

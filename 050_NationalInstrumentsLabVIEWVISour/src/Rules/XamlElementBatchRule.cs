@@ -10,7 +10,6 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
 	using System.Windows.Controls;
 	using Design;
 	using NationalInstruments.Composition;
-	using NationalInstruments.LabVIEW.VI.SourceModel.Proxies;
 	using NationalInstruments.SourceModel;
 	using NationalInstruments.SourceModel.Modeling;
 	using NationalInstruments.SourceModel.Modeling.Proxy;

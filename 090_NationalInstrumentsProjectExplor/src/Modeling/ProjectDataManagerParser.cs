@@ -153,8 +153,7 @@ namespace NationalInstruments.ProjectExplorer.Modeling
 
 			if (!String.IsNullOrEmpty(storedSortType))
 			{
-				// Only ByName and SameAsParent are recognised; other values leave the sort type
-				// unchanged.
+				// Each value the generator writes is read back; other values leave the sort type unchanged.
 				if (storedSortType == ContainerSortType.ByName.ToString())
 				{
 					item.SortType = ContainerSortType.ByName;
@@ -162,6 +161,10 @@ namespace NationalInstruments.ProjectExplorer.Modeling
 				else if (storedSortType == ContainerSortType.SameAsParent.ToString())
 				{
 					item.SortType = ContainerSortType.SameAsParent;
+				}
+				else if (storedSortType == ContainerSortType.Custom.ToString())
+				{
+					item.SortType = ContainerSortType.Custom;
 				}
 			}
 		}

@@ -166,9 +166,15 @@ namespace NationalInstruments.SourceModel.Envoys
 			}
 			if (project.ProjectInitializers != null)
 			{
-				foreach (var initializer in project.ProjectInitializers)
+				// The initializers add their own items to the project (the explorer its data), which only a
+				// transaction may do.
+				using (IActiveTransaction transaction = file.TransactionManager.BeginTransaction("Initialize Project", TransactionPurpose.NonUser))
 				{
-					initializer.Value.OnProjectCreated(project);
+					foreach (var initializer in project.ProjectInitializers)
+					{
+						initializer.Value.OnProjectCreated(project);
+					}
+					transaction.Commit();
 				}
 			}
 			file.TransactionManager.DiscardAllTransactions();

@@ -31,5 +31,15 @@ namespace NationalInstruments.SourceModel.Modeling
                 .FirstOrDefault();
             return algorithm == null ? null : algorithm.Value;
         }
+
+        /// <summary>Applies this behavior's settings to the given tunnels (Manhattan wiring sets none).</summary>
+        public virtual void ConfigureTunnels(IEnumerable<Tunnel> tunnels)
+        {
+        }
+
+        /// <summary>Applies this behavior's settings to the given wires (Manhattan wiring sets none).</summary>
+        public virtual void ConfigureWires(IEnumerable<Wire> wires)
+        {
+        }
     }
 }

@@ -121,7 +121,7 @@ namespace NationalInstruments.SourceModel.Modeling
 			collection.CollectionChanged += HandleCollectionChanged;
 			if (collection.Count > 0)
 			{
-				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, collection.ToList()));
 			}
 		}
 
@@ -135,7 +135,7 @@ namespace NationalInstruments.SourceModel.Modeling
 			collection.CollectionChanged -= HandleCollectionChanged;
 			if (collection.Count > 0)
 			{
-				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, collection.ToList()));
 			}
 		}
 
@@ -158,8 +158,26 @@ namespace NationalInstruments.SourceModel.Modeling
 
 		private void HandleCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
-			// Indices of an element's collection mean nothing in the group, so the group tells a reset.
-			OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+			// Indices of an element's collection mean nothing in the group, so the group tells the messages added and
+			// removed without them (the shell's sorted message list inserts each by severity); a cleared collection is
+			// told as a reset.
+			switch (e.Action)
+			{
+				case NotifyCollectionChangedAction.Add:
+					OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, e.NewItems));
+					break;
+				case NotifyCollectionChangedAction.Remove:
+					OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, e.OldItems));
+					break;
+				case NotifyCollectionChangedAction.Replace:
+					OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, e.NewItems, e.OldItems));
+					break;
+				case NotifyCollectionChangedAction.Move:
+					break;
+				default:
+					OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+					break;
+			}
 		}
 
 		private void OnCollectionChanged(NotifyCollectionChangedEventArgs e)

@@ -187,7 +187,10 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Data flows out.</summary>
 		Output,
 		/// <summary>Not known yet.</summary>
-		Unknown
+		Unknown,
+		// The names the VI model's files give the same directions (050): a terminal on a node's left
+		// side is an input, on its right side an output.
+		In = Input, Left = Input, Out = Output, Right = Output, Unspecified = None
 	}
 
 	/// <summary>When an element's <c>AcceptVisitor</c> visits the base class.</summary>
@@ -198,7 +201,14 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>The base class is visited first.</summary>
 		Before,
 		/// <summary>The base class is visited last.</summary>
-		After
+		After,
+		// The names the VI model's files (050) give the same two orders.
+		BeforeVisit = Before, CalledBeforeVisit = Before, BeforeTargetSpecificVisit = Before, BeforeChildren = Before,
+		BeforeLocalVisit = Before, BeforeOwnVisit = Before, BeforeSpecializedCall = Before, BeforeSpecializedVisit = Before,
+		BeforeVisitorMethod = Before, Beginning = Before, Pre = Before, PrePopulation = Before,
+		AfterVisit = After, CalledAfterVisit = After, AfterTargetSpecificVisit = After, AfterChildren = After,
+		AfterLocalVisit = After, AfterOwnVisit = After, AfterSpecializedCall = After, AfterSpecializedVisit = After,
+		AfterVisitorMethod = After, AfterForSuccessForm = After, End = After, Post = After, PostPopulation = After
 	}
 
 	/// <summary>Where a vertical grow node gains or loses chunks.</summary>

@@ -100,6 +100,30 @@ namespace NationalInstruments.SourceModel.Modeling
 			RelativeHotspot = relativeHotspot;
 		}
 
+		/// <summary>Initializes a new instance from the bounds' left, top, width and height and the relative hotspot.</summary>
+		public TerminalGeometry(double left, double top, double width, double height, double relativeHotspotX, double relativeHotspotY)
+			: this(new Rect(left, top, width, height), new Point(relativeHotspotX, relativeHotspotY))
+		{
+		}
+
+		/// <summary>Gets the left of the bounds.</summary>
+		public double Left { get { return Bounds.Left; } }
+
+		/// <summary>Gets the top of the bounds.</summary>
+		public double Top { get { return Bounds.Top; } }
+
+		/// <summary>Gets the width of the bounds.</summary>
+		public double Width { get { return Bounds.Width; } }
+
+		/// <summary>Gets the height of the bounds.</summary>
+		public double Height { get { return Bounds.Height; } }
+
+		/// <summary>Gets the relative hotspot's X.</summary>
+		public double RelativeHotspotX { get { return RelativeHotspot.X; } }
+
+		/// <summary>Gets the relative hotspot's Y.</summary>
+		public double RelativeHotspotY { get { return RelativeHotspot.Y; } }
+
 		/// <summary>Gets the bounds.</summary>
 		public Rect Bounds { get; private set; }
 
@@ -142,14 +166,31 @@ namespace NationalInstruments.SourceModel.Modeling
 	/// <summary>Helps the rules skip the built-in handling a structure opts out of (see <see cref="IStructureBuiltIn"/>).</summary>
 	public class StructureBuiltInHelper
 	{
-		/// <summary>Initializes a new instance for the given structure.</summary>
-		public StructureBuiltInHelper(Element structure)
+		private readonly Element _builtIn;
+
+		/// <summary>Initializes a new instance for the given built-in (a node a structure holds).</summary>
+		public StructureBuiltInHelper(Element builtIn)
 		{
-			Structure = structure;
+			_builtIn = builtIn;
 		}
 
-		/// <summary>Gets the structure.</summary>
-		public Element Structure { get; private set; }
+		/// <summary>Gets the structure that holds the built-in (null while it stands in none).</summary>
+		public Element Structure
+		{
+			get { return _builtIn.GetFirstAncestorOfType<Structure>(); }
+		}
+
+		/// <summary>Gets whether the built-in may be deleted: only once no structure holds it.</summary>
+		public bool CanDelete
+		{
+			get { return Structure == null; }
+		}
+
+		/// <summary>Gets whether the built-in may move to another parent: it stays with its structure.</summary>
+		public bool Reparentable
+		{
+			get { return false; }
+		}
 
 		private static IStructureBuiltIn GetBuiltIn(object element)
 		{

@@ -288,6 +288,18 @@ namespace NationalInstruments.SourceModel.Modeling
 			}
 		}
 
+		/// <summary>Gets whether the node's parent is an element a node may stand on (a diagram).</summary>
+		protected virtual bool ParentIsAcceptableType
+		{
+			get { return Parent is Diagram; }
+		}
+
+		/// <inheritdoc/>
+		public override Terminal CreateTerminal(string identifier)
+		{
+			return new NodeTerminal { Identifier = identifier };
+		}
+
 		/// <inheritdoc/>
 		public override void AcceptVisitor(IElementVisitor visitor)
 		{

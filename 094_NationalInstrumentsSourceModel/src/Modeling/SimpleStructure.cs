@@ -25,6 +25,68 @@ namespace NationalInstruments.SourceModel.Modeling
 			}
 		}
 
+		/// <summary>
+		/// Moves this structure's contents into a sibling structure of another kind (a loop replaced by another
+		/// loop): the destination takes the bounds, the nested diagram's nodes and wires, and the built-ins and
+		/// border nodes that <see cref="TransferBuiltIn"/> and <see cref="TransferBorderNodes"/> map; each
+		/// connection of a mapped terminal moves to its counterpart.
+		/// </summary>
+		public void TransferToSiblingStructure(SimpleStructure destination)
+		{
+			if (!TryTransferToSiblingStructure(destination))
+			{
+				throw new System.InvalidOperationException();
+			}
+			destination.Bounds = Bounds;
+			var mappings = new System.Collections.Generic.List<Mapping<WireableTerminal>>();
+			NestedDiagram source = PrimaryNestedDiagram, target = destination.PrimaryNestedDiagram;
+			foreach (StructureBuiltIn builtIn in System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<StructureBuiltIn>(source.Nodes)))
+			{
+				mappings.AddRange(TransferBuiltIn(destination, builtIn));
+			}
+			mappings.AddRange(TransferBorderNodes(destination, System.Linq.Enumerable.ToList(BorderNodes)));
+			foreach (Node node in System.Linq.Enumerable.ToList(source.Nodes))
+			{
+				if (!(node is StructureBuiltIn))
+				{
+					source.Nodes.Remove(node);
+					target.Nodes.Add(node);
+				}
+			}
+			foreach (Wire wire in System.Linq.Enumerable.ToList(source.Wires))
+			{
+				source.Wires.Remove(wire);
+				target.Wires.Add(wire);
+			}
+			foreach (Mapping<WireableTerminal> mapping in mappings)
+			{
+				Terminal connected = mapping.From.ConnectedTerminal;
+				if (connected != null)
+				{
+					mapping.From.ConnectedTerminal = null;
+					mapping.To.ConnectedTerminal = connected;
+				}
+			}
+		}
+
+		/// <summary>Whether this structure's contents can move into the given structure (none by default).</summary>
+		protected virtual bool TryTransferToSiblingStructure(SimpleStructure destination)
+		{
+			return false;
+		}
+
+		/// <summary>Makes the destination's counterpart of a built-in and maps their terminals (none by default).</summary>
+		protected virtual System.Collections.Generic.List<Mapping<WireableTerminal>> TransferBuiltIn(SimpleStructure destination, StructureBuiltIn sourceBuiltin)
+		{
+			return new System.Collections.Generic.List<Mapping<WireableTerminal>>();
+		}
+
+		/// <summary>Makes the destination's counterparts of the border nodes and maps their terminals (none by default).</summary>
+		protected virtual System.Collections.Generic.List<Mapping<WireableTerminal>> TransferBorderNodes(SimpleStructure destination, System.Collections.Generic.IList<BorderNode> sourceBorderNodes)
+		{
+			return new System.Collections.Generic.List<Mapping<WireableTerminal>>();
+		}
+
 		/// <inheritdoc/>
 		public override void AcceptVisitor(IElementVisitor visitor)
 		{

@@ -68,6 +68,12 @@ namespace NationalInstruments.SourceModel.Modeling
 			get { return VisibleNestedDiagrams.FirstOrDefault(); }
 		}
 
+		/// <summary>Creates a nested diagram of the kind this structure adds (a new case); a structure with fixed diagrams makes none.</summary>
+		public virtual NestedDiagram CreateNestedDiagram()
+		{
+			return null;
+		}
+
 		/// <summary>Gets how the nested diagrams are laid out.</summary>
 		public virtual NestedDiagramLayout NestedDiagramLayout
 		{

@@ -48,7 +48,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		}
 
 		/// <inheritdoc/>
-		public bool CanTrimCompositeWireJoint
+		public virtual bool CanTrimCompositeWireJoint
 		{
 			get { return CanDelete; }
 		}

@@ -145,6 +145,14 @@ namespace NationalInstruments.UsageDataLogging
         }
 
         /// <summary>
+        /// Logs the parameters as one message, keyed by its unique identifier.
+        /// </summary>
+        public override void LogMessage(string uniqueIdentifier, Dictionary<string, object> parameters)
+        {
+            LogMessage(uniqueIdentifier, parameters, uniqueIdentifier, UsageLogMetadata.CreateMetadata());
+        }
+
+        /// <summary>
         /// Launches the CEIP settings window that allows the user to opt-in to data logging.
         /// </summary>
         public override void LaunchSettingsWindow()
@@ -197,10 +205,8 @@ namespace NationalInstruments.UsageDataLogging
             // the dictionary without this lock, so a count racing with stop may be lost.
             lock (_countUsageDictionary)
             {
-                if (!_countUsageDictionary.TryAdd(counterName, 1))
-                {
-                    _countUsageDictionary[counterName]++;
-                }
+                _countUsageDictionary.TryGetValue(counterName, out int count);
+                _countUsageDictionary[counterName] = count + 1;
             }
         }
 
@@ -417,7 +423,7 @@ namespace NationalInstruments.UsageDataLogging
             if (_countUsageDictionary.Any())
             {
                 Dictionary<string, int> tempCount = new Dictionary<string, int>(_countUsageDictionary);
-                var logMetadataForCount = UsageLogMetadata.CreateMetadata(frequency: LogMessageFrequency.SessionLevel, size: LogMessageSize.Medium);
+                var logMetadataForCount = UsageLogMetadata.CreateMetadata(LogMessageFrequency.OncePerSession, LogMessageSize.Medium);
                 CoreEventSource.Log.LogUsage("NG_COUNTER_USAGE", tempCount, logMetadataForCount);
             }
         }
@@ -430,9 +436,9 @@ namespace NationalInstruments.UsageDataLogging
         bool IsPrerelease(string versionString)
         {
             versionString = versionString ?? string.Empty;
-            // A readiness level other than None counts as prerelease whatever the version; "Pre"
+            // A readiness level other than Release counts as prerelease whatever the version; "Pre"
             // also matches any text containing it, such as "Preview" or "Express".
-            return CodeReadinessSupport.ReadinessLevel != CodeReadiness.None ||
+            return CodeReadinessSupport.ReadinessLevel != CodeReadiness.Release ||
                 versionString.Contains(@"Beta", StringComparison.OrdinalIgnoreCase) ||
                 versionString.Contains(@"Pre", StringComparison.OrdinalIgnoreCase) ||
                 VersionStringHasNonreleaseBuildNumber(LansaRel.ReadableFileVersion);

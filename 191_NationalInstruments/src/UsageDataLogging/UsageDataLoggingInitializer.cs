@@ -93,7 +93,7 @@ namespace NationalInstruments.UsageDataLogging
                 && usageDataLoggingclient.SupportsUserFeedback
                 && this.FeedbackUploader != null && this.FeedbackUploader.IsInstalled)
             {
-                (this.FeedbackUploader as FeedbackUploader)?.Initialize(this.FeatureSet);
+                (this.FeedbackUploader as FeedbackUploader)?.Initialize(this.FeatureSet.ApplicationNameIdentifier);
             }
         }
 
@@ -105,7 +105,9 @@ namespace NationalInstruments.UsageDataLogging
                 // are started here only for the Custom mechanism.
                 if (this.UsageLogger is NativeUsageDataLogging nativeUsageDataLogger)
                 {
-                    nativeUsageDataLogger.Initialize(this.FeatureSet, usageDataLoggingClient);
+                    var applicationFeatureSet = this.FeatureSet as Shell.ApplicationFeatureSet;
+                    nativeUsageDataLogger.Initialize(this.FeatureSet.ApplicationNameIdentifier, applicationFeatureSet?.ApplicationDisplayName,
+                        applicationFeatureSet?.VersionString, null, null, usageDataLoggingClient.UsageDataLoggingMechanism);
                 }
                 else if (usageDataLoggingClient.UsageDataLoggingMechanism == UsageDataLoggingMechanism.Custom)
                 {
@@ -155,7 +157,9 @@ namespace NationalInstruments.UsageDataLogging
                 usageDataLoggingclient.SupportsLicenseCompliance &&
                 this.LicenseCompliance != null && this.LicenseCompliance.IsInstalled)
             {
-                (this.LicenseCompliance as NativeLicenseCompliance)?.Initialize(this.FeatureSet);
+                var applicationFeatureSet = this.FeatureSet as Shell.ApplicationFeatureSet;
+                (this.LicenseCompliance as NativeLicenseCompliance)?.Initialize(applicationFeatureSet?.LicenseActivationStorage,
+                    usageDataLoggingclient.LicenseComplianceClientName, applicationFeatureSet?.VersionString);
             }
         }
 

@@ -25,7 +25,7 @@ namespace NationalInstruments.Controls.Primitives
             {
                 // Link is offered because only the path is taken; the file is neither copied nor
                 // moved.
-                args.Effects = DragDropEffects.Link;
+                args.Effects = System.Windows.DragDropEffects.Link;
                 args.Handled = true;
             }
             return args.Handled;

@@ -153,7 +153,28 @@ namespace NationalInstruments.Controls.Primitives
 
         internal static void DispatchInputCommands(this UIElement control, InputEventArgs e, ScopedVariable<object> commandParameter)
         {
+            // Each of the control's input bindings whose gesture the input matches runs through the control's own
+            // command handling, with the binding's parameter held in the scoped variable while the control decides.
+            var target = control as IControlCommandDispatchTarget;
+            if (target == null || !target.EnableDispatch)
+            {
+                return;
+            }
 
+            foreach (InputBinding binding in target.InputBindings)
+            {
+                if (binding.Command != null && binding.Gesture != null && binding.Gesture.Matches(control, e))
+                {
+                    using (commandParameter.SetValue(binding.CommandParameter))
+                    {
+                        if (target.CanExecute(binding.Command))
+                        {
+                            target.Execute(binding.Command);
+                            e.Handled = true;
+                        }
+                    }
+                }
+            }
         }
 
         #endregion

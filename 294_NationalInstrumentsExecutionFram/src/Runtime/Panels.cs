@@ -19,6 +19,15 @@ namespace NationalInstruments.ExecutionFramework
 
 		/// <summary>A value of the executable's dataspace changed.</summary>
 		void DataspacePropertyChanged(string name, object oldValue, object newValue);
+
+		/// <summary>Gets the runtime's reference to a control of the panel, registering the control when it has none yet.</summary>
+		ControlReference GetControlReferenceForControl(PlatformVisual control);
+
+		/// <summary>Gets the runtime's reference to a window that shows the panel.</summary>
+		ControlReference GetWindowReference(System.Windows.Window window);
+
+		/// <summary>Hands an event of one of the panel's objects to the running executable; the result is the event's returned data.</summary>
+		System.Threading.Tasks.Task<NationalInstruments.DataValues.ICluster> OccurEventAsync(uint instanceId, uint eventTypeId, object eventData, string runtimeDataType, bool mustCompletedBeforeAbort = false);
 	}
 
 	/// <summary>
@@ -74,6 +83,17 @@ namespace NationalInstruments.ExecutionFramework
 	/// </summary>
 	public interface ITopLevelPanelExecutable : ITopLevelExecutable, IPanelExecutable, INotifyPanelOwnershipChanged
 	{
+		/// <summary>Gets the name of the compiled artifact this executable runs (the one name of both base interfaces).</summary>
+		new CompilableDefinitionName CompiledName { get; }
+
+		/// <summary>Gets the composition host the executable runs in.</summary>
+		NationalInstruments.Composition.ICompositionHost Host { get; }
+
+		/// <summary>Raised when the executable stopped running.</summary>
+		event EventHandler<ExecutionStoppedEventArgs> ExecutionStopped;
+
+		/// <summary>Raises an event of one of the panel's objects in the running executable; the result is the event's returned data.</summary>
+		System.Threading.Tasks.Task<NationalInstruments.DataValues.ICluster> OccurEventAsync(uint instanceId, uint eventTypeId, object eventData, string runtimeDataType, bool mustCompletedBeforeAbort);
 	}
 
 	/// <summary>
@@ -126,6 +146,12 @@ namespace NationalInstruments.ExecutionFramework
 
 		/// <summary>Keeps the values up to date until the returned object is disposed.</summary>
 		IDisposable EnsureDataAvailability();
+
+		/// <summary>Brings the values up to date with the running executable.</summary>
+		void Update(PeriodicUpdateCondition condition);
+
+		/// <summary>Sets a value back to its default.</summary>
+		void ReinitializeToDefaultPropertyValue(string propertyName);
 	}
 
 	/// <summary>

@@ -82,6 +82,9 @@ namespace NationalInstruments.ExecutionFramework
 		/// <summary>Releases a registered object.</summary>
 		void ReleaseDotNetReference(DotNetReference dotNetReference);
 
+		/// <summary>Writes a value of the given runtime type into a native buffer that the runtime reads; returns the buffer.</summary>
+		IntPtr CopyToNativeBuffer(string type, object buffer);
+
 		/// <summary>Reads flattened (base64) runtime data of a flattened (base64) type into a managed value.</summary>
 		object UnflattenToManagedData(string flattenedType, string flattenedValue);
 

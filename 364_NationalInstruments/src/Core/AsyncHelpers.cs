@@ -110,6 +110,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Blocks until <paramref name="task"/> completes, rethrowing its exception.
+        /// </summary>
+        public static void SynchronouslyWait(this Task task)
+        {
+            task.GetAwaiter().GetResult();
+        }
+
+        /// <summary>
         /// Rethrows the innermost exception of <paramref name="exception"/> with its original stack trace; never returns.
         /// </summary>
         public static void UnwrapAndThrowException(this AggregateException exception)

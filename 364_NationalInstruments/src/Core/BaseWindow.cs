@@ -58,6 +58,40 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets or sets whether the window's minimize button (the "Part_MinimizeButton" of its template) is shown.
+        /// </summary>
+        public bool ShowMinimizeButton
+        {
+            get { return _showMinimizeButton; }
+            set
+            {
+                _showMinimizeButton = value;
+                SetPartVisibility("Part_MinimizeButton", value);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the window's maximize button (the "Part_MaximizeButton" of its template) is shown.
+        /// </summary>
+        public bool ShowMaximizeButton
+        {
+            get { return _showMaximizeButton; }
+            set
+            {
+                _showMaximizeButton = value;
+                SetPartVisibility("Part_MaximizeButton", value);
+            }
+        }
+
+        private void SetPartVisibility(string partName, bool visible)
+        {
+            if (GetTemplateChild(partName) is UIElement part)
+            {
+                part.Visibility = visible ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>
         /// Runs when the close button of the window's template is clicked, before the window closes.
         /// </summary>
         protected virtual void OnCloseButtonClick()
@@ -78,6 +112,8 @@ namespace NationalInstruments.Core
                 _closeButton.Visibility = _showCloseButton ? Visibility.Visible : Visibility.Collapsed;
                 _closeButton.Click += CloseButtonClicked;
             }
+            SetPartVisibility("Part_MinimizeButton", _showMinimizeButton);
+            SetPartVisibility("Part_MaximizeButton", _showMaximizeButton);
         }
 
         private void CloseButtonClicked(object sender, RoutedEventArgs e)
@@ -87,6 +123,8 @@ namespace NationalInstruments.Core
         }
 
         private bool _showCloseButton = true;
+        private bool _showMinimizeButton = true;
+        private bool _showMaximizeButton = true;
         private System.Windows.Controls.Primitives.ButtonBase _closeButton;
         private DialogCloseHandler _closeHandler;
         private object _userState;
@@ -112,6 +150,14 @@ namespace NationalInstruments.Core
         public void ShowModal(DependencyObject reference, DialogCloseHandler closeHandler, object userState)
         {
             ShowModal(reference, closeHandler, userState, null);
+        }
+
+        /// <summary>
+        /// Shows the window modally over the window of <paramref name="reference"/>.
+        /// </summary>
+        public void ShowModal(DependencyObject reference)
+        {
+            ShowModal(reference, null, null, null);
         }
 
         /// <summary>

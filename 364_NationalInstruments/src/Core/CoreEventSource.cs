@@ -34,23 +34,44 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
-        /// Logs usage: <paramref name="value"/> is serialized and logged as a string.
+        /// Logs usage with no unique identifier (191's usage loggers, 309's probe switch).
+        /// </summary>
+        [NonEvent]
+        public void LogUsage(string name, object value)
+        {
+            LogUsage(name, value, string.Empty);
+        }
+
+        /// <summary>
+        /// Logs usage with metadata and no unique identifier (191's usage counters).
+        /// </summary>
+        [NonEvent]
+        public void LogUsage(string name, object value, UsageLogMetadata metadata)
+        {
+            LogUsage(name, value, string.Empty, metadata);
+        }
+
+        /// <summary>
+        /// Logs usage: <paramref name="value"/> goes to the usage data logger as it is (the logger serializes it).
         /// </summary>
         [NonEvent]
         public void LogUsage(string name, object value, string uniqueIdentifier)
         {
-            UsageDataSerializer.TrySerializeUsageDataEventValue(value, out string serializedValue, true);
-            LogUsage(name, serializedValue, uniqueIdentifier);
+            LogUsage(name, value, uniqueIdentifier, UsageLogMetadata.CreateMetadata());
         }
 
         /// <summary>
-        /// Logs usage with metadata: <paramref name="value"/> is serialized and logged as a string.
+        /// Logs usage with metadata: <paramref name="value"/> goes to the usage data logger as it is, and is traced serialized.
         /// </summary>
         [NonEvent]
         public void LogUsage(string name, object value, string uniqueIdentifier, UsageLogMetadata metadata)
         {
-            UsageDataSerializer.TrySerializeUsageDataEventValue(value, out string serializedValue, true);
-            LogUsage(name, serializedValue, uniqueIdentifier, metadata);
+            UsageDataLoggingBase.Log(name, value, uniqueIdentifier, metadata);
+            if (IsEnabled())
+            {
+                UsageDataSerializer.TrySerializeUsageDataEventValue(value, out string serializedValue, true);
+                UsageLogged(name, serializedValue);
+            }
         }
 
         /// <summary>

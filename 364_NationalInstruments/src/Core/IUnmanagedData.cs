@@ -30,7 +30,17 @@ namespace NationalInstruments.Core
 		/// an application lifetime reference (which means it is valid until the application terminates), so that
 		/// clients are not leaking application memory by holding on to a reference of the old memory.
 		/// </remarks>
-		DeferredBindingSourceChanged
+		DeferredBindingSourceChanged,
+
+		/// <summary>
+		/// Indicates a value that the user has finished setting, which is committed to the bindings.
+		/// </summary>
+		CommitValue,
+
+		/// <summary>
+		/// Indicates a value that is still being set (for example while dragging), which opens a binding update.
+		/// </summary>
+		TransientValue
 	}
 
 	/// <summary>

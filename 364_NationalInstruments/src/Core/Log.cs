@@ -86,11 +86,27 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Reports an internal error that has no error id.
+        /// </summary>
+        public static void ReportErrorInternal(string message)
+        {
+            Global.ReportErrorInternal(0, null, message);
+        }
+
+        /// <summary>
         /// Reports an internal error.
         /// </summary>
         public static void ReportErrorInternal(uint errorId, string message)
         {
             Global.ReportErrorInternal(errorId, null, message);
+        }
+
+        /// <summary>
+        /// Reports an internal error whose message is formatted from <paramref name="format"/> and its arguments.
+        /// </summary>
+        public static void ReportErrorInternal(uint errorId, string format, params object[] args)
+        {
+            Global.ReportErrorInternal(errorId, null, string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args));
         }
 
         /// <summary>

@@ -14,6 +14,20 @@ namespace NationalInstruments.Core
         public static NIMessageBoxModes Mode { get; set; }
 
         /// <summary>
+        /// Gets or sets the count of message boxes requested in <see cref="NIMessageBoxModes.NoOp"/> mode (the window's count).
+        /// </summary>
+        public static int TestNoOpHitCount
+        {
+            get { return NIMessageBoxWindow.TestNoOpHitCount; }
+            set { NIMessageBoxWindow.TestNoOpHitCount = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the text of the last message requested in <see cref="NIMessageBoxModes.NoOp"/> mode.
+        /// </summary>
+        public static string LastMessage { get; set; }
+
+        /// <summary>
         /// Gets or sets the message.
         /// </summary>
         public string MessageBoxText { get; set; }

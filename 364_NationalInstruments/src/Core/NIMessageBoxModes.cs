@@ -8,5 +8,9 @@ namespace NationalInstruments.Core
         Standard = 0,
         NoOp,
         Assert,
+
+        // The names the native runtime's dialogs use for showing and asserting.
+        DialogBoxes = Standard,
+        AssertIfCalled = Assert,
     }
 }

@@ -54,6 +54,20 @@ namespace NationalInstruments.Core
         public const uint WM_IME_KEYUP = 0x0291;
         public const uint VK_CONTROL = 0x11;
 
+        /// <summary>The wheel delta of one notch of a mouse wheel.</summary>
+        public const int WHEEL_DELTA = 120;
+
+        /// <summary>
+        /// Turns a mouse wheel delta into whole notches (<see cref="WHEEL_DELTA"/> each); <paramref name="delta"/>
+        /// keeps the part that makes no whole notch.
+        /// </summary>
+        public static int GetMouseWheelIncrements(ref int delta)
+        {
+            int increments = delta / WHEEL_DELTA;
+            delta -= increments * WHEEL_DELTA;
+            return increments;
+        }
+
         /// <summary>
         /// Gets whether input (or, with <paramref name="includeAllMessages"/>, any message) waits in the thread's queue.
         /// Always false off Windows, which has no such queue.

@@ -7,5 +7,16 @@ namespace NationalInstruments.Core
     {
         OnlyUpdateWithSubscribers = 0,
         UpdateAlways,
+
+        // Named by the panel runtime: a value read on demand by a property, a complete refresh of a
+        // hosted sub panel, and an update asked for from outside the periodic timer.
+        PropertyOnDemand,
+        ForceCompleteUpdate,
+        External,
+
+        // Named by the native runtime's bindable data and panel executable: a refresh of every field of a value, and an
+        // update after the execution state changed.
+        RefreshAllFields,
+        StateChanged,
     }
 }

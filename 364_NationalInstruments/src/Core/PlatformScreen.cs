@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using Forms = System.Windows.Forms;
 
 namespace NationalInstruments.Core
@@ -31,6 +33,34 @@ namespace NationalInstruments.Core
         /// Gets the primary monitor.
         /// </summary>
         public static PlatformScreen Primary => new PlatformScreen(Forms.Screen.PrimaryScreen);
+
+        /// <summary>The screens of the system, in the system's order (the primary one need not be first).</summary>
+        public static IEnumerable<PlatformScreen> Screens => Forms.Screen.AllScreens.Select(screen => new PlatformScreen(screen));
+
+        /// <summary>The part of the screen that windows use (without the task bar and docked bars), in device pixels.</summary>
+        public SMRect WorkingArea => new SMRect(_screen.WorkingArea.X, _screen.WorkingArea.Y, _screen.WorkingArea.Width, _screen.WorkingArea.Height);
+
+        /// <summary>
+        /// Gets the screen that shows the most of the visual's window; a visual in no window gives the primary screen.
+        /// </summary>
+        public static PlatformScreen ScreenFromVisual(PlatformVisual visual, PlatformMonitorDefaultBehavior behavior)
+        {
+            var window = visual.Window;
+            var handle = window != null ? new System.Windows.Interop.WindowInteropHelper(window).Handle : System.IntPtr.Zero;
+            if (handle == System.IntPtr.Zero)
+            {
+                return Primary;
+            }
+            var screen = Forms.Screen.FromHandle(handle);
+            // The nearest screen is the one found; a window on no screen at all takes the primary one unless the nearest
+            // is asked for.
+            var windowBounds = new Rectangle((int)window.Left, (int)window.Top, (int)window.ActualWidth, (int)window.ActualHeight);
+            if (behavior == PlatformMonitorDefaultBehavior.DefaultToPrimary && !screen.Bounds.IntersectsWith(windowBounds))
+            {
+                return Primary;
+            }
+            return new PlatformScreen(screen);
+        }
 
         /// <summary>
         /// Gets the bounds of the monitor, in device pixels.

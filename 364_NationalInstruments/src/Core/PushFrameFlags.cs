@@ -10,5 +10,8 @@ namespace NationalInstruments.Core
     {
         None = 0x0,
         PushKeyboardInput = 0x1,
+        // Named by the panel runtime: the pushed frame runs the dispatcher's other operations while it waits (as every
+        // pushed frame does).
+        AllowNestedOperations = 0x2,
     }
 }

@@ -6,7 +6,7 @@ namespace NationalInstruments.Core
     /// <summary>
     /// Aggregator for services pertaining to an object.
     /// </summary>
-    public sealed class ServiceAggregator : IServiceAggregator, IQueryService
+    public class ServiceAggregator : IServiceAggregator, IQueryService
     {
         /// <summary>
         /// This stays null until the first AttachService or SetService, and QueryService and

@@ -8,7 +8,7 @@ namespace NationalInstruments.Core
     /// buffer is built from its end towards its start, so the memory grows at the front, keeping what was built at
     /// the end.
     /// </summary>
-    public class SharedMemoryAllocator : ByteBufferAllocator
+    public class SharedMemoryAllocator : ByteBufferAllocator, IDisposable
     {
         private const int InitialSize = 1024;
 
@@ -41,6 +41,15 @@ namespace NationalInstruments.Core
         }
 
         /// <inheritdoc />
+        /// <summary>
+        /// Releases the shared memory that <see cref="MemoryId"/> last handed out.
+        /// </summary>
+        public void Dispose()
+        {
+            _sharedMemory?.Dispose();
+            _sharedMemory = null;
+        }
+
         public override void GrowFront(int newSize)
         {
             if (newSize < Length)

@@ -624,6 +624,15 @@ namespace NationalInstruments.Core
         /// The delegate predicate that will be called to determine if any child should be recursed into.
         /// </param>
         /// <returns>The collection of children of type T.</returns>
+        public static IEnumerable<T> FindVisualChildrenBreadthFirst<T>(PlatformVisual visual) where T : class
+        {
+            return FindVisualChildrenBreadthFirst<T>(visual, null, false, null);
+        }
+
+        /// <summary>
+        /// Finds the visual descendants of type T, nearest levels first, that the filter accepts, going below only the
+        /// visuals that <paramref name="recurse"/> accepts.
+        /// </summary>
         public static IEnumerable<T> FindVisualChildrenBreadthFirst<T>(PlatformVisual visual, Func<T, bool> filter, bool includeSelf, Func<PlatformVisual, bool> recurse) where T : class
         {
             if (visual.IsEmpty) throw new ArgumentNullException("visual");

@@ -14,7 +14,7 @@ namespace NationalInstruments.UsageDataLogging
         private static UsageDataLoggingBase _usageDataLogger = null;
 
         public static bool Enabled { get => _usageDataLogger != null && _usageDataLogger.IsEnabled; }
-        internal static void Log(string name, string value, string uniqueIdentifier, UsageLogMetadata metadata)
+        internal static void Log(string name, object value, string uniqueIdentifier, UsageLogMetadata metadata)
         {
             // Messages are dropped silently until an instance exists and reports itself enabled.
             if (_usageDataLogger == null || !_usageDataLogger.IsEnabled)
@@ -44,11 +44,13 @@ namespace NationalInstruments.UsageDataLogging
 
         public abstract void StartDataLogging(string clientId, string config);
 
-        public virtual void LogMessage(string key, string value, string uniqueIdentifier, UsageLogMetadata metadata)
+        public virtual void LogMessage(string key, object value, string uniqueIdentifier, UsageLogMetadata metadata)
         {
             // Goes to the static instance, not to this one, so an override on another instance is
             // bypassed.
-            _usageDataLogger.LogAsCeipMessage(key, value, uniqueIdentifier, metadata);
+            // The logger gets the value as it was logged; this default form passes it on as text.
+            var text = value as string ?? (UsageDataSerializer.TrySerializeUsageDataEventValue(value, out var serialized, true) ? serialized : null);
+            _usageDataLogger.LogAsCeipMessage(key, text, uniqueIdentifier, metadata);
         }
 
         public abstract void LogMessage(string uniqueIdentifier, Dictionary<string, object> parameters);

@@ -27,6 +27,22 @@ namespace NationalInstruments.UsageDataLogging
         /// <summary>
         /// Always enabled.
         /// </summary>
-        AlwaysEnabled
+        AlwaysEnabled,
+        /// <summary>
+        /// The global CEIP opt-in decides (191's NativeUsageDataLogging).
+        /// </summary>
+        Ceip,
+        /// <summary>
+        /// CEIP for the client is turned on by force (191's NativeUsageDataLogging, prerelease builds).
+        /// </summary>
+        ForceEnabledCeipForClient,
+        /// <summary>
+        /// Logging started by the application's own logger (191's UsageDataLoggingInitializer, CeipPreferences).
+        /// </summary>
+        Custom,
+        /// <summary>
+        /// The global opt-in of the delivery channel (191's CeipPreferences).
+        /// </summary>
+        Global
     }
 }

@@ -65,9 +65,9 @@ namespace NationalInstruments.PanelRuntime
                         // the 'GetControlReferenceForControl' method requires that the model identifier
                         // be set for an element. This is so that it is able to find all instances of that UI
                         // element for different windows. So, we set one on the Panel Proxy here before obtaining the reference.
-                        if (string.IsNullOrEmpty(FrontPanelViewProperties.GetModelIdentifier(windowRuntimeMenu)))
+                        if (FrontPanelViewProperties.GetRuntimeIdentifier(windowRuntimeMenu) == FrontPanelViewProperties.InvalidRuntimeIdentifier)
                         {
-                            FrontPanelViewProperties.SetModelIdentifier(windowRuntimeMenu, Owner.GetNextModelIdentifier().ToString(CultureInfo.InvariantCulture));
+                            FrontPanelViewProperties.SetRuntimeIdentifier(windowRuntimeMenu, Owner.GetNextRuntimeIdentifier());
                         }
 
                         // Getting control reference of the WindowRuntimeMenu and return it
@@ -108,9 +108,9 @@ namespace NationalInstruments.PanelRuntime
                     // the 'GetControlReferenceForControl' method requires that the model identifier
                     // be set for an element. This is so that it is able to find all instances of that UI
                     // element for different windows. So, we set one on the Panel Proxy here before obtaining the reference.
-                    if (string.IsNullOrEmpty(FrontPanelViewProperties.GetModelIdentifier(containingPanelWindow)))
+                    if (FrontPanelViewProperties.GetRuntimeIdentifier(containingPanelWindow) == FrontPanelViewProperties.InvalidRuntimeIdentifier)
                     {
-                        FrontPanelViewProperties.SetModelIdentifier(containingPanelWindow, Owner.GetNextModelIdentifier().ToString(CultureInfo.InvariantCulture));
+                        FrontPanelViewProperties.SetRuntimeIdentifier(containingPanelWindow, Owner.GetNextRuntimeIdentifier());
                     }
 
                     // The reference is requested from the owner for this window instead of through

@@ -231,7 +231,7 @@ namespace NationalInstruments.PanelRuntime
             var executionSupport = ExecutableFunction as IDotNetExecutionSupport;
             if (executionSupport != null)
             {
-                return executionSupport.RegisterDotNetObject(control);
+                return (ControlReference)executionSupport.RegisterDotNetObject(control);
             }
             throw new InvalidOperationException("Execution system does not support .Net");
         }
@@ -282,7 +282,7 @@ namespace NationalInstruments.PanelRuntime
                     {
                         foreach (var keyValuePair in nameScopes)
                         {
-                            if (keyValuePair.Value is FrameworkElement element && FrontPanelViewProperties.GetModelIdentifier(element) == textId)
+                            if (keyValuePair.Value is FrameworkElement element && FrontPanelViewProperties.GetRuntimeIdentifier(element) == id)
                             {
                                 control = element;
                                 break;
@@ -404,9 +404,7 @@ namespace NationalInstruments.PanelRuntime
         {
             // This throws if the control has no model identifier or if the identifier is not an
             // unsigned integer.
-            var id =
-                    uint.Parse(FrontPanelViewProperties.GetModelIdentifier(control.AsPlatformSpecificView),
-                               CultureInfo.InvariantCulture);
+            var id = FrontPanelViewProperties.GetRuntimeIdentifier(control.AsPlatformSpecificView);
 
             return GetControlRefnum(id, control);
         }
@@ -466,8 +464,8 @@ namespace NationalInstruments.PanelRuntime
                             // an element have only one logical parent.
                             panel.Children.Remove(child);
                             FixupSizeOfCreatedControlWhenOnCanvas(child, parent);
-                            var id = GetNextModelIdentifier();
-                            FrontPanelViewProperties.SetModelIdentifier(child, id.ToString(CultureInfo.InvariantCulture));
+                            var id = GetNextRuntimeIdentifier();
+                            FrontPanelViewProperties.SetRuntimeIdentifier(child, id);
                             if (first)
                             {
                                 // Add the first child to the panel
@@ -476,7 +474,7 @@ namespace NationalInstruments.PanelRuntime
                                 pendingChild = new PendingChild(child, parent, position);
                                 _childrenToAdd.Add(pendingChild);
                                 first = false;
-                                createdControlId = id;
+                                createdControlId = (int)id;
                             }
                             else
                             {
@@ -959,7 +957,7 @@ namespace NationalInstruments.PanelRuntime
                     var executionSupport = ExecutableFunction as IDotNetExecutionSupport;
                     if (executionSupport != null)
                     {
-                        executionSupport.ReleaseDotNetReference(proxy.Value.ControlReference);
+                        executionSupport.ReleaseDotNetReference((DotNetReference)proxy.Value.ControlReference);
                     }
                     else
                     {
@@ -1011,7 +1009,7 @@ namespace NationalInstruments.PanelRuntime
 
             if (target != null && _disableValueChangedEventsDepth == 0)
             {
-                target.OccurValueChanged(oldValue, newValue);
+                target.OccurValueChangedAsync(oldValue, newValue).IgnoreAwait();
             }
         }
 
@@ -1038,11 +1036,78 @@ namespace NationalInstruments.PanelRuntime
         /// Thread-Safe
         /// </summary>
         /// <returns></returns>
-        public int GetNextModelIdentifier()
+        public uint GetNextRuntimeIdentifier()
         {
             // This is atomic, so concurrent callers never receive the same id.
             var newValue = Interlocked.Increment(ref _dynamicModelIdentifier);
-            return newValue;
+            return (uint)newValue;
+        }
+
+        /// <summary>
+        /// Gets the reference registered for the given runtime id, if one has been created.
+        /// </summary>
+        public bool TryGetControlReference(uint id, out ControlReference controlReference)
+        {
+            lock (_proxies)
+            {
+                if (_proxies.TryGetValue(id, out var controlProxyInfo))
+                {
+                    controlReference = controlProxyInfo.ControlReference;
+                    return true;
+                }
+            }
+            controlReference = ControlReference.None;
+            return false;
+        }
+
+        /// <summary>
+        /// Creates the proxy of the given kind for an element of an HTML panel control and registers it under the given
+        /// runtime id (an element already registered under that id keeps its reference).
+        /// </summary>
+        public ControlReference GetOrCreateHtmlControlReference(DependencyObject element, string proxyKind, uint id)
+        {
+            ControlProxyInfo controlProxyInfo = null;
+            Dispatcher.InvokeIfNecessary(DispatcherPriority.Background, () =>
+            {
+                lock (_proxies)
+                {
+                    if (_proxies.TryGetValue(id, out controlProxyInfo))
+                    {
+                        return;
+                    }
+                    var controlReferenceProxy = ProxyManager.CreateProxyFromKind(element, this, proxyKind);
+                    controlProxyInfo = new ControlProxyInfo(controlReferenceProxy, RegisterObjectWithRuntime(controlReferenceProxy));
+                    _proxies[id] = controlProxyInfo;
+                }
+            },
+            "GetOrCreateHtmlControlReference");
+            return controlProxyInfo.ControlReference;
+        }
+
+        /// <summary>
+        /// Gets the proxy information of a control of the panel (by its runtime id), creating it if it doesn't exist yet.
+        /// </summary>
+        public ControlProxyInfo GetOrCreateControlProxyInfoForControl(DependencyObject control)
+        {
+            var platformVisual = new PlatformVisual(control);
+            return GetOrCreateControlReference(FrontPanelViewProperties.GetRuntimeIdentifier(control), platformVisual);
+        }
+
+        /// <summary>
+        /// Finds the element with the given runtime id among the named elements of the scope that
+        /// <paramref name="scopeElement"/> belongs to, or null.
+        /// </summary>
+        public static DependencyObject FindControlFromScope(FrameworkElement scopeElement, uint controlId)
+        {
+            for (DependencyObject element = scopeElement; element != null; element = LogicalTreeHelper.GetParent(element) ?? (element is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(element) : null))
+            {
+                if (NameScope.GetNameScope(element) is IEnumerable<KeyValuePair<string, object>> nameScope)
+                {
+                    return nameScope.Select(pair => pair.Value).OfType<DependencyObject>()
+                        .FirstOrDefault(named => FrontPanelViewProperties.GetRuntimeIdentifier(named) == controlId);
+                }
+            }
+            return null;
         }        
 
         private DateTime _lastAddTime;

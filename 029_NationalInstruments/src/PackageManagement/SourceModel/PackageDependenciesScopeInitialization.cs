@@ -22,7 +22,7 @@ namespace NationalInstruments.PackageManagement.SourceModel
         }
 
         /// <inheritdoc />
-        public void InitializeFromCommandLine(Project project, CommandLineArguments arguments)
+        public void InitFromCommandLine(Project project, CommandLineArguments arguments)
         {
             // Nothing needed here.
         }

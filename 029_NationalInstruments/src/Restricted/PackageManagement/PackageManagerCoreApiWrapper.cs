@@ -717,6 +717,13 @@ namespace NationalInstruments.Restricted.PackageManagement
                 }
                 return _mutexOwner.Item1 == TaskScheduler.Current;
             }
+            set
+            {
+                // The owner is recorded the way the getter compares it, with the stack trace of the acquisition.
+                _mutexOwner = value
+                    ? Tuple.Create(Host.CheckAccess() ? (object)Host : TaskScheduler.Current, new System.Diagnostics.StackTrace())
+                    : null;
+            }
         }
 
         /// <summary>

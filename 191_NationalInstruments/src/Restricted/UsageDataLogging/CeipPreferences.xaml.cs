@@ -100,7 +100,7 @@ namespace NationalInstruments.Restricted.UsageDataLogging
         /// <returns>
         /// Return whether restart is necessary for the settings changed on this page.
         /// </returns>
-        public UserPreferencesChangeResults CommitChanges() => UserPreferencesChangeResults.Succeeded;
+        public UserPreferencesChangeResults CommitChanges() => UserPreferencesChangeResults.None;
 
         /// <summary>
         /// Called when changes to the preferences must be abandoned. The page should

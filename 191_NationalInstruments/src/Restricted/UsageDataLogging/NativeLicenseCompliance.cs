@@ -228,10 +228,10 @@ namespace NationalInstruments.Restricted.UsageDataLogging
             try
             {
                 // The first call, given a null buffer and zero length, returns the needed length;
-                // the second fills a buffer with one extra slot.
+                // the second fills a buffer with one extra slot, for the terminator, and passes its capacity.
                 int resultLength = NativeMethods.TAPLoadDataValidated(clientName, version, uniqueIdentifier, null, 0, 0);
                 StringBuilder data = new StringBuilder(resultLength + 1);
-                resultLength = NativeMethods.TAPLoadDataValidated(clientName, version, uniqueIdentifier, data, resultLength, 0);
+                resultLength = NativeMethods.TAPLoadDataValidated(clientName, version, uniqueIdentifier, data, data.Capacity, 0);
                 return data.ToString();
             }
             catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))

@@ -790,7 +790,7 @@ namespace NationalInstruments.DataManagement.Design
                     }
                     else
                     {
-                        numberOfPlots = _dataElement.QueryService<IIndexableData>().FirstOrDefault()?.Length ?? 1;
+                        numberOfPlots = _dataElement.QueryService<IIndexableDataMetadata>().FirstOrDefault()?.Length ?? 1;
                     }
 
                     message = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.TooManyPlotsWarningMessage,
@@ -909,7 +909,7 @@ namespace NationalInstruments.DataManagement.Design
 
             ShowWarningForTooManyPlotsAfterTransposed = CanTreatColumnsAsPlots(_dataElement) && ((Array)_data)?.GetLength(1) > MaximumPlotCount;
 
-            var indexableData = _dataElement.QueryService<IIndexableData>().FirstOrDefault();
+            var indexableData = _dataElement.QueryService<IIndexableDataMetadata>().FirstOrDefault();
             // When the plot count exceeds the limit, the data is cut down to MaximumPlotCount
             // plots and a warning is turned on.
             if (indexableData != null && indexableData.Length > MaximumPlotCount)

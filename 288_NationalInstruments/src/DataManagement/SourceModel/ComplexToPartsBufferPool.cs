@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted;
 using System;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataValues;

@@ -8,6 +8,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataManagement.Resources;
+using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.DataManagement.SourceModel
@@ -34,8 +35,8 @@ namespace NationalInstruments.DataManagement.SourceModel
             var dataElementName = dataElement.Name;
             // The enumerator is obtained before moving to a background thread, and file writing
             // happens after.
-            var enumerator = await DataEnumeratorFactory.GetDataEnumeratorAsync(dataElement);
-            await host.ContinueOnBackground();
+            var enumerator = DataEnumeratorFactory.GetDataEnumerator(await dataElement.GetValueAsync(), false);
+            await ActivityHelpers.ContinueOnBackground(host, AsyncTaskPriorityToken.WorkerNormal);
             try
             {
                 // OpenWrite does not truncate, so an existing longer file could keep trailing

@@ -73,7 +73,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             // A negative length such as -1 means unknown and stores null. Zero is a valid known
             // length.
             var indexableData = length >= 0 ? new IndexableData(length) : null;
-            SetService<IIndexableData>(indexableData);
+            SetService<IIndexableDataMetadata>(indexableData);
         }
     }
 }

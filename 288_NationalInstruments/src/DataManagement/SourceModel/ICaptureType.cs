@@ -1,17 +1,14 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using NationalInstruments.DataManagement.Attributes;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Sharing;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.Shell;
 using System.Windows.Media;
 using NationalInstruments.Design;
 using NationalInstruments.Composition;
-using NationalInstruments.ProjectExplorer.ItemModel;
 
 namespace NationalInstruments.DataManagement.SourceModel
 {    

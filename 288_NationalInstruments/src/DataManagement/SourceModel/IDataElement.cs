@@ -1,18 +1,13 @@
 using System;
 using System.Collections.Generic;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.DataManagement.Attributes;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Sharing;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.Composition;
-using NationalInstruments.Utilities.Design;
-using NationalInstruments.Utilities;
-using NationalInstruments.Utilities.Analog;
 
 namespace NationalInstruments.DataManagement.SourceModel
 {

@@ -1,9 +1,7 @@
-using NationalInstruments.Configuration;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.SourceModel.Sharing;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.SourceModel.Envoys;

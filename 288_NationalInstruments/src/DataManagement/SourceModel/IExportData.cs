@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows;
-using NationalInstruments.DataManagement.Attributes;
 using NationalInstruments.DataManagement.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;

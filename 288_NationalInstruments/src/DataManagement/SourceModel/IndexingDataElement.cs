@@ -10,12 +10,12 @@ namespace NationalInstruments.DataManagement.SourceModel
 {
     /// <summary>
     /// A wrapper class for an IDataElement source used to create one whose value is
-    /// an element of a group of IIndexableData or an element of a 2D array of numeric data.
+    /// an element of a group of IIndexableDataMetadata or an element of a 2D array of numeric data.
     /// </summary>
     public class IndexingDataElement : IDataElement, IQueryService
     {
         /// <summary>
-        /// The wrapped source. Queries are forwarded to it, except for IIndexableData.
+        /// The wrapped source. Queries are forwarded to it, except for IIndexableDataMetadata.
         /// </summary>
         private readonly IDataElement _indexableData;
         private readonly Array _arrayData;
@@ -66,11 +66,11 @@ namespace NationalInstruments.DataManagement.SourceModel
         public QueryResult<T> QueryService<T>() where T : class
         {
             // For combined globals and selective chart routing, we need to remove the ability to selectively route on
-            // the wrapped data elements as result of them implementing IIndexableData. Omit IIndexableData here
+            // the wrapped data elements as result of them implementing IIndexableDataMetadata. Omit IIndexableDataMetadata here
             // so we only route on the data elements that we support.
-            if (typeof(T) == typeof(IIndexableData))
+            if (typeof(T) == typeof(IIndexableDataMetadata))
             {
-                // An empty result hides IIndexableData, so routing does not treat this single
+                // An empty result hides IIndexableDataMetadata, so routing does not treat this single
                 // element as something that can be indexed again.
                 return new QueryResult<T>();
             }

@@ -24,7 +24,7 @@ namespace NationalInstruments.DataManagement.SourceModel
         }
 
         /// <inheritdoc/>
-        public void InitializeFromCommandLine(Project project, CommandLineArguments arguments)
+        public void InitFromCommandLine(Project project, CommandLineArguments arguments)
         {
         }
 

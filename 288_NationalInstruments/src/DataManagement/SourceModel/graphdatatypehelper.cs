@@ -226,7 +226,7 @@ namespace NationalInstruments.DataManagement.SourceModel
 
     }
 
-    public sealed class IndexableData : IIndexableData
+    public sealed class IndexableData : IIndexableDataMetadata
     {
         public IndexableData(int length)
         {

@@ -99,6 +99,15 @@ namespace NationalInstruments.NativeTarget.Runtime
         }
 
         /// <inheritdoc />
+        public IntPtr CopyToNativeBuffer(string type, object buffer)
+        {
+            var marshaler = new NativeMarshal(NativeRuntimeExecutionLibrary.Instance, Host.GetSharedExportedValues<IRefnumNativeDataTypeToValriTorExecutionHelper>());
+            // The unflattened type is disposed once the value has been written into the new native buffer.
+            using (NativeDataType dataType = NativeRuntimeExecutionLibrary.Instance.UnflattenNativeDataType(LVContext, Convert.FromBase64String(type)))
+                return marshaler.WriteIntoNativeHandle(dataType, buffer);
+        }
+
+        /// <inheritdoc />
         public void ReleaseDotNetReference(DotNetReference dotNetReference)
         {
             NativeRuntimeExecutionLibrary.Instance.DotNetReleaseCookie((UInt32)dotNetReference);

@@ -252,6 +252,19 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// <summary>
         /// Releases the native handle if the buffer should be disposed from alloc-dealloc perspective.
         /// </summary>
+        /// <summary>
+        /// Releases the native data (its contents, then the buffer) once; the buffer then holds managed data only.
+        /// </summary>
+        private void DisposeDataPointer()
+        {
+            if (DataPointer != IntPtr.Zero)
+            {
+                _marshaler.InteropLibrary.DeflateNativeData(_dataType, DataPointer);
+                _marshaler.InteropLibrary.DSDisposePointer(DataPointer);
+                DataPointer = IntPtr.Zero;
+            }
+        }
+
         public void Dispose()
         {
             lock (_lockObject)

@@ -271,6 +271,17 @@ namespace NationalInstruments.NativeTarget.Runtime
 
         public void DSDisposePointer(IntPtr pointer) => EntryPoint<PointerAction>("DSDisposePtr")(pointer);
 
+        /// <summary>
+        /// Resizes a handle of the runtime's memory manager; a failure to grow it is reported as out of memory.
+        /// </summary>
+        public void DSSetHandleSize(IntPtr handle, UIntPtr size)
+        {
+            if (EntryPoint<SetHandleSizeDelegate>("DSSetHandleSize")(handle, size) != 0)
+            {
+                throw new OutOfMemoryException();
+            }
+        }
+
         public void ReadNativePath(IntPtr buffer, out NativePathType pathType, out string[] components)
         {
             var read = EntryPoint<ReadPathDelegate>("NCGReadNativePath");
@@ -293,6 +304,18 @@ namespace NationalInstruments.NativeTarget.Runtime
         public uint EnregisterName(string name) => EntryPoint<EnregisterNameDelegate>("NCGEnregisterName")(name);
 
         public void WriteNameRefObj(IntPtr buffer, TdrPointer tdr, uint name) => EntryPoint<WriteNameRefObjDelegate>("NCGWriteNameRefObj")(buffer, tdr, name);
+
+        public T ExtractNameFromRefObj<T>(IntPtr buffer, Func<uint, T> useName) => useName(EntryPoint<PointerToUInt>("NCGExtractNameFromRefObj")(buffer));
+
+        public T UseEnregisteredName<T>(uint name, Func<string, T> useName) => useName(Utf8Marshaler.NativeToString(EntryPoint<UIntToPointer>("NCGGetEnregisteredName")(name)));
+
+        internal ClassDataMagicCookie AllocateCookieForClassDataItem(IntPtr buffer) => EntryPoint<AllocateCookieDelegate>("NCGAllocateCookieForClassDataItem")(buffer, TdrPointer.NullTdr);
+
+        internal ClassDataMagicCookie AllocateCookieForClassData(IntPtr buffer, TdrPointer tdr) => EntryPoint<AllocateCookieDelegate>("NCGAllocateCookieForClassData")(buffer, tdr);
+
+        internal string GetClassNameFromCookie(ClassDataMagicCookie cookie) => Utf8Marshaler.NativeToString(EntryPoint<CookieToPointer>("NCGGetClassNameFromCookie")(cookie));
+
+        internal void ReleaseClassDataCookie(ClassDataMagicCookie cookie) => EntryPoint<CookieAction>("NCGReleaseClassDataCookie")(cookie);
 
         #endregion
 
@@ -326,10 +349,10 @@ namespace NationalInstruments.NativeTarget.Runtime
             EntryPoint<AddAttributesDelegate>("NCGAddAttributeToVariant")(variant, array, valuePointers, numberOfAttributes);
         }
 
-        internal ActiveXVariantInformation GetActiveXVariantInformation(IntPtr variant)
+        internal ActiveXVariantInformationStruct GetActiveXVariantInformation(IntPtr variant)
         {
             EntryPoint<GetActiveXVariantDelegate>("NCGGetActiveXVariantInformation")(variant, out var information);
-            return new ActiveXVariantInformation(information);
+            return information;
         }
 
         internal void SetActiveXVariantInformation(IntPtr variant, ActiveXVariantInformationStruct information) => EntryPoint<SetActiveXVariantDelegate>("NCGSetActiveXVariantInformation")(variant, ref information);
@@ -355,6 +378,12 @@ namespace NationalInstruments.NativeTarget.Runtime
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void TdrDataAction(TdrPointer tdr, IntPtr data);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate IntPtr NewHandleDelegate(UIntPtr size);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void PointerAction(IntPtr pointer);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate int SetHandleSizeDelegate(IntPtr handle, UIntPtr size);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate uint PointerToUInt(IntPtr pointer);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate IntPtr UIntToPointer(uint value);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate ClassDataMagicCookie AllocateCookieDelegate(IntPtr buffer, TdrPointer tdr);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate IntPtr CookieToPointer(ClassDataMagicCookie cookie);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void CookieAction(ClassDataMagicCookie cookie);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void ReadPathDelegate(IntPtr buffer, out int pathType, out int count, out IntPtr components);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void WritePathDelegate(IntPtr buffer, int pathType, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPUTF8Str)] string[] components, int count);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate uint EnregisterNameDelegate([MarshalAs(UnmanagedType.LPUTF8Str)] string name);

@@ -29,6 +29,13 @@ namespace NationalInstruments.NativeTarget.Runtime
         private bool _packAllNextTime;
 
         /// <summary>
+        /// The cluster fields whose element at <see cref="ElementIndex"/> is being read, when a read goes into a cluster field.
+        /// </summary>
+        internal DataValues.ClusterFieldCollection ClusterFieldData { get; set; }
+
+        internal int ElementIndex { get; set; }
+
+        /// <summary>
         /// Constructor for native data update state
         /// </summary>
         public NativeDataUpdateState()

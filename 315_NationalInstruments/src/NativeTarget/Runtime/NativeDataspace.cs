@@ -815,8 +815,8 @@ namespace NationalInstruments.NativeTarget.Runtime
             // Closes the VI when the executable is marked to be purged on window close; otherwise
             // it stays open.
             DisableFrontPanelUpdates(_nativeTopLevelPanelExecutable.ShouldBePurgedWhenWindowClosed
-                ? CloseVIOption.Close
-                : CloseVIOption.DoNotClose);
+                ? CloseVIOption.CloseVI
+                : CloseVIOption.DoNotCloseVI);
         }
 
         public bool ReadyToFireDataspaceChangedEvents

@@ -184,6 +184,12 @@ namespace NationalInstruments.NativeTarget.Runtime
             return Utf8Marshaler.NativeToString(name);
         }
 
+        internal unsafe void SetClassInstanceNameAndData(void* buffer, TdrPointer tdr, string className, UnmanagedClassDataCopyProcedure writeData)
+        {
+            EntryPoint<SetClassInstanceDelegate>("NCGSetClassInstanceNameAndData")((IntPtr)buffer, tdr, className, writeData);
+            GC.KeepAlive(writeData);
+        }
+
         public uint GetCookieForDotNetObject(NativeLVContext context, object toRegister)
         {
             var handle = GCHandle.Alloc(toRegister);
@@ -253,6 +259,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void ReadDataspaceDelegate(uint viReference, int dataIndex, IntPtr operateDataPointer, UnmanagedCopyProcedureedure copyProcedure);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void WriteDataspaceDelegate(uint viReference, int dataIndex, IntPtr operateDataPointer, ManagedToUnmanagedCopyProcedure copyProcedure);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate IntPtr ClassInstanceDelegate(IntPtr buffer, UnmanagedClassDataCopyProcedure readData);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void SetClassInstanceDelegate(IntPtr buffer, TdrPointer tdr, [MarshalAs(UnmanagedType.LPUTF8Str)] string className, UnmanagedClassDataCopyProcedure writeData);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate uint DotNetCookieDelegate(NativeLVContext context, IntPtr objectHandle);
 
         #endregion

@@ -150,6 +150,12 @@ namespace NationalInstruments.NativeTarget.Runtime
             return packedValue;
         }
 
+        private unsafe void PackDataAccessor(FlatBufferBuilder builder, byte* data, object backupValue, out PackedDataOffset packedValue)
+        {
+            // Packed through the dataspace's packer for this item, with the item's update state.
+            packedValue = _bindableData.Dataspace.Pack(_bindableData.Index, builder, data, backupValue);
+        }
+
         /// <summary>
         /// Support for native users to set a value
         /// </summary>
@@ -167,7 +173,7 @@ namespace NationalInstruments.NativeTarget.Runtime
             _bindableData.Dataspace.SetPropertyValueFromPackedData(_bindableData.Index);
             // The unmanaged loopback flag stops the change from echoing back to the native side
             // that made it.
-            _bindableData.BindingValueSet(oldValue, breakUnmanagedLoopback: true, mode == SetUnmanagedValueMode.CommitValue, continueSet);
+            _bindableData.BindingValueSet(oldValue, markManagedBindingDirty: true, mode == SetUnmanagedValueMode.CommitValue, continueSet);
             PackingValue = default(PackedDataValue?);
         }
 
@@ -183,7 +189,7 @@ namespace NationalInstruments.NativeTarget.Runtime
             _bindableData.SetValue(managedValue);
             // The managed loopback flag stops the new value from bouncing back into the managed
             // binding it came from.
-            _bindableData.BindingValueSet(oldValue, mode == SetUnmanagedValueMode.CommitValue, breakManagedLoopback: true, continueSet);
+            _bindableData.BindingValueSet(oldValue, mode == SetUnmanagedValueMode.CommitValue, markUnmanagedBindingDirty: true, continueSet);
         }
 
         /// <summary>

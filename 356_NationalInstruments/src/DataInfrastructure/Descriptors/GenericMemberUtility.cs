@@ -1502,7 +1502,7 @@ namespace NationalInstruments.DataInfrastructure.Descriptors
             protected GenericMethodMakerBase(Expression<Func<TResult>>[] candidates)
                 : this(GetCandidateMembers(candidates)) { }
 
-            private GenericMethodMakerBase(MethodInfo[] candidates)
+            protected GenericMethodMakerBase(MethodInfo[] candidates)
                 : base(candidates) { }
 
             protected override ReadOnlyCollection<Candidate> GetCandidates(
@@ -1624,6 +1624,21 @@ namespace NationalInstruments.DataInfrastructure.Descriptors
 
                 return simpleCandidates;
             }
+        }
+
+        /// <summary>
+        /// Creates a maker of closed generic methods from an open generic method definition (the form
+        /// <see cref="GenericMaker{TDelegate}"/> is made with).
+        /// </summary>
+        internal static IGenericMaker<TDelegate> CreateMethodMaker<TDelegate>(MethodInfo method) where TDelegate : class
+        {
+            return new MethodInfoMaker<TDelegate>(method.IsGenericMethod ? method.GetGenericMethodDefinition() : method);
+        }
+
+        private sealed class MethodInfoMaker<TDelegate> : GenericMethodMakerBase<TDelegate, object> where TDelegate : class
+        {
+            public MethodInfoMaker(MethodInfo method)
+                : base(new[] { method }) { }
         }
 
         /// <summary>

@@ -36,6 +36,28 @@ namespace NationalInstruments.Core.IO
         }
 
         /// <summary>
+        /// Whether <paramref name="path"/> names a location on its own: a drive-letter path with its root directory, or
+        /// a UNC path (\\server\share or a \\?\ long path); "C:file" and "\dir" depend on the current drive or directory.
+        /// </summary>
+        public static bool IsPathFullyQualified(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return false;
+            }
+            if (path.Length >= 2 && IsSeparator(path[0]) && IsSeparator(path[1]))
+            {
+                return true;
+            }
+            return path.Length >= 3 && char.IsLetter(path[0]) && path[1] == ':' && IsSeparator(path[2]);
+        }
+
+        private static bool IsSeparator(char c)
+        {
+            return c == '\\' || c == '/';
+        }
+
+        /// <summary>
         /// The path without the long-path prefix.
         /// </summary>
         public static string TrimLongPathPrefix(string path)

@@ -58,7 +58,7 @@ namespace Microsoft.CodeAnalysis
     /// This allows netstandard2.0 libraries to cause these attributes to be emitted by the compiler when compiling for previous platforms which would not
     /// otherwise have them available.
     /// </remarks>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = false, Inherited = false)]
+    [System.AttributeUsage(System.AttributeTargets.Class | System.AttributeTargets.Struct | System.AttributeTargets.Enum | System.AttributeTargets.Interface | System.AttributeTargets.Delegate, AllowMultiple = false, Inherited = false)]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Minor Code Smell", "S4227:Attributes \\\"AttributeUsage\\\" and \\\"Conditional\\\" should not be used together", Justification = "Matches Microsoft Analyzer Reference Implementation")]
     [System.Diagnostics.Conditional("NEVER_COMPILED")]
     internal sealed class EmbeddedAttribute : System.Attribute { }

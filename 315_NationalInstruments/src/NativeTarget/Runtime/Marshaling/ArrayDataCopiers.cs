@@ -65,7 +65,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                 // When reading into a cluster field, the previous value comes from the field
                 // collection at ElementIndex and not from the data argument, which is expected to
                 // be null.
-                if (dataUpdateState.ClusterFieldData != null)
+                if (dataUpdateState?.ClusterFieldData != null)
                 {
                     Debug.Assert(dataUpdateState.ElementIndex >= 0);
                     Debug.Assert(data == null);
@@ -83,7 +83,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                     {
                         // A non-null cluster field is assumed to hold a ReusableData, so this cast
                         // throws on any other stored value.
-                        currentData = ((ReusableData)clusterFieldData[elementIndex]).UnderlyingValue;
+                        currentData = ((ReusableData)(object)clusterFieldData[elementIndex]).Value;
                         arrayIsReused = true;
                     }
                 }
@@ -95,7 +95,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                 }
 
                 // Get packed data offset.
-                var packedData = (byte*)buffer + (Int32)(*(PackedDataOffset*)buffer);
+                var packedData = (byte*)buffer + (*(PackedDataOffset*)buffer).Value;
 
                 // Get array sizes.
                 int[] sizes = new int[rank];
@@ -192,8 +192,8 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                     // A dense one-dimensional blittable array is packed as a single byte run, and
                     // any other blittable array is packed together with its sizes.
                     if (rank == 1 && elementSize == dataOffset)
-                        return PackBlittable1DArray(builder, dataStart, sizes);
-                    return PackBlittableArray(builder, rank, dataStart, sizes);
+                        return PackBlittable1DArray(builder, dataStart, elementSize, sizes);
+                    return PackBlittableArray(builder, rank, dataStart, elementSize, sizes);
                 }
                 return PackArray(builder, scalarPacker, rank, dataStart, elementSize, sizes);
             };
@@ -439,122 +439,52 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
             {
                 unpackArrayFromArraySegment = GetDelegatetoUnpackArrayFromArraySegment(fastCopyType);
             }
-            // The buffer is treated as an NdArrayInfo header. Data written past the header is
-            // allocated from packingTarget, which advances as bytes are written.
-            DataToBufferCopier write = (object data, ref PackingTarget packingTarget, void* buffer) =>
+            // The array handle at the buffer is sized for the array and gets its sizes; blittable elements of the
+            // managed size are copied at once, others one at a time in row-major order.
+            DataToBufferCopier write = (void* buffer, object data) =>
             {
-                var targetArray = (NdArrayInfo*) buffer;
-                PinAdapter pinAdapter = null;
-                IList array;
-                int rankStartOffset;
-                long sizesOffset;
-                long offset;
-                try
+                IList list = data as IList;
+                int start = 0;
+                long count = list?.Count ?? 0;
+                if (list == null && data != null && unpackArrayFromArraySegment != null)
                 {
-                    // An object segment stands for part of a larger array, and the sizes and data
-                    // offsets are scaled from its count.
-                    if (data is ArraySegment<object> && fastCopyType != null &&
-                        unpackArrayFromArraySegment != null)
+                    unpackArrayFromArraySegment(data, out list, out start, out count);
+                }
+
+                var sizes = new int[rank];
+                for (var i = 0; i < rank; i++)
+                {
+                    sizes[i] = rank > 1 && list is Array array && array.Rank == rank ? array.GetLength(i) : (int)count;
+                }
+
+                var dataStart = PrepareArrayHandle(marshaler, (byte***)buffer, sizes, dataOffset, elementSize);
+                if (count == 0)
+                {
+                    return;
+                }
+
+                if (fastCopyType != null && Marshal.SizeOf(fastCopyType) == elementSize)
+                {
+                    var pinned = PinArray(list);
+                    if (pinned.IsAllocated)
                     {
-                        var segment = (ArraySegment<object>) data;
-                        array = segment.Array;
-                        rankStartOffset = segment.Offset;
-                        sizesOffset = segment.Count*4;
-                        offset = segment.Count * 8;
-                    }
-                    else
-                    {
-                        // The pin stays in place until the finally block, so the raw CopyTo calls
-                        // below need the whole write to sit inside the try.
-                        pinAdapter = new PinAdapter(data);
-                        array = pinAdapter.Array;
-
-                        Debug.Assert(array != null);
-
-                        rankStartOffset = 0;
-                        sizesOffset = 0;
-                        // The current sub offset into our packing target where we are
-                        offset = packingTarget.Rank*4;
-                    }
-
-                    int** rankSizesPointer;
-                    void* dataPointer;
-
-                    if (array is Array && ((Array)array).Rank == 1)
-                    {
-                        // A one-dimensional array always writes its count inline right after the
-                        // header, so it cannot express a start offset.
-                        if (rankStartOffset != 0)
-                            throw new Exception("1D arrays don't support partial arrays");
-                        rankSizesPointer = null;
-                        dataPointer = (byte*) buffer + sizeOfRankSizes;
-                        targetArray->Sizes = null;
-                        ((int*)dataPointer)[0] = array.Count;
-                    }
-                    else
-                    {
-                        // For more than one dimension, an offset to the sizes block and then one
-                        // to the data are written, and the sizes are reserved before the aligned
-                        // data.
-                        packingTarget.Serialize(sizesOffset);
-                        // reserver the target for the actual sizes
-                        offset += rank*sizeof (int);
-                        packingTarget.Serialize(offset);
-                        // get the pointer to the array sizes
-                        rankSizesPointer = packingTarget.Allocate<int>();
-                        (*rankSizesPointer)[0] = 0; // in case nothing iterated below
-                        System.Diagnostics.Debug.Assert(dataOffset <= int.MaxValue);
-                        // advance to the alignment of the data start
-                        packingTarget.Allocate(dataOffset);
-                        dataPointer = packingTarget.CurrentPointer;
-
-                        targetArray->Sizes = (int**) *rankSizesPointer;
-                        //Store the actual sizes of the array
-                        System.Diagnostics.Debug.Assert(array != null);
-                        for (var i = 0; i < rank; i++)
-                            (*rankSizesPointer)[i] = array.GetLength(i) - rankStartOffset;
-                    }
-                    Debug.Assert(array != null);
-                    // Write the data
-                    var itemsCount = (rankSizesPointer == null) ? array.Count : (*rankSizesPointer)[0];
-
-                    if (itemsCount > 0)
-                    {
-                        // Raw block copies require the elements to be blittable and dense. The
-                        // per-element loop instead writes each element at its own serialized
-                        // offset.
-                        if (rank == 1 && dimInfos == null)
+                        try
                         {
-                            Debug.Assert(rankSizesPointer == null);
-                            array.CopyTo((byte*) dataPointer, rankStartOffset);
-                            packingTarget.CurrentOffset += (rankSizesPointer==null) ? array.Count*elementSize : (*rankSizesPointer)[0]*elementSize;
+                            NativeMethods.CopyMemory((IntPtr)dataStart, pinned.AddrOfPinnedObject() + start * elementSize, (IntPtr)(count * elementSize));
+                            return;
                         }
-                        else if (fastCopyType != null && elementSize == dataOffset)
+                        finally
                         {
-                            Debug.Assert(rankSizesPointer != null || rank == 1);
-                            array.CopyTo((byte*) dataPointer, (rank == 1) ? rankStartOffset : 0);
-                            packingTarget.CurrentOffset += itemsCount*elementSize;
+                            pinned.Free();
                         }
-                        else
-                        {
-                            var currentTarget = new PackingTarget(packingTarget);
-                            // Calculate multidimensional array offsets. By treating it as a 1D array,
-                            // we don't have to deal with the overhead of writing each dimension.
-                            for (var i = 0; i < itemsCount; i++)
-                            {
-                                currentTarget.Serialize(offset + dataOffset + i*elementSize);
-                                scalarCopier(array[i + rankStartOffset], ref currentTarget, currentTarget.CurrentPointer);
-                            }
-                            packingTarget.CurrentOffset = packingTarget.CurrentOffset + elementSize*itemsCount;
-                        }
-
-                        // Padding after the data keeps the next value in the packing target
-                        // aligned.
-                        packingTarget.PadToAlignment();
                     }
-                } finally {
-                    if(pinAdapter != null)
-                        pinAdapter.Free();
+                }
+
+                var element = dataStart;
+                foreach (var item in list.Cast<object>().Skip(start).Take((int)count))
+                {
+                    scalarCopier(element, item);
+                    element += elementSize;
                 }
             };
             return new DataToBufferCopier(write);

@@ -51,58 +51,17 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                 throw new ArgumentException("Cannot marshal class data with null tdr.");
             }
 
-            // The element data is written through a nested marshaler built from the class data
-            // type description, inside a block sized and aligned for that type.
-            return (object data, ref PackingTarget packingTarget, void* buffer) =>
+            // The class's name and private data are handed to the runtime, which writes the data through the callback
+            // into the block it sizes for the class's data type.
+            var marshaler = new NativeMarshal(interopHelper);
+            return (buffer, data) =>
             {
-                var cluster = ((ClassData)data)._classData;
-
-                using (NativeTypeTdr dataTdr = interopHelper.GetClassDataTdr(tdr))
-                using (NativeMarshal marshal = new NativeMarshal(interopHelper, dataTdr))
-                {
-                    var writer = marshal.GetWriter();
-                    var dataTdrDataSize = dataTdr.DataSize;
-                    int alignment;
-                    using (var alignmentType = interopHelper.GetNativeDataSpaceAlignment(dataTdr))
-                    {
-                        alignment = interopHelper.GetNativeDataSize(alignmentType);
-                    }
-                    var dataTdrPointer = packingTarget.Allocate(dataTdrDataSize, alignment);
-                    UnmanagedClassDataWriteResult writeResult = UnmanagedClassDataWriteResult.DataWriteSuccessful;
-                    var bufferOffset = packingTarget.CurrentOffset;
-                    var classDataTarget = packingTarget;
-                    
-                    interopHelper.GetClassInstanceNameAndData(
-                        ((ClassData)data).ClassName,
-                        interopHelper,
-                        tdr,
-                        cluster,
-                        (dataPointer, allocateDataCallback) =>
-                        {
-                            // Every callback rewinds to the same start offset, so a retry after
-                            // more allocation overwrites the earlier attempt instead of appending
-                            // to it.
-                            classDataTarget.CurrentOffset = bufferOffset;
-                            var target = new PackingTarget(classDataTarget);
-                            writer(cluster, ref target, (void*)dataPointer);
-                        },
-                        (minSize, align) => 
-                        {
-                            writeResult = UnmanagedClassDataWriteResult.DataWriteNeedsAdditionalAllocation;
-                            classDataTarget.CurrentOffset = bufferOffset;
-                            return classDataTarget.Allocate(minSize, align);
-                        },
-                        () =>  
-                        { 
-                            writeResult = UnmanagedClassDataWriteResult.DataWriteNotSupported;
-                        });
-
-                    // When the write was not fully successful, the offset is put back to where the
-                    // class data began, and bytes written by the callbacks are not counted.
-                    packingTarget = classDataTarget;
-                    if (writeResult != UnmanagedClassDataWriteResult.DataWriteSuccessful)
-                        packingTarget.CurrentOffset = bufferOffset;
-                }
+                var classData = (ClassData)data;
+                NativeRuntimeExecutionLibrary.Instance.SetClassInstanceNameAndData(
+                    buffer,
+                    tdr,
+                    classData.ClassName.ToString(),
+                    (dataPointer, dataTdrPointer) => marshaler.Write(dataPointer, dataTdrPointer, classData._classData));
             };
         }
 
@@ -157,7 +116,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                 if (classHierarchy.ElementAt(currentClassHierarchyIndex).GetFields().Any())
                 {
                     var fullyQualifiedTypeName = classHierarchy.ElementAt(currentClassHierarchyIndex).GetTypeDefinitionQualifiedName();
-                    classDataForHierarchy.Add(fullyQualifiedTypeName, _classData[currentClassDataItemIndex]);
+                    classDataForHierarchy.Add(fullyQualifiedTypeName, (ICluster)_classData[currentClassDataItemIndex]);
                     currentClassDataItemIndex++;
                 }
             }

@@ -353,7 +353,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
         var dimensionSizes1D = *(Int32**)((byte*)nativeData + offsets.NumberOfDimensions + 6);
         if (historyBufferContent.Capacity != *dimensionSizes1D)
         {
-          NativeMarshalException.Create(NativeMarshalException.Code.Dimension_Size_Mismatch, 1, "History Buffer", historyBufferContent.Capacity, *dimensionSizes1D);
+          throw NativeMarshalException.Create(NativeMarshalException.Code.Dimension_Size_Mismatch, 1, "History Buffer", historyBufferContent.Capacity, *dimensionSizes1D);
         }
         // The native buffer is rewritten from index 0, and every managed element counts as new.
         var length = historyBufferContent.Count;

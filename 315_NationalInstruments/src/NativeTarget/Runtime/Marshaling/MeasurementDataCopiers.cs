@@ -571,6 +571,13 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 			}
 		}
 
+		private static unsafe void MarshalTimestampFields(void* buffer, long seconds, ulong fractionalSeconds)
+		{
+			// The layout that ReadTimestampFields reads: the fractions in the first 8 bytes, the seconds in the next 8.
+			*(ulong*)buffer = fractionalSeconds;
+			*(long*)((byte*)buffer + 8) = seconds;
+		}
+
 		private static unsafe void ReadTimestampFields(void* buffer, out long seconds, out ulong fractionalSeconds)
 		{
 			// The native timestamp is 16 bytes: the unsigned fractional part sits in the first 8
@@ -991,7 +998,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 			ulong fractionalSeconds;
 			long seconds;
 			ReadTimestampFields(buffer, out seconds, out fractionalSeconds);
-			return PackedTimeStampValue.CreatePackedTimestampValue(builder, seconds, fractionalSeconds);
+			return PackedTimeStampValue.CreatePackedTimeStampValue(builder, seconds, fractionalSeconds);
 		}
 
 		private unsafe static NativeDataPacker CreateAnalogWaveformPacker(NativeMarshal marshaler, NativeDataType waveformType)

@@ -48,7 +48,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 
                 // An invalid inner type gets a reader that always yields null, so reading such a
                 // variant gives null data instead of failing.
-                return assignedNativeType.NativeTypeCode == NativeDataTypeCode.Invalid
+                return assignedNativeType.NativeTypeCode == NativeTypeCode.kVoid
                     ? s_invalidDataCopier ?? (s_invalidDataCopier = new BufferToDataCopier((_, _, _) => null))
                     : marshaler.GetReader(assignedNativeType);
             }
@@ -227,7 +227,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                 // The type is packed even when invalid, so the reader can rebuild it; the data
                 // offset and size stay zero then.
                 innerTypeOffset = marshaler.PackType(builder, assignedNativeType).Value;
-                if (assignedNativeType.NativeTypeCode != NativeDataTypeCode.Invalid)
+                if (assignedNativeType.NativeTypeCode != NativeTypeCode.kVoid)
                 {
                     var packer = marshaler.CreatePacker(assignedNativeType);
                     var initialOffset = builder.Offset;

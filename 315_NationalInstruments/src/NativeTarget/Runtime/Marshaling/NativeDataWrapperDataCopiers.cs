@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.DataValues;
-using NationalInstruments.Measurements;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 {
@@ -139,9 +138,9 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
             DataToBufferCopier write,
             Func<IReadLockedArrayView, object> getValue)
         {
-            return delegate (object data, void* buffer)
+            return delegate (void* buffer, object data)
             {
-                write(getValue(data as IReadLockedArrayView), buffer);
+                write(buffer, getValue(data as IReadLockedArrayView));
             };
         }
     }

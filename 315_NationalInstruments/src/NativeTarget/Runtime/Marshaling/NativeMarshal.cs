@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Google.FlatBuffers;
 using NationalInstruments.Core;
-using NationalInstruments.Core.AsyncExecution;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.PackedData;
@@ -88,6 +87,16 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                 Log.ReportError(2985493982, exception, "Marshaling exception thrown. This may corrupt NCG");
                 throw;
             }
+        }
+
+        public unsafe void Write(IntPtr buffer, NativeDataType nativeType, object value)
+        {
+            GetWriter(nativeType)(buffer.ToPointer(), value);
+        }
+
+        public unsafe object Read(IntPtr buffer, NativeDataType nativeType)
+        {
+            return GetReader(nativeType)(buffer.ToPointer(), null, new NativeDataUpdateState());
         }
 
         public IntPtr WriteIntoNativeHandle(NativeDataType nativeType, object value)
@@ -456,33 +465,33 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
             switch (type.NativeTypeCode)
             {
                 case NativeTypeCode.iB:
-                    return AnyValue.Int8;
+                    return AnyValue.PackedInt8Value;
                 case NativeTypeCode.iW:
-                    return AnyValue.Int16;
+                    return AnyValue.PackedInt16Value;
                 case NativeTypeCode.iL:
-                    return AnyValue.Int32;
+                    return AnyValue.PackedInt32Value;
                 case NativeTypeCode.iQ:
-                    return AnyValue.Int64;
+                    return AnyValue.PackedInt64Value;
                 case NativeTypeCode.uB:
                 case NativeTypeCode.eB:
-                    return AnyValue.UInt8;
+                    return AnyValue.PackedUInt8Value;
                 case NativeTypeCode.uW:
                 case NativeTypeCode.eW:
-                    return AnyValue.UInt16;
+                    return AnyValue.PackedUInt16Value;
                 case NativeTypeCode.uL:
                 case NativeTypeCode.eL:
-                    return AnyValue.UInt32;
+                    return AnyValue.PackedUInt32Value;
                 case NativeTypeCode.uQ:
-                    return AnyValue.UInt64;
+                    return AnyValue.PackedUInt64Value;
                 case NativeTypeCode.fS:
-                    return AnyValue.Single;
+                    return AnyValue.PackedFloat32Value;
                 case NativeTypeCode.fD:
-                    return AnyValue.Double;
+                    return AnyValue.PackedFloat64Value;
                 case NativeTypeCode.booleanCode:
-                    return AnyValue.Boolean;
+                    return AnyValue.PackedBooleanValue;
                 case NativeTypeCode.stringCode:
                 case NativeTypeCode.tagCode:
-                    return AnyValue.String;
+                    return AnyValue.PackedStringValue;
                 case NativeTypeCode.arrayCode:
                     // The element type wrapper is disposed here, so nothing derived from it may
                     // outlive this block.
@@ -491,18 +500,18 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                         // Arrays of primitive or complex elements count as blittable and can be
                         // copied as raw memory. Arrays of strings, clusters and other such types
                         // are marked as general arrays.
-                        return GetManagedType(elementType, true) != null ? AnyValue.BlittableArray : AnyValue.Array;
+                        return GetManagedType(elementType, true) != null ? AnyValue.PackedBlittableArrayValue : AnyValue.PackedArrayValue;
                     }
                 case NativeTypeCode.clusterCode:
-                    return AnyValue.Cluster;
+                    return AnyValue.PackedClusterValue;
                 case NativeTypeCode.cS:
-                    return AnyValue.ComplexSingle;
+                    return AnyValue.PackedComplexFloat32Value;
                 case NativeTypeCode.cD:
-                    return AnyValue.ComplexDouble;
+                    return AnyValue.PackedComplexFloat64Value;
                 case NativeTypeCode.measureDataCode:
-                    return AnyValue.Waveform;
+                    return AnyValue.PackedWaveformValue;
                 case NativeTypeCode.lvVariantCode:
-                    return AnyValue.Variant;
+                    return AnyValue.PackedVariantValue;
                 default:
                     return AnyValue.NONE;
             }

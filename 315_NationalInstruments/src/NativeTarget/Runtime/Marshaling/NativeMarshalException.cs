@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 
 namespace NationalInstruments.NativeTarget.Runtime.Marshaling
@@ -25,6 +26,20 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
         public NativeMarshalException(string message, Exception inner)
             : base(message, inner)
         {
+        }
+
+        /// <summary>
+        /// The kinds of marshaling failure that <see cref="Create"/> words.
+        /// </summary>
+        internal enum Code
+        {
+            /// <summary>Arguments: the dimension, the data's name, the managed size and the native size.</summary>
+            Dimension_Size_Mismatch,
+        }
+
+        internal static NativeMarshalException Create(Code code, params object[] arguments)
+        {
+            return new NativeMarshalException(string.Format(CultureInfo.InvariantCulture, "Dimension {0} of {1} has size {2}, but the native data has size {3}.", arguments));
         }
 
         protected NativeMarshalException(SerializationInfo info, StreamingContext context) :

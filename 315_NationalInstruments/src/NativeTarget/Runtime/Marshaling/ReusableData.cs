@@ -9,6 +9,9 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
         /// <value>The value.</value>
         internal object Value { get; }
 
+        /// <summary>Gets whether the wrapped value may be reused.</summary>
+        internal bool IsReusable => Value != null;
+
         /// <summary>Wraps the specified value.</summary>
         /// <param name="value">The value.</param>
         /// <returns>A <see cref="ReusableData"/> instance wrapping the value.</returns>

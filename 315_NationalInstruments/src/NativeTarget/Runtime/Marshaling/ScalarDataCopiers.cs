@@ -209,11 +209,20 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
             )
             {
                 var interopLibrary = marshaler.InteropLibrary;
-                object[] namespaces;
-                // Only the Instance namespace from the unpacked result is returned, and the other
-                // namespaces are ignored.
-                interopLibrary.UnpackSubstring((IntPtr)buffer, nativeSubStringType.ManagedNdType, nativeSubStringType.CategoryPointer, out namespaces);
-                return (InstanceData)namespaces[(int)InstanceData.NamespaceIndex.Instance];
+                // The substring is copied into a string of its own, read as a string, and the copy released.
+                interopLibrary.CopyNativeSubStringToString(nativeSubStringType, (IntPtr)buffer, out var copy);
+                using (var stringType = interopLibrary.GetStringTypeFromSubStringType(nativeSubStringType))
+                {
+                    try
+                    {
+                        return ReadString((void*)copy, currentData, dataUpdateState);
+                    }
+                    finally
+                    {
+                        interopLibrary.DeflateNativeData(stringType, copy);
+                        interopLibrary.DSDisposePointer(copy);
+                    }
+                }
             }
         }
 
@@ -365,7 +374,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
             {
                 // The tag is registered as a native name first, and the returned name id is what
                 // gets stored in the buffer.
-                uint name = marshaler.InteropLibrary.EnregisterName(((TagRefnum)data).Tag);
+                uint name = marshaler.InteropLibrary.EnregisterName(((TagRefnum)data).Value);
                 marshaler.InteropLibrary.WriteNameRefObj((IntPtr)buffer, nativeType.TdrPointer, name);
             });
         }
@@ -393,7 +402,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                     // Values out of range saturate to the type's bounds rather than throw, and the
                     // result is rounded to the nearest representable step.
                     number = number.Coerce((int)fixedPointInfo.LeftBits, (int)fixedPointInfo.RightBits,
-                        fixedPointInfo.IsSigned, RoundMode.Nearest, NumericOverflow.Saturate);
+                        fixedPointInfo.IsSigned, RoundMode.HalfEven, NumericOverflow.Saturate);
                 }
                 catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
                 {

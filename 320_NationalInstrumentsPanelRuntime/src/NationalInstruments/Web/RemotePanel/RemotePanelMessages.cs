@@ -162,19 +162,25 @@ public struct RemotePanelUpdateResponse : IFlatbufferObject
 
   public string ResponseId { get { int o = __p.__offset(4); return o != 0 ? __p.__string(o + __p.bb_pos) : null; } }
   public string ResponseJson { get { int o = __p.__offset(6); return o != 0 ? __p.__string(o + __p.bb_pos) : null; } }
+  public byte ResponseData(int j) { int o = __p.__offset(8); return o != 0 ? __p.bb.Get(__p.__vector(o) + j * 1) : (byte)0; }
+  public int ResponseDataLength { get { int o = __p.__offset(8); return o != 0 ? __p.__vector_len(o) : 0; } }
+  public Span<byte> GetResponseDataBytes() { return new Span<byte>(__p.__vector_as_array<byte>(8)); }
 
   public static Offset<RemotePanelUpdateResponse> CreateRemotePanelUpdateResponse(FlatBufferBuilder builder,
       StringOffset responseIdOffset = default(StringOffset),
-      StringOffset responseJsonOffset = default(StringOffset)) {
-    builder.StartTable(2);
+      StringOffset responseJsonOffset = default(StringOffset),
+      VectorOffset responseDataOffset = default(VectorOffset)) {
+    builder.StartTable(3);
+    RemotePanelUpdateResponse.AddResponseData(builder, responseDataOffset);
     RemotePanelUpdateResponse.AddResponseId(builder, responseIdOffset);
     RemotePanelUpdateResponse.AddResponseJson(builder, responseJsonOffset);
     return RemotePanelUpdateResponse.EndRemotePanelUpdateResponse(builder);
   }
 
-  public static void StartRemotePanelUpdateResponse(FlatBufferBuilder builder) { builder.StartTable(2); }
+  public static void StartRemotePanelUpdateResponse(FlatBufferBuilder builder) { builder.StartTable(3); }
   public static void AddResponseId(FlatBufferBuilder builder, StringOffset responseIdOffset) { builder.AddOffset(0, responseIdOffset.Value, 0); }
   public static void AddResponseJson(FlatBufferBuilder builder, StringOffset responseJsonOffset) { builder.AddOffset(1, responseJsonOffset.Value, 0); }
+  public static void AddResponseData(FlatBufferBuilder builder, VectorOffset responseDataOffset) { builder.AddOffset(2, responseDataOffset.Value, 0); }
   public static Offset<RemotePanelUpdateResponse> EndRemotePanelUpdateResponse(FlatBufferBuilder builder) {
     int o = builder.EndTable();
     return new Offset<RemotePanelUpdateResponse>(o);

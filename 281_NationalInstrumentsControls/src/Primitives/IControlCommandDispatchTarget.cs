@@ -1,4 +1,5 @@
-// Written new: declared nowhere in the tree; LVSelector implements it for the command dispatch of its key input.
+// Written new: declared nowhere in the tree; 264's LVSelector implements it, and DispatchInputCommands runs a control's input
+// bindings through it.
 using System.Windows.Input;
 
 namespace NationalInstruments.Controls.Primitives
