@@ -71,8 +71,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 throw new InvalidOperationException();
             }
 
-            Children.Add(new SequenceNode(Direction.Left));
-            Children.Add(new SequenceNode(Direction.Right));
+            Children.Add(new SequenceNode(Direction.Input));
+            Children.Add(new SequenceNode(Direction.Output));
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             get
             {
                 // Returns null until CreateSequenceNodes has run.
-                return (SequenceNode)Children.Where(t => t is SequenceNode && ((SequenceNode)t).Direction == Direction.Left).FirstOrDefault();
+                return (SequenceNode)Children.Where(t => t is SequenceNode && ((SequenceNode)t).Direction == Direction.Input).FirstOrDefault();
             }
         }
 
@@ -96,7 +96,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         {
             get
             {
-                return (SequenceNode)Children.Where(t => t is SequenceNode && ((SequenceNode)t).Direction == Direction.Right).FirstOrDefault();
+                return (SequenceNode)Children.Where(t => t is SequenceNode && ((SequenceNode)t).Direction == Direction.Output).FirstOrDefault();
             }
         }
 
@@ -106,7 +106,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// <param name="direction">The side of the sequence node.</param>
         public SequenceNode GetSequenceNode(Direction direction)
         {
-            if (direction == Direction.Right)
+            if (direction == Direction.Output)
             {
                 return RightSequenceNode;
             }

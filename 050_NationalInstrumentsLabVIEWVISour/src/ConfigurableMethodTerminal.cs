@@ -200,7 +200,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         {
             // A wire with one connection or fewer, or with only undirected terminals, links
             // nothing and is deleted whole.
-            if ( wire.ConnectedWireables.Count() <= 1 || !wire.Terminals.Where( ( t ) => t.Direction != Direction.Unspecified ).Any() )
+            if ( wire.ConnectedWireables.Count() <= 1 || !wire.Terminals.Where( ( t ) => t.Direction != Direction.None ).Any() )
             {
                 wire.Delete();
                 return true;

@@ -34,7 +34,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             Height = 14;
             // Starts as a Double output; the data type is replaced from the data item whenever one
             // is linked.
-            _terminal = new NodeTerminal(Direction.Out, BuiltinDataType.Double, "Value", string.Empty, new System.Windows.Rect(0, 0, 14, 14), new System.Windows.Point(0, 0.5));
+            _terminal = new NodeTerminal(Direction.Output, BuiltinDataType.Double, "Value", string.Empty, new System.Windows.Rect(0, 0, 14, 14), new System.Windows.Point(0, 0.5));
             Terminals.Add(_terminal);
             _terminal.PropertyChanged += TerminalPropertyChanged;
             // Lets the node react when an ancestor is deleted, so the data item link can be
@@ -252,7 +252,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
             var dataAccessor = new DataAccessor();
             // An input item gets an In accessor, otherwise Out.
-            dataAccessor.Direction = isInput ? Direction.In : Direction.Out;
+            dataAccessor.Direction = isInput ? Direction.Input : Direction.Output;
             // Set before adding to the diagram, so the link to the item is made in OnFirstAttach
             // rather than in the setter.
             dataAccessor.DataItem = dataItem;
@@ -282,7 +282,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             var locationFlags = RelativeLocation.Above | RelativeLocation.Below;
             // An In accessor searches to the left, an Out accessor to the right, plus above and
             // below.
-            if (dataAccessor.Terminals.First().Direction == Direction.In)
+            if (dataAccessor.Terminals.First().Direction == Direction.Input)
             {
                 locationFlags |= RelativeLocation.Left;
             }
@@ -313,7 +313,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         public void UpdateTerminalGeometry()
         {
             // Puts the hotspot on the left edge (0) for Out and on the right edge (1) for In.
-            Terminal.RelativeHotspotX = Terminal.Direction == Direction.Out ? 0 : 1;
+            Terminal.RelativeHotspotX = Terminal.Direction == Direction.Output ? 0 : 1;
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         {
             this.Width = 14d;
             this.Height = 14d;
-            this.Terminals.Add(new NodeTerminal(Direction.In, BuiltinDataType.Boolean, "Input", TerminalNameForStop, _sharedTerminalGeometry));
+            this.Terminals.Add(new NodeTerminal(Direction.Input, BuiltinDataType.Boolean, "Input", TerminalNameForStop, _sharedTerminalGeometry));
         }
 
         /// <summary>

@@ -23,11 +23,11 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             // The outer half takes an Int32 in and the inner half passes it out to the diagram.
             // Each half is 7 wide, so together they fill 14 units, with hotspots on the far left
             // and far right edges.
-            this.PrimaryOuterTerminal.Direction = Direction.In;
+            this.PrimaryOuterTerminal.Direction = Direction.Input;
             this.PrimaryOuterTerminal.DataType = BuiltinDataType.Int32;
             this.PrimaryOuterTerminal.Bounds = new Rect(0d, 0d, 7d, 14d);
             this.PrimaryOuterTerminal.RelativeHotspot = new Point(0d, 0.5);
-            this.InnerTerminal.Direction = Direction.Out;
+            this.InnerTerminal.Direction = Direction.Output;
             this.InnerTerminal.DataType = BuiltinDataType.Int32;
             this.InnerTerminal.Bounds = new Rect(7d, 0d, 7d, 14d);
             this.InnerTerminal.RelativeHotspot = new Point(1.0d, 0.5);
@@ -75,8 +75,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             context.Assert((this.PrimaryOuterTerminal != null && this.PrimaryInnerTerminals.Count() == 1), "invalid inner or outer terminals");
             // This dereferences PrimaryOuterTerminal even when the previous assertion found it
             // null.
-            context.Assert(this.PrimaryOuterTerminal.Direction == Direction.In, "invalid outer terminal direction");
-            context.Assert(this.InnerTerminal.Direction == Direction.Out, "invalid inner terminal direction");
+            context.Assert(this.PrimaryOuterTerminal.Direction == Direction.Input, "invalid outer terminal direction");
+            context.Assert(this.InnerTerminal.Direction == Direction.Output, "invalid inner terminal direction");
 
             return base.CheckModel(context);
         }

@@ -23,7 +23,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             this.Width = 14d;
             this.Height = 14d;
             // The terminal is an Int32 output named "index".
-            this.Terminals.Add(new NodeTerminal(Direction.Out, BuiltinDataType.Int32, "Output", "index", _sharedTerminalGeometry));
+            this.Terminals.Add(new NodeTerminal(Direction.Output, BuiltinDataType.Int32, "Output", "index", _sharedTerminalGeometry));
         }
         
         /// <summary>

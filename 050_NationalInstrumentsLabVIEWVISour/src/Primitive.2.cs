@@ -17,147 +17,147 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// for three left and three right.
         /// </summary>
         private static readonly ParameterGeometry _swapVectorElementGeometry = ParameterGeometry.GetBuiltin("ThreeLeftThreeRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _sortArrayOfStringGeometry = ParameterGeometry.GetBuiltin("OneLeftOneRight")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         /// <summary>
         /// The builtin name "TwoLeftOnRight" is used as spelled, since GetBuiltin looks geometries
         /// up by this exact string.
         /// </summary>
         private static readonly ParameterGeometry _polarToComplexGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _realAndImaginaryToComplexGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _logicalShiftGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _rotateGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output);
         /// <summary>
         /// After a 90-degree rotation the first two terminals are marked Right and the last one
         /// Left. The directions are given for the rotated layout, not for the original one.
         /// </summary>
         private static readonly ParameterGeometry _castUnitBasesGeometry = ParameterGeometry.GetBuiltin("Three").Rotate(90)
-            .Direct(Direction.Right, Direction.Right, Direction.Left);
+            .Direct(Direction.Output, Direction.Output, Direction.Input);
         private static readonly ParameterGeometry _realAndImaginaryToPolarGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _polarToRealAndImaginaryGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output);
         /// <summary>
         /// Only the first terminal is marked Left even though the builtin has three on the left.
         /// The Direct arguments, not the builtin name, decide each terminal's direction.
         /// </summary>
         private static readonly ParameterGeometry _isFloatingPointEqualGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _searchSplitStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftThreeRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _indexStringArrayGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _appendBooleanStringGeometry = ParameterGeometry.GetBuiltin("FourLeftOneRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _pickLineGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _matchFirstStringGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _matchBooleanStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _rotateLeftWithCarryGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _rotateRightWithCarryGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output);
         /// <summary>
         /// With a 180-degree rotation the sides swap. The first terminal is marked Right and the
         /// other two Left, which is the reverse of the unrotated TwoLeftOnRight pattern.
         /// </summary>
         private static readonly ParameterGeometry _flattenGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight").Rotate(180)
-            .Direct(Direction.Right, Direction.Left, Direction.Left);
+            .Direct(Direction.Output, Direction.Input, Direction.Input);
         private static readonly ParameterGeometry _unflattenGeometry = ParameterGeometry.GetBuiltin("TwoLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output);
         /// <summary>
         /// Eight directions for eight terminals. Seven are Left and only the seventh is Right, so
         /// the direction does not follow the "FourLeftFourRight" name.
         /// </summary>
         private static readonly ParameterGeometry _flattenToXmlGeometry = ParameterGeometry.GetBuiltin("FourLeftFourRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Left);
+            .Direct(Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Output, Direction.Input);
         private static readonly ParameterGeometry _unflattenFromXmlGeometry = ParameterGeometry.GetBuiltin("FourLeftFourRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Left);
+            .Direct(Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output, Direction.Input);
         private static readonly ParameterGeometry _typeCastGeometry = ParameterGeometry.GetBuiltin("Three").Rotate(90)
-            .Direct(Direction.Right, Direction.Right, Direction.Left);
+            .Direct(Direction.Output, Direction.Output, Direction.Input);
         private static readonly ParameterGeometry _coerceToTypeGeometry = ParameterGeometry.GetBuiltin("Three").Rotate(90)
-            .Direct(Direction.Right, Direction.Right, Direction.Left);
+            .Direct(Direction.Output, Direction.Output, Direction.Input);
         /// <summary>
         /// Ten directions: four Left, then six Right covering both the two middle terminals and the
         /// four right ones.
         /// </summary>
         private static readonly ParameterGeometry _scanStringForTokensGeometry = ParameterGeometry.GetBuiltin("FourLeftTwoMiddleFourRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output, Direction.Output, Direction.Output, Direction.Output);
         /// <summary>
         /// Twelve directions, one for each terminal of the four-left, four-middle, four-right
         /// builtin. Only the ninth and twelfth are Right.
         /// </summary>
         private static readonly ParameterGeometry _textToUtf8Geometry = ParameterGeometry.GetBuiltin("FourLeftFourMiddleFourRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Left, Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Output, Direction.Input, Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _utf8ToTextGeometry = ParameterGeometry.GetBuiltin("FourLeftFourMiddleFourRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Left, Direction.Right, Direction.Left, Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Input, Direction.Output, Direction.Input, Direction.Input, Direction.Output);
         /// <summary>
         /// Five terminals: the middle and right terminals, and two of the three left ones, are all
         /// marked Right.
         /// </summary>
         private static readonly ParameterGeometry _numberToExponentialStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneMiddleOneRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _numberToFractionalStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneMiddleOneRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _numberToEngineeringStringGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneMiddleOneRight")
-            .Direct(Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Output, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _decimalStringToNumberGeometry = ParameterGeometry.GetBuiltin("ThreeLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _hexadecimalStringToNumberGeometry = ParameterGeometry.GetBuiltin("ThreeLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _octalStringToNumberGeometry = ParameterGeometry.GetBuiltin("ThreeLeftTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output);
         /// <summary>
         /// Six terminals: two Left and four Right, where the Right group takes in the third left
         /// terminal, the middle terminal and the two right terminals.
         /// </summary>
         private static readonly ParameterGeometry _fractionalExponentStringToNumberGeometry = ParameterGeometry.GetBuiltin("ThreeLeftOneMiddleTwoRight")
-            .Direct(Direction.Left, Direction.Left, Direction.Right, Direction.Right, Direction.Right, Direction.Right);
+            .Direct(Direction.Input, Direction.Input, Direction.Output, Direction.Output, Direction.Output, Direction.Output);
         private static readonly ParameterGeometry _complexConjugateGeometry = ParameterGeometry.GetBuiltin("OneLeftOneRight")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _complexToPolarGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight").Rotate(180)
-            .Direct(Direction.Right, Direction.Left, Direction.Left);
+            .Direct(Direction.Output, Direction.Input, Direction.Input);
         private static readonly ParameterGeometry _complexToRealImaginaryGeometry = ParameterGeometry.GetBuiltin("TwoLeftOnRight").Rotate(180)
-            .Direct(Direction.Right, Direction.Left, Direction.Left);
+            .Direct(Direction.Output, Direction.Input, Direction.Input);
         /// <summary>
         /// All to-numeric conversions below share the "Conversion" builtin with one input and one
         /// output.
         /// </summary>
         private static readonly ParameterGeometry _toByteIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toWordIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toLongIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toQuadIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toUnsignedByteIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toUnsignedWordIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toUnsignedLongIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toUnsignedQuadIntegerGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toSinglePrecisionFloatGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toDoublePrecisionFloatGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toExtendedPrecisionFloatGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toSinglePrecisionComplexGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toDoublePrecisionComplexGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
         private static readonly ParameterGeometry _toExtendedPrecisionComplexGeometry = ParameterGeometry.GetBuiltin("Conversion")
-            .Direct(Direction.Left, Direction.Right);
+            .Direct(Direction.Input, Direction.Output);
     }
 
     /// <summary>

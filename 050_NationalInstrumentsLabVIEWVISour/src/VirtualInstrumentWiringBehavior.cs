@@ -53,7 +53,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 Tunnel otherTunnel = otherWireTerminal.ConnectedTerminal.Parent as Tunnel;
                 // Only an unconfigured far tunnel is walked, which stops the recursion at tunnels
                 // that already carry a direction.
-                if (otherTunnel != null && otherWireTerminal.Direction == Direction.Unspecified)
+                if (otherTunnel != null && otherWireTerminal.Direction == Direction.None)
                 {
                     // we now need to configure this span all over again, except we only need to walk through tunnels.
                     BorderNodeTerminal tunnelWireTerminal = otherTunnel.GetOppositePrimaryTerminals((BorderNodeTerminal)otherWireTerminal.ConnectedTerminal).Where(t => t.ConnectedTerminal != null).First();
@@ -102,10 +102,10 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         {
             // Only the first terminal is checked; a tunnel whose first terminal is unspecified is
             // treated as already unconfigured and left as is.
-            if (tunnel.Terminals[0].Direction != Direction.Unspecified)
+            if (tunnel.Terminals[0].Direction != Direction.None)
             {
                 foreach (Terminal terminal in tunnel.Terminals)
-                    terminal.Direction = Direction.Unspecified;
+                    terminal.Direction = Direction.None;
 
                 LoopTunnel loopTunnel = tunnel as LoopTunnel;
 
@@ -123,7 +123,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         private void ConfigureTunnel(Tunnel tunnel)
         {
             // Only configure the tunnel if directions are NOT matched up... that means we are currently unconfigured
-            if (tunnel.Terminals[0].Direction != Direction.Unspecified)
+            if (tunnel.Terminals[0].Direction != Direction.None)
                 return;
 
             // We need to find the actual direction of the tunnel.  For this, we need to walk over all outer border node terminals.  If there
@@ -188,7 +188,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             {
                 // A void wire borrows the type of the first terminal on it that has both a
                 // non-void type and a direction; if none qualify the wire stays void.
-                Terminal t = wire.WireTerminals.Where(wt => wt.DataType != BuiltinDataType.Void && wt.DataType != null && wt.Direction != Direction.Unspecified).FirstOrDefault();
+                Terminal t = wire.WireTerminals.Where(wt => wt.DataType != BuiltinDataType.Void && wt.DataType != null && wt.Direction != Direction.None).FirstOrDefault();
                 if (t != null)
                     wireDataType = t.DataType;
             }
@@ -366,7 +366,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             // every other tunnel gets plain, non-indexing types.
             Direction dir = wiredTerminal.Direction;
             // one of the items isn't a LV wire, or we are unspecified, we need to hold off.
-            if (dir == Direction.Unspecified || !(tunnel is LoopTunnel) || !(tunnel.Structure is ForLoop))
+            if (dir == Direction.None || !(tunnel is LoopTunnel) || !(tunnel.Structure is ForLoop))
                 return false;
 
             bool isOuterpoint = (wiredTerminal == tunnel.PrimaryOuterTerminal);

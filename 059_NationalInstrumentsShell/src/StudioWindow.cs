@@ -137,6 +137,22 @@ namespace NationalInstruments.Shell
             if (!Ribbon.Items.OfType<ViewRibbonTab>().Any())
             {
                 Ribbon.Items.Add(Host.CreateInstance<ViewRibbonTab>());
+                OpenStartupToolWindows();
+            }
+        }
+
+        // The tool windows whose types ask to be made at startup, unpinned when they ask for it.
+        private void OpenStartupToolWindows()
+        {
+            var startupTypes = (ToolWindowTypes ?? Enumerable.Empty<Lazy<IToolWindowType, IToolWindowTypeInfo>>())
+                .Where(item => item.Metadata.DefaultCreationTime == ToolWindowCreationTime.Startup).ToList();
+            foreach (Lazy<IToolWindowType, IToolWindowTypeInfo> type in startupTypes)
+            {
+                var id = new Guid(type.Metadata.UniqueID);
+                if (ShowToolWindow(id, false) != null && type.Metadata.DefaultCreationMode == ToolWindowCreationMode.Unpinned && !type.Metadata.ForceOpenPinned)
+                {
+                    ToolWindows.First(window => window.UniqueID == id).Pinned = false;
+                }
             }
         }
 

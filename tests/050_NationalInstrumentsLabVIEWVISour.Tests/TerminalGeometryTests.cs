@@ -16,14 +16,14 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
         public void DirectingAGeometryAttachesInputsOnTheLeftEdgeAndOutputsOnTheRightEdge()
         {
             ParameterGeometry geometry = ParameterGeometry.GetBuiltin("OneLeftOneRight");
-            ParameterGeometry directed = geometry.Direct(Direction.Input, Direction.Output);
+            // Its first terminal stands on the right edge, its second on the left.
+            ParameterGeometry directed = geometry.Direct(Direction.Output, Direction.Input);
 
-            Assert.Equal(new Point(0, 0.5), directed.TerminalGeometries[0].RelativeHotspot);
-            Assert.Equal(new Point(1, 0.5), directed.TerminalGeometries[1].RelativeHotspot);
+            Assert.Equal(new Point(1, 0.5), directed.TerminalGeometries[0].RelativeHotspot);
+            Assert.Equal(new Point(0, 0.5), directed.TerminalGeometries[1].RelativeHotspot);
+            // An input that stands on no left edge attaches at its top.
+            Assert.Equal(new Point(0.5, 0), geometry.Direct(Direction.Input, Direction.Output).TerminalGeometries[0].RelativeHotspot);
             Assert.Equal(geometry.TerminalGeometries.Select(t => t.Bounds), directed.TerminalGeometries.Select(t => t.Bounds));
-            // The primitives name the same directions by side.
-            Assert.Equal(directed.TerminalGeometries.Select(t => t.RelativeHotspot),
-                geometry.Direct(Direction.Left, Direction.Right).TerminalGeometries.Select(t => t.RelativeHotspot));
         }
 
         [Fact]
@@ -39,8 +39,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
             ParameterGeometry geometry = ParameterGeometry.GetBuiltin("OneLeftOneRight");
             ParameterGeometry flipped = geometry.Flip(Orientation.Horizontal);
 
-            Rect left = geometry.TerminalGeometries[0].Bounds;
-            Rect mirrored = flipped.TerminalGeometries[0].Bounds;
+            Rect left = geometry.TerminalGeometries[1].Bounds;
+            Rect mirrored = flipped.TerminalGeometries[1].Bounds;
             Assert.Equal(geometry.Width - left.Right, mirrored.Left);
             Assert.Equal(left.Top, mirrored.Top);
             Assert.Equal(left.Size, mirrored.Size);

@@ -187,10 +187,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Data flows out.</summary>
 		Output,
 		/// <summary>Not known yet.</summary>
-		Unknown,
-		// The names the VI model's files give the same directions (050): a terminal on a node's left
-		// side is an input, on its right side an output.
-		In = Input, Left = Input, Out = Output, Right = Output, Unspecified = None
+		Unknown
 	}
 
 	/// <summary>When an element's <c>AcceptVisitor</c> visits the base class.</summary>
@@ -208,7 +205,11 @@ namespace NationalInstruments.SourceModel.Modeling
 		BeforeVisitorMethod = Before, Beginning = Before, Pre = Before, PrePopulation = Before,
 		AfterVisit = After, CalledAfterVisit = After, AfterTargetSpecificVisit = After, AfterChildren = After,
 		AfterLocalVisit = After, AfterOwnVisit = After, AfterSpecializedCall = After, AfterSpecializedVisit = After,
-		AfterVisitorMethod = After, AfterForSuccessForm = After, End = After, Post = After, PostPopulation = After
+		AfterVisitorMethod = After, AfterForSuccessForm = After, End = After, Post = After, PostPopulation = After,
+		BaseBefore = Before, BaseFirst = Before, BeforeDerivedClass = Before, BeforeLocalMethodCall = Before, BeforeSelf = Before,
+		BeforeVisitMethod = Before, BeforeVisitTypeSpecific = Before, Prior = Before, VisitBefore = Before,
+		BaseAfter = After, BaseSecond = After, AfterDerivedClass = After, AfterLocalMethodCall = After, AfterSelf = After,
+		AfterVisitMethod = After, AfterVisitTypeSpecific = After, VisitAfter = After, NoBaseCalling = None
 	}
 
 	/// <summary>Where a vertical grow node gains or loses chunks.</summary>
@@ -219,7 +220,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>At the bottom.</summary>
 		Bottom,
 		/// <summary>Appended at the bottom without moving the node.</summary>
-		Add
+		Add,
+		// The names the VI model's nodes (050) give the same sides.
+		ResizeTop = Top, Start = Top, Down = Bottom
 	}
 
 	/// <summary>The severity of a <see cref="Message"/>.</summary>
@@ -281,7 +284,11 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>A child was removed.</summary>
 		Remove,
 		/// <summary>A child moved from one parent (or index) to another.</summary>
-		Move
+		Move,
+		// The names the VI model's rules (050) give the same changes.
+		Add = Insert, Added = Insert, AddToTree = Insert, AddedToNewParent = Insert, Created = Insert, ParentAdded = Insert,
+		Removed = Remove, RemoveFromTree = Remove, RemovedFromOldParent = Remove, RemovedFromParent = Remove, ParentRemoved = Remove,
+		OrderInTree = Move
 	}
 
 	/// <summary>Where a resizable item is anchored when it is placed.</summary>
@@ -471,7 +478,11 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Something went wrong: the transaction is rolled back.</summary>
 		FatalError,
 		/// <summary>The transaction was committed.</summary>
-		Committed
+		Committed,
+		// The names the VI model's rules (050) give the same results: a rule that passes or leaves the change
+		// alone lets it go on; one that fails, rejects or cancels it rolls it back.
+		Pass = Success, Succeeded = Success, Successful = Success, Ignore = Success,
+		Fail = FatalError, Failed = FatalError, Reject = FatalError, Cancel = FatalError
 	}
 
 	/// <summary>The level of a transaction.</summary>

@@ -61,8 +61,8 @@ namespace NationalInstruments.PanelRuntime
                                                 FirstOrDefault();
                     if (windowRuntimeMenu != null)
                     {
-                        // The model identifier may not be set on the FrontPanelCanvasProxy. This is because
-                        // the 'GetControlReferenceForControl' method requires that the model identifier
+                        // The runtime identifier may not be set on the FrontPanelCanvasProxy. This is because
+                        // the 'GetControlReferenceForControl' method requires that the runtime identifier
                         // be set for an element. This is so that it is able to find all instances of that UI
                         // element for different windows. So, we set one on the Panel Proxy here before obtaining the reference.
                         if (FrontPanelViewProperties.GetRuntimeIdentifier(windowRuntimeMenu) == FrontPanelViewProperties.InvalidRuntimeIdentifier)
@@ -104,8 +104,8 @@ namespace NationalInstruments.PanelRuntime
                         containingPanelWindow = new PanelExecutionWindow(containingFrontPanelRuntimeOwner.ExecutableFunction, windowedExecution, null);
                     }
 
-                    // The model identifier may not be set on the FrontPanelCanvasProxy. This is because
-                    // the 'GetControlReferenceForControl' method requires that the model identifier
+                    // The runtime identifier may not be set on the FrontPanelCanvasProxy. This is because
+                    // the 'GetControlReferenceForControl' method requires that the runtime identifier
                     // be set for an element. This is so that it is able to find all instances of that UI
                     // element for different windows. So, we set one on the Panel Proxy here before obtaining the reference.
                     if (FrontPanelViewProperties.GetRuntimeIdentifier(containingPanelWindow) == FrontPanelViewProperties.InvalidRuntimeIdentifier)

@@ -271,13 +271,11 @@ namespace NationalInstruments.PanelRuntime
                         return;
                     }
 
-                    var textId = id.ToString(CultureInfo.InvariantCulture);
                     var root = (FrameworkElement)Content;
                     DependencyObject control = panelObject.AsPlatformSpecificView;
                     var nameScopes = NameScope.GetNameScope(root) as IEnumerable<KeyValuePair<string, object>>;
                     // When no view is given, the control is found by searching the root name scope
-                    // for the element whose model identifier text equals the id in invariant
-                    // culture.
+                    // for the element whose runtime identifier equals the id.
                     if (control == null && nameScopes != null && control == null)
                     {
                         foreach (var keyValuePair in nameScopes)
@@ -402,8 +400,7 @@ namespace NationalInstruments.PanelRuntime
         /// <returns></returns>
         public ControlReference GetControlReferenceForControl(PlatformVisual control)
         {
-            // This throws if the control has no model identifier or if the identifier is not an
-            // unsigned integer.
+            // A control with no runtime identifier is looked up under the invalid identifier (0).
             var id = FrontPanelViewProperties.GetRuntimeIdentifier(control.AsPlatformSpecificView);
 
             return GetControlRefnum(id, control);
@@ -1032,7 +1029,7 @@ namespace NationalInstruments.PanelRuntime
         private int _dynamicModelIdentifier = 1000000; // magic number to avoid collisions!
 
         /// <summary>
-        /// Returns a new model identifier for dynamically created controls.
+        /// Returns a new runtime identifier for dynamically created controls.
         /// Thread-Safe
         /// </summary>
         /// <returns></returns>

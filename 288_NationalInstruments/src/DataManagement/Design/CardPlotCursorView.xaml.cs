@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.Resources;
-using NationalInstruments.DataManagement.Design.Common;
 
 namespace NationalInstruments.DataManagement.Design
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
-using NationalInstruments.PlatformFramework.Internal.BuiltInDataTypes.Descriptors;
 
 namespace NationalInstruments.DataManagement.Design
 {

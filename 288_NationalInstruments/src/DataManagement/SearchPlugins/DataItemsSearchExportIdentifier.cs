@@ -5,12 +5,8 @@ using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataManagement.Resources;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Design;
-using NationalInstruments.SearchModel;
-using NationalInstruments.MocCustomizer;
 using NationalInstruments.Shell;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.ProjectExplorer;
-using NationalInstruments.UnitManagement;
 
 namespace NationalInstruments.DataManagement.SearchPlugins
 {
