@@ -20,6 +20,9 @@ namespace NationalInstruments.Controls
 #pragma warning disable SS002 // Public APIs should be documented (Protected and Public Constructors excluded)
     public class NumericScale : RangeScale, INumericScale
     {
+        /// <summary>The kind under which the runtime's proxy factory for this control is exported (its full type name).</summary>
+        public const string ControlKind = "NationalInstruments.Controls.NumericScale";
+
         #region Shared Variables
 
         private static IGenericMaker<Func<Control, IDataMapper, IDataMapper>> _updateDataMapperProxyMaker;

@@ -11,6 +11,9 @@ namespace NationalInstruments.Controls
     [System.ComponentModel.DefaultProperty("ValidatedValue")]
     public class LVProgressBar : System.Windows.Controls.ProgressBar
     {
+        /// <summary>The kind under which the runtime's proxy factory for this control is exported (its full type name).</summary>
+        public const string ControlKind = "NationalInstruments.Controls.LVProgressBar";
+
         /// <summary>
         /// Controls whether the percentage complete is visible.
         /// </summary>

@@ -14,6 +14,9 @@ namespace NationalInstruments.Controls
 	[CLSCompliant(false)]
 	public class OpaqueRefnum : Control
 	{
+	    /// <summary>The kind under which the runtime's proxy factory for this control is exported (its full type name).</summary>
+	    public const string ControlKind = "NationalInstruments.Controls.OpaqueRefnum";
+
 	    /// <summary>
 	    /// Represents a NineGridData instance that identifies the nineslice icon used for decorating the native refnum.
 	    /// </summary>

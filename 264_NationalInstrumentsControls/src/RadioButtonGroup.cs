@@ -16,6 +16,9 @@ namespace NationalInstruments.Controls
     [TemplatePart(Name = "PART_RadioButtonGroupItemsControl", Type = typeof(ItemsControl))]    
     public class RadioButtonGroup : LVSelector, IRadioButtonGroupInteractorTarget
     {
+        /// <summary>The kind under which the runtime's proxy factory for this control is exported (its full type name).</summary>
+        public const string ControlKind = "NationalInstruments.Controls.RadioButtonGroup";
+
         /// <summary>
         /// Declare WrapRadioButtonText DependencyProperty
         /// </summary>

@@ -2,7 +2,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.VI.Composition;
 
 namespace NationalInstruments.Controls.Runtime
 {

@@ -11,7 +11,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.VI.Composition;
 
 namespace NationalInstruments.Controls.Runtime
 {

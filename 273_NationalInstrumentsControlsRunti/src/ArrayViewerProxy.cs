@@ -4,7 +4,6 @@ using System;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.DataValues;
-using NationalInstruments.VI.Composition;
 
 namespace NationalInstruments.Controls.Runtime
 {

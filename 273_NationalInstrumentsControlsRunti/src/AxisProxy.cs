@@ -2,7 +2,6 @@ using System;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
-using NationalInstruments.Controls.Collections;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PanelRuntime;
 using System.Windows;
@@ -11,7 +10,6 @@ using NationalInstruments.DataValues;
 using NationalInstruments.Controls;
 using NationalInstruments.Composition;
 using NationalInstruments.Common;
-using NationalInstruments.VI.Composition;
 
 namespace NationalInstruments.Controls.Runtime
 {

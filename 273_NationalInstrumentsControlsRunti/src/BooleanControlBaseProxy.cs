@@ -12,7 +12,6 @@ namespace NationalInstruments.Controls.Runtime
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
     using NationalInstruments.ExecutionFramework;
-    using NationalInstruments.Html.Runtime;
     using NationalInstruments.PanelRuntime;
 
     /// <summary>

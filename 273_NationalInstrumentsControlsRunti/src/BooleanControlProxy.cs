@@ -29,7 +29,7 @@ namespace NationalInstruments.Controls.Runtime
                 ForceInvokeSetter(() =>
                 {
                     ((BooleanButton)ProxiedObject).Value = value;
-                }, forceCollectableData: false, ignoreOwnPendingActions: true, setterName: "ValueSignaling");
+                }, setterName: "ValueSignaling");
             }
         }
 
@@ -67,7 +67,7 @@ namespace NationalInstruments.Controls.Runtime
                     {
                         ((BooleanButton)ProxiedObject).Value = value;
                     }
-                }, forceCollectableData: false, ignoreOwnPendingActions: true, setterName: "Value");
+                }, setterName: "Value");
             }
         }
     }

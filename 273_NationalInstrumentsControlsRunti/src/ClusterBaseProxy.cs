@@ -9,7 +9,6 @@ using NationalInstruments.Linking;
 using NationalInstruments.Controls;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using Ni.HtmlBridge;
 
 namespace NationalInstruments.Controls.Runtime
 {

@@ -8,7 +8,6 @@ using NationalInstruments.DataValues;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.Core;
-using Ni.HtmlBridge;
 
 namespace NationalInstruments.Controls.Runtime
 {

@@ -13,7 +13,6 @@ using NationalInstruments.Core;
 using NationalInstruments;
 using NationalInstruments.Restricted;
 using System.Linq;
-using Ni.HtmlBridge;
 
 namespace NationalInstruments.Controls.Runtime
 {

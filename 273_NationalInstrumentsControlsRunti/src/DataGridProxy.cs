@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.PanelRuntime;
 
 namespace NationalInstruments.Controls.Runtime

@@ -7,7 +7,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.RuntimeSerialization;
 

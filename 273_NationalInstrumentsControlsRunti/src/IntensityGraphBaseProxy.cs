@@ -1,6 +1,5 @@
 using System.Windows;
 using NationalInstruments.Composition;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;

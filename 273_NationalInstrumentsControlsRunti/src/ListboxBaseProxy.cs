@@ -150,7 +150,7 @@ namespace NationalInstruments.Controls.Runtime
 						lb.ScrollIntoView(lb.Items[(int)value]);
 						lb.UpdateLayout();
 					}
-				}, isDynamic: false, propertyName: "TopVisibleRow");
+				}, setterName: "TopVisibleRow");
 			}
 		}//TopVisibleRow
 	}

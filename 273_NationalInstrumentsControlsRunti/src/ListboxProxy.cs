@@ -83,7 +83,7 @@ namespace NationalInstruments.Controls.Runtime
 						listBox.DisabledIndexes = disabledIndexes;
 					}
 				// Pass false for the dynamic property because disabledIndexes is a static property. All other parameters are default.
-				}, isDynamic: false, propertyName: "DisabledIndexes");
+				}, setterName: "DisabledIndexes");
 			}
 		}// DisabledIndexes
 
@@ -166,7 +166,7 @@ namespace NationalInstruments.Controls.Runtime
 						NIListBox listBox = (NIListBox)ProxiedObject;
 						listBox.SelectedIndices = newIndices;
 					}
-				}, isDynamic: false, propertyName: "Value");
+				}, setterName: "Value");
 			}
 		}
 
@@ -216,7 +216,7 @@ namespace NationalInstruments.Controls.Runtime
 				}
 
 				// Unlike Value, this setter does not disable value-changed events.
-				ForceInvokeSetter(() => { ((NIListBox)ProxiedObject).SelectedIndices = newIndices; }, isDynamic: false, propertyName: "ValueSignaling");
+				ForceInvokeSetter(() => { ((NIListBox)ProxiedObject).SelectedIndices = newIndices; }, setterName: "ValueSignaling");
 			}
 		}
 

@@ -28,7 +28,7 @@ namespace NationalInstruments.Controls.Runtime
                 ThrowUnsupportedIfOnHtml();
                 // The password is assigned without disabling value-changed events, and the change
                 // is reported under "ValueSignaling".
-                ForceInvokeSetter(() => { ((LVPasswordBox)ProxiedObject).Password = value; }, isDynamic: false, propertyName: "ValueSignaling");
+                ForceInvokeSetter(() => { ((LVPasswordBox)ProxiedObject).Password = value; }, setterName: "ValueSignaling");
             }
         }
 
@@ -56,8 +56,7 @@ namespace NationalInstruments.Controls.Runtime
                     {
                         ((LVPasswordBox)ProxiedObject).Password = value;
                     }
-                },
-				isDynamic: false, propertyName: "Value");
+                }, setterName: "Value");
 			}
 		}
 	}

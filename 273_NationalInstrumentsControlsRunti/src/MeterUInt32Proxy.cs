@@ -2,7 +2,6 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.WebBrowserCore;
 
 #nullable enable
 

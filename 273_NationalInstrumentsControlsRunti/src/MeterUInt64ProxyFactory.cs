@@ -47,7 +47,7 @@ namespace NationalInstruments.Controls.Runtime
         {
             // Returns only the numeric reference handle, so generated code can pass the control
             // around without holding the proxy object.
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 }

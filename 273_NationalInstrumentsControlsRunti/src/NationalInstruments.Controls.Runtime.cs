@@ -116,7 +116,7 @@ ForceInvokeSetter(() =>
 // may be null, and using on null is a no-op.
 using (Owner?.DisableValueChangedEvents())
 ((LVSelector)ProxiedObject).Value = value;
-}, valueProperty: true, propertyName: _valuePropertyName);
+}, setterName: _valuePropertyName);
 }
 }
 #endregion Value
@@ -136,8 +136,8 @@ return;
 
 // Unlike Value, this set is not wrapped in DisableValueChangedEvents, so the change signals a
 // value-changed event.
-ForceInvokeSetter(() => ((LVSelector)ProxiedObject).Value = value, valueProperty: true,
-propertyName: "ValueSignaling");
+ForceInvokeSetter(() => ((LVSelector)ProxiedObject).Value = value,
+setterName: "ValueSignaling");
 }
 }
 #endregion ValueSignaling
@@ -889,8 +889,8 @@ return;
 // Unflattening happens on the calling thread, before the setter runs. Only the assignment to
 // DataSource goes through ForceInvokeSetter.
 var dataSource = GetDataSource(value);
-ForceInvokeSetter(() => View.DataSource = dataSource, valueProperty: true,
-propertyName: "ValueSignaling");
+ForceInvokeSetter(() => View.DataSource = dataSource,
+setterName: "ValueSignaling");
 }
 }
 
@@ -919,7 +919,7 @@ ForceInvokeSetter(() =>
 // change.
 using (Owner?.DisableValueChangedEvents())
 View.DataSource = dataSource;
-}, valueProperty: true, propertyName: _valuePropertyName);
+}, setterName: _valuePropertyName);
 }
 }
 #endregion Value
@@ -1026,7 +1026,7 @@ ForceInvokeSetter(() =>
 // Setting the URL with events muted keeps an engine write from being reported as a user edit.
 using (Owner?.DisableValueChangedEvents())
 ((LVHyperlinkControl)ProxiedObject).TargetUrl = value;
-}, valueProperty: true, propertyName: "Value");
+}, setterName: "Value");
 }
 }
 #endregion Value
@@ -1044,8 +1044,8 @@ SetPackedHtmlValueSignalingProperty("ValueSignaling", value);
 return;
 }
 
-ForceInvokeSetter(() => ((LVHyperlinkControl)ProxiedObject).TargetUrl = value, valueProperty: true,
-propertyName: "ValueSignaling");
+ForceInvokeSetter(() => ((LVHyperlinkControl)ProxiedObject).TargetUrl = value,
+setterName: "ValueSignaling");
 }
 }
 #endregion ValueSignaling

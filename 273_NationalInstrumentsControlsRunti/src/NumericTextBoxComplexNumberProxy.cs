@@ -68,7 +68,7 @@ namespace NationalInstruments.Controls.Runtime
                             View.Value = nativeValue;
                         }
                     },
-                    valueProperty: ValuePropertyName);
+                    setterName: ValuePropertyName);
             }
         }
 
@@ -92,7 +92,7 @@ namespace NationalInstruments.Controls.Runtime
                         // Written without event suppression, so listeners see the change.
                         View.Value = nativeValue;
                     },
-                    valueProperty: nameof(ValueSignaling));
+                    setterName: nameof(ValueSignaling));
             }
         }
 

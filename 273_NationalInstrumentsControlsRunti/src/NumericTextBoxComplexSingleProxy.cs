@@ -72,7 +72,7 @@ namespace NationalInstruments.Controls.Runtime
                             View.Value = nativeValue;
                         }
                     },
-                    valueProperty: ValuePropertyName);
+                    setterName: ValuePropertyName);
             }
         }
 
@@ -137,7 +137,7 @@ namespace NationalInstruments.Controls.Runtime
                         // this is the only difference from the Value setter.
                         View.Value = nativeValue;
                     },
-                    valueProperty: nameof(ValueSignaling));
+                    setterName: nameof(ValueSignaling));
             }
         }
         #endregion

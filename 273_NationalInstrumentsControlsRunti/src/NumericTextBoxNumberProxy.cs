@@ -68,7 +68,7 @@ namespace NationalInstruments.Controls.Runtime
                             View.Value = nativeValue;
                         }
                     },
-                    valueProperty: ValuePropertyName);
+                    setterName: ValuePropertyName);
             }
         }
 
@@ -89,7 +89,7 @@ namespace NationalInstruments.Controls.Runtime
                         // Assigned without suppression so the value changed event fires.
                         View.Value = nativeValue;
                     },
-                    valueProperty: nameof(ValueSignaling));
+                    setterName: nameof(ValueSignaling));
             }
         }
 

@@ -3,7 +3,6 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.WebBrowserCore;
 
 #nullable enable
 

@@ -76,7 +76,7 @@ namespace NationalInstruments.Controls.Runtime
                             ((PathSelector)ProxiedObject).Path = NIPath.FromWindowsPath(value);
                         }
                     },
-                    valueProperty: nameof(Value));
+                    setterName: nameof(Value));
             }
         }
 
@@ -92,7 +92,7 @@ namespace NationalInstruments.Controls.Runtime
                 // Without suppression, the path change raises the control's value changed event.
                 ForceInvokeSetter(
                     () => ((PathSelector)ProxiedObject).Path = NIPath.FromWindowsPath(value),
-                    valueProperty: nameof(ValueSignaling));
+                    setterName: nameof(ValueSignaling));
             }
         }
         #endregion

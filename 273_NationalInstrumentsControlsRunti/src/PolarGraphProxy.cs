@@ -1,6 +1,4 @@
 using System.Windows;
-using NationalInstruments.Controls.DataSources;
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
 
@@ -36,7 +34,7 @@ namespace NationalInstruments.Controls.Runtime
                     // Value-changed events are not disabled here, unlike the Value setter, so
                     // listeners on the owner still see this change.
                     View.DataSource = dataSource;
-                }, suspendPropertyChanged: false, isSignaling: true);
+                });
             }
         }
 
@@ -68,7 +66,7 @@ namespace NationalInstruments.Controls.Runtime
                     {
                         View.DataSource = dataSource;
                     }
-                }, suspendPropertyChanged: false, isSignaling: true);
+                });
             }
         }
     }

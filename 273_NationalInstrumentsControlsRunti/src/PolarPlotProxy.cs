@@ -1,4 +1,3 @@
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;

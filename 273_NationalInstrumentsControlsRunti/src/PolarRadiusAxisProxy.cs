@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -178,7 +177,7 @@ namespace NationalInstruments.Controls.Runtime
             if (View.GraphParent is IInteractiveGraph graph)
             {
                 // FitAlways scales exactly; every other fit type scales loosely.
-                graph.ZoomToFit(View, fitType == CondensedFitType.FitAlways ? RangeAdjuster.FitExactly : RangeAdjuster.FitLoosely);
+                graph.ZoomToFit(View, fitType == CondensedFitType.Exact ? RangeAdjuster.FitExactly : RangeAdjuster.FitLoosely);
             }
             // The return value is only a placeholder required by InvokeMethod.
             return 0;

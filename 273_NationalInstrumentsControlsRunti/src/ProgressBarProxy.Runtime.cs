@@ -1,4 +1,3 @@
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
 
@@ -63,7 +62,7 @@ namespace NationalInstruments.Controls.Runtime
                     {
                         ((LVProgressBar)ProxiedObject).ValidatedValue = value;
                     }
-                }, suspendPropertyChanged: false, isSignaling: true, ValuePropertyName);
+                }, ValuePropertyName);
             }
         }
 
@@ -81,7 +80,7 @@ namespace NationalInstruments.Controls.Runtime
                 }
 
                 // Value-changed events stay enabled, so the owner still sees this change.
-                ForceInvokeSetter(() => ((LVProgressBar)ProxiedObject).ValidatedValue = value, suspendPropertyChanged: false, isSignaling: true);
+                ForceInvokeSetter(() => ((LVProgressBar)ProxiedObject).ValidatedValue = value);
             }
         }
     }

@@ -1,4 +1,3 @@
-using NationalInstruments.ClusterTypes.Primitives;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;

@@ -3,7 +3,6 @@ using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.ClusterTypes.Primitives;
 
 namespace NationalInstruments.Controls.Runtime
 {
@@ -92,9 +91,7 @@ namespace NationalInstruments.Controls.Runtime
                     // Convert.ToUInt32 throws for negative or too-large numbers and for values it
                     // cannot convert, before RealIndex is changed.
                     selector.RealIndex = Convert.ToUInt32(value);
-                },
-                suspendPropertyChanged: false,
-                isSignaling: true);
+                });
             }
 
         }
@@ -119,9 +116,7 @@ namespace NationalInstruments.Controls.Runtime
                     // Same conversion as the Value setter; without a value-changed scope,
                     // listeners on the owner see the change.
                     selector.RealIndex = Convert.ToUInt32(value);
-                },
-                suspendPropertyChanged: false,
-                isSignaling: true);
+                });
             }
         }
 

@@ -1,4 +1,5 @@
 using NationalInstruments.ExecutionFramework;
+using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
 
 namespace NationalInstruments.Controls.Runtime

@@ -4,13 +4,11 @@ using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.Primitives.Internals;
 using NationalInstruments.Core;
 using NationalInstruments.PanelRuntime;
 using System.Windows;
 using NationalInstruments.DataValues;
 using Framework = NationalInstruments.ExecutionFramework;
-using NationalInstruments.Dal;
 using NationalInstruments.DataTypes;
 using System.Globalization;
 

@@ -1,6 +1,5 @@
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.ProxyTypeDescriptor;
 using NationalInstruments.Restricted;
 using NationalInstruments.RuntimeSerialization;
 

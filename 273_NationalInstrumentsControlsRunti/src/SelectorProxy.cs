@@ -6,7 +6,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.ScriptingSupport;
 using NationalInstruments.PanelRuntime;
 
 namespace NationalInstruments.Controls.Runtime

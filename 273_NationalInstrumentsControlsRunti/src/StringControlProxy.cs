@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
-using NationalInstruments.DataValues.Collections;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Core;

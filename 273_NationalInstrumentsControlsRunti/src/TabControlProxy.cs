@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.ExecutionFramework;
+using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.Core;
 

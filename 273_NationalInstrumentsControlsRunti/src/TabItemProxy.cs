@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.ExecutionFramework.Diagnostics;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Controls.Primitives;
+using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
 using System.Linq;
 

@@ -37,7 +37,7 @@ namespace NationalInstruments.Controls.Runtime
         {
             // This returns the control reference number rather than the proxy, for callers that
             // only need the handle.
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -73,7 +73,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -109,7 +109,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -144,7 +144,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -179,7 +179,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -214,7 +214,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -249,7 +249,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -284,7 +284,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -319,7 +319,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 
@@ -354,7 +354,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns></returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 }

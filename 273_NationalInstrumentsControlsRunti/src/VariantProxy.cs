@@ -74,8 +74,7 @@ namespace NationalInstruments.Controls.Runtime
                     {
                         ((NationalInstruments.Controls.VariantControl)ProxiedObject).VariantValue = dataAsVariantValue;
                     }
-                },
-                    suspendProperty: false, dispatchToUIThread: true, "Value");
+                }, "Value");
             }
         }
 
@@ -100,8 +99,7 @@ namespace NationalInstruments.Controls.Runtime
                 ForceInvokeSetter(delegate ()
                 {
                     ((NationalInstruments.Controls.VariantControl)ProxiedObject).VariantValue = dataAsVariantValue;
-                },
-                                  suspendProperty: false, dispatchToUIThread: true, "ValueSignaling");
+                }, "ValueSignaling");
             }
         }
     }

@@ -88,8 +88,7 @@ namespace NationalInstruments.Controls.Runtime
                     {
                         ((NationalInstruments.Controls.WaveformViewer)ProxiedObject).WaveformData = dataAsWaveformData;
                     }
-                },
-                    suspendProperty: false, dispatchToUIThread: true, nameof(Value));
+                }, nameof(Value));
             }
         }
 
@@ -113,8 +112,7 @@ namespace NationalInstruments.Controls.Runtime
                 ForceInvokeSetter(delegate ()
                 {
                     ((NationalInstruments.Controls.WaveformViewer)ProxiedObject).WaveformData = dataAsWaveformData;
-                },
-                                  suspendProperty: false, dispatchToUIThread: true, "ValueSignaling");
+                }, "ValueSignaling");
             }
         }
 

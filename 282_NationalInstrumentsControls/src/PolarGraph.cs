@@ -25,6 +25,9 @@ namespace NationalInstruments.Controls
         IGraphInteractionHelperTarget,
         IGraphComponentManagerTarget
     {
+        /// <summary>The kind under which the runtime's proxy factory for this control is exported (its full type name).</summary>
+        public const string ControlKind = "NationalInstruments.Controls.PolarGraph";
+
         private const string LogCategory = "Polar Graph";
         private readonly ScopedFlag _updatingAxes = new ScopedFlag("Polar Graph Updating Axes");
 

@@ -20,6 +20,9 @@ namespace NationalInstruments.Controls
 	/// </remarks>
 	public sealed class PolarPlot : RenderablePlot
 	{
+        /// <summary>The kind under which the runtime's proxy factory for this control is exported (its full type name).</summary>
+        public const string ControlKind = "NationalInstruments.Controls.PolarPlot";
+
         /// <summary>
         /// Initializes a new instance of the <see cref="PolarPlot"/> class.
         /// </summary>

@@ -18,6 +18,9 @@ namespace NationalInstruments.Controls
 	/// </summary>
     public class PolarRadiusAxis : RangeScale, IGraphChild, IGridLinesOwner
 	{
+        /// <summary>The kind under which the runtime's proxy factory for this control is exported (its full type name).</summary>
+        public const string ControlKind = "NationalInstruments.Controls.PolarRadiusAxis";
+
         // The host that owns this child. 
         private ISupportChildren _parent;
 

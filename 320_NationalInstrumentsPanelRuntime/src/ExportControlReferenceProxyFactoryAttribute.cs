@@ -26,6 +26,13 @@ namespace NationalInstruments.PanelRuntime
             ControlProxyKind = controlProxyKind;
         }
 
+        /// <summary>Instantiates a new instance for the control type whose full name is the proxy kind.</summary>
+        /// <param name="controlType">The type of control the exported proxy wraps.</param>
+        public ExportControlReferenceProxyFactoryAttribute(Type controlType)
+            : this(controlType.FullName)
+        {
+        }
+
         /// <summary>Gets the name of the kind of original MFT control this factory creates controls for.</summary> 
         public string ControlProxyKind { get; private set; }
     }

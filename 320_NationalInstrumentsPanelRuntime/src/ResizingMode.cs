@@ -24,6 +24,22 @@ namespace NationalInstruments.PanelRuntime
         /// <summary>
         /// No resizing available.
         /// </summary>
-        None
+        None,
+
+        // The names the controls runtime's proxies give their resizing modes (NationalInstruments.Controls.Runtime);
+        // GObjectProxy sizes them as it does Any.
+        Default,
+        Scale,
+        ProportionalScaling,
+        AspectRatio,
+        Stretch,
+        Fit,
+        Manual,
+        TopCenter,
+        ConstrainedDimensions,
+        Content,
+        ScaleToContent,
+        Graph,
+        ResizeVisibleSize,
     };
 }

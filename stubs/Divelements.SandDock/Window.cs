@@ -12,19 +12,6 @@ namespace Divelements.SandDock
         Hide
     }
 
-    public enum ResizeMode
-    {
-        Resize,
-        Fixed,
-        NoResize
-    }
-
-    public enum InitialWindowPosition
-    {
-        Manual,
-        CenterScreen
-    }
-
     public class CancelEventArgs : EventArgs
     {
         public bool Cancel { get; set; }
@@ -43,18 +30,9 @@ namespace Divelements.SandDock
         public static readonly DependencyProperty TabImageProperty = DependencyProperty.Register(
             "TabImage", typeof(object), typeof(Window), new PropertyMetadata(null));
 
-        private System.Windows.Window _modalHost;
-
         public Window()
         {
             DockingRules = new DockingRules { AllowFloat = true };
-        }
-
-        public Window(string title, object content)
-            : this()
-        {
-            Title = title;
-            Content = content;
         }
 
         public event EventHandler<CancelEventArgs> Closing;
@@ -79,11 +57,7 @@ namespace Divelements.SandDock
 
         public WindowCloseMethod CloseMethod { get; set; }
 
-        public ResizeMode ResizeMode { get; set; }
-
-        public InitialWindowPosition InitialPosition { get; set; }
-
-        /// <summary>True while the window is shown (in its site or as a modal window).</summary>
+        /// <summary>True while the window is shown in its site.</summary>
         public bool IsOpen { get; private set; }
 
         /// <summary>Shows the window in its dock site, as the selected tab.</summary>
@@ -96,36 +70,9 @@ namespace Divelements.SandDock
             IsOpen = true;
         }
 
-        /// <summary>Shows the window as a modal window of the application; returns when it is closed.</summary>
-        public void ShowModal()
-        {
-            _modalHost = new System.Windows.Window
-            {
-                Title = Title,
-                Content = this,
-                ResizeMode = ResizeMode == ResizeMode.Resize ? System.Windows.ResizeMode.CanResize : System.Windows.ResizeMode.NoResize,
-                WindowStartupLocation = InitialPosition == InitialWindowPosition.CenterScreen ? WindowStartupLocation.CenterScreen : WindowStartupLocation.Manual,
-                SizeToContent = SizeToContent.WidthAndHeight,
-            };
-            _modalHost.Closing += (sender, e) => e.Cancel = !RaiseClosing();
-            _modalHost.Closed += (sender, e) =>
-            {
-                _modalHost = null;
-                IsOpen = false;
-                Closed?.Invoke(this, EventArgs.Empty);
-            };
-            IsOpen = true;
-            _modalHost.ShowDialog();
-        }
-
         /// <summary>Closes the window unless a Closing handler cancels.</summary>
         public void Close()
         {
-            if (_modalHost != null)
-            {
-                _modalHost.Close();
-                return;
-            }
             if (!RaiseClosing())
             {
                 return;
@@ -156,7 +103,7 @@ namespace Divelements.SandDock
         }
     }
 
-    /// <summary>A tool window; unpinned it hides to the site's edge until shown.</summary>
+    /// <summary>A tool window; IsPinned tells whether it stays shown (the shell hides an unpinned one when done with it).</summary>
     public class ToolWindow : Window
     {
         public ToolWindow(DockSite dockSite, string title)

@@ -27,6 +27,6 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// Describes the flow of data into and out of a panel control model.
         /// </summary>
-        CommonModel.Direction ParameterDirection { get; set; }
+        NationalInstruments.SourceModel.Direction ParameterDirection { get; set; }
     }
 }

@@ -122,6 +122,11 @@ namespace NationalInstruments.Core
             Close();
         }
 
+        /// <summary>
+        /// Gets whether the window was last shown modally.
+        /// </summary>
+        public bool IsModal { get; private set; }
+
         private bool _showCloseButton = true;
         private bool _showMinimizeButton = true;
         private bool _showMaximizeButton = true;
@@ -140,7 +145,15 @@ namespace NationalInstruments.Core
                 closeHandler?.Invoke(this, userState);
                 return;
             }
+            IsModal = true;
             PrepareToShow(reference, closeHandler, userState);
+            // A host with a window manager (the runtime's) shows the window itself.
+            var windowManager = host?.GetSharedExportedValueOrDefault<IWindowManager>();
+            if (windowManager != null)
+            {
+                windowManager.ShowModal(this);
+                return;
+            }
             ShowDialog();
         }
 
@@ -171,7 +184,14 @@ namespace NationalInstruments.Core
                 closeHandler?.Invoke(this, userState);
                 return;
             }
+            IsModal = false;
             PrepareToShow(reference, closeHandler, userState);
+            var windowManager = host?.GetSharedExportedValueOrDefault<IWindowManager>();
+            if (windowManager != null)
+            {
+                windowManager.ShowModeless(this);
+                return;
+            }
             Show();
         }
 

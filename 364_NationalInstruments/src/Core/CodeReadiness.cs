@@ -26,5 +26,9 @@ namespace NationalInstruments.Core
 
         // Named by PanelRuntime's feature toggles: released to some users ahead of the others.
         StagedRelease,
+
+        // Named by the controls runtime: Audited, code that has passed review; Prototype, a prototype (its feature toggles).
+        Audited,
+        Prototype,
     }
 }

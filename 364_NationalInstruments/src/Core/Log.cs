@@ -53,6 +53,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Reports an internal error (with no error id) when <paramref name="condition"/> is false.
+        /// </summary>
+        public static void Assert(bool condition, string message)
+        {
+            Assert(0, condition, message);
+        }
+
+        /// <summary>
         /// Reports an internal error with <paramref name="errorId"/> when <paramref name="value"/> is null.
         /// </summary>
         public static void AssertIsNotNull(uint errorId, object value, string message)
@@ -75,6 +83,14 @@ namespace NationalInstruments.Core
         public static void ReportError(uint errorId, string message)
         {
             Global.ReportError(errorId, null, message);
+        }
+
+        /// <summary>
+        /// Reports an error to the user, its message formatted from <paramref name="format"/> and its arguments.
+        /// </summary>
+        public static void ReportError(uint errorId, string format, params object[] args)
+        {
+            Global.ReportError(errorId, null, string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args));
         }
 
         /// <summary>

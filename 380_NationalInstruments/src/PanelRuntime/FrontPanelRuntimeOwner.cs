@@ -900,6 +900,22 @@ namespace NationalInstruments.PanelRuntime
         }
 
         /// <summary>
+        /// Shows the evaluation banner above the panel. The banner goes into the owner's template, so the content
+        /// stays the panel's root.
+        /// </summary>
+        public void AddEvaluationBanner()
+        {
+            var banner = new FrameworkElementFactory(typeof(TextBlock));
+            banner.SetValue(TextBlock.TextProperty, NationalInstruments.PanelRuntime.Resources.LocalizedStrings.EvaluationBannerText);
+            banner.SetValue(TextBlock.HorizontalAlignmentProperty, HorizontalAlignment.Center);
+            banner.SetValue(DockPanel.DockProperty, Dock.Top);
+            var root = new FrameworkElementFactory(typeof(DockPanel));
+            root.AppendChild(banner);
+            root.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            Template = new ControlTemplate(typeof(FrontPanelRuntimeOwner)) { VisualTree = root };
+        }
+
+        /// <summary>
         /// Prepares the panel to stop execution.
         /// </summary>
         public void PreparePanelForExecutionStop()

@@ -61,6 +61,25 @@ namespace NationalInstruments.NativeTarget.Runtime
 
         public void ReleaseClassReference(string runtimeName, NativeLVContext context) => EntryPoint<ReleaseClassDelegate>("NCGReleaseClassReference")(runtimeName, context);
 
+        /// <summary>
+        /// Gets the app domain that owns a VI reference (the handle the library was given for that domain); null when
+        /// the runtime names none.
+        /// </summary>
+        public AppDomain GetVIReferenceAppDomain(VIReference viReference)
+        {
+            var handle = EntryPoint<VIToPointer>("NCGGetVIReferenceAppDomain")((uint)viReference);
+            return handle == IntPtr.Zero ? null : (AppDomain)GCHandle.FromIntPtr(handle).Target;
+        }
+
+        /// <summary>
+        /// Registers the callbacks through which the runtime reports execution state changes, event registrations and
+        /// event source data types of the VIs of a context. The caller keeps the delegates alive.
+        /// </summary>
+        internal void RegisterExecutionCallbacks(NativeLVContext context, ExecutionStateChangedCallback executionStateChanged, EventRegisteredCallback eventRegistered, GetEventSourceDataTypeCallback getEventSourceDataType)
+        {
+            EntryPoint<RegisterExecutionCallbacksDelegate>("NCGRegisterExecutionCallbacks")(context, executionStateChanged, eventRegistered, getEventSourceDataType);
+        }
+
         internal Task<VIReference> OpenVIFromComponentAsync(NativeLVContext context, ComponentReference component, string viName, OpenVIReferenceFlags options)
         {
             return NativeUIThreadDispatcher.InvokeAsync(
@@ -245,6 +264,8 @@ namespace NationalInstruments.NativeTarget.Runtime
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate uint GetVIReferenceDelegate([MarshalAs(UnmanagedType.LPUTF8Str)] string runtimeName, int cloneNumber, NativeLVContext context);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate uint VIToUInt(uint viReference);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate int VIToInt(uint viReference);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate IntPtr VIToPointer(uint viReference);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void RegisterExecutionCallbacksDelegate(NativeLVContext context, ExecutionStateChangedCallback executionStateChanged, EventRegisteredCallback eventRegistered, GetEventSourceDataTypeCallback getEventSourceDataType);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate RuntimeErrorCode VIToError(uint viReference);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void VIAction(uint reference);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void VIBoolAction(uint viReference, [MarshalAs(UnmanagedType.U1)] bool value);
