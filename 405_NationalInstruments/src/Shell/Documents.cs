@@ -60,6 +60,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>Saves the active project; <paramref name="saveComplete"/> gets whether it saved and the error.</summary>
         void SaveProject(Action<bool, Exception> saveComplete);
+
+        /// <summary>Gets the file-type manager of the documents' file types.</summary>
+        IFileTypeManager FileTypeManager { get; }
     }
 
     /// <summary>The document manager of the application.</summary>
@@ -94,6 +97,10 @@ namespace NationalInstruments.Shell
 
         /// <inheritdoc />
         public IEnumerable<Document> OpenDocuments => _documents;
+
+        /// <inheritdoc />
+        [Import(AllowDefault = true)]
+        public IFileTypeManager FileTypeManager { get; set; }
 
         /// <inheritdoc />
         public Document BindDocument(Envoy envoy)

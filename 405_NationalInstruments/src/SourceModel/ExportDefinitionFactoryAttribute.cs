@@ -24,6 +24,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Exports the factory for the model definition type of a local name in an XML namespace.
+        /// </summary>
+        /// <param name="localName">The model definition type's local name.</param>
+        /// <param name="xmlNamespace">The model definition type's namespace.</param>
+        public ExportDefinitionFactoryAttribute(string localName, string xmlNamespace)
+            : this(new BindingKeyword(localName, xmlNamespace).ToString())
+        {
+        }
+
+        /// <summary>
         /// The contract name the definition factories are exported under.
         /// </summary>
         public const string ContractName = "ExportDefinitionFactory";

@@ -22,6 +22,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets whether an element is an envoy that is a target scope itself.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsTargetScopingEnvoy(this Element element)
+        {
+            return (element as Envoy).GetTargetScopeService() != null;
+        }
+
+        /// <summary>
         /// Gets the target scope of an envoy: its own when it is a target, else that of its nearest owning envoy.
         /// </summary>
         /// <param name="envoy">The envoy.</param>

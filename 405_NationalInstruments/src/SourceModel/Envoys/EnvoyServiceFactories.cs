@@ -14,6 +14,7 @@ namespace NationalInstruments.SourceModel.Envoys
     internal static class EnvoyServiceFactories
     {
         private const string BindsToKeywordsKey = "BindsToKeywords";
+        private const string ExcludedIfKeywordsKey = "ExcludedIfKeywords";
         private const string BindsToModelDefinitionTypeKey = "BindsToModelDefinitionType";
 
         /// <summary>
@@ -61,7 +62,8 @@ namespace NationalInstruments.SourceModel.Envoys
         private static bool Binds(IDictionary<string, object> metadata, ISet<string> keywords)
         {
             var bindsTo = MetadataStrings(metadata, BindsToKeywordsKey).Concat(MetadataStrings(metadata, BindsToModelDefinitionTypeKey)).ToList();
-            return !bindsTo.Any() || bindsTo.Any(keyword => keywords.Contains(BindingKeyword.Parse(keyword).ToString()));
+            return (!bindsTo.Any() || bindsTo.Any(keyword => keywords.Contains(BindingKeyword.Parse(keyword).ToString())))
+                && !MetadataStrings(metadata, ExcludedIfKeywordsKey).Any(keyword => keywords.Contains(BindingKeyword.Parse(keyword).ToString()));
         }
     }
 }

@@ -20,5 +20,13 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="createInfo">The envoy's type and the stream.</param>
         /// <returns>The envoy and its load.</returns>
         EnvoyAndLoadResult AddEnvoyForStream(Element parent, EnvoyCreateInfo createInfo);
+
+        /// <summary>
+        /// Adds under a parent an envoy for a new file of this type.
+        /// </summary>
+        /// <param name="parent">The parent.</param>
+        /// <param name="createInfo">The envoy's type and name.</param>
+        /// <returns>The new file, locked; or null when the type makes no new files.</returns>
+        ILockedSourceFile AddNewEnvoy(Element parent, EnvoyCreateInfo createInfo);
     }
 }

@@ -118,6 +118,36 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the envoys directly under the project that are target scopes.
+        /// </summary>
+        public IEnumerable<Envoy> ChildScopes => Envoys.Where(envoy => envoy.IsTargetScopingEnvoy());
+
+        /// <summary>
+        /// Adds a new scope under the project: an envoy of the model definition type, whose target scope service the
+        /// host's envoy service factories bind to that type.
+        /// </summary>
+        /// <param name="modelDefinitionType">The scope's model definition type.</param>
+        /// <param name="name">The scope's name; by default the type's local name.</param>
+        /// <returns>The scope's target scope service, or null when no factory makes one for the type.</returns>
+        public ITargetScopeService AddNewScope(BindingKeyword modelDefinitionType, QualifiedName name = null)
+        {
+            var envoy = new EmbeddedDefinitionReference { ModelDefinitionType = modelDefinitionType, Name = name ?? new QualifiedName(modelDefinitionType.LocalName) };
+            AddEnvoy(envoy);
+            return envoy.GetTargetScopeService();
+        }
+
+        /// <summary>
+        /// Creates a new file under a parent, through the file type of the create info's model definition type.
+        /// </summary>
+        /// <param name="parent">The parent of the file's envoy.</param>
+        /// <param name="createInfo">The file's model definition type and name.</param>
+        /// <returns>The new file, locked.</returns>
+        public ILockedSourceFile CreateNewFile(Element parent, EnvoyCreateInfo createInfo)
+        {
+            return Host.GetSharedExportedValue<IFileTypeManager>().GetFileType(createInfo.ModelDefinitionType).AddNewEnvoy(parent, createInfo);
+        }
+
+        /// <summary>
         /// Gets the envoys of the project that share a link identifier.
         /// </summary>
         /// <param name="linkId">The link identifier.</param>

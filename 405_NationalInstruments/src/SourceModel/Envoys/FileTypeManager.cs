@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    // Written new (declared in no part): the file-type manager that IFileTypeManager's callers get from the host. The
+    // document and file types are exported under the ExportDocumentAndFileTypeKey contract with their Name,
+    // ModelDefinitionType and FileExtension metadata (206's cache holds them so); the manager finds them by these.
+
+    /// <summary>
+    /// What a file type is: its name, the model definition type of the items it keeps and its file extension.
+    /// </summary>
+    public interface IFileTypeInfo
+    {
+        /// <summary>Gets the file type's name.</summary>
+        string Name { get; }
+
+        /// <summary>Gets the model definition type of the items kept in such files.</summary>
+        BindingKeyword ModelDefinitionType { get; }
+
+        /// <summary>Gets the file extension, with its dot.</summary>
+        string FileExtension { get; }
+    }
+
+    /// <summary>
+    /// The file types of the application, from the exported document and file types.
+    /// </summary>
+    [Export(typeof(IFileTypeManager))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class FileTypeManager : IFileTypeManager
+    {
+        /// <summary>The contract the document and file types are exported under.</summary>
+        public const string ExportDocumentAndFileTypeKey = "NationalInstruments.SourceModel.Envoys.ExportDocumentAndFileTypeKey";
+
+        private readonly List<Lazy<object, IDictionary<string, object>>> _fileTypes;
+
+        /// <summary>Initializes a new instance of the <see cref="FileTypeManager"/> class.</summary>
+        /// <param name="fileTypes">The exported document and file types with their metadata.</param>
+        [ImportingConstructor]
+        public FileTypeManager([ImportMany(ExportDocumentAndFileTypeKey)] IEnumerable<Lazy<object, IDictionary<string, object>>> fileTypes)
+        {
+            _fileTypes = fileTypes.ToList();
+        }
+
+        /// <inheritdoc />
+        public IFileType GetFileType(BindingKeyword modelDefinitionType)
+        {
+            return Find(modelDefinitionType)?.Value as IFileType;
+        }
+
+        /// <inheritdoc />
+        public BindingKeyword GetModelDefinitionTypeForFile(string filePath)
+        {
+            var extension = filePath.GetFileNameExtension();
+            var export = _fileTypes.FirstOrDefault(e => string.Equals(Metadata(e, "FileExtension"), extension, StringComparison.OrdinalIgnoreCase));
+            return export == null ? BindingKeyword.Empty : (BindingKeyword)Metadata(export, "ModelDefinitionType");
+        }
+
+        /// <inheritdoc />
+        public IFileTypeInfo GetFileTypeInfo(BindingKeyword modelDefinitionType)
+        {
+            var export = Find(modelDefinitionType);
+            return export == null ? null : new FileTypeInfo(Metadata(export, "Name"), modelDefinitionType, Metadata(export, "FileExtension"));
+        }
+
+        /// <inheritdoc />
+        public IFileTypeInfo GetFileTypeInfo(Envoy envoy)
+        {
+            return envoy == null ? null : GetFileTypeInfo(envoy.ModelDefinitionType);
+        }
+
+        private Lazy<object, IDictionary<string, object>> Find(BindingKeyword modelDefinitionType)
+        {
+            return modelDefinitionType.IsEmpty()
+                ? null
+                : _fileTypes.FirstOrDefault(e => (BindingKeyword)Metadata(e, "ModelDefinitionType") == modelDefinitionType);
+        }
+
+        private static string Metadata(Lazy<object, IDictionary<string, object>> export, string key)
+        {
+            object value;
+            return export.Metadata.TryGetValue(key, out value) ? value?.ToString() ?? string.Empty : string.Empty;
+        }
+
+        private sealed class FileTypeInfo : IFileTypeInfo
+        {
+            public FileTypeInfo(string name, BindingKeyword modelDefinitionType, string fileExtension)
+            {
+                Name = name;
+                ModelDefinitionType = modelDefinitionType;
+                FileExtension = fileExtension;
+            }
+
+            public string Name { get; }
+
+            public BindingKeyword ModelDefinitionType { get; }
+
+            public string FileExtension { get; }
+        }
+    }
+}

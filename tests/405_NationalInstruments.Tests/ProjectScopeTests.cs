@@ -1,0 +1,142 @@
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.SourceModel.Envoys;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using Xunit;
+
+namespace NationalInstruments.Tests.PlatformFramework
+{
+    /// <summary>
+    /// A file type exported as the document and file types are, that makes its new files as embedded definitions.
+    /// </summary>
+    [Export(FileTypeManager.ExportDocumentAndFileTypeKey)]
+    [ExportMetadata("Name", "Test Document")]
+    [ExportMetadata("ModelDefinitionType", "{http://www.ni.com/Tests}TestDocument")]
+    [ExportMetadata("FileExtension", ".tdoc")]
+    public sealed class TestFileType : IFileType
+    {
+        public Envoy AddEnvoyForFile(Element parent, EnvoyCreateInfo createInfo) => null;
+
+        public EnvoyAndLoadResult AddEnvoyForStream(Element parent, EnvoyCreateInfo createInfo) => null;
+
+        public ILockedSourceFile AddNewEnvoy(Element parent, EnvoyCreateInfo createInfo)
+        {
+            var envoy = new EmbeddedDefinitionReference { ModelDefinitionType = createInfo.ModelDefinitionType, Name = new QualifiedName("Untitled.tdoc") };
+            ((EnvoyManager)parent).AddEnvoy(envoy);
+            return new EnvoyLockedSourceFile(envoy);
+        }
+    }
+
+    /// <summary>A definition factory exported by a local name and a namespace.</summary>
+    public static class NamespacedDefinitionFactory
+    {
+        [ExportDefinitionFactory("Namespaced", "http://www.ni.com/Tests")]
+        public static Element Create(IElementCreateInfo info) => TestDefinition.Create(info);
+    }
+
+    /// <summary>The service the project gives its envoys for copy and paste unless their definitions opt out.</summary>
+    public sealed class TestCopyPasteService : EnvoyService
+    {
+    }
+
+    /// <summary>Binds <see cref="TestCopyPasteService"/> to every envoy but those that opt out of it.</summary>
+    [ExportEnvoyServiceFactory(typeof(TestCopyPasteService))]
+    [ExcludedIfKeyword(ProjectAccessLevels.ProjectDefaultCopyPasteServiceOptOut)]
+    public sealed class TestCopyPasteServiceFactory : EnvoyServiceFactory
+    {
+        protected override EnvoyService CreateService() => new TestCopyPasteService();
+    }
+
+    /// <summary>A definition factory whose definitions opt out of the project's default copy and paste.</summary>
+    public static class OptedOutDefinitionFactory
+    {
+        [ExportDefinitionFactory("OptedOut", "http://www.ni.com/Tests")]
+        [StaticBindingKeywords(nameof(ProjectAccessLevels.ProjectDefaultCopyPasteServiceOptOut))]
+        public static Element Create(IElementCreateInfo info) => TestDefinition.Create(info);
+    }
+
+    /// <summary>
+    /// The project's scopes and new files: a new scope is a target scope of the project only where a service factory
+    /// binds one to its type, a new file is made by the exported file type of its model definition type, and a
+    /// definition factory exported by local name and namespace is found by that keyword.
+    /// </summary>
+    public class ProjectScopeTests
+    {
+        private static ICompositionHost CreateHost(params System.Type[] types)
+        {
+            return CompositionHost.InitializeNew(new TypeCatalog(new[] { typeof(CompositionHost) }.Concat(types)));
+        }
+
+        [Fact]
+        public void ANewScopeIsATargetScopeOfTheProjectOnlyWhenAFactoryBindsOneToItsType()
+        {
+            var factory = typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory");
+            var project = new Project(CreateHost(factory), null, null);
+            ITargetScopeService target = null, other = null;
+            project.TransactionManager.TransactTopLevel("Add scopes", TransactionPurpose.User, () =>
+            {
+                target = project.AddNewScope(TargetScopeService.NullTargetKeyword, new QualifiedName("Targets"));
+                other = project.AddNewScope((BindingKeyword)"Unscoped");
+            });
+
+            Assert.NotNull(target);
+            Assert.Equal(new QualifiedName("Targets"), target.Envoy.Name);
+            Assert.True(target.Envoy.IsTargetScopingEnvoy());
+            Assert.Null(other);
+            var unscoped = project.Envoys.Single(envoy => envoy.Name == new QualifiedName("Unscoped"));
+            Assert.False(unscoped.IsTargetScopingEnvoy());
+            Assert.Equal(new[] { target.Envoy }, project.ChildScopes);
+        }
+
+        [Fact]
+        public void ANewFileIsMadeByTheExportedFileTypeOfItsModelDefinitionType()
+        {
+            var project = new Project(CreateHost(typeof(FileTypeManager), typeof(TestFileType)), null, null);
+            ILockedSourceFile file = null;
+            project.TransactionManager.TransactTopLevel("New file", TransactionPurpose.User, () =>
+            {
+                file = project.CreateNewFile(project, EnvoyCreateInfo.CreateForNew("{http://www.ni.com/Tests}TestDocument"));
+            });
+
+            Assert.Same(project, file.Envoy.Owner);
+            Assert.Equal((BindingKeyword)"{http://www.ni.com/Tests}TestDocument", file.Envoy.ModelDefinitionType);
+            Assert.Equal(".tdoc", project.Host.GetSharedExportedValue<IFileTypeManager>().GetFileTypeInfo(file.Envoy).FileExtension);
+        }
+
+        [Fact]
+        public void AFactoryExportedByLocalNameAndNamespaceIsFoundByThatKeywordOnly()
+        {
+            var project = new Project(CreateHost(typeof(NamespacedDefinitionFactory)), null, null);
+            var found = new EmbeddedDefinitionReference { ModelDefinitionType = new BindingKeyword("Namespaced", "http://www.ni.com/Tests") };
+            var unfound = new EmbeddedDefinitionReference { ModelDefinitionType = new BindingKeyword("Namespaced") };
+            project.TransactionManager.TransactTopLevel("Add envoys", TransactionPurpose.User, () =>
+            {
+                project.AddEnvoy(found);
+                project.AddEnvoy(unfound);
+            });
+
+            Assert.NotNull(found.DefinitionMetadata);
+            Assert.Null(unfound.DefinitionMetadata);
+        }
+
+        [Fact]
+        public void AServiceFactoryExcludedByAKeywordSkipsTheEnvoysOfDefinitionsThatOptOut()
+        {
+            var project = new Project(CreateHost(typeof(TestCopyPasteServiceFactory), typeof(OptedOutDefinitionFactory)), null, null);
+            var optedOut = new EmbeddedDefinitionReference { ModelDefinitionType = new BindingKeyword("OptedOut", "http://www.ni.com/Tests") };
+            var plain = new EmbeddedDefinitionReference { ModelDefinitionType = (BindingKeyword)"Plain" };
+            project.TransactionManager.TransactTopLevel("Add envoys", TransactionPurpose.User, () =>
+            {
+                project.AddEnvoy(optedOut);
+                project.AddEnvoy(plain);
+            });
+
+            Assert.Empty(optedOut.QueryService<TestCopyPasteService>());
+            Assert.Single(plain.QueryService<TestCopyPasteService>());
+        }
+    }
+}
