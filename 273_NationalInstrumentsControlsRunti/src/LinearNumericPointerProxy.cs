@@ -56,7 +56,7 @@ namespace NationalInstruments.Controls.Runtime
 					DependencyObject scale = (DependencyObject)((INumericPointerControl)ProxiedObject).Scale;
 					// Tagging the scale with the NumericScale proxy kind lets the reference lookup
 					// pick the right proxy type.
-					scale.SetProxyIdentifier("NationalInstruments.Controls.NumericScale");
+					PanelProxyHelper.SetProxyIdentifier(scale, "NationalInstruments.Controls.NumericScale");
 
 					// Create scale control reference if not already done so.
 					if (FrontPanelViewProperties.GetRuntimeIdentifier(scale) == 0)

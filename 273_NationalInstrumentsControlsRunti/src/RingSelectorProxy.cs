@@ -277,12 +277,12 @@ namespace NationalInstruments.Controls.Runtime
             {
                 throw new NIErrorException(363554);
             }
-            if (displayValues.ContainsDuplicates())
+            if (PanelProxyHelper.ContainsDuplicates(displayValues))
             {
                 throw new NIErrorException(363544);
             }
             // Duplicate values are checked last, after item text.
-            if ((from x in selectors select x.Value).ContainsDuplicates())
+            if (PanelProxyHelper.ContainsDuplicates(from x in selectors select x.Value))
             {
                 throw new NIErrorException(363543);
             }

@@ -843,7 +843,7 @@ namespace NationalInstruments.Controls.Runtime
         /// </summary>
         public static readonly DependencyProperty IsMultiSelectProperty = DependencyProperty.RegisterAttached(IsMultiSelectName,
                                                                                                            typeof(bool),
-                                                                                                           typeof(TreeControl),
+                                                                                                           typeof(RuntimeAttachedProperties),
                                                                                                            new PropertyMetadata(default(bool)));
 
         /// <summary>

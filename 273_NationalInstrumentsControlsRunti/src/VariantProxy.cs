@@ -125,7 +125,7 @@ namespace NationalInstruments.Controls.Runtime
         {
             // Returns the existing proxy for this model id and executable, creating one if none
             // exists.
-            return ControlReferenceExports.FindOrCreateControlReference<VariantProxy>(modelId, executable);
+            return (VariantProxy)ControlReferenceExports.FindOrCreateControlReference(modelId, executable);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace NationalInstruments.Controls.Runtime
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
             // The control reference is narrowed to uint for the exported signature.
-            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo<VariantProxy>(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 }

@@ -141,7 +141,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns>WaveformViewerProxy corresponding to model identifier and Executable function.</returns>
         public static WaveformViewerProxy FindOrCreateProxy(int modelId, IPanelExecutable executable)
         {
-            return ControlReferenceExports.FindOrCreateControlReference<WaveformViewerProxy>(modelId, executable);
+            return (WaveformViewerProxy)ControlReferenceExports.FindOrCreateControlReference(modelId, executable);
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <returns>Reference of the WaveformViewerProxy corresponding to model identifier.</returns>
         public static uint FindOrCreateProxyReference(int modelId, IPanelExecutable executable)
         {
-            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo<WaveformViewerProxy>(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 }

@@ -712,6 +712,20 @@ namespace NationalInstruments.Controls.Primitives
             set { SetValue(RangeProperty, value); }
         }
 
+        /// <summary>Gets or sets the lower end of <see cref="Range"/> (the controls runtime's proxies set the ends one at a time).</summary>
+        public TValue Minimum
+        {
+            get { return Range.Minimum; }
+            set { Range = new Range<TValue>(value, Range.Maximum); }
+        }
+
+        /// <summary>Gets or sets the upper end of <see cref="Range"/>.</summary>
+        public TValue Maximum
+        {
+            get { return Range.Maximum; }
+            set { Range = new Range<TValue>(Range.Minimum, value); }
+        }
+
         private static void RangeChangedShim(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             ((NumericTextBase<TValue, TOffset>)d).OnRangeChanged((Range<TValue>)e.OldValue, (Range<TValue>)e.NewValue);

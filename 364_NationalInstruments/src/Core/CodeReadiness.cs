@@ -30,5 +30,8 @@ namespace NationalInstruments.Core
         // Named by the controls runtime: Audited, code that has passed review; Prototype, a prototype (its feature toggles).
         Audited,
         Prototype,
+
+        // Named by PanelCommon's feature toggles: a feature that is switched off.
+        Inactive,
     }
 }

@@ -118,6 +118,11 @@ namespace NationalInstruments.Core.IO
             return Path.IsPathRooted(TrimLongPathPrefix(path));
         }
 
+        public static char[] GetInvalidFileNameChars()
+        {
+            return Path.GetInvalidFileNameChars();
+        }
+
         /// <summary>
         /// The absolute form of the path (long paths are resolved through their prefixed form).
         /// </summary>

@@ -22,6 +22,14 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Binds to the model definition type <paramref name="localName"/> of the XML namespace <paramref name="namespaceName"/>.
+        /// </summary>
+        public BindsToModelDefinitionTypeAttribute(string localName, string namespaceName)
+        {
+            BindsToModelDefinitionType = new BindingKeyword(localName, namespaceName).ToString();
+        }
+
+        /// <summary>
         /// Gets the model definition type in its expanded keyword form.
         /// </summary>
         public string BindsToModelDefinitionType { get; }

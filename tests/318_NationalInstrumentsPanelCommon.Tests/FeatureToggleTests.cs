@@ -1,0 +1,21 @@
+using NationalInstruments.FeatureToggles;
+using NationalInstruments.Restricted.FeatureToggles;
+using Xunit;
+
+namespace NationalInstruments.PanelCommon.Tests
+{
+    // The panel common toggle, read through its provider as the callers read it.
+    public class FeatureToggleTests
+    {
+        [Fact]
+        public void InactiveThemeColorsToggleIsOffUntilEnabled()
+        {
+            Assert.False(PanelCommonFeatureToggles.IsLinearNumericUserConfigurableThemeColorsEnabled);
+            using (FeatureToggleSupport.TemporarilyEnableFeature(PanelCommonFeatureToggles.LinearNumericUserConfigurableThemeColors))
+            {
+                Assert.True(PanelCommonFeatureToggles.IsLinearNumericUserConfigurableThemeColorsEnabled);
+            }
+            Assert.False(PanelCommonFeatureToggles.IsLinearNumericUserConfigurableThemeColorsEnabled);
+        }
+    }
+}
