@@ -24,7 +24,7 @@ namespace NationalInstruments.Controls
     /// </summary>
     [TemplatePart(Name = "PART_AddElement", Type = typeof(ButtonBase))]
     [TemplatePart(Name = "PART_SubtractElement", Type = typeof(ButtonBase))]
-    [TemplatePart(Name = "PART_CursorDataGrid", Type = typeof(DataGrid))]
+    [TemplatePart(Name = "PART_CursorDataGrid", Type = typeof(System.Windows.Controls.DataGrid))]
     [TemplatePart(Name = "PART_NameColumn", Type = typeof(DataGridColumn))]
     [TemplatePart(Name = "PART_XColumn", Type = typeof(DataGridColumn))]
     [TemplatePart(Name = "PART_YColumn", Type = typeof(DataGridColumn))]
@@ -125,7 +125,7 @@ namespace NationalInstruments.Controls
         private readonly ReadOnlyNotifyingCollection<LVMultiPlotCursor> _privateBackingFieldForProperty_Cursors;
         private ButtonBase _privateBackingFieldForProperty_AddElement;
         private ButtonBase _privateBackingFieldForProperty_SubtractElement;
-        private DataGrid _privateBackingFieldForProperty_CursorDataGrid;
+        private System.Windows.Controls.DataGrid _privateBackingFieldForProperty_CursorDataGrid;
         private DataGridColumn _privateBackingFieldForProperty_NameColumn;
         private DataGridColumn _privateBackingFieldForProperty_XColumn;
         private DataGridColumn _privateBackingFieldForProperty_YColumn;
@@ -186,7 +186,7 @@ namespace NationalInstruments.Controls
 
             // The data grid has no change handler. It may be null when the template lacks it, and
             // DeleteCursor assumes it is present.
-            _privateBackingFieldForProperty_CursorDataGrid = GetTemplateChild("PART_CursorDataGrid") as DataGrid;
+            _privateBackingFieldForProperty_CursorDataGrid = GetTemplateChild("PART_CursorDataGrid") as System.Windows.Controls.DataGrid;
 
             var oldNameColumn = NameColumn;
             _privateBackingFieldForProperty_NameColumn = GetTemplateChild("PART_NameColumn") as DataGridColumn;
@@ -433,7 +433,7 @@ namespace NationalInstruments.Controls
 
         private ButtonBase SubtractElement => _privateBackingFieldForProperty_SubtractElement;
 
-        private DataGrid CursorDataGrid => _privateBackingFieldForProperty_CursorDataGrid;
+        private System.Windows.Controls.DataGrid CursorDataGrid => _privateBackingFieldForProperty_CursorDataGrid;
 
         private DataGridColumn NameColumn => _privateBackingFieldForProperty_NameColumn;
 

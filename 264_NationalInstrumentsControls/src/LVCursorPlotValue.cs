@@ -157,8 +157,7 @@ namespace NationalInstruments.Controls
                 .UnwrapTo<DigitalPlot>();
             // If the renderer is not a DigitalPlotRenderer or its presenter is not a
             // ValueFormatter, the shared hex formatter is used.
-            return digitalLine.GroupRenderer
-                              .AsValriTor<DigitalPlotRenderer>()?
+            return (digitalLine.GroupRenderer as DigitalPlotRenderer)?
                               .ValuePresenter as ValueFormatter
                    ?? _defaultDigitalValuePresenter;
         }
@@ -167,6 +166,6 @@ namespace NationalInstruments.Controls
         /// One radix-16 formatter is frozen and shared by all instances as the digital fallback.
         /// </summary>
         private static readonly ValueFormatter _defaultDigitalValuePresenter =
-            new RadixValueFormatter(RadixBase.Sixteen).SafeFreeze<RadixValueFormatter>();
+            new RadixValueFormatter(RadixBase.Hexadecimal).SafeFreeze<RadixValueFormatter>();
     }
 }

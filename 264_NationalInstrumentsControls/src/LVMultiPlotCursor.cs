@@ -144,35 +144,35 @@ namespace NationalInstruments.Controls
 
             _mouseTargetOptionsCreator
                 .AddProperty(RenderTargetOptionsProperty.Cursor, CursorProperty)
-                .AddProperty(RenderTargetOptionsProperty.Thickness, CursorBase.HitTestCrosshairThicknessProperty)
+                .AddProperty(RenderTargetOptionsProperty.StrokeThickness, CursorBase.HitTestCrosshairThicknessProperty)
                 .AddProperty(RenderTargetOptionsProperty.ZIndex, CursorBase.ZIndexProperty)
-                .AddValue(RenderTargetOptionsProperty.StartLineCap, PenLineCap.Square)
-                .AddValue(RenderTargetOptionsProperty.EndLineCap, PenLineCap.Square);
+                .AddValue(RenderTargetOptionsProperty.StrokeStartLineCap, PenLineCap.Square)
+                .AddValue(RenderTargetOptionsProperty.StrokeEndLineCap, PenLineCap.Square);
 
             _mouseHorizontalCrosshairOptionsCreator
                 .AddProperty(RenderTargetOptionsProperty.Cursor, HorizontalCursorProperty)
-                .AddProperty(RenderTargetOptionsProperty.Thickness, CursorBase.HitTestCrosshairThicknessProperty)
+                .AddProperty(RenderTargetOptionsProperty.StrokeThickness, CursorBase.HitTestCrosshairThicknessProperty)
                 .AddProperty(RenderTargetOptionsProperty.ZIndex, CursorBase.ZIndexProperty)
-                .AddValue(RenderTargetOptionsProperty.StartLineCap, PenLineCap.Square)
-                .AddValue(RenderTargetOptionsProperty.EndLineCap, PenLineCap.Square);
+                .AddValue(RenderTargetOptionsProperty.StrokeStartLineCap, PenLineCap.Square)
+                .AddValue(RenderTargetOptionsProperty.StrokeEndLineCap, PenLineCap.Square);
 
             _mouseVerticalCrosshairOptionsCreator
                 .AddProperty(RenderTargetOptionsProperty.Cursor, VerticalCursorProperty)
-                .AddProperty(RenderTargetOptionsProperty.Thickness, CursorBase.HitTestCrosshairThicknessProperty)
+                .AddProperty(RenderTargetOptionsProperty.StrokeThickness, CursorBase.HitTestCrosshairThicknessProperty)
                 .AddProperty(RenderTargetOptionsProperty.ZIndex, CursorBase.ZIndexProperty)
-                .AddValue(RenderTargetOptionsProperty.StartLineCap, PenLineCap.Square)
-                .AddValue(RenderTargetOptionsProperty.EndLineCap, PenLineCap.Square);
+                .AddValue(RenderTargetOptionsProperty.StrokeStartLineCap, PenLineCap.Square)
+                .AddValue(RenderTargetOptionsProperty.StrokeEndLineCap, PenLineCap.Square);
 
             _displayOptionsCreator
-                .AddProperty(RenderTargetOptionsProperty.Brush, TargetBrushProperty)
-                .AddProperty(RenderTargetOptionsProperty.FixedBrush, CursorBase.CrosshairBrushProperty)
-                .AddProperty(RenderTargetOptionsProperty.DashArray, CursorBase.CrosshairDashArrayProperty)
-                .AddProperty(RenderTargetOptionsProperty.Thickness, CursorBase.CrosshairThicknessProperty)
+                .AddProperty(RenderTargetOptionsProperty.Fill, TargetBrushProperty)
+                .AddProperty(RenderTargetOptionsProperty.Stroke, CursorBase.CrosshairBrushProperty)
+                .AddProperty(RenderTargetOptionsProperty.StrokeDashArray, CursorBase.CrosshairDashArrayProperty)
+                .AddProperty(RenderTargetOptionsProperty.StrokeThickness, CursorBase.CrosshairThicknessProperty)
                 .AddProperty(RenderTargetOptionsProperty.ZIndex, CursorBase.ZIndexProperty)
-                .AddValue(RenderTargetOptionsProperty.AllowHighlight, false)
-                .AddValue(RenderTargetOptionsProperty.IsClassified, true)
-                .AddValue(RenderTargetOptionsProperty.StartLineCap, PenLineCap.Square)
-                .AddValue(RenderTargetOptionsProperty.EndLineCap, PenLineCap.Square);
+                .AddValue(RenderTargetOptionsProperty.IsHitTestVisible, false)
+                .AddValue(RenderTargetOptionsProperty.SnapsToDevicePixels, true)
+                .AddValue(RenderTargetOptionsProperty.StrokeStartLineCap, PenLineCap.Square)
+                .AddValue(RenderTargetOptionsProperty.StrokeEndLineCap, PenLineCap.Square);
         }
 
         private sealed class ReportWithAreaMode : InterpolationMode
@@ -357,7 +357,7 @@ namespace NationalInstruments.Controls
                 {
                     // The target drags in both dimensions. The horizontal line drags only Y and
                     // the vertical line only X, which OnDragMoveCore reads back from the context.
-                    _privateBackingFieldForProperty_MouseTargetOptions = _mouseTargetOptionsCreator.CreateOptions(this, GetRenderTargetOptionsMouseCallbacks(SearchDimensions.X | SearchDimensions.Y));
+                    _privateBackingFieldForProperty_MouseTargetOptions = _mouseTargetOptionsCreator.CreateOptions(this, GetRenderTargetOptionsMouseCallbacks(SearchDimensions.Horizontal | SearchDimensions.Vertical));
                 }
                 return _privateBackingFieldForProperty_MouseTargetOptions;
             }
@@ -378,7 +378,7 @@ namespace NationalInstruments.Controls
             {
                 if (ReferenceEquals(_privateBackingFieldForProperty_MouseHorizontalOptions, null))
                 {
-                    _privateBackingFieldForProperty_MouseHorizontalOptions = _mouseHorizontalCrosshairOptionsCreator.CreateOptions(this, GetRenderTargetOptionsMouseCallbacks(SearchDimensions.Y));
+                    _privateBackingFieldForProperty_MouseHorizontalOptions = _mouseHorizontalCrosshairOptionsCreator.CreateOptions(this, GetRenderTargetOptionsMouseCallbacks(SearchDimensions.Vertical));
                 }
                 return _privateBackingFieldForProperty_MouseHorizontalOptions;
             }
@@ -399,7 +399,7 @@ namespace NationalInstruments.Controls
             {
                 if (ReferenceEquals(_privateBackingFieldForProperty_MouseVerticalOptions, null))
                 {
-                    _privateBackingFieldForProperty_MouseVerticalOptions = _mouseVerticalCrosshairOptionsCreator.CreateOptions(this, GetRenderTargetOptionsMouseCallbacks(SearchDimensions.X));
+                    _privateBackingFieldForProperty_MouseVerticalOptions = _mouseVerticalCrosshairOptionsCreator.CreateOptions(this, GetRenderTargetOptionsMouseCallbacks(SearchDimensions.Horizontal));
                 }
                 return _privateBackingFieldForProperty_MouseVerticalOptions;
             }
@@ -618,7 +618,7 @@ namespace NationalInstruments.Controls
             DalneLix.NotSpecialValue(screenPosition.X.GuardParam(nameof(screenPosition)));
             DalneLix.NotSpecialValue(screenPosition.Y.GuardParam(nameof(screenPosition)));
             var relativeValue = GraphParent.ScreenToRelative(screenPosition);
-            UpdateFromRelativeValueChange(relativeValue, SearchDimensions.X | SearchDimensions.Y);
+            UpdateFromRelativeValueChange(relativeValue, SearchDimensions.Horizontal | SearchDimensions.Vertical);
         }
 
         /// <summary>
@@ -661,7 +661,7 @@ namespace NationalInstruments.Controls
         /// </remarks>
         public void SetRelativePosition(Point relativePosition)
         {
-            UpdateFromRelativeValueChange(relativePosition, SearchDimensions.X | SearchDimensions.Y);
+            UpdateFromRelativeValueChange(relativePosition, SearchDimensions.Horizontal | SearchDimensions.Vertical);
         }
 
         /// <summary>
@@ -742,7 +742,7 @@ namespace NationalInstruments.Controls
             // A context that is not a SearchDimensions, such as a drag with no mouse options,
             // falls back to both dimensions.
             var searchDimensions = context as SearchDimensions?;
-            UpdateFromRelativeValueChange(updatedCursorRelativePosition, searchDimensions ?? SearchDimensions.X | SearchDimensions.Y);
+            UpdateFromRelativeValueChange(updatedCursorRelativePosition, searchDimensions ?? SearchDimensions.Horizontal | SearchDimensions.Vertical);
         }
 
         internal override void UpdateFromRelativeValueChange(double targetRelativeValue)
@@ -753,13 +753,13 @@ namespace NationalInstruments.Controls
             {
                 // We want to keep the vertical position the same and change the horizontal.
                 targetRelativePosition = new Point(targetRelativeValue, 0);
-                searchDimensions = SearchDimensions.X;
+                searchDimensions = SearchDimensions.Horizontal;
             }
             else
             {
                 // We want to keep the horizontal position the same and change the vertical.
                 targetRelativePosition = new Point(0, targetRelativeValue);
-                searchDimensions = SearchDimensions.Y;
+                searchDimensions = SearchDimensions.Vertical;
             }
 
             UpdateFromRelativeValueChange(targetRelativePosition, searchDimensions);
@@ -807,7 +807,7 @@ namespace NationalInstruments.Controls
                 {
                     // Ask the parent where we just intersected with its primary plot
                     // and whether there's anything else nearby.
-                    var q = GraphQueryArgs.Create(TopLevelPlotsToSearch.AnyTopLevelPlot, SearchDimensions.X, SearchDirections.Both);
+                    var q = GraphQueryArgs.Create(TopLevelPlotsToSearch.AnyTopLevelPlot, SearchDimensions.Horizontal, SearchDirections.ForwardAndReverse);
                     var plotValue = GraphParent.FindNearestValue(GraphParent.GetDefaultPlot(), RelativeCenter, q);
 
                     values = plotValue == null
@@ -816,7 +816,7 @@ namespace NationalInstruments.Controls
                 }
                 else
                 {
-                    var q = GraphQueryArgs.Create(AllowablePlots, SearchDimensions.X, SearchDirections.Both, Interpolation);
+                    var q = GraphQueryArgs.Create(AllowablePlots, SearchDimensions.Horizontal, SearchDirections.ForwardAndReverse, Interpolation);
                     values = FindNearestWatchedValues(ActualAxis, RelativeValue, q);
                 }
             }
@@ -1224,14 +1224,14 @@ namespace NationalInstruments.Controls
                 // The cast to object compares the reference, bypassing any overloaded equality.
                 // The previous plot is reused only for single-dimension drags. A free
                 // two-dimensional move searches every top-level plot instead.
-                if ((object)plotValue?.PlotObserver != null && searchDimensions != (SearchDimensions.X | SearchDimensions.Y))
+                if ((object)plotValue?.PlotObserver != null && searchDimensions != (SearchDimensions.Horizontal | SearchDimensions.Vertical))
                 {
-                    var q = GraphQueryArgs.Create(new TopLevelPlotsToSearch(plotValue.PlotObserver.Index), searchDimensions, SearchDirections.Both);
+                    var q = GraphQueryArgs.Create(new TopLevelPlotsToSearch(plotValue.PlotObserver.Index), searchDimensions, SearchDirections.ForwardAndReverse);
                     plotValue = GraphParent.FindNearestValue(plotValue.PlotObserver, targetRelativePosition, q);
                 }
                 else
                 {
-                    var q = GraphQueryArgs.Create(TopLevelPlotsToSearch.AnyTopLevelPlot, SearchDimensions.X | SearchDimensions.Y, SearchDirections.Both);
+                    var q = GraphQueryArgs.Create(TopLevelPlotsToSearch.AnyTopLevelPlot, SearchDimensions.Horizontal | SearchDimensions.Vertical, SearchDirections.ForwardAndReverse);
                     plotValue = GraphParent.FindNearestValue(GraphParent.GetDefaultPlot(), targetRelativePosition, q);
                 }
 
@@ -1251,7 +1251,7 @@ namespace NationalInstruments.Controls
                     // NOTE: This does not work if there are multiple plots in the watched plots
                     // list because the cursor may be attached to multiple points.
                     var activePlot = WatchedPlots.First();
-                    var q = GraphQueryArgs.Create(AllowablePlots, searchDimensions, SearchDirections.Both);
+                    var q = GraphQueryArgs.Create(AllowablePlots, searchDimensions, SearchDirections.ForwardAndReverse);
                     var plotValue = GraphParent.FindNearestValue(activePlot, targetRelativePosition, q);
                     values = plotValue == null
                         ? Default<LVCursorPlotValue>.EmptyList
@@ -1259,7 +1259,7 @@ namespace NationalInstruments.Controls
                 }
                 else
                 {
-                    var q = GraphQueryArgs.Create(AllowablePlots, searchDimensions, SearchDirections.Both, Interpolation);
+                    var q = GraphQueryArgs.Create(AllowablePlots, searchDimensions, SearchDirections.ForwardAndReverse, Interpolation);
                     values = FindNearestWatchedValues(axis, relativeValue, q);
                 }
             }
@@ -1366,11 +1366,11 @@ namespace NationalInstruments.Controls
         private Point UpdateRelativeTarget(Point start, SearchDimensions searchDimensions)
         {
             var update = start;
-            if (!searchDimensions.HasFlag(SearchDimensions.X))
+            if (!searchDimensions.HasFlag(SearchDimensions.Horizontal))
             {
                 update.X = RelativeCenter.X;
             }
-            if (!searchDimensions.HasFlag(SearchDimensions.Y))
+            if (!searchDimensions.HasFlag(SearchDimensions.Vertical))
             {
                 update.Y = RelativeCenter.Y;
             }
@@ -1392,7 +1392,7 @@ namespace NationalInstruments.Controls
             }
             var label = PresentLabel(vectorTarget);
             // Non-Cartesian targets keep the default label placement.
-            if (label != null && !vectorTarget.IsNonCartesianTarget())
+            if (label != null && !RenderTargetHelper.IsNonCartesianTarget(vectorTarget))
             {
                 RepositionLabel(label, SafeRelativeCenter);
             }
@@ -1406,7 +1406,7 @@ namespace NationalInstruments.Controls
             var horizontalAlignment = LabelRelativeAlignment;
             // The label flips to the opposite side when the value is shown, so the two do not
             // overlap at the center.
-            var verticalAlignment = ValueVisibility == ValueVisibility.Visible ? GetRelativeAlignmentCore(relativeY).Invert() : GetRelativeAlignmentCore(relativeY);
+            var verticalAlignment = ValueVisibility == Visibility.Visible ? GetRelativeAlignmentCore(relativeY).Invert() : GetRelativeAlignmentCore(relativeY);
             RelativePanel.SetRelativeVerticalPosition(labelElement, relativeY);
             RelativePanel.SetRelativeHorizontalPosition(labelElement, relativeX);
             RelativePanel.SetRelativeVerticalAlignment(labelElement, verticalAlignment);
@@ -1745,7 +1745,7 @@ namespace NationalInstruments.Controls
                 {
                     // The deep copy leaves the caller's group untouched while its formatters are
                     // replaced.
-                    presenter = valuePresenter.GetClone(FreezableExtensions.CloneType.DeepCopy);
+                    presenter = valuePresenter.GetClone(FreezableExtensions.CloneType.Clone);
                     presenter.DefaultFormatter = CoerceFormatter(presenter.DefaultFormatter.AssertType<GeneralValueFormatter>(), monitorScale: false);
                     var collection = new ValueFormatterCollection();
                     collection.AddRange(presenter.ValueFormatters.Cast<GeneralValueFormatter>().Select(formatter => CoerceFormatter(formatter, monitorScale: true)));

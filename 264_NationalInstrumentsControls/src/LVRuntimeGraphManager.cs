@@ -182,7 +182,7 @@ namespace NationalInstruments.Controls
             // a replace or add resolves through the incoming scale and a removal through the
             // outgoing one.
             var item = e.NewItems.Count > 0 ? e.NewItems[0] : e.OldItems[0];
-            LayeredGraph graph = Proxy.UnwrapTo<LayeredGraph>(item.AssertType<IScaleObserver>().GraphParent);
+            LayeredGraph graph = Proxy.UnwrapTo<LayeredGraph>(item.AssertType<IGraphComponentObserver>().GraphParent);
             IWeakEventListener<IDataMapper> listener = GetScaleDataMapperListener(graph);
             // Old items are unregistered before new ones are registered, so a scale that appears
             // in both lists ends up subscribed rather than removed.

@@ -125,19 +125,19 @@ namespace NationalInstruments.Controls {
                     LabelTitle = LocalizedStrings.PlotLegendCommandHost_FormatCommandName,
                 },
                 new CommandInfo(
-                    execute: SetDigitalGroupFormat(RadixBase.NoRadix),
+                    execute: SetDigitalGroupFormat(RadixBase.None),
                     label: LocalizedStrings.PlotLegendCommandHost_NoRadixCommandName),
                 new CommandInfo(
-                    execute: SetDigitalGroupFormat(RadixBase.DecimalRadix),
+                    execute: SetDigitalGroupFormat(RadixBase.Decimal),
                     label: LocalizedStrings.PlotLegendCommandHost_DecimalRadixCommandName),
                 new CommandInfo(
-                    execute: SetDigitalGroupFormat(RadixBase.HexadecimalRadix),
+                    execute: SetDigitalGroupFormat(RadixBase.Hexadecimal),
                     label: LocalizedStrings.PlotLegendCommandHost_HexadecimalRadixCommandName),
                 new CommandInfo(
-                    execute: SetDigitalGroupFormat(RadixBase.OctalRadix),
+                    execute: SetDigitalGroupFormat(RadixBase.Octal),
                     label: LocalizedStrings.PlotLegendCommandHost_OctalRadixCommandName),
                 new CommandInfo(
-                    execute: SetDigitalGroupFormat(RadixBase.BinaryRadix),
+                    execute: SetDigitalGroupFormat(RadixBase.Binary),
                     label: LocalizedStrings.PlotLegendCommandHost_BinaryRadixCommandName));
         private static readonly CommandInfos _digitalPlotMenuCommands = new CommandInfos(null,
                 new CommandInfo(

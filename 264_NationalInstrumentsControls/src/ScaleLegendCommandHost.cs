@@ -68,7 +68,7 @@ namespace NationalInstruments.Controls
             var legend = d as ScaleLegend;
             if (legend == null)
                 return;
-            legend.AddCreateContextMenuHandler(CreateContextMenu);
+            ContextMenuSupport.AddCreateContextMenuHandler(legend, CreateContextMenu);
             // Remove before add so that repeated property changes do not register the right-click
             // handler more than once. Note that the context menu handler is added every time, and
             // it is added even when the property changes to false.
@@ -152,7 +152,7 @@ namespace NationalInstruments.Controls
                     // When no change-axes handler is set, changeHandler is null here. In that case
                     // Delete is still listed, but running it would invoke a null delegate.
                     var command = new DeleteAxisCommand(scale, changeHandler, canDeleteAxisHandler);
-                    args.Add(command.CreateAdjacentSeparator());
+                    args.Add(CommandHelpers.CreateAdjacentSeparator(command));
                     args.Add(command);
                 }
             }
@@ -370,18 +370,18 @@ namespace NationalInstruments.Controls
         {
             public ToggleScaleLocationCommand(ICartesianAxis axis) : base(ToggleLocationSwitch(axis))
             {
-                // The label names the side the axis will move to. On a horizontal axis Start maps
-                // to "change to top" and otherwise to "change to bottom"; on a vertical axis Start
+                // The label names the side the axis will move to. On a horizontal axis Near maps
+                // to "change to top" and otherwise to "change to bottom"; on a vertical axis Near
                 // maps to "change to right" and otherwise to "change to left".
                 if (axis.Orientation == Orientation.Horizontal)
                 {
-                    LabelTitle = axis.Location == RelativeLocation.Start
+                    LabelTitle = axis.Location == RelativeLocation.Near
                         ? LocalizedStrings.ScaleLegendCommandHost_ChangeToTop
                         : LocalizedStrings.ScaleLegendCommandHost_ChangeToBottom;
                 }
                 else
                 {
-                    LabelTitle = axis.Location == RelativeLocation.Start
+                    LabelTitle = axis.Location == RelativeLocation.Near
                         ? LocalizedStrings.ScaleLegendCommandHost_ChangeToRight
                         : LocalizedStrings.ScaleLegendCommandHost_ChangeToLeft;
                 }
@@ -697,7 +697,7 @@ namespace NationalInstruments.Controls
         {
             // Walks from the hit element up through its ancestors and takes the first DataContext
             // that is an IScale. When no ancestor carries a scale, this yields null.
-            return child.GetAncestorsInclusive().Select(e => e.DataContext as IScale)
+            return child.GetAncestorsInclusive<FrameworkElement>().Select(e => e.DataContext as IScale)
                 .WhereNotNull()
                 .FirstOrDefault();
         }
@@ -803,8 +803,8 @@ namespace NationalInstruments.Controls
         /// <param name="axis">The axis to change the location of</param>
         private static void ChangeScaleLocation(ICartesianAxis axis)
         {
-            // Any location other than End becomes End, and only End becomes Start.
-            axis.Location = axis.Location == RelativeLocation.End ? RelativeLocation.Start : RelativeLocation.End;
+            // Any location other than Far becomes Far, and only Far becomes Near.
+            axis.Location = axis.Location == RelativeLocation.Far ? RelativeLocation.Near : RelativeLocation.Far;
         }
 
         #endregion

@@ -6,6 +6,11 @@ namespace NationalInstruments.Controls
     public enum RadixBase
     {
         /// <summary>
+        /// No radix: the value is shown without a radix format (a digital plot's group with no group format).
+        /// </summary>
+        None = 0,
+
+        /// <summary>
         /// The binary numbering system uses terms of binary digits (bits). The binary number system
         /// is a positional numeral system with a base of two.
         /// </summary>

@@ -12,6 +12,7 @@ namespace NationalInstruments.Controls
     {
         ColorRamp ColorRamp { get; }
         RangeAdjuster Adjuster { get; }
+        ColorScaleMarkerCollection Markers { get; }
         Color RelativeValueToColor(double relativeValue);
     }
 }

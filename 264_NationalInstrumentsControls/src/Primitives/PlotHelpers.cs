@@ -25,7 +25,7 @@ namespace NationalInstruments.Controls.Primitives
         /// </summary>
         /// <param name="plot">The plot.</param>
         /// <param name="lineStyle">The line style.</param>
-        public static void SetLineStyle(RenderablePlot plot, DoubleCollection lineStyle)
+        public static void SetLineStyle(this RenderablePlot plot, DoubleCollection lineStyle)
         {
             // The brush and the current thickness are read before anything changes, so a line
             // renderer created here matches the plot's existing colour and keeps its width. With
@@ -75,7 +75,7 @@ namespace NationalInstruments.Controls.Primitives
         /// </summary>
         /// <param name="plot">The plot.</param>
         /// <param name="thickness">The thickness.</param>
-        public static void SetLineWidth(PlotBase plot, double thickness)
+        public static void SetLineWidth(this PlotBase plot, double thickness)
         {
             // A DigitalPlot is not a RenderablePlot line, so its thickness goes to the group
             // renderer instead.
@@ -148,7 +148,7 @@ namespace NationalInstruments.Controls.Primitives
         /// </summary>
         /// <param name="plot">The plot.</param>
         /// <param name="pointShape">The point shape.</param>
-        public static void SetPointShape(RenderablePlot plot, PointShape pointShape)
+        public static void SetPointShape(this RenderablePlot plot, PointShape pointShape)
         {
             var clonedRenderer = GetClonedRenderer(plot);
             var brush = GetPlotBrush(plot);
@@ -252,7 +252,7 @@ namespace NationalInstruments.Controls.Primitives
         /// </summary>
         /// <param name="plot">The plot.</param>
         /// <param name="baseline">The baseline.</param>
-        public static void SetFillBaseline(RenderablePlot plot, FillBaseline baseline)
+        public static void SetFillBaseline(this RenderablePlot plot, FillBaseline baseline)
         {
             var clonedRenderer = GetClonedRenderer(plot);
             // When bars are already filled, the baseline applies to the bars. Otherwise it applies
@@ -425,7 +425,7 @@ namespace NationalInstruments.Controls.Primitives
         /// </summary>
         /// <param name="plot">The plot.</param>
         /// <returns>The brush used to color this plot.</returns>
-        public static Brush GetPlotBrush(PlotBase plot)
+        public static Brush GetPlotBrush(this PlotBase plot)
         {
             var digitalPlot = plot as DigitalPlot;
             // Digital plots keep their colour on the group renderer's stroke, and digital signals
@@ -633,7 +633,7 @@ namespace NationalInstruments.Controls.Primitives
         /// </summary>
         /// <param name="plot">The plot.</param>
         /// <returns>A PlotRendererGroup.</returns>
-        internal static PlotRendererGroup GetClonedRenderer(IRenderablePlot plot)
+        internal static PlotRendererGroup GetClonedRenderer(this IRenderablePlot plot)
         {
             // Works on a copy, so the live renderer is never mutated; callers edit the returned
             // group and then assign it back to the plot's Renderer. A non-group renderer is cloned

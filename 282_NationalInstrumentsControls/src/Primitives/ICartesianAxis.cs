@@ -9,7 +9,8 @@ namespace NationalInstruments.Controls.Primitives
     public interface ICartesianAxis : IScale
     {
         Orientation Orientation { get; set; }
-        RelativeLocation Location { get; }
+        RelativeLocation Location { get; set; }
+        RangeScaleKind ScaleKind { get; set; }
         RangeAdjuster Adjuster { get; set; }
         GridLines MajorGridLines { get; set; }
     }

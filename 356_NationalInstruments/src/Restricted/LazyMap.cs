@@ -47,6 +47,12 @@ namespace NationalInstruments.Restricted
             }
         }
 
+        /// <summary>Gets how many values are stored now.</summary>
+        public int CurrentCount
+        {
+            get { lock (_values) return _values.Count; }
+        }
+
         /// <summary>Tells whether a value is stored for the key, without creating one.</summary>
         public bool CurrentlyContainsKey(TKey key)
         {

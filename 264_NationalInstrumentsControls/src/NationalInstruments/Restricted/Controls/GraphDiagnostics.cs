@@ -1454,7 +1454,7 @@ namespace NationalInstruments.Restricted.Controls
 
             public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
             {
-                var formatted = EngineeringFormatInfo.Default.Format(_format, value, culture);
+                var formatted = EngineeringFormatInfo.Default.Format(_format, System.Convert.ToDouble(value, culture), culture);
                 // Places a narrow no-break space between the number and its unit. An existing
                 // space is replaced with that character, and otherwise one is inserted after the
                 // last digit.
@@ -3018,7 +3018,7 @@ namespace NationalInstruments.Restricted.Controls
             {
                 // Only Visibility changes that come from the component itself mark the summaries
                 // as stale.
-                if (e.Source != ObservedChangeSource.Self || !_observedProperties.Contains(e.MemberName))
+                if (e.Source != ObservedChangeSource.ComponentProperty || !_observedProperties.Contains(e.MemberName))
                 {
                     return;
                 }

@@ -1,0 +1,54 @@
+// Written new: declared nowhere in the tree; the plot helpers here (GetPlotColor) and 273's control proxies name it
+// NationalInstruments.Controls.BrushToUInt32Converter. The same conversion that 320 holds as
+// NationalInstruments.PanelRuntime.BrushToUInt32Converter, in the assembly of its namespace.
+using System.Windows.Media;
+
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// Converts between brushes and the runtime's colour numbers: 0x00RRGGBB for a colour, and
+    /// <see cref="TransparentColor"/> for a transparent brush.
+    /// </summary>
+    public static class BrushToUInt32Converter
+    {
+        /// <summary>The runtime's number for a transparent colour.</summary>
+        public const uint TransparentColor = 0x01000000;
+
+        /// <summary>
+        /// Gets the colour number of a brush: a solid brush gives its colour (its alpha dropped), a missing or fully
+        /// transparent one gives <see cref="TransparentColor"/>, and any other brush (gradients, images) black.
+        /// </summary>
+        public static uint ConvertBrushToUInt32(Brush brush)
+        {
+            if (brush == null)
+            {
+                return TransparentColor;
+            }
+            if (brush is SolidColorBrush solid)
+            {
+                var color = solid.Color;
+                if (color.A == 0 || brush.Opacity == 0)
+                {
+                    return TransparentColor;
+                }
+                return ((uint)color.R << 16) | ((uint)color.G << 8) | color.B;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Gets a frozen solid brush for a colour number; <see cref="TransparentColor"/> (or any number with bits
+        /// above the colour set) gives a transparent brush.
+        /// </summary>
+        public static Brush ConvertUInt32ToBrush(uint color)
+        {
+            if ((color & 0xFF000000) != 0)
+            {
+                return Brushes.Transparent;
+            }
+            var brush = new SolidColorBrush(Color.FromRgb((byte)(color >> 16), (byte)(color >> 8), (byte)color));
+            brush.Freeze();
+            return brush;
+        }
+    }
+}
