@@ -10,6 +10,10 @@ using NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms;
 using NationalInstruments.MeasurementStudio.WizardFramework;
 using Xunit;
 
+// Mono's Windows Forms and GDI+ are not safe to drive from several threads at once (forms made at the same time by
+// two test classes lose their fonts or crash the host), so this assembly's tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NationalInstruments.DAQmx.ComponentModel.Design.Tests
 {
     /// <summary>

@@ -4,6 +4,10 @@ using System.Linq;
 using System.Windows.Media;
 using Xunit;
 
+// Mono's WindowsBase registers dependency properties in a dictionary without a lock: test classes that register
+// them at once (TintGroup's, the converters' controls) can corrupt it, so this assembly's tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace QuaneniaSoftware.Windows.Themes.Tests
 {
     /// <summary>
