@@ -1,6 +1,5 @@
-// Written new: declared nowhere in the tree; the plot helpers here (GetPlotColor) and 273's control proxies name it
-// NationalInstruments.Controls.BrushToUInt32Converter. The same conversion that 320 holds as
-// NationalInstruments.PanelRuntime.BrushToUInt32Converter, in the assembly of its namespace.
+// Written new: declared nowhere in the tree; the plot helpers here (GetPlotColor), 273's and 320's control proxies and
+// 309 name it NationalInstruments.Controls.BrushToUInt32Converter.
 using System.Windows.Media;
 
 namespace NationalInstruments.Controls
