@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using NationalInstruments.Composition.Localization.Restricted;
-using NationalInstruments.Core.ValueConverters;
+using NationalInstruments.Controls;
 using NationalInstruments.ProjectExplorer.Modeling;
 using NationalInstruments.SourceModel.Shell;
 

@@ -6,7 +6,7 @@ using System.Windows.Data;
 namespace NationalInstruments.Controls
 {
     /// <summary>
-    /// Written new (its callers are the project tree and the later parts' trees): converts true to collapsed and false to
+    /// Written new (its callers are the project trees of 090 and 405 and the later parts' trees): converts true to collapsed and false to
     /// visible (a Hidden flag to a visibility).
     /// </summary>
     [ValueConversion(typeof(bool), typeof(Visibility))]
