@@ -109,6 +109,16 @@ namespace NationalInstruments.Controls
             UpdateIndexEditorData();
         }
 
+        /// <summary>
+        /// Brings the element cells up to date with a layout pass, so that the viewer's visuals can be rendered (the
+        /// panel runtime calls it before saving the control as an image).
+        /// </summary>
+        public System.Threading.Tasks.Task RenderVisualAsync()
+        {
+            UpdateLayout();
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();

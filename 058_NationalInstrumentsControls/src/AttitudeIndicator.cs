@@ -175,7 +175,13 @@ namespace NationalInstruments.Controls
         {
             AttitudeIndicator source = (AttitudeIndicator)d;
             source.OnPitchChanged();
+            source.PitchChanged?.Invoke(source, new ValueChangedEventArgs<double>((double)e.OldValue, (double)e.NewValue, PropertyChangeSource.Programmatic));
         }
+
+        /// <summary>
+        /// Occurs when <see cref="Pitch"/> changes (the front-panel runtime follows it to update the control's value).
+        /// </summary>
+        public event EventHandler<ValueChangedEventArgs<double>> PitchChanged;
 
         /// <summary>
         /// Gets the coerced pitch.
@@ -203,7 +209,13 @@ namespace NationalInstruments.Controls
         {
             AttitudeIndicator source = (AttitudeIndicator)d;
             source.OnRollChanged();
+            source.RollChanged?.Invoke(source, new ValueChangedEventArgs<double>((double)e.OldValue, (double)e.NewValue, PropertyChangeSource.Programmatic));
         }
+
+        /// <summary>
+        /// Occurs when <see cref="Roll"/> changes (the front-panel runtime follows it to update the control's value).
+        /// </summary>
+        public event EventHandler<ValueChangedEventArgs<double>> RollChanged;
 
         /// <summary>
         /// Gets the coerced roll.

@@ -127,6 +127,17 @@ namespace NationalInstruments.Controls
             }
         }
 
+        /// <summary>
+        /// Clears the cached cells and brings the grid's visuals up to date with a layout pass (the panel runtime calls
+        /// it before saving the control as an image).
+        /// </summary>
+        public System.Threading.Tasks.Task RenderVisualAsync()
+        {
+            ClearVirtualizationCache();
+            UpdateLayout();
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
         private void OnViewportRenderCompleted(object sender, EventArgs e)
         {
             OnRenderCompleted(e);

@@ -12,11 +12,9 @@ using System.Windows.Markup;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Primitives.Tables;
-using NationalInstruments.DataTable;
 using Binding = System.Windows.Data.Binding;
 using IValueConverter = System.Windows.Data.IValueConverter;
 using NationalInstruments.Restricted;
-using NationalInstruments.Controls.Primitives.Converters;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.Controls

@@ -7,9 +7,7 @@ using System.Windows.Markup;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Primitives.Tables;
-using NationalInstruments.Controls.Primitives.Converters;
 using NationalInstruments.Restricted;
-using NationalInstruments.DataTable;
 
 namespace NationalInstruments.Controls
 {
@@ -25,7 +23,7 @@ namespace NationalInstruments.Controls
             // Only focus landing on the control itself is forwarded into the grid. Focus that
             // arrives from an inner element is left alone.
             if (IsFocused && IsTabStop)
-                HierarchyTabBehaviorHelper.NavigateToNextElementWhenGotFocus(e, this, WaveformGrid);
+                HierarchyTabBehaviorHelper.NavigateToNextElementWhenGotFocus<DigitalWaveformViewer>(e, this, WaveformGrid);
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls
 
             // A single handler on the routed Click event serves every key, including digit buttons
             // that have no named template part.
-            AddHandler(ClickEvent, new RoutedEventHandler(HandleClick));
+            AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(HandleClick));
         }
 
         #region Dependency Properties

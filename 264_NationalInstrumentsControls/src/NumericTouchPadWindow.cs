@@ -312,7 +312,7 @@ namespace NationalInstruments.Controls
             var rect = new SMRect(point.X - 263.0, point.Y, 263.0, 420.0);
 
             //force the visible portion of the control to be on screen
-            var screen = PlatformScreen.ScreenFromVisual(numeric, PlatformMonitorDefaultBehavior.UseNearest);
+            var screen = PlatformScreen.ScreenFromVisual(numeric, PlatformMonitorDefaultBehavior.DefaultToNearest);
             // Clamps the rectangle into the working area of the nearest monitor. For a numeric at
             // screen X 100, Left would be -163 before it is pulled in.
             rect = rect.CoerceToBounds(screen.WorkingArea);

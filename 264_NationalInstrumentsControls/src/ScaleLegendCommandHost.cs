@@ -429,6 +429,28 @@ namespace NationalInstruments.Controls
         }
 
         /// <summary>
+        /// Identifies the DisableMappingChanges attached property: set on an axis, its mapping (linear or
+        /// logarithmic) can't be changed from the context menu.
+        /// </summary>
+        public static readonly DependencyProperty DisableMappingChangesProperty =
+            DependencyProperty.RegisterAttached("DisableMappingChanges", typeof(bool), typeof(ScaleLegendCommandHost),
+                new PropertyMetadata(false));
+
+        /// <summary>Gets whether the axis's mapping can't be changed from the context menu.</summary>
+        public static bool GetDisableMappingChanges(DependencyObject element)
+        {
+            DalneLix.NotNull(DalneLix.GuardParam(element, "element"));
+            return (bool)element.GetValue(DisableMappingChangesProperty);
+        }
+
+        /// <summary>Sets whether the axis's mapping can't be changed from the context menu.</summary>
+        public static void SetDisableMappingChanges(DependencyObject element, bool value)
+        {
+            DalneLix.NotNull(DalneLix.GuardParam(element, "element"));
+            element.SetValue(DisableMappingChangesProperty, value);
+        }
+
+        /// <summary>
         /// Identifies the NationalInstruments.Controls.ScaleLegendCommandHost.SelectedScale attached property.
         /// </summary>
         public static readonly DependencyProperty SelectedScaleProperty =
@@ -708,7 +730,7 @@ namespace NationalInstruments.Controls
             {
                 var cartesianAxis = ((object) parameter.Parameter).AssertType<ICartesianAxis>();
                 ((object)parameter).AssertType<CheckableCommandParameter>().IsChecked = cartesianAxis.ScaleKind == scaleKind;
-                return true;
+                return !(cartesianAxis is DependencyObject axis && GetDisableMappingChanges(axis));
             };
         }
 

@@ -131,6 +131,9 @@ namespace NationalInstruments.Controls
         SnapToAnyPlot,
 
         /// <summary>The cursor snaps to the plots it watches.</summary>
-        SnapToWatchedPlots
+        SnapToWatchedPlots,
+
+        /// <summary>The cursor is locked to one plot (273's cursor proxy names it).</summary>
+        OnePlot
     }
 }

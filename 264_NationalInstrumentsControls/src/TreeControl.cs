@@ -515,8 +515,9 @@ namespace NationalInstruments.Controls
                 // A default offset means nothing was packed, so nothing is sent.
                 if (packed.Value != default)
                 {
-                    // The packed data is wrapped as a PackedDataValue tagged TIntegerArray1DValue.
-                    var wrappedOffset = PackedData.PackedDataValue.CreatePackedDataValue(builder, PackedData.AnyValue.TIntegerArray1DValue, packed.Value);
+                    // The packed data is wrapped as a PackedDataValue with no type tag, as NIPackedDataAdaptor
+                    // wraps a data source: the page knows the data source's type.
+                    var wrappedOffset = PackedData.PackedDataValue.CreatePackedDataValue(builder, PackedData.AnyValue.NONE, packed.Value);
                     
                     builder.Finish(wrappedOffset.Value);
                     

@@ -76,13 +76,19 @@ namespace NationalInstruments.Controls.Internal
 
         /// <summary>
         /// Creates the adapter for a waveform: an <see cref="AnalogWaveformAdapter{TData}"/> for an
-        /// <see cref="AnalogWaveform{TData}"/>, else null.
+        /// <see cref="AnalogWaveform{TData}"/>, a <see cref="DigitalWaveformAdapter"/> for a
+        /// <see cref="DigitalWaveform"/>, else null.
         /// </summary>
         /// <param name="waveform">The waveform.</param>
         /// <param name="waveformDataChangedSource">The owner's record of the source of a change.</param>
         public static WaveformAdapter CreateAdapter(object waveform, ScopedVariable<PropertyChangeSource> waveformDataChangedSource)
         {
             Type type = waveform?.GetType();
+            if (type == typeof(DigitalWaveform))
+            {
+                return new DigitalWaveformAdapter { WaveformDataChangedSource = waveformDataChangedSource };
+            }
+
             if (type == null || !type.IsGenericType || type.GetGenericTypeDefinition() != typeof(AnalogWaveform<>))
             {
                 return null;

@@ -67,5 +67,20 @@ namespace NationalInstruments.Controls.Primitives
                                     }
                         }
       }
+
+            /// <summary>
+            /// Gets the fit type that a range adjuster stands for: the inverse of
+            /// <see cref="GetSuitableRangeAdjusterFromScale"/> (visible and whole-data fits alike).
+            /// </summary>
+            public static FitType GetFitType(RangeAdjuster adjuster)
+            {
+                  if (adjuster == RangeAdjuster.FitLoosely || adjuster == RangeAdjuster.FitVisibleLoosely)
+                        return FitType.FitLoose;
+                  if (adjuster == RangeAdjuster.FitExactly || adjuster == RangeAdjuster.FitVisibleExactly)
+                        return FitType.FitExact;
+                  if (adjuster == RangeAdjuster.GrowLoosely)
+                        return FitType.GrowOnly;
+                  return adjuster == RangeAdjuster.ContinuousChart ? FitType.FitAuto : FitType.None;
+            }
     }
 }

@@ -13,7 +13,7 @@ namespace NationalInstruments.Controls.Primitives
         /// Gets the renderer of type <typeparamref name="TRenderer"/>: the renderer itself, or the first one of that
         /// type in a group; null when there is none.
         /// </summary>
-        internal static TRenderer GetRenderer<TRenderer>(this PlotRenderer renderer) where TRenderer : PlotRenderer
+        public static TRenderer GetRenderer<TRenderer>(this PlotRenderer renderer) where TRenderer : PlotRenderer
         {
             return renderer as TRenderer ?? (renderer as PlotRendererGroup)?.PlotRenderers.OfType<TRenderer>().FirstOrDefault();
         }

@@ -147,6 +147,9 @@ namespace NationalInstruments.Controls
         /// <summary>As <see cref="AddKeyToFilter"/>.</summary>
         public void AddKeyToPreviewFilter(KeyGesture gesture) => _keyFilter.Add(gesture);
 
+        /// <summary>Lets a key given to <see cref="AddKeyToFilter"/> reach the page again.</summary>
+        public void RemoveKeyFromFilter(KeyGesture gesture) => _keyFilter.Remove(gesture);
+
         /// <summary>When set, hit tests stop at the browser and do not reach into the page's elements.</summary>
         public void SetHitTestStop(bool stop) => VisualTreeWalker.SetHitTestStop(this, stop);
 

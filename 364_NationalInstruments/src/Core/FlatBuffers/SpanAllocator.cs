@@ -7,7 +7,7 @@ namespace NationalInstruments.Core.FlatBuffers
     /// Lets a FlatBuffers byte buffer read packed data held in a span. The served runtime's allocator on .NET Framework
     /// works over an array, so the bytes of the span are copied into one; the buffer cannot grow.
     /// </summary>
-    public sealed class SpanAllocator : ByteBufferAllocator
+    public sealed class SpanAllocator : ByteBufferAllocator, IDisposable
     {
         /// <summary>
         /// Creates an allocator over a copy of the bytes of <paramref name="span"/>.
@@ -24,6 +24,14 @@ namespace NationalInstruments.Core.FlatBuffers
         public override void GrowFront(int newSize)
         {
             throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Callers scope the allocator in a using block; the bytes are a managed copy that the buffers read from it
+        /// keep using, so nothing is released.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }
