@@ -192,7 +192,7 @@ namespace NationalInstruments.Controls.Runtime
                         ColorScaleMarker marker = View.Markers[i];
                         colorMarkers[i] = new DynamicCluster(
                             new[] { ValuePropertyName, ColorPropertyName },
-                            new[] { marker.Value, ColorToUInt32Converter.ConvertColorToUInt32(marker.Color) });
+                            new object[] { marker.Value, ColorToUInt32Converter.ConvertColorToUInt32(marker.Color) });
                     }
                     var pointer = executionSupport.CopyToNativeBuffer(this._colorMarkersTypeDescriptor, colorMarkers);
                     return pointer.ToInt64();

@@ -110,7 +110,7 @@ namespace NationalInstruments.Controls.Runtime
                                 new GraphQueryArgs(View.AllowablePlots));
                             // If no nearest point is found, the cursor falls back to the raw
                             // requested (x, y).
-                            plotValue ??= new PlotValue((IPlotObserver)watchedPlot, new List<double> {xValue, yValue});
+                            plotValue ??= new PlotValue((IPlotObserver)watchedPlot, new List<double> {xValue, yValue}, 0);
                             View.SetDataPosition(new List<double> { (double)plotValue.Value[0], (double)plotValue.Value[1] });
                         }
                         else
@@ -118,7 +118,7 @@ namespace NationalInstruments.Controls.Runtime
                             // With snapping on, several watched plots and a snap mode other than
                             // OnePlot, there is no single plot to snap to, so an error is
                             // reported.
-                            throw new NIErrorException((int)LV.ErrorCode.CursorSetSnapToDataPositionWithMutliplePlots);
+                            throw new NIErrorException(ControlProxyErrorCodes.CursorYPositionCannotBeSet);
                         }
                     }, false, true);
             }

@@ -77,7 +77,7 @@ namespace NationalInstruments.Controls.Runtime
 				{
 					return ((IDotNetExecutionSupport)Owner.ExecutableFunction)
 						.CopyToNativeBuffer(_columnsTypeDescriptor,
-							(((DataViewer)View).Columns.Select(x => x.Header).ToArray())).ToInt64();
+							(((DataGrid)View).Columns.Select(x => x.Header).ToArray())).ToInt64();
 				});
 			}
 			set
@@ -94,7 +94,7 @@ namespace NationalInstruments.Controls.Runtime
 					_columnsTypeDescriptor, new IntPtr(value));
 				InvokeSetter(() =>
 				{
-					int oldColumnCount = ((DataViewer)View).Columns.Count;
+					int oldColumnCount = ((DataGrid)View).Columns.Count;
 					// For example, with 5 columns and 3 headers, columns 0 to 2 take the new text
 					// and columns 3 and 4 are cleared; extra headers beyond the column count are
 					// ignored.
@@ -102,13 +102,13 @@ namespace NationalInstruments.Controls.Runtime
 
 					for (int i = 0; i < sharedColumnCount; i++)
 					{
-						((DataViewer)View).Columns[i].Header = columnHeaders[i];
+						((DataGrid)View).Columns[i].Header = columnHeaders[i];
 					}
 
 					// If the input array contains less headers than current column count, clear the rest headers.                    
 					for (int i = sharedColumnCount; i < oldColumnCount; i++)
 					{
-						((DataViewer)View).Columns[i].Header = string.Empty;
+						((DataGrid)View).Columns[i].Header = string.Empty;
 					}
 				}, nameof(ColumnHeaders));
 			}
@@ -123,7 +123,7 @@ namespace NationalInstruments.Controls.Runtime
 		{
 			// Awaiting the render lets callers rely on the grid showing the new data once this
 			// completes.
-			await ((DataViewer)View).RenderVisualAsync();
+			await ((DataGrid)View).RenderVisualAsync();
 		}
 	}
 }

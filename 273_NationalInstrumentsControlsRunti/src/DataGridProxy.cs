@@ -46,7 +46,7 @@ namespace NationalInstruments.Controls.Runtime
 
                 return InvokeGetter(() =>
                 {
-                    var data = ((DataViewer)View).ItemsSource;
+                    var data = ((DataGrid)View).ItemsSource;
                     return ((IDotNetExecutionSupport)Owner.ExecutableFunction)
                         .CopyToNativeBuffer(_valueTypeDescriptor, data).ToInt64();
                 });
@@ -69,7 +69,7 @@ namespace NationalInstruments.Controls.Runtime
                     // null-conditional skips suppression when there is no owner.
                     using (Owner?.DisableValueChangedEvents())
                     {
-                        ((DataViewer)View).ItemsSource = data;
+                        ((DataGrid)View).ItemsSource = data;
                     }
                 }, false, true, _valuePropertyName);
             }
@@ -95,7 +95,7 @@ namespace NationalInstruments.Controls.Runtime
                 // assignment.
                 ForceInvokeSetter(() =>
                 {
-                    ((DataViewer)View).ItemsSource = data;
+                    ((DataGrid)View).ItemsSource = data;
                 }, false, true, nameof(ValueSignaling));
 
             }

@@ -69,12 +69,12 @@ namespace NationalInstruments.Controls.Runtime
                     var plot = graph.AllPlots[ActiveBus].UnwrapTo<DigitalPlot>();
                     // The proxy identifier must be set before the reference is looked up so the
                     // plot resolves to a DigitalPlot proxy.
-                    plot.SetProxyIdentifier("NationalInstruments.Controls.DigitalPlot");
+                    PanelProxyHelper.SetProxyIdentifier(plot, "NationalInstruments.Controls.DigitalPlot");
                     // Zero means "no identifier yet"; a fresh one is assigned once, so repeated
                     // reads reuse the same reference.
-                    if (plot.GetRuntimeIdentifier() == 0)
+                    if (FrontPanelViewProperties.GetRuntimeIdentifier(plot) == 0)
                     {
-                        plot.SetRuntimeIdentifier(Owner.GetNextRuntimeIdentifier());
+                        FrontPanelViewProperties.SetRuntimeIdentifier(plot, Owner.GetNextRuntimeIdentifier());
                     }
 
                     var controlReference = Owner.GetControlReferenceForControl(new PlatformVisual(plot));
@@ -96,13 +96,13 @@ namespace NationalInstruments.Controls.Runtime
                 ThrowUnsupportedIfOnHtml();
                 return InvokeGetter(() =>
                 {
-                    var axis = ((DigitalGraph)ProxiedObject).HorizontalAxis;
+                    var axis = (DependencyObject)((DigitalGraph)ProxiedObject).HorizontalAxis;
                     // The horizontal axis is exposed through the AxisDouble proxy kind, while
                     // YScale uses the DigitalAxis kind.
-                    axis.SetProxyIdentifier("NationalInstruments.Controls.AxisDouble");
-                    if (axis.GetRuntimeIdentifier() == 0)
+                    PanelProxyHelper.SetProxyIdentifier(axis, "NationalInstruments.Controls.AxisDouble");
+                    if (FrontPanelViewProperties.GetRuntimeIdentifier(axis) == 0)
                     {
-                        axis.SetRuntimeIdentifier(Owner.GetNextRuntimeIdentifier());
+                        FrontPanelViewProperties.SetRuntimeIdentifier(axis, Owner.GetNextRuntimeIdentifier());
                     }
 
                     var controlReference = Owner.GetControlReferenceForControl(new PlatformVisual(axis));
@@ -125,10 +125,10 @@ namespace NationalInstruments.Controls.Runtime
                     // The vertical scale of a digital graph is its DigitalAxis, not a numeric
                     // axis.
                     var axis = ((DigitalGraph)ProxiedObject).DigitalAxis;
-                    axis.SetProxyIdentifier("NationalInstruments.Controls.DigitalAxis");
-                    if (axis.GetRuntimeIdentifier() == 0)
+                    PanelProxyHelper.SetProxyIdentifier(axis, "NationalInstruments.Controls.DigitalAxis");
+                    if (FrontPanelViewProperties.GetRuntimeIdentifier(axis) == 0)
                     {
-                        axis.SetRuntimeIdentifier(Owner.GetNextRuntimeIdentifier());
+                        FrontPanelViewProperties.SetRuntimeIdentifier(axis, Owner.GetNextRuntimeIdentifier());
                     }
 
                     var controlReference = Owner.GetControlReferenceForControl(new PlatformVisual(axis));
@@ -198,10 +198,10 @@ namespace NationalInstruments.Controls.Runtime
                         throw new NIErrorException(363539);
                     }
                     var cursor = cursors[ActiveCursor];
-                    cursor.SetProxyIdentifier("NationalInstruments.Controls.Primitives.CursorBase");
-                    if (cursor.GetRuntimeIdentifier() == 0)
+                    PanelProxyHelper.SetProxyIdentifier(cursor, "NationalInstruments.Controls.Primitives.CursorBase");
+                    if (FrontPanelViewProperties.GetRuntimeIdentifier(cursor) == 0)
                     {
-                        cursor.SetRuntimeIdentifier(Owner.GetNextRuntimeIdentifier());
+                        FrontPanelViewProperties.SetRuntimeIdentifier(cursor, Owner.GetNextRuntimeIdentifier());
                     }
                     var controlReference = Owner.GetControlReferenceForControl(new PlatformVisual(cursor));
                     return ((IDotNetExecutionSupport)Owner.ExecutableFunction).CopyToNativeBuffer(ReferenceTypeString, controlReference).ToInt64();

@@ -126,10 +126,10 @@ namespace NationalInstruments.Controls.Runtime
                     for (int i = 0; i < View.SignalPlots.Count; i++)
                     {
                         var plot = View.SignalPlots[i];
-                        plot.SetProxyIdentifier("NationalInstruments.Controls.DigitalSignalPlot");
-                        if (plot.GetRuntimeIdentifier() == 0)
+                        PanelProxyHelper.SetProxyIdentifier(plot, "NationalInstruments.Controls.DigitalSignalPlot");
+                        if (FrontPanelViewProperties.GetRuntimeIdentifier(plot) == 0)
                         {
-                            plot.SetRuntimeIdentifier(Owner.GetNextRuntimeIdentifier());
+                            FrontPanelViewProperties.SetRuntimeIdentifier(plot, Owner.GetNextRuntimeIdentifier());
                         }
                         var proxyRef = Owner.GetControlReferenceForControl(new PlatformVisual(plot));
                         // Control references are narrowed to uint to match the element type of the

@@ -20,7 +20,7 @@ namespace NationalInstruments.Controls.Runtime
         {
             // Browser and desktop keep the flag in different places, so every access has to branch
             // on the host.
-            get => IsOnHtmlPanel ? GetHtmlProperty<bool>(nameof(Visible)) : InvokeGetter(() => ((NumericScale)ProxiedObject).Visible);
+            get => IsOnHtmlPanel ? GetHtmlProperty<bool>(nameof(Visible)) : InvokeGetter(() => ((NumericScale)ProxiedObject).Visibility == System.Windows.Visibility.Visible);
             set
             {
                 if (IsOnHtmlPanel)
@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls.Runtime
                     return;
                 }
 
-                InvokeSetter(() => ((NumericScale)ProxiedObject).Visible = value);
+                InvokeSetter(() => ((NumericScale)ProxiedObject).Visibility = value ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed);
             }
         }
     }

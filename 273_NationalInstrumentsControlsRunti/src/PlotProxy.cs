@@ -5,6 +5,7 @@ using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
+using NationalInstruments.Restricted;
 
 namespace NationalInstruments.Controls.Runtime
 {

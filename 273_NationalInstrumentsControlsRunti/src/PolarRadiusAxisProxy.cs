@@ -17,7 +17,7 @@ namespace NationalInstruments.Controls.Runtime
         /// <summary>
         /// Gets or sets the desired proportions of the graphed data to be visible on the graph along the axis of this scale.
         /// </summary>
-        public new FitType FitType
+        public RuntimeFitTypeConversions.FitType FitType
         {
             get
             {
@@ -27,7 +27,7 @@ namespace NationalInstruments.Controls.Runtime
                 // reads back as its non-visible counterpart.
                 return InvokeGetter(() =>
                     {
-                        FitType fit;
+                        RuntimeFitTypeConversions.FitType fit;
                         var adjuster = View.Adjuster;
                         if (adjuster.Equals(RangeAdjuster.FitExactly) ||
                             adjuster.Equals(RangeAdjuster.FitVisibleExactly))

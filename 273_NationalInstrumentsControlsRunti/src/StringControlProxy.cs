@@ -363,7 +363,7 @@ namespace NationalInstruments.Controls.Runtime
 				}
 				else
 				{
-					((StringControl)ProxiedObject).TryScrollToEnd();
+					((StringControl)ProxiedObject).ScrollToEnd();
 				}
 			}));
 		}

@@ -37,7 +37,7 @@ namespace NationalInstruments.Controls.Runtime
         {
             // Returns only the numeric control reference from the proxy info, not the proxy object
             // itself.
-            return ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
+            return (uint)ControlReferenceExports.FindOrCreateControlProxyInfo(modelId, executable).ControlReference;
         }
     }
 }

@@ -32,6 +32,11 @@ namespace NationalInstruments.Controls.Runtime
         }
 
         /// <summary>
+        /// Gets the control represented by this proxy.
+        /// </summary>
+        internal TimeStampTextBoxPrecisionDateTime View => (TimeStampTextBoxPrecisionDateTime)ProxiedObject;
+
+        /// <summary>
         /// Sets or gets the value of timestamp
         /// </summary>
         [CustomDiagramTypeId(ValueCustomDiagramTypeId)]
@@ -66,7 +71,7 @@ namespace NationalInstruments.Controls.Runtime
                 // do not differ in event handling.
                 ForceInvokeSetter(() =>
                 {
-                    View.CoercedValue = data;
+                    View.Value = data;
                 });
             }
         }
@@ -89,7 +94,7 @@ namespace NationalInstruments.Controls.Runtime
 
                 ForceInvokeSetter(() =>
                 {
-                    View.CoercedValue = data;
+                    View.Value = data;
                 });
             }
         }

@@ -4,7 +4,8 @@ namespace NationalInstruments.Controls.Runtime
     using System.ComponentModel.Composition;
     using System.Diagnostics.CodeAnalysis;
     using System.Threading.Tasks;
-    using FlatBuffers;
+    using Google.FlatBuffers;
+    using NationalInstruments.Composition;
     using NationalInstruments.Core;
     using NationalInstruments.Core.FlatBuffers;
     using NationalInstruments.DataTypes;

@@ -20,7 +20,7 @@ namespace NationalInstruments
         /// <summary>
         /// Returns the first item of the list that matches, or the default value when none does.
         /// </summary>
-        public static T Find<T>(IList<T> list, Func<T, bool> match)
+        public static T Find<T>(this IList<T> list, Func<T, bool> match)
         {
             foreach (var item in list)
             {
@@ -65,7 +65,7 @@ namespace NationalInstruments
         /// <summary>
         /// Returns the index of the first item that matches, or -1 when none does.
         /// </summary>
-        public static int FindIndex<T>(IEnumerable<T> items, Func<T, bool> match)
+        public static int FindIndex<T>(this IEnumerable<T> items, Func<T, bool> match)
         {
             var index = 0;
             foreach (var item in items)

@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.PackageManagement.Core;
+using NationalInstruments.PackageManagement.SourceModel;
 using NationalInstruments.Restricted.PackageManagement;
 using Xunit;
 
@@ -55,11 +56,11 @@ namespace NationalInstruments.PackageManagement.Tests
 
         private PackageManagerCoreApiWrapper Wrapper => _host.GetSharedExportedValue<PackageManagerCoreApiWrapper>();
 
-        private async Task<string> MakeRegisteredFeedAsync(string name)
+        private async Task<string> MakeRegisteredFeedAsync(string name, string index = FeedIndex)
         {
             var feed = Path.Combine(_directory, name);
             await Wrapper.CreateFeedAsync(feed, CancellationToken.None);
-            File.WriteAllText(Path.Combine(feed, "Packages"), FeedIndex);
+            File.WriteAllText(Path.Combine(feed, "Packages"), index);
             var configuration = await Wrapper.RegisterFeedAsync(feed, name);
             Assert.Equal(new FeedConfiguration(name, feed), configuration);
             return feed;
@@ -135,6 +136,40 @@ namespace NationalInstruments.PackageManagement.Tests
             Assert.Null(await query);
             Assert.Same(query, store.QueryStoreItemAsync(new[] { "item-id" }, StoreApiWrapper.DefaultComparer));
             await Assert.ThrowsAsync<ArgumentException>(() => store.QueryStoreItemAsync(new[] { " " }, StoreApiWrapper.DefaultComparer));
+        }
+
+        [Fact]
+        public async Task DependencyTransformsKeepTheDeployablePackagesAndLocateTheirFeedsTurningFailuresIntoMessages()
+        {
+            const string index =
+                "Package: app\nVersion: 1.0\nVisibleForDeployment: yes\nDepends: lib\nImplicitDependencyOnProvides: ni-driver-api, ni-other-api\n\n"
+                + "Package: lib\nVersion: 1.0\n\n"
+                + "Package: driver\nVersion: 2.0\nProvides: ni-driver-api\nVisibleForDeployment: yes\nDepends: runtime\n\n"
+                + "Package: runtime\nVersion: 1.0\nVisibleForDeployment: yes\n\n"
+                + "Package: other\nVersion: 1.0\nProvides: ni-other-api\n";
+            var feed = await MakeRegisteredFeedAsync("local", index);
+            var none = Enumerable.Empty<PackageDependencyMessage>();
+
+            // The dependencies and the providers of the capabilities they imply, filtered to the deployable ones.
+            var runtime = new PackageDependencyCalculationResult(new[] { Package.CreateBuilder("app").Build() }, none);
+            await new RuntimePackageDependencyTransform(_host).TransformResultAsync(runtime, CancellationToken.None);
+            Assert.Equal(new[] { "app", "driver", "runtime" }, runtime.Dependencies.Select(p => p.PackageName).OrderBy(n => n));
+            Assert.Empty(runtime.Messages);
+
+            var failed = new PackageDependencyCalculationResult(new[] { Package.CreateBuilder("missing").Build() }, none);
+            await new RuntimePackageDependencyTransform(_host).TransformResultAsync(failed, CancellationToken.None);
+            Assert.Empty(failed.Dependencies);
+            Assert.Equal(PackageDependencyMessageSeverity.Error, failed.Messages.Single().Severity);
+
+            // A package found on no feed gets a warning, and the others are still located.
+            var lib = Package.CreateBuilder("lib").WithPackageVersion("1.0").WithDisplayName("Lib").Build();
+            var absent = Package.CreateBuilder("absent").WithPackageVersion("1.0").WithDisplayName("Absent").Build();
+            var located = new PackageDependencyCalculationResult(new[] { absent, lib }, none);
+            await new LocateSourceFeedsTransform(_host).TransformResultAsync(located, CancellationToken.None);
+            Assert.Equal(new FeedConfiguration("local", feed), located.QueryService<SourceFeedsLocationResult>().Single()["lib"]);
+            var warning = located.Messages.Single();
+            Assert.Equal(PackageDependencyMessageSeverity.Warning, warning.Severity);
+            Assert.Equal("Absent", warning.MessageSource);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using NationalInstruments.Core;
 using NationalInstruments.PackageManagement.Core;
 
 namespace NationalInstruments.PackageManagement
@@ -6,7 +7,7 @@ namespace NationalInstruments.PackageManagement
     /// <summary>
     /// Thrown when the package manager (its command line, its session or one of its requests) fails.
     /// </summary>
-    public class PackageManagerExecutionException : Exception
+    public class PackageManagerExecutionException : UserVisibleException
     {
         /// <summary>
         /// Creates the exception with its message.
@@ -37,5 +38,10 @@ namespace NationalInstruments.PackageManagement
         /// Gets the session that failed, if any.
         /// </summary>
         public PackageManager PackageManager { get; }
+
+        /// <summary>
+        /// Gets the message of the failure as the user is shown it (<see cref="UserVisibleException.UserVisibleMessage"/>).
+        /// </summary>
+        public string UserVisibleErrorMessage => UserVisibleMessage;
     }
 }

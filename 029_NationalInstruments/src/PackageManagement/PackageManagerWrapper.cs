@@ -50,5 +50,33 @@ namespace NationalInstruments.PackageManagement
             ThrowIfDisposed();
             return _coreApiWrapper.QueryPackagesFromFeedsAsync(feedDirectories, CancellationToken.None);
         }
+
+        /// <summary>
+        /// Returns the packages that the given packages need: each of them and everything it depends on, as the package
+        /// manager resolves them from the registered feeds.
+        /// </summary>
+        public Task<IEnumerable<Package>> RetrievePackageDependenciesAsync(IEnumerable<Package> packages, CancellationToken cancellationToken)
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.QueryPackageDependenciesAsync(packages.Select(package => package.PackageName).ToList(), cancellationToken);
+        }
+
+        /// <summary>
+        /// Returns the packages that provide a capability.
+        /// </summary>
+        public Task<IEnumerable<Package>> RetrievePackagesWithProvidesAsync(string capability, CancellationToken cancellationToken)
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.QueryWhatProvidesAsync(capability, cancellationToken);
+        }
+
+        /// <summary>
+        /// Returns the registered feeds that hold a package (none when it is found on no feed).
+        /// </summary>
+        public async Task<IEnumerable<FeedConfiguration>> LocateSourceFeedsAsync(Package package, CancellationToken cancellationToken)
+        {
+            ThrowIfDisposed();
+            return await _coreApiWrapper.LocateSourceFeedsAsync(package, cancellationToken).ConfigureAwait(false) ?? Enumerable.Empty<FeedConfiguration>();
+        }
     }
 }

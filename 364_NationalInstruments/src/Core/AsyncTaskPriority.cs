@@ -36,6 +36,10 @@ namespace NationalInstruments.Core
         Low = WorkerLow,
         Medium = WorkerNormal,
         High = WorkerHigh,
+        Lowest = WorkerLowest,
+
+        /// <summary>Work of the UI thread at the dispatcher's normal priority.</summary>
+        UI = DispatcherNormal,
 
         /// <summary>Work whose result the user waits to see (opening an item): dispatched like input.</summary>
         UIFeedback = DispatcherInput,

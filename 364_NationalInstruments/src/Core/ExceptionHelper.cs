@@ -152,6 +152,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Returns true when the exception comes from reading or writing storage (an I/O failure, or access to the
+        /// file or folder denied); false for null.
+        /// </summary>
+        public static bool IsStorageException(this Exception exception)
+        {
+            return exception is IOException || exception is UnauthorizedAccessException || exception is System.Security.SecurityException;
+        }
+
+        /// <summary>
         /// Converts a ReflectionTypeLoadException into its detailed string representation.
         /// </summary>
 		public static string ToDetailedString(this ReflectionTypeLoadException exception)

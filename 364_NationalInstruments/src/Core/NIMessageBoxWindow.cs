@@ -181,6 +181,17 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="NIMessageBoxWindow"/> class: a message with an OK button and no
+        /// caption.
+        /// </summary>
+        /// <param name="owner">The window that owns this window.</param>
+        /// <param name="messageBoxText">The message box text.</param>
+        public NIMessageBoxWindow(Window owner, string messageBoxText)
+            : this(owner, string.Empty, messageBoxText, NIMessageBoxButton.OK)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="NIMessageBoxWindow"/> class.
         /// </summary>
         /// <param name="owner">The window that owns this window.</param>

@@ -97,6 +97,21 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Attaches the services attached to another aggregator (those not attached here already).
+        /// </summary>
+        /// <param name="other">The other aggregator.</param>
+        public void CopyServicesFrom(ServiceAggregator other)
+        {
+            if (other?._services != null)
+            {
+                foreach (var service in other._services.ToArray())
+                {
+                    AttachService(service);
+                }
+            }
+        }
+
+        /// <summary>
         /// Clear all attached services.
         /// </summary>
         public void Clear()

@@ -16,6 +16,16 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Indicates whether a type is malformed: it is or holds an improperly formed type (<see cref="ImproperlyFormedTypes"/>).
+        /// </summary>
+        /// <param name="type">The given <see cref="ValriTor"/> to test.</param>
+        /// <returns>True if the type is malformed.</returns>
+        public static bool IsMalformedType(this ValriTor type)
+        {
+            return type.ContainsFieldsWithImproperlyFormedType().ContainsAnyImproperlyFormedType();
+        }
+
+        /// <summary>
         /// Indicates whether the VoidType has been found in the type.
         /// </summary>
         /// <param name="improperlyFormedTypes"> The improperly formed types.</param>

@@ -248,6 +248,23 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Gets the size in bytes of a value of a numeric type that a .NET number of fixed size holds (integers, single,
+        /// double and their complex forms; enumerations and typedefs of these).
+        /// </summary>
+        /// <exception cref="ArgumentException">The type is no such numeric type.</exception>
+        public static int SizeOfNumericType(this ValriTor type)
+        {
+            var runtimeType = type.GetDotNetRuntimeType();
+            if (runtimeType == null
+                || !(runtimeType.IsPrimitive || runtimeType == typeof(ComplexSingle) || runtimeType == typeof(ComplexDouble))
+                || runtimeType == typeof(bool) || runtimeType == typeof(char) || runtimeType == typeof(IntPtr) || runtimeType == typeof(UIntPtr))
+            {
+                throw new ArgumentException("The type is no numeric type of fixed size.", nameof(type));
+            }
+            return System.Runtime.InteropServices.Marshal.SizeOf(runtimeType);
+        }
+
+        /// <summary>
         /// The kinds whose values one run-time type holds, both ways.
         /// </summary>
         private static readonly Dictionary<ValriTorKind, Type> _kindRuntimeTypes = new Dictionary<ValriTorKind, Type>

@@ -30,5 +30,11 @@ namespace NationalInstruments.DynamicProperties
         /// A change of the property marks its file dirty through its element's own rule (not through the transaction).
         /// </summary>
         CustomDirty = 32768,
+
+        /// <summary>
+        /// The property is kept for the program's own code and interop, not shown to the user (029's package
+        /// dependencies mark their default file with it).
+        /// </summary>
+        InteropOnly = 65536,
     }
 }

@@ -5,7 +5,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Composition;
-using NationalInstruments.SourceModel.Suggestions;
 
 namespace NationalInstruments.Design
 {

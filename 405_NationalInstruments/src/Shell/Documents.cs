@@ -63,6 +63,19 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the file-type manager of the documents' file types.</summary>
         IFileTypeManager FileTypeManager { get; }
+
+        /// <summary>Gets the icon of an envoy of the kind asked for, or <see cref="PlatformImage.NullImage"/>.</summary>
+        PlatformImage GetIconForEnvoy(Envoy envoy, DocumentTypeIconKind kind);
+    }
+
+    /// <summary>Which icon of a document's type is asked for.</summary>
+    public enum DocumentTypeIconKind
+    {
+        /// <summary>The small (16x16) icon.</summary>
+        SmallIcon,
+
+        /// <summary>The large (32x32) icon.</summary>
+        LargeIcon,
     }
 
     /// <summary>The document manager of the application.</summary>
@@ -121,6 +134,13 @@ namespace NationalInstruments.Shell
 
         /// <inheritdoc />
         public Document ActiveDocument { get; private set; }
+
+        /// <inheritdoc />
+        public PlatformImage GetIconForEnvoy(Envoy envoy, DocumentTypeIconKind kind)
+        {
+            // The icon the envoy's project item shows; one image serves both kinds.
+            return envoy?.QueryService<ProjectExplorer.IProjectItemInfo>().FirstOrDefault()?.Icon ?? PlatformImage.NullImage;
+        }
 
         /// <inheritdoc />
         public void EditDocument(Document document, EditDocumentInfo info)
@@ -342,6 +362,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the composition host.</summary>
         public ICompositionHost Host { get; }
 
+        /// <summary>Gets or sets the root visual of the window the site lives in (set by that window).</summary>
+        public PlatformVisual RootVisual { get; set; }
+
         /// <summary>Gets whether the site can still be edited in: its host is alive.</summary>
         public bool IsValid => Host != null && !Host.IsDisposed;
 
@@ -365,6 +388,13 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the document of the site's editor.</summary>
         public Document ActiveDocument => (DocumentEditor as DocumentEditor)?.Document;
+
+        /// <summary>Gets the active edit control: the content of the site's editor.</summary>
+        public DocumentEditControl EditControl => (DocumentEditor as ContentControl)?.Content as DocumentEditControl;
+
+        /// <summary>Gets the selection of the active edit control: what its designer's selection tool holds.</summary>
+        public IEnumerable<IViewModel> ActiveSelection
+            => NationalInstruments.Design.SelectionToolViewModel.GetSelectionTool(EditControl)?.SelectedItems ?? Enumerable.Empty<IViewModel>();
 
         /// <summary>Gets the edit site of a visual, or null when it is in none.</summary>
         public static DocumentEditSite GetEditSite(DependencyObject visual)

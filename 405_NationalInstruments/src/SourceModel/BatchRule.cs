@@ -6,14 +6,14 @@ namespace NationalInstruments.SourceModel
     /// A transaction rule that handles the items of a transaction together, after they were made: the transaction
     /// manager hands it the items and it may make further changes in the same transaction.
     /// </summary>
-    public abstract class BatchRule
+    public abstract class BatchRule : ModelBatchRule
     {
         /// <summary>
         /// Runs the rule over the items of a transaction.
         /// </summary>
         /// <param name="items">The items.</param>
         /// <param name="context">The context the rule runs in.</param>
-        public void ExecuteRule(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
+        public override void ExecuteRule(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
         {
             OnBeginExecuteTransactionItems(context);
             ExecuteCore(items, context);

@@ -293,6 +293,28 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the first of the element and its owners, nearest first, that is of type <typeparamref name="T"/>, or null.
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="stopAt">Where the search stops.</param>
+        /// <returns>The element, or null.</returns>
+        public T GetFirstSelfAndAncestorOfType<T>(StopAtAncestor stopAt = StopAtAncestor.NeverStop) where T : class
+        {
+            for (var element = this; element != null; element = element.Owner)
+            {
+                if (element is T found)
+                {
+                    return found;
+                }
+                if (stopAt == StopAtAncestor.StopAtDefinition && element is Definition)
+                {
+                    break;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Queries the services of the element: the element itself where it implements <typeparamref name="T"/>.
         /// </summary>
         /// <typeparam name="T">The service type.</typeparam>
@@ -400,7 +422,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="symbol">The property.</param>
         /// <returns>Whether it is set.</returns>
-        public bool IsSet(PropertySymbol symbol)
+        public virtual bool IsSet(PropertySymbol symbol)
         {
             var exposed = symbol as ElementPropertySymbol;
             if (exposed != null)
@@ -411,7 +433,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
-        public bool TrySetValue(PropertySymbol symbol, object value)
+        public virtual bool TrySetValue(PropertySymbol symbol, object value)
         {
             var exposed = symbol as ElementPropertySymbol;
             if (exposed != null)
@@ -435,7 +457,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
-        public bool TryGetValue(PropertySymbol symbol, out object value)
+        public virtual bool TryGetValue(PropertySymbol symbol, out object value)
         {
             var exposed = symbol as ElementPropertySymbol;
             if (exposed != null)
@@ -447,7 +469,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
-        public void ClearValue(PropertySymbol symbol)
+        public virtual void ClearValue(PropertySymbol symbol)
         {
             var exposed = symbol as ElementPropertySymbol;
             if (exposed != null)
@@ -498,6 +520,102 @@ namespace NationalInstruments.SourceModel
         /// <param name="info">How the element is created.</param>
         protected virtual void Init(IElementCreateInfo info)
         {
+        }
+
+        /// <summary>
+        /// Initializes a new element from how it is created (the name the element factories call; it runs
+        /// <see cref="Init"/>).
+        /// </summary>
+        /// <param name="info">How the element is created.</param>
+        protected virtual void Initialize(IElementCreateInfo info)
+        {
+            Init(info);
+        }
+
+        /// <summary>
+        /// Called the first time the element is attached to a tree with services, before
+        /// <see cref="InitializationComplete"/>.
+        /// </summary>
+        protected virtual void OnFirstAttach()
+        {
+        }
+
+        /// <summary>
+        /// Fills the rules the element gives its model; the transaction manager runs them when a transaction that
+        /// changed the element's tree commits. Asked once per element.
+        /// </summary>
+        /// <param name="rules">The rules.</param>
+        protected virtual void CreateBatchRules(ICollection<ModelBatchRule> rules)
+        {
+        }
+
+        /// <summary>
+        /// Gets the rules the element gives its model (<see cref="CreateBatchRules"/>).
+        /// </summary>
+        internal IReadOnlyList<ModelBatchRule> BatchRules
+        {
+            get
+            {
+                if (_batchRules == null)
+                {
+                    var rules = new List<ModelBatchRule>();
+                    CreateBatchRules(rules);
+                    _batchRules = rules;
+                }
+                return _batchRules;
+            }
+        }
+
+        private IReadOnlyList<ModelBatchRule> _batchRules;
+
+        /// <summary>
+        /// Inserts a component among the components of a type: at the place of the component of that type that now has
+        /// the index, or after the last of them for an index of -1 or past their end (at the end when there are none).
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="index">The index among the components of the type.</param>
+        /// <param name="component">The component.</param>
+        protected void InsertComponentOfType<T>(int index, Element component) where T : class
+        {
+            var ofType = Components.Where(element => element is T).ToList();
+            int at;
+            if (index >= 0 && index < ofType.Count)
+            {
+                at = OwnedComponents.IndexOf(ofType[index]);
+            }
+            else
+            {
+                at = ofType.Count == 0 ? OwnedComponents.Count : OwnedComponents.IndexOf(ofType[ofType.Count - 1]) + 1;
+            }
+            InsertComponent(at, component);
+        }
+
+        /// <summary>
+        /// Exposes a property that any element may carry (an attached property), stored on the element that it is set
+        /// on and serialized with it; setting it is recorded in the open transaction.
+        /// </summary>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="changedCallback">Called when the value changes, or null.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="valueType">The type of the values.</param>
+        /// <param name="attributes">The attributes of the symbol.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeEnlistedAttachedProperty(XName name, IElementPropertySerializer serializer, PropertyChangedCallback changedCallback, object defaultValue, Type valueType, PropertySymbolAttributes attributes)
+        {
+            return new SerializablePropertySymbol(name, changedCallback, defaultValue, valueType, typeof(Element), attributes | PropertySymbolAttributes.Attached, serializer, name.LocalName);
+        }
+
+        /// <summary>
+        /// The change callback of enlisted attached properties: records in the open transaction that the property of the
+        /// element changed, so that the element's observers are told when the transaction ends.
+        /// </summary>
+        /// <param name="target">The element.</param>
+        /// <param name="e">The change.</param>
+        public static void EnlistAttachedPropertyChanged(object target, PropertySymbolChangedEventArgs e)
+        {
+            var element = target as Element;
+            element?.TransactionRecruiter.EnlistPropertyChanged(element, e.Property.Name);
         }
 
         /// <summary>
@@ -648,6 +766,7 @@ namespace NationalInstruments.SourceModel
             if (!_initializationCompleted)
             {
                 _initializationCompleted = true;
+                OnFirstAttach();
                 InitializationComplete();
             }
         }

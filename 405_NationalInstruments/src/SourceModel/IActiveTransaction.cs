@@ -26,5 +26,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Cancels the transaction, rolling back its changes.</summary>
         void Cancel();
+
+        /// <summary>Adds a tag to the transaction.</summary>
+        /// <param name="tag">The tag.</param>
+        void AddTag(ITag tag);
     }
 }

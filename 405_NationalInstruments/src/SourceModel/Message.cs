@@ -32,6 +32,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets how severe the message is.</summary>
         public MessageSeverity Severity { get; }
 
+        /// <summary>Gets or sets the name of the source (a compiler, a tool) that reported the message; null or empty
+        /// for the compile of the source file itself.</summary>
+        public string OriginatingSourceName { get; set; }
+
         /// <inheritdoc />
         public override string ToString() => Category + ": " + Descriptor;
     }

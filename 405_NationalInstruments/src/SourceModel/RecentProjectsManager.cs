@@ -604,7 +604,7 @@ namespace NationalInstruments.SourceModel
                 else
                 {
                     // On failure the entry stays unavailable but can still be removed by the user.
-                    model.DisabledStateInfo = new LauncherLeafDisabledStateInfo(PlatformFramework.Resources.LocalizedStrings.LobbyControl_RecentProjectNotFound, disableRemove: false);
+                    model.DisabledStateInfo = new LauncherLeafDisabledStateInfo(PlatformFramework.Resources.LocalizedStrings.LobbyControl_RecentProjectNotFound, showWaitCursor: false);
                 }
             });
             scheduledActivityManager.Enqueue(activity);

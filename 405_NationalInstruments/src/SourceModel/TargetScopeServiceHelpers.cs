@@ -69,6 +69,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the scope of names an element stands in: its owning target scope (see <see cref="GetOwningTargetScope"/>).
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The service, or null.</returns>
+        public static ITargetScopeService OwningNameScopingEnvoy(this Element element)
+        {
+            return element.GetOwningTargetScope();
+        }
+
+        /// <summary>
         /// Gets the target scope that truly owns an envoy (see <see cref="GetOwningTargetScope"/>).
         /// </summary>
         /// <param name="envoy">The envoy.</param>

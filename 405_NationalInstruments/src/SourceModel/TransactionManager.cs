@@ -313,6 +313,10 @@ namespace NationalInstruments.SourceModel
             {
                 throw new InvalidOperationException("Only the innermost open transaction can be ended: " + transaction.Description);
             }
+            if (commit && runRules && transaction.ParentTransaction == null)
+            {
+                RunBatchRules(transaction);
+            }
             transaction.Process = commit ? TransactionProcess.Committing : TransactionProcess.RollingBack;
             _openTransactions.RemoveAt(_openTransactions.Count - 1);
             if (!commit)
@@ -438,6 +442,43 @@ namespace NationalInstruments.SourceModel
             return transaction;
         }
 
+        /// <summary>
+        /// Runs the rules of the elements a top-level transaction changed (the elements its items target, the old and
+        /// new owners of moved components, and their ancestors) over its items, before it commits; the changes the
+        /// rules make join the transaction.
+        /// </summary>
+        private void RunBatchRules(Transaction transaction)
+        {
+            var items = GetFlattenedListOfTransactionItems(transaction).ToList();
+            var ruleOwners = new List<Element>();
+            foreach (var item in items)
+            {
+                AddRuleOwners(ruleOwners, item.TargetElement);
+                var ownerItem = item as OwnerComponentTransactionItem;
+                if (ownerItem != null)
+                {
+                    AddRuleOwners(ruleOwners, ownerItem.OldOwner);
+                    AddRuleOwners(ruleOwners, ownerItem.NewOwner);
+                }
+            }
+            var context = new RuleExecuteContext(this);
+            foreach (var rule in ruleOwners.SelectMany(owner => owner.BatchRules))
+            {
+                rule.ExecuteRule(items, context);
+            }
+        }
+
+        private static void AddRuleOwners(List<Element> ruleOwners, Element element)
+        {
+            foreach (var owner in element?.GetSelfAndAncestors() ?? Enumerable.Empty<Element>())
+            {
+                if (owner.BatchRules.Count > 0 && !ruleOwners.Contains(owner))
+                {
+                    ruleOwners.Add(owner);
+                }
+            }
+        }
+
         private void VerifyNoOpenTransaction(string description)
         {
             if (IsTransacting)
@@ -462,6 +503,16 @@ namespace NationalInstruments.SourceModel
         /// Records changes in the innermost open transaction of its manager. A change made with no transaction open is
         /// refused, except while a transaction is undone or redone (its items set the values back and forth).
         /// </summary>
+        private sealed class RuleExecuteContext : IRuleExecuteContext
+        {
+            public RuleExecuteContext(ITransactionManager transactionManager)
+            {
+                TransactionManager = transactionManager;
+            }
+
+            public ITransactionManager TransactionManager { get; }
+        }
+
         private sealed class ManagerRecruiter : ITransactionRecruiter
         {
             private readonly TransactionManager _manager;

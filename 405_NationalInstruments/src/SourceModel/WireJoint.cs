@@ -1,3 +1,5 @@
+using NationalInstruments.Core;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -5,5 +7,25 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class WireJoint : Content
     {
+        private SMPoint _location;
+
+        /// <summary>Gets or sets where the joint is, in the coordinates of the wire's diagram.</summary>
+        public SMPoint Location
+        {
+            get
+            {
+                return _location;
+            }
+
+            set
+            {
+                if (_location != value)
+                {
+                    var oldValue = _location;
+                    _location = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Location), oldValue, value, (v, _) => _location = v);
+                }
+            }
+        }
     }
 }

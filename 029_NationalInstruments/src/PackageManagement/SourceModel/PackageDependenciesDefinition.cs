@@ -220,6 +220,14 @@ namespace NationalInstruments.PackageManagement.SourceModel
         }
 
         /// <inheritdoc/>
+        public override void AddParsedComponent(Element component)
+        {
+            base.AddParsedComponent(component);
+            // The application content read from the file is the definition's application package dependency.
+            _applicationPackageDependencyContent = _applicationPackageDependencyContent ?? component as ApplicationPackageDependencyContent;
+        }
+
+        /// <inheritdoc/>
         protected override void CreateBatchRules(ICollection<ModelBatchRule> rules)
         {
             base.CreateBatchRules(rules);

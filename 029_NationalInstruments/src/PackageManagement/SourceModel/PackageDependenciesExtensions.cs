@@ -150,8 +150,8 @@ namespace NationalInstruments.PackageManagement.SourceModel
         /// <returns>True iff the specified <see cref="Envoy"/> is a package dependencies name scoping <see cref="Envoy"/>.</returns>
         public static bool IsPackageDependenciesNameScopingEnvoy(this Envoy envoy)
         {
-            // The name match uses Equals with no comparer, so it is ordinal and case-sensitive.
-            return envoy is object ? envoy.IsTargetScopingEnvoy() && envoy.Name.Equals(PackageDependenciesDefinition.ScopeIdentifier) : false;
+            // The name match is ordinal and case-sensitive.
+            return envoy is object ? envoy.IsTargetScopingEnvoy() && envoy.Name.Equals(new QualifiedName(PackageDependenciesDefinition.ScopeIdentifier)) : false;
         }
     }
 }

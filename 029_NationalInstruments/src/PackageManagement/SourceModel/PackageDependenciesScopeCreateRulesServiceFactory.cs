@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -30,6 +31,18 @@ namespace NationalInstruments.PackageManagement.SourceModel
                 // Editing is disallowed for every document type except the package dependencies
                 // definition, so only that model type can be edited within this scope.
                 return modelDefinitionType != PackageDependenciesDefinition.ModelDefinitionTypeKeyword;
+            }
+
+            public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                // As for editing: only the package dependencies definition may be created in this scope.
+                return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
+            }
+
+            public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                // As for editing: only the package dependencies definition may be added to this scope.
+                return DisallowEditDocumentType(modelDefinitionType, overridingModelDefinitionType);
             }
         }
     }

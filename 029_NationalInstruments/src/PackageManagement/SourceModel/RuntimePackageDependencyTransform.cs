@@ -79,7 +79,7 @@ namespace NationalInstruments.PackageManagement.SourceModel
                     // Package manager failures become an error message on the result instead of
                     // propagating; any other exception type still escapes.
                     var message = String.Format(CultureInfo.CurrentCulture,
-                                                LocalizedStrings.PackageDependencyCalculation_FailedToGetRuntimeDependenciesFromVellevia,
+                                                LocalizedStrings.PackageDependencyCalculation_FailedToGetDependenciesFromVellevia,
                                                 e.UserVisibleErrorMessage);
                     packageDependencyCalculationResult.Messages.Add(new PackageDependencyMessage(PackageDependencyMessageSeverity.Error, LocalizedStrings.PackageDependencyCalculation_VelleviaErrorSource, message));
                 }

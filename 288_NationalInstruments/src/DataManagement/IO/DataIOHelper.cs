@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;

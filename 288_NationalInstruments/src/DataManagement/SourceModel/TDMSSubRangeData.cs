@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using NationalInstruments.Composition;
+using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 namespace NationalInstruments.DataManagement.SourceModel

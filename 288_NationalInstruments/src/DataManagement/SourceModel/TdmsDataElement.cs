@@ -1,4 +1,3 @@
-using NationalInstruments.CompilerServices;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;

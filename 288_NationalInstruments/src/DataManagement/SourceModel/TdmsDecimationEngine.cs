@@ -16,7 +16,6 @@ using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
-using NationalInstruments.Core.ObjectModel;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DataInfrastructure.Primitives;

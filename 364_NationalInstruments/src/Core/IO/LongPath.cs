@@ -123,6 +123,11 @@ namespace NationalInstruments.Core.IO
             return Path.GetInvalidFileNameChars();
         }
 
+        public static char[] GetInvalidPathChars()
+        {
+            return Path.GetInvalidPathChars();
+        }
+
         /// <summary>
         /// The absolute form of the path (long paths are resolved through their prefixed form).
         /// </summary>

@@ -15,7 +15,7 @@ namespace NationalInstruments.Controls.Shell
 		/// <summary>
 		/// The crosshairs cursor
 		/// </summary>
-		private static readonly Cursor CrosshairsCursor = Cursors.Cross;
+		private static readonly System.Windows.Input.Cursor CrosshairsCursor = Cursors.Cross;
 
 		/// <summary>
 		/// The current process

@@ -109,6 +109,9 @@ namespace NationalInstruments.Restricted.SourceModel
         }
 
         /// <inheritdoc />
+        public void AddTag(ITag tag) => _realTransaction.AddTag(tag);
+
+        /// <inheritdoc />
         public TransactionPurpose Purpose
         {
             get{return _realTransaction.Purpose;}

@@ -238,6 +238,18 @@ namespace NationalInstruments.SourceModel.Envoys
             return IsSupportedUnderScope(scope, modelDefinitionType, overridingModelDefinitionType);
         }
 
+        /// <summary>
+        /// Gets whether a target scope supports documents of a type: none of its
+        /// <see cref="ITargetDefinitionTypeSupportPolicy"/> services refuses the type.
+        /// </summary>
+        /// <param name="target">The target scope.</param>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <returns>Whether the type is supported.</returns>
+        public static bool SupportsModelDefinitionType(this ITargetScopeService target, BindingKeyword modelDefinitionType)
+        {
+            return !target.Envoy.QueryService<ITargetDefinitionTypeSupportPolicy>().Any(policy => !policy.SupportsModelDefinitionType(modelDefinitionType, BindingKeyword.Empty));
+        }
+
         private static System.Collections.Generic.IEnumerable<ICreateItemsInScopeRules> GetCreateItemsInScopeRules(this IQualifiedScopeService scope)
         {
             // Walks up owning scopes and stops at the first one exposing any rules, so rules on

@@ -50,6 +50,24 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Creates the info of an envoy for a new item with a name.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="name">The name of the new item (its file name).</param>
+        /// <param name="nameUniqueness">How unique the name must be.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForNew(BindingKeyword modelDefinitionType, string name, NameUniqueness nameUniqueness)
+        {
+            return new EnvoyCreateInfo(modelDefinitionType, ReferencedFileOwnerCreateReason.ForNew) { Name = name, NameUniqueness = nameUniqueness };
+        }
+
+        /// <summary>Gets the name of a new item, or null.</summary>
+        public string Name { get; private set; }
+
+        /// <summary>Gets how unique the name of a new item must be.</summary>
+        public NameUniqueness NameUniqueness { get; private set; }
+
+        /// <summary>
         /// Creates the info of an envoy for an existing file.
         /// </summary>
         /// <param name="modelDefinitionType">The model definition type.</param>

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
@@ -14,6 +16,29 @@ namespace NationalInstruments.SourceModel.Envoys
         public static EnvoyPermissions Except(this EnvoyPermissions permissions, EnvoyPermissions removed)
         {
             return permissions & ~removed;
+        }
+
+        /// <summary>
+        /// Gets whether a permissions service does not grant all the permissions asked for.
+        /// </summary>
+        /// <param name="permissions">The service.</param>
+        /// <param name="permission">The permissions asked for.</param>
+        /// <returns>Whether one of them is not granted.</returns>
+        public static bool LacksPermission(this IEnvoyPermissions permissions, EnvoyPermissions permission)
+        {
+            return (permissions.Permissions & permission) != permission;
+        }
+
+        /// <summary>
+        /// Gets whether a permissions service of an envoy does not grant all the permissions asked for; an envoy with
+        /// no permissions service has them all.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="permission">The permissions asked for.</param>
+        /// <returns>Whether one of them is not granted.</returns>
+        public static bool LacksPermission(this Envoy envoy, EnvoyPermissions permission)
+        {
+            return envoy.QueryService<IEnvoyPermissions>().Any(permissions => permissions.LacksPermission(permission));
         }
     }
 }

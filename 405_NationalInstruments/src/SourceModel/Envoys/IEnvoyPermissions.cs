@@ -11,5 +11,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// </summary>
     public interface IEnvoyPermissions
     {
+        /// <summary>Gets the operations the envoy permits now.</summary>
+        EnvoyPermissions Permissions { get; }
     }
 }

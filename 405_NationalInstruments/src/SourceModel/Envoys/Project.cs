@@ -38,6 +38,26 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the storage of the project's files.</summary>
         public IStorageManager StorageManager { get; }
 
+        /// <summary>Gets the file extension of project files (with its dot).</summary>
+        /// <param name="host">The composition host of the application.</param>
+        public static string GetProjectFileExtension(ICompositionHost host) => ".lvproject";
+
+        /// <summary>
+        /// Gets whether a file is opened as a single-file project: a file that is no project file but whose type is one
+        /// of the application's file types, so the application opens it in a project of its own.
+        /// </summary>
+        /// <param name="host">The composition host of the application.</param>
+        /// <param name="path">The path of the file.</param>
+        public static bool IsSingleFileProject(ICompositionHost host, string path)
+        {
+            if (string.IsNullOrEmpty(path) || path.EndsWith(GetProjectFileExtension(host), StringComparison.OrdinalIgnoreCase))
+            {
+                return false;
+            }
+            var fileTypeManager = host?.GetSharedExportedValueOrDefault<IFileTypeManager>();
+            return fileTypeManager != null && !fileTypeManager.GetModelDefinitionTypeForFile(path).IsEmpty();
+        }
+
         /// <summary>Gets or sets the path of the project file.</summary>
         public string StoragePath { get; set; }
 

@@ -122,8 +122,11 @@ namespace NationalInstruments.Shell.Launcher.Model
             remove { _propertyChanged -= value; }
         }
 
-        /// <summary>Gets the path of the project file.</summary>
-        public string FilePath { get; }
+        /// <summary>Gets or sets the path of the project file (set when the file is renamed).</summary>
+        public string FilePath { get; set; }
+
+        /// <summary>Gets or sets the author of the project.</summary>
+        public string Author { get; set; }
 
         /// <inheritdoc />
         public string Title { get; set; }
@@ -152,6 +155,18 @@ namespace NationalInstruments.Shell.Launcher.Model
                     OnPropertyChanged(nameof(DisabledStateInfo));
                 }
             }
+        }
+
+        /// <summary>
+        /// Shows the information a project file holds about its project: its author and description (none for a
+        /// project that holds no information); the title stays the file's name.
+        /// </summary>
+        public void InitializeFromProjectInformation(ICompositionHost host, NationalInstruments.ProjectExplorer.Design.ProjectInformation projectInformation)
+        {
+            Author = projectInformation?.Author ?? string.Empty;
+            Description = projectInformation?.Description ?? string.Empty;
+            OnPropertyChanged(nameof(Author));
+            OnPropertyChanged(nameof(Description));
         }
 
         /// <summary>Raises <see cref="PropertyChanged"/>.</summary>

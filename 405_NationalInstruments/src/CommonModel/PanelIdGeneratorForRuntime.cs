@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.CommonModel
+{
+    /// <summary>
+    /// Generates the numeric identifiers the panel runtime knows the content of a panel by: each content gets one the
+    /// first time it is asked for, and keeps it.
+    /// </summary>
+    public class PanelIdGeneratorForRuntime
+    {
+        private readonly Dictionary<ContentId, uint> _idsByContent = new Dictionary<ContentId, uint>();
+        private readonly Dictionary<uint, ContentId> _contentByIds = new Dictionary<uint, ContentId>();
+        private uint _lastId;
+
+        /// <summary>
+        /// Gets the runtime identifier of a content, creating it when the content has none yet.
+        /// </summary>
+        /// <param name="contentId">The content's identifier.</param>
+        /// <returns>The runtime identifier (1 and up).</returns>
+        public uint CreateOrGetIdForContent(ContentId contentId)
+        {
+            lock (_idsByContent)
+            {
+                uint id;
+                if (!_idsByContent.TryGetValue(contentId, out id))
+                {
+                    id = ++_lastId;
+                    _idsByContent.Add(contentId, id);
+                    _contentByIds.Add(id, contentId);
+                }
+                return id;
+            }
+        }
+
+        /// <summary>
+        /// Gets the content a runtime identifier was created for.
+        /// </summary>
+        /// <param name="runtimeId">The runtime identifier.</param>
+        /// <param name="contentId">The content's identifier.</param>
+        /// <returns>Whether the identifier was created by this generator.</returns>
+        public bool TryGetContentIdFromRuntimeId(uint runtimeId, out ContentId contentId)
+        {
+            lock (_idsByContent)
+            {
+                return _contentByIds.TryGetValue(runtimeId, out contentId);
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// A view model of an element that has a place and size in a designer (a node, a control, a wire...).
+    /// </summary>
+    public interface IViewElementViewModel : IElementViewModel
+    {
+        /// <summary>Gets the view element of the view model.</summary>
+        IViewElement ViewElement { get; }
+
+        /// <summary>Gets whether the align and distribute commands move the element.</summary>
+        bool Alignable { get; }
+
+        /// <summary>Gets whether the element can be moved.</summary>
+        bool Moveable { get; }
+    }
+}

@@ -1,0 +1,26 @@
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// The view model of a model element that has a place and size in a designer: a node, a control, a label...
+    /// </summary>
+    public class ViewElementViewModel : ElementViewModel, IViewElementViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="ViewElementViewModel"/> class.</summary>
+        /// <param name="model">The element shown.</param>
+        public ViewElementViewModel(Element model)
+            : base(model)
+        {
+        }
+
+        /// <inheritdoc />
+        public IViewElement ViewElement => Element as IViewElement;
+
+        /// <summary>Gets whether the align and distribute commands move the element: by default, any view element.</summary>
+        public virtual bool Alignable => ViewElement != null;
+
+        /// <summary>Gets whether the element can be moved: by default, any view element.</summary>
+        public virtual bool Moveable => ViewElement != null;
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Hints given by the executor of the conversion of a panel to UI code as to what the options are.
+    /// </summary>
+    [Flags]
+    public enum HtmlGenerationHints
+    {
+        /// <summary>No hint: the panel's controls are generated as JSON properties.</summary>
+        None = 0,
+
+        /// <summary>The controls are generated as HTML elements with attributes and CSS styles.</summary>
+        HtmlGeneration = 1,
+
+        /// <summary>The HTML is generated for the panel's editor.</summary>
+        ForEditor = 2,
+
+        /// <summary>The styles are written inline on the elements.</summary>
+        RequiresInlineStyles = 4
+    }
+
+    /// <summary>
+    /// Tests of <see cref="HtmlGenerationHints"/>.
+    /// </summary>
+    public static class HtmlGenerationHintsExtensions
+    {
+        /// <summary>
+        /// Gets whether all the given flags are set.
+        /// </summary>
+        /// <param name="hints">The hints.</param>
+        /// <param name="flags">The flags.</param>
+        /// <returns>Whether they are.</returns>
+        public static bool AreFlagsSet(this HtmlGenerationHints hints, HtmlGenerationHints flags)
+        {
+            return (hints & flags) == flags;
+        }
+    }
+
+    /// <summary>
+    /// Where a generated HTML property is written.
+    /// </summary>
+    public enum HtmlAttributeLocation
+    {
+        /// <summary>As an attribute of the element.</summary>
+        Attribute,
+
+        /// <summary>As a CSS property of the element's style.</summary>
+        Css,
+
+        /// <summary>In the style definition of the element.</summary>
+        Style,
+
+        /// <summary>On a sibling element.</summary>
+        Sibling
+    }
+}

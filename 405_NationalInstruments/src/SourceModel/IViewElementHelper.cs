@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The view tree of view elements: an element's view parent is its nearest owner that is a view element, and its
+    /// bounds are in that parent's coordinates (whose origin is the parent's top left corner).
+    /// </summary>
+    public static class IViewElementHelper
+    {
+        /// <summary>Gets the nearest owner of the element that is a view element, or null.</summary>
+        public static IViewElement GetParent(this IViewElement viewElement)
+        {
+            return viewElement?.LogicalModel?.GetAncestors().OfType<IViewElement>().FirstOrDefault();
+        }
+
+        /// <summary>Gets the view ancestors of the element, nearest first (not the element itself).</summary>
+        public static IEnumerable<IViewElement> GetViewAncestors(this IViewElement viewElement)
+        {
+            for (var parent = viewElement.GetParent(); parent != null; parent = parent.GetParent())
+            {
+                yield return parent;
+            }
+        }
+
+        /// <summary>
+        /// Gets the nearest view element that is an ancestor of every element of the sequence (for siblings, their
+        /// parent), or null when they share none.
+        /// </summary>
+        public static IViewElement GetCommonAncestor(this IEnumerable<IViewElement> viewElements)
+        {
+            var elements = viewElements.ToList();
+            if (elements.Count == 0)
+            {
+                return null;
+            }
+            return elements[0].GetViewAncestors().FirstOrDefault(ancestor => elements.All(e => e.GetViewAncestors().Contains(ancestor)));
+        }
+
+        /// <summary>
+        /// Maps a rectangle in the coordinates of <paramref name="from"/> (its own space, whose origin is its top left
+        /// corner) into the coordinates of <paramref name="to"/>; a null <paramref name="to"/> is the space of the root.
+        /// </summary>
+        public static SMRect TransformRect(this IViewElement from, SMRect rect, IViewElement to)
+        {
+            var fromOrigin = GetOrigin(from);
+            var toOrigin = GetOrigin(to);
+            return new SMRect(rect.X + fromOrigin.X - toOrigin.X, rect.Y + fromOrigin.Y - toOrigin.Y, rect.Width, rect.Height);
+        }
+
+        private static SMPoint GetOrigin(IViewElement viewElement)
+        {
+            float x = 0, y = 0;
+            for (var element = viewElement; element != null; element = element.GetParent())
+            {
+                var bounds = element.Bounds;
+                x += bounds.X;
+                y += bounds.Y;
+            }
+            return new SMPoint(x, y);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace NationalInstruments.SourceModel
+{
+    // Written new (declared in no part of this generation): the severity tests of messages that the message control's
+    // header converter counts by.
+
+    /// <summary>Tells the kinds of messages apart by severity.</summary>
+    public static class MessageSeverityExtensions
+    {
+        /// <summary>Gets whether the message is an error.</summary>
+        public static bool IsErrorMessage(this IMessage message) => message.Severity == MessageSeverity.Error;
+
+        /// <summary>Gets whether the message is a warning of any kind.</summary>
+        public static bool IsWarningMessage(this IMessage message) =>
+            message.Severity == MessageSeverity.Warning
+            || message.Severity == MessageSeverity.UnwiredTerminalWarning
+            || message.Severity == MessageSeverity.DeploymentWarning;
+
+        /// <summary>Gets whether the message is for information only.</summary>
+        public static bool IsInformationMessage(this IMessage message) => message.Severity == MessageSeverity.Information;
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A rule an element gives its model (<see cref="Element.CreateBatchRules"/>): when a top-level transaction that
+    /// changed the element's tree commits, the transaction manager runs the rule over the transaction's items, and the
+    /// changes the rule makes join the same transaction.
+    /// </summary>
+    public abstract class ModelBatchRule
+    {
+        /// <summary>
+        /// Runs the rule over the items of a transaction.
+        /// </summary>
+        /// <param name="items">The items.</param>
+        /// <param name="context">The context the rule runs in.</param>
+        public abstract void ExecuteRule(IEnumerable<TransactionItem> items, IRuleExecuteContext context);
+    }
+}

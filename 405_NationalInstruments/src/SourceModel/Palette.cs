@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A palette: the tree of categories and items that a designer offers to drop into a document. Its elements are
+    /// found by their unique identifiers.
+    /// </summary>
+    public class Palette
+    {
+        /// <summary>Initializes a new instance of the <see cref="Palette"/> class with an empty top category.</summary>
+        /// <param name="paletteIdentifier">The identifier of the palette (the documents' palettes are found by it).</param>
+        public Palette(string paletteIdentifier)
+        {
+            PaletteIdentifier = paletteIdentifier;
+            TopElement = new PaletteElementCategory(paletteIdentifier, null, paletteIdentifier, 0) { OwningPalette = this };
+        }
+
+        /// <summary>Gets the identity of this palette instance.</summary>
+        public Guid Identifier { get; } = Guid.NewGuid();
+
+        /// <summary>Gets the identifier of the palette.</summary>
+        public string PaletteIdentifier { get; }
+
+        /// <summary>Gets the top category, which holds the palette's elements.</summary>
+        public PaletteElementCategory TopElement { get; }
+
+        /// <summary>Gets the element of a unique identifier anywhere in the palette, or null.</summary>
+        public PaletteElement GetPaletteElement(string uniqueId)
+        {
+            return TopElement.GetSelfAndDescendants().FirstOrDefault(element => element.UniqueId == uniqueId);
+        }
+
+        /// <summary>Removes an element from its category.</summary>
+        /// <returns>Whether it was in the palette.</returns>
+        public bool RemovePaletteElement(PaletteElement element)
+        {
+            return element?.Palette == this && element.Parent != null && element.Parent.RemoveElement(element, true);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A category of a palette: holds elements, kept in the order of their weights.
+    /// </summary>
+    public class PaletteElementCategory : PaletteElement
+    {
+        private readonly List<PaletteElement> _elements = new List<PaletteElement>();
+
+        /// <summary>Initializes a new instance of the <see cref="PaletteElementCategory"/> class.</summary>
+        public PaletteElementCategory()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="PaletteElementCategory"/> class.</summary>
+        /// <param name="display">The name shown.</param>
+        /// <param name="image">The path of its image.</param>
+        /// <param name="uniqueId">Its unique identifier.</param>
+        /// <param name="weight">Its weight (the order among its siblings).</param>
+        public PaletteElementCategory(string display, string image, string uniqueId, double weight)
+            : base(display, image, uniqueId, weight)
+        {
+        }
+
+        /// <summary>Gets the elements of the category.</summary>
+        public ReadOnlyCollection<PaletteElement> Elements => _elements.AsReadOnly();
+
+        /// <summary>Adds an element, after the elements of a smaller or equal weight; an element of another category
+        /// leaves it.</summary>
+        public void AddElement(PaletteElement element)
+        {
+            element.Parent?.RemoveElement(element, false);
+            var index = _elements.FindLastIndex(e => e.Weight <= element.Weight) + 1;
+            _elements.Insert(index, element);
+            element.Parent = this;
+        }
+
+        /// <summary>Adds elements.</summary>
+        public void AddElements(IEnumerable<PaletteElement> elements)
+        {
+            foreach (var element in elements.ToList())
+            {
+                AddElement(element);
+            }
+        }
+
+        /// <summary>Removes an element of the category.</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="removeEmptyCategory">Whether the category also leaves its own category when it is left
+        /// empty.</param>
+        /// <returns>Whether the element was in the category.</returns>
+        public bool RemoveElement(PaletteElement element, bool removeEmptyCategory)
+        {
+            if (!_elements.Remove(element))
+            {
+                return false;
+            }
+            element.Parent = null;
+            if (removeEmptyCategory && _elements.Count == 0)
+            {
+                Parent?.RemoveElement(this, true);
+            }
+            return true;
+        }
+
+        /// <inheritdoc />
+        public override IEnumerable<PaletteElement> GetSelfAndDescendants()
+        {
+            yield return this;
+            foreach (var descendant in _elements.ToList().SelectMany(e => e.GetSelfAndDescendants()))
+            {
+                yield return descendant;
+            }
+        }
+    }
+}

@@ -1,0 +1,359 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The base of every panel element (controls, labels, clusters, menus, layouts): its properties are held as
+    /// <see cref="PropertyExpression"/>s, one a property symbol, set and cleared through the model's transactions (so
+    /// that they are undone and redone, and their change is notified when the transaction commits).
+    /// </summary>
+    public abstract class UIModel : Content
+    {
+        /// <summary>The name the model's name is made from (its panel makes it unique).</summary>
+        public static readonly PropertySymbol BaseNameSymbol = ExposePropertySymbol<UIModel>("BaseName", null, PropertySerializers.StringSerializer);
+
+        /// <summary>A name the model goes by for a while (as it is replaced or edited), before its base name; not written.</summary>
+        public static readonly PropertySymbol TransientNameSymbol = ExposeNonPersistedPropertySymbol<UIModel>("TransientName", null);
+
+        private readonly Dictionary<PropertySymbol, PropertyExpression> _propertyExpressions = new Dictionary<PropertySymbol, PropertyExpression>();
+        private readonly List<PropertySymbol> _setSymbols = new List<PropertySymbol>();
+
+        /// <summary>
+        /// Exposes a property of a panel model type, held as an expression by the model.
+        /// </summary>
+        /// <typeparam name="T">The model type.</typeparam>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="serializer">Writes and reads the values; by default chosen from the default value's type.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposePropertySymbol<T>(string name, object defaultValue = null, IElementPropertySerializer serializer = null)
+            where T : UIModel
+        {
+            return new UIModelPropertySymbol(name, typeof(T), defaultValue, serializer, PropertySymbolAttributes.None, null);
+        }
+
+        /// <summary>
+        /// Exposes a property of a panel model type that is not written with the model.
+        /// </summary>
+        /// <typeparam name="T">The model type.</typeparam>
+        /// <param name="name">The name of the property.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeNonPersistedPropertySymbol<T>(string name, object defaultValue = null)
+            where T : UIModel
+        {
+            return new UIModelPropertySymbol(name, typeof(T), defaultValue, null, PropertySymbolAttributes.DoNotPersist, null);
+        }
+
+        /// <summary>
+        /// Exposes a property whose immediate value is mirrored into a field of the model, for fast reads.
+        /// </summary>
+        /// <typeparam name="T">The model type.</typeparam>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="defaultValue">The default value (the field's start value).</param>
+        /// <param name="getter">Reads the field (the model reads the value from its expression).</param>
+        /// <param name="setter">Writes the field.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeFieldPropertySymbol<T>(string name, object defaultValue, Func<T, object> getter, Action<T, object> setter)
+            where T : UIModel
+        {
+            return new UIModelPropertySymbol(name, typeof(T), defaultValue, null, PropertySymbolAttributes.None, (m, v) => setter((T)m, v));
+        }
+
+        /// <summary>
+        /// Exposes a field-backed property that is written with the model.
+        /// </summary>
+        /// <typeparam name="T">The model type.</typeparam>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="getter">Reads the field (the model reads the value from its expression).</param>
+        /// <param name="setter">Writes the field.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeFieldSerializablePropertySymbol<T>(string name, object defaultValue, Func<T, object> getter, Action<T, object> setter)
+            where T : UIModel
+        {
+            return ExposeFieldPropertySymbol(name, defaultValue, getter, setter);
+        }
+
+        /// <summary>
+        /// Exposes a field-backed property that is not written with the model.
+        /// </summary>
+        /// <typeparam name="T">The model type.</typeparam>
+        /// <param name="name">The name of the property.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="getter">Reads the field (the model reads the value from its expression).</param>
+        /// <param name="setter">Writes the field.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeNonPersistedFieldPropertySymbol<T>(string name, object defaultValue, Func<T, object> getter, Action<T, object> setter)
+            where T : UIModel
+        {
+            return new UIModelPropertySymbol(name, typeof(T), defaultValue, null, PropertySymbolAttributes.DoNotPersist, (m, v) => setter((T)m, v));
+        }
+
+        /// <summary>
+        /// Gets the properties set on the model, with their expressions, in the order they were set.
+        /// </summary>
+        public IEnumerable<KeyValuePair<PropertySymbol, PropertyExpression>> AllPropertyExpressions
+            => _setSymbols.Select(symbol => new KeyValuePair<PropertySymbol, PropertyExpression>(symbol, _propertyExpressions[symbol])).ToList();
+
+        /// <summary>
+        /// Gets the expression of a property, or null when the property is not set.
+        /// </summary>
+        /// <param name="symbol">The property.</param>
+        /// <returns>The expression, or null.</returns>
+        public PropertyExpression GetPropertyExpression(PropertySymbol symbol)
+        {
+            PropertyExpression expression;
+            return symbol != null && _propertyExpressions.TryGetValue(symbol, out expression) ? expression : null;
+        }
+
+        /// <summary>
+        /// Sets the expression of a property (null clears it), recorded in the current transaction.
+        /// </summary>
+        /// <param name="symbol">The property.</param>
+        /// <param name="expression">The expression.</param>
+        public void SetPropertyExpression(PropertySymbol symbol, PropertyExpression expression)
+        {
+            var oldExpression = GetPropertyExpression(symbol);
+            if (ReferenceEquals(oldExpression, expression))
+            {
+                return;
+            }
+            StoreExpression(symbol, expression);
+            TransactionRecruiter.EnlistTransactionItem(new PropertyExpressionTransactionItem(
+                this,
+                symbol,
+                oldExpression,
+                expression,
+                (value, reason) => StoreExpression(symbol, value),
+                TransactionHintsForSymbol(symbol, expression?.CurrentValue)));
+        }
+
+        /// <summary>
+        /// Collapses the property changes of panel models among transaction items into their net changes: one a model
+        /// and property, from the value before its first change to the value after its last.
+        /// </summary>
+        /// <param name="transactionItems">The transaction items.</param>
+        /// <returns>The net changes.</returns>
+        public static IEnumerable<CollapsedPropertyExpressionTransactionItem> CollapsedPropertyExpressionItems(IEnumerable<TransactionItem> transactionItems)
+        {
+            return CollapsedPropertyExpressionTransactionItem.Collapse(transactionItems);
+        }
+
+        /// <summary>
+        /// Sets the value of a property: the current expression takes the value in place where it can, else the
+        /// property gets a <see cref="ValueExpression"/>. Setting the value it already has changes nothing.
+        /// </summary>
+        /// <param name="symbol">The property.</param>
+        /// <param name="value">The value.</param>
+        public void SetOrReplaceImmediateValue(PropertySymbol symbol, object value)
+        {
+            var expression = GetPropertyExpression(symbol);
+            if (expression != null)
+            {
+                if (expression.HasImmediateValue && Equals(expression.ImmediateValue, value))
+                {
+                    return;
+                }
+                if (expression.TryReplaceValue(value, true))
+                {
+                    return;
+                }
+            }
+            SetPropertyExpression(symbol, new ValueExpression(value));
+        }
+
+        /// <summary>
+        /// Gets the immediate value of a property, or its default when the property holds none.
+        /// </summary>
+        /// <typeparam name="T">The value type.</typeparam>
+        /// <param name="symbol">The property.</param>
+        /// <returns>The value.</returns>
+        public T ImmediateValueOrDefault<T>(PropertySymbol symbol)
+        {
+            var expression = GetPropertyExpression(symbol);
+            var value = expression != null && expression.HasImmediateValue ? expression.ImmediateValue : DefaultValue(symbol);
+            return value == null ? default(T) : (T)value;
+        }
+
+        /// <summary>
+        /// Clears a property back to its default, recorded in the current transaction.
+        /// </summary>
+        /// <param name="symbol">The property.</param>
+        public void ClearProperty(PropertySymbol symbol)
+        {
+            SetPropertyExpression(symbol, null);
+        }
+
+        /// <summary>
+        /// Gets the default value of a property for this model.
+        /// </summary>
+        /// <param name="identifier">The property.</param>
+        /// <returns>The default value.</returns>
+        public virtual object DefaultValue(PropertySymbol identifier)
+        {
+            return identifier?.GetDefaultValue(this);
+        }
+
+        /// <summary>
+        /// Gets the type of a property's values for this model.
+        /// </summary>
+        /// <param name="identifier">The property.</param>
+        /// <returns>The type.</returns>
+        public virtual Type GetPropertyType(PropertySymbol identifier)
+        {
+            return (identifier as UIModelPropertySymbol)?.PropertyType ?? identifier.ValueType;
+        }
+
+        /// <inheritdoc />
+        public override bool TrySetValue(PropertySymbol symbol, object value)
+        {
+            if (symbol is UIModelPropertySymbol)
+            {
+                var expression = value as PropertyExpression;
+                if (expression != null)
+                {
+                    SetPropertyExpression(symbol, expression);
+                }
+                else
+                {
+                    SetOrReplaceImmediateValue(symbol, value);
+                }
+                return true;
+            }
+            return base.TrySetValue(symbol, value);
+        }
+
+        /// <inheritdoc />
+        public override bool TryGetValue(PropertySymbol symbol, out object value)
+        {
+            if (symbol is UIModelPropertySymbol)
+            {
+                // As stored: the expression's value, else the symbol's default (not the model's computed defaults).
+                var expression = GetPropertyExpression(symbol);
+                value = expression != null ? expression.CurrentValue : symbol.GetDefaultValue(this);
+                return true;
+            }
+            return base.TryGetValue(symbol, out value);
+        }
+
+        /// <inheritdoc />
+        public override void ClearValue(PropertySymbol symbol)
+        {
+            if (symbol is UIModelPropertySymbol)
+            {
+                ClearProperty(symbol);
+                return;
+            }
+            base.ClearValue(symbol);
+        }
+
+        /// <inheritdoc />
+        public override bool IsSet(PropertySymbol symbol)
+        {
+            return symbol is UIModelPropertySymbol ? _propertyExpressions.ContainsKey(symbol) : base.IsSet(symbol);
+        }
+
+        /// <summary>
+        /// Gets the transaction hints a change of the property is recorded with.
+        /// </summary>
+        /// <param name="identifier">The property.</param>
+        /// <param name="newValue">The new value.</param>
+        /// <returns>The hints.</returns>
+        protected virtual TransactionHints TransactionHintsForSymbol(PropertySymbol identifier, object newValue)
+        {
+            return TransactionHints.Semantic;
+        }
+
+        private void StoreExpression(PropertySymbol symbol, PropertyExpression expression)
+        {
+            if (expression == null)
+            {
+                if (_propertyExpressions.Remove(symbol))
+                {
+                    _setSymbols.Remove(symbol);
+                }
+            }
+            else
+            {
+                if (!_propertyExpressions.ContainsKey(symbol))
+                {
+                    _setSymbols.Add(symbol);
+                }
+                _propertyExpressions[symbol] = expression;
+            }
+            (symbol as UIModelPropertySymbol)?.WriteField(this, expression != null && expression.HasImmediateValue ? expression.ImmediateValue : DefaultValue(symbol));
+        }
+    }
+
+    /// <summary>
+    /// The symbol of a property of a panel model: its value is the <see cref="PropertyExpression"/> the model holds for
+    /// it, mirrored into a field of the model for field-backed properties.
+    /// </summary>
+    public sealed class UIModelPropertySymbol : SerializablePropertySymbol
+    {
+        private readonly Action<UIModel, object> _fieldSetter;
+
+        /// <summary>
+        /// Creates the symbol.
+        /// </summary>
+        /// <param name="name">The XML name.</param>
+        /// <param name="owningType">The model type that declares the property.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="serializer">Writes and reads the values; null to choose one from the default value's type.</param>
+        /// <param name="attributes">The attributes.</param>
+        /// <param name="fieldSetter">Writes the field the value is mirrored into, or null.</param>
+        public UIModelPropertySymbol(string name, Type owningType, object defaultValue, IElementPropertySerializer serializer, PropertySymbolAttributes attributes, Action<UIModel, object> fieldSetter)
+            : base(XName.Get(name), defaultValue, typeof(object), owningType, attributes, serializer ?? SerializerFor(defaultValue), name)
+        {
+            PropertyType = defaultValue?.GetType() ?? typeof(object);
+            _fieldSetter = fieldSetter;
+        }
+
+        /// <summary>
+        /// Gets the type of the property's values, as given by its default value.
+        /// </summary>
+        public Type PropertyType { get; }
+
+        /// <summary>
+        /// Writes the field a field-backed property is mirrored into; nothing for other properties.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="value">The value.</param>
+        internal void WriteField(UIModel model, object value)
+        {
+            _fieldSetter?.Invoke(model, value);
+        }
+
+        private static IElementPropertySerializer SerializerFor(object defaultValue)
+        {
+            switch (defaultValue)
+            {
+                case string _:
+                    return PropertySerializers.StringSerializer;
+                case bool _:
+                    return PropertySerializers.BooleanSerializer;
+                case int _:
+                    return PropertySerializers.IntegerSerializer;
+                case uint _:
+                    return PropertySerializers.UnsignedIntegerSerializer;
+                case double _:
+                    return PropertySerializers.DoubleSerializer;
+                case float _:
+                    return PropertySerializers.FloatSerializer;
+                case Guid _:
+                    return PropertySerializers.GuidSerializer;
+                case Enum e:
+                    return (IElementPropertySerializer)typeof(PropertySerializers).GetMethod(nameof(PropertySerializers.CreateEnumSerializer))
+                        .MakeGenericMethod(e.GetType()).Invoke(null, null);
+                default:
+                    return null;
+            }
+        }
+    }
+}
