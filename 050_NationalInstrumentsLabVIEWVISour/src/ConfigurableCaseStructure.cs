@@ -401,7 +401,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             }
 
             // Look for a names method call with the correct identifier
-            ParsedMergeItem parsedMergeItem = resolver.ParsedElements.SingleOrDefault(item
+            ParsedMergeItem parsedMergeItem = resolver.ParsedItems.SingleOrDefault(item
                 => item.Element is PairedConfigurableMethodCall && ((PairedConfigurableMethodCall)item.Element).Identifier == PairedConfigurableMethodCallIdentifierForParse);
             if (parsedMergeItem == null)
             {

@@ -26,7 +26,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         public ConfigurableMegaAccessor()
             : base()
         {
-            Target = new QualifiedName(GlobalTargetNamespace, @"ConfigurableMegaAccessor");
+            Target = new QualifiedName(new[] { GlobalTargetNamespace, @"ConfigurableMegaAccessor" });
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 identifier != "InterruptsToListenFor_16B03592_CD76_4D58_8DC3_E3C3091E327A")
             {
                 // this class represent the opposite of what its name suggests, so you have to do inverts here
-                if ((direction == Direction.Input && ConfigurableMegaAccessorType == ConfigurableMegaAccessorType.Pass) ||
+                if ((direction == Direction.Input && ConfigurableMegaAccessorType == ConfigurableMegaAccessorType.Input) ||
                     (direction == Direction.Output && ConfigurableMegaAccessorType == ConfigurableMegaAccessorType.Output))
                 {
                     // just invert direction because we are inside

@@ -5,6 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.Core;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.LabVIEW.Design;
 using NationalInstruments.LabVIEW.Editor;
@@ -248,7 +249,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                     // clicked element itself is used.
                     if (GetFirstAncestorOfType<DataTemplateProxy>() != null)
                     {
-                        visual = source.GetSelectableElement();
+                        visual = DesignerNodeHelpers.GetSelectableElement(source);
                     }
                     else
                     {

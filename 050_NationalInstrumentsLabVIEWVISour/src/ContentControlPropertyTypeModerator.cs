@@ -108,15 +108,15 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 // types are refused for Content.
                 if (newBehavior.BufferSize <= 1 && newBehavior.DataType == typeof(string))
                 {
-                    return PropertyTypeCompatibility.Compatible;
+                    return PropertyTypeCompatibility.IsCompatible;
                 }
                 else
                 {
-                    return PropertyTypeCompatibility.Incompatible;
+                    return PropertyTypeCompatibility.IsNotCompatible;
                 }
             }
             // Properties other than Content are left for other logic to judge.
-            return PropertyTypeCompatibility.Neither;
+            return PropertyTypeCompatibility.UseCurrentPropertyType;
         }
     }
 }

@@ -1,3 +1,4 @@
+using NationalInstruments.Layout;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Designer;
@@ -506,7 +507,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             // Taken before any relinking so every accessor sharing the old name can be found.
             string originalName = this.DataItemName;
             // Throws if several parsed data items share the name.
-            var dataItem = resolver.ParsedElements.SingleOrDefault(item => item.Element is DataItem && ((DataItem)item.Element).Name.ToString() == originalName);
+            var dataItem = resolver.ParsedItems.SingleOrDefault(item => item.Element is DataItem && ((DataItem)item.Element).Name.ToString() == originalName);
             if (dataItem == null)
             {
                 // This is expected for data accessors born outside the paste area, because ImportNamedElement
@@ -533,7 +534,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
             // Relinks every pasted accessor that used the old name, not just this one, so they all
             // share the renamed item.
-            var accessors = resolver.ParsedElements.SelectMany(e => e.Element.GetSelfAndDescendantsBreadthFirst().OfType<DataAccessor>().Where(d => d.DataItemName == originalName));
+            var accessors = resolver.ParsedItems.SelectMany(e => e.Element.GetSelfAndDescendantsBreadthFirst().OfType<DataAccessor>().Where(d => d.DataItemName == originalName));
             foreach (var accessor in accessors)
             {
                 accessor.DataItem = parsedDataItem;

@@ -605,7 +605,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// <param name="proxy">proxy element that contains the property.</param>
         /// <param name="property">the property being use to drive the data item update.</param>
         /// <returns>The string name of the property that was finally used.</returns>
-        public string UpdateDataItemProperties(XamlElement proxy, PropertyIdentifier property)
+        public string UpdateDataItemProperties(XamlElement proxy, PropertyIdentifier property = null)
         {
             Type hintDataType = null;
             // We need to check the XamlElement to see if it provides a default dependency property.

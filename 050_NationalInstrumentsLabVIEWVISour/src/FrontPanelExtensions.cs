@@ -101,7 +101,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
             if (control != null)
             {
-                indentedName = control.Name.ToStringOrDefault();
+                indentedName = QualifiedName.ToStringOrDefault(control.Name);
 
                 var element = (Element)control;
 

@@ -75,7 +75,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         // Avoid line cross pixel-centers which will cause blur.
                         generator.XmlWriter.WriteAttributeString("UseLayoutRounding", "False");
                         break;
-                    case FrontPanelResizeMode.ApplicationSize:
+                    case FrontPanelResizeMode.ScaleToFit:
                         //for Application sizing, don't nest in a scrollviewer, but rather an viewbox to scale the content
                         generator.XmlWriter.WriteStartElement("Grid", presentationNamespace);
                         generator.XmlWriter.WriteStartElement("Viewbox", presentationNamespace);
@@ -162,7 +162,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 switch (fpLayout)
                 {
                     case FrontPanelResizeMode.FixedSize:
-                    case FrontPanelResizeMode.ApplicationSize:
+                    case FrontPanelResizeMode.ScaleToFit:
                         //for both locked and application sizing, need two wrappers
                         //1 for the wrapper and another for the FP's grid wrapper
                         generator.XmlWriter.WriteEndElement();

@@ -235,7 +235,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 foreach (EventInfo eventInfo in events.Events)
                 {
                     if (eventInfo.HiddenEvent
-                        && eventInfo.EventActionType == EventInfoActionType.Animation
+                        && eventInfo.EventActionType == EventInfoActionType.RunAnimation
                         && eventInfo.EventAnimationActionInfo.AnimationName == animation.Name)
                     {
                         animation.Trigger = eventInfo.EventType;
@@ -786,7 +786,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 foreach (var binding in boundProperties)
                 {
                     // Find the parsed element that matches this binding
-                    var result = resolver.ParsedElements.SingleOrDefault(item => (item.Element is DataItem) &&
+                    var result = resolver.ParsedItems.SingleOrDefault(item => (item.Element is DataItem) &&
                         QualifiedName.ToStringOrDefault(((DataItem)item.Element).Name) == binding.Item2.Path);
 
                     // look at the element name in the bindings path, if the result is null, this binding is bound
@@ -860,7 +860,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             // The label is only put into text editing after a single new control is placed
             // interactively. Pastes, multi-item drops and controls whose data item already has
             // accessors are excluded.
-            if (args.Status == PlacementStatus.Complete && args.NewItems.Count() == 1 && !(args.IsPaste) &&
+            if (args.Status == PlacementStatus.Placed && args.NewItems.Count() == 1 && !(args.IsPaste) &&
                 !haveDataAccessors
                 )
             {
@@ -878,7 +878,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         {
                             // Editing is deferred through the dispatcher so that it starts after
                             // the placement has finished processing.
-                            Host.Dispatcher.BeginInvoke(
+                            Host.Dispatcher.BeginInvoke(new NationalInstruments.Core.CheckAsyncOperationValid(NationalInstruments.Core.PlatformDispatcher.AsyncOperationAlwaysValid),
                               new Action(
                                 () => textTool.EditText(labelVisual)
                                 ));

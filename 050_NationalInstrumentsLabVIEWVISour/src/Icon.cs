@@ -455,6 +455,33 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             IconCanvasProxy = importedIconCanvas as FrontPanelModelElement;
         }
 
+        /// <summary>
+        /// Replaces the icon's template elements (see <see cref="IsTemplateElement"/>) with the children of the given
+        /// panel, made model elements (written new: <see cref="ApplyDefaultIconTemplate"/> calls it).
+        /// </summary>
+        /// <param name="templatePanel">The panel whose children make the template.</param>
+        private void ApplyIconTemplate(Panel templatePanel)
+        {
+            if (templatePanel == null)
+            {
+                return;
+            }
+            foreach (var element in _iconCanvas.Children.OfType<FrontPanelModelElement>().Where(IsTemplateElement).ToList())
+            {
+                RemoveElementFromIcon(element);
+            }
+            var factory = Host.GetExportedValue<XamlElementFactory>();
+            foreach (var child in templatePanel.Children.Cast<System.Windows.UIElement>().ToList())
+            {
+                templatePanel.Children.Remove(child);
+                var element = factory.CreateModelElement(child) as FrontPanelModelElement;
+                if (element != null)
+                {
+                    _iconCanvas.Children.Add(element);
+                }
+            }
+        }
+
         private void RemoveElementFromIcon(FrontPanelModelElement elementToRemove)
         {
             _iconCanvas.Children.Remove(elementToRemove);

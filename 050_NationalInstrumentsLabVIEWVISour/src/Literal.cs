@@ -194,8 +194,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 {
                     // A minimum size is set only for the default, Boolean and array facades: three
                     // tunnel lengths for arrays, one for Boolean and two for other types.
-                    if (string.IsNullOrEmpty(Facade) || Facade == BooleanConstantFacade.FacadeKey 
-                        || Facade == BooleanArrayConstantFacade.FacadeKey || Facade == ArrayConstantFacade.FacadeKey)
+                    if (string.IsNullOrEmpty(Facade) || Facade == "BooleanConstantFacade" 
+                        || Facade == "BooleanArrayConstantFacade" || Facade == "ArrayConstantFacade")
                         MinimumSize = new Size(type.IsArray ? 3 * TunnelConstants.LengthOfTunnelBeyondBase :
                                 type.TypeCode == TypeCode.Boolean ? TunnelConstants.LengthOfTunnelBeyondBase : 2 * TunnelConstants.LengthOfTunnelBeyondBase,
                                 TunnelConstants.WidthOfTunnelBeyondBase);
@@ -345,8 +345,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             }
 
             // Allow for partial decimals for validation
-            InlineConverterModes inlineConverterOptions = (dataType.GetInnerTypeIfExists().IsNumeric() ? InlineConverterModes.AllowNaNInfinity : InlineConverterModes.Default);
-            inlineConverterOptions |= (Interpretation == LiteralInterpretation.Exact) ? InlineConverterModes.ParseExactNumerics : InlineConverterModes.Default;
+            InlineConverterModes inlineConverterOptions = (dataType.GetInnerTypeIfExists().IsNumeric() ? InlineConverterModes.IdentifiersAsNumerics : InlineConverterModes.Default);
+            inlineConverterOptions |= (Interpretation == LiteralInterpretation.Exact) ? InlineConverterModes.Parse : InlineConverterModes.Default;
 
             // Make sure we honor the data type
             object data = null;
@@ -422,10 +422,10 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 else
                 {
                     // Allow for partial decimals for validation
-                    InlineConverterModes inlineConverterOptions = (DataType.GetElementType().IsNumeric() ? InlineConverterModes.AllowNaNInfinity : InlineConverterModes.Default);
+                    InlineConverterModes inlineConverterOptions = (DataType.GetElementType().IsNumeric() ? InlineConverterModes.IdentifiersAsNumerics : InlineConverterModes.Default);
                     // Arrays always parse numbers exactly and use the current culture, whatever
                     // the interpretation setting.
-                    inlineConverterOptions |= InlineConverterModes.ParseExactNumerics; // Arrays don't have the evaluate mode.
+                    inlineConverterOptions |= InlineConverterModes.Parse; // Arrays don't have the evaluate mode.
 
                     var converter = new ScalarConverter();
                     object inputData = converter.ConvertData(inputText, CultureInfo.CurrentCulture, DataType.GetElementType().CompiledType,

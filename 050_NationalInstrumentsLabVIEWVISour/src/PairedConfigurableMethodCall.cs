@@ -185,7 +185,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 return;
 
             // Try to set the pairedStructure
-            var structure = resolver.ParsedElements.SingleOrDefault(item => (item.Element is ConfigurableCaseStructure) && ((ConfigurableCaseStructure)item.Element).Identifier == this.PairedStructureIdentifierForParse);
+            var structure = resolver.ParsedItems.SingleOrDefault(item => (item.Element is ConfigurableCaseStructure) && ((ConfigurableCaseStructure)item.Element).Identifier == this.PairedStructureIdentifierForParse);
             // SingleOrDefault above throws if two parsed structures share the identifier. When
             // none matches, pairing is left to OnFirstAttach.
             if (structure == null) return;

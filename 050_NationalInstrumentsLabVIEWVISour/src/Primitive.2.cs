@@ -11,6 +11,46 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
     /// </summary>
     public partial class Primitive : Node
     {
+        // The geometry of each kind that has one: the field named after the kind ("_sortArrayOfStringGeometry" for
+        // SortArrayOfString), read once the fields are set.
+        private static System.Collections.Generic.Dictionary<string, ParameterGeometry> _geometriesByKind;
+
+        private static System.Collections.Generic.Dictionary<string, ParameterGeometry> GetGeometriesByKind()
+        {
+            return _geometriesByKind ?? (_geometriesByKind = typeof(Primitive).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Where(f => f.FieldType == typeof(ParameterGeometry) && f.Name.StartsWith("_", System.StringComparison.Ordinal) && f.Name.EndsWith("Geometry", System.StringComparison.Ordinal))
+                .ToDictionary(f => f.Name.Substring(1, f.Name.Length - "_Geometry".Length), f => (ParameterGeometry)f.GetValue(null), System.StringComparer.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Gives the primitive the terminals and size of the new kind's geometry (written new: the <c>Kind</c> setter calls
+        /// it): its terminals are replaced by one per terminal geometry, named by their index, inputs where the geometry
+        /// attaches wires on the left or top, outputs where it attaches them on the right or bottom. A kind without a
+        /// geometry keeps the terminals it has.
+        /// </summary>
+        /// <param name="kind">The new kind.</param>
+        private void ChangeKind(PrimitiveKind kind)
+        {
+            ParameterGeometry geometry;
+            if (kind == _kind || !GetGeometriesByKind().TryGetValue(kind.ToString(), out geometry))
+            {
+                return;
+            }
+            foreach (NodeTerminal terminal in NodeTerminals.ToList())
+            {
+                terminal.Remove();
+            }
+            Width = geometry.Width;
+            Height = geometry.Height;
+            for (int i = 0; i < geometry.TerminalGeometries.Count; i++)
+            {
+                TerminalGeometry terminalGeometry = geometry.TerminalGeometries[i];
+                Direction direction = terminalGeometry.RelativeHotspotX == 1 || terminalGeometry.RelativeHotspotY == 1 ? Direction.Output : Direction.Input;
+                string identifier = i.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                Terminals.Add(new NodeTerminal(direction, null, identifier, identifier, terminalGeometry));
+            }
+        }
+
         /// <summary>
         /// Each Direct call assigns one direction per terminal in the builtin's order, so the
         /// number of arguments is meant to match the builtin's terminal count. Here there are six,
@@ -165,6 +205,12 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
     /// </summary>
     public static class PrimitiveGeometries
     {
+        /// <summary>
+        /// The height of one terminal of a growable primitive (written new: the array nodes stack their growable
+        /// terminals this far apart, the height of the terminal geometries below).
+        /// </summary>
+        public const double GrowableTerminalHeight = 14;
+
         ///<summary>
         /// Terminal 1 geometry for a series of primitives
         ///</summary>

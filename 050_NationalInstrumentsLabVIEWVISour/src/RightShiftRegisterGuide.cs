@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Modeling;
 
 namespace NationalInstruments.LabVIEW.VI.SourceModel

@@ -56,7 +56,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 		{
 			// Lookup matches on CompiledName and takes the first match, so a duplicate name would
 			// hide later items; an unknown or null name gives a null type.
-			DataItem dataItem = _vi.DataItems.Find(d => (d.CompiledName == propertyName));
+			DataItem dataItem = ListHelper.Find(_vi.DataItems, d => (d.CompiledName == propertyName));
 			if (dataItem != null)
 				return dataItem.GetBindingType();
 			return null;
@@ -69,7 +69,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 		{
 			// An unknown name returns null, which cannot be told apart from a data item whose
 			// current value is itself null.
-			DataItem dataItem = _vi.DataItems.Find(d => (d.CompiledName == propertyName));
+			DataItem dataItem = ListHelper.Find(_vi.DataItems, d => (d.CompiledName == propertyName));
 			if (dataItem != null)
 				return dataItem.CurrentValue;
 			return null;
@@ -82,7 +82,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 		{
 			// The incoming value is converted to the item's binding type before it is stored; an
 			// unknown name is ignored without error.
-			DataItem dataItem = _vi.DataItems.Find(d => (d.CompiledName == propertyName));
+			DataItem dataItem = ListHelper.Find(_vi.DataItems, d => (d.CompiledName == propertyName));
 			if (dataItem != null)
 				dataItem.CurrentValue = DataServices.ConvertData(value, dataItem.GetBindingType());
 		}

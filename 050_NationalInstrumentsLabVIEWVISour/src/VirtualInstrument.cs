@@ -962,7 +962,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
 						break;
 					case DataItemDefaultValueFormat.NestedXaml:
-						object nestedXamlValue = XamlReader.Load(info.ValueString);
+						object nestedXamlValue = XamlReader.Parse(info.ValueString);
 						dataItem.CurrentValue = dataItem.DefaultValue = nestedXamlValue;
 						break;
 				}
@@ -1184,7 +1184,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
 		IDataType? IEditDataContext.GetPropertyType(string propertyName)
 		{
-			DataItem? dataItem = this.DataItems.Find((d) => d.CompiledName == propertyName);
+			DataItem? dataItem = ListHelper.Find(this.DataItems, (d) => d.CompiledName == propertyName);
 
 			if (dataItem != null)
 			{
@@ -1197,7 +1197,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
 		object? IEditDataContext.GetPropertyValue(string propertyName)
 		{
-			DataItem? dataItem = this.DataItems.Find((d) => d.CompiledName == propertyName);
+			DataItem? dataItem = ListHelper.Find(this.DataItems, (d) => d.CompiledName == propertyName);
 
 			if (dataItem != null)
 			{
@@ -1210,7 +1210,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
 		void IEditDataContext.SetPropertyValue(string propertyName, object value)
 		{
-			DataItem? d = this.DataItems.Find((d1) => d1.CompiledName == propertyName);
+			DataItem? d = ListHelper.Find(this.DataItems, (d1) => d1.CompiledName == propertyName);
 			if (d != null)
 			{
 				d.DefaultValue = DataServices.ConvertData(value, d.GetBindingType());

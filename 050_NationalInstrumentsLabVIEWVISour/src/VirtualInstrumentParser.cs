@@ -28,7 +28,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
     /// Implementation of <see cref="IModelParser"/> for LabVIEW virtual instruments.
     /// </summary>
     [Export(typeof(IModelParser))]
-    [ExportMetadata("ParserNamespace", "http://www.ni.com/VirtualInstrument.xsd")]
+    [ExportMetadata("ParserNamespace", VirtualInstrumentGenerator.SchemaUri)]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "TODO")]
     public class VirtualInstrumentParser : XmlModelParser
@@ -172,7 +172,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 return true;
             }
 
-            if (ns != "http://www.ni.com/VirtualInstrument.xsd" && IsParseable(ns))
+            if (ns != VirtualInstrumentGenerator.SchemaUri && IsParseable(ns))
             {
                 return true;
             }
@@ -505,7 +505,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         {
                             if (dataItem.DataType.IsArray || dataItem.DataType.CompiledType == typeof(Error))
                             {
-                                object data = ConverterUtilities.ToData(_cachedReader.Value, null, InlineConverterModes.Strict);
+                                object data = ConverterUtilities.ToData(_cachedReader.Value, null, InlineConverterModes.Default);
                                 dataItem.DefaultValue = data;
                             }
                             else if (dataItem.DataType.IsPrimitive)
@@ -545,7 +545,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         {
                             if (dataItem.DataType.IsArray || dataItem.DataType.CompiledType == typeof(Error))
                             {
-                                object data = ConverterUtilities.ToData(_cachedReader.Value, null, InlineConverterModes.Strict);
+                                object data = ConverterUtilities.ToData(_cachedReader.Value, null, InlineConverterModes.Default);
                                 dataItem.CurrentValue = data;
                             }
                             else if (dataItem.DataType.IsPrimitive)
@@ -598,7 +598,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         string xaml = _cachedReader.ReadOuterXml();
                         if (Host.CheckAccess())
                         {
-                            object defaultValue = XamlReader.Load(xaml);
+                            object defaultValue = XamlReader.Parse(xaml);
                             if (dataItem.CurrentValue == null)
                             {
                                 dataItem.DefaultValue = dataItem.CurrentValue = defaultValue;

@@ -119,7 +119,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
                         if (oldBinding.IsDefaultProperty && xamlElement.State == ContentState.Attached &&
                            DataItemHelpers.GetDefaultPropertyDataItem(xamlElement) == null)
                         {
-                            boundChange.Item.ControlModel.TryMakeDefaultDataItem();
+                            DataItemHelpers.TryMakeDefaultDataItem(boundChange.Item.ControlModel);
                         }
                     }
                 }

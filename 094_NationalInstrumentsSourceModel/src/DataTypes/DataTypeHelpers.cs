@@ -18,10 +18,17 @@ namespace NationalInstruments.SourceModel.DataTypes
         private static readonly Type[] _floatingTypes = { typeof(float), typeof(double), typeof(decimal) };
 
         /// <summary>Whether the type is an integer or a floating-point number.</summary>
-        public static bool IsNumeric(IDataType dataType)
+        public static bool IsNumeric(this IDataType dataType)
         {
             Type type = dataType != null ? dataType.CompiledType : null;
             return type != null && (_integerTypes.Contains(type) || _floatingTypes.Contains(type));
+        }
+
+        /// <summary>Whether the type is a floating-point number.</summary>
+        public static bool IsFloatingPoint(this IDataType dataType)
+        {
+            Type type = dataType != null ? dataType.CompiledType : null;
+            return type != null && _floatingTypes.Contains(type);
         }
 
         /// <summary>Whether the type is an integer.</summary>
@@ -88,6 +95,24 @@ namespace NationalInstruments.SourceModel.DataTypes
         {
             return rank > 0 ? elementType.MakeArrayDataType(rank) : elementType;
         }
+
+        /// <summary>
+        /// Whether values of the type flow by value on a diagram (written new: the VI model's method calls (050) give
+        /// a by-value parameter of such a type an input terminal only): value types, strings, and arrays of them. An
+        /// object of another class can be changed by the method, so it flows in and out.
+        /// </summary>
+        public static bool IsDataflowValueType(IDataType dataType)
+        {
+            if (dataType == null)
+            {
+                return false;
+            }
+            if (dataType.IsArray)
+            {
+                return IsDataflowValueType(dataType.GetElementType());
+            }
+            return dataType.IsValueType || dataType.CompiledType == typeof(string);
+        }
     }
 
     /// <summary>The parameterless forms of IDataType's member queries, with System.Type's defaults (public instance and static members).</summary>
@@ -99,6 +124,12 @@ namespace NationalInstruments.SourceModel.DataTypes
         public static IMemberInfo[] GetMembers(this IDataType dataType)
         {
             return dataType.GetMembers(DefaultLookup);
+        }
+
+        /// <summary>Gets the property of the name (not an indexer) that the binding flags find, or <c>null</c>.</summary>
+        public static IPropertyInfo GetProperty(this IDataType dataType, string name, BindingFlags bindingAttr)
+        {
+            return dataType.GetProperty(name, bindingAttr, null, null, new IDataType[0], null);
         }
 
         /// <summary>Gets the public nested types.</summary>

@@ -49,7 +49,10 @@ namespace NationalInstruments.SourceModel.Designer
 		/// <summary>While dragging.</summary>
 		Interactive,
 		/// <summary>Only when dropped.</summary>
-		OnDrop
+		OnDrop,
+		// The names the VI model's panels (050) give the same styles: a canvas reparents as it is dragged over,
+		// a grouped panel only on the drop (its arrow shows where).
+		EvenOdd = Interactive, Canvas = Interactive, DirectionalArrow = OnDrop
 	}
 
 	/// <summary>Why a selection is serialized.</summary>

@@ -336,6 +336,11 @@ namespace NationalInstruments.SourceModel.Modeling
         public BorderNodeTerminal MakePrimaryOuterTerminal(Structure structure = null)
         {
             BorderNodeTerminal terminal = MakeOuterTerminal("{0}", _primaryOuterTerminalName, structure);
+            if (structure == null)
+            {
+                // Made before the node joins a structure (a simple tunnel's own terminals): the primary outer name.
+                terminal.Identifier = PrimaryOuterTerminalIdentifier;
+            }
             // Primary is set after the terminal is already added and aliased. Lookups filtering on
             // Primary see it only from here on.
             terminal.Primary = true;
@@ -381,7 +386,13 @@ namespace NationalInstruments.SourceModel.Modeling
         /// </summary>
         public BorderNodeTerminal MakePrimaryInnerTerminal(NestedDiagram diagram = null)
         {
+            int innerCount = InnerTerminals.Count();
             BorderNodeTerminal terminal = MakeInnerTerminal("{0}", _primaryInnerTerminalName, diagram);
+            if (diagram == null)
+            {
+                // Made before the node joins a diagram: numbered among the node's inner terminals.
+                terminal.Identifier = string.Format(CultureInfo.InvariantCulture, PrimaryInnerTerminalIdentifierFormat, innerCount);
+            }
             // Primary is set last. PrimaryInnerTerminals finds the terminal only after this line.
             terminal.Primary = true;
 
@@ -452,7 +463,12 @@ namespace NationalInstruments.SourceModel.Modeling
         public BorderNodeTerminal MakePrimarySiblingTerminal(NestedDiagram diagram)
         {
             // Primary sibling terminals are created with a null name.
+            int siblingCount = SiblingTerminals.Count();
             BorderNodeTerminal terminal = MakeSiblingTerminal("{0}", null, diagram);
+            if (diagram == null)
+            {
+                terminal.Identifier = string.Format(CultureInfo.InvariantCulture, PrimarySiblingTerminalIdentifierFormat, siblingCount);
+            }
             terminal.Primary = true;
 
             return terminal;
@@ -811,6 +827,49 @@ namespace NationalInstruments.SourceModel.Modeling
                 Left = 0;
                 Top = 0;
                 Docking = BorderNodeDocking.Left;
+            }
+        }
+
+        /// <summary>
+        /// Lays the border node's terminals out across its docked side (written new: the VI model's tunnels (050) call it
+        /// from <c>EnsureView</c>): the outer terminals take the half outside the structure, with their hotspot on its
+        /// outer edge, the inner ones the half inside; of two sibling terminals (a tunnel between two frames), the one on
+        /// the earlier frame takes the left half.
+        /// </summary>
+        public void ArrangeTerminals()
+        {
+            bool acrossHorizontalSide = GetBorderNodeDockingAxis(Docking) == BorderNodeDockingAxis.Horizontal;
+            bool outerFirst = Docking != BorderNodeDocking.Right && Docking != BorderNodeDocking.Bottom;
+            foreach (BorderNodeTerminal terminal in BorderNodeTerminals)
+            {
+                bool first, across = acrossHorizontalSide;
+                if (terminal.Role == BorderNodeTerminalRole.Outer)
+                {
+                    first = outerFirst;
+                }
+                else if (terminal.Role == BorderNodeTerminalRole.Inner)
+                {
+                    first = !outerFirst;
+                }
+                else
+                {
+                    var diagram = terminal.Diagram as NestedDiagram;
+                    first = diagram == null || !BorderNodeTerminals.Any(t => t != terminal && t.Role == terminal.Role
+                        && t.Diagram is NestedDiagram && ((NestedDiagram)t.Diagram).Index < diagram.Index);
+                    across = false;
+                }
+                if (across)
+                {
+                    terminal.Bounds = new Rect(0, first ? 0 : Height / 2, Width, Height / 2);
+                    terminal.RelativeHotspotX = 0.5;
+                    terminal.RelativeHotspotY = first ? 0 : 1;
+                }
+                else
+                {
+                    terminal.Bounds = new Rect(first ? 0 : Width / 2, 0, Width / 2, Height);
+                    terminal.RelativeHotspotX = first ? 0 : 1;
+                    terminal.RelativeHotspotY = 0.5;
+                }
             }
         }
 

@@ -168,6 +168,14 @@ namespace NationalInstruments.SourceModel.Modeling
     public static class CollectionTransactionItemExtensions
     {
         /// <summary>
+        /// Enlists into a collection transaction a change of the model's meaning (<see cref="TransactionHints.Semantic"/>).
+        /// </summary>
+        public static void EnlistCollectionItem<T>(this ITransactionRecruiter recruiter, Element targetElement, ICollection<T> transactedCollection, CollectionChangeTypes changeType, T item)
+        {
+            recruiter.EnlistCollectionItem(targetElement, transactedCollection, changeType, item, TransactionHints.Semantic);
+        }
+
+        /// <summary>
         /// Enlists into a collection transaction.
         /// </summary>
         /// <typeparam name="T">The type of object in the collection</typeparam>

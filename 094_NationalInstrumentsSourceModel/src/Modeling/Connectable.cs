@@ -83,6 +83,30 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Creates a terminal of the kind this element holds.</summary>
 		public abstract Terminal CreateTerminal(string identifier);
 
+		/// <summary>
+		/// Enumerates this element and the elements its wiring reaches, breadth first: each through its terminals'
+		/// connections (a node reaches its wires, a wire the nodes at its ends), each element once.
+		/// </summary>
+		public IEnumerable<Connectable> EnumerateBreadthFirstGraph()
+		{
+			var visited = new HashSet<Connectable> { this };
+			var queue = new Queue<Connectable>();
+			queue.Enqueue(this);
+			while (queue.Count > 0)
+			{
+				Connectable connectable = queue.Dequeue();
+				yield return connectable;
+				foreach (Terminal terminal in connectable.Terminals.ToList())
+				{
+					Connectable other = terminal.ConnectedTerminal != null ? terminal.ConnectedTerminal.Connectable : null;
+					if (other != null && visited.Add(other))
+					{
+						queue.Enqueue(other);
+					}
+				}
+			}
+		}
+
 		/// <summary>Finds the terminal with the given identifier, or null.</summary>
 		public Terminal FindTerminal(string identifier)
 		{

@@ -31,7 +31,10 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// The model has been committed, but any resulting committable
 		/// state changes are still pending.
 		/// </summary>
-		PostCommit
+		PostCommit,
+		// The names the VI model's files (050) give the same states.
+		Initial = PostParse, BeforeSave = PreCommit, OldParent = PreCommit, Fixing = InCommit,
+		Complete = PostCommit, FullCheck = PostCommit
 	};
 
 	/// <summary>
@@ -68,7 +71,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>
 		/// Clip off dangling ends that are not on targets
 		/// </summary>
-		Clip
+		Clip,
+		// The names the VI model's files (050) give the same handling.
+		Allow = None, Preserve = None, Delete = Clip
 	}
 
 	/// <summary>
@@ -120,7 +125,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>
 		/// The next joint attempts to branch from a wire at the desired location
 		/// </summary>
-		Branch
+		Branch,
+		// The name the VI model's case diagram (050) gives the same operation.
+		ConnectToWireableAt = Terminate
 	}
 
 	/// <summary>
@@ -167,7 +174,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>
 		/// Collapse overlapping wires at their terminals.
 		/// </summary>
-		Collapse
+		Collapse,
+		// The name the VI model's files (050) give the same handling.
+		Preserve = None
 	}
 
 	/// <summary>
@@ -288,7 +297,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>
 		/// Terminals may belong to different diagrams.
 		/// </summary>
-		InterDiagram
+		InterDiagram,
+		// The name the VI model's flat sequence rule (050) gives the same scope.
+		Block = IntraDiagram
 	}
 
 	/// <summary>

@@ -36,4 +36,14 @@ namespace NationalInstruments.SourceModel.Modeling
 			get { return _schemaName; }
 		}
 	}
+
+	/// <summary>
+	/// The metadata of an exported model generator (written new: the VI model's generator (050) picks the generator of an
+	/// element's schema by it).
+	/// </summary>
+	public interface IModelGeneratorExportInfo
+	{
+		/// <summary>Gets the name of the schema the generator writes.</summary>
+		string SchemaName { get; }
+	}
 }

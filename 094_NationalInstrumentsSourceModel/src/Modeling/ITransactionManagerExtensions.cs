@@ -15,6 +15,14 @@ namespace NationalInstruments.SourceModel.Modeling
 		}
 
 		/// <summary>
+		/// Begins a user transaction with no description (the form the VI model's data items call).
+		/// </summary>
+		public static IActiveTransaction BeginTransaction(this ITransactionManager transactionManager)
+		{
+			return transactionManager.BeginTransaction(string.Empty, TransactionPurpose.User);
+		}
+
+		/// <summary>
 		/// Same as <see cref="ITransactionManager.BeginTransaction"/> but with null checking
 		/// on the <see cref="ITransactionManager"/> implementation itself.
 		/// </summary>

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using NationalInstruments.Composition;
+using NationalInstruments.SourceModel.Naming;
 
 // Written new: the merge pieces no part of the tree declares. SourceFileParser makes MergeItems from a
 // merge script ("MergeItem" elements: a Path attribute, IsPrimary, other attributes, and one element
@@ -75,6 +76,7 @@ namespace NationalInstruments.SourceModel.Modeling
 	{
 		private readonly MergeScript _script;
 		private readonly ICompositionHost _host;
+		private readonly HashSet<string> _givenNames = new HashSet<string>();
 
 		/// <summary>Initializes a new instance.</summary>
 		public MergeScriptResolver(MergeScript script, ICompositionHost host)
@@ -90,6 +92,29 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Gets the items read in the last merge, with the elements made from them.</summary>
 		public IList<ParsedMergeItem> ParsedItems { get; private set; }
 
+		/// <summary>Gets the script merged.</summary>
+		public MergeScript Script
+		{
+			get { return _script; }
+		}
+
+		/// <summary>
+		/// Gets a name made from <paramref name="baseName"/> that no element of <paramref name="scopes"/> holds and that
+		/// this merge has not given yet.
+		/// </summary>
+		public string GetUniqueName(string baseName, IEnumerable<IQualifiedScope> scopes)
+		{
+			string trimmed = baseName.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
+			string name = scopes.GetUniqueName(baseName);
+			for (int i = 1; _givenNames.Contains(name); i++)
+			{
+				name = scopes.GetUniqueName(trimmed + i.ToString(CultureInfo.InvariantCulture));
+			}
+			_givenNames.Add(name);
+			NameResolver.Add(baseName, name);
+			return name;
+		}
+
 		/// <summary>Merges the script into the target.</summary>
 		/// <returns>The elements added.</returns>
 		public MergeResult Merge(Element target)
@@ -101,16 +126,38 @@ namespace NationalInstruments.SourceModel.Modeling
 			{
 				return result;
 			}
+			// Name parameters ("Type=Name" or "Type=xName", from merge sources' fused parameters) give their
+			// placeholders a name unique in the target's scopes; the other parameters set properties after parsing.
+			var scopes = new List<IQualifiedScope>();
+			for (Element scope = target; scope != null; scope = scope.Parent)
+			{
+				if (scope is IQualifiedScope)
+				{
+					scopes.Add((IQualifiedScope)scope);
+				}
+			}
+			var names = new Dictionary<string, string>();
+			foreach (MergeParameter parameter in group.Parameters.Where(IsNameParameter))
+			{
+				string baseName;
+				parameter.DataPairs.TryGetValue("BaseName", out baseName);
+				names[parameter.ReplaceToken] = GetUniqueName(string.IsNullOrEmpty(baseName) ? parameter.ReplaceToken : baseName, scopes);
+			}
 			foreach (MergeItem item in group.ItemsToAdd)
 			{
 				SourceFileParser parser = _host.CreateInstance<SourceFileParser>();
-				ModelParserResult parsed = parser.ParseTopLevelElement(item.Content);
+				string content = item.Content;
+				foreach (KeyValuePair<string, string> name in names)
+				{
+					content = content.Replace(MergeScriptBuilder.CreateParameterReplacementFromString(name.Key), name.Value);
+				}
+				ModelParserResult parsed = parser.ParseTopLevelElement(content);
 				Element element = parsed.RootElement;
 				if (element == null)
 				{
 					continue;
 				}
-				foreach (MergeParameter parameter in group.Parameters)
+				foreach (MergeParameter parameter in group.Parameters.Where(p => !IsNameParameter(p)))
 				{
 					ApplyParameter(element, parameter);
 				}
@@ -133,6 +180,12 @@ namespace NationalInstruments.SourceModel.Modeling
 				}
 			}
 			return result;
+		}
+
+		private static bool IsNameParameter(MergeParameter parameter)
+		{
+			string type;
+			return parameter.DataPairs.TryGetValue("Type", out type) && (type == "Name" || type == "xName");
 		}
 
 		// A parameter's Replace path picks elements of the merged element; each of its data pairs

@@ -23,7 +23,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>The manager is busy (rolling back, recommitting or notifying): the work should be queued.</summary>
 		ShouldDefer,
 		/// <summary>No transaction may begin now.</summary>
-		CannotBeginOne
+		CannotBeginOne,
+		// The names the VI model's files (050) give the same answer.
+		Yes = ShouldBeginTransaction, Needed = ShouldBeginTransaction
 	}
 
 	/// <summary>The side of a structure a border node is docked to.</summary>
@@ -42,7 +44,10 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>A horizontal splitter between two diagrams.</summary>
 		HorizontalSplitter,
 		/// <summary>A vertical splitter between two diagrams.</summary>
-		VerticalSplitter
+		VerticalSplitter,
+		// The names the VI model's files (050) give the same dockings: a guide's undecided docking, and the
+		// free tunnel standing in the gap between two frames of a flat sequence.
+		Anywhere = None, Unspecified = None, Free = VerticalSplitter, Size = VerticalSplitter
 	}
 
 	/// <summary>The axis along which a docked border node moves.</summary>
@@ -66,7 +71,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>One outer, an inner one for each diagram.</summary>
 		OneToMany,
 		/// <summary>Several on each side.</summary>
-		ManyToMany
+		ManyToMany,
+		// The names the VI model's border nodes (050) give the same multiplicities.
+		Single = OneToOne, Secondary = OneToMany, MultipleInputsSingleOutput = OneToMany, Multiple = ManyToMany
 	}
 
 	/// <summary>How the diagrams a border node joins are related.</summary>
@@ -77,7 +84,10 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>From the outer diagram into the nested ones.</summary>
 		AncestorToDescendant,
 		/// <summary>Between sibling diagrams.</summary>
-		SiblingToSibling
+		SiblingToSibling,
+		// The names the VI model's border nodes (050) give the same relationships.
+		Parent = AncestorToDescendant, Child = AncestorToDescendant, InLoopControl = AncestorToDescendant,
+		Storage = AncestorToDescendant, Transfer = AncestorToDescendant, Sibling = SiblingToSibling, Inner = SiblingToSibling
 	}
 
 	/// <summary>The role of a border node's terminal.</summary>
@@ -90,7 +100,11 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>On a nested diagram.</summary>
 		Inner,
 		/// <summary>On a sibling diagram.</summary>
-		Sibling
+		Sibling,
+		// The names the VI model's border nodes (050) give the same roles (a shift register's outside and inside
+		// terminals, a flat sequence's frame-to-frame terminals).
+		SourceTerminal = Outer, Sequence = Outer, SinkTerminal = Inner, SequenceContext = Inner,
+		IterateInInner = Sibling, Side = Sibling
 	}
 
 	/// <summary>What merging a transaction item into an older one does.</summary>
@@ -108,7 +122,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>An item was added.</summary>
 		Add,
 		/// <summary>An item was removed.</summary>
-		Remove
+		Remove,
+		// The name the VI model's rules (050) give the same change.
+		Removed = Remove
 	}
 
 	/// <summary>What the active transaction holds.</summary>
@@ -138,7 +154,10 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Its removal is being committed.</summary>
 		CommitDetached,
 		/// <summary>Gone for good.</summary>
-		End
+		End,
+		// The names the VI model's files (050) give the same states: content parsed but not yet placed (an
+		// accessor whose storage is not loaded), a parsed document before its first attach.
+		ContentStorageUnloaded = PartiallyParsed, Modified = FullyParsed
 	}
 
 	/// <summary>A step of the life cycle of a <see cref="Content"/>.</summary>
@@ -174,7 +193,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>An entry's value was replaced.</summary>
 		Replace,
 		/// <summary>The dictionary was cleared.</summary>
-		Clear
+		Clear,
+		// The name the VI model's front panel (050) gives the same change.
+		KeyRemoved = Remove
 	}
 
 	/// <summary>The direction data flows through a terminal.</summary>
@@ -187,7 +208,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Data flows out.</summary>
 		Output,
 		/// <summary>Not known yet.</summary>
-		Unknown
+		Unknown,
+		// The names the VI model's data items (050) give the same directions; BiDirectional is their "unset" value.
+		InputFromDiagram = Input, OutputToDiagram = Output, BiDirectional = Unknown
 	}
 
 	/// <summary>When an element's <c>AcceptVisitor</c> visits the base class.</summary>
@@ -217,12 +240,14 @@ namespace NationalInstruments.SourceModel.Modeling
 	{
 		/// <summary>At the top.</summary>
 		Top,
-		/// <summary>At the bottom.</summary>
-		Bottom,
 		/// <summary>Appended at the bottom without moving the node.</summary>
 		Add,
+		/// <summary>At the bottom: chunks are added and removed there (the way the chunk-count code reads it, as
+		/// <see cref="Add"/>; the parser restores a node's chunk count this way).</summary>
+		Bottom = Add,
 		// The names the VI model's nodes (050) give the same sides.
-		ResizeTop = Top, Start = Top, Down = Bottom
+		ResizeTop = Top, Start = Top, Down = Bottom,
+		BottomRight = Bottom, Both = Bottom, MinimumOnly = Bottom
 	}
 
 	/// <summary>The severity of a <see cref="Message"/>.</summary>
@@ -242,7 +267,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>The whole model, with its views.</summary>
 		Full,
 		/// <summary>Only the model, with no proxied objects.</summary>
-		PureModel
+		PureModel,
+		/// <summary>Only the file's metadata, not its diagrams.</summary>
+		MetadataOnly
 	}
 
 	/// <summary>What a parser does with a wire that doesn't hold together.</summary>
@@ -288,7 +315,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		// The names the VI model's rules (050) give the same changes.
 		Add = Insert, Added = Insert, AddToTree = Insert, AddedToNewParent = Insert, Created = Insert, ParentAdded = Insert,
 		Removed = Remove, RemoveFromTree = Remove, RemovedFromOldParent = Remove, RemovedFromParent = Remove, ParentRemoved = Remove,
-		OrderInTree = Move
+		OrderInTree = Move, Parent = Move
 	}
 
 	/// <summary>Where a resizable item is anchored when it is placed.</summary>
@@ -349,7 +376,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Left and right edges.</summary>
 		Horizontal = Left | Right,
 		/// <summary>Every edge and corner.</summary>
-		All = Left | Top | Right | Bottom
+		All = Left | Top | Right | Bottom,
+		// The name the VI model's front panel (050) gives all four sides.
+		Both = All
 	}
 
 	/// <summary>Why a wire joint was simplified away.</summary>
@@ -412,7 +441,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Edit the element to the right.</summary>
 		EditRight,
 		/// <summary>Insert a new element below and edit it.</summary>
-		InsertBelow
+		InsertBelow,
+		/// <summary>No navigation: the edit just ends.</summary>
+		None
 	}
 
 	/// <summary>Why a transaction event is raised.</summary>
@@ -443,7 +474,13 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>The meaning of the model.</summary>
 		Semantic = 1,
 		/// <summary>Its look.</summary>
-		Visual = 2
+		Visual = 2,
+		// The names the VI model's files (050) give the hints they pass; only a change that leaves the
+		// model's meaning alone is visual.
+		RefreshOnUndoRedoHint = Semantic, Undoable = Semantic, SelectionInvolved = Semantic, MergeWithNext = Semantic,
+		Ungroupable = Semantic, DesignerInitiated = Semantic, Unremarkable = Semantic, SkipNotifyPropertyValueChanged = Semantic,
+		Silent = Semantic, PropertyBuildItem = Semantic, Preferred = Semantic, NeedsProcessing = Semantic, HideFromUI = Semantic,
+		DontCreateTransaction = Semantic, DoNotRaiseModelEvents = Semantic, DeferActivation = Semantic, NonOperationalChange = Visual
 	}
 
 	/// <summary>Why a transaction item's change is applied again or taken back.</summary>
@@ -465,7 +502,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>A user's edit that doesn't make the file dirty.</summary>
 		UserNonDirtying,
 		/// <summary>Work of the program: merged into the neighbouring user transaction.</summary>
-		NonUser
+		NonUser,
+		// The names the VI model's files (050) give the same purposes.
+		UserAction = User, Undoable = User, Programmatic = NonUser
 	}
 
 	/// <summary>The result of evaluating a transaction's rules.</summary>

@@ -96,6 +96,38 @@ namespace NationalInstruments.SourceModel.Modeling
 		private readonly Dictionary<string, string> _data = new Dictionary<string, string>();
 		private readonly List<Group> _groups = new List<Group>();
 		private Group _current;
+		private readonly PropertyContext _propertyContext = new PropertyContext();
+
+		/// <summary>
+		/// Gets the context the builder writes its elements with: the fusions that merge sources add (their names
+		/// written as parameter placeholders) replace the property values written.
+		/// </summary>
+		public PropertyContext PropertyContext
+		{
+			get { return _propertyContext; }
+		}
+
+		/// <summary>
+		/// Makes the placeholder written in a script in place of a name that a parameter of <see cref="AddParameter"/>
+		/// with <paramref name="name"/> as its Replace token renames on merging (a "Type=Name" or "Type=xName"
+		/// parameter: the merge gives it a unique name made from the parameter's BaseName).
+		/// </summary>
+		public static string CreateParameterReplacementFromString(string name)
+		{
+			return "$(" + name + ")";
+		}
+
+		/// <summary>Makes the placeholder of a property bound to the data item that the named parameter renames.</summary>
+		public static string CreateBoundPropertyReplacementFromString(string name)
+		{
+			return "{Binding " + CreateParameterReplacementFromString(name) + "}";
+		}
+
+		/// <summary>Escapes the ';' and '=' of a parameter's data value, as <see cref="MergeParameter"/> reads it.</summary>
+		public static string EscapeParameterDataString(string data)
+		{
+			return data == null ? null : data.Replace(";", @"\;").Replace("=", @"\=");
+		}
 
 		private sealed class Group
 		{
@@ -137,7 +169,7 @@ namespace NationalInstruments.SourceModel.Modeling
 				if (element.MOCCode == null && element.Element != null && element.Element.Model != null)
 				{
 					element.MOCCode = element.Element.Model.GenerateElementToString(element.Element,
-						element.PropertyContext ?? PropertyContext.EmptyContext, element.WiringContext);
+						element.PropertyContext ?? _propertyContext, element.WiringContext);
 				}
 				CurrentGroup.Items.Add(element);
 			}

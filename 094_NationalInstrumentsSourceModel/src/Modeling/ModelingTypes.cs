@@ -207,6 +207,25 @@ namespace NationalInstruments.SourceModel.Modeling
 			return builtIn;
 		}
 
+		/// <summary>
+		/// Keeps the built-in node inside its diagram vertically: a node reaching below the diagram's bottom is moved up,
+		/// one above its top is moved down (written new: the VI model's built-in nodes (050) call it from <c>EnsureView</c>).
+		/// </summary>
+		public void EnsureViewVertical()
+		{
+			var node = _builtIn as Node;
+			Diagram diagram = node != null ? node.Diagram : null;
+			if (diagram == null)
+			{
+				return;
+			}
+			double top = Math.Max(0, Math.Min(node.Top, diagram.Height - node.Height));
+			if (top != node.Top)
+			{
+				node.Top = top;
+			}
+		}
+
 		/// <summary>Whether the rules leave the bounds of the element (or of an element on a structure) alone.</summary>
 		public static bool SkipHandleViewElement(object element)
 		{
@@ -271,6 +290,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Gets the attributes the parser did not know or could not read.</summary>
 		public ExtendedSourceFileData ExtendedData { get; private set; }
 
+		/// <summary>Gets or sets whether the parsed content was upgraded from an older file version, so the file must be saved again.</summary>
+		public bool RequiresDirtying { get; set; }
+
 		/// <summary>Gets the wires read with the joints that describe them.</summary>
 		public IList<WireDescription> WireDescriptions
 		{
@@ -296,6 +318,7 @@ namespace NationalInstruments.SourceModel.Modeling
 				Messages.Add(message);
 			}
 			RequiresRules |= other.RequiresRules;
+			RequiresDirtying |= other.RequiresDirtying;
 		}
 
 		/// <summary>Drops the changes recorded while the element was read, so they don't join the file's transaction.</summary>

@@ -9,8 +9,14 @@ namespace NationalInstruments.SourceModel.Modeling
 	/// Written new: declared in no part. Its members are the ones the rules (CoreBatchRule) and the
 	/// wiring (WiringContext, WiringOperations, Diagram) use.
 	/// </summary>
-	public abstract class NestedDiagram : Diagram
+	public abstract class NestedDiagram : Diagram, IDiagramDescendant
 	{
+		/// <summary>Gets the format of the identifier the diagram above its structure gives it ("d" and a number).</summary>
+		public string IdentifierFormat
+		{
+			get { return "d{0}"; }
+		}
+
 		/// <summary>Gets the structure that holds this diagram.</summary>
 		public Structure Structure
 		{
@@ -41,6 +47,18 @@ namespace NationalInstruments.SourceModel.Modeling
 				int index = Index;
 				return index > 0 ? Structure.NestedDiagrams[index - 1] : null;
 			}
+		}
+
+		/// <summary>Gets whether this is its structure's first nested diagram.</summary>
+		public bool IsFirstNestedDiagram
+		{
+			get { return Structure != null && Structure.IsFirstNestedDiagram(this); }
+		}
+
+		/// <summary>Gets whether this is its structure's last nested diagram.</summary>
+		public bool IsLastNestedDiagram
+		{
+			get { return Structure != null && Structure.IsLastNestedDiagram(this); }
 		}
 
 		/// <summary>Gets whether a change of the diagram's width moves what it holds horizontally.</summary>

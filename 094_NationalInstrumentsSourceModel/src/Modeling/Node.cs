@@ -17,11 +17,34 @@ namespace NationalInstruments.SourceModel.Modeling
 	{
 		private readonly ViewElementHelper<Node> _viewElement;
 		private string _template;
+		private TypeFilteredCollection<NodeTerminal, Element> _nodeTerminals;
 
 		/// <summary>Initializes a new instance.</summary>
 		protected Node()
 		{
 			_viewElement = new ViewElementHelper<Node>(this);
+		}
+
+		/// <summary>Gets the node's own terminals, in their order among its children (the VI model's nodes lay them out by index).</summary>
+		public IParentChildCollection<NodeTerminal> NodeTerminals
+		{
+			get
+			{
+				if (_nodeTerminals == null)
+				{
+					_nodeTerminals = new TypeFilteredCollection<NodeTerminal, Element>(Children);
+				}
+				return _nodeTerminals;
+			}
+		}
+
+		/// <summary>Disconnects the node's terminals from the wires they are connected to.</summary>
+		public void Disconnect()
+		{
+			foreach (Terminal terminal in Terminals.Where(t => t.Connected).ToList())
+			{
+				terminal.ConnectedTerminal = null;
+			}
 		}
 
 		/// <summary>Gets the diagram the node is on.</summary>

@@ -17,6 +17,16 @@ namespace NationalInstruments.SourceModel.Modeling
 			return context.CurrentWire;
 		}
 
+		/// <summary>
+		/// Wires a wire's joint (the end of a wire left when its terminal went) to a terminal, in the active transaction.
+		/// </summary>
+		public Wire WireBetween(WireJoint source, WireableTerminal destination)
+		{
+			var context = source.StartWiring(WiringScope.InterDiagram, WireDanglingEndHandling.Clip);
+			context.EndOnTerminal(WireRouteHint.AnyDirection, destination);
+			return context.CurrentWire;
+		}
+
 		/// <inheritdoc/>
 		public override void AcceptVisitor(IElementVisitor visitor)
 		{

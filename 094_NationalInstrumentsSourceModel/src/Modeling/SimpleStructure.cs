@@ -7,6 +7,43 @@ namespace NationalInstruments.SourceModel.Modeling
 	public abstract class SimpleStructure : Structure
 	{
 		/// <summary>
+		/// Initializes a new instance with its one nested diagram (written new: the VI model's loops (050) reach their
+		/// diagram through <see cref="NestedDiagram"/> from their constructors on).
+		/// </summary>
+		protected SimpleStructure()
+		{
+			NestedDiagrams.Add(CreateNestedDiagram());
+		}
+
+		/// <summary>Gets the structure's one nested diagram.</summary>
+		public NestedDiagram NestedDiagram
+		{
+			get { return System.Linq.Enumerable.FirstOrDefault(NestedDiagrams); }
+		}
+
+		/// <summary>Makes the diagram of a simple structure.</summary>
+		public override NestedDiagram CreateNestedDiagram()
+		{
+			return new SimpleStructureDiagram();
+		}
+
+		/// <summary>
+		/// Makes a simple tunnel of type <typeparamref name="T"/> on this structure, its outer terminal on the structure
+		/// and its inner one on the nested diagram.
+		/// </summary>
+		public T MakeSimpleTunnel<T>() where T : SimpleTunnel, new()
+		{
+			var tunnel = new T();
+			BorderNodes.Add(tunnel);
+			return tunnel;
+		}
+
+		/// <summary>The one nested diagram of a simple structure.</summary>
+		private sealed class SimpleStructureDiagram : NestedDiagram
+		{
+		}
+
+		/// <summary>
 		/// Registers a simple tunnel that was put on the structure: its outer terminal is aliased on
 		/// the structure and its inner terminal on the nested diagram.
 		/// </summary>

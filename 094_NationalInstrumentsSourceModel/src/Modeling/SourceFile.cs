@@ -123,7 +123,8 @@ namespace NationalInstruments.SourceModel.Modeling
 
 		/// <summary>
 		/// Reads the file from a stream (an XML "SourceFile" element). The read is one transaction
-		/// that is then discarded, so it can't be undone; the file counts as saved.
+		/// that is then discarded, so it can't be undone; the file counts as saved, unless a parser upgraded what it read
+		/// (<see cref="ModelParserResult.RequiresDirtying"/>).
 		/// </summary>
 		public void Load(Stream stream, ModelParserOptions options)
 		{
@@ -133,9 +134,11 @@ namespace NationalInstruments.SourceModel.Modeling
 			}
 			SourceFileParser parser = Host.CreateInstance<SourceFileParser>();
 			parser.Initialize(stream, options);
+			bool requiresDirtying = false;
 			using (IActiveTransaction transaction = TransactionManager.BeginTransaction("Load", TransactionPurpose.NonUser))
 			{
 				ModelParserResult result = parser.ParseSourceFile(this);
+				requiresDirtying = result.RequiresDirtying;
 				foreach (Message message in result.Messages.Where(m => m.ReportingElement == null))
 				{
 					Messages.Add(message);
@@ -144,6 +147,11 @@ namespace NationalInstruments.SourceModel.Modeling
 			}
 			TransactionManager.DiscardAllTransactions();
 			TransactionManager.SetLastUserTransactionAsSaveMarker();
+			var manager = TransactionManager as TransactionManager;
+			if (requiresDirtying && manager != null)
+			{
+				manager.MarkLoadedStateUnsaved();
+			}
 			foreach (Content content in GetDescendantsDepthFirst(null).OfType<Content>().ToList())
 			{
 				if (content.State == ContentState.PartiallyParsed || content.State == ContentState.FullyParsed)

@@ -13,7 +13,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Side by side.</summary>
 		Horizontal,
 		/// <summary>One above the other.</summary>
-		Vertical
+		Vertical,
+		// The names the VI model's flat structures (050) give their frames side by side.
+		Flat = Horizontal, FlattenedView = Horizontal
 	}
 
 	/// <summary>
@@ -129,6 +131,163 @@ namespace NationalInstruments.SourceModel.Modeling
 		public virtual IBorderNodeGuide GetGuide(BorderNode borderNode)
 		{
 			return new StructureEdgeGuide(this);
+		}
+
+		/// <summary>
+		/// Registers a nested diagram inserted into the structure with the diagram above the structure, which gives it
+		/// a unique identifier (the VI model's generator (050) writes it as the nested diagram's id).
+		/// </summary>
+		protected internal override void OnChildInserted(Element child)
+		{
+			base.OnChildInserted(child);
+			var diagram = child as NestedDiagram;
+			if (diagram != null && AncestorDiagram != null)
+			{
+				AncestorDiagram.AddDiagramDescendant(diagram);
+			}
+		}
+
+		/// <summary>Unregisters a nested diagram taken out of the structure.</summary>
+		protected internal override void OnChildRemoved(Element child, int index)
+		{
+			base.OnChildRemoved(child, index);
+			var diagram = child as NestedDiagram;
+			if (diagram != null && AncestorDiagram != null)
+			{
+				AncestorDiagram.RemoveDiagramDescendant(diagram);
+			}
+		}
+
+		/// <summary>Moves the registration of the structure's nested diagrams along with the structure.</summary>
+		protected internal override void OnParentChanged(Element oldParent)
+		{
+			base.OnParentChanged(oldParent);
+			Diagram oldAncestorDiagram = GetAncestorDiagram(oldParent);
+			if (oldAncestorDiagram != AncestorDiagram)
+			{
+				foreach (NestedDiagram diagram in NestedDiagrams)
+				{
+					if (oldAncestorDiagram != null)
+					{
+						oldAncestorDiagram.RemoveDiagramDescendant(diagram);
+					}
+					if (AncestorDiagram != null)
+					{
+						AncestorDiagram.AddDiagramDescendant(diagram);
+					}
+				}
+			}
+		}
+
+		/// <summary>Gets the diagrams the structure's border nodes can join: the diagram it stands on, then its nested diagrams.</summary>
+		public IEnumerable<Diagram> RelatedDiagrams
+		{
+			get
+			{
+				if (Diagram != null)
+				{
+					yield return Diagram;
+				}
+				foreach (NestedDiagram diagram in NestedDiagrams)
+				{
+					yield return diagram;
+				}
+			}
+		}
+
+		/// <summary>Gets whether <paramref name="diagram"/> is the structure's first nested diagram.</summary>
+		public bool IsFirstNestedDiagram(NestedDiagram diagram)
+		{
+			return diagram != null && NestedDiagrams.IndexOf(diagram) == 0;
+		}
+
+		/// <summary>Gets whether <paramref name="diagram"/> is the structure's last nested diagram.</summary>
+		public bool IsLastNestedDiagram(NestedDiagram diagram)
+		{
+			return diagram != null && NestedDiagrams.Count > 0 && NestedDiagrams.IndexOf(diagram) == NestedDiagrams.Count - 1;
+		}
+
+		/// <summary>
+		/// Gets the nested diagram after <paramref name="diagram"/>; after the last one, the first when
+		/// <paramref name="wrap"/> is set, else <c>null</c>.
+		/// </summary>
+		public NestedDiagram GetNextNestedDiagram(NestedDiagram diagram, bool wrap)
+		{
+			int index = NestedDiagrams.IndexOf(diagram);
+			if (index < 0)
+			{
+				return null;
+			}
+			if (index + 1 < NestedDiagrams.Count)
+			{
+				return NestedDiagrams[index + 1];
+			}
+			return wrap ? NestedDiagrams[0] : null;
+		}
+
+		/// <summary>
+		/// Gets the nested diagram before <paramref name="diagram"/>; before the first one, the last when
+		/// <paramref name="wrap"/> is set, else <c>null</c>.
+		/// </summary>
+		public NestedDiagram GetPreviousNestedDiagram(NestedDiagram diagram, bool wrap)
+		{
+			int index = NestedDiagrams.IndexOf(diagram);
+			if (index < 0)
+			{
+				return null;
+			}
+			if (index > 0)
+			{
+				return NestedDiagrams[index - 1];
+			}
+			return wrap ? NestedDiagrams[NestedDiagrams.Count - 1] : null;
+		}
+
+		/// <summary>
+		/// Makes a tunnel of type <typeparamref name="T"/> on this structure joining <paramref name="diagrams"/>: an outer
+		/// terminal on the diagram the structure stands on, and on each of its nested diagrams an inner terminal (when the
+		/// outer diagram is joined too) or a sibling terminal (a tunnel from one nested diagram to another).
+		/// </summary>
+		public T MakeTunnel<T>(params Diagram[] diagrams) where T : Tunnel, new()
+		{
+			return MakeTunnel<T>((IEnumerable<Diagram>)diagrams);
+		}
+
+		/// <summary>
+		/// Makes a tunnel of type <typeparamref name="T"/> on this structure joining <paramref name="diagrams"/> (see the
+		/// other overload). A tunnel type that sets no relationship or multiplicity of its own gets the one its terminals make.
+		/// </summary>
+		public T MakeTunnel<T>(IEnumerable<Diagram> diagrams) where T : Tunnel, new()
+		{
+			var tunnel = new T();
+			BorderNodes.Add(tunnel);
+			List<Diagram> joined = diagrams.Where(d => d != null).Distinct().ToList();
+			bool outer = Diagram != null && joined.Contains(Diagram);
+			List<NestedDiagram> nested = joined.OfType<NestedDiagram>().Where(d => d.Structure == this).ToList();
+			if (outer)
+			{
+				tunnel.MakePrimaryOuterTerminal(this);
+			}
+			foreach (NestedDiagram diagram in nested)
+			{
+				if (outer)
+				{
+					tunnel.MakePrimaryInnerTerminal(diagram);
+				}
+				else
+				{
+					tunnel.MakePrimarySiblingTerminal(diagram);
+				}
+			}
+			if (tunnel.Relationship == BorderNodeRelationship.Unknown)
+			{
+				tunnel.Relationship = outer ? BorderNodeRelationship.AncestorToDescendant : BorderNodeRelationship.SiblingToSibling;
+			}
+			if (tunnel.Multiplicity == BorderNodeMultiplicity.Unknown)
+			{
+				tunnel.Multiplicity = !outer || nested.Count <= 1 ? BorderNodeMultiplicity.OneToOne : BorderNodeMultiplicity.OneToMany;
+			}
+			return tunnel;
 		}
 
 		/// <summary>

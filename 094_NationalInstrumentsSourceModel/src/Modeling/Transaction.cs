@@ -116,11 +116,25 @@ namespace NationalInstruments.SourceModel.Modeling
 				}
 			}
 			_items.Add(item);
+			SetParentTransaction(item);
 		}
 
 		internal void AddRange(IEnumerable<TransactionItem> items)
 		{
 			_items.AddRange(items);
+			foreach (TransactionItem item in items)
+			{
+				SetParentTransaction(item);
+			}
+		}
+
+		private void SetParentTransaction(TransactionItem item)
+		{
+			var parentChange = item as ParentChildTransactionItem;
+			if (parentChange != null && parentChange.ParentTransaction == null)
+			{
+				parentChange.ParentTransaction = this;
+			}
 		}
 
 		internal void MarkEnded()
@@ -204,6 +218,34 @@ namespace NationalInstruments.SourceModel.Modeling
 		{
 			ParentTransaction = parentTransaction;
 			TransactionHelper = transactionHelper;
+		}
+
+		/// <summary>Initializes a new instance for a pass of the rules over some of the transaction's items.</summary>
+		/// <param name="parentTransaction">The transaction the rule runs in.</param>
+		/// <param name="transactionHelper">Helps the rule read the changes.</param>
+		/// <param name="currentItems">The items the rules of this pass check.</param>
+		public TransactionContext(ITransactionInfo parentTransaction, ITransactionHelper transactionHelper, IList<TransactionItem> currentItems)
+			: this(parentTransaction, transactionHelper)
+		{
+			CurrentItemsForRuleExecution = currentItems;
+		}
+
+		/// <summary>Gets the items the rules of the current pass check (all the rules of a pass get the same ones).</summary>
+		public IList<TransactionItem> CurrentItemsForRuleExecution { get; private set; }
+
+		/// <summary>
+		/// Reports a message a rule found about a change: it goes to the messages of the element it is about (or, without
+		/// one, of the changed element).
+		/// </summary>
+		/// <param name="message">The message.</param>
+		/// <param name="item">The change it is about.</param>
+		public void ReportMessage(Message message, TransactionItem item)
+		{
+			Element element = message.ReportingElement ?? (item != null ? item.TargetElement : null);
+			if (element != null)
+			{
+				element.Messages.Add(message);
+			}
 		}
 
 		/// <summary>Gets the transaction the rule runs in (its tags).</summary>

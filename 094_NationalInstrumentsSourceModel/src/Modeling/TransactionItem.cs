@@ -140,6 +140,15 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Gets the parent after the change.</summary>
 		public Element NewParent { get; private set; }
 
+		/// <summary>Gets the parent the change concerns: the new one, or the old one when the element was removed.</summary>
+		public Element AnyParent
+		{
+			get { return NewParent ?? OldParent; }
+		}
+
+		/// <summary>Gets the transaction the change was recorded in (its tags).</summary>
+		public ITransactionInfo ParentTransaction { get; internal set; }
+
 		/// <summary>Gets the index in the old parent.</summary>
 		public int OldChildIndex { get; private set; }
 

@@ -438,6 +438,17 @@ namespace NationalInstruments.SourceModel.Modeling
 				&& _undoStack.Any(t => t.Purpose != TransactionPurpose.NonUser);
 		}
 
+		/// <summary>
+		/// Makes the state as loaded count as unsaved (a file whose content was upgraded when it was read): with no
+		/// change since, the file is dirty until it is saved.
+		/// </summary>
+		internal void MarkLoadedStateUnsaved()
+		{
+			_saveMarker = null;
+			_saveMarkerOnEmptyStack = false;
+			NotifyIfDirtyChanged();
+		}
+
 		/// <inheritdoc/>
 		public void SetLastUserTransactionAsSaveMarker()
 		{
@@ -904,7 +915,7 @@ namespace NationalInstruments.SourceModel.Modeling
 					// rules that ran before it.
 					List<TransactionItem> newItems = transaction.TransactionItems.Skip(checkedCount).ToList();
 					checkedCount = transaction.TransactionItems.Count;
-					var context = new TransactionContext(transaction, _helper);
+					var context = new TransactionContext(transaction, _helper, newItems);
 					foreach (ModelBatchRule rule in AllRules().ToList())
 					{
 						if (IsRuleDisabled(rule.GetType()))

@@ -42,6 +42,8 @@ namespace NationalInstruments.SourceModel.Naming
 		/// </summary>
 		ObjectResolvesDependency,
 		ObjectUnresolvesDependency,
+		// The names the VI model's method call (050) gives the same results.
+		Failed = DependencyNotResolved, Completed = ObjectResolvesDependency
 	}
 
 	/// <summary>

@@ -16,7 +16,7 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
         /// <param name="expectedDataType">The expected data type.</param>
         /// <param name="tokenizerMode">The mode for the tokenizer to use.</param>
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "tokenizer", Justification = "TODO")]
-        public static object ToData(string encodedText, IDataType expectedDataType, InlineConverterModes tokenizerMode)
+        public static object ToData(this string encodedText, IDataType expectedDataType, InlineConverterModes tokenizerMode)
         {
             // A new converter is created and disposed for each call, so no converter state is
             // shared between conversions.

@@ -66,6 +66,9 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
 		/// Width and Height
 		/// </summary>
 		Size = Width | Height,
+		// The names the VI model's generator (050) gives the same attributes; the Id is always written.
+		IncludeIdentifier = None, IncludeName = Name, IncludeBorderDirection = Direction, IncludeNestedDiagramDirection = Direction,
+		Default = Name | Direction
 	}
 
 	/// <summary>
@@ -86,7 +89,10 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
 		/// <summary>
 		/// NoTerminals
 		/// </summary>
-		NoTerminals
+		NoTerminals,
+		// The names the VI model's parser (050) gives the same policies: a node whose terminals the file lists (it
+		// clears its own first) makes them; one whose terminals its structure or data item made finds them.
+		RequireTerminalIDs = Create, AutoGenerateTerminalIDs = FindExisting
 	}
 
 	/// <summary>
@@ -134,6 +140,8 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
 		/// Left and Top segments
 		/// </summary>
 		TopLeft = Left | Top,
+		// The names the VI model's generator (050) gives the same attributes.
+		IncludePosition = TopLeft, IncludeSize = Size
 	}
 
 	/// <summary>
@@ -157,5 +165,7 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
 		/// Only the connected terminals are included.
 		/// </summary>
 		ConnectedTerminals = 2,
+		// The names the VI model's generator (050) gives the same attributes.
+		IncludeTerminals = AllTerminals, IncludeIsWireable = ConnectedTerminals, Default = ConnectedTerminals
 	}
 }

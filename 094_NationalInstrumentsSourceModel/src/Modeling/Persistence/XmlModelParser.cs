@@ -207,6 +207,15 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
         }
 
         /// <summary>
+        /// Used to parse a node's attributes; the terminals its attributes name must exist already.
+        /// </summary>
+        /// <param name="node">the node to parse the attributes into</param>
+        protected void ParseNodeAttributes(Node node)
+        {
+            ParseNodeAttributes(node, TerminalParsingPolicy.FindExisting);
+        }
+
+        /// <summary>
         /// Used to parse a structure's attributes.
         /// </summary>
         /// <param name="structure">The structure to parse attributes into.</param>
@@ -261,6 +270,15 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
         protected void ParseBorderNodeAttributes(BorderNode borderNode, TerminalParsingPolicy policy)
         {
             ParseWireableViewModelAttributes(borderNode, policy);
+        }
+
+        /// <summary>
+        /// Used to parse a border node's attributes; the terminals its attributes name must exist already.
+        /// </summary>
+        /// <param name="borderNode">The borderNode to parse the attributes into.</param>
+        protected void ParseBorderNodeAttributes(BorderNode borderNode)
+        {
+            ParseBorderNodeAttributes(borderNode, TerminalParsingPolicy.FindExisting);
         }
 
         /// <summary>

@@ -423,7 +423,14 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 		/// <summary>Write the whole element, its content included.</summary>
 		FullElement = 0x40,
 		/// <summary>Don't write the attributes of the root element.</summary>
-		DontWriteRootAttributes = 0x80
+		DontWriteRootAttributes = 0x80,
+		// The names the VI model's generators (050) give: the front panel's root element (its controls are written
+		// without it), bound paths written with compiled names, attached properties left out; and the same hints
+		// under their names for the editor and the runtime.
+		RootElement = 0x100, TopLevel = RootElement, FavorRelativeNames = 0x200,
+		IgnoreAttachedPropertiesFromOtherNamespaces = 0x400, IgnoreCustomAttachedProperties = 0x800,
+		Editor = DesignTime, GenerateDesignOnlyElementsOnly = DesignTime, Runtime = CompileTime,
+		GenerateAllElementsExceptDesignOnlyElements = CompileTime, Standalone = FullElement
 	}
 
 	/// <summary>
@@ -443,6 +450,9 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 
 		/// <summary>For the XAML code itself (the reflected type is written).</summary>
 		XamlCode,
+
+		// The names the VI model's generators (050) give the same options.
+		Default = DesignTime, Runtime = CompileTime
 	}
 
 	/// <summary>
@@ -468,7 +478,10 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 		/// <summary>
 		/// Indicates to produce Silverlight compatible xaml.
 		/// </summary>
-		Silverlight
+		Silverlight,
+
+		// The name the VI model's front-panel generator (050) gives the platform it runs on.
+		Runtime = Current
 	}
 
 	/// <summary>
