@@ -1,5 +1,6 @@
 // Written new: declared nowhere in the tree (FullName strings name NationalInstruments.Controls.Table in this assembly);
-// 264's TableContextMenuManager inserts and deletes its rows and columns.
+// 264's TableContextMenuManager inserts and deletes its rows and columns; 273's table proxy reads and sets its headers.
+using System.Collections.Generic;
 using System.Windows;
 using NationalInstruments.Controls.Primitives.Tables.Internal;
 
@@ -15,6 +16,28 @@ namespace NationalInstruments.Controls
         static Table()
         {
             DefaultStyleKeyProperty.OverrideMetadata(typeof(Table), new FrameworkPropertyMetadata(typeof(Table)));
+        }
+
+        /// <summary>Identifies the <see cref="RowHeaders"/> dependency property.</summary>
+        public static readonly DependencyProperty RowHeadersProperty = DependencyProperty.Register(
+            nameof(RowHeaders), typeof(IDictionary<int, string>), typeof(Table), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+
+        /// <summary>Identifies the <see cref="ColumnHeaders"/> dependency property.</summary>
+        public static readonly DependencyProperty ColumnHeadersProperty = DependencyProperty.Register(
+            nameof(ColumnHeaders), typeof(IDictionary<int, string>), typeof(Table), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+
+        /// <summary>Gets or sets the row headers, by row index; rows that have none are left out.</summary>
+        public IDictionary<int, string> RowHeaders
+        {
+            get { return (IDictionary<int, string>)GetValue(RowHeadersProperty); }
+            set { SetValue(RowHeadersProperty, value); }
+        }
+
+        /// <summary>Gets or sets the column headers, by column index; columns that have none are left out.</summary>
+        public IDictionary<int, string> ColumnHeaders
+        {
+            get { return (IDictionary<int, string>)GetValue(ColumnHeadersProperty); }
+            set { SetValue(ColumnHeadersProperty, value); }
         }
 
         /// <summary>Inserts an empty row before <paramref name="rowIndex"/> (past the last row, the table grows to reach it).</summary>

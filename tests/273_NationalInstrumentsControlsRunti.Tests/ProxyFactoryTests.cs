@@ -20,7 +20,8 @@ namespace NationalInstruments.Controls.Runtime.Tests
                 typeof(ProgressBarProxyFactory),
                 typeof(RefnumProxyFactory),
                 typeof(NumericTextBoxDoubleProxyFactory),
-                typeof(ClusterProxyFactory));
+                typeof(ClusterProxyFactory),
+                typeof(SubPanelProxyFactory));
             using (var container = new CompositionContainer(catalog))
             {
                 container.ComposeExportedValue<ICompositionHost>(null);
@@ -29,6 +30,7 @@ namespace NationalInstruments.Controls.Runtime.Tests
                 Assert.IsType<ProgressBarProxyFactory>(manager.FindProxyFactory(typeof(LVProgressBar).FullName));
                 Assert.IsType<RefnumProxyFactory>(manager.FindProxyFactory(typeof(OpaqueRefnum).FullName));
                 Assert.IsType<NumericTextBoxDoubleProxyFactory>(manager.FindProxyFactory(typeof(NumericTextBoxDouble).FullName));
+                Assert.IsType<SubPanelProxyFactory>(manager.FindProxyFactory(typeof(SubPanel).FullName));
                 Assert.Equal(typeof(ProgressBarProxy), manager.FindProxyFactory(typeof(LVProgressBar).FullName).ProxyType);
             }
         }

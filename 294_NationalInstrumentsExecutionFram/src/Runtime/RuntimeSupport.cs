@@ -45,6 +45,15 @@ namespace NationalInstruments.ExecutionFramework
 	}
 
 	/// <summary>
+	/// A panel executable that runs a VI and gives its references (a sub panel's inserted VI).
+	/// </summary>
+	public interface IVIPanelExecutable : IPanelExecutable
+	{
+		/// <summary>Gets the VI reference of the given kind.</summary>
+		VIReference GetVIReferenceByType(VIReferenceType viReferenceType);
+	}
+
+	/// <summary>
 	/// Gives the application reference of a target.
 	/// </summary>
 	public interface IApplicationReferenceProvider

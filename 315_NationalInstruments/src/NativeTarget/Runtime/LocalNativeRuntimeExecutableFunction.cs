@@ -13,7 +13,7 @@ namespace NationalInstruments.NativeTarget.Runtime
     using NationalInstruments.PackedData;
     using Restricted.NativeTarget.Runtime;
 
-    public partial class LocalNativeRuntimeExecutableFunction : NativeTopLevelPanelExecutable, IDotNetExecutionSupport, IPackedDataExecutionSupport
+    public partial class LocalNativeRuntimeExecutableFunction : NativeTopLevelPanelExecutable, IDotNetExecutionSupport, IPackedDataExecutionSupport, IVIPanelExecutable
     {
         #region Private Fields
 

@@ -4,7 +4,7 @@ namespace NationalInstruments.Controls
 {
     /// <summary>
     /// Marks a proxy property whose type is not its .NET type but that of the named property of the control's model
-    /// (a dynamic property symbol); the type parser asks the model for it (PlatformFramework's DotNetTypeParseHelper).
+    /// (a dynamic property symbol); the type parser asks the model for it (PlatformFramework's DotNetTypeParseHelperDeprecated).
     /// </summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Method, AllowMultiple = false)]
     public sealed class GetTypeForDynamicPropertySymbolAttribute : Attribute
