@@ -5,5 +5,7 @@ namespace System.Windows.Controls
 {
     public class ContentControl : Control
     {
+        // The designers' edit site finds its active edit control as the content of the site's editor.
+        public object Content { get; set; }
     }
 }

@@ -16,6 +16,9 @@ namespace System.Windows
             get { return false; }
         }
 
+        // The shell's document tool bar keeps its view model as its data context (the target selector reads it).
+        public object DataContext { get; set; }
+
         // The handlers controls override (the image editor's control and buttons); nothing raises them here.
         public virtual void OnApplyTemplate()
         {

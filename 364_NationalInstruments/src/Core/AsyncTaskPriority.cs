@@ -36,6 +36,8 @@ namespace NationalInstruments.Core
         Low = WorkerLow,
         Medium = WorkerNormal,
         High = WorkerHigh,
+        /// <summary>One step above Normal (the worker tier's high priority).</summary>
+        AboveNormal = WorkerHigh,
         Lowest = WorkerLowest,
 
         /// <summary>Work of the UI thread at the dispatcher's normal priority.</summary>

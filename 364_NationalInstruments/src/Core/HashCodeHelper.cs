@@ -56,6 +56,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Combines two hash codes so that the order in which a set's hash codes are combined doesn't matter (see
+        /// <see cref="CombineHashCodesOrderInvariant(IEnumerable)"/>).
+        /// </summary>
+        public static int CombineHashCodesOrderInvariant(this int hash1, int hash2)
+        {
+            return unchecked(hash1 + hash2);
+        }
+
+        /// <summary>
         /// Combines the hash codes of the items in any order: the same items in another order give the same hash
         /// code; a null item counts as 0.
         /// </summary>

@@ -5,5 +5,10 @@ namespace NationalInstruments.DataTypes
     /// </summary>
     public interface IDiagramTypeIdResolver
     {
+        /// <summary>
+        /// Gets the type the custom type id names (<see cref="CustomDiagramTypeIdAttribute"/>); Unset when the resolver
+        /// doesn't know the id.
+        /// </summary>
+        ValriTor ResolveType(string typeId);
     }
 }

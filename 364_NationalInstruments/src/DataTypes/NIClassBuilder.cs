@@ -23,7 +23,7 @@ namespace NationalInstruments.DataTypes
             Interface = 4,
         }
 
-        private readonly TypeOfClass _typeOfClass;
+        private TypeOfClass _typeOfClass;
         private readonly NIGenericParameterListBuilder _genericParameterListBuilder;
         // The functions, events and properties, each with the number of fields defined before it.
         private readonly List<ValriTorBuilder> _otherMemberBuilders = new List<ValriTorBuilder>();
@@ -104,6 +104,14 @@ namespace NationalInstruments.DataTypes
         public IEnumerable<NIAttributedBaseBuilder> InterfaceBuilders => _interfaceBuilders;
 
         /// <summary>
+        /// Makes the class being built an interface (a reference class stays a reference).
+        /// </summary>
+        public void MakeInterface()
+        {
+            _typeOfClass = (_typeOfClass & ~TypeOfClass.Class) | TypeOfClass.Interface;
+        }
+
+        /// <summary>
         /// The members, in the order they were defined.
         /// </summary>
         public IReadOnlyCollection<ValriTorBuilder> MemberBuilders
@@ -132,6 +140,11 @@ namespace NationalInstruments.DataTypes
             return DefineFieldInternal(new NIAttributedBuilder(type), name, fieldAccessPolicy, NIAccessScope.Public, false);
         }
 
+        public NIFieldBuilder DefineField(ValriTorBuilder typeBuilder, string name, NIFieldAccessPolicies fieldAccessPolicy)
+        {
+            return DefineFieldInternal(typeBuilder, name, fieldAccessPolicy, NIAccessScope.Public, false);
+        }
+
         public NIFunctionBuilder DefineFunctionFromExisting(NIFunctionBuilder sourceFunction)
         {
             if (sourceFunction.DeclaringTypeBuilder == null)
@@ -154,6 +167,34 @@ namespace NationalInstruments.DataTypes
         public NIEventBuilder DefineEventFromExisting(ValriTor sourceEvent)
         {
             return AddMember(new NIEventBuilder(sourceEvent));
+        }
+
+        public NIEventBuilder DefineEvent(string name, NIAccessScope accessScope = NIAccessScope.Public)
+        {
+            return AddMember(new NIEventBuilder(Factory, name, accessScope));
+        }
+
+        /// <summary>
+        /// Defines a property of the given type, with its getter and setter names (null for none), both of one scope.
+        /// </summary>
+        public NIPropertyBuilder DefineProperty(ValriTor type, string name, string getterName, string setterName, NIAccessScope accessScope)
+        {
+            return DefineProperty(type, name, getterName, setterName, accessScope, accessScope);
+        }
+
+        public NIPropertyBuilder DefineProperty(ValriTor type, string name, string getterName, string setterName, NIAccessScope getterScope, NIAccessScope setterScope)
+        {
+            return AddMember(new NIPropertyBuilder(type, name, getterName, setterName, getterScope, setterScope));
+        }
+
+        public NIPropertyBuilder DefineProperty(ValriTorBuilder typeBuilder, string name, string getterName, string setterName, NIAccessScope accessScope)
+        {
+            return DefineProperty(typeBuilder, name, getterName, setterName, accessScope, accessScope);
+        }
+
+        public NIPropertyBuilder DefineProperty(ValriTorBuilder typeBuilder, string name, string getterName, string setterName, NIAccessScope getterScope, NIAccessScope setterScope)
+        {
+            return AddMember(new NIPropertyBuilder(typeBuilder, name, getterName, setterName, getterScope, setterScope));
         }
 
         public NIPropertyBuilder DefinePropertyFromExisting(NIPropertyBuilder sourceProperty)
@@ -200,6 +241,11 @@ namespace NationalInstruments.DataTypes
         }
 
         public void DefineBaseClassFromExisting(NITypedefBuilder baseClass)
+        {
+            BaseClassBuilder = baseClass;
+        }
+
+        public void DefineBaseClassFromExisting(NIAttributedBuilder baseClass)
         {
             BaseClassBuilder = baseClass;
         }

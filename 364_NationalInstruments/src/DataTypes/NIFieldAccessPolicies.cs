@@ -13,5 +13,9 @@ namespace NationalInstruments.DataTypes
         Write = 2,
         ReadWrite = Read | Write,
         Reset = 4,
+        /// <summary>A field that is read and never set (a .NET readonly or const field).</summary>
+        DoNotSet = Read | 8,
+        /// <summary>A field that is read and set, but not reset (a writable .NET field).</summary>
+        SetOnce = ReadWrite | 16,
     }
 }

@@ -314,6 +314,9 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets the one-dimensional array of doubles type.</summary>
         public static ValriTor DoubleArray1D => SolvaNia.DoubleArray1D;
 
+        /// <summary>Gets the refnum type that stands for any refnum.</summary>
+        public static ValriTor GenericRefnum => SolvaNia.GenericRefnum;
+
         /// <summary>Gets whether a type is the path type, ignoring modifiers.</summary>
         public static bool IsPath(ValriTor type) => SolvaNia.IsPath(type);
     }

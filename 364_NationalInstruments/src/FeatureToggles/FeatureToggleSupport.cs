@@ -102,6 +102,16 @@ namespace NationalInstruments.FeatureToggles
         #endregion
 
         /// <summary>
+        /// Determines whether the feature toggles a member requires, through its <see cref="ExportMetadataAttribute"/>s
+        /// named <see cref="RequiredFeatureToggleKey"/> (as parts require them), are all enabled; true when it requires none.
+        /// </summary>
+        /// <param name="member">The member (a property or method) to check.</param>
+        public static bool HasRequiredFeatureToggle(MemberInfo member) =>
+            member.GetCustomAttributes<ExportMetadataAttribute>()
+                .Where(metadata => metadata.Name == RequiredFeatureToggleKey)
+                .All(metadata => IsFeatureEnabled((string)metadata.Value));
+
+        /// <summary>
         /// Determines if the given feature toggle is enabled, including the toggles it requires.
         /// </summary>
         /// <param name="featureToggleName">Name of the feature toggle to check</param>

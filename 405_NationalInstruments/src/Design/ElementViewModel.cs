@@ -9,7 +9,7 @@ namespace NationalInstruments.Design
 {
     /// <summary>
     /// The base of the view models of model elements: it holds the model, and is told of the property changes of the
-    /// objects it listens to (weakly) through <see cref="HandlePropertyChanged"/>.
+    /// objects it listens to weakly (<see cref="PropertyChangedEventManager"/>) through <see cref="HandlePropertyChanged"/>.
     /// </summary>
     public class ElementViewModel : IElementViewModel, IWeakEventListener
     {
@@ -43,21 +43,14 @@ namespace NationalInstruments.Design
         /// <summary>Gets the composition host of the model.</summary>
         public ICompositionHost Host => Element?.Host;
 
-        /// <summary>Sets the model of the view model and listens to its property changes.</summary>
+        /// <summary>Sets the model of the view model.</summary>
         protected void AddElement(Element model)
         {
-            if (Element != null)
-            {
-                PropertyChangedEventManager.RemoveListener(Element, this, string.Empty);
-            }
             Model = model;
-            if (model != null)
-            {
-                PropertyChangedEventManager.AddListener(model, this, string.Empty);
-            }
         }
 
-        /// <summary>Called when a property of the model, or of another object the view model listens to, changes.</summary>
+        /// <summary>Called when a property of an object the view model listens to (through the weak event managers)
+        /// changes.</summary>
         protected virtual void HandlePropertyChanged(object sender, PropertyChangedEventArgs args)
         {
         }

@@ -165,6 +165,16 @@ namespace NationalInstruments.FeatureToggles
     [ExposeFeatureToggle(ApiDevelopmentCategory, ClosedOverloadGroupsDescription, ClosedOverloadGroups,
         CodeReadiness.NeedsReview)]
     #endregion
+
+    #region .NET Category
+
+    // Persist the project assemblies a .NET type depends on with its data type
+    [ExposeFeatureToggle(DotNetCategory, PersistTypeDependencyInformationDescription,
+        PersistTypeDependencyInformation)]
+    // Convert the events of .NET types
+    [ExposeFeatureToggle(DotNetCategory, DotNetEventsSupportDescription,
+        DotNetEventsSupport)]
+    #endregion
     public class PlatformFrameworkFeatureToggles : FeatureTogglesProvider<PlatformFrameworkFeatureToggles>
     {
         // Every public toggle name is this prefix plus the constant's own nameof, e.g.
@@ -352,6 +362,42 @@ namespace NationalInstruments.FeatureToggles
         /// Gets a value indicating whether closed overload groups is enabled.
         /// </summary>
         public static bool IsClosedOverloadGroupsEnabled => _closedOverloadGroups.IsEnabled;
+        #endregion
+
+        #region .NET
+
+        private const string DotNetCategory = ".NET";
+
+        /// <summary>
+        /// Persist the project assemblies a .NET type depends on with its data type.
+        /// </summary>
+        public const string PersistTypeDependencyInformation = FeaturePrefix + nameof(PersistTypeDependencyInformation);
+
+        private static readonly FeatureToggleValueCache _persistTypeDependencyInformation =
+            CreateFeatureToggleValueCache(PersistTypeDependencyInformation);
+
+        private const string PersistTypeDependencyInformationDescription =
+            "Persist the project assemblies a .NET type depends on";
+
+        /// <summary>
+        /// Gets a value indicating whether the project assemblies a .NET type depends on are persisted with its data type.
+        /// </summary>
+        public static bool IsPersistTypeDependencyInformationEnabled => _persistTypeDependencyInformation.IsEnabled;
+
+        /// <summary>
+        /// Convert the events of .NET types.
+        /// </summary>
+        public const string DotNetEventsSupport = FeaturePrefix + nameof(DotNetEventsSupport);
+
+        private static readonly FeatureToggleValueCache _dotNetEventsSupport =
+            CreateFeatureToggleValueCache(DotNetEventsSupport);
+
+        private const string DotNetEventsSupportDescription = "Convert the events of .NET types";
+
+        /// <summary>
+        /// Gets a value indicating whether the events of .NET types are converted.
+        /// </summary>
+        public static bool IsDotNetEventsSupportEnabled => _dotNetEventsSupport.IsEnabled;
         #endregion
 
         #region Transactions

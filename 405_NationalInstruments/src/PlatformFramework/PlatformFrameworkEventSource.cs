@@ -99,6 +99,16 @@ namespace NationalInstruments
             }
         }
 
+        /// <summary>Traces a .NET type converted to a data type.</summary>
+        [NonEvent]
+        public void DotNetTypeConverted(Type type)
+        {
+            if (IsEnabled())
+            {
+                DotNetTypeConvertedToValriTor(type?.AssemblyQualifiedName ?? string.Empty);
+            }
+        }
+
         [Event(1, Level = EventLevel.Verbose)]
         private void TransactionStarted(string owner, string description, string strategy) => WriteEvent(1, owner, description, strategy);
 
@@ -119,6 +129,9 @@ namespace NationalInstruments
 
         [Event(7, Level = EventLevel.Verbose)]
         private void CacheServiceChanged(string service, string message, string changedFlags) => WriteEvent(7, service, message, changedFlags);
+
+        [Event(8, Level = EventLevel.Verbose)]
+        private void DotNetTypeConvertedToValriTor(string type) => WriteEvent(8, type);
 
         private static string Describe(Element owner) => owner?.GetType().Name ?? string.Empty;
     }

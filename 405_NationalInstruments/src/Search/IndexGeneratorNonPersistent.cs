@@ -54,7 +54,7 @@ namespace NationalInstruments.Search
 
         /// <summary>Initializes a new instance of the <see cref="IndexMetadataAttribute"/> class; the display name is
         /// the static string property <paramref name="resourceName"/> of <paramref name="resourceType"/>.</summary>
-        public IndexMetadataAttribute(string category, Type resourceType, string resourceName, string clientId, double weight)
+        public IndexMetadataAttribute(string category, Type resourceType, string resourceName, string clientId, double weight = 1.0)
         {
             Category = category;
             DisplayName = resourceType?.GetProperty(resourceName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null, null) as string;
@@ -91,17 +91,18 @@ namespace NationalInstruments.Search
 
     /// <summary>Exports the metadata of hit actions.</summary>
     [MetadataAttribute]
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class HitActionsMetadataAttribute : Attribute
     {
-        /// <summary>Initializes a new instance of the <see cref="HitActionsMetadataAttribute"/> class.</summary>
-        public HitActionsMetadataAttribute(params string[] categories)
+        /// <summary>Initializes a new instance of the <see cref="HitActionsMetadataAttribute"/> class. The attribute is
+        /// given once for each category; the export's Categories metadata holds them all.</summary>
+        public HitActionsMetadataAttribute(string category)
         {
-            Categories = categories;
+            Categories = category;
         }
 
-        /// <summary>Gets the categories whose hits the actions open.</summary>
-        public string[] Categories { get; }
+        /// <summary>Gets the category whose hits the actions open.</summary>
+        public string Categories { get; }
     }
 
     /// <summary>How an index update treats its documents.</summary>

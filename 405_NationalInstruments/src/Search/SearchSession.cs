@@ -89,7 +89,7 @@ namespace NationalInstruments.Search
     }
 
     /// <summary>A search request.</summary>
-    public class Query
+    public class Query : IQuery
     {
         /// <summary>Initializes a new instance of the <see cref="Query"/> class.</summary>
         public Query(string query, string category)
@@ -103,6 +103,16 @@ namespace NationalInstruments.Search
 
         /// <summary>Gets the category searched, or null or empty for all.</summary>
         public string Category { get; }
+
+        /// <inheritdoc />
+        public string FlatQuery => Text;
+
+        /// <summary>Gets or sets the index of the first hit asked for.</summary>
+        public int Offset { get; set; }
+
+        /// <summary>Gets the options of the query (e.g. the element or project to search), handed to the index
+        /// generators with their index options.</summary>
+        public IDictionary<string, object> QueryOptions { get; } = new Dictionary<string, object>();
 
         /// <summary>Gets the lower-case words of the query.</summary>
         public IList<string> Terms => Text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Select(term => term.ToLower(CultureInfo.CurrentCulture)).ToList();
@@ -149,11 +159,28 @@ namespace NationalInstruments.Search
             _hits = hits.ToList();
         }
 
+        /// <summary>Initializes a new, empty instance of the <see cref="HitList"/> class whose first hit is the hit
+        /// <paramref name="offset"/> of the search (a search plug-in filling a page of its results).</summary>
+        public HitList(string category, int offset)
+            : this(category, Enumerable.Empty<IHit>())
+        {
+            HeadOffset = offset;
+        }
+
+        /// <summary>Gets the number of hits held.</summary>
+        public int Count => _hits.Count;
+
+        /// <summary>Adds hits at the end of the list.</summary>
+        public void AddRange(IEnumerable<IHit> hits)
+        {
+            _hits.AddRange(hits);
+        }
+
         /// <inheritdoc />
         public string Category { get; }
 
         /// <inheritdoc />
-        public int HeadOffset => 0;
+        public int HeadOffset { get; }
 
         /// <summary>Gets or sets the number of hits found; until a plug-in sets it (an online search that holds
         /// only the first page of a larger result), the number of hits held.</summary>
@@ -180,6 +207,20 @@ namespace NationalInstruments.Search
     public class HitListHolder : IHitListHolder
     {
         private readonly Dictionary<string, IHitList> _hitLists = new Dictionary<string, IHitList>();
+
+        /// <summary>Initializes a new instance of the <see cref="HitListHolder"/> class.</summary>
+        public HitListHolder()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="HitListHolder"/> class for the results of a query.</summary>
+        public HitListHolder(string query)
+        {
+            Query = query;
+        }
+
+        /// <summary>Gets the text searched for, when the holder was made for a query.</summary>
+        public string Query { get; }
 
         /// <summary>Adds or replaces the hit list of its category.</summary>
         public void Add(IHitList hitList)
@@ -221,7 +262,12 @@ namespace NationalInstruments.Search
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class Session : ISession
     {
+        /// <summary>The field of an index document holding the text attached to its attached plug-in.</summary>
+        private const string AttachedContentField = "contentsymbol_content";
+
         private readonly Dictionary<string, CategoryIndex> _indexes = new Dictionary<string, CategoryIndex>();
+        private readonly Dictionary<string, Lazy<SearchBase, ISearchMetadata>> _searchPlugins = new Dictionary<string, Lazy<SearchBase, ISearchMetadata>>();
+        private readonly Dictionary<string, Lazy<AttachedSearchBase, ISearchMetadata>> _attachedPlugins = new Dictionary<string, Lazy<AttachedSearchBase, ISearchMetadata>>();
         private readonly object _lock = new object();
 
         /// <summary>Gets or sets the index generators of the composition.</summary>
@@ -231,6 +277,14 @@ namespace NationalInstruments.Search
         /// <summary>Gets or sets the hit actions of the composition.</summary>
         [ImportMany]
         public IEnumerable<Lazy<HitActions, IHitActionsMetadata>> HitActionPlugins { get; set; } = Enumerable.Empty<Lazy<HitActions, IHitActionsMetadata>>();
+
+        /// <summary>Gets or sets the search plug-ins of the composition.</summary>
+        [ImportMany]
+        public IEnumerable<Lazy<SearchBase, ISearchMetadata>> SearchPlugins { get; set; } = Enumerable.Empty<Lazy<SearchBase, ISearchMetadata>>();
+
+        /// <summary>Gets or sets the attached search plug-ins of the composition.</summary>
+        [ImportMany]
+        public IEnumerable<Lazy<AttachedSearchBase, ISearchMetadata>> AttachedSearchPlugins { get; set; } = Enumerable.Empty<Lazy<AttachedSearchBase, ISearchMetadata>>();
 
         /// <inheritdoc />
         public bool IsInitialized { get; private set; }
@@ -252,8 +306,32 @@ namespace NationalInstruments.Search
                         _indexes.Add(generator.Metadata.Category, new CategoryIndex(generator));
                     }
                 }
+                _searchPlugins.Clear();
+                _attachedPlugins.Clear();
+                foreach (var plugin in SearchPlugins.Where(p => NamesClient(p.Metadata.ClientIds, clientId)).OrderBy(p => p.Metadata.Weight))
+                {
+                    foreach (var category in plugin.Metadata.Categories ?? Enumerable.Empty<string>())
+                    {
+                        if (!_indexes.ContainsKey(category) && !_searchPlugins.ContainsKey(category))
+                        {
+                            _searchPlugins.Add(category, plugin);
+                        }
+                    }
+                }
+                foreach (var plugin in AttachedSearchPlugins.Where(p => NamesClient(p.Metadata.ClientIds, clientId)))
+                {
+                    foreach (var category in plugin.Metadata.Categories ?? Enumerable.Empty<string>())
+                    {
+                        if (!_attachedPlugins.ContainsKey(category))
+                        {
+                            _attachedPlugins.Add(category, plugin);
+                        }
+                    }
+                }
                 CategoryInfoList = _indexes.Values
                     .Select(index => (ICategoryInfo)new CategoryInfo(index.Generator.Metadata.Category, index.Generator.Metadata.DisplayName ?? index.Generator.Metadata.Category, index.Generator.Metadata.Weight))
+                    .Concat(_searchPlugins.Select(entry => (ICategoryInfo)new CategoryInfo(entry.Key, DisplayNameOf(entry.Value.Metadata, entry.Key), entry.Value.Metadata.Weight)))
+                    .OrderBy(category => category.Weight)
                     .ToList();
                 IsInitialized = true;
             }
@@ -267,23 +345,35 @@ namespace NationalInstruments.Search
                 throw new SearchException("The search session is not initialized.");
             }
             List<CategoryIndex> indexes;
+            List<KeyValuePair<string, Lazy<SearchBase, ISearchMetadata>>> plugins;
             lock (_lock)
             {
                 if (string.IsNullOrEmpty(query.Category))
                 {
                     indexes = _indexes.Values.ToList();
+                    plugins = _searchPlugins.ToList();
                 }
                 else
                 {
                     CategoryIndex index;
-                    if (!_indexes.TryGetValue(query.Category, out index))
+                    Lazy<SearchBase, ISearchMetadata> plugin;
+                    indexes = new List<CategoryIndex>();
+                    plugins = new List<KeyValuePair<string, Lazy<SearchBase, ISearchMetadata>>>();
+                    if (_indexes.TryGetValue(query.Category, out index))
+                    {
+                        indexes.Add(index);
+                    }
+                    else if (_searchPlugins.TryGetValue(query.Category, out plugin))
+                    {
+                        plugins.Add(new KeyValuePair<string, Lazy<SearchBase, ISearchMetadata>>(query.Category, plugin));
+                    }
+                    else
                     {
                         throw new SearchException(string.Format(CultureInfo.InvariantCulture, "No index searches the category '{0}'.", query.Category));
                     }
-                    indexes = new List<CategoryIndex> { index };
                 }
             }
-            var holder = new HitListHolder();
+            var holder = new HitListHolder(query.FlatQuery);
             foreach (var index in indexes)
             {
                 cancellationToken.ThrowIfCancellationRequested();
@@ -291,7 +381,12 @@ namespace NationalInstruments.Search
                 try
                 {
                     // Generators build their documents off the UI thread (334's plug-ins assert it).
-                    update = await Task.Run(() => index.Generator.Value.GetIndexUpdateAsync(index.Options, cancellationToken), cancellationToken).ConfigureAwait(false);
+                    var options = new Dictionary<string, object>(index.Options);
+                    foreach (var option in query.QueryOptions)
+                    {
+                        options[option.Key] = option.Value;
+                    }
+                    update = await Task.Run(() => index.Generator.Value.GetIndexUpdateAsync(options, cancellationToken), cancellationToken).ConfigureAwait(false);
                 }
                 catch (OperationCanceledException)
                 {
@@ -302,9 +397,74 @@ namespace NationalInstruments.Search
                     throw new SearchException(string.Format(CultureInfo.InvariantCulture, "The index of the category '{0}' failed to update.", index.Generator.Metadata.Category), e);
                 }
                 cancellationToken.ThrowIfCancellationRequested();
-                holder.Add(new HitList(index.Generator.Metadata.Category, index.Apply(update).Search(query.Terms)));
+                var hits = new List<IHit>();
+                foreach (var document in index.Apply(update).Search(query.Terms))
+                {
+                    hits.AddRange(await ExpandAttachedAsync(document, query, cancellationToken).ConfigureAwait(false));
+                }
+                holder.Add(new HitList(index.Generator.Metadata.Category, hits));
+            }
+            // A plug-in searching several categories is asked once and gives the lists of all of them.
+            foreach (var plugin in plugins.GroupBy(entry => entry.Value).Select(group => group.Key))
+            {
+                cancellationToken.ThrowIfCancellationRequested();
+                var result = await plugin.Value.SearchAsync(query, null, cancellationToken).ConfigureAwait(false);
+                foreach (var category in plugins.Where(entry => entry.Value == plugin).Select(entry => entry.Key))
+                {
+                    var hitList = result?.TryGetHitList(category);
+                    if (hitList != null)
+                    {
+                        holder.Add(hitList);
+                    }
+                }
             }
             return holder;
+        }
+
+        /// <summary>
+        /// Makes the hits of a document found: the document's hit, or, when the document attaches its text to an attached
+        /// plug-in (its <see cref="FieldName.AttachedPlugin"/> field) and the plug-in finds matches in that text, one hit
+        /// for each match, each carrying the document's fields and the match's own (e.g. its text location).
+        /// </summary>
+        private async Task<IEnumerable<IHit>> ExpandAttachedAsync(IndexDoc document, IQuery query, CancellationToken cancellationToken)
+        {
+            var hit = document.ToHit();
+            var pluginName = document.Fields.FirstOrDefault(field => field.Name == FieldName.AttachedPlugin)?.Value as string;
+            Lazy<AttachedSearchBase, ISearchMetadata> plugin;
+            if (pluginName == null || !_attachedPlugins.TryGetValue(pluginName, out plugin))
+            {
+                return new[] { hit };
+            }
+            var hits = new List<IHit>();
+            foreach (var text in document.Fields.Where(field => field.Name == AttachedContentField).Select(field => field.Value as string).Where(text => !string.IsNullOrEmpty(text)))
+            {
+                plugin.Value.Content = text;
+                var result = await plugin.Value.SearchAsync(query, null, cancellationToken).ConfigureAwait(false);
+                var matches = result?.TryGetHitList(pluginName);
+                for (var i = 0; matches != null && i < matches.TotalNumber; i++)
+                {
+                    var match = matches.TryGetHit(i);
+                    if (match == null)
+                    {
+                        continue;
+                    }
+                    var matchHit = new Hit { Title = hit.Title, ImagePath = hit.ImagePath, Target = hit.Target };
+                    foreach (var property in hit.Properties.Concat(match.Properties))
+                    {
+                        matchHit.Properties[property.Key] = property.Value;
+                    }
+                    hits.Add(matchHit);
+                }
+            }
+            // A document found by its other texts, whose attached text holds no match, keeps its own hit.
+            return hits.Count > 0 ? hits : new List<IHit> { hit };
+        }
+
+        private static string DisplayNameOf(ISearchMetadata metadata, string category)
+        {
+            var index = (metadata.Categories ?? Enumerable.Empty<string>()).ToList().IndexOf(category);
+            var displayName = (metadata.DisplayNames ?? Enumerable.Empty<string>()).ElementAtOrDefault(index);
+            return string.IsNullOrEmpty(displayName) ? category : displayName;
         }
 
         /// <inheritdoc />
@@ -327,7 +487,8 @@ namespace NationalInstruments.Search
         /// <summary>The documents of one category, kept between searches.</summary>
         private sealed class CategoryIndex
         {
-            private readonly Dictionary<string, IndexDoc> _documents = new Dictionary<string, IndexDoc>();
+            // The documents by id: one element may give several documents (e.g. one a search filter).
+            private readonly Dictionary<string, List<IndexDoc>> _documents = new Dictionary<string, List<IndexDoc>>();
 
             public CategoryIndex(Lazy<IndexGeneratorNonPersistent, IIndexMetadata> generator)
             {
@@ -350,37 +511,45 @@ namespace NationalInstruments.Search
                     {
                         _documents.Clear();
                     }
+                    // The documents an update adds under an id replace those of earlier updates, and join each other.
+                    var added = new HashSet<string>();
                     foreach (var document in update.Documents)
                     {
                         if (document.Policy == UpdatePolicy.Delete)
                         {
                             // A delete document names the documents to remove by the fields it holds.
-                            foreach (var key in _documents.Where(entry => document.Fields.All(field => entry.Value.Fields.Any(f => f.Name == field.Name && Equals(f.Value, field.Value)))).Select(entry => entry.Key).ToList())
+                            foreach (var documents in _documents.Values)
                             {
-                                _documents.Remove(key);
+                                documents.RemoveAll(entry => document.Fields.All(field => entry.Fields.Any(f => f.Name == field.Name && Equals(f.Value, field.Value))));
                             }
                         }
                         else
                         {
-                            _documents[document.Id ?? document.Title ?? string.Empty] = document;
+                            var id = document.Id ?? document.Title ?? string.Empty;
+                            List<IndexDoc> documents;
+                            if (added.Add(id) || !_documents.TryGetValue(id, out documents))
+                            {
+                                documents = new List<IndexDoc>();
+                                _documents[id] = documents;
+                            }
+                            documents.Add(document);
                         }
                     }
                     return this;
                 }
             }
 
-            public IEnumerable<IHit> Search(IList<string> terms)
+            public IEnumerable<IndexDoc> Search(IList<string> terms)
             {
                 List<IndexDoc> matches;
                 lock (_documents)
                 {
-                    matches = _documents.Values.Where(document => document.Matches(terms)).ToList();
+                    matches = _documents.Values.SelectMany(documents => documents).Where(document => document.Matches(terms)).ToList();
                 }
                 var text = string.Join(" ", terms);
                 return matches
                     .OrderBy(document => document.Rank(text))
                     .ThenBy(document => document.Title, StringComparer.CurrentCultureIgnoreCase)
-                    .Select(document => document.ToHit())
                     .ToList();
             }
         }

@@ -16,7 +16,7 @@ namespace NationalInstruments.SourceModel
         public override void ExecuteRule(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
         {
             OnBeginExecuteTransactionItems(context);
-            ExecuteCore(items, context);
+            ExecuteCore(items as TransactionItemCollection ?? new TransactionItemCollection(items), context);
             OnEndExecuteTransactionItems(context);
         }
 
@@ -25,9 +25,9 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="items">The items.</param>
         /// <param name="context">The context the rule runs in.</param>
-        protected virtual void ExecuteCore(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
+        protected virtual void ExecuteCore(TransactionItemCollection items, IRuleExecuteContext context)
         {
-            foreach (var item in new List<TransactionItem>(items))
+            foreach (var item in items)
             {
                 Execute(item, context);
             }

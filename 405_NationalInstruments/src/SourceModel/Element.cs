@@ -42,6 +42,11 @@ namespace NationalInstruments.SourceModel
         public virtual XName XmlElementName => XName.Get(GetType().Name, Constants.Namespace);
 
         /// <summary>
+        /// Gets the documentation of the element (its type's name and description; see <see cref="StaticDocumentation"/>).
+        /// </summary>
+        public virtual IDocumentation Documentation => StaticDocumentation.Retrieve(this);
+
+        /// <summary>
         /// Gets the services of the element tree (its file, its host), or null while the element is not attached.
         /// </summary>
         public IElementServices ElementServices => _elementServices ?? (Owner as IElementServices) ?? Owner?.ElementServices;
@@ -64,10 +69,24 @@ namespace NationalInstruments.SourceModel
         public SourceFileBase File => ElementServices?.File;
 
         /// <summary>
+        /// Gets the envoy that scopes the services of the element: the envoy that references its file, or null.
+        /// </summary>
+        public NationalInstruments.SourceModel.Envoys.Envoy ServiceScopingEnvoy => ElementServices?.ReferencingEnvoy;
+
+        /// <summary>
         /// Gets the transaction manager that records the changes of the element tree, or null.
         /// </summary>
         public virtual ITransactionManager TransactionManager
             => _transactionManager ?? Owner?.TransactionManager ?? _elementServices?.GetTransactionServices()?.TransactionManager;
+
+        /// <summary>
+        /// Gets the notification manager of the model the element is in (that of its transaction manager), or null.
+        /// </summary>
+        /// <returns>The notification manager.</returns>
+        public IModelNotificationManager GetModelNotificationManager()
+        {
+            return (TransactionManager as TransactionManager)?.NotificationManager;
+        }
 
         /// <summary>
         /// Gets the recruiter that records the changes of the element; elements of no model with a manager record nothing.

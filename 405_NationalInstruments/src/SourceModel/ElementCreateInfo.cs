@@ -26,6 +26,12 @@ namespace NationalInstruments.SourceModel
             _services.AddRange(services.Where(service => service != null));
         }
 
+        /// <summary>
+        /// Gets the create info of an element created new (not parsed), with no host: the form the model's code uses when
+        /// it creates an element that a transaction then adds to a tree.
+        /// </summary>
+        public static IElementCreateInfo ForNew { get; } = new ElementCreateInfo(null);
+
         /// <summary>Gets the host.</summary>
         public ICompositionHost Host { get; }
 

@@ -12,5 +12,15 @@ namespace NationalInstruments.SourceModel
         /// <summary>Removes an observer.</summary>
         /// <param name="observer">The observer.</param>
         void RemoveObserver(IModelObserver observer);
+
+        /// <summary>Adds an observer of the changes of an element, or of the whole model for a null element.</summary>
+        /// <param name="element">The element, or null.</param>
+        /// <param name="observer">The observer.</param>
+        void AddObserver(Element element, IModelObserver observer);
+
+        /// <summary>Removes an observer of an element (or of the whole model for a null element).</summary>
+        /// <param name="element">The element, or null.</param>
+        /// <param name="observer">The observer.</param>
+        void RemoveObserver(Element element, IModelObserver observer);
     }
 }

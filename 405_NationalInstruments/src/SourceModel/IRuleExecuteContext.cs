@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -7,5 +10,73 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>Gets the transaction manager running the rules.</summary>
         ITransactionManager TransactionManager { get; }
+
+        /// <summary>Gets the transaction whose rules run; the rules' changes and tags join it.</summary>
+        IActiveTransaction ParentTransaction { get; }
+
+        /// <summary>Gets whether the rules run in the intermediate pass.</summary>
+        bool ShouldRunIntermediateRules { get; }
+
+        /// <summary>Gets whether the rules run in the final pass.</summary>
+        bool ShouldRunFinalRules { get; }
+    }
+
+    /// <summary>
+    /// The tags and the merged items of the transaction a rule runs in.
+    /// </summary>
+    public static class RuleExecuteContextExtensions
+    {
+        /// <summary>Gets the transaction's tags of a type.</summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="context">The rule's context.</param>
+        /// <returns>The tags.</returns>
+        public static IEnumerable<T> GetTag<T>(this IRuleExecuteContext context)
+        {
+            return context.ParentTransaction.Tags.OfType<T>();
+        }
+
+        /// <summary>Gets the transaction's tags of a name.</summary>
+        /// <param name="context">The rule's context.</param>
+        /// <param name="tagName">The name.</param>
+        /// <returns>The tags.</returns>
+        public static IEnumerable<ITag> GetTag(this IRuleExecuteContext context, string tagName)
+        {
+            return context.ParentTransaction.Tags.Where(tag => tag.TagName == tagName);
+        }
+
+        /// <summary>Gets the transaction's first tag of a type, or null.</summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="context">The rule's context.</param>
+        /// <returns>The tag.</returns>
+        public static T GetFirstTag<T>(this IRuleExecuteContext context)
+        {
+            return context.GetTag<T>().FirstOrDefault();
+        }
+
+        /// <summary>Gets the transaction's first tag of a name, or null.</summary>
+        /// <param name="context">The rule's context.</param>
+        /// <param name="tagName">The name.</param>
+        /// <returns>The tag.</returns>
+        public static ITag GetFirstTag(this IRuleExecuteContext context, string tagName)
+        {
+            return context.GetTag(tagName).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Merges the transaction's items, those of its rules included, into a merger.
+        /// </summary>
+        /// <typeparam name="T">The merger.</typeparam>
+        /// <param name="context">The rule's context.</param>
+        /// <returns>The merger, holding the merged items.</returns>
+        public static T MergeItems<T>(this IRuleExecuteContext context)
+            where T : ITransactionItemMerger, new()
+        {
+            var merger = new T();
+            foreach (var item in context.TransactionManager.GetFlattenedListOfTransactionItems(context.ParentTransaction))
+            {
+                merger.Merge(item);
+            }
+            return merger;
+        }
     }
 }

@@ -17,6 +17,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the target scopes that mirror this one.</summary>
         IEnumerable<ITargetScopeService> MirroringScopes { get; }
 
+        /// <summary>Gets the name of the target this one mirrors (empty when it is no mirror).</summary>
+        QualifiedName MirrorName { get; }
+
+        /// <summary>Gets the target scope this one mirrors, or null when it is no mirror.</summary>
+        ITargetScopeService MirroredScope { get; }
+
         /// <summary>
         /// Finds the envoys under a name in the target's scope and, for those mirrored by a sparse envoy manager of the
         /// scope, the scoping envoys that stand for them; hands them to a callback.

@@ -10,6 +10,17 @@ namespace NationalInstruments.SourceModel
     public abstract class ModelBatchRule
     {
         /// <summary>
+        /// Called when the rules of a transaction begin: returns the passes the rule runs in for it. By default the rule
+        /// runs once, in the final pass.
+        /// </summary>
+        /// <param name="context">The transaction's context.</param>
+        /// <returns>The passes.</returns>
+        public virtual ModelBatchRuleExecuteLevels InitializeForTransaction(IRuleInitializeContext context)
+        {
+            return ModelBatchRuleExecuteLevels.Final;
+        }
+
+        /// <summary>
         /// Runs the rule over the items of a transaction.
         /// </summary>
         /// <param name="items">The items.</param>

@@ -50,20 +50,16 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Removes an element of the category.</summary>
         /// <param name="element">The element.</param>
-        /// <param name="removeEmptyCategory">Whether the category also leaves its own category when it is left
-        /// empty.</param>
+        /// <param name="immediateDisplay">Whether the palette's views show the change at once (as the add of the
+        /// palette's earlier version); the model itself changes either way.</param>
         /// <returns>Whether the element was in the category.</returns>
-        public bool RemoveElement(PaletteElement element, bool removeEmptyCategory)
+        public bool RemoveElement(PaletteElement element, bool immediateDisplay)
         {
             if (!_elements.Remove(element))
             {
                 return false;
             }
             element.Parent = null;
-            if (removeEmptyCategory && _elements.Count == 0)
-            {
-                Parent?.RemoveElement(this, true);
-            }
             return true;
         }
 

@@ -10,11 +10,10 @@ namespace NationalInstruments.SourceModel
     {
         private readonly List<ITag> _tags = new List<ITag>();
 
-        /// <summary>Adds a tag, replacing the tag of the same name.</summary>
+        /// <summary>Adds a tag; tags of the same name are kept side by side, in the order they were added.</summary>
         /// <param name="tag">The tag.</param>
         public void Add(ITag tag)
         {
-            _tags.RemoveAll(t => t.TagName == tag.TagName);
             _tags.Add(tag);
         }
 

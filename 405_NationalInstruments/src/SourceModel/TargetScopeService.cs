@@ -43,6 +43,28 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>
+        /// Gets or sets the name (from the project down) of the target scope this one mirrors; empty when it is no
+        /// mirror.
+        /// </summary>
+        public QualifiedName MirrorName { get; set; } = QualifiedName.Empty;
+
+        /// <inheritdoc />
+        public ITargetScopeService MirroredScope
+        {
+            get
+            {
+                var project = AssociatedEnvoy?.Project;
+                if (project == null || MirrorName == null || MirrorName.IsEmpty)
+                {
+                    return null;
+                }
+                return project.Resolve(MirrorName, new ResolveOptions(AutoResolveModes.None))
+                    .Select(envoy => envoy.GetTargetScopeService())
+                    .FirstOrDefault(scope => scope != null && scope != this);
+            }
+        }
+
         /// <inheritdoc />
         public bool AutomaticallyResolveUp { get; set; } = true;
 

@@ -22,6 +22,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the target scope service of an element that is an envoy, or null.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The service.</returns>
+        public static ITargetScopeService GetTargetScopeService(this Element element)
+        {
+            return (element as Envoy).GetTargetScopeService();
+        }
+
+        /// <summary>
         /// Gets whether an element is an envoy that is a target scope itself.
         /// </summary>
         /// <param name="element">The element.</param>
@@ -126,6 +136,16 @@ namespace NationalInstruments.SourceModel
         public static bool IsUnderNullTarget(this Envoy envoy)
         {
             return envoy.Target.IsNullTarget();
+        }
+
+        /// <summary>
+        /// Gets whether an envoy is the null target itself or stands inside it (an envoy in no target is neither).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it is or does.</returns>
+        public static bool IsNullTargetOrUnderNullTarget(this Envoy envoy)
+        {
+            return envoy.GetSelfAndAncestors().OfType<Envoy>().Select(GetTargetScopeService).Any(scope => scope != null && scope.IsNullTarget());
         }
     }
 }

@@ -30,6 +30,6 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets the documentation of the terminal, from its owner's resources.</summary>
-        public virtual IDocumentation Documentation => StaticDocumentation.RetrieveForTerminal(Owner, this);
+        public override IDocumentation Documentation => StaticDocumentation.RetrieveForTerminal(Owner, this);
     }
 }

@@ -32,6 +32,11 @@ namespace NationalInstruments.SourceModel
         public TransactionState State { get; internal set; }
 
         /// <summary>
+        /// Gets the rule whose run made the change, or null when it was not made by a rule.
+        /// </summary>
+        public ModelBatchRule InitiatingRule { get; internal set; }
+
+        /// <summary>
         /// Undoes the change.
         /// </summary>
         /// <param name="reason">Why.</param>

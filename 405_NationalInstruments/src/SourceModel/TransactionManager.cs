@@ -18,6 +18,7 @@ namespace NationalInstruments.SourceModel
     public class TransactionManager : ITransactionManager, ITransactionReporter
     {
         private readonly List<Transaction> _openTransactions = new List<Transaction>();
+        private ModelBatchRule _runningRule;
         private readonly List<ICompletedTransaction> _undoList = new List<ICompletedTransaction>();
         private readonly List<ICompletedTransaction> _redoList = new List<ICompletedTransaction>();
         private readonly Dictionary<Tuple<object, string>, PostTransactionInfo> _namedSideEffects = new Dictionary<Tuple<object, string>, PostTransactionInfo>();
@@ -35,7 +36,11 @@ namespace NationalInstruments.SourceModel
             Owner = owner;
             Lock = new SourceModelLock(owner?.GetType().Name ?? nameof(TransactionManager));
             TransactionRecruiter = new ManagerRecruiter(this);
+            NotificationManager = new ModelNotificationManager(owner);
         }
+
+        /// <summary>Gets the notification manager that tells the model's observers of its changes.</summary>
+        internal IModelNotificationOperate NotificationManager { get; }
 
         /// <inheritdoc />
         public event EventHandler<TransactionEventArgs> TransactionStateChanged;
@@ -461,10 +466,37 @@ namespace NationalInstruments.SourceModel
                     AddRuleOwners(ruleOwners, ownerItem.NewOwner);
                 }
             }
-            var context = new RuleExecuteContext(this);
-            foreach (var rule in ruleOwners.SelectMany(owner => owner.BatchRules))
+            var initializeContext = new RuleInitializeContext(this, transaction);
+            var rules = ruleOwners.SelectMany(owner => owner.BatchRules)
+                .Select(rule => new { Rule = rule, Levels = rule.InitializeForTransaction(initializeContext) })
+                .ToList();
+            var parent = new ActiveTransaction(transaction, false);
+
+            // The intermediate pass runs over the transaction's items; the final pass over them and the intermediate
+            // pass's changes.
+            var intermediateRules = rules.Where(r => (r.Levels & ModelBatchRuleExecuteLevels.Intermediate) != 0).Select(r => r.Rule).ToList();
+            if (intermediateRules.Count > 0)
             {
-                rule.ExecuteRule(items, context);
+                RunRules(intermediateRules, new TransactionItemCollection(items), new RuleExecuteContext(this, parent, true, false));
+                items = GetFlattenedListOfTransactionItems(transaction).ToList();
+            }
+            var finalRules = rules.Where(r => (r.Levels & ModelBatchRuleExecuteLevels.Final) != 0).Select(r => r.Rule).ToList();
+            RunRules(finalRules, new TransactionItemCollection(items), new RuleExecuteContext(this, parent, false, true));
+        }
+
+        private void RunRules(IEnumerable<ModelBatchRule> rules, TransactionItemCollection items, RuleExecuteContext context)
+        {
+            foreach (var rule in rules)
+            {
+                _runningRule = rule;
+                try
+                {
+                    rule.ExecuteRule(items, context);
+                }
+                finally
+                {
+                    _runningRule = null;
+                }
             }
         }
 
@@ -495,6 +527,7 @@ namespace NationalInstruments.SourceModel
                 item.Notify();
                 Envoys.Envoy.NotifyModelObservers(item);
             }
+            NotificationManager.FireEvents(items);
             OnPropertyChanged(nameof(IsDirty));
             TransactionStateChanged?.Invoke(this, new TransactionEventArgs(this, transaction, reason));
         }
@@ -505,12 +538,36 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         private sealed class RuleExecuteContext : IRuleExecuteContext
         {
-            public RuleExecuteContext(ITransactionManager transactionManager)
+            public RuleExecuteContext(ITransactionManager transactionManager, IActiveTransaction parentTransaction, bool intermediate, bool final)
             {
                 TransactionManager = transactionManager;
+                ParentTransaction = parentTransaction;
+                ShouldRunIntermediateRules = intermediate;
+                ShouldRunFinalRules = final;
             }
 
             public ITransactionManager TransactionManager { get; }
+
+            public IActiveTransaction ParentTransaction { get; }
+
+            public bool ShouldRunIntermediateRules { get; }
+
+            public bool ShouldRunFinalRules { get; }
+        }
+
+        private sealed class RuleInitializeContext : IRuleInitializeContext
+        {
+            public RuleInitializeContext(ITransactionManager transactionManager, ITransactionInfo transaction)
+            {
+                TransactionManager = transactionManager;
+                Transaction = transaction;
+            }
+
+            public ITransactionManager TransactionManager { get; }
+
+            public ITransactionInfo Transaction { get; }
+
+            public Element RootEditElement => null;
         }
 
         private sealed class ManagerRecruiter : ITransactionRecruiter
@@ -553,6 +610,7 @@ namespace NationalInstruments.SourceModel
                 {
                     throw new InvalidOperationException("A change of the model must be made inside a transaction: " + item);
                 }
+                item.InitiatingRule = _manager._runningRule;
                 transaction.AddTransactionItem(item, false);
             }
 

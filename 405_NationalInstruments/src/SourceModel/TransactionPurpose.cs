@@ -12,6 +12,9 @@ namespace NationalInstruments.SourceModel
         UserNonDirtying,
 
         /// <summary>A change that is not the user's: not on the undo stack.</summary>
-        NonUser
+        NonUser,
+
+        /// <summary>A refactoring of the files of a project (their names and places), not of their contents.</summary>
+        RefactorFileSystem
     }
 }

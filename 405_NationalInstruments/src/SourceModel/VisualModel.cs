@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel
     /// A panel element that is drawn: its position and size, size limits, margin, padding and border, font, colors and
     /// visibility, and the guidelines of its panel that its sides are attached to.
     /// </summary>
-    public abstract class VisualModel : UIModel
+    public abstract class VisualModel : UIModel, IViewElement
     {
         /// <summary>The name of the width property.</summary>
         public const string WidthPropertyName = "Width";
@@ -223,6 +223,9 @@ namespace NationalInstruments.SourceModel
             get => ImmediateValueOrDefault<int>(TabIndexSymbol);
             set => SetOrReplaceImmediateValue(TabIndexSymbol, value);
         }
+
+        /// <summary>Gets the model element shown: the visual model itself.</summary>
+        public Element LogicalModel => this;
 
         /// <summary>
         /// Gets or sets the bounds: the position and size in the owner's coordinates. Setting them sets the four

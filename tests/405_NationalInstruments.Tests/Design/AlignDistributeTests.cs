@@ -1,6 +1,8 @@
 using System.Linq;
+using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using Xunit;
 
@@ -94,7 +96,8 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
         public void DistributingSpacesTheGapsEquallyAndCompressingPacksTheElements()
         {
             var a = new TestViewElement(new SMRect(0, 0, 10, 10));
-            var b = new TestViewElement(new SMRect(15, 30, 20, 10));
+            // A panel's control among them: panel controls are view elements too.
+            var b = new TestVisualModel { Bounds = new SMRect(15, 30, 20, 10) };
             var c = new TestViewElement(new SMRect(80, 5, 10, 10));
             var (file, _) = CreateView(a, b, c);
             var elements = new IViewElement[] { c, a, b };
@@ -122,6 +125,39 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
 
             Assert.Equal(new[] { 0f, 30f, 60f }, new[] { left.Left, middle.Left, right.Left });
             Assert.Equal(new SMRect(0, 40, 30, 0), horizontal.Bounds);
+        }
+
+        [Fact]
+        public void TheCommandsAreOfferedForEnoughSelectedElementsInAWritableEditor()
+        {
+            var a = new TestViewElement(new SMRect(0, 0, 10, 10));
+            var b = new TestViewElement(new SMRect(40, 20, 10, 10));
+            var c = new TestViewElement(new SMRect(90, 5, 10, 10));
+            var first = Segment(0, 50, 20, 50);
+            var second = Segment(30, 70, 60, 70);
+            var wire = new Wire();
+            var (file, _) = CreateView(a, b, c, wire, first.FirstJoint, first.SecondJoint, first, second.FirstJoint, second.SecondJoint, second);
+            var editControl = new DocumentEditControl();
+            var site = new DocumentEditSite(null) { DocumentEditor = new ContentControl { Content = editControl } };
+            IViewModel[] two = { new ViewElementViewModel(a), new ViewElementViewModel(b) };
+            IViewModel[] three = two.Concat(new[] { new ViewElementViewModel(c) }).ToArray();
+            var wireViewModel = new WireViewModel(wire);
+            wireViewModel.SelectedSegments.Add(first);
+            wireViewModel.SelectedSegments.Add(second);
+
+            Assert.True(AlignmentCommandHelper.CanExecute(two, null, site));
+            Assert.False(AlignmentCommandHelper.CanExecute(two.Take(1), null, site));
+            // Distributing needs three elements, as two already sit at both ends.
+            Assert.False(DistributeCommandHelper.CanExecute(two, DistributeType.HorizontalGap, null, site));
+            Assert.True(DistributeCommandHelper.CanExecute(three, DistributeType.HorizontalGap, null, site));
+            Assert.False(AlignmentCommandHelper.CanExecute(two, null, new DocumentEditSite(null)));
+            editControl.IsReadOnly = true;
+            Assert.False(AlignmentCommandHelper.CanExecute(two, null, site));
+
+            // Executed on a selection with elements, the elements move and the selected wire segments stay.
+            AlignmentCommandHelper.Execute(two.Concat(new[] { wireViewModel }), file.TransactionManager, AlignmentType.TopEdges);
+            Assert.Equal(new[] { 0f, 0f, 5f }, new[] { a.Top, b.Top, c.Top });
+            Assert.Equal(new[] { 50f, 70f }, new[] { first.Top, second.Top });
         }
     }
 }

@@ -35,11 +35,15 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             Assert.Same(palette, add.Palette);
             Assert.Equal(new[] { arrays, numeric }, ((PaletteElementCategory)palette.GetPaletteElement("Programming")).Elements);
 
-            // Removing the last item of a category takes the emptied category out as well.
             Assert.True(palette.RemovePaletteElement(add));
             Assert.Null(palette.GetPaletteElement("Add"));
-            Assert.Null(palette.GetPaletteElement(numeric.UniqueId));
             Assert.Null(add.Palette);
+            Assert.False(palette.RemovePaletteElement(add));
+
+            // An element added to another category leaves its first one.
+            arrays.AddElement(numeric);
+            Assert.Same(arrays, numeric.Parent);
+            Assert.Equal(new PaletteElement[] { arrays }, ((PaletteElementCategory)palette.GetPaletteElement("Programming")).Elements);
         }
 
         [Fact]

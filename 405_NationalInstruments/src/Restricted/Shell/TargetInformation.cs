@@ -31,7 +31,7 @@ namespace NationalInstruments.Restricted.Shell
                 // Without a target the choice still shows a name but carries no image.
                 if (DocumentEnvoy.Target != null)
                 {
-                    var projectItems = DocumentEnvoy.Target.QueryService<IProjectItemInfo>();
+                    var projectItems = DocumentEnvoy.Target.Envoy.QueryService<IProjectItemInfo>();
                     // Only the first project item providing the info service supplies the icon; an
                     // empty result leaves ImageSource null.
                     var targetProjectItem = projectItems.FirstOrDefault();

@@ -75,7 +75,7 @@ namespace NationalInstruments.Restricted.Shell
             // Refreshed after the editor is assigned so the targets match the attached document.
             viewModel.UpdateTargets();
 
-            visual.AsType<ICommandSourceEx>().CommandParameter.SetService<TargetSelectorViewModel>(viewModel);
+            ((IServiceAggregator)visual.AsType<ICommandSourceEx>().CommandParameter).SetService<TargetSelectorViewModel>(viewModel);
         }
 
         /// <summary>

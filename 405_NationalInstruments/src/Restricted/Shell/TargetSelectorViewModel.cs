@@ -292,7 +292,27 @@ namespace NationalInstruments.Restricted.Shell
             }
 
             NotifyPropertyChanged("ShowTargetSelector");
-            ((TargetSelectorControl) View).UpdateChoices();
+            if (View.Visual != null)
+            {
+                UpdateViewChoices();
+            }
+        }
+
+        /// <summary>
+        /// Hands the targets to the view: the selector control, or the tool bar's combo box that
+        /// <see cref="TargetSelectorFactory"/> binds this view model to.
+        /// </summary>
+        private void UpdateViewChoices()
+        {
+            var control = View.AsType<TargetSelectorControl>();
+            if (control != null)
+            {
+                control.UpdateChoices();
+            }
+            else if (View.AsType<ShellComboBox>()?.CommandParameter is ChoiceCommandParameter choices)
+            {
+                choices.Choices = Targets;
+            }
         }
 
         /// <summary>

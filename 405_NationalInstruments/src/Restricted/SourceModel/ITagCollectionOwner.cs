@@ -8,7 +8,7 @@ namespace NationalInstruments.Restricted.SourceModel
     /// </summary>
     public interface ITagCollectionOwner
     {
-        /// <summary>Adds a tag; a tag of the same name is replaced.</summary>
+        /// <summary>Adds a tag; tags of the same name are kept side by side.</summary>
         /// <param name="tag">The tag.</param>
         void AddTag(ITag tag);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
@@ -25,6 +26,8 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Raised when the envoys linked to this one change.</summary>
         public event EventHandler<LinkedEnvoysChangedEventArgs> LinkedEnvoysChangedEvent;
+
+        private EventHandler<EnvoyNameChangeEventArgs> _absoluteNameChanged;
 
         /// <summary>
         /// Gets or sets the model definition type of the definition the envoy stands for.
@@ -64,6 +67,11 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the documentation of the envoy: that of its type, with the envoy's name as the instance name.
+        /// </summary>
+        public override IDocumentation Documentation => new InstanceDocumentation(base.Documentation, Name.Last);
+
+        /// <summary>
         /// Gets the identifier shared by the envoys of the project that stand for the same item (the same link reference
         /// name); invalid while the envoy is not in a project.
         /// </summary>
@@ -97,6 +105,9 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Gets the target scope the envoy stands in, or null.</summary>
         public ITargetScopeService Target => this.GetOwningTargetScope();
+
+        /// <summary>Gets whether the envoy's file was never saved: it has no file yet, or its project was never saved.</summary>
+        public bool IsNewAndUnsaved => string.IsNullOrEmpty(this.GetFilePath()) || Project == null || Project.IsNewAndUnsaved;
 
         /// <summary>Gets the envoy of the target the envoy stands in, or null.</summary>
         public Envoy TargetEnvoy => Target?.Envoy;
@@ -226,6 +237,27 @@ namespace NationalInstruments.SourceModel.Envoys
             }
             Owner?.RemoveComponent(this);
             newParent.AddEnvoy(this);
+        }
+
+        /// <summary>
+        /// Loads the definition the envoy stands for and locks it while the returned handle is not disposed: a file
+        /// reference loads its file (when it is not loaded yet); an envoy whose definition is at hand (embedded) needs
+        /// no load.
+        /// </summary>
+        /// <param name="options">How the file is loaded, or null.</param>
+        /// <returns>The locked file.</returns>
+        /// <exception cref="EnvoyLoadException">The envoy has no definition and nothing to load it from.</exception>
+        public Task<ILockedSourceFile> LoadAsync(EnvoyLoadOptions options = null)
+        {
+            if (this is SourceFileReference fileReference)
+            {
+                return fileReference.ReferencedFileStorageHelper.LoadAsync(options ?? new EnvoyLoadOptions());
+            }
+            if (ReferenceDefinition == null)
+            {
+                throw new EnvoyLoadException("The definition of " + Name + " can't be loaded.");
+            }
+            return Task.FromResult<ILockedSourceFile>(new EnvoyLockedSourceFile(this));
         }
 
         /// <summary>
@@ -383,7 +415,30 @@ namespace NationalInstruments.SourceModel.Envoys
             {
                 ParentScope?.Linker.ScopeChanged();
                 ParentScope?.Linker.OnAbsoluteNameChanged(absoluteOldName, MakeAbsoluteQualifiedName());
+                // The absolute names of the envoys below change with this one.
+                foreach (var envoy in new[] { this }.Concat(GetDescendantsBreadthFirst().OfType<Envoy>()).ToList())
+                {
+                    envoy._absoluteNameChanged?.Invoke(envoy, new EnvoyNameChangeEventArgs(envoy));
+                }
             }
+        }
+
+        /// <summary>
+        /// Registers a callback called when the absolute name of the envoy changes (its name or an owning envoy's).
+        /// </summary>
+        /// <param name="callback">The callback.</param>
+        public void RegisterAbsoluteNameChangedCallback(EventHandler<EnvoyNameChangeEventArgs> callback)
+        {
+            _absoluteNameChanged += callback;
+        }
+
+        /// <summary>
+        /// Unregisters a callback registered with <see cref="RegisterAbsoluteNameChangedCallback"/>.
+        /// </summary>
+        /// <param name="callback">The callback.</param>
+        public void UnregisterAbsoluteNameChangedCallback(EventHandler<EnvoyNameChangeEventArgs> callback)
+        {
+            _absoluteNameChanged -= callback;
         }
 
         /// <summary>
@@ -591,6 +646,24 @@ namespace NationalInstruments.SourceModel.Envoys
             UnbindServices();
             base.OnDetachingFromTree(services);
             services.Scope?.Linker.ScopeChanged();
+        }
+
+        /// <summary>The documentation of one envoy: its type's, named by the envoy.</summary>
+        private sealed class InstanceDocumentation : IDocumentation
+        {
+            private readonly IDocumentation _typeDocumentation;
+
+            public InstanceDocumentation(IDocumentation typeDocumentation, string instanceName)
+            {
+                _typeDocumentation = typeDocumentation;
+                InstanceName = instanceName;
+            }
+
+            public string Name => _typeDocumentation?.Name;
+
+            public string Description => _typeDocumentation?.Description;
+
+            public string InstanceName { get; }
         }
     }
 }

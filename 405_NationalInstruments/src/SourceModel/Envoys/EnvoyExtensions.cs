@@ -17,6 +17,23 @@ namespace NationalInstruments.SourceModel.Envoys
         private const string SparseEnvoyManagerKeyword = "SparseEnvoyManager";
 
         /// <summary>
+        /// Gets the name of the target an envoy stands in, as the user sees it: the display name its target's name
+        /// scoping info gives, else the target's own name; empty when it stands in no target.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The name.</returns>
+        public static string GetEnvoyTargetInfoName(this Envoy envoy)
+        {
+            var targetEnvoy = envoy?.Target?.Envoy;
+            if (targetEnvoy == null)
+            {
+                return string.Empty;
+            }
+            var nameProvider = targetEnvoy.QueryService<IProvideNameScopingInfo>().FirstOrDefault();
+            return nameProvider?.TargetScopeDisplayName ?? targetEnvoy.Name.Last ?? string.Empty;
+        }
+
+        /// <summary>
         /// Gets the name by which dependencies refer to an envoy (see <see cref="Envoy.MakeRelativeDependencyName"/>).
         /// </summary>
         /// <param name="envoy">The envoy.</param>

@@ -64,6 +64,11 @@ namespace NationalInstruments.SourceModel.Envoys
             return RemoveComponent(envoy);
         }
 
+        /// <summary>
+        /// Gets whether the envoy manager is closing: that of a project while the project closes.
+        /// </summary>
+        public virtual bool IsClosing => ReferencingEnvoy?.Project?.IsClosing ?? false;
+
         /// <inheritdoc />
         public IEnumerable<Envoy> Resolve(QualifiedName name, ResolveOptions options)
         {
@@ -89,6 +94,18 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             var found = Resolve(name, options).ToList();
             onComplete?.Invoke(found);
+        }
+
+        /// <summary>
+        /// Resolves a name to the envoys it stands for (searching up the scopes as <see cref="AutoResolveModes.Auto"/> does).
+        /// </summary>
+        /// <param name="name">The name.</param>
+        /// <returns>The task of the envoys found.</returns>
+        public System.Threading.Tasks.Task<IEnumerable<Envoy>> ResolveAsync(QualifiedName name)
+        {
+            var completion = new System.Threading.Tasks.TaskCompletionSource<IEnumerable<Envoy>>();
+            Resolve(name, new ResolveOptions(AutoResolveModes.Auto), envoys => completion.TrySetResult(envoys));
+            return completion.Task;
         }
 
         /// <inheritdoc />

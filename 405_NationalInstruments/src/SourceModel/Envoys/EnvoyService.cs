@@ -75,6 +75,40 @@ namespace NationalInstruments.SourceModel.Envoys
             return NationalInstruments.Core.AsyncHelpers.CompletedTask;
         }
 
+        /// <summary>
+        /// Tells the service that its envoy's definition was saved.
+        /// </summary>
+        /// <returns>The task of the service's work.</returns>
+        public System.Threading.Tasks.Task ModelSavedAsync()
+        {
+            return OnModelSavedAsync(AssociatedEnvoy);
+        }
+
+        /// <summary>
+        /// Tells the service that the project of its envoy is closing.
+        /// </summary>
+        /// <returns>The task of the service's work.</returns>
+        public System.Threading.Tasks.Task ProjectCloseAsync()
+        {
+            return OnProjectCloseAsync(AssociatedEnvoy);
+        }
+
+        /// <summary>Called when the envoy's definition was saved.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        /// <returns>The task of the service's work.</returns>
+        protected virtual System.Threading.Tasks.Task OnModelSavedAsync(Envoy associatedEnvoy)
+        {
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
+        }
+
+        /// <summary>Called when the project of the envoy is closing.</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        /// <returns>The task of the service's work.</returns>
+        protected virtual System.Threading.Tasks.Task OnProjectCloseAsync(Envoy associatedEnvoy)
+        {
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
+        }
+
         /// <summary>Called when the service was attached.</summary>
         /// <param name="associatedEnvoy">The envoy.</param>
         protected virtual void OnAttached(Envoy associatedEnvoy)

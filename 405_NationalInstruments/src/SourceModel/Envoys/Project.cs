@@ -81,7 +81,7 @@ namespace NationalInstruments.SourceModel.Envoys
         public bool IsDefault { get; set; }
 
         /// <summary>Gets whether the project is closing.</summary>
-        public bool IsClosing => _closing.IsCancellationRequested;
+        public override bool IsClosing => _closing.IsCancellationRequested;
 
         /// <summary>Gets a token that is canceled when the project closes.</summary>
         public CancellationToken IsClosingToken => _closing.Token;
@@ -135,12 +135,32 @@ namespace NationalInstruments.SourceModel.Envoys
         public void Close()
         {
             _closing.Cancel();
+            // The envoys' services are told, so they drop what they hold for the project.
+            foreach (var service in GetDescendantsBreadthFirst().OfType<Envoy>().SelectMany(envoy => envoy.QueryService<EnvoyService>()).ToList())
+            {
+                service.ProjectCloseAsync();
+            }
         }
 
         /// <summary>
         /// Gets the envoys directly under the project that are target scopes.
         /// </summary>
         public IEnumerable<Envoy> ChildScopes => Envoys.Where(envoy => envoy.IsTargetScopingEnvoy());
+
+        /// <summary>
+        /// Gets the targets of the project: the target scopes of its envoys, in the order of its tree (breadth first).
+        /// </summary>
+        /// <param name="aggregateSubTargets">Whether the targets inside other targets count too; else only the targets
+        /// that stand in no other target.</param>
+        /// <returns>The targets.</returns>
+        public IList<ITargetScopeService> GetTargets(bool aggregateSubTargets)
+        {
+            return GetDescendantsBreadthFirst().OfType<Envoy>()
+                .Where(envoy => aggregateSubTargets || envoy.GetOwningTargetScope() == null)
+                .Select(envoy => envoy.GetTargetScopeService())
+                .Where(scope => scope != null)
+                .ToList();
+        }
 
         /// <summary>
         /// Adds a new scope under the project: an envoy of the model definition type, whose target scope service the

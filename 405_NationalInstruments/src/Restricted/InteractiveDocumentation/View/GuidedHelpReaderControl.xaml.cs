@@ -113,7 +113,7 @@ namespace NationalInstruments.Restricted.InteractiveDocumentation.View
 			{
 				var guidedHelp = workbookFile.Envoy.ReferenceDefinition as HtmlGuidedHelp;
 
-				HtmlGuidedHelpEnvoyService.UpdateWorkbookReaderTitle(workbookEnvoy);
+				HtmlGuidedHelpProjectService.UpdateWorkbookReaderTitle(workbookEnvoy);
 
 				// Create view model and set this control's datacontext
 				ViewModel = HtmlGuidedHelpReaderViewModel.CreateReaderViewModel(guidedHelp, editSite);

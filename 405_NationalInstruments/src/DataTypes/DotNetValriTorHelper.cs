@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// The attributes that mark a data type made from a .NET type: the class of a .NET reference (a refnum that names
+    /// its assembly), its localization ids, its methods, and the project assemblies it depends on.
+    /// </summary>
+    public static class DotNetValriTorHelper
+    {
+        private const string AssemblyPersistedNameAttributeName = "NI_DotNetAssemblyPersistedName";
+        private const string DependencyAssemblyInformationAttributeName = "NI_DotNetDependencyAssemblyInformation";
+        private const string ClassIdAttributeName = "NI_DotNetClassId";
+        private const string ClassPropertyAttributeName = "NI_DotNetClassProperty";
+        private const string MethodAttributeName = "NI_DotNetMethod";
+
+        // The dependency map is persisted as text: one "assembly full name|project relative uri" line per assembly.
+        private const char DependencySeparator = '\n';
+        private const char AssemblyUriSeparator = '|';
+
+        /// <summary>
+        /// Records the name of the assembly a class comes from, as the type is persisted (the simple or the full name).
+        /// </summary>
+        public static void AddDotNetAssemblyPersistedName(NIAttributedBaseBuilder classBuilder, string assemblyName)
+        {
+            classBuilder.AddAttribute(AssemblyPersistedNameAttributeName, assemblyName, persisted: true);
+        }
+
+        /// <summary>
+        /// Gets the persisted assembly name of a class made from a .NET type; null for any other type.
+        /// </summary>
+        public static string GetDotNetAssemblyPersistedName(this ValriTor type)
+        {
+            return type.TryGetAttributeValue(AssemblyPersistedNameAttributeName)?.Value as string;
+        }
+
+        /// <summary>
+        /// Records the project relative locations of the project assemblies a class depends on, by assembly full name.
+        /// </summary>
+        public static void AddDependencyAssemblyInformationAttribute(NIAttributedBaseBuilder classBuilder, IReadOnlyDictionary<string, Uri> assemblyNameToProjectRelativeUri)
+        {
+            var value = string.Join(DependencySeparator.ToString(), assemblyNameToProjectRelativeUri.Select(pair => pair.Key + AssemblyUriSeparator + pair.Value.OriginalString));
+            classBuilder.AddAttribute(DependencyAssemblyInformationAttributeName, value, persisted: true);
+        }
+
+        /// <summary>
+        /// Gets the dependency locations recorded on a class (empty when none are).
+        /// </summary>
+        public static IReadOnlyDictionary<string, Uri> GetDependencyAssemblyInformationAttributeValue(ValriTor type)
+        {
+            return ParseDependencyAssemblyInformation(type.TryGetAttributeValue(DependencyAssemblyInformationAttributeName));
+        }
+
+        /// <summary>
+        /// Gets the dependency locations recorded on a class being built (empty when none are).
+        /// </summary>
+        public static IReadOnlyDictionary<string, Uri> GetDependencyAssemblyInformationAttributeValue(NIAttributedBaseBuilder classBuilder)
+        {
+            return ParseDependencyAssemblyInformation(classBuilder.TryGetAttributeValue(DependencyAssemblyInformationAttributeName));
+        }
+
+        private static IReadOnlyDictionary<string, Uri> ParseDependencyAssemblyInformation(AttributeValue? attributeValue)
+        {
+            var dependencies = new Dictionary<string, Uri>();
+            if (attributeValue?.Value is string value)
+            {
+                foreach (var line in value.Split(new[] { DependencySeparator }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    var separatorIndex = line.LastIndexOf(AssemblyUriSeparator);
+                    dependencies[line.Substring(0, separatorIndex)] = new Uri(line.Substring(separatorIndex + 1), UriKind.RelativeOrAbsolute);
+                }
+            }
+            return dependencies;
+        }
+
+        /// <summary>
+        /// Records the localization id of a class (its <see cref="HasLocalizableResourcesAttribute"/> resource id).
+        /// </summary>
+        public static void AddDotNetClassIdAttribute(NIAttributedBaseBuilder classBuilder, string classId)
+        {
+            classBuilder.AddAttribute(ClassIdAttributeName, classId, persisted: true);
+        }
+
+        /// <summary>
+        /// Records the localization id of a property (its class's resource id and its name).
+        /// </summary>
+        public static void AddDotNetClassPropertyAttribute(NIAttributedBaseBuilder propertyBuilder, string propertyId)
+        {
+            propertyBuilder.AddAttribute(ClassPropertyAttributeName, propertyId, persisted: true);
+        }
+
+        /// <summary>
+        /// Marks a function as a .NET method.
+        /// </summary>
+        public static void AddDotNetMethodAttribute(NIAttributedBaseBuilder functionBuilder)
+        {
+            functionBuilder.AddAttribute(MethodAttributeName, true, persisted: true);
+        }
+
+        /// <summary>
+        /// Whether the type is a reference to a .NET object: a refnum class that names the assembly of its .NET type.
+        /// </summary>
+        public static bool IsDotNetReference(this ValriTor type)
+        {
+            return !type.IsUnset() && RefnumAttributes.IsRefnum(type) && type.GetDotNetAssemblyPersistedName() != null;
+        }
+
+        /// <summary>
+        /// The older name of <see cref="IsDotNetReference"/>.
+        /// </summary>
+        public static bool IsDotNetRefnum(ValriTor type)
+        {
+            return type.IsDotNetReference();
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A panel whose controls' sides attach to its guidelines (<see cref="GuidelineModel"/>): the panel owns its
+    /// controls and its guidelines as components, and keeps the guidelines of each axis in order. It is the base of the
+    /// panel common model's control panels.
+    /// </summary>
+    public class GuidelinePanelModel : LayoutControlModel
+    {
+        /// <summary>The XML name of a guideline panel.</summary>
+        public const string ElementName = "GuidelinePanel";
+
+        /// <summary>Whether the panel grows to hold its controls when they move or grow beyond its edges.</summary>
+        public static readonly PropertySymbol AutoAdjustSizeSymbol = ExposePropertySymbol<GuidelinePanelModel>(nameof(AutoAdjustSize), false);
+
+        /// <inheritdoc />
+        public override XName XmlElementName => XName.Get(ElementName, PlatformFrameworkNamespace.NamespaceName);
+
+        /// <summary>
+        /// Creates a guideline panel.
+        /// </summary>
+        /// <param name="info">How it is created.</param>
+        /// <returns>The panel.</returns>
+        [XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
+        public static GuidelinePanelModel Create(IElementCreateInfo info)
+        {
+            var panel = new GuidelinePanelModel();
+            panel.Initialize(info);
+            return panel;
+        }
+
+        /// <summary>Gets or sets whether the panel grows to hold its controls.</summary>
+        public bool AutoAdjustSize
+        {
+            get => ImmediateValueOrDefault<bool>(AutoAdjustSizeSymbol);
+            set => SetOrReplaceImmediateValue(AutoAdjustSizeSymbol, value);
+        }
+
+        /// <summary>Gets the guidelines positioned along the panel's width, in order.</summary>
+        public List<GuidelineModel> HorizontalGuidelines => Components.OfType<GuidelineModel>().Where(g => g.IsHorizontal).ToList();
+
+        /// <summary>Gets the guidelines positioned along the panel's height, in order.</summary>
+        public List<GuidelineModel> VerticalGuidelines => Components.OfType<GuidelineModel>().Where(g => !g.IsHorizontal).ToList();
+
+        /// <summary>Gets the panel's controls (its components other than the guidelines).</summary>
+        public override IEnumerable<Element> Children => Components.Where(c => !(c is GuidelineModel));
+
+        /// <summary>
+        /// Adds a guideline positioned along the panel's width.
+        /// </summary>
+        /// <param name="guideline">The guideline.</param>
+        public void AddHorizontalGuideline(GuidelineModel guideline)
+        {
+            guideline.IsHorizontal = true;
+            AddGuideline(guideline);
+        }
+
+        /// <summary>
+        /// Adds a guideline positioned along the panel's height.
+        /// </summary>
+        /// <param name="guideline">The guideline.</param>
+        public void AddVerticalGuideline(GuidelineModel guideline)
+        {
+            guideline.IsHorizontal = false;
+            AddGuideline(guideline);
+        }
+
+        /// <summary>
+        /// Finds a guideline of one axis by its id.
+        /// </summary>
+        /// <param name="id">The id a control's side names.</param>
+        /// <param name="isHorizontal">Whether it is a guideline along the width (a left or right side's).</param>
+        /// <returns>The guideline, or null.</returns>
+        public GuidelineModel GetGuideline(string id, bool isHorizontal)
+        {
+            return Components.OfType<GuidelineModel>().FirstOrDefault(g => g.IsHorizontal == isHorizontal && g.Id == id);
+        }
+
+        private void AddGuideline(GuidelineModel guideline)
+        {
+            if (guideline.Owner != this)
+            {
+                AddComponent(guideline);
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The passes of a transaction's rules a rule asks to run in (<see cref="ModelBatchRule.InitializeForTransaction"/>):
+    /// the intermediate pass runs first over the transaction's items, then the final pass over the items of the
+    /// transaction and of the intermediate pass.
+    /// </summary>
+    [Flags]
+    public enum ModelBatchRuleExecuteLevels
+    {
+        /// <summary>The rule does not run for the transaction.</summary>
+        None = 0,
+
+        /// <summary>The same as <see cref="None"/>.</summary>
+        Nothing = None,
+
+        /// <summary>The rule runs in the intermediate pass.</summary>
+        Intermediate = 1,
+
+        /// <summary>The same as <see cref="Intermediate"/>.</summary>
+        IntermediateRules = Intermediate,
+
+        /// <summary>The rule runs in the final pass.</summary>
+        Final = 2,
+
+        /// <summary>The same as <see cref="Final"/>.</summary>
+        FinalRules = Final
+    }
+}
