@@ -19,5 +19,14 @@ namespace NationalInstruments.SourceModel.Envoys
                 RebindServices();
             }
         }
+
+        /// <summary>
+        /// Gets the keywords of the envoy: a definition reference binds the services of the keyword "DefinitionReference".
+        /// </summary>
+        /// <returns>The keywords.</returns>
+        internal override System.Collections.Generic.IEnumerable<BindingKeyword> GetEnvoyKeywords()
+        {
+            return System.Linq.Enumerable.Concat(base.GetEnvoyKeywords(), new[] { (BindingKeyword)"DefinitionReference" });
+        }
     }
 }

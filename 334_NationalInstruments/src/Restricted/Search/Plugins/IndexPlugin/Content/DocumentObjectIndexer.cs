@@ -27,7 +27,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
         /// <param name="envoy"></param>
         /// <param name="editorRootDisplayName"></param>
         /// <returns></returns>
-        protected override IEnumerable<NationalInstruments.Search.IndexDoc> ElementIndexer(SourceModel.Content element, Envoy envoy, string editorRootDisplayName)
+        protected override IEnumerable<NationalInstruments.Search.IndexDoc> ElementIndexer(global::NationalInstruments.SourceModel.Content element, Envoy envoy, string editorRootDisplayName)
         {
             // The same groupId is added twice below, so this document carries two identical
             // groupId fields.
@@ -49,13 +49,13 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
             indexDoc.Add(new NationalInstruments.Search.IndexField("categoryTitle", documentationId));
             // The search type goes into content_exactmatch so object searches match whole type
             // names only, not substrings.
-            indexDoc.Add(new NationalInstruments.Search.IndexField("content_exactmatch", SourceModel.SearchableHelper.GetSearchType(element)));
-            indexDoc.Add(new NationalInstruments.Search.IndexField(NationalInstruments.Search.FieldName.ElementType, SourceModel.SearchableHelper.GetElementType(element)));
-            indexDoc.Add(new NationalInstruments.Search.IndexField(NationalInstruments.Search.FieldName.SearchType, SourceModel.SearchableHelper.GetSearchType(element)));
+            indexDoc.Add(new NationalInstruments.Search.IndexField("content_exactmatch", global::NationalInstruments.SourceModel.SearchableHelper.GetSearchType(element)));
+            indexDoc.Add(new NationalInstruments.Search.IndexField(NationalInstruments.Search.FieldName.ElementType, global::NationalInstruments.SourceModel.SearchableHelper.GetElementType(element)));
+            indexDoc.Add(new NationalInstruments.Search.IndexField(NationalInstruments.Search.FieldName.SearchType, global::NationalInstruments.SourceModel.SearchableHelper.GetSearchType(element)));
             indexDoc.Add(new NationalInstruments.Search.IndexField(NationalInstruments.Search.FieldName.ObjectName, element.Documentation.Name));
             // HasIcon is a marker field whose value is its own name. Only its presence matters;
             // the icon itself is not stored.
-            if (SourceModel.SearchableHelper.GetIcon(element)!=null)
+            if (global::NationalInstruments.SourceModel.SearchableHelper.GetIcon(element)!=null)
             {
                 indexDoc.Add(new NationalInstruments.Search.IndexField(NationalInstruments.Search.FieldName.HasIcon, NationalInstruments.Search.FieldName.HasIcon));
             }

@@ -26,11 +26,11 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
         /// <param name="envoy"></param>
         /// <param name="editorRootDisplayName"></param>
         /// <returns></returns>
-        protected override IEnumerable<NationalInstruments.Search.IndexDoc> ElementIndexer(SourceModel.Content element, Envoy envoy, string editorRootDisplayName)
+        protected override IEnumerable<NationalInstruments.Search.IndexDoc> ElementIndexer(global::NationalInstruments.SourceModel.Content element, Envoy envoy, string editorRootDisplayName)
         {
             // Go through all the searchable properties of the element
             
-            IEnumerable<SearchableProperty> defaultSearchableProperties = SourceModel.SearchableHelper.GetSearchableProperties(element).Where(property => string.IsNullOrEmpty(property.FilterName));
+            IEnumerable<SearchableProperty> defaultSearchableProperties = global::NationalInstruments.SourceModel.SearchableHelper.GetSearchableProperties(element).Where(property => string.IsNullOrEmpty(property.FilterName));
             // The unfiltered document is always yielded first, even when the element has no
             // unfiltered searchable properties; it then carries only the link and display fields.
             var indexDocument = CreateIndexDocumentForElementWithSearchableProperties(element, envoy, editorRootDisplayName, defaultSearchableProperties);
@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
 
             // If there is filtering name i.e for symbols create only filtered index documents,
             //since in non filtered index document you will have the display name without the filter name
-            foreach (SearchableProperty searchableProperty in SourceModel.SearchableHelper.GetSearchableProperties(element).Where(property => !string.IsNullOrEmpty(property.FilterName)))
+            foreach (SearchableProperty searchableProperty in global::NationalInstruments.SourceModel.SearchableHelper.GetSearchableProperties(element).Where(property => !string.IsNullOrEmpty(property.FilterName)))
             {
                 // Each filtered property gets its own document so that the Filter field below
                 // applies to that one text only. An element with three filtered properties yields
@@ -61,7 +61,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
         /// <param name="editorRootDisplayName"></param>
         /// <param name="searchableProperties"></param>
         /// <returns></returns>
-        private NationalInstruments.Search.IndexDoc CreateIndexDocumentForElementWithSearchableProperties(SourceModel.Content element,
+        private NationalInstruments.Search.IndexDoc CreateIndexDocumentForElementWithSearchableProperties(global::NationalInstruments.SourceModel.Content element,
             Envoy envoy, string editorRootDisplayName, IEnumerable<SearchableProperty> searchableProperties)
         {
             // Used as the category title, so all elements from the same envoy group under one
@@ -88,7 +88,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
 
             // The full display name is optional. It is added only when present, so consumers must
             // handle its absence.
-            string fullDisplayName = SourceModel.SearchableHelper.GetFullDisplayName(element);
+            string fullDisplayName = global::NationalInstruments.SourceModel.SearchableHelper.GetFullDisplayName(element);
             if (!string.IsNullOrEmpty(fullDisplayName))
             {
                 indexDoc.Add(new NationalInstruments.Search.IndexField("resultFullDisplayName", fullDisplayName));

@@ -173,11 +173,11 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
             if (e.TransactionInfo.Purpose != TransactionPurpose.RefactorFileSystem)
             {
                 TransactionChangeReason reason = e.Reason;
-                // Only committed transactions mark the file modified; other state changes leave
-                // the index as it is.
-                if ((reason == TransactionChangeReason.CommittedToDestination)
-                    || (reason == TransactionChangeReason.CommittedToSource)
-                    || (reason == TransactionChangeReason.CommittedToBoth))
+                // Committed, undone and redone transactions change the model and mark the file
+                // modified; a canceled one leaves the index as it is.
+                if ((reason == TransactionChangeReason.Completed)
+                    || (reason == TransactionChangeReason.Undone)
+                    || (reason == TransactionChangeReason.Redone))
                 {
                     DirtyFileInfo.AddDirtyEnvoyAsModified(AssociatedEnvoy, "TransactionStateChanged");
                 }
