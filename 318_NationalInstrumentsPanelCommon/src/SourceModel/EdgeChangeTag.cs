@@ -12,7 +12,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         /// <param name="topLeft">true if the top and left have changed.</param>
         public EdgeChangeTag(bool topLeft)
-            : base("EdgeChange")
+            : base(nameof(EdgeChangeTag))
         {
             // Fixed at construction; the deltas can be set afterwards.
             this.TopLeft = topLeft;

@@ -1,5 +1,6 @@
 using System.Linq;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel

@@ -1,4 +1,5 @@
 using System.Linq;
+using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel
