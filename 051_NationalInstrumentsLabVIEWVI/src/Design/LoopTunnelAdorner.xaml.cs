@@ -74,10 +74,10 @@ namespace NationalInstruments.LabVIEW.VI.Design
             // The atomic action wraps both inner transactions so creating and finalizing the group
             // act as one undo step.
             using (parentModelRoot.TransactionManager.BeginAtomicAction())
-            using (var groupTransaction = parentModelRoot.TransactionManager.BeginTransaction("Create a group", TransactionPurpose.Other))
+            using (var groupTransaction = parentModelRoot.TransactionManager.BeginTransaction("Create a group", TransactionPurpose.User))
             {
                 // create temporary entities on which to perform the group action
-                using (var tempLabItemTransaction = parentModelRoot.TransactionManager.BeginTransaction("Create group parts", TransactionPurpose.Other))
+                using (var tempLabItemTransaction = parentModelRoot.TransactionManager.BeginTransaction("Create group parts", TransactionPurpose.User))
                 {
                     // Stretching is switched off while children are added, then turned back on
                     // once their margins are reset, so adding children does not resize them
@@ -121,7 +121,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
                 // end temporary entities creation
 
 
-                using (var finalizeTransaction = parentModelRoot.TransactionManager.BeginTransaction("Finalize group parts", TransactionPurpose.Other))
+                using (var finalizeTransaction = parentModelRoot.TransactionManager.BeginTransaction("Finalize group parts", TransactionPurpose.User))
                 {
                     // use ForEach instead of proper loop because compiler predicts changes to value being enumerated at edit time.
                     group.Children.ForEach(e => (e as FrontPanelModelElement).SetValueProperty(new SourceModel.Modeling.Proxy.PropertyIdentifier("Margin"), new Thickness()));
@@ -152,11 +152,11 @@ namespace NationalInstruments.LabVIEW.VI.Design
             double groupW = (double)groupModelRoot.GetValueProperty(SourceModel.Modeling.Proxy.PropertyIdentifier.Width);
             double groupH = (double)groupModelRoot.GetValueProperty(SourceModel.Modeling.Proxy.PropertyIdentifier.Height);
 
-            using (var groupTransaction = groupParent.TransactionManager.BeginTransaction("Ungroup front panel elements", TransactionPurpose.Other))
+            using (var groupTransaction = groupParent.TransactionManager.BeginTransaction("Ungroup front panel elements", TransactionPurpose.User))
             {
                 // Children are copied to an array first because the loop removes and reinserts
                 // models, which would change the live collection being walked.
-                var children = group.Children.ToArray();
+                var children = group.Children.Cast<UIElement>().ToArray();
                 int startingIdx = groupParent.Children.IndexOf(groupModelRoot);
                 int insertAdjustment = 0;
                 for (int i = 0; i < children.Length; i++)

@@ -11,7 +11,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
     using System.Windows.Shapes;
     using NationalInstruments.SourceModel.Designer;
     using NationalInstruments.LabVIEW.VI.SourceModel;
-    using NationalInstruments.Core.Restricted;
+    using NationalInstruments.Core;
 
     /// <summary>
     /// Panel that holds all the terminal placement in the Edit Terminals dialog
@@ -39,7 +39,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
         {
             // When something is being dragged into the canvas, update the width
             // of the highlight rect to match the size of the canvas.
-            if (PlacedTerminalCallDirection != ParameterCallDirection.Local)
+            if (PlacedTerminalCallDirection != ParameterCallDirection.None)
             {
                 _highlightRect.Width = ActualWidth;
             }
@@ -92,7 +92,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
             visual.TerminalDisplayItemType = PlacedTerminalCallDirection;
             visual.Margin = new Thickness(parentPosition.X, parentPosition.Y, 0, 0);
 
-            if (PlacedTerminalCallDirection != ParameterCallDirection.Local)
+            if (PlacedTerminalCallDirection != ParameterCallDirection.None)
             {
                 // Each slot is 14 units tall; integer truncation maps Y = 30 to slot 2. The same
                 // row height is used by the adorners and the highlight.
@@ -138,8 +138,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
 
         public void RemoveTerminal(TerminalDisplayToolItem visual)
         {
-            EventManager.RaiseEvent(
-                this,
+            RaiseEvent(
                 new RoutedUIEventArgs(NationalInstruments.SourceModel.Designer.DesignerEditControl.ModelVisualRemovingEvent, visual));
 
             visual.HorizontalAlignment = HorizontalAlignment.Left;
@@ -155,9 +154,9 @@ namespace NationalInstruments.LabVIEW.VI.Design
             // A zero width hides the highlight once the drop is done.
             _highlightRect.Width = 0;
 
-            // Dropping in the local area sets the direction to Local and removes the visual
-            // instead of giving it a slot.
-            if (PlacedTerminalCallDirection == ParameterCallDirection.Local)
+            // Dropping in the local area (no call direction: not a parameter) sets the direction to
+            // None and removes the visual instead of giving it a slot.
+            if (PlacedTerminalCallDirection == ParameterCallDirection.None)
             {
                 dataItem.CallDirection = PlacedTerminalCallDirection;
                 RemoveTerminal(visual);
@@ -165,7 +164,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
             }
 
             // get the panel that currently contains this thing
-            Panel parent = VisualTreeWalker.GetParent(visual) as Panel;
+            Panel parent = VisualTreeHelper.GetParent(visual) as Panel;
 
             // might come from a drag from the list.
             if (parent is ITerminalPlacer)
