@@ -104,5 +104,46 @@ namespace NationalInstruments.Core
             OverrideCursor = cursor;
             return new DisposeAction(() => OverrideCursor = previousCursor);
         }
+
+        private static PlatformMouseButtonState? _mouseLeftButtonStateForTest;
+
+        /// <summary>
+        /// Gets the state of the left mouse button (the state a test set with
+        /// <see cref="SetMouseLeftButtonStateForTest"/>, while one is set).
+        /// </summary>
+        public static PlatformMouseButtonState MouseLeftButtonState
+            => _mouseLeftButtonStateForTest ?? (Mouse.LeftButton == MouseButtonState.Pressed ? PlatformMouseButtonState.Pressed : PlatformMouseButtonState.Up);
+
+        /// <summary>
+        /// Makes <see cref="MouseLeftButtonState"/> report <paramref name="state"/> (tests, which simulate the mouse);
+        /// null reads the mouse device again.
+        /// </summary>
+        public static void SetMouseLeftButtonStateForTest(PlatformMouseButtonState? state)
+        {
+            _mouseLeftButtonStateForTest = state;
+        }
+
+        /// <summary>
+        /// Sets the override cursor that shows the effect a drag would have on a drop: the no-drop cursor for none,
+        /// the copy cursor for a copy, else <paramref name="defaultCursor"/>.
+        /// </summary>
+        public static void SetOverrideCursorForEffects(DragDropEffects effects, Cursor defaultCursor)
+        {
+            OverrideCursor = effects == DragDropEffects.None ? DragDrop.NoDropCursor
+                : (effects & DragDropEffects.Copy) != 0 ? DragDrop.CopyCursor
+                : defaultCursor;
+        }
+    }
+
+    /// <summary>
+    /// The state of a mouse button.
+    /// </summary>
+    public enum PlatformMouseButtonState
+    {
+        /// <summary>The button is up.</summary>
+        Up,
+
+        /// <summary>The button is down.</summary>
+        Pressed,
     }
 }

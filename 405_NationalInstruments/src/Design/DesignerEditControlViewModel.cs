@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
 {
@@ -8,6 +12,8 @@ namespace NationalInstruments.Design
     /// </summary>
     public class DesignerEditControlViewModel
     {
+        private readonly Dictionary<Element, IElementViewModel> _viewModels = new Dictionary<Element, IElementViewModel>();
+
         /// <summary>Initializes a new instance of the <see cref="DesignerEditControlViewModel"/> class.</summary>
         /// <param name="editControl">The edit control of the designer.</param>
         public DesignerEditControlViewModel(DocumentEditControl editControl)
@@ -24,5 +30,115 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the edit site of the designer's edit control.</summary>
         public DocumentEditSite EditSite => DocumentEditSite.GetEditSite(EditControl);
+
+        /// <summary>Gets or sets the definition (the root of the view) the designer edits; its transaction manager
+        /// records the designer's edits.</summary>
+        public Definition Definition { get; set; }
+
+        /// <summary>Gets or sets the panel that shows the definition's elements (the designer's surface).</summary>
+        public PlatformVisual EditPanel { get; set; }
+
+        /// <summary>Gets or sets the adorners of the designer's surface.</summary>
+        public AdornerManager AdornerManager { get; set; }
+
+        /// <summary>Gets whether the designer shows a movement handle beside its selection (for touch, where a press
+        /// on an element scrolls the view); none of this assembly's designers does.</summary>
+        public virtual bool IsMoveHandleSupported()
+        {
+            return false;
+        }
+
+        /// <summary>Gives the keyboard focus to the designer's surface.</summary>
+        public void Focus()
+        {
+            if (EditPanel != PlatformVisual.NullVisual)
+            {
+                EditPanel.Focus();
+            }
+        }
+
+        /// <summary>
+        /// Gets the view model of a model element, creating it the first time: a <see cref="WireViewModel"/> for a
+        /// wire, a <see cref="ViewElementViewModel"/> for an element with a place in the view, else an
+        /// <see cref="ElementViewModel"/>. One element has one view model in a designer.
+        /// </summary>
+        /// <param name="parent">The view model of the element's parent, or null to leave it unset.</param>
+        /// <param name="element">The model element.</param>
+        public IElementViewModel FindOrCreateViewModelForModel(IViewModel parent, Element element)
+        {
+            if (element == null)
+            {
+                return null;
+            }
+            IElementViewModel viewModel;
+            if (!_viewModels.TryGetValue(element, out viewModel))
+            {
+                var created = element is Wire wire ? new WireViewModel(wire)
+                    : element is IViewElement ? new ViewElementViewModel(element)
+                    : new ElementViewModel(element);
+                _viewModels.Add(element, created);
+                viewModel = created;
+            }
+            if (parent != null && viewModel is ElementViewModel elementViewModel)
+            {
+                elementViewModel.ParentViewModel = parent;
+            }
+            return viewModel;
+        }
+
+        /// <summary>
+        /// Hit tests the definition's view at a position of the designer's surface: the deepest visible view element
+        /// whose bounds hold the position (each element's bounds are in its owner's space), the last drawn first.
+        /// Null when the position is over no element.
+        /// </summary>
+        public DesignerHitTestResult GetCurrentHitTest(UIPosition position)
+        {
+            return GetHitTest(position.GetPosition(EditPanel));
+        }
+
+        /// <summary>Hit tests the definition's view at a point of the definition's space (see
+        /// <see cref="GetCurrentHitTest"/>).</summary>
+        public DesignerHitTestResult GetHitTest(SMPoint point)
+        {
+            var hit = Definition == null ? null : HitTest(Definition, point.X, point.Y);
+            return hit == null ? null : new DesignerHitTestResult(FindOrCreateViewModelForModel(null, hit), point);
+        }
+
+        private static Element HitTest(Element owner, float x, float y)
+        {
+            foreach (var component in owner.Components.Reverse())
+            {
+                var view = component as IViewElement;
+                if (view == null || !view.Visible)
+                {
+                    continue;
+                }
+                var bounds = view.Bounds;
+                if (x >= bounds.Left && x <= bounds.Left + bounds.Width && y >= bounds.Top && y <= bounds.Top + bounds.Height)
+                {
+                    return HitTest(component, x - bounds.Left, y - bounds.Top) ?? component;
+                }
+            }
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// What lies under a position of a designer's surface.
+    /// </summary>
+    public class DesignerHitTestResult
+    {
+        /// <summary>Initializes a new instance of the <see cref="DesignerHitTestResult"/> class.</summary>
+        public DesignerHitTestResult(IElementViewModel closestSelectable, SMPoint point)
+        {
+            ClosestSelectable = closestSelectable;
+            Point = point;
+        }
+
+        /// <summary>Gets the view model of the innermost selectable element under the position.</summary>
+        public IElementViewModel ClosestSelectable { get; }
+
+        /// <summary>Gets the position, in the space of the designer's definition.</summary>
+        public SMPoint Point { get; }
     }
 }

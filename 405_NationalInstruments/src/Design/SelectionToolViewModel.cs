@@ -1,13 +1,18 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using System.Windows.Documents;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
 {
     /// <summary>
-    /// The selection tool of a designer: it holds the designer's selection (the view models of the selected visuals).
-    /// The visuals of a designer find their tool through the inherited <see cref="SelectionToolProperty"/>.
+    /// The selection tool of a designer: it holds the designer's selection (the view models of the selected visuals),
+    /// selects the element under a click, moves the selected elements by a drag or a keyboard nudge (each move one
+    /// undoable transaction of the designer's definition). The visuals of a designer find their tool through the
+    /// inherited <see cref="SelectionToolProperty"/>.
     /// </summary>
     public class SelectionToolViewModel
     {
@@ -15,10 +20,51 @@ namespace NationalInstruments.Design
         public static readonly DependencyProperty SelectionToolProperty = DependencyProperty.RegisterAttached(
             "SelectionTool", typeof(SelectionToolViewModel), typeof(SelectionToolViewModel), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
 
+        /// <summary>How far, in the designer's units, the pointer moves with the button down before a press becomes
+        /// a drag.</summary>
+        public const float DragThreshold = 4;
+
+        /// <summary>How far a keyboard nudge moves the selection.</summary>
+        public const float NudgeDistance = 1;
+
         private readonly List<IViewModel> _selectedItems = new List<IViewModel>();
+        private IElementViewModel _pressedItem;
+        private IElementViewModel _queuedSelection;
+        private SMPoint _clickPoint;
+        private MovementAdorner _movementAdorner;
+
+        /// <summary>Initializes a new instance of the <see cref="SelectionToolViewModel"/> class with no designer.</summary>
+        public SelectionToolViewModel()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="SelectionToolViewModel"/> class.</summary>
+        /// <param name="designer">The designer whose elements the tool selects and moves.</param>
+        public SelectionToolViewModel(DesignerEditControlViewModel designer)
+        {
+            Designer = designer;
+        }
 
         /// <summary>Gets the selected view models, in the order they were selected.</summary>
         public IEnumerable<IViewModel> SelectedItems => _selectedItems;
+
+        /// <summary>Gets the designer of the tool.</summary>
+        public DesignerEditControlViewModel Designer { get; }
+
+        /// <summary>Gets or sets the tool's visual.</summary>
+        public PlatformVisual View { get; set; }
+
+        /// <summary>Gets the transaction manager of the designer's definition.</summary>
+        public ITransactionManager TransactionManager => Designer?.Definition?.TransactionManager;
+
+        /// <summary>Gets the drag under way.</summary>
+        public DragMode DragMode { get; private set; }
+
+        /// <summary>Gets whether the selected elements are being dragged.</summary>
+        public bool Dragging => DragMode != DragMode.None;
+
+        /// <summary>Gets how far the pointer has moved since the drag started.</summary>
+        public SMPoint DragDelta { get; private set; }
 
         /// <summary>Gets the selection tool of a visual, or null when it is in no designer.</summary>
         public static SelectionToolViewModel GetSelectionTool(DependencyObject visual)
@@ -41,13 +87,327 @@ namespace NationalInstruments.Design
         /// <summary>Adds the view models of visuals to the selection (visuals that show no view model are skipped).</summary>
         public void SelectItems(params PlatformVisual[] visuals)
         {
-            foreach (var viewModel in visuals.Select(v => v.AsFrameworkElement?.DataContext).OfType<IViewModel>())
+            AddToSelection(visuals.Select(v => v.AsFrameworkElement?.DataContext).OfType<IViewModel>());
+        }
+
+        /// <summary>Makes the view models the selection.</summary>
+        public void SelectItems(IEnumerable<IViewElementViewModel> viewModels)
+        {
+            var items = viewModels.ToList();
+            DeselectAll();
+            AddToSelection(items);
+        }
+
+        /// <summary>Gets whether a view model is selected.</summary>
+        public bool IsItemSelected(IViewModel viewModel)
+        {
+            return _selectedItems.Contains(viewModel);
+        }
+
+        private void AddToSelection(IEnumerable<IViewModel> viewModels)
+        {
+            foreach (var viewModel in viewModels)
             {
                 if (!_selectedItems.Contains(viewModel))
                 {
                     _selectedItems.Add(viewModel);
                 }
             }
+        }
+
+        /// <summary>
+        /// A button press on the designer. Over an element: with <paramref name="extend"/> (Shift) the element is
+        /// added to or taken from the selection; else an unselected element becomes the selection, while a press on a
+        /// selected element keeps the selection (so a drag moves all of it) and queues the element to become the
+        /// selection alone if the button comes up without a drag. Over nothing, the selection is cleared unless
+        /// extending. Returns whether the press was over an element.
+        /// </summary>
+        public bool Press(SMPoint point, bool extend)
+        {
+            _queuedSelection = null;
+            _pressedItem = Designer?.GetHitTest(point)?.ClosestSelectable;
+            _clickPoint = point;
+            if (_pressedItem == null)
+            {
+                if (!extend)
+                {
+                    DeselectAll();
+                }
+                return false;
+            }
+            if (extend)
+            {
+                if (!_selectedItems.Remove(_pressedItem))
+                {
+                    _selectedItems.Add(_pressedItem);
+                }
+                else
+                {
+                    _pressedItem = null;
+                }
+            }
+            else if (IsItemSelected(_pressedItem))
+            {
+                _queuedSelection = _pressedItem;
+            }
+            else
+            {
+                DeselectAll();
+                _selectedItems.Add(_pressedItem);
+            }
+            return true;
+        }
+
+        /// <summary>A pointer move: with the button down on a selected element, past <see cref="DragThreshold"/>
+        /// the drag starts; during the drag the move is recorded in <see cref="DragDelta"/>.</summary>
+        public void Move(SMPoint point)
+        {
+            var delta = new SMPoint(point.X - _clickPoint.X, point.Y - _clickPoint.Y);
+            if (!Dragging && _pressedItem != null && IsItemSelected(_pressedItem)
+                && (Math.Abs(delta.X) >= DragThreshold || Math.Abs(delta.Y) >= DragThreshold))
+            {
+                DragMode = DragMode.Move;
+                _queuedSelection = null;
+            }
+            if (Dragging)
+            {
+                DragDelta = delta;
+            }
+        }
+
+        /// <summary>The button comes up: a drag moves the selected elements by the pointer's move in one
+        /// transaction; a click on a selected element makes it the selection alone. Returns whether a drag ended.</summary>
+        public bool Release(SMPoint point)
+        {
+            bool dragged = Dragging;
+            if (dragged)
+            {
+                Move(point);
+                MoveSelection(DragDelta.X, DragDelta.Y, "Move");
+                DragMode = DragMode.None;
+            }
+            _pressedItem = null;
+            FinishQueuedSelection();
+            return dragged;
+        }
+
+        /// <summary>Ends a drag without moving anything (the mouse capture was lost).</summary>
+        public void CancelDrag()
+        {
+            DragMode = DragMode.None;
+            _pressedItem = null;
+            _queuedSelection = null;
+        }
+
+        /// <summary>Makes the element queued by a press on a selected element the selection alone.</summary>
+        public void FinishQueuedSelection()
+        {
+            if (_queuedSelection != null)
+            {
+                DeselectAll();
+                _selectedItems.Add(_queuedSelection);
+                _queuedSelection = null;
+            }
+        }
+
+        /// <summary>Moves the selection up by a nudge.</summary>
+        public bool MoveSelectedUp() => Nudge(v => v.MoveSelectedUp(), 0, -NudgeDistance);
+
+        /// <summary>Moves the selection down by a nudge.</summary>
+        public bool MoveSelectedDown() => Nudge(v => v.MoveSelectedDown(), 0, NudgeDistance);
+
+        /// <summary>Moves the selection left by a nudge.</summary>
+        public bool MoveSelectedLeft() => Nudge(v => v.MoveSelectedLeft(), -NudgeDistance, 0);
+
+        /// <summary>Moves the selection right by a nudge.</summary>
+        public bool MoveSelectedRight() => Nudge(v => v.MoveSelectedRight(), NudgeDistance, 0);
+
+        /// <summary>A single selected view model that moves its own selection (<see cref="IMoveSelected"/>) is asked
+        /// first; else the selected elements move.</summary>
+        private bool Nudge(Func<IMoveSelected, bool> moveOwnSelection, float deltaX, float deltaY)
+        {
+            if (_selectedItems.Count == 1 && _selectedItems[0] is IMoveSelected moveSelected && moveOwnSelection(moveSelected))
+            {
+                return true;
+            }
+            return MoveSelection(deltaX, deltaY, "Nudge");
+        }
+
+        /// <summary>Moves the movable selected elements by a distance in one undoable transaction. Returns whether
+        /// anything moved.</summary>
+        public bool MoveSelection(float deltaX, float deltaY, string description)
+        {
+            var elements = _selectedItems.OfType<IViewElementViewModel>().Where(v => v.Moveable).Select(v => v.ViewElement).ToList();
+            var transactionManager = TransactionManager ?? elements.Select(e => e.LogicalModel?.TransactionManager).FirstOrDefault(m => m != null);
+            if (elements.Count == 0 || (deltaX == 0 && deltaY == 0) || transactionManager == null)
+            {
+                return false;
+            }
+            using (var transaction = transactionManager.BeginTransaction(description, TransactionPurpose.User))
+            {
+                foreach (var element in elements)
+                {
+                    element.Left += deltaX;
+                    element.Top += deltaY;
+                }
+                transaction.Commit();
+            }
+            return true;
+        }
+
+        /// <summary>Gets or sets the adorner that outlines the selection (the tool's visual adds it to the adorner layer).</summary>
+        public Adorner SelectionAdorner { get; set; }
+
+        /// <summary>Gets the adorner of the movement handle (added by the tool's visual when the designer supports
+        /// one).</summary>
+        public MovementAdorner MovementAdorner => _movementAdorner ?? (_movementAdorner = new MovementAdorner(View));
+
+        /// <summary>Gets the view model of the element under the pointer (the hover), or null.</summary>
+        public IElementViewModel HoverItem { get; private set; }
+
+        private SMPoint ToDesignerPoint(UIPosition position)
+        {
+            return position.GetPosition(Designer?.EditPanel ?? default(PlatformVisual));
+        }
+
+        /// <summary>Starts following the designer's transactions: elements that leave the model leave the
+        /// selection.</summary>
+        public void RegisterEventHandlers()
+        {
+            if (TransactionManager != null)
+            {
+                TransactionManager.TransactionStateChanged += HandleTransactionStateChanged;
+            }
+        }
+
+        /// <summary>Stops following the designer's transactions.</summary>
+        public void UnregisterEventHandlers()
+        {
+            if (TransactionManager != null)
+            {
+                TransactionManager.TransactionStateChanged -= HandleTransactionStateChanged;
+            }
+        }
+
+        private void HandleTransactionStateChanged(object sender, TransactionEventArgs e)
+        {
+            _selectedItems.RemoveAll(v => (v as IElementViewModel)?.Element?.IsDetachedOrDetaching() == true);
+        }
+
+        /// <summary>A left button press (the preview pass selects; see <see cref="Press"/>). Returns whether it was
+        /// over an element.</summary>
+        public bool ProcessLeftMouseButtonDown(UIPosition position, bool preview)
+        {
+            return preview && Press(ToDesignerPoint(position), KeyboardHelpers.IsShiftKeyDown());
+        }
+
+        /// <summary>A right button press selects the element under the pointer unless it is selected already, so the
+        /// context menu acts on the whole selection; it is left unhandled for the menu.</summary>
+        public bool ProcessPreviewRightMouseButtonDown(UIPosition position)
+        {
+            Press(ToDesignerPoint(position), false);
+            _pressedItem = null;
+            _queuedSelection = null;
+            return false;
+        }
+
+        /// <summary>The bubbling right button press: the preview pass did the selecting.</summary>
+        public bool ProcessRightMouseButtonDown(UIPosition position)
+        {
+            return false;
+        }
+
+        /// <summary>A double click: the first click of it selected the element.</summary>
+        public void ProcessLeftMouseDoubleClick(UIPosition position)
+        {
+            FinishQueuedSelection();
+        }
+
+        /// <summary>Follows the element under the pointer (<see cref="HoverItem"/>).</summary>
+        public void ProcessPreviewMouseMove(UIPosition position)
+        {
+            HoverItem = Designer?.GetCurrentHitTest(position)?.ClosestSelectable;
+        }
+
+        /// <summary>Clears the hover.</summary>
+        public void ClearHoverSelect()
+        {
+            HoverItem = null;
+        }
+
+        /// <summary>A pointer move (see <see cref="Move"/>).</summary>
+        public void ProcessMouseMove(UIPosition position)
+        {
+            Move(ToDesignerPoint(position));
+        }
+
+        /// <summary>A button comes up: the left button ends a drag (see <see cref="Release"/>). Returns whether a drag
+        /// ended.</summary>
+        public bool ProcessPreviewMouseButtonUp(UIPosition position, DesignerSelectionMode mode)
+        {
+            return mode == DesignerSelectionMode.ButtonClickSelect && Release(ToDesignerPoint(position));
+        }
+
+        /// <summary>The bubbling left button up: a click on a selected element makes it the selection alone.</summary>
+        public void ProcessMouseLeftButtonUp(UIPosition position)
+        {
+            FinishQueuedSelection();
+        }
+
+        /// <summary>The pointer leaves the designer: no hover.</summary>
+        public void ProcessMouseLeave(UIPosition position)
+        {
+            ClearHoverSelect();
+        }
+
+        /// <summary>The mouse capture was lost: a drag under way ends without moving anything.</summary>
+        public void ProcessLostMouseCapture(UIPosition position)
+        {
+            if (Dragging)
+            {
+                CancelDrag();
+            }
+        }
+
+        /// <summary>Follows the pointer over the designer when a modifier key changes (the hover under it).</summary>
+        public void UpdateCursor(UIPosition position)
+        {
+            ProcessPreviewMouseMove(position);
+        }
+
+        /// <summary>A drag enters the tool: handled when it is the tool's own move of the selection.</summary>
+        public bool ProcessDragEnter(UIPosition position, IDataObject data)
+        {
+            return Dragging;
+        }
+
+        /// <summary>A drag over the tool: its own move of the selection is followed and allowed as a move.</summary>
+        public DragDropEffects ProcessDragOver(UIPosition position)
+        {
+            if (!Dragging)
+            {
+                return DragDropEffects.None;
+            }
+            Move(ToDesignerPoint(position));
+            return DragDropEffects.Move;
+        }
+
+        /// <summary>A drag leaves the tool.</summary>
+        public void ProcessDragLeave(PlatformVisual source, UIPosition position)
+        {
+            ClearHoverSelect();
+        }
+
+        /// <summary>A modifier key changes during a drag: the tool's own move stays a move.</summary>
+        public DragDropEffects ProcessKeyboardStateChange(PlatformVisual source, DragDropKeyStates keyStates, IDataObject data, UIPosition position)
+        {
+            return Dragging ? DragDropEffects.Move : DragDropEffects.None;
+        }
+
+        /// <summary>The tool's own drag is dropped: the selection moves (see <see cref="Release"/>).</summary>
+        public void FinishDrag(UIPosition position)
+        {
+            Release(ToDesignerPoint(position));
         }
     }
 }

@@ -34,7 +34,7 @@ namespace NationalInstruments.Design
         /// will always be the right one to check.
         /// Not true for Distributed Diagrams!
         /// </remarks>
-        public static bool InInteractiveWiringOperation(ITransactionManager transactionManager)
+        public static bool InInteractiveWiringOperation(this ITransactionManager transactionManager)
         {
             // A null manager or no active composite transaction counts as not wiring, so callers
             // need no null checks of their own.

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 namespace NationalInstruments.Shell
@@ -11,5 +12,16 @@ namespace NationalInstruments.Shell
     {
         /// <summary>Gets or sets whether the edit control only shows its document (the editing commands are off).</summary>
         public bool IsReadOnly { get; set; }
+
+        /// <summary>Identifies the routed event raised when new items were placed in the edit control (its
+        /// arguments are a <see cref="NationalInstruments.Design.PlacementReleaseEventArgs"/>).</summary>
+        public static readonly RoutedEvent NewItemAddedEvent =
+            EventManager.RegisterRoutedEvent("NewItemAdded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DocumentEditControl));
+
+        /// <summary>Adds a handler of <see cref="NewItemAddedEvent"/> to an element (other objects are skipped).</summary>
+        public static void AddNewObjectAddedHandler(DependencyObject target, RoutedEventHandler handler)
+        {
+            (target as UIElement)?.AddHandler(NewItemAddedEvent, handler);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.SourceModel
 {
@@ -17,5 +18,16 @@ namespace NationalInstruments.SourceModel
         /// <param name="token">The state of the initialization this is part of, or null.</param>
         /// <param name="initializeComplete">Called with the target and the error, if any.</param>
         void Initialize(InitializationToken token, Action<IMethodCallTarget, Exception> initializeComplete);
+
+        /// <summary>Gets the envoy of the item the target stands for.</summary>
+        Envoy QualifiedTarget { get; }
+
+        /// <summary>Gets the icon the user drew for the target, or null.</summary>
+        Icon IconModel { get; }
+
+        /// <summary>Gets the image of the target in a view template.</summary>
+        /// <param name="viewTemplate">The view template.</param>
+        /// <returns>The image.</returns>
+        PlatformImage GetIcon(ViewElementTemplate viewTemplate);
     }
 }

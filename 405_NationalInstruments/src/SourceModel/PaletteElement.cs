@@ -1,7 +1,44 @@
 using System.Collections.Generic;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel
 {
+    /// <summary>
+    /// How a palette category shows its elements.
+    /// </summary>
+    public enum PaletteViewStyle
+    {
+        /// <summary>The palette's own choice.</summary>
+        Default,
+
+        /// <summary>Icons only.</summary>
+        Icon,
+
+        /// <summary>Icons with their names.</summary>
+        WithIconAndName,
+
+        /// <summary>A list.</summary>
+        List,
+
+        /// <summary>A tree.</summary>
+        Tree,
+
+        /// <summary>The whole tree, expanded.</summary>
+        FullTree,
+
+        /// <summary>Images.</summary>
+        Image,
+
+        /// <summary>Large images.</summary>
+        Large,
+
+        /// <summary>As a leaf of its parent.</summary>
+        Leaf,
+
+        /// <summary>Within its parent's categorized view.</summary>
+        ShowInCategorizedView,
+    }
+
     /// <summary>
     /// An element of a palette: a category or an item.
     /// </summary>
@@ -28,8 +65,48 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the name shown.</summary>
         public string Display { get; set; }
 
-        /// <summary>Gets or sets the path of its image.</summary>
-        public string Image { get; set; }
+        /// <summary>Gets or sets its image: the path of an image, or its render data in the form that is saved.</summary>
+        public object Image { get; set; }
+
+        /// <summary>Gets or sets its image as render data, for display.</summary>
+        public RenderDataCollection Icon { get; set; }
+
+        /// <summary>Gets or sets its short name (shown where the name shown is too long).</summary>
+        public string ShortName { get; set; }
+
+        /// <summary>Gets or sets its info tip.</summary>
+        public string InfoTip { get; set; }
+
+        /// <summary>Gets or sets the link to its help.</summary>
+        public string HelpLink { get; set; }
+
+        /// <summary>Gets or sets what it drops: the merge script of its item.</summary>
+        public string Target { get; set; }
+
+        /// <summary>Gets or sets how the docked palette shows it.</summary>
+        public PaletteViewStyle DefaultPaletteViewStyleForDocked { get; set; }
+
+        /// <summary>Gets or sets how the context palette shows it.</summary>
+        public PaletteViewStyle DefaultPaletteViewStyleForContext { get; set; }
+
+        /// <summary>Gets the other names it is found by in a search.</summary>
+        public IList<string> Synonyms { get; } = new List<string>();
+
+        /// <summary>Removes its other names.</summary>
+        public void ClearSynonyms()
+        {
+            Synonyms.Clear();
+        }
+
+        /// <summary>Adds other names it is found by.</summary>
+        /// <param name="synonyms">The names.</param>
+        public void AddSynonyms(IEnumerable<string> synonyms)
+        {
+            foreach (var synonym in synonyms)
+            {
+                Synonyms.Add(synonym);
+            }
+        }
 
         /// <summary>Gets or sets the unique identifier.</summary>
         public string UniqueId { get; set; }

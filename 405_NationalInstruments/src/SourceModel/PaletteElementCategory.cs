@@ -26,6 +26,9 @@ namespace NationalInstruments.SourceModel
         {
         }
 
+        /// <summary>Gets or sets whether the palette's views let the user collapse the category.</summary>
+        public bool Collapsible { get; set; } = true;
+
         /// <summary>Gets the elements of the category.</summary>
         public ReadOnlyCollection<PaletteElement> Elements => _elements.AsReadOnly();
 
@@ -72,5 +75,14 @@ namespace NationalInstruments.SourceModel
                 yield return descendant;
             }
         }
+    }
+
+    /// <summary>
+    /// A category of a modes palette: the palette items of one mode of a node, shown under the mode's name.
+    /// </summary>
+    public class PaletteElementModeCategory : PaletteElementCategory
+    {
+        /// <summary>Gets or sets the name of the mode.</summary>
+        public string ModeDisplayName { get; set; }
     }
 }

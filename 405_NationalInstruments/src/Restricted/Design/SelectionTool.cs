@@ -9,7 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Shell;
 using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 using DragDrop = NationalInstruments.Core.DragDrop;
-using DragDropEffects = NationalInstruments.Core.DragDropEffects;
+using DragDropEffects = System.Windows.DragDropEffects;
 using MouseEventArgs = System.Windows.Input.MouseEventArgs;
 using NationalInstruments.Design;
 using System.Collections.Generic;

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.ContextualHelp
+{
+    /// <summary>
+    /// The kinds of help an element shows.
+    /// </summary>
+    public enum HelpTypes
+    {
+        /// <summary>The tip shown when the pointer rests on the element.</summary>
+        InfoTip,
+
+        /// <summary>The text of the context help window.</summary>
+        ContextHelp,
+
+        /// <summary>The link to more help.</summary>
+        MoreHelp,
+    }
+
+    /// <summary>
+    /// The documentation users write on elements, one text per kind of help, kept on the element as an attached
+    /// property (saved and read with it).
+    /// </summary>
+    public static class UserCreatedDocumentation
+    {
+        /// <summary>The XML namespace of the documentation's attached properties.</summary>
+        public const string NamespaceName = PlatformFrameworkNamespace.NamespaceName + "/UserCreatedDocumentation";
+
+        private static readonly Dictionary<HelpTypes, PropertySymbol> Symbols = new[] { HelpTypes.InfoTip, HelpTypes.ContextHelp, HelpTypes.MoreHelp }
+            .ToDictionary(type => type, type => Element.ExposeEnlistedAttachedProperty(
+                XName.Get(type.ToString(), NamespaceName), PropertySerializers.StringSerializer, Element.EnlistAttachedPropertyChanged, null, typeof(string), PropertySymbolAttributes.None));
+
+        /// <summary>Gets the symbol of the documentation of a kind of help.</summary>
+        /// <param name="type">The kind of help.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol GetPropertySymbol(HelpTypes type) => Symbols[type];
+
+        /// <summary>Gets the documentation the user wrote on an element for a kind of help, or null.</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="type">The kind of help.</param>
+        /// <returns>The text, or null.</returns>
+        public static string GetDocumentationForHelpType(Element element, HelpTypes type)
+        {
+            return element != null && element.TryGetValue(Symbols[type], out var value) ? value as string : null;
+        }
+    }
+}

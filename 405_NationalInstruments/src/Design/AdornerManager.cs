@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Documents;
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// The adorners of a designer: they lie in the adorner layer above the designer's surface, ordered by weight
+    /// (a heavier adorner is drawn above a lighter one).
+    /// </summary>
+    public class AdornerManager
+    {
+        // The adorner layer orders its adorners by an internal z-order; it has no public setter.
+        private static readonly MethodInfo SetZOrderMethod = typeof(AdornerLayer).GetMethod("SetAdornerZOrder", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private readonly Dictionary<Adorner, double> _weights = new Dictionary<Adorner, double>();
+
+        /// <summary>Initializes a new instance of the <see cref="AdornerManager"/> class.</summary>
+        /// <param name="adornerLayer">The adorner layer above the designer's surface.</param>
+        public AdornerManager(AdornerLayer adornerLayer)
+        {
+            AdornerLayer = adornerLayer;
+        }
+
+        /// <summary>Gets the adorner layer above the designer's surface.</summary>
+        public AdornerLayer AdornerLayer { get; }
+
+        /// <summary>Orders an adorner among the others by its weight.</summary>
+        public void SetAdornerZOrder(Adorner adorner, double weight)
+        {
+            _weights[adorner] = weight;
+            var ordered = _weights.OrderBy(pair => pair.Value).Select(pair => pair.Key).ToList();
+            if (SetZOrderMethod != null && AdornerLayer != null)
+            {
+                for (int i = 0; i < ordered.Count; ++i)
+                {
+                    SetZOrderMethod.Invoke(AdornerLayer, new object[] { ordered[i], i });
+                }
+            }
+        }
+
+        /// <summary>Gets the adorners that adorn an element.</summary>
+        public IEnumerable<Adorner> GetAdorners(UIElement adornedElement)
+        {
+            return AdornerLayer?.GetAdorners(adornedElement) ?? Enumerable.Empty<Adorner>();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Windows.Controls;
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// The base of a designer's tools (the selection tool, ...): the visual that lies over the designer's surface and
+    /// takes its input, handing it to the tool's view model.
+    /// </summary>
+    public class DesignerTool : Control
+    {
+        /// <summary>Initializes a new instance of the <see cref="DesignerTool"/> class.</summary>
+        /// <param name="viewModel">The view model of the tool.</param>
+        public DesignerTool(object viewModel)
+        {
+            ViewModel = viewModel;
+            DataContext = viewModel;
+        }
+
+        /// <summary>Gets the view model of the tool.</summary>
+        public object ViewModel { get; }
+
+        /// <summary>Gets or sets the designer the tool works in (set when the designer activates the tool).</summary>
+        public DesignerEditControlViewModel Designer { get; set; }
+    }
+}
