@@ -431,9 +431,9 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 		public IWiringBehavior VIWiringBehavior { get; set; }
 
 		/// <summary>
-		/// Gets or sets the X3-specific wiring behavior.
+		/// Gets or sets the X3-specific wiring behavior (the X3 model's plug-in exports it; null without that plug-in).
 		/// </summary>
-		[Import("X3ManhattanWiringBehavior", typeof(IWiringBehavior))]
+		[Import("X3ManhattanWiringBehavior", typeof(IWiringBehavior), AllowDefault = true)]
 		public IWiringBehavior X3WiringBehavior { get; set; }
 
 		/// <summary>

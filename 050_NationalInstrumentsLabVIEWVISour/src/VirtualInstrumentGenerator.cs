@@ -76,9 +76,12 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 RouteGenerator(vi.FrontPanel, this);
             }
             RouteGenerator(vi.BlockDiagram, this);
-            // The icon is routed unconditionally; VisitIcon itself decides whether anything is
-            // emitted.
-            RouteGenerator(vi.Icon, this);
+            // VisitIcon decides whether anything is emitted for an icon; a VI read off the UI thread has
+            // none until that thread makes it, and writes none (the parser reads a missing Icon as the default).
+            if (vi.Icon != null)
+            {
+                RouteGenerator(vi.Icon, this);
+            }
 
             XmlWriter.WriteEndElement();
         }

@@ -10,7 +10,7 @@ using Xunit;
 namespace NationalInstruments.WireRouting.HighTowerRouting.Tests
 {
     // The router and its algorithm come from the part's MEF exports, as the wiring behavior finds them; the
-    // behavior is a ManhattanWiringBehavior (its IWiringBehavior side mocked) with the program's 7 x 7 grid.
+    // behavior is the real ManhattanWiringBehavior (a mock calling through to it) with the program's 7 x 7 grid.
     public sealed class Wiring
     {
         private readonly CompositionContainer _container = new CompositionContainer(new AssemblyCatalog(typeof(HightowerRouter).Assembly));

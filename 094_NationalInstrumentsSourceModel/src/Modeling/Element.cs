@@ -354,8 +354,8 @@ namespace NationalInstruments.SourceModel.Modeling
 			visitor.VisitElement(this);
 		}
 
-		/// <summary>Gets the name of the schema this model element belongs to</summary>
-		public virtual string SchemaName { get { return Model.ModelName; } }
+		/// <summary>Gets the name of the schema this model element belongs to (a model's own, for the model itself)</summary>
+		public virtual string SchemaName { get { return (this as IModel ?? Model).ModelName; } }
 
 		/// <summary>
 		/// Gets the common immediate ancestor of this element and the element passed.

@@ -387,6 +387,16 @@ namespace NationalInstruments.SourceModel.Modeling
 			}
 		}
 
+		/// <summary>
+		/// Gets the schema of the definitions declared in the namespace: a namespace belongs to no model, and its
+		/// definitions are written under their own models' schemas (a model's generator compares a definition's
+		/// schema with its parent's to find elements of another model).
+		/// </summary>
+		public override string SchemaName
+		{
+			get { return Definitions.Select(d => d.SchemaName).FirstOrDefault(); }
+		}
+
 		/// <summary>Gets the definitions declared in the namespace.</summary>
 		public IParentChildCollection<Definition> Definitions
 		{

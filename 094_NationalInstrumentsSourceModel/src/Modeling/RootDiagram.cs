@@ -14,7 +14,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		{
 			var context = source.StartWiring(WiringScope.InterDiagram, WireDanglingEndHandling.Clip);
 			context.EndOnTerminal(WireRouteHint.AnyDirection, destination);
-			return context.CurrentWire;
+			// The context hands its joints on when it ends (its current wire is then null): the wire is the destination's.
+			return destination.ConnectedWireTerminal == null ? null : destination.ConnectedWireTerminal.Wire;
 		}
 
 		/// <summary>
@@ -24,7 +25,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		{
 			var context = source.StartWiring(WiringScope.InterDiagram, WireDanglingEndHandling.Clip);
 			context.EndOnTerminal(WireRouteHint.AnyDirection, destination);
-			return context.CurrentWire;
+			// The context hands its joints on when it ends (its current wire is then null): the wire is the destination's.
+			return destination.ConnectedWireTerminal == null ? null : destination.ConnectedWireTerminal.Wire;
 		}
 
 		/// <inheritdoc/>
