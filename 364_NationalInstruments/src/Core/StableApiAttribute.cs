@@ -11,7 +11,8 @@ namespace NationalInstruments.Core
                     AttributeTargets.Class |
                     AttributeTargets.Enum |
                     AttributeTargets.Interface |
-                    AttributeTargets.Delegate,
+                    AttributeTargets.Delegate |
+                    AttributeTargets.Method,
                     AllowMultiple = true, Inherited = false)]
     public sealed class StableApiAttribute : Attribute
     {
@@ -21,5 +22,15 @@ namespace NationalInstruments.Core
         public StableApiAttribute()
         {
         }
+
+        /// <summary>
+        /// Gets or sets the release (or issue) by which the API is to be replaced.
+        /// </summary>
+        public string ToBeReplacedBy { get; set; }
+
+        /// <summary>
+        /// Gets or sets the condition under which the API is replaced.
+        /// </summary>
+        public string Condition { get; set; }
     }
 }

@@ -30,6 +30,14 @@ namespace NationalInstruments.SourceModel
         /// The current direction is unknown.  This is typically used for dynamic typed ports 
         /// where they can adapt their direction based on what signal is attached
         /// </summary>
-        Unknown
+        Unknown,
+        /// <summary>
+        /// The data flows both in and out (a panel control that the user writes)
+        /// </summary>
+        InputOutput,
+        /// <summary>
+        /// The direction is not one of a port's (a panel control with no directionality)
+        /// </summary>
+        Other
     }
 }

@@ -201,6 +201,11 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the parts of this model's control that a control design replaces; none by default.
+        /// </summary>
+        public virtual IEnumerable<PartInformation> ControlDesignParts => Enumerable.Empty<PartInformation>();
+
+        /// <summary>
         /// Gets the type of a property's values for this model.
         /// </summary>
         /// <param name="identifier">The property.</param>

@@ -1,0 +1,28 @@
+// Written new: declared nowhere in the tree; the cluster model (318), its arrange helper and commands, and the
+// cluster literals (309) name it, and this part's strings name its values.
+namespace NationalInstruments.Controls
+{
+    /// <summary>
+    /// How a cluster arranges its elements: not at all, sized to fit them, or laid out in a row or a column.
+    /// </summary>
+    public enum ClusterAutoArrange
+    {
+        /// <summary>The elements stay where they are.</summary>
+        None,
+
+        /// <summary>The cluster is sized to fit its elements, which stay where they are.</summary>
+        SizeToFit,
+
+        /// <summary>The elements are laid out left to right in a row.</summary>
+        Horizontal,
+
+        /// <summary>The elements are laid out top to bottom in a column.</summary>
+        Vertical,
+
+        /// <summary>The other name of <see cref="Horizontal"/> (the arrange helper's).</summary>
+        Horizontally = Horizontal,
+
+        /// <summary>The other name of <see cref="Vertical"/> (the arrange helper's).</summary>
+        Vertically = Vertical
+    }
+}
