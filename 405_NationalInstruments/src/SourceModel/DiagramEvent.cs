@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
     /// An event of a diagram element, bound to a behavior in the generated XAML: the type of its data, how often the
     /// diagram uses it, and whether handling it locks the panel.
     /// </summary>
-    public class DiagramEvent : Content
+    public class DiagramEvent : Content, IDiagramEvent
     {
         /// <summary>Gets or sets how many event structures of the diagram handle the event.</summary>
         public int UsageCount { get; set; }

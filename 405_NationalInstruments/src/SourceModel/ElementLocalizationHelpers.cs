@@ -30,6 +30,22 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Marks the property's expression localizable for an owner type (its text is put in the localized content).
+        /// </summary>
+        /// <param name="symbol">The symbol.</param>
+        /// <param name="ownerType">The owner type, and the types derived from it.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol AsLocalizablePropertyExpression(this PropertySymbol symbol, Type ownerType)
+        {
+            // The new metadata takes the rest (default value, serializer, services) from the metadata it overrides.
+            var attributes = symbol.GetMetadata(ownerType).Attributes | PropertySymbolAttributes.Localizable;
+            symbol.OverrideMetadata(
+                symbol is SerializablePropertySymbol ? new SerializablePropertySymbolMetadata(attributes) : new PropertySymbolMetadata(attributes),
+                ownerType);
+            return symbol;
+        }
+
+        /// <summary>
         /// Gets the value an element shows for a property: its value, or the alternate value its type gives when the
         /// value is empty.
         /// </summary>

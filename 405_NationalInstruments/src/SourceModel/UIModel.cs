@@ -22,6 +22,7 @@ namespace NationalInstruments.SourceModel
 
         private readonly Dictionary<PropertySymbol, PropertyExpression> _propertyExpressions = new Dictionary<PropertySymbol, PropertyExpression>();
         private readonly List<PropertySymbol> _setSymbols = new List<PropertySymbol>();
+        private IList<IDiagramEvent> _diagramEvents;
 
         /// <summary>
         /// Exposes a property of a panel model type, held as an expression by the model.
@@ -204,6 +205,63 @@ namespace NationalInstruments.SourceModel
         /// Gets the parts of this model's control that a control design replaces; none by default.
         /// </summary>
         public virtual IEnumerable<PartInformation> ControlDesignParts => Enumerable.Empty<PartInformation>();
+
+        /// <summary>
+        /// Gets the helper that generates this model's XAML; none by default (the controls give theirs).
+        /// </summary>
+        public virtual XamlGenerationHelper XamlGenerationHelper => null;
+
+        /// <summary>
+        /// Gets the full name of the control class that stands for this model at run time (its control reference's
+        /// proxy kind); none by default.
+        /// </summary>
+        public virtual string ControlProxyKind => null;
+
+        /// <summary>
+        /// Gets a value indicating whether the model may appear among a panel's unplaced items.
+        /// </summary>
+        public virtual bool SupportsUnplacedItems => true;
+
+        /// <summary>
+        /// Gets the events the model raises on the diagram, made once by <see cref="SetupDiagramEvents"/>.
+        /// </summary>
+        public IEnumerable<IDiagramEvent> DiagramEvents => _diagramEvents ?? (_diagramEvents = SetupDiagramEvents());
+
+        /// <summary>
+        /// Makes the list of the events the model raises on the diagram; an empty list by default, which the controls
+        /// add theirs to.
+        /// </summary>
+        /// <returns>The events.</returns>
+        protected virtual IList<IDiagramEvent> SetupDiagramEvents()
+        {
+            return new List<IDiagramEvent>();
+        }
+
+        /// <summary>
+        /// Registers the fixups a property's expression needs once it is parsed (its references resolved); none by default.
+        /// </summary>
+        /// <param name="parser">The parser of the property.</param>
+        /// <param name="symbol">The property.</param>
+        protected virtual void RegisterPropertyExpressionFixupForSymbol(IElementPropertyParser parser, PropertySymbol symbol)
+        {
+        }
+
+        /// <summary>
+        /// Gets the properties to write when the model is generated with the given options.
+        /// </summary>
+        /// <param name="options">How the model is generated.</param>
+        /// <returns>The properties and values.</returns>
+        public virtual IEnumerable<KeyValuePair<PropertySymbol, object>> PropertiesForGenerate(ElementGenerationOptions options)
+        {
+            return base.PropertiesForGenerate(options);
+        }
+
+        /// <inheritdoc />
+        public override IEnumerable<KeyValuePair<PropertySymbol, object>> PropertiesForGenerate(IParsableGenerationOptions options)
+        {
+            var elementOptions = options as ElementGenerationOptions;
+            return elementOptions != null ? PropertiesForGenerate(elementOptions) : base.PropertiesForGenerate(options);
+        }
 
         /// <summary>
         /// Gets the type of a property's values for this model.

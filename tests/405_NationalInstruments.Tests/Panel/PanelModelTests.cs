@@ -60,6 +60,27 @@ namespace NationalInstruments.Tests.PlatformFramework
         }
     }
 
+    /// <summary>A caption of the tests, generated to HTML by the generator it gives, from its symbol's HTML generator (a JSON
+    /// generator beside it would be looked for through PlatformVisual, which the WPF stand-in under Mono can't start).</summary>
+    public sealed class TestCaptionModel : VisualModel, IHtmlGeneratorProvider
+    {
+        public static readonly NationalInstruments.DynamicProperties.PropertySymbol CaptionSymbol =
+            ExposePropertySymbol<TestCaptionModel>("Caption", "none")
+                .AsLocalizablePropertyExpression(typeof(TestCaptionModel))
+                .WithService(new HtmlPropertyGenerator("caption", HtmlPropertySerializers.StringSerializer));
+
+        public override XName XmlElementName => XName.Get("TestCaption", TestDefinition.Namespace);
+
+        HtmlGenerator IHtmlGeneratorProvider.HtmlGenerator => new CaptionHtmlGenerator();
+
+        private sealed class CaptionHtmlGenerator : HtmlGenerator
+        {
+            public override string JsonModelKind => "niTestCaption";
+
+            public override string HtmlElementName => "ni-test-caption";
+        }
+    }
+
     /// <summary>
     /// The panel element model: its properties change in transactions that undo and notify, the model's rules see their
     /// net changes, its sides attach to guidelines, it is saved and read back, and it is generated to HTML or to JSON.
@@ -206,6 +227,22 @@ namespace NationalInstruments.Tests.PlatformFramework
 
             Assert.True(HtmlGenerationHelper2.TryGeneratePropertyJson(plot, UIComponentModel.LabelSymbol, new HtmlGenerationContext(HtmlGenerationHints.None), out var label));
             Assert.Equal("Speed", (string)label["label"]);
+        }
+
+        [Fact]
+        public void AGeneratorProviderIsGeneratedByItsGeneratorFromItsSymbolsGenerators()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(null, definition);
+            var caption = new TestCaptionModel();
+            file.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () => definition.AddComponent(caption));
+            Assert.True(TestCaptionModel.CaptionSymbol.GetMetadata(caption).Localizable);
+            Assert.Equal("none", caption.DefaultValue(TestCaptionModel.CaptionSymbol));
+
+            file.TransactionManager.TransactTopLevel("Set", TransactionPurpose.User, () => caption.SetOrReplaceImmediateValue(TestCaptionModel.CaptionSymbol, "Speed"));
+            var html = HtmlGenerationHelper2.GenerateHtmlForModel(caption, new HtmlGenerationContext(HtmlGenerationHints.HtmlGeneration));
+            Assert.Equal("ni-test-caption", html.HtmlElementName);
+            Assert.Equal("Speed", (string)html.HtmlProperties["caption"]);
         }
     }
 }

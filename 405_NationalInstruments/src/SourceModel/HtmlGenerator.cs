@@ -1,0 +1,89 @@
+using System.Linq;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The generator of a model's HTML that an <see cref="IHtmlGeneratorProvider"/> gives: an
+    /// <see cref="HtmlGenerationHelper2"/> whose property mappings are protected (the generation calls them).
+    /// </summary>
+    public abstract class HtmlGenerator : HtmlGeneratorAdapter
+    {
+        /// <summary>
+        /// Maps a property of the model to an HTML attribute (or CSS style) through the context; by default with the
+        /// <see cref="HtmlPropertyGenerator"/> its symbol holds for the model (none: not written).
+        /// </summary>
+        /// <param name="propertyName">The property's name.</param>
+        /// <param name="propertyExpression">The property's expression.</param>
+        /// <param name="context">Takes the attribute's name, location and value.</param>
+        /// <returns>Whether the property is written.</returns>
+        protected new virtual bool TryGenerateHtmlProperty(string propertyName, PropertyExpression propertyExpression, HtmlPropertyGenerationContext context)
+        {
+            // By default the property's own generator (a service of its symbol for the model's type) writes it.
+            var generator = context.PropertySymbol?.GetMetadata(context.ControlModel).QueryService<HtmlPropertyGenerator>().FirstOrDefault();
+            return generator != null && generator.TryGenerate(propertyExpression, context);
+        }
+
+        /// <summary>
+        /// Maps a property of the model to a JSON property through the context; by default with the
+        /// <see cref="JsonPropertyGenerator"/> its symbol holds for the model (none: not written).
+        /// </summary>
+        /// <param name="propertyName">The property's name.</param>
+        /// <param name="propertyExpression">The property's expression.</param>
+        /// <param name="context">Takes the JSON property's name and value.</param>
+        /// <returns>Whether the property is written.</returns>
+        protected new virtual bool TryGenerateJsonProperty(string propertyName, PropertyExpression propertyExpression, JsonPropertyGenerationContext context)
+        {
+            var generator = context.PropertySymbol?.GetMetadata(context.ControlModel).QueryService<JsonPropertyGenerator>().FirstOrDefault();
+            return generator != null && generator.TryGenerate(propertyExpression, context);
+        }
+
+        /// <inheritdoc />
+        protected sealed override bool TryGenerateHtmlPropertyCore(string propertyName, PropertyExpression propertyExpression, HtmlPropertyGenerationContext context)
+        {
+            return TryGenerateHtmlProperty(propertyName, propertyExpression, context);
+        }
+
+        /// <inheritdoc />
+        protected sealed override bool TryGenerateJsonPropertyCore(string propertyName, PropertyExpression propertyExpression, JsonPropertyGenerationContext context)
+        {
+            return TryGenerateJsonProperty(propertyName, propertyExpression, context);
+        }
+    }
+
+    /// <summary>
+    /// Joins <see cref="HtmlGenerator"/> to <see cref="HtmlGenerationHelper2"/>: passes the helper's public property
+    /// mappings to the generator's protected ones (C# can't narrow an override's access in one class).
+    /// </summary>
+    public abstract class HtmlGeneratorAdapter : HtmlGenerationHelper2
+    {
+        internal HtmlGeneratorAdapter()
+        {
+        }
+
+        /// <inheritdoc />
+        public sealed override bool TryGenerateHtmlProperty(string propertyName, PropertyExpression propertyExpression, HtmlPropertyGenerationContext context)
+        {
+            return TryGenerateHtmlPropertyCore(propertyName, propertyExpression, context);
+        }
+
+        /// <inheritdoc />
+        public sealed override bool TryGenerateJsonProperty(string propertyName, PropertyExpression propertyExpression, JsonPropertyGenerationContext context)
+        {
+            return TryGenerateJsonPropertyCore(propertyName, propertyExpression, context);
+        }
+
+        /// <summary>Maps a property to HTML (<see cref="HtmlGenerator"/>'s mapping).</summary>
+        /// <param name="propertyName">The property's name.</param>
+        /// <param name="propertyExpression">The property's expression.</param>
+        /// <param name="context">The property's generation context.</param>
+        /// <returns>Whether the property is written.</returns>
+        protected abstract bool TryGenerateHtmlPropertyCore(string propertyName, PropertyExpression propertyExpression, HtmlPropertyGenerationContext context);
+
+        /// <summary>Maps a property to JSON (<see cref="HtmlGenerator"/>'s mapping).</summary>
+        /// <param name="propertyName">The property's name.</param>
+        /// <param name="propertyExpression">The property's expression.</param>
+        /// <param name="context">The property's generation context.</param>
+        /// <returns>Whether the property is written.</returns>
+        protected abstract bool TryGenerateJsonPropertyCore(string propertyName, PropertyExpression propertyExpression, JsonPropertyGenerationContext context);
+    }
+}

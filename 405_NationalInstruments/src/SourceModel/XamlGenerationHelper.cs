@@ -1,0 +1,100 @@
+using System;
+using System.Windows;
+using NationalInstruments.DynamicProperties;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Generates the XAML of a panel model: the control it is shown as, the attributes its properties are written to,
+    /// and the data (bindings, resources) added after them.
+    /// </summary>
+    public abstract class XamlGenerationHelper
+    {
+        private const string PresentationNamespace = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
+
+        /// <summary>Gets the type of the control the model is shown as.</summary>
+        public virtual Type ControlType => null;
+
+        /// <summary>
+        /// Adds to the model's element what its properties don't give (bindings, attached properties); nothing by default.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="uiElement">The model's element.</param>
+        /// <param name="context">The generation context.</param>
+        public virtual void GenerateAdditionalData(UIModel model, TypelessXamlElement uiElement, XamlGenerationContext context)
+        {
+        }
+
+        /// <summary>
+        /// Gets the attribute a property of the model is written to; by default the control's property of the same name.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="propertyName">The property.</param>
+        /// <returns>The attribute name.</returns>
+        public virtual NameWithNamespace AttributeName(UIModel model, PropertySymbol propertyName)
+        {
+            return DefaultAttributeName(propertyName);
+        }
+
+        /// <summary>
+        /// Gets the attribute of the control's property of the property's name.
+        /// </summary>
+        /// <param name="propertyName">The property.</param>
+        /// <returns>The attribute name (no namespace: the control's own property).</returns>
+        public NameWithNamespace DefaultAttributeName(PropertySymbol propertyName)
+        {
+            return new NameWithNamespace(propertyName.Name, string.Empty);
+        }
+
+        /// <summary>
+        /// Creates a binding to a property of another model's element, by the element's x:Name.
+        /// </summary>
+        /// <param name="elementModel">The model whose element is bound to.</param>
+        /// <param name="propertyName">The property bound to.</param>
+        /// <param name="propertyNamespace">The XML namespace of the property's owner (for an attached property).</param>
+        /// <param name="isAttachedProperty">Whether the property is an attached one (its path is then qualified).</param>
+        /// <param name="context">The generation context, which names the element.</param>
+        /// <returns>The {Binding ElementName=..., Path=...} extension.</returns>
+        protected MarkupExtension CreateElementNameBindingExpression(UIModel elementModel, string propertyName, string propertyNamespace, bool isAttachedProperty, XamlGenerationContext context)
+        {
+            var binding = new MarkupExtension { Name = new NameWithNamespace("Binding", PresentationNamespace) };
+            binding.Properties["ElementName"] = context.ComputeElementName(elementModel);
+            binding.Properties["Path"] = isAttachedProperty ? (object)new NameWithNamespace(propertyName, propertyNamespace) : propertyName;
+            return binding;
+        }
+
+        /// <summary>
+        /// Gets the attribute name of an attached property: "Owner.Property" in the given namespace.
+        /// </summary>
+        /// <param name="attachedProperty">The attached property.</param>
+        /// <param name="xmlNamespace">The XML namespace of the property's owner.</param>
+        /// <returns>The attribute name.</returns>
+        protected static NameWithNamespace GetAttachedPropertyNameWithNamespace(DependencyProperty attachedProperty, string xmlNamespace)
+        {
+            return new NameWithNamespace(attachedProperty.OwnerType.Name + "." + attachedProperty.Name, xmlNamespace);
+        }
+
+        /// <summary>
+        /// Makes a binding element bind to its own element ({RelativeSource Self}).
+        /// </summary>
+        /// <param name="binding">The Binding element.</param>
+        protected static void GenerateRelativeSourceSelfOnBinding(TypelessXamlElement binding)
+        {
+            var relativeSource = new MarkupExtension { Name = new NameWithNamespace("RelativeSource", PresentationNamespace) };
+            relativeSource.Properties["Self"] = string.Empty;
+            binding.AttributePropertyValues.Add(new NameWithNamespace("RelativeSource", string.Empty), relativeSource);
+        }
+
+        /// <summary>
+        /// Sets a binding element's converter to a keyed resource ({StaticResource key}).
+        /// </summary>
+        /// <param name="binding">The Binding element.</param>
+        /// <param name="converterResourceKey">The converter's resource key (<see cref="XamlResourceHelper.AddKeyedResource"/>).</param>
+        protected static void GenerateConverterOnBinding(TypelessXamlElement binding, string converterResourceKey)
+        {
+            var staticResource = new MarkupExtension { Name = new NameWithNamespace("StaticResource", PresentationNamespace) };
+            staticResource.Properties[converterResourceKey] = string.Empty;
+            binding.AttributePropertyValues.Add(new NameWithNamespace("Converter", string.Empty), staticResource);
+        }
+    }
+}
