@@ -2,6 +2,10 @@ using NationalInstruments.Restricted;
 using NationalInstruments.UI;
 using Xunit;
 
+// Mono's Windows Forms and GDI+ are not safe to drive from several threads at once (controls made at the same time by
+// two test classes crashed the host), so this assembly's tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NationalInstruments.UI.WindowsForms.Tests
 {
 	// The digital waveform graph's manager keeps the plotted waveforms for the digital plots, and copies them when
