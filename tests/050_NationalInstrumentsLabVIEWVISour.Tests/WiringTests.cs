@@ -12,6 +12,10 @@ using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.WireRouting.HighTowerRouting;
 using Xunit;
 
+// Mono's dependency-property registry is not thread-safe, and these test classes register the VI model's
+// properties from several threads at once (one in ten runs crashed the host), so the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
 {
     // A VI made through composition, as the VI parser makes it: its wiring behavior (094's Manhattan behavior,
