@@ -66,16 +66,11 @@ public class RadixNumericTextBoxInt64Proxy : RadixNumericTextBoxProxy
 	/// </summary>
 	public long ValueSignaling
 	{
-		// Write-only: ValueSignaling has no getter, so reads go through Value; the extra false and
-		// true arguments set this setter apart from the plain Value setter.
+		// Write-only: ValueSignaling has no getter, so reads go through Value; unlike the Value setter it leaves
+		// value-changed events on.
 		set
 		{
-			// Copying the argument into a local keeps the lambda capturing that value and not the
-			// setter's own parameter.
-			var @value = value;
-			// The lambda names the proxy's own ValueSignaling setter and is passed to
-			// ForceInvokeSetter together with the property name "ValueSignaling".
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -86,16 +81,12 @@ public class RadixNumericTextBoxInt64Proxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<long>();
 		}
 
 		set
 		{
-			var @value = value;
-			// Unlike ValueSignaling, this call passes only the property name, with no extra flags.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 
@@ -156,10 +147,7 @@ public class RadixNumericTextBoxInt32Proxy : RadixNumericTextBoxProxy
 	{
 		set
 		{
-			var @value = value;
-			// Write-only, like the Int64 version; the false and true flags differ from the Value
-			// setter below.
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -170,17 +158,12 @@ public class RadixNumericTextBoxInt32Proxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<int>();
 		}
 
 		set
 		{
-			var @value = value;
-			// Copy the value first so the lambda captures a local; only the property name goes
-			// with it.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 
@@ -241,10 +224,7 @@ public class RadixNumericTextBoxInt16Proxy : RadixNumericTextBoxProxy
 	{
 		set
 		{
-			var @value = value;
-			// Write-only short setter with the same false and true flags as the other
-			// ValueSignaling setters.
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -255,16 +235,12 @@ public class RadixNumericTextBoxInt16Proxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<short>();
 		}
 
 		set
 		{
-			var @value = value;
-			// The setter lambda captures the local copy, not the setter parameter.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 
@@ -325,10 +301,7 @@ public class RadixNumericTextBoxInt8Proxy : RadixNumericTextBoxProxy
 	{
 		set
 		{
-			var @value = value;
-			// Write-only sbyte setter with the same false and true flags as the other
-			// ValueSignaling setters.
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -339,16 +312,12 @@ public class RadixNumericTextBoxInt8Proxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<sbyte>();
 		}
 
 		set
 		{
-			var @value = value;
-			// The setter lambda captures the local copy, not the setter parameter.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 
@@ -409,10 +378,7 @@ public class RadixNumericTextBoxUInt64Proxy : RadixNumericTextBoxProxy
 	{
 		set
 		{
-			var @value = value;
-			// Write-only ulong setter with the same false and true flags as the other
-			// ValueSignaling setters.
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -423,16 +389,12 @@ public class RadixNumericTextBoxUInt64Proxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<ulong>();
 		}
 
 		set
 		{
-			var @value = value;
-			// The setter lambda captures the local copy, not the setter parameter.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 
@@ -493,10 +455,7 @@ public class RadixNumericTextBoxUInt32Proxy : RadixNumericTextBoxProxy
 	{
 		set
 		{
-			var @value = value;
-			// Write-only uint setter with the same false and true flags as the other
-			// ValueSignaling setters.
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -507,16 +466,12 @@ public class RadixNumericTextBoxUInt32Proxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<uint>();
 		}
 
 		set
 		{
-			var @value = value;
-			// The setter lambda captures the local copy, not the setter parameter.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 
@@ -577,10 +532,7 @@ public class RadixNumericTextBoxUInt16Proxy : RadixNumericTextBoxProxy
 	{
 		set
 		{
-			var @value = value;
-			// Write-only ushort setter with the same false and true flags as the other
-			// ValueSignaling setters.
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -591,16 +543,12 @@ public class RadixNumericTextBoxUInt16Proxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<ushort>();
 		}
 
 		set
 		{
-			var @value = value;
-			// The setter lambda captures the local copy, not the setter parameter.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 
@@ -661,10 +609,7 @@ public class RadixNumericTextBoxUInt8Proxy : RadixNumericTextBoxProxy
 	{
 		set
 		{
-			var @value = value;
-			// Write-only byte setter with the same false and true flags as the other
-			// ValueSignaling setters.
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -675,16 +620,12 @@ public class RadixNumericTextBoxUInt8Proxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<byte>();
 		}
 
 		set
 		{
-			var @value = value;
-			// The setter lambda captures the local copy, not the setter parameter.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 
@@ -745,10 +686,7 @@ public class RadixNumericTextBoxNumberProxy : RadixNumericTextBoxProxy
 	{
 		set
 		{
-			var @value = value;
-			// Write-only Number setter with the same false and true flags as the other
-			// ValueSignaling setters.
-			this.ForceInvokeSetter(() => this.ValueSignaling = @value, false, true, "ValueSignaling");
+			this.SetNumericControlValueSignaling(value);
 		}
 	}
 
@@ -759,16 +697,12 @@ public class RadixNumericTextBoxNumberProxy : RadixNumericTextBoxProxy
 	{
 		get
 		{
-			// The lambda names this same property; it is handed to InvokeGetter, which supplies
-			// the value returned here.
-			return this.InvokeGetter(() => this.Value);
+			return this.GetNumericControlValue<Number>();
 		}
 
 		set
 		{
-			var @value = value;
-			// The setter lambda captures the local copy, not the setter parameter.
-			this.ForceInvokeSetter(() => this.Value = @value, "Value");
+			this.SetNumericControlValue(value);
 		}
 	}
 

@@ -21,7 +21,8 @@ namespace NationalInstruments.Controls.Runtime.Tests
                 typeof(RefnumProxyFactory),
                 typeof(NumericTextBoxDoubleProxyFactory),
                 typeof(ClusterProxyFactory),
-                typeof(SubPanelProxyFactory));
+                typeof(SubPanelProxyFactory),
+                typeof(RadixNumericTextBoxInt64ProxyFactory));
             using (var container = new CompositionContainer(catalog))
             {
                 container.ComposeExportedValue<ICompositionHost>(null);
@@ -31,6 +32,7 @@ namespace NationalInstruments.Controls.Runtime.Tests
                 Assert.IsType<RefnumProxyFactory>(manager.FindProxyFactory(typeof(OpaqueRefnum).FullName));
                 Assert.IsType<NumericTextBoxDoubleProxyFactory>(manager.FindProxyFactory(typeof(NumericTextBoxDouble).FullName));
                 Assert.IsType<SubPanelProxyFactory>(manager.FindProxyFactory(typeof(SubPanel).FullName));
+                Assert.Equal(typeof(RadixNumericTextBoxInt64Proxy), manager.FindProxyFactory(typeof(RadixNumericTextBoxInt64).FullName).ProxyType);
                 Assert.Equal(typeof(ProgressBarProxy), manager.FindProxyFactory(typeof(LVProgressBar).FullName).ProxyType);
             }
         }

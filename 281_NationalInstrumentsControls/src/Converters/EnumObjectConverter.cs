@@ -14,7 +14,7 @@ namespace NationalInstruments.Controls.Converters
     /// </summary>
     /// <typeparam name="T">The <see cref="EnumObject"/> derived class to which
     /// an object of this converter convert to and from.</typeparam>
-    internal class EnumObjectConverter<T> : TypeConverter
+    public class EnumObjectConverter<T> : TypeConverter
         where T : EnumObject
     {
         private static readonly string _logCategory = typeof(T).Name + " TypeConverter";
