@@ -42,6 +42,11 @@ namespace System.Windows.Media.Imaging
         }
     }
 
+    // The resource helpers keep the images they load (none under the tests) by URI.
+    public sealed class BitmapImage : BitmapSource
+    {
+    }
+
     public sealed class WriteableBitmap : BitmapSource
     {
         public WriteableBitmap(int pixelWidth, int pixelHeight, double dpiX, double dpiY, PixelFormat pixelFormat, BitmapPalette palette)

@@ -15,5 +15,11 @@ namespace NationalInstruments.Controls.Primitives
 
         /// <summary>Returns the maximum of the range.</summary>
         object GetMaximum();
+
+        /// <summary>Gets whether the range holds no value.</summary>
+        bool IsEmpty { get; }
+
+        /// <summary>Gets whether either end of the range is infinite.</summary>
+        bool IsInfinite { get; }
     }
 }

@@ -7,6 +7,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using NationalInstruments.Core;
+using VisualCollection = System.Windows.Media.VisualCollection;
 namespace NationalInstruments.PanelCommon.Design
 {
   /// <summary>

@@ -33,8 +33,8 @@ namespace NationalInstruments.PanelCommon.Design
             var dateTimeStringFormat = "";
             // The system tokens are used only when both date and time use system formats; a mix
             // goes through the per-part builders.
-            if ((IncludeDate && (DateOption == EditTimeValueFormatterDateOption.SystemDate)) &&
-               (IncludeTime && (TimeOption == EditTimeValueFormatterTimeOption.SystemTime)))
+            if ((IncludeDate && (DateOption == EditTimeValueFormatterDateOption.System)) &&
+               (IncludeTime && (TimeOption == EditTimeValueFormatterTimeOption.System)))
             {
                 dateFormatString = SystemDateFormat;
                 timeFormatString = SystemTimeFormat;
@@ -70,7 +70,7 @@ namespace NationalInstruments.PanelCommon.Design
             {
                 return string.Empty;
             }
-            if (DateOption == EditTimeValueFormatterDateOption.SystemDate)
+            if (DateOption == EditTimeValueFormatterDateOption.System)
             {
                 return SystemDateFormat;
             }
@@ -102,7 +102,7 @@ namespace NationalInstruments.PanelCommon.Design
             {
                 return string.Empty;
             }
-            if (TimeOption == EditTimeValueFormatterTimeOption.SystemTime)
+            if (TimeOption == EditTimeValueFormatterTimeOption.System)
             {
                 return SystemTimeFormat;
             }

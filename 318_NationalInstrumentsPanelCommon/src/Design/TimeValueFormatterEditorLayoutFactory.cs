@@ -97,7 +97,7 @@ namespace NationalInstruments.PanelCommon.Design
         {
             // Children are iterated in the order they sit in the StackPanel created by
             // CreateVisual.
-            var panel = ((StackPanel)GetCommandSourceForVisual(visual).Content);
+            var panel = (StackPanel)((ShellContentControl)GetCommandSourceForVisual(visual)).Content;
             return new CollectionOrderVisualCollectionProvider(panel.Children);
         }
 

@@ -19,6 +19,11 @@ namespace NationalInstruments.PanelCommon.Design
     /// </summary>
     public class TimeValueFormatterEditorViewModel : ViewModelBase
     {
+        /// <summary>
+        /// The path that starts the unique ids of the editor's commands ("NI.TimeValueFormatterEditorViewModel:...").
+        /// </summary>
+        internal const string FullPath = "NI." + nameof(TimeValueFormatterEditorViewModel);
+
         #region Command Manipulation
 
         /// <summary>
@@ -477,7 +482,7 @@ namespace NationalInstruments.PanelCommon.Design
             // Fractional seconds travel as a separate formatter argument and also feed the pattern
             // builder, so both places stay in step.
             return new SMTimeValueFormatter(formatString, fractionalSeconds,
-                supportsUnspecifiedKind: true, mode: currentFormatter.Mode);
+                expandStandardFormats: true, mode: currentFormatter.Mode);
         }
 
         private string GetFormatString(SMTimeValueFormatterMode mode)

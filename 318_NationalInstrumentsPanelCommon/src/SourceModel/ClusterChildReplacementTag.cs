@@ -3,12 +3,8 @@ using System.Linq;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Versioning;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.PersistenceMutations;
-using NationalInstruments.SourceModel.EventSystem;
 using System.Collections.Concurrent;
-using NationalInstruments.Compiler;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.SourceModel.PersistenceMutations;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

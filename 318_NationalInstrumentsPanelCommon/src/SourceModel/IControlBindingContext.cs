@@ -26,7 +26,7 @@ public interface IControlBindingContext
     /// <summary>
     /// Applies a binding between a bindable and a model.
     /// </summary>
-    void ApplyBinding(VisualModel controlModel, DataTypes.ValriTor dataType);
+    void ApplyBinding(VisualModel controlModel, NationalInstruments.DataTypes.ValriTor dataType);
 
     /// <summary>
     /// Initializes the PBinding context, this can then be used to retrieve the bindings from the panel.

@@ -1,5 +1,6 @@
 using System.Globalization;
 using NationalInstruments.Core;
+using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.PanelCommon.SourceModel
@@ -28,7 +29,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         private static readonly XName _pathAttributeXName = XName.Get("Path");
 
         /// <inheritdoc/>
-        public MutationAttributes Attributes => MutationAttributes.NonReversible;
+        public MutationAttributes Attributes => MutationAttributes.Forward;
 
         /// <inheritdoc/>
         public Version Version => _version;

@@ -1,6 +1,5 @@
 using System.Linq;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

@@ -48,7 +48,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// The XmlElement name of the model.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ThemeValueName, XmlNamingConstants.PlatformFrameworkNamespace);
+        public override XName XmlElementName => XName.Get(ThemeValueName, PlatformFrameworkNamespace.NamespaceName);
 
         /// <summary>
         /// Constructor for ThemeValue
@@ -95,7 +95,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         /// <param name="info">Info used to create and populate the new ThemeValue</param>
         /// <returns>A new / pooled ThemeValue</returns>
-        [XmlParserFactoryMethod(ThemeValueName, XmlNamingConstants.PlatformFrameworkNamespace)]
+        [XmlParserFactoryMethod(ThemeValueName, PlatformFrameworkNamespace.NamespaceName)]
         public static ThemeValue Create(IElementCreateInfo info)
         {
             // The factory is registered for the ThemeValue element in the platform framework

@@ -779,6 +779,22 @@ namespace NationalInstruments.Core
 		}
 		
 		/// <summary>
+		/// Continue on the background at the priority of the current activity.
+		/// </summary>
+		/// <param name="host">Composition host from which to retrieve the activity manager</param>
+		/// <param name="description">Description of the scheduled activity, set automatically by the compiler</param>
+		/// <returns>An awaitable object corresponding to this call</returns>
+		[SuppressMessage("Microsoft.Naming", "CA2209:LiteralsShouldBeSpelledCorrectly", Justification = "UI is proper spelling")]
+		public static ActivityAwaitable ContinueOnBackground(
+			this Composition.ICompositionHost host,
+			[CallerMemberName] string description = "")
+		{
+			// With no priority given, the continuation takes the priority of the currently executing
+			// delegate, as ContinueOnUI does.
+			return ContinueOnBackground(host, CurrentThreadPriority, description);
+		}
+
+		/// <summary>
 		/// Continue on the background using the specified priority.  This will continue on a background thread
 		/// when no activities exist to run in the UI/context of the current thread
 		/// </summary>
@@ -788,7 +804,7 @@ namespace NationalInstruments.Core
 		/// <returns>An awaitable object corresponding to this call</returns>
 		[SuppressMessage("Microsoft.Naming", "CA2209:LiteralsShouldBeSpelledCorrectly", Justification = "UI is proper spelling")]
 		public static ActivityAwaitable ContinueOnBackground(
-			Composition.ICompositionHost host,
+			this Composition.ICompositionHost host,
 			AsyncTaskPriorityToken priority,
 			[CallerMemberName] string description = "")
 		{

@@ -8,6 +8,10 @@ namespace NationalInstruments.Core
     public enum CodeReadiness
     {
         Release = 0,
+
+        // Named by PanelCommon's feature toggles: a release candidate, a little less ready than a release and more than a prerelease.
+        RC1,
+
         PreRelease,
         Explore,
         Incomplete,

@@ -16,7 +16,7 @@ namespace NationalInstruments.Core
         /// </summary>
         /// <param name="command">Command to check</param>
         /// <returns>Returns true if this command is a separator, false otherwise.</returns>
-        public static bool IsSeparator(ICommandEx command)
+        public static bool IsSeparator(this ICommandEx command)
         {
             // Matching is by UniqueId, so any command carrying the separator id counts as a
             // separator, not just SeparatorItem.

@@ -34,6 +34,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Counts one use of a feature under the counter's name in the usage data logger (288's data viewer and import).
+        /// </summary>
+        [NonEvent]
+        public void RecordUsageCount(string counterName)
+        {
+            UsageDataLogging.UsageDataLoggingBase.RecordUsageCount(counterName);
+        }
+
+        /// <summary>
         /// Logs usage with no unique identifier (191's usage loggers, 309's probe switch).
         /// </summary>
         [NonEvent]

@@ -46,5 +46,25 @@ namespace NationalInstruments.Core
             }
             return CredentialCache.DefaultNetworkCredentials;
         }
+
+        /// <summary>
+        /// Gives the proxy at <paramref name="proxyUrl"/>, which asked for credentials, those of the user: the system's
+        /// proxy sends them from then on. No prompt stands here, so they are the credentials of the user who runs the
+        /// process; when those were refused already (<see cref="ProxyAuthenticationModes.Back"/>), none is left, as if
+        /// the user declined.
+        /// </summary>
+        /// <param name="proxyUrl">The proxy.</param>
+        /// <param name="options">How to authenticate, or null.</param>
+        /// <param name="userCanceled">Whether no credentials were given.</param>
+        public static NetworkCredential GetProxyCredentialFromUser(Uri proxyUrl, ProxyAuthenticationOptions options, out bool userCanceled)
+        {
+            var credential = options != null && (options.Mode & ProxyAuthenticationModes.Back) != 0 ? null : CredentialCache.DefaultNetworkCredentials;
+            userCanceled = credential == null;
+            if (credential != null && WebRequest.DefaultWebProxy != null)
+            {
+                WebRequest.DefaultWebProxy.Credentials = credential;
+            }
+            return credential;
+        }
     }
 }

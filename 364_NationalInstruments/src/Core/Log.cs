@@ -102,6 +102,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Reports an error and shows its message to the user in a message box with the caption.
+        /// </summary>
+        public static void ReportErrorViaMessageBox(Exception exception, string message, string caption)
+        {
+            Global.ReportError(0, exception, message);
+            NIMessageBox.Show(message, caption);
+        }
+
+        /// <summary>
         /// Reports an internal error that has no error id.
         /// </summary>
         public static void ReportErrorInternal(string message)

@@ -158,7 +158,7 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Handy utility for stripping the access key from a string
         /// </summary>
-        public static string StripAccessKey(string label)
+        public static string StripAccessKey(this string label)
         {
             // Null and empty labels are returned unchanged.
             if (!string.IsNullOrEmpty(label))

@@ -83,8 +83,18 @@ namespace NationalInstruments.Core
         /// </summary>
         public static bool UserStartedDrag(UIPosition position)
         {
-            var downPosition = MouseLeftButtonDownPosition;
-            if (Mouse.LeftButton != MouseButtonState.Pressed || downPosition == UIPosition.InvalidPosition
+            return UserStartedDrag(position, true);
+        }
+
+        /// <summary>
+        /// Gets whether the pointer has moved past the system's drag distance since the left button (or, with
+        /// <paramref name="leftButton"/> false, the right button) was pressed, that button still down.
+        /// </summary>
+        public static bool UserStartedDrag(UIPosition position, bool leftButton)
+        {
+            var downPosition = leftButton ? MouseLeftButtonDownPosition : MouseRightButtonDownPosition;
+            var buttonState = leftButton ? Mouse.LeftButton : Mouse.RightButton;
+            if (buttonState != MouseButtonState.Pressed || downPosition == UIPosition.InvalidPosition
                 || position == null || position == UIPosition.InvalidPosition)
             {
                 return false;

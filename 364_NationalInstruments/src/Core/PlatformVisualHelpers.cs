@@ -177,6 +177,11 @@ namespace NationalInstruments.Core
         public static PlatformVisual GetParent(this DependencyObject obj) => VisualTreeWalker.GetParent(obj);
 
         /// <summary>
+        /// Returns the visual parent of the visual.
+        /// </summary>
+        public static PlatformVisual GetParent(this PlatformVisual visual) => VisualTreeWalker.GetParent(visual);
+
+        /// <summary>
         /// Returns the visual ancestors of the dependency object, nearest first.
         /// </summary>
         public static IEnumerable<PlatformVisual> GetVisualAncestors(this DependencyObject obj) => VisualTreeWalker.GetVisualAncestors(obj);

@@ -56,6 +56,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets the bounds of a visual in the coordinates of another (see
+        /// <see cref="GetVisualBoundingRect(FrameworkElement, FrameworkElement)"/>).
+        /// </summary>
+        public static Rect GetVisualBoundingRect(this PlatformVisual element, PlatformVisual forWho)
+        {
+            return element.AsFrameworkElement.GetVisualBoundingRect(forWho.AsFrameworkElement);
+        }
+
+        /// <summary>
         /// Gets the bounds of an element (its declared size, see <see cref="PlatformSupport.GetDescendantBounds"/>) in
         /// the coordinates of <paramref name="forWho"/>; in its own coordinates when forWho is null or shares no
         /// ancestor with it.

@@ -31,7 +31,13 @@ namespace NationalInstruments.Core
         public UIPosition(FrameworkElement reference, MouseEventArgs e)
             : this(reference, e.GetPosition(reference))
         {
+            EventArgs = e;
         }
+
+        /// <summary>
+        /// Gets the mouse event the position was taken from, or null.
+        /// </summary>
+        public MouseEventArgs EventArgs { get; }
 
         /// <summary>
         /// Gets or sets whether reading the position from the mouse device asserts (tests, which simulate the mouse).

@@ -850,7 +850,7 @@ namespace NationalInstruments.Core
         public static PlatformVisual GetVisualAtPosition(
             PlatformVisual reference,
             UIPosition position,
-            HitTestFilterCallback filter)
+            HitTestFilterCallback filter = null)
         {
             // A threshold of 0 selects a point hit test, not a zero-sized rectangle.
             return GetVisualNearPosition(reference, position, filter, 0f);

@@ -290,8 +290,17 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets the unknown type.</summary>
         public static ValriTor Unknown => SolvaNia.Unknown;
 
+        /// <summary>Gets the factory of the types.</summary>
+        public static ValriTorFactory Factory => SolvaNia.Factory;
+
         /// <summary>Gets the Boolean type.</summary>
         public static ValriTor Boolean => SolvaNia.Boolean;
+
+        /// <summary>Gets the 32-bit signed integer type.</summary>
+        public static ValriTor Int32 => SolvaNia.Int32;
+
+        /// <summary>Gets the 16-bit unsigned integer type.</summary>
+        public static ValriTor UInt16 => SolvaNia.UInt16;
 
         /// <summary>Gets the string type.</summary>
         public static ValriTor String => SolvaNia.String;

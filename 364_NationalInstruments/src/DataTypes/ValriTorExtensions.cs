@@ -1759,6 +1759,15 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Tests whether this type is a cluster, or an array, cluster or typedef that contains one.
+        /// </summary>
+        /// <param name="type">the type to begin searching at</param>
+        public static bool IsOrContainsCluster(this ValriTor type)
+        {
+            return type.IsOrContains(t => t.IsCluster());
+        }
+
+        /// <summary>
         /// Returns true if this type is an array and its element type matches
         /// <paramref name="comparisonType"/>
         /// and its rank equals the given number of dimensions.
@@ -2324,6 +2333,26 @@ namespace NationalInstruments.DataTypes
                 dataType.IsIntAnalogWaveform() ||
                 dataType.IsUIntAnalogWaveform() ||
                 dataType.IsComplexAnalogWaveform();
+        }
+
+        /// <summary>
+        /// Indicates if the passed in type is a refnum (its refnum attributes say so).
+        /// </summary>
+        /// <param name="type">type to check</param>
+        /// <returns>true if the passed in type is a refnum</returns>
+        public static bool IsRefnum(this ValriTor type)
+        {
+            return RefnumAttributes.IsRefnum(type);
+        }
+
+        /// <summary>
+        /// Indicates if the passed in type is a tag refnum (its refnum attributes say so).
+        /// </summary>
+        /// <param name="type">type to check</param>
+        /// <returns>true if the passed in type is a tag refnum</returns>
+        public static bool IsTagRefnum(this ValriTor type)
+        {
+            return RefnumAttributes.IsTagRefnum(type);
         }
 
         /// <summary>

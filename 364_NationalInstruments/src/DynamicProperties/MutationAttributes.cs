@@ -24,5 +24,9 @@ namespace NationalInstruments.DynamicProperties
         /// The mutation belongs to a prerelease version.
         /// </summary>
         Prerelease = 4,
+        /// <summary>
+        /// The mutation comes with the documentation of what it changes.
+        /// </summary>
+        DocumentationSupplied = 8,
     }
 }

@@ -30,5 +30,9 @@ namespace NationalInstruments.UsageDataLogging
         /// At most twice a day
         /// </summary>
         TwicePerDay,
+        /// <summary>
+        /// The standard frequency of a summary logged once per project session
+        /// </summary>
+        Standard,
     }
 }

@@ -41,6 +41,14 @@ namespace NationalInstruments.Design
             }
         }
 
+        /// <summary>Gets the adorners placed in order for a selection tool (<see cref="SetAdornerZOrder"/>) on its
+        /// visual, such as its movement adorner.</summary>
+        public IEnumerable<Adorner> GetAdorners(SelectionToolViewModel tool)
+        {
+            var toolElement = tool?.View.AsUIElement;
+            return _weights.Keys.Where(adorner => toolElement != null && adorner.AdornedElement == toolElement).ToList();
+        }
+
         /// <summary>Gets the adorners that adorn an element.</summary>
         public IEnumerable<Adorner> GetAdorners(UIElement adornedElement)
         {

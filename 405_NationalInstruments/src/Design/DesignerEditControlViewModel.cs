@@ -38,6 +38,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the panel that shows the definition's elements (the designer's surface).</summary>
         public PlatformVisual EditPanel { get; set; }
 
+        /// <summary>Gets whether the designer is shown (its surface is visible), so its selection follows the layout.</summary>
+        public bool IsActivated => EditPanel != PlatformVisual.NullVisual && EditPanel.AsUIElement?.IsVisible == true;
+
         /// <summary>Gets or sets the adorners of the designer's surface.</summary>
         public AdornerManager AdornerManager { get; set; }
 

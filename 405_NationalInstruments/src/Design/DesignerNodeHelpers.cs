@@ -1,4 +1,9 @@
+using System;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -8,11 +13,56 @@ namespace NationalInstruments.Design
     /// </summary>
     public static class DesignerNodeHelpers
     {
+        /// <summary>Draws the eye to a visual (e.g. the command or item a search found): it swells and shrinks back
+        /// twice about its centre; a visual that is no framework element is left as it is.</summary>
+        public static void FlashFrameworkElement(this PlatformVisual visual)
+        {
+            var element = visual.AsFrameworkElement;
+            if (element == null)
+            {
+                return;
+            }
+            var previous = element.RenderTransform;
+            var scale = new ScaleTransform(1, 1, element.ActualWidth / 2, element.ActualHeight / 2);
+            element.RenderTransform = previous == null || previous == Transform.Identity ? (Transform)scale : new TransformGroup { Children = { previous, scale } };
+            var swell = new DoubleAnimation(1, 1.2, TimeSpan.FromMilliseconds(200)) { AutoReverse = true, RepeatBehavior = new RepeatBehavior(2) };
+            // The element keeps the transform it had once the flash is over.
+            swell.Completed += (sender, e) => element.RenderTransform = previous;
+            scale.BeginAnimation(ScaleTransform.ScaleXProperty, swell);
+            scale.BeginAnimation(ScaleTransform.ScaleYProperty, swell);
+        }
+
         /// <summary>Gets the model element a visual shows (the element of the view model that is its data context), or
         /// null.</summary>
         public static Element GetModelForVisual(FrameworkElement visual)
         {
             return (visual?.DataContext as IElementViewModel)?.Element;
+        }
+
+        /// <summary>Gets the panel that holds the view of a view model (its nearest panel ancestor), or
+        /// <see cref="PlatformVisual.NullVisual"/> when it has no view or no panel holds it.</summary>
+        public static PlatformVisual GetParentPanel(this IElementViewModel viewModel)
+        {
+            var view = viewModel?.View ?? PlatformVisual.NullVisual;
+            if (view.IsEmpty)
+            {
+                return PlatformVisual.NullVisual;
+            }
+            foreach (var ancestor in view.Visual.GetVisualAncestors())
+            {
+                if (ancestor.Visual is Panel)
+                {
+                    return ancestor;
+                }
+            }
+            return PlatformVisual.NullVisual;
+        }
+
+        /// <summary>Gets whether a rectangle has an infinite or NaN coordinate or size.</summary>
+        public static bool IsInvalidBoundingRect(this SMRect rect)
+        {
+            return float.IsNaN(rect.X) || float.IsInfinity(rect.X) || float.IsNaN(rect.Y) || float.IsInfinity(rect.Y)
+                || float.IsNaN(rect.Width) || float.IsInfinity(rect.Width) || float.IsNaN(rect.Height) || float.IsInfinity(rect.Height);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Input;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
@@ -13,6 +14,28 @@ namespace NationalInstruments.Design
         public static object GetOriginalSource(this RoutedEventArgs args)
         {
             return args.OriginalSource;
+        }
+
+        /// <summary>
+        /// Records where a mouse button went down over a designer visual (<see cref="PlatformMouse.MouseLeftButtonDownPosition"/>
+        /// and <see cref="PlatformMouse.MouseRightButtonDownPosition"/>), from which <see cref="PlatformMouse.UserStartedDrag(UIPosition, bool)"/>
+        /// measures the drag; other mouse events leave them as they are.
+        /// </summary>
+        public static void PlatformRecordMouseEvent(FrameworkElement sender, MouseEventArgs e)
+        {
+            var buttonArgs = e as MouseButtonEventArgs;
+            if (buttonArgs == null || buttonArgs.ButtonState != MouseButtonState.Pressed)
+            {
+                return;
+            }
+            if (buttonArgs.ChangedButton == MouseButton.Left)
+            {
+                PlatformMouse.MouseLeftButtonDownPosition = new UIPosition(sender, e);
+            }
+            else if (buttonArgs.ChangedButton == MouseButton.Right)
+            {
+                PlatformMouse.MouseRightButtonDownPosition = new UIPosition(sender, e);
+            }
         }
 
         /// <summary>

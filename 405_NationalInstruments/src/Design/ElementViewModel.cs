@@ -11,7 +11,7 @@ namespace NationalInstruments.Design
     /// The base of the view models of model elements: it holds the model, and is told of the property changes of the
     /// objects it listens to weakly (<see cref="PropertyChangedEventManager"/>) through <see cref="HandlePropertyChanged"/>.
     /// </summary>
-    public class ElementViewModel : IElementViewModel, IWeakEventListener
+    public class ElementViewModel : IElementViewModel, ISelectableItem, IWeakEventListener, IModelObserver
     {
         /// <summary>Initializes a new instance of the <see cref="ElementViewModel"/> class without a model; the model is
         /// given later through <see cref="AddElement"/>.</summary>
@@ -31,8 +31,41 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public Element Element => Model as Element;
 
+        private PlatformVisual _view;
+
         /// <inheritdoc />
-        public PlatformVisual View { get; set; }
+        public event EventHandler<ViewChangedArgs> ViewChanged;
+
+        /// <inheritdoc />
+        public PlatformVisual View
+        {
+            get
+            {
+                return _view;
+            }
+
+            set
+            {
+                if (_view != value)
+                {
+                    var oldView = _view;
+                    _view = value;
+                    OnViewChanged(new ViewChangedArgs(this, oldView, value));
+                }
+            }
+        }
+
+        /// <inheritdoc />
+        public virtual bool Moveable => false;
+
+        /// <inheritdoc />
+        public virtual bool CanCopy => Element != null;
+
+        /// <inheritdoc />
+        public virtual bool ShowStandardSelectionAdorner => true;
+
+        /// <inheritdoc />
+        public virtual PlatformVisual GetSelectionVisual() => PlatformVisual.NullVisual;
 
         /// <inheritdoc />
         public IViewModel ParentViewModel { get; set; }
@@ -49,10 +82,38 @@ namespace NationalInstruments.Design
             Model = model;
         }
 
+        /// <summary>Called when the view model gets another visual; raises <see cref="ViewChanged"/>.</summary>
+        protected virtual void OnViewChanged(ViewChangedArgs args)
+        {
+            ViewChanged?.Invoke(this, args);
+        }
+
         /// <summary>Called when a property of an object the view model listens to (through the weak event managers)
         /// changes.</summary>
         protected virtual void HandlePropertyChanged(object sender, PropertyChangedEventArgs args)
         {
+        }
+
+        /// <summary>Called when a property of an observed element changed; nothing by default.</summary>
+        public virtual void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
+        {
+        }
+
+        /// <summary>Called when a component was added to an observed element; nothing by default.</summary>
+        public virtual void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
+        {
+        }
+
+        /// <summary>Called when a component was removed from an observed element; nothing by default.</summary>
+        public virtual void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
+        {
+        }
+
+        /// <summary>Called when an observed element left its model; by default the view model stops observing it.</summary>
+        /// <returns>Whether it goes on observing the element.</returns>
+        public virtual bool ModelDetached(Element modelElement)
+        {
+            return false;
         }
 
         /// <inheritdoc />

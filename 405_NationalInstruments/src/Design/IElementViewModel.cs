@@ -1,3 +1,4 @@
+using System;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
@@ -10,5 +11,14 @@ namespace NationalInstruments.Design
     {
         /// <summary>Gets the model element of the view model.</summary>
         Element Element { get; }
+
+        /// <summary>Gets whether the element can be moved in the designer.</summary>
+        bool Moveable { get; }
+
+        /// <summary>Gets whether the element can be copied (a Ctrl drag of it copies).</summary>
+        bool CanCopy { get; }
+
+        /// <summary>Raised when the view model gets another visual.</summary>
+        event EventHandler<ViewChangedArgs> ViewChanged;
     }
 }

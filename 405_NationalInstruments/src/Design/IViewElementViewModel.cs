@@ -12,8 +12,5 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets whether the align and distribute commands move the element.</summary>
         bool Alignable { get; }
-
-        /// <summary>Gets whether the element can be moved.</summary>
-        bool Moveable { get; }
     }
 }

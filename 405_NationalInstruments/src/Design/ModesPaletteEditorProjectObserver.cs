@@ -255,7 +255,7 @@ namespace NationalInstruments.Design
             {
                 // Mode palette unique IDs are read as qualified names and resolved in the scope of
                 // this observer's envoy to find the matching source envoy.
-                var qName = new QualifiedName(newChild.UniqueId);
+                var qName = QualifiedName.Parse(newChild.UniqueId);
                 // With no parent scope this yields null, and UpdateItem then does nothing.
                 var paletteEnvoy = Model.ParentScope?.LocalResolve(qName).FirstOrDefault();
                 UpdateItem(paletteEnvoy);

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Documents;
+using System.Windows.Media;
 using NationalInstruments.Core;
+using NationalInstruments.Restricted.Design;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -27,11 +30,36 @@ namespace NationalInstruments.Design
         /// <summary>How far a keyboard nudge moves the selection.</summary>
         public const float NudgeDistance = 1;
 
+        /// <summary>The stroke thickness of the transparent padding rectangle around a selected item, unless its
+        /// visual sets <see cref="SelectionPaddingThicknessProperty"/>.</summary>
+        public const double DefaultSelectionPaddingThickness = 4;
+
+        /// <summary>The attached, inherited space between a selected item and its selection rectangle.</summary>
+        public static readonly DependencyProperty SelectionMarginProperty = DependencyProperty.RegisterAttached(
+            "SelectionMargin", typeof(Thickness), typeof(SelectionToolViewModel), new FrameworkPropertyMetadata(new Thickness(2), FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>The attached, inherited space between a selected item and its padding rectangle (the wider hit
+        /// area around it).</summary>
+        public static readonly DependencyProperty SelectionPaddingMarginProperty = DependencyProperty.RegisterAttached(
+            "SelectionPaddingMargin", typeof(Thickness), typeof(SelectionToolViewModel), new FrameworkPropertyMetadata(new Thickness(4), FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>The attached, inherited stroke thickness of the padding rectangle.</summary>
+        public static readonly DependencyProperty SelectionPaddingThicknessProperty = DependencyProperty.RegisterAttached(
+            "SelectionPaddingThickness", typeof(double), typeof(SelectionToolViewModel), new FrameworkPropertyMetadata(DefaultSelectionPaddingThickness, FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>The attached, inherited stroke thickness of the selection rectangle.</summary>
+        public static readonly DependencyProperty SelectionStrokeThicknessProperty = DependencyProperty.RegisterAttached(
+            "SelectionStrokeThickness", typeof(double), typeof(SelectionToolViewModel), new FrameworkPropertyMetadata(1.0, FrameworkPropertyMetadataOptions.Inherits));
+
         private readonly List<IViewModel> _selectedItems = new List<IViewModel>();
         private IElementViewModel _pressedItem;
         private IElementViewModel _queuedSelection;
         private SMPoint _clickPoint;
         private MovementAdorner _movementAdorner;
+        private Adorner _selectionAdorner;
+        private Brush _selectionBrush;
+        private Brush _softSelectionBrush;
+        private readonly List<IElementViewModel> _outlinedItems = new List<IElementViewModel>();
 
         /// <summary>Initializes a new instance of the <see cref="SelectionToolViewModel"/> class with no designer.</summary>
         public SelectionToolViewModel()
@@ -78,10 +106,144 @@ namespace NationalInstruments.Design
             visual.SetValue(SelectionToolProperty, tool);
         }
 
+        /// <summary>Gets the space between a selected item and its selection rectangle, for a visual.</summary>
+        public static Thickness GetSelectionMargin(DependencyObject visual) => (Thickness)visual.GetValue(SelectionMarginProperty);
+
+        /// <summary>Sets the space between a selected item and its selection rectangle, for a visual and those in it.</summary>
+        public static void SetSelectionMargin(DependencyObject visual, Thickness value) => visual.SetValue(SelectionMarginProperty, value);
+
+        /// <summary>Gets the space between a selected item and its padding rectangle, for a visual.</summary>
+        public static Thickness GetSelectionPaddingMargin(DependencyObject visual) => (Thickness)visual.GetValue(SelectionPaddingMarginProperty);
+
+        /// <summary>Sets the space between a selected item and its padding rectangle, for a visual and those in it.</summary>
+        public static void SetSelectionPaddingMargin(DependencyObject visual, Thickness value) => visual.SetValue(SelectionPaddingMarginProperty, value);
+
+        /// <summary>Gets the stroke thickness of the padding rectangle, for a visual.</summary>
+        public static double GetSelectionPaddingThickness(DependencyObject visual) => (double)visual.GetValue(SelectionPaddingThicknessProperty);
+
+        /// <summary>Sets the stroke thickness of the padding rectangle, for a visual and those in it.</summary>
+        public static void SetSelectionPaddingThickness(DependencyObject visual, double value) => visual.SetValue(SelectionPaddingThicknessProperty, value);
+
+        /// <summary>Gets the stroke thickness of the selection rectangle, for a visual.</summary>
+        public static double GetSelectionStrokeThickness(DependencyObject visual) => (double)visual.GetValue(SelectionStrokeThicknessProperty);
+
+        /// <summary>Sets the stroke thickness of the selection rectangle, for a visual and those in it.</summary>
+        public static void SetSelectionStrokeThickness(DependencyObject visual, double value) => visual.SetValue(SelectionStrokeThicknessProperty, value);
+
+        /// <summary>Gets or sets the corner radius of the selection rectangles.</summary>
+        public double CornerRadius { get; set; } = 2;
+
+        /// <summary>Gets or sets whether softly selected items' rectangles take clicks (hard selected ones always do).</summary>
+        public bool HitTestVisibleSoftSelection { get; set; }
+
+        /// <summary>Gets or sets the stroke of the selection rectangles (the system's highlight brush unless set).</summary>
+        public Brush SelectionBrush
+        {
+            get { return _selectionBrush ?? SystemColors.HighlightBrush; }
+            set { _selectionBrush = value; }
+        }
+
+        /// <summary>Gets or sets the stroke of the rectangles of softly selected items (turquoise unless set).</summary>
+        public Brush SoftSelectionBrush
+        {
+            get { return _softSelectionBrush ?? Brushes.Turquoise; }
+            set { _softSelectionBrush = value; }
+        }
+
+        /// <summary>Gets the adorners of the designer.</summary>
+        public AdornerManager AdornerManager => Designer?.AdornerManager;
+
+        /// <summary>Gets or sets a selected item that a Shift click marked to leave the selection when the button comes
+        /// up without a drag.</summary>
+        public IElementViewModel DelayDeselectItem { get; set; }
+
         /// <summary>Clears the selection.</summary>
         public void DeselectAll()
         {
             _selectedItems.Clear();
+            UpdateSelectionAdorner();
+        }
+
+        /// <summary>Records where a press on a selected item's rectangle happened, from where a drag is measured.</summary>
+        public void SetClickPosition(UIPosition position)
+        {
+            _clickPoint = ToDesignerPoint(position);
+        }
+
+        /// <summary>Gets whether a click on an item adds it to the selection (Shift) instead of making it the
+        /// selection.</summary>
+        public bool ShouldExtendSelection(IElementViewModel viewModel)
+        {
+            return KeyboardHelpers.IsShiftKeyDown() && !IsItemSelected(viewModel);
+        }
+
+        /// <summary>
+        /// Selects the view model of an element pressed on (through its selection rectangle): an unselected one
+        /// becomes the selection (or is added to it, see <see cref="ShouldExtendSelection"/>); a press on a selected
+        /// one keeps the selection for a drag and makes it the selection alone if the button comes up without one.
+        /// A soft selection shows the item as interacted with, not yet selected.
+        /// </summary>
+        public void SelectItem(Element element, bool soft, DesignerSelectionMode mode, UIPosition position)
+        {
+            var viewModel = element == null ? null : Designer?.FindOrCreateViewModelForModel(null, element);
+            if (viewModel == null)
+            {
+                return;
+            }
+            _pressedItem = viewModel;
+            if (IsItemSelected(viewModel))
+            {
+                _queuedSelection = mode == DesignerSelectionMode.ButtonClickSelect ? viewModel : null;
+            }
+            else
+            {
+                if (!ShouldExtendSelection(viewModel))
+                {
+                    _selectedItems.Clear();
+                }
+                _selectedItems.Add(viewModel);
+            }
+            UpdateSelectionAdorner();
+            if (_selectionAdorner != null)
+            {
+                UpdateSoftSelection(viewModel, soft);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateSoftSelection(IElementViewModel viewModel, bool soft)
+        {
+            (_selectionAdorner as SelectionAdorner)?.UpdateSoftSelectionForItem(viewModel, soft);
+        }
+
+        /// <summary>Gives the keyboard focus to the designer's surface (when the tool's visual does not hold it, unless
+        /// forced), so the tool gets the modifier keys.</summary>
+        public void FocusPanel(bool force)
+        {
+            if (force || View.AsUIElement?.IsKeyboardFocusWithin != true)
+            {
+                Designer?.Focus();
+            }
+        }
+
+        /// <summary>Starts the drag of the selection from a selected item (its rectangle was dragged).</summary>
+        public void InitiateDrag(IElementViewModel viewModel)
+        {
+            if (!IsItemSelected(viewModel))
+            {
+                return;
+            }
+            _pressedItem = viewModel;
+            _queuedSelection = null;
+            DelayDeselectItem = null;
+            DragMode = DragMode.Move;
+        }
+
+        /// <summary>Gets whether the selection can be copied (all of its items can).</summary>
+        public bool CanCopy()
+        {
+            var items = _selectedItems.OfType<IElementViewModel>().ToList();
+            return items.Count > 0 && items.All(v => v.CanCopy);
         }
 
         /// <summary>Adds the view models of visuals to the selection (visuals that show no view model are skipped).</summary>
@@ -112,6 +274,39 @@ namespace NationalInstruments.Design
                 {
                     _selectedItems.Add(viewModel);
                 }
+            }
+            UpdateSelectionAdorner();
+        }
+
+        /// <summary>Outlines the selected items in the selection adorner (when there is one) and drops the outlines of
+        /// the items no longer selected.</summary>
+        private void UpdateSelectionAdorner()
+        {
+            // The adorner's members are reached in methods of their own, run only when there is an adorner (a visual
+            // framework), so the selection works without one.
+            if (_selectionAdorner != null)
+            {
+                UpdateOutlines();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateOutlines()
+        {
+            var adorner = _selectionAdorner as SelectionAdorner;
+            if (adorner == null)
+            {
+                return;
+            }
+            foreach (var outlined in _outlinedItems.Where(v => !_selectedItems.Contains(v)).ToList())
+            {
+                adorner.RemoveFromSelection(outlined);
+                _outlinedItems.Remove(outlined);
+            }
+            foreach (var selected in _selectedItems.OfType<IElementViewModel>().Where(v => !_outlinedItems.Contains(v) && v is ISelectableItem).ToList())
+            {
+                adorner.AddToSelection(selected, false);
+                _outlinedItems.Add(selected);
             }
         }
 
@@ -155,6 +350,7 @@ namespace NationalInstruments.Design
                 DeselectAll();
                 _selectedItems.Add(_pressedItem);
             }
+            UpdateSelectionAdorner();
             return true;
         }
 
@@ -186,8 +382,15 @@ namespace NationalInstruments.Design
                 MoveSelection(DragDelta.X, DragDelta.Y, "Move");
                 DragMode = DragMode.None;
             }
+            else if (DelayDeselectItem != null)
+            {
+                _selectedItems.Remove(DelayDeselectItem);
+                _queuedSelection = null;
+            }
+            DelayDeselectItem = null;
             _pressedItem = null;
             FinishQueuedSelection();
+            UpdateSelectionAdorner();
             return dragged;
         }
 
@@ -195,6 +398,7 @@ namespace NationalInstruments.Design
         public void CancelDrag()
         {
             DragMode = DragMode.None;
+            DelayDeselectItem = null;
             _pressedItem = null;
             _queuedSelection = null;
         }
@@ -207,6 +411,7 @@ namespace NationalInstruments.Design
                 DeselectAll();
                 _selectedItems.Add(_queuedSelection);
                 _queuedSelection = null;
+                UpdateSelectionAdorner();
             }
         }
 
@@ -255,8 +460,31 @@ namespace NationalInstruments.Design
             return true;
         }
 
-        /// <summary>Gets or sets the adorner that outlines the selection (the tool's visual adds it to the adorner layer).</summary>
-        public Adorner SelectionAdorner { get; set; }
+        /// <summary>Gets or sets the adorner that outlines the selection (the tool's visual adds it to the adorner layer);
+        /// made for the tool's visual the first time it is asked for.</summary>
+        public Adorner SelectionAdorner
+        {
+            get
+            {
+                if (_selectionAdorner == null && !View.IsEmpty)
+                {
+                    _selectionAdorner = CreateSelectionAdorner();
+                    _outlinedItems.Clear();
+                    UpdateSelectionAdorner();
+                }
+                return _selectionAdorner;
+            }
+
+            set
+            {
+                _selectionAdorner = value;
+                _outlinedItems.Clear();
+                UpdateSelectionAdorner();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Adorner CreateSelectionAdorner() => new SelectionAdorner(this);
 
         /// <summary>Gets the adorner of the movement handle (added by the tool's visual when the designer supports
         /// one).</summary>
@@ -292,6 +520,7 @@ namespace NationalInstruments.Design
         private void HandleTransactionStateChanged(object sender, TransactionEventArgs e)
         {
             _selectedItems.RemoveAll(v => (v as IElementViewModel)?.Element?.IsDetachedOrDetaching() == true);
+            UpdateSelectionAdorner();
         }
 
         /// <summary>A left button press (the preview pass selects; see <see cref="Press"/>). Returns whether it was

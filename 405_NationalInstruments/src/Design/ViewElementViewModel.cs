@@ -21,6 +21,6 @@ namespace NationalInstruments.Design
         public virtual bool Alignable => ViewElement != null;
 
         /// <summary>Gets whether the element can be moved: by default, any view element.</summary>
-        public virtual bool Moveable => ViewElement != null;
+        public override bool Moveable => ViewElement != null;
     }
 }

@@ -59,7 +59,7 @@ namespace NationalInstruments.Design
 
             foreach (WireSegmentAlgorithmInfo segment in wire.WireSegments)
             {
-                if (segment.Orientation == WireOrientation.Horizontal)
+                if (segment.Orientation == SpatialOrientation.Horizontal)
                 {
                     horizontalSegments.Add(segment);
                 }

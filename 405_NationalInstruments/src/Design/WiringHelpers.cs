@@ -365,7 +365,7 @@ namespace NationalInstruments.Design
                 return false;
             }
 
-            if (segment.Orientation == WireOrientation.Horizontal)
+            if (segment.Orientation == SpatialOrientation.Horizontal)
             {
                 // In this case, the segment is not wide enough to accommodate the bounds.
                 // Unless either shouldSegmentAccommodateBounds or forcePick is set, we fail;

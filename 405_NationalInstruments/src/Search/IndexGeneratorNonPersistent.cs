@@ -75,11 +75,38 @@ namespace NationalInstruments.Search
         public double Weight { get; }
     }
 
-    /// <summary>Opens the hits of the categories it is exported for.</summary>
+    /// <summary>Opens the hits of the categories it is exported for, gives their summaries and runs their extended
+    /// actions. An action overrides the forms of opening it needs; the session opens a hit through
+    /// <see cref="HitOpenAsync(IHit, OpenHitOptions)"/>, which opens it without its options unless overridden.</summary>
     public abstract class HitActions
     {
-        /// <summary>Opens a hit.</summary>
-        public abstract Task HitOpenAsync(IHit hit);
+        /// <summary>Gets whether the category of the actions is ready to be searched now.</summary>
+        public virtual PreferredCategoryStatus PreferredCategoryStatus => PreferredCategoryStatus.Ready;
+
+        /// <summary>Opens a hit; the actions that open hits without options override it.</summary>
+        public virtual Task HitOpenAsync(IHit hit)
+        {
+            return Task.CompletedTask;
+        }
+
+        /// <summary>Opens a hit with the services of its caller (e.g. the document's edit site).</summary>
+        public virtual Task HitOpenAsync(IHit hit, OpenHitOptions options)
+        {
+            return HitOpenAsync(hit);
+        }
+
+        /// <summary>Runs an extended action of a hit (e.g. <see cref="SearchActionIdentifiers.ClickSeeAllMatchesButtonId"/>);
+        /// none by default.</summary>
+        public virtual Task InvokeExtendedActionAsync(Guid id, IHit hit)
+        {
+            return Task.CompletedTask;
+        }
+
+        /// <summary>Gets the summary shown beside a hit; null: no summary.</summary>
+        public virtual HitSummary GetSummary(IHit hit)
+        {
+            return null;
+        }
     }
 
     /// <summary>The metadata of hit actions.</summary>
@@ -190,11 +217,25 @@ namespace NationalInstruments.Search
             _fields.Add(field);
         }
 
-        /// <summary>Gets whether every term is found in the title or a searched field.</summary>
-        public bool Matches(IList<string> terms)
+        /// <summary>Gets whether every term is found in the title or a searched field; with
+        /// <paramref name="wholeWords"/>, only as a whole word (not inside a longer word).</summary>
+        public bool Matches(IList<string> terms, bool wholeWords)
         {
             var texts = SearchedTexts().Select(text => text.ToLower(CultureInfo.CurrentCulture)).ToList();
-            return terms.Count > 0 && terms.All(term => texts.Any(text => text.Contains(term)));
+            return terms.Count > 0 && terms.All(term => texts.Any(text => wholeWords ? ContainsWord(text, term) : text.Contains(term)));
+        }
+
+        private static bool ContainsWord(string text, string word)
+        {
+            for (var index = text.IndexOf(word, StringComparison.Ordinal); index >= 0; index = text.IndexOf(word, index + 1, StringComparison.Ordinal))
+            {
+                var end = index + word.Length;
+                if ((index == 0 || !char.IsLetterOrDigit(text[index - 1])) && (end == text.Length || !char.IsLetterOrDigit(text[end])))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>Ranks a match: 0 when the title is the query, 1 when it starts with it, 2 when it holds it, 3

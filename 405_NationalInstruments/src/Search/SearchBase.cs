@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
@@ -22,12 +23,15 @@ namespace NationalInstruments.Search
         /// <summary>Gets the index of the first hit asked for.</summary>
         int Offset { get; }
 
+        /// <summary>Gets the number of hits asked for, from <see cref="Offset"/> on.</summary>
+        int QuerySize { get; }
+
         /// <summary>Gets the options of the query (e.g. the element or project to search).</summary>
         IDictionary<string, object> QueryOptions { get; }
     }
 
-    /// <summary>A plug-in that searches its categories itself.</summary>
-    public abstract class SearchBase
+    /// <summary>A plug-in that searches its categories itself; disposed with the composition that made it.</summary>
+    public abstract class SearchBase : Disposable
     {
         /// <summary>Searches.</summary>
         /// <param name="query">The query.</param>
@@ -103,6 +107,14 @@ namespace NationalInstruments.Search
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
     public sealed class SearchMetadataAttribute : Attribute
     {
+        /// <summary>Initializes a new instance of the <see cref="SearchMetadataAttribute"/> class for one category
+        /// (no index manager); its display name is the static string property <paramref name="resourceName"/> of
+        /// <paramref name="resourceType"/>.</summary>
+        public SearchMetadataAttribute(string category, Type resourceType, string resourceName, string clientId, double weight)
+            : this(new[] { category }, new[] { resourceType?.GetProperty(resourceName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null, null) as string ?? category }, new[] { clientId }, 0, weight)
+        {
+        }
+
         /// <summary>Initializes a new instance of the <see cref="SearchMetadataAttribute"/> class.</summary>
         public SearchMetadataAttribute(string[] categories, string[] displayNames, string[] clientIds, int indexManager, double weight)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Globalization;
@@ -30,8 +31,8 @@ namespace NationalInstruments.Search
         IDictionary<string, object> Properties { get; }
     }
 
-    /// <summary>The hits of one category, in rank order.</summary>
-    public interface IHitList
+    /// <summary>The hits of one category, in rank order; enumerating it gives the hits held.</summary>
+    public interface IHitList : IEnumerable<IHit>
     {
         /// <summary>Gets the category the hits belong to.</summary>
         string Category { get; }
@@ -81,11 +82,51 @@ namespace NationalInstruments.Search
         /// <summary>Takes the indexes whose ClientIds name <paramref name="clientId"/>.</summary>
         void Initialize(Guid clientId);
 
+        /// <summary>Takes the indexes whose ClientIds name <paramref name="clientId"/>, of the given categories only
+        /// (null: all of them).</summary>
+        void Initialize(Guid clientId, IEnumerable<string> categories);
+
         /// <summary>Searches the query's category, or every category when the query names none.</summary>
         Task<IHitListHolder> SearchAsync(Query query, CancellationToken cancellationToken);
 
+        /// <summary>Searches the query's category (every category when it names none, or is no <see cref="Query"/>),
+        /// telling <paramref name="progress"/> the hit lists found so far after each category.</summary>
+        Task<IHitListHolder> SearchAsync(IQuery query, IProgress<IHitListHolder> progress = null, CancellationToken cancellationToken = default(CancellationToken));
+
         /// <summary>Opens a hit through the hit actions of its category.</summary>
         Task OpenHitAsync(string category, IHit hit);
+
+        /// <summary>Opens a hit through the hit actions of its category, with the caller's services.</summary>
+        Task OpenHitAsync(string category, IHit hit, OpenHitOptions options);
+
+        /// <summary>Runs an extended action of a hit through the hit actions of its category.</summary>
+        Task InvokeHitExtendedActionAsync(string category, IHit hit, Guid id);
+
+        /// <summary>Gets the summary of a hit from the hit actions of its category.</summary>
+        HitSummary GetHitSummary(string category, IHit hit);
+
+        /// <summary>Gets whether a category is ready to be searched now (its hit actions say; ready when it has none).</summary>
+        PreferredCategoryStatus PreferredCategoryStatus(string category);
+    }
+
+    /// <summary>The keys of the query options that the search plug-ins read.</summary>
+    public static class QueryOptionKey
+    {
+        /// <summary>The edit site whose commands are searched (a DocumentEditSite).</summary>
+        public const string SearchEditSite = "SearchEditSite";
+
+        /// <summary>The project whose items are searched.</summary>
+        public const string ProjectToSearch = "ProjectToSearch";
+    }
+
+    /// <summary>How the words of a query are matched.</summary>
+    public enum QueryType
+    {
+        /// <summary>A word of the query matches any text that holds it.</summary>
+        Words,
+
+        /// <summary>A word of the query matches only a whole word of a text (find's "exact match").</summary>
+        Exact,
     }
 
     /// <summary>A search request.</summary>
@@ -110,9 +151,15 @@ namespace NationalInstruments.Search
         /// <summary>Gets or sets the index of the first hit asked for.</summary>
         public int Offset { get; set; }
 
+        /// <summary>Gets or sets the number of hits asked for (all, unless set).</summary>
+        public int QuerySize { get; set; } = int.MaxValue;
+
         /// <summary>Gets the options of the query (e.g. the element or project to search), handed to the index
         /// generators with their index options.</summary>
         public IDictionary<string, object> QueryOptions { get; } = new Dictionary<string, object>();
+
+        /// <summary>Gets or sets how the words of the query are matched.</summary>
+        public QueryType QueryType { get; set; }
 
         /// <summary>Gets the lower-case words of the query.</summary>
         public IList<string> Terms => Text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Select(term => term.ToLower(CultureInfo.CurrentCulture)).ToList();
@@ -144,6 +191,9 @@ namespace NationalInstruments.Search
             : base(info, context)
         {
         }
+
+        /// <summary>Gets or sets the category whose search failed, or null.</summary>
+        public string Category { get; set; }
     }
 
     /// <summary>The hits of one category.</summary>
@@ -157,6 +207,12 @@ namespace NationalInstruments.Search
         {
             Category = category;
             _hits = hits.ToList();
+        }
+
+        /// <summary>Initializes a new, empty instance of the <see cref="HitList"/> class.</summary>
+        public HitList(string category)
+            : this(category, Enumerable.Empty<IHit>())
+        {
         }
 
         /// <summary>Initializes a new, empty instance of the <see cref="HitList"/> class whose first hit is the hit
@@ -201,10 +257,22 @@ namespace NationalInstruments.Search
         {
             _hits.Add(hit);
         }
+
+        /// <inheritdoc />
+        public IEnumerator<IHit> GetEnumerator()
+        {
+            return _hits.GetEnumerator();
+        }
+
+        /// <inheritdoc />
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
     }
 
-    /// <summary>The hit lists of a search, by category.</summary>
-    public class HitListHolder : IHitListHolder
+    /// <summary>The hit lists of a search, by category; a plug-in fills it with a collection initializer.</summary>
+    public class HitListHolder : IHitListHolder, IEnumerable<IHitList>
     {
         private readonly Dictionary<string, IHitList> _hitLists = new Dictionary<string, IHitList>();
 
@@ -233,6 +301,18 @@ namespace NationalInstruments.Search
         {
             IHitList hitList;
             return category != null && _hitLists.TryGetValue(category, out hitList) ? hitList : null;
+        }
+
+        /// <inheritdoc />
+        public IEnumerator<IHitList> GetEnumerator()
+        {
+            return _hitLists.Values.GetEnumerator();
+        }
+
+        /// <inheritdoc />
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 
@@ -338,8 +418,35 @@ namespace NationalInstruments.Search
         }
 
         /// <inheritdoc />
-        public async Task<IHitListHolder> SearchAsync(Query query, CancellationToken cancellationToken)
+        public void Initialize(Guid clientId, IEnumerable<string> categories)
         {
+            Initialize(clientId);
+            if (categories == null)
+            {
+                return;
+            }
+            lock (_lock)
+            {
+                var kept = new HashSet<string>(categories);
+                foreach (var category in _indexes.Keys.Concat(_searchPlugins.Keys).Where(category => !kept.Contains(category)).ToList())
+                {
+                    _indexes.Remove(category);
+                    _searchPlugins.Remove(category);
+                }
+                CategoryInfoList = CategoryInfoList.Where(category => kept.Contains(category.Id)).ToList();
+            }
+        }
+
+        /// <inheritdoc />
+        public Task<IHitListHolder> SearchAsync(Query query, CancellationToken cancellationToken)
+        {
+            return SearchAsync((IQuery)query, null, cancellationToken);
+        }
+
+        /// <inheritdoc />
+        public async Task<IHitListHolder> SearchAsync(IQuery searchQuery, IProgress<IHitListHolder> progress = null, CancellationToken cancellationToken = default(CancellationToken))
+        {
+            var query = searchQuery as Query ?? CopyOf(searchQuery);
             if (!IsInitialized)
             {
                 throw new SearchException("The search session is not initialized.");
@@ -398,11 +505,12 @@ namespace NationalInstruments.Search
                 }
                 cancellationToken.ThrowIfCancellationRequested();
                 var hits = new List<IHit>();
-                foreach (var document in index.Apply(update).Search(query.Terms))
+                foreach (var document in index.Apply(update).Search(query.Terms, query.QueryType == QueryType.Exact))
                 {
                     hits.AddRange(await ExpandAttachedAsync(document, query, cancellationToken).ConfigureAwait(false));
                 }
                 holder.Add(new HitList(index.Generator.Metadata.Category, hits));
+                progress?.Report(holder);
             }
             // A plug-in searching several categories is asked once and gives the lists of all of them.
             foreach (var plugin in plugins.GroupBy(entry => entry.Value).Select(group => group.Key))
@@ -417,8 +525,19 @@ namespace NationalInstruments.Search
                         holder.Add(hitList);
                     }
                 }
+                progress?.Report(holder);
             }
             return holder;
+        }
+
+        private static Query CopyOf(IQuery query)
+        {
+            var copy = new Query(query.FlatQuery, null) { Offset = query.Offset, QuerySize = query.QuerySize };
+            foreach (var option in query.QueryOptions ?? new Dictionary<string, object>())
+            {
+                copy.QueryOptions[option.Key] = option.Value;
+            }
+            return copy;
         }
 
         /// <summary>
@@ -470,12 +589,41 @@ namespace NationalInstruments.Search
         /// <inheritdoc />
         public Task OpenHitAsync(string category, IHit hit)
         {
+            return OpenHitAsync(category, hit, new OpenHitOptions());
+        }
+
+        /// <inheritdoc />
+        public Task OpenHitAsync(string category, IHit hit, OpenHitOptions options)
+        {
+            return ActionsOf(category, true).HitOpenAsync(hit, options ?? new OpenHitOptions());
+        }
+
+        /// <inheritdoc />
+        public Task InvokeHitExtendedActionAsync(string category, IHit hit, Guid id)
+        {
+            return ActionsOf(category, true).InvokeExtendedActionAsync(id, hit);
+        }
+
+        /// <inheritdoc />
+        public HitSummary GetHitSummary(string category, IHit hit)
+        {
+            return ActionsOf(category, false)?.GetSummary(hit);
+        }
+
+        /// <inheritdoc />
+        public PreferredCategoryStatus PreferredCategoryStatus(string category)
+        {
+            return ActionsOf(category, false)?.PreferredCategoryStatus ?? Search.PreferredCategoryStatus.Ready;
+        }
+
+        private HitActions ActionsOf(string category, bool required)
+        {
             var actions = HitActionPlugins.FirstOrDefault(action => action.Metadata.Categories != null && action.Metadata.Categories.Contains(category));
-            if (actions == null)
+            if (actions == null && required)
             {
-                throw new SearchException(string.Format(CultureInfo.InvariantCulture, "No hit actions open hits of the category '{0}'.", category));
+                throw new SearchException(string.Format(CultureInfo.InvariantCulture, "No hit actions open hits of the category '{0}'.", category)) { Category = category };
             }
-            return actions.Value.HitOpenAsync(hit);
+            return actions?.Value;
         }
 
         private static bool NamesClient(IEnumerable<string> clientIds, Guid clientId)
@@ -539,12 +687,12 @@ namespace NationalInstruments.Search
                 }
             }
 
-            public IEnumerable<IndexDoc> Search(IList<string> terms)
+            public IEnumerable<IndexDoc> Search(IList<string> terms, bool wholeWords)
             {
                 List<IndexDoc> matches;
                 lock (_documents)
                 {
-                    matches = _documents.Values.SelectMany(documents => documents).Where(document => document.Matches(terms)).ToList();
+                    matches = _documents.Values.SelectMany(documents => documents).Where(document => document.Matches(terms, wholeWords)).ToList();
                 }
                 var text = string.Join(" ", terms);
                 return matches

@@ -13,6 +13,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets whether the edit control only shows its document (the editing commands are off).</summary>
         public bool IsReadOnly { get; set; }
 
+        /// <summary>Gets or sets the zoom factor of the edit control's content (1 is 100%).</summary>
+        public double ControlZoomValue { get; set; } = 1.0;
+
         /// <summary>Identifies the routed event raised when new items were placed in the edit control (its
         /// arguments are a <see cref="NationalInstruments.Design.PlacementReleaseEventArgs"/>).</summary>
         public static readonly RoutedEvent NewItemAddedEvent =

@@ -27,6 +27,15 @@ namespace NationalInstruments.Shell
             DocumentManager = documentManager;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="Document"/> class made by a document type
+        /// (<see cref="SourceFileDocumentType.CreateDocument"/>) for the envoy it is opened for.</summary>
+        protected Document()
+        {
+        }
+
+        /// <summary>Gets or sets the composition host of the document.</summary>
+        public ICompositionHost Host { get; set; }
+
         /// <summary>Gets the envoy of the document.</summary>
         public Envoy Envoy { get; }
 
@@ -349,6 +358,7 @@ namespace NationalInstruments.Shell
 
         private readonly Dictionary<string, PlatformVisual> _toolWindows = new Dictionary<string, PlatformVisual>(StringComparer.OrdinalIgnoreCase);
         private object _documentEditor;
+        private ICommandContentManager _commandContentManager;
 
         /// <summary>Initializes a new instance of the <see cref="DocumentEditSite"/> class.</summary>
         public DocumentEditSite(ICompositionHost host)
@@ -365,8 +375,32 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets the root visual of the window the site lives in (set by that window).</summary>
         public PlatformVisual RootVisual { get; set; }
 
+        /// <summary>Gets the command content of the site's window, made on first use.</summary>
+        public ICommandContentManager CommandContentManager => _commandContentManager ?? (_commandContentManager = new CommandContentManager(this));
+
         /// <summary>Gets whether the site can still be edited in: its host is alive.</summary>
         public bool IsValid => Host != null && !Host.IsDisposed;
+
+        /// <summary>Draws the eye to where a command is shown in the site's window: its visual is shown and flashed,
+        /// then handed to <paramref name="highlighted"/>; nothing happens when no visual shows the command.</summary>
+        public void HighlightCommand(ICommandEx command, Action<PlatformVisual> highlighted = null)
+        {
+            var visual = PlatformVisual.CastToVisual(CommandContentManager.FindCommandSource(command, true));
+            if (visual.IsEmpty)
+            {
+                return;
+            }
+            NationalInstruments.Design.DesignerNodeHelpers.FlashFrameworkElement(visual);
+            highlighted?.Invoke(visual);
+        }
+
+        /// <summary>Guesses the edit site the user works in for a composition: the edit site of the application's main
+        /// window when it is the host's; null when there is none (no window, or another composition's).</summary>
+        public static DocumentEditSite GuessEditSite(ICompositionHost host)
+        {
+            var site = UIHelpers.HasRootVisual ? GetEditSite(UIHelpers.RootVisual) : null;
+            return site != null && site.Host == host ? site : null;
+        }
 
         /// <summary>Gets or sets the editor of the site.</summary>
         public object DocumentEditor

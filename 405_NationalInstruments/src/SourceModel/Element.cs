@@ -110,6 +110,12 @@ namespace NationalInstruments.SourceModel
         public bool IsDetachedOrDetaching() => State != ElementState.Attached;
 
         /// <summary>
+        /// Gets the messages reported about the element (its source file holds them).
+        /// </summary>
+        /// <returns>The messages.</returns>
+        public IEnumerable<IMessage> GetMessages() => File?.AllMessages.Where(message => message.Element == this) ?? Enumerable.Empty<IMessage>();
+
+        /// <summary>
         /// Gets the root of the element tree.
         /// </summary>
         public Element RootElement
@@ -240,7 +246,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
-        /// Gets the element and its descendants, breadth first (the element itself excluded).
+        /// Gets the element and then its descendants, breadth first.
+        /// </summary>
+        /// <returns>The elements.</returns>
+        public IEnumerable<Element> GetSelfAndDescendantsBreadthFirst()
+        {
+            return new[] { this }.Concat(GetDescendantsBreadthFirst());
+        }
+
+        /// <summary>
+        /// Gets the element's descendants, breadth first (the element itself excluded).
         /// </summary>
         /// <returns>The elements.</returns>
         public IEnumerable<Element> GetDescendantsBreadthFirst()

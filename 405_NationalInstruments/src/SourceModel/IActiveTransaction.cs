@@ -1,12 +1,14 @@
 using System;
+using NationalInstruments.Restricted.SourceModel;
 
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
     /// An open transaction: the changes made to the model while it is open are recorded in it until it is committed or
-    /// canceled. Disposing an open transaction cancels it.
+    /// canceled. Disposing an open transaction cancels it. Its tags tell the rules and tools what it does (an
+    /// interactive wiring operation carries a <see cref="WiringTransactionTag"/>).
     /// </summary>
-    public interface IActiveTransaction : ICompletedTransaction, IDisposable
+    public interface IActiveTransaction : ICompletedTransaction, IDisposable, ITagCollectionOwner
     {
         /// <summary>Gets or sets a value indicating whether the transaction propagates to linked copies of its content.</summary>
         new bool ShouldPropagate { get; set; }
@@ -29,6 +31,6 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Adds a tag to the transaction.</summary>
         /// <param name="tag">The tag.</param>
-        void AddTag(ITag tag);
+        new void AddTag(ITag tag);
     }
 }

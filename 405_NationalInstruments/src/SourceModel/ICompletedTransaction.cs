@@ -6,8 +6,6 @@ namespace NationalInstruments.SourceModel
     public interface ICompletedTransaction : ITransactionInfo
     {
         /// <summary>Gets the state the transaction ended in.</summary>
-        TransactionState State { get; }
-
         /// <summary>Gets the result of its rules.</summary>
         TransactionResultStatus Status { get; }
 

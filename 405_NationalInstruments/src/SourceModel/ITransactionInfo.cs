@@ -21,5 +21,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the purpose of the transaction.</summary>
         TransactionPurpose Purpose { get; }
+
+        /// <summary>Gets the state of the transaction: open, committed, canceled or undone.</summary>
+        TransactionState State { get; }
     }
 }

@@ -13,8 +13,25 @@ namespace NationalInstruments.SourceModel
         /// <summary>Raised when a transaction is committed, canceled, undone or redone.</summary>
         event EventHandler<TransactionEventArgs> TransactionStateChanged;
 
+        /// <summary>Raised in passes after an outermost transaction is committed, undone or redone (see
+        /// <see cref="AtomicActionCompleteEventArgs"/>).</summary>
+        event EventHandler<AtomicActionCompleteEventArgs> AtomicActionComplete;
+
         /// <summary>Gets the recruiter that records the changes in the open transaction.</summary>
         ITransactionRecruiter TransactionRecruiter { get; }
+
+        /// <summary>Gets the element whose model the manager transacts (a source file or a project).</summary>
+        Element Owner { get; }
+
+        /// <summary>
+        /// Gets whether a transaction may begin now, and whether it would dirty the model it changes.
+        /// </summary>
+        /// <returns>The state.</returns>
+        BeginTransactionState ShouldBeginTransaction();
+
+        /// <summary>Gets the notification manager that tells the model's observers of the changes the transactions
+        /// apply.</summary>
+        IModelNotificationManager NotificationManager { get; }
 
         /// <summary>Gets the lock of the model.</summary>
         SourceModelLock Lock { get; }

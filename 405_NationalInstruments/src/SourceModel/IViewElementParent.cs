@@ -14,5 +14,14 @@ namespace NationalInstruments.SourceModel
         /// <param name="newIndex">Its new index among the children.</param>
         /// <param name="child">The child.</param>
         void MoveChild(int newIndex, IViewElement child);
+
+        /// <summary>Takes a child out of the order (it is put back with <see cref="InsertChild"/>).</summary>
+        /// <param name="child">The child.</param>
+        void RemoveChild(IViewElement child);
+
+        /// <summary>Puts a child into the order.</summary>
+        /// <param name="index">Its index among the children; past the last, it goes in front of all.</param>
+        /// <param name="child">The child.</param>
+        void InsertChild(int index, IViewElement child);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace NationalInstruments.SourceModel
@@ -14,7 +15,8 @@ namespace NationalInstruments.SourceModel
         public Palette(string paletteIdentifier)
         {
             PaletteIdentifier = paletteIdentifier;
-            TopElement = new PaletteElementCategory(paletteIdentifier, null, paletteIdentifier, 0) { OwningPalette = this };
+            TopElement = new PaletteElementRoot(paletteIdentifier) { OwningPalette = this };
+            NotificationManager = new PaletteNotificationManager();
         }
 
         /// <summary>Gets the identity of this palette instance.</summary>
@@ -24,7 +26,19 @@ namespace NationalInstruments.SourceModel
         public string PaletteIdentifier { get; }
 
         /// <summary>Gets the top category, which holds the palette's elements.</summary>
-        public PaletteElementCategory TopElement { get; }
+        public PaletteElementRoot TopElement { get; }
+
+        /// <summary>Gets the notification manager that tells the palette's observers of its changes.</summary>
+        public PaletteNotificationManager NotificationManager { get; }
+
+        /// <summary>Gets the elements of the palette below its top category, depth first.</summary>
+        public IEnumerable<PaletteElement> PaletteElements => TopElement.GetSelfAndDescendants().Skip(1);
+
+        /// <summary>Gets whether an element of a unique identifier is in the palette.</summary>
+        public bool PaletteElementExists(string uniqueId)
+        {
+            return GetPaletteElement(uniqueId) != null;
+        }
 
         /// <summary>Gets the element of a unique identifier anywhere in the palette, or null.</summary>
         public PaletteElement GetPaletteElement(string uniqueId)

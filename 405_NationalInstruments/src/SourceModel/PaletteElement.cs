@@ -62,8 +62,25 @@ namespace NationalInstruments.SourceModel
             Weight = weight;
         }
 
-        /// <summary>Gets or sets the name shown.</summary>
-        public string Display { get; set; }
+        private string _display;
+
+        /// <summary>Gets or sets the name shown; the palette's observers hear of a change.</summary>
+        public string Display
+        {
+            get
+            {
+                return _display;
+            }
+
+            set
+            {
+                if (_display != value)
+                {
+                    _display = value;
+                    Palette?.NotificationManager.NotifyPropertyChanged(this, nameof(Display));
+                }
+            }
+        }
 
         /// <summary>Gets or sets its image: the path of an image, or its render data in the form that is saved.</summary>
         public object Image { get; set; }
@@ -110,6 +127,10 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets or sets the unique identifier.</summary>
         public string UniqueId { get; set; }
+
+        /// <summary>Gets or sets the identifier of the kind of element the item places (the same for every palette
+        /// item that places it); shortcuts and favorites fall back on it.</summary>
+        public string ElementId { get; set; }
 
         /// <summary>Gets or sets the weight: the order among its siblings.</summary>
         public double Weight { get; set; }

@@ -40,6 +40,7 @@ namespace NationalInstruments.SourceModel
             var index = _elements.FindLastIndex(e => e.Weight <= element.Weight) + 1;
             _elements.Insert(index, element);
             element.Parent = this;
+            Palette?.NotificationManager.NotifyItemAdded(this, element, index);
         }
 
         /// <summary>Adds elements.</summary>
@@ -63,7 +64,25 @@ namespace NationalInstruments.SourceModel
                 return false;
             }
             element.Parent = null;
+            Palette?.NotificationManager.NotifyItemRemoved(this, element);
             return true;
+        }
+
+        /// <summary>Gets the category and the elements below it, level by level (the order the palette shows
+        /// them in when all its categories are open).</summary>
+        public IEnumerable<PaletteElement> FindDisplayDescendantsBreadthFirst()
+        {
+            var queue = new Queue<PaletteElement>();
+            queue.Enqueue(this);
+            while (queue.Count > 0)
+            {
+                var element = queue.Dequeue();
+                yield return element;
+                foreach (var child in (element as PaletteElementCategory)?._elements.ToList() ?? new List<PaletteElement>())
+                {
+                    queue.Enqueue(child);
+                }
+            }
         }
 
         /// <inheritdoc />
@@ -74,6 +93,19 @@ namespace NationalInstruments.SourceModel
             {
                 yield return descendant;
             }
+        }
+    }
+
+    /// <summary>
+    /// The top category of a palette: it holds the palette's elements and is not shown itself.
+    /// </summary>
+    public class PaletteElementRoot : PaletteElementCategory
+    {
+        /// <summary>Initializes a new instance of the <see cref="PaletteElementRoot"/> class.</summary>
+        /// <param name="paletteIdentifier">The identifier of the palette (its name and unique identifier).</param>
+        public PaletteElementRoot(string paletteIdentifier)
+            : base(paletteIdentifier, null, paletteIdentifier, 0)
+        {
         }
     }
 

@@ -298,6 +298,15 @@ namespace NationalInstruments.SourceModel
                 .ToList();
         }
 
+        /// <summary>Gets all the descendants of an element, breadth first, taking the read lock of each model visited.</summary>
+        /// <param name="element">The element (not returned).</param>
+        /// <param name="lockManager">Holds the read locks of the walk.</param>
+        /// <returns>The descendants.</returns>
+        public static IEnumerable<Element> GetDescendantsBreadthFirst(this Element element, SourceModelHierarchyLockingManager lockManager)
+        {
+            return element.GetDescendantsBreadthFirst(lockManager, _ => true);
+        }
+
         /// <summary>Gets the descendants of an element, breadth first, taking the read lock of each model visited;
         /// <paramref name="visitChildren"/> says whether the children of an element are visited.</summary>
         /// <param name="element">The element (not returned).</param>

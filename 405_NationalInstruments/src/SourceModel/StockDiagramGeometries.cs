@@ -12,5 +12,10 @@ namespace NationalInstruments.SourceModel
         /// diagrams use the IDE's default family.
         /// </summary>
         public static string DiagramFontFamilyName => SMFont.WpfDefaultFontFamily;
+
+        /// <summary>
+        /// Gets the largest size a container (a structure or a panel's group) on a diagram may take.
+        /// </summary>
+        public static SMSize ContainerMaximumSize { get; } = new SMSize(10000, 10000);
     }
 }

@@ -29,6 +29,42 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        private Terminal _connectedTerminal;
+
+        /// <summary>
+        /// Gets or sets the terminal this one is connected to (a wire's terminal and a node's terminal are connected to
+        /// each other); setting it connects both ends and drops their former connections.
+        /// </summary>
+        public Terminal ConnectedTerminal
+        {
+            get
+            {
+                return _connectedTerminal;
+            }
+
+            set
+            {
+                if (_connectedTerminal == value)
+                {
+                    return;
+                }
+                _connectedTerminal?.SetConnectedTerminal(null);
+                value?._connectedTerminal?.SetConnectedTerminal(null);
+                SetConnectedTerminal(value);
+                value?.SetConnectedTerminal(this);
+            }
+        }
+
+        /// <summary>Gets whether the terminal is connected.</summary>
+        public bool Connected => _connectedTerminal != null;
+
+        private void SetConnectedTerminal(Terminal terminal)
+        {
+            var oldValue = _connectedTerminal;
+            _connectedTerminal = terminal;
+            TransactionRecruiter.EnlistPropertyItem(this, nameof(ConnectedTerminal), oldValue, terminal, (v, _) => _connectedTerminal = v);
+        }
+
         /// <summary>Gets the documentation of the terminal, from its owner's resources.</summary>
         public override IDocumentation Documentation => StaticDocumentation.RetrieveForTerminal(Owner, this);
     }

@@ -43,13 +43,30 @@ namespace NationalInstruments.SourceModel
         internal IModelNotificationOperate NotificationManager { get; }
 
         /// <inheritdoc />
+        IModelNotificationManager ITransactionManager.NotificationManager => NotificationManager;
+
+        /// <inheritdoc />
         public event EventHandler<TransactionEventArgs> TransactionStateChanged;
+
+        /// <inheritdoc />
+        public event EventHandler<AtomicActionCompleteEventArgs> AtomicActionComplete;
 
         /// <inheritdoc />
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>Gets the root element of the model, or null.</summary>
         public Element Owner { get; }
+
+        /// <inheritdoc />
+        public BeginTransactionState ShouldBeginTransaction()
+        {
+            // No transaction may begin while an undo or redo replays one.
+            if (IsInRollback || IsInRecommit)
+            {
+                return BeginTransactionState.NotAllowed;
+            }
+            return DefaultDirtyState ? BeginTransactionState.AllowedAndDestinationDirty : BeginTransactionState.Allowed;
+        }
 
         /// <inheritdoc />
         public ITransactionRecruiter TransactionRecruiter { get; }
@@ -341,7 +358,7 @@ namespace NationalInstruments.SourceModel
             }
             if (commit)
             {
-                if (!discard && transaction.Purpose != TransactionPurpose.NonUser && transaction.Status == TransactionResultStatus.Changed)
+                if (!discard && transaction.Purpose != TransactionPurpose.NonUser && transaction.Purpose != TransactionPurpose.DestructiveChange && transaction.Purpose != TransactionPurpose.BindingToFile && transaction.Status == TransactionResultStatus.Changed)
                 {
                     _undoList.Add(transaction);
                     _redoList.Clear();
@@ -530,6 +547,16 @@ namespace NationalInstruments.SourceModel
             NotificationManager.FireEvents(items);
             OnPropertyChanged(nameof(IsDirty));
             TransactionStateChanged?.Invoke(this, new TransactionEventArgs(this, transaction, reason));
+            var pass = AtomicActionCompleteEventArgs.StandardPassReact;
+            bool needsAnotherPass;
+            do
+            {
+                var args = new AtomicActionCompleteEventArgs(pass);
+                AtomicActionComplete?.Invoke(this, args);
+                needsAnotherPass = args.NeedsAnotherPass || pass < AtomicActionCompleteEventArgs.StandardPassFinalize;
+                ++pass;
+            }
+            while (needsAnotherPass);
         }
 
         /// <summary>

@@ -15,6 +15,14 @@ namespace NationalInstruments.SourceModel
         NonUser,
 
         /// <summary>A refactoring of the files of a project (their names and places), not of their contents.</summary>
-        RefactorFileSystem
+        RefactorFileSystem,
+
+        /// <summary>A change that destroys what stands outside the model (files deleted or rewritten): it dirties the
+        /// file but can't be undone, so it is not on the undo stack.</summary>
+        DestructiveChange,
+
+        /// <summary>The binding of an envoy to its file (a reference to a file made or remade): it dirties the
+        /// project but is not on the undo stack.</summary>
+        BindingToFile
     }
 }

@@ -23,6 +23,14 @@ namespace NationalInstruments.SourceModel
         private readonly Dictionary<PropertySymbol, PropertyExpression> _propertyExpressions = new Dictionary<PropertySymbol, PropertyExpression>();
         private readonly List<PropertySymbol> _setSymbols = new List<PropertySymbol>();
         private IList<IDiagramEvent> _diagramEvents;
+        private OwnerComponentCollection _components;
+
+        /// <summary>
+        /// Gets the components of the model (a graph's axes, a theme's values, a container's controls): every panel
+        /// model can own components, which its typed views (<see cref="OwnerComponentSubsetCollection{T}"/>) split by
+        /// type.
+        /// </summary>
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         /// <summary>
         /// Exposes a property of a panel model type, held as an expression by the model.

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel
@@ -21,6 +22,27 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the joint at the second end.</summary>
         public WireJoint SecondJoint { get; }
+
+        /// <summary>Gets the wire of the segment; null once the segment is no longer part of it (its joints were
+        /// disconnected or collapsed).</summary>
+        public Wire Wire
+        {
+            get
+            {
+                var wire = FirstJoint.Wire;
+                return wire != null && wire.Segments.Contains(this) ? wire : null;
+            }
+        }
+
+        /// <summary>Gets the distance between the two joints.</summary>
+        public float Length
+        {
+            get
+            {
+                SMPoint first = FirstJoint.Location, second = SecondJoint.Location;
+                return (float)Math.Sqrt(((first.X - second.X) * (first.X - second.X)) + ((first.Y - second.Y) * (first.Y - second.Y)));
+            }
+        }
 
         /// <summary>Gets the direction in which the segment runs.</summary>
         public SpatialOrientation Orientation

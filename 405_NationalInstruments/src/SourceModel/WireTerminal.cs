@@ -5,5 +5,7 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class WireTerminal : Terminal
     {
+        /// <summary>Gets the wire of the terminal.</summary>
+        public Wire Wire => Owner as Wire;
     }
 }

@@ -5,5 +5,14 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract class Wireable : Content
     {
+        /// <summary>Gets whether a wire may be started from the element.</summary>
+        public virtual bool IsWiringAllowed => true;
+
+        /// <summary>Gets whether the element may be wired to an existing wire.</summary>
+        /// <param name="wire">The wire.</param>
+        public virtual bool IsWiringAllowedForWire(Wire wire)
+        {
+            return IsWiringAllowed;
+        }
     }
 }

@@ -1,9 +1,70 @@
+using NationalInstruments.Core;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A terminal that wires connect to.
+    /// A terminal that wires connect to, at its hotspot.
     /// </summary>
     public abstract class WireableTerminal : Terminal
     {
+        private SMPoint _hotspot;
+        private bool _visible = true;
+
+        /// <summary>Gets or sets where wires connect, relative to the top left corner of the terminal's owner.</summary>
+        public SMPoint Hotspot
+        {
+            get
+            {
+                return _hotspot;
+            }
+
+            set
+            {
+                if (_hotspot != value)
+                {
+                    var oldValue = _hotspot;
+                    _hotspot = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Hotspot), oldValue, value, (v, _) => _hotspot = v);
+                }
+            }
+        }
+
+        /// <summary>Gets or sets whether the terminal is shown (and can be wired).</summary>
+        public bool Visible
+        {
+            get
+            {
+                return _visible;
+            }
+
+            set
+            {
+                if (_visible != value)
+                {
+                    var oldValue = _visible;
+                    _visible = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Visible), oldValue, value, (v, _) => _visible = v);
+                }
+            }
+        }
+
+        /// <summary>Gets the diagram whose wires connect to the terminal: the diagram of its owner.</summary>
+        public virtual Diagram Diagram => Owner?.GetFirstAncestorOfType<Diagram>();
+
+        /// <summary>Gets the hotspot in the coordinates of the terminal's diagram.</summary>
+        public SMPoint ActualHotspot
+        {
+            get
+            {
+                var ownerBounds = (Owner as IViewElement)?.Bounds ?? default(SMRect);
+                return new SMPoint(ownerBounds.X + _hotspot.X, ownerBounds.Y + _hotspot.Y);
+            }
+        }
+
+        /// <summary>Gets the hotspot in the coordinates of another diagram.</summary>
+        public SMPoint TransformActualHotspot(Diagram diagram)
+        {
+            return new DiagramPoint(Diagram, ActualHotspot).TransformTo(diagram).Point;
+        }
     }
 }

@@ -12,6 +12,12 @@ namespace NationalInstruments.SourceModel
         None = 0,
 
         /// <summary>The XAML is generated when the diagram is compiled (for the running panel).</summary>
-        CompileTime = 1
+        CompileTime = 1,
+
+        /// <summary>The panel is generated for a running panel that listens to (rather than owns) its data.</summary>
+        ListenMode = 2,
+
+        /// <summary>The panel is shown by the native HTML renderer.</summary>
+        NativeHtmlContentPanel = 4
     }
 }

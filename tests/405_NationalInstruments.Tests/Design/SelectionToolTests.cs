@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
@@ -132,6 +133,78 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             Assert.Single(Selected(tool));
             Assert.False(tool.Press(new SMPoint(300, 300), false));
             Assert.Empty(Selected(tool));
+        }
+
+        [Fact]
+        public void PressesOnTheSelectionOutlineDragTheSelectionOrDeselectAtButtonUp()
+        {
+            var a = new TestViewElement(new SMRect(10, 10, 20, 20));
+            var b = new TestViewElement(new SMRect(50, 40, 20, 20));
+            var (file, tool) = CreateTool(a, b);
+            tool.SelectItems(new[] { a, b }.Select(e => (IViewElementViewModel)tool.Designer.FindOrCreateViewModelForModel(null, e)));
+            var aViewModel = tool.Designer.FindOrCreateViewModelForModel(null, a);
+            var bViewModel = tool.Designer.FindOrCreateViewModelForModel(null, b);
+            Assert.True(tool.CanCopy());
+
+            // A press on a selected item's outline keeps the selection; the outline's drag moves all of it.
+            tool.SelectItem(a, false, DesignerSelectionMode.ButtonClickSelect, UIPosition.InvalidPosition);
+            Assert.Equal(new Element[] { a, b }, Selected(tool));
+            tool.InitiateDrag(aViewModel);
+            Assert.True(tool.Dragging);
+            Assert.True(tool.Release(new SMPoint(5, 5)));
+            Assert.Equal(new SMRect(15, 15, 20, 20), a.Bounds);
+            Assert.Equal(new SMRect(55, 45, 20, 20), b.Bounds);
+            Assert.Equal(new Element[] { a, b }, Selected(tool));
+
+            // A Shift press on a selected item marks it; it leaves the selection when the button comes up without a
+            // drag, and stays when the press became a drag.
+            tool.DelayDeselectItem = bViewModel;
+            tool.InitiateDrag(bViewModel);
+            Assert.Null(tool.DelayDeselectItem);
+            tool.Release(new SMPoint(0, 0));
+            Assert.Equal(new Element[] { a, b }, Selected(tool));
+            tool.DelayDeselectItem = bViewModel;
+            Assert.False(tool.Release(new SMPoint(0, 0)));
+            Assert.Equal(new Element[] { a }, Selected(tool));
+
+            // A click without a drag on an item of a larger selection makes it the selection alone.
+            tool.SelectItems(new[] { a, b }.Select(e => (IViewElementViewModel)tool.Designer.FindOrCreateViewModelForModel(null, e)));
+            tool.SelectItem(b, false, DesignerSelectionMode.ButtonClickSelect, UIPosition.InvalidPosition);
+            Assert.False(tool.Release(new SMPoint(0, 0)));
+            Assert.Equal(new Element[] { b }, Selected(tool));
+            // The create and the one move that went somewhere.
+            Assert.Equal(2, file.TransactionManager.UndoList.Count);
+        }
+
+        [Fact]
+        public void CompletedTransactionsAreFollowedByPassesUntilNoListenerAsksForAnother()
+        {
+            var a = new TestViewElement(new SMRect(10, 10, 20, 20));
+            var (file, tool) = CreateTool(a);
+            var manager = file.TransactionManager;
+            var passes = new List<int>();
+            manager.AtomicActionComplete += (sender, e) =>
+            {
+                passes.Add(e.Pass);
+                // The adorner asks for one more pass than the standard three; a later false does not undo the request.
+                e.NeedsAnotherPass = e.Pass == AtomicActionCompleteEventArgs.StandardPassFinalize;
+                e.NeedsAnotherPass = false;
+            };
+
+            using (var transaction = manager.BeginTransaction("Move"))
+            {
+                using (var nested = manager.BeginTransaction("Inner"))
+                {
+                    a.Left = 20;
+                    nested.Commit();
+                }
+                Assert.Empty(passes);
+                transaction.Commit();
+            }
+            Assert.Equal(new[] { 0, 1, 2, 3 }, passes);
+            passes.Clear();
+            Assert.True(manager.Undo());
+            Assert.Equal(new[] { 0, 1, 2, 3 }, passes);
         }
     }
 }

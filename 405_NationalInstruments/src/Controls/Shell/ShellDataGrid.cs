@@ -1,3 +1,5 @@
+using System.Windows.Controls;
+
 namespace NationalInstruments.Controls.Shell
 {
     /// <summary>
@@ -5,5 +7,19 @@ namespace NationalInstruments.Controls.Shell
     /// </summary>
     public class ShellDataGrid : DataGrid
     {
+        /// <summary>
+        /// Gets the cell of a row in a column, or null when the row or the column isn't there (a row not generated yet).
+        /// </summary>
+        /// <param name="row">The row's container.</param>
+        /// <param name="column">The index of the column.</param>
+        /// <returns>The cell, or null.</returns>
+        public DataGridCell GetCell(DataGridRow row, int column)
+        {
+            if (row == null || column < 0 || column >= Columns.Count)
+            {
+                return null;
+            }
+            return Columns[column].GetCellContent(row)?.Parent as DataGridCell;
+        }
     }
 }

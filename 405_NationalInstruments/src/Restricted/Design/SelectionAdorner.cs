@@ -11,9 +11,9 @@ using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.Shell;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.SourceModel;
 using DragDrop = NationalInstruments.Core.DragDrop;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.Restricted.Design
 {
@@ -231,7 +231,7 @@ namespace NationalInstruments.Restricted.Design
             {
                 // Verify the size of the visual as
                 // infinite visuals will cause the adorner to not render.
-                var visualRect = (SMRect)UIHelpers.GetVisualRect((FrameworkElement)selectedItem.View, (FrameworkElement)selectedItem.GetParentPanel());
+                var visualRect = (SMRect)PlatformSupport.GetVisualRect((FrameworkElement)selectedItem.View, (FrameworkElement)selectedItem.GetParentPanel());
                 if (float.IsInfinity(visualRect.Width) || float.IsInfinity(visualRect.Height))
                 {
                     return;

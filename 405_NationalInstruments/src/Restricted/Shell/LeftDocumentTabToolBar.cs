@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.Shell
                     _visualRecycler = new VisualRecycler(rootCommandContent.Command.UniqueId);
                     // The template must supply PART_Panel as a Panel whenever toolbar content
                     // exists, or this throws.
-                    var collectionArranging = new Design.CollectionOrderVisualCollectionProvider(panel!.Children);
+                    var collectionArranging = new NationalInstruments.Design.CollectionOrderVisualCollectionProvider(panel!.Children);
                     _visualRecycler.PopulateVisuals(collectionArranging, rootCommandContent.Content, studioWindow.CommandContentManager.ApplicationContext);
                 }
             }

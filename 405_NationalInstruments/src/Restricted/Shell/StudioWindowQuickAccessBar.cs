@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.Shell
                         _visualRecycler = new VisualRecycler(rootCommandContent.Command.UniqueId);
                         // The template must supply PART_OverlayContainer as a Panel whenever title
                         // bar content exists, or this throws.
-                        var collectionArranging = new Design.CollectionOrderVisualCollectionProvider(overlayContainer!.Children);
+                        var collectionArranging = new NationalInstruments.Design.CollectionOrderVisualCollectionProvider(overlayContainer!.Children);
                         _visualRecycler.PopulateVisuals(collectionArranging, rootCommandContent.Content, studioWindow.CommandContentManager.ApplicationContext);
                     }
 
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.Shell
                         _centerVisualRecycler = new VisualRecycler(centeredRootCommandContent.Command.UniqueId);
                         // The template must supply PART_CenterOverlayContainer as a Panel whenever
                         // centered content exists, or this throws.
-                        var collectionArranging = new Design.CollectionOrderVisualCollectionProvider(centerOverlayContainer!.Children);
+                        var collectionArranging = new NationalInstruments.Design.CollectionOrderVisualCollectionProvider(centerOverlayContainer!.Children);
                         _centerVisualRecycler.PopulateVisuals(collectionArranging, centeredRootCommandContent.Content, studioWindow.CommandContentManager.ApplicationContext);
                     }
                 }

@@ -112,6 +112,12 @@ namespace NationalInstruments.Restricted.SourceModel
         public void AddTag(ITag tag) => _realTransaction.AddTag(tag);
 
         /// <inheritdoc />
+        public bool HasTag(string tagName) => _realTransaction.HasTag(tagName);
+
+        /// <inheritdoc />
+        public bool HasTag(System.Type tagType) => _realTransaction.HasTag(tagType);
+
+        /// <inheritdoc />
         public TransactionPurpose Purpose
         {
             get{return _realTransaction.Purpose;}

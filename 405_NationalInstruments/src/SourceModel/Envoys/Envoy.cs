@@ -265,8 +265,20 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         public void RemoveFromProject()
         {
-            Owner?.RemoveComponent(this);
+            // Outside a transaction (a service removing its item while the project is saved) the removal is a
+            // transaction of its own; inside one it joins it.
+            using (var transaction = TransactionManager?.BeginTransactionIfNecessary("Remove Project Item", TransactionPurpose.User))
+            {
+                Owner?.RemoveComponent(this);
+                transaction?.Commit();
+            }
         }
+
+        /// <summary>
+        /// Gets whether the envoy has been removed from its project (it has no owner any more; an undone removal gives
+        /// it its owner back).
+        /// </summary>
+        public bool IsDeleted => Owner == null;
 
         /// <summary>
         /// Adds an observer told of the changes of the envoy: its properties, its components, its detaching.

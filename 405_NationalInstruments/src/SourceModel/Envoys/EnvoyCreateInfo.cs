@@ -64,8 +64,28 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the name of a new item, or null.</summary>
         public string Name { get; private set; }
 
-        /// <summary>Gets how unique the name of a new item must be.</summary>
-        public NameUniqueness NameUniqueness { get; private set; }
+        /// <summary>Gets or sets how unique the name of a new item must be.</summary>
+        public NameUniqueness NameUniqueness { get; set; }
+
+        /// <summary>Gets the storage manager of a new file's storage path, or null.</summary>
+        public IStorageManager StorageManager { get; private set; }
+
+        /// <summary>
+        /// Creates the info of an envoy for a new file at a storage path.
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="storagePath">The storage path of the new file.</param>
+        /// <param name="storageManager">The storage manager the path belongs to.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForNew(BindingKeyword modelDefinitionType, string storagePath, IStorageManager storageManager)
+        {
+            return new EnvoyCreateInfo(modelDefinitionType, ReferencedFileOwnerCreateReason.ForNew)
+            {
+                StoragePath = storagePath,
+                StorageManager = storageManager,
+                Name = System.IO.Path.GetFileName(storagePath)
+            };
+        }
 
         /// <summary>
         /// Creates the info of an envoy for an existing file.

@@ -239,6 +239,16 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets whether an envoy can be used: it still stands in its envoy manager (it was not deleted).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it can.</returns>
+        public static bool IsValidState(this Envoy envoy)
+        {
+            return envoy != null && !envoy.IsDeleted;
+        }
+
+        /// <summary>
         /// Gets the envoys linked to an envoy (itself included) by the envoy manager they stand in.
         /// </summary>
         /// <param name="envoy">The envoy.</param>
@@ -254,6 +264,49 @@ namespace NationalInstruments.SourceModel.Envoys
                 .Where(linked => linked.EnvoyManager != null)
                 .GroupBy(linked => linked.EnvoyManager)
                 .ToDictionary(group => group.Key, group => group.ToList());
+        }
+
+        /// <summary>
+        /// Adds under an envoy a reference to a new file of its own, made by the file type of the model definition type.
+        /// </summary>
+        /// <param name="parent">The owning envoy.</param>
+        /// <param name="createInfo">The file's model definition type, storage path and name.</param>
+        /// <returns>The new file, locked (its envoy is the new reference).</returns>
+        public static ILockedSourceFile AddNewSourceFileReference(this Envoy parent, EnvoyCreateInfo createInfo)
+        {
+            return parent.Host.GetSharedExportedValue<IFileTypeManager>().GetFileType(createInfo.ModelDefinitionType).AddNewEnvoy(parent, createInfo);
+        }
+
+        /// <summary>
+        /// Saves the file an envoy references to its storage: the file's XML written through the storage manager of the
+        /// envoy (or its project's), after which the file is clean.
+        /// </summary>
+        /// <param name="envoy">The envoy of the file.</param>
+        /// <returns>The save.</returns>
+        public static System.Threading.Tasks.Task SaveAsync(this Envoy envoy)
+        {
+            var reference = envoy as SourceFileReference;
+            var file = reference?.ReferencedFile;
+            if (file == null)
+            {
+                return System.Threading.Tasks.Task.FromResult(0);
+            }
+            var storageManager = envoy.GetOverridingStorageManager(envoy.Project?.StorageManager);
+            if (storageManager == null || string.IsNullOrEmpty(reference.StoragePath))
+            {
+                throw new InvalidOperationException("The file of " + envoy.Name + " has no storage to be saved to.");
+            }
+            var stream = storageManager.BeginSave(file, storageManager.MakeFullStoragePath(reference.StoragePath));
+            try
+            {
+                new Persistence.UniversalGenerator().WriteSourceFile(file, stream);
+            }
+            finally
+            {
+                storageManager.EndSave(stream, PlatformDispatcher.EmptyDispatcher);
+            }
+            file.TransactionManager.MarkSaved();
+            return System.Threading.Tasks.Task.FromResult(0);
         }
 
         /// <summary>

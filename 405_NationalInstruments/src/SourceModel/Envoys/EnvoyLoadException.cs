@@ -13,6 +13,13 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <param name="message">What went wrong.</param>
         /// <param name="innerException">The cause.</param>
+        /// <summary>
+        /// Initializes a new instance of the <see cref="EnvoyLoadException"/> class with the default message.
+        /// </summary>
+        public EnvoyLoadException()
+        {
+        }
+
         public EnvoyLoadException(string message, Exception innerException = null)
             : base(message, innerException)
         {

@@ -23,6 +23,17 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the envoys of the manager's scope.</summary>
         public IEnumerable<Envoy> Envoys => Components.OfType<Envoy>();
 
+        /// <summary>
+        /// Finds the scope of the envoy manager embedded in a file beside its main definition: the first envoy of that
+        /// manager, under which the file's items are kept.
+        /// </summary>
+        /// <param name="file">The file.</param>
+        /// <returns>The scope envoy; null when the file embeds no envoy manager or it holds no envoy.</returns>
+        public static Envoy FindEmbeddedEnvoyManagerScope(SourceFileBase file)
+        {
+            return file?.Definitions.OfType<EnvoyManager>().FirstOrDefault()?.Envoys.FirstOrDefault();
+        }
+
         /// <inheritdoc />
         public bool AutomaticallyResolveUp
         {

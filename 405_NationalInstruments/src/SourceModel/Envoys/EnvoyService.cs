@@ -14,6 +14,9 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the composition host of the associated envoy.</summary>
         public NationalInstruments.Composition.ICompositionHost Host => AssociatedEnvoy?.Host;
 
+        /// <summary>Gets the project of the envoy the service is attached to, or null.</summary>
+        public Project Project => AssociatedEnvoy?.Project;
+
         /// <summary>
         /// Attaches the service to its envoy.
         /// </summary>

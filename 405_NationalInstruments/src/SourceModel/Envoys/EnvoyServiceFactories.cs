@@ -59,7 +59,7 @@ namespace NationalInstruments.SourceModel.Envoys
                 .Where(s => s != null) ?? Enumerable.Empty<string>();
         }
 
-        private static bool Binds(IDictionary<string, object> metadata, ISet<string> keywords)
+        internal static bool Binds(IDictionary<string, object> metadata, ISet<string> keywords)
         {
             var bindsTo = MetadataStrings(metadata, BindsToKeywordsKey).Concat(MetadataStrings(metadata, BindsToModelDefinitionTypeKey)).ToList();
             return (!bindsTo.Any() || bindsTo.Any(keyword => keywords.Contains(BindingKeyword.Parse(keyword).ToString())))

@@ -5,6 +5,12 @@ namespace NationalInstruments.SourceModel.Envoys
     /// </summary>
     public abstract class EnvoyServiceFactory : IEnvoyServiceFactory
     {
+        /// <summary>
+        /// Gets or sets the composition host that composed the factory, through which the services are created.
+        /// </summary>
+        [System.ComponentModel.Composition.Import(AllowDefault = true)]
+        public NationalInstruments.Composition.ICompositionHost Host { get; set; }
+
         /// <inheritdoc />
         public virtual EnvoyService BindToEnvoy(Envoy envoy)
         {

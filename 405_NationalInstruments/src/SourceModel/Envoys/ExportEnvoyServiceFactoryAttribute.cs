@@ -8,7 +8,9 @@ namespace NationalInstruments.SourceModel.Envoys
     /// ProvidedInterface metadata that envoys query services by.
     /// </summary>
     [MetadataAttribute]
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    // Multiple, so that its ProvidedInterface metadata joins that of the ProvidedInterface attributes beside it (MEF
+    // refuses a name given by a single-use and a multiple-use metadata attribute).
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     [Foundation.Preserve(AllMembers = true)]
     public sealed class ExportEnvoyServiceFactoryAttribute : ExportAttribute
     {

@@ -39,10 +39,16 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Initializes a new instance of the <see cref="FileTypeManager"/> class.</summary>
         /// <param name="fileTypes">The exported document and file types with their metadata.</param>
+        /// <param name="exportedFileTypes">The file types exported on their own (ExportFileType), with their metadata.</param>
         [ImportingConstructor]
-        public FileTypeManager([ImportMany(ExportDocumentAndFileTypeKey)] IEnumerable<Lazy<object, IDictionary<string, object>>> fileTypes)
+        public FileTypeManager(
+            [ImportMany(ExportDocumentAndFileTypeKey)] IEnumerable<Lazy<object, IDictionary<string, object>>> fileTypes,
+            [ImportMany(typeof(IFileType))] IEnumerable<Lazy<IFileType, IDictionary<string, object>>> exportedFileTypes = null)
         {
-            _fileTypes = fileTypes.ToList();
+            _fileTypes = fileTypes
+                .Concat((exportedFileTypes ?? Enumerable.Empty<Lazy<IFileType, IDictionary<string, object>>>())
+                    .Select(export => new Lazy<object, IDictionary<string, object>>(() => export.Value, export.Metadata)))
+                .ToList();
         }
 
         /// <inheritdoc />

@@ -76,6 +76,12 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets whether the project was never saved.</summary>
         public bool IsNewAndUnsaved => string.IsNullOrEmpty(StoragePath);
 
+        /// <summary>
+        /// Gets the identifier of this open project, unique among the projects opened (the data of a project not yet
+        /// saved is kept in a temporary folder named after it).
+        /// </summary>
+        public System.Guid Guid { get; } = System.Guid.NewGuid();
+
         /// <summary>Gets or sets whether the project is the application's default one: the project the shell holds while
         /// the user has none of their own open.</summary>
         public bool IsDefault { get; set; }
@@ -160,6 +166,24 @@ namespace NationalInstruments.SourceModel.Envoys
                 .Select(envoy => envoy.GetTargetScopeService())
                 .Where(scope => scope != null)
                 .ToList();
+        }
+
+        /// <summary>
+        /// Gets the project's null target: the target scope of the items that run on no target in particular.
+        /// </summary>
+        /// <returns>The null target, or null when the project has none.</returns>
+        public ITargetScopeService GetNullTarget()
+        {
+            return GetTargets(true).FirstOrDefault(target => target != null && target.IsNullTarget());
+        }
+
+        /// <summary>
+        /// Gets the project's null target, adding it under the project when it has none (inside a transaction).
+        /// </summary>
+        /// <returns>The null target.</returns>
+        public ITargetScopeService GetOrCreateNullTarget()
+        {
+            return GetNullTarget() ?? AddNewScope(TargetScopeService.NullTargetKeyword);
         }
 
         /// <summary>

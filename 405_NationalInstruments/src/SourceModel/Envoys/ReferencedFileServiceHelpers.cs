@@ -26,5 +26,17 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return envoy.GetReferencedFileService() != null;
         }
+
+        /// <summary>
+        /// Gets whether the file an envoy stands for is loaded (an envoy with no file of its own counts as loaded when
+        /// its definition is).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it is loaded.</returns>
+        public static bool IsReferencedFileLoaded(this Envoy envoy)
+        {
+            var service = envoy.GetReferencedFileService();
+            return service != null ? service.ReferencedFileLoaded : envoy.ReferenceDefinition != null;
+        }
     }
 }

@@ -1,0 +1,23 @@
+using System.Windows;
+using NationalInstruments.Composition;
+using NationalInstruments.Shell;
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// Helpers of the visuals of an editor.
+    /// </summary>
+    public static class DesignerExtensions
+    {
+        /// <summary>
+        /// Gets the composition host of the editor a visual stands in: the host of the edit site that its tree inherits
+        /// (<see cref="DocumentEditSite.EditSiteProperty"/>); null for a visual outside an editor.
+        /// </summary>
+        /// <param name="obj">The visual.</param>
+        /// <returns>The host, or null.</returns>
+        public static ICompositionHost GetHost(this DependencyObject obj)
+        {
+            return DocumentEditSite.GetEditSite(obj)?.Host;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.ComponentModel.Composition;
+using System.Windows.Controls;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.Shell;
+
+namespace NationalInstruments.Restricted.Shell
+{
+    /// <summary>
+    /// The application's window as the bars of its template see it: the edit site of the window, whose command content
+    /// the bars show. Written new (206's cache exports NationalInstruments.Restricted.Shell.StudioWindow; no part holds
+    /// it); the rest of the window (its documents, tool windows and start) comes with the desktop start, a later issue.
+    /// </summary>
+    [Export(typeof(StudioWindow))]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class StudioWindow : ContentControl
+    {
+        private readonly DocumentEditSite _editSite;
+
+        /// <summary>Initializes a new instance of the <see cref="StudioWindow"/> class.</summary>
+        /// <param name="host">The composition host of the application.</param>
+        [ImportingConstructor]
+        public StudioWindow(ICompositionHost host)
+        {
+            _editSite = new DocumentEditSite(host) { RootVisual = new PlatformVisual(this) };
+            DocumentEditSite.SetEditSite(this, _editSite);
+        }
+
+        /// <summary>Gets the command content of the window.</summary>
+        public ICommandContentManager CommandContentManager => _editSite.CommandContentManager;
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Shell
+{
+    /// <summary>
+    /// The base of tool windows' view models: the tool window's site, the edit site it belongs to and the handler that
+    /// makes the window's view. Written new (declared in no part) from its subclasses here and in 288, 361, 259, 223,
+    /// 133 and 322.
+    /// </summary>
+    public class ToolWindowViewModelBase : ViewModelBase
+    {
+        /// <summary>Gets or sets the site of the tool window.</summary>
+        public ToolWindowEditSite EditSite { get; set; }
+
+        /// <summary>Gets the edit site the tool window belongs to.</summary>
+        public DocumentEditSite RootEditSite => EditSite?.EditSite;
+
+        /// <summary>Gets or sets the handler that makes the tool window's view.</summary>
+        public Func<PlatformVisual> CreateViewHandler { get; set; }
+    }
+}

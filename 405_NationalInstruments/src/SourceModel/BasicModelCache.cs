@@ -1,0 +1,23 @@
+using NationalInstruments.SourceModel.Persistence;
+
+// Written new (declared in no part): the base of the model caches (PaletteDefinitionCache; 309's type definition
+// caches), with the members they override and set.
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The cache of a model: an element that holds, in the model's cache, what others read of the model without
+    /// loading it. It is filled from the model (<see cref="InitializeFromModel"/>) and is valid from then on.
+    /// </summary>
+    public abstract class BasicModelCache : Element
+    {
+        /// <summary>Gets or sets whether the cache holds the model's current data.</summary>
+        public bool IsValid { get; protected set; }
+
+        /// <summary>Gets whether the cached model may refer to itself.</summary>
+        public abstract RecursionSupport Recursion { get; }
+
+        /// <summary>Fills the cache from the model.</summary>
+        /// <param name="model">The cached model.</param>
+        protected internal abstract void InitializeFromModel(Element model);
+    }
+}

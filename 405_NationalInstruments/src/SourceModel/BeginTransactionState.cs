@@ -1,0 +1,18 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// Whether a transaction may begin now, and whether it would dirty what it changes (written new: the transaction
+    /// manager's <see cref="ITransactionManager.ShouldBeginTransaction"/> answers it).
+    /// </summary>
+    public enum BeginTransactionState
+    {
+        /// <summary>No transaction may begin (an undo or redo is replaying one).</summary>
+        NotAllowed,
+
+        /// <summary>A transaction may begin; it leaves its model clean.</summary>
+        Allowed,
+
+        /// <summary>A transaction may begin, and it dirties its model.</summary>
+        AllowedAndDestinationDirty
+    }
+}

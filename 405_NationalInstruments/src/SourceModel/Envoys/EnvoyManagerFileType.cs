@@ -1,0 +1,90 @@
+using System.IO;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.SourceModel.Envoys;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    /// <summary>
+    /// The file type of files that hold, beside their definition, an envoy manager of their own (written new from its
+    /// derived file types and <see cref="EnvoyManager.FindEmbeddedEnvoyManagerScope"/>): a new file is referenced by a
+    /// <see cref="SourceFileReference"/> under its parent, and its envoy manager's root envoy is the scope of the items the
+    /// file keeps.
+    /// </summary>
+    public abstract class EnvoyManagerFileType : IFileType
+    {
+        /// <inheritdoc />
+        public Envoy AddEnvoyForFile(Element parent, EnvoyCreateInfo createInfo)
+        {
+            return AddReference(parent, createInfo, Path.GetFileName(createInfo.StoragePath));
+        }
+
+        /// <inheritdoc />
+        public EnvoyAndLoadResult AddEnvoyForStream(Element parent, EnvoyCreateInfo createInfo)
+        {
+            var reference = AddReference(parent, createInfo, createInfo.Name);
+            return new EnvoyAndLoadResult(reference, reference.ReferencedFileStorageHelper.LoadFromStreamAsync(createInfo.Stream, null));
+        }
+
+        /// <inheritdoc />
+        public ILockedSourceFile AddNewEnvoy(Element parent, EnvoyCreateInfo createInfo)
+        {
+            return AddNewEnvoyCore(parent, createInfo);
+        }
+
+        /// <summary>
+        /// Makes a new file: its definition of the create info's type and its envoy manager with the root envoy, referenced
+        /// by a new envoy under the preferred parent.
+        /// </summary>
+        /// <param name="parent">The parent the file is added under.</param>
+        /// <param name="createInfo">The file's model definition type, storage path and name.</param>
+        /// <returns>The new file, locked.</returns>
+        protected virtual ILockedSourceFile AddNewEnvoyCore(Element parent, EnvoyCreateInfo createInfo)
+        {
+            var name = createInfo.Name ?? Path.GetFileName(createInfo.StoragePath);
+            var reference = AddReference(parent, createInfo, name);
+            var host = reference.Host;
+            var definition = DefinitionFactories.Create(host, createInfo.ModelDefinitionType, new ElementCreateInfo(host, false, createInfo));
+            var file = SourceFile.Create(host, definition, reference);
+            var envoyManager = new EnvoyManagerFile();
+            using (file.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+            {
+                file.AddComponent(envoyManager);
+                envoyManager.AddEnvoy(new EmbeddedDefinitionReference { ModelDefinitionType = createInfo.ModelDefinitionType, Name = new QualifiedName(name) });
+            }
+            reference.SetReferencedFile(file);
+            return new EnvoyLockedSourceFile(reference);
+        }
+
+        /// <summary>
+        /// Chooses the element a new file's envoy is added under.
+        /// </summary>
+        /// <param name="parent">The parent asked for.</param>
+        /// <param name="createInfo">The file's create info.</param>
+        /// <param name="secondaryParent">Another envoy the file is also to be shown under, or null.</param>
+        /// <returns>The parent.</returns>
+        protected virtual Element GetPreferredParent(Element parent, EnvoyCreateInfo createInfo, out Envoy secondaryParent)
+        {
+            secondaryParent = null;
+            return parent;
+        }
+
+        private SourceFileReference AddReference(Element parent, EnvoyCreateInfo createInfo, string name)
+        {
+            Envoy secondaryParent;
+            var owner = GetPreferredParent(parent, createInfo, out secondaryParent);
+            var reference = new SourceFileReference { ModelDefinitionType = createInfo.ModelDefinitionType, StoragePath = createInfo.StoragePath };
+            reference.Name = owner is Envoy ownerEnvoy && createInfo.NameUniqueness != NameUniqueness.None
+                ? EnvoyExtensions.MakeUniqueName(ownerEnvoy, new QualifiedName(name), createInfo.NameUniqueness)
+                : new QualifiedName(name);
+            if (owner is Envoy envoy)
+            {
+                envoy.AddEnvoy(reference);
+            }
+            else
+            {
+                ((EnvoyManager)owner).AddEnvoy(reference);
+            }
+            return reference;
+        }
+    }
+}

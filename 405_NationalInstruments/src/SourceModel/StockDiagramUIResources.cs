@@ -1,0 +1,24 @@
+using System.ComponentModel.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// The stock images of the diagram's data types (written new from its callers; 206's composition cache exports it).
+    /// The images of the data types are not in the tree: a blank placeholder stands for each.
+    /// </summary>
+    [Export(typeof(StockDiagramUIResources))]
+    public class StockDiagramUIResources
+    {
+        /// <summary>
+        /// Gets the small wide image of a data type (the image of its terminals and items in lists).
+        /// </summary>
+        /// <param name="type">The data type.</param>
+        /// <returns>The image.</returns>
+        public static PlatformImage GetSmallWideImage(ValriTor type)
+        {
+            return PlatformImage.NullImage;
+        }
+    }
+}
