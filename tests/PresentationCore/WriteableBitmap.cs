@@ -7,6 +7,11 @@ namespace System.Windows.Media
 {
     public abstract class ImageSource
     {
+        /// <summary>Names the image (a command's image path is its name).</summary>
+        public string ToString(IFormatProvider provider)
+        {
+            return ToString();
+        }
     }
 
     public struct PixelFormat
