@@ -17,5 +17,24 @@ namespace NationalInstruments.PanelCommon.Tests
             }
             Assert.False(PanelCommonFeatureToggles.IsLinearNumericUserConfigurableThemeColorsEnabled);
         }
+
+        [Fact]
+        public void ThemeColorsOfLinearNumericsAreAllowedFromReleaseCandidateReadinessOn()
+        {
+            var level = Core.CodeReadinessSupport.ReadinessLevel;
+            try
+            {
+                Core.CodeReadinessSupport.ReadinessLevel = Core.CodeReadiness.Release;
+                Assert.False(PanelCommon.SourceModel.PanelCommonFeatureToggles.AllowLinearNumericUserConfigurableThemeColors);
+                Core.CodeReadinessSupport.ReadinessLevel = Core.CodeReadiness.RC1;
+                Assert.True(PanelCommon.SourceModel.PanelCommonFeatureToggles.AllowLinearNumericUserConfigurableThemeColors);
+                Core.CodeReadinessSupport.ReadinessLevel = Core.CodeReadiness.PreRelease;
+                Assert.True(PanelCommon.SourceModel.PanelCommonFeatureToggles.AllowLinearNumericUserConfigurableThemeColors);
+            }
+            finally
+            {
+                Core.CodeReadinessSupport.ReadinessLevel = level;
+            }
+        }
     }
 }

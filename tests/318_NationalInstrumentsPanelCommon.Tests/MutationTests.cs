@@ -57,5 +57,66 @@ namespace NationalInstruments.PanelCommon.Tests
             Assert.Null(controls[1].Elements().Single().Attribute("TabIndex"));
             Assert.Throws<NotSupportedException>(() => mutation.MutateBackward(ref root, out _));
         }
+
+        [Fact]
+        public void AClusterPassesItsTabIndexToItsChildrenAndATabItemToTheChildrenOfItsGrid()
+        {
+            XNamespace panel = "http://www.ni.com/PanelCommon";
+            var root = new XElement("Panel",
+                new XElement(panel + "Cluster", new XAttribute("TabIndex", "3"), new XElement("Button"), new XElement("Numeric")),
+                new XElement(panel + "Cluster", new XElement("Button")),
+                new XElement(panel + "TabItem", new XAttribute("TabIndex", "5"),
+                    new XElement("Grid", new XElement("Button"), new XElement("Numeric"))));
+            var clusters = new AddTabIndexPropertyMutation(panel + "Cluster", new Version(4, 7), DateTime.Today, MutationAttributes.Forward);
+            var tabItems = new AddTabIndexForChildrenOfTabItemMutation(panel + "TabItem", new Version(4, 7), DateTime.Today, MutationAttributes.Forward);
+
+            Assert.True(clusters.MutateForward(ref root, out _));
+            Assert.True(tabItems.MutateForward(ref root, out _));
+
+            var elements = root.Elements().ToList();
+            Assert.All(elements[0].Elements(), child => Assert.Equal("3", (string)child.Attribute("TabIndex")));
+            Assert.Null(elements[1].Element("Button").Attribute("TabIndex"));
+            var grid = elements[2].Element("Grid");
+            Assert.Null(grid.Attribute("TabIndex"));
+            Assert.All(grid.Elements(), child => Assert.Equal("5", (string)child.Attribute("TabIndex")));
+        }
+
+        [Fact]
+        public void ArrayViewersFixedSizeIsRetaggedAsAnElementIndexOnceAndOtherValuesAreLeft()
+        {
+            XNamespace panel = "http://www.ni.com/PanelCommon";
+            var root = new XElement("Panel",
+                new XElement(panel + "ArrayViewer", new XAttribute("FixedSize", "[int]5")),
+                new XElement(panel + "ArrayViewer", new XAttribute("FixedSize", "[ArrayElementIndex]3")),
+                new XElement(panel + "ArrayViewer"),
+                new XElement(Design + "ArrayViewer", new XAttribute("FixedSize", "[int]7")));
+            var mutation = new ArrayFixedSizeMutation(new Version(4, 6), DateTime.Today, MutationAttributes.Forward);
+
+            Assert.True(mutation.MutateForward(ref root, out _));
+
+            var viewers = root.Elements().ToList();
+            Assert.Equal("[ArrayElementIndex]5", (string)viewers[0].Attribute("FixedSize"));
+            Assert.Equal("[ArrayElementIndex]3", (string)viewers[1].Attribute("FixedSize"));
+            Assert.Equal("[int]7", (string)viewers[3].Attribute("FixedSize"));
+            Assert.False(mutation.MutateForward(ref root, out _));
+        }
+
+        [Fact]
+        public void PathSelectorsInArrayViewersLoseTheirPathAndOthersKeepIt()
+        {
+            XNamespace panel = "http://www.ni.com/PanelCommon";
+            var root = new XElement("Panel",
+                new XElement(panel + "ArrayViewer",
+                    new XElement(Design + "PathSelector", new XAttribute("Path", "[string]C:\\a"))),
+                new XElement(Design + "PathSelector", new XAttribute("Path", "[string]C:\\b")));
+            var mutation = new RemovePathAttributeInPathSelectorArrayMutation();
+
+            Assert.True(mutation.MutateForward(ref root, out _));
+
+            Assert.Null(root.Element(panel + "ArrayViewer").Element(Design + "PathSelector").Attribute("Path"));
+            Assert.NotNull(root.Element(Design + "PathSelector").Attribute("Path"));
+            Assert.False(mutation.MutateForward(ref root, out _));
+            Assert.Throws<NotSupportedException>(() => mutation.MutateBackward(ref root, out _));
+        }
     }
 }

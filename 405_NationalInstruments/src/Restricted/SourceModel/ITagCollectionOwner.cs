@@ -23,3 +23,25 @@ namespace NationalInstruments.Restricted.SourceModel
         bool HasTag(Type tagType);
     }
 }
+
+namespace NationalInstruments.Restricted.SourceModel
+{
+    /// <summary>
+    /// Reads the tags of a tag collection owner.
+    /// </summary>
+    public static class TagCollectionOwnerExtensions
+    {
+        /// <summary>
+        /// Gets the owner's tags of a type, in the order they were added (the owners of tags are transactions, whose
+        /// <see cref="ITransactionInfo.Tags"/> hold them; any other owner has none to read).
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="owner">The owner.</param>
+        /// <returns>The tags.</returns>
+        public static System.Collections.Generic.IEnumerable<T> GetTag<T>(this ITagCollectionOwner owner)
+        {
+            var tags = (owner as ITransactionInfo)?.Tags;
+            return tags == null ? System.Linq.Enumerable.Empty<T>() : System.Linq.Enumerable.OfType<T>(tags);
+        }
+    }
+}
