@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content;
+using NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette;
 using NationalInstruments.Restricted.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -303,6 +305,51 @@ namespace NationalInstruments.Search.Plugins.Tests
 
             hits = Search(host, ProjectClient, ProjectContentIndexPluginForText.ProjectTextContentCategoryId, "red", project);
             Assert.Equal(new[] { "Supply" }, hits.Select(h => h.Title).ToArray());
+        }
+
+        [Fact]
+        public async Task AProjectIsSearchedThroughItsHostAndExactMatchFindsOnlyWholeWords()
+        {
+            // The host's find settings (the plug-in assembly's internal part) say whether only whole words match. The
+            // searchable contents they know are gathered once a process (the find settings tests' note among them).
+            var findSettingsPart = typeof(FrequentSearchManager).Assembly.GetType("NationalInstruments.Restricted.Search.Plugins.UI.FindReplace.FindSettings", true);
+            var host = CompositionHost.InitializeNew(new TypeCatalog(
+                typeof(CompositionHost),
+                typeof(Session),
+                typeof(NoteDocument),
+                typeof(ProjectItemInfoDefaultServiceFactory),
+                typeof(SearchableDirtyFileInfo),
+                typeof(ProjectContentIndexPluginForText),
+                typeof(TestNote),
+                findSettingsPart));
+            var project = new Project(host, null, null);
+            AddDocument(project, "Wiring.gvi", new Note { Label = "Cable", Text = "red wire" }, new Note { Label = "Paint", Text = "reddish" });
+            var reports = new List<IHitListHolder>();
+
+            var holder = await SearchProjectProvider.SearchProjectAsync(project, "red", new SynchronousProgress<IHitListHolder>(reports.Add), CancellationToken.None);
+            var category = ProjectContentIndexPluginForText.ProjectTextContentCategoryId;
+            Assert.Equal(new[] { "Cable", "Paint" }, holder.TryGetHitList(category).Select(h => h.Title).OrderBy(t => t).ToArray());
+            Assert.Same(holder, reports.Single());
+
+            host.GetSharedExportedValue<IFindSettings>().ExactMatch = true;
+            holder = await SearchProjectProvider.SearchProjectAsync(project, "red");
+            Assert.Equal(new[] { "Cable" }, holder.TryGetHitList(category).Select(h => h.Title).ToArray());
+        }
+
+        /// <summary>Reports on the caller's thread (Progress posts to the thread pool).</summary>
+        private sealed class SynchronousProgress<T> : IProgress<T>
+        {
+            private readonly Action<T> _report;
+
+            public SynchronousProgress(Action<T> report)
+            {
+                _report = report;
+            }
+
+            public void Report(T value)
+            {
+                _report(value);
+            }
         }
 
         [Fact]

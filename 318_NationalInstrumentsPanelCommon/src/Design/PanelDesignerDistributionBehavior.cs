@@ -17,7 +17,7 @@ namespace NationalInstruments.PanelCommon.Design
         /// </summary>
         /// <param name="selection">IViewModels.</param>
         /// <param name="distributionType">The type of distribution.</param>
-        public override bool CanDistribute(IEnumerable<IViewModel> selection, DistributionType distributionType)
+        public override bool CanDistribute(IEnumerable<IViewModel> selection, DistributeType distributionType)
         {
             // Starts false so a selection with no distributable elements reports that it cannot
             // distribute.

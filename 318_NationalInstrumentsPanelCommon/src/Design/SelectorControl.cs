@@ -7,7 +7,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using NationalInstruments.Core;
 using DragDrop = NationalInstruments.Core.DragDrop;
-using DragDropEffects = NationalInstruments.Core.DragDropEffects;
+using DragDropEffects = System.Windows.DragDropEffects;
 using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 
 namespace NationalInstruments.PanelCommon.Design

@@ -1,14 +1,13 @@
 using NationalInstruments.CommonModel;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon.CommonModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using ValidationContext = NationalInstruments.ExecutionFramework.ValidationContext;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

@@ -3,16 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
-using NationalInstruments.CommonModel.Runtime;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.DataEditing;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Restricted.SourceModel.Envoys;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

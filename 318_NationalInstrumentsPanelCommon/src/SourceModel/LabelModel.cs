@@ -3,8 +3,6 @@ using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.AppModel.FrontPanel;
-using NationalInstruments.ExecutionFramework.AppModel.VI.Controls;
 using NationalInstruments.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -15,9 +13,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Xml.Linq;
-using NationalInstruments.PanelRuntime.SourceModel;
-using NationalInstruments.Controls.Numerics;
-using ControlExtensions = NationalInstruments.Controls.ControlExtensions;
 using System.ComponentModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel

@@ -2,7 +2,6 @@ using NationalInstruments.SourceModel;
 using System.Linq;
 using NationalInstruments.SourceModel.Persistence;
 using System;
-using NationalInstruments.PanelCommon.SourceModel.FrontPanel;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

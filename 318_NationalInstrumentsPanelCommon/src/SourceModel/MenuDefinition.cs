@@ -8,11 +8,9 @@ using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ExecutionFramework.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Versions;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {
@@ -24,7 +22,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// The model definition type for a MenuDefinition.
         /// </summary>
-        public static readonly BindingKeyword ModelDefinitionTypeEnvoyKeyword = new BindingKeyword(ModelDefinitionTypeLocalName, PanelCommonNamespaces.PanelCommonNamespace);
+        public static readonly BindingKeyword ModelDefinitionTypeEnvoyKeyword = new BindingKeyword(ModelDefinitionTypeLocalName, PanelCommonNamespace.NamespaceName);
 
         public const string ModelDefinitionTypeLocalName = "MenuDefinition";
         internal const string ElementName = "MenuDefinition";
@@ -51,7 +49,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// Gets the Xml element name used to encode serialized instances of this type.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, PanelCommonNamespaces.PanelCommonNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, PanelCommonNamespace.NamespaceName);
 
         /// <summary>
         /// Gets the model definition type for this instance.
@@ -63,8 +61,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element creation settings info.</param>
         /// <returns>MenuDefinition</returns>
-        [XmlParserFactoryMethod(ElementName, PanelCommonNamespaces.PanelCommonNamespace)]
-        [ExportDefinitionFactory(ElementName, PanelCommonNamespaces.PanelCommonNamespace)]
+        [XmlParserFactoryMethod(ElementName, PanelCommonNamespace.NamespaceName)]
+        [ExportDefinitionFactory(ElementName, PanelCommonNamespace.NamespaceName)]
         [StaticBindingKeywords(MocIdentifier)]
         public static MenuDefinition Create(IElementCreateInfo elementCreateInfo)
         {

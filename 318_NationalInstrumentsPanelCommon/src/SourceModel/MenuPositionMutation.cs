@@ -38,7 +38,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             {
                 // Descendants, not Elements, so menus nested at any depth under the panel are
                 // reset too.
-                var menuElements = panel.Descendants(XName.Get("Menu", PanelCommonNamespace.PanelCommonName));
+                var menuElements = panel.Descendants(XName.Get("Menu", PanelCommonNamespace.NamespaceName));
 
                 foreach (var menu in menuElements)
                 {

@@ -21,14 +21,14 @@ namespace NationalInstruments.PanelCommon.SourceModel
         }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(MenuSeparatorName, PanelCommonNamespace.PanelCommonName);
+        public override XName XmlElementName => XName.Get(MenuSeparatorName, PanelCommonNamespace.NamespaceName);
 
         /// <summary>
         /// Creates a menu item model.
         /// </summary>
         /// <param name="info">The element create info.</param>
         /// <returns>The created menu item model.</returns>
-        [XmlParserFactoryMethod(MenuSeparatorName, PanelCommonNamespace.PanelCommonName)]
+        [XmlParserFactoryMethod(MenuSeparatorName, PanelCommonNamespace.NamespaceName)]
         public static MenuSeparatorModel Create(IElementCreateInfo info)
         {
             // Initialize runs before the label flag and name are set, so the fixed values below

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.MocHelpers;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel

@@ -17,14 +17,14 @@ namespace NationalInstruments.PanelCommon.SourceModel
         private const string ElementName = "TransientPlaceholderControl";
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, XmlNamingConstants.PanelCommonNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, PanelCommonNamespace.NamespaceName);
 
         /// <summary>
         /// Create a new transient placeholder control.
         /// </summary>
         /// <param name="elementCreateInfo">Information needed to create the placeholder.</param>
         /// <returns>The newly created placeholder control.</returns>
-        [XmlParserFactoryMethod(ElementName, XmlNamingConstants.PanelCommonNamespace)]
+        [XmlParserFactoryMethod(ElementName, PanelCommonNamespace.NamespaceName)]
         public static TransientPlaceholderControlModel Create(IElementCreateInfo elementCreateInfo)
         {
             var control = new TransientPlaceholderControlModel();

@@ -1,4 +1,3 @@
-using NationalInstruments.ControlModel;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataManagement.SourceModel;
@@ -25,14 +24,14 @@ namespace NationalInstruments.PanelCommon.SourceModel
     public class TypeDefinitionSupport : Element
     {
         public static readonly PropertySymbol ControlDefinitionChecksumSymbol = Element
-            .ExposeEnlistedAttachedProperty(XName.Get(ControlDefinitionChecksumName, PanelCommonSchemaDataDescriptor.XmlNamespace),
+            .ExposeEnlistedAttachedProperty(XName.Get(ControlDefinitionChecksumName, PanelCommonNamespace.NamespaceName),
             ControlDefinitionChecksum.Serializer,
             default(ControlDefinitionChecksum),
             typeof(ControlDefinitionChecksum))
             .WithDifferenceNotSupportedMetadata("ControlDefinitionChecksum should not be displayed to the user");
 
         public static readonly PropertySymbol TypeDefinitionTargetsSymbol = Element
-            .ExposeEnlistedAttachedProperty(XName.Get(TypeDefinitionTargetsName, PanelCommonSchemaDataDescriptor.XmlNamespace),
+            .ExposeEnlistedAttachedProperty(XName.Get(TypeDefinitionTargetsName, PanelCommonNamespace.NamespaceName),
             TypeDefinitionTargetsSerializer.Instance,
             OnTypeDefinitionTargetsPropertyChanged,
             Enumerable.Empty<TypeDefinitionDependency>(),
@@ -40,19 +39,19 @@ namespace NationalInstruments.PanelCommon.SourceModel
             PropertySymbolAttributes.IsEnlisted)
             .WithDifferenceNotSupportedMetadata("This value is displayed as part of the DataItem.DataType property");
 
-        private static readonly PropertySymbol LastResolvedNameSymbol = new PropertySymbol(XName.Get("LastResolvedName", PanelCommonSchemaDataDescriptor.XmlNamespace),
+        private static readonly PropertySymbol LastResolvedNameSymbol = new PropertySymbol(XName.Get("LastResolvedName", PanelCommonNamespace.NamespaceName),
             QualifiedName.Empty,
             typeof(QualifiedName),
             typeof(TypeDefinitionSupport),
             PropertySymbolAttributes.HasNoSerializationOption);
-        private static readonly PropertySymbol TypeDefinitionUpdateRejectionReasonsSymbol = new PropertySymbol(XName.Get("TypeDefinitionRejectionReasons", PanelCommonSchemaDataDescriptor.XmlNamespace),
+        private static readonly PropertySymbol TypeDefinitionUpdateRejectionReasonsSymbol = new PropertySymbol(XName.Get("TypeDefinitionRejectionReasons", PanelCommonNamespace.NamespaceName),
             TypeDefinitionRejectionReasons.None,
             typeof(TypeDefinitionRejectionReasons),
             typeof(TypeDefinitionSupport),
             PropertySymbolAttributes.HasNoSerializationOption);
 
         public static readonly PropertySymbol ResolvedControlTypeSymbol = Element
-            .ExposeNotificationOnlyEnlistedAttachedProperty(XName.Get(ResolvedControlTypeName, PanelCommonSchemaDataDescriptor.XmlNamespace),
+            .ExposeNotificationOnlyEnlistedAttachedProperty(XName.Get(ResolvedControlTypeName, PanelCommonNamespace.NamespaceName),
             null,
             ValriTor.Unset,
             typeof(ValriTor),
@@ -293,13 +292,13 @@ namespace NationalInstruments.PanelCommon.SourceModel
         }
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, PanelCommonSchemaDataDescriptor.XmlNamespace); }
+            get { return XName.Get(ElementName, PanelCommonNamespace.NamespaceName); }
         }
 
         /// <summary>
         /// Creates a TypeDefinitionSupport object from a parser.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, PanelCommonSchemaDataDescriptor.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, PanelCommonNamespace.NamespaceName)]
         public static TypeDefinitionSupport Create(IElementCreateInfo elementCreateInfo)
         {
             var dependencyRelationships = new TypeDefinitionSupport();

@@ -65,7 +65,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(MenuItemName, PanelCommonConstants.XmlNamespace); }
+            get { return XName.Get(MenuItemName, PanelCommonNamespace.NamespaceName); }
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// Registered as the parse factory for the UserDefinedMenuItem element, so this name and
         /// namespace must match XmlElementName or saved panels will not load.
         /// </summary>
-        [XmlParserFactoryMethod(MenuItemName, PanelCommonConstants.XmlNamespace)]
+        [XmlParserFactoryMethod(MenuItemName, PanelCommonNamespace.NamespaceName)]
         public static UserDefinedMenuItemModel Create(IElementCreateInfo info)
         {
             var menuItem = new UserDefinedMenuItemModel();

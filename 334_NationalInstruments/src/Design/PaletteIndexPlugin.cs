@@ -408,12 +408,18 @@ namespace NationalInstruments.Design
         }
 
         /// <inheritdoc />
+        public void PaletteItemAdded(PaletteElement owner, PaletteElement newChild, int insertedAtIndex) => PaletteItemsAdded(owner, new[] { newChild });
+
+        /// <inheritdoc />
+        public void PaletteItemRemoved(PaletteElement owner, PaletteElement oldChild) => PaletteItemsRemoved(owner, new[] { oldChild });
+
+        /// <summary>Indexes the children added to a palette element.</summary>
         public void PaletteItemsAdded(PaletteElement owner, IEnumerable<PaletteElement> addedChildren)
         {
             this.HandlePaletteItemChildrenUpdate(addedChildren, UpdatePolicy.Insert);
         }
 
-        /// <inheritdoc />
+        /// <summary>Takes the children removed from a palette element out of the index.</summary>
         public void PaletteItemsRemoved(PaletteElement owner, IEnumerable<PaletteElement> removedChildren)
         {
             this.HandlePaletteItemChildrenUpdate(removedChildren, UpdatePolicy.Delete);

@@ -17,7 +17,7 @@ namespace NationalInstruments.Search
         /// <param name="progress">Implementation of IProgress&lt;SearchResult&gt; that will be notified as search progresses.</param>
         /// <param name="cancellationToken">The cancellation token.</param>
         /// <returns>Task that returns a IHitListHolder containing all hits found</returns>
-        public static Task<IHitListHolder> SearchProjectAsync(Project project, string query, IProgress<IHitListHolder> progress, System.Threading.CancellationToken cancellationToken)
+        public static Task<IHitListHolder> SearchProjectAsync(Project project, string query, IProgress<IHitListHolder> progress = null, System.Threading.CancellationToken cancellationToken = default)
         {
             // This GUID is one of the plugin IDs listed in AttachedPlugin's search metadata, so
             // project text search is routed to that group of plugins.

@@ -81,6 +81,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Shows a message box with <paramref name="button"/> and no image, and waits for it to close (the form 288's
+        /// close prompt calls).
+        /// </summary>
+        public static MessageBoxResult Show(string messageBoxText, string caption, NIMessageBoxButton button)
+        {
+            return Show(messageBoxText, caption, button, MessageBoxImage.None);
+        }
+
+        /// <summary>
         /// Shows a message owned by <paramref name="owner"/> with an OK button, and waits for the box to close (the form
         /// 264's image export calls).
         /// </summary>

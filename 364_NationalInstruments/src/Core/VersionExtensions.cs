@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 
-namespace NationalInstruments.Core
+namespace NationalInstruments.DynamicProperties
 {
     /// <summary>
     /// Formats assembly versions the way file versions are written: major.minor.fix followed by the phase letter and the build.

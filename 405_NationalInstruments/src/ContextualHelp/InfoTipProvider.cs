@@ -13,6 +13,9 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>The info tip always shows.</summary>
         AlwaysShow,
+
+        /// <summary>The info tip shows its whole text at once (such as an item's full path), when it has one.</summary>
+        AllAtOnce,
     }
 
     /// <summary>
@@ -27,6 +30,12 @@ namespace NationalInstruments.ContextualHelp
         /// <summary>Initializes a new instance of the <see cref="InfoTipProvider"/> class.</summary>
         public InfoTipProvider(string title, ImageSource image, Func<string> getFullHelpId)
             : this(title, image, getFullHelpId, InfoTipBehavior.ConditionallyHide)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="InfoTipProvider"/> class, for an item without help.</summary>
+        public InfoTipProvider(string title, ImageSource image, InfoTipBehavior behavior)
+            : this(title, image, null, behavior)
         {
         }
 

@@ -61,9 +61,11 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>
-        /// Gets the view model of a model element, creating it the first time: a <see cref="WireViewModel"/> for a
-        /// wire, a <see cref="ViewElementViewModel"/> for an element with a place in the view, else an
-        /// <see cref="ElementViewModel"/>. One element has one view model in a designer.
+        /// Gets the view model of a model element, creating it the first time: the one the view model providers
+        /// exported for the designer's edit control make (<see cref="ViewModelProvider.GetProviders"/>, the most
+        /// specific first), else a <see cref="WireViewModel"/> for a wire, a <see cref="ViewElementViewModel"/> for an
+        /// element with a place in the view, else an <see cref="ElementViewModel"/>; each provider is then told of it.
+        /// One element has one view model in a designer.
         /// </summary>
         /// <param name="parent">The view model of the element's parent, or null to leave it unset.</param>
         /// <param name="element">The model element.</param>
@@ -76,11 +78,17 @@ namespace NationalInstruments.Design
             IElementViewModel viewModel;
             if (!_viewModels.TryGetValue(element, out viewModel))
             {
-                var created = element is Wire wire ? new WireViewModel(wire)
+                var providers = ViewModelProvider.GetProviders(Definition?.Host ?? element.Host, EditControl?.GetType()).ToList();
+                var created = providers.Select(provider => provider.CreateViewModel(element)).FirstOrDefault(made => made != null)
+                    ?? (element is Wire wire ? new WireViewModel(wire)
                     : element is IViewElement ? new ViewElementViewModel(element)
-                    : new ElementViewModel(element);
+                    : new ElementViewModel(element));
                 _viewModels.Add(element, created);
                 viewModel = created;
+                foreach (var provider in providers)
+                {
+                    provider.OnAnyViewModelCreated(element, created);
+                }
             }
             if (parent != null && viewModel is ElementViewModel elementViewModel)
             {
@@ -94,17 +102,17 @@ namespace NationalInstruments.Design
         /// whose bounds hold the position (each element's bounds are in its owner's space), the last drawn first.
         /// Null when the position is over no element.
         /// </summary>
-        public DesignerHitTestResult GetCurrentHitTest(UIPosition position)
+        public DesignerHitTest GetCurrentHitTest(UIPosition position)
         {
             return GetHitTest(position.GetPosition(EditPanel));
         }
 
         /// <summary>Hit tests the definition's view at a point of the definition's space (see
         /// <see cref="GetCurrentHitTest"/>).</summary>
-        public DesignerHitTestResult GetHitTest(SMPoint point)
+        public DesignerHitTest GetHitTest(SMPoint point)
         {
             var hit = Definition == null ? null : HitTest(Definition, point.X, point.Y);
-            return hit == null ? null : new DesignerHitTestResult(FindOrCreateViewModelForModel(null, hit), point);
+            return hit == null ? null : new DesignerHitTest(FindOrCreateViewModelForModel(null, hit), point);
         }
 
         private static Element HitTest(Element owner, float x, float y)
@@ -129,10 +137,10 @@ namespace NationalInstruments.Design
     /// <summary>
     /// What lies under a position of a designer's surface.
     /// </summary>
-    public class DesignerHitTestResult
+    public class DesignerHitTest
     {
-        /// <summary>Initializes a new instance of the <see cref="DesignerHitTestResult"/> class.</summary>
-        public DesignerHitTestResult(IElementViewModel closestSelectable, SMPoint point)
+        /// <summary>Initializes a new instance of the <see cref="DesignerHitTest"/> class.</summary>
+        public DesignerHitTest(IElementViewModel closestSelectable, SMPoint point)
         {
             ClosestSelectable = closestSelectable;
             Point = point;

@@ -76,6 +76,18 @@ namespace NationalInstruments.Design
         /// <summary>Gets the composition host of the model.</summary>
         public ICompositionHost Host => Element?.Host;
 
+        /// <summary>
+        /// Queries the services of the view model: the view model itself where it implements <typeparamref name="T"/>,
+        /// else those of its element.
+        /// </summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <returns>The services.</returns>
+        public virtual QueryResult<T> QueryService<T>() where T : class
+        {
+            var self = this as T;
+            return self != null ? new QueryResult<T>(self) : Element?.QueryService<T>() ?? new QueryResult<T>(System.Linq.Enumerable.Empty<object>());
+        }
+
         /// <summary>Sets the model of the view model.</summary>
         protected void AddElement(Element model)
         {

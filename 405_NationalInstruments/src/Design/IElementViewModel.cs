@@ -7,7 +7,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// A view model of a model element in a designer.
     /// </summary>
-    public interface IElementViewModel : IViewModel
+    public interface IElementViewModel : IViewModel, IQueryService
     {
         /// <summary>Gets the model element of the view model.</summary>
         Element Element { get; }

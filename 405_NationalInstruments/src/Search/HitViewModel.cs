@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Search
@@ -35,7 +38,10 @@ namespace NationalInstruments.Search
         public ICategoryViewModel CategoryViewModel { get; }
 
         /// <summary>Gets the hit's title.</summary>
-        public string Title => Hit?.Title;
+        public virtual string Title => Hit?.Title;
+
+        /// <summary>Gets the hit's image (from its image path), or null when it has none.</summary>
+        public virtual ImageSource Icon => string.IsNullOrEmpty(Hit?.ImagePath) ? null : new BitmapImage(new Uri(Hit.ImagePath, UriKind.RelativeOrAbsolute));
 
         /// <summary>Gets whether another hit of the list has the same title.</summary>
         public bool HasTitleConflict { get; private set; }

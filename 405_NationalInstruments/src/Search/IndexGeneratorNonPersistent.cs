@@ -153,6 +153,13 @@ namespace NationalInstruments.Search
 
         /// <summary>The documents holding all of this document's fields are removed.</summary>
         Delete,
+
+        /// <summary>The document of a new element is added (as <see cref="Add"/>).</summary>
+        Insert,
+
+        /// <summary>The document of a changed element replaces the documents with its id, those of the same update
+        /// too.</summary>
+        Modify,
     }
 
     /// <summary>A field of an indexed document. Fields whose name starts with "content" are searched; the others
@@ -177,6 +184,10 @@ namespace NationalInstruments.Search
 
         /// <summary>Gets whether the field is searched.</summary>
         public bool IsContent => Name != null && Name.StartsWith(ContentPrefix, StringComparison.Ordinal);
+
+        /// <summary>Gets or sets whether a match of this searched field ranks its document above matches of the
+        /// title (e.g. a palette element's quick-drop shortcut).</summary>
+        public bool Boosted { get; set; }
     }
 
     /// <summary>A document of an index.</summary>
@@ -208,6 +219,10 @@ namespace NationalInstruments.Search
         /// <summary>Gets or sets what the document does in an update.</summary>
         public UpdatePolicy Policy { get; set; }
 
+        /// <summary>Gets or sets how the document ranks among documents that match as well: higher first (0 by
+        /// default; a palette's category headers rank below its elements with a negative boost).</summary>
+        public double Boost { get; set; }
+
         /// <summary>Gets the fields.</summary>
         public IEnumerable<IndexField> Fields => _fields;
 
@@ -238,10 +253,19 @@ namespace NationalInstruments.Search
             return false;
         }
 
-        /// <summary>Ranks a match: 0 when the title is the query, 1 when it starts with it, 2 when it holds it, 3
-        /// otherwise.</summary>
+        /// <summary>Ranks a match: -2 when a boosted field is the query, -1 when one starts with it, 0 when the title
+        /// is the query, 1 when it starts with it, 2 when it holds it, 3 otherwise.</summary>
         public int Rank(string queryText)
         {
+            var boosted = _fields.Where(field => field.Boosted && field.Value != null).Select(field => Convert.ToString(field.Value, CultureInfo.CurrentCulture).ToLower(CultureInfo.CurrentCulture)).ToList();
+            if (boosted.Contains(queryText))
+            {
+                return -2;
+            }
+            if (boosted.Any(text => text.StartsWith(queryText, StringComparison.Ordinal)))
+            {
+                return -1;
+            }
             var title = (Title ?? string.Empty).ToLower(CultureInfo.CurrentCulture);
             if (title == queryText)
             {

@@ -109,6 +109,13 @@ namespace NationalInstruments.Search
         PreferredCategoryStatus PreferredCategoryStatus(string category);
     }
 
+    /// <summary>The keys of the index options that the index plug-ins read (given as query options).</summary>
+    public static class SearchIndexQueryOptions
+    {
+        /// <summary>The palettes whose elements the palette index holds (the palettes of the active editor).</summary>
+        public const string PalettesToSearch = "PalettesToSearch";
+    }
+
     /// <summary>The keys of the query options that the search plug-ins read.</summary>
     public static class QueryOptionKey
     {
@@ -675,7 +682,8 @@ namespace NationalInstruments.Search
                         {
                             var id = document.Id ?? document.Title ?? string.Empty;
                             List<IndexDoc> documents;
-                            if (added.Add(id) || !_documents.TryGetValue(id, out documents))
+                            // A modified document replaces the documents of its id, even those added by the same update.
+                            if (added.Add(id) || document.Policy == UpdatePolicy.Modify || !_documents.TryGetValue(id, out documents))
                             {
                                 documents = new List<IndexDoc>();
                                 _documents[id] = documents;
@@ -697,6 +705,7 @@ namespace NationalInstruments.Search
                 var text = string.Join(" ", terms);
                 return matches
                     .OrderBy(document => document.Rank(text))
+                    .ThenByDescending(document => document.Boost)
                     .ThenBy(document => document.Title, StringComparer.CurrentCultureIgnoreCase)
                     .ToList();
             }

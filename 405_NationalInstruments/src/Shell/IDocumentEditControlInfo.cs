@@ -1,12 +1,34 @@
+using System;
+using NationalInstruments.SourceModel;
+
 namespace NationalInstruments.Shell
 {
     /// <summary>
     /// Describes one of the edit controls a document type offers (a view of the document: its diagram, its panel,
-    /// ...). Written by the design group with the member the palette favorites use.
+    /// ...). Written by the design group with the member the palette favorites use, and by the designer2 group with
+    /// those the edit controls read of their editor (<see cref="DocumentEditControlInfo{T}"/>).
     /// </summary>
     public interface IDocumentEditControlInfo
     {
         /// <summary>Gets the identifier of the palette the edit control shows (the favorites are kept per palette).</summary>
         string PaletteIdentifier { get; }
+
+        /// <summary>Gets the identifier of the editor.</summary>
+        string UniqueId { get; }
+
+        /// <summary>Gets the editor's name, as its tab shows it.</summary>
+        string Name { get; }
+
+        /// <summary>Gets the document the editor edits.</summary>
+        Document Document { get; }
+
+        /// <summary>Gets what the editor edits (the element or object shown).</summary>
+        object DataContext { get; }
+
+        /// <summary>Gets the root element the editor shows.</summary>
+        Element RootElement { get; }
+
+        /// <summary>Gets the type of the edit control.</summary>
+        Type EditorType { get; }
     }
 }

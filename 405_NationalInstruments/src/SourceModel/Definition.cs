@@ -87,6 +87,11 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets whether a namespace named after the definition's parent is made for it when it is created.
+        /// </summary>
+        public virtual bool CreateDefaultParentNamespace => true;
+
+        /// <summary>
         /// Gets the model definition type the definition is registered under (its factory's keyword).
         /// </summary>
         public virtual BindingKeyword ModelDefinitionType => ModelDefinitionTypeAttribute.GetModelDefinitionType(GetType());

@@ -13,6 +13,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the source file the tree is stored in, or null.</summary>
         SourceFileBase File { get; }
 
+        /// <summary>Gets the definition at the root of the tree, or null.</summary>
+        Definition Definition { get; }
+
         /// <summary>Gets the composition host.</summary>
         ICompositionHost Host { get; }
 

@@ -46,6 +46,15 @@ namespace NationalInstruments.SourceModel
             ComponentCollection.Insert(oldIndex < newIndex ? targetIndex + 1 : targetIndex, (Element)child);
         }
 
+        /// <summary>
+        /// Adds a child after the view children it has.
+        /// </summary>
+        /// <param name="child">The child.</param>
+        public void AddChild(IViewElement child)
+        {
+            InsertChild(((IViewElementParent)this).Children.Count(), child);
+        }
+
         /// <inheritdoc />
         public void RemoveChild(IViewElement child)
         {

@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel
     /// services of its content (the file, its host, the envoy that stands for it and that envoy's scope). It keeps the
     /// parse tables read with it and the messages reported about it.
     /// </summary>
-    public abstract class SourceFileBase : Element, IElementServices, ITransactionServices
+    public abstract class SourceFileBase : Element, IElementServices, ITransactionServices, IMessageGroupScope
     {
         private readonly List<IParseTable> _parseTables = new List<IParseTable>();
         private readonly List<Message> _messages = new List<Message>();
@@ -54,6 +54,9 @@ namespace NationalInstruments.SourceModel
 
         /// <inheritdoc />
         SourceFileBase IElementServices.File => this;
+
+        /// <inheritdoc />
+        Definition IElementServices.Definition => MainDefinition;
 
         /// <inheritdoc />
         ICompositionHost IElementServices.Host => _host;

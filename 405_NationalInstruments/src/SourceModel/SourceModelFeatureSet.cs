@@ -17,7 +17,7 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>
         /// Checks that the application can read a file's features: each namespace the file was saved with is known to
-        /// the host, in a version no older than the file's.
+        /// the host, in a version no older than the file's, and the file's is no older than the oldest the host reads.
         /// </summary>
         /// <param name="host">The host (its namespace schemas).</param>
         /// <param name="featureSet">The features of the file.</param>
@@ -40,6 +40,10 @@ namespace NationalInstruments.SourceModel
                 if (pair.Value > schema.Version)
                 {
                     throw new ModelParserException("The file was saved with version " + pair.Value + " of " + pair.Key + ", newer than this application's " + schema.Version + ".");
+                }
+                if (pair.Value < schema.OldestCompatibleVersion)
+                {
+                    throw new ModelParserException("The file was saved with version " + pair.Value + " of " + pair.Key + ", older than the oldest this application reads, " + schema.OldestCompatibleVersion + ".");
                 }
             }
         }

@@ -12,6 +12,16 @@ namespace NationalInstruments.SourceModel
     public static class TargetScopeServiceHelpers
     {
         /// <summary>
+        /// Gets the name a target scope is shown by: the last part of its envoy's name (null without an envoy).
+        /// </summary>
+        /// <param name="targetScope">The target scope.</param>
+        /// <returns>Its display name.</returns>
+        public static string GetScopeDisplayName(this ITargetScopeService targetScope)
+        {
+            return targetScope?.Envoy?.Name?.Last;
+        }
+
+        /// <summary>
         /// Gets the target scope service of an envoy itself, or null.
         /// </summary>
         /// <param name="envoy">The envoy.</param>

@@ -200,6 +200,23 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Merges elements (those a merge script made) into this model: its visual elements become its components.
+        /// </summary>
+        /// <param name="resolver">Resolves the names the merged elements take.</param>
+        /// <param name="toMerge">The elements to merge.</param>
+        /// <returns>The elements added.</returns>
+        public virtual MergeResult Merge(MergeScriptResolver resolver, IEnumerable<Element> toMerge)
+        {
+            var result = new MergeResult { ElementsAdded = new List<Element>() };
+            foreach (var element in toMerge.Where(element => element is IViewElement))
+            {
+                AddComponent(element);
+                result.ElementsAdded.Add(element);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Gets the default value of a property for this model.
         /// </summary>
         /// <param name="identifier">The property.</param>

@@ -213,7 +213,8 @@ namespace NationalInstruments.SourceModel
 
     /// <summary>
     /// The absolute layout system: children keep the positions they are given; its editing behaviors are services
-    /// (the z-order one made by <see cref="CreateZOrderBehavior"/>).
+    /// (the z-order one made by <see cref="CreateZOrderBehavior"/>; alignment, distribution, movement and resizing by
+    /// <see cref="AbsoluteArrangementBehavior"/>).
     /// </summary>
     public class AbsoluteLayoutBehavior : ILayoutBehavior
     {
@@ -234,6 +235,11 @@ namespace NationalInstruments.SourceModel
             if (typeof(T) == typeof(IZOrderBehavior))
             {
                 return new Core.QueryResult<T>((_zOrderBehavior ?? (_zOrderBehavior = CreateZOrderBehavior())) as T);
+            }
+            if (typeof(T) == typeof(IAlignmentBehavior) || typeof(T) == typeof(IDistributionBehavior)
+                || typeof(T) == typeof(IMovementBehavior) || typeof(T) == typeof(IResizeBehavior))
+            {
+                return new Core.QueryResult<T>(AbsoluteArrangementBehavior.Instance as T);
             }
             var self = this as T;
             return self != null ? new Core.QueryResult<T>(self) : new Core.QueryResult<T>(Enumerable.Empty<object>());

@@ -109,6 +109,14 @@ namespace NationalInstruments.DataManagement.IO
             provider.GetProperties(session, groupName, dataName, new[] { propName }, out _, out var values);
             return values == null || values.Length == 0 ? (T?)null : (T)Convert.ChangeType(values[0], typeof(T), CultureInfo.InvariantCulture);
         }
+
+        /// <summary>Gets a property of a reference type (a string, ...), or null when the object doesn't have it.</summary>
+        public static T GetProperty<T>(this IDataIOProvider provider, IDataIOSession session, string groupName, string dataName, string propName)
+            where T : class
+        {
+            provider.GetProperties(session, groupName, dataName, new[] { propName }, out _, out var values);
+            return values == null || values.Length == 0 ? null : values[0] as T;
+        }
     }
 
     /// <summary>

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 
 using NationalInstruments.Core;
 using NationalInstruments.PlatformFramework.Resources;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.DataManagement.SourceModel

@@ -166,7 +166,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             {
                 var args = (TransactionEventArgs)e;
                 // Only commits count; begin, rollback and other states are ignored.
-                if (args.TransactionInfo.State == TransactionState.Commit)
+                if (args.TransactionInfo.State == TransactionState.Committed)
                 {
                     TransactionCommitted?.Invoke(this, args);
 

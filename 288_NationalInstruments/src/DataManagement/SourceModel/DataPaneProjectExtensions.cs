@@ -106,7 +106,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             var dataIndexFilePath = LongPath.Combine(project.RootDirectoryPath ?? string.Empty, TdmsFileManagement.DataFolderName, "data.xml");
             var envoyCreateInfo = EnvoyCreateInfo.CreateForNew(DataIndexDefinition.ModelDefinitionTypeKeyword, dataIndexFilePath, project.StorageManager);
             // The name must be unique across the whole project, not just within the null target.
-            envoyCreateInfo.Uniqueness = NameUniqueness.GloballyUnique;
+            envoyCreateInfo.NameUniqueness = NameUniqueness.GloballyUnique;
             return project.GetOrCreateNullTarget().Envoy.AddNewSourceFileReference(envoyCreateInfo).Envoy;
         }
 
@@ -155,12 +155,12 @@ namespace NationalInstruments.DataManagement.SourceModel
                                                                      // available for the new envoy, so references to the
                                                                      // old identifier resolve to the replacement.
                                                                      var contentId = dataIndexEnvoy.Identifier; //preserve Identifier
-                                                                     dataIndexEnvoy.Delete(); //need to remove existing Envoy (having errors)
+                                                                     dataIndexEnvoy.RemoveFromProject(); //need to remove existing Envoy (having errors)
                                                                      // The lambda reassigns the captured variable, so the
                                                                      // final line reads the data scope from the recreated
                                                                      // envoy rather than the deleted one.
                                                                      dataIndexEnvoy = CreateDataIndexEnvoy(project);
-                                                                     dataIndexEnvoy.SetIdentifier(contentId); //need at least the callout within the current Transaction scope
+                                                                     dataIndexEnvoy.Identifier = contentId; //need at least the callout within the current Transaction scope
                                                                      transaction.CommitAndDiscardUnsafely();
                                                                  }
                                                              }).ConfigureAwait(true); //continue on original context

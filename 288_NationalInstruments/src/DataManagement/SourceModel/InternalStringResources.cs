@@ -38,5 +38,8 @@ namespace NationalInstruments.DataManagement.SourceModel
         public static readonly string TDMSIndexSuffix = ".tdms_index";
 
         #endregion Images
+
+        /// <summary>The XML namespace of the data management's elements (the data index, the TDMS items).</summary>
+        public const string DataXmlNamespace = "http://www.ni.com/Data";
     }
 }

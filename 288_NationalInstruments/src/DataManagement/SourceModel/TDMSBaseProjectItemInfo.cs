@@ -11,13 +11,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataManagement.IO;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ReferenceModel.DataPanes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Tdms.Logging;
-using NationalInstruments.Tdms.Logging.Source;
-using NationalInstruments.Tdms.Logging.Source.Rename;
-using NationalInstruments.Tdms.ReferenceModel.DataPanes;
 
 namespace NationalInstruments.DataManagement.SourceModel
 {

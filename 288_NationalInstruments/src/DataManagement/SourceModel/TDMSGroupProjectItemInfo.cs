@@ -7,16 +7,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 using NationalInstruments.Analysis.Math;
-using NationalInstruments.Collections;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
-using NationalInstruments.DataAbstractionLayer;
-using NationalInstruments.DataManagement.CaptureData;
 using NationalInstruments.DataManagement.IO;
-using NationalInstruments.DataManagement.Properties;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExtendedData;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Tdms;
@@ -375,7 +370,7 @@ namespace NationalInstruments.DataManagement.SourceModel
                 // The owner lookup walks the model, so it is done under the envoy's model read
                 // lock.
                 using (AssociatedEnvoy.AcquireModelReadLock())
-                    return AssociatedEnvoy.Owner.GetDataPaneRootItemInfo();
+                    return ((Envoy)AssociatedEnvoy.Owner).GetDataPaneRootItemInfo();
             }
         }
 
@@ -507,7 +502,7 @@ namespace NationalInstruments.DataManagement.SourceModel
         {
             using (var transaction = AssociatedEnvoy.TransactionManager.BeginTransaction("Delete Data Pane Group Item", TransactionPurpose.DestructiveChange))
             {
-                this.DataItemUsageDataLogging.OnProjectItemRemove(this);
+                DataItemUsageDataLogging.OnProjectItemRemove(this);
                 AssociatedEnvoy.RemoveFromProject();
                 transaction.CommitAndDiscardUnsafely();
             }

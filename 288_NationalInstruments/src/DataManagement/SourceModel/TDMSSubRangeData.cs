@@ -74,7 +74,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             // The index is taken from the full channel list, but it is then used on SampleRanges
             // and compared to the original plot index in the filter, so the two only agree when
             // this instance kept every channel.
-            var index = channelbased.ChannelNames.IndexOf(childElement.Name);
+            var index = ListHelper.IndexOf(channelbased.ChannelNames, childElement.Name);
             // The filter returns true to drop a plot, so every plot except the one at index is
             // dropped and the child keeps only its own channel.
             return new TDMSSubRangeDataElement(new TDMSSubRangeData(Host, OriginalRangeData, childElement, SampleRanges[index], IgnoreStartTime, (i, metaData) => i != index), childElement);

@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataManagement.IO;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 using System;
 using System.Globalization;
 using System.IO;
@@ -10,7 +11,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Threading;
-using static NationalInstruments.DataManagement.SourceModel.IFileCopyOperations;
 
 namespace NationalInstruments.DataManagement.SourceModel
 {
@@ -36,7 +36,7 @@ namespace NationalInstruments.DataManagement.SourceModel
                 }
                 using (_ = AssociatedEnvoy.AcquireModelReadLock())
                 {
-                    return AssociatedEnvoy.Owner.GetDataPaneGroupItemInfo();
+                    return ((Envoy)AssociatedEnvoy.Owner).GetDataPaneGroupItemInfo();
                 }
             }
         }

@@ -1,4 +1,3 @@
-using NationalInstruments.CompilerServices;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.DataManagement.SourceModel

@@ -774,7 +774,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             {
                 // Iterates over a copy, because CreateReader may add queues while the sends are
                 // awaited.
-                var newReaders = DecimationCacheReaders[level].Clone();
+                var newReaders = ListHelper.Clone(DecimationCacheReaders[level]);
 
                 foreach (ReaderQueue readerQueue in newReaders)
                 {
@@ -890,7 +890,7 @@ namespace NationalInstruments.DataManagement.SourceModel
 
                 // If there are new data readers in the middle of process,
                 // we need to feed all in-flight data to those readers.
-                var newReaders = DecimationCacheReaders[level].Clone();
+                var newReaders = ListHelper.Clone(DecimationCacheReaders[level]);
                 foreach (ReaderQueue readerQueue in newReaders)
                 {
                     if (readerQueue.IsNew)

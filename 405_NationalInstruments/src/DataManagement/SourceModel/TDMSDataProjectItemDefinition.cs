@@ -1,3 +1,5 @@
+using System.Text;
+using System.Xml;
 using System.Xml.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
@@ -9,7 +11,8 @@ namespace NationalInstruments.DataManagement.SourceModel
     /// <summary>
     /// The definition of a recorded data item (a channel of a group) in the data pane (written new from its callers: the
     /// TDMS data project item info and the data pane provider of NationalInstruments.DataManagement, and the XML name,
-    /// factory and binding keywords of 206's composition cache). It holds the item's name in the file and its data type.
+    /// factory and binding keywords of 206's composition cache). It holds the item's name in the file and its data type
+    /// (saved as the type's XML).
     /// </summary>
     [ModelDefinitionType(ModelDefinitionTypeString)]
     public class TDMSDataProjectItemDefinition : Definition
@@ -20,6 +23,10 @@ namespace NationalInstruments.DataManagement.SourceModel
         /// <summary>Describes the data name property.</summary>
         public static readonly PropertySymbol DataNamePropertySymbol = ExposeStaticProperty<TDMSDataProjectItemDefinition>(
             nameof(DataName), obj => obj.DataName, (obj, value) => obj.DataName = (string)value, PropertySerializers.StringSerializer, null);
+
+        /// <summary>Describes the data type property (the type's XML).</summary>
+        public static readonly PropertySymbol DataTypePropertySymbol = ExposeStaticProperty<TDMSDataProjectItemDefinition>(
+            nameof(DataType), obj => FormatDataType(obj.DataType), (obj, value) => obj.DataType = ParseDataType((string)value), PropertySerializers.StringSerializer, string.Empty);
 
         private string _dataName;
         private ValriTor _dataType = ValriTor.Unset;
@@ -53,6 +60,26 @@ namespace NationalInstruments.DataManagement.SourceModel
                     _dataType = value;
                 }
             }
+        }
+
+        private static string FormatDataType(ValriTor dataType)
+        {
+            if (dataType.IsUnset())
+            {
+                return string.Empty;
+            }
+            var xml = new StringBuilder();
+            using (var writer = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            using (var generator = new ValriTorXmlGeneratorWalker(writer, dataType.Factory))
+            {
+                dataType.AcceptVisitor(generator);
+            }
+            return xml.ToString();
+        }
+
+        private static ValriTor ParseDataType(string xml)
+        {
+            return string.IsNullOrEmpty(xml) ? ValriTor.Unset : new ValriTorXmlParserBase(SolvaNia.Factory).ParseXmlType(xml);
         }
 
         /// <summary>

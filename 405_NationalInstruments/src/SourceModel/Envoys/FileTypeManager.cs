@@ -8,7 +8,8 @@ namespace NationalInstruments.SourceModel.Envoys
 {
     // Written new (declared in no part): the file-type manager that IFileTypeManager's callers get from the host. The
     // document and file types are exported under the ExportDocumentAndFileTypeKey contract with their Name,
-    // ModelDefinitionType and FileExtension metadata (206's cache holds them so); the manager finds them by these.
+    // ModelDefinitionType and FileExtension metadata (206's cache holds them so), and the file types of ExportFileType under
+    // the IFileType contract with the same metadata; the manager finds them by these.
 
     /// <summary>
     /// What a file type is: its name, the model definition type of the items it keeps and its file extension.

@@ -96,6 +96,9 @@ namespace NationalInstruments.SourceModel.Envoys
         SourceFileBase IElementServices.File => null;
 
         /// <inheritdoc />
+        Definition IElementServices.Definition => null;
+
+        /// <inheritdoc />
         ICompositionHost IElementServices.Host => _host;
 
         /// <inheritdoc />

@@ -24,6 +24,15 @@ namespace NationalInstruments.SourceModel.Persistence
             Options = new ElementGenerationOptions(reason);
         }
 
+        /// <summary>
+        /// Initializes a new generator that writes with the given options.
+        /// </summary>
+        /// <param name="options">How the model is written.</param>
+        public UniversalGenerator(ElementGenerationOptions options)
+        {
+            Options = options;
+        }
+
         /// <summary>Gets why the model is written.</summary>
         public ElementGenerationOptions Options { get; }
 

@@ -2,6 +2,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.Resources;
 using NationalInstruments.SourceModel.Envoys;
+using DataManagementStrings = NationalInstruments.Resources.DataDepotStrings;
 
 namespace NationalInstruments.Restricted.DataManagement.Design
 {

@@ -24,6 +24,9 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
         SourceFileBase IElementServices.File => ElementServices?.File;
 
         /// <inheritdoc />
+        Definition IElementServices.Definition => ReferenceDefinition;
+
+        /// <inheritdoc />
         ICompositionHost IElementServices.Host => Host;
 
         /// <inheritdoc />

@@ -7,7 +7,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content;
 using NationalInstruments.Restricted.Search.Plugins.Logging;
-using NationalInstruments.Restricted.Search.Plugins.Utility;
+using NationalInstruments.Restricted.Search.Plugins.Plugins.Utility;
 using NationalInstruments.Search;
 
 namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace

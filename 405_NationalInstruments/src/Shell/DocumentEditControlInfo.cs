@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Shell
+{
+    /// <summary>
+    /// An editor of a document made by an edit control of type <typeparamref name="T"/>: what it edits, its name and
+    /// images, and the keywords its commands are bound by (the edit control's type, then the base edit control's).
+    /// </summary>
+    /// <typeparam name="T">The type of the edit control.</typeparam>
+    public class DocumentEditControlInfo<T> : IDocumentEditControlInfo
+        where T : DocumentEditControl, new()
+    {
+        /// <summary>
+        /// Describes an editor.
+        /// </summary>
+        /// <param name="uniqueId">The identifier of the editor.</param>
+        /// <param name="document">The document it edits.</param>
+        /// <param name="dataContext">What it edits.</param>
+        /// <param name="name">Its name.</param>
+        /// <param name="paletteIdentifier">The identifier of the palette it shows.</param>
+        /// <param name="largeImagePath">The path of its large image (a resource path).</param>
+        /// <param name="smallImagePath">The path of its small image (a resource path).</param>
+        public DocumentEditControlInfo(string uniqueId, Document document, object dataContext, string name, string paletteIdentifier, string largeImagePath, string smallImagePath)
+        {
+            UniqueId = uniqueId;
+            Document = document;
+            DataContext = dataContext;
+            Name = name;
+            PaletteIdentifier = paletteIdentifier;
+            LargeImagePath = largeImagePath;
+            SmallImagePath = smallImagePath;
+        }
+
+        /// <inheritdoc />
+        public string UniqueId { get; }
+
+        /// <inheritdoc />
+        public Document Document { get; }
+
+        /// <inheritdoc />
+        public object DataContext { get; }
+
+        /// <inheritdoc />
+        public virtual Element RootElement => DataContext as Element;
+
+        /// <inheritdoc />
+        public string Name { get; }
+
+        /// <inheritdoc />
+        public string PaletteIdentifier { get; }
+
+        /// <summary>Gets the path of the editor's large image.</summary>
+        public string LargeImagePath { get; }
+
+        /// <summary>Gets or sets the path of the editor's medium image.</summary>
+        public string MediumImagePath { get; protected set; }
+
+        /// <summary>Gets the path of the editor's small image.</summary>
+        public string SmallImagePath { get; }
+
+        /// <summary>Gets or sets the path of the icon of the palette the editor shows.</summary>
+        public string PaletteIconPath { get; protected set; }
+
+        /// <inheritdoc />
+        public Type EditorType => typeof(T);
+
+        /// <summary>
+        /// Gets the keywords the editor's commands are bound by, from the most derived: the edit control's type, then
+        /// the base edit control's.
+        /// </summary>
+        public virtual IEnumerable<BindingKeyword> BindingKeywords
+        {
+            get
+            {
+                yield return EditorType.FullName;
+                yield return typeof(DocumentEditControl).FullName;
+            }
+        }
+
+        /// <summary>
+        /// Makes the edit control of the editor.
+        /// </summary>
+        /// <returns>The edit control.</returns>
+        public virtual T CreateEditControl() => new T();
+    }
+
+    /// <summary>
+    /// An editor whose edit control of type <typeparamref name="T"/> is driven by a view model of type
+    /// <typeparamref name="TViewModel"/>; the root element it shows may be worked out when it is asked for.
+    /// </summary>
+    /// <typeparam name="TViewModel">The type of the edit control's view model.</typeparam>
+    /// <typeparam name="T">The type of the edit control.</typeparam>
+    public class DocumentEditControlViewModelInfo<TViewModel, T> : DocumentEditControlInfo<T>
+        where TViewModel : DocumentEditControlViewModel, new()
+        where T : DocumentEditControl, new()
+    {
+        private readonly Func<Element> _determineRootElement;
+
+        /// <summary>
+        /// Describes an editor.
+        /// </summary>
+        /// <param name="uniqueId">The identifier of the editor.</param>
+        /// <param name="document">The document it edits.</param>
+        /// <param name="rootElement">The root element it shows.</param>
+        /// <param name="determineRootElement">Works out the root element when it is asked for (null: the one given).</param>
+        /// <param name="name">Its name.</param>
+        /// <param name="paletteIdentifier">The identifier of the palette it shows.</param>
+        /// <param name="largeImagePath">The path of its large image.</param>
+        /// <param name="mediumImagePath">The path of its medium image.</param>
+        /// <param name="smallImagePath">The path of its small image.</param>
+        public DocumentEditControlViewModelInfo(string uniqueId, Document document, Element rootElement, Func<Element> determineRootElement,
+            string name, string paletteIdentifier, string largeImagePath, string mediumImagePath, string smallImagePath)
+            : base(uniqueId, document, rootElement, name, paletteIdentifier, largeImagePath, smallImagePath)
+        {
+            _determineRootElement = determineRootElement;
+            MediumImagePath = mediumImagePath;
+        }
+
+        /// <inheritdoc />
+        public override Element RootElement => _determineRootElement?.Invoke() ?? base.RootElement;
+
+        /// <summary>
+        /// Makes the view model of the editor's edit control.
+        /// </summary>
+        /// <param name="editControl">The edit control.</param>
+        /// <returns>The view model.</returns>
+        public virtual TViewModel CreateViewModel(T editControl) => new TViewModel { EditControl = editControl };
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Design;
+
+namespace NationalInstruments.Shell
+{
+    /// <summary>
+    /// The view model of an edit control: the layout commands of its selection (align, distribute, z-order) run through
+    /// its designer layout behavior, made once by <see cref="CreateDesignerLayoutBehavior"/>; a panel or diagram editor
+    /// gives its own.
+    /// </summary>
+    public class DocumentEditControlViewModel
+    {
+        private readonly Lazy<IDesignerLayoutBehavior> _designerLayoutBehavior;
+
+        /// <summary>Initializes a new instance of the <see cref="DocumentEditControlViewModel"/> class.</summary>
+        public DocumentEditControlViewModel()
+        {
+            _designerLayoutBehavior = new Lazy<IDesignerLayoutBehavior>(CreateDesignerLayoutBehavior);
+        }
+
+        /// <summary>Gets or sets the edit control the view model drives.</summary>
+        public DocumentEditControl EditControl { get; set; }
+
+        /// <summary>Gets the edit site of the edit control.</summary>
+        public DocumentEditSite EditSite => EditControl == null ? null : DocumentEditSite.GetEditSite(EditControl);
+
+        /// <summary>Gets the designer layout behavior of the editor.</summary>
+        public IDesignerLayoutBehavior DesignerLayoutBehavior => _designerLayoutBehavior.Value;
+
+        /// <summary>Gets the selection of the editor (that of its edit site).</summary>
+        public virtual IEnumerable<IViewModel> Selection => EditSite?.ActiveSelection ?? Enumerable.Empty<IViewModel>();
+
+        /// <summary>Gets whether the selection can be aligned so (never in a read-only editor).</summary>
+        public bool CanAlign(AlignmentType alignmentType) =>
+            IsEditable && (Behavior<IDesignerAlignmentBehavior>()?.CanAlign(Selection, alignmentType) ?? false);
+
+        /// <summary>Aligns the selection.</summary>
+        public void Align(AlignmentType alignmentType) => Behavior<IDesignerAlignmentBehavior>()?.Align(Selection, alignmentType);
+
+        /// <summary>Gets whether the selection can be distributed so (never in a read-only editor).</summary>
+        public bool CanDistribute(DistributeType distributeType) =>
+            IsEditable && (Behavior<IDesignerDistributionBehavior>()?.CanDistribute(Selection, distributeType) ?? false);
+
+        /// <summary>Distributes the selection.</summary>
+        public void Distribute(DistributeType distributeType) => Behavior<IDesignerDistributionBehavior>()?.Distribute(Selection, distributeType);
+
+        /// <summary>Gets whether the selection's z-order can change so (never in a read-only editor).</summary>
+        public bool CanChangeZOrder(ZOrderType zOrderType) =>
+            IsEditable && (Behavior<IDesignerZOrderBehavior>()?.CanChangeZOrder(Selection, zOrderType) ?? false);
+
+        /// <summary>Changes the selection's z-order.</summary>
+        public void ChangeZOrder(ZOrderType zOrderType) => Behavior<IDesignerZOrderBehavior>()?.ChangeZOrder(Selection, zOrderType);
+
+        /// <summary>Makes the designer layout behavior of the editor.</summary>
+        /// <returns>The behavior.</returns>
+        protected virtual IDesignerLayoutBehavior CreateDesignerLayoutBehavior() => new DesignerLayoutBehavior();
+
+        private bool IsEditable => EditControl?.IsReadOnly != true;
+
+        private T Behavior<T>() where T : class => DesignerLayoutBehavior?.QueryService<T>().FirstOrDefault();
+    }
+}
