@@ -33,7 +33,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// Method used by the XML parser to create new instances of Panel.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlSerializationConstants.PanelCommonXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, PanelCommonNamespace.NamespaceName)]
         public static ControlDefinitionPanelModel Create(IElementCreateInfo info)
         {
             var result = new ControlDefinitionPanelModel();
@@ -182,7 +182,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <summary>
         /// When overriden, returns the element's XML name.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, XmlSerializationConstants.PanelCommonXmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, PanelCommonNamespace.NamespaceName);
 
         #endregion
     }

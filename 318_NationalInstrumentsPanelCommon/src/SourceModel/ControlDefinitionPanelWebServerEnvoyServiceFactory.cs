@@ -6,7 +6,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
 {
     [ExportEnvoyServiceFactory(typeof(ControlDefinitionPanelWebServerEnvoyService))]
     [BindOnLoaded]
-    [BindsToModelDefinitionType("ControlDefinition", XmlSerializationConstants.PanelCommonXmlNamespace)]
+    [BindsToModelDefinitionType("ControlDefinition", PanelCommonNamespace.NamespaceName)]
     [PartMetadata("RequiredFeatureToggle", "PanelCommon.FeatureToggle.HtmlControlDefinitionDocument")]
     public class ControlDefinitionPanelWebServerEnvoyServiceFactory : PanelDefinitionWebServerEnvoyServiceFactory<ControlDefinitionPanelWebServerEnvoyService>
     {

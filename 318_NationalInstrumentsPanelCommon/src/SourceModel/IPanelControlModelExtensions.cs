@@ -2,12 +2,10 @@ using System.Linq;
 using System;
 using System.Globalization;
 using NationalInstruments.CommonModel;
-using NationalInstruments.ControlModel;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.MocCommon.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

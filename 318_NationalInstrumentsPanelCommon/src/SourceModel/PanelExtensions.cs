@@ -40,7 +40,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <param name="desiredName">The name the control would like.</param>
         /// <param name="within">The model within which the control will reside.</param>
         /// <param name="forModel">The model requesting to find a unique name.</param>
-        public static string CreateUniqueName(string desiredName, ControlPanelModel within, UIModel forModel)
+        public static string CreateUniqueName(this string desiredName, ControlPanelModel within, UIModel forModel)
         {
             // Collect all the names of existing bindable controls
             var existingNames = within.GetDescendantsBreadthFirst(descendant => !(descendant is IUIModelContext)).OfType<UIModel>()

@@ -7,5 +7,8 @@ namespace NationalInstruments.Linking
     {
         /// <summary>Gets the scope the source's dependencies are looked up from.</summary>
         IQualifiedScope ParentScope { get; }
+
+        /// <summary>Gets the dependencies of the source.</summary>
+        DependencyCollection Dependencies { get; }
     }
 }

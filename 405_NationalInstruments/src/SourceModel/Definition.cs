@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
@@ -110,6 +112,12 @@ namespace NationalInstruments.SourceModel
         /// Gets the scope in which the definition's dependencies are looked up.
         /// </summary>
         public IQualifiedScope ParentScope => ElementServices?.Scope;
+
+        /// <summary>
+        /// Gets the dependencies of the definition's elements (the definition's own and its components', at any depth).
+        /// </summary>
+        public IEnumerable<IQualifiedDependency> AllDependencies =>
+            GetSelfAndDescendantsBreadthFirst().OfType<IQualifiedSource>().SelectMany(source => source.Dependencies).ToList();
 
         internal virtual void StorageChanging(Action<Exception> operationComplete)
         {

@@ -147,6 +147,14 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Called when the dependency is deleted (its source no longer has it): it lets go of its targets.
+        /// </summary>
+        public virtual void OnDelete()
+        {
+            ClearQualifiedTargets();
+        }
+
+        /// <summary>
         /// Drops the targets without notification (the dependency left its scope).
         /// </summary>
         internal void ClearQualifiedTargets()

@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
@@ -792,6 +793,7 @@ namespace NationalInstruments.SourceModel
             State = ElementState.Attached;
             OnAttachingToTree(services);
             Attach(services);
+            (this as IQualifiedSource)?.Dependencies.Attach(services.Scope?.Linker);
             foreach (var component in Components.ToList())
             {
                 component.AttachTree(services);
@@ -816,6 +818,7 @@ namespace NationalInstruments.SourceModel
             }
             OnDetaching();
             OnDetachingFromTree(services);
+            (this as IQualifiedSource)?.Dependencies.Detach();
             State = ElementState.Detached;
             OnDetached(services);
         }

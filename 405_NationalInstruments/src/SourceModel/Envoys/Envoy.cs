@@ -118,6 +118,11 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the scope the envoy's name is resolved in.</summary>
         public IQualifiedScope ParentScope => ElementServices?.Scope;
 
+        private DependencyCollection _dependencies;
+
+        /// <summary>Gets the dependencies of the envoy.</summary>
+        public DependencyCollection Dependencies => _dependencies ?? (_dependencies = new DependencyCollection());
+
         /// <summary>Gets whether the envoy was deleted (rather than moved away).</summary>
         internal bool ExplicitlyDeleted => _explicitlyDeleted;
 

@@ -41,6 +41,18 @@ namespace NationalInstruments.SourceModel.Persistence
         }
 
         /// <inheritdoc />
+        /// <summary>
+        /// Gets whether two values of a property are the same value (models that differ only by such values do not
+        /// differ); by default, when they are equal.
+        /// </summary>
+        /// <param name="sourceValue">One value.</param>
+        /// <param name="targetValue">The other value.</param>
+        /// <returns>Whether they are the same.</returns>
+        public virtual bool AreEqual(object sourceValue, object targetValue)
+        {
+            return Equals(sourceValue, targetValue);
+        }
+
         void IPropertySerializer.Generate(SerializablePropertySymbol symbol, IPropertyGenerator generator, object value)
         {
             Generate(symbol, (IElementPropertyGenerator)generator, value);
