@@ -139,6 +139,22 @@ namespace NationalInstruments.Tests.DataManagement
         }
 
         [Fact]
+        public void AnItemWhoseDefinitionIsLoadedHearsItsDefinitionChangeAndTellsItsNewDisplayName()
+        {
+            // The item's services bind to an envoy whose definition is already loaded, so they are told the model loaded
+            // and start observing it; their model notices reach the data pane through the item's property changes.
+            var group = GroupOf(AddRecording(GetOrCreateDataScope(), FileName, "Trial", "Voltage"));
+            var changed = new List<string>();
+            group.PropertyChanged += (sender, args) => changed.Add(args.PropertyName);
+            var definition = (TDMSGroupProjectItemDefinition)group.AssociatedEnvoy.ReferenceDefinition;
+
+            definition.TransactionManager.TransactTopLevel("Rename group", TransactionPurpose.User, () => definition.GroupName = "Saved");
+
+            Assert.Equal(new[] { TDMSBaseProjectItemInfo.DisplayNamePropertyName }, changed);
+            Assert.Equal("Saved", group.DisplayName);
+        }
+
+        [Fact]
         public async Task RenamingAndDeletingItemsChangesTheFileAndTheProjectTogether()
         {
             var root = AddRecording(GetOrCreateDataScope(), FileName, "Trial", "Voltage", "Current");

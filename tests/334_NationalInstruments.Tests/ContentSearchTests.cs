@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Threading;
@@ -7,6 +8,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content;
 using NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette;
 using NationalInstruments.Restricted.SourceModel.Envoys;
@@ -14,6 +16,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.ProjectExplorer;
+using NationalInstruments.Shell;
 using Xunit;
 
 // The composition hosts of the tests share the composition sets (static); they are created one at a time.
@@ -119,12 +122,19 @@ namespace NationalInstruments.Search.Plugins.Tests
 
         private static (ISession Session, NoteDocument Document, EmbeddedDefinitionReference Envoy) CreateDocument(params Note[] notes)
         {
-            var host = CompositionHost.InitializeNew(new TypeCatalog(
+            return CreateDocument(new Type[0], notes);
+        }
+
+        private static (ISession Session, NoteDocument Document, EmbeddedDefinitionReference Envoy) CreateDocument(Type[] moreParts, params Note[] notes)
+        {
+            var host = CompositionHost.InitializeNew(new TypeCatalog(new[]
+            {
                 typeof(CompositionHost),
                 typeof(Session),
                 typeof(DocumentContentIndexPluginForText),
                 typeof(DocumentContentIndexPluginForObject),
-                typeof(AttachedPlugin)));
+                typeof(AttachedPlugin),
+            }.Concat(moreParts)));
             var project = new Project(host, null, null);
             var envoy = new EmbeddedDefinitionReference();
             var document = new NoteDocument();
@@ -213,6 +223,30 @@ namespace NationalInstruments.Search.Plugins.Tests
 
             // Found by its other text, the note keeps its one hit.
             Assert.Single(Hits(Search(session, "script", DocumentContentIndexPluginForText.DocumentTextContentCategoryId, document)));
+        }
+
+        [Fact]
+        public async Task OpeningAHitOfTheFindPaneSelectsItsElementInTheEditSitesDocument()
+        {
+            var cable = new Note { Label = "Cable", Text = "route the red wire" };
+            var (session, definition, envoy) = CreateDocument(
+                new[] { typeof(DocumentManager), typeof(DocumentContentActionPlugin), typeof(ProjectSearchTests.ContentActionTestFeatureSet) },
+                new Note { Label = "Power", Text = "five volts" },
+                cable);
+            var host = envoy.Host;
+            var documents = (DocumentManager)host.GetSharedExportedValue<IDocumentManager>();
+            documents.ActiveProject = envoy.Project;
+            var editControl = new DocumentEditControl();
+            var site = new DocumentEditSite(host) { DocumentEditor = new DocumentEditor(documents.BindDocument(envoy)) { Content = editControl } };
+            var designer = new DesignerEditControlViewModel(editControl) { Definition = definition };
+            var selectionTool = new SelectionToolViewModel(designer);
+            var hit = Hits(Search(session, "red wire", DocumentContentIndexPluginForText.DocumentTextContentCategoryId, definition)).Single();
+            var options = new OpenHitOptions();
+            options.AttachService(site);
+
+            await host.GetSharedExportedValue<HitActions>().HitOpenAsync(hit, options);
+
+            Assert.Equal(new[] { designer.FindOrCreateViewModelForModel(null, cable) }, selectionTool.SelectedItems);
         }
 
         [Fact]
@@ -353,6 +387,55 @@ namespace NationalInstruments.Search.Plugins.Tests
         }
 
         [Fact]
+        public async Task OpeningAContentHitSelectsItsElementInTheDesignerOfItsDocument()
+        {
+            var host = CompositionHost.InitializeNew(new TypeCatalog(
+                typeof(CompositionHost),
+                typeof(Session),
+                typeof(NoteDocument),
+                typeof(ProjectItemInfoDefaultServiceFactory),
+                typeof(SearchableDirtyFileInfo),
+                typeof(ProjectContentIndexPluginForText),
+                typeof(DocumentManager),
+                typeof(ProjectContentActionPlugin),
+                typeof(ContentActionTestFeatureSet)));
+            var project = new Project(host, null, null);
+            var cable = new Note { Label = "Cable", Text = "red wire" };
+            var wiring = AddDocument(project, "Wiring.gvi", new Note { Label = "Fuse", Text = "blue" }, cable);
+            var documents = (DocumentManager)host.GetSharedExportedValue<IDocumentManager>();
+            documents.ActiveProject = project;
+            // The file is open in an editor whose designer shows its notes.
+            var document = documents.BindDocument(wiring);
+            var editControl = new DocumentEditControl();
+            new DocumentEditor(document) { Content = editControl };
+            var designer = new DesignerEditControlViewModel(editControl) { Definition = wiring.ReferenceDefinition };
+            var selectionTool = new SelectionToolViewModel(designer);
+            var hit = Search(host, ProjectClient, ProjectContentIndexPluginForText.ProjectTextContentCategoryId, "red", project).Single();
+
+            await host.GetSharedExportedValue<HitActions>().HitOpenAsync(hit);
+
+            Assert.Same(document, documents.ActiveDocument);
+            Assert.Equal(new[] { designer.FindOrCreateViewModelForModel(null, cable) }, selectionTool.SelectedItems);
+
+            // Once the file has left the project its hit opens nothing.
+            selectionTool.DeselectAll();
+            project.TransactionManager.TransactTopLevel("Remove", TransactionPurpose.User, () => project.RemoveEnvoy(wiring));
+            await host.GetSharedExportedValue<HitActions>().HitOpenAsync(hit);
+            Assert.Empty(selectionTool.SelectedItems);
+        }
+
+        /// <summary>The feature set of the hit action tests: each envoy is edited as itself.</summary>
+        [Export(typeof(IApplicationFeatureSet))]
+        public sealed class ContentActionTestFeatureSet : IApplicationFeatureSet
+        {
+            public bool AllowParsingOfUnknownElementsAndProperties => false;
+
+            public string ApplicationNameIdentifier => "SearchApp";
+
+            public IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
+        }
+
+        [Fact]
         public void TheUnsavedEditsOfALoadedFileAreSearched()
         {
             var host = CreateHost();
@@ -376,8 +459,11 @@ namespace NationalInstruments.Search.Plugins.Tests
             var dirtyFiles = host.GetSharedExportedValue<SearchableDirtyFileInfo>();
             var textIndex = new object();
             var objectIndex = new object();
-            // The envoy's services bind when they are first asked for (the explorer and the shell ask).
+            // The envoy's services bind when they are first asked for (the explorer and the shell ask); its definition is
+            // loaded, so the file is recorded as loaded for each index.
             Assert.Contains(wiring.QueryService<EnvoyService>(), service => service is SearchProjectFileStatusService);
+            Assert.Equal(DirtyFileStatus.Loaded, dirtyFiles.TakeDirtyFiles(textIndex).Single().Status);
+            Assert.Equal(DirtyFileStatus.Loaded, dirtyFiles.TakeDirtyFiles(objectIndex).Single().Status);
 
             project.TransactionManager.TransactTopLevel("Rename", TransactionPurpose.User, () => wiring.Name = new QualifiedName("Cables.gvi"));
 

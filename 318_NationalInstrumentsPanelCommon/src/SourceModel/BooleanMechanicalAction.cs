@@ -57,6 +57,10 @@ public enum BooleanMechanicalAction
     Until = 2,
     Switch = 0,
     Latch = 4,
+    /// <summary>
+    /// No bit part set (the bit parts are combined from it).
+    /// </summary>
+    None = 0,
     #endregion
 }
 

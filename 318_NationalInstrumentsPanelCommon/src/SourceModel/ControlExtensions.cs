@@ -17,6 +17,21 @@ namespace NationalInstruments.PanelCommon.SourceModel
     public static class ControlExtensions
     {
         /// <summary>
+        /// Gets the control type resolved through the control's type definition (unset when there is none).
+        /// </summary>
+        public static ValriTor GetResolvedControlType(this UIModel controlModel) => TypeDefinitionSupport.GetResolvedControlType(controlModel);
+
+        /// <summary>
+        /// Gets whether the element has a dependency to a type definition.
+        /// </summary>
+        public static bool HasTypeDefinitionDependency(this Element element) => TypeDefinitionSupport.HasTypeDefinitionDependency(element);
+
+        /// <summary>
+        /// Sets whether the element should get a label.
+        /// </summary>
+        public static void SetShouldGetLabel(this Element element, bool shouldGetLabel) => PanelLabel.SetShouldGetLabel(element, shouldGetLabel);
+
+        /// <summary>
         /// Gets the runtime identifier provider of the panel that contains the control.
         /// </summary>
         /// <param name="controlModel">A valid control model.</param>

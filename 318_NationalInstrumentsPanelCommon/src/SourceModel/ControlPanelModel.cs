@@ -62,6 +62,11 @@ namespace NationalInstruments.PanelCommon.SourceModel
       public static readonly PropertySymbol LayoutSystemSymbol = ExposePropertySymbol<ControlPanelModel>("LayoutSystem", LayoutSystem.Absolute);
 
       /// <summary>
+      /// The symbol containing how the size of this panel is set.
+      /// </summary>
+      public static readonly PropertySymbol PanelSizeModeSymbol = ExposePropertySymbol<ControlPanelModel>("PanelSizeMode", PanelSizeMode.Fixed);
+
+      /// <summary>
       /// Each service below is created on first query and then reused for the lifetime of the
       /// panel, so a subclass override of a Create method runs at most once per panel.
       /// </summary>
@@ -179,6 +184,21 @@ namespace NationalInstruments.PanelCommon.SourceModel
       /// Gets the PanelIdGeneratorForRuntime instance that keeps track of panel IDs for generation.
       /// </summary>
       protected PanelIdGeneratorForRuntime PanelIdGenerator { get; private set; }
+
+      /// <summary>
+      /// Gets or sets how the size of this panel is set.
+      /// </summary>
+      public PanelSizeMode PanelSizeMode
+      {
+         get
+         {
+            return ImmediateValueOrDefault<PanelSizeMode>(PanelSizeModeSymbol);
+         }
+         set
+         {
+            SetOrReplaceImmediateValue(PanelSizeModeSymbol, value);
+         }
+      }
 
       /// <summary>
       /// Get where the front panel layout of this front panel comes from.

@@ -228,11 +228,11 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             string result = null;
             // Only these two formatters are accepted; any other value throws ArgumentException.
-            if (formatter == NIPathDisplayFormatter.LinuxOrMac) // Unix formatter
+            if (formatter == NIPathDisplayFormatter.Linux) // Unix formatter
             {
                 result = "unix";
             }
-            else if (formatter == NIPathDisplayFormatter.WindowsDriveLetter) // Windows formatter
+            else if (formatter == NIPathDisplayFormatter.Windows) // Windows formatter
             {
                 result = "windows";
             }

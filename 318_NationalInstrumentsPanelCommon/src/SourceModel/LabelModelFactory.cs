@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 using System.Linq;
 using NationalInstruments.SourceModel.Persistence;

@@ -95,7 +95,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
 
         public override NationalInstruments.Core.QueryResult<T> QueryService<T>()
         {
-            if (typeof(T) == typeof(NationalInstruments.Core.ILocalizableContentService))
+            if (typeof(T) == typeof(NationalInstruments.SourceModel.ILocalizableContentService))
             {
                 return new NationalInstruments.Core.QueryResult<T>(_localizableContentService as T);
             }

@@ -50,7 +50,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
 
             // The request's own model is excluded from the collected names, so renaming a control
             // to its current name does not count as a clash with itself.
-            return UniqueNameHelpers.CreateUniqueName(existingNames, desiredName);
+            return NationalInstruments.Core.UniqueNameHelpers.CreateUniqueName(existingNames, desiredName);
         }
 
         /// <summary>

@@ -45,5 +45,9 @@ namespace NationalInstruments.Core
 
         /// <summary>Work whose result the user waits to see (opening an item): dispatched like input.</summary>
         UIFeedback = DispatcherInput,
+
+        /// <summary>Work that waits for the layout of what was just shown (the dispatcher runs it once layout and render
+        /// are done).</summary>
+        Layout = DispatcherLoaded,
     }
 }

@@ -70,6 +70,15 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets a pooled builder that starts with a value; dispose it to hand the builder back to the pool.
+        /// </summary>
+        /// <param name="initialValue">The starting value of the builder.</param>
+        public static PooledStringBuilder GetInstance(string initialValue)
+        {
+            return new PooledStringBuilder(initialValue);
+        }
+
+        /// <summary>
         /// Dispose Destructor.
         /// </summary>
         ~PooledStringBuilder()

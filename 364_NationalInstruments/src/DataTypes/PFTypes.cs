@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Numerics;
 using NationalInstruments.DataValues;
 
@@ -328,5 +329,74 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>Gets whether a type is the path type, ignoring modifiers.</summary>
         public static bool IsPath(ValriTor type) => SolvaNia.IsPath(type);
+
+        /// <summary>Gets the void type.</summary>
+        public static ValriTor Void => SolvaNia.Void;
+
+        /// <summary>
+        /// Gets whether a type holds a type definition inside itself (a typedef that contains, through its fields or
+        /// elements, a typedef of its own name): such a type can't be laid out.
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>True when the type is recursive.</returns>
+        public static bool IsInvalidRecursiveType(this ValriTor type)
+        {
+            return IsRecursive(type, new HashSet<string>(StringComparer.Ordinal));
+        }
+
+        private static bool IsRecursive(ValriTor type, HashSet<string> typedefsOnPath)
+        {
+            if (type.IsUnset())
+            {
+                return false;
+            }
+            string typedefName = null;
+            if (type.IsTypedef())
+            {
+                typedefName = type.GetName();
+                if (!typedefsOnPath.Add(typedefName))
+                {
+                    return true;
+                }
+            }
+            var recursive = type.IsTypedef() ? IsRecursive(type.GetModifiedType(), typedefsOnPath)
+                : type.IsArray() ? IsRecursive(type.GetElementType(), typedefsOnPath)
+                : type.IsCluster() && type.GetFields().Any(field => IsRecursive(field.GetDataType(), typedefsOnPath));
+            if (typedefName != null)
+            {
+                typedefsOnPath.Remove(typedefName);
+            }
+            return recursive;
+        }
+
+        /// <summary>
+        /// Gets the type definitions that a type uses at its top level: the type itself when it is a typedef, else the
+        /// typedefs among its array elements and cluster fields (not those nested inside another typedef).
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The typedef types.</returns>
+        public static IEnumerable<ValriTor> FindAllTopLevelTypeDefinitions(this ValriTor type)
+        {
+            if (type.IsUnset())
+            {
+                return Enumerable.Empty<ValriTor>();
+            }
+            if (type.IsTypedef())
+            {
+                return new[] { type };
+            }
+            if (type.IsArray())
+            {
+                return type.GetElementType().FindAllTopLevelTypeDefinitions();
+            }
+            if (type.IsCluster())
+            {
+                return type.GetFields().SelectMany(field => field.GetDataType().FindAllTopLevelTypeDefinitions());
+            }
+            return Enumerable.Empty<ValriTor>();
+        }
+
+        /// <summary>Gets whether a type carries the refnum attribute that names a user-defined class.</summary>
+        public static bool HasRefnumUdrClassAttribute(this ValriTor type) => RefnumAttributes.HasRefnumUdrClassAttribute(type);
     }
 }

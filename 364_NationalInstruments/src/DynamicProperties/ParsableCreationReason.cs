@@ -10,6 +10,10 @@ namespace NationalInstruments.DynamicProperties
         /// </summary>
         ForNew = 0,
         /// <summary>
+        /// Created as a new object (the same as <see cref="ForNew"/>).
+        /// </summary>
+        New = ForNew,
+        /// <summary>
         /// Created while parsing.
         /// </summary>
         ForParse = 1,

@@ -89,11 +89,24 @@ namespace NationalInstruments.DynamicProperties
             {
                 metadata = FindMetadata(forType);
             }
-            if (seal)
+            if (seal && !_overridableMetadata)
             {
                 metadata.WeaklySeal();
             }
             return metadata;
+        }
+
+        private bool _overridableMetadata;
+
+        /// <summary>
+        /// Keeps the metadata of the property open to overrides by derived types after it is read (reading it no longer
+        /// seals it).
+        /// </summary>
+        /// <returns>The symbol.</returns>
+        public PropertySymbol WithOverridableMetadata()
+        {
+            _overridableMetadata = true;
+            return this;
         }
 
         /// <summary>

@@ -36,5 +36,20 @@ namespace NationalInstruments.DynamicProperties
         /// dependencies mark their default file with it).
         /// </summary>
         InteropOnly = 65536,
+
+        /// <summary>The property is not shown to the user (in property browsers); it has no other effect.</summary>
+        Invisible = 131072,
+
+        /// <summary>Changes of the property are enlisted in the open transaction.</summary>
+        IsEnlisted = 262144,
+
+        /// <summary>No attributes: the same as <see cref="None"/>.</summary>
+        Default = None,
+
+        /// <summary>The property is not written to files: the same as <see cref="DoNotPersist"/>.</summary>
+        IsNotSerializable = DoNotPersist,
+
+        /// <summary>The property has no serialization (a plain, not serializable symbol): the same as <see cref="DoNotPersist"/>.</summary>
+        HasNoSerializationOption = DoNotPersist,
     }
 }

@@ -24,10 +24,20 @@ namespace NationalInstruments.CommonModel
         }
 
         /// <summary>Gets the data type the property is bound as.</summary>
-        public ValriTor DataType { get; }
+        public ValriTor DataType { get; set; }
 
         /// <summary>Gets whether the type adapts to the diagram's.</summary>
-        public bool AdaptToDiagramType { get; }
+        public bool AdaptToDiagramType { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the bound property adapts to the type wired on the diagram (the same flag as
+        /// <see cref="AdaptToDiagramType"/>).
+        /// </summary>
+        public bool AdaptOnDiagram
+        {
+            get => AdaptToDiagramType;
+            set => AdaptToDiagramType = value;
+        }
 
         /// <summary>Gets the size of the buffer the property is compiled with.</summary>
         public int BufferSize { get; }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -10,8 +11,12 @@ namespace NationalInstruments.Design
     /// The view model of a designer: the edit control whose document's elements it shows, and through which its tools
     /// (such as the data tools of <see cref="IDataToolHelper"/>) reach the editor.
     /// </summary>
-    public class DesignerEditControlViewModel
+    public partial class DesignerEditControlViewModel
     {
+        // The designer of each edit control, so an edit control's editor finds the designer that shows its document.
+        private static readonly ConditionalWeakTable<DocumentEditControl, DesignerEditControlViewModel> _designers =
+            new ConditionalWeakTable<DocumentEditControl, DesignerEditControlViewModel>();
+
         private readonly Dictionary<Element, IElementViewModel> _viewModels = new Dictionary<Element, IElementViewModel>();
 
         /// <summary>Initializes a new instance of the <see cref="DesignerEditControlViewModel"/> class.</summary>
@@ -19,6 +24,11 @@ namespace NationalInstruments.Design
         public DesignerEditControlViewModel(DocumentEditControl editControl)
         {
             EditControl = editControl;
+            if (editControl != null)
+            {
+                _designers.Remove(editControl);
+                _designers.Add(editControl, this);
+            }
         }
 
         /// <summary>Gets or sets whether a click on a container selects the child under the pointer rather than the
@@ -27,6 +37,10 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the edit control of the designer.</summary>
         public DocumentEditControl EditControl { get; }
+
+        /// <summary>Gets the selection tool made for the designer last (it selects what the designer's find service
+        /// finds), or null.</summary>
+        internal SelectionToolViewModel SelectionTool { get; set; }
 
         /// <summary>Gets the edit site of the designer's edit control.</summary>
         public DocumentEditSite EditSite => DocumentEditSite.GetEditSite(EditControl);
@@ -95,6 +109,15 @@ namespace NationalInstruments.Design
                 elementViewModel.ParentViewModel = parent;
             }
             return viewModel;
+        }
+
+        /// <summary>Gets the designer made last for an edit control, or null.</summary>
+        /// <param name="editControl">The edit control.</param>
+        /// <returns>The designer, or null.</returns>
+        internal static DesignerEditControlViewModel GetDesignerOfEditControl(DocumentEditControl editControl)
+        {
+            DesignerEditControlViewModel designer = null;
+            return editControl != null && _designers.TryGetValue(editControl, out designer) ? designer : null;
         }
 
         /// <summary>

@@ -32,6 +32,27 @@ namespace NationalInstruments.Design
             scale.BeginAnimation(ScaleTransform.ScaleYProperty, swell);
         }
 
+        /// <summary>Flashes a visual that has just been placed (a tool window just shown): at once when it is laid out,
+        /// else once it is loaded; <paramref name="flashed"/> is then told.</summary>
+        public static void FlashPlacedFrameworkElement(this PlatformVisual visual, Action flashed = null)
+        {
+            var element = visual.AsFrameworkElement;
+            if (element == null || element.IsLoaded)
+            {
+                visual.FlashFrameworkElement();
+                flashed?.Invoke();
+                return;
+            }
+            RoutedEventHandler onLoaded = null;
+            onLoaded = (sender, e) =>
+            {
+                element.Loaded -= onLoaded;
+                visual.FlashFrameworkElement();
+                flashed?.Invoke();
+            };
+            element.Loaded += onLoaded;
+        }
+
         /// <summary>Gets the model element a visual shows (the element of the view model that is its data context), or
         /// null.</summary>
         public static Element GetModelForVisual(FrameworkElement visual)

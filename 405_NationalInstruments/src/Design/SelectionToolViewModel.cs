@@ -17,7 +17,7 @@ namespace NationalInstruments.Design
     /// undoable transaction of the designer's definition). The visuals of a designer find their tool through the
     /// inherited <see cref="SelectionToolProperty"/>.
     /// </summary>
-    public class SelectionToolViewModel
+    public class SelectionToolViewModel : IDesignerToolViewModel
     {
         /// <summary>The attached, inherited property that holds the selection tool of a designer's visuals.</summary>
         public static readonly DependencyProperty SelectionToolProperty = DependencyProperty.RegisterAttached(
@@ -71,6 +71,10 @@ namespace NationalInstruments.Design
         public SelectionToolViewModel(DesignerEditControlViewModel designer)
         {
             Designer = designer;
+            if (designer != null)
+            {
+                designer.SelectionTool = this;
+            }
         }
 
         /// <summary>Gets the selected view models, in the order they were selected.</summary>
@@ -266,7 +270,8 @@ namespace NationalInstruments.Design
             return _selectedItems.Contains(viewModel);
         }
 
-        private void AddToSelection(IEnumerable<IViewModel> viewModels)
+        /// <summary>Adds view models to the selection (the find service selects the view model it found).</summary>
+        internal void AddToSelection(IEnumerable<IViewModel> viewModels)
         {
             foreach (var viewModel in viewModels)
             {

@@ -1,5 +1,8 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.Core;
+using NationalInstruments.Design;
 
 namespace NationalInstruments.Shell
 {
@@ -10,6 +13,20 @@ namespace NationalInstruments.Shell
     /// </summary>
     public class DocumentEditControl : UserControl
     {
+        private bool _cleanedUp;
+
+        /// <summary>Gets the editor the edit control was opened for (set when it is initialized).</summary>
+        public IDocumentEditControlInfo EditorInfo { get; private set; }
+
+        /// <summary>Gets the edit site the edit control lives in (set when it is initialized).</summary>
+        public DocumentEditSite EditSite { get; private set; }
+
+        /// <summary>Gets the designer of the edit control, or null for an edit control with none.</summary>
+        public virtual DesignerEditControl Designer => null;
+
+        /// <summary>Gets or sets whether the user can zoom the edit control's content.</summary>
+        public bool ZoomEnabled { get; set; } = true;
+
         /// <summary>Gets or sets whether the edit control only shows its document (the editing commands are off).</summary>
         public bool IsReadOnly { get; set; }
 
@@ -20,6 +37,93 @@ namespace NationalInstruments.Shell
         /// arguments are a <see cref="NationalInstruments.Design.PlacementReleaseEventArgs"/>).</summary>
         public static readonly RoutedEvent NewItemAddedEvent =
             EventManager.RegisterRoutedEvent("NewItemAdded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DocumentEditControl));
+
+        /// <summary>
+        /// Initializes the edit control opened for an editor in an edit site: its visuals find the edit site, its
+        /// designer (if any) starts with the edit control's default tool, then the edit control initializes itself
+        /// (<see cref="Initialize()"/>).
+        /// </summary>
+        /// <param name="editorInfo">The editor the edit control is opened for.</param>
+        /// <param name="editSite">The edit site it lives in.</param>
+        /// <exception cref="InvalidOperationException">The edit control was initialized already.</exception>
+        public void Initialize(IDocumentEditControlInfo editorInfo, DocumentEditSite editSite)
+        {
+            if (EditorInfo != null)
+            {
+                throw new InvalidOperationException("The edit control is initialized already.");
+            }
+            EditorInfo = editorInfo ?? throw new ArgumentNullException(nameof(editorInfo));
+            EditSite = editSite;
+            if (editSite != null)
+            {
+                DocumentEditSite.SetEditSite(this, editSite);
+            }
+            Designer?.Initialize(this);
+            Initialize();
+        }
+
+        /// <summary>Cleans up the edit control once its document is closed (once; an edit control never initialized
+        /// has nothing to clean up).</summary>
+        public void Cleanup()
+        {
+            if (EditorInfo == null || _cleanedUp)
+            {
+                return;
+            }
+            _cleanedUp = true;
+            OnCleanup();
+        }
+
+        /// <summary>
+        /// Adds the edit control's command content for a document (its tool bar content) to a presentation context;
+        /// derived edit controls add theirs after the base's.
+        /// </summary>
+        /// <param name="context">The context to use when creating command content.</param>
+        /// <param name="document">The document for this content.</param>
+        /// <exception cref="ArgumentNullException">Either context or document are null.</exception>
+        /// <exception cref="InvalidOperationException">If this edit control cannot edit the specified document.</exception>
+        public virtual void CreateCommandContentForDocument(ICommandPresentationContext context, Document document)
+        {
+            if (context == null)
+            {
+                throw new ArgumentNullException(nameof(context));
+            }
+            if (document == null)
+            {
+                throw new ArgumentNullException(nameof(document));
+            }
+            if (EditorInfo != null && EditorInfo.Document != document)
+            {
+                throw new InvalidOperationException("The edit control does not edit the document.");
+            }
+        }
+
+        /// <summary>Gives the default tool of the edit control's designer (a derived edit control's choice).</summary>
+        internal IDesignerToolViewModel CreateDefaultToolForDesigner() => CreateDefaultTool();
+
+        /// <summary>Initializes the edit control once its editor, edit site and designer are set.</summary>
+        protected virtual void Initialize()
+        {
+        }
+
+        /// <summary>Cleans up the edit control; derived edit controls clean up theirs, then call the base, which
+        /// stops the designer's tool.</summary>
+        protected virtual void OnCleanup()
+        {
+            Designer?.Cleanup();
+        }
+
+        /// <summary>Makes the default tool of the edit control's designer: by default the selection tool.</summary>
+        /// <returns>The tool.</returns>
+        protected virtual IDesignerToolViewModel CreateDefaultTool() => new SelectionToolViewModel(Designer?.ViewModel);
+
+        /// <summary>Gets whether the clipboard holds an item the edit control can paste; by default none.</summary>
+        /// <returns>Whether an item can be pasted.</returns>
+        protected virtual bool CanPasteItem() => false;
+
+        /// <summary>Pastes the clipboard's item into the edit control; by default nothing is pasted.</summary>
+        /// <returns>Whether the item was pasted.</returns>
+        protected virtual bool PasteItem() => false;
 
         /// <summary>Adds a handler of <see cref="NewItemAddedEvent"/> to an element (other objects are skipped).</summary>
         public static void AddNewObjectAddedHandler(DependencyObject target, RoutedEventHandler handler)

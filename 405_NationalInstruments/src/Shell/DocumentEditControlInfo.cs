@@ -10,7 +10,7 @@ namespace NationalInstruments.Shell
     /// images, and the keywords its commands are bound by (the edit control's type, then the base edit control's).
     /// </summary>
     /// <typeparam name="T">The type of the edit control.</typeparam>
-    public class DocumentEditControlInfo<T> : IDocumentEditControlInfo
+    public class DocumentEditControlInfo<T> : IDocumentEditControlInfo, IEditControlFactory
         where T : DocumentEditControl, new()
     {
         /// <summary>
@@ -85,6 +85,18 @@ namespace NationalInstruments.Shell
         /// </summary>
         /// <returns>The edit control.</returns>
         public virtual T CreateEditControl() => new T();
+
+        /// <summary>Gives the data context of the editor's new edit control.</summary>
+        /// <param name="editControl">The edit control.</param>
+        /// <returns>What the editor edits.</returns>
+        protected virtual object CreateDataContext(T editControl) => DataContext;
+
+        DocumentEditControl IEditControlFactory.CreateEditControl()
+        {
+            var editControl = CreateEditControl();
+            editControl.DataContext = CreateDataContext(editControl);
+            return editControl;
+        }
     }
 
     /// <summary>
@@ -128,5 +140,34 @@ namespace NationalInstruments.Shell
         /// <param name="editControl">The edit control.</param>
         /// <returns>The view model.</returns>
         public virtual TViewModel CreateViewModel(T editControl) => new TViewModel { EditControl = editControl };
+
+        /// <summary>Gives the data context of the editor's new edit control: its view model.</summary>
+        /// <param name="editControl">The edit control.</param>
+        /// <returns>The view model.</returns>
+        protected override object CreateDataContext(T editControl) => CreateViewModel(editControl);
+    }
+
+    /// <summary>An editor that makes its edit control itself, with its data context.</summary>
+    internal interface IEditControlFactory
+    {
+        /// <summary>Makes the edit control of the editor, its data context set.</summary>
+        DocumentEditControl CreateEditControl();
+    }
+
+    /// <summary>Makes the edit controls of editors.</summary>
+    internal static class DocumentEditControlInfos
+    {
+        /// <summary>Makes the edit control of an editor: the one the editor makes, else one of its editor type whose
+        /// data context is what the editor edits.</summary>
+        public static DocumentEditControl CreateEditControl(IDocumentEditControlInfo editorInfo)
+        {
+            var editControl = (editorInfo as IEditControlFactory)?.CreateEditControl();
+            if (editControl == null)
+            {
+                editControl = (DocumentEditControl)Activator.CreateInstance(editorInfo.EditorType);
+                editControl.DataContext = editorInfo.DataContext;
+            }
+            return editControl;
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace NationalInstruments.Shell
     // site is where an editor and its tool windows live, and is found from any visual inside them.
 
     /// <summary>An envoy opened for editing.</summary>
-    public class Document
+    public partial class Document
     {
         /// <summary>Initializes a new instance of the <see cref="Document"/> class.</summary>
         public Document(Envoy envoy, IDocumentManager documentManager)
@@ -37,13 +37,16 @@ namespace NationalInstruments.Shell
         public ICompositionHost Host { get; set; }
 
         /// <summary>Gets the envoy of the document.</summary>
-        public Envoy Envoy { get; }
+        public Envoy Envoy { get; private set; }
 
         /// <summary>Gets the document manager that opened the document.</summary>
-        public IDocumentManager DocumentManager { get; }
+        public IDocumentManager DocumentManager { get; internal set; }
 
         /// <summary>Gets the document's title, the last part of its envoy's name.</summary>
         public string Title => Envoy?.Name.Last;
+
+        /// <summary>Gets or sets the editor that shows the document (set by the editor), or null.</summary>
+        internal DocumentEditor Editor { get; set; }
     }
 
     /// <summary>Keeps the open documents and the active project.</summary>
@@ -124,6 +127,11 @@ namespace NationalInstruments.Shell
         [Import(AllowDefault = true)]
         public IFileTypeManager FileTypeManager { get; set; }
 
+        /// <summary>Gets or sets the exported document and file types, with their metadata (the model definition type
+        /// of the items each opens).</summary>
+        [ImportMany(NationalInstruments.SourceModel.Envoys.FileTypeManager.ExportDocumentAndFileTypeKey, AllowRecomposition = true)]
+        public IEnumerable<Lazy<object, IDictionary<string, object>>> DocumentTypes { get; set; }
+
         /// <inheritdoc />
         public Document BindDocument(Envoy envoy)
         {
@@ -131,10 +139,15 @@ namespace NationalInstruments.Shell
             {
                 return null;
             }
+            var documentType = FindDocumentType(envoy.ModelDefinitionType);
+            envoy = documentType?.SelectAlternateEnvoyForDocument(envoy) ?? envoy;
             var document = _documents.FirstOrDefault(d => d.Envoy == envoy);
             if (document == null)
             {
-                document = new Document(envoy, this);
+                // The document type of the envoy's kind makes its document; an envoy of no type gets a plain one.
+                document = documentType?.CreateDocument(envoy) ?? new Document(envoy, this);
+                document.DocumentManager = this;
+                document.InitializeToEnvoy(envoy);
                 _documents.Add(document);
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
             }
@@ -165,6 +178,20 @@ namespace NationalInstruments.Shell
             }
             ActiveDocument = document;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ActiveDocument)));
+
+            // A source file's document shows its edit control in the editor of the edit site the user works in.
+            var site = document is SourceFileDocument ? DocumentEditSite.GuessEditSite(document.Host) : null;
+            if (site != null)
+            {
+                var editControl = ((SourceFileDocument)document).OpenEditControl(site);
+                var editor = site.DocumentEditor as DocumentEditor;
+                if (editor == null)
+                {
+                    site.DocumentEditor = editor = new DocumentEditor(document);
+                }
+                editor.Document = document;
+                editor.Content = editControl;
+            }
         }
 
         /// <inheritdoc />
@@ -177,8 +204,22 @@ namespace NationalInstruments.Shell
             }
             if (_documents.Remove(document))
             {
+                document.FinalizeClose();
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(OpenDocuments)));
             }
+        }
+
+        private IDocumentType FindDocumentType(BindingKeyword modelDefinitionType)
+        {
+            if (DocumentTypes == null || modelDefinitionType.IsEmpty())
+            {
+                return null;
+            }
+            object value;
+            return DocumentTypes
+                .Where(export => export.Metadata.TryGetValue("ModelDefinitionType", out value) && (BindingKeyword)(value as string) == modelDefinitionType)
+                .Select(export => export.Value as IDocumentType)
+                .FirstOrDefault(documentType => documentType != null);
         }
 
         /// <inheritdoc />
@@ -238,7 +279,7 @@ namespace NationalInstruments.Shell
     }
 
     /// <summary>The editor of a document.</summary>
-    public class DocumentEditor : ContentControl
+    public partial class DocumentEditor : ContentControl
     {
         private Document _document;
 
@@ -246,6 +287,10 @@ namespace NationalInstruments.Shell
         public DocumentEditor(Document document)
         {
             _document = document;
+            if (document != null)
+            {
+                document.Editor = this;
+            }
             ToolBar = new DocumentToolBar { ViewModel = new DocumentToolBarViewModel() };
         }
 
@@ -260,7 +305,15 @@ namespace NationalInstruments.Shell
             {
                 if (_document != value)
                 {
+                    if (_document?.Editor == this)
+                    {
+                        _document.Editor = null;
+                    }
                     _document = value;
+                    if (value != null)
+                    {
+                        value.Editor = this;
+                    }
                     DocumentChanged?.Invoke(this, EventArgs.Empty);
                 }
             }
@@ -282,6 +335,9 @@ namespace NationalInstruments.Shell
     {
         /// <summary>The output window.</summary>
         public const string OutputWindowID = "{9D4DCD08-3D0A-4A0E-A5D1-0A1C6E6F6E2B}";
+
+        /// <summary>The project explorer (the id its tool window type has in the tree's older generation too).</summary>
+        public const string ProjectExplorerWindowID = "{93F86101-6C34-42ED-8688-9D7C421B8A81}";
     }
 
     /// <summary>When a tool window is created.</summary>
@@ -350,7 +406,7 @@ namespace NationalInstruments.Shell
     /// Where a document editor and its tool windows live. Visuals find their edit site through the inherited
     /// <see cref="EditSiteProperty"/>.
     /// </summary>
-    public class DocumentEditSite
+    public partial class DocumentEditSite
     {
         /// <summary>The attached, inherited property that holds the edit site of a visual.</summary>
         public static readonly DependencyProperty EditSiteProperty = DependencyProperty.RegisterAttached(

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
+using NationalInstruments.Composition;
 using NationalInstruments.SourceModel.Envoys;
 
 // Written new (declared in no part of this generation): the base of the document types of source files and the export
@@ -11,12 +12,19 @@ namespace NationalInstruments.Shell
     /// <summary>
     /// The document type of a kind of source file: makes the document that a file of that kind is opened in.
     /// </summary>
-    public abstract class SourceFileDocumentType
+    public abstract class SourceFileDocumentType : IDocumentType
     {
+        /// <inheritdoc />
+        [Import(AllowDefault = true)]
+        public ICompositionHost Host { get; set; }
+
         /// <summary>Makes the document of an envoy.</summary>
         /// <param name="envoy">The envoy of the file.</param>
         /// <returns>The document.</returns>
         public abstract Document CreateDocument(Envoy envoy);
+
+        /// <inheritdoc />
+        public virtual Envoy SelectAlternateEnvoyForDocument(Envoy envoy) => envoy;
     }
 
     /// <summary>
@@ -47,6 +55,22 @@ namespace NationalInstruments.Shell
             UserCreatable = isUserCreatable;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="ExportDocumentAndFileTypeAttribute"/> class for a
+        /// document type of its own class, named after the document it makes.</summary>
+        /// <param name="document">The type of the document made.</param>
+        /// <param name="modelDefinitionType">The model definition type of the files.</param>
+        /// <param name="documentType">The type of the document type.</param>
+        /// <param name="defaultFileName">The name a new file gets.</param>
+        /// <param name="fileExtension">The extension of the files.</param>
+        /// <param name="userAddable">Whether the user can make new files of the type.</param>
+        public ExportDocumentAndFileTypeAttribute(Type document, string modelDefinitionType, Type documentType, string defaultFileName, string fileExtension, UserAddableState userAddable)
+            : this(document.Name, modelDefinitionType, defaultFileName, fileExtension, isUserCreatable: userAddable != UserAddableState.NotAddable)
+        {
+            Document = document;
+            DocumentType = documentType;
+            UserAddable = userAddable;
+        }
+
         /// <summary>Gets the name of the document type.</summary>
         public string Name { get; }
 
@@ -67,5 +91,17 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets whether the user can make new files of the type.</summary>
         public bool UserCreatable { get; }
+
+        /// <summary>Gets the type of the document made, when the export names it.</summary>
+        public Type Document { get; }
+
+        /// <summary>Gets the type of the document type, when the export names it.</summary>
+        public Type DocumentType { get; }
+
+        /// <summary>Gets whether the user can add files of the type.</summary>
+        public UserAddableState UserAddable { get; }
+
+        /// <summary>Gets or sets the name of the file the type stands for, when it stands for one file.</summary>
+        public string FileName { get; set; }
     }
 }

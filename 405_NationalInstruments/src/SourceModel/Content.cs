@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.SourceModel
 {
@@ -8,6 +9,14 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract class Content : Element
     {
+        /// <summary>
+        /// The symbol of <see cref="Identifier"/> (named "Id"), through which the property lists of a content reach its
+        /// identifier; the generic generator doesn't write it, since a content's own properties may take the name.
+        /// </summary>
+        public static readonly PropertySymbol IdentifierPropertySymbol = ExposeStaticProperty<Content>(
+            "Id", content => content.Identifier, (content, value) => content.Identifier = (ContentId)value, Persistence.PropertySerializers.IdentifierSerializer,
+            default(ContentId), PropertySymbolAttributes.DoNotPersist);
+
         private ContentId _identifier;
 
         /// <summary>

@@ -155,6 +155,21 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         public virtual IEnumerable<SerializablePropertySymbol> SerializableSymbols => GetSymbolsOfType(GetType());
 
+        /// <summary>
+        /// Gets the type of a property's values for this element: the property's value type (a model may tell another).
+        /// </summary>
+        /// <param name="symbol">The property.</param>
+        /// <returns>The type.</returns>
+        public virtual Type GetPropertyType(PropertySymbol symbol)
+        {
+            return symbol.ValueType;
+        }
+
+        /// <summary>
+        /// Gets all the properties of the element: the property symbols its type and base types declare.
+        /// </summary>
+        public IEnumerable<PropertySymbol> AllProperties => SerializableSymbols;
+
         /// <inheritdoc />
         public virtual IEnumerable<ParsableNamespaceVersionCompatibility> ParsableNamespaceVersionCompatibility
             => Enumerable.Empty<ParsableNamespaceVersionCompatibility>();
@@ -231,6 +246,20 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Moves the element from its owner to another element, as the last of its components.
+        /// </summary>
+        /// <param name="newOwner">The new owner.</param>
+        public void ReparentUnder(Element newOwner)
+        {
+            if (Owner == newOwner)
+            {
+                return;
+            }
+            Owner?.RemoveComponent(this);
+            newOwner.AddComponent(this);
+        }
+
+        /// <summary>
         /// Moves a component of this element to another index.
         /// </summary>
         /// <param name="index">The new index.</param>
@@ -261,16 +290,39 @@ namespace NationalInstruments.SourceModel
         /// <returns>The elements.</returns>
         public IEnumerable<Element> GetDescendantsBreadthFirst()
         {
+            return GetDescendantsBreadthFirst(_ => true);
+        }
+
+        /// <summary>
+        /// Gets the element's descendants, breadth first (the element itself excluded); the components of a descendant
+        /// are visited only where <paramref name="visitChildren"/> says so.
+        /// </summary>
+        /// <param name="visitChildren">Whether to visit the components of a descendant.</param>
+        /// <returns>The elements.</returns>
+        public IEnumerable<Element> GetDescendantsBreadthFirst(Func<Element, bool> visitChildren)
+        {
             var queue = new Queue<Element>(Components);
             while (queue.Count > 0)
             {
                 var element = queue.Dequeue();
                 yield return element;
-                foreach (var component in element.Components)
+                if (visitChildren(element))
                 {
-                    queue.Enqueue(component);
+                    foreach (var component in element.Components)
+                    {
+                        queue.Enqueue(component);
+                    }
                 }
             }
+        }
+
+        /// <summary>
+        /// Gets the element's child elements: its components.
+        /// </summary>
+        /// <returns>The elements.</returns>
+        public IEnumerable<Element> GetChildElements()
+        {
+            return Components;
         }
 
         /// <summary>
@@ -294,6 +346,27 @@ namespace NationalInstruments.SourceModel
             for (var element = this; element != null; element = element.Owner)
             {
                 yield return element;
+            }
+        }
+
+        /// <summary>
+        /// Gets the element and its owners, nearest first, up to where the search stops.
+        /// </summary>
+        /// <param name="stopAt">Where the search stops.</param>
+        /// <returns>The elements.</returns>
+        public IEnumerable<Element> GetSelfAndAncestors(StopAtAncestor stopAt)
+        {
+            for (var element = this; element != null; element = element.Owner)
+            {
+                if (stopAt == StopAtAncestor.ExclusiveOwner && element is Definition)
+                {
+                    yield break;
+                }
+                yield return element;
+                if (stopAt == StopAtAncestor.StopAtDefinition && element is Definition)
+                {
+                    yield break;
+                }
             }
         }
 
@@ -414,6 +487,10 @@ namespace NationalInstruments.SourceModel
                 {
                     continue;
                 }
+                if ((metadata.Attributes & PropertySymbolAttributes.ForMergeOnly) != 0 && !IsMergeGeneration(options))
+                {
+                    continue;
+                }
                 var serializer = symbol.GetSerializer(this);
                 var value = this.GetPropertyValue(symbol);
                 var defaultValue = symbol.GetDefaultValue(this);
@@ -423,6 +500,12 @@ namespace NationalInstruments.SourceModel
                     yield return new KeyValuePair<PropertySymbol, object>(symbol, value);
                 }
             }
+        }
+
+        private static bool IsMergeGeneration(IParsableGenerationOptions options)
+        {
+            var reason = (options as Persistence.ElementGenerationOptions)?.GenerationReason;
+            return reason == Persistence.GenerationReason.LinkedContextPropagation || reason == Persistence.GenerationReason.MergeScript;
         }
 
         /// <summary>
@@ -585,7 +668,8 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
-        /// Gets the rules the element gives its model (<see cref="CreateBatchRules"/>).
+        /// Gets the rules the element gives its model (<see cref="CreateBatchRules"/>), and for a definition the rules
+        /// its host's factories make for its type (<see cref="BatchRuleFactory"/>, once it has a host).
         /// </summary>
         internal IReadOnlyList<ModelBatchRule> BatchRules
         {
@@ -597,11 +681,17 @@ namespace NationalInstruments.SourceModel
                     CreateBatchRules(rules);
                     _batchRules = rules;
                 }
+                if (!_factoryBatchRulesAdded && this is Definition definition && Host != null)
+                {
+                    _factoryBatchRulesAdded = true;
+                    _batchRules = _batchRules.Concat(BatchRuleFactory.CreateRules(definition)).ToList();
+                }
                 return _batchRules;
             }
         }
 
         private IReadOnlyList<ModelBatchRule> _batchRules;
+        private bool _factoryBatchRulesAdded;
 
         /// <summary>
         /// Inserts a component among the components of a type: at the place of the component of that type that now has
@@ -639,6 +729,67 @@ namespace NationalInstruments.SourceModel
         public static PropertySymbol ExposeEnlistedAttachedProperty(XName name, IElementPropertySerializer serializer, PropertyChangedCallback changedCallback, object defaultValue, Type valueType, PropertySymbolAttributes attributes)
         {
             return new SerializablePropertySymbol(name, changedCallback, defaultValue, valueType, typeof(Element), attributes | PropertySymbolAttributes.Attached, serializer, name.LocalName);
+        }
+
+        /// <summary>
+        /// Exposes an attached property whose changes are recorded in the open transaction, with no change callback of
+        /// its own.
+        /// </summary>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="valueType">The type of the values.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeEnlistedAttachedProperty(XName name, IElementPropertySerializer serializer, object defaultValue, Type valueType)
+        {
+            return ExposeEnlistedAttachedProperty(name, serializer, EnlistAttachedPropertyChanged, defaultValue, valueType, PropertySymbolAttributes.IsEnlisted);
+        }
+
+        /// <summary>
+        /// Exposes an attached property whose changes are only told to the element's observers (enlisted as a change of
+        /// the element when the transaction ends), as a value the model works out and does not keep in its undo history.
+        /// </summary>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="serializer">Writes and reads the values, or null.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="valueType">The type of the values.</param>
+        /// <param name="attributes">The attributes of the symbol.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeNotificationOnlyEnlistedAttachedProperty(XName name, IElementPropertySerializer serializer, object defaultValue, Type valueType, PropertySymbolAttributes attributes)
+        {
+            return ExposeEnlistedAttachedProperty(name, serializer, EnlistAttachedPropertyChanged, defaultValue, valueType, attributes);
+        }
+
+        /// <summary>
+        /// Exposes a property that any element may carry (an attached property), stored on the element it is set on;
+        /// its changes are not recorded in a transaction.
+        /// </summary>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="valueType">The type of the values.</param>
+        /// <param name="attributes">The attributes of the symbol.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeAttachedProperty(XName name, IElementPropertySerializer serializer, object defaultValue, Type valueType, PropertySymbolAttributes attributes)
+        {
+            return new SerializablePropertySymbol(name, null, defaultValue, valueType, typeof(Element), attributes | PropertySymbolAttributes.Attached, serializer, name.LocalName);
+        }
+
+        /// <summary>
+        /// Exposes a CLR property of an element type that is written only when changes are propagated to a linked copy
+        /// of the content (or merged), not when the model is saved: reading it back there runs the setter.
+        /// </summary>
+        /// <typeparam name="T">The element type.</typeparam>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="getter">Reads the property.</param>
+        /// <param name="setter">Writes the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="defaultValue">The default value, which is not written.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeStaticPropertyForLinkedContextPropagation<T>(string name, Func<T, object> getter, Action<T, object> setter, IElementPropertySerializer serializer, object defaultValue)
+            where T : Element
+        {
+            return ExposeStaticProperty(name, getter, setter, serializer, defaultValue, PropertySymbolAttributes.ForMergeOnly);
         }
 
         /// <summary>

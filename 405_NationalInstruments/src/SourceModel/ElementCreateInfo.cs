@@ -39,6 +39,13 @@ namespace NationalInstruments.SourceModel
         public bool ForParse { get; }
 
         /// <inheritdoc />
+        public NationalInstruments.DynamicProperties.ParsableCreationReason CreationReason =>
+            ForParse ? NationalInstruments.DynamicProperties.ParsableCreationReason.ForParse : NationalInstruments.DynamicProperties.ParsableCreationReason.ForNew;
+
+        /// <inheritdoc />
+        public Persistence.IFixupRegistrar FixupRegistrar => QueryService<Persistence.IFixupRegistrar>().FirstOrDefault();
+
+        /// <inheritdoc />
         public QueryResult<T> QueryService<T>() where T : class
         {
             var services = _services.OfType<T>().Cast<object>();

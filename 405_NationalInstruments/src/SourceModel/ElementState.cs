@@ -12,6 +12,12 @@ namespace NationalInstruments.SourceModel
         Attached,
 
         /// <summary>The element is being removed from its tree.</summary>
-        Detaching
+        Detaching,
+
+        /// <summary>
+        /// The element lives in a tree with services (not deleted, not leaving it): the name the panel and diagram
+        /// models check before they change an element further.
+        /// </summary>
+        Alive = Attached
     }
 }

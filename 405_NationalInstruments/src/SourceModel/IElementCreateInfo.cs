@@ -13,5 +13,11 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the composition host the element is created for.</summary>
         NationalInstruments.Composition.ICompositionHost Host { get; }
+
+        /// <summary>Gets why the element is created: new, or by the parser.</summary>
+        NationalInstruments.DynamicProperties.ParsableCreationReason CreationReason { get; }
+
+        /// <summary>Gets where a parsed element registers the actions that complete it, or null when it is created new.</summary>
+        Persistence.IFixupRegistrar FixupRegistrar { get; }
     }
 }

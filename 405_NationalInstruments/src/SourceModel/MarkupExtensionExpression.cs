@@ -9,5 +9,15 @@ namespace NationalInstruments.SourceModel
     {
         /// <inheritdoc />
         public override object CurrentValue => this;
+
+        /// <summary>
+        /// Gets the data type that the binding gives the bound property of a model; unset when the binding gives none.
+        /// </summary>
+        /// <param name="model">The bound model.</param>
+        /// <returns>The type.</returns>
+        public virtual NationalInstruments.DataTypes.ValriTor GetValriTorFromBinding(UIModel model)
+        {
+            return NationalInstruments.DataTypes.ValriTor.Unset;
+        }
     }
 }

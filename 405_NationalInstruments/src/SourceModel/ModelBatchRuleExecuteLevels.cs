@@ -22,6 +22,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The same as <see cref="Intermediate"/>.</summary>
         IntermediateRules = Intermediate,
 
+        /// <summary>The rule runs with the model's own rules: the same as <see cref="Intermediate"/>.</summary>
+        Model = Intermediate,
+
         /// <summary>The rule runs in the final pass.</summary>
         Final = 2,
 

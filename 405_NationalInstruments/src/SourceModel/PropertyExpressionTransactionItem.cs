@@ -82,6 +82,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the model.</summary>
         public UIModel TargetModel => Items[0].TargetModel;
 
+        /// <summary>Gets the model, as the element that changed.</summary>
+        public Element TargetElement => TargetModel;
+
         /// <summary>Gets the property.</summary>
         public PropertySymbol Property => Items[0].Property;
 

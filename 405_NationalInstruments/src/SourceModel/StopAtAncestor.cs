@@ -9,6 +9,9 @@ namespace NationalInstruments.SourceModel
         NeverStop,
 
         /// <summary>The search ends at the definition that holds the element (the definition is still looked at).</summary>
-        StopAtDefinition
+        StopAtDefinition,
+
+        /// <summary>The search ends below the definition that holds the element (the definition is not looked at).</summary>
+        ExclusiveOwner
     }
 }

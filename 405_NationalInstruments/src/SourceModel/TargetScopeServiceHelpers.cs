@@ -12,6 +12,16 @@ namespace NationalInstruments.SourceModel
     public static class TargetScopeServiceHelpers
     {
         /// <summary>
+        /// Gets the scope in which the dependencies of a definition are resolved: the scope its envoy stands in.
+        /// </summary>
+        /// <param name="definition">The definition.</param>
+        /// <returns>The scope, or null when the definition is not in one.</returns>
+        public static IQualifiedScope GetDependencyResolutionScope(this Definition definition)
+        {
+            return definition?.ParentScope;
+        }
+
+        /// <summary>
         /// Gets the name a target scope is shown by: the last part of its envoy's name (null without an envoy).
         /// </summary>
         /// <param name="targetScope">The target scope.</param>

@@ -293,7 +293,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="identifier">The property.</param>
         /// <returns>The type.</returns>
-        public virtual Type GetPropertyType(PropertySymbol identifier)
+        public override Type GetPropertyType(PropertySymbol identifier)
         {
             return (identifier as UIModelPropertySymbol)?.PropertyType ?? identifier.ValueType;
         }

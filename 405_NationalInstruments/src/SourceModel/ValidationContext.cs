@@ -8,7 +8,25 @@ namespace NationalInstruments.SourceModel
     public class ValidationContext
     {
         private readonly List<string> _failures = new List<string>();
+        private readonly ValidationState? _level;
         private bool _checked;
+
+        /// <summary>
+        /// Initializes a context that collects the problems of a check.
+        /// </summary>
+        public ValidationContext()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a context for a check of a given level (<see cref="ValidationState.Internal"/>,
+        /// <see cref="ValidationState.AllSemantics"/>): <see cref="State"/> then tells the models which checks to run.
+        /// </summary>
+        /// <param name="level">The level of the check.</param>
+        public ValidationContext(ValidationState level)
+        {
+            _level = level;
+        }
 
         /// <summary>Gets the problems found.</summary>
         public IEnumerable<string> Failures => _failures.AsReadOnly();
@@ -17,10 +35,10 @@ namespace NationalInstruments.SourceModel
         public bool IsValid => _failures.Count == 0;
 
         /// <summary>
-        /// Gets how the check stands: unknown until a condition is asserted, valid while every condition held, invalid
+        /// Gets the level of the check when the context was made for one; else how the check stands: unknown until a condition is asserted, valid while every condition held, invalid
         /// once one did not.
         /// </summary>
-        public ValidationState State => _failures.Count > 0 ? ValidationState.Invalid : _checked ? ValidationState.Valid : ValidationState.Unknown;
+        public ValidationState State => _level.HasValue ? _level.Value : _failures.Count > 0 ? ValidationState.Invalid : _checked ? ValidationState.Valid : ValidationState.Unknown;
 
         /// <summary>
         /// Records a problem when a condition of the model does not hold.
@@ -37,6 +55,15 @@ namespace NationalInstruments.SourceModel
             }
             return condition;
         }
+
+        /// <summary>
+        /// Records a problem.
+        /// </summary>
+        /// <param name="message">The problem.</param>
+        public void Fail(string message)
+        {
+            Assert(false, message);
+        }
     }
 
     /// <summary>
@@ -51,6 +78,12 @@ namespace NationalInstruments.SourceModel
         Valid,
 
         /// <summary>A condition asserted did not hold.</summary>
-        Invalid
+        Invalid,
+
+        /// <summary>The level of a check of the model's internal consistency.</summary>
+        Internal,
+
+        /// <summary>The level of a check of all the model's semantics.</summary>
+        AllSemantics
     }
 }

@@ -79,6 +79,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The position of the element in its panel's tab order; <see cref="int.MaxValue"/> when it has none.</summary>
         public static readonly PropertySymbol TabIndexSymbol = ExposePropertySymbol<VisualModel>("TabIndex", int.MaxValue);
 
+        /// <summary>Whether the element is reached with the Tab key.</summary>
+        public static readonly PropertySymbol IsTabStopSymbol = ExposePropertySymbol<VisualModel>("IsTabStop", true);
+
         /// <summary>The identifier of the panel guideline the left side is attached to; empty for none.</summary>
         public static readonly PropertySymbol LeftGuidelineSymbol = ExposePropertySymbol<VisualModel>("LeftGuideline", string.Empty);
 
@@ -222,6 +225,29 @@ namespace NationalInstruments.SourceModel
         {
             get => ImmediateValueOrDefault<int>(TabIndexSymbol);
             set => SetOrReplaceImmediateValue(TabIndexSymbol, value);
+        }
+
+        /// <summary>Gets or sets whether the model takes part in the panel's tab order (is reached with the Tab key).</summary>
+        public bool IsTabStop
+        {
+            get => ImmediateValueOrDefault<bool>(IsTabStopSymbol);
+            set => SetOrReplaceImmediateValue(IsTabStopSymbol, value);
+        }
+
+        /// <summary>Gets the nearest owner that is a visual model (the panel or container the model is shown in), or null.</summary>
+        public VisualModel VisualParent
+        {
+            get
+            {
+                for (var owner = Owner; owner != null; owner = owner.Owner)
+                {
+                    if (owner is VisualModel visual)
+                    {
+                        return visual;
+                    }
+                }
+                return null;
+            }
         }
 
         /// <summary>Gets the model element shown: the visual model itself.</summary>

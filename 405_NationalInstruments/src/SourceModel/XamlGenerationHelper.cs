@@ -96,5 +96,22 @@ namespace NationalInstruments.SourceModel
             staticResource.Properties[converterResourceKey] = string.Empty;
             binding.AttributePropertyValues.Add(new NameWithNamespace("Converter", string.Empty), staticResource);
         }
+
+        /// <summary>
+        /// Creates the XAML of a static member reference (an x:Static markup extension, written as an element): the
+        /// value of the member of a type in a CLR namespace, such as a command.
+        /// </summary>
+        /// <param name="clrNamespace">The CLR namespace of the member's type.</param>
+        /// <param name="member">The member, as Type.Member.</param>
+        /// <returns>The x:Static element, whose Member attribute names the member under its namespace.</returns>
+        public static TypelessXamlElement CreateStaticExtension(string clrNamespace, string member)
+        {
+            var extension = new TypelessXamlElement(new NameWithNamespace("Static", XamlLanguageNamespace));
+            extension.AttributePropertyValues.Add(new NameWithNamespace("Member", string.Empty), member);
+            extension.AttributePropertyValues.Add(new NameWithNamespace("MemberNamespace", string.Empty), "clr-namespace:" + clrNamespace);
+            return extension;
+        }
+
+        private const string XamlLanguageNamespace = "http://schemas.microsoft.com/winfx/2006/xaml";
     }
 }

@@ -84,7 +84,11 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
                 definition.PaletteBaseName = "Diagram";
             });
 
-            Assert.Equal("Diagram", envoy.QueryService<IPaletteService>().Single().PaletteIdentifier);
+            PaletteModelTests.BindPaletteServices(envoy);
+            var service = (PaletteDefinitionService)envoy.QueryService<IPaletteService>().Single();
+            Assert.Equal("Diagram", service.PaletteIdentifier);
+            // The service was told that the definition loaded: it registers the palette under the definition's name.
+            Assert.Equal("Diagram", service.RegistrationMetadata["PaletteIdentifier"]);
             // Other documents have no palette service.
             Assert.Empty(other.QueryService<IPaletteService>());
         }

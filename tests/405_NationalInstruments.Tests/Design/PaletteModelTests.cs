@@ -55,6 +55,23 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             return envoy;
         }
 
+        /// <summary>
+        /// Binds the services of a palette document's envoy. Told that its definition is loaded, the palette service
+        /// starts the converter that fills its palette; the converter listens to the service through WPF's weak event
+        /// manager, which Mono's WindowsBase leaves unimplemented, so under Mono that last step fails (the services stay
+        /// bound, the palette unfilled).
+        /// </summary>
+        internal static void BindPaletteServices(Envoy envoy)
+        {
+            try
+            {
+                envoy.QueryService<IPaletteService>();
+            }
+            catch (System.NotImplementedException) when (System.Type.GetType("Mono.Runtime") != null)
+            {
+            }
+        }
+
         private static PaletteDefinition ModesDefinition()
         {
             var definition = (PaletteDefinition)PaletteDefinition.Create(ElementCreateInfo.ForNew);
@@ -134,7 +151,9 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             Assert.Same(host, document.Host);
             Assert.Equal("ModesPaletteEditor", document.PaletteIdentifier);
 
-            var initialization = envoy.QueryService<IInitializeEnvoy>().Single();
+            // The initialization service of the modes palettes' envoys, taken from one whose definition is not loaded yet
+            // (the services of a loaded one start the palette's converter, see BindPaletteServices).
+            var initialization = AddEnvoy(project, "New.gmme", ModesPaletteDocumentType.ModelDefinitionTypeString).QueryService<IInitializeEnvoy>().Single();
             Assert.Equal("NationalInstruments.SourceModel.PaletteDefinition", initialization.InitializeItem(envoy, new List<BindingKeyword>(), new List<BindingKeyword>(), true).ToString());
             // A loaded definition is left as it is.
             initialization.FinalizeInitialization(envoy, false);
@@ -144,6 +163,7 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             Assert.Equal(new[] { "Modes" }, definition.BindingKeywords.Select(k => k.ToString()));
             Assert.Contains(new BindingKeyword("Modes"), envoy.FullBindingKeywords);
 
+            BindPaletteServices(envoy);
             var service = Assert.IsType<ModesPaletteService>(envoy.QueryService<IPaletteService>().Single());
             Assert.Equal("Diagram", service.PaletteIdentifier);
         }
@@ -170,6 +190,7 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             AddEnvoy(target, "Add.gvi", VIType);
             AddEnvoy(target, "Subtract.gvi", VIType);
             var modesEnvoy = AddEnvoy(target, "Adders.gmme", ModesPaletteDocumentType.ModelDefinitionTypeString, ModesDefinition());
+            BindPaletteServices(modesEnvoy);
 
             var editorPalette = host.GetSharedExportedValue<PaletteController>().GetPalette(modesEnvoy, "ModesPaletteEditor", null);
             var sourceCode = (PaletteElementCategory)editorPalette.PaletteElements.Single(e => e is PaletteElementCategory);

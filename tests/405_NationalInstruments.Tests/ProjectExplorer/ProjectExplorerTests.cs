@@ -44,6 +44,35 @@ namespace NationalInstruments.Tests.PlatformFramework.ProjectExplorer
         }
 
         [Fact]
+        public void ASearchOfNamesSelectsTheMatchingFilesAndAFoundFilesItemIsHighlightedAlone()
+        {
+            using (var test = new ProjectExplorerTestProject())
+            {
+                test.AddFile("a.test");
+                var deep = test.AddFile(Path.Combine("Sub", "Deep", "Cable.test"));
+                test.AddFile(Path.Combine("Sub", "cables.test"));
+                var explorer = new ProjectExplorerViewModel(test.Project);
+                var sub = Child(explorer.RootItem, "Sub");
+
+                explorer.SearchNamesAsync("CABLE", false).Wait();
+                Assert.Equal(new[] { "cables.test", "Cable.test" }, explorer.SelectedProjectItems.Select(item => item.DisplayName).ToArray());
+                Assert.True(sub.Expanded);
+                Assert.True(Child(sub, "Deep").Expanded);
+                Assert.Same(Child(sub, "cables.test"), explorer.ProjectItemViewModelToBringIntoView);
+
+                explorer.SearchNamesAsync("cable.test", true).Wait();
+                Assert.Equal(new[] { "Cable.test" }, explorer.SelectedProjectItems.Select(item => item.DisplayName).ToArray());
+
+                // The files pane's hit action finds the item of a file in the explorer and highlights it alone.
+                var item = deep.GetProjectItemViewModel(null);
+                Assert.Same(Child(Child(sub, "Deep"), "Cable.test"), item);
+                Child(explorer.RootItem, "a.test").SetIsSelected(true, false);
+                item.FlashHighlight();
+                Assert.Equal(new[] { item }, explorer.SelectedProjectItems);
+            }
+        }
+
+        [Fact]
         public void FilesTheGuidedHelpKeepsOutOfSightAreHiddenButStayInTheProject()
         {
             using (var test = new ProjectExplorerTestProject())

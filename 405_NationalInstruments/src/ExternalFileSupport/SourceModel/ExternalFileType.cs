@@ -31,6 +31,11 @@ namespace NationalInstruments.ExternalFileSupport.SourceModel
         public const string ModelDefinitionTypeString = "NationalInstruments.ProjectExplorer.ExternalFileSupport.Modeling.ExternalFileType";
 
         /// <summary>
+        /// The model definition type that the external file's document type and envoy services bind to.
+        /// </summary>
+        public const string BindingId = ModelDefinitionTypeString;
+
+        /// <summary>
         /// The StoragePath property
         /// </summary>
         public readonly static PropertySymbol StoragePathPropertySymbol;

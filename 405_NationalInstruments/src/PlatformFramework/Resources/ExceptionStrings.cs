@@ -17,6 +17,12 @@ namespace NationalInstruments.PlatformFramework.Resources
         /// <summary>Gets the string EmptySourceFile.</summary>
         public static string EmptySourceFile => ResourceManager.GetString("EmptySourceFile", Culture);
 
+        /// <summary>Gets the string FindViewModelElementNotInDocument (format: the document's title).</summary>
+        public static string FindViewModelElementNotInDocument => ResourceManager.GetString("FindViewModelElementNotInDocument", Culture);
+
+        /// <summary>Gets the string FindViewModelFileNotFound (format: the file's name).</summary>
+        public static string FindViewModelFileNotFound => ResourceManager.GetString("FindViewModelFileNotFound", Culture);
+
         /// <summary>Gets the string InvalidSourceFile.</summary>
         public static string InvalidSourceFile => ResourceManager.GetString("InvalidSourceFile", Culture);
 

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.ProjectExplorer.SourceModel;
@@ -143,6 +144,36 @@ namespace NationalInstruments.ProjectExplorer.Design
                 return Enumerable.Empty<ProjectItemViewModel>();
             }
             return GetAllItems(item => item.Envoy == envoy && (filter == null || filter(item))).ToList();
+        }
+
+        /// <summary>
+        /// Searches the tree for the items whose file names hold a text (the whole name when
+        /// <paramref name="matchWholeName"/> is set; case is ignored): they become the selection, their parents are
+        /// expanded and the first is brought into view. An empty text only clears the selection.
+        /// </summary>
+        /// <param name="query">The text.</param>
+        /// <param name="matchWholeName">Whether the whole name must match.</param>
+        /// <returns>The search.</returns>
+        public Task SearchNamesAsync(string query, bool matchWholeName)
+        {
+            UnselectAll();
+            if (!string.IsNullOrEmpty(query))
+            {
+                var first = true;
+                foreach (var item in GetAllItems(item => item != RootItem && !string.IsNullOrEmpty(item.FileName)
+                    && (matchWholeName
+                        ? string.Equals(item.FileName, query, StringComparison.OrdinalIgnoreCase)
+                        : item.FileName.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0)).ToList())
+                {
+                    for (var parent = item.Parent; parent != null; parent = parent.Parent)
+                    {
+                        parent.Expanded = true;
+                    }
+                    item.SetIsSelected(true, first);
+                    first = false;
+                }
+            }
+            return Task.CompletedTask;
         }
 
         /// <summary>Gets the items of the tree level by level (breadth first), the root first.</summary>
@@ -487,6 +518,21 @@ namespace NationalInstruments.ProjectExplorer.Design
         public static ProjectExplorerViewModel GetProjectExplorerViewModelFromEditSite(this DocumentEditSite site)
         {
             return site == null ? null : ProjectExplorerViewModel.FindExplorer(explorer => explorer.EditSite == site);
+        }
+
+        /// <summary>Gets the item of an envoy in the explorer of an edit site (or, when the site shows none, in the
+        /// explorer open over the envoy's project).</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="site">The edit site.</param>
+        /// <returns>The item, or null when no explorer shows the envoy.</returns>
+        public static ProjectItemViewModel GetProjectItemViewModel(this Envoy envoy, DocumentEditSite site)
+        {
+            if (envoy == null)
+            {
+                return null;
+            }
+            var explorer = site.GetProjectExplorerViewModelFromEditSite() ?? GuessProjectExplorerViewModel(envoy.Project);
+            return explorer?.FindProjectItemViewModel(envoy);
         }
     }
 }

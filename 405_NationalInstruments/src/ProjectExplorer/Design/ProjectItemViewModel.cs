@@ -245,6 +245,14 @@ namespace NationalInstruments.ProjectExplorer.Design
             SetIsSelected(true, true);
         }
 
+        /// <summary>Draws the eye to the item (a search found its file): it becomes the selection alone, its parents
+        /// are expanded and the explorer brings it into view.</summary>
+        public void FlashHighlight()
+        {
+            ProjectExplorerViewModel?.UnselectAll();
+            SelectAndBringIntoView();
+        }
+
         /// <summary>Gets whether the item stands (at any depth) under another.</summary>
         /// <param name="ancestor">The other item.</param>
         /// <returns>Whether it does.</returns>

@@ -610,6 +610,27 @@ namespace NationalInstruments.SourceModel.Envoys
                     service.Attach(this);
                 }
             }
+            // Services bound to an envoy whose definition is already loaded are told so at once.
+            if (ReferenceDefinition != null)
+            {
+                NotifyModelLoaded();
+            }
+        }
+
+        /// <summary>
+        /// Tells the bound services that the envoy's definition loaded (services bound later are told as they bind).
+        /// </summary>
+        internal void NotifyModelLoaded()
+        {
+            _services.ToList().ForEach(service => service.ModelLoaded());
+        }
+
+        /// <summary>
+        /// Tells the bound services that the envoy's definition is closing.
+        /// </summary>
+        internal void NotifyModelClosing()
+        {
+            _services.ToList().ForEach(service => service.ModelClosing());
         }
 
         /// <summary>
@@ -632,6 +653,10 @@ namespace NationalInstruments.SourceModel.Envoys
             _servicesBound = false;
             foreach (var service in services)
             {
+                if (ReferenceDefinition != null)
+                {
+                    service.ModelClosing();
+                }
                 service.Detaching();
                 service.Detach();
             }

@@ -52,6 +52,7 @@ namespace NationalInstruments.SourceModel.Envoys
                 envoyManager.AddEnvoy(new EmbeddedDefinitionReference { ModelDefinitionType = createInfo.ModelDefinitionType, Name = new QualifiedName(name) });
             }
             reference.SetReferencedFile(file);
+            reference.NotifyModelLoaded();
             return new EnvoyLockedSourceFile(reference);
         }
 

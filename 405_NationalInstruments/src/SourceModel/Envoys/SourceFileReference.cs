@@ -42,6 +42,7 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             if (ReferencedFile != null)
             {
+                NotifyModelClosing();
                 ReferencedFile.ReferencingEnvoy = null;
             }
             ReferencedFile = file;
@@ -157,6 +158,7 @@ namespace NationalInstruments.SourceModel.Envoys
                     {
                         element.OnSourceFileBackgroundLoadComplete();
                     }
+                    _envoy.NotifyModelLoaded();
                     return Task.FromResult<ILockedSourceFile>(new EnvoyLockedSourceFile(_envoy));
                 }
                 catch (Exception e) when (e.ShouldExceptionBeCaught())

@@ -14,6 +14,9 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>A file is loaded.</summary>
         Load = 1,
 
+        /// <summary>A file is loaded (the same as <see cref="Load"/>).</summary>
+        Loading = Load,
+
         /// <summary>A file is opened in an editor.</summary>
         Open = 2,
 

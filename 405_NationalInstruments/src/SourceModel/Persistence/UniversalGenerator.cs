@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
 
@@ -33,6 +34,13 @@ namespace NationalInstruments.SourceModel.Persistence
             Options = options;
         }
 
+        private XElement _currentElement;
+        private XmlWriter _xmlWriter;
+
+        /// <inheritdoc />
+        /// <remarks>What is written becomes content of the element whose property is being written.</remarks>
+        public override XmlWriter XmlWriter => _xmlWriter ?? (_xmlWriter = _currentElement?.CreateWriter());
+
         /// <summary>Gets why the model is written.</summary>
         public ElementGenerationOptions Options { get; }
 
@@ -53,7 +61,17 @@ namespace NationalInstruments.SourceModel.Persistence
                     continue;
                 }
                 var writer = new PropertyWriter(this, model);
-                serializer.Generate(symbol, writer, property.Value);
+                _currentElement = element;
+                try
+                {
+                    serializer.Generate(symbol, writer, property.Value);
+                }
+                finally
+                {
+                    _xmlWriter?.Dispose();
+                    _xmlWriter = null;
+                    _currentElement = null;
+                }
                 if (writer.Value != null)
                 {
                     element.SetAttributeValue(symbol.FullyQualifiedName, writer.Value);

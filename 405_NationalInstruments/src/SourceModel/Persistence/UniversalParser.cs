@@ -39,6 +39,11 @@ namespace NationalInstruments.SourceModel.Persistence
             _algorithm = new UniversalParsingAlgorithm(factory, factory, factory, _createInfo);
         }
 
+        /// <inheritdoc />
+        public override XmlReader XmlReader => _propertyElement?.CreateReader() ?? _reader;
+
+        private XElement _propertyElement;
+
         /// <summary>Gets how the parse is done.</summary>
         public ModelParserOptions Options => _options;
 
@@ -111,7 +116,7 @@ namespace NationalInstruments.SourceModel.Persistence
             public IParsable CreateNewParsable(XName parsableName)
             {
                 var factory = _parser.FindFactory(parsableName);
-                return factory?.Invoke(new ElementCreateInfo(_parser._host, true, _parser._options));
+                return factory?.Invoke(new ElementCreateInfo(_parser._host, true, _parser._options, _parser));
             }
 
             public bool CanCreateParsable(XName parsableName)
@@ -136,9 +141,19 @@ namespace NationalInstruments.SourceModel.Persistence
                     errorReporter.ReportUnknownProperty(owner, parser.PropertyName, parser.PropertyValue);
                     return parser.WasElement;
                 }
-                object value;
+                object value = null;
                 var serializer = symbol.GetSerializer(owner);
-                if (serializer != null && serializer.TryParse(symbol, parser, out value))
+                _parser._propertyElement = parser.Element;
+                bool parsed;
+                try
+                {
+                    parsed = serializer != null && serializer.TryParse(symbol, parser, out value);
+                }
+                finally
+                {
+                    _parser._propertyElement = null;
+                }
+                if (parsed)
                 {
                     owner.TrySetValue(symbol, value);
                 }
@@ -171,6 +186,9 @@ namespace NationalInstruments.SourceModel.Persistence
 
             public bool WasElement { get; private set; }
 
+            /// <summary>Gets the "p." element read, when the property was an element.</summary>
+            public XElement Element { get; private set; }
+
             public Element Owner { get; }
 
             IParsable IPropertyParser.Owner => Owner;
@@ -181,7 +199,7 @@ namespace NationalInstruments.SourceModel.Persistence
 
             public ParseReason ParseReason => _parser._options.ParseReason;
 
-            public IFixupRegistrar FixupRegistrar => null;
+            public IFixupRegistrar FixupRegistrar => _parser;
 
             public void RegisterPostParseFixup(Action<Element, IElementServices> fixup, string name)
             {
@@ -199,6 +217,7 @@ namespace NationalInstruments.SourceModel.Persistence
                 if (reader.NodeType == XmlNodeType.Attribute)
                 {
                     WasElement = false;
+                    Element = null;
                     PropertyName = XName.Get(reader.LocalName, reader.NamespaceURI);
                     PropertyValue = reader.Value;
                     return;
@@ -207,6 +226,7 @@ namespace NationalInstruments.SourceModel.Persistence
                 var localName = reader.LocalName.Substring(PropertySymbol.NestedXmlElementPrefix.Length);
                 PropertyName = XName.Get(localName, string.Empty);
                 var element = (XElement)XNode.ReadFrom(reader);
+                Element = element;
                 PropertyValue = element.HasElements ? string.Concat(element.Nodes()) : element.Value;
             }
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml;
 
 namespace NationalInstruments.SourceModel.Persistence
 {
@@ -11,6 +12,12 @@ namespace NationalInstruments.SourceModel.Persistence
         /// Gets the context the model is generated in.
         /// </summary>
         public virtual IModelGeneratorContext ModelGeneratorContext => null;
+
+        /// <summary>
+        /// Gets the writer of the element being generated (a serializer that writes a nested element itself writes it
+        /// here), or null when the generator writes no XML.
+        /// </summary>
+        public virtual XmlWriter XmlWriter => null;
 
         /// <summary>
         /// Generates a model.

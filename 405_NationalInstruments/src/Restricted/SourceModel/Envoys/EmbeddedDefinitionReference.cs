@@ -51,6 +51,7 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
             }
             if (current != null)
             {
+                NotifyModelClosing();
                 RemoveComponent(current);
             }
             if (definition != null)
@@ -60,6 +61,7 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
                 {
                     ModelDefinitionType = definition.ModelDefinitionType;
                 }
+                NotifyModelLoaded();
             }
         }
 

@@ -1,5 +1,5 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.ExternalFileSupport.SourceModel.Design;
+using NationalInstruments.Composition;
 using NationalInstruments.SourceModel.Envoys;
 using Windows = System.Windows;
 using NationalInstruments.Core;
@@ -7,7 +7,6 @@ using NationalInstruments.Shell;
 using CompompositionHost = NationalInstruments.Composition.ICompositionHost;
 using Microsoft.Win32;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Controls.Shell.Interop;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -120,7 +119,7 @@ namespace NationalInstruments.Restricted.ProjectExplorer.ExternalFileSupport.Des
         /// <summary>
         ///  Command for exporting external files from the project
         /// </summary>
-        public static readonly ICommandEx ExportExternalFileCommand = new Controls.Shell.ShellRelayCommand(
+        public static readonly ICommandEx ExportExternalFileCommand = new NationalInstruments.Controls.Shell.ShellRelayCommand(
             OnExportExternalFile, CanExportExternalFile)
         {
             UniqueId = @"NI.DocumentCommands:ExportExternalFile",

@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
         /// We first try to find the model element without showing any error messages, then if we fail, we will find the model element again with error messages
         /// being displayed.
         /// </summary>
-        protected void HighlightElement(Shell.Document document, Element element, IHit hit)
+        protected void HighlightElement(NationalInstruments.Shell.Document document, Element element, IHit hit)
         {
             if (element != null && document != null)
             {

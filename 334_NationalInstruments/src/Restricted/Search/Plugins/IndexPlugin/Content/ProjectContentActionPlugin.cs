@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
             }
         }
 
-        private async Task<Shell.Document> GetDocumentAsync(string envoyAbsoluteName)
+        private async Task<NationalInstruments.Shell.Document> GetDocumentAsync(string envoyAbsoluteName)
         {
             if (string.IsNullOrEmpty(envoyAbsoluteName))
             {
@@ -151,7 +151,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
                 return null;
             }
 
-            Shell.Document document = null;
+            NationalInstruments.Shell.Document document = null;
 
             try
             {

@@ -1,0 +1,64 @@
+using NationalInstruments.DataTypes;
+
+namespace NationalInstruments.CommonModel
+{
+    /// <summary>
+    /// How a new binding behavior (data type) fits a property of a control, as a property type moderator judges it.
+    /// </summary>
+    public enum PropertyTypeCompatibility
+    {
+        /// <summary>The type fits as it is.</summary>
+        Ok,
+
+        /// <summary>The type is compatible with the property.</summary>
+        Compatible,
+
+        /// <summary>The type can't be taken by the property.</summary>
+        Incompatible,
+
+        /// <summary>The moderator has no say about the type (another moderator decides).</summary>
+        Other,
+
+        /// <summary>The type fits once it is changed to the type the result carries.</summary>
+        TypeDifferences,
+
+        /// <summary>The type is less than the type negotiated for the property (it is taken as it is).</summary>
+        LessThanNegotiated,
+
+        /// <summary>The control must adapt to take the type.</summary>
+        AdaptionRequired
+    }
+
+    /// <summary>
+    /// The result of a property type moderator's check of a new binding behavior: how the type fits, and the type the
+    /// property should take instead where it differs.
+    /// </summary>
+    public class PropertyTypeCompatibilityResult
+    {
+        /// <summary>
+        /// Initializes a result.
+        /// </summary>
+        /// <param name="compatibility">How the type fits.</param>
+        public PropertyTypeCompatibilityResult(PropertyTypeCompatibility compatibility)
+        {
+            Compatibility = compatibility;
+        }
+
+        /// <summary>
+        /// Initializes the result of a type that fits once changed: <see cref="PropertyTypeCompatibility.TypeDifferences"/>
+        /// with the type to take.
+        /// </summary>
+        /// <param name="newDataItemType">The type the property should take.</param>
+        public PropertyTypeCompatibilityResult(ValriTor newDataItemType)
+        {
+            Compatibility = PropertyTypeCompatibility.TypeDifferences;
+            NewDataItemType = newDataItemType;
+        }
+
+        /// <summary>Gets how the type fits.</summary>
+        public PropertyTypeCompatibility Compatibility { get; }
+
+        /// <summary>Gets the type the property should take instead, when it differs.</summary>
+        public ValriTor? NewDataItemType { get; }
+    }
+}

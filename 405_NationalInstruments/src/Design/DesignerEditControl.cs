@@ -1,0 +1,85 @@
+using System.Windows;
+using System.Windows.Controls;
+using NationalInstruments.Core;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// The designer of an edit control (written new by the shell4 group; declared in no part of this generation, 094
+    /// holds the older generation's namesake): the surface that shows the edit control's root element. When its edit
+    /// control is initialized it gets its view model (<see cref="DesignerEditControlViewModel"/>, whose definition is
+    /// the one of the editor's root element) and starts with the edit control's default tool; the visuals in it find
+    /// its view model through the inherited <see cref="DesignerProperty"/> and, when the tool is a selection tool,
+    /// that tool. It drops them when its edit control is cleaned up.
+    /// </summary>
+    public class DesignerEditControl : Control
+    {
+        /// <summary>The attached, inherited property that holds the designer view model of a designer's visuals.</summary>
+        public static readonly DependencyProperty DesignerProperty = DependencyProperty.RegisterAttached(
+            "Designer", typeof(DesignerEditControlViewModel), typeof(DesignerEditControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>Gets the view model of the designer, set when its edit control is initialized.</summary>
+        public DesignerEditControlViewModel ViewModel { get; private set; }
+
+        /// <summary>Gets the edit control of the designer.</summary>
+        public DocumentEditControl EditControl => ViewModel?.EditControl;
+
+        /// <summary>Gets or sets the panel that shows the designer's elements.</summary>
+        public PlatformVisual EditPanel { get; set; } = PlatformVisual.NullVisual;
+
+        /// <summary>Gets the tool the designer works with, its edit control's default tool once initialized.</summary>
+        public IDesignerToolViewModel ActiveTool { get; private set; }
+
+        /// <summary>Gets or sets whether the designer shows the compiler's warnings on its elements.</summary>
+        public bool ShowCompilerWarningAdorners { get; set; }
+
+        /// <summary>Gets or sets whether the designer shows the deployment's warnings on its elements.</summary>
+        public bool ShowDeploymentWarningAdorners { get; set; }
+
+        /// <summary>Gets or sets whether the designer shows errors on its elements.</summary>
+        public bool ShowErrorAdorners { get; set; }
+
+        /// <summary>Gets the view model of the designer a visual is in, or null when it is in none.</summary>
+        /// <param name="visual">The visual.</param>
+        /// <returns>The designer's view model.</returns>
+        public static DesignerEditControlViewModel GetDesigner(DependencyObject visual)
+        {
+            return visual?.GetValue(DesignerProperty) as DesignerEditControlViewModel;
+        }
+
+        /// <summary>Starts the designer for its edit control: its view model, then the edit control's default tool.</summary>
+        /// <param name="editControl">The edit control.</param>
+        internal void Initialize(DocumentEditControl editControl)
+        {
+            var root = editControl.EditorInfo?.RootElement;
+            ViewModel = new DesignerEditControlViewModel(editControl)
+            {
+                Definition = root as Definition ?? root?.GetFirstAncestorOfType<Definition>(),
+                EditPanel = EditPanel,
+            };
+            SetValue(DesignerProperty, ViewModel);
+            ActiveTool = editControl.CreateDefaultToolForDesigner();
+            if (ActiveTool is SelectionToolViewModel selectionTool)
+            {
+                if (selectionTool.View.IsEmpty)
+                {
+                    selectionTool.View = new PlatformVisual(this);
+                }
+                SelectionToolViewModel.SetSelectionTool(this, selectionTool);
+            }
+        }
+
+        /// <summary>Stops the designer: its tool and view model are dropped.</summary>
+        internal void Cleanup()
+        {
+            if (ActiveTool is SelectionToolViewModel)
+            {
+                ClearValue(SelectionToolViewModel.SelectionToolProperty);
+            }
+            ActiveTool = null;
+            ClearValue(DesignerProperty);
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.SourceModel.Envoys;
+
+// Written new by the shell4 group (declared in no part of this generation; 094 holds the older generation's
+// namesake): a document opened through its document type is bound to its envoy, opens its edit controls from the
+// editors it describes (CreateDefaultEditControls), each initialized with its edit site, and cleans them up once the
+// document manager closes it.
+namespace NationalInstruments.Shell
+{
+    /// <summary>The document's part of the lifecycle that the document manager drives.</summary>
+    public partial class Document
+    {
+        /// <summary>Binds a document made by its document type to the envoy it is opened for (the document manager
+        /// does so before the document is used); the document lives in the envoy's composition unless its type set
+        /// another.</summary>
+        /// <param name="envoy">The envoy.</param>
+        public virtual void InitializeToEnvoy(Envoy envoy)
+        {
+            Envoy = envoy;
+            if (Host == null)
+            {
+                Host = envoy?.Host;
+            }
+        }
+
+        /// <summary>Ends the document once the document manager closed it.</summary>
+        public virtual void FinalizeClose()
+        {
+        }
+    }
+
+    /// <summary>
+    /// The document of a source file: it offers the editors of the file (<see cref="CreateDefaultEditControls"/>) and
+    /// keeps the edit controls opened on them.
+    /// </summary>
+    public abstract class SourceFileDocument : Document
+    {
+        private readonly List<DocumentEditControl> _editControls = new List<DocumentEditControl>();
+        private List<IDocumentEditControlInfo> _editControlInfos;
+
+        /// <summary>Gets the document's name: the file name of its envoy.</summary>
+        public string DocumentName => Envoy?.Name.Last ?? string.Empty;
+
+        /// <summary>Gets the editors the document offers, made once on first use.</summary>
+        public IEnumerable<IDocumentEditControlInfo> EditControlInfos
+            => _editControlInfos ?? (_editControlInfos = (CreateDefaultEditControls() ?? Enumerable.Empty<IDocumentEditControlInfo>()).ToList());
+
+        /// <summary>Gets the edit controls open on the document.</summary>
+        public IEnumerable<DocumentEditControl> EditControls => _editControls;
+
+        /// <summary>Gets the edit control opened last, or null.</summary>
+        public virtual DocumentEditControl ActiveEditControl { get; private set; }
+
+        /// <summary>
+        /// Opens an edit control of the document in an edit site: the one of an editor that is open already, else the
+        /// editor's new edit control (its data context what the editor gives it), initialized with the edit site. It
+        /// becomes the active edit control.
+        /// </summary>
+        /// <param name="editSite">The edit site the edit control lives in.</param>
+        /// <param name="editorInfo">The editor, one of <see cref="EditControlInfos"/>; null for the first.</param>
+        /// <returns>The edit control.</returns>
+        /// <exception cref="InvalidOperationException">The document offers no editor.</exception>
+        public DocumentEditControl OpenEditControl(DocumentEditSite editSite, IDocumentEditControlInfo editorInfo = null)
+        {
+            editorInfo = editorInfo ?? EditControlInfos.FirstOrDefault();
+            if (editorInfo == null)
+            {
+                throw new InvalidOperationException("The document offers no editor.");
+            }
+            var editControl = _editControls.FirstOrDefault(control => control.EditorInfo == editorInfo);
+            if (editControl == null)
+            {
+                editControl = DocumentEditControlInfos.CreateEditControl(editorInfo);
+                editControl.Initialize(editorInfo, editSite);
+                _editControls.Add(editControl);
+            }
+            ActiveEditControl = editControl;
+            return editControl;
+        }
+
+        /// <summary>Cleans up the document's edit controls.</summary>
+        public override void FinalizeClose()
+        {
+            foreach (var editControl in _editControls)
+            {
+                editControl.Cleanup();
+            }
+            _editControls.Clear();
+            ActiveEditControl = null;
+            base.FinalizeClose();
+        }
+
+        /// <summary>Describes the editors of the document.</summary>
+        /// <returns>The editors, the default first.</returns>
+        protected abstract IEnumerable<IDocumentEditControlInfo> CreateDefaultEditControls();
+    }
+}

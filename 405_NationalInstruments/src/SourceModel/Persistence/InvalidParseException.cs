@@ -1,0 +1,17 @@
+namespace NationalInstruments.SourceModel.Persistence
+{
+    /// <summary>
+    /// Thrown when parsed content is not of the form its parser requires.
+    /// </summary>
+    public class InvalidParseException : ModelParserException
+    {
+        /// <summary>
+        /// Initializes a new exception.
+        /// </summary>
+        /// <param name="message">What is wrong with the content.</param>
+        public InvalidParseException(string message)
+            : base(message)
+        {
+        }
+    }
+}

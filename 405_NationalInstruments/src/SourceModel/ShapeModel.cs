@@ -1,0 +1,66 @@
+using System.Xml.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A shape drawn on a panel (a decoration): the brush it is filled with and the brush of its outline. Every
+    /// property is set in the current transaction.
+    /// </summary>
+    public abstract class ShapeModel : VisualModel
+    {
+        /// <summary>The brush the shape is filled with; none leaves it empty.</summary>
+        public static readonly PropertySymbol FillSymbol = ExposePropertySymbol<ShapeModel>(nameof(Fill), null);
+
+        /// <summary>The brush of the shape's outline; none draws no outline.</summary>
+        public static readonly PropertySymbol StrokeSymbol = ExposePropertySymbol<ShapeModel>(nameof(Stroke), null);
+
+        /// <summary>Gets or sets the brush the shape is filled with.</summary>
+        public SMBrush Fill
+        {
+            get => ImmediateValueOrDefault<SMBrush>(FillSymbol);
+            set => SetOrReplaceImmediateValue(FillSymbol, value);
+        }
+
+        /// <summary>Gets or sets the brush of the shape's outline.</summary>
+        public SMBrush Stroke
+        {
+            get => ImmediateValueOrDefault<SMBrush>(StrokeSymbol);
+            set => SetOrReplaceImmediateValue(StrokeSymbol, value);
+        }
+    }
+
+    /// <summary>
+    /// An ellipse drawn in its bounds.
+    /// </summary>
+    public class EllipseModel : ShapeModel
+    {
+        /// <summary>The XML name of an ellipse.</summary>
+        public const string ElementName = "Ellipse";
+
+        /// <summary>
+        /// Initializes a new instance; use <see cref="Create"/>.
+        /// </summary>
+        protected EllipseModel()
+        {
+        }
+
+        /// <inheritdoc />
+        public override XName XmlElementName => XName.Get(ElementName, PlatformFrameworkNamespace.NamespaceName);
+
+        /// <summary>
+        /// Creates an ellipse.
+        /// </summary>
+        /// <param name="info">How it is created.</param>
+        /// <returns>The ellipse.</returns>
+        [XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
+        public static EllipseModel Create(IElementCreateInfo info)
+        {
+            var ellipse = new EllipseModel();
+            ellipse.Initialize(info);
+            return ellipse;
+        }
+    }
+}
