@@ -51,6 +51,22 @@ namespace NationalInstruments.Tests.PlatformFramework
         protected override EnvoyService CreateService() => new TestCopyPasteService();
     }
 
+    /// <summary>A service that counts the loads of its envoy's definition.</summary>
+    public sealed class TestLoadedService : EnvoyService
+    {
+        public int Loads { get; private set; }
+
+        protected override void OnModelLoaded(Envoy associatedEnvoy) => ++Loads;
+    }
+
+    /// <summary>Binds <see cref="TestLoadedService"/> to every envoy once its definition is loaded.</summary>
+    [ExportEnvoyServiceFactory(typeof(TestLoadedService))]
+    [BindOnLoaded]
+    public sealed class TestLoadedServiceFactory : EnvoyServiceFactory
+    {
+        protected override EnvoyService CreateService() => new TestLoadedService();
+    }
+
     /// <summary>A definition factory whose definitions opt out of the project's default copy and paste.</summary>
     public static class OptedOutDefinitionFactory
     {
@@ -137,6 +153,24 @@ namespace NationalInstruments.Tests.PlatformFramework
 
             Assert.Empty(optedOut.QueryService<TestCopyPasteService>());
             Assert.Single(plain.QueryService<TestCopyPasteService>());
+        }
+
+        [Fact]
+        public void AServiceBoundOnLoadedWaitsForTheDefinitionToLoadAndStaysWhenItCloses()
+        {
+            var project = new Project(CreateHost(typeof(TestCopyPasteServiceFactory), typeof(TestLoadedServiceFactory)), null, null);
+            var envoy = new EmbeddedDefinitionReference { ModelDefinitionType = (BindingKeyword)"Plain" };
+            project.TransactionManager.TransactTopLevel("Add envoy", TransactionPurpose.User, () => project.AddEnvoy(envoy));
+            var plain = envoy.QueryService<TestCopyPasteService>().Single();
+            Assert.Empty(envoy.QueryService<TestLoadedService>());
+
+            project.TransactionManager.TransactTopLevel("Load", TransactionPurpose.User, () => envoy.SetEmbeddedDefinition(new TestDefinition()));
+            var loaded = envoy.QueryService<TestLoadedService>().Single();
+            Assert.Equal(1, loaded.Loads);
+            Assert.Same(plain, envoy.QueryService<TestCopyPasteService>().Single());
+
+            project.TransactionManager.TransactTopLevel("Close", TransactionPurpose.User, () => envoy.SetEmbeddedDefinition(null));
+            Assert.Same(loaded, envoy.QueryService<TestLoadedService>().Single());
         }
     }
 }

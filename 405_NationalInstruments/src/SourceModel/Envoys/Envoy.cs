@@ -23,6 +23,7 @@ namespace NationalInstruments.SourceModel.Envoys
         private bool _persistent = true;
         private bool _explicitlyDeleted;
         private bool _servicesBound;
+        private bool _loadedServicesBound;
 
         /// <summary>Raised when the envoys linked to this one change.</summary>
         public event EventHandler<LinkedEnvoysChangedEventArgs> LinkedEnvoysChangedEvent;
@@ -601,15 +602,7 @@ namespace NationalInstruments.SourceModel.Envoys
                 return;
             }
             _servicesBound = true;
-            foreach (var factory in EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords))
-            {
-                var service = factory.BindToEnvoy(this);
-                if (service != null)
-                {
-                    _services.Add(service);
-                    service.Attach(this);
-                }
-            }
+            BindFactories(false);
             // Services bound to an envoy whose definition is already loaded are told so at once.
             if (ReferenceDefinition != null)
             {
@@ -618,11 +611,30 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Tells the bound services that the envoy's definition loaded (services bound later are told as they bind).
+        /// Tells the bound services that the envoy's definition loaded (services bound later are told as they bind). The
+        /// factories marked BindOnLoaded bind now, the first time; their services stay bound when the definition closes.
         /// </summary>
         internal void NotifyModelLoaded()
         {
+            if (_servicesBound && !_loadedServicesBound)
+            {
+                _loadedServicesBound = true;
+                BindFactories(true);
+            }
             _services.ToList().ForEach(service => service.ModelLoaded());
+        }
+
+        private void BindFactories(bool bindOnLoaded)
+        {
+            foreach (var factory in EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords, bindOnLoaded))
+            {
+                var service = factory.BindToEnvoy(this);
+                if (service != null)
+                {
+                    _services.Add(service);
+                    service.Attach(this);
+                }
+            }
         }
 
         /// <summary>
@@ -650,7 +662,7 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             var services = _services.ToList();
             _services.Clear();
-            _servicesBound = false;
+            _servicesBound = _loadedServicesBound = false;
             foreach (var service in services)
             {
                 if (ReferenceDefinition != null)

@@ -9,21 +9,24 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>
     /// Finds the envoy service factories of a host that bind to an envoy: a factory binds where the envoy has one of
     /// the keywords it names (<see cref="BindsToKeywordAttribute"/>, <see cref="BindsToModelDefinitionTypeAttribute"/>);
-    /// a factory that names none binds to every envoy.
+    /// a factory that names none binds to every envoy. A factory marked <see cref="BindOnLoadedAttribute"/> binds only once
+    /// the envoy's definition is loaded.
     /// </summary>
     internal static class EnvoyServiceFactories
     {
         private const string BindsToKeywordsKey = "BindsToKeywords";
         private const string ExcludedIfKeywordsKey = "ExcludedIfKeywords";
         private const string BindsToModelDefinitionTypeKey = "BindsToModelDefinitionType";
+        private const string BindOnLoadedKey = "BindOnLoaded";
 
         /// <summary>
         /// Gets the factories that bind to an envoy with the given keywords.
         /// </summary>
         /// <param name="host">The host.</param>
         /// <param name="keywords">The envoy's keywords.</param>
+        /// <param name="bindOnLoaded">Whether the factories marked BindOnLoaded are wanted, or the others.</param>
         /// <returns>The factories.</returns>
-        public static IEnumerable<IEnvoyServiceFactory> GetFactories(ICompositionHost host, IEnumerable<BindingKeyword> keywords)
+        public static IEnumerable<IEnvoyServiceFactory> GetFactories(ICompositionHost host, IEnumerable<BindingKeyword> keywords, bool bindOnLoaded)
         {
             var container = host?.CompositionContainer;
             if (container == null)
@@ -32,7 +35,7 @@ namespace NationalInstruments.SourceModel.Envoys
             }
             var names = new HashSet<string>(keywords.Select(keyword => keyword.ToString()));
             return container.GetExports<IEnvoyServiceFactory, IDictionary<string, object>>()
-                .Where(export => Binds(export.Metadata, names))
+                .Where(export => Binds(export.Metadata, names) && (export.Metadata.TryGetValue(BindOnLoadedKey, out var value) && value is true) == bindOnLoaded)
                 .Select(export => export.Value)
                 .ToList();
         }
