@@ -402,6 +402,11 @@ namespace NationalInstruments.TextCode.CLanguageParsing
         /// This is the number of characters in the file.
         /// </summary>
         public UInt32 Length;
+        /// <summary>
+        /// Always zero: libclang's Length is an unsigned long, 64-bit on Linux, whose upper half would otherwise be
+        /// the struct's unset padding (on Windows it stays padding).
+        /// </summary>
+        private UInt32 _lengthHigh;
     }
 
 }

@@ -80,6 +80,10 @@ namespace NationalInstruments.PanelCommon.Tests
 
             public IViewElement GroupedControlOwner { get; }
 
+            public float OffsetX { get; set; }
+
+            public float OffsetY { get; set; }
+
             public void Initialize(IViewElement element)
             {
             }

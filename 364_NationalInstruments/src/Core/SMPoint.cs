@@ -102,6 +102,17 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets the point moved by the given offsets.
+        /// </summary>
+        /// <param name="offsetX">The horizontal offset.</param>
+        /// <param name="offsetY">The vertical offset.</param>
+        /// <returns>The moved point.</returns>
+        public SMPoint OffsetBy(double offsetX, double offsetY)
+        {
+            return new SMPoint(X + offsetX, Y + offsetY);
+        }
+
+        /// <summary>
         /// Converts an SMPoint to a System.Windows.Point explicitly
         /// </summary>
         /// <returns>A converted geometry</returns>

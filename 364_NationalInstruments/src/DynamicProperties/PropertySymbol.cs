@@ -44,6 +44,14 @@ namespace NationalInstruments.DynamicProperties
         {
         }
 
+        /// <summary>
+        /// Creates a symbol of a property that no type owns, of any value type, with its default value and no attributes.
+        /// </summary>
+        public PropertySymbol(XName name, object defaultValue)
+            : this(name, defaultValue, typeof(object), null, PropertySymbolAttributes.None)
+        {
+        }
+
         public XName FullyQualifiedName { get; }
 
         /// <summary>

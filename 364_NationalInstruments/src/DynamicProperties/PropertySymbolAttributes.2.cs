@@ -43,6 +43,12 @@ namespace NationalInstruments.DynamicProperties
         /// <summary>Changes of the property are enlisted in the open transaction.</summary>
         IsEnlisted = 262144,
 
+        /// <summary>The property is written when its owner is saved even when it holds its default value.</summary>
+        SerializationRequired = 524288,
+
+        /// <summary>The property is written to the generated XAML even when it holds its default value.</summary>
+        GenerationRequired = 1048576,
+
         /// <summary>No attributes: the same as <see cref="None"/>.</summary>
         Default = None,
 

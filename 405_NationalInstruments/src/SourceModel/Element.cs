@@ -474,7 +474,8 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
-        /// Gets the properties to write when the element is generated to XML: those whose value differs from the default.
+        /// Gets the properties to write when the element is generated to XML: those whose value differs from the default,
+        /// and those marked <see cref="PropertySymbolAttributes.SerializationRequired"/>.
         /// </summary>
         /// <param name="options">How the element is generated.</param>
         /// <returns>The properties and values.</returns>
@@ -495,7 +496,7 @@ namespace NationalInstruments.SourceModel
                 var value = this.GetPropertyValue(symbol);
                 var defaultValue = symbol.GetDefaultValue(this);
                 var isSet = serializer != null ? serializer.IsSet(symbol, this, value, defaultValue) : !Equals(value, defaultValue);
-                if (isSet)
+                if (isSet || (metadata.Attributes & PropertySymbolAttributes.SerializationRequired) != 0)
                 {
                     yield return new KeyValuePair<PropertySymbol, object>(symbol, value);
                 }
@@ -512,7 +513,7 @@ namespace NationalInstruments.SourceModel
         /// Adds a component read by the parser.
         /// </summary>
         /// <param name="component">The component.</param>
-        public virtual void AddParsedComponent(Element component)
+        protected virtual void AddParsedComponent(Element component)
         {
             AddComponent(component);
         }

@@ -18,6 +18,12 @@ namespace NationalInstruments.SourceModel
         /// The element lives in a tree with services (not deleted, not leaving it): the name the panel and diagram
         /// models check before they change an element further.
         /// </summary>
-        Alive = Attached
+        Alive = Attached,
+
+        /// <summary>
+        /// The element is set up in its tree (parsed and attached): the name a binding checks before it reads the
+        /// bound element's value.
+        /// </summary>
+        Initialized = Attached
     }
 }

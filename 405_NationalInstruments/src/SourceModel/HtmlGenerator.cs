@@ -37,6 +37,17 @@ namespace NationalInstruments.SourceModel
             return generator != null && generator.TryGenerate(propertyExpression, context);
         }
 
+        /// <summary>
+        /// Adds to the XAML proxy element that stands for the model's HTML control on a native panel what the model's
+        /// control needs beside its properties (such as the descriptors of its value's type); nothing by default.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="proxyElement">The proxy element.</param>
+        /// <param name="context">The generation context.</param>
+        public virtual void GenerateAdditionalNativeProxyData(VisualModel model, TypelessXamlElement proxyElement, XamlGenerationContext context)
+        {
+        }
+
         /// <inheritdoc />
         protected sealed override bool TryGenerateHtmlPropertyCore(string propertyName, PropertyExpression propertyExpression, HtmlPropertyGenerationContext context)
         {

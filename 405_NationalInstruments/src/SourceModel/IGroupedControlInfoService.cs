@@ -35,6 +35,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the owner the control is grouped with.</summary>
         IViewElement GroupedControlOwner { get; }
 
+        /// <summary>Gets or sets the control's horizontal offset from its owner.</summary>
+        float OffsetX { get; set; }
+
+        /// <summary>Gets or sets the control's vertical offset from its owner.</summary>
+        float OffsetY { get; set; }
+
         /// <summary>Binds the information to its element.</summary>
         void Initialize(IViewElement element);
     }

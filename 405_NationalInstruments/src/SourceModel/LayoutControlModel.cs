@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the children laid out by this model.
         /// </summary>
-        public virtual IEnumerable<Element> Children => Components;
+        public virtual IEnumerable<Element> Children => Components.Where(FilterComponent);
 
         private OwnerComponentCollection ComponentCollection => (OwnerComponentCollection)Components;
 

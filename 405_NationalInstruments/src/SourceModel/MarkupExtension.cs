@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace NationalInstruments.SourceModel
 {
@@ -12,6 +13,19 @@ namespace NationalInstruments.SourceModel
         public NameWithNamespace Name { get; set; }
 
         /// <summary>Gets the extension's properties, by name.</summary>
-        public Dictionary<string, object> Properties { get; } = new Dictionary<string, object>();
+        public Dictionary<NameWithNamespace, object> Properties { get; } = new Dictionary<NameWithNamespace, object>();
+
+        /// <summary>
+        /// Gets the extension's markup: <c>{Name Property=Value, Argument}</c>.
+        /// </summary>
+        /// <returns>The markup.</returns>
+        public override string ToString()
+        {
+            var arguments = Properties.Select(property => property.Value == null || Equals(property.Value, string.Empty)
+                ? property.Key.Name
+                : property.Key.Name + "=" + property.Value);
+            var text = string.Join(", ", arguments);
+            return "{" + Name?.Name + (text.Length > 0 ? " " + text : string.Empty) + "}";
+        }
     }
 }

@@ -13,19 +13,35 @@ namespace NationalInstruments.SourceModel
     public abstract class PropertyExpression
     {
         /// <summary>
-        /// Gets the "logical" value of the property, for data binding purposes.
+        /// Gets the "logical" value of the property, for data binding purposes (by default the value the expression
+        /// holds itself). Setting it hands the expression the value the property changed to; an expression that keeps no
+        /// value of its own (a binding) ignores it.
         /// </summary>
-        public abstract object CurrentValue { get; }
+        public virtual object CurrentValue
+        {
+            get { return ImmediateValue; }
+            set { }
+        }
 
         /// <summary>
-        /// Gets whether the expression holds its value itself (rather than resolving it from elsewhere).
+        /// Gets whether the expression holds its value itself (rather than resolving it from elsewhere); set as
+        /// <see cref="CurrentValue"/> is.
         /// </summary>
-        public virtual bool HasImmediateValue => false;
+        public virtual bool HasImmediateValue
+        {
+            get { return false; }
+            set { }
+        }
 
         /// <summary>
-        /// Gets the value the expression holds itself; meaningful when <see cref="HasImmediateValue"/> is true.
+        /// Gets the value the expression holds itself; meaningful when <see cref="HasImmediateValue"/> is true; set as
+        /// <see cref="CurrentValue"/> is.
         /// </summary>
-        public virtual object ImmediateValue => null;
+        public virtual object ImmediateValue
+        {
+            get { return null; }
+            set { }
+        }
 
         /// <summary>
         /// Gets where the value comes from.

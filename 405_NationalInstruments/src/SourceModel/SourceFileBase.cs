@@ -105,7 +105,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
-        public override void AddParsedComponent(Element component)
+        protected override void AddParsedComponent(Element component)
         {
             AddComponent(component);
         }

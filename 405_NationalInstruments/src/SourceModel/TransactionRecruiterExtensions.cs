@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -20,6 +23,41 @@ namespace NationalInstruments.SourceModel
         public static void EnlistNonPersistedElementChange<T>(this ITransactionRecruiter recruiter, Element element, string propertyName, T oldValue, T newValue, PropertySetter<T> setter, TransactionHints hints = TransactionHints.Semantic)
         {
             recruiter.EnlistPropertyItem(element, propertyName, oldValue, newValue, setter, hints);
+        }
+
+        /// <summary>
+        /// Records a change of a list an element keeps without saving it, before the list changes; undo and redo change
+        /// the list back and forth.
+        /// </summary>
+        /// <typeparam name="T">The type of the list's items.</typeparam>
+        /// <param name="recruiter">The recruiter.</param>
+        /// <param name="element">The element that keeps the list.</param>
+        /// <param name="propertyName">The name of the list.</param>
+        /// <param name="getList">Gets the list of the element.</param>
+        /// <param name="change">How the list changes.</param>
+        /// <param name="oldItem">The item removed.</param>
+        /// <param name="newItem">The item added or inserted.</param>
+        /// <param name="index">The index of the change.</param>
+        /// <param name="hints">What kind of change it is.</param>
+        public static void EnlistListItem<T>(this ITransactionRecruiter recruiter, Element element, string propertyName, Func<Element, IList<T>> getList, ListChangeType change, T oldItem, T newItem, int index, TransactionHints hints = TransactionHints.Semantic)
+        {
+            recruiter.EnlistTransactionItem(new ListTransactionItem<T>(element, propertyName, getList, change, oldItem, newItem, index, hints));
+        }
+
+        /// <summary>
+        /// Records the change of a value an editor keeps for a model (not of the model itself, and not saved): undo and
+        /// redo set the value back and forth through the setter (by default with no hints, so the model's analysis doesn't run for it).
+        /// </summary>
+        /// <typeparam name="T">The type of the value.</typeparam>
+        /// <param name="recruiter">The recruiter.</param>
+        /// <param name="propertyName">The name of the value.</param>
+        /// <param name="oldValue">The value before.</param>
+        /// <param name="newValue">The value after.</param>
+        /// <param name="setter">Sets the value.</param>
+        /// <param name="hints">What kind of change it is (none by default).</param>
+        public static void EnlistNonPersistedEditorChange<T>(this ITransactionRecruiter recruiter, string propertyName, T oldValue, T newValue, PropertySetter<T> setter, TransactionHints hints = TransactionHints.None)
+        {
+            recruiter.EnlistPropertyItem(null, propertyName, oldValue, newValue, setter, hints);
         }
 
         /// <summary>

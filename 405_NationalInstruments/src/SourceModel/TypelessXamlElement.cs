@@ -19,6 +19,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the element's name.</summary>
         public NameWithNamespace Name { get; }
 
+        /// <summary>Gets the type the element is parsed as: its name and XML namespace.</summary>
+        public NameWithNamespace ParsedType => Name;
+
+        /// <summary>Gets the element's content (child elements or values), in order.</summary>
+        public IList<object> ContentObjects { get; } = new List<object>();
+
         /// <summary>Gets the values written as attributes.</summary>
         public IDictionary<NameWithNamespace, object> AttributePropertyValues { get; } = new Dictionary<NameWithNamespace, object>();
 

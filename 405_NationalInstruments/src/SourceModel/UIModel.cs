@@ -232,6 +232,27 @@ namespace NationalInstruments.SourceModel
         public virtual IEnumerable<PartInformation> ControlDesignParts => Enumerable.Empty<PartInformation>();
 
         /// <summary>
+        /// Finds the control design (theme) this model is drawn with; by default the one of the model it stands in (its
+        /// owner), none at the top.
+        /// </summary>
+        /// <returns>The control design, or null.</returns>
+        public virtual NationalInstruments.Core.ControlDesign FindControlDesign()
+        {
+            return (Owner as UIModel)?.FindControlDesign();
+        }
+
+        /// <summary>
+        /// Gets whether a component of this model is one of its children (a layout model lays out only those); every
+        /// component by default.
+        /// </summary>
+        /// <param name="component">The component.</param>
+        /// <returns><c>true</c> if the component is accepted as a child, <c>false</c> if it is rejected.</returns>
+        public virtual bool FilterComponent(Element component)
+        {
+            return true;
+        }
+
+        /// <summary>
         /// Gets the helper that generates this model's XAML; none by default (the controls give theirs).
         /// </summary>
         public virtual XamlGenerationHelper XamlGenerationHelper => null;

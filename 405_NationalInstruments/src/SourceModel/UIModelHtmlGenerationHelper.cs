@@ -371,6 +371,28 @@ namespace NationalInstruments.SourceModel
             return model.AllPropertyExpressions.Select(kvp => new HtmlPropertyToGenerate(kvp.Key, kvp.Value));
         }
 
+        /// <summary>
+        /// Gets the names of the HTML attributes the generation writes for the model: its identifiers and the attribute
+        /// each of its properties maps to. Other attributes of the model's HTML are the user's own.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <returns>The attribute names.</returns>
+        public virtual IEnumerable<string> GetReservedHtmlAttributeNames(UIModel model)
+        {
+            var reserved = new List<string> { "ni-control-id", "ni-runtime-id" };
+            var context = new HtmlGenerationContext(HtmlGenerationHints.HtmlGeneration);
+            foreach (var property in GetPropertiesToGenerate(model))
+            {
+                var propertyContext = new HtmlPropertyGenerationContext(context, model, property.PropertySymbol);
+                var expression = property.PropertyExpression ?? new ValueExpression(model.DefaultValue(property.PropertySymbol));
+                if (TryGenerateHtmlProperty(property.PropertyName, expression, propertyContext) && propertyContext.AttributeName != null)
+                {
+                    reserved.Add(propertyContext.AttributeName);
+                }
+            }
+            return reserved;
+        }
+
         /// <inheritdoc />
         public sealed override void VisitProperties(
             UIModel model,

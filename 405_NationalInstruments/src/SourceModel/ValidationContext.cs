@@ -84,6 +84,12 @@ namespace NationalInstruments.SourceModel
         Internal,
 
         /// <summary>The level of a check of all the model's semantics.</summary>
-        AllSemantics
+        AllSemantics,
+
+        /// <summary>The level of a check run before the model is optimized for execution.</summary>
+        Optimize,
+
+        /// <summary>The level of a check run when the model reports its errors.</summary>
+        Error
     }
 }

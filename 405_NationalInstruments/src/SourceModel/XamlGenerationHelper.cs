@@ -15,6 +15,53 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the type of the control the model is shown as.</summary>
         public virtual Type ControlType => null;
 
+        /// <summary>Gets whether the control the model is shown as takes a skin (a control template of a theme).</summary>
+        public virtual bool HasSkins => true;
+
+        /// <summary>
+        /// Writes a property of the model to its element: the property's current value under the property's attribute
+        /// (<see cref="AttributeName"/>); a property with no attribute (null) is not written.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="propertySymbol">The property.</param>
+        /// <param name="propertyValue">The property's expression.</param>
+        /// <param name="uiElement">The model's element.</param>
+        /// <param name="context">The generation context.</param>
+        public virtual void VisitProperty(UIModel model, PropertySymbol propertySymbol, PropertyExpression propertyValue, TypelessXamlElement uiElement, XamlGenerationContext context)
+        {
+            VisitUnsetProperty(model, propertySymbol, propertyValue?.CurrentValue, uiElement, context);
+        }
+
+        /// <summary>
+        /// Writes a property of the model that holds no expression of its own (its default): the given value under the
+        /// property's attribute, so that the element keeps the model's value.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="propertySymbol">The property.</param>
+        /// <param name="value">The property's value.</param>
+        /// <param name="uiElement">The model's element.</param>
+        /// <param name="context">The generation context.</param>
+        protected void VisitUnsetProperty(UIModel model, PropertySymbol propertySymbol, object value, TypelessXamlElement uiElement, XamlGenerationContext context)
+        {
+            var attributeName = AttributeName(model, propertySymbol);
+            if (attributeName != null)
+            {
+                uiElement.AttributePropertyValues[attributeName] = value;
+            }
+        }
+
+        /// <summary>
+        /// Creates a binding to a path of the element's data context ({Binding Path=...}).
+        /// </summary>
+        /// <param name="path">The binding's path.</param>
+        /// <returns>The binding extension.</returns>
+        public static MarkupExtension CreateDataBindingExtension(string path)
+        {
+            var binding = new MarkupExtension { Name = new NameWithNamespace("Binding", PresentationNamespace) };
+            binding.Properties["Path"] = path;
+            return binding;
+        }
+
         /// <summary>
         /// Adds to the model's element what its properties don't give (bindings, attached properties); nothing by default.
         /// </summary>

@@ -220,7 +220,7 @@ namespace NationalInstruments.PackageManagement.SourceModel
         }
 
         /// <inheritdoc/>
-        public override void AddParsedComponent(Element component)
+        protected override void AddParsedComponent(Element component)
         {
             base.AddParsedComponent(component);
             // The application content read from the file is the definition's application package dependency.

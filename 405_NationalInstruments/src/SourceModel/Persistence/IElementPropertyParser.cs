@@ -25,7 +25,7 @@ namespace NationalInstruments.SourceModel.Persistence
         /// </summary>
         /// <param name="fixup">The action, given the owner and the services of its tree.</param>
         /// <param name="name">The name of the fixup.</param>
-        void RegisterPostParseFixup(Action<Element, IElementServices> fixup, string name);
+        void RegisterPostParseFixup(Action<Element, IElementServices> fixup, string name = null);
 
         /// <summary>
         /// Registers a parsed identifier that may be given a new value when the parsed content is merged.

@@ -203,7 +203,7 @@ namespace NationalInstruments.SourceModel.Persistence
 
             public void RegisterPostParseFixup(Action<Element, IElementServices> fixup, string name)
             {
-                _parser.RegisterPostParseFixup(Owner, fixup);
+                _parser.RegisterPostParseFixup(Owner, fixup, name);
             }
 
             public void RegisterIdentifierFixup(IdContainer container)

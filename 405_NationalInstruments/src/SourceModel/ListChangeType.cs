@@ -1,0 +1,20 @@
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// How a list that an element keeps changed (<see cref="TransactionRecruiterExtensions.EnlistListItem{T}"/>).
+    /// </summary>
+    public enum ListChangeType
+    {
+        /// <summary>An item was added at the end.</summary>
+        Add,
+
+        /// <summary>An item was inserted at an index.</summary>
+        Insert,
+
+        /// <summary>An item was removed.</summary>
+        Remove,
+
+        /// <summary>All the items were removed.</summary>
+        Clear
+    }
+}
