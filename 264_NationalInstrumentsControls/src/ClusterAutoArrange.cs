@@ -19,6 +19,15 @@ namespace NationalInstruments.Controls
         /// <summary>The elements are laid out top to bottom in a column.</summary>
         Vertical,
 
+        /// <summary>The elements are placed freely in both directions, and clipped to the cluster.</summary>
+        HorizontalAndVertical,
+
+        /// <summary>The other name of <see cref="None"/> (the cluster's minimum-size behaviour and batch rule).</summary>
+        Off = None,
+
+        /// <summary>The other name of <see cref="HorizontalAndVertical"/> (the cluster's batch rule: every element is arranged).</summary>
+        All = HorizontalAndVertical,
+
         /// <summary>The other name of <see cref="Horizontal"/> (the arrange helper's).</summary>
         Horizontally = Horizontal,
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using NationalInstruments.Internal;
@@ -53,5 +54,8 @@ namespace NationalInstruments
         public int Index { get; }
 
         public TData Value => Owner.GetSample(Index);
+
+        /// <summary>Gets the time stamp of the sample (read by the waveform subset helpers of the data viewers).</summary>
+        public DateTime TimeStamp => Owner.PrecisionTiming.GetTimeStamps(Index, 1)[0].ToDateTime();
     }
 }

@@ -115,7 +115,7 @@ namespace NationalInstruments.PanelCommon.Tests
             // Without a layout behavior of its own, the designer's default reads the control's directions too.
             Assert.Equal(ResizeDirections.Horizontal, resize.GetResizeDirections(fixedControls[0]));
 
-            var orphan = new ViewElementViewModel(container.Children.Single());
+            var orphan = new ViewElementViewModel((Element)container.Children.Single());
             Assert.Equal(ResizeDirections.None, resize.GetResizeDirections(orphan));
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel.Composition.Hosting;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
@@ -46,6 +47,35 @@ namespace NationalInstruments.Search.Plugins.Tests
             Assert.True(provider.AddQuickDropShortcut("Diagram", "wl", "ForLoop"));
             model.ReadShortcutsFromPreference();
             Assert.Equal("ForLoop", model.GetPaletteItemIdAssociatedWithShortcut("Diagram", "wl"));
+        }
+
+        [Fact]
+        public void TheShortcutsExportedToAFileAreImportedBackAndAFileOfSomethingElseIsRefused()
+        {
+            var model = new QuickDropModel();
+            model.AddShortcut("Diagram", "wl", "WhileLoop");
+            model.AddShortcut("Diagram", "loop", "WhileLoop");
+            model.AddShortcut("Panel", "gr", "Graph");
+            var file = System.IO.Path.GetTempFileName();
+            try
+            {
+                Assert.Equal(3, model.SaveShortcutsToFile(file));
+                var imported = model.ParseShortcutsFromFile(file).Select(shortcut => shortcut.PaletteId + "/" + shortcut.Shortcut + "/" + shortcut.PaletteElementId).OrderBy(text => text);
+                Assert.Equal(new[] { "Diagram/loop/WhileLoop", "Diagram/wl/WhileLoop", "Panel/gr/Graph" }, imported.ToArray());
+
+                // The defaults hold no shortcuts.
+                model.ResetToDefaults();
+                Assert.Empty(model.ShortcutsForAllPalettes);
+
+                System.IO.File.WriteAllText(file, "<Other />");
+                Assert.Throws<FormatException>(() => model.ParseShortcutsFromFile(file).ToList());
+                System.IO.File.WriteAllText(file, "<QuickDropShortcuts><Shortcut Palette=\"Diagram\" Element=\"WhileLoop\" /></QuickDropShortcuts>");
+                Assert.Throws<FormatException>(() => model.ParseShortcutsFromFile(file).ToList());
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
         }
     }
 }

@@ -157,6 +157,98 @@ namespace NationalInstruments.Tests.PlatformFramework
             Assert.Empty(manager.UndoList);
             Assert.False(manager.IsDirty);
         }
+
+        [Fact]
+        public void TheStepsOfAnInteractiveTransactionAreUndoneAsOne()
+        {
+            // A drag (the tab-order editor's reorder): each step reverts the one before it and is collated into the
+            // interactive transaction, which ends as a single undoable change.
+            var definition = new TestDefinition();
+            var manager = SourceFile.Create(null, definition).TransactionManager;
+            var owner = new InteractiveTransactionHelper();
+            manager.BeginInteractiveTransaction("Reorder", owner);
+            ICompletedTransaction lastStep = null;
+            foreach (var label in new[] { "first step", "second step" })
+            {
+                using (manager.BeginAtomicAction())
+                {
+                    lastStep?.RevertCommittedNestedTransaction();
+                    using (var step = manager.BeginTransaction("Step", TransactionPurpose.CollatedUserActivity))
+                    {
+                        definition.Label = label;
+                        lastStep = step.Commit();
+                    }
+                }
+            }
+            Assert.Same(owner, manager.InteractiveTransactionOwner);
+            Assert.Empty(manager.UndoList);
+
+            manager.EndInteractiveTransaction(new InteractiveTransactionHelper(), false);
+            Assert.True(manager.IsTransacting);
+            manager.EndInteractiveTransaction(owner, false);
+
+            Assert.False(manager.IsTransacting);
+            Assert.Null(manager.InteractiveTransactionOwner);
+            Assert.Single(manager.UndoList);
+            Assert.True(manager.Undo());
+            Assert.Equal(string.Empty, definition.Label);
+        }
+
+        [Fact]
+        public void AnInteractiveTransactionBegunWhileAnotherIsOpenCommitsTheOther()
+        {
+            var definition = new TestDefinition();
+            var manager = SourceFile.Create(null, definition).TransactionManager;
+            var first = new InteractiveTransactionHelper();
+            manager.BeginInteractiveTransaction("First", first);
+            manager.Transact("Label", TransactionPurpose.CollatedUserActivity, () => definition.Label = "first");
+
+            var second = new InteractiveTransactionHelper();
+            manager.BeginInteractiveTransaction("Second", second);
+            manager.EndInteractiveTransaction(second, true);
+
+            Assert.False(manager.IsTransacting);
+            Assert.Equal("first", definition.Label);
+            Assert.Single(manager.UndoList);
+        }
+
+        [Fact]
+        public void ANewInteractiveTransactionNestsOrCancelsAsTheOpenOwnerSays()
+        {
+            var definition = new TestDefinition();
+            var manager = SourceFile.Create(null, definition).TransactionManager;
+            var outer = new InteractiveTransactionHelper { TransferPolicy = TransactionTransferPolicy.Nest };
+            manager.BeginInteractiveTransaction("Outer", outer);
+            var inner = new InteractiveTransactionHelper();
+            manager.BeginInteractiveTransaction("Inner", inner);
+            manager.Transact("Label", TransactionPurpose.CollatedUserActivity, () => definition.Label = "inner");
+            manager.EndInteractiveTransaction(inner, false);
+            Assert.Same(outer, manager.InteractiveTransactionOwner);
+
+            outer.TransferPolicy = TransactionTransferPolicy.CancelCurrent;
+            manager.BeginInteractiveTransaction("Next", new InteractiveTransactionHelper());
+            Assert.Equal(string.Empty, definition.Label);
+            Assert.Empty(manager.UndoList);
+        }
+
+        [Fact]
+        public void AnAtomicActionReportsItsCompletionOnceItEnds()
+        {
+            var definition = new TestDefinition();
+            var manager = SourceFile.Create(null, definition).TransactionManager;
+            var passes = 0;
+            manager.AtomicActionComplete += (sender, args) => passes += args.Pass == AtomicActionCompleteEventArgs.StandardPassReact ? 1 : 0;
+
+            using (manager.BeginAtomicAction())
+            {
+                manager.TransactTopLevel("Label", TransactionPurpose.User, () => definition.Label = "first");
+                manager.TransactTopLevel("Label", TransactionPurpose.User, () => definition.Label = "second");
+                Assert.Equal(0, passes);
+            }
+
+            Assert.Equal(1, passes);
+            Assert.Equal(2, manager.UndoList.Count);
+        }
     }
 
     /// <summary>

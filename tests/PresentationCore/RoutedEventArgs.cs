@@ -4,6 +4,18 @@ namespace System.Windows
 {
     public class RoutedEventArgs : EventArgs
     {
+        public RoutedEventArgs()
+        {
+        }
+        // The find panes raise their routed events on the edit control when they show or start a search.
+        public RoutedEventArgs(RoutedEvent routedEvent, object source)
+        {
+            RoutedEvent = routedEvent;
+            Source = source;
+        }
+        public RoutedEvent RoutedEvent { get; set; }
+        public object Source { get; set; }
+        public bool Handled { get; set; }
     }
 
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);

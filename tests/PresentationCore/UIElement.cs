@@ -4,5 +4,9 @@ namespace System.Windows
 {
     public class UIElement
     {
+        // A routed event raised on an element goes nowhere: with no elements shown here no handler listens.
+        public void RaiseEvent(RoutedEventArgs e)
+        {
+        }
     }
 }

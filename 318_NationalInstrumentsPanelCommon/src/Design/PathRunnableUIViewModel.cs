@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;

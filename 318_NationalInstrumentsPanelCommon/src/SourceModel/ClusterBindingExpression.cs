@@ -6,7 +6,6 @@ using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.ExecutionFramework.Editors;
 using System;
 
 namespace NationalInstruments.PanelCommon.SourceModel

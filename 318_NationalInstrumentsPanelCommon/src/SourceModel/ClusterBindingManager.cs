@@ -8,10 +8,8 @@ using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Controls.Display;
 using NationalInstruments.Design;
 using NationalInstruments.Core;
-using NationalInstruments.ControlModel.Helpers;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

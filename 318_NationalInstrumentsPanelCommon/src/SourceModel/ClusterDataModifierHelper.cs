@@ -1040,7 +1040,10 @@ namespace NationalInstruments.PanelCommon.SourceModel
 
             public override void PostModifyUpdate(ValriTor oldType)
             {
-                (Model as ClusterModel)?.UpdateValueAccessors(oldType);
+                if (Model is ClusterModel cluster)
+                {
+                    ClusterBindingManager.UpdateValueAccessors(cluster, oldType);
+                }
             }
 
             private bool IsTopMostClusterInTree

@@ -9,6 +9,7 @@ using NationalInstruments;
 using NationalInstruments.Common;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Controls;
+using NationalInstruments.HtmlControls.Design;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.DynamicProperties;
@@ -17,9 +18,10 @@ using NationalInstruments.Core;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.Resources;
 using NationalInstruments.PlatformFramework;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using UniqueName = NationalInstruments.Core.UniqueName;
+using UniqueNameHelpers = NationalInstruments.Core.UniqueNameHelpers;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {
@@ -1401,9 +1403,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
                             LabelModel label = LabelModelFactory.CreateLabel(model);
 
                             UniqueName name = UniqueNameHelpers.CreateUniqueName(label.Text);
-                            // The running index is passed by reference so each new name is placed,
-                            // and searched from, where the last one went.
-                            UniqueName closestName = UniqueNameHelpers.CreateUniqueNameForSortedCollection(labelsToCheck, name, ref index);
+                            // The index comes back as the place the new name is inserted at in the sorted list.
+                            UniqueName closestName = UniqueNameHelpers.CreateUniqueNameForSortedCollection(labelsToCheck, name, out index);
                             // Each new name is added to the list so controls added together also
                             // get distinct labels.
                             labelsToCheck.Insert(index, closestName);
@@ -1414,8 +1415,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
                                 // A new label is placed at its offset from the control and added
                                 // to the cluster as a child.
                                 label.SetPropertyExpression(LabelModel.LabelOwnerSymbol, new ModelExpression(model));
-                                label.Left = model.Left + label.OffsetX;
-                                label.Top = model.Top + label.OffsetY;
+                                label.Left = ((VisualModel)model).Left + label.OffsetX;
+                                label.Top = ((VisualModel)model).Top + label.OffsetY;
                                 control.Label = label;
                                 AddChild(label);
                             }

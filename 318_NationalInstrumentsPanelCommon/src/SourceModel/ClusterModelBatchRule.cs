@@ -5,12 +5,10 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.Dependencies;
 using NationalInstruments.PlatformFramework;
+using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.NodeModel;
-using NationalInstruments.Editors;
 using NationalInstruments.Controls;
 
 namespace NationalInstruments.PanelCommon.SourceModel

@@ -1,13 +1,9 @@
 using NationalInstruments;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.Dependencies;
 using NationalInstruments.Linking;
-using NationalInstruments.ModuleServices;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.NodeModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Editors;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

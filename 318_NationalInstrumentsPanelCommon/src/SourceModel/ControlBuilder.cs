@@ -1,6 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.PanelCommon.Legacy.Definition;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System;

@@ -23,7 +23,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, PanelCommonNamespace.NamespaceName);
 
         /// <summary>
         /// Create method used by <see cref="XmlParserFactoryMethodAttribute"/>.
@@ -33,7 +33,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <see cref="Element.Initialize"/>.
         /// </param>
         /// <returns>An initialized and immutable <see cref="ControlBuilderPanel"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, PanelCommonNamespace.NamespaceName)]
         public static ControlPanelModel Create(IElementCreateInfo elementCreateInfo)
         {
             // Initialize must run before the model is used; it applies the creation info.

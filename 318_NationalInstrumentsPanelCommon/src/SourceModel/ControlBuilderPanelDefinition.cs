@@ -25,7 +25,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
         }
 
-        public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, PanelCommonNamespace.NamespaceName);
 
         /// <summary>
         /// A keyword that represents the data type for this panel.
@@ -37,7 +37,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The information used to create a new element.</param>
         /// <returns>The resulting panel definition.</returns>
-        [XmlParserFactoryMethod(ElementName, XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, PanelCommonNamespace.NamespaceName)]
         public static ControlBuilderPanelDefinition Create(IElementCreateInfo elementCreateInfo)
         {
             var definition = new ControlBuilderPanelDefinition();

@@ -1,4 +1,3 @@
-using NationalInstruments.DynamicProperties.Serialization;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel

@@ -43,7 +43,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 // Serializes the design into LocalControlDesignXml when the transaction manager
                 // allows; this is deferred, so it may run after the return. Because it rebuilds
                 // the design itself, it does not set image keys the way this method does.
-                model.TransactionManager.TransactWhenPossible("update control design property", TransactionPurpose.UserGesture, () => { model.LocalControlDesignXml = UpdateControlDesignXml(model); });
+                model.TransactionManager.TransactWhenPossible("update control design property", TransactionPurpose.User, () => { model.LocalControlDesignXml = UpdateControlDesignXml(model); });
                 return design;
             }
 

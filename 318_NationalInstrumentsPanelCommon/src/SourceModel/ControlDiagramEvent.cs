@@ -127,7 +127,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // given; otherwise nothing is added.
             if (_eventBehaviorName != null && _eventBehaviorNamespace != null)
             {
-                XamlEventGenerator.AddToXaml(this, xaml, context, _eventBehaviorName, _eventBehaviorNamespace);
+                XamlGenerableEventHelpers.AddToXaml(this, xaml, context, _eventBehaviorName, _eventBehaviorNamespace);
             }
         }
 

@@ -216,7 +216,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// Gets the type definition name from the control definition name found in the resolution targets,
         /// such as SharedVariableDefinition[ControlDefinitionName]
         /// </summary>
-        public static QualifiedName GetTypeDefinitionNameFromControlDefinitionName(QualifiedName controlDefinitionName)
+        public static QualifiedName GetTypeDefinitionNameFromControlDefinitionName(this QualifiedName controlDefinitionName)
         {
             // The last identifier is dropped only when there are at least two; this leaves the
             // definition's enclosing name.
@@ -241,7 +241,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <param name="model">The UI model.</param>
         /// <param name="bindingBehavior">The binding behavior.</param>
         /// <returns>An <see cref="IDescribePropertyType"/> instance.</returns>
-        public static IDescribePropertyType GetPropertyTypeDescriber(this UIModel model, PropertyBindingBehavior bindingBehavior)
+        public static IDescribePropertyType GetPropertyTypeDescriber(this UIModel model, PropertyBindingBehavior bindingBehavior = null)
         {
             var provider = model.QueryService<IDescribePropertyTypeProvider>().FirstOrDefault();
             // When no provider exists or the provider returns null, the shared default describer
@@ -271,6 +271,16 @@ namespace NationalInstruments.PanelCommon.SourceModel
             var propertyTypeDescriber = controlModel.GetPropertyTypeDescriber(null);
             return ControlReferenceProxyTypeInformationProvider.GetProxyInformationForProxyKind(
                 controlModel.ControlProxyKind, propertyTypeDescriber, host);
+        }
+
+        /// <summary>
+        /// Determines whether the element is connected to a type definition: it holds a type definition dependency.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns><see langword="true"/> if the element has a type definition dependency.</returns>
+        public static bool IsConnectedToTypeDefinition(this Element element)
+        {
+            return TypeDefinitionSupport.HasTypeDefinitionDependency(element);
         }
 
         /// <summary>

@@ -54,7 +54,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // The search stops at global scope; an owner outside any root panel cannot be
             // validated.
-            var panel = potentialOwner.GetFirstSelfAndAncestorOfType<IRootPanelType>(StopAtAncestor.GlobalScope);
+            var panel = potentialOwner.GetFirstSelfAndAncestorOfType<IRootPanelType>(StopAtAncestor.NeverStop);
 
             if (panel is null)
             {

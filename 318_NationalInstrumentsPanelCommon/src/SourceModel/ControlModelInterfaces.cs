@@ -115,6 +115,12 @@ public interface IClusterModel : IViewElement, IControlModel
     /// <summary>Gets whether horizontal and vertical arranging is possible.</summary>
     bool CanArrangeHorizontalAndVertical { get; }
 
+    /// <summary>Gets the largest size the cluster may take.</summary>
+    SMSize MaximumSize { get; }
+
+    /// <summary>Gets how the cluster is aligned where it is placed.</summary>
+    ViewAlignment ViewAlignment { get; }
+
     /// <summary>Returns whether the position of the child should be set.</summary>
     bool ShouldSetChildPosition(IViewElement viewElement);
 

@@ -11,7 +11,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
    /// </summary>
    internal sealed class ControlReferenceTypeProvider : IControlReferenceTypeProvider
    {
-      private readonly IPropertyTypeModerator _propertyTypeModerator;
+      private readonly PropertyTypeModerator _propertyTypeModerator;
       private readonly ControlReferenceProxyTypeInformation _proxyTypeInformation;
 
       /// <summary>
@@ -38,7 +38,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
          {
             return _propertyTypeModerator.GetControlReferenceProxyInformation(bindingBehavior).ProxyValriTor;
          }
-         return _proxyTypeInformation.ProxyValriTor;
+         return _proxyTypeInformation?.ProxyValriTor ?? ValriTor.Unset;
       }
    }
 }

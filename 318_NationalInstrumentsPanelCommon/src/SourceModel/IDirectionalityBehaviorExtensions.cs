@@ -16,7 +16,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         public static bool SupportsControlAndIndicator(this UIModel controlModel)
         {
             // A null model or a missing behavior both give false.
-            var directionality = controlModel?.QueryService<IDirectionalityBehavior>()?.FirstOrDefault();
+            var directionality = controlModel?.QueryService<IDirectionalityBehavior>().FirstOrDefault();
             return (directionality == null) ? false : directionality.SupportsControlAndIndicator;
         }
     }

@@ -27,4 +27,14 @@ public interface IFollowerControl : IFollowerModel
     /// Returns leader of this control
     /// </summary>
     UIModel Model { get; }
+
+    /// <summary>
+    /// Gets whether the follower is shown.
+    /// </summary>
+    bool Visible { get; }
+
+    /// <summary>
+    /// Gets the follower's bounds.
+    /// </summary>
+    SMRect Bounds { get; }
 }

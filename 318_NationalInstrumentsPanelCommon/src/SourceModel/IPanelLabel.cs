@@ -14,6 +14,11 @@ namespace NationalInstruments.PanelCommon.SourceModel
         IPanelControlModel LabelOwner { get; }
 
         /// <summary>
+        /// The element that holds the label: its owner control, or the panel or container beside the control.
+        /// </summary>
+        NationalInstruments.SourceModel.Element Owner { get; }
+
+        /// <summary>
         /// Visibility of a panel label and item name.
         /// </summary>
         bool Visible { get; set; }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Controls;
 using NationalInstruments.Controls;
-using NationalInstruments.PanelCommon.ComponentModel;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel
@@ -47,7 +46,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // pass the owner's IsEnabled into the converter
             String converterKey = context.ResourceHelper.AddKeyedResource(typeof(IsEnabledToOpacityConverter));
 
-            TypelessXamlElement opacityBinding = new TypelessXamlElement(new NameWithNamespace(BindingElementName, XmlNamespaces.WPFNamespace));
+            TypelessXamlElement opacityBinding = new TypelessXamlElement(new NameWithNamespace(BindingElementName, WPFNamespace));
             opacityBinding.AttributePropertyValues.Add(new NameWithNamespace(BindingPathPropertyName, String.Empty), 
                 IsEnabledDependencyPropertyName);
             // RelativeSource Self makes the binding read the label's own IsEnabled, which is in

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
@@ -14,6 +15,11 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// The XML namespace of the panel definitions of this assembly.
         /// </summary>
         protected const string XmlNamespace = PanelCommonNamespace.NamespaceName;
+
+        private OwnerComponentCollection _components;
+
+        /// <inheritdoc />
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         /// <summary>
         /// Gets the panel of the definition, or null before it has one.

@@ -17,8 +17,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
         public static void OverrideDefaultValue<TOwner>(this PropertySymbol propertySymbol, object defaultValue)
         {
             // A fixed default is applied to TOwner regardless of panel kind.
-            propertySymbol.OverrideMetadata<TOwner>(
-                new SerializablePropertySymbolMetadata(defaultValue));
+            propertySymbol.OverrideMetadata(
+                new SerializablePropertySymbolMetadata(defaultValue), typeof(TOwner));
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // The default is chosen per target at the time it is read. Targets that are not on an
             // HTML panel, or are not UIModels, fall back to the symbol's unoverridden default.
-            propertySymbol.OverrideMetadata<TOwner>(
+            propertySymbol.OverrideMetadata(
                 new SerializablePropertySymbolMetadata(target =>
                 {
                     // Non-UIModel targets take the else branch.
@@ -40,7 +40,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                         return defaultValue;
                     else
                         return propertySymbol.DefaultMetadata.DefaultValue;
-                }));
+                }), typeof(TOwner));
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // Unlike the HTML-only override, this one never falls back to the symbol's own
             // default. Anything not on an HTML panel gets wpfDefaultValue.
-            propertySymbol.OverrideMetadata<TOwner>(
+            propertySymbol.OverrideMetadata(
                 new SerializablePropertySymbolMetadata(target =>
                 {
                     var uiModel = target as UIModel;
@@ -64,7 +64,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                         return htmlDefaultValue;
                     else
                         return wpfDefaultValue;
-                }));
+                }), typeof(TOwner));
         }
     }
 }

@@ -204,7 +204,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             var typeControlProxyKind = GetControlProxyKindBasedOnDataType(newBehavior.DataType);
             // When there is no provider, or it returns no describer, the shared default describer
             // is used, so the lookup below always receives one.
-            var describer = _describePropertyTypeProvider?.GetPropertyTypeDescriber(newBehavior) ?? DataTypes.DefaultPropertyTypeDescriber.Instance;
+            var describer = _describePropertyTypeProvider?.GetPropertyTypeDescriber(newBehavior) ?? NationalInstruments.DataTypes.DefaultPropertyTypeDescriber.Instance;
             return CommonModel.ControlReferenceProxyTypeInformationProvider.GetProxyInformationForProxyKind(typeControlProxyKind, describer, _host);
         }
 
@@ -213,7 +213,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         /// <param name="type">The type that we want to get the proxy kind for.</param>
         /// <returns>The new type.</returns>
-        protected virtual string GetControlProxyKindBasedOnDataType(DataTypes.ValriTor type)
+        protected virtual string GetControlProxyKindBasedOnDataType(NationalInstruments.DataTypes.ValriTor type)
         {
             // By default the new data type is ignored and the control's own proxy kind is kept.
             return ControlProxyKind;

@@ -120,7 +120,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 context, 
                 propertyType,
                 typeof(PanelRuntimeAttachedProperties), 
-                nameof(ValueProperty.Value),
+                PanelRuntimeAttachedProperties.ValuePropertyName,
                 "ValueProxyTypeDescriptor");
         }
     }

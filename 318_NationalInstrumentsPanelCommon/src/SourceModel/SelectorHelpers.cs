@@ -9,11 +9,10 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.DataTypes;
-using NationalInstruments.FuseControls;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted;
-using NationalInstruments.Editor; 
+using UniqueNameHelpers = NationalInstruments.Core.UniqueNameHelpers;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {
@@ -88,7 +87,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 var enumInfo = (uint)Convert.ChangeType(selectorInfoValue.Value, typeof(uint), CultureInfo.InvariantCulture);                
                 // Member names come from DisplayValue, in SelectorInfos order; two items with the
                 // same display text give two members with one name.
-                enumBuilder.DefineEnumerationMember(selectorInfoValue.DisplayValue.ToString(), (long)enumInfo);
+                enumBuilder.DefineEnumerationMember(selectorInfoValue.DisplayValue.ToString(), enumInfo);
             }
             
             var newType = enumBuilder.CreateType();
@@ -119,7 +118,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 foreach (var selectorInfoValue in enumModel.SelectorInfos)
                 {
                     var enumInfo = (uint)Convert.ChangeType(selectorInfoValue.Value, typeof(uint), CultureInfo.InvariantCulture);
-                    enumBuilder.DefineEnumerationMember(selectorInfoValue.DisplayValue.ToString(), (long)enumInfo);
+                    enumBuilder.DefineEnumerationMember(selectorInfoValue.DisplayValue.ToString(), enumInfo);
                 }
                 var newType = enumBuilder.CreateType();
                 return newType;

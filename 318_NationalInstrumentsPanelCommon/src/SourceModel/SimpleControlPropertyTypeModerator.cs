@@ -6,8 +6,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.SourceModel;
-using NationalInstruments.Editor;
+using NationalInstruments.Core;
 using NationalInstruments.DataInfrastructure.Descriptors;
 
 namespace NationalInstruments.PanelCommon.SourceModel

@@ -16,6 +16,8 @@ using NationalInstruments.Composition;
 
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.SkinProviders;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel
 {

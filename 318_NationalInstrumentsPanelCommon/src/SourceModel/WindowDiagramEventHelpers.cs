@@ -1,8 +1,6 @@
 using System;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dfir;
-using NationalInstruments.Interop.Dataflow.Interfaces;
 using NationalInstruments.PanelCommon.CommonModel;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;

@@ -191,6 +191,12 @@ namespace NationalInstruments.Core
         public static readonly BindingKeyword Empty = new BindingKeyword(string.Empty);
 
         /// <summary>
+        /// Gets the keyword that the categories of the modes palette require (the items of a node's modes; 334's search
+        /// settings leave them out of the quick-drop elements).
+        /// </summary>
+        public static readonly BindingKeyword Modes = new BindingKeyword("Modes");
+
+        /// <summary>
         /// Gets the keyword's local name.
         /// </summary>
         public string LocalName => _localName;

@@ -122,6 +122,44 @@ namespace NationalInstruments.Core
             return window.Result;
         }
 
+        /// <summary>
+        /// Shows a message box with <paramref name="button"/> and <paramref name="image"/> whose default answer (the one
+        /// Enter gives and the no-op mode returns) is <paramref name="defaultResult"/>, and waits for it to close.
+        /// </summary>
+        public static NIMessageBoxResult Show(string messageBoxText, string caption, NIMessageBoxButton button, MessageBoxImage image, NIMessageBoxResult defaultResult)
+        {
+            var window = new NIMessageBoxWindow(null, messageBoxText, caption, button, null, null, null, null, null, ToNIMessageBoxImage(image),
+                null, (MessageBoxResult)defaultResult, false)
+            {
+                Mode = Mode
+            };
+            window.ShowModal();
+            return (NIMessageBoxResult)window.Result;
+        }
+
+        /// <summary>
+        /// Shows a message box with three buttons of the given texts, from left to right, and waits for it to close.
+        /// </summary>
+        /// <returns><see cref="NIMessageBoxResult.CustomButton1"/>, <see cref="NIMessageBoxResult.CustomButton2"/> or
+        /// <see cref="NIMessageBoxResult.CustomButton3"/> for the button chosen; <see cref="NIMessageBoxResult.None"/> when
+        /// the box was closed without one.</returns>
+        public static NIMessageBoxResult ShowCustomThreeButtonDialog(Window owner, string messageBoxText, string caption, string button1Text,
+            string button2Text, string button3Text, NIMessageBoxImage icon)
+        {
+            // The box's yes, no and cancel buttons stand left to right, so they carry the three texts.
+            switch (Show(owner, messageBoxText, caption, NIMessageBoxButton.YesNoCancel, button1Text, button2Text, button3Text, null, icon))
+            {
+                case MessageBoxResult.Yes:
+                    return NIMessageBoxResult.CustomButton1;
+                case MessageBoxResult.No:
+                    return NIMessageBoxResult.CustomButton2;
+                case MessageBoxResult.Cancel:
+                    return NIMessageBoxResult.CustomButton3;
+                default:
+                    return NIMessageBoxResult.None;
+            }
+        }
+
         private static NIMessageBoxImage ToNIMessageBoxImage(MessageBoxImage image)
         {
             switch (image)

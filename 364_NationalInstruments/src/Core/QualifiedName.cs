@@ -35,6 +35,8 @@ namespace NationalInstruments.Core
 
         public bool IsEmpty => _identifiers.Length == 0;
 
+        public bool IsSingle => _identifiers.Length == 1;
+
         /// <summary>
         /// A name that starts at the root, written with a leading separator: its first identifier is empty.
         /// </summary>
@@ -67,6 +69,15 @@ namespace NationalInstruments.Core
                 ++common;
             }
             return RemoveIdentifiers(0, common);
+        }
+
+        /// <summary>
+        /// The name relative to a basis (e.g. an envoy's absolute name relative to its target's): the name without the
+        /// identifiers it shares at its beginning with the basis.
+        /// </summary>
+        public static QualifiedName MakeRelativeQualifiedName(QualifiedName basis, QualifiedName name)
+        {
+            return name.TrimCommonBeginningSegment(basis);
         }
 
         public QualifiedName Add(string identifier)

@@ -11,6 +11,13 @@ namespace NationalInstruments.Core
     /// </summary>
     public static class UIHelpers
     {
+        /// <summary>Gets the closest visual descendant of a type of a visual, or null when it has none.</summary>
+        public static T FindVisualChild<T>(DependencyObject source)
+            where T : DependencyObject
+        {
+            return PlatformVisualHelpers.FindVisualChild<T>(source);
+        }
+
         /// <summary>
         /// Gets the pen of the standard design grid lines.
         /// </summary>

@@ -106,5 +106,39 @@ namespace NationalInstruments.DataTypes
             }
             return waveform;
         }
+
+        /// <summary>
+        /// Checks that a value is a value of a type as the editor holds it: a value of the type's run-time type or of the
+        /// type its default value has (<see cref="ValriTorDefaultDataExtensions.CreateDefaultValue"/>), a cluster with a
+        /// fitting value for each field, or null for a type whose default is null.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        /// <param name="type">The type.</param>
+        /// <returns>Whether the value can stand as a value of the type without a conversion.</returns>
+        public static bool IsValueForValriTorForEditTime(object value, ValriTor type)
+        {
+            if (type.IsUnset())
+            {
+                return false;
+            }
+            if (type.IsModifier())
+            {
+                return IsValueForValriTorForEditTime(value, type.GetModifiedType());
+            }
+            if (type.IsCluster())
+            {
+                var fields = type.GetFields().ToList();
+                var cluster = value as DataValues.ICluster;
+                return cluster != null && cluster.Count == fields.Count
+                    && fields.Select((field, index) => IsValueForValriTorForEditTime(cluster[index], field.GetDataType())).All(fits => fits);
+            }
+            var defaultValue = type.CreateDefaultValueOrNullIfNone();
+            if (value == null)
+            {
+                return defaultValue == null;
+            }
+            return (type.GetDotNetRuntimeType()?.IsInstanceOfType(value) ?? false)
+                || (defaultValue != null && defaultValue.GetType().IsInstanceOfType(value));
+        }
     }
 }

@@ -73,6 +73,23 @@ namespace NationalInstruments.DataTypes
             return Activator.CreateInstance(runtimeType);
         }
 
+        /// <summary>
+        /// Creates the default value of a type (<see cref="CreateDefaultValue"/>), or null for a type that has no value.
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The default value, or null.</returns>
+        public static object CreateDefaultValueOrNullIfNone(this ValriTor type)
+        {
+            try
+            {
+                return type.CreateDefaultValue();
+            }
+            catch (VisitedValriTorNotSupportedException)
+            {
+                return null;
+            }
+        }
+
         private static object CreateDefaultArray(ValriTor type)
         {
             var elementType = type.GetElementType();

@@ -49,6 +49,9 @@ namespace NationalInstruments.DynamicProperties
         /// <summary>The property is written to the generated XAML even when it holds its default value.</summary>
         GenerationRequired = 1048576,
 
+        /// <summary>A change of the property is not recorded for undo (nor undone with the transaction it is made in).</summary>
+        NotUndoable = 2097152,
+
         /// <summary>No attributes: the same as <see cref="None"/>.</summary>
         Default = None,
 

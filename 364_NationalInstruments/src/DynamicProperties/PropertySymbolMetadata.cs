@@ -33,6 +33,7 @@ namespace NationalInstruments.DynamicProperties
             DoNotCopy                         = 1 << 8,
             Sealed                            = 1 << 9,
             PermanentlySealed                 = 1 << 10,
+            NotUndoable                       = 1 << 11,
         }
 
         private PropertyChangedCallback _notifyChange;
@@ -668,6 +669,7 @@ namespace NationalInstruments.DynamicProperties
             updateAction(MetadataFlags.ValueAsXmlText, AttributeIsSet(attributes, PropertySymbolAttributes.ValueAsXmlText));
             updateAction(MetadataFlags.CustomSubTree, AttributeIsSet(attributes, PropertySymbolAttributes.CustomSubTree));
             updateAction(MetadataFlags.DoNotCopy, AttributeIsSet(attributes, PropertySymbolAttributes.DoNotCopy));
+            updateAction(MetadataFlags.NotUndoable, AttributeIsSet(attributes, PropertySymbolAttributes.NotUndoable));
         }
 
         private PropertySymbolAttributes FromMetadataFlags()
@@ -680,6 +682,7 @@ namespace NationalInstruments.DynamicProperties
             atts = CheckSetAttribute(atts, PropertySymbolAttributes.ValueAsXmlText, FlagIsSet(MetadataFlags.ValueAsXmlText));
             atts = CheckSetAttribute(atts, PropertySymbolAttributes.CustomSubTree, FlagIsSet(MetadataFlags.CustomSubTree));
             atts = CheckSetAttribute(atts, PropertySymbolAttributes.DoNotCopy, FlagIsSet(MetadataFlags.DoNotCopy));
+            atts = CheckSetAttribute(atts, PropertySymbolAttributes.NotUndoable, FlagIsSet(MetadataFlags.NotUndoable));
             return atts;
         }
 

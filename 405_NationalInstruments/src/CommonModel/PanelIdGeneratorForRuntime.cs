@@ -46,5 +46,17 @@ namespace NationalInstruments.CommonModel
                 return _contentByIds.TryGetValue(runtimeId, out contentId);
             }
         }
+
+        /// <summary>
+        /// Gets the content a runtime identifier was created for.
+        /// </summary>
+        /// <param name="runtimeId">The runtime identifier.</param>
+        /// <returns>The content's identifier; the default identifier, which names no content, when this generator did not
+        /// create the runtime identifier.</returns>
+        public ContentId GetContentIdFromRuntimeId(uint runtimeId)
+        {
+            TryGetContentIdFromRuntimeId(runtimeId, out var contentId);
+            return contentId;
+        }
     }
 }

@@ -58,7 +58,7 @@ namespace NationalInstruments.ContextualHelp
         public InfoTipBehavior Behavior { get; }
 
         /// <summary>Gets the description shown under the title, if any.</summary>
-        public string Description { get; private set; }
+        public virtual string Description { get; private set; }
 
         /// <summary>Gets the full help id of the item, empty when there is none.</summary>
         public string HelpId => _getFullHelpId?.Invoke() ?? string.Empty;

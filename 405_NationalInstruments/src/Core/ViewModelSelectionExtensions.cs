@@ -18,5 +18,20 @@ namespace NationalInstruments.Core
         {
             return selection == null ? Enumerable.Empty<T>() : selection.Where(viewModel => viewModel != null).Select(viewModel => viewModel.Model).OfType<T>();
         }
+
+        /// <summary>
+        /// Gets the value the selected models of type <typeparamref name="TModel"/> share, or the default value when they
+        /// differ or none is selected (a mixed selection shows no value).
+        /// </summary>
+        /// <typeparam name="TModel">The type of model.</typeparam>
+        /// <typeparam name="TValue">The type of value.</typeparam>
+        /// <param name="selection">The selected view models.</param>
+        /// <param name="getValue">Reads the value of a model.</param>
+        /// <returns>The shared value, or the default value.</returns>
+        public static TValue GetSelectedValue<TModel, TValue>(this IEnumerable<IViewModel> selection, System.Func<TModel, TValue> getValue)
+        {
+            var values = selection.GetSelectedModels<TModel>().Select(getValue).Distinct().Take(2).ToList();
+            return values.Count == 1 ? values[0] : default(TValue);
+        }
     }
 }

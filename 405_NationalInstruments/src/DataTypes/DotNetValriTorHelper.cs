@@ -114,5 +114,19 @@ namespace NationalInstruments.DataTypes
         {
             return type.IsDotNetReference();
         }
+
+        /// <summary>
+        /// Makes the type of a reference to a control (or panel, window, ...) whose proxy is the .NET class
+        /// <paramref name="proxyType"/>: the class converted, which is a refnum naming its .NET assembly.
+        /// </summary>
+        /// <param name="proxyType">The .NET type of the proxy.</param>
+        /// <param name="propertyDescriber">Describes the types of the proxy's properties, or null.</param>
+        /// <param name="host">The composition host, or null.</param>
+        /// <param name="typeResolver">Resolves the custom type ids of the proxy's properties, or null.</param>
+        /// <returns>The reference type.</returns>
+        public static ValriTor CreateControlReferenceValriTorForDotNetType(Type proxyType, NationalInstruments.SourceModel.IDescribePropertyType propertyDescriber, NationalInstruments.Composition.ICompositionHost host, IDiagramTypeIdResolver typeResolver = null)
+        {
+            return proxyType.ConvertDotNetTypeToValriTorDeprecated(propertyDescriber, host, typeResolver);
+        }
     }
 }

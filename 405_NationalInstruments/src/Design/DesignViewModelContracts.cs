@@ -27,6 +27,9 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the control's visual.</summary>
         PlatformVisual Visual { get; }
+
+        /// <summary>Gets the sub-palette (the items of the open category), or null while none is made.</summary>
+        SubPalette SubPalette { get; }
     }
 
     /// <summary>

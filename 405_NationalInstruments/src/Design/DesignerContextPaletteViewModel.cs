@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Design.ContextPalette.Resources;
+using NationalInstruments.Restricted.Design.ContextPalette;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -49,6 +49,22 @@ namespace NationalInstruments.Design
             return visual?.GetValue(DesignerProperty) as DesignerEditControlViewModel;
         }
 
+        /// <summary>Gets the view model of the designer of an edit control, or null when it has none.</summary>
+        /// <param name="editControl">The edit control.</param>
+        /// <returns>The designer's view model.</returns>
+        public static IViewModel GetActiveDesigner(DocumentEditControl editControl)
+        {
+            return editControl?.Designer?.ViewModel;
+        }
+
+        /// <summary>Gets the view model of the designer a view model's view is in, or null.</summary>
+        /// <param name="viewModel">The view model.</param>
+        /// <returns>The designer's view model.</returns>
+        public static DesignerEditControlViewModel GetDesigner(IViewModel viewModel)
+        {
+            return GetDesigner(viewModel?.View.AsUIElement);
+        }
+
         /// <summary>Starts the designer for its edit control: its view model, then the edit control's default tool.</summary>
         /// <param name="editControl">The edit control.</param>
         internal void Initialize(DocumentEditControl editControl)
@@ -61,6 +77,8 @@ namespace NationalInstruments.Design
             };
             SetValue(DesignerProperty, ViewModel);
             ActiveTool = editControl.CreateDefaultToolForDesigner();
+            ViewModel.ActiveTool = ActiveTool;
+            (ActiveTool as DesignerToolViewModel)?.Activate(ViewModel, false);
             if (ActiveTool is SelectionToolViewModel selectionTool)
             {
                 if (selectionTool.View.IsEmpty)
@@ -78,6 +96,7 @@ namespace NationalInstruments.Design
             {
                 ClearValue(SelectionToolViewModel.SelectionToolProperty);
             }
+            (ActiveTool as DesignerToolViewModel)?.Deactivate(ViewModel, true, null);
             ActiveTool = null;
             ClearValue(DesignerProperty);
         }

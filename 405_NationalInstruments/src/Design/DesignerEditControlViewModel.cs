@@ -19,6 +19,8 @@ namespace NationalInstruments.Design
 
         private readonly Dictionary<Element, IElementViewModel> _viewModels = new Dictionary<Element, IElementViewModel>();
 
+        private Definition _definition;
+
         /// <summary>Initializes a new instance of the <see cref="DesignerEditControlViewModel"/> class.</summary>
         /// <param name="editControl">The edit control of the designer.</param>
         public DesignerEditControlViewModel(DocumentEditControl editControl)
@@ -38,6 +40,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets the edit control of the designer.</summary>
         public DocumentEditControl EditControl { get; }
 
+        /// <summary>Gets the edit control of the document the designer edits (its <see cref="EditControl"/>).</summary>
+        public DocumentEditControl DocumentEditor => EditControl;
+
         /// <summary>Gets the selection tool made for the designer last (it selects what the designer's find service
         /// finds), or null.</summary>
         internal SelectionToolViewModel SelectionTool { get; set; }
@@ -47,7 +52,15 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets or sets the definition (the root of the view) the designer edits; its transaction manager
         /// records the designer's edits.</summary>
-        public Definition Definition { get; set; }
+        public Definition Definition
+        {
+            get { return _definition; }
+            set
+            {
+                _definition = value;
+                UpdateEditingRoots();
+            }
+        }
 
         /// <summary>Gets or sets the panel that shows the definition's elements (the designer's surface).</summary>
         public PlatformVisual EditPanel { get; set; }
@@ -98,6 +111,10 @@ namespace NationalInstruments.Design
                     : element is IViewElement ? new ViewElementViewModel(element)
                     : new ElementViewModel(element));
                 _viewModels.Add(element, created);
+                if (created is ElementViewModel createdElementViewModel)
+                {
+                    createdElementViewModel.EditControl = this;
+                }
                 viewModel = created;
                 foreach (var provider in providers)
                 {
@@ -118,6 +135,18 @@ namespace NationalInstruments.Design
         {
             DesignerEditControlViewModel designer = null;
             return editControl != null && _designers.TryGetValue(editControl, out designer) ? designer : null;
+        }
+
+        /// <summary>Gets or sets the designer's active tool (set by the designer when it starts with its edit control's
+        /// default tool).</summary>
+        public IDesignerToolViewModel ActiveTool { get; set; }
+
+        /// <summary>Gets the designer's tool of a type: the active tool, or the selection tool; null when there is none.</summary>
+        /// <typeparam name="T">The type of tool.</typeparam>
+        /// <returns>The tool, or null.</returns>
+        public T FindTool<T>() where T : class
+        {
+            return ActiveTool as T ?? SelectionTool as T;
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace NationalInstruments.Design
     /// The base of a designer's tools (the selection tool, ...): the visual that lies over the designer's surface and
     /// takes its input, handing it to the tool's view model.
     /// </summary>
-    public class DesignerTool : Control
+    public class DesignerTool : Control, IDesignerTool
     {
         /// <summary>Initializes a new instance of the <see cref="DesignerTool"/> class.</summary>
         /// <param name="viewModel">The view model of the tool.</param>

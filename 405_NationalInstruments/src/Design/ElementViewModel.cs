@@ -67,14 +67,53 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public virtual PlatformVisual GetSelectionVisual() => PlatformVisual.NullVisual;
 
+        /// <summary>Gets whether a press on a visual of the item selects it: by default, any press does.</summary>
+        /// <param name="source">The visual pressed.</param>
+        /// <returns>Whether the item is selected by it.</returns>
+        public virtual bool IsSelectable(PlatformVisual source) => true;
+
         /// <inheritdoc />
         public IViewModel ParentViewModel { get; set; }
+
+        /// <summary>Gets this view model and its parent view models, nearest first.</summary>
+        /// <returns>The view models.</returns>
+        public System.Collections.Generic.IEnumerable<IViewModel> GetSelfAndAncestors()
+        {
+            for (IViewModel current = this; current != null; current = current.ParentViewModel)
+            {
+                yield return current;
+            }
+        }
 
         /// <summary>Gets the transaction manager of the model.</summary>
         public ITransactionManager TransactionManager => Element?.TransactionManager;
 
         /// <summary>Gets the composition host of the model.</summary>
         public ICompositionHost Host => Element?.Host;
+
+        private DesignerEditControlViewModel _editControl;
+
+        /// <summary>Gets the designer that shows the view model: the one that made it, else the nearest of its parent
+        /// view models that is a designer; null when none.</summary>
+        public DesignerEditControlViewModel EditControl
+        {
+            get
+            {
+                for (IViewModel current = this; _editControl == null && current != null; current = current.ParentViewModel)
+                {
+                    if (current is DesignerEditControlViewModel designer)
+                    {
+                        return designer;
+                    }
+                    if (current != this && current is ElementViewModel parent && parent._editControl != null)
+                    {
+                        return parent._editControl;
+                    }
+                }
+                return _editControl;
+            }
+            internal set { _editControl = value; }
+        }
 
         /// <summary>
         /// Queries the services of the view model: the view model itself where it implements <typeparamref name="T"/>,

@@ -63,6 +63,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets the number of items a category shows.</summary>
         int NumberOfItemsToDisplay { get; }
 
+        /// <summary>Gets whether the item stands in the palette's top shelf (above the categories).</summary>
+        bool ShowInTopShelf { get; }
+
         /// <summary>Gets whether the item handles its own dragging (<see cref="StartDraggingAsync(bool)"/>).</summary>
         bool HandleDragging { get; }
 

@@ -13,5 +13,10 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the visual that shows the selection when the standard rectangles are not used.</summary>
         PlatformVisual GetSelectionVisual();
+
+        /// <summary>Gets whether a press on a visual of the item (<paramref name="source"/>) selects it.</summary>
+        /// <param name="source">The visual pressed.</param>
+        /// <returns>Whether the item is selected by it.</returns>
+        bool IsSelectable(PlatformVisual source);
     }
 }

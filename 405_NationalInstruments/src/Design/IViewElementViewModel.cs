@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -12,5 +13,8 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets whether the align and distribute commands move the element.</summary>
         bool Alignable { get; }
+
+        /// <summary>Gets the smallest size the element can be given in the designer (empty: no limit).</summary>
+        SMSize MinimumSize { get; }
     }
 }

@@ -12,7 +12,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.FeatureToggles;
-using NationalInstruments.NIDock;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Design;
 using NationalInstruments.SourceModel;
@@ -900,7 +899,7 @@ namespace NationalInstruments.Design
 		/// </summary>
 		/// <typeparam name="T">The type of item requested</typeparam>
 		/// <returns>The value requested</returns>
-		public override QueryResult<T> QueryService<T>()
+		public virtual QueryResult<T> QueryService<T>() where T : class
 		{
 			Type querytype = typeof(T);
 			if (querytype == typeof(IPaletteListView) || querytype == typeof(PaletteListView))
@@ -908,7 +907,7 @@ namespace NationalInstruments.Design
 				return new QueryResult<T>(ListView as T);
 			}
 
-			return base.QueryService<T>();
+			return new QueryResult<T>(this as T);
 		}
 
 		/// <summary>

@@ -329,6 +329,9 @@ namespace NationalInstruments.Design
         /// </summary>
         public virtual bool ShowOverlay => false;
 
+        /// <summary>Gets or sets whether the item stands in the palette's top shelf.</summary>
+        public bool ShowInTopShelf { get; set; }
+
         /// <summary>
         /// Gets the number of child items in this palette item
         /// </summary>

@@ -52,6 +52,7 @@ namespace NationalInstruments.Design
             "SelectionStrokeThickness", typeof(double), typeof(SelectionToolViewModel), new FrameworkPropertyMetadata(1.0, FrameworkPropertyMetadataOptions.Inherits));
 
         private readonly List<IViewModel> _selectedItems = new List<IViewModel>();
+        private List<IViewModel> _announcedSelection = new List<IViewModel>();
         private IElementViewModel _pressedItem;
         private IElementViewModel _queuedSelection;
         private SMPoint _clickPoint;
@@ -80,6 +81,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets the selected view models, in the order they were selected.</summary>
         public IEnumerable<IViewModel> SelectedItems => _selectedItems;
 
+        /// <summary>Gets the model elements of the selected view models, in the order they were selected.</summary>
+        public IEnumerable<Element> SelectedElements => _selectedItems.Select(item => item.Model).OfType<Element>();
+
         /// <summary>Gets the designer of the tool.</summary>
         public DesignerEditControlViewModel Designer { get; }
 
@@ -102,6 +106,12 @@ namespace NationalInstruments.Design
         public static SelectionToolViewModel GetSelectionTool(DependencyObject visual)
         {
             return visual?.GetValue(SelectionToolProperty) as SelectionToolViewModel;
+        }
+
+        /// <summary>Gets the selection tool of a designer (its view model), or null when it has none.</summary>
+        public static SelectionToolViewModel GetSelectionTool(IViewModel designer)
+        {
+            return (designer as DesignerEditControlViewModel)?.SelectionTool;
         }
 
         /// <summary>Sets the selection tool of a visual and its descendants.</summary>
@@ -293,6 +303,22 @@ namespace NationalInstruments.Design
             {
                 UpdateOutlines();
             }
+            if (!_selectedItems.SequenceEqual(_announcedSelection))
+            {
+                _announcedSelection = _selectedItems.ToList();
+                if (Designer?.EditControl != null)
+                {
+                    AnnounceSelection();
+                }
+            }
+        }
+
+        /// <summary>Tells the edit control's listeners (<see cref="Shell.DocumentEditControl.SelectionChangedEvent"/>)
+        /// of the new selection.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AnnounceSelection()
+        {
+            Designer.EditControl.RaiseEvent(new Shell.SelectionGroupChangedEventArgs(Designer.EditControl, _announcedSelection));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

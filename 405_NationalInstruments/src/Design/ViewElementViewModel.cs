@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
@@ -19,6 +20,9 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets whether the align and distribute commands move the element: by default, any view element.</summary>
         public virtual bool Alignable => ViewElement != null;
+
+        /// <summary>Gets the smallest size the element can be given in the designer: by default, no limit.</summary>
+        public virtual SMSize MinimumSize => SMSize.Empty;
 
         /// <summary>Gets whether the element can be moved: by default, any view element.</summary>
         public override bool Moveable => ViewElement != null;

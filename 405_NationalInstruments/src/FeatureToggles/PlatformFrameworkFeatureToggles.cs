@@ -19,6 +19,9 @@ namespace NationalInstruments.FeatureToggles
     // Collapse palette categories when it grows too wide
     [ExposeFeatureToggle(EditorCategory, CollapseThePaletteWhenTooWideDescription,
         CollapseThePaletteWhenTooWide)]
+    // The editors' docked palette is the palette control (PaletteControlViewModel) rather than the docked palette
+    [ExposeFeatureToggle(EditorCategory, NewPaletteDescription,
+        NewPalette, CodeReadiness.Development)]
     // Enable user-modifiable type appearance
     [ExposeFeatureToggle(EditorCategory, TypeAppearanceEditorDescription,
         TypeAppearanceEditor, CodeReadiness.NeedsReview)]
@@ -208,6 +211,23 @@ namespace NationalInstruments.FeatureToggles
         /// Gets a value indicating whether this instance is collapse palettes mode on when too wide.
         /// </summary>
         public static bool IsCollapseThePaletteWhenTooWideEnabled => _collapseThePaletteWhenTooWide.IsEnabled;
+
+        // The palette control as the editors' docked palette
+        /// <summary>
+        /// The feature toggle
+        /// </summary>
+        public const string NewPalette = FeaturePrefix + nameof(NewPalette);
+
+        private static readonly FeatureToggleValueCache _newPalette =
+            CreateFeatureToggleValueCache(NewPalette);
+
+        private const string NewPaletteDescription =
+            "Show the palette control (with its top shelf and collapsing columns) as the editors' docked palette";
+
+        /// <summary>
+        /// Gets a value indicating whether the editors' docked palette is the palette control.
+        /// </summary>
+        public static bool IsNewPaletteEnabled => _newPalette.IsEnabled;
 
         // Enable type appearance editor
         /// <summary>

@@ -146,11 +146,24 @@ namespace NationalInstruments.Search
             Category = category;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="Query"/> class that searches several categories at once
+        /// (each hit list under its category).</summary>
+        public Query(string query, SuggestOption suggestOption, int querySize, IEnumerable<string> categories, QueryType queryType)
+            : this(query, (string)null)
+        {
+            QuerySize = querySize;
+            Categories = categories?.ToList();
+            QueryType = queryType;
+        }
+
         /// <summary>Gets the text searched for.</summary>
         public string Text { get; }
 
         /// <summary>Gets the category searched, or null or empty for all.</summary>
         public string Category { get; }
+
+        /// <summary>Gets the categories searched when the query names several, else null.</summary>
+        public IList<string> Categories { get; }
 
         /// <inheritdoc />
         public string FlatQuery => Text;
@@ -462,28 +475,31 @@ namespace NationalInstruments.Search
             List<KeyValuePair<string, Lazy<SearchBase, ISearchMetadata>>> plugins;
             lock (_lock)
             {
-                if (string.IsNullOrEmpty(query.Category))
+                if (string.IsNullOrEmpty(query.Category) && query.Categories == null)
                 {
                     indexes = _indexes.Values.ToList();
                     plugins = _searchPlugins.ToList();
                 }
                 else
                 {
-                    CategoryIndex index;
-                    Lazy<SearchBase, ISearchMetadata> plugin;
                     indexes = new List<CategoryIndex>();
                     plugins = new List<KeyValuePair<string, Lazy<SearchBase, ISearchMetadata>>>();
-                    if (_indexes.TryGetValue(query.Category, out index))
+                    foreach (var category in query.Categories ?? new[] { query.Category })
                     {
-                        indexes.Add(index);
-                    }
-                    else if (_searchPlugins.TryGetValue(query.Category, out plugin))
-                    {
-                        plugins.Add(new KeyValuePair<string, Lazy<SearchBase, ISearchMetadata>>(query.Category, plugin));
-                    }
-                    else
-                    {
-                        throw new SearchException(string.Format(CultureInfo.InvariantCulture, "No index searches the category '{0}'.", query.Category));
+                        CategoryIndex index;
+                        Lazy<SearchBase, ISearchMetadata> plugin;
+                        if (_indexes.TryGetValue(category, out index))
+                        {
+                            indexes.Add(index);
+                        }
+                        else if (_searchPlugins.TryGetValue(category, out plugin))
+                        {
+                            plugins.Add(new KeyValuePair<string, Lazy<SearchBase, ISearchMetadata>>(category, plugin));
+                        }
+                        else
+                        {
+                            throw new SearchException(string.Format(CultureInfo.InvariantCulture, "No index searches the category '{0}'.", category));
+                        }
                     }
                 }
             }

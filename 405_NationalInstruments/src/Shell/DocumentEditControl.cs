@@ -11,18 +11,33 @@ namespace NationalInstruments.Shell
     /// diagram, a panel, ...). Written by the design group with the member its commands use; the shell group's edit
     /// controls build on it.
     /// </summary>
-    public class DocumentEditControl : UserControl
+    public partial class DocumentEditControl : UserControl
     {
         private bool _cleanedUp;
 
         /// <summary>Gets the editor the edit control was opened for (set when it is initialized).</summary>
         public IDocumentEditControlInfo EditorInfo { get; private set; }
 
+        /// <summary>Gets the document the edit control edits (its editor's), or null before it is initialized.</summary>
+        public Document Document => EditorInfo?.Document;
+
         /// <summary>Gets the edit site the edit control lives in (set when it is initialized).</summary>
         public DocumentEditSite EditSite { get; private set; }
 
         /// <summary>Gets the designer of the edit control, or null for an edit control with none.</summary>
         public virtual DesignerEditControl Designer => null;
+
+        /// <summary>Gets the composition host of the edit control's edit site, or null.</summary>
+        public NationalInstruments.Composition.ICompositionHost Host => EditSite?.Host;
+
+        /// <summary>Gets the view model of the edit control (its data context), or null.</summary>
+        public DocumentEditControlViewModel ViewModel => DataContext as DocumentEditControlViewModel;
+
+        /// <summary>Gets the control of the edit control's docked palette, or null for an edit control with none.</summary>
+        public virtual IDockedPaletteControl DockedPaletteControl => null;
+
+        /// <summary>Gets the docked palette control as the palette control view model sees it, or null.</summary>
+        internal IInternalDockedPaletteControl InternalDockedPaletteControl => DockedPaletteControl as IInternalDockedPaletteControl;
 
         /// <summary>Gets or sets whether the user can zoom the edit control's content.</summary>
         public bool ZoomEnabled { get; set; } = true;
@@ -106,6 +121,33 @@ namespace NationalInstruments.Shell
         {
         }
 
+        /// <summary>Called when the edit control becomes its document's active edit control; by default nothing more
+        /// happens.</summary>
+        public virtual void Activate()
+        {
+        }
+
+        /// <summary>Gets whether the edit control can print what it shows; by default it can't.</summary>
+        public virtual bool CanPrint => false;
+
+        /// <summary>Prints what the edit control shows; by default nothing is printed.</summary>
+        public virtual void Print()
+        {
+        }
+
+        /// <summary>Called when the zoom of the edit control's window changed; by default nothing happens.</summary>
+        protected virtual void OnWindowZoomChanged()
+        {
+        }
+
+        /// <summary>Completes (or, with <paramref name="cancel"/>, cancels) the edit control's operations in progress, so
+        /// what follows (a capture of its data, a save) sees its finished state. The edit controls that have pending work
+        /// (a text being edited) override it; by default there is none.</summary>
+        /// <param name="cancel">Whether the pending work is cancelled rather than committed.</param>
+        public virtual void CompletePendingOperations(bool cancel)
+        {
+        }
+
         /// <summary>Cleans up the edit control; derived edit controls clean up theirs, then call the base, which
         /// stops the designer's tool.</summary>
         protected virtual void OnCleanup()
@@ -124,6 +166,23 @@ namespace NationalInstruments.Shell
         /// <summary>Pastes the clipboard's item into the edit control; by default nothing is pasted.</summary>
         /// <returns>Whether the item was pasted.</returns>
         protected virtual bool PasteItem() => false;
+
+        /// <summary>Identifies the routed event raised when the selection of a designer in the edit control changed (its
+        /// arguments are a <see cref="SelectionGroupChangedEventArgs"/>).</summary>
+        public static readonly RoutedEvent SelectionChangedEvent =
+            EventManager.RegisterRoutedEvent("SelectionChanged", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DocumentEditControl));
+
+        /// <summary>Adds a handler of <see cref="SelectionChangedEvent"/> to an element (other objects are skipped).</summary>
+        public static void AddSelectionChangedHandler(DependencyObject target, RoutedEventHandler handler)
+        {
+            (target as UIElement)?.AddHandler(SelectionChangedEvent, handler);
+        }
+
+        /// <summary>Removes a handler of <see cref="SelectionChangedEvent"/> from an element.</summary>
+        public static void RemoveSelectionChangedHandler(DependencyObject target, RoutedEventHandler handler)
+        {
+            (target as UIElement)?.RemoveHandler(SelectionChangedEvent, handler);
+        }
 
         /// <summary>Adds a handler of <see cref="NewItemAddedEvent"/> to an element (other objects are skipped).</summary>
         public static void AddNewObjectAddedHandler(DependencyObject target, RoutedEventHandler handler)

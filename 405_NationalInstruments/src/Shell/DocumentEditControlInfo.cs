@@ -61,11 +61,27 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the path of the editor's small image.</summary>
         public string SmallImagePath { get; }
 
+        /// <summary>Gets the editor's large image: the image at <see cref="LargeImagePath"/> in the edit control's
+        /// assembly, or none.</summary>
+        public virtual PlatformImage LargeImage => LoadImage(LargeImagePath);
+
+        /// <summary>Gets the editor's small image: the image at <see cref="SmallImagePath"/> in the edit control's
+        /// assembly, or none.</summary>
+        public virtual PlatformImage SmallImage => LoadImage(SmallImagePath);
+
+        private static PlatformImage LoadImage(string path) => string.IsNullOrEmpty(path) ? default(PlatformImage) : ResourceHelpers.LoadImage(typeof(T), path);
+
         /// <summary>Gets or sets the path of the icon of the palette the editor shows.</summary>
         public string PaletteIconPath { get; protected set; }
 
         /// <inheritdoc />
         public Type EditorType => typeof(T);
+
+        /// <inheritdoc />
+        public bool ActivateViaKeyboard { get; set; } = true;
+
+        /// <inheritdoc />
+        public string ClipboardDataFormat { get; set; }
 
         /// <summary>
         /// Gets the keywords the editor's commands are bound by, from the most derived: the edit control's type, then

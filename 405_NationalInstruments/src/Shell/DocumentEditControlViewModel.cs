@@ -24,6 +24,12 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets the edit control the view model drives.</summary>
         public DocumentEditControl EditControl { get; set; }
 
+        /// <summary>Gets the identifier of the palette the editor shows.</summary>
+        public string PaletteIdentifier => EditControl?.EditorInfo?.PaletteIdentifier;
+
+        /// <summary>Gets the view model of the edit control's designer, or null.</summary>
+        public DesignerEditControlViewModel Designer => EditControl?.Designer?.ViewModel;
+
         /// <summary>Gets the edit site of the edit control.</summary>
         public DocumentEditSite EditSite => EditControl == null ? null : DocumentEditSite.GetEditSite(EditControl);
 

@@ -167,7 +167,7 @@ namespace NationalInstruments.Shell
         /// <inheritdoc />
         public void EditDocument(Document document, EditDocumentInfo info)
         {
-            if (document == null || document == ActiveDocument)
+            if (document == null || (document == ActiveDocument && info?.EditorType == null))
             {
                 return;
             }
@@ -183,7 +183,10 @@ namespace NationalInstruments.Shell
             var site = document is SourceFileDocument ? DocumentEditSite.GuessEditSite(document.Host) : null;
             if (site != null)
             {
-                var editControl = ((SourceFileDocument)document).OpenEditControl(site);
+                // The editor of the type asked for, else the document's default one.
+                var sourceFileDocument = (SourceFileDocument)document;
+                var editorInfo = info?.EditorType == null ? null : sourceFileDocument.EditControlInfos.FirstOrDefault(candidate => candidate.EditorType == info.EditorType);
+                var editControl = sourceFileDocument.OpenEditControl(site, editorInfo);
                 var editor = site.DocumentEditor as DocumentEditor;
                 if (editor == null)
                 {
@@ -265,6 +268,18 @@ namespace NationalInstruments.Shell
     public class DocumentToolBarViewModel : ViewModelBase
     {
         private bool _showTargetSelector = true;
+        private bool _showZoomControl = true;
+
+        /// <summary>Gets or sets whether the tool bar shows the zoom control.</summary>
+        public bool ShowZoomControl
+        {
+            get { return _showZoomControl; }
+            set
+            {
+                _showZoomControl = value;
+                NotifyPropertyChanged();
+            }
+        }
 
         /// <summary>Gets or sets whether the tool bar shows the target selector.</summary>
         public bool ShowTargetSelector
@@ -434,6 +449,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the command content of the site's window, made on first use.</summary>
         public ICommandContentManager CommandContentManager => _commandContentManager ?? (_commandContentManager = new CommandContentManager(this));
 
+        /// <summary>Gets the root edit site (edit sites are not nested here: the edit site itself).</summary>
+        public DocumentEditSite RootEditSite => this;
+
         /// <summary>Gets whether the site can still be edited in: its host is alive.</summary>
         public bool IsValid => Host != null && !Host.IsDisposed;
 
@@ -481,6 +499,22 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the active edit control: the content of the site's editor.</summary>
         public DocumentEditControl EditControl => (DocumentEditor as ContentControl)?.Content as DocumentEditControl;
+
+        /// <summary>Shows an editor of the active document in the site: its edit control becomes the document editor's
+        /// content.</summary>
+        /// <param name="editorInfo">The editor, one of the active document's.</param>
+        public void SwitchToEditor(IDocumentEditControlInfo editorInfo)
+        {
+            var document = ActiveDocument as SourceFileDocument;
+            var editor = DocumentEditor as ContentControl;
+            if (document != null && editor != null)
+            {
+                editor.Content = document.OpenEditControl(this, editorInfo);
+            }
+        }
+
+        /// <summary>Gets the active edit control (the document editor's content), or null.</summary>
+        public DocumentEditControl ActiveDocumentEditor => EditControl;
 
         /// <summary>Gets the selection of the active edit control: what its designer's selection tool holds.</summary>
         public IEnumerable<IViewModel> ActiveSelection

@@ -15,6 +15,10 @@ namespace NationalInstruments.Shell
 
         /// <summary>The editor in the current edit site.</summary>
         ActivateCurrentEditSite,
+
+        /// <summary>The editor of the document whose edit control is of the type asked for
+        /// (<see cref="EditDocumentInfo.EditorType"/>).</summary>
+        ByEditorType,
     }
 
     /// <summary>Whether the editor opened takes the focus.</summary>
@@ -80,5 +84,10 @@ namespace NationalInstruments.Shell
             documentManager.EditDocument(document, info ?? new EditDocumentInfo());
             return document;
         }
+
+        /// <summary>Opens an envoy in the document manager of its host, as the user asked for it.</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The document, or null when the envoy's host has no document manager.</returns>
+        public static Document EditDocument(this Envoy envoy) => envoy.Edit(EditDocumentInfo.UserRequested);
     }
 }

@@ -30,5 +30,13 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the type of the edit control.</summary>
         Type EditorType { get; }
+
+        /// <summary>Gets whether the editor is the document's principal one, which the keyboard shortcuts of find and
+        /// the palette search reach (false for an editor only shown beside another).</summary>
+        bool ActivateViaKeyboard { get; }
+
+        /// <summary>Gets the clipboard format of the merge scripts the editor takes (what its palette's items and its
+        /// copies are written in), or null.</summary>
+        string ClipboardDataFormat { get; }
     }
 }

@@ -41,7 +41,7 @@ namespace NationalInstruments.Shell
         private List<IDocumentEditControlInfo> _editControlInfos;
 
         /// <summary>Gets the document's name: the file name of its envoy.</summary>
-        public string DocumentName => Envoy?.Name.Last ?? string.Empty;
+        public virtual string DocumentName => Envoy?.Name.Last ?? string.Empty;
 
         /// <summary>Gets the editors the document offers, made once on first use.</summary>
         public IEnumerable<IDocumentEditControlInfo> EditControlInfos
@@ -77,6 +77,7 @@ namespace NationalInstruments.Shell
                 _editControls.Add(editControl);
             }
             ActiveEditControl = editControl;
+            editControl.Activate();
             return editControl;
         }
 

@@ -13,6 +13,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets whether the control shows the command's label; null leaves it to the control.</summary>
         public bool? CreateLabel { get; set; }
 
+        /// <summary>Gets or sets where the label stands against the control (or a group's label against its content).</summary>
+        public System.Windows.Controls.Orientation LabelOrientation { get; set; } = System.Windows.Controls.Orientation.Horizontal;
+
         /// <summary>Gets or sets whether the control shows the command's label as its tool tip.</summary>
         public bool ShowToolTip { get; set; }
 

@@ -18,9 +18,6 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets the margin of the children's visuals; null leaves theirs.</summary>
         public Thickness? MarginForChildren { get; set; }
 
-        /// <summary>Gets or sets where the group's label stands against its content.</summary>
-        public Orientation LabelOrientation { get; set; } = Orientation.Horizontal;
-
         /// <summary>Gets or sets whether the group's content merges with that of the groups of the same command.</summary>
         public bool ShouldMergeContent { get; set; } = true;
 

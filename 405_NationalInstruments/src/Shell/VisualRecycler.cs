@@ -29,6 +29,12 @@ namespace NationalInstruments.Shell
         {
         }
 
+        /// <summary>Gets or sets whether the visuals it makes get labels (by default they do).</summary>
+        public bool InitialCreateLabel { get; set; } = true;
+
+        /// <summary>Gets or sets the margin of the visuals it makes; null leaves theirs.</summary>
+        public System.Windows.Thickness? InitialMargin { get; set; }
+
         /// <summary>Shows content in a visual collection, reusing the visuals made for it before.</summary>
         /// <param name="provider">The visual collection.</param>
         /// <param name="content">The content, in display order.</param>
@@ -81,10 +87,14 @@ namespace NationalInstruments.Shell
                 }
                 else
                 {
-                    var visual = factory.Create(new CreateVisualContext());
+                    var visual = factory.Create(new CreateVisualContext { CreateLabel = InitialCreateLabel });
                     if (visual.IsEmpty)
                     {
                         continue;
+                    }
+                    if (InitialMargin.HasValue && visual.Visual is System.Windows.FrameworkElement element)
+                    {
+                        element.Margin = InitialMargin.Value;
                     }
                     entry = new Entry { Command = content.Command, Factory = factory, Visual = visual };
                 }

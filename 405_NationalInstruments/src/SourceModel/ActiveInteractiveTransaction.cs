@@ -15,5 +15,8 @@ namespace NationalInstruments.SourceModel
 		public IInteractiveTransactionOwner Owner { get; set; }
 		
 		public Restricted.SourceModel.ActiveTransaction Transaction { get; set; }
+
+		/// <summary>The interactive transaction this one is nested in, open again once this one ends.</summary>
+		public ActiveInteractiveTransaction Outer { get; set; }
 	}
 }

@@ -39,9 +39,18 @@ namespace NationalInstruments.SourceModel
             }
             return container.GetExports<BatchRuleFactory, IDictionary<string, object>>()
                 .Where(export => EnvoyServiceFactories.MetadataStrings(export.Metadata, ExportBatchRuleFactoryAttribute.SupportedDefinitionTypesKey).Any(typeNames.Contains))
-                .Select(export => export.Value.CreateRule())
+                .Select(export => export.Value)
+                .Where(factory => factory.CanBind(definition))
+                .Select(factory => factory.CreateRule())
                 .ToList();
         }
+
+        /// <summary>
+        /// Tells whether the factory makes a rule for the definition; every definition of its types by default.
+        /// </summary>
+        /// <param name="definition">The definition.</param>
+        /// <returns>True to make the definition's rule.</returns>
+        protected virtual bool CanBind(Definition definition) => true;
     }
 
     /// <summary>

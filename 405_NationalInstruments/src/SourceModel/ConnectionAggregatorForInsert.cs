@@ -307,7 +307,7 @@ namespace NationalInstruments.SourceModel
                 foreach (var child in children)
                 {
                     wireSegment = child.Child as WireSegment;
-                    if (wireSegment != null && wireSegment.Orientation == Orientation.Horizontal)
+                    if (wireSegment != null && wireSegment.Orientation == SpatialOrientation.Horizontal)
                     {
                         return true;
                     }

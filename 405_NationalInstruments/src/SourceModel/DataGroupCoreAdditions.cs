@@ -82,6 +82,12 @@ namespace NationalInstruments.SourceModel.Persistence
     public static partial class DataValueSerializer
     {
         /// <summary>
+        /// Stands for a value that is not set (null is a value of its own): the value a data item, a literal or a stored
+        /// control value holds before one is given.
+        /// </summary>
+        public static readonly object UnsetValue = new object();
+
+        /// <summary>
         /// Writes a simple (scalar) data value as text that reads back the same in any culture: Booleans as
         /// True/False, floating-point numbers round-trip, other formattable values (integers, complex numbers,
         /// timestamps) in the invariant culture.

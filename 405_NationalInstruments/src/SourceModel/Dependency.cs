@@ -63,6 +63,13 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the name of the target.</summary>
         public QualifiedName TargetName { get; set; }
 
+        /// <summary>Gets or sets the name of the target (the name its callers in the panel and VI models use).</summary>
+        public QualifiedName Target
+        {
+            get => TargetName;
+            set => TargetName = value;
+        }
+
         /// <summary>Gets the name the target had before it was renamed, or null.</summary>
         public QualifiedName OldTargetName { get; protected set; }
 

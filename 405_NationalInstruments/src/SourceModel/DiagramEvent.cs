@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.SourceModel
@@ -8,13 +10,69 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class DiagramEvent : Content, IDiagramEvent
     {
+        /// <summary>
+        /// Creates an event raised by <paramref name="eventSource"/>.
+        /// </summary>
+        /// <param name="eventSourceType">What raises the event.</param>
+        /// <param name="eventSource">The element that raises the event.</param>
+        /// <param name="eventId">The id of the event.</param>
+        /// <param name="eventIndex">The index the runtime raises the event with.</param>
+        /// <param name="eventName">The name of the event.</param>
+        public DiagramEvent(EventSourceType eventSourceType, Content eventSource, string eventId, uint eventIndex, string eventName)
+        {
+            EventSourceType = eventSourceType;
+            EventSource = eventSource;
+            EventId = eventId;
+            EventIndex = eventIndex;
+            EventName = eventName;
+        }
+
+        /// <summary>Gets what raises the event.</summary>
+        public EventSourceType EventSourceType { get; }
+
+        /// <summary>Gets the element that raises the event.</summary>
+        public Content EventSource { get; }
+
+        /// <summary>Gets the id of the event.</summary>
+        public string EventId { get; }
+
+        /// <summary>Gets the index the runtime raises the event with.</summary>
+        public uint EventIndex { get; }
+
+        /// <summary>Gets the name of the event.</summary>
+        public string EventName { get; }
+
+        /// <summary>Gets the category the event is listed under; empty for none.</summary>
+        public virtual string CategoryName => string.Empty;
+
+        /// <summary>Gets the type of the event's data as the diagram sees it.</summary>
+        public virtual ValriTor EventDataType => ValriTor.Unset;
+
         /// <summary>Gets or sets how many event structures of the diagram handle the event.</summary>
         public int UsageCount { get; set; }
 
         /// <summary>Gets or sets the type of the event's data as it is marshalled to the diagram.</summary>
-        public ValriTor MarshalType { get; set; }
+        public virtual ValriTor MarshalType { get; set; }
 
         /// <summary>Gets or sets whether the panel is locked while the event is handled.</summary>
         public bool ShouldLockPanel { get; set; }
+
+        /// <summary>Gets the event data fields shown on a new event data node.</summary>
+        public virtual IEnumerable<string> DefaultEventDataNodeProperties => Enumerable.Empty<string>();
+
+        /// <summary>Gets the fields shown on a new filter node; an event with any is a filter event.</summary>
+        public virtual IEnumerable<string> DefaultEventFilterNodeProperties => Enumerable.Empty<string>();
+
+        /// <summary>Gets whether the event data field <paramref name="fieldName"/> is shown to the user.</summary>
+        public virtual bool ShouldExposeProperty(string fieldName) => true;
+
+        /// <summary>Gets whether the field <paramref name="propertyName"/> can be set on a filter node.</summary>
+        public virtual bool ShouldExposePropertyInFilterNode(string propertyName) => false;
+
+        /// <summary>
+        /// Gets the localized name of the event data field at <paramref name="fieldPath"/>; empty when the event has
+        /// none, so the caller uses the field's own name.
+        /// </summary>
+        public virtual string GetLocalizedEventDataFieldName(IEnumerable<string> fieldPath) => string.Empty;
     }
 }

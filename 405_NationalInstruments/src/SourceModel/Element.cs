@@ -8,6 +8,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
+using NationalInstruments.Restricted.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
@@ -43,9 +44,16 @@ namespace NationalInstruments.SourceModel
         public virtual XName XmlElementName => XName.Get(GetType().Name, Constants.Namespace);
 
         /// <summary>
-        /// Gets the documentation of the element (its type's name and description; see <see cref="StaticDocumentation"/>).
+        /// Gets the documentation of the element (<see cref="CreateDocumentation"/>).
         /// </summary>
-        public virtual IDocumentation Documentation => StaticDocumentation.Retrieve(this);
+        public virtual IDocumentation Documentation => CreateDocumentation();
+
+        /// <summary>
+        /// Creates the documentation of the element: by default its type's name and description (see
+        /// <see cref="StaticDocumentation"/>); an element type adds to it, such as the instance's name.
+        /// </summary>
+        /// <returns>The documentation.</returns>
+        protected virtual IDocumentation CreateDocumentation() => StaticDocumentation.Retrieve(this);
 
         /// <summary>
         /// Gets the services of the element tree (its file, its host), or null while the element is not attached.
@@ -68,6 +76,9 @@ namespace NationalInstruments.SourceModel
         /// Gets the file the tree is stored in, or null.
         /// </summary>
         public SourceFileBase File => ElementServices?.File;
+
+        /// <summary>Gets the definition at the root of the element's tree (that of the tree an envoy lives in), or null.</summary>
+        public Definition Definition => ElementServices?.Definition;
 
         /// <summary>
         /// Gets the envoy that scopes the services of the element: the envoy that references its file, or null.
@@ -246,6 +257,14 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Removes the element from its owner, so it leaves the tree.
+        /// </summary>
+        public virtual void Delete()
+        {
+            Owner?.RemoveComponent(this);
+        }
+
+        /// <summary>
         /// Moves the element from its owner to another element, as the last of its components.
         /// </summary>
         /// <param name="newOwner">The new owner.</param>
@@ -367,6 +386,18 @@ namespace NationalInstruments.SourceModel
                 {
                     yield break;
                 }
+                if (stopAt == StopAtAncestor.Panel && element is GuidelinePanelModel)
+                {
+                    yield break;
+                }
+                if (stopAt == StopAtAncestor.Diagram && element is Diagram)
+                {
+                    yield break;
+                }
+                if (stopAt == StopAtAncestor.UIContainerOrDiagram && (element is GuidelinePanelModel || element is Diagram))
+                {
+                    yield break;
+                }
             }
         }
 
@@ -401,6 +432,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the nearest owner of type <typeparamref name="T"/> up to where the search stops, or null.
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="stopAt">Where the search stops.</param>
+        /// <returns>The owner, or null.</returns>
+        public T GetFirstAncestorOfType<T>(StopAtAncestor stopAt) where T : class
+        {
+            return (stopAt == StopAtAncestor.Self ? this : Owner)?.GetSelfAndAncestors(stopAt).OfType<T>().FirstOrDefault();
+        }
+
+        /// <summary>
         /// Gets the first of the element and its owners, nearest first, that is of type <typeparamref name="T"/>, or null.
         /// </summary>
         /// <typeparam name="T">The type.</typeparam>
@@ -423,14 +465,20 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
-        /// Queries the services of the element: the element itself where it implements <typeparamref name="T"/>.
+        /// Queries the services of the element: the element itself where it implements <typeparamref name="T"/>, else
+        /// the services it inherits from the nearest service scope above it (<see cref="IServiceScope"/>, a panel).
         /// </summary>
         /// <typeparam name="T">The service type.</typeparam>
         /// <returns>The services.</returns>
         public virtual QueryResult<T> QueryService<T>() where T : class
         {
             var self = this as T;
-            return self != null ? new QueryResult<T>(self) : new QueryResult<T>(Enumerable.Empty<object>());
+            if (self != null)
+            {
+                return new QueryResult<T>(self);
+            }
+            var scope = Owner?.GetFirstSelfAndAncestorOfType<IServiceScope>();
+            return scope != null ? scope.QueryInheritedService<T>() : new QueryResult<T>(Enumerable.Empty<object>());
         }
 
         /// <summary>
@@ -571,6 +619,11 @@ namespace NationalInstruments.SourceModel
                 return true;
             }
             _storedValues[symbol] = value;
+            if ((symbol.GetMetadata(this).Attributes & PropertySymbolAttributes.NotUndoable) != 0)
+            {
+                TransactionRecruiter.EnlistPropertyChanged(this, symbol.Name);
+                return true;
+            }
             TransactionRecruiter.EnlistPropertyItem(this, symbol.Name, oldValue, value, (v, reason) => RestoreStoredValue(symbol, v, reason == TransactionItemCallbackReason.Redo || wasSet));
             return true;
         }
@@ -744,6 +797,21 @@ namespace NationalInstruments.SourceModel
         public static PropertySymbol ExposeEnlistedAttachedProperty(XName name, IElementPropertySerializer serializer, object defaultValue, Type valueType)
         {
             return ExposeEnlistedAttachedProperty(name, serializer, EnlistAttachedPropertyChanged, defaultValue, valueType, PropertySymbolAttributes.IsEnlisted);
+        }
+
+        /// <summary>
+        /// Exposes an attached property whose changes are recorded in the open transaction, with the given attributes
+        /// (such as <see cref="PropertySymbolAttributes.NotUndoable"/>).
+        /// </summary>
+        /// <param name="name">The XML name of the property.</param>
+        /// <param name="serializer">Writes and reads the values.</param>
+        /// <param name="defaultValue">The default value.</param>
+        /// <param name="valueType">The type of the values.</param>
+        /// <param name="attributes">The attributes of the symbol.</param>
+        /// <returns>The symbol.</returns>
+        public static PropertySymbol ExposeEnlistedAttachedProperty(XName name, IElementPropertySerializer serializer, object defaultValue, Type valueType, PropertySymbolAttributes attributes)
+        {
+            return ExposeEnlistedAttachedProperty(name, serializer, EnlistAttachedPropertyChanged, defaultValue, valueType, attributes | PropertySymbolAttributes.IsEnlisted);
         }
 
         /// <summary>

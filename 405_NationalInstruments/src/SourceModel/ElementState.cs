@@ -24,6 +24,12 @@ namespace NationalInstruments.SourceModel
         /// The element is set up in its tree (parsed and attached): the name a binding checks before it reads the
         /// bound element's value.
         /// </summary>
-        Initialized = Attached
+        Initialized = Attached,
+
+        /// <summary>
+        /// The element is not yet placed in a tree (made, or parsed, and not yet added): the name the cluster's data
+        /// rules check to find the models a change adds.
+        /// </summary>
+        Unplaced = Detached
     }
 }

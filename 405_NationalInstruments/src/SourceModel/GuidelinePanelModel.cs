@@ -49,7 +49,7 @@ namespace NationalInstruments.SourceModel
         public List<GuidelineModel> VerticalGuidelines => Components.OfType<GuidelineModel>().Where(g => !g.IsHorizontal).ToList();
 
         /// <summary>Gets the panel's controls (its components other than the guidelines).</summary>
-        public override IEnumerable<Element> Children => Components.Where(c => !(c is GuidelineModel));
+        public override IEnumerable<IViewElement> Children => Components.Where(c => !(c is GuidelineModel)).OfType<IViewElement>();
 
         /// <summary>
         /// Adds a guideline positioned along the panel's width.

@@ -19,6 +19,12 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets whether the rules run in the final pass.</summary>
         bool ShouldRunFinalRules { get; }
+
+        /// <summary>
+        /// Gets the element the transaction's edit is rooted at (as <see cref="IRuleInitializeContext.RootEditElement"/>),
+        /// or null when no root is set.
+        /// </summary>
+        Element RootEditElement { get; }
     }
 
     /// <summary>

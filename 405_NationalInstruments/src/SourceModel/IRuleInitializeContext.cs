@@ -44,5 +44,16 @@ namespace NationalInstruments.SourceModel
         {
             return context.RootEditElement is T;
         }
+
+        /// <summary>
+        /// Gets whether the root edit element of the transaction a rule runs in is set and of the given type.
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="context">The rule's context.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool DoesRootElementMatch<T>(this IRuleExecuteContext context)
+        {
+            return context.RootEditElement is T;
+        }
     }
 }

@@ -1,3 +1,5 @@
+using NationalInstruments.DataTypes;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -5,5 +7,10 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public interface ITerminalSelector
     {
+        /// <summary>
+        /// Chooses the node's input and output terminals for a wire of a type; false when no full pair is found (the
+        /// pair then holds what was found).
+        /// </summary>
+        bool TrySelectInputOutputTerminalPair(Node node, ValriTor type, out InputOutputTerminalPair terminalPair);
     }
 }

@@ -69,6 +69,21 @@ namespace NationalInstruments.SourceModel
         /// <summary>Opens a transaction (nested in the open one, if any).</summary>
         IActiveTransaction BeginTransaction(string description, TransactionPurpose purpose);
 
+        /// <summary>Gets the owner of the open interactive transaction (a drag, a resize), or null.</summary>
+        IInteractiveTransactionOwner InteractiveTransactionOwner { get; }
+
+        /// <summary>Opens an interactive transaction for an owner: the user transactions begun until the owner ends it
+        /// (<see cref="EndInteractiveTransaction"/>) are collated into it, so that it is undone as one. An interactive
+        /// transaction of another owner still open is completed first.</summary>
+        IActiveTransaction BeginInteractiveTransaction(string description, IInteractiveTransactionOwner owner);
+
+        /// <summary>Commits, or cancels, the interactive transaction of an owner; nothing when the owner has none open.</summary>
+        void EndInteractiveTransaction(IInteractiveTransactionOwner owner, bool cancel);
+
+        /// <summary>Begins an atomic action: the transactions committed until it is disposed raise
+        /// <see cref="AtomicActionComplete"/> once, when the outermost atomic action ends.</summary>
+        IDisposable BeginAtomicAction();
+
         /// <summary>Runs an action in a transaction and commits it.</summary>
         void Transact(string description, TransactionPurpose purpose, Action action);
 

@@ -32,5 +32,10 @@ namespace NationalInstruments.SourceModel
         /// Stops recording until the returned token is disposed: changes made meanwhile are not undoable.
         /// </summary>
         IDisposable DisableTransactionRecording();
+
+        /// <summary>
+        /// Throws when the model is read without holding its lock (a read lock, or the write lock of a transaction).
+        /// </summary>
+        void CheckReadAccess();
     }
 }

@@ -16,6 +16,43 @@ namespace NationalInstruments.SourceModel
             return viewElement?.LogicalModel?.GetAncestors().OfType<IViewElement>().FirstOrDefault();
         }
 
+        /// <summary>Gets the other view elements of the element's view parent (none when it has no view parent).</summary>
+        public static IEnumerable<IViewElement> GetSiblings(this IViewElement viewElement)
+        {
+            var parent = viewElement.GetParent();
+            return parent == null ? Enumerable.Empty<IViewElement>() : parent.GetViewChildren().Where(child => child != viewElement);
+        }
+
+        /// <summary>
+        /// Gets the view elements whose view parent is the element: its children as a view parent, else the nearest
+        /// view elements among the descendants of its logical model.
+        /// </summary>
+        internal static IEnumerable<IViewElement> GetViewChildren(this IViewElement viewElement)
+        {
+            if (viewElement is IViewElementParent parent)
+            {
+                return parent.Children;
+            }
+            var children = new List<IViewElement>();
+            var pending = new Stack<Element>(viewElement.LogicalModel?.Components.Reverse() ?? Enumerable.Empty<Element>());
+            while (pending.Count > 0)
+            {
+                var element = pending.Pop();
+                if (element is IViewElement child)
+                {
+                    children.Add(child);
+                }
+                else
+                {
+                    foreach (var component in element.Components.Reverse())
+                    {
+                        pending.Push(component);
+                    }
+                }
+            }
+            return children;
+        }
+
         /// <summary>Gets the view ancestors of the element, nearest first (not the element itself).</summary>
         public static IEnumerable<IViewElement> GetViewAncestors(this IViewElement viewElement)
         {

@@ -25,6 +25,17 @@ namespace NationalInstruments.SourceModel
             }
             return null;
         }
+
+        /// <summary>
+        /// Gets whether the element is laid out by the flexible layout, which places it from its size and order, so its
+        /// own position is not used.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>True where the layout behavior that lays it out is a <see cref="FlexibleLayoutBehavior"/>.</returns>
+        public static bool IsUsingFlexibleLayoutBehavior(this Element element)
+        {
+            return element.GetLayoutBehavior() is FlexibleLayoutBehavior;
+        }
     }
 
     /// <summary>

@@ -13,12 +13,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the children laid out by this model.
         /// </summary>
-        public virtual IEnumerable<Element> Children => Components.Where(FilterComponent);
+        public virtual IEnumerable<IViewElement> Children => Components.Where(FilterComponent).OfType<IViewElement>();
 
         private OwnerComponentCollection ComponentCollection => (OwnerComponentCollection)Components;
-
-        /// <inheritdoc />
-        IEnumerable<IViewElement> IViewElementParent.Children => Children.OfType<IViewElement>();
 
         /// <summary>
         /// Moves a child to a new index among the view children: it ends up at that index (clamped to the children),
@@ -28,7 +25,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="child">The child.</param>
         public void MoveChild(int newIndex, IViewElement child)
         {
-            var children = ((IViewElementParent)this).Children.ToList();
+            var children = Children.ToList();
             var oldIndex = children.IndexOf(child);
             if (oldIndex < 0 || children.Count == 0)
             {
@@ -52,7 +49,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="child">The child.</param>
         public void AddChild(IViewElement child)
         {
-            InsertChild(((IViewElementParent)this).Children.Count(), child);
+            InsertChild(Children.Count(), child);
         }
 
         /// <inheritdoc />
@@ -61,10 +58,41 @@ namespace NationalInstruments.SourceModel
             ComponentCollection.Remove((Element)child);
         }
 
+        /// <summary>
+        /// Removes every view child.
+        /// </summary>
+        public void RemoveAllChildren()
+        {
+            foreach (var child in Children.ToList())
+            {
+                RemoveChild(child);
+            }
+        }
+
+        /// <summary>
+        /// Merges the elements of type <typeparamref name="T"/> (pasted or dropped) in as children: each at the index
+        /// the indexer gives among the components, or last.
+        /// </summary>
+        /// <typeparam name="T">The type of the elements taken as children; the others are left out.</typeparam>
+        /// <param name="toMerge">The elements to merge.</param>
+        /// <param name="indexer">Where they are inserted, or null.</param>
+        /// <returns>The elements added.</returns>
+        protected MergeResult MergeChildren<T>(IEnumerable<Element> toMerge, IMergeItemInsertionIndexer indexer) where T : Element
+        {
+            var result = new MergeResult { ElementsAdded = new List<Element>() };
+            foreach (var element in toMerge.OfType<T>())
+            {
+                var index = indexer?.GetInsertIndex(this, element) ?? -1;
+                ComponentCollection.Insert(index >= 0 && index <= ComponentCollection.Count ? index : ComponentCollection.Count, element);
+                result.ElementsAdded.Add(element);
+            }
+            return result;
+        }
+
         /// <inheritdoc />
         public void InsertChild(int index, IViewElement child)
         {
-            var children = ((IViewElementParent)this).Children.ToList();
+            var children = Children.ToList();
             var componentIndex = index >= 0 && index < children.Count
                 ? ComponentCollection.IndexOf((Element)children[index])
                 : ComponentCollection.Count;

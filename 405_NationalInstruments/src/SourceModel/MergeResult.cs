@@ -68,6 +68,21 @@ namespace NationalInstruments.SourceModel
         {
             return Core.UniqueNameHelpers.CreateUniqueName(existingNames, desiredName);
         }
+
+        /// <summary>Gets or sets where the merged elements are inserted in their new owners; null puts them last.</summary>
+        public IMergeItemInsertionIndexer Indexer { get; set; }
+    }
+
+    /// <summary>
+    /// Gives the index a merged element is inserted at among the components of its new owner.
+    /// </summary>
+    public interface IMergeItemInsertionIndexer
+    {
+        /// <summary>Gets the index to insert a merged element at.</summary>
+        /// <param name="newOwner">The owner it is merged into.</param>
+        /// <param name="parsedElement">The merged element.</param>
+        /// <returns>The index among the owner's components, or -1 to put it last.</returns>
+        int GetInsertIndex(Element newOwner, Element parsedElement);
     }
 
     /// <summary>

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.DynamicProperties;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.SourceModel.Persistence;
@@ -23,6 +25,20 @@ namespace NationalInstruments.SourceModel
             Host = host;
         }
 
+        /// <summary>
+        /// Creates a builder of a script for a kind of merge.
+        /// </summary>
+        /// <param name="host">The composition host of the elements.</param>
+        /// <param name="scriptType">The kind of merge the script is for.</param>
+        public MergeScriptBuilder(ICompositionHost host, MergeScriptType scriptType)
+            : this(host)
+        {
+            ScriptType = scriptType;
+        }
+
+        /// <summary>Gets the kind of merge the script is for.</summary>
+        public MergeScriptType ScriptType { get; }
+
         /// <summary>Gets the composition host of the elements.</summary>
         public ICompositionHost Host { get; }
 
@@ -39,6 +55,20 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the merge script with, when asked, the parse tables of the files its elements come from.
+        /// </summary>
+        /// <param name="includeParseTables">Whether the result carries the parse tables.</param>
+        /// <returns>The script.</returns>
+        public MergeScriptBuildResult CreateResult(bool includeParseTables)
+        {
+            var parseTables = includeParseTables
+                ? _elements.Select(info => info.Element.GetFirstSelfAndAncestorOfType<SourceFileBase>())
+                    .Where(file => file != null).Distinct().SelectMany(file => file.ParseTables).Distinct().ToList()
+                : new List<IParseTable>();
+            return new MergeScriptBuildResult(ToString(), parseTables);
+        }
+
+        /// <summary>
         /// Gets the merge script.
         /// </summary>
         /// <returns>The XML text of the script.</returns>
@@ -52,5 +82,32 @@ namespace NationalInstruments.SourceModel
             }
             return root.ToString(SaveOptions.DisableFormatting);
         }
+    }
+
+    /// <summary>
+    /// The kinds of merge a merge script is built for.
+    /// </summary>
+    public enum MergeScriptType
+    {
+        /// <summary>An ordinary merge.</summary>
+        Ordinary,
+
+        /// <summary>The primary content of a drop or paste.</summary>
+        Primary,
+
+        /// <summary>Copy and paste.</summary>
+        CopyPaste,
+
+        /// <summary>A swap of one element for another.</summary>
+        Swap,
+
+        /// <summary>A script added to a catalog (a palette).</summary>
+        AddToCatalog,
+
+        /// <summary>A script made for the moment and not kept.</summary>
+        Transient,
+
+        /// <summary>A script of the standard library.</summary>
+        StandardLibraryScript
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NationalInstruments.Restricted.SourceModel;
 
 namespace NationalInstruments.SourceModel
 {
@@ -18,6 +19,14 @@ namespace NationalInstruments.SourceModel
         public virtual ModelBatchRuleExecuteLevels InitializeForTransaction(IRuleInitializeContext context)
         {
             return ModelBatchRuleExecuteLevels.Final;
+        }
+
+        /// <summary>
+        /// Called when the rules of a transaction have run, with how far the transaction is committed.
+        /// </summary>
+        /// <param name="commitLevel">The commit level.</param>
+        public virtual void FinalizeForTransaction(CommitLevel commitLevel)
+        {
         }
 
         /// <summary>

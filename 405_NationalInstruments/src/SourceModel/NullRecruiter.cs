@@ -48,5 +48,11 @@ namespace NationalInstruments.SourceModel
         {
             return new DisposeAction(() => { });
         }
+
+        /// <inheritdoc />
+        public void CheckReadAccess()
+        {
+            // Elements of no model have no lock to hold.
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel
@@ -142,6 +143,66 @@ namespace NationalInstruments.SourceModel
         public Palette Palette => Parent?.Palette ?? OwningPalette;
 
         internal Palette OwningPalette { get; set; }
+
+        /// <summary>Gets the identifier of the element's type: the keyword that chooses the view model factory of
+        /// its palette item (the element's class name unless a kind of element names its own).</summary>
+        public virtual string PaletteElementTypeIdentifier => GetType().Name;
+
+        /// <summary>Gets the number of items the element's palette item shows on its overlay (a category: its
+        /// elements).</summary>
+        public virtual int NumberOfElementsToDisplay => 0;
+
+        /// <summary>
+        /// Makes the image of the element's palette item: <see cref="Image"/> when it is an image, or the image of
+        /// the resource it names (a vector image for an .xml resource, a bitmap otherwise), else the element's
+        /// <see cref="Icon"/> drawn at <paramref name="renderSize"/>.
+        /// </summary>
+        /// <param name="destination">The view model of what the palette places into.</param>
+        /// <param name="host">The composition host.</param>
+        /// <param name="renderSize">The size of the image.</param>
+        /// <returns>The image, or <see cref="PlatformImage.NullImage"/>.</returns>
+        public virtual PlatformImage CreatePaletteImage(IViewModel destination, ICompositionHost host, SMSize renderSize)
+        {
+            var image = Image as System.Windows.Media.ImageSource;
+            return image != null ? new PlatformImage(image) : CreatePaletteImage(destination, Image as string, null, Icon, host, false, renderSize);
+        }
+
+        /// <summary>
+        /// Makes a palette image: the image of the resource <paramref name="image"/> names, else of the one
+        /// <paramref name="imageSource"/> names (a vector image for an .xml resource, a bitmap otherwise), else
+        /// <paramref name="icon"/> drawn at <paramref name="renderSize"/> (its own size when empty or
+        /// <paramref name="useIconSize"/>).
+        /// </summary>
+        /// <param name="destination">The view model of what the palette places into (or its edit control's).</param>
+        /// <param name="image">The resource string or URI of the image, or null.</param>
+        /// <param name="imageSource">The resource string or URI of the image when <paramref name="image"/> is null.</param>
+        /// <param name="icon">The icon's render data, or null.</param>
+        /// <param name="host">The composition host.</param>
+        /// <param name="useIconSize">Whether the image is drawn at its own size.</param>
+        /// <param name="renderSize">The size of the image.</param>
+        /// <returns>The image, or <see cref="PlatformImage.NullImage"/>.</returns>
+        public static PlatformImage CreatePaletteImage(object destination, string image, string imageSource, RenderDataCollection icon, ICompositionHost host, bool useIconSize, SMSize renderSize)
+        {
+            imageSource = string.IsNullOrEmpty(image) ? imageSource : image;
+            if (!string.IsNullOrEmpty(imageSource))
+            {
+                var uri = new System.Uri(imageSource, System.UriKind.RelativeOrAbsolute);
+                if (imageSource.EndsWith(".xml", System.StringComparison.OrdinalIgnoreCase))
+                {
+                    var data = new NineGridData { VectorSource = NineGridParsing.LoadVectorImage(uri) };
+                    var size = renderSize.IsEmpty || useIconSize ? data.ImageSize : renderSize;
+                    return new PlatformImage(RenderData.NineGridToImage(data, size));
+                }
+                return new PlatformImage(ResourceHelpers.LoadBitmapImage(uri));
+            }
+            if (icon != null && icon.Count > 0)
+            {
+                var data = icon[0] as NineGridData;
+                var size = (renderSize.IsEmpty || useIconSize) && data != null ? data.ImageSize : renderSize;
+                return new PlatformImage(RenderData.NineGridToImage(icon, size));
+            }
+            return PlatformImage.NullImage;
+        }
 
         /// <summary>Gets the element and everything below it, depth first.</summary>
         public virtual IEnumerable<PaletteElement> GetSelfAndDescendants()

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel
 {
@@ -28,6 +29,10 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets or sets whether the palette's views let the user collapse the category.</summary>
         public bool Collapsible { get; set; } = true;
+
+        /// <summary>Gets the keywords the category requires: a modes palette's categories require
+        /// <see cref="BindingKeyword.Modes"/>.</summary>
+        public virtual IEnumerable<BindingKeyword> RequiredKeywords => Enumerable.Empty<BindingKeyword>();
 
         /// <summary>Gets the elements of the category.</summary>
         public ReadOnlyCollection<PaletteElement> Elements => _elements.AsReadOnly();
@@ -86,6 +91,9 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        public override int NumberOfElementsToDisplay => _elements.Count;
+
+        /// <inheritdoc />
         public override IEnumerable<PaletteElement> GetSelfAndDescendants()
         {
             yield return this;
@@ -116,5 +124,8 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>Gets or sets the name of the mode.</summary>
         public string ModeDisplayName { get; set; }
+
+        /// <inheritdoc />
+        public override IEnumerable<BindingKeyword> RequiredKeywords => new[] { BindingKeyword.Modes };
     }
 }

@@ -103,6 +103,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the value after the last change.</summary>
         public object NewValue => Items[Items.Count - 1].NewValue;
 
+        /// <summary>Gets the rule whose run made the last change, or null when no rule made it.</summary>
+        public ModelBatchRule InitiatingRule => Items[Items.Count - 1].InitiatingRule;
+
         /// <summary>
         /// Collapses the property expression changes among transaction items: one item a model and property, in the
         /// order of their first change.

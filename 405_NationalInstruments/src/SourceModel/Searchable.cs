@@ -257,9 +257,16 @@ namespace NationalInstruments.SourceModel
             return editorRoot is Definition ? string.Empty : GetName(editorRoot);
         }
 
+        /// <summary>Gets whether an element is the root of an editor (its searchable says so).</summary>
+        public static bool IsRootElementForEditor(this Element element)
+        {
+            return GetSearchable(element)?.IsRootElementForEditor ?? false;
+        }
+
         /// <summary>Gets the editor roots at or below an element. An envoy gives its loaded definition and the editor
-        /// roots inside it; another element is itself the root.</summary>
-        /// <param name="rootForSearch">The envoy or editor root.</param>
+        /// roots inside it, a source file (one read for a search) its definitions and theirs; another element is itself
+        /// the root.</summary>
+        /// <param name="rootForSearch">The envoy, source file or editor root.</param>
         /// <param name="lockManager">Holds the read locks of the walk.</param>
         /// <returns>The editor roots.</returns>
         public static IEnumerable<Element> GetEditorRootElements(this Element rootForSearch, SourceModelHierarchyLockingManager lockManager)
@@ -267,16 +274,21 @@ namespace NationalInstruments.SourceModel
             if (rootForSearch is Envoy envoy)
             {
                 var definition = envoy.ReferenceDefinition;
-                if (definition == null)
-                {
-                    return Enumerable.Empty<Element>();
-                }
-                lockManager.AcquireReadLock(definition);
-                return new Element[] { definition }
-                    .Concat(WalkSearchable(definition, lockManager).Where(element => GetSearchable(element).IsRootElementForEditor))
-                    .ToList();
+                return definition == null ? Enumerable.Empty<Element>() : GetDefinitionEditorRoots(definition, lockManager);
+            }
+            if (rootForSearch is SourceFileBase file)
+            {
+                return file.Definitions.SelectMany(definition => GetDefinitionEditorRoots(definition, lockManager)).ToList();
             }
             return new[] { rootForSearch };
+        }
+
+        private static IEnumerable<Element> GetDefinitionEditorRoots(Definition definition, SourceModelHierarchyLockingManager lockManager)
+        {
+            lockManager.AcquireReadLock(definition);
+            return new Element[] { definition }
+                .Concat(WalkSearchable(definition, lockManager).Where(element => GetSearchable(element).IsRootElementForEditor))
+                .ToList();
         }
 
         /// <summary>Gets the contents of an editor root that the given searches see: the searchable elements below it,

@@ -14,8 +14,19 @@ namespace NationalInstruments.SourceModel
         public static string DiagramFontFamilyName => SMFont.WpfDefaultFontFamily;
 
         /// <summary>
+        /// The space kept between an element and the elements pushed out of its way (one step of the diagrams' 7-point
+        /// wiring grid).
+        /// </summary>
+        public const float WhiteSpaceBuffer = 7f;
+
+        /// <summary>
         /// Gets the largest size a container (a structure or a panel's group) on a diagram may take.
         /// </summary>
         public static SMSize ContainerMaximumSize { get; } = new SMSize(10000, 10000);
+
+        /// <summary>
+        /// Gets the largest size an element on a diagram or panel may take (the same bound as a container's).
+        /// </summary>
+        public static SMSize MaximumSize => ContainerMaximumSize;
     }
 }

@@ -12,6 +12,18 @@ namespace NationalInstruments.SourceModel
         StopAtDefinition,
 
         /// <summary>The search ends below the definition that holds the element (the definition is not looked at).</summary>
-        ExclusiveOwner
+        ExclusiveOwner,
+
+        /// <summary>The search ends at the panel (<see cref="GuidelinePanelModel"/>) that holds the element (the panel is still looked at).</summary>
+        Panel,
+
+        /// <summary>The search ends at the diagram (<see cref="SourceModel.Diagram"/>) that holds the element (the diagram is still looked at).</summary>
+        Diagram,
+
+        /// <summary>The search ends at the panel or the diagram that holds the element (which is still looked at).</summary>
+        UIContainerOrDiagram,
+
+        /// <summary>The search goes on to the root, and a search of ancestors looks at the element itself first.</summary>
+        Self
     }
 }

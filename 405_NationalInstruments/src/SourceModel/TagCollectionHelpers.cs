@@ -1,3 +1,6 @@
+using System.Linq;
+using NationalInstruments.Restricted.SourceModel;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -5,6 +8,18 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class TagCollectionHelpers
     {
+        /// <summary>Gets the first tag of a type that the owner holds, or null.</summary>
+        public static T GetFirstTag<T>(ITagCollectionOwner owner) where T : class
+        {
+            return owner.GetTag<T>().FirstOrDefault();
+        }
+
+        /// <summary>Adds a tag to the owner of tags (a transaction).</summary>
+        public static void AddTag(ITagCollectionOwner owner, ITag tag)
+        {
+            owner.AddTag(tag);
+        }
+
         /// <summary>Adds a tag to a transaction, unless it already holds a tag of the same name.</summary>
         public static void AddTag(IActiveTransaction transaction, ITag tag)
         {

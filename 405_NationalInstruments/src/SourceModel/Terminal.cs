@@ -1,3 +1,5 @@
+using NationalInstruments.DataTypes;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -63,6 +65,65 @@ namespace NationalInstruments.SourceModel
             var oldValue = _connectedTerminal;
             _connectedTerminal = terminal;
             TransactionRecruiter.EnlistPropertyItem(this, nameof(ConnectedTerminal), oldValue, terminal, (v, _) => _connectedTerminal = v);
+        }
+
+        private Direction _direction = Direction.Unknown;
+
+        /// <summary>Gets or sets the direction data flows through the terminal (unknown until it is set).</summary>
+        public virtual Direction Direction
+        {
+            get
+            {
+                return _direction;
+            }
+
+            set
+            {
+                if (_direction != value)
+                {
+                    var oldValue = _direction;
+                    _direction = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Direction), oldValue, value, (v, _) => _direction = v);
+                }
+            }
+        }
+
+        private ValriTor _dataType;
+
+        /// <summary>Gets or sets the data type of the terminal (<see cref="ValriTor.Unset"/> until it is set).</summary>
+        public virtual ValriTor DataType
+        {
+            get
+            {
+                return _dataType;
+            }
+
+            set
+            {
+                if (_dataType != value)
+                {
+                    var oldValue = _dataType;
+                    _dataType = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(DataType), oldValue, value, (v, _) => _dataType = v);
+                }
+            }
+        }
+
+        /// <summary>Gets the element the terminal belongs to (a wireable's terminal, or a wire's end).</summary>
+        public Connectable Connectable => Owner as Connectable;
+
+        /// <summary>Gets the direction opposite to a direction (input for output and back; the others stay).</summary>
+        public static Direction GetOppositeDirection(Direction direction)
+        {
+            switch (direction)
+            {
+                case Direction.Input:
+                    return Direction.Output;
+                case Direction.Output:
+                    return Direction.Input;
+                default:
+                    return direction;
+            }
         }
 
         /// <summary>Gets the documentation of the terminal, from its owner's resources.</summary>

@@ -37,6 +37,11 @@ namespace NationalInstruments.SourceModel
         public ModelBatchRule InitiatingRule { get; internal set; }
 
         /// <summary>
+        /// Gets the transaction the change was recorded in (its tags tell how the change was made), or null.
+        /// </summary>
+        public Restricted.SourceModel.ITagCollectionOwner ParentTransaction { get; internal set; }
+
+        /// <summary>
         /// Undoes the change.
         /// </summary>
         /// <param name="reason">Why.</param>

@@ -101,6 +101,19 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public bool IsInRollback { get; private set; }
 
+        /// <summary>The changes waiting for the undo or redo being replayed to end (TransactWhenPossible).</summary>
+        private readonly List<Action> _afterReplay = new List<Action>();
+
+        /// <summary>Runs <paramref name="action"/> once the undo or redo being replayed has ended.</summary>
+        internal void AfterReplay(Action action) => _afterReplay.Add(action);
+
+        private void RunAfterReplay()
+        {
+            var actions = _afterReplay.ToList();
+            _afterReplay.Clear();
+            actions.ForEach(action => action());
+        }
+
         /// <inheritdoc />
         public bool IsInRecommit { get; private set; }
 
@@ -135,7 +148,68 @@ namespace NationalInstruments.SourceModel
         public bool CanRedo => _redoList.Count > 0 && !IsTransacting;
 
         /// <inheritdoc />
-        CommitLevel ITransactionReporter.CommitLevel => _openTransactions.Count > 1 ? CommitLevel.Intermediate : CommitLevel.Final;
+        CommitLevel ITransactionReporter.CommitLevel => _openTransactions.Count > 1 ? CommitLevel.Intermediate : CommitLevel.Complete;
+
+        private ActiveInteractiveTransaction _interactiveTransaction;
+        private int _atomicActionDepth;
+        private bool _atomicActionCompletePending;
+
+        /// <inheritdoc />
+        public IInteractiveTransactionOwner InteractiveTransactionOwner => _interactiveTransaction?.Owner;
+
+        /// <inheritdoc />
+        public IActiveTransaction BeginInteractiveTransaction(string description, IInteractiveTransactionOwner owner)
+        {
+            var previous = _interactiveTransaction;
+            var policy = previous?.Owner.NewTransactionStarting(owner);
+            if (previous != null && policy != TransactionTransferPolicy.Nest)
+            {
+                var cancel = policy == TransactionTransferPolicy.CancelCurrent;
+                previous.Owner.CompleteTransaction(cancel);
+                EndInteractiveTransaction(previous.Owner, cancel);
+                previous = null;
+            }
+            var transaction = new ActiveTransaction(Begin(description, TransactionPurpose.User, CurrentTransaction), true);
+            _interactiveTransaction = new ActiveInteractiveTransaction { Owner = owner, Transaction = transaction, Outer = previous };
+            OnPropertyChanged(nameof(InteractiveTransactionOwner));
+            return transaction;
+        }
+
+        /// <inheritdoc />
+        public void EndInteractiveTransaction(IInteractiveTransactionOwner owner, bool cancel)
+        {
+            var interactive = _interactiveTransaction;
+            if (interactive == null || interactive.Owner != owner)
+            {
+                return;
+            }
+            _interactiveTransaction = interactive.Outer;
+            if (cancel)
+            {
+                interactive.Transaction.Cancel();
+            }
+            else
+            {
+                interactive.Transaction.Commit();
+            }
+            OnPropertyChanged(nameof(InteractiveTransactionOwner));
+        }
+
+        /// <inheritdoc />
+        public IDisposable BeginAtomicAction()
+        {
+            ++_atomicActionDepth;
+            return new AtomicAction(this);
+        }
+
+        private void EndAtomicAction()
+        {
+            if (--_atomicActionDepth == 0 && _atomicActionCompletePending)
+            {
+                _atomicActionCompletePending = false;
+                RaiseAtomicActionComplete();
+            }
+        }
 
         /// <summary>Gets the innermost open transaction, or null.</summary>
         internal Transaction CurrentTransaction => _openTransactions.LastOrDefault();
@@ -212,6 +286,7 @@ namespace NationalInstruments.SourceModel
             transaction.SetState(TransactionState.RolledBack);
             _redoList.Add(transaction);
             Notify(transaction, NotificationOrder.Reverse, TransactionChangeReason.Undone);
+            RunAfterReplay();
             return true;
         }
 
@@ -239,6 +314,7 @@ namespace NationalInstruments.SourceModel
             transaction.SetState(TransactionState.RolledForward);
             _undoList.Add(transaction);
             Notify(transaction, NotificationOrder.Forward, TransactionChangeReason.Redone);
+            RunAfterReplay();
             return true;
         }
 
@@ -499,6 +575,7 @@ namespace NationalInstruments.SourceModel
             }
             var finalRules = rules.Where(r => (r.Levels & ModelBatchRuleExecuteLevels.Final) != 0).Select(r => r.Rule).ToList();
             RunRules(finalRules, new TransactionItemCollection(items), new RuleExecuteContext(this, parent, false, true));
+            rules.ForEach(r => r.Rule.FinalizeForTransaction(CommitLevel.Complete));
         }
 
         private void RunRules(IEnumerable<ModelBatchRule> rules, TransactionItemCollection items, RuleExecuteContext context)
@@ -547,6 +624,16 @@ namespace NationalInstruments.SourceModel
             NotificationManager.FireEvents(items);
             OnPropertyChanged(nameof(IsDirty));
             TransactionStateChanged?.Invoke(this, new TransactionEventArgs(this, transaction, reason));
+            if (_atomicActionDepth > 0)
+            {
+                _atomicActionCompletePending = true;
+                return;
+            }
+            RaiseAtomicActionComplete();
+        }
+
+        private void RaiseAtomicActionComplete()
+        {
             var pass = AtomicActionCompleteEventArgs.StandardPassReact;
             bool needsAnotherPass;
             do
@@ -563,6 +650,24 @@ namespace NationalInstruments.SourceModel
         /// Records changes in the innermost open transaction of its manager. A change made with no transaction open is
         /// refused, except while a transaction is undone or redone (its items set the values back and forth).
         /// </summary>
+        /// <summary>An atomic action begun (<see cref="BeginAtomicAction"/>): disposing it ends it, once.</summary>
+        private sealed class AtomicAction : IDisposable
+        {
+            private TransactionManager _manager;
+
+            public AtomicAction(TransactionManager manager)
+            {
+                _manager = manager;
+            }
+
+            public void Dispose()
+            {
+                var manager = _manager;
+                _manager = null;
+                manager?.EndAtomicAction();
+            }
+        }
+
         private sealed class RuleExecuteContext : IRuleExecuteContext
         {
             public RuleExecuteContext(ITransactionManager transactionManager, IActiveTransaction parentTransaction, bool intermediate, bool final)
@@ -580,6 +685,8 @@ namespace NationalInstruments.SourceModel
             public bool ShouldRunIntermediateRules { get; }
 
             public bool ShouldRunFinalRules { get; }
+
+            public Element RootEditElement => null;
         }
 
         private sealed class RuleInitializeContext : IRuleInitializeContext
@@ -638,6 +745,7 @@ namespace NationalInstruments.SourceModel
                     throw new InvalidOperationException("A change of the model must be made inside a transaction: " + item);
                 }
                 item.InitiatingRule = _manager._runningRule;
+                item.ParentTransaction = transaction;
                 transaction.AddTransactionItem(item, false);
             }
 
@@ -645,6 +753,14 @@ namespace NationalInstruments.SourceModel
             {
                 _disableCount++;
                 return new DisposeAction(() => _disableCount--);
+            }
+
+            public void CheckReadAccess()
+            {
+                if (!_manager.Lock.IsLocked)
+                {
+                    throw new InvalidOperationException("The model must be read under its lock (AcquireModelReadLock, or inside a transaction).");
+                }
             }
         }
     }

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -15,6 +19,59 @@ namespace NationalInstruments.SourceModel
         public static IActiveTransaction BeginTransactionIfNecessary(this ITransactionManager transactionManager, string description, TransactionPurpose purpose)
         {
             return transactionManager.IsTransacting ? null : transactionManager.BeginTransaction(description, purpose);
+        }
+
+        /// <summary>
+        /// Makes a change in a transaction as soon as one may begin: now (nested in the open transaction, if any), or,
+        /// while an undo or redo replays a transaction, once the replay has ended.
+        /// </summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <param name="purpose">Its purpose.</param>
+        /// <param name="action">The change.</param>
+        public static void TransactWhenPossible(this ITransactionManager transactionManager, string description, TransactionPurpose purpose, Action action)
+        {
+            Action transact = () => transactionManager.Transact(description, purpose, action);
+            if (transactionManager.ShouldBeginTransaction() == BeginTransactionState.NotAllowed && transactionManager is TransactionManager manager)
+            {
+                manager.AfterReplay(transact);
+                return;
+            }
+            transact();
+        }
+
+        /// <summary>
+        /// Changes elements in one user transaction (of the first element's model), undone as one; nothing when there is
+        /// no element.
+        /// </summary>
+        /// <typeparam name="T">The type of the elements (an element type or an interface elements implement).</typeparam>
+        /// <param name="elements">The elements.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <param name="change">Changes an element.</param>
+        public static void TransactOnElements<T>(this IEnumerable<T> elements, string description, Action<T> change)
+        {
+            var list = elements.ToList();
+            var transactionManager = list.OfType<Element>().FirstOrDefault()?.TransactionManager;
+            if (transactionManager == null)
+            {
+                return;
+            }
+            using (var transaction = transactionManager.BeginTransaction(description, TransactionPurpose.User))
+            {
+                list.ForEach(change);
+                transaction.Commit();
+            }
+        }
+
+        /// <summary>
+        /// Undoes a transaction committed into a still open one (a step of a drag) and takes its changes out of the open
+        /// transaction, so that a following step starts again from the state before it.
+        /// </summary>
+        /// <param name="transaction">The committed nested transaction.</param>
+        public static void RevertCommittedNestedTransaction(this ICompletedTransaction transaction)
+        {
+            var nested = (Restricted.SourceModel.ITransaction)transaction;
+            ((Restricted.SourceModel.ITransactionReporter)nested.TransactionManager).RollbackCommittedNestedTransaction(nested);
         }
     }
 }

@@ -23,6 +23,10 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The binding of an envoy to its file (a reference to a file made or remade): it dirties the
         /// project but is not on the undo stack.</summary>
-        BindingToFile
+        BindingToFile,
+
+        /// <summary>A user change made during an interactive transaction (a drag), collated into it: on its own it is
+        /// a user transaction.</summary>
+        CollatedUserActivity
     }
 }

@@ -1,17 +1,27 @@
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// What an open asynchronous transaction does when a new transaction starts.
+    /// What the owner of an open interactive or asynchronous transaction lets happen to it when a new one starts
+    /// (its owner's NewTransactionStarting answer).
     /// </summary>
     public enum TransactionTransferPolicy
     {
-        /// <summary>The open transaction stays open and the new one waits for it.</summary>
-        Wait,
+        /// <summary>The open transaction is completed at once and the new one begins.</summary>
+        ImmediatelyTransfer,
 
-        /// <summary>The open transaction is committed first.</summary>
-        Commit,
+        /// <summary>The open transaction is canceled and the new one begins.</summary>
+        CancelCurrent,
 
-        /// <summary>The open transaction is canceled first.</summary>
-        Cancel
+        /// <summary>The new transaction begins inside the open one, which stays open.</summary>
+        Nest,
+
+        /// <summary>The open transaction is handed to the new owner.</summary>
+        PassOwnership,
+
+        /// <summary>The open transaction is transferred only while it has left the undo and redo lists untouched.</summary>
+        IfNoRedoUndoEntries,
+
+        /// <summary>The open transaction is never transferred: it is completed before the new one begins.</summary>
+        Never
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace NationalInstruments.SourceModel
 {
@@ -30,5 +31,18 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the values written as property elements.</summary>
         public IDictionary<NameWithNamespace, object> ElementPropertyValues { get; } = new Dictionary<NameWithNamespace, object>();
+
+        /// <summary>
+        /// Gets the element written as a property element of this one, by the property's local name (whatever its
+        /// namespace).
+        /// </summary>
+        /// <param name="name">The property's local name.</param>
+        /// <param name="value">The element; null when there is none or the property's value is no element.</param>
+        /// <returns>Whether the property holds an element.</returns>
+        public bool TryGetNamedElementValue(string name, out TypelessXamlElement value)
+        {
+            value = ElementPropertyValues.FirstOrDefault(pair => pair.Key.Name == name).Value as TypelessXamlElement;
+            return value != null;
+        }
     }
 }

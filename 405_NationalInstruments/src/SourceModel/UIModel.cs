@@ -20,6 +20,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>A name the model goes by for a while (as it is replaced or edited), before its base name; not written.</summary>
         public static readonly PropertySymbol TransientNameSymbol = ExposeNonPersistedPropertySymbol<UIModel>("TransientName", null);
 
+        /// <summary>The control design (render data) of this model's own, as XML, written with the model.</summary>
+        public static readonly PropertySymbol LocalControlDesignXmlSymbol = ExposePropertySymbol<UIModel>("LocalControlDesignXml", null, PropertySerializers.StringSerializer);
+
         private readonly Dictionary<PropertySymbol, PropertyExpression> _propertyExpressions = new Dictionary<PropertySymbol, PropertyExpression>();
         private readonly List<PropertySymbol> _setSymbols = new List<PropertySymbol>();
         private IList<IDiagramEvent> _diagramEvents;
@@ -109,6 +112,14 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         public IEnumerable<KeyValuePair<PropertySymbol, PropertyExpression>> AllPropertyExpressions
             => _setSymbols.Select(symbol => new KeyValuePair<PropertySymbol, PropertyExpression>(symbol, _propertyExpressions[symbol])).ToList();
+
+        /// <summary>
+        /// Gets the properties of the model bound to something (a data item, a markup extension), with their binding
+        /// expressions, in the order they were set; a copy, so the caller may clear them as it goes.
+        /// </summary>
+        public IEnumerable<KeyValuePair<PropertySymbol, BindingExpression>> AllBindingExpressions
+            => _setSymbols.Where(symbol => _propertyExpressions[symbol] is BindingExpression)
+                .Select(symbol => new KeyValuePair<PropertySymbol, BindingExpression>(symbol, (BindingExpression)_propertyExpressions[symbol])).ToList();
 
         /// <summary>
         /// Gets the expression of a property, or null when the property is not set.
@@ -224,6 +235,15 @@ namespace NationalInstruments.SourceModel
         public virtual object DefaultValue(PropertySymbol identifier)
         {
             return identifier?.GetDefaultValue(this);
+        }
+
+        /// <summary>
+        /// Gets or sets the control design (render data) of this model's own, as XML; null when it has none.
+        /// </summary>
+        public string LocalControlDesignXml
+        {
+            get { return ImmediateValueOrDefault<string>(LocalControlDesignXmlSymbol); }
+            set { SetOrReplaceImmediateValue(LocalControlDesignXmlSymbol, value); }
         }
 
         /// <summary>

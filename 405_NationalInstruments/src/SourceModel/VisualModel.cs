@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
 {
@@ -8,8 +9,16 @@ namespace NationalInstruments.SourceModel
     /// A panel element that is drawn: its position and size, size limits, margin, padding and border, font, colors and
     /// visibility, and the guidelines of its panel that its sides are attached to.
     /// </summary>
-    public abstract class VisualModel : UIModel, IViewElement
+    public abstract class VisualModel : UIModel, IViewElement, IQualifiedSource
     {
+        private DependencyCollection _dependencies;
+
+        /// <summary>Gets the scope the element's dependencies (its type definition, its theme) are looked up from.</summary>
+        public IQualifiedScope ParentScope => ElementServices?.Scope;
+
+        /// <summary>Gets the dependencies of the element; they are registered with the scope's linker while it is in a tree.</summary>
+        public DependencyCollection Dependencies => _dependencies ?? (_dependencies = new DependencyCollection());
+
         /// <summary>The name of the width property.</summary>
         public const string WidthPropertyName = "Width";
 
@@ -149,6 +158,12 @@ namespace NationalInstruments.SourceModel
             get => ImmediateValueOrDefault<float>(MaxHeightSymbol);
             set => SetOrReplaceImmediateValue(MaxHeightSymbol, value);
         }
+
+        /// <summary>Gets the largest size the element may take (its largest width and height).</summary>
+        public virtual SMSize MaximumSize => new SMSize(MaxWidth, MaxHeight);
+
+        /// <summary>Gets how the element is aligned where its owner places it; a panel element has no alignment of its own.</summary>
+        public virtual ViewAlignment ViewAlignment => ViewAlignment.Unspecified;
 
         /// <summary>Gets or sets the margin.</summary>
         public SMThickness Margin

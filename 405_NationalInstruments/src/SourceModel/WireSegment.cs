@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 
@@ -32,6 +33,40 @@ namespace NationalInstruments.SourceModel
                 var wire = FirstJoint.Wire;
                 return wire != null && wire.Segments.Contains(this) ? wire : null;
             }
+        }
+
+        /// <summary>
+        /// Gets the output terminals of the wire (the ends that carry data to the terminals they are wired to) that lie
+        /// downstream of the segment: on the side of it away from the wire's input end. When neither side holds an
+        /// input end, every output end of the wire is downstream.
+        /// </summary>
+        public IEnumerable<Terminal> GetDownstreamOutputTerminalsFromWireSegment()
+        {
+            var firstSide = GetJointsOnSide(FirstJoint, SecondJoint);
+            var secondSide = GetJointsOnSide(SecondJoint, FirstJoint);
+            Func<IEnumerable<WireJoint>, IEnumerable<Terminal>> terminals = joints => joints.Select(j => j.Terminal).Where(t => t != null);
+            var downstream = terminals(firstSide).Any(t => t.Direction == Direction.Input) ? secondSide
+                : terminals(secondSide).Any(t => t.Direction == Direction.Input) ? firstSide
+                : firstSide.Union(secondSide);
+            return terminals(downstream).Where(t => t.Direction == Direction.Output).ToList();
+        }
+
+        private static HashSet<WireJoint> GetJointsOnSide(WireJoint start, WireJoint across)
+        {
+            var reached = new HashSet<WireJoint> { start };
+            var pending = new Stack<WireJoint>(reached);
+            while (pending.Count > 0)
+            {
+                var joint = pending.Pop();
+                foreach (var adjacent in joint.AdjacentJoints)
+                {
+                    if (!(joint == start && adjacent == across) && reached.Add(adjacent))
+                    {
+                        pending.Push(adjacent);
+                    }
+                }
+            }
+            return reached;
         }
 
         /// <summary>Gets the distance between the two joints.</summary>

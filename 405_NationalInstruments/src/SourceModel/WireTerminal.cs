@@ -1,11 +1,28 @@
+using NationalInstruments.DataTypes;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// The end of a wire, connected to a wireable terminal.
+    /// The end of a wire, connected to a wireable terminal. Data flows through a wired end opposite to the terminal it
+    /// is wired to (the end at a node's output is the wire's input), and it carries that terminal's data type.
     /// </summary>
     public class WireTerminal : Terminal
     {
         /// <summary>Gets the wire of the terminal.</summary>
         public Wire Wire => Owner as Wire;
+
+        /// <inheritdoc />
+        public override Direction Direction
+        {
+            get { return ConnectedTerminal is WireableTerminal wired ? GetOppositeDirection(wired.Direction) : base.Direction; }
+            set { base.Direction = value; }
+        }
+
+        /// <inheritdoc />
+        public override ValriTor DataType
+        {
+            get { return ConnectedTerminal is WireableTerminal wired ? wired.DataType : base.DataType; }
+            set { base.DataType = value; }
+        }
     }
 }

@@ -61,6 +61,9 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>Gets the hotspot as a point of the terminal's diagram.</summary>
+        public DiagramPoint HotspotDiagramPoint => new DiagramPoint(Diagram, ActualHotspot);
+
         /// <summary>Gets the hotspot in the coordinates of another diagram.</summary>
         public SMPoint TransformActualHotspot(Diagram diagram)
         {

@@ -12,6 +12,18 @@ namespace NationalInstruments.SourceModel
     {
         private const string PresentationNamespace = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
 
+        /// <summary>The XML namespace of WPF's elements.</summary>
+        protected const string WPFNamespace = PresentationNamespace;
+
+        /// <summary>The name of WPF's IsEnabled property.</summary>
+        protected const string IsEnabledDependencyPropertyName = "IsEnabled";
+
+        /// <summary>The name of the Binding element.</summary>
+        protected const string BindingElementName = "Binding";
+
+        /// <summary>The name of a binding's Path property.</summary>
+        protected const string BindingPathPropertyName = "Path";
+
         /// <summary>Gets the type of the control the model is shown as.</summary>
         public virtual Type ControlType => null;
 
@@ -157,6 +169,16 @@ namespace NationalInstruments.SourceModel
             extension.AttributePropertyValues.Add(new NameWithNamespace("Member", string.Empty), member);
             extension.AttributePropertyValues.Add(new NameWithNamespace("MemberNamespace", string.Empty), "clr-namespace:" + clrNamespace);
             return extension;
+        }
+
+        /// <summary>
+        /// Creates the XAML element of an object of a .NET type: the type's name under its XML namespace.
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The element, without attributes.</returns>
+        public static TypelessXamlElement CreateTypelessElementForType(Type type)
+        {
+            return new TypelessXamlElement(new NameWithNamespace(type.Name, type.GetXmlnsFromType()));
         }
 
         private const string XamlLanguageNamespace = "http://schemas.microsoft.com/winfx/2006/xaml";

@@ -1,6 +1,9 @@
+using System;
+using System.Threading.Tasks;
 using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Resources;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.DataManagement.Design
 {
@@ -23,15 +26,39 @@ namespace NationalInstruments.DataManagement.Design
             return new NIMessageBoxWindow(null,
                                           messageText,
                                           caption,
-                                          NIMessageBoxButton.Cancel,
+                                          NIMessageBoxButton.Close,
                                           null,
                                           null,
                                           null,
                                           null,
-                                          NIMessageBoxImage.Global,
+                                          NIMessageBoxImage.SpinningProgress,
                                           null,
                                           MessageBoxResult.None,
-                                          false) { CloseButtonVisible = false, ShowCloseButton = false };
+                                          false) { CloseButtonVisible = false };
+        }
+
+        /// <summary>
+        /// Runs the activity and shows the busy dialog until it has run; closing the dialog first cancels the activity.
+        /// </summary>
+        /// <param name="site">The edit site whose composition runs the activity.</param>
+        /// <param name="activity">The activity.</param>
+        /// <param name="messageText">Message text for dialog's text block</param>
+        /// <param name="caption">Dialog caption/title</param>
+        /// <returns>The dialog.</returns>
+        internal static NIMessageBoxWindow ShowIndeterminateBusyDialog(DocumentEditSite site, ScheduledActivity activity, string messageText, string caption)
+        {
+            var dialog = Create(messageText, caption);
+            var running = site.Host.GetSharedExportedValue<ScheduledActivityManager>().RunActivityAsync(activity);
+            running.ContinueWith(task => dialog.Dispatcher.BeginInvoke(new Action(dialog.Close)), TaskScheduler.Default);
+            if (!running.IsCompleted)
+            {
+                dialog.ShowModal();
+                if (!activity.IsComplete)
+                {
+                    activity.Cancel();
+                }
+            }
+            return dialog;
         }
     }
 }

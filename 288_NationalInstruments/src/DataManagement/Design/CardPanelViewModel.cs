@@ -8,9 +8,7 @@ using System.Windows.Controls;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Shell;
 using NationalInstruments.DataManagement.Resources;
-using NationalInstruments.MocCommon.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
 

@@ -10,7 +10,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
-using NationalInstruments.PlatformFramework.Resources;
+using NationalInstruments.DataManagement.Resources;
 
 namespace NationalInstruments.DataManagement.Design
 {
@@ -267,9 +267,10 @@ namespace NationalInstruments.DataManagement.Design
 			PrecisionDateTime start = precTiming.TimeStamp;
 			PrecisionTimeSpan deltaT = precTiming.SampleInterval;
 
-			// Rows become a time range from start + dt*top to start + dt*bottom, so the subset is
-			// chosen by timestamps rather than sample indices.
-			var range = Controls.Range.Create(start.Add(deltaT.Multiply(topRow)), start.Add(deltaT.Multiply(bottomRow)));
+			// Rows become a time range from start + dt*top to start + dt*(bottom + 1), so the subset is
+			// chosen by timestamps rather than sample indices; the subset ends before the range's end,
+			// so the bottom row is kept.
+			var range = Controls.Range.Create(start.Add(deltaT.Multiply(topRow)), start.Add(deltaT.Multiply(bottomRow + 1)));
 			return (ITimedWaveform)WaveformDataHelpers.GetSubsetOfWaveformArray(waveform, range);
 		}
 

@@ -2,6 +2,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataManagement.Resources;
+using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

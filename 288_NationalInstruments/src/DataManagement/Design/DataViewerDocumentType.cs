@@ -1,12 +1,10 @@
 namespace NationalInstruments.DataManagement.Design
 {
-    using NationalInstruments.Controls.ContextMenus;
     using NationalInstruments.Shell;
     using NationalInstruments.Controls.Shell;
     using NationalInstruments.SourceModel.Envoys;
     using NationalInstruments.Controls;
     using NationalInstruments.Core;
-    using NationalInstruments.Controls.Dialogs;
     using NationalInstruments.Restricted;
     using NationalInstruments.DataManagement.Resources;
 

@@ -2,26 +2,18 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Microsoft.VisualStudio.PlatformUI;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
 using NationalInstruments.Design;
-using NationalInstruments.Linq;
 using NationalInstruments.DataTypes;
-using NationalInstruments.MeasurementSignals;
 using NationalInstruments.DataManagement.SourceModel;
-using NationalInstruments.DataManagement.Design.Properties;
 using NationalInstruments.Restricted.DataManagement.Design;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataManagement.Resources;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.Shell;
-using NationalInstruments.UnitManagement;
 using System.Windows.Interactivity;
-using NationalInstruments.Utilities.Design;
 
 namespace NationalInstruments.DataManagement.Design
 {
@@ -170,7 +162,7 @@ namespace NationalInstruments.DataManagement.Design
     /// Interface for a view model used by UI that will capture data
     /// </summary>
     [StableApi]
-    public interface ICardViewModel : IViewModel, IQueryService
+    public interface ICardViewModel : IViewModel, IQueryService, System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>
         /// Gets the name of the signal.

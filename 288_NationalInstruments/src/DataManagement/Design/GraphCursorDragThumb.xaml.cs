@@ -101,7 +101,7 @@ namespace NationalInstruments.DataManagement.Design
         {
             var handler = PositionChanged;
             // Old and new values are both the current point because no previous position is kept.
-            handler?.Invoke(this, new ValueChangedEventArgs<Point>(point, point, PropertyChangeSource.User));
+            handler?.Invoke(this, new ValueChangedEventArgs<Point>(point, point, PropertyChangeSource.Interactive));
         }
 
         private void ThumbMouseMove(object sender, MouseEventArgs e)

@@ -5,7 +5,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Core;
 using NationalInstruments.DataInfrastructure;
-using NationalInstruments.PlatformFramework.Internal;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.DataManagement.Design

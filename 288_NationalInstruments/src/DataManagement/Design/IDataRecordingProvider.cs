@@ -40,8 +40,8 @@ namespace NationalInstruments.DataManagement.Design
         /// <summary>Gets or sets how the data was last recorded.</summary>
         RecordingMode LastMode { get; set; }
 
-        /// <summary>Gets the name suggested for the group of the next recording.</summary>
-        string SuggestedName { get; }
+        /// <summary>Gets or sets the name suggested for the group of the next recording.</summary>
+        string SuggestedName { get; set; }
 
         /// <summary>Gets or sets the duration of a timed recording, in milliseconds.</summary>
         double Duration { get; set; }

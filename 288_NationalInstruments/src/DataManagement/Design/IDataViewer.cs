@@ -6,26 +6,17 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Microsoft.VisualStudio.PlatformUI;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
 using NationalInstruments.Shell;
 using NationalInstruments.Restricted.DataManagement.Design;
-using NationalInstruments.Linq;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ProjectExplorer.ItemModel;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
-using NationalInstruments.DataManagement.Design.Properties;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.MeasurementSignals;
 using NationalInstruments.DataManagement.Resources;
-using NationalInstruments.Controls.Chart;
-using NationalInstruments.UnitManagement;
-using NationalInstruments.Utilities.Design;
 
 namespace NationalInstruments.DataManagement.Design
 {

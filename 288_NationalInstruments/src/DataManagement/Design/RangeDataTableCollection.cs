@@ -58,7 +58,7 @@ namespace NationalInstruments.DataManagement.Design
                 return CreateRowDescriptor(dataIndex, Data, ColumnRange.Minimum);
             }
             // The table is read-only. Rows change only through UpdateRangeAndData.
-            set => Log.NotReachedAssert();
+            set => Log.Assert(false, "The table is read-only");
         }
 
         /// <summary>

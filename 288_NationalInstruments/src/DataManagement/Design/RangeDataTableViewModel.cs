@@ -12,6 +12,7 @@ using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Resources;
+using DataManagementStrings = NationalInstruments.Resources.DataDepotStrings;
 
 namespace NationalInstruments.DataManagement.Design
 {
@@ -24,7 +25,7 @@ namespace NationalInstruments.DataManagement.Design
 		private readonly RangeData _rangeData;
 
 		public RangeDataTableViewModel(IDataElement dataElement, RangeData rangeData, PlatformVisual dataView)
-			: base(dataElement, isReadOnly: false, CreateTableCollection(rangeData, dataElement.DataType.GetElementTypeIfArray().IsAnalogWaveform()))
+			: base(dataElement, isOneBasedMode: false, CreateTableCollection(rangeData, dataElement.DataType.GetElementTypeIfArray().IsAnalogWaveform()))
 		{
 			BindToView(dataView);
 			_rangeData = rangeData;

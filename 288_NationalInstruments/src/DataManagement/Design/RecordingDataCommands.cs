@@ -10,7 +10,6 @@ using System.Windows.Threading;
 using System.Windows.Media;
 
 using NationalInstruments.Controls;
-using NationalInstruments.Analysis.ExceptionServices;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
@@ -22,10 +21,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.DataManagement.Resources;
 using System.Text.RegularExpressions;
-using NationalInstruments.Controls.Graphs;
-using NationalInstruments.ExceptionServices;
 using NationalInstruments.Common;
-using NationalInstruments.DataManagement.Extensibility;
 
 namespace NationalInstruments.DataManagement.Design
 {
@@ -379,7 +375,7 @@ namespace NationalInstruments.DataManagement.Design
             // The capture runs as a UI-affinity activity so the busy dialog can show while the
             // asynchronous capture is awaited.
             var captureActivity = new BasicAsyncFuncActivity(
-                ActivityResourceAffinities.UserInterface,
+                ActivityResourceAffinities.UIThread,
                 AsyncTaskPriority.WorkerNormal,
                 "Capture Data",
                 () => true,
@@ -540,7 +536,7 @@ namespace NationalInstruments.DataManagement.Design
                 // The start task is not awaited, so the command returns at once and errors from
                 // the start are not seen here.
                 host.GetSharedExportedValue<IDataPaneProvider>()
-                    .StartRecordingAsync(project, recordingProvider).IgnoreAwait();
+                    .StartRecordingAsync(project, recordingProvider, null).IgnoreAwait();
             }
         }
 
@@ -661,7 +657,7 @@ namespace NationalInstruments.DataManagement.Design
             var docManager = host.GetSharedExportedValue<IDocumentManager>();
             var dataPaneProvider = host.GetSharedExportedValue<IDataPaneProvider>();
             var captureActivity = new BasicAsyncFuncActivity(
-                ActivityResourceAffinities.UserInterface,
+                ActivityResourceAffinities.UIThread,
                 AsyncTaskPriorityToken.WorkerNormal,
                 "Capture Data",
                 () => true,
@@ -795,7 +791,7 @@ namespace NationalInstruments.DataManagement.Design
             if (dependencyObject != null)
             {
                 var captureActivity = new BasicAsyncFuncActivity(
-                    ActivityResourceAffinities.UserInterface,
+                    ActivityResourceAffinities.UIThread,
                     AsyncTaskPriorityToken.WorkerNormal,
                     "Capture Data",
                     () => true,

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Windows;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.Restricted;

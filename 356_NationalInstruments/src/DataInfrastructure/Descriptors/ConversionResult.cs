@@ -26,5 +26,8 @@ namespace NationalInstruments.DataInfrastructure.Descriptors
 
         /// <summary>The conversion lost precision: the same as <see cref="LossOfPrecision"/>.</summary>
         Lossy = LossOfPrecision,
+
+        /// <summary>The conversion failed: the same as <see cref="Unsupported"/>.</summary>
+        Error = Unsupported,
     }
 }

@@ -181,6 +181,9 @@ namespace NationalInstruments.ProjectExplorer.Design
             }
         }
 
+        /// <summary>Gets whether the item is locked: its envoy's permissions don't let it be modified.</summary>
+        public bool IsLocked => Envoy?.LacksPermission(SourceModel.Envoys.EnvoyPermissions.Modify) ?? false;
+
         /// <summary>Gets whether the item can hold children.</summary>
         public virtual bool CanHaveChildren => GetItemInfoService()?.CanHaveChildren ?? false;
 

@@ -108,6 +108,9 @@ namespace NationalInstruments.Restricted.Design
         private bool IsDockedPaletteLoaded { get; set; }
 
         private DesignerEditControlViewModel DesignerEditControlViewModel { get; set; }
+
+        /// <inheritdoc />
+        public IDockedPaletteControl DockedPaletteControl => DesignerEditControlViewModel?.EditControl?.DockedPaletteControl;
         
 
         /// <summary>
@@ -684,7 +687,7 @@ namespace NationalInstruments.Restricted.Design
         #endregion
 
         /// <inheritdoc />
-        public override QueryResult<T> QueryService<T>()
+        public virtual QueryResult<T> QueryService<T>() where T : class
         {
             var type = typeof(T);
 
@@ -694,7 +697,7 @@ namespace NationalInstruments.Restricted.Design
             }
             else
             {
-                return base.QueryService<T>();
+                return new QueryResult<T>(this as T);
             }
         }
 

@@ -6,7 +6,7 @@ namespace NationalInstruments.Restricted.SourceModel
     public enum CommitLevel
     {
         /// <summary>The commit completes the transaction.</summary>
-        Final,
+        Complete,
 
         /// <summary>The commit completes a nested step; the outer transaction stays open.</summary>
         Intermediate

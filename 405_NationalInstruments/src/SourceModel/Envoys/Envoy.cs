@@ -176,6 +176,24 @@ namespace NationalInstruments.SourceModel.Envoys
             }
         }
 
+        /// <summary>Gets the keywords the envoy has and inherits: its own (<see cref="FullBindingKeywords"/>) and those of
+        /// the envoys above it (a target's keywords reach the documents under it).</summary>
+        public IEnumerable<BindingKeyword> InheritedBindingKeywords
+        {
+            get
+            {
+                var keywords = new List<BindingKeyword>();
+                for (Element current = this; current != null; current = current.Owner)
+                {
+                    if (current is Envoy envoy)
+                    {
+                        keywords.AddRange(envoy.FullBindingKeywords.Where(keyword => !keywords.Contains(keyword)).ToList());
+                    }
+                }
+                return keywords;
+            }
+        }
+
         /// <summary>
         /// Gets the definition the envoy stands for, or null while it is not loaded.
         /// </summary>
@@ -313,7 +331,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>
         /// Deletes the envoy: it leaves its owner (and the project) for good, unlike an envoy that is moved.
         /// </summary>
-        public void Delete()
+        public override void Delete()
         {
             if (!_explicitlyDeleted)
             {

@@ -9,7 +9,9 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>
     /// Locks a referenced file's document against edits.
     /// </summary>
-    public interface ILockDocument
+    public interface ILockDocument : System.ComponentModel.INotifyPropertyChanged
     {
+        /// <summary>Gets whether the document is locked (it can't be edited; the palette is hidden).</summary>
+        bool IsLocked { get; }
     }
 }

@@ -172,6 +172,19 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the targets of the project that stand in no other target, without the default (null) target when the
+        /// options ask for that.
+        /// </summary>
+        /// <param name="options">Which targets.</param>
+        /// <returns>The targets.</returns>
+        public IList<ITargetScopeService> GetTargets(GetTargetsOptions options)
+        {
+            return GetTargets(false)
+                .Where(target => !options.HasFlag(GetTargetsOptions.ExcludeDefaultTarget) || !target.IsNullTarget())
+                .ToList();
+        }
+
+        /// <summary>
         /// Gets the project's null target: the target scope of the items that run on no target in particular.
         /// </summary>
         /// <returns>The null target, or null when the project has none.</returns>
@@ -339,5 +352,16 @@ namespace NationalInstruments.SourceModel.Envoys
                 envoy.OnLinkedEnvoysChanged(envoys, LinkedEnvoysChangedReason.NameOrPathChanged);
             }
         }
+    }
+
+    /// <summary>Which targets of a project <see cref="Project.GetTargets(GetTargetsOptions)"/> gets.</summary>
+    [Flags]
+    public enum GetTargetsOptions
+    {
+        /// <summary>The targets that stand in no other target.</summary>
+        None = 0,
+
+        /// <summary>Without the default target (the null target of the items that run on no target in particular).</summary>
+        ExcludeDefaultTarget = 1,
     }
 }

@@ -95,10 +95,23 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <param name="envoy">The envoy.</param>
         /// <returns>The manager.</returns>
-        public static IStorageManager GetStorageManager(Envoy envoy)
+        public static IStorageManager GetStorageManager(this Envoy envoy)
         {
             Verifier.VerifyArgumentIsNotNull(envoy, nameof(envoy));
             return envoy.GetOverridingStorageManager(envoy.Project.StorageManager);
+        }
+
+        /// <summary>
+        /// Opens a file of a storage for reading at the priority a token carries.
+        /// </summary>
+        /// <param name="storageManager">The storage.</param>
+        /// <param name="path">The file.</param>
+        /// <param name="priority">The priority's token.</param>
+        /// <param name="cancellationToken">Cancels the open.</param>
+        /// <returns>The stream.</returns>
+        public static System.Threading.Tasks.Task<System.IO.Stream> OpenReadStreamAsync(this IStorageManager storageManager, string path, AsyncTaskPriorityToken priority, System.Threading.CancellationToken cancellationToken)
+        {
+            return storageManager.OpenReadStreamAsync(path, priority.Priority, cancellationToken);
         }
 
         /// <summary>

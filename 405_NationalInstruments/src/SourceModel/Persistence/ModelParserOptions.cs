@@ -16,5 +16,11 @@ namespace NationalInstruments.SourceModel.Persistence
 
         /// <summary>Gets or sets whether content that is not understood makes the parse fail.</summary>
         public bool ThrowExceptionForUnknownContent { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether a checksum stored with the file is checked. The files this generation writes carry no
+        /// checksum, so there is nothing to compare and a file loads the same either way.
+        /// </summary>
+        public bool ValidateChecksum { get; set; }
     }
 }

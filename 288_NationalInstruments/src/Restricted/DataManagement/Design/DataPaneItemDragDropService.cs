@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
             // The accessor supplies both the data element and the identifier used below, so it is
             // resolved once before any format is set.
             var service = AssociatedEnvoy.QueryService<IDataPaneItemAccessor>().FirstOrDefault();
-            Core.Log.AssertIsNotNull(2252988549, service, nameof(service));
+            NationalInstruments.Core.Log.AssertIsNotNull(2252988549, service, nameof(service));
             dragData.SetData(DataDragDropHelper.NameFormatString, service.DataElement.Name);
             // 50 * 2^20 = 52,428,800 bytes; files at or above this size get no type or value, only
             // an error entry, so the diagram never loads their contents.
@@ -56,7 +56,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                 {
                     ShowAndRegisterDataLoadError(dragData, errorMessageKey, null);
                 }
-                catch (Core.NIErrorException ex)
+                catch (NationalInstruments.Core.NIErrorException ex)
                 {
                     ShowAndRegisterDataLoadError(dragData, errorMessageKey, ex.Message);
                 }

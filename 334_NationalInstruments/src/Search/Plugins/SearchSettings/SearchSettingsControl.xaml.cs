@@ -1,4 +1,5 @@
 using NationalInstruments.Controls.Shell;
+using NationalInstruments.Restricted.Search.Plugins.SearchSettings;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -28,7 +28,7 @@ namespace NationalInstruments.Search.Plugins.SearchSettings
         /// Creates the search settings user preferences page.
         /// </summary>
         /// <returns>A new SearchSettingsPreferencesPage object.</returns>
-        public override UserPreferencesPage CreatePage()
+        public override IUserPreferencesPage CreatePage()
         {
             // Each call builds a fresh page bound to the current host, so no page state carries
             // over between dialog openings.

@@ -96,6 +96,23 @@ namespace NationalInstruments.Restricted.Design.ContextPalette
 
         public RelayCommand Navigate { get; private set; }
 
+        private PaletteListView _listView = new PaletteListView();
+
+        /// <summary>Gets or sets the list view of the current category's items (the designer's context palette sets its
+        /// height by whether it shows a list or a grid).</summary>
+        public PaletteListView ListView
+        {
+            get { return _listView; }
+            set
+            {
+                if (_listView != value)
+                {
+                    _listView = value;
+                    NotifyPropertyChanged(nameof(ListView));
+                }
+            }
+        }
+
         public RelayCommand GoToParent { get; private set; }
 
         public const string IsAtRootPropertyName = nameof(IsAtRoot);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 
 #pragma warning disable 1591 // Allow undocumented code
@@ -77,7 +78,7 @@ namespace NationalInstruments.Restricted.Design.ContextPalette
                 Image = PaletteElement.CreatePaletteImage(
                     dec.ViewModel,
                     default(string),
-                    this.MakeResourceString("/SourceModel/Designer/ContextPalette/Resources/Favorites.xml"),
+                    ResourceHelpers.MakeResourceString(this, "/SourceModel/Designer/ContextPalette/Resources/Favorites.xml"),
                     null,
                     null,
                     false,
@@ -100,7 +101,7 @@ namespace NationalInstruments.Restricted.Design.ContextPalette
                     IsBranch = true,
                     IsLeaf = false,
                     Name = NationalInstruments.Design.ContextPalette.Resources.ContextPaletteResources.RightClick,
-                    Image = this.LoadBitmapImage("/SourceModel/Designer/ContextPalette/Resources/Home.png")
+                    Image = ResourceHelpers.LoadBitmapImage(this, "/SourceModel/Designer/ContextPalette/Resources/Home.png")
                 }
             };
 
@@ -123,7 +124,7 @@ namespace NationalInstruments.Restricted.Design.ContextPalette
                     IsBranch = true,
                     IsLeaf = false,
                     Name = NationalInstruments.Design.ContextPalette.Resources.ContextPaletteResources.RightClick,
-                    Image = this.LoadBitmapImage("/SourceModel/Designer/ContextPalette/Resources/Home.png")
+                    Image = ResourceHelpers.LoadBitmapImage(this, "/SourceModel/Designer/ContextPalette/Resources/Home.png")
                 }
             };
             // The context palette is filled only outside escape mode. Document-specific items come

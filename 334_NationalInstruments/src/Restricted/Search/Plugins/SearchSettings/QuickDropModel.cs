@@ -2,14 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using System.Xml.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.Search.Plugins.SearchSettings;
 
 namespace NationalInstruments.Restricted.Search.Plugins.SearchSettings
 {
     // Written new (declared nowhere; 254's cache names the shared export): the user's quick-drop shortcuts. A shortcut
     // is typed in the quick-drop box to place a palette element; each palette maps a shortcut to one element, and an
     // element may have several. The shortcuts are kept in the user's preferences, one "palette, shortcut, element" line
-    // each.
+    // each. The settings page resets them (no shortcuts ship with the palettes, so the defaults are none) and exports
+    // and imports them as an XML file of Shortcut elements.
 
     /// <summary>The quick-drop shortcuts of the palettes' elements, kept in the user's preferences.</summary>
     [Export(typeof(QuickDropModel))]
@@ -18,6 +21,11 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchSettings
     {
         private const string ShortcutsPreference = "Shortcuts";
         private const char Separator = '\t';
+        private static readonly XName ShortcutsElement = "QuickDropShortcuts";
+        private static readonly XName ShortcutElement = "Shortcut";
+        private const string PaletteAttribute = "Palette";
+        private const string ShortcutAttribute = "Shortcut";
+        private const string ElementAttribute = "Element";
 
         /// <summary>Gets the shortcuts read or changed: by palette identifier, the shortcuts of each element id.</summary>
         public Dictionary<string, Dictionary<string, List<string>>> ShortcutsForAllPalettes { get; } = new Dictionary<string, Dictionary<string, List<string>>>();
@@ -127,6 +135,45 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchSettings
             }
             PersistShortcutPreferences();
             return true;
+        }
+
+        /// <summary>Drops the shortcuts held: the palettes bring no shortcuts of their own, so the default set is empty
+        /// (held only, until persisted).</summary>
+        public void ResetToDefaults()
+        {
+            ShortcutsForAllPalettes.Clear();
+        }
+
+        /// <summary>Writes the shortcuts held to an XML file.</summary>
+        /// <returns>The number of shortcuts written.</returns>
+        public int SaveShortcutsToFile(string fileName)
+        {
+            var shortcuts = ShortcutsForAllPalettes.SelectMany(palette => palette.Value.SelectMany(element => element.Value.Select(shortcut =>
+                new XElement(ShortcutElement, new XAttribute(PaletteAttribute, palette.Key), new XAttribute(ShortcutAttribute, shortcut), new XAttribute(ElementAttribute, element.Key))))).ToList();
+            new XDocument(new XElement(ShortcutsElement, shortcuts)).Save(fileName);
+            return shortcuts.Count;
+        }
+
+        /// <summary>Reads the shortcuts of an XML file that <see cref="SaveShortcutsToFile"/> wrote.</summary>
+        /// <exception cref="FormatException">The file is not a file of shortcuts.</exception>
+        public IEnumerable<QuickDropShortcut> ParseShortcutsFromFile(string fileName)
+        {
+            var root = XDocument.Load(fileName).Root;
+            if (root?.Name != ShortcutsElement)
+            {
+                throw new FormatException(fileName + " holds no quick-drop shortcuts.");
+            }
+            foreach (var shortcut in root.Elements(ShortcutElement))
+            {
+                var paletteId = (string)shortcut.Attribute(PaletteAttribute);
+                var text = (string)shortcut.Attribute(ShortcutAttribute);
+                var paletteElementId = (string)shortcut.Attribute(ElementAttribute);
+                if (string.IsNullOrEmpty(paletteId) || string.IsNullOrWhiteSpace(text) || string.IsNullOrEmpty(paletteElementId))
+                {
+                    throw new FormatException(fileName + " holds a shortcut without its palette, text or element.");
+                }
+                yield return new QuickDropShortcut(paletteId, text, paletteElementId);
+            }
         }
     }
 }

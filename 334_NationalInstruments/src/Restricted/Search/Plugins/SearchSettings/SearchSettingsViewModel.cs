@@ -558,7 +558,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchSettings
         /// <returns>whether to overwrite the old shortcut</returns>
         private bool ShowReplaceDialogForUserAddShortcut(string messageBoxText)
         {
-            return NIMessageBox.Show(messageBoxText,
+            return (NIMessageBoxResult)NIMessageBox.Show(messageBoxText,
                             LocalizedStrings.QuickDropShortcutMessageBoxCaptionId,
                             NIMessageBoxButton.YesNo,
                             MessageBoxImage.Exclamation) == NIMessageBoxResult.Yes;

@@ -1,6 +1,7 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
 {

@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace
         {
             if (_parentDocumentEditor != null)
             {
-                foreach (var inputBinding in ViewModel.InputBindings)
+                foreach (InputBinding inputBinding in ViewModel.InputBindings)
                 {
                     _parentDocumentEditor.GetInputBindings().Remove(inputBinding);
                 }

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.PlatformFramework.Search;
 using NationalInstruments.Restricted.Search.Plugins.Plugins.Utility;
 using NationalInstruments.Search;
 using NationalInstruments.Shell;

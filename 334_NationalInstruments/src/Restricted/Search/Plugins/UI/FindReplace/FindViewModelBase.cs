@@ -14,7 +14,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace
     /// <summary>
     /// ViewModel class for find bar
     /// </summary>
-    public abstract class FindViewModelBase : Core.ViewModelBase
+    public abstract class FindViewModelBase : NationalInstruments.Core.ViewModelBase
     {
         private bool _isVisible;
         private string _textInSearchTextBox;

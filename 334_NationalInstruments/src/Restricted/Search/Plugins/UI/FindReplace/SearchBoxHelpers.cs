@@ -5,7 +5,6 @@ using System.Xml;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Restricted.Search.Plugins.IndexPlugin.SourceModel;
 using NationalInstruments.Search;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

@@ -13,6 +13,16 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace
         /// <summary>
         /// Reference search can be performed on documents that show force and probe values.
         /// </summary>
-        Reference
+        Reference,
+
+        /// <summary>
+        /// The text of the search box searched as plain text (the find in project pane's name of a text search).
+        /// </summary>
+        PlainText = Text,
+
+        /// <summary>
+        /// The text of the search box searched for (the find panes' name of a text search).
+        /// </summary>
+        Symbol = Text
     }
 }

@@ -107,6 +107,8 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette
             }
         }
 
+        void IDockedPaletteOverlayElement.OnContentParented(IDockedPaletteViewModel dockedPaletteViewModel, Action<IDockedPaletteOverlayElement, bool> onVisibilityChanged) => OnContentParented(dockedPaletteViewModel as IPaletteViewModel, onVisibilityChanged);
+
         public void OnContentParented(IPaletteViewModel dockedPaletteViewModel,
             Action<IDockedPaletteOverlayElement, bool> onVisibilityChanged)
         {

@@ -1,0 +1,57 @@
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// The base of the view models of a designer's tools that have a visual of their own (<see cref="IDesignerTool"/>):
+    /// the tool makes its visual once, when it is first activated, and knows its designer while it is active.
+    /// </summary>
+    public abstract class DesignerToolViewModel : IDesignerToolViewModel
+    {
+        /// <summary>Gets the visual of the tool, made when the tool is first activated.</summary>
+        public IDesignerTool Tool { get; private set; }
+
+        /// <summary>Gets the designer the tool is active in, or null.</summary>
+        public DesignerEditControlViewModel Designer { get; private set; }
+
+        /// <summary>Gets whether the tool is active in a designer.</summary>
+        public bool IsActive => Designer != null;
+
+        /// <summary>Makes the visual of the tool.</summary>
+        /// <returns>The visual.</returns>
+        protected abstract IDesignerTool CreateTool();
+
+        /// <summary>Makes the visual of the tool; a tool adds what hangs on its visual after calling the base.</summary>
+        protected virtual void InitializeTool()
+        {
+            Tool = CreateTool();
+        }
+
+        /// <summary>Activates the tool in a designer: its visual is made (the first time) and given the designer.</summary>
+        /// <param name="designer">The designer.</param>
+        /// <param name="isAggregate">Whether the tool is activated as one of the tools of an aggregate tool.</param>
+        public virtual void Activate(DesignerEditControlViewModel designer, bool isAggregate)
+        {
+            Designer = designer;
+            if (Tool == null)
+            {
+                InitializeTool();
+            }
+            if (Tool != null)
+            {
+                Tool.Designer = designer;
+            }
+        }
+
+        /// <summary>Deactivates the tool: it forgets its designer.</summary>
+        /// <param name="designer">The designer.</param>
+        /// <param name="designerDeactivate">Whether the designer itself is deactivated (not only the tool replaced).</param>
+        /// <param name="replacementTool">The tool that replaces it, or null.</param>
+        public virtual void Deactivate(DesignerEditControlViewModel designer, bool designerDeactivate, IDesignerToolViewModel replacementTool)
+        {
+            if (Tool != null)
+            {
+                Tool.Designer = null;
+            }
+            Designer = null;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using NationalInstruments.DynamicProperties;
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// The view model of a panel element that shows a view: it can push a value of one of its model's properties to the
+    /// view without changing the model.
+    /// </summary>
+    public interface IUIViewModel : IElementViewModel
+    {
+        /// <summary>Shows <paramref name="value"/> as the value of the property <paramref name="identifier"/> in the view.</summary>
+        /// <param name="identifier">The model's property.</param>
+        /// <param name="value">The value to show.</param>
+        void UpdateViewProperty(PropertySymbol identifier, object value);
+
+        /// <summary>Gets the control types the view is drawn with, whose skins the panel must load.</summary>
+        System.Collections.Generic.IEnumerable<System.Type> SkinTypes { get; }
+    }
+}

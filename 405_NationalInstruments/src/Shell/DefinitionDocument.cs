@@ -1,0 +1,61 @@
+using System;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Shell
+{
+    // Written new (declared in no part; its subclasses stand in 288 (the data viewer document), 212, 267, 300): the
+    // document of an envoy's definition. Beside the source file document's editors it keeps the editor it shows, makes
+    // its tool bar's view model, adds its own command content, hears the changes of its definition's properties and
+    // tells when its display name changed.
+
+    /// <summary>The editor a document shows.</summary>
+    public partial class Document
+    {
+        private IDocumentEditControlInfo _activeEditorInfo;
+
+        /// <summary>
+        /// Gets or sets the editor the document shows: the one set last, else the editor of the active edit control of a
+        /// source file document.
+        /// </summary>
+        public IDocumentEditControlInfo ActiveEditorInfo
+        {
+            get => _activeEditorInfo ?? (this as SourceFileDocument)?.ActiveEditControl?.EditorInfo;
+            set => _activeEditorInfo = value;
+        }
+    }
+
+    /// <summary>
+    /// A document that edits the definition of an envoy.
+    /// </summary>
+    public abstract class DefinitionDocument : SourceFileDocument
+    {
+        /// <summary>Raised when the name the document shows changed.</summary>
+        public event EventHandler DocumentDisplayNameChanged;
+
+        /// <summary>Makes the view model of the document's tool bar; by default a tool bar that shows all its parts.</summary>
+        /// <returns>The view model.</returns>
+        public virtual DocumentToolBarViewModel CreateToolBarViewModel() => new DocumentToolBarViewModel();
+
+        /// <summary>Adds the document's command content into the document's context; by default none.</summary>
+        /// <param name="context">The context.</param>
+        protected virtual void CreateCommandContentForDocument(ICommandPresentationContext context)
+        {
+        }
+
+        /// <summary>Adds the document's command content into a context.</summary>
+        /// <param name="context">The context.</param>
+        public void AddCommandContent(ICommandPresentationContext context) => CreateCommandContentForDocument(context);
+
+        /// <summary>Called when a property of an element of the document's model changed; by default nothing happens.</summary>
+        /// <param name="modelElement">The element.</param>
+        /// <param name="propertyName">The property.</param>
+        /// <param name="transactionItem">The change.</param>
+        public virtual void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
+        {
+        }
+
+        /// <summary>Raises <see cref="DocumentDisplayNameChanged"/>.</summary>
+        protected void OnDocumentDisplayNameChanged() => DocumentDisplayNameChanged?.Invoke(this, EventArgs.Empty);
+    }
+}

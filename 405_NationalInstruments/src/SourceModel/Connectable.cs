@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// An element that is connected through its terminals: the wireables (nodes, border nodes, diagrams) and the wires.
+    /// </summary>
+    public abstract class Connectable : Content
+    {
+        /// <summary>Gets the terminals of the element (the terminals among its components).</summary>
+        public IEnumerable<Terminal> Terminals => Components.OfType<Terminal>();
+
+        /// <summary>Gets the terminals data flows in through.</summary>
+        public IEnumerable<Terminal> InputTerminals => Terminals.Where(t => t.Direction == Direction.Input);
+
+        /// <summary>Gets the terminals data flows out through.</summary>
+        public IEnumerable<Terminal> OutputTerminals => Terminals.Where(t => t.Direction == Direction.Output);
+    }
+}
