@@ -36,6 +36,9 @@ namespace NationalInstruments.Core
         Low = WorkerLow,
         Medium = WorkerNormal,
         High = WorkerHigh,
+        /// <summary>The highest priority: the activity runs before any other waiting one (e.g. a user's request the
+        /// UI answers at once).</summary>
+        RealTime = Priority9,
         /// <summary>One step above Normal (the worker tier's high priority).</summary>
         AboveNormal = WorkerHigh,
         Lowest = WorkerLowest,

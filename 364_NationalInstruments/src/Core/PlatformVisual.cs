@@ -672,6 +672,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Gets the most visible visual under a position, searched from this visual (see <see cref="VisualTreeWalker.GetVisualAtPosition(PlatformVisual, UIPosition, HitTestFilterCallback)"/>).
+        /// </summary>
+        public PlatformVisual GetVisualAtPosition(UIPosition position)
+        {
+            return VisualTreeWalker.GetVisualAtPosition(this, position);
+        }
+
+        /// <summary>
         /// Captures the mouse for this visual.  This could fail if this visual type doesn't support a CaptureMouse operation (such as Visual or DependencyObject).
         /// </summary>
         public bool CaptureMouse()

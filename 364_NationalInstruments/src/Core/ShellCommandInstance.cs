@@ -42,9 +42,36 @@ namespace NationalInstruments.Core
         /// </summary>
         public object CommandParameter { get; set; }
 
-        public ImageSource LargeImageSource => Command.LargeImageSource;
+        private ImageSource _largeImageSource;
+        private bool _largeImageSourceSet;
+        private ImageSource _smallImageSource;
+        private bool _smallImageSourceSet;
 
-        public ImageSource SmallImageSource => Command.SmallImageSource;
+        /// <summary>
+        /// The large image: the command's, unless this instance sets its own (null shows none).
+        /// </summary>
+        public ImageSource LargeImageSource
+        {
+            get { return _largeImageSourceSet ? _largeImageSource : Command.LargeImageSource; }
+            set
+            {
+                _largeImageSource = value;
+                _largeImageSourceSet = true;
+            }
+        }
+
+        /// <summary>
+        /// The small image: the command's, unless this instance sets its own (null shows none).
+        /// </summary>
+        public ImageSource SmallImageSource
+        {
+            get { return _smallImageSourceSet ? _smallImageSource : Command.SmallImageSource; }
+            set
+            {
+                _smallImageSource = value;
+                _smallImageSourceSet = true;
+            }
+        }
 
         public string LabelTitle
         {

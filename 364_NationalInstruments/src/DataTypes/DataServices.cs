@@ -11,6 +11,11 @@ namespace NationalInstruments.DataTypes
     public static partial class DataServices
     {
         /// <summary>
+        /// Gets whether a type can carry values (it is set and not void).
+        /// </summary>
+        public static bool CanHaveValues(this ValriTor type) => !type.IsUnset() && !type.IsVoid();
+
+        /// <summary>
         /// Converts data to a type; the source type is taken from the data (null is an object).
         /// </summary>
         /// <exception cref="ConvertDataException">The data cannot be converted to the type.</exception>

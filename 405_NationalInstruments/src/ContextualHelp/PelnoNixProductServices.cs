@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.PelnoNix;
 
 namespace NationalInstruments.ContextualHelp
@@ -9,6 +11,29 @@ namespace NationalInstruments.ContextualHelp
     /// </summary>
     public static class PelnoNixProductServices
     {
+        /// <summary>
+        /// Gets the client key the routing service knows the application by: the one its feature set gives as a
+        /// <see cref="IPelnoNixProductServicesClient"/>; null when it gives none.
+        /// </summary>
+        /// <param name="host">The application's composition.</param>
+        /// <returns>The client key, or null.</returns>
+        public static string GetRoutingServiceClientKey(ICompositionHost host)
+        {
+            return (host?.GetSharedExportedValueOrDefault<IApplicationFeatureSet>() as IPelnoNixProductServicesClient)?.RoutingServiceClientKey;
+        }
+
+        /// <summary>
+        /// Gets the base address of a service that the routing service lists, enabled, for the application's client key
+        /// (<see cref="GetRoutingServiceClientKey"/>).
+        /// </summary>
+        /// <param name="host">The application's composition.</param>
+        /// <param name="serviceId">The service's id in the routing service.</param>
+        /// <returns>The base address, or null.</returns>
+        public static string GetServiceEntryPoint(ICompositionHost host, string serviceId)
+        {
+            return GetServiceEntryPoint(GetRoutingServiceClientKey(host), serviceId, false);
+        }
+
         /// <summary>
         /// Gets the base address of a service that the routing service lists, enabled, for a client key.
         /// </summary>
@@ -28,5 +53,16 @@ namespace NationalInstruments.ContextualHelp
                 .FirstOrDefault(entryPoint => entryPoint.ServiceId == serviceId);
             return useInternalEndpoint ? service?.EndpointBaseInternal : service?.EndpointBase;
         }
+    }
+
+    /// <summary>
+    /// An application (its feature set) that uses the product's web services: the client key the routing service knows
+    /// it by (written new from its implementers, the applications' feature sets, and its user, the search pane's web
+    /// search).
+    /// </summary>
+    public interface IPelnoNixProductServicesClient
+    {
+        /// <summary>Gets the client key the routing service knows the application by.</summary>
+        string RoutingServiceClientKey { get; }
     }
 }

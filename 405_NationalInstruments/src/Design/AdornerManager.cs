@@ -17,6 +17,8 @@ namespace NationalInstruments.Design
 
         private readonly Dictionary<Adorner, double> _weights = new Dictionary<Adorner, double>();
 
+        private readonly Dictionary<Adorner, List<Adorner>> _hiddenWhileActive = new Dictionary<Adorner, List<Adorner>>();
+
         /// <summary>Initializes a new instance of the <see cref="AdornerManager"/> class.</summary>
         /// <param name="adornerLayer">The adorner layer above the designer's surface.</param>
         public AdornerManager(AdornerLayer adornerLayer)
@@ -47,6 +49,45 @@ namespace NationalInstruments.Design
         {
             var toolElement = tool?.View.AsUIElement;
             return _weights.Keys.Where(adorner => toolElement != null && adorner.AdornedElement == toolElement).ToList();
+        }
+
+        /// <summary>Adds an adorner on an element as the active one: the other adorners of the element to hide are
+        /// hidden until <see cref="RemoveAdorner"/> takes it off again.</summary>
+        /// <param name="hiddenElement">The element whose other adorners are hidden.</param>
+        /// <param name="adornedElement">The element the adorner adorns.</param>
+        /// <param name="adorner">The adorner.</param>
+        public void AddActiveAdornerWhileHiding(UIElement hiddenElement, UIElement adornedElement, Adorner adorner)
+        {
+            var layer = AdornerLayer ?? AdornerLayer.GetAdornerLayer(adornedElement);
+            if (layer == null)
+            {
+                return;
+            }
+            var hidden = GetAdorners(hiddenElement).Where(other => other != adorner && other.Visibility == Visibility.Visible).ToList();
+            foreach (var other in hidden)
+            {
+                other.Visibility = Visibility.Hidden;
+            }
+            _hiddenWhileActive[adorner] = hidden;
+            layer.Add(adorner);
+        }
+
+        /// <summary>Takes an adorner off an element, and shows again the adorners it hid.</summary>
+        /// <param name="adornedElement">The element the adorner adorns.</param>
+        /// <param name="adorner">The adorner.</param>
+        public void RemoveAdorner(UIElement adornedElement, Adorner adorner)
+        {
+            (AdornerLayer ?? AdornerLayer.GetAdornerLayer(adornedElement))?.Remove(adorner);
+            _weights.Remove(adorner);
+            List<Adorner> hidden;
+            if (_hiddenWhileActive.TryGetValue(adorner, out hidden))
+            {
+                _hiddenWhileActive.Remove(adorner);
+                foreach (var other in hidden)
+                {
+                    other.Visibility = Visibility.Visible;
+                }
+            }
         }
 
         /// <summary>Gets the adorners that adorn an element.</summary>

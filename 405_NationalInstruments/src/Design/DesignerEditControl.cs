@@ -26,6 +26,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets the edit control of the designer.</summary>
         public DocumentEditControl EditControl => ViewModel?.EditControl;
 
+        /// <summary>Gets the control of the edit control's docked palette, or null.</summary>
+        public IDockedPaletteControl DockedPaletteControl => EditControl?.DockedPaletteControl;
+
         /// <summary>Gets or sets the panel that shows the designer's elements.</summary>
         public PlatformVisual EditPanel { get; set; } = PlatformVisual.NullVisual;
 

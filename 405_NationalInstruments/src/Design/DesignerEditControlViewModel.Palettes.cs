@@ -31,6 +31,16 @@ namespace NationalInstruments.Design
         /// <summary>Gets the view model of the designer's edit control.</summary>
         public DocumentEditControlViewModel DocumentEditControlViewModel => EditControl?.ViewModel;
 
+        /// <summary>Gets the view model of the edit control's docked palette, or null.</summary>
+        public IPaletteViewModel DockedPaletteViewModel => EditControl?.DockedPaletteControl?.ViewModel as IPaletteViewModel;
+
+        /// <summary>Gets the editor's palettes of the editing roots, each once.</summary>
+        /// <returns>The palettes.</returns>
+        public IEnumerable<Palette> GetPalettes()
+        {
+            return GetPalettes(null, null).Select(entry => entry.Value).Where(palette => palette != null).Distinct().ToList();
+        }
+
         /// <summary>
         /// Gets the palette of each editing root: the palette of <paramref name="paletteIdentifier"/> (null: the
         /// editor's) for the root's envoy, chosen by the envoy's keywords and <paramref name="bindingKeywords"/>.

@@ -90,7 +90,8 @@ namespace NationalInstruments.Design
         /// <summary>
         /// Gets the view model of a model element, creating it the first time: the one the view model providers
         /// exported for the designer's edit control make (<see cref="ViewModelProvider.GetProviders"/>, the most
-        /// specific first), else a <see cref="WireViewModel"/> for a wire, a <see cref="ViewElementViewModel"/> for an
+        /// specific first), else a <see cref="WireViewModel"/> for a wire, a <see cref="LayoutControlViewModel"/> for a layout
+        /// model, a <see cref="VisualViewModel"/> for another visual model, a <see cref="ViewElementViewModel"/> for an
         /// element with a place in the view, else an <see cref="ElementViewModel"/>; each provider is then told of it.
         /// One element has one view model in a designer.
         /// </summary>
@@ -108,6 +109,8 @@ namespace NationalInstruments.Design
                 var providers = ViewModelProvider.GetProviders(Definition?.Host ?? element.Host, EditControl?.GetType()).ToList();
                 var created = providers.Select(provider => provider.CreateViewModel(element)).FirstOrDefault(made => made != null)
                     ?? (element is Wire wire ? new WireViewModel(wire)
+                    : element is LayoutControlModel ? new LayoutControlViewModel(element)
+                    : element is VisualModel ? new VisualViewModel(element)
                     : element is IViewElement ? new ViewElementViewModel(element)
                     : new ElementViewModel(element));
                 _viewModels.Add(element, created);
@@ -126,6 +129,18 @@ namespace NationalInstruments.Design
                 elementViewModel.ParentViewModel = parent;
             }
             return viewModel;
+        }
+
+        /// <summary>Gets the visual that shows a model element in this designer: the view of its view model, or the
+        /// null visual when the element has no view model or view here.</summary>
+        /// <param name="model">The model element.</param>
+        /// <returns>The visual, or <see cref="PlatformVisual.NullVisual"/>.</returns>
+        public PlatformVisual TryGetVisualForModel(Element model)
+        {
+            IElementViewModel viewModel;
+            return model != null && _viewModels.TryGetValue(model, out viewModel) && viewModel is ElementViewModel elementViewModel
+                ? elementViewModel.View
+                : PlatformVisual.NullVisual;
         }
 
         /// <summary>Gets the designer made last for an edit control, or null.</summary>

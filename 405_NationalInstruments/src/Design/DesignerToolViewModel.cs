@@ -1,3 +1,5 @@
+using NationalInstruments.Core;
+
 namespace NationalInstruments.Design
 {
     /// <summary>
@@ -14,6 +16,12 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets whether the tool is active in a designer.</summary>
         public bool IsActive => Designer != null;
+
+        /// <summary>Gets the visual of the tool as a platform visual (the null visual before the tool is first activated).</summary>
+        public PlatformVisual View => new PlatformVisual(Tool as System.Windows.DependencyObject);
+
+        /// <summary>Gets whether the tool edits the model (a tool that only views or runs it answers false).</summary>
+        public virtual bool IsEditTool => true;
 
         /// <summary>Makes the visual of the tool.</summary>
         /// <returns>The visual.</returns>

@@ -72,8 +72,26 @@ namespace NationalInstruments.Design
         /// <returns>Whether the item is selected by it.</returns>
         public virtual bool IsSelectable(PlatformVisual source) => true;
 
+        private IViewModel _parentViewModel;
+
         /// <inheritdoc />
-        public IViewModel ParentViewModel { get; set; }
+        public IViewModel ParentViewModel
+        {
+            get => _parentViewModel;
+            set
+            {
+                if (_parentViewModel != value)
+                {
+                    _parentViewModel = value;
+                    OnParentViewModelChanged();
+                }
+            }
+        }
+
+        /// <summary>Called after the parent view model has changed; nothing by default.</summary>
+        protected virtual void OnParentViewModelChanged()
+        {
+        }
 
         /// <summary>Gets this view model and its parent view models, nearest first.</summary>
         /// <returns>The view models.</returns>

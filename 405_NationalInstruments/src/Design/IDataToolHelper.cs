@@ -32,16 +32,11 @@ namespace NationalInstruments.Design
         bool CanCopyDataToElement(Element target, ValriTor sourceDataType);
 
         /// <summary>
-        /// Attempts to retrieve a data element from the visual tied to user interface.
+        /// Gets the model element tied to a visual of the design surface.
         /// </summary>
         /// <param name="visual">The visual in the design surface.</param>
-        /// <param name="data">The data retrieved.</param>
-        /// <param name="correspondingView">The view tied to the data retrieved, this may not be a
-        /// view that physically exists, but the one use to select this element.</param>
-        /// <param name="correspondingModel">The model tied to the data retrieved, this may not be
-        /// a view that physically exists, but the one use to select this element.</param>
-        /// <returns><c>true</c> If found the data element tied ot the visual; otherwise, <c>false</c>.</returns>
-        bool TryGetDataElementFromVisual(PlatformVisual visual, out IDataElement data, out PlatformVisual correspondingView, out Element correspondingModel);
+        /// <returns>The model element, or null.</returns>
+        Element GetModelFromVisual(PlatformVisual visual);
 
         /// <summary>
         /// Gets the data element the element is tied to.

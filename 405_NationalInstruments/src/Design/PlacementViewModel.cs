@@ -10,5 +10,11 @@ namespace NationalInstruments.Design
     {
         /// <summary>Gets the cursor shown while items are placed or moved over a designer.</summary>
         public static Cursor DefaultPlacementCursor => Cursors.SizeAll;
+
+        /// <summary>Cancels the placement under way, if any (a drop of data onto the designer takes its place).
+        /// This view model places nothing itself, so nothing is pending in it.</summary>
+        public virtual void CancelPendingOperations()
+        {
+        }
     }
 }

@@ -253,6 +253,16 @@ namespace NationalInstruments.Design
             DragMode = DragMode.Move;
         }
 
+        /// <summary>Drops what a press started and has not finished: the pressed item, the selection it queued and
+        /// the drag.</summary>
+        public void CancelPendingOperations()
+        {
+            _pressedItem = null;
+            _queuedSelection = null;
+            DelayDeselectItem = null;
+            DragMode = DragMode.None;
+        }
+
         /// <summary>Gets whether the selection can be copied (all of its items can).</summary>
         public bool CanCopy()
         {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Search
 {
@@ -100,6 +101,17 @@ namespace NationalInstruments.Search
         public virtual Task InvokeExtendedActionAsync(Guid id, IHit hit)
         {
             return Task.CompletedTask;
+        }
+
+        /// <summary>Selects a hit the user chose without opening it (a palette hit: its item is placed); nothing by
+        /// default.</summary>
+        public virtual void HitSelect(IHit hit)
+        {
+        }
+
+        /// <summary>Starts dragging a hit from <paramref name="dragSource"/>; nothing by default.</summary>
+        public virtual void HitDrag(IHit hit, PlatformVisual dragSource, OpenHitOptions options)
+        {
         }
 
         /// <summary>Gets the summary shown beside a hit; null: no summary.</summary>
@@ -289,7 +301,7 @@ namespace NationalInstruments.Search
             return hit;
         }
 
-        private IEnumerable<string> SearchedTexts()
+        internal IEnumerable<string> SearchedTexts()
         {
             if (Title != null)
             {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Threading;
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Search
 {
@@ -46,13 +47,22 @@ namespace NationalInstruments.Search
         /// <summary>Gets the hit at the given index, or null outside the list.</summary>
         IHit TryGetHit(int index);
 
+        /// <summary>Gets the number of hits held.</summary>
+        int Count { get; }
+
         /// <summary>Adds a hit at the end of the list (a search plug-in filling its category's list).</summary>
         void Add(IHit hit);
     }
 
     /// <summary>The result of a search: one hit list per category searched.</summary>
-    public interface IHitListHolder
+    public interface IHitListHolder : IEnumerable<IHitList>
     {
+        /// <summary>Gets the text searched for.</summary>
+        string FlatQuery { get; }
+
+        /// <summary>Takes the hit lists of another holder of the same search, each in place of the list of its category.</summary>
+        void MergeHitListHolder(IHitListHolder other);
+
         /// <summary>Gets the hit list of a category, or null when the category was not searched.</summary>
         IHitList TryGetHitList(string category);
     }
@@ -107,6 +117,16 @@ namespace NationalInstruments.Search
 
         /// <summary>Gets whether a category is ready to be searched now (its hit actions say; ready when it has none).</summary>
         PreferredCategoryStatus PreferredCategoryStatus(string category);
+
+        /// <summary>Selects a hit through the hit actions of its category (a palette hit: its item is placed).</summary>
+        void SelectHit(string category, IHit hit);
+
+        /// <summary>Starts dragging a hit from <paramref name="dragSource"/> through the hit actions of its category.</summary>
+        void DragHit(string category, IHit hit, PlatformVisual dragSource, OpenHitOptions options);
+
+        /// <summary>Gets the texts of the query's category (of its groups only, when it names some) that are spelled
+        /// most like the query's text, the closest first, at most the query's number of suggestions.</summary>
+        string[] GetSimilarSuggestion(SpellcheckQuery query);
     }
 
     /// <summary>The keys of the index options that the index plug-ins read (given as query options).</summary>
@@ -156,6 +176,15 @@ namespace NationalInstruments.Search
             QueryType = queryType;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="Query"/> class that asks for a page of the hits of a
+        /// category: <paramref name="querySize"/> hits from the hit <paramref name="offset"/> on.</summary>
+        public Query(string query, int offset, int querySize, string category)
+            : this(query, category)
+        {
+            Offset = offset;
+            QuerySize = querySize;
+        }
+
         /// <summary>Gets the text searched for.</summary>
         public string Text { get; }
 
@@ -181,8 +210,37 @@ namespace NationalInstruments.Search
         /// <summary>Gets or sets how the words of the query are matched.</summary>
         public QueryType QueryType { get; set; }
 
+        /// <summary>Gets or sets the groups whose documents are searched (a palette index: the ids of the palettes), or
+        /// null for all.</summary>
+        public IEnumerable<string> Groups { get; set; }
+
         /// <summary>Gets the lower-case words of the query.</summary>
         public IList<string> Terms => Text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Select(term => term.ToLower(CultureInfo.CurrentCulture)).ToList();
+    }
+
+    /// <summary>A request for the texts of a category spelled like a text that found nothing.</summary>
+    public class SpellcheckQuery
+    {
+        /// <summary>Initializes a new instance of the <see cref="SpellcheckQuery"/> class.</summary>
+        public SpellcheckQuery(string text, string category, IEnumerable<string> groups, int suggestionNumber)
+        {
+            Text = text ?? string.Empty;
+            Category = category;
+            Groups = groups;
+            SuggestionNumber = suggestionNumber;
+        }
+
+        /// <summary>Gets the text that found nothing.</summary>
+        public string Text { get; }
+
+        /// <summary>Gets the category whose texts are suggested.</summary>
+        public string Category { get; }
+
+        /// <summary>Gets the groups whose texts are suggested, or null for all.</summary>
+        public IEnumerable<string> Groups { get; }
+
+        /// <summary>Gets the number of suggestions asked for at most.</summary>
+        public int SuggestionNumber { get; }
     }
 
     /// <summary>An error of a search.</summary>
@@ -214,6 +272,13 @@ namespace NationalInstruments.Search
 
         /// <summary>Gets or sets the category whose search failed, or null.</summary>
         public string Category { get; set; }
+
+        /// <summary>Gets the error of one category of a search whose categories failed (held by the
+        /// <see cref="SearchExceptionHolder"/> inside this error), or null.</summary>
+        public SearchException TryGetSearchException(string category)
+        {
+            return category == null ? null : (InnerException as SearchExceptionHolder)?.TryGetSearchException(category) as SearchException;
+        }
     }
 
     /// <summary>The hits of one category.</summary>
@@ -310,6 +375,22 @@ namespace NationalInstruments.Search
         /// <summary>Gets the text searched for, when the holder was made for a query.</summary>
         public string Query { get; }
 
+        /// <inheritdoc />
+        string IHitListHolder.FlatQuery => Query;
+
+        /// <inheritdoc />
+        public void MergeHitListHolder(IHitListHolder other)
+        {
+            if (other == null || ReferenceEquals(other, this))
+            {
+                return;
+            }
+            foreach (var hitList in other.ToList())
+            {
+                Add(hitList);
+            }
+        }
+
         /// <summary>Adds or replaces the hit list of its category.</summary>
         public void Add(IHitList hitList)
         {
@@ -346,6 +427,16 @@ namespace NationalInstruments.Search
             DisplayName = displayName;
             Weight = weight;
         }
+
+        /// <summary>Initializes a new instance of the <see cref="CategoryInfo"/> class for the plug-in that searches it.</summary>
+        public CategoryInfo(string id, string displayName, double weight, Lazy<object> categoryPlugin)
+            : this(id, displayName, weight)
+        {
+            CategoryPlugin = categoryPlugin;
+        }
+
+        /// <summary>Gets the plug-in that searches the category (its index generator or search plug-in), or null.</summary>
+        public Lazy<object> CategoryPlugin { get; }
 
         /// <inheritdoc />
         public string Id { get; }
@@ -429,8 +520,8 @@ namespace NationalInstruments.Search
                     }
                 }
                 CategoryInfoList = _indexes.Values
-                    .Select(index => (ICategoryInfo)new CategoryInfo(index.Generator.Metadata.Category, index.Generator.Metadata.DisplayName ?? index.Generator.Metadata.Category, index.Generator.Metadata.Weight))
-                    .Concat(_searchPlugins.Select(entry => (ICategoryInfo)new CategoryInfo(entry.Key, DisplayNameOf(entry.Value.Metadata, entry.Key), entry.Value.Metadata.Weight)))
+                    .Select(index => (ICategoryInfo)new CategoryInfo(index.Generator.Metadata.Category, index.Generator.Metadata.DisplayName ?? index.Generator.Metadata.Category, index.Generator.Metadata.Weight, PluginOf(index.Generator)))
+                    .Concat(_searchPlugins.Select(entry => (ICategoryInfo)new CategoryInfo(entry.Key, DisplayNameOf(entry.Value.Metadata, entry.Key), entry.Value.Metadata.Weight, PluginOf(entry.Value))))
                     .OrderBy(category => category.Weight)
                     .ToList();
                 IsInitialized = true;
@@ -528,7 +619,7 @@ namespace NationalInstruments.Search
                 }
                 cancellationToken.ThrowIfCancellationRequested();
                 var hits = new List<IHit>();
-                foreach (var document in index.Apply(update).Search(query.Terms, query.QueryType == QueryType.Exact))
+                foreach (var document in index.Apply(update).Search(query.Terms, query.QueryType == QueryType.Exact).Where(document => IsInGroups(document, query.Groups)))
                 {
                     hits.AddRange(await ExpandAttachedAsync(document, query, cancellationToken).ConfigureAwait(false));
                 }
@@ -602,6 +693,11 @@ namespace NationalInstruments.Search
             return hits.Count > 0 ? hits : new List<IHit> { hit };
         }
 
+        private static Lazy<object> PluginOf<T>(Lazy<T> plugin)
+        {
+            return new Lazy<object>(() => plugin.Value);
+        }
+
         private static string DisplayNameOf(ISearchMetadata metadata, string category)
         {
             var index = (metadata.Categories ?? Enumerable.Empty<string>()).ToList().IndexOf(category);
@@ -637,6 +733,72 @@ namespace NationalInstruments.Search
         public PreferredCategoryStatus PreferredCategoryStatus(string category)
         {
             return ActionsOf(category, false)?.PreferredCategoryStatus ?? Search.PreferredCategoryStatus.Ready;
+        }
+
+        /// <inheritdoc />
+        public void SelectHit(string category, IHit hit)
+        {
+            ActionsOf(category, true).HitSelect(hit);
+        }
+
+        /// <inheritdoc />
+        public void DragHit(string category, IHit hit, PlatformVisual dragSource, OpenHitOptions options)
+        {
+            ActionsOf(category, true).HitDrag(hit, dragSource, options ?? new OpenHitOptions());
+        }
+
+        /// <inheritdoc />
+        public string[] GetSimilarSuggestion(SpellcheckQuery query)
+        {
+            CategoryIndex index;
+            lock (_lock)
+            {
+                if (query?.Category == null || !_indexes.TryGetValue(query.Category, out index))
+                {
+                    return new string[0];
+                }
+            }
+            var text = query.Text.Trim().ToLower(CultureInfo.CurrentCulture);
+            if (text.Length == 0)
+            {
+                return new string[0];
+            }
+            // A text a third of the query's letters (at least one) away is close enough to be suggested.
+            var maxDistance = Math.Max(1, text.Length / 3);
+            return index.Texts(document => IsInGroups(document, query.Groups))
+                .Select(candidate => new { Text = candidate, Distance = EditDistance(text, candidate) })
+                .Where(candidate => candidate.Distance > 0 && candidate.Distance <= maxDistance)
+                .OrderBy(candidate => candidate.Distance)
+                .ThenBy(candidate => candidate.Text, StringComparer.CurrentCulture)
+                .Take(Math.Max(0, query.SuggestionNumber))
+                .Select(candidate => candidate.Text)
+                .ToArray();
+        }
+
+        /// <summary>The field in which an index names the group of a document (the palette index: its palette's id).</summary>
+        private const string GroupIdField = "groupId";
+
+        private static bool IsInGroups(IndexDoc document, IEnumerable<string> groups)
+        {
+            return groups == null || document.Fields.Any(field => field.Name == GroupIdField && groups.Contains(field.Value as string));
+        }
+
+        /// <summary>The number of letters to insert, delete or replace to make one text the other.</summary>
+        private static int EditDistance(string first, string second)
+        {
+            var previous = Enumerable.Range(0, second.Length + 1).ToArray();
+            for (var i = 1; i <= first.Length; i++)
+            {
+                var current = new int[second.Length + 1];
+                current[0] = i;
+                for (var j = 1; j <= second.Length; j++)
+                {
+                    var replace = previous[j - 1] + (first[i - 1] == second[j - 1] ? 0 : 1);
+                    current[j] = Math.Min(replace, Math.Min(previous[j], current[j - 1]) + 1);
+                }
+                previous = current;
+            }
+            return previous[second.Length];
         }
 
         private HitActions ActionsOf(string category, bool required)
@@ -708,6 +870,19 @@ namespace NationalInstruments.Search
                         }
                     }
                     return this;
+                }
+            }
+
+            public IEnumerable<string> Texts(Func<IndexDoc, bool> include)
+            {
+                lock (_documents)
+                {
+                    return _documents.Values.SelectMany(documents => documents).Where(include)
+                        .SelectMany(document => document.SearchedTexts())
+                        .Where(text => !string.IsNullOrEmpty(text))
+                        .Select(text => text.ToLower(CultureInfo.CurrentCulture))
+                        .Distinct()
+                        .ToList();
                 }
             }
 

@@ -353,6 +353,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>The project explorer (the id its tool window type has in the tree's older generation too).</summary>
         public const string ProjectExplorerWindowID = "{93F86101-6C34-42ED-8688-9D7C421B8A81}";
+
+        /// <summary>The data pane (the export identifier of 288's data pane window type).</summary>
+        public const string DataPaneWindowID = "{5FF24AA0-3F64-4FDB-862B-D12100FB1E3D}";
     }
 
     /// <summary>When a tool window is created.</summary>

@@ -25,6 +25,9 @@ namespace NationalInstruments.Shell
             }
         }
 
+        /// <summary>Gets the document's name: the file name of its envoy.</summary>
+        public virtual string DocumentName => Envoy?.Name.Last ?? string.Empty;
+
         /// <summary>Ends the document once the document manager closed it.</summary>
         public virtual void FinalizeClose()
         {
@@ -40,18 +43,12 @@ namespace NationalInstruments.Shell
         private readonly List<DocumentEditControl> _editControls = new List<DocumentEditControl>();
         private List<IDocumentEditControlInfo> _editControlInfos;
 
-        /// <summary>Gets the document's name: the file name of its envoy.</summary>
-        public virtual string DocumentName => Envoy?.Name.Last ?? string.Empty;
-
         /// <summary>Gets the editors the document offers, made once on first use.</summary>
         public IEnumerable<IDocumentEditControlInfo> EditControlInfos
             => _editControlInfos ?? (_editControlInfos = (CreateDefaultEditControls() ?? Enumerable.Empty<IDocumentEditControlInfo>()).ToList());
 
         /// <summary>Gets the edit controls open on the document.</summary>
         public IEnumerable<DocumentEditControl> EditControls => _editControls;
-
-        /// <summary>Gets the edit control opened last, or null.</summary>
-        public virtual DocumentEditControl ActiveEditControl { get; private set; }
 
         /// <summary>
         /// Opens an edit control of the document in an edit site: the one of an editor that is open already, else the

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Controls;
 using NationalInstruments.SourceModel;
 
@@ -37,6 +39,12 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the editor shown below.</summary>
         public IDocumentEditControlInfo SecondControlInfo { get; }
 
+        /// <summary>Gets or sets whether the editor shown below is the one the user works in (at first the one above).</summary>
+        internal bool SecondIsActive { get; set; }
+
+        /// <summary>Gets the editor the user does not work in now.</summary>
+        public IDocumentEditControlInfo InactiveControlInfo => SecondIsActive ? FirstControlInfo : SecondControlInfo;
+
         /// <inheritdoc />
         public override Element RootElement => _rootElement ?? _determineRootElement?.Invoke() ?? FirstControlInfo?.RootElement;
     }
@@ -50,6 +58,27 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the edit control shown below, once initialized.</summary>
         public DocumentEditControl SecondEditControl { get; private set; }
+
+        /// <summary>Gets the edit control the user does not work in now.</summary>
+        public DocumentEditControl InactiveEditControl => ((SplitEditControlInfo)EditorInfo).SecondIsActive ? FirstEditControl : SecondEditControl;
+
+        /// <inheritdoc />
+        public override IEnumerable<DocumentEditControl> ContainedEditControls
+            => new[] { FirstEditControl, SecondEditControl }.Where(editControl => editControl != null);
+
+        /// <summary>Makes the inactive edit control, when it is of <paramref name="editorType"/>, the one the user works in.</summary>
+        /// <param name="editorType">The type of the edit control to work in.</param>
+        public void SwitchActiveControl(Type editorType)
+        {
+            var inactive = InactiveEditControl;
+            if (inactive?.EditorInfo?.EditorType != editorType)
+            {
+                return;
+            }
+            var info = (SplitEditControlInfo)EditorInfo;
+            info.SecondIsActive = !info.SecondIsActive;
+            inactive.Activate();
+        }
 
         /// <inheritdoc />
         protected override void Initialize()

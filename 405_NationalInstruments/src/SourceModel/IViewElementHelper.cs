@@ -23,6 +23,12 @@ namespace NationalInstruments.SourceModel
             return parent == null ? Enumerable.Empty<IViewElement>() : parent.GetViewChildren().Where(child => child != viewElement);
         }
 
+        /// <summary>Gets the view elements whose view parent is the element (see <see cref="GetViewChildren"/>).</summary>
+        public static IEnumerable<IViewElement> GetChildren(this IViewElement viewElement)
+        {
+            return viewElement.GetViewChildren();
+        }
+
         /// <summary>
         /// Gets the view elements whose view parent is the element: its children as a view parent, else the nearest
         /// view elements among the descendants of its logical model.

@@ -27,6 +27,14 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>A user change made during an interactive transaction (a drag), collated into it: on its own it is
         /// a user transaction.</summary>
-        CollatedUserActivity
+        CollatedUserActivity,
+
+        /// <summary>A change that must be saved but is not the user's edit (data captured into a project): it dirties
+        /// the file and is not on the undo stack.</summary>
+        Persistent,
+
+        /// <summary>A change that is not saved and is not the user's edit (a transient recording): it does not dirty
+        /// the file and is not on the undo stack.</summary>
+        Ephemeral
     }
 }

@@ -58,6 +58,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>The thickness of the element's border.</summary>
         public static readonly PropertySymbol BorderThicknessSymbol = ExposePropertySymbol<VisualModel>("BorderThickness", SMThickness.Empty);
 
+        /// <summary>How a layout resizes the element (<see cref="SourceModel.ControlResizeMode"/>); a layout element type
+        /// overrides its default.</summary>
+        public static readonly PropertySymbol ControlResizeModeSymbol = ExposePropertySymbol<VisualModel>("ControlResizeMode", ControlResizeMode.None);
+
         /// <summary>The font; by default the system font (see <see cref="DefaultValue"/>).</summary>
         public static readonly PropertySymbol FontSymbol = ExposePropertySymbol<VisualModel>("Font", null);
 

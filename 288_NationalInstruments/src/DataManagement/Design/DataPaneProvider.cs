@@ -83,7 +83,7 @@ namespace NationalInstruments.DataManagement.Design
                 creationParameters.DocumentTypeIdentifier);
 
             var requests = recordingProvider.DataNamesAndTypes.Select(pair =>
-                new DataElement(pair.Item2, pair.Item1, null, metadata));
+                new DataElement(pair.Item2 ?? ValriTor.Unset, pair.Item1, null, metadata));
 
             if (string.IsNullOrEmpty(fileName))
             {
@@ -261,27 +261,16 @@ namespace NationalInstruments.DataManagement.Design
 
         private async Task<IDataElement> TransformDataElementAsync(IDataElement dataElement)
         {
-            var metadataQuery = dataElement.QueryService<DataElementMetadata>();
-            var metadata = metadataQuery.FirstOrDefault();
-
-            if (metadata?.CaptureType == null)
+            // Each capture type transform replaces in the captured type what can't be captured as it stands
+            // (IDataCaptureTypeTransform.ReplaceType); an element whose type none changes passes through unchanged.
+            var capturedType = this.DataCaptureTypeTransforms.Aggregate(dataElement.DataType, (type, transform) => transform.ReplaceType(type));
+            if (capturedType.Equals(dataElement.DataType))
             {
                 return dataElement;
             }
 
-            // Only the first transform whose CaptureType matches is applied; elements without
-            // metadata or a capture type pass through unchanged.
-            foreach (var transform in this.DataCaptureTypeTransforms)
-            {
-                if (transform.CaptureType == metadata.CaptureType)
-                {
-                    var value = await dataElement.GetValueAsync();
-                    dataElement = transform.Transform(value, dataElement);
-                    break;
-                }
-            }
-
-            return dataElement;
+            var value = await dataElement.GetValueAsync();
+            return new DataElement(capturedType, dataElement.Name, value, dataElement.QueryService<DataElementMetadata>().FirstOrDefault());
         }
 
         private Envoy CreateDataPaneEnvoyHierarchy(

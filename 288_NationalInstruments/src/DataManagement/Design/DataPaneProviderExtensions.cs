@@ -15,7 +15,7 @@ namespace NationalInstruments.DataManagement.Design
         /// it; otherwise appends " 1", " 2", and so on, e.g. "Group" taken gives "Group 1", or
         /// "Group 2" if "Group 1" is also taken.
         /// </summary>
-        internal static string CreateNewGroupName(this IDataPaneProvider dataPaneProvider, string baseGroupName, bool allowJustBaseGroupName)
+        internal static string CreateNewGroupName(this IDataPaneProvider dataPaneProvider, string baseGroupName, bool allowJustBaseGroupName = false)
         {
             Project currentProject = dataPaneProvider.Host.GetSharedExportedValue<IDocumentManager>().ActiveProject;
             IEnumerable<string> existingNames = currentProject.GetDataPaneGroupItemEnvoys()

@@ -174,6 +174,23 @@ namespace NationalInstruments.DataManagement.Design
     /// <summary>
     /// Finds the data view factories.
     /// </summary>
+    /// <summary>
+    /// The metadata of an exported viewer factory (<see cref="ExportProbeFactoryAttribute"/>): its identifier.
+    /// </summary>
+    public class DataViewFactoryInfo
+    {
+        /// <summary>Reads the metadata of a viewer factory's export.</summary>
+        /// <param name="metadata">The export's metadata.</param>
+        public DataViewFactoryInfo(IDictionary<string, object> metadata)
+        {
+            object identifier;
+            Identifier = metadata != null && metadata.TryGetValue(nameof(ExportProbeFactoryAttribute.Identifier), out identifier) ? identifier as string : null;
+        }
+
+        /// <summary>Gets the identifier of the factory.</summary>
+        public string Identifier { get; }
+    }
+
     public static class DataViewHelpers
     {
         /// <summary>

@@ -26,7 +26,10 @@ namespace NationalInstruments.DataManagement.Design
         ContinuousRecord,
 
         /// <summary>A recording that stops after its duration.</summary>
-        TimedRecord
+        TimedRecord,
+
+        /// <summary>A recording into a file the user named (its group may keep the suggested name as it stands).</summary>
+        File
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             return AppendToChartCollectionMaker.Make(indexBuffer.DataType, dataBuffer.DataType).Invoke(chartCollection, indexBuffer, dataBuffer);
         }
 
-        public static IList BufferToList(IBuffer buffer)
+        public static IList BufferToList(this IBuffer buffer)
         {
             if (buffer == null)
             {

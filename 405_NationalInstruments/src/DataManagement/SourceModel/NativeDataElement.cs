@@ -25,10 +25,25 @@ namespace NationalInstruments.DataManagement.SourceModel
         /// <param name="source">The source of the data (recorded when the element is captured).</param>
         /// <param name="dataType">The type of the value.</param>
         public NativeDataElement(Func<object> getValue, string name, string source, ValriTor dataType)
+            : this(getValue, name, source, true, dataType)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="NativeDataElement"/> class whose value is valid or not
+        /// (a dropped value that is only copied passes false).
+        /// </summary>
+        /// <param name="getValue">Reads the current value.</param>
+        /// <param name="name">The name of the element.</param>
+        /// <param name="source">The source of the data (recorded when the element is captured).</param>
+        /// <param name="isValidValue">Whether the value is valid (<see cref="IsValidValue"/>).</param>
+        /// <param name="dataType">The type of the value.</param>
+        public NativeDataElement(Func<object> getValue, string name, string source, bool isValidValue, ValriTor dataType)
         {
             _getValue = getValue;
             Name = name;
             Source = source;
+            IsValidValue = isValidValue;
             DataType = dataType;
         }
 
@@ -42,7 +57,7 @@ namespace NationalInstruments.DataManagement.SourceModel
         public object Value => _getValue();
 
         /// <inheritdoc />
-        public bool IsValidValue => true;
+        public bool IsValidValue { get; }
 
         /// <inheritdoc />
         public Task<object> GetValueAsync() => Task.FromResult(Value);

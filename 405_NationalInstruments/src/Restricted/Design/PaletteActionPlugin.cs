@@ -5,6 +5,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Search;
+using NationalInstruments.Shell;
 
 // Written new (declared in no part): the base of the hit actions of the palette searches (334's local palette and
 // unified search pane plug-ins), from their overrides and from the palette search, which opens a hit with the
@@ -35,6 +36,35 @@ namespace NationalInstruments.Restricted.Design
         {
             var paletteItem = options?.QueryService<IPaletteItemViewModel>().FirstOrDefault();
             return paletteItem != null ? paletteItem.StartDraggingAsync(true) : HitOpenAsync(hit);
+        }
+
+        /// <inheritdoc />
+        public override void HitSelect(IHit hit)
+        {
+            PaletteItemOf(hit)?.StartDraggingAsync(true).IgnoreAwait();
+        }
+
+        /// <inheritdoc />
+        public override void HitDrag(IHit hit, PlatformVisual dragSource, OpenHitOptions options)
+        {
+            (options?.QueryService<IPaletteItemViewModel>().FirstOrDefault() ?? PaletteItemOf(hit))?.StartDraggingAsync(false).IgnoreAwait();
+        }
+
+        /// <summary>
+        /// Gets the palette item a hit stands for: the item of the hit's palette (its "groupId") with the hit's target
+        /// as unique id, in the docked palette of the active editor that shows the hit's palette; null when none does.
+        /// </summary>
+        /// <param name="hit">The hit.</param>
+        /// <returns>The palette item, or null.</returns>
+        protected IPaletteItemViewModel PaletteItemOf(IHit hit)
+        {
+            object paletteIdentifier;
+            object groupId;
+            hit.Properties.TryGetValue(FieldName.PaletteIdentifier, out paletteIdentifier);
+            hit.Properties.TryGetValue("groupId", out groupId);
+            var editors = DocumentEditSite.GuessEditSite(Host)?.EditControl?.ContainedEditControls ?? Enumerable.Empty<DocumentEditControl>();
+            var editor = editors.FirstOrDefault(candidate => paletteIdentifier == null || candidate.EditorInfo?.PaletteIdentifier == paletteIdentifier as string);
+            return editor?.Designer?.ViewModel?.DockedPaletteViewModel?.GetPaletteItemViewModelFromUniqueId(groupId as string, hit.Target as string);
         }
     }
 }

@@ -342,6 +342,17 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Makes a name unique among the names of an envoy's children (<see cref="MakeUniqueName"/>).
+        /// </summary>
+        /// <param name="parent">The envoy the name is used under.</param>
+        /// <param name="name">The name.</param>
+        /// <returns>The unique name.</returns>
+        public static QualifiedName GenerateUniqueName(this Envoy parent, QualifiedName name)
+        {
+            return MakeUniqueName(parent, name, NameUniqueness.LocalToScope);
+        }
+
+        /// <summary>
         /// Makes a name unique among the names of a scope by adding a number to its last identifier.
         /// </summary>
         /// <param name="parent">The envoy the name is used under.</param>

@@ -1,6 +1,7 @@
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.Design;
+using DragDropEffects = System.Windows.DragDropEffects;
 using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 
 namespace NationalInstruments.Restricted.DataManagement.Design
