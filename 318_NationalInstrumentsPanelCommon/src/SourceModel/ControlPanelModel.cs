@@ -75,6 +75,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
       private readonly Lazy<IPropertyBindingInfoService> _propertyBindingInfoService;
       private readonly Lazy<IUIModelMergeSourceService> _uiModelMergeSourceService;
       private readonly Lazy<IPanelLayoutService> _defaultPanelLayoutService;
+      private readonly Lazy<IPanelLayoutService> _flexiblePanelLayoutService;
       private ILabelModelFactory _labelModelFactory;
 
       /// <summary>
@@ -90,6 +91,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             return new PanelIdGeneratorProvider(PanelIdGenerator);
          });
          _defaultPanelLayoutService = new Lazy<IPanelLayoutService>(CreateDefaultPanelLayoutService);
+         _flexiblePanelLayoutService = new Lazy<IPanelLayoutService>(() => new FlexiblePanelLayoutService(this));
          _groupedControlInfoService = new Lazy<IGroupedControlInfoService>(CreateGroupedControlInfoService);
          _propertyBindingInfoService = new Lazy<IPropertyBindingInfoService>(CreatePropertyBindingInfoService);
          _uiModelMergeSourceService = new Lazy<IUIModelMergeSourceService>(CreateMergeSourceService);
@@ -245,8 +247,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
          if (typeof(T) == typeof(IPanelLayoutService))
          {
             // Each branch casts the service to T with "as"; since T was matched exactly, the cast
-            // only yields null when the underlying service is null.
-            return new QueryResult<T>(_defaultPanelLayoutService.Value as T);
+            // only yields null when the underlying service is null. Like the layout behavior below, the
+            // flexible layout's service is chosen by the layout system at each query.
+            return new QueryResult<T>((LayoutSystem == LayoutSystem.Flexible ? _flexiblePanelLayoutService : _defaultPanelLayoutService).Value as T);
          }
          else if (typeof(T) == typeof(IGroupedControlInfoService))
          {
@@ -287,7 +290,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
 
       QueryResult<T> IServiceScope.QueryInheritedService<T>()
       {
-         return QueryService<T>();
+         // The panel's layout behavior lays out the panel's own children and is no descendant's: a descendant that
+         // inherited it would count as the root of a layout system (LayoutSystemOwnerExtensions.IsLayoutSystemRoot).
+         return typeof(T) == typeof(ILayoutBehavior) ? new QueryResult<T>(Enumerable.Empty<object>()) : QueryService<T>();
       }
 
       private IPanelLayoutService CreateDefaultPanelLayoutService()

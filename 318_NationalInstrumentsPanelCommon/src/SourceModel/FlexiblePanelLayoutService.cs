@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Collections.Observable;
 using NationalInstruments.Core;
-using NationalInstruments.Core.TransactionObservable;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 
@@ -302,7 +300,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 // Models without a bounds-update behavior are skipped, and only the first such
                 // behavior is applied.
                 model
-                    .QueryService<IUpdateBoundsFromHtmlBehavior>()
+                    .QueryService<NationalInstruments.SourceModel.IUpdateBoundsFromHtmlBehavior>()
                     .FirstOrDefault()?
                     .ApplyBoundsUpdateToModel(model, bounds);
             }
@@ -443,7 +441,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // relies on bounds whose top is 0.
             var bottomInsertionPoint = new SMPoint(topInsertionPoint.X, sibling.Height);
 
-            return new LayoutInsertionEdge(newParent, topInsertionPoint, bottomInsertionPoint);
+            return new LayoutInsertionEdge((IViewElement)newParent, topInsertionPoint, bottomInsertionPoint);
         }
 
         /// <summary>
@@ -482,7 +480,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             var placementBuffer = ChildFlexBasis * 2;
 
             // based on stylesheet
-            var insertionPoint = 4 + placementBuffer;
+            float insertionPoint = 4 + placementBuffer;
 
             float startX, endX, startY, endY;
             switch (container.HorizontalContentAlignment)

@@ -1,3 +1,5 @@
+using NationalInstruments.SourceModel;
+
 namespace NationalInstruments.PanelCommon.SourceModel {
   /// <summary>
   /// Wraps a flexible layout container and carries its flex-grow factor.

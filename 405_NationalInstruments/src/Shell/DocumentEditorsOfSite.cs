@@ -71,20 +71,17 @@ namespace NationalInstruments.Shell
         public Task<IViewModel> FindViewModelForModelElementAsync(Element modelElement, FindViewModelOptions options)
         {
             var document = ActiveDocument;
-            var result = new TaskCompletionSource<IViewModel>();
-            if (document == null || modelElement == null)
+            IViewModel found = null;
+            if (document != null && modelElement != null)
             {
-                result.SetResult(null);
-                return result.Task;
+                var editorInfo = document.EditorInfos.FirstOrDefault(info => info.DataContext == modelElement || info.RootElement == modelElement);
+                if (options.Show && editorInfo != null && EditControl?.EditorInfo != editorInfo)
+                {
+                    SwitchToEditor(editorInfo);
+                }
+                document.FindViewModelForModelElement(modelElement, options, viewModel => found = viewModel);
             }
-            var editorInfo = document.EditorInfos.FirstOrDefault(info => info.DataContext == modelElement || info.RootElement == modelElement);
-            if (options.Show && editorInfo != null && EditControl?.EditorInfo != editorInfo)
-            {
-                SwitchToEditor(editorInfo);
-            }
-            document.FindViewModelForModelElement(modelElement, options, viewModel => result.TrySetResult(viewModel));
-            result.TrySetResult(null);
-            return result.Task;
+            return Task.FromResult(found);
         }
     }
 }
