@@ -97,7 +97,7 @@ namespace NationalInstruments.Design
                         // The editor is activated before the search runs so that
                         // PaletteSearchOnActiveDocument acts on it; only the first matching editor
                         // is used, because of the break.
-                        await documentEditor.FindViewModelForModelElementAsync(editor.DataContext as Element, new FindViewModelOptions(doNotForceLoad: false, activateOnFound: true, activateEditor: false)).ConfigureAwait(true);
+                        await documentEditor.FindViewModelForModelElementAsync(editor.DataContext as Element, new FindViewModelOptions(showWindow: true, selectItem: false, clearSelectionFirst: false)).ConfigureAwait(true);
                         PaletteSearchProvider.PaletteSearchOnActiveDocument(queryString as string);
                         break;
                     }

@@ -108,6 +108,7 @@ namespace NationalInstruments.Search.Plugins.Resources
         internal static string SearchPaneControl_UnavailableId => ResourceManager.GetString("SearchPaneControl_UnavailableId", resourceCulture);
         internal static string SearchResultsInDocument => ResourceManager.GetString("SearchResultsInDocument", resourceCulture);
         internal static string SearchSettingsControl_AddCommandLabel => ResourceManager.GetString("SearchSettingsControl_AddCommandLabel", resourceCulture);
+        internal static string SearchPaletteInstead => ResourceManager.GetString("SearchPaletteInstead", resourceCulture);
         internal static string SearchSettingsControl_ExportShortcuts => ResourceManager.GetString("SearchSettingsControl_ExportShortcuts", resourceCulture);
         internal static string SearchSettingsControl_ImportShortcuts => ResourceManager.GetString("SearchSettingsControl_ImportShortcuts", resourceCulture);
         internal static string SearchSettingsControl_ObjectName => ResourceManager.GetString("SearchSettingsControl_ObjectName", resourceCulture);

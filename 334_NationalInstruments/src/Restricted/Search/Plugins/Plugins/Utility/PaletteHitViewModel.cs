@@ -65,6 +65,12 @@ namespace NationalInstruments.Restricted.Search.Plugins.Plugins.Utility
 		}
 
 		/// <summary>
+		/// Gets whether the hit is a palette item that is placed (a leaf), not a palette category: the palette index
+		/// marks the leaves.
+		/// </summary>
+		internal bool IsPaletteLeafHit => Hit.Properties.ContainsKey(FieldName.IsPaletteLeaf);
+
+		/// <summary>
 		/// Title.
 		/// </summary>
 		public override string Title

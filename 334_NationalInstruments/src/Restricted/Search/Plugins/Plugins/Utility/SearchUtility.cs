@@ -1,6 +1,9 @@
 #nullable disable
 using System.Collections.Generic;
+using NationalInstruments.Composition;
+using NationalInstruments.Design;
 using NationalInstruments.Search;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.Restricted.Search.Plugins.Plugins.Utility;
 
@@ -20,5 +23,13 @@ internal static class SearchUtility
   {
     object obj;
     return settings is not null && hit.Properties is not null && ((IDictionary<string, object>) hit.Properties).TryGetValue(FieldName.Filter, out obj) && settings.IsContentFiltered((string) obj);
+  }
+
+  /// <summary>
+  /// Gets the docked palette of the designer of the active editor in the edit site of a composition, or null.
+  /// </summary>
+  internal static IPaletteViewModel GetDockedPaletteViewModel(ICompositionHost host)
+  {
+    return DocumentEditSite.GuessEditSite(host)?.ActiveDocumentEditor?.Designer?.ViewModel?.DockedPaletteViewModel;
   }
 }

@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette
                 // The activity waits until the docked palette control exists, since the palette
                 // may not be created yet when this is called, and then runs on the UI thread.
                 var activity = new NationalInstruments.Core.BasicActivity(
-                    ActivityResourceAffinities.UserInterface,
+                    ActivityResourceAffinities.UIThread,
                     AsyncTaskPriority.RealTime,
                     "Trigger palette search.",
                     () => designerControl.DockedPaletteControl != null,

@@ -595,7 +595,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette
             Items = new ObservableCollection<PaletteHitViewModel>();
             Items.CollectionChanged += ItemsCollectionChanged;
             SpellingCheckWords = new ObservableCollection<string>();
-            SearchInOtherContextCommand = new Controls.Shell.ShellRelayCommand(SearchInOtherContextHandler);
+            SearchInOtherContextCommand = new NationalInstruments.Controls.Shell.ShellRelayCommand(SearchInOtherContextHandler);
         }
         /// <summary>
         /// Asynchronously search the hits based on search key in the Session and create the view model items accordingly
@@ -622,7 +622,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette
                 request.Groups = PaletteIdOnDocumentEditor;
                 // Limits the index plugin to the palettes of the current editor, matching the
                 // group filter set just above.
-                request.QueryOptions[Design.PaletteIndexPlugin.PalettesToSearch] = PalettesOnDocumentEditor.ToList();
+                request.QueryOptions[SearchIndexQueryOptions.PalettesToSearch] = PalettesOnDocumentEditor.ToList();
                 var searchResult = await Session.SearchAsync(request, cancellationToken: tokenSource.Token);
                 var hitViewModels = CreatePaletteHitViewModels(searchResult);
                 //modify the view model by search results

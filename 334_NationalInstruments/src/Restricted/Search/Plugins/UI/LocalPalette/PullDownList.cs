@@ -216,9 +216,9 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette
         private void ResultListMouseMoveHandler(object sender, MouseEventArgs e)
         {
             // Only leaf hits can be dragged; non-leaf hits were already opened on mouse-down.
-            if (e.UserStartedDrag() && _mouseDownHit != null && _mouseDownHit.IsPaletteLeafHit)
+            if (PlatformMouse.UserStartedDrag(e) && _mouseDownHit != null && _mouseDownHit.IsPaletteLeafHit)
             {
-                _paletteSearchViewModel.DragHit(_mouseDownHit, sender.CastToVisual());
+                _paletteSearchViewModel.DragHit(_mouseDownHit, PlatformVisual.CastToVisual(sender));
                 _mouseDownHit = null;
 
                 // close pull down list

@@ -38,7 +38,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
         /// <param name="searchPaneViewModel">SearchPaneViewModel</param>
         public CategoryViewModel(CategoryInfo categoryInfo, SearchPaneViewModel searchPaneViewModel)
         {
-            DisplayName = categoryInfo.Name;
+            DisplayName = categoryInfo.DisplayName;
             Id = categoryInfo.Id;
             _isVisible = true;
             SearchPaneViewModel = searchPaneViewModel;

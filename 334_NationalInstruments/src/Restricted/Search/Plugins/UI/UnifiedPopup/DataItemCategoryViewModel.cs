@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
             Query fullQuery = new Query(query, Id);
             // GetSharedExportedValue requires a document manager export. With no active project,
             // the query carries no project option.
-            SourceModel.Envoys.Project activeProject = SearchPaneViewModel.Host.GetSharedExportedValue<IDocumentManager>().ActiveProject;
+            NationalInstruments.SourceModel.Envoys.Project activeProject = SearchPaneViewModel.Host.GetSharedExportedValue<IDocumentManager>().ActiveProject;
             if (activeProject != null)
             {
                 // Limits data item hits to the active project.

@@ -47,7 +47,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
             // throws; find settings must therefore be exported.
             if (this.SearchPaneViewModel.Host.GetSharedExportedValueOrDefault<IFindSettings>().ExactMatch)
             {
-                search.QueryType = QueryType.ExactString;
+                search.QueryType = QueryType.Exact;
             }
             var activeProject = SearchPaneViewModel.Host.GetSharedExportedValue<IDocumentManager>().ActiveProject;
             if (activeProject != null)

@@ -365,7 +365,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
 
                 // Left and Right are consumed here so they move between pane columns instead of
                 // moving the text cursor.
-                if (UnifiedSearchFocus is UnifiedSearchFocus.SearchBox or UnifiedSearchFocus.RightColumn)
+                if (UnifiedSearchFocus is UnifiedSearchFocus.LeftColumn or UnifiedSearchFocus.RightColumn)
                 {
                     DisableCursorMovingInSearchBox(e);
                 }
