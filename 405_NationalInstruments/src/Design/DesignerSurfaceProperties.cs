@@ -1,4 +1,6 @@
 using System.Windows;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
 {
@@ -22,6 +24,22 @@ namespace NationalInstruments.Design
         public static void SetFreezeDuringMovement(DependencyObject source, bool freeze)
         {
             source.SetValue(FreezeDuringMovementProperty, freeze);
+        }
+
+        /// <summary>Gets a pointer position in the coordinates of the element that a visual shows (its view model's
+        /// element, or the element itself when the visual's data is one).</summary>
+        public static ModelPosition GetAsModelPosition(UIPosition position, PlatformVisual visual)
+        {
+            var data = visual.IsEmpty ? null : visual.DataContext;
+            var viewElement = (data as IElementViewModel)?.Element as IViewElement ?? data as IViewElement;
+            return new ModelPosition(viewElement, position.GetPosition(visual));
+        }
+
+        /// <summary>Gets a point of the root element's coordinates as a position on the designer's surface (the
+        /// surface shows the root at its origin).</summary>
+        public static UIPosition TranslateToUIPosition(PlatformVisual editPanel, SMPoint position)
+        {
+            return new UIPosition(editPanel, position);
         }
     }
 }

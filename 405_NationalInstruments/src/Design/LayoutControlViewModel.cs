@@ -12,9 +12,9 @@ namespace NationalInstruments.Design
     /// <summary>
     /// The view model of a <see cref="LayoutControlModel"/>: it keeps a view model for each of its model's children, in
     /// the children's order, as the children come and go, and puts each child's view into its own view
-    /// (<see cref="AddChild"/>, <see cref="RemoveChild"/>).
+    /// (<see cref="AddChild"/>, <see cref="RemoveChild"/>); elements dragged over it move into its model.
     /// </summary>
-    public class LayoutControlViewModel : VisualViewModel
+    public class LayoutControlViewModel : VisualViewModel, IDesignerParent
     {
         private readonly List<IViewElementViewModel> _childViewModels = new List<IViewElementViewModel>();
         private bool _childViewModelsMade;
@@ -82,6 +82,58 @@ namespace NationalInstruments.Design
             }
             visualChild.PreRemovedFromVisualTree();
             children.Remove(visualChild.View.Visual);
+        }
+
+        /// <summary>Gets when the view model takes the elements dragged over it: as they are dragged.</summary>
+        public virtual ReparentingStyle ReparentingStyle => ReparentingStyle.Interactive;
+
+        /// <summary>Takes view elements, none of which holds the model.</summary>
+        public virtual bool CanAddChildren(IEnumerable<ReparentingInformation> infos)
+        {
+            return Model != null && infos.All(info => info.Element is IViewElement && !IsModelOrItsOwner(info.Element));
+        }
+
+        /// <summary>Lets its children go.</summary>
+        public virtual bool CanRemoveChildren(IEnumerable<ReparentingInformation> infos) => Model != null;
+
+        /// <summary>Adds the elements to the model's children.</summary>
+        public virtual void AddChildren(IEnumerable<ReparentingInformation> infos)
+        {
+            foreach (var info in infos)
+            {
+                Model.AddChild((IViewElement)info.Element);
+            }
+        }
+
+        /// <summary>Takes the elements out of the model's children.</summary>
+        public virtual void RemoveChildren(IEnumerable<ReparentingInformation> infos)
+        {
+            foreach (var info in infos.Where(info => info.Element.Owner == Model))
+            {
+                Model.RemoveChild((IViewElement)info.Element);
+            }
+        }
+
+        /// <summary>The children keep the positions they are given.</summary>
+        public virtual void UpdatePositions(IEnumerable<ReparentingInformation> infos)
+        {
+        }
+
+        /// <summary>The children keep the positions they are given.</summary>
+        public virtual void FinishPlacement(IEnumerable<ReparentingInformation> infos)
+        {
+        }
+
+        private bool IsModelOrItsOwner(Element element)
+        {
+            for (Element owner = Model; owner != null; owner = owner.Owner)
+            {
+                if (owner == element)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <inheritdoc />

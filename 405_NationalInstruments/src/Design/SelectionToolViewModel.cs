@@ -413,14 +413,24 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>The button comes up: a drag moves the selected elements by the pointer's move in one
-        /// transaction; a click on a selected element makes it the selection alone. Returns whether a drag ended.</summary>
+        /// transaction (through the designer's movement helper, which also moves them into the container under the
+        /// pointer); a click on a selected element makes it the selection alone. Returns whether a drag ended.</summary>
         public bool Release(SMPoint point)
         {
             bool dragged = Dragging;
             if (dragged)
             {
                 Move(point);
-                MoveSelection(DragDelta.X, DragDelta.Y, "Move");
+                if (Designer != null)
+                {
+                    var movementHelper = Designer.MovementHelper;
+                    movementHelper.InitializeMovement(_clickPoint, _selectedItems.OfType<IElementViewModel>());
+                    movementHelper.FinishMovement(point);
+                }
+                else
+                {
+                    MoveSelection(DragDelta.X, DragDelta.Y, "Move");
+                }
                 DragMode = DragMode.None;
             }
             else if (DelayDeselectItem != null)

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+
+namespace NationalInstruments.Design
+{
+    /// <summary>
+    /// When a designer parent takes the elements dragged over it.
+    /// </summary>
+    public enum ReparentingStyle
+    {
+        /// <summary>The parent takes no elements.</summary>
+        Disabled,
+
+        /// <summary>The parent takes the elements as they are dragged over it.</summary>
+        Interactive,
+
+        /// <summary>The parent takes the elements only when they are dropped on it.</summary>
+        OnDrop,
+
+        /// <summary>The parent takes the elements in the way the designer prefers.</summary>
+        PreferredStyle
+    }
+
+    /// <summary>
+    /// A view model whose element holds other elements, into which and out of which a <see cref="MovementHelper"/>
+    /// moves elements.
+    /// </summary>
+    public interface IDesignerParent
+    {
+        /// <summary>Gets when the parent takes the elements dragged over it.</summary>
+        ReparentingStyle ReparentingStyle { get; }
+
+        /// <summary>Gets whether the parent may take the elements.</summary>
+        bool CanAddChildren(IEnumerable<ReparentingInformation> infos);
+
+        /// <summary>Gets whether the elements may leave the parent.</summary>
+        bool CanRemoveChildren(IEnumerable<ReparentingInformation> infos);
+
+        /// <summary>Adds the elements to the parent.</summary>
+        void AddChildren(IEnumerable<ReparentingInformation> infos);
+
+        /// <summary>Takes the elements out of the parent.</summary>
+        void RemoveChildren(IEnumerable<ReparentingInformation> infos);
+
+        /// <summary>Tells the parent that its moved elements have new positions.</summary>
+        void UpdatePositions(IEnumerable<ReparentingInformation> infos);
+
+        /// <summary>Tells the parent that the elements are placed for good (the movement finished).</summary>
+        void FinishPlacement(IEnumerable<ReparentingInformation> infos);
+    }
+}
