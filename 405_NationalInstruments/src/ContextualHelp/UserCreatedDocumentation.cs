@@ -48,5 +48,32 @@ namespace NationalInstruments.ContextualHelp
         {
             return element != null && element.TryGetValue(Symbols[type], out var value) ? value as string : null;
         }
+
+        /// <summary>Gets the symbol of the info tip the user wrote on an element.</summary>
+        public static PropertySymbol UserCreatedInfoTipSymbol => Symbols[HelpTypes.InfoTip];
+
+        /// <summary>Gets the info tip the user wrote on an element.</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="emptyWhenNone">Whether an element without one gives an empty string rather than null.</param>
+        /// <returns>The text, or null (or empty) when there is none.</returns>
+        public static string GetInfoTipDescription(Element element, bool emptyWhenNone)
+        {
+            return GetDocumentationForHelpType(element, HelpTypes.InfoTip) ?? (emptyWhenNone ? string.Empty : null);
+        }
+
+        /// <summary>Sets the info tip of an element; null or an empty text removes it.</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="description">The text.</param>
+        public static void SetInfoTipDescription(this Element element, string description)
+        {
+            if (string.IsNullOrEmpty(description))
+            {
+                element.ClearValue(UserCreatedInfoTipSymbol);
+            }
+            else
+            {
+                element.TrySetValue(UserCreatedInfoTipSymbol, description);
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
@@ -71,6 +72,30 @@ namespace NationalInstruments.Design
         /// <param name="source">The visual pressed.</param>
         /// <returns>Whether the item is selected by it.</returns>
         public virtual bool IsSelectable(PlatformVisual source) => true;
+
+        /// <summary>
+        /// Selects the selection again when it holds this view model or one of its parents, so that the selection
+        /// takes the view models and visuals they have now (a child view model created after its parent was selected).
+        /// </summary>
+        public void Reselect()
+        {
+            var tool = SelectionToolViewModel.GetSelectionTool(View.AsFrameworkElement);
+            for (var parent = ParentViewModel; tool == null && parent != null; parent = (parent as ElementViewModel)?.ParentViewModel)
+            {
+                tool = SelectionToolViewModel.GetSelectionTool(parent);
+            }
+            var selected = false;
+            for (IViewModel item = this; tool != null && item != null && !selected; item = (item as ElementViewModel)?.ParentViewModel)
+            {
+                selected = tool.IsItemSelected(item);
+            }
+            if (selected)
+            {
+                var selection = tool.SelectedItems.ToList();
+                tool.DeselectAll();
+                tool.AddToSelection(selection);
+            }
+        }
 
         private IViewModel _parentViewModel;
 

@@ -219,6 +219,9 @@ namespace NationalInstruments.Design
                 case "Visible":
                     view.Visibility = value is bool visible && !visible ? Visibility.Collapsed : Visibility.Visible;
                     break;
+                case "Enabled":
+                    view.IsEnabled = !(value is bool enabled) || enabled;
+                    break;
                 case "Font":
                     SetViewFontFromModel();
                     break;

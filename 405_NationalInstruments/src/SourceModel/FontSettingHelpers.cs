@@ -56,6 +56,32 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>
+        /// Gets the height one line of text in a font needs: its size in WPF units times a line spacing of 1.2
+        /// (an 11 unit font needs 13.2). Controls whose height follows the font add their own padding to it.
+        /// </summary>
+        /// <param name="font">The font.</param>
+        /// <returns>The height.</returns>
+        public static float CalculateMinHeight(SMFont font)
+        {
+            return (float)(font.AsWpfFontSize * TextLineSpacing);
+        }
+
+        /// <summary>
+        /// Gets the font a model had before a change: the old value of a change of its font, else its font now.
+        /// </summary>
+        /// <param name="transactionItem">The change.</param>
+        /// <param name="model">The model.</param>
+        /// <returns>The font before the change.</returns>
+        public static SMFont GetOldFontWhenFontChanged(TransactionItem transactionItem, VisualModel model)
+        {
+            return transactionItem is PropertyTransactionItem item && item.PropertyName == VisualModel.FontSymbol.Name && item.OldValue is SMFont oldFont
+                ? oldFont
+                : model.Font;
+        }
+
+        private const double TextLineSpacing = 1.2;
+
         private static IEnumerable<VisualModel> SelfAndVisualDescendants(VisualModel model)
         {
             return model.GetSelfAndDescendantsBreadthFirst().OfType<VisualModel>();

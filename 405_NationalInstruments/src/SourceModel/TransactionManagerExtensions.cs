@@ -41,6 +41,18 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Makes a size change that a view makes to fit its model (not the user's change) in a transaction of its own
+        /// as soon as one may begin: now, or once an undo or redo that is replaying has ended.
+        /// </summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <param name="action">The change.</param>
+        public static void TransactViewControlsSizeBehavior(this ITransactionManager transactionManager, string description, Action action)
+        {
+            transactionManager.TransactWhenPossible(description, TransactionPurpose.NonUser, action);
+        }
+
+        /// <summary>
         /// Changes elements in one user transaction (of the first element's model), undone as one; nothing when there is
         /// no element.
         /// </summary>

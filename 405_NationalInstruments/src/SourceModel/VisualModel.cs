@@ -62,6 +62,9 @@ namespace NationalInstruments.SourceModel
         /// overrides its default.</summary>
         public static readonly PropertySymbol ControlResizeModeSymbol = ExposePropertySymbol<VisualModel>("ControlResizeMode", ControlResizeMode.None);
 
+        /// <summary>Whether the element takes input; by default it does.</summary>
+        public static readonly PropertySymbol EnabledSymbol = ExposePropertySymbol<VisualModel>("Enabled", true);
+
         /// <summary>The font; by default the system font (see <see cref="DefaultValue"/>).</summary>
         public static readonly PropertySymbol FontSymbol = ExposePropertySymbol<VisualModel>("Font", null);
 
@@ -188,6 +191,13 @@ namespace NationalInstruments.SourceModel
         {
             get => ImmediateValueOrDefault<SMThickness>(BorderThicknessSymbol);
             set => SetOrReplaceImmediateValue(BorderThicknessSymbol, value);
+        }
+
+        /// <summary>Gets or sets whether the element takes input.</summary>
+        public bool Enabled
+        {
+            get => ImmediateValueOrDefault<bool>(EnabledSymbol);
+            set => SetOrReplaceImmediateValue(EnabledSymbol, value);
         }
 
         /// <summary>Gets or sets the font.</summary>
