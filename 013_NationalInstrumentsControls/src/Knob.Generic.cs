@@ -23,7 +23,7 @@ namespace NationalInstruments.Controls
 	/// </remarks>
 	[SuppressMessage("Microsoft.Design", "CA1010:Collections should implement generic interface", Justification = "Moving to roslyn")]
 	[SuppressMessage("Microsoft.Design", "CA1710:Rename NationalInstruments.Controls.Knob<TData> to end in 'Collection'.", Justification = "Moving to roslyn")]
-	public class Knob<TData> : RadialNumericPointer<TData, TData>
+	public partial class Knob<TData> : RadialNumericPointer<TData, TData>
 	{
 		/// <summary>
 		/// Unlike Gauge and Meter, which leave interaction off, a Knob accepts arrow keys, drag,

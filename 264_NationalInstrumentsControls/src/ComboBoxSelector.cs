@@ -14,7 +14,7 @@ namespace NationalInstruments.Controls
     /// <summary>
     /// The LabVIEW ComboBox Selector.
     /// </summary>
-    public class ComboBoxSelector : LVSelector, IInteractiveTemplateOwner
+    public partial class ComboBoxSelector : LVSelector, IInteractiveTemplateOwner
     {
         #region Members
 

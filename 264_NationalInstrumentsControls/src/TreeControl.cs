@@ -29,7 +29,7 @@ namespace NationalInstruments.Controls
     /// identified by its full path, which is a forward-slash separated string of all parents and the nodes themselves.
     /// </summary>
     [CLSCompliant(false)]
-    public class TreeControl : HybridControl
+    public partial class TreeControl : HybridControl
     {
         /// <summary>
         /// The page address uses the "hybridresources-v1" host, which is served from the content
@@ -141,6 +141,8 @@ namespace NationalInstruments.Controls
             RegisterEvent<string[]>("selectionChanged", OnSelectionChanged);
             RegisterEvent<string[]>("columnsResized", OnColumnsResized);
             RegisterEvent<string[]>("foldingChanged", OnFoldingChanged);
+            RegisterEvent<string, string>("itemOpened", (bridge, location, data) => ItemOpened?.Invoke(this, new TreeFoldingChangedEventArgs(location, data)));
+            RegisterEvent<string, string>("itemClosed", (bridge, location, data) => ItemClosed?.Invoke(this, new TreeFoldingChangedEventArgs(location, data)));
 
             // Data deferred by SendPackedDataSourceAsync takes precedence. Sending it completes
             // the task its caller is awaiting.
@@ -188,6 +190,8 @@ namespace NationalInstruments.Controls
             base.UninitializeHtmlHost();
             UnregisterEvent("cellFocusChange");
             UnregisterEvent("selectionChanged");
+            UnregisterEvent("itemOpened");
+            UnregisterEvent("itemClosed");
         }
         
         /// <summary>
@@ -407,11 +411,13 @@ namespace NationalInstruments.Controls
 
         private void OnSelectionChanged(IHtmlBridge bridge, string[] value)
         {
+            var oldSelection = Selection ?? new string[0];
             using (_selectionChanging.SetFlag())
             {
                 // A null selection from the page is stored as an empty array, not null.
                 Selection = value ?? new string[0];
             }
+            AsyncHelpers.IgnoreAwait(RaiseSelectionChangedAsync(oldSelection, Selection));
         }
 
         private void OnColumnsResized(IHtmlBridge bridge, string[] value)

@@ -53,9 +53,8 @@ namespace NationalInstruments.Controls.Runtime
                 ThrowUnsupportedIfOnHtml();
                 return InvokeGetter(() =>
                 {
-                    // Only string items survive OfType, so any non-string entry in Items is
-                    // silently left out of the copied array.
-                    var items = ((LVSelector) ProxiedObject).Items.OfType<string>().ToArray();
+                    // The items are the selectors' display strings (set below as both value and display value).
+                    var items = ProxyHelper.ConvertSelectorInfoToStrings(((LVSelector) ProxiedObject).SelectorInfoItemsSource);
                     return ((IDotNetExecutionSupport) Owner.ExecutableFunction).CopyToNativeBuffer(
                         _itemTypeDescriptor, items).ToInt64();
                 });
@@ -74,7 +73,7 @@ namespace NationalInstruments.Controls.Runtime
                 // Items uses each string as both value and display value, so one duplicate string
                 // fails both duplicate checks, and the value check reports first.
                 ValidateSelectors(selectors);
-                InvokeSetter(() => { ((LVSelector) ProxiedObject).Items = items; }, nameof(Items));
+                InvokeSetter(() => { ((LVSelector) ProxiedObject).SelectorInfoItemsSource = selectors.ToArray(); }, nameof(Items));
             }
         }
 
@@ -140,7 +139,7 @@ namespace NationalInstruments.Controls.Runtime
                 // allowed, though two such entries can still collide as duplicates.
                 if (string.IsNullOrWhiteSpace(value) && string.IsNullOrWhiteSpace(displayValue))
                 {
-                    throw new NIErrorException((int) LV.ErrorCode.EmptyValueInValuesProperty);
+                    throw new NIErrorException(ProxyErrorCodes.DisplayValuesMustNotBeEmpty);
                 }
 
                 values.Add((string) s.Value);
@@ -151,12 +150,12 @@ namespace NationalInstruments.Controls.Runtime
             // reports the values error.
             if (PanelProxyHelper.ContainsDuplicates(values))
             {
-                throw new NIErrorException((int) LV.ErrorCode.DuplicateValuesInValuesProperty);
+                throw new NIErrorException(ProxyErrorCodes.DuplicateValuesNotAllowed);
             }
 
             if (PanelProxyHelper.ContainsDuplicates(displayValues))
             {
-                throw new NIErrorException((int) LV.ErrorCode.DuplicateValuesInItemsProperty);
+                throw new NIErrorException(ProxyErrorCodes.DuplicateDisplayNamesNotAllowed);
             }
         }
 
@@ -169,7 +168,7 @@ namespace NationalInstruments.Controls.Runtime
             get
             {
                 ThrowUnsupportedIfOnHtml();
-                return InvokeGetter(() => ((ComboBoxSelector) ProxiedObject).SelectorValue as string);
+                return InvokeGetter(() => ((ComboBoxSelector) ProxiedObject).Value as string);
             }
 
             set
@@ -181,7 +180,7 @@ namespace NationalInstruments.Controls.Runtime
                     () =>
                     {
                         ((ComboBoxSelector) ProxiedObject).ReceiveValue(
-                            PanelProxyHelper.ConvertStringToObject(value), true);
+                            value, true);
                     }, false, true);
             }
         }
@@ -201,7 +200,7 @@ namespace NationalInstruments.Controls.Runtime
                     () =>
                     {
                         ((ComboBoxSelector) ProxiedObject).ReceiveValue(
-                            PanelProxyHelper.ConvertStringToObject(value), false);
+                            value, false);
                     }, false, true);
             }
         }

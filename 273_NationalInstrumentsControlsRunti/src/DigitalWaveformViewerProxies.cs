@@ -48,8 +48,8 @@ namespace NationalInstruments.Controls.Runtime
                 ThrowUnsupportedIfOnHtml();
                 return InvokeGetter(() =>
                 {
-                    // Data comes from the viewer's plots rather than from the table's DigitalData.
-                    DigitalWaveform data = View.Plots.Waveform;
+                    // The viewer is a DigitalTable: its waveform is the table's DigitalData.
+                    DigitalWaveform data = ((DigitalWaveformViewer)ProxiedObject).DigitalData;
                     return (Owner.ExecutableFunction as IDotNetExecutionSupport).CopyToNativeBuffer(_valueTypeDescriptor, data).ToInt64();
                 });
             }
@@ -69,7 +69,7 @@ namespace NationalInstruments.Controls.Runtime
                 // DigitalWaveform, "as" yields null and null is assigned.
                 var data = native.UnflattenToManagedData(_valueTypeDescriptor, new IntPtr(value)) as DigitalWaveform;
                 // Value-changed events are not suppressed here, unlike the table's Value setter.
-                ForceInvokeSetter(() => View.Plots.Waveform = data, false, true, nameof(ValueSignaling));
+                ForceInvokeSetter(() => ((DigitalWaveformViewer)ProxiedObject).DigitalData = data, false, true, nameof(ValueSignaling));
             }
         }
     }

@@ -6,6 +6,8 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PanelRuntime;
+// The knob's own control: 013's KnobUInt16 is the numeric pointer these proxies read and write.
+using NumericPointerControl = NationalInstruments.Controls.KnobUInt16;
 
 namespace NationalInstruments.Controls.Runtime
 {

@@ -72,9 +72,9 @@ namespace NationalInstruments.Controls.Runtime
 
                 return InvokeGetter(() =>
                 {
-                    var selector = (Selector)ProxiedObject;
-                    // RealIndex is the selected button's index, which is returned as the value.
-                    return selector.RealIndex;
+                    var selector = (LVSelector)ProxiedObject;
+                    // The selected button's index is returned as the value.
+                    return (uint)selector.SelectedIndex;
                 });
             }
             set
@@ -87,10 +87,10 @@ namespace NationalInstruments.Controls.Runtime
 
                 ForceInvokeSetter(() =>
                 {
-                    var selector = (Selector)ProxiedObject;
+                    var selector = (LVSelector)ProxiedObject;
                     // Convert.ToUInt32 throws for negative or too-large numbers and for values it
-                    // cannot convert, before RealIndex is changed.
-                    selector.RealIndex = Convert.ToUInt32(value);
+                    // cannot convert, before SelectedIndex is changed.
+                    selector.SelectedIndex = (int)Convert.ToUInt32(value);
                 });
             }
 
@@ -112,10 +112,10 @@ namespace NationalInstruments.Controls.Runtime
 
                 ForceInvokeSetter(() =>
                 {
-                    var selector = (Selector)ProxiedObject;
+                    var selector = (LVSelector)ProxiedObject;
                     // Same conversion as the Value setter; without a value-changed scope,
                     // listeners on the owner see the change.
-                    selector.RealIndex = Convert.ToUInt32(value);
+                    selector.SelectedIndex = (int)Convert.ToUInt32(value);
                 });
             }
         }

@@ -100,7 +100,7 @@ namespace NationalInstruments.Controls.Runtime
                 {
                     // A null selection is treated as empty, so single select returns an empty
                     // string and multi select returns an empty array.
-                    string[] indexesOrItemPaths = ((TreeControl)ProxiedObject).ActualSelection ?? new string[0];
+                    string[] indexesOrItemPaths = ((TreeControl)ProxiedObject).Selection ?? new string[0];
                     if (_isMultiSelect)
                     {
                         return (object)((IDotNetExecutionSupport)Owner.ExecutableFunction).CopyToNativeBuffer(
@@ -338,7 +338,7 @@ namespace NationalInstruments.Controls.Runtime
             var offset = proxiedObject.PackNativeBuffer(flatBufferBuilder, _valueTypeDescriptor, value);
             if (offset.Value != 0)
             {
-                var packedDataValueOffset = PackedDataValue.CreatePackedDataValue(flatBufferBuilder, AnyValue.ControlValue, offset.Value);
+                var packedDataValueOffset = PackedDataValue.CreatePackedDataValue(flatBufferBuilder, AnyValue.NONE, offset.Value);
                 flatBufferBuilder.Finish(packedDataValueOffset.Value);
                 // The buffer length sent is the builder's position once the FlatBuffer is
                 // finished.
@@ -356,7 +356,7 @@ namespace NationalInstruments.Controls.Runtime
                                 .GetPropertyValue(treeControl.Name);
 
                     ((UnmanagedDataWrapper)treeControl.UnmanagedDataSource).Data.SetValueFromPackedData(
-                        packedData);
+                        packedData, SetUnmanagedValueMode.DeferredBindingSourceChanged);
 
                     object newDataspaceValue = Owner
                         ?.ExecutableFunction
@@ -369,7 +369,7 @@ namespace NationalInstruments.Controls.Runtime
                 else
                 {
                     ((UnmanagedDataWrapper)treeControl.UnmanagedDataSource).Data.SetValueFromPackedData(
-                        packedData);
+                        packedData, SetUnmanagedValueMode.DeferredBindingSourceChanged);
                 }
             }
         }

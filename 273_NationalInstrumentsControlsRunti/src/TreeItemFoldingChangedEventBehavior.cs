@@ -80,12 +80,9 @@ namespace NationalInstruments.Controls.Runtime
                 Data = data,
             };
 
-            const string callerName = "RaiseEvent";
-            const string filePath = "C:\\dev\\_r\\2\\Source\\Controls\\Controls.Runtime\\TreeItemFoldingChangedEventBehavior.cs";
-            const int lineNumber = 72;
             // The event is raised without waiting for it, so any failure inside OccurEventAsync is
             // not seen by the caller.
-            AsyncHelpers.IgnoreAwait(OccurEventAsync(EventIndexId, contextDataStruct), callerName, filePath, lineNumber);
+            AsyncHelpers.IgnoreAwait(OccurEventAsync(EventIndexId, contextDataStruct));
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace NationalInstruments
     /// <summary>
     /// Static class used to load and work with resources.
     /// </summary>
-    public static class ResourceHelpers
+    public static partial class ResourceHelpers
     {
         /// <summary>
         /// Element and attribute names of the text form written by GetSerializedImageString;

@@ -22,7 +22,15 @@ namespace NationalInstruments.Controls.Runtime.Tests
                 typeof(NumericTextBoxDoubleProxyFactory),
                 typeof(ClusterProxyFactory),
                 typeof(SubPanelProxyFactory),
-                typeof(RadixNumericTextBoxInt64ProxyFactory));
+                typeof(RadixNumericTextBoxInt64ProxyFactory),
+                typeof(KnobDoubleProxyFactory),
+                typeof(KnobInt8ProxyFactory),
+                typeof(KnobUInt16ProxyFactory),
+                typeof(KnobUInt64ProxyFactory),
+                typeof(ComboBoxSelectorProxyFactory),
+                typeof(DigitalWaveformViewerProxyFactory),
+                typeof(TreeControlProxyFactory),
+                typeof(RadioButtonGroupProxyFactory));
             using (var container = new CompositionContainer(catalog))
             {
                 container.ComposeExportedValue<ICompositionHost>(null);
@@ -34,6 +42,15 @@ namespace NationalInstruments.Controls.Runtime.Tests
                 Assert.IsType<SubPanelProxyFactory>(manager.FindProxyFactory(typeof(SubPanel).FullName));
                 Assert.Equal(typeof(RadixNumericTextBoxInt64Proxy), manager.FindProxyFactory(typeof(RadixNumericTextBoxInt64).FullName).ProxyType);
                 Assert.Equal(typeof(ProgressBarProxy), manager.FindProxyFactory(typeof(LVProgressBar).FullName).ProxyType);
+                Assert.Equal(typeof(KnobDoubleProxy), manager.FindProxyFactory(typeof(KnobDouble).FullName).ProxyType);
+                Assert.Equal(typeof(KnobInt8Proxy), manager.FindProxyFactory(typeof(KnobInt8).FullName).ProxyType);
+                Assert.Equal(typeof(KnobUInt16Proxy), manager.FindProxyFactory(typeof(KnobUInt16).FullName).ProxyType);
+                Assert.Equal(typeof(KnobUInt64Proxy), manager.FindProxyFactory(typeof(KnobUInt64).FullName).ProxyType);
+                Assert.Equal(typeof(ComboBoxSelectorProxy), manager.FindProxyFactory(typeof(ComboBoxSelector).FullName).ProxyType);
+                Assert.Equal(typeof(DigitalWaveformViewerProxy), manager.FindProxyFactory(typeof(DigitalWaveformViewer).FullName).ProxyType);
+                Assert.Equal(typeof(TreeControlProxy), manager.FindProxyFactory(typeof(TreeControl).FullName).ProxyType);
+                Assert.Equal(typeof(RadioButtonGroupProxy), manager.FindProxyFactory(typeof(RadioButtonGroup).FullName).ProxyType);
+                Assert.Null(manager.FindProxyFactory(typeof(KnobSingle).FullName));
             }
         }
     }

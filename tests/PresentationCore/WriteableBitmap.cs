@@ -47,9 +47,18 @@ namespace System.Windows.Media.Imaging
         }
     }
 
-    // The resource helpers keep the images they load (none under the tests) by URI.
+    // The resource helpers keep the images they load (none under the tests) by URI; loading one from a URI finds none,
+    // as WPF's does for a missing resource.
     public sealed class BitmapImage : BitmapSource
     {
+        public BitmapImage()
+        {
+        }
+
+        public BitmapImage(Uri uriSource)
+        {
+            throw new System.IO.IOException("No image under the tests: " + uriSource);
+        }
     }
 
     public sealed class WriteableBitmap : BitmapSource

@@ -12,7 +12,7 @@ namespace NationalInstruments.DataManagement
     /// <summary>
     /// Helper class for waveforms.
     /// </summary>
-    public static class WaveformDataHelpers
+    public static partial class WaveformDataHelpers
     {
         /// <summary>
         /// Determines whether the specified waveform is in the given range.

@@ -11,10 +11,12 @@ namespace NationalInstruments.Design
     /// holds the older generation's namesake): the surface that shows the edit control's root element. When its edit
     /// control is initialized it gets its view model (<see cref="DesignerEditControlViewModel"/>, whose definition is
     /// the one of the editor's root element) and starts with the edit control's default tool; the visuals in it find
-    /// its view model through the inherited <see cref="DesignerProperty"/> and, when the tool is a selection tool,
-    /// that tool. It drops them when its edit control is cleaned up.
+    /// its view model through the inherited <see cref="DesignerProperty"/> and, when the tool is a selection tool (or
+    /// an <see cref="AutoToolViewModel"/> with one), that tool, which follows the definition's transactions. A root
+    /// element that a view model provider gives a view model of its own is replaced by that view model as the edit
+    /// control's data context. It drops them when its edit control is cleaned up.
     /// </summary>
-    public class DesignerEditControl : Control
+    public class DesignerEditControl : ContentControl
     {
         /// <summary>The attached, inherited property that holds the designer view model of a designer's visuals.</summary>
         public static readonly DependencyProperty DesignerProperty = DependencyProperty.RegisterAttached(
@@ -79,23 +81,37 @@ namespace NationalInstruments.Design
                 EditPanel = EditPanel,
             };
             SetValue(DesignerProperty, ViewModel);
+            if (root != null && editControl.DataContext == root && ViewModel.FindOrCreateViewModelForModel(null, root) is ElementViewModel rootViewModel
+                && rootViewModel.GetType() != typeof(ElementViewModel))
+            {
+                // A view model provider's view model of the root (the menu editor's MenuDefinitionViewModel) is what
+                // the edit control binds to.
+                editControl.DataContext = rootViewModel;
+            }
             ActiveTool = editControl.CreateDefaultToolForDesigner();
             ViewModel.ActiveTool = ActiveTool;
             (ActiveTool as DesignerToolViewModel)?.Activate(ViewModel, false);
-            if (ActiveTool is SelectionToolViewModel selectionTool)
+            if (((ActiveTool as AutoToolViewModel)?.SelectionTool ?? ActiveTool as SelectionToolViewModel) is SelectionToolViewModel selectionTool)
             {
+                if (selectionTool.Designer == null)
+                {
+                    selectionTool.Designer = ViewModel;
+                    ViewModel.SelectionTool = selectionTool;
+                }
                 if (selectionTool.View.IsEmpty)
                 {
                     selectionTool.View = new PlatformVisual(this);
                 }
                 SelectionToolViewModel.SetSelectionTool(this, selectionTool);
+                selectionTool.RegisterEventHandlers();
             }
         }
 
         /// <summary>Stops the designer: its tool and view model are dropped.</summary>
         internal void Cleanup()
         {
-            if (ActiveTool is SelectionToolViewModel)
+            ((ActiveTool as AutoToolViewModel)?.SelectionTool ?? ActiveTool as SelectionToolViewModel)?.UnregisterEventHandlers();
+            if (ActiveTool is SelectionToolViewModel || ActiveTool is AutoToolViewModel)
             {
                 ClearValue(SelectionToolViewModel.SelectionToolProperty);
             }

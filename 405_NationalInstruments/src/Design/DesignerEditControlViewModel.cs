@@ -128,6 +128,7 @@ namespace NationalInstruments.Design
             {
                 elementViewModel.ParentViewModel = parent;
             }
+            (viewModel as ElementViewModel)?.EnsureInitialized();
             return viewModel;
         }
 

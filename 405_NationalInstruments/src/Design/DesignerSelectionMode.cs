@@ -11,6 +11,12 @@ namespace NationalInstruments.Design
         /// <summary>A right button click: selects the element unless it is already selected, so a context menu acts
         /// on the whole selection.</summary>
         AlternateButtonHardSelect,
+
+        /// <summary>Selected by the program (a tree's row, a find): the element is selected.</summary>
+        HardSelect,
+
+        /// <summary>Shown as interacted with, not yet selected.</summary>
+        SoftSelect,
     }
 
     /// <summary>

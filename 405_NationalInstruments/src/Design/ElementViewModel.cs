@@ -12,7 +12,7 @@ namespace NationalInstruments.Design
     /// The base of the view models of model elements: it holds the model, and is told of the property changes of the
     /// objects it listens to weakly (<see cref="PropertyChangedEventManager"/>) through <see cref="HandlePropertyChanged"/>.
     /// </summary>
-    public class ElementViewModel : IElementViewModel, ISelectableItem, IWeakEventListener, IModelObserver
+    public partial class ElementViewModel : IElementViewModel, ISelectableItem, IWeakEventListener, IModelObserver
     {
         /// <summary>Initializes a new instance of the <see cref="ElementViewModel"/> class without a model; the model is
         /// given later through <see cref="AddElement"/>.</summary>

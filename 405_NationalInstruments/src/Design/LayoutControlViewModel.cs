@@ -14,7 +14,7 @@ namespace NationalInstruments.Design
     /// the children's order, as the children come and go, and puts each child's view into its own view
     /// (<see cref="AddChild"/>, <see cref="RemoveChild"/>); elements dragged over it move into its model.
     /// </summary>
-    public class LayoutControlViewModel : VisualViewModel, IDesignerParent
+    public partial class LayoutControlViewModel : VisualViewModel, IDesignerParent
     {
         private readonly List<IViewElementViewModel> _childViewModels = new List<IViewElementViewModel>();
         private bool _childViewModelsMade;
@@ -163,7 +163,7 @@ namespace NationalInstruments.Design
             {
                 _childViewModels.Remove(child);
                 RemoveChild(child);
-                if (child is ElementViewModel elementViewModel && elementViewModel.ParentViewModel == this)
+                if (child is ElementViewModel elementViewModel && elementViewModel.ParentViewModel == this && !PreserveReparentingChanges(transactionItem))
                 {
                     elementViewModel.ParentViewModel = null;
                 }

@@ -17,7 +17,7 @@ namespace NationalInstruments.Design
     /// undoable transaction of the designer's definition). The visuals of a designer find their tool through the
     /// inherited <see cref="SelectionToolProperty"/>.
     /// </summary>
-    public class SelectionToolViewModel : IDesignerToolViewModel
+    public partial class SelectionToolViewModel : IDesignerToolViewModel
     {
         /// <summary>The attached, inherited property that holds the selection tool of a designer's visuals.</summary>
         public static readonly DependencyProperty SelectionToolProperty = DependencyProperty.RegisterAttached(
@@ -85,7 +85,7 @@ namespace NationalInstruments.Design
         public IEnumerable<Element> SelectedElements => _selectedItems.Select(item => item.Model).OfType<Element>();
 
         /// <summary>Gets the designer of the tool.</summary>
-        public DesignerEditControlViewModel Designer { get; }
+        public DesignerEditControlViewModel Designer { get; internal set; }
 
         /// <summary>Gets or sets the tool's visual.</summary>
         public PlatformVisual View { get; set; }
@@ -555,6 +555,7 @@ namespace NationalInstruments.Design
         {
             if (TransactionManager != null)
             {
+                TransactionManager.TransactionStateChanged -= HandleTransactionStateChanged;
                 TransactionManager.TransactionStateChanged += HandleTransactionStateChanged;
             }
         }
@@ -568,7 +569,7 @@ namespace NationalInstruments.Design
             }
         }
 
-        private void HandleTransactionStateChanged(object sender, TransactionEventArgs e)
+        protected virtual void HandleTransactionStateChanged(object sender, TransactionEventArgs e)
         {
             _selectedItems.RemoveAll(v => (v as IElementViewModel)?.Element?.IsDetachedOrDetaching() == true);
             UpdateSelectionAdorner();

@@ -5,7 +5,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// Helpers for the view models of panel elements (<see cref="IUIViewModel"/>).
     /// </summary>
-    public static class UIViewModelHelpers
+    public static partial class UIViewModelHelpers
     {
         /// <summary>Shows a property's value in the view of a view model, when there is one.</summary>
         /// <param name="viewModel">The view model, or null.</param>

@@ -6,7 +6,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// The view model of a model element that has a place and size in a designer: a node, a control, a label...
     /// </summary>
-    public class ViewElementViewModel : ElementViewModel, IViewElementViewModel
+    public partial class ViewElementViewModel : ElementViewModel, IViewElementViewModel
     {
         /// <summary>Initializes a new instance of the <see cref="ViewElementViewModel"/> class.</summary>
         /// <param name="model">The element shown.</param>

@@ -6,7 +6,7 @@ namespace NationalInstruments.Design
     /// Says how a view model's view is kept: a view that something else manages (an array's element shown through the
     /// array's template) takes from the view model only the properties the entry lets it update.
     /// </summary>
-    public class ViewEntry
+    public partial class ViewEntry
     {
         /// <summary>Initializes a new instance of the <see cref="ViewEntry"/> class.</summary>
         /// <param name="isExternallyManaged">Whether something other than the view model manages the view.</param>

@@ -18,7 +18,7 @@ namespace NationalInstruments.Design
     /// model properties follow the model, and pushes each changed property to the view it makes
     /// (<see cref="SetProperty"/>).
     /// </summary>
-    public class VisualViewModel : ViewElementViewModel, IUIViewModel, INotifyPropertyChanged
+    public partial class VisualViewModel : ViewElementViewModel, IUIViewModel, INotifyPropertyChanged
     {
         private static readonly string[] BoundsPropertyNames = { "Left", "Top", VisualModel.WidthPropertyName, VisualModel.HeightPropertyName };
 
@@ -31,14 +31,11 @@ namespace NationalInstruments.Design
             model?.AddObserver(this);
         }
 
-        /// <inheritdoc />
-        public event PropertyChangedEventHandler PropertyChanged;
-
         /// <summary>Gets the visual model shown.</summary>
         public new VisualModel Model => Element as VisualModel;
 
-        /// <summary>Gets the bounds of the element: its model's.</summary>
-        public SMRect Bounds => Model?.Bounds ?? default(SMRect);
+        /// <summary>Gets or sets the bounds of the element: its model's.</summary>
+        public SMRect Bounds { get => Model?.Bounds ?? default(SMRect); set { if (Model != null) Model.Bounds = value; } }
 
         /// <summary>Gets the control the view model made for its model (<see cref="CreateView"/>), or null before it is made.</summary>
         public object ProxiedElement { get; private set; }
@@ -170,6 +167,7 @@ namespace NationalInstruments.Design
             ProxiedElement = control;
             var view = CreateEditingPresenter(new PlatformVisual(control));
             View = view;
+            Entry.BindToView(control, view.Visual);
             foreach (var property in Model.AllPropertyExpressions)
             {
                 SetProperty(property.Key, Model.ImmediateValueOrDefault<object>(property.Key));
@@ -240,13 +238,6 @@ namespace NationalInstruments.Design
                 control.FontStyle = font.AsWpfFontStyle;
                 control.FontWeight = font.AsWpfFontWeight;
             }
-        }
-
-        /// <summary>Raises <see cref="PropertyChanged"/>.</summary>
-        /// <param name="name">The property's name.</param>
-        protected virtual void NotifyPropertyChanged(string name)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }
     }
 }

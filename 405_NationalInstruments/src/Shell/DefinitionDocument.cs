@@ -23,6 +23,10 @@ namespace NationalInstruments.Shell
             get => _activeEditorInfo ?? (this as SourceFileDocument)?.ActiveEditControl?.EditorInfo;
             set => _activeEditorInfo = value;
         }
+
+        /// <summary>Makes the view model of the document's tool bar; by default a tool bar that shows all its parts.</summary>
+        /// <returns>The view model.</returns>
+        public virtual DocumentToolBarViewModel CreateToolBarViewModel() => new DocumentToolBarViewModel();
     }
 
     /// <summary>
@@ -32,10 +36,6 @@ namespace NationalInstruments.Shell
     {
         /// <summary>Raised when the name the document shows changed.</summary>
         public event EventHandler DocumentDisplayNameChanged;
-
-        /// <summary>Makes the view model of the document's tool bar; by default a tool bar that shows all its parts.</summary>
-        /// <returns>The view model.</returns>
-        public virtual DocumentToolBarViewModel CreateToolBarViewModel() => new DocumentToolBarViewModel();
 
         /// <summary>Adds the document's command content into the document's context; by default none.</summary>
         /// <param name="context">The context.</param>

@@ -30,7 +30,14 @@ namespace NationalInstruments.Shell
     /// <summary>The document commands of the application, found by their unique ids.</summary>
     public static partial class DocumentCommands
     {
-        private static readonly Dictionary<string, ICommandEx> _commands = new Dictionary<string, ICommandEx>(StringComparer.Ordinal);
+        // In a holder class: the commands of the other pieces of the class register themselves from their own static
+        // fields, which may be initialized before a field of this piece.
+        private static Dictionary<string, ICommandEx> _commands => CommandRegistry.Commands;
+
+        private static class CommandRegistry
+        {
+            public static readonly Dictionary<string, ICommandEx> Commands = new Dictionary<string, ICommandEx>(StringComparer.Ordinal);
+        }
 
         /// <summary>Finds the command registered under a unique id.</summary>
         /// <param name="uniqueId">The id.</param>

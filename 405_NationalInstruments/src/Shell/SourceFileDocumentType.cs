@@ -33,7 +33,7 @@ namespace NationalInstruments.Shell
     /// </summary>
     [MetadataAttribute]
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
-    public sealed class ExportDocumentAndFileTypeAttribute : ExportAttribute
+    public sealed partial class ExportDocumentAndFileTypeAttribute : ExportAttribute
     {
         /// <summary>Initializes a new instance of the <see cref="ExportDocumentAndFileTypeAttribute"/> class.</summary>
         /// <param name="name">The name of the document type.</param>

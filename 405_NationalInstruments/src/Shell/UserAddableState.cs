@@ -22,6 +22,11 @@ namespace NationalInstruments.Shell
         /// <summary>
         /// This type is not addable
         /// </summary>
-        NotAddable
+        NotAddable,
+
+        /// <summary>
+        /// The name the full form of the document and file type export uses for <see cref="Addable"/>
+        /// </summary>
+        UserAddable = Addable
     }
 }

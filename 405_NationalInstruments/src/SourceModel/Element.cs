@@ -18,7 +18,7 @@ namespace NationalInstruments.SourceModel
     /// symbols, and symbols stored on the element), the change notification of its properties, the services of its tree
     /// and the transaction manager its changes are recorded by.
     /// </summary>
-    public abstract class Element : INotifyPropertyChanged, IQueryService, IPropertyLocalStorage, IParsable
+    public abstract partial class Element : INotifyPropertyChanged, IQueryService, IPropertyLocalStorage, IParsable
     {
         private static readonly Dictionary<Type, IReadOnlyList<SerializablePropertySymbol>> _symbolsByType = new Dictionary<Type, IReadOnlyList<SerializablePropertySymbol>>();
         private readonly Dictionary<PropertySymbol, object> _storedValues = new Dictionary<PropertySymbol, object>();

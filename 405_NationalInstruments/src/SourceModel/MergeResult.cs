@@ -54,7 +54,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// Resolves a merge into a target: the names the merged elements take there.
     /// </summary>
-    public class MergeScriptResolver
+    public partial class MergeScriptResolver
     {
         /// <summary>
         /// Gets a name for a merged element that none of the names already in its scope is: the name itself, or the

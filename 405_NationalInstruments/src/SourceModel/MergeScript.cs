@@ -44,7 +44,7 @@ namespace NationalInstruments.SourceModel
     }
 
     /// <summary>The merge data tags with which a copied selection tells what it is to the find panes.</summary>
-    public static class ElementSelection
+    public partial class ElementSelection
     {
         /// <summary>The tag of the label of the copied element.</summary>
         public const string ElementLabelTag = "ElementLabel";

@@ -5,7 +5,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A definition that merge scripts (pasted or dropped content) can be merged into.
     /// </summary>
-    public abstract class MergeableDefinition : Definition, IMergeTarget
+    public abstract partial class MergeableDefinition : Definition, IMergeTarget
     {
         /// <summary>
         /// Merges elements into the definition: they become its components.

@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// The change of an element's owner: added (no old owner), removed (no new owner) or moved.
     /// </summary>
-    public class OwnerComponentTransactionItem : TransactionItem
+    public partial class OwnerComponentTransactionItem : TransactionItem
     {
         /// <summary>
         /// Creates the item.

@@ -84,8 +84,10 @@ namespace NationalInstruments.SourceModel
         UseEmptyVisualFallback = 1L << 34,
         /// <summary>The part is specific to a variant.</summary>
         VariantSpecific = 1L << 35,
+        /// <summary>The part's content is drawn as a placeholder image so that it doesn't overlap the label.</summary>
+        PreventContentAndLabelOverlap = 1L << 36,
         /// <summary>All the options.</summary>
-        AllOptions = (1L << 36) - 1
+        AllOptions = (1L << 37) - 1
     }
 
     /// <summary>

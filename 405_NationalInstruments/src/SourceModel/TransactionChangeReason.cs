@@ -15,6 +15,20 @@ namespace NationalInstruments.SourceModel
         Undone,
 
         /// <summary>A transaction was redone.</summary>
-        Redone
+        Redone,
+
+        /// <summary>The name the selection tools use for <see cref="Completed"/>.</summary>
+        CompletedTransactionCommitted = Completed,
+
+        /// <summary>The name the selection tools use for <see cref="Canceled"/>: the changes of a transaction were
+        /// reverted.</summary>
+        CompletedTransactionReverted = Canceled,
+
+        /// <summary>The name the selection tools use for <see cref="Undone"/>.</summary>
+        CommittedTransactionUndone = Undone,
+
+        /// <summary>The name the selection tools use for <see cref="Redone"/>: the undone changes were put back, so the
+        /// selection after them is shown again.</summary>
+        CommittedTransactionDiscarded = Redone,
     }
 }

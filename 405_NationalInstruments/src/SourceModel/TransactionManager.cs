@@ -15,7 +15,7 @@ namespace NationalInstruments.SourceModel
     /// Committing the outermost transaction puts it on the undo stack (unless it is not the user's, or discarded),
     /// runs its side effects and tells the observers of the changed elements.
     /// </summary>
-    public class TransactionManager : ITransactionManager, ITransactionReporter
+    public partial class TransactionManager : ITransactionManager, ITransactionReporter
     {
         private readonly List<Transaction> _openTransactions = new List<Transaction>();
         private ModelBatchRule _runningRule;

@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// Written new (its callers are the project explorer's element helpers): transactions begun only where none is open.
     /// </summary>
-    public static class TransactionManagerExtensions
+    public static partial class TransactionManagerExtensions
     {
         /// <summary>
         /// Begins a transaction unless one is open already: the changes then join the open one.

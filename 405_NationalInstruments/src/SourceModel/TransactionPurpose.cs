@@ -35,6 +35,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>A change that is not saved and is not the user's edit (a transient recording): it does not dirty
         /// the file and is not on the undo stack.</summary>
-        Ephemeral
+        Ephemeral,
+
+        /// <summary>The name a general, programmatic change (a default set for the user) goes by: <see cref="NonUser"/>.</summary>
+        General = NonUser,
     }
 }

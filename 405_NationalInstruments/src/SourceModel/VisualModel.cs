@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel
     /// A panel element that is drawn: its position and size, size limits, margin, padding and border, font, colors and
     /// visibility, and the guidelines of its panel that its sides are attached to.
     /// </summary>
-    public abstract class VisualModel : UIModel, IViewElement, IQualifiedSource
+    public abstract partial class VisualModel : UIModel, IViewElement, IQualifiedSource
     {
         private DependencyCollection _dependencies;
 

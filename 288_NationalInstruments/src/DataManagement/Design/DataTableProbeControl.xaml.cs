@@ -11,6 +11,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataManagement.Resources;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;

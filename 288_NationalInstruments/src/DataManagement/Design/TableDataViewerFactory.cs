@@ -49,7 +49,7 @@ namespace NationalInstruments.DataManagement.Design
         /// <param name="type">The type of data.</param>
         /// <param name="info">Any data about the individual data element.</param>
         /// <returns>A weight indicating level of support.</returns>
-        public double GetWeight(ValriTor? type, IDataElementInfo? info)
+        public double GetWeight(ValriTor type, IDataElementInfo? info)
         {
             // Arrays of enumerations score 0.6 and every other type 0.4; a null type throws here
             // despite the nullable signature.
@@ -63,7 +63,7 @@ namespace NationalInstruments.DataManagement.Design
         /// <param name="info">The data info associated with the control. This is optional as not every
         /// data view is able to know more about its context.</param>
         /// <returns>The name of the factory.</returns>
-        public string GetName(ValriTor? type, IDataElementInfo? info)
+        public string GetName(ValriTor type, IDataElementInfo? info)
         {
             // The name is the same for every type and info.
             return LocalizedStrings.TableDataViewerFactory_TableProbeName;
@@ -76,7 +76,7 @@ namespace NationalInstruments.DataManagement.Design
         /// <param name="info">The data info associated with the control. This is optional as not every
         /// data view is able to know more about its context.</param>
         /// <returns>If this type is supported</returns>
-        public DataViewSupportLevel SupportsType(ValriTor? type, IDataElementInfo? info)
+        public DataViewSupportLevel SupportsType(ValriTor type, IDataElementInfo? info)
         {
             // A null type is passed on unchecked; support is decided entirely by the probe
             // control.
@@ -90,7 +90,7 @@ namespace NationalInstruments.DataManagement.Design
         /// <param name="info">The data info associated with the control. This is optional as not every
         /// data view is able to know more about its context.</param>
         /// <returns>A new <see cref="DataTableProbeControl"/>.</returns>
-        public IDataView CreateDataView(ValriTor? type, IDataElementInfo? info)
+        public IDataView CreateDataView(ValriTor type, IDataElementInfo? info)
         {
             // The created view ignores both arguments.
             return new DataTableProbeControl(false, ValriTor.Unset);

@@ -1,0 +1,77 @@
+using System;
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+using NationalInstruments.Shell;
+
+namespace NationalInstruments.Design
+{
+    // Written new (no part of this generation holds the configuration pane's content): the scopes that view models and
+    // command providers add the configuration pane's header and body in, and the header's icon, name and type row.
+    // Each scope is a root of the command contents (as the shell's pushed views are), found again by its command's id.
+
+    /// <summary>
+    /// Adds content to the configuration pane: its header (the selection's icon, name and type) and its body.
+    /// </summary>
+    public static class ConfigurationHeaderHelpers
+    {
+        private static readonly ICommandEx PaneHeaderCommand = new ShellRelayCommand { UniqueId = "NI.ConfigurationPane:Header" };
+        private static readonly ICommandEx PaneContentCommand = new ShellRelayCommand { UniqueId = "NI.ConfigurationPane:Content" };
+        private static readonly ICommandEx HeaderRowCommand = new ShellRelayCommand { UniqueId = "NI.ConfigurationPane:HeaderRow" };
+
+        /// <summary>Adds content to the configuration pane's header until the result is disposed.</summary>
+        /// <param name="context">The context.</param>
+        /// <returns>The scope of the header.</returns>
+        public static IDisposable AddConfigurationPaneHeaderContent(this ICommandPresentationContext context)
+        {
+            return context.AddRootContentBuilder(new RootCommandContentBuilder { Command = PaneHeaderCommand });
+        }
+
+        /// <summary>Adds content to the header of one tab of the configuration pane (the tab's command is the group of
+        /// its content) until the result is disposed.</summary>
+        /// <param name="context">The context.</param>
+        /// <param name="tabCommand">The tab's command.</param>
+        /// <returns>The scope of the tab's header.</returns>
+        public static IDisposable AddConfigurationPaneHeaderContent(this ICommandPresentationContext context, ICommandEx tabCommand)
+        {
+            var header = context.AddConfigurationPaneHeaderContent();
+            var tab = context.AddGroup(tabCommand);
+            return new DisposeAction(() =>
+            {
+                tab.Dispose();
+                header.Dispose();
+            });
+        }
+
+        /// <summary>Adds content to the configuration pane's body until the result is disposed.</summary>
+        /// <param name="context">The context.</param>
+        /// <returns>The scope of the body.</returns>
+        public static IDisposable AddConfigurationPaneContent(this ICommandPresentationContext context)
+        {
+            return context.AddRootContentBuilder(new RootCommandContentBuilder { Command = PaneContentCommand });
+        }
+
+        /// <summary>
+        /// Adds the header's row: the icon, the name (an editable box) above and the type (read only) below; a null
+        /// name or type command leaves its place out.
+        /// </summary>
+        /// <param name="context">The context.</param>
+        /// <param name="iconCommand">The command that shows the icon.</param>
+        /// <param name="topCommand">The command of the name, or null.</param>
+        /// <param name="bottomCommand">The command of the type, or null.</param>
+        public static void AddConfigurationHeaderContent(this ICommandPresentationContext context, ICommandEx iconCommand, ICommandEx topCommand, ICommandEx bottomCommand = null)
+        {
+            using (context.AddGroup(HeaderRowCommand))
+            {
+                context.Add(iconCommand);
+                if (topCommand != null)
+                {
+                    context.Add(topCommand, new TextBoxFactory { CreateLabel = false });
+                }
+                if (bottomCommand != null)
+                {
+                    context.Add(bottomCommand, new TextBoxFactory { CreateLabel = false, IsReadOnly = true });
+                }
+            }
+        }
+    }
+}

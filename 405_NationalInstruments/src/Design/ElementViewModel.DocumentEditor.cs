@@ -1,0 +1,12 @@
+using NationalInstruments.Shell;
+
+namespace NationalInstruments.Design
+{
+    // Written new: the edit control the panel view models of part 318 query for their editor's services.
+    public partial class ElementViewModel
+    {
+        /// <summary>Gets the edit control of the document the view model is shown in: its designer's, or null while it is
+        /// in no designer.</summary>
+        public DocumentEditControl DocumentEditor => EditControl?.DocumentEditor;
+    }
+}

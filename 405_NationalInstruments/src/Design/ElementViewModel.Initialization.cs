@@ -1,0 +1,49 @@
+using System.ComponentModel;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Design
+{
+    // Written new: the members the menu editor's view models of part 318 call (their initialization once the designer
+    // made them, the property notifications their views bind to, the delete rule and the binding to a view).
+    public partial class ElementViewModel : INotifyPropertyChanged
+    {
+        private bool _initialized;
+
+        /// <inheritdoc />
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Gets whether the delete command deletes the element: by default, any element.</summary>
+        public virtual bool CanDelete => Element != null;
+
+        /// <summary>Called once, after the designer made the view model and gave it its designer and parent (see
+        /// <see cref="DesignerEditControlViewModel.FindOrCreateViewModelForModel"/>); nothing by default.</summary>
+        protected virtual void OnInitialized()
+        {
+        }
+
+        /// <summary>Runs <see cref="OnInitialized"/> the first time it is called.</summary>
+        internal void EnsureInitialized()
+        {
+            if (!_initialized)
+            {
+                _initialized = true;
+                OnInitialized();
+            }
+        }
+
+        /// <summary>Makes a visual the view of the view model: the visual shows it (its data context).</summary>
+        /// <param name="view">The visual.</param>
+        public virtual void BindToView(PlatformVisual view)
+        {
+            View = view;
+            view.DataContext = this;
+        }
+
+        /// <summary>Raises <see cref="PropertyChanged"/>.</summary>
+        /// <param name="name">The property's name.</param>
+        protected virtual void NotifyPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+namespace NationalInstruments.Design
+{
+    // Written new: the size modes the panel view models of part 318 read (PanelViewModel.UpdateChildViewSize).
+
+    /// <summary>
+    /// The dimensions of an element's view that the view sizes itself (its content), rather than taking its model's.
+    /// </summary>
+    [Flags]
+    public enum ViewSizeMode
+    {
+        /// <summary>The view takes the model's width and height.</summary>
+        None = 0,
+
+        /// <summary>The view sizes its width itself.</summary>
+        Width = 1,
+
+        /// <summary>The view sizes its height itself.</summary>
+        Height = 2,
+    }
+
+    /// <summary>
+    /// Helpers of <see cref="ViewSizeMode"/>.
+    /// </summary>
+    public static class ViewSizeModeExtensions
+    {
+        /// <summary>Gets whether every dimension of <paramref name="flag"/> is set in <paramref name="mode"/>.</summary>
+        public static bool IsSet(this ViewSizeMode mode, ViewSizeMode flag)
+        {
+            return (mode & flag) == flag;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+using NationalInstruments.Design;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Shell
+{
+    // Written new: the editing commands the menu editor of part 318 puts on its tool bar and context menu (Delete) and
+    // looks for among its selection tool's bindings (Paste).
+    public static partial class DocumentCommands
+    {
+        /// <summary>The description of the transaction in which <see cref="Delete"/> deletes the selection.</summary>
+        public const string DeleteTransactionDescription = "Delete items";
+
+        /// <summary>Deletes the selected elements whose view models allow it (ElementViewModel.CanDelete), in one user
+        /// transaction. It has no unique id of its own (a selection command registers its id with this class, which is
+        /// being initialized); the tool bars that show it give theirs.</summary>
+        public static readonly ICommandEx Delete = new ShellSelectionRelayCommand(ExecuteDelete, CanExecuteDelete);
+
+        /// <summary>Pastes the clipboard's content into the document; the edit controls and their tools bind it.</summary>
+        public static readonly ICommandEx Paste = new ShellRelayCommand
+        {
+            UniqueId = "Document.Paste"
+        };
+
+        private static IEnumerable<Element> GetDeletableElements(IEnumerable<IViewModel> selection)
+        {
+            return selection.OfType<ElementViewModel>().Where(viewModel => viewModel.CanDelete).Select(viewModel => viewModel.Element).Where(element => element?.Owner != null);
+        }
+
+        private static bool CanExecuteDelete(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            return selection != null && GetDeletableElements(selection).Any();
+        }
+
+        private static void ExecuteDelete(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var elements = GetDeletableElements(selection).ToList();
+            var transactionManager = elements.Select(element => element.TransactionManager).FirstOrDefault(manager => manager != null);
+            if (transactionManager == null)
+            {
+                return;
+            }
+            transactionManager.TransactUser(DeleteTransactionDescription, () =>
+            {
+                foreach (var element in elements)
+                {
+                    element.Owner?.RemoveComponent(element);
+                }
+            });
+        }
+    }
+}

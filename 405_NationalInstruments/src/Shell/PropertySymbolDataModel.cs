@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Shell
+{
+    // Written new (declared in no part): the data model a PropertySymbolCommand binds its visual's "Value" to. It shows
+    // the value the models share for a property (null when they differ), writes a value to every model, in a transaction
+    // of its own unless the command starts none, and tells its binding when a model's property changed.
+
+    /// <summary>
+    /// The value of one property across a set of models, for the visual of a property-symbol command.
+    /// </summary>
+    public class PropertySymbolDataModel : INotifyPropertyChanged
+    {
+        private static readonly PropertySymbolDataModelCreator _creator = new DefaultCreator();
+        private readonly List<Element> _models;
+
+        /// <summary>
+        /// Gets the creator of the plain data model, which reads and writes the property on the elements themselves.
+        /// </summary>
+        /// <returns>The creator.</returns>
+        public static PropertySymbolDataModelCreator GetCreator()
+        {
+            return _creator;
+        }
+
+        /// <summary>
+        /// Creates the data model of a property of models.
+        /// </summary>
+        /// <param name="models">The models.</param>
+        /// <param name="property">The property.</param>
+        public PropertySymbolDataModel(IEnumerable<Element> models, PropertySymbol property)
+        {
+            _models = models.ToList();
+            Identifier = property;
+            foreach (var model in _models)
+            {
+                model.PropertyChanged += OnModelPropertyChanged;
+            }
+        }
+
+        /// <inheritdoc />
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Gets the property the data model stands for.
+        /// </summary>
+        public PropertySymbol Identifier { get; }
+
+        /// <summary>
+        /// Gets or sets whether a value is written in a transaction of the data model's own (the command's StartTransaction).
+        /// </summary>
+        internal bool StartTransaction { get; set; } = true;
+
+        /// <summary>
+        /// Gets or sets the value: the one all the models hold, or null when they differ or there are none. A value set is
+        /// written to every model.
+        /// </summary>
+        public object Value
+        {
+            get
+            {
+                var values = _models.Select(GetValueOnOneElement).Distinct().Take(2).ToList();
+                return values.Count == 1 ? values[0] : null;
+            }
+            set
+            {
+                var transactionManager = StartTransaction ? _models.Select(model => model.TransactionManager).FirstOrDefault(manager => manager != null) : null;
+                if (transactionManager == null)
+                {
+                    _models.ForEach(model => SetValueOnOneElement(model, value));
+                }
+                else
+                {
+                    using (var transaction = transactionManager.BeginTransaction("Set " + Identifier.Name, TransactionPurpose.User))
+                    {
+                        _models.ForEach(model => SetValueOnOneElement(model, value));
+                        transaction.Commit();
+                    }
+                }
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+            }
+        }
+
+        /// <summary>
+        /// Writes the value to one model; by default the element's own value of the property.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="value">The value.</param>
+        protected virtual void SetValueOnOneElement(Element model, object value)
+        {
+            model.SetPropertyValue(Identifier, value);
+        }
+
+        /// <summary>
+        /// Reads the value of one model; by default the element's own value of the property.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <returns>The value.</returns>
+        protected virtual object GetValueOnOneElement(Element model)
+        {
+            return model.GetPropertyValue(Identifier);
+        }
+
+        private void OnModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == Identifier.Name)
+            {
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+            }
+        }
+
+        private sealed class DefaultCreator : PropertySymbolDataModelCreator
+        {
+            protected override PropertySymbolDataModel ConstructDataModel(IEnumerable<Element> models, PropertySymbol property, System.Type propertyType, bool startTransaction)
+            {
+                return new PropertySymbolDataModel(models, property);
+            }
+        }
+    }
+}

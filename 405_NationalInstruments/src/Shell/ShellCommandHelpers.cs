@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Shell
+{
+    // Written new (declared in no part): the value the selected models of a command share, for the command's visual to
+    // show (the selection helpers of ViewModelSelectionExtensions give the models and the shared value).
+
+    /// <summary>
+    /// Helpers of the shell's commands.
+    /// </summary>
+    public static class ShellCommandHelpers
+    {
+        /// <summary>
+        /// Gets the value of a value type the selected models of a type share, or null when they differ or none is selected.
+        /// </summary>
+        /// <typeparam name="TModel">The type of model.</typeparam>
+        /// <typeparam name="TValue">The type of value.</typeparam>
+        /// <param name="selection">The selected view models.</param>
+        /// <param name="getValue">Reads the value of a model.</param>
+        /// <returns>The shared value, or null.</returns>
+        public static TValue? GetSelectedValue<TModel, TValue>(IEnumerable<IViewModel> selection, Func<TModel, TValue> getValue)
+            where TValue : struct
+        {
+            return selection.GetSelectedValue<TModel, TValue?>(model => getValue(model));
+        }
+
+        /// <summary>
+        /// Gets the value of a reference type the selected models of a type share, or null when they differ or none is
+        /// selected.
+        /// </summary>
+        /// <typeparam name="TModel">The type of model.</typeparam>
+        /// <typeparam name="TValue">The type of value.</typeparam>
+        /// <param name="selection">The selected view models.</param>
+        /// <param name="getValue">Reads the value of a model.</param>
+        /// <returns>The shared value, or null.</returns>
+        public static TValue GetSelectedValueClass<TModel, TValue>(IEnumerable<IViewModel> selection, Func<TModel, TValue> getValue)
+            where TValue : class
+        {
+            return selection.GetSelectedValue(getValue);
+        }
+    }
+}

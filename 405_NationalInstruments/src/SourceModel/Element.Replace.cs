@@ -1,0 +1,48 @@
+using System.Linq;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the replacement of an element by another in its owner, which the menu item view models of part 318
+    // make when an item becomes a separator or a separator an item.
+    public abstract partial class Element
+    {
+        /// <summary>Puts another element in this element's place in its owner (the same index); the open transaction is
+        /// tagged with a <see cref="ReplaceTag"/>. Nothing when the element has no owner.</summary>
+        /// <param name="newElement">The element put in its place.</param>
+        public void Replace(Element newElement)
+        {
+            var owner = Owner;
+            if (owner == null || newElement == null)
+            {
+                return;
+            }
+            var transaction = TransactionManager?.ActiveCompositeTransaction;
+            var index = owner.Components.ToList().IndexOf(this);
+            owner.RemoveComponent(this);
+            owner.InsertComponent(index, newElement);
+            transaction?.AddTag(new ReplaceTag(this, newElement));
+        }
+    }
+
+    /// <summary>
+    /// Tags a transaction in which an element was replaced by another (<see cref="Element.Replace"/>).
+    /// </summary>
+    public class ReplaceTag : BasicTag
+    {
+        /// <summary>Initializes a new instance of the <see cref="ReplaceTag"/> class.</summary>
+        /// <param name="oldElement">The element replaced.</param>
+        /// <param name="newElement">The element put in its place.</param>
+        public ReplaceTag(Element oldElement, Element newElement)
+            : base(nameof(ReplaceTag))
+        {
+            OldElement = oldElement;
+            NewElement = newElement;
+        }
+
+        /// <summary>Gets the element replaced.</summary>
+        public Element OldElement { get; }
+
+        /// <summary>Gets the element put in its place.</summary>
+        public Element NewElement { get; }
+    }
+}

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the merge of a merge script read back from its text into a target, as the menu editor of part 318
+    // pastes copied menu items: the script's elements are parsed by the host's factories and merged into the target
+    // (IMergeTarget.Merge).
+    public partial class MergeScriptResolver
+    {
+        /// <summary>Initializes a new instance of the <see cref="MergeScriptResolver"/> class without a script.</summary>
+        public MergeScriptResolver()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="MergeScriptResolver"/> class for a script.</summary>
+        /// <param name="script">The merge script.</param>
+        /// <param name="host">The host whose factories make the script's elements.</param>
+        public MergeScriptResolver(MergeScript script, ICompositionHost host)
+        {
+            Script = script;
+            Host = host;
+        }
+
+        /// <summary>Gets the merge script, or null.</summary>
+        public MergeScript Script { get; }
+
+        /// <summary>Gets the host whose factories make the script's elements.</summary>
+        public ICompositionHost Host { get; }
+
+        /// <summary>Merges the script's elements into a target.</summary>
+        /// <param name="target">The target; it merges them when it is an <see cref="IMergeTarget"/>.</param>
+        /// <returns>What the target added, or null when it takes no merge.</returns>
+        public MergeResult Merge(Element target)
+        {
+            var mergeTarget = target as IMergeTarget;
+            if (mergeTarget == null || Script == null)
+            {
+                return null;
+            }
+            var options = new ModelParserOptions { ParseReason = ParseReason.Copy };
+            var parsedElements = Script.Root.Elements()
+                .Select(element => UniversalParser.ParseRoot(Host, element.CreateReader(), options))
+                .Where(element => element != null)
+                .ToList();
+            return mergeTarget.Merge(this, parsedElements);
+        }
+    }
+}

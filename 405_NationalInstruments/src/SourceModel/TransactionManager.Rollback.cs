@@ -1,0 +1,16 @@
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the rollback of a committed user transaction (TransactionManagerExtensions.RollbackLastCommittedUserTransaction).
+    public partial class TransactionManager
+    {
+        /// <summary>Drops the transaction undone last, so it can't be redone.</summary>
+        internal void DiscardLastRedo()
+        {
+            if (_redoList.Count > 0)
+            {
+                _redoList.RemoveAt(_redoList.Count - 1);
+                OnPropertyChanged(nameof(CanRedo));
+            }
+        }
+    }
+}
