@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
@@ -108,6 +111,35 @@ namespace NationalInstruments.PanelCommon.Tests
             file.TransactionManager.Undo();
             file.TransactionManager.Undo();
             Assert.Empty(themeSet.Components);
+        }
+
+        [Fact]
+        public async Task AThemeFoldersColourTableGivesItsThemesTheFirstBeingTheDefaultAndAFolderWithoutColoursHasNone()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "ThemeColors" + Guid.NewGuid().ToString("N"));
+            var withoutColors = Path.Combine(folder, "NoColors");
+            Directory.CreateDirectory(withoutColors);
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "ThemeColors.xml"),
+                    "<ColorTableDictionary><ColorThemes>" +
+                    "<ColorTableList ThemeName=\"Light\"><Colors><Color Key=\"brush01\" Type=\"Solid\" Color=\"#FFF0F0F0\" /></Colors></ColorTableList>" +
+                    "<ColorTableList ThemeName=\"Dark\"><Colors><Color Key=\"brush01\" Type=\"Solid\" Color=\"#FF202020\" /></Colors></ColorTableList>" +
+                    "</ColorThemes></ColorTableDictionary>");
+                var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost)));
+                var colors = new DictionaryControlDesignProvider(host, folder, "Slate", folder).ThemeColors;
+
+                Assert.Equal("Slate", colors.DisplayName);
+                Assert.Equal(new[] { "Light", "Dark" }, await colors.GetThemeNamesAsync(host));
+                Assert.Equal("Dark", await colors.GetDisplayNameForThemeAsync(host, "Dark"));
+                Assert.True(colors.IsDefaultThemeSet(host, "Light"));
+                Assert.False(colors.IsDefaultThemeSet(host, "Dark"));
+                Assert.Null(new DictionaryControlDesignProvider(host, withoutColors, "NoColors", folder).ThemeColors);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.HtmlVI.Design;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.Design

@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Properties;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.Properties;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Design;
-using NationalInstruments.Settings.Model;
 
 namespace NationalInstruments.PanelCommon.Design
 {

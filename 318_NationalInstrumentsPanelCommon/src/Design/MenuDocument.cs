@@ -3,14 +3,11 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.ContextualHelp.View;
-using NationalInstruments.Settings.Model;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelCommon.Resources;
-using NationalInstruments.Shell.Documents.Palettes;
-using NationalInstruments.Utility.ExportMetadataAttributes;
 
 namespace NationalInstruments.PanelCommon.Design
 {

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Application;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.DocumentModel;
-using NationalInstruments.Extensibility;
-using NationalInstruments.Extensibility.Attributes;
 using NationalInstruments.PanelCommon.Resources;
 using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

@@ -12,6 +12,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Resources;
 using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 
@@ -22,7 +23,7 @@ namespace NationalInstruments.PanelCommon.Design
     public partial class MenuDocumentEditControl : DocumentEditControl
     {
         public const string UniqueId = "NI.PanelCommon.MenuDocumentEditor";
-        public static readonly string ClipboardDataFormat = ClipboardFormatHelper.RegisterClipboardFormat(DragDrop.NIDataFormatPrefix + MenuDocument.PaletteName, LocalizedStrings.MenuDocument_DisplayName);
+        public static readonly string ClipboardDataFormat = ClipboardFormatHelper.RegisterClipboardFormat(Core.DragDrop.NIDataFormatPrefix + MenuDocument.PaletteName, LocalizedStrings.MenuDocument_DisplayName);
 
         private TreeListViewItem _selectedTreeListViewItem;
 
@@ -423,7 +424,7 @@ namespace NationalInstruments.PanelCommon.Design
         /// <param name="e">The <see cref="MouseButtonEventArgs"/> instance containing the event data.</param>
         private void OnHandleCreateContextMenu(object sender, MouseButtonEventArgs e)
         {
-            var originalSource = e.GetOriginalSource();
+            var originalSource = PlatformVisual.CastToVisual(e.GetOriginalSource());
             var args = new CreateContextMenuRoutedEventArgs(originalSource, new UIPosition(originalSource, e));
             var menuDefinition = DataContext as MenuDefinitionViewModel;
 

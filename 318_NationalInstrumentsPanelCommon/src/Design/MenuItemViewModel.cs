@@ -1,7 +1,6 @@
-using NationalInstruments.Annotations;
+using JetBrains.Annotations;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Core.ViewModelHelpers;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Resources;

@@ -47,7 +47,7 @@ namespace NationalInstruments.PanelCommon.Design
                     if (isDeletingTransaction && _getNextSelectedItemCallBack != null)
                     {
                         // This throws when the selection is empty after the update.
-                        var selectedModel = SelectedItems.First();
+                        var selectedModel = SelectedItems.OfType<IElementViewModel>().First();
                         // Forward is tried first and backward second, so deleting the last item
                         // selects the item before it.
                         var newSelectedModel = _getNextSelectedItemCallBack(true, selectedModel) ??

@@ -1,5 +1,6 @@
-using NationalInstruments.Annotations;
+using JetBrains.Annotations;
 using NationalInstruments.Controls;
+using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;

@@ -164,7 +164,7 @@ namespace NationalInstruments.PanelCommon.Design
             {
                 // Only property transactions carry the old and new values needed here.
                 if (!(transactionItem is PropertyTransactionItem item)) return;
-                bool hasTypeDef = item.State == TransactionState.Undo || item.State == TransactionState.Transient ? (bool)item.OldValue : (bool)item.NewValue;
+                bool hasTypeDef = item.State == TransactionState.RolledBack || item.State == TransactionState.Canceled ? (bool)item.OldValue : (bool)item.NewValue;
                 if (hasTypeDef)
                 {
                     SetViewFontFromModel();
@@ -249,8 +249,8 @@ namespace NationalInstruments.PanelCommon.Design
         {
             // Undo and transient changes are skipped so the height set by an earlier transaction
             // is not overwritten. Nothing happens when the font did not actually change.
-            if (transactionItem.State == TransactionState.Undo ||
-                transactionItem.State == TransactionState.Transient ||
+            if (transactionItem.State == TransactionState.RolledBack ||
+                transactionItem.State == TransactionState.Canceled ||
                 !(transactionItem is PropertyTransactionItem))
             {
                 return;

@@ -48,7 +48,7 @@ namespace NationalInstruments.PanelCommon.Design
     }
     public void InitializeControlParts(IControlEditInfo controlPartsModel)
     {
-      ControlEditInitializeHelpers.InitializeControlPartsHelper(controlPartsModel, (object) this.ProxiedElement, this.Model, (IElementViewModel) this);
+      ControlEditInitializeHelpers.InitializeControlPartsHelper(controlPartsModel, (object) this.ProxiedElement, this.Model, this);
     }
     public virtual bool CanCustomize
     {
@@ -84,7 +84,7 @@ namespace NationalInstruments.PanelCommon.Design
     public override void AddConfigurationPanelHeaderContent(
       ICommandPresentationContext context)
     {
-      ConfigurationHeaderHelpers.AddConfigurationHeaderContent(context, ElementViewModel.IconCommand, (Command) PanelCommonCommands.HeaderInstanceNameCommand, (Command) PanelCommonCommands.HeaderTypeNameCommand);
+      ConfigurationHeaderHelpers.AddConfigurationHeaderContent(context, ElementViewModel.IconCommand, PanelCommonCommands.HeaderInstanceNameCommand, PanelCommonCommands.HeaderTypeNameCommand);
     }
     public override async Task<bool> DropElementAsync(
       IPaletteItemViewModel paletteViewModel,
@@ -102,7 +102,7 @@ namespace NationalInstruments.PanelCommon.Design
       PlatformVisual control = base.CreateVisualControl(parent);
       // The view font is taken from the model only when the control is linked to a type definition
       // and has no font setting of its own.
-      if (PanelControlViewModelHelper.IsConnectedToTypeDefinitionAndNoFontSetting((Element) this.Model))
+      if (PanelControlViewModelHelper.IsConnectedToTypeDefinitionAndNoFontSetting(this.Model))
         this.SetViewFontFromModel();
       return control;
     }
@@ -128,7 +128,7 @@ namespace NationalInstruments.PanelCommon.Design
         return;
       // For committed and undo states the old value decides; for any other state the new value
       // decides. True applies the model font, and anything else clears the view font.
-      if (transactionItem1.State == TransactionState.Committed || transactionItem1.State == TransactionState.Undo)
+      if (transactionItem1.State == TransactionState.Committed || transactionItem1.State == TransactionState.RolledBack)
       {
         if ((bool) transactionItem1.OldValue)
         {
@@ -168,7 +168,7 @@ namespace NationalInstruments.PanelCommon.Design
     private void HandleToolTipOpening(object sender, ToolTipEventArgs e)
     {
       // Marking the event handled suppresses the tooltip when the helper has nothing to show.
-      if (PanelControlViewModelHelper.DisplayUnlinkedLabelToolTipIfNecessary((VisualModel) this.Element, ((ViewModelBase) this).View.AsFrameworkElement))
+      if (PanelControlViewModelHelper.DisplayUnlinkedLabelToolTipIfNecessary((VisualModel) this.Element, this.View.AsFrameworkElement))
         return;
       e.Handled = true;
     }

@@ -4,18 +4,15 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Windows;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Json;
 using System.Linq;
 using System.Windows;
-using ValueType = NationalInstruments.SourceModel.ValueType;
 
 namespace NationalInstruments.PanelCommon.Design
 {
@@ -187,7 +184,7 @@ namespace NationalInstruments.PanelCommon.Design
         public IElementServices ElementServices => Element.ElementServices;
 
         /// <inheritdoc />
-        public ContentId Identifier => Element.Identifier;
+        public ContentId Identifier => ((Content)Element).Identifier;
 
         /// <inheritdoc />
         public IHtmlConnectionHelper ConnectionHelper { get; }

@@ -172,10 +172,10 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // The color resolver is set before any parts are copied, so colors in them resolve
             // against the proxied element.
-            controlPartsModel.Resolver = proxiedElement.CastToVisual().GetColorResolver();
+            controlPartsModel.Resolver = RenderHelpers.GetColorResolver(PlatformVisual.CastToVisual(proxiedElement));
 
-            var visualProxiedElement = proxiedElement.CastToVisual();
-            ControlDesign controlDesign = model.FindOriginalControlDesign();
+            var visualProxiedElement = PlatformVisual.CastToVisual(proxiedElement);
+            ControlDesign controlDesign = model.FindControlDesign();
 
             // Original parts are captured only once; later calls keep the first snapshot.
             if (controlPartsModel.OriginalParts.HasExactly(0))
@@ -208,7 +208,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             {
                 // Only parts not yet applied and marked to prevent content and label overlap get a
                 // placeholder image.
-                if (!controlPartsModel.ContainsPart(part.PropertyName) && part.Behaviors.HasFlag(BehaviorsFlags.PreventContentAndLabelOverlap))
+                if (!controlPartsModel.ContainsPart(part.PropertyName) && part.Behaviors.HasFlag(PartBehaviors.PreventContentAndLabelOverlap))
                 {
                     // First throws if no original part has the same property name, so every such
                     // design part must have been captured above.
@@ -246,10 +246,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
             {
                 if (!controlPartsModel.ContainsPart(part.PropertyName))
                 {
-                    // This reads the property through part.Property.Property, while the loops
-                    // above pass part.Property.
-                    RenderDataCollection renderData = (RenderDataCollection)visualProxiedElement.GetValue(part.Property.Property);
-                    if (part.Behaviors.HasFlag(BehaviorsFlags.PreventContentAndLabelOverlap))
+                    RenderDataCollection renderData = (RenderDataCollection)visualProxiedElement.GetValue(part.Property);
+                    if (part.Behaviors.HasFlag(PartBehaviors.PreventContentAndLabelOverlap))
                     {
                         PartInformation pi = controlPartsModel.OriginalParts.Keys.First(k => string.CompareOrdinal(k.PropertyName, part.PropertyName) == 0);
                         RenderDataCollection origRenderData;

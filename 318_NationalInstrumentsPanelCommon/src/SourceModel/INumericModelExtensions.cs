@@ -112,15 +112,15 @@ namespace NationalInstruments.PanelCommon.SourceModel
         public static NumericDisplayFormat GetDisplayFormatFromRadix(this INumericModel numericModel)
         {
             var radixBase = numericModel.Radix;
-            if (radixBase == RadixBase.Base2)
+            if (radixBase == RadixBase.Binary)
             {
                 return NumericDisplayFormat.Binary;
             }
-            else if (radixBase == RadixBase.Base16)
+            else if (radixBase == RadixBase.Hexadecimal)
             {
                 return NumericDisplayFormat.Hexadecimal;
             }
-            else if (radixBase == RadixBase.Base8)
+            else if (radixBase == RadixBase.Octal)
             {
                 return NumericDisplayFormat.Octal;
             }
@@ -142,11 +142,11 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // An unset radix is formatted as base 10.
             RadixBase utilizedRadixBase = (numericModel.Radix == INumericModelExtensions.DefaultRadixBase)
-                ? NationalInstruments.Controls.RadixBase.Base10 : numericModel.Radix;
+                ? NationalInstruments.Controls.RadixBase.Decimal : numericModel.Radix;
 
             var radixValueFormatter = new RadixValueFormatter(utilizedRadixBase)
             {
-                Signed = utilizedRadixBase == RadixBase.Base10 && numericModel.ModelType.IsAnySignedFixedPoint()
+                Signed = utilizedRadixBase == RadixBase.Decimal && numericModel.ModelType.IsAnySignedFixedPoint()
             };
 
             NumericValueFormatterModel valueFormatterModel;

@@ -55,13 +55,25 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public void FireEvents(IEnumerable<TransactionItem> items)
         {
+            FireEvents(items, null);
+        }
+
+        /// <summary>
+        /// Tells the observers of the changes of a transaction, in the order given: done (a commit or redo, each move
+        /// at the index it was made at) or undone (each move back to the index it came from). Without a direction, a
+        /// move counts as done when its component stands in its new owner now, at its index there.
+        /// </summary>
+        /// <param name="items">The changes, in the order they are told.</param>
+        /// <param name="done">Whether they are done or undone; null to work it out from each component.</param>
+        internal void FireEvents(IEnumerable<TransactionItem> items, bool? done)
+        {
             foreach (var item in items)
             {
                 var move = item as OwnerComponentTransactionItem;
                 if (move != null)
                 {
                     var component = move.TargetElement;
-                    var forward = component.Owner == move.NewOwner;
+                    var forward = done ?? component.Owner == move.NewOwner;
                     var from = forward ? move.OldOwner : move.NewOwner;
                     var to = forward ? move.NewOwner : move.OldOwner;
                     if (from != null)
@@ -70,7 +82,7 @@ namespace NationalInstruments.SourceModel
                     }
                     if (to != null)
                     {
-                        var index = to.Components.ToList().IndexOf(component);
+                        var index = done == null ? to.Components.ToList().IndexOf(component) : forward ? move.NewComponentIndex : move.OldComponentIndex;
                         ObserversOf(to).ForEach(observer => observer.ComponentAdded(to, component, index, item));
                     }
                     else

@@ -621,7 +621,15 @@ namespace NationalInstruments.SourceModel
                 item.Notify();
                 Envoys.Envoy.NotifyModelObservers(item);
             }
-            NotificationManager.FireEvents(items);
+            if (NotificationManager is ModelNotificationManager modelNotificationManager)
+            {
+                // A component moved more than once in the transaction is told of each move in turn.
+                modelNotificationManager.FireEvents(items, order == NotificationOrder.Forward);
+            }
+            else
+            {
+                NotificationManager.FireEvents(items);
+            }
             OnPropertyChanged(nameof(IsDirty));
             TransactionStateChanged?.Invoke(this, new TransactionEventArgs(this, transaction, reason));
             if (_atomicActionDepth > 0)
