@@ -20,7 +20,7 @@ namespace NationalInstruments.SourceModel
             var index = owner.Components.ToList().IndexOf(this);
             owner.RemoveComponent(this);
             owner.InsertComponent(index, newElement);
-            transaction?.AddTag(new ReplaceTag(this, newElement));
+            transaction?.AddTag(new ReplaceTag());
         }
     }
 
@@ -30,19 +30,9 @@ namespace NationalInstruments.SourceModel
     public class ReplaceTag : BasicTag
     {
         /// <summary>Initializes a new instance of the <see cref="ReplaceTag"/> class.</summary>
-        /// <param name="oldElement">The element replaced.</param>
-        /// <param name="newElement">The element put in its place.</param>
-        public ReplaceTag(Element oldElement, Element newElement)
+        public ReplaceTag()
             : base(nameof(ReplaceTag))
         {
-            OldElement = oldElement;
-            NewElement = newElement;
         }
-
-        /// <summary>Gets the element replaced.</summary>
-        public Element OldElement { get; }
-
-        /// <summary>Gets the element put in its place.</summary>
-        public Element NewElement { get; }
     }
 }
