@@ -18,7 +18,7 @@ namespace NationalInstruments.Controls
     [TemplatePart(Name = "PART_ElementPanel", Type = typeof(ArrayPanel))]
     [TemplatePart(Name = "PART_IndexEditor", Type = typeof(ItemsControl))]
     [DefaultProperty("Value")]
-    public sealed class ArrayViewer : Control
+    public sealed partial class ArrayViewer : Control
     {
         /// <summary>
         /// void means no element type is known yet; an array of it cannot be created, so it acts as

@@ -22,7 +22,7 @@ namespace NationalInstruments.Controls
     /// <include file='Controls/Help/Documentation.xml' path='Documentation/Type[@name="NIListBox"]/*' />
     [System.Windows.Markup.ContentProperty("Items")]
     [TemplatePart(Name = "PART_DataGrid", Type = typeof(DataGrid))]
-    public class NIListBox : Control, IRowControl
+    public partial class NIListBox : Control, IRowControl
 	{
 		#region Dependency properties
 

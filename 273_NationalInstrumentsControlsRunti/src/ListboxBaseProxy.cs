@@ -138,7 +138,7 @@ namespace NationalInstruments.Controls.Runtime
 					// rows 0 to 4 are valid.
 					if (listBox.Items.Count <= value)
 					{
-						throw new NIErrorException((int)ControlErrors.InvalidVisibleItem);
+						throw new NIErrorException(ControlProxyErrorCodes.InvalidVisibleCell);
 					}
 					else
 					{

@@ -76,7 +76,7 @@ namespace NationalInstruments.Controls.Runtime
 					// rejects the whole set, and nothing is applied.
 					if (disabledIndexes.Any(index => index < 0 || index >= numberOfItems))
 					{
-						throw new NIErrorException((int)ControlErrors.InvalidDisabledIndex);
+						throw new NIErrorException(ControlProxyErrorCodes.InvalidSelectorIndex);
 					}
 					else
 					{

@@ -30,7 +30,8 @@ namespace NationalInstruments.Controls.Runtime.Tests
                 typeof(ComboBoxSelectorProxyFactory),
                 typeof(DigitalWaveformViewerProxyFactory),
                 typeof(TreeControlProxyFactory),
-                typeof(RadioButtonGroupProxyFactory));
+                typeof(RadioButtonGroupProxyFactory),
+                typeof(ListboxProxyFactory));
             using (var container = new CompositionContainer(catalog))
             {
                 container.ComposeExportedValue<ICompositionHost>(null);
@@ -50,6 +51,7 @@ namespace NationalInstruments.Controls.Runtime.Tests
                 Assert.Equal(typeof(DigitalWaveformViewerProxy), manager.FindProxyFactory(typeof(DigitalWaveformViewer).FullName).ProxyType);
                 Assert.Equal(typeof(TreeControlProxy), manager.FindProxyFactory(typeof(TreeControl).FullName).ProxyType);
                 Assert.Equal(typeof(RadioButtonGroupProxy), manager.FindProxyFactory(typeof(RadioButtonGroup).FullName).ProxyType);
+                Assert.Equal(typeof(ListboxProxy), manager.FindProxyFactory(typeof(NIListBox).FullName).ProxyType);
                 Assert.Null(manager.FindProxyFactory(typeof(KnobSingle).FullName));
             }
         }

@@ -40,6 +40,21 @@ namespace NationalInstruments.Common.Tests
         }
 
         [Fact]
+        public void TextConvertsToEachNumericTypeAndBadTextIsRefused()
+        {
+            // The selector editor reads its numeric values from text.
+            int number;
+            Assert.Equal(ConversionResult.Lossless, DataTypeDescriptors.GetConverter<string, int>().TryConvert("42", out number));
+            Assert.Equal(42, number);
+            Assert.NotEqual(ConversionResult.Lossless, DataTypeDescriptors.GetConverter<string, int>().TryConvert("forty", out number));
+
+            ushort small;
+            Assert.NotNull(DataTypeDescriptors.GetConverter<string, ushort>());
+            DataTypeDescriptors.GetConverter<string, ushort>().TryConvert("7", out small);
+            Assert.Equal((ushort)7, small);
+        }
+
+        [Fact]
         public void DataConverterConvertsArraysElementByElement()
         {
             double[] doubles = DataConverter.Convert<double[]>(new short[] { 1, -2 });

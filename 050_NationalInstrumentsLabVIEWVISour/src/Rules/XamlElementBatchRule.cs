@@ -18,7 +18,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
 	[Export(typeof(ModelBatchRule))]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	[ExportMetadata("ModelName", "VirtualInstrument")]
-	public class XamlElementBatchRule : ModelBatchRule
+	public partial class XamlElementBatchRule : ModelBatchRule
 	{
 		private static string _labelBuddyIdentifier = "Label";
 		private static readonly PropertyIdentifier _tabIndexIndentifier = new PropertyIdentifier("TabIndex");
@@ -104,7 +104,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
 					{
 						FrontPanelBindingExpressionVisitor.VisitXamlElement(frontPanelProxy);
 
-						frontPanelProxy.Descendants().OfType<FrontPanelModelElement>()
+						frontPanelProxy.GetDescendantsBreadthFirst().OfType<FrontPanelModelElement>()
 							.ForEach(x => x.SetupLabels());
 						// Elements added while a file is being parsed skip initialization, which
 						// would otherwise overwrite the loaded values.
@@ -142,7 +142,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
 								VirtualInstrument oldVirtualInstrument = VirtualInstrument.GetVirtualInstrument(item.OldParent);
 								if (oldVirtualInstrument != null)
 								{
-									var list = frontPanelProxy.DescendantsDepthFirstSearch().OfType<FrontPanelModelElement>().ToList();
+									var list = frontPanelProxy.GetDescendantsDepthFirst(null).OfType<FrontPanelModelElement>().ToList();
 									foreach (FrontPanelModelElement frontPanelModelElement in list)
 									{
 										this.RemoveProxy(frontPanelModelElement, item.OldParent);
@@ -362,7 +362,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
                 {
                     // ElementName bindings anywhere on the front panel that use the old name are
                     // rewritten to the new one.
-                    foreach(XamlElement descendent in frontPanel.GetDescendantsDepthFirst().OfType<XamlElement>())
+                    foreach(XamlElement descendent in frontPanel.GetDescendantsDepthFirst(null).OfType<XamlElement>())
                     {
                         descendent.UpdateElementNameBindings(oldName, newName);
                     }

@@ -10,7 +10,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
     /// <summary>
     /// Describes simple operations for <see cref="bool"/>.
     /// </summary>
-    public struct BooleanDescriptor : IOpComparison<bool>, IOpFormatInBase<bool>, IOpNumeric<bool>, IOpBounded<bool>, IOpDigitPosition<bool>, IOpBitwise<bool>, IOpAddition<bool, bool>, IOpSubtraction<bool, bool>, IOpMultiplication<bool, bool>, IOpScalarMultiplication<bool>, IOpDivision<bool, bool>, IOpRatio<bool>, IOpConversion<bool, string>, IOpLosslessConversion<bool, bool>, IOpLosslessConversion<bool, double>, IOpConversion<double, bool>, IOpLosslessConversion<bool, float>, IOpConversion<float, bool>, IOpLosslessConversion<bool, sbyte>, IOpConversion<sbyte, bool>, IOpLosslessConversion<bool, byte>, IOpConversion<byte, bool>
+    public struct BooleanDescriptor : IOpComparison<bool>, IOpFormatInBase<bool>, IOpNumeric<bool>, IOpBounded<bool>, IOpDigitPosition<bool>, IOpBitwise<bool>, IOpAddition<bool, bool>, IOpSubtraction<bool, bool>, IOpMultiplication<bool, bool>, IOpScalarMultiplication<bool>, IOpDivision<bool, bool>, IOpRatio<bool>, IOpConversion<bool, string>, IOpConversion<string, bool>, IOpLosslessConversion<bool, bool>, IOpLosslessConversion<bool, double>, IOpConversion<double, bool>, IOpLosslessConversion<bool, float>, IOpConversion<float, bool>, IOpLosslessConversion<bool, sbyte>, IOpConversion<sbyte, bool>, IOpLosslessConversion<bool, byte>, IOpConversion<byte, bool>
     {
         private const bool kZero = false;
         private const bool kOne = true;

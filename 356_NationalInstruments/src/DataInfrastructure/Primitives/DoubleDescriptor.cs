@@ -136,7 +136,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         IOpDivision<double, double>,
         IOpRatio<double>,
         IOpPower<double, double>,
-        IOpConversion<double, string>,
+        IOpConversion<double, string>, IOpConversion<string, double>,
         IOpLosslessConversion<double, double>
     {
         /// <summary>

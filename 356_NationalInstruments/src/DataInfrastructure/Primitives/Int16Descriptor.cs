@@ -25,7 +25,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 		IOpDivision<short, short>,
 		IOpRatio<short>,
 		IOpPower<short, double>,
-		IOpConversion<short, string>,
+		IOpConversion<short, string>, IOpConversion<string, short>,
 		IOpLosslessConversion<short, short>,
 		IOpLosslessConversion<short, double>,
 		IOpConversion<double, short>,

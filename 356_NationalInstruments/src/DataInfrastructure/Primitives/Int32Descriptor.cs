@@ -25,7 +25,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 		IOpDivision<int, int>,
 		IOpRatio<int>,
 		IOpPower<int, double>,
-		IOpConversion<int, string>,
+		IOpConversion<int, string>, IOpConversion<string, int>,
 		IOpLosslessConversion<int, int>,
 		IOpLosslessConversion<int, double>,
 		IOpConversion<double, int>,

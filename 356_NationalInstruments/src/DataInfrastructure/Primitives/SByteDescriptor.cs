@@ -25,7 +25,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         IOpDivision<sbyte, sbyte>,
         IOpRatio<sbyte>,
         IOpPower<sbyte, double>,
-        IOpConversion<sbyte, string>,
+        IOpConversion<sbyte, string>, IOpConversion<string, sbyte>,
         IOpLosslessConversion<sbyte, sbyte>,
         IOpLosslessConversion<sbyte, double>,
         IOpConversion<double, sbyte>,               // Has the possibility of loss of magnitude/precision.

@@ -26,7 +26,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         IOpDivision<float, float>,
         IOpRatio<float>,
         IOpPower<float, double>,
-        IOpConversion<float, string>,
+        IOpConversion<float, string>, IOpConversion<string, float>,
         IOpLosslessConversion<float, float>,
         IOpLosslessConversion<float, double>,
         IOpConversion<double, float>

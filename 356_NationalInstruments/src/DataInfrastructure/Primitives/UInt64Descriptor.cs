@@ -24,7 +24,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         IOpDivision<ulong, ulong>,
         IOpRatio<ulong>,
         IOpPower<ulong, double>,
-        IOpConversion<ulong, string>,
+        IOpConversion<ulong, string>, IOpConversion<string, ulong>,
         IOpLosslessConversion<ulong, ulong>,
         IOpConversion<ulong, double>,
         IOpConversion<double, ulong>,
