@@ -11,9 +11,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataManagement.IO;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Restricted.DataManagement.Design;
+using NationalInstruments.Restricted.SourceModel.Envoys;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using Xunit;
@@ -23,7 +27,8 @@ namespace NationalInstruments.Tests.DataManagement
     /// <summary>
     /// The recorded-data files of a project as the data pane keeps them: the project's data index (data.xml) and its data
     /// scope, a TDMS root item per file with its group and data items, and the files themselves, written by the tree's own
-    /// data I/O provider, kept in a temporary folder while the project is unsaved and moved beside the project on save.
+    /// data I/O provider, kept in a temporary folder while the project is unsaved and moved beside the project on save;
+    /// the shell opens its data items and groups in the data viewer.
     /// </summary>
     public sealed class TdmsProjectItemsTests : IDisposable
     {
@@ -39,6 +44,7 @@ namespace NationalInstruments.Tests.DataManagement
             _host = CompositionHost.InitializeNew(new TypeCatalog(
                 typeof(CompositionHost),
                 typeof(TestActivityManager),
+                typeof(EmbeddedDefinitionReference),
                 typeof(FileTypeManager),
                 platformFramework.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"),
                 typeof(DataIndexFileType),
@@ -50,7 +56,11 @@ namespace NationalInstruments.Tests.DataManagement
                 dataManagement.GetType("NationalInstruments.DataManagement.SourceModel.TDMSGroupProjectItemInfoFactory"),
                 dataManagement.GetType("NationalInstruments.DataManagement.SourceModel.TDMSDataProjectItemInfoFactory"),
                 typeof(DataIOHelper),
-                typeof(DefaultDataIOProvider)));
+                typeof(DefaultDataIOProvider),
+                typeof(DocumentManager),
+                typeof(DataViewerDocumentType),
+                typeof(CaptureDataViewerDocumentType),
+                typeof(DataPaneWindowType)));
             _project = new Project(_host, null, null);
             GlobalTestingState.IsInTestCode = true;
         }
@@ -136,6 +146,22 @@ namespace NationalInstruments.Tests.DataManagement
             // Two channels of one array type and one length make the group a two-dimensional array.
             Assert.True(group.CanTreatAsData);
             Assert.Equal(SolvaNia.Double.MakeArray(2), group.DataElement.DataType);
+        }
+
+        [Fact]
+        public void TheShellOpensDataItemsAndGroupsInTheDataViewerAndFindsTheDataPaneWindow()
+        {
+            var root = AddRecording(GetOrCreateDataScope(), FileName, "Trial", "Voltage");
+            var group = GroupOf(root);
+            var documents = (DocumentManager)_host.GetSharedExportedValue<IDocumentManager>();
+            documents.ActiveProject = _project;
+
+            Assert.IsType<DataViewerDocument>(documents.BindDocument(group.Children.Single().AssociatedEnvoy));
+            Assert.IsType<DataViewerDocument>(documents.BindDocument(group.AssociatedEnvoy));
+            // A recording's file item is no data: it keeps the plain document.
+            Assert.IsNotType<DataViewerDocument>(documents.BindDocument(root));
+
+            Assert.True(new DocumentEditSite(_host).ToolWindowExists(new Guid(StandardToolWindowIDs.DataPaneWindowID)));
         }
 
         [Fact]
@@ -247,6 +273,60 @@ namespace NationalInstruments.Tests.DataManagement
             Assert.False(Directory.Exists(Path.Combine(_projectDirectory, "Data")));
             // Once renamed, there is nothing left to do.
             Assert.False(await mutation.MutateAsync(_project, null));
+        }
+
+        /// <summary>
+        /// A project saved before the data index file, with a stored place: a recorded file's items in a DataDepot scope
+        /// of the project itself, as the older version kept them.
+        /// </summary>
+        private Project CreateProjectWithOldDataDepot(string groupName, params string[] dataNames)
+        {
+            Directory.CreateDirectory(_projectDirectory);
+            var project = new Project(_host, new FileStorageManager { Host = _host }, Path.Combine(_projectDirectory, "Project.lvproject"));
+            project.TransactionManager.TransactTopLevel("Old data depot", TransactionPurpose.User, () => project.AddNewScope((BindingKeyword)"DataDepot"));
+            AddRecording(project.Envoys.Single(envoy => envoy.ModelDefinitionType == (BindingKeyword)"DataDepot"), FileName, groupName, dataNames);
+            WriteFile(Path.Combine(_projectDirectory, "NI Project Data", FileName), groupName, dataNames.ToDictionary(name => name, name => new[] { 1.0 }));
+            return project;
+        }
+
+        private static Envoy DataScopeOf(Project project) => ((DataIndexDefinition)project.GetDataIndexEnvoy().ReferenceDefinition).DataScope;
+
+        [Fact]
+        public async Task AnOldProjectsDataDepotItemsAreMergedIntoTheDataIndexFileWhichIsSaved()
+        {
+            var project = CreateProjectWithOldDataDepot("Trial", "Voltage", "Current");
+            var mutation = new DataIndexInSeparateFileMutationFactory().CreateMutation(project, null);
+            Assert.Equal(1u, mutation.NumberOfMutationSteps);
+
+            Assert.True(await mutation.MutateAsync(project, null));
+
+            Assert.DoesNotContain(project.Envoys, envoy => envoy.ModelDefinitionType == (BindingKeyword)"DataDepot");
+            var root = DataScopeOf(project).Envoys.Single();
+            Assert.Equal(FileName, root.GetDataPaneRootItemInfo().StoragePath);
+            // The merged items are the data pane's: their services bound to them.
+            var group = GroupOf(root);
+            Assert.Equal("Trial", group.GroupName);
+            Assert.Equal(new[] { "Voltage", "Current" }, group.Children.Select(child => child.DataName));
+            Assert.Equal(SolvaNia.DoubleArray1D, ((TDMSDataProjectItemDefinition)group.Children.First().AssociatedEnvoy.ReferenceDefinition).DataType);
+
+            var dataIndex = File.ReadAllText(Path.Combine(_projectDirectory, "NI Project Data", "data.xml"));
+            Assert.Contains("Trial", dataIndex);
+            Assert.Contains("Current", dataIndex);
+            // Once merged, there is nothing left to do.
+            Assert.Equal(0u, new DataIndexInSeparateFileMutationFactory().CreateMutation(project, null).NumberOfMutationSteps);
+        }
+
+        [Fact]
+        public async Task ItemsMergedBesideOnesOfTheSameNameGetANumber()
+        {
+            var project = CreateProjectWithOldDataDepot("Trial", "Voltage");
+            var dataScope = await (Task<Envoy>)typeof(DataPaneProjectExtensions).GetMethod("GetOrCreateDataScopeAsync", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { project });
+            AddRecording(dataScope, "Other.tdms", "Other", "Voltage");
+
+            Assert.True(await new DataIndexInSeparateFileMutationFactory().CreateMutation(project, null).MutateAsync(project, null));
+
+            Assert.Equal(new[] { "DataFile", "DataFile 2" }, dataScope.Envoys.Select(envoy => envoy.Name.Last));
         }
 
         /// <summary>

@@ -23,9 +23,10 @@ using NationalInstruments.Resources;
 using LocalizedStrings = NationalInstruments.DataManagement.Resources.LocalizedStrings;
 using DataObject = NationalInstruments.Core.DataObject;
 using DragDrop = NationalInstruments.Core.DragDrop;
-using DragDropEffects = NationalInstruments.Core.DragDropEffects;
+using DragDropEffects = System.Windows.DragDropEffects;
 using IDataObject = System.Windows.IDataObject;
 using NationalInstruments.Core.IO;
+using NationalInstruments.DataInfrastructure;
 
 namespace NationalInstruments.Internal
 {
@@ -149,7 +150,7 @@ namespace NationalInstruments.Restricted.DataManagement.SearchPlugins
 			IDataPaneItemAccessor accessor = envoy.QueryService<IDataPaneItemAccessor>().FirstOrDefault<IDataPaneItemAccessor>();
 			infoItem.UniqueIdentifier = accessor.Identifier;
 			infoItem.DataEnvoy = envoy;
-			string smallWideImage = StockDiagramUIResources.GetSmallWideImage(PFTypes.ValriTorToRuntimeType(accessor.DataElement.DataType)).ToString(CultureInfo.InvariantCulture);
+			string smallWideImage = StockDiagramUIResources.GetSmallWideImage(accessor.DataElement.DataType).ToString();
 			Uri uriResult = null;
 			// If the image string is not a valid absolute URI the icon stays null, and the index
 			// document then leaves out the image field.
@@ -237,7 +238,7 @@ namespace NationalInstruments.Restricted.DataManagement.SearchPlugins
 			{
 				DataItemInfo info = DataItemInfo.Create(dataEventArgs.DataEnvoy);
 				IndexDoc indexDoc = this.GenerateDocumentForDataItem(info);
-				indexDoc.Policy = UpdatePolicy.Change;
+				indexDoc.Policy = UpdatePolicy.Modify;
 				this._dataChangeList.Enqueue(indexDoc);
 			}
 		}
@@ -261,7 +262,7 @@ namespace NationalInstruments.Restricted.DataManagement.SearchPlugins
 		{
 			// The status has to be read before the flag is cleared below, otherwise a rebuild
 			// would be reported as a plain update.
-			UpdateStatus indexUpdateStatus = this._clearIndex ? UpdateStatus.RebuildIndex : UpdateStatus.Updated;
+			UpdateStatus indexUpdateStatus = this._clearIndex ? UpdateStatus.Create : UpdateStatus.Success;
 			IEnumerable<IndexDoc> indexUpdates = null;
 			if (!this._clearIndex)
 			{
@@ -399,7 +400,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
 		{
 			// Parsing runs on a background worker so large files don't block the UI; the data pane
 			// capture at the end needs the UI thread again.
-			await project.Host.ContinueOnBackground(AsyncTaskPriority.Worker, "ImportCsvFileAsync");
+			await project.Host.ContinueOnBackground(AsyncTaskPriority.WorkerNormal, "ImportCsvFileAsync");
 			IDataElement dataElement = null;
 			string errorMessage = null;
 			try
@@ -460,7 +461,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
 				int numberOfChannels = 0;
 				// The header check looks for the timestamp text anywhere in the first line, not
 				// just in its first column.
-				if (firstLine.Contains(DataManagementStrings.Timestamp))
+				if (firstLine.Contains(DataDepotStrings.Timestamp))
 				{
 					// A header containing the timestamp label is read as timestamp/value column
 					// pairs, so commas plus one, halved, gives the channel count; for example 7
@@ -481,7 +482,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
 				{
 					NIMessageBoxWindow displayWarning = new NIMessageBoxWindow(null, DataCaptureStrings.CSVImport_WarningMessage, DataCaptureStrings.CSVImport_WarningMessageTitle, NIMessageBoxButton.OKCancel, null, null, null, DataCaptureStrings.CSVImport_WarningMessageOkText, NIMessageBoxImage.Warning, null, NIMessageBoxResult.None, false);
 					displayWarning.ShowModal();
-					if (displayWarning.Result == NIMessageBoxResult.Cancel)
+					if ((NIMessageBoxResult)displayWarning.Result == NIMessageBoxResult.Cancel)
 					{
 						return true;
 					}

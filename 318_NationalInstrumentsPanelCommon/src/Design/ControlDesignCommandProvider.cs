@@ -78,7 +78,7 @@ namespace NationalInstruments.PanelCommon.Design
             if (context.Selection != null && context.Selection.Any())
             {
                 // Is the entire selection UIModels and have codereadiness availability
-                if (context.Selection.All(v => v.Model is UIModel) && CodeReadinessSupport.AllowReadiness(CodeReadiness.Production))
+                if (context.Selection.All(v => v.Model is UIModel) && CodeReadinessSupport.AllowReadiness(CodeReadiness.Release))
                 {
                     // The group is added only when every selected item's model is a UIModel,
                     // because both handlers read a control model from the selection.

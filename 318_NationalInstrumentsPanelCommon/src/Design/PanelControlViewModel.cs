@@ -40,13 +40,13 @@ namespace NationalInstruments.PanelCommon.Design
             {
                 // Applying the palette is started without awaiting, so SetProperty returns before
                 // the theme colors are applied.
-                case nameof(UIModel.ControlDesignInfo):
+                case nameof(PanelControlModel.ControlDesignInfo):
                     AsyncHelpers.IgnoreAwait(ControlColorTable.SetThemeColorPaletteAsync((PlatformVisual)view, (ControlDesignPair)value, Model, Host));
                     break;
-                case nameof(IPanelControlModel.LeftGuideline):
-                case nameof(IPanelControlModel.TopGuideline):
-                case nameof(IPanelControlModel.RightGuideline):
-                case nameof(IPanelControlModel.BottomGuideline):
+                case "LeftGuideline":
+                case "TopGuideline":
+                case "RightGuideline":
+                case "BottomGuideline":
                 {
                     // Guideline changes move the label together with the control, so the label is
                     // passed along.
@@ -151,8 +151,8 @@ namespace NationalInstruments.PanelCommon.Design
 
             if (ShouldUpdateHeightWhenFontSizeChanges)
             {
-                if (propertyName == nameof(UIModel.Font) || propertyName == nameof(UIModel.FontFamily) ||
-                    propertyName == nameof(UIModel.FontSize) || propertyName == nameof(UIModel.FontStyle))
+                if (propertyName == nameof(VisualModel.Font) || propertyName == "FontFamily" ||
+                    propertyName == "FontSize" || propertyName == "FontStyle")
                 {
                     UpdateControlHeightWhenFontChanged(transactionItem);
                 }

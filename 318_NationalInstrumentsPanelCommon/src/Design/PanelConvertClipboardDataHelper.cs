@@ -6,7 +6,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Design;
-using NationalInstruments.Editing;
 using NationalInstruments.PanelCommon.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -205,7 +204,7 @@ namespace NationalInstruments.PanelCommon.Design
                 var resourceQn = GetDragDropFileQualifiedName(filePath);
                 // fileEnvoy is resolved even when the extension is unsupported; a path that does
                 // not parse resolves the empty qualified name.
-                fileEnvoy = envoy.Project.Resolve(resourceQn).FirstOrDefault();
+                fileEnvoy = envoy.Project.Resolve(resourceQn, null).FirstOrDefault();
 
                 if (IsSupportedFileFormat(filePath))
                 {

@@ -7,10 +7,8 @@ using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Model;
 using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.ViewModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using Button = System.Windows.Controls.Button;
 using IViewModel = NationalInstruments.Core.IViewModel;
@@ -132,11 +130,11 @@ namespace NationalInstruments.PanelCommon.Design
 
         private void DragBehaviorOnStateChanged(object sender, DataGridDragEventArgs args)
         {
-            if (args.State == DataGridDragState.Completed)
+            if (args.State == DataGridDragState.DragEnded)
             {
                 ViewModel.EndDrag();
             }
-            else if (args.State == DataGridDragState.Started)
+            else if (args.State == DataGridDragState.DragStarted)
             {
                 ViewModel.StartDrag((SelectorInfoDataModel)args.DraggingRow.Item);
             }
@@ -233,11 +231,11 @@ namespace NationalInstruments.PanelCommon.Design
             // If the list is empty this is -1, which goes to CanAddMoreItems as is.
             var lastIndex = ViewModel.EditableSelectorInfoItems.Count - 1;
             SelectorInfoDataModel itemToEdit;
-            var firstEmptyIndex = ViewModel.EditableSelectorInfoItems.IndexOf(infoItem => infoItem.DisplayValue.IsEmpty());
+            var firstEmptyIndex = ViewModel.EditableSelectorInfoItems.IndexOf(infoItem => infoItem.DisplayValue.ToString().IsEmpty());
             var displayOverrideIndex = -1;
             if (firstEmptyIndex < 0 && _dataGrid.Columns[DisplayValueOverrideColumn].Visibility == System.Windows.Visibility.Visible)
             {
-                displayOverrideIndex = ViewModel.EditableSelectorInfoItems.IndexOf(infoItem => infoItem.DisplayValueOverride.IsEmpty());
+                displayOverrideIndex = ViewModel.EditableSelectorInfoItems.IndexOf(infoItem => infoItem.DisplayValueOverride.ToString().IsEmpty());
             }
             if (displayOverrideIndex >= 0)
             {

@@ -11,18 +11,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataEntry;
-using NationalInstruments.NumericControls;
-using NationalInstruments.PanelCommon.Design.Adorners;
-using NationalInstruments.PanelCommon.Design.ToolWindow;
-using NationalInstruments.PanelCommon.Design.Utilities;
-using NationalInstruments.PanelCommon.Design.VisualModifiers;
 using NationalInstruments.PanelCommon.Resources;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.FuseControls;
-using NationalInstruments.FuseControls.Primitives;
 using NationalInstruments.Restricted;
+using UniqueNameHelpers = NationalInstruments.Core.UniqueNameHelpers;
 
 namespace NationalInstruments.PanelCommon.Design
 {

@@ -147,7 +147,7 @@ namespace NationalInstruments.PanelCommon.Design
                 object convertedValue;
                 ISelectorNumericOperations operations = _expectedType.GetSelectorControlOperations();
                 var conversionResult = operations.TryConvert((string)value, out convertedValue);
-                if (conversionResult == ConversionResult.Success || conversionResult == ConversionResult.SuccessWithLoss)
+                if (conversionResult == ConversionResult.Success || conversionResult == ConversionResult.Lossy)
                 {
                     _oldValue = convertedValue;
                     return convertedValue;
@@ -169,7 +169,7 @@ namespace NationalInstruments.PanelCommon.Design
                 }
 
                 var clampedResult = operations.TryConvert((string)valueToUse, out convertedValue);
-                if (clampedResult == ConversionResult.Success || clampedResult == ConversionResult.SuccessWithLoss)
+                if (clampedResult == ConversionResult.Success || clampedResult == ConversionResult.Lossy)
                 {
                     _oldValue = convertedValue;
                     return convertedValue;

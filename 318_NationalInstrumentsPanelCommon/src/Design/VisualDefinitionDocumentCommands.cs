@@ -9,6 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Resources;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.Design
 {
@@ -41,7 +42,7 @@ namespace NationalInstruments.PanelCommon.Design
             if (document == null) return false;
             // Only Error severity counts; warnings alone leave the indicator hidden and the
             // command disabled.
-            return document.Envoy.MessageScope.AllMessages.Any(messageInfo => messageInfo.Message.Severity == MessageSeverity.Error);
+            return document.Envoy.MessageScope.AllMessages.Any(message => message.Severity == MessageSeverity.Error);
         }
 
         /// <summary>
@@ -60,12 +61,12 @@ namespace NationalInstruments.PanelCommon.Design
             {
                 if (hasErrorMessages)
                 {
-                    InfoTipHelper.SetupInfoTip(visual, new CustomInfoTipProvider(LocalizedStrings.VisualDefinitionCommands_DocumentErrorStatus_Infotip_Title,
+                    InfoTipFramework.SetupInfoTip(visual, new CustomInfoTipProvider(LocalizedStrings.VisualDefinitionCommands_DocumentErrorStatus_Infotip_Title,
                         LocalizedStrings.VisualDefinitionCommands_DocumentErrorStatus_Infotip_Text));
                 }
                 else
                 {
-                    InfoTipHelper.RemoveInfoTip(visual);
+                    InfoTipFramework.RemoveInfoTip(visual);
                 }
             }
 

@@ -58,6 +58,30 @@ namespace NationalInstruments.PanelCommon.Resources {
             }
         }
         
+        internal static string ArrayCommands_ClearArrayCommandName {
+            get {
+                return ResourceManager.GetString("ArrayCommands_ClearArrayCommandName", resourceCulture);
+            }
+        }
+        
+        internal static string ArrayCommands_DeleteArrayColumnName {
+            get {
+                return ResourceManager.GetString("ArrayCommands_DeleteArrayColumnName", resourceCulture);
+            }
+        }
+        
+        internal static string ArrayCommands_DeleteArrayElementName {
+            get {
+                return ResourceManager.GetString("ArrayCommands_DeleteArrayElementName", resourceCulture);
+            }
+        }
+        
+        internal static string ArrayCommands_DeleteArrayRowName {
+            get {
+                return ResourceManager.GetString("ArrayCommands_DeleteArrayRowName", resourceCulture);
+            }
+        }
+        
         internal static string ArrayCommands_HorizontalScrollBarVisibilityCommandName {
             get {
                 return ResourceManager.GetString("ArrayCommands_HorizontalScrollBarVisibilityCommandName", resourceCulture);
@@ -67,6 +91,24 @@ namespace NationalInstruments.PanelCommon.Resources {
         internal static string ArrayCommands_IndexVisiblityName {
             get {
                 return ResourceManager.GetString("ArrayCommands_IndexVisiblityName", resourceCulture);
+            }
+        }
+        
+        internal static string ArrayCommands_InsertArrayColumnBeforeName {
+            get {
+                return ResourceManager.GetString("ArrayCommands_InsertArrayColumnBeforeName", resourceCulture);
+            }
+        }
+        
+        internal static string ArrayCommands_InsertArrayElementBeforeName {
+            get {
+                return ResourceManager.GetString("ArrayCommands_InsertArrayElementBeforeName", resourceCulture);
+            }
+        }
+        
+        internal static string ArrayCommands_InsertArrayRowBeforeName {
+            get {
+                return ResourceManager.GetString("ArrayCommands_InsertArrayRowBeforeName", resourceCulture);
             }
         }
         

@@ -9,7 +9,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
     /// <summary>
     /// The ranges of the numeric data types.
     /// </summary>
-    public static class NumericRangeHelpers
+    public static partial class NumericRangeHelpers
     {
         /// <summary>
         /// Gets the whole range of a numeric type: from its smallest to its largest value.

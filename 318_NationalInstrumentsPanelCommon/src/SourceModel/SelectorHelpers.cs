@@ -317,7 +317,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         /// <param name="type">Selector NI type.</param>
         /// <returns>Selector numeric operations.</returns>
-        public static ISelectorNumericOperations GetSelectorControlOperations(ValriTor type)
+        public static ISelectorNumericOperations GetSelectorControlOperations(this ValriTor type)
         {
             var mappedType = type.ValriTorToRuntimeType();
 

@@ -10,7 +10,7 @@ namespace NationalInstruments.Core
 	/// <summary>
 	/// Helper class that provides methods for working with AdornerLayers.
 	/// </summary>
-	public static class AdornerHelper
+	public static partial class AdornerHelper
 	{
 		/// <summary>
 		/// Gets the root <see cref="AdornerDecorator"/> visible from the UI element passed in.

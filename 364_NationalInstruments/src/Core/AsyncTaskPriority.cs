@@ -52,5 +52,12 @@ namespace NationalInstruments.Core
         /// <summary>Work that waits for the layout of what was just shown (the dispatcher runs it once layout and render
         /// are done).</summary>
         Layout = DispatcherLoaded,
+
+        /// <summary>Work that runs when nothing more urgent waits (a calculation off the UI thread): the worker tier's
+        /// low priority.</summary>
+        Background = WorkerLow,
+
+        /// <summary>The UI's updates of data shown as it comes (a graph's plots): at the highest priority, as RealTime.</summary>
+        RealtimeFast = Priority9,
     }
 }

@@ -58,6 +58,17 @@ namespace NationalInstruments.Core
         };
 
         /// <summary>
+        /// The Import menu under the File menu (the data import commands go there).
+        /// </summary>
+        public static readonly ICommandEx FileImportMenu = new RelayCommandEx(RelayCommandEx.HandleNoOp)
+        {
+            UniqueId = "MenuPathCommands.FileImport",
+            LabelTitle = LocalizedStrings.MenuPathCommands_FileImportMenu_LabelTitle,
+            MenuParent = FileMenu,
+            Weight = .52,
+        };
+
+        /// <summary>
         /// Top-level weights: File .1, Edit .2, Run .4, Data .5, View .6, Diagnostics .7, Help .9.
         /// WindowMenu sets none.
         /// </summary>

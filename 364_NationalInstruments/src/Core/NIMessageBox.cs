@@ -6,7 +6,7 @@ namespace NationalInstruments.Core
     /// Shows message boxes in an <see cref="NIMessageBoxWindow"/>, in the process-wide <see cref="Mode"/>
     /// (tests and automation run in <see cref="NIMessageBoxModes.NoOp"/> or <see cref="NIMessageBoxModes.Assert"/>).
     /// </summary>
-    public class NIMessageBox
+    public partial class NIMessageBox
     {
         /// <summary>
         /// Gets or sets the mode every message box is shown in.
@@ -43,11 +43,16 @@ namespace NationalInstruments.Core
         public NIMessageBoxImage Icon { get; set; }
 
         /// <summary>
-        /// Shows the message box, with a Close button, and waits for it to close.
+        /// Shows the message box, with its buttons (a Close button unless set), and waits for it to close.
         /// </summary>
         public MessageBoxResult Show()
         {
-            return Show(null, MessageBoxText, Caption, NIMessageBoxButton.Close, null, null, null, null, Icon);
+            var window = new NIMessageBoxWindow(Owner, MessageBoxText, Caption, Button, YesButtonText, NoButtonText, null, null, Icon, null, DefaultResult, false)
+            {
+                Mode = Mode
+            };
+            window.ShowModal();
+            return window.Result;
         }
 
         /// <summary>

@@ -12,5 +12,11 @@ namespace NationalInstruments.Core
         Asterisk,
         SpinningProgress,
         Custom,
+
+        /// <summary>The information image: the asterisk's, as in WPF's message box.</summary>
+        Information = Asterisk,
+
+        /// <summary>The warning image: the exclamation mark's, as in WPF's message box.</summary>
+        Warning = Exclamation,
     }
 }

@@ -16,7 +16,7 @@ namespace NationalInstruments.DataValues
     /// wrapped buffer per column, and tracks the total number of rows ever appended.
     /// </summary>
     [DataTypeDescriptor(typeof(HistoryBuffer2DDescriptor<>))]
-    public class HistoryBuffer2D<T> : I2DHistoryBuffer<T>, ICommonHistoryBufferState
+    public partial class HistoryBuffer2D<T> : I2DHistoryBuffer<T>, ICommonHistoryBufferState
     {
         private T[,] _data;
         private int _insertIndex;

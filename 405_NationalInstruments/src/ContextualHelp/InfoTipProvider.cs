@@ -16,6 +16,9 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>The info tip shows its whole text at once (such as an item's full path), when it has one.</summary>
         AllAtOnce,
+
+        /// <summary>The tip shows when its element is clicked (a disabled entry that tells why it is disabled).</summary>
+        OnMouseClick,
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ namespace NationalInstruments.Core
     /// A command parameter that carries a text, and whether the text is shown in italics (a placeholder such as the
     /// count of several selected items rather than a name).
     /// </summary>
-    public class TextCommandParameter : ValueCommandParameter
+    public partial class TextCommandParameter : ValueCommandParameter
     {
         private bool _italicize;
 

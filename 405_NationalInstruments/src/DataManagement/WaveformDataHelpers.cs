@@ -117,7 +117,7 @@ namespace NationalInstruments.DataManagement
         /// <returns>
         /// An array of waveforms whose sample count is 0 or not overlapping with the visible range of chart.
         /// </returns>
-        public static object GetSubsetOfWaveformArray(object data, IRange range)
+        public static object GetSubsetOfWaveformArray(this object data, IRange range)
         {
             // Reflection is needed because the sample type is only known at run time; the found
             // generic method is closed over each waveform's element type.
@@ -153,7 +153,7 @@ namespace NationalInstruments.DataManagement
             return null;
         }
 
-        private static void CopyPropertyDictionary<T1, T2>(AnalogWaveform<T1> originalWaveform, AnalogWaveform<T2> destinationWaveform)
+        public static void CopyPropertyDictionary<T1, T2>(AnalogWaveform<T1> originalWaveform, AnalogWaveform<T2> destinationWaveform)
         {
             ExtendedPropertyDictionary source = originalWaveform.ExtendedProperties;
             foreach (string key in source.Keys)

@@ -9,7 +9,7 @@ namespace NationalInstruments.Design
     /// Lays out a group of commands as a combo box: the group's command is the combo box, its children's visuals are the
     /// combo box's items, in order (the choices of a setting in the configuration pane).
     /// </summary>
-    public class ComboBoxLayoutFactory : VisualLayoutFactory
+    public partial class ComboBoxLayoutFactory : VisualLayoutFactory
     {
         private static readonly Lazy<ComboBoxLayoutFactory> _forConfigurationPaneInstance = new Lazy<ComboBoxLayoutFactory>();
 

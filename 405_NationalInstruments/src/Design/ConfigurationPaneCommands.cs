@@ -9,7 +9,7 @@ namespace NationalInstruments.Design
     /// The groups of the configuration pane, in which view models put their commands (written new with the groups the
     /// panel's commands use); a group's weight places it among the others, top to bottom.
     /// </summary>
-    public static class ConfigurationPaneCommands
+    public static partial class ConfigurationPaneCommands
     {
         /// <summary>The configuration pane's group of representation settings.</summary>
         public static readonly ICommandEx RepresentationGroupCommand = new ShellRelayCommand

@@ -7,7 +7,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// Helpers of the visuals of an editor.
     /// </summary>
-    public static class DesignerExtensions
+    public static partial class DesignerExtensions
     {
         /// <summary>
         /// Gets the composition host of the editor a visual stands in: the host of the edit site that its tree inherits

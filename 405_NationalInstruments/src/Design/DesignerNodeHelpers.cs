@@ -11,7 +11,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// Helpers that lead from a designer's visuals to their model.
     /// </summary>
-    public static class DesignerNodeHelpers
+    public static partial class DesignerNodeHelpers
     {
         /// <summary>Draws the eye to a visual (e.g. the command or item a search found): it swells and shrinks back
         /// twice about its centre; a visual that is no framework element is left as it is.</summary>

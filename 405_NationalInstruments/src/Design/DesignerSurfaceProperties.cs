@@ -7,7 +7,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// Attached properties of a designer's surface that its tools read.
     /// </summary>
-    public static class DesignerSurfaceProperties
+    public static partial class DesignerSurfaceProperties
     {
         /// <summary>Whether the selection's outlines are frozen (moved as a cached picture) while the selection is
         /// dragged. Defaults to true and is inherited.</summary>

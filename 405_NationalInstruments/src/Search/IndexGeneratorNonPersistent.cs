@@ -16,7 +16,7 @@ namespace NationalInstruments.Search
     // the documents of its category; hit actions are exported with [HitActionsMetadata] (Categories) and open hits.
 
     /// <summary>Generates the documents of one category; the index lives only in memory.</summary>
-    public abstract class IndexGeneratorNonPersistent
+    public abstract partial class IndexGeneratorNonPersistent
     {
         /// <summary>Gets the documents to add to, or remove from, the category's index.</summary>
         public abstract Task<IndexUpdateCollection> GetIndexUpdateAsync(IDictionary<string, object> indexOptions, CancellationToken cancellationToken);

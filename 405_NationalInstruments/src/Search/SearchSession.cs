@@ -607,7 +607,7 @@ namespace NationalInstruments.Search
                     {
                         options[option.Key] = option.Value;
                     }
-                    update = await Task.Run(() => index.Generator.Value.GetIndexUpdateAsync(options, cancellationToken), cancellationToken).ConfigureAwait(false);
+                    update = await Task.Run(() => index.InitializedGenerator(options).GetIndexUpdateAsync(options, cancellationToken), cancellationToken).ConfigureAwait(false);
                 }
                 catch (OperationCanceledException)
                 {
@@ -829,6 +829,22 @@ namespace NationalInstruments.Search
             }
 
             public Lazy<IndexGeneratorNonPersistent, IIndexMetadata> Generator { get; }
+
+            private bool _initialized;
+
+            // The generator, initialized with the options of its first update.
+            public IndexGeneratorNonPersistent InitializedGenerator(IDictionary<string, object> options)
+            {
+                lock (_documents)
+                {
+                    if (!_initialized)
+                    {
+                        _initialized = true;
+                        Generator.Value.Initialize(options);
+                    }
+                }
+                return Generator.Value;
+            }
 
             public IDictionary<string, object> Options { get; } = new Dictionary<string, object>();
 

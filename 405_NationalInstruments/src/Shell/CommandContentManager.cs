@@ -56,7 +56,7 @@ namespace NationalInstruments.Shell
     }
 
     /// <summary>The command content manager of an edit site.</summary>
-    public class CommandContentManager : ICommandContentManager
+    public partial class CommandContentManager : ICommandContentManager
     {
         /// <summary>The keyword of the application window: providers bound to it push the application's content.</summary>
         public const string StudioWindowKeyword = "StudioWindow";

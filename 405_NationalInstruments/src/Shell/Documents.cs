@@ -346,7 +346,7 @@ namespace NationalInstruments.Shell
     }
 
     /// <summary>The well-known ids of the standard tool windows.</summary>
-    public static class StandardToolWindowIDs
+    public static partial class StandardToolWindowIDs
     {
         /// <summary>The output window.</summary>
         public const string OutputWindowID = "{9D4DCD08-3D0A-4A0E-A5D1-0A1C6E6F6E2B}";

@@ -13,7 +13,7 @@ namespace NationalInstruments.Shell
     // tool window's tool bar asks its window).
 
     /// <summary>A tool bar of the shell: its commands stand in a left and a right group.</summary>
-    public class ShellToolBar : Control
+    public partial class ShellToolBar : Control
     {
         /// <summary>The group of the commands on the tool bar's left.</summary>
         public static readonly ICommandEx LeftGroupCommand = new ShellRelayCommand { UniqueId = "NI.ShellToolBar:LeftGroup", Weight = 0 };

@@ -8,7 +8,7 @@ namespace NationalInstruments.Shell
     /// makes the window's view. Written new (declared in no part) from its subclasses here and in 288, 361, 259, 223,
     /// 133 and 322.
     /// </summary>
-    public class ToolWindowViewModelBase : ViewModelBase, IToolWindowViewModel
+    public partial class ToolWindowViewModelBase : ViewModelBase, IToolWindowViewModel
     {
         /// <summary>Gets or sets the site of the tool window.</summary>
         public ToolWindowEditSite EditSite { get; set; }

@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// Provides the assets (images, templates) of a data type.
     /// </summary>
-    public interface ITypeAssetProvider
+    public partial interface ITypeAssetProvider
     {
     }
 }

@@ -12,7 +12,7 @@ namespace NationalInstruments.SourceModel
     // carries as attributes (the tags of ElementSelection), which 334's find reads from the clipboard.
 
     /// <summary>A merge script read from its text: its merge data and its elements' XML.</summary>
-    public class MergeScript
+    public partial class MergeScript
     {
         private MergeScript(XElement root)
         {

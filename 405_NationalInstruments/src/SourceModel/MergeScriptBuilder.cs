@@ -11,7 +11,7 @@ namespace NationalInstruments.SourceModel
     /// Writes elements as a merge script: the XML text of the elements (as <see cref="UniversalGenerator"/> writes them,
     /// with the builder's options) inside a MergeScript element, the form pasted or dropped content is merged from.
     /// </summary>
-    public class MergeScriptBuilder
+    public partial class MergeScriptBuilder
     {
         private const string MergeScriptElementName = "MergeScript";
         private readonly List<MergeElementInfo> _elements = new List<MergeElementInfo>();

@@ -40,11 +40,8 @@ namespace NationalInstruments.SourceModel
             {
                 return null;
             }
-            var options = new ModelParserOptions { ParseReason = ParseReason.Copy };
-            var parsedElements = Script.Root.Elements()
-                .Select(element => UniversalParser.ParseRoot(Host, element.CreateReader(), options))
-                .Where(element => element != null)
-                .ToList();
+            var parsedElements = Script.ParseElements(Host);
+            ParsedElements = parsedElements.Select(element => new ParsedMergeItem(element)).ToList();
             return mergeTarget.Merge(this, parsedElements);
         }
     }

@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel
     /// The images of the data types are not in the tree: a blank placeholder stands for each.
     /// </summary>
     [Export(typeof(StockDiagramUIResources))]
-    public class StockDiagramUIResources
+    public partial class StockDiagramUIResources
     {
         /// <summary>
         /// Gets the small wide image of a data type (the image of its terminals and items in lists).

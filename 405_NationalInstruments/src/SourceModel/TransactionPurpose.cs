@@ -39,5 +39,11 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The name a general, programmatic change (a default set for the user) goes by: <see cref="NonUser"/>.</summary>
         General = NonUser,
+
+        /// <summary>The name a change of the model made in an editor goes by: a user's edit (<see cref="User"/>).</summary>
+        Model = User,
+
+        /// <summary>The name an undoable change of the model goes by (an editor's change during a drag): <see cref="User"/>.</summary>
+        ModelWithUndo = User,
     }
 }

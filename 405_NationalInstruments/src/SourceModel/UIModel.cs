@@ -12,7 +12,7 @@ namespace NationalInstruments.SourceModel
     /// <see cref="PropertyExpression"/>s, one a property symbol, set and cleared through the model's transactions (so
     /// that they are undone and redone, and their change is notified when the transaction commits).
     /// </summary>
-    public abstract class UIModel : Content
+    public abstract partial class UIModel : Content
     {
         /// <summary>The name the model's name is made from (its panel makes it unique).</summary>
         public static readonly PropertySymbol BaseNameSymbol = ExposePropertySymbol<UIModel>("BaseName", null, PropertySerializers.StringSerializer);

@@ -8,7 +8,7 @@ namespace NationalInstruments.DataManagement.Design
     /// <summary>
     /// Base class for all implementations of <see cref="ICardViewModel"/>, implements common functionality associated with the <see cref="ICardViewModel.IsSelected"/> and <see cref="ICardViewModel.IsBoundToGraphPlot"/> properties.
     /// </summary>
-    public abstract class BaseCardViewModel : ViewModelBase, ICardViewModel
+    public abstract partial class BaseCardViewModel : ViewModelBase, ICardViewModel
     {
         /// <summary>
         /// Null while the card is not bound to a plot; IsBoundToGraphPlot depends on this.

@@ -351,7 +351,7 @@ namespace NationalInstruments.DataManagement.Design
                 Plot? plot = this.TimeDomainGraph.Plots.FirstOrDefault();
                 if (plot != null && ThumbnailRange != null && TimeDomainGraph.Data.Count > 0)
                 {
-                    GraphQueryArgs args = new GraphQueryArgs(PlotsToSearch.Single, SearchDimensions.X);
+                    GraphQueryArgs args = new GraphQueryArgs(PlotsToSearch.Single, SearchDimensions.Horizontal);
                     // The point (1.0, 0.5) asks for the plotted value nearest the right edge of
                     // the plot area. Dividing it by the thumbnail maximum gives the fraction of
                     // the range that already holds data, e.g. 6 / 10 = 0.6.
@@ -597,7 +597,7 @@ namespace NationalInstruments.DataManagement.Design
         /// <param name="data">The new data.</param>
         protected virtual void OnDataChanged(object data)
         {
-            DataChanged?.Invoke(this, new ValueChangedEventArgs<object>(null, data, PropertyChangeSource.ExecutingOperation));
+            DataChanged?.Invoke(this, new ValueChangedEventArgs<object>(null, data, PropertyChangeSource.Programmatic));
         }
 
         /// <summary>
@@ -690,7 +690,7 @@ namespace NationalInstruments.DataManagement.Design
             {
                 // A change made by the user is clipped to the thumbnail range. If clipping leaves
                 // zero width, the previous range is restored instead.
-                if (e.Source == PropertyChangeSource.User)
+                if (e.Source == PropertyChangeSource.Interactive)
                 {
                     double newMin = e.NewValue.Minimum;
                     double newMax = e.NewValue.Maximum;

@@ -239,7 +239,7 @@ namespace NationalInstruments.DataManagement.Design
 			}
 			var docManager = host.GetSharedExportedValue<IDocumentManager>();
 			var task = new BasicAsyncFuncActivity(
-				ActivityResourceAffinities.LocalResource,
+				ActivityResourceAffinities.UIThread,
 				AsyncTaskPriority.Normal,
 				"Capture Data",
 				() => true,

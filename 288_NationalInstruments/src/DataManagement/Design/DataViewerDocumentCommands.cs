@@ -166,7 +166,7 @@ namespace NationalInstruments.DataManagement.Design
                 // the reason can be seen on click.
                 if (dataViewerDocEditInfo is not null && menuItem is not null && (dataViewerDocEditInfo.SupportLevel & DataViewSupportLevel.NotSupportedBigData) == DataViewSupportLevel.NotSupportedBigData)
                 {
-                    InfoTipHelper.SetupInfoTip(menuItem, DataViewerDocumentCommands.DisabledDataViewerInfoTip);
+                    InfoTipFramework.SetupInfoTip(menuItem, DataViewerDocumentCommands.DisabledDataViewerInfoTip);
                     return false;
                 }
                 else if (site.EditControl is DataViewerView dataViewerView)

@@ -11,6 +11,7 @@ namespace NationalInstruments.DataManagement.Design
     /// <summary>
     /// A document type for Data Viewer, extending source file document type.
     /// </summary>
+    [ExportDocumentAndFileType("Data viewer", "TDMSDataItemDefinition", "Data viewer", bundleDefaultPriority: 0.5, isUserCreatable: false)]
     public class DataViewerDocumentType : SourceFileDocumentType
     {
         /// <summary>
@@ -30,6 +31,7 @@ namespace NationalInstruments.DataManagement.Design
     /// <summary>
     /// A document type for Capture Viewer, extending source file document type.
     /// </summary>
+    [ExportDocumentAndFileType("Data viewer", "TDMSGroupDefinition", "Data viewer", bundleDefaultPriority: 0.5, isUserCreatable: false)]
     public class CaptureDataViewerDocumentType : SourceFileDocumentType
     {
         /// <summary>

@@ -32,14 +32,14 @@ namespace NationalInstruments.DataManagement.Design
         static bool CanImportMenu(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             // Import is offered only when the data pane tool window exists.
-            return site.ToolWindowExists(new Guid("{5FF24AA0-3F64-4FDB-862B-D12100FB1E3D}"));
+            return site.ToolWindowExists(StandardToolWindowIDs.DataPaneWindowID);
         }
 
         static void OnImportMenu(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             // The tool window content is assumed to be a DataPaneView; another type throws on the
             // cast.
-            var content = (DataPaneView)site.ShowToolWindow(new Guid("{5FF24AA0-3F64-4FDB-862B-D12100FB1E3D}"), false);
+            var content = (DataPaneView)site.ShowToolWindow(StandardToolWindowIDs.DataPaneWindowID, false);
             content?.ViewModel.PromptForPathAndImportFile(site, LocalizedStrings.ImportDataMenuDialogTitle);
         }
 

@@ -18,7 +18,7 @@ namespace NationalInstruments.DataManagement.Design
         /// </summary>
         /// <param name="axis">Axis to get PrecisionDateTime object from.</param>
         /// <returns>The PrecisionDateTime or null if not successful.</returns>
-        public static PrecisionDateTime? GetPrecisionOffsetFromAxis(Axis<double> axis)
+        public static PrecisionDateTime? GetPrecisionOffsetFromAxis(this Axis<double> axis)
         {
             // Returns null when the axis source start is not a PrecisionDateTime.
             return ((ISourceDataProvider)axis).TryGetSourceDataStart() as PrecisionDateTime?;
@@ -30,7 +30,7 @@ namespace NationalInstruments.DataManagement.Design
         /// <param name="graph">Graph to get data from.</param>
         /// <returns>The data range.</returns>
         [ExcludeFromCodeCoverage]
-        internal static Range<double> GetDataRange(Graph graph)
+        internal static Range<double> GetDataRange(this Graph graph)
         {
             // Only the first axis is used and it must be an Axis of double; a plain double offset
             // is supported besides a timestamp.
@@ -45,7 +45,7 @@ namespace NationalInstruments.DataManagement.Design
         /// <param name="graph">Graph to get data from.</param>
         /// <returns>The <see cref="PrecisionDateTime"/> data range.</returns>
         [ExcludeFromCodeCoverage]
-        internal static Range<PrecisionDateTime>? GetPrecisionDataRange(Graph graph)
+        internal static Range<PrecisionDateTime>? GetPrecisionDataRange(this Graph graph)
         {
             var offsetFromAxis = GetPrecisionOffsetFromAxis((Axis<double>)graph.Axes[0]);
             if (offsetFromAxis.HasValue)

@@ -11,6 +11,7 @@ using System.Windows.Controls;
 using NationalInstruments.Common;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
+using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -393,7 +394,7 @@ namespace NationalInstruments.DataManagement.Design
             {
                 // The thumbnail axis is relative and runs from 0 to the whole data span, for
                 // example from 0 to 60 for data covering 60 units.
-                xAxis.Range = new Range<double>(0, RelativeDifference(ThumbnailRangeData.XAxisRange));
+                xAxis.Range = new Range<double>(0, ThumbnailRangeData.XAxisRange.RelativeDifference());
 
                 // _needToRecoverRange is true only when the data view is loaded, i.e ThumbnailRangeData is null.
                 // If the graph data has already loaded before the axis is currently changed, then set the thumbnail range to be the actual range of the change.
@@ -466,7 +467,7 @@ namespace NationalInstruments.DataManagement.Design
                 {
                     // The precision range is preferred, and the plain data range is used when it
                     // returns null.
-                    adjustedRange = TimeDomainGraph.GetPrecisionDataRange() ?? TimeDomainGraph.GetDataRange();
+                    adjustedRange = (IRange)TimeDomainGraph.GetPrecisionDataRange() ?? TimeDomainGraph.GetDataRange();
                 }, "GetRawData");
             }
 

@@ -12,15 +12,12 @@ using System.Windows.Media;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Controls.MocControls.Primitives;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Core;
-using NationalInstruments.Data;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using SelectionBox = NationalInstruments.Controls.MocControls.Primitives.SelectionBox;
 
 namespace NationalInstruments.DataManagement.Design
 {
@@ -108,14 +105,14 @@ namespace NationalInstruments.DataManagement.Design
             // The divisions are cloned so that the alignment and label presenter edits below apply
             // to this axis's own instance.
             MainGraph_xAxis.MajorDivisions = (RangeLabeledDivisions)MainGraph_xAxis.MajorDivisions.Clone();
-            MainGraph_xAxis.MajorDivisions.MaximumLabelAlignment = RelativeAlignment.Maximum;
-            MainGraph_xAxis.MajorDivisions.MinimumLabelAlignment = RelativeAlignment.Minimum;
+            MainGraph_xAxis.MajorDivisions.MaximumLabelAlignment = RelativeAlignment.Far;
+            MainGraph_xAxis.MajorDivisions.MinimumLabelAlignment = RelativeAlignment.Near;
             MainGraph_xAxis.MajorDivisions.LabelPresenter = new TimeDomainAxisFormatter(timingMetadata);
 
             // The listener resets IsInverted whenever it changes, so the x-axis always stays
             // non-inverted.
-            _xAxisInvertedChanged = new DependencyPropertyListener(MainGraph_xAxis, Axis<double>.IsInvertedProperty);
-            _xAxisInvertedChanged.Changed += XAxisInvertedChangedOnChanged;
+            _xAxisInvertedChanged = DependencyPropertyDescriptor.FromProperty(Axis<double>.IsInvertedProperty, MainGraph_xAxis.GetType());
+            _xAxisInvertedChanged.AddValueChanged(MainGraph_xAxis, XAxisInvertedChangedOnChanged);
         }
 
         /// <summary>
@@ -187,7 +184,7 @@ namespace NationalInstruments.DataManagement.Design
         {
             // Rebinding here as well as on GraphBinders changes makes sure the readout bindings
             // are refreshed after each LiveData switch.
-            if (e.PropertyName == nameof(DataViewerViewModel.LiveData))
+            if (e.PropertyName == nameof(IGraphPanelViewModel.LiveData))
             {
                 // We don't know when the GraphBinders collection was modified, but we know it changes
                 // before LiveData changes. By handling the GraphBinders changes directly (as well as for
@@ -415,8 +412,8 @@ namespace NationalInstruments.DataManagement.Design
             // With no thumbnail range, the thumb keeps its current mode.
             if (ViewModel.OwningViewModel.ThumbnailRange != null)
             {
-                double thumbnailMaximum = ViewModel.OwningViewModel.ThumbnailRange.Maximum;
-                double thumbnailMinimum = ViewModel.OwningViewModel.ThumbnailRange.Minimum;
+                double thumbnailMaximum = (double)ViewModel.OwningViewModel.ThumbnailRange.GetMaximum();
+                double thumbnailMinimum = (double)ViewModel.OwningViewModel.ThumbnailRange.GetMinimum();
                 // Delta is the width of one plot-area pixel in axis units. Example: thumbnail
                 // range 0..100 over 500 pixels gives 0.2. A cursor is marked off-screen only when
                 // it is more than a pixel outside the range, so rounding at the edges does not
@@ -543,7 +540,7 @@ namespace NationalInstruments.DataManagement.Design
         private void TimeDomainGraph_Loaded(object sender, RoutedEventArgs e)
         {
             // Anti-aliasing is turned on only in retained render mode and off in every other mode.
-            if (MainGraph.ActualRenderMode != RenderMode.Retained)
+            if (MainGraph.ActualRenderMode != RenderMode.Vector)
             {
                 MainGraph.SetValue(GraphConfiguration.IsAntiAliasedProperty, false);
             }
@@ -604,7 +601,7 @@ namespace NationalInstruments.DataManagement.Design
                 // Cursor labels appear only when the first container shows a graph data view, the
                 // viewer is in no special mode and live data is off. Any other state clears the
                 // layer.
-                if (container != null && container.ActiveView is IGraphDataView && ViewModel.OwningViewModel.CurrentMode == DataViewerMode.None && !ViewModel.LiveData)
+                if (container != null && container.ActiveView is IGraphDataView && ViewModel.OwningViewModel.CurrentMode == GraphViewerMode.Time && !ViewModel.LiveData)
                 {
                     AddAdorners();
                     return;
@@ -721,13 +718,13 @@ namespace NationalInstruments.DataManagement.Design
 
         #region Helper Methods
 
-        private void XAxisInvertedChangedOnChanged(object sender, DependencyPropertyListenerChangedEventArgs dependencyPropertyListenerChangedEventArgs)
+        private void XAxisInvertedChangedOnChanged(object sender, EventArgs e)
         {
             // Any attempt to invert the x-axis is undone at once.
             MainGraph_xAxis.IsInverted = false;
         }
 
-        private readonly DependencyPropertyListener _xAxisInvertedChanged;
+        private readonly DependencyPropertyDescriptor _xAxisInvertedChanged;
 
         #endregion
 

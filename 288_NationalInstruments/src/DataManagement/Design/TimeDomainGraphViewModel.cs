@@ -312,7 +312,7 @@ namespace NationalInstruments.DataManagement.Design
             {
                 if (count == 1)
                 {
-                    SetPlotsToAxis(unitsList[0], allVisiblePlotAxisInfo, RelativeLocation.West, Visibility.Visible);
+                    SetPlotsToAxis(unitsList[0], allVisiblePlotAxisInfo, RelativeLocation.Near, Visibility.Visible);
                 }
             }
             else
@@ -325,19 +325,19 @@ namespace NationalInstruments.DataManagement.Design
                 {
                     // With nothing selected, the first two units in sheet order take the west and
                     // east axes.
-                    SetPlotsToAxis(unitsList[0], allVisiblePlotAxisInfo, RelativeLocation.West, Visibility.Visible);
-                    SetPlotsToAxis(unitsList[1], allVisiblePlotAxisInfo, RelativeLocation.East, Visibility.Visible);
+                    SetPlotsToAxis(unitsList[0], allVisiblePlotAxisInfo, RelativeLocation.Near, Visibility.Visible);
+                    SetPlotsToAxis(unitsList[1], allVisiblePlotAxisInfo, RelativeLocation.Far, Visibility.Visible);
                     SetPlotAxisInvisible(unitsList.Where(u => !u.Equals(unitsList[0]) && !u.Equals(unitsList[1])),
                         allVisiblePlotAxisInfo);
                 }
                 else if (selectedCount == 1)
                 {
-                    SetPlotsToAxis(selectedUnitsList[0], allVisiblePlotAxisInfo, RelativeLocation.West, Visibility.Visible);
+                    SetPlotsToAxis(selectedUnitsList[0], allVisiblePlotAxisInfo, RelativeLocation.Near, Visibility.Visible);
                     // The east axis takes the first unit in sheet order that differs from the
                     // selected one. At least two distinct units exist in this branch, so First
                     // always finds one.
                     var secondAxisLabel = unitsList.First(u => !u.Equals(selectedUnitsList[0]));
-                    SetPlotsToAxis(secondAxisLabel, allVisiblePlotAxisInfo, RelativeLocation.East, Visibility.Visible);
+                    SetPlotsToAxis(secondAxisLabel, allVisiblePlotAxisInfo, RelativeLocation.Far, Visibility.Visible);
                     //# Set rest graphs invisible.
                     SetPlotAxisInvisible(unitsList.Where(u => !u.Equals(selectedUnitsList[0]) && !u.Equals(secondAxisLabel)),
                         allVisiblePlotAxisInfo);
@@ -345,8 +345,8 @@ namespace NationalInstruments.DataManagement.Design
                 else
                 {
                     //# >= 2 Selected graph
-                    SetPlotsToAxis(selectedUnitsList[0], allVisiblePlotAxisInfo, RelativeLocation.West, Visibility.Visible);
-                    SetPlotsToAxis(selectedUnitsList[1], allVisiblePlotAxisInfo, RelativeLocation.East, Visibility.Visible);
+                    SetPlotsToAxis(selectedUnitsList[0], allVisiblePlotAxisInfo, RelativeLocation.Near, Visibility.Visible);
+                    SetPlotsToAxis(selectedUnitsList[1], allVisiblePlotAxisInfo, RelativeLocation.Far, Visibility.Visible);
                     //# Set rest graphs invisible.
                     SetPlotAxisInvisible(unitsList.Where(u => !u.Equals(selectedUnitsList[0]) && !u.Equals(selectedUnitsList[1])),
                         allVisiblePlotAxisInfo);
@@ -376,7 +376,7 @@ namespace NationalInstruments.DataManagement.Design
             {
                 // A hidden unit still gets its plots bound to its own collapsed axis, so its
                 // values are never drawn against another unit's scale.
-                SetPlotsToAxis(label, allVisibleCards, RelativeLocation.West, Visibility.Collapsed);
+                SetPlotsToAxis(label, allVisibleCards, RelativeLocation.Near, Visibility.Collapsed);
             }
         }
 
@@ -451,7 +451,7 @@ namespace NationalInstruments.DataManagement.Design
 
                 // Only the visible west axis gets the visible style. The east axis is placed and
                 // scaled but drawn with the invisible style.
-                if (visibility == Visibility.Visible && axis.Location == RelativeLocation.West)
+                if (visibility == Visibility.Visible && axis.Location == RelativeLocation.Near)
                 {
                     axis.Style = (Style)TimeDomainGraphView.Resources["GraphViewerAxisStyle"];
                 }

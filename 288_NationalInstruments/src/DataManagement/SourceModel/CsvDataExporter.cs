@@ -39,9 +39,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             await ActivityHelpers.ContinueOnBackground(host, AsyncTaskPriorityToken.WorkerNormal);
             try
             {
-                // OpenWrite does not truncate, so an existing longer file could keep trailing
-                // bytes past the new content.
-                using (var writer = new CsvWriter(new StreamWriter(LongPathFile.OpenWrite(exportLocation), Encoding.UTF8)))
+                using (var writer = new CsvWriter(new StreamWriter(LongPathFile.Create(exportLocation), Encoding.UTF8)))
                 {
                     ExportData(enumerator, writer);
                 }

@@ -86,7 +86,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             // The items are queried again here so the merge uses the scope's current contents, not
             // the snapshot taken at construction.
             var envoysToMove = GetDataPaneItemsToReparent(_oldDataDepotScope);
-            using (var txn = newDataScope.TransactionManager.BeginTransaction("duplicate old data pane items under new data depot scope", TransactionPurpose.CompletePersistentTransaction))
+            using (var txn = newDataScope.TransactionManager.BeginTransaction("duplicate old data pane items under new data depot scope", TransactionPurpose.Persistent))
             {
                 // The items are duplicated into the new scope instead of moved, so the old scope
                 // can be deleted afterwards without losing them.
@@ -95,7 +95,7 @@ namespace NationalInstruments.DataManagement.SourceModel
             }
 
             // Remove the old Data Depot. Must be after we merge all the aliases into the new scope
-            using (var txn = _oldDataDepotScope.TransactionManager.BeginTransaction("remove old data depot scope", TransactionPurpose.CompletePersistentTransaction))
+            using (var txn = _oldDataDepotScope.TransactionManager.BeginTransaction("remove old data depot scope", TransactionPurpose.Persistent))
             {
                 // This must come after the merge commit; deleting first would drop the items
                 // before their copies exist.

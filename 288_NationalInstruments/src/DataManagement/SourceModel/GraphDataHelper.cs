@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.Controls;
+using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
@@ -63,6 +64,14 @@ namespace NationalInstruments.DataManagement.SourceModel
                 throw new ArgumentException("buffer can not be null");
             }
             return BufferToListMaker.Make(buffer.DataType).Invoke(buffer);
+        }
+
+        /// <summary>
+        /// Gets each buffer of a plot's data, the index data first, with complex data left whole.
+        /// </summary>
+        public static BufferCollection GetDataBuffers(this IGraphDataCollection collection)
+        {
+            return collection.GetDataBuffers(null);
         }
 
         public static IBuffer CreateEmptyBuffer(ValriTor dataType)

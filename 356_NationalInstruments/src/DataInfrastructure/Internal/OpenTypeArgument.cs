@@ -30,10 +30,12 @@ namespace NationalInstruments.DataInfrastructure.Internal
             DerivationConstraints = typeInfo.GetGenericParameterConstraints().ToReadOnlyCollection();
 
             // For each constraint that implements IDataTypeDescriptor<T>, records its single T
-            // assignment.
+            // assignment; after them, the source type of each conversion constraint, whose own
+            // descriptor holds the conversions from it (IOpConversion<T, double> gives T).
             DescriptorTypeAssignments = DerivationConstraints
                 .SelectMany(t => GenericMemberUtility.GetAssignedTypeArguments(typeof(IDataTypeDescriptor<>), t))
                 .Select(ta => ta.Assignments.Single())
+                .Concat(DerivationConstraints.SelectMany(t => GenericMemberUtility.GetAssignedTypeArguments(typeof(IOpConversion<,>), t)).Select(ta => ta.Assignments[0]))
                 .ToArray()
                 .ToReadOnlyCollection();
         }

@@ -679,6 +679,15 @@ namespace NationalInstruments.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Import.
+        /// </summary>
+        public static string MenuPathCommands_FileImportMenu_LabelTitle {
+            get {
+                return ResourceManager.GetString("MenuPathCommands_FileImportMenu_LabelTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Rename.
         /// </summary>
         public static string MenuPathCommands_FileRenameMenu_LabelTitle {

@@ -9,7 +9,7 @@ namespace NationalInstruments.ContextualHelp.View
     /// <summary>
     /// The areas of the shell's views that overlay help points at.
     /// </summary>
-    public static class OverlayHelpProviderVisualId
+    public static partial class OverlayHelpProviderVisualId
     {
         /// <summary>A document's window or editor, as a front panel's.</summary>
         public const string FrontPanelDocumentWindowOrEditor = "FrontPanelDocumentWindowOrEditor";

@@ -3,7 +3,7 @@ namespace NationalInstruments.Controls.Shell
     /// <summary>
     /// A data grid for the shell's panes and dialogs.
     /// </summary>
-    public class DataGrid : System.Windows.Controls.DataGrid
+    public partial class DataGrid : System.Windows.Controls.DataGrid
     {
     }
 }

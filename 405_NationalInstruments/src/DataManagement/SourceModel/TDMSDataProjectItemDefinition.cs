@@ -15,7 +15,7 @@ namespace NationalInstruments.DataManagement.SourceModel
     /// (saved as the type's XML).
     /// </summary>
     [ModelDefinitionType(ModelDefinitionTypeString)]
-    public class TDMSDataProjectItemDefinition : Definition
+    public partial class TDMSDataProjectItemDefinition : Definition
     {
         /// <summary>The model definition type and XML name of the element.</summary>
         public const string ModelDefinitionTypeString = "TDMSDataItemDefinition";

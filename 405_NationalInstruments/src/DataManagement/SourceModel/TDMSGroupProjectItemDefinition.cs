@@ -13,7 +13,7 @@ namespace NationalInstruments.DataManagement.SourceModel
     /// items are the envoys below it.
     /// </summary>
     [ModelDefinitionType(ModelDefinitionTypeString)]
-    public class TDMSGroupProjectItemDefinition : Definition
+    public partial class TDMSGroupProjectItemDefinition : Definition
     {
         /// <summary>The model definition type and XML name of the element.</summary>
         public const string ModelDefinitionTypeString = "TDMSGroupDefinition";

@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// A project item: it stands for a definition (loaded or not) by its qualified name, carries the services bound to
     /// it, and owns the envoys of its scope. Envoys that stand for the same definition share a link identifier.
     /// </summary>
-    public abstract class Envoy : Content, IQualifiedSource
+    public abstract partial class Envoy : Content, IQualifiedSource
     {
         private readonly List<IModelObserver> _observers = new List<IModelObserver>();
         private readonly List<EnvoyService> _services = new List<EnvoyService>();

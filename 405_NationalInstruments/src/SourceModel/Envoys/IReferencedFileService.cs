@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>
     /// The service of an envoy that stands for a file of its own: where the file is stored and whether it is loaded.
     /// </summary>
-    public interface IReferencedFileService
+    public partial interface IReferencedFileService
     {
         /// <summary>Gets the envoy.</summary>
         Envoy Envoy { get; }

@@ -113,7 +113,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>
     /// Helpers of the merge script services.
     /// </summary>
-    public static class ProvideMergeScriptDataHelpers
+    public static partial class ProvideMergeScriptDataHelpers
     {
         /// <summary>Gets the scripts that match a filter.</summary>
         /// <param name="mergeScriptData">The scripts.</param>

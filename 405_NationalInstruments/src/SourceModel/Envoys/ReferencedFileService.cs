@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>
     /// The referenced file service of an envoy whose file is kept and loaded by a storage helper.
     /// </summary>
-    public class ReferencedFileService : EnvoyService, IReferencedFileService
+    public partial class ReferencedFileService : EnvoyService, IReferencedFileService
     {
         /// <summary>
         /// Initializes a new service.

@@ -5,7 +5,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// (written new from its derived services): where the file is stored and whether it is loaded, through the
     /// <see cref="SourceFileReference"/> the service is attached to.
     /// </summary>
-    public class SourceFileReferencedFileService : EnvoyService, IReferencedFileService
+    public partial class SourceFileReferencedFileService : EnvoyService, IReferencedFileService
     {
         private SourceFileReference Reference => AssociatedEnvoy as SourceFileReference;
 

@@ -777,7 +777,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
     private void SortChildren(PresentationConfigurationSetting setting)
     {
       var list = new List<DataPaneItemViewModel>(Children);
-      if (setting.SortByCriterion == BrowseSortByCriterion.Name)
+      if (setting.SortByCriterion == SortByCriterion.Name)
       {
         list.Sort((t, o) => NaturalSort.Compare(t.DisplayName, o.DisplayName, StringComparison.CurrentCulture));
       }

@@ -370,7 +370,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
         /// Breadth-first walk: every child of the root is yielded, and a node's children are queued
         /// only when the predicate accepts it (a null predicate visits all).
         /// </summary>
-        public IEnumerable<DataPaneItemViewModel> GetAllDataUIItems(Predicate<DataPaneItemViewModel> visitComponentsPredicate)
+        public IEnumerable<DataPaneItemViewModel> GetAllDataUIItems(Predicate<DataPaneItemViewModel> visitComponentsPredicate = null)
         {
             var q = new Queue<DataPaneItemViewModel>(100);
 

@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                 BuildCommand(DataPaneViewModel.RenameItemCommand),
                 new KeyGesture(Key.F2)));
 
-            this.AddCreateContextMenuHandler(HandleCreateContextMenu);
+            ContextMenuSupport.AddCreateContextMenuHandler(this, HandleCreateContextMenu);
         }
 
         public void Initialize(DataPaneViewModel viewModel)
@@ -93,7 +93,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
 
             if ((command.CommandParameter is ItemsEnumerableCommandParameter itemsParam))
             {
-                foreach (var item in itemsParam.Items)
+                foreach (ShellCommandInstance item in itemsParam.Items)
                 {
                     AttachServiceRecursively(item);
                 }

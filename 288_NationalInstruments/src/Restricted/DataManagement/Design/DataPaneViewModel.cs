@@ -21,7 +21,6 @@ using NationalInstruments.DataManagement.IO;
 using NationalInstruments.DataManagement.Resources;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.Design;
-using NationalInstruments.FuseControlsImplementation;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -71,10 +70,10 @@ namespace NationalInstruments.Restricted.DataManagement.Design
         {
             UniqueId = "NI.DataCommands:DeleteDropdown",
             LargeImageSource =
-                ResourceHelpers.LoadImage(typeof(ProjectExplorer.ProjectExplorerCommands),
+                ResourceHelpers.LoadImage(typeof(NationalInstruments.ProjectExplorer.ProjectExplorerCommands),
                     InternalStringResources.DeleteCommandImage32),
             SmallImageSource =
-                ResourceHelpers.LoadImage(typeof(ProjectExplorer.ProjectExplorerCommands),
+                ResourceHelpers.LoadImage(typeof(NationalInstruments.ProjectExplorer.ProjectExplorerCommands),
                     InternalStringResources.DeleteCommandImage16),
             LabelTitle = PlatformFramework.Resources.LocalizedStrings.ProjectExplorerCommands_Delete
         };
@@ -86,10 +85,10 @@ namespace NationalInstruments.Restricted.DataManagement.Design
         {
             UniqueId = "NI.DataCommands:DeleteItem",
             LargeImageSource =
-                ResourceHelpers.LoadImage(typeof(ProjectExplorer.ProjectExplorerCommands),
+                ResourceHelpers.LoadImage(typeof(NationalInstruments.ProjectExplorer.ProjectExplorerCommands),
                     InternalStringResources.DeleteCommandImage32),
             SmallImageSource =
-                ResourceHelpers.LoadImage(typeof(ProjectExplorer.ProjectExplorerCommands),
+                ResourceHelpers.LoadImage(typeof(NationalInstruments.ProjectExplorer.ProjectExplorerCommands),
                     InternalStringResources.DeleteCommandImage16),
             LabelTitle = LocalizedStrings.DeleteData
         };
@@ -129,7 +128,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
         public static readonly ShellRelayCommand SortButtonCommand = new ShellRelayCommand(ShellDocumentCommandHelpers.HandleNoop)
         {
             UniqueId = "NI.DataCommands:ButtonSortData",
-            SmallImageSource = ResourceHelpers.LoadImage(typeof(ProjectExplorer.ProjectExplorerCommands), InternalStringResources.SortCommandImage16),
+            SmallImageSource = ResourceHelpers.LoadImage(typeof(NationalInstruments.ProjectExplorer.ProjectExplorerCommands), InternalStringResources.SortCommandImage16),
             LabelTitle = LocalizedStrings.SortData
         };
 
@@ -1055,7 +1054,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
             if (exportLocation.EndsWith(InternalStringResources.TDMSExtension, StringComparison.OrdinalIgnoreCase))
             {
                 string exportWaitMessage = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ExportWaitMessage, selectedItem.DisplayName, LocalizedStrings.TDMS);
-                await ShowIndeterminateBusyDialogAsync(site, ActivityResourceAffinities.Background,
+                await ShowIndeterminateBusyDialogAsync(site, ActivityResourceAffinities.ThreadConsumingBackground,
                     LocalizedStrings.ExportWaitCaption, exportWaitMessage, "Export to TDMS",
                     () => selectedItem.OnExportToTDMSAsync(exportLocation));
             }
@@ -1096,7 +1095,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                 {
                     // Exporters that cannot cancel run under a modal busy dialog instead of a
                     // cancellable progress reporter.
-                    await ShowIndeterminateBusyDialogAsync(site, ActivityResourceAffinities.Background,
+                    await ShowIndeterminateBusyDialogAsync(site, ActivityResourceAffinities.ThreadConsumingBackground,
                         LocalizedStrings.ExportWaitCaption, exportWaitMessage, "Export to file",
                         () => selectedItem.OnExportAsync(exportLocation, exporter, CancellationToken.None));
                 }
@@ -1140,7 +1139,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
             var filterAndExtensions = _dataImporters.Value;
             // All importer extensions are combined into a single filter entry, in the order of the
             // importers' weights.
-            string fileFilter = StringUtilities.MakeFileNameFilter(LocalizedStrings.ImportableDataFilter, filterAndExtensions.Select(importer => importer.FileExtension));
+            string fileFilter = StringUtilities.MakeFileNameFilter(LocalizedStrings.ImportableDataFilter, filterAndExtensions.Select(importer => importer.FileExtension).ToArray());
 
             string path = PromptForFilePath(fileDialogTitle, fileFilter, string.Empty, Root.Project, true);
 

@@ -7,6 +7,8 @@ namespace NationalInstruments.Restricted.DataManagement.Design
     /// <summary>
     /// Definition of the DataPane window.
     /// </summary>
+    [Export(typeof(IToolWindowType))]
+    [ExportMetadata("UniqueID", StandardToolWindowIDs.DataPaneWindowID)]
     [PartMetadata("ExportIdentifier", "{5FF24AA0-3F64-4FDB-862B-D12100FB1E3D}")]
     public class DataPaneWindowType : ToolWindowType
     {

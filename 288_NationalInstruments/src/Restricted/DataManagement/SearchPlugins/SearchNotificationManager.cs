@@ -385,7 +385,7 @@ namespace NationalInstruments.Restricted.DataManagement.SearchPlugins
                 dataItemInfo.DataEnvoy = envoy;
                 // If the resource name is not an absolute URI, TryCreate leaves the icon null
                 // instead of throwing.
-                string smallWideImageResourceName = StockDiagramUIResources.GetSmallWideImage(((IDataElementInfo)dpiElement.DataElement).DataType.ValriTorToRuntimeType()).ToString(CultureInfo.InvariantCulture);
+                string smallWideImageResourceName = StockDiagramUIResources.GetSmallWideImage(((IDataElementInfo)dpiElement.DataElement).DataType).ToString();
                 Uri uriResult;
                 Uri.TryCreate(smallWideImageResourceName, UriKind.Absolute, out uriResult);
                 dataItemInfo.IconUri = uriResult;

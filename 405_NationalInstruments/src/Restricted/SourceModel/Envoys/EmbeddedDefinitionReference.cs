@@ -10,7 +10,7 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
     /// An envoy whose definition is embedded in it (a component of the envoy, saved with its owner) rather than kept
     /// in a file of its own. It is the services of its definition: the definition's referencing envoy is this one.
     /// </summary>
-    public class EmbeddedDefinitionReference : DefinitionReference, IElementServices
+    public partial class EmbeddedDefinitionReference : DefinitionReference, IElementServices
     {
         private string _storagePath;
 

@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Media;
+
+namespace NationalInstruments.Core
+{
+    // Written new: the settings of a message box shown through an instance (288's data pane asks before it deletes an
+    // item), and the window's form that takes the default answer as an NIMessageBoxResult (the data pane's busy box).
+    public partial class NIMessageBox
+    {
+        /// <summary>Gets or sets the window that owns the box, or null.</summary>
+        public Window Owner { get; set; }
+
+        /// <summary>Gets or sets the buttons; the box has a Close button unless set.</summary>
+        public NIMessageBoxButton Button { get; set; } = NIMessageBoxButton.Close;
+
+        /// <summary>Gets or sets the text of the Yes button, or null for the default one.</summary>
+        public string YesButtonText { get; set; }
+
+        /// <summary>Gets or sets the text of the No button, or null for the default one.</summary>
+        public string NoButtonText { get; set; }
+
+        /// <summary>Gets or sets the answer Enter gives (and the no-op mode returns).</summary>
+        public MessageBoxResult DefaultResult { get; set; } = MessageBoxResult.None;
+    }
+
+    public partial class NIMessageBoxWindow
+    {
+        /// <summary>Initializes a new instance of the <see cref="NIMessageBoxWindow"/> class whose default answer is an
+        /// <see cref="NIMessageBoxResult"/> (its values are the message box results').</summary>
+        public NIMessageBoxWindow(Window owner, string messageBoxText, string caption, NIMessageBoxButton button, string yesButtonText,
+            string noButtonText, string cancelButtonText, string okayButtonText, NIMessageBoxImage icon, ImageSource customImage, NIMessageBoxResult defaultResult, bool showInTaskbar)
+            : this(owner, messageBoxText, caption, button, yesButtonText, noButtonText, cancelButtonText, okayButtonText, icon, customImage, (MessageBoxResult)defaultResult, showInTaskbar)
+        {
+        }
+    }
+}

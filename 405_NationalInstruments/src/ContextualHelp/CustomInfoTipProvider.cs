@@ -1,0 +1,23 @@
+namespace NationalInstruments.ContextualHelp
+{
+    // Written new (no part declares it): an info tip with a title and a text of its own and no help id, which 318's
+    // VisualDefinitionDocumentCommands (and later parts' commands) set on a visual through InfoTipFramework.
+
+    /// <summary>An info tip that shows a given title and text.</summary>
+    public class CustomInfoTipProvider : InfoTipProvider
+    {
+        private readonly string _text;
+
+        /// <summary>Initializes a new instance of the <see cref="CustomInfoTipProvider"/> class.</summary>
+        /// <param name="title">The title.</param>
+        /// <param name="text">The text shown under the title.</param>
+        public CustomInfoTipProvider(string title, string text)
+            : base(title, null, InfoTipBehavior.AlwaysShow)
+        {
+            _text = text;
+        }
+
+        /// <inheritdoc />
+        public override string Description => _text;
+    }
+}

@@ -1,0 +1,28 @@
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Shell
+{
+    // Written new: the clipboard commands 288's data pane binds beside Paste, and the document tab's editor switch that
+    // 288's data viewer documents take off their tab.
+    public static partial class DocumentCommands
+    {
+        /// <summary>Copies the selection to the clipboard; the views that hold a selection bind it.</summary>
+        public static readonly ICommandEx Copy = new ShellRelayCommand
+        {
+            UniqueId = "Document.Copy"
+        };
+
+        /// <summary>Cuts the selection to the clipboard; the views that hold a selection bind it.</summary>
+        public static readonly ICommandEx Cut = new ShellRelayCommand
+        {
+            UniqueId = "Document.Cut"
+        };
+
+        /// <summary>The document tab's switch to the document's principal editor.</summary>
+        public static readonly ICommandEx SwitchEditor = new ShellRelayCommand
+        {
+            UniqueId = "Document.SwitchEditor"
+        };
+    }
+}

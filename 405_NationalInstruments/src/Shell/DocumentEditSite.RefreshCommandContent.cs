@@ -1,0 +1,40 @@
+namespace NationalInstruments.Shell
+{
+    // Written new: the refresh of a window's command content that 288's data viewer view asks for when its view changes.
+
+    /// <summary>How a refresh of the command content treats the content already built.</summary>
+    public enum RefreshCommandOption
+    {
+        /// <summary>The active view's content is built anew on its next use.</summary>
+        Default,
+
+        /// <summary>The application's content is built anew as well.</summary>
+        ForceRefresh,
+    }
+
+    /// <summary>The site's command content refresh.</summary>
+    public partial class DocumentEditSite
+    {
+        /// <summary>Drops the command content built for the site's window, so that it is built anew on its next use.</summary>
+        /// <param name="option">What is built anew.</param>
+        public void RefreshCommandContent(RefreshCommandOption option = RefreshCommandOption.Default)
+        {
+            (CommandContentManager as CommandContentManager)?.Refresh(option);
+        }
+    }
+
+    /// <summary>The manager's refresh.</summary>
+    public partial class CommandContentManager
+    {
+        /// <summary>Drops the content built, so that it is built anew on its next use.</summary>
+        /// <param name="option">What is built anew.</param>
+        public void Refresh(RefreshCommandOption option)
+        {
+            _activeEditControlContext = null;
+            if (option == RefreshCommandOption.ForceRefresh)
+            {
+                _applicationContext = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    // Written new: the load failure 288's data pane shows for a data file that could not be read.
+    public partial interface IReferencedFileService
+    {
+        /// <summary>Gets the exception of the file's last failed load, or null when it did not fail.</summary>
+        Exception LastLoadException { get; }
+    }
+
+    /// <summary>The service loads through the file storage helper, which reports a failure by throwing: it keeps none.</summary>
+    public partial class ReferencedFileService
+    {
+        /// <inheritdoc />
+        public Exception LastLoadException => null;
+    }
+
+    /// <summary>The service loads through its reference, which reports a failure by throwing: it keeps none.</summary>
+    public partial class SourceFileReferencedFileService
+    {
+        /// <inheritdoc />
+        public Exception LastLoadException => null;
+    }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Microsoft.Win32;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    // Written new (declared in no part): the storage managers' prompt for the names of files to open or save, with the
+    // members 288's data pane and its import/export helpers use. The prompt is the system's file dialog.
+
+    /// <summary>
+    /// What the prompt for storage names asks the user.
+    /// </summary>
+    public class PromptForStorageNameOptions
+    {
+        /// <summary>Whether and how a stream of a chosen file is opened for the caller.</summary>
+        public enum OpenStreamOption
+        {
+            /// <summary>No stream is opened.</summary>
+            None,
+
+            /// <summary>A stream is opened only for the first (primary) file chosen.</summary>
+            OnlyForPrimaryFileInfo,
+
+            /// <summary>The chosen file is to be written.</summary>
+            Write,
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="PromptForStorageNameOptions"/> class.</summary>
+        /// <param name="owner">The element the prompt is for, or null.</param>
+        public PromptForStorageNameOptions(Element owner)
+        {
+            Owner = owner;
+        }
+
+        /// <summary>Gets the element the prompt is for, or null.</summary>
+        public Element Owner { get; }
+
+        /// <summary>Gets or sets the title of the prompt.</summary>
+        public string Title { get; set; }
+
+        /// <summary>Gets or sets the file name filter (the file dialogs' form: "description|*.ext").</summary>
+        public string Pattern { get; set; }
+
+        /// <summary>Gets or sets whether and how a stream is opened for the chosen files.</summary>
+        public OpenStreamOption OpenStream { get; set; }
+
+        /// <summary>Gets or sets whether several files can be chosen.</summary>
+        public bool MultiSelect { get; set; }
+
+        /// <summary>Gets or sets whether the prompt opens files (true) or names a file to save (false).</summary>
+        public bool PromptForOpen { get; set; }
+
+        /// <summary>Gets or sets whether the chosen files may be imported into the project.</summary>
+        public bool AllowImport { get; set; }
+
+        /// <summary>Gets or sets whether the prompt chooses a project file.</summary>
+        public bool ForProject { get; set; }
+
+        /// <summary>Gets or sets the folder the prompt starts in.</summary>
+        public string InitialDirectory { get; set; }
+
+        /// <summary>Gets or sets the file name the prompt offers.</summary>
+        public string InitialFileName { get; set; }
+    }
+
+    /// <summary>
+    /// A file the user chose in the prompt for storage names.
+    /// </summary>
+    public class StorageNameInfo
+    {
+        /// <summary>Initializes a new instance of the <see cref="StorageNameInfo"/> class.</summary>
+        public StorageNameInfo(string storageName)
+        {
+            StorageName = storageName;
+        }
+
+        /// <summary>Gets the storage name (the full path) of the file.</summary>
+        public string StorageName { get; }
+
+        /// <summary>Gets the extension of the file, with its dot.</summary>
+        public string FileExtension => Path.GetExtension(StorageName);
+    }
+
+    /// <summary>
+    /// The prompt for storage names of the storage managers.
+    /// </summary>
+    public static class StorageManagerPromptExtensions
+    {
+        /// <summary>
+        /// Asks the user for the names of files to open, or of a file to save, and hands them to <paramref name="complete"/>
+        /// (null when the user cancels; an error when the prompt failed).
+        /// </summary>
+        /// <param name="storageManager">The storage manager.</param>
+        /// <param name="options">What the prompt asks.</param>
+        /// <param name="dispatcher">The caller's dispatcher (the completion is told at once, on the caller's thread).</param>
+        /// <param name="complete">Told of the files chosen, or of the error.</param>
+        public static void PromptForStorageName(this IStorageManager storageManager, PromptForStorageNameOptions options, PlatformDispatcher dispatcher,
+            Action<IEnumerable<StorageNameInfo>, Exception> complete)
+        {
+            IEnumerable<StorageNameInfo> chosen = null;
+            Exception error = null;
+            try
+            {
+                FileDialog dialog = options.PromptForOpen
+                    ? new OpenFileDialog { Multiselect = options.MultiSelect }
+                    : (FileDialog)new SaveFileDialog();
+                dialog.Title = options.Title ?? string.Empty;
+                dialog.Filter = options.Pattern ?? string.Empty;
+                dialog.InitialDirectory = options.InitialDirectory ?? string.Empty;
+                dialog.FileName = options.InitialFileName ?? string.Empty;
+                if (dialog.ShowDialog() == true)
+                {
+                    chosen = dialog.FileNames.Select(name => new StorageNameInfo(name)).ToList();
+                }
+            }
+            catch (InvalidOperationException e)
+            {
+                error = e;
+            }
+            complete(chosen, error);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the members 288's data viewer document and data pane items call on a type's assets.
+    public partial interface ITypeAssetProvider
+    {
+        /// <summary>Gets the text that describes a data type to the user.</summary>
+        /// <param name="type">The data type.</param>
+        string DescribeType(ValriTor type);
+
+        /// <summary>Gets the solid color that stands for the data type (the icons of its items).</summary>
+        PlatformBrush SolidColor { get; }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Windows.Media;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the type assets and the diagram background that 288's data viewer and data pane use. The maker's
+    // palette of type colors is not in the tree: one neutral color stands for every type, and the diagram's background
+    // is plain white.
+    public partial class StockDiagramUIResources
+    {
+        /// <summary>Gets the background brush of a root diagram.</summary>
+        public static Brush RootDiagramBackgroundBrush { get; } = Brushes.White;
+
+        /// <summary>Gets the assets of a data type.</summary>
+        /// <param name="type">The data type.</param>
+        /// <returns>The type's assets.</returns>
+        public ITypeAssetProvider GetTypeAssets(ValriTor type)
+        {
+            return StockTypeAssets.Instance;
+        }
+
+        private sealed class StockTypeAssets : ITypeAssetProvider
+        {
+            public static readonly StockTypeAssets Instance = new StockTypeAssets();
+
+            public PlatformBrush SolidColor { get; } = new PlatformBrush(Brushes.Gray);
+
+            public string DescribeType(ValriTor type)
+            {
+                return type.ToString();
+            }
+        }
+    }
+}
