@@ -16,6 +16,11 @@ internal static class TestDataHome
     [System.Runtime.CompilerServices.ModuleInitializer]
     internal static void Initialize()
     {
+        if (Environment.GetEnvironmentVariable("XDG_DATA_HOME") != null)
+        {
+            // A process a test starts is given its data folder.
+            return;
+        }
         var folder = Path.Combine(Path.GetTempPath(), "test-data-home-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
