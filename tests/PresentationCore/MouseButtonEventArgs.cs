@@ -5,4 +5,6 @@ namespace System.Windows.Input
     public class MouseButtonEventArgs : MouseEventArgs
     {
     }
+
+    public delegate void MouseButtonEventHandler(object sender, MouseButtonEventArgs e);
 }

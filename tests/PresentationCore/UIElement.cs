@@ -8,5 +8,8 @@ namespace System.Windows
         public void RaiseEvent(RoutedEventArgs e)
         {
         }
+
+        // The panel's edit control listens for double-clicks as it is made; no click comes here.
+        public event System.Windows.Input.MouseButtonEventHandler PreviewMouseLeftButtonDown { add { } remove { } }
     }
 }

@@ -6,7 +6,7 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.PanelCommon.Design
 {
     // Written new: the guideline tool of a panel's designer, which PanelViewModel asks to redraw its guidelines when
-    // the panel's guidelines or layout constraints change.
+    // the panel's guidelines or layout constraints change, and PanelDocumentEditControl asks whether it is in layout view.
 
     /// <summary>
     /// The view model of the designer tool that shows a panel's guidelines.
@@ -22,6 +22,18 @@ namespace NationalInstruments.PanelCommon.Design
 
         /// <summary>Gets the panel whose guidelines the tool shows.</summary>
         public GuidelinePanelModel Panel { get; }
+
+        /// <summary>Gets or sets whether the panel is shown in layout view, where the tool edits the guidelines (and
+        /// takes the double-clicks on the panel).</summary>
+        public bool InLayoutView { get; set; }
+
+        /// <summary>Gets the guideline tool of a designer's tool set, or null when it offers none.</summary>
+        /// <param name="designer">The designer.</param>
+        /// <returns>The tool.</returns>
+        public static GuidelineToolViewModel GetGuidelineTool(DesignerEditControlViewModel designer)
+        {
+            return designer?.FindTool<GuidelineToolViewModel>();
+        }
 
         /// <summary>Gets the tool, once the view model is active in a designer.</summary>
         public GuidelineTool GuidelineTool => Tool as GuidelineTool;

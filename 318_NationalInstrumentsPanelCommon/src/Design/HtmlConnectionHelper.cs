@@ -87,6 +87,12 @@ namespace NationalInstruments.PanelCommon.Design
         }
 
         /// <inheritdoc />
+        public void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType)
+        {
+            EditorUpdateService?.UserInteractionChanged(HtmlId, operationKind.ToString(), eventType.ToString());
+        }
+
+        /// <inheritdoc />
         public void OnPanelReloaded()
         {
             // The reloaded page may come with another update service; it is looked up again on next use.

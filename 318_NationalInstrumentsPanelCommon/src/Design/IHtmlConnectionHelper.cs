@@ -35,5 +35,10 @@ namespace NationalInstruments.PanelCommon.Design
         /// <summary>Sends property values to the view model's element in the page.</summary>
         /// <param name="settings">The properties' names and values.</param>
         void UpdateProperty(JsonObject settings);
+
+        /// <summary>Tells the page that an interactive operation on the view model's element started or ended.</summary>
+        /// <param name="operationKind">The kind of the operation.</param>
+        /// <param name="eventType">Whether it started or ended.</param>
+        void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType);
     }
 }

@@ -540,6 +540,12 @@ namespace NationalInstruments.PanelCommon.Design
         {
             return Enumerable.Empty<IPaletteItemViewModel>();
         }
+
+        /// <inheritdoc/>
+        IEnumerable<IPaletteItemViewModel> IDocumentContextPaletteProvider.GetDocumentSpecificPaletteItemsForElement(IEnumerable<ContextPaletteType> contextPaletteTypes, IElementViewModel viewModel)
+        {
+            return contextPaletteTypes.SelectMany(contextPaletteType => GetDocumentSpecificPaletteItemsForElement(contextPaletteType, viewModel));
+        }
         #endregion
     }
 }

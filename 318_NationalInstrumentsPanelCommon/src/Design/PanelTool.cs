@@ -96,7 +96,7 @@ namespace NationalInstruments.PanelCommon.Design
                 bool validCondition = !placementReleaseEventArgs.IsPaste || exactlyOne;
                 
                 // Renaming starts only for a successful placement of a visible label.
-                if (placementReleaseEventArgs.Status == PlacementStatus.Successful && validCondition && labelModel.Visible)
+                if (placementReleaseEventArgs.Status == PlacementStatus.Placed && validCondition && labelModel.Visible)
                 {
                     // inline rename must be invoked on a live label object. If it doesn't exist, we could be in
                     // the array place, or while testing label placement from markup

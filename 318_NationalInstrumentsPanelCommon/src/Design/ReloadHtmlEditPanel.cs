@@ -1,3 +1,4 @@
+using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System.Threading.Tasks;
@@ -53,6 +54,12 @@ namespace NationalInstruments.PanelCommon.Design
                     OnLoadCompleteReaddChildren(viewModel);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
             }
+        }
+
+        /// <inheritdoc />
+        public Task WaitForPageLoadAsync()
+        {
+            return _htmlEditPanel?.EditorUpdateService?.WaitForStartedAsync() ?? Task.CompletedTask;
         }
 
         /// <summary>

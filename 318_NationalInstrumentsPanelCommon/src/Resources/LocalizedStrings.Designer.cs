@@ -310,6 +310,12 @@ namespace NationalInstruments.PanelCommon.Resources {
             }
         }
         
+        internal static string LabelCommands_LabelGroupCommandLabel {
+            get {
+                return ResourceManager.GetString("LabelCommands_LabelGroupCommandLabel", resourceCulture);
+            }
+        }
+        
         internal static string ClusterCommands_ClusterArrangeMenuCommandName {
             get {
                 return ResourceManager.GetString("ClusterCommands_ClusterArrangeMenuCommandName", resourceCulture);

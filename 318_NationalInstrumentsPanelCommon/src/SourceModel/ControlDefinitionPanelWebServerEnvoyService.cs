@@ -1,5 +1,4 @@
 using NationalInstruments.CommonModel;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.SourceModel;
 using NationalInstruments.WebServer;
 

@@ -5,7 +5,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
     /// <summary>
     /// Represents all of the feature toggles present in this assembly
     /// </summary>
-    public static class PanelCommonFeatureToggles
+    public static partial class PanelCommonFeatureToggles
     {
         /// <summary>
         /// Determines if user configurable theme colors are supported

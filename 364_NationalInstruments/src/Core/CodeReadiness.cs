@@ -37,5 +37,9 @@ namespace NationalInstruments.Core
 
         // Named by PanelCommon's feature toggles: a feature that is switched off.
         Inactive,
+
+        // Named by PlatformFramework's designer context palette: the layout of the diagram around a node placed from a
+        // terminal's palette.
+        InitializedFromDefaults,
     }
 }

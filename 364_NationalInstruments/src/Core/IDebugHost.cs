@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace NationalInstruments.Core
 {
@@ -7,6 +8,11 @@ namespace NationalInstruments.Core
     /// </summary>
     public interface IDebugHost
     {
+        /// <summary>
+        /// Gets the messages logged to the host, oldest first (the output window lists them).
+        /// </summary>
+        IEnumerable<IDebugMessage> Messages { get; }
+
         void LogMessage(IDebugMessage message);
 
         void DisplayDebugAssert(string message, Action<DebugAssertResult> displayComplete);

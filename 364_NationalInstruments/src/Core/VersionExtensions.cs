@@ -21,7 +21,7 @@ namespace NationalInstruments.DynamicProperties
         /// <summary>
         /// Reads a version written as by <see cref="ToAssemblyFileVersionString"/> ("4.8.0d1"), or a plain one ("1.2.3.4").
         /// </summary>
-        public static Version Parse(string text)
+        public static Version Parse(this string text)
         {
             if (text == null)
             {

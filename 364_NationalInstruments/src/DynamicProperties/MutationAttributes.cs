@@ -28,5 +28,9 @@ namespace NationalInstruments.DynamicProperties
         /// The mutation comes with the documentation of what it changes.
         /// </summary>
         DocumentationSupplied = 8,
+        /// <summary>
+        /// The mutation brings content forward without telling the user that the file was upgraded.
+        /// </summary>
+        SilentUpgrade = 16,
     }
 }

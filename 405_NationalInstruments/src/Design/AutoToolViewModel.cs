@@ -9,7 +9,7 @@ namespace NationalInstruments.Design
     /// A designer's tool made of several tools: the designer starts with it and uses its selection tool
     /// (<see cref="SelectionTool"/>) as its own.
     /// </summary>
-    public class AutoToolViewModel : IDesignerToolViewModel
+    public partial class AutoToolViewModel : IDesignerToolViewModel
     {
         /// <summary>Initializes a new instance of the <see cref="AutoToolViewModel"/> class.</summary>
         /// <param name="tools">The tools, in the order they are tried.</param>

@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Design.ContextPalette;
-using NationalInstruments.RuntimeSafeCore;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -74,7 +73,7 @@ namespace NationalInstruments.Design
             }
         }
 
-        internal PaletteDragAndDrop DragAndDrop { get; }
+        internal ContextPaletteDragAndDrop DragAndDrop { get; }
 
         /// <summary>
         /// Gets or sets the palette control for this popup.
@@ -110,7 +109,7 @@ namespace NationalInstruments.Design
 
             // This must be set before Position is computed below. The DocumentEditControl property
             // reads it from DragAndDrop.
-            DragAndDrop = new PaletteDragAndDrop() { DocumentEditControl = documentEditControl };
+            DragAndDrop = new ContextPaletteDragAndDrop() { DocumentEditControl = documentEditControl };
 
             var viewModel = new DesignerContextPaletteViewModel(visualViewModel, contentProvider, provider, documentEditControl);
             DataContext = viewModel;
@@ -475,7 +474,7 @@ namespace NationalInstruments.Design
                 // DropElementAsync returned false.
                 if (!vm.HandleDragging)
                 {
-                    DragAndDrop.ClickOnLeaf(vm, true);
+                    DragAndDrop.ClickOnLeaf(vm);
                 }
                 else
                 {

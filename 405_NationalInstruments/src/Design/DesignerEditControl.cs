@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
@@ -16,7 +17,7 @@ namespace NationalInstruments.Design
     /// element that a view model provider gives a view model of its own is replaced by that view model as the edit
     /// control's data context. It drops them when its edit control is cleaned up.
     /// </summary>
-    public class DesignerEditControl : ContentControl
+    public partial class DesignerEditControl : ContentControl
     {
         /// <summary>The attached, inherited property that holds the designer view model of a designer's visuals.</summary>
         public static readonly DependencyProperty DesignerProperty = DependencyProperty.RegisterAttached(
@@ -91,6 +92,7 @@ namespace NationalInstruments.Design
             ActiveTool = editControl.CreateDefaultToolForDesigner();
             ViewModel.ActiveTool = ActiveTool;
             (ActiveTool as DesignerToolViewModel)?.Activate(ViewModel, false);
+            (ActiveTool as AutoToolViewModel)?.Tools.OfType<DesignerToolViewModel>().ToList().ForEach(tool => tool.Activate(ViewModel, true));
             if (((ActiveTool as AutoToolViewModel)?.SelectionTool ?? ActiveTool as SelectionToolViewModel) is SelectionToolViewModel selectionTool)
             {
                 if (selectionTool.Designer == null)
@@ -105,6 +107,7 @@ namespace NationalInstruments.Design
                 SelectionToolViewModel.SetSelectionTool(this, selectionTool);
                 selectionTool.RegisterEventHandlers();
             }
+            AttachContextPalette();
         }
 
         /// <summary>Stops the designer: its tool and view model are dropped.</summary>
@@ -116,7 +119,9 @@ namespace NationalInstruments.Design
                 ClearValue(SelectionToolViewModel.SelectionToolProperty);
             }
             (ActiveTool as DesignerToolViewModel)?.Deactivate(ViewModel, true, null);
+            (ActiveTool as AutoToolViewModel)?.Tools.OfType<DesignerToolViewModel>().ToList().ForEach(tool => tool.Deactivate(ViewModel, true, null));
             ActiveTool = null;
+            DetachContextPalette();
             ClearValue(DesignerProperty);
         }
     }

@@ -157,12 +157,13 @@ namespace NationalInstruments.Design
         /// default tool).</summary>
         public IDesignerToolViewModel ActiveTool { get; set; }
 
-        /// <summary>Gets the designer's tool of a type: the active tool, or the selection tool; null when there is none.</summary>
+        /// <summary>Gets the designer's tool of a type: the active tool, one of the tools of an aggregate active tool, or the
+        /// selection tool; null when there is none.</summary>
         /// <typeparam name="T">The type of tool.</typeparam>
         /// <returns>The tool, or null.</returns>
         public T FindTool<T>() where T : class
         {
-            return ActiveTool as T ?? SelectionTool as T;
+            return ActiveTool as T ?? (ActiveTool as AutoToolViewModel)?.Tools.OfType<T>().FirstOrDefault() ?? SelectionTool as T;
         }
 
         /// <summary>
@@ -176,11 +177,13 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>Hit tests the definition's view at a point of the definition's space (see
-        /// <see cref="GetCurrentHitTest"/>).</summary>
+        /// <see cref="GetCurrentHitTest"/>); a view model that forwards its selection (<see cref="IForwardSelection"/>)
+        /// gives its target.</summary>
         public DesignerHitTest GetHitTest(SMPoint point)
         {
             var hit = Definition == null ? null : HitTest(Definition, point.X, point.Y);
-            return hit == null ? null : new DesignerHitTest(FindOrCreateViewModelForModel(null, hit), point);
+            var viewModel = hit == null ? null : FindOrCreateViewModelForModel(null, hit);
+            return hit == null ? null : new DesignerHitTest((viewModel as IForwardSelection)?.SelectionTargetViewModel ?? viewModel, point);
         }
 
         private static Element HitTest(Element owner, float x, float y)

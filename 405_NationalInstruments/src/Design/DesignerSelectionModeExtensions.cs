@@ -11,6 +11,9 @@ namespace NationalInstruments.Design
         {
             /// <summary>Gets whether the mode selects the element (every mode but <see cref="DesignerSelectionMode.SoftSelect"/>).</summary>
             public bool IsHardSelect => mode != DesignerSelectionMode.SoftSelect;
+
+            /// <summary>Gets whether the mode only shows the element as interacted with (<see cref="DesignerSelectionMode.SoftSelect"/>).</summary>
+            public bool IsSoftSelect => mode == DesignerSelectionMode.SoftSelect;
         }
     }
 }

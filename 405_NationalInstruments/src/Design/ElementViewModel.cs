@@ -160,14 +160,14 @@ namespace NationalInstruments.Design
 
         /// <summary>
         /// Queries the services of the view model: the view model itself where it implements <typeparamref name="T"/>,
-        /// else those of its element.
+        /// else the service set on it (<see cref="SetService{T}"/>), else those of its element.
         /// </summary>
         /// <typeparam name="T">The service type.</typeparam>
         /// <returns>The services.</returns>
         public virtual QueryResult<T> QueryService<T>() where T : class
         {
             var self = this as T;
-            return self != null ? new QueryResult<T>(self) : Element?.QueryService<T>() ?? new QueryResult<T>(System.Linq.Enumerable.Empty<object>());
+            return self != null ? new QueryResult<T>(self) : _services.OfType<T>().FirstOrDefault() is T service ? new QueryResult<T>(service) : Element?.QueryService<T>() ?? new QueryResult<T>(System.Linq.Enumerable.Empty<object>());
         }
 
         /// <summary>Sets the model of the view model.</summary>

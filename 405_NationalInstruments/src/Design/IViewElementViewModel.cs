@@ -6,7 +6,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// A view model of an element that has a place and size in a designer (a node, a control, a wire...).
     /// </summary>
-    public interface IViewElementViewModel : IElementViewModel
+    public interface IViewElementViewModel : IElementViewModel, ISelectableItem
     {
         /// <summary>Gets the view element of the view model.</summary>
         IViewElement ViewElement { get; }

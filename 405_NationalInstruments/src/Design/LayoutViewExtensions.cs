@@ -12,7 +12,7 @@ namespace NationalInstruments.Design
     /// <see cref="GuidelinePanel"/> reads them (its attached Left/Top/Right/BottomGuideline properties), so that a label
     /// stays attached with its control.
     /// </summary>
-    public static class LayoutViewExtensions
+    public static partial class LayoutViewExtensions
     {
         /// <summary>
         /// Attaches the view of a control and the view of its label to the guidelines the control's model is attached to.

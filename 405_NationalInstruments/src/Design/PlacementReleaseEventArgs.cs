@@ -24,7 +24,7 @@ namespace NationalInstruments.Design
     /// The arguments of <see cref="DocumentEditControl.NewItemAddedEvent"/>: the view models of the items a placement
     /// added, how it ended and the merge data it placed them from.
     /// </summary>
-    public class PlacementReleaseEventArgs : RoutedEventArgs
+    public partial class PlacementReleaseEventArgs : RoutedEventArgs
     {
         /// <summary>Initializes a new instance of the <see cref="PlacementReleaseEventArgs"/> class.</summary>
         public PlacementReleaseEventArgs(object source, IEnumerable<IViewModel> newItems, PlacementStatus status, IDictionary<string, string> mergeData)

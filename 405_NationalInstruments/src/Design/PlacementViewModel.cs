@@ -6,7 +6,7 @@ namespace NationalInstruments.Design
     /// The view model of a designer's placement tool (the tool that places new items). Written by the designer group
     /// with the member the selection tool uses.
     /// </summary>
-    public class PlacementViewModel : IDesignerToolViewModel
+    public partial class PlacementViewModel : IDesignerToolViewModel
     {
         /// <summary>Gets the cursor shown while items are placed or moved over a designer.</summary>
         public static Cursor DefaultPlacementCursor => Cursors.SizeAll;

@@ -192,7 +192,8 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>
-        /// Selects the view model of an element pressed on (through its selection rectangle): an unselected one
+        /// Selects the view model of an element pressed on (through its selection rectangle; a view model that forwards its
+        /// selection, <see cref="IForwardSelection"/>, gives its target): an unselected one
         /// becomes the selection (or is added to it, see <see cref="ShouldExtendSelection"/>); a press on a selected
         /// one keeps the selection for a drag and makes it the selection alone if the button comes up without one.
         /// A soft selection shows the item as interacted with, not yet selected.
@@ -200,6 +201,7 @@ namespace NationalInstruments.Design
         public void SelectItem(Element element, bool soft, DesignerSelectionMode mode, UIPosition position)
         {
             var viewModel = element == null ? null : Designer?.FindOrCreateViewModelForModel(null, element);
+            viewModel = (viewModel as IForwardSelection)?.SelectionTargetViewModel ?? viewModel;
             if (viewModel == null)
             {
                 return;
@@ -432,6 +434,7 @@ namespace NationalInstruments.Design
                     MoveSelection(DragDelta.X, DragDelta.Y, "Move");
                 }
                 DragMode = DragMode.None;
+                RunFinishDragCallback(false);
             }
             else if (DelayDeselectItem != null)
             {
@@ -452,6 +455,7 @@ namespace NationalInstruments.Design
             DelayDeselectItem = null;
             _pressedItem = null;
             _queuedSelection = null;
+            RunFinishDragCallback(true);
         }
 
         /// <summary>Makes the element queued by a press on a selected element the selection alone.</summary>

@@ -38,12 +38,15 @@ namespace NationalInstruments.Design
         /// <summary>Records a designer's selection in a transaction: the first record is the selection before and after
         /// it; a later one is the selection after it.</summary>
         /// <param name="transactionInfo">The transaction.</param>
-        /// <param name="selection">The selected view models (null ones are skipped).</param>
+        /// <param name="selection">The selected view models (null ones are skipped; one that provides model elements,
+        /// <see cref="IProvideModelElementSelection"/>, adds them).</param>
         /// <param name="designerId">The designer.</param>
         /// <param name="rootModel">The root element the designer shows.</param>
         public static void UpdateSelection(ITransactionInfo transactionInfo, IEnumerable<IViewModel> selection, string designerId, Element rootModel)
         {
-            var elementSelection = new ElementSelection(selection.Where(viewModel => viewModel != null).Select(viewModel => viewModel.Model).OfType<Element>());
+            var viewModels = selection.Where(viewModel => viewModel != null).ToList();
+            var elementSelection = new ElementSelection(viewModels.Select(viewModel => viewModel.Model).OfType<Element>());
+            viewModels.OfType<IProvideModelElementSelection>().ToList().ForEach(provider => provider.AddToSelection(elementSelection));
             var tag = GetTag(transactionInfo, designerId, rootModel);
             if (tag == null)
             {

@@ -168,6 +168,7 @@ namespace NationalInstruments.Design
             var view = CreateEditingPresenter(new PlatformVisual(control));
             View = view;
             Entry.BindToView(control, view.Visual);
+            IsInitializingProxiedObject = true;
             foreach (var property in Model.AllPropertyExpressions)
             {
                 SetProperty(property.Key, Model.ImmediateValueOrDefault<object>(property.Key));
@@ -176,6 +177,7 @@ namespace NationalInstruments.Design
             SetProperty(VisualModel.TopSymbol, Model.Top);
             SetProperty(VisualModel.WidthSymbol, Model.Width);
             SetProperty(VisualModel.HeightSymbol, Model.Height);
+            IsInitializingProxiedObject = false;
             return view;
         }
 

@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
     /// The core rules of diagrams. A place-resize (an element placed and sized in one gesture, as a structure drawn
     /// around other elements) is marked on its transaction with the tag named <see cref="PlaceResizeTagName"/>.
     /// </summary>
-    public class CoreBatchRule
+    public partial class CoreBatchRule
     {
         /// <summary>The name of the tag that marks a place-resize.</summary>
         public const string PlaceResizeTagName = "NI.PF.PlaceResize";

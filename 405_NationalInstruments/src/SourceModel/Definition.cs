@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// The root element of a model: the definition of a source file or of an embedded definition.
     /// </summary>
-    public abstract class Definition : Content
+    public abstract partial class Definition : Content
     {
         /// <summary>
         /// How the definition's text is localized.

@@ -30,6 +30,12 @@ namespace NationalInstruments.SourceModel
         /// The element is not yet placed in a tree (made, or parsed, and not yet added): the name the cluster's data
         /// rules check to find the models a change adds.
         /// </summary>
-        Unplaced = Detached
+        Unplaced = Detached,
+
+        /// <summary>
+        /// The element stands in its tree (not being parsed into it or removed from it): the name the label's view model
+        /// checks before it takes a property change.
+        /// </summary>
+        Final = Attached
     }
 }

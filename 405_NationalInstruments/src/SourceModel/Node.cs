@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A node of a diagram.
     /// </summary>
-    public abstract class Node : Wireable
+    public abstract partial class Node : Wireable
     {
     }
 }

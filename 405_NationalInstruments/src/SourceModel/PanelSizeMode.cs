@@ -18,6 +18,9 @@ namespace NationalInstruments.SourceModel
         AutoSizeAbsolute,
 
         /// <summary>The panel is resized to fit the front panel that shows it.</summary>
-        FitToFrontPanel
+        FitToFrontPanel,
+
+        /// <summary>The panel is sized by hand (a control definition's panel).</summary>
+        Manual
     }
 }

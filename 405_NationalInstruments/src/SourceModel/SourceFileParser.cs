@@ -30,7 +30,7 @@ namespace NationalInstruments.SourceModel
 			// start of the file.
 			_host = host;
 			_sourceFileName = sourceFileName;
-			_reader = stream.CreateReader();
+			_reader = stream.CreateReader(host);
 			_throwExceptionForUnknownContent = throwExceptionForUnknownContent;
 		}
 		#region Fields

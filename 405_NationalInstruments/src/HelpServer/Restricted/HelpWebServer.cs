@@ -99,7 +99,7 @@ namespace NationalInstruments.Restricted.HelpServer
             _listener = new HttpListener();
             _listener.Prefixes.Add(BaseAddress.AbsoluteUri);
             _listener.Start();
-            Task.Run(ListenAsync);
+            Task.Run(() => NationalInstruments.WebServer.HttpListenerLoop.ServeAsync(_listener, Handle));
         }
 
         /// <summary>Stops listening.</summary>
@@ -127,37 +127,6 @@ namespace NationalInstruments.Restricted.HelpServer
                 return null;
             }
             return ContentProviders.FirstOrDefault(p => string.Equals(p.Metadata.ContentProviderName, segments[0], StringComparison.OrdinalIgnoreCase))?.Value;
-        }
-
-        private async Task ListenAsync()
-        {
-            var listener = _listener;
-            while (listener != null && listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = await listener.GetContextAsync().ConfigureAwait(false);
-                }
-                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
-                {
-                    return;
-                }
-                try
-                {
-                    Handle(context);
-                }
-                catch (Exception e) when (e is HttpListenerException || e is IOException)
-                {
-                    // The client went away; the next request is served as usual.
-                }
-                catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
-                {
-                    // A provider that fails answers this request with a server error; the server keeps serving.
-                    context.Response.StatusCode = (int)HttpStatusCode.InternalServerError;
-                    context.Response.Close();
-                }
-            }
         }
 
         private void Handle(HttpListenerContext context)

@@ -13,6 +13,10 @@ using NationalInstruments.Shell;
 
 namespace NationalInstruments.Restricted.Shell
 {
+    // The older generation's NationalInstruments.IDebugHost (364's IDebugHostProvider.cs, built for its DebugAssertResult)
+    // would hide the debug host of NationalInstruments.Core that this view model reads (206's cache exports that one).
+    using IDebugHost = NationalInstruments.Core.IDebugHost;
+
     /// <summary>
     /// View model class for the output window.
     /// </summary>

@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel.Persistence
     /// (<see cref="OldestParsableVersion"/>), and the mutations that bring older content forward. A schema is exported
     /// with <see cref="ParsableNamespaceSchemaAttribute"/>.
     /// </summary>
-    public abstract class NamespaceSchema : INamespaceSchema
+    public abstract partial class NamespaceSchema : INamespaceSchema
     {
         /// <summary>The version before any version: a namespace that was never changed.</summary>
         public static readonly Version VersionZero = new Version(0, 0, 0, 0);

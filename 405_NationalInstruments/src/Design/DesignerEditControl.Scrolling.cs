@@ -1,0 +1,39 @@
+using System.Windows;
+using System.Windows.Media;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    // Written new: the move of the designer's view that brings a point of an element under a position, which part
+    // 318's panel edit control uses to keep an empty panel in sight after a zoom to fit.
+    public partial class DesignerEditControl
+    {
+        /// <summary>
+        /// Moves the designer's panel (<see cref="EditPanel"/>) so that a point of an element, in the element's
+        /// coordinates, lies at a position; nothing moves while the element or the panel has no view.
+        /// </summary>
+        /// <param name="modelPoint">The point, in the coordinates of the element's view.</param>
+        /// <param name="element">The element.</param>
+        /// <param name="position">Where the point is to lie.</param>
+        public void MoveModelPositionToUIPosition(Point modelPoint, Element element, UIPosition position)
+        {
+            var panel = EditPanel.AsUIElement;
+            var view = ViewModel?.TryGetVisualForModel(element).AsUIElement ?? (DesignerNodeHelpers.GetModelForVisual(EditPanel.AsFrameworkElement) == element ? panel : null);
+            if (panel == null || view == null || !IsAncestorOf(view))
+            {
+                return;
+            }
+            Point current = view.TranslatePoint(modelPoint, this);
+            Point target = position.GetPosition(new PlatformVisual(this));
+            var translate = panel.RenderTransform as TranslateTransform;
+            if (translate == null)
+            {
+                translate = new TranslateTransform();
+                panel.RenderTransform = translate;
+            }
+            translate.X += target.X - current.X;
+            translate.Y += target.Y - current.Y;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace NationalInstruments.Design
+{
+    // Written new: the services set on a view model (part 318's LabelViewModel takes its owner's context help service),
+    // which QueryService gives before its element's.
+    public partial class ElementViewModel
+    {
+        private readonly List<object> _services = new List<object>();
+
+        /// <summary>Sets the view model's service of a type, in place of the one it had.</summary>
+        /// <typeparam name="T">The service type.</typeparam>
+        /// <param name="service">The service.</param>
+        public void SetService<T>(T service) where T : class
+        {
+            _services.RemoveAll(existing => existing is T);
+            _services.Add(service);
+        }
+    }
+}

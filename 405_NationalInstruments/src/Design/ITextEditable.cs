@@ -1,0 +1,67 @@
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Design
+{
+    // Written new (declared in no part of this generation; 094 holds an older form over FrameworkElement): the in-place
+    // text editing contract of a designer's view models, which part 318's LabelViewModel implements and the designer's
+    // text tool (TextToolViewModel) edits through.
+
+    /// <summary>
+    /// A view model whose text is edited in place: the text tool asks <see cref="CanEditText"/>, gets the visual to edit
+    /// from <see cref="EditText(PlatformVisual)"/>, pushes the typed text through <see cref="SetText"/> and ends the edit
+    /// with <see cref="FinishEdit"/>.
+    /// </summary>
+    public interface ITextEditable
+    {
+        /// <summary>Gets where the text is highlighted when the editor starts.</summary>
+        TextEntryStartPosition HighlightStartPosition { get; }
+
+        /// <summary>Gets whether the text of a visual can be edited now.</summary>
+        bool CanEditText(PlatformVisual source);
+
+        /// <summary>Starts the edit of a visual's text; returns the visual whose text is edited, or the null visual.</summary>
+        PlatformVisual EditText(PlatformVisual source);
+
+        /// <summary>Starts the edit that a navigation from <paramref name="source"/> leads to; returns the visual edited, or the null visual.</summary>
+        PlatformVisual EditText(PlatformVisual source, TextEditorNavigation navigate);
+
+        /// <summary>Adapts the text box the editor shows.</summary>
+        void CustomizeTextBox(PlatformVisual box);
+
+        /// <summary>Gets the text of the edited visual.</summary>
+        string GetText(PlatformVisual source);
+
+        /// <summary>Shows the typed text on the edited visual.</summary>
+        void SetText(PlatformVisual source, string value);
+
+        /// <summary>Ends the edit; returns whether the edit was kept.</summary>
+        bool FinishEdit(PlatformVisual source, TextEntryEditResult result);
+    }
+
+    /// <summary>Where the text is highlighted when a text editor starts.</summary>
+    public enum TextEntryStartPosition
+    {
+        /// <summary>All the text is selected.</summary>
+        SelectAllText,
+    }
+
+    /// <summary>Where a text edit goes next.</summary>
+    public enum TextEditorNavigation
+    {
+        /// <summary>To the next visual (Tab).</summary>
+        NextVisual,
+
+        /// <summary>To the previous visual (Shift+Tab).</summary>
+        PreviousVisual,
+    }
+
+    /// <summary>How a text edit ended.</summary>
+    public enum TextEntryEditResult
+    {
+        /// <summary>The typed text is committed.</summary>
+        CommitEdit,
+
+        /// <summary>The edit is cancelled.</summary>
+        CancelEdit,
+    }
+}

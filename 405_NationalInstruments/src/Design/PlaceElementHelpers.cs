@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    // Written new (declared in no part): the placement of a palette item at a position of a designer, which part 318's
+    // panel edit control (a free label where the user double-clicked) and part 309's comment view model call.
+
+    /// <summary>Places palette items in a designer.</summary>
+    public static class PlaceElementHelpers
+    {
+        /// <summary>
+        /// Places the item of a palette at a position of a designer, in one user transaction: the item's merge script
+        /// (its palette element's target) is merged into the element under the position that takes merges (else the
+        /// designer's root), and each element added is moved to the position, in its owner's coordinates.
+        /// </summary>
+        /// <param name="host">The composition host that parses the merge script.</param>
+        /// <param name="paletteElementIdentifier">The unique id (or element id) of the palette item.</param>
+        /// <param name="paletteIdentifier">The identifier of the palette.</param>
+        /// <param name="position">Where to place it.</param>
+        /// <param name="designer">The designer.</param>
+        /// <param name="document">The document edited.</param>
+        /// <returns>The elements added; none when the palette has no such item or nothing took it.</returns>
+        public static IEnumerable<Element> PlaceElementAtPosition(this ICompositionHost host, string paletteElementIdentifier, string paletteIdentifier,
+            UIPosition position, DesignerEditControlViewModel designer, Document document)
+        {
+            var item = designer?.GetPalettes(paletteIdentifier, null)
+                .Select(entry => entry.Value)
+                .Where(palette => palette != null)
+                .SelectMany(palette => palette.PaletteElements)
+                .FirstOrDefault(element => element.UniqueId == paletteElementIdentifier || element.ElementId == paletteElementIdentifier);
+            var transactionManager = designer?.TransactionManager;
+            if (item == null || string.IsNullOrEmpty(item.Target) || transactionManager == null)
+            {
+                return Enumerable.Empty<Element>();
+            }
+            SMPoint point = designer.EditPanel.IsEmpty ? position.GetPosition(position.Reference) : position.GetPosition(designer.EditPanel);
+            Element target = designer.GetHitTest(point)?.ClosestSelectable?.Element;
+            while (target != null && !(target is IMergeTarget))
+            {
+                target = target.Owner;
+            }
+            target = target ?? designer.RootModel;
+            var offset = GetOffsetInDefinition(target);
+            var added = new List<Element>();
+            transactionManager.TransactUser("Place " + paletteElementIdentifier, () =>
+            {
+                var result = new MergeScriptResolver(MergeScript.FromString(item.Target, host), host).Merge(target);
+                foreach (var element in result?.ElementsAdded ?? Enumerable.Empty<Element>())
+                {
+                    if (element is VisualModel visual)
+                    {
+                        visual.Left = (float)(point.X - offset.X);
+                        visual.Top = (float)(point.Y - offset.Y);
+                    }
+                    added.Add(element);
+                }
+            });
+            return added;
+        }
+
+        private static SMPoint GetOffsetInDefinition(Element element)
+        {
+            double x = 0, y = 0;
+            for (var current = element; current != null; current = current.Owner)
+            {
+                if (current is IViewElement view && current.Owner != null)
+                {
+                    x += view.Bounds.Left;
+                    y += view.Bounds.Top;
+                }
+            }
+            return new SMPoint(x, y);
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Windows;
+using System.Windows.Media;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Shell
+{
+    // Written new: the edit control's zoom steps and zoom to fit, its context menu content and the end of its
+    // designer's interactive operations, which part 318's panel edit control overrides and calls.
+    public partial class DocumentEditControl
+    {
+        /// <summary>The smallest zoom of the edit control's window.</summary>
+        public const double MinimumWindowZoom = 0.1;
+
+        /// <summary>The largest zoom of the edit control's window.</summary>
+        public const double MaximumWindowZoom = 10;
+
+        /// <summary>Zooms in one step (by a tenth), up to <see cref="MaximumWindowZoom"/>.</summary>
+        public void ZoomIn()
+        {
+            WindowZoom = Math.Min(WindowZoom * 1.1, MaximumWindowZoom);
+        }
+
+        /// <summary>Zooms out one step (by a tenth), down to <see cref="MinimumWindowZoom"/>.</summary>
+        public void ZoomOut()
+        {
+            WindowZoom = Math.Max(WindowZoom * 0.9, MinimumWindowZoom);
+        }
+
+        /// <summary>
+        /// Zooms the edit control's window so that its designer's content fits into the edit control: content larger
+        /// than the edit control (with a margin of 32) is zoomed out to fit, smaller content is shown at 100%. Nothing
+        /// changes when zoom is off or there is no designer's panel.
+        /// </summary>
+        /// <param name="parameter">The parameter of the command.</param>
+        public virtual void ZoomToFit(ICommandParameter parameter)
+        {
+            var panel = Designer?.EditPanel.AsUIElement;
+            if (!ZoomEnabled || panel == null)
+            {
+                return;
+            }
+            Rect bounds = VisualTreeHelper.GetDescendantBounds(panel);
+            if (bounds.IsEmpty)
+            {
+                bounds = new Rect(panel.DesiredSize);
+            }
+            WindowZoom = GetZoomToFit(new Size(ActualWidth, ActualHeight), bounds.Size);
+        }
+
+        /// <summary>Gets the zoom at which content of a size fits into a view of a size.</summary>
+        /// <param name="viewSize">The size of the view.</param>
+        /// <param name="contentSize">The size of the content.</param>
+        /// <returns>1 when the content fits, else the smaller ratio of view to content (with a margin of 32), at least
+        /// <see cref="MinimumWindowZoom"/>.</returns>
+        public static double GetZoomToFit(Size viewSize, Size contentSize)
+        {
+            double zoom = 1.0;
+            if (contentSize.Width > viewSize.Width || contentSize.Height > viewSize.Height)
+            {
+                zoom = Math.Min(viewSize.Width / (contentSize.Width + 64), viewSize.Height / (contentSize.Height + 64));
+            }
+            return Math.Max(MinimumWindowZoom, zoom);
+        }
+
+        /// <summary>Adds the edit control's content of a context menu; derived edit controls add theirs after the base's,
+        /// which adds none.</summary>
+        /// <param name="context">The context of the menu.</param>
+        /// <param name="sourceVisual">The visual the menu was opened on.</param>
+        public virtual void CreateContextMenuContent(ICommandPresentationContext context, PlatformVisual sourceVisual)
+        {
+        }
+
+        /// <summary>Ends an interactive operation of a kind on the view models of the edit control's designer.</summary>
+        /// <param name="kind">The kind of the operation.</param>
+        public void EndInteractiveOperation(InteractiveOperationKind kind)
+        {
+            Designer?.ViewModel?.EndInteractiveOperation(kind);
+        }
+    }
+}

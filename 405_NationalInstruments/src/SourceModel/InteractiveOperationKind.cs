@@ -1,0 +1,28 @@
+using System;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the kinds of the designer's interactive operations, which part 318's HTML view models pass on to the
+    // panel's page (its edit control ends a selection transfer) and the interactive auto layout checks for a keyboard move.
+    /// <summary>
+    /// The kind of an interactive operation of the designer; kinds combine as flags.
+    /// </summary>
+    [Flags]
+    public enum InteractiveOperationKind
+    {
+        /// <summary>No operation.</summary>
+        None = 0,
+
+        /// <summary>Elements are created, for example dropped from a palette.</summary>
+        Create = 1 << 0,
+
+        /// <summary>Elements are moved by the pointer.</summary>
+        Move = 1 << 1,
+
+        /// <summary>Elements are moved by the keyboard.</summary>
+        KeyboardMove = 1 << 2,
+
+        /// <summary>The selection is transferred to a newly placed element.</summary>
+        TransferSelection = 1 << 3,
+    }
+}
