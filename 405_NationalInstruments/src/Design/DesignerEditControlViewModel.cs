@@ -91,7 +91,7 @@ namespace NationalInstruments.Design
         /// Gets the view model of a model element, creating it the first time: the one the view model providers
         /// exported for the designer's edit control make (<see cref="ViewModelProvider.GetProviders"/>, the most
         /// specific first), else a <see cref="WireViewModel"/> for a wire, a <see cref="LayoutControlViewModel"/> for a layout
-        /// model, a <see cref="VisualViewModel"/> for another visual model, a <see cref="ViewElementViewModel"/> for an
+        /// model, a <see cref="TextViewModel"/> for a free label, a <see cref="VisualViewModel"/> for another visual model, a <see cref="ViewElementViewModel"/> for an
         /// element with a place in the view, else an <see cref="ElementViewModel"/>; each provider is then told of it.
         /// One element has one view model in a designer.
         /// </summary>
@@ -110,6 +110,7 @@ namespace NationalInstruments.Design
                 var created = providers.Select(provider => provider.CreateViewModel(element)).FirstOrDefault(made => made != null)
                     ?? (element is Wire wire ? new WireViewModel(wire)
                     : element is LayoutControlModel ? new LayoutControlViewModel(element)
+                    : element is TextModel ? new TextViewModel(element)
                     : element is VisualModel ? new VisualViewModel(element)
                     : element is IViewElement ? new ViewElementViewModel(element)
                     : new ElementViewModel(element));

@@ -398,6 +398,10 @@ namespace NationalInstruments.SourceModel
                 {
                     yield break;
                 }
+                if (stopAt == StopAtAncestor.IsElementContainerModel && (element is GuidelinePanelModel || element is Definition))
+                {
+                    yield break;
+                }
             }
         }
 

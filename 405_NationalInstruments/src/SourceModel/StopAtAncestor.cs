@@ -24,6 +24,10 @@ namespace NationalInstruments.SourceModel
         UIContainerOrDiagram,
 
         /// <summary>The search goes on to the root, and a search of ancestors looks at the element itself first.</summary>
-        Self
+        Self,
+
+        /// <summary>The search ends at the element container that holds the element: the panel or the definition (which
+        /// is still looked at).</summary>
+        IsElementContainerModel
     }
 }
