@@ -218,6 +218,12 @@ namespace NationalInstruments.PanelCommon.SourceModel
       }
 
       /// <summary>
+      /// Gets whether this panel keeps the width and height it is given: every layout but the flexible one, which sizes
+      /// the panel to its window up to a maximum width.
+      /// </summary>
+      public bool IsFixedSize => LayoutSystem != LayoutSystem.Flexible;
+
+      /// <summary>
       /// Gets the layout root of this control model.
       /// </summary>
       public LayoutControlModel LayoutSystemRoot => this;

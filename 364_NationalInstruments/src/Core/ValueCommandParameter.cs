@@ -3,7 +3,7 @@ namespace NationalInstruments.Core
     /// <summary>
     /// A command parameter that carries a value.
     /// </summary>
-    public class ValueCommandParameter : BaseCommandParameter
+    public partial class ValueCommandParameter : BaseCommandParameter
     {
         private object _value;
 

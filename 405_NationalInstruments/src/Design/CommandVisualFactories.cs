@@ -112,7 +112,7 @@ namespace NationalInstruments.Design
     /// <summary>
     /// Shows a command (a numeric property) as a <see cref="ShellNumericTextBox"/> of a numeric type.
     /// </summary>
-    public class NumericTextBoxFactory : VisualFactory
+    public partial class NumericTextBoxFactory : VisualFactory
     {
         /// <summary>
         /// Makes a factory of numeric text boxes of <paramref name="valueType"/>.
