@@ -6,7 +6,6 @@ using NationalInstruments.ContextualHelp.View;
 using NationalInstruments.Core;
 using NationalInstruments.PanelCommon.Resources;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.Shell.Services;
 
 namespace NationalInstruments.PanelCommon.Design
 {

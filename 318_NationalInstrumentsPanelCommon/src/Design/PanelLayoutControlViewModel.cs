@@ -15,7 +15,7 @@ namespace NationalInstruments.PanelCommon.Design
   /// Base view model for layout controls. It adds guideline attachment for labels, control-part
   /// editing, restoring run-time state and the unlinked-label tooltip.
   /// </summary>
-  public abstract class PanelLayoutControlViewModel : LayoutControlViewModel, IControlEditInitialize, IRunnableUIViewModel
+  public abstract partial class PanelLayoutControlViewModel : LayoutControlViewModel, IControlEditInitialize, IRunnableUIViewModel
   {
     /// <summary>Constructs a PanelLayoutControlViewModel instance.</summary>
     /// <param name="model">Element model for this view model.</param>

@@ -81,7 +81,7 @@ namespace NationalInstruments.PanelCommon.Design
             DesignerEditControl designer = Designer;
             if (designer != null && designer.ScrollViewer != null)
             {
-                VirtualCanvas virtualCanvas = designer.EditPanel as VirtualCanvas;
+                VirtualCanvas virtualCanvas = designer.EditPanel.Visual as VirtualCanvas;
                 SMPoint point = new SMPoint(0, 0);
                 // A virtual canvas reports its model offset; otherwise the scroll viewer's offsets
                 // are used, and both are shifted by the same margin.

@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.PanelCommon.Design
 {
@@ -56,7 +55,7 @@ namespace NationalInstruments.PanelCommon.Design
         }
 
         /// <inheritdoc />
-        public override string PaletteIdentifier => ((VisualDefinitionDocument)Document).IsHtmlPanel ? PaletteCategories.HtmlPanelCategory : PaletteCategories.PanelCategory;
+        public override string PaletteIdentifier => ((VisualDefinitionDocument)Document).IsHtmlPanel ? VisualDefinitionDocumentEditControl.HtmlPaletteIdentifier : VisualDefinitionDocumentEditControl.PaletteIdentifier;
 
         /// <inheritdoc/>
         public override IEnumerable<BindingKeyword> BindingKeywords
@@ -69,7 +68,7 @@ namespace NationalInstruments.PanelCommon.Design
                 // keywords are included for them.
                 if (((VisualDefinitionDocument)Document).IsHtmlPanel)
                 {
-                    yield return BindingKeyword.Create(HtmlVIPartDiscovery.ControlTypeName);
+                    yield return new BindingKeyword(HtmlPanelDocumentEditControlSupprt.HtmlPanelBindingKeyword);
                 }
                 else
                 {

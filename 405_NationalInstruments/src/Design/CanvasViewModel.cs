@@ -66,7 +66,7 @@ namespace NationalInstruments.Design
 
         /// <summary>Places a child's view at its model's position on the canvas.</summary>
         /// <param name="childViewModel">The child's view model.</param>
-        public virtual void UpdateChildViewPosition(ViewElementViewModel childViewModel)
+        public override void UpdateChildViewPosition(ViewElementViewModel childViewModel)
         {
             var view = childViewModel.View.AsFrameworkElement;
             if (view != null)

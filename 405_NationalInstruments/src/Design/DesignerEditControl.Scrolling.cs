@@ -1,14 +1,28 @@
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Media;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design
 {
-    // Written new: the move of the designer's view that brings a point of an element under a position, which part
+    // Written new: the scroll viewer of the designer and its scroll to an offset (the visual definition edit control
+    // saves and restores them), and the move of the designer's view that brings a point of an element under a position, which part
     // 318's panel edit control uses to keep an empty panel in sight after a zoom to fit.
     public partial class DesignerEditControl
     {
+        /// <summary>Gets the scroll viewer that shows the designer's content (its content when it is one), or null.</summary>
+        public ScrollViewer ScrollViewer => Content as ScrollViewer;
+
+        /// <summary>Scrolls the designer's content to an offset; nothing scrolls without a scroll viewer.</summary>
+        /// <param name="horizontalOffset">The horizontal offset.</param>
+        /// <param name="verticalOffset">The vertical offset.</param>
+        public void ScrollToOffset(double horizontalOffset, double verticalOffset)
+        {
+            ScrollViewer?.ScrollToHorizontalOffset(horizontalOffset);
+            ScrollViewer?.ScrollToVerticalOffset(verticalOffset);
+        }
+
         /// <summary>
         /// Moves the designer's panel (<see cref="EditPanel"/>) so that a point of an element, in the element's
         /// coordinates, lies at a position; nothing moves while the element or the panel has no view.

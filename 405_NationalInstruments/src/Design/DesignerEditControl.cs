@@ -107,6 +107,7 @@ namespace NationalInstruments.Design
                 SelectionToolViewModel.SetSelectionTool(this, selectionTool);
                 selectionTool.RegisterEventHandlers();
             }
+            HostTools();
             AttachContextPalette();
         }
 
@@ -120,6 +121,7 @@ namespace NationalInstruments.Design
             }
             (ActiveTool as DesignerToolViewModel)?.Deactivate(ViewModel, true, null);
             (ActiveTool as AutoToolViewModel)?.Tools.OfType<DesignerToolViewModel>().ToList().ForEach(tool => tool.Deactivate(ViewModel, true, null));
+            UnhostTools();
             ActiveTool = null;
             DetachContextPalette();
             ClearValue(DesignerProperty);

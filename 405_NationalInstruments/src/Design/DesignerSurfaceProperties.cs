@@ -26,6 +26,28 @@ namespace NationalInstruments.Design
             source.SetValue(FreezeDuringMovementProperty, freeze);
         }
 
+        /// <summary>Whether elements moved or resized on the surface snap to its grid. Defaults to false and is
+        /// inherited (written new: the visual definition edit control turns it on for its surface).</summary>
+        public static readonly DependencyProperty SnapToGridProperty = DependencyProperty.RegisterAttached(
+            "SnapToGrid", typeof(bool), typeof(DesignerSurfaceProperties), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>Sets whether elements snap to the grid, for an element and those in it.</summary>
+        public static void SetSnapToGrid(DependencyObject source, bool snap)
+        {
+            source.SetValue(SnapToGridProperty, snap);
+        }
+
+        /// <summary>Whether elements moved or resized on the surface snap to the other elements. Defaults to false and
+        /// is inherited (written new, as <see cref="SnapToGridProperty"/>).</summary>
+        public static readonly DependencyProperty SnapToObjectsProperty = DependencyProperty.RegisterAttached(
+            "SnapToObjects", typeof(bool), typeof(DesignerSurfaceProperties), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.Inherits));
+
+        /// <summary>Sets whether elements snap to the other elements, for an element and those in it.</summary>
+        public static void SetSnapToObjects(DependencyObject source, bool snap)
+        {
+            source.SetValue(SnapToObjectsProperty, snap);
+        }
+
         /// <summary>Gets a pointer position in the coordinates of the element that a visual shows (its view model's
         /// element, or the element itself when the visual's data is one).</summary>
         public static ModelPosition GetAsModelPosition(UIPosition position, PlatformVisual visual)

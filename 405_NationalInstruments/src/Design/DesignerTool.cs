@@ -4,16 +4,17 @@ namespace NationalInstruments.Design
 {
     /// <summary>
     /// The base of a designer's tools (the selection tool, ...): the visual that lies over the designer's surface and
-    /// takes its input, handing it to the tool's view model.
+    /// takes its input, handing it to the tool's view model. The designer nests its tools' visuals around its content,
+    /// each tool's content being the next tool (<see cref="DesignerEditControl"/>).
     /// </summary>
-    public class DesignerTool : Control, IDesignerTool
+    public class DesignerTool : ContentControl, IDesignerTool
     {
         /// <summary>Initializes a new instance of the <see cref="DesignerTool"/> class.</summary>
         /// <param name="viewModel">The view model of the tool.</param>
         public DesignerTool(object viewModel)
         {
+            // The view model is not the data context: the designer's content nested in the tool inherits its data context.
             ViewModel = viewModel;
-            DataContext = viewModel;
         }
 
         /// <summary>Gets the view model of the tool.</summary>

@@ -7,6 +7,10 @@ namespace NationalInstruments.Design
     // as it selects and deselects a view model (SelectionToolViewModel.SelectItem, DeselectItem).
     public partial class ElementViewModel
     {
+        /// <summary>Gets whether the element is shown: a view element that is visible (part 318's LabelViewModel and
+        /// ClusterViewModel read it).</summary>
+        public bool Visible => (Element as IViewElement)?.Visible ?? false;
+
         /// <summary>Called when the selection tool selects the view model; by default it takes the selection.</summary>
         /// <param name="mode">How it is selected.</param>
         /// <param name="source">The visual pressed, or the null visual.</param>

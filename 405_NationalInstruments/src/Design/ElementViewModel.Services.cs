@@ -2,8 +2,9 @@ using System.Collections.Generic;
 
 namespace NationalInstruments.Design
 {
-    // Written new: the services set on a view model (part 318's LabelViewModel takes its owner's context help service),
-    // which QueryService gives before its element's.
+    // Written new: the services set on a view model (part 318's LabelViewModel takes its owner's context help service)
+    // or attached to it (part 318's panel view model provider attaches the run-finished services), which QueryService
+    // gives before its element's.
     public partial class ElementViewModel
     {
         private readonly List<object> _services = new List<object>();
@@ -15,6 +16,15 @@ namespace NationalInstruments.Design
         {
             _services.RemoveAll(existing => existing is T);
             _services.Add(service);
+        }
+
+        /// <inheritdoc />
+        public void AttachService(object service)
+        {
+            if (!_services.Contains(service))
+            {
+                _services.Add(service);
+            }
         }
     }
 }

@@ -17,7 +17,10 @@ namespace NationalInstruments.Design
         OnDrop,
 
         /// <summary>The parent takes the elements in the way the designer prefers.</summary>
-        PreferredStyle
+        PreferredStyle,
+
+        /// <summary>The parent holds the elements in its content (a cluster) and takes them as they are dragged over it.</summary>
+        ContentControl
     }
 
     /// <summary>

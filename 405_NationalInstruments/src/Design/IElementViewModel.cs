@@ -18,7 +18,15 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether the element can be copied (a Ctrl drag of it copies).</summary>
         bool CanCopy { get; }
 
+        /// <summary>Gets whether the element is shown.</summary>
+        bool Visible { get; }
+
         /// <summary>Raised when the view model gets another visual.</summary>
         event EventHandler<ViewChangedArgs> ViewChanged;
+
+        /// <summary>Attaches a service to the view model (a view model provider attaches the run-finished service of a
+        /// text, image or shape), which its <see cref="IQueryService.QueryService{T}"/> gives.</summary>
+        /// <param name="service">The service.</param>
+        void AttachService(object service);
     }
 }

@@ -15,5 +15,11 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the control types the view is drawn with, whose skins the panel must load.</summary>
         System.Collections.Generic.IEnumerable<System.Type> SkinTypes { get; }
+
+        /// <summary>Gets or sets how the view is kept and its visuals.</summary>
+        ViewEntry Entry { get; set; }
+
+        /// <summary>Binds the view models of the children to the visuals of a view made apart from them (in XAML).</summary>
+        void BindChildViewsToViewModels();
     }
 }

@@ -8,7 +8,8 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Design
 {
     // Written new (declared in no part): the placement of a palette item at a position of a designer, which part 318's
-    // panel edit control (a free label where the user double-clicked) and part 309's comment view model call.
+    // panel edit control (a free label where the user double-clicked) and part 309's comment view model call, and the
+    // merge of a merge script at a position, which the placement tool's drop also uses.
 
     /// <summary>Places palette items in a designer.</summary>
     public static class PlaceElementHelpers
@@ -33,12 +34,38 @@ namespace NationalInstruments.Design
                 .Where(palette => palette != null)
                 .SelectMany(palette => palette.PaletteElements)
                 .FirstOrDefault(element => element.UniqueId == paletteElementIdentifier || element.ElementId == paletteElementIdentifier);
+            return item == null || string.IsNullOrEmpty(item.Target)
+                ? Enumerable.Empty<Element>()
+                : MergeAtPoint(host, item.Target, GetDesignerPoint(designer, position), designer, "Place " + paletteElementIdentifier);
+        }
+
+        /// <summary>Gets a position of a designer as a point of its definition's view (its panel's coordinates).</summary>
+        /// <param name="designer">The designer.</param>
+        /// <param name="position">The position.</param>
+        /// <returns>The point.</returns>
+        internal static SMPoint GetDesignerPoint(DesignerEditControlViewModel designer, UIPosition position)
+        {
+            return designer == null || designer.EditPanel.IsEmpty ? position.GetPosition(position.Reference) : position.GetPosition(designer.EditPanel);
+        }
+
+        /// <summary>
+        /// Merges a merge script at a point of a designer's view, in one user transaction: into the element under the
+        /// point that takes merges (else the designer's root), each element added moved to the point, in its owner's
+        /// coordinates.
+        /// </summary>
+        /// <param name="host">The composition host that parses the merge script.</param>
+        /// <param name="mergeScript">The merge script.</param>
+        /// <param name="point">Where to place it.</param>
+        /// <param name="designer">The designer.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <returns>The elements added; none when nothing took them.</returns>
+        internal static IReadOnlyList<Element> MergeAtPoint(ICompositionHost host, string mergeScript, SMPoint point, DesignerEditControlViewModel designer, string description)
+        {
             var transactionManager = designer?.TransactionManager;
-            if (item == null || string.IsNullOrEmpty(item.Target) || transactionManager == null)
+            if (transactionManager == null)
             {
-                return Enumerable.Empty<Element>();
+                return new List<Element>();
             }
-            SMPoint point = designer.EditPanel.IsEmpty ? position.GetPosition(position.Reference) : position.GetPosition(designer.EditPanel);
             Element target = designer.GetHitTest(point)?.ClosestSelectable?.Element;
             while (target != null && !(target is IMergeTarget))
             {
@@ -47,9 +74,9 @@ namespace NationalInstruments.Design
             target = target ?? designer.RootModel;
             var offset = GetOffsetInDefinition(target);
             var added = new List<Element>();
-            transactionManager.TransactUser("Place " + paletteElementIdentifier, () =>
+            transactionManager.TransactUser(description, () =>
             {
-                var result = new MergeScriptResolver(MergeScript.FromString(item.Target, host), host).Merge(target);
+                var result = new MergeScriptResolver(MergeScript.FromString(mergeScript, host), host).Merge(target);
                 foreach (var element in result?.ElementsAdded ?? Enumerable.Empty<Element>())
                 {
                     if (element is VisualModel visual)

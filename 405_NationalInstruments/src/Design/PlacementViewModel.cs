@@ -1,12 +1,21 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
 using System.Windows.Input;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Design
 {
     /// <summary>
-    /// The view model of a designer's placement tool (the tool that places new items). Written by the designer group
-    /// with the member the selection tool uses.
+    /// The view model of a designer's placement tool (the tool that places new items): a palette item's merge script
+    /// dropped on the designer (<see cref="DockedPaletteDragDropHelper"/>) is merged where it is dropped, and the
+    /// placement is told to the view models of the items placed and, through the designer's
+    /// <see cref="Shell.DocumentEditControl.NewItemAddedEvent"/>, to its tools (the selection tool selects them).
+    /// Written by the designer group with the members its users call.
     /// </summary>
-    public partial class PlacementViewModel : IDesignerToolViewModel
+    public partial class PlacementViewModel : DesignerToolViewModel
     {
         /// <summary>Gets the cursor shown while items are placed or moved over a designer.</summary>
         public static Cursor DefaultPlacementCursor => Cursors.SizeAll;
@@ -15,6 +24,71 @@ namespace NationalInstruments.Design
         /// This view model places nothing itself, so nothing is pending in it.</summary>
         public virtual void CancelPendingOperations()
         {
+        }
+
+        /// <inheritdoc />
+        protected override IDesignerTool CreateTool()
+        {
+            return new PlacementTool(this);
+        }
+
+        /// <summary>Gets whether dragged data is a merge script the tool places.</summary>
+        /// <param name="data">The data dragged over the designer.</param>
+        /// <returns>Whether the tool takes it.</returns>
+        public bool ProcessDragOver(IDataObject data)
+        {
+            return data?.GetDataPresent(DockedPaletteDragDropHelper.MergeScriptDataFormat) == true;
+        }
+
+        /// <summary>Places the merge script dropped on the designer at the drop's position.</summary>
+        /// <param name="position">Where it was dropped.</param>
+        /// <param name="data">The data dropped.</param>
+        /// <returns>Whether the data was a merge script the tool took.</returns>
+        public bool ProcessDrop(UIPosition position, IDataObject data)
+        {
+            var script = ProcessDragOver(data) ? data.GetData(DockedPaletteDragDropHelper.MergeScriptDataFormat) as MergeScriptData : null;
+            if (script == null || Designer == null)
+            {
+                return false;
+            }
+            Place(Designer, script.MergeText, PlaceElementHelpers.GetDesignerPoint(Designer, position));
+            return true;
+        }
+
+        /// <summary>
+        /// Places a merge script in a designer: it is merged into the element under the point that takes merges
+        /// (else the designer's root) in one user transaction, and the placement is told
+        /// (<see cref="FirePlacementRelease"/>).
+        /// </summary>
+        /// <param name="designer">The designer.</param>
+        /// <param name="mergeScript">The merge script.</param>
+        /// <param name="point">Where to place it, in the coordinates of the designer's view.</param>
+        /// <returns>The elements placed.</returns>
+        public IReadOnlyList<Element> Place(DesignerEditControlViewModel designer, string mergeScript, SMPoint point)
+        {
+            var host = designer.EditSite?.Host ?? designer.Definition?.Host;
+            var placed = PlaceElementHelpers.MergeAtPoint(host, mergeScript, point, designer, "Place");
+            FirePlacementRelease(designer, placed.Count == 0 ? PlacementStatus.Cancelled : PlacementStatus.Placed, placed);
+            return placed;
+        }
+
+        /// <summary>
+        /// Tells of a placement: each placed element's view model is told (<see cref="ElementViewModel.Placed"/>), then
+        /// the designer raises <see cref="Shell.DocumentEditControl.NewItemAddedEvent"/> with the view models where its
+        /// tools hear it.
+        /// </summary>
+        /// <param name="designer">The designer the elements were placed in.</param>
+        /// <param name="status">How the placement ended.</param>
+        /// <param name="placed">The elements placed.</param>
+        private static void FirePlacementRelease(DesignerEditControlViewModel designer, PlacementStatus status, IEnumerable<Element> placed)
+        {
+            var viewModels = placed.Select(element => designer.FindOrCreateViewModelForModel(null, element)).Where(viewModel => viewModel != null).ToList();
+            var args = new PlacementReleaseEventArgs(designer.EditControl?.Designer, viewModels, status, null);
+            foreach (var viewModel in viewModels.OfType<ElementViewModel>())
+            {
+                viewModel.Placed(args);
+            }
+            designer.EditControl?.Designer?.RaiseEventInTools(args);
         }
     }
 }

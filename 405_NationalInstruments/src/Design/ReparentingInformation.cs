@@ -32,6 +32,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets the moved element.</summary>
         public Element Element { get; }
 
+        /// <summary>Gets the designer the moved element's view model is in (null: none).</summary>
+        public DesignerEditControlViewModel EditControl => (ViewModel as ElementViewModel)?.EditControl;
+
         /// <summary>Gets the element's place among its parent's children when the movement began.</summary>
         public int OldParentIndex { get; }
 

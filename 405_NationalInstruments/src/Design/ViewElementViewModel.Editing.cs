@@ -36,6 +36,7 @@ namespace NationalInstruments.Design
         protected override void OnViewChanged(ViewChangedArgs args)
         {
             base.OnViewChanged(args);
+            AttachViewEvents(args.OldView, args.View);
             OnBoundViewChanged(args.OldView);
         }
     }

@@ -1,6 +1,7 @@
 namespace NationalInstruments.Design
 {
-    // Written new: the view entry of a visual view model, which the panel and menu view models of part 318 read.
+    // Written new: the view entry of a visual view model, which the panel and menu view models of part 318 read, and the
+    // binding of their children to a view made apart (part 318's ClusterViewModel).
     public partial class VisualViewModel
     {
         private ViewEntry _entry;
@@ -11,6 +12,12 @@ namespace NationalInstruments.Design
         {
             get { return _entry ?? (_entry = new ViewEntry(false)); }
             set { _entry = value; }
+        }
+
+        /// <summary>Binds the view models of the children to the visuals of a view made apart from them (in XAML);
+        /// nothing to bind by default, the view models make their children's views.</summary>
+        public virtual void BindChildViewsToViewModels()
+        {
         }
     }
 }

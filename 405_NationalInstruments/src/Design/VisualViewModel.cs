@@ -18,7 +18,7 @@ namespace NationalInstruments.Design
     /// model properties follow the model, and pushes each changed property to the view it makes
     /// (<see cref="SetProperty"/>).
     /// </summary>
-    public partial class VisualViewModel : ViewElementViewModel, IUIViewModel, INotifyPropertyChanged
+    public partial class VisualViewModel : ViewElementParentViewModel, IUIViewModel, INotifyPropertyChanged
     {
         private static readonly string[] BoundsPropertyNames = { "Left", "Top", VisualModel.WidthPropertyName, VisualModel.HeightPropertyName };
 

@@ -37,16 +37,6 @@ namespace NationalInstruments.Shell
         /// <summary>Raised when the name the document shows changed.</summary>
         public event EventHandler DocumentDisplayNameChanged;
 
-        /// <summary>Adds the document's command content into the document's context; by default none.</summary>
-        /// <param name="context">The context.</param>
-        protected virtual void CreateCommandContentForDocument(ICommandPresentationContext context)
-        {
-        }
-
-        /// <summary>Adds the document's command content into a context.</summary>
-        /// <param name="context">The context.</param>
-        public void AddCommandContent(ICommandPresentationContext context) => CreateCommandContentForDocument(context);
-
         /// <summary>Called when a property of an element of the document's model changed; by default nothing happens.</summary>
         /// <param name="modelElement">The element.</param>
         /// <param name="propertyName">The property.</param>

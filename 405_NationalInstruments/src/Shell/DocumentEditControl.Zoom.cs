@@ -7,7 +7,8 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Shell
 {
     // Written new: the edit control's zoom steps and zoom to fit, its context menu content and the end of its
-    // designer's interactive operations, which part 318's panel edit control overrides and calls.
+    // designer's interactive operations, which part 318's panel edit control overrides and calls; the save (on cleanup)
+    // and restore (on initialization) of its zoom and scroll offset, which 318's visual definition edit control overrides.
     public partial class DocumentEditControl
     {
         /// <summary>The smallest zoom of the edit control's window.</summary>
@@ -69,6 +70,64 @@ namespace NationalInstruments.Shell
         /// <param name="context">The context of the menu.</param>
         /// <param name="sourceVisual">The visual the menu was opened on.</param>
         public virtual void CreateContextMenuContent(ICommandPresentationContext context, PlatformVisual sourceVisual)
+        {
+        }
+
+        /// <summary>Keeps the zoom (and, in derived edit controls, the scroll offset) of the edit control in its root
+        /// element's user setting, in a transaction of the user settings, when the element's envoy keeps user settings.</summary>
+        private void SaveScrollAndZoom()
+        {
+            var root = EditorInfo.RootElement;
+            var settings = root?.GetUserSettingsManager() as UserSettingsManagerService;
+            if (settings?.TransactionManager == null)
+            {
+                return;
+            }
+            using (var transaction = settings.TransactionManager.BeginTransaction("Save scroll and zoom", TransactionPurpose.NonUser))
+            {
+                var cache = settings.GetUserSetting(root, ScrollAndZoomSettingCache.ElementName) as ScrollAndZoomSettingCache;
+                if (cache == null)
+                {
+                    cache = new ScrollAndZoomSettingCache(root);
+                    settings.SetUserSetting(cache);
+                }
+                PlatformSaveScrollAndZoom(cache, EditorInfo.UniqueId);
+                transaction.Commit();
+            }
+        }
+
+        /// <summary>Restores the zoom and scroll offset the edit control's editor was left at; with none kept (or
+        /// when the restore asks for it) the edit control takes its unset action.</summary>
+        private void RestoreScrollAndZoom()
+        {
+            var cache = EditorInfo.RootElement?.GetUserSetting(ScrollAndZoomSettingCache.ElementName) as ScrollAndZoomSettingCache;
+            if (cache == null || !cache.HasSetting(EditorInfo.UniqueId) || !PlatformRestoreScrollAndZoom(cache, EditorInfo.UniqueId))
+            {
+                PlatformUnsetScrollAndZoomAction();
+            }
+        }
+
+        /// <summary>Keeps the edit control's zoom and scroll offset for an editor; by default the zoom.</summary>
+        /// <param name="scrollAndZoomSetting">The setting that keeps them.</param>
+        /// <param name="editorName">The editor.</param>
+        protected virtual void PlatformSaveScrollAndZoom(ScrollAndZoomSettingCache scrollAndZoomSetting, string editorName)
+        {
+            scrollAndZoomSetting.SetZoomForSetting(editorName, WindowZoom);
+        }
+
+        /// <summary>Restores the edit control's zoom and scroll offset for an editor; by default the zoom.</summary>
+        /// <param name="scrollAndZoomSetting">The setting that keeps them.</param>
+        /// <param name="editorName">The editor.</param>
+        /// <returns>Whether they were restored (else the unset action is taken).</returns>
+        protected virtual bool PlatformRestoreScrollAndZoom(ScrollAndZoomSettingCache scrollAndZoomSetting, string editorName)
+        {
+            WindowZoom = scrollAndZoomSetting.GetZoomForSetting(editorName);
+            return true;
+        }
+
+        /// <summary>Sets the edit control's view when no zoom and scroll offset are kept for its editor; by default
+        /// nothing changes.</summary>
+        protected virtual void PlatformUnsetScrollAndZoomAction()
         {
         }
 

@@ -75,6 +75,7 @@ namespace NationalInstruments.Shell
             }
             Designer?.Initialize(this);
             Initialize();
+            RestoreScrollAndZoom();
         }
 
         /// <summary>Cleans up the edit control once its document is closed (once; an edit control never initialized
@@ -86,6 +87,7 @@ namespace NationalInstruments.Shell
                 return;
             }
             _cleanedUp = true;
+            SaveScrollAndZoom();
             OnCleanup();
         }
 

@@ -50,7 +50,7 @@ namespace NationalInstruments.Shell
         public string Name { get; }
 
         /// <inheritdoc />
-        public string PaletteIdentifier { get; }
+        public virtual string PaletteIdentifier { get; }
 
         /// <summary>Gets the path of the editor's large image.</summary>
         public string LargeImagePath { get; }
@@ -81,7 +81,7 @@ namespace NationalInstruments.Shell
         public bool ActivateViaKeyboard { get; set; } = true;
 
         /// <inheritdoc />
-        public string ClipboardDataFormat { get; set; }
+        public virtual string ClipboardDataFormat { get; set; }
 
         /// <summary>
         /// Gets the keywords the editor's commands are bound by, from the most derived: the edit control's type, then

@@ -11,7 +11,7 @@ namespace NationalInstruments.Shell
     /// its designer layout behavior, made once by <see cref="CreateDesignerLayoutBehavior"/>; a panel or diagram editor
     /// gives its own.
     /// </summary>
-    public class DocumentEditControlViewModel
+    public class DocumentEditControlViewModel : IViewModel
     {
         private readonly Lazy<IDesignerLayoutBehavior> _designerLayoutBehavior;
 
@@ -32,6 +32,17 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the edit site of the edit control.</summary>
         public DocumentEditSite EditSite => EditControl == null ? null : DocumentEditSite.GetEditSite(EditControl);
+
+        /// <summary>Gets the root element the editor shows (written new, with <see cref="View"/> and
+        /// <see cref="ParentViewModel"/>: the view model is the parent of its panel's view model in 318's visual
+        /// definition edit control).</summary>
+        public object Model => EditControl?.EditorInfo?.RootElement;
+
+        /// <summary>Gets the edit control.</summary>
+        public PlatformVisual View => EditControl == null ? PlatformVisual.NullVisual : new PlatformVisual(EditControl);
+
+        /// <summary>Gets the parent view model: none, the view model of an edit control is a root.</summary>
+        public IViewModel ParentViewModel => null;
 
         /// <summary>Gets the designer layout behavior of the editor.</summary>
         public IDesignerLayoutBehavior DesignerLayoutBehavior => _designerLayoutBehavior.Value;

@@ -1,6 +1,10 @@
-namespace NationalInstruments.Shell
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Core
 {
-    // Written new: the refresh of a window's command content that 288's data viewer view asks for when its view changes.
+    // Written new: the refresh of a window's command content that 288's data viewer view asks for when its view changes,
+    // and part 318's ClusterViewModel when a control becomes an indicator (the option in NationalInstruments.Core, which
+    // its callers import).
 
     /// <summary>How a refresh of the command content treats the content already built.</summary>
     public enum RefreshCommandOption
@@ -10,8 +14,14 @@ namespace NationalInstruments.Shell
 
         /// <summary>The application's content is built anew as well.</summary>
         ForceRefresh,
-    }
 
+        /// <summary>The active view's content is built anew, so that it shows the commands visible now.</summary>
+        ShowVisibleCommands,
+    }
+}
+
+namespace NationalInstruments.Shell
+{
     /// <summary>The site's command content refresh.</summary>
     public partial class DocumentEditSite
     {

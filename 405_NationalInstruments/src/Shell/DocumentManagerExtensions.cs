@@ -17,8 +17,8 @@ namespace NationalInstruments.Shell
         }
 
         /// <summary>Closes a document. The manager closes without asking to save, which is what a false
-        /// <paramref name="promptToSave"/> asks for; a true one is not offered here.</summary>
-        public static void CloseDocument(this IDocumentManager manager, Document document, bool promptToSave)
+        /// <paramref name="checkToSave"/> asks for; a true one is not offered here.</summary>
+        public static void CloseDocument(this IDocumentManager manager, Document document, bool checkToSave)
         {
             manager.CloseDocument(document);
         }

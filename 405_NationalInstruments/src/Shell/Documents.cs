@@ -78,6 +78,24 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets the icon of an envoy of the kind asked for, or <see cref="PlatformImage.NullImage"/>.</summary>
         PlatformImage GetIconForEnvoy(Envoy envoy, DocumentTypeIconKind kind);
+
+        /// <summary>Gets the filter of a file dialog for the documents' files: one entry per document type that has a
+        /// file extension, with the entries the options add.</summary>
+        string GetOpenDocumentFilter(OpenDocumentFilterOptions options);
+    }
+
+    /// <summary>What a document file dialog's filter holds besides one entry per document type.</summary>
+    [Flags]
+    public enum OpenDocumentFilterOptions
+    {
+        /// <summary>An entry of all the document types' extensions together.</summary>
+        IncludeAllDocuments = 1,
+
+        /// <summary>The entry of all documents comes first, so that the dialog shows it first.</summary>
+        SetAllDocumentsAsDefault = 2,
+
+        /// <summary>An entry of all files, last.</summary>
+        IncludeAllFiles = 4,
     }
 
     /// <summary>Which icon of a document's type is asked for.</summary>
@@ -162,6 +180,33 @@ namespace NationalInstruments.Shell
         {
             // The icon the envoy's project item shows; one image serves both kinds.
             return envoy?.QueryService<ProjectExplorer.IProjectItemInfo>().FirstOrDefault()?.Icon ?? PlatformImage.NullImage;
+        }
+
+        /// <inheritdoc />
+        public string GetOpenDocumentFilter(OpenDocumentFilterOptions options)
+        {
+            object name, extension;
+            var types = (DocumentTypes ?? Enumerable.Empty<Lazy<object, IDictionary<string, object>>>())
+                .Where(export => export.Metadata.TryGetValue("FileExtension", out extension) && !string.IsNullOrEmpty(extension as string))
+                .Select(export => new
+                {
+                    Name = export.Metadata.TryGetValue("Name", out name) ? name as string : null,
+                    Extension = (string)export.Metadata["FileExtension"]
+                })
+                .ToList();
+            var filters = types.Select(type => StringUtilities.MakeFileNameFilter(type.Name, type.Extension)).ToList();
+            if (options.HasFlag(OpenDocumentFilterOptions.IncludeAllDocuments) && types.Count > 0)
+            {
+                var allDocuments = StringUtilities.MakeFileNameFilter(
+                    PlatformFramework.Resources.LocalizedStrings.DocumentManager_AllDocumentsFilterDescription,
+                    types.Select(type => type.Extension).Distinct(StringComparer.OrdinalIgnoreCase).ToArray());
+                filters.Insert(options.HasFlag(OpenDocumentFilterOptions.SetAllDocumentsAsDefault) ? 0 : filters.Count, allDocuments);
+            }
+            if (options.HasFlag(OpenDocumentFilterOptions.IncludeAllFiles))
+            {
+                filters.Add(StringUtilities.MakeFileNameFilter(PlatformFramework.Resources.LocalizedStrings.DocumentManager_AllFilesFilterDescription, ".*"));
+            }
+            return string.Join("|", filters);
         }
 
         /// <inheritdoc />

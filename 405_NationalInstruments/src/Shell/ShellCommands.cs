@@ -1,5 +1,9 @@
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Media;
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+using NationalInstruments.PlatformFramework.Resources;
 
 namespace NationalInstruments.Shell
 {
@@ -20,6 +24,21 @@ namespace NationalInstruments.Shell
             {
                 DoubleClick.Execute(viewModel, target);
             }
+        }
+
+        /// <summary>The group of the commands that export a document or an item (a menu parent).</summary>
+        public static readonly ICommandEx ExportGroupCommand = new ShellRelayCommand
+        {
+            UniqueId = "NI.Shell:ExportGroup",
+            LabelTitle = LocalizedStrings.ShellCommands_ExportGroupCommandLabel
+        };
+
+        /// <summary>Loads an image of this assembly's resources, such as a command's icon.</summary>
+        /// <param name="resourcePath">The image's path in the resources.</param>
+        /// <returns>The image, or null when it can't be loaded.</returns>
+        public static ImageSource LoadResource(string resourcePath)
+        {
+            return ResourceHelpers.LoadBitmapImage(typeof(ShellCommands), resourcePath);
         }
 
         /// <summary>Holds the routed commands apart, so that the shell's other members need no input framework until a

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 
 // Written new by the shell4 group (declared in no part of this generation; 094 holds the older generation's
@@ -89,6 +90,17 @@ namespace NationalInstruments.Shell
             ActiveEditControl = null;
             base.FinalizeClose();
         }
+
+        /// <summary>Adds the document's command content into the document's context (a definition document's, a visual
+        /// definition document's); by default none.</summary>
+        /// <param name="context">The context.</param>
+        protected virtual void CreateCommandContentForDocument(ICommandPresentationContext context)
+        {
+        }
+
+        /// <summary>Adds the document's command content into a context.</summary>
+        /// <param name="context">The context.</param>
+        public void AddCommandContent(ICommandPresentationContext context) => CreateCommandContentForDocument(context);
 
         /// <summary>Describes the editors of the document.</summary>
         /// <returns>The editors, the default first.</returns>

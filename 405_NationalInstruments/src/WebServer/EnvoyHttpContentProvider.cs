@@ -119,6 +119,25 @@ namespace NationalInstruments.WebServer
         }
 
         /// <summary>
+        /// Gets the address of an envoy's edit page: the address of the first of its registered providers that answers
+        /// under <see cref="EditPanelVirtualBaseUri"/>, or null when none does.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The absolute address, or null.</returns>
+        public Uri BuildEditPanelUri(Envoy envoy)
+        {
+            IEnvoyResponseProvider[] providers;
+            lock (_lock)
+            {
+                _providers.TryGetValue(envoy, out providers);
+            }
+            var editBase = EditPanelVirtualBaseUri;
+            return (providers ?? new IEnvoyResponseProvider[0])
+                .Select(provider => new Uri(BaseAddress, provider.RequestUri))
+                .FirstOrDefault(uri => editBase.IsBaseOf(uri));
+        }
+
+        /// <summary>
         /// Answers a request: the provider whose request address, without extension, is the request's creates the
         /// response for the request's extension. The response is not found when no provider (or response) answers.
         /// </summary>

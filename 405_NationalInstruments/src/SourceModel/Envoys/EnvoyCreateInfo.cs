@@ -36,6 +36,9 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets whether the envoy is made for a file.</summary>
         public bool IsForFile => Reason.IsForFile();
 
+        /// <summary>Gets whether the envoy is made for a stream.</summary>
+        public bool IsForStream => Reason.IsForStream();
+
         /// <summary>Gets whether the envoy is made as a duplicate.</summary>
         public bool IsForDuplicate => Reason.IsForDuplicate();
 

@@ -342,6 +342,27 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Adds under an envoy a new envoy whose embedded definition is made with the create info (a file's path or a
+        /// stream reaches the definition through it). The envoy is named by the info's name, else by its file's name
+        /// (extension included), else by its model definition type.
+        /// </summary>
+        /// <param name="parent">The owning envoy.</param>
+        /// <param name="createInfo">The model definition type, why the envoy is made and its path, stream or name.</param>
+        /// <returns>The new envoy.</returns>
+        public static Envoy AddNewEmbeddedDefinitionReference(this Element parent, EnvoyCreateInfo createInfo)
+        {
+            var envoy = (Envoy)parent;
+            var type = createInfo.ModelDefinitionType;
+            var definition = DefinitionFactories.Create(envoy.Host, type, new ElementCreateInfo(envoy.Host, false, createInfo));
+            var name = new QualifiedName(createInfo.Name ?? (string.IsNullOrEmpty(createInfo.StoragePath) ? type.ToString() : Path.GetFileName(createInfo.StoragePath)));
+            var reference = new EmbeddedDefinitionReference { ModelDefinitionType = type };
+            reference.Name = createInfo.NameUniqueness == NameUniqueness.None ? name : MakeUniqueName(envoy, name, createInfo.NameUniqueness);
+            reference.SetEmbeddedDefinition(definition);
+            envoy.AddEnvoy(reference);
+            return reference;
+        }
+
+        /// <summary>
         /// Makes a name unique among the names of an envoy's children (<see cref="MakeUniqueName"/>).
         /// </summary>
         /// <param name="parent">The envoy the name is used under.</param>

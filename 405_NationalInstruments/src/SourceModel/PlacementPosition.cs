@@ -1,0 +1,15 @@
+namespace NationalInstruments.SourceModel
+{
+    // Written new (no part of this generation declares it): where an element is placed in relation to the pointer, which
+    // the view models of part 318 (ClusterViewModel) override.
+
+    /// <summary>Where an element is placed in relation to the pointer, and its label in relation to it.</summary>
+    public enum PlacementPosition
+    {
+        /// <summary>The element's top-left corner is at the pointer.</summary>
+        TopLeft,
+
+        /// <summary>The element is a cluster: its labels stay where its arrangement puts them.</summary>
+        Cluster
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new (no part of this generation declares it): the address of a resource in the assembly of a type, which
+    // the view models of part 318 (ClusterViewModel.ForegroundUri) give.
+
+    /// <summary>The address of a resource (an image) in the assembly that holds a type.</summary>
+    public class ResourceUri
+    {
+        /// <summary>Initializes a new instance of the <see cref="ResourceUri"/> class.</summary>
+        /// <param name="assemblyType">A type of the assembly that holds the resource.</param>
+        /// <param name="path">The resource's path in that assembly.</param>
+        public ResourceUri(Type assemblyType, string path)
+        {
+            Uri = new Uri("/" + assemblyType.Assembly.GetName().Name + ";component/" + path.TrimStart('/'), UriKind.Relative);
+        }
+
+        /// <summary>Gets the pack address of the resource.</summary>
+        public Uri Uri { get; }
+    }
+}
