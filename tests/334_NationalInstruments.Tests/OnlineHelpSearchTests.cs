@@ -14,6 +14,7 @@ using NationalInstruments.Restricted.Search.Plugins.SearchPlugin.Command;
 using NationalInstruments.Restricted.Search.Plugins.SearchPlugin.OnlineHelp;
 using NationalInstruments.Restricted.Search.Plugins.SearchPlugin.PackageManager;
 using NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup;
+using NationalInstruments.Shell;
 using Xunit;
 
 namespace NationalInstruments.Search.Plugins.Tests
@@ -89,13 +90,10 @@ namespace NationalInstruments.Search.Plugins.Tests
                 typeof(PackageManagerSearchPlugin),
                 typeof(StoreServiceConfiguration),
                 typeof(PluginsViewModelProvider));
-            var session = host.GetNonSharedExportedValue<ISession>();
-            session.Initialize(UnifiedSearchClient);
 
-            // As the pane does (its class can't load under Mono, which lacks WPF's input bindings): the exported
-            // provider that names a category's plug-in makes the category's view model.
-            var provider = host.GetExports<IProvideCategoryViewModels>().Single().Value;
-            var viewModels = session.CategoryInfoList.Cast<CategoryInfo>().Select(info => provider.CreateViewModel(info, null)).ToList();
+            // The pane of an edit site lists the session's categories, each shown by the view model that the exported
+            // provider naming its plug-in makes.
+            var viewModels = new SearchPaneViewModel(new DocumentEditSite(host)).Categories;
 
             Assert.Equal(
                 new[]

@@ -40,9 +40,10 @@ namespace NationalInstruments.Tests.PlatformFramework
         public void AnEditorsZoomComesBackWhenItsDocumentIsOpenedAgain()
         {
             var assembly = typeof(Envoy).Assembly;
+            // The settings manager's factory comes before the serializer's it looks up: the composition hands them in any order.
             var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost),
-                assembly.GetType("NationalInstruments.SourceModel.Persistence.UserSettingsSerializerFactory"),
-                assembly.GetType("NationalInstruments.SourceModel.UserSettingsManagerServiceFactory")));
+                assembly.GetType("NationalInstruments.SourceModel.UserSettingsManagerServiceFactory"),
+                assembly.GetType("NationalInstruments.SourceModel.Persistence.UserSettingsSerializerFactory")));
             var project = new Project(host, null, null);
             var envoy = new EmbeddedDefinitionReference();
             project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>

@@ -50,8 +50,8 @@ namespace NationalInstruments.Design
 
         /// <summary>
         /// Merges a merge script at a point of a designer's view, in one user transaction: into the element under the
-        /// point that takes merges (else the designer's root), each element added moved to the point, in its owner's
-        /// coordinates.
+        /// point that takes merges (else the designer's root), the elements added moved together so that their top left
+        /// corner is at the point, in their owner's coordinates.
         /// </summary>
         /// <param name="host">The composition host that parses the merge script.</param>
         /// <param name="mergeScript">The merge script.</param>
@@ -77,14 +77,15 @@ namespace NationalInstruments.Design
             transactionManager.TransactUser(description, () =>
             {
                 var result = new MergeScriptResolver(MergeScript.FromString(mergeScript, host), host).Merge(target);
-                foreach (var element in result?.ElementsAdded ?? Enumerable.Empty<Element>())
+                added.AddRange(result?.ElementsAdded ?? Enumerable.Empty<Element>());
+                // The elements move together (a pasted selection keeps its layout), their top left corner to the point.
+                var views = added.OfType<IViewElement>().ToList();
+                var left = views.Count == 0 ? 0 : views.Min(view => view.Left);
+                var top = views.Count == 0 ? 0 : views.Min(view => view.Top);
+                foreach (var view in views)
                 {
-                    if (element is VisualModel visual)
-                    {
-                        visual.Left = (float)(point.X - offset.X);
-                        visual.Top = (float)(point.Y - offset.Y);
-                    }
-                    added.Add(element);
+                    view.Left = (float)(point.X - offset.X) + view.Left - left;
+                    view.Top = (float)(point.Y - offset.Y) + view.Top - top;
                 }
             });
             return added;

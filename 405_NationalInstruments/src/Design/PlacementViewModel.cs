@@ -17,6 +17,10 @@ namespace NationalInstruments.Design
     /// </summary>
     public partial class PlacementViewModel : DesignerToolViewModel
     {
+        /// <summary>Gets or sets whether the next placement is a paste (its release tells so,
+        /// <see cref="PlacementReleaseEventArgs.IsPaste"/>); the placement clears it.</summary>
+        public bool IsCopyPaste { get; set; }
+
         /// <summary>Gets the cursor shown while items are placed or moved over a designer.</summary>
         public static Cursor DefaultPlacementCursor => Cursors.SizeAll;
 
@@ -66,9 +70,10 @@ namespace NationalInstruments.Design
         /// <returns>The elements placed.</returns>
         public IReadOnlyList<Element> Place(DesignerEditControlViewModel designer, string mergeScript, SMPoint point)
         {
-            var host = designer.EditSite?.Host ?? designer.Definition?.Host;
+            var host = designer.EditControl?.Host ?? designer.Definition?.Host;
             var placed = PlaceElementHelpers.MergeAtPoint(host, mergeScript, point, designer, "Place");
-            FirePlacementRelease(designer, placed.Count == 0 ? PlacementStatus.Cancelled : PlacementStatus.Placed, placed);
+            FirePlacementRelease(designer, placed.Count == 0 ? PlacementStatus.Cancelled : PlacementStatus.Placed, placed, IsCopyPaste);
+            IsCopyPaste = false;
             return placed;
         }
 
@@ -80,10 +85,11 @@ namespace NationalInstruments.Design
         /// <param name="designer">The designer the elements were placed in.</param>
         /// <param name="status">How the placement ended.</param>
         /// <param name="placed">The elements placed.</param>
-        private static void FirePlacementRelease(DesignerEditControlViewModel designer, PlacementStatus status, IEnumerable<Element> placed)
+        /// <param name="isPaste">Whether the placement is a paste.</param>
+        private static void FirePlacementRelease(DesignerEditControlViewModel designer, PlacementStatus status, IEnumerable<Element> placed, bool isPaste)
         {
             var viewModels = placed.Select(element => designer.FindOrCreateViewModelForModel(null, element)).Where(viewModel => viewModel != null).ToList();
-            var args = new PlacementReleaseEventArgs(designer.EditControl?.Designer, viewModels, status, null);
+            var args = new PlacementReleaseEventArgs(designer.EditControl?.Designer, viewModels, status, null) { IsPaste = isPaste };
             foreach (var viewModel in viewModels.OfType<ElementViewModel>())
             {
                 viewModel.Placed(args);

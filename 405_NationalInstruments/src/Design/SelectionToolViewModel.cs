@@ -61,6 +61,7 @@ namespace NationalInstruments.Design
         private Brush _selectionBrush;
         private Brush _softSelectionBrush;
         private readonly List<IElementViewModel> _outlinedItems = new List<IElementViewModel>();
+        private PlatformVisual _view;
 
         /// <summary>Initializes a new instance of the <see cref="SelectionToolViewModel"/> class with no designer.</summary>
         public SelectionToolViewModel()
@@ -87,8 +88,19 @@ namespace NationalInstruments.Design
         /// <summary>Gets the designer of the tool.</summary>
         public DesignerEditControlViewModel Designer { get; internal set; }
 
-        /// <summary>Gets or sets the tool's visual.</summary>
-        public PlatformVisual View { get; set; }
+        /// <summary>Gets or sets the tool's visual; the document commands of the selection are bound on it.</summary>
+        public PlatformVisual View
+        {
+            get => _view;
+            set
+            {
+                _view = value;
+                if (!value.IsEmpty)
+                {
+                    BindDocumentCommands(value);
+                }
+            }
+        }
 
         /// <summary>Gets the transaction manager of the designer's definition.</summary>
         public ITransactionManager TransactionManager => Designer?.Definition?.TransactionManager;
@@ -608,9 +620,10 @@ namespace NationalInstruments.Design
             FinishQueuedSelection();
         }
 
-        /// <summary>Follows the element under the pointer (<see cref="HoverItem"/>).</summary>
+        /// <summary>Follows the pointer and the element under it (<see cref="HoverItem"/>).</summary>
         public void ProcessPreviewMouseMove(UIPosition position)
         {
+            _pointerPosition = position;
             HoverItem = Designer?.GetCurrentHitTest(position)?.ClosestSelectable;
         }
 
@@ -639,9 +652,10 @@ namespace NationalInstruments.Design
             FinishQueuedSelection();
         }
 
-        /// <summary>The pointer leaves the designer: no hover.</summary>
+        /// <summary>The pointer leaves the designer: no hover (and a paste goes to the designer's corner).</summary>
         public void ProcessMouseLeave(UIPosition position)
         {
+            _pointerPosition = null;
             ClearHoverSelect();
         }
 

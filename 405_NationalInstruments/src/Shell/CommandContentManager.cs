@@ -8,7 +8,8 @@ using NationalInstruments.SourceModel.Envoys;
 namespace NationalInstruments.Shell
 {
     // Written new (declared in no part of this generation): the command content of an edit site's window. It builds the
-    // contexts of the application, of the active edit control and of a selection from the exported PushCommandContent
+    // contexts of the application, of the active edit control (after the active document's and its edit control's own
+    // content) and of a selection from the exported PushCommandContent
     // providers bound to the active views' keywords and from the selected view models' IProvideCommandContent
     // services, and finds the visuals that show a command through the registered command source locators.
 
@@ -83,7 +84,7 @@ namespace NationalInstruments.Shell
                 if (_applicationContext == null)
                 {
                     var keywords = new[] { new BindingKeyword(StudioWindowKeyword) };
-                    _applicationContext = Build(Enumerable.Empty<IViewModel>(), keywords, (provider, builder) => provider.CreateApplicationContent(builder));
+                    _applicationContext = Build(Enumerable.Empty<IViewModel>(), keywords, null, (provider, builder) => provider.CreateApplicationContent(builder));
                 }
                 return _applicationContext;
             }
@@ -98,7 +99,15 @@ namespace NationalInstruments.Shell
                 {
                     var document = _site.ActiveDocument;
                     var editControl = _site.EditControl;
-                    _activeEditControlContext = Build(Enumerable.Empty<IViewModel>(), GetActiveViewKeywords(), (provider, builder) =>
+                    // The document's own content and its edit control's come first, then the plug-ins' pushed content.
+                    _activeEditControlContext = Build(Enumerable.Empty<IViewModel>(), GetActiveViewKeywords(), builder =>
+                    {
+                        (document as SourceFileDocument)?.AddCommandContent(builder);
+                        if (document != null)
+                        {
+                            editControl?.CreateCommandContentForDocument(builder, document);
+                        }
+                    }, (provider, builder) =>
                     {
                         if (document != null)
                         {
@@ -134,7 +143,7 @@ namespace NationalInstruments.Shell
         {
             var selected = (selection ?? Enumerable.Empty<IViewModel>()).ToList();
             var providers = selected.SelectMany(viewModel => viewModel.QueryService<IProvideCommandContent>()).Distinct().ToArray();
-            return Build(selected, GetActiveViewKeywords(), (provider, builder) => provider.CreateCommandContentForSelection(builder), providers);
+            return Build(selected, GetActiveViewKeywords(), null, (provider, builder) => provider.CreateCommandContentForSelection(builder), providers);
         }
 
         /// <inheritdoc />
@@ -199,10 +208,12 @@ namespace NationalInstruments.Shell
         private CommandVisualFactoryContext Build(
             IEnumerable<IViewModel> selection,
             IEnumerable<BindingKeyword> keywords,
+            Action<CommandContentBuilder> addOwnContent,
             Action<PushCommandContent, CommandContentBuilder> push,
             params IProvideCommandContent[] contentProviders)
         {
             var builder = new CommandContentBuilder(selection, keywords);
+            addOwnContent?.Invoke(builder);
             var names = new HashSet<string>(builder.CurrentKeywords.Select(keyword => keyword.ToString()));
             foreach (var provider in GetProviders(names))
             {

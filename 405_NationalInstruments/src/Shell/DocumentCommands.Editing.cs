@@ -26,7 +26,8 @@ namespace NationalInstruments.Shell
             UniqueId = "Document.Paste"
         };
 
-        private static IEnumerable<Element> GetDeletableElements(IEnumerable<IViewModel> selection)
+        /// <summary>Gets the selected elements whose view models allow them to be deleted.</summary>
+        internal static IEnumerable<Element> GetDeletableElements(IEnumerable<IViewModel> selection)
         {
             return selection.OfType<ElementViewModel>().Where(viewModel => viewModel.CanDelete).Select(viewModel => viewModel.Element).Where(element => element?.Owner != null);
         }
@@ -38,19 +39,27 @@ namespace NationalInstruments.Shell
 
         private static void ExecuteDelete(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
+            DeleteElements(selection, DeleteTransactionDescription);
+        }
+
+        /// <summary>Deletes the selected elements that can be deleted in one user transaction of the given description;
+        /// returns the elements deleted.</summary>
+        internal static IList<Element> DeleteElements(IEnumerable<IViewModel> selection, string description)
+        {
             var elements = GetDeletableElements(selection).ToList();
             var transactionManager = elements.Select(element => element.TransactionManager).FirstOrDefault(manager => manager != null);
             if (transactionManager == null)
             {
-                return;
+                return new List<Element>();
             }
-            transactionManager.TransactUser(DeleteTransactionDescription, () =>
+            transactionManager.TransactUser(description, () =>
             {
                 foreach (var element in elements)
                 {
                     element.Owner?.RemoveComponent(element);
                 }
             });
+            return elements;
         }
     }
 }

@@ -17,6 +17,7 @@ namespace NationalInstruments.SourceModel.Envoys
     {
         private readonly List<IModelObserver> _observers = new List<IModelObserver>();
         private readonly List<EnvoyService> _services = new List<EnvoyService>();
+        private readonly List<EnvoyService> _unattachedServices = new List<EnvoyService>();
         private List<BindingKeyword> _bindings = new List<BindingKeyword>();
         private QualifiedName _name = QualifiedName.Empty;
         private OwnerComponentCollection _components;
@@ -388,6 +389,8 @@ namespace NationalInstruments.SourceModel.Envoys
         public override QueryResult<T> QueryService<T>()
         {
             BindServices();
+            // A service looked up while the services bind (from another's OnAttached) is attached before it is handed out.
+            _services.Where(service => service is T).ToList().ForEach(AttachBoundService);
             var self = this as T;
             var found = _services.OfType<T>().Cast<object>();
             return new QueryResult<T>(self != null ? new object[] { self }.Concat(found) : found);
@@ -644,14 +647,22 @@ namespace NationalInstruments.SourceModel.Envoys
 
         private void BindFactories(bool bindOnLoaded)
         {
-            foreach (var factory in EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords, bindOnLoaded))
+            // All the services bind before any attaches, so one that looks up another in OnAttached finds it, in whatever
+            // order the composition hands the factories.
+            var services = EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords, bindOnLoaded)
+                .Select(factory => factory.BindToEnvoy(this))
+                .Where(service => service != null)
+                .ToList();
+            _services.AddRange(services);
+            _unattachedServices.AddRange(services);
+            services.ForEach(AttachBoundService);
+        }
+
+        private void AttachBoundService(EnvoyService service)
+        {
+            if (_unattachedServices.Remove(service))
             {
-                var service = factory.BindToEnvoy(this);
-                if (service != null)
-                {
-                    _services.Add(service);
-                    service.Attach(this);
-                }
+                service.Attach(this);
             }
         }
 

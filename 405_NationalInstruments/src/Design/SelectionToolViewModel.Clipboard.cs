@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Input;
+using NationalInstruments.Core;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.Design
+{
+    // Written new: the document commands of a designer's selection (Copy, Cut, Paste, Delete), which the selection tool
+    // binds on its visual (part 318's menu editor takes the Paste binding off for its own paste).
+    public partial class SelectionToolViewModel
+    {
+        /// <summary>How far from the designer's corner a paste goes when the pointer is not over the designer.</summary>
+        public const float PasteOffset = 20;
+
+        private UIPosition? _pointerPosition;
+
+        /// <summary>Gets the clipboard format of the designer's content (its editor's).</summary>
+        private string ClipboardDataFormat => Designer?.EditControl?.EditorInfo?.ClipboardDataFormat;
+
+        private bool IsEditable => Designer?.EditControl?.IsReadOnly != true;
+
+        /// <summary>Puts the selection on the clipboard as a merge script, in the format of the designer's content.
+        /// Returns whether it did.</summary>
+        public bool CopySelection()
+        {
+            var format = ClipboardDataFormat;
+            if (string.IsNullOrEmpty(format) || !CanCopy())
+            {
+                return false;
+            }
+            var builder = new MergeScriptBuilder(Designer.EditControl?.Host ?? Designer.Definition?.Host, MergeScriptType.CopyPaste);
+            builder.AddElements(SelectedElements);
+            PlatformClipboard.SetData(format, builder.ToString());
+            return true;
+        }
+
+        /// <summary>Copies the selection, then deletes it in one user transaction. Returns whether it did.</summary>
+        public bool CutSelection()
+        {
+            return CanDeleteSelection() && CopySelection() && DeleteSelection("Cut");
+        }
+
+        /// <summary>Gets whether the clipboard holds content of the designer's format that can be pasted.</summary>
+        public bool CanPaste()
+        {
+            var format = ClipboardDataFormat;
+            return IsEditable && TransactionManager != null && !string.IsNullOrEmpty(format) && PlatformClipboard.ContainsData(format);
+        }
+
+        /// <summary>Pastes the clipboard's content through the designer's placement tool, in one user transaction, at
+        /// the pointer when it is over the designer, else at the designer's corner offset by <see cref="PasteOffset"/>;
+        /// the placement is told as a paste. Returns the elements pasted.</summary>
+        public IReadOnlyList<Element> Paste()
+        {
+            var mergeScript = CanPaste() ? PlatformClipboard.GetData(ClipboardDataFormat) as string : null;
+            if (string.IsNullOrEmpty(mergeScript))
+            {
+                return new List<Element>();
+            }
+            var placementTool = PlacementViewModel.GetPlacementTool(Designer) ?? new PlacementViewModel();
+            placementTool.IsCopyPaste = true;
+            var point = _pointerPosition is UIPosition pointer ? PlaceElementHelpers.GetDesignerPoint(Designer, pointer) : new SMPoint(PasteOffset, PasteOffset);
+            return placementTool.Place(Designer, mergeScript, point);
+        }
+
+        /// <summary>Gets whether any selected element can be deleted.</summary>
+        public bool CanDeleteSelection() => IsEditable && DocumentCommands.GetDeletableElements(_selectedItems).Any();
+
+        /// <summary>Deletes the selected elements that can be deleted, in one user transaction (the document's Delete
+        /// command). Returns whether it did.</summary>
+        public bool DeleteSelection() => DeleteSelection(DocumentCommands.DeleteTransactionDescription);
+
+        private bool DeleteSelection(string description)
+        {
+            var elements = IsEditable ? DocumentCommands.DeleteElements(_selectedItems, description) : new List<Element>();
+            if (elements.Count == 0)
+            {
+                return false;
+            }
+            _selectedItems.RemoveAll(viewModel => elements.Contains((viewModel as IElementViewModel)?.Element));
+            UpdateSelectionAdorner();
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void BindDocumentCommands(PlatformVisual view)
+        {
+            var bindings = view.GetCommandBindings();
+            bindings.Add(new CommandBinding(DocumentCommands.Copy, (sender, e) => CopySelection(), (sender, e) => e.CanExecute = CanCopy() && !string.IsNullOrEmpty(ClipboardDataFormat)));
+            bindings.Add(new CommandBinding(DocumentCommands.Cut, (sender, e) => CutSelection(), (sender, e) => e.CanExecute = CanCopy() && CanDeleteSelection() && !string.IsNullOrEmpty(ClipboardDataFormat)));
+            bindings.Add(new CommandBinding(DocumentCommands.Paste, (sender, e) => Paste(), (sender, e) => e.CanExecute = CanPaste()));
+            bindings.Add(new CommandBinding(DocumentCommands.Delete, (sender, e) => DeleteSelection(), (sender, e) => e.CanExecute = CanDeleteSelection()));
+        }
+    }
+}

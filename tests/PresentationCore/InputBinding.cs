@@ -1,0 +1,39 @@
+// Stand-in for WPF's PresentationCore for the tests under Mono, which has no WPF (see CompositionTarget.cs).
+// The unified search pane keeps the key binding that shows it, for its view to attach to the search box; here a
+// binding is its command and its gesture, and no key is pressed to run it.
+using System.Collections.Generic;
+
+namespace System.Windows.Input
+{
+    public class InputBinding
+    {
+        public InputBinding(ICommand command, InputGesture gesture)
+        {
+            Command = command;
+            Gesture = gesture;
+        }
+
+        public ICommand Command { get; }
+
+        public InputGesture Gesture { get; }
+    }
+
+    public class KeyBinding : InputBinding
+    {
+        public KeyBinding(ICommand command, Key key, ModifierKeys modifiers)
+            : base(command, new KeyGesture(key, modifiers))
+        {
+        }
+    }
+
+    public sealed class InputBindingCollection
+    {
+        private readonly List<InputBinding> _bindings = new List<InputBinding>();
+
+        public int Add(InputBinding inputBinding)
+        {
+            _bindings.Add(inputBinding);
+            return _bindings.Count - 1;
+        }
+    }
+}
