@@ -1,28 +1,45 @@
 // Stand-in for WPF's PresentationCore for the tests under Mono, which has no WPF (see CompositionTarget.cs).
-// The core's command helpers tell routed commands from the others; a routed command asks the command bindings of the
-// elements on its route, and here no element binds one, so none can execute (as in WPF with no binding).
+// The core's command helpers tell routed commands from the others; the shell's routed commands (document copy, cut,
+// paste) ask and run the command binding that their target element holds for them. With no visual tree or keyboard
+// focus here, the route is the target alone: with no target, or none of its bindings for the command, none can execute.
 namespace System.Windows.Input
 {
     public class RoutedCommand : ICommand
     {
-        event EventHandler ICommand.CanExecuteChanged
+        public event EventHandler CanExecuteChanged
         {
-            add { }
-            remove { }
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
         }
 
         public bool CanExecute(object parameter, IInputElement target)
         {
-            return false;
+            var binding = FindBinding(target);
+            return binding != null && binding.CanExecuteOn(target, parameter);
+        }
+
+        public void Execute(object parameter, IInputElement target)
+        {
+            var binding = FindBinding(target);
+            if (binding != null && binding.CanExecuteOn(target, parameter))
+            {
+                binding.ExecuteOn(target, parameter);
+            }
         }
 
         bool ICommand.CanExecute(object parameter)
         {
-            return false;
+            return CanExecute(parameter, null);
         }
 
         void ICommand.Execute(object parameter)
         {
+            Execute(parameter, null);
+        }
+
+        private CommandBinding FindBinding(IInputElement target)
+        {
+            return (target as UIElement)?.CommandBindings.Find(this);
         }
     }
 }

@@ -1,9 +1,14 @@
 // Stand-in for WPF's PresentationCore for the tests under Mono, which has no WPF (see CompositionTarget.cs).
 // The core's guideline layout has overloads over elements; looking its methods up needs the type to load.
+// An element is an input element that holds the command bindings its routed commands run (see RoutedCommand.cs).
 namespace System.Windows
 {
-    public class UIElement
+    public class UIElement : IInputElement
     {
+        private System.Windows.Input.CommandBindingCollection _commandBindings;
+
+        public System.Windows.Input.CommandBindingCollection CommandBindings => _commandBindings ?? (_commandBindings = new System.Windows.Input.CommandBindingCollection());
+
         // A routed event raised on an element goes nowhere: with no elements shown here no handler listens.
         public void RaiseEvent(RoutedEventArgs e)
         {

@@ -66,8 +66,8 @@ namespace NationalInstruments.PanelCommon.Design
         public ClipboardDataConversionResult TryConvertClipboardDataForCopyPaste(ICompositionHost host, IDataObject dataObject)
         {
             // Data already in the panel format came from a panel and needs no conversion, so null
-            // is returned.
-            if (dataObject.GetDataPresent(PanelClipboardDataFormat))
+            // is returned. The generic helper has no panel format.
+            if (PanelClipboardDataFormat != null && dataObject.GetDataPresent(PanelClipboardDataFormat))
             {
                 return null;
             }

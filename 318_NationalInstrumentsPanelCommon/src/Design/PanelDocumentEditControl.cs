@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
+using NationalInstruments.Composition;
 using NationalInstruments.Design;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
@@ -18,7 +19,8 @@ namespace NationalInstruments.PanelCommon.Design
         ICommandContentMergeStrategyProvider,
         IProvideCommandWeight,
         IDocumentContextPaletteProvider,
-        IQueryService
+        IQueryService,
+        IClipboardDataConverter
     {
         /// <summary>
         /// Prefix for configuration keys
@@ -208,6 +210,23 @@ namespace NationalInstruments.PanelCommon.Design
         protected virtual PanelConvertClipboardDataHelper CreateConvertClipboardDataHelper()
         {
             return new PanelConvertClipboardDataHelper();
+        }
+
+        /// <summary>
+        /// Converts the clipboard's data for a paste into the panel through the panel's helper (files from outside
+        /// become the elements of their palette scripts); null when the data needs no conversion.
+        /// </summary>
+        public virtual ClipboardDataConversionResult ConvertClipboardData(ICompositionHost host, string targetClipboardDataFormat)
+        {
+            return ConvertClipboardDataHelper.TryConvertClipboardDataForCopyPaste(host, PlatformClipboard.GetDataObject());
+        }
+
+        /// <summary>
+        /// Converts data dropped on the panel through the panel's helper: the data gets the panel's format.
+        /// </summary>
+        public virtual DataObjectConversionResult ConvertDataObject(ICompositionHost host, IDataObject dataObject)
+        {
+            return new DataObjectConversionResult(ConvertClipboardDataHelper.ConvertDataObjectForDragDrop(Document.Envoy, dataObject));
         }
 
         private IDesignerToolViewModel DesignTool

@@ -5,8 +5,8 @@ using System.Windows;
 namespace NationalInstruments.Core
 {
     // Written new: the clipboard data of a format that the menu editor of part 318 and the designers' selection tool
-    // copy and paste their items as (PlatformClipboard is 364's, NationalInstruments.Core's, which holds the text and
-    // image forms only).
+    // copy and paste their items as, and all of its data that a designer's clipboard converter reads (PlatformClipboard
+    // is 364's, NationalInstruments.Core's, which holds the text and image forms only).
 
     /// <summary>
     /// The clipboard's data of a format, beside <see cref="PlatformClipboard"/>'s text. As for the text, with
@@ -59,6 +59,24 @@ namespace NationalInstruments.Core
                 return _format == format ? _data : null;
             }
 
+            /// <summary>Gets the clipboard's data in all its formats (the in-app store's one format when it is used), as a
+            /// designer's clipboard converter reads it.</summary>
+            /// <returns>The data.</returns>
+            public static IDataObject GetDataObject()
+            {
+                if (!PlatformClipboard.InternalOnly)
+                {
+                    try
+                    {
+                        return GetSystemDataObject();
+                    }
+                    catch (SecurityException)
+                    {
+                    }
+                }
+                return _format == null ? new DataObject() : new DataObject(_format, _data);
+            }
+
             /// <summary>Gets whether the clipboard holds data of a format.</summary>
             /// <param name="format">The data format.</param>
             /// <returns>Whether it does.</returns>
@@ -71,6 +89,9 @@ namespace NationalInstruments.Core
         // The system's clipboard is reached in methods of their own, run only when it is used.
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SetSystemData(string format, object data) => Clipboard.SetData(format, data);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static IDataObject GetSystemDataObject() => Clipboard.GetDataObject();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static object GetSystemData(string format) => Clipboard.ContainsData(format) ? Clipboard.GetData(format) : null;

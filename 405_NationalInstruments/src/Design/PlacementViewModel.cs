@@ -44,19 +44,29 @@ namespace NationalInstruments.Design
             return data?.GetDataPresent(DockedPaletteDragDropHelper.MergeScriptDataFormat) == true;
         }
 
-        /// <summary>Places the merge script dropped on the designer at the drop's position.</summary>
+        /// <summary>Places the merge script dropped on the designer at the drop's position; other data (files from
+        /// outside, ...) is converted by the edit control's clipboard converter into the designer's clipboard format.</summary>
         /// <param name="position">Where it was dropped.</param>
         /// <param name="data">The data dropped.</param>
-        /// <returns>Whether the data was a merge script the tool took.</returns>
+        /// <returns>Whether the data was a merge script (or converted into one) that the tool took.</returns>
         public bool ProcessDrop(UIPosition position, IDataObject data)
         {
-            var script = ProcessDragOver(data) ? data.GetData(DockedPaletteDragDropHelper.MergeScriptDataFormat) as MergeScriptData : null;
+            var script = ProcessDragOver(data) ? (data.GetData(DockedPaletteDragDropHelper.MergeScriptDataFormat) as MergeScriptData)?.MergeText : ConvertDrop(data);
             if (script == null || Designer == null)
             {
                 return false;
             }
-            Place(Designer, script.MergeText, PlaceElementHelpers.GetDesignerPoint(Designer, position));
+            Place(Designer, script, PlaceElementHelpers.GetDesignerPoint(Designer, position));
             return true;
+        }
+
+        private string ConvertDrop(IDataObject data)
+        {
+            var editControl = Designer?.EditControl;
+            var format = editControl?.EditorInfo?.ClipboardDataFormat;
+            var converter = (editControl as IQueryService)?.QueryService<IClipboardDataConverter>().FirstOrDefault();
+            var converted = data == null || string.IsNullOrEmpty(format) ? null : converter?.ConvertDataObject(editControl.Host ?? Designer.Definition?.Host, data)?.DataObject;
+            return converted?.GetDataPresent(format) == true ? converted.GetData(format) as string : null;
         }
 
         /// <summary>

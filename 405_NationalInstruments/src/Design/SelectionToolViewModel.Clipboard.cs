@@ -43,19 +43,27 @@ namespace NationalInstruments.Design
             return CanDeleteSelection() && CopySelection() && DeleteSelection("Cut");
         }
 
-        /// <summary>Gets whether the clipboard holds content of the designer's format that can be pasted.</summary>
+        /// <summary>Gets the clipboard converter of the designer's edit control (its own or a service of it), or null.</summary>
+        private IClipboardDataConverter ClipboardDataConverter => (Designer?.EditControl as IQueryService)?.QueryService<IClipboardDataConverter>().FirstOrDefault();
+
+        /// <summary>Gets whether the clipboard holds content of the designer's format that can be pasted, or the
+        /// designer's edit control converts the clipboard's content.</summary>
         public bool CanPaste()
         {
             var format = ClipboardDataFormat;
-            return IsEditable && TransactionManager != null && !string.IsNullOrEmpty(format) && PlatformClipboard.ContainsData(format);
+            return IsEditable && TransactionManager != null && !string.IsNullOrEmpty(format) && (PlatformClipboard.ContainsData(format) || ClipboardDataConverter != null);
         }
 
         /// <summary>Pastes the clipboard's content through the designer's placement tool, in one user transaction, at
         /// the pointer when it is over the designer, else at the designer's corner offset by <see cref="PasteOffset"/>;
-        /// the placement is told as a paste. Returns the elements pasted.</summary>
+        /// the placement is told as a paste. The edit control's converter is asked first: its merge script is pasted
+        /// (none when it refuses the content), and the clipboard's content of the designer's format when it converts
+        /// nothing. Returns the elements pasted.</summary>
         public IReadOnlyList<Element> Paste()
         {
-            var mergeScript = CanPaste() ? PlatformClipboard.GetData(ClipboardDataFormat) as string : null;
+            var canPaste = CanPaste();
+            var conversion = canPaste ? ClipboardDataConverter?.ConvertClipboardData(Designer.EditControl.Host ?? Designer.Definition?.Host, ClipboardDataFormat) : null;
+            var mergeScript = conversion != null ? conversion.MergeScript?.Root.ToString() : canPaste ? PlatformClipboard.GetData(ClipboardDataFormat) as string : null;
             if (string.IsNullOrEmpty(mergeScript))
             {
                 return new List<Element>();

@@ -1,3 +1,4 @@
+using System.Windows.Input;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 
@@ -7,16 +8,18 @@ namespace NationalInstruments.Shell
     // 288's data viewer documents take off their tab.
     public static partial class DocumentCommands
     {
-        /// <summary>Copies the selection to the clipboard; the views that hold a selection bind it.</summary>
-        public static readonly ICommandEx Copy = new ShellRelayCommand
+        /// <summary>Copies the selection to the clipboard; routed to the views that hold a selection and bind it.</summary>
+        public static readonly ICommandEx Copy = new ShellRoutedCommand
         {
-            UniqueId = "Document.Copy"
+            UniqueId = "Document.Copy",
+            Shortcut = new ShellKeyGesture(Key.C, PlatformModifierKeys.Control)
         };
 
-        /// <summary>Cuts the selection to the clipboard; the views that hold a selection bind it.</summary>
-        public static readonly ICommandEx Cut = new ShellRelayCommand
+        /// <summary>Cuts the selection to the clipboard; routed to the views that hold a selection and bind it.</summary>
+        public static readonly ICommandEx Cut = new ShellRoutedCommand
         {
-            UniqueId = "Document.Cut"
+            UniqueId = "Document.Cut",
+            Shortcut = new ShellKeyGesture(Key.X, PlatformModifierKeys.Control)
         };
 
         /// <summary>The document tab's switch to the document's principal editor.</summary>

@@ -20,10 +20,12 @@ namespace NationalInstruments.Shell
         /// being initialized); the tool bars that show it give theirs.</summary>
         public static readonly ICommandEx Delete = new ShellSelectionRelayCommand(ExecuteDelete, CanExecuteDelete);
 
-        /// <summary>Pastes the clipboard's content into the document; the edit controls and their tools bind it.</summary>
-        public static readonly ICommandEx Paste = new ShellRelayCommand
+        /// <summary>Pastes the clipboard's content into the document; routed to the edit controls and their tools that
+        /// bind it.</summary>
+        public static readonly ICommandEx Paste = new ShellRoutedCommand
         {
-            UniqueId = "Document.Paste"
+            UniqueId = "Document.Paste",
+            Shortcut = new ShellKeyGesture(System.Windows.Input.Key.V, PlatformModifierKeys.Control)
         };
 
         /// <summary>Gets the selected elements whose view models allow them to be deleted.</summary>

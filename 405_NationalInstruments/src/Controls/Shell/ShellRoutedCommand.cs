@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Controls.Shell
+{
+    // Written new (no part holds it; the later parts' document, debugging and diagram commands are of this type, bind it
+    // with command bindings and find it in the routed command events): a shell command that WPF routes to the command
+    // bindings of its target, or of the focused element, and their ancestors.
+
+    /// <summary>
+    /// A shell command with no handler of its own: executing it routes it to the <see cref="CommandBinding"/> that the
+    /// view around the target (or the focused element) holds for it.
+    /// </summary>
+    public class ShellRoutedCommand : RoutedCommand, ICommandEx
+    {
+        /// <inheritdoc />
+        public ImageSource LargeImageSource { get; set; }
+
+        /// <inheritdoc />
+        public ImageSource SmallImageSource { get; set; }
+
+        /// <inheritdoc />
+        public string LabelTitle { get; set; }
+
+        /// <inheritdoc />
+        public string UIType { get; set; }
+
+        /// <inheritdoc />
+        public ICommandEx MenuParent { get; set; }
+
+        /// <inheritdoc />
+        public ICommandEx PopupMenuParent { get; set; }
+
+        /// <inheritdoc />
+        public double Weight { get; set; } = 0.5;
+
+        /// <inheritdoc />
+        public IEnumerable<BindingKeyword> RequiredKeywords { get; set; }
+
+        /// <inheritdoc />
+        public IEnumerable<BindingKeyword> BindsToKeywords { get; set; }
+
+        /// <inheritdoc />
+        public IEnumerable<BindingKeyword> ExcludedIfKeywords { get; set; }
+
+        /// <inheritdoc />
+        public ShellKeyGesture Shortcut { get; set; }
+
+        /// <inheritdoc />
+        public string UniqueId { get; set; }
+
+        /// <inheritdoc />
+        public virtual void AttachToVisual(ICommandSourceEx visual)
+        {
+        }
+
+        /// <inheritdoc />
+        public virtual void DetachFromVisual(ICommandSourceEx visual)
+        {
+        }
+
+        /// <summary>Routes the command from the target when it is an input element, else from the focused element.</summary>
+        /// <param name="parameter">The parameter.</param>
+        /// <param name="target">The target.</param>
+        public void Execute(object parameter, object target)
+        {
+            base.Execute(parameter, target as IInputElement);
+        }
+
+        /// <summary>Asks the command bindings on the route from the target (else the focused element) whether the
+        /// command can execute.</summary>
+        /// <param name="parameter">The parameter.</param>
+        /// <param name="target">The target.</param>
+        /// <returns>Whether a binding on the route lets the command execute.</returns>
+        public bool CanExecute(object parameter, object target)
+        {
+            return base.CanExecute(parameter, target as IInputElement);
+        }
+    }
+}
