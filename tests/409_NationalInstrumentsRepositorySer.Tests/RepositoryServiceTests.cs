@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Formats.Tar;
 using System.IO;
 using System.IO.Compression;
@@ -9,17 +10,25 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using MongoStandIn;
 using NationalInstruments.RepositoryService.WebApi;
+using NationalInstruments.RepositoryService.WebApi.Repository.Store;
+using NationalInstruments.RepositoryService.WebApi.Settings;
+using NationalInstruments.SystemLink.Logging;
+using StorefrontStandIn;
 using UserServicesStandIn;
 using Xunit;
 
 namespace NationalInstruments.RepositoryService.Tests
 {
     /// <summary>
-    /// The service as its Program starts it: Kestrel on a free loopback port, the replacement Mongo server and the
-    /// user-services stand-in (which knows the key "repo-key") on their own ports, settings from the environment.
+    /// The service as its Program starts it: Kestrel on a free loopback port, the replacement Mongo server, the
+    /// user-services stand-in (which knows the key "repo-key") and the store stand-in (holding two items) on their own
+    /// ports, settings from the environment.
     /// </summary>
     public sealed class RepositoryService : IDisposable
     {
@@ -27,6 +36,9 @@ namespace NationalInstruments.RepositoryService.Tests
 
         private readonly MongoServer _mongo = new MongoServer().Start();
         private readonly UserServicesServer _userServices = new UserServicesServer().AddKey(ApiKey).Start();
+        private readonly StorefrontServer _store = new StorefrontServer()
+            .AddItems("[{\"id\":8,\"name\":\"Toolkit\",\"downloadItems\":[]},{\"id\":7,\"name\":\"Scope Driver\",\"downloadItems\":[]}]")
+            .Start();
 
         public RepositoryService()
         {
@@ -36,7 +48,7 @@ namespace NationalInstruments.RepositoryService.Tests
             Set("UserServicesUri", _userServices.Uri.ToString());
             Set("WhitelistedApiKey", ApiKey);
             Set("MongoConnectionString", _mongo.ConnectionString("nirepo"));
-            Set("StoreApiLocatorUri", $"http://127.0.0.1:{FreePort()}/");
+            Set("StoreApiLocatorUri", _store.Uri.ToString());
             Set("BaseFilePath", Path.Combine(Path.GetTempPath(), "repo-tests-" + Guid.NewGuid().ToString("N")));
             Client = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{port}/"), Timeout = TimeSpan.FromSeconds(30) };
             _ = Task.Run(() => WebApi.Program.Main(Array.Empty<string>()));
@@ -88,6 +100,7 @@ namespace NationalInstruments.RepositoryService.Tests
         {
             _userServices.Dispose();
             _mongo.Dispose();
+            _store.Dispose();
         }
 
         private static void Set(string name, string value) => Environment.SetEnvironmentVariable("RepositoryService__" + name, value);
@@ -114,7 +127,7 @@ namespace NationalInstruments.RepositoryService.Tests
             throw new TimeoutException("The repository service did not start.");
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -171,6 +184,27 @@ namespace NationalInstruments.RepositoryService.Tests
         }
 
         [Fact]
+        public async Task StoreItems_AreQueriedPagedAndFetchedFromTheStore()
+        {
+            var (status, found) = await _service.Send(_service.Request(HttpMethod.Get, "nirepo/v1/store/items?query=SCOPE"));
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal(new[] { "Scope Driver" }, found["items"].AsArray().Select(i => (string)i["storeItemName"]));
+
+            // Sorted by name; a page past the end is the last page.
+            var (_, page) = await _service.Send(_service.Request(HttpMethod.Get, "nirepo/v1/store/items?pageSize=1&pageNumber=5"));
+            Assert.Equal(1, (int)page["pageNumber"]);
+            Assert.Equal(2, (int)page["totalPages"]);
+            Assert.Equal("Toolkit", (string)page["items"][0]["storeItemName"]);
+
+            var (_, item) = await _service.Send(_service.Request(HttpMethod.Get, "nirepo/v1/store/items/7"));
+            Assert.Equal("Scope Driver", (string)item["storeItem"]["storeItemName"]);
+
+            var (missingStatus, missing) = await _service.Send(_service.Request(HttpMethod.Get, "nirepo/v1/store/items/9"));
+            Assert.Equal(HttpStatusCode.BadRequest, missingStatus);
+            Assert.Equal("Repository.StoreItemWithIdNotFound", (string)missing["error"]["name"]);
+        }
+
+        [Fact]
         public async Task FeedWithoutName_IsRefusedWithTheKeysAtFault()
         {
             var (status, body) = await _service.Send(_service.Request(HttpMethod.Post, "nirepo/v1/feeds", new { platform = "WINDOWS" }));
@@ -219,6 +253,27 @@ namespace NationalInstruments.RepositoryService.Tests
             Member("debian-binary", Encoding.ASCII.GetBytes("2.0\n"));
             Member("control.tar.gz", controlArchive.ToArray());
             return package.ToArray();
+        }
+    }
+
+    public class StoreSyncTests
+    {
+        [Fact]
+        public async Task StoreLoad_StopsWaitingWhenTheHostAbortsTheStart_WhileNoStoreAnswers()
+        {
+            // The store client as the service registers it (retrying for ever), asking a port where nothing listens.
+            var settings = new SettingsProvider(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["StoreApiLocatorUri"] = $"http://127.0.0.1:{RepositoryService.FreePort()}/",
+                ["UserServicesUri"] = "http://127.0.0.1:1/",
+            }).Build());
+            var logger = new Logger(new LoggerOptionsBuilder().Build());
+            using var services = new ServiceCollection().AddBasicDependencies(settings, logger).AddHttpClients(settings, logger).BuildServiceProvider();
+            using var sync = new StoreSyncHostedService(services.GetRequiredService<StoreApiClient>(), logger);
+
+            using var abort = new CancellationTokenSource(TimeSpan.FromSeconds(2));
+            var start = sync.StartAsync(abort.Token);
+            Assert.Same(start, await Task.WhenAny(start, Task.Delay(TimeSpan.FromSeconds(30))));
         }
     }
 }

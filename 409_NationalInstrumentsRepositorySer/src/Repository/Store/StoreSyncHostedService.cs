@@ -43,7 +43,8 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository.Store
             // exception escapes StartAsync, and the timer is then never created.
             try
             {
-                await _client.InitCache();
+                // Stops waiting when the host aborts the start (SIGTERM), as the retries go on while no store answers.
+                await _client.InitCache().WaitAsync(cancellationToken);
                 _logger.LogInfo($"Finished loading store items into cache. Next refresh: {DateTime.UtcNow.Add(RefreshTime)}");
             }
             catch (Exception ex) when (ex is System.Net.Http.HttpRequestException || ex is TaskCanceledException)
