@@ -2,3 +2,6 @@ using System.Runtime.CompilerServices;
 
 // The core test utilities (046) reset the logs and stub the modifier keys between tests.
 [assembly: InternalsVisibleTo("NationalInstrumentsCoreTestUtili")]
+
+// The task shuffler (283) puts its shuffled queue in the scheduler manager's place (PrioritizedTaskSchedulerManager.ReplaceQueue).
+[assembly: InternalsVisibleTo("NationalInstruments.Core.Diagnostics")]

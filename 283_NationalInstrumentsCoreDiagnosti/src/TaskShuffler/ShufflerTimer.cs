@@ -24,7 +24,7 @@ namespace NationalInstruments.Core.Diagnostics.TaskShuffler
         /// The interval is read once, on first use of this class; changing TimeOut later has no
         /// effect on it.
         /// </summary>
-        private static readonly Timer _shufflerTimerInstance = new Timer(TaskShufflerOptions.TimeOut);
+        private static readonly System.Timers.Timer _shufflerTimerInstance = new System.Timers.Timer(TaskShufflerOptions.TimeOut);
         private static readonly List<Action> _timerElapsedActions = new List<Action>();
 
         /// <summary>
