@@ -148,7 +148,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
             public static void VisitAdaptableTerminal(Terminal terminal)
             {
                 //Properly set the direction on adaptable terminals.
-                terminal.Direction = Direction.Adaptable;
+                terminal.Direction = Direction.Unknown;
             }
 
             /// <summary>
@@ -196,7 +196,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
             protected override void VisitTunnel(Tunnel tunnel)
             {
                 //Initialize the tunnel's direction.
-                tunnel.SetDirection(Direction.Adaptable);
+                tunnel.SetDirection(Direction.Unknown);
                 //Adapt all of the terminals on the tunnel.
                 foreach (Terminal terminal in tunnel.Terminals)
                 {
@@ -214,7 +214,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
             protected override void VisitWire(Wire wire)
             {
                 //Initialize the wire's direction
-                DirectionVerifier.SetNodeDirection(wire, Direction.Adaptable);
+                DirectionVerifier.SetNodeDirection(wire, Direction.Unknown);
                 //Adapt all of the wire's terminals.
                 foreach (Terminal terminal in wire.Terminals)
                 {
@@ -245,7 +245,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
             public void PropagateDirectionFromConnection(Terminal inputTerminal, Direction directionToBe)
             {
                 //propagate the direction info from a connection to a terminal.
-                if (inputTerminal.Direction == Direction.Adaptable || (DirectionVerifier.GetAdaptableTerminalDirection(inputTerminal) && 
+                if (inputTerminal.Direction == Direction.Unknown || (DirectionVerifier.GetAdaptableTerminalDirection(inputTerminal) && 
                     inputTerminal.Direction != directionToBe && inputTerminal.Direction != Direction.Conflict))
                 {
                     inputTerminal.Direction = directionToBe;
@@ -287,7 +287,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
             public void PropagateDirectionFromOwner(Terminal terminal, Direction directionToBe)
             {
                 //propagate direction info within a DFIR terminal
-                if (terminal.Direction == Direction.Adaptable || directionToBe == Direction.Conflict)
+                if (terminal.Direction == Direction.Unknown || directionToBe == Direction.Conflict)
                 {
                     terminal.Direction = directionToBe;
                     PropagateDirectionToConnection(terminal);
@@ -317,7 +317,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                 {
                     // The first direction to arrive decides an Adaptable tunnel. Any later,
                     // different direction turns it into Conflict.
-                    if (tunnelDirection == Direction.Adaptable)//case: It accepts the direction if it is not adaptable
+                    if (tunnelDirection == Direction.Unknown)//case: It accepts the direction if it is not adaptable
                     {
                         tunnelDirection = isOutput ? callingTerminalDirection : Terminal.InvertDirection(callingTerminalDirection);
                         tunnel.SetDirection(tunnelDirection);
@@ -435,7 +435,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                     //stop the calculation of direction.
                     return;
                 }
-                else if (wireDirection == Direction.Adaptable)
+                else if (wireDirection == Direction.Unknown)
                 {
                     DirectionVerifier.SetNodeDirection(wire, callingDirection);
                 }
@@ -451,7 +451,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                     //Propagate the conflict to the terminals that are connected to tunnels.
                     foreach (Terminal terminal in wire.Terminals)
                     {
-                        if (Terminal.IsInput(terminal) || terminal.Direction == Direction.InvalidDirectionSource)
+                        if (Terminal.IsInput(terminal) || terminal.Direction == Direction.NoDirection)
                         {
                             if (terminal.IsConnected && (terminal.ConnectedTerminal.ParentNode is Tunnel))
                             {
@@ -483,8 +483,8 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                 //if the direction info is source, conflict or invalid source, propagate direction info outside the terminal.
                 if (outputTerminal.IsConnected &&
                     (outputTerminal.Direction == Direction.Conflict ||
-                    outputTerminal.Direction == Direction.Source ||
-                    outputTerminal.Direction == Direction.InvalidDirectionSource))
+                    outputTerminal.Direction == Direction.Output ||
+                    outputTerminal.Direction == Direction.NoDirection))
                 {
                     PropagateDirectionFromConnection(outputTerminal.ConnectedTerminal,
                     Terminal.InvertDirection(outputTerminal.Direction));
@@ -571,7 +571,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
 
                 foreach (Terminal terminal in node.Terminals)
                 {
-                    hasNoDirections = hasNoDirections || (terminal.Direction == Direction.Adaptable || terminal.Direction == Direction.Conflict);
+                    hasNoDirections = hasNoDirections || (terminal.Direction == Direction.Unknown || terminal.Direction == Direction.Conflict);
                 }
 
                 if (hasNoDirections)
@@ -607,7 +607,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                 SemanticUserMessageCollection semanticMessages = NodeSemanticUserMessagesHelper.GetSemanticUserMessages(tunnel, DirectionVerifier.CallingSemanticAnalyzer);
 
                 // No direction ever reached the tunnel.
-                if (tunnel.Direction == Direction.Adaptable)
+                if (tunnel.Direction == Direction.Unknown)
                 {
                     //"Tunnel has no source."
                     semanticMessages.AddMessage(TunnelSpecificUserMessages.NoSource);
@@ -671,16 +671,16 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                         case Direction.Conflict:
                             numberOfConflictingWireTerminals++;
                             break;
-                        case Direction.InvalidDirectionSource:
+                        case Direction.NoDirection:
                             numberOfInvalidSources++;
                             break;
-                        case Direction.Sink:
+                        case Direction.Input:
                             numberOfWireTerminalSinks++;
                             break;
-                        case Direction.Source:
+                        case Direction.Output:
                             numberOfWireTerminalSources++;
                             break;
-                        case Direction.Adaptable:
+                        case Direction.Unknown:
                         // Unknown directions are counted as Adaptable.
                         default:
                             numberOfAdaptableWireTerminals++;
@@ -730,23 +730,23 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                 // is Sink, then InvalidDirectionSource, then Conflict. A wire with none of these
                 // is left unchanged.
                 int terminalIndex = 0;
-                Direction terminalDirection = Direction.Adaptable;
+                Direction terminalDirection = Direction.Unknown;
 
                 //move all terminals of the chosen direction to the top of the wire
                 if (numberOfWireTerminalSinks > 0)
                 {
-                    terminalDirection = Direction.Sink;
+                    terminalDirection = Direction.Input;
                 }
                 else if (numberOfInvalidSources > 0)
                 {
-                    terminalDirection = Direction.InvalidDirectionSource;
+                    terminalDirection = Direction.NoDirection;
                 }
                 else if (numberOfConflictingWireTerminals > 0)
                 {
                     terminalDirection = Direction.Conflict;
                 }
 
-                if (terminalDirection != Direction.Adaptable)
+                if (terminalDirection != Direction.Unknown)
                 {
                     // The swaps are done on a copy while the original order is read. Example:
                     // Source, Sink, Source, Sink becomes Sink, Sink, Source, Source after swaps

@@ -544,6 +544,21 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
         }
 
         #endregion
+
+        #region IQualifiedObject Members
+
+        public QualifiedName Name
+        {
+            get { return _wrappedType.Name; }
+            set { _wrappedType.Name = value; }
+        }
+
+        public IQualifiedScope ParentScope
+        {
+            get { return _wrappedType.ParentScope; }
+        }
+
+        #endregion
     }
 
     [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]

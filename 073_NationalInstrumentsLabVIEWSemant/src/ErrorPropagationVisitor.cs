@@ -3,7 +3,6 @@ using System;
 using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Naming;
-using NationalInstruments.SourceModel.Types;
 
 namespace NationalInstruments.LabVIEW.SemanticAnalysis
 {
@@ -61,14 +60,20 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
 
             switch (compareResult)
             {
-                case CopyCompareResult.SourceIsCoercableToDestination:
-                case CopyCompareResult.SourceIsAssignableToDestination:
+                case CopyCompareResult.ConversionRequired:
+                case CopyCompareResult.UpcastRequired:
                     return TerminalUserMessages.TypeConversion;
-                case CopyCompareResult.SourceIsNotAssignableToDestination:
+                case CopyCompareResult.ClassConflict:
                     return TerminalUserMessages.ClassConflict;
-                case CopyCompareResult.Incompatible:
+                case CopyCompareResult.TypeConflict:
+                case CopyCompareResult.EnumerationConflict:
+                case CopyCompareResult.UnitConflict:
+                case CopyCompareResult.ClusterElementsConflict:
+                case CopyCompareResult.FunctionConflict:
+                case CopyCompareResult.ReferenceConflict:
+                case CopyCompareResult.NameConflict:
                     return TerminalUserMessages.TypeConflict;
-                case CopyCompareResult.Mismatch:
+                case CopyCompareResult.DimensionConflict:
                     return TerminalUserMessages.DimensionConflict;
                 default:
                     return SemanticUserMessage.NoError;
@@ -150,7 +155,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                     // An output terminal whose type still contains Void after inference gets a
                     // VoidType error. It is skipped when the terminal already has an error, so one
                     // terminal never gets both.
-                    if (!error && terminal.Direction == Direction.Out && InternalTypePropagationVisitor.ContainsVoid(terminal.DataType))
+                    if (!error && terminal.Direction == Direction.Output && InternalTypePropagationVisitor.ContainsVoid(terminal.DataType))
                     {
                         semUserMsgCollection.AddMessage(TerminalUserMessages.VoidType);
                         error = true;

@@ -12,7 +12,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
     using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.DataTypes;
-    using NationalInstruments.SourceModel.Modeling;
+    using DataRange = NationalInstruments.SourceModel.Modeling.DataRange;
     using NationalInstruments.SourceModel.Naming;
     using BasicNode = NationalInstruments.LabVIEW.DFIR.Node;
     using BasicTunnel = NationalInstruments.LabVIEW.DFIR.Tunnel;
@@ -394,7 +394,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
         {
             CopyCompareResult compareResult = target.CompareTypesForCopy(sourceType, targetType);
 
-            bool converted = compareResult == CopyCompareResult.copy_equal || compareResult == CopyCompareResult.copy_requires_widen;
+            bool converted = compareResult == CopyCompareResult.Identical || compareResult == CopyCompareResult.ConversionRequired;
             if (converted)
             {
                 // save the ephemeral attribute state to restore after converting the type.
@@ -1738,12 +1738,12 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                         PropertyTypeCompatibility moderatorResult = moderator.IsCompatibleBehavior(info.PropertyName, bindingBehavior);
 
                         // If the Moderator has any opininon, use that instead.
-                        if (moderatorResult == PropertyTypeCompatibility.Compatible)
+                        if (moderatorResult == PropertyTypeCompatibility.IsCompatible)
                         {
                             continue; // Compatible, move on to the next one
                         }
 
-                        if (moderatorResult == PropertyTypeCompatibility.Incompatible)
+                        if (moderatorResult == PropertyTypeCompatibility.IsNotCompatible)
                         {
                             isOk = false;
                             if (!setErrors)

@@ -1,4 +1,3 @@
-using NationalInstruments.SourceModel.Messaging;
 using NationalInstruments.SourceModel.Naming;
 
 namespace NationalInstruments.LabVIEW.SemanticAnalysis

@@ -2,17 +2,10 @@ using System;
 using System.Linq;
 using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.LabVIEW.PrimitivesSourceModel.DataTypes;
-using NationalInstruments.LabVIEW.FrontPanelSourceModel.DataTypes;
 using System.Reflection;
-using NationalInstruments.Util;
 using NationalInstruments.LabVIEW.CoreRuntime;
 using System.Windows;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.LabVIEW.BuildSourceModel.DataTypes;
-using NationalInstruments.LabVIEW.FrontPanelSourceModel;
-using NationalInstruments.LabVIEW.PrimitivesSourceModel;
-using NationalInstruments.LabVIEW.BuildSourceModel;
 
 namespace NationalInstruments.LabVIEW.SemanticAnalysis
 {
@@ -1092,6 +1085,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                     inputTerminalX.DataType = RecursiveConvert(inputTerminalX.DataType, _To32BitIntegerDemoter);
                     outputTerminal.DataType = floatyType;
                     break;
+                case AndPrimitive.StaticResourceId:
                 case (int)BuiltinFunctionIds.NandIntrinsic:
                 case (int)BuiltinFunctionIds.OrIntrinsic:
                 case (int)BuiltinFunctionIds.XOrIntrinsic:
@@ -1633,6 +1627,9 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                 case (int)BuiltinFunctionIds.PortionOfDivisionRemainder:
                     primitive.Terminals.First(Terminal.IsOutput).DataType = BuiltinDataType.UInt32;
                     break;
+                case WaitPrimitive.StaticResourceId:
+                    SetAllTerminalsToDefault(primitive);
+                    break;
                 default:
                     NodeSemanticUserMessagesHelper.GetSemanticUserMessages(primitive, callingVisitor.CallingSemanticAnalyzer).AddMessage(CommonNodeUserMessages.UnsupportedNode);
                     throw new NotImplementedException("A not implemented yet Misc primitive found in type prop : " + primitive);
@@ -1682,6 +1679,8 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                 case (int)BuiltinFunctionIds.GreaterOrEqualModuleNumericAggAware:	// >=
                 case (int)BuiltinFunctionIds.GreaterThanModule:	// >
                 case (int)BuiltinFunctionIds.GreaterThanModuleNumericAggAware:	// >
+                case IsLessOrEqualPrimitive.StaticResourceId:	// <=
+                case IsLessPrimitive.StaticResourceId:	// <
                     IHasCompareAggregatesProperty newParams2 = (IHasCompareAggregatesProperty)primitive;
                     BinaryComparisonTypeProp(callingVisitor, primitive, newParams2.CompareAggregates, false);
                     break;

@@ -1,4 +1,3 @@
-using NationalInstruments.SourceModel.Messaging;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.LabVIEW.SemanticAnalysis

@@ -1,4 +1,3 @@
-using NationalInstruments.SourceModel.Messaging;
 using System.Diagnostics.CodeAnalysis;
 using Terminal=NationalInstruments.LabVIEW.DFIR.Terminal;
 using Direction=NationalInstruments.LabVIEW.DFIR.Direction;

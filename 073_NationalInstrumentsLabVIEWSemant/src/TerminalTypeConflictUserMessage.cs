@@ -1,5 +1,4 @@
 using NationalInstruments.LabVIEW.DFIR;
-using NationalInstruments.SourceModel.Messaging;
 using NationalInstruments.SourceModel.DataTypes;
 using System;
 using System.Diagnostics.CodeAnalysis;

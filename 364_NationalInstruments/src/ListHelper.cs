@@ -80,6 +80,21 @@ namespace NationalInstruments
         }
 
         /// <summary>
+        /// Returns the index of the first item at or after <paramref name="startIndex"/> that matches, or -1 when none does.
+        /// </summary>
+        public static int FindIndex<T>(this IList<T> list, int startIndex, Func<T, bool> match)
+        {
+            for (var i = Math.Max(startIndex, 0); i < list.Count; i++)
+            {
+                if (match(list[i]))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        /// <summary>
         /// Returns the targets of the list's weak references that are still alive and of type <typeparamref name="T"/>.
         /// </summary>
         public static IEnumerable<T> GetAlive<T>(this IEnumerable<WeakReference> references) where T : class

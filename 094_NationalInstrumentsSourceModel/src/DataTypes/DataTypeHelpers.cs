@@ -38,6 +38,26 @@ namespace NationalInstruments.SourceModel.DataTypes
             return type != null && _integerTypes.Contains(type);
         }
 
+        /// <summary>Whether the type is an unsigned integer.</summary>
+        public static bool IsUnsignedInteger(this IDataType dataType)
+        {
+            Type type = dataType != null ? dataType.CompiledType : null;
+            return type == typeof(byte) || type == typeof(ushort) || type == typeof(uint) || type == typeof(ulong);
+        }
+
+        /// <summary>Whether the type is a signed integer.</summary>
+        public static bool IsSignedInteger(this IDataType dataType)
+        {
+            Type type = dataType != null ? dataType.CompiledType : null;
+            return type == typeof(sbyte) || type == typeof(short) || type == typeof(int) || type == typeof(long);
+        }
+
+        /// <summary>The size in bytes of a value of the numeric type; 0 for a type that is not numeric.</summary>
+        public static int SizeOfNumericType(this IDataType dataType)
+        {
+            return IsNumeric(dataType) ? System.Runtime.InteropServices.Marshal.SizeOf(dataType.CompiledType) : 0;
+        }
+
         /// <summary>Reads a number of the given type from invariant text.</summary>
         /// <exception cref="FormatException">The text is no number.</exception>
         /// <exception cref="OverflowException">The number doesn't fit the type.</exception>
