@@ -117,5 +117,16 @@ namespace NationalInstruments.Skyline.MessageBus
 
             return char.ToUpper(self[0], CultureInfo.InvariantCulture) + self.Substring(1);
         }
+
+        /// <summary>
+        /// Formats a string with the invariant culture (written new: the messages' log strings call it).
+        /// </summary>
+        /// <param name="self">The format string.</param>
+        /// <param name="args">The values to format.</param>
+        /// <returns>The formatted string.</returns>
+        public static string FormatWithInvariantCulture(this string self, params object[] args)
+        {
+            return string.Format(CultureInfo.InvariantCulture, self, args);
+        }
     }
 }

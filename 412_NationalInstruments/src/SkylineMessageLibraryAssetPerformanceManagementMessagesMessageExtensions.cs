@@ -6,9 +6,6 @@
 #pragma warning disable 1587
 #region Using directives
 
-using NationalInstruments.MessageBus;
-using NationalInstruments.Skyline.AssetPerformanceManagement;
-using NationalInstruments.Skyline.Common.Utilities;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceManagementMessages;
 using Newtonsoft.Json;

@@ -41,7 +41,7 @@ namespace NationalInstruments.SystemsManagement.SystemsDiscoveryMessages
         /// CorrelationId so the caller can match it to the request.
         /// </summary>
         public SystemsDiscoveryGetSystemInfoResponse(IRoutingSource routingSource, int statusCode, List<SystemInfoResponseData> result)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.StatusCode = statusCode;
@@ -52,7 +52,7 @@ namespace NationalInstruments.SystemsManagement.SystemsDiscoveryMessages
         /// Error reply; StatusCode and Result are never set here, so the body keeps its defaults.
         /// </summary>
         public SystemsDiscoveryGetSystemInfoResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.Error = error;

@@ -8,6 +8,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
     using NationalInstruments.Skyline.MessageBus;
     using NationalInstruments.Skyline.MessageBus.JsonConverters;
     using NationalInstruments.SystemsManagement.MessageObjects;
+    using Interfaces = NationalInstruments.Skyline.MessageBus.Interfaces;
 
     [Message(Name = SystemsManagementGetVersionResponse.Name)]
     public class SystemsManagementGetVersionResponse : ResponseMessage

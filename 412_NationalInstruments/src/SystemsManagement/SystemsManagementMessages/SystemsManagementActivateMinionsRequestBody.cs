@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.Utilities;
 using Newtonsoft.Json;
 
 #pragma warning disable CS1573

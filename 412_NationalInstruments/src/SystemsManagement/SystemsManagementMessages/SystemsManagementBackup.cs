@@ -220,15 +220,4 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
 
         private static readonly JsonConverter[] _converters = MessageBase.DefaultConverters;
     }
-
-    /// <summary>
-    /// Uses the same "backup_file_path" key as the backup request, so one path value serves both
-    /// backup and restore.
-    /// </summary>
-    public class SystemsManagementRestoreRequestBody
-    {
-
-        [JsonProperty("backup_file_path")]
-        public string BackupFilePath { get; set; }
-    }
 }

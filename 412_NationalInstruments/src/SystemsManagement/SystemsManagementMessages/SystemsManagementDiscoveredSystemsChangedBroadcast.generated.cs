@@ -30,7 +30,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// empty body object.
         /// </summary>
         public SystemsManagementDiscoveredSystemsChangedBroadcast(List<string> removed,
-            List<SystemData> changed, List<SystemData> added) : base(Name, ContentTypeJson, RoutingParam)
+            List<SystemData> changed, List<SystemData> added) : base(Name, "application/json", RoutingParam)
         {
             Removed = removed;
             Changed = changed;

@@ -34,7 +34,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Routed by the fixed "SystemsManagement" parameter.
         /// </summary>
         public SystemsManagementGetDiscoveredSystemsRequest()
-            : base(Name, ContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
         }
     }

@@ -48,7 +48,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// requester's ReplyTo.
         /// </summary>
         public SystemsManagementGetDiscoveredSystemsResponse(IRoutingSource routingSource, int statusCode, List<SystemData> result)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.StatusCode = statusCode;
@@ -59,7 +59,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Error reply; Result stays null, so readers must handle a null list.
         /// </summary>
         public SystemsManagementGetDiscoveredSystemsResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.Error = error;

@@ -4,7 +4,6 @@ using System.Text;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.Utilities;
 using Newtonsoft.Json;
 
 #pragma warning disable CS1573
@@ -49,7 +48,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Builds a reply by copying the routing source's ReplyTo and CorrelationId, so the
         /// requester can match this response to its request.
         /// </summary>
-        public SystemsManagementGetSystemsHardwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Int32 statusCode, String result) : base (Name, ApplicationJson, routingSource.ReplyTo)
+        public SystemsManagementGetSystemsHardwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Int32 statusCode, String result) : base (Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.StatusCode = statusCode;
@@ -60,7 +59,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Error reply: the body fields are left unset, so StatusCode reads 0 and Result reads null
         /// unless the body is filled later.
         /// </summary>
-        public SystemsManagementGetSystemsHardwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error) : base(Name, ApplicationJson, routingSource.ReplyTo)
+        public SystemsManagementGetSystemsHardwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.Error = error;

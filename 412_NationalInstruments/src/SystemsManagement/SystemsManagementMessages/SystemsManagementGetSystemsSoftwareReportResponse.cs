@@ -4,7 +4,6 @@ using System.Text;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.Utilities;
 using Newtonsoft.Json;
 
 #pragma warning disable CS1573
@@ -49,7 +48,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Copies CorrelationId from the request so the caller can pair this reply with its
         /// request.
         /// </summary>
-        public SystemsManagementGetSystemsSoftwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Int32 statusCode, String result) : base (Name, ApplicationJson, routingSource.ReplyTo)
+        public SystemsManagementGetSystemsSoftwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Int32 statusCode, String result) : base (Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.StatusCode = statusCode;
@@ -59,7 +58,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// <summary>
         /// Error reply; the body keeps its defaults, with StatusCode 0 and Result null.
         /// </summary>
-        public SystemsManagementGetSystemsSoftwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error) : base(Name, ApplicationJson, routingSource.ReplyTo)
+        public SystemsManagementGetSystemsSoftwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.Error = error;

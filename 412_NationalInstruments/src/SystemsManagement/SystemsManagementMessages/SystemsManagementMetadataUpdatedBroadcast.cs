@@ -32,7 +32,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Builds an outgoing message; the body object is created lazily through MessageBody before
         /// the value is stored.
         /// </summary>
-        public SystemsManagementMetadataUpdatedBroadcast(MetadataUpdateData metadataUpdate) : base(Name, ContentTypeApplicationJson, RoutingParam)
+        public SystemsManagementMetadataUpdatedBroadcast(MetadataUpdateData metadataUpdate) : base(Name, "application/json", RoutingParam)
         {
             this.MetadataUpdate = metadataUpdate;
         }

@@ -27,7 +27,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Assignments build the body from empty, since no body string exists yet.
         /// </summary>
         public SystemsManagementMinionConnectedBroadcast(string id, string orgId)
-            : base(Name, ContentTypeJson, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             Id = id;
             OrgId = orgId;

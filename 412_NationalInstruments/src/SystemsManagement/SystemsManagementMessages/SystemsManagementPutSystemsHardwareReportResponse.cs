@@ -4,7 +4,6 @@ using System.Text;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.Utilities;
 using Newtonsoft.Json;
 
 #pragma warning disable CS1573
@@ -47,7 +46,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// <summary>
         /// The reply goes to routingSource.ReplyTo and carries its CorrelationId.
         /// </summary>
-        public SystemsManagementPutSystemsHardwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Int32 statusCode, String result) : base (Name, ApplicationJson, routingSource.ReplyTo)
+        public SystemsManagementPutSystemsHardwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Int32 statusCode, String result) : base (Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.StatusCode = statusCode;
@@ -57,7 +56,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// <summary>
         /// Error variant; the status and result keep their defaults.
         /// </summary>
-        public SystemsManagementPutSystemsHardwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error) : base(Name, ApplicationJson, routingSource.ReplyTo)
+        public SystemsManagementPutSystemsHardwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.Error = error;

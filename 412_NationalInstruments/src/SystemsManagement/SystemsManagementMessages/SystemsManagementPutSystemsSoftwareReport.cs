@@ -5,7 +5,6 @@ using System.Text;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.Utilities;
 using Newtonsoft.Json;
 
 #pragma warning disable CS1573
@@ -49,7 +48,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// </summary>
         public SystemsManagementPutSystemsSoftwareReportRequest(List<String> ids) 
             : base(Name
-                     , ApplicationJson
+                     , "application/json"
                      , RoutingParam
                      )
         {

@@ -4,7 +4,6 @@ using System.Text;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.Utilities;
 using Newtonsoft.Json;
 
 #pragma warning disable CS1573
@@ -47,7 +46,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// <summary>
         /// Pairs the reply with its request through the copied CorrelationId.
         /// </summary>
-        public SystemsManagementPutSystemsSoftwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Int32 statusCode, String result) : base (Name, ApplicationJson, routingSource.ReplyTo)
+        public SystemsManagementPutSystemsSoftwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Int32 statusCode, String result) : base (Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.StatusCode = statusCode;
@@ -57,7 +56,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// <summary>
         /// Error variant; the body fields stay at their defaults.
         /// </summary>
-        public SystemsManagementPutSystemsSoftwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error) : base(Name, ApplicationJson, routingSource.ReplyTo)
+        public SystemsManagementPutSystemsSoftwareReportResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.Error = error;

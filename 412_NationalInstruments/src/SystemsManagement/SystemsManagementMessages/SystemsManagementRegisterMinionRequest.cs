@@ -48,7 +48,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// address.
         /// </summary>
         public SystemsManagementRegisterMinionRequest(List<RegisterMinionData> systemsCredentials, bool activate, List<string> workspaces)
-            : base(Name, ContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Each assignment goes through MessageBody, which creates an empty body first because
             // no BodyString exists yet.

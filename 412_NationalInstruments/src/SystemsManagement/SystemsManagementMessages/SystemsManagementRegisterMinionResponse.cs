@@ -47,7 +47,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// reply can be matched to its request.
         /// </summary>
         public SystemsManagementRegisterMinionResponse(IRoutingSource routingSource, int statusCode, RegistrationResult result)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.StatusCode = statusCode;
@@ -58,7 +58,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Error reply; the body keeps StatusCode 0 and a null Result.
         /// </summary>
         public SystemsManagementRegisterMinionResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.Error = error;

@@ -28,7 +28,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// field.
         /// </summary>
         public SystemsManagementRegistrationFailedBroadcast(int statusCode, string requestId, RegisterMinionData request)
-            : base(Name, ContentTypeJson, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             StatusCode = statusCode;
             RequestId = requestId;

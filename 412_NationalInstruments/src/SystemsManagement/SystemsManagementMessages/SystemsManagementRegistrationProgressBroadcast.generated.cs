@@ -29,7 +29,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// string exists yet.
         /// </summary>
         public SystemsManagementRegistrationProgressBroadcast(string id, int statusCode, string requestId,
-            RegisterMinionData request) : base(Name, ContentTypeJson, RoutingParam)
+            RegisterMinionData request) : base(Name, "application/json", RoutingParam)
         {
             Id = id;
             StatusCode = statusCode;

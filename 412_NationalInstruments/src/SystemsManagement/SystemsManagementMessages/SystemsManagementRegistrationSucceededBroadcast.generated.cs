@@ -28,7 +28,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Setting properties here creates an empty body first, since no body string exists yet.
         /// </summary>
         public SystemsManagementRegistrationSucceededBroadcast(string id, int statusCode)
-            : base(Name, ContentTypeJson, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             Id = id;
             StatusCode = statusCode;

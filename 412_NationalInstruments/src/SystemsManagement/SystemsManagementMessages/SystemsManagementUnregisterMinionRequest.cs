@@ -57,7 +57,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// lazily.
         /// </summary>
         public SystemsManagementUnregisterMinionRequest(List<string> tgt, bool force, bool queue)
-            : base(Name, ContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             this.Tgt = tgt;
             this.Force = force;

@@ -47,7 +47,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// request.
         /// </summary>
         public SystemsManagementUnregisterMinionResponse(IRoutingSource routingSource, int statusCode, UnregisterMinionData result)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.StatusCode = statusCode;
@@ -58,7 +58,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// Error reply; StatusCode and Result stay at their defaults.
         /// </summary>
         public SystemsManagementUnregisterMinionResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             this.Error = error;

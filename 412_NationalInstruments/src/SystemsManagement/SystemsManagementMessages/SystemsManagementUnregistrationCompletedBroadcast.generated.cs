@@ -29,7 +29,7 @@ namespace NationalInstruments.SystemsManagement.SystemsManagementMessages
         /// the body.
         /// </summary>
         public SystemsManagementUnregistrationCompletedBroadcast(List<string> ids, int statusCode)
-            : base(Name, ContentTypeJson, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             Ids = ids;
             StatusCode = statusCode;

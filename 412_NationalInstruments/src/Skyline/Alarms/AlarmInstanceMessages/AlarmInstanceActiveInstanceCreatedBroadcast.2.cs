@@ -43,7 +43,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         /// Instantiate a message with the following parameters
         /// </summary>
         /// <param name="instance">The AlarmInstance that was created.</param>
-        public AlarmInstanceActiveInstanceCreatedBroadcast(AlarmInstance instance) : base(Name, MimeType.Json, RoutingParam)
+        public AlarmInstanceActiveInstanceCreatedBroadcast(AlarmInstance instance) : base(Name, "application/json", RoutingParam)
         {
             // Setting Instance fills the cached body, so a new broadcast never parses an empty
             // body string.

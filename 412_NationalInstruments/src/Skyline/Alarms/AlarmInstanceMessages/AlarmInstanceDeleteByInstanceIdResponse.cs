@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Text;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
-using NationalInstruments.Skyline.MessageBus.InternalInterfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using Newtonsoft.Json;
 
@@ -45,7 +44,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         ///<param name="deleted">List of instance ids successfully deleted</param>
         ///<param name="failed">List of instance ids failed to delete</param>
         /// <param name="routingSource">Source used to create a message with proper routing values</param>
-        public AlarmInstanceDeleteByInstanceIdResponse(IRoutingSource routingSource, List<String> deleted, List<String> failed) : base(Name, MimeType.Json, routingSource.ReplyTo)
+        public AlarmInstanceDeleteByInstanceIdResponse(IRoutingSource routingSource, List<String> deleted, List<String> failed) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The correlation id is copied from the routing source so the caller can match this
             // reply to its request; the reply address comes from the same source through the base
@@ -63,7 +62,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         /// <param name="error">error</param>
         /// <param name="routingSource">Source used to create a message with proper routing values</param>
         public AlarmInstanceDeleteByInstanceIdResponse(IRoutingSource routingSource, Error error)
-            : base(Name, MimeType.Json, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Only the error is set here; Deleted and Failed stay unset in this body.
             CorrelationId = routingSource.CorrelationId; 

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.Validation;
 using System.Globalization;
 using System.Text;
 

@@ -43,7 +43,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         /// Instantiate a message with the following parameters
         /// </summary>
         /// <param name="instance">The AlarmInstance containing the last transition to inactive.</param>
-        public AlarmInstanceInstanceTransitionedToInactiveBroadcast(AlarmInstance instance) : base(Name, MimeType.Json, RoutingParam)
+        public AlarmInstanceInstanceTransitionedToInactiveBroadcast(AlarmInstance instance) : base(Name, "application/json", RoutingParam)
         {
             // Setting Instance fills the cached body directly, so construction does no JSON
             // parsing.

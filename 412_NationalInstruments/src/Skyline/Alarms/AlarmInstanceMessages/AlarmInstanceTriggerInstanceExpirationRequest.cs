@@ -31,7 +31,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         /// <summary>
         /// Instantiate a new AlarmInstanceTriggerInstanceExpirationRequest with empty body
         /// </summary>
-        public AlarmInstanceTriggerInstanceExpirationRequest() : base(Name, MimeType.Json, RoutingParam)
+        public AlarmInstanceTriggerInstanceExpirationRequest() : base(Name, "application/json", RoutingParam)
         {
         }
     }

@@ -1,6 +1,5 @@
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
-using NationalInstruments.Skyline.MessageBus.InternalInterfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using Newtonsoft.Json;
 
@@ -29,7 +28,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         /// Instantiate a message with a reply to field; no body is necessary
         /// </summary>
         /// <param name="routingSource">Source used to create a message with proper routing values</param>
-        public AlarmInstanceTriggerInstanceExpirationResponse(IRoutingSource routingSource) : base(Name, MimeType.Json, routingSource.ReplyTo)
+        public AlarmInstanceTriggerInstanceExpirationResponse(IRoutingSource routingSource) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Only the correlation id is copied; with no body fields, the reply is matched to its
             // request by that id alone.
@@ -42,7 +41,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         /// <param name="error">error</param>
         /// <param name="routingSource">Source used to create a message with proper routing values</param>
         public AlarmInstanceTriggerInstanceExpirationResponse(IRoutingSource routingSource, Error error)
-            : base(Name, MimeType.Json, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The error travels on the base response, and the correlation id still ties it to the
             // request.

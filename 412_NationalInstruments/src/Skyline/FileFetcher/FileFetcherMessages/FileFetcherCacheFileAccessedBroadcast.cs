@@ -44,7 +44,7 @@ namespace NationalInstruments.Skyline.FileFetcher.FileFetcherMessages
         /// </summary>
         /// <param name="path">The path of the accessed cache file.</param>
         public FileFetcherCacheFileAccessedBroadcast(string path) :
-            base(Name, MessageBase.DefaultContentType, "")
+            base(Name, "application/json", "")
         {
             // Broadcasts go out with an empty routing parameter, unlike the routed requests.
             Path = path;

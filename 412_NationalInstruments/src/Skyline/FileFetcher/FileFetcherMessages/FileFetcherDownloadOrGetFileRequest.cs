@@ -51,7 +51,7 @@ namespace NationalInstruments.Skyline.FileFetcher.FileFetcherMessages
 		/// <param name="extension">The extension of the file.</param>
 		/// <param name="downloadIfNecessary">Whether the file should be downloaded if it is not present.</param>
 		public FileFetcherDownloadOrGetFileRequest(string fileId,string extension,Boolean downloadIfNecessary) :
-			base(Name, MessageBase.DefaultContentType, RoutingParam)
+			base(Name, "application/json", RoutingParam)
 		{
 			// Each setter goes through MessageBody, so the body object exists before the first
 			// assignment.

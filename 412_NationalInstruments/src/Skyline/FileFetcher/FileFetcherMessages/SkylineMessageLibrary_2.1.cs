@@ -989,36 +989,3 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
 
 
 }
-
-
-namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages.LvConversion
-{
-	using NationalInstruments.Skyline.MessageBus;
-	using NationalInstruments.Skyline.MessageBus.Interfaces;
-	using System.Collections.Generic;
-	using System.ComponentModel.Composition;
-
-	[Export(typeof(ILvConversion))]
-	public class FileIngestionLvConversion : ILvConversion
-	{
-		/// <summary>
-		/// Exposes the static list, so every instance shares the same conversions.
-		/// </summary>
-		public IEnumerable<KeyValuePair<String, NationalInstruments.Skyline.MessageBus.MessageConversion>> Conversions { get { return ConversionList; } }
-
-		/// <summary>
-		/// Each message Name must appear at most once here, or a lookup by Name becomes ambiguous.
-		/// </summary>
-		private static readonly List<KeyValuePair<String, NationalInstruments.Skyline.MessageBus.MessageConversion>> ConversionList = new List<KeyValuePair<String, NationalInstruments.Skyline.MessageBus.MessageConversion>>
-		{
-			new KeyValuePair<String, NationalInstruments.Skyline.MessageBus.MessageConversion>(FileSendRequest.Name, new NationalInstruments.Skyline.MessageBus.MessageConversion(FileSendRequest.ToLv, FileSendRequest.FromLv)),
-			new KeyValuePair<String, NationalInstruments.Skyline.MessageBus.MessageConversion>(FileSendResponse.Name, new NationalInstruments.Skyline.MessageBus.MessageConversion(FileSendResponse.ToLv, FileSendResponse.FromLv)),
-			new KeyValuePair<String, NationalInstruments.Skyline.MessageBus.MessageConversion>(FileUpdateMetadataPropertiesRequest.Name, new NationalInstruments.Skyline.MessageBus.MessageConversion(FileUpdateMetadataPropertiesRequest.ToLv, FileUpdateMetadataPropertiesRequest.FromLv)),
-			new KeyValuePair<String, NationalInstruments.Skyline.MessageBus.MessageConversion>(FileUpdateMetadataPropertiesResponse.Name, new NationalInstruments.Skyline.MessageBus.MessageConversion(FileUpdateMetadataPropertiesResponse.ToLv, FileUpdateMetadataPropertiesResponse.FromLv)),
-
-		};
-	}
-}
-
-
-//---------------

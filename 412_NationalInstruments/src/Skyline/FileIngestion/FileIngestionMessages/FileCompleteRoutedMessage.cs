@@ -70,7 +70,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="metadata">Metadata describing the file</param>
         /// <param name="packetNumber">The index of the last packet of the file</param>
         public FileCompleteRoutedMessage(IRoutingSource routingSource, string id, FileIngestionMetadata metadata, int packetNumber)
-            : base(Name, MessageConstants.JsonContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The setters build an empty body first, since an outbound message has no body string
             // to parse.

@@ -62,7 +62,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="isLastPacket">true for the last packet in the file</param>
         /// <param name="body">The file packet bytes</param>
         public FilePacketRoutedMessage(IRoutingSource routingSource, string id, int packetNumber, bool isLastPacket, byte[] body)
-            : base(Name, MessageConstants.BinaryContentType, routingSource.ReplyTo)
+            : base(Name, "application/octet-stream", routingSource.ReplyTo)
         {
             // Header values are set before Body, and these setters write routing properties rather
             // than the payload.

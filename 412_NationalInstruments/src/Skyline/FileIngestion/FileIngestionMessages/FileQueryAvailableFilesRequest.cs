@@ -4,7 +4,6 @@ using MongoDB.Bson.Serialization.Attributes;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
-using NationalInstruments.Skyline.Archiving.SchemaEntities;
 using System.Globalization;
 using System.Text;
 using System.Collections.Generic;

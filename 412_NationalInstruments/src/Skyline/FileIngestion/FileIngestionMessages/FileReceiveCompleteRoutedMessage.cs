@@ -70,7 +70,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="id">id of the file</param>
         /// <param name="packetNumber">This file is the last packet</param>
         public FileReceiveCompleteRoutedMessage(IRoutingSource routingSource, string receiveId, string id, int packetNumber)
-            : base(Name, MessageConstants.JsonContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // ReceiveId lets the receiver match this completion to its own receive call.
             ReceiveId = receiveId;

@@ -77,7 +77,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="sendAcknowledgment">If true then vi should send FileReceivePacketAcknowledgmentRoutedMessage in response to this message</param>
         /// <param name="body">The file packet bytes</param>
         public FileReceivePacketRoutedMessage(IRoutingSource routingSource, string receiveId, string id, int packetNumber, bool isLastPacket, bool sendAcknowledgment, byte[] body)
-            : base(Name, MessageConstants.BinaryContentType, routingSource.ReplyTo)
+            : base(Name, "application/octet-stream", routingSource.ReplyTo)
         {
             // Every field, ReceiveId included, is written as a string property; the body class
             // above is not used by this message.
@@ -232,7 +232,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="receiveId">Matches this packet acknowledgment to a specific receive call</param>
         /// <param name="stopSendingPackets">If true, the HTTP host should stop sending more packets, because a packet failed to write.  Likely due to exceeding the maximum file size limit.</param>
         public FileReceivePacketAcknowledgmentRoutedMessage(IRoutingSource routingSource, string receiveId, bool stopSendingPackets)
-            : base(Name, MessageConstants.JsonContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Both values go into the JSON body, unlike the packet messages, which keep their
             // fields in properties.

@@ -64,7 +64,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="id">id of the file</param>
         /// <param name="maxPacketSize">The maximum file packet size in KB</param>
         public FileReceiveRequest(string id, int maxPacketSize)
-            : base(Name, MessageConstants.JsonContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Assigning through the properties creates the empty body first, because an outbound
             // message has no body string to parse.

@@ -44,7 +44,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="receiveId">Provides a way for the receiver to determine if the response corresponds to a receive that they did</param>
         /// <param name="metadata">The file corresponding to the id</param>
         public FileReceiveResponse(IRoutingSource routingSource, string receiveId, FileIngestionMetadata metadata)
-            : base(Name, MessageConstants.JsonContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the request's correlation id lets the requester pair this response with its
             // request.
@@ -60,7 +60,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="routingSource">routing info of the inbound message that caused the problem</param>
         /// <param name="error">error information</param>
         public FileReceiveResponse(IRoutingSource routingSource, Error error) : 
-            base(Name, MessageConstants.JsonContentType, routingSource.ReplyTo)
+            base(Name, "application/json", routingSource.ReplyTo)
         {
             // The error form never touches MessageBody, so its serialized body holds a default
             // object with null ReceiveId and Metadata.

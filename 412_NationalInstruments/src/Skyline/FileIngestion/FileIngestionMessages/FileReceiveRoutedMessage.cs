@@ -44,7 +44,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         /// <param name="id">id of the file</param>
         /// <param name="maxPacketSize">The maximum file packet size in KB</param>
         public FileReceiveRoutedMessage(string id, int maxPacketSize)
-            : base(Name, MessageConstants.JsonContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // These setters go through MessageBody, which is empty here because the outbound
             // constructor supplies no body, so a fresh body object is created first.

@@ -62,7 +62,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// </param>
         /// <returns/>
         public FileMovingRuleCreateResponse(IRoutingSource routingSource, FileMovingRule rule)
-            : base(Name, JsonMimeType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the correlation id lets the requester match this reply to its request;
             // without it the reply reaches the reply-to address but cannot be paired.
@@ -83,7 +83,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// </param>
         /// <returns/>
         public FileMovingRuleCreateResponse(IRoutingSource routingSource, Error error)
-            : base(Name, JsonMimeType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The error reply keeps the same correlation id as a success reply, so the caller
             // pairs it the same way.

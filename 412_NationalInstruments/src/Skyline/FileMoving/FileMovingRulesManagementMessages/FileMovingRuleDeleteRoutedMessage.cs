@@ -51,7 +51,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// Creates a new <see cref="FileMovingRuleDeleteRoutedMessage"/>
         /// </summary>
         public FileMovingRuleDeleteRoutedMessage(List<string> ids)
-            : base(Name, JsonMimeType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // The list is kept by reference; changing it before sending changes which ids are
             // sent.

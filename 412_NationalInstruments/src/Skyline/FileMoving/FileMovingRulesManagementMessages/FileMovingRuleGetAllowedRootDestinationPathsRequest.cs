@@ -32,7 +32,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// <summary>
         /// Construct a message to be sent.
         /// </summary>
-        public FileMovingRuleGetAllowedRootDestinationPathsRequest() : base(Name, MessageBus.MessageBase.DefaultContentType, RoutingParam)
+        public FileMovingRuleGetAllowedRootDestinationPathsRequest() : base(Name, "application/json", RoutingParam)
         {
         }
 

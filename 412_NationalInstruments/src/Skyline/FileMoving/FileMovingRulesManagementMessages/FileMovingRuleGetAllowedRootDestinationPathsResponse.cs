@@ -41,7 +41,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// <param name="routingSource">The source of this message.</param>
         /// <param name="allowedRootDestinationPaths">All allowed root paths</param>
         public FileMovingRuleGetAllowedRootDestinationPathsResponse(IRoutingSource routingSource,
-            List<FileMovingRootDestinationPath> allowedRootDestinationPaths) : base(Name, MessageBase.DefaultContentType, routingSource.ReplyTo)
+            List<FileMovingRootDestinationPath> allowedRootDestinationPaths) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the correlation id lets the requester pair this reply with its pending
             // request.
@@ -54,7 +54,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// </summary>
         /// <param name="routingSource">The source of this message.</param>
         /// <param name="error">The error that occured</param>
-        public FileMovingRuleGetAllowedRootDestinationPathsResponse(IRoutingSource routingSource, Error error) : base(Name, MessageBase.DefaultContentType, routingSource.ReplyTo)
+        public FileMovingRuleGetAllowedRootDestinationPathsResponse(IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The error reply still carries the correlation id so the waiting requester is
             // released instead of timing out.

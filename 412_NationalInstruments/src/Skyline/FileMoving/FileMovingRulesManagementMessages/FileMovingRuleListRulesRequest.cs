@@ -79,7 +79,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// Creates a new <see cref="FileMovingRuleListRulesRequest"/>
         /// </summary>
         public FileMovingRuleListRulesRequest(List<string> ids, string orderBy, bool orderByDescending, int skip, int take)
-            : base(Name, JsonMimeType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // The list is stored by reference, not copied, so later changes to the caller's list
             // show up in the serialized body.

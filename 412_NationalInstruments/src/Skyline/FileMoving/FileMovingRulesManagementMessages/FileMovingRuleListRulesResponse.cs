@@ -69,7 +69,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// <param name="totalCount">Total count of rules</param>
         /// <returns/>
         public FileMovingRuleListRulesResponse(IRoutingSource routingSource, List<FileMovingRule> availableRules, int totalCount)
-            : base(Name, JsonMimeType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The correlation id is copied so the requester can pair this page with its request.
             CorrelationId = routingSource.CorrelationId;
@@ -90,7 +90,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// </param>
         /// <returns/>
         public FileMovingRuleListRulesResponse(IRoutingSource routingSource, Error error)
-            : base(Name, JsonMimeType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The error form leaves AvailableRules null and TotalCount 0.
             CorrelationId = routingSource.CorrelationId;

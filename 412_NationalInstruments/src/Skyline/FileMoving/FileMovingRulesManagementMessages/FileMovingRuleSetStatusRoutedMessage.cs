@@ -49,7 +49,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// <param name="ids">The ids of the FileMovingRules.</param>
         /// <param name="status">The status to set.</param>
         public FileMovingRuleSetStatusRoutedMessage(List<string> ids, Boolean status) :
-            base(Name, MessageBase.DefaultContentType, RoutingParam)
+            base(Name, "application/json", RoutingParam)
         {
             // Both setters go through MessageBody, which creates the empty body object on first
             // use.

@@ -121,7 +121,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// Creates a new <see cref="FileMovingRuleUpdateRequest"/>
         /// </summary>
         public FileMovingRuleUpdateRequest(string id, string ruleName, FileMetadataQuery ruleMatchingMetadata, string rootDestinationPathId, string destinationPathRelativeToRoot, FileExistsConflictResolutionOption fileExistsConflictResolutionOption, bool deleteOriginal, bool replaceInvalidChars, bool enabled)
-            : base(Name, JsonMimeType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Each assignment goes through MessageBody, so the first one creates the empty cached
             // body that the rest fill in.

@@ -57,7 +57,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// </param>
         /// <returns/>
         public FileMovingRuleUpdateResponse(IRoutingSource routingSource, FileMovingRule rule)
-            : base(Name, JsonMimeType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The reply carries the request's correlation id so the caller can match it; the
             // reply-to address comes from the same routing source.
@@ -78,7 +78,7 @@ namespace NationalInstruments.Skyline.FileMoving.FileMovingRulesManagementMessag
         /// </param>
         /// <returns/>
         public FileMovingRuleUpdateResponse(IRoutingSource routingSource, Error error)
-            : base(Name, JsonMimeType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The error form leaves Rule null; callers should check Error before reading Rule.
             CorrelationId = routingSource.CorrelationId;

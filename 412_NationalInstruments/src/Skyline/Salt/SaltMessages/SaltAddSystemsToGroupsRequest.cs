@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Enums;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Salt.SaltObjects;
@@ -59,7 +58,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// </summary>
         /// <param name="requestData">requestData </param>
         public SaltAddSystemsToGroupsRequest(AddSystemsToGroupsRequestData requestData): base(
-            Name, MessageBase.JsonContent, RoutingParam)
+            Name, "application/json", RoutingParam)
         {
             // The setter goes through MessageBody, so an empty body is created first and this
             // value is what gets serialized.

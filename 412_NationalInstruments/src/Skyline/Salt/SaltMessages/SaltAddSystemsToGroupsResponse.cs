@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Enums;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Salt.SaltObjects;
@@ -55,7 +54,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// </summary>
         /// <param name="status">status </param>
         public SaltAddSystemsToGroupsResponse(IRoutingSource routingSource, ErrorEntry status) : base(
-            Name, MessageBase.JsonContent, routingSource.ReplyTo)
+            Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             // CorrelationId is copied so the requester can match this reply, which is addressed to
@@ -69,7 +68,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// </summary>
         /// <param name="error">Error</param>
         public SaltAddSystemsToGroupsResponse(IRoutingSource routingSource, Error error) : base(
-            Name, MessageBase.JsonContent, routingSource.ReplyTo)
+            Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             // The error form sets no Status, so Status reads as null on such a message unless a

@@ -1,7 +1,6 @@
 using System.Globalization;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using Newtonsoft.Json;
@@ -45,7 +44,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// </summary>
         /// <param name="requestData"> Query request data in this structure QueryRequestData</param>
         public SaltGetJobsByQueryRequest(QueryRequestData requestData)
-            : base(Name, MimeContentTypes.Json, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Goes through MessageBody, so setting this creates an empty body first; the body is
             // not parsed from BodyString here.

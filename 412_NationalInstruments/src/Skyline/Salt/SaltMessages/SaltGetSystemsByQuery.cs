@@ -1,7 +1,6 @@
 using System.Globalization;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using Newtonsoft.Json;
@@ -56,7 +55,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// </summary>
         /// <param name="requestData"> Query request data; data structure QueryRequestData in this structure QueryRequestData</param>
         public SaltGetSystemsByQueryRequest(QueryRequestData requestData)
-            : base(Name, MimeContentTypes.Json, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Setting through MessageBody creates an empty cached body; nothing is parsed from
             // BodyString here.

@@ -1,7 +1,6 @@
 using System.Globalization;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using Newtonsoft.Json;
@@ -62,7 +61,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// <param name="responseData"> Batch response data; data structure QueryResponseData in this structure QueryResponseData</param>
         /// <param name="status"> Status of the message receipt; data structure ErrorEntry in this structure ErrorEntry</param>
         public SaltGetSystemsByQueryResponse(IRoutingSource routingSource, QueryResponseData responseData, ErrorEntry status)
-            : base(Name, MimeContentTypes.Json, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The correlation id is what ties this reply to the original request.
             CorrelationId = routingSource.CorrelationId;
@@ -77,7 +76,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// <param name="routingSource">The routing source; used to get the routing information for the response.</param>
         /// <param name="error">The error to send in the response.</param>
         public SaltGetSystemsByQueryResponse(IRoutingSource routingSource, Error error)
-            : base(Name, MimeContentTypes.Json, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             // Only Error is set; ResponseData and Status stay null in the body.

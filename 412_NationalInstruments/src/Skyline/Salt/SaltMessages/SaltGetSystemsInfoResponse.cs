@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Enums;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Salt.SaltObjects;
@@ -67,7 +66,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// <param name="responseData">responseData </param>
         /// <param name="status">status </param>
         public SaltGetSystemsInfoResponse(IRoutingSource routingSource, List<GetInfoResponseData> responseData, ErrorEntry status) : base(
-            Name, MessageBase.JsonContent, routingSource.ReplyTo)
+            Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             // The list is stored as given, not copied, so later changes to it by the caller also
@@ -82,7 +81,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// </summary>
         /// <param name="error">Error</param>
         public SaltGetSystemsInfoResponse(IRoutingSource routingSource, Error error) : base(
-            Name, MessageBase.JsonContent, routingSource.ReplyTo)
+            Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             // The error form sets neither ResponseData nor Status, so both read as null unless a

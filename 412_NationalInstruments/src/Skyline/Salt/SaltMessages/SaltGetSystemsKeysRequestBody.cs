@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Enums;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Salt.SaltObjects;

@@ -1,6 +1,5 @@
 using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using Newtonsoft.Json;
@@ -39,7 +38,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// Constructs a request message.
         /// </summary>
         public SaltGetVersionRequest()
-            : base(Name, MimeContentTypes.Json, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using Newtonsoft.Json;
@@ -63,7 +62,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// <param name="version"> Salt service version number</param>
         /// <param name="status"> Status of the message receipt; data structure ErrorEntry in this structure ErrorEntry</param>
         public SaltGetVersionResponse(IRoutingSource routingSource, string version, ErrorEntry status)
-            : base(Name, MimeContentTypes.Json, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the correlation id lets the requester match this reply.
             CorrelationId = routingSource.CorrelationId;
@@ -78,7 +77,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// <param name="routingSource">The routing source; used to get the routing information for the response.</param>
         /// <param name="error">The error to send in the response.</param>
         public SaltGetVersionResponse(IRoutingSource routingSource, Error error)
-            : base(Name, MimeContentTypes.Json, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             // Only Error is set; Version and Status stay null.

@@ -1,7 +1,6 @@
 using System.Globalization;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using Newtonsoft.Json;
@@ -62,7 +61,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// <param name="reportType"> Format of the report to create; data structure ReportType</param>
         /// <param name="filter"> Filter for the systems to be reported</param>
         public SaltPutSystemsReportRequest(ReportType reportType, string filter)
-            : base(Name, MimeContentTypes.Json, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             ReportType = reportType;
             // Both setters write into one cached body created on first access; nothing is parsed

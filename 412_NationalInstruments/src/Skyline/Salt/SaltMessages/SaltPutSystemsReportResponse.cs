@@ -1,7 +1,6 @@
 using System.Globalization;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using Newtonsoft.Json;
@@ -63,7 +62,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// <param name="result"> Result returned from the request</param>
         /// <param name="status"> Status of the message receipt; data structure ErrorEntry in this structure ErrorEntry</param>
         public SaltPutSystemsReportResponse(IRoutingSource routingSource, string result, ErrorEntry status)
-            : base(Name, MimeContentTypes.Json, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The correlation id ties this reply to the request that asked for the report.
             CorrelationId = routingSource.CorrelationId;
@@ -78,7 +77,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// <param name="routingSource">The routing source; used to get the routing information for the response.</param>
         /// <param name="error">The error to send in the response.</param>
         public SaltPutSystemsReportResponse(IRoutingSource routingSource, Error error)
-            : base(Name, MimeContentTypes.Json, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             // Only Error is set; Result and Status stay null.

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Enums;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Salt.SaltObjects;
@@ -43,7 +42,7 @@ namespace NationalInstruments.Skyline.Salt.SaltMessages
         /// </summary>
         /// <param name="requestData">requestData </param>
         public SaltRemoveGroupsRequest(RemoveGroupsRequestData requestData): base(
-            Name, MessageBase.JsonContent, RoutingParam)
+            Name, "application/json", RoutingParam)
         {
             // The setter writes through MessageBody, so an empty body is created first and this
             // value is what GetMessageBodyAsBytes later serializes.

@@ -125,7 +125,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceMana
         /// <summary>
         /// The constructor that should be used to construct a message object.
         /// </summary>
-        public AssetPerformanceManagementAssetCalibrationsUpdatedBroadcast(List<AssetCalibrationUpdate> assetsWithCalibrationsUpdated) : base(Name, ContentType, RoutingParam)
+        public AssetPerformanceManagementAssetCalibrationsUpdatedBroadcast(List<AssetCalibrationUpdate> assetsWithCalibrationsUpdated) : base(Name, "application/json", RoutingParam)
         {
             // The list reference is stored as given, and a null list is serialized as null.
             AssetsWithCalibrationsUpdated = assetsWithCalibrationsUpdated;

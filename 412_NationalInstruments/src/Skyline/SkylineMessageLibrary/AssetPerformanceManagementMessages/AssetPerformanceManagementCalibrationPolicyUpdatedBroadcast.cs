@@ -104,7 +104,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceMana
         /// <summary>
         /// The constructor that should be used to construct a message object.
         /// </summary>
-        public AssetPerformanceManagementCalibrationPolicyUpdatedBroadcast(AssetPerformanceManagementMessageObjects.CalibrationPolicy calibrationPolicy) : base(Name, ContentType, RoutingParam)
+        public AssetPerformanceManagementCalibrationPolicyUpdatedBroadcast(AssetPerformanceManagementMessageObjects.CalibrationPolicy calibrationPolicy) : base(Name, "application/json", RoutingParam)
         {
             // Assigning through the property creates an empty body first, because a new message
             // has no BodyString to parse.

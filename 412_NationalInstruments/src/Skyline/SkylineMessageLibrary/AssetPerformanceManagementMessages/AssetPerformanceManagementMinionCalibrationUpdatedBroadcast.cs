@@ -1,12 +1,10 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceManagementMessageObjects;
-using NationalInstruments.Skyline.SkylineMessageLibrary.Versioning;
 
 namespace NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceManagementMessages
 {

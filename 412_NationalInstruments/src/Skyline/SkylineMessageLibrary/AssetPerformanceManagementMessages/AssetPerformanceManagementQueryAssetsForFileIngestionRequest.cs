@@ -256,7 +256,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceMana
         /// <summary>
         /// The constructor that should be used to construct a message object.
         /// </summary>
-        public AssetPerformanceManagementQueryAssetsForFileIngestionRequest(List<string> ids, int? skip, int? take, string orderBy, bool? orderByDescending, QueryAssetsFilter filter, string workspace) : base(Name, ContentType, RoutingParam)
+        public AssetPerformanceManagementQueryAssetsForFileIngestionRequest(List<string> ids, int? skip, int? take, string orderBy, bool? orderByDescending, QueryAssetsFilter filter, string workspace) : base(Name, "application/json", RoutingParam)
         {
             // Arguments are stored as given, and nulls are serialized as nulls.
             Ids = ids;

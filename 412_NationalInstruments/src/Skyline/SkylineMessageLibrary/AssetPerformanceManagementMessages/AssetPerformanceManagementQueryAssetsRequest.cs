@@ -232,7 +232,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceMana
         /// <summary>
         /// The constructor that should be used to construct a message object.
         /// </summary>
-        public AssetPerformanceManagementQueryAssetsRequest(List<string> ids, int? skip, int? take, string orderBy, bool? orderByDescending, QueryAssetsFilter filter) : base(Name, ContentType, RoutingParam)
+        public AssetPerformanceManagementQueryAssetsRequest(List<string> ids, int? skip, int? take, string orderBy, bool? orderByDescending, QueryAssetsFilter filter) : base(Name, "application/json", RoutingParam)
         {
             // Each assignment goes through the body, so null arguments are stored as null and
             // serialized as such.

@@ -142,7 +142,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceMana
         /// <summary>
         /// The constructor that should be used to construct a message object.
         /// </summary>
-        public AssetPerformanceManagementQueryAssetsResponse(IRoutingSource routingSource, List<AssetModel> assets, int totalCount) : base(Name, ContentType, routingSource.ReplyTo)
+        public AssetPerformanceManagementQueryAssetsResponse(IRoutingSource routingSource, List<AssetModel> assets, int totalCount) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The reply is addressed to routingSource.ReplyTo and carries its correlation id so
             // the requester can match it; routingSource must not be null.
@@ -156,7 +156,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.AssetPerformanceMana
         /// </summary>
         /// <param name="routingSource">The routing source to extract routing data from</param>
         /// <param name="error">The error object to send</param>
-        public AssetPerformanceManagementQueryAssetsResponse(IRoutingSource routingSource, Error error) : base(Name, ContentType, routingSource.ReplyTo)
+        public AssetPerformanceManagementQueryAssetsResponse(IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             // Only Error is set; the body is never touched, so it serializes as an empty body with

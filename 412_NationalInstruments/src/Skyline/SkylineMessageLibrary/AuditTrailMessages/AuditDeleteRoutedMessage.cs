@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Globalization;
 using System.Text;

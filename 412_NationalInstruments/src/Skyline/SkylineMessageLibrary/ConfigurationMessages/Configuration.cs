@@ -96,14 +96,14 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.ConfigurationMessage
             // steps matters, since reading with the LabVIEW converter would misread a body that is
             // still in the default form.
             ConfigurationGetKeysResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetKeysResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), _converters);
-            generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, (JsonConverter)LabviewJsonConverter.Instance));
+            generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, LabviewJsonConverter.Instance));
         }
 
         public static void FromLv(GenericMessage generic)
         {
             // This is the reverse of ToLv: the bytes must already be in the LabVIEW form, and they
             // leave in the form the other members of this class expect to parse.
-            ConfigurationGetKeysResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetKeysResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), (JsonConverter)LabviewJsonConverter.Instance);
+            ConfigurationGetKeysResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetKeysResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), LabviewJsonConverter.Instance);
             generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, _converters));
         }
 
@@ -480,12 +480,12 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.ConfigurationMessage
         {
             // Read with the default converters, written with the LabVIEW converter, in that order.
             ConfigurationGetValueResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetValueResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), _converters);
-            generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, (JsonConverter)LabviewJsonConverter.Instance));
+            generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, LabviewJsonConverter.Instance));
         }
 
         public static void FromLv(GenericMessage generic)
         {
-            ConfigurationGetValueResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetValueResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), (JsonConverter)LabviewJsonConverter.Instance);
+            ConfigurationGetValueResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetValueResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), LabviewJsonConverter.Instance);
             generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, _converters));
         }
 
@@ -780,12 +780,12 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.ConfigurationMessage
         {
             // Default form in, LabVIEW form out; the order of converters must not be swapped.
             ConfigurationGetSectionsResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetSectionsResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), _converters);
-            generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, (JsonConverter)LabviewJsonConverter.Instance));
+            generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, LabviewJsonConverter.Instance));
         }
 
         public static void FromLv(GenericMessage generic)
         {
-            ConfigurationGetSectionsResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetSectionsResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), (JsonConverter)LabviewJsonConverter.Instance);
+            ConfigurationGetSectionsResponseBody paramToConvert = JsonConvert.DeserializeObject<ConfigurationGetSectionsResponseBody>(Encoding.UTF8.GetString(generic.BodyBytes), LabviewJsonConverter.Instance);
             generic.BodyBytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(paramToConvert, _converters));
         }
 

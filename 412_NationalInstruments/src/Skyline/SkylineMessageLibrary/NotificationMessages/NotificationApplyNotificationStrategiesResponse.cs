@@ -46,7 +46,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// Constructor for a successful reponse.
         /// </summary>
         /// <param name="routingSource">Routing informatin from the sender.</param>
-        public NotificationApplyNotificationStrategiesResponse(  IRoutingSource routingSource, List<string> applied, List<string> notFound ) : base( Name, HeaderConstants.APPLICATION_JSON, routingSource.ReplyTo ) {
+        public NotificationApplyNotificationStrategiesResponse(  IRoutingSource routingSource, List<string> applied, List<string> notFound ) : base( Name, "application/json", routingSource.ReplyTo ) {
             // Copying the sender's correlation id lets the requester match this reply to its
             // request.
             CorrelationId = routingSource.CorrelationId;
@@ -61,7 +61,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// </summary>
         /// <param name="routingSource">Routing informatin from the sender.</param>
         /// <param name="error">Error object description the error.</param>
-        public NotificationApplyNotificationStrategiesResponse( IRoutingSource routingSource, Error error) : base( Name, HeaderConstants.APPLICATION_JSON, routingSource.ReplyTo ) {
+        public NotificationApplyNotificationStrategiesResponse( IRoutingSource routingSource, Error error) : base( Name, "application/json", routingSource.ReplyTo ) {
             CorrelationId = routingSource.CorrelationId;
             // An error reply leaves the body lists unset, so Applied and NotFound read as null
             // unless the body string supplies them.

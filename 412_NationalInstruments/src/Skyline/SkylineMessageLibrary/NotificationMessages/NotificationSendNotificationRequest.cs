@@ -56,7 +56,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// Constructor non-default parameters.
         /// </summary>
         /// <param name="sendTo">Endpoint/queue name used as this message's ReplyTo queue name.</param>
-        public NotificationSendNotificationRequest(  string sendTo, Dictionary<string, List<string>> addressGroup, Dictionary<string, string> messageTemplate ) : base( Name, HeaderConstants.APPLICATION_JSON, sendTo ) {
+        public NotificationSendNotificationRequest(  string sendTo, Dictionary<string, List<string>> addressGroup, Dictionary<string, string> messageTemplate ) : base( Name, "application/json", sendTo ) {
             // The first assignment creates the empty body; the second reuses the same cached
             // object.
             this.AddressGroup = addressGroup;

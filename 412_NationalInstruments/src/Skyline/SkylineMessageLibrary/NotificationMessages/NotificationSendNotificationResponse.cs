@@ -36,7 +36,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// Constructor for a successful reponse.
         /// </summary>
         /// <param name="routingSource">Routing informatin from the sender.</param>
-        public NotificationSendNotificationResponse(  IRoutingSource routingSource ) : base( Name, HeaderConstants.APPLICATION_JSON, routingSource.ReplyTo ) {
+        public NotificationSendNotificationResponse(  IRoutingSource routingSource ) : base( Name, "application/json", routingSource.ReplyTo ) {
             // A success reply carries only routing and correlation; the body class is empty.
             CorrelationId = routingSource.CorrelationId;
         }
@@ -46,7 +46,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// </summary>
         /// <param name="routingSource">Routing informatin from the sender.</param>
         /// <param name="error">Error object description the error.</param>
-        public NotificationSendNotificationResponse( IRoutingSource routingSource, Error error) : base( Name, HeaderConstants.APPLICATION_JSON, routingSource.ReplyTo ) {
+        public NotificationSendNotificationResponse( IRoutingSource routingSource, Error error) : base( Name, "application/json", routingSource.ReplyTo ) {
             CorrelationId = routingSource.CorrelationId;
             // The error object is the only payload an error reply carries.
             Error = error;

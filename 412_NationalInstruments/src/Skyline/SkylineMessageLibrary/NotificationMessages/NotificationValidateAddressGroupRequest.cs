@@ -51,7 +51,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// Constructor non-default parameters.
         /// </summary>
         /// <param name="sendTo">Endpoint/queue name used as this message's ReplyTo queue name.</param>
-        public NotificationValidateAddressGroupRequest(  string sendTo, Dictionary<string, List<string>> fields ) : base( Name, HeaderConstants.APPLICATION_JSON, sendTo ) {
+        public NotificationValidateAddressGroupRequest(  string sendTo, Dictionary<string, List<string>> fields ) : base( Name, "application/json", sendTo ) {
             // Assigning through the property creates the empty body first, since the request has
             // no body string yet.
             this.Fields = fields;

@@ -51,7 +51,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// Constructor for a successful reponse.
         /// </summary>
         /// <param name="routingSource">Routing informatin from the sender.</param>
-        public NotificationValidateAddressGroupResponse(  IRoutingSource routingSource, Dictionary<string, List<string>> fields ) : base( Name, HeaderConstants.APPLICATION_JSON, routingSource.ReplyTo ) {
+        public NotificationValidateAddressGroupResponse(  IRoutingSource routingSource, Dictionary<string, List<string>> fields ) : base( Name, "application/json", routingSource.ReplyTo ) {
             // Echoing the correlation id ties this reply to the originating request.
             CorrelationId = routingSource.CorrelationId;
             // Setting through the property builds an empty body before storing the value.
@@ -63,7 +63,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// </summary>
         /// <param name="routingSource">Routing informatin from the sender.</param>
         /// <param name="error">Error object description the error.</param>
-        public NotificationValidateAddressGroupResponse( IRoutingSource routingSource, Error error) : base( Name, HeaderConstants.APPLICATION_JSON, routingSource.ReplyTo ) {
+        public NotificationValidateAddressGroupResponse( IRoutingSource routingSource, Error error) : base( Name, "application/json", routingSource.ReplyTo ) {
             CorrelationId = routingSource.CorrelationId;
             // An error reply sets no fields, so Fields stays null unless the body string provides
             // it.

@@ -51,7 +51,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// Constructor non-default parameters.
         /// </summary>
         /// <param name="sendTo">Endpoint/queue name used as this message's ReplyTo queue name.</param>
-        public NotificationValidateMessageTemplateRequest(  string sendTo, Dictionary<string, string> fields ) : base( Name, HeaderConstants.APPLICATION_JSON, sendTo ) {
+        public NotificationValidateMessageTemplateRequest(  string sendTo, Dictionary<string, string> fields ) : base( Name, "application/json", sendTo ) {
             // Property assignment creates an empty body first because no body string exists yet.
             this.Fields = fields;
         }

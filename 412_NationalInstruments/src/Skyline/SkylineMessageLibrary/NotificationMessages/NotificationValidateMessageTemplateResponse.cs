@@ -51,7 +51,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// Constructor for a successful reponse.
         /// </summary>
         /// <param name="routingSource">Routing informatin from the sender.</param>
-        public NotificationValidateMessageTemplateResponse(  IRoutingSource routingSource, Dictionary<string, string> fields ) : base( Name, HeaderConstants.APPLICATION_JSON, routingSource.ReplyTo ) {
+        public NotificationValidateMessageTemplateResponse(  IRoutingSource routingSource, Dictionary<string, string> fields ) : base( Name, "application/json", routingSource.ReplyTo ) {
             // Reply inherits the request's correlation id so the caller can match it.
             CorrelationId = routingSource.CorrelationId;
             // Goes through the property so an empty body exists before the value is stored.
@@ -63,7 +63,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// </summary>
         /// <param name="routingSource">Routing informatin from the sender.</param>
         /// <param name="error">Error object description the error.</param>
-        public NotificationValidateMessageTemplateResponse( IRoutingSource routingSource, Error error) : base( Name, HeaderConstants.APPLICATION_JSON, routingSource.ReplyTo ) {
+        public NotificationValidateMessageTemplateResponse( IRoutingSource routingSource, Error error) : base( Name, "application/json", routingSource.ReplyTo ) {
             CorrelationId = routingSource.CorrelationId;
             // Error replies carry no fields; Fields stays null unless parsed from a body string.
             Error = error;

@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using NationalInstruments.Skyline;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.Serialization;
 
 namespace  NationalInstruments.Skyline.SkylineMessageLibrary.ServiceManagerMessages
 {

@@ -1,7 +1,6 @@
 using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 
 namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
@@ -27,7 +26,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         /// arguments.
         /// </summary>
         public SmtpGetTemplateListItemsRequest()
-            : base(Name, RoutingParam: RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
         }
 

@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
-using NationalInstruments.Skyline.MessageBus.Extensions;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Collections.Generic;
@@ -37,7 +35,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         public SmtpGetTemplateListItemsResponse(
             IRoutingSource routingSource,
             List<SmtpTemplateListItem> templates)
-            : base(Name, replyTo: routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Templates = templates;
@@ -47,7 +45,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         /// Error reply; Templates stays null because no body value is set.
         /// </summary>
         public SmtpGetTemplateListItemsResponse(IRoutingSource routingSource, Error error)
-            : base(Name, replyTo: routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Error = error;

@@ -1,7 +1,6 @@
 using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Globalization;
 using System.Text;
@@ -34,7 +33,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         /// Builds the request for the template with the given id.
         /// </summary>
         public SmtpGetTemplateRequest(string id)
-            : base(Name, RoutingParam: RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             Id = id;
         }

@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
-using NationalInstruments.Skyline.MessageBus.Extensions;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Globalization;
@@ -37,7 +35,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         public SmtpGetTemplateResponse(
             IRoutingSource routingSource,
             SmtpTemplateEntry templateEntry)
-            : base(Name, replyTo: routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             TemplateEntry = templateEntry;
@@ -47,7 +45,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         /// Error reply; TemplateEntry stays null since the body is never filled.
         /// </summary>
         public SmtpGetTemplateResponse(IRoutingSource routingSource, Error error)
-            : base(Name, replyTo: routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Error = error;

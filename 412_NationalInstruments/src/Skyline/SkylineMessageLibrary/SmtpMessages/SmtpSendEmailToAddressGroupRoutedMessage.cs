@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Collections.Generic;
 using System.Globalization;
@@ -42,7 +41,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
             SmtpTemplateEntry templateEntry,
             SmtpAddressGroupEntry addressGroup,
             Dictionary<string, string> fields)
-            : base(Name, RoutingParam: RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             TemplateEntry = templateEntry;
             AddressGroup = addressGroup;

@@ -1,7 +1,6 @@
 using MongoDB.Bson.Serialization.Attributes;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Collections.Generic;
 using System.Globalization;
@@ -50,7 +49,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
             string templateId,
             string addressGroupId,
             Dictionary<string, string> fields)
-            : base(Name, RoutingParam: RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             TemplateId = templateId;
             AddressGroupId = addressGroupId;

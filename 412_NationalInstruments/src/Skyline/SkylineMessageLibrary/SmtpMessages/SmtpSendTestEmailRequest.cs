@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Globalization;
 using System.Text;
@@ -39,7 +38,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         public SmtpSendTestEmailRequest(
             string toAddress,
             SmtpConfiguration configuration)
-            : base(Name, RoutingParam: RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             ToAddress = toAddress;
             Configuration = configuration;

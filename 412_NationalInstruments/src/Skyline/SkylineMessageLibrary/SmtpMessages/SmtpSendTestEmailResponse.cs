@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
-using NationalInstruments.Skyline.MessageBus.Extensions;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Globalization;
@@ -37,7 +35,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         public SmtpSendTestEmailResponse(
             IRoutingSource routingSource,
             SmtpErrorInformation sendError)
-            : base(Name, replyTo: routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             SendError = sendError;
@@ -48,7 +46,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         /// stays empty.
         /// </summary>
         public SmtpSendTestEmailResponse(IRoutingSource routingSource, Error error)
-            : base(Name, replyTo: routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Error = error;

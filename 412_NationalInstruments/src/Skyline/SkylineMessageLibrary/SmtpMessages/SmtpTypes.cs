@@ -211,32 +211,4 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         [JsonProperty("description")]
         public string Description { get; set; }
     }
-
-    /// <summary>
-    /// SmtpSendTemplatedEmailToAddressGroupsRoutedMessageBody; contains the id of the template and an id of an addressgroup.
-    /// </summary>
-    public class SmtpSendTemplatedEmailToAddressGroupsRoutedMessageBody
-    {
-        /// <summary>
-        /// TemplateId
-        /// </summary>
-        [BsonId]
-        [BsonRepresentation(BsonType.ObjectId)]
-        [JsonProperty("templateId")]
-        public string TemplateId { get; set; }
-
-        /// <summary>
-        /// AddressGroupId
-        /// </summary>
-        [BsonId]
-        [BsonRepresentation(BsonType.ObjectId)]
-        [JsonProperty("addressGroupId")]
-        public string AddressGroupId { get; set; }
-
-        /// <summary>
-        /// Fields; a dictionary lookup
-        /// </summary>
-        [JsonProperty("fields")]
-        public Dictionary<string, string> Fields { get; set; }
-    }
 }

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using System.Globalization;
 using System.Text;
@@ -34,7 +33,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages
         /// Builds the request with the entry to save; the entry is stored by reference.
         /// </summary>
         public SmtpUpdateOrCreateTemplateRequest(SmtpTemplateEntry templateEntry)
-            : base(Name, RoutingParam: RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             TemplateEntry = templateEntry;
         }

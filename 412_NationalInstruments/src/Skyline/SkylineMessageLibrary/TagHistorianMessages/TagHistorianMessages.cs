@@ -46,7 +46,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHistorianMessages
         /// requester match this response to its request.
         /// </summary>
         public TagHistorianDeleteValuesByIdResponse(IRoutingSource routingSource)
-            : base(Name, AcceptedDataTypes.JSON, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
         }
@@ -56,7 +56,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHistorianMessages
         /// delete from a successful one.
         /// </summary>
         public TagHistorianDeleteValuesByIdResponse(IRoutingSource routingSource, Error error)
-            : base(Name, AcceptedDataTypes.JSON, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Error = error;
@@ -116,7 +116,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHistorianMessages
         /// BodyString exists yet.
         /// </summary>
         public TagHistorianDeleteValuesByRangeRequest(List<HistoricalTagQueryRange> ranges) 
-            : base(Name, AcceptedDataTypes.JSON, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             Ranges = ranges;
         }
@@ -207,7 +207,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHistorianMessages
         }
 
         public TagHistorianDeleteValuesByRangeResponse(IRoutingSource routingSource)
-            : base(Name, AcceptedDataTypes.JSON, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the CorrelationId lets the requester pair this reply with its
             // delete-by-range request.
@@ -215,7 +215,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHistorianMessages
         }
 
         public TagHistorianDeleteValuesByRangeResponse(IRoutingSource routingSource, Error error)
-            : base(Name, AcceptedDataTypes.JSON, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Error = error;
@@ -259,7 +259,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHistorianMessages
         /// A flush carries no data; the body class is empty and nothing is set here.
         /// </summary>
         public TagHistorianFlushValuesRequest() 
-            : base(Name, AcceptedDataTypes.JSON, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
         }
 
@@ -294,14 +294,14 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHistorianMessages
         }
 
         public TagHistorianFlushValuesResponse(IRoutingSource routingSource)
-            : base(Name, AcceptedDataTypes.JSON, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the CorrelationId lets the requester pair this reply with its flush request.
             CorrelationId = routingSource.CorrelationId;
         }
 
         public TagHistorianFlushValuesResponse(IRoutingSource routingSource, Error error)
-            : base(Name, AcceptedDataTypes.JSON, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Error = error;
@@ -350,7 +350,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHistorianMessages
         }
 
         public TagHistorianValuesProcessedBroadcast(List<HistoricalValue> values) 
-            : base(Name, AcceptedDataTypes.JSON, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             Values = values;
         }

@@ -36,7 +36,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagHttpMessages
         /// Initializes a new instance of the <see cref = "TagHttpGetSelectionsRequest" /> class.
         /// </summary>
         public TagHttpGetSelectionsRequest()
-            : base(Name, ContentTypeJson, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
         }
     }

@@ -88,7 +88,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagIngestionMessages
         }
 
         public TagNewJournalsWrittenBroadcast(List<string> journalIds) 
-            : base(Name, AcceptedDataTypes.JSON, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Goes through MessageBody, which creates an empty body on first access because no
             // body string exists yet.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.SkylineMessageLibrary.EngineMessages;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 
 namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects

@@ -1,6 +1,5 @@
 using MongoDB.Bson;
 using Newtonsoft.Json;
-using NationalInstruments.Skyline.NIMessageBus;
 using System;
 using System.Runtime.Serialization;
 

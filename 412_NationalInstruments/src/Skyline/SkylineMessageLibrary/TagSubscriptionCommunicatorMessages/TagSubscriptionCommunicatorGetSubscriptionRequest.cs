@@ -63,7 +63,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.GetSubscription message specifying the required properties
         /// </SUMMARY>
         public TagSubscriptionCommunicatorGetSubscriptionRequest(string subscriptionId)
-            : base(Name, ContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // The body is built lazily on this first write, starting from an empty object because
             // no body string exists yet.

@@ -133,7 +133,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.GetSubscription message specifying the required properties
         /// </SUMMARY>
         public TagSubscriptionCommunicatorGetSubscriptionResponse(IRoutingSource routingSource, Boolean validSubscription, String alias, SubscriptionOptions options, List<String> tags, String workspace, String owner)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The reply goes to routingSource.ReplyTo and carries its correlation id; both must
             // come from the request being answered.
@@ -152,7 +152,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.GetSubscription error message specifying the reason for error
         /// </SUMMARY>
         public TagSubscriptionCommunicatorGetSubscriptionResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             // An error reply leaves the body empty, so ValidSubscription reads as false.

@@ -46,7 +46,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.GetSubscriptions message specifying the required properties
         /// </SUMMARY>
         public TagSubscriptionCommunicatorGetSubscriptionsRequest()
-            : base(Name, ContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
         }
 

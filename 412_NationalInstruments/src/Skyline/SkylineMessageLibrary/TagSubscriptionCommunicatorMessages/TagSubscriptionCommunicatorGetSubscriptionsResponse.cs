@@ -64,7 +64,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.GetSubscriptions message specifying the required properties
         /// </SUMMARY>
         public TagSubscriptionCommunicatorGetSubscriptionsResponse(IRoutingSource routingSource, List<String> subscriptionIds)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The correlation id must be copied, or the requester cannot match the reply.
             this.CorrelationId = routingSource.CorrelationId;
@@ -75,7 +75,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.GetSubscriptions error message specifying the reason for error
         /// </SUMMARY>
         public TagSubscriptionCommunicatorGetSubscriptionsResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             this.CorrelationId = routingSource.CorrelationId;
             // On an error the id list stays null.

@@ -62,7 +62,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref = "TagSubscriptionCommunicatorGetUpdatesRequest" /> class.
         /// </summary>
         public TagSubscriptionCommunicatorGetUpdatesRequest(List<String> subscriptionIds)
-            : base(Name, ContentTypeJson, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Goes through MessageBody so the body exists and is serialized when the message is
             // sent.

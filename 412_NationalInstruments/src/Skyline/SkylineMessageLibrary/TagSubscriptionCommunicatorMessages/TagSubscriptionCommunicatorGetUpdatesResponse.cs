@@ -62,7 +62,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref = "TagSubscriptionCommunicatorGetUpdatesResponse" /> class.
         /// </summary>
         public TagSubscriptionCommunicatorGetUpdatesResponse(IRoutingSource routingSource, List<SubscriptionUpdate> updates,List<String> invalidSubscriptionIds)
-            : base(Name, ContentTypeJson, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Echoing the correlation id is what ties this reply to its request.
             CorrelationId = routingSource.CorrelationId;
@@ -76,7 +76,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref="TagSubscriptionCommunicatorGetUpdatesResponse"/> class.
         /// </summary>
         public TagSubscriptionCommunicatorGetUpdatesResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentTypeJson, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
 

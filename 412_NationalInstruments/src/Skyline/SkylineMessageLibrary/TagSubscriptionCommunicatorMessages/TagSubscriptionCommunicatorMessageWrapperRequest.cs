@@ -41,7 +41,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref = "TagSubscriptionCommunicatorMessageWrapperRequest" /> class.
         /// </summary>
         public TagSubscriptionCommunicatorMessageWrapperRequest(byte[] body)
-            : base(Name, ContentTypeOctetStream, RoutingParam)
+            : base(Name, "application/octet-stream", RoutingParam)
         {
             // A null payload becomes an empty array, so BodyBytes is never null after this
             // constructor.

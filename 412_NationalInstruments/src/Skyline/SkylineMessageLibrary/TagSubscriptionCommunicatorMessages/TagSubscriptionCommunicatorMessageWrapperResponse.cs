@@ -35,7 +35,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref = "TagSubscriptionCommunicatorMessageWrapperResponse" /> class.
         /// </summary>
         public TagSubscriptionCommunicatorMessageWrapperResponse(IRoutingSource routingSource, byte[]body)
-            : base(Name, ContentTypeOctetStream, routingSource.ReplyTo)
+            : base(Name, "application/octet-stream", routingSource.ReplyTo)
         {
             // Echoing the correlation id is what ties this reply to its request.
             CorrelationId = routingSource.CorrelationId;
@@ -49,7 +49,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref="TagSubscriptionCommunicatorMessageWrapperResponse"/> class.
         /// </summary>
         public TagSubscriptionCommunicatorMessageWrapperResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentTypeJson, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
 

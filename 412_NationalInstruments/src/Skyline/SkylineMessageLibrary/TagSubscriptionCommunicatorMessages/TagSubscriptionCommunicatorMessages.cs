@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
 using System.ComponentModel.Composition;
-using NationalInstruments.Skyline.MessageBus.Init;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using Newtonsoft.Json.Bson;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;

@@ -57,7 +57,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref = "TagSubscriptionCommunicatorPushedUpdateRoutedMessage" /> class.
         /// </summary>
         public TagSubscriptionCommunicatorPushedUpdateRoutedMessage(IRoutingSource routingSource, List<SubscriptionUpdate> updates)
-            : base(Name, ContentTypeJson, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Unlike the responses here, no correlation id is copied; only ReplyTo is taken from
             // the routing source, as the destination.

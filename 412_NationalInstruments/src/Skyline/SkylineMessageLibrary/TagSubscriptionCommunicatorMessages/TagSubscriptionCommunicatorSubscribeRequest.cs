@@ -76,7 +76,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.Subscribe message specifying the required properties
         /// </SUMMARY>
         public TagSubscriptionCommunicatorSubscribeRequest(string alias, SubscriptionOptions options, List<string> tags, string workspace)
-            : base(Name, ContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Each assignment goes through MessageBody, so the first one builds the body object,
             // empty because no body string exists yet.

@@ -93,7 +93,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.Subscribe message specifying the required properties
         /// </SUMMARY>
         public TagSubscriptionCommunicatorSubscribeResponse(IRoutingSource routingSource, String subscriptionId, String alias, List<String> nonexistentTags)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the correlation id lets the requester match this reply to its request.
             this.CorrelationId = routingSource.CorrelationId;
@@ -108,7 +108,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.Subscribe error message specifying the reason for error
         /// </SUMMARY>
         public TagSubscriptionCommunicatorSubscribeResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentType, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The body fields stay unset on an error reply. If read, MessageBody falls back to an
             // empty body.

@@ -62,7 +62,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref = "TagSubscriptionCommunicatorSubscriptionHeartbeatRequest" /> class.
         /// </summary>
         public TagSubscriptionCommunicatorSubscriptionHeartbeatRequest(List<String> subscriptionIds)
-            : base(Name, ContentTypeJson, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // Assigning through MessageBody creates the body object now, so it is what
             // GetMessageBodyAsBytes later serializes.

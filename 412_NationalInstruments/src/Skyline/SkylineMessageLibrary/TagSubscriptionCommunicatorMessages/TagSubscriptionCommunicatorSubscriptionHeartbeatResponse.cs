@@ -59,7 +59,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref = "TagSubscriptionCommunicatorSubscriptionHeartbeatResponse" /> class.
         /// </summary>
         public TagSubscriptionCommunicatorSubscriptionHeartbeatResponse(IRoutingSource routingSource, List<String> invalidSubscriptionIds)
-            : base(Name, ContentTypeJson, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Echoing the correlation id lets the sender of the heartbeat pair this reply with it.
             CorrelationId = routingSource.CorrelationId;
@@ -72,7 +72,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref="TagSubscriptionCommunicatorSubscriptionHeartbeatResponse"/> class.
         /// </summary>
         public TagSubscriptionCommunicatorSubscriptionHeartbeatResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentTypeJson, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
 

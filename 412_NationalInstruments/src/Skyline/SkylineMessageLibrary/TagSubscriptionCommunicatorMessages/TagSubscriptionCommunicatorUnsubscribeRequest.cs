@@ -64,7 +64,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Constructs a TagSubscriptionCommunicator.Unsubscribe message specifying the required properties
         /// </SUMMARY>
         public TagSubscriptionCommunicatorUnsubscribeRequest(List<string> subscriptionIds)
-            : base(Name, ContentType, RoutingParam)
+            : base(Name, "application/json", RoutingParam)
         {
             // The given list is stored by reference; it is serialized as it stands when the body
             // bytes are taken.

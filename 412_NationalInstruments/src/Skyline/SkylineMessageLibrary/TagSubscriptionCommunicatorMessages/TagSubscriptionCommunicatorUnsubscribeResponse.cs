@@ -51,7 +51,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref = "TagSubscriptionCommunicatorUnsubscribeResponse" /> class.
         /// </summary>
         public TagSubscriptionCommunicatorUnsubscribeResponse(IRoutingSource routingSource, List<String> invalidSubscriptionIds)
-            : base(Name, ContentTypeJson, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the request's correlation id is what lets the requester match this reply to
             // its request.
@@ -66,7 +66,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommu
         /// Initializes a new instance of the <see cref="TagSubscriptionCommunicatorUnsubscribeResponse"/> class.
         /// </summary>
         public TagSubscriptionCommunicatorUnsubscribeResponse(IRoutingSource routingSource, Error error)
-            : base(Name, ContentTypeJson, routingSource.ReplyTo)
+            : base(Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
 

@@ -6,10 +6,6 @@ using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 using NationalInstruments.Skyline.SkylineMessageLibrary;
-using NationalInstruments.Skyline.SkylineMessageLibrary.TestMonitor;
-using NationalInstruments.Skyline.SkylineMessageLibrary.RuleEngineMessages;
-using NationalInstruments.Skyline.SkylineMessageLibrary.Data;
-using NationalInstruments.Skyline.SkylineMessageLibrary.Data.TestMonitor;
 
 namespace NationalInstruments.Skyline.SkylineMessageLibrary.TestMonitorRuleEngineMessages
 {

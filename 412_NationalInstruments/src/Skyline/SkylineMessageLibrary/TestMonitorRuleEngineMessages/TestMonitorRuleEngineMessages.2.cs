@@ -2,7 +2,6 @@ using MongoDB.Bson;
 using Newtonsoft.Json;
 using System;
 using System.Runtime.Serialization;
-using NationalInstruments.Skyline.NIMessageBus;
 
 
 namespace NationalInstruments.Skyline.SkylineMessageLibrary.TestMonitorRuleEngineMessages

@@ -52,7 +52,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TimerMessages
 		/// Constructor
 		/// </summary>
 		/// <param name="token">LabVIEW create class property: token</param>
-		public TimerCallbackResponseRoutedMessage(string token) : base(Name, MimeType, RoutingParam)
+		public TimerCallbackResponseRoutedMessage(string token) : base(Name, "application/json", RoutingParam)
 		{
 			// The token lets the receiver tell which registered callback fired.
 			Token = token;

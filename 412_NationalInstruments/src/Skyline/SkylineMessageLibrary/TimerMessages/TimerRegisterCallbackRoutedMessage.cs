@@ -74,7 +74,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TimerMessages
 		/// <param name="elapsedMinutes">LabVIEW create class property: elapsed time</param>
 		/// <param name="token">LabVIEW create class property: token</param>
 		/// <param name="replyToOrigin">LabVIEW create class property: reply to origin</param>
-		public TimerRegisterCallbackRoutedMessage(TimerCallbackType callbackType, double elapsedMinutes, string token, bool replyToOrigin) : base(Name, MimeType, RoutingParam)
+		public TimerRegisterCallbackRoutedMessage(TimerCallbackType callbackType, double elapsedMinutes, string token, bool replyToOrigin) : base(Name, "application/json", RoutingParam)
 		{
 			// Each property setter writes through MessageBody, so the first assignment makes an
 			// empty body that later assignments fill in.

@@ -53,7 +53,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TimerMessages
 		/// Constructor
 		/// </summary>
 		/// <param name="token">LabVIEW create class property: token</param>
-		public TimerUnregisterCallbackRoutedMessage(string token) : base(Name, MimeType, RoutingParam)
+		public TimerUnregisterCallbackRoutedMessage(string token) : base(Name, "application/json", RoutingParam)
 		{
 			// The token is the only body field; it names the callback to remove and should match
 			// the one given at registration.

@@ -37,7 +37,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
 		/// </summary>
 		/// <param name="routingSource">The routing source</param>
 		/// <param name="enabled">LabVIEW create class property: Is CEIP enabled</param>
-		public TraceLoggerGetIsCeipEnabledResponse(IRoutingSource routingSource, bool enabled) : base(Name, MimeType, routingSource.ReplyTo)
+		public TraceLoggerGetIsCeipEnabledResponse(IRoutingSource routingSource, bool enabled) : base(Name, "application/json", routingSource.ReplyTo)
 		{
 			// The correlation id is copied from the request so the sender can match this reply to
 			// what it asked.
@@ -50,7 +50,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
 		/// </summary>
 		/// <param name="routingSource">The routing source</param>
 		/// <param name="error">The error</param>
-		public TraceLoggerGetIsCeipEnabledResponse(IRoutingSource routingSource, Error error) : base(Name, MimeType, routingSource.ReplyTo)
+		public TraceLoggerGetIsCeipEnabledResponse(IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
 		{
 			// The error reply carries the request's correlation id too, so a failure reaches the
 			// same waiting caller as a success.

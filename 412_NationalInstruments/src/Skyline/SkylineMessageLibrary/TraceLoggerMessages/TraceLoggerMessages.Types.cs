@@ -131,7 +131,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         /// Sending constructor: the message goes to the "TraceLogger" route with a JSON body.
         /// </summary>
         public TraceLoggerStoreEntriesRoutedMessage(List<LogEntry> entries)
-            : base(TraceLoggerStoreEntriesRoutedMessage.Name, JsonMime.Instance.Name, RoutingParam)
+            : base(TraceLoggerStoreEntriesRoutedMessage.Name, "application/json", RoutingParam)
         {
             // The setter forces MessageBody to build an empty body first, because BodyString is
             // still empty at this point.
@@ -227,7 +227,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         }
 
         public TraceLoggerRegisterTracePointRoutedMessage(string tracePointName)
-            : base(TraceLoggerRegisterTracePointRoutedMessage.Name, JsonMime.Instance.Name, RoutingParam)
+            : base(TraceLoggerRegisterTracePointRoutedMessage.Name, "application/json", RoutingParam)
         {
             // Goes through MessageBody, which creates the empty body before the name is stored.
             TracePointName = tracePointName;
@@ -282,7 +282,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         }
 
         public TraceLoggerTracePointListRequest()
-            : base(TraceLoggerTracePointListRequest.Name, JsonMime.Instance.Name, RoutingParam)
+            : base(TraceLoggerTracePointListRequest.Name, "application/json", RoutingParam)
         {
         }
     }
@@ -335,7 +335,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         /// CorrelationId lets the requester match it to its request.
         /// </summary>
         public TraceLoggerTracePointListResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, List<TracePointSetting> settings)
-            : base(TraceLoggerTracePointListResponse.Name, JsonMime.Instance.Name, routingSource.ReplyTo)
+            : base(TraceLoggerTracePointListResponse.Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Settings = settings;
@@ -345,7 +345,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         /// Error reply: Settings stays unset, and the body serializes with null settings.
         /// </summary>
         public TraceLoggerTracePointListResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error)
-            : base(TraceLoggerTracePointListResponse.Name, JsonMime.Instance.Name, routingSource.ReplyTo)
+            : base(TraceLoggerTracePointListResponse.Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Error = error;
@@ -425,7 +425,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         }
 
         public TraceLoggerCommandRequest(List<string> arguments)
-            : base(TraceLoggerCommandRequest.Name, JsonMime.Instance.Name, RoutingParam)
+            : base(TraceLoggerCommandRequest.Name, "application/json", RoutingParam)
         {
             Arguments = arguments;
         }
@@ -505,14 +505,14 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         /// list response.
         /// </summary>
         public TraceLoggerCommandResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, List<string> responseText)
-            : base(TraceLoggerCommandResponse.Name, JsonMime.Instance.Name, routingSource.ReplyTo)
+            : base(TraceLoggerCommandResponse.Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             ResponseText = responseText;
         }
 
         public TraceLoggerCommandResponse(NationalInstruments.Skyline.MessageBus.Interfaces.IRoutingSource routingSource, Error error)
-            : base(TraceLoggerCommandResponse.Name, JsonMime.Instance.Name, routingSource.ReplyTo)
+            : base(TraceLoggerCommandResponse.Name, "application/json", routingSource.ReplyTo)
         {
             CorrelationId = routingSource.CorrelationId;
             Error = error;
@@ -567,7 +567,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         }
 
         public TraceLoggerBroadcastTracePointsRoutedMessage()
-            : base(TraceLoggerBroadcastTracePointsRoutedMessage.Name, JsonMime.Instance.Name, RoutingParam)
+            : base(TraceLoggerBroadcastTracePointsRoutedMessage.Name, "application/json", RoutingParam)
         {
         }
     }
@@ -620,7 +620,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         }
 
         public TraceLoggerSnapshotBroadcast(List<TracePointSetting> settings)
-            : base(TraceLoggerSnapshotBroadcast.Name, JsonMime.Instance.Name, RoutingParam)
+            : base(TraceLoggerSnapshotBroadcast.Name, "application/json", RoutingParam)
         {
             Settings = settings;
         }
@@ -671,7 +671,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TraceLoggerMessages
         }
 
         public TraceLoggerGetIsCeipEnabledRequest()
-            : base(TraceLoggerGetIsCeipEnabledRequest.Name, JsonMime.Instance.Name, RoutingParam)
+            : base(TraceLoggerGetIsCeipEnabledRequest.Name, "application/json", RoutingParam)
         {
         }
     }

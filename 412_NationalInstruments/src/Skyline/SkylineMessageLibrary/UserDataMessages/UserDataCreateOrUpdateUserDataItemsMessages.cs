@@ -39,7 +39,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// <param name="succeeded">The Succeeded.</param>
         /// <param name="failed">The Failed.</param>
         /// <param name="errors">The Errors.</param>
-        public UserDataCreateOrUpdateUserDataItemsResponse(IRoutingSource routingSource, List<UserDataItem> succeeded, List<CreateOrUpdateUserDataItem> failed, ErrorEntry errors) : base(Name, MessageBase.JsonMimeType, routingSource.ReplyTo)
+        public UserDataCreateOrUpdateUserDataItemsResponse(IRoutingSource routingSource, List<UserDataItem> succeeded, List<CreateOrUpdateUserDataItem> failed, ErrorEntry errors) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Copying the correlation id from the request's routing source is what lets the
             // requester match this reply. The base constructor addresses it to
@@ -58,7 +58,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// </summary>
         /// <param name="routingSource">The routing source associated with the message.</param>
         /// <param name="error">The error associated with the response.</param>
-        public UserDataCreateOrUpdateUserDataItemsResponse(IRoutingSource routingSource, Error error) : base(Name, MessageBase.JsonMimeType, routingSource.ReplyTo)
+        public UserDataCreateOrUpdateUserDataItemsResponse(IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // This constructor never touches MessageBody, so _body stays null until something
             // reads it. Serialization then builds an empty body, and the JSON carries null
@@ -217,7 +217,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// Initializes a new instance of the <see cref="UserDataUpdateUserDataItemsRequest"/> class.
         /// </summary>
         /// <param name="items">The items.</param>
-        public UserDataUpdateUserDataItemsRequest(List<UpdateUserDataItem> items) : base(Name, MessageBase.JsonMimeType, RoutingParam)
+        public UserDataUpdateUserDataItemsRequest(List<UpdateUserDataItem> items) : base(Name, "application/json", RoutingParam)
         {
             // Assigning Items goes through the lazy MessageBody getter, so the list is stored in
             // the cached body that GetMessageBodyAsBytes later serializes. The list reference is
@@ -349,7 +349,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// <param name="succeeded">The Succeeded.</param>
         /// <param name="failed">The Failed.</param>
         /// <param name="errors">The Errors.</param>
-        public UserDataUpdateUserDataItemsResponse(IRoutingSource routingSource, List<string> succeeded, List<UpdateUserDataItem> failed, ErrorEntry errors) : base(Name, MessageBase.JsonMimeType, routingSource.ReplyTo)
+        public UserDataUpdateUserDataItemsResponse(IRoutingSource routingSource, List<string> succeeded, List<UpdateUserDataItem> failed, ErrorEntry errors) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The reply is tied to the request through its correlation id and sent to the
             // request's reply address.
@@ -367,7 +367,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// </summary>
         /// <param name="routingSource">The routing source associated with the message.</param>
         /// <param name="error">The error associated with the response.</param>
-        public UserDataUpdateUserDataItemsResponse(IRoutingSource routingSource, Error error) : base(Name, MessageBase.JsonMimeType, routingSource.ReplyTo)
+        public UserDataUpdateUserDataItemsResponse(IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Error-only reply. The body stays unset and serializes with null lists.
             CorrelationId = routingSource.CorrelationId;
@@ -548,7 +548,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// Initializes a new instance of the <see cref="UserDataDeleteUserDataItemsRequest"/> class.
         /// </summary>
         /// <param name="ids">The Ids.</param>
-        public UserDataDeleteUserDataItemsRequest(List<string> ids) : base(Name, MessageBase.JsonMimeType, RoutingParam)
+        public UserDataDeleteUserDataItemsRequest(List<string> ids) : base(Name, "application/json", RoutingParam)
         {
             // The ids list is stored by reference in the cached body. An empty list is sent as an
             // empty JSON array, and a null list as null.
@@ -690,7 +690,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// <param name="succeeded">The Succeeded.</param>
         /// <param name="failed">The Failed.</param>
         /// <param name="errors">The Errors.</param>
-        public UserDataDeleteUserDataItemsResponse(IRoutingSource routingSource, List<string> succeeded, List<string> failed, ErrorEntry errors) : base(Name, MessageBase.JsonMimeType, routingSource.ReplyTo)
+        public UserDataDeleteUserDataItemsResponse(IRoutingSource routingSource, List<string> succeeded, List<string> failed, ErrorEntry errors) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Correlation id and reply address both come from the request, so a null routingSource
             // throws.
@@ -707,7 +707,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// </summary>
         /// <param name="routingSource">The routing source associated with the message.</param>
         /// <param name="error">The error associated with the response.</param>
-        public UserDataDeleteUserDataItemsResponse(IRoutingSource routingSource, Error error) : base(Name, MessageBase.JsonMimeType, routingSource.ReplyTo)
+        public UserDataDeleteUserDataItemsResponse(IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Error-only reply. The body lists stay null.
             CorrelationId = routingSource.CorrelationId;
@@ -875,7 +875,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// <param name="query">The query object.</param>
         /// <param name="skip">The skip.</param>
         /// <param name="take">The take.</param>
-        public UserDataQueryUserDataItemsRequest(UserDataItemQuery query, int skip, int? take) : base(Name, MessageBase.JsonMimeType, RoutingParam)
+        public UserDataQueryUserDataItemsRequest(UserDataItemQuery query, int skip, int? take) : base(Name, "application/json", RoutingParam)
         {
             // All three setters share the lazily created body, so the query, skip and take end up
             // in the same serialized object.
@@ -1041,7 +1041,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// <param name="routingSource">The routing source associated with the message.</param>
         /// <param name="results">The results.</param>
         /// <param name="totalCount">The totalCount.</param>
-        public UserDataQueryUserDataItemsResponse(IRoutingSource routingSource, List<UserDataItem> results, long totalCount) : base(Name, MessageBase.JsonMimeType, routingSource.ReplyTo)
+        public UserDataQueryUserDataItemsResponse(IRoutingSource routingSource, List<UserDataItem> results, long totalCount) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // The reply reuses the request's correlation id and is sent to its reply address.
             CorrelationId = routingSource.CorrelationId;
@@ -1058,7 +1058,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.UserDataMessages
         /// </summary>
         /// <param name="routingSource">The routing source associated with the message.</param>
         /// <param name="error">The error associated with the response.</param>
-        public UserDataQueryUserDataItemsResponse(IRoutingSource routingSource, Error error) : base(Name, MessageBase.JsonMimeType, routingSource.ReplyTo)
+        public UserDataQueryUserDataItemsResponse(IRoutingSource routingSource, Error error) : base(Name, "application/json", routingSource.ReplyTo)
         {
             // Error-only reply. Results stays null and TotalCount 0 in the serialized body.
             CorrelationId = routingSource.CorrelationId;

@@ -1,6 +1,5 @@
 using MongoDB.Bson;
 using Newtonsoft.Json;
-using NationalInstruments.Skyline.NIMessageBus;
 using System.Runtime.Serialization;
 
 namespace NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages

@@ -175,7 +175,7 @@ namespace NationalInstruments.Skyline.TDMReader.TDMReaderMessages
         /// <summary>
         /// Limits may be null, which serializes as a null "limits" value.
         /// </summary>
-        public TDMReaderGetGroupsRequest(String fileId, SkipTakeReturnCount limits) : base(Name, ContentTypeApplicationJson, RoutingParam)
+        public TDMReaderGetGroupsRequest(String fileId, SkipTakeReturnCount limits) : base(Name, "application/json", RoutingParam)
         {
             this.FileId = fileId;
             this.Limits = limits;

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
-using NationalInstruments.Skyline.MessageBus.MessageConversionTypes;
 
 namespace NationalInstruments.Skyline.TDMReader.TDMReaderMessages
 {

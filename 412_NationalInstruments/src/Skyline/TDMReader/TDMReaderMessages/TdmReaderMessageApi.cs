@@ -4,8 +4,6 @@ using System.Globalization;
 using System.Xml.Serialization;
 using Newtonsoft.Json.Linq;
 using NationalInstruments.Skyline.MessageBus;
-using NationalInstruments.Skyline.MessageBus.Attributes;
-using NationalInstruments.Skyline.MessageBus.Definitions;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.MessageBus.JsonConverters;
 

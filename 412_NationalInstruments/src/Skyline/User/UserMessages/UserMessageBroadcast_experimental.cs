@@ -30,7 +30,7 @@ namespace NationalInstruments.Skyline.User.UserMessages
 		/// A null body becomes an empty array, so BodyBytes is never set to null by this
 		/// constructor.
 		/// </summary>
-		public UserMessageBroadcast(Byte[] body) : base(Name, ContentTypeApplicationOctetStream, RoutingParam)
+		public UserMessageBroadcast(Byte[] body) : base(Name, "application/octet-stream", RoutingParam)
 		{ 
 			this.Body = body ?? new byte[0];
 		}

@@ -2,11 +2,8 @@ using NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages;
 using NationalInstruments.Skyline.SkylineMessageLibrary.SmtpMessages.LvConversion;
 using NationalInstruments.Skyline.SkylineMessageLibrary.TagCurrentValueMessages;
 using NationalInstruments.Skyline.SkylineMessageLibrary.TagHttpMessages;
-using NationalInstruments.Skyline.SkylineMessageLibrary.TagHttpMessages.LvConversion;
 using NationalInstruments.Skyline.SkylineMessageLibrary.TagInfoMessages;
-using NationalInstruments.Skyline.SkylineMessageLibrary.TagInfoMessages.LvConversion;
 using NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommunicatorMessages;
-using NationalInstruments.Skyline.SkylineMessageLibrary.TagSubscriptionCommunicatorMessages.LvConversion;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 
