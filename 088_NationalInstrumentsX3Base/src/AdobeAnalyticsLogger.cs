@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Windows.Threading;
 using com.omniture;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 
 namespace NationalInstruments.X3.Base
 {
@@ -76,10 +76,10 @@ namespace NationalInstruments.X3.Base
 		}
 
 		/// <summary>
-		/// Same as the other Track overload, but adds trackData as extra variables to the sent
-		/// call.
+		/// Same as the other Track overload, but adds properties as extra variables to the sent
+		/// call (the model's callers pass them by name, without a root layout object).
 		/// </summary>
-		public void Track(string pageName, object rootLayoutObject, Dictionary<string, object> trackData)
+		public void Track(string pageName, object rootLayoutObject = null, Dictionary<string, object> properties = null)
 		{
 			try
 			{
@@ -91,7 +91,7 @@ namespace NationalInstruments.X3.Base
 						pageName = pageName
 					};
 				appMeasurement.setInterface(rootLayoutObject);
-				appMeasurement.track(trackData);
+				appMeasurement.track(properties);
 			}
 			catch (Exception ex)
 			{

@@ -3,13 +3,12 @@ using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Browser;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.PluginInterfaces;
 using NationalInstruments.X3.Shared;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 
 namespace NationalInstruments.X3.Base
 {
@@ -138,9 +137,6 @@ namespace NationalInstruments.X3.Base
 			// The folder must exist before the temp file is written there.
 			Directory.CreateDirectory(CachedConfigFolderPath);
 
-			// Routes https requests through the client HTTP stack instead of the browser stack.
-			WebRequest.RegisterPrefix("https://", WebRequestCreator.ClientHttp);
-
 			var request = (HttpWebRequest) WebRequest.Create(WebConfigUrl);
 
 			request.Method = "GET";
@@ -244,9 +240,6 @@ namespace NationalInstruments.X3.Base
 
 		private void CreateTempCacheFromStream(Stream stream, string tempFilePath)
 		{
-			// This needs a seekable stream; a non-seekable one throws here, and the caller handles
-			// that as a download error.
-			stream.Position = 0;
 			using (Stream destination = File.OpenWrite(tempFilePath))
 			{
 				stream.CopyTo(destination);

@@ -5,7 +5,6 @@ using System.Windows;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.Localization;
 using NationalInstruments.X3.Shared;
-using NationalInstruments.X3.Shared.X3Log;
 
 namespace NationalInstruments.X3.Base
 {
@@ -21,7 +20,7 @@ namespace NationalInstruments.X3.Base
 		{
 			SetDefaults();
 
-			if (!Application.Current.IsRunningOutOfBrowser)
+			if (System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
 			{
 				EducationVersion = true;
 				TeacherVersion = true;

@@ -106,7 +106,7 @@ namespace NationalInstruments.X3.Base
 
                             // The recheck is dispatched so it runs on the UI thread after the
                             // property-change notification has finished, and not inside it.
-                            Application.Current.RootVisual.Dispatcher.BeginInvoke(() =>
+                            Application.Current.Dispatcher.BeginInvoke(() =>
                             {
                                 PerformActionWhenNoLoadsPending(project, noLoadsPendingAction, projectClosedAction);
                             });

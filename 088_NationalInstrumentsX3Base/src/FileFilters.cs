@@ -33,7 +33,7 @@ namespace NationalInstruments.X3.Base
         {
             // This filter is built with MakeFilenameFilter for one extension, unlike the
             // multi-extension builder used elsewhere.
-            get { return StringUtilities.MakeFilenameFilter(GeneralEditor.SingleProjectFilter, ".ev3"); }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.SingleProjectFilter, ".ev3"); }
         }
 
         /// <summary>
@@ -44,8 +44,8 @@ namespace NationalInstruments.X3.Base
         {
             // The list is copied with ToArray on every read, so changes to ImageExtensions appear
             // in the next filter built. The all-files entry comes second, after the image entry.
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.ImageFilesFilter, ImageExtensions.ToArray()) + @"|" +
-                   StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.AllFilesFilter, ".*");  }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.ImageFilesFilter, ImageExtensions.ToArray()) + @"|" +
+                   StringUtilities.MakeFileNameFilter(GeneralEditor.AllFilesFilter, ".*");  }
         }
 
         /// <summary>
@@ -57,8 +57,8 @@ namespace NationalInstruments.X3.Base
             get
             {
                 // Built from VideoExtensions at each read, followed by an all-files entry.
-                return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.VideoFilesFilter, VideoExtensions.ToArray()) + @"|" +
-                 StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.AllFilesFilter, ".*");
+                return StringUtilities.MakeFileNameFilter(GeneralEditor.VideoFilesFilter, VideoExtensions.ToArray()) + @"|" +
+                 StringUtilities.MakeFileNameFilter(GeneralEditor.AllFilesFilter, ".*");
             }
         }
 
@@ -71,8 +71,8 @@ namespace NationalInstruments.X3.Base
             get
             {
                 // Built from SoundExtensions at each read, followed by an all-files entry.
-                return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.AudioFilesFilter, SoundExtensions.ToArray()) + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.AllFilesFilter, ".*");
+                return StringUtilities.MakeFileNameFilter(GeneralEditor.AudioFilesFilter, SoundExtensions.ToArray()) + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.AllFilesFilter, ".*");
             }
         }
 
@@ -84,7 +84,7 @@ namespace NationalInstruments.X3.Base
         {
             // No all-files entry is added, so the dialog offers only .csv. The same holds for Xml,
             // ExportedBlock, DataLog and the single brick filters.
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.DataSetExportLogFilesFilter, ".csv"); }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.DataSetExportLogFilesFilter, ".csv"); }
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace NationalInstruments.X3.Base
         /// </summary>
         public static string Xml
         {
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.XmlFilesFilter, ".xml"); }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.XmlFilesFilter, ".xml"); }
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace NationalInstruments.X3.Base
         /// </summary>
         public static string ExportedBlock
         {
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.ExportedBlockFilesFilter, ".ev3b"); }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.ExportedBlockFilesFilter, ".ev3b"); }
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace NationalInstruments.X3.Base
         /// <value>The data log.</value>
         public static string DataLog
         {
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.DataLogDataFilesFilter, ".rdf"); }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.DataLogDataFilesFilter, ".rdf"); }
         }
         
         /// <summary>
@@ -124,12 +124,12 @@ namespace NationalInstruments.X3.Base
                 // follows. Joined with "|", each call adds one description and pattern pair to the
                 // dialog filter.
                 var combinedFilter =
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.AllBrickFilesFilter, new[] { ".rbf", ".rgf", ".rsf", ".rdf", ".rtf" }) + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.RXEFilesFilter, ".rbf") + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.BrickImageFilesFilter, ".rgf") + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.BrickSoundFilesFilter, ".rsf") + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.DataLogDataFilesFilter, ".rdf") + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.RTFFilesFilter, ".rtf");
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.AllBrickFilesFilter, new[] { ".rbf", ".rgf", ".rsf", ".rdf", ".rtf" }) + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.RXEFilesFilter, ".rbf") + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.BrickImageFilesFilter, ".rgf") + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.BrickSoundFilesFilter, ".rsf") + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.DataLogDataFilesFilter, ".rdf") + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.RTFFilesFilter, ".rtf");
 
                 return combinedFilter;
             }
@@ -140,7 +140,7 @@ namespace NationalInstruments.X3.Base
         /// </summary>
         public static string BrickSoundFile
         {
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.BrickSoundFilesFilter, ".rsf"); }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.BrickSoundFilesFilter, ".rsf"); }
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace NationalInstruments.X3.Base
         /// </summary>
         public static string BrickImageFile
         {
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.BrickImageFilesFilter, ".rgf"); }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.BrickImageFilesFilter, ".rgf"); }
         }
 
         /// <summary>
@@ -161,10 +161,10 @@ namespace NationalInstruments.X3.Base
             {
                 // Reuses the same labels as AllBrickFiles, but with the NXT extensions.
                 var combinedFilter =
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.AllBrickFilesFilter, new[] { ".rxe", ".ric", ".rso" }) + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.RXEFilesFilter, ".rxe") + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.BrickImageFilesFilter, ".ric") + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.BrickSoundFilesFilter, ".rso");
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.AllBrickFilesFilter, new[] { ".rxe", ".ric", ".rso" }) + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.RXEFilesFilter, ".rxe") + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.BrickImageFilesFilter, ".ric") + @"|" +
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.BrickSoundFilesFilter, ".rso");
                 return combinedFilter;
             }
         }
@@ -179,9 +179,9 @@ namespace NationalInstruments.X3.Base
                 // Firmware uses its label from FirmwareUpdater rather than GeneralEditor and ends
                 // with an all-files entry.
                 const string firmwareFilter = @".bin";
-                string combinedFilter = StringUtilities.MakeFilenameFilterMultipleExtensions(FirmwareUpdater.FirmwareFileFilter,
+                string combinedFilter = StringUtilities.MakeFileNameFilter(FirmwareUpdater.FirmwareFileFilter,
                         new[] { firmwareFilter }) + @"|" +
-                    StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.AllFilesFilter, ".*");
+                    StringUtilities.MakeFileNameFilter(GeneralEditor.AllFilesFilter, ".*");
                 return combinedFilter;
             }
         }
@@ -196,7 +196,7 @@ namespace NationalInstruments.X3.Base
             {
                 // The extensions are passed one by one, so this single entry matches all three
                 // types.
-                return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.ImportableFilesFilter,
+                return StringUtilities.MakeFileNameFilter(GeneralEditor.ImportableFilesFilter,
                     ".ev3s", ".rgf", ".rsf");
             }
         }
@@ -208,7 +208,7 @@ namespace NationalInstruments.X3.Base
         public static string ExportableFile
         {
             // Uses the same extension as ImportableFiles but offers it alone.
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(GeneralEditor.SingleSharedFilter, ".ev3s"); }
+            get { return StringUtilities.MakeFileNameFilter(GeneralEditor.SingleSharedFilter, ".ev3s"); }
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace NationalInstruments.X3.Base
         {
             // This label comes from MessagesWarningsErrors, not from the GeneralEditor resources
             // used by the other filters.
-            get { return StringUtilities.MakeFilenameFilterMultipleExtensions(MessagesWarningsErrors.GeneralEditor_PNGFilesFilter, ".png"); }
+            get { return StringUtilities.MakeFileNameFilter(MessagesWarningsErrors.GeneralEditor_PNGFilesFilter, ".png"); }
         }
     }
 }

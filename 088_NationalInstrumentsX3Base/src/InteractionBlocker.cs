@@ -101,7 +101,7 @@ namespace NationalInstruments.X3.Base
             //  Sadly we cant as yet show a ChildWindow directly on the xaml inline.
             //  Lets push the command into the apps dispatcher allowing the current message to be processed and just leaving a
             //  command to go up and show this ChildWindow.
-            Deployment.Current.Dispatcher.BeginInvoke(
+            Application.Current.Dispatcher.BeginInvoke(
                 () =>
                     {
                         // The window is created once and reused for every later blocking period.
@@ -122,7 +122,7 @@ namespace NationalInstruments.X3.Base
         void Close()
         {
             // We need to dispatch the work here to sync with CreateIfNecessaryThenShow
-            Deployment.Current.Dispatcher.BeginInvoke(() => { _blockInteractionChildWindow.DoCloseWhenPossible(); });
+            Application.Current.Dispatcher.BeginInvoke(() => { _blockInteractionChildWindow.DoCloseWhenPossible(); });
         }
 
         #region Nested type: BlockInteractionChildWindow

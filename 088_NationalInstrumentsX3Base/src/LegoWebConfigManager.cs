@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using System.IO;
 using System.Net;
-using System.Net.Browser;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.X3.ClientInterfaces;
@@ -151,7 +150,7 @@ namespace NationalInstruments.X3.Base
         Stream GetDefaultConfigStream()
         {
             Stream defaultConfigStream = null;
-            string path = Client.AbsolutizePath(Pseudopaths.DefaultConfigFilePath(X3Editor.LanguageString));
+            string path = Client.AbsolutizePath(Pseudopaths.DefaultConfigFilePath + "." + X3Editor.LanguageString + ".xml");
             if (File.Exists(path))
             {
                 defaultConfigStream = Client.OpenRead(path);
@@ -169,10 +168,6 @@ namespace NationalInstruments.X3.Base
             Directory.CreateDirectory(DownloadedLegoConfigFolderPath);
 
             HttpWebRequest myHttpWebRequest = null;
-            // Routes http and https through the client HTTP stack before the request is created;
-            // registration affects every later request with these prefixes.
-            WebRequest.RegisterPrefix("http://", WebRequestCreator.ClientHttp);
-            WebRequest.RegisterPrefix("https://", WebRequestCreator.ClientHttp);
 
             myHttpWebRequest = (HttpWebRequest)WebRequest.Create(WebConfigUrl);
             myHttpWebRequest.Method = "GET";
@@ -253,12 +248,8 @@ namespace NationalInstruments.X3.Base
             }, null);
 
         }
-        /// <summary>
-        /// Rewinds the source before copying, so the source stream must support seeking.
-        /// </summary>
         void CacheConfigStream(Stream stream, string tempFilePath)
         {
-            stream.Position = 0;
             using (Stream fileStream = File.OpenWrite(tempFilePath))
             {
                 stream.CopyTo(fileStream);

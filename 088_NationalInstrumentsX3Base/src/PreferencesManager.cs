@@ -70,6 +70,11 @@ namespace NationalInstruments.X3.Base
         private const string WhatsNewCheckBoxCheckedString = "WhatsNewCheckBoxChecked";
 
         /// <summary>
+        /// The name of the preference holding the kill switch of the last app config served.
+        /// </summary>
+        public const string KillSwitchPreferenceName = "KillSwitch";
+
+        /// <summary>
         /// Gets or sets the config tokens, injected in
         /// </summary>
         [Import]
@@ -247,6 +252,42 @@ namespace NationalInstruments.X3.Base
             // Keyed under typeof(bool). Defaults to false when unset.
             get { return PreferencesHelper.GetPreference(typeof(bool), WhatsNewCheckBoxCheckedString, false); }
             set { PreferencesHelper.SetPreference(typeof(bool), WhatsNewCheckBoxCheckedString, value); }
+        }
+
+        /// <summary>
+        /// The kill switch of the last app config served, kept under typeof(string) where SafeLegoAppConfig reads it.
+        /// </summary>
+        public static string KillSwitchString
+        {
+            get { return PreferencesHelper.GetPreference(typeof(string), KillSwitchPreferenceName, (string)null); }
+            set { PreferencesHelper.SetPreference(typeof(string), KillSwitchPreferenceName, value); }
+        }
+
+        /// <summary>
+        /// The kill switch text of the last app config served.
+        /// </summary>
+        public static string KillSwitchLoadError
+        {
+            get { return PreferencesHelper.GetPreference(typeof(string), "KillSwitchLoadError", (string)null); }
+            set { PreferencesHelper.SetPreference(typeof(string), "KillSwitchLoadError", value); }
+        }
+
+        /// <summary>
+        /// The minimum version of the last app config served.
+        /// </summary>
+        public static string MinimumAllowedVersion
+        {
+            get { return PreferencesHelper.GetPreference(typeof(string), "MinimumVersion", (string)null); }
+            set { PreferencesHelper.SetPreference(typeof(string), "MinimumVersion", value); }
+        }
+
+        /// <summary>
+        /// The minimum version text of the last app config served.
+        /// </summary>
+        public static string MinimumVersionLoadError
+        {
+            get { return PreferencesHelper.GetPreference(typeof(string), "MinimumVersionLoadError", (string)null); }
+            set { PreferencesHelper.SetPreference(typeof(string), "MinimumVersionLoadError", value); }
         }
 
         /// <summary>

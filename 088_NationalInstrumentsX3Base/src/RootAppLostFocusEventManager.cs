@@ -15,5 +15,17 @@ namespace NationalInstruments.X3.Base
         {
             
         }
+
+        /// <inheritdoc />
+        protected override void StartListening(object source)
+        {
+            ((IPage)source).RootAppLostFocus += DeliverEvent;
+        }
+
+        /// <inheritdoc />
+        protected override void StopListening(object source)
+        {
+            ((IPage)source).RootAppLostFocus -= DeliverEvent;
+        }
     }
 }

@@ -85,9 +85,7 @@ namespace NationalInstruments.X3.Base
         {
             get
             {
-                // Reads the preference named by the current KillSwitchString value, not a fixed
-                // key.
-                return AvailableSetting(_primaryConfig == null ? null : _primaryConfig.KillSwitch, PreferencesHelper.GetPreference(typeof(string), PreferencesManager.KillSwitchString, _secondaryConfig.KillSwitch));
+                return AvailableSetting(_primaryConfig == null ? null : _primaryConfig.KillSwitch, PreferencesHelper.GetPreference(typeof(string), PreferencesManager.KillSwitchPreferenceName, _secondaryConfig.KillSwitch));
             }
         }
 

@@ -160,7 +160,7 @@ namespace NationalInstruments.X3.Base
             X3Log.DebugLog.WriteLine("Fixing envoy for VIDependency in: " + File.Envoy.Name);
             // A new transaction is opened only when the manager asks for one; otherwise tx is null
             // and the change joins the current one.
-            using (var tx = File.Envoy.Project.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.Transaction
+            using (var tx = File.Envoy.Project.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.ShouldBeginTransaction
                   ? File.Envoy.Project.TransactionManager.BeginTransaction("fixup VIDependency envoy", TransactionPurpose.NonUser)
                   : null)
             {
@@ -169,7 +169,7 @@ namespace NationalInstruments.X3.Base
             }
          }
 
-         return DependencyResolutionResult.Resolved;
+         return DependencyResolutionResult.ObjectResolvesDependency;
       }
 
       /// <summary>
@@ -181,6 +181,16 @@ namespace NationalInstruments.X3.Base
       {
          // Removes one matching entry. An object that was never resolved is ignored.
          _resolved.Remove((VirtualInstrument) resolvedObject);
+      }
+
+      /// <summary>
+      /// Follows a rename of the resolved instrument: the dependency takes its new name.
+      /// </summary>
+      /// <param name="renamedObject">The renamed qualified object.</param>
+      public DependencyResolutionResult EvaluateNameChange(IQualifiedObject renamedObject)
+      {
+         Name = renamedObject.MakeRelativeQualifiedName(ParentScope);
+         return DependencyResolutionResult.ObjectResolvesDependency;
       }
 
       #endregion

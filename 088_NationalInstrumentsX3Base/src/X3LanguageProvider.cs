@@ -4,7 +4,6 @@ namespace NationalInstruments.X3.Base
     using System.ComponentModel.Composition;
     using System.Windows;
     using NationalInstruments.X3.Shared;
-    using NationalInstruments.X3.Shared.X3Log;
 
     /// <summary>
     /// Provides the LanguageProvider for non-MEF,

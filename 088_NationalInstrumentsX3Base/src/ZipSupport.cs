@@ -1,8 +1,8 @@
 namespace NationalInstruments.X3.Base
 {
     using System.IO;
-    using ICSharpCode.SharpZipLib.Silverlight.Core;
-    using ICSharpCode.SharpZipLib.Silverlight.Zip;
+    using ICSharpCode.SharpZipLib.Core;
+    using ICSharpCode.SharpZipLib.Zip;
 
     /// <summary>
     /// Static class for extracting and compressing files between folder and archive.

@@ -4,8 +4,7 @@ namespace NationalInstruments.X3.Base.View
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Media.Imaging;
-    using System.Windows.Printing;
-    using NationalInstruments.X3.Base.View.Controls;
+    using System.Windows.Controls;
 
     /// <summary>
     /// Interface for printable components
@@ -47,7 +46,7 @@ namespace NationalInstruments.X3.Base.View
         /// <param name="currentSlideWithBuildInstructions">current slide with building instructions</param>
         /// <returns>Write Bitmap of Print preview image</returns>
         WriteableBitmap Preview(
-            PrintDocument printDocument, 
+            PrintDialog printDocument, 
             string documentName,
             PrintOptions printOptions, 
             bool printActivity, 
@@ -65,7 +64,7 @@ namespace NationalInstruments.X3.Base.View
         /// <param name="documentName">Document name</param>
         /// <param name="printOptions">Print options</param>
         /// <param name="doVectorPrinting">do Vector printing</param>
-        void Print(PrintDocument printDocument, string documentName, PrintOptions printOptions, bool doVectorPrinting);
+        void Print(PrintDialog printDocument, string documentName, PrintOptions printOptions, bool doVectorPrinting);
 
         /// <summary>
         /// Prints Activity of document
@@ -74,7 +73,7 @@ namespace NationalInstruments.X3.Base.View
         /// <param name="documentName">Document name</param>
         /// <param name="doVectorPrinting">Do Vector printing</param>
         /// <param name="activityImagesFolder">Folder path to activity images</param>
-        void PrintActivity(PrintDocument printDocument, string documentName, bool doVectorPrinting, string activityImagesFolder);
+        void PrintActivity(PrintDialog printDocument, string documentName, bool doVectorPrinting, string activityImagesFolder);
         
         /// <summary>
         /// Get temp images ready to print

@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
-using NationalInstruments.Core.Restricted;
-using NationalInstruments.X3.Shared.X3Log;
+using NationalInstruments.Core;
+using static NationalInstruments.X3.Shared.X3Log;
 
 namespace NationalInstruments.X3.Base.View
 {

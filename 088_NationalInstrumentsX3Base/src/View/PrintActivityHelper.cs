@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using System.Windows.Printing;
 
 namespace NationalInstruments.X3.Base.View
 {
@@ -107,7 +106,7 @@ namespace NationalInstruments.X3.Base.View
         /// <param name="height">the height for the preview window</param>
         /// <param name="currentSlideWithBuildInstructions">is the current slide one that has build instructions.</param>
         /// <returns>the fully generated writeable bitmap.</returns>
-        public static WriteableBitmap Preview(ICreatePrintImage studioWindow, PrintDocument printDocument, string documentName,
+        public static WriteableBitmap Preview(ICreatePrintImage studioWindow, PrintDialog printDocument, string documentName,
             PrintOptions printOptions, bool printActivity, List<int> specificPages, PrintLayout printLayout, 
             double width, double height, string currentPageImage, bool currentSlideWithBuildInstructions)
         {
@@ -447,11 +446,11 @@ namespace NationalInstruments.X3.Base.View
 				// bitmap is declared inside the loop, so each queued call captures its own image
 				// rather than the last one. The call runs later on the UI dispatcher, not within
 				// this loop.
-				Application.Current.RootVisual.Dispatcher.BeginInvoke(() =>
+				Application.Current.MainWindow.Dispatcher.BeginInvoke(() =>
 				{
 					// this is to work around accidental unloaded images when entering fullscreen mode
 					// which will keep a reference if its in the cache loader
-					((NationalInstruments.X3.PluginInterfaces.IHaveImageLoader)Application.Current.RootVisual)
+					((NationalInstruments.X3.PluginInterfaces.IHaveImageLoader)Application.Current.MainWindow)
 						.LoadImage(bitmap);
 				});
 	
@@ -825,12 +824,15 @@ namespace NationalInstruments.X3.Base.View
         /// <returns>a bitmap image built off of the data provided</returns>
         static BitmapImage BitmapImageFromByteArray(byte[] data)
         {
-            // The stream is disposed once SetSource returns, so the data must already be consumed
+            // The stream is disposed once EndInit returns (the bitmap is loaded then), so the data must already be consumed
             // at that point. PixelWidth is read from the result right after.
             BitmapImage bi = new BitmapImage();
             using (MemoryStream m = new MemoryStream(data))
             {
-                bi.SetSource(m);
+                bi.BeginInit();
+                bi.CacheOption = BitmapCacheOption.OnLoad;
+                bi.StreamSource = m;
+                bi.EndInit();
             }
             return bi;
         }

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.Localization;
@@ -17,7 +17,7 @@ namespace NationalInstruments.X3.Base.View
     /// ChildWindow that includes common tasks: modality handling, blocking of commands
     /// and restoring the focus when closed.
     /// </summary>
-    public abstract class X3ChildWindow : ChildWindow
+    public abstract class X3ChildWindow : Window
     {
         /// <summary>
         /// Used to track when Show is called and the child window opens, causeing a call to the OnReallyShow. Allows
@@ -26,10 +26,9 @@ namespace NationalInstruments.X3.Base.View
         bool _opened;
 
         /// <summary>
-        /// Weak references keep this window from holding the previous target and control alive.
-        /// Either Target may be null by the time OnClosed runs.
+        /// A weak reference keeps this window from holding the previously focused control alive.
+        /// Its Target may be null by the time OnClosed runs.
         /// </summary>
-        WeakReference _previousCommandManagerOverridingTarget;
         WeakReference _previouslyFocused;
         IShowHideSheetOfGlass _studioWindow;
 
@@ -46,9 +45,6 @@ namespace NationalInstruments.X3.Base.View
         /// </summary>
         public X3ChildWindow()
         {
-            // Root visual command handlers are attached here so command routing reaches this
-            // window even though it is not in the main visual tree.
-            CommandManager.AddRootVisualHandlers(this);
             Loaded += X3ChildWindow_Loaded;
             MouseRightButtonDown += X3ChildWindow_MouseRightButtonDown;
             // Uses the localizer's culture so that culture-sensitive formatting in the window
@@ -162,6 +158,14 @@ namespace NationalInstruments.X3.Base.View
         public abstract void OnLostFocusMustBeImplementedInLeafAndMustSealImplementer();
 
         /// <summary>
+        /// The lost-focus handler of Silverlight's ChildWindow, which the leaves detach by this name in
+        /// OnLostFocusMustBeImplementedInLeafAndMustSealImplementer; a WPF window has none, so it does nothing.
+        /// </summary>
+        protected void ChildWindow_LostFocus(object sender, RoutedEventArgs e)
+        {
+        }
+
+        /// <summary>
         /// The close button found in the template.
         /// </summary>
         protected ImageButton CloseButton { get; private set; }
@@ -184,11 +188,11 @@ namespace NationalInstruments.X3.Base.View
             {
                 X3ChildWindowManager.Register(this);
 
-                if (ModalityState != ModalityState.Normal)
+                if (ModalityState != ModalityState.None)
                 {
                     // Focus is captured before base.Show moves it, so OnClosed can return it to
                     // the same control.
-                    Control focusedControl = FocusManager.GetFocusedElement() as Control;
+                    Control focusedControl = Keyboard.FocusedElement as Control;
                     if (focusedControl != null)
                     {
                         _previouslyFocused = new WeakReference(focusedControl);
@@ -198,8 +202,6 @@ namespace NationalInstruments.X3.Base.View
                     {
                         // Add an event handler to our new dialog that swallows commands so none find their way
                         // to the main window while this modal window is open.
-                        this.GetCommandBindings();
-
                         // Any CanExecute query routed to this window that nothing inside it has
                         // already handled answers false. Handlers inside the window that set
                         // Handled keep their own result.
@@ -212,11 +214,6 @@ namespace NationalInstruments.X3.Base.View
                             }
                         });
                     }
-
-                    // The previous overriding target is saved so OnClosed can restore it. This
-                    // lets nested modal windows unwind in order.
-                    _previousCommandManagerOverridingTarget = new WeakReference(CommandManager.OverridingTarget);
-                    CommandManager.OverridingTarget = this;
                 }
             }
 
@@ -238,9 +235,9 @@ namespace NationalInstruments.X3.Base.View
                 if (firstOpen)
                 {
                     // Provide Commands to expose to Program Access commands.
-                    if (ModalityState != ModalityState.Normal && !NationalInstruments.SourceModel.Shell.RootEditSite.DoNotUseMe(this))
+                    if (ModalityState != ModalityState.None && !NationalInstruments.SourceModel.Shell.DocumentEditSite.DoNotUseMe(this))
                     {
-                        NationalInstruments.SourceModel.Shell.RootEditSite rootRootEditSite = NationalInstruments.SourceModel.Shell.RootEditSite.GetEditSite(this);
+                        NationalInstruments.SourceModel.Shell.DocumentEditSite rootRootEditSite = NationalInstruments.SourceModel.Shell.DocumentEditSite.GetEditSite(this);
 
                         // GetExportedValue throws unless exactly one export of the interface is in
                         // the root container.
@@ -261,7 +258,7 @@ namespace NationalInstruments.X3.Base.View
                 // Silverlight's ChildWindow disables the root visual when it opens. It is turned
                 // back on here and in OnClosed, and commands are blocked by the CanExecute handler
                 // instead.
-                Control uiEvilStatic = Application.Current.RootVisual as Control;
+                Control uiEvilStatic = Application.Current.MainWindow as Control;
                 if (uiEvilStatic != null)
                 {
                     uiEvilStatic.IsEnabled = true;
@@ -347,13 +344,7 @@ namespace NationalInstruments.X3.Base.View
 
                 X3ChildWindowManager.Unregister(this);
 
-                if (_previousCommandManagerOverridingTarget != null)
-                {
-                    // If the saved target has been collected, OverridingTarget becomes null.
-                    CommandManager.OverridingTarget = (UIElement)_previousCommandManagerOverridingTarget.Target;
-                }
-
-                UIElement root = Application.Current.RootVisual;
+                UIElement root = Application.Current.MainWindow;
                 if(root != null)
                 {
                     // Re-enable the root visual for interaction.
@@ -380,13 +371,13 @@ namespace NationalInstruments.X3.Base.View
 
                     // if we didn't restore the focus, it might have been lost, so move it somewhere valid
                     // necessary for commands to work right-ish
-                    UIElement xamlViewForEditView = Application.Current.RootVisual;
+                    UIElement xamlViewForEditView = Application.Current.MainWindow;
                     if (xamlViewForEditView is Control)
                     {
-                        var controlFocused = FocusManager.GetFocusedElement() as Control;
+                        var controlFocused = Keyboard.FocusedElement as Control;
                         // Focus goes to the root visual only when no control has focus or the
                         // focused control is not inside an IPage.
-                        if (controlFocused == null || !(VisualTreeWalker.FindUltimateAncestor(controlFocused) is IPage))
+                        if (controlFocused == null || !(Window.GetWindow(controlFocused) is IPage))
                         {
                             ((Control)xamlViewForEditView).Focus();
                         }
@@ -397,7 +388,7 @@ namespace NationalInstruments.X3.Base.View
 
                 // Windows waiting on this modal one are closed only after all other cleanup,
                 // including focus, is done.
-                if (ModalityState != ModalityState.Normal)
+                if (ModalityState != ModalityState.None)
                 {
                     X3ChildWindowManager.CloseWaitingWindows();
                 }

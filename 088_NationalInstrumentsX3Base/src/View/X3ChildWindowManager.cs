@@ -3,7 +3,7 @@ namespace NationalInstruments.X3.Base.View
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Controls;
-    using NationalInstruments.X3.Shared.X3Log;
+    using NationalInstruments.X3.Shared;
 
     /// <summary>
     /// A central place to control modality of X3ChildWindow.  This is necessary because we could pop

@@ -521,7 +521,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <param name="visitChildrenPredicate">The predicate to allow queries to not recurse into sub trees. If it returns true the an item is in the result set and its children exist in the children.
 		/// If it returns false the item is in the result set but its children are not. Allows short-circuiting in recursive calls.</param>
 		/// <returns>An enumerator that iterates through the collection.</returns>
-		public IEnumerable<Element> GetDescendantsDepthFirst(Predicate<Element> visitChildrenPredicate)
+		public IEnumerable<Element> GetDescendantsDepthFirst(Predicate<Element> visitChildrenPredicate = null)
 		{
 			// Children are pushed last to first so they pop in index order. For example, A, B, C
 			// are pushed as C, B, A, and A comes out first, followed by its own subtree.

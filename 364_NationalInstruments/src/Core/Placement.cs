@@ -39,5 +39,8 @@ namespace NationalInstruments.Core
         AboveRightAligned,
         BelowLeftAligned,
         BelowRightAligned,
+
+        // The target's top left corner moved by the X3 popup overlay's custom offsets (088's X3PopupOverlay).
+        AbsoluteTopLeft,
     }
 }

@@ -1,7 +1,6 @@
 namespace NationalInstruments.X3.Base.View.Popup
 {
     using NationalInstruments.Core;
-    using NationalInstruments.Core.Platform.Restricted;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Designer;
     using NationalInstruments.SourceModel.Modeling;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.X3.Shared;
 using System.Windows.Input;
 using System;
@@ -89,7 +88,7 @@ namespace NationalInstruments.X3.Base.View.Popup
         public X3PopupOverlay()
         {
             InitializeComponent();
-            UIHelpers.SetHitTestOverlay(this, true);
+            VisualTreeWalker.SetHitTestOverlay(this, true);
         }
 
         /// <summary>
