@@ -214,7 +214,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model
 
             MethodInfo setName = fieldType.GetMethod("set_Name", BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static,
                 null, new Type[] { typeof(string) }, null);
-            MethodInfo addBindableData = typeof(DataContext).GetMethod("AddBindableData", BindingFlags.Instance | BindingFlags.Public | BindingFlags.Static, null, new Type[] { typeof(IBindableData) }, null);
+            MethodInfo addBindableData = typeof(NationalInstruments.LabVIEW.ExecutionFramework.DataContext).GetMethod("AddBindableData", BindingFlags.Instance | BindingFlags.NonPublic, null, new Type[] { typeof(IBindableData) }, null);
 
             // The storage-specific constructor must leave the new object in the local, because the
             // following steps read it from there.

@@ -136,7 +136,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model
             generator.Emit(OpCodes.Ldnull);
             // Builds a GlobCallback delegate for the static compiled method (null target) and
             // hands it, with the data context, to StartGlob.
-            generator.Emit(OpCodes.Ldftn, MethodBuilder.CompiledMethod);
+            generator.Emit(OpCodes.Ldftn, (MethodInfo)MethodBuilder.CompiledMethod);
             generator.Emit(OpCodes.Newobj, typeof(GlobCallback).GetConstructor(new[]{typeof(object), typeof(IntPtr)}));
             MethodInfo startGlobMethod = typeof(ExecutionContextManager).GetMethod("StartGlob");
             generator.LoadDataContextOntoStack();

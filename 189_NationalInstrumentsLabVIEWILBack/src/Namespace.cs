@@ -132,7 +132,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model
 
             // Whitespace is stripped from the stored Name before any class defines its types. The
             // change is permanent, and repeating it leaves the name as it is.
-            Name = StringUtilities.RemoveWhiteSpace(Name);
+            Name = NationalInstruments.StringUtilities.RemoveAllWhiteSpace(Name);
             foreach (var diagram in Classes)
                 diagram.CompileTypes(assemblyBuilder, moduleBuilder);
         }

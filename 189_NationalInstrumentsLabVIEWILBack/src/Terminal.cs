@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes;

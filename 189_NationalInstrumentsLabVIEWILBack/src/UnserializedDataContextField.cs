@@ -131,7 +131,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model
         {
             Verifier.VerifyArgumentIsNotNull(dataContext, "dataContext");
 
-            string camelCaseName = StringUtilities.CamelCaseString(Name);
+            string camelCaseName = NationalInstruments.StringUtilities.CamelCaseString(Name);
             // Name already carries a leading underscore and counter from MakeNameUnique, and
             // another underscore is added here. The field is visible within the assembly only.
             FieldBuilder = dataContext.DefineField("_" + camelCaseName, DataType.CompiledType, FieldAttributes.Assembly);
@@ -166,7 +166,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model
         private static string MakeNameUnique(VirtualInstrument vi, string name)
         {
             // Although this does add allocation overhead it also ensures that we won't have any conflicting data context field names
-            string newName = "_" + StringUtilities.CamelCaseString(name) + vi.GetNextDataContextFieldCount().ToString(CultureInfo.InvariantCulture);
+            string newName = "_" + NationalInstruments.StringUtilities.CamelCaseString(name) + vi.GetNextDataContextFieldCount().ToString(CultureInfo.InvariantCulture);
 
             // Initialize our hash table
             if (vi.DataContextFieldsLookup == null)
@@ -177,7 +177,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model
             // existing fields on first use.
             while (vi.DataContextFieldsLookup.Contains(newName))
             {
-                newName = "_" + StringUtilities.CamelCaseString(name) + vi.GetNextDataContextFieldCount().ToString(CultureInfo.InvariantCulture);
+                newName = "_" + NationalInstruments.StringUtilities.CamelCaseString(name) + vi.GetNextDataContextFieldCount().ToString(CultureInfo.InvariantCulture);
             }
 
             return newName;

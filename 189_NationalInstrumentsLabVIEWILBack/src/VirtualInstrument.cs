@@ -222,7 +222,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model
 				}
 
 			// Call the actual ILGeneratorWrapper method.
-			generator.EmitCall(MainGlob.MethodBuilder.CompiledMethod);
+			generator.EmitCall((MethodInfo)MainGlob.MethodBuilder.CompiledMethod);
 
 			// begin catch block
 			generator.BeginCatchBlock(typeof(AbortVIException));

@@ -62,6 +62,14 @@ namespace NationalInstruments
             }
         }
 
+        public static void VerifyValueIsNotNullOrEmpty(string value, string message = null)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                throw new InvalidOperationException(message ?? "The value must not be null or empty.");
+            }
+        }
+
         public static void VerifyArgumentIsNotNullOrEmpty<T>(T[] values, string parameterName)
         {
             VerifyArgumentIsNotNull(values, parameterName);
@@ -110,6 +118,20 @@ namespace NationalInstruments
             if (!(value is T))
             {
                 throw new InvalidOperationException(message);
+            }
+        }
+
+        /// <summary>
+        /// Throws when <paramref name="value"/> is no member of its enum (for a flags enum, no combination of members):
+        /// such a value prints as a number.
+        /// </summary>
+        public static void VerifyArgumentIsValidEnumValue<T>(T value, string parameterName)
+            where T : struct, Enum
+        {
+            string text = value.ToString();
+            if (text.Length == 0 || char.IsDigit(text[0]) || text[0] == '-')
+            {
+                throw new ArgumentOutOfRangeException(parameterName);
             }
         }
 

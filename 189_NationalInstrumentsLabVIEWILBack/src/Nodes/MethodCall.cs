@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Reflection.Emit;
 using System.Text;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes
 {

@@ -117,7 +117,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                         generator.Emit(OpCodes.Brfalse, outOfExtentsLabel);
                     }
 
-                    var minMethod = typeof(Math).GetMethod("Min", new Type[] { typeof(int), typeof(int) });
+                    var minMethod = typeof(System.Math).GetMethod("Min", new Type[] { typeof(int), typeof(int) });
                     var dimensions = new LocalStackObject[terminalRank];
 
                     for (int i = 0; i < terminalRank; ++i)

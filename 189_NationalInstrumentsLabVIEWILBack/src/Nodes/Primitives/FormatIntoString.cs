@@ -100,7 +100,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 generator.EmitCall(cardinalityMethod);
                 runtimeError.StoreFromStack(generator);
                 runtimeError.LoadOnStack(generator);
-                generator.LoadConstantOnTheStack((int)RuntimeErrorCode.NoError);
+                generator.LoadConstantOnTheStack((int)RuntimeErrorCode.None);
                 // A cardinality error skips the formatting; the code is kept for the error
                 // postamble.
                 generator.Emit(OpCodes.Bne_Un, noError);
@@ -179,7 +179,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 // Throws away the exception object; a bad format only sets FormatSpecifierInvalid,
                 // so result is left unset.
                 generator.Emit(OpCodes.Pop);
-                generator.LoadConstantOnTheStack(RuntimeErrorCode.FormatSpecifierInvalid);
+                generator.LoadConstantOnTheStack(RuntimeErrorCode.FormatInvalidSpecifier);
                 runtimeError.StoreFromStack(generator);
                 generator.EndExceptionBlock();
             }
@@ -239,7 +239,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                     generator.EmitCall(formatConcatMethods[stackCount]);
                 }
                 result.OutputWire.StoreFromStack(generator);
-                generator.LoadConstantOnTheStack(RuntimeErrorCode.NoError);
+                generator.LoadConstantOnTheStack(RuntimeErrorCode.None);
                 runtimeError.StoreFromStack(generator);
             }
             generator.MarkLabel(noError);

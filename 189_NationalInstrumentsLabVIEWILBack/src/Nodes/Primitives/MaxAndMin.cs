@@ -227,7 +227,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 generator.Emit(OpCodes.Brfalse, returnNull);
             }
 
-            var min_Int32_Int32 = typeof(Math).GetMethod("Min", new[] { typeof(int), typeof(int) });
+            var min_Int32_Int32 = typeof(System.Math).GetMethod("Min", new[] { typeof(int), typeof(int) });
             var loopCounts = new LocalStackObject[rank];
             var firstDimLengths = new LocalStackObject[rank];
             var secondDimLengths = new LocalStackObject[rank];
@@ -238,7 +238,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 secondDimLengths[i] = new LocalStackObject(BuiltinDataType.Int32);
                 if (aInt)
                 {
-                    generator.EmitGetLength(firstInput, i, checkForEmpty: false);
+                    generator.EmitGetLength(firstInput, i, checkForNull: false);
                     if (_compareAggregates)
                     {
                         // The store and reload keep the length both saved for the later tiebreak
@@ -250,7 +250,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 
                 if (bInt)
                 {
-                    generator.EmitGetLength(secondInput, i, checkForEmpty: false);
+                    generator.EmitGetLength(secondInput, i, checkForNull: false);
                     if (_compareAggregates)
                     {
                         secondDimLengths[i].StoreFromStack(generator);

@@ -51,7 +51,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
             for (var i = 0; i < rank; i++)
             {
                 loopLengths[i] = new LocalStackObject(BuiltinDataType.Int32);
-                generator.EmitGetLength(InputTerminals.ElementAt(0), i, checkForEmpty: false);
+                generator.EmitGetLength(InputTerminals.ElementAt(0), i, checkForNull: false);
                 // These lengths bound the loop in each dimension. If any length is 0, the loop
                 // body never runs.
                 loopLengths[i].StoreFromStack(generator);

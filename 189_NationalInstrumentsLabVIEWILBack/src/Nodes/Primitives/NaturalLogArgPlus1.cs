@@ -35,7 +35,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 
             if (outputTerminal.IsOutputWired)
             {
-                var mathLogDoubleMethod = typeof(Math).GetMethod("Log", new[] { typeof(double) });
+                var mathLogDoubleMethod = typeof(System.Math).GetMethod("Log", new[] { typeof(double) });
                 inputTerminal.LoadOnStack(generator);
                 // The conversion to double happens before the 1 is added, so integer inputs cannot
                 // overflow at their maximum value.

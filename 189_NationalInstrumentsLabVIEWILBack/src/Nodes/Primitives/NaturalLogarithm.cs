@@ -35,7 +35,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 
             if (outputTerminal.IsOutputWired)
             {
-                var mathLogDoubleMethod = typeof(Math).GetMethod("Log", new[] { typeof(double) });
+                var mathLogDoubleMethod = typeof(System.Math).GetMethod("Log", new[] { typeof(double) });
                 inputTerminal.LoadOnStack(generator);
                 generator.ConvertStackValue(inputTerminal.GetStackType(), BuiltinDataType.Double);
                 generator.EmitCall(mathLogDoubleMethod);

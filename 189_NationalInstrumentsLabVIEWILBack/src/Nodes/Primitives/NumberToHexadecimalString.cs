@@ -3,15 +3,11 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using System.Reflection.Emit;
-using NationalInstruments.SourceModel.Instructions;
 using NationalInstruments.Common;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.SourceModel.Instructions.Core;
 
-using NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Codegen;
-using NationalInstruments.LabVIEW.ILBackEndCompiler.Compiler;
 
 namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 {

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Reflection.Emit;
-using NationalInstruments.LabVIEW.CoreRuntime.Utils;
 using NationalInstruments.SourceModel.DataTypes;
 
 namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives

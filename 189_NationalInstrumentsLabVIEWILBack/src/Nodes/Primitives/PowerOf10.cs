@@ -30,7 +30,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
             // compiled.
             if (result.IsOutputWired)
             {
-                MethodInfo powMethod = typeof(Math).GetMethod("Pow", new Type[] { typeof(Double), typeof(Double) });
+                MethodInfo powMethod = typeof(System.Math).GetMethod("Pow", new Type[] { typeof(Double), typeof(Double) });
                 // The base is pushed first because Math.Pow takes (base, exponent); for example an
                 // input of 3 gives Pow(10.0, 3.0) = 1000.0.
                 generator.LoadConstantOnTheStack(10.0);

@@ -30,7 +30,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
             // compiled.
             if (result.IsOutputWired)
             {
-                MethodInfo powMethod = typeof(Math).GetMethod("Pow", new Type[] { typeof(Double), typeof(Double) });
+                MethodInfo powMethod = typeof(System.Math).GetMethod("Pow", new Type[] { typeof(Double), typeof(Double) });
                 // The base is pushed first because Math.Pow takes (base, exponent); for example an
                 // input of 5 gives Pow(2.0, 5.0) = 32.0.
                 generator.LoadConstantOnTheStack(2.0);

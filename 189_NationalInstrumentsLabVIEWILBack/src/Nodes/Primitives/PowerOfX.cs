@@ -34,7 +34,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
             // compiled.
             if (result.IsOutputWired)
             {                
-                MethodInfo powMethod = typeof(Math).GetMethod("Pow", new Type[] { typeof(Double), typeof(Double) });
+                MethodInfo powMethod = typeof(System.Math).GetMethod("Pow", new Type[] { typeof(Double), typeof(Double) });
                 y.LoadOnStack(generator);
                 generator.ConvertStackValue(y.GetStackType(), BuiltinDataType.Double);
                 x.LoadOnStack(generator);

@@ -73,7 +73,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
             {
                 // Floating-point div truncates toward zero, so Floor is applied to round toward
                 // negative infinity; for example -7.0/2.0 = -3.5 becomes -4.0 with remainder 1.0.
-                MethodInfo floorMethod = typeof(Math).GetMethod("Floor", new System.Type[] { typeof(Double) });
+                MethodInfo floorMethod = typeof(System.Math).GetMethod("Floor", new System.Type[] { typeof(Double) });
                 generator.ConvertStackValue(type, BuiltinDataType.Double);
                 generator.EmitCall(floorMethod);                
                 generator.ConvertStackValue(BuiltinDataType.Double, type);

@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
-using NationalInstruments.LabVIEW.ArrayTools;
-using NationalInstruments.LabVIEW.CoreRuntime.Utils;
 using NationalInstruments.SourceModel.DataTypes;
 
 namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.Labview.ILBackEndCompiler;
+using NationalInstruments.LabVIEW.ILBackEndCompiler;
 
 namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 {

@@ -7,7 +7,7 @@ using NationalInstruments.LabVIEW.CoreRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using System.Collections;
-using NationalInstruments.Labview.ILBackEndCompiler;
+using NationalInstruments.LabVIEW.ILBackEndCompiler;
 using System.Diagnostics.CodeAnalysis;
 
 

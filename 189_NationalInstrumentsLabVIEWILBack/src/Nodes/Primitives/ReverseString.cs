@@ -6,10 +6,7 @@ using System.Reflection.Emit;
 using System.Text;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.SourceModel.Instructions.Core;
 
-using NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Codegen;
-using NationalInstruments.LabVIEW.ILBackEndCompiler.Compiler;
 
 namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 {

@@ -4,10 +4,7 @@ using System.Linq.Expressions;
 using System.Reflection.Emit;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.SourceModel.Instructions.Core;
 
-using NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Codegen;
-using NationalInstruments.LabVIEW.ILBackEndCompiler.Compiler;
 
 namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 {

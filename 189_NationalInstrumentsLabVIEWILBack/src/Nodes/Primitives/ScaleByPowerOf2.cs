@@ -3,7 +3,7 @@ using System.Linq;
 using System.Reflection.Emit;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
-using NationalInstruments.Labview.ILBackEndCompiler;
+using NationalInstruments.LabVIEW.ILBackEndCompiler;
 
 namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 {

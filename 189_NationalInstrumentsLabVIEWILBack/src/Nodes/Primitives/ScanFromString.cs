@@ -153,7 +153,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 {
                     // Index advances even for unwired outputs so that output N still reads values
                     // slot N.
-                    generator.EmitArrayLoadAndIndex(funcParamValues, new ConstantStackObject(index));
+                    generator.EmitArrayLoadAndIndex(funcParamValues, new IStackObject[] { new ConstantStackObject(index) });
                     generator.ConvertStackValue(NationalInstruments.SourceModel.DataTypes.BuiltinDataType.Object, outputTerminal.TerminalType);
                     outputTerminal.StoreFromStack(generator);
                 }

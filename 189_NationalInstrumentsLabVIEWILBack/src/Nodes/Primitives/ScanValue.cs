@@ -126,7 +126,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                     if (outputScanned.IsOutputWired)
                     {
                         // Slot 0 holds the single scanned value.
-                        generator.EmitArrayLoadAndIndex(funcParamValues, new ConstantStackObject(0));
+                        generator.EmitArrayLoadAndIndex(funcParamValues, new IStackObject[] { new ConstantStackObject(0) });
                         generator.ConvertStackValue(BuiltinDataType.Object, outputScanned.TerminalType);
                         outputScanned.StoreFromStack(generator);
                     }

@@ -94,13 +94,13 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
             // and store it in the output terminal
             outputValue.OutputWire.StoreFromStack(generator);
             // no error
-            generator.LoadConstantOnTheStack(RuntimeErrorCode.NoError);
+            generator.LoadConstantOnTheStack(RuntimeErrorCode.None);
             errOut.StoreFromStack(generator);
             // The catch handler starts with the exception on the stack, so it is popped before the
             // error code is stored.
             generator.BeginCatchBlock(typeof(InvalidCastException));
             generator.Emit(OpCodes.Pop);
-            generator.LoadConstantOnTheStack(RuntimeErrorCode.LVFatalIncorrectDataType);
+            generator.LoadConstantOnTheStack(RuntimeErrorCode.BadClassCast);
             errOut.StoreFromStack(generator);
             generator.EndExceptionBlock();
             // otherwise the input value is null
@@ -108,7 +108,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
             generator.Emit(OpCodes.Br_S, endOfIfBlock);
             // Despite its name, this label is the null-input path, and it sets an error code.
             generator.MarkLabel(noErrorLabel);
-            generator.LoadConstantOnTheStack(RuntimeErrorCode.LVFatalIncorrectDataType);
+            generator.LoadConstantOnTheStack(RuntimeErrorCode.BadClassCast);
             errOut.StoreFromStack(generator);            
             generator.MarkLabel(endOfIfBlock);
             // The output value is stored only on a successful cast. On error it keeps whatever it

@@ -408,6 +408,27 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
 
         #endregion
 
+        #region IQualifiedObject Members
+
+        /// <summary>
+        /// Gets or sets the name of the original method.
+        /// </summary>
+        public NationalInstruments.SourceModel.Naming.QualifiedName Name
+        {
+            get { return _originalMethodInfo.Name; }
+            set { _originalMethodInfo.Name = value; }
+        }
+
+        /// <summary>
+        /// Gets the scope of the original method.
+        /// </summary>
+        public NationalInstruments.SourceModel.Naming.IQualifiedScope ParentScope
+        {
+            get { return _originalMethodInfo.ParentScope; }
+        }
+
+        #endregion
+
         #endregion
     }
 }

@@ -193,7 +193,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
         public void GenerateErrorHandlingPostamble(IStackObject errorCode, 
             bool afterErrorSetDefaultOutputs, 
             bool onErrorClearInplaceOutputs,
-            Terminal outputTerminalToNotClear)
+            Terminal outputTerminalToNotClear = null)
         {
             // errorCode must compile to RuntimeErrorCode. It is passed first to
             // Error.CreateErrorFromCode.

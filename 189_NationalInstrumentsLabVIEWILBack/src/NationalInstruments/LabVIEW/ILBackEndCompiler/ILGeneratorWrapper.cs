@@ -478,7 +478,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
         /// </summary>
         /// <param name="local"><see cref="LocalBuilder"/> used to load local variable.</param>
         /// <param name="isByReference">True to load variable by reference.</param>
-        internal void LoadLocal(LocalBuilder local, bool isByReference)
+        internal void LoadLocal(LocalBuilder local, bool isByReference = false)
         {
             if (isByReference)
             {
@@ -948,7 +948,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
             // rounds halves to even: 2.5 gives 2 and 3.5 gives 4. The caller's Conv_* then
             // truncates an already whole number.
             this.ConvertStackValue(typeOnStack, BuiltinDataType.Double); // move stack type closer to destination
-            MethodInfo roundMethod = typeof(Math).GetMethod("Round", new[] { typeof(double) }); // stack type mimics round method
+            MethodInfo roundMethod = typeof(System.Math).GetMethod("Round", new[] { typeof(double) }); // stack type mimics round method
             this.EmitCall(roundMethod); // round call
         }
 
@@ -989,7 +989,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
             this.MarkLabel(inRange);
             this.LoadLocalByValue(typeOnStackLocal);
             this.ConvertStackValue(typeOnStack, BuiltinDataType.Double);
-            MethodInfo roundMethod = typeof(Math).GetMethod("Round", new[] { typeof(double) });
+            MethodInfo roundMethod = typeof(System.Math).GetMethod("Round", new[] { typeof(double) });
             this.EmitCall(roundMethod);
         }
 
@@ -1030,7 +1030,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
             this.MarkLabel(inRange);
             this.LoadLocalByValue(typeOnStackLocal);
             this.ConvertStackValue(typeOnStack, BuiltinDataType.Double);
-            MethodInfo roundMethod = typeof(Math).GetMethod("Round", new[] { typeof(double) });
+            MethodInfo roundMethod = typeof(System.Math).GetMethod("Round", new[] { typeof(double) });
             this.EmitCall(roundMethod);
         }
 
@@ -1065,7 +1065,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
             this.MarkLabel(inRange);
             this.LoadLocalByValue(typeOnStackLocal);
             this.ConvertStackValue(typeOnStack, BuiltinDataType.Double);
-            MethodInfo roundMethod = typeof(Math).GetMethod("Round", new[] { typeof(double) });
+            MethodInfo roundMethod = typeof(System.Math).GetMethod("Round", new[] { typeof(double) });
             this.EmitCall(roundMethod);
         }
 
@@ -1426,7 +1426,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
         /// <param name="array">Array.</param>
         /// <param name="nullArrayLabel">Label at which to jump to if it turns out that array is null.
         /// Null label won't be generated if it's invalid.</param>
-        internal void EmitArrayLength(IStackObject array, Label nullArrayLabel)
+        internal void EmitArrayLength(IStackObject array, Label nullArrayLabel = default(Label))
         {
             // A default Label means the caller wants no null check. Otherwise a null array jumps
             // away with nothing pushed.
@@ -1460,7 +1460,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
         /// <param name="array">Array.</param>
         /// <param name="dimension">Dimension.</param>
         /// <param name="checkForNull">True if code that check for null should be generated.</param>
-        internal void EmitGetLength(IStackObject array, int dimension, bool checkForNull)
+        internal void EmitGetLength(IStackObject array, int dimension, bool checkForNull = false)
         {
             LogicException.Assert(dimension < array.GetStackType().GetArrayRank());
 
@@ -2078,7 +2078,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
         {
             var methodParameters = methodInfo.GetParameters();
             var enumeratorParameters = parameters.GetEnumerator();
-            var enumeratorMethodParameters = methodParameters.GetEnumerator();
+            var enumeratorMethodParameters = methodParameters.AsEnumerable().GetEnumerator();
 
             // For instance methods, the first terminal is the receiver. It is not matched against
             // a declared parameter.
@@ -2170,7 +2170,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
                     {
                         // An unwired input passed by value gets the parameter's declared default,
                         // or else the type's default.
-                        if (terminal.Direction == Direction.Input &&
+                        if (terminal.Direction == TerminalDirection.Input &&
                             !methodParameterInfo.ParameterType.IsByRef)
                         {
                             LoadParameterDefault(methodParameterInfo, methodParameterInfo.ParameterType);

@@ -445,6 +445,25 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
          return _methodBuilder.IsDefined(attributeType, inherit);
       }
       #endregion
+
+      #region IQualifiedObject implementation
+      /// <summary>
+      /// Gets the name of the method; it comes from the builder, so it cannot be set.
+      /// </summary>
+      public NationalInstruments.SourceModel.Naming.QualifiedName Name
+      {
+         get { return new NationalInstruments.SourceModel.Naming.QualifiedName(MemberName); }
+         set { throw new InvalidOperationException(); }
+      }
+
+      /// <summary>
+      /// Gets the scope of the method: its declaring type.
+      /// </summary>
+      public NationalInstruments.SourceModel.Naming.IQualifiedScope ParentScope
+      {
+         get { return DeclaringType as NationalInstruments.SourceModel.Naming.IQualifiedScope; }
+      }
+      #endregion
    }
 
    /// <summary>

@@ -81,7 +81,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
                     {
                         checkSuffix = int.Parse(checkMethodName.Substring(methodName.Length + 1), CultureInfo.InvariantCulture);
                     }
-                    suffix = Math.Max(checkSuffix, suffix);
+                    suffix = System.Math.Max(checkSuffix, suffix);
                     // The result ends at least one above every match seen. For example, with only
                     // "Run" recorded, NextMethodName("Run") returns "Run_1".
                     suffix++;
