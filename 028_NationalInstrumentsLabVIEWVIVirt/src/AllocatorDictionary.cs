@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Emit;
-using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.DFIRUtil.Analysis;
 using System.Diagnostics.CodeAnalysis;
 
 

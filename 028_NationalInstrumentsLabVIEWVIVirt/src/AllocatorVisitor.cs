@@ -166,7 +166,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
         protected override void VisitWire(Wire wire)
         {
             // There should only be a single terminal with data flow in the direction
-            Terminal sourceTerminal = wire.Terminals.Where(terminal => terminal.Direction == Direction.In).Single();
+            Terminal sourceTerminal = wire.Terminals.Where(terminal => terminal.Direction == Direction.Input).Single();
             // A wire is expected to be visited after the node that drives it. The source
             // terminal's owner must already have mapped its storage.
             LogicException.Assert(sourceTerminal.ConnectedTerminal != null);
@@ -180,7 +180,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
             // Traverse through all the out direction terminals and map to the builder allocated by the in direction terminal.
             foreach(Terminal terminal in wire.Terminals)
             {
-                if(terminal.Direction == Direction.Out && terminal.IsConnected)
+                if(terminal.Direction == Direction.Output && terminal.IsConnected)
                 { 
                     // Every sink of a wire aliases the source's storage, so one value flows
                     // without copies. The key is the sink node's terminal, not the wire's own.
@@ -198,7 +198,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
             DataBuilder selectorDataBuilder;
             foreach (Terminal terminal in caseSelector.Terminals)
             {
-                if (terminal.Direction == Direction.Out)
+                if (terminal.Direction == Direction.Output)
                 {
                     // Every output of the selector reuses the storage of the outer input terminal
                     // 0, so inner diagrams read the selector value in place.
@@ -231,7 +231,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
             foreach (Terminal terminal in scanFromStringNode.Terminals)
             {
                 // top side non-connected in terminal or bottom side out terminal
-                if (terminal.Direction == Direction.In && 
+                if (terminal.Direction == Direction.Input && 
                     !terminal.IsConnected && 
                     terminal.DataType != BuiltinDataType.FromType(typeof(Error)))
                 {
@@ -239,7 +239,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                     DataBuilder builder = _moduleBuilder.DefineGlobal(terminal.DataType, null);
                     AllocatorDictionary.Add(terminal, builder);
                 }
-                else if (terminal.Direction == Direction.Out && terminal.DataType != BuiltinDataType.FromType(typeof(Error)))
+                else if (terminal.Direction == Direction.Output && terminal.DataType != BuiltinDataType.FromType(typeof(Error)))
                 {
                     // Allocates a temp for each out terminal on the node
                     DataBuilder terminalDataBuilder = _viBuilder.DefineLocal(terminal.DataType);
@@ -258,13 +258,13 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
             {
                 // An unwired input still needs a value to read, so it gets a global holding the
                 // type's default.
-                if (terminal.Direction == Direction.In && !terminal.IsConnected)
+                if (terminal.Direction == Direction.Input && !terminal.IsConnected)
                 {
                     // Define the constant global value with a default value
                     DataBuilder builder = _moduleBuilder.DefineGlobal(terminal.DataType, null);
                     AllocatorDictionary.Add(terminal, builder);
                 }
-                else if (terminal.Direction == Direction.Out)
+                else if (terminal.Direction == Direction.Output)
                 {
                     // Allocates a temp for each out terminal on the node
                     DataBuilder terminalDataBuilder = _viBuilder.DefineLocal(terminal.DataType);
@@ -316,7 +316,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                 // start block has an error output terminal that is also allocated
                 foreach (Terminal terminal in methodCall.Terminals)
                 {
-                    if (terminal.Direction == Direction.Out && terminal.DataType != x3SequenceWireDataType)
+                    if (terminal.Direction == Direction.Output && terminal.DataType != x3SequenceWireDataType)
                     {
                         // Allocates a temp for each out terminal on the node
                         DataBuilder terminalDataBuilder = _viBuilder.DefineLocal(terminal.DataType);
@@ -357,7 +357,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                     // gets a fresh local.
                     inOutBuilder = TreatParameterAsInOutTerminalPair(parameterInfos[index]) ? builder : null;
 
-                    if (terminal.Direction == Direction.Out)
+                    if (terminal.Direction == Direction.Output)
                     {
                         builder = _viBuilder.DefineLocal(terminal.DataType);
                         AllocatorDictionary.Add(terminal, builder);
@@ -371,7 +371,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                 {
                     // Sequence wires carry no data, so they are skipped in both directions. Their
                     // terminals still advance index.
-                    if (terminal.Direction == Direction.In && terminal.DataType != x3SequenceWireDataType)
+                    if (terminal.Direction == Direction.Input && terminal.DataType != x3SequenceWireDataType)
                     {
                         if (terminal.IsConnected)
                         {
@@ -383,7 +383,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                             inOutBuilder = TreatParameterAsInOutTerminalPair(parameterInfos[index]) ? dataBuilder : null;
                         }
                     }
-                    else if (terminal.Direction == Direction.Out && terminal.DataType != x3SequenceWireDataType)
+                    else if (terminal.Direction == Direction.Output && terminal.DataType != x3SequenceWireDataType)
                     {
                         DataBuilder dataBuilder;
                         if (inOutBuilder != null)
@@ -476,7 +476,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
         protected override void VisitStructure(Structure structure)
         {
             // Incoming inner-to-outer BorderNodes
-            foreach (var border in structure.BorderNodes.Where(node => node.Direction == Direction.In))
+            foreach (var border in structure.BorderNodes.Where(node => node.Direction == Direction.Input))
             {
                 border.AcceptVisitor(this);
             }
@@ -489,7 +489,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
 
             // Outgoing outer-to-inner BorderNodes
             foreach (var border in structure.BorderNodes
-                                    .Where(node => node.Direction == Direction.Out && !(node is LoopCondition)))
+                                    .Where(node => node.Direction == Direction.Output && !(node is LoopCondition)))
             {
                 border.AcceptVisitor(this);
             }
@@ -611,12 +611,12 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
         /// <param name="tunnel">The tunnel node.</param>
         protected override void VisitTunnel(Tunnel tunnel)
         {
-            if (tunnel.Direction == Direction.In)
+            if (tunnel.Direction == Direction.Input)
             {
                 // Inner outputs alias the outer source, so no copy happens entering the structure.
                 DataBuilder sourceDataBuilder = AllocatorDictionary.Find(tunnel.GetOuterTerminal(0));
 
-                foreach (var terminal in tunnel.Terminals.Where(t => t.Direction == Direction.Out))
+                foreach (var terminal in tunnel.Terminals.Where(t => t.Direction == Direction.Output))
                 {
                     AllocatorDictionary.Add(terminal, sourceDataBuilder);
                 }
@@ -705,7 +705,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                 }
             }
 
-            if (dataAccessor.Terminal.Direction == Direction.In)
+            if (dataAccessor.Terminal.Direction == Direction.Input)
             {
                 // Input accessors are keyed by the node, not by the terminal, unlike outputs.
                 AllocatorDictionary.Add(dataAccessor, builder);
@@ -728,8 +728,8 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                          builder,
                          builder.BuilderType,
                          dataAccessor.DataItem.ConnectorPaneIndex,
-                         connectorPaneSice == DataItemConnectorPaneConfiguration.In || connectorPaneSice == DataItemConnectorPaneConfiguration.InOut,
-                         connectorPaneSice == DataItemConnectorPaneConfiguration.Out || connectorPaneSice == DataItemConnectorPaneConfiguration.InOut);
+                         connectorPaneSice == DataItemConnectorPaneConfiguration.Input || connectorPaneSice == DataItemConnectorPaneConfiguration.InputOutput,
+                         connectorPaneSice == DataItemConnectorPaneConfiguration.Output || connectorPaneSice == DataItemConnectorPaneConfiguration.InputOutput);
 
                     // only the "Main VI" should have connector pane configurations for now
                     ViBuilder mainViBuilder = _moduleBuilder.CreateOrGetVI(dataAccessor.VI.Name, dataAccessor.VI.IsReentrant);
@@ -753,7 +753,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                 {
                     // Unwired length keeps no storage, which leaves the emitter to pick the
                     // length.
-                    if (terminal.Direction == Direction.In && !terminal.IsConnected)
+                    if (terminal.Direction == Direction.Input && !terminal.IsConnected)
                     {
                         if (terminal != stringSubsetPrimitive.LengthTerminal)
                         {
@@ -762,7 +762,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                             AllocatorDictionary.Add(terminal, builder);
                         }
                     }
-                    else if (terminal.Direction == Direction.Out)
+                    else if (terminal.Direction == Direction.Output)
                     {
                         // Allocates a temp for each out terminal on the node
                         DataBuilder terminalDataBuilder = _viBuilder.DefineLocal(terminal.DataType);
@@ -799,7 +799,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                 }
 
                 // Outputs read into a fresh local each time; inputs use only the shared global.
-                if (terminal.Direction == Direction.Out)
+                if (terminal.Direction == Direction.Output)
                 {
                     DataBuilder terminalDataBuilder = _viBuilder.DefineLocal(terminal.DataType);
                     AllocatorDictionary.Add(terminal, terminalDataBuilder);

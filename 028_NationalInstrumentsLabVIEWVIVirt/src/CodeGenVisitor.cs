@@ -680,14 +680,14 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                         // slot index.
                         paramData.Add((Int32)totalChannels);
 
-                        this.Generator.Emit(PBrickOpCode.SetDatalogValue, paramData);
+                        this.Generator.Emit(PBrickOpCode.opARRAYWRITE, paramData);
                         for (int i = 0; i < numChannels; i++)
                         {
                             paramData = new List<object>();
                             paramData.Add(this.TermData(methodCall.Terminals[3]));
                             paramData.Add(values_per_datalog + i);
                             paramData.Add(this.TermData(methodCall.Terminals[4 + i]));
-                            this.Generator.Emit(PBrickOpCode.SetDatalogValue, paramData);
+                            this.Generator.Emit(PBrickOpCode.opARRAYWRITE, paramData);
                         }
                     }
 
@@ -697,7 +697,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
                     paramData.Add(this.TermData(methodCall.Terminals[1]));
                     paramData.Add(this.TermData(methodCall.Terminals[2]));
                     paramData.Add(this.TermData(methodCall.Terminals[3]));
-                    this.Generator.Emit(PBrickOpCode.SaveDatalogValues, paramData);
+                    this.Generator.Emit(PBrickOpCode.opFileWriteLog, paramData);
 
                     // Move the logged value into a global for the datalogging debug mode
                     DataBuilder workingDL = this.TermData(methodCall.Terminals[3]);
@@ -945,7 +945,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
 
             // A stop-if-true condition jumps when the value is nonzero, and a continue-if-true
             // condition jumps when it is zero.
-            if (loopCondition.Condition == LoopConditionType.True)
+            if (loopCondition.Condition == LoopConditionType.StopIfTrue)
             {
                 term = this.AllocMap.Find(loopCondition.Terminals[0]);
                 this.Generator.Emit("TestAndJump", label, ConditionCode.NotEqualTo, term);

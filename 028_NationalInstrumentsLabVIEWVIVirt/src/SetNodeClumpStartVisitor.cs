@@ -7,7 +7,6 @@ using NationalInstruments.LabVIEW.Compiler;
 
 using NationalInstruments.SourceModel.DataTypes;
 
-using NationalInstruments.VI.VirtualMachine.Runtime;
 
 namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
 {

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Emit;
 
-using NationalInstruments.VI.VirtualMachine.Runtime;
 
 namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Emit
 {

@@ -167,7 +167,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                         DataBuilder oneLocal = ModuleBuilder.DefineConstant(1);
                         // The range's low value is passed with a trailing NUL added, so it reaches
                         // the brick as a null-terminated string.
-                        Generator.Emit(PBrickOpCode.Jr2Sp,
+                        Generator.Emit(PBrickOpCode.opSTRING,
                                        new List<Object>
                                        {
                                            (byte)3,
@@ -344,7 +344,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                 {
                     // Jr2Sp sub-command 3 compares the two strings and writes the boolean result.
                     // Any other operand types go to the base implementation.
-                    Generator.Emit(PBrickOpCode.Jr2Sp,
+                    Generator.Emit(PBrickOpCode.opSTRING,
                                 new List<Object>
                                 {
                                     (byte)3,
@@ -423,7 +423,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             {
                 opCodeData.Add(TermData(insertIntoArrayNode.GetElementTerminal(currRow)));
             }
-            Generator.Emit(PBrickOpCode.ArrayInsert, opCodeData);
+            Generator.Emit(PBrickOpCode.opARRAYWRITE, opCodeData);
         }
 
         /// <summary>
@@ -469,7 +469,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             {
                 throw new System.NotSupportedException("Multiple concatenations not supported.  Use multiple nodes instead");
             }
-            Generator.Emit(PBrickOpCode.StrCat,
+            Generator.Emit(PBrickOpCode.opStringConcat,
                 new List<Object>
                 {
                     TermData(concatenateNode.GetInputTerminal(0)), 

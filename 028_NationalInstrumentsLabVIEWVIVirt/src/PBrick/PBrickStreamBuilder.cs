@@ -110,117 +110,136 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
       {
          #region Opcode Map
 
-         _opCodeMap8.Add( "Add", PBrickOpCode.Add8 );
-         _opCodeMap16.Add( "Add", PBrickOpCode.Add16 );
-         _opCodeMap32.Add( "Add", PBrickOpCode.Add32 );
-         _opCodeMapF.Add( "Add", PBrickOpCode.AddF );
+         _opCodeMap8.Add( "Add", PBrickOpCode.opADD8 );
+         _opCodeMap16.Add( "Add", PBrickOpCode.opADD16 );
+         _opCodeMap32.Add( "Add", PBrickOpCode.opADD32 );
+         _opCodeMapF.Add( "Add", PBrickOpCode.opADDF );
 
-         _opCodeMap8.Add( "Multiply", PBrickOpCode.Multiply8 );
-         _opCodeMap16.Add( "Multiply", PBrickOpCode.Multiply16 );
-         _opCodeMap32.Add( "Multiply", PBrickOpCode.Multiply32 );
-         _opCodeMapF.Add( "Multiply", PBrickOpCode.MultiplyF );
+         _opCodeMap8.Add( "Multiply", PBrickOpCode.opMUL8 );
+         _opCodeMap16.Add( "Multiply", PBrickOpCode.opMUL16 );
+         _opCodeMap32.Add( "Multiply", PBrickOpCode.opMUL32 );
+         _opCodeMapF.Add( "Multiply", PBrickOpCode.opMULF );
 
-         _opCodeMap8.Add( "Subtract", PBrickOpCode.Subtract8 );
-         _opCodeMap16.Add( "Subtract", PBrickOpCode.Subtract16 );
-         _opCodeMap32.Add( "Subtract", PBrickOpCode.Subtract32 );
-         _opCodeMapF.Add( "Subtract", PBrickOpCode.SubtractF );
+         _opCodeMap8.Add( "Subtract", PBrickOpCode.opSUB8 );
+         _opCodeMap16.Add( "Subtract", PBrickOpCode.opSUB16 );
+         _opCodeMap32.Add( "Subtract", PBrickOpCode.opSUB32 );
+         _opCodeMapF.Add( "Subtract", PBrickOpCode.opSUBF );
 
-         _opCodeMap8.Add( "Divide", PBrickOpCode.Divide8 );
-         _opCodeMap16.Add( "Divide", PBrickOpCode.Divide16 );
-         _opCodeMap32.Add( "Divide", PBrickOpCode.Divide32 );
-         _opCodeMapF.Add( "Divide", PBrickOpCode.DivideF );
+         _opCodeMap8.Add( "Divide", PBrickOpCode.opDIV8 );
+         _opCodeMap16.Add( "Divide", PBrickOpCode.opDIV16 );
+         _opCodeMap32.Add( "Divide", PBrickOpCode.opDIV32 );
+         _opCodeMapF.Add( "Divide", PBrickOpCode.opDIVF );
 
-         _opCodeMap8.Add( "Modulo", PBrickOpCode.Modulo8 );
-         _opCodeMap16.Add( "Modulo", PBrickOpCode.Modulo16 );
-         _opCodeMap32.Add( "Modulo", PBrickOpCode.Modulo32 );
-         _opCodeMapF.Add( "Modulo", PBrickOpCode.ModuloF );
-         _opCodeMapF.Add( "AbsoluteValue", PBrickOpCode.AbsF );
-         _opCodeMapF.Add( "Sqrt", PBrickOpCode.SquareRootF );
-         _opCodeMapF.Add( "Exponent", PBrickOpCode.ExponentF );
-         _opCodeMapF.Add( "Round", PBrickOpCode.RoundF );
-         _opCodeMapF.Add( "RoundDown", PBrickOpCode.FloorF );
-         _opCodeMapF.Add( "RoundUp", PBrickOpCode.CeilingF );
+         _opCodeMap8.Add( "Modulo", PBrickOpCode.opMathMod8 );
+         _opCodeMap16.Add( "Modulo", PBrickOpCode.opMathMod16 );
+         _opCodeMap32.Add( "Modulo", PBrickOpCode.opMathMod32 );
+         _opCodeMapF.Add( "Modulo", PBrickOpCode.opMathModulo );
+         _opCodeMapF.Add( "AbsoluteValue", PBrickOpCode.opMathAbsoluteValue );
+         _opCodeMapF.Add( "Sqrt", PBrickOpCode.opMathSquareRoot );
+         _opCodeMapF.Add( "Exponent", PBrickOpCode.opMathPower );
+         _opCodeMapF.Add( "Round", PBrickOpCode.opMathRound );
+         _opCodeMapF.Add( "RoundDown", PBrickOpCode.opMathFloor );
+         _opCodeMapF.Add( "RoundUp", PBrickOpCode.opMathCeiling );
 
-         _opCodeMap8.Add( "Or", PBrickOpCode.Or8 );
-         _opCodeMap16.Add( "Or", PBrickOpCode.Or16 );
-         _opCodeMap32.Add( "Or", PBrickOpCode.Or32 );
+         _opCodeMap8.Add( "Or", PBrickOpCode.opOR8 );
+         _opCodeMap16.Add( "Or", PBrickOpCode.opOR16 );
+         _opCodeMap32.Add( "Or", PBrickOpCode.opOR32 );
          
-         _opCodeMap8.Add( "Xor", PBrickOpCode.Xor8 );
-         _opCodeMap16.Add( "Xor", PBrickOpCode.Xor16 );
-         _opCodeMap32.Add( "Xor", PBrickOpCode.Xor32 );
+         _opCodeMap8.Add( "Xor", PBrickOpCode.opXOR8 );
+         _opCodeMap16.Add( "Xor", PBrickOpCode.opXOR16 );
+         _opCodeMap32.Add( "Xor", PBrickOpCode.opXOR32 );
          
-         _opCodeMap8.Add( "And", PBrickOpCode.And8 );
-         _opCodeMap16.Add( "And", PBrickOpCode.And16 );
-         _opCodeMap32.Add( "And", PBrickOpCode.And32 );
+         _opCodeMap8.Add( "And", PBrickOpCode.opAND8 );
+         _opCodeMap16.Add( "And", PBrickOpCode.opAND16 );
+         _opCodeMap32.Add( "And", PBrickOpCode.opAND32 );
 
-         _opCodeMap8.Add( "Not", PBrickOpCode.Not8 );
+         _opCodeMap8.Add( "TestAndJump", PBrickOpCode.opJRTRUE );
+         _opCodeMap32.Add( "TestAndJump", PBrickOpCode.opJRTRUE );
 
-         _opCodeMap8.Add( "TestAndJump", PBrickOpCode.TestAndJump );
-         _opCodeMap32.Add( "TestAndJump", PBrickOpCode.TestAndJump );
+         // The brick has one jump op code per condition: the key is the op name and the condition's name.
+         _opCodeMap8.Add( "CompareAndJumpEqualTo", PBrickOpCode.opJREQ8 );
+         _opCodeMap16.Add( "CompareAndJumpEqualTo", PBrickOpCode.opJREQ16 );
+         _opCodeMap32.Add( "CompareAndJumpEqualTo", PBrickOpCode.opJREQ32 );
+         _opCodeMapF.Add( "CompareAndJumpEqualTo", PBrickOpCode.opJREQF );
+         _opCodeMap8.Add( "CompareAndJumpNotEqualTo", PBrickOpCode.opJRNEQ8 );
+         _opCodeMap16.Add( "CompareAndJumpNotEqualTo", PBrickOpCode.opJRNEQ16 );
+         _opCodeMap32.Add( "CompareAndJumpNotEqualTo", PBrickOpCode.opJRNEQ32 );
+         _opCodeMapF.Add( "CompareAndJumpNotEqualTo", PBrickOpCode.opJRNEQF );
+         _opCodeMap8.Add( "CompareAndJumpGreaterThan", PBrickOpCode.opJRGT8 );
+         _opCodeMap16.Add( "CompareAndJumpGreaterThan", PBrickOpCode.opJRGT16 );
+         _opCodeMap32.Add( "CompareAndJumpGreaterThan", PBrickOpCode.opJRGT32 );
+         _opCodeMapF.Add( "CompareAndJumpGreaterThan", PBrickOpCode.opJRGTF );
+         _opCodeMap8.Add( "CompareAndJumpGreaterThanOrEqualTo", PBrickOpCode.opJRGTEQ8 );
+         _opCodeMap16.Add( "CompareAndJumpGreaterThanOrEqualTo", PBrickOpCode.opJRGTEQ16 );
+         _opCodeMap32.Add( "CompareAndJumpGreaterThanOrEqualTo", PBrickOpCode.opJRGTEQ32 );
+         _opCodeMapF.Add( "CompareAndJumpGreaterThanOrEqualTo", PBrickOpCode.opJRGTEQF );
+         _opCodeMap8.Add( "CompareAndJumpLessThan", PBrickOpCode.opJRLT8 );
+         _opCodeMap16.Add( "CompareAndJumpLessThan", PBrickOpCode.opJRLT16 );
+         _opCodeMap32.Add( "CompareAndJumpLessThan", PBrickOpCode.opJRLT32 );
+         _opCodeMapF.Add( "CompareAndJumpLessThan", PBrickOpCode.opJRLTF );
+         _opCodeMap8.Add( "CompareAndJumpLessThanOrEqualTo", PBrickOpCode.opJRLTEQ8 );
+         _opCodeMap16.Add( "CompareAndJumpLessThanOrEqualTo", PBrickOpCode.opJRLTEQ16 );
+         _opCodeMap32.Add( "CompareAndJumpLessThanOrEqualTo", PBrickOpCode.opJRLTEQ32 );
+         _opCodeMapF.Add( "CompareAndJumpLessThanOrEqualTo", PBrickOpCode.opJRLTEQF );
 
-         _opCodeMap8.Add( "CompareAndJump", PBrickOpCode.CompareAndJump8 );
-         _opCodeMap16.Add( "CompareAndJump", PBrickOpCode.CompareAndJump16 );
-         _opCodeMap32.Add( "CompareAndJump", PBrickOpCode.CompareAndJump32 );
-         _opCodeMapF.Add( "CompareAndJump", PBrickOpCode.CompareAndJumpF );
+         _opCodeMap8.Add( "EqualTo", PBrickOpCode.opCPEQ8 );
+         _opCodeMap16.Add( "EqualTo", PBrickOpCode.opCPEQ16 );
+         _opCodeMap32.Add( "EqualTo", PBrickOpCode.opCPEQ32 );
+         _opCodeMapF.Add( "EqualTo", PBrickOpCode.opCPEQF );
 
-         _opCodeMap8.Add( "EqualTo", PBrickOpCode.EqualTo8 );
-         _opCodeMap16.Add( "EqualTo", PBrickOpCode.EqualTo16 );
-         _opCodeMap32.Add( "EqualTo", PBrickOpCode.EqualTo32 );
-         _opCodeMapF.Add( "EqualTo", PBrickOpCode.EqualToF );
+         _opCodeMap8.Add( "GreaterThan", PBrickOpCode.opCPGT8 );
+         _opCodeMap16.Add( "GreaterThan", PBrickOpCode.opCPGT16 );
+         _opCodeMap32.Add( "GreaterThan", PBrickOpCode.opCPGT32 );
+         _opCodeMapF.Add( "GreaterThan", PBrickOpCode.opCPGTF );
 
-         _opCodeMap8.Add( "GreaterThan", PBrickOpCode.GreaterThan8 );
-         _opCodeMap16.Add( "GreaterThan", PBrickOpCode.GreaterThan16 );
-         _opCodeMap32.Add( "GreaterThan", PBrickOpCode.GreaterThan32 );
-         _opCodeMapF.Add( "GreaterThan", PBrickOpCode.GreaterThanF );
+         _opCodeMap8.Add( "GreaterThanOrEqualTo", PBrickOpCode.opCPGTEQ8 );
+         _opCodeMap16.Add( "GreaterThanOrEqualTo", PBrickOpCode.opCPGTEQ16 );
+         _opCodeMap32.Add( "GreaterThanOrEqualTo", PBrickOpCode.opCPGTEQ32 );
+         _opCodeMapF.Add( "GreaterThanOrEqualTo", PBrickOpCode.opCPGTEQF );
 
-         _opCodeMap8.Add( "GreaterThanOrEqualTo", PBrickOpCode.GreaterThanOrEqualTo8 );
-         _opCodeMap16.Add( "GreaterThanOrEqualTo", PBrickOpCode.GreaterThanOrEqualTo16 );
-         _opCodeMap32.Add( "GreaterThanOrEqualTo", PBrickOpCode.GreaterThanOrEqualTo32 );
-         _opCodeMapF.Add( "GreaterThanOrEqualTo", PBrickOpCode.GreaterThanOrEqualToF );
+         _opCodeMap8.Add( "LessThan", PBrickOpCode.opCPLT8 );
+         _opCodeMap16.Add( "LessThan", PBrickOpCode.opCPLT16 );
+         _opCodeMap32.Add( "LessThan", PBrickOpCode.opCPLT32 );
+         _opCodeMapF.Add( "LessThan", PBrickOpCode.opCPLTF );
 
-         _opCodeMap8.Add( "LessThan", PBrickOpCode.LessThan8 );
-         _opCodeMap16.Add( "LessThan", PBrickOpCode.LessThan16 );
-         _opCodeMap32.Add( "LessThan", PBrickOpCode.LessThan32 );
-         _opCodeMapF.Add( "LessThan", PBrickOpCode.LessThanF );
+         _opCodeMap8.Add( "LessThanOrEqualTo", PBrickOpCode.opCPLTEQ8 );
+         _opCodeMap16.Add( "LessThanOrEqualTo", PBrickOpCode.opCPLTEQ16 );
+         _opCodeMap32.Add( "LessThanOrEqualTo", PBrickOpCode.opCPLTEQ32 );
+         _opCodeMapF.Add( "LessThanOrEqualTo", PBrickOpCode.opCPLTEQF );
 
-         _opCodeMap8.Add( "LessThanOrEqualTo", PBrickOpCode.LessThanOrEqualTo8 );
-         _opCodeMap16.Add( "LessThanOrEqualTo", PBrickOpCode.LessThanOrEqualTo16 );
-         _opCodeMap32.Add( "LessThanOrEqualTo", PBrickOpCode.LessThanOrEqualTo32 );
-         _opCodeMapF.Add( "LessThanOrEqualTo", PBrickOpCode.LessThanOrEqualToF );
+         _opCodeMap8.Add( "NotEqualTo", PBrickOpCode.opCPNEQ8 );
+         _opCodeMap16.Add( "NotEqualTo", PBrickOpCode.opCPNEQ16 );
+         _opCodeMap32.Add( "NotEqualTo", PBrickOpCode.opCPNEQ32 );
+         _opCodeMapF.Add( "NotEqualTo", PBrickOpCode.opCPNEQF );
 
-         _opCodeMap8.Add( "NotEqualTo", PBrickOpCode.NotEqualTo8 );
-         _opCodeMap16.Add( "NotEqualTo", PBrickOpCode.NotEqualTo16 );
-         _opCodeMap32.Add( "NotEqualTo", PBrickOpCode.NotEqualTo32 );
-         _opCodeMapF.Add( "NotEqualTo", PBrickOpCode.NotEqualToF );
+         _opCodeMisc.Add( "CodeEnd", PBrickOpCode.opOBJECTEND );
+         _opCodeMisc.Add( "Return", PBrickOpCode.opRETURN );
+         _opCodeMisc.Add( "Call", PBrickOpCode.opCALL );
+         _opCodeMisc.Add( "Jump", PBrickOpCode.opJR );
+         _opCodeMisc.Add( "PbrInputRead", PBrickOpCode.opINPUTREAD );
+         _opCodeMisc.Add( "PbrUIWrite", PBrickOpCode.opUIWRITE );
+         _opCodeMisc.Add( "PbrUIFlush", PBrickOpCode.opUIFLUSH );
+         _opCodeMisc.Add( "PbrOutput_Power", PBrickOpCode.opOUTPUTPOWER );
+         _opCodeMisc.Add( "PbrTimerWait", PBrickOpCode.opTIMERWAIT );
+         _opCodeMisc.Add( "PbrTimerReady", PBrickOpCode.opTIMERREADY );
+         _opCodeMisc.Add( "Sine", PBrickOpCode.opMathSin );
+         _opCodeMisc.Add( "Cosine", PBrickOpCode.opMathCos );
+         _opCodeMisc.Add( "Tangent", PBrickOpCode.opMathTan );
+         _opCodeMisc.Add( "InverseSine", PBrickOpCode.opMathASin );
+         _opCodeMisc.Add( "InverseCosine", PBrickOpCode.opMathACos );
+         _opCodeMisc.Add( "InverseTangent", PBrickOpCode.opMathATan );
+         _opCodeMisc.Add( "Ln", PBrickOpCode.opMathLn );
+         _opCodeMisc.Add( "Log", PBrickOpCode.opMathLog );
+         _opCodeMisc.Add( "StringConcatenate", PBrickOpCode.opStringConcat );
+         _opCodeMisc.Add( "ToString", PBrickOpCode.opStringValueToString );
 
-         _opCodeMisc.Add( "CodeEnd", PBrickOpCode.VICodeEnd );
-         _opCodeMisc.Add( "Return", PBrickOpCode.Return );
-         _opCodeMisc.Add( "Call", PBrickOpCode.Call );
-         _opCodeMisc.Add( "Jump", PBrickOpCode.AlwaysJump );
-         _opCodeMisc.Add( "PbrInputRead", PBrickOpCode.InputGetValue );
-         _opCodeMisc.Add( "PbrUIWrite", PBrickOpCode.UIWriteValue );
-         _opCodeMisc.Add( "PbrUIFlush", PBrickOpCode.UIFlushValue );
-         _opCodeMisc.Add( "PbrOutput_Power", PBrickOpCode.OutputSetValue );
-         _opCodeMisc.Add( "PbrTimerWait", PBrickOpCode.TimerWait );
-         _opCodeMisc.Add( "PbrTimerReady", PBrickOpCode.TimerReady );
-         _opCodeMisc.Add( "Sine", PBrickOpCode.Sin );
-         _opCodeMisc.Add( "Cosine", PBrickOpCode.Cos );
-         _opCodeMisc.Add( "Tangent", PBrickOpCode.Tan );
-         _opCodeMisc.Add( "InverseSine", PBrickOpCode.Asin );
-         _opCodeMisc.Add( "InverseCosine", PBrickOpCode.Acos );
-         _opCodeMisc.Add( "InverseTangent", PBrickOpCode.Atan );
-         _opCodeMisc.Add( "Ln", PBrickOpCode.Ln );
-         _opCodeMisc.Add( "Log", PBrickOpCode.Log );
-         _opCodeMisc.Add( "StringConcatenate", PBrickOpCode.StringAppend );
-         _opCodeMisc.Add( "ToString", PBrickOpCode.String_FromDouble );
+         _opCodeMisc.Add( "ArrayInsertElement", PBrickOpCode.opARRAYWRITE );
+         _opCodeMisc.Add( "ArrayBuild", PBrickOpCode.opArrayAppend );
+         _opCodeMisc.Add( "ArrayIndex", PBrickOpCode.opARRAYREAD );
+         _opCodeMisc.Add( "ArraySize", PBrickOpCode.opArraySize );
 
-         _opCodeMisc.Add( "ArrayInsertElement", PBrickOpCode.ArrayInsert );
-         _opCodeMisc.Add( "ArrayBuild", PBrickOpCode.ArrayAppend );
-         _opCodeMisc.Add( "ArrayIndex", PBrickOpCode.ArrayIndex );
-         _opCodeMisc.Add( "ArraySize", PBrickOpCode.ArraySize );
-
-         _opCodeMisc.Add( "ObjectTrigger", PBrickOpCode.Trigger );
-         _opCodeMisc.Add( "ObjectWait", PBrickOpCode.Wait );
+         _opCodeMisc.Add( "ObjectTrigger", PBrickOpCode.opOBJECTTRIG );
+         _opCodeMisc.Add( "ObjectWait", PBrickOpCode.opOBJECTWAIT );
          #endregion
 
          #region type code maps
@@ -248,31 +267,31 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
 
          #region MoveOpCodeMap
 
-         _opCodeMapMoves[0, 0] = PBrickOpCode.Move8_8;
-         _opCodeMapMoves[0, 1] = PBrickOpCode.Move8_16;
-         _opCodeMapMoves[0, 2] = PBrickOpCode.Move8_32;
-         _opCodeMapMoves[0, 3] = PBrickOpCode.Move8_F;
+         _opCodeMapMoves[0, 0] = PBrickOpCode.opMOVE88;
+         _opCodeMapMoves[0, 1] = PBrickOpCode.opMOVE816;
+         _opCodeMapMoves[0, 2] = PBrickOpCode.opMOVE832;
+         _opCodeMapMoves[0, 3] = PBrickOpCode.opMOVE8F;
 
-         _opCodeMapMoves[1, 0] = PBrickOpCode.Move16_8;
-         _opCodeMapMoves[1, 1] = PBrickOpCode.Move16_16;
-         _opCodeMapMoves[1, 2] = PBrickOpCode.Move16_32;
-         _opCodeMapMoves[1, 3] = PBrickOpCode.Move16_F;
+         _opCodeMapMoves[1, 0] = PBrickOpCode.opMOVE168;
+         _opCodeMapMoves[1, 1] = PBrickOpCode.opMOVE1616;
+         _opCodeMapMoves[1, 2] = PBrickOpCode.opMOVE1632;
+         _opCodeMapMoves[1, 3] = PBrickOpCode.opMOVE16F;
 
-         _opCodeMapMoves[2, 0] = PBrickOpCode.Move32_8;
-         _opCodeMapMoves[2, 1] = PBrickOpCode.Move32_16;
-         _opCodeMapMoves[2, 2] = PBrickOpCode.Move32_32;
-         _opCodeMapMoves[2, 3] = PBrickOpCode.Move32_F;
+         _opCodeMapMoves[2, 0] = PBrickOpCode.opMOVE328;
+         _opCodeMapMoves[2, 1] = PBrickOpCode.opMOVE3216;
+         _opCodeMapMoves[2, 2] = PBrickOpCode.opMOVE3232;
+         _opCodeMapMoves[2, 3] = PBrickOpCode.opMOVE32F;
 
-         _opCodeMapMoves[3, 0] = PBrickOpCode.MoveF_8;
-         _opCodeMapMoves[3, 1] = PBrickOpCode.MoveF_16;
-         _opCodeMapMoves[3, 2] = PBrickOpCode.MoveF_32;
-         _opCodeMapMoves[3, 3] = PBrickOpCode.MoveF_F;
+         _opCodeMapMoves[3, 0] = PBrickOpCode.opMOVEF8;
+         _opCodeMapMoves[3, 1] = PBrickOpCode.opMOVEF16;
+         _opCodeMapMoves[3, 2] = PBrickOpCode.opMOVEF32;
+         _opCodeMapMoves[3, 3] = PBrickOpCode.opMOVEFF;
 
          #endregion
 
          #region Special sized instructions (they remain a known size no matter what the opcode encoding is)
-         _specialSizedInstructions.Add( PBrickOpCode.VICodeEnd );
-         _specialSizedInstructions.Add( PBrickOpCode.Return );
+         _specialSizedInstructions.Add( PBrickOpCode.opOBJECTEND );
+         _specialSizedInstructions.Add( PBrickOpCode.opRETURN );
          #endregion
       }
 
@@ -315,13 +334,15 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             {
                if( branch.ConditionCode == Condition.NotEqualTo )
                {
-                  return PBrickOpCode.JumpIfTrue;
+                  return PBrickOpCode.opJRTRUE;
                }
                else
                {
-                  return PBrickOpCode.JumpIfFalse;
+                  return PBrickOpCode.opJRFALSE;
                }
             }
+
+            opName += _conditionCodeNameMap[ branch.ConditionCode ];
          }
          #endregion
          #region Compare instructions
@@ -339,7 +360,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             // An array destination always uses a block move, whatever the element type.
             if( ( args[ 0 ] as DataBuilder ).IsArray )
             {
-               return PBrickOpCode.MoveBlock;
+               return PBrickOpCode.opArrayCopy;
             }
             var firstArgCls = ( args [ 1 ] as DataBuilder ).BuilderType.TypeCode;
 
@@ -411,16 +432,6 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
          List<object> argList;
 
          PBRDirectCodeInstruction stringInstruction;
-         argList = new List<object>();
-         argList.Add( 0 );
-         argList.Add( 0x000F );
-         
-         start.Add( new PBRDirectCodeInstruction( PBrickOpCode.EventAllowed_Get, argList ) );
-
-         argList = new List<object>();
-         argList.Add( -1 );
-
-         start.Add( new PBRDirectCodeInstruction( PBrickOpCode.MessagingAppInit, argList ) );
          #endregion
          #region Create the end of the complete file
          int mailboxIndex = 0;
@@ -454,7 +465,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             var displayAccessArg = _module.DefineConstant( BuiltinDataType.Byte, 1 );
             argList.Add( displayAccessArg );
 
-            var mboxCreateInstruction = new PBRDirectCodeInstruction( PBrickOpCode.MessagingBufferAppInit, argList );
+            var mboxCreateInstruction = new PBRDirectCodeInstruction( PBrickOpCode.opMailboxOpen, argList );
 
             end.Add( mboxCreateInstruction );
 
@@ -511,7 +522,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                argList.Add( stringLength );
                argList.Add( globalArg );
 
-               stringInstruction = new PBRDirectCodeInstruction( PBrickOpCode.Array, argList );
+               stringInstruction = new PBRDirectCodeInstruction( PBrickOpCode.opARRAY, argList );
 
                start.Add( stringInstruction );
 
@@ -525,7 +536,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                   argList.Add( globalArg.Value );
                   argList.Add( globalArg );
 
-                  stringInstruction = new PBRDirectCodeInstruction( PBrickOpCode.String_FromText, argList );
+                  stringInstruction = new PBRDirectCodeInstruction( PBrickOpCode.opSTRING, argList );
 
                   start.Add( stringInstruction );
                }
@@ -548,7 +559,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
 
                   argList.Add( globalArg );
 
-                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.Array, argList );
+                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.opARRAY, argList );
 
                   start.Add( arrArg );
                }
@@ -558,7 +569,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
 
                   argList.Add( globalArg );
 
-                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.Array, argList );
+                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.opARRAY, argList );
 
                   start.Add( arrArg );
 
@@ -575,7 +586,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                   // the actual data array
                   argList.Add( globalArg.Value );
 
-                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.Array, argList );
+                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.opARRAY, argList );
 
                   start.Add( arrArg );
                }
@@ -639,14 +650,14 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                   argList.Add( 1 );
                   argList.Add( localArg );
 
-                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.Array, argList );
+                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.opARRAY, argList );
 
                   start.Add( arrArg );
 
                   argList = new List<object>();
                   argList.Add( localArg );
 
-                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.CleanupRef, argList );
+                  arrArg = new PBRDirectCodeInstruction( PBrickOpCode.opArrayDelete, argList );
                   // add to the cleanup
                   end.Add( arrArg );
                }
@@ -718,21 +729,21 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
              dataType == BuiltinDataType.SByteArray1D ||
              dataType == BuiltinDataType.BooleanArray1D )
          {
-            return ArrayCommand.InitByte;
+            return ArrayCommand.Init8;
          }
          else if( dataType == BuiltinDataType.Int16Array1D ||
              dataType == BuiltinDataType.UInt16Array1D )
          {
-            return ArrayCommand.InitWord;
+            return ArrayCommand.Init16;
          }
          else if( dataType == BuiltinDataType.Int32Array1D ||
              dataType == BuiltinDataType.UInt32Array1D )
          {
-            return ArrayCommand.InitDWord;
+            return ArrayCommand.Init32;
          }
          else if( dataType == BuiltinDataType.SingleArray1D )
          {
-            return ArrayCommand.InitFloat;
+            return ArrayCommand.InitF;
          }
 
          throw new NotImplementedException( "Unsupported array type: " + dataType );
@@ -751,21 +762,21 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
              dataType == BuiltinDataType.SByteArray1D ||
              dataType == BuiltinDataType.BooleanArray1D )
          {
-            return ArrayCommand.CreateByte;
+            return ArrayCommand.Create8;
          }
          else if( dataType == BuiltinDataType.Int16Array1D ||
              dataType == BuiltinDataType.UInt16Array1D )
          {
-            return ArrayCommand.CreateWord;
+            return ArrayCommand.Create16;
          }
          else if( dataType == BuiltinDataType.Int32Array1D ||
              dataType == BuiltinDataType.UInt32Array1D )
          {
-            return ArrayCommand.CreateDWord;
+            return ArrayCommand.Create32;
          }
          else if( dataType == BuiltinDataType.SingleArray1D )
          {
-            return ArrayCommand.CreateFloat;
+            return ArrayCommand.CreateF;
          }
 
          throw new NotImplementedException( "Unsupported array type: " + dataType );
@@ -852,7 +863,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             int localBytes = _viLocalByteCount[ vi ];
             foreach( ClumpBuilder clump in vi.Clumps.Values )
             {
-               this.WriteObjectHeader( stream, vi, localBytes, clump );
+               WriteObjectHeader( stream, vi, localBytes, clump );
                
                // Index is set after the header is written, but it only feeds later headers and
                // code, which are read on the next pass.
@@ -891,38 +902,38 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             {
                #region handle based
                // These opcodes take array and string arguments as handles, not pointers.
-               case PBrickOpCode.NoteToFrequency:
-               case PBrickOpCode.String_FromText:
-               case PBrickOpCode.UIDraw:
-               case PBrickOpCode.InputSample:
-               case PBrickOpCode.InputWrite:
-               case PBrickOpCode.CommTest:
-               case PBrickOpCode.MessagingBufferAppInit:
-               case PBrickOpCode.MailboxWrite:
-               case PBrickOpCode.MailboxRead:
-               case PBrickOpCode.String_GetSize:
-               case PBrickOpCode.String_Add:
-               case PBrickOpCode.String_FromDouble:
-               case PBrickOpCode.UIDrawBitmapFile:
-               case PBrickOpCode.SoundPlay:
-               case PBrickOpCode.SoundRepeat:
-               case PBrickOpCode.InputDeviceSetup:
-               case PBrickOpCode.InputDeviceGetName:
-               case PBrickOpCode.InputDeviceGetModeName:
-               case PBrickOpCode.FileOpenAppend:
-               case PBrickOpCode.FileOpenRead:
-               case PBrickOpCode.FileOpenWrite:
-               case PBrickOpCode.FileReadText:
-               case PBrickOpCode.FileWriteText:
-               case PBrickOpCode.FileGetHandle:
-               case PBrickOpCode.FileCloseLog:
-               case PBrickOpCode.FileOpenLog:
-               case PBrickOpCode.FileRemove:
-               case PBrickOpCode.FileNameExist:
-               case PBrickOpCode.CommSetConnection:
+               case PBrickOpCode.opNoteToFrequency:
+               case PBrickOpCode.opSTRING:
+               case PBrickOpCode.opUIDRAW:
+               case PBrickOpCode.opInputSample:
+               case PBrickOpCode.opINPUTWRITE:
+               case PBrickOpCode.opComTest:
+               case PBrickOpCode.opMailboxOpen:
+               case PBrickOpCode.opMailboxWrite:
+               case PBrickOpCode.opMailboxRead:
+               case PBrickOpCode.opStringGetSize:
+               case PBrickOpCode.opStringConcat:
+               case PBrickOpCode.opStringValueToString:
+               case PBrickOpCode.opUIDrawBmpFile:
+               case PBrickOpCode.opSoundPlayFile:
+               case PBrickOpCode.opSoundRepeat:
+               case PBrickOpCode.opInputDeviceSetup:
+               case PBrickOpCode.opInputDeviceGetName:
+               case PBrickOpCode.opInputDeviceGetModeName:
+               case PBrickOpCode.opFileOpenAppend:
+               case PBrickOpCode.opFileOpenRead:
+               case PBrickOpCode.opFileOpenWrite:
+               case PBrickOpCode.opFileReadText:
+               case PBrickOpCode.opFileWriteText:
+               case PBrickOpCode.opFileGetHandle:
+               case PBrickOpCode.opFileCloseLog:
+               case PBrickOpCode.opFileOpenLog:
+               case PBrickOpCode.opFileRemove:
+               case PBrickOpCode.opFileNameExist:
+               case PBrickOpCode.opComSetConnection:
                   return true;
                #endregion
-               case PBrickOpCode.FILE:
+               case PBrickOpCode.opFILE:
                {
                   throw new NotSupportedException( "Do not use opFILE.  Use the specific command" );
                }
@@ -1049,7 +1060,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
          stream.WriteOpCode( instruction.OpCode );
 
          // FileWriteLog writes exactly four arguments, and only the fourth uses handle encoding.
-         if( instruction.OpCode == PBrickOpCode.FileWriteLog )
+         if( instruction.OpCode == PBrickOpCode.opFileWriteLog )
          {
             for( int i = 0; i < 4; i++ )
             {
@@ -1134,7 +1145,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
          var opCode = NamedOpToOpCode( codeEndInstruction );
          stream.WriteOpCode( opCode );
          // Return is the only opcode here that carries a byte operand.
-         if( opCode == PBrickOpCode.Return )
+         if( opCode == PBrickOpCode.opRETURN )
          {
             stream.Write( ( byte )10 );
          }
@@ -1157,7 +1168,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
          args.Add( tmp );
 
          stream.WriteOpCode( opCode );
-         if( opCode != PBrickOpCode.Return )
+         if( opCode != PBrickOpCode.opRETURN )
          {
             foreach( var arg in args )
             {
@@ -1299,14 +1310,14 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             }
             else
             {
-               stream.WriteIntArgument( db.IntValue, ArgType.ConstantValue, useHandle: false );
+               stream.WriteIntArgument( db.IntValue, ArgType.Integer, isHandle: false );
             }
          }
          else
          {
             stream.WriteIntArgument( db.TargetOffset,
-                  _module.Globals.Contains( db ) ? ArgType.Global : ArgType.Local,
-                  useHandle: db.IsArray && instructionUsesHandleEncoding );
+                  _module.Globals.Contains( db ) ? ArgType.GlobalOffset : ArgType.LocalOffset,
+                  isHandle: db.IsArray && instructionUsesHandleEncoding );
 
          }
       }
@@ -1331,7 +1342,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
          else if( argument is ushort || argument is int || argument is short || argument is int || argument is byte || argument is sbyte )
          {
             var intArg = Convert.ToInt32( argument, CultureInfo.InvariantCulture );
-            stream.WriteIntArgument( intArg, ArgType.ConstantValue, useHandle: false );
+            stream.WriteIntArgument( intArg, ArgType.Integer, isHandle: false );
          }
          else
          if( argument == null )
@@ -1354,7 +1365,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                var boxedBools = argument as bool [];
                foreach( bool boxedBool in boxedBools )
                {
-                  stream.WriteIntArgument( boxedBool ? 1 : 0, ArgType.ConstantValue );
+                  stream.WriteIntArgument( boxedBool ? 1 : 0, ArgType.Integer );
                }
             }
             if( argument is byte [] || argument is sbyte [] )
@@ -1362,7 +1373,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                var boxedbytes = argument as byte [];
                foreach( var boxedbyte in boxedbytes )
                {
-                  stream.WriteIntArgument( boxedbyte, ArgType.ConstantValue );
+                  stream.WriteIntArgument( boxedbyte, ArgType.Integer );
                }
             }
             else if( argument is short [] || argument is ushort [] )
@@ -1370,7 +1381,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                var boxedShorts = argument as short [];
                foreach( short boxedShort in boxedShorts )
                {
-                  stream.WriteIntArgument( boxedShort, ArgType.ConstantValue );
+                  stream.WriteIntArgument( boxedShort, ArgType.Integer );
                }
             }
             else if( argument is int [] || argument is uint [] )
@@ -1378,7 +1389,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
                var boxedints = argument as int [];
                foreach( var boxedint in boxedints )
                {
-                  stream.WriteIntArgument( boxedint, ArgType.ConstantValue );
+                  stream.WriteIntArgument( boxedint, ArgType.Integer );
                }
             }
             else if( argument is float [] )
@@ -1422,19 +1433,19 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
          int diff = labelTargetAddress - ( int )stream.BaseStream.Position;
          if( BinaryWriterExtensions.ArgSize( diff - 1 ) == 1 )
          {
-            stream.WriteIntArgument( diff - 1, ArgType.ConstantValue, useHandle: false, desiredSize: 1 );
+            stream.WriteIntArgument( diff - 1, ArgType.Integer, isHandle: false, parameterLength: 1 );
          }
          else if( BinaryWriterExtensions.ArgSize( diff - 2 ) <= 2 )
          {
-            stream.WriteIntArgument( diff - 2, ArgType.ConstantValue, useHandle: false, desiredSize: 2 );
+            stream.WriteIntArgument( diff - 2, ArgType.Integer, isHandle: false, parameterLength: 2 );
          }            
          else if( BinaryWriterExtensions.ArgSize( diff - 3 ) <= 3 )
          {
-            stream.WriteIntArgument( diff - 3, ArgType.ConstantValue, useHandle: false, desiredSize: 3 );
+            stream.WriteIntArgument( diff - 3, ArgType.Integer, isHandle: false, parameterLength: 3 );
          }
          else
          {
-            stream.WriteIntArgument( diff - 5, ArgType.ConstantValue, useHandle: false, desiredSize: 5 );
+            stream.WriteIntArgument( diff - 5, ArgType.Integer, isHandle: false, parameterLength: 5 );
          }
       }
 

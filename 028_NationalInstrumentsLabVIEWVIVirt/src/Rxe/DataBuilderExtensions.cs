@@ -30,16 +30,16 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
         // Store RXE data types for each Primitive here
         private static readonly Dictionary<TypeCode, DstocType> _dfirToRXETypeMap = new Dictionary<TypeCode, DstocType>()
         {
-            { TypeCode.Double, DstocType.Float64 },         // '10'
-            { TypeCode.Single, DstocType.Float64 },         // '10'
-            { TypeCode.Int16, DstocType.Int16 },            // '4'
-            { TypeCode.UInt16, DstocType.UInt16 },          // '3'
-            { TypeCode.Int32, DstocType.Int32 },            // '6'
-            { TypeCode.UInt32, DstocType.UInt32 },          // '5'
-            { TypeCode.SByte, DstocType.Int8 },             // '2'
-            { TypeCode.Byte, DstocType.Boolean },           // '1'
-            { TypeCode.Boolean, DstocType.Boolean },        // '1'
-            { TypeCode.Empty, DstocType.None },             // '0'
+            { TypeCode.Double, DstocType.TcFloat32 },         // '10'
+            { TypeCode.Single, DstocType.TcFloat32 },         // '10'
+            { TypeCode.Int16, DstocType.TcInt16 },            // '4'
+            { TypeCode.UInt16, DstocType.TcUInt16 },          // '3'
+            { TypeCode.Int32, DstocType.TcInt32 },            // '6'
+            { TypeCode.UInt32, DstocType.TcUInt32 },          // '5'
+            { TypeCode.SByte, DstocType.TcSByte },             // '2'
+            { TypeCode.Byte, DstocType.TcByte },           // '1'
+            { TypeCode.Boolean, DstocType.TcByte },        // '1'
+            { TypeCode.Empty, DstocType.TcVoid },             // '0'
         };
 
         /// <summary>
@@ -116,21 +116,21 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             // codes alone would not identify them.
             if (dataBuilder.IsCluster)
             {
-                return DstocType.Cluster;
+                return DstocType.TcCluster;
             }
 
             if (dataBuilder.IsArray)
             {
-                return DstocType.Array;
+                return DstocType.TcArray;
             }
 
             if (dataBuilder.BuilderType.CompiledType == typeof(RXEMutex))
             {
-                return DstocType.Mutex;
+                return DstocType.TcMutex;
             }
 
             // A type code missing from the map throws KeyNotFoundException. TypeCode.Empty maps to
-            // DstocType.None.
+            // DstocType.TcVoid.
             return _dfirToRXETypeMap[dataBuilder.BuilderType.TypeCode];
         }
 
@@ -138,6 +138,15 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
         /// Defines a comparer so that when the DataBuilders are processed, 
         /// they are sorted in the order that is the most optimized for size.
         /// </summary>
+        /// <summary>
+        /// Gets the dataspace entry's flags: 0 when the entry has default data (a value, or an
+        /// array's descriptor index), 1 when it starts zeroed and the default data holds nothing for it.
+        /// </summary>
+        public static byte GetFlags(this DataBuilder dataBuilder)
+        {
+            return (byte)(dataBuilder.Value == null && !dataBuilder.IsArray ? 1 : 0);
+        }
+
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "RXE", Justification = "TODO")]
         public static IComparer<DataBuilder> RXEDataBuilderComparer()
         {

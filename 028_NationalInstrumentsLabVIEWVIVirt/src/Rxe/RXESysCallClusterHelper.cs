@@ -210,7 +210,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 {
                     ClusterFieldType.SByte, ClusterFieldType.ULong
                 });
-            _clusterDefinitions.Add(RxeSysCall.CommLsWrite,
+            _clusterDefinitions.Add(RxeSysCall.CommLSWrite,
                 new List<ClusterFieldType>
                 {
                     ClusterFieldType.SByte,
@@ -218,7 +218,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                     ClusterFieldType.UByteArray,
                     ClusterFieldType.UByte
                 });
-            _clusterDefinitions.Add(RxeSysCall.CommLsRead,
+            _clusterDefinitions.Add(RxeSysCall.CommLSRead,
                 new List<ClusterFieldType>
                 {
                     ClusterFieldType.SByte,
@@ -226,7 +226,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                     ClusterFieldType.UByteArray,
                     ClusterFieldType.UByte
                 });
-            _clusterDefinitions.Add(RxeSysCall.CommLsCheckStatus,
+            _clusterDefinitions.Add(RxeSysCall.CommLSCheckStatus,
                 new List<ClusterFieldType>
                 {
                     ClusterFieldType.SByte, ClusterFieldType.UByte, ClusterFieldType.UByte
@@ -241,22 +241,22 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 {
                     ClusterFieldType.SByte, ClusterFieldType.UByte, ClusterFieldType.Boolean, ClusterFieldType.String
                 });
-            _clusterDefinitions.Add(RxeSysCall.CommBtCheckStatus,
+            _clusterDefinitions.Add(RxeSysCall.CommBTCheckStatus,
                 new List<ClusterFieldType>
                 {
                     ClusterFieldType.SByte, ClusterFieldType.UByte
                 });
-            _clusterDefinitions.Add(RxeSysCall.CommBtWrite,
+            _clusterDefinitions.Add(RxeSysCall.CommBTWrite,
                 new List<ClusterFieldType>
                 {
                     ClusterFieldType.SByte, ClusterFieldType.UByte, ClusterFieldType.UByteArray
                 });
-            _clusterDefinitions.Add(RxeSysCall.CommBtOnOff,
+            _clusterDefinitions.Add(RxeSysCall.CommBTOnOff,
                 new List<ClusterFieldType>
                 {
                     ClusterFieldType.SByte, ClusterFieldType.Boolean
                 });
-            _clusterDefinitions.Add(RxeSysCall.CommBtConnection,
+            _clusterDefinitions.Add(RxeSysCall.CommBTConnection,
                 new List<ClusterFieldType>
                 {
                     ClusterFieldType.SByte, ClusterFieldType.UByte, ClusterFieldType.String, ClusterFieldType.SByte

@@ -34,55 +34,55 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             // Used to convert the ConditionCodes enum from our generic ConditionalBranchInstruction to the 
             // RxeConditionCodes that are actually used in RXE programs.
             _conditionCodeMap = new Dictionary<ConditionCode, RxeConditionCode>();
-            _conditionCodeMap.Add(ConditionCode.EqualTo, RxeConditionCode.ccEq);
-            _conditionCodeMap.Add(ConditionCode.GreaterThan, RxeConditionCode.ccGT);
-            _conditionCodeMap.Add(ConditionCode.GreaterThanOrEqualTo, RxeConditionCode.ccGE);
-            _conditionCodeMap.Add(ConditionCode.LessThan, RxeConditionCode.ccLT);
-            _conditionCodeMap.Add(ConditionCode.LessThanOrEqualTo, RxeConditionCode.ccLE);
-            _conditionCodeMap.Add(ConditionCode.NotEqualTo, RxeConditionCode.ccNE);
+            _conditionCodeMap.Add(ConditionCode.EqualTo, RxeConditionCode.EqualTo);
+            _conditionCodeMap.Add(ConditionCode.GreaterThan, RxeConditionCode.GreaterThan);
+            _conditionCodeMap.Add(ConditionCode.GreaterThanOrEqualTo, RxeConditionCode.GreaterThanOrEqualTo);
+            _conditionCodeMap.Add(ConditionCode.LessThan, RxeConditionCode.LessThan);
+            _conditionCodeMap.Add(ConditionCode.LessThanOrEqualTo, RxeConditionCode.LessThanOrEqualTo);
+            _conditionCodeMap.Add(ConditionCode.NotEqualTo, RxeConditionCode.NotEqualTo);
 
             // Used to convert from our OpCode strings to the RxeOpCodes that are actually executed in RXE programs.
             _opCodeMap = new Dictionary<string, RxeOpCode>();
-            _opCodeMap.Add("Move", RxeOpCode.opMove);
-            _opCodeMap.Add("Add", RxeOpCode.opAdd);
-            _opCodeMap.Add("Multiply", RxeOpCode.opMult);
-            _opCodeMap.Add("Subtract", RxeOpCode.opSub);
-            _opCodeMap.Add("Divide", RxeOpCode.opDiv);
-            _opCodeMap.Add("Modulo", RxeOpCode.opMod);
-            _opCodeMap.Add("Sqrt", RxeOpCode.opSqrt);
-            _opCodeMap.Add("AbsoluteValue", RxeOpCode.opAbs);
-            _opCodeMap.Add("And", RxeOpCode.opAndL);
-            _opCodeMap.Add("Not", RxeOpCode.opNotL);
-            _opCodeMap.Add("Or", RxeOpCode.opOrL);
-            _opCodeMap.Add("Xor", RxeOpCode.opXorL);
-            _opCodeMap.Add("ArrayIndex", RxeOpCode.opIndxArrElt);
-            _opCodeMap.Add("ArrayBuild", RxeOpCode.opBldArrVA);
-            _opCodeMap.Add("ArraySize", RxeOpCode.opArraySize);
-            _opCodeMap.Add("ArrayReplaceSubset", RxeOpCode.opReplArraySubset);
-            _opCodeMap.Add("ArrayInit", RxeOpCode.opInitArr1D);
-            _opCodeMap.Add("ArraySubset", RxeOpCode.opArrayStrideSubset);
-            _opCodeMap.Add("ToString", RxeOpCode.opToString);
-            _opCodeMap.Add("StringConcatenate", RxeOpCode.opStrCon);
-            _opCodeMap.Add("StringSubset", RxeOpCode.opStrSub);
-            _opCodeMap.Add("StringToByteArray", RxeOpCode.opStrToByteArray);
-            _opCodeMap.Add("StringToNum", RxeOpCode.opStrToNum);
-            _opCodeMap.Add("Compare", RxeOpCode.opCmp);
-            _opCodeMap.Add("CompareAndJump", RxeOpCode.opCmpWJump);
-            _opCodeMap.Add("TestAndJump", RxeOpCode.opJmpCc);
-            _opCodeMap.Add("Jump", RxeOpCode.opJmp);
-            _opCodeMap.Add("Call", RxeOpCode.opBrnClmpSetRtn);
-            _opCodeMap.Add("Return", RxeOpCode.opRts);
-            _opCodeMap.Add("Wait", RxeOpCode.opWaitInSlice);
-            _opCodeMap.Add("WaitMilliseconds", RxeOpCode.opWaitInSlice);
-            _opCodeMap.Add("RxeSysCall", RxeOpCode.opSysCall);
-            _opCodeMap.Add("CodeEnd", RxeOpCode.opCodeEnd);
-            _opCodeMap.Add("RxeFinishClumpImmediate", RxeOpCode.opFinClmpImmediate);
-            _opCodeMap.Add("RxeGetIn", RxeOpCode.opRead);
-            _opCodeMap.Add("RxeSetIn", RxeOpCode.opWrite);
-            _opCodeMap.Add("RxeGetOut", RxeOpCode.opReadForOutput);
-            _opCodeMap.Add("RxeSetOut", RxeOpCode.opWriteForOutput);
-            _opCodeMap.Add("RxeGetTick", RxeOpCode.opGetTickCount);
-            _opCodeMap.Add("RxeStopProgram", RxeOpCode.opStopProgram);
+            _opCodeMap.Add("Move", RxeOpCode.Move);
+            _opCodeMap.Add("Add", RxeOpCode.Add);
+            _opCodeMap.Add("Multiply", RxeOpCode.Multiply);
+            _opCodeMap.Add("Subtract", RxeOpCode.Subtract);
+            _opCodeMap.Add("Divide", RxeOpCode.Divide);
+            _opCodeMap.Add("Modulo", RxeOpCode.Modulo);
+            _opCodeMap.Add("Sqrt", RxeOpCode.SquareRoot);
+            _opCodeMap.Add("AbsoluteValue", RxeOpCode.Absolute);
+            _opCodeMap.Add("And", RxeOpCode.And);
+            _opCodeMap.Add("Not", RxeOpCode.Not);
+            _opCodeMap.Add("Or", RxeOpCode.Or);
+            _opCodeMap.Add("Xor", RxeOpCode.Xor);
+            _opCodeMap.Add("ArrayIndex", RxeOpCode.Index);
+            _opCodeMap.Add("ArrayBuild", RxeOpCode.ArrayBuild);
+            _opCodeMap.Add("ArraySize", RxeOpCode.ArraySize);
+            _opCodeMap.Add("ArrayReplaceSubset", RxeOpCode.Replace);
+            _opCodeMap.Add("ArrayInit", RxeOpCode.ArrayInit);
+            _opCodeMap.Add("ArraySubset", RxeOpCode.ArraySubset);
+            _opCodeMap.Add("ToString", RxeOpCode.NumToString);
+            _opCodeMap.Add("StringConcatenate", RxeOpCode.StringCat);
+            _opCodeMap.Add("StringSubset", RxeOpCode.StringSubset);
+            _opCodeMap.Add("StringToByteArray", RxeOpCode.StringToByteArray);
+            _opCodeMap.Add("StringToNum", RxeOpCode.StringToNum);
+            _opCodeMap.Add("Compare", RxeOpCode.Compare);
+            _opCodeMap.Add("CompareAndJump", RxeOpCode.BranchCompare);
+            _opCodeMap.Add("TestAndJump", RxeOpCode.BranchTest);
+            _opCodeMap.Add("Jump", RxeOpCode.Jump);
+            _opCodeMap.Add("Call", RxeOpCode.SubroutineCall);
+            _opCodeMap.Add("Return", RxeOpCode.SubroutineReturn);
+            _opCodeMap.Add("Wait", RxeOpCode.Wait);
+            _opCodeMap.Add("WaitMilliseconds", RxeOpCode.Wait);
+            _opCodeMap.Add("RxeSysCall", RxeOpCode.SystemCall);
+            _opCodeMap.Add("CodeEnd", RxeOpCode.FinishClump);
+            _opCodeMap.Add("RxeFinishClumpImmediate", RxeOpCode.FinishClumpImmediate);
+            _opCodeMap.Add("RxeGetIn", RxeOpCode.GetIn);
+            _opCodeMap.Add("RxeSetIn", RxeOpCode.SetIn);
+            _opCodeMap.Add("RxeGetOut", RxeOpCode.GetOut);
+            _opCodeMap.Add("RxeSetOut", RxeOpCode.SetOut);
+            _opCodeMap.Add("RxeGetTick", RxeOpCode.GetTickCount);
+            _opCodeMap.Add("RxeStopProgram", RxeOpCode.Stop);
 
         }
 
@@ -354,11 +354,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             }
             else if (instruction is ConditionalBranchInstruction)
             {
-                if (opCode == RxeOpCode.opJmpCc)
+                if (opCode == RxeOpCode.BranchTest)
                 {
                     return 6;
                 }
-                else if (opCode == RxeOpCode.opCmpWJump)
+                else if (opCode == RxeOpCode.BranchCompare)
                 {
                     return 8;
                 }
@@ -408,11 +408,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             }
             else if (instruction is ClumpInstruction)
             {
-                if (opCode == RxeOpCode.opFinClmpImmediate)
+                if (opCode == RxeOpCode.FinishClumpImmediate)
                 {
                     return 4;
                 }
-                else if (opCode == RxeOpCode.opBrnClmpSetRtn)
+                else if (opCode == RxeOpCode.SubroutineCall)
                 {
                     return 6;
                 }
@@ -485,7 +485,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
         private void WriteClumpInstruction(MemoryStream stream, ClumpInstruction clumpInstruction)
         {
             RxeOpCode opCode = RxeStreamBuilder.ConvertToToRxeOpCode(clumpInstruction.OpName);
-            if (opCode == RxeOpCode.opBrnClmpSetRtn)
+            if (opCode == RxeOpCode.SubroutineCall)
             {
                 // write opcode
                 stream.WriteByte((Byte)(UInt32)opCode);
@@ -499,7 +499,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 arrayIndex = BitConverter.GetBytes(_dsTocs[clumpInstruction.Clump.CallingClumpStore]);
                 stream.Write(arrayIndex, 0, arrayIndex.Length);
             }
-            else if (opCode == RxeOpCode.opFinClmpImmediate)
+            else if (opCode == RxeOpCode.FinishClumpImmediate)
             {
                 // write opcode
                 stream.WriteByte((Byte)(UInt32)opCode);
@@ -527,7 +527,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             if (!callInstruction.VI.IsReentrant)
             {
                 // call lock 
-                stream.WriteByte((byte)RxeOpCode.opWaitOnSemaphore);
+                stream.WriteByte((byte)RxeOpCode.Acquire);
                 modes = unchecked((byte)0x40);
                 stream.WriteByte(modes);
                 arrayIndex = BitConverter.GetBytes(_dsTocs[callInstruction.VI.MyMutex]);
@@ -553,7 +553,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 {
                     //if they provided a constant we need a generic mov instruction which means both 
                     //the source and destination need to be in the globals table(where Move normally expects)
-                    stream.WriteByte((byte)RxeOpCode.opMove);
+                    stream.WriteByte((byte)RxeOpCode.Move);
                     modes = unchecked((byte)0x60);
                     stream.WriteByte(modes);
                     arrayIndex = BitConverter.GetBytes(_dsTocs[parameterEnumerator.Current.DataBuilder]);
@@ -565,7 +565,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 else
                 {
                     // otherwise the input is filled from the VI's default value
-                    stream.WriteByte((byte)RxeOpCode.opMove);
+                    stream.WriteByte((byte)RxeOpCode.Move);
                     modes = unchecked((byte)0x60);
                     stream.WriteByte(modes);
                     arrayIndex = BitConverter.GetBytes(_dsTocs[parameterEnumerator.Current.DataBuilder]);
@@ -578,7 +578,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
 
             // Just call  the first clump, the rest will get called by dependents
             // call 
-            stream.WriteByte((byte)RxeOpCode.opBrnClmpSetRtn);
+            stream.WriteByte((byte)RxeOpCode.SubroutineCall);
             modes = unchecked((byte)0x60);
             stream.WriteByte(modes);
             // write clump 
@@ -602,7 +602,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             {
                 //if you are passing a variable then you can use the existing move syntax which requires that the output be in 
                 // the globals table but allows the source to be anywhere (global or local)
-                stream.WriteByte((byte)RxeOpCode.opMove);
+                stream.WriteByte((byte)RxeOpCode.Move);
                 modes = unchecked((byte)0x60);
                 stream.WriteByte(modes);
                 arrayIndex = BitConverter.GetBytes(_dsTocs[parameterEnumerator.Current.DataBuilder]);
@@ -615,7 +615,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             if (!callInstruction.VI.IsReentrant)
             {
                 // release lock
-                stream.WriteByte((byte)RxeOpCode.opSignalSemaphore);
+                stream.WriteByte((byte)RxeOpCode.Release);
                 modes = unchecked((byte)0x40);
                 stream.WriteByte(modes);
                 arrayIndex = BitConverter.GetBytes(_dsTocs[callInstruction.VI.MyMutex]);
@@ -633,7 +633,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
         {
             // write opcode
             RxeOpCode opCode = RxeStreamBuilder.ConvertToToRxeOpCode(instruction.OpName);
-            LogicException.Assert(opCode == RxeOpCode.opJmp);
+            LogicException.Assert(opCode == RxeOpCode.Jump);
             stream.WriteByte((Byte)(UInt32)opCode);
             // write modes
             Byte modes = unchecked((byte)0x40);
@@ -657,7 +657,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             RxeOpCode opCode = RxeStreamBuilder.ConvertToToRxeOpCode(instruction.OpName);
             RxeConditionCode cc = RxeStreamBuilder.ConvertToRxeConditionCode(instruction.ConditionCode);
 
-            if (RxeOpCode.opJmpCc == opCode)
+            if (RxeOpCode.BranchTest == opCode)
             {
                 // write opcode
                 stream.WriteByte((Byte)(UInt32)opCode);
@@ -671,7 +671,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 Byte[] arrayIndex = BitConverter.GetBytes(_dsTocs[instruction.CompareOperand1]);
                 stream.Write(arrayIndex, 0, arrayIndex.Length);
             }
-            else if (RxeOpCode.opCmpWJump == opCode)
+            else if (RxeOpCode.BranchCompare == opCode)
             {
                 stream.WriteByte((Byte)(UInt32)opCode);
                 // write modes

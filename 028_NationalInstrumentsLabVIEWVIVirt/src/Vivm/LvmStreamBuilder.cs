@@ -32,96 +32,96 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
         static LvmStreamBuilder()
         {
             _opCodeMap = new Dictionary<string, OpCode>();
-            _opCodeMap.Add("CodeEnd", OpCode.CodeEnd);
-            _opCodeMap.Add("ObjectTrigger", OpCode.ObjectTrigger);
-            _opCodeMap.Add("ObjectWait", OpCode.ObjectWait);
-            _opCodeMap.Add("Jump", OpCode.Jump);
-            _opCodeMap.Add("Call", OpCode.Call);
-            _opCodeMap.Add("Return", OpCode.Return);
-            _opCodeMap.Add("And", OpCode.BWAnd);
-            _opCodeMap.Add("Or", OpCode.BWOr);
-            _opCodeMap.Add("Xor", OpCode.BWXor);
+            _opCodeMap.Add("CodeEnd", OpCode.opDone);
+            _opCodeMap.Add("ObjectTrigger", OpCode.opTrigger);
+            _opCodeMap.Add("ObjectWait", OpCode.opWaitFor);
+            _opCodeMap.Add("Jump", OpCode.opBranch);
+            _opCodeMap.Add("Call", OpCode.opCall);
+            _opCodeMap.Add("Return", OpCode.opDone);
+            _opCodeMap.Add("And", OpCode.opAnd);
+            _opCodeMap.Add("Or", OpCode.opOr);
+            _opCodeMap.Add("Xor", OpCode.opXor);
 
             _int8OpCodeMap = new Dictionary<string, OpCode>();
-            _int8OpCodeMap.Add("Move", OpCode.I1Move);
-            _int8OpCodeMap.Add("Add", OpCode.I1Add);
-            _int8OpCodeMap.Add("Multiply", OpCode.I1Multiply);
-            _int8OpCodeMap.Add("Subtract", OpCode.I1Subtract);
-            _int8OpCodeMap.Add("Divide", OpCode.I1Divide);
-            _int8OpCodeMap.Add("Modulo", OpCode.I1Modulo);
+            _int8OpCodeMap.Add("Move", OpCode.opMoveInt8);
+            _int8OpCodeMap.Add("Add", OpCode.opAddInt8);
+            _int8OpCodeMap.Add("Multiply", OpCode.opMulInt8);
+            _int8OpCodeMap.Add("Subtract", OpCode.opSubInt8);
+            _int8OpCodeMap.Add("Divide", OpCode.opDivInt8);
+            _int8OpCodeMap.Add("Modulo", OpCode.opModInt8);
             // Compare, CompareAndJump and TestAndJump all share one jump opcode per type. The
             // condition-code argument written next to it is what tells them apart.
-            _int8OpCodeMap.Add("Compare", OpCode.I1Jump);
-            _int8OpCodeMap.Add("CompareAndJump", OpCode.I1Jump);
-            _int8OpCodeMap.Add("TestAndJump", OpCode.I1Jump);
+            _int8OpCodeMap.Add("Compare", OpCode.opCompareInt8);
+            _int8OpCodeMap.Add("CompareAndJump", OpCode.opCompareInt8);
+            _int8OpCodeMap.Add("TestAndJump", OpCode.opCompareInt8);
 
             _int16OpCodeMap = new Dictionary<string, OpCode>();
-            _int16OpCodeMap.Add("Move", OpCode.I2Move);
-            _int16OpCodeMap.Add("Add", OpCode.I2Add);
-            _int16OpCodeMap.Add("Multiply", OpCode.I2Multiply);
-            _int16OpCodeMap.Add("Subtract", OpCode.I2Subtract);
-            _int16OpCodeMap.Add("Divide", OpCode.I2Divide);
-            _int16OpCodeMap.Add("Modulo", OpCode.I2Modulo);
-            _int16OpCodeMap.Add("Compare", OpCode.I2Jump);
-            _int16OpCodeMap.Add("CompareAndJump", OpCode.I2Jump);
-            _int16OpCodeMap.Add("TestAndJump", OpCode.I2Jump);
+            _int16OpCodeMap.Add("Move", OpCode.opMoveInt16);
+            _int16OpCodeMap.Add("Add", OpCode.opAddInt16);
+            _int16OpCodeMap.Add("Multiply", OpCode.opMulInt16);
+            _int16OpCodeMap.Add("Subtract", OpCode.opSubInt16);
+            _int16OpCodeMap.Add("Divide", OpCode.opDivInt16);
+            _int16OpCodeMap.Add("Modulo", OpCode.opModInt16);
+            _int16OpCodeMap.Add("Compare", OpCode.opCompareInt16);
+            _int16OpCodeMap.Add("CompareAndJump", OpCode.opCompareInt16);
+            _int16OpCodeMap.Add("TestAndJump", OpCode.opCompareInt16);
 
             _int32OpCodeMap = new Dictionary<string, OpCode>();
-            _int32OpCodeMap.Add("Move", OpCode.I4Move);
-            _int32OpCodeMap.Add("Add", OpCode.I4Add);
-            _int32OpCodeMap.Add("Multiply", OpCode.I4Multiply);
-            _int32OpCodeMap.Add("Subtract", OpCode.I4Subtract);
-            _int32OpCodeMap.Add("Divide", OpCode.I4Divide);
-            _int32OpCodeMap.Add("Modulo", OpCode.I4Modulo);
-            _int32OpCodeMap.Add("Compare", OpCode.I4Jump);
-            _int32OpCodeMap.Add("CompareAndJump", OpCode.I4Jump);
-            _int32OpCodeMap.Add("TestAndJump", OpCode.I4Jump);
+            _int32OpCodeMap.Add("Move", OpCode.opMoveInt32);
+            _int32OpCodeMap.Add("Add", OpCode.opAddInt32);
+            _int32OpCodeMap.Add("Multiply", OpCode.opMulInt32);
+            _int32OpCodeMap.Add("Subtract", OpCode.opSubInt32);
+            _int32OpCodeMap.Add("Divide", OpCode.opDivInt32);
+            _int32OpCodeMap.Add("Modulo", OpCode.opModInt32);
+            _int32OpCodeMap.Add("Compare", OpCode.opCompareInt32);
+            _int32OpCodeMap.Add("CompareAndJump", OpCode.opCompareInt32);
+            _int32OpCodeMap.Add("TestAndJump", OpCode.opCompareInt32);
 
             _float32OpCodeMap = new Dictionary<string, OpCode>();
-            _float32OpCodeMap.Add("Move", OpCode.R4Move);
-            _float32OpCodeMap.Add("Add", OpCode.R4Add);
-            _float32OpCodeMap.Add("Multiply", OpCode.R4Multiply);
-            _float32OpCodeMap.Add("Subtract", OpCode.R4Subtract);
-            _float32OpCodeMap.Add("Divide", OpCode.R4Divide);
-            _float32OpCodeMap.Add("AbsoluteValue", OpCode.R4AbsoluteValue);
-            _float32OpCodeMap.Add("Sine", OpCode.R4Sine);
-            _float32OpCodeMap.Add("Cosine", OpCode.R4Cosine);
-            _float32OpCodeMap.Add("Tangent", OpCode.R4Tangent);
-            _float32OpCodeMap.Add("InverseSine", OpCode.R4InverseSine);
-            _float32OpCodeMap.Add("InverseCosine", OpCode.R4InverseCosine);
-            _float32OpCodeMap.Add("InverseTangent", OpCode.R4InverseTangent);
-            _float32OpCodeMap.Add("Compare", OpCode.R4Jump);
-            _float32OpCodeMap.Add("CompareAndJump", OpCode.R4Jump);
-            _float32OpCodeMap.Add("TestAndJump", OpCode.R4Jump);
+            _float32OpCodeMap.Add("Move", OpCode.opMoveFloat32);
+            _float32OpCodeMap.Add("Add", OpCode.opAddFloat32);
+            _float32OpCodeMap.Add("Multiply", OpCode.opMulFloat32);
+            _float32OpCodeMap.Add("Subtract", OpCode.opSubFloat32);
+            _float32OpCodeMap.Add("Divide", OpCode.opDivFloat32);
+            _float32OpCodeMap.Add("AbsoluteValue", OpCode.opAbsFloat32);
+            _float32OpCodeMap.Add("Sine", OpCode.opSineFloat32);
+            _float32OpCodeMap.Add("Cosine", OpCode.opCosineFloat32);
+            _float32OpCodeMap.Add("Tangent", OpCode.opTanFloat32);
+            _float32OpCodeMap.Add("InverseSine", OpCode.opArcSineFloat32);
+            _float32OpCodeMap.Add("InverseCosine", OpCode.opArcCosineFloat32);
+            _float32OpCodeMap.Add("InverseTangent", OpCode.opArcTanFloat32);
+            _float32OpCodeMap.Add("Compare", OpCode.opCompareFloat32);
+            _float32OpCodeMap.Add("CompareAndJump", OpCode.opCompareFloat32);
+            _float32OpCodeMap.Add("TestAndJump", OpCode.opCompareFloat32);
 
             _float64OpCodeMap = new Dictionary<string, OpCode>();
-            _float64OpCodeMap.Add("Move", OpCode.R8Move);
-            _float64OpCodeMap.Add("Add", OpCode.R8Add);
-            _float64OpCodeMap.Add("Multiply", OpCode.R8Multiply);
-            _float64OpCodeMap.Add("Subtract", OpCode.R8Subtract);
-            _float64OpCodeMap.Add("Divide", OpCode.R8Divide);
-            _float64OpCodeMap.Add("AbsoluteValue", OpCode.R8AbsoluteValue);
-            _float64OpCodeMap.Add("Sine", OpCode.R8Sine);
-            _float64OpCodeMap.Add("Cosine", OpCode.R8Cosine);
-            _float64OpCodeMap.Add("Tangent", OpCode.R8Tangent);
-            _float64OpCodeMap.Add("InverseSine", OpCode.R8InverseSine);
-            _float64OpCodeMap.Add("InverseCosine", OpCode.R8InverseCosine);
-            _float64OpCodeMap.Add("InverseTangent", OpCode.R8InverseTangent);
-            _float64OpCodeMap.Add("Compare", OpCode.R8Jump);
-            _float64OpCodeMap.Add("CompareAndJump", OpCode.R8Jump);
-            _float64OpCodeMap.Add("TestAndJump", OpCode.R8Jump);
+            _float64OpCodeMap.Add("Move", OpCode.opMoveFloat64);
+            _float64OpCodeMap.Add("Add", OpCode.opAddFloat64);
+            _float64OpCodeMap.Add("Multiply", OpCode.opMulFloat64);
+            _float64OpCodeMap.Add("Subtract", OpCode.opSubFloat64);
+            _float64OpCodeMap.Add("Divide", OpCode.opDivFloat64);
+            _float64OpCodeMap.Add("AbsoluteValue", OpCode.opAbsFloat64);
+            _float64OpCodeMap.Add("Sine", OpCode.opSineFloat64);
+            _float64OpCodeMap.Add("Cosine", OpCode.opCosineFloat64);
+            _float64OpCodeMap.Add("Tangent", OpCode.opTanFloat64);
+            _float64OpCodeMap.Add("InverseSine", OpCode.opArcSineFloat64);
+            _float64OpCodeMap.Add("InverseCosine", OpCode.opArcCosineFloat64);
+            _float64OpCodeMap.Add("InverseTangent", OpCode.opArcTanFloat64);
+            _float64OpCodeMap.Add("Compare", OpCode.opCompareFloat64);
+            _float64OpCodeMap.Add("CompareAndJump", OpCode.opCompareFloat64);
+            _float64OpCodeMap.Add("TestAndJump", OpCode.opCompareFloat64);
 
             _objectOpCodeMap = new Dictionary<string, OpCode>();
-            _objectOpCodeMap.Add("Move", OpCode.OTMove);
+            _objectOpCodeMap.Add("Move", OpCode.opMoveObject);
 
-            // The Boolean primitive uses the one-byte integer opcodes. String supports only Move.
+            // Boolean uses the one-byte integer opcodes; the object type supports only Move.
             _typeToMapMap = new Dictionary<TypePrim, Dictionary<string, OpCode>>();
-            _typeToMapMap.Add(TypePrim.Boolean, _int8OpCodeMap);
+            _typeToMapMap.Add(TypePrim.Int8, _int8OpCodeMap);
             _typeToMapMap.Add(TypePrim.Int16, _int16OpCodeMap);
             _typeToMapMap.Add(TypePrim.Int32, _int32OpCodeMap);
-            _typeToMapMap.Add(TypePrim.RealInt32, _float32OpCodeMap);
-            _typeToMapMap.Add(TypePrim.RealInt64, _float64OpCodeMap);
-            _typeToMapMap.Add(TypePrim.String, _objectOpCodeMap);
+            _typeToMapMap.Add(TypePrim.Float32, _float32OpCodeMap);
+            _typeToMapMap.Add(TypePrim.Float64, _float64OpCodeMap);
+            _typeToMapMap.Add(TypePrim.Object, _objectOpCodeMap);
 
             _conditionCodeMap = new Dictionary<ConditionCode, NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode>();
             _conditionCodeMap.Add(NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Emit.ConditionCode.EqualTo, NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode.EqualTo);
@@ -252,16 +252,16 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "TODO")]
         public VmbTypeBuilder ConvertBuilderTypeToTypeStream(IDataType builderType)
         {
-            // SByte and Boolean both map to the Boolean primitive, and UInt16 maps to Int16. Byte
+            // SByte and Boolean both map to the Int8 primitive, and UInt16 maps to Int16. Byte
             // and UInt32 get primitives that have no entry in _typeToMapMap, so any opcode lookup
             // on them throws KeyNotFoundException. Every other type code throws
             // NotSupportedException.
             switch (builderType.TypeCode)
             {
                 case TypeCode.SByte:
-                    return new VmbTypeBuilder(TypePrim.Boolean);
+                    return new VmbTypeBuilder(TypePrim.Int8);
                 case TypeCode.Boolean:
-                    return new VmbTypeBuilder(TypePrim.Boolean);
+                    return new VmbTypeBuilder(TypePrim.Int8);
                 case TypeCode.Byte:
                     return new VmbTypeBuilder(TypePrim.UInt8);
                 case TypeCode.UInt16:
@@ -273,11 +273,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                 case TypeCode.UInt32:
                     return new VmbTypeBuilder(TypePrim.UInt32);
                 case TypeCode.Single:
-                    return new VmbTypeBuilder(TypePrim.RealInt32);
+                    return new VmbTypeBuilder(TypePrim.Float32);
                 case TypeCode.Double:
-                    return new VmbTypeBuilder(TypePrim.RealInt64);
+                    return new VmbTypeBuilder(TypePrim.Float64);
                 case TypeCode.Object:
-                    return new VmbTypeBuilder(TypePrim.String);
+                    return new VmbTypeBuilder(TypePrim.Object);
                 default:
                     throw new NotSupportedException("Invalid type code");
             }
@@ -350,39 +350,39 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                     break;
                 case "Not":
                     // Not is emitted as Xor with the constant 1.
-                    clumpStream.WriteOpCode(OpCode.BWXor);
+                    clumpStream.WriteOpCode(OpCode.opXor);
                     WriteArgument(clumpStream, 1);
                     WriteArgument(clumpStream, args[1]);
                     WriteArgument(clumpStream, args[0]);
                     break;
                 case "WaitMilliseconds":
-                    clumpStream.WriteOpCode(OpCode.UsecWait);
+                    clumpStream.WriteOpCode(OpCode.opSleep);
                     WriteArgument(clumpStream, args[0]);
                     break;
                 case "ObjectTrigger":
-                    clumpStream.WriteOpCode(OpCode.ObjectTrigger);
+                    clumpStream.WriteOpCode(OpCode.opTrigger);
                     WriteArgument(clumpStream, args[0]);
                     break;
                 case "ObjectWait":
-                    clumpStream.WriteOpCode(OpCode.ObjectWait);
+                    clumpStream.WriteOpCode(OpCode.opWaitFor);
                     WriteArgument(clumpStream, args[0]);
                     break;
                 case "Jump":
-                    clumpStream.WriteOpCode(OpCode.Jump);
+                    clumpStream.WriteOpCode(OpCode.opBranch);
                     WriteArgument(clumpStream, args[0]);
                     break;
                 case "TestAndJump":
                     // The opcode is chosen by the operand type in args[2]. EqualTo becomes the
-                    // True condition, and any other code becomes False.
+                    // branch-if-equal condition (EqualTo with BranchIfTrueFlag), and any other code branches if unequal.
                     Dictionary<string, OpCode> jumpMap = _typeToMapMap[_dataBuilderTypeStreamMap[(DataBuilder)args[2]].Type];
                     NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode conditionCode;
                     if ((ConditionCode)args[0] == NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Emit.ConditionCode.EqualTo)
                     {
-                        conditionCode = NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode.True;
+                        conditionCode = NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode.EqualTo | NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode.BranchIfTrueFlag;
                     }
                     else
                     {
-                        conditionCode = NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode.False;
+                        conditionCode = NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode.EqualTo;
                     }
                     clumpStream.WriteOpCode(jumpMap[instruction.OpName]);
                     clumpStream.WriteArg(conditionCode);
@@ -396,9 +396,9 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                     NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode compareCode = _conditionCodeMap[(ConditionCode)args[0]];
                     if (instruction.OpName == "CompareAndJump")
                     {
-                        // JumpIfTrue is OR-ed onto the condition, so one opcode serves both plain
+                        // BranchIfTrueFlag is OR-ed onto the condition, so one opcode serves both plain
                         // compares and compares that branch.
-                        compareCode = compareCode | NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode.JumpIfTrue;
+                        compareCode = compareCode | NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.ConditionCode.BranchIfTrueFlag;
                     }
                     // The opcode is chosen by the type of the first operand, args[2].
                     Dictionary<string, OpCode> compareMap = _typeToMapMap[_dataBuilderTypeStreamMap[(DataBuilder)args[2]].Type];
@@ -429,23 +429,23 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                     {
                         switch (sourceTypeStream.Type)
                         {
-                            case TypePrim.Boolean:
-                                conversionMove = OpCode.I1Convert;
+                            case TypePrim.Int8:
+                                conversionMove = OpCode.opConverToInt8;
                                 break;
                             case TypePrim.Int16:
-                                conversionMove = OpCode.I2Convert;
+                                conversionMove = OpCode.opConverToInt16;
                                 break;
                             case TypePrim.Int32:
-                                conversionMove = OpCode.I4Convert;
+                                conversionMove = OpCode.opConverToInt32;
                                 break;
-                            case TypePrim.RealInt32:
-                                conversionMove = OpCode.R4Convert;
+                            case TypePrim.Float32:
+                                conversionMove = OpCode.opConverToFloat32;
                                 break;
-                            case TypePrim.RealInt64:
-                                conversionMove = OpCode.R8Convert;
+                            case TypePrim.Float64:
+                                conversionMove = OpCode.opConverToFloat64;
                                 break;
-                            case TypePrim.String:
-                                conversionMove = OpCode.OTConvert;
+                            case TypePrim.Object:
+                                conversionMove = OpCode.opConverToObject;
                                 break;
                             default:
                                 // Only the six primitives that have opcode maps can be converted.
@@ -482,58 +482,58 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                     WriteArgument(clumpStream, args[0]);
                     break;
                 case "CodeEnd":
-                    clumpStream.WriteOpCode(OpCode.CodeEnd);
+                    clumpStream.WriteOpCode(OpCode.opDone);
                     break;
                 case "Return":
-                    clumpStream.WriteOpCode(OpCode.Return);
+                    clumpStream.WriteOpCode(OpCode.opDone);
                     break;
                 case "DigitalOut":
-                    clumpStream.WriteOpCode(OpCode.DigitalOut);
+                    clumpStream.WriteOpCode(OpCode.opDigitalOutput);
                     WriteArgument(clumpStream, args[0]);
                     WriteArgument(clumpStream, args[1]);
                     break;
                 case "Clear":
-                    clumpStream.WriteOpCode(OpCode.Clear);
+                    clumpStream.WriteOpCode(OpCode.opClear);
                     WriteArgument(clumpStream, args[0]);
                     break;
                 case "PenColor":
-                    clumpStream.WriteOpCode(OpCode.PenColor);
+                    clumpStream.WriteOpCode(OpCode.opPenColor);
                     WriteArgument(clumpStream, args[0]);
                     WriteArgument(clumpStream, args[1]);
                     break;
                 case "DrawCircle":
-                    clumpStream.WriteOpCode(OpCode.DrawCircle);
+                    clumpStream.WriteOpCode(OpCode.opDrawCircle);
                     WriteArgument(clumpStream, args[0]);
                     WriteArgument(clumpStream, args[1]);
                     WriteArgument(clumpStream, args[2]);
                     WriteArgument(clumpStream, args[3]);
                     break;
                 case "LineTo":
-                    clumpStream.WriteOpCode(OpCode.LineTo);
+                    clumpStream.WriteOpCode(OpCode.opLineTo);
                     WriteArgument(clumpStream, args[0]);
                     WriteArgument(clumpStream, args[1]);
                     WriteArgument(clumpStream, args[2]);
                     break;
                 case "ArrayBuild":
-                    clumpStream.WriteOpCode(OpCode.OTArrBuild);
+                    clumpStream.WriteOpCode(OpCode.opArrayBuild);
                     break;
                 case "ArrayConcatenate":
-                    clumpStream.WriteOpCode(OpCode.OTArrCat);
+                    clumpStream.WriteOpCode(OpCode.opArrayConcatenate);
                     break;
                 case "ArrayIndex":
-                    clumpStream.WriteOpCode(OpCode.OTArrReadSate);
+                    clumpStream.WriteOpCode(OpCode.opArrayIndex);
                     WriteArgument(clumpStream, args[1]);
                     WriteArgument(clumpStream, args[2]);
                     WriteArgument(clumpStream, args[0]);
                     break;
                 case "ArrayReplaceSubset":
-                    clumpStream.WriteOpCode(OpCode.OTArrReplace);
+                    clumpStream.WriteOpCode(OpCode.opArrayReplaceSubset);
                     break;
                 case "ArrayResize":
-                    clumpStream.WriteOpCode(OpCode.OTArrResize);
+                    clumpStream.WriteOpCode(OpCode.opArrayResize);
                     break;
                 case "ArraySize":
-                    clumpStream.WriteOpCode(OpCode.OTArrSize);
+                    clumpStream.WriteOpCode(OpCode.opArraySize);
                     WriteArgument(clumpStream, args[1]);
                     WriteArgument(clumpStream, args[0]);
                     break;
@@ -615,11 +615,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                     // must be allocated before any code is written.
                     if (_module.Globals.Contains(dataBuilderArg))
                     {
-                       clumpStream.WriteArg(new VmbArg((long)(arg as DataBuilder).TargetOffset,ArgType.DataOffsetArg));
+                       clumpStream.WriteArg(new VmbArg((long)(arg as DataBuilder).TargetOffset,ArgType.GlobalOffset));
                     }
                     else
                     {
-                        clumpStream.WriteArg(new VmbArg((long)(arg as DataBuilder).TargetOffset, ArgType.DataOffsetArg));
+                        clumpStream.WriteArg(new VmbArg((long)(arg as DataBuilder).TargetOffset, ArgType.GlobalOffset));
                     }
                 }
             }
