@@ -106,9 +106,11 @@ namespace NationalInstruments.Skyline.SkylineUtilities
         /// Creates the new empty instance of Dictionary.
         /// </summary>
         /// <returns></returns>
-        protected override Dictionary<string, string> CreateInstance()
+        protected Dictionary<string, string> CreateInstance()
         {
             return new Dictionary<string, string>();
         }
+
+        protected override ICollection<KeyValuePair<string, string>> CreateAccumulator() => CreateInstance();
     }
 }

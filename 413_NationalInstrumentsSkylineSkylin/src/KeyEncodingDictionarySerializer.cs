@@ -74,6 +74,8 @@ namespace NationalInstruments.Skyline.SkylineUtilities
         /// </summary>
         /// <returns></returns>
         [System.Obsolete("CreateInstance is deprecated. Please use CreateAccumulator instead.")]
-        protected override Dictionary<string, TValue> CreateInstance() => new Dictionary<string, TValue>();
+        protected Dictionary<string, TValue> CreateInstance() => new Dictionary<string, TValue>();
+
+        protected override ICollection<KeyValuePair<string, TValue>> CreateAccumulator() => CreateInstance();
     }
 }

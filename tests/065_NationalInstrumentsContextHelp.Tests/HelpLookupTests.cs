@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using NationalInstruments.Composition;
 using NationalInstruments.ContextHelp.ConfigurationSettings;
 using NationalInstruments.ContextHelp.HelpBroker;
 using Xunit;
@@ -11,6 +13,20 @@ namespace NationalInstruments.ContextHelp.Tests
     /// </summary>
     public class HelpLookupTests
     {
+        [Fact]
+        public void TheCompositionHostOffersTheFrameworkAndTheDefaultBrokerToItsImporters()
+        {
+            var components = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            var host = CompositionHost.InitializeNewHost(null, new[] { new ComponentLocation(new ComponentLocationSettings(components, true, false)) });
+            host.AddToComposition(typeof(ContextHelpFramework).Assembly);
+            Directory.Delete(components);
+
+            Assert.Single(host.CompositionContainer.GetExports<ContextHelpFramework>());
+            Assert.Single(host.CompositionContainer.GetExports<ContextHelpConfigurationManager>());
+            var broker = Assert.Single(host.CompositionContainer.GetExports<IHelpBroker, IHelpBrokerMetadata>());
+            Assert.Equal("DefaultHelpBroker", broker.Metadata.Name);
+        }
+
         [Fact]
         public void ElementHelpIsFetchedFromItsDomainsBrokerAndSourceAndAnnotated()
         {

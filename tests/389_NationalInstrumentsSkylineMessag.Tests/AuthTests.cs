@@ -88,7 +88,7 @@ namespace NationalInstruments.Skyline.MessageBus.Tests
                 {
                     IAuthHandler handler = new ApiKeyAuthHandler(new NoLogger());
                     var result = handler.Auth("good");
-                    Assert.Equal(AuthStatus.Success, result.Status);
+                    Assert.Equal(AuthStatus.Authorized, result.Status);
                     Assert.Equal("ann", result.User.Login);
                     Assert.Equal("w1", result.DefaultWorkspace.Id);
                     Assert.False(result.GetWorkspace("w2").Enabled);
@@ -99,7 +99,7 @@ namespace NationalInstruments.Skyline.MessageBus.Tests
                     Assert.Equal(requests, services.Requests);
 
                     var refused = handler.Auth("bad");
-                    Assert.Equal(AuthStatus.Failure, refused.Status);
+                    Assert.Equal(AuthStatus.UnAuth, refused.Status);
                     Assert.Equal("API Key is not valid", refused.FailureReason);
                 }
                 finally
@@ -115,7 +115,7 @@ namespace NationalInstruments.Skyline.MessageBus.Tests
         public void WithoutAHandlerEveryKeyPassesWithNoUser()
         {
             var result = new NoAuthHandler().Auth(null);
-            Assert.Equal(AuthStatus.Success, result.Status);
+            Assert.Equal(AuthStatus.Authorized, result.Status);
             Assert.Null(result.User);
             Assert.Null(result.DefaultWorkspace);
             Assert.Throws<ArgumentNullException>(() => AuthResult.CreateFailure(""));

@@ -45,7 +45,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
         {
             // Reports success with no user or org, so a Success status alone does not mean User is
             // set.
-            return new AuthResult(AuthStatus.Success, null, null, Array.Empty<AuthWorkspace>(), Array.Empty<AuthPolicy>(), null);
+            return new AuthResult(AuthStatus.Authorized, null, null, Array.Empty<AuthWorkspace>(), Array.Empty<AuthPolicy>(), null);
         }
 
         public static AuthResult CreateSuccess(AuthUser user, AuthOrg org, IEnumerable<AuthWorkspace> workspaces, IEnumerable<AuthPolicy> policies)
@@ -55,7 +55,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
             if (workspaces == null) { throw new ArgumentNullException(nameof(workspaces)); }
             if (policies == null) { throw new ArgumentNullException(nameof(policies)); }
 
-            return new AuthResult(AuthStatus.Success, user, org, workspaces, policies, null);
+            return new AuthResult(AuthStatus.Authorized, user, org, workspaces, policies, null);
         }
 
         public static AuthResult CreateFailure(string reason)
@@ -63,7 +63,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
             // A failure must always carry a reason; an empty string is rejected too.
             if (string.IsNullOrEmpty(reason)) { throw new ArgumentNullException(nameof(reason)); }
 
-            return new AuthResult(AuthStatus.Failure, null, null, Array.Empty<AuthWorkspace>(), Array.Empty<AuthPolicy>(), reason);
+            return new AuthResult(AuthStatus.UnAuth, null, null, Array.Empty<AuthWorkspace>(), Array.Empty<AuthPolicy>(), reason);
         }
 
         /// <summary>

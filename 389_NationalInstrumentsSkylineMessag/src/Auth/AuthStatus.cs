@@ -5,7 +5,9 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
     /// </summary>
     public enum AuthStatus
     {
-        Success,
-        Failure
+        // The names 413 reads: a request is Authorized (Allowed, the API-key check's name for it) or UnAuth.
+        Authorized,
+        Allowed = Authorized,
+        UnAuth
     }
 }

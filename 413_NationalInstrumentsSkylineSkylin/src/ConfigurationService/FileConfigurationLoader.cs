@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Errors;
 using System;
 using System.Collections.Generic;
@@ -89,7 +90,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.ConfigurationService
                                         e is JsonReaderException)
             {
                 return new ResultTuple<ConfigurationSectionInfo>(new Error(
-                    SkylineErrorCodes.InternalServiceError, e.Message, null));
+                    SkylineErrorCodes.InternalServiceError, e.Message, (List<string>)null));
             }
         }
 

@@ -9,6 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
+using HttpRequest = NationalInstruments.Skyline.SkylineMessageLibrary.HttpMessages.HttpRequest;
+using HttpResponse = NationalInstruments.Skyline.SkylineMessageLibrary.HttpMessages.HttpResponse;
 
 namespace NationalInstruments.Skyline.SkylineUtilities.Http
 {
@@ -205,7 +207,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.Http
             HttpRequest request,
             System.Net.HttpStatusCode code)
         {
-            return new HttpResponse(request, (int)code);
+            return new HttpResponse(request, (int)code, null, null, null);
         }
 
         public static HttpResponse CreateHttpResponse(
@@ -216,8 +218,9 @@ namespace NationalInstruments.Skyline.SkylineUtilities.Http
             return new HttpResponse(
                 request,
                 (int)code,
-                contentType: null,
-                httpHeaders: EncodeResponseHeaders(headers));
+                null,
+                EncodeResponseHeaders(headers),
+                null);
         }
 
         public static HttpResponse CreateHttpResponse(

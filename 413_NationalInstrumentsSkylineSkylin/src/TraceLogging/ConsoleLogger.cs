@@ -30,7 +30,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.TraceLogging
 
         public void Log(TracePoint point, string text)
         {
-            InternalLog(point, LogType.Trace, text);
+            InternalLog(point, LogType.Log, text);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.TraceLogging
         [SuppressMessage("Globalization", "CA1305:Specify IFormatProvider", Justification = "Suppressed to enable code analysis ruleset.  Evaluate and potentially fix.")]
         public void Log(TracePoint point, string format, params object[] args)
         {
-            InternalLog(point, LogType.Trace, string.Format(format, args));
+            InternalLog(point, LogType.Log, string.Format(format, args));
         }
 
         public void Info(string text)

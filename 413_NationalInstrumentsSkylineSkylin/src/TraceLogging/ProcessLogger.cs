@@ -88,6 +88,15 @@ namespace NationalInstruments.Skyline.SkylineUtilities.TraceLogging
         }
 
         /// <summary>
+        /// Constructs a ProcessLogger that publishes through the given message service and
+        /// registers its broadcast callback there.
+        /// </summary>
+        public ProcessLogger(string instanceName, MessageService messageService)
+            : this(instanceName, messageService.Publisher.PublishMessage, messageService.RegisterCallback)
+        {
+        }
+
+        /// <summary>
         /// Make a root TraceLogger with no parent.
         /// </summary>
         public ITraceLogger MakeTraceLogger(string name)
@@ -163,7 +172,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.TraceLogging
         /// <param name="text">Text to log.</param>
         public void Log(string loggingModuleName, TracePoint point, string text)
         {
-            InternalLog(loggingModuleName, point, LogType.Trace, text);
+            InternalLog(loggingModuleName, point, LogType.Log, text);
         }
 
         /// <summary>

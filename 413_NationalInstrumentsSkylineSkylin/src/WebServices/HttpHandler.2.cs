@@ -175,7 +175,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
             _logger.LogVerbose("Request {0}: reporting the request is ongoing", request.RequestId);
             // A response with no data tells the caller the request is accepted and ongoing; the
             // real result follows as routed messages.
-            _messageService.PublishResponse(new HttpRequestResponse(message, null));
+            _messageService.PublishResponse(new HttpRequestResponse(message, (ResponseData)null));
             StartRequest(handler.Result, httpRequest);
         }
 
@@ -201,7 +201,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
                 message.AuthResult);
 
             _logger.LogVerbose("Request {0}: reporting the request is ongoing", request.RequestId);
-            _messageService.PublishResponse(new HttpMultipartRequestResponse(message, null));
+            _messageService.PublishResponse(new HttpMultipartRequestResponse(message, (ResponseData)null));
             StartRequest(handler.Result, httpRequest);
         }
 

@@ -20,8 +20,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
     private readonly Lazy<RequestDataStream> _dataStream;
 
     /// <summary>
-    /// Nothing in the shown constructors assigns this, so it stays null and buffering passes -1 as
-    /// the expected size.
+    /// Null when the body's size is unknown; buffering then passes -1 as the expected size.
     /// </summary>
     private readonly ulong? _requestBodySize;
     private readonly CreateResponse _createResponse;
@@ -76,6 +75,24 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
         requestDataParts[partNum] = new HttpRequestPart(parts[partNum], new Lazy<RequestDataStream>(() => requestPartData(this, partIndex), isThreadSafe: false));
       }
       RequestDataParts = Array.AsReadOnly(requestDataParts);
+    }
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="HttpRequest"/> class for a request with a
+    /// single body (none when its size is 0), fetched through requestData on first read.
+    /// </summary>
+    public HttpRequest(
+      MessageService messageService,
+      IRoutingSource source,
+      string requestId,
+      RequestData data,
+      ulong? requestBodySize,
+      Func<HttpRequest, RequestDataStream> requestData,
+      CreateResponse createResponse,
+      AuthResult authResult) : this(messageService, source, requestId, data, requestBodySize == 0 ? RequestDataType.None : RequestDataType.Simple, createResponse, authResult)
+    {
+      _requestBodySize = requestBodySize;
+      _dataStream = new Lazy<RequestDataStream>(() => requestData(this), isThreadSafe: false);
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.SkylineMessageLibrary.WebServicesMessages;
+using NationalInstruments.Skyline.SkylineUtilities.Http;
 using System;
 using System.IO;
 using System.Text;

@@ -18,7 +18,21 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
     /// <summary>
     /// An empty response, useful for cases where the HTTP method needs to return an empty 204 No Content result.
     /// </summary>
-    public static readonly HttpResponse NoContent = new HttpResponse(HttpStatusCode.NoContent, null);
+    public static readonly HttpResponse NoContent = new HttpResponse(HttpStatusCode.NoContent);
+
+    /// <summary>
+    /// A response with the status alone.
+    /// </summary>
+    public HttpResponse(HttpStatusCode statusCode) : this(statusCode, (IEnumerable<KeyValuePair<string, string>>)null)
+    {
+    }
+
+    /// <summary>
+    /// An error response with the status the error's code gives, else 500.
+    /// </summary>
+    public HttpResponse(Error error) : this(error.Code?.HttpStatusCode ?? HttpStatusCode.InternalServerError, error)
+    {
+    }
 
     /// <summary>
     /// Initializes a new instance of the <see cref="HttpResponse"/> class.

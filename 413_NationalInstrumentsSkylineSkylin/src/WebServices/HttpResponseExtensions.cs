@@ -21,7 +21,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
     /// <param name="streamData">
     /// Indicates when the response data will be streamed rather than a response data fragment.
     /// </param>
-    public static ResponseData ToResponseData(this HttpResponse result, bool streamData)
+    public static ResponseData ToResponseData(this HttpResponse result, bool streamData = false)
     {
       // A null response maps to null rather than throwing.
       if (result == null)

@@ -11,8 +11,6 @@ using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.SkylineUtilities;
 using NationalInstruments.Skyline.SkylineUtilities.Http;
 using NationalInstruments.Skyline.SkylineMessageLibrary.WebServicesMessages;
-using WebServicesErrorCodes
-    = NationalInstruments.Skyline.SkylineMessageLibrary.WebServicesMessages.ErrorCodes;
 
 namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
 {
@@ -256,7 +254,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
                                      (null == binaryOutputs) &&
                                      (null == retAttr)
                     ? HttpResponse.NoContent
-                    : new HttpResponse(autoStatusCode, null);
+                    : new HttpResponse(autoStatusCode);
                 responseGenerator = v => responseObject;
             }
             else if (typeof(byte[]) == returnType)
@@ -496,7 +494,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
                 }
                 // An empty body uses the parameter's default value, or fails with EmptyRequestBody
                 // when there is none.
-                if (RequestDataType.Empty == request.RequestDataType)
+                if (RequestDataType.None == request.RequestDataType)
                 {
                     if (!info.HasDefaultValue)
                     {
@@ -536,7 +534,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
                 {
                     throw new SkylineException(new Error(WebServicesErrorCodes.UnexpectedMultipartBody));
                 }
-                if (RequestDataType.Empty == request.RequestDataType)
+                if (RequestDataType.None == request.RequestDataType)
                 {
                     if (!info.HasDefaultValue)
                     {
@@ -590,7 +588,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
                 {
                     throw new SkylineException(new Error(WebServicesErrorCodes.UnexpectedMultipartBody));
                 }
-                if (RequestDataType.Empty == request.RequestDataType)
+                if (RequestDataType.None == request.RequestDataType)
                 {
                     if (!info.HasDefaultValue)
                     {
