@@ -58,13 +58,13 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
     [Name(typeof(DiagnosticsConfigurationPaneToolWindowType))]
     [ExportMetadata("SmallImagePath", "")]
     [ExportMetadata("LargeImagePath", "")]
-    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.WhenCompositionHostIsActivated)]
-    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.SingleInstance)]
-    [ExportMetadata("DefaultLocation", ToolWindowLocation.RightMiddle)]
+    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.OnApplicationStartup)]
+    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Pinned)]
+    [ExportMetadata("DefaultLocation", ToolWindowLocation.Right)]
     [ExportMetadata("AssociatedDocumentType", "")]
     [ExportMetadata("Weight", 0.5)]
     [ExportMetadata("ShouldSerialize", false)]
-    [ExportMetadata("VisibleInApplicationMenu", VisibilityOption.Always)]
+    [ExportMetadata("VisibleInApplicationMenu", VisibilityOption.Visible)]
     [PartMetadata("ExportIdentifier", "{F5AF74FC-9D73-47B3-960B-9BF8AA829522}")]
     public class DiagnosticsConfigurationPaneToolWindowType : ToolWindowType
     {

@@ -5,3 +5,6 @@ using System.Runtime.CompilerServices;
 
 // The task shuffler (283) puts its shuffled queue in the scheduler manager's place (PrioritizedTaskSchedulerManager.ReplaceQueue).
 [assembly: InternalsVisibleTo("NationalInstruments.Core.Diagnostics")]
+
+// The platform framework's diagnostics commands (322) write a dump of the process (NativeMethods.MiniDumpToFile).
+[assembly: InternalsVisibleTo("NationalInstruments.PlatformFramework.Diagnostics")]

@@ -1,5 +1,6 @@
 // Stand-in for WPF's PresentationFramework for the tests under Mono, which has no WPF (see DataTemplate.cs).
-// The time-settings models tell the user that the target restarts after a save; with no screen here no one answers.
+// The time-settings models tell the user that the target restarts after a save, and the diagnostics commands what
+// they did; with no screen here no one answers.
 namespace System.Windows
 {
     public enum MessageBoxButton
@@ -14,6 +15,11 @@ namespace System.Windows
 
     public static class MessageBox
     {
+        public static MessageBoxResult Show(string messageBoxText)
+        {
+            return MessageBoxResult.None;
+        }
+
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
         {
             return MessageBoxResult.None;

@@ -42,7 +42,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
             var progress = new LocalizationProgressDialog();
             progress.ViewModel.Title = "Marking Localizable";
             progress.ViewModel.Description = string.Format("Setting localization policy in project '{0}' to Localize.", project.ProjectFileName);
-            var activity = new BasicAsyncFuncActivity(ActivityResourceAffinities.Output, AsyncTaskPriority.UserBlocking,
+            var activity = new BasicAsyncFuncActivity(ActivityResourceAffinities.UIThread, AsyncTaskPriority.UIFeedback,
                 "Set LocalizationPolicy",
                 () => true,
                 () => MakeAllDefinitionsInProjectLocalizableAsync(project, s => { progress.ViewModel.UpdateText = s; }));
@@ -75,7 +75,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
                         progress.ViewModel.Title = "Localizing Source Code";
                         progress.ViewModel.Description = string.Format("Generating localized sources for project: {0}", project.ProjectFileName);
                         var localizeProjectBehaviors = LocalizationBehaviors.None;
-                        var activity = new BasicAsyncFuncActivity(ActivityResourceAffinities.Output, AsyncTaskPriority.UserBlocking,
+                        var activity = new BasicAsyncFuncActivity(ActivityResourceAffinities.UIThread, AsyncTaskPriority.UIFeedback,
                             "Generate Localized Source",
                             () => true,
                             () => LocalizeAllDefinitionsInProjectAsync(project, localizeProjectBehaviors, s => { progress.ViewModel.UpdateText = s; }, culture));
@@ -371,7 +371,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
             {
                 foreach (var def in definitions)
                 {
-                    using (var trans = def.TransactionManager.BeginTransaction("Localizing", TransactionPurpose.Other))
+                    using (var trans = def.TransactionManager.BeginTransaction("Localizing", TransactionPurpose.NonUser))
                     {
                         ApplyLocalizedStrings(def, dictionary);
                         // After strings are applied, the policy becomes PreventLocalize, so the
@@ -434,7 +434,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
         public static void ApplyLocalizedStrings(Element element, LocalizedStringsDictionary dictionary)
         {
             // First go through all components
-            foreach (var elem in element.ComponentsForGenerate(new ElementGenerationOptions(GenerationReason.Normal)))
+            foreach (var elem in element.ComponentsForGenerate(new ElementGenerationOptions(GenerationReason.Save)))
             {
                 ApplyLocalizedStrings(elem, dictionary);
             }

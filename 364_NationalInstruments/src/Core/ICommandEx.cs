@@ -14,7 +14,7 @@ namespace NationalInstruments.Core
 
         ImageSource SmallImageSource { get; }
 
-        string LabelTitle { get; }
+        string LabelTitle { get; set; }
 
         string UIType { get; }
 

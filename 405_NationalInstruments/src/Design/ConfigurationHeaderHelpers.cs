@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
@@ -48,6 +49,35 @@ namespace NationalInstruments.Design
         public static IDisposable AddConfigurationPaneContent(this ICommandPresentationContext context)
         {
             return context.AddRootContentBuilder(new RootCommandContentBuilder { Command = PaneContentCommand });
+        }
+
+        /// <summary>Adds content to one tab of the configuration pane's body (the tab's command is the group of its
+        /// content) until the result is disposed.</summary>
+        /// <param name="context">The context.</param>
+        /// <param name="tabCommand">The tab's command.</param>
+        /// <returns>The scope of the tab's content.</returns>
+        public static IDisposable AddConfigurationPaneContent(this ICommandPresentationContext context, ICommandEx tabCommand)
+        {
+            var body = context.AddConfigurationPaneContent();
+            var tab = context.AddGroup(tabCommand);
+            return new DisposeAction(() =>
+            {
+                tab.Dispose();
+                body.Dispose();
+            });
+        }
+
+        /// <summary>Gets the content of one tab of the configuration pane's body in a context, or null when nothing was
+        /// added to that tab.</summary>
+        /// <param name="context">The context.</param>
+        /// <param name="tabCommand">The tab's command.</param>
+        /// <returns>The tab's group.</returns>
+        public static VisualLayoutCommandContent GetConfigurationPaneContent(CommandVisualFactoryContext context, ICommandEx tabCommand)
+        {
+            return context?.CommandContents.OfType<RootCommandContent>()
+                .Where(root => CommandVisualFactoryContext.SameCommand(root.Command, PaneContentCommand))
+                .SelectMany(root => root.Content.OfType<VisualLayoutCommandContent>())
+                .FirstOrDefault(group => CommandVisualFactoryContext.SameCommand(group.Command, tabCommand));
         }
 
         /// <summary>

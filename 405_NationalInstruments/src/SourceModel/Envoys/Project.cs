@@ -152,6 +152,12 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the envoys of the project that stand in a target (the items qualified by a target scope), in the order of
+        /// its tree (breadth first).
+        /// </summary>
+        public IEnumerable<Envoy> AllQualifiedTargets => GetDescendantsBreadthFirst().OfType<Envoy>().Where(envoy => envoy.GetOwningTargetScope() != null);
+
+        /// <summary>
         /// Gets the envoys directly under the project that are target scopes.
         /// </summary>
         public IEnumerable<Envoy> ChildScopes => Envoys.Where(envoy => envoy.IsTargetScopingEnvoy());

@@ -39,4 +39,20 @@ namespace NationalInstruments.SourceModel.Envoys
             return service != null ? service.ReferencedFileLoaded : envoy.ReferenceDefinition != null;
         }
     }
+
+    /// <summary>
+    /// Tells the envoys that stand for source files (written new: 259, 309, 322, 357 and 258 ask it).
+    /// </summary>
+    public static class SourceFileReferenceServiceHelpers
+    {
+        /// <summary>
+        /// Gets whether an envoy stands for a source file (its referenced file service is the source file one).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsSourceFileReference(this Envoy envoy)
+        {
+            return envoy.GetReferencedFileService() is SourceFileReferencedFileService;
+        }
+    }
 }
