@@ -32,6 +32,22 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         public MEFAndSerializationHelper MEFAndSerializationHelper { get; set; }
 
         /// <summary>
+        /// Gets the name of the root element.
+        /// </summary>
+        protected virtual string RootName
+        {
+            get { return ActivityXMLNames.Activity; }
+        }
+
+        /// <summary>
+        /// Gets the name of the slide size attribute.
+        /// </summary>
+        protected virtual string SizeName
+        {
+            get { return ActivityXMLNames.ActivitySize; }
+        }
+
+        /// <summary>
         /// Returns true if the parser can parse the xml being read by the passed in <see cref="XmlModelParser.XmlReader"/>.
         /// </summary>
         /// <returns>True if parsable, false otherwise.</returns>
@@ -39,7 +55,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         {
             // One of three roots is accepted: a whole Activity, a lone Slide, or bare
             // SlideProperties. Any other start node leaves the parser reporting false.
-            if (XmlReader.NodeType == XmlNodeType.Element && XmlReader.LocalName == ActivityXMLNames.Activity)
+            if (XmlReader.NodeType == XmlNodeType.Element && XmlReader.LocalName == RootName)
             {
                 Result.RootElement = ParseActivity();
                 if (Result.RootElement != null)
@@ -95,9 +111,9 @@ namespace NationalInstruments.GuidedHelpFramework.Model
                     {
                         // A mismatched end tag throws. An unexpected start element instead returns
                         // null, which OnParse reports as not parsable.
-                        if (XmlReader.LocalName != ActivityXMLNames.Activity)
+                        if (XmlReader.LocalName != RootName)
                         {
-                            throw new XmlException("unexpected tag: " + XmlReader.Name + " expected: " + ActivityXMLNames.Activity);
+                            throw new XmlException("unexpected tag: " + XmlReader.Name + " expected: " + RootName);
                         }
 
                         break;
@@ -456,7 +472,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
             {
                 do
                 {
-                    if (XmlReader.LocalName == ActivityXMLNames.ActivitySize)
+                    if (XmlReader.LocalName == SizeName)
                     {
                         GuidedHelpSize size;
                         // Enum.TryParse also accepts numeric strings, so "1" maps to

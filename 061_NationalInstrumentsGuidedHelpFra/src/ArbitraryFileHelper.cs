@@ -125,7 +125,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         {
             // The transaction is committed whether or not the file was found, so an unknown name
             // commits an empty change.
-            using (IActiveTransaction transaction = DocumentManager.ActiveProject.TransactionManager.BeginTransaction("File updated in project.", TransactionPurpose.BackwardCompatibility))
+            using (IActiveTransaction transaction = DocumentManager.ActiveProject.TransactionManager.BeginTransaction("File updated in project.", TransactionPurpose.NonUser))
             {
                 var file = FindFileInProject(fileName);
                 if (file != null)
@@ -158,7 +158,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         /// <returns>The definition reference that represents the file.</returns>
         public DefinitionReference AddFileToProject(string relativeFilePath, Stream stream)
         {
-            using (IActiveTransaction transaction = DocumentManager.ActiveProject.TransactionManager.BeginTransaction("File added to project.", TransactionPurpose.BackwardCompatibility))
+            using (IActiveTransaction transaction = DocumentManager.ActiveProject.TransactionManager.BeginTransaction("File added to project.", TransactionPurpose.NonUser))
             {
                 // The extension passed as the file type is taken from the requested name,
                 // including its leading dot.
@@ -267,7 +267,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
             {
                 // The transaction comes from the envoy's own transaction manager. A missing name
                 // does nothing and opens no transaction.
-                using (var transaction = envoy.TransactionManager.BeginTransaction("Delete file from project", TransactionPurpose.BackwardCompatibility))
+                using (var transaction = envoy.TransactionManager.BeginTransaction("Delete file from project", TransactionPurpose.NonUser))
                 {
                     envoy.RemoveFromProject();
                     transaction.Commit();

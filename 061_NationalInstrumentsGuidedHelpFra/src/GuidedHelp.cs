@@ -85,7 +85,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
                 {
                     // Each asset is keyed by its bare file name, so two paths with the same name
                     // map to the same key.
-                    model.MediaDictionary.AddFile(Path.GetFileName(relativeFilePath), File.ReadAllBytes(relativeFilePath), true);
+                    model.MediaDictionary.AddFile(Path.GetFileName(relativeFilePath), System.IO.File.ReadAllBytes(relativeFilePath), true);
                 }
             }
             else

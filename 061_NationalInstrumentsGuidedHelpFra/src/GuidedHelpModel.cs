@@ -390,7 +390,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
 			modelSlide.ModelEventFireDisabled = false;
 
 			TransactionRecruiter.EnlistListItem(
-				this, simpleDataList, ListChangeTypes.Modify, old, updatedModelSimpleData, templatePartIndex);
+				this, simpleDataList, ListChangeTypes.Replace, old, updatedModelSimpleData, templatePartIndex);
 		}
 
 		/// <summary>
@@ -466,10 +466,10 @@ namespace NationalInstruments.GuidedHelpFramework.Model
 
 			slideCollection.Insert(index, newSlide);
 
-			// Enlisted after the insert, with the index it was inserted at, so undo removes the
-			// same position.
+			// Enlisted after the insert, with the index it was inserted at, so undo removes and redo
+			// inserts at the same position.
 			TransactionRecruiter.EnlistListItem(this, slideCollection,
-			                                    ListChangeTypes.Add, null, newSlide, index);
+			                                    ListChangeTypes.Insert, null, newSlide, index);
 		}
 
 		/// <summary>

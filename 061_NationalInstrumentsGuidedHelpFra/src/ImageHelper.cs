@@ -72,7 +72,10 @@ namespace NationalInstruments.GuidedHelpFramework.Model
             BitmapImage image = new BitmapImage();
             using (MemoryStream s = new MemoryStream(data))
             {
-                image.SetSource(s);
+                image.BeginInit();
+                image.CacheOption = BitmapCacheOption.OnLoad;
+                image.StreamSource = s;
+                image.EndInit();
             }
             return image;
         }

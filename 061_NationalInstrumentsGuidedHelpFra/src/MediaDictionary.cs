@@ -7,6 +7,7 @@ using NationalInstruments.GuidedHelpFramework.Model.Interfaces;
 using System.Windows;
 using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.Localization;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.GuidedHelpFramework.Model
 {
@@ -230,12 +231,12 @@ namespace NationalInstruments.GuidedHelpFramework.Model
                 // Still would offer slow script warning because we are trying to import over 30 MB across multiple
                 // files, so dispatch UI updates
 
-                Deployment.Current.Dispatcher.BeginInvoke(() =>
+                DispatcherHelper.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     // The error is posted to the UI dispatcher rather than shown inline. This also
                     // lets it work when AddFile runs during a long multi-file import.
                     MessageDialog.ShowError(MessagesWarningsErrors.ProjectSizeError);
-                });
+                }));
                 
                 // The check runs before hashing, so an exact duplicate of existing media can still
                 // be refused when the project is near the limit. For example, 29 MB in use plus a

@@ -7,7 +7,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.GuidedHelpFramework.Model.Interfaces;
 using NationalInstruments.SourceModel.Storage;
 using NationalInstruments.X3.Localization;
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace NationalInstruments.GuidedHelpFramework.Model
 {

@@ -3,6 +3,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
     using NationalInstruments.GuidedHelpFramework.Model.Interfaces;
     using System;
     using System.ComponentModel.Composition;
+    using System.Security.Cryptography;
     using System.Text;
 
     /// <summary>
@@ -24,8 +25,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         /// </summary>
         private string _privateKeyXML = null;
 
-        private RSA.RSACrypto _rsaCrypto;
-        private RSA.SignatureProviders.ISignatureProvider _signatureProvider = new RSA.SignatureProviders.EMSAPKCS1v1_5_SHA256();
+        private RSA _rsaCrypto;
 
         [Import(typeof(IConfigTokens))]
         public IConfigTokens ConfigTokens { get; set; }
@@ -36,7 +36,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         /// </summary>
         public SigningHelper()
         {
-            _rsaCrypto = new RSA.RSACrypto();
+            _rsaCrypto = RSA.Create();
             _rsaCrypto.FromXmlString(_publicKeyXML);
         }
 
@@ -68,7 +68,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
             // Without a private key this returns null instead of a signature.
             if (_privateKeyXML != null)
             {
-                var result = _rsaCrypto.SignData(data, _signatureProvider);
+                var result = _rsaCrypto.SignData(data, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
                 return Convert.ToBase64String(result);
             }
             else
@@ -89,7 +89,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
             try
             {
                 var bytes = Convert.FromBase64String(signature);
-                return _rsaCrypto.VerifyData(data, bytes, _signatureProvider);
+                return _rsaCrypto.VerifyData(data, bytes, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
             } catch (FormatException)
             {
                 return false;

@@ -8,5 +8,16 @@ namespace NationalInstruments.GuidedHelpFramework.Model
     /// </summary>
     public class SimpleDataChangedEventManager : WeakEventManagerBase<ISimpleDataChanged, SimpleDataChangedEventManager>
     {
+        /// <inheritdoc />
+        protected override void StartListening(object source)
+        {
+            ((ISimpleDataChanged)source).SimpleDataChanged += DeliverEvent;
+        }
+
+        /// <inheritdoc />
+        protected override void StopListening(object source)
+        {
+            ((ISimpleDataChanged)source).SimpleDataChanged -= DeliverEvent;
+        }
     }
 }

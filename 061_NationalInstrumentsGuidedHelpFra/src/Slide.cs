@@ -147,10 +147,11 @@ namespace NationalInstruments.GuidedHelpFramework.Model
             // Setup event handlers for all children slides
             foreach (var slide in this.ChildrenSlides)
             {
-                // Children already present are only hooked for forwarding; their own handlers are
-                // not set up here. Children added later get both. Calling this twice subscribes
-                // everything twice, so each change is forwarded twice.
+                // Children already present get their forwarding and their own handlers, as children
+                // added later do. Calling this twice subscribes everything twice, so each change is
+                // forwarded twice.
                 slide.SlideModelChanged += ChildSlide_SlideModelChanged;
+                slide.AddModelChangedHandlers();
             }
 
             // Setup collection changed event handler for the children slides
@@ -173,6 +174,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
                 // This must run against the same children, collection and TemplateParts that were
                 // hooked, or the old ones keep their handlers.
                 slide.SlideModelChanged -= ChildSlide_SlideModelChanged;
+                slide.RemoveModelChangedHandlers();
             }
 
             // Remove collection changed event handler for the children slides
@@ -490,6 +492,17 @@ namespace NationalInstruments.GuidedHelpFramework.Model
     /// </summary>
     public class SlideModelChangedEventManager : WeakEventManagerBase<ISlideModelChanged, SlideModelChangedEventManager>
     {
+        /// <inheritdoc />
+        protected override void StartListening(object source)
+        {
+            ((ISlideModelChanged)source).SlideModelChanged += DeliverEvent;
+        }
+
+        /// <inheritdoc />
+        protected override void StopListening(object source)
+        {
+            ((ISlideModelChanged)source).SlideModelChanged -= DeliverEvent;
+        }
     }
 
     /// <summary>

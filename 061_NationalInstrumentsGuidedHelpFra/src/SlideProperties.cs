@@ -301,5 +301,16 @@ namespace NationalInstruments.GuidedHelpFramework.Model
     /// </summary>
     public class SlidePropertiesDataChangedEventManager : WeakEventManagerBase<ISlidePropertiesDataChanged, SlidePropertiesDataChangedEventManager>
     {
+        /// <inheritdoc />
+        protected override void StartListening(object source)
+        {
+            ((ISlidePropertiesDataChanged)source).SlidePropertiesDataChanged += DeliverEvent;
+        }
+
+        /// <inheritdoc />
+        protected override void StopListening(object source)
+        {
+            ((ISlidePropertiesDataChanged)source).SlidePropertiesDataChanged -= DeliverEvent;
+        }
     }
 }

@@ -40,13 +40,15 @@ namespace NationalInstruments.GuidedHelpFramework.Model
             takenTransform.ScaleX = scale;
             takenTransform.ScaleY = scale;
 
-            // Have to use a WriteableBitmap instead of a RenderTargetBitmap because
-            // we need to use the transform to scale we use overload of Render
-            // that has a transform parameter and the RenderTargetBitmap doesn't.
-            var bmp = new WriteableBitmap((int)(visual.ActualWidth * scale), (int)(visual.ActualHeight * scale));
-            bmp.Render(visual, takenTransform);
-            // Render only queues drawing; Invalidate makes the bitmap hold the rendered pixels.
-            bmp.Invalidate();
+            // WPF's bitmap renders a visual untransformed, so the visual is drawn scaled through a brush.
+            var bmp = new RenderTargetBitmap((int)(visual.ActualWidth * scale), (int)(visual.ActualHeight * scale), 96, 96, PixelFormats.Pbgra32);
+            var scaled = new DrawingVisual();
+            using (var context = scaled.RenderOpen())
+            {
+                context.PushTransform(takenTransform);
+                context.DrawRectangle(new VisualBrush(visual), null, new Rect(0, 0, visual.ActualWidth, visual.ActualHeight));
+            }
+            bmp.Render(scaled);
 
             return bmp;
         }
