@@ -17,7 +17,7 @@ using NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.VirtualMachine.TextCompiler;
+using VirtualMachine.TextCompiler;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.BrickServerShared;
 using NationalInstruments.X3.Localization;

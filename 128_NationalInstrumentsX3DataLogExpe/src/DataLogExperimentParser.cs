@@ -9,7 +9,7 @@ using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Persistence;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 using NationalInstruments.SourceModel.Modeling.Parsing;
-using NationalInstruments.VirtualMachine.TextCompiler;
+using VirtualMachine.TextCompiler;
 using NationalInstruments.X3.Model;
 using NationalInstruments.X3.Model.Block;
 using NationalInstruments.SourceModel.Naming;

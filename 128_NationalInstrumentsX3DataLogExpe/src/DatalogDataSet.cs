@@ -764,7 +764,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
         {
             // A null graph child ID becomes empty, so the ID still has three parts, for example
             // "<guid>:abc:" with two colons.
-            if(System.ReferenceEquals(graphChildID, null))
+            if(object.ReferenceEquals(graphChildID, null))
             {
                 graphChildID = String.Empty;
             }

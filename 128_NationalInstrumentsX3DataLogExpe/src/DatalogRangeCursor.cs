@@ -6,7 +6,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.X3.Model;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.X3.Shared;
-using NationalInstruments.VirtualMachine.TextCompiler;
+using VirtualMachine.TextCompiler;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 
 namespace NationalInstruments.X3.DataLogExperiment.DataServices

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using NationalInstruments.Composition;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.VirtualMachine.TextCompiler;
+using VirtualMachine.TextCompiler;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.Model;
 using NationalInstruments.X3.Model.Block;

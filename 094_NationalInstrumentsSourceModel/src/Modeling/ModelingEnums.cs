@@ -24,8 +24,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		ShouldDefer,
 		/// <summary>No transaction may begin now.</summary>
 		CannotBeginOne,
-		// The names the VI model's files (050) give the same answer.
-		Yes = ShouldBeginTransaction, Needed = ShouldBeginTransaction
+		// The names the VI model's files (050) and the data-log experiment's (128) give the same answer.
+		Yes = ShouldBeginTransaction, Needed = ShouldBeginTransaction, BeginTransactionAllowed = ShouldBeginTransaction
 	}
 
 	/// <summary>The side of a structure a border node is docked to.</summary>
@@ -503,8 +503,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		UserNonDirtying,
 		/// <summary>Work of the program: merged into the neighbouring user transaction.</summary>
 		NonUser,
-		// The names the VI model's files (050) give the same purposes.
-		UserAction = User, Undoable = User, Programmatic = NonUser
+		// The names the VI model's files (050) and the data-log experiment's (128) give the same purposes.
+		UserAction = User, Undoable = User, Programmatic = NonUser, UserInitiated = User
 	}
 
 	/// <summary>The result of evaluating a transaction's rules.</summary>

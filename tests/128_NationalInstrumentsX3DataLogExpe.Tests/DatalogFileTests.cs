@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using NationalInstruments.X3.DataLogExperiment.DataServices;
+using Xunit;
+
+namespace NationalInstruments.X3.DataLogExperiment.DataServices.Tests
+{
+    /// <summary>
+    /// A data-log file as the brick writes it: text header lines ended by CR LF, then rows of single-precision columns
+    /// (the time, then one column a sensor), a missing column written as four 0xFF bytes, two missing in a row ending
+    /// the data; read through the data services' reader into the parsed file's experiments.
+    /// </summary>
+    public sealed class DatalogFileTests : IDisposable
+    {
+        private static readonly byte[] Missing = { 0xff, 0xff, 0xff, 0xff };
+        private readonly string _path = Path.Combine(Path.GetTempPath(), "datalog-" + Guid.NewGuid().ToString("N") + ".rdf");
+
+        public void Dispose()
+        {
+            File.Delete(_path);
+        }
+
+        private static void WriteLine(Stream stream, string line)
+        {
+            byte[] bytes = Encoding.ASCII.GetBytes(line + "\r\n");
+            stream.Write(bytes, 0, bytes.Length);
+        }
+
+        private static void WriteRow(Stream stream, params float?[] columns)
+        {
+            foreach (float? column in columns)
+            {
+                byte[] bytes = column.HasValue ? BitConverter.GetBytes(column.Value) : Missing;
+                stream.Write(bytes, 0, bytes.Length);
+            }
+        }
+
+        private DatalogFileReader Open()
+        {
+            return new DatalogFileReader(new FileStream(_path, FileMode.Open, FileAccess.Read), 1024);
+        }
+
+        [Fact]
+        public void ALogFileMadeHereIsReadIntoAnExperimentWithOneSeriesASensor()
+        {
+            // The header line has an odd length (its CR is read second of a pair), the sensor line an even one.
+            const string header = "HData\t1700000000\t1200000\t3500000\t100\t1000";
+            const string sensors = "sData\t1_Temperature_Fahrenheit\t2_Ultrasonic_Cm";
+            Assert.Equal(1, header.Length % 2);
+            Assert.Equal(0, sensors.Length % 2);
+            using (var file = File.Create(_path))
+            {
+                WriteLine(file, header);
+                WriteLine(file, sensors);
+                WriteRow(file, 0f, 20.5f, 10f);
+                // One missing column is kept as 0 and the row goes on.
+                WriteRow(file, 1f, 21f, null);
+                WriteRow(file, 2f, 22.25f, 12f);
+                // Two missing columns in a row end the data.
+                WriteRow(file, 3f, null, null);
+            }
+
+            var samples = new List<double[]>();
+            string[] sensorTokens;
+            using (DatalogFileReader reader = Open())
+            {
+                Assert.Equal(header, reader.ReadHeaderLine());
+                string sensorLine = reader.ReadHeaderLine();
+                Assert.Equal(sensors, sensorLine);
+                sensorTokens = sensorLine.Substring("sData".Length).Trim().Split('\t');
+                double[] sample;
+                while ((sample = reader.ReadDataSample(sensorTokens.Length + 1)) != null)
+                {
+                    samples.Add(sample);
+                }
+            }
+
+            Assert.Equal(new[] { 0d, 20.5, 10 }, samples[0]);
+            Assert.Equal(new[] { 1d, 21, 0 }, samples[1]);
+            Assert.Equal(new[] { 2d, 22.25, 12 }, samples[2]);
+            Assert.Equal(3, samples.Count);
+
+            // One series a sensor, its x the sample's time, as the experiment holds them.
+            var datasets = sensorTokens.Select((token, column) =>
+            {
+                var dataset = new ParsedDatalogFileDataset();
+                samples.ForEach(sample => dataset.AddPoint(sample[0], sample[column + 1]));
+                return dataset;
+            }).ToList();
+            var parsed = new ParsedDatalogFile();
+            var experiment = new ParsedDatalogFileExperimentSection(
+                new ParsedDatalogFileHeaderSection(100, 0, sensorTokens, new DateTime(2023, 11, 14)), new ParsedDatalogFileDataSection(datasets));
+            parsed.AddExperiment(experiment);
+
+            Assert.True(experiment.IsValid);
+            // Three samples 100 ms apart span 0.2 s.
+            Assert.Equal(0.2, experiment.CalculatedDuration, 10);
+            Assert.Equal(2, parsed.NumberOfDatasets);
+            Assert.Equal(3, parsed.MaxDatasetSize);
+            Assert.Equal(new[] { 20.5, 21, 22.25 }, parsed.AllDatasets[0].YValues);
+        }
+
+        [Fact]
+        public void LongAndEmptyLinesTheEndOfTheFileAndEmptyExperiments()
+        {
+            string longLine = new string('x', 1500) + "y";
+            using (var file = File.Create(_path))
+            {
+                WriteLine(file, longLine);
+                WriteLine(file, string.Empty);
+                byte[] last = Encoding.ASCII.GetBytes("tail");
+                file.Write(last, 0, last.Length);
+            }
+            using (DatalogFileReader reader = Open())
+            {
+                // A line past the reader's 1024-character buffer comes back whole.
+                Assert.Equal(longLine, reader.ReadHeaderLine());
+                Assert.Equal(string.Empty, reader.ReadHeaderLine());
+                // The last line needs no line end; past it there is no line.
+                Assert.Equal("tail", reader.ReadHeaderLine());
+                Assert.Null(reader.ReadHeaderLine());
+            }
+
+            using (var file = File.Create(_path))
+            {
+                WriteRow(file, 0f, 1f);
+                // A row cut short by the end of the file is no sample.
+                WriteRow(file, 1f);
+            }
+            using (DatalogFileReader reader = Open())
+            {
+                Assert.Equal(new[] { 0d, 1 }, reader.ReadDataSample(2));
+                Assert.Null(reader.ReadDataSample(2));
+            }
+
+            // An experiment with no samples is not valid and lasts a second; one sample is no span either.
+            var header = new ParsedDatalogFileHeaderSection(100, 0, new[] { "1_Touch_Touch" }, DateTime.MinValue);
+            var empty = new ParsedDatalogFileExperimentSection(header, new ParsedDatalogFileDataSection(new List<ParsedDatalogFileDataset>()));
+            Assert.False(empty.IsValid);
+            Assert.Equal(1, empty.CalculatedDuration);
+            var single = new ParsedDatalogFileDataset();
+            single.AddPoint(0, 5);
+            Assert.Equal(1, new ParsedDatalogFileExperimentSection(header, new ParsedDatalogFileDataSection(new List<ParsedDatalogFileDataset> { single })).CalculatedDuration);
+            Assert.False(new ParsedDatalogFileExperimentSection(null, new ParsedDatalogFileDataSection(new List<ParsedDatalogFileDataset> { single })).IsValid);
+            var parsed = new ParsedDatalogFile();
+            parsed.AddExperiment(empty);
+            Assert.Equal(0, parsed.MaxDatasetSize);
+        }
+    }
+}
