@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Data;
 using System.Globalization;
-using NationalInstruments.X3.Target;
 using System.Windows;
 
 namespace NationalInstruments.X3.X3VI.Design.View.DeviceManager

@@ -48,7 +48,7 @@ namespace NationalInstruments.X3.X3VI.Design.View.Lobby
         /// </summary>
         public ModalityState ModalityState
         {
-            get { return ModalityState.NonModal; }
+            get { return ModalityState.None; }
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace NationalInstruments.X3.X3VI.Design.View.Lobby
                 bool isChecked = DoNotShowWhatsNewAgainBox.IsChecked.Value;
                 PreferencesManager.WhatsNewCheckBoxChecked = isChecked;
 
-                PreferencesManager.WhatsNewWhatsNewVersion = DoNotShowWhatsNewAgainBox.IsChecked.Value
+                PreferencesManager.WhatsNewUpdateVersion = DoNotShowWhatsNewAgainBox.IsChecked.Value
                                                                ? WhatsNewInfo.WhatsNewNewUpdateVersion
                                                                :
                                                                    Math.Min(WhatsNewInfo.WhatsNewOldUpdateVersion,

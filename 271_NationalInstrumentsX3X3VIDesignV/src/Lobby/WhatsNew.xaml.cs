@@ -67,7 +67,7 @@ namespace NationalInstruments.X3.X3VI.Design.View.Lobby
         public ModalityState ModalityState
         {
             // Modeless so the rest of the application stays usable while the page is open.
-            get { return ModalityState.Modeless; }
+            get { return ModalityState.None; }
         }
 
         public void Connect(int connectionId, object target)
