@@ -120,5 +120,49 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// include it correctly in the LLB.
         /// </summary>
         ExternalFileImageDependency,
+
+        // The directives the DFIR builder (178) reads from a block's terminals; the block definitions name them.
+
+        /// <summary>The terminal takes a motor port ("1.B"), compiled to its number.</summary>
+        MotorPort,
+
+        /// <summary>The terminal takes two motor ports ("1.B+C"), compiled to their number.</summary>
+        MultiMotorPort,
+
+        /// <summary>The terminal takes an input port ("1.2"), compiled to its number.</summary>
+        InputPort,
+
+        /// <summary>The terminal is fed the loop's index (the built-in loop index and stop condition calls).</summary>
+        LoopIndex,
+
+        /// <summary>The stop condition call's output that the loop condition is wired from.</summary>
+        LoopCondition,
+
+        /// <summary>The output that a waiting call's loop condition is wired from.</summary>
+        ConditionalLoop,
+
+        /// <summary>The terminal is fed the index of the loop the call stands in.</summary>
+        PeriodicLoopCounter,
+
+        /// <summary>The terminal is marked as the call's interrupt terminal.</summary>
+        Interrupt,
+
+        /// <summary>The terminal holding the name of the call's mode (the interrupt name of a loop control call).</summary>
+        SpecializedMode,
+
+        /// <summary>The terminal is fed a user mailbox (its name and data type from the terminals below).</summary>
+        Mailbox,
+
+        /// <summary>The terminal whose data type is the mailbox's.</summary>
+        MailboxDataType,
+
+        /// <summary>The terminal holding the mailbox's name.</summary>
+        MailboxName,
+
+        /// <summary>The terminal holding the port a data logging sensor reads, with its entry in the log's header.</summary>
+        DataqueueFormatString,
+
+        /// <summary>The terminal holding an equation's text: compiled into nodes, it gets no tunnel.</summary>
+        GenerateToolTipMethod,
     }
 }

@@ -171,7 +171,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         /// <returns>Terminal </returns>
         public Terminal LeafToDFIR(AstNode expression)
         {
-            if (expression.Op.TokenType == TokenType.NumberString)
+            if (expression.Op.TokenType == TokenType.Number)
             {
                 //replace , to . if a , is found
                 expression.Op.Value = expression.Op.Value.Replace(',', '.');
@@ -180,7 +180,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 Constant dummyDoubleConst = Constant.Create(_diagram, float.Parse(expression.Op.Value, CultureInfo.InvariantCulture));
                 return dummyDoubleConst.OutputTerminal;
             }
-            else if (expression.Op.TokenType == TokenType.TextString)
+            else if (expression.Op.TokenType == TokenType.Name)
             {
                 // Variable names are case-insensitive: "a" and "A" both map to the first input.
                 switch (expression.Op.Value.ToUpperInvariant())

@@ -88,7 +88,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 if (borderNode is FlatSequenceTunnel)
                 {
                     var tunnel = borderNode as FlatSequenceTunnel;
-                    if (tunnel.Relationship == BorderNodeRelationship.Outer)
+                    if (tunnel.Relationship == BorderNodeRelationship.AncestorToDescendant)
                     {
                         // The primary inner terminal is only relevant to determining the frame.
                         var childTerminal = (NestedDiagram)tunnel.PrimaryInnerTerminals.First().Diagram;
@@ -101,7 +101,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                         // Create a tunnel for the given outer terminal.
                         DFIR.Tunnel newTunnel = allDFIRFrames[childIndex].CreateTunnel(
                             TranslateDirection(tunnel.PrimaryOuterTerminal.Direction),
-                            DFIR.TunnelIndexingMode.ScalarTunnel,
+                            DFIR.TunnelIndexingMode.NonIndexing,
                             TranslateDataType(tunnel.PrimaryOuterTerminal.DataType),
                             TranslateDataType(tunnel.PrimaryInnerTerminals.First().DataType));
 
@@ -145,8 +145,8 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
                         // Create a tunnel for the given outer terminal.
                         DFIR.SiblingTunnel newOuterFrameTunnel = allDFIRFrames[outerFrameIndex].CreateSiblingTunnels(
-                            DFIR.Direction.Right,
-                            DFIR.TunnelIndexingMode.ScalarTunnel,
+                            DFIR.Direction.Output,
+                            DFIR.TunnelIndexingMode.NonIndexing,
                             TranslateDataType(outerFrameTerminal.DataType),
                             TranslateDataType(outerFrameTerminal.DataType));
                         DFIR.SiblingTunnel newInnerFrameTunnel = newOuterFrameTunnel.Sibling;
@@ -196,14 +196,13 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         {
             // Create the loop.
             DFIR.ForLoop newLoop;
-            // The loop condition is inverted on translation: a visual continue-if-true condition
-            // becomes stop-if-true, and otherwise stop-if-false.
+            // A conditional For loop keeps its condition: continue-if-true or stop-if-true.
             if (forLoop.Condition != null)
             {
                 newLoop = DFIR.ForLoop.Create(
                     _currentDiagram,
-                    forLoop.Condition.ContinueIfTrue ? DFIR.LoopConditionType.StopIfTrue :
-                                                       DFIR.LoopConditionType.StopIfFalse);
+                    forLoop.Condition.ContinueIfTrue ? DFIR.LoopConditionType.ContinueIfTrue :
+                                                       DFIR.LoopConditionType.StopIfTrue);
             }
             else
             {
@@ -226,8 +225,8 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                         newLoop.CreateTunnel(
                             TranslateDirection(tunnel.PrimaryOuterTerminal.Direction),
                             tunnel.AutoIndex
-                                ? DFIR.TunnelIndexingMode.AutoIndexTunnel
-                                : DFIR.TunnelIndexingMode.ScalarTunnel,
+                                ? DFIR.TunnelIndexingMode.Indexing
+                                : DFIR.TunnelIndexingMode.NonIndexing,
                             TranslateDataType(tunnel.PrimaryOuterTerminal.DataType),
                             TranslateDataType(tunnel.PrimaryInnerTerminals.First().DataType));
 
@@ -283,7 +282,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
             // Aggregate mode compares whole arrays or clusters; any other mode leaves
             // CompareAggregates false.
-            node.CompareAggregates = inRangeAndCoerce.ComparisonMode == ComparisonMode.Aggregate;
+            node.CompareAggregates = inRangeAndCoerce.ComparisonMode == ComparisonMode.CompareAggregates;
             StandardMapTerminalsAndTypes(inRangeAndCoerce, node);
         }
 
@@ -331,7 +330,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             var node = DFIR.IsEqualPrimitive.Create(_currentDiagram);
             MapNode(isEqual, node);
 
-            node.CompareAggregates = isEqual.ComparisonMode == ComparisonMode.Aggregate;
+            node.CompareAggregates = isEqual.ComparisonMode == ComparisonMode.CompareAggregates;
             StandardMapTerminalsAndTypes(isEqual, node);
         }
 
@@ -340,7 +339,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             var node = DFIR.IsGreaterPrimitive.Create(_currentDiagram);
             MapNode(isGreater, node);
 
-            node.CompareAggregates = isGreater.ComparisonMode == ComparisonMode.Aggregate;
+            node.CompareAggregates = isGreater.ComparisonMode == ComparisonMode.CompareAggregates;
             StandardMapTerminalsAndTypes(isGreater, node);
         }
 
@@ -349,7 +348,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             var node = DFIR.IsGreaterOrEqualPrimitive.Create(_currentDiagram);
             MapNode(isGreaterOrEqual, node);
 
-            node.CompareAggregates = isGreaterOrEqual.ComparisonMode == ComparisonMode.Aggregate;
+            node.CompareAggregates = isGreaterOrEqual.ComparisonMode == ComparisonMode.CompareAggregates;
             StandardMapTerminalsAndTypes(isGreaterOrEqual, node);
         }
 
@@ -358,7 +357,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             var node = DFIR.IsLessPrimitive.Create(_currentDiagram);
             MapNode(isLess, node);
 
-            node.CompareAggregates = isLess.ComparisonMode == ComparisonMode.Aggregate;
+            node.CompareAggregates = isLess.ComparisonMode == ComparisonMode.CompareAggregates;
             StandardMapTerminalsAndTypes(isLess, node);
         }
 
@@ -367,7 +366,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             var node = DFIR.IsLessOrEqualPrimitive.Create(_currentDiagram);
             MapNode(isLessOrEqual, node);
 
-            node.CompareAggregates = isLessOrEqual.ComparisonMode == ComparisonMode.Aggregate;
+            node.CompareAggregates = isLessOrEqual.ComparisonMode == ComparisonMode.CompareAggregates;
             StandardMapTerminalsAndTypes(isLessOrEqual, node);
         }
 
@@ -376,7 +375,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             var node = DFIR.IsNotEqualPrimitive.Create(_currentDiagram);
             MapNode(isNotEqual, node);
 
-            node.CompareAggregates = isNotEqual.ComparisonMode == ComparisonMode.Aggregate;
+            node.CompareAggregates = isNotEqual.ComparisonMode == ComparisonMode.CompareAggregates;
             StandardMapTerminalsAndTypes(isNotEqual, node);
         }
 
@@ -406,7 +405,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             MapNode(loopCondition, newLoopCondition);
 
             MapTerminalAndType(
-                loopCondition.InputTerminals[0],
+                loopCondition.InputTerminals.ElementAt(0),
                 newLoopCondition.Terminals[0]);
         }
 
@@ -430,7 +429,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             MapNode(loopIteration, newLoopIteration);
 
             MapTerminalAndType(
-                loopIteration.OutputTerminals[0],
+                loopIteration.OutputTerminals.ElementAt(0),
                 newLoopIteration.Terminals[0]);
         }
 
@@ -466,7 +465,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             DFIR.MaxAndMinPrimitive newMaxAndMin = DFIR.MaxAndMinPrimitive.Create(_currentDiagram);
             MapNode(maxAndMin, newMaxAndMin);
 
-            newMaxAndMin.CompareAggregates = maxAndMin.ComparisonMode == ComparisonMode.Aggregate;
+            newMaxAndMin.CompareAggregates = maxAndMin.ComparisonMode == ComparisonMode.CompareAggregates;
             StandardMapTerminalsAndTypes(maxAndMin, newMaxAndMin);
         }
 

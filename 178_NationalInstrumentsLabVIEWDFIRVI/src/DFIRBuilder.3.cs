@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.Compiler;
 using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.LabVIEW.DFIRTransforms;
 using NationalInstruments.LabVIEW.SemanticAnalysis;
@@ -14,6 +13,7 @@ using CaseStructure = NationalInstruments.LabVIEW.DFIR.CaseStructure;
 using Constant = NationalInstruments.LabVIEW.DFIR.Constant;
 using ConverterUtilities = NationalInstruments.SourceModel.Modeling.Parsing.ConverterUtilities;
 using Diagram = NationalInstruments.LabVIEW.DFIR.Diagram;
+using Direction = NationalInstruments.SourceModel.Modeling.Direction;
 using MethodCall = NationalInstruments.LabVIEW.VI.SourceModel.MethodCall;
 using Node = NationalInstruments.LabVIEW.DFIR.Node;
 using Terminal = NationalInstruments.SourceModel.Modeling.Terminal;
@@ -82,7 +82,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         // slot is consumed for "this in".
         if (!callStatic.SelectedMethod.IsConstructor)
         {
-          if (!callStatic.TryGetTerminal(parameterName + " in", out terminal))
+          if ((terminal = callStatic.FindTerminal(parameterName + " in")) == null)
           {
             mapSuccess = false;
           }
@@ -93,7 +93,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
           }
         }
 
-        if (!callStatic.TryGetTerminal(parameterName + " out", out terminal))
+        if ((terminal = callStatic.FindTerminal(parameterName + " out")) == null)
         {
           mapSuccess = false;
         }
@@ -114,7 +114,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         if (DFIR.MethodCall.ParameterNeedsTwoTerminals(p))
         {
           Terminal terminal;
-          if (!callStatic.TryGetTerminal(parameterName + " in", out terminal))
+          if ((terminal = callStatic.FindTerminal(parameterName + " in")) == null)
           {
             mapSuccess = false;
             break;
@@ -122,7 +122,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
           var dfirTerminal = callStaticDFIR.Terminals[dfirMethodTerminalOffset++];
           terminalMappingTemp.Add(terminal, dfirTerminal);
-          if (!callStatic.TryGetTerminal(parameterName + " out", out terminal))
+          if ((terminal = callStatic.FindTerminal(parameterName + " out")) == null)
           {
             mapSuccess = false;
             break;
@@ -135,7 +135,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         {
           // simple input / output only needs 1 terminal
           Terminal terminal;
-          if (!callStatic.TryGetTerminal(parameterName, out terminal))
+          if ((terminal = callStatic.FindTerminal(parameterName)) == null)
           {
             mapSuccess = false;
             break;
@@ -151,7 +151,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
       if (returnParameter != null && returnParameter.ParameterType != BuiltinDataType.Void)
       {
         Terminal terminal;
-        if (!callStatic.TryGetTerminal(returnParameter.Name, out terminal))
+        if ((terminal = callStatic.FindTerminal(returnParameter.Name)) == null)
         {
           mapSuccess = false;
         }
@@ -364,8 +364,8 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         // for them. For all other calls both flags stay false.
         if (configurableMethodCall != null && blockInfoForDFIR.TerminalHasDirective(configurableMethodModelTerminal.Name, X3TerminalCompilerDirective.LoopIndex))
         {
-          terminalCouldBeLoopInCounter = configurableMethodCall.CallType == BuiltInConfigurableMethodCallType.LoopInputCounter;
-          terminalCouldBeLoopOutCounter = configurableMethodCall.CallType == BuiltInConfigurableMethodCallType.LoopOutputCounter;
+          terminalCouldBeLoopInCounter = configurableMethodCall.CallType == BuiltInConfigurableMethodCallType.LoopIndex;
+          terminalCouldBeLoopOutCounter = configurableMethodCall.CallType == BuiltInConfigurableMethodCallType.StopCondition;
         }
 
         // If it's one of the special cases, we should leave the terminal disconnected

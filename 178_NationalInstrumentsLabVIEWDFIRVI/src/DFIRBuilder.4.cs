@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
+using RightShiftRegister = NationalInstruments.LabVIEW.VI.SourceModel.RightShiftRegister;
 
 namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 {
@@ -87,7 +88,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 // has that name the accessor is created with whatever Find returns.
                 DFIR.DataItem dataItem = ListHelper.Find(DFIRVI.DataItems, d => d.Name == terminal.Identifier);
 
-                DataAccessor accessor = DataAccessor.Create(_currentDiagram, dataItem, TranslateDirection(terminal.Direction));
+                DFIR.DataAccessor accessor = DFIR.DataAccessor.Create(_currentDiagram, dataItem, TranslateDirection(terminal.Direction));
                 MapTerminalAndType(terminal, accessor.Terminal);
 
                 // Add a constant if the terminal has a configured value
@@ -124,7 +125,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         public void VisitConfigurableWaitFor(ConfigurableWaitFor waitFor)
         {
             // Called directly, a configurable wait is wrapped in a loop with a constant condition.
-            VisitConfigurableWaitForCore(waitFor, LoopConditionType.Constant);
+            VisitConfigurableWaitForCore(waitFor, LoopConditionType.StopIfTrue);
         }
 
         private void VisitConfigurableWaitForCore(ConfigurableWaitFor waitFor, LoopConditionType loopType)
@@ -449,7 +450,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         /// <param name="toMoreSpecificClass">The ToMoreSpecificClass to visit</param>
         public void VisitToMoreSpecificClass(ToMoreSpecificClass toMoreSpecificClass)
         {
-            ToMoreSpecificClassPrimitive dfirMoreSpecificClassPrimitive = (ToMoreSpecificClassPrimitive)NationalInstruments.LabVIEW.DFIR.Primitive.CreatePrimitiveOnDiagram((Int32)PrimitiveType.ToMoreSpecificClass, _currentDiagram);
+            ToMoreSpecificClassPrimitive dfirMoreSpecificClassPrimitive = (ToMoreSpecificClassPrimitive)NationalInstruments.LabVIEW.DFIR.Primitive.CreatePrimitiveOnDiagram(ToMoreSpecificClassPrimitive.StaticResourceId, _currentDiagram);
 
             MapNode(toMoreSpecificClass, dfirMoreSpecificClassPrimitive);
             MapTerminalAndType(toMoreSpecificClass.GetSpecificClassReferenceOutTerminal(), dfirMoreSpecificClassPrimitive.SpecificClassReferenceTerminal);
@@ -571,7 +572,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         /// <param name="waitMs">The WaitMs to visit</param>
         public void VisitWaitMs(WaitMs waitMs)
         {
-            WaitPrimitive dfirWaitPrimitive = (WaitPrimitive)NationalInstruments.LabVIEW.DFIR.Primitive.CreatePrimitiveOnDiagram((Int32)PrimitiveType.WaitForMilliseconds, _currentDiagram);
+            WaitPrimitive dfirWaitPrimitive = (WaitPrimitive)NationalInstruments.LabVIEW.DFIR.Primitive.CreatePrimitiveOnDiagram(WaitPrimitive.StaticResourceId, _currentDiagram);
 
             MapNode(waitMs, dfirWaitPrimitive);
             MapTerminalAndType(waitMs.GetMillisecondsToWaitTerminal(), dfirWaitPrimitive.MillisecondsToWaitTerminal);

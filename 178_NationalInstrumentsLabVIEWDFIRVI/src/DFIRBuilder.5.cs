@@ -12,8 +12,6 @@ using NationalInstruments.LabVIEW.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Parsing;
-using NationalInstruments.VirtualMachine;
-using NationalInstruments.VirtualMachine.TextCompiler;
 using SourceModelDataTypes = NationalInstruments.SourceModel.DataTypes;
 
 namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
@@ -44,7 +42,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 // Tunnels are created for every loop tunnel before any border node or nested node
                 // is visited, so that visitors resolving terminals through the map can already
                 // find each tunnel regardless of visiting order.
-                var tunnel = loop.CreateTunnel(TranslateDirection(loopTunnel.PrimaryOuterTerminal.Direction), loopTunnel.AutoIndex ? DFIR.TunnelIndexingMode.Indexed : DFIR.TunnelIndexingMode.Scalar, TranslateDataType(loopTunnel.PrimaryOuterTerminal.DataType), TranslateDataType(loopTunnel.PrimaryInnerTerminals.First().DataType));
+                var tunnel = loop.CreateTunnel(TranslateDirection(loopTunnel.PrimaryOuterTerminal.Direction), loopTunnel.AutoIndex ? DFIR.TunnelIndexingMode.Indexing : DFIR.TunnelIndexingMode.NonIndexing, TranslateDataType(loopTunnel.PrimaryOuterTerminal.DataType), TranslateDataType(loopTunnel.PrimaryInnerTerminals.First().DataType));
                 MapNode(loopTunnel, tunnel);
             }
 
@@ -170,7 +168,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         /// </summary>
         public ElementVisitorBaseCalling BaseCalling
         {
-            get { return ElementVisitorBaseCalling.BaseNotCalled; }
+            get { return ElementVisitorBaseCalling.None; }
         }
 
         /// <summary>
@@ -340,7 +338,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                     // treated as an input.
                     foreach (var terminal in dataTerminals)
                     {
-                        var tunnel = flatSequenceDiagram.CreateTunnel(DFIR.Direction.Input, DFIR.TunnelIndexingMode.Scalar, terminal.DataType, terminal.DataType);
+                        var tunnel = flatSequenceDiagram.CreateTunnel(DFIR.Direction.Input, DFIR.TunnelIndexingMode.NonIndexing, terminal.DataType, terminal.DataType);
                         var caseStructureInnerTerminal = create.Terminals[indexForOuterConfigurableGlobal++];
                         caseStructureInnerTerminal.DataType = terminal.DataType;
                         caseStructureInnerTerminal.Direction = DFIR.Direction.Input;

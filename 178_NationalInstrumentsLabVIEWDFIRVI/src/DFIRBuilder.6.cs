@@ -7,7 +7,6 @@ using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.LabVIEW.VI.SourceModel;
-using NationalInstruments.MeasurementStudio.Shared;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
@@ -62,7 +61,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                     continue; 
                 }
 
-                Tunnel tunnel = frame.CreateTunnel(TranslateDirection(terminal.Direction), TunnelIndexingMode.None, TranslateDataType(terminal.DataType), TranslateDataType(terminal.DataType));
+                Tunnel tunnel = frame.CreateTunnel(TranslateDirection(terminal.Direction), TunnelIndexingMode.NonIndexing, TranslateDataType(terminal.DataType), TranslateDataType(terminal.DataType));
                 borderNodes.Add(tunnel);
                 tunnel.SourceNodeId = frame.SourceNodeId;
                 var outerTerm = tunnel.GetOuterTerminal(0);
@@ -162,7 +161,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             {
                 // Wires with no input terminal are skipped. Only the first input terminal is used
                 // as the source.
-                if (w.InputTerminals != null && w.InputTerminals.Count != 0)
+                if (w.InputTerminals != null && w.InputTerminals.Count() != 0)
                 {
                     WireTerminal modifiedSource = w.InputTerminals.First() as WireTerminal;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
-using NationalInstruments.Collections;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.LabVIEW.SemanticAnalysis;
 using NationalInstruments.LabVIEW.VI.SourceModel;
@@ -12,7 +10,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
-using NationalInstruments.VirtualMachine.TextCompiler;
 using NationalInstruments.LabVIEW.Compiler;
 using NationalInstruments.LabVIEW.DFIRTransforms;
 using NationalInstruments.LabVIEW.Design;
@@ -45,7 +42,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "TODO")]
         private void ScriptDataloggingMaster(ConfigurableMethodCall configurableDataLog, Structure targetFrame, Dictionary<string, Tunnel> terminalTunnelMap)
         {
-            VirtualInstrument dataLoggingStartVI = configurableDataLog.PossibleMethods.First() as VirtualInstrument;
+            var dataLoggingStartVI = configurableDataLog.PossibleMethods.First() as NationalInstruments.LabVIEW.VI.SourceModel.VirtualInstrument;
 
             DFIRBuilder dataLoggingMasterDFIRBuilder =
                 configurableDataLog.Host.GetExportedValue<X3DFIRBuilderProvider>().GetDFIRBuilder(dataLoggingStartVI);
@@ -65,7 +62,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             dataLoggingMasterDiagram.CopyNodesFromDiagram(dataLoggingMasterDFIRBuilder.DFIRVI.BlockDiagram);
 
             //Connecting external datalogging wires
-            var dataAccessors = dataLoggingMasterDiagram.Nodes.OfType<DataAccessor>().ToList();
+            var dataAccessors = dataLoggingMasterDiagram.Nodes.OfType<DFIR.DataAccessor>().ToList();
             // ToList is needed because Destroy changes the diagram's Nodes while looping. A data
             // item name missing from terminalTunnelMap throws KeyNotFoundException.
             foreach (var accessor in dataAccessors)
@@ -74,7 +71,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
                 LogicException.Assert(tunnel.ParentStructure == targetFrame);
 
-                var innerTerminal = tunnel.GetInnerTerminal(0);
+                var innerTerminal = tunnel.GetInnerTerminal(0, 0);
                 // The outer terminal is read before Destroy, which removes the accessor and its
                 // terminal.
                 var outerTerminal = accessor.Terminals.First().ConnectedTerminal;
@@ -96,7 +93,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             #region Process the Mutex
             // If the Name terminal is not a ConfigurableMethodTerminal, the cast yields null and
             // this throws NullReferenceException.
-            string name = ((configurableDataLog.GetTerminal("Name") as ConfigurableMethodTerminal).
+            string name = ((configurableDataLog.FindTerminal("Name") as ConfigurableMethodTerminal).
                 InMemoryStringConfiguredValue);
             var mutex = meths.Where(t => t.TargetName.ToString().Contains("Mutex")).First();
             #region Add New Local Stop Condition
@@ -110,7 +107,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 localstop.Terminals[0].DataType = BuiltinDataType.Boolean;
                 Constant.Create(mutex.ParentDiagram, true).OutputTerminal.WireTo(localstop.Terminals[0]);
 
-                var newWhileLoop = WhileLoop.Create(mutex.ParentDiagram, LoopConditionType.ConditionTerminal);
+                var newWhileLoop = WhileLoop.Create(mutex.ParentDiagram, LoopConditionType.ContinueIfTrue);
                 var stopglob = ConfigurableGlobal.Create(newWhileLoop.Diagram, "X3DatalogMutex" + name, 1);
                 stopglob.Terminals[0].Direction = Direction.Output;
                 stopglob.Terminals[0].DataType = BuiltinDataType.Boolean;
@@ -176,7 +173,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             var brickInputCall1 = GetMethodCallsByPrefix(dataLoggingMasterDFIRBuilder.DFIRVI.BlockDiagram, "PBrickOpenLog");
             var brickInput1 = brickInputCall1.First();
             var modelInput = dataLoggingMasterDFIRBuilder.Map.GetModelElement(brickInput1) as NationalInstruments.LabVIEW.VI.SourceModel.MethodCall;
-            var sensorData = modelInput.GetTerminal("sensorData");
+            var sensorData = modelInput.FindTerminal("sensorData");
             var formatTerminalIndex = sensorData.Index;
             DestroyConnectedConstant(brickInput, formatTerminalIndex);
             #endregion
@@ -255,7 +252,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                     // the open-log method.
                     sensorReady.Add(BuiltinMethodInfo.FromMethodInfo(brickInput.Overloads[0].CompiledMethod.DeclaringType.GetMethod("PBrickInputReadySI")));
                     var sensorReadyVI = MethodCall.Create(mb, sensorReady, 5,
-                                            new QualifiedName("X3.Lib", "PBrickInputReadySI"));
+                                            new QualifiedName(new[] { "X3.Lib", "PBrickInputReadySI" }));
                     sensorReadyVI.UpdateTerminals();
                     sensorReadyVI.ResolvedOverload = 0;
                     sensorReadyVI.Terminals[0].Direction = Direction.Input;
@@ -319,7 +316,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
             //--------------------------------------------------------------------------------------------------------------
 
-            var itemCountIndex = modelBrickLog.GetTerminal("itemCount").Index;
+            var itemCountIndex = modelBrickLog.FindTerminal("itemCount").Index;
             //Multiple Logging Entries (ports + data)
             var maxEntries = Constant.Create(brickLog.ParentDiagram, (byte)(ports + ports2), BuiltinDataType.Byte);
             // itemCount counts ports plus data entries, as a byte, so totals above 255 wrap.
@@ -330,32 +327,32 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             // Only port entries are sampled, so numberOfSamples and every array passed here have
             // length ports.
             var numOfEntries = Constant.Create(outsideVI, ports);
-            var numOfEntryIndex = modelBrickSampleInput.GetTerminal("numberOfSamples").Index;
+            var numOfEntryIndex = modelBrickSampleInput.FindTerminal("numberOfSamples").Index;
             DestroyConnectedConstant(brickSampleInput, numOfEntryIndex);
             numOfEntries.OutputTerminal.WireTo(brickSampleInput.Terminals[numOfEntryIndex]);
 
             var numOfInit = Constant.Create(outsideVI, receiveTypes);
-            var numOfInitIndex = modelBrickSampleInput.GetTerminal("init").Index;
+            var numOfInitIndex = modelBrickSampleInput.FindTerminal("init").Index;
             DestroyConnectedConstant(brickSampleInput, numOfInitIndex);
             numOfInit.OutputTerminal.WireTo(brickSampleInput.Terminals[numOfInitIndex]);
 
             var numOfInputs = Constant.Create(outsideVI, devices);
-            var numOfInputIndex = modelBrickSampleInput.GetTerminal("devices").Index;
+            var numOfInputIndex = modelBrickSampleInput.FindTerminal("devices").Index;
             DestroyConnectedConstant(brickSampleInput, numOfInputIndex);
             numOfInputs.OutputTerminal.WireTo(brickSampleInput.Terminals[numOfInputIndex]);
 
             var numOfTypes = Constant.Create(outsideVI, tempDevices);
-            var numOfTypeIndex = modelBrickSampleInput.GetTerminal("types").Index;
+            var numOfTypeIndex = modelBrickSampleInput.FindTerminal("types").Index;
             DestroyConnectedConstant(brickSampleInput, numOfTypeIndex);
             numOfTypes.OutputTerminal.WireTo(brickSampleInput.Terminals[numOfTypeIndex]);
 
             var numOfModes = Constant.Create(outsideVI, modes);
-            var numOfModeIndex = modelBrickSampleInput.GetTerminal("modes").Index;
+            var numOfModeIndex = modelBrickSampleInput.FindTerminal("modes").Index;
             DestroyConnectedConstant(brickSampleInput, numOfModeIndex);
             numOfModes.OutputTerminal.WireTo(brickSampleInput.Terminals[numOfModeIndex]);
 
             var numOfDataSets = Constant.Create(outsideVI, dataSets);
-            var numOfDataSetIndex = modelBrickSampleInput.GetTerminal("dataSets").Index;
+            var numOfDataSetIndex = modelBrickSampleInput.FindTerminal("dataSets").Index;
             DestroyConnectedConstant(brickSampleInput, numOfDataSetIndex);
             numOfDataSets.OutputTerminal.WireTo(brickSampleInput.Terminals[numOfDataSetIndex]);
             #endregion
@@ -390,7 +387,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             if (ports2 > 0)
             {
                 // The second loop polls the data entries separately from the port sampling.
-                var secondWhileLoop = WhileLoop.Create(dataLoggingMasterDiagram, LoopConditionType.NoTerminal);
+                var secondWhileLoop = WhileLoop.Create(dataLoggingMasterDiagram, LoopConditionType.StopIfTrue);
 
                 var secondIICLoopStopCondition = ConfigurableGlobal.Create(dataLoggingMasterDiagram, "X3DatalogIICLoopStopCondition" + iicLoopStopGuid, 1);
                 secondIICLoopStopCondition.Terminals[0].DataType = BuiltinDataType.Boolean;

@@ -1,6 +1,7 @@
 using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
+using MethodCall = NationalInstruments.LabVIEW.DFIR.MethodCall;
 
 namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 {

@@ -76,24 +76,22 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         }
 
 		/// <summary>
-		/// Direction is inverted on purpose: a model terminal that is an input to its node is seen
-		/// from the wire as an output, and the DFIR direction is taken from that side. InputOutput
-		/// and None pass through unchanged; anything else becomes Undefined.
+		/// A model terminal and its DFIR terminal have the same direction, seen from their node (an
+		/// input takes data in); the type propagation's reflection maps them back the same way. A
+		/// terminal of no direction keeps none; one not known yet stays unknown.
 		/// </summary>
 		internal static Direction TranslateDirection(SourceModel.Modeling.Direction direction)
 		{
 			switch (direction)
 			{
 				case SourceModel.Modeling.Direction.Input:
-					return Direction.Output;
-				case SourceModel.Modeling.Direction.Output:
 					return Direction.Input;
-				case SourceModel.Modeling.Direction.InputOutput:
-					return Direction.InputOutput;
+				case SourceModel.Modeling.Direction.Output:
+					return Direction.Output;
 				case SourceModel.Modeling.Direction.None:
-					return Direction.None;
+					return Direction.NoDirection;
 				default:
-					return Direction.Undefined;
+					return Direction.Unknown;
 			}
 		}
 
@@ -194,13 +192,13 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             int i = 0;
             foreach (var inputTerm in dfirNode.Terminals.Where(Terminal.IsInput))
             {
-                MapTerminalAndType(modelNode.InputTerminals[i], inputTerm);
+                MapTerminalAndType(modelNode.InputTerminals.ElementAt(i), inputTerm);
                 i++;
             }
             i = 0;
             foreach (var outputTerm in dfirNode.Terminals.Where(Terminal.IsOutput))
             {
-                MapTerminalAndType(modelNode.OutputTerminals[i], outputTerm);
+                MapTerminalAndType(modelNode.OutputTerminals.ElementAt(i), outputTerm);
                 i++;
             }
         }
@@ -322,7 +320,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                     // terminal only.
                     NationalInstruments.LabVIEW.DFIR.Tunnel dfirTunnel = dfirCaseStructure.CreateTunnel(
                         TranslateDirection(caseTunnel.PrimaryOuterTerminal.Direction),
-                        TunnelIndexingMode.NotIndexed,
+                        TunnelIndexingMode.NonIndexing,
                         TranslateDataType(caseTunnel.PrimaryOuterTerminal.DataType),
                         TranslateDataType(caseTunnel.PrimaryInnerTerminals.First().DataType));
 
@@ -410,10 +408,12 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
             var dataItem = DFIRVI.DataItems.Find(d => d.Name == dataAccessor.DataItemName);
 
+            // The model gives an accessor the direction of its data item (an input item's accessor feeds the
+            // diagram), the DFIR the direction of its terminal.
             NationalInstruments.LabVIEW.DFIR.DataAccessor dfirDataAccessor = NationalInstruments.LabVIEW.DFIR.DataAccessor.Create(
                 _currentDiagram,
                 dataItem,
-                TranslateDirection(dataAccessor.Direction));
+                Terminal.InvertDirection(TranslateDirection(dataAccessor.Direction)));
             MapNode(dataAccessor, dfirDataAccessor);
 
             // A data accessor has exactly one terminal, and it is paired with the accessor's
@@ -438,8 +438,8 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                     case ParameterCallDirection.Output:
                         paneConfig = DataItemConnectorPaneConfiguration.Output;
                         break;
-                    case ParameterCallDirection.IO:
-                        paneConfig = DataItemConnectorPaneConfiguration.IO;
+                    case ParameterCallDirection.Passthrough:
+                        paneConfig = DataItemConnectorPaneConfiguration.InputOutput;
                         break;
                     default:
                         throw new ArgumentException("DataItem is ForCall but has invalid CallDirection");

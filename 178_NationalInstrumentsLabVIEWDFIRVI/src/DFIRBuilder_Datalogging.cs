@@ -57,7 +57,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 return false;
             if (configurableDataLog.SensorReadSubVIs == null || (configurableDataLog.SensorReadSubVIs.Where(t => t.PossibleMethods.Count() == 0)).Any())
                 return false;
-            VirtualInstrument master = configurableDataLog.PossibleMethods.First() as VirtualInstrument;
+            var master = configurableDataLog.PossibleMethods.First() as NationalInstruments.LabVIEW.VI.SourceModel.VirtualInstrument;
             // Only the master "on" call sets up the asynchronous loop; every other datalog call is
             // scripted inline into the frame.
             bool isDataLogMasterVi = (master.Name.Leaf.EndsWith(@"DataLogMasterOn.vix", StringComparison.Ordinal));
@@ -74,7 +74,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 if (terminal.Connected || terminal.DataType != DT.X3SequenceWireDataType.DataType)
                 {
                     DFIR.Tunnel t = scriptedSequenceFrame.CreateTunnel(TranslateDirection(terminal.Direction),
-                                                                              DFIR.TunnelIndexingMode.GrowAndSumTerminals,
+                                                                              DFIR.TunnelIndexingMode.NonIndexing,
                                                                               TranslateDataType(terminal.DataType),
                                                                               TranslateDataType(terminal.DataType));
 
@@ -116,7 +116,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 //Unique prefix for the globals shared with the logging loop
                 Guid new_ID = Guid.NewGuid();
 
-                var name = (configurableDataLog.GetTerminal("Name") as ConfigurableMethodTerminal).InMemoryStringConfiguredValue;
+                var name = (configurableDataLog.FindTerminal("Name") as ConfigurableMethodTerminal).InMemoryStringConfiguredValue;
 
                 // Setting the local stop flag to true, before the wait loop below, signals the
                 // logger with this name.
@@ -129,7 +129,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
                 //Loop for main thread to do datalogging in 
                 //Create a while true loop to execute the entire algorithm
-                var innerDatalogWhileLoop = DFIR.WhileLoop.Create(scriptedSequenceFrame.Diagram, DFIR.LoopConditionType.CheckIterationBeforeCondition);
+                var innerDatalogWhileLoop = DFIR.WhileLoop.Create(scriptedSequenceFrame.Diagram, DFIR.LoopConditionType.ContinueIfTrue);
                 // Runs until the mutex global for this name reads true, holding the caller until
                 // the logger releases it.
                 var extLocalMutex = ConfigurableGlobal.Create(innerDatalogWhileLoop.Diagram, "X3DatalogMutex" + name + "", 1);
@@ -175,11 +175,11 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 //Create the outer while loop
                 //for this loop we own all the cleanup of the VI, so terminate only when we stop being called
                 //and jump back into our body
-                var outerWhileLoop = DFIR.WhileLoop.Create(VIDiagram, DFIR.LoopConditionType.CheckConditionBeforeIteration);
+                var outerWhileLoop = DFIR.WhileLoop.Create(VIDiagram, DFIR.LoopConditionType.StopIfTrue);
                 AddLoopStopCondition(outerWhileLoop, @"X3DatalogGlobalStopCondition");
 
                 //inside the outer while loop, create another while loop to do our thread work
-                var innerWhileLoop = DFIR.WhileLoop.Create(outerWhileLoop.Diagram, DFIR.LoopConditionType.CheckConditionBeforeIteration);
+                var innerWhileLoop = DFIR.WhileLoop.Create(outerWhileLoop.Diagram, DFIR.LoopConditionType.StopIfTrue);
 
                 //inside the outer while loop, create a case structure with 2 frames
                 //F-> Do nothing
@@ -202,7 +202,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                         dataLogNodeTunnelTerminal.Terminals[0].DataType = TranslateDataType(t.DataType);
                         dataLogNodeTunnelTerminal.Terminals[0].Direction = DFIR.Direction.Output;
                         var tunnel = innerCaseStructure.CreateTunnel(DFIR.Direction.Input,
-                                                                     DFIR.TunnelIndexingMode.GrowAndSumTerminals,
+                                                                     DFIR.TunnelIndexingMode.NonIndexing,
                                                                      dataLogNodeTunnelTerminal.Terminals[0].DataType,
                                                                      dataLogNodeTunnelTerminal.Terminals[0].DataType);
                         // Replaces the frame tunnel recorded earlier, so ScriptDataloggingMaster
@@ -271,7 +271,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 if (terminal.Connected && terminal.DataType == DT.X3SequenceWireDataType.DataType)
                 {
                     DFIR.Tunnel t = scriptedSequenceFrame.CreateTunnel(TranslateDirection(terminal.Direction),
-                                                                             DFIR.TunnelIndexingMode.GrowAndSumTerminals,
+                                                                             DFIR.TunnelIndexingMode.NonIndexing,
                                                                              TranslateDataType(terminal.DataType),
                                                                              TranslateDataType(terminal.DataType));
 
@@ -280,7 +280,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
             }
 
 
-            var name = (datalogStop.GetTerminal("Name") as ConfigurableMethodTerminal).InMemoryStringConfiguredValue;
+            var name = (datalogStop.FindTerminal("Name") as ConfigurableMethodTerminal).InMemoryStringConfiguredValue;
 
             // The name must match the one used by the start call, or the two calls talk through
             // different globals.
@@ -293,7 +293,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
             //Loop for main thread to do datalogging in 
             //Create a while true loop to execute the entire algorithm
-            var innerDatalogWhileLoop = DFIR.WhileLoop.Create(scriptedSequenceFrame.Diagram, DFIR.LoopConditionType.CheckIterationBeforeCondition);
+            var innerDatalogWhileLoop = DFIR.WhileLoop.Create(scriptedSequenceFrame.Diagram, DFIR.LoopConditionType.ContinueIfTrue);
             var extLocalMutex = ConfigurableGlobal.Create(innerDatalogWhileLoop.Diagram, @"X3DatalogMutex" + name + "", 1);
             extLocalMutex.Terminals[0].Direction = DFIR.Direction.Output;
             extLocalMutex.Terminals[0].DataType = DM.DataTypes.BuiltinDataType.Boolean;

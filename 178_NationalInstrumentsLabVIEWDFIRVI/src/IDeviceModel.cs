@@ -5,7 +5,6 @@ using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.LabVIEW.SemanticAnalysis;
-using NationalInstruments.VirtualMachine.Instructions;
 
 namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 {

@@ -59,8 +59,8 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 case SemanticUserMessageSeverity.Error:
                     return MessageSeverity.Error;
 
-                case SemanticUserMessageSeverity.Info:
-                    return MessageSeverity.Info;
+                case SemanticUserMessageSeverity.Information:
+                    return MessageSeverity.Information;
 
                 case SemanticUserMessageSeverity.Warning:
                     return MessageSeverity.Warning;
@@ -239,14 +239,9 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                     return Direction.Input;
                 case NationalInstruments.LabVIEW.DFIR.Direction.Output:
                     return Direction.Output;
-                case NationalInstruments.LabVIEW.DFIR.Direction.Left:
-                    return Direction.Left;
-                case NationalInstruments.LabVIEW.DFIR.Direction.Right:
-                    return Direction.Right;
-                // Unspecified and any unknown DFIR direction both become Unspecified.
-                case NationalInstruments.LabVIEW.DFIR.Direction.Unspecified:
+                // Any other DFIR direction becomes Unknown.
                 default:
-                    return Direction.Unspecified;
+                    return Direction.Unknown;
             }
         }
 
@@ -618,7 +613,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                     Terminal correspondingInput;
                     // Both the associated name and the terminal lookup can fail; in either case
                     // the output keeps Void.
-                    if (associatedInputName != null && plugInNode.TryGetTerminal(associatedInputName, out correspondingInput))
+                    if (associatedInputName != null && (correspondingInput = plugInNode.FindTerminal(associatedInputName)) != null)
                     {
                         newDataType = correspondingInput.DataType;
                     }
@@ -1267,7 +1262,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
                 // The resize must happen before the mapping loop so that GetDefaultTerminal and
                 // GetOutputTerminal for the new indices exist.
-                scanFromString.SetVerticalChunkCount(numberOfChunks, GrowNodeResizeDirection.Visible);
+                scanFromString.SetVerticalChunkCount(numberOfChunks, GrowNodeResizeDirection.Bottom);
 
                 if (unstubbedChunkCount < numberOfChunks)
                 {
@@ -1339,9 +1334,8 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         {
             get
             {
-                // AllVisits is returned here; what the visiting base does with it is not shown in
-                // this class.
-                return ElementVisitorBaseCalling.AllVisits;
+                // Each visit calls the visits of the base classes it needs itself.
+                return ElementVisitorBaseCalling.None;
             }
         }
 

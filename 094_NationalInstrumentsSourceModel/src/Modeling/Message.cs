@@ -91,6 +91,16 @@ namespace NationalInstruments.SourceModel.Modeling
 		}
 	}
 
+	/// <summary>A message that the type wired to a terminal conflicts with the terminal's type (the DFIR builder's type propagation, 178).</summary>
+	public class TypeMismatchMessage : Message
+	{
+		/// <summary>Initializes a new instance (see <see cref="Message"/>).</summary>
+		public TypeMismatchMessage(Element reportingElement, MessageSeverity severity, string category, int code, params string[] arguments)
+			: base(reportingElement, severity, category, code, arguments)
+		{
+		}
+	}
+
 	/// <summary>The messages of one element.</summary>
 	public class MessageCollection : ObservableCollection<Message>
 	{
@@ -136,6 +146,18 @@ namespace NationalInstruments.SourceModel.Modeling
 			if (collection.Count > 0)
 			{
 				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, collection.ToList()));
+			}
+		}
+
+		/// <summary>Removes the messages of the given category from the messages of every element.</summary>
+		public void ClearByCategory(string category)
+		{
+			foreach (MessageCollection collection in _collections.ToList())
+			{
+				foreach (Message message in collection.Where(m => m.Category == category).ToList())
+				{
+					collection.Remove(message);
+				}
 			}
 		}
 
