@@ -17,6 +17,16 @@ namespace NationalInstruments
             return new ArgumentException(message, parameterName);
         }
 
+        public static Exception ThrowArgument(string parameterName, string message)
+        {
+            return new ArgumentException(message, parameterName);
+        }
+
+        public static Exception InvalidState(string message)
+        {
+            return new InvalidStateException(message);
+        }
+
         public static Exception ArgumentNull(string message)
         {
             return new ArgumentNullException(null, message);

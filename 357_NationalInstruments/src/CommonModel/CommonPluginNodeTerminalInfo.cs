@@ -1,4 +1,5 @@
 using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.CommonModel
 {

@@ -399,9 +399,9 @@ namespace NationalInstruments.Compiler
             /// Cancelling drains the whole shared queue, not only this activity's specification.
             /// Every pending item gets its progress marked canceled and its FinalAction run.
             /// </summary>
-            protected override void OnCanceling()
+            protected override void OnCancelling()
             {
-                base.OnCanceling();
+                base.OnCancelling();
                 _asyncTaskCancellationSource.Cancel();
 
                 ShutDownQueue(_semanticAnalysisDictionary);
@@ -497,9 +497,9 @@ namespace NationalInstruments.Compiler
                 }
             }
 
-            protected override void OnCanceling()
+            protected override void OnCancelling()
             {
-                base.OnCanceling();
+                base.OnCancelling();
 
                 _cancellationSource.Cancel();
 

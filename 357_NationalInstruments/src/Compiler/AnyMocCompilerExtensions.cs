@@ -3,13 +3,11 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.ASTAnalysis;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Shared.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 
 namespace NationalInstruments.Compiler

@@ -10,6 +10,8 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using Node = NationalInstruments.Dfir.Node;
+using Diagram = NationalInstruments.Dfir.Diagram;
 
 namespace NationalInstruments.Compiler
 {
@@ -363,6 +365,11 @@ namespace NationalInstruments.Compiler
         /// Return Editor Name of the root from editor qualified name.
         /// </summary>
         public string EditorName => Name;
+
+        /// <summary>
+        /// Gets the editor name as the execution framework names compiled entities.
+        /// </summary>
+        CompilableDefinitionName IRuntimeEntityIdentity.EditorName => QualifiedName.CreateCompilableDefinitionName();
 
         /// <summary>
         /// Return runtime name of the root. This name, along qith the buildspec.TargetName can be used to load the root from executable.

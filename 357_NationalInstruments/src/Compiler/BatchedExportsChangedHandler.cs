@@ -62,7 +62,7 @@ namespace NationalInstruments.Compiler
             }
         }
 
-        private SourceModel.ILinker Linker
+        private NationalInstruments.Linking.Linker Linker
         {
             get
             {

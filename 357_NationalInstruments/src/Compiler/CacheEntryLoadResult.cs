@@ -3,25 +3,13 @@ using System.Linq;
 
 namespace NationalInstruments.Compiler
 {
-    using DesignPatterns;
-    using Backend;
     using Dfir.Plugin;
     using Dfir;
-    using Frontend.EventStructures;
-    using Frontend.Lambdas;
-    using Frontend.PortTunnels;
-    using Frontend.RunTimeElements;
-    using Support;
-    using Imaging;
     using ExecutionFramework;
-    using Collections;
     using Core;
     using System.Diagnostics.CodeAnalysis;
     using SourceModel.Envoys;
     using SourceModel;
-    using Compiler.Services;
-    using SourceModel.Services;
-    using CompilerReflection;
 
     /// <summary>
     /// Details the Compiled code cache load result status

@@ -1,6 +1,7 @@
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.Dfir;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
@@ -10,7 +11,7 @@ namespace NationalInstruments.Compiler
   /// The fields are private and read-only, and they are exposed only through getters.
   /// </summary>
   [SuppressMessage("StyleCop.CSharp.MaintainabilityRules", "SA1401:FieldsMustBePrivate", Justification = "Members should be read-only.")]
-  internal sealed class ClosedSemanticGenericSignature
+  public sealed class ClosedSemanticGenericSignature
   {
     private readonly ValriTor _methodType;
     private readonly bool _breaksRecursiveCycle; // Whether or not this signature breaks the chain of a recursive cycle.

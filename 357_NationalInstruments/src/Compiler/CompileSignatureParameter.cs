@@ -6,6 +6,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using System.Runtime.Serialization;
+using ParameterCallDirection = NationalInstruments.SourceModel.ParameterCallDirection;
 
 namespace NationalInstruments.Compiler
 {

@@ -26,7 +26,7 @@ namespace NationalInstruments.Compiler
                     return DatabaseCacheEntry.CreateFailedEntry(CacheEntryLoadResult.BuildSpecCannotBeFound);
                 }
                     
-                var queryNameMatcher = GetPair("ExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToEncodedString(specAndQName.QualifiedName));
+                var queryNameMatcher = GetPair("ExtendedQualifiedName", (specAndQName.QualifiedName).ToEncodedString());
                 var queryIdMatcher = GetPair($"{TableId(BuildSpecTableName)}", buildSpecId);
                 var selectOptions = SelectOptions.Create(new[] { queryNameMatcher, queryIdMatcher });
                 // Entries are keyed by the encoded qualified name together with the build spec id.
@@ -153,7 +153,7 @@ namespace NationalInstruments.Compiler
                     return Enumerable.Empty<SpecAndQName>();
                 }
 
-                var queryNameMatcher = GetPair("ExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToEncodedString(specAndQName.QualifiedName));
+                var queryNameMatcher = GetPair("ExtendedQualifiedName", (specAndQName.QualifiedName).ToEncodedString());
                 var queryIdMatcher = GetPair($"{TableId(BuildSpecTableName)}", buildSpecId);
                 var queryMatchers = new[] { queryNameMatcher, queryIdMatcher };
                 return FindCallers(dependencyType, queryMatchers);
@@ -276,7 +276,7 @@ namespace NationalInstruments.Compiler
                     return false;
                 }
 
-                var queryNameMatcher = GetPair("ExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToEncodedString(specAndQName.QualifiedName));
+                var queryNameMatcher = GetPair("ExtendedQualifiedName", (specAndQName.QualifiedName).ToEncodedString());
                 var queryIdMatcher = GetPair($"{TableId(BuildSpecTableName)}", buildSpecId);
                 var selectOptions = SelectOptions.Create(new[] { queryNameMatcher, queryIdMatcher });
                 var selectResult = Select(SemanticCacheEntryTableName, selectOptions).FirstOrDefault();
@@ -577,7 +577,7 @@ namespace NationalInstruments.Compiler
             {
                 try
                 {
-                    var qualifiedNameMatcher = GetPair("ClassExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToEncodedString(className.QualifiedName));
+                    var qualifiedNameMatcher = GetPair("ClassExtendedQualifiedName", (className.QualifiedName).ToEncodedString());
                     var buildSpecIdMatcher = GetPair("ClassBuildSpecId", GetBuildSpecId(className.BuildSpec));
                     var selectOptions = SelectOptions.Create(new[] {qualifiedNameMatcher, buildSpecIdMatcher});
                     var result = Select(ClassHierarchyInformationTableName, selectOptions).First();

@@ -61,7 +61,7 @@ namespace NationalInstruments.Compiler
     }
 
     /// <inheritdoc/>
-    public void InitializeFromCommandLine(Project project, CommandLineArguments arguments)
+    public void InitFromCommandLine(Project project, CommandLineArguments arguments)
     {
     }
 

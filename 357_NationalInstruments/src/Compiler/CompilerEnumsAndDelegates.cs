@@ -132,7 +132,7 @@ namespace NationalInstruments.Compiler
         SetToUnableToLoad
     }
 
-    public delegate bool ShouldPropagateToDependentSource(CompileSpecification currentEnvoyCompileSpecification, DependentSourceItem dependentSourceItem, CommonModel.MessageDescriptor messageDescriptor);
+    public delegate bool ShouldPropagateToDependentSource(CompileSpecification currentEnvoyCompileSpecification, DependentSourceItem dependentSourceItem, SourceModel.MessageDescriptor messageDescriptor);
 
     internal enum StalenessState
     {

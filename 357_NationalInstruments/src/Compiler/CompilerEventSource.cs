@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.Database;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Internal;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;

@@ -170,7 +170,7 @@ namespace NationalInstruments.Compiler
 
         LinkingMessage UpdateMessageSeverityFromCorrespondingDependencyInfo(LinkingMessage message, HashSet<DependencyInfo> dependentEnvoys);
 
-        CommonModel.MessageDescriptor Descriptor { get; }
+        SourceModel.MessageDescriptor Descriptor { get; }
     }
 
     public interface IPersistentBuiltPackagesCache

@@ -6,8 +6,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.DataTypeServices;
-using NationalInstruments.DiagnosticsInfrastructure;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;

@@ -88,6 +88,43 @@ namespace NationalInstruments.Compiler
         }
 
         /// <summary>
+        /// A signature property (<see cref="GetSignatureObserverProperties"/>) of an observed method call target
+        /// changed: the graph that calls it is no longer current, so it is analyzed and compiled again.
+        /// </summary>
+        public void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
+        {
+            if (modelElement is IMethodCallTarget methodCallTarget
+                && _cachedDependencyObservees.Values.Any(observees => observees.GetBucketsThisPhaseAndEarlier(CompilePhase.TargetCompile).Contains(methodCallTarget)))
+            {
+                TriggerCompileRespectingDeferral(CompileInvalidationMode.InvalidateDfir);
+            }
+        }
+
+        /// <summary>Components of an observed target don't change the signature its callers link against.</summary>
+        public void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
+        {
+        }
+
+        /// <summary>Components of an observed target don't change the signature its callers link against.</summary>
+        public void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
+        {
+        }
+
+        /// <summary>
+        /// An observed method call target left its tree: its callers can no longer link against it, so they are
+        /// analyzed again.
+        /// </summary>
+        public bool ModelDetached(Element modelElement)
+        {
+            if (modelElement is IMethodCallTarget)
+            {
+                TriggerCompileRespectingDeferral(CompileInvalidationMode.InvalidateDfir);
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Use a tiny string specific to this service in order to save memory
         /// There may be multiple observers on a method call target.
         /// </summary>

@@ -14,12 +14,9 @@ using System.Runtime.CompilerServices;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Configuration;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
 using NationalInstruments.PlatformFramework;
-using NationalInstruments.ResourceManager;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 

@@ -234,7 +234,7 @@ namespace NationalInstruments.Compiler
                     CompileState compileState,
                     DfirRoot dfirRoot,
                     IDictionary<CompilableDefinitionName, CompileSignature> compileSignatures,
-                    BuiltPackageToken builtPackageToken = null,
+                    BuiltPackageToken builtPackageToken = default(BuiltPackageToken),
                     CompileCancellationToken cancellationToken = default(CompileCancellationToken),
                     ProgressToken progressToken = default(ProgressToken),
                     CompileThreadState compileThreadState = default(CompileThreadState),

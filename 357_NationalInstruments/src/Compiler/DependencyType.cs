@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
 using System.Collections.Concurrent;
-using NationalInstruments.CompilerTypes;
 
 namespace NationalInstruments.Compiler
 {

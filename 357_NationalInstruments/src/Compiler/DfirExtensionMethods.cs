@@ -293,7 +293,7 @@ namespace NationalInstruments.Compiler
         /// <returns>true if indicator, false otherwise.</returns>
         public static bool IsIndicator(this DataAccessor dataAccessor)
         {
-            return dataAccessor.Terminal.Direction == NationalInstruments.CommonModel.Direction.Output;
+            return dataAccessor.Terminal.Direction == NationalInstruments.Dfir.Direction.Output;
         }
 
         /// <summary>
@@ -303,7 +303,7 @@ namespace NationalInstruments.Compiler
         /// <returns>true if control, false otherwise.</returns>
         public static bool IsControl(this DataAccessor dataAccessor)
         {
-            return dataAccessor.Terminal.Direction == NationalInstruments.CommonModel.Direction.Input;
+            return dataAccessor.Terminal.Direction == NationalInstruments.Dfir.Direction.Input;
         }
 
         /// <summary>

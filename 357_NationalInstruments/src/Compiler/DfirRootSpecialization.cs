@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Structures;
-using NationalInstruments.SharedModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 
 namespace NationalInstruments.Compiler
@@ -95,7 +93,7 @@ namespace NationalInstruments.Compiler
             var compileSpecToUse = new CompileSpecification(envoyName, buildSpec.CreateChildBuildSpec(definitionName));
 
             return await anyMocCompiler.GetTargetDfirAsync(compileSpecToUse, compileCancellationToken,
-                                                           new NationalInstruments.Core.ProgressToken("ResolveAndGetTargetDfirAsync"),
+                                                           new NationalInstruments.Compiler.ProgressToken("ResolveAndGetTargetDfirAsync"),
                                                            "ResolveAndGetTargetDfirAsync");
         }
 
@@ -118,9 +116,9 @@ namespace NationalInstruments.Compiler
             // need the full graph, and a missing graph yields ValriTor.Unset.
             if (anyMocCompiler is AnyMocCompiler mocCompiler)
             {
-                return await mocCompiler.GetTargetDfirMethodTypeAsync(compileSpecToUse, compileCancellationToken, new NationalInstruments.Core.ProgressToken("ResolveAndGetTargetDfirMethodTypeAsync"));
+                return await mocCompiler.GetTargetDfirMethodTypeAsync(compileSpecToUse, compileCancellationToken, new NationalInstruments.Compiler.ProgressToken("ResolveAndGetTargetDfirMethodTypeAsync"));
             }            
-            var graph = await anyMocCompiler.GetTargetDfirAsync(compileSpecToUse, compileCancellationToken, new NationalInstruments.Core.ProgressToken("ResolveAndGetTargetDfirMethodTypeAsync"), "ResolveAndGetTargetDfirMethodTypeAsync");
+            var graph = await anyMocCompiler.GetTargetDfirAsync(compileSpecToUse, compileCancellationToken, new NationalInstruments.Compiler.ProgressToken("ResolveAndGetTargetDfirMethodTypeAsync"), "ResolveAndGetTargetDfirMethodTypeAsync");
             return graph?.MethodType ?? ValriTor.Unset;
         }
 

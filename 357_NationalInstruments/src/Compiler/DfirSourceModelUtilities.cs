@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Structures;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;

@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using System.Threading.Tasks;
-using NationalInstruments.CodeGeneration;
 
 namespace NationalInstruments.Compiler
 {

@@ -135,9 +135,9 @@ namespace NationalInstruments.Compiler
                 return true;
             }
 
-            protected override void OnCanceling()
+            protected override void OnCancelling()
             {
-                base.OnCanceling();
+                base.OnCancelling();
                 // Stops DoTransformsInUI at its next check and also stops any transform already
                 // running inside a transaction, since both read this token.
                 _activityCancellationSource.Cancel();

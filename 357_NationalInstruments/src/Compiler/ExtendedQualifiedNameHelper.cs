@@ -69,6 +69,17 @@ namespace NationalInstruments.Compiler
         }
 
         /// <summary>
+        /// Returns the name without its extra information: the definition itself, with its owning component and
+        /// source-model content.
+        /// </summary>
+        /// <param name="extendedName">The name of a definition or of a part of it.</param>
+        /// <returns>The name of the definition.</returns>
+        public static ExtendedQualifiedName StripExtraInfo(ExtendedQualifiedName extendedName)
+        {
+            return ExtendedQualifiedName.CreateName(extendedName.Name, extendedName.OwningComponentRuntimeName, string.Empty, extendedName.SourceModelId, extendedName.SubpartId);
+        }
+
+        /// <summary>
         /// Encode the fully qualified directory name of the name path and return it in [{namepath}]{extraInfo} format, where
         /// the Namepath may contain a '{aa}' encoded identifer for any identifier with non-alphanumeric characters or characters that are
         /// special to encoded namepaths (such as []{}).

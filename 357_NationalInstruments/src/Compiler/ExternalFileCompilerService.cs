@@ -2,6 +2,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using System.ComponentModel.Composition;
+using UsedImplicitlyAttribute = NationalInstruments.Restricted.UsedImplicitlyAttribute;
 
 namespace NationalInstruments.Compiler
 {
@@ -31,7 +32,7 @@ namespace NationalInstruments.Compiler
 
     [UsedImplicitly]
     [ExportEnvoyServiceFactory(typeof(CompilerService))]
-    [BindsToModelDefinitionType("ExternalFile", ApplicationNamespaces.PlatformFramework)]
+    [BindsToModelDefinitionType("ExternalFile", SourceModel.PlatformFrameworkNamespace.NamespaceName)]
     internal sealed class ExternalFileCompilerServiceFactory : CompilerServiceFactory
     {
         protected override CompilerService CreateCompilerService()

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using NationalInstruments.Core.PhysicalQuantity;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.Compiler

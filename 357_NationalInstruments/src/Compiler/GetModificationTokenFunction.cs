@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
+using DateTimeSignature = NationalInstruments.SourceModel.DateTimeSignature;
 
 namespace NationalInstruments.Compiler
 {

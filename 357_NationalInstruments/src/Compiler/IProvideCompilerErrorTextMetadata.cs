@@ -5,7 +5,7 @@ namespace NationalInstruments.Compiler
     /// <summary>
     /// Provides the MEF metadata for the <see cref="IProvideCompilerErrorText"/>.
     /// </summary>
-    [NationalInstruments.Foundation.Preserve(AllMembers = true)]
+    [Foundation.Preserve(AllMembers = true)]
     [MetadataViewImplementation(typeof(ProvideCompilerErrorTextMetadata))]
     public interface IProvideCompilerErrorTextMetadata
     {

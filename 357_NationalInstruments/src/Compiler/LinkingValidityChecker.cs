@@ -11,7 +11,6 @@ using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System.Runtime.InteropServices;
-using PendingLinkingValidityChecks = NationalInstruments.PhaseHashSets<NationalInstruments.Compiler.CompileSpecification>;
 
 namespace NationalInstruments.Compiler
 {

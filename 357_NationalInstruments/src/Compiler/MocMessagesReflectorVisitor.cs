@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.ConstrainedExecution;
-using NationalInstruments.Collections;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Structure = NationalInstruments.Dfir.Structure;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Compiler
 {

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
+using ParameterCallDirection = NationalInstruments.SourceModel.ParameterCallDirection;
 
 namespace NationalInstruments.Compiler
 {
@@ -22,11 +23,11 @@ namespace NationalInstruments.Compiler
             switch (dfirDataItemParameterConfiguration)
             {
                 case DataItemConnectorPaneConfiguration.Input:
-                    return ParameterCallDirection.In;
+                    return ParameterCallDirection.Input;
                 case DataItemConnectorPaneConfiguration.Output:
-                    return ParameterCallDirection.Out;
+                    return ParameterCallDirection.Output;
                 case DataItemConnectorPaneConfiguration.InputOutput:
-                    return ParameterCallDirection.InOut;
+                    return ParameterCallDirection.Passthrough;
                 case DataItemConnectorPaneConfiguration.None:
                     return ParameterCallDirection.None;
                 default:
@@ -44,11 +45,11 @@ namespace NationalInstruments.Compiler
             // Inverse of ConvertToCallDirection; each listed case round-trips exactly.
             switch (parameterCallDirection)
             {
-                case ParameterCallDirection.In:
+                case ParameterCallDirection.Input:
                     return DataItemConnectorPaneConfiguration.Input;
-                case ParameterCallDirection.Out:
+                case ParameterCallDirection.Output:
                     return DataItemConnectorPaneConfiguration.Output;
-                case ParameterCallDirection.InOut:
+                case ParameterCallDirection.Passthrough:
                     return DataItemConnectorPaneConfiguration.InputOutput;
                 case ParameterCallDirection.None:
                     return DataItemConnectorPaneConfiguration.None;
@@ -65,7 +66,7 @@ namespace NationalInstruments.Compiler
         public static bool IsIn(this ParameterCallDirection direction)
         {
             // Bit test, so InOut counts as an input as well as an output; None is never an input.
-            return ((direction & ParameterCallDirection.In) != ParameterCallDirection.None);
+            return ((direction & ParameterCallDirection.Input) != ParameterCallDirection.None);
         }
 
         /// <summary>
@@ -75,7 +76,7 @@ namespace NationalInstruments.Compiler
         public static bool IsOut(this ParameterCallDirection direction)
         {
             // Bit test, so InOut counts as an output as well; None is never an output.
-            return ((direction & ParameterCallDirection.Out) != ParameterCallDirection.None);
+            return ((direction & ParameterCallDirection.Output) != ParameterCallDirection.None);
         }
     }
 }

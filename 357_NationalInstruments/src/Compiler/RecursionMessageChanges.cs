@@ -1,7 +1,5 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
-using NationalInstruments.ExecutionFramework.Services;
-using NationalInstruments.ExecutionFramework.Services.Internal;
 using NationalInstruments.Restricted.Compiler;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -7,8 +7,11 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.SignatureAnalysis;
 using NationalInstruments.DataTypes;
+using BorderNode = NationalInstruments.Dfir.BorderNode;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Structure = NationalInstruments.Dfir.Structure;
 
 namespace NationalInstruments.Compiler
 {

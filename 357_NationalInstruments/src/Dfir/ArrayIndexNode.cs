@@ -36,7 +36,7 @@ namespace NationalInstruments.Dfir
             Verifier.Verify(numberOfDimensions, numberOfDimensions > 0, ExceptionGenerator.ArgumentOutOfRange, "numberOfDimensions");
 
             // The array terminal must be created before any chunk so that it stays input 0.
-            ArrayInTerminal = CreateTerminal(Direction.InputFromDiagram, "array");
+            ArrayInTerminal = CreateTerminal(Direction.Input, "array");
             _numberOfDimensions = numberOfDimensions;
             for (int i = 0; i < numberOfChunks; ++i)
             {
@@ -124,7 +124,7 @@ namespace NationalInstruments.Dfir
                     int currentChunkStart = 1 /* Array */ + chunk * (value + 1) + 1 /* output */;
                     for (int dim = _numberOfDimensions; dim < value; dim++)
                     {    // more dimensions needed
-                        CreateTerminalAtIndex(Direction.InputFromDiagram, SolvaNia.Int32, currentChunkStart + dim, "c" + chunk + "t" + dim + "v");
+                        CreateTerminalAtIndex(Direction.Input, SolvaNia.Int32, currentChunkStart + dim, "c" + chunk + "t" + dim + "v");
                     }
                     // Terminals are removed from the highest dimension down so that the index of
                     // each remaining terminal in this chunk stays valid.
@@ -167,7 +167,7 @@ namespace NationalInstruments.Dfir
         /// <param name="numberOfDimensions">number of dimensions for each set</param>
         /// <param name="numberOfChunks">number of sets in this node</param>
         /// <returns>ArrayIndexNode</returns>
-        public static ArrayIndexNode Create(Diagram parentDiagram, int numberOfDimensions, int numberOfChunks)
+        public static ArrayIndexNode Create(Diagram parentDiagram, int numberOfDimensions = 1, int numberOfChunks = 1)
         {
             Verifier.VerifyArgumentIsNotNull(parentDiagram, "parentDiagram");
             return new ArrayIndexNode(parentDiagram, numberOfDimensions, numberOfChunks);
@@ -187,10 +187,10 @@ namespace NationalInstruments.Dfir
             // The current count becomes the new chunk's number, so names are c0…, c1…, and so on.
             // GetSideIndexFromTerminal parses these names.
             int chunkCount = NumberOfChunks;
-            CreateTerminal(Direction.OutputToDiagram, "c" + chunkCount + "out");
+            CreateTerminal(Direction.Output, "c" + chunkCount + "out");
             for (int dim = 0; dim < NumberOfDimensions; dim++)
             {
-                CreateTerminal(Direction.InputFromDiagram, SolvaNia.Int32, "c" + chunkCount + "t" + dim + "v");
+                CreateTerminal(Direction.Input, SolvaNia.Int32, "c" + chunkCount + "t" + dim + "v");
             }
             NotifyPropertyChange("NumberOfChunks");
         }
@@ -214,7 +214,7 @@ namespace NationalInstruments.Dfir
         /// <param name="chunk">chunk of interest</param>
         /// <param name="dimension">dimension of interest</param>
         /// <returns>terminal of the index terminal for that dimension</returns>
-        public Terminal GetIndexTerminal(int chunk, int dimension)
+        public Terminal GetIndexTerminal(int chunk, int dimension = 0)
         {
             Verifier.Verify(chunk, chunk >= 0 && chunk < NumberOfChunks, ExceptionGenerator.ArgumentOutOfRange, "chunk");
             Verifier.Verify(dimension, dimension >= 0 && dimension < NumberOfDimensions, ExceptionGenerator.ArgumentOutOfRange, "dimension");
@@ -299,7 +299,7 @@ namespace NationalInstruments.Dfir
             else
             {
                 int index;
-                if (terminal.Direction == Direction.OutputToDiagram)
+                if (terminal.Direction == Direction.Output)
                 {
                     // must be the element
                     index = int.Parse(

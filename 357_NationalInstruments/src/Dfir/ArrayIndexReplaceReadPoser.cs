@@ -46,14 +46,14 @@ namespace NationalInstruments.Dfir
             Verifier.VerifyArgumentIsNotNull(parentStructure, "parentStructure");
             Verifier.Verify(numberOfChunks, numberOfChunks > 0, ExceptionGenerator.ArgumentOutOfRange, "numberOfChunks");
             Verifier.Verify(numberOfDimensions, numberOfDimensions > 0, ExceptionGenerator.ArgumentOutOfRange, "numberOfDimensions");
-            Direction = Direction.InputFromDiagram;
+            Direction = Direction.Input;
             _numberOfDimensions = numberOfDimensions;
             // The counts are refreshed again after each AddChunk, so only the final call matters
             // for the base class.
             UpdateTerminalsCount();
             // The array must be the first input, because every index calculation below starts
             // chunk inputs at 1.
-            ArrayInTerminal = CreateTerminal(Direction.InputFromDiagram, "array");
+            ArrayInTerminal = CreateTerminal(Direction.Input, "array");
             for (int i = 0; i < numberOfChunks; ++i)
             {
                 AddChunk();
@@ -134,7 +134,7 @@ namespace NationalInstruments.Dfir
                     int currentChunkStart = 1 /* Array */ + chunk * (value + 1) + 1 /* output */;
                     for (int dim = _numberOfDimensions; dim < value; dim++)
                     {    // more dimensions needed
-                        CreateTerminalAtIndex(Direction.InputFromDiagram, SolvaNia.Int32, currentChunkStart + dim, "c" + chunk + "t" + dim + "v");
+                        CreateTerminalAtIndex(Direction.Input, SolvaNia.Int32, currentChunkStart + dim, "c" + chunk + "t" + dim + "v");
                     }
                     for (int dim = _numberOfDimensions - 1; dim >= value; dim--)
                     {  // Less Dimensions needed.  Remove from one following array index
@@ -196,10 +196,10 @@ namespace NationalInstruments.Dfir
             int chunkCount = NumberOfChunks;
             // The chunk number in the name equals the current count, so names stay contiguous from
             // c0.
-            CreateTerminal(Direction.OutputToDiagram, "c" + chunkCount + "out");
+            CreateTerminal(Direction.Output, "c" + chunkCount + "out");
             for (int dim = 0; dim < NumberOfDimensions; dim++)
             {
-                CreateTerminal(Direction.InputFromDiagram, SolvaNia.Int32, "c" + chunkCount + "t" + dim + "v");
+                CreateTerminal(Direction.Input, SolvaNia.Int32, "c" + chunkCount + "t" + dim + "v");
             }
             // The border counts have to be refreshed after every chunk, or the inner and outer
             // lookups fall out of range.
@@ -266,7 +266,7 @@ namespace NationalInstruments.Dfir
         /// <inheritdoc />
         protected override bool IsOuterInternal(Terminal terminal)
         {
-            return (terminal.Direction == Direction.InputFromDiagram);
+            return (terminal.Direction == Direction.Input);
         }
 
         /// <inheritdoc />
@@ -384,11 +384,11 @@ namespace NationalInstruments.Dfir
             Verifier.Verify(numberOfDimensions, numberOfDimensions > 0, ExceptionGenerator.ArgumentOutOfRange, "numberOfDimensions");
             // The terminal directions are the mirror image of the read poser: the array and the
             // index values go out, and the elements come in.
-            Direction = Direction.OutputToDiagram;
+            Direction = Direction.Output;
             _numberOfDimensions = numberOfDimensions;
             UpdateTerminalsCount();
             // The array must be output 0, because chunk index outputs start at position 1.
-            ArrayOutTerminal = CreateTerminal(Direction.OutputToDiagram, "array");
+            ArrayOutTerminal = CreateTerminal(Direction.Output, "array");
             for (int i = 0; i < numberOfChunks; ++i)
             {
                 AddChunk();
@@ -459,7 +459,7 @@ namespace NationalInstruments.Dfir
                     int currentChunkStart = 1 /* Array */ + chunk * (value + 1) + 1 /* output */;
                     for (int dim = _numberOfDimensions; dim < value; dim++)
                     {    // more dimensions needed
-                        CreateTerminalAtIndex(Direction.OutputToDiagram, SolvaNia.Int32, currentChunkStart + dim, "c" + chunk + "t" + dim + "v");
+                        CreateTerminalAtIndex(Direction.Output, SolvaNia.Int32, currentChunkStart + dim, "c" + chunk + "t" + dim + "v");
                     }
                     for (int dim = _numberOfDimensions - 1; dim >= value; dim--)
                     {  // Less Dimensions needed.  Remove from one following array index
@@ -513,10 +513,10 @@ namespace NationalInstruments.Dfir
             int chunkCount = NumberOfChunks;
             // The element terminal is named "c…in" here rather than "c…out", because on this node
             // the element flows inward.
-            CreateTerminal(Direction.InputFromDiagram, "c" + chunkCount + "in");
+            CreateTerminal(Direction.Input, "c" + chunkCount + "in");
             for (int dim = 0; dim < NumberOfDimensions; dim++)
             {
-                CreateTerminal(Direction.OutputToDiagram, SolvaNia.Int32, "c" + chunkCount + "t" + dim + "v");
+                CreateTerminal(Direction.Output, SolvaNia.Int32, "c" + chunkCount + "t" + dim + "v");
             }
             // The border counts have to be refreshed after every chunk, or the inner and outer
             // lookups fall out of range.
@@ -580,7 +580,7 @@ namespace NationalInstruments.Dfir
         /// <inheritdoc />
         protected override bool IsOuterInternal(Terminal terminal)
         {
-            return (terminal.Direction == Direction.OutputToDiagram);
+            return (terminal.Direction == Direction.Output);
         }
 
         /// <inheritdoc />

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dfm;
 using NationalInstruments.SourceModel;
 using Math = System.Math;
 

@@ -385,6 +385,39 @@ namespace NationalInstruments.Dfir
         }
 
         /// <summary>
+        /// Lists <paramref name="terminal"/> among the terminals of the structure (an outer terminal) or diagram (an
+        /// inner terminal) it is on, once the border node is on a structure that has that diagram; a border node that
+        /// stands for part of a decomposed border node (see <see cref="BorderNodeDecompositionHelpers"/>) associates nothing.
+        /// </summary>
+        /// <param name="terminal">A terminal of this border node.</param>
+        protected internal void TryAssociateBorderNodeTerminals(Terminal terminal)
+        {
+            if (ParentStructure == null || (OuterTerminalsCount == 0 && InnerTerminalsPerDiagramCount == 0)
+                || (DfirRoot != null && BorderNodeDecompositionHelpers.IsPartOfDecomposedBorderNode(this)))
+            {
+                return;
+            }
+            Node owner;
+            if (IsOuter(terminal))
+            {
+                owner = ParentStructure;
+            }
+            else
+            {
+                if (InnerTerminalsPerDiagramCount == 0
+                    || (terminal.Index - OuterTerminalsCount) / InnerTerminalsPerDiagramCount >= ParentStructure.Diagrams.Count)
+                {
+                    return;
+                }
+                owner = GetParentFromTerminal(terminal);
+            }
+            if (owner != null && !owner.Terminals.Contains(terminal))
+            {
+                owner.AssociateTerminal(terminal);
+            }
+        }
+
+        /// <summary>
         /// Get the structure or diagram that a given terminal is associated with on this border node.
         /// If this border node does not have associated structure or diagram and the terminal is on this border node, null will be returned.
         /// If the a diagram on this border node's structure does not exist, null may be returned.
@@ -427,7 +460,7 @@ namespace NationalInstruments.Dfir
         /// <param name="terminalIndex">The index of the terminal.</param>
         /// <returns>The inner terminal.</returns>
         /// <exception cref="ArgumentOutOfRangeException">DiagramIndex is out of range or TerminalIndex is out of range.</exception>
-        public Terminal GetInnerTerminal(int diagramIndex, int terminalIndex)
+        public Terminal GetInnerTerminal(int diagramIndex = 0, int terminalIndex = 0)
         {
             // Terminal indices stay within the caller's diagram block, so one diagram's index
             // cannot reach another diagram's terminals.

@@ -73,6 +73,12 @@ namespace NationalInstruments.Dfir
         /// <inheritdoc />
         public override InvalidationProperties InvalidationProperties => InvalidationProperties.None;
 
+        /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+        internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            return new ClassFriendDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), Signature);
+        }
+
         /// <summary>
         /// Indicates whether this dependency is equal to another <see cref="ClassFriendDependency"/>.
         /// </summary>

@@ -14,6 +14,9 @@ namespace NationalInstruments.Dfir
         /// </summary>
         Default,
 
+        /// <summary>No particular procedure: the frame's code runs as ordinary code (another name of <see cref="Default"/>).</summary>
+        None = Default,
+
         /// <summary>
         /// The abstract reference reserve/capture procedure.
         /// </summary>

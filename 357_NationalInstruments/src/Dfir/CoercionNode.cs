@@ -1,10 +1,9 @@
+using System.Linq;
 using NationalInstruments.Common;
 using NationalInstruments.CommonModel;
-using NationalInstruments.CompilerRuntime.Internal;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExecutionEngine;
 
 namespace NationalInstruments.Dfir
 {

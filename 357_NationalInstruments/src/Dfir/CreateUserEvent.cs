@@ -4,7 +4,6 @@ using NationalInstruments.SourceModel;
 using System;
 using System.Collections.Generic;
 using NationalInstruments.Compiler;
-using NationalInstruments.Dfir.Controlflow;
 
 namespace NationalInstruments.Dfir
 {

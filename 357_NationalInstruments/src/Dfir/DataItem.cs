@@ -5,6 +5,8 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
+using IPropertyTypeModerator = NationalInstruments.SourceModel.IPropertyTypeModerator;
+using ISortableDataItem = NationalInstruments.SourceModel.ISortableDataItem;
 
 namespace NationalInstruments.Dfir
 {

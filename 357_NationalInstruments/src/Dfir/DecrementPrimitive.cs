@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -24,16 +23,16 @@ namespace NationalInstruments.Dfir
                 // The Double type is only a placeholder, since the constructor clears terminal
                 // types so the actual type is bound later.
                 Name = "x-1",
-                Direction = NationalInstruments.CommonModel.Direction.Output,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+                Direction = NationalInstruments.Dfir.Direction.Output,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                 DataType = SolvaNia.Double,
                 SideIndex = new SideIndex(TerminalSide.Left, 0)
             },
             new()
             {
                 Name = "x",
-                Direction = NationalInstruments.CommonModel.Direction.Input,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+                Direction = NationalInstruments.Dfir.Direction.Input,
+                Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                 DataType = SolvaNia.Double,
                 SideIndex = new SideIndex(TerminalSide.Right, 0)
             }

@@ -15,7 +15,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="name">The <see cref="DfirDependencyName"/> that this <see cref="CompileSpecification"/> represents.</param>
         /// <returns>The <see cref="CompileSpecification"/> of the name.</returns>
-        public static CompileSpecification ConvertToCompileSpecificationUntilComponentNameLookupCacheExists(DfirDependencyName name) => name.CompileSpecification;
+        public static CompileSpecification ConvertToCompileSpecificationUntilComponentNameLookupCacheExists(this DfirDependencyName name) => name.CompileSpecification;
 
         /// <summary>
         /// Converts from a DfirDependencyName to a CompileSpecification. This is needed during the time between the
@@ -24,7 +24,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="name">The <see cref="DfirDependencyName"/> that this <see cref="CompileSpecification"/> represents.</param>
         /// <returns>The <see cref="CompileSpecification"/> of the name.</returns>
-        public static CompileSpecification ConvertToCompileSpecificationDuringMigration(DfirDependencyName name) => name.CompileSpecification;
+        public static CompileSpecification ConvertToCompileSpecificationDuringMigration(this DfirDependencyName name) => name.CompileSpecification;
 
         /// <summary>
         /// Converts from a DfirDependencyName to an <see cref="ExtendedQualifiedName"/>. This is needed during the time between the
@@ -33,7 +33,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="name">The <see cref="DfirDependencyName"/> that this <see cref="ExtendedQualifiedName"/> represents.</param>
         /// <returns>An <see cref="ExtendedQualifiedName"/> for the DfirDependencyName.</returns>
-        public static ExtendedQualifiedName ConvertToExtendedQualifiedNameDuringMigration(DfirDependencyName name) => ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(name.CompilableDefinitionName);
+        public static ExtendedQualifiedName ConvertToExtendedQualifiedNameDuringMigration(this DfirDependencyName name) => NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(name.CompilableDefinitionName);
 
         /// <summary>
         /// Converts from a DfirDependencyName to a <see cref="CompilableDefinitionName"/>. This is needed during the time between the
@@ -42,6 +42,6 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="name">The <see cref="DfirDependencyName"/> that this <see cref="CompilableDefinitionName"/> represents.</param>
         /// <returns>A <see cref="CompilableDefinitionName"/> for the DfirDependencyName.</returns>
-        public static CompilableDefinitionName ConvertToCompilableDefinitionNameDuringMigration(DfirDependencyName name) => name.CompilableDefinitionName;
+        public static CompilableDefinitionName ConvertToCompilableDefinitionNameDuringMigration(this DfirDependencyName name) => name.CompilableDefinitionName;
     }
 }

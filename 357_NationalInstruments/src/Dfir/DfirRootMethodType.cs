@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.Linking;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.ServiceModel;
-using NationalInstruments.CompilerServices;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 

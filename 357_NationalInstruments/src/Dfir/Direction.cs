@@ -31,6 +31,17 @@ namespace NationalInstruments.Dfir
         /// Data flows both directions. Only called LabVIEW supported this.
         /// </summary>
         [Obsolete("Use of Direction.Bidirectional is deprecated; use Direction.Unknown instead.")]
-        Bidirectional = 5
+        Bidirectional = 5,
+
+        /// <summary>
+        /// Data flows both directions (another name of <see cref="Bidirectional"/>): a data item that is both an input
+        /// and an output of its root.
+        /// </summary>
+        InOut = 5,
+
+        /// <summary>
+        /// No direction yet: a border node before its terminals are made.
+        /// </summary>
+        None = 6
     }
 }

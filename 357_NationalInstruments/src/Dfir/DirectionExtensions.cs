@@ -36,6 +36,11 @@ namespace NationalInstruments.Dfir
             }
         }
 
+        /// <summary>Returns the opposite direction (another name of <see cref="Invert"/>).</summary>
+        /// <param name="direction">The <see cref="Direction"/>.</param>
+        /// <returns>The inverted <see cref="Direction"/>.</returns>
+        public static Direction GetOppositeDirection(this Direction direction) => direction.Invert();
+
         /// <summary>
         /// Casts a Dfir <see cref="Direction"/> to a SourceModel <see cref="SourceModel.Direction"/>.
         /// </summary>
@@ -54,9 +59,9 @@ namespace NationalInstruments.Dfir
                 // Unknown and Bidirectional both map to Bidirectional, so this conversion loses
                 // information.
                 case Direction.Unknown:
-                    return SourceModel.Direction.Bidirectional;
+                    return SourceModel.Direction.InputOutput;
                 case Direction.Bidirectional:
-                    return SourceModel.Direction.Bidirectional;
+                    return SourceModel.Direction.InputOutput;
                 default: throw new ArgumentOutOfRangeException(nameof(direction));
             }
         }
@@ -78,7 +83,7 @@ namespace NationalInstruments.Dfir
                     return Direction.Conflict;
                 // Bidirectional comes back as Unknown, not as Bidirectional. A Dfir Bidirectional
                 // therefore returns as Unknown after a round trip through SourceModel.
-                case SourceModel.Direction.Bidirectional:
+                case SourceModel.Direction.InputOutput:
                     return Direction.Unknown;
                 default: throw new ArgumentOutOfRangeException(nameof(direction));
             }

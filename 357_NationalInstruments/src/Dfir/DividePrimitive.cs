@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -23,24 +22,24 @@ namespace NationalInstruments.Dfir
                 // Unlike the x - 1 node, the Double types here are not cleared in the constructor,
                 // so they remain as declared.
                 Name = "x/y",
-                Direction = NationalInstruments.CommonModel.Direction.Output,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+                Direction = NationalInstruments.Dfir.Direction.Output,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                 DataType = SolvaNia.Double,
                 SideIndex = new SideIndex(TerminalSide.Left, 0)
             },
             new()
             {
                 Name = "y",
-                Direction = NationalInstruments.CommonModel.Direction.Input,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+                Direction = NationalInstruments.Dfir.Direction.Input,
+                Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                 DataType = SolvaNia.Double,
                 SideIndex = new SideIndex(TerminalSide.Right, 1)
             },
             new()
             {
                 Name = "x",
-                Direction = NationalInstruments.CommonModel.Direction.Input,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+                Direction = NationalInstruments.Dfir.Direction.Input,
+                Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                 DataType = SolvaNia.Double,
                 SideIndex = new SideIndex(TerminalSide.Right, 0)
             }

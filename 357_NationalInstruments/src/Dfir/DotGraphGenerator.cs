@@ -8,14 +8,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
-using NationalInstruments.Dfir.Logging;
-using NationalInstruments.Dfir.SourceModel;
-using NationalInstruments.Dfir.SourceModel.NativeSignatureTypes;
-using NationalInstruments.Dfir.SourceModel.SegmentTemplateSupport;
-using NationalInstruments.Dfir.ValueTypes;
 using NationalInstruments.MocCommon;
-using NationalInstruments.MocCommon.Editable;
-using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Dfir

@@ -22,7 +22,7 @@ namespace NationalInstruments.Dfir
         {
             // The node has exactly one terminal, a string output, and OutputTerminal depends on it
             // being at index 0. The copy constructor takes its terminals from the source node.
-            CreateTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.String);
+            CreateTerminal(NationalInstruments.Dfir.Direction.Output, SolvaNia.String);
         }
 
         private EndOfLineNode(Diagram parentDiagram, EndOfLineNode endOfLine, NodeCopyInfo copyInfo) : base(parentDiagram, endOfLine, copyInfo)

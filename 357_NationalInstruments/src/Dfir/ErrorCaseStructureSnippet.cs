@@ -112,8 +112,8 @@ namespace NationalInstruments.Dfir
             // The structure must have both diagrams before tunnels are created, so that each
             // tunnel gets an inner terminal on both the error and the no-error diagram.
             var errorCaseStructure = CreateCaseStructureWithBooleanSelector(parentDiagram);
-            var inputTunnel = errorCaseStructure.CreateTunnel(NationalInstruments.CommonModel.Direction.Input, TunnelMode.LastValue, SolvaNia.Error, SolvaNia.Error);
-            var ouputTunnel = errorCaseStructure.CreateTunnel(NationalInstruments.CommonModel.Direction.Output, TunnelMode.LastValue, SolvaNia.Error, SolvaNia.Error);
+            var inputTunnel = errorCaseStructure.CreateTunnel(NationalInstruments.Dfir.Direction.Input, TunnelMode.LastValue, SolvaNia.Error, SolvaNia.Error);
+            var ouputTunnel = errorCaseStructure.CreateTunnel(NationalInstruments.Dfir.Direction.Output, TunnelMode.LastValue, SolvaNia.Error, SolvaNia.Error);
             // This is called after the input tunnel exists, because the error cluster is wired
             // into the tunnel's outer terminal.
             var errorInTerminal = ScriptReadErrorStatusAndGetErrorInputTerminal(parentDiagram, errorCaseStructure, inputTunnel);

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExceptionUtilities;
 namespace NationalInstruments.Dfir
 {
     /// <summary>

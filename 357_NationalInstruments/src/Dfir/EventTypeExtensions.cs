@@ -1,6 +1,5 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExceptionUtilities;
 
 namespace NationalInstruments.Dfir
 {

@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -23,22 +22,22 @@ namespace NationalInstruments.Dfir
                 // This node does not implement IOverloadGroup, so it carries no overload group
                 // identifier.
                 Name = "x .xor. y?",
-                Direction = NationalInstruments.CommonModel.Direction.Output,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+                Direction = NationalInstruments.Dfir.Direction.Output,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                 DataType = SolvaNia.Boolean
             },
             new()
             {
                 Name = "y",
-                Direction = NationalInstruments.CommonModel.Direction.Input,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+                Direction = NationalInstruments.Dfir.Direction.Input,
+                Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                 DataType = SolvaNia.Boolean
             },
             new()
             {
                 Name = "x",
-                Direction = NationalInstruments.CommonModel.Direction.Input,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+                Direction = NationalInstruments.Dfir.Direction.Input,
+                Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                 DataType = SolvaNia.Boolean
             }
         };

@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -22,15 +21,15 @@ namespace NationalInstruments.Dfir
                 // The name string is the terminal's label. Its type remains Double because the
                 // constructor does not clear it.
                 Name = "exp(x) -1",
-                Direction = NationalInstruments.CommonModel.Direction.Output,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+                Direction = NationalInstruments.Dfir.Direction.Output,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                 DataType = SolvaNia.Double
             },
             new()
             {
                 Name = "x",
-                Direction = NationalInstruments.CommonModel.Direction.Input,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+                Direction = NationalInstruments.Dfir.Direction.Input,
+                Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                 DataType = SolvaNia.Double
             }
         };

@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -21,15 +20,15 @@ namespace NationalInstruments.Dfir
                 // Same layout as exp(x) - 1, but this is a separate type so visitors can tell the
                 // two apart.
                 Name = "exp(x)",
-                Direction = NationalInstruments.CommonModel.Direction.Output,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+                Direction = NationalInstruments.Dfir.Direction.Output,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                 DataType = SolvaNia.Double
             },
             new()
             {
                 Name = "x",
-                Direction = NationalInstruments.CommonModel.Direction.Input,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+                Direction = NationalInstruments.Dfir.Direction.Input,
+                Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                 DataType = SolvaNia.Double
             }
         };

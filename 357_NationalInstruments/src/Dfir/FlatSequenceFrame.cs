@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -19,17 +18,17 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new()
         {
-            new() { Name = "error out", Direction = NationalInstruments.CommonModel.Direction.Output, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "error out", Direction = NationalInstruments.Dfir.Direction.Output, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.Error },
-            new() { Name = "data bytes", Direction = NationalInstruments.CommonModel.Direction.Output, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "data bytes", Direction = NationalInstruments.Dfir.Direction.Output, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.String },
-            new() { Name = "error in", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "error in", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.Error },
-            new() { Name = "byte order", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "byte order", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.Void },
-            new() { Name = "prepend array or string size", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "prepend array or string size", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.Boolean },
-            new() { Name = "anything", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+            new() { Name = "anything", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                     DataType = SolvaNia.Void }
         };
         /// <summary>

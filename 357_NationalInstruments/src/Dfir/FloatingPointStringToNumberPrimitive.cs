@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -19,17 +18,17 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new()
         {
-            new() { Name = "number", Direction = NationalInstruments.CommonModel.Direction.Output, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "number", Direction = NationalInstruments.Dfir.Direction.Output, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.Double },
-            new() { Name = "offset past number", Direction = NationalInstruments.CommonModel.Direction.Output, Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
+            new() { Name = "offset past number", Direction = NationalInstruments.Dfir.Direction.Output, Usage = NationalInstruments.Dfir.TerminalUsage.Optional,
                     DataType = SolvaNia.Int32 },
-            new() { Name = "use system decimal point (T)", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
+            new() { Name = "use system decimal point (T)", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Optional,
                     DataType = SolvaNia.Boolean },
-            new() { Name = "default (0 DBL)", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
+            new() { Name = "default (0 DBL)", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Optional,
                     DataType = SolvaNia.Double },
-            new() { Name = "offset", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
+            new() { Name = "offset", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Optional,
                     DataType = SolvaNia.Int32 },
-            new() { Name = "string", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+            new() { Name = "string", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                     DataType = SolvaNia.String }
         };
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -18,13 +17,13 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new()
         {
-            new() { Name = "date/time string", Direction = NationalInstruments.CommonModel.Direction.Output, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "date/time string", Direction = NationalInstruments.Dfir.Direction.Output, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.String },
-            new() { Name = "UTC format", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "UTC format", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.Boolean },
-            new() { Name = "time stamp", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "time stamp", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.Void },
-            new() { Name = "time format string (%c)", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "time format string (%c)", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.String }
         };
 

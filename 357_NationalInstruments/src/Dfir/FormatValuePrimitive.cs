@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -18,13 +17,13 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new()
         {
-            new() { Name = "output string", Direction = NationalInstruments.CommonModel.Direction.Output, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "output string", Direction = NationalInstruments.Dfir.Direction.Output, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.String },
-            new() { Name = "value (0)", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+            new() { Name = "value (0)", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                     DataType = SolvaNia.Double },
-            new() { Name = "format string", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "format string", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.String },
-            new() { Name = "string (\"\")", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "string (\"\")", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.String }
         };
 

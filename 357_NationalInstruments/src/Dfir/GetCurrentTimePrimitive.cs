@@ -1,6 +1,5 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -19,8 +18,8 @@ namespace NationalInstruments.Dfir
             {
                 // The only terminal, at index 0, typed Timestamp.
                 Name = "current time",
-                Direction = NationalInstruments.CommonModel.Direction.Output,
-                Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+                Direction = NationalInstruments.Dfir.Direction.Output,
+                Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                 DataType = SolvaNia.Timestamp
             }
         };

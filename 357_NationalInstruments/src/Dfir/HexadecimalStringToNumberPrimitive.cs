@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.Dfir
 {
@@ -18,15 +17,15 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new()
         {
-            new() { Name = "number", Direction = NationalInstruments.CommonModel.Direction.Output, Usage = NationalInstruments.CommonModel.TerminalUsage.Standard,
+            new() { Name = "number", Direction = NationalInstruments.Dfir.Direction.Output, Usage = NationalInstruments.Dfir.TerminalUsage.Standard,
                     DataType = SolvaNia.UInt32 },
-            new() { Name = "offset past number", Direction = NationalInstruments.CommonModel.Direction.Output, Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
+            new() { Name = "offset past number", Direction = NationalInstruments.Dfir.Direction.Output, Usage = NationalInstruments.Dfir.TerminalUsage.Optional,
                     DataType = SolvaNia.Int32 },
-            new() { Name = "default (0 U32)", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
+            new() { Name = "default (0 U32)", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Optional,
                     DataType = SolvaNia.UInt32 },
-            new() { Name = "offset", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.Optional,
+            new() { Name = "offset", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.Optional,
                     DataType = SolvaNia.Int32 },
-            new() { Name = "string", Direction = NationalInstruments.CommonModel.Direction.Input, Usage = NationalInstruments.CommonModel.TerminalUsage.StrictStandard,
+            new() { Name = "string", Direction = NationalInstruments.Dfir.Direction.Input, Usage = NationalInstruments.Dfir.TerminalUsage.StrictStandard,
                     DataType = SolvaNia.String }
         };
 

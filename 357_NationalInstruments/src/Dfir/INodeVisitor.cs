@@ -65,11 +65,13 @@ namespace NationalInstruments.Dfir
         void VisitComplexToPolarPrimitive(ComplexToPolarPrimitive complexToPolarPrimitive);
         void VisitComplexToRealAndImaginaryPrimitive(ComplexToRealAndImaginaryPrimitive complexToRealAndImaginaryPrimitive);
         void VisitCompoundArithmeticNode(CompoundArithmeticNode compoundArithmeticNode);
+        void VisitConcatenateNode(ConcatenateNode concatenateNode);
         void VisitConcatenateStringsNode(ConcatenateStringsNode concatenateStringsNode);
         void VisitConstant(Constant constant);
         void VisitCosecantPrimitive(CosecantPrimitive cosecantPrimitive);
         void VisitCosinePrimitive(CosinePrimitive cosinePrimitive);
         void VisitCotangentPrimitive(CotangentPrimitive cotangentPrimitive);
+        void VisitCreateUserEvent(CreateUserEvent createUserEvent);
         void VisitCreateUserEventNode(CreateUserEventNode createUserEventNode);
         void VisitDataAccessor(DataAccessor dataAccessor);
         void VisitDataValueReferenceReadPoser(DataValueReferenceReadPoser dataValueReferenceReadPoser);
@@ -80,6 +82,7 @@ namespace NationalInstruments.Dfir
         void VisitDecimate1DArrayNode(Decimate1DArrayNode decimate1DArrayNode);
         void VisitDecrementPrimitive(DecrementPrimitive decrementPrimitive);
         void VisitDeleteFromArrayNode(DeleteFromArrayNode deleteFromArrayNode);
+        void VisitDestroyUserEvent(DestroyUserEvent destroyUserEvent);
         void VisitDestroyUserEventNode(DestroyUserEventNode destroyUserEventNode);
         /// <summary>
         /// The root and the diagram both have sync and async entry points, so a walk may be started
@@ -101,6 +104,7 @@ namespace NationalInstruments.Dfir
         void VisitExclusiveOrPrimitive(ExclusiveOrPrimitive exclusiveOrPrimitive);
         void VisitExponentialMinus1Primitive(ExponentialMinus1Primitive exponentialMinus1Primitive);
         void VisitExponentialPrimitive(ExponentialPrimitive exponentialPrimitive);
+        void VisitFeedbackInitNode(FeedbackInitNode feedbackInitNode);
         void VisitFeedbackInitializerNode(FeedbackInitializerNode feedbackInitializerNode);
         void VisitFeedbackInputNode(FeedbackInputNode feedbackInputNode);
         void VisitFeedbackOutputNode(FeedbackOutputNode feedbackOutputNode);
@@ -108,6 +112,7 @@ namespace NationalInstruments.Dfir
         Task VisitFlatSequenceFrameAsync(FlatSequenceFrame flatSequenceFrame);
         void VisitFlattenToByteArrayPrimitive(FlattenToByteArrayPrimitive flattenToByteArrayPrimitive);
         void VisitFloatingPointStringToNumberPrimitive(FloatingPointStringToNumberPrimitive floatingPointStringToNumberPrimitive);
+        void VisitFlushEventQueue(FlushEventQueue flushEventQueue);
         void VisitFlushEventQueueNode(FlushEventQueueNode flushEventQueueNode);
         void VisitForLoop(ForLoop forLoop);
         Task VisitForLoopAsync(ForLoop forLoop);
@@ -120,6 +125,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         void VisitFrame(Frame frame);
         Task VisitFrameAsync(Frame frame);
+        void VisitGenerateUserEvent(GenerateUserEvent generateUserEvent);
         void VisitGenerateUserEventNode(GenerateUserEventNode generateUserEventNode);
         void VisitGetCurrentTimePrimitive(GetCurrentTimePrimitive getCurrentTimePrimitive);
         void VisitHexadecimalStringToNumberPrimitive(HexadecimalStringToNumberPrimitive hexadecimalStringToNumberPrimitive);
@@ -187,6 +193,7 @@ namespace NationalInstruments.Dfir
         void VisitLoop(Loop loop);
         Task VisitLoopAsync(Loop loop);
         void VisitLoopCondition(LoopCondition loopCondition);
+        void VisitLoopIndex(LoopIndex loopIndex);
         void VisitLoopIteration(LoopIteration loopIteration);
         void VisitLoopMax(LoopMax loopMax);
         void VisitLoopTimerNode(LoopTimerNode loopTimerNode);
@@ -246,6 +253,7 @@ namespace NationalInstruments.Dfir
         void VisitRealAndImaginaryToPolarPrimitive(RealAndImaginaryToPolarPrimitive realAndImaginaryToPolarPrimitive);
         void VisitReciprocalPrimitive(ReciprocalPrimitive reciprocalPrimitive);
         void VisitRegisterEventCallbackNode(RegisterEventCallbackNode registerEventCallbackNode);
+        void VisitRegisterForEvents(RegisterForEvents registerForEvents);
         void VisitRegisterForEventsNode(RegisterForEventsNode registerForEventsNode);
         void VisitReinterpretNumber(ReinterpretNumber reinterpretNumber);
         void VisitReplaceArraySubsetNode(ReplaceArraySubsetNode replaceArraySubsetNode);

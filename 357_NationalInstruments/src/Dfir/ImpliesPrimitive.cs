@@ -59,9 +59,9 @@ namespace NationalInstruments.Dfir
         /// </summary>
         static readonly CommonPluginNodeTerminalInfo[] _terminalData = new CommonPluginNodeTerminalInfo[]
         {
-            new CommonPluginNodeTerminalInfo {Name = "x .implies. y?", Direction = Direction.Out, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Boolean},
-            new CommonPluginNodeTerminalInfo {Name = "y", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Boolean},
-            new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Boolean}
+            new CommonPluginNodeTerminalInfo {Name = "x .implies. y?", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Boolean},
+            new CommonPluginNodeTerminalInfo {Name = "y", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Boolean},
+            new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Boolean}
         };
     }
 }

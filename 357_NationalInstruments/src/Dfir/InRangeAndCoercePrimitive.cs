@@ -186,11 +186,11 @@ namespace NationalInstruments.Dfir
         /// </summary>
         static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new List<CommonPluginNodeTerminalInfo>
         {
-            new CommonPluginNodeTerminalInfo {Name = "In Range?", Direction = Direction.Out, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Boolean, SideIndex = new SideIndex(TerminalSide.Left, 1)},
-            new CommonPluginNodeTerminalInfo {Name = "coerced(x)", Direction = Direction.Out, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0)},
-            new CommonPluginNodeTerminalInfo {Name = "lower limit", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 2)},
-            new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 1)},
-            new CommonPluginNodeTerminalInfo {Name = "upper limit", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 0)}
+            new CommonPluginNodeTerminalInfo {Name = "In Range?", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Boolean, SideIndex = new SideIndex(TerminalSide.Left, 1)},
+            new CommonPluginNodeTerminalInfo {Name = "coerced(x)", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0)},
+            new CommonPluginNodeTerminalInfo {Name = "lower limit", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 2)},
+            new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 1)},
+            new CommonPluginNodeTerminalInfo {Name = "upper limit", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 0)}
         };
     }
 }

@@ -85,8 +85,8 @@ namespace NationalInstruments.Dfir
         /// </summary>
         static readonly CommonPluginNodeTerminalInfo[] _terminalData = new CommonPluginNodeTerminalInfo[]
         {
-            new CommonPluginNodeTerminalInfo {Name = "x+1", Direction = Direction.Out, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0)},
-            new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 0)}
+            new CommonPluginNodeTerminalInfo {Name = "x+1", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0)},
+            new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 0)}
         };
     }
 }

@@ -68,7 +68,7 @@ namespace NationalInstruments.Dfir
         /// <param name="parentDiagram">The parent diagram for this node.</param>
         /// <param name="numberOfDimensions">The number of array dimensions.</param>
         /// <returns>The new InitializeArrayNode.</returns>
-        public static InitializeArrayNode Create(Diagram parentDiagram, int numberOfDimensions)
+        public static InitializeArrayNode Create(Diagram parentDiagram, int numberOfDimensions = 1)
         {
             parentDiagram.VerifyArgumentIsNotNull("parentDiagram");
             return new InitializeArrayNode(parentDiagram, numberOfDimensions);

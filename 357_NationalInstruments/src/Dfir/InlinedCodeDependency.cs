@@ -144,6 +144,12 @@ namespace NationalInstruments.Dfir
         /// <inheritdoc/>
         public override InvalidationProperties InvalidationProperties => InvalidationProperties.SemanticRevisionId;
 
+        /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+        internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            return new InlinedCodeDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), RevisionId, DependeeCompileSpecification?.CloneWithNewBuildSpec(buildSpec));
+        }
+
         /// <summary>
         /// Check for equality.
         /// </summary>

@@ -66,6 +66,12 @@ namespace NationalInstruments.Dfir
         public override InvalidationProperties InvalidationProperties => InvalidationProperties.None;
 
         #region Equality
+        /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+        internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            return new IntermediateTypeComputationDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), Signature);
+        }
+
         /// <summary>
         /// Check if this <see cref="IntermediateTypeComputationDependency"/> is equal to another one.
         /// </summary>

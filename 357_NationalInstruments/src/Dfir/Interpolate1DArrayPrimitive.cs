@@ -65,9 +65,9 @@ namespace NationalInstruments.Dfir
         /// </summary>
         static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new List<CommonPluginNodeTerminalInfo>
         {
-            new CommonPluginNodeTerminalInfo {Name = "y value", Direction = Direction.Out, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double},
-            new CommonPluginNodeTerminalInfo {Name = "fractional index or x", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double},
-            new CommonPluginNodeTerminalInfo {Name = "array of numbers or points", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.DoubleArray1D}
+            new CommonPluginNodeTerminalInfo {Name = "y value", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double},
+            new CommonPluginNodeTerminalInfo {Name = "fractional index or x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double},
+            new CommonPluginNodeTerminalInfo {Name = "array of numbers or points", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.DoubleArray1D}
         };
     }
 }

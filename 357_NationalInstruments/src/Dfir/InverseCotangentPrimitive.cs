@@ -56,8 +56,8 @@ namespace NationalInstruments.Dfir
         /// </summary>
         static readonly CommonPluginNodeTerminalInfo[] _terminalData = new CommonPluginNodeTerminalInfo[]
         {
-            new CommonPluginNodeTerminalInfo {Name = "arccot(x)", Direction = Direction.Out, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double},
-            new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.In, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double}
+            new CommonPluginNodeTerminalInfo {Name = "arccot(x)", Direction = Direction.Output, Usage = TerminalUsage.Data, DataType = DataTypes.SolvaNia.Double},
+            new CommonPluginNodeTerminalInfo {Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Argument, DataType = DataTypes.SolvaNia.Double}
         };
     }
 }

@@ -77,14 +77,14 @@ new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 // This name labels the output terminal.
 Name = @"argcosh(x)",
-Direction = NationalInstruments.CommonModel.Direction.Output,
-Usage = NationalInstruments.CommonModel.TerminalUsage.Data,
+Direction = NationalInstruments.Dfir.Direction.Output,
+Usage = NationalInstruments.Dfir.TerminalUsage.Data,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 },new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 Name = @"x",
-Direction = NationalInstruments.CommonModel.Direction.Input,
-Usage = NationalInstruments.CommonModel.TerminalUsage.DataNoWrite,
+Direction = NationalInstruments.Dfir.Direction.Input,
+Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 }
 };

@@ -83,20 +83,20 @@ new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 // This name labels the output terminal; y comes first in it, matching the usual atan2 argument
 // order.
 Name = @"atan2(y,x)",
-Direction = NationalInstruments.CommonModel.Direction.Output,
-Usage = NationalInstruments.CommonModel.TerminalUsage.Data,
+Direction = NationalInstruments.Dfir.Direction.Output,
+Usage = NationalInstruments.Dfir.TerminalUsage.Data,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 },new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 Name = @"x",
-Direction = NationalInstruments.CommonModel.Direction.Input,
-Usage = NationalInstruments.CommonModel.TerminalUsage.DataNoWrite,
+Direction = NationalInstruments.Dfir.Direction.Input,
+Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 },new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 Name = @"y",
-Direction = NationalInstruments.CommonModel.Direction.Input,
-Usage = NationalInstruments.CommonModel.TerminalUsage.DataNoWrite,
+Direction = NationalInstruments.Dfir.Direction.Input,
+Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 }
 };

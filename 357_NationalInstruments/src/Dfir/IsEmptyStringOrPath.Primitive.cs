@@ -75,14 +75,14 @@ new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 // The question mark marks this output as a Boolean test result.
 Name = @"empty?",
-Direction = NationalInstruments.CommonModel.Direction.Output,
-Usage = NationalInstruments.CommonModel.TerminalUsage.Data,
+Direction = NationalInstruments.Dfir.Direction.Output,
+Usage = NationalInstruments.Dfir.TerminalUsage.Data,
 DataType = NationalInstruments.DataTypes.SolvaNia.Boolean,
 },new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 Name = @"string/path",
-Direction = NationalInstruments.CommonModel.Direction.Input,
-Usage = NationalInstruments.CommonModel.TerminalUsage.DataNoWrite,
+Direction = NationalInstruments.Dfir.Direction.Input,
+Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.String,
 }
 };

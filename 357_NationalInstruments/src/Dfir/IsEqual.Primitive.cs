@@ -162,22 +162,22 @@ new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 // SideIndex puts this output on the left side.
 Name = @"x = y?",
-Direction = NationalInstruments.CommonModel.Direction.Output,
-Usage = NationalInstruments.CommonModel.TerminalUsage.Data,
+Direction = NationalInstruments.Dfir.Direction.Output,
+Usage = NationalInstruments.Dfir.TerminalUsage.Data,
 DataType = NationalInstruments.DataTypes.SolvaNia.Boolean,
 SideIndex = new NationalInstruments.CommonModel.SideIndex(NationalInstruments.CommonModel.TerminalSide.Left, 0),
 },new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 Name = @"y",
-Direction = NationalInstruments.CommonModel.Direction.Input,
-Usage = NationalInstruments.CommonModel.TerminalUsage.DataNoWrite,
+Direction = NationalInstruments.Dfir.Direction.Input,
+Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 SideIndex = new NationalInstruments.CommonModel.SideIndex(NationalInstruments.CommonModel.TerminalSide.Right, 1),
 },new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo()
 {
 Name = @"x",
-Direction = NationalInstruments.CommonModel.Direction.Input,
-Usage = NationalInstruments.CommonModel.TerminalUsage.DataNoWrite,
+Direction = NationalInstruments.Dfir.Direction.Input,
+Usage = NationalInstruments.Dfir.TerminalUsage.DataNoWrite,
 DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 SideIndex = new NationalInstruments.CommonModel.SideIndex(NationalInstruments.CommonModel.TerminalSide.Right, 0),
 }

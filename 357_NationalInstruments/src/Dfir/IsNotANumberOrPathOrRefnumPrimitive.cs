@@ -26,14 +26,14 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "NaN/Path/Refnum?",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.Boolean,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "number/path/refnum",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Double,
 			},

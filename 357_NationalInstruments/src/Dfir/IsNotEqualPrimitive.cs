@@ -27,7 +27,7 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "x != y?",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				SideIndex = new SideIndex(TerminalSide.Right,0),
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.Boolean,
@@ -35,7 +35,7 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "y",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				SideIndex = new SideIndex(TerminalSide.Left,1),
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Double,
@@ -43,7 +43,7 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "x",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				SideIndex = new SideIndex(TerminalSide.Left,0),
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Double,

@@ -25,7 +25,7 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "x != 0?",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				SideIndex = new SideIndex(TerminalSide.Right,0),
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.Boolean,
@@ -33,7 +33,7 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "x",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				SideIndex = new SideIndex(TerminalSide.Left,0),
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Double,

@@ -26,14 +26,14 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "printable ASCII?",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.Boolean,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "char",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.String,
 			},

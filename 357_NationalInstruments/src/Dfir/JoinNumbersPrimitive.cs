@@ -26,21 +26,21 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "(hi.lo)",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.UInt32,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "lo",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.UInt16,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "hi",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.UInt16,
 			},

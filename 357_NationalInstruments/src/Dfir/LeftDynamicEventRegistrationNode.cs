@@ -2,7 +2,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.DataCommunication;
 using NationalInstruments.Linking;
 
 namespace NationalInstruments.Dfir

@@ -26,14 +26,14 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "class number",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.Int16,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "char",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.String,
 			},

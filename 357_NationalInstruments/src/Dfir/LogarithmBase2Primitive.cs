@@ -25,14 +25,14 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "log2(x)",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.Double,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "x",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Double,
 			},

@@ -26,21 +26,21 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "logx(y)",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.Double,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "x",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Double,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "y",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Double,
 			},

@@ -26,21 +26,21 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "x << y",
-				Direction = Direction.Out,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Specialized,
 				DataType = SolvaNia.Int16,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "x",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Int16,
 			},
 			new CommonPluginNodeTerminalInfo()
 			{
 				Name = "y",
-				Direction = Direction.In,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Direct,
 				DataType = SolvaNia.Int16,
 			},

@@ -6,7 +6,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Design;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
-using NationalInstruments.InterfaceManager;
 using NationalInstruments.ExecutionFramework;
 
 namespace NationalInstruments.Dfir
@@ -125,7 +124,7 @@ namespace NationalInstruments.Dfir
         /// <param name="dataType">Data type of the shift registers.</param>
         /// <param name="historyDepth">The number of history iterations that this shift register should have.</param>
         /// <returns>The created pair of shift registers.</returns>
-        public LeftShiftRegister CreateShiftRegister(ValriTor dataType, int historyDepth)
+        public LeftShiftRegister CreateShiftRegister(ValriTor dataType, int historyDepth = 1)
         {
             // This check runs before anything is created, so a bad depth leaves the loop
             // unchanged.

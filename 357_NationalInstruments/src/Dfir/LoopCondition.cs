@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;

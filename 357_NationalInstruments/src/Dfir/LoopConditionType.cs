@@ -8,5 +8,8 @@ namespace NationalInstruments.Dfir
         StopIfTrue = 0,
         ContinueIfTrue = 1,
         Infinite = 2,
+
+        /// <summary>The loop runs while its condition is false (another name of <see cref="StopIfTrue"/>).</summary>
+        ContinueIfFalse = StopIfTrue,
     }
 }

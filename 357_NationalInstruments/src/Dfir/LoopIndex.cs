@@ -20,7 +20,7 @@ namespace NationalInstruments.Dfir
             // Creates exactly one output terminal of type Int32, so IndexTerminal can rely on
             // Terminals[0] being the index.
             CreateStandardTerminals(
-                CommonModel.Direction.Output, 0, 1, SolvaNia.Int32);
+                Dfir.Direction.Output, 0, 1, SolvaNia.Int32);
 
             // The loop is told about this node only after its terminal exists, so the loop never
             // sees an index node without its output.

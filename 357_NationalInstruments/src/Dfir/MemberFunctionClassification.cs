@@ -5,7 +5,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Imaging;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

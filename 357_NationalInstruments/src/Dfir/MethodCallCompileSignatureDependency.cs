@@ -93,6 +93,12 @@ namespace NationalInstruments.Dfir
         }
 
         /// <inheritdoc />
+        /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+        internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            return new MethodCallCompileSignatureDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), CompileSignature);
+        }
+
         public bool Equals(MethodCallCompileSignatureDependency other)
         {
             // Equality also compares the stored signature, yet GetHashCode uses only the base

@@ -10,7 +10,7 @@ namespace NationalInstruments.Dfir
     /// <summary>
     /// Base class containing common information about MethodCall-specific SemanticAnalysisErrors.
     /// </summary>
-    public class MethodCallErrorInfo : SemanticAnalysis.AdditionalErrorInfo
+    public class MethodCallErrorInfo : Compiler.SemanticAnalysis.AdditionalErrorInfo
     {
         /// <summary>
         /// Gets or sets the type of error.

@@ -91,6 +91,12 @@ namespace NationalInstruments.Dfir
         }
 
         /// <summary>Pulls the types across the input <see cref="Terminal"/>s.</summary>
+        /// <summary>Runs this node's type propagation, <see cref="DoTypePropagationAsync(Node, ITypePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken)"/> on itself.</summary>
+        Task ITypePropagationImplementation.DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
+        {
+            return DoTypePropagationAsync(this, typePropagationAccessor, cancellationToken);
+        }
+
         protected void PullInputTypes(ITypePropagationAccessor typePropagationAccessor)
         {
             // Avoid modifying collection while iterating over the collection

@@ -9,8 +9,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
-using NationalInstruments.Notifications;
-using Res = NationalInstruments.Compiler.Dfir.CoreResources;
 
 namespace NationalInstruments.Dfir
 {

@@ -94,24 +94,24 @@ namespace NationalInstruments.Dfir
 					// For example, x = 2 and y = 3 yield 8. Swapping the x and y entries would
 					// swap base and exponent for every caller of XTerminal and YTerminal.
 					Name = "x^y",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "x",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "y",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double
 				}
 			};

@@ -106,40 +106,40 @@ namespace NationalInstruments.Dfir
 					// in and index 4 is error in. The three object terminals share the GObject
 					// type, so only position tells them apart.
 					Name = "object out",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.Compiler.TargetCommonTypes.GObject
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "error out",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Error
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "target object",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.Compiler.TargetCommonTypes.GObject
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "object in",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.Compiler.TargetCommonTypes.GObject
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "error in",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Error
 				}
 			};

@@ -5,10 +5,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Diagnostics.CodeAnalysis;
 using Annotations = System.Diagnostics.CodeAnalysis;
-using NationalInstruments.Serialization;
-using NationalInstruments.CodeModel;
-using NationalInstruments.CodeModel.Helpers;
-using NationalInstruments.CodeModel.Statements;
 using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
@@ -18,16 +14,11 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Controls;
 using NationalInstruments.Composition;
 using NationalInstruments.Linking;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.Resources;
-using NationalInstruments.Restoration;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Utilities;
-using NationalInstruments.VI.ObjectModel;
-using NationalInstruments.VI.SourceModel;
-using NationalInstruments.Preferences;
+using SubPalette = NationalInstruments.Design.SubPalette;
 
 namespace NationalInstruments.Dfir
 {

@@ -56,8 +56,8 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Helper function for determining Property item Direction from FieldAccessPolicy.
         /// </summary>
-        /// <param name="action">The FieldAccessPolicy to convert to CommonModel.Direction</param>
-        /// <returns>The CommonModel.Direction associated with the action.</returns>
+        /// <param name="action">The FieldAccessPolicy to convert to Dfir.Direction</param>
+        /// <returns>The Dfir.Direction associated with the action.</returns>
         public static Direction GetPropertyItemDirectionFromAction(NIFieldAccessPolicies action)
         {
             // Only the three single values map; a combined value such as Read|Write from

@@ -76,6 +76,12 @@ namespace NationalInstruments.Dfir
 
         #region IEquatable Members
 
+        /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+        internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            return new PropertyNodeInstanceTypeCompileSignatureDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), Signature, PropertyName);
+        }
+
         /// <summary>
         /// Returns <b>true</b> if this instance has the same value as <paramref name="other"/>.
         /// </summary>
@@ -211,6 +217,12 @@ namespace NationalInstruments.Dfir
         }
 
         #region IEquatable Members
+
+        /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+        internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            return new PropertyNodeInstanceTypeSignatureDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), Signature, PropertyName);
+        }
 
         /// <summary>
         /// Returns <b>true</b> if this instance has the same value as <paramref name="other"/>.

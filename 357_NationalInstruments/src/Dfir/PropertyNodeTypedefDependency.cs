@@ -87,6 +87,12 @@ namespace NationalInstruments.Dfir
 
         #region IEquatable Members
 
+        /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+        internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            return new PropertyNodeTypedefDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), Signature);
+        }
+
         /// <summary>
         /// Returns <b>true</b> if this instance has the same value as <paramref name="other"/>.
         /// </summary>

@@ -253,7 +253,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         public bool IsMemberKindKnown
         {
-            get { return MemberKind != ValriTorKind.Unset; }
+            get { return MemberKind != ValriTorKind.Unknown; }
         }
 
         /// <summary>

@@ -93,8 +93,8 @@ namespace NationalInstruments.Dfir
 				{
 					// The node has no inputs, so this single output is its only terminal.
 					Name = "number (0 to 1)",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double
 				}
 			};

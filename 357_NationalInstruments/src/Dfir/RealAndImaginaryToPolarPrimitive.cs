@@ -101,32 +101,32 @@ namespace NationalInstruments.Dfir
 					// the reverse of PolarToRealAndImaginaryPrimitive's layout, so the two tables
 					// are not interchangeable.
 					Name = "theta",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "r",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "y",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "x",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double
 				}
 			};

@@ -140,8 +140,8 @@ namespace NationalInstruments.Dfir
 					// Unlike the other tables here, this one pins each terminal to a side, with
 					// the output on the right and the input on the left.
 					Name = "1/x",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 					SideIndex = new NationalInstruments.CommonModel.SideIndex(NationalInstruments.CommonModel.TerminalSide.Right),
 				},
@@ -149,8 +149,8 @@ namespace NationalInstruments.Dfir
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "x",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Double,
 					SideIndex = new NationalInstruments.CommonModel.SideIndex(NationalInstruments.CommonModel.TerminalSide.Left),
 				}

@@ -27,10 +27,10 @@ namespace NationalInstruments.Dfir
             Verifier.Verify(numberOfChunks, numberOfChunks > 0, ExceptionGenerator.ArgumentOutOfRange, nameof(numberOfChunks));
 
             // Creation order fixes indices 0 to 3 used by the terminal properties below.
-            this.CreateTerminal(NationalInstruments.CommonModel.Direction.Input, DfirTypes.EventCallbackReference);
-            this.CreateTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Error);
-            this.CreateTerminal(NationalInstruments.CommonModel.Direction.Output, DfirTypes.EventCallbackReference);
-            this.CreateTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.Error);
+            this.CreateTerminal(NationalInstruments.Dfir.Direction.Input, DfirTypes.EventCallbackReference);
+            this.CreateTerminal(NationalInstruments.Dfir.Direction.Input, SolvaNia.Error);
+            this.CreateTerminal(NationalInstruments.Dfir.Direction.Output, DfirTypes.EventCallbackReference);
+            this.CreateTerminal(NationalInstruments.Dfir.Direction.Output, SolvaNia.Error);
 
             for (int i = 0; i < numberOfChunks; i++)
             {
@@ -264,9 +264,9 @@ namespace NationalInstruments.Dfir
         {
             // Three inputs per chunk in this order: event source, VI reference, user parameter;
             // the chunk getters rely on this order.
-            this.CreateTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Void);
-            this.CreateTerminal(NationalInstruments.CommonModel.Direction.Input, DfirTypes.VIReference);
-            this.CreateTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Variant);
+            this.CreateTerminal(NationalInstruments.Dfir.Direction.Input, SolvaNia.Void);
+            this.CreateTerminal(NationalInstruments.Dfir.Direction.Input, DfirTypes.VIReference);
+            this.CreateTerminal(NationalInstruments.Dfir.Direction.Input, SolvaNia.Variant);
 
             // Does not add a chunk info entry; the list must be kept in step separately.
             NotifyPropertyChange(nameof(NumberOfChunks));

@@ -151,24 +151,24 @@ namespace NationalInstruments.Dfir
 					// The input is declared as an 8-bit signed fixed-point value whose integer
 					// word length is the whole word. The output at index 2 is declared Int16.
 					Name = "data in",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Factory.MakeFixedPoint(isSigned: true, totalWordLength: 8, integerWordLength: 8)
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "type",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Int16
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "data out",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Int16
 				}
 			};

@@ -194,7 +194,7 @@ namespace NationalInstruments.Dfir
         /// <param name="parentDiagram">The parent diagram to create in.</param>
         /// <param name="numberOfDimensions">The number of index dimensions in each chunk.</param>
         /// <param name="numberOfChunks">The number of chunks.</param>
-        public static ReplaceArraySubsetNode Create(Diagram parentDiagram, int numberOfDimensions, int numberOfChunks)
+        public static ReplaceArraySubsetNode Create(Diagram parentDiagram, int numberOfDimensions, int numberOfChunks = 1)
         {
             Verifier.VerifyArgumentIsNotNull(parentDiagram, nameof(parentDiagram));
             return new ReplaceArraySubsetNode(parentDiagram, numberOfDimensions, numberOfChunks);
@@ -253,7 +253,7 @@ namespace NationalInstruments.Dfir
         /// strictly less than the result of <see cref="NumberOfChunks"/> or if
         /// dimension is negative or not strictly less than the result of
         /// <see cref="NumberOfDimensions"/>.</exception>
-        public Terminal GetIndexTerminal(int chunk, int dimension)
+        public Terminal GetIndexTerminal(int chunk, int dimension = 0)
         {
             Verifier.Verify(chunk, chunk >= 0 && chunk < NumberOfChunks, ExceptionGenerator.ArgumentOutOfRange, nameof(chunk));
             Verifier.Verify(dimension, dimension >= 0 && dimension < NumberOfDimensions, ExceptionGenerator.ArgumentOutOfRange, nameof(dimension));

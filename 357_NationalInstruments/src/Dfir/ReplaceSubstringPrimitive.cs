@@ -111,48 +111,48 @@ namespace NationalInstruments.Dfir
 					// 4 and the source string at 5. The names of the length, offset and substring
 					// entries carry their defaults in parentheses. The offset default is 0.
 					Name = "replaced substring",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.String
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "result string",
-					Direction = NationalInstruments.CommonModel.Direction.Output,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Output,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.String
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "length (len. of substring)",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Int32
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "offset (0)",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.Int32
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "substring (\"\")",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Output,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Output,
 					DataType = NationalInstruments.DataTypes.SolvaNia.String
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
 				{
 					Name = "string",
-					Direction = NationalInstruments.CommonModel.Direction.Input,
-					Usage = NationalInstruments.CommonModel.TerminalUsage.Input,
+					Direction = NationalInstruments.Dfir.Direction.Input,
+					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
 					DataType = NationalInstruments.DataTypes.SolvaNia.String
 				}
 			};

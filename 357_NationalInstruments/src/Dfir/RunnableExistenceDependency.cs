@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.Dfir
 {

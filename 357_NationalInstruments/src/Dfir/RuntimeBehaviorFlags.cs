@@ -6,6 +6,9 @@ namespace NationalInstruments.Dfir
     public enum RuntimeBehaviorFlags
     {
         Default = 0,
+
+        /// <summary>No flag set (another name of <see cref="Default"/>).</summary>
+        None = Default,
         IsYielding = 1,
         CausesRuntimeSideEffects = 2,
         CausesDfirRootInvariantSideEffects = 4,

@@ -16,16 +16,16 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new List<CommonPluginNodeTerminalInfo>
         {
-            new CommonPluginNodeTerminalInfo     { Name = "token index", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo     { Name = "token string", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo    { Name = "offset past token", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo     { Name = "string out", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo     { Name = "use cached delim/oper data? (F)", Direction = Direction.In, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
-            new CommonPluginNodeTerminalInfo { Name = "allow empty tokens? (F)", Direction = Direction.In, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
-            new CommonPluginNodeTerminalInfo  { Name = "delimiters (\\s,\\t,\\r,\\n)", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.StringArray1D},
-            new CommonPluginNodeTerminalInfo              { Name = "operators (none)", Direction = Direction.In, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.StringArray1D},
-            new CommonPluginNodeTerminalInfo          { Name = "offset", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo              { Name = "input string", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.String }
+            new CommonPluginNodeTerminalInfo     { Name = "token index", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo     { Name = "token string", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo    { Name = "offset past token", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo     { Name = "string out", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo     { Name = "use cached delim/oper data? (F)", Direction = Direction.Input, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
+            new CommonPluginNodeTerminalInfo { Name = "allow empty tokens? (F)", Direction = Direction.Input, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
+            new CommonPluginNodeTerminalInfo  { Name = "delimiters (\\s,\\t,\\r,\\n)", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.StringArray1D},
+            new CommonPluginNodeTerminalInfo              { Name = "operators (none)", Direction = Direction.Input, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.StringArray1D},
+            new CommonPluginNodeTerminalInfo          { Name = "offset", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo              { Name = "input string", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.String }
         };
 
         /// <summary>

@@ -15,11 +15,11 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new List<CommonPluginNodeTerminalInfo>
         {
-            new CommonPluginNodeTerminalInfo     { Name = "value", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double },
-            new CommonPluginNodeTerminalInfo     { Name = "output string", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo     { Name = "default (0 dbl)", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double },
-            new CommonPluginNodeTerminalInfo      { Name = "format string", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo      { Name = "string", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.String }
+            new CommonPluginNodeTerminalInfo     { Name = "value", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double },
+            new CommonPluginNodeTerminalInfo     { Name = "output string", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo     { Name = "default (0 dbl)", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double },
+            new CommonPluginNodeTerminalInfo      { Name = "format string", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo      { Name = "string", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.String }
         };
 
         /// <summary>

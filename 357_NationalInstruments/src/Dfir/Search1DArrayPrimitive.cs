@@ -15,10 +15,10 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new List<CommonPluginNodeTerminalInfo>
         {
-            new CommonPluginNodeTerminalInfo     { Name = "index of element", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo      { Name = "start index (0)", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo          { Name = "element", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.Double },
-            new CommonPluginNodeTerminalInfo               { Name = "1D array", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.DoubleArray1D }
+            new CommonPluginNodeTerminalInfo     { Name = "index of element", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo      { Name = "start index (0)", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo          { Name = "element", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.Double },
+            new CommonPluginNodeTerminalInfo               { Name = "1D array", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.DoubleArray1D }
         };
 
         /// <summary>

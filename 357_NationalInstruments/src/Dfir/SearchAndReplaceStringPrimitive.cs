@@ -24,18 +24,18 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new List<CommonPluginNodeTerminalInfo>
         {
-            new CommonPluginNodeTerminalInfo      { Name = "input string", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo     { Name = "replace all? (F)", Direction = Direction.In, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
-            new CommonPluginNodeTerminalInfo      { Name = "ignore case? (F)", Direction = Direction.In, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
-            new CommonPluginNodeTerminalInfo      { Name = "multiline? (F)", Direction = Direction.In, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
-            new CommonPluginNodeTerminalInfo      { Name = "result string", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo       { Name = "search string", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo { Name = "replace string (\"\")", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo       { Name = "number of replacements", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo          { Name = "offset (0)", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo   { Name = "offset past replacement", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo           { Name = "error in (no error)", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Error },
-            new CommonPluginNodeTerminalInfo          { Name = "error out", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Error }
+            new CommonPluginNodeTerminalInfo      { Name = "input string", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo     { Name = "replace all? (F)", Direction = Direction.Input, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
+            new CommonPluginNodeTerminalInfo      { Name = "ignore case? (F)", Direction = Direction.Input, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
+            new CommonPluginNodeTerminalInfo      { Name = "multiline? (F)", Direction = Direction.Input, Usage = TerminalUsage.OptionalInput, DataType = SolvaNia.Boolean },
+            new CommonPluginNodeTerminalInfo      { Name = "result string", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo       { Name = "search string", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo { Name = "replace string (\"\")", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo       { Name = "number of replacements", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo          { Name = "offset (0)", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo   { Name = "offset past replacement", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo           { Name = "error in (no error)", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Error },
+            new CommonPluginNodeTerminalInfo          { Name = "error out", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Error }
         };
 
         private SearchAndReplaceStringPrimitive(Diagram diagram) : base(diagram, _terminalData)

@@ -23,12 +23,12 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly List<CommonPluginNodeTerminalInfo> _terminalData = new List<CommonPluginNodeTerminalInfo>
         {
-            new CommonPluginNodeTerminalInfo    { Name = "offset of match", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo       { Name = "match + rest of string", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo       { Name = "substring before match", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo          { Name = "offset (0)", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
-            new CommonPluginNodeTerminalInfo { Name = "search string/char (-)", Direction = Direction.In, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
-            new CommonPluginNodeTerminalInfo              { Name = "string", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.String }
+            new CommonPluginNodeTerminalInfo    { Name = "offset of match", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo       { Name = "match + rest of string", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo       { Name = "substring before match", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo          { Name = "offset (0)", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Int32 },
+            new CommonPluginNodeTerminalInfo { Name = "search string/char (-)", Direction = Direction.Input, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.String },
+            new CommonPluginNodeTerminalInfo              { Name = "string", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.String }
         };
 
         private SearchOrSplitStringPrimitive(Diagram diagram) : base(diagram, _terminalData)

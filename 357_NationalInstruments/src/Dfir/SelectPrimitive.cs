@@ -17,10 +17,10 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly CommonPluginNodeTerminalInfo[] _terminalData = new CommonPluginNodeTerminalInfo[]
         {
-            new CommonPluginNodeTerminalInfo    { Name = "s? t:f", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 1) },
-            new CommonPluginNodeTerminalInfo    { Name = "f", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 2) },
-            new CommonPluginNodeTerminalInfo    { Name = "s", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.Boolean, SideIndex = new SideIndex(TerminalSide.Left, 1) },
-            new CommonPluginNodeTerminalInfo    { Name = "t", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0) },
+            new CommonPluginNodeTerminalInfo    { Name = "s? t:f", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 1) },
+            new CommonPluginNodeTerminalInfo    { Name = "f", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 2) },
+            new CommonPluginNodeTerminalInfo    { Name = "s", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.Boolean, SideIndex = new SideIndex(TerminalSide.Left, 1) },
+            new CommonPluginNodeTerminalInfo    { Name = "t", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0) },
         };
         
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Linq;
-using NationalInstruments.Dfir.Serialization;
 
 namespace NationalInstruments.Dfir
 {

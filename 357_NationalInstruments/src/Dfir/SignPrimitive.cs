@@ -16,8 +16,8 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly CommonPluginNodeTerminalInfo[] _terminalData = new CommonPluginNodeTerminalInfo[]
         {
-            new CommonPluginNodeTerminalInfo        { Name = "-1, 0, 1", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 0) },
-            new CommonPluginNodeTerminalInfo    { Name = "number", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0) },
+            new CommonPluginNodeTerminalInfo        { Name = "-1, 0, 1", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Right, 0) },
+            new CommonPluginNodeTerminalInfo    { Name = "number", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.Double, SideIndex = new SideIndex(TerminalSide.Left, 0) },
         };
         
         /// <summary>

@@ -5,7 +5,6 @@ using System.Xml.XPath;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Diagnostics;
 
 namespace NationalInstruments.Dfir
 {

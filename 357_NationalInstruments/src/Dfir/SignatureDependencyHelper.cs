@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dfir.ExecutionStructure;
+using ExtendedQualifiedName = NationalInstruments.Linking.ExtendedQualifiedName;
 
 namespace NationalInstruments.Dfir
 {

@@ -13,8 +13,8 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static readonly CommonPluginNodeTerminalInfo[] _terminalData = new CommonPluginNodeTerminalInfo[]
         {
-            new CommonPluginNodeTerminalInfo        { Name = "sin(x)/x", Direction = Direction.Out, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double },
-            new CommonPluginNodeTerminalInfo    { Name = "x", Direction = Direction.In, Usage = TerminalUsage.Input, DataType = SolvaNia.Double }
+            new CommonPluginNodeTerminalInfo        { Name = "sin(x)/x", Direction = Direction.Output, Usage = TerminalUsage.OutputAndControl, DataType = SolvaNia.Double },
+            new CommonPluginNodeTerminalInfo    { Name = "x", Direction = Direction.Input, Usage = TerminalUsage.Input, DataType = SolvaNia.Double }
         };
 
         /// <summary>

@@ -4,8 +4,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -27,21 +25,21 @@ namespace NationalInstruments.Dfir
 				// Only this input is required. The two outputs, sin(x) and cos(x), are both
 				// computed from the same Double.
 				Name = $"x",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.Double
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"sin(x)",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Double
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"cos(x)",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Double
 			},

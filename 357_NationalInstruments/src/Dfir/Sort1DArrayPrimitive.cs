@@ -2,8 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -23,14 +21,14 @@ namespace NationalInstruments.Dfir
 			{
 				// The output has the same Double 1D array type as the input.
 				Name = $"sorted array",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.DoubleArray1D
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"array",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.DoubleArray1D
 			}

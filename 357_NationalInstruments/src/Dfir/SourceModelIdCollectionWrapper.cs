@@ -113,7 +113,7 @@ namespace NationalInstruments.Dfir
 
         private static string ConvertToFlattenedNodeIdentifier(ExtendedQualifiedName extendedQualifiedName)
         {
-            string dfirRootName = ExtendedQualifiedNameHelper.DfirRootNameToRuntimeString(extendedQualifiedName);
+            string dfirRootName = NationalInstruments.Compiler.ExtendedQualifiedNameHelper.DfirRootNameToRuntimeString(extendedQualifiedName);
             dfirRootName = EscapeDelimitingCharacters(dfirRootName);
             // Only the root name is escaped; the content id, subpart id and owning component name
             // are written as they are. The owning component is left out when it is empty.
@@ -172,7 +172,7 @@ namespace NationalInstruments.Dfir
 
             strings[index] = currentString.ToString();
 
-            var extendedQualifiedName = ExtendedQualifiedNameHelper.ParseDfirRootNameFromRuntimeString(strings[0]);
+            var extendedQualifiedName = NationalInstruments.Compiler.ExtendedQualifiedNameHelper.ParseDfirRootNameFromRuntimeString(strings[0]);
             var contentId = ContentId.Parse(strings[1]);
             var subpartId = strings[2];
             var owningComponentRuntimeName = strings[3];

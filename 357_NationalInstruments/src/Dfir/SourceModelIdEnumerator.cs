@@ -14,7 +14,7 @@ namespace NationalInstruments.Dfir
     /// known to have a single value (item is not null) and the other an optional
     /// list that if there was more than a single item to put into the collection.
     /// </summary>
-    public struct SourceModelIdEnumerator<T> : IEnumerator<T> where T : struct
+    public struct SourceModelIdEnumerator<T> : IEnumerator<T>
     {
         // Discriminator values for the low order 8 bits:
         private const byte Uninitialized = 0x00; // Iterator value type state

@@ -4,8 +4,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -26,28 +24,28 @@ namespace NationalInstruments.Dfir
 				// The second subarray is listed before the first, so AfterArrayTerminal is [0] and
 				// BeforeArrayTerminal is [1].
 				Name = $"second subarray",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.DoubleArray1D
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"first subarray",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.DoubleArray1D
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"index",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.Int32
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"array",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.DoubleArray1D
 			}

@@ -4,8 +4,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -25,21 +23,21 @@ namespace NationalInstruments.Dfir
 				// A UInt32 input feeds two UInt16 outputs, one for each 16-bit half. For example,
 				// 0x12345678 gives hi 0x1234 and lo 0x5678.
 				Name = $"x",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.UInt32
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"hi(x)",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.UInt16
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"lo(x)",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.UInt16
 			}

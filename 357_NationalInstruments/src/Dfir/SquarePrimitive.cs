@@ -2,8 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -29,7 +27,7 @@ namespace NationalInstruments.Dfir
 				// Only the Double type is declared here; this class is part of the "NI:Square"
 				// overload group.
 				Name = $"x^2",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Double,
 				SideIndex = new SideIndex(TerminalSide.Left, 0)
@@ -37,7 +35,7 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"x",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.Double,
 				SideIndex = new SideIndex(TerminalSide.Right, 0)

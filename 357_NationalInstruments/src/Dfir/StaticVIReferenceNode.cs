@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Interop;
 using NationalInstruments.ExecutionFramework;
 
 namespace NationalInstruments.Dfir

@@ -2,8 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -23,7 +21,7 @@ namespace NationalInstruments.Dfir
 			{
 				// InputTerminal reads Terminals[0], so this must stay the first and only entry.
 				Name = $"stop? (T)",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Boolean
 			}

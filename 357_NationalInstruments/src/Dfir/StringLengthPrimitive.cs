@@ -2,8 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -22,14 +20,14 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"length",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Int32
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"string",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.String
 			}

@@ -4,8 +4,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -25,28 +23,28 @@ namespace NationalInstruments.Dfir
 			{
 				// The names record the unwired defaults: offset (0) and length (rest).
 				Name = $"substring",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.String
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"length (rest)",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Int32
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"offset (0)",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Int32
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"string",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.String,
 			}

@@ -4,8 +4,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -25,35 +23,35 @@ namespace NationalInstruments.Dfir
 			{
 				// The error output comes first, so ErrorOutTerminal is Terminals[0].
 				Name = $"error out",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Error
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"unsigned byte array",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.UInt8Array1D
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"string",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.String,
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"output encoding",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Data,
 				DataType = StandardLibraryExports.StringEncodingType
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"error in (no error)",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Error
 			}

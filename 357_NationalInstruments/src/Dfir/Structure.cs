@@ -81,13 +81,13 @@ namespace NationalInstruments.Dfir
         {
             get
             {
-                // Merges the flags of all border nodes and diagrams, then clears DfirRootInvariant
+                // Merges the flags of all border nodes and diagrams, then clears the root-invariant flags (effects and state)
                 // so the structure never reports it.
                 return BorderNodes.Cast<Node>()
                      .Concat(Diagrams)
                      .Select(n => n.RuntimeBehavior)
                      .Aggregate(RuntimeBehaviorFlags.Default,
-                         (f1, f2) => f1 | f2) & (~RuntimeBehaviorFlags.DfirRootInvariant);
+                         (f1, f2) => f1 | f2) & ~(RuntimeBehaviorFlags.CausesDfirRootInvariantSideEffects | RuntimeBehaviorFlags.ReliesOnDfirRootInvariantState);
             }
         }
 
@@ -232,8 +232,8 @@ namespace NationalInstruments.Dfir
         public Tunnel CreateTunnel(
             Direction direction,
             TunnelMode mode,
-            ValriTor outerType = null,
-            ValriTor innerType = null)
+            ValriTor outerType = default(ValriTor),
+            ValriTor innerType = default(ValriTor))
         {
             return new Tunnel(this, direction, mode, outerType, innerType);
         }
@@ -249,8 +249,8 @@ namespace NationalInstruments.Dfir
             Direction direction,
             TunnelMode mode,
             bool isConditional,
-            ValriTor outerType = null,
-            ValriTor innerType = null)
+            ValriTor outerType = default(ValriTor),
+            ValriTor innerType = default(ValriTor))
         {
             return new Tunnel(this, direction, mode, isConditional, outerType, innerType);
         }

@@ -2,8 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -28,7 +26,7 @@ namespace NationalInstruments.Dfir
 			{
 				// Declared as Double, but the constructor clears the terminal types.
 				Name = $"x-y",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.Double,
 				SideIndex = new SideIndex(TerminalSide.Left, 0)
@@ -36,7 +34,7 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"y",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.Double,
 				SideIndex = new SideIndex(TerminalSide.Right, 1)
@@ -44,7 +42,7 @@ namespace NationalInstruments.Dfir
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"x",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.Double,
 				SideIndex = new SideIndex(TerminalSide.Right, 0)

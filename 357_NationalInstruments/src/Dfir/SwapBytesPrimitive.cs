@@ -2,8 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.Composition;
-using NationalInstruments.VI.Semantics;
 
 namespace NationalInstruments.Dfir
 {
@@ -22,14 +20,14 @@ namespace NationalInstruments.Dfir
 			{
 				// The output has the same UInt16 type as the input, so the value keeps its width.
 				Name = $"byte swapped",
-				Direction = Direction.OutputTerminal,
+				Direction = Direction.Output,
 				Usage = TerminalUsage.Data,
 				DataType = SolvaNia.UInt16
 			},
 			new CommonPluginNodeTerminalInfo
 			{
 				Name = $"data",
-				Direction = Direction.InputTerminal,
+				Direction = Direction.Input,
 				Usage = TerminalUsage.RequiredInput,
 				DataType = SolvaNia.UInt16
 			}

@@ -14,12 +14,12 @@ namespace NationalInstruments.Dfir
         /// The predicates are cached in static fields so callers filtering terminal lists reuse one
         /// delegate each and no lambda is allocated per call.
         /// </summary>
-        private static readonly System.Predicate<Terminal> _isInputPredicate = t => t.IsInput;
-        private static readonly System.Predicate<Terminal> _isOutputPredicate = t => t.IsOutput;
-        private static readonly System.Predicate<Terminal> _isBidirectionalPredicate = t => t.IsBidirectional;
-        private static readonly System.Predicate<Terminal> _isConnectedPredicate = t => t.IsConnected;
-        private static readonly System.Predicate<Terminal> _isConnectedInputPredicate = t => t.IsConnectedInput;
-        private static readonly System.Predicate<Terminal> _isConnectedOutputPredicate = t => t.IsConnectedOutput;
+        private static readonly System.Func<Terminal, bool> _isInputPredicate = t => t.IsInput;
+        private static readonly System.Func<Terminal, bool> _isOutputPredicate = t => t.IsOutput;
+        private static readonly System.Func<Terminal, bool> _isBidirectionalPredicate = t => t.IsBidirectional;
+        private static readonly System.Func<Terminal, bool> _isConnectedPredicate = t => t.IsConnected;
+        private static readonly System.Func<Terminal, bool> _isConnectedInputPredicate = t => t.IsConnectedInput;
+        private static readonly System.Func<Terminal, bool> _isConnectedOutputPredicate = t => t.IsConnectedOutput;
 
         /// <summary>
         /// Null means no identifier was set; the Identifier getter then builds a default from
@@ -36,8 +36,8 @@ namespace NationalInstruments.Dfir
         /// <param name="direction">Specifies Direction of Terminal.</param>
         /// <param name="dataType">Specifies data type of Terminal.</param>
         /// <param name="identifier">Specifies identifier of Terminal.</param>
-        internal Terminal(Node parentNode, int index, CommonModel.Direction direction, DataTypes.ValriTor dataType, string identifier)
-            : this(parentNode, index, direction, CommonModel.TerminalUsage.NotItem, dataType, identifier)
+        internal Terminal(Node parentNode, int index, Dfir.Direction direction, DataTypes.ValriTor dataType, string identifier)
+            : this(parentNode, index, direction, Dfir.TerminalUsage.NotItem, dataType, identifier)
         {
         }
 
@@ -50,7 +50,7 @@ namespace NationalInstruments.Dfir
         /// <param name="usage">Specifies usage of Terminal.</param>
         /// <param name="dataType">Specifies data type of Terminal.</param>
         /// <param name="identifier">Specifies identifier of Terminal.</param>
-        private Terminal(Node parentNode, int index, CommonModel.Direction direction, CommonModel.TerminalUsage usage, DataTypes.ValriTor dataType, string identifier)
+        private Terminal(Node parentNode, int index, Dfir.Direction direction, Dfir.TerminalUsage usage, DataTypes.ValriTor dataType, string identifier)
         {
             // A terminal with no parent node is rejected, because DfirRoot, ParentDiagram and
             // notifications all go through ParentNode.
@@ -144,13 +144,13 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Gets or sets the usage of the Terminal.
         /// </summary>
-        public CommonModel.TerminalUsage Usage { get; set; }
+        public Dfir.TerminalUsage Usage { get; set; }
 
         /// <summary>
         /// Gets or sets the direction of the Terminal. For example Input, Output,
         /// or Bidirectional.
         /// </summary>
-        public CommonModel.Direction Direction { get; set; }
+        public Dfir.Direction Direction { get; set; }
 
         /// <summary>
         /// Gets the terminal this one is connected to, or null if not connected.
@@ -210,7 +210,7 @@ namespace NationalInstruments.Dfir
         {
             get
             {
-                return this.Direction == CommonModel.Direction.Input;
+                return this.Direction == Dfir.Direction.Input;
             }
         }
 
@@ -221,7 +221,7 @@ namespace NationalInstruments.Dfir
         {
             get
             {
-                return this.Direction == CommonModel.Direction.Output;
+                return this.Direction == Dfir.Direction.Output;
             }
         }
 
@@ -232,7 +232,7 @@ namespace NationalInstruments.Dfir
         {
             get
             {
-                return this.Direction == CommonModel.Direction.Bidirectional;
+                return this.Direction == Dfir.Direction.Bidirectional;
             }
         }
 
@@ -272,7 +272,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Predicate that returns whether a terminal is an input.
         /// </summary>
-        public static System.Predicate<Terminal> IsInputPredicate
+        public static System.Func<Terminal, bool> IsInputPredicate
         {
             get
             {
@@ -283,7 +283,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Predicate that returns whether a terminal is an output.
         /// </summary>
-        public static System.Predicate<Terminal> IsOutputPredicate
+        public static System.Func<Terminal, bool> IsOutputPredicate
         {
             get
             {
@@ -294,7 +294,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Predicate that returns whether a terminal is bidirectional.
         /// </summary>
-        public static System.Predicate<Terminal> IsBidirectionalPredicate
+        public static System.Func<Terminal, bool> IsBidirectionalPredicate
         {
             get
             {
@@ -305,7 +305,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Predicate that returns whether a terminal is connected.
         /// </summary>
-        public static System.Predicate<Terminal> IsConnectedPredicate
+        public static System.Func<Terminal, bool> IsConnectedPredicate
         {
             get
             {
@@ -316,7 +316,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Predicate that returns whether a terminal is connected and an input.
         /// </summary>
-        public static System.Predicate<Terminal> IsConnectedInputPredicate
+        public static System.Func<Terminal, bool> IsConnectedInputPredicate
         {
             get
             {
@@ -327,7 +327,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Predicate that returns whether a terminal is connected and an output.
         /// </summary>
-        public static System.Predicate<Terminal> IsConnectedOutputPredicate
+        public static System.Func<Terminal, bool> IsConnectedOutputPredicate
         {
             get
             {
@@ -540,7 +540,7 @@ namespace NationalInstruments.Dfir
             // Input source, or an Unset/Unknown source facing an Output, is swapped.
             switch (sourceTerminal.Direction)
             {
-                case CommonModel.Direction.Input:
+                case Dfir.Direction.Input:
                 {
                     // The sinkTerminal better not also be an input
                     Verifier.Verify(
@@ -555,8 +555,7 @@ namespace NationalInstruments.Dfir
                     break;
                 }
 
-                case CommonModel.Direction.Unset:
-                case CommonModel.Direction.Unknown:
+                case Dfir.Direction.Unknown:
                 {
                     // With an undetermined source direction, the pair is swapped only if the sink
                     // is definitely an Output. Otherwise the order is kept.

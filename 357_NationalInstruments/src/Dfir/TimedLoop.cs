@@ -495,8 +495,8 @@ namespace NationalInstruments.Dfir
 
             // Despite the variable names, these select the inner and outer names for whichever
             // direction is being built, not only the input side.
-            var innerInputNames = from i in terminalInfo where (i.TerminalPosition & TerminalPositions.AllInner) > 0 select i.Name;
-            var leftOuterInputNames = from i in terminalInfo where (i.TerminalPosition & TerminalPositions.AllOuter) > 0 select i.Name;
+            var innerInputNames = from i in terminalInfo where (i.TerminalPosition & TerminalPositions.InnerTerminals) > 0 select i.Name;
+            var leftOuterInputNames = from i in terminalInfo where (i.TerminalPosition & TerminalPositions.OuterTerminals) > 0 select i.Name;
 
             var innerDataTypes = TimingErrorTerminals.TypeList;
             // Both sides reuse one list here. The timing source node below differs, because its
@@ -753,8 +753,8 @@ namespace NationalInstruments.Dfir
 
             var terminalInfo = GetTerminalInfo(direction);
 
-            var innerInputNames = from i in terminalInfo where (i.TerminalPosition & TerminalPositions.AllInner) > 0 select i.Name;
-            var leftOuterInputNames = from i in terminalInfo where (i.TerminalPosition & TerminalPositions.AllOuter) > 0 select i.Name;
+            var innerInputNames = from i in terminalInfo where (i.TerminalPosition & TerminalPositions.InnerTerminals) > 0 select i.Name;
+            var leftOuterInputNames = from i in terminalInfo where (i.TerminalPosition & TerminalPositions.OuterTerminals) > 0 select i.Name;
 
             var innerDataTypes = TimingSourceTerminals.TypeListInner;
             // The input side uses the outer-left type list and the output side uses the

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using NationalInstruments.Core;
-using NationalInstruments.PlatformFramework.Diagrams;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;

@@ -2,7 +2,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
-using NationalInstruments.PlatformFramework.Diagrams;
 using System.Linq;
 
 namespace NationalInstruments.Dfir

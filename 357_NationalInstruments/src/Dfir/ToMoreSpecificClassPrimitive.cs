@@ -1,7 +1,6 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
-using NationalInstruments.PlatformFramework.Diagrams;
 
 namespace NationalInstruments.Dfir
 {

@@ -1,6 +1,5 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.PlatformFramework.Diagrams;
 
 namespace NationalInstruments.Dfir
 {

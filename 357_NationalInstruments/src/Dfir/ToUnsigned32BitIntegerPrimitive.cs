@@ -3,22 +3,13 @@ using System;
 using NationalInstruments;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
-using NationalInstruments.PanelRuntime.Internal.Compiler;
-using NationalInstruments.Utilities;
-using ni.compiler;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Compiler.SemanticAnalysis.Binding;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
-using ScalarMethodCallNode = NationalInstruments.ExecutionFramework.ScalarMethodCallNode;
-using ScalarValueSource = NationalInstruments.ExecutionFramework.ScalarValueSource;
 
 
 namespace NationalInstruments.Dfir
 {
-	[IntegrationPart(ClassIdentifier, typeof(IPrimitive), NationalInstruments.Shared.CommonModelIntegrationPartTypeName)]
-	[IntegrationPart(NationalInstruments.Shared.PrimitiveOverloadDisplayGroupIntegrationPart, typeof(IPrimitive), NationalInstruments.Shared.PrimitiveOverloadGroupIntegrationPartTypeName)]
 
 	public sealed partial class ToUnsigned32BitIntegerPrimitive : Primitive, IOverloadGroup
 	{

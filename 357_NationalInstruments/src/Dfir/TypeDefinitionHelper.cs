@@ -250,7 +250,7 @@ namespace NationalInstruments.Dfir
         {
             // The side and index string serves as both the name and the identifier of the
             // parameter.
-            string terminalIdentifier = new SideIndex(TerminalSide.Input, sideIndex).ToString();
+            string terminalIdentifier = new SideIndex(TerminalSide.Left, sideIndex).ToString();
 
             // Inputs take the given rule for input use and never allow output use.
             return new CompileSignatureParameter(
@@ -270,7 +270,7 @@ namespace NationalInstruments.Dfir
             ref int runningIndex)
         {
             // Outputs use the side and index string as both name and identifier, like inputs.
-            string terminalIdentifier = new SideIndex(TerminalSide.Output, sideIndex).ToString();
+            string terminalIdentifier = new SideIndex(TerminalSide.Right, sideIndex).ToString();
 
             // The rule argument is ignored here: outputs always get NotAllowed for input use and
             // Recommended for output use.

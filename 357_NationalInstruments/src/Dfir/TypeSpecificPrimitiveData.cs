@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using NationalInstruments.CommonModel;
@@ -50,6 +51,42 @@ namespace NationalInstruments.Dfir
             Async = async;
             OperatorOverloading = operatorOverloading;
         }
+
+        /// <summary>
+        /// Builds the data of a primitive described the way sixteen of the primitives' files still describe it: a
+        /// <see cref="PrimitiveProc"/> (the same values as <see cref="PrimitiveGroup"/>) and
+        /// <see cref="TypeSpecificTerminalData"/>, which become the <see cref="CommonPluginNodeTerminalInfo"/> of
+        /// each terminal. The method ids, category and flags of that description have no counterpart here and are
+        /// not kept; the connector pane fields stay zero.
+        /// </summary>
+        public TypeSpecificPrimitiveData(PrimitiveProc proc,
+                                        int naryId,
+                                        string resourceName,
+                                        int resourceId,
+                                        int numberOfTerminals,
+                                        int numberOfInputTerminals,
+                                        int numberOfOutputTerminals,
+                                        int staticMethodId,
+                                        int dynamicMethodId,
+                                        int staticCategory,
+                                        bool isPolymorphic,
+                                        IList<TypeSpecificTerminalData> terminalData,
+                                        bool supportsOccurrenceSet,
+                                        bool isInlinable,
+                                        bool isSpecial)
+            : this((PrimitiveGroup)proc, naryId, resourceName, resourceId, numberOfTerminals, numberOfInputTerminals, numberOfOutputTerminals,
+                0, 0, 0, false, terminalData.Select(ToTerminalInfo).ToList(), false, false, false)
+        {
+        }
+
+        private static CommonPluginNodeTerminalInfo ToTerminalInfo(TypeSpecificTerminalData data) => new CommonPluginNodeTerminalInfo
+        {
+            Name = data.Name,
+            Direction = data.TerminalDirection,
+            DataType = data.DefaultDataType,
+            SideIndex = data.SideIndex,
+            Usage = data.Required ? TerminalUsage.Required : data.Recommended ? TerminalUsage.Recommended : TerminalUsage.Optional,
+        };
 
         /// <inheritdoc cref="CommonPluginNodeInfo.PrimitiveGroup"/>
         public PrimitiveGroup PrimitiveGroup { get; private set; }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Collections;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;

@@ -70,11 +70,11 @@ namespace NationalInstruments.Dfir
          Verifier.VerifyArgumentIsNotNull(parentStructure, nameof(parentStructure));
          // Only the instance out terminal faces outward, and IsOuterInternal and
          // GetParentFromTerminal rely on that.
-         Direction = Direction.Out;
+         Direction = Direction.Output;
          UpdateTerminalsCount();
          // Must exist before Instance is assigned below, because that assignment goes through
          // InstanceDataType, which reads this terminal's type.
-         InstanceOutTerminal = CreateTerminal(Direction.Out, "instance");
+         InstanceOutTerminal = CreateTerminal(Direction.Output, "instance");
          // Holds a fresh PropertyNodeInstance built from the argument rather than the argument
          // itself.
          Instance = new PropertyNodeInstance(instance);
@@ -183,7 +183,7 @@ namespace NationalInstruments.Dfir
       public void AddChunk()
       {
          // Chunk terminals are named by their position, for example "c0t", then "c1t".
-         CreateTerminal(Direction.In, $"c{NumberOfChunks}t");
+         CreateTerminal(Direction.Input, $"c{NumberOfChunks}t");
          UpdateTerminalsCount();
          NotifyPropertyChange(nameof(NumberOfChunks));
       }
@@ -218,7 +218,7 @@ namespace NationalInstruments.Dfir
       protected override bool IsOuterInternal(Terminal terminal)
       {
          // The write poser currently has only instance out as outer terminal
-         return terminal.Direction == Direction.Out;
+         return terminal.Direction == Direction.Output;
       }
 
       /// <inheritdoc/>
@@ -250,12 +250,12 @@ namespace NationalInstruments.Dfir
          Log.Assert(119508429u, action == NIFieldAccessPolicies.Write,
             "Got wrong action on property on UnbundleBundleWritePoser!");
 
-         return AddPropertyItem(action, CreateTerminal(Direction.In, dataType), property);
+         return AddPropertyItem(action, CreateTerminal(Direction.Input, dataType), property);
       }
 
       private PropertyItemTerminalWrapper AddPropertyItem(NIFieldAccessPolicies action, Terminal existingTerminal, PropertyItem property)
       {
-         Log.Assert(3346070254u, existingTerminal.Direction == Direction.In,
+         Log.Assert(3346070254u, existingTerminal.Direction == Direction.Input,
             "Property item terminals on write posers must be input.");
          // The identifier combines the terminal index and the property path, for example
          // "[2]Cluster.Field" for the terminal at index 2.

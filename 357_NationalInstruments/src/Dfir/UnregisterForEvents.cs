@@ -17,9 +17,9 @@ namespace NationalInstruments.Dfir
       {
          // The creation order fixes the indices: reference at 0, error in at 1, error out at 2.
          // The terminal accessors below depend on this order.
-         CreateTerminal(Direction.In, EventDataTypes.DefaultEventRegistrationReference);
-         CreateTerminal(Direction.In, SolvaNia.Error);
-         CreateTerminal(Direction.Out, SolvaNia.Error);
+         CreateTerminal(Direction.Input, EventDataTypes.DefaultEventRegistrationReference);
+         CreateTerminal(Direction.Input, SolvaNia.Error);
+         CreateTerminal(Direction.Output, SolvaNia.Error);
       }
 
       /// <summary>

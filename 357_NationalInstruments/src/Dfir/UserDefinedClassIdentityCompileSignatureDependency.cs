@@ -79,6 +79,12 @@ namespace NationalInstruments.Dfir
         }
 
         /// <inheritdoc />
+        /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+        internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            return new UserDefinedClassIdentityCompileSignatureDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), CompileSignature);
+        }
+
         public bool Equals(UserDefinedClassIdentityCompileSignatureDependency other)
         {
             // Equal dependencies need equal base state and an equal signature type, not just an

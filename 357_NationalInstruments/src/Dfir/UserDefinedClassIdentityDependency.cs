@@ -47,6 +47,12 @@ namespace NationalInstruments.Dfir
          return new UserDefinedClassIdentityDependency(args.DependeeName, signature);
       }
 
+      /// <inheritdoc cref="NationalInstruments.Dfir.DfirDependency.CloneWithNewBuildSpec(NationalInstruments.Dfir.BuildSpec)"/>
+      internal override DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+      {
+          return new UserDefinedClassIdentityDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), Signature);
+      }
+
       /// <summary>
       /// Test for equality between dependencies
       /// </summary>

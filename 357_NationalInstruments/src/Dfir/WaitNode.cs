@@ -23,7 +23,7 @@ namespace NationalInstruments.Dfir
       {
          // Created after the base terminals, so it ends up at Terminals[1], which InputTerminal
          // uses.
-         CreateTerminal(Direction.In, InputTerminalIdentifier);
+         CreateTerminal(Direction.Input, InputTerminalIdentifier);
       }
 
       private WaitNode(Diagram newParentDiagram, WaitNode nodeToCopy, NodeCopyInfo copyInfo)

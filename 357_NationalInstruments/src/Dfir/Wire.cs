@@ -120,7 +120,7 @@ namespace NationalInstruments.Dfir
       /// <returns>Returns the created newly diagram output terminal</returns>
       public Terminal CreateBranch()
       {
-         var terminal = CreateTerminal(Direction.Out);
+         var terminal = CreateTerminal(Direction.Output);
 
          NotifyPropertyChange(nameof(Terminals));
 

@@ -6,7 +6,6 @@ using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.Dfir.Annotations.CrossReferences;
 
 namespace NationalInstruments.Dfir
 {
@@ -98,6 +97,16 @@ namespace NationalInstruments.Dfir
         /// <param name="thisTerminal">The terminal you're doing this operation on.</param>
         /// <param name="otherTerminal">The terminal to connect this node's terminal to.</param>
         /// <param name="sourceModelIdSource">Where to get the sourceModelId for the destination terminal.</param>
+        /// <summary>
+        /// Wires two terminals together; the new wire has no source model ids.
+        /// </summary>
+        /// <param name="thisTerminal">One terminal.</param>
+        /// <param name="otherTerminal">The other terminal.</param>
+        public static void WireTogether(this Terminal thisTerminal, Terminal otherTerminal)
+        {
+            WireTogether(thisTerminal, otherTerminal, SourceModelIdSource.NoSourceModelId);
+        }
+
         public static void WireTogether(this Terminal thisTerminal, Terminal otherTerminal, SourceModelIdSource sourceModelIdSource)
         {
             // Resolves the enum into a concrete id collection before delegating; the source side
@@ -801,7 +810,7 @@ namespace NationalInstruments.Dfir
         /// Gets the downstream nodes in the same diagram.
         /// </summary>
         /// <param name="includeOrderDownstream">If true, also returns nodes ordered after this one.</param>
-        public static IEnumerable<Node> GetDownstreamNodesSameDiagram(this Node node, bool includeOrderDownstream)
+        public static IEnumerable<Node> GetDownstreamNodesSameDiagram(this Node node, bool includeOrderDownstream = true)
         {
             // Each output's sinks are mapped to nodes in the same diagram; the set removes
             // duplicates reached through several outputs.
@@ -830,7 +839,7 @@ namespace NationalInstruments.Dfir
         /// Gets the upstream nodes in the same diagram.
         /// </summary>
         /// <param name="includeOrderUpstream">If true, also returns nodes ordered before this one.</param>
-        public static IEnumerable<Node> GetUpstreamNodesSameDiagram(this Node node, bool includeOrderUpstream)
+        public static IEnumerable<Node> GetUpstreamNodesSameDiagram(this Node node, bool includeOrderUpstream = true)
         {
             // Unconnected or unsourced inputs give null and are skipped.
             var nodes = node.ConnectedInputs.Select(GetImmediateSourceTerminal).Where(t => t != null).Select(t => t.ParentNodePreferringStructures()).NotOfType<BorderNode, Node>();

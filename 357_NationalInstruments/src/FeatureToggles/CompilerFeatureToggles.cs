@@ -10,19 +10,19 @@ namespace NationalInstruments.FeatureToggles
     [ExportFeatureToggles]
     [PartMetadata("ExportIdentifier", "{AD56B4F8-C5F8-493C-B2DF-B9EC3942946F}")]
     [ExposeFeatureToggle(ClassDottedProperties)]
-    [ExposeFeatureToggle(GraphDataCopyPerformanceImprovementForArrays, CodeReadiness.Released)]
-    [ExposeFeatureToggle(GraphDataCopyPerformanceImprovementForWaveforms, CodeReadiness.Released, new[] { GraphDataCopyPerformanceImprovementForArrays })]
+    [ExposeFeatureToggle(GraphDataCopyPerformanceImprovementForArrays, CodeReadiness.Release)]
+    [ExposeFeatureToggle(GraphDataCopyPerformanceImprovementForWaveforms, CodeReadiness.Release, new[] { GraphDataCopyPerformanceImprovementForArrays })]
     [ExposeFeatureToggle("Compiler", "Enable built application debugging", BuiltApplicationDebugging)]
     [ExposeFeatureToggle("Compiler", "Enable flexible scheduling of reflection work", FlexibleReflectionScheduling)]
     [ExposeFeatureToggle("Compiler", "Enable transacted reflections on background threads", TransactedReflectionsOnBackgroundThread)]
     [ExposeFeatureToggle("Compiler", "Enable non-transacted reflections on background threads", NonTransactedReflectionsOnBackgroundThread)]
-    [ExposeFeatureToggle("Compiler", "Enable feature that kicks off a Semantic Analysis when a document is opened", SemanticAnalysisOnPriorityChanged, CodeReadiness.Released, new string[] { })]
+    [ExposeFeatureToggle("Compiler", "Enable feature that kicks off a Semantic Analysis when a document is opened", SemanticAnalysisOnPriorityChanged, CodeReadiness.Release, new string[] { })]
     [ExposeFeatureToggle("Compiler", "Enable feature using new dependencies for user defined classes", UserDefinedClassDependencies)]
     [ExposeFeatureToggle("Compiler", "Enable compiling Placeholder Nodes as passthroughs", PlaceholderNodeCompile)]
     [ExposeFeatureToggle("Compiler", "Sanity check typedef signature dependencies", SanityCheckTypeDefinitionDependenciesTransform)]
     [ExposeFeatureToggle("Application/Library editor", "Enable component eager compile and member dependencies", ComponentEagerCompileAndMemberDependencies)]
-    [ExposeFeatureToggle("Application/Library editor", "Enable icon for Windows built executable", IconForWindowsBuiltExecutable, CodeReadiness.Released, new string[] { })]
-    [ExposeFeatureToggle("Application/Library editor", "Enable configurable application splash screen visibility", ConfigurableApplicationSplashScreenVisibility, CodeReadiness.Released, new string[] { })]
+    [ExposeFeatureToggle("Application/Library editor", "Enable icon for Windows built executable", IconForWindowsBuiltExecutable, CodeReadiness.Release, new string[] { })]
+    [ExposeFeatureToggle("Application/Library editor", "Enable configurable application splash screen visibility", ConfigurableApplicationSplashScreenVisibility, CodeReadiness.Release, new string[] { })]
     public sealed class CompilerFeatureToggles : FeatureTogglesProvider<CompilerFeatureToggles>
     {
         /// <summary>
@@ -227,7 +227,7 @@ namespace NationalInstruments.FeatureToggles
         /// Gets a value indicating whether performance improvement for graph data copying for arrays feature is enabled.
         /// </summary>
         public static bool IsGraphDataCopyPerformanceImprovementForArraysEnabled =>
-            CodeReadinessSupport.AllowReadiness(CodeReadiness.Released);
+            CodeReadinessSupport.AllowReadiness(CodeReadiness.Release);
 
         /// <summary>
         /// Gets a value indicating whether performance improvement for graph data copying for waveforms feature is enabled.

@@ -58,6 +58,19 @@ namespace NationalInstruments.Core
         public abstract CoreEventLog AddChildLog(string name);
 
         /// <summary>
+        /// Add a child log whose write lines are enabled or not.
+        /// </summary>
+        /// <param name="name">The simple name of the child. Must consist only of valid characters.</param>
+        /// <param name="writeLineEnabled">Whether the child's write lines are enabled.</param>
+        /// <returns>The new child log.</returns>
+        public CoreEventLog AddChildLog(string name, bool writeLineEnabled)
+        {
+            var child = AddChildLog(name);
+            child.WriteLineEnabled = writeLineEnabled;
+            return child;
+        }
+
+        /// <summary>
         /// Add a child log.
         /// </summary>
         /// <param name="log">The new child log to add.</param>

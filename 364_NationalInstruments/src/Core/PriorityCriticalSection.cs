@@ -51,6 +51,29 @@ namespace NationalInstruments.Core
         /// </summary>
         public Task<IDisposable> WaitForTurnAsync()
         {
+            return WaitForTurnCoreAsync(null);
+        }
+
+        /// <summary>
+        /// Wait until we have exclusive access to the section; <paramref name="callerName"/> names the waiter for
+        /// diagnostics.
+        /// </summary>
+        public Task<IDisposable> WaitForTurnAsync(string callerName)
+        {
+            return WaitForTurnCoreAsync(null);
+        }
+
+        /// <summary>
+        /// Wait until we have exclusive access to the section, queued at <paramref name="priority"/> instead of the
+        /// priority of the current scheduler; <paramref name="callerName"/> names the waiter for diagnostics.
+        /// </summary>
+        public Task<IDisposable> WaitForTurnAsync(AsyncTaskPriorityToken priority, string callerName)
+        {
+            return WaitForTurnCoreAsync(priority.Priority);
+        }
+
+        private Task<IDisposable> WaitForTurnCoreAsync(AsyncTaskPriority? explicitPriority)
+        {
             NITaskCompletionSource<IDisposable> taskCompletionSource;
             AsyncTaskPriority priority;
             WaiterInfo oldExclusiveScheduler = null;
@@ -68,6 +91,10 @@ namespace NationalInstruments.Core
                     if (prioritizedTaskScheduler != null)
                     {
                         priority = prioritizedTaskScheduler.Priority.Priority;
+                    }
+                    if (explicitPriority.HasValue)
+                    {
+                        priority = explicitPriority.Value;
                     }
                     var waiterInfo = new WaiterInfo(this, prioritizedTaskScheduler, taskCompletionSource);
 

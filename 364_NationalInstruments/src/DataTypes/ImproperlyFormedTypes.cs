@@ -27,5 +27,15 @@ namespace NationalInstruments.DataTypes
         /// Type could not be resolved due to a missing reference
         /// </summary>
         InvalidExternalDataValueReference = 4,
+
+        /// <summary>
+        /// An array of elements that carry no data (void, or clusters of nothing).
+        /// </summary>
+        EmptyArray = 8,
+
+        /// <summary>
+        /// A fixed-point number wider than 64 bits.
+        /// </summary>
+        OverLengthFixedPoint = 16,
     }
 }

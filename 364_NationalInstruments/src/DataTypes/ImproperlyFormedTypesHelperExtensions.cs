@@ -57,6 +57,26 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Indicates whether an array of elements that carry no data has been found in the type.
+        /// </summary>
+        /// <param name="improperlyFormedTypes">The improperly formed types.</param>
+        /// <returns>True if such an array has been found in the type.</returns>
+        public static bool ContainsEmptyArray(this ImproperlyFormedTypes improperlyFormedTypes)
+        {
+            return (improperlyFormedTypes & ImproperlyFormedTypes.EmptyArray) == ImproperlyFormedTypes.EmptyArray;
+        }
+
+        /// <summary>
+        /// Indicates whether a fixed-point number wider than 64 bits has been found in the type.
+        /// </summary>
+        /// <param name="improperlyFormedTypes">The improperly formed types.</param>
+        /// <returns>True if such a number has been found in the type.</returns>
+        public static bool ContainsOverLengthFixedPoint(this ImproperlyFormedTypes improperlyFormedTypes)
+        {
+            return (improperlyFormedTypes & ImproperlyFormedTypes.OverLengthFixedPoint) == ImproperlyFormedTypes.OverLengthFixedPoint;
+        }
+
+        /// <summary>
         /// Indicates whether any improperly formed types were found.
         /// </summary>
         /// <param name="improperlyFormedTypes"> The improperly formed types.</param>

@@ -3,7 +3,8 @@ using System;
 namespace NationalInstruments.DataTypes
 {
     /// <summary>
-    /// The accesses a field of a class allows.
+    /// The accesses a field of a class allows (and the actions of a property node). The compiler's files name some
+    /// accesses more than one way; each such name stands for the access it is set equal to.
     /// </summary>
     [Flags]
     public enum NIFieldAccessPolicies
@@ -17,5 +18,17 @@ namespace NationalInstruments.DataTypes
         DoNotSet = Read | 8,
         /// <summary>A field that is read and set, but not reset (a writable .NET field).</summary>
         SetOnce = ReadWrite | 16,
+        /// <summary>Another name of <see cref="Read"/> (a property's getter).</summary>
+        Get = Read,
+        /// <summary>Another name of <see cref="Write"/> (a property's setter).</summary>
+        Set = Write,
+        /// <summary>Another name of <see cref="Read"/>.</summary>
+        ReadOnly = Read,
+        /// <summary>Another name of <see cref="Write"/>.</summary>
+        WriteOnly = Write,
+        /// <summary>Another name of <see cref="ReadWrite"/>.</summary>
+        Both = ReadWrite,
+        /// <summary>The member is invoked (a method a property node launches).</summary>
+        Launch = 32,
     }
 }

@@ -1,14 +1,60 @@
 namespace NationalInstruments.DataTypes
 {
     /// <summary>
-    /// Whether a caller must, should, may or must not wire a parameter.
+    /// Whether a caller must, should, may or must not wire a parameter. The compiler's files name some rules more than
+    /// one way; each such name stands for the rule it is set equal to.
     /// </summary>
     public enum NIParameterPassingRule
     {
+        /// <summary>The parameter is not passed in this direction (not on the connector pane).</summary>
         NotAllowed = 0,
+
+        /// <summary>Another name of <see cref="NotAllowed"/>: the data item is not on the connector pane in this direction.</summary>
+        DontCare = NotAllowed,
+
+        /// <summary>Another name of <see cref="NotAllowed"/>.</summary>
+        None = NotAllowed,
+
+        /// <summary>Another name of <see cref="NotAllowed"/>: the parameter is no input.</summary>
+        NotAnInput = NotAllowed,
+
+        /// <summary>Another name of <see cref="NotAllowed"/>: no passing rule is given.</summary>
+        Unspecified = NotAllowed,
+
+        /// <summary>The caller may wire the parameter.</summary>
         Optional,
+
+        /// <summary>Another name of <see cref="Optional"/>.</summary>
+        May = Optional,
+
+        /// <summary>The caller should wire the parameter.</summary>
         Recommended,
+
+        /// <summary>The caller must wire the parameter.</summary>
         Required,
+
+        /// <summary>Another name of <see cref="Required"/>.</summary>
+        Must = Required,
+
+        /// <summary>Another name of <see cref="Required"/>: the value is passed by value.</summary>
+        ByVal = Required,
+
+        /// <summary>Another name of <see cref="Required"/>: passed by value, and a constant may be wired.</summary>
+        ByValAndCanConnectConstant = Required,
+
+        /// <summary>The parameter's class picks the method to call (dynamic dispatch).</summary>
         DynamicDispatch,
+
+        /// <summary>The parameter is on the connector pane but its value is not read.</summary>
+        Ignored,
+
+        /// <summary>Another name of <see cref="Ignored"/>.</summary>
+        Ignore = Ignored,
+
+        /// <summary>The value passes through the call unchanged.</summary>
+        Pass,
+
+        /// <summary>The rule is not known yet: the compiler infers it from how the data item is used.</summary>
+        InferenceNeeded,
     }
 }

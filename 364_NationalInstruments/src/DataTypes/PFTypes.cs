@@ -183,10 +183,10 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>
         /// Gets the element type of an array type. The ephemeral mark of inferred types stands on the outermost
-        /// type (see the compiler's MakeArrayUsingEphemeral); no type of this assembly carries it, so the element
-        /// type is the array's own.
+        /// type (see the compiler's MakeArrayUsingEphemeral), so the element of an ephemeral array is ephemeral.
         /// </summary>
-        public static ValriTor GetElementTypeUsingEphemeral(this ValriTor arrayType) => arrayType.GetElementType();
+        public static ValriTor GetElementTypeUsingEphemeral(this ValriTor arrayType) =>
+            arrayType.IsEphemeral() ? arrayType.RemoveEphemeral().GetElementType().MakeEphemeral() : arrayType.GetElementType();
 
         private static ValriTor GetPrimitive(ValriTorKind kind)
         {

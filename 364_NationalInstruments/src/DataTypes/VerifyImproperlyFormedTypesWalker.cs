@@ -49,6 +49,47 @@ namespace NationalInstruments.DataTypes
         /// Whether the type holds no data values: void, or a cluster whose fields all hold none (a cluster without
         /// fields too).
         /// </summary>
+        public override void VisitVariableArray(VisitedValriTor type)
+        {
+            CheckArray(type.VisitedType);
+            base.VisitVariableArray(type);
+        }
+
+        public override void VisitSizedArray(VisitedValriTor type)
+        {
+            CheckArray(type.VisitedType);
+            base.VisitSizedArray(type);
+        }
+
+        public override void VisitSignedFixedPoint(VisitedValriTor type) => CheckFixedPoint(type.VisitedType);
+
+        public override void VisitSignedComplexFixedPoint(VisitedValriTor type) => CheckFixedPoint(type.VisitedType);
+
+        public override void VisitUnsignedFixedPoint(VisitedValriTor type) => CheckFixedPoint(type.VisitedType);
+
+        public override void VisitUnsignedComplexFixedPoint(VisitedValriTor type) => CheckFixedPoint(type.VisitedType);
+
+        public override void VisitBigFixedPoint(VisitedValriTor type) => CheckFixedPoint(type.VisitedType);
+
+        public override void VisitBigComplexFixedPoint(VisitedValriTor type) => CheckFixedPoint(type.VisitedType);
+
+        private void CheckArray(ValriTor arrayType)
+        {
+            var elementType = arrayType.GetElementType();
+            if (!elementType.IsVoid() && CarriesNoData(elementType))
+            {
+                _found |= ImproperlyFormedTypes.EmptyArray;
+            }
+        }
+
+        private void CheckFixedPoint(ValriTor type)
+        {
+            if (type.GetLeft() + type.GetRight() > 64)
+            {
+                _found |= ImproperlyFormedTypes.OverLengthFixedPoint;
+            }
+        }
+
         private static bool CarriesNoData(ValriTor type)
         {
             return type.IsVoid() || (type.IsCluster() && type.GetFields().All(field => CarriesNoData(field.GetDataType())));

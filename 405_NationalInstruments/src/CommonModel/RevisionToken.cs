@@ -27,6 +27,9 @@ namespace NationalInstruments.CommonModel
         /// <summary>Gets whether the revision is known.</summary>
         public bool IsValid => Value != null;
 
+        /// <summary>Gets whether the token stands for no revision (the opposite of <see cref="IsValid"/>).</summary>
+        public bool IsInvalid => !IsValid;
+
         /// <inheritdoc />
         public bool Equals(RevisionToken other)
         {

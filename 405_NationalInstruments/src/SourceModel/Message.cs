@@ -34,7 +34,13 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets or sets the name of the source (a compiler, a tool) that reported the message; null or empty
         /// for the compile of the source file itself.</summary>
-        public string OriginatingSourceName { get; set; }
+        public virtual string OriginatingSourceName { get; set; }
+
+        /// <summary>Gets the element the message points the user at (the element it is about by default).</summary>
+        public virtual Element HintElement => Element;
+
+        /// <summary>Gets the name of the element the message is about, as the message shows it.</summary>
+        public virtual string ReportingElementName => Element?.ToString();
 
         /// <inheritdoc />
         public override string ToString() => Category + ": " + Descriptor;

@@ -21,6 +21,8 @@ namespace NationalInstruments.SourceModel
                 case MessageSeverity.DeploymentWarning:
                 case MessageSeverity.Warning:
                 case MessageSeverity.UnwiredTerminalWarning:
+                case MessageSeverity.BackEndWarning:
+                case MessageSeverity.Advisory:
                     return true;
                 default:
                     return false;

@@ -7,13 +7,21 @@ namespace NationalInstruments.SourceModel
     public static class MessageSeverityExtensions
     {
         /// <summary>Gets whether the message is an error.</summary>
-        public static bool IsErrorMessage(this IMessage message) => message.Severity == MessageSeverity.Error;
+        public static bool IsErrorMessage(this IMessage message) =>
+            message.Severity == MessageSeverity.Error
+            || message.Severity == MessageSeverity.BackEndError
+            || message.Severity == MessageSeverity.ErrorRequiringFix
+            || message.Severity == MessageSeverity.ErrorSuppressible
+            || message.Severity == MessageSeverity.Failure
+            || message.Severity == MessageSeverity.Exception;
 
         /// <summary>Gets whether the message is a warning of any kind.</summary>
         public static bool IsWarningMessage(this IMessage message) =>
             message.Severity == MessageSeverity.Warning
             || message.Severity == MessageSeverity.UnwiredTerminalWarning
-            || message.Severity == MessageSeverity.DeploymentWarning;
+            || message.Severity == MessageSeverity.DeploymentWarning
+            || message.Severity == MessageSeverity.BackEndWarning
+            || message.Severity == MessageSeverity.Advisory;
 
         /// <summary>Gets whether the message is for information only.</summary>
         public static bool IsInformationMessage(this IMessage message) => message.Severity == MessageSeverity.Information;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Composition;
@@ -102,6 +103,25 @@ namespace NationalInstruments.SourceModel
             var message = new Message(category, element ?? this, descriptor, MessageSeverity.Warning);
             _messages.Add(message);
             return message;
+        }
+
+        /// <summary>
+        /// Adds a message reported about the file (a compiler's, reflected onto one of its elements).
+        /// </summary>
+        /// <param name="message">The message.</param>
+        public void AddMessage(Message message)
+        {
+            _messages.Add(message);
+        }
+
+        /// <summary>
+        /// Removes the messages <paramref name="match"/> picks (those of a category or source a new report replaces).
+        /// </summary>
+        /// <param name="match">Picks the messages to remove.</param>
+        /// <returns>The number removed.</returns>
+        public int RemoveMessages(Predicate<Message> match)
+        {
+            return _messages.RemoveAll(match);
         }
 
         /// <inheritdoc />

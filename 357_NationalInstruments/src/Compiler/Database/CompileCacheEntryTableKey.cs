@@ -7,8 +7,6 @@ namespace NationalInstruments.Compiler.Database
     /// Function that gets the BuildSpecId from a BuildSpecification.
     /// </summary>
     /// <param name="buildSpec">The BuildSpecification.</param>
-    internal delegate long GetBuildSpecIdFunction(BuildSpecification buildSpec);
-    
     /// <summary>
     /// This is the key used to uniquely identify a compiled element in the compiled code cache database.
     /// </summary>

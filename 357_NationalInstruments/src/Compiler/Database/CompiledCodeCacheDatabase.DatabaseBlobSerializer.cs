@@ -1,5 +1,4 @@
 using NationalInstruments.DataTypes;
-using NationalInstruments.Shared;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;

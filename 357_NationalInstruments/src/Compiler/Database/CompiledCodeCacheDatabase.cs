@@ -952,7 +952,7 @@ CREATE INDEX IF NOT EXISTS {intersectionTableName}{TableId(dependencyTableName)}
         internal long GetDependencyId(CompileSpecification compileSpecification)
         {
             var buildSpecEntryId = BuildSpecTable!.GetBuildSpecId(compileSpecification.BuildSpec);
-            var compilableDefinitionName = NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name));
+            var compilableDefinitionName = (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString();
             var compilableDefinitionNameKeyValuePair = GetPair("ExtendedQualifiedName", compilableDefinitionName);
             var buildSpecEntryIdKeyValuePair = GetPair(BuildSpecTableAccess.TableId, buildSpecEntryId);
             return DatabaseConnection!.SelectId(DependencyTableName, new[] { compilableDefinitionNameKeyValuePair, buildSpecEntryIdKeyValuePair });
@@ -992,7 +992,7 @@ CREATE INDEX IF NOT EXISTS {intersectionTableName}{TableId(dependencyTableName)}
                     return DatabaseCacheEntry.CreateFailedEntry(CacheEntryLoadResult.BuildSpecCannotBeFound);
                 }
 
-                var compileCacheEntryTableKey = new CompileCacheEntryTableKey(buildSpecId, NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)));
+                var compileCacheEntryTableKey = new CompileCacheEntryTableKey(buildSpecId, (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString());
                 var found = CompileCacheEntryTable!.TryGetCompileCacheEntry(compileCacheEntryTableKey,
                     out long compileCacheEntryId,
                     out int compileState, out byte[]? builtPackageAsByteArray, out byte[]? compileSignatureAsByteArray,
@@ -1319,7 +1319,7 @@ INNER JOIN {DependencyTableName} d ON i.{TableId(DependencyTableName)} = d.{Tabl
             {
                 try
                 {
-                    var nameKeyPair = GetPair("ClassExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(className.Name)));
+                    var nameKeyPair = GetPair("ClassExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(className.Name)).ToSerializedString());
                     var buildSpecKeyPair = GetPair("ClassBuildSpecId", BuildSpecTable!.GetBuildSpecId(className.BuildSpec));
                     var options = SqlSelectOptions.Create(new[] { nameKeyPair, buildSpecKeyPair });
 
@@ -1571,7 +1571,7 @@ INNER JOIN {DependencyTableName} d ON i.{TableId(DependencyTableName)} = d.{Tabl
 
             var buildSpecId = BuildSpecTable!.SaveBuildSpec(compileSpecification.BuildSpec);
 
-            var name = NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name));
+            var name = (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString();
             var compileCacheEntryTableKey = new CompileCacheEntryTableKey(buildSpecId, name);
 
             // Validity is checked once before the costly serialization and again inside the atomic
@@ -1648,7 +1648,7 @@ INNER JOIN {DependencyTableName} d ON i.{TableId(DependencyTableName)} = d.{Tabl
             DeleteIsSemanticallyValid(compileSpecification);
 
             Uri? modificationUri = null;
-            var nameKeyValuePair = GetPair("ExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)));
+            var nameKeyValuePair = GetPair("ExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString());
             var buildSpecEntryIdKeyValuePair = GetPair(BuildSpecTableAccess.TableId, BuildSpecTable!.SaveBuildSpec(compileSpecification.BuildSpec));
             var name = compileSpecification.EnvoyName;
             // The revision token is taken at save time, so an entry is only valid for the source
@@ -1662,7 +1662,7 @@ INNER JOIN {DependencyTableName} d ON i.{TableId(DependencyTableName)} = d.{Tabl
 
         internal void DeleteIsSemanticallyValid(CompileSpecification compileSpecification)
         {
-            var nameKeyValuePair = GetPair("ExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)));
+            var nameKeyValuePair = GetPair("ExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString());
             // SaveBuildSpec is used to get the id, so deleting may add a build spec row if none
             // existed.
             var buildSpecEntryIdKeyValuePair = GetPair(BuildSpecTableAccess.TableId,
@@ -1806,7 +1806,7 @@ INNER JOIN {DependencyTableName} d ON i.{TableId(DependencyTableName)} = d.{Tabl
         {
             lock (_connectionAccessLock)
             {
-                var nameKeyPair = GetPair("ClassExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(classCompileSpecification.Name)));
+                var nameKeyPair = GetPair("ClassExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(classCompileSpecification.Name)).ToSerializedString());
                 var buildSpecKeyPair = GetPair("ClassBuildSpecId", BuildSpecTable!.SaveBuildSpec(classCompileSpecification.BuildSpec));
                 var parentClassIdPair = GetPair("ParentClassId", GetOrCreateClassIdForCompileSpecification(parentCompileSpecification));
                 var tableValuePairs = new[] { nameKeyPair, buildSpecKeyPair, parentClassIdPair };
@@ -1883,7 +1883,7 @@ INNER JOIN {DependencyTableName} d ON i.{TableId(DependencyTableName)} = d.{Tabl
                 DatabaseConnection!.Delete(DynamicApiInformationTableName, declaringClassIdKeyPair.ToEnumerable());
                 foreach (var dynamicApi in dynamicApiList)
                 {
-                    var dynamicApiNameKeyPair = GetPair("DynamicApiExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(dynamicApi.Name)));
+                    var dynamicApiNameKeyPair = GetPair("DynamicApiExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(dynamicApi.Name)).ToSerializedString());
                     var dynamicApiBuildSpecKeyPair = GetPair("DynamicApiBuildSpecId", BuildSpecTable!.SaveBuildSpec(dynamicApi.BuildSpec));
                     var keyValuePairs = new[] { dynamicApiNameKeyPair, dynamicApiBuildSpecKeyPair, declaringClassIdKeyPair };
                     DatabaseConnection!.Insert(DynamicApiInformationTableName, keyValuePairs, InsertionConflictResolution.Replace);
@@ -1927,7 +1927,7 @@ INNER JOIN {DependencyTableName} d ON i.{TableId(DependencyTableName)} = d.{Tabl
                 // The old row and its dependency rows are removed before insert, because the name
                 // and build spec pair is unique.
                 DeleteBuildSpecHierarchy(compileSpecification);
-                var nameKeyPair = GetPair("ExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)));
+                var nameKeyPair = GetPair("ExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString());
                 var buildSpecKeyPair = GetPair(BuildSpecTableAccess.TableId, BuildSpecTable!.SaveBuildSpec(compileSpecification.BuildSpec));
                 var name = compileSpecification.EnvoyName;
                 Uri? modificationUri = null;

@@ -4,7 +4,6 @@ using System.Data.SQLite;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Text;
-using NationalInstruments.Compiler.Utils.SqliteDatabases;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
 

@@ -68,7 +68,7 @@ namespace NationalInstruments.Compiler.Database
 
             public SaveClassInformationDatabaseOperation(CompileSpecification className, CompileSpecification parentClassName, List<CompileSpecification> dynamicApis) : base(className)
             {
-                _ = Verifier.VerifyArgumentIsNotNull(dynamicApis, nameof(dynamicApis));
+                Verifier.VerifyArgumentIsNotNull(dynamicApis, nameof(dynamicApis));
 
                 _parentClassName = parentClassName;
                 _dynamicApis = dynamicApis;
@@ -98,8 +98,8 @@ namespace NationalInstruments.Compiler.Database
 
             public SaveIsSemanticallyValidDatabaseOperation(CompileSpecification compileSpecification, bool isValid, GetRevisionTokenFunction getRevisionToken) : base(compileSpecification)
             {
-                _ = Verifier.VerifyArgumentIsNotNull(compileSpecification, nameof(compileSpecification));
-                _ = Verifier.VerifyArgumentIsNotNull(getRevisionToken, nameof(getRevisionToken));
+                Verifier.VerifyArgumentIsNotNull(compileSpecification, nameof(compileSpecification));
+                Verifier.VerifyArgumentIsNotNull(getRevisionToken, nameof(getRevisionToken));
 
                 _isValid = isValid;
                 _getRevisionToken = getRevisionToken;
@@ -114,7 +114,7 @@ namespace NationalInstruments.Compiler.Database
         {
             public DeleteIsSemanticallyValidDatabaseOperation(CompileSpecification compileSpecification) : base(compileSpecification)
             {
-                _ = Verifier.VerifyArgumentIsNotNull(compileSpecification, nameof(compileSpecification));
+                Verifier.VerifyArgumentIsNotNull(compileSpecification, nameof(compileSpecification));
             }
 
             protected override string DebuggerDisplay => $"Delete Is Semantically Valid: {CompileSpecification.EditorName}";
@@ -130,8 +130,8 @@ namespace NationalInstruments.Compiler.Database
             public SaveBuildSpecHierarchyDatabaseOperation(CompileSpecification compileSpecification,
             AllDependencies allDependencies, GetRevisionTokenFunction getRevisionToken, CompiledCodeCacheDatabase database) : base(compileSpecification)
             {
-                _ = Verifier.VerifyArgumentIsNotNull(allDependencies, nameof(allDependencies));
-                _ = Verifier.VerifyArgumentIsNotNull(getRevisionToken, nameof(getRevisionToken));
+                Verifier.VerifyArgumentIsNotNull(allDependencies, nameof(allDependencies));
+                Verifier.VerifyArgumentIsNotNull(getRevisionToken, nameof(getRevisionToken));
 
                 _allDependencies = allDependencies;
                 _getRevisionToken = getRevisionToken;
@@ -169,8 +169,8 @@ namespace NationalInstruments.Compiler.Database
             public SaveCompiledCacheEntryDatabaseOperation(CompileSpecification compileSpecification, CompileCacheEntry compileCacheEntry,
                 CompileSignature compileSignature, IBuiltPackage builtPackage, GetRevisionTokenFunction getRevisionToken, CompiledCodeCacheDatabase database) : base(compileSpecification)
             {
-                _ = Verifier.VerifyArgumentIsNotNull(compileCacheEntry, nameof(compileCacheEntry));
-                _ = Verifier.VerifyArgumentIsNotNull(getRevisionToken, nameof(getRevisionToken));
+                Verifier.VerifyArgumentIsNotNull(compileCacheEntry, nameof(compileCacheEntry));
+                Verifier.VerifyArgumentIsNotNull(getRevisionToken, nameof(getRevisionToken));
 
                 _compileCacheEntry = compileCacheEntry;
                 _compileSignature = compileSignature;
@@ -209,8 +209,8 @@ namespace NationalInstruments.Compiler.Database
 
             public SaveSemanticCacheEntryDatabaseOperation(CompileSpecification compileSpecification, SemanticCacheEntry semanticCacheEntry, GetRevisionTokenFunction getRevisionToken) : base(compileSpecification)
             {
-                _ = Verifier.VerifyArgumentIsNotNull(semanticCacheEntry, nameof(semanticCacheEntry));
-                _ = Verifier.VerifyArgumentIsNotNull(getRevisionToken, nameof(getRevisionToken));
+                Verifier.VerifyArgumentIsNotNull(semanticCacheEntry, nameof(semanticCacheEntry));
+                Verifier.VerifyArgumentIsNotNull(getRevisionToken, nameof(getRevisionToken));
 
                 _semanticCacheEntry = semanticCacheEntry;
                 _getRevisionToken = getRevisionToken;

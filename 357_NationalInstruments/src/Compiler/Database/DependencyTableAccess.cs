@@ -70,7 +70,7 @@ namespace NationalInstruments.Compiler.Database
         {
             var dependency = dependencyEntry.Dependency;
             var compileSpec = DfirDependencyNameStagingUtilities.ConvertToCompileSpecificationDuringMigration(dependency.DependeeName);
-            yield return GetPair(ExtendedQualifiedName, NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpec.Name)));
+            yield return GetPair(ExtendedQualifiedName, (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpec.Name)).ToSerializedString());
             yield return GetPair(BuildSpec, _buildSpecTable.SaveBuildSpec(compileSpec.BuildSpec));
             yield return GetPair(IsDependencyNeededAtRuntime, dependency.IsDependencyNeededAtRuntime ? 1 : 0);
             yield return GetPair(Status, (long)dependencyEntry.DependencyStatus);

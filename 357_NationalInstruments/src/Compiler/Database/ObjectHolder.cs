@@ -5,9 +5,9 @@ namespace NationalInstruments.Compiler.Database
     /// <summary>
     /// This class is a simple container for one object.
     /// </summary>
-    internal sealed class ObjectHolder : Disposable, IQueryService
+    internal class ObjectHolder : Disposable, IQueryService
     {
-        private object HeldObject { get; set; }
+        protected object HeldObject { get; private set; }
 
         /// <summary>
         /// Constructor for the ObjectHolder class.

@@ -85,7 +85,7 @@ namespace NationalInstruments.Compiler.Database
                 return false;
             }
 
-            KeyValuePair<string, object> extendedQualifiedPair = GetPair("ExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)));
+            KeyValuePair<string, object> extendedQualifiedPair = GetPair("ExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString());
             KeyValuePair<string, object> buildSpecIdPair = GetPair(BuildSpecTableAccess.TableId, buildSpecId);
             SqlSelectOptions query = SqlSelectOptions.Create(new[] { extendedQualifiedPair, buildSpecIdPair });
             // The lookup matches on qualified name and build spec id. Only the first matching row
@@ -129,7 +129,7 @@ namespace NationalInstruments.Compiler.Database
             string revisionTokenString = getRevisionToken(compilableEnvoyName, out sourceFileUri).ToString();
             var uriString = (sourceFileUri != null) ? sourceFileUri.ToString() : string.Empty;
             
-            KeyValuePair<string, object> extendedQualifiedPair = GetPair("ExtendedQualifiedName", NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToSerializedString(ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)));
+            KeyValuePair<string, object> extendedQualifiedPair = GetPair("ExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString());
 
             // Saving also creates the build spec row when it is missing, unlike the lookup path,
             // which returns false.

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using NationalInstruments.Compiler.Common;
 using NationalInstruments.Compiler.Resources;
 using NationalInstruments.DataTypes;
 

@@ -4,7 +4,7 @@ using NationalInstruments.Dfir;
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {
     /// <summary>
-    /// Factory to create DfirMessages from TypeMalformations
+    /// Factory to create DfirMessages from ImproperlyFormedTypes
     /// </summary>
     public struct TypeMalformationDfirMessageFactory
     {
@@ -62,17 +62,17 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         public CreateError EmptyArrayErrorCreator { get; }
 
         /// <summary>
-        /// Gets TypeMalformations and returns their DfirMessages.
+        /// Gets ImproperlyFormedTypes and returns their DfirMessages.
         /// </summary>
         /// <param name="dataType">The type to analyze</param>
         /// <param name="factory">The factory to use to create messages for said malformations</param>
-        /// <returns>An ienumerable containing all the messages created from the TypeMalformations.</returns>
+        /// <returns>An ienumerable containing all the messages created from the ImproperlyFormedTypes.</returns>
         public static System.Collections.Generic.IEnumerable<DfirMessage> GetTypeMalformationsAsDfirMessages(ValriTor dataType, TypeMalformationDfirMessageFactory factory)
         {
             // Each malformation kind yields at most one message, however many times it occurs in
             // the type. The order of messages is fixed: cluster, external reference, array, fixed
             // point, then void.
-            var malformations = dataType.IdentifyTypeMalformations();
+            var malformations = dataType.ContainsFieldsWithImproperlyFormedType();
             var messages = new System.Collections.Generic.List<DfirMessage>();
             if (malformations.ContainsEmptyCluster())
             {

@@ -1,7 +1,4 @@
 using NationalInstruments;
-using NationalInstruments.Compiler.Annotations;
-using NationalInstruments.Compiler.Messages.BasicCompilation;
-using NationalInstruments.CompilerCore.Messages;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.Resources;
@@ -13,6 +10,7 @@ using NationalInstruments.DataTypes;
 
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.Composition;
-using NationalInstruments.CompilerCommon;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 

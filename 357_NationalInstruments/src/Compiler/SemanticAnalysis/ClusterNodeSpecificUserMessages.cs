@@ -1,5 +1,4 @@
 using NationalInstruments.Dfir;
-using NationalInstruments.CompilerCommon;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Compiler.ErrorStrings;
 using NationalInstruments.CommonModel;

@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
-using NationalInstruments.CompilerCommon;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Compiler.ErrorStrings;
 using System.Diagnostics.CodeAnalysis;

@@ -1,5 +1,4 @@
 using NationalInstruments.Dfir;
-using NationalInstruments.CompilerCommon;
 using NationalInstruments.Compiler.ErrorStrings;
 using NationalInstruments.CommonModel;
 

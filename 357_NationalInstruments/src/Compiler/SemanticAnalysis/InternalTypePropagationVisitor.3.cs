@@ -65,9 +65,9 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             {
                 // An optional event source makes its parameters optional too; otherwise each
                 // parameter must be wired.
-                if (eventSource.EventSource.Usage == NationalInstruments.CommonModel.TerminalUsage.Optional)
+                if (eventSource.EventSource.Usage == NationalInstruments.Dfir.TerminalUsage.Optional)
                 {
-                    pair.Key.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
+                    pair.Key.Usage = NationalInstruments.Dfir.TerminalUsage.Optional;
                 }
                 else
                 {

@@ -48,13 +48,13 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             // type. Every other kind accepts the given type unchanged.
             switch (dataItem.DataType.GetKind())
             {
-                case ValriTorKind.UDClassName:
+                case ValriTorKind.Composite when dataItem.DataType.IsUserDefinedClass():
                     // A class-name item accepts only a composite type with the same user-defined
                     // name.
                     result = type.IsComposite()
                       && dataItem.DataType.GetUserDefinedName() == type.GetUserDefinedName();
                     break;
-                case ValriTorKind.TypeParameter:
+                case ValriTorKind.Generic:
                     // A type-parameter item accepts only a generic type.
                     result = type.IsGeneric();
                     break;
@@ -838,9 +838,9 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                     currentOutputType = WidenVisitor.Widen(feedingBackType, feedbackTerminal.DataType, out wasPropertyChanged);
                     if (wasPropertyChanged)
                     {
-                        currentOutputType = feedbackInputNode.OutputNode.OutputTerminal
+                        currentOutputType = (feedbackInputNode.OutputNode.OutputTerminal
                                                     .GetDesiredOutputLimits()
-                                                    .GetValueOrDefault(FixedPointOutputLimits.None)
+                                                    ?? FixedPointOutputLimits.None)
                                                     .Apply(
                                                         currentOutputType,
                                                         feedingBackType,

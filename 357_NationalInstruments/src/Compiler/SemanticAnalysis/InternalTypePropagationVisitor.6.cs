@@ -3,15 +3,10 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using NationalInstruments;
-using NationalInstruments.Collections;
 using NationalInstruments.CommonModel;
-using NationalInstruments.CommonModel.Messaging;
-using NationalInstruments.Compiler.NodeSupport.TypePropagation;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.ParameterModel;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Annotations;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

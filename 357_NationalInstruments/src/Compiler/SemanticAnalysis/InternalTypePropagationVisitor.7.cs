@@ -2,25 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Compiler.CompilableAttributes.InterfaceImpl.BuiltInClasses;
-using NationalInstruments.Compiler.Utilities;
-using NationalInstruments.CompilerTypes;
-using NationalInstruments.CompilerTypes.Conversions;
-using NationalInstruments.CompilerTypes.Model;
-using NationalInstruments.CompilerTypes.NativeDeclarations;
-using NationalInstruments.CompilerTypes.OutputType;
-using NationalInstruments.CompilerTypes.Target;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Arrays;
-using NationalInstruments.Dfir.BuiltInClasses;
-using NationalInstruments.Dfir.DataAccessors.BuiltInClasses;
-using NationalInstruments.Dfir.FeedbackNodes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Linking;
-using NationalInstruments.Parallel;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Wire = NationalInstruments.Dfir.Wire;
+using Structure = NationalInstruments.Dfir.Structure;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

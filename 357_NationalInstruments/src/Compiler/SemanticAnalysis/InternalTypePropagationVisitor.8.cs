@@ -274,12 +274,12 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 {
                     // The second inner branch of a conditional tunnel is its condition input, so
                     // it is always Boolean.
-                    tunnel.GetInnerTerminal(selectorAndCaseIndex: 0, selectorBranchIndex: 1).DataType = SolvaNia.Boolean;
+                    tunnel.GetInnerTerminal(0, 1).DataType = SolvaNia.Boolean;
                 }
                             
                 if (tunnel.IsConcatenating)
                 {
-                    var innerType = tunnel.GetInnerTerminal(selectorBranchIndex: 0).DataType;
+                    var innerType = tunnel.GetInnerTerminal(0, 0).DataType;
 
                     if (!innerType.IsArray())
                     {
@@ -311,7 +311,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 var numInputTerminals = tunnel.InputTerminals.Count;
                 if (tunnel.IsConditional)
                 {
-                    tunnel.GetInnerTerminal(selectorAndCaseIndex: 0, selectorBranchIndex: 1).DataType =
+                    tunnel.GetInnerTerminal(0, 1).DataType =
                         SolvaNia.Boolean;
                     // The condition terminal is not a data input, so it is left out of the type
                     // loop below.
@@ -325,8 +325,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                     for (int i = 0; i < numInputTerminals; ++i)
                     {
                         // If the terminal is connected update the newType value
-                        Terminal innerInputTerminal = tunnel.GetInnerTerminal(selectorAndCaseIndex: i,
-                            selectorBranchIndex: 0);
+                        Terminal innerInputTerminal = tunnel.GetInnerTerminal(i, 0);
                         if (SemanticAnalysisTools.IsWiredWithSourcedWire(innerInputTerminal))
                         {
                             SemanticAnalysisTools.PullInputType(innerInputTerminal);
@@ -441,7 +440,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
                 if (tunnel.IsConcatenating)
                 {
-                    var innerType = tunnel.GetInnerTerminal(selectorBranchIndex: 0).DataType;
+                    var innerType = tunnel.GetInnerTerminal(0, 0).DataType;
 
                     if (!innerType.IsArray())
                     {
@@ -518,7 +517,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 var numInputTerminals = tunnel.OutputTerminals.Count;
                 if (tunnel.IsConditional)
                 {
-                    tunnel.GetInnerTerminal(selectorAndCaseIndex: 0, selectorBranchIndex: 1).DataType =
+                    tunnel.GetInnerTerminal(0, 1).DataType =
                         SolvaNia.Boolean;
                     --numInputTerminals;
                 }

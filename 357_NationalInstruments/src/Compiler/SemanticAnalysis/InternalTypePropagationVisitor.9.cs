@@ -9,26 +9,12 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using System.Threading;
 using System.Threading.Tasks;
-using NationalInstruments.Compiler.BuiltInTypes;
-using NationalInstruments.Compiler.EmbeddingTools;
-using NationalInstruments.Compiler.SemanticAnalysis.Dependencies;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
-using NationalInstruments.Core.FilePaths;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.DataTypes;
-using NationalInstruments.UiResourcesPackage.UIResources;
 using NationalInstruments.Dfir;
 using NationalInstruments.Compiler.Resources;
-using NationalInstruments.Compiler.SemanticAnalysis.DynamicEvents;
-using NationalInstruments.Compiler.Polyalgorithms;
-using NationalInstruments.DataTypes.Expressions;
-using ErrorReflectionStrings = NationalInstruments.CommonModel.ErrorReflectionStrings;
-using NationalInstruments.VI.SemanticAnalysis.EditorImplementation;
-using NationalInstruments.DataTypes.Internal;
-using NationalInstruments.Dfir.GObject;
-using NationalInstruments.Compiler.SemanticAnalysis.Resources;
-using NationalInstruments.ExecutionFramework.AdaptiveComputation;
 
 #pragma warning disable 612, 618
 

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.SourceModel.Semantics;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

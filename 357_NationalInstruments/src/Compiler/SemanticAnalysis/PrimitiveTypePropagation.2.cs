@@ -3,8 +3,6 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Dfir.MessagingSupport;
-using NationalInstruments.Core.BackdoorSupport;
 using static NationalInstruments.Compiler.SemanticAnalysis.UnaryTypeValidityFlags;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using NationalInstruments.Compiler.SemanticAnalysis.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel.Persistence;

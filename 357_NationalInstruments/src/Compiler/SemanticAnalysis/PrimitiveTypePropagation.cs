@@ -1,10 +1,7 @@
-using NationalInstruments.VI.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
-using NationalInstruments.FunctionModel.Compiler;
-using NationalInstruments.FunctionModel.CompilerModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 

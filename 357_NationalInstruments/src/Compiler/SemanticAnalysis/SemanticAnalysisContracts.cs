@@ -147,7 +147,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
         void AcceptMessage(object thisArgs, DfirMessage message, Terminal messageSourceTerminal);
 
-        void AcceptUsage(object thisArgs, CommonModel.TerminalUsage usage);
+        void AcceptUsage(object thisArgs, Dfir.TerminalUsage usage);
     }
 
     public interface ITypePropagationAccessor

@@ -12,6 +12,10 @@ using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Compiler.Resources;
 using NationalInstruments.DataTypes;
+using Direction = NationalInstruments.Dfir.Direction;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Wire = NationalInstruments.Dfir.Wire;
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {
     /// <summary>
@@ -572,7 +576,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// On success the source type is replaced by the target type, keeping the source's
         /// ephemeral marker; on failure it is left unchanged.
         /// </summary>
-        public static bool ConvertTo(ISemanticAnalysisTargetInfo target, ref ValriTor sourceType, ValriTor targetType)
+        public static bool ConvertTo(this ISemanticAnalysisTargetInfo target, ref ValriTor sourceType, ValriTor targetType)
         {
             bool hasEphemeral = sourceType.IsEphemeral();
             ValriTor typeToCompare = sourceType;
@@ -604,7 +608,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return relatedType.GetDataType();
         }
 
-        public static bool ConvertToInteger(ISemanticAnalysisTargetInfo target, ref ValriTor sourceType)
+        public static bool ConvertToInteger(this ISemanticAnalysisTargetInfo target, ref ValriTor sourceType)
         {
             // Integer types are accepted unchanged.
             if (sourceType.IsInteger())
@@ -642,7 +646,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return false;
         }
 
-        public static bool ConvertToNumeric(ISemanticAnalysisTargetInfo target, ref ValriTor sourceType)
+        public static bool ConvertToNumeric(this ISemanticAnalysisTargetInfo target, ref ValriTor sourceType)
         {
             if (sourceType.IsNumeric())
             {
@@ -666,7 +670,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return false;
         }
 
-        public static bool ConvertToRealNumeric(ISemanticAnalysisTargetInfo target, ref ValriTor sourceType)
+        public static bool ConvertToRealNumeric(this ISemanticAnalysisTargetInfo target, ref ValriTor sourceType)
         {
             if (sourceType.IsNumeric())
             {
@@ -1067,7 +1071,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return false;
         }
 
-        public static void ClearOverrideForClusterOperations(Terminal outputTerminal, params Terminal[] inputTerminals)
+        public static void ClearOverrideForClusterOperations(this Terminal outputTerminal, params Terminal[] inputTerminals)
         {
             // The override is cleared when any input carries a cluster whose scalars are all
             // numeric; the user is told on the parent node that the override was ignored.
@@ -1346,13 +1350,13 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// </summary>
         public static bool CheckAsCandidateAndSetErrorForImproperlyFormedTypes(Node node, Terminal terminal)
         {
-            TypeMalformations typeMalformations = IsCandidateAndFailsImproperlyFormedTypeCheck(node, terminal);
+            ImproperlyFormedTypes typeMalformations = IsCandidateAndFailsImproperlyFormedTypeCheck(node, terminal);
             // The error is set only when the terminal passed every candidate filter and still has
             // a malformed type.
             return typeMalformations.ContainsAnyImproperlyFormedType() && SetImproperlyFormedTypeError(terminal, typeMalformations);
         }
 
-        private static bool SetImproperlyFormedTypeError(Terminal terminal, TypeMalformations typeMalformations)
+        private static bool SetImproperlyFormedTypeError(Terminal terminal, ImproperlyFormedTypes typeMalformations)
         {
             bool typeErrorSet = false;
             // Both checks run independently, so a terminal can receive both the void message and
@@ -1372,7 +1376,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return typeErrorSet;
         }
 
-        private static bool TerminalHasNoAssignedType(Terminal terminal, TypeMalformations typeMalformations)
+        private static bool TerminalHasNoAssignedType(Terminal terminal, ImproperlyFormedTypes typeMalformations)
         {
             // Allow true void types that correspond to just an unassigned type with no other malformations.
             // All other malformations should be downgraded to warning if this is true.
@@ -1384,31 +1388,31 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return false;
         }
 
-        private static TypeMalformations IsCandidateAndFailsImproperlyFormedTypeCheck(Node node, Terminal terminal)
+        private static ImproperlyFormedTypes IsCandidateAndFailsImproperlyFormedTypeCheck(Node node, Terminal terminal)
         {
             // Connected input terminals are skipped because their type is checked on the connected
             // output; terminals that already have errors are skipped to avoid duplicate messages.
             if (!(terminal.Direction == Direction.Output || !terminal.IsConnected) || terminal.HasAnyErrors())
             {
-                return TypeMalformations.None;
+                return ImproperlyFormedTypes.None;
             }
 
             // Type malformations are identified before the node filters run, so the node checks
             // are only done for terminals with malformed types.
-            TypeMalformations typeMalformations = terminal.DataType.IdentifyTypeMalformations();
-            if (typeMalformations == TypeMalformations.None)
+            ImproperlyFormedTypes typeMalformations = terminal.DataType.ContainsFieldsWithImproperlyFormedType();
+            if (typeMalformations == ImproperlyFormedTypes.None)
             {
-                return TypeMalformations.None;
+                return ImproperlyFormedTypes.None;
             }
 
             if (!IsCandidateNodeForInvalidTypeCheck(node))
             {
-                return TypeMalformations.None;
+                return ImproperlyFormedTypes.None;
             }
 
             if (!IsCandidateNodeAndTerminalForInvalidTypeCheck(node, terminal))
             {
-                return TypeMalformations.None;
+                return ImproperlyFormedTypes.None;
             }
             return typeMalformations;
         }
@@ -1591,7 +1595,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 }
             }
 
-            public override void VisitDualPropertyItemsCountMismatch(IReadOnlyList<ValriTor> type1, IReadOnlyList<ValriTor> type2)
+            public override void VisitDualPropertyItemsCountMismatch(IReadOnlyCollection<ValriTor> type1, IReadOnlyCollection<ValriTor> type2)
             {
                 _different = true;
             }
@@ -1606,7 +1610,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 return !_different;
             }
 
-            public override void VisitDualAttributeValuesProperty(IReadOnlyList<AttributeValue> attributeValues1, IReadOnlyList<AttributeValue> attributeValues2)
+            public override void VisitDualAttributeValuesProperty(IEnumerable<AttributeValue> attributeValues1, IEnumerable<AttributeValue> attributeValues2)
             {
                 if (_different)
                 {

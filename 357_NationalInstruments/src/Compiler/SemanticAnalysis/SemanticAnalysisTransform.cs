@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Compiler.SemanticAnalysis.Operations;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 

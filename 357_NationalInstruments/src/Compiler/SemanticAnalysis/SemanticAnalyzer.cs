@@ -3,20 +3,13 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.Compiler.SemanticAnalysis.Operations;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Annotations;
-using NationalInstruments.Dfir.Firewires;
-using NationalInstruments.Dfir.Models;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Codebase;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir.Transforms;
-using NationalInstruments.DataTypes.UnitSystem;
-using NationalInstruments.Compiler.SemanticAnalysis.PolymorphicVIs;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

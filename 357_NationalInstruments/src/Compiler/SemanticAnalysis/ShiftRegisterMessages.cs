@@ -1,9 +1,6 @@
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.UnitSystem;
 using NationalInstruments.Dfir;
-using NationalInstruments.Codebase;
 using NationalInstruments.CommonModel;
-using NationalInstruments.Dfir.Annotations;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

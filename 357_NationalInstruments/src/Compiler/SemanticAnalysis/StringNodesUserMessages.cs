@@ -1,8 +1,6 @@
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Codebase;
 using NationalInstruments.CommonModel;
-using NationalInstruments.Dfir.Annotations;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

@@ -4,6 +4,8 @@ using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
 using System;
 using System.Linq;
+using Direction = NationalInstruments.Dfir.Direction;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

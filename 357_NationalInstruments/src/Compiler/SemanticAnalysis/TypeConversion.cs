@@ -34,7 +34,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// original input type. The out result is not used; the possibly updated input is what is
         /// returned.
         /// </summary>
-        public static ValriTor RecursivePromote(ValriTor inputType, ValriTor outputType)
+        public static ValriTor RecursivePromote(this ValriTor inputType, ValriTor outputType)
         {
             ValriTor input = inputType;
             ValriTor output = outputType;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.NIModel;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

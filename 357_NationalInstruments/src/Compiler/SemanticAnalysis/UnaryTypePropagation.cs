@@ -4,8 +4,8 @@ using System.Collections.ObjectModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Shared;
 using NationalInstruments.SourceModel;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

@@ -5,9 +5,9 @@ using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.FunctionalTypeModel;
 using NationalInstruments.SourceModel;
 using ST = System.Threading.Tasks;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

@@ -143,6 +143,13 @@ namespace NationalInstruments.Dfir.Component
                                        || AlwaysIncludedState == AlwaysIncludedState.AlwaysIncluded;
 
         /// <summary>
+        /// Gets whether this member or one of its member functions is inlined; a member that holds no member functions
+        /// is not (a type member answers for its functions).
+        /// </summary>
+        [Obsolete("SUSTAINING 188757: This property should be removed once we remove TreatSourceLibrariesAsGlls and ExportInlinedVIsFromGlls toggles.")]
+        public virtual bool IsSelfOrMembersInlined => false;
+
+        /// <summary>
         /// Enumerates the non diagram node children of this element.
         /// Although the component members may act as roots in the DFIR node hierarchy, they themselves have no non diagram node children.
         /// </summary>

@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.DocumentModel;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.Core.ObjectModel;
 
 namespace NationalInstruments.Dfir.Component
 {

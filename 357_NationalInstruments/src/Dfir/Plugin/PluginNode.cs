@@ -6,7 +6,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Core;
-using NationalInstruments.Compiler.CodeGeneration;
 
 namespace NationalInstruments.Dfir.Plugin
 {

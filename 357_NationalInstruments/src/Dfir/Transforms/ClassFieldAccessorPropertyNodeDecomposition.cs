@@ -8,9 +8,8 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Constants;
+using static NationalInstruments.SourceModel.Constants;
 using System.Diagnostics;
-using NationalInstruments.Compiler.SourceModel.Structures;
 
 namespace NationalInstruments.Dfir.Transforms
 {

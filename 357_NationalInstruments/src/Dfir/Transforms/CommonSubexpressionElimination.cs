@@ -47,7 +47,7 @@ namespace NationalInstruments.Dfir.Transforms
                     {
                         // Only side-effect-free nodes are candidates, since merging two nodes with
                         // side effects would drop one of those effects.
-                        if (node.RuntimeBehavior.IsFunctional())
+                        if (RuntimeBehaviorFlagsExtensions.IsFunctional(node.RuntimeBehavior))
                         {
                             nodes.Add(node);
                         }

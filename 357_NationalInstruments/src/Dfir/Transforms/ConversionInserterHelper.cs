@@ -87,48 +87,50 @@ namespace NationalInstruments.Dfir.Transforms
             // An enumeration is converted by using its underlying integer kind.
             switch (desiredType.IsEnumeration() ? desiredType.GetDataType().GetKind() : desiredType.GetKind())
             {
-                case ValriTorKind.U8:
+                case ValriTorKind.UInt8:
                     conversionNode = ToUnsigned8BitIntegerPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.U16:
+                case ValriTorKind.UInt16:
                     conversionNode = ToUnsigned16BitIntegerPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.U32:
+                case ValriTorKind.UInt32:
                     conversionNode = ToUnsigned32BitIntegerPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.U64:
+                case ValriTorKind.UInt64:
                     conversionNode = ToUnsigned64BitIntegerPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.I8:
+                case ValriTorKind.Int8:
                     conversionNode = ToSigned8BitIntegerPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.I16:
+                case ValriTorKind.Int16:
                     conversionNode = ToSigned16BitIntegerPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.I32:
+                case ValriTorKind.Int32:
                     conversionNode = ToSigned32BitIntegerPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.I64:
+                case ValriTorKind.Int64:
                     conversionNode = ToSigned64BitIntegerPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.SGL:
+                case ValriTorKind.Single:
                     conversionNode = ToSinglePrecisionFloatPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.DBL:
+                case ValriTorKind.Double:
                     conversionNode = ToDoublePrecisionFloatPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.CDB:
+                case ValriTorKind.ComplexDouble:
                     conversionNode = ToDoublePrecisionComplexPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.CSG:
+                case ValriTorKind.ComplexSingle:
                     conversionNode = ToSinglePrecisionComplexPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.FXP:
-                case ValriTorKind.Fxp:
+                case ValriTorKind.SignedFixedPoint:
+                case ValriTorKind.UnsignedFixedPoint:
+                case ValriTorKind.BigFixedPoint:
                     conversionNode = ToFixedPointPrimitive.Create(diagram);
                     break;
-                case ValriTorKind.CFXP:
-                case ValriTorKind.Cfxp:
+                case ValriTorKind.SignedComplexFixedPoint:
+                case ValriTorKind.UnsignedComplexFixedPoint:
+                case ValriTorKind.BigComplexFixedPoint:
                     conversionNode = ToComplexFixedPointPrimitive.Create(diagram);
                     break;
                 // Any other kind returns null, and callers must check for it.

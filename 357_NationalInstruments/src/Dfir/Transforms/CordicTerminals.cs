@@ -5,7 +5,6 @@ namespace NationalInstruments.Dfir.Transforms
     using DataTypes;
     using DataValues;
     using ExecutionFramework;
-    using Exceptions;
 
     /// <summary>
     /// A tuple that represents the three shift registers in a CORDIC loop

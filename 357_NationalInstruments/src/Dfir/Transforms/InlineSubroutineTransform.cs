@@ -46,7 +46,7 @@ namespace NationalInstruments.Dfir.Transforms
             // Control terminals match Input items and the rest match Output items; InputOutput
             // items match either direction. Returns null if none is found.
             var connectorPaneIndex = caller.GetCallIndexFromTerminal(terminal);
-            var dataItemConnectorPaneConfiguration = terminal.Direction == CommonModel.Direction.Control ? DataItemConnectorPaneConfiguration.Input : DataItemConnectorPaneConfiguration.Output;
+            var dataItemConnectorPaneConfiguration = terminal.Direction == Dfir.Direction.Input ? DataItemConnectorPaneConfiguration.Input : DataItemConnectorPaneConfiguration.Output;
             return subroutine.DataItems.FirstOrDefault(di => di.ConnectorPaneIndex == connectorPaneIndex && (di.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.InputOutput || di.ConnectorPaneConfiguration == dataItemConnectorPaneConfiguration));
         }
 
@@ -79,8 +79,8 @@ namespace NationalInstruments.Dfir.Transforms
 
                     var isInputItem = dataAccessor.DataItem.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.Input;
                     var isOutputItem = dataAccessor.DataItem.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.Output;
-                    var isDataAccessor = dataAccessor.Terminal.Direction == CommonModel.Direction.Data;
-                    var isControlAccessor = dataAccessor.Terminal.Direction == CommonModel.Direction.Control;
+                    var isDataAccessor = dataAccessor.Terminal.Direction == Dfir.Direction.Output;
+                    var isControlAccessor = dataAccessor.Terminal.Direction == Dfir.Direction.Input;
                     // An input item must be read (Data accessor) and an output item written
                     // (Control accessor). InputOutput items make both flags false, so they pass
                     // only with a terminal that is neither Data nor Control.
@@ -274,7 +274,7 @@ namespace NationalInstruments.Dfir.Transforms
                         if (terminal.IsConnected)
                         {
                             //This node exists on the the subvi, swap it, the input(s) of the method call is represented as a data accessor.
-                            var dataAccessorForCopiedDataItem = DataAccessor.Create(terminal.Direction == CommonModel.Direction.Control ? construct.Diagram : process.Diagram, copiedDataItem, terminal.Direction);
+                            var dataAccessorForCopiedDataItem = DataAccessor.Create(terminal.Direction == Dfir.Direction.Input ? construct.Diagram : process.Diagram, copiedDataItem, terminal.Direction);
                             var connectedTerminal = terminal.ConnectedTerminal;
                             // The caller-side terminal is disconnected before rewiring so that it
                             // carries only one wire, to the new accessor.
@@ -291,9 +291,9 @@ namespace NationalInstruments.Dfir.Transforms
                         //This terminal is an input terminal. Create a constant to store the default value
                         //and wire it to the new copied data accessor and add the constant to the construct frame because there is a base
                         //wire being added, meaning it is the first node executed
-                        else if (terminal.Direction == CommonModel.Direction.Control)
+                        else if (terminal.Direction == Dfir.Direction.Input)
                         {
-                            var dataAccessorForCopiedDataItem = DataAccessor.Create(construct.Diagram, copiedDataItem, CommonModel.Direction.Control);
+                            var dataAccessorForCopiedDataItem = DataAccessor.Create(construct.Diagram, copiedDataItem, Dfir.Direction.Input);
                             var constantForCopiedDataItem = CreateConstantFromDataItem(copiedDataItem, construct.Diagram);
 
                             WiringHelpers.WireTogether(constantForCopiedDataItem.OutputTerminal, dataAccessorForCopiedDataItem.Terminal, SourceModelIdSource.SourceParentNode);
@@ -369,7 +369,7 @@ namespace NationalInstruments.Dfir.Transforms
                         // Iterate through dataItems not on a connectorPane
                         if (currentDataItemOnSubroutine.ConnectorPaneIndex == -1)
                         {
-                            var dataAccessorForCopiedDataItem = DataAccessor.Create(construct.Diagram, copiedDataItemOnSubroutine, CommonModel.Direction.Control);
+                            var dataAccessorForCopiedDataItem = DataAccessor.Create(construct.Diagram, copiedDataItemOnSubroutine, Dfir.Direction.Input);
                             var constantForCopiedDataItem = CreateConstantFromDataItem(copiedDataItemOnSubroutine, construct.Diagram);
 
                             WiringHelpers.WireTogether(constantForCopiedDataItem.OutputTerminal, dataAccessorForCopiedDataItem.Terminal, SourceModelIdSource.SourceParentNode);
@@ -748,7 +748,7 @@ namespace NationalInstruments.Dfir.Transforms
                 if (terminal.IsConnected)
                 {
                     //create a tunnel, wire it to the terminal, to introduce dependencies
-                    var tunnel = destinationDiagram.ParentStructure.CreateTunnel(CommonModel.Direction.Control, TunnelMode.LastValue, false, dataItem.DataType, dataItem.DataType);
+                    var tunnel = destinationDiagram.ParentStructure.CreateTunnel(Dfir.Direction.Input, TunnelMode.LastValue, false, dataItem.DataType, dataItem.DataType);
                     var sourceTerminal = terminal.ConnectedTerminal;
                     sourceTerminal.Disconnect();
                     WiringHelpers.WireTogether(sourceTerminal, tunnel.GetOuterTerminal(), terminal.SourceModelIds);
@@ -997,7 +997,7 @@ namespace NationalInstruments.Dfir.Transforms
             // reads.
             if (!dataAccessor.Terminal.IsConnected)
             {
-                var direction = dataAccessor.IsControl() ? CommonModel.Direction.Control : CommonModel.Direction.Data;
+                var direction = dataAccessor.IsControl() ? Dfir.Direction.Input : Dfir.Direction.Output;
                 var newTunnel = parentStructure.CreateTunnel(direction, TunnelMode.LastValue, false, dataAccessor.Terminal.DataType, dataAccessor.Terminal.DataType);
                 WiringHelpers.WireTogether(dataAccessor.Terminal, newTunnel.GetOuterTerminal(), sourceModelId, false, defaultValueForOutputTunnel);
             }

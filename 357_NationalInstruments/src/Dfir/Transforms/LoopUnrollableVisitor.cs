@@ -49,7 +49,7 @@ namespace NationalInstruments.Dfir.Transforms
 
             // Only non-functional nodes block unrolling here; a functional node leaves the current
             // strategy untouched, including an earlier UnrollIntoFrames.
-            if (!node.RuntimeBehavior.IsFunctional())
+            if (!RuntimeBehaviorFlagsExtensions.IsFunctional(node.RuntimeBehavior))
             {
                 Strategy = UnrollingStrategy.None;
             }

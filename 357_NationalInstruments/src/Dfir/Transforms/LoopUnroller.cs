@@ -5,15 +5,9 @@ using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Transforms;
-using NationalInstruments.Dfir.Execution;
 using NationalInstruments.DataTypes;
 using NationalInstruments.CommonModel;
-using NationalInstruments.DataTypes.MathExceptions;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Compiler.Dfir.Transforms;
-using NationalInstruments.Dfir.Diagnostics;
-using NationalInstruments.Dfir.Dataflow.SourceModel;
-using NationalInstruments.Compiler.Dfir.FunctionalAnalysis;
 
 namespace NationalInstruments.Dfir.Transforms
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.Dfir.Modeling;
 
 namespace NationalInstruments.Dfir.Transforms
 {

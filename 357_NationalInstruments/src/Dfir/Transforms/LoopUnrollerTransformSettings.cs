@@ -1,5 +1,4 @@
 using NationalInstruments.Compiler;
-using NationalInstruments.Dfir.Modeling;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.Restricted.FeatureToggles;
 

@@ -99,7 +99,7 @@ namespace NationalInstruments.Dfir.Transforms
             Verifier.VerifyArgumentIsNotNull(data, "data");
             // Zero discarded bits is rejected, and so is short.MaxValue, which would leave no
             // headroom in the short range.
-            Verifier.Verify(bitsToDiscard, bitsToDiscard > 0 && bitsToDiscard < short.MaxValue, Exceptions.ExceptionGenerator.ArgumentOutOfRange, "bitsToDiscard");
+            Verifier.Verify(bitsToDiscard, bitsToDiscard > 0 && bitsToDiscard < short.MaxValue, ExceptionGenerator.ArgumentOutOfRange, "bitsToDiscard");
 
             // The carry-in fed to both rotations is false, so a zero enters the low bit and the
             // carry-outs reflect only bits of the data.

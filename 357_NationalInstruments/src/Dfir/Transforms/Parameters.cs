@@ -5,7 +5,6 @@ namespace NationalInstruments.Dfir.Transforms
     using System.Collections.ObjectModel;
     using System.Linq;
     using DataValues;
-    using Exceptions;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
     using NationalInstruments.Dfir;
@@ -26,7 +25,7 @@ namespace NationalInstruments.Dfir.Transforms
         {
             // Table rows are indexed by iterations minus one, so zero would index row -1; the
             // guard turns that into an argument error.
-            Verifier.Verify(iterations, iterations > 0, Exceptions.ExceptionGenerator.ArgumentOutOfRangeMessage, "iterations", "iterations must be greater than zero");
+            Verifier.Verify(iterations, iterations > 0, ExceptionGenerator.ArgumentOutOfRangeMessage, "iterations", "iterations must be greater than zero");
 
             switch (coordinate)
             {
@@ -70,14 +69,14 @@ namespace NationalInstruments.Dfir.Transforms
         /// <returns>An enumeration of precomputed radian values for a given cordic mode.</returns>
         public static IEnumerable<Number> CordicLookupTable(Coordinate coordinate, int iterations, int wordLength, int leftBits, bool radians)
         {
-            Verifier.Verify(iterations, iterations > 0, Exceptions.ExceptionGenerator.ArgumentOutOfRangeMessage, "iterations", "iterations must be greater than zero");
+            Verifier.Verify(iterations, iterations > 0, ExceptionGenerator.ArgumentOutOfRangeMessage, "iterations", "iterations must be greater than zero");
             switch (coordinate)
             {
                 case Coordinate.Circular:
                     // Circular entries are multiplied by one over pi unless radians is requested,
                     // so the stored angle becomes a fraction of pi.
                     foreach (var n in from n in ReadTableValues(ZTableValues.ZTableCircular, iterations)
-                                      select Numbers.Coerce(radians ? n : n * Number.OneOverPi, leftBits, wordLength - leftBits, false, RoundMode.NearestTiesEven, NumericOverflow.Ignore))
+                                      select Numbers.Coerce(radians ? n : n * Number.OneOverPi, leftBits, wordLength - leftBits, false, RoundMode.HalfEven, NumericOverflow.Wrap))
                     {
                         yield return n;
                     }
@@ -87,7 +86,7 @@ namespace NationalInstruments.Dfir.Transforms
                     // Hyperbolic entries are never scaled by one over pi, whatever the radians
                     // flag says.
                     foreach (var n in from n in ReadTableValues(ZTableValues.ZTableHyperbolic, iterations)
-                                      select Numbers.Coerce(n, leftBits, wordLength - leftBits, false, RoundMode.NearestTiesEven, NumericOverflow.Ignore))
+                                      select Numbers.Coerce(n, leftBits, wordLength - leftBits, false, RoundMode.HalfEven, NumericOverflow.Wrap))
                     {
                         yield return n;
                     }
@@ -117,7 +116,7 @@ namespace NationalInstruments.Dfir.Transforms
         {
             var val = valueTable[element];
             int exp = val.Item1;
-            return Numbers.Round(Number.Create(val.Item2, exp), rightBits, RoundMode.NearestTiesEven);
+            return Numbers.Round(Number.Create(val.Item2, exp), rightBits, RoundMode.HalfEven);
         }
 
         /// <summary>
@@ -130,8 +129,8 @@ namespace NationalInstruments.Dfir.Transforms
         public static Constant CreatePhaseTableConstant(Diagram parentDiagram, uint tableSize, uint rightBits)
         {
             Verifier.VerifyArgumentIsNotNull(parentDiagram, "parentDiagram");
-            Verifier.Verify(tableSize, tableSize != 0u, Exceptions.ExceptionGenerator.ArgumentOutOfRange, "Table size must be 1 or greater");
-            Verifier.Verify(rightBits, rightBits > 1u, Exceptions.ExceptionGenerator.ArgumentOutOfRange, "Right bits must be 2 or greater");
+            Verifier.Verify(tableSize, tableSize != 0u, ExceptionGenerator.ArgumentOutOfRange, "Table size must be 1 or greater");
+            Verifier.Verify(rightBits, rightBits > 1u, ExceptionGenerator.ArgumentOutOfRange, "Right bits must be 2 or greater");
 
             // Each entry is coerced with leftBits -1 and a word length one less than rightBits, so
             // every fraction field holds rightBits bits; with rightBits 16 that is wordLength 15
@@ -154,8 +153,8 @@ namespace NationalInstruments.Dfir.Transforms
         public static Constant CreateInverseGainConstant(Diagram parentDiagram, uint iterations, uint rightBits)
         {
             Verifier.VerifyArgumentIsNotNull(parentDiagram, "parentDiagram");
-            Verifier.Verify(iterations, iterations != 0u, Exceptions.ExceptionGenerator.ArgumentOutOfRange, "Iterations must be 1 or greater");
-            Verifier.Verify(rightBits, rightBits != 0u, Exceptions.ExceptionGenerator.ArgumentOutOfRange, "Right bits must be 1 or greater");
+            Verifier.Verify(iterations, iterations != 0u, ExceptionGenerator.ArgumentOutOfRange, "Iterations must be 1 or greater");
+            Verifier.Verify(rightBits, rightBits != 0u, ExceptionGenerator.ArgumentOutOfRange, "Right bits must be 1 or greater");
 
             var inverseGain = InverseCordicGain(Coordinate.Circular, (int)iterations, (int)rightBits);
             // The gain type has no integer bits, so the stored inverse gain must stay below one.

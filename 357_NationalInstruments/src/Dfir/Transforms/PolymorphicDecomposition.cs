@@ -23,7 +23,7 @@ namespace NationalInstruments.Dfir.Transforms
             bool isArray = outsideType.IsArray();
             // Arrays are auto-indexed one element per iteration; other values pass in unchanged on
             // every iteration.
-            TunnelMode tunnelMode = isArray ? TunnelMode.ConstantIndex : TunnelMode.NonIndexable;
+            TunnelMode tunnelMode = isArray ? TunnelMode.AutoIndexing : TunnelMode.LastValue;
             ValriTor innerType = isArray ? DecrementArrayDimension(outsideType) : outsideType;
             Tunnel result = forLoop.CreateTunnel(directionOfTunnel, tunnelMode, outsideType, innerType);
             return result;

@@ -181,7 +181,7 @@ namespace NationalInstruments.Dfir.Transforms
             }
         }
 
-        internal static bool IsMissingTypeDefinitionSignatureDependencyError(ErrorReportedEventArgs reportedError)
+        internal static bool IsMissingTypeDefinitionSignatureDependencyError(Core.ErrorReportedEventArgs reportedError)
         {
             // Errors are recognised by the shared message text, so changing _errorMessage also
             // changes what this matches.

@@ -9,7 +9,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.Dfir;
-using NationalInstruments.Utility.Expression;
 
 namespace NationalInstruments.Dfir.Transforms
 {

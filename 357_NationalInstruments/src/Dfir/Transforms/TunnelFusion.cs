@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerTypes;
 using NationalInstruments.Core;
-using NationalInstruments.Dfir.Modeling;
 
 namespace NationalInstruments.Dfir.Transforms
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.Dfir.Modeling;
 
 namespace NationalInstruments.Dfir.Transforms
 {

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using CompilableDefinitionName = NationalInstruments.ExecutionFramework.CompilableDefinitionName;
 
 namespace NationalInstruments.MultiTargetTarget.Compiler
 {

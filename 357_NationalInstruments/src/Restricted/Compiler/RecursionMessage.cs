@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using NationalInstruments.BlockDiagram.Restricted;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.SourceModel.Restricted;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.Compiler

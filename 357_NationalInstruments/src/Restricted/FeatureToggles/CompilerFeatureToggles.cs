@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
 		ComponentNameCache)]
 	[ExposeFeatureToggle(CompilerFeatureCategory,
 		"Enable compile for external files",
-		ExternalFileCompile, CodeReadiness.ReleaseCandidate)]
+		ExternalFileCompile, CodeReadiness.RC1)]
 	public sealed class CompilerFeatureToggles : FeatureTogglesProvider<CompilerFeatureToggles>
 	{
 		/// <summary>

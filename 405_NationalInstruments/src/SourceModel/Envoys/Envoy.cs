@@ -262,6 +262,21 @@ namespace NationalInstruments.SourceModel.Envoys
             }
             Owner?.RemoveComponent(this);
             newParent.AddEnvoy(this);
+            RaiseSelfOrAncestorReparented(new SelfOrAncestorReparentedEventArgs(this, null));
+        }
+
+        /// <summary>
+        /// Raised when this envoy or one of its ancestors moved to another owner.
+        /// </summary>
+        public event EventHandler<SelfOrAncestorReparentedEventArgs> SelfOrAncestorReparented;
+
+        private void RaiseSelfOrAncestorReparented(SelfOrAncestorReparentedEventArgs e)
+        {
+            SelfOrAncestorReparented?.Invoke(this, e);
+            foreach (var child in Components.OfType<Envoy>().ToList())
+            {
+                child.RaiseSelfOrAncestorReparented(e);
+            }
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel.Envoys
     /// A project: the root envoy manager of its envoys, with its own transaction manager, its storage and the index of
     /// the envoys that stand for the same definition (by link identifier).
     /// </summary>
-    public class Project : EnvoyManager, IElementServices, ITransactionServices
+    public partial class Project : EnvoyManager, IElementServices, ITransactionServices
     {
         private readonly ICompositionHost _host;
         private readonly Dictionary<LinkId, List<Envoy>> _linkedEnvoys = new Dictionary<LinkId, List<Envoy>>();

@@ -92,7 +92,7 @@ namespace NationalInstruments.Restricted.Dfir.Component
         /// Returns the names of the GTypeMemberFunctions that are inlined, in MemberFunctions
         /// order. Only the Name part of each ExtendedQualifiedName is kept.
         /// </summary>
-        private static IEnumerable<Core.QualifiedName> GetComponentGTypeInlinedMemberNames(GTypeMember member)
+        private static IEnumerable<NationalInstruments.Core.QualifiedName> GetComponentGTypeInlinedMemberNames(GTypeMember member)
         {
             // This guard also covers callers that pass a member that is not inlined, or one with
             // no GTypeMemberFunctions. The formatter then receives an empty sequence instead of
@@ -100,9 +100,9 @@ namespace NationalInstruments.Restricted.Dfir.Component
             if (!member.IsSelfOrMembersInlined || !member.MemberFunctions.OfType<GTypeMemberFunction>().Any())
             {
                 // if it shouldn't be in a diagnostic*, return empty for formatting
-                return Enumerable.Empty<Core.QualifiedName>();
+                return Enumerable.Empty<NationalInstruments.Core.QualifiedName>();
             }
-            var memberNames = new List<Core.QualifiedName>();
+            var memberNames = new List<NationalInstruments.Core.QualifiedName>();
             foreach (var memberFunction in member.MemberFunctions.OfType<GTypeMemberFunction>())
             {
                 if (memberFunction.IsInlined)

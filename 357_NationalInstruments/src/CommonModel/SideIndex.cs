@@ -1,0 +1,103 @@
+namespace NationalInstruments.CommonModel
+{
+    /// <summary>
+    /// The side of a node that a terminal sits on.
+    /// </summary>
+    public enum TerminalSide
+    {
+        /// <summary>The left side (inputs).</summary>
+        Left,
+
+        /// <summary>The right side (outputs).</summary>
+        Right,
+
+        /// <summary>The top side.</summary>
+        Top,
+
+        /// <summary>The bottom side.</summary>
+        Bottom,
+
+        /// <summary>The top of the left side.</summary>
+        LeftTop,
+
+        /// <summary>The right or the bottom side.</summary>
+        RightOrBottom
+    }
+
+    /// <summary>
+    /// Where a terminal sits on its node: its side and its position along that side.
+    /// </summary>
+    public struct SideIndex : System.IEquatable<SideIndex>
+    {
+        /// <summary>The side index of a terminal whose side is not given: its side follows its direction.</summary>
+        public static readonly SideIndex Unknown = new SideIndex((TerminalSide)(-1), -1);
+
+        /// <summary>Makes the first place (index 0) on a side.</summary>
+        /// <param name="side">The side.</param>
+        public SideIndex(TerminalSide side)
+            : this(side, 0)
+        {
+        }
+
+        /// <summary>
+        /// Initializes the position <paramref name="index"/> on <paramref name="side"/>.
+        /// </summary>
+        /// <param name="side">The side.</param>
+        /// <param name="index">The position along the side.</param>
+        public SideIndex(TerminalSide side, int index)
+        {
+            Side = side;
+            Index = index;
+        }
+
+        /// <summary>Gets the side.</summary>
+        public TerminalSide Side { get; }
+
+        /// <summary>Gets the position along the side.</summary>
+        public int Index { get; }
+
+        /// <inheritdoc />
+        public bool Equals(SideIndex other) => Side == other.Side && Index == other.Index;
+
+        /// <inheritdoc />
+        public override bool Equals(object obj) => obj is SideIndex other && Equals(other);
+
+        /// <inheritdoc />
+        public override int GetHashCode() => ((int)Side * 397) ^ Index;
+
+        /// <inheritdoc />
+        public override string ToString() => Side + " " + Index;
+
+        /// <summary>
+        /// Gets the identifier of the terminal at this place: the side's name followed by the index ("Left0"), which
+        /// <see cref="TryParseSideIndex"/> reads back.
+        /// </summary>
+        public string SideIndexIdentifier => Side.ToString() + Index.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        /// <summary>Reads a side index from a terminal identifier written by <see cref="SideIndexIdentifier"/>.</summary>
+        /// <param name="identifier">The identifier.</param>
+        /// <param name="sideIndex">The side index read, or <see cref="Unknown"/>.</param>
+        /// <returns>Whether the identifier is a side index.</returns>
+        public static bool TryParseSideIndex(string identifier, out SideIndex sideIndex)
+        {
+            sideIndex = Unknown;
+            if (string.IsNullOrEmpty(identifier))
+            {
+                return false;
+            }
+            int digits = identifier.Length;
+            while (digits > 0 && char.IsDigit(identifier[digits - 1]))
+            {
+                digits--;
+            }
+            if (digits == 0 || digits == identifier.Length
+                || !System.Enum.TryParse(identifier.Substring(0, digits), false, out TerminalSide side) || !System.Enum.IsDefined(typeof(TerminalSide), side)
+                || !int.TryParse(identifier.Substring(digits), System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out int index))
+            {
+                return false;
+            }
+            sideIndex = new SideIndex(side, index);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,216 @@
+using System;
+
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// How output limits choose the range (integer bits) of a fixed-point result.
+    /// </summary>
+    public enum FixedPointOutputLimitsStrategy
+    {
+        /// <summary>The result keeps the range its formula gives (no limits).</summary>
+        FullPrecision,
+
+        /// <summary>The result takes the range the limits request.</summary>
+        RequestedOutputLimits,
+
+        /// <summary>The result keeps its formula's range, with at least the integer bits the limits request.</summary>
+        AtLeastRequestedIntegerWordLength,
+    }
+
+    /// <summary>
+    /// A limit of a fixed-point result: which word length caps it (the target's maximum, the widest input's, the one
+    /// of the whole-number type its inputs convert to, a custom one), or which range it takes (its formula's, or a
+    /// given number of integer bits).
+    /// </summary>
+    public sealed class FixedPointWordLengthLimit : IEquatable<FixedPointWordLengthLimit>
+    {
+        private enum LimitKind
+        {
+            FixedPointRange,
+            MaximumWordLength,
+            WidestInputWordLength,
+            WholeNumberType,
+            Custom,
+        }
+
+        /// <summary>The range the formula gives.</summary>
+        public static readonly FixedPointWordLengthLimit FixedPointRange = new FixedPointWordLengthLimit(LimitKind.FixedPointRange, 0);
+
+        /// <summary>The target's maximum word length.</summary>
+        public static readonly FixedPointWordLengthLimit MaximumWordLength = new FixedPointWordLengthLimit(LimitKind.MaximumWordLength, 0);
+
+        /// <summary>The word length of the widest input.</summary>
+        public static readonly FixedPointWordLengthLimit WidestInputWordLength = new FixedPointWordLengthLimit(LimitKind.WidestInputWordLength, 0);
+
+        /// <summary>The word length of the whole-number (integer) type of the inputs.</summary>
+        public static readonly FixedPointWordLengthLimit WholeNumberType = new FixedPointWordLengthLimit(LimitKind.WholeNumberType, 0);
+
+        /// <summary>A custom length (given with the limits).</summary>
+        public static readonly FixedPointWordLengthLimit Custom = new FixedPointWordLengthLimit(LimitKind.Custom, 0);
+
+        private readonly LimitKind _kind;
+
+        private FixedPointWordLengthLimit(LimitKind kind, int length)
+        {
+            _kind = kind;
+            Length = length;
+        }
+
+        /// <summary>Gets the number of bits of a custom limit (0 for the others).</summary>
+        public int Length { get; }
+
+        /// <summary>Creates the custom limit of <paramref name="length"/> bits.</summary>
+        /// <param name="length">The number of bits.</param>
+        /// <returns>The limit.</returns>
+        public static FixedPointWordLengthLimit Create(int length) => new FixedPointWordLengthLimit(LimitKind.Custom, length);
+
+        /// <summary>Gets the word length this limit gives for <paramref name="x"/> and <paramref name="y"/>.</summary>
+        /// <param name="x">One input.</param>
+        /// <param name="y">The other input.</param>
+        /// <param name="parameters">The settings.</param>
+        /// <param name="customLength">The length of a custom limit given with the limits.</param>
+        /// <returns>The word length; 0 for the formula's range.</returns>
+        internal int GetWordLength(ValriTor x, ValriTor y, IFixedPointParameters parameters, int customLength)
+        {
+            switch (_kind)
+            {
+                case LimitKind.MaximumWordLength:
+                    return parameters.TargetMaximumWordLength;
+                case LimitKind.WidestInputWordLength:
+                case LimitKind.WholeNumberType:
+                    return Math.Max(WordLength(x), WordLength(y));
+                case LimitKind.Custom:
+                    return Length != 0 ? Length : customLength;
+                default:
+                    return 0;
+            }
+        }
+
+        private static int WordLength(ValriTor type) => type.IsUnset() || !(type.IsAnyFixedPoint() || type.IsInteger()) ? 0 : type.GetSizeOfTypeInBits();
+
+        /// <inheritdoc />
+        public bool Equals(FixedPointWordLengthLimit other) => other != null && other._kind == _kind && (_kind != LimitKind.Custom || Length == 0 || other.Length == 0 || other.Length == Length);
+
+        /// <inheritdoc />
+        public override bool Equals(object obj) => Equals(obj as FixedPointWordLengthLimit);
+
+        /// <inheritdoc />
+        public override int GetHashCode() => (int)_kind;
+
+        /// <summary>Gets whether two limits are the same.</summary>
+        public static bool operator ==(FixedPointWordLengthLimit left, FixedPointWordLengthLimit right) => ReferenceEquals(left, right) || (!ReferenceEquals(left, null) && left.Equals(right));
+
+        /// <summary>Gets whether two limits differ.</summary>
+        public static bool operator !=(FixedPointWordLengthLimit left, FixedPointWordLengthLimit right) => !(left == right);
+
+        /// <inheritdoc />
+        public override string ToString() => _kind == LimitKind.Custom ? "Custom " + Length : _kind.ToString();
+
+        internal bool IsFixedPointRange => _kind == LimitKind.FixedPointRange;
+
+        internal bool DependsOnInputs => _kind == LimitKind.WidestInputWordLength || _kind == LimitKind.WholeNumberType;
+    }
+
+    /// <summary>
+    /// The limits of a fixed-point result: the range its integer bits cover (<see cref="RangeLimit"/> by
+    /// <see cref="Strategy"/>) and the word length that caps it (<see cref="WordLengthLimitReference"/>); a result wider
+    /// than the cap loses fractional bits. <see cref="None"/> leaves the formula's result as it is.
+    /// </summary>
+    public sealed class FixedPointOutputLimits
+    {
+        /// <summary>No limits.</summary>
+        public static readonly FixedPointOutputLimits None = new FixedPointOutputLimits(FixedPointOutputLimitsStrategy.FullPrecision, FixedPointWordLengthLimit.FixedPointRange, FixedPointWordLengthLimit.FixedPointRange, 0);
+
+        /// <summary>The formula's range, capped at the target's maximum word length.</summary>
+        public static readonly FixedPointOutputLimits MaximumWordLength = new FixedPointOutputLimits(FixedPointOutputLimitsStrategy.RequestedOutputLimits, FixedPointWordLengthLimit.FixedPointRange, FixedPointWordLengthLimit.MaximumWordLength, 0);
+
+        /// <summary>The formula's range, capped at the widest input's word length.</summary>
+        public static readonly FixedPointOutputLimits WidestInputWordLength = new FixedPointOutputLimits(FixedPointOutputLimitsStrategy.RequestedOutputLimits, FixedPointWordLengthLimit.FixedPointRange, FixedPointWordLengthLimit.WidestInputWordLength, 0);
+
+        private FixedPointOutputLimits(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength)
+        {
+            Strategy = strategy;
+            RangeLimit = rangeLimit;
+            WordLengthLimitReference = wordLengthLimitReference;
+            CustomWordLength = customWordLength;
+        }
+
+        /// <summary>Gets how the range is chosen.</summary>
+        public FixedPointOutputLimitsStrategy Strategy { get; }
+
+        /// <summary>Gets the range limit.</summary>
+        public FixedPointWordLengthLimit RangeLimit { get; }
+
+        /// <summary>Gets what caps the word length.</summary>
+        public FixedPointWordLengthLimit WordLengthLimitReference { get; }
+
+        /// <summary>Gets the word length of a custom cap.</summary>
+        public int CustomWordLength { get; }
+
+        /// <summary>Gets whether the limits depend on the inputs' types (else they follow from the settings alone).</summary>
+        public bool DependsOnInputs => WordLengthLimitReference.DependsOnInputs || RangeLimit.DependsOnInputs;
+
+        /// <summary>Creates limits of a range and the target's maximum word length.</summary>
+        /// <param name="strategy">How the range is chosen.</param>
+        /// <param name="rangeLimit">The range limit.</param>
+        /// <returns>The limits.</returns>
+        public static FixedPointOutputLimits Create(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit)
+        {
+            return new FixedPointOutputLimits(strategy, rangeLimit, FixedPointWordLengthLimit.MaximumWordLength, 0);
+        }
+
+        /// <summary>Creates limits of a range and a word-length cap.</summary>
+        /// <param name="strategy">How the range is chosen.</param>
+        /// <param name="rangeLimit">The range limit.</param>
+        /// <param name="wordLengthLimitReference">What caps the word length.</param>
+        /// <param name="customWordLength">The word length of a custom cap.</param>
+        /// <returns>The limits.</returns>
+        public static FixedPointOutputLimits Create(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength)
+        {
+            return new FixedPointOutputLimits(strategy, rangeLimit, wordLengthLimitReference, customWordLength);
+        }
+
+        /// <summary>Applies the limits to <paramref name="outputType"/>, which depends on no input.</summary>
+        /// <param name="outputType">The formula's result.</param>
+        /// <param name="parameters">The settings.</param>
+        /// <returns>The limited result.</returns>
+        public ValriTor Apply(ValriTor outputType, IFixedPointParameters parameters)
+        {
+            return Apply(outputType, outputType, outputType, parameters);
+        }
+
+        /// <summary>
+        /// Applies the limits to <paramref name="outputType"/>, the formula's result of <paramref name="x"/> and
+        /// <paramref name="y"/>: a fixed-point result takes the requested range, then drops the fractional bits past the
+        /// word-length cap (a result that is no fixed point is left as it is).
+        /// </summary>
+        /// <param name="outputType">The formula's result.</param>
+        /// <param name="x">One input.</param>
+        /// <param name="y">The other input (the same for a unary operation).</param>
+        /// <param name="parameters">The settings.</param>
+        /// <returns>The limited result.</returns>
+        public ValriTor Apply(ValriTor outputType, ValriTor x, ValriTor y, IFixedPointParameters parameters)
+        {
+            if (Strategy == FixedPointOutputLimitsStrategy.FullPrecision || outputType.IsUnset() || !outputType.IsAnyFixedPoint())
+            {
+                return outputType;
+            }
+            int left = outputType.GetLeft();
+            int right = outputType.GetRight();
+            if (!RangeLimit.IsFixedPointRange)
+            {
+                int requested = RangeLimit.GetWordLength(x, y, parameters, CustomWordLength);
+                left = Strategy == FixedPointOutputLimitsStrategy.AtLeastRequestedIntegerWordLength ? Math.Max(left, requested) : requested;
+            }
+            int cap = WordLengthLimitReference.GetWordLength(x, y, parameters, CustomWordLength);
+            if (cap > 0 && left + right > cap)
+            {
+                right = cap - left;
+            }
+            return FixedPointOutputFormula.MakeFixedPoint(outputType.IsAnyComplexFixedPoint(), outputType.IsSigned(), left, right);
+        }
+
+        /// <inheritdoc />
+        public override string ToString() => Strategy + " " + RangeLimit + " " + WordLengthLimitReference;
+    }
+}

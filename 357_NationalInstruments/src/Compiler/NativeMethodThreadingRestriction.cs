@@ -1,0 +1,14 @@
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// The thread a native method (a call into a shared library) must run on.
+    /// </summary>
+    public enum NativeMethodThreadingRestriction
+    {
+        /// <summary>The application's main (user interface) thread.</summary>
+        ApplicationMainThread,
+
+        /// <summary>Any thread but the application's main thread.</summary>
+        NotApplicationMainThread,
+    }
+}

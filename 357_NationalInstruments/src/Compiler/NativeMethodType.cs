@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// Reads a native method type: the function type of a call into a shared library, which carries the library,
+    /// calling convention, thread and callbacks of the call as attributes (see <see cref="NativeMethodTypeBuilder"/>).
+    /// </summary>
+    public static class NativeMethodType
+    {
+        /// <summary>The attribute that marks a function type as a native method (its value: the library path).</summary>
+        public const string LibraryPathAttributeName = "NativeMethod.LibraryPath";
+
+        /// <summary>The attribute holding whether the library path is wired on the diagram.</summary>
+        public const string SpecifyPathOnDiagramAttributeName = "NativeMethod.SpecifyPathOnDiagram";
+
+        /// <summary>The attribute holding the calling convention.</summary>
+        public const string CallingConventionAttributeName = "NativeMethod.CallingConvention";
+
+        /// <summary>The attribute holding the thread the call must run on.</summary>
+        public const string ThreadingRestrictionAttributeName = "NativeMethod.ThreadingRestriction";
+
+        /// <summary>The attribute holding the name of the library function called when the call is aborted.</summary>
+        public const string AbortCallbackAttributeName = "NativeMethod.AbortCallback";
+
+        /// <summary>The attribute holding the name of the library function called when the call is reserved.</summary>
+        public const string ReserveCallbackAttributeName = "NativeMethod.ReserveCallback";
+
+        /// <summary>The attribute holding the name of the library function called when the call is unreserved.</summary>
+        public const string UnreserveCallbackAttributeName = "NativeMethod.UnreserveCallback";
+
+        /// <summary>Indicates whether the type is a native method type.</summary>
+        public static bool IsNativeMethodType(ValriTor type) =>
+            !type.IsUnset() && type.IsFunction() && type.TryGetAttributeValue(LibraryPathAttributeName).HasValue;
+
+        /// <summary>Gets the path (or name) of the library the method is in, as written.</summary>
+        public static string GetLibraryPath(ValriTor nativeMethod) => GetString(nativeMethod, LibraryPathAttributeName);
+
+        /// <summary>Gets the library path with its wildcards resolved (see <see cref="GetLibraryPathWithWildcardsResolved(string)"/>).</summary>
+        public static string GetLibraryPathWithWildcardsResolved(ValriTor nativeMethod) => GetLibraryPathWithWildcardsResolved(GetLibraryPath(nativeMethod));
+
+        /// <summary>
+        /// Resolves the wildcards of a library path: an extension ".*" becomes the shared-library extension of the
+        /// platform (".dll"), then a '*' in the name becomes the bitness of the process ("32" or "64").
+        /// </summary>
+        public static string GetLibraryPathWithWildcardsResolved(string libraryPath)
+        {
+            if (string.IsNullOrEmpty(libraryPath))
+            {
+                return libraryPath ?? string.Empty;
+            }
+            var path = libraryPath.EndsWith(".*", StringComparison.Ordinal)
+                ? libraryPath.Substring(0, libraryPath.Length - 2) + ".dll"
+                : libraryPath;
+            return path.Replace("*", Environment.Is64BitProcess ? "64" : "32");
+        }
+
+        /// <summary>Gets whether the library path is wired on the diagram (a terminal of the call) instead of fixed in the type.</summary>
+        public static bool GetSpecifyPathOnDiagram(this ValriTor nativeMethod) =>
+            nativeMethod.TryGetAttributeValue(SpecifyPathOnDiagramAttributeName)?.Value is bool specify && specify;
+
+        /// <summary>Gets the calling convention of the call (<see cref="CallingConvention.Cdecl"/> when none is given).</summary>
+        public static CallingConvention GetNativeCallingConvention(this ValriTor nativeMethod) =>
+            nativeMethod.TryGetAttributeValue(CallingConventionAttributeName)?.Value is CallingConvention convention ? convention : CallingConvention.Cdecl;
+
+        /// <summary>Gets the thread the call must run on (<see cref="NativeMethodThreadingRestriction.ApplicationMainThread"/> when none is given).</summary>
+        public static NativeMethodThreadingRestriction GetThreadingRestriction(this ValriTor nativeMethod) =>
+            nativeMethod.TryGetAttributeValue(ThreadingRestrictionAttributeName)?.Value is NativeMethodThreadingRestriction restriction
+                ? restriction
+                : NativeMethodThreadingRestriction.ApplicationMainThread;
+
+        /// <summary>Gets the name of the library function called when the call is aborted, or an empty string.</summary>
+        public static string GetAbortCallbackMethodName(ValriTor nativeMethod) => GetString(nativeMethod, AbortCallbackAttributeName);
+
+        /// <summary>Gets the name of the library function called when the call is reserved, or an empty string.</summary>
+        public static string GetReserveCallbackMethodName(ValriTor nativeMethod) => GetString(nativeMethod, ReserveCallbackAttributeName);
+
+        /// <summary>Gets the name of the library function called when the call is unreserved, or an empty string.</summary>
+        public static string GetUnreserveCallbackMethodName(ValriTor nativeMethod) => GetString(nativeMethod, UnreserveCallbackAttributeName);
+
+        private static string GetString(ValriTor type, string attributeName) =>
+            type.IsUnset() ? string.Empty : type.TryGetAttributeValue(attributeName)?.Value as string ?? string.Empty;
+    }
+
+    /// <summary>
+    /// Builds a native method type: a function named after the library function, with its parameters and return
+    /// type, attributed with the library, calling convention, thread and callbacks of the call.
+    /// </summary>
+    public sealed class NativeMethodTypeBuilder
+    {
+        private readonly List<(ValriTor Type, string Name, NIParameterPassingRule Input, NIParameterPassingRule Output)> _parameters =
+            new List<(ValriTor, string, NIParameterPassingRule, NIParameterPassingRule)>();
+
+        /// <summary>Starts a native method of the function <paramref name="functionName"/> in the library <paramref name="libraryPath"/>.</summary>
+        public NativeMethodTypeBuilder(string libraryPath, string functionName, CallingConvention callingConvention)
+        {
+            LibraryPath = libraryPath ?? string.Empty;
+            FunctionName = functionName;
+            CallingConvention = callingConvention;
+        }
+
+        /// <summary>Gets the path (or name) of the library.</summary>
+        public string LibraryPath { get; }
+
+        /// <summary>Gets the name of the library function.</summary>
+        public string FunctionName { get; }
+
+        /// <summary>Gets the calling convention.</summary>
+        public CallingConvention CallingConvention { get; }
+
+        /// <summary>Gets or sets whether the library path is wired on the diagram.</summary>
+        public bool SpecifyPathOnDiagram { get; set; }
+
+        /// <summary>Gets or sets the thread the call must run on.</summary>
+        public NativeMethodThreadingRestriction ThreadingRestriction { get; set; }
+
+        /// <summary>Gets or sets the return type (void when unset).</summary>
+        public ValriTor ReturnType { get; set; }
+
+        /// <summary>Gets or sets the name of the library function called when the call is aborted.</summary>
+        public string AbortCallbackMethodName { get; set; } = string.Empty;
+
+        /// <summary>Gets or sets the name of the library function called when the call is reserved.</summary>
+        public string ReserveCallbackMethodName { get; set; } = string.Empty;
+
+        /// <summary>Gets or sets the name of the library function called when the call is unreserved.</summary>
+        public string UnreserveCallbackMethodName { get; set; } = string.Empty;
+
+        /// <summary>Adds a parameter after the ones added before.</summary>
+        public void AddParameter(ValriTor type, string name, NIParameterPassingRule inputRule, NIParameterPassingRule outputRule)
+        {
+            _parameters.Add((type, name, inputRule, outputRule));
+        }
+
+        /// <summary>Makes the native method type.</summary>
+        public ValriTor CreateNativeMethodType()
+        {
+            var function = SolvaNia.Factory.DefineFunction(FunctionName);
+            foreach (var parameter in _parameters)
+            {
+                function.DefineParameter(parameter.Type, parameter.Name, parameter.Input, parameter.Output);
+            }
+            function.SetReturnType(ReturnType.IsUnset() ? SolvaNia.Void : ReturnType);
+            var attributed = function.CreateType().DefineAttributed();
+            attributed.AddAttribute(NativeMethodType.LibraryPathAttributeName, LibraryPath, true);
+            attributed.AddAttribute(NativeMethodType.SpecifyPathOnDiagramAttributeName, SpecifyPathOnDiagram, true);
+            attributed.AddAttribute(NativeMethodType.CallingConventionAttributeName, CallingConvention, true);
+            attributed.AddAttribute(NativeMethodType.ThreadingRestrictionAttributeName, ThreadingRestriction, true);
+            attributed.AddAttribute(NativeMethodType.AbortCallbackAttributeName, AbortCallbackMethodName ?? string.Empty, true);
+            attributed.AddAttribute(NativeMethodType.ReserveCallbackAttributeName, ReserveCallbackMethodName ?? string.Empty, true);
+            attributed.AddAttribute(NativeMethodType.UnreserveCallbackAttributeName, UnreserveCallbackMethodName ?? string.Empty, true);
+            return attributed.CreateType();
+        }
+    }
+}

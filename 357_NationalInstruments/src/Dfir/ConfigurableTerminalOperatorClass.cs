@@ -1,0 +1,33 @@
+namespace NationalInstruments.Dfir
+{
+    /// <summary>
+    /// The kind of operation a node does, which decides the fixed-point defaults (output limits, overflow and
+    /// quantization modes) its configurable output terminal starts from.
+    /// </summary>
+    public enum ConfigurableTerminalOperatorClass
+    {
+        /// <summary>Adds or subtracts.</summary>
+        Add,
+
+        /// <summary>Multiplies.</summary>
+        Multiply,
+
+        /// <summary>Divides.</summary>
+        Divide,
+
+        /// <summary>Multiplies and accumulates.</summary>
+        MultiplyAccumulate,
+
+        /// <summary>Accumulates the elements of an array.</summary>
+        Accumulate,
+
+        /// <summary>Another math function (an inexact one: square root, trigonometry, ...).</summary>
+        OtherMathFunction,
+
+        /// <summary>Rounds a floating-point value to an integer.</summary>
+        RoundFloatingPointToInteger,
+
+        /// <summary>Operates on an array of bits.</summary>
+        BitArrayOperation,
+    }
+}

@@ -1,0 +1,97 @@
+using System;
+using NationalInstruments.CommonModel;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    // Written new: what the compiler (357) asks of its project: the activity manager its work is scheduled on, the
+    // revision of the project's storage its caches are keyed by, whether its caches are kept (a scratch project's are
+    // not), how unsaved files count, and the batch operations during which it defers its work.
+
+    /// <summary>How a project's compiler treats files that are open and changed but not saved.</summary>
+    public enum ConsiderUnsavedState
+    {
+        /// <summary>No file is unsaved: the files on disk are the truth.</summary>
+        NoUnsavedFiles,
+
+        /// <summary>Unsaved changes are not taken into the caches.</summary>
+        IgnoreInMemoryFiles,
+
+        /// <summary>Unsaved changes are compiled and kept in the caches as if saved (a new project that was never saved).</summary>
+        PersistInMemoryFiles,
+
+        /// <summary>Unsaved files are being saved.</summary>
+        SaveInMemoryFiles,
+    }
+
+    public partial class Project
+    {
+        private ConsiderUnsavedState _considerUnsavedState;
+        private int _batchOperationDepth;
+
+        /// <summary>Raised when the outermost batch operation (see <see cref="BeginBatchOperation"/>) ends.</summary>
+        public event EventHandler BatchOperationComplete;
+
+        /// <summary>Gets the activity manager the project's work is scheduled on.</summary>
+        public IScheduledActivityManager ScheduledActivityManager => _host?.GetSharedExportedValue<IScheduledActivityManager>();
+
+        /// <summary>Gets whether the project is a scratch project, whose compiled code is not cached on disk: one never saved.</summary>
+        public bool IsScratchProject => IsNewAndUnsaved;
+
+        /// <summary>Gets or sets how the project's compiler treats unsaved files.</summary>
+        public ConsiderUnsavedState ConsiderUnsavedState
+        {
+            get => _considerUnsavedState;
+            set
+            {
+                if (_considerUnsavedState != value)
+                {
+                    _considerUnsavedState = value;
+                    NotifyPropertyChanged(nameof(ConsiderUnsavedState));
+                }
+            }
+        }
+
+        /// <summary>Gets whether a batch operation (many changes made as one) is in progress.</summary>
+        public bool BatchOperationInProgress => _batchOperationDepth > 0;
+
+        /// <summary>
+        /// Starts a batch operation, ended by disposing the result; batch operations nest, and
+        /// <see cref="BatchOperationComplete"/> is raised when the outermost ends.
+        /// </summary>
+        /// <returns>The operation.</returns>
+        public IDisposable BeginBatchOperation()
+        {
+            _batchOperationDepth++;
+            return new BatchOperation(this);
+        }
+
+        /// <summary>Gets the revision of the project's storage (<see cref="RevisionToken.Invalid"/> for a project never saved).</summary>
+        /// <returns>The revision token.</returns>
+        public RevisionToken GetRevisionToken() => CacheRevisionTokenCalculationHelpers.CalculateCacheRevisionToken(this);
+
+        private void EndBatchOperation()
+        {
+            if (--_batchOperationDepth == 0)
+            {
+                BatchOperationComplete?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        private sealed class BatchOperation : IDisposable
+        {
+            private Project _project;
+
+            public BatchOperation(Project project)
+            {
+                _project = project;
+            }
+
+            public void Dispose()
+            {
+                _project?.EndBatchOperation();
+                _project = null;
+            }
+        }
+    }
+}
