@@ -54,6 +54,68 @@ namespace NationalInstruments.PackageManagement.Core
         public string PackageName => ControlFile.Get(Fields, "Package");
 
         public string Version => ControlFile.Get(Fields, "Version");
+
+        public string Architecture => ControlFile.Get(Fields, "Architecture");
+
+        public string Filename => ControlFile.Get(Fields, "Filename");
+
+        public string HardwareSupport => ControlFile.Get(Fields, "HardwareSupport");
+
+        public string Plugin => ControlFile.Get(Fields, "Plugin");
+
+        public string Priority => ControlFile.Get(Fields, "Priority");
+
+        public string Section => ControlFile.Get(Fields, "Section");
+
+        public string Source => ControlFile.Get(Fields, "Source");
+
+        public string Tags => ControlFile.Get(Fields, "Tags");
+
+        public long InstalledSize => long.TryParse(ControlFile.Get(Fields, "Installed-Size"), out var size) ? size : 0;
+
+        public long Size => long.TryParse(ControlFile.Get(Fields, "Size"), out var size) ? size : 0;
+
+        public IEnumerable<string> Breaks => Relationships("Breaks");
+
+        public IEnumerable<string> Conflicts => Relationships("Conflicts");
+
+        public IEnumerable<string> Depends => Relationships("Depends");
+
+        public IEnumerable<string> Enhances => Relationships("Enhances");
+
+        public IEnumerable<string> PreDepends => Relationships("Pre-Depends");
+
+        public IEnumerable<string> Provides => Relationships("Provides");
+
+        public IEnumerable<string> Recommends => Relationships("Recommends");
+
+        public IEnumerable<string> Replaces => Relationships("Replaces");
+
+        public IEnumerable<string> Suggests => Relationships("Suggests");
+
+        /// <summary>
+        /// A field in the culture's language ("Description-de"), else the field itself.
+        /// </summary>
+        public string GetAttribute(string name, System.Globalization.CultureInfo culture)
+            => ControlFile.Get(Fields, name + "-" + culture.TwoLetterISOLanguageName) ?? ControlFile.Get(Fields, name);
+
+        public string GetDescription(System.Globalization.CultureInfo culture) => GetAttribute("Description", culture);
+
+        public string GetDisplayName(System.Globalization.CultureInfo culture) => GetAttribute("DisplayName", culture);
+
+        public string GetDisplayVersion(System.Globalization.CultureInfo culture) => GetAttribute("DisplayVersion", culture);
+
+        public string GetHomepage(System.Globalization.CultureInfo culture) => GetAttribute("Homepage", culture);
+
+        public string GetMaintainer(System.Globalization.CultureInfo culture) => GetAttribute("Maintainer", culture);
+
+        public string GetReleaseNotes(System.Globalization.CultureInfo culture) => GetAttribute("ReleaseNotes", culture);
+
+        /// <summary>
+        /// The entries of a relationship field, as written ("a (>= 1.0), b" gives "a (>= 1.0)" and "b").
+        /// </summary>
+        private IEnumerable<string> Relationships(string key)
+            => (ControlFile.Get(Fields, key) ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(item => item.Trim());
     }
 
     /// <summary>

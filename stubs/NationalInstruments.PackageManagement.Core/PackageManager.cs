@@ -49,6 +49,15 @@ namespace NationalInstruments.PackageManagement.Core
             }
         }
 
+        /// <summary>
+        /// Ends the session; the session's requests fail until it is initialized again.
+        /// </summary>
+        public void FinalizeSession()
+        {
+            VerifySession();
+            _machine = null;
+        }
+
         public ClientLibraryRequest SetConfiguration(string key, string value)
         {
             return Start(nameof(SetConfiguration), () => _machine.Update(() => _machine.Configuration[key] = value));

@@ -1,8 +1,10 @@
 // Stand-in for the salt master's REST API (the master commands the managed systems; it is not rebuilt). A plain
-// server on a loopback port that answers the calls of the systems management service's salt client and listeners:
-// sign-in, the systems' keys, jobs, runner calls and the event stream. Its systems are those a caller connects
-// (ConnectMinion, as a system appearing on the network); a job on a connected system returns at once: test.ping
-// answers true, test.echo its argument, any other function is not available on these systems.
+// server on a loopback port that answers the calls of the systems management service's salt client and listeners
+// (sign-in, the systems' keys, jobs, runner calls and the event stream) and those of the salt service's client (a form
+// sign-in, the event stream with the token in its query, jobs run with the caller's credentials on /run, and the event
+// of a system that starts). Its systems are those a caller connects (ConnectMinion, as a system appearing on the
+// network); a job on a connected system returns at once: test.ping answers true, test.echo its argument, any other
+// function is not available on these systems.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -61,6 +63,7 @@ namespace SaltMasterStandIn
             }
 
             PublishPresence();
+            Publish($"salt/minion/{minionId}/start", new JsonObject { ["id"] = minionId, ["_stamp"] = DateTime.UtcNow.ToString("O") });
         }
 
         public void Dispose()
@@ -97,7 +100,7 @@ namespace SaltMasterStandIn
             var path = request.Url.AbsolutePath;
             if (request.HttpMethod == "POST" && path == "/login")
             {
-                var login = ReadBody(request);
+                var login = request.ContentType?.StartsWith("application/x-www-form-urlencoded", StringComparison.Ordinal) == true ? ReadForm(request) : ReadBody(request);
                 if ((string)login?["username"] != _user || ((string)login?["password"] ?? string.Empty) != _password)
                 {
                     Reply(context, 401, null);
@@ -114,17 +117,31 @@ namespace SaltMasterStandIn
                 return;
             }
 
+            if (request.HttpMethod == "POST" && path == "/run")
+            {
+                var body = ReadBody(request);
+                var lowStates = body is JsonArray array ? array.Select(node => node.AsObject()).ToList() : new List<JsonObject> { body?.AsObject() ?? new JsonObject() };
+                if (lowStates.Any(lowState => (string)lowState["username"] != _user || ((string)lowState["password"] ?? string.Empty) != _password))
+                {
+                    Reply(context, 401, null);
+                    return;
+                }
+
+                Reply(context, 200, new JsonObject { ["return"] = new JsonArray(lowStates.Select(Run).ToArray()) });
+                return;
+            }
+
             bool known;
             lock (_lock)
             {
-                known = _tokens.Contains(request.Headers["X-Auth-Token"] ?? string.Empty);
+                known = _tokens.Contains(request.Headers["X-Auth-Token"] ?? request.QueryString["token"] ?? string.Empty);
             }
 
             if (!known)
             {
                 Reply(context, 401, null);
             }
-            else if (request.HttpMethod == "GET" && path == "/events")
+            else if (request.HttpMethod == "GET" && (path == "/events" || path == "/events/"))
             {
                 Subscribe(context);
             }
@@ -338,6 +355,19 @@ namespace SaltMasterStandIn
 
         private static string Fingerprint(string id)
             => string.Join(":", SHA256.HashData(Encoding.UTF8.GetBytes(id)).Take(16).Select(b => b.ToString("x2")));
+
+        private static JsonObject ReadForm(HttpListenerRequest request)
+        {
+            using var reader = new StreamReader(request.InputStream, Encoding.UTF8);
+            var form = new JsonObject();
+            foreach (var pair in reader.ReadToEnd().Split('&', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var parts = pair.Split('=', 2);
+                form[WebUtility.UrlDecode(parts[0])] = parts.Length > 1 ? WebUtility.UrlDecode(parts[1]) : string.Empty;
+            }
+
+            return form;
+        }
 
         private static JsonNode ReadBody(HttpListenerRequest request)
         {

@@ -17,7 +17,6 @@ using NationalInstruments.Skyline.Salt.Repository;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs;
 using NationalInstruments.Skyline.Salt.SaltMessages;
 using NationalInstruments.Skyline.Salt.SaltObjects;
-using NationalInstruments.Skyline.Shared;
 using NationalInstruments.Skyline.Shared.Service;
 using NationalInstruments.Skyline.SkylineMessageLibrary.ConfigurationMessages;
 using NationalInstruments.Skyline.SkylineMessageLibrary.ServiceManagerMessages;
@@ -26,6 +25,16 @@ using NationalInstruments.Skyline.SkylineUtilities.WebServices;
 using NationalInstruments.SystemsManagement;
 using NationalInstruments.SystemsManagement.SystemsManagementMessages;
 using NationalInstruments.Skyline.Sysmgmt.Http;
+using GroupInfo = NationalInstruments.Skyline.Sysmgmt.Http.GroupInfo;
+using Job = NationalInstruments.Skyline.Sysmgmt.Http.Job;
+using ManagedSystem = NationalInstruments.Skyline.Sysmgmt.Http.ManagedSystem;
+using SystemCredentials = NationalInstruments.Skyline.Sysmgmt.Http.SystemCredentials;
+using SystemGroupPair = NationalInstruments.Skyline.Sysmgmt.Http.SystemGroupPair;
+using SystemInfo = NationalInstruments.Skyline.Sysmgmt.Http.SystemInfo;
+using SystemsKeys = NationalInstruments.Skyline.Sysmgmt.Http.SystemsKeys;
+
+// The service host composes services only from assemblies that take part in composition.
+[assembly: ParticipatesInComposition]
 
 namespace NationalInstruments.Skyline.Salt
 {
@@ -244,7 +253,7 @@ namespace NationalInstruments.Skyline.Salt
             if (allMinionIds.Any())
             {
                 // Issue a refresh job to make sure our minions know their saltstack version.
-                var refreshMinionsJob = JobsHelpers.CreateRefreshJob(allMinionIds.ToList(), true, JobEntry.JobsPriority.High);
+                var refreshMinionsJob = JobsHelpers.CreateRefreshJob(allMinionIds.ToList(), true, 1);
                 // The refresh job covers every known minion and is posted with high priority, so
                 // version information is collected ahead of queued work.
                 _factory.JobsFacade.PostJob(refreshMinionsJob);
@@ -274,9 +283,10 @@ namespace NationalInstruments.Skyline.Salt
             if (disposing)
             {
                 // Owned objects are released only on an explicit dispose: first the factory, then
-                // the context it was built from, then the HTTP handler.
-                _factory.Dispose();
-                _context.Dispose();
+                // the context it was built from (neither exists when the service was never
+                // configured), then the HTTP handler.
+                _factory?.Dispose();
+                _context?.Dispose();
                 _httpHandler.Dispose();
             }
 
@@ -707,7 +717,7 @@ namespace NationalInstruments.Skyline.Salt
             // filter, because the current report handler takes a filter rather than ids.
             var queryFilter = QueryHelpers.CreateQueryFilterFromListOfMinionIds(oldRequest.Ids);
             // The legacy message can only ask for a software report, so the report type is fixed.
-            var saltReportRequest = new SaltPutSystemsReportRequest(ReportType.SoftwareReport, queryFilter);
+            var saltReportRequest = new SaltPutSystemsReportRequest(ReportType.Software, queryFilter);
 
             try
             {

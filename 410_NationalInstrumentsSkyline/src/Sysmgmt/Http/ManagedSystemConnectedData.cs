@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.CodeDom.Compiler;
+using NationalInstruments.Skyline.Salt.SaltObjects;
 
 namespace NationalInstruments.Skyline.Sysmgmt.Http
 {

@@ -6,10 +6,7 @@ using System.Security.Cryptography.X509Certificates;
 namespace NationalInstruments.Skyline.Sysmgmt.Http
 { 
     using NationalInstruments.Skyline.Salt.Core;
-    using NationalInstruments.Skyline.Salt.Core.Errors;
-    using NationalInstruments.Skyline.Salt.Core.TaggedQueries;
    using NationalInstruments.Skyline.MessageBus;
-   using NationalInstruments.Skyline.MessageBus.Filtering;
    using NationalInstruments.Skyline.MessageBus.JsonConverters;
    using NationalInstruments.Skyline.Sysmgmt.Http;
    using NationalInstruments.Skyline.SkylineUtilities.WebServices;

@@ -8,16 +8,12 @@ namespace NationalInstruments.Skyline.Sysmgmt.Http
 { 
     using NationalInstruments.Skyline.Salt.Core;
     using NationalInstruments.Skyline.Salt.Core.Client;
-    using NationalInstruments.Skyline.Salt.Core.Errors;
     using NationalInstruments.Skyline.Salt.Core.Feed;
     using NationalInstruments.Skyline.Salt.Core.Groups;
     using NationalInstruments.Skyline.Salt.Core.Jobs;
-    using NationalInstruments.Skyline.Salt.Core.Metadata;
     using NationalInstruments.Skyline.Salt.Core.Minions;
     using NationalInstruments.Skyline.Salt.Core.Sms;
-    using NationalInstruments.Skyline.Salt.Core.TaggedQueries;
    using NationalInstruments.Skyline.MessageBus;
-   using NationalInstruments.Skyline.MessageBus.Filtering;
    using NationalInstruments.Skyline.MessageBus.JsonConverters;
    using NationalInstruments.Skyline.Sysmgmt.Http;
    using NationalInstruments.Skyline.SkylineUtilities.WebServices;

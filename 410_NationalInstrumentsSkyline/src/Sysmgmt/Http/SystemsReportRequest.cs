@@ -3,14 +3,12 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.ComponentModel.DataAnnotations;
 using System.Security.Cryptography.X509Certificates;
+using NationalInstruments.Skyline.Salt.SaltObjects;
 
 namespace NationalInstruments.Skyline.Sysmgmt.Http
 { 
     using NationalInstruments.Skyline.Salt.Core;
-    using NationalInstruments.Skyline.Salt.Core.Errors;
-    using NationalInstruments.Skyline.Salt.Core.TaggedQueries;
    using NationalInstruments.Skyline.MessageBus;
-   using NationalInstruments.Skyline.MessageBus.Filtering;
    using NationalInstruments.Skyline.MessageBus.JsonConverters;
    using NationalInstruments.Skyline.Sysmgmt.Http;
    using NationalInstruments.Skyline.SkylineUtilities.WebServices;

@@ -11,9 +11,7 @@ namespace NationalInstruments.Skyline.Sysmgmt.Http
 { 
     using NationalInstruments.Skyline.Salt;
     using NationalInstruments.Skyline.Salt.Errors;
-    using NationalInstruments.Skyline.Salt.TaggedQueries;
     using NationalInstruments.Skyline.MessageBus;
-    using NationalInstruments.Skyline.MessageBus.Filtering;
     using NationalInstruments.Skyline.MessageBus.JsonConverters;
     using NationalInstruments.Skyline.Sysmgmt.Http;
     using NationalInstruments.Skyline.SkylineUtilities.WebServices;

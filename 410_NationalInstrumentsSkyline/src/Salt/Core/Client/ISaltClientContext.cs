@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs;
-using NationalInstruments.Skyline.Salt.Tools;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Shared.Service;
 

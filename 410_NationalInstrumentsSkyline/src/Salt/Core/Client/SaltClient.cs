@@ -1,14 +1,9 @@
 using EvtSource;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NationalInstruments.Skyline.MessageBus.Converters;
+using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
-using NationalInstruments.Skyline.Salt.Core.Interfaces.Client;
 using NationalInstruments.Skyline.Salt.Errors;
-using NationalInstruments.Skyline.Salt.Errors.SaltClientErrors;
-using NationalInstruments.Skyline.Salt.Interfaces.Client;
-using NationalInstruments.Skyline.Salt.Utilities;
-using NationalInstruments.Skyline.Salt.Utilities.Extensions;
 using NationalInstruments.Skyline.Shared.Service;
 using NationalInstruments.Skyline.SkylineUtilities.Http;
 using System;

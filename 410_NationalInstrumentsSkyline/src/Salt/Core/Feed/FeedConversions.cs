@@ -25,7 +25,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Feed
         /// Copies fields one to one. Note UserVisible maps to Uservisible. A new field on either
         /// type must be added here by hand, or it is silently dropped.
         /// </summary>
-        public static PackageResponse PackageEntryToPackageResponse(PackageEntry packageResult)
+        public static PackageResponse PackageEntryToPackageResponse(this PackageEntry packageResult)
         {
             return new PackageResponse
             {

@@ -8,7 +8,6 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using static NationalInstruments.Skyline.Salt.Repository.Model.v2.Feed.FeedMetadata;
 
 namespace NationalInstruments.Skyline.Salt.Core.Feed
 {

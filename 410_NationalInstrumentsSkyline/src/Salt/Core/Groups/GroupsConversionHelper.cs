@@ -12,7 +12,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Groups
         /// <summary>
         /// Converts a group entry into a group info object.
         /// </summary>
-        public static GroupInfo FromGroupEntry(GroupEntry group) =>
+        public static GroupInfo FromGroupEntry(this GroupEntry group) =>
                 new GroupInfo
                 {
                     Gid = group.Id,

@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Salt.Core.Minions;
 using NationalInstruments.Skyline.Salt.Errors;
-using NationalInstruments.Skyline.Salt.Errors.Minions;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Groups;
 using NationalInstruments.Skyline.MessageBus;
 

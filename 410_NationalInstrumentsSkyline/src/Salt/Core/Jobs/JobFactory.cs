@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Skyline.Salt.SaltObjects;
+using JobState = NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState;
 
 namespace NationalInstruments.Skyline.Salt.Core.Jobs
 {
@@ -264,7 +265,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
             // "fun" entry must be an IList<object> with at least one slot per function, or the
             // indexing below throws.
             IList<object> funMetadata = job.Metadata.ContainsKey("fun") == false
-                                        ? Enumerable.Repeat(default(object), job.GetFunctionCount()).ToList()
+                                        ? Enumerable.Repeat(default(object), (int)job.GetFunctionCount()).ToList()
                                         : job.Metadata["fun"] as IList<object>;
 
             // Metadata slot i belongs to Config.Fun[i], so both lists must stay index-aligned.

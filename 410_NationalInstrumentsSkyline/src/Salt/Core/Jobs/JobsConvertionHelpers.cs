@@ -2,6 +2,8 @@ using NationalInstruments.Skyline.Salt.Errors;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.Sysmgmt.Http;
+using Job = NationalInstruments.Skyline.Sysmgmt.Http.Job;
+using JobConfig = NationalInstruments.Skyline.Sysmgmt.Http.JobConfig;
 using System.Collections.Generic;
 
 namespace NationalInstruments.Skyline.Salt.Core.Jobs
@@ -40,13 +42,13 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
                 case SaltObjects.JobState.Failed:
                     return NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState.FAILED;
 
-                case SaltObjects.JobState.Processing:
+                case SaltObjects.JobState.InProgress:
                     return NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState.INPROGRESS;
 
-                case SaltObjects.JobState.Scheduled:
+                case SaltObjects.JobState.InQueue:
                     return NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState.INQUEUE;
 
-                case SaltObjects.JobState.Unisolated:
+                case SaltObjects.JobState.OutOfQueue:
                     return NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState.INPROGRESS;
 
                 default:
@@ -68,16 +70,16 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
                     return SaltObjects.JobState.Failed;
 
                 case NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState.SUCCEEDED:
-                    return SaltObjects.JobState.Processed;
+                    return SaltObjects.JobState.Succeeded;
 
                 case NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState.INPROGRESS:
-                    return SaltObjects.JobState.Processing;
+                    return SaltObjects.JobState.InProgress;
 
                 case NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState.INQUEUE:
-                    return SaltObjects.JobState.Scheduled;
+                    return SaltObjects.JobState.InQueue;
 
                 case NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState.OUTOFQUEUE:
-                    return SaltObjects.JobState.Unisolated;
+                    return SaltObjects.JobState.OutOfQueue;
 
                 default:
                     throw new InvalidArgumentException();

@@ -103,7 +103,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
                 throw new InvalidOperationException();
             }
 
-            job.State = isQueued ? JobState.Queued : JobState.InProgress;
+            job.State = isQueued ? JobState.INQUEUE : JobState.INPROGRESS;
 
             var clonedJobs = new List<JobEntry>();
 

@@ -90,6 +90,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
                 "System",
                 minionIds,
                 functions,
+                arguments: null,
                 metadata: metadata
             );
         }

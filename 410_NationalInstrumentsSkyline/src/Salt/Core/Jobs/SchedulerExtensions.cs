@@ -31,7 +31,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
             };
         }
 
-        public static JobResultData MakeSuccessResult(JobEntry job)
+        public static JobResultData MakeSuccessResult(this JobEntry job)
         {
             return MakeSuccessResult(job, null);
         }
@@ -39,7 +39,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
         /// <summary>
         /// Return is stored as given and may be null, while every step is marked successful.
         /// </summary>
-        public static JobResultData MakeSuccessResult(JobEntry job, List<object> returnData)
+        public static JobResultData MakeSuccessResult(this JobEntry job, List<object> returnData)
         {
             var funs = job.Config.Fun.Count;
 

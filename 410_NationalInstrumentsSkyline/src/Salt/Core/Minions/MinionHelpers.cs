@@ -1,8 +1,5 @@
-using NationalInstruments.ConfigurationInfrastructure;
-using NationalInstruments.DataStore.Services.Persistence.Interface;
 using NationalInstruments.Skyline.Salt.Core.Minions;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Minions;
-using NationalInstruments.Skyline.Shared.Error;
 using System.Collections.Generic;
 using System.Linq;
 

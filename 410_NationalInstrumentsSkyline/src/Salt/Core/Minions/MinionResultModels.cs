@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using NationalInstruments.Skyline.Shared.Http;
 using NationalInstruments.Skyline.Sysmgmt.Http;
+using ManagedSystemState = NationalInstruments.Skyline.Salt.SaltObjects.ManagedSystemState;
 
 namespace NationalInstruments.Skyline.Salt.Core.Minions
 {

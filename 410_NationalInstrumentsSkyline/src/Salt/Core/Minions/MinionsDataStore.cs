@@ -5,7 +5,6 @@ using System.Linq.Dynamic.Core;
 using NationalInstruments.Skyline.DataStore.Core;
 using NationalInstruments.Skyline.Salt.Core.Jobs;
 using NationalInstruments.Skyline.Salt.Errors;
-using NationalInstruments.Skyline.Salt.Errors.Minions;
 using NationalInstruments.Skyline.Salt.Repository;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Minions;
 

@@ -1,7 +1,5 @@
 using CsvHelper;
 using Newtonsoft.Json;
-using NationalInstruments.Skyline.Core;
-using NationalInstruments.Skyline.License;
 using NationalInstruments.Skyline.License.LicenseMessages;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
@@ -12,7 +10,6 @@ using NationalInstruments.Skyline.Salt.Errors;
 using NationalInstruments.Skyline.Salt.Repository;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Minions;
-using NationalInstruments.SkylineMessageLibrary;
 using NationalInstruments.SystemsManagement;
 using NationalInstruments.SystemsManagement.MessageObjects;
 using NationalInstruments.SystemsManagement.SystemsManagementMessages;
@@ -132,7 +129,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Minions
         {
             OnMinionUpdated(args);
             var stringUpdatedFields = GetStringUpdatedFields(args.UpdatedFields);
-            var minionUpdatedBroadcast = new SystemsManagementMinionUpdatedBroadcast(args.MinionId, stringUpdatedFields);
+            var minionUpdatedBroadcast = new SystemsManagementMinionUpdatedBroadcast(args.MinionId, null, stringUpdatedFields);
             _context.AmqpServiceCommunicator.PublishBroadcast(minionUpdatedBroadcast);
             // Updates that don't touch connection state stop here, after the updated broadcast.
             if (args.NewConnectionState == null) return;
@@ -142,11 +139,11 @@ namespace NationalInstruments.Skyline.Salt.Core.Minions
             switch (args.NewConnectionState)
             {
                 case MinionState.CONNECTED_REFRESH_PENDING:
-                    var minionConnectedBroadcast = new SystemsManagementMinionConnectedBroadcast(args.MinionId);
+                    var minionConnectedBroadcast = new SystemsManagementMinionConnectedBroadcast(args.MinionId, null);
                     _context.AmqpServiceCommunicator.PublishBroadcast(minionConnectedBroadcast);
                     break;
                 case MinionState.DISCONNECTED:
-                    var minionDisconnectedBroadcast = new SystemsManagementMinionDisconnectedBroadcast(args.MinionId);
+                    var minionDisconnectedBroadcast = new SystemsManagementMinionDisconnectedBroadcast(args.MinionId, null);
                     _context.AmqpServiceCommunicator.PublishBroadcast(minionDisconnectedBroadcast);
                     break;
             }
@@ -397,9 +394,9 @@ namespace NationalInstruments.Skyline.Salt.Core.Minions
                 .ToList()
                 .ForEach(minionId =>
                 {
-                    var minionDisconnectedBroadcast = new SystemsManagementMinionDisconnectedBroadcast(minionId);
+                    var minionDisconnectedBroadcast = new SystemsManagementMinionDisconnectedBroadcast(minionId, null);
                     _context.AmqpServiceCommunicator.PublishBroadcast(minionDisconnectedBroadcast);
-                    var minionUpdatedBroadcast = new SystemsManagementMinionUpdatedBroadcast(minionId, new List<string> { "connected" });
+                    var minionUpdatedBroadcast = new SystemsManagementMinionUpdatedBroadcast(minionId, null, new List<string> { "connected" });
                     _context.AmqpServiceCommunicator.PublishBroadcast(minionUpdatedBroadcast);
                 });            
         }

@@ -186,7 +186,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Reports
                 {headers[4], TryCast<string>(grains?.TryGet("manufacturer"))},
                 {headers[5], TryCast<string>(grains?.TryGet("productname"))},
                 {headers[6], TryCast<string>(grains?.TryGet("serialnumber"))},
-                {headers[7], ToUserVisibleConnectionStatus(minion?.Connected?.Data?.State ?? MinionState.UNKNOWN)},
+                {headers[7], ToUserVisibleConnectionStatus(minion?.Connected?.Data?.State ?? MinionState.DISCONNECTED)},
                 {headers[8], TryCast<bool>(grains?.TryGet("minion_blackout"))},
                 {headers[9], TryCast<bool>(grains?.TryGet("is_superuser_password_set"))},
                 {headers[10], TryCast<DateTime>(grains?.TryGet("boottime"))},

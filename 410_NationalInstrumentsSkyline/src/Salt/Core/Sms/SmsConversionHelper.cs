@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using NationalInstruments.Skyline.Salt.Core.Sms.Model;
 using NationalInstruments.Skyline.Shared.Helper;
-using NationalInstruments.Skyline.Shared.Http;
 using NationalInstruments.Skyline.Sysmgmt.Http;
 using NationalInstruments.SystemsManagement.MessageObjects;
 using NationalInstruments.SystemsManagement.SystemsManagementMessages;

@@ -10,7 +10,6 @@ using NationalInstruments.Skyline.Salt.Errors;
 using NationalInstruments.SystemsManagement.SystemsManagementMessages;
 using Newtonsoft.Json;
 using NationalInstruments.SystemsManagement.MessageObjects;
-using NationalInstruments.SystemsManagement.SMSMessageLibrary;
 
 namespace NationalInstruments.Skyline.Salt.Core.Sms
 {
@@ -340,7 +339,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
                 // model's Ids are enumerated, not here. Except also drops duplicate Ids. For
                 // example, requested ACCEPT Ids 1, 2, 3 with a failed result for 2 give
                 // AcceptSucceededIds 1, 3.
-                var acceptErr = result.Where(action => action.StatusCode != (int)StatusCode.SUCCESS
+                var acceptErr = result.Where(action => action.StatusCode != (int)SystemConfiguration.ErrorCode.Success
                     && (action.Action == "ACTIVATE_ACCEPT" || action.Action == "ACCEPT")).Select(action => action.Id);
                 var acceptSucceeds = acceptGroup.Except(acceptErr);
 
@@ -349,7 +348,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
                 var activateAcceptGroup = keyActions.Where(action => action.Action == "ACTIVATE_ACCEPT")
                     .Select(action => action.Id);
                 var activateAcceptErr = result.Where(action =>
-                    action.StatusCode != (int)StatusCode.SUCCESS && action.Action == "ACTIVATE_ACCEPT")
+                    action.StatusCode != (int)SystemConfiguration.ErrorCode.Success && action.Action == "ACTIVATE_ACCEPT")
                     .Select(action => action.Id);
                 var activateAcceptSucceeds = activateAcceptGroup.Except(activateAcceptErr);
 
@@ -363,12 +362,12 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
                 // The overall status decides whether this throws. The exception carries only the
                 // failing results, plus the full model with the Ids that did succeed, so callers
                 // can still act on those.
-                if (actionResponse.StatusCode != (int)StatusCode.SUCCESS)
+                if (actionResponse.StatusCode != (int)SystemConfiguration.ErrorCode.Success)
                 {
                     _logger.Error("Manage Keys Request of keys - Partial Success.");
                     throw new SkylinePartialSuccessException
                         <MinionKeyActionResultModel, MinionKeyActionResponseModel>(
-                        result.Where(action => action.StatusCode != (int)StatusCode.SUCCESS),
+                        result.Where(action => action.StatusCode != (int)SystemConfiguration.ErrorCode.Success),
                         new List<MinionKeyActionResponseModel> {responseModel});
                 }
                 return responseModel;
@@ -409,7 +408,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
                 var request = new SystemsManagementRegisterMinionRequest(
                         minions
                             .ToList()
-                            .ConvertAll(SmsConversionHelper.ToRegisterMinionData), activate);
+                            .ConvertAll(SmsConversionHelper.ToRegisterMinionData), activate, null);
                 var response = _context.AmqpServiceCommunicator.PublishRequest(request, SmsDefaultTimeout);
                 if (response == null)
                 {

@@ -1,5 +1,6 @@
 using NationalInstruments.Skyline.Salt.Errors;
 using NationalInstruments.SystemsManagement;
+using ErrorCode = NationalInstruments.SystemConfiguration.ErrorCode;
 
 namespace NationalInstruments.Skyline.Salt.Core.Sms
 {
@@ -7,13 +8,13 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
     /// Translates numeric errors from the systems-management layer into service error codes. Any
     /// value without a case falls back to GenericError.
     /// </summary>
-    internal class SmsNumericErrorToErrorCodeConverters
+    internal static class SmsNumericErrorToErrorCodeConverters
     {
         /// <summary>
         /// For key and pending-system requests a missing resource means the key was not found.
         /// Every other code except ValueInvalid becomes GenericError.
         /// </summary>
-        public static MessageBus.ErrorCode KeyAndPendingSystemsRequestErrorToErrorCode(int errorCode)
+        public static MessageBus.ErrorCode KeyAndPendingSystemsRequestErrorToErrorCode(this int errorCode)
         {
             switch ((ErrorCode)errorCode)
             {
@@ -31,7 +32,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
         /// General mapping for the systems-management layer. SystemNotFound is reported to callers
         /// as GroupNotFound, and a failed network send as an AMQP publishing error.
         /// </summary>
-        public static MessageBus.ErrorCode ErrorToErrorCode(int errorCode)
+        public static MessageBus.ErrorCode ErrorToErrorCode(this int errorCode)
         {
             switch ((ErrorCode)errorCode)
             {

@@ -6,7 +6,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Bson
     /// <summary>
     /// Custom string serializer to handle dollars and dots.
     /// </summary>
-    public class HandleDollarsAndDotsStringSerializer : StringSerializer
+    public class HandleDollarsAndDotsStringSerializer : SealedClassSerializerBase<string>
     {
         /// <summary>
         /// The deserialize value method to handle the dollar and dots.
@@ -18,7 +18,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Bson
         {
             // Reverses SerializeValue, so a stored string that already held full-width dots or
             // dollars is read back as ASCII.
-            return base.DeserializeValue(context, args).Replace("．", ".").Replace("＄", "$");
+            return context.Reader.ReadString().Replace("．", ".").Replace("＄", "$");
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Bson
             // Dots and dollars have special meaning to MongoDB, so they are stored as their
             // full-width forms. A null value throws here.
             value = value.Replace(".", "．").Replace("$", "＄");
-            base.SerializeValue(context, args, value);
+            context.Writer.WriteString(value);
         }
     }
 }

@@ -161,7 +161,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs.Execution
                 {
                     if ((bool)onConnect)
                     {
-                        finalMinionState = result.GetJobState() == JobState.COMPLETED_WITHOUT_ERROR ? MinionState.CONNECTED_REFRESH_COMPLETED : MinionState.CONNECTED_REFRESH_FAILED;
+                        finalMinionState = result.GetJobState() == JobState.SUCCEEDED ? MinionState.CONNECTED : MinionState.CONNECTED_REFRESH_FAILED;
                         minionsFacade.UpdateMinionDataAndOverrideGrains(Job.Id, grains, packages, feeds, sysapi, finalMinionState);
                         if (finalMinionState == MinionState.CONNECTED_REFRESH_FAILED)
                         {
@@ -172,7 +172,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs.Execution
                             // more.
                             if (attemptCount < MaxRefreshAttemptCount)
                             {
-                                jobsFacade.PostRefreshJob(Job.Id, attemptCount + 1);
+                                JobsHelpers.PostRefreshJob(jobsFacade, Job.Id, attemptCount + 1);
                             }
                         }
 

@@ -1,9 +1,7 @@
 using System.Linq;
 
 using NationalInstruments.Skyline.Salt.Core.Client;
-using NationalInstruments.Skyline.Salt.Core.Jobs.Monitoring;
 using NationalInstruments.Skyline.Salt.Core.Minions;
-using NationalInstruments.Skyline.Salt.Core.Utilities;
 using NationalInstruments.Skyline.Salt.Errors;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs;
 

@@ -165,7 +165,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Conversion.Jobs
         /// <typeparam name="T">The type of the items.</typeparam>
         /// <param name="item">The object holding the item or items.</param>
         /// <returns>The list of items, or null when the object is null.</returns>
-        public static List<T> GetItemsFromObject<T>(object item)
+        public static List<T> GetItemsFromObject<T>(this object item)
         {
             if (item == null)
             {
@@ -196,7 +196,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Conversion.Jobs
         /// <param name="arguments">The arguments to convert.</param>
         /// <param name="fun">The function or functions the arguments belong to.</param>
         /// <returns>The list of argument lists, or null when the arguments are null.</returns>
-        public static List<List<object>> GetArgumentsFromObject(List<object> arguments, object fun)
+        public static List<List<object>> GetArgumentsFromObject(this List<object> arguments, object fun)
         {
             if (arguments == null)
             {

@@ -5,7 +5,6 @@ using NationalInstruments.Skyline.MessageBus.Errors;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Salt.Core.Groups;
 using NationalInstruments.Skyline.Salt.Errors;
-using NationalInstruments.Skyline.Salt.Errors.Minions;
 using NationalInstruments.Skyline.Salt.SaltMessages;
 
 namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1

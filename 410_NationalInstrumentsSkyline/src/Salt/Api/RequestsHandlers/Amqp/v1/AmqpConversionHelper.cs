@@ -152,25 +152,25 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             switch (minionState)
             {
                 case MinionState.ACTIVATED_WITHOUT_CONNECTION:
-                    return ManagedSystemState.ACTIVATED_WITHOUT_CONNECTION;
+                    return ManagedSystemState.ActivatedWithoutConnection;
 
                 case MinionState.APPROVED:
-                    return ManagedSystemState.APPROVED;
+                    return ManagedSystemState.Approved;
 
                 case MinionState.CONNECTED:
-                    return ManagedSystemState.CONNECTED;
+                    return ManagedSystemState.Connected;
 
                 case MinionState.CONNECTED_REFRESH_FAILED:
-                    return ManagedSystemState.CONNECTED_REFRESH_FAILED;
+                    return ManagedSystemState.ConnectedRefreshFailed;
 
                 case MinionState.CONNECTED_REFRESH_PENDING:
-                    return ManagedSystemState.CONNECTED_REFRESH_PENDING;
+                    return ManagedSystemState.ConnectedRefreshPending;
 
                 case MinionState.DISCONNECTED:
-                    return ManagedSystemState.DISCONNECTED;
+                    return ManagedSystemState.Disconnected;
 
                 default:
-                    return ManagedSystemState.DISCONNECTED;
+                    return ManagedSystemState.Disconnected;
             }
         }
 

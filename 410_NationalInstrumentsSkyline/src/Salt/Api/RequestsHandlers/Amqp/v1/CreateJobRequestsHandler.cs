@@ -34,7 +34,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                     Jid = newJob.Jid
                 };
 
-                return new SaltCreateJobResponse(request, createJobResponse);
+                return new SaltCreateJobResponse(request, createJobResponse, null);
             }
             catch (InvalidOperationException)
             {

@@ -26,7 +26,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             try
             {
                 DiscoveredSystemsResponseModel result = smsFacade.GetDiscoveredSystems();
-                if (result.StatusCode == (long)SmsErrorCodes.Ok)
+                if (result.StatusCode == (long)SystemConfiguration.ErrorCode.Success)
                 {
                     var systemsList = result.Result.ToList();
                     // Counts the existing minions whose ids match discovered systems, so those
@@ -37,7 +37,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                         new GetDiscoveredSystemsSummaryResponseData
                         {
                             DiscoveredCount = DiscoveredSystemsCount(result.Result.Count(), discoveredInNotConnectedManagedSystems)
-                        });
+                        }, null);
                 }
                 // A non-OK status is passed on as a bare status code, with no name or message.
                 return new SaltGetDiscoveredSystemsSummaryResponse(request, null,

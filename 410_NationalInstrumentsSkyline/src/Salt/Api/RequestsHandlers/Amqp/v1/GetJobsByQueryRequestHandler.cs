@@ -27,7 +27,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                 // Parsing and running the query share one catch, so every failure, not only bad
                 // syntax, is reported as invalid query syntax with the full exception text.
                 var query = request.RequestData.ToQuery();
-                var responseResult = jobsFacade.QueryJobs(query).ToList();
+                var responseResult = jobsFacade.QueryJobs(query).ToList<object>();
 
                 // Success carries an empty error entry rather than null, unlike the systems query
                 // handler.

@@ -19,7 +19,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             {
                 var result = facade.GetJobs(request.RequestData.Jid, request.RequestData.State.ToModelJobState(), request.RequestData.Function, request.RequestData.Id);
                 List<Job> jobs = result.ToList().ConvertAll(JobFactory.CreateJobFromJobEntry);
-                return new SaltGetJobsResponse(request, new GetJobsResponseData { Jobs = jobs });
+                return new SaltGetJobsResponse(request, new GetJobsResponseData { Jobs = jobs }, null);
             }
             catch (Exception)
             {

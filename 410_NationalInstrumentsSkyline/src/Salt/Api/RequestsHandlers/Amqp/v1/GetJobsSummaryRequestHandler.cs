@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments.Skyline.Salt.Core.Jobs;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs;
+using JobState = NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState;
 using NationalInstruments.Skyline.Salt.SaltMessages;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 

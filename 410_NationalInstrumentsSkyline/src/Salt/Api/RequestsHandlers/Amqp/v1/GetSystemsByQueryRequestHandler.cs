@@ -27,7 +27,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                 // Any exception from building or running the query is reported as invalid query
                 // syntax, including failures unrelated to the query text.
                 var query = request.RequestData.ToQuery();
-                var responseResult = minionsFacade.QueryMinions(query).ToList();
+                var responseResult = minionsFacade.QueryMinions(query).ToList<object>();
 
                 // Count is the number of entries returned by this query, not a total beyond any
                 // paging the query applies.

@@ -3,6 +3,7 @@ using System.Linq;
 using NationalInstruments.Skyline.Salt.Core.Sms;
 using NationalInstruments.Skyline.Salt.Errors;
 using NationalInstruments.Skyline.Salt.SaltMessages;
+using NationalInstruments.Skyline.Salt.SaltObjects;
 using NationalInstruments.Skyline.Salt.Core.Sms.Model;
 using NationalInstruments.Skyline.MessageBus;
 
@@ -32,10 +33,10 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                     request.RequestData.SystemsCredentials.ConvertAll(AmqpConversionHelper.ToSystemCredentialsModel));
                 // Only an Ok status maps the results; any other status is returned as a bare
                 // status code.
-                if (result.StatusCode == (int)SmsErrorCodes.Ok)
+                if (result.StatusCode == (int)SystemConfiguration.ErrorCode.Success)
                 {
                     return new SaltGetSystemsInfoResponse(
-                        request, result.SystemInfoResponseModels.ToList().ConvertAll(AmqpConversionHelper.ToInfoResponse));
+                        request, result.SystemInfoResponseModels.ToList().ConvertAll(AmqpConversionHelper.ToInfoResponse), null);
                 }
                 return new SaltGetSystemsInfoResponse(request, null, new ErrorEntry
                 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Skyline.Salt.Core.Sms;
-using NationalInstruments.Skyline.Salt.Core.Sms.Errors;
 using NationalInstruments.Skyline.Salt.Errors;
 using NationalInstruments.Skyline.Salt.SaltMessages;
 using NationalInstruments.Skyline.Salt.SaltObjects;

@@ -30,10 +30,10 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                 // invalid argument before the facade is called.
                 switch (request.RequestData.ReportType)
                 {
-                    case ReportType.SoftwareReport:
+                    case ReportType.Software:
                         responseContent = minionsFacade.GetSystemSoftwareReport(request.RequestData.Filter);
                         break;
-                    case ReportType.HardwareReport:
+                    case ReportType.Hardware:
                         responseContent = minionsFacade.GetSystemHardwareReport(request.RequestData.Filter);
                         break;
                     default:

@@ -7,7 +7,6 @@ using NationalInstruments.Skyline.Salt.Core.Minions;
 using NationalInstruments.Skyline.Salt.Core.Sms;
 using NationalInstruments.Skyline.Salt.Core.Sms.Model;
 using NationalInstruments.Skyline.Salt.Errors;
-using NationalInstruments.Skyline.Salt.Errors.Minions;
 using NationalInstruments.Skyline.Salt.SaltMessages;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 
@@ -61,7 +60,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                     // when its inner list is empty.
                     if (response.StatusCode == 0) 
                     {
-                        return new SaltManageSystemsKeysResponse(request);
+                        return new SaltManageSystemsKeysResponse(request, (ErrorEntry)null);
                     }
                 }
                 catch (SkylinePartialSuccessException<ActivateMinionsResult> e)

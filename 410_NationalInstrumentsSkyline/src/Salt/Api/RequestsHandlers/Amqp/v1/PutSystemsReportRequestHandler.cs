@@ -37,11 +37,11 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
 
             switch (request.ReportType)
             {
-                case ReportType.HardwareReport:
+                case ReportType.Hardware:
                     systemsReport = minionsFacade.GetSystemHardwareReport(request.Filter);
                     filename = FILE_NAME_HARDWARE + FILE_NAME_EXTENSION;
                     break;
-                case ReportType.SoftwareReport:
+                case ReportType.Software:
                     systemsReport = minionsFacade.GetSystemSoftwareReport(request.Filter);
                     filename = FILE_NAME_SOFTWARE + FILE_NAME_EXTENSION;
                     break;
@@ -50,7 +50,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
 
             }
             fileDownloadUrl = UploadFileHelper(amqpServiceCommunicator, systemsReport, filename);
-            return new SaltPutSystemsReportResponse(request, fileDownloadUrl);
+            return new SaltPutSystemsReportResponse(request, fileDownloadUrl, null);
         }
 
         private static string UploadFileHelper(IAmqpServiceCommunicator amqpServiceCommunicator, string fileContent, string filename)
@@ -62,7 +62,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             var fileChunks = fileContent.SplitInParts(FILE_DEFAULT_PACKET_SIZE);
             // The send request must come first, because its response carries the id that every
             // packet and the returned uri use.
-            var fileRequest = new FileSendRequest(headers, false, string.Empty);
+            var fileRequest = new FileSendRequest(headers, false, string.Empty, null);
 
             var fileResponse = amqpServiceCommunicator.PublishRequest(fileRequest, Timeout).ToFileSendResponse();
 

@@ -36,7 +36,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                 if (response.StatusCode == 0)
                 {
                     return new SaltRegisterSystemsResponse(registerRequest,
-                        new RegisterSystemsResponseData { RequestId = response.RequestId});
+                        new RegisterSystemsResponseData { RequestId = response.RequestId}, null);
                 }
                 TraceLogger.Error(SkylineErrorCodes.GenericError.Message, response.StatusCode);
                 return new SaltRegisterSystemsResponse(registerRequest,

@@ -19,7 +19,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             try
             {
                 groupsFacade.RemoveGroups(request.RequestData.GroupId);
-                return new SaltRemoveGroupsResponse(request);
+                return new SaltRemoveGroupsResponse(request, (ErrorEntry)null);
             }
             catch (SkylinePartialSuccessException<string> e)
             {

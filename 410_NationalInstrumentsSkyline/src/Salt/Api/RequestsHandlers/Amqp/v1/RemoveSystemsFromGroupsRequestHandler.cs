@@ -3,7 +3,6 @@ using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Errors;
 using NationalInstruments.Skyline.Salt.Core.Groups;
 using NationalInstruments.Skyline.Salt.Errors;
-using NationalInstruments.Skyline.Salt.Errors.Minions;
 using NationalInstruments.Skyline.Salt.SaltMessages;
 using NationalInstruments.Skyline.Salt.SaltObjects;
 
@@ -43,7 +42,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             // list.
             if (!errorEntry.InnerErrors.Any())
             {
-                return new SaltRemoveSystemsFromGroupsResponse(request);
+                return new SaltRemoveSystemsFromGroupsResponse(request, (ErrorEntry)null);
             }
             // When every pair failed, the detailed list is dropped and a single InvalidArgument
             // error is returned instead. When only some pairs failed, the per-pair errors are

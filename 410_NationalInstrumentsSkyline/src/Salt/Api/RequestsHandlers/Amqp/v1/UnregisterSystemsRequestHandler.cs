@@ -16,7 +16,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             try
             {
                 var response = minionsFacade.UnregisterMinions(request.RequestData.Target, request.RequestData.Force);
-                return new SaltUnregisterSystemsResponse(request, new UnregisterSystemsResponseData { FailedIds = response.FailedSystems, Jid = response.JobId, RemovedIds = response.RemovedSystems });
+                return new SaltUnregisterSystemsResponse(request, new UnregisterSystemsResponseData { FailedIds = response.FailedSystems, Jid = response.JobId, RemovedIds = response.RemovedSystems }, null);
             }
             catch (InvalidArgumentException)
             {

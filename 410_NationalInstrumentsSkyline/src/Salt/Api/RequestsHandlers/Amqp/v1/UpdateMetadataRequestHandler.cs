@@ -24,7 +24,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             try
             {
                 minionsFacade.UpdateMinionsMetadata(request.RequestData.Id, request.RequestData.ResourceUri, request.RequestData.PatchRequest.Keywords, request.RequestData.PatchRequest.Properties, request.RequestData.PatchRequest.Alias);
-                return new SaltUpdateMetadataResponse(request);
+                return new SaltUpdateMetadataResponse(request, (ErrorEntry)null);
             }
             catch (EntryPointNotFoundException)
             {

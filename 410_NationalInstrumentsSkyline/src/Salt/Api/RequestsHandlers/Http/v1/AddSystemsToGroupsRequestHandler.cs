@@ -6,7 +6,6 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
     using NationalInstruments.Skyline.MessageBus.Errors;
     using NationalInstruments.Skyline.Salt.Core.Groups;
     using NationalInstruments.Skyline.Salt.Errors;
-    using NationalInstruments.Skyline.Salt.Errors.Minions;
     using NationalInstruments.Skyline.SkylineUtilities.WebServices;
     using NationalInstruments.Skyline.Sysmgmt.Http;
 
@@ -35,21 +34,21 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
                 {
                     error.AddInnerError(
                         new Error(SaltServiceErrorCodes.GroupNotFound, systemGroupPair.Gid),
-                        nameof(Group),
+                        Core.SaltGroupResourceType.Type,
                         systemGroupPair.Gid);
                 }
                 catch (MinionNotFoundException)
                 {
                     error.AddInnerError(
                         new Error(SaltServiceErrorCodes.SystemNotFound, systemGroupPair.Id),
-                        nameof(Minion),
+                        Core.SaltMinionResourceType.Type,
                         systemGroupPair.Id);
                 }
                 catch (InvalidArgumentException)
                 {
                     error.AddInnerError(
                         new Error(SaltServiceErrorCodes.InvalidArgument, systemGroupPair.ToString()),
-                        nameof(Group),
+                        Core.SaltGroupResourceType.Type,
                         systemGroupPair.Id);
                 }
             }

@@ -1,6 +1,7 @@
 namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
 {
     using System.Collections.Generic;
+    using NationalInstruments.Skyline.MessageBus;
     using NationalInstruments.Skyline.MessageBus.Errors;
     using NationalInstruments.Skyline.Salt.Core;
     using NationalInstruments.Skyline.Salt.Core.Jobs;

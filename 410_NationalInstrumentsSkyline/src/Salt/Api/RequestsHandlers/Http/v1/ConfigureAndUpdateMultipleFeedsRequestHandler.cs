@@ -37,7 +37,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
                         case -254019:
                             error.AddInnerError(
                                 new Error(SaltServiceErrorCodes.ParseError, failedFeed.Uri),
-                                nameof(Feed),
+                                Core.SaltFeedResourceType.Type,
                                 failedFeed.Uri);
                             break;
                     }

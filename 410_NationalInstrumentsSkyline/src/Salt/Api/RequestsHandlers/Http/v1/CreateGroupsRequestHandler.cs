@@ -2,6 +2,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
 {
     using System.Collections.Generic;
     using System.Linq;
+    using NationalInstruments.Skyline.MessageBus;
     using NationalInstruments.Skyline.MessageBus.Errors;
     using NationalInstruments.Skyline.Salt.Core.Groups;
     using NationalInstruments.Skyline.Salt.Errors;
@@ -37,7 +38,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
                     {
                         error.AddInnerError(
                             new Error(SaltServiceErrorCodes.GroupAlreadyExist, createGroupRequest.Name),
-                            nameof(Group),
+                            Core.SaltGroupResourceType.Type,
                             createGroupRequest.Name);
                     }
                     catch (SkylinePartialSuccessException<string, GroupEntry> e)
@@ -49,7 +50,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
                         {
                             error.AddInnerError(
                                 new Error(SaltServiceErrorCodes.SystemNotFound, failedEntry),
-                                nameof(Group),
+                                Core.SaltGroupResourceType.Type,
                                 createGroupRequest.Name);
                         }
                     }

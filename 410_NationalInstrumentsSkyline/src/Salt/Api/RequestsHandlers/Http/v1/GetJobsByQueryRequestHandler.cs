@@ -33,7 +33,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
                     salTQuery.Take = Math.Min(salTQuery.Take.Value, 1000);
                 }
 
-                var queryResult = jobsFacade.QueryJobs(salTQuery).ToList();
+                var queryResult = jobsFacade.QueryJobs(salTQuery).ToList<object>();
 
                 return new QueryJobsResponse()
                 {

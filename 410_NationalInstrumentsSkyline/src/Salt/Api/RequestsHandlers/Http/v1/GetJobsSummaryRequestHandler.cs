@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.Skyline.Salt.Core.Jobs;
 using NationalInstruments.Skyline.Sysmgmt.Http;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs;
+using JobState = NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs.JobState;
 
 namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
 {

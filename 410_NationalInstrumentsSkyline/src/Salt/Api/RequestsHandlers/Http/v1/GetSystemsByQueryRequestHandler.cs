@@ -33,7 +33,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
                     salTQuery.Take = Math.Min(salTQuery.Take.Value, 1000);
                 }
 
-                var queryResult = minionsFacade.QueryMinions(salTQuery).ToList();
+                var queryResult = minionsFacade.QueryMinions(salTQuery).ToList<object>();
 
                 return new QuerySystemsResponse()
                 {

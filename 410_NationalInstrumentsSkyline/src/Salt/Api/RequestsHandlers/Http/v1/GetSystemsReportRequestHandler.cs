@@ -10,11 +10,9 @@ using NationalInstruments.Skyline.Salt.Core;
 using NationalInstruments.Skyline.Salt.Core.Minions;
 using NationalInstruments.Skyline.Salt.Errors;
 using NationalInstruments.Skyline.Salt.Repository;
-using NationalInstruments.Skyline.Salt.Repository.Csv;
-using NationalInstruments.Skyline.Salt.Repository.Jobs.Exec;
 using NationalInstruments.Skyline.Salt.Repository.Model.v1.Minions;
-using NationalInstruments.Skyline.SkylineUtilities.Serialization;
 using NationalInstruments.Skyline.Sysmgmt.Http;
+using ReportType = NationalInstruments.Skyline.Salt.SaltObjects.ReportType;
 
 using NationalInstruments.Skyline.SkylineUtilities.WebServices;
 using NationalInstruments.Skyline.MessageBus.Interfaces;

@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.Skyline.MessageBus;
+using NationalInstruments.Skyline.MessageBus.Errors;
 using NationalInstruments.Skyline.MessageBus.Interfaces;
 using NationalInstruments.Skyline.Salt.Core.Sms;
 using NationalInstruments.Skyline.Salt.Errors;
@@ -30,7 +31,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
                 RegisterMinionResponseModel result = smsFacade.RegisterMinions(
                     registerRequest.SystemsCredentials.ConvertAll(SmsConversionHelper.ToSystemCredentialsModel),
                     registerRequest.Activate);
-                if (result.StatusCode == (int)NumericError.OK)
+                if (result.StatusCode == (int)SystemConfiguration.ErrorCode.Success)
                 {
                     return new RegisterSystemsResponse { RequestId = result.RequestId };
                 }

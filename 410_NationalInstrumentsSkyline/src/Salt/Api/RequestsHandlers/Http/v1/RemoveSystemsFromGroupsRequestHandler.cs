@@ -5,7 +5,6 @@ using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Errors;
 using NationalInstruments.Skyline.Salt.Core.Groups;
 using NationalInstruments.Skyline.Salt.Errors;
-using NationalInstruments.Skyline.Salt.Errors.Minions;
 using NationalInstruments.Skyline.SkylineUtilities.WebServices;
 using NationalInstruments.Skyline.Sysmgmt.Http;
 
