@@ -1,5 +1,6 @@
 using NationalInstruments.SystemsManagement.Json;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
@@ -204,15 +205,15 @@ namespace NationalInstruments.SystemsManagement
 
         private bool IsMultiFunctionJob(JobJson jsonObject)
         {
-            // A multi-function job sends fun as an array; a single-function job sends a plain
-            // string. This throws if fun is null.
-            return jsonObject.fun.GetType().IsArray;
+            // A multi-function job sends fun as an array (an ArrayList from Mono's serializer); a
+            // single-function job sends a plain string. This throws if fun is null.
+            return jsonObject.fun.GetType().IsArray || jsonObject.fun is ArrayList;
         }
 
         private void CreateFunctionsForMultiFunctionJob(JobJson jsonObject)
         {
             var jobResult = jsonObject.result;
-            var functionsAsArray = ((object[])jsonObject.fun)
+            var functionsAsArray = ((IEnumerable)jsonObject.fun)
                 .Cast<string>()
                 .ToArray();
             // If there are no args, each function gets a null argument slot so the two counts
@@ -311,7 +312,7 @@ namespace NationalInstruments.SystemsManagement
             }
             else
             {
-                var rawArray = rawDictionaryOrArray as object[];
+                var rawArray = (rawDictionaryOrArray as ArrayList)?.ToArray() ?? rawDictionaryOrArray as object[];
                 // An empty or non-array result gives the default, but a non-empty array shorter
                 // than the function list is an error. For example, 3 functions with 2 results
                 // throws at index 2.

@@ -1,5 +1,6 @@
 using NationalInstruments.SystemsManagement.Json;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
@@ -26,11 +27,11 @@ namespace NationalInstruments.SystemsManagement
         private static readonly Dictionary<SystemApi.PropertyType, string> _typeMap =
             new Dictionary<SystemApi.PropertyType, string>
             {
-                {SystemApi.PropertyType.Boolean, "bool"},
+                {SystemApi.PropertyType.Bool, "bool"},
                 {SystemApi.PropertyType.Double, "double"},
-                {SystemApi.PropertyType.Int32, "int"},
-                {SystemApi.PropertyType.UInt32, "uint"},
-                {SystemApi.PropertyType.String, "string"},
+                {SystemApi.PropertyType.Int, "int"},
+                {SystemApi.PropertyType.UnsignedInt, "uint"},
+                {SystemApi.PropertyType.UnicodeString, "string"},
                 {SystemApi.PropertyType.Timestamp, "timestamp"},
                 {SystemApi.PropertyType.Guid, "guid"}
             };
@@ -158,10 +159,11 @@ namespace NationalInstruments.SystemsManagement
             // A double keeps only about 53 bits of the fraction, so the result is precise to about
             // 100 ns, which is one tick.
             var fractionalPartInDouble = Math.Pow(2, -64) * fractionalPartUInt64;
-            // A value outside the DateTime range throws ArgumentOutOfRangeException, and
-            // JsonToSysApiType relies on that.
-            return new DateTime(((Int64)(integralPart * ticksConversionUnit +
-                                              fractionalPartInDouble * ticksConversionUnit)),
+            // The whole seconds are counted in ticks as integers: summed in a double they would be
+            // rounded to 128 ticks. A value outside the DateTime range throws
+            // ArgumentOutOfRangeException, and JsonToSysApiType relies on that.
+            return new DateTime((Int64)(integralPart * ticksConversionUnit) +
+                                (Int64)(fractionalPartInDouble * ticksConversionUnit),
                                    DateTimeKind.Utc);
         }
 
@@ -196,10 +198,10 @@ namespace NationalInstruments.SystemsManagement
             typeString = _typeMap[sysApiType];
             switch (sysApiType)
             {
-                case SystemApi.PropertyType.Boolean:
-                case SystemApi.PropertyType.Int32:
-                case SystemApi.PropertyType.UInt32:
-                case SystemApi.PropertyType.String:
+                case SystemApi.PropertyType.Bool:
+                case SystemApi.PropertyType.Int:
+                case SystemApi.PropertyType.UnsignedInt:
+                case SystemApi.PropertyType.UnicodeString:
                     {
                         // One value is returned as a scalar, and several are returned as an array.
                         // JsonToSysApiType checks for this same shape.
@@ -266,9 +268,10 @@ namespace NationalInstruments.SystemsManagement
 
             try
             {
-                // Only object[] arrays are handled. Any other array type becomes null through the
-                // as cast.
-                var isArray = jsonValue.GetType().IsArray;
+                // A JSON array comes as object[] from the .NET Framework's serializer and as an
+                // ArrayList from Mono's. Any other array type becomes null through the as cast.
+                var array = (jsonValue as ArrayList)?.ToArray() ?? jsonValue as object[];
+                var isArray = array != null || jsonValue.GetType().IsArray;
 
                 switch (type)
                 {
@@ -276,7 +279,7 @@ namespace NationalInstruments.SystemsManagement
                         {
                             if (isArray)
                             {
-                                newValues.AddRange((jsonValue as object[])
+                                newValues.AddRange(array
                                     .Select(v => new SystemApi.SysProperty((bool)v)));
                             }
                             else
@@ -290,7 +293,7 @@ namespace NationalInstruments.SystemsManagement
                         {
                             if (isArray)
                             {
-                                newValues.AddRange((jsonValue as object[])
+                                newValues.AddRange(array
                                     .Select(v => new SystemApi.SysProperty((string)v)));
                             }
                             else
@@ -304,7 +307,7 @@ namespace NationalInstruments.SystemsManagement
                         {
                             if (isArray)
                             {
-                                newValues.AddRange((jsonValue as object[])
+                                newValues.AddRange(array
                                     .Select(v => new SystemApi.SysProperty(Convert.ToInt32(v, CultureInfo.InvariantCulture))));
                             }
                             else
@@ -318,7 +321,7 @@ namespace NationalInstruments.SystemsManagement
                         {
                             if (isArray)
                             {
-                                newValues.AddRange((jsonValue as object[])
+                                newValues.AddRange(array
                                     .Select(v => new SystemApi.SysProperty(Convert.ToDouble(v, CultureInfo.InvariantCulture))));
                             }
                             else
@@ -332,7 +335,7 @@ namespace NationalInstruments.SystemsManagement
                         {
                             if (isArray)
                             {
-                                newValues.AddRange((jsonValue as object[])
+                                newValues.AddRange(array
                                     .Select(v => new SystemApi.SysProperty(Convert.ToUInt32(v, CultureInfo.InvariantCulture))));
                             }
                             else
@@ -346,7 +349,7 @@ namespace NationalInstruments.SystemsManagement
                         {
                             if (isArray)
                             {
-                                newValues.AddRange((jsonValue as object[])
+                                newValues.AddRange(array
                                     .Select(v => new SystemApi.SysProperty(new Guid((string)v))));
                             }
                             else
@@ -362,7 +365,7 @@ namespace NationalInstruments.SystemsManagement
                             {
                                 if (isArray)
                                 {
-                                    newValues.AddRange((jsonValue as object[])
+                                    newValues.AddRange(array
                                         .Select(v => new SystemApi.SysProperty(SysApiSerializedStringToDateTime((string)v))));
                                 }
                                 else

@@ -68,9 +68,16 @@ namespace NationalInstruments.Skyline.MessageBus
             return messageType.GetCustomAttribute<MessageAttribute>()?.Name ?? messageType.FullName;
         }
 
+        /// <summary>
+        /// A broadcast type's callback also binds the queue to that broadcast, whatever its routing parameter.
+        /// </summary>
         public void RegisterCallback(Type messageType, Action<GenericMessage> callback)
         {
             RegisterMessageNameCallback(GetMessageName(messageType), callback);
+            if (typeof(BroadcastMessage).IsAssignableFrom(messageType))
+            {
+                RegisterBinding("#", GetMessageName(messageType));
+            }
         }
 
         public void UnregisterCallback(Type messageType)
