@@ -56,6 +56,11 @@ namespace NationalInstruments.SystemsManagement.Ip
             {
                 throw new SystemsManagementException(ErrorCode.ResponseNull, string.Format("Could not deserialize\n{0}", jsonString));
             }
+            catch (InvalidCastException)
+            {
+                // Mono's serializer reports a value of the wrong type this way.
+                throw new SystemsManagementException(ErrorCode.ResponseNull, string.Format("Could not deserialize\n{0}", jsonString));
+            }
         }
 
         internal static string Serialize(object jsonObject)
