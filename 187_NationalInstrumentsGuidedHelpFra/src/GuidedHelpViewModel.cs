@@ -8,6 +8,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Media.Imaging;
+using NationalInstruments.Core;
 using NationalInstruments.Core.Restricted;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.GuidedHelpFramework.Model;
@@ -1181,38 +1182,38 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
         {
             // The host is told the mode and size whenever the shown slide or edit mode changes.
             // Size falls back to Large when there is no slide or its size is none of the four
-            // handled values. Section is always Main.
+            // handled values. Section is always None.
             if (e.PropertyName == CurrentSlidePropertyName || e.PropertyName == EditModePropertyName)
             {
                 GuidedHelpStateChangedEventArgs stateChangeArgs = new GuidedHelpStateChangedEventArgs();
-                stateChangeArgs.Mode = GuidedHelpStateMode.Default;
+                stateChangeArgs.Mode = GuidedHelpStateMode.None;
                 stateChangeArgs.Size = GuidedHelpSize.Large;
-                stateChangeArgs.Section = GuidedHelpSlideSection.Main;
+                stateChangeArgs.Section = GuidedHelpSlideSection.None;
 
                 if (EditMode)
                 {
-                    stateChangeArgs.Mode = GuidedHelpStateMode.Edit;
+                    stateChangeArgs.Mode = GuidedHelpStateMode.SlideEditMode;
                 }
                 else
                 {
-                    stateChangeArgs.Mode = GuidedHelpStateMode.Viewer;
+                    stateChangeArgs.Mode = GuidedHelpStateMode.SlideViewMode;
                 }
 
                 if (_currentSlide != null && _currentSlide.SlideProperties.GuidedHelpSize == GuidedHelpSize.Large)
                 {
                     stateChangeArgs.Size = GuidedHelpSize.Large;
                 }
-                else if (_currentSlide != null && _currentSlide.SlideProperties.GuidedHelpSize == GuidedHelpSize.Tall)
+                else if (_currentSlide != null && _currentSlide.SlideProperties.GuidedHelpSize == GuidedHelpSize.SmallVertical)
                 {
-                    stateChangeArgs.Size = GuidedHelpSize.Tall;
+                    stateChangeArgs.Size = GuidedHelpSize.SmallVertical;
                 }
-                else if (_currentSlide != null && _currentSlide.SlideProperties.GuidedHelpSize == GuidedHelpSize.Wide)
+                else if (_currentSlide != null && _currentSlide.SlideProperties.GuidedHelpSize == GuidedHelpSize.SmallHorizontal)
                 {
-                    stateChangeArgs.Size = GuidedHelpSize.Wide;
+                    stateChangeArgs.Size = GuidedHelpSize.SmallHorizontal;
                 }
-                else if (_currentSlide != null && _currentSlide.SlideProperties.GuidedHelpSize == GuidedHelpSize.Compact)
+                else if (_currentSlide != null && _currentSlide.SlideProperties.GuidedHelpSize == GuidedHelpSize.Full)
                 {
-                    stateChangeArgs.Size = GuidedHelpSize.Compact;
+                    stateChangeArgs.Size = GuidedHelpSize.Full;
                 }
 
                 GuidedHelpAPI.ChangeGuidedHelpState(stateChangeArgs);
@@ -1273,7 +1274,7 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
         {
             // Collection changes arrive wrapped. Each DataCollectionChanged layer carries the
             // inner event in Args, and only the innermost event is handled.
-            while (e.SlideModelDataChangedType == SlideModelChangedType.DataCollectionChanged)
+            while (e.SlideModelDataChangedType == SlideModelChangedType.ChildSlide)
             {
                 e = (SlideModelChangedEventArgs)e.Args;
             }
@@ -1298,20 +1299,23 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
             // A property change on the slide before the current one matters only for its
             // NextButtonEnabled flag. That flag is mirrored into the previous/next button state
             // without writing back to the model.
-            if (e.SlideModelDataChangedType == SlideModelChangedType.SlidePropertyChanged &&
+            if (e.SlideModelDataChangedType == SlideModelChangedType.SlideProperties &&
                     CurrentSlideIndex - 1 >= 0 && e.Slide == slidesToCheck[CurrentSlideIndex - 1])
             {
                 PreviousSlideNextSlideButtonEnabledSetNoBinding(((SlideProperties)e.Args).NextButtonEnabled);
             }
             else if (e.Slide == slidesToCheck[CurrentSlideIndex])
             {
-                if (e.SlideModelDataChangedType == SlideModelChangedType.SlidePropertyChanged)
+                if (e.SlideModelDataChangedType == SlideModelChangedType.SlideProperties)
                 {
                     // A model change to the shown slide is copied into the view copy, so the copy
-                    // never shares a properties or data object with the model slide.
+                    // never shares a properties or data object with the model slide. The copy's change
+                    // handler moves to the new properties, so later edits are still reported.
+                    CurrentSlide.SlideProperties.SlidePropertiesDataChanged -= CurrentSlide.Slide_SlidePropertiesDataChanged;
                     CurrentSlide.SlideProperties = ((SlideProperties)e.Args).CreateCopy(Model.MEFAndSerializationHelper.GuidedHelpGenerator, Model.MEFAndSerializationHelper.GuidedHelpParser);
+                    CurrentSlide.SlideProperties.SlidePropertiesDataChanged += CurrentSlide.Slide_SlidePropertiesDataChanged;
                 }
-                else if (e.SlideModelDataChangedType == SlideModelChangedType.SimpleDataChanged)
+                else if (e.SlideModelDataChangedType == SlideModelChangedType.SimpleData)
                 {
                     int partIndex = e.Slide.FindSimpleDataIndexesInSlide((AbstractSimpleData)e.Args);
                     var oldSimpleData = CurrentSlide.TemplateData.TemplateParts;
@@ -1345,7 +1349,7 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
             var existingSlide = slidesToUse[CurrentSlideIndex];
             var actualSlide = e.Slide;
 
-            if (e.SlideViewChangedType == SlideViewChangedType.SimpleDataChanged)
+            if (e.SlideViewChangedType == SlideViewChangedType.SimpleData)
             {
                 using (var t = Model.TransactionManager.BeginTransaction("Update Model SimpleData due to change", TransactionPurpose.User))
                 {
@@ -1374,7 +1378,7 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
                 }
             }
 
-            if (e.SlideViewChangedType == SlideViewChangedType.SlidePropertiesChanged)
+            if (e.SlideViewChangedType == SlideViewChangedType.SlideProperties)
             {
                 var slideProperties = (SlideProperties)e.Args;
 
@@ -1692,7 +1696,16 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
                     CurrentParentStudentSlide = Model.Slides[index];
                 }
 
-                CurrentSlideIndex = e.NewStartingIndex;
+                // Where the added slide takes the selected slide's position the index stays the same,
+                // so the copy is made again, of the added slide.
+                if (CurrentSlideIndex == e.NewStartingIndex)
+                {
+                    ForceSlideRefresh();
+                }
+                else
+                {
+                    CurrentSlideIndex = e.NewStartingIndex;
+                }
             }
             else if (e.Action == NotifyCollectionChangedAction.Remove)
             {
@@ -1715,7 +1728,8 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
                 }
 
                 // The selection moves only when the removed slide was the selected one in the list
-                // being shown. It goes to the slide now at that position, to the new last slide,
+                // being shown. It goes to the slide now at that position (through -1, as the index
+                // stays the same, so the removed slide's copy is not kept), to the new last slide,
                 // or to -1 when the list is empty.
                 if (pointingToCurrentSlide && CurrentSlideIndex == e.OldStartingIndex)
                 {
@@ -1725,7 +1739,7 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
                     }
                     else if (e.OldStartingIndex < collection.Count)
                     {
-                        CurrentSlideIndex = e.OldStartingIndex;
+                        ForceSlideRefresh();
                     }
                     else
                     {
@@ -2010,7 +2024,7 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
 
         private void NavigateActivityChanged(object sender, NavigateGuidedHelpEventArgs e)
         {
-            if (e.Action == NavigateGuidedHelpActions.GotoSlideByName)
+            if (e.Action == NavigateGuidedHelpActions.GoToNamedSlide)
             {
                 // Navigation by name needs exactly one argument. Any other count is ignored.
                 if (e.Args != null && e.Args.Count == 1)
@@ -2018,11 +2032,11 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
                     GoToStudentSlideByName(e.Args[0]);
                 }
             }
-            else if (e.Action == NavigateGuidedHelpActions.GotoNextSlide)
+            else if (e.Action == NavigateGuidedHelpActions.GoToNextSlide)
             {
                 GoToNextSlide();
             }
-            else if (e.Action == NavigateGuidedHelpActions.GotoPreviousSlide)
+            else if (e.Action == NavigateGuidedHelpActions.GoToPreviousSlide)
             {
                 GoToPreviousSlide();
             }

@@ -296,6 +296,20 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Finds the closest data context of type T: the element's own, else its nearest visual ancestor's.
+        /// </summary>
+        /// <typeparam name="T">The data context type to search for.</typeparam>
+        /// <param name="frameworkElement">The element to start at.</param>
+        /// <returns>The closest data context of type T, or null if none is found.</returns>
+        public static T FindAncestorOrSelfDataContextOfType<T>(this FrameworkElement frameworkElement) where T : class
+        {
+            if (frameworkElement == null) throw new ArgumentNullException("frameworkElement");
+            return GetVisualAncestorsAndSelf(new PlatformVisual(frameworkElement))
+                .Select(visual => visual.AsUserInput == null ? null : visual.AsUserInput.DataContext as T)
+                .FirstOrDefault(dataContext => dataContext != null);
+        }
+
+        /// <summary>
         /// Finds the given visual if it is of type T, otherwise its first ancestor of type T.
         /// </summary>
         /// <typeparam name="T">The type to search for.</typeparam>
