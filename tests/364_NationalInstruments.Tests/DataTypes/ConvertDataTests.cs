@@ -153,7 +153,8 @@ namespace NationalInstruments.DataTypes.Tests
 
             Assert.Equal(ImproperlyFormedTypes.None, Cluster(("x", SolvaNia.Double.MakeArray())).ContainsFieldsWithImproperlyFormedType());
             Assert.Equal(ImproperlyFormedTypes.Void, Cluster(("x", SolvaNia.Int32), ("y", SolvaNia.Void)).ContainsFieldsWithImproperlyFormedType());
-            Assert.Equal(ImproperlyFormedTypes.EmptyCluster, empty.MakeArray().ContainsFieldsWithImproperlyFormedType());
+            // An array of elements that carry no data is an empty array as well.
+            Assert.Equal(ImproperlyFormedTypes.EmptyCluster | ImproperlyFormedTypes.EmptyArray, empty.MakeArray().ContainsFieldsWithImproperlyFormedType());
             Assert.Equal(ImproperlyFormedTypes.Void | ImproperlyFormedTypes.EmptyCluster,
                 Cluster(("y", SolvaNia.Void)).MakeTypedef("T").ContainsFieldsWithImproperlyFormedType());
         }
