@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
-using System.Windows.Browser;
+using System.Web;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.LauncherShared;

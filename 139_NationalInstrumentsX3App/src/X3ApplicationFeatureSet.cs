@@ -10,28 +10,20 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.LabVIEW.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.Shell.Restricted;
-using NationalInstruments.Shell.Restricted.Feedback;
 using NationalInstruments.SourceModel.Common;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Logging;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.SourceModel.Storage;
 using NationalInstruments.X3.ClientInterfaces;
-using NationalInstruments.X3.ClientInterfaces.Creator;
-using NationalInstruments.X3.ClientInterfaces.Feedback;
-using NationalInstruments.X3.ClientInterfaces.Nuggets;
-using NationalInstruments.X3.ClientInterfaces.Persistence;
-using NationalInstruments.X3.ClientInterfaces.QuickAccess;
 using NationalInstruments.X3.Shared;
-using SourceModelUIElements=NationalInstruments.SourceModel.Modeling.ElementUIElements;
 using SourceModelProject=NationalInstruments.SourceModel.Envoys.Project;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.X3.App
 {
@@ -303,8 +295,8 @@ namespace NationalInstruments.X3.App
                 // ShouldBegin. Otherwise activeTransaction is null, the edits run without a
                 // transaction of this method's own, and nothing is committed here.
                 using (var activeTransaction = project.TransactionManager != null &&
-                                               project.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.ShouldBegin
-                    ? project.TransactionManager.BeginTransaction("Refresh VILib", TransactionPurpose.None)
+                                               project.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.ShouldBeginTransaction
+                    ? project.TransactionManager.BeginTransaction("Refresh VILib", TransactionPurpose.NonUser)
                     : null)
                 {
                     EmbeddedProjectReference vilib = GetCommonViLib(project);
@@ -429,7 +421,7 @@ namespace NationalInstruments.X3.App
         /// </summary>
         public override string SingleFileZipProjectFileNamePattern
         {
-            get { return StringUtilities.MakeFilenameFilter("EV3 Project", ".ev3"); }
+            get { return StringUtilities.MakeFileNameFilter("EV3 Project", ".ev3"); }
         }
         #endregion
 

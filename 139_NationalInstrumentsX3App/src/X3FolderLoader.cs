@@ -4,11 +4,8 @@ using System.IO;
 using System.Windows;
 using System.Windows.Resources;
 using System.Windows.Threading;
-using NationalInstruments.Core.Platform.Restricted;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Restricted.Feedback;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Logging;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.SourceModel.Storage;
@@ -88,7 +85,7 @@ namespace NationalInstruments.X3.App
                 // calls back on the current thread.
                 if (dispatcher != null)
                 {
-                    dispatcher.PlatformBeginInvokeBackground(() => InternalOpenReadStream(tryPath, callbackWithNotify));
+                    NationalInstruments.Core.PlatformSupport.BeginInvokeBackground(dispatcher, () => InternalOpenReadStream(tryPath, callbackWithNotify));
                 }
                 else
                 {
@@ -126,7 +123,7 @@ namespace NationalInstruments.X3.App
                 X3Log.DebugLog.Assert(this.AssociatedItem.Project.LoadsPending, "Warning: Loads should always be pending here");
                 // Resource URIs use forward slashes, for example "a\b.vi" becomes "a/b.vi".
                 string path = tryPath.Replace('\\', '/');
-                StreamResourceInfo streamResourceInfo = System.Windows.Application.GetResourceStream(new Uri(path, UriKind.Relative));
+                StreamResourceInfo streamResourceInfo = NationalInstruments.ResourceHelpers.GetResourceStream(new Uri(path, UriKind.Relative));
                 if (streamResourceInfo != null)
                 {
                     callback(streamResourceInfo.Stream, null);

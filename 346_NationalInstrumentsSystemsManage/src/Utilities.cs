@@ -28,7 +28,7 @@
         }
         catch (ArgumentException)
         {
-          // All three parse failure types map to the same error code, which GetSpecificType then
+          // All parse failure types map to the same error code, which GetSpecificType then
           // turns into FormatException.
           throw new SystemsManagementException(ErrorCode.FormatNotRecognized, string.Format("Could not deserialize\n{0}", jsonString));
         }
@@ -38,6 +38,11 @@
         }
         catch (MissingMethodException)
         {
+          throw new SystemsManagementException(ErrorCode.FormatNotRecognized, string.Format("Could not deserialize\n{0}", jsonString));
+        }
+        catch (InvalidCastException)
+        {
+          // Mono's serializer reports a value of the wrong type this way.
           throw new SystemsManagementException(ErrorCode.FormatNotRecognized, string.Format("Could not deserialize\n{0}", jsonString));
         }
       }

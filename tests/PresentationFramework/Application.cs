@@ -18,5 +18,30 @@ namespace System.Windows
 
         // The application's resources, where the shell controls' theme helpers find their styles.
         public ResourceDictionary Resources { get; } = new ResourceDictionary();
+
+        // The resource helpers read a component's file (pack URI "/Name;component/path") from the assembly's compiled
+        // resources (Name.g.resources, keyed by the lower-case path), as WPF does; a missing one is an IOException.
+        public static Resources.StreamResourceInfo GetResourceStream(Uri uriResource)
+        {
+            string path = Uri.UnescapeDataString(uriResource.IsAbsoluteUri ? uriResource.AbsolutePath : uriResource.OriginalString);
+            int component = path.IndexOf(";component/", StringComparison.OrdinalIgnoreCase);
+            if (component >= 0)
+            {
+                var assembly = Reflection.Assembly.Load(path.Substring(0, component).TrimStart('/'));
+                string key = path.Substring(component + ";component/".Length).ToLowerInvariant();
+                using (var resources = assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources"))
+                {
+                    var reader = resources == null ? null : new global::System.Resources.ResourceReader(resources);
+                    foreach (Collections.DictionaryEntry entry in (Collections.IEnumerable)reader ?? new object[0])
+                    {
+                        if ((string)entry.Key == key)
+                        {
+                            return new Resources.StreamResourceInfo((IO.Stream)entry.Value, null);
+                        }
+                    }
+                }
+            }
+            throw new IO.IOException("Cannot locate resource '" + path + "'.");
+        }
     }
 }

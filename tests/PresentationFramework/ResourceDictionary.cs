@@ -13,5 +13,9 @@ namespace System.Windows
             get { object value; return _items.TryGetValue(key, out value) ? value : null; }
             set { _items[key] = value; }
         }
+
+        // A dictionary loaded from a component's file (the core's resource helpers set it only once the file is found);
+        // Mono has no XAML reader, so the file's entries are not read.
+        public Uri Source { get; set; }
     }
 }
