@@ -11,6 +11,7 @@ namespace NationalInstruments.Core
             public const string Naming = "Microsoft.Naming";
             public const string Performance = "Microsoft.Performance";
             public const string Reliability = "Microsoft.Reliability";
+            public const string Maintainability = "Microsoft.Maintainability";
         }
 
         public static class RuleIdentifiers

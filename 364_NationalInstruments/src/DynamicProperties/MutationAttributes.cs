@@ -32,5 +32,9 @@ namespace NationalInstruments.DynamicProperties
         /// The mutation brings content forward without telling the user that the file was upgraded.
         /// </summary>
         SilentUpgrade = 16,
+        /// <summary>
+        /// The mutation may find nothing to change: a file without the element it mutates loads as it is.
+        /// </summary>
+        Optional = 32,
     }
 }

@@ -66,8 +66,8 @@ namespace NationalInstruments.CBSCommon.Controls
             }
 
             //merge the command contents
-            var newCommands = defaultCommandContent.Commands.ToList();
-            newCommands.AddRange(tabCommandContent.Commands);
+            var newCommands = defaultCommandContent.Content.ToList();
+            newCommands.AddRange(tabCommandContent.Content);
             return new RootCommandContent(tabCommandContent.Command, newCommands);
         }
     }

@@ -343,10 +343,10 @@ namespace NationalInstruments.CBSCommon.Controls
         private void OpenImmediateDialog(ITransactionManager manager, IDialogControl control, UIElement relativeTo,
             IList<ConfigurationTabItem> content, string title, Action onCommitting = null, Action onCanceling = null)
         {
-            // Immediate mode commits each StartDialogTransaction at once with NoBatching. The
+            // Immediate mode commits each StartDialogTransaction at once as a user transaction. The
             // interactive transaction around the whole dialog is what lets a cancel roll all of
             // those changes back.
-            using (new ConfigurationDialogTransacter(Host, true, TransactionPurpose.NoBatching, manager))
+            using (new ConfigurationDialogTransacter(Host, true, TransactionPurpose.User, manager))
             {
                 var transactionManager = new InteractiveTransactionManager();
                 try
@@ -518,7 +518,7 @@ namespace NationalInstruments.CBSCommon.Controls
 
             // Created before the interactive transaction begins, so StartDialogTransaction already
             // goes to this transacter.
-            LastTransacter = new ConfigurationDialogTransacter(Host, true, TransactionPurpose.NoBatching, manager);
+            LastTransacter = new ConfigurationDialogTransacter(Host, true, TransactionPurpose.User, manager);
             var transactionManager = new InteractiveTransactionManager();
             LastInteractiveManager = transactionManager;
             try
@@ -563,7 +563,7 @@ namespace NationalInstruments.CBSCommon.Controls
 
 			public TransactionTransferPolicy NewTransactionStarting(IInteractiveTransactionOwner newTransaction)
 			{
-				return TransactionTransferPolicy.CopyChanges;
+				return TransactionTransferPolicy.Nest;
 			}
 		}
     }

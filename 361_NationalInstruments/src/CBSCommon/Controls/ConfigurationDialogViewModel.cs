@@ -7,7 +7,7 @@ namespace NationalInstruments.CBSCommon.Controls
     /// <summary>
     /// A custom creation view model used to display a simple template with custom styling for the configuration dialog.
     /// </summary>
-    public class ConfigurationDialogViewModel : ViewModelBase, IProvideCommandContent, IChainedService, IWeightedService
+    public class ConfigurationDialogViewModel : ViewModelBase, IViewModel, IProvideCommandContent, IChainedService, IWeightedService
     {
         private readonly ICreateCustomCommandContent _customProvider;
 
@@ -20,6 +20,14 @@ namespace NationalInstruments.CBSCommon.Controls
             _customProvider = customProvider;
             Model = model;
         }
+
+        /// <summary>
+        /// Gets the element the dialog configures (<see cref="IViewModel.Model"/>), or null.
+        /// </summary>
+        public object Model { get; }
+
+        /// <inheritdoc />
+        public IViewModel ParentViewModel => null;
 
         #region Client Handlers
 

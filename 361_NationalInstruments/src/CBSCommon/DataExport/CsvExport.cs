@@ -41,7 +41,7 @@ namespace NationalInstruments.CBSCommon.DataExport
                 // channel.
                 var validChannels = channelGroup.GetChannels().Where(usiChannel =>
                     {
-                        PrecisionDateTime channelStart; var isValid = usiChannel.DataCount > 0 && usiChannel.GetWaveformStartTime(out channelStart);
+                        PrecisionDateTime channelStart = default; var isValid = usiChannel.DataCount > 0 && usiChannel.GetWaveformStartTime(out channelStart);
                         if (isValid && channelStart < startTime)
                         {
                             startTime = channelStart;

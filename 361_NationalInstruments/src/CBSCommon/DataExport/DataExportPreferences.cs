@@ -174,7 +174,7 @@ namespace NationalInstruments.CBSCommon.DataExport
 		/// <summary>
 		/// Creates an instance of the preferences page.
 		/// </summary>
-		public override UserPreferencesPage CreatePage()
+		public override IUserPreferencesPage CreatePage()
 		{
 			return new DataExportPreferencesPage();
 		}

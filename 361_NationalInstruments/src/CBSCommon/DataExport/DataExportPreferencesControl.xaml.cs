@@ -6,10 +6,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Controls.Rendering.Implementation.Bundles;
-using NationalInstruments.Connectivity;
 using NationalInstruments.Shell;
-using ColorConstants = NationalInstruments.PlatformFramework.Visualization.ColorConstants;
 
 namespace NationalInstruments.CBSCommon.DataExport
 {

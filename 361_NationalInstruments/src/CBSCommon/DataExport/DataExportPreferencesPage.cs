@@ -21,7 +21,7 @@ namespace NationalInstruments.CBSCommon.DataExport
         /// <summary>
         /// Constructor
         /// </summary>
-        [SuppressMessage(FxCopCategories.Maintainability, "CA1502:AvoidExcessiveComplexity", Justification = "Build error, causing the methods using string commands have high CA1502.")]
+        [SuppressMessage(FxCop.RuleCategories.Maintainability, "CA1502:AvoidExcessiveComplexity", Justification = "Build error, causing the methods using string commands have high CA1502.")]
         public DataExportPreferencesPage()
         {
             InitializeControl();
@@ -36,7 +36,7 @@ namespace NationalInstruments.CBSCommon.DataExport
             DataExportPreferences.CsvExportDecimalSymbol = (SupportedCsvExportDecimalSymbol)_visual.DecimalSymbolSelectorComboBox.SelectedIndex;
             DataExportPreferences.CsvExportListSeparator = (SupportedCsvExportListSeparator)_visual.ListSeparatorSelectorComboBox.SelectedIndex;
             DataExportPreferences.CsvExportDateFormat = (SupportedCsvExportDateFormat)_visual.DateSelectorComboBox.SelectedIndex;
-            return UserPreferencesChangeResults.NoRestart;
+            return UserPreferencesChangeResults.None;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement;
-using NationalInstruments.DataManagement.Shell;
 using NationalInstruments.Shell;
 using System.Collections.Generic;
 using System.Threading;

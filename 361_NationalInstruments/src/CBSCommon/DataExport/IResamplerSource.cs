@@ -1,4 +1,3 @@
-using NationalInstruments.DataManagement.Shell;
 
 namespace NationalInstruments.CBSCommon.DataExport
 {

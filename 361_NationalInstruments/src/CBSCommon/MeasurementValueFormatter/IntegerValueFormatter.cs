@@ -4,10 +4,10 @@ using System.Windows;
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.Primitives;
-using Resources = NationalInstruments.ConfigurationUI.MeasurementValueFormatter.Resources;
 
 namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
 {
+    using Resources = NationalInstruments.ConfigurationUI.MeasurementValueFormatter.Resources;
     /// <summary>
     /// Class that formats integers 
     /// </summary>

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments;
-using Resources = NationalInstruments.ConfigurationUI.MeasurementValueFormatter.Resources;
 
 namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
 {
+    using Resources = NationalInstruments.ConfigurationUI.MeasurementValueFormatter.Resources;
     /// <summary>
     /// Lookup tables for prefixes nano to giga; only multiples of 3 from -9 to 9 map to a prefix.
     /// </summary>

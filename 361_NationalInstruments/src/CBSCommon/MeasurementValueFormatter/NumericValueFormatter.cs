@@ -4,10 +4,10 @@ using NationalInstruments;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
-using Resources = NationalInstruments.ConfigurationUI.MeasurementValueFormatter.Resources;
 
 namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
 {
+    using Resources = NationalInstruments.ConfigurationUI.MeasurementValueFormatter.Resources;
     /// <summary>
     /// An abstract class to derive from if you wish to create your own measurement value formatter
     /// </summary>

@@ -109,7 +109,7 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
         /// <summary>
         /// FilePaths property symbol
         /// </summary>
-        public static readonly PropertySymbol FilePathsAndCreationTimeSymbol = ExposeStaticProperty<RecordedLocationManager>(FilePathsAndCreationTimeName, obj => obj.FilePathsAndCreationTime, (obj, value) => obj.FilePathsAndCreationTime = (IDictionary<string, DateTime>)value, MySerializer.Instance, new Dictionary<string, DateTime>(), PropertySymbolAttributes.SerializeAlways);
+        public static readonly PropertySymbol FilePathsAndCreationTimeSymbol = ExposeStaticProperty<RecordedLocationManager>(FilePathsAndCreationTimeName, obj => obj.FilePathsAndCreationTime, (obj, value) => obj.FilePathsAndCreationTime = (IDictionary<string, DateTime>)value, MySerializer.Instance, new Dictionary<string, DateTime>(), PropertySymbolAttributes.SerializationRequired);
 
         /// <summary>
         /// BaseFolderSymbol property symbol
@@ -138,7 +138,7 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
             {
                 get
                 {
-                    yield return new ParsableNamespaceVersionCompatibility(Namespaces.PlatformFramework, NamespaceSchema.VersionZero);
+                    yield return new ParsableNamespaceVersionCompatibility(PlatformFrameworkNamespace.NamespaceName, NamespaceSchema.VersionZero);
                 }
             }
 

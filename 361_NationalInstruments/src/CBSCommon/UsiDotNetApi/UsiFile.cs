@@ -82,7 +82,7 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
 
                 // Read mode loads the name, group keys and file timestamp up front. Create mode
                 // starts with no name and no groups.
-                if (openMode == TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_READ)
+                if (openMode == TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_READONLY)
                 {
                     Object nameProperty = _usi.ElementGetPropertyValue(_root, "name");
                     Name = nameProperty.ToString();
@@ -129,7 +129,7 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
                 _isOpen = true;
                 _disposed = false;
 
-                if (openMode == TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_READ)
+                if (openMode == TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_READONLY)
                 {
                     Object nameProperty = _usi.ElementGetPropertyValue(_root, "name");
                     Name = nameProperty.ToString();
@@ -186,7 +186,7 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
             {
                 // Every member branches on exactly these two modes, so any other mode is rejected
                 // here.
-                if ((value != TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_READ) && (value != TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_CREATE_OR_REPLACE))
+                if ((value != TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_READONLY) && (value != TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_CREATE_OR_REPLACE))
                 {
                     throw new ApplicationException(Properties.Resources_LanguageInvariant.UnsupportedOpenMode);
                 }
@@ -230,7 +230,7 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
             {
                 throw new ObjectDisposedException(Properties.Resources_LanguageInvariant.UsiFileClosed);
             }
-            if (UsiOpenMode != TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_READ)
+            if (UsiOpenMode != TELRAVIK.USI.tUsiOpenMode.eUSI_OPENMODE_READONLY)
             {
                 throw new ApplicationException(Properties.Resources_LanguageInvariant.UnavailableMethod);
             }

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using NationalInstruments.CBSCommon.DataFilesPane.ViewModel;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.DockRegistration;
 
 namespace NationalInstruments.CBSCommon.DataFilesPane.Shell
 {

@@ -16,7 +16,7 @@ namespace NationalInstruments.CBSCommon.DataFilesPane.Shell
     [Name(typeof(DataFilesPaneControl))]
     [ExportMetadata("SmallImagePath", "DataFilesPane/Images/DataFilesPane_16x16.png")]
     [ExportMetadata("LargeImagePath", "DataFilesPane/Images/DataFilesPane_32x32.png")]
-    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.Startup)]
+    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.OnApplicationStartup)]
     [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Pinned)]
     [ExportMetadata("DefaultLocation", ToolWindowLocation.Bottom)]
     [ExportMetadata("AssociatedDocumentType", "")]

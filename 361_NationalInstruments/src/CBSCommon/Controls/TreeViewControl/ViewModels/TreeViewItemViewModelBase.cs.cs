@@ -114,6 +114,21 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.ViewModels
         }
 
         /// <summary>
+        /// The item's services (<see cref="IServiceAggregator"/>), held in a <see cref="ServiceAggregator"/>.
+        /// </summary>
+        private readonly ServiceAggregator _services = new ServiceAggregator();
+
+        public QueryResult<T> QueryService<T>() where T : class => _services.QueryService<T>();
+
+        public void AttachService(object service) => _services.AttachService(service);
+
+        public bool RemoveService(object service) => _services.RemoveService(service);
+
+        public int RemoveAll(Predicate<object> match) => _services.RemoveAll(match);
+
+        public void SetService<T>(object service) where T : class => _services.SetService<T>(service);
+
+        /// <summary>
         /// <see cref="ITreeViewItem.GetElements"/>
         /// </summary>
         public virtual IEnumerable<ITreeViewItem> GetElements()

@@ -1,0 +1,23 @@
+// Stand-in for WPF's PresentationCore for the tests under Mono, which has no WPF (see CompositionTarget.cs).
+// 281's value formatters register font properties (family, stretch, style, weight); 361's unit formatters derive from them.
+namespace System.Windows.Media
+{
+    public class FontFamily
+    {
+    }
+}
+
+namespace System.Windows
+{
+    public struct FontStretch
+    {
+    }
+
+    public struct FontStyle
+    {
+    }
+
+    public struct FontWeight
+    {
+    }
+}
