@@ -17,6 +17,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Controls.TableCommon
         /// <summary>
         /// Use the DigitsOfPrecision
         /// </summary>
-        DigitsOfPrecision
+        DigitsOfPrecision,
+
+        /// <summary>
+        /// Uses a number of significant digits, with the metric prefix that shows one to three digits before the point.
+        /// </summary>
+        CompactNumerals
     }
 }
