@@ -6,7 +6,7 @@ namespace NationalInstruments.InstrumentFramework.Converters
 {
     /// <summary>
     /// Idle: the panel runs its own (standalone) sessions. MonitorMode: it observes sessions another program holds,
-    /// read-only. ControlMode: it takes control of them.
+    /// read-only. ControlMode: it takes control of them. On and Off name monitoring switched on or off (to control).
     /// </summary>
     public enum MonitorMode
     {
@@ -14,6 +14,8 @@ namespace NationalInstruments.InstrumentFramework.Converters
         MonitorMode,
         ControlMode,
         ReadOnly = MonitorMode,
+        On = MonitorMode,
+        Off = ControlMode,
     }
 
     /// <summary>Oos: not debugging (out of session). WaitingForSessions: a debug mode whose sessions are not there yet.</summary>
@@ -61,6 +63,8 @@ namespace NationalInstruments.InstrumentFramework.Debug
         ChangeMonitorModeToSimulated = 2,
         None = NoFlags,
         ExceptionSuppressed = SuppressException,
+        DoNotRethrow = SuppressException,
+        RequiresMonitorModeChange = ChangeMonitorModeToSimulated,
     }
 
     /// <summary>The debug operations of a task's driver operations, the state machine's among them.</summary>

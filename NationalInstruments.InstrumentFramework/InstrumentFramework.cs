@@ -39,7 +39,8 @@ namespace NationalInstruments.InstrumentFramework
     /// name sets of them: a debug session is a hardware session, and standalone and active sessions are either kind,
     /// as are the session a task uses by default and those it acquires, configures and triggers with.
     /// HighPriority and Exclusive are the stored kinds of a driver's own session priorities; a monitorable session is
-    /// either of them.
+    /// either of them. The DMM plug-in's names: a hardware (debug, debug-controller) session, a simulated (RCM,
+    /// controller) session, and any (standalone) session, which is either.
     /// </summary>
     [Flags]
     public enum SessionType
@@ -56,6 +57,14 @@ namespace NationalInstruments.InstrumentFramework
         Acquisition = Active,
         ConfigureTriggerInternal = Active,
         Configuration = Active,
+        HardwareSession = Hardware,
+        DebugSession = Hardware,
+        DebugController = Hardware,
+        SimulatedSession = Simulated,
+        RcmSession = Simulated,
+        Controller = Simulated,
+        AnySession = Active,
+        StandAloneSession = Active,
     }
 
     public static class SessionTypeExtensions
@@ -341,12 +350,14 @@ namespace NationalInstruments.InstrumentFramework
         Pci,
         Usb,
         Simulated,
+        Unspecified,
     }
 
     public enum DeviceType
     {
         SignalGenerator,
         PXI,
+        Dmm,
     }
 
     /// <summary>The instrument whose error is being translated; the host hands it to a translator.</summary>
@@ -362,6 +373,14 @@ namespace NationalInstruments.InstrumentFramework
     public interface ISourceCapabilities
     {
         string Source { get; }
+    }
+
+    /// <summary>The terminals (routable signals) of the system's devices, by their fully qualified names.</summary>
+    public interface ITerminalsInformation
+    {
+        IReadOnlyCollection<string> GetAvailableTerminals();
+
+        IReadOnlyCollection<string> GetTerminalsForDevices(IEnumerable<string> deviceNames);
     }
 
     /// <summary>The operations a task runs on its instrument; the host gets it from the driver factory.</summary>

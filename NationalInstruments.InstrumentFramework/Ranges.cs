@@ -1,5 +1,7 @@
 // Written for the tree: the framework's value ranges and units, as the capability parts create and compare them.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace NationalInstruments.InstrumentFramework
 {
@@ -12,6 +14,9 @@ namespace NationalInstruments.InstrumentFramework
         VoltsPeakToPeak,
         Percent,
         Samples,
+        Ohms,
+        F,
+        H,
     }
 
     /// <summary>A unit with the metric prefix its values are shown in.</summary>
@@ -53,6 +58,12 @@ namespace NationalInstruments.InstrumentFramework
         {
             return new Internal.DoubleRange(minimum, maximum, units, label);
         }
+
+        /// <summary>A DMM function's range, with the input resistances it has and its auto-range kind.</summary>
+        public static IRange CreateRange(double minimum, double maximum, IUnits units, string label, IEnumerable<double> inputResistances, Dmm.AutoRange autoRange)
+        {
+            return new Internal.MeasurementRange(minimum, maximum, units, label, inputResistances, autoRange);
+        }
     }
 }
 
@@ -63,6 +74,11 @@ namespace NationalInstruments.InstrumentFramework.Converters
         None,
         Milli,
         Micro,
+        Pico,
+        Nano,
+        Kilo,
+        Mega,
+        Giga,
     }
 }
 
@@ -126,5 +142,20 @@ namespace NationalInstruments.InstrumentFramework.Internal
         {
             return Minimum.GetHashCode() ^ (Maximum.GetHashCode() * 31) ^ (Label ?? string.Empty).GetHashCode();
         }
+    }
+
+    /// <summary>A DMM function's range, with the input resistances it has and its auto-range kind.</summary>
+    internal sealed class MeasurementRange : DoubleRange, Dmm.IMeasurementRange
+    {
+        public MeasurementRange(double minimum, double maximum, IUnits units, string label, IEnumerable<double> inputResistances, Dmm.AutoRange autoRange)
+            : base(minimum, maximum, units, label)
+        {
+            InputResistances = inputResistances.ToList();
+            AutoRange = autoRange;
+        }
+
+        public IEnumerable<double> InputResistances { get; }
+
+        public Dmm.AutoRange AutoRange { get; }
     }
 }

@@ -1,3 +1,4 @@
+using NationalInstruments.InstrumentFramework.MICapabilities.Common;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
 using NationalInstruments.InstrumentFramework.SelbeDor.Internal;
 

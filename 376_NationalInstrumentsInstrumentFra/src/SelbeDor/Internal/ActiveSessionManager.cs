@@ -133,7 +133,7 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
                     // Unsubscribing before Close keeps the handler from holding the session after
                     // it is closed.
                     UnregisterDriverWarnings(SessionCollection[sourceName, sessionType]);
-                    SessionCollection[sourceName].Close();
+                    SessionCollection[sourceName, sessionType].Close();
                 }
                 catch (Exception)
                 {

@@ -170,7 +170,7 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
         {
             get
             {
-                return Tuple.Create(30424UL, string.Format("{0}DMM", Strings.Simulated));
+                return Tuple.Create(30424UL, string.Format("{0}DMM", Resources.Strings.Simulated));
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
-using NationalInstruments.ModularInstruments.Common.Internal;
 
 namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
 {

@@ -8,7 +8,6 @@ using NationalInstruments.InstrumentFramework.Dmm;
 using NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal;
 using NationalInstruments.ModularInstruments.SelbeDor;
 using NationalInstruments.ModularInstruments.SelbeDor.Restricted;
-using NationalInstruments.ProductModel;
 
 namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
 {
@@ -284,7 +283,7 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
         public void ConfigureFrequencyOrPeriodMeasurement(string sourceName, MeasurementType measurementType, double range, double digitsOfResolution)
         {
             var session = ActiveSessionManager.SessionCollection[sourceName];
-            var deviceCapabilities = DeviceManager.GetDeviceCapabilitiesForSource(sourceName);
+            var deviceCapabilities = DeviceManager.GetDeviceCapabilitiesForSource(new SourceIdentificationInformation(sourceName, DeviceManager.GetDeviceInformation(sourceName.GetDeviceNameFromChannelSource()).ProductIdentifier));
 
             // Only products listed as using the 408x expert path get the extra pre-configuration
             // and commit before the final configure.
@@ -779,8 +778,8 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
         private static readonly IDriverValueConverter<OperationMode, DmmOperationMode> OperationModeValueConverter =
             DriverValueConverterFactory.Create(new Dictionary<OperationMode, DmmOperationMode>
             {
-                { OperationMode.IviDmm, DmmOperationMode.IviDmm},
-                { OperationMode.Waveform, DmmOperationMode.Waveform}
+                { OperationMode.IviDmm, DmmOperationMode.IviDmmMode},
+                { OperationMode.Waveform, DmmOperationMode.WaveformMode}
             });
 
         private static readonly IDriverValueConverter<PowerLineFrequency, double> PowerLineFrequencyValueConverter =
@@ -822,13 +821,13 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
             });
 
         /// <summary>
-        /// Monitoring On asks for the DebugDriver privilege. Off asks for DebugUi.
+        /// Monitoring On asks for the Monitor privilege. Off (taking control) asks for RevocableControl.
         /// </summary>
         private static readonly IDriverValueConverter<MonitorMode, PrivilegeLevel> DebugPrivilegeValueConverter =
             DriverValueConverterFactory.Create(new Dictionary<MonitorMode, PrivilegeLevel>
             {
-                { MonitorMode.On, PrivilegeLevel.DebugDriver },
-                { MonitorMode.Off, PrivilegeLevel.DebugUi }
+                { MonitorMode.On, PrivilegeLevel.Monitor },
+                { MonitorMode.Off, PrivilegeLevel.RevocableControl }
             });
 
         private void ConfigureTriggerForAcquisition(string sourceName, bool supportsFetch)

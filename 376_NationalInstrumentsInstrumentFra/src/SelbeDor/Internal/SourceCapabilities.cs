@@ -1,5 +1,6 @@
 using System.Linq;
 using NationalInstruments.InstrumentFramework.Internal;
+using NationalInstruments.InstrumentFramework.MICapabilities.Common;
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal

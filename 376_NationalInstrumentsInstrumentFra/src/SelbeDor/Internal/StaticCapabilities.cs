@@ -104,9 +104,9 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
 					DCNoiseRejectionMode nrm;
 					string nrmTypeString = parser.TryGetValueForKeyOrDefault(keyForDcNrm, string.Empty);
 
-					// The parse is case-sensitive against DCNoiseRejectionMode names. Strings that
-					// do not match are skipped.
-					if (System.Enum.TryParse(nrmTypeString, false, out nrm))
+					// The parse is case-sensitive against DCNoiseRejectionMode names once whitespace
+					// is removed ("Second Order" is SecondOrder). Strings that do not match are skipped.
+					if (System.Enum.TryParse(StringUtilities.RemoveAllWhiteSpace(nrmTypeString), false, out nrm))
 					{
 						supportedDcNoiseRejectionModes.Add(nrm);
 					}

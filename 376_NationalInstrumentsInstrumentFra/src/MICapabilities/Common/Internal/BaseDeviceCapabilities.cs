@@ -231,17 +231,17 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         {
             if (productName.Contains("PXI"))
             {
-                return BusType.PXI;
+                return BusType.Pxi;
             }
 
             if (productName.Contains("PCI"))
             {
-                return BusType.PCI;
+                return BusType.Pci;
             }
 
             if (productName.Contains("USB"))
             {
-                return BusType.USB;
+                return BusType.Usb;
             }
 
             return BusType.Unspecified;

@@ -1,6 +1,5 @@
 using System;
 using Ivi.Driver;
-using NationalInstruments.Measurements.TypeConversion;
 
 namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
 {
@@ -27,7 +26,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
 
         public virtual NotificationIdentifier NotificationIdentifier(Exception error)
         {
-            return FaultInformation.NotificationIdentifierDriver;
+            return InstrumentFramework.NotificationIdentifier.InstrumentError;
         }
 
         /// <summary>

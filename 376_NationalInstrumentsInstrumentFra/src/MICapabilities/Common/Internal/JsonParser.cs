@@ -59,6 +59,13 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
             return token.ToObject<T>();
         }
 
+        public int GetArrayLength(string arrayPath)
+        {
+            // Written for the tree: a missing path, or a value that is no array, has no elements.
+            var array = GetTokenFromPath(arrayPath) as JArray;
+            return array == null ? 0 : array.Count;
+        }
+
         public bool IsObjectEmpty(string keyPath)
         {
             // Also throws on a missing path; true for an object or array that has no children.

@@ -1,4 +1,3 @@
-using NationalInstruments.InstrumentFramework.Converters.Services;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

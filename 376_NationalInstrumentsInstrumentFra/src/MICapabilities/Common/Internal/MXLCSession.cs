@@ -256,7 +256,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         {
             // Moves the rest of the method onto a background thread, so the blocking native create
             // does not run on the caller's thread.
-            await activityManager.ContinueOnBackground(AsyncTaskPriority.High, "InitializeSessionExactlyOnceAsync");
+            await ActivityHelpers.ContinueOnBackground(activityManager, AsyncTaskPriority.High, "InitializeSessionExactlyOnceAsync");
 
             this.CreateSession();
         }
