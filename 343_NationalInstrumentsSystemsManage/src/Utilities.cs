@@ -44,8 +44,9 @@ namespace NationalInstruments.SystemsManagement
 
         public static T Deserialize<T>(string jsonString) where T : class
         {
-            // Null or empty input gives null instead of an error, so callers must check for null.
-            if (string.IsNullOrEmpty(jsonString))
+            // Null or empty input gives null instead of an error, so callers must check for null;
+            // so does the JSON null, which Mono's serializer refuses at the top level.
+            if (string.IsNullOrEmpty(jsonString) || jsonString == "null")
             {
                 return null;
             }

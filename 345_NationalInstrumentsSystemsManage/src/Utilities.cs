@@ -78,6 +78,12 @@ namespace NationalInstruments.SystemsManagement.Sms
 				throw new SystemsManagementException(ErrorCode.SystemsManagementException,
 					string.Format("Could not deserialize\n{0}", jsonString));
 			}
+			catch (InvalidCastException)
+			{
+				// Mono's serializer reports a value of the wrong type this way.
+				throw new SystemsManagementException(ErrorCode.SystemsManagementException,
+					string.Format("Could not deserialize\n{0}", jsonString));
+			}
 		}
 
 		internal static string Serialize(object jsonObject)
