@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows;
@@ -12,7 +13,7 @@ using NationalInstruments.X3.LauncherShared;
 using NationalInstruments.X3.Menu;
 using NationalInstruments.X3.ServerInterfaces;
 using NationalInstruments.X3.Shared;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 
 namespace NationalInstruments.X3.LauncherClient
 {
@@ -187,6 +188,11 @@ namespace NationalInstruments.X3.LauncherClient
             // WebServerPort comes from the imported ConfigTokens, so this has to run after
             // composition. GetUriForWebserver builds every address from this base.
             URLServiceBase = "http://localhost:" + ConfigTokens.WebServerPort;
+            // The app's one connection to the launcher (the shared SimpleSocketClient, which the brick
+            // server's client sends on too), at the port and secret of the launcher's token file; the
+            // launcher's messages come to this client.
+            SimpleSocketClient.Initialize(int.Parse(ConfigTokens.SocketServerPort, CultureInfo.InvariantCulture), ConfigTokens.SocketServerSharedSecret, ReceiveServerMessage);
+            SimpleSocketClient.Start();
         }
 
         /// <summary>
@@ -308,11 +314,11 @@ namespace NationalInstruments.X3.LauncherClient
         {
             // All server messages are handled on the UI dispatcher thread, so callbacks may touch
             // UI and are serialized with other UI work.
-            Deployment.Current.Dispatcher.BeginInvoke
-                (() =>
+            Application.Current.Dispatcher.BeginInvoke
+                (System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
                 {
                     _serverMessageProcessing.Execute(message);
-                });
+                }));
         }
 
         /// <summary>

@@ -30,9 +30,9 @@ namespace NationalInstruments.X3.LauncherClient
             // A null or empty path, or one holding any character from Path.GetInvalidPathChars, is
             // rejected; nothing else is checked here.
             if (string.IsNullOrEmpty(storagePath) || storagePath.IndexOfAny(Path.GetInvalidPathChars()) > -1)
-                return StoragePathValidationResult.InvalidFileName;
+                return StoragePathValidationResult.InvalidPath;
 
-            return StoragePathValidationResult.Success;
+            return StoragePathValidationResult.NoError;
         }
 
         public override void InitializeStorage(Dispatcher dispatcher, Action<Exception> initializeComplete)
