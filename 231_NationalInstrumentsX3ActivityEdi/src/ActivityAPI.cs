@@ -73,7 +73,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                     // Commands that change the editor state are refused while a glass sheet (modal
                     // overlay) is shown. The cast assumes the root visual implements
                     // IHaveGlassSheet.
-                    if (((IHaveGlassSheet)Application.Current.RootVisual).IsGlassShown)
+                    if (((IHaveGlassSheet)Application.Current.MainWindow).IsGlassShown)
                     {
                         MessageDialog.ShowError(MessagesWarningsErrors.ActivityActionPopupOpenError);
                     }
@@ -89,14 +89,14 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                             invocation.Mode = CurrentMode;
                             invocation.Size = CurrentGuidedHelpSize;
                             // Programs open in the top panel; experiments use the bottom panel.
-                            invocation.Section = GuidedHelpSlideSection.TopPanel;
+                            invocation.Section = GuidedHelpSlideSection.Programming;
                             invocation.Data = paramters[1];
                             ChangeGuidedHelpState(invocation);
                         }
                     }
                     break;
                 case "OpenPrograms":
-                    if (((IHaveGlassSheet)Application.Current.RootVisual).IsGlassShown)
+                    if (((IHaveGlassSheet)Application.Current.MainWindow).IsGlassShown)
                     {
                         MessageDialog.ShowError(MessagesWarningsErrors.ActivityActionPopupOpenError); 
                     }
@@ -123,7 +123,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                                 GuidedHelpStateChangedEventArgs invocation = new GuidedHelpStateChangedEventArgs();
                                 invocation.Mode = CurrentMode;
                                 invocation.Size = CurrentGuidedHelpSize;
-                                invocation.Section = GuidedHelpSlideSection.TopPanel;
+                                invocation.Section = GuidedHelpSlideSection.Programming;
                                 invocation.Data = program;
                                 // Only index 0 is remembered. If the first entry is empty,
                                 // firstInvocation stays null and no final refocus happens.
@@ -144,7 +144,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                     }
                     break;
                 case "GoToExperiment":
-                    if (((IHaveGlassSheet)Application.Current.RootVisual).IsGlassShown)
+                    if (((IHaveGlassSheet)Application.Current.MainWindow).IsGlassShown)
                     {
                         MessageDialog.ShowError(MessagesWarningsErrors.ActivityActionPopupOpenError);
                     }
@@ -160,7 +160,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                             GuidedHelpStateChangedEventArgs invocation = new GuidedHelpStateChangedEventArgs();
                             invocation.Mode = CurrentMode;
                             invocation.Size = CurrentGuidedHelpSize;
-                            invocation.Section = GuidedHelpSlideSection.BottomPanel;
+                            invocation.Section = GuidedHelpSlideSection.Datalogger;
                             invocation.Data = paramters[1];
                             ChangeGuidedHelpState(invocation);
                         }
@@ -168,12 +168,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                     break;
                 case "NavigateActivity-GoToNextSlide":
                     NavigateGuidedHelpEventArgs eventArgsNext = new NavigateGuidedHelpEventArgs();
-                    eventArgsNext.Action = NavigateGuidedHelpActions.NextSlide;
+                    eventArgsNext.Action = NavigateGuidedHelpActions.GoToNextSlide;
                     OnNavigateGuidedHelp(eventArgsNext);
                     break;
                 case "NavigateActivity-GoToPreviousSlide":
                     NavigateGuidedHelpEventArgs eventArgsPrevious = new NavigateGuidedHelpEventArgs();
-                    eventArgsPrevious.Action = NavigateGuidedHelpActions.PreviousSlide;
+                    eventArgsPrevious.Action = NavigateGuidedHelpActions.GoToPreviousSlide;
                     OnNavigateGuidedHelp(eventArgsPrevious);
                     break;
                 // Slide navigation runs even while a glass sheet is shown, unlike the commands
@@ -185,7 +185,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                             (paramters.Length > 1 ? paramters[1] : " NO PARAMATERS")); }
                     else
                     {
-                        eventArgsNamed.Action = NavigateGuidedHelpActions.NamedSlide;
+                        eventArgsNamed.Action = NavigateGuidedHelpActions.GoToNamedSlide;
                         List<String> args = new List<string>();
                         args.Add(paramters[1]);
                         eventArgsNamed.Args = args;
@@ -193,7 +193,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                     }
                     break;
                 case "OpenProjectTemplate":
-                    if (((IHaveGlassSheet)Application.Current.RootVisual).IsGlassShown)
+                    if (((IHaveGlassSheet)Application.Current.MainWindow).IsGlassShown)
                     {
                         MessageDialog.ShowError(MessagesWarningsErrors.OpenProjectWithDialogOpenError);
                     }

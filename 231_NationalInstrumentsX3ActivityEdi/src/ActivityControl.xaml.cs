@@ -11,8 +11,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
-using ImageTools;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
@@ -20,7 +19,7 @@ using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.Base.View;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 
 using System.IO;
 using System.Threading;
@@ -59,6 +58,9 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 		public ActivityControl()
 		{
 			InitializeComponent();
+			// WPF sets no property of the control's own class on its markup's root: bound here.
+			SetBinding(EditModeProperty, new System.Windows.Data.Binding("EditMode"));
+			SetBinding(MinimizedProperty, new System.Windows.Data.Binding("Minimized"));
 
 			LayoutUpdated += ActivityControl_LayoutUpdated;
 
@@ -79,7 +81,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
 		private void ActivityControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			object focusedElement = FocusManager.GetFocusedElement();
+			object focusedElement = Keyboard.FocusedElement;
 			bool focusIsGone = !(focusedElement is FrameworkElement) || !((FrameworkElement)focusedElement).GetVisualAncestors().Where(a => a == this).Any();
 			if (focusIsGone)
 			{
@@ -94,7 +96,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
 		private void ActivityControl_LostFocus(object sender, RoutedEventArgs e)
 		{
-			object focusedElement = FocusManager.GetFocusedElement();
+			object focusedElement = Keyboard.FocusedElement;
 			bool focusIsGone = !(focusedElement is FrameworkElement) || !((FrameworkElement)focusedElement).GetVisualAncestors().Where(a => a == this).Any();
 			if (focusIsGone)
 			{
@@ -242,7 +244,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 			{
 				//All this so we can find the visual tree
 				//Have to find if we are in the visual tree right now
-				bool inVisualTree = (this.FindUltimateAncestor() is IPage);
+				bool inVisualTree = VisualTreeWalker.FindAncestorOfType<IPage>(this) != null;
 				if (inVisualTree)
 				{
 					// Each tick produces at most one thumbnail, which keeps the dispatcher
@@ -310,12 +312,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 			tc.DataContext = slideThumbnail.Slide;
 			tc.TemplateUniqueID = slideThumbnail.Slide.TemplateData.UniqueID;
 			
-			if (slideThumbnail.Slide.SlideProperties.GuidedHelpSize == GuidedHelpSize.Small1)
+			if (slideThumbnail.Slide.SlideProperties.GuidedHelpSize == GuidedHelpSize.SmallHorizontal)
 			{
 				preThumbnailDisplay.Width = ActivitySizingHelper.SmallHorizontalWidth;
 				preThumbnailDisplay.Height = ActivitySizingHelper.SmallHorizontalHeight;
 			}
-			else if (slideThumbnail.Slide.SlideProperties.GuidedHelpSize == GuidedHelpSize.Small2)
+			else if (slideThumbnail.Slide.SlideProperties.GuidedHelpSize == GuidedHelpSize.SmallVertical)
 			{
 				preThumbnailDisplay.Width = ActivitySizingHelper.SmallVerticalWidth;
 				preThumbnailDisplay.Height = ActivitySizingHelper.SmallVerticalHeight;
@@ -335,10 +337,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 			{
 				
 				//Slow operation
-				var wb = ThumbnailHelper.CreateThumbnail(preThumbnailDisplay, 80, 47) as WriteableBitmap;
+				var wb = ThumbnailHelper.CreateThumbnail(preThumbnailDisplay, 80, 47);
 				if (wb != null)
 				{
-					slideThumbnail.Thumbnail = wb;
+					slideThumbnail.Thumbnail = new WriteableBitmap(wb);
 				}
 
 				// If rendering returned nothing and the slide had no earlier thumbnail, a blank
@@ -346,8 +348,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 				// entry null and retry it forever.
 				if (slideThumbnail.Thumbnail == null)
 				{
-					var bmp = new WriteableBitmap(80, 47);
-					bmp.Invalidate();
+					var bmp = new WriteableBitmap(80, 47, 96, 96, PixelFormats.Pbgra32, null);
 					slideThumbnail.Thumbnail = bmp;
 				}
 			}
@@ -494,19 +495,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 				// that UpdateVisual swapped in. The cast requires view mode to be active.
 				var parent = (ActivityViewerContainer)InternalGrid.Children[1];
 				var preThumbnailDisplay = parent.ActivityViewerSlideView.SlideContentGrid;
-				var matrix = new TransformGroup();
-
-				var wb = new WriteableBitmap((int)preThumbnailDisplay.ActualWidth, (int)preThumbnailDisplay.ActualHeight);
-				wb.Render(preThumbnailDisplay, matrix);
-				wb.Invalidate();
-				return wb;
+				return new WriteableBitmap(ThumbnailHelper.CreateThumbnail(preThumbnailDisplay, (int)preThumbnailDisplay.ActualWidth, (int)preThumbnailDisplay.ActualHeight));
 			}
 			catch
 			{
 				//fail gracefully
-				var wb = new WriteableBitmap(1, 1);
-				wb.Invalidate();
-				return wb;
+				return new WriteableBitmap(1, 1, 96, 96, PixelFormats.Pbgra32, null);
 			}
 			finally
 			{
@@ -582,7 +576,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
 			if (!currentSlideWithBuildInstructions)
 			{
-				if (options[PrintOption.AllSlides])
+				if (options[PrintOption.AllPages])
 				{
 					//just count the entire activity
 					for (int i = 0; i < model.Slides.Count; i++)
@@ -590,7 +584,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 						indexList.Add(i);
 					}
 				}
-				else if (options[PrintOption.SpecificSlides])
+				else if (options[PrintOption.SpecificPages])
 				{
 					indexList.AddRange(specificPages);
 				}
@@ -641,7 +635,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 				var slide = model.Slides[index];
 				pageCounter = CreateSlideImage(options, activityImagesFolder, pageCounter, index, null, slide, false, maxImages, updateUIActionValueMax, slideCountTotal, are, false);
 
-				if (ConfigTokens.TeacherVersion && options[PrintOption.StudentAndTeacherSlides])
+				if (ConfigTokens.TeacherVersion && options[PrintOption.StudentAndTeacher])
 				{
 					for (int j = 0; j < slide.ChildrenSlides.Count; j++)
 					{
@@ -660,7 +654,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 				var slide = model.Slides[index];
 				slideCountTotal = FindSlideCount(options, slideCountTotal, index, null, slide);
 
-				if (ConfigTokens.TeacherVersion && options[PrintOption.StudentAndTeacherSlides])
+				if (ConfigTokens.TeacherVersion && options[PrintOption.StudentAndTeacher])
 				{
 					for (int j = 0; j < slide.ChildrenSlides.Count; j++)
 					{
@@ -679,7 +673,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 			// exists. A slide with zero, two or more such parts counts as one page.
 			var c3 = parts.Where(a => a.UniqueID == "BuildInstructions").Count();
 
-			if (options[PrintOption.BuildInstructions] && c3 == 1)
+			if (options[PrintOption.BuildingInstructionsOn] && c3 == 1)
 			{
 				var build = (BuildInstructionsSimpleData)slide.TemplateData.TemplateParts.Where(a => a.UniqueID == "BuildInstructions").First();
 				for (int i = 0; i < build.ImageFileNames.Count; i++)
@@ -704,7 +698,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 			var parts = slide.TemplateData.TemplateParts;
 			var ct = parts.Where(a => a.UniqueID == "BuildInstructions").Count();
 
-			if (!earlyCurrentPagePrint && options[PrintOption.BuildInstructions] && ct == 1)
+			if (!earlyCurrentPagePrint && options[PrintOption.BuildingInstructionsOn] && ct == 1)
 			{
 				var build = (BuildInstructionsSimpleData)slide.TemplateData.TemplateParts.Where(a => a.UniqueID == "BuildInstructions").First();
 				// pageCounter moves forward once per build step and also names the file, so page
@@ -859,34 +853,28 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
 		private static void WriteJpg(string tempFolderPath, string fileName, WriteableBitmap wb)
 		{
-			var image = wb.ToImage();
-
 			var path = System.IO.Path.Combine(tempFolderPath, fileName + @".jpg");
 			using (FileStream stream = new FileStream(path, FileMode.Create))
 			{
-				var encoders = ImageTools.IO.Encoders.GetAvailableEncoders();
-				var encoder = encoders.FirstOrDefault(enc => enc.IsSupportedFileExtension("JPG"));
-				if (encoder != null)
+				var encoder = new JpegBitmapEncoder();
+				try
 				{
-					try
-					{
-						// Images are shrunk to fit within 1920x1080 while keeping the aspect
-						// ratio, and smaller images are never enlarged. For example, 3840x1000
-						// scales by 0.5 to 1920x500.
-						image = Resize(image, 1920, 1080);
-						encoder.Encode(image, stream);
-					}
-					catch
-					{
-						// When encoding fails, the assert fires and the file created by
-						// FileMode.Create is left empty or partly written.
-						DebugLog.Assert(false, "print activity jpg encoder failing");
-					}
+					// Images are shrunk to fit within 1920x1080 while keeping the aspect
+					// ratio, and smaller images are never enlarged. For example, 3840x1000
+					// scales by 0.5 to 1920x500.
+					encoder.Frames.Add(BitmapFrame.Create(Resize(wb, 1920, 1080)));
+					encoder.Save(stream);
+				}
+				catch
+				{
+					// When encoding fails, the assert fires and the file created by
+					// FileMode.Create is left empty or partly written.
+					DebugLog.Assert(false, "print activity jpg encoder failing");
 				}
 			}
 		}
 
-		public static ExtendedImage Resize(ExtendedImage image, int maxWidth, int maxHeight)
+		public static BitmapSource Resize(BitmapSource image, int maxWidth, int maxHeight)
 		{
 			if (image.PixelWidth <= maxWidth && image.PixelHeight <= maxHeight)
 			{
@@ -894,7 +882,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 			}
 
 			double scale = Math.Min((double)maxWidth / image.PixelWidth, (double)maxHeight / image.PixelHeight);
-			return ExtendedImage.Resize(image, (int)(image.PixelWidth * scale), (int)(image.PixelHeight * scale), new ImageTools.Filtering.BilinearResizer());
+			return new TransformedBitmap(image, new ScaleTransform(scale, scale));
 		}
 
 		#endregion // Printing	

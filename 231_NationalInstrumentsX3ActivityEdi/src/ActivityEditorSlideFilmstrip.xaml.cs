@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using NationalInstruments.X3.Model;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View
 {

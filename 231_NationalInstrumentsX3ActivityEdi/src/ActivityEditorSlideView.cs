@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
-using NationalInstruments.Core.Restricted;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.SourceModel.Shell;
@@ -100,14 +98,14 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                 bool isDefaultThumbnail = false;
                 const int ThumbnailWidth = 80;
                 const int ThumbnailHeight = 47;
-                WriteableBitmap thumbnail = ThumbnailHelper.CreateThumbnail(_templateControl.LayoutRoot, ThumbnailWidth, ThumbnailHeight) as WriteableBitmap;
+                BitmapSource rendered = ThumbnailHelper.CreateThumbnail(_templateControl.LayoutRoot, ThumbnailWidth, ThumbnailHeight);
+                WriteableBitmap thumbnail = rendered == null ? null : new WriteableBitmap(rendered);
                 if (thumbnail == null)
                 {
                     // something is wrong - probably this is silverlight and we're hitting a security permissions issue
                     // we still need to send back a writeable bit map - so just send back an empty one
                     isDefaultThumbnail = true;
-                    thumbnail = new WriteableBitmap(ThumbnailWidth, ThumbnailHeight);
-                    thumbnail.Invalidate();
+                    thumbnail = new WriteableBitmap(ThumbnailWidth, ThumbnailHeight, 96, 96, System.Windows.Media.PixelFormats.Pbgra32, null);
                 }
                 _updateThumbnailCallback(thumbnail, isDefaultThumbnail, _studentSlideIndex, _index);
                 // Clearing the callback makes each request answered once; a later tick with no new

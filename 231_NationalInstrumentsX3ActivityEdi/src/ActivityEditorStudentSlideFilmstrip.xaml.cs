@@ -4,12 +4,10 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Collections.ObjectModel;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.X3.Model;
 using Microsoft.Windows;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
-using NationalInstruments.GuidedHelpFramework.Design.View.Controls;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View
 {

@@ -11,7 +11,6 @@ using System.Windows.Shapes;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.Shared;
-using NationalInstruments.X3.Model;
 using NationalInstruments.GuidedHelpFramework.Model;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View
@@ -141,12 +140,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
             double totalHeightMinusTitle;
             double totalWidth;
 
-            if (size == GuidedHelpSize.Small_Horizontal)
+            if (size == GuidedHelpSize.SmallHorizontal)
             {
                 totalHeightMinusTitle = ActivitySizingHelper.SmallHorizontalTemplateHeightMinusTitle;
                 totalWidth = ActivitySizingHelper.SmallHorizontalTemplateWidth;
             }
-            else if (size == GuidedHelpSize.Small_Vertical)
+            else if (size == GuidedHelpSize.SmallVertical)
             {
                 totalHeightMinusTitle = ActivitySizingHelper.SmallVerticalTemplateHeightMinusTitle;
                 totalWidth = ActivitySizingHelper.SmallVerticalTemplateWidth;

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.X3.Shared.X3Log;
+using NationalInstruments.X3.Shared;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View
 {

@@ -8,7 +8,7 @@ using System.Windows.Media;
 using System.ComponentModel.Composition;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.X3.Base.View;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using System.Windows.Input;
 using System.ComponentModel.Composition.Hosting;
 using NationalInstruments.ContextHelp;
@@ -87,7 +87,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
         {
             get
             {
-                return ModalityState.SystemModal;
+                return ModalityState.SuperModal;
             }
         }
 
@@ -395,12 +395,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
                 // Arguments are appended with ':' and escaped with '\\', e.g. tag "go" with arg
                 // "a:b" becomes "go:a\\:b".
-                eventArgs.Action = eventArgs.Action.ConcatenateToEncodedBase( new string[] {firstArg}, ':', '\\');
+                eventArgs.Action = StringHelpers.ConcatenateToEncodedBase(eventArgs.Action, new string[] {firstArg}, ':', '\\');
 
                 if (commandInterface.ArgumentNames.Count == 2)
                 {
                     string secondArg = _textBoxArg2.Text;
-                    eventArgs.Action = eventArgs.Action.ConcatenateToEncodedBase( new string[] {secondArg},':','\\');
+                    eventArgs.Action = StringHelpers.ConcatenateToEncodedBase(eventArgs.Action, new string[] {secondArg},':','\\');
                 }
             }
 

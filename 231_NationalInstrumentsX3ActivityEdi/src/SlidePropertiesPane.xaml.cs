@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.SourceModel.Shell;
@@ -92,16 +92,16 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                 case GuidedHelpSize.Large:
                     // Single throws unless exactly one combo box item has this Tag, so the XAML
                     // tags must match the enum names one to one.
-                    slidePropertiesPane._sizeComboBox.SelectedItem = slidePropertiesPane._sizeComboBox.Items.Where(a => (string)((ComboBoxItem)a).Tag == "Large").Single();
+                    slidePropertiesPane._sizeComboBox.SelectedItem = slidePropertiesPane._sizeComboBox.Items.Cast<object>().Where(a => (string)((ComboBoxItem)a).Tag == "Large").Single();
                     break;
                 case GuidedHelpSize.SmallHorizontal:
-                    slidePropertiesPane._sizeComboBox.SelectedItem = slidePropertiesPane._sizeComboBox.Items.Where(a => (string)((ComboBoxItem)a).Tag == "SmallHorizontal").Single();
+                    slidePropertiesPane._sizeComboBox.SelectedItem = slidePropertiesPane._sizeComboBox.Items.Cast<object>().Where(a => (string)((ComboBoxItem)a).Tag == "SmallHorizontal").Single();
                     break;
                 case GuidedHelpSize.SmallVertical:
-                    slidePropertiesPane._sizeComboBox.SelectedItem = slidePropertiesPane._sizeComboBox.Items.Where(a => (string)((ComboBoxItem)a).Tag == "SmallVertical").Single();
+                    slidePropertiesPane._sizeComboBox.SelectedItem = slidePropertiesPane._sizeComboBox.Items.Cast<object>().Where(a => (string)((ComboBoxItem)a).Tag == "SmallVertical").Single();
                     break;
                 case GuidedHelpSize.Full:
-                    slidePropertiesPane._sizeComboBox.SelectedItem = slidePropertiesPane._sizeComboBox.Items.Where(a => (string)((ComboBoxItem)a).Tag == "Full").Single();
+                    slidePropertiesPane._sizeComboBox.SelectedItem = slidePropertiesPane._sizeComboBox.Items.Cast<object>().Where(a => (string)((ComboBoxItem)a).Tag == "Full").Single();
                     break;
             }
         }

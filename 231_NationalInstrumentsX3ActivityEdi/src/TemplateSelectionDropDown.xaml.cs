@@ -6,11 +6,10 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
+using static NationalInstruments.Core.UIHelpers;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
-using NationalInstruments.Core.UIHelpers;
 using NationalInstruments.X3.Localization;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View
@@ -96,7 +95,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                 var container = (AbstractContainer)e.AddedItems[0];
 
                 var slide = new Slide();
-                slide.SlideProperties.GuidedHelpSize = GuidedHelpSize.Small;
+                slide.SlideProperties.GuidedHelpSize = GuidedHelpSize.SmallHorizontal;
                 var template = container.CreateTemplate(MEFAndSerializationHelper);
                 // When no template is created, nothing is inserted and the drop-down stays open.
                 if (template != null)
@@ -124,7 +123,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
         void AddTeacherSlide(Slide slide)
         {
             var slide2 = new Slide();
-            slide2.SlideProperties.GuidedHelpSize = GuidedHelpSize.Small;
+            slide2.SlideProperties.GuidedHelpSize = GuidedHelpSize.SmallHorizontal;
 
             var template = MEFAndSerializationHelper.GetMEFObject<TemplateData>("Full");
 

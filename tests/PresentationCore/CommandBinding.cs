@@ -5,6 +5,11 @@ namespace System.Windows.Input
 {
     public class CommandBinding
     {
+        public CommandBinding(ICommand command, ExecutedRoutedEventHandler executed)
+            : this(command, executed, null)
+        {
+        }
+
         public CommandBinding(ICommand command, ExecutedRoutedEventHandler executed, CanExecuteRoutedEventHandler canExecute)
         {
             Command = command;

@@ -6,6 +6,15 @@ namespace System.Windows.Input
 {
     public class RoutedCommand : ICommand
     {
+        public RoutedCommand()
+        {
+        }
+
+        // The source model's commands (its own copy of Silverlight's ApplicationCommands, DocumentCommands) name themselves.
+        public RoutedCommand(string name, Type ownerType)
+        {
+        }
+
         public event EventHandler CanExecuteChanged
         {
             add { CommandManager.RequerySuggested += value; }

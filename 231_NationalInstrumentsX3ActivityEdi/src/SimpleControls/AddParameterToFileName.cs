@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
-using NationalInstruments.X3.Shared.PathUtils;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 {

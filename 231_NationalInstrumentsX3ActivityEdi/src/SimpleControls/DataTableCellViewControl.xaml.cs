@@ -43,9 +43,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             // including any added to the enum later, collapses it.
             switch (cell.DataTableCellType)
             {
-                case DataTableCellType.Boolean:
-                case DataTableCellType.Number:
-                case DataTableCellType.Text:
+                case DataTableCellType.String:
                     _stringGrid.Visibility = Visibility.Visible;
                     break;
                 default:

@@ -10,6 +10,7 @@ using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.Localization;
 using NationalInstruments.X3.Model.ProjectOrigin;
+using NationalInstruments.GuidedHelpFramework.Model.Interfaces;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 {
@@ -36,7 +37,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         private DiskFileType _diskFileType;
 
         [Import]
-        public RelativePathSupport RelativePathSupport { get; set; }
+        public IRelativePathSupport RelativePathSupport { get; set; }
 
         [Import]
         public ProjectOriginProvider ProjectOriginProvider { get; set; }
@@ -146,7 +147,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         {
             get
             {
-                return ModalityState.Page;
+                return ModalityState.Modal;
             }
         }
 

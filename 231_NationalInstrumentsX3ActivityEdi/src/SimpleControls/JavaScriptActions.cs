@@ -21,7 +21,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// key and no watermarks to JavaScriptCommand.
         /// </summary>
         public GoToPreviousButton()
-            : base(ActivityEditor.ActionGoToPreviousPage, ActivityEditor.ActionGoToPreviousPageButtonText, "NavigateActivity-GoToPreviousSlide", null, "ContentEditorActionPickerGoToPreviousSlide", null)
+            : base(Localization.ActivityEditor.ActionGoToPreviousPage, Localization.ActivityEditor.ActionGoToPreviousPageButtonText, "NavigateActivity-GoToPreviousSlide", null, "ContentEditorActionPickerGoToPreviousSlide", null)
         {
         }
         /// <summary>
@@ -62,7 +62,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// needed for this button.
         /// </summary>
         public GoToNextButton()
-            : base(ActivityEditor.ActionGoToNextPage, ActivityEditor.ActionGoToNextPageButtonText, "NavigateActivity-GoToNextSlide", null, "ContentEditorActionPickerGoToNextSlide", null)
+            : base(Localization.ActivityEditor.ActionGoToNextPage, Localization.ActivityEditor.ActionGoToNextPageButtonText, "NavigateActivity-GoToNextSlide", null, "ContentEditorActionPickerGoToNextSlide", null)
         {
         }
         /// <summary>
@@ -103,7 +103,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// supplies its allowed values.
         /// </summary>
         public GoToNamedButton()
-            : base(ActivityEditor.ActionGoToNamedPage, ActivityEditor.ActionGoToNamedPageButtonText, "NavigateActivity-GoToNamedSlide", new List<string>() { ActivityEditor.ActionGoToNamedPageArgument1 }, "ContentEditorActionPickerGoToNamedSlide", null)
+            : base(Localization.ActivityEditor.ActionGoToNamedPage, Localization.ActivityEditor.ActionGoToNamedPageButtonText, "NavigateActivity-GoToNamedSlide", new List<string>() { Localization.ActivityEditor.ActionGoToNamedPageArgument1 }, "ContentEditorActionPickerGoToNamedSlide", null)
         {
         }
         
@@ -174,6 +174,14 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
     public class OpenProjectTemplate : JavaScriptCommand, IRichTextButton, IOnSlideChange
     {
         /// <summary>
+        /// The command the activity API handles as "OpenProjectTemplate", with the project's name as its argument.
+        /// </summary>
+        public OpenProjectTemplate()
+            : base(Localization.ActivityEditor.ActionOpenProjectTemplate, Localization.ActivityEditor.ActionOpenProjectTemplateButtonText, "OpenProjectTemplate", new List<string>() { Localization.ActivityEditor.ActionOpenProjectTemplateArgument1 }, "ContentEditorActionPickerOpenProjectTemplate", new List<string>() { Localization.ActivityEditor.ActionOpenProjectTemplateWatermark })
+        {
+        }
+
+        /// <summary>
         /// This field is here to force a compile time check that only one Text is set.
         /// </summary>
         string IRichTextButton.Text { get { return base.Text; } set { base.Text = value; } }
@@ -235,7 +243,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// button-style entries.
         /// </summary>
         public EmptyCommand()
-            : base(ActivityEditor.ActionEmpty, null, null, null, string.Empty, null)
+            : base(Localization.ActivityEditor.ActionEmpty, null, null, null, string.Empty, null)
         {
         }
 

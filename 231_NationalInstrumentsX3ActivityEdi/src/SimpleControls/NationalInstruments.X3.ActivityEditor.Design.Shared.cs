@@ -8,14 +8,14 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
     using System.Globalization;
     using System.IO;
     using System.Windows;
-    using System.Windows.Browser;
+    using System.Web;
     using System.Windows.Controls;
     using System.Windows.Documents;
     using System.Windows.Media;
     using System.Xml;
     using GuidedHelpFramework.Model;
     using X3.Base;
-    using X3.Shared.X3Log;
+    using static NationalInstruments.X3.Shared.X3Log;
 
     #endregion
 
@@ -466,7 +466,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                                 FontWeight = currentFontState.Bold ? FontWeights.Bold : FontWeights.Normal,
                                 FontStyle = currentFontState.Italic ? FontStyles.Italic : FontStyles.Normal,
                                 TextDecorations = currentFontState.Underline ? TextDecorations.Underline : null,
-                                Foreground = ColorHelper.ConvertStringToSolidColorBrush(currentFontState.Foreground),
+                                Foreground = NationalInstruments.Core.ColorHelpers.ConvertStringToSolidColorBrush(currentFontState.Foreground),
                                 FlowDirection = currentFontState.FlowDirection
                             });
                     }

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using NationalInstruments.X3.ActivityEditor;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
-using NationalInstruments.GuidedHelpFramework.Model.ActivityEditor;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.SourceModel.Shell;

@@ -120,7 +120,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 out allParagraphsHadBullets,
                 out allParagraphsHadNumbers);
 
-            if (bulletType == BulletType.Numbered)
+            if (bulletType == BulletType.Numbers)
             {
                 if (!allParagraphsHadNumbers)
                 {

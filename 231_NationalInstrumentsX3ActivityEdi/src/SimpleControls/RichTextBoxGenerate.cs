@@ -11,7 +11,7 @@ using NationalInstruments.X3.Base;
 using NationalInstruments.GuidedHelpFramework.Model;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Browser;
+using System.Web;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 {
@@ -238,10 +238,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             {
                 run = (Run)inline;
             }
-            else if(inline is Hyperlink && ((Hyperlink)inline).Inlines[0] is Run)
+            else if(inline is Hyperlink && ((Hyperlink)inline).Inlines.FirstInline is Run)
             {
                 hyperlink = (Hyperlink)inline;
-                run = (Run)hyperlink.Inlines[0];
+                run = (Run)hyperlink.Inlines.FirstInline;
             }
             if(run == null)
             {
@@ -419,7 +419,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                             }
                             if (runState.Foreground != initialFontState.Foreground)
                             {
-                                XmlWriter.WriteAttributeString(RichTextXMLNames.Color, ColorHelper.ColorToWebHex(((SolidColorBrush)run.Foreground).Color));
+                                XmlWriter.WriteAttributeString(RichTextXMLNames.Color, NationalInstruments.Core.ColorHelpers.ColorToWebHex(((SolidColorBrush)run.Foreground).Color));
                             }
                         }
                         else

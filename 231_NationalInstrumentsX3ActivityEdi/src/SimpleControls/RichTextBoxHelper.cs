@@ -20,10 +20,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// Returns paragraphs touched by the selection in document order. Every block is cast to
         /// Paragraph, so any other block type in Blocks throws InvalidCastException.
         /// </summary>
-        public static List<Paragraph> GetParagraphsInSelection(RichTextBox richTextBox)
+        public static List<Paragraph> GetParagraphsInSelection(this RichTextBox richTextBox)
         {
             List<Paragraph> paragraphs = new List<Paragraph>();
-            foreach (Paragraph paragraph in richTextBox.Blocks)
+            foreach (Paragraph paragraph in richTextBox.Document.Blocks)
             {
                 // A paragraph counts if it lies wholly inside the selection or contains either
                 // selection end; the loop stops at the first paragraph starting after the
@@ -81,7 +81,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         {
             Hyperlink clone = new Hyperlink() { CommandParameter = hyperlink.CommandParameter };
             //assuming that inlines has at least an element, since we created the hyperlink with an element (the other inline helper functions do the same assumption)
-            clone.Inlines.Add(((Run)(hyperlink.Inlines[0])).MakeCopy());
+            clone.Inlines.Add(((Run)(hyperlink.Inlines.FirstInline)).MakeCopy());
             return clone;
         }
 
@@ -261,8 +261,11 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             {
                 Hyperlink hyperlink = (Hyperlink)inline;
 
-                hyperlink.MouseOverForeground = Brushes.Orange;
-                hyperlink.MouseOverTextDecorations = null;
+                // WPF's hyperlink has no mouse-over brush and decorations of its own: a style's trigger sets them.
+                var mouseOver = new Trigger { Property = ContentElement.IsMouseOverProperty, Value = true };
+                mouseOver.Setters.Add(new Setter(TextElement.ForegroundProperty, Brushes.Orange));
+                mouseOver.Setters.Add(new Setter(Inline.TextDecorationsProperty, null));
+                hyperlink.Style = new Style(typeof(Hyperlink)) { Triggers = { mouseOver } };
                 hyperlink.Click += hyperlinkClickHandler;
             }
         }

@@ -8,7 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Media;
 using NationalInstruments.ContextHelp;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.SourceModel.Shell;
@@ -17,7 +17,7 @@ using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.Localization;
 using NationalInstruments.X3.PluginInterfaces;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 {

@@ -12,7 +12,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Restricted;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
@@ -21,7 +20,7 @@ using NationalInstruments.X3.Base;
 using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.Localization;
-using NationalInstruments.X3.Model.ProjectOrigin;
+using NationalInstruments.GuidedHelpFramework.Model.Interfaces;
 using NationalInstruments.X3.PluginInterfaces;
 using NationalInstruments.X3.Shared;
 using ImageButton = NationalInstruments.X3.Base.View.ImageButton;
@@ -42,7 +41,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// Project origin relative path information, used to determine if this project is on disk.
         /// </summary>
         [Import]
-        public RelativePathSupport RelativePathSupport { get; set; }
+        public IRelativePathSupport RelativePathSupport { get; set; }
 
         /// <summary>
         /// Exposes whether we are showing the "Browse" or "Disk Browse" variant of the button

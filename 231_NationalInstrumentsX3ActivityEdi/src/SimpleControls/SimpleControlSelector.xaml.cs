@@ -11,9 +11,6 @@ using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.ClientInterfaces;
-using NationalInstruments.X3.Model.Assets;
-using NationalInstruments.X3.Shared.Flags;
-using NationalInstruments.X3.Shared.PathUtils;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 {

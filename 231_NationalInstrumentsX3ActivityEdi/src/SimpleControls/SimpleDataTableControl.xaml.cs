@@ -14,7 +14,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
     using System.Windows.Shapes;
     using System.Collections.ObjectModel;
     using System.Windows.Threading;
-    using NationalInstruments.Core.Restricted;
+    using NationalInstruments.Core;
 
     /// <summary>
     /// Simple control for a table of rich text controls.

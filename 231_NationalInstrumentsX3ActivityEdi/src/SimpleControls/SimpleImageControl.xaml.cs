@@ -13,9 +13,8 @@ using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.X3.ClientInterfaces;
-using NationalInstruments.Core.Restricted;
 using NationalInstruments.X3.Localization;
-using NationalInstruments.X3.Model.ProjectOrigin;
+using NationalInstruments.GuidedHelpFramework.Model.Interfaces;
 using NationalInstruments.X3.PluginInterfaces;
 using VerifyFileHelper = NationalInstruments.X3.PluginInterfaces.VerifyFileHelper;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
@@ -46,7 +45,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         }
 
         [Import]
-        public RelativePathSupport RelativePathSupport { get; set; }
+        public IRelativePathSupport RelativePathSupport { get; set; }
         [Import]
         public ConfigTokens ConfigTokens { get; set; }
         [Import]

@@ -1,8 +1,6 @@
 namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 {
-    using ImageTools;
-    using ImageTools.IO.Png;
-    using NationalInstruments.Core.Restricted;
+    using NationalInstruments.Core;
     using NationalInstruments.GuidedHelpFramework.Interfaces;
     using NationalInstruments.GuidedHelpFramework.Model;
     using NationalInstruments.GuidedHelpFramework.Model.SimpleData;

@@ -6,12 +6,8 @@ using System.Windows.Documents;
 using NationalInstruments.ContextHelp;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.X3.Base;
-using NationalInstruments.X3.Base.Collections;
-using NationalInstruments.X3.Base.EditorAutomation;
-using NationalInstruments.X3.Base.Settings;
 using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.ClientInterfaces;
-using NationalInstruments.X3.ClientInterfaces.MenuItemScripting;
 using NationalInstruments.X3.Localization;
 using NationalInstruments.X3.Shared;
 

@@ -12,15 +12,12 @@ using System.Windows.Media;
 using System.Windows.Resources;
 using System.Xml.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Platform.Restricted;
-using NationalInstruments.Core.Restricted;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.Base;
-using NationalInstruments.X3.Shared.Converters;
 
 namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 {
@@ -719,7 +716,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 		#endregion
 
 		#region Drag and drop handlers
-		private void _richTextBox_Drop(object sender, DragEventArgs e)
+		private void _richTextBox_Drop(object sender, System.Windows.DragEventArgs e)
 		{
 			// The drag highlight is cleared first, so it goes away even when the drop is ignored.
 			VisualStateManager.GoToState(this, NotDragOver.Name, true);
@@ -910,12 +907,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             }
         }
 
-        private void _richTextBox_DragEnter(object sender, DragEventArgs e)
+        private void _richTextBox_DragEnter(object sender, System.Windows.DragEventArgs e)
         {
             VisualStateManager.GoToState(this, DoDragOver.Name, true);
         }
 
-        private void _richTextBox_DragLeave(object sender, DragEventArgs e)
+        private void _richTextBox_DragLeave(object sender, System.Windows.DragEventArgs e)
         {
             VisualStateManager.GoToState(this, NotDragOver.Name, true);
         }

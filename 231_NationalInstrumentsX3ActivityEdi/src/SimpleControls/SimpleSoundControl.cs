@@ -3,12 +3,11 @@ using System.IO;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
 using NationalInstruments.GuidedHelpFramework.ViewModel;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.X3.ActivityEditor.Design.SimpleControls;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.ClientInterfaces;
@@ -33,7 +32,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         {
             // Weight sets this type's place among the control selector buttons; it is exposed
             // again through the interface below.
-            Name = ActivityEditor.SimpleControlNameSound;
+            Name = Localization.ActivityEditor.SimpleControlNameSound;
             ContextHelpKey = "ContentEditorSlideTypePickerSound";
             SelectorImagePath = "Resources/simple-control-sound.png";
             Weight = 4.0;

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.ContextHelp;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Restricted;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
@@ -17,8 +16,7 @@ using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.ClientInterfaces;
-using NationalInstruments.X3.ClientInterfaces.NIViews;
-using NationalInstruments.X3.Model.ProjectOrigin;
+using NationalInstruments.GuidedHelpFramework.Model.Interfaces;
 using NationalInstruments.X3.PluginInterfaces;
 using NationalInstruments.X3.PluginInterfaces.View;
 using ResourceStrings = NationalInstruments.X3.Localization.MessagesWarningsErrors;
@@ -61,7 +59,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// Gets or sets the RelativePathSupport.
         /// </summary>
         [Import]
-        public RelativePathSupport RelativePathSupport { get; set; }
+        public IRelativePathSupport RelativePathSupport { get; set; }
 
         /// <summary>
         /// Gets or sets the ConfigTokens.

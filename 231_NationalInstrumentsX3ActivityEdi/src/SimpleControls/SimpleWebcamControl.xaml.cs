@@ -13,7 +13,7 @@ using NationalInstruments.X3.Localization;
 using NationalInstruments.X3.PluginInterfaces;
 using System.Windows.Media.Imaging;
 using NationalInstruments.SourceModel.Shell;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.GuidedHelpFramework.Model;
 using System.ComponentModel;
 using ImageTools;

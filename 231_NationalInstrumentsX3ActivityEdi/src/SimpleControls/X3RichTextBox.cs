@@ -10,7 +10,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Text.RegularExpressions;
-using NationalInstruments.Core.Restricted;
+using NationalInstruments.Core;
 using NationalInstruments.X3.Base.View;
 using NationalInstruments.X3.Localization;
 using NationalInstruments.X3.Shared;

@@ -1,6 +1,7 @@
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using System.ComponentModel.Composition;
 using NationalInstruments.GuidedHelpFramework.Model;
+using NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls;
 
 namespace NationalInstruments.X3.ActivityEditor.Design
 {

@@ -1,0 +1,98 @@
+using System;
+using System.ComponentModel.Composition.Hosting;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.GuidedHelpFramework.Model;
+using NationalInstruments.GuidedHelpFramework.Model.Tests;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Aggregation;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Modeling;
+using NationalInstruments.SourceModel.Naming;
+using NationalInstruments.SourceModel.Shell;
+using NationalInstruments.X3.ActivityEditor.Design.View;
+using NationalInstruments.X3.Shared;
+using Xunit;
+
+namespace NationalInstruments.X3.ActivityEditor.Design.Tests
+{
+    // The activity editor as the host composes it: its document type and document over 061's guided help, in a project.
+    public sealed class ActivityEditorTests : IDisposable
+    {
+        private readonly string _directory = Path.Combine(Path.GetTempPath(), "activities" + Guid.NewGuid().ToString("N"));
+        private readonly ICompositionHost _host;
+
+        static ActivityEditorTests()
+        {
+            X3Log.Initialize();
+        }
+
+        public ActivityEditorTests()
+        {
+            Directory.CreateDirectory(_directory);
+            _host = CompositionHost.InitializeNewHost(null, new[] { new ComponentLocation(new ComponentLocationSettings(_directory, true, false)) });
+            _host.AddToComposition(new AggregateCatalog(
+                new AssemblyCatalog(typeof(GuidedHelp).Assembly),
+                new TypeCatalog(typeof(SourceFile), typeof(SourceFileParser), typeof(Project), typeof(TargetEnvoy), typeof(SourceFileReference),
+                    typeof(RootScope), typeof(DefaultTarget), typeof(DefaultTargetParser), typeof(AsyncTransactionAvoider), typeof(TheProduct),
+                    typeof(ActivityDocumentType), typeof(ActivityDocument))));
+        }
+
+        public void Dispose()
+        {
+            _host.Dispose();
+            try
+            {
+                Directory.Delete(_directory, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        [Fact]
+        public void AnActivityFileOpensInTheActivityDocumentAndItsEditor()
+        {
+            var documentType = _host.CompositionContainer.GetExportedValues<IDocumentType>().Single(type => type is ActivityDocumentType);
+            var document = (ActivityDocument)documentType.CreateDocument();
+
+            SourceFile projectFile = Project.CreateNewProject(_host, null);
+            var project = (Project)projectFile.MainDefinition;
+            SourceFileReference lesson;
+            using (var transaction = projectFile.TransactionManager.BeginTransaction("add", TransactionPurpose.User))
+            {
+                lesson = project.AddNewSourceFileReference("NationalInstruments.GuidedHelpFramework.Model.GuidedHelp", new QualifiedName(ActivityDocument.DefaultDocumentName));
+                transaction.Commit();
+            }
+            document.InitializeToEnvoy(lesson);
+
+            Assert.Same(lesson.ReferencedFile.MainDefinition, document.Activity);
+            Assert.IsType<GuidedHelpModel>(document.Activity.Children[0]);
+            IDocumentEditControlInfo editor = document.CreatePrimaryEditControl();
+            Assert.Same(document, editor.Document);
+
+            // A file whose main definition is no activity is refused.
+            SourceFileReference other;
+            using (var transaction = projectFile.TransactionManager.BeginTransaction("add", TransactionPurpose.User))
+            {
+                other = project.AddNewSourceFileReference("DefaultTarget", new QualifiedName("Other.x3a"));
+                transaction.Commit();
+            }
+            Assert.Throws<InvalidCastException>(() => ((ActivityDocument)documentType.CreateDocument()).InitializeToEnvoy(other));
+        }
+
+        // The navigation's slide box shows the view model's zero-based slide index one-based, and hands a typed number
+        // back zero-based; text that is no number becomes -1, which moves to no slide.
+        [Fact]
+        public void TheSlideBoxOfTheNavigationCountsFromOne()
+        {
+            var converter = new IndexToStringConverter();
+            Assert.Equal("1", converter.Convert(0, typeof(string), null, CultureInfo.InvariantCulture));
+            Assert.Null(converter.Convert("0", typeof(string), null, CultureInfo.InvariantCulture));
+            Assert.Equal(2, converter.ConvertBack("3", typeof(int), null, CultureInfo.InvariantCulture));
+            Assert.Equal(-1, converter.ConvertBack("three", typeof(int), null, CultureInfo.InvariantCulture));
+        }
+    }
+}
