@@ -12,6 +12,9 @@ namespace NationalInstruments.ExecutionFramework
 	{
 		/// <summary>No application.</summary>
 		None = 0,
+
+		/// <summary>The application the caller runs in (no reference of its own is allocated for it: the same 0).</summary>
+		Current = None,
 	}
 
 	/// <summary>
@@ -180,6 +183,37 @@ namespace NationalInstruments.ExecutionFramework
 		public static uint EventCodeFromNativeEventCode(uint nativeEventCode)
 		{
 			return nativeEventCode & ~NativeEventFlagsMask;
+		}
+
+		/// <summary>
+		/// Gets the index in the native array of a registration's events and clusters (<paramref name="allEventsAndClusters"/>,
+		/// in the order the native code lists them) of the event <paramref name="eventIndex"/> counts among the events alone
+		/// (<paramref name="eventOnlyTypes"/>, in the same order): the clusters before it shift it.
+		/// </summary>
+		/// <typeparam name="T">The type of the entries.</typeparam>
+		/// <param name="eventIndex">The index of the event among the events.</param>
+		/// <param name="allEventsAndClusters">The events and clusters, in native order.</param>
+		/// <param name="eventOnlyTypes">The events, in the same order.</param>
+		/// <returns>The native index, or -1 when the event isn't in the list.</returns>
+		public static int NativeEventIndexFromEventIndex<T>(int eventIndex, System.Collections.Generic.IList<T> allEventsAndClusters, System.Collections.Generic.IList<T> eventOnlyTypes)
+		{
+			if (allEventsAndClusters == null || eventOnlyTypes == null || eventIndex < 0 || eventIndex >= eventOnlyTypes.Count)
+			{
+				return -1;
+			}
+			int eventsSeen = 0;
+			for (int nativeIndex = 0; nativeIndex < allEventsAndClusters.Count && eventsSeen < eventOnlyTypes.Count; ++nativeIndex)
+			{
+				if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(allEventsAndClusters[nativeIndex], eventOnlyTypes[eventsSeen]))
+				{
+					if (eventsSeen == eventIndex)
+					{
+						return nativeIndex;
+					}
+					++eventsSeen;
+				}
+			}
+			return -1;
 		}
 	}
 }

@@ -520,7 +520,7 @@ namespace NationalInstruments.Core
 		/// <returns>An awaitable corresponding to the continuation.</returns>
 		[SuppressMessage("Microsoft.Naming", "CA2209:LiteralsShouldBeSpelledCorrectly", Justification = "UI is proper spelling")]
 		public static ActivityAwaitable ContinueOnUI(
-			IScheduledActivityManager activityManager,
+			this IScheduledActivityManager activityManager,
 			[CallerMemberName] string description = "")
 		{
 			// The task is null; the call only switches to the UI thread on this manager.
@@ -541,7 +541,7 @@ namespace NationalInstruments.Core
 		/// <returns>An awaitable corresponding to the continuation.</returns>
 		[SuppressMessage("Microsoft.Naming", "CA2209:LiteralsShouldBeSpelledCorrectly", Justification = "UI is proper spelling")]
 		public static ActivityAwaitable ContinueOnUI(
-			IScheduledActivityManager activityManager,
+			this IScheduledActivityManager activityManager,
 			AsyncTaskPriorityToken priority,
 			[CallerMemberName] string description = "")
 		{
@@ -830,7 +830,7 @@ namespace NationalInstruments.Core
 		/// <returns>An awaitable object corresponding to this call</returns>
 		[SuppressMessage("Microsoft.Naming", "CA2209:LiteralsShouldBeSpelledCorrectly", Justification = "UI is proper spelling")]
 		public static ActivityAwaitable ContinueOnBackground(
-			IScheduledActivityManager activityManager,
+			this IScheduledActivityManager activityManager,
 			AsyncTaskPriorityToken priority,
 			[CallerMemberName] string description = "")
 		{

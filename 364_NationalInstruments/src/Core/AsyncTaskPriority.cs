@@ -57,6 +57,10 @@ namespace NationalInstruments.Core
         /// low priority.</summary>
         Background = WorkerLow,
 
+        /// <summary>Background work that yields to other background work (a rescan of hardware): the worker tier's
+        /// lowest priority.</summary>
+        LowBackground = WorkerLowest,
+
         /// <summary>The UI's updates of data shown as it comes (a graph's plots): at the highest priority, as RealTime.</summary>
         RealtimeFast = Priority9,
     }

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Media;
 using NationalInstruments;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Collections;
 using NationalInstruments.Restricted.Visa.Runtime;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.Hardware;

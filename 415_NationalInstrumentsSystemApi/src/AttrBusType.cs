@@ -1,0 +1,25 @@
+// Written new: no part holds this version's bus types (414's and 174's are the older System API's, in other
+// assemblies and without Unknown, Pxi or Lan); 353's VISA resource filter reads ConnectsToBusType and ProvidesBusType
+// through it. The tree gives no values: a bus the older enum names keeps its number there, Unknown is 0.
+namespace NationalInstruments.SystemApi {
+
+  /// <summary>
+  /// The bus an item connects to or provides (AttributeTag.ConnectsToBusType, AttributeTag.ProvidesBusType).
+  /// </summary>
+  public enum AttrBusType : uint {
+
+    Unknown = 0,
+
+    Pxi = 1,
+
+    Usb = 2,
+
+    Gpib = 3,
+
+    Vxi = 4,
+
+    Serial = 5,
+
+    Lan = 6,
+  }
+}
