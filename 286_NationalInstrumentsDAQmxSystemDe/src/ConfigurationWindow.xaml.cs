@@ -10,6 +10,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
     using System.Windows.Input;
     using NationalInstruments.Composition;
     using NationalInstruments.Core;
+    using NationalInstruments.Core.Platform;
     using NationalInstruments.DAQmx.SystemDesigner.SctWindow.Resources;
 
     /// <summary>
@@ -241,7 +242,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
             }
             else
             {
-                base.ShowModal(reference, closeHandler, userState);
+                // The base's full form: its three-argument form comes back here through this override.
+                base.ShowModal(reference, closeHandler, userState, host);
             }
         }
 

@@ -49,7 +49,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
         public SelectorList(IEnumerable<String> itemsSource, String selectedItem = "")
             : this(itemsSource, 0)
         {
-            int itemIndex = itemsSource.IndexOf(selectedItem);
+            int itemIndex = ListHelper.IndexOf(itemsSource, selectedItem);
             // Only an index above zero is taken, so a missing item (-1) leaves the first item
             // selected.
             selectedIndex = itemIndex > 0 ? itemIndex : 0;
@@ -88,7 +88,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
             get { return ItemsSource.ElementAt(SelectedIndex); }
             set
             {
-                int itemIndex = ItemsSource.IndexOf(value);
+                int itemIndex = ListHelper.IndexOf(ItemsSource, value);
                 // A value not found in ItemsSource is ignored, and the current selection stays.
                 if (itemIndex >= 0)
                 {
