@@ -149,13 +149,13 @@ namespace NationalInstruments.LabVIEW.Compiler
             {
                 if (vi.FrontPanel != null)
                 {
-                    XamlPlatformOption option = XamlPlatformOption.XamlCurrentPlatform;
+                    XamlPlatformOption option = XamlPlatformOption.Current;
                     if (crossCompile)
                     {
                         // Cross-compiling always generates Windows Phone XAML instead.
-                        option = XamlPlatformOption.XamlWindowsPhone;
+                        option = XamlPlatformOption.Silverlight;
                     }
-                    xamlCache.Add(vi.FrontPanel.GetXaml(XamlGeneratorOption.OmitContext, option));
+                    xamlCache.Add(vi.FrontPanel.GetXaml(XamlGeneratorOption.CompileTime, option));
                 }
                 else
                 {

@@ -92,7 +92,7 @@ namespace NationalInstruments.LabVIEW.Compiler
 
                 // Each shared wire scores 25 raised to its array rank: a scalar gives 1, a 1D
                 // array 25, a 2D array 625, so higher-rank data weighs much more.
-                score += Math.Pow(weight, dims);
+                score += System.Math.Pow(weight, dims);
             }
             return score;
         }

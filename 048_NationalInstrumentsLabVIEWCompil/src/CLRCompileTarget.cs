@@ -4,38 +4,28 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml;
-using NationalInstruments.Collections;
 using NationalInstruments.Core;
-using NationalInstruments.Diagnostics;
-using NationalInstruments.ExecutionFramework;
-using NationalInstruments.LabVIEW.AdditionalDfirTransforms;
 using NationalInstruments.LabVIEW.Compiler.Interfaces;
-using NationalInstruments.LabVIEW.DFIREditor;
 using NationalInstruments.LabVIEW.DFIR;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Compiler;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Optimization;
 using NationalInstruments.LabVIEW.ExecutionFramework;
 using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces;
-using NationalInstruments.LabVIEW.ExecutionFramework.Interfaces.SourceTargetIntegration;
 using NationalInstruments.LabVIEW.Editor;
 using NationalInstruments.LabVIEW.ILBackEndCompiler;
 using NationalInstruments.LabVIEW.SemanticAnalysis;
-using NationalInstruments.LabVIEW.Entities;
-using NationalInstruments.MoleculeInterop;
-using NationalInstruments.Preferences;
-using NationalInstruments.Preferences.Preferences;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
-using NationalInstruments.PropertySchemaDataModel;
 using NationalInstruments.Composition;
-using NationalInstruments.SourceModel.Diagnostics;
-using NationalInstruments.SourceModel.Perfomance;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
-using NationalInstruments.LabVIEW.VIModel;
+using Node = NationalInstruments.LabVIEW.DFIR.Node;
+using Structure = NationalInstruments.LabVIEW.DFIR.Structure;
+using Diagram = NationalInstruments.LabVIEW.DFIR.Diagram;
+using SemanticUserMessageSeverity = NationalInstruments.LabVIEW.SemanticAnalysis.SemanticUserMessageSeverity;
 
 namespace NationalInstruments.LabVIEW.Compiler
 {
@@ -81,7 +71,7 @@ namespace NationalInstruments.LabVIEW.Compiler
             if (crossCompile)
             {
                 // Cross compiling produces Silverlight panel markup; local builds use WPF.
-                _xamlPlatform = XamlPlatformOption.Silverlight40;
+                _xamlPlatform = XamlPlatformOption.Silverlight;
             }
             else
             {
@@ -185,7 +175,7 @@ namespace NationalInstruments.LabVIEW.Compiler
         /// <returns>The clean name</returns>
         public static string ConvertToValidCompiledName(string rawName)
         {
-            // Worked example: "3d plot-data" becomes "_3dPlotData"; a digit resets to a new word,
+            // Worked example: "3d plot-data" becomes "_3DPlotData"; a digit resets to a new word,
             // so the letter after it is made uppercase.
             StringBuilder builder = new StringBuilder(rawName.Length);
 
@@ -258,7 +248,7 @@ namespace NationalInstruments.LabVIEW.Compiler
         {
             // Every public property of DataContext is reserved, so generated names cannot clash
             // with them.
-            return from property in (typeof(DataContext)).GetProperties()
+            return from property in (typeof(NationalInstruments.LabVIEW.ExecutionFramework.DataContext)).GetProperties()
                    select property.Name;
         }
 
@@ -335,7 +325,7 @@ namespace NationalInstruments.LabVIEW.Compiler
                     // The generator is taken from the host each time and writes into this call's
                     // writer.
                     XamlModelGenerator generator = Host.GetExportedValue<XamlModelGenerator>();
-                    generator.Initialize(writer, XamlGeneratorOption.CreateComponents, PropertyContext.EmptyContext);
+                    generator.Initialize(writer, XamlGeneratorOption.CompileTime, PropertyContext.EmptyContext);
                     generator.WriteObject(value);
                     // Flushing before the writer is disposed and read makes sure all output has
                     // reached the builder.

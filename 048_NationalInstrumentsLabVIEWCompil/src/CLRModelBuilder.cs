@@ -12,6 +12,7 @@ using NationalInstruments.LabVIEW.Math;
 using NationalInstruments.SourceModel.DataTypes;
 using Element = NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Element;
 using ILGlobStructure = NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Glob;
+using Primitive = NationalInstruments.LabVIEW.DFIR.Primitive;
 
 namespace NationalInstruments.LabVIEW.Compiler
 {
@@ -424,8 +425,8 @@ namespace NationalInstruments.LabVIEW.Compiler
        {
            NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Loop parent = this.GetILNode(loopCondition.ParentStructure) as NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Loop;
           NationalInstruments.Verifier.VerifyArgumentIsNotNull(parent, "loop");
-          // Only ContinueWhileTrue maps to true; every other condition type is passed as false.
-          parent.CreateCondition(loopCondition.UniqueId, loopCondition.Condition == LoopConditionType.ContinueWhileTrue);
+          // The IL loop takes whether it stops if true.
+          parent.CreateCondition(loopCondition.UniqueId, loopCondition.Condition == LoopConditionType.StopIfTrue);
           this.MapNodeAndTerminals(loopCondition, parent.Condition);
        }
 
@@ -834,16 +835,16 @@ namespace NationalInstruments.LabVIEW.Compiler
        {
           foreach (DataItem vipu in virtualInstrument.DataItems)
           {
-             // Data items that are not hidden become parameters. The optional configurations allow
-             // null, and only OptionalNoDefaultParam sets the final flag.
-             if (vipu.ConnectorPaneConfiguration != DataItemConnectorPaneConfiguration.Hidden)
+             // Data items on the connector pane become parameters; outputs are passed by
+             // reference, and only a pure output is output-only.
+             if (vipu.ConnectorPaneConfiguration != DataItemConnectorPaneConfiguration.None)
              {
-                bool paramsCanBeNull = vipu.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.OptionalParam ||
-                                       vipu.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.OptionalNoDefaultParam;
+                bool paramsCanBeNull = vipu.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.Output ||
+                                       vipu.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.InputOutput;
                 // The created object is not stored here, which suggests the constructor registers
                 // itself on CurrentVI. VisitDataAccessor later finds it through
                 // CurrentVI.DataItems.
-                new ILBackEndCompiler.Model.ParameterDataItem(this.CurrentVI, vipu.Name, vipu.CompiledName, vipu.DataType, vipu.DefaultValue, vipu.BufferSize, vipu.IsLatched, paramsCanBeNull, vipu.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.OptionalNoDefaultParam);
+                new ILBackEndCompiler.Model.ParameterDataItem(this.CurrentVI, vipu.Name, vipu.CompiledName, vipu.DataType, vipu.DefaultValue, vipu.BufferSize, vipu.IsLatched, paramsCanBeNull, vipu.ConnectorPaneConfiguration == DataItemConnectorPaneConfiguration.Output);
              }
              else
              {

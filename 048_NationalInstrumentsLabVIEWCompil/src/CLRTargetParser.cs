@@ -24,7 +24,7 @@ namespace NationalInstruments.LabVIEW.Compiler
         /// </summary>
         private ModelParserResult _result = null;
         [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields", Justification = "TODO")]
-        private ModelParserOptions _options = null;
+        private ModelParserOptions _options;
 
         /// <summary>
         /// Constructs a new CLR target parser object.

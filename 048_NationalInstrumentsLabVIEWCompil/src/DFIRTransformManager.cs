@@ -48,7 +48,7 @@ namespace NationalInstruments.LabVIEW.Compiler
             // transforms.
             var nodeMarkingToken = dfirVI.CreateSparseAttributeToken<bool>("DFIRTransformSemanticAnalysisNodeMarkingToken");
             // Transforms run in schedule order. The schedule is fetched once per call.
-            IList<IDFIRTransform> tmSchedule = _compileTarget.GetDFIRTransformSchedule(_compileCache);
+            IEnumerable<IDFIRTransform> tmSchedule = _compileTarget.GetDFIRTransformSchedule(_compileCache);
             foreach (IDFIRTransform t in tmSchedule)
             {
                 t.Execute(dfirVI);

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 
 namespace NationalInstruments.LabVIEW.Compiler
 {
@@ -46,13 +47,13 @@ namespace NationalInstruments.LabVIEW.Compiler
             TargetEnvoy targetEnvoy = null;
             // Three separate transactions: the target must exist before it can become the default,
             // and the source file is added to the committed target.
-            using (var tx = project.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.Other))
+            using (var tx = project.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.User))
             {
                 targetEnvoy = project.AddNewTarget(targetModel.TargetModel, new QualifiedName(targetModel.UserFriendlyName));
                 tx.Commit();
             }
 
-            using (var tx = project.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.Other))
+            using (var tx = project.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.User))
             {
                 project.DefaultTarget = targetEnvoy;
                 // Add a default reference to the target
@@ -60,7 +61,7 @@ namespace NationalInstruments.LabVIEW.Compiler
                 tx.Commit();
             }
 
-            using (var tx = project.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.Other))
+            using (var tx = project.TransactionManager.BeginTransaction(string.Empty, TransactionPurpose.User))
             {
                 // The starter file is named after the target's friendly name, e.g. "Desktop" gives
                 // "Desktop VI.vix".

@@ -173,7 +173,9 @@ namespace NationalInstruments.LabVIEW.Compiler
         public string GetXaml(XamlPlatformOption platform)
         {
             var fpElement = _sourceVI.FrontPanel;
-            return fpElement.GetXaml(XamlGeneratorOption.GeneratedForRuntime, platform);
+            // A VI whose panel the UI thread has not made yet (a subVI loaded in the background) has none: its panel
+            // XAML is empty, as AssemblyGenerator gives a VI without a front panel.
+            return fpElement == null ? string.Empty : fpElement.GetXaml(XamlGeneratorOption.CompileTime, platform);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate",
@@ -182,7 +184,7 @@ namespace NationalInstruments.LabVIEW.Compiler
         {
             // The same query as in GetDependentVICompileSpec. The names reported here must match
             // the names checked there, or dependencies will be silently skipped.
-            foreach (var dependency in _sourceVI.GetExternalDependencies(QualifiedDependentDepths.ActiveAndLibraryImplSpecificApi | QualifiedDependentDepths.UnlimitedDepths))
+            foreach (var dependency in _sourceVI.GetExternalDependencies(QualifiedDependentDepths.All))
             {
                 yield return dependency.Name.ToString();
             }
@@ -204,7 +206,7 @@ namespace NationalInstruments.LabVIEW.Compiler
         {
             Verifier.VerifyArgumentIsNotNull(name, "name");
 
-            foreach (var dependency in _sourceVI.GetExternalDependencies(QualifiedDependentDepths.ActiveAndLibraryImplSpecificApi | QualifiedDependentDepths.UnlimitedDepths))
+            foreach (var dependency in _sourceVI.GetExternalDependencies(QualifiedDependentDepths.All))
             {
                 // Only the first qualified object is checked, so a name that resolves to several
                 // objects is judged by its first one alone.

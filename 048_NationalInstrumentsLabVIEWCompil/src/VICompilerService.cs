@@ -23,6 +23,7 @@ using NationalInstruments.SourceModel.Modeling.Proxy;
 using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.LabVIEW.Design;
 using System.ComponentModel.Composition;
+using QualifiedName = NationalInstruments.SourceModel.Naming.QualifiedName;
 using System;
 
 namespace NationalInstruments.LabVIEW.Compiler
@@ -314,7 +315,7 @@ namespace NationalInstruments.LabVIEW.Compiler
             {
                 // For any Dispatcher in the same main window as this, BeginInvoke
                 // (we never want to use invoke for reflection) will preserve order.
-                return Deployment.Current.Dispatcher;
+                return Application.Current.Dispatcher;
             }
         }
 
@@ -604,7 +605,7 @@ namespace NationalInstruments.LabVIEW.Compiler
                         // The SemanticAnalysisTransaction tag makes SourceFileTransactionOccurred
                         // ignore this transaction, so writing messages does not trigger another
                         // analysis. It is also kept out of undo and redo.
-                        using (IActiveTransaction transaction = typePropVI.TransactionManager.BeginTransaction("Semantic Analysis", TransactionPurpose.OtherNonUndoRedoable))
+                        using (IActiveTransaction transaction = typePropVI.TransactionManager.BeginTransaction("Semantic Analysis", TransactionPurpose.NonUser))
                         {
                             transaction.AddTag(new BasicTag("SemanticAnalysisTransaction"));
 
@@ -682,24 +683,23 @@ namespace NationalInstruments.LabVIEW.Compiler
             // has committed an independent transaction (non-redo/undo).
             // Ignore any transaction that was started by us already.
             // Also ignore transactions that try to parse a diagram (redo/undo with nested transaction without commit)
-            if (e.Scope == TransactionScope.Top &&
-                e.TransactionInfo.GetTag("SemanticAnalysisTransaction") == null &&
-                e.TransactionInfo.Purpose != TransactionPurpose.Restore)
+            if (e.Scope == TransactionScope.Outer &&
+                e.TransactionInfo.GetTag("SemanticAnalysisTransaction") == null)
             {
-                // An item counts only if its parent is not a parse transaction, the commit
-                // succeeded, and it either carries RecomputeAnalysisHint or touches the front
+                // An item counts only if its transaction is not a parse transaction, the commit
+                // succeeded, and it either carries the Semantic hint or touches the front
                 // panel or something below it.
-                var transactions = e.Transactions.Where(transaction => transaction.ParentTransaction.GetTag("ParseTransaction") == null &&
-                                                                       TransactionManager.IsSuccessfulReason(e.Reason) &&
-                    // Only react the commit transactions that have the RecomputeAnalysisHint, or those that have
+                var transactions = e.Transactions.Where(transaction => e.TransactionInfo.GetTag("ParseTransaction") == null &&
+                                                                       e.Reason != TransactionChangeReason.Cancelled &&
+                    // Only react the commit transactions that have the Semantic hint, or those that have
                     // modified the front panel subtree.
-                    ((transaction.Hints & TransactionItemHints.RecomputeAnalysisHint) == TransactionItemHints.RecomputeAnalysisHint ||
+                    ((transaction.Hints & TransactionHints.Semantic) == TransactionHints.Semantic ||
                                                                        (transaction.TargetElement is FrontPanel ||
                                                                        transaction.TargetElement.GetLogicalAncestors().OfType<FrontPanel>().Any())));
                 if (transactions.Any())
                 {
                     var semanticAnalysisTransaction =
-                        transactions.Where(transaction => (transaction.Hints & TransactionItemHints.RecomputeAnalysisHint) == TransactionItemHints.RecomputeAnalysisHint);
+                        transactions.Where(transaction => (transaction.Hints & TransactionHints.Semantic) == TransactionHints.Semantic);
                     // Only hinted items invalidate the analysis. A change that only touches the
                     // front panel bumps CompileCounter alone, which forces a recompile without a
                     // new semantic analysis.
@@ -721,7 +721,7 @@ namespace NationalInstruments.LabVIEW.Compiler
 
         private bool HasUnresolvedDependencies()
         {
-            foreach (var dep in ((IQualifiedScope)VirtualInstrument.File.MainDefinition).GetAllDependencies(QualifiedDependentDepths.Full))
+            foreach (var dep in ((IQualifiedScope)VirtualInstrument.File.MainDefinition).GetAllDependencies(QualifiedDependentDepths.All))
             {
                 if (!dep.QualifiedObjects.Any())
                 {
@@ -733,14 +733,14 @@ namespace NationalInstruments.LabVIEW.Compiler
         private void HandleExecutionStopped(object sender, ExecutionStoppedEventArgs e)
         {
             // UI work is posted to the host dispatcher instead of being done inside the handler.
-            Host.Dispatcher.BeginInvoke(() => CommandManager.InvalidateRequerySuggested());
+            Host.Dispatcher.BeginInvoke(PlatformDispatcher.AsyncOperationAlwaysValid, () => CommandManager.InvalidateRequerySuggested());
 
             var executionVI = (IExecutionVI)sender;
             if (executionVI.Exception != null)
             {
                 var errorMessage = "The VI has been aborted due to an exception during execution.";
                 errorMessage += CreateExceptionMessage(executionVI.Exception);
-                Host.Dispatcher.BeginInvoke(() => NIMessageBox.Show(errorMessage));
+                Host.Dispatcher.BeginInvoke(PlatformDispatcher.AsyncOperationAlwaysValid, () => NIMessageBox.Show(errorMessage));
             }
         }
 
@@ -1046,9 +1046,9 @@ namespace NationalInstruments.LabVIEW.Compiler
             {
                 // The check is repeated for each direct caller other than this VI. Each of those
                 // calls recurses further up on its own mismatch.
-                foreach (var dep in sourceFile.RootScope.GetDependencySources(vi))
+                foreach (var dep in sourceFile.Envoy.RootScope.GetDependencySources(vi))
                 {
-                    var hostVi = dep.Dependent.GetFirstAncestorOfType<VirtualInstrument>();
+                    var hostVi = ((Element)dep.Dependent).GetFirstAncestorOfType<VirtualInstrument>();
                     if (hostVi != null && hostVi != vi)
                     {
                         CheckLinkingValidity(hostVi);
@@ -1075,9 +1075,9 @@ namespace NationalInstruments.LabVIEW.Compiler
             // file already listed is not revisited, which ends the walk on recursive hierarchies.
             // Non-VI dependencies are ignored, and each unresolved name is recorded once.
             hierarchy.Add(vi.File);
-            foreach (var dependency in ((IQualifiedScope)vi).GetExternalDependencies(QualifiedDependentDepths.Full))
+            foreach (var dependency in ((IQualifiedScope)vi).GetExternalDependencies(QualifiedDependentDepths.All))
             {
-                // This relies on IQualifiedScope.GetExternalDependencies(QualifiedDependentDepths.Full) only returning resolvable dependencies.
+                // This relies on IQualifiedScope.GetExternalDependencies(QualifiedDependentDepths.All) only returning resolvable dependencies.
                 var dependentObject = dependency.QualifiedObjects.FirstOrDefault();
                 if (dependentObject == null)
                 {
@@ -1164,7 +1164,7 @@ namespace NationalInstruments.LabVIEW.Compiler
             }
 
             // Check all out edges...
-            foreach (IQualifiedObject target in currentVI.GetAllDependencyObjects(QualifiedDependentDepths.Full))
+            foreach (IQualifiedObject target in currentVI.GetAllDependencyObjects(QualifiedDependentDepths.All))
             {
                 VirtualInstrument targetVI = target as VirtualInstrument;
                 if (targetVI == null) continue;
@@ -1210,7 +1210,7 @@ namespace NationalInstruments.LabVIEW.Compiler
         /// </summary>
         private static List<VirtualInstrument> FindAllVIsThatDependOnUs(VirtualInstrument vi)
         {
-            var rootScope = vi.File.RootScope;
+            var rootScope = vi.File.Envoy.RootScope;
             List<VirtualInstrument> results = new List<VirtualInstrument>();
             Stack<VirtualInstrument> toProcess = new Stack<VirtualInstrument>();
             toProcess.Push(vi);
@@ -1220,7 +1220,7 @@ namespace NationalInstruments.LabVIEW.Compiler
                 var current = toProcess.Pop();
                 foreach (IQualifiedDependency dependency in rootScope.GetDependencySources(current))
                 {
-                    var dependentVi = dependency.Dependent.GetFirstAncestorOfType<VirtualInstrument>();
+                    var dependentVi = ((Element)dependency.Dependent).GetFirstAncestorOfType<VirtualInstrument>();
                     if (dependentVi != null && dependentVi != vi && !results.Contains(dependentVi))
                     {
                         results.Add(dependentVi);
@@ -1445,9 +1445,9 @@ namespace NationalInstruments.LabVIEW.Compiler
         private static void RecursiveListSourceFileDependencies(VirtualInstrument vi, ref List<SourceFile> hierarchy)
         {
             hierarchy.Add(vi.File);
-            foreach (var dependency in ((IQualifiedScope)vi).GetExternalDependencies(QualifiedDependentDepths.Full))
+            foreach (var dependency in ((IQualifiedScope)vi).GetExternalDependencies(QualifiedDependentDepths.All))
             {
-                // This relies on IQualifiedScope.GetExternalDependencies(QualifiedDependentDepths.Full) only returning resolvable dependencies.
+                // This relies on IQualifiedScope.GetExternalDependencies(QualifiedDependentDepths.All) only returning resolvable dependencies.
                 var dependentObject = dependency.QualifiedObjects.FirstOrDefault();
                 var dependentVirtualInstrument = dependentObject as VirtualInstrument;
 
@@ -1743,9 +1743,9 @@ namespace NationalInstruments.LabVIEW.Compiler
                 Compile();
                 if (HasSourceErrors())
                 {
-                    string xaml = VirtualInstrument.FrontPanel.GetXaml(XamlGeneratorOption.DisableEvents, XamlPlatformOption.Silverlight);
+                    string xaml = VirtualInstrument.FrontPanel.GetXaml(XamlGeneratorOption.CompileTime, XamlPlatformOption.WPF);
                     var panel = new FrontPanelRuntimeOwner();
-                    panel.AddContent((Panel)System.Windows.Markup.XamlReader.Load(xaml), ExecutionVI);
+                    panel.AddContent((Panel)System.Windows.Markup.XamlReader.Parse(xaml), ExecutionVI);
                     return panel;
                 }
                 return ExecutionVI.Panel;

@@ -51,6 +51,11 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
         /// <summary>
         /// Type propagation message
         /// </summary>
-        TypeOrSemantic
+        TypeOrSemantic,
+
+        /// <summary>
+        /// A VI in a bad recursive cycle of subVI calls
+        /// </summary>
+        RecursiveTree
     }
 }

@@ -35,7 +35,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		public Element ReportingElement { get; private set; }
 
 		/// <summary>Gets or sets the element to show for the message (the reporting element unless set).</summary>
-		public Element HintElement
+		public virtual Element HintElement
 		{
 			get { return _hintElement ?? ReportingElement; }
 			set { _hintElement = value; }

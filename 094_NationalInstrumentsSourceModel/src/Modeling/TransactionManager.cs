@@ -846,7 +846,9 @@ namespace NationalInstruments.SourceModel.Modeling
 				DiscardAllTransactions();
 			}
 			MessageCollection messages = FireEvents(items, NotificationOrder.CommitOrder);
-			Raise(TransactionCommitted, new TransactionEventArgs(TransactionScope.Outer, completed, items, TransactionChangeReason.Completed, messages));
+			var args = new TransactionEventArgs(TransactionScope.Outer, completed, items, TransactionChangeReason.Completed, messages);
+			Raise(TransactionCommitted, args);
+			Raise(TransactionStateChanged, args);
 			EndTransaction(transaction, items, TransactionChangeReason.Completed);
 			NotifyIfDirtyChanged();
 			return completed;
@@ -1024,7 +1026,9 @@ namespace NationalInstruments.SourceModel.Modeling
 			RollbackItems(items, TransactionItemCallbackReason.Rollback);
 			MessageCollection messages = FireEvents(Enumerable.Reverse(items).ToList(), NotificationOrder.RollbackOrder);
 			Raise(BindModelElements, EventArgs.Empty);
-			Raise(TransactionCommitted, new TransactionEventArgs(TransactionScope.Outer, transaction, items, TransactionChangeReason.Undone, messages));
+			var args = new TransactionEventArgs(TransactionScope.Outer, transaction, items, TransactionChangeReason.Undone, messages);
+			Raise(TransactionCommitted, args);
+			Raise(TransactionStateChanged, args);
 			RunPostTransactionWork();
 		}
 
@@ -1047,7 +1051,9 @@ namespace NationalInstruments.SourceModel.Modeling
 			TransitionRemovedElements(items);
 			MessageCollection messages = FireEvents(items, NotificationOrder.CommitOrder);
 			Raise(BindModelElements, EventArgs.Empty);
-			Raise(TransactionCommitted, new TransactionEventArgs(TransactionScope.Outer, transaction, items, TransactionChangeReason.Redone, messages));
+			var args = new TransactionEventArgs(TransactionScope.Outer, transaction, items, TransactionChangeReason.Redone, messages);
+			Raise(TransactionCommitted, args);
+			Raise(TransactionStateChanged, args);
 			RunPostTransactionWork();
 		}
 
