@@ -72,6 +72,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
 
             Assert.Same(loop.NestedDiagram, loop.Iteration.Diagram);
             Assert.Same(loop.NestedDiagram, loop.Condition.Diagram);
+            // It keeps the size it was given: its built-ins don't make it grow.
+            Assert.Equal(new Rect(10, 10, 120, 100), loop.Bounds);
             Assert.Same(loop, tunnel.Structure);
             Assert.Contains(tunnel.PrimaryOuterTerminal, loop.Terminals);
             Assert.Contains(tunnel.InnerTerminal, loop.NestedDiagram.Terminals);

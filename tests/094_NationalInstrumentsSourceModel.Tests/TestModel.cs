@@ -88,6 +88,19 @@ namespace NationalInstruments.SourceModel.Tests
         }
     }
 
+    // A diagram, a structure with one nested diagram and a node, as a model's own are made.
+    public class TestDiagram : RootDiagram
+    {
+    }
+
+    public class TestStructure : SimpleStructure
+    {
+    }
+
+    public class TestNode : Node
+    {
+    }
+
     // A rule that refuses any transaction setting Value to "forbidden", and counts its runs.
     public class ForbiddenValueRule : ModelBatchRule
     {

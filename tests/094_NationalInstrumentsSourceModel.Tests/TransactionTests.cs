@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
 using Xunit;
@@ -140,6 +141,28 @@ namespace NationalInstruments.SourceModel.Tests
             }
             Assert.Equal("allowed", element.Value);
             Assert.True(rule.Runs >= 3);
+        }
+
+        [Fact]
+        public void AStructurePlacedInAFileFillsItsBorderWithItsDiagramSoTheCoreRuleKeepsWhatIsPlacedInIt()
+        {
+            var rule = new CoreBatchRule();
+            _definition.Rules.Add(rule);
+            _file.RegisterBatchRule(rule);
+            var diagram = new TestDiagram();
+            var structure = new TestStructure { Bounds = new Rect(10, 10, 120, 100) };
+            var node = new TestNode();
+            using (var transaction = _manager.BeginTransaction("place", TransactionPurpose.User))
+            {
+                _definition.Children.Add(diagram);
+                diagram.Children.Add(structure);
+                structure.NestedDiagram.Children.Add(node);
+                node.Bounds = new Rect(10, 10, 20, 20);
+                // Refused before: the diagram, never laid out, grew from nothing round the node and stayed under its minimum size.
+                Assert.Equal(TransactionResultStatus.Committed, transaction.Commit().Status);
+            }
+            Assert.Same(structure, node.Diagram.Parent);
+            Assert.Equal(new Rect(4, 4, 112, 92), structure.NestedDiagram.Bounds);
         }
 
         [Fact]

@@ -34,26 +34,21 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation.Tests
         [Fact]
         public void AConditionalForLoopKeepsItsConditionAndAWhileLoopItsStopCondition()
         {
-            // Made outside the source file: in a file, the model's core batch rule refuses the transaction that places a
-            // For loop (a fault of the model's rules, not of the translation).
-            VirtualInstrument vi = null;
-            var thread = new System.Threading.Thread(() => vi = _harness.Host.CreateInstance<VirtualInstrument>());
-            thread.Start();
-            thread.Join();
-            var continuing = new ForLoop();
-            var stopping = new ForLoop();
-            var whileLoop = new WhileLoop();
-            foreach (var loop in new Loop[] { continuing, stopping, whileLoop })
+            var continuing = new ForLoop { Bounds = new Rect(10, 10, 200, 150) };
+            var stopping = new ForLoop { Bounds = new Rect(230, 10, 200, 150) };
+            var whileLoop = new WhileLoop { Bounds = new Rect(450, 10, 200, 150) };
+            _harness.Edit(() =>
             {
-                vi.BlockDiagram.Children.Add(loop);
-            }
-            continuing.NestedDiagram.Children.Add(new LoopCondition { ContinueIfTrue = true });
-            stopping.NestedDiagram.Children.Add(new LoopCondition());
-            whileLoop.Condition.ContinueIfTrue = true;
+                foreach (var loop in new Loop[] { continuing, stopping, whileLoop })
+                {
+                    _harness.VI.BlockDiagram.Children.Add(loop);
+                }
+                continuing.NestedDiagram.Children.Add(new LoopCondition { ContinueIfTrue = true });
+                stopping.NestedDiagram.Children.Add(new LoopCondition());
+                whileLoop.Condition.ContinueIfTrue = true;
+            });
 
-            var builder = new DFIRBuilder();
-            builder.VisitVirtualInstrument(vi);
-            var map = builder.Map;
+            var map = _harness.Translate().Map;
 
             Assert.Equal(Dfir.LoopConditionType.ContinueIfTrue, ((Dfir.ForLoop)map.GetDFIRNode(continuing)).LoopCondition.Condition);
             Assert.Equal(Dfir.LoopConditionType.StopIfTrue, ((Dfir.ForLoop)map.GetDFIRNode(stopping)).LoopCondition.Condition);

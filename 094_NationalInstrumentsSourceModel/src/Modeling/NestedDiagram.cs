@@ -86,7 +86,9 @@ namespace NationalInstruments.SourceModel.Modeling
 			{
 				return;
 			}
-			var children = Children.OfType<IViewElement>().Where(c => !(c is Terminal)).ToList();
+			// A structure's built-ins (a loop's iteration and condition) sit at its edges and move with them: growing to hold
+			// them would grow the structure again on every pass.
+			var children = Children.OfType<IViewElement>().Where(c => !(c is Terminal) && !(c is IStructureBuiltIn)).ToList();
 			if (children.Count == 0)
 			{
 				return;

@@ -38,6 +38,15 @@ namespace NationalInstruments.SourceModel.Modeling
 			return tunnel;
 		}
 
+		/// <summary>Lays the nested diagram out inside the outer border (a parsed loop's diagram has no bounds of its own).</summary>
+		public override void EnsureView()
+		{
+			base.EnsureView();
+			System.Windows.Thickness border = OuterBorderThickness;
+			NestedDiagram.Bounds = new System.Windows.Rect(border.Left, border.Top,
+				System.Math.Max(0, Width - border.Left - border.Right), System.Math.Max(0, Height - border.Top - border.Bottom));
+		}
+
 		/// <summary>The one nested diagram of a simple structure.</summary>
 		private sealed class SimpleStructureDiagram : NestedDiagram
 		{
