@@ -134,38 +134,50 @@ namespace Lego.Retail.RSSReader.Tests
         private sealed class LoaderProbe
         {
             private readonly RSSLoader _loader;
-            private readonly WebClient _client;
             private SyndicationFeed _reported;
 
             public LoaderProbe(RSSLoader loader)
             {
                 _loader = loader;
                 _loader.rssFeedLoaded += (s, feed) => _reported = feed;
-                _client = (WebClient)typeof(RSSLoader).GetField("xmlClient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(loader);
             }
 
             public SyndicationFeed Load(string file)
             {
                 _reported = null;
-                var done = new ManualResetEventSlim();
-                DownloadStringCompletedEventHandler completed = (s, e) => done.Set();
-                SynchronizationContext context = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(null);
+                // The web client hands its completion (the loader's handler among its listeners) to the context the
+                // download was started in: this one runs it and then tells that all the listeners have run. (The
+                // client is idle again before its listeners run, so its busy flag can't tell.)
+                var context = new CompletionContext();
+                SynchronizationContext previous = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(context);
                 try
                 {
                     _loader.Load(new Uri(file).AbsoluteUri);
-                    // Attached after the loader's own handler, so it runs once the loader has handled the download.
-                    _client.DownloadStringCompleted += completed;
-                    // A local file can be read before the probe's handler is attached: then the client is idle again.
-                    Assert.True(SpinWait.SpinUntil(() => done.IsSet || !_client.IsBusy, TimeSpan.FromSeconds(20)));
-                    done.Wait(TimeSpan.FromMilliseconds(500));
                 }
                 finally
                 {
-                    _client.DownloadStringCompleted -= completed;
-                    SynchronizationContext.SetSynchronizationContext(context);
+                    SynchronizationContext.SetSynchronizationContext(previous);
                 }
+                Assert.True(context.Completed.Wait(TimeSpan.FromSeconds(30)));
                 return _reported;
+            }
+
+            private sealed class CompletionContext : SynchronizationContext
+            {
+                public ManualResetEventSlim Completed { get; } = new ManualResetEventSlim();
+
+                public override void Post(SendOrPostCallback d, object state)
+                {
+                    try
+                    {
+                        d(state);
+                    }
+                    finally
+                    {
+                        Completed.Set();
+                    }
+                }
             }
         }
     }
