@@ -174,7 +174,7 @@ internal static partial class ExportsDefinitions0
       },
       {
         "UserAddable",
-        (object) UserAddableState.Default
+        (object) UserAddableState.DefaultToUserCreatable
       },
       {
         "UserCreatableAtReadiness",
@@ -257,11 +257,11 @@ internal static partial class ExportsDefinitions0
       },
       {
         "DefaultCreationTime",
-        (object) ToolWindowCreationTime.OnDemand
+        (object) ToolWindowCreationTime.UserRequested
       },
       {
         "DefaultCreationMode",
-        (object) ToolWindowCreationMode.Visible
+        (object) ToolWindowCreationMode.Pinned
       },
       {
         "DefaultLocation",
@@ -281,7 +281,7 @@ internal static partial class ExportsDefinitions0
       },
       {
         "VisibleInApplicationMenu",
-        (object) VisibilityOption.Always
+        (object) VisibilityOption.Visible
       },
       {
         "ExportTypeIdentity",
@@ -372,8 +372,8 @@ internal static partial class ExportsDefinitions0
   }
 
   /// <summary>
-  /// This second tool window starts Hidden with ForceOpenPinned set to true, whereas the sampling
-  /// probes pane starts Visible and unpinned.
+  /// This second tool window starts OnActivation with ForceOpenPinned set to true, whereas the sampling
+  /// probes pane starts Pinned with ForceOpenPinned false.
   /// </summary>
   internal static IEnumerable<ExportDefinition> atg(ComposablePartDefinition partDefinition)
   {
@@ -402,11 +402,11 @@ internal static partial class ExportsDefinitions0
       },
       {
         "DefaultCreationTime",
-        (object) ToolWindowCreationTime.OnDemand
+        (object) ToolWindowCreationTime.UserRequested
       },
       {
         "DefaultCreationMode",
-        (object) ToolWindowCreationMode.Hidden
+        (object) ToolWindowCreationMode.OnActivation
       },
       {
         "DefaultLocation",
@@ -426,7 +426,7 @@ internal static partial class ExportsDefinitions0
       },
       {
         "VisibleInApplicationMenu",
-        (object) VisibilityOption.Always
+        (object) VisibilityOption.Visible
       },
       {
         "ExportTypeIdentity",

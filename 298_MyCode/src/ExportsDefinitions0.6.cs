@@ -174,7 +174,7 @@ internal static partial class ExportsDefinitions0
 		metadata.Add("MenuName", "Timing Violations");
 		metadata.Add("SmallImagePath", "pack://application:,,,/NationalInstruments.Fpga;component/Resources/TimingViolation.png");
 		metadata.Add("LargeImagePath", string.Empty);
-		metadata.Add("DefaultCreationTime", ToolWindowCreationTime.OnDemand);
+		metadata.Add("DefaultCreationTime", ToolWindowCreationTime.UserRequested);
 		metadata.Add("DefaultCreationMode", default(ToolWindowCreationMode));
 		metadata.Add("DefaultLocation", ToolWindowLocation.Bottom);
 		metadata.Add("AssociatedDocumentType", string.Empty);
@@ -182,7 +182,7 @@ internal static partial class ExportsDefinitions0
 		// stays double.
 		metadata.Add("Weight", 0.43d);
 		metadata.Add("ForceOpenPinned", true);
-		metadata.Add("VisibleInApplicationMenu", VisibilityOption.Always);
+		metadata.Add("VisibleInApplicationMenu", VisibilityOption.Visible);
 		metadata.Add("ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType");
 		exports[index] = CachingStub0.CreateExportDefinition(definition, StandardDictionaryGeneratorStub.d(contractNameKey, contractName, metadataKey, metadata, "Accessors", 33558311));
 		return result;

@@ -553,13 +553,13 @@ static partial class ExportsDefinitions0
                        { "MenuName", "Algorithm Estimates" },
                        { "SmallImagePath", "pack://application:,,,/NationalInstruments.Fpga;component/Resources/AlgorithmEstimates.png" },
                        { "LargeImagePath", "" },
-                       { "DefaultCreationTime", NationalInstruments.Shell.ToolWindowCreationTime.OnFrameworkReady },
-                       { "DefaultCreationMode", NationalInstruments.Shell.ToolWindowCreationMode.OnClick },
-                       { "DefaultLocation", NationalInstruments.Shell.ToolWindowLocation.DockedAtBottom },
+                       { "DefaultCreationTime", NationalInstruments.Shell.ToolWindowCreationTime.OnApplicationStartup },
+                       { "DefaultCreationMode", NationalInstruments.Shell.ToolWindowCreationMode.OnActivation },
+                       { "DefaultLocation", NationalInstruments.Shell.ToolWindowLocation.Bottom },
                        { "AssociatedDocumentType", "" },
                        { "Weight", 0.4 },
                        { "ForceOpenPinned", false },
-                       { "VisibleInApplicationMenu", NationalInstruments.Shell.VisibilityOption.IfApplicable },
+                       { "VisibleInApplicationMenu", NationalInstruments.Shell.VisibilityOption.Visible },
                        { "ExportTypeIdentity", "NationalInstruments.Shell.IToolWindowType" }} },
                    { "Accessors", 33555355 }})
        };

@@ -7,8 +7,6 @@ namespace NationalInstruments.Resources
     using System.Reflection;
     using NationalInstruments;
     using NationalInstruments.Composition;
-    using NationalInstruments.Composition.Resources;
-    using NationalInstruments.MocCommon.SourceModel;
     
     
     /// <summary>
