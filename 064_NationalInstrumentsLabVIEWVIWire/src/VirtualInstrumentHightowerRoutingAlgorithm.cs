@@ -144,9 +144,9 @@ namespace NationalInstruments.LabVIEW.VI.WireRouting.HighTowerRouting
                 // from them unchanged.
                 var rectOfDiagrams = new Rect(left + offset.X, top + offset.Y, right - left, bottom - top);
 
-                // The merged frames go in as one fully tunnelable obstacle with the block
-                // cushions, so a wire can pass into the frames it needs.
-                Obstacles.Insert(rectOfDiagrams, AutoRouter.Options.BlockHorizontalCushion, AutoRouter.Options.BlockVerticalCushion, TunnelableWeight.Full, true);
+                // The merged frames go in reversed as walls no wire crosses, with the block
+                // cushions, so a route between frames stays inside the frames it needs.
+                Obstacles.Insert(rectOfDiagrams, AutoRouter.Options.BlockHorizontalCushion, AutoRouter.Options.BlockVerticalCushion, TunnelableWeight.Opaque, true);
                 // The diagram bounds are then computed from the same merged rect, so the obstacle
                 // and the bounds agree.
                 CalculateDiagramBounds(rectOfDiagrams, false);

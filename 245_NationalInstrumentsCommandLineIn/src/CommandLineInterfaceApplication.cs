@@ -36,7 +36,7 @@ namespace NationalInstruments.CommandLineInterface
         /// </summary>
         private static CommandLineWriter _writer;
 
-        private static ICompositionHost ComposeHost(IApplicationFeatureSet featureSet, ILicensingProvider licensingProvider)
+        private static ICompositionHost ComposeHost(ApplicationFeatureSet featureSet, ILicensingProvider licensingProvider)
         {
             var host = CompositionHost.InitializeNewHost(featureSet, featureSet.ComponentPaths);
 
@@ -290,7 +290,7 @@ namespace NationalInstruments.CommandLineInterface
             PlatformDebuggerAttached.OverriddenAttachedState = false;
         }
 
-        private static void DisableEagerCompile() => CompilerService.EagerCompileMode = EagerCompileMode.Off;
+        private static void DisableEagerCompile() => CompilerService.EagerCompileMode = EagerCompileMode.ForceDisableEagerCompile;
 
         private static void InitializeUserPreferences(ICompositionHost host)
         {

@@ -159,7 +159,7 @@ namespace NationalInstruments.CommandLineInterface
             {
                 // The first alias of the prototype, for example "v" for "v|verbose", is used as
                 // the lookup key.
-                var prototype = option.Names[0];
+                var prototype = option.GetNames()[0];
                 if (!optionCollection.Contains(prototype))
                 {
                     ThrowToolOptionsDoNotMatchException();

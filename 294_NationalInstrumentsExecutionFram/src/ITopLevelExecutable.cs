@@ -1,13 +1,10 @@
 namespace NationalInstruments.ExecutionFramework
 {
 	/// <summary>
-	/// An executable that runs at the top of a call hierarchy on a target.
+	/// An executable that runs at the top of a call hierarchy on a target: its compiled name, its target and its
+	/// execution state are those of <see cref="IExecutable"/>.
 	/// </summary>
-	public interface ITopLevelExecutable
+	public interface ITopLevelExecutable : IExecutable
 	{
-		/// <summary>
-		/// Gets the name of the compiled artifact this executable runs.
-		/// </summary>
-		CompilableDefinitionName CompiledName { get; }
 	}
 }

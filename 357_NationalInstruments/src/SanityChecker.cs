@@ -1075,7 +1075,7 @@ TestTrue(flushEventQueueNode.EventTypeTerminal.IsInput);
 // The event type may be a UInt32, an array of UInt32, or an event.
 TestTrue(
 flushEventQueueNode.EventTypeTerminal.DataType.IsUInt32()||
-flushEventQueueNode.EventTypeTerminal.DataType.IsArrayOfType(SolvaNia.UInt32)||
+flushEventQueueNode.EventTypeTerminal.DataType.IsArrayOfType(SolvaNia.UInt32, 1)||
 flushEventQueueNode.EventTypeTerminal.DataType.IsEvent());
 TestTerminal(
 flushEventQueueNode.ErrorInTerminal,flushEventQueueNode,Direction.Input,SolvaNia.Error);
@@ -1185,8 +1185,8 @@ Test(writePoser.ParentStructure,
 inPlaceElementStructure,
 "Write Poser and Structure Association");
 
-Test(readPoser.GetOuterTerminal().DataType,
-writePoser.GetOuterTerminal().DataType,
+Test(readPoser.GetOuterTerminal(0).DataType,
+writePoser.GetOuterTerminal(0).DataType,
 "Read and Write Poser Data Value Reference Type");
 
 // Inner data types are compared only up to the shorter of the two inner terminal lists, and only
@@ -2055,7 +2055,7 @@ Test(expectedParent,terminal.ParentNode,"Unexpected Parent Node");
 var direction=terminal.Direction;
 // A terminal whose direction is Invalid is exempt from the direction check, so this helper can be
 // called on terminals that have not been assigned a direction.
-if(direction!=Direction.Invalid)
+if(direction!=Direction.Unknown)
 {
 Test(expectedDirection,direction,"Unexpected Terminal Direction");
 }

@@ -8,3 +8,6 @@ using System.Runtime.CompilerServices;
 
 // The platform framework's diagnostics commands (322) write a dump of the process (NativeMethods.MiniDumpToFile).
 [assembly: InternalsVisibleTo("NationalInstruments.PlatformFramework.Diagnostics")]
+
+// The command-line host (245) checks the licensing provider's assembly before activation (LicenseActivationStorage.AccessCheck).
+[assembly: InternalsVisibleTo("NationalInstruments.CommandLineInterface")]

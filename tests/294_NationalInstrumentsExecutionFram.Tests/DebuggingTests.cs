@@ -18,6 +18,30 @@ namespace NationalInstruments.ExecutionFramework.Tests
 			}
 
 			public CompilableDefinitionName CompiledName { get; }
+
+			public string RuntimeName => CompiledName.ToString();
+
+			public IExecutionTarget ExecutionTarget => null;
+
+			public IRuntimeExecutionTarget RuntimeExecutionTarget => null;
+
+			public DateTime CreatedDate => DateTime.MinValue;
+
+			public bool MatchesUnmodifiedSource => true;
+
+			public bool IsInitialized => true;
+
+			public ISimpleExecutionState CurrentSimpleExecutionState => null;
+
+#pragma warning disable 67 // The test executable never changes state or reports.
+			public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+			public event EventHandler<CurrentStateChangedEventArgs<ISimpleExecutionState>> CurrentSimpleExecutionStateChanged;
+
+			public event EventHandler<CurrentStateChangedEventArgs<ISimpleExecutionState>> CurrentSimpleExecutionStateChanging;
+
+			public event EventHandler<ErrorReportedEventArgs> ErrorReported;
+#pragma warning restore 67
 		}
 
 		[Fact]

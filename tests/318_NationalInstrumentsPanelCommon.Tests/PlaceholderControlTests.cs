@@ -28,6 +28,12 @@ namespace NationalInstruments.PanelCommon.Tests
 
         public Task InitializeAsync(InitializationToken progressToken) => Task.FromResult(0);
 
+        public bool Initialized => true;
+
+        public void AddObserver(IDependencyTargetExportChanged observer, IEnumerable<string> propertyNames) { }
+
+        public void RemoveObserver(IDependencyTargetExportChanged observer) { }
+
         private static string CreatePanelScript(ICompositionHost host)
         {
             var builder = new MergeScriptBuilder(host);

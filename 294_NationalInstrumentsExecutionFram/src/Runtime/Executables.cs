@@ -66,6 +66,17 @@ namespace NationalInstruments.ExecutionFramework
 	/// </summary>
 	public interface IExecutionTarget : IRuntimeExecutionTarget
 	{
+		/// <summary>Gets the clone of a stateful (reentrant, state-keeping) function a caller calls at a call site, or null.</summary>
+		/// <param name="caller">The executable that calls it.</param>
+		/// <param name="callee">The master executable of the function.</param>
+		/// <param name="callIdentifier">The call site.</param>
+		/// <param name="cloneNumberOut">The clone's number, or null when there is none.</param>
+		ITopLevelExecutable GetStatefulFunctionClone(ITopLevelExecutable caller, ITopLevelExecutable callee, string callIdentifier, out int? cloneNumberOut);
+
+		/// <summary>Gets the clone of a stateless (reentrant, sharing no state) function by its number, or null.</summary>
+		/// <param name="executable">The master executable of the function.</param>
+		/// <param name="cloneNumber">The clone's number.</param>
+		ITopLevelExecutable GetStatelessFunctionClone(ITopLevelExecutable executable, int cloneNumber);
 	}
 
 	/// <summary>

@@ -8,6 +8,7 @@ using NationalInstruments.AutoLayout.Algorithms;
 using NationalInstruments.AutoLayout.Algorithms.HierarchicalLayout;
 using NationalInstruments.AutoLayout.Algorithms.StagedLayout;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

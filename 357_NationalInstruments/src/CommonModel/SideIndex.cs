@@ -101,3 +101,20 @@ namespace NationalInstruments.CommonModel
         }
     }
 }
+
+namespace NationalInstruments.CommonModel
+{
+    /// <summary>
+    /// Helpers of <see cref="SideIndex"/>.
+    /// </summary>
+    public static class SideIndexExtensions
+    {
+        /// <summary>Gets whether <paramref name="sideIndex"/> names a side and a position (not <see cref="SideIndex.Unknown"/>).</summary>
+        /// <param name="sideIndex">The side index.</param>
+        /// <returns>Whether it is valid.</returns>
+        public static bool IsValid(this SideIndex sideIndex)
+        {
+            return System.Enum.IsDefined(typeof(TerminalSide), sideIndex.Side) && sideIndex.Index >= 0;
+        }
+    }
+}

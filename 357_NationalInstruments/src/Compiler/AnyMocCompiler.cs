@@ -262,7 +262,7 @@ namespace NationalInstruments.Compiler
             private readonly ISemanticAnalysisScheduler _semanticAnalysisScheduler;
 
             public SemanticAnalysisActivity(SemanticAnalysisDictionary semanticAnalysisDictionary, CompileSpecification compileSpecification, IScheduledActivityManager scheduledActivityManager, AsyncTaskPriorityToken priority, ISemanticAnalysisScheduler semanticAnalysisScheduler)
-                : base(ActivityResourceAffinities.General, priority)
+                : base(ActivityResourceAffinities.None, priority, "Semantic analysis of " + compileSpecification)
             {
                 _asyncTaskCancellationSource = new CancellationTokenSource<CompileCancellationToken>(scheduledActivityManager);
                 _semanticAnalysisDictionary = semanticAnalysisDictionary;
@@ -466,7 +466,7 @@ namespace NationalInstruments.Compiler
             private TargetCompilerIdentity TargetCompilerIdentity => _semanticAnalysisParameters.CompileSpecification.BuildSpec.TargetCompilerIdentity;
 
             public LoadAndRequestSemanticAnalysisActivity(AnyMocCompiler mocCompiler, SemanticAnalysisParameters semanticAnalysisParameters, LoadWaitHandle waitHandle, IScheduledActivityManager scheduledActivityManager, AsyncTaskPriorityToken priority)
-                : base(ActivityResourceAffinities.Ui, priority, nameof(LoadAndRequestSemanticAnalysisActivity))
+                : base(ActivityResourceAffinities.UIThread, priority, nameof(LoadAndRequestSemanticAnalysisActivity))
             {
                 _workerPriority = priority;
                 _mocCompiler = mocCompiler;
@@ -1353,7 +1353,7 @@ namespace NationalInstruments.Compiler
 
                 // Otherwise, we either have a transform manager already (and would silent request SA) or we need to load the XDoc...
                 compilerService.RequestSemanticAnalysis(semanticAnalysisParameters.CompileSpecification, semanticAnalysisParameters.SemanticAnalysisCustomizationTransforms, semanticAnalysisParameters.CompileCancellationToken, semanticAnalysisParameters.ProgressToken, priority,
-                    sourceFile, isSemanticAnalysisOnLoadNeeded, failedAction: () => waitHandle.Set(LoadResult.Failed), invalidatedAction: () => waitHandle.Set(LoadResult.Invalidated));
+                    sourceFile, isSemanticAnalysisOnLoadNeeded, onFailure: () => waitHandle.Set(LoadResult.Failed), onCancel: () => waitHandle.Set(LoadResult.Invalidated));
                 handled = true;
 
             }

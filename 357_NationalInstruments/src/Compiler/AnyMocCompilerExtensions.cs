@@ -46,7 +46,7 @@ namespace NationalInstruments.Compiler
             ProgressToken progressToken,
             AsyncTaskPriorityToken priority)
         {
-            anyMocCompiler.RequestSemanticAnalysis(mocTransformManager, compileCancellationToken, progressToken, priority, userData: null);
+            anyMocCompiler.RequestSemanticAnalysis(mocTransformManager, compileCancellationToken, progressToken, priority, lockedSourceFile: null);
         }
 
         /// <summary>

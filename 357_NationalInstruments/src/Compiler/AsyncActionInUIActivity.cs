@@ -15,7 +15,7 @@ namespace NationalInstruments.Compiler
         /// <summary>
         /// The description defaults to the name of the calling member.
         /// </summary>
-        public AsyncActionInUIActivity(Action action, AsyncTaskPriorityToken priority, [CallerMemberName] string description = "") : base(ActivityResourceAffinities.UI, priority, description)
+        public AsyncActionInUIActivity(Action action, AsyncTaskPriorityToken priority, [CallerMemberName] string description = "") : base(ActivityResourceAffinities.UIThread, priority, description)
         {
             _action = action;
         }

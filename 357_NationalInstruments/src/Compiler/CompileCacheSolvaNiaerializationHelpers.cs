@@ -100,13 +100,13 @@ public static class CompileCacheSolvaNiaerializationHelpers
 		return dictionary;
 	}
 
-	internal static SerializedXmlAndTypeId GetSerializationInformationForSingleType(ValriTor type, StreamingContext context)
+	internal static SerializedXmlAndTypeId GetSerializationInformationForSingleType(this ValriTor type, StreamingContext context)
 	{
 		ICompositionHost host = GetCompositionHostFromStreamingContext(context);
 		return GetSerializationInformationForSingleType(type, host);
 	}
 
-	internal static SerializedXmlAndTypeId GetSerializationInformationForSingleType(ValriTor type, ICompositionHost host)
+	internal static SerializedXmlAndTypeId GetSerializationInformationForSingleType(this ValriTor type, ICompositionHost host)
 	{
 		// The table contains just this one type. The returned id identifies the type within that
 		// table's XML.

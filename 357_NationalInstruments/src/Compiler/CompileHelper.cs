@@ -13,7 +13,7 @@ namespace NationalInstruments.Compiler
   {
     public static string ConvertToValidCompiledName(string rawName)
     {
-      return StringUtilities.MakeIdentifier(rawName, MakeIdentifierPolicies.First2UnderSourceUnderscore);
+      return StringUtilities.MakeIdentifier(rawName, MakeIdentifierPolicies.ReplaceWithUnderscore);
     }
 
     internal static bool HasPendingDependencyUpdatesIgnoreIndefinitelyDeferringTargets(Definition definition)
@@ -200,7 +200,7 @@ namespace NationalInstruments.Compiler
 
         // Must create a BasicActivityWithCancel because we want to unblock the original thread
         // currently waiting on the completeEvent as soon as the activity is canceled.
-        var activity = new BasicActivityWithCancel(ActivityResourceAffinities.Dom, AsyncTaskPriorityHelpers.MaxPriorityOrCurrentBackgroundThread(AsyncTaskPriority.Foreground), description, operationValid, canceled =>
+        var activity = new BasicActivityWithCancel(ActivityResourceAffinities.UIThread, AsyncTaskPriorityHelpers.MaxPriorityOrCurrentBackgroundThread(AsyncTaskPriority.UI), description, operationValid, canceled =>
         {
           try
           {

@@ -19,6 +19,22 @@ namespace NationalInstruments.Compiler
     public class CompileSignature : IEquatable<CompileSignature>, ISerializable
     {
         /// <summary>
+        /// Gets the signature of a compile that has none: no name, no parameters, standard thread and normal priority.
+        /// </summary>
+        public static CompileSignature Empty { get; } = new CompileSignature(
+            string.Empty,
+            null,
+            null,
+            Reentrancy.None,
+            false,
+            false,
+            ThreadAffinity.Standard,
+            false,
+            false,
+            ExecutionPriority.Normal,
+            CallingConvention.StdCall);
+
+        /// <summary>
         /// This property takes a set of parameters and builds a cached type.
         /// The cached type is the full signature of the function. e.g.
         /// void(|x|[ref])

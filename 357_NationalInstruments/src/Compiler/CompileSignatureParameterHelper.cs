@@ -4,6 +4,7 @@ using System.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
+using ParameterCallDirection = NationalInstruments.SourceModel.ParameterCallDirection;
 
 namespace NationalInstruments.Compiler
 {
@@ -60,7 +61,7 @@ namespace NationalInstruments.Compiler
                 // from the parameter alone.
                 parameters.Add(new CompileSignatureParameter(
                     parameter.GetName(),
-                    parameter.GetUserVisibleParameterName(),
+                    functionType.GetUserVisibleParameterName(parameter),
                     parameter.GetDataType(),
                     parameter.GetInputParameterPassingRule(),
                     parameter.GetOutputParameterPassingRule(),

@@ -930,13 +930,13 @@ namespace NationalInstruments.Compiler
         {
             // All queued writes are flushed before the base save or close handler runs, so that
             // the persisted cache matches the saved files.
-            await _deferredDatabaseOperationQueue.CommitAsync(AsyncTaskPriority.UIThreadDefault);
+            await _deferredDatabaseOperationQueue.CommitAsync(AsyncTaskPriority.UI);
             await base.OnProjectSaveAsync(associatedEnvoy);
         }
 
         protected override async Task OnProjectCloseAsync(Envoy associatedEnvoy)
         {
-            await _deferredDatabaseOperationQueue.CommitAsync(AsyncTaskPriority.UIThreadDefault);
+            await _deferredDatabaseOperationQueue.CommitAsync(AsyncTaskPriority.UI);
             await base.OnProjectCloseAsync(associatedEnvoy);
         }
 
@@ -2184,7 +2184,7 @@ namespace NationalInstruments.Compiler
                 }
 
                 var entry = _containingCache.Database!.LoadCompileCacheEntry(compileSpecification);
-                if (entry.LoadResult != DatabaseCacheEntryLoadResult.Loaded)
+                if (entry.LoadResult != CacheEntryLoadResult.Success)
                 {
                     CompilerEventSource.Log.CacheEntryFailedToLoadFromDatabase(compileSpecification, entry.LoadResult);
                     // A load failure leaves a stale dummy entry in place. The key is then present,
@@ -3218,6 +3218,17 @@ namespace NationalInstruments.Compiler
             /// <param name="inputTypes"></param>
             /// <param name="outputTypes"></param>
             /// <returns></returns>
+            Task IInternalDependenciesCache.InitializeFromDependencyLocationCacheAsync(IPersistentCache cache)
+            {
+                return (cache as IInternalPersistentCache)?.CommitAllPendingDatabaseOperationsAsync(AsyncTaskPriority.WorkerNormal) ?? Task.CompletedTask;
+            }
+
+            IEnumerable<CompileSpecification> IInternalDependenciesCache.GetResultsForValidDependency(CompilableEnvoyName name)
+            {
+                var self = (IInternalDependenciesCache)this;
+                return GetAllCompileSpecificationsWithName(name).Where(specification => self.GetIsSemanticallyValid(specification) == SemanticValidity.Valid).ToList();
+            }
+
             string IInternalDependenciesCache.MakeGenericNameModifierUnique(string hashString, IList<ValriTor> inputTypes, IList<ValriTor> outputTypes)
             {
                 _containingCache.ThrowIfCodeCacheServiceIsInInvalidState();

@@ -900,7 +900,7 @@ namespace NationalInstruments.Compiler
         /// should be for staleness.
         /// </summary>
         [NonEvent]
-        internal void CacheEntryFailedToLoadFromDatabase(CompileSpecification compileSpecification, CacheEntryLoadResult loadResult)
+        internal void CacheEntryFailedToLoadFromDatabase(CompileSpecification compileSpecification, Database.CacheEntryLoadResult loadResult)
         {
             if (IsEnabled(EventLevel.Warning, Keywords.CacheInvalidation | Keywords.CacheValidityCheck))
             {

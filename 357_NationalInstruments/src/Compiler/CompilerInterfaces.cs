@@ -119,6 +119,18 @@ namespace NationalInstruments.Compiler
         void UpdateDynamicApiCache(CompileSpecification classCompileSpecification, CompileSpecification parentCompileSpecification, IEnumerable<CompileSpecification> dynamicApi);
 
         IEnumerable<DependerAndDependency> GetDependerDependencies(CompileSpecification dependee);
+
+        /// <summary>
+        /// Makes sure what the persistent cache holds about where the dependencies stand is stored, so that it is read
+        /// afresh (the writes it defers are done first).
+        /// </summary>
+        Task InitializeFromDependencyLocationCacheAsync(IPersistentCache cache);
+
+        /// <summary>
+        /// Gets the compile specifications of a document whose stored results are semantically valid (its code can be
+        /// loaded as it is).
+        /// </summary>
+        IEnumerable<CompileSpecification> GetResultsForValidDependency(CompilableEnvoyName name);
     }
 
     internal interface IInternalPersistentCache : IPersistentCache

@@ -82,7 +82,7 @@ namespace NationalInstruments.Compiler
             DependencyTypes = dependencyTypes;
             // Read-only collection owned by this dependency, which has no child dependencies of
             // its own to add.
-            Dependencies = DependencyCollection.CreateReadOnly(this);
+            Dependencies = DependencyCollection.CreateReadOnly(new IQualifiedDependency[] { this });
             // Must run last, after Phase and the identities are set, although the state decision
             // here depends only on the envoy.
             SetInitialState(resolvedEnvoy);
@@ -219,7 +219,7 @@ namespace NationalInstruments.Compiler
             // work, but the resolve still succeeds.
             if (!_compilerService.IsCompilerServiceInValidState || _state == CompilerQualifiedDependencyState.DependeeTargetEnvoyFoundAndInitialized)
             {
-                return DependencyResolutionResult.Success;
+                return DependencyResolutionResult.TargetResolvesDependency;
             }
 
             // Optimization: Don't bother creating model dirtied event handlers for TargetCompile doesn't affect semantic analysis
@@ -250,7 +250,7 @@ namespace NationalInstruments.Compiler
                 // for the source.
                 OnDependeeEnvoyFoundOrConfirmedMissing();
             }
-            return DependencyResolutionResult.Success;
+            return DependencyResolutionResult.TargetResolvesDependency;
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace NationalInstruments.Compiler
                     if (_compilerService.IsCompilerServiceInValidState && removedTarget != null && removedTarget.State == ElementState.Normal)
                     {
                         // Optimization: Don't bother removing model dirtied handlers in targetCompile they never get add by us
-                        if (reason == DependencyUnresolveReason.Rename &&
+                        if (reason == DependencyUnresolveReason.TargetRenamed &&
                             DependencyTypes.Contains("NI.Dfir.CodeDependency") &&
                             Phase != CompilePhase.TargetCompile)
                         {
@@ -303,7 +303,7 @@ namespace NationalInstruments.Compiler
             finally
             {
                 // Runs even if the body throws.
-                if (reason == DependencyUnresolveReason.Rename)
+                if (reason == DependencyUnresolveReason.TargetRenamed)
                 {
                     // Source and target having the same name means the file depends on its own
                     // name; after a rename that name is stale, so the dependency is dropped.
@@ -328,15 +328,15 @@ namespace NationalInstruments.Compiler
             // No change while the new absolute name still equals the stored target name.
             if (renamedTarget.MakeAbsoluteQualifiedName().Equals(TargetName))
             {
-                return DependencyResolutionResult.Success;
+                return DependencyResolutionResult.TargetResolvesDependency;
             }
 
             // The resolve target has been renamed and so the old resolution needs to be unresolved. The
             // linker should re-evaluate us shortly to see if we should resolve again in the future.
-            EvaluateUnresolve(renamedTarget, DependencyUnresolveReason.Rename);
+            EvaluateUnresolve(renamedTarget, DependencyUnresolveReason.TargetRenamed);
             // Failure makes the linker treat the dependency as unresolved; it may resolve again
             // under the stored name later.
-            return DependencyResolutionResult.Failure;
+            return DependencyResolutionResult.DependencyNotResolved;
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace NationalInstruments.Compiler
         {
           this.ClearSemanticAnalysisIsNotCompleteMessages();
           compilerMessage = this.CreateSemanticAnalysisIsNotCompleteMessage(CompilerServiceErrorMessages.ModelIsNotTrusted, ErrorStrings.CompilerServiceDescriptions.ModelIsNotTrusted);
-          this.ReportEnvoyMessage(this.AssociatedEnvoy, (IMessage) compilerMessage);
+          CompilerService.ReportEnvoyMessage(this.AssociatedEnvoy, (IMessage) compilerMessage);
         }
         // Whichever message was kept or newly reported is marked current, so it is not shown as
         // stale.
@@ -134,7 +134,7 @@ namespace NationalInstruments.Compiler
       TransactionManager senderManager = (TransactionManager) sender;
       // Undoing a transaction that reflected semantic analysis results reloads the definition
       // instead of running the dirtying checks below.
-      if (this.IsUndoOfSemanticAnalysisReflectionTransaction(e))
+      if (CompilerService.IsUndoOfSemanticAnalysisReflectionTransaction(e))
       {
         this.TriggerCompileRespectingDeferral(CompileInvalidationMode.DefinitionLoad, nameof (SourceFileTransactionOccurred));
       }
@@ -272,7 +272,7 @@ namespace NationalInstruments.Compiler
       }
       else
       {
-        BasicActivity activity = new BasicActivity(ActivityResourceAffinities.AllUICpuResources, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, "Handle BuildSpec added in CompilerService", (Func<bool>) (() => true), onAddToImplicitCompileSpecsAction);
+        BasicActivity activity = new BasicActivity(ActivityResourceAffinities.UIThread, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, "Handle BuildSpec added in CompilerService", (Func<bool>) (() => true), onAddToImplicitCompileSpecsAction);
         ScheduledActivityManager.Enqueue((ScheduledActivity) activity);
       }
     }
@@ -283,7 +283,7 @@ namespace NationalInstruments.Compiler
     {
       if (envoy == null)
         return;
-      envoy.MessageScope.AllMessages.ClearByOriginatingSource((IModelObject) buildSpecSourceRemoved);
+      envoy.MessageScope.AllMessages.ClearByOriginatingSource(buildSpecSourceRemoved);
     }
 
     private static void InvalidateAllStaleDependencies(
@@ -385,7 +385,7 @@ namespace NationalInstruments.Compiler
       {
         Element element = (Element) scope.FindEnvoy(documentToClear, new ResolveOptions(AutoResolveModes.None));
         if (element != null)
-          element.MessageScope.AllMessages.ClearByOriginatingSource((IModelObject) buildSpecSource);
+          element.MessageScope.AllMessages.ClearByOriginatingSource(buildSpecSource);
       }
     }
 
@@ -463,7 +463,7 @@ namespace NationalInstruments.Compiler
       // Enqueue only when the stale state was updated, the service is no longer valid, or the
       // envoy's worker priority byte is above 2; even then the final test still rejects an invalid
       // service, a cache entry being compiled now and an invalidated document.
-      if (!e.IsStaleUpdated && !(!this.IsCompilerServiceInValidState | this.AssociatedEnvoy.AssociatedWorkerPriority.Priority > (byte) 2))
+      if (!e.IsStaleUpdated && !(!this.IsCompilerServiceInValidState | this.AssociatedEnvoy.AssociatedWorkerPriority > AsyncTaskPriority.Priority2))
         return false;
       return this.IsCompilerServiceInValidState && !e.IsBeingCompiled && !e.IsInvalidatedDocument;
     }
@@ -509,10 +509,10 @@ namespace NationalInstruments.Compiler
         IEnumerable<KeyValuePair<CompileSpecification, EagerCompileInfo>> second = this.GetRequestTrustedCompileSpecificationsForEagerCompile().Where<KeyValuePair<CompileSpecification, EagerCompileInfo>>((Func<KeyValuePair<CompileSpecification, EagerCompileInfo>, bool>) (additionalItem => this.DefaultCompileInfo.Key != additionalItem.Key && !this.TargetCompiler.CompileSpecificationsForEagerCompile.Any<KeyValuePair<CompileSpecification, EagerCompileInfo>>((Func<KeyValuePair<CompileSpecification, EagerCompileInfo>, bool>) (compileInfo => compileInfo.Key == additionalItem.Key))));
         // The list is always ordered as the default entry, then the target compiler's eager specs,
         // then the remaining trust-requested specs.
-        return Enumerable.ToList<KeyValuePair<CompileSpecification, EagerCompileInfo>>(((IEnumerable<KeyValuePair<CompileSpecification, EagerCompileInfo>>) Enumerable.Concat<KeyValuePair<CompileSpecification, EagerCompileInfo>>(Enumerable.Concat<KeyValuePair<CompileSpecification, EagerCompileInfo>>((IEnumerable<KeyValuePair<CompileSpecification, EagerCompileInfo>>) new KeyValuePair<CompileSpecification, EagerCompileInfo>[1]
-        {
-          this.DefaultCompileInfo
-        }, Enumerable.Select<KeyValuePair<CompileSpecification, EagerCompileInfo>, KeyValuePair<CompileSpecification, EagerCompileInfo>>((IEnumerable<KeyValuePair<CompileSpecification, EagerCompileInfo>>) this.TargetCompiler.CompileSpecificationsForEagerCompile, (Func<KeyValuePair<CompileSpecification, EagerCompileInfo>, KeyValuePair<CompileSpecification, EagerCompileInfo>>) (p => new KeyValuePair<CompileSpecification, EagerCompileInfo>(p.Key, p.Value))))), (IEnumerable<KeyValuePair<CompileSpecification, EagerCompileInfo>>) second));
+        return new[] { this.DefaultCompileInfo }
+          .Concat(this.TargetCompiler.CompileSpecificationsForEagerCompile.Select(p => new KeyValuePair<CompileSpecification, EagerCompileInfo>(p.Key, p.Value)))
+          .Concat(second)
+          .ToList();
       }
     }
 

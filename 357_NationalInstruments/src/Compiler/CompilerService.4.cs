@@ -552,7 +552,7 @@ namespace NationalInstruments.Compiler
 
                 // The LinkingValidityChecker now relies on the DependssOnModel, and there is no point
                 // in validating linking before the DependsOnModel is initialized.
-                linkingValidityCheckerToInitialize.Initialize();
+                linkingValidityCheckerToInitialize.OnInitializationComplete();
             }));
         }
 
@@ -610,7 +610,7 @@ namespace NationalInstruments.Compiler
 
             // If the compiler service is valid trigger the semantic analysis complete event if sema analysis
             // has completed
-            if (reason == SemanticCacheEntryStateChangedReason.LastWrite &&
+            if (reason == SemanticCacheEntryStateChangedReason.IsTrusted &&
                 SemanticCacheService.SemanticCache[compileSpecification].IsTrusted)
             {
                 OnSemanticAnalysisCompleted(new SemanticAnalysisCompletedEventArgs(compileSpecification));
@@ -628,7 +628,7 @@ namespace NationalInstruments.Compiler
         {
             // Runs as a UI activity, because triggering a compile from the cache callback thread
             // is not done directly.
-            AsyncHelpers.IgnoreAwait(ScheduledActivityManager.RunUIActivityAsync("TriggerSemanticAnalysisForDependencyInvalidation", delegate
+            AsyncHelpers.IgnoreAwait(ScheduledActivityManager.RunUIActivityAsync("TriggerSemanticAnalysisForDependencyInvalidation", () =>
             {
                 TriggerCompileRespectingDeferral(compileSpecification, CompileInvalidationMode.InvalidateDfir);
             }));

@@ -201,7 +201,7 @@ namespace NationalInstruments.Compiler
 				IEnumerable<CompilableEnvoyName> documents,
 				bool matchBitfile) :
 				base(
-					ActivityResourceAffinities.Exclusive,
+					ActivityResourceAffinities.UIThread,
 					envoyServices.AssociatedEnvoy?.AssociatedWorkerPriority ?? AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority,
 					"Handle post-compile error clearing in CompilerService")
 			{
@@ -237,7 +237,7 @@ namespace NationalInstruments.Compiler
 				TargetCompiler compiler,
 				TargetCompiler.CacheInvalidationEventArgs eventArgs) :
 				base(
-					ActivityResourceAffinities.Exclusive,
+					ActivityResourceAffinities.UIThread,
 					service.AssociatedEnvoy?.AssociatedWorkerPriority ?? AsyncTaskPriorityToken.WorkerNormal,
 					 "Handle invalidated back end compile in CompilerService " + eventArgs.CompileSpecificationInvalidated)
 			{

@@ -225,7 +225,7 @@ namespace NationalInstruments.Compiler
 			{
 				// A missing entry starts as passing for every phase, so only an explicit false can
 				// make the spec invalid.
-				value = new PhaseBuckets<bool>(valid: true, inProgress: true, complete: true);
+				value = new PhaseBuckets<bool>(true, true, true);
 				_isValidAfterExistenceDependencyCheck[compileSpecification] = value;
 			}
 			return value;
@@ -249,7 +249,7 @@ namespace NationalInstruments.Compiler
 			PhaseBuckets<bool> value;
 			if (!_isValidAfterRecursionCheck.TryGetValue(compileSpecification, out value))
 			{
-				value = new PhaseBuckets<bool>(valid: true, inProgress: true, complete: true);
+				value = new PhaseBuckets<bool>(true, true, true);
 				_isValidAfterRecursionCheck[compileSpecification] = value;
 			}
 			return value;
@@ -430,7 +430,7 @@ namespace NationalInstruments.Compiler
                 var dependencies = BuildSpecHierarchy.ElementAt(index);
                 // Each build spec source is resolved without auto-resolve; this yields messages of
                 // every source in the hierarchy, not only this envoy.
-                foreach (var messageInfo in dependencies.Key.BuildSpec.BuildSpecSourceName.First<Envoy>(AssociatedEnvoy.Project, new ResolveOptions(AutoResolveModes.None, true)).MessageScope.AllMessages.Where(messageSeverityPredicate))
+                foreach (var messageInfo in AssociatedEnvoy.Project.Resolve(dependencies.Key.BuildSpec.BuildSpecSourceName, new ResolveOptions(AutoResolveModes.None)).First().MessageScope.AllMessages.Where(messageSeverityPredicate))
 				{
 					yield return messageInfo.Message;
 				}

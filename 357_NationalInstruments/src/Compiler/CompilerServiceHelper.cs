@@ -34,7 +34,7 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="envoy">The envoy in which the service resides.</param>
         /// <returns>The compiler service, or null if the compiler service is not available.</returns>
-        public static CompilerService GetCompilerService(Envoy envoy)
+        public static CompilerService GetCompilerService(this Envoy envoy)
         {
             // Only the first compiler service the envoy reports is returned; an invalid envoy
             // yields null before any query is made.
@@ -58,7 +58,7 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="file">The source file for which to return the compiler service.</param>
         /// <returns>The compiler service, or null if the compiler service is not available.</returns>
-        public static CompilerService GetCompilerService(SourceFileBase file)
+        public static CompilerService GetCompilerService(this SourceFileBase file)
         {
             // A null file yields null, and so does a file whose referencing envoy fails the envoy
             // checks.

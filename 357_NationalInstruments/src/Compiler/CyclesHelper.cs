@@ -89,7 +89,7 @@ namespace NationalInstruments.Compiler
             // earliest match.
             int index = list.FindIndex(item => item.RotationalCompare(firstElement));
             if (index < 0)
-                ExceptionGenerator.ThrowArgumentOutOfRange("firstElement", "Element is not found in the given list. Cannot ToString() the list from an invalid starting item.");
+                throw ExceptionGenerator.ArgumentOutOfRangeMessage("firstElement", "Element is not found in the given list. Cannot ToString() the list from an invalid starting item.");
 
             var sb = new StringBuilder("{");
 

@@ -424,7 +424,7 @@ namespace NationalInstruments.Compiler
         public static bool IsInlinable(this DfirRoot subroutine, DfirRoot caller)
         {
             // A null subroutine or a non-reentrant one is never inlined.
-            if (subroutine == null || subroutine.Reentrancy == Reentrancy.NonReentrant)
+            if (subroutine == null || subroutine.Reentrancy == Reentrancy.None)
             {
                 return false;
             }
@@ -566,7 +566,7 @@ namespace NationalInstruments.Compiler
 
             // The cast assumes the resolver's target scope service implements
             // IQualifiedScopeService; any other type throws here.
-            return ((IQualifiedScopeService)compileResolver.TargetScopeService).Scope.MakeAbsoluteQualifiedName();
+            return NationalInstruments.SourceModel.QualifiedNameHelpers.MakeAbsoluteQualifiedName(((IQualifiedScopeService)compileResolver.TargetScopeService).Scope);
         }
     }
 }

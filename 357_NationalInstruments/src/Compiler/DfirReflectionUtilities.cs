@@ -13,7 +13,7 @@ namespace NationalInstruments.Compiler
         /// The reflector list is stored as a named sparse attribute on the graph under this key, so
         /// every graph has at most one list, created the first time it is asked for.
         /// </summary>
-        private static readonly AttributeDescriptor _attributeName = new AttributeDescriptor("MoCReflectors");
+        private static readonly AttributeDescriptor _attributeName = new AttributeDescriptor("MoCReflectors", false);
 
         private static ReflectorList GetReflectorsCore(this DfirRoot graph)
         {
@@ -170,8 +170,9 @@ namespace NationalInstruments.Compiler
                 !Reflectors.Any(),
                 ExceptionGenerator.InvalidState,
                 $"There should not be any reflectors when calling {nameof(SetReflector)}.");
-            if (_reflectors.TryAdd(reflector.Envoy, reflector))
+            if (!_reflectors.ContainsKey(reflector.Envoy))
             {
+                _reflectors.Add(reflector.Envoy, reflector);
                 _firstReflector ??= reflector;
             }
         }

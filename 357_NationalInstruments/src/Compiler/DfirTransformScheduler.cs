@@ -60,7 +60,7 @@ namespace NationalInstruments.Compiler
                 IScheduledActivityManager scheduledActivityManager,
                 CompileCancellationToken cancellationToken,
                 ProgressToken progressToken,
-                IEnumerator<MocReflector> unfinishedReflectors = null) : base(ActivityResourceAffinities.Dfir, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, "Reflection Transform from Compiler for " + graph.Name)
+                IEnumerator<MocReflector> unfinishedReflectors = null) : base(ActivityResourceAffinities.None, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, "Reflection Transform from Compiler for " + graph.Name)
             {
                 _dfirRoot = graph;
                 _transforms = transforms;
@@ -196,7 +196,7 @@ namespace NationalInstruments.Compiler
                         {
                             // Here every strategy except ThreadIndependent asks for scaffolding
                             // information, which differs from the check in DoReflectionsAsync.
-                            bool calculateScaffoldingInformation = nextTransform.ThreadAndHierarchyLockingStrategy != ThreadAndHierarchyLockingStrategy.ThreadIndependent;
+                            bool calculateScaffoldingInformation = nextTransform.ThreadAndHierarchyLockingStrategy != ThreadAndHierarchyLockingStrategy.CanRunOnBackgroundThread;
 
                             // In the future, we may want to permit the transforms to get a pointer to the "allotted time" to the interior of their
                             // functions, so that they could acknowledge that they are spending a long time processing and send us back notice they are done.
@@ -296,11 +296,11 @@ namespace NationalInstruments.Compiler
 
                 // A file name such as "3_A_B_SomeTransform_before.DOT" for call 3 on a definition
                 // named "A::B".
-                graph.WriteDotFile(thisCallID + "_" + GetCompilableDefinitionNameStringWithCustomUnderscoreSeparator(graph.Name) + "_" + nextTransform.GetType().Name + "_before.DOT");
+                DotGraphGenerator.WriteDotFile(graph, thisCallID + "_" + GetCompilableDefinitionNameStringWithCustomUnderscoreSeparator(graph.Name) + "_" + nextTransform.GetType().Name + "_before.DOT");
 
                 await DfirTransformHelpers.ExecuteTransformAsync(nextTransform, graph, cancellationToken);
 
-                graph.WriteDotFile(thisCallID + "_" + GetCompilableDefinitionNameStringWithCustomUnderscoreSeparator(graph.Name) + "_" + nextTransform.GetType().Name + "_after.DOT");
+                DotGraphGenerator.WriteDotFile(graph, thisCallID + "_" + GetCompilableDefinitionNameStringWithCustomUnderscoreSeparator(graph.Name) + "_" + nextTransform.GetType().Name + "_after.DOT");
 
                 if (_shouldRunSanityCheck)
                 {

@@ -13,7 +13,7 @@ namespace NationalInstruments.Compiler
         /// Per-graph flag storage; the name must stay the same for HasNamedBaseAttributeToken to
         /// find the stored flags.
         /// </summary>
-        private static readonly AttributeDescriptor _reserveClonePerDynamicCallSite = new AttributeDescriptor("NI.CompilerDynamicDispatchCallShouldReserveCloneTag", active: true);
+        private static readonly AttributeDescriptor _reserveClonePerDynamicCallSite = new AttributeDescriptor("NI.CompilerDynamicDispatchCallShouldReserveCloneTag", true);
 
         /// <summary>
         /// Sets whether the active <see cref="MethodCall"/> should reserve clone.

@@ -56,11 +56,11 @@ namespace NationalInstruments.Compiler
             // The relative path is stored only when the toggle is on. When it is off the runtime
             // type is NonCompilingType and the compile handler, which reads the path, does not
             // apply.
-            if (FeatureToggles.CompilerFeatureToggles.IsExternalFileCompileEnabled)            
+            if (NationalInstruments.Restricted.FeatureToggles.CompilerFeatureToggles.IsExternalFileCompileEnabled)            
             {
                 // This cast throws unless the source model is an ExternalFile, which this plugin's
                 // factory binding implies.
-                var externalFile = (SourceModel.ExternalFile)creationArguments.SourceModel;
+                var externalFile = (NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType)creationArguments.SourceModel;
                 SetExternalFileDfirAttributes(externalFile, dfirRoot);
             }
 
@@ -72,16 +72,19 @@ namespace NationalInstruments.Compiler
         {
             // Must agree with the check in GenerateMocTransformManagerAndSourceDfir, or a root
             // could be typed ExternalFileType without a stored path.
-            if (FeatureToggles.CompilerFeatureToggles.IsExternalFileCompileEnabled)
+            if (NationalInstruments.Restricted.FeatureToggles.CompilerFeatureToggles.IsExternalFileCompileEnabled)
                 return DfirRootRuntimeType.ExternalFileType;
 
             return DfirRootRuntimeType.NonCompilingType;
         }
 
-        private void SetExternalFileDfirAttributes(SourceModel.ExternalFile externalFile, DfirRoot dfirRoot)
+        private void SetExternalFileDfirAttributes(NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType externalFile, DfirRoot dfirRoot)
         {
+            // The storage path the file's reference keeps (relative to the project when it was made so); the external
+            // file's own relative path when its envoy has no source file reference.
             var referencedFileService = externalFile.ReferencingEnvoy.GetReferencedFileService();
-            string relativePath = referencedFileService.RelativeStoragePath;
+            string relativePath = (referencedFileService as NationalInstruments.SourceModel.Envoys.SourceFileReferencedFileService)?.RelativeStoragePath
+                ?? externalFile.RelativePath;
             dfirRoot.SetPathRelativeToComponentRoot(relativePath);
         }
 

@@ -224,9 +224,9 @@ namespace NationalInstruments.Compiler
                     }
                     
                     // An unconnected terminal falls back to the base hint element.
-                    if (ReportingElement is WireableTerminal wireableTerminal && wireableTerminal.ConnectedWireTerminal != null)
+                    if (ReportingElement is WireableTerminal wireableTerminal && wireableTerminal.ConnectedTerminal is WireTerminal connectedWireTerminal)
                     {
-                        return wireableTerminal.ConnectedWireTerminal.Wire;
+                        return connectedWireTerminal.Wire;
                     }
                     return base.HintElement;
                 }

@@ -16,7 +16,7 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="envoy">The envoy.</param>
         /// <returns>The <see cref="IFunctionExecutionService"/>.</returns>
-        public static IFunctionExecutionService GetFunctionExecutionService(Envoy envoy)
+        public static IFunctionExecutionService GetFunctionExecutionService(this Envoy envoy)
         {
             if (envoy == null)
             {
@@ -33,7 +33,7 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="file">The file.</param>
         /// <returns>The <see cref="IFunctionExecutionService"/>.</returns>
-        public static IFunctionExecutionService GetFunctionExecutionService(SourceFileBase file)
+        public static IFunctionExecutionService GetFunctionExecutionService(this SourceFileBase file)
         {
             if (file != null)
             {

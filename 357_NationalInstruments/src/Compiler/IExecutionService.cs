@@ -77,7 +77,7 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="envoy">The envoy</param>
         /// <returns>The <see cref="IExecutionService"/></returns>
-        public static IExecutionService GetExecutionService(Envoy envoy)
+        public static IExecutionService GetExecutionService(this Envoy envoy)
         {
             if (envoy == null)
             {
@@ -94,7 +94,7 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="file">The file</param>
         /// <returns>The <see cref="IExecutionService"/></returns>
-        public static IExecutionService GetExecutionService(SourceFileBase file)
+        public static IExecutionService GetExecutionService(this SourceFileBase file)
         {
            if (file != null)
            {

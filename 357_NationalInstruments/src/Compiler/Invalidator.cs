@@ -195,6 +195,30 @@ namespace NationalInstruments.Compiler
                 invalidationMode);
         }
 
+        /// <summary>
+        /// Gets the specifications of <paramref name="compilableEnvoyName"/> whose revisions the invalidation bumps: those
+        /// the shared lookup tables know, the eager-compiled ones and the default one, as far as
+        /// <paramref name="invalidateFilter"/> picks them. The filter returned picks those and whatever else the given
+        /// filter picks, so the later stages act on at least the specifications bumped.
+        /// </summary>
+        private static (Func<CompileSpecification, bool> InvalidateFilter, IEnumerable<CompileSpecification> RevisionsToInvalidate) GetActualRevisionsToInvalidate(
+            CompilerService compilerService,
+            Func<CompileSpecification, bool> invalidateFilter,
+            CompileInvalidationMode invalidationMode,
+            CompilableEnvoyName compilableEnvoyName)
+        {
+            var knownSpecifications = (compilerService.CompileSharedLookupTables?.GetAllCompileSpecificationsWithName(compilableEnvoyName) ?? Enumerable.Empty<CompileSpecification>())
+                .Concat(compilerService.CompileSpecificationsForEagerCompileWithDefault.Select(pair => pair.Key))
+                .Concat(new[] { compilerService.DefaultCompileSpecification })
+                .Where(specification => specification != null && specification.EnvoyName == compilableEnvoyName)
+                .Distinct()
+                .ToList();
+            var revisionsToInvalidate = knownSpecifications.Where(invalidateFilter).ToList();
+            var revisionsSet = new HashSet<CompileSpecification>(revisionsToInvalidate);
+            Func<CompileSpecification, bool> actualFilter = specification => revisionsSet.Contains(specification) || invalidateFilter(specification);
+            return (actualFilter, revisionsToInvalidate);
+        }
+
         internal static bool IsInvalidatingTargetCompile(CompileInvalidationMode invalidationMode)
         {
             return invalidationMode == CompileInvalidationMode.InvalidateCompile ||

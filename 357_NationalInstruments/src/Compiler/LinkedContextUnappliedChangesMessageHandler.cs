@@ -150,7 +150,7 @@ namespace NationalInstruments.Compiler
 
                         // The flag decides whether this message is added or removed on that file
                         // and its dependents.
-                        NotifyDependentsOfLinkingChangeAndApplyToSelf(compilerServiceOnSourceUnderModification, isEnvoyValidNow, messageToCreateOrRemove);
+                        NotifyDependentsOfLinkingChangeAndApplyToSelf(compilerServiceOnSourceUnderModification, isEnvoyValidNow, messageToCreateOrRemove, null);
                     }
                 }
             }

@@ -317,7 +317,7 @@ namespace NationalInstruments.Compiler
                         ResolveDependenciesAndCheckLinkingValidity(pendingDepender, pendingPhase);
                         // Yields between dependers so that a long list of deferred checks does not
                         // block the UI.
-                        await scheduledActivityManager.YieldUIThreadIfResponsivenessThresholdsExceededAsync();
+                        await scheduledActivityManager.YieldToUserInputAsync(AsyncTaskPriority.UI);
                     }
                 }
             }
@@ -1068,7 +1068,7 @@ namespace NationalInstruments.Compiler
             return new LinkingMessage(reportingEnvoy, buildSpecSourceElement,
                 compilePhase, dependencyStatus == DependencyStatus.Enabled ? severity : MessageSeverity.Info, /* show disabled dependencies as informational */
                 linkingMessageDescriptor, targetName!, targetEnvoy,
-                compileSpecification, linkingErrorMessage.ToEnumerable<string>());
+                compileSpecification, linkingErrorMessage);
         }
 
         private static string CreateLinkingErrorMessage(MessageDescriptor linkingMessageDescriptor, IQualifiedScope dependencyResolutionScope, QualifiedName targetName, out MessageSeverity severity)

@@ -19,7 +19,7 @@ namespace NationalInstruments.Compiler
 		/// <param name="threadAffinity">Native thread affinity for the specialized method type</param>
 		/// <param name="callingConvention">Native calling convention for the specialized method type</param>
 		protected MethodTypeCompileSignature(ValriTor methodType, ThreadAffinity threadAffinity, CallingConvention callingConvention)
-			: base(methodType.GetName(), CompileSignatureParameterHelper.GetCompileParameters(methodType),
+			: base(methodType.GetName(), null, CompileSignatureParameterHelper.GetCompileParameters(methodType),
 			Dfir.Reentrancy.Stateless, false, false, threadAffinity, false, false, ExecutionPriority.Normal, callingConvention)
 		{
 			// The base constructor has already called GetName and GetCompileParameters on

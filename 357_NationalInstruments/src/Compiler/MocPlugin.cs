@@ -207,7 +207,7 @@ namespace NationalInstruments.Compiler
 
       // we need to check if the transaction is of type semantic and tagged with "UpdateFromDependency" in order
       // to determine we are in a dependency update
-      return parent.Purpose == TransactionPurpose.Semantic && parent.HasTag(DependencyTargetExportChangedHelpers.UpdateFromDependencyTagName);
+      return (parent as ITransactionInfo)?.Purpose == TransactionPurpose.Semantic && parent.HasTag(DependencyTargetExportChangedHelpers.UpdateFromDependencyTagName);
     }
 
     private void SetCompileMetadata(ICompilableModel sourceModel, DfirRoot root)

@@ -72,6 +72,44 @@ namespace NationalInstruments.Compiler
         /// <summary>Gets or sets the compile specification reflected (a copy for an outlined graph gets its own).</summary>
         public CompileSpecification CompileSpecification { get; set; }
 
+        /// <summary>Gets the name of the compiled source (the envoy name of the compile specification).</summary>
+        public CompilableEnvoyName SourceName => CompileSpecification?.EnvoyName ?? default(CompilableEnvoyName);
+
+        /// <summary>Gets the build specification of the compile reflected.</summary>
+        public BuildSpec BuildSpec => CompileSpecification?.BuildSpec;
+
+        /// <summary>
+        /// Gets whether reflecting <paramref name="dfirRoot"/> may change the model: not when a newer compile made the
+        /// reflection stale, there is no model, or the graph is of another compile than this reflector's.
+        /// </summary>
+        /// <param name="dfirRoot">The compiled graph.</param>
+        /// <returns>Whether the model is changed.</returns>
+        public virtual bool ShouldModifySourceModel(DfirRoot dfirRoot)
+        {
+            return !IsStale
+                && SourceModel != null
+                && dfirRoot != null
+                && (CompileSpecification == null || dfirRoot.CompileSpecification == CompileSpecification);
+        }
+
+        /// <summary>Called once the semantic analysis of the reflected compile completed (a derived reflector acts on it).</summary>
+        public virtual void OnSemanticAnalysisComplete()
+        {
+        }
+
+        /// <summary>
+        /// Asks the compiler service of the reflected model to wait for the overload groups <paramref name="pendingGroupLoadInformation"/>
+        /// loads and compile <paramref name="compileSpecification"/> again afterwards.
+        /// </summary>
+        /// <param name="compileSpecification">The compile that has to run again.</param>
+        /// <param name="pendingGroupLoadInformation">The loads waited for.</param>
+        /// <returns>True when this request started the wait (the first one for these loads).</returns>
+        public virtual bool NotifyCompilerServiceToWaitForOverloadGroupsToLoad(CompileSpecification compileSpecification, PendingOverloadGroupLoad pendingGroupLoadInformation)
+        {
+            var compilerService = Envoy == null ? null : CompilerServiceHelper.GetCompilerService(Envoy);
+            return compilerService != null && compilerService.WaitForOverloadGroupsToLoad(compileSpecification, pendingGroupLoadInformation);
+        }
+
         /// <summary>Gets what cancels the reflection.</summary>
         public ReflectionCancellationToken ReflectionCancellationToken { get; }
 

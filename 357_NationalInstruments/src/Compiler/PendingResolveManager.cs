@@ -287,7 +287,7 @@ namespace NationalInstruments.Compiler
             // must materialize the results, as with ToList, while still holding the lock.
             if (!Monitor.IsEntered(_pendingResolveManagerLock))
             {
-                ExceptionGenerator.InvalidOperation.Invoke("This operation must be called while holding the lock");
+                ExceptionGenerator.ThrowInvalidOperation("This operation must be called while holding the lock");
             }
             // The dictionary is copied first, because the checks below may add entries to it while
             // it is being enumerated.
@@ -490,7 +490,7 @@ namespace NationalInstruments.Compiler
             // set.
             foreach (var dependencyName in _compilerService.GetDependenciesThroughPhase(phase, compileSpecification).ToList())
             {
-                var resolvedEnvoys = await AssociatedEnvoy.Project.ResolveAsync(dependencyName.EnvoyName.QualifiedName, new ResolveOptions(AutoResolveModes.AutoResolve)).ConfigureAwait(true);
+                var resolvedEnvoys = await AssociatedEnvoy.Project.ResolveAsync(dependencyName.EnvoyName.QualifiedName, new ResolveOptions(AutoResolveModes.Auto)).ConfigureAwait(true);
                 var dependencyEnvoy = resolvedEnvoys.FirstOrDefault(e => DoesEnvoyMatchComponentName(e, dependencyName.EnvoyName.OwningComponentRuntimeName));
                 if (dependencyEnvoy != null)
                 {

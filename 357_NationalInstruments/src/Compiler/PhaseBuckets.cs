@@ -71,7 +71,7 @@ namespace NationalInstruments.Compiler
                     case CompilePhase.TargetCompile:
                         return TargetCompileBucket;
                     default:
-                        ExceptionGenerator.InvalidOperation.Invoke("Unexpected compile phase: " + phase.ToString());
+                        ExceptionGenerator.ThrowInvalidOperation("Unexpected compile phase: " + phase.ToString());
                         break;
                 }
                 // This is reached only after the error helper is invoked for an unknown phase,
@@ -92,7 +92,7 @@ namespace NationalInstruments.Compiler
                         TargetCompileBucket = value;
                         break;
                     default:
-                        ExceptionGenerator.InvalidOperation.Invoke("Unexpected compile phase: " + phase.ToString());
+                        ExceptionGenerator.ThrowInvalidOperation("Unexpected compile phase: " + phase.ToString());
                         break;
                 }
             }
@@ -163,7 +163,7 @@ namespace NationalInstruments.Compiler
                     // My buckets are either empty of have stuff!
                     return new[] { buckets.SemanticAnalysisBucket, buckets.ToTargetDfirBucket, buckets.TargetCompileBucket };
                 default:
-                       ExceptionGenerator.InvalidOperation.Invoke("Unexpected compile phase: " + phase.ToString());
+                       ExceptionGenerator.ThrowInvalidOperation("Unexpected compile phase: " + phase.ToString());
                     break;
             }
             return Enumerable.Empty<T>();

@@ -99,7 +99,7 @@ namespace NationalInstruments.Compiler
 
 
         [SuppressMessage("Microsoft.Critical.ShouldDisposeVerifier", "OnlyDisposable", Justification = "Verifier not necessary")]
-        private IDisposable WaitForTurnPostamble(ProgressToken progressToken, IPriorityCriticalSectionToken acquiredLock)
+        private IDisposable WaitForTurnPostamble(ProgressToken progressToken, IDisposable acquiredLock)
         {
             // Once the lock is acquired, this token stops waiting and becomes the holder; every
             // remaining waiter is linked to it so they see its progress.

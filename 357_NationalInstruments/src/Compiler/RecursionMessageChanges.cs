@@ -3,6 +3,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.Compiler;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -487,7 +488,7 @@ namespace NationalInstruments.Compiler
                 if (!this.IsRecursionSupportedByTarget)
                 {
                     // If the target doesn't support recursion natively, they are guaranteed to be bad cycles.
-                    return cycles.Select(cycle => new RecursionCycle(cycle, anyGoodPartOfCycle: false, disablerFound: true));
+                    return cycles.Select(cycle => new RecursionCycle(cycle, isGoodCycle: false, disablerFound: true));
                 }
 
                 var recursionCycles = new List<RecursionCycle>();
@@ -553,7 +554,7 @@ namespace NationalInstruments.Compiler
                     if (isSupported)
                     {
                         // Valid native cycle
-                        recursionCycles.Add(new RecursionCycle(cycleExcludingDynamicApi, anyGoodPartOfCycle: false, disablerFound: disablerFound));
+                        recursionCycles.Add(new RecursionCycle(cycleExcludingDynamicApi, isGoodCycle: false, disablerFound: disablerFound));
                     }
                     else
                     {
@@ -602,7 +603,7 @@ namespace NationalInstruments.Compiler
 
             protected override IEnumerable<RecursionCycle> ToRecursionCycles(List<List<DependentSourceItem>> cycles)
             {
-                return cycles.Select(cycle => new RecursionCycle(cycle, anyGoodPartOfCycle: false, disablerFound: false));
+                return cycles.Select(cycle => new RecursionCycle(cycle, isGoodCycle: false, disablerFound: false));
             }
         }
 
@@ -708,7 +709,7 @@ namespace NationalInstruments.Compiler
                         continue;
                     }
 
-                    if (dependentSource.DependencyStatus != DependencyStatus.Resolved)
+                    if (dependentSource.DependencyStatus != DependencyStatus.Enabled)
                     {
                         continue;
                     }

@@ -96,7 +96,7 @@ namespace NationalInstruments.Compiler
         /// <summary>
         /// Copies the CompileResolver attribute from the source node to the target.
         /// </summary>
-        public static void CopyResolver(Diagram sourceDiagram, Diagram targetDiagram)
+        public static void CopyResolver(this Diagram sourceDiagram, Diagram targetDiagram)
         {
             //Copy resolver from source
             AddResolverToNode(targetDiagram, FindResolver(sourceDiagram));

@@ -7,6 +7,7 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.Compiler
 {

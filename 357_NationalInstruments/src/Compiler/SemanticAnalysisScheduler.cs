@@ -92,7 +92,7 @@ namespace NationalInstruments.Compiler
 
 		private void OnSemanticCacheEntryStateChanged(CompileSpecification compileSpecification, SemanticCacheEntryStateChangedReason reason)
 		{
-			if (reason == SemanticCacheEntryStateChangedReason.BecameTrusted)
+			if (reason == SemanticCacheEntryStateChangedReason.IsTrusted)
 			{
 				NotifyIsTrusted(compileSpecification);
 			}
@@ -178,14 +178,14 @@ namespace NationalInstruments.Compiler
 			{
 				CancelTrustedCallback(compileSpecification, trustedCallback);
 			};
-			return trustedCallback.TaskCompletionSource.WaitForCompleteAsync();
+			return trustedCallback.TaskCompletionSource.WaitForComplete();
 		}
 
 		private void CancelTrustedCallback(CompileSpecification compileSpecification, TrustedCallbackWithCancellation callBackToCancel)
 		{
 			if (_trustedCallbacks.TryRemove(compileSpecification, callBackToCancel))
 			{
-				callBackToCancel.TaskCompletionSource.SetCanceled();
+				callBackToCancel.TaskCompletionSource.SetCancelled();
 			}
 		}
 
@@ -411,7 +411,7 @@ namespace NationalInstruments.Compiler
 				{
 					foreach (var callback in _trustedCallbacks.ReadAndRemoveByCompileSpecification(compileSpecification))
 					{
-						callback.TaskCompletionSource.SetCanceled();
+						callback.TaskCompletionSource.SetCancelled();
 					}
 				}
 			}
@@ -427,7 +427,7 @@ namespace NationalInstruments.Compiler
 			{
 				foreach (var callback in callbacksOfSpecification.Value)
 				{
-					callback.TaskCompletionSource.SetCanceled();
+					callback.TaskCompletionSource.SetCancelled();
 				}
 			}
 			_progressTokenManager.Clear();

@@ -345,7 +345,7 @@ namespace NationalInstruments.Compiler
         /// <param name="firstTable">First symbol table</param>
         /// <param name="secondTable">Second symbol table</param>
         /// <returns>A new, concatenated <see cref="IReadOnlySymbolTable"/></returns>
-        public static IReadOnlySymbolTable MergeCompilerSymbolTables(IReadOnlySymbolTable firstTable,
+        public static IReadOnlySymbolTable MergeCompilerSymbolTables(this IReadOnlySymbolTable firstTable,
             IReadOnlySymbolTable secondTable)
         {
             // The first table wins on a name clash. For example, first {A=1} and second {A=2, B=3}

@@ -112,10 +112,14 @@ namespace NationalInstruments.Compiler
         #region Identity and services
 
         /// <summary>Gets the target.</summary>
-        public TargetCompilerIdentity TargetCompilerIdentity { get; }
+        public TargetCompilerIdentity TargetCompilerIdentity { get; private set; }
 
-        /// <summary>Gets the name of the target.</summary>
-        public QualifiedName TargetName => TargetCompilerIdentity.TargetName;
+        /// <summary>Gets or sets the name of the target (set when the target's envoy is renamed).</summary>
+        public QualifiedName TargetName
+        {
+            get => TargetCompilerIdentity.TargetName;
+            set => TargetCompilerIdentity = new TargetCompilerIdentity(TargetCompilerIdentity.EnvoyIdentifier, value);
+        }
 
         /// <summary>Gets the compiler that gives the graphs to compile.</summary>
         protected IAnyMocCompiler MocCompiler { get; }
@@ -999,6 +1003,80 @@ namespace NationalInstruments.Compiler
         #endregion
 
         /// <inheritdoc />
+        /// <summary>
+        /// Gets the compile specifications the target compiles eagerly besides each document's default one (a build's
+        /// specifications of the document, marked <see cref="OnlyForEagerCompileSymbol"/>); none by default.
+        /// </summary>
+        public virtual IEnumerable<KeyValuePair<CompileSpecification, EagerCompileInfo>> CompileSpecificationsForEagerCompile =>
+            Enumerable.Empty<KeyValuePair<CompileSpecification, EagerCompileInfo>>();
+
+        /// <summary>
+        /// Tells the compiler that an envoy of the target was created: the callers compiled while its name stood for
+        /// nothing are compiled again against it.
+        /// </summary>
+        /// <param name="envoyName">The envoy's name.</param>
+        public void OnEnvoyCreated(CompilableEnvoyName envoyName)
+        {
+            InvalidateCallersOnSemanticChange(envoyName, compileSpecification => true);
+        }
+
+        /// <summary>
+        /// Records where the file of an envoy now stands; a file that moved makes the results cached under its old place
+        /// unusable.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="envoyName">Its name.</param>
+        /// <returns>Whether the file moved.</returns>
+        public bool InvalidateIfUriChanged(NationalInstruments.SourceModel.Envoys.Envoy envoy, CompilableEnvoyName envoyName)
+        {
+            return Cache is IInternalPersistentCache internalCache && internalCache.UpdateUri(envoy, envoyName);
+        }
+
+        /// <summary>
+        /// Makes the name modifier of a generic's specialization to the given input and output types: the same types
+        /// always give the same modifier.
+        /// </summary>
+        /// <param name="inputTypes">The input types.</param>
+        /// <param name="outputTypes">The output types, or null when only the inputs decide the specialization.</param>
+        /// <returns>The modifier.</returns>
+        public string CreateClosedGenericNameModifier(IList<ValriTor> inputTypes, IList<ValriTor> outputTypes)
+        {
+            inputTypes = inputTypes ?? new ValriTor[0];
+            outputTypes = outputTypes ?? new ValriTor[0];
+            var hash = HashCodeHelper.CombineHashCodes(inputTypes.Count, inputTypes);
+            hash = HashCodeHelper.CombineHashCodes(hash, outputTypes);
+            var hashString = hash.ToString("X8", System.Globalization.CultureInfo.InvariantCulture);
+            return Cache is IInternalPersistentCache internalCache
+                ? internalCache.InternalDependenciesCache.MakeGenericNameModifierUnique(hashString, inputTypes, outputTypes)
+                : hashString;
+        }
+
+        /// <summary>
+        /// Makes the compile specification of a generic's specialization to the given input and output types.
+        /// </summary>
+        /// <param name="compileSpecification">The generic's compile specification.</param>
+        /// <param name="inputTypes">The input types.</param>
+        /// <param name="outputTypes">The output types.</param>
+        /// <returns>The specialization's compile specification.</returns>
+        public CompileSpecification CreateClosedGenericName(CompileSpecification compileSpecification, IList<ValriTor> inputTypes, IList<ValriTor> outputTypes)
+        {
+            return compileSpecification.CreateSubDefinitionCompileSpecification(CreateClosedGenericNameModifier(inputTypes, outputTypes));
+        }
+
+        /// <summary>
+        /// Waits until the compiles in progress are done (completed, canceled or failed).
+        /// </summary>
+        /// <returns>Completes when they are.</returns>
+        public Task WaitForAllCompilesToCompleteAsync()
+        {
+            Task[] compiles;
+            lock (_lock)
+            {
+                compiles = _compilesInProgress.Values.Cast<Task>().ToArray();
+            }
+            return Task.WhenAll(compiles.Select(compile => compile.ContinueWith(done => { }, TaskScheduler.Default)));
+        }
+
         public override string ToString() => GetType().Name + " " + TargetName;
     }
 }

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using NationalInstruments.Dfir;
+using NationalInstruments.Compiler.SemanticAnalysis;
 
 namespace NationalInstruments.Compiler
 {
@@ -57,7 +58,7 @@ namespace NationalInstruments.Compiler
 
                 if (_runSanityCheck)
                 {
-                    var sanityChecker = new SanityChecker(validateTypeProp: false);
+                    var sanityChecker = new SanityChecker(false);
                     sanityChecker.CheckSanity(dfirRoot);
                 }
             }

@@ -27,7 +27,7 @@ namespace NationalInstruments.Compiler
         /// <summary>
         /// Name of the attribute token storing the analyzer object.        
         /// </summary>
-        public static readonly AttributeDescriptor TransformSemanticAnalysisTokenName = new AttributeDescriptor("NationalInstruments.Compiler.TransformSemanticAnalysisStartTransform.Token", active: false);
+        public static readonly AttributeDescriptor TransformSemanticAnalysisTokenName = new AttributeDescriptor("NationalInstruments.Compiler.TransformSemanticAnalysisStartTransform.Token", false);
 
         /// <summary>
         /// Executes the transform on the provided dataflow graph.
@@ -41,7 +41,7 @@ namespace NationalInstruments.Compiler
                 CompileCanceledException.ThrowIt();
             }
 
-            var analyzer = new SemanticAnalyzer(dfirRoot, _compiler, cancellationToken: cancellationToken);
+            var analyzer = new SemanticAnalyzer(dfirRoot, _compiler, null, null, cancellationToken);
             await analyzer.CheckSemanticsAsync();
             // Marking is turned on only after the initial check, so only changes made by later
             // transforms are marked.

@@ -17,7 +17,7 @@ namespace NationalInstruments.Compiler
 
         public TrustedCallbackWithCancellation(CompileCancellationToken cancellationToken, String callerName)
         {
-            TaskCompletionSource = new PrioritizedTaskCompletionSource(callerName);
+            TaskCompletionSource = new PrioritizedTaskCompletionSource();
             CancellationToken = cancellationToken;
         }
     }

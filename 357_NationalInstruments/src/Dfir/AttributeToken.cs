@@ -181,9 +181,13 @@ namespace NationalInstruments.Dfir
         {
             // Tokens without a name are never stored here, so they cannot be looked up, copied by
             // name or reparented. A duplicate name throws instead of replacing the first token.
-            if (attributeToken.Name != null && !_namedAttributeTokens.TryAdd(attributeToken.Name, attributeToken))
+            if (attributeToken.Name != null)
             {
-                throw new ArgumentException("An attribute by this name already exists");
+                if (_namedAttributeTokens.ContainsKey(attributeToken.Name))
+                {
+                    throw new ArgumentException("An attribute by this name already exists");
+                }
+                _namedAttributeTokens.Add(attributeToken.Name, attributeToken);
             }
         }
 

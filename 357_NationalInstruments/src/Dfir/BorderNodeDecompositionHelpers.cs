@@ -15,7 +15,7 @@ namespace NationalInstruments.Dfir
         /// Returns true if the node in question is part of a border node that has been decomposed,
         /// false otherwise.
         /// </summary>
-        public static bool IsPartOfDecomposedBorderNode(Node node)
+        public static bool IsPartOfDecomposedBorderNode(this Node node)
         {
             return GetAttributeValueIfCreated(node);
         }

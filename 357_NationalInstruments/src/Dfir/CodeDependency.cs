@@ -121,7 +121,7 @@ namespace NationalInstruments.Dfir
             var envoyName = DfirDependencyNameStagingUtilities.ConvertToCompilableDefinitionNameDuringMigration(DependeeName).GetCompilableEnvoyName();
 
             Uri uriAsPersisted = null;
-            var revisionToken = persistenceArguments.GetRevisionTokenFunction(envoyName, out uriAsPersisted);
+            var revisionToken = persistenceArguments.GetRevisionTokenFunction(envoyName, ref uriAsPersisted);
             var revisionTokenAndUri = new RevisionTokenAndUri(revisionToken, uriAsPersisted);
 
             // The cast assumes the persisted information came from GetPersistedInformation; any

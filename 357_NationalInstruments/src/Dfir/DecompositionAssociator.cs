@@ -569,10 +569,10 @@ namespace NationalInstruments.Dfir
         internal static void UpdateOrderConnection(Node originalNode, IEnumerable<Node> newNodes)
         {
             newNodes
-                .NotOfType<DebugPoint>()
-                .NotOfType<Diagram>()
-                .NotOfType<Wire>()
-                .NotOfType<BorderNode>()
+                .NotOfType<DebugPoint, Node>()
+                .NotOfType<Diagram, Node>()
+                .NotOfType<Wire, Node>()
+                .NotOfType<BorderNode, Node>()
                 .Where(n => GetDiagram(n) == GetDiagram(originalNode))
                 .ForEach(n =>
                 {

@@ -1102,7 +1102,7 @@ namespace NationalInstruments.Dfir
             {
                 // This matches by Descriptor rather than by category. It does not mark any
                 // category as changed.
-                return messages.RemoveWhere(m => m.Descriptor == descriptor);
+                return messages.RemoveWhere(m => m.Descriptor == descriptor) > 0;
             }
 
             return false;
@@ -1139,7 +1139,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Returns true if this is a warning severity message
         /// </summary>
-        public static bool IsWarning(this DfirMessage message) => message.Severity.IsWarning();
+        public static bool IsWarning(this DfirMessage message) => NationalInstruments.SourceModel.MessageSeverityExtensionMethods.IsWarning(message.Severity);
 		
         /// <summary>
         /// List all dfir messages and their node in a DfirRoot
@@ -1147,7 +1147,7 @@ namespace NationalInstruments.Dfir
         /// <param name="dfirRoot">Root dfir node object</param>
         /// <param name="includeWarnings">Whether warnings are included in the returned list</param>
         /// <returns>all the dfir messages in a DfirRoot along with their node</returns>
-        public static IEnumerable<DfirNodeMessagePair> ListAllNodeUserMessages(this DfirRoot dfirRoot, bool includeWarnings)
+        public static IEnumerable<DfirNodeMessagePair> ListAllNodeUserMessages(this DfirRoot dfirRoot, bool includeWarnings = false)
         {
             var dfirNodeMessageVisitor = new DfirNodeMessagePairVisitor(dfirRoot, includeWarnings);
             return dfirNodeMessageVisitor.CreateNodeMessagePairList();

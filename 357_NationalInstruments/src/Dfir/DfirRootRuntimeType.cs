@@ -80,6 +80,11 @@ namespace NationalInstruments.Dfir
         public static readonly DfirRootRuntimeType ExternalFileType = new DfirRootRuntimeType("ExternalFile");
 
         /// <summary>
+        /// The runtime type of a G library interface (a library of functions exported to other code).
+        /// </summary>
+        public static readonly DfirRootRuntimeType GllType = new DfirRootRuntimeType("Gll");
+
+        /// <summary>
         /// Identity rests on this string alone; two instances built from equal strings compare
         /// equal and hash alike.
         /// </summary>

@@ -125,6 +125,22 @@ namespace NationalInstruments.Dfir
         }
 
         /// <summary>
+        /// Returns if the given type is the (non-strict) VI reference type.
+        /// </summary>
+        public static bool IsNonStrictVIRefnum(this ValriTor type)
+        {
+            return type.EqualsWithoutModifiers(VIReference);
+        }
+
+        /// <summary>
+        /// Returns if the given type is a strict VI reference (one made by <see cref="MakeStrictVIReference"/>).
+        /// </summary>
+        public static bool IsStrictVIRefnum(this ValriTor type)
+        {
+            return type.IsGenericType() && type.GetGenericTypeDefinition().EqualsWithoutModifiers(_strictVIReference.Value);
+        }
+
+        /// <summary>
         /// Creates a strict VI reference type based on the supplied generic type signature.  Implicitly this will create the VI reference
         /// type too, which has the same concept of  generics but simply provides the execution state, not specifying any panel type.  All strict vi refnums
         /// can thus  be used as generalized vi refnums because the type information does not affect how the type is used other than in the application
@@ -221,10 +237,10 @@ namespace NationalInstruments.Dfir
             var instanceType = SolvaNia.UInt8.MakeEnumeration(instanceName);
             // The writer and reader limits are custom attributes on the closed type, not part of
             // its generic arguments.
-            return _channel.Value.ReplaceGenericParameters(transmissionType, instanceType)
-                .AddAttribute(ChannelMaximumWriterCountAttributeName, writerCount, customAttribute: true)
-                .AddAttribute(ChannelMaximumReaderCountAttributeName, readerCount, customAttribute: true)
-                .CreateType();
+            var attributed = _channel.Value.ReplaceGenericParameters(transmissionType, instanceType).DefineAttributed();
+            attributed.AddAttribute(ChannelMaximumWriterCountAttributeName, writerCount, true);
+            attributed.AddAttribute(ChannelMaximumReaderCountAttributeName, readerCount, true);
+            return attributed.CreateType();
         }
 
         /// <summary>

@@ -158,6 +158,41 @@ namespace NationalInstruments.Dfir
         }
 
         /// <summary>
+        /// Gives every element under this diagram that has no source model identifiers those of its nearest parent that
+        /// has them: each node those of the diagram, its terminals those of the node, a structure's border nodes (and
+        /// their terminals) and diagrams those of the structure, recursively.
+        /// </summary>
+        public void PatchAllSourceModelIdsToNearestParent()
+        {
+            foreach (var node in _nodeList)
+            {
+                node.SetSourceModelIdsIfUnset(this);
+                PatchTerminals(node);
+                if (node is Structure structure)
+                {
+                    foreach (var borderNode in structure.BorderNodes)
+                    {
+                        borderNode.SetSourceModelIdsIfUnset(structure);
+                        PatchTerminals(borderNode);
+                    }
+                    foreach (var diagram in structure.Diagrams)
+                    {
+                        diagram.SetSourceModelIdsIfUnset(structure);
+                        diagram.PatchAllSourceModelIdsToNearestParent();
+                    }
+                }
+            }
+        }
+
+        private static void PatchTerminals(Node node)
+        {
+            foreach (var terminal in node.Terminals)
+            {
+                terminal.SetSourceModelIdsIfUnset(node);
+            }
+        }
+
+        /// <summary>
         /// Puts the diagram's nodes in the order of <paramref name="reorderedNodes"/>, which must hold the same nodes.
         /// </summary>
         /// <param name="reorderedNodes">The diagram's nodes in their new order.</param>

@@ -16,6 +16,10 @@ namespace NationalInstruments.Dfir
         /// The terminal exhibits conflicting directions. It will have a zero or non-determinant direction.
         /// </summary>
         Conflict = 1,
+        /// <summary>
+        /// The terminal passes a reference to data rather than the data (neither an input nor an output of the data).
+        /// </summary>
+        Reference = 2,
 
         /// <summary>
         /// Data flow into the graph.

@@ -35,7 +35,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         private static AttributeToken<bool> GetDisableDebuggingAttributeToken(DfirRoot root)
         {
-            return root.GetOrCreateNamedAttributeToken(new AttributeDescriptor("DisableDebugging", true));
+            return root.GetOrCreateNamedAttributeToken<bool>(new AttributeDescriptor("DisableDebugging", true));
         }
     }
 }

@@ -62,7 +62,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="name">The compile spec to test</param>
         /// <returns>True if this name represents the dynamic API produced by the root</returns>
-        public static bool IsDynamicApiCompileSpecification(CompileSpecification name)
+        public static bool IsDynamicApiCompileSpecification(this CompileSpecification name)
         { 
             // The dynamic API subscope is this runtime type. Any other subscope means the name
             // belongs to the plain method.
@@ -74,7 +74,7 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="name">The name to test</param>
         /// <returns>True if this name represents the dynamic API produced by the root</returns>
-        public static bool IsDynamicApiCompileSpecification(DfirDependencyName name)
+        public static bool IsDynamicApiCompileSpecification(this DfirDependencyName name)
         {
             return name.Subscope == DfirRootRuntimeType.DynamicApiType.RuntimeType;
         }

@@ -18,9 +18,9 @@ namespace NationalInstruments.Dfir
             // An input-direction border node whose sink starts with the default event data type.
             CreateStandardTerminals(
                 Direction.Input, 
-                dbgSourceEnd: 0, 
-                dbgSinkEnd: 1, 
-                sinkDataType: EventDataTypes.DefaultEventData);
+                numberOfOuterTerminals: 0,
+                numberOfInnerTerminalsPerDiagram: 1,
+                dataType: EventDataTypes.DefaultEventData);
             // Registering with the parent lets the structure find its event data node; every
             // constructor must do it.
             parent.AssociateEventDataBorderNode(this);

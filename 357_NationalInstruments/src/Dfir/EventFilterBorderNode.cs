@@ -19,9 +19,9 @@ namespace NationalInstruments.Dfir
             // back out of the case.
             CreateStandardTerminals(
                 Direction.Output,
-                dbgSourceEnd: 0, 
-                dbgSinkEnd: 1, 
-                sinkDataType: EventDataTypes.DefaultEventData);
+                numberOfOuterTerminals: 0,
+                numberOfInnerTerminalsPerDiagram: 1,
+                dataType: EventDataTypes.DefaultEventData);
             // Registering with the parent lets the structure find its filter node; every
             // constructor must do it.
             parent.AssociateEventFilterBorderNode(this);

@@ -99,3 +99,70 @@ namespace NationalInstruments.Dfir
         }
     }
 }
+
+namespace NationalInstruments.DataTypes
+{
+    /// <summary>
+    /// Finds the event types a type of event sources holds (a registration reference of a cluster of events, a cluster
+    /// of event sources, an array of them).
+    /// </summary>
+    public static class EventTypeFinderExtensions
+    {
+        /// <summary>
+        /// Gets the events and clusters <paramref name="type"/> holds, depth first in field order, each cluster before
+        /// its fields (the order the native code lists a registration's entries in).
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The events and clusters.</returns>
+        public static System.Collections.Generic.IEnumerable<ValriTor> FindAllEventsAndClusters(this ValriTor type)
+        {
+            if (type.IsUnset())
+            {
+                yield break;
+            }
+            if (type.IsEvent())
+            {
+                yield return type;
+                yield break;
+            }
+            if (type.IsCluster())
+            {
+                yield return type;
+                foreach (var field in type.GetFields())
+                {
+                    foreach (var inner in field.GetDataType().FindAllEventsAndClusters())
+                    {
+                        yield return inner;
+                    }
+                }
+                yield break;
+            }
+            if (type.IsArray())
+            {
+                foreach (var inner in type.GetElementType().FindAllEventsAndClusters())
+                {
+                    yield return inner;
+                }
+                yield break;
+            }
+            if (type.IsGenericType())
+            {
+                foreach (var parameter in type.GetGenericParameters() ?? System.Linq.Enumerable.Empty<ValriTor>())
+                {
+                    foreach (var inner in parameter.FindAllEventsAndClusters())
+                    {
+                        yield return inner;
+                    }
+                }
+            }
+        }
+
+        /// <summary>Gets the events <paramref name="type"/> holds, in the order of <see cref="FindAllEventsAndClusters"/>.</summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The events.</returns>
+        public static System.Collections.Generic.IEnumerable<ValriTor> FindAllEvents(this ValriTor type)
+        {
+            return System.Linq.Enumerable.Where(type.FindAllEventsAndClusters(), t => t.IsEvent());
+        }
+    }
+}

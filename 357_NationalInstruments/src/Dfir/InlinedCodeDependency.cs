@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using NationalInstruments.Compiler;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Dfir
 {
@@ -44,7 +45,7 @@ namespace NationalInstruments.Dfir
             SemanticRevisionId revisionId,
             CompileSpecification dependeeCompileSpecification)
             : base(dependeeName,
-                   dependentDfirChanged: false,
+                   mustBeDeployed: false,
                    revisionId: revisionId)
         {
             DependeeCompileSpecification = dependeeCompileSpecification;
@@ -93,7 +94,7 @@ namespace NationalInstruments.Dfir
             Uri observedUri = null;
             // The token is looked up afresh by envoy name, so a dependee that moved or was edited
             // yields a different token or uri and fails the comparison below.
-            var revisionToken = persistenceArguments.GetRevisionTokenFunction(epName, out observedUri);
+            var revisionToken = persistenceArguments.GetRevisionTokenFunction(epName, ref observedUri);
             var revisionTokenAndUri = new Compiler.Database.RevisionTokenAndUri(revisionToken, observedUri);
 
             if (((CodeDependencySignature)persistedInformation).RevisionTokenAndUri != revisionTokenAndUri)

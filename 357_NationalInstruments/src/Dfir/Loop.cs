@@ -112,6 +112,17 @@ namespace NationalInstruments.Dfir
             LoopCondition = loopCondition;
         }
 
+        /// <summary>
+        /// The <see cref="LoopIndex"/> for this loop, or null when the loop has none.
+        /// </summary>
+        public LoopIndex LoopIndex { get; private set; }
+
+        internal void AssociateLoopIndex(LoopIndex loopIndex)
+        {
+            Verifier.VerifyArgumentIsNotNull(loopIndex, "loopIndex");
+            LoopIndex = loopIndex;
+        }
+
         internal void AssociateLoopIteration(LoopIteration loopIteration)
         {
             Verifier.VerifyArgumentIsNotNull(loopIteration, "loopIteration");

@@ -1507,7 +1507,7 @@ namespace NationalInstruments.Dfir
                 // Skip static fixed terminals
                 var terminalIndex = FixedTerminals;
 
-                IReadOnlyList<ValriTor> parameters = MethodSignature.GetParameters();
+                IReadOnlyList<ValriTor> parameters = MethodSignature.GetParameters().ToList();
 
                 if (ShouldAddInstanceTerminals(MethodSignature))
                 {
@@ -1569,7 +1569,7 @@ namespace NationalInstruments.Dfir
             var terminalInfo = new TerminalInfo();
             if (!MethodSignature.IsUnset() && ParameterHasTerminal(parameterInfo))
             {
-                IReadOnlyList<ValriTor> parameters = MethodSignature.GetParameters();
+                IReadOnlyList<ValriTor> parameters = MethodSignature.GetParameters().ToList();
 
                 // Skip static fixed terminals
                 var terminalIndex = FixedTerminals;

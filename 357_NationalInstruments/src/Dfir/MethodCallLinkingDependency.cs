@@ -17,7 +17,7 @@ namespace NationalInstruments.Dfir
         public const string DependencyTypeName = "NI.Dfir.MethodCallLinkingDependency";
 
         /// <inheritdoc />
-        public MethodCallLinkingDependency(DfirDependencyName dependeeName) : base(dependeeName, isSelfDependency: false)
+        public MethodCallLinkingDependency(DfirDependencyName dependeeName) : base(dependeeName, mustBeDeployed: false)
         { }
 
         /// <inheritdoc />

@@ -109,10 +109,10 @@ namespace NationalInstruments.Dfir
         public EnumerableView<Terminal> OutputTerminals => new EnumerableView<Terminal>(_terminals.Where(t => t.IsOutput).ToList());
 
         /// <summary>Gets the connected input terminals of the node.</summary>
-        public IEnumerable<Terminal> ConnectedInputs => _terminals.Where(t => t.IsConnectedInput);
+        public EnumerableView<Terminal> ConnectedInputs => new EnumerableView<Terminal>(_terminals.Where(t => t.IsConnectedInput).ToList());
 
         /// <summary>Gets the connected output terminals of the node.</summary>
-        public IEnumerable<Terminal> ConnectedOutputs => _terminals.Where(t => t.IsConnectedOutput);
+        public EnumerableView<Terminal> ConnectedOutputs => new EnumerableView<Terminal>(_terminals.Where(t => t.IsConnectedOutput).ToList());
 
         /// <summary>Gets the nodes this node is ordered after without a wire.</summary>
         public EnumerableView<Node> OrderUpstreamNodes => new EnumerableView<Node>(_orderUpstreamNodes);
@@ -316,6 +316,27 @@ namespace NationalInstruments.Dfir
             return terminal;
         }
 
+        /// <summary>
+        /// Moves <paramref name="terminal"/>, keeping its connection, to <paramref name="index"/>; the terminals between
+        /// its old and new place shift by one.
+        /// </summary>
+        /// <param name="terminal">One of the node's terminals.</param>
+        /// <param name="index">Its new index.</param>
+        protected internal void MoveTerminalToIndex(Terminal terminal, int index)
+        {
+            Verifier.VerifyArgumentIsNotNull(terminal, nameof(terminal));
+            int oldIndex = _terminals.IndexOf(terminal);
+            Verifier.Verify(terminal, oldIndex >= 0, ExceptionGenerator.Argument, nameof(terminal));
+            Verifier.Verify(index, index >= 0 && index < _terminals.Count, ExceptionGenerator.ArgumentOutOfRange, nameof(index));
+            if (oldIndex == index)
+            {
+                return;
+            }
+            _terminals.RemoveAt(oldIndex);
+            _terminals.Insert(index, terminal);
+            UpdateTerminalIndexes(System.Math.Min(oldIndex, index));
+        }
+
         /// <summary>Removes the terminal at <paramref name="index"/>; the terminals after it move down one index.</summary>
         /// <param name="index">The index.</param>
         protected internal void RemoveTerminalAtIndex(int index)
@@ -494,6 +515,36 @@ namespace NationalInstruments.Dfir
         #endregion
 
         #region Removing and reparenting
+
+        /// <summary>
+        /// Gets whether the node is still on its graph: its parent (a diagram, or the structure of a diagram or border
+        /// node) still holds it, up to the graph's root. A node removed from its graph, or from a graph no longer
+        /// reachable, is not.
+        /// </summary>
+        /// <returns>Whether the node is on its graph.</returns>
+        public bool IsOnGraph()
+        {
+            var parent = ParentNode;
+            if (parent == null)
+            {
+                return this is DfirRoot;
+            }
+            bool heldByParent;
+            if (parent is Diagram diagram)
+            {
+                heldByParent = diagram.Nodes.Contains(this);
+            }
+            else if (parent is Structure structure)
+            {
+                heldByParent = (this is Diagram childDiagram && structure.Diagrams.Contains(childDiagram))
+                    || (this is BorderNode borderNode && structure.BorderNodes.Contains(borderNode));
+            }
+            else
+            {
+                heldByParent = true;
+            }
+            return heldByParent && parent.IsOnGraph();
+        }
 
         /// <summary>Removes the node from its parent after disconnecting it from everything outside itself.</summary>
         public void RemoveFromGraph()

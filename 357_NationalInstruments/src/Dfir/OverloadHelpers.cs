@@ -57,3 +57,25 @@ namespace NationalInstruments.Dfir
         }
     }
 }
+
+namespace NationalInstruments.Dfir
+{
+    /// <summary>
+    /// The default terminal layout of overloaded nodes.
+    /// </summary>
+    public static class OverloadExtensions
+    {
+        /// <summary>
+        /// Gets where <paramref name="terminal"/> sits on <paramref name="node"/> by default: inputs on the left and
+        /// outputs on the right, numbered in the node's terminal order (see
+        /// <see cref="OverloadHelpers.GetSideIndexFromTerminalDefault"/>).
+        /// </summary>
+        /// <param name="node">The node.</param>
+        /// <param name="terminal">One of its terminals.</param>
+        /// <returns>The side index.</returns>
+        public static SideIndex ComputeDefaultSideIndexFromTerminal(this Node node, Terminal terminal)
+        {
+            return OverloadHelpers.GetSideIndexFromTerminalDefault(node.Terminals, terminal);
+        }
+    }
+}

@@ -172,7 +172,7 @@ namespace NationalInstruments.Dfir
             // The calling scope name is stored relative to the target scope; the declaring type
             // comes from the method type of the root.
             var callingScopeName = NationalInstruments.Compiler.DfirExtensionMethods.GetTargetScopeName(parentDiagram.DfirRoot);
-            var relativeName = QualifiedNameHelpers.MakeRelativeQualifiedName(callingScopeName, parentDiagram.DfirRoot.Name.SourceName);
+            var relativeName = QualifiedName.MakeRelativeQualifiedName(callingScopeName, parentDiagram.DfirRoot.Name.SourceName);
             return Create(parentDiagram, new PropertyNodeInstance(
                 instanceDataType, parentDiagram.DfirRoot.MethodType.GetDeclaringType(), relativeName, DefaultPropertyNodeFilterProvider.AllowAnything,
                 PropertyNodeMode.InstanceProperties, PropertyNodeSourceModelInfo.None));
@@ -188,7 +188,7 @@ namespace NationalInstruments.Dfir
         public static PropertyNode Create(Diagram parentDiagram, ValriTor instanceDataType, bool hasErrorTerminals)
         {
             var callingScopeName = NationalInstruments.Compiler.DfirExtensionMethods.GetTargetScopeName(parentDiagram.DfirRoot);
-            var relativeName = QualifiedNameHelpers.MakeRelativeQualifiedName(callingScopeName, parentDiagram.DfirRoot.Name.SourceName);
+            var relativeName = QualifiedName.MakeRelativeQualifiedName(callingScopeName, parentDiagram.DfirRoot.Name.SourceName);
             var instance = new PropertyNodeInstance(
                 instanceDataType, parentDiagram.DfirRoot.MethodType.GetDeclaringType(), relativeName, DefaultPropertyNodeFilterProvider.AllowAnything,
                 PropertyNodeMode.InstanceProperties, PropertyNodeSourceModelInfo.None);

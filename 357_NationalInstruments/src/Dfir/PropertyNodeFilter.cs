@@ -97,7 +97,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// This holds a single filter, so GetDefaultFilter can always take the first element.
         /// </summary>
-        private static readonly IEnumerable<IPropertyNodeFilter> _defaultFilter = new[] { new DefaultPropertyNodeFilter() }.ToReadOnlyList();
+        private static readonly IEnumerable<IPropertyNodeFilter> _defaultFilter = new IPropertyNodeFilter[] { new DefaultPropertyNodeFilter() };
 
         private DefaultPropertyNodeTypeHelper()
         { }

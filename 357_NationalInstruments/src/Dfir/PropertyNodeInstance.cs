@@ -21,6 +21,19 @@ namespace NationalInstruments.Dfir
         public System.Collections.Generic.IEnumerable<BindingKeyword> TargetBindingKeywords { get; }
 
         /// <summary>
+        /// Initializes the binding keywords of the envoy of the property node's model and of its target (none when null).
+        /// </summary>
+        /// <param name="envoyBindingKeywords">The binding keywords of the envoy.</param>
+        /// <param name="targetBindingKeywords">The binding keywords of the target.</param>
+        public PropertyNodeSourceModelInfo(
+            System.Collections.Generic.IEnumerable<BindingKeyword> envoyBindingKeywords,
+            System.Collections.Generic.IEnumerable<BindingKeyword> targetBindingKeywords)
+        {
+            EnvoyBindingKeywords = envoyBindingKeywords?.ToList() ?? new System.Collections.Generic.List<BindingKeyword>();
+            TargetBindingKeywords = targetBindingKeywords?.ToList() ?? new System.Collections.Generic.List<BindingKeyword>();
+        }
+
+        /// <summary>
         /// No model information is provided.
         /// </summary>
         public static PropertyNodeSourceModelInfo None => new PropertyNodeSourceModelInfo(null, null);

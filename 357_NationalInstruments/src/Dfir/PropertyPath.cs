@@ -202,7 +202,7 @@ namespace NationalInstruments.Dfir
         public override int GetHashCode()
         {
             // Combines element hashes in order, matching the ordered SequenceEqual in Equals.
-            return _pathElements == null ? 0 : HashCodeHelper.CombineHashCodes(default(int?), _pathElements.AsEnumerable());
+            return _pathElements == null ? 0 : HashCodeHelper.CombineHashCodes(0, _pathElements.AsEnumerable());
         }
 
         #endregion

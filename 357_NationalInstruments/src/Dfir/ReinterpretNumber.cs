@@ -1,3 +1,4 @@
+using NationalInstruments.DataTypes;
 namespace NationalInstruments.Dfir
 {
     /// <summary>
@@ -153,7 +154,7 @@ namespace NationalInstruments.Dfir
 					Name = "data in",
 					Direction = NationalInstruments.Dfir.Direction.Input,
 					Usage = NationalInstruments.Dfir.TerminalUsage.Input,
-					DataType = NationalInstruments.DataTypes.SolvaNia.Factory.MakeFixedPoint(isSigned: true, totalWordLength: 8, integerWordLength: 8)
+					DataType = NationalInstruments.DataTypes.SolvaNia.Factory.MakeFixedPointSpecifyWordLength(true, 8, 8)
 				},
 
 				new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo

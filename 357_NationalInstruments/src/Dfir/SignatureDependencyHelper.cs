@@ -38,7 +38,7 @@ namespace NationalInstruments.Dfir
         {
             // Any dependency that is not a SignatureDependency comes back as null because of the
             // as cast.
-            return DfirDependencyForTypeHelper.CreateDfirDependencyForType(type, name, buildSpec, ValriTor.Unset) as SignatureDependency;
+            return DfirDependencyForTypeHelper.CreateDfirDependencyForType(type, NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(name), buildSpec) as SignatureDependency;
         }
 
         /// <summary>

@@ -35,7 +35,17 @@ namespace NationalInstruments.Dfir
     {
         // Note: the container is a list of lists.
         // This is done for avoid multiple allocation for the usual case where an object has only one source ID.
-        private ExtendedQualifiedName _singleElement;
+        private ExtendedQualifiedName _singleElementValue;
+
+        /// <summary>
+        /// The single element; <see cref="ExtendedQualifiedName"/> is a class, so the field of a default collection is
+        /// null, which reads as the empty name.
+        /// </summary>
+        private ExtendedQualifiedName _singleElement
+        {
+            get => _singleElementValue ?? ExtendedQualifiedName.Empty;
+            set => _singleElementValue = value;
+        }
         /// <summary>
         /// Null together with an empty _singleElement means the collection is empty; a non-empty
         /// _singleElement means exactly one stack holding one id, and then _elements is null.

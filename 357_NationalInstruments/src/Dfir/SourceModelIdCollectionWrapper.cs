@@ -78,7 +78,7 @@ namespace NationalInstruments.Dfir
             // parse list of SourceModelIdCollection first
             for (int i = 0; i < numIdStackInstances; i++)
             {
-                Log.Assert(1601238040u, remainingSourceModelIdCollectionString.StartsWith('{'), "Unexpected character in SourceModelIdCollectionWrapper string");
+                Log.Assert(1601238040u, remainingSourceModelIdCollectionString.StartsWith("{", StringComparison.Ordinal), "Unexpected character in SourceModelIdCollectionWrapper string");
                 int indexOfFirst_RightBrace = FindFirstUnescapedIndexOf(remainingSourceModelIdCollectionString, '}');
                 // Substring(1, index-2) drops the '{' and the trailing ';' before '}'. Only the
                 // text up to the first '#' beyond index 3 is read, so each stack comes back as a

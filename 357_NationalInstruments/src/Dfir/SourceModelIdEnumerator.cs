@@ -138,7 +138,8 @@ namespace NationalInstruments.Dfir
         /// Gets Boolean value indicating a valid single item was provided during construction.
         /// </summary>
         /// <value>True if single is not null, false if it is.</value>
-        private bool SingleItemIsValid => !EqualityComparer<T>.Default.Equals(_singleItem, default(T));
+        private bool SingleItemIsValid => !EqualityComparer<T>.Default.Equals(_singleItem, default(T))
+            && !(_singleItem is NationalInstruments.Linking.ExtendedQualifiedName name && name.IsEmpty);
 
         /// <summary>
         /// Gets Boolean value indicating that a valid list item was provided during construction.

@@ -24,7 +24,17 @@ namespace NationalInstruments.Dfir
         /// at the root of a VI or happen to be relocated there (i.e. a LabView sequence needed to distribute modal inputs)
         /// can have a single element in their stack.
         /// </summary>
-        private ExtendedQualifiedName _firstItem;
+        private ExtendedQualifiedName _firstItemValue;
+
+        /// <summary>
+        /// The first item; <see cref="ExtendedQualifiedName"/> is a class, so the field of a default stack is null, which
+        /// reads as the empty name.
+        /// </summary>
+        private ExtendedQualifiedName _firstItem
+        {
+            get => _firstItemValue ?? ExtendedQualifiedName.Empty;
+            set => _firstItemValue = value;
+        }
 
         /// <summary>
         /// The list of extended qualified names after the first item, in the order in which
@@ -100,7 +110,7 @@ namespace NationalInstruments.Dfir
             {
                 // Keeps the subpart id, so inlining instances keep their identity when the source
                 // id changes.
-                var updatedFirstItem = _firstItem.CreateSubContentName(newSourceId, _firstItem.SubpartId);
+                var updatedFirstItem = _firstItem.CreateContentName(newSourceId).CreateSubContentName(_firstItem.SubpartId);
                 _firstItem = updatedFirstItem;
             }
 
@@ -111,7 +121,7 @@ namespace NationalInstruments.Dfir
                     var nextItem = _listAfterFirstItem[x];
                     if (nextItem.SourceModelId == oldSourceId)
                     {
-                        var updatedItem = nextItem.CreateSubContentName(newSourceId, nextItem.SubpartId);
+                        var updatedItem = nextItem.CreateContentName(newSourceId).CreateSubContentName(nextItem.SubpartId);
                         _listAfterFirstItem[x] = updatedItem;
                     }
                 }

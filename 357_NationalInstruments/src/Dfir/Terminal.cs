@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.Dfir
 {

@@ -96,7 +96,7 @@ namespace NationalInstruments.Dfir
         /// <param name="subroutine">The subroutine being called</param>
         /// <param name="copyInfo">Provides a mapping of old origin-subroutine DFIR nodes to new DFIR nodes</param>
         /// <returns>The corresponding data accessor within the copyInfo that corresponds to the provided subroutine</returns>
-        public static DataAccessor MapMethodCallTermToInlinedDataAccessor(
+        public static DataAccessor MapMethodCallTermToInlinedDataAccessor(this 
             Terminal methodCallTerminal,
             DfirRoot subroutine,
             NodeCopyInfo copyInfo)

@@ -72,9 +72,39 @@ namespace NationalInstruments.Dfir
         /// </summary>
         /// <param name="type">the valritor of a method</param>
         /// <returns>The valritor that no longer contains a thrall map</returns>
-        public static ValriTor RemoveThrallMapAttribute(ValriTor type)
+        public static ValriTor RemoveThrallMapAttribute(this ValriTor type)
         {
-            return type.TryRemoveAttributeValue(_attributeName);
+            return RemoveAttributeValue(type, _attributeName);
+        }
+
+        /// <summary>
+        /// Rebuilds the attribute layers of <paramref name="type"/> without the attribute <paramref name="name"/>; a
+        /// type without it is returned as it is.
+        /// </summary>
+        private static ValriTor RemoveAttributeValue(ValriTor type, string name)
+        {
+            var values = type.GetAttributeValues().ToList();
+            if (values.Count == 0)
+            {
+                return type;
+            }
+            var innerType = type.GetAttributedType();
+            var innerTypeWithout = RemoveAttributeValue(innerType, name);
+            var remaining = values.Where(value => value.Name != name).ToList();
+            if (remaining.Count == values.Count && Equals(innerType, innerTypeWithout))
+            {
+                return type;
+            }
+            if (remaining.Count == 0)
+            {
+                return innerTypeWithout;
+            }
+            var attributed = innerTypeWithout.DefineAttributed();
+            foreach (var value in remaining)
+            {
+                attributed.AddAttribute(value.Name, value.Value, value.Persisted);
+            }
+            return attributed.CreateType();
         }
 
         /// <summary>
@@ -213,7 +243,7 @@ namespace NationalInstruments.Dfir
         /// Updates output terminal DataTypes based on the local thrall map.
         /// </summary>
         /// <param name="methodCall"> The method call</param>
-        internal static void UpdateOutputDataTypesBasedOnThrallMap(MethodCall methodCall)
+        internal static void UpdateOutputDataTypesBasedOnThrallMap(this MethodCall methodCall)
         {
             ThrallMap thrallMap = ThrallMapHelper.GetThrallMapAttribute(methodCall.MethodSignature);
 

@@ -95,7 +95,7 @@ namespace NationalInstruments.Dfir
             // Input types must be pulled before the value input is corrected, otherwise the
             // correction sees stale wire types.
             this.PullInputTypes();
-            this.TestRequiredTerminalConnected(ValueInTerminal);
+            ValueInTerminal.TestRequiredTerminalConnected();
 
             // An unwired value input falls back to the target's default numeric type, with Double
             // as the default given here.

@@ -371,7 +371,7 @@ namespace NationalInstruments.Dfir
                         "{0} cannot be added to a {1} that already has a {2}",
                         nameof(TypeDefinitionRoot),
                         nameof(DfirRoot),
-                        nameof(NonDiagramGraph)));
+                        nameof(DfirRoot.NonDiagramGraph)));
             }
             dfirRoot.NonDiagramGraph = this;
         }

@@ -73,7 +73,7 @@ namespace NationalInstruments.Dfir
             // The instance is wrapped anew before CallingScope is set, and its setter syncs the
             // instance terminal type.
             Instance = new PropertyNodeInstance(instance);
-            CallingScopeDeclaringType = DeclaringTypeHelper.GetDeclaringType(parentStructure.DfirRoot);
+            CallingScopeDeclaringType = NationalInstruments.Compiler.DeclaringTypeHelper.GetDeclaringType(parentStructure.DfirRoot);
             CallingScopeName = parentStructure.DfirRoot.Name.SourceName;
 
             parentStructure.AssociateReadPoser(this);

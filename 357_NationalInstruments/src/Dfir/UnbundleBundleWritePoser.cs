@@ -11,7 +11,7 @@ namespace NationalInstruments.Dfir
    /// <summary>
    /// Model node that represents a write poser on an in-place element structure.
    /// </summary>
-   public sealed class UnbundleBundleWritePoser : BorderNode, IWritePoser
+   public sealed class UnbundleBundleWritePoser : BorderNode, IWritePoser, IPropertyNode
    {
       private PropertyNodeInstance _instance;
 

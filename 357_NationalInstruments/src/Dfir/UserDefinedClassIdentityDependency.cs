@@ -133,7 +133,7 @@ namespace NationalInstruments.Dfir
          return true;
       }
 
-      private bool AreTypesEquivalent(ValriTor type1, ValriTor type2)
+      internal static bool AreSignaturesEquivalent(ValriTor type1, ValriTor type2)
       {
          if (type1 == type2)
          {
@@ -165,7 +165,7 @@ namespace NationalInstruments.Dfir
       {
          // A null entry counts as out of date. Otherwise one equivalent signature anywhere in the
          // entry is enough.
-         return entry != null && entry.Signatures.Any(s => AreTypesEquivalent(s, Signature));
+         return entry != null && entry.Signatures.Any(s => AreSignaturesEquivalent(s, Signature));
       }
 
       /// <inheritdoc />

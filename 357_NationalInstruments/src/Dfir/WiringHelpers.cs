@@ -558,8 +558,7 @@ namespace NationalInstruments.Dfir
                     // a new constant.
                     if (innerTerms.Count > 1)
                     {
-                        innerTerms = innerTerms.Where(t => t.IsInput && !t.IsConnected);
-                        foreach (var innerTerm in innerTerms)
+                        foreach (var innerTerm in innerTerms.Where(t => t.IsInput && !t.IsConnected).ToList())
                         {
                             var constantTerminal = Constant.Create(innerTerm.ParentDiagram, defaultValueForOutputTunnel, innerTerm.DataType).OutputTerminal;
                             WireToInternal(constantTerminal, innerTerm, assignAsSourceModelId);

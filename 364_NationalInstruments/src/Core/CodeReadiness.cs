@@ -41,5 +41,17 @@ namespace NationalInstruments.Core
         // Named by PlatformFramework's designer context palette: the layout of the diagram around a node placed from a
         // terminal's palette.
         InitializedFromDefaults,
+
+        // Named by the compiler's feature toggles (NationalInstruments.Compiler): unfinished and internal code, as the
+        // levels above name it, and two features of its type rules still in development.
+        Unfinished = Incomplete,
+        InternalAdvanced = Internal,
+        RealNumericScalarStrategy,
+        CompilerSupport_TypesAndMethods_ScalarArrayTimestampSupported,
+
+        // Named by the hierarchy viewer's feature toggles (and parts' CodeReadiness metadata): Stable, production-ready
+        // code (a release); Dormant, a feature that is switched off.
+        Stable = Release,
+        Dormant = Inactive,
     }
 }

@@ -33,7 +33,7 @@ namespace NationalInstruments.Core
         /// Record an unhandled exception that was raised from an arbitrary thread context, logging the exception.
         /// </summary>
         /// <param name="unhandledException">Unhandled exception to be reported.</param>
-        public static void RecordUnhandledThreadException(Exception unhandledException)
+        public static void RecordUnhandledThreadException(this Exception unhandledException)
         {
             Log.ReportError(1075367511u, unhandledException, "Unhandled Thread Exception");
         }
@@ -44,7 +44,7 @@ namespace NationalInstruments.Core
         /// </summary>
         /// <param name="generalException">The exception to check.</param>
         /// <returns><c>True</c> if exception should be suppressed, <c>False</c> otherwise.</returns>
-        public static bool ShouldUnhandledThreadExceptionBeCaught(Exception generalException)
+        public static bool ShouldUnhandledThreadExceptionBeCaught(this Exception generalException)
         {
             // Registered filters are not consulted here. Only ThreadAbortException is let through.
             if (generalException is ThreadAbortException)

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace NationalInstruments.Core
@@ -50,6 +51,12 @@ namespace NationalInstruments.Core
         /// Combines a hash code with the hash codes of the items taken in any order (see
         /// <see cref="CombineHashCodesOrderInvariant(IEnumerable)"/>).
         /// </summary>
+        /// <summary>Combines a hash code with those of the items, in their order (the typed form of the callers that name the items' type).</summary>
+        public static int CombineHashCodes<T>(int hash, IEnumerable<T> items) => CombineHashCodes(hash, (IEnumerable)items);
+
+        /// <summary>Combines a hash code with those of the items, whatever their order (the typed form of the callers that name the items' type).</summary>
+        public static int CombineHashCodesOrderInvariant<T>(int hash, IEnumerable<T> items) => CombineHashCodesOrderInvariant(hash, (IEnumerable)items);
+
         public static int CombineHashCodesOrderInvariant(int hash, IEnumerable items)
         {
             return CombineHashCodes(hash, items.CombineHashCodesOrderInvariant());

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 
 namespace NationalInstruments.Core
@@ -12,6 +13,16 @@ namespace NationalInstruments.Core
         /// Gets or sets the mode every message box is shown in.
         /// </summary>
         public static NIMessageBoxModes Mode { get; set; }
+
+        /// <summary>
+        /// Raised for each message box requested, in any mode, with its message.
+        /// </summary>
+        public static event EventHandler<NIMessageBoxShownEventArgs> Shown;
+
+        internal static void OnShown(string message)
+        {
+            Shown?.Invoke(null, new NIMessageBoxShownEventArgs(message));
+        }
 
         /// <summary>
         /// Gets or sets the count of message boxes requested in <see cref="NIMessageBoxModes.NoOp"/> mode (the window's count).
@@ -181,5 +192,19 @@ namespace NationalInstruments.Core
                     return NIMessageBoxImage.None;
             }
         }
+    }
+
+    /// <summary>
+    /// The message of a message box that was requested (written new: the command-line host echoes it).
+    /// </summary>
+    public sealed class NIMessageBoxShownEventArgs : EventArgs
+    {
+        public NIMessageBoxShownEventArgs(string message)
+        {
+            Message = message;
+        }
+
+        /// <summary>Gets the message.</summary>
+        public string Message { get; }
     }
 }

@@ -9,6 +9,9 @@ namespace NationalInstruments.Core
         NoOp,
         Assert,
 
+        // Each message box answers its default result at once, without being shown (unattended runs).
+        DefaultResultOnce,
+
         // The names the native runtime's dialogs use for showing and asserting.
         DialogBoxes = Standard,
         AssertIfCalled = Assert,

@@ -752,6 +752,7 @@ namespace NationalInstruments.Core
             // This logs every call, including ones answered from a saved preference or suppressed
             // by NoOp or Assert mode.
             CoreEventSource.Log.ShowMessageBox(MessageBoxText, Caption, isModal);
+            NIMessageBox.OnShown(MessageBoxText);
             // A saved "do not show" answer skips the mode switch entirely. It then becomes Result
             // even in Assert mode, so no exception is thrown.
             MessageBoxResult result = GetSavedResult();
@@ -778,6 +779,9 @@ namespace NationalInstruments.Core
                             PreferencesHelper.SetPreference(GetType(), _doNotShowKey, DefaultResult);
                         }
 
+                        break;
+                    case NIMessageBoxModes.DefaultResultOnce:
+                        Result = DefaultResult;
                         break;
                     case NIMessageBoxModes.Assert:
                         // This always throws, so the Result assignment and the closing log call

@@ -29,6 +29,15 @@ namespace NationalInstruments.Core
         public static IPreferencesManager Instance => _instance;
 
         /// <summary>
+        /// Gets or sets whether preferences are kept in memory only, never read from or written to the file.
+        /// </summary>
+        public static bool InMemoryOnly
+        {
+            get { return X3PreferencesHelper.InMemoryOnly; }
+            set { X3PreferencesHelper.InMemoryOnly = value; }
+        }
+
+        /// <summary>
         /// Gets the folder of the application's settings, logs and preferences.
         /// </summary>
         public static string ApplicationSettingsDirectory =>
@@ -118,6 +127,18 @@ namespace NationalInstruments.Core
                     _storageInitialized = true;
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// The preferences of a composition host (written new: the command-line host's start calls it).
+    /// </summary>
+    public static class PreferencesHostExtensions
+    {
+        /// <summary>Gets the preferences manager of the host's application: the process's preferences.</summary>
+        public static IPreferencesManager InitializePreferencesManager(this NationalInstruments.Composition.ICompositionHost host)
+        {
+            return PreferencesHelper.Instance;
         }
     }
 }

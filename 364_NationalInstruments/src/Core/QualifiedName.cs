@@ -80,6 +80,36 @@ namespace NationalInstruments.Core
             return name.TrimCommonBeginningSegment(basis);
         }
 
+        /// <summary>
+        /// Whether the name's last identifiers are those of another name (a name ends with itself).
+        /// </summary>
+        public bool EndsWith(QualifiedName ending)
+        {
+            var endingIdentifiers = ending?._identifiers ?? new string[0];
+            var offset = _identifiers.Length - endingIdentifiers.Length;
+            if (offset < 0)
+            {
+                return false;
+            }
+            for (var i = 0; i < endingIdentifiers.Length; ++i)
+            {
+                if (_identifiers[offset + i] != endingIdentifiers[i])
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Whether the name is another name, or its ending identifiers (a type definition's relative name matches the
+        /// absolute name a dependency holds).
+        /// </summary>
+        public bool MatchesAllOrEndingSegmentOf(QualifiedName other)
+        {
+            return other != null && !IsEmpty && other.EndsWith(this);
+        }
+
         public QualifiedName Add(string identifier)
         {
             return new QualifiedName(_identifiers.Concat(new[] { identifier }).ToArray());

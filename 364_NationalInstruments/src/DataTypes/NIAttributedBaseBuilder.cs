@@ -70,7 +70,7 @@ namespace NationalInstruments.DataTypes
         /// <summary>
         /// Marks the built type a refnum or a tag.
         /// </summary>
-        public void AddRefnumAttributes(RefnumOrTag refnumOrTag)
+        public void AddRefnumAttributes(RefnumOrTag refnumOrTag = RefnumOrTag.Refnum)
         {
             RefnumAttributes.AddRefnumAttributes(this, refnumOrTag);
         }

@@ -285,6 +285,14 @@ namespace NationalInstruments.DataTypes
             return _genericParameterListBuilder.MakeGenericParameters(genericParameters);
         }
 
+        /// <summary>
+        /// Adds unconstrained generic parameters of the given names and returns their builders.
+        /// </summary>
+        public IReadOnlyCollection<ValriTorBuilder> MakeGenericParameters(params string[] genericParameterNames)
+        {
+            return _genericParameterListBuilder.MakeGenericParameters(genericParameterNames, Enumerable.Empty<IEnumerable<ValriTor>>());
+        }
+
         public void ReplaceGenericParameters(params ValriTorBuilder[] replacementTypes)
         {
             _genericParameterListBuilder.ReplaceGenericParameters(replacementTypes);

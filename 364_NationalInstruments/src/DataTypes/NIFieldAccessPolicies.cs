@@ -30,5 +30,7 @@ namespace NationalInstruments.DataTypes
         Both = ReadWrite,
         /// <summary>The member is invoked (a method a property node launches).</summary>
         Launch = 32,
+        /// <summary>A bundle's write of a cluster's fields (the cluster it writes comes in on its instance terminal).</summary>
+        WriteCreatingIf0 = Write,
     }
 }

@@ -27,6 +27,12 @@ public class NIFunctionOrEventBuilderBase : ValriTorNameBuilder
     {
         _parameterBuilders = sourceFunctionOrEvent.GetParameters().Select(parameter => new NIParameterBuilder(parameter)).ToList();
         _genericParameterListBuilder = new NIGenericParameterListBuilder(sourceFunctionOrEvent.Factory, sourceFunctionOrEvent);
+        // The shown names of the source's parameters carry over to the copy.
+        foreach (var parameterBuilder in _parameterBuilders)
+        {
+            var userVisibleName = sourceFunctionOrEvent.GetUserVisibleParameterName(parameterBuilder.Name);
+            parameterBuilder.UserVisibleName = userVisibleName == parameterBuilder.Name ? null : userVisibleName;
+        }
     }
 
     internal NIFunctionOrEventBuilderBase(ValriTor sourceFunctionOrEvent, NIClassBuilder classBuilder)
@@ -60,6 +66,18 @@ public class NIFunctionOrEventBuilderBase : ValriTorNameBuilder
     {
         var parameter = new NIParameterBuilder(new NIAttributedBuilder(type), name, inputParameterPassingRule, outputParameterPassingRule);
         return DefineParameterInternal(parameter);
+    }
+
+    /// <summary>
+    /// Defines a parameter named <paramref name="name"/> (the name calls match it by) that is shown to users as
+    /// <paramref name="userVisibleName"/>. The shown name is no part of the parameter's type: two parameters that differ
+    /// only by it are equal (see <see cref="ValriTorExtensions.GetUserVisibleParameterName"/>).
+    /// </summary>
+    public NIParameterBuilder DefineParameter(ValriTor type, string name, NIParameterPassingRule inputParameterPassingRule, NIParameterPassingRule outputParameterPassingRule, string userVisibleName)
+    {
+        var parameter = DefineParameter(type, name, inputParameterPassingRule, outputParameterPassingRule);
+        parameter.UserVisibleName = userVisibleName;
+        return parameter;
     }
 
     public NIParameterBuilder DefineParameter(ValriTorBuilder typeBuilder, string name, NIParameterPassingRule inputParameterPassingRule, NIParameterPassingRule outputParameterPassingRule)
@@ -164,6 +182,15 @@ public class NIFunctionOrEventBuilderBase : ValriTorNameBuilder
         // parameter list
         var paramTypeList = CreateParameterList().ToList();
         ValriTor.SetParameters(typeTableEntry, paramTypeList.AsReadOnly());
+        // The shown names of the parameters go on the function entry (no part of its equality).
+        if (typeTableEntry is FunctionTypeTableEntry functionEntry)
+        {
+            var userVisibleNames = _parameterBuilders
+                .Where(parameterBuilder => !string.IsNullOrEmpty(parameterBuilder.UserVisibleName) && parameterBuilder.Name != null)
+                .GroupBy(parameterBuilder => parameterBuilder.Name)
+                .ToDictionary(group => group.Key, group => group.First().UserVisibleName);
+            functionEntry.ParameterUserVisibleNames = userVisibleNames.Count > 0 ? userVisibleNames : null;
+        }
         ValriTor function = base.CreateTypeInternal(typeTableEntry);
 
         // repair generics

@@ -37,6 +37,13 @@ namespace NationalInstruments.DataTypes
             InputParameterPassingRule = sourceParameter.GetInputParameterPassingRule();
             OutputParameterPassingRule = sourceParameter.GetOutputParameterPassingRule();
         }
+
+        /// <summary>
+        /// Gets or sets the name the parameter is shown to users by (null to show its name). The function built keeps it
+        /// (see <see cref="ValriTorExtensions.GetUserVisibleParameterName"/>); it is no part of the type: it doesn't
+        /// count in the type's equality.
+        /// </summary>
+        public string UserVisibleName { get; set; }
         /// <summary>
         /// Gets or sets the input parameter passing rule.
         /// </summary>

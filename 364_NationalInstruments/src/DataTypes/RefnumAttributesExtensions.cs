@@ -19,5 +19,30 @@ namespace NationalInstruments.DataTypes
         /// Whether the type is a tag (see <see cref="RefnumAttributes.IsTag"/>).
         /// </summary>
         public static bool IsTag(this ValriTor dataType) => RefnumAttributes.IsTag(dataType);
+
+        /// <summary>
+        /// Whether the type has both the UDR class and namespace attributes (see <see cref="RefnumAttributes.HasRefnumUdrNamespaceAndClassAttributes"/>).
+        /// </summary>
+        public static bool HasRefnumUdrNamespaceAndClassAttributes(this ValriTor type) => RefnumAttributes.HasRefnumUdrNamespaceAndClassAttributes(type);
+
+        /// <summary>
+        /// Whether the type has a refnum event code (see <see cref="RefnumAttributes.HasRefnumEventCode"/>).
+        /// </summary>
+        public static bool HasRefnumEventCode(this ValriTor type) => RefnumAttributes.HasRefnumEventCode(type);
+
+        /// <summary>
+        /// Gets the type's refnum event code (see <see cref="RefnumAttributes.GetRefnumEventCode"/>).
+        /// </summary>
+        public static uint GetRefnumEventCode(this ValriTor type) => RefnumAttributes.GetRefnumEventCode(type);
+
+        /// <summary>
+        /// Whether the event type is a UDR's event (see <see cref="RefnumAttributes.IsUdrEventType"/>).
+        /// </summary>
+        public static bool IsUdrEventType(this ValriTor eventType) => RefnumAttributes.IsUdrEventType(eventType);
+
+        /// <summary>
+        /// Gets the qualified name of a UDR's event (see <see cref="RefnumAttributes.GetUdrEventQualifiedName"/>).
+        /// </summary>
+        public static NationalInstruments.Core.QualifiedName GetUdrEventQualifiedName(this ValriTor eventType) => RefnumAttributes.GetUdrEventQualifiedName(eventType);
     }
 }

@@ -173,7 +173,7 @@ namespace NationalInstruments.DataTypes
         /// <summary>
         /// Makes an attributed builder of this type that marks it a refnum or a tag.
         /// </summary>
-        public NIAttributedBuilder AddRefnumAttributes(RefnumOrTag refnumOrTag) => RefnumAttributes.AddRefnumAttributes(this, refnumOrTag);
+        public NIAttributedBuilder AddRefnumAttributes(RefnumOrTag refnumOrTag = RefnumOrTag.Refnum) => RefnumAttributes.AddRefnumAttributes(this, refnumOrTag);
         #endregion
 
         #region Entry accessors for builders and walkers

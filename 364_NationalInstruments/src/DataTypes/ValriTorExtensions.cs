@@ -2813,7 +2813,7 @@ namespace NationalInstruments.DataTypes
         /// Returns the closest common ancestor class for a list of types.  If there is no common ancestor
         /// among the list given, an unset ValriTor is returned.
         /// </returns>
-        public static ValriTor GetClosestCommonAncestorClass(IEnumerable<ValriTor> listOfTypes)
+        public static ValriTor GetClosestCommonAncestorClass(this IEnumerable<ValriTor> listOfTypes)
         {
             List<Stack<ValriTor>> ancestorStacks = new List<Stack<ValriTor>>();
 
@@ -3542,6 +3542,32 @@ namespace NationalInstruments.DataTypes
             // New parameters default to required input with no output, which makes them
             // input-only.
             return new NIParameterBuilder(type, name, NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
+        }
+
+        /// <summary>
+        /// Gets the name <paramref name="parameter"/> of <paramref name="functionType"/> is shown to users by: the one
+        /// given when the function was defined (<see cref="NIParameterBuilder.UserVisibleName"/>), else its name. The
+        /// function keeps the shown names, not the parameters (equal parameters of different functions are one type), and
+        /// they are no part of its type: of two functions differing only by them, the type table keeps the first one's.
+        /// </summary>
+        public static string GetUserVisibleParameterName(this ValriTor functionType, ValriTor parameter)
+        {
+            return functionType.GetUserVisibleParameterName(parameter.GetName());
+        }
+
+        /// <summary>
+        /// Gets the name the parameter named <paramref name="parameterName"/> of <paramref name="functionType"/> is shown to
+        /// users by (see <see cref="GetUserVisibleParameterName(ValriTor, ValriTor)"/>).
+        /// </summary>
+        public static string GetUserVisibleParameterName(this ValriTor functionType, string parameterName)
+        {
+            var entry = functionType.IsUnset() ? null : functionType.GetTypeWithoutAttribute().TypeTableEntry as FunctionTypeTableEntry;
+            string userVisibleName = null;
+            if (parameterName != null && entry?.ParameterUserVisibleNames != null)
+            {
+                entry.ParameterUserVisibleNames.TryGetValue(parameterName, out userVisibleName);
+            }
+            return string.IsNullOrEmpty(userVisibleName) ? parameterName : userVisibleName;
         }
         #endregion Parameter Methods
 

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Security;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.Licensing;
 
@@ -278,6 +281,18 @@ public sealed class LicenseActivationStorage
         if (!_productActivationFinished)
         {
             throw new InvalidOperationException("Product activation has not finished yet.");
+        }
+    }
+
+    /// <summary>
+    /// Throws unless the assembly is an authorized caller (from 405's copy of this class): authorization is decided
+    /// solely by the public key of the assembly's name.
+    /// </summary>
+    internal static void AccessCheck(Assembly callingAssembly)
+    {
+        if (!Helpers.IsAuthorizedCaller(callingAssembly.GetName().GetPublicKey()))
+        {
+            throw new SecurityException("This function can only be called by an authorized caller.");
         }
     }
 

@@ -102,6 +102,6 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             _script = service.Script;
         }
 
-        public Dfir.DotGraphDebuggerDisplay AstDotString => new Dfir.DotGraphDebuggerDisplay("Formula_AST", DotBuilder.MakeDotString(_tree, _script));
+        public NationalInstruments.Dfir.DotGraphDebuggerDisplay AstDotString => new NationalInstruments.Dfir.DotGraphDebuggerDisplay("Formula_AST", DotBuilder.MakeDotString(_tree, _script));
     }
 }

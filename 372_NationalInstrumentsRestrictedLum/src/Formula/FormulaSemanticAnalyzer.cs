@@ -89,7 +89,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             {
                 var diagnosticData = new Dictionary<ErrorMessageAttributes, object>
                 {
-                    {ErrorMessageAttributes.InvalidText, FormulaSyntaxFacts.GetFunctionName(tree)}
+                    {ErrorMessageAttributes.IdentifierName, FormulaSyntaxFacts.GetFunctionName(tree)}
                 };
 
                 messages.Add(new SyntaxDiagnosticMessage(errorCode, tree, diagnosticData));
@@ -120,7 +120,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 var diagnosticData = new Dictionary<ErrorMessageAttributes, object>
                 {
                     {
-                        ErrorMessageAttributes.InvalidText, string.Empty
+                        ErrorMessageAttributes.IdentifierName, string.Empty
                     }
                 };
                 messages.Add(new SyntaxDiagnosticMessage(100, tree, diagnosticData));
@@ -154,7 +154,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             {
                 var diagnosticData = new Dictionary<ErrorMessageAttributes, object>
                 {
-                    {ErrorMessageAttributes.InvalidText, tree.Text}
+                    {ErrorMessageAttributes.IdentifierName, tree.Text}
                 };
                 messages.Add(new SyntaxDiagnosticMessage(errorCode, tree, diagnosticData));
             }

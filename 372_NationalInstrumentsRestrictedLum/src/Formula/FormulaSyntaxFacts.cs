@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Antlr.Runtime.Tree;
+using NationalInstruments.ConfigurationUI.FormulaAnalyzer;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Formula
@@ -172,6 +173,42 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         private static string GetTreeText(CommonTree tree)
         {
             return tree.Text;
+        }
+
+        /// <summary>
+        /// The formula's error codes (written new: the messages switch on these names, the analyzers and 361's
+        /// exception helper give the numbers: 361's <see cref="ErrorCodes"/>, then this plug-in's custom codes).
+        /// </summary>
+        internal enum ErrorCode
+        {
+            NoError = ErrorCodes.NoError,
+            GenericError = ErrorCodes.LexerFail,
+            Lexer_MismatchedTokenError = ErrorCodes.LexerMismatchedToken,
+            CannotMatchOperator = ErrorCodes.ParserMissingToken,
+            Parser_MismatchedTokenError = ErrorCodes.ParserMismatchedToken,
+            WrongExpression = ErrorCodes.ParserFail,
+            UnsupportedCharacter = ErrorCodes.UnwantedToken,
+            InvalidChannelName = ErrorCodes.InvalidChannelName,
+            InvalidFunctionName = ErrorCodes.UnknownFunctionName,
+            InvalidArgumentNumber = ErrorCodes.InvalidArgumentNumber,
+            InvalidConstantName = ErrorCodes.UnknownConstantName,
+            ChannelRequired = ErrorCodes.NoChannelsUsed,
+            NumericConstantOutOfRange = ErrorCodes.LiteralOutOfRange,
+            OperatorMixModeInvalid = ErrorCodes.OperatorMixAnalogAndDigital,
+            OperatorRequiresDigital = ErrorCodes.OperatorDigitalRequired,
+            OperatorRequiresAnalog = ErrorCodes.OperatorAnalogRequired,
+            Function_AnalogRequired = ErrorCodes.FunctionAnalogRequired,
+            OutputTypeMismatch_ExpectBoolean = ErrorCodes.OutputTypeMismatchExpectBoolean,
+            OutputTypeMismatch_ExpectNumeric = ErrorCodes.OutputTypeMismatchExpectNumeric,
+            ExpressionRequiresGreaterThanInt32Precision = ErrorCodes.UnsupportedInputDataType,
+            ConditionNotBoolean = ErrorCodes.ConditionNotBoolean,
+            ConditionalExpressionTypeNotDetermined = ErrorCodes.ConditionalExpressionTypeNotDetermined,
+            UnsupportedConsumerDataType = CustomErrorCodes.UnsupportedConsumerDataType,
+            InvalidConsumerSource = CustomErrorCodes.InvalidConsumerSource,
+            DisabledConsumerSource = CustomErrorCodes.DisabledConsumerSource,
+            NonExistChannelName = CustomErrorCodes.UnknownConsumerSource,
+            UnavailableConsumerSource = CustomErrorCodes.UnavailableConsumerSource,
+            CyclicReference = CustomErrorCodes.CyclicReference
         }
     }
 }

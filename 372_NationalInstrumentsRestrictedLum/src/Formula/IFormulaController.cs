@@ -4,10 +4,8 @@ using NationalInstruments.Composition;
 using NationalInstruments.ConfigurationUI;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Text.Compiler;
 
 namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Formula
 {

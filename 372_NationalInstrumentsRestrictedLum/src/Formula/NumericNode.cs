@@ -100,7 +100,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 if (VisitFloat())
                 {
                     // Update the type so that this node is treated as floating point hereafter.
-                    token.Type = 28;
+                    Token.Type = 28;
                 }
             }
             else

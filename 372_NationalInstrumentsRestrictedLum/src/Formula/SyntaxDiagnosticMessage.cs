@@ -52,6 +52,15 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         }
 
         /// <summary>
+        /// Used for a message that has no place in the formula (written new: the analysis reports an expression that
+        /// names no channel this way).
+        /// </summary>
+        public SyntaxDiagnosticMessage(SyntaxDiagnosticMessageId id)
+            : this((int)id, -1, -1, -1, -1)
+        {
+        }
+
+        /// <summary>
         /// Used for lexer and parser errors, whose position comes from the recognition exception.
         /// </summary>
         public SyntaxDiagnosticMessage(int code, RecognitionException exception, IDictionary<ErrorMessageAttributes, object> attributes = null)
@@ -284,5 +293,14 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             return string.Format(CultureInfo.CurrentCulture, LocalizedStrings.Error_WrongNumberOfArguments,
                 functionName, parameterNumber);
         }
+    }
+
+    /// <summary>
+    /// Messages that stand for a whole formula (written new, from FormulaAnalysisService's use).
+    /// </summary>
+    public enum SyntaxDiagnosticMessageId
+    {
+        /// <summary>The formula uses no channel.</summary>
+        EmptyExpression = ErrorCodes.NoChannelsUsed
     }
 }

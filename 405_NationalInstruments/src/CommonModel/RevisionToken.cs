@@ -42,7 +42,25 @@ namespace NationalInstruments.CommonModel
         /// <inheritdoc />
         public override int GetHashCode() => Value?.GetHashCode() ?? 0;
 
+        /// <summary>Whether two tokens tell the same revision (the token of no revision is only itself).</summary>
+        public static bool operator ==(RevisionToken left, RevisionToken right) => ReferenceEquals(left, right) || (left is object && left.Equals(right));
+
+        /// <summary>Whether two tokens tell different revisions.</summary>
+        public static bool operator !=(RevisionToken left, RevisionToken right) => !(left == right);
+
         /// <inheritdoc />
         public override string ToString() => Value ?? string.Empty;
+
+        /// <summary>
+        /// Reads a token from its text (<see cref="ToString"/>): an empty text is that of the token of no revision.
+        /// </summary>
+        /// <param name="text">The text.</param>
+        /// <param name="token">The token read, or <see cref="Invalid"/>.</param>
+        /// <returns>Whether the text was that of a known revision.</returns>
+        public static bool TryParse(string text, out RevisionToken token)
+        {
+            token = string.IsNullOrEmpty(text) ? Invalid : new RevisionToken(text);
+            return !string.IsNullOrEmpty(text);
+        }
     }
 }

@@ -176,6 +176,29 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Gets the .NET method a function type was converted from.
+        /// This works only if the method was converted from .Net to ValriTor in this session.
+        /// </summary>
+        /// <returns>The method, or null when the function type wasn't converted from one.</returns>
+        public static MethodBase? GetMethodIfPreviouslyConverted(ValriTor functionType)
+        {
+            lock (_convertedTypeLock)
+            {
+                foreach (var functionsOnType in _convertedFunctionsCache.Values)
+                {
+                    foreach (var pair in functionsOnType)
+                    {
+                        if (pair.Value.Equals(functionType))
+                        {
+                            return pair.Key;
+                        }
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Gets the types that describe a particular ValriTor
         /// </summary>
         /// <param name="valriTor"></param>

@@ -33,7 +33,7 @@ namespace NationalInstruments.DataTypes
         /// </summary>
         /// <param name="dataType">dataType to test</param>
         /// <returns>whether the given has CallLibraryAttributed layer</returns>
-        public static bool IsCallLibraryAttributedLayerCreated(ValriTor dataType)
+        public static bool IsCallLibraryAttributedLayerCreated(this ValriTor dataType)
         {
             bool haveCallLibraryAttributedLayer = false;
             // Individual layer property 'CallLibraryAttribute'

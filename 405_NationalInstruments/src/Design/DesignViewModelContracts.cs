@@ -1,11 +1,14 @@
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.SourceModel;
 
 // Contracts of the designer's view models that the Design folder's interfaces name: written from their users in this
-// folder and in 351 and 381 (the docked palette controls, the fixed-point configurator, the test panel preview), as
-// no part held them.
+// folder and in 351 and 381 (the docked palette controls, the fixed-point configurator, the test panel preview: the
+// members 205's test panel calls), as no part held them.
 namespace NationalInstruments.Design
 {
     /// <summary>
@@ -70,5 +73,40 @@ namespace NationalInstruments.Design
     /// </summary>
     public interface ITestPanelDiagramPreviewProvider : INotifyPropertyChanged
     {
+        /// <summary>Gets the visual of the preview.</summary>
+        PlatformVisual Visual { get; }
+
+        /// <summary>Gets the warning the preview shows, or null.</summary>
+        string DiagramPreviewWarning { get; }
+
+        /// <summary>Gets the image of the preview's warning.</summary>
+        PlatformImage PreviewWarningImage { get; }
+
+        /// <summary>Gets the clipboard format the preview's diagram is copied in.</summary>
+        string ClipboardFormat { get; }
+
+        /// <summary>Loads the diagram of a source file that shows a node configured.</summary>
+        /// <param name="targetNode">The node.</param>
+        /// <param name="sourceFileName">The source file.</param>
+        /// <returns>The load.</returns>
+        Task LoadDiagramAsync(Node targetNode, QualifiedName sourceFileName);
+
+        /// <summary>Applies the configuration of the preview's terminals to a node in a designer.</summary>
+        /// <param name="targetNode">The node.</param>
+        /// <param name="designer">The designer of the node.</param>
+        /// <returns>The work.</returns>
+        Task ApplyTerminalConfigurationToNodeAsync(Node targetNode, DesignerEditControlViewModel designer);
+
+        /// <summary>Gets the merge script of the preview's diagram for the clipboard.</summary>
+        /// <param name="cookies">The cookies the script refers to.</param>
+        /// <returns>The merge script.</returns>
+        string GetNodeMergeScriptForCopy(out IEnumerable<object> cookies);
+
+        /// <summary>Adds the preview's command content.</summary>
+        /// <param name="context">The context.</param>
+        void CreateCommandContent(ICommandPresentationContext context);
+
+        /// <summary>Detaches the preview from the container that shows it.</summary>
+        void DetachFromContainer();
     }
 }

@@ -14,6 +14,12 @@ namespace NationalInstruments.Design
         /// <summary>Gets the scroll viewer that shows the designer's content (its content when it is one), or null.</summary>
         public ScrollViewer ScrollViewer => Content as ScrollViewer;
 
+        /// <summary>
+        /// Gets the size of the part of the content the designer shows: its scroll viewer's viewport, else its own size
+        /// (the hierarchy viewer centers its top nodes in it).
+        /// </summary>
+        public Size ViewportContentSize => ScrollViewer != null ? new Size(ScrollViewer.ViewportWidth, ScrollViewer.ViewportHeight) : new Size(ActualWidth, ActualHeight);
+
         /// <summary>Scrolls the designer's content to an offset; nothing scrolls without a scroll viewer.</summary>
         /// <param name="horizontalOffset">The horizontal offset.</param>
         /// <param name="verticalOffset">The vertical offset.</param>

@@ -9,7 +9,7 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Design
 {
     // Written new: the members of the configuration pane's header that the panel's view models name
-    // (ElementViewModel.IconCommand, the view model's Name).
+    // (ElementViewModel.IconCommand, the view model's Name) and 205's test panel (ModeCommand).
     public partial class ElementViewModel
     {
         /// <summary>
@@ -17,6 +17,9 @@ namespace NationalInstruments.Design
         /// offers as a service, <see cref="SearchableHelper.GetIcon"/>) in the nine-grid parameter of the header.
         /// </summary>
         public static ICommandEx IconCommand => HeaderCommands.Icon;
+
+        /// <summary>The header's choice of the element's mode (205's test panel names its mode choices after it).</summary>
+        public static ICommandEx ModeCommand => HeaderCommands.Mode;
 
         /// <summary>Gets the short, single line name of the element: its instance name, else its type's name; empty
         /// without an element.</summary>
@@ -35,6 +38,11 @@ namespace NationalInstruments.Design
             public static readonly ICommandEx Icon = new ShellSelectionRelayCommand(null, CanExecuteIcon)
             {
                 UniqueId = "NI.ElementViewModelCommands:Icon"
+            };
+
+            public static readonly ICommandEx Mode = new ShellRelayCommand
+            {
+                UniqueId = "NI.ElementViewModelCommands:Mode"
             };
         }
 

@@ -182,7 +182,49 @@ namespace NationalInstruments.Linking
             finally
             {
                 ProcessingOnExportsChanged = false;
+                BatchedExportsChangedComplete?.Invoke(this, EventArgs.Empty);
             }
+        }
+
+        /// <summary>
+        /// Raised when the notifications held back by a deferral have been sent.
+        /// </summary>
+        public event EventHandler BatchedExportsChangedComplete;
+
+        /// <summary>
+        /// Waits until no notification is held back or being sent.
+        /// </summary>
+        /// <returns>Completes when the held-back notifications have been sent.</returns>
+        public Task WaitForDeferredExportsChangedAsync()
+        {
+            if (!ShouldDeferOnExportsChangedHandling && !ProcessingOnExportsChanged)
+            {
+                return AsyncHelpers.CompletedTask;
+            }
+            var completion = new TaskCompletionSource<bool>();
+            EventHandler handler = null;
+            handler = (sender, args) =>
+            {
+                BatchedExportsChangedComplete -= handler;
+                completion.TrySetResult(true);
+            };
+            BatchedExportsChangedComplete += handler;
+            return completion.Task;
+        }
+
+        /// <summary>
+        /// Gets whether notifications are held back for a definition: addressed to an element of it, or to a service of
+        /// the envoy that stands for it, about an envoy the query considers.
+        /// </summary>
+        /// <param name="queryData">The definition and the envoys considered.</param>
+        /// <returns>Whether any are.</returns>
+        public bool HasPendingDeferredExports(PendingDeferredExportsQueryData queryData)
+        {
+            var definition = queryData.DefinitionToCheck;
+            return _deferred.ToList().Any(deferred =>
+                (queryData.ConsiderTarget == null || queryData.ConsiderTarget(deferred.Envoy))
+                && ((deferred.Observer as Element)?.GetSelfAndAncestors().Contains(definition) == true
+                    || ((deferred.Observer as EnvoyService)?.AssociatedEnvoy?.ReferenceDefinition == definition && definition != null)));
         }
 
         /// <summary>

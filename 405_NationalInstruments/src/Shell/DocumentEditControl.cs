@@ -123,9 +123,27 @@ namespace NationalInstruments.Shell
         {
         }
 
-        /// <summary>Called when the edit control becomes its document's active edit control; by default nothing more
-        /// happens.</summary>
+        /// <summary>Called when the edit control becomes its document's active edit control; it tells the edit control
+        /// (<see cref="OnActivate"/>).</summary>
         public virtual void Activate()
+        {
+            OnActivate();
+        }
+
+        /// <summary>Called when the edit site stops showing the edit control; it tells the edit control
+        /// (<see cref="OnDeactivate"/>).</summary>
+        public void Deactivate()
+        {
+            OnDeactivate();
+        }
+
+        /// <summary>Called when the edit control becomes active; by default nothing happens.</summary>
+        protected virtual void OnActivate()
+        {
+        }
+
+        /// <summary>Called when the edit control stops being shown; by default nothing happens.</summary>
+        protected virtual void OnDeactivate()
         {
         }
 

@@ -147,6 +147,22 @@ namespace NationalInstruments.Shell
             MediumImagePath = mediumImagePath;
         }
 
+        /// <summary>
+        /// Describes an editor whose root element is the one given.
+        /// </summary>
+        /// <param name="uniqueId">The identifier of the editor.</param>
+        /// <param name="document">The document it edits.</param>
+        /// <param name="rootElement">The root element it shows.</param>
+        /// <param name="name">Its name.</param>
+        /// <param name="paletteIdentifier">The identifier of the palette it shows.</param>
+        /// <param name="largeImagePath">The path of its large image.</param>
+        /// <param name="smallImagePath">The path of its small image.</param>
+        public DocumentEditControlViewModelInfo(string uniqueId, Document document, Element rootElement, string name, string paletteIdentifier,
+            string largeImagePath, string smallImagePath)
+            : this(uniqueId, document, rootElement, null, name, paletteIdentifier, largeImagePath, null, smallImagePath)
+        {
+        }
+
         /// <inheritdoc />
         public override Element RootElement => _determineRootElement?.Invoke() ?? base.RootElement;
 

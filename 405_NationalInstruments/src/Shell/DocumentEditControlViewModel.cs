@@ -24,6 +24,13 @@ namespace NationalInstruments.Shell
         /// <summary>Gets or sets the edit control the view model drives.</summary>
         public DocumentEditControl EditControl { get; set; }
 
+        /// <summary>Gets or sets what the edit control was opened with (<see cref="EditDocumentInfo.CreationInfo"/>), set
+        /// before the edit control is initialized.</summary>
+        public virtual object CreationInfo { get; set; }
+
+        /// <summary>Gets the document the edit control edits, or null.</summary>
+        public Document Document => EditControl?.Document;
+
         /// <summary>Gets the identifier of the palette the editor shows.</summary>
         public string PaletteIdentifier => EditControl?.EditorInfo?.PaletteIdentifier;
 

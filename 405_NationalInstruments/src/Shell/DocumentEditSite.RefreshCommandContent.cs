@@ -17,6 +17,10 @@ namespace NationalInstruments.Core
 
         /// <summary>The active view's content is built anew, so that it shows the commands visible now.</summary>
         ShowVisibleCommands,
+
+        /// <summary>The name the refresh of the active view's content goes by when its extensions add to it (205's test
+        /// panel): <see cref="Default"/>.</summary>
+        BeforeExtendingCommandContent = Default,
     }
 }
 

@@ -3,7 +3,8 @@ using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Shell
 {
-    // Written new: the look-up of an open document and the close that 288's data pane makes through the document manager.
+    // Written new: the look-ups of an open document and the close that 288's data pane makes through the document manager,
+// and the open by name of 205's test panel.
 
     /// <summary>
     /// Helpers of the document manager.
@@ -14,6 +15,22 @@ namespace NationalInstruments.Shell
         public static Document GetAlreadyBoundDocument(this IDocumentManager manager, Envoy envoy)
         {
             return manager.OpenDocuments.FirstOrDefault(document => Equals(document.Envoy, envoy));
+        }
+
+        /// <summary>Gets the open document of a name (<see cref="Document.DocumentName"/>), or null when none is open.</summary>
+        public static Document GetDocumentByName(this IDocumentManager manager, string documentName)
+        {
+            return manager.OpenDocuments.FirstOrDefault(document => string.Equals(document.DocumentName, documentName));
+        }
+
+        /// <summary>Opens a document for editing; <paramref name="activateExisting"/> says whether an editor of it that is
+        /// open already is activated.</summary>
+        public static void EditDocument(this IDocumentManager manager, Document document, bool activateExisting)
+        {
+            manager.EditDocument(document, new EditDocumentInfo
+            {
+                ActivateExistingMode = activateExisting ? ActivateExistingMode.ActivateAny : ActivateExistingMode.ActivateExistingOrCreateNew
+            });
         }
 
         /// <summary>Closes a document. The manager closes without asking to save, which is what a false

@@ -231,11 +231,17 @@ namespace NationalInstruments.Shell
                 // The editor of the type asked for, else the document's default one.
                 var sourceFileDocument = (SourceFileDocument)document;
                 var editorInfo = info?.EditorType == null ? null : sourceFileDocument.EditControlInfos.FirstOrDefault(candidate => candidate.EditorType == info.EditorType);
-                var editControl = sourceFileDocument.OpenEditControl(site, editorInfo);
+                var editControl = sourceFileDocument.OpenEditControl(site, editorInfo, info?.CreationInfo);
                 var editor = site.DocumentEditor as DocumentEditor;
                 if (editor == null)
                 {
                     site.DocumentEditor = editor = new DocumentEditor(document);
+                }
+                // The edit control the site showed before stops being active.
+                var shownBefore = editor.Content as DocumentEditControl;
+                if (shownBefore != null && shownBefore != editControl)
+                {
+                    shownBefore.Deactivate();
                 }
                 editor.Document = document;
                 editor.Content = editControl;

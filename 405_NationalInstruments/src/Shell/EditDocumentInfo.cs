@@ -19,6 +19,9 @@ namespace NationalInstruments.Shell
         /// <summary>The editor of the document whose edit control is of the type asked for
         /// (<see cref="EditDocumentInfo.EditorType"/>).</summary>
         ByEditorType,
+
+        /// <summary>The document's open editor, else a new one.</summary>
+        ActivateExistingOrCreateNew,
     }
 
     /// <summary>Whether the editor opened takes the focus.</summary>
@@ -64,6 +67,10 @@ namespace NationalInstruments.Shell
 
         /// <summary>Gets or sets the type of editor asked for, or null for the document's default.</summary>
         public Type EditorType { get; set; }
+
+        /// <summary>Gets or sets what a new edit control is opened with (its view model's
+        /// <see cref="DocumentEditControlViewModel.CreationInfo"/>), or null.</summary>
+        public object CreationInfo { get; set; }
     }
 
     /// <summary>Opens envoys for editing.</summary>

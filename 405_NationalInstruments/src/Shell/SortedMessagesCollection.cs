@@ -27,12 +27,12 @@ namespace NationalInstruments.Shell
             }
         }
 
-        /// <summary>Inserts the message after the last message of the same or a more severe kind; the index asked
-        /// for is not used.</summary>
+        /// <summary>Inserts the message after the last message of the same or a more severe kind (severities rise with
+        /// their values); the index asked for is not used.</summary>
         protected override void InsertItem(int index, Message item)
         {
             var sortedIndex = 0;
-            while (sortedIndex < Count && this[sortedIndex].Severity <= item.Severity)
+            while (sortedIndex < Count && this[sortedIndex].Severity >= item.Severity)
             {
                 ++sortedIndex;
             }

@@ -58,9 +58,10 @@ namespace NationalInstruments.Shell
         /// </summary>
         /// <param name="editSite">The edit site the edit control lives in.</param>
         /// <param name="editorInfo">The editor, one of <see cref="EditControlInfos"/>; null for the first.</param>
+        /// <param name="creationInfo">What a new edit control's view model is given before it is initialized, or null.</param>
         /// <returns>The edit control.</returns>
         /// <exception cref="InvalidOperationException">The document offers no editor.</exception>
-        public DocumentEditControl OpenEditControl(DocumentEditSite editSite, IDocumentEditControlInfo editorInfo = null)
+        public DocumentEditControl OpenEditControl(DocumentEditSite editSite, IDocumentEditControlInfo editorInfo = null, object creationInfo = null)
         {
             editorInfo = editorInfo ?? EditControlInfos.FirstOrDefault();
             if (editorInfo == null)
@@ -71,6 +72,10 @@ namespace NationalInstruments.Shell
             if (editControl == null)
             {
                 editControl = DocumentEditControlInfos.CreateEditControl(editorInfo);
+                if (editControl.ViewModel != null && creationInfo != null)
+                {
+                    editControl.ViewModel.CreationInfo = creationInfo;
+                }
                 editControl.Initialize(editorInfo, editSite);
                 _editControls.Add(editControl);
             }

@@ -18,6 +18,23 @@ namespace NationalInstruments.SourceModel
     public class AutoLayoutManager
     {
         /// <summary>
+        /// Lays a diagram out with a layout context made for it, in the caller's transaction: when the layouter succeeds
+        /// the layout is written back to the diagram.
+        /// </summary>
+        /// <param name="diagram">The diagram.</param>
+        /// <param name="context">The layout of the diagram.</param>
+        /// <returns>What the layouter did.</returns>
+        public LayoutAlgorithmResult DoLayoutNonTransacted(Diagram diagram, SourceModelDiagramAutoLayoutContext context)
+        {
+            var result = context.Layouter.LayoutGraph();
+            if (result == LayoutAlgorithmResult.Success)
+            {
+                context.SyncToOriginal();
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Moves the view elements of a diagram out of the way of changed elements, as little as keeps the room they
         /// had between them: each changed element counts as grown from its top left corner to its bounds, and the other
         /// elements of the diagram move (their sizes stay). Nothing moves when the layouter finds no layout. It runs in

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.Restricted.SourceModel;
 
 namespace NationalInstruments.SourceModel
@@ -6,8 +9,25 @@ namespace NationalInstruments.SourceModel
     /// The core rules of diagrams. A place-resize (an element placed and sized in one gesture, as a structure drawn
     /// around other elements) is marked on its transaction with the tag named <see cref="PlaceResizeTagName"/>.
     /// </summary>
-    public partial class CoreBatchRule
+    public partial class CoreBatchRule : ModelBatchRule
     {
+        /// <summary>
+        /// Keeps the nodes whose bounds the transaction changed at least their minimum size (written new: the rule the
+        /// definitions add; it grows a node made smaller than its minimum back to it).
+        /// </summary>
+        public override void ExecuteRule(IEnumerable<TransactionItem> items, IRuleExecuteContext context)
+        {
+            var nodes = items.Where(item => item.PropertyName == nameof(Node.Bounds)).Select(item => item.TargetElement).OfType<Node>().Distinct().ToList();
+            foreach (var node in nodes)
+            {
+                var minimum = node.MinimumSize;
+                if (node.Width < minimum.Width || node.Height < minimum.Height)
+                {
+                    node.Bounds = new SMRect(node.Left, node.Top, System.Math.Max(node.Width, minimum.Width), System.Math.Max(node.Height, minimum.Height));
+                }
+            }
+        }
+
         /// <summary>The name of the tag that marks a place-resize.</summary>
         public const string PlaceResizeTagName = "NI.PF.PlaceResize";
 

@@ -101,6 +101,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the target the dependency is resolved to: its first target, or null.</summary>
         public Envoy SelectedQualifiedTarget => _qualifiedTargets.FirstOrDefault();
 
+        /// <summary>Gets the envoy the dependency is resolved to (its <see cref="SelectedQualifiedTarget"/>), or null.</summary>
+        public Envoy SelectedTargetEnvoy => SelectedQualifiedTarget;
+
         /// <summary>Gets the export of the selected target the dependency uses, or null.</summary>
         public virtual IDependencyTargetExport SelectedDependencyTargetExport => SelectedQualifiedTarget?.QueryService<IDependencyTargetExport>().FirstOrDefault();
 

@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel
     /// A diagram: nodes and the wires between them. Diagrams nest (a structure's nested diagrams lie in the diagram of
     /// the structure).
     /// </summary>
-    public abstract class Diagram : Wireable
+    public abstract partial class Diagram : Wireable
     {
         /// <summary>Gets the outermost diagram that holds this one (this diagram when it is in no other).</summary>
         public Diagram FindRootDiagram()

@@ -11,5 +11,25 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class DiagramLabel : Content
     {
+        private bool _visible = true;
+
+        /// <summary>Gets or sets whether the label is shown.</summary>
+        public bool Visible
+        {
+            get
+            {
+                return _visible;
+            }
+
+            set
+            {
+                if (_visible != value)
+                {
+                    var oldValue = _visible;
+                    _visible = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Visible), oldValue, value, (v, _) => _visible = v);
+                }
+            }
+        }
     }
 }

@@ -125,7 +125,12 @@ namespace NationalInstruments.SourceModel
         /// Gets the messages reported about the element (its source file holds them).
         /// </summary>
         /// <returns>The messages.</returns>
-        public IEnumerable<IMessage> GetMessages() => File?.AllMessages.Where(message => message.Element == this) ?? Enumerable.Empty<IMessage>();
+        public IEnumerable<IMessage> GetMessages() => MessageScope?.AllMessages.GetMessages(this) ?? Enumerable.Empty<IMessage>();
+
+        /// <summary>
+        /// Gets the scope of the messages reported about the element: its source file's.
+        /// </summary>
+        public virtual IMessageGroupScope MessageScope => File;
 
         /// <summary>
         /// Gets the root of the element tree.

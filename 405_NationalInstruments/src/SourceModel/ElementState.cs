@@ -36,6 +36,12 @@ namespace NationalInstruments.SourceModel
         /// The element stands in its tree (not being parsed into it or removed from it): the name the label's view model
         /// checks before it takes a property change.
         /// </summary>
-        Final = Attached
+        Final = Attached,
+
+        /// <summary>
+        /// The element stands in its tree in the normal way (the name the compiler's dependencies check before they
+        /// react to a target that was removed).
+        /// </summary>
+        Normal = Attached
     }
 }

@@ -43,6 +43,11 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether the target was renamed.</summary>
         public bool IsForRename => Reason == ExportsChangeReason.Rename;
 
+        /// <summary>Gets whether <paramref name="propertyName"/> is one of the changed properties.</summary>
+        /// <param name="propertyName">The property's name.</param>
+        /// <returns>Whether it changed.</returns>
+        public bool HasChangedProperty(string propertyName) => ChangedProperties != null && ChangedProperties.Contains(propertyName);
+
         /// <summary>
         /// Creates the data of a change of properties.
         /// </summary>

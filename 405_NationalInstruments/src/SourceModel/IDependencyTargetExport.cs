@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
 
@@ -8,11 +9,27 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public interface IDependencyTargetExport
     {
+        /// <summary>Gets whether the export is initialized.</summary>
+        bool Initialized { get; }
+
         /// <summary>
         /// Initializes the export.
         /// </summary>
         /// <param name="progressToken">The state of the initialization this is part of, or null.</param>
         /// <returns>Completes when the export is initialized.</returns>
-        Task InitializeAsync(InitializationToken progressToken);
+        Task InitializeAsync(InitializationToken progressToken = null);
+
+        /// <summary>
+        /// Registers an observer of the export's changes: of the properties named, or of every change when none are named.
+        /// </summary>
+        /// <param name="observer">The observer.</param>
+        /// <param name="propertyNames">The names of the properties it observes, or null.</param>
+        void AddObserver(IDependencyTargetExportChanged observer, IEnumerable<string> propertyNames);
+
+        /// <summary>
+        /// Removes an observer.
+        /// </summary>
+        /// <param name="observer">The observer.</param>
+        void RemoveObserver(IDependencyTargetExportChanged observer);
     }
 }

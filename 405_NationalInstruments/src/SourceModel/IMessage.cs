@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -14,5 +16,26 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets how severe the message is.</summary>
         MessageSeverity Severity { get; }
+
+        /// <summary>Gets the element the problem was found on.</summary>
+        Element ReportingElement { get; }
+
+        /// <summary>Gets the element whose compile reported the message (a build's source), or null.</summary>
+        Element OriginatingSource { get; }
+
+        /// <summary>Gets the element the message points the user at.</summary>
+        Element HintElement { get; }
+
+        /// <summary>Gets the name of the source that reported the message.</summary>
+        string OriginatingSourceName { get; }
+
+        /// <summary>Gets the arguments of the message's text.</summary>
+        IReadOnlyList<string> Arguments { get; }
+
+        /// <summary>Gets the text of the message as it is shown.</summary>
+        string FormattedText { get; }
+
+        /// <summary>Gets or sets whether the message is stale: what reported it has changed since and not reported again yet.</summary>
+        bool OutOfDate { get; set; }
     }
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -8,6 +6,6 @@ namespace NationalInstruments.SourceModel
     public interface IMessageGroupScope
     {
         /// <summary>Gets the messages of the scope.</summary>
-        IEnumerable<Message> AllMessages { get; }
+        IMessageCollection AllMessages { get; }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.SourceModel
@@ -7,10 +8,13 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// Something a method call can call: it is initialized (its signature worked out) before it is used.
     /// </summary>
-    public interface IMethodCallTarget
+    public interface IMethodCallTarget : IDependencyTargetExport
     {
-        /// <summary>Gets whether the target is initialized.</summary>
-        bool Initialized { get; }
+        /// <summary>Gets the signature (the function type) a call of the target links against.</summary>
+        ValriTor Signature { get; }
+
+        /// <summary>Gets whether a call of the target may (indirectly) call the target again.</summary>
+        NationalInstruments.SourceModel.Persistence.RecursionSupport Recursion { get; }
 
         /// <summary>
         /// Initializes the target.

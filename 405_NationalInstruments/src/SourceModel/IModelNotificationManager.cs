@@ -22,5 +22,11 @@ namespace NationalInstruments.SourceModel
         /// <param name="element">The element, or null.</param>
         /// <param name="observer">The observer.</param>
         void RemoveObserver(Element element, IModelObserver observer);
+
+        /// <summary>Gets whether an observer observes an element (or the whole model for a null element).</summary>
+        /// <param name="element">The element, or null.</param>
+        /// <param name="observer">The observer.</param>
+        /// <returns>Whether it does.</returns>
+        bool IsObserver(Element element, IModelObserver observer);
     }
 }

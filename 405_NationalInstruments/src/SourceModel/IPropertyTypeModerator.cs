@@ -11,5 +11,31 @@ namespace NationalInstruments.SourceModel
         /// <param name="propertyName">The name of the property.</param>
         /// <returns>The behavior, or null.</returns>
         NationalInstruments.CommonModel.PropertyBindingBehavior GetPreferredBehavior(string propertyName);
+
+        /// <summary>
+        /// Gets how a property of the control takes <paramref name="newBehavior"/> (its data type and buffering): as it is,
+        /// once changed to the type the result carries, not at all, or with no say (another moderator decides).
+        /// </summary>
+        /// <param name="propertyName">The name of the property.</param>
+        /// <param name="newBehavior">The behavior asked for.</param>
+        /// <returns>The compatibility.</returns>
+        NationalInstruments.CommonModel.PropertyTypeCompatibilityResult IsCompatibleBehavior(string propertyName, NationalInstruments.CommonModel.PropertyBindingBehavior newBehavior);
+
+        /// <summary>
+        /// Gets the properties whose types change together with <paramref name="propertyName"/>'s, or null when none do.
+        /// </summary>
+        /// <param name="propertyName">The name of the property.</param>
+        /// <returns>The entangled properties, or null.</returns>
+        System.Collections.Generic.IEnumerable<string> GetEntangledProperties(string propertyName);
+
+        /// <summary>
+        /// Gets the type the entangled property <paramref name="entangledPropertyName"/> takes when
+        /// <paramref name="propertyName"/> takes <paramref name="newBehavior"/>.
+        /// </summary>
+        /// <param name="propertyName">The name of the property whose type changes.</param>
+        /// <param name="newBehavior">Its new behavior.</param>
+        /// <param name="entangledPropertyName">The name of an entangled property.</param>
+        /// <returns>The entangled property's type.</returns>
+        System.Type GetEntangledPropertyType(string propertyName, NationalInstruments.CommonModel.PropertyBindingBehavior newBehavior, string entangledPropertyName);
     }
 }

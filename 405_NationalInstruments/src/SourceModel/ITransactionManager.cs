@@ -45,6 +45,18 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether a transaction is open.</summary>
         bool IsTransacting { get; }
 
+        /// <summary>Gets whether a transaction of the manager has begun and not yet ended.</summary>
+        bool IsTransactionStarted { get; }
+
+        /// <summary>Gets whether an atomic action (<see cref="BeginAtomicAction"/>) is open.</summary>
+        bool InAtomicAction { get; }
+
+        /// <summary>Gets whether the model needs changes of the managers of linked editing contexts that are not applied to it yet.</summary>
+        bool RequiresUnappliedChangesFromLinkedManagers { get; }
+
+        /// <summary>Gets whether the model holds changes not yet applied to the managers of linked editing contexts.</summary>
+        bool HasUnappliedChangesForLinkedManagers { get; }
+
         /// <summary>Gets whether a transaction is being undone.</summary>
         bool IsInRollback { get; }
 

@@ -10,6 +10,10 @@ namespace NationalInstruments.SourceModel
         /// <param name="type">The data type.</param>
         string DescribeType(ValriTor type);
 
+        /// <summary>Gets the short name of a data type (the type pickers' entries).</summary>
+        /// <param name="type">The data type.</param>
+        string GetShortName(ValriTor type);
+
         /// <summary>Gets the solid color that stands for the data type (the icons of its items).</summary>
         PlatformBrush SolidColor { get; }
     }

@@ -1,24 +1,26 @@
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// The severity of a message reported on an element.
+    /// The severity of a message reported on an element. The values rise with the severity (the compiler takes the most
+    /// severe message of an element as the highest value, and counts a graph broken by messages at or above
+    /// <see cref="Error"/>): notes below information, then the warnings, then the errors.
     /// </summary>
     public enum MessageSeverity
     {
         /// <summary>An error.</summary>
-        Error,
+        Error = 8,
 
         /// <summary>A warning.</summary>
-        Warning,
+        Warning = 7,
 
         /// <summary>A warning that a terminal is not wired.</summary>
-        UnwiredTerminalWarning,
+        UnwiredTerminalWarning = 4,
 
         /// <summary>A warning that shows only when the item is deployed.</summary>
-        DeploymentWarning,
+        DeploymentWarning = 3,
 
         /// <summary>Information only.</summary>
-        Information,
+        Information = 0,
 
         /// <summary>Information only (another name of <see cref="Information"/>).</summary>
         Info = Information,
@@ -27,39 +29,39 @@ namespace NationalInstruments.SourceModel
         Informational = Information,
 
         /// <summary>An error of a target's compile (the back end).</summary>
-        BackEndError,
+        BackEndError = 11,
 
         /// <summary>A warning of a target's compile (the back end).</summary>
-        BackEndWarning,
+        BackEndWarning = 6,
 
         /// <summary>An advice: something that works but had better change.</summary>
-        Advisory,
+        Advisory = 2,
 
         /// <summary>An error the user must fix (a dependency that doesn't resolve).</summary>
-        ErrorRequiringFix,
+        ErrorRequiringFix = 10,
 
         /// <summary>An error the user may suppress.</summary>
-        ErrorSuppressible,
+        ErrorSuppressible = 9,
 
         /// <summary>The message of a disabled dependency (shown, not counted).</summary>
-        Disabled,
+        Disabled = 1,
 
         /// <summary>A failure of an operation (a run that couldn't start).</summary>
-        Failure,
+        Failure = 12,
 
         /// <summary>A note.</summary>
-        Note,
+        Note = -1,
 
         /// <summary>A comment.</summary>
-        Comment,
+        Comment = -2,
 
         /// <summary>No message.</summary>
-        NoMessage,
+        NoMessage = -4,
 
         /// <summary>An exception a tool threw.</summary>
-        Exception,
+        Exception = 13,
 
         /// <summary>Detailed information.</summary>
-        Verbose
+        Verbose = -3
     }
 }

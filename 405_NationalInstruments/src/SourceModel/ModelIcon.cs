@@ -44,6 +44,12 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the icon's model.</summary>
         public ModelIcon Model { get; }
+
+        /// <summary>Gets the icon's rectangle in model coordinates: at the origin, the size of its model.</summary>
+        public SMRect GetModelRect()
+        {
+            return new SMRect(0, 0, Model?.Width ?? 0, Model?.Height ?? 0);
+        }
     }
 
     /// <summary>

@@ -53,6 +53,12 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        public bool IsObserver(Element element, IModelObserver observer)
+        {
+            return _observers.Contains(new KeyValuePair<Element, IModelObserver>(element, observer));
+        }
+
+        /// <inheritdoc />
         public void FireEvents(IEnumerable<TransactionItem> items)
         {
             FireEvents(items, null);

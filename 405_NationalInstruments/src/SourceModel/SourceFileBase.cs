@@ -17,7 +17,7 @@ namespace NationalInstruments.SourceModel
     public abstract class SourceFileBase : Element, IElementServices, ITransactionServices, IMessageGroupScope
     {
         private readonly List<IParseTable> _parseTables = new List<IParseTable>();
-        private readonly List<Message> _messages = new List<Message>();
+        private readonly MessageCollection _messages = new MessageCollection();
         private readonly ICompositionHost _host;
         private OwnerComponentCollection _components;
 
@@ -50,8 +50,14 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the parse tables kept with the file.</summary>
         public IEnumerable<IParseTable> ParseTables => _parseTables.ToList();
 
+        /// <summary>The name of the tag of a transaction that parses a file into the model.</summary>
+        public const string ParseTagName = "Parse";
+
+        /// <summary>Gets whether the file is closing: that of a project while the project closes.</summary>
+        public virtual bool IsClosing => ReferencingEnvoy?.Project?.IsClosing ?? false;
+
         /// <summary>Gets the messages reported about the file.</summary>
-        public IEnumerable<Message> AllMessages => _messages.ToList();
+        public IMessageCollection AllMessages => _messages;
 
         /// <inheritdoc />
         SourceFileBase IElementServices.File => this;
@@ -101,7 +107,7 @@ namespace NationalInstruments.SourceModel
         public Message ReportWarning(string category, Element element, MessageDescriptor descriptor)
         {
             var message = new Message(category, element ?? this, descriptor, MessageSeverity.Warning);
-            _messages.Add(message);
+            _messages.Add(message.Element, message);
             return message;
         }
 
@@ -111,7 +117,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="message">The message.</param>
         public void AddMessage(Message message)
         {
-            _messages.Add(message);
+            _messages.Add(message.Element, message);
         }
 
         /// <summary>
@@ -121,7 +127,7 @@ namespace NationalInstruments.SourceModel
         /// <returns>The number removed.</returns>
         public int RemoveMessages(Predicate<Message> match)
         {
-            return _messages.RemoveAll(match);
+            return _messages.RemoveAll((element, message) => message is Message reported && match(reported));
         }
 
         /// <inheritdoc />

@@ -28,5 +28,15 @@ namespace NationalInstruments.SourceModel
         /// Gets the largest size an element on a diagram or panel may take (the same bound as a container's).
         /// </summary>
         public static SMSize MaximumSize => ContainerMaximumSize;
+
+        /// <summary>The spacing of the diagram grid that places snap to.</summary>
+        private const int SnapToGridSize = 7;
+
+        /// <summary>Rounds a coordinate to the nearest line of the diagram grid.</summary>
+        /// <param name="value">The coordinate.</param>
+        public static float CoerceToGrid(this float value)
+        {
+            return NationalInstruments.AutoLayout.DiagramConstants.RoundToGrid(value, SnapToGridSize);
+        }
     }
 }

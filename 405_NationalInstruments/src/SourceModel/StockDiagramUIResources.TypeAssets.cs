@@ -4,9 +4,9 @@ using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.SourceModel
 {
-    // Written new: the type assets and the diagram background that 288's data viewer and data pane use. The maker's
-    // palette of type colors is not in the tree: one neutral color stands for every type, and the diagram's background
-    // is plain white.
+    // Written new: the type assets and the diagram background that 288's data viewer and data pane and 205's type
+    // picker use. The maker's palette of type colors is not in the tree: one neutral color stands for every type, and the
+    // diagram's background is plain white.
     public partial class StockDiagramUIResources
     {
         /// <summary>Gets the background brush of a root diagram.</summary>
@@ -20,6 +20,15 @@ namespace NationalInstruments.SourceModel
             return StockTypeAssets.Instance;
         }
 
+        /// <summary>Gets the assets of a data type as a view model shows it.</summary>
+        /// <param name="viewModel">The view model, or null.</param>
+        /// <param name="type">The data type.</param>
+        /// <returns>The type's assets.</returns>
+        public ITypeAssetProvider GetTypeAssets(IViewModel viewModel, ValriTor type)
+        {
+            return GetTypeAssets(type);
+        }
+
         private sealed class StockTypeAssets : ITypeAssetProvider
         {
             public static readonly StockTypeAssets Instance = new StockTypeAssets();
@@ -27,6 +36,11 @@ namespace NationalInstruments.SourceModel
             public PlatformBrush SolidColor { get; } = new PlatformBrush(Brushes.Gray);
 
             public string DescribeType(ValriTor type)
+            {
+                return type.ToString();
+            }
+
+            public string GetShortName(ValriTor type)
             {
                 return type.ToString();
             }

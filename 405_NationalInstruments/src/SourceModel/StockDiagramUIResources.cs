@@ -20,5 +20,15 @@ namespace NationalInstruments.SourceModel
         {
             return PlatformImage.NullImage;
         }
+
+        /// <summary>
+        /// Gets the small image of a runtime type (205's test panel's sample data).
+        /// </summary>
+        /// <param name="runtimeType">The runtime type.</param>
+        /// <returns>The image.</returns>
+        public static PlatformImage GetSmallImage(System.Type runtimeType)
+        {
+            return PlatformImage.NullImage;
+        }
     }
 }

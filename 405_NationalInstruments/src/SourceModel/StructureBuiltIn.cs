@@ -1,5 +1,3 @@
-using NationalInstruments.Core;
-
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -8,59 +6,6 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract class StructureBuiltIn : Node, IViewElement
     {
-        private SMRect _bounds;
-
-        /// <inheritdoc />
-        public Element LogicalModel => this;
-
-        /// <inheritdoc />
-        public SMRect Bounds
-        {
-            get
-            {
-                return _bounds;
-            }
-
-            set
-            {
-                if (_bounds != value)
-                {
-                    var oldValue = _bounds;
-                    _bounds = value;
-                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Bounds), oldValue, value, (v, _) => _bounds = v);
-                }
-            }
-        }
-
-        /// <inheritdoc />
-        public float Left
-        {
-            get { return _bounds.Left; }
-            set { Bounds = new SMRect(value, _bounds.Top, _bounds.Width, _bounds.Height); }
-        }
-
-        /// <inheritdoc />
-        public float Top
-        {
-            get { return _bounds.Top; }
-            set { Bounds = new SMRect(_bounds.Left, value, _bounds.Width, _bounds.Height); }
-        }
-
-        /// <inheritdoc />
-        public float Width
-        {
-            get { return _bounds.Width; }
-            set { Bounds = new SMRect(_bounds.Left, _bounds.Top, value, _bounds.Height); }
-        }
-
-        /// <inheritdoc />
-        public float Height
-        {
-            get { return _bounds.Height; }
-            set { Bounds = new SMRect(_bounds.Left, _bounds.Top, _bounds.Width, value); }
-        }
-
-        /// <inheritdoc />
-        public virtual bool Visible => true;
+        // Its place and size are the node's (Node.View.cs).
     }
 }

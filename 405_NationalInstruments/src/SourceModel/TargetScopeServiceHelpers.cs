@@ -22,6 +22,28 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the scope in which the dependencies of the items of a scope are resolved: the scope itself.
+        /// </summary>
+        /// <param name="scope">The scope.</param>
+        /// <returns>The scope.</returns>
+        public static IQualifiedScope GetDependencyResolutionScope(this IQualifiedScope scope)
+        {
+            return scope;
+        }
+
+        /// <summary>
+        /// Gets whether a dependency's target and the element that depends on it stand in the same scope of names (so a
+        /// relative name of the one names the other).
+        /// </summary>
+        /// <param name="target">The target.</param>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether they do.</returns>
+        public static bool DoTargetAndElementAgreeOnNameScopingEnvoy(this Envoy target, Element element)
+        {
+            return target != null && element != null && target.OwningNameScopingEnvoy() == element.OwningNameScopingEnvoy();
+        }
+
+        /// <summary>
         /// Gets the name a target scope is shown by: the last part of its envoy's name (null without an envoy).
         /// </summary>
         /// <param name="targetScope">The target scope.</param>
@@ -29,6 +51,16 @@ namespace NationalInstruments.SourceModel
         public static string GetScopeDisplayName(this ITargetScopeService targetScope)
         {
             return targetScope?.Envoy?.Name?.Last;
+        }
+
+        /// <summary>
+        /// Gets the full name a target scope is shown by: its envoy's absolute name as users read it (null without an envoy).
+        /// </summary>
+        /// <param name="targetScope">The target scope.</param>
+        /// <returns>Its full display name.</returns>
+        public static string GetFullScopeDisplayName(this ITargetScopeService targetScope)
+        {
+            return targetScope?.Envoy?.MakeAbsoluteQualifiedName().ToUserVisibleString();
         }
 
         /// <summary>

@@ -30,5 +30,17 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name the selection tools use for <see cref="Redone"/>: the undone changes were put back, so the
         /// selection after them is shown again.</summary>
         CommittedTransactionDiscarded = Redone,
+
+        /// <summary>The name the compiler uses for <see cref="Completed"/>: a transaction finished.</summary>
+        Finish = Completed,
+
+        /// <summary>The name the compiler uses for <see cref="Undone"/>.</summary>
+        Undo = Undone,
+
+        /// <summary>The name the compiler uses for <see cref="Redone"/>.</summary>
+        Redo = Redone,
+
+        /// <summary>No transaction changed state (the compiler ignores such a notice).</summary>
+        None = -1,
     }
 }

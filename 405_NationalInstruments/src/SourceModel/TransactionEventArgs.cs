@@ -30,6 +30,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets why the transaction changed state.</summary>
         public TransactionChangeReason Reason { get; }
 
+        /// <summary>
+        /// Gets the scope of the transaction that changed state: <see cref="TransactionScope.None"/> for a top-level one
+        /// (the only ones whose state changes are announced), <see cref="TransactionScope.Nested"/> for one inside another.
+        /// </summary>
+        public TransactionScope Scope => TransactionInfo?.ParentTransaction == null ? TransactionScope.None : TransactionScope.Nested;
+
         /// <summary>Gets the items of the transaction.</summary>
         public IList<TransactionItem> Transactions => TransactionInfo?.Transactions;
     }

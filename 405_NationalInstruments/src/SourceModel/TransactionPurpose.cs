@@ -45,5 +45,20 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The name an undoable change of the model goes by (an editor's change during a drag): <see cref="User"/>.</summary>
         ModelWithUndo = User,
+        /// <summary>A transaction begun from within another's notifications (nested work): not a user's edit, and the
+        /// compiler does not react to it as one.</summary>
+        Recursive,
+        /// <summary>The name a change that brings an element up to date with a changed dependency goes by (the model's
+        /// semantic update, tagged <see cref="DependencyTargetExportChangedHelpers.UpdateFromDependencyTagName"/>):
+        /// <see cref="NonUser"/>.</summary>
+        Semantic = NonUser,
+        /// <summary>The name a change that creates data the project keeps (a target added to it) goes by:
+        /// <see cref="Persistent"/>.</summary>
+        CreateUserData = Persistent,
+        /// <summary>The name a change made behind the scenes while the program runs goes by (205's test panel's hidden
+        /// scope and grouping envoy): <see cref="Ephemeral"/>.</summary>
+        Runtime = Ephemeral,
+        /// <summary>The name a change made as a document opens or closes goes by: <see cref="NonUser"/>.</summary>
+        OpenOrClose = NonUser,
     }
 }

@@ -11,7 +11,7 @@ namespace NationalInstruments.SourceModel
     /// A wire of a diagram: its terminals, joints and segments. The joints are its components; each segment joins two
     /// adjacent joints, and the ends at terminals are the joints that carry a wire terminal.
     /// </summary>
-    public class Wire : Connectable
+    public partial class Wire : Connectable
     {
         private OwnerComponentCollection _components;
         private ImmutableList<WireSegment> _segments = ImmutableList<WireSegment>.Empty;

@@ -10,7 +10,7 @@ namespace NationalInstruments.SourceModel
     /// A joint of a wire, where its segments meet or end. Two joints are adjacent when a segment of the wire joins
     /// them; connecting two joints that stand at the same point collapses one into the other.
     /// </summary>
-    public class WireJoint : Content
+    public partial class WireJoint : Content
     {
         /// <summary>How far apart two coordinates may be and still count as one joint position.</summary>
         public const float JointFloatEpsilon = 0.01f;

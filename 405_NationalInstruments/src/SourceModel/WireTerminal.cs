@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
     /// The end of a wire, connected to a wireable terminal. Data flows through a wired end opposite to the terminal it
     /// is wired to (the end at a node's output is the wire's input), and it carries that terminal's data type.
     /// </summary>
-    public class WireTerminal : Terminal
+    public partial class WireTerminal : Terminal
     {
         /// <summary>Gets the wire of the terminal.</summary>
         public Wire Wire => Owner as Wire;

@@ -14,5 +14,13 @@ namespace NationalInstruments.SourceModel
         {
             return IsWiringAllowed;
         }
+
+        /// <summary>Disconnects one of the element's terminals from its wire and removes it from the element.</summary>
+        /// <param name="terminal">The terminal.</param>
+        public void RemoveWireableTerminal(WireableTerminal terminal)
+        {
+            terminal.ConnectedTerminal = null;
+            RemoveComponent(terminal);
+        }
     }
 }

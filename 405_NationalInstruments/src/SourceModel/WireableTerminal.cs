@@ -5,7 +5,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A terminal that wires connect to, at its hotspot.
     /// </summary>
-    public abstract class WireableTerminal : Terminal
+    public abstract partial class WireableTerminal : Terminal
     {
         private SMPoint _hotspot;
         private bool _visible = true;

@@ -412,7 +412,7 @@ internal sealed class CompiledCodeCacheDatabaseConnection : Disposable
             Insert(tableName, queryColumns, insertionConflictResolution);
             // Only a plain insert guarantees a fresh row; with IGNORE or REPLACE the id is looked
             // up by the inserted values, which finds an existing matching row.
-            return insertionConflictResolution == InsertionConflictResolution.Fail
+            return insertionConflictResolution == InsertionConflictResolution.Default
                 ? _connection.LastInsertRowId
                 : SelectId(tableName, queryColumns);
         }
@@ -489,6 +489,17 @@ internal sealed class CompiledCodeCacheDatabaseConnection : Disposable
         }
 
         return returnValue;
+    }
+
+    public object[] Select(string tableName, long rowId)
+    {
+        var selectOptions = SqlSelectOptions.Create(new[] { GetPair(TableId(tableName), rowId) });
+        return Select(tableName, selectOptions).FirstOrDefault();
+    }
+
+    public void Delete(string tableName, long rowId)
+    {
+        Delete(tableName, TableId(tableName), rowId);
     }
 
     public object[] Select(string tableName, long rowId, IEnumerable<string> columnNames)

@@ -49,8 +49,11 @@ namespace NationalInstruments.Compiler.Database
         private abstract class CompileSpecificationEquatableDatabaseOperation<T> : DatabaseOperation, IEquatable<T>
             where T : CompileSpecificationEquatableDatabaseOperation<T>
         {
-            protected CompileSpecificationEquatableDatabaseOperation(CompileSpecification compileSpecification) =>
-                CompileSpecification = Verifier.VerifyArgumentIsNotNull(compileSpecification, nameof(compileSpecification));
+            protected CompileSpecificationEquatableDatabaseOperation(CompileSpecification compileSpecification)
+            {
+                Verifier.VerifyArgumentIsNotNull(compileSpecification, nameof(compileSpecification));
+                CompileSpecification = compileSpecification;
+            }
 
             protected CompileSpecification CompileSpecification { get; }
 

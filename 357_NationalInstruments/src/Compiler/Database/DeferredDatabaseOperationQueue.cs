@@ -12,7 +12,7 @@ namespace NationalInstruments.Compiler.Database
         private readonly object _newRequestLock = new object();
         private readonly object _processRequestsLock = new object();
         private CompiledCodeCacheDatabase _database;
-        private ScheduledActivityManager _activityManager;
+        private IScheduledActivityManager _activityManager;
 
         private readonly ConcurrentQueue<DatabaseOperation> _databaseOperationsQueue =
             new ConcurrentQueue<DatabaseOperation>();
@@ -22,7 +22,7 @@ namespace NationalInstruments.Compiler.Database
         private RequestGroup? _currentRequestGroup;
         private NITaskCompletionSource<int>? _nextRequest;
 
-        internal bool Initialize(ScheduledActivityManager activityManager, CompiledCodeCacheDatabase database)
+        internal bool Initialize(IScheduledActivityManager activityManager, CompiledCodeCacheDatabase database)
         {
             lock (_processRequestsLock)
             {
@@ -147,9 +147,9 @@ namespace NationalInstruments.Compiler.Database
                 // priority, and the activity clears itself when it finishes.
                 if (_backgroundActivity == null)
                 {
-                    _backgroundActivityPriorityTokenSource = new AsyncTaskPriorityTokenSource(this, priority);
+                    _backgroundActivityPriorityTokenSource = new AsyncTaskPriorityTokenSource(priority);
                     _backgroundActivity = _activityManager.RunBackgroundActivityAsync(
-                        _backgroundActivityPriorityTokenSource.PriorityToken,
+                        new AsyncTaskPriorityToken(_backgroundActivityPriorityTokenSource),
                         "Update .lvcodedb",
                         ProcessRequestsUntilNoMoreRequestsAsync);
                 }

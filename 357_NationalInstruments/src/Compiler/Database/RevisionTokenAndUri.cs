@@ -49,9 +49,9 @@ namespace NationalInstruments.Compiler.Database
         public static RevisionTokenAndUri Create(CompilableEnvoyName name, GetRevisionTokenFunction getRevisionToken)
         {
             Uri sourceFileUri = null;
-            // getRevisionToken sets sourceFileUri through its out parameter. The argument
+            // getRevisionToken sets sourceFileUri through its ref parameter. The argument
             // expression is evaluated first, so the Uri passed in is the one just written.
-            return new RevisionTokenAndUri(getRevisionToken(name, out sourceFileUri), sourceFileUri);
+            return new RevisionTokenAndUri(getRevisionToken(name, ref sourceFileUri), sourceFileUri);
         }
 
         /// <summary>

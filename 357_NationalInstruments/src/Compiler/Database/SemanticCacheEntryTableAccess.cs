@@ -126,7 +126,7 @@ namespace NationalInstruments.Compiler.Database
             CompilableEnvoyName compilableEnvoyName = compileSpecification.EnvoyName;
             // The token is stored as its ToString form, and a null URI is stored as an empty
             // string.
-            string revisionTokenString = getRevisionToken(compilableEnvoyName, out sourceFileUri).ToString();
+            string revisionTokenString = getRevisionToken(compilableEnvoyName, ref sourceFileUri).ToString();
             var uriString = (sourceFileUri != null) ? sourceFileUri.ToString() : string.Empty;
             
             KeyValuePair<string, object> extendedQualifiedPair = GetPair("ExtendedQualifiedName", (ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(compileSpecification.Name)).ToSerializedString());

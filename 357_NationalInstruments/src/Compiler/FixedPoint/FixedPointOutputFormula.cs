@@ -249,6 +249,19 @@ namespace NationalInstruments.DataTypes
             return true;
         }
 
+        /// <summary>Checks that the operation takes <paramref name="x"/> and <paramref name="y"/>.</summary>
+        /// <param name="x">One input's type.</param>
+        /// <param name="y">The other input's type.</param>
+        /// <param name="xMessage">The problem found with <paramref name="x"/>, or null.</param>
+        /// <param name="yMessage">The problem found with <paramref name="y"/>, or null.</param>
+        /// <returns>True when both inputs are taken.</returns>
+        public bool ValidateInputs(ValriTor x, ValriTor y, out ISimpleMessageInfo xMessage, out ISimpleMessageInfo yMessage)
+        {
+            bool xValid = ValidateInput(x, out xMessage);
+            bool yValid = ValidateInput(y, out yMessage);
+            return xValid && yValid;
+        }
+
         /// <summary>Checks the result <paramref name="output"/> of a unary operation on <paramref name="input"/>.</summary>
         /// <param name="input">The input's type.</param>
         /// <param name="output">The result's type.</param>

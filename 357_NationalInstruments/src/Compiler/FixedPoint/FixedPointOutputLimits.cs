@@ -127,13 +127,20 @@ namespace NationalInstruments.DataTypes
         /// <summary>The formula's range, capped at the widest input's word length.</summary>
         public static readonly FixedPointOutputLimits WidestInputWordLength = new FixedPointOutputLimits(FixedPointOutputLimitsStrategy.RequestedOutputLimits, FixedPointWordLengthLimit.FixedPointRange, FixedPointWordLengthLimit.WidestInputWordLength, 0);
 
-        private FixedPointOutputLimits(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength)
+        private FixedPointOutputLimits(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength, int guardBits = -1)
         {
             Strategy = strategy;
             RangeLimit = rangeLimit;
             WordLengthLimitReference = wordLengthLimitReference;
             CustomWordLength = customWordLength;
+            GuardBits = guardBits;
         }
+
+        /// <summary>
+        /// Gets the integer bits an accumulation adds to its element type so its sum doesn't overflow; -1 when the
+        /// limits don't say (the settings' <see cref="IFixedPointParameters.DefaultGuardBits"/> apply).
+        /// </summary>
+        public int GuardBits { get; }
 
         /// <summary>Gets how the range is chosen.</summary>
         public FixedPointOutputLimitsStrategy Strategy { get; }
@@ -168,6 +175,45 @@ namespace NationalInstruments.DataTypes
         public static FixedPointOutputLimits Create(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength)
         {
             return new FixedPointOutputLimits(strategy, rangeLimit, wordLengthLimitReference, customWordLength);
+        }
+
+        /// <summary>Creates limits of a range, a word-length cap and the guard bits of an accumulation.</summary>
+        /// <param name="strategy">How the range is chosen.</param>
+        /// <param name="rangeLimit">The range limit.</param>
+        /// <param name="wordLengthLimitReference">What caps the word length.</param>
+        /// <param name="customWordLength">The word length of a custom cap.</param>
+        /// <param name="guardBits">The guard bits (-1 for the settings' default).</param>
+        /// <returns>The limits.</returns>
+        public static FixedPointOutputLimits Create(FixedPointOutputLimitsStrategy strategy, FixedPointWordLengthLimit rangeLimit, FixedPointWordLengthLimit wordLengthLimitReference, int customWordLength, int guardBits)
+        {
+            return new FixedPointOutputLimits(strategy, rangeLimit, wordLengthLimitReference, customWordLength, guardBits);
+        }
+
+        /// <summary>
+        /// Applies the limits as <see cref="Apply(ValriTor, ValriTor, ValriTor, IFixedPointParameters)"/> does and tells
+        /// whether the limited result fits the settings: a word of at least one and at most the target's maximum word
+        /// length, and no more integer or fractional bits than the settings allow.
+        /// </summary>
+        /// <param name="outputType">The formula's result.</param>
+        /// <param name="x">One input.</param>
+        /// <param name="y">The other input (the same for a unary operation).</param>
+        /// <param name="parameters">The settings.</param>
+        /// <param name="limitedType">The limited result.</param>
+        /// <returns>False when the limited result doesn't fit the settings.</returns>
+        public bool TryApply(ValriTor outputType, ValriTor x, ValriTor y, IFixedPointParameters parameters, out ValriTor limitedType)
+        {
+            limitedType = Apply(outputType, x, y, parameters);
+            if (limitedType.IsUnset() || !limitedType.IsAnyFixedPoint())
+            {
+                return true;
+            }
+            int left = limitedType.GetLeft();
+            int right = limitedType.GetRight();
+            int wordLength = left + right;
+            return wordLength >= 1
+                && wordLength <= parameters.TargetMaximumWordLength
+                && left <= parameters.MaximumLeftBits
+                && right <= parameters.MaximumRightBits;
         }
 
         /// <summary>Applies the limits to <paramref name="outputType"/>, which depends on no input.</summary>

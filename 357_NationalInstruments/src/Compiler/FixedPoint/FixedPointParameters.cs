@@ -15,6 +15,9 @@ namespace NationalInstruments.DataTypes
         /// <summary>Gets the most fractional bits a fixed-point type may have.</summary>
         int MaximumRightBits { get; }
 
+        /// <summary>Gets the integer bits accumulations add to their element type when their limits don't say.</summary>
+        int DefaultGuardBits { get; }
+
         /// <summary>Gets the output limits of additions and subtractions (and of the operations not listed).</summary>
         FixedPointOutputLimits DefaultOutputLimitsForAdd { get; }
 
@@ -80,6 +83,7 @@ namespace NationalInstruments.DataTypes
             TargetMaximumWordLength = 64;
             MaximumLeftBits = 1024;
             MaximumRightBits = 1024;
+            DefaultGuardBits = 0;
             DefaultOutputLimitsForAdd = FixedPointOutputLimits.MaximumWordLength;
             DefaultOutputLimitsForMultiply = FixedPointOutputLimits.MaximumWordLength;
             DefaultOutputLimitsForDivide = FixedPointOutputLimits.MaximumWordLength;
@@ -97,6 +101,7 @@ namespace NationalInstruments.DataTypes
             TargetMaximumWordLength = other.TargetMaximumWordLength;
             MaximumLeftBits = other.MaximumLeftBits;
             MaximumRightBits = other.MaximumRightBits;
+            DefaultGuardBits = other.DefaultGuardBits;
             DefaultOutputLimitsForAdd = other.DefaultOutputLimitsForAdd;
             DefaultOutputLimitsForMultiply = other.DefaultOutputLimitsForMultiply;
             DefaultOutputLimitsForDivide = other.DefaultOutputLimitsForDivide;
@@ -123,6 +128,9 @@ namespace NationalInstruments.DataTypes
 
         /// <inheritdoc />
         public int MaximumRightBits { get; set; }
+
+        /// <inheritdoc />
+        public int DefaultGuardBits { get; set; }
 
         /// <inheritdoc />
         public FixedPointOutputLimits DefaultOutputLimitsForAdd { get; set; }

@@ -260,7 +260,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// <summary>
         /// NumberToBooleanArray primitive size inference.
         /// </summary>
-        public static void InferSizeAndFinalizeType(NumberToBooleanArrayPrimitive numberToBooleanArray, int maximumInferredSize)
+        public static void InferSizeAndFinalizeType(this NumberToBooleanArrayPrimitive numberToBooleanArray, int maximumInferredSize)
         {
             var result = InferArraySizes(numberToBooleanArray, out long size);
 

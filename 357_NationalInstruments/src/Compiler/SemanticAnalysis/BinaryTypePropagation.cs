@@ -824,6 +824,55 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return typeY;
         };
 
+        /// <summary>
+        /// Joins an upper half (X) and a lower half (Y) into one integer of twice the width of the wider half, signed
+        /// as the upper half is (two 8-bit integers give a 16-bit integer). Halves that aren't integers, or are 64-bit
+        /// already, are invalid. Arrays join element by element and give an array of the wider rank.
+        /// </summary>
+        public static readonly NumericTypeMerger AppendUpperHalfToLowerHalfNumericTypeMerger =
+            (ref ValriTor typeX,
+             ref ValriTor typeY,
+             out BinaryTypeValidityFlags validityFlags,
+             Terminal inputX,
+             Terminal inputY,
+             Terminal outputTerminal) =>
+        {
+            validityFlags = BinaryTypeValidityFlags.Valid;
+            var upperHalf = typeX.IsArray() ? typeX.GetElementType() : typeX;
+            var lowerHalf = typeY.IsArray() ? typeY.GetElementType() : typeY;
+            if (!upperHalf.IsInteger() || upperHalf.GetSizeOfTypeInBits() >= 64)
+            {
+                validityFlags |= BinaryTypeValidityFlags.InvalidX;
+            }
+            if (!lowerHalf.IsInteger() || lowerHalf.GetSizeOfTypeInBits() >= 64)
+            {
+                validityFlags |= BinaryTypeValidityFlags.InvalidY;
+            }
+            if (validityFlags != BinaryTypeValidityFlags.Valid)
+            {
+                return typeX;
+            }
+            int halfWidth = Math.Max(upperHalf.GetSizeOfTypeInBits(), lowerHalf.GetSizeOfTypeInBits());
+            var joined = MakeInteger(upperHalf.IsSigned(), 2 * halfWidth);
+            int rank = Math.Max(typeX.GetRankIfArray(), typeY.GetRankIfArray());
+            return rank > 0 ? joined.MakeArray(rank) : joined;
+        };
+
+        private static ValriTor MakeInteger(bool signed, int sizeInBits)
+        {
+            switch (sizeInBits)
+            {
+                case 8:
+                    return signed ? SolvaNia.Int8 : SolvaNia.UInt8;
+                case 16:
+                    return signed ? SolvaNia.Int16 : SolvaNia.UInt16;
+                case 32:
+                    return signed ? SolvaNia.Int32 : SolvaNia.UInt32;
+                default:
+                    return signed ? SolvaNia.Int64 : SolvaNia.UInt64;
+            }
+        }
+
         internal static NumericTypeMerger PartiallyWidenNumericTypeMerger
         {
             get
@@ -1941,8 +1990,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                     String inputYTerminalName = terminalY.Identifier;
                     // When subpart ids are available, resolve the terminal names as they appear in the source document
                     // instead of the names of the internal DFIR terminals.
-                    String inputXTerminalSubpartId = terminalX.SourceModelIds.FirstOrDefault().FirstOrDefault().SubpartId;
-                    String inputYTerminalSubpartId = terminalY.SourceModelIds.FirstOrDefault().FirstOrDefault().SubpartId;
+                    String inputXTerminalSubpartId = terminalX.SourceModelIds.FirstOrDefault().FirstOrDefault()?.SubpartId ?? string.Empty;
+                    String inputYTerminalSubpartId = terminalY.SourceModelIds.FirstOrDefault().FirstOrDefault()?.SubpartId ?? string.Empty;
 
                     if (inputXTerminalSubpartId != null && inputYTerminalSubpartId != null)
                     {

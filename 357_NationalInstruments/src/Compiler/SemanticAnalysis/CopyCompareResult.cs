@@ -133,6 +133,19 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return result.IsWarning() || result == CopyCompareResult.TypesEquivalent;
         }
 
+        /// <summary>
+        /// Gets whether the copy is refused because the types are of different kinds: a type mismatch, unrelated
+        /// classes, or a scalar into an array.
+        /// </summary>
+        /// <param name="result">The result.</param>
+        /// <returns>True for such a conflict.</returns>
+        public static bool IsTypeClassOrScalarToArrayConflict(this CopyCompareResult result)
+        {
+            return result == CopyCompareResult.TypeMismatch
+                || result == CopyCompareResult.Incompatible
+                || result == CopyCompareResult.ScalarToArray;
+        }
+
         /// <summary>Gets the more severe of two results.</summary>
         /// <param name="result">One result.</param>
         /// <param name="other">The other result.</param>

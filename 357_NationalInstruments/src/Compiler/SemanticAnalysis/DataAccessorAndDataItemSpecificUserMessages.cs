@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.ErrorStrings;
 using NationalInstruments.DataTypes;
@@ -94,7 +95,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// <param name="controlName">The control's name.</param>
         /// <param name="propertyName">The property's name.</param>
         /// <returns>The message.</returns>
-        public static DfirMessage CreateInvalidControlPropertyBoundToDataItemUserMessage(string controlName, string propertyName)
+        public static DfirMessage CreateInvalidControlPropertyBoundToDataItemUserMessage(QualifiedName controlName, string propertyName)
         {
             var message = new DfirMessage(MessageSeverity.Error, BuiltInMessageCategory.Semantic, AllModelsOfComputationErrorMessages.DataItemBoundToInvalidProperty);
             message.AddAttribute(AllModelsOfComputationAttributeTitles.ControlName, controlName);
@@ -110,7 +111,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// <param name="type">The data item's type.</param>
         /// <param name="isBuffered">Whether the data item is buffered.</param>
         /// <returns>The message.</returns>
-        public static DfirMessage CreatePropertyConflictsWithDataItemTypeUserMessage(string controlName, string propertyName, ValriTor type, bool isBuffered)
+        public static DfirMessage CreatePropertyConflictsWithDataItemTypeUserMessage(QualifiedName controlName, string propertyName, ValriTor type, bool isBuffered)
         {
             var message = new DfirMessage(
                 MessageSeverity.Error,
@@ -128,7 +129,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// <param name="controlName">The control's name.</param>
         /// <param name="propertyName">The property's name.</param>
         /// <returns>The message.</returns>
-        public static DfirMessage CreateCycleOfEntangledPropertiesDataItemUserMessage(string controlName, string propertyName)
+        public static DfirMessage CreateCycleOfEntangledPropertiesDataItemUserMessage(QualifiedName controlName, string propertyName)
         {
             var message = new DfirMessage(MessageSeverity.Error, SemanticAnalysisMessageCategories.Cycle, AllModelsOfComputationErrorMessages.DataItemPropertyFormsInvalidCycle);
             message.AddAttribute(AllModelsOfComputationAttributeTitles.ControlName, controlName);
@@ -143,7 +144,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// <param name="propertyName">The entangled property's name.</param>
         /// <param name="propertyType">The type the property would take.</param>
         /// <returns>The message.</returns>
-        public static DfirMessage CreateEntangledPropertyDataItemConflictUserMessage(string controlName, string propertyName, ValriTor propertyType)
+        public static DfirMessage CreateEntangledPropertyDataItemConflictUserMessage(QualifiedName controlName, string propertyName, ValriTor propertyType)
         {
             var message = new DfirMessage(MessageSeverity.Error, BuiltInMessageCategory.WireBreaking, AllModelsOfComputationErrorMessages.PropertyChangingTypeError);
             message.AddAttribute(AllModelsOfComputationAttributeTitles.ControlName, controlName);

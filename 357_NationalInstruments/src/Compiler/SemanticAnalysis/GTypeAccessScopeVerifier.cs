@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
@@ -82,15 +83,28 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// Community access is granted when the caller is named as a friend, belongs to the same
         /// class, or belongs to a class that is named as a friend.
         /// </summary>
+        /// <summary>
+        /// Gets whether the class <paramref name="classType"/> names <paramref name="name"/> among its friends.
+        /// </summary>
+        private static bool HasFriend(ValriTor classType, QualifiedName name)
+        {
+            if (name == null || classType.IsUnset())
+            {
+                return false;
+            }
+            var friends = classType.GetFriends();
+            return friends != null && friends.Any(friend => friend == name);
+        }
+
         internal static bool VerifyCommunityAccess(ValriTor memberDeclaringType,
             ValriTor callingScopeDeclaringType,
             QualifiedName callingScopeName)
         {
-            bool isFriendOfClassName = memberDeclaringType.HasFriend(callingScopeName);
+            bool isFriendOfClassName = HasFriend(memberDeclaringType, callingScopeName);
             bool isSameClassAsMember = TargetCommonTypes.MatchesTypeByName(memberDeclaringType, callingScopeDeclaringType);
             // Checking IsClass first means a non-class calling type is never asked for a
             // type-definition name.
-            bool isFriendOfClassDisplayType = callingScopeDeclaringType.IsClass() && memberDeclaringType.HasFriend(callingScopeDeclaringType.GetTypeDefinitionQualifiedName());
+            bool isFriendOfClassDisplayType = callingScopeDeclaringType.IsClass() && HasFriend(memberDeclaringType, callingScopeDeclaringType.GetTypeDefinitionQualifiedName());
             return isFriendOfClassName || isSameClassAsMember || isFriendOfClassDisplayType;
         }
 

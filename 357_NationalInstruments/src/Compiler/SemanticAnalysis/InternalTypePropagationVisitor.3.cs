@@ -487,8 +487,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             {
                 return;
             }
-            IComparable firstValue = caseSelector.Ranges[0].Range.LowValue;
-            IComparable secondValue = caseSelector.Ranges[1].Range.LowValue;
+            IComparable firstValue = (IComparable)caseSelector.Ranges[0].Range.LowValue;
+            IComparable secondValue = (IComparable)caseSelector.Ranges[1].Range.LowValue;
             int firstDiagramIndex = caseSelector.Ranges[0].DiagramIndex;
             int secondDiagramIndex = caseSelector.Ranges[1].DiagramIndex;
             if (!(firstValue is bool) || !(secondValue is bool))

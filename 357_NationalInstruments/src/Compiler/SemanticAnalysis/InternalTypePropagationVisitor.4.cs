@@ -340,7 +340,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 {
                     return true;
                 }
-                if (sortedRangeList[i - 1].Range.HighValue.CompareTo(sortedRangeList[i].Range.LowValue) >= 0)
+                if (((IComparable)sortedRangeList[i - 1].Range.HighValue).CompareTo(sortedRangeList[i].Range.LowValue) >= 0)
                 {
                     return true;
                 }
@@ -847,7 +847,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                     var compat = typeModerator.IsCompatibleBehavior(bindingInfo.PropertyName, behavior);
                     var changedTypesNotAllowed = false;
 
-                    if (compat.Compatibility == PropertyTypeCompatibility.IsCoercibleToCompatible)
+                    if (compat.Compatibility == PropertyTypeCompatibility.TypeDifferences)
                     {
                         if (compat.NewDataItemType != null)
                         {
@@ -864,17 +864,17 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                         }
                         else
                         {
-                            Log.Assert(1776042038, false, "Moderator returned IsCoercibleToCompatible but no returned type!");
+                            Log.Assert(1776042038, false, "Moderator returned TypeDifferences but no returned type!");
                             changedTypesNotAllowed = true;
                         }
                     }
                     // An Unknown answer means the moderator does not judge this binding, so the
                     // standard runtime-type check is skipped too.
-                    if (compat.Compatibility == PropertyTypeCompatibility.Unknown)
+                    if (compat.Compatibility == PropertyTypeCompatibility.Other)
                     {
                         continue;
                     }
-                    if (changedTypesNotAllowed || compat.Compatibility == PropertyTypeCompatibility.IsNotSupported)
+                    if (changedTypesNotAllowed || compat.Compatibility == PropertyTypeCompatibility.Incompatible)
                     {
                         allBindingsAreSupported = false;
                         // When errors are recorded, every binding is checked so each conflict gets

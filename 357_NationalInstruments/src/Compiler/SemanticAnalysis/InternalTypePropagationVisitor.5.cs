@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.PanelRuntime;
+using IPropertyTypeModerator = NationalInstruments.SourceModel.IPropertyTypeModerator;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -35,11 +36,11 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 // discarded, and only the untraced call below decides what is returned.
                 if (!setErrors)
                 {
-                    IsDataItemTypeAcceptableToBindingsCore(dataItem, ref acceptable, setErrors: false, trace: true);
+                    IsDataItemTypeAcceptableToBindingsCore(dataItem, ref acceptable, setErrors: false, allowChangedType: true);
                 }
                 // The bound type may be narrowed through the ref argument, so the returned type
                 // can differ from the type passed in.
-                result = IsDataItemTypeAcceptableToBindingsCore(dataItem, ref acceptable, setErrors, trace: false);
+                result = IsDataItemTypeAcceptableToBindingsCore(dataItem, ref acceptable, setErrors, allowChangedType: false);
                 // Null means the type is not compatible with the bindings. Callers use HasValue or
                 // a null check to decide whether to apply or reject a type.
                 return !result ? null : new ValriTor?(acceptable);

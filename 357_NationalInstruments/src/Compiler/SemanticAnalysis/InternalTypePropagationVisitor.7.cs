@@ -35,7 +35,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
             // Only output terminal types are scanned. Distinct() keeps a typedef that appears on
             // several terminals from being resolved more than once.
-            var names = methodCall.OutputTerminals.SelectMany(t => t.DataType.FindAllTypeDefinitions())
+            var names = methodCall.OutputTerminals.SelectMany(t => FindAllTypeDefinitions(t.DataType))
                 .Select(td => td.GetTypeDefinitionQualifiedName())
                 .Distinct();
 
@@ -48,6 +48,22 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
 
             return nameToResolvedType;
+        }
+
+        /// <summary>
+        /// Gets every type definition <paramref name="type"/> uses: those at its top level and, inside each of them, the
+        /// ones its underlying type uses.
+        /// </summary>
+        private static IEnumerable<ValriTor> FindAllTypeDefinitions(ValriTor type)
+        {
+            foreach (var typeDefinition in type.FindAllTopLevelTypeDefinitions())
+            {
+                yield return typeDefinition;
+                foreach (var inner in FindAllTypeDefinitions(typeDefinition.GetUnderlyingTypeIfTypeDefinition()))
+                {
+                    yield return inner;
+                }
+            }
         }
 
         private async Task<ValriTor> SanitizeTypedefsAsync(ValriTor terminalType, Dictionary<QualifiedName, ValriTor> nameToResolvedType)
@@ -134,7 +150,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 // The caller's name is made relative to its target scope before the access check,
                 // so class-method access is judged from the calling VI's scope.
                 QualifiedName parentQualifiedName = staticVIReferenceNode.DfirRoot.Name.SourceName;
-                QualifiedName qualifiedNameRelativeToClass = QualifiedNameHelpers.MakeRelativeQualifiedName(staticVIReferenceNode.DfirRoot.GetTargetScopeName(), parentQualifiedName);
+                QualifiedName qualifiedNameRelativeToClass = QualifiedName.MakeRelativeQualifiedName(staticVIReferenceNode.DfirRoot.GetTargetScopeName(), parentQualifiedName);
                 VerifyAccessToClassMethods(
                     staticVIReferenceNode,
                     referencedVIType.GetDeclaringType(),
@@ -432,9 +448,9 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             {
                 // A plugin node that is not always decomposed is typed through the plugin helper.
                 // It never reaches the generic visit below.
-                if (decompose.DecomposeWhen(Target) != DecomposeWhen.Always)
+                if (node is PluginNode && decompose.DecomposeWhen(Target) == DecomposeStrategy.Never)
                 {
-                    await PluginNodeSemanticAnalysisHelper.TypePropUndecomposedPluginNodeAsync(this, node, _cancellationToken);
+                    await TypePropUndecomposedPluginNodeAsync(node);
                     return;
                 }
             }
@@ -453,6 +469,17 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
         }
         #region Plugin Support
+
+        /// <summary>
+        /// Type propagates a plugin node that is never decomposed: the node propagates its own types.
+        /// </summary>
+        private async Task TypePropUndecomposedPluginNodeAsync(Node node)
+        {
+            if (node is ITypePropagationImplementation typePropImplementation)
+            {
+                await typePropImplementation.DoTypePropagationAsync(new TypePropagationAccessor(this), _cancellationToken);
+            }
+        }
 
         private Task TypePropNodeAsync(Node node)
         {

@@ -140,7 +140,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             {
                 CallingSemanticAnalyzer.ClearThisNodeNeedsTypeProp(structure);
                 ClearSomeShiftRegisterChangedFlag(structure);
-                SetTypePropPhase(structure, count == 0 ? TypePropPhase.InitialIteration : TypePropPhase.NonInitialIterations);
+                SetTypePropPhase(structure, count == 0 ? TypePropPhase.FirstIteration : TypePropPhase.NextIterationStart);
                 
                 // CAR 275760 visit border nodes before diagrams since generic structures like those in
                 // flat sequence rely on type propagated source terminals to be complete
@@ -478,7 +478,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         {
             // Input tunnels are typed only in the first pass. Their source is outside the
             // structure and does not change between passes.
-            if (structureTypePropPhase == TypePropPhase.InitialIteration)
+            if (structureTypePropPhase == TypePropPhase.FirstIteration)
             {
                 var terminal = tunnel.GetOuterTerminal();
                 SemanticAnalysisTools.TestRequiredTerminalConnected(terminal);
@@ -529,9 +529,12 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
         }
 
+        /// <summary>
+        /// A graph is type propagated as a whole by <see cref="VisitAsync(DfirRoot)"/>.
+        /// </summary>
         protected override Task VisitDfirRootAsync(DfirRoot dfirRoot)
         {
-            return TypePropAsync();
+            return VisitAsync(dfirRoot);
         }
 
         protected override void VisitWire(Wire wire)
@@ -542,7 +545,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
             // In the first pass a back-edge wire has no valid source type yet. Its terminals are
             // cleared to void, and it and its sinks are marked so a later pass can fill them in.
-            if (GetDiagramTypePropPhase(wire) == TypePropPhase.InitialIteration &&
+            if (GetDiagramTypePropPhase(wire) == TypePropPhase.FirstIteration &&
                 (IsBackEdge(wire)))
             {
                 // mark all wire non-sources as not needing type prop and then return
@@ -586,7 +589,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         
         protected override Task VisitPropertyNodeAsync(PropertyNode propertyNode)
         {
-            if (GetDiagramTypePropPhase(propertyNode) == TypePropPhase.InitialIteration)
+            if (GetDiagramTypePropPhase(propertyNode) == TypePropPhase.FirstIteration)
             {
                 // Dependencies are rebuilt once, at the first pass, so the passes that follow do
                 // not pile up duplicates.
@@ -705,7 +708,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
             // The caller's name is made relative to its target scope before the access check.
             var diagramName = methodCall.DfirRoot.Name.SourceName;
-            var diagramRelativeName = methodCall.DfirRoot.GetTargetScopeName().MakeRelativeQualifiedName(diagramName);
+            var diagramRelativeName = QualifiedName.MakeRelativeQualifiedName(methodCall.DfirRoot.GetTargetScopeName(), diagramName);
             VerifyAccessToClassMethods(methodCall,
                 target.GetDeclaringType(), methodCall.TargetName.SourceName,
                 methodCall.DfirRoot.GetDeclaringType(), diagramRelativeName);

@@ -297,7 +297,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
                 // This check runs on every pass, so the same message may be set repeatedly. It is
                 // a property of the root and does not depend on type convergence.
-                if (dfirRoot.InlineIntoCaller && dfirRoot.Reentrancy == ReentrancyType.NonReentrant)
+                if (dfirRoot.InlineIntoCaller && dfirRoot.Reentrancy == Reentrancy.None)
                 {
                     DfirMessageHelper.SetDfirMessage(dfirRoot, MethodCallSpecificUserMessages.InlineIntoCallerIncompatibleWithReentrancy);
                 }

@@ -412,7 +412,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
             ValriTor outputTerminalType = CalculateWidenedType(node, true, fixedPointStrategy, out _, null);
             this.CalculateTypesForCompoundArithmeticWithNTerminals(node, inputYStrategies, outputTerminalType, null);
-            this.DemoteBooleanTerminals(node);
+            DemoteBooleanTerminals(node);
         }
 
         private static FixedPointOutputLimits ConvertFixedPointWidestInputWordLengthLimitToCustomLimit(Terminal outputTerminal, short widestFixedPointWordLength)
@@ -541,7 +541,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
             // isMultiply1DAdsorb is true only for multiplication that has an inverted input or
             // output.
-            this.MaybePromoteFloatingPointTerminals(node, isMultiply1DAdsorb);
+            MaybePromoteFloatingPointTerminals(node, isMultiply1DAdsorb);
         }
 
 
@@ -718,7 +718,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 if (additionalErrorInfo is AdditionalClusterErrorInfo errorInfo && !errorInfo.ErrorAlreadySet)
                 {
                     errorInfo.IncompatibleElements.Clear();
-                    var currentInput = TerminalNamesResolveHelper.GuessTerminalNameFromChunkId(terminal.ParentNode, terminal.SourceModelIds.FirstOrDefault().FirstOrDefault().SubpartId);
+                    var currentInput = TerminalNamesResolveHelper.GuessTerminalNameFromChunkId(terminal.ParentNode, terminal.SourceModelIds.FirstOrDefault().FirstOrDefault()?.SubpartId ?? string.Empty);
                     var incompatibleClusterField = new System.Collections.Generic.KeyValuePair<string, string>(previousInput, currentInput);
                     errorInfo.IncompatibleElements.Add(incompatibleClusterField);
 

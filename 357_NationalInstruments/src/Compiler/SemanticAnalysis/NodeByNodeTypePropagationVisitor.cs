@@ -71,7 +71,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 repeat = false;
                 repeat |= TypePropagationVisitor.TypePropNodeByNodeStructureSetup(structure, firstIteration
                     ? TypePropPhase.FirstIteration
-                    : TypePropPhase.RevisitIteration);
+                    : TypePropPhase.NextIterationStart);
                 // Only the first pass uses FirstIteration; every later pass is a RevisitIteration,
                 // even if it was triggered by the StructureDone check.
                 firstIteration = false;
@@ -147,7 +147,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 // client callback alone cannot force another pass.
                 repeat = false;
 
-                TypePropPhase phase = firstIteration ? TypePropPhase.FirstIteration : TypePropPhase.RevisitIteration;
+                TypePropPhase phase = firstIteration ? TypePropPhase.FirstIteration : TypePropPhase.NextIterationStart;
                 firstIteration = false;
 
                 // loop over all nodes in the diagram
@@ -196,10 +196,10 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
 
             // set new phase for encountered, not encountered, or being re-visited structures
-            TypePropagationVisitor.SetTypePropPhase(structure, _structureInfo[structure].RevisitCounter == 0 ? TypePropPhase.FirstIteration : TypePropPhase.RevisitIteration);
+            TypePropagationVisitor.SetTypePropPhase(structure, _structureInfo[structure].RevisitCounter == 0 ? TypePropPhase.FirstIteration : TypePropPhase.NextIterationStart);
             // Diagrams take the same phase as their structure, so all of them agree on first visit
             // versus revisit.
-            structure.Diagrams.ForEach(d => TypePropagationVisitor.SetTypePropPhase(d, _structureInfo[structure].RevisitCounter == 0 ? TypePropPhase.FirstIteration : TypePropPhase.RevisitIteration));
+            structure.Diagrams.ForEach(d => TypePropagationVisitor.SetTypePropPhase(d, _structureInfo[structure].RevisitCounter == 0 ? TypePropPhase.FirstIteration : TypePropPhase.NextIterationStart));
         }
 
         /// <summary>
@@ -290,8 +290,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             {
                 // Throws KeyNotFoundException if EnterStructure was never called for the parent
                 // structure.
-                TypePropagationVisitor.SetTypePropPhase(parentStructure, _structureInfo[parentStructure].RevisitCounter == 0 ? TypePropPhase.FirstIteration : TypePropPhase.RevisitIteration);
-                parentStructure.Diagrams.ForEach(d => TypePropagationVisitor.SetTypePropPhase(d, _structureInfo[parentStructure].RevisitCounter == 0 ? TypePropPhase.FirstIteration : TypePropPhase.RevisitIteration));
+                TypePropagationVisitor.SetTypePropPhase(parentStructure, _structureInfo[parentStructure].RevisitCounter == 0 ? TypePropPhase.FirstIteration : TypePropPhase.NextIterationStart);
+                parentStructure.Diagrams.ForEach(d => TypePropagationVisitor.SetTypePropPhase(d, _structureInfo[parentStructure].RevisitCounter == 0 ? TypePropPhase.FirstIteration : TypePropPhase.NextIterationStart));
             }
         }
 

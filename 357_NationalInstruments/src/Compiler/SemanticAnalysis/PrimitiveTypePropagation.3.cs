@@ -100,7 +100,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 // Copies the first error from Real to Imaginary, because both outputs share one
                 // merged type. Real's error set contains at least one error here, so First does
                 // not throw.
-                polarToRealAndImaginaryPrimitive.ImaginaryTerminal.SetDfirMessage(polarToRealAndImaginaryPrimitive.RealTerminal.GetDfirMessages().First((DfirMessage m) => m.Severity == NationalInstruments.CommonModel.MessageSeverity.Error));
+                polarToRealAndImaginaryPrimitive.ImaginaryTerminal.SetDfirMessage(polarToRealAndImaginaryPrimitive.RealTerminal.GetDfirMessages().First((DfirMessage m) => m.Severity == NationalInstruments.SourceModel.MessageSeverity.Error));
             }
         }
 
@@ -120,7 +120,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         {
             // The merger takes the type of X (the second terminal), so the output follows the
             // scaled value, never N.
-            ValriTor outType = BinaryTypePropagation.CorrectInputsCalculateOutput(_callingVisitor, scaleByPowerOf2Primitive.NTerminal, scaleByPowerOf2Primitive.XTerminal, new BinaryTypesStrategy(BinaryTypePropagation.NoFractionalFixedPointAndNoComplexTypeOnXTerminalAttachment(new BinaryTypeVerifier(BinaryTypePropagation.BinaryNumericArrayClusterTypeVerifier)), BinaryTypePropagation.TakeTypeYNumericTypeMerger, forceOutputToOtherType: false), scaleByPowerOf2Primitive.OutputTerminal);
+            ValriTor outType = BinaryTypePropagation.CorrectInputsCalculateOutput(_callingVisitor, scaleByPowerOf2Primitive.NTerminal, scaleByPowerOf2Primitive.XTerminal, new BinaryTypesStrategy(BinaryTypePropagation.NoFractionalFixedPointAndNoComplexTypeOnXTerminalAttachment(new BinaryTypeVerifier(BinaryTypePropagation.BinaryNumericArrayClusterTypeVerifier)), BinaryTypePropagation.TakeTypeYNumericTypeMerger, replaceBadTypeWithOtherTerminal: false), scaleByPowerOf2Primitive.OutputTerminal);
             // N is reduced to a 32-bit integer after the merge, so this narrowing never influences
             // the output type.
             scaleByPowerOf2Primitive.NTerminal.DataType = TypeConversion.RecursiveConvert(scaleByPowerOf2Primitive.NTerminal.DataType, TypeConversion.To32BitIntegerDemoter);
@@ -146,7 +146,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         {
             // The rotation amount is passed first and the value second, so the take-Y merger gives
             // the output the value's type.
-            ValriTor outType = BinaryTypePropagation.CorrectInputsCalculateOutput(callingVisitor, rotationAmountTerminal, valueToBeRotatedTerminal, new BinaryTypesStrategy(verifier, BinaryTypePropagation.TakeTypeYNumericTypeMerger, forceOutputToOtherType: false), outputTerminal);
+            ValriTor outType = BinaryTypePropagation.CorrectInputsCalculateOutput(callingVisitor, rotationAmountTerminal, valueToBeRotatedTerminal, new BinaryTypesStrategy(verifier, BinaryTypePropagation.TakeTypeYNumericTypeMerger, replaceBadTypeWithOtherTerminal: false), outputTerminal);
             outputTerminal.DataType = TypeConversion.RecursiveConvert(outType, TypeConversion.FloatDemoterUnsigned);
             valueToBeRotatedTerminal.DataType = TypeConversion.RecursiveConvert(valueToBeRotatedTerminal.DataType, TypeConversion.FloatDemoterUnsigned);
             // The amount is narrowed to 32-bit integer only after the merge, so it never affects
@@ -185,10 +185,10 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
         protected override void VisitJoinNumbersPrimitive(JoinNumbersPrimitive joinNumbersPrimitive)
         {
-            BinaryTypeVerifier verifier = new BinaryTypeVerifier(BinaryTypePropagation.BinaryNumericArrayClusterBooleanTypeVerifier);
+            BinaryTypeVerifier verifier = new BinaryTypeVerifier(BinaryTypePropagation.BinaryBooleanNumericArrayClusterTypeVerifier);
             // The merger concatenates the halves, so the output width derives from both inputs.
             // Example: two 8-bit integers join into one 16-bit integer.
-            NumericTypeMerger merger = new NumericTypeMerger(NumericTypeMerger.AppendUpperHalfToLowerHalf);
+            NumericTypeMerger merger = BinaryTypePropagation.AppendUpperHalfToLowerHalfNumericTypeMerger;
             ValriTor outType = BinaryTypePropagation.CorrectInputsCalculateOutput(_callingVisitor, joinNumbersPrimitive.UpperHalfTerminal, joinNumbersPrimitive.LowerHalfTerminal, new BinaryTypesStrategy(verifier, merger), joinNumbersPrimitive.OutputTerminal);
             joinNumbersPrimitive.OutputTerminal.DataType = outType;
         }

@@ -542,7 +542,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             ForceTerminalToArray(inputTerminal);
 
             UnaryTypePropagation.CorrectInputCalculateOutput(_callingVisitor, inputTerminal,
-                new UnaryTypesStrategy(Compiler.SemanticAnalysis.UnaryTypesStrategy.Strategy.RealNumericArrayClusterTypeVerifier));
+                new UnaryTypesStrategy(UnaryTypePropagation.UnaryRealNumericArrayClusterTypeVerifier));
             
             outputTerminal.DataType = UnaryTypePropagation.CorrectInputCalculateOutput(_callingVisitor, inputTerminal,
                 new UnaryTypesStrategy(UnaryTypePropagation.UnaryNumericArrayClusterTypeVerifier,

@@ -588,8 +588,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
                 //some refnum types require additional checks
                 if (isTypeValid && typeType.HasRefnumAttribute() &&
-                    (typeType.GetRefnumOrTag() == RefnumOrTag.RefnumRelativeToLabVIEW ||
-                     typeType.GetRefnumOrTag() == RefnumOrTag.RefnumRelativeToOtherApp))
+                    (typeType.GetRefnumOrTag() == RefnumOrTag.Tag ||
+                     typeType.GetRefnumOrTag() == RefnumOrTag.TagRefnum))
                 {
                     isTypeValid = IsValidTypeToCastToTagOrTagRefnum(valueType);
                 }
@@ -622,7 +622,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             else if(type.HasRefnumAttribute())
             {
                 RefnumOrTag refnumType = type.GetRefnumOrTag();
-                return refnumType == RefnumOrTag.RefnumRelativeToLabVIEW || refnumType == RefnumOrTag.RefnumRelativeToOtherApp;
+                return refnumType == RefnumOrTag.Tag || refnumType == RefnumOrTag.TagRefnum;
             }
             return false;
         }

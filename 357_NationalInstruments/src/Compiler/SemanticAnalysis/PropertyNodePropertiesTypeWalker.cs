@@ -237,7 +237,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             var propertyPath = new PropertyPath(new[] { propertyPathElement });
             // Object property nodes see only instance members, and shared property nodes see only
             // static members. Other modes see nothing.
-            if ((_currentInstance.Mode == PropertyNodeMode.ObjectProperties && !member.IsStatic()) ||
+            if ((_currentInstance.Mode == PropertyNodeMode.InstanceProperties && !member.IsStatic()) ||
                 (_currentInstance.Mode == PropertyNodeMode.SharedProperties && member.IsStatic()))
             {
                 var newProperty = new PropertyItem(propertyPath, GetPropertyOption(member));
@@ -353,7 +353,6 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             switch (memberScope)
             {
                 case NIAccessScope.Public:
-                case NIAccessScope.Community_Public:
                     // Every place can access me. Congrats.
                     return true;
                 case NIAccessScope.Private:
@@ -372,7 +371,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 case NIAccessScope.Protected:
                     // I'm shy, but only in front of members of my family. I don't want grandma looking at me.
                     return GTypeAccessScopeVerifier.VerifyProtectedAccess(ownerType, propertyNodeCallingDeclaringType);
-                case NIAccessScope.Community_Internal:
+                case NIAccessScope.Community:
+                case NIAccessScope.Internal:
                     // I'm shy around people who I don't recognize.
                     var propertyNodeCallingScopeName = _currentInstance.CallingScopeName;
                     return GTypeAccessScopeVerifier.VerifyCommunityAccess(ownerType, propertyNodeCallingDeclaringType, propertyNodeCallingScopeName);

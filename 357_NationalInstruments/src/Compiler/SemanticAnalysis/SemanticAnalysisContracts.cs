@@ -29,7 +29,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         CoercedX = 2,
         InvalidY = 4,
         CoercedY = 8,
-        Incompatible = 16
+        Incompatible = 16,
+        Coerced = CoercedX | CoercedY
     }
 
     /// <summary>

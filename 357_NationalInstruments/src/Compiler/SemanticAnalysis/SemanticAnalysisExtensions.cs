@@ -330,7 +330,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// </summary>
         /// <param name="elementType">The element type to create an IHistoryBuffer for.</param>
         /// <returns>An IHistoryBuffer for the specified element type.</returns>
-        public static ValriTor GetBufferedTypeForType(ValriTor elementType)
+        public static ValriTor GetBufferedTypeForType(this ValriTor elementType)
         {
             lock (_bufferedTypes)
             {

@@ -65,7 +65,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// <param name="wiredType">Type of wired, used for error message.</param>
         /// <param name="terminalType">Type of terminal, used for error message.</param>
         /// <returns>The equivalent TerminalError for the passed-in CopyCompareResult.</returns>
-        public static DfirMessage CopyCompareResultToTerminalError(CopyCompareResult compareResult, ValriTor wiredType, ValriTor terminalType)
+        public static DfirMessage CopyCompareResultToTerminalError(this CopyCompareResult compareResult, ValriTor wiredType, ValriTor terminalType)
         {
             // A null return means no message is attached to the terminal; every warning-level
             // coercion maps to the same coercion-dot message regardless of which conversion kind
@@ -699,7 +699,35 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return false;
         }
 
-        public static ValriTor Widen(ValriTor type1, ValriTor type2)
+        /// <summary>
+        /// Widens the types wired to <paramref name="inputTerminals"/> (those <paramref name="isValidInputType"/> accepts;
+        /// void and unset types are skipped) into the type all of them take; <paramref name="defaultInputType"/> when none
+        /// is wired. For example, Int16 and Int32 inputs give Int32.
+        /// </summary>
+        /// <param name="inputTerminals">The inputs.</param>
+        /// <param name="defaultInputType">The type when no input is wired.</param>
+        /// <param name="isValidInputType">Picks the wired types that take part.</param>
+        /// <returns>The widened type.</returns>
+        public static ValriTor WidenTypeAcrossConnectedInputs(IList<Terminal> inputTerminals, ValriTor defaultInputType, Func<ValriTor, bool> isValidInputType)
+        {
+            ValriTor widenedType = ValriTor.Unset;
+            foreach (var input in inputTerminals)
+            {
+                if (!input.IsConnected)
+                {
+                    continue;
+                }
+                var wiredType = input.ConnectedTerminal.DataType;
+                if (wiredType.IsUnset() || wiredType.IsVoid() || (isValidInputType != null && !isValidInputType(wiredType)))
+                {
+                    continue;
+                }
+                widenedType = widenedType.IsUnset() ? wiredType : Widen(widenedType, wiredType);
+            }
+            return widenedType.IsUnset() ? defaultInputType : widenedType;
+        }
+
+        public static ValriTor Widen(this ValriTor type1, ValriTor type2)
         {
             // The widened flag is discarded; use the overload with an out parameter to learn
             // whether widening happened.
@@ -707,19 +735,19 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             return Widen(type1, type2, out widened);
         }
 
-        public static ValriTor Widen(ValriTor type1, ValriTor type2, bool preferType1FixedPointToFloat, bool preferType2FixedPointToFloat)
+        public static ValriTor Widen(this ValriTor type1, ValriTor type2, bool preferType1FixedPointToFloat, bool preferType2FixedPointToFloat)
         {
             bool widened;
             return Widen(type1, type2, preferType1FixedPointToFloat, preferType2FixedPointToFloat, out widened);
         }
 
-        public static ValriTor Widen(ValriTor type1, ValriTor type2, out bool widened)
+        public static ValriTor Widen(this ValriTor type1, ValriTor type2, out bool widened)
         {
             // this cary out the widening logic
             return WidenVisitor.Widen(type1, type2, out widened);
         }
 
-        public static ValriTor Widen(ValriTor type1, ValriTor type2, bool preferType1FixedPointToFloat, bool preferType2FixedPointToFloat, out bool widened)
+        public static ValriTor Widen(this ValriTor type1, ValriTor type2, bool preferType1FixedPointToFloat, bool preferType2FixedPointToFloat, out bool widened)
         {
             // cary out the widening logic
             return WidenVisitor.Widen(type1, type2, preferType1FixedPointToFloat, preferType2FixedPointToFloat, out widened);
@@ -1091,7 +1119,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// Given a wire, finds the node that sources it, following tunnels of while loops and flat sequence frames upstream.
         /// Returns null if no source is found or the source is a tunnel of any other structure.
         /// </summary>
-        public static Node GetUltimateSourceThroughWhileLoopAndFlatSequenceStructure(Wire originalWire)
+        public static Node GetUltimateSourceThroughWhileLoopAndFlatSequenceStructure(this Wire originalWire)
         {
             // A null wire, a wire whose source lookup throws, or a source without a connected
             // terminal all yield null.
@@ -1153,7 +1181,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         {
             // By operator precedence the input-direction condition applies only to timestamps;
             // primitives, enums and paths qualify in either direction.
-            if (wiredType.IsPrimitive ||
+            if (wiredType.IsPrimitive() ||
                 wiredType.IsEnumeration() ||
                 wiredType.IsPath() ||
                 wiredType.IsTimestamp() && direction == Direction.Input) //Elements can be written as a string
@@ -1537,7 +1565,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
         private static bool IsConnectedToClusterWithOnlyNumerics(Terminal terminal)
         {
-            if (terminal.IsConnected && PFTypes.IsOrContainsCluster(terminal.DataType))
+            if (terminal.IsConnected && terminal.DataType.IsOrContainsCluster())
             {
                 // True when every scalar in the type is numeric, so clusters containing any
                 // non-numeric scalar keep the override.
@@ -1583,7 +1611,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 {
                     // Only the left-ephemeral-right-plain direction is flagged; the reverse is
                     // passed on to the base walk.
-                    if (type1.VisitedType.RemoveEphemeral().Equals((ValriTor)type2))
+                    if (type1.VisitedType.RemoveEphemeral().Equals(type2.VisitedType))
                     {
                         _different = true;
                     }

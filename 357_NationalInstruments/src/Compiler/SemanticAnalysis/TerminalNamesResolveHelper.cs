@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using NationalInstruments.Dfir;
 
@@ -50,7 +51,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
             // An id is used only if it starts with 'c', ends with 'v' and contains a 't'. An empty
             // string fails StartsWith and yields "".
-            if (chunkId.StartsWith('c') && chunkId.EndsWith('v') && chunkId.Contains('t'))
+            if (chunkId.StartsWith("c", StringComparison.Ordinal) && chunkId.EndsWith("v", StringComparison.Ordinal) && chunkId.Contains("t"))
             {
                 for (int i = 0; i < chunkId.Length; i++)
                 {

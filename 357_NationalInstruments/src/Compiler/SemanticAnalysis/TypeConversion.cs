@@ -153,7 +153,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             // integer becomes a signed 16-bit fixed point value with no fraction.
             short scale = 0;
 
-            return SolvaNia.Factory.MakeFixedPoint(isSigned, sizeInBits, scale);
+            return SolvaNia.Factory.MakeFixedPoint(isSigned, (short)sizeInBits, scale);
         };
 
         /// <summary>

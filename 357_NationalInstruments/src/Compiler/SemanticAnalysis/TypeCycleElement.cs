@@ -263,12 +263,28 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
             // Sign and integer/fraction bit positions are kept, and the word length is bounded by
             // the target parameters. Complex types are rebuilt from the bounded real type.
-            var boundedFxp = FixedPoint.MakeBoundedFixedPointType(x.IsSigned(), (int)x.GetLeft(), (int)x.GetRight(), parameters);
+            var boundedFxp = MakeBoundedFixedPointType(x.IsSigned(), (int)x.GetLeft(), (int)x.GetRight(), parameters);
             if (x.IsAnyComplexFixedPoint())
             {
                 boundedFxp = PFTypes.PromoteToComplex(boundedFxp);
             }
             return boundedFxp;
+        }
+
+        /// <summary>
+        /// Makes the fixed-point type of <paramref name="left"/> integer and <paramref name="right"/> fractional bits
+        /// bounded by <paramref name="parameters"/>: each side at most the bits it may have, and the word at most the
+        /// target's maximum word length (fractional bits are dropped first).
+        /// </summary>
+        private static ValriTor MakeBoundedFixedPointType(bool signed, int left, int right, IFixedPointParameters parameters)
+        {
+            left = Math.Min(left, parameters.MaximumLeftBits);
+            right = Math.Min(right, parameters.MaximumRightBits);
+            if (left + right > parameters.TargetMaximumWordLength)
+            {
+                right = parameters.TargetMaximumWordLength - left;
+            }
+            return FixedPointOutputFormula.MakeFixedPoint(false, signed, left, right);
         }
 
         /// <summary>

@@ -888,7 +888,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// <param name="defaultInputType">The type this terminal will have if it is unwired.</param>
         /// <param name="strategy">The type propagation strategy</param>
         /// <returns>The output type of the connected output wire.</returns>
-        public static ValriTor CorrectInputCalculateOutput(ITypePropagationAccessor typePropAccessor, Terminal inputTerminal, ValriTor defaultInputType, UnaryTypesStrategy strategy)
+        public static ValriTor CorrectInputCalculateOutput(this ITypePropagationAccessor typePropAccessor, Terminal inputTerminal, ValriTor defaultInputType, UnaryTypesStrategy strategy)
         {
             // Any accessor other than the internal visitor's accessor gives a null visitor, which
             // the overload below dereferences.
@@ -937,7 +937,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             IAdditionalErrorInfo errorInfo = new AdditionalUnaryErrorInfo(
                     inputTerminal
                         .SourceModelIds.FirstOrDefault()
-                        .FirstOrDefault().SubpartId);
+                        .FirstOrDefault()?.SubpartId ?? string.Empty);
 
             // On failure the terminal is reset to its default type rather than keeping the checked
             // type. The output is then computed from that default, so downstream nodes see a

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
@@ -26,12 +27,12 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         /// </summary>
         /// <param name="wire">Wire to search</param>
         /// <returns>all wire sources</returns>
-        public static EnumerableView<Terminal> GetAllWireSources(this Wire wire) => wire.Terminals.Where(_isConnectedInput);
+        public static EnumerableView<Terminal> GetAllWireSources(this Wire wire) => new EnumerableView<Terminal>(wire.Terminals.Where(t => _isConnectedInput(t)).ToList());
 
         /// <summary>
         /// CM30174: Intended to match the spec language in AllModelsOfComputation.agree: LooseEnds
         /// </summary>
-        public static EnumerableView<Terminal> GetAllWireNonSources(this Wire wire) => wire.Terminals.Where(_isNotConnectedInput);
+        public static EnumerableView<Terminal> GetAllWireNonSources(this Wire wire) => new EnumerableView<Terminal>(wire.Terminals.Where(t => _isNotConnectedInput(t)).ToList());
     }
     
     /// <summary>

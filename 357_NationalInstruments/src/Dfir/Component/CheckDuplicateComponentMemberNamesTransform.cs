@@ -46,7 +46,7 @@ namespace NationalInstruments.Dfir.Component
 			Dictionary<QualifiedName, List<ComponentMember>> nameToMembersDictionary = CreateNameToMembersDictionary(componentMembers);
 
 			//Create a generic error messages that will be applied to all colliding members
-			var errorMessage = ComponentModelOfComputationUserMessages.CreateDfirErrorForComponentErrorCode(ComponentModelOfComputationUserMessage.ComponentContainsMultipleMembersWithSameName, TransformCategory);
+			var errorMessage = ComponentModelOfComputationUserMessages.CreateDfirErrorForComponentErrorCode(ComponentModelOfComputationUserMessage.ComponentContainsMultipleSymbolsWithSameName, TransformCategory);
 
 			//Apply message to appropriate values
 			foreach (var kvp in nameToMembersDictionary.Where(item => item.Value.Count > 1))	//Take only names shared by more than one member and set the message on each of them
@@ -67,7 +67,7 @@ namespace NationalInstruments.Dfir.Component
 			foreach (ComponentMember componentMember in componentMembers)
 			{
 				// Members are grouped by the Name part of their extended qualified name only.
-				QualifiedName name = componentMember.ExtendedQualifiedName.Name;
+				QualifiedName name = componentMember.Name.SourceName;
 				if (!componentMemberNames.ContainsKey(name))
 				{
 					componentMemberNames[name] = new List<ComponentMember>();

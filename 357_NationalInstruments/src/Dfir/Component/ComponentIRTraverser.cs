@@ -1,5 +1,6 @@
 using System;
 
+#pragma warning disable CS0618 // GTypeMember is obsolete but still part of the IR.
 namespace NationalInstruments.Dfir.Component
 {
     /// <summary>
@@ -54,6 +55,22 @@ namespace NationalInstruments.Dfir.Component
             /// Visits a namespace, in this case merely wraps the action.
             /// </summary>
             /// <param name="namespaceElement">The namespace component to visit.</param>
+            public void VisitGTypeMember(GTypeMember gTypeMember)
+            {
+                VisitComponentElement(gTypeMember);
+
+                // The member functions are visited after the type member itself.
+                foreach (var memberFunction in gTypeMember.MemberFunctions)
+                {
+                    memberFunction.AcceptVisitor(this);
+                }
+            }
+
+            public void VisitGTypeMemberFunction(GTypeMemberFunction gTypeMemberFunction)
+            {
+                VisitComponentElement(gTypeMemberFunction);
+            }
+
             public void VisitNamespace(Namespace namespaceElement)
             {
                 VisitComponentElement(namespaceElement);

@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 
+#pragma warning disable CS0618 // GTypeMember is obsolete but still part of the IR.
 namespace NationalInstruments.Dfir.Component
 {
     /// <summary>
@@ -45,6 +46,24 @@ namespace NationalInstruments.Dfir.Component
         public virtual void VisitNamespace(Namespace namespaceElement)
         {
             VisitComponentElement(namespaceElement);
+        }
+
+        /// <summary>
+        /// Visitor pattern implementation method for type members (a type exported as a member).
+        /// </summary>
+        /// <param name="gTypeMember">The type member to visit.</param>
+        public virtual void VisitGTypeMember(GTypeMember gTypeMember)
+        {
+            VisitComponentMember(gTypeMember);
+        }
+
+        /// <summary>
+        /// Visitor pattern implementation method for the member functions of a type member.
+        /// </summary>
+        /// <param name="gTypeMemberFunction">The member function to visit.</param>
+        public virtual void VisitGTypeMemberFunction(GTypeMemberFunction gTypeMemberFunction)
+        {
+            VisitComponentElement(gTypeMemberFunction);
         }
     }
 }

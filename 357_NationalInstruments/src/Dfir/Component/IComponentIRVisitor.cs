@@ -1,3 +1,4 @@
+#pragma warning disable CS0618 // GTypeMember is obsolete but still part of the IR.
 namespace NationalInstruments.Dfir.Component
 {
     /// <summary>
@@ -12,5 +13,9 @@ namespace NationalInstruments.Dfir.Component
         void VisitComponentMember(ComponentMember componentMember);
 
         void VisitNamespace(Namespace namespaceElement);
+
+        void VisitGTypeMember(GTypeMember gTypeMember);
+
+        void VisitGTypeMemberFunction(GTypeMemberFunction gTypeMemberFunction);
     }
 }

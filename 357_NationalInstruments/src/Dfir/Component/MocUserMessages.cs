@@ -228,6 +228,35 @@ namespace NationalInstruments.Dfir.Component
         }
 
         /// <summary>
+        /// Makes the error of an application component with more members than <paramref name="maximumNumberOfMembers"/>.
+        /// </summary>
+        public static DfirMessage CreateApplicationHasTooManyMembersError(string transformCategory, int maximumNumberOfMembers)
+        {
+            return CreateTooManyMembersError(ComponentModelOfComputationUserMessage.ApplicationHasTooManyMembers, transformCategory, maximumNumberOfMembers);
+        }
+
+        /// <summary>
+        /// Makes the error of a library component with more members than <paramref name="maximumNumberOfMembers"/>.
+        /// </summary>
+        public static DfirMessage CreateLibraryHasTooManyMembersError(string transformCategory, int maximumNumberOfMembers)
+        {
+            return CreateTooManyMembersError(ComponentModelOfComputationUserMessage.LibraryHasTooManyMembers, transformCategory, maximumNumberOfMembers);
+        }
+
+        /// <summary>
+        /// The limit is attached under the maximum-members title so the message can show it.
+        /// </summary>
+        private static DfirMessage CreateTooManyMembersError(MessageDescriptor descriptor, string transformCategory, int maximumNumberOfMembers)
+        {
+            var dfirMessage = CreateDfirErrorForComponentErrorCode(descriptor, transformCategory);
+            dfirMessage.AddAttribute(
+                LocalizedStrings.CheckNumberOfComponentMembersTransform_MaximumComponentMembers,
+                maximumNumberOfMembers.ToString(System.Globalization.CultureInfo.InvariantCulture),
+                true);
+            return dfirMessage;
+        }
+
+        /// <summary>
         /// The message is filed under the subtype semantic transform's category, so it is cleared
         /// again when that category is reset.
         /// </summary>

@@ -16,7 +16,7 @@ namespace NationalInstruments.Dfir.Component
     public sealed class GTypeMember : ComponentMember
     {
         private GTypeMember(Namespace parentElement, CompileSpecification compileSpecification, BindingKeyword overridingModelDefinitionType, TopLevelState topLevelState, ExportedState exportedState, AlwaysIncludedState alwaysIncludedState, bool isClass)
-            : base(parentElement, compileSpecification, overridingModelDefinitionType, topLevelState, exportedState, alwaysIncludedState, hasInitializer: false)
+            : base(parentElement, compileSpecification, overridingModelDefinitionType, topLevelState, exportedState, alwaysIncludedState)
         {
             // Starts empty; functions are added only through AddMemberFunction, which
             // GTypeMemberFunction.Create calls.

@@ -49,7 +49,7 @@ namespace NationalInstruments.Dfir.Transforms
                         var location = customDataAccessorDfirGenerator.GetDfirGenerationLocation(dataAccessorInformation);
                         // Accessors whose generator asks for any other location are left in place
                         // for other transforms.
-                        if (location == DfirGenerationLocation.InitializeTerminalConsumers)
+                        if (location == CustomDataAccessorDfirGenerationLocation.BeforeDataAccessor)
                         {
                             var decompFrameRoot = CompoundDecomposition.CreatePlaceholderDfirRoot(dfirRoot);
                             var blockDiagram = decompFrameRoot.BlockDiagram;

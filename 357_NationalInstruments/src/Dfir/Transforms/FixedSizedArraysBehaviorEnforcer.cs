@@ -310,7 +310,7 @@ namespace NationalInstruments.Dfir.Transforms
         {
             // Array elements are allocated so that a fixed-size array constant holds real default
             // elements rather than an empty array.
-            var constant = Constant.Create(sinkTerminal.ParentDiagram, defaultValueType.CreateDefaultValueAllocatingArrays(), defaultValueType);
+            var constant = Constant.Create(sinkTerminal.ParentDiagram, defaultValueType.CreateDefaultValue(), defaultValueType);
             WiringHelpers.WireTogether(constant.OutputTerminal, sinkTerminal, SourceModelIdSource.NoSourceModelId);
             return constant;
         }

@@ -101,7 +101,7 @@ namespace NationalInstruments.Dfir.Transforms
             dfirRootToInline.RemoveFromGraph();
 
             // Use nodes from the inlined VI that are tracked by the decomposition terminal associator because the source model ids should already be set for these
-            Node.UpdateSourceModelIdsForAlreadyWiredDecomposition(node, replaceWithTheseNodes, associator, SourceModelIdCopyMode.ShouldIgnoreIfAnySourceModelId);
+            DecompositionAssociator.UpdateSourceModelIdsForAlreadyWiredDecomposition(node, replaceWithTheseNodes, SourceModelIdCopyMode.ShouldIgnoreIfAnySourceModelId);
 
             // Only output terminals of the original node that have associated terminals are
             // tagged; an output with no association contributes nothing.
@@ -426,7 +426,7 @@ namespace NationalInstruments.Dfir.Transforms
                 {
                     // Only a no-op node may have a connected output with no associated inner
                     // terminal.
-                    DebugHelpers.Assert(node is NoOpNode, "PluginNode terminals were associated improperly");
+                    System.Diagnostics.Debug.Assert(node is NoOpNode, "PluginNode terminals were associated improperly");
                 }
             }
         }

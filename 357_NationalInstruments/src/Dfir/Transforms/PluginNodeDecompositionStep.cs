@@ -103,7 +103,7 @@ namespace NationalInstruments.Dfir.Transforms
 
             // A decomposition that syncs at node boundaries is wrapped in a frame, which is
             // reported as a subgraph loop.
-            return decomposer.SynchronizeAtNodeBoundaries ? DecompositionTransformResult.DecomposedWithSubgraphLoop : DecompositionTransformResult.Decomposed;
+            return decomposer.SynchronizeAtNodeBoundaries ? DecompositionTransformResult.DecomposedIntoNewStructure : DecompositionTransformResult.DecomposedIntoSameDiagram;
         }
     }
 }

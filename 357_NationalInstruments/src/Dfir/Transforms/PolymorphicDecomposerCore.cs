@@ -333,7 +333,7 @@ namespace NationalInstruments.Dfir.Transforms
 			{
 				// Aggregate equality folds the per-field booleans into one result. Otherwise, the
 				// field results are reassembled into an output cluster.
-				var compoundArithmeticNode = CompoundArithmeticNode.Create(node.ParentDiagram, polymorphicPrims.Count, isNegated ? CompoundArithmeticNodeMode.NotEquals : CompoundArithmeticNodeMode.Equals);
+				var compoundArithmeticNode = CompoundArithmeticNode.Create(node.ParentDiagram, polymorphicPrims.Count, isNegated ? CompoundArithmeticNodeMode.Or : CompoundArithmeticNodeMode.And);
 
 				for (int i = 0; i < polymorphicPrims.Count; i++)
 				{
@@ -989,7 +989,7 @@ namespace NationalInstruments.Dfir.Transforms
 		/// The attribute name string is the lookup key for the shared sparse token, so renaming it
 		/// would break MayNeedCoercion for nodes marked under the old name.
 		/// </summary>
-		private static readonly AttributeDescriptor _polymorphicNodeMayNeedCoercionName = new AttributeDescriptor("PolymorhicNodeMayNeedCoercionToken", defaultValue: false);
+		private static readonly AttributeDescriptor _polymorphicNodeMayNeedCoercionName = new AttributeDescriptor("PolymorhicNodeMayNeedCoercionToken", false);
 
 		private static void MarkAsMayNeedCoercion(Node node)
 		{

@@ -170,14 +170,11 @@ namespace NationalInstruments.Dfir.Transforms
 
                 // The message is built before the check, so it is formatted even when verification
                 // passes.
-                Verifier.Verify(type,
-                                passed,
-                                (v, m) =>
-                                {
-                                    Log.ReportErrorInternal(0xCBC7811D, m);
-                                },
-                                nameof(compileInvalidationDependencies),
-                                message);
+                // A failed check is reported as an internal error; it doesn't stop the compile.
+                if (!passed)
+                {
+                    Log.ReportErrorInternal(0xCBC7811D, message);
+                }
             }
         }
 
@@ -185,7 +182,7 @@ namespace NationalInstruments.Dfir.Transforms
         {
             // Errors are recognised by the shared message text, so changing _errorMessage also
             // changes what this matches.
-            return (reportedError.ErrorType == ReportedErrorType.Error) &&
+            return (reportedError.ErrorType == ReportedErrorType.Internal) &&
                    reportedError.Message.Contains(_errorMessage);
         }
 

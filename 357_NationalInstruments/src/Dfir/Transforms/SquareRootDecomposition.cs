@@ -493,7 +493,7 @@ namespace NationalInstruments.Dfir.Transforms
 
                 // Convert our output to bits
                 NumberToBooleanArrayPrimitive outputAsBits = NumberToBooleanArrayPrimitive.Create(diagram);
-                outputAsBits.OutputTerminal.DataType = SolvaNia.Factory.MakeFixedSizeArray(SolvaNia.Boolean, unroundedType.GetSizeOfTypeInBits());
+                outputAsBits.OutputTerminal.DataType = SolvaNia.Boolean.MakeFixedSizeArray(unroundedType.GetSizeOfTypeInBits());
                 WiringHelpers.WireTogether(resultPath, outputAsBits.InputTerminal);
                 scriptedNodes.Add(outputAsBits);
 
@@ -501,7 +501,7 @@ namespace NationalInstruments.Dfir.Transforms
                 // i.e could be ...0101 Round To well = is the below scripted.
                 // this is our round target (the round half even in not ties mode)
                 BuildArrayNode outputArray = BuildArrayNode.Create(diagram, 2, true);
-                outputArray.ArrayOutTerminal.DataType = SolvaNia.Factory.MakeFixedSizeArray(SolvaNia.Boolean, unroundedType.GetSizeOfTypeInBits() + 1);              
+                outputArray.ArrayOutTerminal.DataType = SolvaNia.Boolean.MakeFixedSizeArray(unroundedType.GetSizeOfTypeInBits() + 1);              
                 WiringHelpers.WireTogether(ties.OutputTerminal, outputArray.GetElementInTerminal(0));
                 WiringHelpers.WireTogether(outputAsBits.OutputTerminal, outputArray.GetElementInTerminal(1));
                 scriptedNodes.Add(outputArray);

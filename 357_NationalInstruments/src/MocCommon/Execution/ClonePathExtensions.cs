@@ -21,7 +21,7 @@ namespace NationalInstruments.MocCommon.Execution
         {
             // A null path means no clone is involved, so the master is used. An empty Path is not
             // handled here, because Last() throws on an empty sequence.
-            return clonePath == null || clonePath.Path.Last().IsRootElement();
+            return clonePath is null || clonePath.Path.Last().IsRootElement();
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace NationalInstruments.MocCommon.Execution
         {
             // Only the last element decides the result, so a stateful element earlier in the path
             // does not make the path stateless.
-            return clonePath != null && clonePath.Path.Last() is StatelessClonePathElement;
+            return !(clonePath is null) && clonePath.Path.Last() is StatelessClonePathElement;
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace NationalInstruments.MocCommon.Execution
         /// <returns>True if function instance is executing using a stateful clone.</returns>
         public static bool IsStateful(this ClonePath clonePath)
         {
-            return clonePath != null && clonePath.Path.Last() is StatefulClonePathElement;
+            return !(clonePath is null) && clonePath.Path.Last() is StatefulClonePathElement;
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace NationalInstruments.MocCommon.Execution
 
                     // use the last one we found to try to get the next.
                     currentExecutable =
-                        masterExecForElement.ExecutionTarget.GetStatefulFunctionClone(currentExecutable, masterExecForElement, slotIdVal, ref cloneNumberOut);
+                        masterExecForElement.ExecutionTarget.GetStatefulFunctionClone(currentExecutable, masterExecForElement, slotIdVal, out cloneNumberOut);
 
                     // A failed stateful lookup ends the whole search with null, unlike a null
                     // master, which only stops the walk.

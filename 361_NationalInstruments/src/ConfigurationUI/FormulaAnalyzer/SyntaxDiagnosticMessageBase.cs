@@ -16,7 +16,7 @@ namespace NationalInstruments.ConfigurationUI.FormulaAnalyzer
         /// This helper method checks if the set contains errors (non-zero error codes)
         /// </summary>
         /// <param name="messages">Set of messages.</param>
-        public static bool ContainsError(IList<ISyntaxDiagnosticMessage> messages)
+        public static bool ContainsError(this IList<ISyntaxDiagnosticMessage> messages)
         {
             // An empty list gives false. A null list throws.
             return messages.Any(item => ErrorCodeHelper.IsError(item.ErrorCode));

@@ -144,6 +144,22 @@ namespace NationalInstruments.Core.IO
             return GetFullPath(path);
         }
 
+        /// <summary>Creates an empty file of a unique name in the temporary directory and gives its path.</summary>
+        public static string GetTempFileName() => Path.GetTempFileName();
+
+        /// <summary>
+        /// Whether two paths name the same file: compared after normalizing their separators, without regard to case
+        /// (as the file system of the program's platform names files).
+        /// </summary>
+        public static bool PathNameEquals(string first, string second)
+        {
+            if (first == null || second == null)
+            {
+                return first == second;
+            }
+            return string.Equals(first.Replace('/', '\\').TrimEnd('\\'), second.Replace('/', '\\').TrimEnd('\\'), StringComparison.OrdinalIgnoreCase);
+        }
+
         public static string GetTempPath()
         {
             return Path.GetTempPath();

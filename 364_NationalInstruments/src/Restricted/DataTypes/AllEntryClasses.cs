@@ -855,6 +855,7 @@ namespace NationalInstruments.Restricted.DataTypes
         }
 
         public sealed override String UserDefinedName { get; set; } = null;
+
         /// <summary>
         /// Both passing rules start as the zero value of NIParameterPassingRule.
         /// </summary>

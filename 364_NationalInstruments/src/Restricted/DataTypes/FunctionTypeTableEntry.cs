@@ -51,6 +51,16 @@ namespace NationalInstruments.Restricted.DataTypes
             get; set;
         }
 
+        /// <summary>
+        /// The names the function's parameters are shown to users by, by parameter name (null when none is given). They
+        /// are deliberately left out of the equality check and the hash code: two functions differing only by them are
+        /// the same type, and the type table keeps the first one it gets.
+        /// </summary>
+        public IReadOnlyDictionary<string, string> ParameterUserVisibleNames
+        {
+            get; set;
+        }
+
         public sealed override NationalInstruments.DataTypes.ValriTor ReturnType
         {
             get; set;

@@ -14,5 +14,16 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return envoy is DefinitionReference;
         }
+
+        /// <summary>
+        /// Gets whether an envoy stands for content of another item (an element inside a definition) rather than for a
+        /// definition.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsContentReference(this Envoy envoy)
+        {
+            return envoy is NationalInstruments.Restricted.SourceModel.Envoys.ContentReference;
+        }
     }
 }

@@ -5,6 +5,22 @@ namespace NationalInstruments.SourceModel.Envoys
     public abstract partial class Envoy
     {
         /// <summary>Gets the scope of the messages about the envoy's loaded file (the file itself), or null while it is not loaded.</summary>
-        public IMessageGroupScope MessageScope => ReferenceDefinition?.File;
+        public override IMessageGroupScope MessageScope => ReferenceDefinition?.File;
+
+        /// <summary>Gets the linked envoys (<see cref="LinkedEnvoys"/>) whose definition is loaded.</summary>
+        public System.Collections.Generic.IEnumerable<Envoy> LoadedLinkedEnvoys => System.Linq.Enumerable.Where(LinkedEnvoys, envoy => envoy.ReferenceDefinition != null);
+
+        /// <summary>
+        /// Reports a message about the envoy's file, placed on the envoy (nothing is reported while the file is not loaded).
+        /// </summary>
+        /// <param name="severity">How severe it is.</param>
+        /// <param name="category">Its category.</param>
+        /// <param name="originatingSource">The element whose compile reported it (a build's source), or null.</param>
+        /// <param name="descriptor">What it says.</param>
+        /// <param name="arguments">The arguments of its text.</param>
+        public void ReportMessage(MessageSeverity severity, string category, Element originatingSource, MessageDescriptor descriptor, params string[] arguments)
+        {
+            MessageScope?.AllMessages.Add(this, new Message(this, originatingSource, severity, category, descriptor, arguments));
+        }
     }
 }

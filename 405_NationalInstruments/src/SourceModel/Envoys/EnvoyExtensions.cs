@@ -104,6 +104,18 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the envoy manager that owns an envoy when an envoy of an outer scope references it (a library's), or null
+        /// (for an envoy of the project itself).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The manager, or null.</returns>
+        public static EnvoyManager GetReferencedEnvoyManager(this Envoy envoy)
+        {
+            var manager = envoy?.EnvoyManager;
+            return manager != null && !(manager is Project) && manager.ReferencingEnvoy != null ? manager : null;
+        }
+
+        /// <summary>
         /// Gets whether an envoy's definition is embedded in it.
         /// </summary>
         /// <param name="envoy">The envoy.</param>

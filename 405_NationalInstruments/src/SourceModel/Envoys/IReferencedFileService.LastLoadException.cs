@@ -19,7 +19,41 @@ namespace NationalInstruments.SourceModel.Envoys
     /// <summary>The service loads through its reference, which reports a failure by throwing: it keeps none.</summary>
     public partial class SourceFileReferencedFileService
     {
+        /// <summary>Gets the referenced file while it is loaded, or null.</summary>
+        public SourceFileBase ReferencedFile => Reference?.ReferencedFile;
+
         /// <inheritdoc />
         public Exception LastLoadException => null;
+    }
+}
+
+namespace NationalInstruments.SourceModel.Envoys
+{
+    // A file of this framework is loaded once and never refreshed from its storage while loaded, so there is nothing
+    // to tell the refresh observers of.
+    public partial class ReferencedFileService
+    {
+        /// <inheritdoc />
+        public void AddRefreshObserver(IReferencedFileRefreshedObserver observer)
+        {
+        }
+
+        /// <inheritdoc />
+        public void RemoveRefreshObserver(IReferencedFileRefreshedObserver observer)
+        {
+        }
+    }
+
+    public partial class SourceFileReferencedFileService
+    {
+        /// <inheritdoc />
+        public void AddRefreshObserver(IReferencedFileRefreshedObserver observer)
+        {
+        }
+
+        /// <inheritdoc />
+        public void RemoveRefreshObserver(IReferencedFileRefreshedObserver observer)
+        {
+        }
     }
 }

@@ -19,5 +19,13 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <returns>The handle.</returns>
         ILockedSourceFile KeepReferencedFileInMemory();
+
+        /// <summary>Registers an observer told when the referenced file is refreshed from its storage.</summary>
+        /// <param name="observer">The observer.</param>
+        void AddRefreshObserver(IReferencedFileRefreshedObserver observer);
+
+        /// <summary>Removes an observer registered with <see cref="AddRefreshObserver"/>.</summary>
+        /// <param name="observer">The observer.</param>
+        void RemoveRefreshObserver(IReferencedFileRefreshedObserver observer);
     }
 }

@@ -55,6 +55,32 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets whether a batch operation (many changes made as one) is in progress.</summary>
         public bool BatchOperationInProgress => _batchOperationDepth > 0;
 
+        private ITargetScopeService _activeTarget;
+
+        /// <summary>Gets or sets the target the user works in (the target scope the compiler builds for).</summary>
+        public ITargetScopeService ActiveTarget
+        {
+            get => _activeTarget;
+            set
+            {
+                if (_activeTarget != value)
+                {
+                    _activeTarget = value;
+                    NotifyPropertyChanged(nameof(ActiveTarget));
+                }
+            }
+        }
+
+        /// <summary>The name of the directory beside the project file that holds the project's own data when all its
+        /// files stand in one directory.</summary>
+        public const string SingleDirectoryName = ".projectdata";
+
+        /// <summary>Gets whether all the project's files stand in one directory, its own data in
+        /// <see cref="SingleDirectoryName"/> beside the project file.</summary>
+        public bool IsSingleDirectoryProject =>
+            !string.IsNullOrEmpty(StoragePath) && System.IO.Path.IsPathRooted(StoragePath)
+            && System.IO.Directory.Exists(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(StoragePath), SingleDirectoryName));
+
         /// <summary>
         /// Starts a batch operation, ended by disposing the result; batch operations nest, and
         /// <see cref="BatchOperationComplete"/> is raised when the outermost ends.

@@ -54,5 +54,57 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return envoy.GetReferencedFileService() is SourceFileReferencedFileService;
         }
+
+        /// <summary>
+        /// Gets the service of an envoy that references a source file, or null.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The service.</returns>
+        public static SourceFileReferencedFileService GetSourceFileReferenceService(this Envoy envoy)
+        {
+            return envoy.GetReferencedFileService() as SourceFileReferencedFileService;
+        }
+
+        /// <summary>
+        /// Gets the envoy whose referenced file holds an envoy: the envoy itself when it references a file, else its
+        /// nearest owning envoy that does.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The envoy, or null.</returns>
+        public static Envoy GetSelfOwningReferencedFileEnvoy(this Envoy envoy)
+        {
+            return envoy?.GetSelfAndAncestors().OfType<Envoy>().FirstOrDefault(owner => owner.IsReferencedFileEnvoy());
+        }
+
+        /// <summary>
+        /// Gets the referenced-file service of the file an element stands in (see <see cref="GetSelfOwningReferencedFileEnvoy"/>;
+        /// for an element of a definition, from the definition's envoy).
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The service, or null.</returns>
+        public static IReferencedFileService GetSelfOwningReferencedFileService(this Element element)
+        {
+            var envoy = element as Envoy ?? element?.ElementServices?.ReferencingEnvoy;
+            return envoy.GetSelfOwningReferencedFileEnvoy()?.GetReferencedFileService();
+        }
+
+        /// <summary>
+        /// Makes the location of a referenced file relative to its project's directory, or null when either has no
+        /// location on disk.
+        /// </summary>
+        /// <param name="service">The service of the file.</param>
+        /// <returns>The relative location.</returns>
+        public static System.Uri TryMakeProjectRelativeUri(this IReferencedFileService service)
+        {
+            var filePath = service?.StoragePath;
+            var projectPath = service?.Envoy?.Project?.StoragePath;
+            if (string.IsNullOrEmpty(filePath) || string.IsNullOrEmpty(projectPath)
+                || !System.IO.Path.IsPathRooted(filePath) || !System.IO.Path.IsPathRooted(projectPath))
+            {
+                return null;
+            }
+            var projectDirectory = System.IO.Path.GetDirectoryName(projectPath) + System.IO.Path.DirectorySeparatorChar;
+            return new System.Uri(projectDirectory).MakeRelativeUri(new System.Uri(filePath));
+        }
     }
 }

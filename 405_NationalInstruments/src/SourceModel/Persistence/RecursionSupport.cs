@@ -9,6 +9,14 @@ namespace NationalInstruments.SourceModel.Persistence
         AllowsRecursion,
 
         /// <summary>The cache may not contain itself.</summary>
-        DisallowsRecursion
+        DisallowsRecursion,
+        /// <summary>The name the compiler's recursion checks use for <see cref="AllowsRecursion"/>: a function may call itself.</summary>
+        Supported = AllowsRecursion,
+        /// <summary>The name the compiler's recursion checks use for <see cref="DisallowsRecursion"/>.</summary>
+        Unsupported = DisallowsRecursion,
+        /// <summary>Recursion is switched off for the function (it may not call itself while it runs at the top).</summary>
+        Disabled,
+        /// <summary>A function may call itself, except from the instance that started the call chain.</summary>
+        SupportedInNonInitiatorContexts
     }
 }

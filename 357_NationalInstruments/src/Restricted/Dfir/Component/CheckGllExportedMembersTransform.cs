@@ -107,7 +107,7 @@ namespace NationalInstruments.Restricted.Dfir.Component
             {
                 if (memberFunction.IsInlined)
                 {
-                    memberNames.Add(memberFunction.ExtendedQualifiedName.Name);
+                    memberNames.Add(memberFunction.CompilableDefinitionName.SourceName);
                 }
             }
             return memberNames;

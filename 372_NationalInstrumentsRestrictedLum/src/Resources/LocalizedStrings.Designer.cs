@@ -1,0 +1,30 @@
+// Written new: the calculated-channel plug-in's string table (the diagnostics read it as Resources.LocalizedStrings;
+// the tree holds neither the class nor its .resx). Only the strings the built files read; texts written from their names.
+namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources
+{
+    using System.Globalization;
+    using System.Resources;
+
+    internal class LocalizedStrings
+    {
+        private static ResourceManager resourceMan;
+
+        internal static ResourceManager ResourceManager => resourceMan ?? (resourceMan = new ResourceManager("NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources.LocalizedStrings", typeof(LocalizedStrings).Assembly));
+
+        internal static CultureInfo Culture { get; set; }
+
+        internal static string Error_CyclicReference => ResourceManager.GetString("Error_CyclicReference", Culture);
+
+        internal static string Error_DisabledConsumerSource => ResourceManager.GetString("Error_DisabledConsumerSource", Culture);
+
+        internal static string Error_InvalidChannelName => ResourceManager.GetString("Error_InvalidChannelName", Culture);
+
+        internal static string Error_InvalidConsumerSource => ResourceManager.GetString("Error_InvalidConsumerSource", Culture);
+
+        internal static string Error_UnavailableConsumerSource => ResourceManager.GetString("Error_UnavailableConsumerSource", Culture);
+
+        internal static string Error_UnpairedSingleQuote => ResourceManager.GetString("Error_UnpairedSingleQuote", Culture);
+
+        internal static string Error_UnsupportedConsumerDataType => ResourceManager.GetString("Error_UnsupportedConsumerDataType", Culture);
+    }
+}

@@ -1,0 +1,42 @@
+using NationalInstruments.Controls.Shell;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+
+// Written new (declared in no part): the view model of a diagram node, with the members 205's test panel calls (its
+// node, the notification manager of the node's model, the node popup menu that node commands go under).
+namespace NationalInstruments.Design
+{
+    /// <summary>The view model of a node.</summary>
+    public class NodeViewModel : ElementViewModel
+    {
+        /// <summary>The parent of the node commands in the node's popup menu.</summary>
+        public static readonly ICommandEx OpenPopupMenuCommand = new ShellRelayCommand
+        {
+            UniqueId = "NI.NodeViewModel:OpenPopupMenu"
+        };
+
+        /// <summary>Initializes a new instance of the <see cref="NodeViewModel"/> class.</summary>
+        /// <param name="model">The node.</param>
+        public NodeViewModel(Node model)
+            : base(model)
+        {
+        }
+
+        /// <summary>Gets the node.</summary>
+        public new Node Model => (Node)base.Model;
+
+        /// <summary>Gets the notification manager of the node's model, or null outside a model.</summary>
+        public IModelNotificationManager NotificationManager => Element?.GetModelNotificationManager();
+    }
+
+    /// <summary>The view model of the icon facade (the node that stands for a definition's icon).</summary>
+    public class IconFacadeViewModel : NodeViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="IconFacadeViewModel"/> class.</summary>
+        /// <param name="model">The icon facade.</param>
+        public IconFacadeViewModel(Node model)
+            : base(model)
+        {
+        }
+    }
+}

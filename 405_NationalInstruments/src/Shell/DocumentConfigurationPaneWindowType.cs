@@ -1,0 +1,12 @@
+namespace NationalInstruments.Shell
+{
+    // Written new (declared in no part): the id of the document's configuration pane, the tool window that 205's test
+    // panel (and 259's and 361's editors) show for their document.
+
+    /// <summary>The tool window of a document's configuration.</summary>
+    public static class DocumentConfigurationPaneWindowType
+    {
+        /// <summary>The id of the tool window.</summary>
+        public const string WindowId = "NI.DocumentConfigurationPane";
+    }
+}

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.Linq;
+
+// Written new: a diagram's nodes and wires, and wiring two terminals of its elements (the hierarchy viewer's diagram
+// adds, wires and removes its nodes through them).
+namespace NationalInstruments.SourceModel
+{
+    public abstract partial class Diagram
+    {
+        private OwnerComponentCollection _components;
+
+        /// <inheritdoc />
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
+
+        /// <summary>Gets the nodes on the diagram.</summary>
+        public IEnumerable<Node> Nodes => Components.OfType<Node>();
+
+        /// <summary>Gets the wires of the diagram.</summary>
+        public IEnumerable<Wire> Wires => Components.OfType<Wire>();
+
+        /// <summary>Adds a node to the diagram.</summary>
+        public void AddNode(Node node)
+        {
+            AddComponent(node);
+        }
+
+        /// <summary>Removes a node from the diagram.</summary>
+        public void RemoveNode(Node node)
+        {
+            RemoveComponent(node);
+        }
+
+        /// <summary>Adds a wire to the diagram.</summary>
+        public void AddWire(Wire wire)
+        {
+            AddComponent(wire);
+        }
+
+        /// <summary>Removes a wire from the diagram; its ends are disconnected from the terminals they were wired to.</summary>
+        public void RemoveWire(Wire wire)
+        {
+            foreach (var end in wire.Terminals.ToList())
+            {
+                end.ConnectedTerminal = null;
+            }
+            RemoveComponent(wire);
+        }
+
+        /// <summary>
+        /// Wires a terminal of an element of the diagram to another, through the wiring behavior of the diagram's
+        /// definition: the source terminal's wire gets a new branch when it has one.
+        /// </summary>
+        /// <param name="source">The terminal data flows from.</param>
+        /// <param name="destination">The terminal data flows to.</param>
+        /// <returns>The wire.</returns>
+        public Wire WireBetween(WireableTerminal source, WireableTerminal destination)
+        {
+            return GetFirstSelfAndAncestorOfType<DiagramDefinition>().WiringBehavior.WireBetween(this, source, destination);
+        }
+
+        /// <summary>Removes the diagram's wires and nodes (with their terminals).</summary>
+        public void Clear()
+        {
+            foreach (var wire in Wires.ToList())
+            {
+                RemoveWire(wire);
+            }
+            foreach (var node in Nodes.ToList())
+            {
+                RemoveNode(node);
+            }
+        }
+
+        /// <summary>Removes every component of the diagram.</summary>
+        public void RemoveAllChildren()
+        {
+            foreach (var wire in Wires.ToList())
+            {
+                RemoveWire(wire);
+            }
+            foreach (var component in Components.ToList())
+            {
+                RemoveComponent(component);
+            }
+        }
+    }
+}

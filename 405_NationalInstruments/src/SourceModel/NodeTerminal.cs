@@ -1,0 +1,33 @@
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+
+// Written new: the terminal of a node that wires connect to (the hierarchy viewer's nodes make theirs).
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A terminal of a node: its direction, data type, identifier and hotspot.
+    /// </summary>
+    public class NodeTerminal : WireableTerminal
+    {
+        /// <summary>Initializes a new instance of the <see cref="NodeTerminal"/> class.</summary>
+        public NodeTerminal()
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="NodeTerminal"/> class.</summary>
+        /// <param name="direction">Whether data flows in or out.</param>
+        /// <param name="dataType">The data type.</param>
+        /// <param name="terminalIdentifier">The identifier among the node's terminals.</param>
+        /// <param name="hotspot">Where wires connect, relative to the node's top left corner.</param>
+        public NodeTerminal(Direction direction, ValriTor dataType, string terminalIdentifier, SMPoint hotspot)
+        {
+            Direction = direction;
+            DataType = dataType;
+            TerminalIdentifier = terminalIdentifier;
+            Hotspot = hotspot;
+        }
+
+        /// <summary>Gets the node of the terminal.</summary>
+        public Node Node => Owner as Node;
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.AutoLayout;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+
+// Written new (no part held it): the layout of a source-model diagram: its nodes and wires as a layout graph for a
+// layouter the host exports under a name, and the layout written back to the diagram.
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A diagram as a graph for a layouter: each node of the diagram is a node of the graph, each connection a wire
+    /// makes from its source node to a node it drives an edge.
+    /// </summary>
+    public class SourceModelDiagramAutoLayoutContext : StagingAutoLayoutContext
+    {
+        private readonly Dictionary<TerminalNode, Node> _nodes = new Dictionary<TerminalNode, Node>();
+
+        private SourceModelDiagramAutoLayoutContext(Diagram diagram)
+        {
+            Diagram = diagram;
+        }
+
+        /// <summary>Gets the diagram laid out.</summary>
+        public Diagram Diagram { get; }
+
+        /// <summary>Gets the graph of the diagram.</summary>
+        public SimpleGraph Graph { get; } = new SimpleGraph();
+
+        /// <summary>Gets the layouter that lays the graph out.</summary>
+        public IAutoLayouter Layouter { get; private set; }
+
+        /// <summary>Gets the options of the layouter (set them before the layout runs).</summary>
+        public IAutoLayouterOptions RootGraphAlgorithmOptions => Layouter.Options;
+
+        /// <summary>
+        /// Creates the layout of a diagram with the layouter the host exports under a name.
+        /// </summary>
+        /// <param name="host">The host that exports the layouter.</param>
+        /// <param name="layouterName">The layouter's export name.</param>
+        /// <param name="diagram">The diagram.</param>
+        public static SourceModelDiagramAutoLayoutContext Create(ICompositionHost host, string layouterName, Diagram diagram)
+        {
+            var layouter = host.GetExports<IAutoLayouter, IAutoLayouterMetadata>().FirstOrDefault(e => e.Metadata.ExportName == layouterName)?.Value;
+            if (layouter == null)
+            {
+                throw new InvalidOperationException("No layouter is exported as " + layouterName + ".");
+            }
+            var context = new SourceModelDiagramAutoLayoutContext(diagram);
+            foreach (var node in diagram.Nodes)
+            {
+                context._nodes.Add(context.Graph.AddNode("n" + context._nodes.Count, node.Bounds), node);
+            }
+            var graphNodes = context._nodes.ToDictionary(pair => pair.Value, pair => pair.Key);
+            foreach (var wire in diagram.Wires)
+            {
+                var source = wire.SourceTerminal?.ConnectedWireableTerminal;
+                if (source == null || !graphNodes.ContainsKey(source.Owner as Node))
+                {
+                    continue;
+                }
+                foreach (var destination in wire.ConnectedWireableTerminals.Where(t => t != source && t.Owner is Node && graphNodes.ContainsKey((Node)t.Owner)))
+                {
+                    var sourceNode = graphNodes[(Node)source.Owner];
+                    var destinationNode = graphNodes[(Node)destination.Owner];
+                    context.Graph.AddEdge(
+                        "e" + context.Graph.Edges.Count,
+                        sourceNode.AddTerminal(source.Hotspot, TerminalDirection.None, TerminalSense.Output),
+                        destinationNode.AddTerminal(destination.Hotspot, TerminalDirection.None, TerminalSense.Input));
+                }
+            }
+            context.Layouter = layouter;
+            layouter.Initialize(context.Graph, context);
+            return context;
+        }
+
+        /// <summary>
+        /// Writes the layout back to the diagram: the nodes take their places, the whole moved so that its top left
+        /// corner stays where the nodes' was, and the wires are laid again.
+        /// </summary>
+        public override void SyncToOriginal()
+        {
+            if (_nodes.Count == 0)
+            {
+                return;
+            }
+            var before = _nodes.Values.Select(n => n.Bounds).Aggregate(SMRect.Union);
+            var after = _nodes.Keys.Select(n => n.Bounds).Aggregate(SMRect.Union);
+            foreach (var pair in _nodes)
+            {
+                var b = pair.Key.Bounds;
+                pair.Value.Bounds = new SMRect(b.X - after.X + before.X, b.Y - after.Y + before.Y, b.Width, b.Height);
+            }
+            foreach (var wire in Diagram.Wires.ToList())
+            {
+                wire.GetWiringBehavior().RouteWire(wire);
+            }
+        }
+    }
+}

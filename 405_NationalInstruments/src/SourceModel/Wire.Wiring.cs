@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+
+// Written new: a wire's ends, the terminals and elements it connects, and the wiring behavior of its diagram (the
+// hierarchy viewer builds and reads its wires through them).
+namespace NationalInstruments.SourceModel
+{
+    public partial class Wire
+    {
+        /// <summary>Gets the ends of the wire.</summary>
+        public IEnumerable<WireTerminal> WireTerminals => Terminals;
+
+        /// <summary>Gets the end of the wire that data flows in through (the end at the driving terminal), or null.</summary>
+        public WireTerminal SourceTerminal => Terminals.FirstOrDefault(t => t.Direction == Direction.Input);
+
+        /// <summary>Gets the wireable terminals the wire's ends are connected to.</summary>
+        public IEnumerable<WireableTerminal> ConnectedWireableTerminals => Terminals.Select(t => t.ConnectedWireableTerminal).Where(t => t != null);
+
+        /// <summary>Gets the elements whose terminals the wire connects, each once.</summary>
+        public IEnumerable<Wireable> ConnectedWireables => ConnectedWireableTerminals.Select(t => t.Owner).OfType<Wireable>().Distinct();
+
+        /// <summary>Makes a joint of the wire at a point of its diagram, connected to no other joint.</summary>
+        /// <param name="point">Where the joint goes.</param>
+        public WireJoint MakeJoint(SMPoint point)
+        {
+            return MakeJoint(point, null);
+        }
+
+        /// <summary>Adds an end to the wire, connected to nothing yet.</summary>
+        public WireTerminal AddNewWireTerminal()
+        {
+            var terminal = new WireTerminal();
+            AddComponent(terminal);
+            return terminal;
+        }
+
+        /// <summary>Gets the wiring behavior of the definition the wire's diagram is in.</summary>
+        public IWiringBehavior GetWiringBehavior()
+        {
+            return GetFirstAncestorOfType<DiagramDefinition>().WiringBehavior;
+        }
+    }
+}
