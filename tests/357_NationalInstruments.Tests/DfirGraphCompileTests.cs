@@ -1,10 +1,18 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using NationalInstruments.Linking;
+using NationalInstruments.Restricted.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Envoys;
+using Definition = NationalInstruments.SourceModel.Definition;
+using Element = NationalInstruments.SourceModel.Element;
+using IReflectableModel = NationalInstruments.SourceModel.IReflectableModel;
 using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
+using SourceFile = NationalInstruments.SourceModel.SourceFile;
 using Xunit;
 
 namespace NationalInstruments.Compiler.Tests
@@ -12,8 +20,9 @@ namespace NationalInstruments.Compiler.Tests
     /// <summary>
     /// A small DFIR graph built through the compiler's own API (a root, constants, an add primitive and wires), analyzed
     /// by the semantic analyzer (direction verification, cycle marking, execution order, type propagation, sanity check)
-    /// and run through the transforms that collect its messages and record its dependencies; and the error paths of
-    /// the same passes (a wire with no source, a data cycle, a type that breaks a wire).
+    /// and run through the transforms that collect its messages, reflect them onto the model and record its
+    /// dependencies; and the error paths of the same passes (a wire with no source, a data cycle, a type that breaks a
+    /// wire).
     /// </summary>
     public class DfirGraphCompileTests
     {
@@ -42,6 +51,37 @@ namespace NationalInstruments.Compiler.Tests
             public int MaximumInferredFixedSizeArraySize => 64;
 
             public ITargetTypeSerializer TargetTypeSerializer => null;
+        }
+
+        /// <summary>The compiled model: a definition whose compile messages are placed on itself.</summary>
+        internal sealed class TestModel : Definition, IReflectableModel
+        {
+            private readonly Envoy _envoy = new EmbeddedDefinitionReference();
+
+            public override IEnumerable<Element> Components => Enumerable.Empty<Element>();
+
+            public override XName XmlElementName => XName.Get("TestModel", "http://tests.example/Compiler");
+
+            public bool NeedsLoading => false;
+
+            public Envoy ModelReference => _envoy;
+
+            public IQualifiedScope Scope => null;
+
+            public Element TopLevelMessageTarget => this;
+
+            public System.IDisposable AcquireReadLock() => AcquireModelReadLock();
+        }
+
+        /// <summary>The reflector a model of computation's plug-in sets on its graphs; the base places the messages.</summary>
+        internal sealed class TestReflector : MocReflector
+        {
+            public TestReflector(IReflectableModel model)
+                : base(model, new ReflectionCancellationToken(), null, null, null, null)
+            {
+            }
+
+            protected internal override MocReflector CopyMocReflector() => new TestReflector((IReflectableModel)SourceModel);
         }
 
         private static SemanticAnalyzer CreateAnalyzer(DfirRoot root)
@@ -92,12 +132,21 @@ namespace NationalInstruments.Compiler.Tests
             Assert.True(nodes.IndexOf(integer) < nodes.IndexOf(add));
             Assert.True(nodes.IndexOf(real) < nodes.IndexOf(add));
 
-            // The transforms that follow analysis run on the analyzed graph and leave it unbroken.
+            // The transforms that follow analysis run on the analyzed graph and leave it unbroken; the graph's reflector
+            // places its warning on the model as a message of the phase.
+            var model = new TestModel();
+            SourceFile.Create(null, model);
+            root.SetReflector(new TestReflector(model));
             var token = CompileCancellationToken.NonCancellableToken;
             new ComputeErrorsToReflectTransform().Execute(root, token);
+            new ReflectErrorsTransform(CompilePhase.SemanticAnalysis).Execute(root, token);
             new ReflectCompileDependenciesTransform(CompilePhase.SemanticAnalysis).Execute(root, token);
             Assert.False(root.CalculateIsBroken());
             Assert.Equal(MessageSeverity.Warning, root.CalculateHighestMessageSeverity());
+            var reflected = Assert.Single(model.GetMessages().OfType<FrontOrBackEndCompilerMessage>());
+            Assert.Equal(AllModelsOfComputationErrorMessages.TypeCoercionWarning, reflected.Descriptor);
+            Assert.Equal(CompilePhase.SemanticAnalysis, reflected.Phase);
+            Assert.Equal(MessageSeverity.Warning, reflected.Severity);
         }
 
         [Fact]
