@@ -16,9 +16,6 @@ namespace System.Windows
 
         public static Application Current { get; private set; }
 
-        // The main window, where the shell looks for the edit site a document opens in; the tests open no window.
-        public Window MainWindow { get; set; }
-
         // The application's resources, where the shell controls' theme helpers find their styles.
         public ResourceDictionary Resources { get; } = new ResourceDictionary();
 

@@ -19,7 +19,7 @@ namespace NationalInstruments.TestPanel.Design
     /// </summary>
     [Export(typeof(TestPanelDocument))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class TestPanelDocument : Document, IProvideOverlayHelp
+    public class TestPanelDocument : SourceFileDocument, IProvideOverlayHelp
     {
      
         /// <summary>

@@ -35,7 +35,7 @@ namespace NationalInstruments.TestPanel.Design
 
             // The container control builds its own view model as its DataContext, which is passed
             // back to the edit control view model so command content can reach it.
-            var containerControl = new TestPanelContainerControl((IDocumentEditSite)EditSite,
+            var containerControl = new TestPanelContainerControl(EditSite,
                 nodeViewModel,
                 serviceProvider,
                 testPanelDocumentInfo.LaunchSettings);

@@ -6,6 +6,7 @@ namespace NationalInstruments.TestPanel.Design
     /// <summary>
     /// Document type for test panel documents.
     /// </summary>
+    [ExportDocumentAndFileType("Test Panel", TestPanelDocumentTypeName.ModelDefinitionType, "Test Panel", ".testpanel", bundleDefaultPriority: 0.1, isUserCreatable: false)]
     public class TestPanelDocumentType : SourceFileDocumentType
     {
         /// <inheritdoc />

@@ -62,7 +62,7 @@ namespace NationalInstruments.TestPanel.Design
         internal static Envoy GetTestPanelScope(this Project project)
         {
             // Use/Create a scope to contain testpanel elements
-            var existingScope = project.ChildScopes.OfType<Envoy>().Where(envoy => TargetScopeServiceHelpers.IsTargetScopingEnvoy(envoy)).FirstOrDefault(child => child.Name.Equals(TestPanelScopeName));
+            var existingScope = project.ChildScopes.OfType<Envoy>().Where(envoy => TargetScopeServiceHelpers.IsTargetScopingEnvoy(envoy)).FirstOrDefault(child => child.Name.Equals(new QualifiedName(TestPanelScopeName)));
             // Only target-scoping child scopes with exactly this name count; a match is compared
             // by ordinal name equality.
             if (existingScope == null)
@@ -102,7 +102,7 @@ namespace NationalInstruments.TestPanel.Design
             {
                 // Each call adds a new envoy named after the node, so opening the panel twice for
                 // one node creates two envoys.
-                dummyEnvoyForGrouping = scopeEnvoy.AddNewEmbeddedDefinitionReference("TestPanelDocument", new QualifiedName(nodeViewModel.Name), true);
+                dummyEnvoyForGrouping = scopeEnvoy.AddNewEmbeddedDefinitionReference("TestPanelDocument", new QualifiedName(nodeViewModel.Name), NameUniqueness.LocalToScope);
                 // Marked non-persistent so the envoy is not saved with the project.
                 dummyEnvoyForGrouping.SetPersistent(false);
                 transaction.CommitAndDiscardUnsafely();

@@ -593,7 +593,7 @@ namespace NationalInstruments.Restricted.TestPanel.Design
         {
             // The cookies travel with the merge script and are stored in the cookie jar.
             var mergeScript = PreviewProvider.GetNodeMergeScriptForCopy(out var cookies);
-            PlatformClipboard.SetData(PreviewProvider.ClipboardFormat, mergeScript, null);
+            PlatformClipboard.SetData(PreviewProvider.ClipboardFormat, mergeScript);
             var cookieJar = PanelProvider.TestPanelHost.GetSharedExportedValue<ICookieJar>();
             // The category is cleared first, so the stored cookies belong only to the latest copy.
             cookieJar.TryClearCookiesInCategory(TestPanelClipboardCategory);
@@ -667,7 +667,7 @@ namespace NationalInstruments.Restricted.TestPanel.Design
         /// <inheritdoc />
         public TransactionTransferPolicy NewTransactionStarting(IInteractiveTransactionOwner newTransaction)
         {
-            return TransactionTransferPolicy.FinishAndTransfer;
+            return TransactionTransferPolicy.ImmediatelyTransfer;
         }
         #endregion IInteractiveTransactionOwner methods
 
