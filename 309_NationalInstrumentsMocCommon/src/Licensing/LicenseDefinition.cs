@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Licensing;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Envoys;

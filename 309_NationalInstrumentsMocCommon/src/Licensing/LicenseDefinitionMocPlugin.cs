@@ -30,23 +30,23 @@ namespace NationalInstruments.MocCommon.Licensing
         /// <summary>
         /// Generate moc transform manager.
         /// </summary>
-        /// <param name="specAndQName">Spec and QName.</param>
+        /// <param name="compileSpecification">Compile specification.</param>
         /// <param name="sourceDfir">Source Dfir.</param>
         /// <param name="cancellationToken">Compile cancellation token.</param>
         /// <returns>Instance of <see cref="MocTransformManager"/>.</returns>
         public override MocTransformManager GenerateMocTransformManager(
-            SpecAndQName specAndQName,
+            CompileSpecification compileSpecification,
             DfirRoot sourceDfir,
             CompileCancellationToken cancellationToken)
         {
             // Only the build spec is checked here; the cancellation token is not passed on, so
             // this path builds transforms without it.
-            Verifier.VerifyArgumentIsNotNull(specAndQName.BuildSpec, "buildSpec");
-            return GenerateMocTransformManagerCore(specAndQName, sourceDfir, true);
+            Verifier.VerifyArgumentIsNotNull(compileSpecification.BuildSpec, "buildSpec");
+            return GenerateMocTransformManagerCore(compileSpecification, sourceDfir, true);
         }
 
         private MocTransformManager GenerateMocTransformManagerCore(
-            SpecAndQName specAndQName,
+            CompileSpecification compileSpecification,
             DfirRoot sourceDfir,
             bool v)
         {
@@ -59,7 +59,7 @@ namespace NationalInstruments.MocCommon.Licensing
             standardDfirTransforms.Add(new ReflectErrorsTransform(CompilePhase.SemanticAnalysis));
             // No transforms run after the standard list, so the license check is the only real
             // analysis this spec gets.
-            return new StandardMocTransformManager(specAndQName, sourceDfir, standardDfirTransforms, Enumerable.Empty<IDfirTransformBase>(), _scheduledActivityManager);
+            return new StandardMocTransformManager(compileSpecification, sourceDfir, standardDfirTransforms, Enumerable.Empty<IDfirTransformBase>(), _scheduledActivityManager);
         }
 
         /// <summary>
@@ -73,10 +73,10 @@ namespace NationalInstruments.MocCommon.Licensing
             Verifier.VerifyArgumentIsNotNull(creationArguments.BuildSpec, "buildSpec");
             Verifier.VerifyArgumentIsNotNull(creationArguments.SourceModel, "sourceModel");
 
-            // The root is named from the associated envoy, and that same name is used as the
+            // The root is named from the compile specification, and that same name is used as the
             // source-model id so the two stay matched.
-            DfirRoot sourceDfir = DfirRoot.Create(CompilerService.AssociatedEnvoy.CreateExtendedQualifiedName());
-            sourceDfir.SetSourceModelId(sourceDfir.Name);
+            DfirRoot sourceDfir = DfirRoot.Create(creationArguments.CompileSpecification);
+            sourceDfir.SetSourceModelIds(sourceDfir.Name.CreateExtendedQualifiedName());
 
             // A failed cast gives null, and the next use then throws, so this plugin expects its
             // envoy to hold a LicenseDefinition.
@@ -87,14 +87,14 @@ namespace NationalInstruments.MocCommon.Licensing
             // Hence, in the scenario when we don't take a Dependency on the licensing library, we are just storing the license feature 
             // name and version information in this sourceDfir, and then using these attribute tokens to check
             // for license assertion when the project is loaded.
-            sourceDfir.SetLicensingFeatureInfo(new NationalInstruments.Licensing.FeatureInfo(refDef.LicenseName, refDef.LicenseName, refDef.LicenseVersion));
+            sourceDfir.SetLicensingFeatureInfo(new FeatureInfo(refDef.LicenseName, refDef.LicenseName, refDef.LicenseVersion));
 
             // When we are introducing the property/attribute to DfirRoot, we need the VIs that consume this spec to
             // recompile. This is because Compile Cache Specs will create a new GUID everytime they are compiled.
             sourceDfir.MarkWillRecompileOnProjectLoad();
             // The source model is passed through an "as" cast, so a model that is not reflectable
             // reaches the reflector as null.
-            var mocReflector = new LicenseDefinitionMocReflector(creationArguments.SourceModel as IReflectableModel, creationArguments.ReflectionCancellationToken, _scheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.SpecAndQName);
+            var mocReflector = new LicenseDefinitionMocReflector(creationArguments.SourceModel as IReflectableModel, creationArguments.ReflectionCancellationToken, _scheduledActivityManager, AdditionalErrorTexts, creationArguments.BuildSpecSource, creationArguments.CompileSpecification);
 
             // The prebuild transform runs before the runtime type is read, because it is what
             // fills the build spec whose compiler symbols are used next.
@@ -103,7 +103,7 @@ namespace NationalInstruments.MocCommon.Licensing
 
             // The same transform list is used whether the root arrives ready-made or is built
             // here.
-            return GenerateMocTransformManagerCore(creationArguments.SpecAndQName, sourceDfir, true);
+            return GenerateMocTransformManagerCore(creationArguments.CompileSpecification, sourceDfir, true);
         }
 
         /// <summary>

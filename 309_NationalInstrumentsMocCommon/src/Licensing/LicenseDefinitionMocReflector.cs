@@ -21,15 +21,15 @@ namespace NationalInstruments.MocCommon.Licensing
         /// <param name="scheduledActivityManager">Scheduled activity manager.</param>
         /// <param name="additionalErrorTexts">Additional error texts.</param>
         /// <param name="buildSpecSource">Spec definition envoy.</param>
-        /// <param name="specAndQName">Spec and Qname information for spec definition.</param>
+        /// <param name="compileSpecification">Compile specification of the spec definition.</param>
         public LicenseDefinitionMocReflector(
             IReflectableModel sourceModel,
             ReflectionCancellationToken reflectionCancellationToken,
             IScheduledActivityManager scheduledActivityManager,
             IMessageDescriptorTranslator additionalErrorTexts,
             Envoy buildSpecSource,
-            SpecAndQName specAndQName)
-            : base(sourceModel, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, specAndQName)
+            CompileSpecification compileSpecification)
+            : base(sourceModel, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, compileSpecification)
         {
         }
 

@@ -1,4 +1,5 @@
 using NationalInstruments;
+using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Licensing;
 
