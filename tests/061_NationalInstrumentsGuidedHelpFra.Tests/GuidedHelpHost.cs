@@ -57,16 +57,22 @@ namespace NationalInstruments.GuidedHelpFramework.Model.Tests
         [Export(typeof(IDocumentManager))]
         public IDocumentManager DocumentManager
         {
-            get { return (IDocumentManager)new ActiveProjectOnly().GetTransparentProxy(); }
+            get { return DocumentManagerOf(new Project()); }
+        }
+
+        public static IDocumentManager DocumentManagerOf(Project project)
+        {
+            return (IDocumentManager)new ActiveProjectOnly(project).GetTransparentProxy();
         }
 
         private sealed class ActiveProjectOnly : RealProxy
         {
-            private readonly Project _project = new Project();
+            private readonly Project _project;
 
-            public ActiveProjectOnly()
+            public ActiveProjectOnly(Project project)
                 : base(typeof(IDocumentManager))
             {
+                _project = project;
             }
 
             public override IMessage Invoke(IMessage message)

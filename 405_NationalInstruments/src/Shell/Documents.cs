@@ -73,6 +73,10 @@ namespace NationalInstruments.Shell
         /// <summary>Saves the active project; <paramref name="saveComplete"/> gets whether it saved and the error.</summary>
         void SaveProject(Action<bool, Exception> saveComplete);
 
+        /// <summary>Makes a new project, runs the exported project initializations on it and makes it the active project;
+        /// gives the composition host it is open in.</summary>
+        System.Threading.Tasks.Task<ICompositionHost> NewProjectAsync(ProjectCreateInfo projectCreateInfo);
+
         /// <summary>Gets the file-type manager of the documents' file types.</summary>
         IFileTypeManager FileTypeManager { get; }
 
@@ -274,6 +278,28 @@ namespace NationalInstruments.Shell
                 .Where(export => export.Metadata.TryGetValue("ModelDefinitionType", out value) && (BindingKeyword)(value as string) == modelDefinitionType)
                 .Select(export => export.Value as IDocumentType)
                 .FirstOrDefault(documentType => documentType != null);
+        }
+
+        /// <summary>Gets or sets the composition host the projects are made in.</summary>
+        [Import]
+        public ICompositionHost Host { get; set; }
+
+        /// <summary>Gets or sets the exported project initializations, with their weights.</summary>
+        [ImportMany(AllowRecomposition = true)]
+        public IEnumerable<Lazy<IProjectInitialization, IDictionary<string, object>>> ProjectInitializations { get; set; }
+
+        /// <inheritdoc />
+        public System.Threading.Tasks.Task<ICompositionHost> NewProjectAsync(ProjectCreateInfo projectCreateInfo)
+        {
+            var project = new Project(Host, projectCreateInfo.StorageType?.CreateStorageManager(), null);
+            object weight;
+            // The initializations run lighter first (their export's weight, 0.5 when it gives none).
+            foreach (var initialization in ProjectInitializations.OrderBy(export => export.Metadata.TryGetValue("Weight", out weight) ? Convert.ToSingle(weight) : 0.5f))
+            {
+                initialization.Value.InitializeNewProject(project, projectCreateInfo);
+            }
+            ActiveProject = project;
+            return System.Threading.Tasks.Task.FromResult(Host);
         }
 
         /// <inheritdoc />

@@ -1,3 +1,4 @@
+using System.ComponentModel.Composition;
 using System.IO;
 using NationalInstruments.SourceModel.Modeling;
 
@@ -8,6 +9,9 @@ namespace NationalInstruments.ExternalFileSupport.Modeling
     /// A file of any kind in a project (an image, a sound, a media archive): the definition of its envoy, holding the
     /// file's contents.
     /// </summary>
+    [ModelDefinitionType(ModelDefinitionTypeString)]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [Export(typeof(Definition))]
     public class ExternalFileType : Definition
     {
         /// <summary>
