@@ -6,7 +6,7 @@ using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Foundation;
+using Foundation;
 using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.SourceModel

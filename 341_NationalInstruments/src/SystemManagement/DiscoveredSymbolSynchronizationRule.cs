@@ -41,8 +41,8 @@ namespace NationalInstruments.SystemManagement
         private bool IsDiscoveredSymbolOrMatchChangeNotification(TransactionItem item)
         {
             var notification = item.PropertyName;
-            return notification == nameof(IHardwareMatchmaker.HardwareMatchesChanged) ||
-                   notification == nameof(IHardwareMatchmaker.MatchedDiscoveryContentChanged);
+            return notification == HardwareMatchmaker.MatchesChangedPropertyName ||
+                   notification == HardwareMatchmaker.MatchedDiscoveryContentChangedPropertyName;
         }
 
         private void RunSystemDiagramSynchronization(IFacade facade, IHardwareMatchmaker matchmaker)
@@ -76,7 +76,7 @@ namespace NationalInstruments.SystemManagement
             var foundMatch = matchmaker.GetMatchingDiscoveryContent<ISystemModelContent>(diagramContent, out var matchType);
 
             // Elements with no match keep only the catalog values restored by the clear step.
-            if (matchType == HardwareMatchType.NoMatch)
+            if (matchType == HardwareMatchType.None)
             {
                 // Nothing to do if there's no match
                 return;

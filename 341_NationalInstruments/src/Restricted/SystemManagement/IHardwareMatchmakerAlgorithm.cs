@@ -1,7 +1,7 @@
 using NationalInstruments.SourceModel;
 using System.Collections.Generic;
 
-namespace NationalInstruments.Restricted.SystemManagement
+namespace NationalInstruments.SystemManagement
 {
   /// <summary>
   /// The algorithm for matching content in a system to detected targets.

@@ -5,7 +5,7 @@ using NationalInstruments.SystemManagement;
 using System;
 using System.Collections.Generic;
 
-namespace NationalInstruments.Restricted.SystemManagement
+namespace NationalInstruments.SystemManagement
 {
   /// <summary>
   /// A controller for managing tasks associated with instantiating 

@@ -1,6 +1,6 @@
 using NationalInstruments.SourceModel;
 
-namespace NationalInstruments.Restricted.SystemManagement
+namespace NationalInstruments.SystemManagement
 {
   /// <summary>
   /// Factory for creating <see cref="IHardwareMatchmakerController"/> objects.

@@ -1,6 +1,6 @@
 using NationalInstruments.SystemManagement;
 
-namespace NationalInstruments.Restricted.SystemManagement
+namespace NationalInstruments.SystemManagement
 {
   /// <summary>
   /// Provides access to a hardware matchmaker.

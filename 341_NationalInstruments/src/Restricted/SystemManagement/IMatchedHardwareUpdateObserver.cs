@@ -1,7 +1,7 @@
 using System;
 using NationalInstruments.SourceModel;
 
-namespace NationalInstruments.Restricted.SystemManagement
+namespace NationalInstruments.SystemManagement
 {
   /// <summary>
   /// Observes hardware update notifications for a content

@@ -1,15 +1,6 @@
 namespace NationalInstruments.SystemDiagram.Design;
 
 /// <summary>
-/// Supported reset modes.
-/// </summary>
-internal enum SupportedDeviceResetModes
-{
-    ReinitializeHardware = 0,
-    ClearSoftwareSettings = 1,
-}
-
-/// <summary>
 /// Extension methods for the <see cref="SupportedDeviceResetModes"/> values supplied by the user.
 /// </summary>
 internal static class SupportedDeviceResetModesExtensions
@@ -24,16 +15,6 @@ internal static class SupportedDeviceResetModesExtensions
         SupportedDeviceResetModes.ClearSoftwareSettings => 1,
         _ => throw new System.InvalidOperationException("User selected reset mode has an invalid value."),
     };
-}
-
-/// <summary>
-/// Supported self-test modes.
-/// </summary>
-internal enum SupportedDeviceSelfTestModes
-{
-    Basic,
-    Intermediate,
-    Full,
 }
 
 /// <summary>

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Foundation;
+using Foundation;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;

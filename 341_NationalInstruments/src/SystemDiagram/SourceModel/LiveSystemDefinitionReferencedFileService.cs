@@ -2,7 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.IO;
 using System.ComponentModel.Composition;
-using NationalInstruments.Foundation;
+using Foundation;
 using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel;

@@ -12,7 +12,7 @@ using NationalInstruments.SystemModel.Envoys;
 using Project = NationalInstruments.SourceModel.Envoys.Project;
 using Core = NationalInstruments.Core;
 
-namespace NationalInstruments.Restricted.SystemDiagram.Design
+namespace NationalInstruments.SystemDiagram.Design
 {
     /// <summary>
     /// Base for views the user can cycle through. Each exported subclass pairs one model definition

@@ -13,7 +13,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
-namespace NationalInstruments.Restricted.SystemDiagram.Design
+namespace NationalInstruments.SystemDiagram.Design
 {
     /// <summary>
     /// ViewModel for DocumentationNode

@@ -10,7 +10,7 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Categories;
 
-namespace NationalInstruments.Restricted.SystemDiagram.Design
+namespace NationalInstruments.SystemDiagram.Design
 {
     /// <summary>
     /// ViewModel to support editing network interface settings in a Network Configuration dialog. User interactions with the Dialog's UI

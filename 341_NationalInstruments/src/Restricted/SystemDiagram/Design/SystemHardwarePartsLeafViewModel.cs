@@ -18,7 +18,7 @@ using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 
-namespace NationalInstruments.Restricted.SystemDiagram.Design
+namespace NationalInstruments.SystemDiagram.Design
 {
     internal class SystemHardwarePartsLeafViewModel : LeafContentViewModel
     {

@@ -6,7 +6,7 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 
-namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
+namespace NationalInstruments.SystemDiagram.SourceModel
 {
     /// <summary>
     /// Base for rules that keep a single message of one category and severity on each relevant

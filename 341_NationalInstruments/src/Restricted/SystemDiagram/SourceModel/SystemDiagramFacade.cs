@@ -1,6 +1,6 @@
 using NationalInstruments.Core;
 
-namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
+namespace NationalInstruments.SystemDiagram.SourceModel
 {
     /// <summary>
     /// Simple class for sharing Name and Size between <see cref="NationalInstruments.SystemDiagram.SourceModel.FacadeElement"/> and <see cref="SystemDiagramFacadeElement"/>

@@ -5,7 +5,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.SourceModel;
 
-namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
+namespace NationalInstruments.SystemDiagram.SourceModel
 {
     /// <summary>
     /// This represents a simple example XML element that talks to a Namespace it targets
