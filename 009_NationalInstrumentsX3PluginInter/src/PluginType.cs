@@ -11,5 +11,7 @@ namespace NationalInstruments.X3.PluginInterfaces
     {
         Control,
         Window,
+        // The data-log file viewer, the kind of plug-in the X3 studio window (077) lists.
+        DatalogFileViewer,
     }
 }

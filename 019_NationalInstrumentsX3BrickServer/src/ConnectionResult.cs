@@ -23,6 +23,15 @@ namespace NationalInstruments.X3.BrickServerShared
         /// <summary>
         /// The brick requested a bluetooth passkey
         /// </summary>
-        PromptForPasskey
+        PromptForPasskey,
+        // Written new: the results the X3 editor's device model (077) handles and this enumeration lacked.
+        /// <summary>
+        /// The brick was found on another transport than the one asked for
+        /// </summary>
+        AvailableTransportMismatch,
+        /// <summary>
+        /// The result is not known
+        /// </summary>
+        Unknown
     }
 }

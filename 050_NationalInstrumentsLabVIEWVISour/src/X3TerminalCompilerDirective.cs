@@ -164,5 +164,15 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
         /// <summary>The terminal holding an equation's text: compiled into nodes, it gets no tunnel.</summary>
         GenerateToolTipMethod,
+
+        // The directives the X3 editor's model (077) reads from a block's terminals.
+        /// <summary>The terminal must be wired: it takes no configured value.</summary>
+        MustWire,
+
+        /// <summary>The terminal naming an external settings file the block depends on.</summary>
+        ExternalFileSetting,
+
+        /// <summary>The terminal naming an external resource file the block depends on.</summary>
+        ExternalFileResource,
     }
 }

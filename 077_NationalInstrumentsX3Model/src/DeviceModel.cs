@@ -13,7 +13,6 @@ namespace NationalInstruments.X3.Model
     using NationalInstruments.X3.Base.View;
     using NationalInstruments.X3.BrickServerShared;
     using NationalInstruments.X3.ClientInterfaces;
-    using NationalInstruments.X3.LauncherShared.ConfigurationInformation;
     using NationalInstruments.Core;
     using NationalInstruments.X3.Localization;
     using NationalInstruments.X3.Shared;
@@ -2177,12 +2176,12 @@ namespace NationalInstruments.X3.Model
                                         // is an empty string.
                                         float[] floats = new float[data.Length / 4];
                                         Buffer.BlockCopy(data, 0, floats, 0, data.Length);
-                                        result = floats.Select(t => t.ToString()).CreateSerializedArrayStringFromSerializedElements();
+                                        result = X3Serialization.CreateSerializedArrayStringFromSerializedElements(floats.Select(t => t.ToString()));
                                         break;
                                     }
                                 case TypeCode.Boolean:
                                     // One byte per element, and a non-zero byte is True.
-                                    result = data.Select(t => t != 0 ? "True" : "False").CreateSerializedArrayStringFromSerializedElements();
+                                    result = X3Serialization.CreateSerializedArrayStringFromSerializedElements(data.Select(t => t != 0 ? "True" : "False"));
                                     break;
                                 default:
                                     // Element types other than float and Boolean are shown as "?".
@@ -2343,14 +2342,14 @@ namespace NationalInstruments.X3.Model
                                     _connectionTipsError.Show();
                                     break;
 
-                                case NationalInstruments.X3.BrickServerShared.ConnectionResult.BluetoothPassKeyRequired:
+                                case NationalInstruments.X3.BrickServerShared.ConnectionResult.PromptForPasskey:
                                     // ConnectedDevice is not changed here. The pairing dialog
                                     // receives the serial number.
                                     this.ShowBluetoothPairDialog(theDeviceInfo.SerialNumber);
                                     break;
 
                                 case NationalInstruments.X3.BrickServerShared.ConnectionResult.Unknown:
-                                case NationalInstruments.X3.BrickServerShared.ConnectionResult.ConnectionFailed:
+                                case NationalInstruments.X3.BrickServerShared.ConnectionResult.Failure:
                                 default:
                                     this.ConnectedDevice = _defaultBrick;
                                     this.ConnectedDevice.Connected = true;
@@ -2457,7 +2456,7 @@ namespace NationalInstruments.X3.Model
             // Flash is listed first, so DownloadAppFileNameCheck compares against a fresh Files
             // list. If the listing fails, an error is shown and nothing is downloaded.
             Action<string> appNameExpression
-                = (appName) => this.ListFiles(FileStorageLocation.Flash, (success) =>
+                = (appName) => this.ListFiles(FileStorageLocation.Brick, (success) =>
                     {
                         if (success)
                         {
@@ -2471,14 +2470,15 @@ namespace NationalInstruments.X3.Model
 
             MessageDialog.ShowStringPrompt(
                 MessagesWarningsErrors.AppDownloadAppNamePrompt,
-                DeviceManager.DownloadButton,
+                NationalInstruments.X3.Localization.DeviceManager.DownloadButton,
                 appNameExpression,
                 null,
                 _appNamefilter,
                 String.Format(CultureInfo.CurrentCulture, MessagesWarningsErrors.StringValidationAppName, _allowedCharacters),
                 _appNameMaxLength,
                 MenuStrings.ToolsDownloadAsApp.Replace("_", String.Empty),
-                GeneralDialogs.DownloadAsAppAppNameWatermark);
+                GeneralDialogs.DownloadAsAppAppNameWatermark,
+                null);
         }
 
         /// <summary>
@@ -2551,9 +2551,12 @@ abcdefghijklmnopqrstuvwxyz
                                     String.Format(CultureInfo.CurrentCulture, MessagesWarningsErrors.StringValidationAppName, this._allowedCharacters),
                                     _appNameMaxLength,
                                     MenuStrings.ToolsDownloadAsApp.Replace("_", String.Empty),
-                                    GeneralDialogs.DownloadAsAppAppNameWatermark);
+                                    GeneralDialogs.DownloadAsAppAppNameWatermark,
+                                    null);
                             },
-                            GeneralEditor.CancelButton);
+                            GeneralEditor.CancelButton,
+                            null,
+                            null);
                     }
 
                     // Stops at the first match. The download then runs from the dialog choice.
@@ -2681,7 +2684,7 @@ abcdefghijklmnopqrstuvwxyz
             };
 
             this.BrickServerClient.IssueRequest(
-                    request);
+                    request, null);
             this.Name = newName;
         }
 
@@ -2698,7 +2701,7 @@ abcdefghijklmnopqrstuvwxyz
 
             // Sent directly rather than through the queue, with no completion handler.
             this.BrickServerClient.IssueRequest(
-                request);
+                request, null);
         }        
 
         private RateLimitedOneAtATimeError _usbLowSpeedError = new RateLimitedOneAtATimeError(MessagesWarningsErrors.USBHighSpeedError);
@@ -3177,8 +3180,8 @@ abcdefghijklmnopqrstuvwxyz
                                 }
                             }
 
-                            NationalInstruments.LabVIEW.ExecutionFramework.Interfaces.VIExecutionState state = this.Running ? NationalInstruments.LabVIEW.ExecutionFramework.Interfaces.VIExecutionState.Running
-                                : NationalInstruments.LabVIEW.ExecutionFramework.Interfaces.VIExecutionState.Idle;
+                            NationalInstruments.LabVIEW.ExecutionFramework.Interfaces.VIExecutionState state = this.Running ? NationalInstruments.LabVIEW.ExecutionFramework.Interfaces.VIExecutionState.viRunning
+                                : NationalInstruments.LabVIEW.ExecutionFramework.Interfaces.VIExecutionState.viIdle;
 
                             // Raised on every ping that reports a known program name, not only
                             // when the state changes.
@@ -3280,7 +3283,7 @@ abcdefghijklmnopqrstuvwxyz
             };
 
             // Sent directly rather than through the queue, with no completion handler.
-            this.BrickServerClient.IssueRequest(request);
+            this.BrickServerClient.IssueRequest(request, null);
         }
 
         /// <summary>
@@ -3412,7 +3415,7 @@ abcdefghijklmnopqrstuvwxyz
             };
 
             // Sent directly rather than through the queue, with no completion handler.
-            this.BrickServerClient.IssueRequest(theRequest);
+            this.BrickServerClient.IssueRequest(theRequest, null);
         }
 
         #endregion
@@ -3672,7 +3675,7 @@ abcdefghijklmnopqrstuvwxyz
 
                 // Claims from the brick's own detection (AutoIDConfigured, added by
                 // UpdateHardware) and free ports are not reported back to the server.
-                if ((portClaim.PortStatus == PortClaimerPortStatus.AutoIDConfigured) || (portClaim.PortStatus == PortClaimerPortStatus.Available))
+                if ((portClaim.PortStatus == PortClaimerPortStatus.AutoIDConfigured) || (portClaim.PortStatus == PortClaimerPortStatus.NotConfigured))
                 {
                     // Background only
                     return;
@@ -3709,7 +3712,7 @@ abcdefghijklmnopqrstuvwxyz
 
                 // A request whose hardware id is "-1" is never sent.
                 if (request.InputHardware != "-1")
-                    this.BrickServerClient.IssueRequest(request);
+                    this.BrickServerClient.IssueRequest(request, null);
             }
         }
 

@@ -26,5 +26,18 @@ namespace NationalInstruments.X3.Model
 	/// <summary>
 	/// Event manager class for the GoToPalette event.
 	/// </summary>
-	public class GoToPaletteEventManager : WeakEventManagerBase<IGoToPalette, GoToPaletteEventManager> { }
+	public class GoToPaletteEventManager : WeakEventManagerBase<IGoToPalette, GoToPaletteEventManager>
+	{
+		/// <inheritdoc />
+		protected override void StartListening(object source)
+		{
+			((IGoToPalette)source).GoToPalette += DeliverEvent;
+		}
+
+		/// <inheritdoc />
+		protected override void StopListening(object source)
+		{
+			((IGoToPalette)source).GoToPalette -= DeliverEvent;
+		}
+	}
 }

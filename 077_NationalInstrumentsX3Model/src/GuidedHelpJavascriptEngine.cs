@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.X3.Base.View;
-using NationalInstruments.X3.ClientInterfaces.View;
 using NationalInstruments.X3.Localization;
 
 
@@ -90,7 +89,7 @@ namespace NationalInstruments.X3.Model
                             case "ShowPaletteItem":
                                 // if "ShowPaletteItem" javascript function is called, scroll to the passed in palette block group name and display
                                 // it to the user for their acknowledgement of the palette block ability. If a dialog is shown, do not perform the javascript action
-                                if ((Application.Current.RootVisual as IHaveGlassSheet).IsGlassShown)
+                                if ((Application.Current.MainWindow as IHaveGlassSheet).IsGlassShown)
                                 {
                                     // While the glass sheet is shown, the palette action is
                                     // skipped and the user sees an error instead; the parameter

@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Envelopes;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 
 namespace NationalInstruments.X3.Model

@@ -117,6 +117,14 @@ namespace NationalInstruments.X3.Model
         }
 
         /// <summary>
+        /// Written new (called above, declared nowhere): the block's palette leaf, put under the root category of its family.
+        /// </summary>
+        private void CreateAndInsertPaletteItem(BlockDefinition definition)
+        {
+            this.AddLeafToCorrectRootCategory(definition.BlockFamily, new X3PaletteElementLeaf(definition));
+        }
+
+        /// <summary>
         /// Returns false when no root category matches the family, and the leaf is then dropped.
         /// </summary>
         private bool AddLeafToCorrectRootCategory(BlockFamily blockFamily, PaletteElementLeaf leaf)
@@ -312,7 +320,7 @@ namespace NationalInstruments.X3.Model
                 // A parameter is written only if its Direction is not Undefined and its DataType
                 // is non-empty. An input must also carry a DefaultValue. Any other parameter trips
                 // a debug assert and is left out of the script.
-                if (((info.Direction != TerminalDirection.Input) || (info.DefaultValue != null)) && ((info.Direction != TerminalDirection.Undefined) && !string.IsNullOrEmpty(info.DataType)))
+                if (((info.Direction != TerminalDirection.Input) || (info.DefaultValue != null)) && ((info.Direction != TerminalDirection.Unknown) && !string.IsNullOrEmpty(info.DataType)))
                 {
                     XElement content = new XElement("ConfigurableMethodTerminal");
                     if (info.DefaultValue != null)

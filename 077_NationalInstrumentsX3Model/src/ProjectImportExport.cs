@@ -6,7 +6,7 @@ namespace NationalInstruments.X3.Model
     using System.IO;
     using System.Linq;
     using System.Windows.Threading;
-    using ICSharpCode.SharpZipLib.Silverlight.Zip;
+    using ICSharpCode.SharpZipLib.Zip;
     using NationalInstruments.Composition;
     using NationalInstruments.ExternalFileSupport.Modeling;
     using NationalInstruments.GuidedHelpFramework.Model;
@@ -19,7 +19,7 @@ namespace NationalInstruments.X3.Model
     using NationalInstruments.SourceModel.Storage;
     using NationalInstruments.X3.Base;
     using NationalInstruments.X3.Model.Block;
-    using NationalInstruments.X3.Shared.X3Log;
+    using static NationalInstruments.X3.Shared.X3Log;
 
     /// <summary>
     /// Exports the file to a zip

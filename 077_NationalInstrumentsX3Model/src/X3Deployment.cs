@@ -205,11 +205,11 @@ namespace NationalInstruments.X3.Model
 			var errorStringGenerator = new ErrorStringGenerator();
 			// The first condition that matches wins, so put the more specific conditions earlier.
 			errorStringGenerator.AddConditionAndErrorString(t => t.Category == "Recursion", MessagesWarningsErrors.DeploymentRecursiveMyBlock);
-			errorStringGenerator.AddConditionAndErrorString(t => t.FormattedText == "X3UnlimitedDatalogInMyBlock", MessagesWarningsErrors.DatalogBlockInMyBlock);
+			errorStringGenerator.AddConditionAndErrorString(t => t.Text == "X3UnlimitedDatalogInMyBlock", MessagesWarningsErrors.DatalogBlockInMyBlock);
 			errorStringGenerator.AddConditionAndErrorString(t => t.Category == "Linking", MessagesWarningsErrors.BlockMissingError);
-			errorStringGenerator.AddConditionAndErrorString(t => t.FormattedText == LabVIEW.SemanticAnalysis.StructureSpecificUserMessages.CaseRangeOverlap.Description, MessagesWarningsErrors.DuplicateCaseError);
-			errorStringGenerator.AddConditionAndErrorString(t => t.FormattedText == LabVIEW.SemanticAnalysis.StructureSpecificUserMessages.CaseWithNoRange.Description, MessagesWarningsErrors.CaseHasInvalidValueError);
-			errorStringGenerator.AddConditionAndErrorString(t => t.FormattedText == LabVIEW.SemanticAnalysis.StructureSpecificUserMessages.RangeCaseSelectorTypeMismatch.Description, MessagesWarningsErrors.CaseHasInvalidValueError);
+			errorStringGenerator.AddConditionAndErrorString(t => t.Text == LabVIEW.SemanticAnalysis.StructureSpecificUserMessages.CaseRangeOverlap.Description, MessagesWarningsErrors.DuplicateCaseError);
+			errorStringGenerator.AddConditionAndErrorString(t => t.Text == LabVIEW.SemanticAnalysis.StructureSpecificUserMessages.CaseWithNoRange.Description, MessagesWarningsErrors.CaseHasInvalidValueError);
+			errorStringGenerator.AddConditionAndErrorString(t => t.Text == LabVIEW.SemanticAnalysis.StructureSpecificUserMessages.RangeCaseSelectorTypeMismatch.Description, MessagesWarningsErrors.CaseHasInvalidValueError);
 			return errorStringGenerator;
 		}
 
@@ -250,7 +250,7 @@ namespace NationalInstruments.X3.Model
 					viName += _errorStringGenerator.Generate(viDocument);
 					programsThatFailedToCompile.Add(viName);
 					X3Log.DebugLog.WriteLine("Failed to compile " + (sfr != null ? sfr.Name.ToString() : string.Empty));
-					viDocument.SourceFile.AllMessages.ForEach(m => X3Log.DebugLog.WriteLine(m.FormattedText));
+					viDocument.SourceFile.AllMessages.ForEach(m => X3Log.DebugLog.WriteLine(m.Text));
 					continue;
 				}
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.Foundation;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling.Persistence;
 using NationalInstruments.SourceModel.Modeling.Parsing;
@@ -183,9 +182,9 @@ namespace NationalInstruments.X3.Model
 
             // A transaction is started only when the manager asks for one. Otherwise it stays null
             // and the change joins any open transaction.
-            using (var transaction = envoy.TransactionManager == null || envoy.TransactionManager.ShouldBeginTransaction() != BeginTransactionState.BeginTransaction
+            using (var transaction = envoy.TransactionManager == null || envoy.TransactionManager.ShouldBeginTransaction() != BeginTransactionState.ShouldBeginTransaction
                                                     ? null
-                                                    : envoy.TransactionManager.BeginTransaction("Add / Update X3DocumentSettings", TransactionPurpose.Other))
+                                                    : envoy.TransactionManager.BeginTransaction("Add / Update X3DocumentSettings", TransactionPurpose.NonUser))
             {
                 if (settingsMissing)
                 {

@@ -1,14 +1,10 @@
 using System;
 using System.IO;
 using NationalInstruments.X3.Model.Block;
-using NationalInstruments.X3.Model.Document;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.X3.ClientInterfaces;
 using ICSharpCode.SharpZipLib.Zip;
-using NationalInstruments.SourceModel.Sources;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.External;
-using NationalInstruments.X3.Model.Hardware;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 
 namespace NationalInstruments.X3.Model
@@ -53,7 +49,7 @@ namespace NationalInstruments.X3.Model
 			{
 				// The merge script is rebuilt from BlockDefinition on every read and is never
 				// cached.
-				return PaletteModel.CreateMergeScript(BlockDefinition);
+				return PaletteModel.CreateMergeScript(BlockDefinition, null);
 			}
 			// Assignments are discarded, so Target always comes from BlockDefinition.
 			set { }

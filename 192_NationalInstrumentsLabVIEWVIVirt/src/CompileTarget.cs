@@ -22,6 +22,7 @@ using NationalInstruments.LabVIEW.DFIR.Transforms.Optimization;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe;
 using Wire = NationalInstruments.SourceModel.Modeling.Wire;
 using Connectable = NationalInstruments.SourceModel.Modeling.Connectable;
+using SemanticUserMessageSeverity = NationalInstruments.LabVIEW.SemanticAnalysis.SemanticUserMessageSeverity;
 
 namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
 {
@@ -77,7 +78,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
         {
             // Repeated calls are cheap when the connected runtime has not changed; the helper is
             // only rebuilt when the runtime type differs from the last one seen.
-            if (_runtimeArchitechure == TargetLink.RuntimeType)
+            if (_compileHelper != null && _runtimeArchitechure == TargetLink.RuntimeType)
             {
                 return;
             }
@@ -385,7 +386,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
                 analyzer.AddMessage(
                     new SemanticUserMessage(
                         SemanticUserMessageSeverity.Warning,
-                        SemanticUserMessageCategory.Other,
+                        SemanticUserMessageCategory.CompileTarget,
                         0,
                         "UnwiredSequence"));
 
@@ -425,7 +426,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
                 if (sinkType.IsNumeric() || ReferenceEquals(sinkType, BuiltinDataType.String)
                                          || ReferenceEquals(sinkType, BuiltinDataType.BooleanArray1D))
                 {
-                    return CopyCompareResult.CopyWithCoercionWarnings;
+                    return CopyCompareResult.ConversionRequired;
                 }
             }
             else if (sourceType.IsNumeric())
@@ -433,7 +434,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
                 if (ReferenceEquals(sinkType, BuiltinDataType.String)
                     || (sinkType.IsArray && sinkType.GetElementType().IsNumeric()))
                 {
-                    return CopyCompareResult.CopyWithCoercionWarnings;
+                    return CopyCompareResult.ConversionRequired;
                 }
             }
 

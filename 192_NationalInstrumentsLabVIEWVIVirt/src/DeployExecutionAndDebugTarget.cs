@@ -47,7 +47,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
         void TargetLink_OnTargetStatusChanged(object sender, TargetStatusChangedEventArgs e)
         {
             // Set IsRunning to false to reflect the Aborted status 
-            if (this._currentVI != null && e.State == VIExecutionState.Idle)
+            if (this._currentVI != null && e.State == VIExecutionState.viIdle)
             {
                 // Only an Idle state clears the flag; other states leave the current VI's running
                 // status as it is.

@@ -49,7 +49,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
             }
         }
 
-        private VIExecutionState _viState = VIExecutionState.Loaded;
+        private VIExecutionState _viState = VIExecutionState.viIdle;
 
 
         public ExecutionAndDebugVI(DeployedPackage deployedPackage, DeployExecutionAndDebugTarget target)
@@ -82,12 +82,12 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
         {
             get
             {
-                return _viState == VIExecutionState.Running;
+                return _viState == VIExecutionState.viRunning;
             }
             set
             {
-                // Only Running and Loaded are ever stored here.
-                _viState = value ? VIExecutionState.Running : VIExecutionState.Loaded;
+                // Only Running and Idle are ever stored here.
+                _viState = value ? VIExecutionState.viRunning : VIExecutionState.viIdle;
 
                 // Only clearing raises an event. ExecutionStopped fires on every false assignment,
                 // even when already stopped, and neither value raises VIExecutionStateChangedEvent
@@ -241,7 +241,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
             {
                 // Handlers run later on the UI dispatcher, not on the thread that read the
                 // counters. Host must have been imported before this is called.
-                Host.Dispatcher.BeginInvoke(() =>
+                Host.Dispatcher.BeginInvoke(NationalInstruments.Core.PlatformDispatcher.AsyncOperationAlwaysValid, () =>
                     {
                         localEvent(this, new AsyncExecutionHighlightCountersChangedEventArgs(_executionTarget, this));
                     }

@@ -7,6 +7,7 @@ using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Emit;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe;
 using NationalInstruments.LabVIEW.Compiler;
 using NationalInstruments.LabVIEW.Compiler.Interfaces;
+using NationalInstruments.LabVIEW.DFIR.Transforms;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Compiler;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Optimization;

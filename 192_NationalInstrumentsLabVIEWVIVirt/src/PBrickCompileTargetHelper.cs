@@ -7,6 +7,7 @@ using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Emit;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick;
+using NationalInstruments.LabVIEW.DFIR.Transforms;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Compiler;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition;
 using NationalInstruments.LabVIEW.DFIR.Transforms.Optimization;

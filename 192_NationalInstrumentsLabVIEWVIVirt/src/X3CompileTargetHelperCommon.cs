@@ -181,7 +181,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
 
             // Each interrupt name maps to its own bit: the first name is 1, the second 2, the
             // third 4. The int result is only valid for indexes 0 to 30.
-            return (int)Math.Pow(2, index);
+            return (int)System.Math.Pow(2, index);
         }
 
         public static bool IsTopLevelVI(string Name)

@@ -22,3 +22,6 @@ using System.Runtime.InteropServices;
 [assembly: AssemblyMetadata("NationalInstruments.Release.BuildDate", "2025-06-09T12:57:15+0000")]
 [assembly: AssemblyMetadata("PublishTo", "TestStand2L")]
 [assembly: AssemblyMetadata("NationalInstruments.Release.BuildCommitHash", "1509f3d2284299c99472e55e3201100ccda87e2da0b47749e4a1e64e678eeab2")]
+
+// The part's tests (tests/267_NationalInstruments.Tests) reach its internal lexer, token reader and service provider.
+[assembly: InternalsVisibleTo("267_NationalInstruments.Tests")]

@@ -52,7 +52,7 @@ namespace QuaneniaSoftware.Text {
 	/// </summary>
 	public class CodeDocument : TextDocument, ICodeDocument {
 
-		private ISyntaxLanguage language = SyntaxLanguage.PlainText;
+		private ISyntaxLanguage language = Implementation.SyntaxLanguage.PlainText;
 		private IParseData parseData;
 
 		public CodeDocument() : this(null) { }
@@ -65,7 +65,7 @@ namespace QuaneniaSoftware.Text {
 		public ISyntaxLanguage Language {
 			get { return this.language; }
 			set {
-				value = value ?? SyntaxLanguage.PlainText;
+				value = value ?? Implementation.SyntaxLanguage.PlainText;
 				if (this.language != value) {
 					this.language = value;
 					this.LanguageChanged?.Invoke(this, EventArgs.Empty);
@@ -95,6 +95,36 @@ namespace QuaneniaSoftware.Text {
 		void RegisterService<T>(T service) where T : class;
 		void UnregisterService<T>() where T : class;
 	}
+
+	/// <summary>
+	/// Typed reads of a language's services.
+	/// </summary>
+	public static class SyntaxLanguageExtensions {
+		public static ICodeBlockFinder GetCodeBlockFinder(this ISyntaxLanguage language) { return language.GetService<ICodeBlockFinder>(); }
+		public static IStructureMatcher GetStructureMatcher(this ISyntaxLanguage language) { return language.GetService<IStructureMatcher>(); }
+		public static ITextFormatter GetTextFormatter(this ISyntaxLanguage language) { return language.GetService<ITextFormatter>(); }
+		public static IWordBreakFinder GetWordBreakFinder(this ISyntaxLanguage language) { return language.GetService<IWordBreakFinder>(); }
+	}
+
+	/// <summary>
+	/// Formats a document's text (indentation, spacing) in a language's way.
+	/// </summary>
+	public interface ITextFormatter {
+		void Format(TextSnapshotRange snapshotRange);
+	}
+
+	/// <summary>
+	/// Finds where words start and end.
+	/// </summary>
+	public interface IWordBreakFinder {
+		int FindCurrentWordEnd(TextSnapshotOffset snapshotOffset);
+		int FindCurrentWordStart(TextSnapshotOffset snapshotOffset);
+		int FindNextWordStart(TextSnapshotOffset snapshotOffset);
+		int FindPreviousWordStart(TextSnapshotOffset snapshotOffset);
+	}
+}
+
+namespace QuaneniaSoftware.Text.Implementation {
 
 	/// <summary>
 	/// A syntax language whose services are registered by type.
@@ -136,36 +166,6 @@ namespace QuaneniaSoftware.Text {
 
 		public override string ToString() { return this.Key; }
 	}
-
-	/// <summary>
-	/// Typed reads of a language's services.
-	/// </summary>
-	public static class SyntaxLanguageExtensions {
-		public static ICodeBlockFinder GetCodeBlockFinder(this ISyntaxLanguage language) { return language.GetService<ICodeBlockFinder>(); }
-		public static IStructureMatcher GetStructureMatcher(this ISyntaxLanguage language) { return language.GetService<IStructureMatcher>(); }
-		public static ITextFormatter GetTextFormatter(this ISyntaxLanguage language) { return language.GetService<ITextFormatter>(); }
-		public static IWordBreakFinder GetWordBreakFinder(this ISyntaxLanguage language) { return language.GetService<IWordBreakFinder>(); }
-	}
-
-	/// <summary>
-	/// Formats a document's text (indentation, spacing) in a language's way.
-	/// </summary>
-	public interface ITextFormatter {
-		void Format(TextSnapshotRange snapshotRange);
-	}
-
-	/// <summary>
-	/// Finds where words start and end.
-	/// </summary>
-	public interface IWordBreakFinder {
-		int FindCurrentWordEnd(TextSnapshotOffset snapshotOffset);
-		int FindCurrentWordStart(TextSnapshotOffset snapshotOffset);
-		int FindNextWordStart(TextSnapshotOffset snapshotOffset);
-		int FindPreviousWordStart(TextSnapshotOffset snapshotOffset);
-	}
-}
-
-namespace QuaneniaSoftware.Text.Implementation {
 
 	/// <summary>
 	/// Word breaks between runs of word characters (letters, digits, '_'), whitespace and other characters.

@@ -36,6 +36,25 @@ namespace QuaneniaSoftware.Text {
 		char ReadReverse();
 		/// <summary>Reads up to and including the next <paramref name="ch"/>, stopping at <paramref name="maxOffset"/>.</summary>
 		bool ReadThrough(char ch, int maxOffset);
+		bool ReadThrough(char ch);
+		/// <summary>Reads backwards up to and including the previous <paramref name="ch"/>, stopping at <paramref name="minOffset"/>.</summary>
+		bool ReadReverseThrough(char ch, int minOffset);
+		bool ReadReverseThrough(char ch);
+		/// <summary>The character <paramref name="count"/> places ahead (1 is the next); '\0' past the end.</summary>
+		char Peek(int count);
+		string GetSubstring(int offset, int length);
+		System.IO.TextReader AsTextReader();
+		/// <summary>The position of the offset; empty when the reader has no snapshot.</summary>
+		TextPosition Position { get; }
+		bool IsWhitespaceOnlyAfterOnLine { get; }
+		bool IsWhitespaceOnlyBeforeOnLine { get; }
+		/// <summary>Saved offsets: <see cref="Push"/> saves the offset, <see cref="Pop"/> returns to the last saved one,
+		/// <see cref="PopAll"/> to the first; <see cref="OffsetDelta"/> is the distance from the last saved offset.</summary>
+		bool HasStackEntries { get; }
+		int OffsetDelta { get; }
+		void Push();
+		bool Pop();
+		bool PopAll();
 	}
 
 	/// <summary>
@@ -51,20 +70,113 @@ namespace QuaneniaSoftware.Text {
 		TextSnapshotReaderOptions Options { get; }
 		ITextSnapshot Snapshot { get; }
 		IToken Token { get; }
+		bool IsAtTokenStart { get; }
+		int Length { get; }
+		string TokenText { get; }
 		bool GoToNextToken();
+		bool GoToPreviousToken();
+		bool GoToNextTokenWithId(int id);
+		/// <summary>From a start token, goes to its matching end token (nested pairs skipped).</summary>
+		bool GoToNextMatchingTokenById(int startTokenId, int endTokenId);
+		/// <summary>From an end token, goes back to its matching start token (nested pairs skipped).</summary>
+		bool GoToPreviousMatchingTokenById(int endTokenId, int startTokenId);
+		void GoToCurrentTokenStart();
+		bool GoToCurrentWordStart();
+		bool GoToCurrentWordEnd();
+		void GoToCurrentSnapshotLineStart();
+		void GoToCurrentSnapshotLineEnd();
+		void GoToNextSnapshotLineStart();
+		void GoToSnapshotStart();
+		void GoToSnapshotEnd();
+		void SeekCharacter(int delta);
+		string PeekText(int maxCharCount);
 		char PeekCharacter();
 		char PeekCharacterReverse();
 		char ReadCharacter();
 		char ReadCharacterReverse();
+		/// <summary>The token at the offset; the reader moves to its end. Null at the snapshot's end.</summary>
+		IToken ReadToken();
+		/// <summary>The token before the offset; the reader moves to its start. Null at the snapshot's start.</summary>
+		IToken ReadTokenReverse();
+		IToken PeekToken();
+		IToken PeekTokenReverse();
 	}
 
 	internal sealed class TextBufferReader : ITextBufferReader {
 		private readonly string text;
+		private readonly ITextSnapshot snapshot;
+		private readonly System.Collections.Generic.Stack<int> offsets = new System.Collections.Generic.Stack<int>();
 		private int offset;
 
 		public TextBufferReader(string text, int offset) {
 			this.text = text;
 			this.Offset = offset;
+		}
+
+		public TextBufferReader(ITextSnapshot snapshot, int offset) : this(snapshot.Text, offset) {
+			this.snapshot = snapshot;
+		}
+
+		public TextPosition Position { get { return (this.snapshot == null) ? new TextPosition(-1, -1) : this.snapshot.OffsetToPosition(this.offset); } }
+		public bool HasStackEntries { get { return this.offsets.Count > 0; } }
+		public int OffsetDelta { get { return this.offsets.Count > 0 ? this.offset - this.offsets.Peek() : 0; } }
+		public void Push() { this.offsets.Push(this.offset); }
+
+		public bool Pop() {
+			if (this.offsets.Count == 0)
+				return false;
+			this.offset = this.offsets.Pop();
+			return true;
+		}
+
+		public bool PopAll() {
+			if (this.offsets.Count == 0)
+				return false;
+			while (this.offsets.Count > 1)
+				this.offsets.Pop();
+			return this.Pop();
+		}
+
+		public char Peek(int count) {
+			int index = this.offset + count - 1;
+			return ((index < 0) || (index >= this.text.Length)) ? '\0' : this.text[index];
+		}
+
+		public string GetSubstring(int offset, int length) {
+			offset = Math.Max(0, Math.Min(offset, this.text.Length));
+			return this.text.Substring(offset, Math.Max(0, Math.Min(length, this.text.Length - offset)));
+		}
+
+		public System.IO.TextReader AsTextReader() { return new System.IO.StringReader(this.text.Substring(this.offset)); }
+
+		public bool IsWhitespaceOnlyAfterOnLine {
+			get {
+				for (int i = this.offset; (i < this.text.Length) && (this.text[i] != '\n'); i++)
+					if (!char.IsWhiteSpace(this.text[i]))
+						return false;
+				return true;
+			}
+		}
+
+		public bool IsWhitespaceOnlyBeforeOnLine {
+			get {
+				for (int i = this.offset - 1; (i >= 0) && (this.text[i] != '\n'); i--)
+					if (!char.IsWhiteSpace(this.text[i]))
+						return false;
+				return true;
+			}
+		}
+
+		public bool ReadThrough(char ch) { return this.ReadThrough(ch, this.text.Length); }
+		public bool ReadReverseThrough(char ch) { return this.ReadReverseThrough(ch, 0); }
+
+		public bool ReadReverseThrough(char ch, int minOffset) {
+			minOffset = Math.Max(minOffset, 0);
+			while (this.offset > minOffset) {
+				if (this.text[--this.offset] == ch)
+					return true;
+			}
+			return false;
 		}
 
 		public bool IsAtEnd { get { return this.offset >= this.text.Length; } }
@@ -97,7 +209,7 @@ namespace QuaneniaSoftware.Text {
 
 		public TextSnapshotReader(ITextSnapshot snapshot, int offset) {
 			this.Snapshot = snapshot;
-			this.bufferReader = new TextBufferReader(snapshot.Text, offset);
+			this.bufferReader = new TextBufferReader(snapshot, offset);
 			this.Options = new TextSnapshotReaderOptions();
 		}
 
@@ -110,33 +222,42 @@ namespace QuaneniaSoftware.Text {
 		public TextSnapshotReaderOptions Options { get; }
 		public ITextSnapshot Snapshot { get; }
 
+		private IToken[] tokens;
+
+		/// <summary>
+		/// The snapshot's tokens: those the document language's lexer reports, else runs of word characters, runs of
+		/// whitespace and single other characters.
+		/// </summary>
+		private IToken[] Tokens {
+			get {
+				if (this.tokens == null)
+					this.tokens = Lexing.Implementation.SnapshotTokens.Get(this.Snapshot);
+				return this.tokens;
+			}
+		}
+
+		/// <summary>Index of the token that holds the offset (the last one at the snapshot's end); -1 when there are none.</summary>
+		private int TokenIndex(int offset) {
+			var all = this.Tokens;
+			for (int i = 0; i < all.Length; i++)
+				if (offset < all[i].EndOffset)
+					return i;
+			return all.Length - 1;
+		}
+
 		/// <summary>
 		/// The token that holds the current offset (the last one at the snapshot's end); null in an empty snapshot.
 		/// </summary>
 		public IToken Token {
 			get {
-				string text = this.Snapshot.Text;
-				if (text.Length == 0)
-					return null;
-				int offset = Math.Min(this.Offset, text.Length - 1);
-				int kind = Classify(text[offset]);
-				int start = offset, end = offset + 1;
-				if (kind != 2) {
-					while ((start > 0) && (Classify(text[start - 1]) == kind))
-						start--;
-					while ((end < text.Length) && (Classify(text[end]) == kind))
-						end++;
-				}
-				return new SimpleToken(start, end);
+				int index = this.TokenIndex(this.Offset);
+				return (index < 0) ? null : this.Tokens[index];
 			}
 		}
 
-		/// <summary>Word characters are 0, whitespace 1, anything else 2 (a token of its own).</summary>
-		private static int Classify(char ch) {
-			if (char.IsLetterOrDigit(ch) || (ch == '_'))
-				return 0;
-			return char.IsWhiteSpace(ch) ? 1 : 2;
-		}
+		public bool IsAtTokenStart { get { var token = this.Token; return (token != null) && (token.StartOffset == this.Offset); } }
+		public int Length { get { return this.Snapshot.Length; } }
+		public string TokenText { get { var token = this.Token; return (token == null) ? null : this.Snapshot.GetSubstring(token.StartOffset, token.Length); } }
 
 		public bool GoToNextToken() {
 			var token = this.Token;
@@ -146,21 +267,116 @@ namespace QuaneniaSoftware.Text {
 			return true;
 		}
 
+		public bool GoToPreviousToken() {
+			int index = this.TokenIndex(this.Offset);
+			if (index <= 0)
+				return false;
+			this.Offset = this.Tokens[index - 1].StartOffset;
+			return true;
+		}
+
+		public bool GoToNextTokenWithId(int id) {
+			int start = this.Offset;
+			while (this.GoToNextToken()) {
+				if (this.Token.Id == id)
+					return true;
+			}
+			this.Offset = start;
+			return false;
+		}
+
+		public bool GoToNextMatchingTokenById(int startTokenId, int endTokenId) {
+			int start = this.Offset, depth = 0;
+			while (this.GoToNextToken()) {
+				int id = this.Token.Id;
+				if (id == startTokenId)
+					depth++;
+				else if (id == endTokenId && depth-- == 0)
+					return true;
+			}
+			this.Offset = start;
+			return false;
+		}
+
+		public bool GoToPreviousMatchingTokenById(int endTokenId, int startTokenId) {
+			int start = this.Offset, depth = 0;
+			while (this.GoToPreviousToken()) {
+				int id = this.Token.Id;
+				if (id == endTokenId)
+					depth++;
+				else if (id == startTokenId && depth-- == 0)
+					return true;
+			}
+			this.Offset = start;
+			return false;
+		}
+
+		public void GoToCurrentTokenStart() {
+			var token = this.Token;
+			if (token != null)
+				this.Offset = token.StartOffset;
+		}
+
+		private static bool IsWordCharacter(char ch) { return char.IsLetterOrDigit(ch) || (ch == '_'); }
+
+		public bool GoToCurrentWordStart() {
+			int start = this.Offset;
+			while (IsWordCharacter(this.bufferReader.PeekReverse()))
+				this.bufferReader.ReadReverse();
+			return this.Offset != start;
+		}
+
+		public bool GoToCurrentWordEnd() {
+			int start = this.Offset;
+			while (IsWordCharacter(this.bufferReader.Peek()))
+				this.bufferReader.Read();
+			return this.Offset != start;
+		}
+
+		public void GoToCurrentSnapshotLineStart() { while (!this.IsAtSnapshotLineStart) this.bufferReader.ReadReverse(); }
+		public void GoToCurrentSnapshotLineEnd() { while (!this.IsAtSnapshotLineEnd) this.bufferReader.Read(); }
+
+		public void GoToNextSnapshotLineStart() {
+			this.GoToCurrentSnapshotLineEnd();
+			this.bufferReader.Read();
+		}
+
+		public void GoToSnapshotStart() { this.Offset = 0; }
+		public void GoToSnapshotEnd() { this.Offset = this.Snapshot.Length; }
+		public void SeekCharacter(int delta) { this.Offset += delta; }
+
+		public string PeekText(int maxCharCount) {
+			return this.Snapshot.GetSubstring(this.Offset, Math.Min(maxCharCount, this.Snapshot.Length - this.Offset));
+		}
+
+		public IToken PeekToken() { return this.IsAtSnapshotEnd ? null : this.Token; }
+
+		public IToken PeekTokenReverse() {
+			var all = this.Tokens;
+			for (int i = all.Length - 1; i >= 0; i--)
+				if (all[i].StartOffset < this.Offset)
+					return all[i];
+			return null;
+		}
+
+		public IToken ReadToken() {
+			var token = this.PeekToken();
+			if (token != null)
+				this.Offset = Math.Max(token.EndOffset, this.Offset + 1);
+			return token;
+		}
+
+		public IToken ReadTokenReverse() {
+			var token = this.PeekTokenReverse();
+			if (token != null)
+				this.Offset = token.StartOffset;
+			return token;
+		}
+
 		public char PeekCharacter() { return this.bufferReader.Peek(); }
 		public char PeekCharacterReverse() { return this.bufferReader.PeekReverse(); }
 		public char ReadCharacter() { return this.bufferReader.Read(); }
 		public char ReadCharacterReverse() { return this.bufferReader.ReadReverse(); }
-
-		private sealed class SimpleToken : IToken {
-			public SimpleToken(int startOffset, int endOffset) {
-				this.StartOffset = startOffset;
-				this.EndOffset = endOffset;
-			}
-			public int EndOffset { get; }
-			public int StartOffset { get; }
-			public TextRange TextRange { get { return new TextRange(this.StartOffset, this.EndOffset); } }
-			public bool Contains(int offset) { return (offset >= this.StartOffset) && (offset < this.EndOffset); }
-		}
 	}
 }
 
@@ -172,7 +388,13 @@ namespace QuaneniaSoftware.Text.Lexing {
 	public interface IToken {
 		int EndOffset { get; }
 		int StartOffset { get; }
+		int Length { get; }
 		TextRange TextRange { get; }
+		/// <summary>The token's kind, as the lexer's token id provider numbers it.</summary>
+		int Id { get; }
+		int LexicalStateId { get; }
+		TextPosition StartPosition { get; }
+		TextPosition EndPosition { get; }
 		bool Contains(int offset);
 	}
 

@@ -58,6 +58,12 @@ namespace QuaneniaSoftware.Text {
 		ITextChange CreateTextChange(ITextChangeType type);
 		ITextChange CreateTextChange(ITextChangeType type, ITextChangeOptions options);
 		ITextSnapshotReader GetReader(int offset);
+		/// <summary>A character reader over the snapshot's text (this stand-in's snapshots have no header or footer).</summary>
+		ITextBufferReader GetMergedBufferReader();
+		/// <summary>Text before and after the document's own (none in this stand-in).</summary>
+		string HeaderText { get; }
+		string FooterText { get; }
+		string GetText(LineTerminator lineTerminator);
 		string GetSubstring(int offset, int length);
 		string GetSubstring(TextRange textRange);
 		string GetSubstring(TextRange textRange, LineTerminator lineTerminator);
@@ -75,6 +81,8 @@ namespace QuaneniaSoftware.Text {
 		CrLf,
 		Cr,
 		Lf,
+		/// <summary>The newline character "\n" (the terminator the documents keep).</summary>
+		Newline,
 	}
 
 	/// <summary>
@@ -139,6 +147,10 @@ namespace QuaneniaSoftware.Text {
 		public ITextChange CreateTextChange(ITextChangeType type, ITextChangeOptions options) { return new TextChange(this, type, options); }
 
 		public ITextSnapshotReader GetReader(int offset) { return new TextSnapshotReader(this, offset); }
+		public ITextBufferReader GetMergedBufferReader() { return new TextBufferReader(this, 0); }
+		public string HeaderText { get { return string.Empty; } }
+		public string FooterText { get { return string.Empty; } }
+		public string GetText(LineTerminator lineTerminator) { return this.GetSubstring(this.TextRange, lineTerminator); }
 		public char this[int offset] { get { return this.Text[offset]; } }
 
 		public string GetSubstring(int offset, int length) { return this.Text.Substring(offset, length); }

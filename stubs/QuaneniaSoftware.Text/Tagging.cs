@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using QuaneniaSoftware.Text.Implementation;
 using QuaneniaSoftware.Text.Tagging;
 using QuaneniaSoftware.Text.Utility;
 
@@ -14,22 +15,6 @@ namespace QuaneniaSoftware.Text {
 	/// </summary>
 	public interface IClassificationType : IKeyedObject {
 		string Description { get; }
-	}
-
-	/// <summary>
-	/// A classification type.
-	/// </summary>
-	public class ClassificationType : IClassificationType {
-		public ClassificationType(string key) : this(key, key) { }
-		public ClassificationType(string key, string description) {
-			if (string.IsNullOrEmpty(key))
-				throw new ArgumentNullException("key");
-			this.Key = key;
-			this.Description = description;
-		}
-		public string Description { get; }
-		public string Key { get; }
-		public override string ToString() { return this.Key; }
 	}
 
 	/// <summary>
@@ -444,5 +429,24 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 				return document.Properties.GetOrCreateSingleton(this.singletonKey, () => constructor.Invoke(new object[] { document }) as TTagger) as ITagger<T>;
 			return constructor.Invoke(new object[] { document }) as ITagger<T>;
 		}
+	}
+}
+
+namespace QuaneniaSoftware.Text.Implementation {
+
+	/// <summary>
+	/// A classification type.
+	/// </summary>
+	public class ClassificationType : IClassificationType {
+		public ClassificationType(string key) : this(key, key) { }
+		public ClassificationType(string key, string description) {
+			if (string.IsNullOrEmpty(key))
+				throw new ArgumentNullException("key");
+			this.Key = key;
+			this.Description = description;
+		}
+		public string Description { get; }
+		public string Key { get; }
+		public override string ToString() { return this.Key; }
 	}
 }

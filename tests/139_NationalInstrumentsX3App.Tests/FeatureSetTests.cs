@@ -7,6 +7,7 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using NationalInstruments.Composition;
+using NationalInstruments.LabVIEW.VI.VirtualMachine.Target;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Aggregation;
 using NationalInstruments.SourceModel.Common;
@@ -69,12 +70,6 @@ namespace NationalInstruments.X3.App.Tests
         }
     }
 
-    // The VI virtual machine's target definition (192's, not yet in the build), which a new X3 project targets.
-    [ExportDefinition("VIVMTarget")]
-    public sealed class VirtualMachineTarget : DefaultTarget
-    {
-    }
-
     /// <summary>
     /// The X3 feature set, made through the composition host and exported as the application's feature set, as the shell
     /// application adds it; the source model's project parts and the app's own are composed beside it.
@@ -100,7 +95,7 @@ namespace NationalInstruments.X3.App.Tests
             _host = CompositionHost.InitializeNewHost(null, new[] { new ComponentLocation(new ComponentLocationSettings(_install, true, false)) });
             _host.AddToComposition(new TypeCatalog(typeof(SourceFile), typeof(SourceFileParser), typeof(Project), typeof(TargetEnvoy), typeof(RootScope),
                 typeof(DefaultTarget), typeof(DefaultTargetParser), typeof(AsyncTransactionAvoider), typeof(AssemblyReference), typeof(EmbeddedProjectReference),
-                typeof(VirtualMachineTarget)));
+                typeof(VIVirtualMachineTargetDefinition)));
 
             var program = new CompositionBatch();
             program.AddExportedValue<IX3ProjectInitializer>(_initializer);
@@ -163,6 +158,7 @@ namespace NationalInstruments.X3.App.Tests
             TargetEnvoy target = project.DefaultTarget;
             Assert.Equal("VIVMTarget", target.DocumentTypeIdentifier);
             Assert.Equal(new QualifiedName("VI Virtual Machine"), target.Name);
+            Assert.IsType<VIVirtualMachineTargetDefinition>(target.Definition);
             Assert.Equal(new[] { "NationalInstruments.VI.VirtualMachine.Runtime", "NationalInstruments.LabVIEW.CoreRuntime" },
                 project.Children[0].Children.OfType<AssemblyReference>().Select(reference => reference.Name.ToString()));
             Assert.Equal(new[] { "vi.lib_", "vi.lib_PBR" }, ViLibs(project));

@@ -6,18 +6,13 @@ using System.Windows;
 using System.Windows.Media;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Behavior;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.X3.Model.Undo;
 using NationalInstruments.X3.Model.Wiring;
 using NationalInstruments.SourceModel.Designer;
-using NationalInstruments.SourceModel.Behavior.Wiring;
-using NationalInstruments.SourceModel.Behavior.Editor;
 using NationalInstruments.X3.Shared;
 using NationalInstruments.SourceModel.Persistence;
 using Point = System.Windows.Point;
-using NationalInstruments.X3.Model.NodeContexts;
 
 
 namespace NationalInstruments.X3.Model.Behavior
@@ -92,7 +87,7 @@ namespace NationalInstruments.X3.Model.Behavior
                             if (retract)
                             {
                                 using (IActiveTransaction transactionRetract = thisNode.TransactionManager.BeginTransaction("Retract Wire Space",
-														  TransactionPurpose.Normal))
+														  TransactionPurpose.User))
                                 {
                                     MakeSpace(thisNode, thisNodeOutSeqTerm, wire, nextNodeInputTerminal);
                                     transactionRetract.Commit();
@@ -103,7 +98,7 @@ namespace NationalInstruments.X3.Model.Behavior
                             {
 
                                 using (IActiveTransaction transactionMakeSpace = thisNode.TransactionManager.BeginTransaction("Retract Wire Space",
-														  TransactionPurpose.Normal))
+														  TransactionPurpose.User))
                                 {
                                     RetractSpace(thisNode, thisNodeOutSeqTerm, wire, nextNodeInputTerminal, nextNode);
                                     transactionMakeSpace.Commit();    
@@ -116,7 +111,7 @@ namespace NationalInstruments.X3.Model.Behavior
 		            {
 
                         using (IActiveTransaction transactionGenericMake = thisNode.TransactionManager.BeginTransaction("Retract Wire Space",
-							TransactionPurpose.Normal))
+							TransactionPurpose.User))
 		                {
 		                    // A sequence wire with no node at its far end is removed.
 		                    wire.Delete();
@@ -621,7 +616,7 @@ namespace NationalInstruments.X3.Model.Behavior
                     WireTerminal nextSequenceInputWireTerm = X3WireHelper.GetWireSequenceTerminal(wire, Direction.Output);
                     WireableTerminal nextSequenceInputTerminal = (WireableTerminal)nextSequenceInputWireTerm.ConnectedTerminal;
                     using (IActiveTransaction transactionMakeSpace = thisNode.TransactionManager.BeginTransaction("Make Wire Space",
-                                                          TransactionPurpose.Normal))
+                                                          TransactionPurpose.User))
                     {
                         MakeSpace(thisNode, thisNodeOutSeqTerm, wire, nextSequenceInputTerminal);
                         transactionMakeSpace.Commit();

@@ -10,26 +10,13 @@ using NationalInstruments.ExternalFileSupport;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.LabVIEW.VI.Design;
 using NationalInstruments.LabVIEW.VI.SourceModel;
-using NationalInstruments.LabVIEW.VI.SourceModel.Motion;
-using NationalInstruments.LabVIEW.VI.SourceModel.Motion.Commands;
-using NationalInstruments.LabVIEW.VI.SourceModel.Motion.Commands.MathOperations;
-using NationalInstruments.LabVIEW.VI.SourceModel.Motion.Commands.TrigType;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Parsing;
-using NationalInstruments.SourceModel.Modeling.Parsing.Task;
-using NationalInstruments.SourceModel.Review;
-using NationalInstruments.LabVIEW.VI.Design.Motion;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.ClientInterfaces;
-using NationalInstruments.X3.Model.Motion;
-using NationalInstruments.X3.Model.Shared.Block;
-using NationalInstruments.X3.Model.Shared.Other;
-using NationalInstruments.X3.Model.Sound;
 using NationalInstruments.X3.Shared;
-using ProcedureIDCollection = System.Collections.Generic.IList<NationalInstruments.LabVIEW.VI.SourceModel.X3ProcedureID>;
 using NationalInstruments.X3.Base;
-using NationalInstruments.X3.Model.Builder;
 
 namespace NationalInstruments.X3.Model.Block
 {
@@ -46,7 +33,7 @@ namespace NationalInstruments.X3.Model.Block
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
     [Export(typeof(BlockCollectionModel))]
-    public class BlockCollectionModel : IPartImportsSatisfiedNotification, IWeakEventListener
+    public class BlockCollectionModel : IPartImportsSatisfiedNotification, System.Windows.IWeakEventListener
     {
         /// <summary>
         /// The GUID suffix keeps this module name from colliding with any real module name.
@@ -218,7 +205,7 @@ namespace NationalInstruments.X3.Model.Block
         /// </summary>
         public static PortType GetPortTypeFromDirectives(IEnumerable<X3TerminalCompilerDirective> x3TerminalCompilerDirectives)
         {
-            if (x3TerminalCompilerDirectives.Contains(X3TerminalCompilerDirective.OutputPort))
+            if (x3TerminalCompilerDirectives.Contains(X3TerminalCompilerDirective.OneOutputPort))
             {
                 return PortType.OutputPort;
             }
@@ -226,7 +213,7 @@ namespace NationalInstruments.X3.Model.Block
             {
                 return PortType.InputPort;
             }
-            else if (x3TerminalCompilerDirectives.Contains(X3TerminalCompilerDirective.DualOutputPort))
+            else if (x3TerminalCompilerDirectives.Contains(X3TerminalCompilerDirective.TwoOutputPorts))
             {
                 return PortType.DualOutputPort;
             }
@@ -308,10 +295,10 @@ namespace NationalInstruments.X3.Model.Block
 
             foreach (TypedPropertyTransactionItem<NationalInstruments.SourceModel.Naming.QualifiedName> change in VINameChanges)
             {
-                string oldVIName = change.OldValue.Leaf;
+                string oldVIName = ((NationalInstruments.SourceModel.Naming.QualifiedName)change.OldValue).Leaf;
                 string oldBlockDefName = GetBlockDefinitionNameFromProgramName(oldVIName);
 
-                string newVIName = change.NewValue.Leaf;
+                string newVIName = ((NationalInstruments.SourceModel.Naming.QualifiedName)change.NewValue).Leaf;
                 string newBlockDefName = GetBlockDefinitionNameFromProgramName(newVIName);
 
                 // A renamed program without a block file is not a user block and is skipped.

@@ -106,7 +106,7 @@ namespace NationalInstruments.X3.Model.Block
             List<string> addOnDirectories = null;
 
             //If we're in out of browser, we can be a bit more flexible.
-            if (Application.Current.IsRunningOutOfBrowser)
+            if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
             {
                 //Find the LEGO directory, and insert it at the front of the list of directories.
                 var blocksDirectory = Client.AbsolutizePath(Pseudopaths.BlocksDirectory);

@@ -3,18 +3,13 @@ using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.LabVIEW.SemanticAnalysis;
 using NationalInstruments.LabVIEW.Design;
 using NationalInstruments.LabVIEW.VI.SourceModel;
-using NationalInstruments.X3.Model.Environment;
-using NationalInstruments.X3.Model.Shared.Block;
-using ProcedureIDCollection = System.Collections.Generic.IList<NationalInstruments.LabVIEW.VI.SourceModel.X3ProcedureID>;
 using NationalInstruments.X3.Shared;
 using System.Collections.Generic;
 using NationalInstruments.ExternalFileSupport;
 using NationalInstruments.SourceModel.Modeling.Parsing;
 using NationalInstruments.Shell;
-using NationalInstruments.X3.Model.Motion;
 using NationalInstruments.SourceModel.Modeling.Persistence;
 using ICSharpCode.SharpZipLib.Zip;
-using NationalInstruments.X3.Model.Sound;
 
 namespace NationalInstruments.X3.Model.Block
 {

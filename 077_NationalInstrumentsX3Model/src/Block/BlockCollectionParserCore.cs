@@ -12,8 +12,7 @@ using System.Windows;
 using NationalInstruments.SourceModel.Modeling.Parsing;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.LauncherShared;
-using NationalInstruments.X3.Shared.X3Log;
-using NationalInstruments.GuidedHelpFramework.Model.ContextHelp;
+using static NationalInstruments.X3.Shared.X3Log;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.LabVIEW.VI.SourceModel;
@@ -1020,7 +1019,7 @@ namespace NationalInstruments.X3.Model.Block
                             }
                             else if (xmlReader.LocalName.Equals("ColorHEX"))
                             {
-                                hardware.Color = ColorHelper.ConvertHexStringToSolidColorBrush(xmlReader.ReadElementContentAsString());
+                                hardware.Color = NationalInstruments.Core.ColorHelpers.ConvertHexStringToSolidColorBrush(xmlReader.ReadElementContentAsString());
                             }
                             else if (xmlReader.LocalName.Equals("RangeScale"))
                             {

@@ -50,6 +50,11 @@ namespace NationalInstruments.X3.Model.Block
         /// <summary>
         /// Calibration Entry Panel Update interface
         /// </summary>
-        Update
+        Update,
+
+        /// <summary>
+        /// Custom interface (written new: the mode selector and the long display name read it; a block's file may name it)
+        /// </summary>
+        Custom
     }
 }

@@ -58,7 +58,7 @@ namespace NationalInstruments.X3.Model.Block
 
             // Each element is retracted in its own committed transaction, so the retraction of one
             // element is already applied before the nested and following elements are visited.
-            using (IActiveTransaction transaction = diagram.TransactionManager.BeginTransaction("Retracting wire space on brick program import", TransactionPurpose.Model))
+            using (IActiveTransaction transaction = diagram.TransactionManager.BeginTransaction("Retracting wire space on brick program import", TransactionPurpose.NonUser))
             {
                 // Retract the wire space
                 wrapper.RetractWireSpace();
@@ -111,7 +111,7 @@ namespace NationalInstruments.X3.Model.Block
 
             // Clearing the diagram, reading the file and scripting the blocks all happen inside
             // one transaction, so a rejected file is cancelled rather than committed.
-            using (IActiveTransaction transaction = diagram.TransactionManager.BeginTransaction("Import On Brick Program", TransactionPurpose.Model))
+            using (IActiveTransaction transaction = diagram.TransactionManager.BeginTransaction("Import On Brick Program", TransactionPurpose.NonUser))
             {
                 // Removing anything on the diagram, this will eventually be replaced
                 diagram.Children.Clear();

@@ -118,7 +118,7 @@ namespace NationalInstruments.X3.Model.Block
                     SourceModelDirection = NationalInstruments.SourceModel.Modeling.Direction.Output;
                     break;
                 default:
-                    SourceModelDirection = NationalInstruments.SourceModel.Modeling.Direction.Both;
+                    SourceModelDirection = NationalInstruments.SourceModel.Modeling.Direction.Unknown;
                     break;
             }
         }

@@ -36,6 +36,11 @@ namespace NationalInstruments.X3.Model.Block
         /// <summary>
         /// Comment type
         /// </summary>
-        Comment = 5
+        Comment = 5,
+
+        /// <summary>
+        /// Type not known (written new: the scripting support refuses it; nothing gives it yet)
+        /// </summary>
+        Unknown = 6
     }
 }

@@ -25,7 +25,7 @@ namespace NationalInstruments.X3.Model.Block
 			{
 				if (IsTabletImport(vi))
 				{
-					using (IActiveTransaction transaction = vi.TransactionManager.BeginTransaction("Cleanup Wires", TransactionPurpose.Implementation))
+					using (IActiveTransaction transaction = vi.TransactionManager.BeginTransaction("Cleanup Wires", TransactionPurpose.NonUser))
 					{
 						// Resetting the description inside the transaction clears the marker, so a
 						// later run skips this program.

@@ -9,7 +9,6 @@ using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.X3.App;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.Shared;
-using NationalInstruments.X3.Shared.Registry;
 
 namespace NationalInstruments.X3.Model.Block
 {
@@ -37,7 +36,7 @@ namespace NationalInstruments.X3.Model.Block
 		{
 			// Only out-of-browser runs have disk access, so the file index is built only there;
 			// in-browser lookups build paths instead.
-			if (Application.Current.IsRunningOutOfBrowser)
+			if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
 			{
 				DateTime preloadStart = DateTime.Now;
 				foreach (string target in _viLibStrings)
@@ -103,7 +102,7 @@ namespace NationalInstruments.X3.Model.Block
 			}
 			string filename = target.ToString();
 
-			if (Application.Current.IsRunningOutOfBrowser)
+			if (!System.Windows.Interop.BrowserInteropHelper.IsBrowserHosted)
 			{
 				Dictionary<string, string> nameToPathDictionary = _targetToDictionary[viLibTarget];
 				// A file not found in any module returns null.

@@ -62,7 +62,7 @@ namespace NationalInstruments.X3.Model.DeviceManager
                     continue;
                 }
 
-                List<NationalInstruments.SourceModel.CompilerDirective> directives = blockInfoForDFIR.GetTerminalCompilerDirectives(portTerminal.Name);
+                IEnumerable<X3TerminalCompilerDirective> directives = blockInfoForDFIR.GetTerminalCompilerDirectives(portTerminal.Name);
                 // Each terminal derives its port type from its own compiler directives, so one
                 // block can ask for ports of different types.
                 PortType portType = BlockCollectionModel.GetPortTypeFromDirectives(directives);

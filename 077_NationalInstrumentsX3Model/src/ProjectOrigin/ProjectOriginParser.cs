@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Xml;
 using NationalInstruments.Composition;
-using NationalInstruments.LabVIEW.VI.Design.BlockDiagramModel.Generation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Persistence;

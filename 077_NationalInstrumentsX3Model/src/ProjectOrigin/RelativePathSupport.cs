@@ -1,10 +1,10 @@
 using System;
 using System.ComponentModel.Composition;
 using System.IO;
-using ICSharpCode.SharpZipLib.Silverlight.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using NationalInstruments.GuidedHelpFramework.Model.Interfaces;
 using NationalInstruments.X3.ClientInterfaces;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 using NationalInstruments.X3.Base;
 
 namespace NationalInstruments.X3.Model.ProjectOrigin

@@ -65,7 +65,7 @@ namespace NationalInstruments.X3.Model.Wiring
                     return SequenceNode.Direction == Direction.Output;
                 if (Node is BuiltInConfigurableMethodCall)
                     return (Node as BuiltInConfigurableMethodCall).CallType ==
-                           BuiltInConfigurableMethodCallType.ConfigurableWhileLoopOutputNode;
+                           BuiltInConfigurableMethodCallType.StopCondition;
                 return false;
             }
         }
@@ -155,7 +155,7 @@ namespace NationalInstruments.X3.Model.Wiring
                 return Node is ConfigurableWhileLoop ||
                        Node is ConfigurableCaseStructure ||
                        (Node is BuiltInConfigurableMethodCall && ((BuiltInConfigurableMethodCall) Node).CallType ==
-                        BuiltInConfigurableMethodCallType.ConfigurableWhileLoopInputNode)
+                        BuiltInConfigurableMethodCallType.LoopIndex)
                        || (Kind == WrapperKind.SequenceNode && SequenceNode.Direction == Direction.Input);
             }
         }
@@ -166,7 +166,7 @@ namespace NationalInstruments.X3.Model.Wiring
             {
                 return Node is PairedConfigurableMethodCall ||
                        (Node is BuiltInConfigurableMethodCall && ((BuiltInConfigurableMethodCall) Node).CallType ==
-                        BuiltInConfigurableMethodCallType.ConfigurableWhileLoopOutputNode)
+                        BuiltInConfigurableMethodCallType.StopCondition)
                        || (Kind == WrapperKind.SequenceNode && SequenceNode.Direction == Direction.Output);
             }
         }
@@ -178,7 +178,7 @@ namespace NationalInstruments.X3.Model.Wiring
                 return Node is ConfigurableCaseStructure || (Node is BuiltInConfigurableMethodCall &&
                                                              ((BuiltInConfigurableMethodCall) Node).CallType ==
                                                              BuiltInConfigurableMethodCallType.
-                                                                 ConfigurableWhileLoopInputNode)
+                                                                 LoopIndex)
                        || (Kind == WrapperKind.SequenceNode && SequenceNode.Direction == Direction.Input);
             }
         }

@@ -5,7 +5,7 @@ using System.Windows;
 using NationalInstruments.WireRouting;
 using NationalInstruments.WireRouting.HighTowerRouting;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 
 namespace NationalInstruments.X3.Model.Wiring
 {

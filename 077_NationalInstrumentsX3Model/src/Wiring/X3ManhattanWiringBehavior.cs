@@ -5,7 +5,7 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.LabVIEW.VI.SourceModel;
-using NationalInstruments.X3.Shared.X3Log;
+using static NationalInstruments.X3.Shared.X3Log;
 
 namespace NationalInstruments.X3.Model.Wiring
 {
@@ -58,7 +58,7 @@ namespace NationalInstruments.X3.Model.Wiring
             }
         }
 
-        public override bool AllowsCollapseOfOverlappingSegments
+        public bool AllowsCollapseOfOverlappingSegments
         {
             get
             {
@@ -66,7 +66,7 @@ namespace NationalInstruments.X3.Model.Wiring
             }
         }
 
-        protected override bool SupportsSegmentMovementPastTerminal
+        protected bool SupportsSegmentMovementPastTerminal
         {
             get
             {

@@ -5,8 +5,6 @@ using System.Windows;
 using NationalInstruments.LabVIEW.VI.SourceModel;
 using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
-using NationalInstruments.X3.App.Layout;
-using NationalInstruments.X3.Localization.Resource;
 
 namespace NationalInstruments.X3.Model.Wiring
 {
@@ -56,7 +54,7 @@ namespace NationalInstruments.X3.Model.Wiring
 
             // A branched wire has more than one end per direction, so it can never count as
             // snapped.
-            if (wire.InputTerminals.Count == 1 && wire.OutputTerminals.Count == 1)
+            if (wire.InputTerminals.Count() == 1 && wire.OutputTerminals.Count() == 1)
             {
                 foreach (WireJoint joint in wire.Joints)
                 {
@@ -68,8 +66,8 @@ namespace NationalInstruments.X3.Model.Wiring
 
                 // These casts are not null-checked, so both ends must be attached to wireable
                 // terminals or the hotspot call below throws.
-                WireableTerminal inTerminal = wire.InputTerminals[0].ConnectedTerminal as WireableTerminal;
-                WireableTerminal outTerminal = wire.OutputTerminals[0].ConnectedTerminal as WireableTerminal;
+                WireableTerminal inTerminal = wire.InputTerminals.First().ConnectedTerminal as WireableTerminal;
+                WireableTerminal outTerminal = wire.OutputTerminals.First().ConnectedTerminal as WireableTerminal;
                 // Snapped means both hotspots share one diagram point, e.g. (120,40) and (120,40),
                 // so no wire is visible.
                 return WireJoint.ArePointsEqual(inTerminal.DiagramHotspot(), outTerminal.DiagramHotspot());

@@ -295,9 +295,19 @@ namespace NationalInstruments.SourceModel.Envoys
 		/// </summary>
 		public string GetUniqueStorageName(string name)
 		{
+			return GetUniqueStorageNameAvoidingReservedNames(name, Enumerable.Empty<string>());
+		}
+
+		/// <summary>
+		/// Gets a storage name as <see cref="GetUniqueStorageName"/> does that is none of the reserved names either (the
+		/// names already handed out in a batch, as 077's import redirector asks).
+		/// </summary>
+		public string GetUniqueStorageNameAvoidingReservedNames(string name, IEnumerable<string> reservedNames)
+		{
 			var taken = new HashSet<string>(
 				GetDescendantsDepthFirst(null).OfType<Envoy>().Where(e => e.Name != null).Select(e => e.Name.ToString()),
 				StringComparer.OrdinalIgnoreCase);
+			taken.UnionWith(reservedNames);
 			if (!taken.Contains(name))
 			{
 				return name;

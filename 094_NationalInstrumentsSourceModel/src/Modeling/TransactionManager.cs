@@ -1129,9 +1129,18 @@ namespace NationalInstruments.SourceModel.Modeling
 		{
 			var delegates = new List<PostTransactionInfo>(_postTransactionDelegates);
 			_postTransactionDelegates.Clear();
-			foreach (PostTransactionInfo info in delegates)
+			if (delegates.Count > 0)
 			{
-				info.Delegate();
+				// The delegates bring the model up to date with what the transaction did (a call relinked to the VI it
+				// resolved rebuilds its terminals), so their changes go into a transaction of their own.
+				using (var transaction = BeginTransaction("Post transaction work", TransactionPurpose.NonUser))
+				{
+					foreach (PostTransactionInfo info in delegates)
+					{
+						info.Delegate();
+					}
+					transaction.Commit();
+				}
 			}
 			RunQueuedWork();
 		}

@@ -1,5 +1,4 @@
 using NationalInstruments.Composition;
-using NationalInstruments.Shell.Internal;
 
 namespace NationalInstruments.TextCode.SourceModel
 {

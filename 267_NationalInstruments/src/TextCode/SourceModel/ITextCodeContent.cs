@@ -1,6 +1,5 @@
 using NationalInstruments.TextCode.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Internal;
 
 namespace NationalInstruments.TextCode.SourceModel
 {

@@ -16,7 +16,7 @@ namespace NationalInstruments.TextCode.Text
         private string _fullDocumentText;
         private readonly int _lastVisibleOffset;
         private readonly ITextSnapshot _snapshot;
-        private readonly Compiler.CompileCancellationToken _token;
+        private readonly NationalInstruments.Compiler.CompileCancellationToken _token;
 
         /// <summary>
         /// Creates an TextCodeParseRequest.  Initializes many of the common members required for
@@ -25,7 +25,7 @@ namespace NationalInstruments.TextCode.Text
         /// <param name="cancellationToken">This can be passed null, and internally it creates a dummy cancellation token.</param>
         /// <param name="reader">Implements ITextCodeTokenReader, <see cref="ITextCodeTokenReader"/>.</param>
         /// <param name="parseElement">Implements ITextCodeSemanticAnalysis, <see cref="ITextCodeSemanticAnalysis"/></param>
-        public TextCodeParseRequest(ITextCodeTokenReader reader, ITextCodeSemanticAnalysis parseElement, Compiler.CompileCancellationToken cancellationToken)
+        public TextCodeParseRequest(ITextCodeTokenReader reader, ITextCodeSemanticAnalysis parseElement, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             _tokenReader = reader;
             _token = cancellationToken;
@@ -48,7 +48,7 @@ namespace NationalInstruments.TextCode.Text
         /// <summary>
         /// The Compiler.CompileCancellationToken that allows us to cancell a long running parse mid-way.
         /// </summary>
-        public Compiler.CompileCancellationToken CancellationToken
+        public NationalInstruments.Compiler.CompileCancellationToken CancellationToken
         {
             get { return _token; }
         }

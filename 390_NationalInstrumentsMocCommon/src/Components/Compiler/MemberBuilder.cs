@@ -1,4 +1,4 @@
-using NationalInstruments.MocCommon.Components.CommonModel;
+using NationalInstruments.ComponentEditor.CommonModel;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Composition;

@@ -3,6 +3,7 @@ using QuaneniaSoftware.Text.Lexing;
 using QuaneniaSoftware.Text.Lexing.Implementation;
 using NationalInstruments.Core;
 using NationalInstruments.TextCode.SourceModel;
+using TextPosition = QuaneniaSoftware.Text.TextPosition;
 
 namespace NationalInstruments.Restricted.TextCode.Text
 {

@@ -266,7 +266,7 @@ namespace NationalInstruments.Restricted.TextCode.Text
             {
                 return null;
             }
-            var lexicalState = new TextCodeLexicalState(quaneniaToken.LexicalStateId, null);
+            var lexicalState = new NationalInstruments.TextCode.Text.TextCodeLexicalState(quaneniaToken.LexicalStateId, null);
             var tctoken = new TextCodeToken(quaneniaToken.StartOffset, quaneniaToken.EndOffset, 
                 quaneniaToken.StartPosition, quaneniaToken.EndPosition, _quaneniaReader.Snapshot, quaneniaToken.Id, lexicalState);
             return tctoken;
