@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.GuidedHelpFramework.Model;
 using NationalInstruments.GuidedHelpFramework.Model.Tests;
@@ -13,6 +15,7 @@ using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.ActivityEditor.Design.View;
+using NationalInstruments.X3.Model;
 using NationalInstruments.X3.Shared;
 using Xunit;
 
@@ -93,6 +96,35 @@ namespace NationalInstruments.X3.ActivityEditor.Design.Tests
             Assert.Null(converter.Convert("0", typeof(string), null, CultureInfo.InvariantCulture));
             Assert.Equal(2, converter.ConvertBack("3", typeof(int), null, CultureInfo.InvariantCulture));
             Assert.Equal(-1, converter.ConvertBack("three", typeof(int), null, CultureInfo.InvariantCulture));
+        }
+
+        // The slides' javascript commands: programs open in the programming section (".ev3p" added where missing, empty
+        // entries skipped, the first opened again last so that it ends in front), experiments in the data logger's; a
+        // command with the wrong argument count does nothing; navigation and unknown commands are handed on.
+        [Fact]
+        public void TheSlidesCommandsOpenProgramsAndExperimentsAndNavigate()
+        {
+            (Application.Current ?? new Application()).MainWindow = new EditorPage();
+            var api = new ActivityAPI();
+            var opened = new List<string>();
+            var handedOn = new List<string>();
+            api.GuidedHelpStateChanged += (sender, e) => opened.Add(e.Section + ":" + e.Data);
+            api.NavigateGuidedHelp += (sender, e) => handedOn.Add(e.Action + ":" + string.Join(",", e.Args ?? new List<string>()));
+            api.GuidedHelpJavascript += (sender, e) => handedOn.Add(string.Join(",", e.Parameters));
+
+            api.JavascriptFunction("OpenPrograms:Run;;Drive.ev3p;");
+            api.JavascriptFunction("GoToExperiment:Light");
+            api.JavascriptFunction("GoToProgram");
+            api.JavascriptFunction("NavigateActivity-GoToNamedSlide:Intro");
+            api.JavascriptFunction("ShowPaletteItem:Move");
+
+            Assert.Equal(new[] { "Programming:Run.ev3p", "Programming:Drive.ev3p", "Programming:Run.ev3p", "Datalogger:Light" }, opened);
+            Assert.Equal(new[] { "GoToNamedSlide:Intro", "ShowPaletteItem,Move" }, handedOn);
+        }
+
+        private sealed class EditorPage : Window, IHaveGlassSheet
+        {
+            public bool IsGlassShown => false;
         }
     }
 }

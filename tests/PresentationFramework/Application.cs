@@ -16,6 +16,9 @@ namespace System.Windows
 
         public static Application Current { get; private set; }
 
+        // The X3 editor's commands ask the main window (the host's page) whether a dialog covers it.
+        public Window MainWindow { get; set; }
+
         // The application's resources, where the shell controls' theme helpers find their styles.
         public ResourceDictionary Resources { get; } = new ResourceDictionary();
 
