@@ -56,7 +56,7 @@ namespace NationalInstruments.X3.Localization.Tests
                 Assert.Equal("no exception", domain.GetData("firstSet"));
                 Assert.Equal("InvalidOperationException", domain.GetData("secondSet"));
                 Assert.Equal("fr-FR", domain.GetData("culture"));
-                Assert.Equal(18, domain.GetData("resourceClassCount"));
+                Assert.Equal(19, domain.GetData("resourceClassCount"));
                 Assert.Equal("fr-FR", domain.GetData("resourceClassCultures"));
             }
             finally

@@ -33,7 +33,7 @@ namespace NationalInstruments.X3.Localization.Tests
             var tables = typeof(X3Localizer).Assembly.GetTypes()
                 .Where(type => type.GetProperty("ResourceManager", BindingFlags.Public | BindingFlags.Static)?.PropertyType == typeof(ResourceManager))
                 .ToList();
-            Assert.Equal(18, tables.Count);
+            Assert.Equal(19, tables.Count);
             var missing = tables
                 .SelectMany(table => table.GetProperties(BindingFlags.Public | BindingFlags.Static)
                     .Where(property => property.PropertyType == typeof(string))
