@@ -4,6 +4,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
 using NationalInstruments.Shell.Launcher.View;
+using NationalInstruments.SoftFrontPanel.Launcher;
 
 namespace NationalInstruments.Restricted.SoftFrontPanel.Launcher
 {

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Data;
 using NationalInstruments.Core;
+using NationalInstruments.SoftFrontPanel.Launcher;
 
 namespace NationalInstruments.Restricted.SoftFrontPanel.Launcher
 {

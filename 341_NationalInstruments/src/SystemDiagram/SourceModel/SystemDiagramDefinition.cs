@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.Restricted.SystemDiagram.SourceModel;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.SystemDiagram.SourceModel
+{
+    // Written new (declared in no part): the abstract base of the system diagram's definitions (the system design,
+    // the system management and the live system documents), with only the members their callers use. Its root
+    // diagram holds the document's contents; the content manager maps each system model content to the document
+    // contents that show it (the callers find it as the contents' ancestor that is an ISystemDocumentContentManager).
+
+    /// <summary>
+    /// The definition of a system diagram document: a diagram of hardware and software whose wires are cables.
+    /// </summary>
+    public abstract class SystemDiagramDefinition : DiagramDefinition, ISystemDocumentContentManager
+    {
+        private SystemDesignerContentManager _contentManager;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SystemDiagramDefinition"/> class.
+        /// </summary>
+        /// <param name="host">The composition host.</param>
+        protected SystemDiagramDefinition(ICompositionHost host)
+        {
+        }
+
+        /// <summary>Gets the wiring behavior the definition's diagrams use, made on first use.</summary>
+        protected virtual Lazy<IWiringBehavior> DefaultWiringBehavior { get; } = new Lazy<IWiringBehavior>(() => new ManhattanWiringBehavior());
+
+        /// <inheritdoc />
+        public override IWiringBehavior WiringBehavior => DefaultWiringBehavior.Value;
+
+        /// <summary>Gets the data source of the document's table view.</summary>
+        internal abstract SystemDocumentSctDataSource SctDataSource { get; }
+
+        /// <summary>Gets the filters that choose the processes offered for the document.</summary>
+        public virtual IEnumerable<IProcessFactoryFilter> Filters => Enumerable.Empty<IProcessFactoryFilter>();
+
+        /// <summary>Gets or sets whether the document matches its hardware with the hardware discovered.</summary>
+        public virtual bool HardwareMatchingEnabled { get; set; }
+
+        /// <summary>Gets whether the document's hardware contents are managed by the system itself.</summary>
+        internal virtual bool HardwareContentsAutoManaged => false;
+
+        /// <summary>Gets or sets how the document is laid out and shown when it is next opened.</summary>
+        internal SystemDiagramInitializeFormatOptions DocumentFormatOptions { get; set; }
+
+        /// <summary>Gets the diagram that holds the document's contents (the first of its components that is one).</summary>
+        public SystemDiagramRootDiagram RootDiagram => Components.OfType<SystemDiagramRootDiagram>().FirstOrDefault();
+
+        /// <summary>Gets or sets whether contents are shown as stacked tree nodes (rows) rather than on a diagram.</summary>
+        public bool UseStackedTreeNodes
+        {
+            get => ContentManager.UseStackedTreeNodes;
+            set => ContentManager.UseStackedTreeNodes = value;
+        }
+
+        private SystemDesignerContentManager ContentManager => _contentManager ??= new SystemDesignerContentManager(
+            new TransactedOneToManyDictionary<Content, Content>(this), RootDiagram, new SystemHardwarePropertyMover());
+
+        /// <summary>
+        /// Makes a definition of the given type for the composition host the element is created with, and initializes it.
+        /// </summary>
+        /// <typeparam name="T">The definition type; it has a public constructor taking the host.</typeparam>
+        /// <param name="elementCreateInfo">How the definition is created.</param>
+        /// <returns>The definition.</returns>
+        protected static T Create<T>(IElementCreateInfo elementCreateInfo)
+            where T : SystemDiagramDefinition
+        {
+            var definition = (T)Activator.CreateInstance(typeof(T), elementCreateInfo.Host);
+            definition.Initialize(elementCreateInfo);
+            return definition;
+        }
+
+        /// <summary>A new definition gets its root diagram; a parsed one reads it.</summary>
+        /// <param name="info">How the definition is created.</param>
+        protected override void Initialize(IElementCreateInfo info)
+        {
+            base.Initialize(info);
+            if (!info.ForParse && RootDiagram == null)
+            {
+                InsertComponentOfType<SystemDiagramRootDiagram>(0, SystemDiagramRootDiagram.Create(ElementCreateInfo.ForNew));
+            }
+        }
+
+        /// <inheritdoc />
+        public bool TryGetSystemDocumentContent(ISystemModelContent content, out IEnumerable<ISystemDocumentContent> documentModelContents) =>
+            ContentManager.TryGetSystemDocumentContent(content, out documentModelContents);
+
+        /// <inheritdoc />
+        public IEnumerable<ISystemDocumentContent> CreateAndAddSystemDocumentContent(ISystemModelContent content) =>
+            ContentManager.CreateAndAddSystemDocumentContent(content);
+
+        /// <inheritdoc />
+        public void RemoveSystemDocumentContent(ISystemModelContent content, IProcess oldParent) =>
+            ContentManager.RemoveSystemDocumentContent(content, oldParent);
+
+        /// <inheritdoc />
+        public void MoveSystemDocumentContent(ISystemModelContent content, IProcess oldOwner, IProcess newOwner) =>
+            ContentManager.MoveSystemDocumentContent(content, oldOwner, newOwner);
+
+        /// <inheritdoc />
+        public void AddMapping(ISystemModelContent content, ISystemDocumentContent systemDocumentContent) =>
+            ContentManager.AddMapping(content, systemDocumentContent);
+
+        /// <summary>Removes the mapping of a system model content to one document content that shows it.</summary>
+        /// <param name="systemModelContent">The system model content.</param>
+        /// <param name="systemDocumentContent">The document content.</param>
+        public void RemoveMapping(ISystemModelContent systemModelContent, ISystemDocumentContent systemDocumentContent) =>
+            ContentManager.RemoveMapping(systemModelContent, systemDocumentContent);
+    }
+}
