@@ -65,6 +65,12 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
 			}
 		}
 
+		// The experiment has no diagram, so no wires to route.
+		public IWiringBehavior DefaultWiringBehavior
+		{
+			get { return null; }
+		}
+
 		#region IProvideScriptingCompanion Members
 
 		/// <summary>

@@ -132,7 +132,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _xAxisRange;
                     _xAxisRange = value;
 
-                    this.EnlistPropertyItem(XAxisRangePropertyName, oldVal, _xAxisRange,
+                    TransactionRecruiter.EnlistPropertyItem(this, XAxisRangePropertyName, oldVal, _xAxisRange,
                         delegate(Tuple<double, double> val, TransactionItemCallbackReason _)
                     {
                         _xAxisRange = val;
@@ -157,7 +157,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _rateMode;
                     _rateMode = value;
 
-                    this.EnlistPropertyItem(RateModePropertyName, oldVal, _rateMode,
+                    TransactionRecruiter.EnlistPropertyItem(this, RateModePropertyName, oldVal, _rateMode,
                         delegate(DatalogRateMode val, TransactionItemCallbackReason _)
                     {
                         _rateMode = val;
@@ -205,7 +205,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _durationUnits;
                     _durationUnits = value;
 
-                    this.EnlistPropertyItem(DurationUnitsPropertyName, oldVal, _durationUnits,
+                    TransactionRecruiter.EnlistPropertyItem(this, DurationUnitsPropertyName, oldVal, _durationUnits,
                         delegate(DatalogDurationUnit val, TransactionItemCallbackReason _)
                     {
                         _durationUnits = val;
@@ -288,7 +288,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     }
                 }
 
-                this.EnlistPropertyItem(DurationPropertyName, oldVal, _duration,
+                TransactionRecruiter.EnlistPropertyItem(this, DurationPropertyName, oldVal, _duration,
                     delegate(double val, TransactionItemCallbackReason _)
                 {
                     _duration = val;
@@ -393,7 +393,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _rate;
                     _rate = coercedValue;
 
-                    this.EnlistPropertyItem(RatePropertyName, oldVal, _rate,
+                    TransactionRecruiter.EnlistPropertyItem(this, RatePropertyName, oldVal, _rate,
                         delegate(double val, TransactionItemCallbackReason _)
                     {
                         _rate = val;
@@ -463,7 +463,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _calculatedDatasetFormula;
                     _calculatedDatasetFormula = value;
 
-                    this.EnlistPropertyItem(CalculatedDatasetFormulaPropertyName, oldVal, _calculatedDatasetFormula,
+                    TransactionRecruiter.EnlistPropertyItem(this, CalculatedDatasetFormulaPropertyName, oldVal, _calculatedDatasetFormula,
                         delegate(string val, TransactionItemCallbackReason _)
                     {
                         _calculatedDatasetFormula = val;
@@ -505,7 +505,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _calculatedDatasetName;
                     _calculatedDatasetName = SanitizeDatasetName(value, false);
 
-                    this.EnlistPropertyItem(CalculatedDatasetNamePropertyName, oldVal, _calculatedDatasetName,
+                    TransactionRecruiter.EnlistPropertyItem(this, CalculatedDatasetNamePropertyName, oldVal, _calculatedDatasetName,
                         delegate(string val, TransactionItemCallbackReason _)
                     {
                         _calculatedDatasetName = val;
@@ -529,7 +529,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _calculatedDatasetUnit;
                     _calculatedDatasetUnit = value;
 
-                    this.EnlistPropertyItem(CalculatedDatasetUnitPropertyName, oldVal, _calculatedDatasetUnit,
+                    TransactionRecruiter.EnlistPropertyItem(this, CalculatedDatasetUnitPropertyName, oldVal, _calculatedDatasetUnit,
                         delegate(string val, TransactionItemCallbackReason _)
                     {
                         _calculatedDatasetUnit = val;
@@ -562,7 +562,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _showEnabledZones;
                     _showEnabledZones = value;
                     
-                    this.EnlistPropertyItem(ShowEnabledZonesPropertyName, oldVal, _showEnabledZones,
+                    TransactionRecruiter.EnlistPropertyItem(this, ShowEnabledZonesPropertyName, oldVal, _showEnabledZones,
                         delegate(bool val, TransactionItemCallbackReason _)
                     {
                         _showEnabledZones = val;
@@ -629,7 +629,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     var oldVal = _editPencilPredictionMode;
                     _editPencilPredictionMode = value;
 
-                    this.EnlistPropertyItem(EditPencilPredictionModePropertyName, oldVal, _editPencilPredictionMode,
+                    TransactionRecruiter.EnlistPropertyItem(this, EditPencilPredictionModePropertyName, oldVal, _editPencilPredictionMode,
                         delegate(bool val, TransactionItemCallbackReason _)
                     {
                         _editPencilPredictionMode = val;
@@ -794,7 +794,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
             if (existingCurveFitDataSet != null)
                 return existingCurveFitDataSet;
 
-		    var newCurveFitDS = new DatalogDataSet(dataset, isAcquired: false)
+		    var newCurveFitDS = new DatalogDataSet(dataset, copyDataPoints: false)
 		    {
 		        Source = DataSetSource.CurveFit,
                 CurveFit = DatalogCurveFit.None,
@@ -944,9 +944,9 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
             {
                 if (node.Children.Count == 0)
                 {
-                    // Leaf tokens of type None are dataset names, numbers are constants, and a
+                    // Leaf Name tokens are dataset names, numbers are constants, and a
                     // function with no arguments makes the formula invalid.
-                    if (node.Op.TokenType == TokenType.None)
+                    if (node.Op.TokenType == TokenType.Name)
                     {
                         var nodeDataset = GetDatasetByName(node.Op.Value);
                         if (nodeDataset != null)
@@ -956,10 +956,10 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     }
                     else if (node.Op.TokenType == TokenType.Number)
                         return true;
-                    else if (node.Op.TokenType == TokenType.Function)
+                    else if (node.Op.TokenType == TokenType.Op)
                         return false;
                 }
-                else if (node.Op.TokenType == TokenType.Function || node.Op.TokenType == TokenType.None)
+                else if (node.Op.TokenType == TokenType.Op || node.Op.TokenType == TokenType.Name)
                 {
                     bool hasValidNames = true;
                     for (int i = 0; i < node.Children.Count; i++)
@@ -979,16 +979,16 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
             {
                 if (node.Children.Count == 0)
                 {
-                    if (node.Op.TokenType == TokenType.None)
+                    if (node.Op.TokenType == TokenType.Name)
                     {
                         return GetDatasetByName(node.Op.Value) != null ;
                     }
                     else if (node.Op.TokenType == TokenType.Number)
                         return false;
-                    else if (node.Op.TokenType == TokenType.Function)
+                    else if (node.Op.TokenType == TokenType.Op)
                         return false;
                 }
-                else if (node.Op.TokenType == TokenType.Function || node.Op.TokenType == TokenType.None)
+                else if (node.Op.TokenType == TokenType.Op || node.Op.TokenType == TokenType.Name)
                 {
                     bool containsDataset = false;
                     for (int i = 0; i < node.Children.Count; i++)
@@ -1004,7 +1004,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
         //If the node is just a dataset with no operators
         private bool CheckIfNodeIsSingleDataset(AstNode node)
         {
-            if (node != null && node.Children.Count == 0 && node.Op.TokenType == TokenType.None)
+            if (node != null && node.Children.Count == 0 && node.Op.TokenType == TokenType.Name)
             {
                 return true;
             }
@@ -1047,7 +1047,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
         {
             if (node != null)
             {
-                if (node.Children.Count == 0 && node.Op.TokenType == TokenType.None)
+                if (node.Children.Count == 0 && node.Op.TokenType == TokenType.Name)
                 {
                     DatalogDataSet dataset = GetDatasetByName(node.Op.Value);
                     List<DatalogDataSet> tmpList = new List<DatalogDataSet>();
@@ -1059,7 +1059,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     else
                         return null;
                 }
-                else if (node.Op.TokenType == TokenType.Function || node.Op.TokenType == TokenType.None)
+                else if (node.Op.TokenType == TokenType.Op || node.Op.TokenType == TokenType.Name)
                 {
                     List<DatalogDataSet> validDatasets = new List<DatalogDataSet>();
                     for (int i = 0; i < node.Children.Count; i++)
@@ -1087,7 +1087,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
         {
             // A bare name resolves to an existing dataset and a number becomes a constant dataset;
             // every other node is combined through DatalogCalculator.
-            if (node.Op.TokenType == TokenType.None && node.Children.Count == 0)
+            if (node.Op.TokenType == TokenType.Name && node.Children.Count == 0)
             {
                 return GetDatasetByName(node.Op.Value);
             }
@@ -1100,7 +1100,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                        };
             }
             
-            if (node.Op.TokenType == TokenType.Function && node.Children.Count == 1)
+            if (node.Op.TokenType == TokenType.Op && node.Children.Count == 1)
             {
                 var inputDataset = Evaluate(node.Children[0]);
 
@@ -1135,7 +1135,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     }
                 }
             }
-            else if (node.Op.TokenType == TokenType.Function || node.Op.TokenType == TokenType.None)
+            else if (node.Op.TokenType == TokenType.Op || node.Op.TokenType == TokenType.Name)
             {
                 var inputDatasetArray = new DatalogDataSet[node.Children.Count];
 
@@ -1311,7 +1311,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                 }
                 else
                 {
-                    var port = PortId.P1;
+                    var port = PortId.InputOne;
                     var axis = GetAxis(predictionInfo.VerticalAxisID);
 
                     var newPredictionDataset = new DatalogDataSet
@@ -1464,23 +1464,23 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
             switch (portString)
             {
                 case "A":
-                    return PortId.PA;
+                    return PortId.OutputA;
                 case "B":
-                    return PortId.PB;
+                    return PortId.OutputB;
                 case "C":
-                    return PortId.PC;
+                    return PortId.OutputC;
                 case "D":
-                    return PortId.PD;
+                    return PortId.OutputD;
                 case "1":
-                    return PortId.P1;
+                    return PortId.InputOne;
                 case "2":
-                    return PortId.P2;
+                    return PortId.InputTwo;
                 case "3":
-                    return PortId.P3;
+                    return PortId.InputThree;
                 case "4":
-                    return PortId.P4;
+                    return PortId.InputFour;
                 default:
-                    return PortId.Invalid;
+                    return PortId.None;
             }
         }
 
@@ -1488,21 +1488,21 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
         {
             switch (portID)
             {
-                case PortId.PA:
+                case PortId.OutputA:
                     return "A";
-                case PortId.PB:
+                case PortId.OutputB:
                     return "B";
-                case PortId.PC:
+                case PortId.OutputC:
                     return "C";
-                case PortId.PD:
+                case PortId.OutputD:
                     return "D";
-                case PortId.P1:
+                case PortId.InputOne:
                     return "1";
-                case PortId.P2:
+                case PortId.InputTwo:
                     return "2";
-                case PortId.P3:
+                case PortId.InputThree:
                     return "3";
-                case PortId.P4:
+                case PortId.InputFour:
                     return "4";
                 default:
                     return String.Empty;
@@ -2298,7 +2298,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
 
             // Only the first device in the daisy chain ("1") and claimed ports update the
             // configuration.
-            if (portClaim.PortStatus == PortClaimerPortStatus.Unclaimed || PortClaimerModel.GetDaisyChain(portClaim.Port) != "1")
+            if (portClaim.PortStatus == PortClaimerPortStatus.NotConfigured || PortClaimerModel.GetDaisyChain(portClaim.Port) != "1")
             {
                 return;
             }

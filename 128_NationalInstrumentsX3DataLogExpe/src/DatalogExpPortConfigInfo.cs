@@ -466,12 +466,12 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                 if (_hardwareDirection == PortDirection.Input)
                 {
                     tempPorts = _inputPorts;
-                    portForHardware = PortClaimerModel.GetPortIDForAvailableHardware(polyGroup, PortType.Channel, false);
+                    portForHardware = PortClaimerModel.GetPortIDForAvailableHardware(polyGroup, PortType.InputPort, false);
                 }
                 else if (_hardwareDirection == PortDirection.Output)
                 {
                     tempPorts = _outputPorts;
-                    portForHardware = PortClaimerModel.GetPortIDForAvailableHardware(polyGroup, PortType.Port, false);
+                    portForHardware = PortClaimerModel.GetPortIDForAvailableHardware(polyGroup, PortType.OutputPort, false);
                 }
 
                 // Create a copy of the new list

@@ -115,11 +115,11 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     // Enlisting the change lets the transaction undo or redo it through the setter
                     // lambda, which writes the field directly so no second enlistment happens.
                     TransactionRecruiter.EnlistPropertyItem(
-                        element: this,
+                        targetElement: this,
                         propertyName: IsConfiguredPropertyName,
                         oldValue: oldValue,
                         newValue: _isConfigured,
-                        propertySetter: ((v, _) => _isConfigured = v));
+                        setter: ((v, _) => _isConfigured = v));
                 }
             }
         }

@@ -38,7 +38,11 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
         /// </summary>
         FirstOrder,
         SecondOrder,
-        ThirdOrder
+        ThirdOrder,
+        /// <summary>
+        /// The points are joined as they stand: no polynomial is fitted.
+        /// </summary>
+        ConnectPoints
     }
 
     /// <summary>

@@ -109,7 +109,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices {
 
             blockDiagram.Children.Clear();
 
-            var startBlockDef = BlockCollectionModel.Blocks.Where(t => t.ReferenceSubType == ReferenceSubType.ExplicitStartBlockReferenceSubType).First();
+            var startBlockDef = BlockCollectionModel.Blocks.Where(t => t.ReferenceSubType == ReferenceSubType.StartBlock).First();
 
 		    var startBlock = X3ScriptingSupport.ScriptBlock(startBlockDef, blockDiagram);
 
@@ -157,7 +157,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices {
 
             _blockDiagram.Children.Clear();
 
-            var startBlockDef = BlockCollectionModel.Blocks.Where(t => t.ReferenceSubType == ReferenceSubType.ExplicitStartBlockReferenceSubType).First();
+            var startBlockDef = BlockCollectionModel.Blocks.Where(t => t.ReferenceSubType == ReferenceSubType.StartBlock).First();
             
             _startBlock = X3ScriptingSupport.ScriptBlock(startBlockDef, blockDiagram);
             
@@ -212,7 +212,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices {
 
             _blockDiagram.Children.Clear();
 
-            var startBlockDef = BlockCollectionModel.Blocks.Where(t => t.ReferenceSubType == ReferenceSubType.ExplicitStartBlockReferenceSubType).First();
+            var startBlockDef = BlockCollectionModel.Blocks.Where(t => t.ReferenceSubType == ReferenceSubType.StartBlock).First();
 			
 			_startBlock = X3ScriptingSupport.ScriptBlock(startBlockDef, blockDiagram);
 

@@ -7,6 +7,13 @@ using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.Shared;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.Model.Block;
+using NationalInstruments.SourceModel.Modeling;
+using System.ComponentModel.Composition;
+using NationalInstruments.SourceModel.Common;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Shell;
+using NationalInstruments.Shell;
+using NationalInstruments.X3.App;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.X3.X3VI.Design;
 using NationalInstruments.X3.Localization;
@@ -17,9 +24,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.X3.LauncherClient;
 using NationalInstruments.X3.Model;
 using NationalInstruments.X3.X3VI.Design.View.App;
-using NationalInstruments.X3.X3VI.Design.DiagnosticScreens;
 using System.ComponentModel.Composition.Hosting;
-using NationalInstruments.X3.Model.General;
 
 namespace NationalInstruments.X3.TestApp
 {
@@ -42,19 +47,83 @@ namespace NationalInstruments.X3.TestApp
             // Handlers are attached before any further startup work so that a failure later in the
             // constructor is still routed to the crash logger.
             Startup += Application_Startup;
-            UnhandledException += Application_UnhandledException;
+            DispatcherUnhandledException += Application_UnhandledException;
             X3Log.Initialize();
 
             // Marks startup for the desktop launcher by making sure a fixed-name file exists; only
             // the file's presence is used here, so it is created empty.
             CreateEmptyFile(Helpers.GetAndEnsurePathToLauncherCommincationFile("x3silverlightLaunched_40566762-4CB3-4726-AC48-40723862C499"));
-            InitializeComponent();
 
             // Encoders are registered once for the whole process; ResizeImage finds the JPEG
             // encoder by extension among these, so without this registration it returns null.
             ImageTools.IO.Encoders.AddEncoder<ImageTools.IO.Png.PngEncoder>();
             ImageTools.IO.Encoders.AddEncoder<ImageTools.IO.Jpeg.JpegEncoder>();
          }
+
+        /// <summary>
+        /// Written new (the first commit left this body out): starts the editor and shows its window, the page that
+        /// holds the editor's root view.
+        /// </summary>
+        private void Application_Startup(object sender, StartupEventArgs e)
+        {
+            // The parts deployed beside the app, with the X3 assemblies of the editor's composition: the base, the
+            // launcher client, the shell's document manager, the editor's design and the app's own.
+            var rootHost = CompositionHost.InitializeNew(null);
+            foreach (var part in new[] { typeof(ConfigTokens), typeof(Client), typeof(DocumentManager), typeof(MultiProjectSupport), typeof(App) })
+            {
+                ((ICompositionHost)rootHost).AddToComposition(part.Assembly);
+            }
+
+            Action actionWhenReadyToShowDialogs = StartEditor(rootHost);
+            var page = new Page();
+            MainWindow = page;
+            page.Show();
+            RootHost.CompositionContainer.GetExportedValue<IApplicationFeatureSet>().InitializeApplicationWindow(page);
+            actionWhenReadyToShowDialogs();
+        }
+
+        /// <summary>
+        /// Written new: the editor's start below its window, on the editor's composition host. The launcher client
+        /// connects to the launcher its token file names, the editor's language and font are set, the blocks are
+        /// loaded, the X3 feature set is added as the shell adds one, and the new project that the shell's document
+        /// manager makes is initialized by it.
+        /// </summary>
+        /// <returns>What is to run once the window shows (a warning about the editor's language).</returns>
+        public Action StartEditor(CompositionHost rootHost)
+        {
+            RootHost = rootHost;
+            var container = RootHost.CompositionContainer;
+            _configTokens = container.GetExportedValue<ConfigTokens>();
+            _client = container.GetExportedValue<IClient>();
+            _preferencesManager = container.GetExportedValue<PreferencesManager>();
+            _x3LanguageProvider = container.GetExportedValue<X3LanguageProvider>();
+            _multiProjectSupport = container.GetExportedValue<MultiProjectSupport>();
+            _client.OnServerShutdown += App_OnServerShutdown;
+            _client.OnGetMainMenu += App_OnGetMainMenu;
+
+            string languageToUseAtStartup;
+            bool noLanguageAvailable;
+            Action actionWhenReadyToShowDialogs;
+            GetLanguageInfo(out languageToUseAtStartup, out noLanguageAvailable, out actionWhenReadyToShowDialogs);
+            _x3LanguageProvider.LanguageString = languageToUseAtStartup;
+            DoFontStuff();
+            LoadNeededImports();
+
+            var featureSet = ((ICompositionHost)RootHost).CreateInstance<X3ApplicationFeatureSet>();
+            var batch = new CompositionBatch();
+            batch.AddExportedValue<IApplicationFeatureSet>(featureSet);
+            container.Compose(batch);
+            featureSet.InitializeApplication(this);
+
+            Project project = container.GetExportedValue<IDocumentManager>().ActiveProject;
+            using (var transaction = project.TransactionManager.BeginTransaction("Initialize Project", TransactionPurpose.NonUser))
+            {
+                featureSet.InitializeProject(project);
+                transaction.Commit();
+            }
+
+            return actionWhenReadyToShowDialogs;
+        }
 
         /// <summary>
         /// Create file if it does not exist.
@@ -163,13 +232,11 @@ namespace NationalInstruments.X3.TestApp
 
                     if (passFilterToFont == null || passFilterToFont(responseInUIThread))
                     {
-                        var fontAssemblyPart = new AssemblyPart();
-
                         // The stream is closed before the delete below, so the file is not held
                         // open when it is removed.
                         using (var stream = File.OpenRead(responseInUIThread.DllPath))
                         {
-                            fontAssemblyPart.Load(stream);
+                            System.Reflection.Assembly.Load(new BinaryReader(stream).ReadBytes((int)stream.Length));
                         }
 
                         fallbackStringOut = responseInUIThread.FallbackString;
@@ -323,7 +390,7 @@ namespace NationalInstruments.X3.TestApp
         }
 
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "We want to catch all exceptions here.")]
-        private void Application_UnhandledException(object sender, ApplicationUnhandledExceptionEventArgs e)
+        private void Application_UnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
             // Breaks into an attached debugger before the exception is swallowed, so the fault can
             // be inspected.
@@ -345,7 +412,7 @@ namespace NationalInstruments.X3.TestApp
                     Directory.CreateDirectory(CrashPaths.LogDirectory);
                 }
 
-                exceptionMessage += "Unhandled exception occurred at " + CrashPaths.CurrentTimeString + Environment.NewLine + X3Log.GetStringForException(e.ExceptionObject) + Environment.NewLine;
+                exceptionMessage += "Unhandled exception occurred at " + CrashPaths.CurrentTimeString + Environment.NewLine + X3Log.GetStringForException(e.Exception) + Environment.NewLine;
                     
                 File.AppendAllText(CrashPaths.LastCrashLogPathSilverlight, exceptionMessage);
                 X3Log.DebugLog.WriteLine(exceptionMessage);

@@ -107,19 +107,19 @@ namespace NationalInstruments.X3.TestApp
                 case ErrorType.GenericError:
                     message = MessagesWarningsErrors.GenericError;
                     break;
-                case ErrorType.BadImageFile:
+                case ErrorType.BadImageError:
                     message = MessagesWarningsErrors.BadImageFileError;
                     break;
-                case ErrorType.BadVideoFile:
+                case ErrorType.BadVideoError:
                     message = MessagesWarningsErrors.BadVideoFileError;
                     break;
-                case ErrorType.BadSoundFile:
+                case ErrorType.BadSoundError:
                     message = MessagesWarningsErrors.BadSoundFileError;
                     break;
-                case ErrorType.NoVideo:
+                case ErrorType.NoVideoError:
                     message = MessagesWarningsErrors.NoVideoError;
                     break;
-                case ErrorType.NoSound:
+                case ErrorType.NoSoundError:
                     message = MessagesWarningsErrors.NoSoundError;
                     break;
             }
@@ -155,7 +155,7 @@ namespace NationalInstruments.X3.TestApp
         /// <summary>
         /// Gets the ContextHelpWindowable control used by other helpers to display help text.
         /// </summary>
-        public ChildWindow ContextHelpWindow
+        public Window ContextHelpWindow
         {
             get
             {

@@ -1215,8 +1215,8 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
         {
             if (newDataset != null)
             {
-                // Table datasets get no chart, but they still get a view model below.
-                if (newDataset.Source != DataSetSource.Table)
+                // Constant datasets get no chart, but they still get a view model below.
+                if (newDataset.Source != DataSetSource.Constant)
                 {
                     ChartCollection<double, double> newChart;
 
@@ -1328,7 +1328,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
         /// </summary>
         private Tuple<string, ChartCollection<double, double>> GetChartCollectionForDataset(DatalogDataSet dataset)
         {
-            if (dataset.Source == DataSetSource.Scope)
+            if (dataset.Source == DataSetSource.Oscilloscope)
             {
                 return OscilloscopeDataSetsChartCollection.Where(x => x.Item1 == dataset.ID).SingleOrDefault();
             }
@@ -1354,11 +1354,11 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
             {
                 ChartCollection<double, double> newChart;
 
-                // Non-curve-fit, non-table datasets get a freshly built chart. Curve fits reuse
+                // Non-curve-fit, non-constant datasets get a freshly built chart. Curve fits reuse
                 // their existing chart, which is cleared and refilled in place.
                 if (dataset.Source != DataSetSource.CurveFit)
                 {
-                    if (dataset.Source != DataSetSource.Table)
+                    if (dataset.Source != DataSetSource.Constant)
                     {
                         if (dataset.Rate == 0 || dataset.Duration == 0)
                         {
@@ -1634,9 +1634,9 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
         {
             switch (e.Action)
             {
-                case DatalogModelCollectionChangedAction.Updated:
+                case DatalogModelCollectionChangedAction.AddDataPoints:
 
-                    // For Updated, the sender is the dataset itself. DataPointIndices holds the
+                    // For AddDataPoints, the sender is the dataset itself. DataPointIndices holds the
                     // new x values and DataPointValues the matching y values, and both lists have
                     // the same count.
                     DatalogDataSet updatedDataset = (DatalogDataSet)sender;
@@ -1648,7 +1648,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
 
                     // Scope points go to the oscilloscope chart only and never extend the shared x
                     // list.
-                    if (updatedDataset.Source != DataSetSource.Scope)
+                    if (updatedDataset.Source != DataSetSource.Oscilloscope)
                     {
                         for (int i = 0; i < e.DataPointIndices.Count; ++i)
                         {

@@ -1,6 +1,5 @@
 using System.Windows;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.X3.DataLogExperiment.ViewModels

@@ -47,7 +47,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
                     return new Uri("/NationalInstruments.X3.DataLogExperiment.Views;component/DataLoggingPortal/Resources/CalculatedDatasetIcon.png", UriKind.Relative);
                 }
                 
-                if (DataLogDataSetModel.Source == DataSetSource.CurveFit || DataLogDataSetModel.Source == DataSetSource.DataPoints)
+                if (DataLogDataSetModel.Source == DataSetSource.CurveFit || DataLogDataSetModel.Source == DataSetSource.PencilPrediction)
                 {
                     return new Uri("/NationalInstruments.X3.DataLogExperiment.Views;component/DataLoggingPortal/Resources/PencilPredictionIcon.png", UriKind.Relative);
                 }

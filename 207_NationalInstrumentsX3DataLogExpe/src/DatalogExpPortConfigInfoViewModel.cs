@@ -493,7 +493,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
                 {
                     IsConflict = false;
                 }
-                else if (portClaim.PortStatus == PortClaimerPortStatus.None)
+                else if (portClaim.PortStatus == PortClaimerPortStatus.NotConfigured)
                 {
                     IsConflict = false;
                 }

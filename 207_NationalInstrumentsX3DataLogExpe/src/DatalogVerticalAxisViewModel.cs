@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.X3.DataLogExperiment.DataServices;

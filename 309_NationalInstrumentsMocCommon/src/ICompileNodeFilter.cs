@@ -14,6 +14,6 @@ namespace NationalInstruments.MocCommon
         /// <summary>
         /// Gets the node compile messages that should be reported for the given node.
         /// </summary>
-        IEnumerable<DfirMessage> GetNodeErrorMessages(Node node);
+        IEnumerable<DfirMessage> GetNodeErrorMessages(NationalInstruments.SourceModel.Node node);
     }
 }

@@ -1,6 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.CompilerImplementation;
 
 namespace NationalInstruments.MocCommon
 {

@@ -11,15 +11,6 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices.Tests
     /// </summary>
     public sealed class DataSeriesTests
     {
-        // The file the series stands in, for its transactions (the experiment's own definition waits on the X3 model).
-        private sealed class Experiment : Definition, IModel
-        {
-            public string ModelName { get { return "DataLogExperiment"; } }
-            public IModelGenerator CreateGenerator() { return null; }
-            public IWiringBehavior DefaultWiringBehavior { get { return null; } }
-            public IList<ModelBatchRule> ModelBatchRules { get { return new List<ModelBatchRule>(); } }
-        }
-
         private static DatalogDataSet InAFile(out ITransactionManager manager)
         {
             var file = new SourceFile();
@@ -27,7 +18,8 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices.Tests
             var dataset = new DatalogDataSet();
             using (var transaction = manager.BeginTransaction("setup", TransactionPurpose.NonUser))
             {
-                var experiment = new Experiment();
+                // The experiment's definition, as its parser makes it, holds the series (its data service aside).
+                var experiment = new DataLogExperiment();
                 var ns = new Namespace { Name = new QualifiedName("Datalog") };
                 ns.Definitions.Add(experiment);
                 file.Namespaces.Add(ns);

@@ -104,6 +104,61 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices.Tests
         }
 
         [Fact]
+        public void TheImportReadsALogFileMadeHereIntoSeriesThatACalculationCombines()
+        {
+            using (var file = File.Create(_path))
+            {
+                WriteLine(file, "HData\t1700000000\t1200000\t3500000\t100\t1000");
+                WriteLine(file, "sData\t1_Temperature_Fahrenheit\t2_Ultrasonic_Cm");
+                // The brick's time column counts milliseconds.
+                WriteRow(file, 0f, 20f, 10f);
+                WriteRow(file, 100f, 22f, 12f);
+                WriteRow(file, 200f, 26f, 15f);
+                WriteRow(file, 300f, null, null);
+            }
+
+            // The data service's import: the experiment's header, then its data, one series a sensor.
+            ParsedDatalogFileHeaderSection header;
+            ParsedDatalogFileDataSection data;
+            using (DatalogFileReader reader = Open())
+            {
+                header = DataLogExperimentDataService.ReadHeaderSection(reader);
+                data = DataLogExperimentDataService.ReadDataSection(reader, header);
+            }
+            Assert.Equal(new[] { "1_Temperature_Fahrenheit", "2_Ultrasonic_Cm" }, header.Sensors);
+            // The event counter in seconds since 1970, plus the whole seconds between the last sample and the packet.
+            Assert.Equal(new DateTime(1970, 1, 1).AddSeconds(1700000002), header.TimeStamp);
+            Assert.Equal(new[] { 0, 0.1, 0.2 }, data.Datasets[0].XValues);
+            Assert.Equal(new[] { 10d, 12, 15 }, data.Datasets[1].YValues);
+
+            Func<int, DatalogDataSet> series = i =>
+            {
+                var dataset = new DatalogDataSet { Source = DataSetSource.Acquired };
+                for (int n = 0; n < data.Datasets[i].Size; n++)
+                {
+                    dataset.AddDataPoint(new System.Windows.Point(data.Datasets[i].XValues[n], data.Datasets[i].YValues[n]));
+                }
+                return dataset;
+            };
+            DatalogDataSet temperature = series(0), distance = series(1);
+
+            // "Temperature + 2 * Distance", as the formula's operators call the calculator.
+            var two = new DatalogDataSet { Source = DataSetSource.Constant, ConstantValue = 2 };
+            DatalogDataSet sum = DatalogCalculator.AddDatasets(temperature, DatalogCalculator.MultiplyDatasets(two, distance));
+            Assert.Equal(DataSetSource.Calculated, sum.Source);
+            Assert.Equal(new[] { 40d, 46, 56 }, sum.DataPoints.Select(p => p.Y));
+            Assert.Equal(temperature.DataPoints.Select(p => p.X), sum.DataPoints.Select(p => p.X));
+
+            // Slope: the central difference at the inner points, over the first samples' spacing.
+            Assert.Equal(30, DatalogCalculator.DerivativeDataset(temperature).DataPoints.Single().Y, 6);
+            // Constants only give a constant; a longer series is cut to the shortest.
+            Assert.Equal(DataSetSource.Constant, DatalogCalculator.AddDatasets(two, two).Source);
+            Assert.Equal(4, DatalogCalculator.AddDatasets(two, two).ConstantValue);
+            distance.AddDataPoint(new System.Windows.Point(0.3, 1));
+            Assert.Equal(3, DatalogCalculator.SubtractDatasets(distance, temperature).DataPoints.Count);
+        }
+
+        [Fact]
         public void LongAndEmptyLinesTheEndOfTheFileAndEmptyExperiments()
         {
             string longLine = new string('x', 1500) + "y";

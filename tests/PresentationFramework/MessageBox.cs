@@ -1,6 +1,6 @@
 // Stand-in for WPF's PresentationFramework for the tests under Mono, which has no WPF (see DataTemplate.cs).
 // The time-settings models tell the user that the target restarts after a save, and the diagnostics commands what
-// they did; with no screen here no one answers.
+// they did; with no screen here no one answers. The last text shown is kept (the X3 compiler test's result, 082).
 namespace System.Windows
 {
     public enum MessageBoxButton
@@ -15,8 +15,11 @@ namespace System.Windows
 
     public static class MessageBox
     {
+        public static string LastText { get; private set; }
+
         public static MessageBoxResult Show(string messageBoxText)
         {
+            LastText = messageBoxText;
             return MessageBoxResult.None;
         }
 

@@ -19,6 +19,13 @@ namespace NationalInstruments.LabVIEW.VI.Design
         /// <summary>The VI's compiler service: the project service that 048 binds to each VI's envoy.</summary>
         public VICompilerService CompilerService => (VICompilerService)Envoy.QueryService<IVICompilerService>().FirstOrDefault();
 
+        /// <summary>Compiles the VI with its hierarchy, deploys it to the project's target and runs it (the run button's work).</summary>
+        public void DoExecute()
+        {
+            CompilerService.Compile();
+            CompilerService.StartRun();
+        }
+
         /// <summary>Stops the VI's run.</summary>
         public void Abort()
         {

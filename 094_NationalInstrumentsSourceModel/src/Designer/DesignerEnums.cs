@@ -63,7 +63,9 @@ namespace NationalInstruments.SourceModel.Designer
 		/// <summary>Cut to the clipboard.</summary>
 		Cut,
 		/// <summary>Dragged with the control key held: a copy.</summary>
-		CtrlDrag
+		CtrlDrag,
+		/// <summary>Copied for the program's own merge, not the clipboard (the data-log experiment's, 128).</summary>
+		Transient
 	}
 
 	/// <summary>The edges a snapping move or resize changes.</summary>

@@ -25,7 +25,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>No transaction may begin now.</summary>
 		CannotBeginOne,
 		// The names the VI model's files (050) and the data-log experiment's (128) give the same answer.
-		Yes = ShouldBeginTransaction, Needed = ShouldBeginTransaction, BeginTransactionAllowed = ShouldBeginTransaction
+		Yes = ShouldBeginTransaction, Needed = ShouldBeginTransaction, BeginTransactionAllowed = ShouldBeginTransaction,
+		ShouldBegin = ShouldBeginTransaction, AllowBegin = ShouldBeginTransaction, NewTransactionRequired = ShouldBeginTransaction
 	}
 
 	/// <summary>The side of a structure a border node is docked to.</summary>
@@ -123,8 +124,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		Add,
 		/// <summary>An item was removed.</summary>
 		Remove,
-		// The name the VI model's rules (050) give the same change.
-		Removed = Remove
+		// The names the VI model's rules (050) and the data-log experiment (128) give the same changes.
+		Removed = Remove, Added = Add
 	}
 
 	/// <summary>What the active transaction holds.</summary>
@@ -133,7 +134,9 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Transaction items of every kind.</summary>
 		All,
 		/// <summary>Only nested transactions.</summary>
-		NestedTransactions
+		NestedTransactions,
+		/// <summary>The data-log experiment's (128, 207) kinds: logged data, kept items, child items.</summary>
+		DatabaseData, Preserve, Child
 	}
 
 	/// <summary>The life-cycle state of a <see cref="Content"/>.</summary>
@@ -315,7 +318,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		// The names the VI model's rules (050) give the same changes.
 		Add = Insert, Added = Insert, AddToTree = Insert, AddedToNewParent = Insert, Created = Insert, ParentAdded = Insert,
 		Removed = Remove, RemoveFromTree = Remove, RemovedFromOldParent = Remove, RemovedFromParent = Remove, ParentRemoved = Remove,
-		OrderInTree = Move, Parent = Move
+		OrderInTree = Move, Parent = Move,
+		ElementAdded = Insert
 	}
 
 	/// <summary>Where a resizable item is anchored when it is placed.</summary>
@@ -504,7 +508,10 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>Work of the program: merged into the neighbouring user transaction.</summary>
 		NonUser,
 		// The names the VI model's files (050) and the data-log experiment's (128) give the same purposes.
-		UserAction = User, Undoable = User, Programmatic = NonUser, UserInitiated = User
+		UserAction = User, Undoable = User, Programmatic = NonUser, UserInitiated = User,
+		// The data-log experiment's (128, 207): an import, port update or new prediction is undoable; program setup
+		// and an axis's dragged values are not.
+		ModelTracking = User, Preemptive = User, Operational = NonUser, Transient = NonUser
 	}
 
 	/// <summary>The result of evaluating a transaction's rules.</summary>
@@ -521,7 +528,7 @@ namespace NationalInstruments.SourceModel.Modeling
 		// The names the VI model's rules (050) give the same results: a rule that passes or leaves the change
 		// alone lets it go on; one that fails, rejects or cancels it rolls it back.
 		Pass = Success, Succeeded = Success, Successful = Success, Ignore = Success,
-		Fail = FatalError, Failed = FatalError, Reject = FatalError, Cancel = FatalError
+		Fail = FatalError, Failed = FatalError, Reject = FatalError, Cancel = FatalError, NoErrors = Success
 	}
 
 	/// <summary>The level of a transaction.</summary>
@@ -558,6 +565,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>The running transaction's changes go on in the new one.</summary>
 		ToNewTransaction,
 		/// <summary>The running transaction is handed to the new owner.</summary>
-		PassOwnership
+		PassOwnership,
+		// The data-log experiment's (128) name for it.
+		Handoff = PassOwnership
 	}
 }

@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("NationalInstruments.SCT")]
 [assembly: InternalsVisibleTo("NationalInstruments.ShellControls")]
 [assembly: InternalsVisibleTo("NationalInstruments.Controls.LabVIEW")]
+[assembly: InternalsVisibleTo("NationalInstruments.Controls.LabVIEW.Design")]
 [assembly: InternalsVisibleTo("NationalInstruments.Controls.Runtime")]
 [assembly: InternalsVisibleTo("281_NationalInstrumentsControls.Tests")]
 [assembly: InternalsVisibleTo("282_NationalInstrumentsControls.Tests")]

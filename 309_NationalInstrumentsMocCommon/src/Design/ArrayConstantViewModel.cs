@@ -13,7 +13,6 @@ using System.Windows.Shapes;
 using System.Xml;
 using NationalInstruments.Core;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Booleans;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Industry;
 using NationalInstruments.Controls.Primitives;
@@ -28,6 +27,8 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using DragDrop = NationalInstruments.Core.DragDrop;
 using MarkupExtension = NationalInstruments.SourceModel.MarkupExtension;
+using ArrayElementIndex = NationalInstruments.DataValues.ArrayElementIndex;
+using ArrayViewer = NationalInstruments.Controls.Primitives.ArrayViewer;
 
 namespace NationalInstruments.MocCommon.Design
 {

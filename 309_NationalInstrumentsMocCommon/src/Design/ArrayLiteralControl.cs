@@ -6,6 +6,7 @@ using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
+using ArrayViewer = NationalInstruments.Controls.Primitives.ArrayViewer;
 
 namespace NationalInstruments.MocCommon.Design
 {

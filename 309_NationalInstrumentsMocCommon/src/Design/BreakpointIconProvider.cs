@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.Controls.MocControls;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.MocCommon.Design

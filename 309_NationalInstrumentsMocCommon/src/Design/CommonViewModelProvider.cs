@@ -4,7 +4,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.UI;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 

@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
-using NationalInstruments.Controls.MocControls;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.Design

@@ -536,11 +536,11 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         public bool AllowsAdapting => false;
 
-        ITargetTypeSerializer _serializer;
+        NationalInstruments.DataTypes.ITargetTypeSerializer _serializer;
         /// <summary>
         /// Gets the target type serializer.
         /// </summary>
-        public ITargetTypeSerializer TargetTypeSerializer
+        public NationalInstruments.DataTypes.ITargetTypeSerializer TargetTypeSerializer
         {
             get
             {

@@ -39,7 +39,7 @@ namespace NationalInstruments.MocCommon.Design
         private Grid _hostedEditorGrid;
         private IHostedDocumentEditor _hostedDocumentEditor;
         private StackPanel _findReplaceControlHost;
-        private ITargetTypeSerializer _serializer;
+        private NationalInstruments.DataTypes.ITargetTypeSerializer _serializer;
 
         /// <summary>
         /// A string representing the EditControlId associated with a ControlDefinitionDocumentEditor. This informs
@@ -417,7 +417,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Gets the target type serializer.
         /// </summary>
-        public ITargetTypeSerializer TargetTypeSerializer
+        public NationalInstruments.DataTypes.ITargetTypeSerializer TargetTypeSerializer
         {
             get
             {

@@ -4,7 +4,6 @@ using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Controls.Booleans;
 using System.Windows;
 
 namespace NationalInstruments.MocCommon.Design

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExecutablePresentation;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.Shell;

@@ -1,6 +1,5 @@
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.ExecutablePresentation;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -1,3 +1,4 @@
+using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 

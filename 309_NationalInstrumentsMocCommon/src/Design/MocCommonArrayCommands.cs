@@ -10,20 +10,12 @@ namespace NationalInstruments.MocCommon.Design
 
   using NationalInstruments.Composition;
   using NationalInstruments.Core;
-  using NationalInstruments.Controls.MocControls;
   using NationalInstruments.Controls.Shell;
   using NationalInstruments.DataTypes;
   using NationalInstruments.Design;
-  using NationalInstruments.Diagnostics;
   using NationalInstruments.DynamicProperties;
-  using NationalInstruments.Variant;
-  using NationalInstruments.Utilities;
-  using NationalInstruments.UnitConversion;
   using NationalInstruments.PanelCommon.Design;
-  using NationalInstruments.PanelCommon.Design.SourceModel;
   using NationalInstruments.PanelCommon.SourceModel;
-  using NationalInstruments.SCT.Design;
-  using NationalInstruments.SCT.Design.Gateways;
   using NationalInstruments.Shell;
   using NationalInstruments.SourceModel;
   using NationalInstruments.SourceModel.Persistence;

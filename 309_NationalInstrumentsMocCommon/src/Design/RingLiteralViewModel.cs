@@ -13,7 +13,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls.Primitives;
 using System.Globalization;
-using NationalInstruments.PanelCommon.Controls;
 
 
 namespace NationalInstruments.MocCommon.Design

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using NationalInstruments.Core;
+using DragEventArgs = System.Windows.DragEventArgs;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.MocCommon.Controls;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.Linking;

@@ -1,5 +1,4 @@
 using NationalInstruments.Controls.Tables.Model;
-using NationalInstruments.PropertyLanguage;
 
 #nullable enable
 namespace NationalInstruments.MocCommon.Design

@@ -3,6 +3,7 @@ using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;
 using System;
 using System.ComponentModel;
+using GroupDescription = NationalInstruments.Controls.Tables.Model.GroupDescription;
 namespace NationalInstruments.MocCommon.Design
 {
     internal sealed class TypeDefinitionAncestorMemberTableGroupViewModel : TypeDefinitionMemberTableGroupViewModelBase

@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.Reflection;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 

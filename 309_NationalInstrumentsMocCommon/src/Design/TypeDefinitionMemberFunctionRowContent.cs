@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;
-using NationalInstruments.Controls.VirtualStreamTree.ViewModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 

@@ -8,6 +8,7 @@ using NationalInstruments.SourceModel.Envoys;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using SortDescription = NationalInstruments.Controls.Tables.Model.SortDescription;
 using System.Linq;
 using System.Threading.Tasks;
 using SM = NationalInstruments.MocCommon.SourceModel;

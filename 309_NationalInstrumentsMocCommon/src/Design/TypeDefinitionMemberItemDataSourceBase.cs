@@ -3,7 +3,6 @@ using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Documents;
 using System.Xml.Linq;
 using SM = NationalInstruments.MocCommon.SourceModel;
 

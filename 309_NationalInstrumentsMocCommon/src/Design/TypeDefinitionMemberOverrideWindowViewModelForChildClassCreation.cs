@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.UndoRedo;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel.Persistence;
 

@@ -14,6 +14,7 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
+using GroupDescription = NationalInstruments.Controls.Tables.Model.GroupDescription;
 
 namespace NationalInstruments.MocCommon.Design
 {

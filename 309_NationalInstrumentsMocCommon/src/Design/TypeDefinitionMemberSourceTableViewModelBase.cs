@@ -1,7 +1,6 @@
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Controls.Tables.ViewModel;
-using NationalInstruments.Controls.Tables.ViewModel.Composition;
 using NationalInstruments.Core;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.Linking;
-using NationalInstruments.MocCommon.SourceModel.Services;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel

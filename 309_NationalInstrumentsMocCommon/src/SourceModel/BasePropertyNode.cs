@@ -24,6 +24,7 @@ using NationalInstruments.SourceModel.NDTypes;
 using NationalInstruments.Restricted.Compiler;
 using NationalInstruments.Restricted.Dfir;
 using NationalInstruments.Dfir;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 using NationalInstruments.Restricted.View;
 using NationalInstruments.Core.Shapes;
 using NationalInstruments.Linking;

@@ -30,13 +30,13 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespaces.PlatformFramework); }
+            get { return XName.Get(ElementName, PlatformFrameworkNamespace.NamespaceName); }
         }
 
         /// <summary>
         /// The factory method for <see cref="BreakpointManager"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, Namespaces.PlatformFramework)]
+        [XmlParserFactoryMethod(ElementName, PlatformFrameworkNamespace.NamespaceName)]
         public static BreakpointManager Create(IElementCreateInfo elementCreateInfo)
         {
             // The private constructor leaves the manager without a project; Initialize then fills

@@ -1,7 +1,6 @@
 using System.Xml.Linq;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PlatformFramework.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
@@ -24,13 +23,13 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespaces.MocCommon); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Factory method for ClusterBehavior
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, Namespaces.MocCommon)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static ClusterBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var clusterBehavior = new ClusterBehavior();

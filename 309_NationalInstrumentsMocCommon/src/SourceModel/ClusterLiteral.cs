@@ -28,7 +28,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocNamespaceConstants.Namespace); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info</param>
         /// <returns>empty cluster constant</returns>
-        [XmlParserFactoryMethod(ElementName, MocNamespaceConstants.Namespace)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static ClusterLiteral Create(IElementCreateInfo elementCreateInfo)
         {
             var newElement = new ClusterLiteral();

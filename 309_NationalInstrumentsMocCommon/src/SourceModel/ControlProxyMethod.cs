@@ -21,7 +21,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// Base of nodes that execute a control proxy method.
     /// </summary>
     public abstract class ControlProxyMethod :
-        Node,
+        NationalInstruments.SourceModel.Node,
         IDfirBuilderNodeProvider
     {
         #region PropertySymbols
@@ -115,7 +115,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <param name="terminalInfo">PluginNodeTerminalInfo containing the plugin node terminal information</param>
         /// <param name="helper">IPluginNodeDfirBuilderHelper used by the plugin for creation of Dfir node</param>
         /// <returns>The Dfir node that corresponds to the current node</returns>
-        public abstract Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper);
+        public abstract NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper);
 
         /// <summary>
         /// Called to initialize the state of the control proxy method.

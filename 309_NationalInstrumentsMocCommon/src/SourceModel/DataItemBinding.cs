@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.Registered;
 using System.Text;
 using NationalInstruments.DynamicProperties;
 

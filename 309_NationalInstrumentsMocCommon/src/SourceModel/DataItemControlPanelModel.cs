@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;

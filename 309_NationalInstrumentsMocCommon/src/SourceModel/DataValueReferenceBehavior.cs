@@ -22,7 +22,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information that is used to create DataValueReferenceBehavior.</param>
         /// <returns>A new DataValueReferenceBehavior.</returns>
-        [XmlParserFactoryMethod(ElementName, XmlConstants.MocCommonNamespace)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static DataValueReferenceBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var dataValueReference = new DataValueReferenceBehavior();
@@ -35,7 +35,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, XmlConstants.MocCommonNamespace); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <summary>

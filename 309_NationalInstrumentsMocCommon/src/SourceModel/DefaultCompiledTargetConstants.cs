@@ -19,7 +19,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// The DefaultCompiledTarget Namespace name.
         /// </summary>
-        public const string DefaultCompiledTargetKeywordNamespaceName = XmlConstants.MocCommonNamespace;
+        public const string DefaultCompiledTargetKeywordNamespaceName = XmlNamespaces.MocCommon;
 
         /// <summary>
         /// A convenience method to find the DefaultCompiledTarget Binding Keyword in a project.

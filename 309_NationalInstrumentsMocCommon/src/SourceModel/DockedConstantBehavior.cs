@@ -60,11 +60,11 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, Literal.MocCommonXmlNamespace);
+                return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
             }
         }
 
-        [XmlParserFactoryMethod(ElementName, Literal.MocCommonXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static DockedConstantBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new DockedConstantBehavior();

@@ -26,7 +26,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Literal.MocCommonXmlNamespace); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         } // end XmlElementName
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info</param>
         /// <returns>The created element.</returns>
-        [XmlParserFactoryMethod(ElementName, Literal.MocCommonXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static EnumBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new EnumBehavior();

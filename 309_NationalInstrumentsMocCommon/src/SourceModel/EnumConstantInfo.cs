@@ -8,8 +8,6 @@ namespace NationalInstruments.MocCommon.SourceModel
     using NationalInstruments.DataTypes;
     using NationalInstruments.DynamicProperties;
     using NationalInstruments.PanelCommon.SourceModel;
-    using NationalInstruments.PanelCommon.SourceModel.Util;
-    using NationalInstruments.RuntimeContracts;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Envoys;
     using NationalInstruments.SourceModel.Persistence;
@@ -34,7 +32,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Literal.MocCommonXmlNamespace); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         } // end XmlElementName
 
         /// <summary>
@@ -42,7 +40,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info</param>
         /// <returns>The created element.</returns>
-        [XmlParserFactoryMethod(ElementName, Literal.MocCommonXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static EnumConstantInfo Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new EnumConstantInfo();

@@ -20,7 +20,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// Symbol that holds a list of envoys in an opposite grouping state
         /// </summary>
         public static readonly PropertySymbol DebuggingGroupTargetsPropertySymbol = new PropertySymbol(
-            XName.Get(DebuggingGroupTargetsPropertyName, Namespaces.MocCommonNamespace),
+            XName.Get(DebuggingGroupTargetsPropertyName, MocCommonNamespaceSchema.ParsableNamespaceName),
             Enumerable.Empty<Envoy>(),
             typeof(IEnumerable<Envoy>),
             typeof(EnvoyDebuggingGroup),
@@ -31,7 +31,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// of the debugging group.
         /// </summary>
         public static readonly PropertySymbol IsDebuggingGroupSourceTarget = new PropertySymbol(
-            XName.Get(IsDebuggingGroupSourceTargetPropertyName, Namespaces.MocCommonNamespace),
+            XName.Get(IsDebuggingGroupSourceTargetPropertyName, MocCommonNamespaceSchema.ParsableNamespaceName),
             false,
             typeof(bool),
             typeof(EnvoyDebuggingGroup),

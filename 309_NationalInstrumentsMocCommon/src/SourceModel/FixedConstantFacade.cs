@@ -15,14 +15,14 @@ namespace NationalInstruments.MocCommon.SourceModel
         public const string ElementName = "FixedConstantFacade";
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, Namespaces.MocCommonNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates a FixedConstantFacade.
         /// </summary>
         /// <param name="elementCreateInfo">Element creation information.</param>
         /// <returns>A new FixedConstantFacade.</returns>
-        [XmlParserFactoryMethod("FixedConstantFacade", Namespaces.MocCommonNamespace)]
+        [XmlParserFactoryMethod("FixedConstantFacade", MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static FixedConstantFacade Create(IElementCreateInfo elementCreateInfo)
         {
             // Factory used by the XML parser for elements named FixedConstantFacade in the common

@@ -17,7 +17,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel.ProxiedObjects;
-using CallDirection = NationalInstruments.CommonModel.ParameterCallDirection;
+using CallDirection = NationalInstruments.SourceModel.ParameterCallDirection;
 using static NationalInstruments.CommonModel.DynamicDispatchMethodTypeUtilities;
 
 namespace NationalInstruments.MocCommon.SourceModel

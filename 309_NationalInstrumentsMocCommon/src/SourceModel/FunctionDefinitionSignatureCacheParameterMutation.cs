@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

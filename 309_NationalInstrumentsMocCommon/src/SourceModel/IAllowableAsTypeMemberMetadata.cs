@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Persistence.Impl;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

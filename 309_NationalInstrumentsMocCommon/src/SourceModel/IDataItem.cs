@@ -1,6 +1,5 @@
 using System;
 using NationalInstruments.Annotations;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 

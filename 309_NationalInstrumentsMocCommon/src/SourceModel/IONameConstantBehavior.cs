@@ -27,7 +27,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // The local name is paired with the MocCommon namespace, and this pair must match the
             // XmlParserFactoryMethod attribute on Create so saved elements load back through that
             // factory.
-            get { return XName.Get(ElementName, Namespaces.MocCommon); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information needed for element creation</param>
         /// <returns>IONameConstantBehavior</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.MocCommon)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static IONameConstantBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is protected, so this factory is the only way outside code gets an

@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // In this mutation we are changing the height of all existing facades to be 30
             // unless they're ones we know we'd like to keep the same.
             IEnumerable<XElement> mocElements = rootElement.DescendantsAndSelf(XName.Get("IONameConstant",
-                Namespaces.MocCommon)).ToList();
+                MocCommonNamespaceSchema.ParsableNamespaceName)).ToList();
             foreach (var element in mocElements)
             {
                 var showType = element.Attribute(XName.Get("ShowType"));

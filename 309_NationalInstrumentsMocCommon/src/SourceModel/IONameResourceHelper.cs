@@ -10,7 +10,6 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

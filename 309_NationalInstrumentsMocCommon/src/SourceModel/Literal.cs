@@ -9,7 +9,6 @@ using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.Controls.Booleans;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;

@@ -4,7 +4,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Compositional;
 using NationalInstruments.CompositionalExecutionFramework.Migration;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Booleans;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Enum;
 using NationalInstruments.CompositionalExecutionFramework.Facades;

@@ -330,7 +330,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         }
 
         /// <inheritdoc />
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Null until a lookup succeeds; the fallback below always replaces it, so this method
             // never returns null.
@@ -434,7 +434,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Builds a dfir node out of this element.
         /// </summary>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node keeps the original name and description, so its messages can refer
             // to the item that failed to convert.

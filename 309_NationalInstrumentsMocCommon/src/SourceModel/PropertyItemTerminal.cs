@@ -11,6 +11,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
+using Direction = NationalInstruments.SourceModel.Direction;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
@@ -71,7 +72,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                return XName.Get(PropertyItemTerminal.PropertyItemTerminalName, SourceModelXmlConstants.MocCommonNamespace);
+                return XName.Get(PropertyItemTerminal.PropertyItemTerminalName, XmlNamespaces.MocCommon);
             }
         }
 
@@ -84,7 +85,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">This Xml</param>
         /// <returns>The created PropertyItemTerminal</returns>
-        [XmlParserFactoryMethod(PropertyItemTerminalName, SourceModelXmlConstants.MocCommonNamespace)]
+        [XmlParserFactoryMethod(PropertyItemTerminalName, XmlNamespaces.MocCommon)]
         public static PropertyItemTerminal CreatePropertyItemTerminal(IElementCreateInfo elementCreateInfo)
         {
             PropertyItemTerminal terminal = new PropertyItemTerminal();

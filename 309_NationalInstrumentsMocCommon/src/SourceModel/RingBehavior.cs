@@ -5,7 +5,6 @@ using System.Xml.Linq;
 
 using NationalInstruments.Compiler;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Booleans;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Industry;
 using NationalInstruments.Core;
@@ -38,7 +37,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"></param>
         /// <returns></returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.MocCommon2009)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static RingBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             // Persistence entry point: the parser calls this for the registered element name, and
@@ -51,7 +50,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Returns the element name to use for serialization.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, NamespaceConstants.MocCommon2009);
+        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
 
         
         /// <summary>

@@ -36,7 +36,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">element create info</param>
         /// <returns>new behavior</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.MocCommon2009)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static StringBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var behavior = new StringBehavior();
@@ -74,7 +74,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Gets the XML name.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, NamespaceConstants.MocCommon2009);
+        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// String facade

@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MocCommon.Properties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -24,7 +23,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <remarks>
         /// This method should never be called directly. Use the factory objects.
         /// </remarks>
-        [XmlParserFactoryMethod(ElementName, MocCommonSchema.SchemaNamespace)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static StringBreakpointCondition Create(IElementCreateInfo elementCreateInfo)
         {
             // Creation is split from construction so Initialize runs on a fully built object, with
@@ -109,7 +108,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Keyword to refer to this class.
         /// </summary>
-        public static readonly BindingKeyword StringBreakpointConditionKeyword = new BindingKeyword(ElementName, MocCommonSchema.SchemaNamespace);
+        public static readonly BindingKeyword StringBreakpointConditionKeyword = new BindingKeyword(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Property Symbol for the string to trigger off.
@@ -166,7 +165,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // The name and namespace here must match the XmlParserFactoryMethod attribute on
             // Create, so that saved elements load back into this class.
-            get { return XName.Get(ElementName, MocCommonSchema.SchemaNamespace); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />

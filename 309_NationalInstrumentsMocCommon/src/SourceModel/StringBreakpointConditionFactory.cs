@@ -1,5 +1,4 @@
 using NationalInstruments.DataTypes;
-using NationalInstruments.Sdf;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel

@@ -2,7 +2,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MocCommon.Properties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -21,7 +20,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <param name="elementCreateInfo">The create info struct.</param>
         /// <returns>The new instance.</returns>
         /// <remarks>This method should not be called directly.</remarks>
-        [XmlParserFactoryMethod(ElementName, MocCommonSchema.SchemaNamespace)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static StringDataDisplayFormat Create(IElementCreateInfo elementCreateInfo)
         {
             StringDataDisplayFormat newElement = new StringDataDisplayFormat();
@@ -80,7 +79,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonSchema.SchemaNamespace); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />

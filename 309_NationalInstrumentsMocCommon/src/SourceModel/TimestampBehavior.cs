@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MocCommon.Properties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -18,7 +17,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonSchema.SchemaNamespace); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -26,7 +25,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info used by the parser.</param>
         /// <returns>The created element.</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonSchema.SchemaNamespace)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static TimestampBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             TimestampBehavior newElement = new TimestampBehavior();

@@ -1,9 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

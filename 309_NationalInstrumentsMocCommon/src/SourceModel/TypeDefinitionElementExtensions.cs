@@ -1,7 +1,6 @@
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
-using NationalInstruments.MocCommon.SourceModel.Envoys;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 

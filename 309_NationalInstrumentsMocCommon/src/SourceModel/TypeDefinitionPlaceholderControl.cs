@@ -7,7 +7,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.PlatformFramework.Resources;
 using NationalInstruments.SourceModel.Envoys;
 using System.ComponentModel.Composition;
-using NationalInstruments.Core.UI;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

@@ -20,7 +20,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Names.MocCommon.NamespaceName); }
+            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information used for element create.</param>
         /// <returns>Constructed ValueClassLiteralBehavior.</returns>
-        [XmlParserFactoryMethod(ElementName, Names.MocCommon.NamespaceName)]
+        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static ValueClassLiteralBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var item = new ValueClassLiteralBehavior();

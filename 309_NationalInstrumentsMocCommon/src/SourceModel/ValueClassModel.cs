@@ -19,7 +19,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// <summary>
     /// Control class for value class data.
     /// </summary>
-    public class ValueClassModel : PanelControlModel, IDirectionalControl, IDataTypeReferenceOwner, IProvidePropertyBindingBehavior, IAdaptToType, ICaptureSettings
+    public class ValueClassModel : PanelControlModel, IDirectionalControl, IDataTypeReferenceOwner, NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior, IAdaptToType, ICaptureSettings
     {
         private const string ValueClassName = "ValueClassControl";
         /// <summary>
@@ -71,7 +71,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="info">Information used for element creation.</param>
         /// <returns>Constructed ValueClassModel.</returns>
-        [XmlParserFactoryMethod(ValueClassName, Names.MocCommon.NamespaceName)]
+        [XmlParserFactoryMethod(ValueClassName, MocCommonNamespaceSchema.ParsableNamespaceName)]
         public static ValueClassModel Create(IElementCreateInfo info)
         {
             var model = new ValueClassModel();
@@ -181,7 +181,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ValueClassName, Names.MocCommon.NamespaceName); }
+            get { return XName.Get(ValueClassName, MocCommonNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />

@@ -19,7 +19,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
     {
         #region Construction
 
-        public AddTabIndexForChildrenOfTabControlMutation(XName elementName, Version version, DateTime dateAdded, MutationAttributes attributes)
+        public AddTabIndexForChildrenOfTabControlMutation(XName elementName, Version version, DateTime dateAdded, MutationAttributes attributes = MutationAttributes.Forward)
         {
             _elementName = elementName; 
             Version = version;

@@ -17,7 +17,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
     /// </summary>
     public class AddTabIndexForChildrenOfTabItemMutation : AddTabIndexPropertyMutation
     {
-        public AddTabIndexForChildrenOfTabItemMutation(XName elementName, Version version, DateTime dateAdded, MutationAttributes attributes)
+        public AddTabIndexForChildrenOfTabItemMutation(XName elementName, Version version, DateTime dateAdded, MutationAttributes attributes = MutationAttributes.Forward)
         : base(elementName, version, dateAdded, attributes)
         { }
 

@@ -21,8 +21,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <param name="elementName">The name of the elements that pass their tab index on.</param>
         /// <param name="version">The version of the namespace that the mutation brings files to.</param>
         /// <param name="dateAdded">When the mutation was added.</param>
-        /// <param name="attributes">The mutation's attributes.</param>
-        public AddTabIndexPropertyMutation(XName elementName, Version version, DateTime dateAdded, MutationAttributes attributes)
+        /// <param name="attributes">The mutation's attributes (forward where the caller names none, as 362's schema does).</param>
+        public AddTabIndexPropertyMutation(XName elementName, Version version, DateTime dateAdded, MutationAttributes attributes = MutationAttributes.Forward)
         {
             _elementName = elementName;
             Version = version;

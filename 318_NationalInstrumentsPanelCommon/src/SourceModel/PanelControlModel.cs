@@ -113,5 +113,56 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 }
             }
         }
+
+        /// <summary>
+        /// Gets the name of the design domain the control belongs to (the prefix of its <see cref="Element.SpecificKind"/>
+        /// in 362's controls); none by default, as for <see cref="PanelLayoutControlModel.DomainName"/>.
+        /// </summary>
+        public virtual string DomainName => null;
+
+        /// <summary>
+        /// Gets the variant of the control's design that its current form takes (an LED's square shape, a slider's
+        /// orientation); none by default. Written for 362's controls, which override it; nothing built reads it yet.
+        /// </summary>
+        protected virtual string ControlDesignSpecialization => null;
+
+        /// <summary>
+        /// Gets whether a property of another control is carried over to this one when it replaces that control; every
+        /// property by default. Written for 362's controls, which override it; nothing built asks it yet.
+        /// </summary>
+        /// <param name="symbol">The property.</param>
+        /// <param name="valueToTransfer">The other control's value of it.</param>
+        /// <param name="fromControl">The control being replaced.</param>
+        /// <returns>Whether the property is carried over.</returns>
+        public virtual bool ShouldTransferProperty(PropertySymbol symbol, PropertyExpression valueToTransfer, UIModel fromControl) => true;
+
+        /// <summary>
+        /// Sets the size of the control's font (as <see cref="PanelLayoutControlModel.SetFontSize"/>).
+        /// </summary>
+        /// <param name="fontSize">The new size.</param>
+        public virtual void SetFontSize(float fontSize)
+        {
+            Font = Font.SetSize(fontSize);
+        }
+
+        /// <summary>
+        /// Sets the family of the control's font (as <see cref="PanelLayoutControlModel.SetFontFamily"/>).
+        /// </summary>
+        /// <param name="fontFamily">The new family.</param>
+        public virtual void SetFontFamily(string fontFamily)
+        {
+            Font = Font.SetFamily(fontFamily);
+        }
+
+        /// <summary>
+        /// Sets the style of the control's font (as <see cref="PanelLayoutControlModel.SetFontStyle"/>).
+        /// </summary>
+        /// <param name="fontStyle">The new style.</param>
+        /// <param name="mergeUnderlineAndStrikeout">Whether the font's underline and strikethrough stay on beside the new style's.</param>
+        public virtual void SetFontStyle(SMFontStyles fontStyle, bool mergeUnderlineAndStrikeout)
+        {
+            const SMFontStyles lines = SMFontStyles.Underline | SMFontStyles.Strikethrough;
+            Font = Font.SetStyle(mergeUnderlineAndStrikeout ? fontStyle | (Font.Style & lines) : fontStyle);
+        }
     }
 }

@@ -218,5 +218,30 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // By default the new data type is ignored and the control's own proxy kind is kept.
             return ControlProxyKind;
         }
+
+        /// <summary>
+        /// Gets the runtime control type that shows a value of the given data type (362's numeric moderators map a
+        /// numeric type to its control, as their XAML helpers do; 381's control reference node asks it). Written new:
+        /// a control whose runtime type doesn't follow its data type gives none.
+        /// </summary>
+        /// <param name="type">The data type.</param>
+        /// <returns>The control type, or null.</returns>
+        public virtual Type GetControlTypeBasedOnDataType(NationalInstruments.DataTypes.ValriTor type)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Gets the type a moderated property takes when the control's data type changes (362's moderators give the
+        /// new type for their value property). Written new: no property follows the data type by default.
+        /// </summary>
+        /// <param name="propertyName">The property whose type changed.</param>
+        /// <param name="moderatedName">The moderated property.</param>
+        /// <param name="newtype">The new data type.</param>
+        /// <returns>The moderated property's type, or <see cref="NationalInstruments.DataTypes.ValriTor.Unset"/>.</returns>
+        public virtual NationalInstruments.DataTypes.ValriTor GetDynamicPropertyType(string propertyName, string moderatedName, NationalInstruments.DataTypes.ValriTor newtype)
+        {
+            return NationalInstruments.DataTypes.ValriTor.Unset;
+        }
     }
 }

@@ -71,7 +71,16 @@ namespace NationalInstruments.Compiler
         Required,
         Optional,
         Recommended,
-        DynamicDispatch
+        DynamicDispatch,
+
+        // Written new: the values 309's data items and function definitions name (how a parameter may be given in a
+        // call, where it shows, and not yet known).
+        FrontPanel,
+        Unknown,
+        UseWireOnly,
+        AllowConstant,
+        AllowResetValue,
+        AllowStaticConstant
     }
 
     public delegate void PostCompileErrorClearingEventHandler(TargetCompiler compiler, BuildSpec buildSpec, IEnumerable<CompileSpecification> oldDependencies, bool matchLVBitFile);

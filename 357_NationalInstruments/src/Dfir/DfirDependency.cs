@@ -94,11 +94,16 @@ namespace NationalInstruments.Dfir
         public abstract string DependencyType { get; }
 
         /// <summary>
-        /// Creates a copy of the dependency with a new build spec.
+        /// Creates a copy of the dependency with a new build spec. The compiler's own dependencies override it; the
+        /// dependencies of other assemblies (the model's common layer) can't override an internal member, so they
+        /// refuse.
         /// </summary>
         /// <param name="buildSpec"></param>
         /// <returns></returns>
-        internal abstract DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec);
+        internal virtual DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
+        {
+            throw new NotSupportedException(GetType().Name + " can't be copied with another build spec.");
+        }
 
         /// <summary>
         /// This <see cref="object"/> method is implemented by <see cref="DfirDependency"/> subclasses. 

@@ -40,7 +40,7 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Gets the view this view model is bound to (set by <see cref="BindToView"/>).
         /// </summary>
-        public PlatformVisual View { get; private set; }
+        public virtual PlatformVisual View { get; private set; }
 
         /// <summary>
         /// Binds the view model to a view; overrides register their view-specific handlers after calling this.

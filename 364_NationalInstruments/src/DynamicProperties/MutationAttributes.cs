@@ -36,5 +36,33 @@ namespace NationalInstruments.DynamicProperties
         /// The mutation may find nothing to change: a file without the element it mutates loads as it is.
         /// </summary>
         Optional = 32,
+
+        // The five below are named by 362's control mutations; no part declared them. Like the others they only
+        // describe a mutation: nothing reads them.
+
+        /// <summary>
+        /// The mutation changes properties the user sees.
+        /// </summary>
+        MutatesUserVisibleProperties = 64,
+
+        /// <summary>
+        /// The mutation changes the data of an object.
+        /// </summary>
+        MutatesObjectData = 128,
+
+        /// <summary>
+        /// The mutated file is written without repeating the namespace declarations.
+        /// </summary>
+        DoNotPrintNamespaceDeclarations = 256,
+
+        /// <summary>
+        /// The mutation brings a file forward past versions it has no mutation for.
+        /// </summary>
+        FastForwards = 512,
+
+        /// <summary>
+        /// The mutated file stays readable by the versions before the mutation only.
+        /// </summary>
+        BackwardCompatibleOnly = 1024,
     }
 }

@@ -52,7 +52,7 @@ namespace NationalInstruments.ContextualHelp
         }
 
         /// <summary>Gets the title.</summary>
-        public string Title { get; }
+        public virtual string Title { get; }
 
         /// <summary>Gets the image.</summary>
         public ImageSource Image { get; }
@@ -64,7 +64,7 @@ namespace NationalInstruments.ContextualHelp
         public virtual string Description { get; private set; }
 
         /// <summary>Gets the full help id of the item, empty when there is none.</summary>
-        public string HelpId => _getFullHelpId?.Invoke() ?? string.Empty;
+        public virtual string HelpId => _getFullHelpId?.Invoke() ?? string.Empty;
 
         /// <summary>Gets whether the tip shows: always for <see cref="InfoTipBehavior.AlwaysShow"/>, otherwise only with
         /// a title.</summary>

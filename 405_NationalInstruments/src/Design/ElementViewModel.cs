@@ -171,7 +171,7 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>Sets the model of the view model.</summary>
-        protected void AddElement(Element model)
+        protected virtual void AddElement(Element model)
         {
             Model = model;
         }

@@ -36,14 +36,22 @@ namespace NationalInstruments.Shell
             {
                 return null;
             }
-            var candidates = Factories.Where(factory => factory.Key.IsInstanceOfType(model)).ToList();
+            // A registration for the element's facade comes before those for its type alone (reading Factories first
+            // makes the registrations).
+            var factories = Factories;
+            var facade = (model as Wireable)?.Facade;
+            var facadeCandidates = facade != null
+                ? _facadeFactories.Where(factory => factory.Key.Value == facade && factory.Key.Key.IsInstanceOfType(model)).Select(factory => new KeyValuePair<Type, Func<object, IElementViewModel>>(factory.Key.Key, factory.Value)).ToList()
+                : new List<KeyValuePair<Type, Func<object, IElementViewModel>>>();
+            var candidates = facadeCandidates.Count > 0 ? facadeCandidates : factories.Where(factory => factory.Key.IsInstanceOfType(model)).ToList();
             // The most derived type wins; of two registrations of one type, the later.
             var best = candidates.LastOrDefault(candidate => !candidates.Any(other => other.Key != candidate.Key && candidate.Key.IsAssignableFrom(other.Key)));
             return best.Value?.Invoke(model);
         }
 
         /// <summary>Gets whether the provider makes view models for the element.</summary>
-        public bool SupportsModel(Element model) => model != null && Factories.Any(factory => factory.Key.IsInstanceOfType(model));
+        public bool SupportsModel(Element model) => model != null && (Factories.Any(factory => factory.Key.IsInstanceOfType(model))
+            || _facadeFactories.Any(factory => factory.Key.Value == (model as Wireable)?.Facade && factory.Key.Key.IsInstanceOfType(model)));
 
         /// <inheritdoc />
         public virtual void OnAnyViewModelCreated(Element model, IElementViewModel viewModel)
@@ -65,6 +73,20 @@ namespace NationalInstruments.Shell
         {
             Factories.Add(new KeyValuePair<Type, Func<object, IElementViewModel>>(typeof(TModel), model => createViewModel((TModel)model)));
         }
+
+        /// <summary>
+        /// Registers a model type with a facade (<see cref="Wireable.Facade"/>) and the function that makes the view
+        /// model of its elements that have that facade.
+        /// </summary>
+        /// <typeparam name="TModel">The model type (a class or an interface of the elements).</typeparam>
+        /// <param name="facade">The facade.</param>
+        /// <param name="createViewModel">Makes the view model of an element.</param>
+        protected void AddSupportedModel<TModel>(string facade, Func<TModel, IElementViewModel> createViewModel) where TModel : class
+        {
+            _facadeFactories.Add(new KeyValuePair<KeyValuePair<Type, string>, Func<object, IElementViewModel>>(new KeyValuePair<Type, string>(typeof(TModel), facade), model => createViewModel((TModel)model)));
+        }
+
+        private readonly List<KeyValuePair<KeyValuePair<Type, string>, Func<object, IElementViewModel>>> _facadeFactories = new List<KeyValuePair<KeyValuePair<Type, string>, Func<object, IElementViewModel>>>();
 
         private List<KeyValuePair<Type, Func<object, IElementViewModel>>> Factories
         {

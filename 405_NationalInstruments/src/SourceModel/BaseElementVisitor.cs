@@ -12,5 +12,25 @@ namespace NationalInstruments.SourceModel
 		/// Only <see cref="ElementVisitorBaseCalling.None" /> is supported.
 		/// </value>
 		public abstract ElementVisitorBaseCalling BaseCalling { get; }
+
+		/// <inheritdoc />
+		public virtual void VisitElement(Element element)
+		{
+		}
+
+		/// <inheritdoc />
+		public virtual void VisitContent(Content content)
+		{
+		}
+
+		/// <inheritdoc />
+		public virtual void VisitNode(Node node)
+		{
+		}
+
+		/// <inheritdoc />
+		public virtual void VisitDefinition(Definition definition)
+		{
+		}
 	}
 }

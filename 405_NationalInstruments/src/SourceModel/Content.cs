@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel
     /// An element that is content of a definition, with an identifier that is unique within its model: the identifier
     /// is handed out when the content joins a model without one, and the content is found by it there.
     /// </summary>
-    public abstract class Content : Element
+    public abstract partial class Content : Element
     {
         /// <summary>
         /// The symbol of <see cref="Identifier"/> (named "Id"), through which the property lists of a content reach its

@@ -266,6 +266,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         public virtual void Delete()
         {
+            OnDeleting();
             Owner?.RemoveComponent(this);
         }
 
@@ -925,6 +926,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="component">The component.</param>
         protected internal virtual void ComponentAdded(Element component)
         {
+            OnComponentInserted(component);
         }
 
         /// <summary>
@@ -933,6 +935,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="component">The component.</param>
         protected internal virtual void ComponentRemoved(Element component)
         {
+            OnComponentRemoved(component);
         }
 
         /// <summary>

@@ -265,6 +265,29 @@ namespace NationalInstruments.SourceModel
             return result;
         }
 
+        /// <summary>
+        /// Serializes a data value of the given type, as the elements of arrays and the fields of clusters are (the form
+        /// 362's chart history serializer calls).
+        /// </summary>
+        /// <param name="value">The value.</param>
+        /// <param name="valueType">Its data type.</param>
+        /// <returns>The JSON form of the value.</returns>
+        public static JsonValue SerializeValue(object value, ValriTor valueType)
+        {
+            return SerializeElement(value, valueType);
+        }
+
+        /// <summary>
+        /// Serializes a thickness (a plot area's margin) as the array of its left, top, right and bottom edges; the tree
+        /// gives no other form.
+        /// </summary>
+        /// <param name="thickness">The thickness.</param>
+        /// <returns>The JSON array of the four edges.</returns>
+        public static JsonValue SerializeThickness(SMThickness thickness)
+        {
+            return new JsonArray(SerializeDouble(thickness.Left), SerializeDouble(thickness.Top), SerializeDouble(thickness.Right), SerializeDouble(thickness.Bottom));
+        }
+
         private static JsonValue SerializeDimension(Array array, ValriTor elementType, int dimension, int[] indices)
         {
             var result = new JsonArray();

@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel
     /// Moves elements out of the way of an element that grew: the elements of a view parent that lie beyond a start
     /// line move, along one axis, by the distance from the start to the end; a nested diagram grows to hold them.
     /// </summary>
-    public class MakeSpaceHelper
+    public partial class MakeSpaceHelper
     {
         private IViewElement _parent;
         private IViewElement _startElement;

@@ -37,6 +37,9 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>Gets or sets the elements added by the merge.</summary>
         public IList<Element> ElementsAdded { get; set; }
+
+        /// <summary>Gets or sets the elements added that stood at the top of the merge script (not nested in another).</summary>
+        public IList<Element> PrimaryElementsAdded { get; set; } = new List<Element>();
     }
 
     /// <summary>

@@ -52,6 +52,11 @@ namespace NationalInstruments.SourceModel
         public void AddElement(MergeElementInfo info)
         {
             _elements.Add(info);
+            info.Element.AddFusedParameters(this);
+            foreach (var descendant in info.Element.GetDescendantsBreadthFirst())
+            {
+                descendant.AddFusedParameters(this);
+            }
         }
 
         /// <summary>
@@ -76,6 +81,11 @@ namespace NationalInstruments.SourceModel
         {
             var generator = new UniversalGenerator(Options);
             var root = new XElement(XName.Get(MergeScriptElementName, Constants.Namespace));
+            foreach (var data in _mergeData)
+            {
+                root.SetAttributeValue(data.Key, data.Value);
+            }
+            root.SetAttributeValue(MergeIdsKey, string.Join(" ", _elements.Select(info => (info.Element as Content)?.Identifier.ToParsableString() ?? string.Empty)));
             foreach (var info in _elements)
             {
                 root.Add(generator.Generate(info.Element, null));

@@ -42,7 +42,13 @@ namespace NationalInstruments.SourceModel
             }
             var parsedElements = Script.ParseElements(Host);
             ParsedElements = parsedElements.Select(element => new ParsedMergeItem(element)).ToList();
-            return mergeTarget.Merge(this, parsedElements);
+            var result = mergeTarget.Merge(this, parsedElements);
+            RecordNewIds(parsedElements);
+            foreach (var element in parsedElements.SelectMany(element => new[] { element }.Concat(element.GetDescendantsBreadthFirst())).ToList())
+            {
+                element.ProcessItem(this, mergeTarget, target);
+            }
+            return result;
         }
     }
 }

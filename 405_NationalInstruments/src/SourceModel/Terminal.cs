@@ -127,6 +127,6 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets the documentation of the terminal, from its owner's resources.</summary>
-        public override IDocumentation Documentation => StaticDocumentation.RetrieveForTerminal(Owner, this);
+        public override IDocumentation Documentation => (Owner as Node)?.CreateDocumentationForTerminal(this) ?? StaticDocumentation.RetrieveForTerminal(Owner, this);
     }
 }

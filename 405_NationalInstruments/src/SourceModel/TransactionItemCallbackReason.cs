@@ -12,6 +12,9 @@ namespace NationalInstruments.SourceModel
         Redo,
 
         /// <summary>The open transaction is canceled.</summary>
-        Cancel
+        Cancel,
+
+        /// <summary>Not called back by a transaction (the value is set directly).</summary>
+        None
     }
 }

@@ -3,7 +3,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// An element with terminals that wires connect to.
     /// </summary>
-    public abstract class Wireable : Connectable
+    public abstract partial class Wireable : Connectable
     {
         /// <summary>Gets whether a wire may be started from the element.</summary>
         public virtual bool IsWiringAllowed => true;

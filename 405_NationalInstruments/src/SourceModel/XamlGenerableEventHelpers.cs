@@ -17,7 +17,7 @@ namespace NationalInstruments.SourceModel
 		/// <param name="context">The xaml generation context.</param>
 		/// <param name="behaviorName">The event behavior name.</param>
 		/// <param name="behaviorNamespace">The event behavior namespace.</param>
-		public static void AddToXaml(DiagramEvent diagramEvent, TypelessXamlElement xaml, XamlGenerationContext context, string behaviorName, string behaviorNamespace)
+		public static void AddToXaml(this DiagramEvent diagramEvent, TypelessXamlElement xaml, XamlGenerationContext context, string behaviorName, string behaviorNamespace)
 		{
 			// Do not generate XAML which uses the event if it is never used.
 			if (diagramEvent.UsageCount != 0 && (context.Hints & XamlGeneratingHints.CompileTime) != 0 && context.TypeSerializer != null)

@@ -18,6 +18,10 @@ namespace NationalInstruments.SourceModel
         ListenMode = 2,
 
         /// <summary>The panel is shown by the native HTML renderer.</summary>
-        NativeHtmlContentPanel = 4
+        NativeHtmlContentPanel = 4,
+
+        /// <summary>The XAML shows a control's style to the user (362's string control then writes a read-only
+        /// control as an editable one drawn as an indicator).</summary>
+        UserVisibleStyles = 8
     }
 }

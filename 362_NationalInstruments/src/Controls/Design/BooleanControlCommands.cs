@@ -19,7 +19,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Design.Internal;
 
 namespace NationalInstruments.Controls.Design
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Controls.LabVIEW.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Shell;

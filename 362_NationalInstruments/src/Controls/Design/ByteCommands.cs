@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using System.Collections.Concurrent;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Shell.Commands;
 
 namespace NationalInstruments.Controls.Design
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using NationalInstruments.Controls.LabVIEW.SourceModel;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.SourceModel;

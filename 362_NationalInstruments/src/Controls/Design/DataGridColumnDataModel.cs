@@ -4,7 +4,6 @@ using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
-using NationalInstruments.PanelRuntime.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using System.ComponentModel;
 
@@ -156,7 +155,7 @@ namespace NationalInstruments.Controls.Design
             model.AddSelectorInfo(newItem);
             // The enum data type is built from the selector's items, so it has to be regenerated
             // after the first item is added.
-            DataTypes.ValriTor selectorDatatype = SelectorHelpers.RegenerateEnumType(model);
+            NationalInstruments.DataTypes.ValriTor selectorDatatype = SelectorHelpers.RegenerateEnumType(model);
             model.UpdateDataType(model, selectorDatatype);
             return model;
         }

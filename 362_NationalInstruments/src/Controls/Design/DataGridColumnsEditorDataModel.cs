@@ -4,7 +4,6 @@ using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.UIManipulation;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;

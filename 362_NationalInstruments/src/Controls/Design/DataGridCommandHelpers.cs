@@ -4,6 +4,7 @@ using NationalInstruments.Design;
 using System.Linq;
 using NationalInstruments.SourceModel;
 using System.Collections.Generic;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.Controls.Design
 {

@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.Restricted.Controls.LabVIEW.Design.Commands;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using NationalInstruments.SourceModel;

@@ -1,7 +1,5 @@
 using NationalInstruments.Composition;
-using NationalInstruments.Controls.Booleans;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;

@@ -4,8 +4,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Controls.Design.UserControls;
-using NationalInstruments.Controls.Graphs.Design.Designer;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;

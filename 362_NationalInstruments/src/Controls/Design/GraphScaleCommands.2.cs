@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
-using NationalInstruments.Controls.DesignModel;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Controls.SourceModel.LVExtensions;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using SD = NationalInstruments.Shell.ShellDescriptors;
-using CD = NationalInstruments.Controls.SourceModel.ControlsDescriptors;
 
 namespace NationalInstruments.Controls.Design
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Composition;
-using NationalInstruments.ConnectivityDesign;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;

@@ -7,10 +7,8 @@ using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.LinkEngine;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.UIManipulation;
 
 namespace NationalInstruments.Controls.Design
 {

@@ -20,7 +20,7 @@ using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.SourceModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
-using ValuePresenter = NationalInstruments.Controls.Primitives.ValuePresenter;
+using NumericPointerViewModel = NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer.NumericPointerViewModel;
 
 namespace NationalInstruments.Controls.Design
 {

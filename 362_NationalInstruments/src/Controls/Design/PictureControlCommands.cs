@@ -10,8 +10,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
-using NationalInstruments.SharedModel;
-using NationalInstruments.Shell.Commands;
 
 namespace NationalInstruments.Controls.Design
 {

@@ -3,8 +3,6 @@ using NationalInstruments.Controls.Rendering;
 using NationalInstruments.DataInfrastructure.Primitives;
 using NationalInstruments.Shell;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.UI;
-using NationalInstruments.Controls.Rendering.RendererProperties;
 using System.Globalization;
 
 namespace NationalInstruments.Controls.Design

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using NationalInstruments.Controls.Master;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Controls.Design

@@ -1,7 +1,5 @@
-using NationalInstruments.ControlDesign;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Net.ComponentModel;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.Controls.Design

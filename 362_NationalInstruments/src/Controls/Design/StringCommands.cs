@@ -253,7 +253,7 @@ namespace NationalInstruments.Controls.Design
                 // Selected view models that are not string controls are ignored, and a null Model
                 // is filtered out before the checked state is computed.
                 var stringModels = from vm in selection.OfType<StringControlViewModel>().WhereNotNull() let model = vm.Model as StringControlModel select model;
-                checkableCommandParameter.IsChecked = stringModels.WhereNotNull().GetCheckedState(model => model.TextDisplayMode == SMTextDisplayMode.EscapeText);
+                checkableCommandParameter.IsChecked = stringModels.WhereNotNull().GetCheckedState(model => model.TextDisplayMode == SMTextDisplayMode.Escaped);
             }
 
             return true;
@@ -267,7 +267,7 @@ namespace NationalInstruments.Controls.Design
             // With no string models, no transaction is opened and nothing is recorded for undo.
             if (models.Any())
             {
-                bool? currentMode = models.GetCheckedState(model => model.TextDisplayMode == SMTextDisplayMode.EscapeText);
+                bool? currentMode = models.GetCheckedState(model => model.TextDisplayMode == SMTextDisplayMode.Escaped);
 
                 // A mixed selection gives null, which counts as unchecked. So the toggle below
                 // sets every model to EscapeText, and only an all-escaped selection is switched
@@ -706,7 +706,7 @@ namespace NationalInstruments.Controls.Design
         /// </summary>
         static SMTextDisplayMode BooleanToSMTextDisplayMode(bool isChecked)
         {
-            return (isChecked == false) ? SMTextDisplayMode.Normal : SMTextDisplayMode.EscapeText;
+            return (isChecked == false) ? SMTextDisplayMode.Default : SMTextDisplayMode.Escaped;
         }
     }
 }

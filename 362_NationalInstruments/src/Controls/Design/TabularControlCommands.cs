@@ -11,13 +11,9 @@ using PointF = System.Windows.Point;
 using SizeF = System.Windows.Size;
 using System.Windows;
 using NationalInstruments.Composition;
-using NationalInstruments.Shell.UIModelObjectTreeElements;
-using NationalInstruments.Controls.Design.Themes;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Core.UINotifications;
 using NationalInstruments.PanelCommon.Design;
-using NationalInstruments.PanelCommon.Design.Commands.Tools;
 
 namespace NationalInstruments.Controls.Design
 {

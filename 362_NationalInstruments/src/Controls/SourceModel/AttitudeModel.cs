@@ -5,10 +5,8 @@ using System.Windows;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.PresentationFramework.Xaml;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.PresentationFramework;
 using NationalInstruments.DataValues;
 using NationalInstruments.PanelCommon.SourceModel;
 
@@ -68,10 +66,10 @@ namespace NationalInstruments.Controls.SourceModel
 
         public override XName XmlElementName
         {
-            get { return XName.Get(AttitudeName, LabVIEWDesignNamespace); }
+            get { return XName.Get(AttitudeName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
-        [XmlParserFactoryMethod(AttitudeName, LabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod(AttitudeName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static AttitudeModel Create(IElementCreateInfo info)
         {
             // A new instance goes through Init so the element-create info is applied before the

@@ -3,10 +3,8 @@ using System.Windows;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.PresentationFramework.Xaml;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.PresentationFramework;
 using NationalInstruments.PanelCommon.SourceModel;
 
 namespace NationalInstruments.Controls.SourceModel
@@ -102,7 +100,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(AttitudeName, LabVIEWDesignNamespace); }
+            get { return XName.Get(AttitudeName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -110,7 +108,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">The information.</param>
         /// <returns>Attitude model</returns>
-        [XmlParserFactoryMethod(AttitudeName, LabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod(AttitudeName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static AttitudeModelOld Create(IElementCreateInfo info)
         {
             // Init applies the create info before the parser gets the new model.

@@ -1,16 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using NationalInstruments.Compiler.Runtime;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.PresentationFramework.Xaml;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.VIProgrammingEnvironment.Utilities;
-using NationalInstruments.PanelCommon.VIProgrammingEnvironment.Utilities.Properties;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.SourceModel.PresentationFramework;
 
 namespace NationalInstruments.Controls.SourceModel
 {

@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
 using Foundation;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -263,7 +264,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ButtonName, "http://www.panels.example/Controls.LabVIEW.Design"); }
+            get { return XName.Get(ButtonName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc/>
@@ -298,7 +299,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// Used by persistence to create an instance of the button,
         /// given a dictionary of parsed XML elements.
         /// </summary>
-        [XmlParserFactoryMethod(ButtonName, "http://www.panels.example/Controls.LabVIEW.Design")]
+        [XmlParserFactoryMethod(ButtonName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static BooleanButtonModel Create(IElementCreateInfo info)
         {
             BooleanButtonModel button = new BooleanButtonModel();

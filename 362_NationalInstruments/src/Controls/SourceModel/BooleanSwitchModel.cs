@@ -17,7 +17,7 @@ namespace NationalInstruments.Controls.SourceModel
 	public class BooleanSwitchModel : BooleanContentButtonModel
 	{
 		private const string SwitchName = "Switch";
-		private const string LabVIEWDesignNamespace = "http://www.vendor.example/Controls.LabVIEW.Design";
+		private const string LabVIEWDesignNamespace = FrontPanelNamespaceSchema.ParsableNamespaceName;
 		/// <summary>
 		/// Minimum sizes for slider switches. The vertical slider's minimum thickness (12) is
 		/// larger than the horizontal one's (8), and both share a minimum length of 24.

@@ -5,7 +5,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Compiler;
-using NationalInstruments.SourceModel.WireMacros;
 using NationalInstruments.PanelCommon.SourceModel;
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -53,14 +52,14 @@ namespace NationalInstruments.Controls.SourceModel
         #region UIModel Overrides
         public override XName XmlElementName
         {
-            get { return XName.Get(ByteViewerName, SourceModel.Constants.XmlNamespace); }
+            get { return XName.Get(ByteViewerName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         #endregion
 
         #region Create Methods
         /// <summary>Creates a new instance of the model.</summary>
-        [XmlParserFactoryMethod(ByteViewerName, SourceModel.Constants.XmlNamespace)]
+        [XmlParserFactoryMethod(ByteViewerName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static ByteViewerModel Create(IElementCreateInfo info)
         {
             ByteViewerModel model = new ByteViewerModel();

@@ -16,7 +16,6 @@ using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SuggestionEngine;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -257,7 +256,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(AxisName, LVDesignConstants.XamlNamespace); }
+            get { return XName.Get(AxisName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion
 
@@ -266,7 +265,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">The information to use when instantiating this UIModel.</param>
         /// <returns>A new CartesianAxisModel.</returns>
-        [XmlParserFactoryMethod(AxisName, LVDesignConstants.XamlNamespace)]
+        [XmlParserFactoryMethod(AxisName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static CartesianAxisModel Create(IElementCreateInfo info)
         {
             CartesianAxisModel model = new CartesianAxisModel();

@@ -20,6 +20,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using Foundation;
 
 using AttributeName = NationalInstruments.SourceModel.NameWithNamespace;
 
@@ -325,7 +326,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(GraphName, XmlNamespaces.ControlsDesignNamespace); }
+            get { return XName.Get(GraphName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         #region Child model instantiation
@@ -335,7 +336,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">Element creation information</param>
         /// <returns>A new CartesianGraphModel</returns>
-        [XmlParserFactoryMethod(GraphName, XmlNamespaces.ControlsDesignNamespace)]
+        [XmlParserFactoryMethod(GraphName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static CartesianGraphModel Create(IElementCreateInfo info)
         {
             CartesianGraphModel model = new CartesianGraphModel();

@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.SourceModel.Persistence;
 using System;
-using NationalInstruments.Controls.VectorMath;
 using System.ComponentModel;
 using NationalInstruments.Controls.Runtime;
 using NationalInstruments.Controls.SourceModel.Internal;
@@ -131,7 +130,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(ColorScaleName, CanvasModelConstants.LVModelNamespace); }
+			get { return XName.Get(ColorScaleName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>
@@ -139,7 +138,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		/// <param name="info">The info<see cref="IElementCreateInfo"/></param>
 		/// <returns>The <see cref="ColorScaleModel"/></returns>
-		[XmlParserFactoryMethod(ColorScaleName, CanvasModelConstants.LVModelNamespace)]
+		[XmlParserFactoryMethod(ColorScaleName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public static ColorScaleModel Create(IElementCreateInfo info)
 		{
 			ColorScaleModel colorScale = new ColorScaleModel();

@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <inheritdoc/>
     public override XName XmlElementName
     {
-      get { return XName.Get(ComboboxSelectorInfoName, LabVIEWNamespaces.DesignNamespace); }
+      get { return XName.Get(ComboboxSelectorInfoName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <param name="info">Information about how to create the ComboBoxSelectorInfoModel.
     /// Usually backed by a XamlElement and ElementCreateInfo.</param>
     /// <returns>A new instance of this element.</returns>
-    [XmlParserFactoryMethod(ComboboxSelectorInfoName, LabVIEWNamespaces.DesignNamespace)]
+    [XmlParserFactoryMethod(ComboboxSelectorInfoName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
     public static ComboBoxSelectorInfoModel Create(IElementCreateInfo info)
     {
       ComboBoxSelectorInfoModel createdModel = new ComboBoxSelectorInfoModel();

@@ -75,7 +75,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">Information needed to create an element.</param>
         /// <returns>The created element.</returns>
-        [XmlParserFactoryMethod(ComboboxModelName, CDContract.ControlDesigntimeNamespaceName)]
+        [XmlParserFactoryMethod(ComboboxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static ComboBoxSelectorModel Create(IElementCreateInfo info)
         {
             // Construction and Init are split so the protected constructor stays unusable outside

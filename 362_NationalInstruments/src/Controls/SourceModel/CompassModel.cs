@@ -78,7 +78,7 @@ namespace NationalInstruments.Controls.SourceModel
             get { return XName.Get(CompassName, CDContract.ControlDesigntimeNamespace.NamespaceName); }
         }
 
-        [XmlParserFactoryMethod(CompassName, CDContract.ControlDesigntimeNamespaceName)]
+        [XmlParserFactoryMethod(CompassName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static CompassModel Create(IElementCreateInfo info)
         {
             var result = new CompassModel();

@@ -2,9 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Controls.Booleans;
-using NationalInstruments.Controls.Graphs;
-using NationalInstruments.Controls.Numerics;
 
 namespace NationalInstruments.Controls.SourceModel
 {

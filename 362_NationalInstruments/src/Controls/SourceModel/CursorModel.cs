@@ -10,8 +10,6 @@ using Converters = NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
-using NationalInstruments.Controls.MultiPlot;
-using NationalInstruments.Controls.MultiPlot.Environment;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;

@@ -63,7 +63,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(CustomDivisionName, Constants.ControlDesignXmlNamespace); }
+            get { return XName.Get(CustomDivisionName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />
@@ -88,7 +88,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Create method for instantiating model from the SourceModelSerializer.
         /// </summary>
-        [XmlParserFactoryMethod(CustomDivisionName, Constants.ControlDesignXmlNamespace)]
+        [XmlParserFactoryMethod(CustomDivisionName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static CustomDivisionModel Create(IElementCreateInfo info)
         {
             var model = new CustomDivisionModel();

@@ -5,7 +5,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.SourceModel.MDDF;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -87,7 +86,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <value></value>
         public override XName XmlElementName
         {
-            get { return XName.Get(DigitalAxisName, LabVIEWControlsSourceModelNamespace.Namespace); }
+            get { return XName.Get(DigitalAxisName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -95,7 +94,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">The info for this element parsing operation</param>
         /// <returns>A DigitalAxisModel</returns>
-        [XmlParserFactoryMethod(DigitalAxisName, LabVIEWControlsSourceModelNamespace.Namespace)]
+        [XmlParserFactoryMethod(DigitalAxisName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public new static DigitalAxisModel Create(IElementCreateInfo info)
         {
             DigitalAxisModel labVIEWDigitalAxisModel = new DigitalAxisModel();

@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.PanelCommon.Properties;
 using NationalInstruments.PanelCommon.SourceModel;
 
 namespace NationalInstruments.Controls.SourceModel

@@ -38,7 +38,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Intended for serializer creation only
         /// </summary>
-        [XmlParserFactoryMethod(PlotRendererName, Names.DesignVIWindowNamespace)]
+        [XmlParserFactoryMethod(PlotRendererName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static DigitalPlotRendererModel Create(IElementCreateInfo info)
         {
             // The parameterless constructor skips Initialize, so a deserialized renderer gets its
@@ -163,7 +163,7 @@ namespace NationalInstruments.Controls.SourceModel
         #region Naming
 
         /// <summary> The xml element name of this element </summary>
-        public sealed override Xml::XName XmlElementName { get { return Xml::XName.Get(PlotRendererName, Names.DesignVIWindowNamespace); } }
+        public sealed override Xml::XName XmlElementName { get { return Xml::XName.Get(PlotRendererName, FrontPanelNamespaceSchema.ParsableNamespaceName); } }
         #endregion Naming
 
         #region Defaults

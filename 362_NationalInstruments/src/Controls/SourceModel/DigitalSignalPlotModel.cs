@@ -20,7 +20,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Intended for serializer creation only
         /// </summary>
-        [XmlParserFactoryMethod(PlotName, Names.DesignVIWindowNamespace)]
+        [XmlParserFactoryMethod(PlotName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static DigitalSignalPlotModel Create(IElementCreateInfo info)
         {
             DigitalSignalPlotModel ret = new DigitalSignalPlotModel();
@@ -34,7 +34,7 @@ namespace NationalInstruments.Controls.SourceModel
         //ie the Xml::XName used to deserialize...
 
         /// <summary> The xml element name of this element </summary>
-        public sealed override Xml::XName XmlElementName { get { return Xml::XName.Get(PlotName, Names.DesignVIWindowNamespace); } }
+        public sealed override Xml::XName XmlElementName { get { return Xml::XName.Get(PlotName, FrontPanelNamespaceSchema.ParsableNamespaceName); } }
 
         /// <summary>
         /// A single static service is shared by every signal; its dictionary keys come from

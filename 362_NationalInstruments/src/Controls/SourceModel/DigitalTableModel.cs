@@ -16,13 +16,13 @@ namespace NationalInstruments.Controls.SourceModel
         #region Naming
 
         /// <summary> The xml element name of this element </summary>
-        public sealed override XName XmlElementName { get { return XName.Get("DigitalTable", Names.DesignVIWindowNamespace); } }
+        public sealed override XName XmlElementName { get { return XName.Get("DigitalTable", FrontPanelNamespaceSchema.ParsableNamespaceName); } }
         #endregion Naming
 
         /// <summary>
         /// Called to create this model.  This method exists so that serialization logic need not be here.
         /// </summary>
-        [XmlParserFactoryMethod("DigitalTable", Names.DesignVIWindowNamespace)]
+        [XmlParserFactoryMethod("DigitalTable", FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static DigitalTableModel Create(IElementCreateInfo info)
         {
             DigitalTableModel ret = new DigitalTableModel();

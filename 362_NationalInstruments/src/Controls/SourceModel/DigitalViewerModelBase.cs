@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel.Persistence;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {

@@ -4,6 +4,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 using Xml = System.Xml.Linq;
 
 namespace NationalInstruments.Controls.SourceModel
@@ -16,13 +17,13 @@ namespace NationalInstruments.Controls.SourceModel
         #region Naming
 
         /// <summary>The xml element name of this element</summary>
-        public sealed override Xml::XName XmlElementName { get { return Xml::XName.Get("DigitalWaveform", Names.DesignVIWindowNamespace); } }
+        public sealed override Xml::XName XmlElementName { get { return Xml::XName.Get("DigitalWaveform", FrontPanelNamespaceSchema.ParsableNamespaceName); } }
         #endregion Naming
 
         /// <summary>
         /// Intended for serializer creation only.
         /// </summary>
-        [XmlParserFactoryMethod("DigitalWaveform", Names.DesignVIWindowNamespace)]
+        [XmlParserFactoryMethod("DigitalWaveform", FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static DigitalWaveformViewerModel Create(IElementCreateInfo info)
         {
             DigitalWaveformViewerModel ret = new DigitalWaveformViewerModel();

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.PanelCommon.Properties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DataTypes;

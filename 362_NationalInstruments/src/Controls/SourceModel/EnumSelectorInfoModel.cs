@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.Controls.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;

@@ -25,7 +25,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <param name="info">Information about how to create the EnumSelector. This is usually
     /// backed by a XamlElement and ElementCreateInfo.</param>
     /// <returns>The new instance of EnumSelectorModel. </returns>
-    [XmlParserFactoryMethod(EnumModelName, LabVIEWNamespaces.DesignNamespace)]
+    [XmlParserFactoryMethod(EnumModelName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
     public static EnumSelectorModel Create(IElementCreateInfo info)
     {
       var createdModel = new EnumSelectorModel();
@@ -36,7 +36,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <inheritdoc/>
     public override XName XmlElementName
     {
-      get { return XName.Get(EnumModelName, LabVIEWNamespaces.DesignNamespace); }
+      get { return XName.Get(EnumModelName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
     }
 
     /// <inheritdoc/>

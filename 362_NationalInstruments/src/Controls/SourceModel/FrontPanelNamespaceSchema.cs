@@ -8,7 +8,6 @@ using Foundation;
 using NationalInstruments.SourceModel.Mutation;
 using System.Xml.Linq;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
-using NationalInstruments.Utility.ObjectModel;
 using NationalInstruments.Restricted.SourceModel.Mutation;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.SourceModel.Mutation;

@@ -7,6 +7,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.DynamicProperties;
 using static NationalInstruments.Controls.SourceModel.RadialNumericPointerModel;
 
 namespace NationalInstruments.Controls.SourceModel
@@ -23,7 +24,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         private const string GaugeName = "Gauge";
 
-        private const string ControlsDesignNamespace = "http://www.vendor.example/Controls.LabVIEW.Design";
+        private const string ControlsDesignNamespace = FrontPanelNamespaceSchema.ParsableNamespaceName;
 
         /// <summary>
         /// Gauge class constructor

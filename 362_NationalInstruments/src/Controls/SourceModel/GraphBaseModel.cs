@@ -6,9 +6,7 @@ using System.Windows;
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.Restricted;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Controls.SourceModel.Commands;
 using NationalInstruments.Controls.SourceModel.Internal;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
@@ -20,6 +18,7 @@ using NationalInstruments.PanelCommon.Common;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using JetBrains.Annotations;
 using System.ComponentModel;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {

@@ -5,7 +5,6 @@ using System.Windows.Automation;
 using System.Windows.Input;
 using System.Xml.Linq;
 using NationalInstruments.Controls.SourceModel.Internal;
-using NationalInstruments.Controls.SourceModel.Internal.BehaviorCreationHelpers;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -241,7 +240,7 @@ namespace NationalInstruments.Controls.SourceModel
                 // Adds namespace version zero so that files written with the earliest schema of
                 // the current namespace still parse.
                 return base.ParsableNamespaceVersionCompatibility.Concat(new ParsableNamespaceVersionCompatibility(
-                    Model.CurrentNamespace, NamespaceSchema.VersionZero).ToEnumerable());
+                    FrontPanelNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero).ToEnumerable());
             }
         }
 

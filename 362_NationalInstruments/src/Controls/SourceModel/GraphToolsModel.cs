@@ -35,7 +35,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(GraphToolsName, CanvasModelConstants.LVModelNamespace); }
+			get { return XName.Get(GraphToolsName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
 		}
 
 
@@ -44,7 +44,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		/// <param name="info">The info<see cref="IElementCreateInfo"/></param>
 		/// <returns>The <see cref="GraphToolsModel"/></returns>
-		[XmlParserFactoryMethod(GraphToolsName, CanvasModelConstants.LVModelNamespace)]
+		[XmlParserFactoryMethod(GraphToolsName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public static GraphToolsModel Create(IElementCreateInfo info)
 		{
 			var graphTools = new GraphToolsModel();

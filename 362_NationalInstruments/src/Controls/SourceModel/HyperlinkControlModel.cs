@@ -95,7 +95,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(HyperlinkControlName, CommonModelConstants.LVDesignNamespace); }
+            get { return XName.Get(HyperlinkControlName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <inheritdoc />
@@ -105,14 +105,14 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 // Files in the design namespace at schema version zero can also be parsed as this
                 // control.
-                return base.ParsableNamespaceVersionCompatibility.Concat((new ParsableNamespaceVersionCompatibility(CommonModelConstants.LVDesignNamespace, NamespaceSchema.VersionZero)).ToEnumerable());
+                return base.ParsableNamespaceVersionCompatibility.Concat((new ParsableNamespaceVersionCompatibility(FrontPanelNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero)).ToEnumerable());
             }
         }
 
         /// <summary>
         /// This Constructor is used by the XML reader
         /// </summary>
-        [XmlParserFactoryMethod(HyperlinkControlName, CommonModelConstants.LVDesignNamespace)]
+        [XmlParserFactoryMethod(HyperlinkControlName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public static HyperlinkControlModel Create(IElementCreateInfo info)
 		{
 			var result = new HyperlinkControlModel();

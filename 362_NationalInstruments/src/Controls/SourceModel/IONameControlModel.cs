@@ -17,6 +17,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
 using System.Globalization;
 using NationalInstruments.Linking;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {

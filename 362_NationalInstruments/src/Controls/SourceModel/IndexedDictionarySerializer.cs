@@ -43,7 +43,7 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                yield return new ParsableNamespaceVersionCompatibility(WellKnownNamespaces.ThisNamespace, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(FrontPanelNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
 

@@ -200,13 +200,13 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(IntensityGraphName, Model.CurrentNamespace); }
+            get { return XName.Get(IntensityGraphName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// Creates a new instance of <see cref="IntensityGraphModel"/>.
         /// </summary>
-        [XmlParserFactoryMethod(IntensityGraphName, Model.CurrentNamespace)]
+        [XmlParserFactoryMethod(IntensityGraphName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static IntensityGraphModel Create(IElementCreateInfo info)
         {
             var graph = new IntensityGraphModel();

@@ -37,7 +37,7 @@ namespace NationalInstruments.Controls.SourceModel
         public override bool SupportsNativeDataWrapper(Type clrType) => NativeDataWrapperSupportHelper.IsScalarArray(clrType);
 
         /// <inheritdoc />
-        public override Type GetControlTypeBasedOnDataType(DataTypes.ValriTor type)
+        public override Type GetControlTypeBasedOnDataType(NationalInstruments.DataTypes.ValriTor type)
         {
             // The intensity graph is always rendered the same way, whatever the bound data type.
             return typeof(IntensityGraph);
@@ -85,7 +85,7 @@ namespace NationalInstruments.Controls.SourceModel
             return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.Compatible);
         }
 
-        private bool CheckElementType(DataTypes.ValriTor elementType)
+        private bool CheckElementType(NationalInstruments.DataTypes.ValriTor elementType)
         {
             // A void element type has no runtime type to test, so it is rejected before the
             // conversion check.

@@ -7,6 +7,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -23,7 +24,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Pairs with KnobName in both XmlElementName and the parser factory attribute.
         /// </summary>
-        private const string ControlsDesignNamespace = "http://www.vendor.example/Controls.LabVIEW.Design";
+        private const string ControlsDesignNamespace = FrontPanelNamespaceSchema.ParsableNamespaceName;
 
         /// <summary>
         /// Knob class constructor

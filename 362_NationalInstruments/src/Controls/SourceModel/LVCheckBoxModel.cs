@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// Namespace of the XML element; it pairs with LVCheckBoxName both in XmlElementName and in
         /// the parser factory registration.
         /// </summary>
-        private const string ControlsDesignNamespace = "http://www.vendor.example/Controls.LabVIEW.Design";
+        private const string ControlsDesignNamespace = FrontPanelNamespaceSchema.ParsableNamespaceName;
 
         /// <summary>
         /// The name of the TextAlignment property.

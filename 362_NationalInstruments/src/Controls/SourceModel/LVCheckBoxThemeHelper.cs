@@ -12,7 +12,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <summary>
     /// Helper for generating themes for checkboxes in the palette that are not in our skin
     /// </summary>
-    [ExposeAttachedProperties(typeof(LVCheckBoxThemeHelper), WellKnownNamespaces.ThisNamespace)]
+    [ExposeAttachedProperties(typeof(LVCheckBoxThemeHelper), FrontPanelNamespaceSchema.ParsableNamespaceName)]
     public class LVCheckBoxThemeHelper: Element
     {
         // NOTE: We directly use a URI path in this class (PathToErrorStatusDisplayImages). In theory we shouldn't, since this class has no IDE dependency.
@@ -25,7 +25,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         private const string DisplayAsErrorStatusName = "DisplayAsErrorStatus";
 
-        private static readonly PropertySymbol DisplayAsErrorStatusSymbol = ExposeEnlistedAttachedProperty(XName.Get(DisplayAsErrorStatusName, WellKnownNamespaces.ThisNamespace),
+        private static readonly PropertySymbol DisplayAsErrorStatusSymbol = ExposeEnlistedAttachedProperty(XName.Get(DisplayAsErrorStatusName, FrontPanelNamespaceSchema.ParsableNamespaceName),
             PropertySerializers.BooleanSerializer, false, typeof(bool));
 
         /// <summary>

@@ -1,5 +1,4 @@
 using NationalInstruments.CommonModel;
-using NationalInstruments.Controls.PointSpaces;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
@@ -79,12 +78,12 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// An XML name for this model element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(Core.LocalizationHelpers.NotLocalized("LVColorBox"), ControlModelConstants.LabVIEWDesignNamespace);
+        public override XName XmlElementName => XName.Get(Core.LocalizationHelpers.NotLocalized("LVColorBox"), FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets a new instance of <see cref="LVColorBoxModel"/>.
         /// </summary>
-        [XmlParserFactoryMethod("LVColorBox", ControlModelConstants.LabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod("LVColorBox", FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static LVColorBoxModel Create(IElementCreateInfo info)
         {
             // The constructor is protected; callers use this factory, and Init must run before the

@@ -6,14 +6,13 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MocCommon.Serialization;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Transactions;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using Path = System.IO.Path;
 using System.Windows.Markup;
+using System.Windows.Controls;
 
 
 
@@ -445,7 +444,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <value></value>
         public override XName XmlElementName
         {
-            get { return XName.Get(LVDataGridColumnName, LabVIEWControlsSourceModelNamespace.Namespace); }
+            get { return XName.Get(LVDataGridColumnName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -453,7 +452,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">The info for this element parsing operation</param>
         /// <returns>A newly constructed LVDataGridColumn</returns>
-        [XmlParserFactoryMethod(LVDataGridColumnName, LabVIEWControlsSourceModelNamespace.Namespace)]
+        [XmlParserFactoryMethod(LVDataGridColumnName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public new static LVDataGridColumnModel Create(IElementCreateInfo info)
         {
             LVDataGridColumnModel dataGridColumnModel = new LVDataGridColumnModel();

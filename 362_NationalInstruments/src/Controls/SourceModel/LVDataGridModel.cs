@@ -17,8 +17,6 @@ using NationalInstruments.MocCommon;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Xml;
-using NationalInstruments.Utility;
 using IDiagramEvent = NationalInstruments.SourceModel.IDiagramEvent;
 
 namespace NationalInstruments.Controls.SourceModel
@@ -34,7 +32,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>Creates the DataGrid from the XML data.</summary>
         /// <param name="info">The data to create the element from</param>
         /// <returns>DataGrid</returns>
-        [XmlParserFactoryMethod(DataGridName, Namespace.ControlsLabViewDesignNamespace)]
+        [XmlParserFactoryMethod(DataGridName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static LVDataGridModel Create(IElementCreateInfo info)
         {
             var result = new LVDataGridModel();
@@ -50,7 +48,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>Gets the name of the corresponding object in the XML</summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(DataGridName, Namespace.ControlsLabViewDesignNamespace); }
+            get { return XName.Get(DataGridName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

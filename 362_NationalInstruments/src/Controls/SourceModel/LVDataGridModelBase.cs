@@ -20,6 +20,7 @@ namespace NationalInstruments.Controls.SourceModel
     using System.ComponentModel;
     using System.Linq;
     using System.Windows;
+using System.Windows.Controls;
 
     public abstract class LVDataGridModelBase : TabularControlModel, IConfigurationPaneControl, IDataTypeReferenceOwner, IDirectionalControl, IUIModelContext
     {

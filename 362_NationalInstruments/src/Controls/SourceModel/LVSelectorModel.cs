@@ -8,6 +8,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 namespace NationalInstruments.Controls.SourceModel
 {
     /// <summary>

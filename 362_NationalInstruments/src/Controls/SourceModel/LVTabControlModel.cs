@@ -14,6 +14,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -25,7 +26,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// The XML namespace of the persisted control.
         /// </summary>
-        private const string DesignNamespace = "http://www.vendor.example/Controls.LabVIEW.Design";
+        private const string DesignNamespace = FrontPanelNamespaceSchema.ParsableNamespaceName;
 
         /// <summary>
         /// The dynamic property representing the placement of the tab strip.

@@ -65,12 +65,12 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, CommonModelConstants.LVDesignNamespace); }
+            get { return XName.Get(ElementName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
         /// <summary>
         /// This Constructor is used by the XML reader
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, CommonModelConstants.LVDesignNamespace)]
+        [XmlParserFactoryMethod(ElementName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static LVTabItemModel Create(IElementCreateInfo createInfo)
         {
             var model = new LVTabItemModel();

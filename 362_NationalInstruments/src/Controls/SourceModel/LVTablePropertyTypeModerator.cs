@@ -4,7 +4,6 @@ using NationalInstruments.Controls.SkinProviders;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.SourceModel.Computation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
 using RT = NationalInstruments.Controls.Runtime;

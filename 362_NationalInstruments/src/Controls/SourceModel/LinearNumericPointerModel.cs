@@ -5,7 +5,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Compatibility.ValueChanges;
 
 namespace NationalInstruments.Controls.SourceModel
 {

@@ -26,12 +26,12 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// An XML name for this model element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ListBoxSelectorInfoName, ControlModelConstants.LabVIEWDesignNamespace);
+        public override XName XmlElementName => XName.Get(ListBoxSelectorInfoName, FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets a new instance of <see cref="ListBoxSelectorInfoModel"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ListBoxSelectorInfoName, ControlModelConstants.LabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod(ListBoxSelectorInfoName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static ListBoxSelectorInfoModel Create(IElementCreateInfo info)
         {
             // The constructor is protected, so this factory is the only way the parser and

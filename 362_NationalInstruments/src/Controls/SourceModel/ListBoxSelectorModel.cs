@@ -11,6 +11,7 @@ namespace NationalInstruments.Controls.SourceModel
 {
     using System.Xml.Linq;
     using NationalInstruments.CommonModel;
+using NationalInstruments.Core;
     using Core = NationalInstruments.Core;
 
     /// <summary>
@@ -81,7 +82,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// An XML name for this model element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ListBoxModelName, ControlModelConstants.LabVIEWDesignNamespace);
+        public override XName XmlElementName => XName.Get(ListBoxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets or sets the selection mode of the list box.
@@ -95,7 +96,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Gets a new instance of <see cref="ListBoxSelectorModel"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ListBoxModelName, ControlModelConstants.LabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod(ListBoxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static ListBoxSelectorModel Create(IElementCreateInfo info)
         {
             var selectorModel = new ListBoxSelectorModel();

@@ -70,7 +70,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(MaskedInputControlName, CommonModelConstants.LVDesignNamespace); }
+            get { return XName.Get(MaskedInputControlName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion
 
@@ -93,7 +93,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// This factory method is used by the XML reader
         /// </summary>
-        [XmlParserFactoryMethod(MaskedInputControlName, CommonModelConstants.LVDesignNamespace)]
+        [XmlParserFactoryMethod(MaskedInputControlName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static MaskedInputControlModel Create(IElementCreateInfo info)
         {
             var result = new MaskedInputControlModel();

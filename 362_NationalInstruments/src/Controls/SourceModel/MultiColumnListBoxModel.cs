@@ -208,7 +208,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">Element create info for the serialized parse data.</param>
         /// <returns>New instance of MultiColumnListBoxModel.</returns>
-        [XmlParserFactoryMethod(MultiColumnListBoxModelName, SourceModelUtility.ControlsDesignNamespace)]
+        [XmlParserFactoryMethod(MultiColumnListBoxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static MultiColumnListBoxModel Create(IElementCreateInfo info)
         {
             // Callers outside this type must go through this factory because the constructor is
@@ -220,7 +220,7 @@ namespace NationalInstruments.Controls.SourceModel
 
         /// <inheritdoc />
         public override XName XmlElementName =>
-            XName.Get(MultiColumnListBoxModelName, SourceModelUtility.ControlsDesignNamespace);
+            XName.Get(MultiColumnListBoxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <inheritdoc />
         public override XamlGenerationHelper XamlGenerationHelper =>

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -112,7 +113,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">The element create info for this node.</param>
         /// <returns>A NIListBoxModel.</returns>
-        [XmlParserFactoryMethod(ListBoxModelName, ControlsLabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod(ListBoxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static NIListBoxModel Create(IElementCreateInfo info)
         {
             NIListBoxModel model = new NIListBoxModel();
@@ -131,7 +132,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// the name are breaking.</summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ListBoxModelName, ControlsLabVIEWDesignNamespace); }
+            get { return XName.Get(ListBoxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Controls.Converters;
-using NationalInstruments.ControlsResources;
 using NationalInstruments.Core;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Descriptors;
@@ -19,6 +18,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Controls.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 using Array = System.Array;
 
 namespace NationalInstruments.Controls.SourceModel

@@ -19,8 +19,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.DocumentModel;
-using NationalInstruments.VI.SourceModel;
 using System.ComponentModel.Composition;
 
 namespace NationalInstruments.Controls.SourceModel

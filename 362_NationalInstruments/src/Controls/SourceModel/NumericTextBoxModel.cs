@@ -132,7 +132,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(NumericTextName, Globals.Namespace); }
+            get { return XName.Get(NumericTextName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">IElementCreateInfo containing the creation information</param>
         /// <returns>A new NumericTextBoxModel based on the information in the creation info object</returns>
-        [XmlParserFactoryMethod(NumericTextName, Globals.Namespace)]
+        [XmlParserFactoryMethod(NumericTextName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static NumericTextBoxModel Create(IElementCreateInfo info)
         {
             NumericTextBoxModel model = new NumericTextBoxModel();

@@ -29,7 +29,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// </summary>
     public override XName XmlElementName
     {
-      get { return XName.Get(OdometerName, HelperConstants.LabVIEWDesignNamespace); }
+      get { return XName.Get(OdometerName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
     }
 
     /// <summary>
@@ -37,7 +37,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// </summary>
     /// <param name="info">The info</param>
     /// <returns>The created odometer model</returns>
-    [XmlParserFactoryMethod(OdometerName, HelperConstants.LabVIEWDesignNamespace)]
+    [XmlParserFactoryMethod(OdometerName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
     public static OdometerModel Create(IElementCreateInfo info)
     {
       var model = new OdometerModel();

@@ -11,6 +11,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -64,7 +65,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <inheritdoc/>
     public override XName XmlElementName
     {
-      get { return XName.Get(OpaqueRefnumName, LabVIEWNamespaces.DesignNamespace); }
+      get { return XName.Get(OpaqueRefnumName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
     }
 
     /// <inheritdoc/>
@@ -86,7 +87,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <param name="info">Information about how to create the OpaqueRefnumModel.
     /// Usually backed by a XamlElement and ElementCreateInfo.</param>
     /// <returns>A new instance of this element.</returns>
-    [XmlParserFactoryMethod(OpaqueRefnumName, LabVIEWNamespaces.DesignNamespace)]
+    [XmlParserFactoryMethod(OpaqueRefnumName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
     public static OpaqueRefnumModel Create(IElementCreateInfo info)
     {
       var createdModel = new OpaqueRefnumModel();

@@ -1,5 +1,4 @@
 using NationalInstruments.CommonModel;
-using NationalInstruments.Controls.LabVIEW.Design.Properties;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -7,8 +6,6 @@ using NationalInstruments.DataValues;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Core;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.Panels;
-using NationalInstruments.Panels.Controls.Operations;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System;
@@ -17,6 +14,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -110,7 +108,7 @@ namespace NationalInstruments.Controls.SourceModel
 		{
 			get
 			{
-				return XName.Get(PathSelectorName, LabVIEW.Design.Helper.Namespace);
+				return XName.Get(PathSelectorName, FrontPanelNamespaceSchema.ParsableNamespaceName);
 			}
 		}
 
@@ -119,7 +117,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		/// <param name="info">Information to initialize the created PathSelectorModel.</param>
 		/// <returns>The new PathSelectorModel instance.</returns>
-		[XmlParserFactoryMethod(PathSelectorName, LabVIEW.Design.Helper.Namespace)]
+		[XmlParserFactoryMethod(PathSelectorName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public static PathSelectorModel Create(IElementCreateInfo info)
 		{
 			var pathSelectorModel = new PathSelectorModel();

@@ -1,5 +1,3 @@
-using NationalInstruments.Panels;
-using NationalInstruments.Panels.Controls.Operations;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Controls.SourceModel;

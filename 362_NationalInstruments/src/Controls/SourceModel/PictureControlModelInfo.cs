@@ -3,7 +3,6 @@ using System.Linq;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PropertiesInfo;
 
 namespace NationalInstruments.Controls.SourceModel
 {

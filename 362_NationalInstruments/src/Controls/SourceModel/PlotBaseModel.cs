@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.LabVIEW.Design;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
@@ -74,7 +73,7 @@ namespace NationalInstruments.Controls.SourceModel
 				// namespaces.
 				return base.ParsableNamespaceVersionCompatibility.Concat(new[]
 				{
-					new ParsableNamespaceVersionCompatibility(LabVIEW.Design.Helper.Namespace, NamespaceSchema.VersionZero),
+					new ParsableNamespaceVersionCompatibility(FrontPanelNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero),
 				});
 			}
 		}

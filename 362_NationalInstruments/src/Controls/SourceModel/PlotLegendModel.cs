@@ -34,7 +34,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(PlotLegendName, ControlDesignNamespaceInfo.Namespace); }
+			get { return XName.Get(PlotLegendName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>
@@ -56,7 +56,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		/// <param name="info"><see cref="IElementCreateInfo"/> of model.</param>
 		/// <returns><see cref="PlotLegendModel"/>.</returns>
-		[XmlParserFactoryMethod(PlotLegendName, ControlDesignNamespaceInfo.Namespace)]
+		[XmlParserFactoryMethod(PlotLegendName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public static PlotLegendModel Create(IElementCreateInfo info)
 		{
 			PlotLegendModel plotLegend = new PlotLegendModel();

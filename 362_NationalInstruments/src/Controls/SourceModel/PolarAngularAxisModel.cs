@@ -67,7 +67,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(PolarAngularAxisName, ControlDesignNamespaceInfo.Namespace); }
+			get { return XName.Get(PolarAngularAxisName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		/// <param name="info"><see cref="IElementCreateInfo"/> of model.</param>
 		/// <returns><see cref="PolarAngularAxisModel"/>.</returns>
-		[XmlParserFactoryMethod(PolarAngularAxisName, ControlDesignNamespaceInfo.Namespace)]
+		[XmlParserFactoryMethod(PolarAngularAxisName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public static PolarAngularAxisModel Create(IElementCreateInfo info)
 		{
 			var result = new PolarAngularAxisModel();

@@ -241,7 +241,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(PolarGraphName, ControlDesignNamespaceInfo.Namespace); }
+			get { return XName.Get(PolarGraphName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>
@@ -249,7 +249,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		/// <param name="info"><see cref="IElementCreateInfo"/> of model.</param>
 		/// <returns><see cref="PolarGraphModel"/>.</returns>
-		[XmlParserFactoryMethod(PolarGraphName, ControlDesignNamespaceInfo.Namespace)]
+		[XmlParserFactoryMethod(PolarGraphName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public static PolarGraphModel Create(IElementCreateInfo info)
 		{
 			var result = new PolarGraphModel();

@@ -30,7 +30,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// Retrieves the type to render based on the NI Data Value 
         /// </summary>
         /// <param name="type">ValriTor of the property</param>
-        public override Type GetControlTypeBasedOnDataType(DataTypes.ValriTor type)
+        public override Type GetControlTypeBasedOnDataType(NationalInstruments.DataTypes.ValriTor type)
         {
             // The polar graph control is used for every data type.
             return typeof(PolarGraph);

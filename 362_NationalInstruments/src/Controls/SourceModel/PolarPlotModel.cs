@@ -21,7 +21,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		public override XName XmlElementName
 		{
-			get { return XName.Get(PlotName, ControlDesignNamespaceInfo.Namespace); }
+			get { return XName.Get(PlotName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
 		}
 
 		/// <summary>
@@ -29,7 +29,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// </summary>
 		/// <param name="info"><see cref="IElementCreateInfo"/> of model.</param>
 		/// <returns><see cref="PolarPlotModel"/>.</returns>
-		[XmlParserFactoryMethod(PlotName, ControlDesignNamespaceInfo.Namespace)]
+		[XmlParserFactoryMethod(PlotName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
 		public static PolarPlotModel Create(IElementCreateInfo info)
 		{
 			var result = new PolarPlotModel();

@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.Controls.SourceModel.Internal;
-using NationalInstruments.Controls.SourceModel.Persistence;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;

@@ -1,4 +1,3 @@
-using NationalInstruments.Controls.Industry;
 using NationalInstruments.Controls.LabVIEW;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;

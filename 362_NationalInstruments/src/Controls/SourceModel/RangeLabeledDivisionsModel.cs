@@ -3,7 +3,6 @@ using System.Windows;
 using System.Xml.Linq;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Core;
-using NationalInstruments.DataflowControls.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -11,9 +10,7 @@ using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.PlatformValues.Restricted;
 using NationalInstruments.Restricted;
-using static NationalInstruments.Controls.Models.ModelUtilities;
 using PropertySymbolAttributes = NationalInstruments.DynamicProperties.PropertySymbolAttributes;
 
 namespace NationalInstruments.Controls.SourceModel
@@ -30,7 +27,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">Information needed to create an element.</param>
         /// <returns>The created element.</returns>
-        [XmlParserFactoryMethod(RangeLabeledDivisionsName, CDContract.ControlDesigntimeNamespaceName)]
+        [XmlParserFactoryMethod(RangeLabeledDivisionsName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static RangeLabeledDivisionsModel Create(IElementCreateInfo info)
         {
             var model = new RangeLabeledDivisionsModel();

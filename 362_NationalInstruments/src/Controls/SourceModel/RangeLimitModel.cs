@@ -249,7 +249,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// Creates a new instance of the model using the specified creation information.
         /// </summary>
         /// <param name="info">Specifies creation information.</param>
-        [XmlParserFactoryMethod(RangeLimitName, Constants.XmlNamespace)]
+        [XmlParserFactoryMethod(RangeLimitName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static RangeLimitModel Create(IElementCreateInfo info)
         {
             RangeLimitModel control = new RangeLimitModel();
@@ -360,7 +360,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </returns>    
         public override System.Xml.Linq.XName XmlElementName
         {
-            get { return XName.Get(RangeLimitName, Constants.XmlNamespace); }
+            get { return XName.Get(RangeLimitName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
         #endregion
 

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using NationalInstruments.Core;
-using NationalInstruments.DesignPanel.LibraryFormat;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.UIModelToRuntime;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;

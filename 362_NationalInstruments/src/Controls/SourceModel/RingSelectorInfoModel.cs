@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.Controls.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;

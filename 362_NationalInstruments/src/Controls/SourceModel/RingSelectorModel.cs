@@ -132,7 +132,7 @@ namespace NationalInstruments.Controls.SourceModel
         {
             // Changing this name or namespace breaks loading of saved files, which are matched on
             // the same pair in the Create attribute.
-            get { return XName.Get(RingName, FileFormatConstants.LabVIEWDesignNamespace); }
+            get { return XName.Get(RingName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">The creation info.</param>
         /// <returns>An instance of <see cref="RingSelectorModel"/>.</returns>
-        [XmlParserFactoryMethod("RingSelector", FileFormatConstants.LabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod("RingSelector", FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static RingSelectorModel Create(IElementCreateInfo info)
         {
             // The constructor is protected so the parser and this factory are the only ways in;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments;
-using NationalInstruments.Controls.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;

@@ -6,7 +6,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Visitors;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;

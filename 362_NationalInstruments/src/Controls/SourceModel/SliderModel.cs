@@ -57,7 +57,7 @@ namespace NationalInstruments.Controls.SourceModel
 
         public override XName XmlElementName
         {
-            get { return XName.Get(SliderName, FileFormatConstants.LabVIEWDesignNamespace); }
+            get { return XName.Get(SliderName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         #endregion
@@ -138,7 +138,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">The creation info.</param>
         /// <returns>An instance of <see cref="SliderModel"/>.</returns>
-        [XmlParserFactoryMethod("Slider", FileFormatConstants.LabVIEWDesignNamespace)]
+        [XmlParserFactoryMethod("Slider", FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static SliderModel Create(IElementCreateInfo info)
         {
             var model = new SliderModel();
@@ -285,7 +285,7 @@ namespace NationalInstruments.Controls.SourceModel
             {
             }
 
-            public override System.Type GetControlTypeBasedOnDataType(DataTypes.ValriTor type)
+            public override System.Type GetControlTypeBasedOnDataType(NationalInstruments.DataTypes.ValriTor type)
             {
                 return GetControlType(type);
             }

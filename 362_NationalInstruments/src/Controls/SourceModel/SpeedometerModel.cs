@@ -6,7 +6,6 @@ using System.Xml.Linq;
 
 using NationalInstruments;
 using NationalInstruments.Controls.Rendering;
-using NationalInstruments.Controls.Industry;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -49,14 +48,14 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Gets the XML element name of this model.
         /// </summary>
-        public override XName XmlElementName => XName.Get(SpeedometerName, LabVIEWDesignHelper.Namespace);
+        public override XName XmlElementName => XName.Get(SpeedometerName, FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates a new model.
         /// </summary>
         /// <param name="info">The instance creation info.</param>
         /// <returns>The new model.</returns>
-        [XmlParserFactoryMethod(SpeedometerName, LabVIEWDesignHelper.Namespace)]
+        [XmlParserFactoryMethod(SpeedometerName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static SpeedometerModel Create(IElementCreateInfo info)
         {
             // The constructor is protected, so this factory is the only way the XML parser obtains

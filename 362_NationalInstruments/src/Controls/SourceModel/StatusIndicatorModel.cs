@@ -23,7 +23,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">Element create info for the serialized parse data.</param>
         /// <returns>New instance of StatusIndicatorModel.</returns>
-        [XmlParserFactoryMethod(StatusIndicatorName, SourceModelUtility.ControlsDesignNamespace)]
+        [XmlParserFactoryMethod(StatusIndicatorName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static StatusIndicatorModel Create(IElementCreateInfo info)
         {
             // The variable name has no special meaning; this factory only creates and initializes
@@ -105,7 +105,7 @@ namespace NationalInstruments.Controls.SourceModel
 
         #region Overrides
 
-        public override XName XmlElementName => XName.Get(StatusIndicatorName, SourceModelUtility.ControlsDesignNamespace);
+        public override XName XmlElementName => XName.Get(StatusIndicatorName, FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         public override XamlGenerationHelper XamlGenerationHelper => new StatusIndicatorXamlHelper();
 

@@ -53,7 +53,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Symbol for <see cref="TextDisplayMode"/>.
         /// </summary>
-        public static readonly PropertySymbol TextDisplayModeSymbol = ExposePropertySymbol<StringControlModel>(TextDisplayModeName, SMTextDisplayMode.Normal);
+        public static readonly PropertySymbol TextDisplayModeSymbol = ExposePropertySymbol<StringControlModel>(TextDisplayModeName, SMTextDisplayMode.Default);
 
         /// <summary>
         /// Symbol for <see cref="TextAlignment"/>.
@@ -79,7 +79,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// either breaks parsing of saved files, since the parser factory method is registered with
         /// the same pair.
         /// </summary>
-        private const string ControlParseNamespace = "http://www.vendor.example/Controls.LabVIEW.Design";
+        private const string ControlParseNamespace = "http://www.ni.com/Controls.LabVIEW.Design";
         #endregion
 
         #region Constructors, xml parsers
@@ -390,7 +390,7 @@ namespace NationalInstruments.Controls.SourceModel
                 case TextAlignmentName:
                     return SMTextAlignment.Left;
                 case TextDisplayModeName:
-                    return SMTextDisplayMode.Normal;
+                    return SMTextDisplayMode.Default;
                 default:
                     return base.DefaultValue(identifier);
             }

@@ -8,28 +8,22 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.RuntimeWriter;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Runtime;
-using NationalInstruments.Controls.Runtime.Converters;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Editing;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.SourceModel.Computation;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.EditInteractions;
 using NationalInstruments.SourceModel.Persistence;
+using MarkupExtension = NationalInstruments.SourceModel.MarkupExtension;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 using ControlsRuntime = NationalInstruments.Controls.Runtime;
-using Property = NationalInstruments.DynamicProperties.Property;
-using PropertyCollection = NationalInstruments.DynamicProperties.PropertyCollection;
 
 namespace NationalInstruments.Controls.SourceModel
 {

@@ -2,7 +2,6 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.PanelRuntime.Export.Language;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;

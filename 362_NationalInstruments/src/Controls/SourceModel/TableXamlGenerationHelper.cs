@@ -4,19 +4,16 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.Compiler.RuntimeWriter;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
-using Property = NationalInstruments.DynamicProperties.Property;
 using NationalInstruments.Controls.Runtime;
 
 namespace NationalInstruments.Controls.SourceModel

@@ -28,7 +28,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// </summary>
     public override XName XmlElementName
     {
-      get { return XName.Get(TachometerName, HelperConstants.LabVIEWDesignNamespace); }
+      get { return XName.Get(TachometerName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// </summary>
     /// <param name="info">The info</param>
     /// <returns>The created tachometer model</returns>
-    [XmlParserFactoryMethod(TachometerName, HelperConstants.LabVIEWDesignNamespace)]
+    [XmlParserFactoryMethod(TachometerName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
     public static TachometerModel Create(IElementCreateInfo info)
     {
       var model = new TachometerModel();

@@ -22,7 +22,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         private const string TankName = "Tank";
 
-        private const string ControlsDesignNamespace = "http://www.vendor.example/Controls.LabVIEW.Design";
+        private const string ControlsDesignNamespace = FrontPanelNamespaceSchema.ParsableNamespaceName;
 
         /// <summary>
         /// Tank class constructor

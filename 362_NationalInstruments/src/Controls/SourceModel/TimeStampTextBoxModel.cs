@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.Compiler.SourceModel.SyntaxTree;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
@@ -15,8 +14,6 @@ using NationalInstruments.FeatureToggles;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
-using NationalInstruments.PanelCommon.SourceModel.Fields;
-using NationalInstruments.SourceModel.FieldModel;
 using TimeValueFormatter = NationalInstruments.Controls.Primitives.TimeValueFormatter;
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -74,7 +71,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(TimeStampTextBoxName, XmlNamespaces.LabviewDesign); }
+            get { return XName.Get(TimeStampTextBoxName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -83,7 +80,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         /// <param name="info">The ElementCreateInfo that describes how to create this item.</param>
         /// <returns>A new instance of TimeStampTextBoxModel</returns>
-        [XmlParserFactoryMethod("TimeStampTextBox", XmlNamespaces.LabviewDesign)]
+        [XmlParserFactoryMethod("TimeStampTextBox", FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static TimeStampTextBoxModel Create(IElementCreateInfo info)
         {
             TimeStampTextBoxModel clock = new TimeStampTextBoxModel();

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.SourceModel.Internal;
-using NationalInstruments.Controls.SourceModel.Internal.BehaviorCreationHelpers;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -13,6 +12,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using LocalizedStrings = NationalInstruments.Controls.LabVIEW.Design.Resources.LocalizedStrings;
 using NationalInstruments.Restricted.SourceModel;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -26,7 +26,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Creates a new instance of <see cref="TwoStateImageButtonModel"/>.
         /// </summary>
-        [XmlParserFactoryMethod(ImageButtonName, Model.CurrentNamespace)]
+        [XmlParserFactoryMethod(ImageButtonName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static TwoStateImageButtonModel Create(IElementCreateInfo info)
         {
             var control = new TwoStateImageButtonModel();
@@ -48,7 +48,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ImageButtonName, Model.CurrentNamespace); }
+            get { return XName.Get(ImageButtonName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>

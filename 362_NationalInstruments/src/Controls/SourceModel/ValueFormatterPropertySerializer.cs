@@ -466,7 +466,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         public override IEnumerable<ParsableNamespaceVersionCompatibility> ParsableNamespaceVersionCompatibility
         {
-            get { yield return new ParsableNamespaceVersionCompatibility(LabVIEWDesignHelper.Namespace, NamespaceSchema.VersionZero); }
+            get { yield return new ParsableNamespaceVersionCompatibility(FrontPanelNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero); }
         }
 
 

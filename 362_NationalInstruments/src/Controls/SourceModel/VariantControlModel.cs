@@ -16,6 +16,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {

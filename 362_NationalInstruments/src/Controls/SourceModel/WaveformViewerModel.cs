@@ -10,6 +10,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataValues;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
+using IProvidePropertyBindingBehavior = NationalInstruments.PanelCommon.SourceModel.IProvidePropertyBindingBehavior;
 
 namespace NationalInstruments.Controls.SourceModel
 {

@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel.Mutation
 {
@@ -9,6 +12,19 @@ namespace NationalInstruments.SourceModel.Mutation
     public static class MutationHelpers
     {
         private const string ProjectElementName = "Project";
+
+        /// <summary>
+        /// Picks the elements parsed into a model of the given type (or a type derived from it), as the factory tells
+        /// from their names (362's, 309's and 371's mutations call it).
+        /// </summary>
+        /// <param name="elements">The elements to pick from.</param>
+        /// <param name="modelType">The model type.</param>
+        /// <param name="factory">The factory that knows the parsed types.</param>
+        /// <returns>The elements of the type.</returns>
+        public static IEnumerable<XElement> ElementsOfType(this IEnumerable<XElement> elements, Type modelType, ParsedElementFactory factory)
+        {
+            return elements.Where(element => modelType.IsAssignableFrom(factory.GetElementType(element.Name) ?? typeof(void)));
+        }
 
         /// <summary>
         /// Reads a saved value written with its type tag in front ("[int]5"): when the text carries the given tag,

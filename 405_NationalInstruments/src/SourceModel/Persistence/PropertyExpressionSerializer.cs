@@ -1,12 +1,110 @@
+using System.Globalization;
+using NationalInstruments.Composition;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.Restricted.RuntimeSerialization;
+
 namespace NationalInstruments.SourceModel.Persistence
 {
     /// <summary>
     /// The writer and reader of panel models' property expressions. A model expression (a reference to another model)
     /// is resolved after parsing, in the post-parse fixup of this name, which other fixups are ordered after.
+    /// A value is written in the tagged form "[tag]text" ("[float]12.5", "[bool]True", "[null]"), through the type
+    /// converter that the composition host exports for the value's type (<see cref="TagValueConverterImports"/>),
+    /// and read back through the converter of its tag as a <see cref="ValueExpression"/>.
     /// </summary>
-    public class PropertyExpressionSerializer
+    public class PropertyExpressionSerializer : BasePropertySerializer
     {
         /// <summary>The name of the post-parse fixup that resolves model expressions.</summary>
         public const string ResolveModelExpressionFixupName = "ResolveModelExpression";
+
+        /// <summary>The tag of a null value.</summary>
+        protected const string NullTag = "null";
+
+        /// <summary>The serializer's shared instance.</summary>
+        public static readonly PropertyExpressionSerializer StaticInstance = new PropertyExpressionSerializer();
+
+        /// <inheritdoc />
+        public override void Generate(SerializablePropertySymbol symbol, IElementPropertyGenerator generator, object value)
+        {
+            value = value is PropertyExpression expression ? expression.CurrentValue : value;
+            if (value == null)
+            {
+                generator.WriteValue(FormatValue(NullTag, string.Empty));
+                return;
+            }
+            var converter = FindConverters(generator.Owner?.Host)?.FindTypeConverter(value);
+            if (converter == null)
+            {
+                base.Generate(symbol, generator, value);
+                return;
+            }
+            generator.WriteValue(FormatValue(
+                converter.Metadata.ConvertedTypeTag,
+                converter.Value.ConvertToString(null, CultureInfo.InvariantCulture, value)));
+        }
+
+        /// <inheritdoc />
+        public override bool TryParse(SerializablePropertySymbol symbol, IElementPropertyParser parser, out object value)
+        {
+            value = null;
+            string tag, text;
+            if (!TrySplitTag(parser.PropertyValue, out tag, out text))
+            {
+                return false;
+            }
+            if (tag != NullTag)
+            {
+                var converter = FindConverters(parser.Host)?.FindTypeConverter(tag);
+                if (converter == null)
+                {
+                    return false;
+                }
+                value = converter.Value.ConvertFromString(null, CultureInfo.InvariantCulture, text);
+            }
+            value = new ValueExpression(value);
+            return true;
+        }
+
+        /// <inheritdoc />
+        public override bool IsSet(SerializablePropertySymbol symbol, Element element, object currentValue, object defaultValue)
+        {
+            return base.IsSet(symbol, element, (currentValue as PropertyExpression)?.CurrentValue ?? currentValue, defaultValue);
+        }
+
+        /// <summary>
+        /// Writes a value under its tag: "[tag]text".
+        /// </summary>
+        /// <param name="tag">The tag of the value's type.</param>
+        /// <param name="text">The value's text.</param>
+        /// <returns>The tagged text.</returns>
+        protected static string FormatValue(string tag, string text)
+        {
+            return "[" + tag + "]" + text;
+        }
+
+        /// <summary>
+        /// Splits a tagged text at its first ']' into its tag and the value's text.
+        /// </summary>
+        /// <param name="taggedText">The text read.</param>
+        /// <param name="tag">The tag.</param>
+        /// <param name="text">The value's text.</param>
+        /// <returns>Whether the text was tagged.</returns>
+        protected static bool TrySplitTag(string taggedText, out string tag, out string text)
+        {
+            tag = text = null;
+            var end = taggedText?.IndexOf(']') ?? -1;
+            if (taggedText == null || taggedText.Length == 0 || taggedText[0] != '[' || end < 0)
+            {
+                return false;
+            }
+            tag = taggedText.Substring(1, end - 1);
+            text = taggedText.Substring(end + 1);
+            return true;
+        }
+
+        private static TagValueConverterImports FindConverters(ICompositionHost host)
+        {
+            return host?.GetSharedExportedValueOrDefault<TagValueConverterImports>();
+        }
     }
 }

@@ -2,7 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.MocCommon.PackageSupport;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System.Collections.Immutable;

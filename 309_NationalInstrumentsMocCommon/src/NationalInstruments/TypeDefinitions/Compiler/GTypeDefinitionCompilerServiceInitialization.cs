@@ -1,5 +1,4 @@
 using NationalInstruments.Compiler;
-using NationalInstruments.MocCommon.PackageSupport;
 using NationalInstruments.SourceModel.Envoys;
 using System.ComponentModel.Composition;
 

@@ -1,13 +1,11 @@
 using System;
 using NationalInstruments.Common;
 using NationalInstruments.Compiler;
-using NationalInstruments.Controls.LabVIEW.Design.Properties;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Models;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Controls.SourceModel.Internal;

@@ -3,7 +3,6 @@ using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.NIFXIntegration.Design;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;

@@ -4,6 +4,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Adorners
 	{

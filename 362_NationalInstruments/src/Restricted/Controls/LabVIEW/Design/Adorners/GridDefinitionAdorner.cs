@@ -6,6 +6,7 @@ using System.Windows.Media;
 using NationalInstruments.Design;
 using System.Windows.Data;
 using NationalInstruments.Core;
+using VisualCollection = System.Windows.Media.VisualCollection;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Adorners
 	{

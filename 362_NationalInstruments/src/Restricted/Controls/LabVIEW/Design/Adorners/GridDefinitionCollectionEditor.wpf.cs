@@ -4,11 +4,9 @@ using System.Diagnostics.Contracts;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using NationalInstruments.Controls.LabVIEW.Design.Properties;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Models;
 using Point = System.Windows.Point;
 using System.Windows.Controls.Primitives;
 

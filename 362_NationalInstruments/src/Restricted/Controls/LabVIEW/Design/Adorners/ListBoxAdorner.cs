@@ -3,9 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls;
-using NationalInstruments.DesignEditing;
 using NationalInstruments.Design;
-using NationalInstruments.Controls.LabVIEW.Design.Properties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.SourceModel;
 

@@ -1,14 +1,10 @@
 using System.Windows;
 using System.Windows.Documents;
-using Microsoft.Practices.Prism.SharedInterfaces;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Controls.Design.Primitives;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Controls.SourceModel.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;

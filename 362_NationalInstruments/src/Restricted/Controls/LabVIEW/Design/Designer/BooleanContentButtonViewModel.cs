@@ -8,7 +8,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
   public abstract class BooleanContentButtonViewModel : 
     BooleanControlViewModel,
      
-    NationalInstruments.SourceModel.ITextEditable,
+    NationalInstruments.Design.ITextEditable,
      
     NationalInstruments.Core.IChainedService,
      
@@ -192,24 +192,24 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       }
     }
 
-    public virtual NationalInstruments.Core.PlatformVisual EditText (NationalInstruments.Core.PlatformVisual source, NationalInstruments.SourceModel.TextEditorNavigation navigate)
+    public virtual NationalInstruments.Core.PlatformVisual EditText (NationalInstruments.Core.PlatformVisual source, NationalInstruments.Design.TextEditorNavigation navigate)
     {
       // Tab navigation between captions restarts editing on the same source; any other navigation
       // ends editing by returning the null visual.
-      if (navigate == NationalInstruments.SourceModel.TextEditorNavigation.Next || navigate == NationalInstruments.SourceModel.TextEditorNavigation.Previous)
+      if (navigate == NationalInstruments.Design.TextEditorNavigation.Next || navigate == NationalInstruments.Design.TextEditorNavigation.Previous)
       {
         return EditText(source);
       }
       return NationalInstruments.Core.PlatformVisual.NullVisual;
     }
 
-    public virtual bool FinishEdit (NationalInstruments.Core.PlatformVisual source, NationalInstruments.SourceModel.TextEntryEditResult result)
+    public virtual bool FinishEdit (NationalInstruments.Core.PlatformVisual source, NationalInstruments.Design.TextEntryEditResult result)
     {
       var model = BooleanContentModel;
       string text = ((System.Windows.Controls.TextBlock)(System.Windows.FrameworkElement)source).Text;
       // An empty caption is never stored: cancelling or clearing the text puts the model's current
       // caption back on the element and undoes the live resize.
-      if (result == NationalInstruments.SourceModel.TextEntryEditResult.Cancel || string.IsNullOrEmpty(text))
+      if (result == NationalInstruments.Design.TextEntryEditResult.Cancel || string.IsNullOrEmpty(text))
       {
         SetText(source, EditingTrueContent ? model.TrueContent : model.FalseContent);
       }
@@ -241,7 +241,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
       BooleanContentElement.CanSwitchToFastTemplateNow = true;
       // Returns false only for cancel; an empty-text commit still reports success even though the
       // old caption was restored.
-      return result != NationalInstruments.SourceModel.TextEntryEditResult.Cancel;
+      return result != NationalInstruments.Design.TextEntryEditResult.Cancel;
     }
 
     public override void CreateCommandContent (NationalInstruments.Core.ICommandPresentationContext context)

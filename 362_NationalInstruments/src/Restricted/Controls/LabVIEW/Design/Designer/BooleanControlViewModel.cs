@@ -8,7 +8,6 @@ using System.Windows.Media;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Controls.Styles;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;

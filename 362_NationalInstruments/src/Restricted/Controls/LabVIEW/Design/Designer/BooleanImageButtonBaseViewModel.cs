@@ -1,9 +1,7 @@
 using Controls =  NationalInstruments.Controls;
 using SourceModel = NationalInstruments.SourceModel;
 using System.Windows.Media;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Controls.Design.Primitives;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.SourceModel;
@@ -12,6 +10,7 @@ using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.RuntimeSerialization;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

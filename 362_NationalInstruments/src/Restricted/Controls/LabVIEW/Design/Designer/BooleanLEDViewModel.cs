@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Foundation = NationalInstruments.Foundation;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.SourceModel;

@@ -14,7 +14,6 @@ using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.FeatureToggles;
 
-using static NationalInstruments.Design.ContentFontSettingCommand;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

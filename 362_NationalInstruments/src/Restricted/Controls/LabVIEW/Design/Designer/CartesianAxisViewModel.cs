@@ -5,10 +5,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.MocCommon.Plotting;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.Restricted.Controls.LabVIEW.Design.Properties;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using System;
@@ -21,7 +19,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Threading;
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Controls.Industry.Shell;
 using NationalInstruments.FeatureToggles;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
@@ -473,7 +470,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             base.AddComponent(componentViewModel);
         }
 
-        public override void ComponentRemoved(SourceModel.Element owner, SourceModel.Element oldComponent, TransactionItem transactionItem)
+        public override void ComponentRemoved(NationalInstruments.SourceModel.Element owner, NationalInstruments.SourceModel.Element oldComponent, TransactionItem transactionItem)
         {
             base.ComponentRemoved(owner, oldComponent, transactionItem);
             if (oldComponent is GridLinesModel)

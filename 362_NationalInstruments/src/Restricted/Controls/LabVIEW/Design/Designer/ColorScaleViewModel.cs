@@ -15,14 +15,12 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Serialization;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.LabVIEW.Design;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using ColorScaleModel = NationalInstruments.Controls.SourceModel.ColorScaleModel;
-using NationalInstruments.DataServices;
 using NationalInstruments.Controls.Shell;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer

@@ -8,15 +8,12 @@ using NationalInstruments.SourceModel;
 
 using System.ComponentModel;
 using NationalInstruments.Controls.LabVIEW.Design;
-using NationalInstruments.Controls.SourceModel.Persistence;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
-using NationalInstruments.Serialization;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Controls.Primitives;
 using Compass = NationalInstruments.Controls.Compass;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.SourceModel.Gui;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Controls.LabVIEW.SourceModel;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;

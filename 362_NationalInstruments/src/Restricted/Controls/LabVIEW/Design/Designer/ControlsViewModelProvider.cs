@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
     /// <summary>
     /// Provides a basic ViewModelProvider that provides shapes.
     /// </summary>
-    [ExportProvideViewModels(typeof(Shell.DocumentEditControl))]
+    [ExportProvideViewModels(typeof(NationalInstruments.Shell.DocumentEditControl))]
     public class ControlsViewModelProvider : ViewModelProvider
     {
         /// <summary>

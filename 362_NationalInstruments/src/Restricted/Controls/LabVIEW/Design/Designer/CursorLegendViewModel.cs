@@ -18,6 +18,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using System.Linq;
 using System.Windows.Controls;
+using NationalInstruments.Controls;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

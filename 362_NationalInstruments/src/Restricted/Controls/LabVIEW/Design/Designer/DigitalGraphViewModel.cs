@@ -14,18 +14,15 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Runtime;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.ControlsDesign;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.Util;
 using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Core;
-using NationalInstruments.Design.SourceModel;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

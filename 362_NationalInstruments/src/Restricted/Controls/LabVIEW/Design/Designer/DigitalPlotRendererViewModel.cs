@@ -1,8 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Presentation;
-using NationalInstruments.Restricted.Controls.LabVIEW.Design.Trace;
 using NationalInstruments.Restricted.Controls.SourceModel;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;

@@ -5,8 +5,6 @@ using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Presentation;
-using NationalInstruments.Restricted.Controls.LabVIEW.Design.Trace;
 using NationalInstruments.Restricted.Controls.SourceModel;
 using NationalInstruments.SourceModel;
 using System.Collections.Generic;

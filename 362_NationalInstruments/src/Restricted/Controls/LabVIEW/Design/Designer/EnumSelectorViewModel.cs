@@ -10,9 +10,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.CommonModel;
 using NationalInstruments.PanelCommon.Design;
-using NationalInstruments.CompilerTypes;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.Design.Helpers;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 	{

@@ -11,7 +11,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
-using NationalInstruments.Controls.LabVIEW.Design.View;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Controls.Shell;
@@ -25,7 +24,6 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
-using EnumerableExtensions = NationalInstruments.EnumerableExtensions;
 using EnumerableHelper = NationalInstruments.EnumerableHelper;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer

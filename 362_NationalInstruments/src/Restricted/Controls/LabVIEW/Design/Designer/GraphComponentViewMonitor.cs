@@ -2,7 +2,6 @@ using System.Windows;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Design;
-using NationalInstruments.Design.ViewModelMonitors;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer

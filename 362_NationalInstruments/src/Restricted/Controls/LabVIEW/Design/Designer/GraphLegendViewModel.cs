@@ -14,7 +14,6 @@ using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.LabVIEW.OperateAndDebug;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.SourceModel;
 

@@ -10,7 +10,6 @@ using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.Design;
-using NationalInstruments.PanelCommon.Design.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.Design;

@@ -11,7 +11,6 @@ using NationalInstruments.Design;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.Models;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.LabVIEW.Design.Resources;
@@ -564,7 +563,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             UniqueId = "NI.IONameControl:ShowTypeCommand"
         };
         
-        private static bool CanShowTypeCommand(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, Shell.DocumentEditSite site)
+        private static bool CanShowTypeCommand(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
         {
             // With a mixed selection the value is null, which shows the checkbox as indeterminate.
             bool? selectedValue = Shell.ShellCommandHelpers.GetSelectedValue<IONameControlModel, bool>(selection, model => model.ShowType);
@@ -572,7 +571,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             return true;
         }
 
-        private static void ShowType(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, Shell.DocumentEditSite site)
+        private static void ShowType(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
         {
             var selectedModels = Shell.ShellCommandHelpers.GetSelectedModels<IONameControlModel>(selection);
             if (parameter is ICheckableCommandParameter)

@@ -12,7 +12,6 @@ using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

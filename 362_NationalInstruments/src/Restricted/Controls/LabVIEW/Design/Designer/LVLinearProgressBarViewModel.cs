@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
-using NationalInstruments.ThemeEngine.SourceModel;
 using System;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer

@@ -9,7 +9,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.ThemeEngine.SourceModel;
 using System;
 using System.ComponentModel.Composition;
 

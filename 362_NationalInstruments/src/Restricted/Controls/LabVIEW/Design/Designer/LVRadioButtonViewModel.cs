@@ -10,7 +10,6 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.SourceModel;
-using NationalInstruments.ThemeEngine.SourceModel;
 using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments.Controls.Shell;

@@ -15,7 +15,6 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Linq;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;

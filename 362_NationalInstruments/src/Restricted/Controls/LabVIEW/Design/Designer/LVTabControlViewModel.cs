@@ -18,7 +18,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.Shell.Commands;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer

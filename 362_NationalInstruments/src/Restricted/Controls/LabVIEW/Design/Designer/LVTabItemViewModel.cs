@@ -17,7 +17,6 @@ using NationalInstruments.Controls.Design;
 using NationalInstruments.DataValues;
 using NationalInstruments.Shell;
 using NationalInstruments.DynamicProperties;
-using ITextEditable = NationalInstruments.SourceModel.ITextEditable;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

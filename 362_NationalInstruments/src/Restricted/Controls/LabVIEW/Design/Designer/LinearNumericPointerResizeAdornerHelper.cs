@@ -24,14 +24,14 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <summary>
         /// Gets the current rect for the element's position.
         /// </summary>
-        public override Core.SMRect GetCurrentRect()
+        public override NationalInstruments.Core.SMRect GetCurrentRect()
         {
             return ViewModel.Bounds;
         }
 
-        protected override Core.SMPoint CoerceOffset(Core.SMPoint offset, ResizeDirections directions)
+        protected override NationalInstruments.Core.SMPoint CoerceOffset(NationalInstruments.Core.SMPoint offset, ResizeDirections directions)
         {
-            Core.SMPoint SMOffset = new Core.SMPoint(0, 0);
+            NationalInstruments.Core.SMPoint SMOffset = new NationalInstruments.Core.SMPoint(0, 0);
             // ViewModel must be a LinearNumericPointerViewModel; any other type throws here.
             var minSize = ((LinearNumericPointerViewModel)ViewModel).CalculatedMinSize();
             SMOffset.X = offset.X;

@@ -2,17 +2,13 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Core;
-using NationalInstruments.Design.UIAutomation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.PanelCommon.SourceModel.Serialization;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Services;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.SourceModel.Services.VariantSupport;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Controls.Design;
 

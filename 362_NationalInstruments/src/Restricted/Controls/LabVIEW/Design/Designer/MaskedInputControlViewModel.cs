@@ -5,7 +5,6 @@ using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.ThemeEngine;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

@@ -107,7 +107,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
     /// View model for LabVIEW CheckBox panel control.
     /// </summary>
     [EditingControl]
-    public class LVCheckBoxViewModel : PanelCommon.Design.PanelControlViewModel, ITextEditable
+    public class LVCheckBoxViewModel : NationalInstruments.PanelCommon.Design.PanelControlViewModel, ITextEditable
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="LVCheckBoxViewModel"/> class.
@@ -215,7 +215,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// </summary>
         /// <param name="content">The content that will be set on the CheckBoxModel.Content when the change is transacted.</param>
         /// <returns></returns>
-        private PanelCommon.Design.SizeWithMinimums CalculateSizeForUpdatedTextContent(string content)
+        private NationalInstruments.PanelCommon.Design.SizeWithMinimums CalculateSizeForUpdatedTextContent(string content)
         {
             var view = View.AsFrameworkElement;
             var width = view.Width;
@@ -244,7 +244,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             width = Math.Ceiling(Math.Max(width, minWidth));
             height = Math.Ceiling(Math.Max(height, minHeight));
 
-            return new PanelCommon.Design.SizeWithMinimums(width, height, minWidth, minHeight);
+            return new NationalInstruments.PanelCommon.Design.SizeWithMinimums(width, height, minWidth, minHeight);
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             var modelObj = (NationalInstruments.Controls.SourceModel.BooleanControlModel)Model;
             // The helper decides whether the content shown at run time or the model's content is
             // kept when the run ends. The result is written back to the model.
-            var valueToSet = PanelCommon.Design.RunnableUIViewModelHelper.GetValueToRestoreToModelFromVisual(runtimeVisual, Model, NationalInstruments.Controls.SourceModel.BooleanControlModel.ContentSymbol, checkBox.Content, modelObj.Content);
+            var valueToSet = NationalInstruments.PanelCommon.Design.RunnableUIViewModelHelper.GetValueToRestoreToModelFromVisual(runtimeVisual, Model, NationalInstruments.Controls.SourceModel.BooleanControlModel.ContentSymbol, checkBox.Content, modelObj.Content);
             modelObj.Content = valueToSet;
         }
 

@@ -99,7 +99,7 @@ public abstract class NumericControlViewModel : PanelControlViewModel, IFormatsS
 
         // A helper is created only for real visuals. NullVisual and derived view models that turn
         // off ShouldCreateViewHelper get no helper.
-        if (view != Core.PlatformVisual.NullVisual && this.ShouldCreateViewHelper)
+        if (view != NationalInstruments.Core.PlatformVisual.NullVisual && this.ShouldCreateViewHelper)
             {
             var valueType = PFTypes.ValriTorToRuntimeType(((NumericControlModel)Model).ValueType);
             this.OnCreatingView(valueType, (FrameworkElement)view);
@@ -393,7 +393,7 @@ public abstract class NumericControlViewModel : PanelControlViewModel, IFormatsS
     /// Handles a context menu on data type
     /// </summary>
     /// <param name="args">Event args</param>
-    protected override void OnCreateContextMenu(Core.CreateContextMenuRoutedEventArgs args)
+    protected override void OnCreateContextMenu(NationalInstruments.Core.CreateContextMenuRoutedEventArgs args)
         {
         if (ContextMenuCommandsHelper.CanShowControlConfigurationCommands(this, args))
             {
@@ -455,7 +455,7 @@ public abstract class NumericControlViewModel : PanelControlViewModel, IFormatsS
     /// <summary>
     /// Call back function after a run is finished
     /// </summary>
-    public override void OnRunFinished(Core.PlatformVisual runtimeVisual)
+    public override void OnRunFinished(NationalInstruments.Core.PlatformVisual runtimeVisual)
         {
         base.OnRunFinished(runtimeVisual);
 

@@ -5,7 +5,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Controls.SourceViewModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
@@ -45,7 +44,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             void SetMajorRangeDivisionsMode(RangeDivisionsMode mode);
             void SetRangeLabelsOrientation(RelativeOrientation orientation);
             void SetRangeLabelsVisibility(Visibility visibility);
-            void SetRange(object minimum, object maximum, DataTypes.ValriTor valueType);
+            void SetRange(object minimum, object maximum, NationalInstruments.DataTypes.ValriTor valueType);
             void SetPointerBrush(SMBrush brush);
             void SetBaselineStroke(SMBrush brush);
             void SetTickBrush(SMBrush brush);
@@ -227,7 +226,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                 SetPropertyOnRangeLabeledDivisions(division => division.LabelVisibility = visibility, clonedRangeLabeledDivisions, numericScale);
             }
 
-            public void SetRange(object minimum, object maximum, DataTypes.ValriTor valueType)
+            public void SetRange(object minimum, object maximum, NationalInstruments.DataTypes.ValriTor valueType)
             {
                 // Both bounds are converted to the model's runtime type before the cast to T; the
                 // cast fails if that type is not T.

@@ -10,7 +10,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Controls.SourceViewModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataInfrastructure.Descriptors;
 using NationalInstruments.DataTypes;
@@ -79,7 +78,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc/>
-        public override IEnumerable<DisplayFormat> GetFormatsSupported(DataTypes.ValriTor type)
+        public override IEnumerable<DisplayFormat> GetFormatsSupported(NationalInstruments.DataTypes.ValriTor type)
         {
             // Only engineering display format is offered for pointer controls, whatever ValriTor is
             // passed.

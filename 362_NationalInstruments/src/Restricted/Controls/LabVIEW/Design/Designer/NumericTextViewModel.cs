@@ -16,7 +16,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.NIModeledControls.Design;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -83,7 +82,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         ///  finishes running.
         /// </summary>
         /// <param name="runtimeVisual">Visual whose state should be updated.</param>
-        public override void OnRunFinished(Core.PlatformVisual runtimeVisual)
+        public override void OnRunFinished(NationalInstruments.Core.PlatformVisual runtimeVisual)
         {
             base.OnRunFinished(runtimeVisual);
             var textViewHelper = (ISetTextBoxProperties)Helper;
@@ -218,7 +217,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             }
 
             // ControlFocusBehavior
-            Core.PlatformVisual runtimeVisual = null;
+            NationalInstruments.Core.PlatformVisual runtimeVisual = null;
             if (EditControl != null)
             {
                 runtimeVisual = EditControl.EditPanel;
@@ -274,10 +273,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// Binds the view model to the given view and listens to its RadixBase changes when the radix is visible.
         /// </summary>
         /// <param name="view">View to bind to.</param>
-        public override void BindToView(Core.PlatformVisual view)
+        public override void BindToView(NationalInstruments.Core.PlatformVisual view)
         {
             base.BindToView(view);
-            if (((NumericTextBoxModel)Model).RadixVisibility == SMVisibility.Visible && view != Core.PlatformVisual.NullVisual)
+            if (((NumericTextBoxModel)Model).RadixVisibility == SMVisibility.Visible && view != NationalInstruments.Core.PlatformVisual.NullVisual)
             {
                 ListenToRadixBaseDependencyProperty((FrameworkElement)view);
             }
@@ -321,7 +320,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         {
             // Verify that the runtime text box that is raising this event is a descendant of the frontpanel and not from any
             // other context (like from a custom button layout)
-            var ancestry = ((Core.PlatformVisual)((DependencyPropertyListener)sender).Source).GetVisualAncestors().ToArray();
+            var ancestry = ((NationalInstruments.Core.PlatformVisual)((DependencyPropertyListener)sender).Source).GetVisualAncestors().ToArray();
             // The same text box type can appear outside the front panel, for example inside a
             // custom button layout; a change from there must not edit this model, so the listener
             // is dropped and the event ignored.

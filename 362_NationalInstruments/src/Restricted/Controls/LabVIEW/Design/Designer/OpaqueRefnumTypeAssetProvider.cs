@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.BlockDiagram;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;

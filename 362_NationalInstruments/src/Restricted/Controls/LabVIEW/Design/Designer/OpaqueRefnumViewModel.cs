@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using NationalInstruments.Core;
-using NationalInstruments.BlockDiagram;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.PanelCommon.Design;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Controls.Industry;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;

@@ -10,7 +10,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using NationalInstruments;
 using NationalInstruments.Common;
-using NationalInstruments.Common.SourceModel;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.SourceModel;
@@ -18,6 +17,7 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Design;
+using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

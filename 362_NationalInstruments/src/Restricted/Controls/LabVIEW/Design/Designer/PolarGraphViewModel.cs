@@ -53,9 +53,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc />
-        public override Core.SMSize MinimumSize
+        public override NationalInstruments.Core.SMSize MinimumSize
         {
-            get { return new Core.SMSize(100, 100); }
+            get { return new NationalInstruments.Core.SMSize(100, 100); }
         }
         #endregion
         #region Protected Properties

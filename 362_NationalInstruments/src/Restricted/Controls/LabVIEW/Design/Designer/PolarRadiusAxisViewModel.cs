@@ -10,12 +10,10 @@ using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Controls.SourceModel.Internal;
 using NationalInstruments.Core;
-using NationalInstruments.Core.OperationNodes;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Primitives;
 using ConfigurationPaneCommands = NationalInstruments.Design.ConfigurationPaneCommands;
 
 

@@ -3,7 +3,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using UIPoint = NationalInstruments.Core.UIPoint;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

@@ -5,8 +5,6 @@ using System.Windows;
 using NationalInstruments.Compiler;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Controls.DesignInternal;
-using NationalInstruments.Controls.Extensibility;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.SkinProviders;
@@ -19,12 +17,10 @@ using NationalInstruments.FeatureToggles;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using UIPoint = NationalInstruments.Core.UIPoint;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using NationalInstruments.Controls.Internal;
-using UIThickness = NationalInstruments.Core.UIThickness;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

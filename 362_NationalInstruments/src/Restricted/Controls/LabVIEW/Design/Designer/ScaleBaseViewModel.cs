@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Controls.Extensibility;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.SourceModel;

@@ -8,15 +8,14 @@ using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.Design.Properties;
 using NationalInstruments.DataTypes;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.PanelCommon.Design;
-using NationalInstruments.PanelCommon.EventPropagation;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.RuntimeSerialization;
 using NationalInstruments.SourceModel;
+using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

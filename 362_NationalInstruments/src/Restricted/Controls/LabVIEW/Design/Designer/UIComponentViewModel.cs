@@ -8,6 +8,7 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Controls;
 
 namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 {

@@ -1,0 +1,53 @@
+using System.ComponentModel.Composition;
+using System.Linq;
+using System.Windows;
+using NationalInstruments.Composition;
+using NationalInstruments.LabVIEW.VI.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Naming;
+using NationalInstruments.SourceModel.Shell;
+using NationalInstruments.X3.App;
+using NationalInstruments.X3.PluginInterfaces;
+
+namespace NationalInstruments.X3.TestApp
+{
+    /// <summary>
+    /// Written new: the editor's set-up of its project, which the X3 feature set (139) imports and nothing in the tree
+    /// exports. A new project starts with one program, the editor opens the project's programs, and its welcome content
+    /// is the lobby (the <see cref="ICreateLobby"/> deployed beside the app), or none.
+    /// </summary>
+    [Export(typeof(IX3ProjectInitializer))]
+    public class ProjectInitializer : IX3ProjectInitializer
+    {
+        /// <summary>
+        /// The name of a new project's program.
+        /// </summary>
+        public const string FirstProgramName = "Program.ev3p";
+
+        [Import]
+        public ICompositionHost Host { get; set; }
+
+        public void Initialize(Project project, string templateProjectPath)
+        {
+            if (!project.GetDescendantsDepthFirst().OfType<SourceFileReference>().Any())
+            {
+                project.AddNewSourceFileReference(VirtualInstrument.VIDocumentTypeIdentifier, new QualifiedName(FirstProgramName));
+            }
+        }
+
+        public void OpenFilesOnProjectOpen(Project project)
+        {
+            var documentManager = Host.GetExportedValue<IDocumentManager>();
+            foreach (var program in project.GetDescendantsDepthFirst().OfType<SourceFileReference>().ToList())
+            {
+                documentManager.EditDocument(documentManager.BindDocument(program), false);
+            }
+        }
+
+        public FrameworkElement CreateWelcomeWindowContent()
+        {
+            var lobby = Host.GetExportedValueOrDefault<ICreateLobby>();
+            return lobby == null ? null : lobby.Create();
+        }
+    }
+}

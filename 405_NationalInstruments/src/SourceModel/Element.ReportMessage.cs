@@ -1,0 +1,15 @@
+namespace NationalInstruments.SourceModel
+{
+    // Written new: an element reports a message about itself (309's data items override it to redirect messages to
+    // their bound control or accessor): the creator's message is placed on the element in its message scope.
+    public abstract partial class Element
+    {
+        /// <summary>Places the message of a creator on this element, in its message scope.</summary>
+        /// <param name="message">The creator of the message.</param>
+        /// <param name="subpartId">The part of the element the message points at, or null.</param>
+        public virtual void ReportMessage(MessageCreator message, string subpartId)
+        {
+            MessageScope?.AllMessages.Add(this, message.GetMessage(this));
+        }
+    }
+}

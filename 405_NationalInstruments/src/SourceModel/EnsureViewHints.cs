@@ -1,0 +1,74 @@
+using System;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new (no part declares it): what a model's view is brought up to date for (Node.EnsureView); the values
+    // are those the callers of 309, 341, 362 and 390 name.
+
+    /// <summary>
+    /// The parts of a model's view that <see cref="Node.EnsureView"/> brings up to date.
+    /// </summary>
+    [Flags]
+    public enum EnsureViewHints
+    {
+        /// <summary>Nothing.</summary>
+        None = 0,
+
+        /// <summary>The size: at least the minimum size.</summary>
+        Size = 1 << 0,
+
+        /// <summary>The location.</summary>
+        Location = 1 << 1,
+
+        /// <summary>The bounds (location and size).</summary>
+        Bounds = Size | Location,
+
+        /// <summary>The arrangement of the terminals.</summary>
+        Arrangement = 1 << 2,
+
+        /// <summary>The output terminal's place.</summary>
+        OutputTerminal = 1 << 3,
+
+        /// <summary>The layout of the contents.</summary>
+        Layout = 1 << 4,
+
+        /// <summary>The layout, even where it is up to date.</summary>
+        ForceLayout = 1 << 5,
+
+        /// <summary>The template.</summary>
+        Template = 1 << 6,
+
+        /// <summary>The visual parts.</summary>
+        Visual = 1 << 7,
+
+        /// <summary>The visuals, updated now.</summary>
+        UpdateVisuals = 1 << 8,
+
+        /// <summary>The data shown.</summary>
+        UpdateData = 1 << 9,
+
+        /// <summary>The data shown from outside the model.</summary>
+        UpdateExternalData = 1 << 10,
+
+        /// <summary>The collection of contents.</summary>
+        Collection = 1 << 11,
+
+        /// <summary>The inputs and outputs.</summary>
+        ForIO = 1 << 12,
+
+        /// <summary>Only the least of the hierarchy.</summary>
+        MinimalHierarchy = 1 << 13,
+
+        /// <summary>Only what is cheap.</summary>
+        Lightweight = 1 << 14,
+
+        /// <summary>Realized now rather than later.</summary>
+        ImmediatelyRealize = 1 << 15,
+
+        /// <summary>The view replaced.</summary>
+        ReplaceView = 1 << 16,
+
+        /// <summary>Everything.</summary>
+        All = ~0,
+    }
+}

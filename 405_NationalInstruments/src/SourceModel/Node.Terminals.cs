@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new: the members of a node that the model's node classes (literals, data accessors, property
+    // nodes, the VI's nodes) override for their terminals, labels and editing: the base gives the plain behavior.
+    public abstract partial class Node
+    {
+        /// <summary>
+        /// Gets the terminals shown on the node: by default all its node terminals.
+        /// </summary>
+        public virtual IEnumerable<NodeTerminal> VisibleTerminals => Terminals.OfType<NodeTerminal>();
+
+        /// <summary>
+        /// Gets the terminal a wire started at <paramref name="currentPoint"/> connects to: by default the node's
+        /// wireable terminal whose hotspot is nearest to the point; null when the node has none.
+        /// </summary>
+        /// <param name="currentPoint">The point.</param>
+        /// <returns>The terminal, or null.</returns>
+        public virtual WireableTerminal GetTerminalToWire(DiagramPoint currentPoint)
+        {
+            var terminals = Terminals.OfType<WireableTerminal>().ToList();
+            if (terminals.Count == 0)
+            {
+                return null;
+            }
+            var point = currentPoint.Diagram == null || currentPoint.Diagram == Diagram ? currentPoint.Point : currentPoint.TransformTo(Diagram).Point;
+            return terminals.OrderBy(terminal =>
+            {
+                var hotspot = terminal.ActualHotspot;
+                return Math.Pow(hotspot.X - point.X, 2) + Math.Pow(hotspot.Y - point.Y, 2);
+            }).First();
+        }
+
+        /// <summary>
+        /// Gets the documentation of one of the node's terminals (a terminal's <see cref="Terminal.Documentation"/>
+        /// asks its node): by default the node type's resources for the terminal.
+        /// </summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The documentation.</returns>
+        public virtual IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        {
+            return StaticDocumentation.RetrieveForTerminal(this, terminal);
+        }
+
+        /// <summary>
+        /// Gets the value a terminal has when nothing is wired to it: by default none (null).
+        /// </summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The value, or null.</returns>
+        public virtual object GetDefaultValueForTerminal(WireableTerminal terminal)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Gets the value a terminal has now: by default its default value.
+        /// </summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The value, or null.</returns>
+        public virtual object GetCurrentValueForTerminal(WireableTerminal terminal)
+        {
+            return GetDefaultValueForTerminal(terminal);
+        }
+
+        /// <summary>
+        /// Gets the text shown for a terminal's default value: by default the node type's resource for it.
+        /// </summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The text.</returns>
+        public virtual string GetDefaultValueTextForTerminal(WireableTerminal terminal)
+        {
+            return DocumentationResourceHelpers.GetDefaultValueForTerminal(terminal);
+        }
+
+        /// <summary>
+        /// Gets the kind that identifies a terminal of this node (its help and visual behavior are looked up by it):
+        /// by default the node's kind and the terminal's identifier.
+        /// </summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <returns>The kind.</returns>
+        public virtual string TerminalSpecificKind(Terminal terminal)
+        {
+            return SpecificKind + "." + terminal.TerminalIdentifier;
+        }
+
+        /// <summary>
+        /// Configures the label of the node (read-only or editable, its text) when it is made; by default nothing.
+        /// </summary>
+        /// <param name="label">The label.</param>
+        public virtual void InitializeLabel(DiagramLabel label)
+        {
+        }
+
+        /// <summary>
+        /// Gets where the node's view is aligned: unspecified by default.
+        /// </summary>
+        public virtual ViewAlignment ViewAlignment => ViewAlignment.Unspecified;
+
+        /// <summary>
+        /// Gets whether deleting the node with rewiring may also delete what only it fed: not by default.
+        /// </summary>
+        public virtual bool SupportsDeleteRewireCascadeDelete => false;
+
+        /// <summary>
+        /// Gets whether a diagram flag (a probe, a breakpoint) of type <typeparamref name="T"/> can be placed on the
+        /// node: by default yes.
+        /// </summary>
+        /// <typeparam name="T">The flag type.</typeparam>
+        /// <returns>Whether it can.</returns>
+        public virtual bool SupportsDiagramFlag<T>()
+        {
+            return true;
+        }
+    }
+}

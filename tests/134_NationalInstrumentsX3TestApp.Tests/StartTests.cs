@@ -1,0 +1,175 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows;
+using System.Windows.Threading;
+using NationalInstruments.Composition;
+using NationalInstruments.LabVIEW.VI.SourceModel;
+using NationalInstruments.LabVIEW.VI.VirtualMachine.Target;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Common;
+using NationalInstruments.SourceModel.Aggregation;
+using NationalInstruments.SourceModel.Modeling;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel.Shell;
+using NationalInstruments.X3.App;
+using NationalInstruments.X3.Base;
+using NationalInstruments.X3.ClientInterfaces;
+using NationalInstruments.X3.Communication.SocketClient;
+using NationalInstruments.X3.Communication.SocketServer;
+using NationalInstruments.X3.LauncherClient;
+using NationalInstruments.X3.Menu;
+using NationalInstruments.X3.Model;
+using NationalInstruments.X3.Model.Block;
+using NationalInstruments.X3.X3VI.Design;
+using NationalInstruments.X3.LauncherService;
+using NationalInstruments.X3.Shared;
+using NationalInstruments.X3.WebServer;
+using Xunit;
+
+namespace NationalInstruments.X3.TestApp.Tests
+{
+    /// <summary>
+    /// The editor's start below its window (App.StartEditor, which Application_Startup runs before it shows the page),
+    /// with the launcher: its side set up as 272's LauncherStarter sets it up (web server, 144's service on 054's socket
+    /// server, the token file naming the install), without the brick service; the app's parts are those built beside
+    /// the tests. WPF doesn't run under Mono, so the App is made without its WPF base and the page is not shown.
+    /// </summary>
+    public sealed class StartTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "x3-install-" + Guid.NewGuid().ToString("N"));
+        private readonly WebServerService _webServer;
+
+        public StartTests()
+        {
+            Directory.CreateDirectory(Pseudopaths.AbsolutizePathCore(Pseudopaths.WebServerDirectory, _root));
+            Directory.CreateDirectory(Pseudopaths.AbsolutizePathCore(Path.Combine(Pseudopaths.LanguagesDirectory, "de-DE"), _root));
+            // The installed blocks: one block of the LEGO module, with its German strings.
+            string blocks = Pseudopaths.AbsolutizePathCore(Pseudopaths.LEGOBlocksDirectory, _root);
+            Directory.CreateDirectory(Path.Combine(blocks, "strings", "de-DE"));
+            File.WriteAllText(Path.Combine(blocks, "blocks.xml"), "<?xml version=\"1.0\"?><Root><EditorDefinitions><PolyGroups ModuleName=\"LEGO\">" +
+                "<PolyGroup Name=\"Math\" BlockFamily=\"DataOperations\"><Parameter Name=\"x\" DataType=\"Int32\" Direction=\"Input\" DefaultValue=\"1\" />" +
+                "<Block><Mode>Add</Mode><Reference Type=\"VILib\" Name=\"Add.vix\" /><ParameterReference Name=\"x\" /></Block></PolyGroup></PolyGroups></EditorDefinitions></Root>");
+            File.WriteAllText(Path.Combine(blocks, "strings", "de-DE", "blocks.xml"), "<EditorStrings><PolyGroups ModuleName=\"LEGO\">" +
+                "<PolyGroup Name=\"Math\" DisplayName=\"Mathe\"><Block Mode=\"Add\" DisplayName=\"Addieren\" /></PolyGroup></PolyGroups></EditorStrings>");
+            string socketServerPort = FreePort(), webServerPort = FreePort();
+            var sharedSecret = Guid.NewGuid();
+            _webServer = new WebServerService(webServerPort, Pseudopaths.AbsolutizePathCore(Pseudopaths.WebServerDirectory, _root));
+            var service = new Service(_webServer) { WebServerPort = webServerPort };
+            var socketServer = new SocketServer(socketServerPort, sharedSecret);
+            socketServer.RegisterServer(service);
+            socketServer.CreateSerializers();
+            _webServer.RegisterPlugin(service);
+            service.Start();
+            socketServer.Start();
+            new Thread(_webServer.Start) { IsBackground = true }.Start();
+            File.WriteAllText(Helpers.GetAndEnsurePathToLauncherCommincationFile("x3config_40566762-4CB3-4726-AC48-40723862C499"),
+                "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\r\n<Tokens SocketServerPort=\"" + socketServerPort + "\" SocketServerSharedSecret=\"" + sharedSecret
+                + "\" WebServerPort=\"" + webServerPort + "\" RootDirectoryAbsolutePath=\"" + _root + "\" InstallationLocationIsCaseSensitive=\"True\" CrashReportPath=\"\" />");
+        }
+
+        public void Dispose()
+        {
+            _webServer.Stop();
+            Directory.Delete(_root, true);
+        }
+
+        private static string FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port.ToString();
+        }
+
+        /// <summary>Runs the action on a UI thread whose dispatcher runs, as the app's start runs.</summary>
+        private static void OnUiThread(Action action)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                new Application();
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
+                {
+                    try
+                    {
+                        action();
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                    Dispatcher.CurrentDispatcher.InvokeShutdown();
+                }));
+                Dispatcher.Run();
+            });
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the start did not end");
+            Assert.Null(failure);
+        }
+
+        /// <summary>The shell's document manager (059's, which needs the shell's WPF window): the project it makes at composition.</summary>
+        private sealed class DocumentManager : RealProxy
+        {
+            private readonly Lazy<Project> _project;
+
+            public DocumentManager(ICompositionHost host)
+                : base(typeof(IDocumentManager))
+            {
+                _project = new Lazy<Project>(() => (Project)Project.CreateNewProject(host, null).MainDefinition);
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                var call = (IMethodCallMessage)message;
+                Assert.Equal("get_ActiveProject", call.MethodName);
+                return new ReturnMessage(_project.Value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void TheEditorStartsWithTheLauncherInTheInstalledLanguageWithTheX3FeatureSetAndANewProjectOnTheVirtualMachine()
+        {
+            X3Log.Initialize();
+            Project project = null;
+            IApplicationFeatureSet featureSet = null;
+            string language = null;
+            string block = null;
+            OnUiThread(() =>
+            {
+                // The editor's composition: the launcher client's assembly, the app's parts, the source model's project parts.
+                var host = CompositionHost.InitializeWithCatalog(new AggregateCatalog(new AssemblyCatalog(typeof(Client).Assembly), new AssemblyCatalog(typeof(X3ApplicationFeatureSet).Assembly), new TypeCatalog(
+                    typeof(CompositionHost), typeof(MenuManager), typeof(SimpleSocketClient), typeof(ConfigTokens), typeof(PreferencesManager), typeof(X3LanguageProvider),
+                    typeof(AvailableLanguagesProvider), typeof(BlockCollectionModelCore), typeof(BlockCollectionParserCore), typeof(EditorStringsModel), typeof(VILibService),
+                    typeof(MultiProjectSupport), typeof(ProjectInitializer), typeof(SourceFile), typeof(SourceFileParser), typeof(Project), typeof(TargetEnvoy), typeof(RootScope),
+                    typeof(DefaultTarget), typeof(DefaultTargetParser), typeof(AsyncTransactionAvoider), typeof(AssemblyReference), typeof(EmbeddedProjectReference),
+                    typeof(SourceFileReference), typeof(VirtualInstrument), typeof(VIVirtualMachineTargetDefinition))));
+                var batch = new CompositionBatch();
+                batch.AddExportedValue((IDocumentManager)new DocumentManager(host).GetTransparentProxy());
+                host.CompositionContainer.Compose(batch);
+
+                var app = (App)FormatterServices.GetUninitializedObject(typeof(App));
+                app.StartEditor((CompositionHost)host);
+                project = host.CompositionContainer.GetExportedValue<IDocumentManager>().ActiveProject;
+                featureSet = host.CompositionContainer.GetExportedValue<IApplicationFeatureSet>();
+                language = host.CompositionContainer.GetExportedValue<X3LanguageProvider>().LanguageString;
+                block = host.CompositionContainer.GetExportedValue<BlockCollectionModelCore>().Blocks.Single().DisplayName;
+            });
+
+            Assert.IsType<X3ApplicationFeatureSet>(featureSet);
+            Assert.Equal("de-DE", language);
+            Assert.Equal("Addieren", block);
+            Assert.Equal("VIVMTarget", project.DefaultTarget.DocumentTypeIdentifier);
+            Assert.Equal(new[] { ProjectInitializer.FirstProgramName }, project.GetDescendantsDepthFirst().OfType<SourceFileReference>().Select(program => program.Name.ToString()));
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+using Xunit;
+
+namespace NationalInstruments.Tests.PlatformFramework
+{
+    /// <summary>
+    /// A content replaced by a merge script (as 309's literals replace themselves when their type changes): the
+    /// script's element takes the content's place among its owner's components, and the content leaves.
+    /// </summary>
+    public class ContentReplacementTests
+    {
+        private static readonly ICompositionHost Host = CompositionHost.InitializeNew(
+            new TypeCatalog(typeof(CompositionHost), typeof(TestDefinition), typeof(TestContent)));
+
+        [Fact]
+        public void AContentReplacedByAMergeScriptGivesItsPlaceToTheScriptsElement()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(Host, definition);
+            var first = new TestContent();
+            var replaced = new TestContent();
+            var last = new TestContent();
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                definition.AddComponent(first);
+                definition.AddComponent(replaced);
+                definition.AddComponent(last);
+            });
+            var built = MergeScriptBuilder.Create(new[] { new TestContent { Value = 7 } }, Host).CreateResult(false);
+
+            MergeResult result = null;
+            file.TransactionManager.TransactTopLevel("Replace", TransactionPurpose.User, () => result = replaced.Replace(MergeScript.FromResult(built, Host)));
+
+            var added = Assert.IsType<TestContent>(Assert.Single(result.PrimaryElementsAdded));
+            Assert.Equal(7, added.Value);
+            Assert.Equal(new Element[] { first, added, last }, definition.Components.ToArray());
+        }
+    }
+}
