@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using NationalInstruments.LabVIEW.VI.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Target;
 using NationalInstruments.SourceModel;
@@ -15,6 +17,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.SourceModel.Shell;
+using NationalInstruments.X3.Base;
 using NationalInstruments.X3.ClientInterfaces;
 using NationalInstruments.X3.Shared;
 using Xunit;
@@ -95,7 +98,7 @@ namespace NationalInstruments.X3.App.Tests
             _host = CompositionHost.InitializeNewHost(null, new[] { new ComponentLocation(new ComponentLocationSettings(_install, true, false)) });
             _host.AddToComposition(new TypeCatalog(typeof(SourceFile), typeof(SourceFileParser), typeof(Project), typeof(TargetEnvoy), typeof(RootScope),
                 typeof(DefaultTarget), typeof(DefaultTargetParser), typeof(AsyncTransactionAvoider), typeof(AssemblyReference), typeof(EmbeddedProjectReference),
-                typeof(VIVirtualMachineTargetDefinition)));
+                typeof(VIVirtualMachineTargetDefinition), typeof(SourceFileReference), typeof(VirtualInstrument), typeof(VirtualInstrumentWiringBehavior)));
 
             var program = new CompositionBatch();
             program.AddExportedValue<IX3ProjectInitializer>(_initializer);
@@ -211,6 +214,58 @@ namespace NationalInstruments.X3.App.Tests
             Assert.True(_featureSet.AllowStorageManager(storage("{2915D894-A7B9-4DC5-A9BB-7379BE9588FA}")));
             Assert.False(_featureSet.AllowStorageManager(storage(Guid.Empty.ToString("B"))));
             Assert.Equal("EV3 Project (*.ev3)|*.ev3", _featureSet.SingleFileZipProjectFileNamePattern);
+        }
+
+        [Fact]
+        public void TheAppsVIDependencyCreatorAddsProgramsUnderItsCallersFileWithDependenciesOnThePersistentOnesAndDestroysThem()
+        {
+            Project project = NewProject(true);
+            var creator = _host.GetExportedValue<IX3VIDependencyCreator>();
+            Exception failure = null;
+            // Programs are made off the host's thread, as a file loaded in the background is (Mono has no WPF for a panel).
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    SourceFileReference experiment;
+                    using (var transaction = project.TransactionManager.BeginTransaction("new", TransactionPurpose.User))
+                    {
+                        experiment = project.AddNewSourceFileReference(VirtualInstrument.VIDocumentTypeIdentifier, new QualifiedName("Experiment.ev3p"));
+                        transaction.Commit();
+                    }
+                    Element owner = experiment.ReferencedFile.MainDefinition;
+                    var names = new List<string>();
+                    using (var transaction = owner.TransactionManager.BeginTransaction("Create graph programs", TransactionPurpose.User))
+                    {
+                        names.Add(creator.CreateNewX3VI(owner, "__GraphProgramming_", true));
+                        names.Add(creator.CreateNewX3VI(owner, "__GraphProgramming_", true));
+                        names.Add(creator.CreateNewX3VI(owner, "__ScriptingCompanion_", false));
+                        transaction.Commit();
+                    }
+                    Assert.Equal(new[] { "__GraphProgramming_.ev3p", "__GraphProgramming_ 2.ev3p", "__ScriptingCompanion_.ev3p" }, names);
+                    var programs = experiment.Children.OfType<SourceFileReference>().ToList();
+                    Assert.Equal(names, programs.Select(program => program.Name.ToString()));
+                    Assert.Equal(new[] { true, true, false }, programs.Select(program => program.Persistent));
+                    Assert.All(programs, program => Assert.IsType<VirtualInstrument>(program.ReferencedFile.MainDefinition));
+                    Assert.Equal(names.Take(2), owner.Children.OfType<VIDependency>().Select(dependency => dependency.Name.ToString()));
+                    Assert.Equal(programs.Take(2).Select(program => program.ReferencedFile.MainDefinition), owner.Children.OfType<VIDependency>().Select(dependency => dependency.VirtualInstrument));
+
+                    using (var transaction = owner.TransactionManager.BeginTransaction("Remove graph programs", TransactionPurpose.User))
+                    {
+                        creator.DestroyX3VI(owner, names[0]);
+                        transaction.Commit();
+                    }
+                    Assert.Equal(names.Skip(1), experiment.Children.OfType<SourceFileReference>().Select(program => program.Name.ToString()));
+                    Assert.Equal(new[] { names[1] }, owner.Children.OfType<VIDependency>().Select(dependency => dependency.Name.ToString()));
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            thread.Start();
+            thread.Join();
+            Assert.Null(failure);
         }
     }
 }

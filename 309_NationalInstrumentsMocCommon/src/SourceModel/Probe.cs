@@ -10,9 +10,7 @@ using NationalInstruments.MocCommon.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.VI.SourceModel.Structures;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

@@ -1,5 +1,5 @@
 using NationalInstruments.Core;
-using NationalInstruments.Core.PartiallyOrderedBucketSystem;
+using static NationalInstruments.Core.PartiallyOrderedBucketSystem;
 using NationalInstruments.Shell;
 using Foundation;
 using System;

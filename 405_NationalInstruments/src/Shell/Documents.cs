@@ -289,8 +289,13 @@ namespace NationalInstruments.Shell
         public IEnumerable<Lazy<IProjectInitialization, IDictionary<string, object>>> ProjectInitializations { get; set; }
 
         /// <inheritdoc />
-        public System.Threading.Tasks.Task<ICompositionHost> NewProjectAsync(ProjectCreateInfo projectCreateInfo)
+        public async System.Threading.Tasks.Task<ICompositionHost> NewProjectAsync(ProjectCreateInfo projectCreateInfo)
         {
+            var participants = Host.GetSharedExportedValues<IProjectCreationParticipant>().ToList();
+            foreach (var participant in participants)
+            {
+                await participant.PrepareForNewProjectAsync(Host, projectCreateInfo).ConfigureAwait(true);
+            }
             var project = new Project(Host, projectCreateInfo.StorageType?.CreateStorageManager(), null);
             object weight;
             // The initializations run lighter first (their export's weight, 0.5 when it gives none).
@@ -298,8 +303,12 @@ namespace NationalInstruments.Shell
             {
                 initialization.Value.InitializeNewProject(project, projectCreateInfo);
             }
+            foreach (var participant in participants)
+            {
+                await participant.PrepareNewProjectAsync(project, projectCreateInfo).ConfigureAwait(true);
+            }
             ActiveProject = project;
-            return System.Threading.Tasks.Task.FromResult(Host);
+            return Host;
         }
 
         /// <inheritdoc />

@@ -60,5 +60,8 @@ namespace NationalInstruments.SourceModel
         Runtime = Ephemeral,
         /// <summary>The name a change made as a document opens or closes goes by: <see cref="NonUser"/>.</summary>
         OpenOrClose = NonUser,
+        /// <summary>The name a change the model makes to keep its own state consistent goes by (309's breakpoint
+        /// enlisting its condition's change): <see cref="NonUser"/>.</summary>
+        InfrastructureForModel = NonUser,
     }
 }

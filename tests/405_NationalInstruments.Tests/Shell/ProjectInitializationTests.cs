@@ -11,7 +11,10 @@ using Xunit;
 
 namespace NationalInstruments.Tests.PlatformFramework.Shell
 {
-    /// <summary>A new project made by the document manager is initialized by the exported initializations, lighter first.</summary>
+    /// <summary>
+    /// A new project made by the document manager is initialized by the exported initializations, lighter first, between
+    /// the creation participants' two steps.
+    /// </summary>
     public class ProjectInitializationTests
     {
         private static readonly List<string> Calls = new List<string>();
@@ -31,17 +34,30 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
         [ExportProjectInitialization(0.1f)]
         public sealed class Light : RecordingInitialization { }
 
+        [ExportProjectCreationParticipant]
+        public sealed class Participant : IProjectCreationParticipant
+        {
+            public Task PrepareForNewProjectAsync(ICompositionHost host, ProjectCreateInfo projectCreateInfo) => Record("Before " + projectCreateInfo.ProjectName);
+            public Task PrepareNewProjectAsync(Project createdProject, ProjectCreateInfo projectCreateInfo) => Record("After " + (createdProject.Host != null));
+
+            private static Task Record(string call)
+            {
+                Calls.Add(call);
+                return Task.FromResult(0);
+            }
+        }
+
         [Fact]
         public void ANewProjectIsInitializedLighterFirstAndBecomesTheActiveProject()
         {
-            using (var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(DocumentManager), typeof(Heavy), typeof(Light))))
+            using (var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(DocumentManager), typeof(Heavy), typeof(Light), typeof(Participant))))
             {
                 var documents = host.GetSharedExportedValue<IDocumentManager>();
                 Calls.Clear();
 
                 Assert.Same(host, documents.NewProjectAsync(new ProjectCreateInfo(false, "New.lvproject")).Result);
 
-                Assert.Equal(new[] { "Light New.lvproject True", "Heavy New.lvproject True" }, Calls);
+                Assert.Equal(new[] { "Before New.lvproject", "Light New.lvproject True", "Heavy New.lvproject True", "After True" }, Calls);
                 Assert.True(documents.ActiveProject.IsNewAndUnsaved);
             }
         }

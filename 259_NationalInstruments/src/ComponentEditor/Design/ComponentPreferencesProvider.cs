@@ -3,6 +3,7 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.Shell;
+using NationalInstruments.FeatureToggles;
 
 namespace NationalInstruments.ComponentEditor.Design
 {

@@ -1,6 +1,7 @@
 using NationalInstruments.SourceModel.Envoys;
 using System.Collections.Generic;
 using NationalInstruments.MocCommon.Components.Compiler;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.ComponentEditor.SourceModel
 {

@@ -4,6 +4,7 @@ using NationalInstruments.UserAccount;
 using static NationalInstruments.FeatureToggles.ComponentEditorFeatureToggles;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.ComponentEditor.SourceModel
 {

@@ -1,7 +1,7 @@
 using System;
 using NationalInstruments.SystemManagement;
 
-namespace NationalInstruments.Restricted.SystemManagement
+namespace NationalInstruments.SystemManagement
 {
     /// <summary>
     /// Equality is required so that edges can be compared and deduplicated while matching graphs.

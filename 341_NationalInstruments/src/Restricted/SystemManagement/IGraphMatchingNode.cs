@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.SystemManagement;
 
-namespace NationalInstruments.Restricted.SystemManagement
+namespace NationalInstruments.SystemManagement
 {
     /// <summary>
     /// Nodes compare their content through Compare and must also support equality for matching.

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.MocCommon.Components.Compiler
 {

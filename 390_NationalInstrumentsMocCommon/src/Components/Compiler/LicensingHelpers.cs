@@ -1,6 +1,7 @@
 using System.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.Licensing;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.MocCommon.Components.Compiler
 {

@@ -16,6 +16,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.MocCommon.Distributions.SourceModel
 {

@@ -103,11 +103,11 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
             /// this instance.
             /// </summary>
             /// <value>The binding keywords.</value>
-            public IEnumerable<Core.BindingKeyword> BindingKeywords
+            public IEnumerable<NationalInstruments.Core.BindingKeyword> BindingKeywords
             {
                 // Always binds to the unsupported identifier, even when OutputTypeIdentifier keeps
                 // the original one.
-                get { return EnumerableHelper.ToEnumerable<Core.BindingKeyword>(new Core.BindingKeyword(UnsupportedDistributionOutputType.Identifier)); }
+                get { return EnumerableHelper.ToEnumerable<NationalInstruments.Core.BindingKeyword>(new NationalInstruments.Core.BindingKeyword(UnsupportedDistributionOutputType.Identifier)); }
             }
 
             /// <summary>

@@ -11,6 +11,19 @@ namespace NationalInstruments.SourceModel.Envoys
     public static class EnvoyManagerExtensions
     {
         /// <summary>
+        /// Reads every envoy under an envoy manager (its own envoys and those below them, breadth first) under the read
+        /// lock of its model, which the locking manager holds until it is disposed.
+        /// </summary>
+        /// <param name="envoyManager">The envoy manager.</param>
+        /// <param name="lockingManager">Holds the read lock.</param>
+        /// <returns>A snapshot of each envoy.</returns>
+        public static IReadOnlyList<EnvoyInformation> GetDescendantEnvoyInformation(this EnvoyManager envoyManager, SourceModelHierarchyLockingManager lockingManager)
+        {
+            lockingManager.AcquireReadLock(envoyManager);
+            return envoyManager.GetDescendantsBreadthFirst().OfType<Envoy>().Select(envoy => new EnvoyInformation(envoy)).ToList();
+        }
+
+        /// <summary>
         /// Gets an envoy manager and the envoy managers nested in it (those its envoys stand for), loading the files of
         /// the nested ones that are not loaded.
         /// </summary>

@@ -187,6 +187,7 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return GetTargets(false)
                 .Where(target => !options.HasFlag(GetTargetsOptions.ExcludeDefaultTarget) || !target.IsNullTarget())
+                .Where(target => !options.HasFlag(GetTargetsOptions.Active) || target == ActiveTarget)
                 .ToList();
         }
 
@@ -369,5 +370,8 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Without the default target (the null target of the items that run on no target in particular).</summary>
         ExcludeDefaultTarget = 1,
+
+        /// <summary>Only the project's active target.</summary>
+        Active = 2,
     }
 }

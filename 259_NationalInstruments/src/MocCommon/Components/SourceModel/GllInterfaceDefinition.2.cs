@@ -88,7 +88,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         }
 
         /// <inheritdoc/>
-        public override Core.BindingKeyword ModelDefinitionType => ModelDefinitionTypeString;
+        public override NationalInstruments.Core.BindingKeyword ModelDefinitionType => ModelDefinitionTypeString;
         
         /// <summary>
         /// Initializes the interface definition.

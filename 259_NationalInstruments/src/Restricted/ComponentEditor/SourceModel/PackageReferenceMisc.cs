@@ -45,16 +45,16 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
         }
 
         /// <summary>
-        /// Gets the element's <see cref="Core.BindingKeyword"/> that is overriding the name.
+        /// Gets the element's <see cref="NationalInstruments.Core.BindingKeyword"/> that is overriding the name.
         /// </summary>
         /// <remarks>
         /// This overides the name of this element, in contexts where a new name isn't necessary. By default, this will be the name of the element.
         /// This will not allow you to change the root definition prototype or let you extend this type of definition.
         /// </remarks>
-        public override Core.BindingKeyword ModelDefinitionType => ModelDefinitionTypeKeyword;
+        public override NationalInstruments.Core.BindingKeyword ModelDefinitionType => ModelDefinitionTypeKeyword;
 
-        /// <summary>The <see cref="Core.BindingKeyword"/> for the <see cref="ComponentDefinitionContentReferenceRoot"/>.</summary>
-        public static readonly Core.BindingKeyword ModelDefinitionTypeKeyword = new Core.BindingKeyword(ElementName, ElementNamespace);
+        /// <summary>The <see cref="NationalInstruments.Core.BindingKeyword"/> for the <see cref="ComponentDefinitionContentReferenceRoot"/>.</summary>
+        public static readonly NationalInstruments.Core.BindingKeyword ModelDefinitionTypeKeyword = new NationalInstruments.Core.BindingKeyword(ElementName, ElementNamespace);
 
         /// <summary>
         /// Whether specified envoy is rooted by component content.
@@ -106,16 +106,16 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
         }
 
         /// <summary>
-        /// Gets the element's <see cref="Core.BindingKeyword"/> that is overriding the name.
+        /// Gets the element's <see cref="NationalInstruments.Core.BindingKeyword"/> that is overriding the name.
         /// </summary>
         /// <remarks>
         /// This overides the name of this element, in contexts where a new name isn't necessary. By default, this will be the name of the element.
         /// This will not allow you to change the root definition prototype or let you extend this type of definition.
         /// </remarks>
-        public override Core.BindingKeyword ModelDefinitionType => ModelDefinitionTypeKeyword;
+        public override NationalInstruments.Core.BindingKeyword ModelDefinitionType => ModelDefinitionTypeKeyword;
 
-        /// <summary>The <see cref="Core.BindingKeyword"/> for the <see cref="ComponentDefinitionEnvoyHierarchyRoot"/>.</summary>
-        public static readonly Core.BindingKeyword ModelDefinitionTypeKeyword = new Core.BindingKeyword(ElementName, ElementNamespace);
+        /// <summary>The <see cref="NationalInstruments.Core.BindingKeyword"/> for the <see cref="ComponentDefinitionEnvoyHierarchyRoot"/>.</summary>
+        public static readonly NationalInstruments.Core.BindingKeyword ModelDefinitionTypeKeyword = new NationalInstruments.Core.BindingKeyword(ElementName, ElementNamespace);
 
         /// <summary>
         /// Whether specified envoy is rooted by component definition.

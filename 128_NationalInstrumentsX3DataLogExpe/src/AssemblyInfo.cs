@@ -1,0 +1,3 @@
+// Written new: the experiment's definition, data service and parser are exported to the composition host, which
+// catalogs only assemblies that carry this attribute.
+[assembly: NationalInstruments.Composition.ParticipatesInComposition]

@@ -1,0 +1,15 @@
+namespace NationalInstruments.DynamicProperties
+{
+    /// <summary>
+    /// Written new (no part of this generation declares it): whether a property is saved for a given owner, as its
+    /// metadata for the owner's type says (309's breakpoint conditions, 212's comparison, 341's symbols).
+    /// </summary>
+    public static class PropertySymbolPersistenceExtensions
+    {
+        /// <summary>Gets whether the property is saved on the owner.</summary>
+        /// <param name="symbol">The property.</param>
+        /// <param name="owner">The owner whose type's metadata decides.</param>
+        /// <returns>True unless the metadata marks it as not persisted.</returns>
+        public static bool GetIsPersisted(this PropertySymbol symbol, object owner) => symbol.GetMetadata(owner).IsPersisted;
+    }
+}
