@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+
+namespace NationalInstruments.SystemDiagram.SourceModel
+{
+    /// <summary>
+    /// Written new from its callers (the cable wiring behaviour, context and rules, the wiring tool, the view model
+    /// provider): a cable on the system diagram, a Manhattan wire whose joints are <see cref="CableWireJoint"/>s and
+    /// which stands for the system model's channel between the ports it joins.
+    /// </summary>
+    public class CableWire : ManhattanWire
+    {
+        private const string ElementName = "CableWire";
+
+        /// <summary>The data type of a cable, by which its terminals, images and brushes are found.</summary>
+        public static readonly ValriTor CableType = SolvaNia.UInt16.MakeEnumeration(ElementName);
+
+        /// <summary>Creates a cable wire.</summary>
+        [XmlParserFactoryMethod(ElementName, "http://www.ni.com/SystemDesigner/SystemDiagram")]
+        public static new CableWire Create(IElementCreateInfo elementCreateInfo)
+        {
+            var wire = new CableWire();
+            wire.Init(elementCreateInfo);
+            return wire;
+        }
+
+        /// <summary>The channel this cable stands for; null until the ports it joins are connected.</summary>
+        public IChannel Channel { get; set; }
+
+        /// <summary>The system model content of this cable: its channel.</summary>
+        public ISystemModelContent SystemModelContent => Channel;
+
+        /// <summary>A cable can still be wired while it has a dangling end.</summary>
+        public bool CurrentlyWireable => Joints.Any(j => j.Dangling);
+
+        /// <summary>
+        /// The dangling joint closest to (or, with <paramref name="closest"/> false, farthest from) <paramref name="joint"/>,
+        /// leaving out the joint itself and the joints in <paramref name="excluded"/>; null when there is none.
+        /// </summary>
+        public WireJoint GetClosestOrFarthestDanglingJoint(WireJoint joint, bool closest, ICollection<WireJoint> excluded)
+        {
+            var candidates = Joints.Where(j => j.Dangling && j != joint && (excluded == null || !excluded.Contains(j)))
+                .Select(j => (Joint: j, Distance: DistanceSquared(j.Location, joint.Location)));
+            var ordered = closest ? candidates.OrderBy(c => c.Distance) : candidates.OrderByDescending(c => c.Distance);
+            return ordered.Select(c => c.Joint).FirstOrDefault();
+        }
+
+        private static double DistanceSquared(SMPoint first, SMPoint second)
+        {
+            double dx = first.X - second.X, dy = first.Y - second.Y;
+            return (dx * dx) + (dy * dy);
+        }
+    }
+}
