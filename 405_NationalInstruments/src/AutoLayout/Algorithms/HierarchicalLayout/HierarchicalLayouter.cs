@@ -4,7 +4,7 @@ using System.Linq;
 using NationalInstruments.Core;
 
 // A plain stand-in for the hierarchical layouter (206's cache exports it as "HierarchicalLayouter"; the real one hands
-// the graph to the native LabVIEW layout engine, CLV1DArray_LVWirePtr beside it, which no part holds): it lays a graph
+// the graph to the native layout engine, CLV1DArray_LVWirePtr beside it, which no part holds): it lays a graph
 // out in layers from left to right. A node's layer is the longest path of edges to it from a node without incoming
 // edges (an edge that closes a cycle is not followed); the layers' nodes are stacked top to bottom in the order of the
 // mean height of their predecessors.
