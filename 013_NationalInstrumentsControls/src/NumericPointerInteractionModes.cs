@@ -38,6 +38,30 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// The pointer can be changed by changing the range.
         /// </summary> 
-        EditRange = 1 << 4
+        EditRange = 1 << 4,
+
+        // The names 362's pointer models (knob, attitude indicator, numeric pointer) write, on the flags above.
+        /// <summary>The value can be edited by dragging the pointer.</summary>
+        Edit = Drag,
+        /// <summary>The pointer moves by dragging relative to where it was clicked.</summary>
+        RelativePositioningOnClick = Drag,
+        /// <summary>The pointer jumps to where the control is clicked.</summary>
+        AbsolutePositioning = Snap,
+        /// <summary>The value can be edited with the keyboard.</summary>
+        KeyboardEditing = ArrowKeys,
+        /// <summary>The value can be changed with the mouse wheel.</summary>
+        MouseWheel = ScrollWheel,
+        /// <summary>The value can be changed with the mouse wheel.</summary>
+        MouseWheelAdjustment = ScrollWheel,
+        /// <summary>The scale (range) can be edited.</summary>
+        Scale = EditRange,
+        /// <summary>Elements can be added to an array of pointers.</summary>
+        AddArray = 1 << 5,
+        /// <summary>A right click shows the shortcut menu.</summary>
+        RightClickShowsShortcutMenu = 1 << 6,
+        /// <summary>The pointer can be adjusted finely.</summary>
+        FineAdjustment = 1 << 7,
+        /// <summary>Every flag.</summary>
+        AllMask = ArrowKeys | Drag | Snap | ScrollWheel | EditRange | AddArray | RightClickShowsShortcutMenu | FineAdjustment
     }
 }

@@ -33,6 +33,16 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// The value contained in the control can be changed via textual input.
         /// </summary>
-        TextInput = 1 << 3
+        TextInput = 1 << 3,
+
+        // The names 362's numeric text box model writes, on the flags above.
+        /// <summary>The value can be changed with the mouse wheel.</summary>
+        MouseWheel = ScrollWheel,
+        /// <summary>The value can be stepped with the arrow keys and the up and down buttons.</summary>
+        Increment = ArrowKeys | ButtonClicks,
+        /// <summary>The text can be edited.</summary>
+        EditText = TextInput,
+        /// <summary>The control shows its shortcut menu.</summary>
+        ContextMenu = 1 << 4
     }
 }

@@ -38,6 +38,18 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// The value contained in the control can be changed by clicking the calendar button.
         /// </summary>
-        CalendarButton = 1 << 4
+        CalendarButton = 1 << 4,
+
+        // The names 362's time stamp model writes, on the flags above.
+        /// <summary>The value can be stepped up with the arrow keys and buttons.</summary>
+        Increment = ArrowKeys | ButtonClicks,
+        /// <summary>The value can be stepped down with the arrow keys and buttons.</summary>
+        Decrement = ArrowKeys | ButtonClicks,
+        /// <summary>The text can be typed.</summary>
+        Keyboard = TextInput,
+        /// <summary>The calendar button opens the calendar.</summary>
+        Calendar = CalendarButton,
+        /// <summary>The control shows its shortcut menu.</summary>
+        Context = 1 << 5
     }
 }

@@ -28,6 +28,14 @@ namespace NationalInstruments.Controls
         /// <summary>
         /// Mouse clicks (on the control itself) can be used to increment and decrement the value.
         /// </summary>
-        MouseClicks = 4
+        MouseClicks = 4,
+
+        // The names 362's odometer model writes, on the flags above.
+        /// <summary>The arrow keys change the value.</summary>
+        AllowKeyboard = ArrowKeys,
+        /// <summary>The scroll wheel changes the value.</summary>
+        AllowMouseWheelOnly = ScrollWheel,
+        /// <summary>Mouse clicks change the value.</summary>
+        AllowMouseClick = MouseClicks
     }
 }

@@ -55,7 +55,17 @@ namespace NationalInstruments.Controls
         ScrollWheel = 8,
 
         /// <summary>The increment and decrement buttons change the value.</summary>
-        ButtonClicks = 16
+        ButtonClicks = 16,
+
+        // The names 362's selector model writes, on the flags above.
+        /// <summary>The increment and decrement buttons are clicked.</summary>
+        MouseClicks = ButtonClicks,
+        /// <summary>The mouse wheel changes the value.</summary>
+        MouseWheelScroll = ScrollWheel,
+        /// <summary>A mouse click drops the item list down.</summary>
+        DropDown = MouseClick,
+        /// <summary>The item list scrolls with the mouse.</summary>
+        MouseScroll = 32
     }
 
     /// <summary>

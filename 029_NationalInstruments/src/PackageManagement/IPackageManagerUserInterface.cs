@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.PackageManagement.SourceModel;
 
 namespace NationalInstruments.PackageManagement

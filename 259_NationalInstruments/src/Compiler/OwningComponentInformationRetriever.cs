@@ -2,7 +2,6 @@ using NationalInstruments.ComponentEditor.CommonModel;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.EnvoyTargets;
 using System.Linq;
 using System.Threading.Tasks;
 

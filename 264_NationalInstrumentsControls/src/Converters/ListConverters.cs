@@ -131,6 +131,19 @@ namespace NationalInstruments.Controls.Converters
         {
         }
 
+        /// <summary>
+        /// Writes a cursor's values (one number for each axis) as text, as markup is written (362's cursor model keeps
+        /// its view's values so).
+        /// </summary>
+        /// <param name="values">The values; null gives the empty string.</param>
+        /// <returns>The text.</returns>
+        public static string ListToString(System.Collections.IList values)
+        {
+            return values == null
+                ? string.Empty
+                : (string)new CursorValueConverter().ConvertTo(null, CultureInfo.InvariantCulture, values.Cast<object>().Select(Convert.ToDouble).ToList(), typeof(string));
+        }
+
         /// <inheritdoc />
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {

@@ -1,4 +1,5 @@
 using NationalInstruments.CommonModel;
+using NationalInstruments.SourceModel;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,24 +14,24 @@ namespace NationalInstruments.MocCommon.CommonModel
         {
             // Masking with InOut and comparing to In excludes InOut, so this is true only for pure
             // inputs.
-            return (functionParameter.CallDirection & FunctionCallDirection.InOut) == FunctionCallDirection.In;
+            return (functionParameter.CallDirection & ParameterCallDirection.Passthrough) == ParameterCallDirection.Input;
         }
 
         public static bool IsInOrInOut(this IFunctionParameter functionParameter)
         {
             // Only the In bit is tested, so InOut parameters also count.
-            return (functionParameter.CallDirection & FunctionCallDirection.In) == FunctionCallDirection.In;
+            return (functionParameter.CallDirection & ParameterCallDirection.Input) == ParameterCallDirection.Input;
         }
 
         public static bool IsOut(this IFunctionParameter functionParameter)
         {
             // Masking with InOut excludes InOut, so this is true only for pure outputs.
-            return (functionParameter.CallDirection & FunctionCallDirection.InOut) == FunctionCallDirection.Out;
+            return (functionParameter.CallDirection & ParameterCallDirection.Passthrough) == ParameterCallDirection.Output;
         }
 
         public static bool IsOutOrInOut(this IFunctionParameter functionParameter)
         {
-            return (functionParameter.CallDirection & FunctionCallDirection.Out) == FunctionCallDirection.Out;
+            return (functionParameter.CallDirection & ParameterCallDirection.Output) == ParameterCallDirection.Output;
         }
 
         internal static int FunctionParameterDirectionOrder(this IFunctionParameter functionParameter)

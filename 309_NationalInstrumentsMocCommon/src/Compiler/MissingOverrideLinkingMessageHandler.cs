@@ -18,7 +18,7 @@ namespace NationalInstruments.MocCommon.Compiler
     public class MissingOverrideLinkingMessageHandler : LinkingMessageHandler
     {
         /// <inheritdoc/>
-        public override CommonModel.MessageDescriptor Descriptor => AllModelsOfComputationErrorMessages.MissingRequiredOverride;
+        public override NationalInstruments.SourceModel.MessageDescriptor Descriptor => AllModelsOfComputationErrorMessages.MissingRequiredOverride;
 
         /// <summary>
         /// Determines if a <see cref="LinkingMessage"/> belongs to a compile error, warning or info of this handler type.

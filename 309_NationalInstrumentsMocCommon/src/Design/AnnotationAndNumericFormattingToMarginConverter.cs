@@ -28,10 +28,10 @@ namespace NationalInstruments.MocCommon.Design
                 // suffix in the value.
                 var finalMargin = string.IsNullOrEmpty(controlAnnotation)
                     ? literalMargin
-                    : valueFormatter is SystemInternationalFormatter &&
+                    : (Thickness)(valueFormatter is SystemInternationalFormatter &&
                     SystemInternationalFormatter.ContainsSISuffix(value)
                         ? LiteralLayoutData.NumericTextContentMarginWithSISuffixAndUnit
-                        : LiteralLayoutData.NumericTextContentMarginWithUnit;
+                        : LiteralLayoutData.NumericTextContentMarginWithUnit);
 
                 return finalMargin;
             }

@@ -2,6 +2,7 @@ using System.Windows;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.PanelCommon.Design;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -1,6 +1,6 @@
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using static NationalInstruments.SourceModel.ITransactionManagerExtensions;
+using static NationalInstruments.SourceModel.TransactionManagerExtensions;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -2,7 +2,7 @@ using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using static NationalInstruments.SourceModel.ITransactionManagerExtensions;
+using static NationalInstruments.SourceModel.TransactionManagerExtensions;
 
 namespace NationalInstruments.MocCommon.Design
 {

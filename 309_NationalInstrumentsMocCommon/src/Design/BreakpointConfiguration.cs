@@ -1,7 +1,7 @@
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using static NationalInstruments.MocCommon.Design.BreakpointUsageEvent;
-using static NationalInstruments.SourceModel.ITransactionManagerExtensions;
+using static NationalInstruments.SourceModel.TransactionManagerExtensions;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -1,11 +1,9 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Search;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.ExecutionFramework.Editors;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;

@@ -55,7 +55,7 @@ namespace NationalInstruments.MocCommon.Design
                 if (ClassName.NumberOfIdentifiers > 1)
                 {
                     // Drops the last identifier, keeping everything before the class name.
-                    var name = ClassName.RemoveIdentifiers(ClassName.NumberOfIdentifiers - 1);
+                    var name = ClassName.RemoveIdentifiers(ClassName.NumberOfIdentifiers - 1, 1);
 
                     return name.ToUserVisibleString();
                 }

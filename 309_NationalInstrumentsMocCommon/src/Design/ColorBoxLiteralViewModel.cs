@@ -96,7 +96,7 @@ namespace NationalInstruments.MocCommon.Design
         /// Gets the data necessary to construct the constant on the paint surface, in terms of NineGrid. Each
         /// NineGridData corresponds to one layer in the constant.
         /// </summary>
-        public override IEnumerable<Core.NineGridData> NineGridRenderData
+        public override IEnumerable<NationalInstruments.Core.NineGridData> NineGridRenderData
         {
             get
             {
@@ -110,7 +110,7 @@ namespace NationalInstruments.MocCommon.Design
         /// Specifies the icon data for a view model.  If it returns null or has no data, the VisualizationService
         /// will obtain the Icon from an associated IVisualFactory.
         /// </summary>
-        public override IEnumerable<Core.NineGridData> IconData
+        public override IEnumerable<NationalInstruments.Core.NineGridData> IconData
         {
             get
             {
@@ -129,7 +129,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Gets the color literal background data.
         /// </summary>
-        private Core.NineGridData ColorLiteralBackgroundData
+        private NationalInstruments.Core.NineGridData ColorLiteralBackgroundData
         {
             get
             {
@@ -143,7 +143,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Gets the color literal background data no nub.
         /// </summary>
-        private Core.NineGridData ColorLiteralBackgroundDataNoNub
+        private NationalInstruments.Core.NineGridData ColorLiteralBackgroundDataNoNub
         {
             get
             {
@@ -157,7 +157,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Gets the color literal foreground data.
         /// </summary>
-        private Core.NineGridData ColorLiteralForegroundData
+        private NationalInstruments.Core.NineGridData ColorLiteralForegroundData
         {
             get
             {
@@ -171,7 +171,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Gets the color literal foreground data no nub.
         /// </summary>
-        private Core.NineGridData ColorLiteralForegroundDataNoNub
+        private NationalInstruments.Core.NineGridData ColorLiteralForegroundDataNoNub
         {
             get
             {

@@ -23,8 +23,6 @@ using System.Xml.Linq;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Design.AutocompleteControl;
-using NationalInstruments.Design.FindReplaceControl;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Compiler;

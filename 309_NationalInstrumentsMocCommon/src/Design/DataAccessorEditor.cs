@@ -1,5 +1,4 @@
 using NationalInstruments.Compiler;
-using NationalInstruments.SourceModel.Design;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,10 +20,8 @@ using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.Services;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.Platform;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DataTypes;

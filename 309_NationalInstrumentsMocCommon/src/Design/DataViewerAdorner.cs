@@ -11,7 +11,7 @@ namespace NationalInstruments.MocCommon.Design
     /// margins on top, bottom and right. Free space is cached in fields that hold NaN until
     /// measured, and they are reset on load and on window resize.
     /// </summary>
-    internal class DataViewerAdorner : ContentAdorner
+    internal class DebuggingFlyoutAdorner : ContentAdorner
     {
         #region Private Fields
         private string _lastDataViewIdentifier;
@@ -29,7 +29,7 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         /// <param name="adornedElement">Element that is being adorned (could be a terminal)</param>
         /// <param name="adornerControl">Control that is used to adorn the element</param>
-        public DataViewerAdorner(PlatformVisual adornedElement, PlatformVisual adornerControl) : base(adornedElement, adornerControl)
+        public DebuggingFlyoutAdorner(PlatformVisual adornedElement, PlatformVisual adornerControl) : base(adornedElement, adornerControl)
         {
             Loaded += OnLoaded;
             Unloaded += OnUnloaded;
@@ -53,7 +53,7 @@ namespace NationalInstruments.MocCommon.Design
                     var topOfAdornedElement = AdornedElement.TransformToVisual(AdornerLayer).Transform(new Point(0, 0));
                     // With the element's top at Y = 200 in the layer and a caption height of 23,
                     // this gives 200 - 23 - 10 = 167.
-                    _topAvailableHeight = topOfAdornedElement.Y - SystemParameters.WindowCaptionHeight - _topMargin;
+                    _topAvailableHeight = topOfAdornedElement.Y - System.Windows.SystemParameters.WindowCaptionHeight - _topMargin;
                 }
 
                 return _topAvailableHeight;
@@ -190,7 +190,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // X offset of the child: it starts at the terminal's right edge.
             var terminalWidth = (AdornedElement as FrameworkElement).ActualWidth;
-            var dataViewerControl = Child.AsFrameworkElement as DebuggingProbeDataViewerControl;
+            var dataViewerControl = Child.AsFrameworkElement as SimpleDebuggingProbeDataViewerControl;
 
             // set the width to DataView MinWidth/fullAvailableWidth if width is not smaller then Min width and fullAvailableWidth is smaller then dataview width
             if (dataViewerControl != null && FullAvailableWidth < ActualWidth && updateSize)
@@ -241,14 +241,14 @@ namespace NationalInstruments.MocCommon.Design
         #region Private Helper methods
 
         /// <summary>
-        /// Gets the unique identifier for the probe attached to this terminal. Returns string.Empty if child is not DebuggingProbeDataViewerControl
+        /// Gets the unique identifier for the probe attached to this terminal. Returns string.Empty if child is not SimpleDebuggingProbeDataViewerControl
         /// </summary>
         /// <returns></returns>
         private string GetDebugProbeDataViewIdentifier()
         {
             // A non-probe child yields an empty string. Because the remembered identifier starts
             // as null, the first size change still runs layout.
-            if (!(Child.AsFrameworkElement is DebuggingProbeDataViewerControl dataControl))
+            if (!(Child.AsFrameworkElement is SimpleDebuggingProbeDataViewerControl dataControl))
             {
                 return string.Empty;
             }
@@ -257,13 +257,13 @@ namespace NationalInstruments.MocCommon.Design
         }
 
         /// <summary>
-        /// Gets whether the data view of the probe has a value. Always returns true if child is not DebuggingProbeDataViewerControl
+        /// Gets whether the data view of the probe has a value. Always returns true if child is not SimpleDebuggingProbeDataViewerControl
         /// </summary>
         /// <returns></returns>
         private bool DebugProbeDataviewHasValue()
         {
             // True for non-probe children, so their empty identifier is remembered at once.
-            return !(Child.AsFrameworkElement is DebuggingProbeDataViewerControl dataControl) || (dataControl.Probe != null && dataControl.Probe.HasValue);
+            return !(Child.AsFrameworkElement is SimpleDebuggingProbeDataViewerControl dataControl) || (dataControl.Probe != null && dataControl.Probe.HasValue);
         }
 
         #endregion
@@ -277,7 +277,7 @@ namespace NationalInstruments.MocCommon.Design
                 if (_adornerLayer == null)
                 {
                     // Found once and cached. A null result is looked up again on the next access.
-                    _adornerLayer = Child.GetVisualAncestorsOfType<AdornerLayer>()
+                    _adornerLayer = VisualTreeWalker.GetVisualAncestorsOfType<AdornerLayer>(Child)
                                                   .FirstOrDefault();
                 }
 

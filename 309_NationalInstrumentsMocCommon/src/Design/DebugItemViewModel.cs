@@ -8,7 +8,7 @@ namespace NationalInstruments.MocCommon.Design
     using NationalInstruments.SourceModel.Envoys;
     using NationalInstruments.Design;
     using MocCommon.Execution;
-    using Core;
+    using NationalInstruments.Core;
     using Shell;
     using System;
     using System.Diagnostics.CodeAnalysis;
@@ -331,6 +331,11 @@ namespace NationalInstruments.MocCommon.Design
                 return null;
             }
         }
+
+        /// <summary>
+        /// A diagram flag's item has no dynamic sub probes.
+        /// </summary>
+        public virtual System.Collections.ObjectModel.ObservableCollection<IDebugItemViewModel> DynamicSubProbes => null;
 
         /// <summary>
         /// Gets a textual representation of the value of the debug item, where appropriate.

@@ -20,13 +20,13 @@ namespace NationalInstruments.MocCommon.Design
 			// Only views bound with the "UserSettings" keyword are produced by this factory.
 			BindingData = new Core.BindingData
 			{
-				RequiredKeywords = Core.BindingKeyword.ToBindingKeywords("UserSettings".ToEnumerable())
+				RequiredKeywords = NationalInstruments.Core.BindingKeyword.ToBindingKeywords("UserSettings".ToEnumerable())
 			};
 		}
 
 		/// <summary>
 		/// Provides binding keywords.
 		/// </summary>
-		protected override Core.IBindableService BindingData { get; }
+		protected override NationalInstruments.Core.IBindableService BindingData { get; }
 	}
 }

@@ -17,7 +17,6 @@ using NationalInstruments.MocCommon.Resources;
 using NationalInstruments;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.ParameterValues;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
@@ -28,20 +27,10 @@ using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataManagement;
-using NationalInstruments.PlatformFramework.Implementation;
 using System.Runtime.InteropServices;
 using NationalInstruments.Internal;
-using NationalInstruments.Probes;
-using NationalInstruments.ActionTrace;
-using NationalInstruments.Comparison;
 using NationalInstruments.Compiler;
-using ProbeRequestStatus = NationalInstruments.Probes.SourceModel.ParameterValues.RequestStatus;
-using NationalInstruments.Shell.Implementation;
-using NationalInstruments.Reflection;
-using NationalInstruments.Composition.ExportProviders;
 using NationalInstruments.Search;
-using System.Threading.Tasks.Schedulers;
-using NationalInstruments.Shell.Design;
 using NationalInstruments.Restricted.MocCommon.Design;
 
 namespace NationalInstruments.MocCommon.Design

@@ -9,6 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Controls;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.Execution;
+using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using System.Globalization;
@@ -20,7 +21,7 @@ namespace NationalInstruments.MocCommon.Design
     /// Represents a debugging item with a breakpoint and/or a probe.
     /// Not all items have a breakpoint and not all items have a probe.
     /// </summary>
-    public class DebuggingItem : INotifyPropertyChanged
+    public class DebuggingItemViewModel : INotifyPropertyChanged
     {
         /// <summary>
         /// Holds at most one breakpoint and one probe. An item that can have a value becomes the
@@ -39,17 +40,18 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Constructor
         /// </summary>
-        public DebuggingItem(IDebugItemViewModel item, IDocumentManager documentManager)
-            : this(item, documentManager, false)
+        internal DebuggingItemViewModel(IDebugItemViewModel item, IDocumentManager documentManager, DebuggingParentContainerState parentContainerState)
+            : this(item, documentManager, false, parentContainerState)
         {
         }
 
         /// <summary>
         /// Constructor
         /// </summary>
-        public DebuggingItem(IDebugItemViewModel item, IDocumentManager documentManager, bool isGroupRoot)
+        internal DebuggingItemViewModel(IDebugItemViewModel item, IDocumentManager documentManager, bool isGroupRoot, DebuggingParentContainerState parentContainerState)
         {
-            CreatedSubItems = new List<DebuggingItem>();
+            ParentContainerState = parentContainerState;
+            CreatedSubItems = new List<DebuggingItemViewModel>();
             // Taken from the first item only; later calls to Add never change it.
             Index = item.Index;
 
@@ -57,6 +59,11 @@ namespace NationalInstruments.MocCommon.Design
 
             Add(item, isGroupRoot);
         }
+
+        /// <summary>
+        /// The expander state of the parent container's rows, shared by the rows of one container.
+        /// </summary>
+        internal DebuggingParentContainerState ParentContainerState { get; }
 
         /// <summary>
         /// Represents number of breakpoints set for the debug item
@@ -190,7 +197,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Returns DebuggingItem group of sub-items. Empty list if item is not group root
         /// </summary>
-        public List<DebuggingItem> CreatedSubItems { get; }
+        public List<DebuggingItemViewModel> CreatedSubItems { get; }
 
         /// <summary>
         /// True if _probe or _probe.DataView is not null
@@ -203,7 +210,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Returns dataview UI if probe is present
         /// </summary>
-        public FrameworkElement DataViewer
+        public FrameworkElement ProbeDataView
         {
             get
             {
@@ -243,7 +250,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Represents the group root of this item, used to create hierarchy of debug items
         /// </summary>
-        public DebuggingItem GroupRoot { get; set; }
+        public DebuggingItemViewModel GroupRoot { get; set; }
 
         /// <summary>
         /// True if item is group root, group root item can have sub items.
@@ -373,7 +380,7 @@ namespace NationalInstruments.MocCommon.Design
 
                 if (diagramFlag != null)
                 {
-                    var icon = _documentManager.GetIconForEnvoy(diagramFlag.Envoy, DocumentTypeIconKind.Small);
+                    var icon = _documentManager.GetIconForEnvoy(diagramFlag.Envoy, DocumentTypeIconKind.SmallIcon);
                     if (icon != null)
                     {
                         return icon.Image;
@@ -466,6 +473,155 @@ namespace NationalInstruments.MocCommon.Design
         }
 
         /// <summary>
+        /// True while the row's probe or breakpoint is attached to an element of its diagram (its
+        /// container is loaded); the debugging commands of a detached row are off.
+        /// </summary>
+        public bool IsAttached
+        {
+            get { return Item?.AssociatedElement != null; }
+        }
+
+        /// <summary>
+        /// The breakpoint of this row, or null when it has none.
+        /// </summary>
+        private Breakpoint Breakpoint
+        {
+            get { return _breakpoint?.DebugItem as Breakpoint; }
+        }
+
+        /// <summary>
+        /// The breakpoint's configuration (disabled, always pause or pause on condition), or null
+        /// when the row has no breakpoint.
+        /// </summary>
+        private BreakpointConfiguration BreakpointConfiguration
+        {
+            get { return Breakpoint == null ? null : new BreakpointConfiguration(Breakpoint); }
+        }
+
+        /// <summary>
+        /// True if the row's breakpoint is disabled.
+        /// </summary>
+        public bool IsBreakpointSetToDisabled
+        {
+            get { return BreakpointConfiguration?.IsSetToDisabled() ?? false; }
+        }
+
+        /// <summary>
+        /// True if the row's breakpoint pauses every time.
+        /// </summary>
+        public bool IsBreakpointSetToAlwaysPause
+        {
+            get { return BreakpointConfiguration?.IsSetToAlwaysPause() ?? false; }
+        }
+
+        /// <summary>
+        /// True if the row's breakpoint pauses only when its condition holds.
+        /// </summary>
+        public bool IsBreakpointSetToPauseOnCondition
+        {
+            get { return BreakpointConfiguration?.IsSetToPauseOnCondition() ?? false; }
+        }
+
+        /// <summary>
+        /// True if the row has a breakpoint that can have a condition.
+        /// </summary>
+        public bool CanSetBreakpointToPauseOnCondition
+        {
+            get { return BreakpointConfiguration?.CanSetToPauseOnCondition() ?? false; }
+        }
+
+        /// <summary>
+        /// Disables the row's breakpoint.
+        /// </summary>
+        public void SetBreakpointToDisabled()
+        {
+            BreakpointConfiguration?.SetToDisabled();
+        }
+
+        /// <summary>
+        /// Makes the row's breakpoint pause every time.
+        /// </summary>
+        public void SetBreakpointToAlwaysPause()
+        {
+            BreakpointConfiguration?.SetToAlwaysPause();
+        }
+
+        /// <summary>
+        /// Makes the row's breakpoint pause on its condition, creating the condition if needed.
+        /// </summary>
+        public void SetBreakpointToPauseOnCondition()
+        {
+            BreakpointConfiguration?.SetToPauseOnCondition();
+        }
+
+        /// <summary>
+        /// Raised when the row's breakpoint creates a condition, so the row can show it.
+        /// </summary>
+        public event EventHandler BreakpointConditionCreated;
+
+        private void OnBreakpointConditionCreated(object sender, EventArgs e)
+        {
+            BreakpointConditionCreated?.Invoke(this, e);
+        }
+
+        /// <summary>
+        /// True if a breakpoint can be created for the row's item.
+        /// </summary>
+        public bool CanCreateBreakpoint()
+        {
+            return Item?.CanCreateBreakpoint() ?? false;
+        }
+
+        /// <summary>
+        /// Creates a breakpoint for the row's item.
+        /// </summary>
+        public void CreateBreakpoint()
+        {
+            Item?.CreateBreakpoint();
+        }
+
+        /// <summary>
+        /// True if a probe can be created for the row's item.
+        /// </summary>
+        public bool CanCreateProbe()
+        {
+            return Item?.CanCreateProbe() ?? false;
+        }
+
+        /// <summary>
+        /// Creates a probe for the row's item.
+        /// </summary>
+        public void CreateProbe()
+        {
+            Item?.CreateProbe();
+        }
+
+        /// <summary>
+        /// Deletes the row's probe.
+        /// </summary>
+        public void DeleteProbe()
+        {
+            Delete(DebugItemToDelete.Probe);
+        }
+
+        /// <summary>
+        /// Deletes the row's breakpoint.
+        /// </summary>
+        public void DeleteBreakpoint()
+        {
+            Delete(DebugItemToDelete.Breakpoint);
+        }
+
+        /// <summary>
+        /// Loads a debugging icon of this assembly's resources on first use.
+        /// </summary>
+        /// <param name="resourcePath">The icon's path in the assembly's resources.</param>
+        public static Func<RenderDataCollection> LoadIconImage(string resourcePath)
+        {
+            return () => ResourceHelpers.LoadNineGridResource(typeof(DebuggingItemViewModel), resourcePath);
+        }
+
+        /// <summary>
         /// Adds a new debug item to the breakpoint or probe of this object.
         /// </summary>
         /// <param name="newItem">New debug item to be created.</param>
@@ -494,6 +650,10 @@ namespace NationalInstruments.MocCommon.Design
                 else
                 {
                     _breakpoint = newItem;
+                    if (Breakpoint != null)
+                    {
+                        Breakpoint.ConditionCreated += OnBreakpointConditionCreated;
+                    }
                 }
 
                 newItem.PropertyChanged += ItemPropertyChanged;
@@ -513,7 +673,7 @@ namespace NationalInstruments.MocCommon.Design
             UpdateItemState();
         }
 
-        public void AddSubItem(DebuggingItem item)
+        public void AddSubItem(DebuggingItemViewModel item)
         {
             // An item that is not yet a root becomes one on its first sub item and adopts that sub
             // item's view model as RootItem.
@@ -539,6 +699,11 @@ namespace NationalInstruments.MocCommon.Design
             // The breakpoint is checked first, so one call removes at most one of the two.
             if (_breakpoint != null && _breakpoint.DebugItem == itemToRemove)
             {
+                if (Breakpoint != null)
+                {
+                    Breakpoint.ConditionCreated -= OnBreakpointConditionCreated;
+                }
+
                 removeItem = _breakpoint;
                 _breakpoint = null;
             }
@@ -579,7 +744,7 @@ namespace NationalInstruments.MocCommon.Design
         /// Removes the DebuggingItem matching the item to remove.
         /// </summary>
         /// <param name="item">Debug item to remove.</param>
-        public void RemoveSubItem(DebuggingItem item)
+        public void RemoveSubItem(DebuggingItemViewModel item)
         {
             CreatedSubItems.Remove(item);
             // RootItem must be non-null here. A root whose RootItem came from a sub item picks a
@@ -672,7 +837,7 @@ namespace NationalInstruments.MocCommon.Design
                 case nameof(IDebugItemViewModel.DataView):
                 case nameof(IDebugItemViewModel.DataViewVisual):
                     OnPropertyChanged(nameof(HasDataViewer));
-                    OnPropertyChanged(nameof(DataViewer));
+                    OnPropertyChanged(nameof(ProbeDataView));
                     break;
                 case nameof(IDebugItemViewModel.Location):
                     OnPropertyChanged(nameof(TextDataType));
@@ -681,7 +846,7 @@ namespace NationalInstruments.MocCommon.Design
                     OnPropertyChanged(nameof(TextDataType));
                     OnPropertyChanged(nameof(TypeIcon));
                     OnPropertyChanged(nameof(HasDataViewer));
-                    OnPropertyChanged(nameof(DataViewer));
+                    OnPropertyChanged(nameof(ProbeDataView));
                     break;
                 case nameof(IDebugItemViewModel.Enabled):
                     OnPropertyChanged(nameof(Enabled));
@@ -692,7 +857,7 @@ namespace NationalInstruments.MocCommon.Design
                     OnPropertyChanged(nameof(TextDataType));
                     OnPropertyChanged(nameof(TypeIcon));
                     OnPropertyChanged(nameof(HasDataViewer));
-                    OnPropertyChanged(nameof(DataViewer));
+                    OnPropertyChanged(nameof(ProbeDataView));
                     break;
                 case nameof(IDebugItemViewModel.LastUpdateTimeText):
                     OnPropertyChanged(nameof(LastUpdateTimeText));
@@ -709,7 +874,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Raised after any change to the held items, so bindings re-read every dependent
             // property.
-            OnPropertyChanged(nameof(DataViewer));
+            OnPropertyChanged(nameof(ProbeDataView));
             OnPropertyChanged(nameof(HasDataViewer));
             OnPropertyChanged(nameof(HasProbe));
             OnPropertyChanged(nameof(ProbeBrush));
@@ -720,6 +885,8 @@ namespace NationalInstruments.MocCommon.Design
             OnPropertyChanged(nameof(TextValue));
             OnPropertyChanged(nameof(TextDataType));
             OnPropertyChanged(nameof(TypeIcon));
+            OnPropertyChanged(nameof(IsAttached));
+            OnPropertyChanged(nameof(CanSetBreakpointToPauseOnCondition));
         }
 
         /// <summary>

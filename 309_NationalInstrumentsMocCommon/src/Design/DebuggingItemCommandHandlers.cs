@@ -5,7 +5,6 @@ using System.Windows.Input;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.UI;
 
 namespace NationalInstruments.MocCommon.Design
 {

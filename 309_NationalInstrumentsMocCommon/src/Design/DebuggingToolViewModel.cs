@@ -12,7 +12,6 @@ using NationalInstruments;
 using NationalInstruments.Common;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Execution;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.MocCommon.SourceModel;
@@ -20,10 +19,6 @@ using NationalInstruments.Restricted.MocCommon.Design;
 using NationalInstruments.Search.Plugins;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
-using NationalInstruments.Wires;
-using NationalInstruments.Common.Validation;
-using NationalInstruments.NIMarkup;
 using System.Collections.ObjectModel;
 
 namespace NationalInstruments.MocCommon.Design

@@ -6,29 +6,13 @@ using NationalInstruments;
 using NationalInstruments.Composition;
 using NationalInstruments.ContextualHelp.View;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Legacy;
 using NationalInstruments.Controls.Rendering;
 using NationalInstruments.Core;
-using NationalInstruments.Design.Debug;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Linking.Design;
-using NationalInstruments.Linking.Design.Debugging;
-using NationalInstruments.Linking.Design.Internal;
-using NationalInstruments.Linking.Design.Internal.Debugging;
-using NationalInstruments.Linking.Design.Internal.VariableSupport;
-using NationalInstruments.Linking.Diagnostics.Internal;
-using NationalInstruments.MocCommon.Design.Properties;
-using NationalInstruments.Modularity.Design;
 using NationalInstruments.PlatformFramework;
-using NationalInstruments.PlatformFramework.InstrumentationPane;
 using NationalInstruments.PlatformFramework.Resources;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
-using NationalInstruments.SourceModel.Navigation;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Preferences;
-using NationalInstruments.Shell.Resources;
-using NationalInstruments.Shell.Satellites;
 
 namespace NationalInstruments.MocCommon.Design
 {

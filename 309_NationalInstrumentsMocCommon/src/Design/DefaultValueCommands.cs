@@ -1,9 +1,8 @@
 namespace NationalInstruments.MocCommon.Design
 {
     using PanelCommon.SourceModel;
-    using Compiler.SemanticAnalysis;
     using Controls.Shell;
-    using Core;
+    using NationalInstruments.Core;
     using MocCommon.Resources;
     using SourceModel;
     using NationalInstruments.SourceModel;

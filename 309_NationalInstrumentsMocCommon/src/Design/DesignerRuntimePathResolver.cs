@@ -3,6 +3,7 @@ namespace NationalInstruments.MocCommon.Design
     using System.Linq;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Envoys;
+    using NationalInstruments.Linking;
     using ExecutionFramework;
     using PanelRuntime;
 
@@ -38,7 +39,7 @@ namespace NationalInstruments.MocCommon.Design
             var targetScopeService = _associatedEnvoy.GetOwningTrueTargetScope();
             // The runtime name is mapped back to an editor name relative to the owning target
             // scope, then parsed so that only its source name is used to resolve.
-            var neededName = CompilableDefinitionNameExtensions.RuntimeNameToEditorName(encodedPath, targetScopeService.Envoy.MakeAbsoluteQualifiedName()).ParseSimpleFullyQualifiedNameWithSubscope();
+            var neededName = CompilableDefinitionNameExtensions.ParseSimpleFullyQualifiedNameWithSubscope(CompilableDefinitionNameExtensions.RuntimeNameToEditorName(encodedPath, targetScopeService.Envoy.MakeAbsoluteQualifiedName()));
 
             var referencedEnvoy = _associatedEnvoy.Project.Resolve(neededName.SourceName).FirstOrDefault();
             if (referencedEnvoy == null)

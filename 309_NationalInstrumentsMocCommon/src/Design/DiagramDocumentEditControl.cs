@@ -1,9 +1,8 @@
 namespace NationalInstruments.MocCommon.Design
 {
-    using Compiler.SemanticAnalysis;
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
-    using Core;
+    using NationalInstruments.Core;
     using NationalInstruments.Design;
     using NationalInstruments.SourceModel;
     using Shell;

@@ -2,7 +2,7 @@ namespace NationalInstruments.MocCommon.Design
 {
     using System;
     using System.Collections.Generic;
-    using Core;
+    using NationalInstruments.Core;
     using Shell;
 
     /// <summary>

@@ -34,7 +34,7 @@ namespace NationalInstruments.MocCommon.Design
                 {
                     // Each change is its own named transaction, which makes it undoable. The view
                     // is refreshed through ModelPropertyChanged, not here.
-                    TransactionManager.Transact("Change PauseIfError condition", () =>
+                    TransactionManager.Transact("Change PauseIfError condition", TransactionPurpose.User, () =>
                     {
                         ErrorCondition.PauseIfError = value;
                     });
@@ -53,7 +53,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 if (ErrorCondition.PauseIfWarning != value)
                 {
-                    TransactionManager.Transact("Change PauseIfWarning condition", () =>
+                    TransactionManager.Transact("Change PauseIfWarning condition", TransactionPurpose.User, () =>
                     {
                         ErrorCondition.PauseIfWarning = value;
                     });
@@ -72,7 +72,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 if (ErrorCondition.PauseIfCode != value)
                 {
-                    TransactionManager.Transact("Change PauseIfCode condition", () =>
+                    TransactionManager.Transact("Change PauseIfCode condition", TransactionPurpose.User, () =>
                     {
                         ErrorCondition.PauseIfCode = value;
                     });
@@ -91,7 +91,7 @@ namespace NationalInstruments.MocCommon.Design
             {
                 if (ErrorCondition.ErrorCode != value)
                 {
-                    TransactionManager.Transact("Change ErrorCode condition", () =>
+                    TransactionManager.Transact("Change ErrorCode condition", TransactionPurpose.User, () =>
                     {
                         ErrorCondition.ErrorCode = value;
                     });

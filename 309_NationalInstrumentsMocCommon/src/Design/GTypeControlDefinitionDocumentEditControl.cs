@@ -1,5 +1,4 @@
 using NationalInstruments.Composition;
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.ExecutionFramework;

@@ -29,7 +29,7 @@ namespace NationalInstruments.MocCommon.Design
         /// <param name="context">The context to write to.</param>
         public void CreateCommandContent(ICommandPresentationContext context)
         {
-            context.AddHeader();
+            PanelCommonCommands.AddHeader(context);
         }
 
         /// <summary>

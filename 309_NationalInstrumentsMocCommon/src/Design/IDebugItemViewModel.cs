@@ -144,6 +144,11 @@ namespace NationalInstruments.MocCommon.Design
         /// </summary>
         string TextValue { get; }
 
+        /// <summary>
+        /// Gets the probes that come and go under this item while it runs, or null when it has none.
+        /// </summary>
+        System.Collections.ObjectModel.ObservableCollection<IDebugItemViewModel> DynamicSubProbes { get; }
+
         #endregion
 
         #region Callback Methods

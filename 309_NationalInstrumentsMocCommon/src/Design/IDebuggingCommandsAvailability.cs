@@ -2,7 +2,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.DataView;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -24,7 +24,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Changes to elements that are detached or unconnected are ignored, so only connected
             // elements are kept in step.
-            if (element != null && element.State == ElementState.Connected)
+            if (element != null && element.State == ElementState.Attached)
             {
                 // Changes the view has already applied are skipped, so no duplicate entry or empty
                 // transaction is made.
@@ -34,7 +34,7 @@ namespace NationalInstruments.MocCommon.Design
                     {
                         // The state is checked again inside the transaction because the element
                         // can be disconnected between scheduling and running.
-                        if (element.State != ElementState.Connected)
+                        if (element.State != ElementState.Attached)
                         {
                             return;
                         }

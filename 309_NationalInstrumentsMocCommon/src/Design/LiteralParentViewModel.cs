@@ -9,7 +9,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.ExecutionFramework.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.Shell;

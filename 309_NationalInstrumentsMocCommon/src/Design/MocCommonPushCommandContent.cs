@@ -1,8 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Internal;
-using NationalInstruments.VI.Threads;
 namespace NationalInstruments.MocCommon.Design
 {
   [ExportPushCommandContent]

@@ -6,7 +6,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using NationalInstruments.Compiler;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Editors;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.DataInfrastructure.Descriptors;
@@ -15,7 +14,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design.Editors;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.MocCommon.SourceModel;
 

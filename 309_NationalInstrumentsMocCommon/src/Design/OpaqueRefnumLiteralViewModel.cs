@@ -4,7 +4,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.MocCommon.Design.XamlGeneration;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -7,9 +7,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Core;
-using NationalInstruments.MocCommon.Design.XamlGeneration;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.Tools;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 

@@ -263,7 +263,7 @@ namespace NationalInstruments.MocCommon.Design
 				{
 					// DoDragDrop blocks until the drag ends, so the row becomes selected only
 					// after the drop or cancel.
-					DragDrop.DoDragDrop(draggedRow, draggedRow.DataContext, DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Scroll);
+					System.Windows.DragDrop.DoDragDrop(draggedRow, draggedRow.DataContext, DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Scroll);
 					draggedRow.IsSelected = true;
 				}
 			}

@@ -28,7 +28,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Only a uniformly escaped selection (true) switches to normal text. A mixed selection
             // (null) or a normal one switches to escape text.
-            var escapeText = GetIsEscapedText(selection) == true ? SMTextDisplayMode.NormalText : SMTextDisplayMode.EscapeText;
+            var escapeText = GetIsEscapedText(selection) == true ? SMTextDisplayMode.Default : SMTextDisplayMode.Escaped;
 
             var first = selection.OfType<ElementViewModel>().FirstOrDefault();
             // The transaction manager comes from the first element view model. Without one,
@@ -73,7 +73,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             var stringBehavior = viewModel.Model.QueryService<IStringBehavior>().FirstOrDefault();
             // Items lacking IStringBehavior count as not escaped.
-            return stringBehavior != null && stringBehavior.TextDisplayMode == SMTextDisplayMode.EscapeText;
+            return stringBehavior != null && stringBehavior.TextDisplayMode == SMTextDisplayMode.Escaped;
         }
 
         /// <summary>

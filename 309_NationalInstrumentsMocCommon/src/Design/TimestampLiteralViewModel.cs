@@ -13,7 +13,6 @@ using System.Windows.Data;
 using TypelessXamlElement = NationalInstruments.SourceModel.TypelessXamlElement;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.Controls.Utilities;
 namespace NationalInstruments.MocCommon.Design
 {
     /// <summary>

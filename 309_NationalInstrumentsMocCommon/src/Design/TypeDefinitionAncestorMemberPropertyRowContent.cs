@@ -1,5 +1,4 @@
 using NationalInstruments.Controls.Tables.Model;
-using NationalInstruments.PropertyLanguage;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -12,15 +12,15 @@ namespace NationalInstruments.MocCommon.Design
     {
         /// <summary>
         /// Items sort by the position of their localized scope name in this list: Public first,
-        /// Read last.
+        /// Internal last.
         /// </summary>
         private readonly List<string> _accessScopeSortOrder = new List<string>()
         {
             NIAccessScope.Public.GetLocalizedString(),
             NIAccessScope.Private.GetLocalizedString(),
             NIAccessScope.Protected.GetLocalizedString(),
-            NIAccessScope.Friend.GetLocalizedString(),
-            NIAccessScope.Read.GetLocalizedString(),
+            NIAccessScope.Community.GetLocalizedString(),
+            NIAccessScope.Internal.GetLocalizedString(),
         };
 
         /// <inheritdoc/>

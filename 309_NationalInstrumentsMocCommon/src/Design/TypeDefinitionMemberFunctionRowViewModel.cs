@@ -4,7 +4,6 @@ using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Controls.VirtualStreamTree.ViewModel;
 using System.Windows;
 using System.Windows.Media;
 using NationalInstruments.Core;

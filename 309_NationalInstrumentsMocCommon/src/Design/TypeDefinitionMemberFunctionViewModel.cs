@@ -7,8 +7,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.Environment;
-using NationalInstruments.Native.Delegates;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
@@ -20,7 +18,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.ManagedHelpers;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.Common.Interop;
 using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.View;

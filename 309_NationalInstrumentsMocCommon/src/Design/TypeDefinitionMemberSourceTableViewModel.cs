@@ -2,7 +2,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Controls.Tables.ViewModel;
-using NationalInstruments.Controls.Tables.ViewModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.Restricted.MocCommon.Design;

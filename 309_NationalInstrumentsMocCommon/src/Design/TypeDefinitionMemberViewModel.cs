@@ -133,7 +133,7 @@ namespace NationalInstruments.MocCommon.Design
             ? (GTypeDefinition)Element.Owner.Owner
             : (GTypeDefinition)Element.Owner;
 
-        public override bool Select(DesignerSelectionMode mode, Core.PlatformVisual source, ElementSelection elementSelection, Core.UIPosition position)
+        public override bool Select(DesignerSelectionMode mode, NationalInstruments.Core.PlatformVisual source, ElementSelection elementSelection, NationalInstruments.Core.UIPosition position)
         {
             // Only hard selections affect ItemSelected, so soft selections raise no notification.
             if (mode.IsHardSelect)

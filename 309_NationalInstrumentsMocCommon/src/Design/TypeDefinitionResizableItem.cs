@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Util;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -20,7 +20,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Controls.Tables.Model;
-using NationalInstruments.ProjectExplorer.ProjectsTree;
 
 namespace NationalInstruments.MocCommon.Design
 {

@@ -7,7 +7,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Adorners;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.DiagramCommon;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using Resources = NationalInstruments.MocCommon.Resources;

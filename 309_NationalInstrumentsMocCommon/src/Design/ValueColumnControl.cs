@@ -56,11 +56,11 @@ namespace NationalInstruments.MocCommon.Design
         /// <summary>
         /// Gets the debugging item tied to this value column control.
         /// </summary>
-        private DebuggingItem DebuggingItem
+        private DebuggingItemViewModel DebuggingItem
         {
             get
             {
-                return DataContext as DebuggingItem;
+                return DataContext as DebuggingItemViewModel;
             }
         }
 
@@ -71,7 +71,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             get
             {
-                return DebuggingItem?.DataViewer;
+                return DebuggingItem?.ProbeDataView;
             }
         }
 
@@ -220,7 +220,7 @@ namespace NationalInstruments.MocCommon.Design
                                 AdornedViewModel = mocShellDiagramControl.ViewModel.CreateViewModelForModel(DebuggingItem.Item.AssociatedElement),
                                 Probe = DebuggingItem.Item
                             };
-                            _dataViewerAdorner = new DataViewerAdorner(ToggleDataViewerButton, _probeDataViewerControl);
+                            _dataViewerAdorner = new DebuggingFlyoutAdorner(ToggleDataViewerButton, _probeDataViewerControl);
                         }
                     }
 

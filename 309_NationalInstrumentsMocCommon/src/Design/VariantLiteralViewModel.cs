@@ -7,7 +7,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DiagramCommon;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted;

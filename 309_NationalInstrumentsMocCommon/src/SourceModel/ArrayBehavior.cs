@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.SourceModel.Persistence;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
@@ -146,7 +145,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, SourceModelNamespaces.MocCommon);
+                return XName.Get(ElementName, XmlNamespaces.MocCommon);
             }
         }
 
@@ -157,7 +156,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The IElementCreateInfo with which to create the ArrayBehavior.</param>
         /// <returns>The created ArrayBehavior.</returns>
-        [XmlParserFactoryMethod(ElementName, SourceModelNamespaces.MocCommon)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static ArrayBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var arrayBehavior = new ArrayBehavior();

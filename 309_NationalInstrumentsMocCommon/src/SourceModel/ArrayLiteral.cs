@@ -29,7 +29,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <inheritdoc />
@@ -74,7 +74,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Create element from a serialized format.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static ArrayLiteral Create(IElementCreateInfo elementCreateInfo)
         {
             var obj = new ArrayLiteral();

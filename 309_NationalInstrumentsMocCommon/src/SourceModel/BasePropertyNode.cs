@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Collections;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.ContextualHelp;
@@ -12,26 +11,17 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.SCT.SourceModel;
 using NationalInstruments;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.MigrationSteps;
-using NationalInstruments.SourceModel.Persistence.MigrationSteps.MigrationExecutors;
-using NationalInstruments.SourceModel.NDTypes;
 using NationalInstruments.Restricted.Compiler;
 using NationalInstruments.Restricted.Dfir;
 using NationalInstruments.Dfir;
 using Terminal = NationalInstruments.SourceModel.Terminal;
-using NationalInstruments.Restricted.View;
-using NationalInstruments.Core.Shapes;
 using NationalInstruments.Linking;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Compiler.Services;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.CodeDom;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

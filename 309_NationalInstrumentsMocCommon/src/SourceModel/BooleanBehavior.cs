@@ -21,7 +21,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element data.</param>
         /// <returns>element.</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode", Justification = "Used by MOC.")]
         public static BooleanBehavior Create(IElementCreateInfo elementCreateInfo)
         {

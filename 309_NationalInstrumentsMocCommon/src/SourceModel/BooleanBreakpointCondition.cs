@@ -22,18 +22,18 @@ namespace NationalInstruments.MocCommon.SourceModel
         private bool _pauseIfTrue;
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// The keyword representing this breakpoint condition.
         /// </summary>
-        public static readonly BindingKeyword BooleanBreakpointConditionKeyword = new BindingKeyword(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+        public static readonly BindingKeyword BooleanBreakpointConditionKeyword = new BindingKeyword(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Factory method used by parsing infrastructure to create a BooleanBreakpointCondition from XML.
         /// </summary>
         /// <param name="elementCreateInfo">The information from XML needed to create a BooleanBreakpointCondition.</param>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static BooleanBreakpointCondition Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction goes through Initialize so that XML-parsed and newly created conditions

@@ -44,7 +44,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             }
 
             // Each add is its own user-visible, undoable transaction.
-            using (var transaction = breakpointManager.TransactionManager.BeginTransaction("Adding breakpoint", TransactionPurpose.UserVisible))
+            using (var transaction = breakpointManager.TransactionManager.BeginTransaction("Adding breakpoint", TransactionPurpose.User))
             {
                 breakpointManager.AddBreakpoint(breakpoint);
                 transaction.Commit();
@@ -62,7 +62,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             if (breakpointManager != null)
             {
                 // Clearing is one user-visible transaction whether or not anything gets removed.
-                using (var transaction = breakpointManager.TransactionManager.BeginTransaction("Clearing breakpoints", TransactionPurpose.UserVisible))
+                using (var transaction = breakpointManager.TransactionManager.BeginTransaction("Clearing breakpoints", TransactionPurpose.User))
                 {
                     removedBreakpoint = breakpointManager.ClearBreakpoints(content);
                     transaction.Commit();

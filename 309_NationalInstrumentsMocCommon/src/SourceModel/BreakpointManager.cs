@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.PlatformFramework.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
-using NationalInstruments.Compiler.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {
@@ -159,13 +157,13 @@ namespace NationalInstruments.MocCommon.SourceModel
                 Breakpoint linkedBreakpoint = GetLinkedBreakpointOnLinkedEnvoy(breakpoint, linkedEnvoy);
                 // The linked copy and this breakpoint are changed in two separate transactions,
                 // each with its own transaction manager, so undo treats them as two gestures.
-                linkedBreakpoint.TransactionManager.Transact(actionText, TransactionPurposes.UserGesture, () =>
+                linkedBreakpoint.TransactionManager.Transact(actionText, TransactionPurpose.User, () =>
                 {
                     linkedBreakpoint.Enabled = enabled;
                 });
             }
 
-            breakpoint.TransactionManager.Transact(actionText, TransactionPurposes.UserGesture, () =>
+            breakpoint.TransactionManager.Transact(actionText, TransactionPurpose.User, () =>
             {
                 breakpoint.Enabled = enabled;
             });
@@ -191,7 +189,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             bool result = false;
 
             // Make a copy so we can enumerate and delete breakpoints.
-            foreach (Breakpoint breakpoint in Breakpoints.Where(b => b.Connectable == content).ToList())
+            foreach (Breakpoint breakpoint in Breakpoints.Where(b => b.Content == content).ToList())
             {
                 // The |= operator keeps going after a failure, so every matching breakpoint is
                 // tried, not just those before the first success.
@@ -236,7 +234,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             if (_breakpointConfigurationObserver == null)
             {
                 _breakpointConfigurationObserver = new BreakpointConfigurationObserver();
-                this.GetModelNotificationManager().AddWatchAllObserver(_breakpointConfigurationObserver);
+                this.GetModelNotificationManager().AddObserver(null, _breakpointConfigurationObserver);
                 _breakpointConfigurationObserver.ConfigurationChanged += BreakpointConfigurationChanged;
             }
         }

@@ -9,7 +9,6 @@ using NationalInstruments.DataValues;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Persistence.Language;
 using NationalInstruments.SourceModel.Persistence;
 using static NationalInstruments.Core.Debug;
 using NationalInstruments.DynamicProperties;
@@ -28,7 +27,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <summary>
@@ -36,7 +35,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info</param>
         /// <returns>empty cluster constant</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static ClusterLiteral Create(IElementCreateInfo elementCreateInfo)
         {
             var newElement = new ClusterLiteral();

@@ -75,7 +75,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                         mutated = true;
                         smRect.Width = (float)width;
                         smRect.Height = (float)height;
-                        boundsAttr.SetValue(smRect.ToXmlString());
+                        boundsAttr.SetValue(smRect.ToString());
                     }
                 }
             }

@@ -16,8 +16,6 @@ using System.Collections.Generic;
 using NationalInstruments.ExecutionFramework;
 using System.Globalization;
 using NationalInstruments.DataTypes;
-using NationalInstruments.SourceModel.Delegates;
-using NationalInstruments.PanelCommon.SourceModel.Extensions;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.MocCommon.Resources;
 using PlatformStrings = NationalInstruments.PlatformFramework.Resources.LocalizedStrings;

@@ -63,7 +63,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 		{
 			if (item is OwnerComponentTransactionItem ownerItem)
 			{
-				if (ownerItem.ChangeType == OwnerComponentChangeType.Removed)
+				if (ownerItem.ChangeType == OwnerComponentChangeType.ChildDeleted)
 				{
 					// Content that is still new, or that was removed from an owner outside a root
 					// diagram, keeps its data accessors.

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 
-using NationalInstruments.SharedResources;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel

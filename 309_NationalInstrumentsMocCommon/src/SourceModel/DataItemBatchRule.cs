@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Diagram.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Composition;
-using NationalInstruments.Registered;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Globalization;
-using System.Json;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;

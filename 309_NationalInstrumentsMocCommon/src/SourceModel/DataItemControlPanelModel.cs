@@ -12,8 +12,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.CommonModel;
 using NationalInstruments.PanelCommon;
-using NationalInstruments.BindingSupport;
-using NationalInstruments.PanelCommon.SourceModelCompilerServices;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

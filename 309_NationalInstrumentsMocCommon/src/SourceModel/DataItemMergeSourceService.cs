@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DynamicProperties.Persistence;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 

@@ -29,7 +29,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // Returns the first target scope in descendant order that carries the keyword, or null
             // when no target has it.
-            return project.GetDescendantTargetScopes().FirstOrDefault((x) => x.Envoy.BindingKeywords.Contains(DefaultCompiledTargetKeyword));
+            return project.GetTargets(true).FirstOrDefault((x) => x.Envoy.FullBindingKeywords.Contains(DefaultCompiledTargetKeyword));
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         public static bool IsDefaultCompiledTarget(this ITargetScopeService targetScopeService)
         {
             // A scope with no envoy is never the default compiled target.
-            return targetScopeService.Envoy != null && targetScopeService.Envoy.BindingKeywords.Contains(DefaultCompiledTargetKeyword);
+            return targetScopeService.Envoy != null && targetScopeService.Envoy.FullBindingKeywords.Contains(DefaultCompiledTargetKeyword);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace NationalInstruments.MocCommon.SourceModel
       {
          // Only ancestors up to the file are checked. With no disable-diagram ancestor, All
          // returns true, so such content counts as enabled.
-         return content.GetAncestors(StopAtAncestor.File).OfType<IDisableDiagram>().All(diagram => diagram.IsEnabled);
+         return content.GetAncestors().OfType<IDisableDiagram>().All(diagram => diagram.IsEnabled);
       }
    }
 }

@@ -5,9 +5,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
     using NationalInstruments.DynamicProperties;
-    using NationalInstruments.MocCommon.SourceModel.Util;
     using NationalInstruments.PanelCommon.SourceModel;
-    using NationalInstruments.RuntimeContracts;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Envoys;
     using NationalInstruments.SourceModel.Persistence;
@@ -60,11 +58,11 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+                return XName.Get(ElementName, XmlNamespaces.MocCommon);
             }
         }
 
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static DockedConstantBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new DockedConstantBehavior();

@@ -20,7 +20,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                return MutationAttributes.MutateForward;
+                return MutationAttributes.Forward;
             }
         } // end Attributes
         /// <summary>
@@ -62,7 +62,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             // Every Literal in the tree, including the root itself, is checked; literals without a
             // Facade attribute are left alone.
-            rootElement.DescendantsAndSelf(XName.Get("Literal", MocCommonNamespaceSchema.ParsableNamespaceName)).ForEach(literal =>
+            rootElement.DescendantsAndSelf(XName.Get("Literal", NationalInstruments.SourceModel.XmlNamespaces.MocCommon)).ForEach(literal =>
             {
                 var facadeAttribute = literal.Attribute("Facade");
                 if (facadeAttribute != null)
@@ -71,12 +71,12 @@ namespace NationalInstruments.MocCommon.SourceModel
                     {
                         // Stores the escaped, quoted text, not the raw characters. First() throws
                         // if such a literal has no p.Data descendant.
-                        literal.Descendants(XName.Get("p.Data", MocCommonNamespaceSchema.ParsableNamespaceName)).First().Value = "\"\\r\\n\"";
+                        literal.Descendants(XName.Get("p.Data", NationalInstruments.SourceModel.XmlNamespaces.MocCommon)).First().Value = "\"\\r\\n\"";
                         mutated = true;
                     }
                     else if (facadeAttribute.Value.Equals("Line Feed Constant"))
                     {
-                        literal.Descendants(XName.Get("p.Data", MocCommonNamespaceSchema.ParsableNamespaceName)).First().Value = "\"\\n\"";
+                        literal.Descendants(XName.Get("p.Data", NationalInstruments.SourceModel.XmlNamespaces.MocCommon)).First().Value = "\"\\n\"";
                         mutated = true;
                     }
                 }

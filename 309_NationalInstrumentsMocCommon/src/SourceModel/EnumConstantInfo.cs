@@ -26,13 +26,13 @@ namespace NationalInstruments.MocCommon.SourceModel
         static EnumConstantInfo()
         {
             // Override DisplayValue Prop to make it required.
-            DisplayValuePropertySymbol.OverrideMetadataAttributes(PropertySymbolAttributes.None, PropertySymbolAttributes.Required, typeof(EnumConstantInfo));
+            DisplayValuePropertySymbol.OverrideMetadataAttributes(PropertySymbolAttributes.None, PropertySymbolAttributes.SerializationRequired, typeof(EnumConstantInfo));
         }
 
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         } // end XmlElementName
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info</param>
         /// <returns>The created element.</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static EnumConstantInfo Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new EnumConstantInfo();

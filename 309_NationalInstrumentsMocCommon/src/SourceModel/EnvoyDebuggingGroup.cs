@@ -20,22 +20,24 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// Symbol that holds a list of envoys in an opposite grouping state
         /// </summary>
         public static readonly PropertySymbol DebuggingGroupTargetsPropertySymbol = new PropertySymbol(
-            XName.Get(DebuggingGroupTargetsPropertyName, MocCommonNamespaceSchema.ParsableNamespaceName),
+            XName.Get(DebuggingGroupTargetsPropertyName, XmlNamespaces.MocCommon),
             Enumerable.Empty<Envoy>(),
             typeof(IEnumerable<Envoy>),
             typeof(EnvoyDebuggingGroup),
-            PropertySymbolAttributes.IncludeInSourceModel | PropertySymbolAttributes.IsDeepCopyable);
+            // Saved with the source model and deep copied: in this generation's flags, none of DoNotPersist/DoNotCopy.
+            PropertySymbolAttributes.None);
 
         /// <summary>
         /// Symbol that holds true if the envoy which this property is associated with is the source target
         /// of the debugging group.
         /// </summary>
         public static readonly PropertySymbol IsDebuggingGroupSourceTarget = new PropertySymbol(
-            XName.Get(IsDebuggingGroupSourceTargetPropertyName, MocCommonNamespaceSchema.ParsableNamespaceName),
+            XName.Get(IsDebuggingGroupSourceTargetPropertyName, XmlNamespaces.MocCommon),
             false,
             typeof(bool),
             typeof(EnvoyDebuggingGroup),
-            PropertySymbolAttributes.IncludeInSourceModel | PropertySymbolAttributes.IsDeepCopyable);
+            // Saved with the source model and deep copied: in this generation's flags, none of DoNotPersist/DoNotCopy.
+            PropertySymbolAttributes.None);
 
         private const string DebuggingGroupTargetsPropertyName = "DebuggingGroupTargets";
         private const string IsDebuggingGroupSourceTargetPropertyName = "IsDebuggingGroupSourceTarget";
@@ -53,7 +55,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             // If the owning project is closing, return since we couldn't get the owning
             // target scope (which is needed below)
-            if (((EnvoyManager)envoy.GetProject()).IsClosing)
+            if (((EnvoyManager)envoy.Project).IsClosing)
             {
                 // Closing projects are reported by exception rather than an empty result, so
                 // callers can tell shutdown apart from "no group".
@@ -72,7 +74,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             var owningTargetEnvoy = envoy;
             // The group list is stored only on target envoys, so a non-target envoy reads it from
             // its owning true target scope.
-            if (!envoy.IsTarget())
+            if (!envoy.IsTargetScopingEnvoy())
             {
                 owningTargetEnvoy = envoy.GetOwningTrueTargetScope().Envoy;
             }
@@ -105,7 +107,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
         private static void VerifyArgumentIsTargetEnvoy(Envoy targetEnvoy, string parameterName)
         {
-            if (!targetEnvoy.IsTarget())
+            if (!targetEnvoy.IsTargetScopingEnvoy())
             {
                 throw new ArgumentException($"{targetEnvoy} is not a target envoy", parameterName);
             }

@@ -65,21 +65,21 @@ namespace NationalInstruments.MocCommon.SourceModel
 
         /// <summary> The binding keyword for an ErrorBreakpointCondition. </summary>
         public static readonly BindingKeyword ErrorBreakpointConditionKeyword =
-            new BindingKeyword(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+            new BindingKeyword(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Gets the name of the XML element for this breakpoint condition type.
         /// Overrides the base implementation to avoid having to load type
         /// information for each instance.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Creates a ErrorBreakpointCondition instance..
         /// </summary>
         /// <param name="elementCreateInfo">Element create information.</param>
         /// <returns>A ErrorBreakpointCondition instance.</returns>
-        [XmlParserFactoryMethod("ErrorBreakpointCondition", MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod("ErrorBreakpointCondition", XmlNamespaces.MocCommon)]
         public static ErrorBreakpointCondition Create(IElementCreateInfo elementCreateInfo)
         {
             // Instances come only from this factory, used both by the XML parser and by

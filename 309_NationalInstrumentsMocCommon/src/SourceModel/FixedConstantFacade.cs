@@ -15,14 +15,14 @@ namespace NationalInstruments.MocCommon.SourceModel
         public const string ElementName = "FixedConstantFacade";
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Creates a FixedConstantFacade.
         /// </summary>
         /// <param name="elementCreateInfo">Element creation information.</param>
         /// <returns>A new FixedConstantFacade.</returns>
-        [XmlParserFactoryMethod("FixedConstantFacade", MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod("FixedConstantFacade", XmlNamespaces.MocCommon)]
         public static FixedConstantFacade Create(IElementCreateInfo elementCreateInfo)
         {
             // Factory used by the XML parser for elements named FixedConstantFacade in the common

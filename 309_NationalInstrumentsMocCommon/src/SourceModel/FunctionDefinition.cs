@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.MocCommon.CommonModel;
-using NationalInstruments.MocCommon.Models;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
@@ -22,7 +21,6 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Panels;
 
 using ContentId = NationalInstruments.Core.ContentId;
 

@@ -11,12 +11,10 @@ using NationalInstruments.Restricted.MocCommon.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MocCommon.SourceModel.Envoys;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.ProxiedObjects;
 using CallDirection = NationalInstruments.SourceModel.ParameterCallDirection;
 using static NationalInstruments.CommonModel.DynamicDispatchMethodTypeUtilities;
 

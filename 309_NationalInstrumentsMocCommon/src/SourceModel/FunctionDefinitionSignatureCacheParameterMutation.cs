@@ -25,7 +25,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         }
 
         /// <inheritdoc/>
-        public MutationAttributes Attributes => MutationAttributes.ForwardOnly;
+        public MutationAttributes Attributes => MutationAttributes.Forward;
 
         /// <inheritdoc/>
         public DateTime DateAdded => new DateTime(2017, 6, 14);
@@ -48,6 +48,14 @@ namespace NationalInstruments.MocCommon.SourceModel
                 mutated |= MutateDataItemsInSignatureCache(signatureCacheElement);
             }
             return mutated;
+        }
+
+        /// <inheritdoc/>
+        public bool MutateBackward(ref XElement rootElement, out IDictionary<string, Version> addedNamespaces)
+        {
+            // Forward only: the order the items had before is not known.
+            addedNamespaces = null;
+            return false;
         }
 
         private bool MutateDataItemsInSignatureCache(XElement signatureCacheElement)

@@ -34,7 +34,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// Binding keyword for the model definition type of this model.
         /// </summary>
         public static readonly BindingKeyword ModelDefinitionTypeBindingKeyword =
-            new BindingKeyword(ElementName, MocNSConstants.MocNamespace);
+            new BindingKeyword(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Property symbol to access/modify the default direction <see cref="Directionality"/> of the control.
@@ -58,7 +58,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, MocNSConstants.MocNamespace);
+                return XName.Get(ElementName, XmlNamespaces.MocCommon);
             }
         }
 
@@ -66,8 +66,8 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// Creates a new instance of <see cref="GTypeControlDefinition"/>.
         /// </summary>
         /// <remarks>This is invoked by serialization.</remarks>
-        [XmlParserFactoryMethod(ElementName, MocNSConstants.MocNamespace)]
-        [ExportDefinitionFactory(ElementName, MocNSConstants.MocNamespace)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
+        [ExportDefinitionFactory(ElementName, XmlNamespaces.MocCommon)]
         [StaticBindingKeywords(MocIdentifier)]
         public static GTypeControlDefinition Create(IElementCreateInfo elementCreateInfo)
         {

@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.SharedEditor;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel

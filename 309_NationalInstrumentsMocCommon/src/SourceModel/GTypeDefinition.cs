@@ -41,8 +41,8 @@ namespace NationalInstruments.MocCommon.SourceModel
         private ValriTor _underlyingType;
 
         // default properties for a brand-new class
-        Core.SMColor _primaryColor = StockTypeAssets.DefaultPrimaryColorOfClass;
-        Core.SMColor _secondaryColor = StockTypeAssets.DefaultSecondaryColorOfClass;
+        NationalInstruments.Core.SMColor _primaryColor = StockTypeAssets.DefaultPrimaryColorOfClass;
+        NationalInstruments.Core.SMColor _secondaryColor = StockTypeAssets.DefaultSecondaryColorOfClass;
         bool _inheritParentTypeAppearance = true;
 
         ValriTor _baseType;
@@ -108,7 +108,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         public static readonly PropertySymbol PrimaryColorPropertySymbol = ExposeStaticProperty<GTypeDefinition>(nameof(PrimaryColor),
             owner => owner.PrimaryColor,
-            (owner, value) => owner.PrimaryColor = (Core.SMColor)value,
+            (owner, value) => owner.PrimaryColor = (NationalInstruments.Core.SMColor)value,
             PropertySerializers.SMColorSerializer,
             StockTypeAssets.DefaultPrimaryColorOfClass);
 
@@ -117,7 +117,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         public static readonly PropertySymbol SecondaryColorPropertySymbol = ExposeStaticProperty<GTypeDefinition>(nameof(SecondaryColor),
             owner => owner.SecondaryColor,
-            (owner, value) => owner.SecondaryColor = (Core.SMColor)value,
+            (owner, value) => owner.SecondaryColor = (NationalInstruments.Core.SMColor)value,
             PropertySerializers.SMColorSerializer,
             StockTypeAssets.DefaultSecondaryColorOfClass);
 
@@ -205,7 +205,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         #endregion
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         /// <inheritdoc />
         public sealed override string SpecificKind
@@ -237,7 +237,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information about the element, such as its parent.</param>
         /// <returns>The new TypeDefinition model.</returns>
-        [XmlParserFactoryMethod(ElementName, XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         [ExportDefinitionFactory(ModelDefinitionTypeString)]
         public static GTypeDefinition Create(IElementCreateInfo elementCreateInfo)
         {
@@ -459,7 +459,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Gets or sets the primary color of this TypeDefinition.
         /// </summary>
-        public Core.SMColor PrimaryColor
+        public NationalInstruments.Core.SMColor PrimaryColor
         {
             get { return _primaryColor; }
             set
@@ -476,7 +476,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Gets or sets the secondary color of this TypeDefinition.
         /// </summary>
-        public Core.SMColor SecondaryColor
+        public NationalInstruments.Core.SMColor SecondaryColor
         {
             get { return _secondaryColor; }
             set

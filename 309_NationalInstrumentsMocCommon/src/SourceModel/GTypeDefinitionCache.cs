@@ -1,14 +1,11 @@
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.CopyPasteSerialization;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Execution;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -286,7 +283,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonXmlNamespace.NamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <inheritdoc/>
@@ -301,7 +298,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
                 // Adds the MocCommon namespace at schema version zero to the versions the base
                 // class already accepts.
-                yield return new ParsableNamespaceVersionCompatibility(MocCommonXmlNamespace.NamespaceName, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(XmlNamespaces.MocCommon, NamespaceSchema.VersionZero);
             }
         }
 
@@ -404,7 +401,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element creation info.</param>
         /// <returns>GTypeDefinitionCache.</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonXmlNamespace.NamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static GTypeDefinitionCache Create(IElementCreateInfo elementCreateInfo)
         {
             var cache = new GTypeDefinitionCache();

@@ -27,11 +27,11 @@ namespace NationalInstruments.MocCommon.SourceModel
          #region Properties
 
          /// <inheritdoc />
-         public IEnumerable<Core.BindingKeyword> BindingKeywords
+         public IEnumerable<NationalInstruments.Core.BindingKeyword> BindingKeywords
          {
             // This is the only keyword ever yielded. Palette items bound to it are offered for any
             // type definition envoy, whatever the type.
-            get { yield return new Core.BindingKeyword("NationalInstruments.MocCommon.SourceModel.GTypeControlDefinition"); }
+            get { yield return new NationalInstruments.Core.BindingKeyword("NationalInstruments.MocCommon.SourceModel.GTypeControlDefinition"); }
          }
          #endregion
       }

@@ -376,7 +376,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 			CollectionChangedEventManager.AddHandler(InstanceData, InstanceData_CollectionChanged);
 		}
 
-		[XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+		[XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
 		public static IONameConstant Create(IElementCreateInfo elementCreateInfo)
 		{
 			var result = new IONameConstant();
@@ -452,7 +452,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 		{
 			get
 			{
-				return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+				return XName.Get(ElementName, XmlNamespaces.MocCommon);
 			}
 		}
 

@@ -6,7 +6,6 @@ using NationalInstruments.Linking;
 using System.Xml.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.MocCommon.Persistence;
 using NationalInstruments.PanelCommon.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel
@@ -27,7 +26,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // The local name is paired with the MocCommon namespace, and this pair must match the
             // XmlParserFactoryMethod attribute on Create so saved elements load back through that
             // factory.
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <summary>
@@ -35,7 +34,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information needed for element creation</param>
         /// <returns>IONameConstantBehavior</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static IONameConstantBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is protected, so this factory is the only way outside code gets an

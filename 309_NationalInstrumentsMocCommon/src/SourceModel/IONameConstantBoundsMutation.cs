@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // In this mutation we are changing the height of all existing facades to be 30
             // unless they're ones we know we'd like to keep the same.
             IEnumerable<XElement> mocElements = rootElement.DescendantsAndSelf(XName.Get("IONameConstant",
-                MocCommonNamespaceSchema.ParsableNamespaceName)).ToList();
+                NationalInstruments.SourceModel.XmlNamespaces.MocCommon)).ToList();
             foreach (var element in mocElements)
             {
                 var showType = element.Attribute(XName.Get("ShowType"));
@@ -88,7 +88,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                     if (bounds != SMRect.InvalidSMRect && bounds.Height != 30f)
                     {
                         bounds.Height = 30f;
-                        boundsAttribute.SetValue(bounds.ToXmlString());
+                        boundsAttribute.SetValue(bounds.ToString());
                         requiresSaveUpdate = true;
                     }
                 }

@@ -29,7 +29,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         private bool IsTargetIoOrClockResource(XElement nameConstantElement)
         {
-            var constant = nameConstantElement.Elements(XName.Get("p.Data", MocCommonNamespaceSchema.ParsableNamespaceName)).FirstOrDefault();
+            var constant = nameConstantElement.Elements(XName.Get("p.Data", XmlNamespaces.MocCommon)).FirstOrDefault();
             var udrClass = nameConstantElement.Attribute(XName.Get("UdrClass"));
             // This reads p.Data and UdrClass without null checks. The caller has already checked
             // p.Data, but a missing UdrClass attribute throws here.
@@ -41,7 +41,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         private bool IsIoResourceInSharedResourceCollection(XElement nameConstantElement)
         {
-            var constant = nameConstantElement.Elements(XName.Get("p.Data", MocCommonNamespaceSchema.ParsableNamespaceName)).FirstOrDefault();
+            var constant = nameConstantElement.Elements(XName.Get("p.Data", XmlNamespaces.MocCommon)).FirstOrDefault();
             var udrClass = nameConstantElement.Attribute(XName.Get("UdrClass"));
             return constant.Value.Contains(SharedResourceCollectionExtension) && udrClass.Value == "IO";
         }
@@ -51,7 +51,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         private bool IsClipClockInSharedResourceCollection(XElement nameConstantElement)
         {
-            var constant = nameConstantElement.Elements(XName.Get("p.Data", MocCommonNamespaceSchema.ParsableNamespaceName)).FirstOrDefault();
+            var constant = nameConstantElement.Elements(XName.Get("p.Data", XmlNamespaces.MocCommon)).FirstOrDefault();
             var udrClass = nameConstantElement.Attribute(XName.Get("UdrClass"));
             var resourceName = constant.Value;
 
@@ -89,7 +89,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             var saveFileUpdate = false;
             // The query is lazy, but the loop only sets element values and does not add or remove
             // IONameConstant elements.
-            var nameConstants = rootElement.DescendantsAndSelf(XName.Get("IONameConstant", MocCommonNamespaceSchema.ParsableNamespaceName));
+            var nameConstants = rootElement.DescendantsAndSelf(XName.Get("IONameConstant", XmlNamespaces.MocCommon));
 
             // The following method is run only for IO udrs from FPGA and DataComms namespaces.
             // The naming convention prior to 4.8 was IO_Name and Connector. For example, if the IO name is “AI1” and connector is “Connector0”,
@@ -97,7 +97,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // is “FPGA.Connector0.IO_Name.”). In order to fix this issue in backwards compatible way, a mutation was added along with the fix.
             foreach (var nameConstantElement in nameConstants.Where(n => n.Attribute(_udrNamespaceXName).Value == "FPGA" || n.Attribute(_udrNamespaceXName).Value == "DataComms"))
             {
-                var constant = nameConstantElement.Elements(XName.Get("p.Data", MocCommonNamespaceSchema.ParsableNamespaceName)).FirstOrDefault();
+                var constant = nameConstantElement.Elements(XName.Get("p.Data", XmlNamespaces.MocCommon)).FirstOrDefault();
                 if (constant != null)
                 {
                     var resourceName = constant.Value;

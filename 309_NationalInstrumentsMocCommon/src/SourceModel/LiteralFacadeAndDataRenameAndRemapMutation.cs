@@ -147,8 +147,8 @@ namespace NationalInstruments.MocCommon.SourceModel
 
                     // Fix double/single constants since data isn't in typed facade anymore (remove data, add type)
                     var type = modelElement.Attribute(XName.Get("DataType"))?.Value;
-                    if (OrdinalEqual(type, "Double") ||
-                        OrdinalEqual(type, "Single"))
+                    if (type.OrdinalEqual("Double") ||
+                        type.OrdinalEqual("Single"))
                     {
                         var data = modelElement.DescendantsAndSelf(XName.Get("p.Data", "http://www.ni.com/MocCommon")).FirstOrDefault();
                         var singleData = modelElement.DescendantsAndSelf(XName.Get("p.ConstantSingleData", "http://www.ni.com/MocCommon")).FirstOrDefault();

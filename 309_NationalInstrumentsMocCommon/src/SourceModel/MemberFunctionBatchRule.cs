@@ -36,7 +36,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 return;
             }
             // Get the EnvoyManager from the old owner if the envoy was removed, otherwise from the envoy itself
-            var envoyManager = (componentTransactionItem.ChangeType == OwnerComponentChangeType.Removed)
+            var envoyManager = (componentTransactionItem.ChangeType == OwnerComponentChangeType.ChildDeleted)
                 ? componentTransactionItem.OldOwner.GetEnvoyManager() as EnvoyManagerFile
                 : envoy.GetEnvoyManager() as EnvoyManagerFile;
 

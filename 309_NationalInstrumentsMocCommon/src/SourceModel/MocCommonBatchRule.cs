@@ -1,7 +1,6 @@
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Resources;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

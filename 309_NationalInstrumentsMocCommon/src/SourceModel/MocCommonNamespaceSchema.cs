@@ -5,19 +5,13 @@ using System.Reflection;
 using System.Xml.Linq;
 using Foundation;
 using NationalInstruments.Composition;
-using NationalInstruments.DataItemsFramework.SourceModel.Mutation;
-using NationalInstruments.Debugging.SourceModel.Mutation;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.SourceModel.Mutation;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel.Mutation;
-using NationalInstruments.PackageManagement.SourceModel.Mutation;
-using NationalInstruments.PanelCommon.SourceModel.Mutation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Mutation;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

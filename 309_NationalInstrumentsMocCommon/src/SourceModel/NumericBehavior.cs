@@ -13,7 +13,6 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Parsing;
 using NationalInstruments.SourceModel.Persistence;
 
 using Com = NationalInstruments.Controls;
@@ -104,12 +103,12 @@ namespace NationalInstruments.MocCommon.SourceModel
         private const string ElementName = "NumericBehavior";
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, XMLNamespaces.MocCommon);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Creates a new instance using the supplied component.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XMLNamespaces.MocCommon)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static NumericBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             NumericBehavior created = new NumericBehavior();

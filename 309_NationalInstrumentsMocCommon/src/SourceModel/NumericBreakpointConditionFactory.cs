@@ -9,10 +9,9 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // The cast throws if the breakpoint's element is not a Wire.
             var wire = (Wire)breakpoint.Element;
-            var elementCreateInfo = new ElementCreateInfo(breakpoint.Host);
-            // The create info must be attached before Create, because Initialize reads it whenever
-            // it is not parsing.
-            elementCreateInfo.AttachService(new NumericBreakpointConditionCreateInfo(wire.DataType));
+            // The create info is given as a service of the element create info before Create, because Initialize reads
+            // it whenever it is not parsing.
+            var elementCreateInfo = new ElementCreateInfo(breakpoint.Host, false, new NumericBreakpointConditionCreateInfo(wire.DataType));
             return NumericBreakpointCondition.Create(elementCreateInfo);
         }
 

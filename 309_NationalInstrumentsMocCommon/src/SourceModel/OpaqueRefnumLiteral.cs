@@ -17,7 +17,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A newly created opaque refnum literal.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespace)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static OpaqueRefnumLiteral Create(IElementCreateInfo elementCreateInfo)
         {
             // Built first and then initialized from the create info, the same order every XML
@@ -37,7 +37,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespace); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
     }
 }

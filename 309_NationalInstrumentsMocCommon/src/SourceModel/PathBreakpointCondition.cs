@@ -10,8 +10,6 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Localization;
 using NationalInstruments.DataValues;
 
 namespace NationalInstruments.MocCommon.SourceModel

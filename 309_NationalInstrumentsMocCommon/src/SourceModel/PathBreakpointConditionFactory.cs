@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel
 {

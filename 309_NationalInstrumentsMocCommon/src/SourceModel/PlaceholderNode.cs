@@ -11,8 +11,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Localization;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.PlatformFramework;
 
 namespace NationalInstruments.MocCommon.SourceModel

@@ -99,6 +99,14 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
         }
 
+        /// <summary>
+        /// Sets <see cref="Identifier"/> for the probe's envoy and element; the kinds of probe set it (a VI's probe names
+        /// the probed content), this base leaves it as it is.
+        /// </summary>
+        protected virtual void UpdateIdentifier()
+        {
+        }
+
         /// <inheritdoc />
         protected override void OnEnvoyChanged(Envoy oldEnvoy)
         {

@@ -42,7 +42,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <param name="identifier">The identifier of the terminal that uniquely
         /// identifies it within the parent node.</param>
         /// <param name="hotspot">The hotspot of the terminal.</param>
-        protected PropertyItemTerminalBase(string identifier, Core.SMPoint hotspot)
+        protected PropertyItemTerminalBase(string identifier, NationalInstruments.Core.SMPoint hotspot)
             : base(Direction.None, SolvaNia.Void, identifier, hotspot)
         {
         }

@@ -323,7 +323,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     internal sealed class PropertyNodeTerminalSelectorStrategy : TypeDistanceTerminalSelectorStrategy
     {
         /// <inheritdoc/>
-        public override bool TrySelectTerminal(NationalInstruments.SourceModel.Node node, NationalInstruments.DataTypes.ValriTor type, NationalInstruments.CommonModel.Direction direction, out NationalInstruments.SourceModel.NodeTerminal terminal)
+        public override bool TrySelectTerminal(NationalInstruments.SourceModel.Node node, NationalInstruments.DataTypes.ValriTor type, NationalInstruments.SourceModel.Direction direction, out NationalInstruments.SourceModel.NodeTerminal terminal)
         {
             // An unconnected terminal with exactly this direction and type is preferred; the
             // type-distance search of the base class runs only when none exists.
@@ -408,7 +408,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <param name="dataType">Data type.</param>
         /// <param name="identifier">Identifier.</param>
         /// <param name="subItem">Selected Subitem identifier.</param>
-        public PropertySubItemTerminal(NationalInstruments.CommonModel.Direction direction, NationalInstruments.DataTypes.ValriTor dataType, string identifier, string subItem)
+        public PropertySubItemTerminal(NationalInstruments.SourceModel.Direction direction, NationalInstruments.DataTypes.ValriTor dataType, string identifier, string subItem)
             : base(direction, dataType, identifier)
         {
             SubItemIdentifier = subItem;

@@ -6,12 +6,10 @@ using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Converters;
-using NationalInstruments.Controls.Industry;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -37,7 +35,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"></param>
         /// <returns></returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static RingBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             // Persistence entry point: the parser calls this for the registered element name, and
@@ -50,7 +48,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Returns the element name to use for serialization.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         
         /// <summary>
@@ -277,7 +275,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Gets or sets whether the radix is visible.
         /// </summary>
-        public Core.SMVisibility RadixVisibility { get => Core.SMVisibility.Collapsed; set { } }
+        public NationalInstruments.Core.SMVisibility RadixVisibility { get => NationalInstruments.Core.SMVisibility.Collapsed; set { } }
 
         /// <summary>
         /// Gets or sets the radix for display.
@@ -389,12 +387,12 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// Returns the smallest size to fit the control
         /// </summary>
         /// <returns>size</returns>
-        public override Core.SMSize MinimumSize
+        public override NationalInstruments.Core.SMSize MinimumSize
         {
             get
             {
                 // Minimum size is 45 wide by 15 high.
-                return new Core.SMSize(45, 15);
+                return new NationalInstruments.Core.SMSize(45, 15);
             }
         }
 

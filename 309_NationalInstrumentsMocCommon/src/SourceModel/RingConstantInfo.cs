@@ -22,7 +22,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The factory info</param>
         /// <returns>A new instance of the element type.</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static RingConstantInfo Create(IElementCreateInfo elementCreateInfo)
         {
             // The parser entry point; the create info is applied before the element is returned.
@@ -34,7 +34,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Returns the element name to use for serialization.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
         
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ExecutionFramework.SourceModel;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -36,7 +35,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">element create info</param>
         /// <returns>new behavior</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static StringBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var behavior = new StringBehavior();
@@ -74,7 +73,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Gets the XML name.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// String facade
@@ -85,12 +84,12 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// Returns the smallest size to fit the control
         /// </summary>
         /// <returns>size</returns>
-        public override Core.SMSize MinimumSize
+        public override NationalInstruments.Core.SMSize MinimumSize
         {
             get
             {
                 // Minimum size is 40 wide by 15 high.
-                return new Core.SMSize(40, 15);
+                return new NationalInstruments.Core.SMSize(40, 15);
             }
         }
 

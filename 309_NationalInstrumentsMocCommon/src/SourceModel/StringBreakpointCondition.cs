@@ -23,7 +23,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <remarks>
         /// This method should never be called directly. Use the factory objects.
         /// </remarks>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static StringBreakpointCondition Create(IElementCreateInfo elementCreateInfo)
         {
             // Creation is split from construction so Initialize runs on a fully built object, with
@@ -108,7 +108,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Keyword to refer to this class.
         /// </summary>
-        public static readonly BindingKeyword StringBreakpointConditionKeyword = new BindingKeyword(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
+        public static readonly BindingKeyword StringBreakpointConditionKeyword = new BindingKeyword(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Property Symbol for the string to trigger off.
@@ -165,7 +165,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             // The name and namespace here must match the XmlParserFactoryMethod attribute on
             // Create, so that saved elements load back into this class.
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <inheritdoc />

@@ -20,7 +20,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <param name="elementCreateInfo">The create info struct.</param>
         /// <returns>The new instance.</returns>
         /// <remarks>This method should not be called directly.</remarks>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static StringDataDisplayFormat Create(IElementCreateInfo elementCreateInfo)
         {
             StringDataDisplayFormat newElement = new StringDataDisplayFormat();
@@ -79,7 +79,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <inheritdoc />

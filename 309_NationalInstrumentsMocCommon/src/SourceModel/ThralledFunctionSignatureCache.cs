@@ -1,4 +1,3 @@
-using NationalInstruments.Composition.Hosting;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;

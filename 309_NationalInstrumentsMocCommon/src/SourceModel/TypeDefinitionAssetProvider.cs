@@ -99,7 +99,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// <summary>
     /// Gets the solid color property
     /// </summary>
-    public override Core.PlatformBrush SolidColor
+    public override NationalInstruments.Core.PlatformBrush SolidColor
     {
       get
       {
@@ -116,7 +116,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// <summary>
     /// Gets the secondary color property
     /// </summary>
-    public override Core.PlatformBrush SecondaryColor
+    public override NationalInstruments.Core.PlatformBrush SecondaryColor
     {
       get
       {
@@ -301,7 +301,7 @@ namespace NationalInstruments.MocCommon.SourceModel
       // gives black.
       if (string.IsNullOrEmpty(color))
       {
-        return (Core.PlatformBrush)System.Windows.Media.Brushes.Black;
+        return (NationalInstruments.Core.PlatformBrush)System.Windows.Media.Brushes.Black;
       }
       else if (color == "Primary")
       {
@@ -312,7 +312,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         return this.SecondaryColor;
       }
 
-      return (Core.PlatformBrush)System.Windows.Media.Brushes.Black;
+      return (NationalInstruments.Core.PlatformBrush)System.Windows.Media.Brushes.Black;
     }
 
     #endregion IColorResolver

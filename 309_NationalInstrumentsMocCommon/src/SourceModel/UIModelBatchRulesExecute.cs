@@ -14,7 +14,7 @@ namespace NationalInstruments.MocCommon.SourceModel
     public class DockedConstantBatchRule : BatchRule, IProvideModelElementSelection
     {
         public static readonly string DockedConstantsOperationTagName;
-        private static readonly Expression<Func<WireableTerminal, CommonModel.Direction>> _directionExpression;
+        private static readonly Expression<Func<WireableTerminal, NationalInstruments.SourceModel.Direction>> _directionExpression;
 
         /// <summary>
         /// The Direction getter is taken from Terminal and built into an expression once, so
@@ -25,7 +25,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             var x = Expression.Parameter(typeof(WireableTerminal), "x");
             var directionPropertyGetter = typeof(Terminal).GetMethod("get_Direction");
             _directionExpression =
-                Expression.Lambda<Func<WireableTerminal, CommonModel.Direction>>(
+                Expression.Lambda<Func<WireableTerminal, NationalInstruments.SourceModel.Direction>>(
                     Expression.Property(
                         x,
                         directionPropertyGetter
@@ -74,7 +74,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             var hotspotTerminalChange = item.AsTerminalHotspotChange<WireableTerminal>();
             // Only input terminals carry docked constants, so hotspot moves on outputs are
             // ignored.
-            if (hotspotTerminalChange != null && hotspotTerminalChange.Direction == CommonModel.Direction.Input)
+            if (hotspotTerminalChange != null && hotspotTerminalChange.Direction == NationalInstruments.SourceModel.Direction.Input)
             {
                 RedockConstant(hotspotTerminalChange);
                 return;
@@ -130,7 +130,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 }
 
                 if (wireTerminalOwnerChange.ChangeType == OwnerComponentChangeType.Added
-                    && wireTerminalOwnerChange.Component.Direction == CommonModel.Direction.Output)
+                    && wireTerminalOwnerChange.Component.Direction == NationalInstruments.SourceModel.Direction.Output)
                 {
                     // A new output (source) end on a wire may leave a docked constant invalid, so
                     // it is checked the same way.
@@ -163,7 +163,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             // A terminal that turns from input to output can no longer hold a docked constant.
             if (propChange.IsValid
-                && propChange.OldValue == CommonModel.Direction.Input && propChange.NewValue == CommonModel.Direction.Output)
+                && propChange.OldValue == NationalInstruments.SourceModel.Direction.Input && propChange.NewValue == NationalInstruments.SourceModel.Direction.Output)
             {
                 WireableTerminal terminal = propChange.TargetElement;
                 // On a method call the constant is only undocked; on other nodes the constant and

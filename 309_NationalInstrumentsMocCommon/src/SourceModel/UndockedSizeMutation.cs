@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Mutation;
 
 namespace NationalInstruments.MocCommon.SourceModel
@@ -13,6 +14,22 @@ namespace NationalInstruments.MocCommon.SourceModel
     /// </summary>
     internal sealed class UndockedSizeMutation : IXmlMutation
     {
+        /// <summary>
+        /// The persisted names the mutation reads and writes: the literals (MocCommon namespace) whose docked
+        /// facades change, and the facade's old and new size attributes.
+        /// </summary>
+        private static class Names
+        {
+            public static readonly XName Literal = XName.Get("Literal", XmlNamespaces.MocCommon);
+            public static readonly XName ClusterLiteral = XName.Get("ClusterLiteral", XmlNamespaces.MocCommon);
+            public static readonly XName ArrayLiteral = XName.Get("ArrayLiteral", XmlNamespaces.MocCommon);
+            public static readonly XName IONameConstant = XName.Get("IONameConstant", XmlNamespaces.MocCommon);
+            public static readonly XName OpaqueRefnumLiteral = XName.Get("OpaqueRefnumLiteral", XmlNamespaces.MocCommon);
+            public static readonly XName DockedConstantFacade = XName.Get("DockedConstantFacade", XmlNamespaces.MocCommon);
+            public static readonly XName UndockedBounds = "UndockedBounds";
+            public static readonly XName UndockedSize = "UndockedSize";
+        }
+
         private static readonly Version _version = VersionExtensions.Parse("4.0.0d1");
         private static readonly DateTime _date = new DateTime(2015, 08, 01);
 

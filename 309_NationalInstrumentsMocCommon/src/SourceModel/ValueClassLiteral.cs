@@ -21,7 +21,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information used for element creation.</param>
         /// <returns>Constructed ValueClassLiteral.</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static ValueClassLiteral Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new ValueClassLiteral();
@@ -34,7 +34,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
     }
 }

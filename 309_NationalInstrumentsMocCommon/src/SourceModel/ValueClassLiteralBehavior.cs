@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Resources;
-using NationalInstruments.MocCommon.SourceModel.Internal;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -20,7 +19,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <summary>
@@ -28,7 +27,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information used for element create.</param>
         /// <returns>Constructed ValueClassLiteralBehavior.</returns>
-        [XmlParserFactoryMethod(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static ValueClassLiteralBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var item = new ValueClassLiteralBehavior();

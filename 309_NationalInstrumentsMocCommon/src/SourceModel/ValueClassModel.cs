@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MocCommon.SourceModel.Internal;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -71,7 +70,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="info">Information used for element creation.</param>
         /// <returns>Constructed ValueClassModel.</returns>
-        [XmlParserFactoryMethod(ValueClassName, MocCommonNamespaceSchema.ParsableNamespaceName)]
+        [XmlParserFactoryMethod(ValueClassName, XmlNamespaces.MocCommon)]
         public static ValueClassModel Create(IElementCreateInfo info)
         {
             var model = new ValueClassModel();
@@ -181,7 +180,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(ValueClassName, MocCommonNamespaceSchema.ParsableNamespaceName); }
+            get { return XName.Get(ValueClassName, XmlNamespaces.MocCommon); }
         }
 
         /// <inheritdoc />

@@ -17,7 +17,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
     /// (<see cref="ColorTableDictionary"/>) that holds one colour list per theme of the design, the first being the
     /// design's default theme.
     /// </summary>
-    public class ControlColorTable : IControlColorTable
+    public partial class ControlColorTable : IControlColorTable
     {
         /// <summary>
         /// The control design whose colours are the IDE's own (the default theme colours).

@@ -3,7 +3,6 @@ using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.SourceModel.Mutation;
-using NationalInstruments.SourceModel.Serialization;
 using NationalInstruments.SystemModel.Envoys;
 using System;
 using System.Collections.Generic;

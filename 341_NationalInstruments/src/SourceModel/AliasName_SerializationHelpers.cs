@@ -1,10 +1,7 @@
 using System;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemModel.Support;
 using NationalInstruments.RuntimeSerialization;
-using NationalInstruments.RuntimeSerialization.Support;
-using NationalInstruments.InternalUtilities;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 

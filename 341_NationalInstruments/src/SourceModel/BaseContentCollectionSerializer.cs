@@ -1,9 +1,6 @@
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Structures.Hierarchy;
-using NationalInstruments.SourceModel.Structures.Identifiers;
-using NationalInstruments.SourceModel.Structures.References;
 using System;
 using System.Collections.Generic;
 using System.Linq;

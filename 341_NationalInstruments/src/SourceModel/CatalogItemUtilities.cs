@@ -3,8 +3,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
-using NationalInstruments.SourceModel.Patching;
-using NationalInstruments.SourceModel.Versioning;
 
 namespace NationalInstruments.SourceModel
 {

@@ -104,7 +104,7 @@ namespace NationalInstruments.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">The createInfo.</param>
 		/// <returns>The Channel object parsed.</returns>
-		[XmlParserFactoryMethod(localName: ElementName, namespaceName: Namespaces.SystemModelCore)]
+		[XmlParserFactoryMethod(elementName: ElementName, namespaceName: SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
 		public static Channel Create(IElementCreateInfo elementCreateInfo)
 		{
 			// The name and kind are left null here and are filled in from the persisted data by

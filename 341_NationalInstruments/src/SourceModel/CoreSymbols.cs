@@ -10,7 +10,7 @@ using NationalInstruments.SourceModel.Persistence;
 namespace NationalInstruments.SourceModel
 {
     /// <summary>Exports are registered in <see cref="SystemModelCoreNamespaceSchema"/></summary>
-    [ExportSymbols(SystemModelCoreNamespaceSchema.NamespaceString)]
+    [ExportSymbols(SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
     public sealed class CoreSymbols : SymbolsExport
     {
         /// <summary>

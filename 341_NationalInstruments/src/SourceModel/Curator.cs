@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
-using NationalInstruments.Discovery;
 namespace NationalInstruments.SourceModel
 {
     /// <summary>

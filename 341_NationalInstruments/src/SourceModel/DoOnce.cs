@@ -2,8 +2,6 @@ using System;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
-using NationalInstruments.MocApplication;
-using NationalInstruments.MocApplication.CodeGeneration;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
 namespace NationalInstruments.SourceModel

@@ -1,6 +1,5 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Environment;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.FuseInformationModel;
 
 namespace NationalInstruments.SourceModel
 {

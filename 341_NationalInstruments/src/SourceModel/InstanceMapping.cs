@@ -135,7 +135,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information used to create the mapping</param>
         /// <returns>The created InstanceMapping</returns>
-        [XmlParserFactoryMethod(ElementName, SystemModelSerializationNamespace.NamespaceName)]
+        [XmlParserFactoryMethod(ElementName, SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
         public static InstanceMapping Create(IElementCreateInfo elementCreateInfo)
         {
             // Source is required; its absence stops parsing before any object is created.

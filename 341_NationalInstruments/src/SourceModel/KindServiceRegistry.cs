@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Restricted.SourceModel;
-using ErrorHelpers = NationalInstruments.Core.ErrorHelpers;
 
 namespace NationalInstruments.SourceModel;
 

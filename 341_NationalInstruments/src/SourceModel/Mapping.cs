@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted;
-using ErrorHelpers = NationalInstruments.Core.ErrorHelpers;
 
 namespace NationalInstruments.SourceModel
 {
@@ -80,7 +79,7 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName => XName.Get(ElementName, SystemModelNamespace.Namespace);
 
-        [XmlParserFactoryMethod(ElementName, SystemModelNamespace.Namespace)]
+        [XmlParserFactoryMethod(ElementName, SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
         public static Mapping Create(IElementCreateInfo elementCreateInfo)
         {
             var mapping = new Mapping(null);

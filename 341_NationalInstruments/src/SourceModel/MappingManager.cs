@@ -36,7 +36,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The information on this XML tag as acquired by the parser.</param>
         /// <returns>Returns a MappingManager element that is constructed based on the values in the dictionaries.</returns>
-        [XmlParserFactoryMethod(ElementName, SystemModelCoreDescriptors.PersistNamespace)]
+        [XmlParserFactoryMethod(ElementName, SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
         public static MappingManager Create(IElementCreateInfo elementCreateInfo)
         {
             MappingManager ret = new MappingManager();

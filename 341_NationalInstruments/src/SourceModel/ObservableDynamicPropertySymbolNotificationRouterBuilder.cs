@@ -1,12 +1,11 @@
 using NationalInstruments.Core;
-using NationalInstruments.ReflectionModel;
 
 namespace NationalInstruments.SourceModel
 {
   /// <summary>
   /// Routes system model symbol notifications to notifications dynamic property symbols that support IObservableDynamicPropertySymbol.
   /// </summary>
-  [ProcessServiceBuilder(SystemModelSchema.FullXmlNamespace)]
+  [ProcessServiceBuilder(SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
   internal sealed class ObservableDynamicPropertySymbolNotificationRouterBuilder : IProcessServiceBuilder
   {
     /// <summary>

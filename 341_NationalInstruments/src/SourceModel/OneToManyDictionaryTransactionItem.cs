@@ -1,6 +1,7 @@
 using NationalInstruments.Core;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Restricted.SourceModel;
 
 namespace NationalInstruments.SourceModel
 {

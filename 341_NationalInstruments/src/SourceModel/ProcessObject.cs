@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.MocApplication.CodeGeneration;
 namespace NationalInstruments.SourceModel
 {
     #region Process Kind

@@ -1,4 +1,3 @@
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Envoys;

@@ -50,7 +50,7 @@ namespace NationalInstruments.SourceModel
         internal SuperimpositionMapping OwningSuperimpositionMappingAtLoad { get; private set; }
 
         [XmlParserFactoryMethod(ElementName,
-            SystemModelSerializationUtilities.Namespace)]
+            SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
         public static SuperimposeCommand Create(IElementCreateInfo elementCreateInfo)
         {
             // All-null arguments skip the base constructor's setup; Initialize then fills

@@ -259,7 +259,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information used to create the mapping.</param>
         /// <returns>A new <see cref="SuperimpositionMapping"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, SystemModelSerializationUtilities.Namespace)]
+        [XmlParserFactoryMethod(ElementName, SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
         public static SuperimpositionMapping Create(IElementCreateInfo elementCreateInfo)
         {
             var name = elementCreateInfo.XmlReader.GetAttribute("Name");

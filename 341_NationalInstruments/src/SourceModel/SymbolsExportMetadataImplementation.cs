@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NationalInstruments.Core;
-using NationalInstruments.ReflectionModel;
 
 namespace NationalInstruments.SourceModel
 {

@@ -6,7 +6,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ReflectionModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 
@@ -77,7 +76,7 @@ namespace NationalInstruments.SourceModel
     /// Called by the parser for each Symbols element; the new owner decides how the path is
     /// resolved later.
     /// </summary>
-    [XmlParserFactoryMethod("Symbols", SystemModelSchema.FullXmlNamespace)]
+    [XmlParserFactoryMethod("Symbols", SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
     public static SymbolsProxy Create(IElementCreateInfo elementCreateInfo)
     {
       Verifier.VerifyArgumentIsNotNull(elementCreateInfo.NewOwner, "elementCreateInfo.NewOwner");

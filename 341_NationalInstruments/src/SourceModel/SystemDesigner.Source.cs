@@ -62,7 +62,7 @@ namespace NationalInstruments.SourceModel
 		}
 		
 		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethodAttribute("Tree", "http://www.ni.com/SystemDesigner/SystemModelCore")]
-		public static NationalInstruments.SourceModel.Tree Create(NationalInstruments.DynamicProperties.IElementCreateInfo elementCreateInfo)
+		public static NationalInstruments.SourceModel.Tree Create(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
 		{
 			NationalInstruments.SourceModel.Tree element = new NationalInstruments.SourceModel.Tree(null);
 			element.Initialize(elementCreateInfo);
@@ -197,7 +197,7 @@ namespace NationalInstruments.SourceModel
 		{
 		}
 		
-		public override System.Threading.Tasks.Task OnExportsChangedAsync(NationalInstruments.SourceModel.Envoys.Envoy envoy, NationalInstruments.SourceModel.Envoys.ExportsChangedData data)
+		public override System.Threading.Tasks.Task OnExportsChangedAsync(NationalInstruments.SourceModel.Envoys.Envoy envoy, NationalInstruments.SourceModel.ExportsChangedData data)
 		{
 			// Exports are ignored when the helper rejects them, when a property change does not
 			// touch the cache signature, or when the target is being unresolved.
@@ -406,7 +406,7 @@ namespace NationalInstruments.SourceModel
 		public UnknownCatalogItemSourceTrees(NationalInstruments.Composition.ICompositionHost host, IList<NationalInstruments.SourceModel.ICatalogTree> trees)
 		{
 			Host = host;
-			_components = new NationalInstruments.DynamicProperties.OwnerComponentCollection(this);
+			_components = new NationalInstruments.SourceModel.OwnerComponentCollection(this);
 			_recomposableCatalogTrees = new List<NationalInstruments.SourceModel.ICatalogTree>();
 			// Trees with the same catalog item name are dropped after the first one, so each name
 			// is serialized only once and the first tree in the input list wins.
@@ -432,7 +432,7 @@ namespace NationalInstruments.SourceModel
 		}
 		
 		[NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethodAttribute("RecomposableCatalog", "http://www.ni.com/SystemDesigner/SystemModelCore")]
-		public static UnknownCatalogItemSourceTrees CreateCatalogTree(NationalInstruments.DynamicProperties.IElementCreateInfo elementCreateInfo)
+		public static UnknownCatalogItemSourceTrees CreateCatalogTree(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
 		{
 			// The parse path starts with no trees. The item XML arrives later through the Items
 			// property setter and is only expanded when GetItem is called.
@@ -491,7 +491,7 @@ namespace NationalInstruments.SourceModel
 			return content.GetEscapedContentIdentifier();
 		}
 		
-		public void CreateEnvoys(NationalInstruments.SourceModel.Element element, NationalInstruments.SourceModel.Envoys.IElementServices elementServices)
+		public void CreateEnvoys(NationalInstruments.SourceModel.Element element, NationalInstruments.SourceModel.IElementServices elementServices)
 		{
 			
 		}
@@ -530,7 +530,7 @@ namespace NationalInstruments.SourceModel
 		public const string ElementName = "RecomposableCatalog";
 		private readonly IList<NationalInstruments.SourceModel.ICatalogTree> _recomposableCatalogTrees;
 		private string _catalogItemsXml;
-		private readonly NationalInstruments.DynamicProperties.OwnerComponentCollection _components;
+		private readonly NationalInstruments.SourceModel.OwnerComponentCollection _components;
 		private IReadOnlyDictionary<NationalInstruments.SourceModel.ISystemModelContent, string> _pathFromCatalogRoot;
 		private static readonly System.Xml.Linq.XName _namePropertyXName = System.Xml.Linq.XName.Get("Name");
 		private static readonly System.Xml.Linq.XName _fullNamePropertyXName = System.Xml.Linq.XName.Get("FullName");

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using NationalInstruments.SourceModel.Services;
 
 namespace NationalInstruments.SourceModel
 {

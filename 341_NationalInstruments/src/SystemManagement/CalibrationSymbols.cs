@@ -5,7 +5,7 @@ using System.Xml.Linq;
 namespace NationalInstruments.SystemManagement
 {
     /// <summary>Global calibration symbols.</summary>
-    [ExportSymbols(DiscoveryNamespaceSchema.XmlNamespace)]
+    [ExportSymbols(DiscoveryNamespaceSchema.ParsableNamespaceName)]
     public class CalibrationSymbols : SymbolsExport
     {
         /// <summary>

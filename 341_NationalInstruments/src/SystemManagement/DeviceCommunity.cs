@@ -863,7 +863,7 @@ namespace NationalInstruments.SystemModel.Envoys
         /// be reachable from that content.
         /// </summary>
         void OnDeleted(NationalInstruments.SourceModel.ISystemModelContent content, NationalInstruments.SourceModel.Envoys.Envoy associatedEnvoy, NationalInstruments.SourceModel.ISystemModelContent oldOwner, IEnvoyFacadeHelper envoyFacadeHelper);
-        System.Collections.Generic.IEnumerable<NationalInstruments.SourceModel.MergeScriptData> PaletteMergeScript(NationalInstruments.SourceModel.Envoys.Envoy associatedEnvoy, string clipboardDataFormat, string paletteIdentifier);
+        System.Collections.Generic.IEnumerable<NationalInstruments.SourceModel.Envoys.MergeScriptData> PaletteMergeScript(NationalInstruments.SourceModel.Envoys.Envoy associatedEnvoy, string clipboardDataFormat, string paletteIdentifier);
         void AddEnvoyToMergeScript(NationalInstruments.SourceModel.ISystemModelContent contentMerged, NationalInstruments.SourceModel.MergeScriptApi api, IEnvoyFacadeHelper envoyFacadeHelper);
         NationalInstruments.SourceModel.Envoys.NameUniqueness NameUniqueness { get; }
         NationalInstruments.SourceModel.DynamicPropertySymbol<string> AliasNameSynchronizationSymbol { get; }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.SystemManagement
 {

@@ -10,11 +10,9 @@ using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesign.Discovery;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Composition.Discovery;
 
 namespace NationalInstruments.SystemManagement
 {

@@ -14,6 +14,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
+using Process = System.Diagnostics.Process;
 
 namespace NationalInstruments.SystemManagement
 {

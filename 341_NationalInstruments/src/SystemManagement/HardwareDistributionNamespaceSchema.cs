@@ -1,9 +1,7 @@
 using Foundation;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Common.Mutations;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Versioning;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

@@ -50,7 +50,7 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         /// <param name="targetEnvoy">Target envoy.</param>
         /// <exception cref="System.InvalidOperationException">Thrown if this map already has been populated.</exception>
-        public void MapHardware(Envoy targetEnvoy)
+        public virtual void MapHardware(Envoy targetEnvoy)
         {
             Verifier.VerifyArgumentIsNotNull(targetEnvoy, "targetEnvoy");
 

@@ -2,7 +2,6 @@ using NationalInstruments.Restricted.SystemModel;
 using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemManagement.Services;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;

@@ -4,8 +4,6 @@ using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Services;
-using NationalInstruments.SystemManagement.Services;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;

@@ -3,8 +3,6 @@ using NationalInstruments.Restricted.SystemManagement;
 using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Services;
-using NationalInstruments.SystemManagement.Services;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemManagement.Hardware;
 
 namespace NationalInstruments.SystemManagement
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic ;
 using System.Linq;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.SystemModel;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Core;
 

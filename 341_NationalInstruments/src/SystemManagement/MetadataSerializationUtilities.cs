@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.SystemManagement
 {

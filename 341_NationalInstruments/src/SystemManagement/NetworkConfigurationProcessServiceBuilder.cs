@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.ResourcePanel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.ResourcePanel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 

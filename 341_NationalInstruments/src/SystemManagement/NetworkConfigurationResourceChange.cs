@@ -1,4 +1,3 @@
-using NationalInstruments.ResourcePanel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using NationalInstruments;
 using NationalInstruments.PackageManagement;
-using NationalInstruments.ResourcePanel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;

@@ -53,14 +53,14 @@ namespace NationalInstruments.SystemManagement
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, HardwareDistributionConstants.Namespace); }
+            get { return XName.Get(ElementName, HardwareDistributionNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
         /// The element name and namespace here must match XmlElementName, or saved members cannot
         /// be loaded back.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, HardwareDistributionConstants.Namespace)]
+        [XmlParserFactoryMethod(ElementName, HardwareDistributionNamespaceSchema.ParsableNamespaceName)]
         public static NonProjectDistributionMember Create(IElementCreateInfo createInfo)
         {
             var instance = new NonProjectDistributionMember();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Identity;
 
 namespace NationalInstruments.SystemManagement
 {

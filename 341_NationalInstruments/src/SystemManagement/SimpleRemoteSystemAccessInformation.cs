@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.SystemManagement
 {

@@ -200,10 +200,10 @@ namespace NationalInstruments.SystemManagement
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, HardwareDistributionConstants.Namespace); }
+            get { return XName.Get(ElementName, HardwareDistributionNamespaceSchema.ParsableNamespaceName); }
         }
 
-        [XmlParserFactoryMethod(ElementName, HardwareDistributionConstants.Namespace)]
+        [XmlParserFactoryMethod(ElementName, HardwareDistributionNamespaceSchema.ParsableNamespaceName)]
         public static SystemModelDistributionMember Create(IElementCreateInfo createInfo)
         {
             var instance = new SystemModelDistributionMember();

@@ -1,4 +1,3 @@
-using NationalInstruments.RemoteHardware;
 
 namespace NationalInstruments.SystemManagement
 {

@@ -6,7 +6,7 @@ using NationalInstruments.SourceModel.Persistence;
 namespace NationalInstruments.SystemModel
 {
     /// <summary>Exports are registered in <see cref="CommonSystemModelNamespaceSchema"/></summary>
-    [ExportSymbols(CommonSystemModelNamespaceSchema.NamespaceString)]
+    [ExportSymbols(CommonSystemModelNamespaceSchema.ParsableNamespaceName)]
     public sealed class CommonSoftwareSymbols : SymbolsExport
     {
         /// <summary>

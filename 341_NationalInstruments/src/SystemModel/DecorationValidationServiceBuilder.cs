@@ -1,5 +1,4 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Services;
 using System.ComponentModel.Composition;
 
 namespace NationalInstruments.SystemModel

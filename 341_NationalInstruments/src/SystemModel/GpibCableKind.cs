@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Services;
 
 namespace NationalInstruments.SystemModel
 {

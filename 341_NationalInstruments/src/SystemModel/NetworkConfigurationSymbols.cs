@@ -10,7 +10,7 @@ namespace NationalInstruments.SystemModel
     /// Its string name together with the namespace is its identity, so renaming one breaks lookups
     /// of values already stored under the old name.
     /// </summary>
-    [ExportSymbols(SystemModelNamespaceSchema.XmlNamespace)]
+    [ExportSymbols(SystemModelNamespaceSchema.ParsableNamespaceName)]
     public sealed class NetworkConfigurationSymbols : SymbolsExport
     {
         #region Fields

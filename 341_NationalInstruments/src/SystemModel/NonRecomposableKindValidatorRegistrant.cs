@@ -7,7 +7,7 @@ namespace NationalInstruments.SystemModel
     /// <summary>
     /// Registers <see cref="NonRecomposableKindValidator"/> so that it is present in all catalog items.
     /// </summary>
-    [ProcessServiceBuilder(SystemModelNamespaceSchema.XmlNamespace)]
+    [ProcessServiceBuilder(SystemModelNamespaceSchema.ParsableNamespaceName)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal sealed class NonRecomposableKindValidatorRegistrant : IProcessServiceBuilder
     {

@@ -1,5 +1,4 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Sockets;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -7,7 +7,7 @@ namespace NationalInstruments.SystemModel
     /// <summary>
     /// Symbols describing a platform.
     /// </summary>
-    [ExportSymbols(SystemModelNamespaceSchema.XmlNamespace)]
+    [ExportSymbols(SystemModelNamespaceSchema.ParsableNamespaceName)]
     public sealed class PlatformSymbols : SymbolsExport
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace NationalInstruments.SystemModel
     /// Process service builder that registers default properties symbol datatype service.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(SystemModelCoreNamespaceSchema.XmlNamespace)]
+    [ProcessServiceBuilder(SystemModelCoreNamespaceSchema.ParsableNamespaceName)]
     internal sealed class PropertySymbolDataTypeServiceBuilder : IProcessServiceBuilder
     {
         public void Build(IProcessServiceBuilderHelper helper)

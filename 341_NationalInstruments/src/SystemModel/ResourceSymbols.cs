@@ -10,7 +10,7 @@ namespace NationalInstruments.SystemModel
     /// <summary>
     /// Symbol Export.
     /// </summary>
-    [ExportSymbols(CommonSystemModelNamespaceSchema.XmlNamespace)]
+    [ExportSymbols(CommonSystemModelNamespaceSchema.ParsableNamespaceName)]
     public sealed class ResourceSymbols : SymbolsExport
     {
         /// <summary>

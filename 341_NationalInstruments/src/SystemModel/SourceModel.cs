@@ -126,7 +126,7 @@ namespace NationalInstruments.SystemModel
     /// keeps a single builder instance in the MEF container.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(Constants.SystemModelXmlNamespace)]
+    [ProcessServiceBuilder(SystemModelConstants.SystemModelXmlNamespace)]
 
     internal class ResourceValidationServiceBuilder : IProcessServiceBuilder
     {

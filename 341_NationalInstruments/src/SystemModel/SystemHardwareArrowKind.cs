@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Services;
 
 namespace NationalInstruments.SystemModel
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.SystemModel

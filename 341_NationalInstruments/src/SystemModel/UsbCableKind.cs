@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Services;
 using System.ComponentModel.Composition;
 
 namespace NationalInstruments.SystemModel

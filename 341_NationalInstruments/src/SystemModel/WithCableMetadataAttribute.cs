@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Core;
-using NationalInstruments.Reflection;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
-using NationalInstruments.Reflection;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.SystemModel

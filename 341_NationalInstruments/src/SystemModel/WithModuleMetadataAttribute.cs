@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Core;
-using NationalInstruments.Reflection;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.SystemModel

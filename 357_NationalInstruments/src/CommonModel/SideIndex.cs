@@ -27,7 +27,7 @@ namespace NationalInstruments.CommonModel
     /// <summary>
     /// Where a terminal sits on its node: its side and its position along that side.
     /// </summary>
-    public struct SideIndex : System.IEquatable<SideIndex>
+    public struct SideIndex : System.IEquatable<SideIndex>, System.IComparable<SideIndex>
     {
         /// <summary>The side index of a terminal whose side is not given: its side follows its direction.</summary>
         public static readonly SideIndex Unknown = new SideIndex((TerminalSide)(-1), -1);
@@ -58,6 +58,12 @@ namespace NationalInstruments.CommonModel
 
         /// <inheritdoc />
         public bool Equals(SideIndex other) => Side == other.Side && Index == other.Index;
+
+        /// <summary>Orders side indexes by side, then by position along the side (309's canonical parameter order
+        /// sorts parameters so).</summary>
+        /// <param name="other">The side index compared with.</param>
+        /// <returns>Less than zero when this one comes first, zero when they are equal, else more than zero.</returns>
+        public int CompareTo(SideIndex other) => Side != other.Side ? Side.CompareTo(other.Side) : Index.CompareTo(other.Index);
 
         /// <inheritdoc />
         public override bool Equals(object obj) => obj is SideIndex other && Equals(other);

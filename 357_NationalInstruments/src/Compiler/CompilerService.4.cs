@@ -101,12 +101,12 @@ namespace NationalInstruments.Compiler
         }
 
         /// <summary>Components of an observed target don't change the signature its callers link against.</summary>
-        public void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
+        public virtual void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
         {
         }
 
         /// <summary>Components of an observed target don't change the signature its callers link against.</summary>
-        public void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
+        public virtual void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
         {
         }
 

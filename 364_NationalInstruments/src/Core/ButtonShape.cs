@@ -18,6 +18,9 @@ namespace NationalInstruments.Core
         /// <summary>
         /// The button is an arrow
         /// </summary>
-        Arrow
+        Arrow,
+
+        // 362's boolean button model names the plain (square) button so.
+        Standard = Square
     }
 }

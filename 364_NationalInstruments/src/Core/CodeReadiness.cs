@@ -53,5 +53,26 @@ namespace NationalInstruments.Core
         // code (a release); Dormant, a feature that is switched off.
         Stable = Release,
         Dormant = Inactive,
+
+        // Named by the component editor (NationalInstruments.MocCommon.Components): Production and GA, production-ready,
+        // generally available code (a release); Beta, a prerelease; Alpha, exploratory code before it; Experimental, an
+        // exploratory spike; Restricted, internal code; Untested, code not yet tested; FrameworkFoundation, framework
+        // groundwork not shown to users.
+        Production = Release,
+        GA = Release,
+        Beta = PreRelease,
+        Alpha = Explore,
+        Experimental = Spike,
+        Restricted = Internal,
+        Untested = InitializedFromDefaults + 1,
+        FrameworkFoundation = InitializedFromDefaults + 2,
+
+        // Named by 362's feature toggles: Dev, code in development; Preview, a prerelease shown to users.
+        Dev = Development,
+        Preview = PreRelease,
+        // Named by the system designer (NationalInstruments.SystemDesigner): Released, a feature toggle's released code;
+        // Ready, the readiness its document types are shown at; both production-ready code (a release).
+        Released = Release,
+        Ready = Release,
     }
 }

@@ -20,6 +20,8 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Text is justified.
         /// </summary>
-		Justify
+		Justify,
+		// 362's LED model aligns its text to the top.
+		Top
 	} 
 }

@@ -16,6 +16,10 @@ namespace NationalInstruments.Core
         /// <summary>
         /// The element is not visible, and will not occupy space (in Auto layout panels).
         /// </summary>
-		Collapsed
+		Collapsed,
+        /// <summary>
+        /// The element is hidden when it has nothing to show (362's digital axis labels).
+        /// </summary>
+		HideWhenEmpty
 	}
 }

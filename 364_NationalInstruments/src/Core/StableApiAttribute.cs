@@ -24,6 +24,25 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// Constructor for StableApiAttribute naming who the API is stable for.
+        /// </summary>
+        /// <param name="targets">The kinds of consumers the API is kept stable for.</param>
+        public StableApiAttribute(StableApiTargets targets)
+        {
+            Targets = targets;
+        }
+
+        /// <summary>
+        /// Gets the kinds of consumers the API is kept stable for.
+        /// </summary>
+        public StableApiTargets Targets { get; }
+
+        /// <summary>
+        /// Gets or sets how those consumers use the API.
+        /// </summary>
+        public StableApiConsumptionMechanism ConsumptionMechanism { get; set; }
+
+        /// <summary>
         /// Gets or sets the release (or issue) by which the API is to be replaced.
         /// </summary>
         public string ToBeReplacedBy { get; set; }

@@ -64,5 +64,42 @@ namespace NationalInstruments.DynamicProperties
         /// The mutated file stays readable by the versions before the mutation only.
         /// </summary>
         BackwardCompatibleOnly = 1024,
+
+        // The seven below are named by 309's mutations; like the others they only describe a mutation.
+
+        /// <summary>
+        /// The mutation may be dropped when no namespace version changes.
+        /// </summary>
+        RemoveWhenNoNamespaceChanged = 2048,
+
+        /// <summary>
+        /// The mutation updates stored values.
+        /// </summary>
+        UpdatesValues = 4096,
+
+        /// <summary>
+        /// The mutation applies only to files newer than the version it migrates from.
+        /// </summary>
+        MigrateWhenNewer = 8192,
+
+        /// <summary>
+        /// The mutation adds namespaces to the file.
+        /// </summary>
+        AddedNamespaces = 16384,
+
+        /// <summary>
+        /// The mutation runs after the other mutations of its version.
+        /// </summary>
+        ApplyLast = 32768,
+
+        /// <summary>
+        /// The mutation changes no assembly reference in the file.
+        /// </summary>
+        NonAssemblyUpdating = 65536,
+
+        /// <summary>
+        /// The mutation belongs to a model of computation's schema.
+        /// </summary>
+        IsMocMutation = 131072,
     }
 }

@@ -52,6 +52,12 @@ namespace NationalInstruments.DynamicProperties
         /// <summary>A change of the property is not recorded for undo (nor undone with the transaction it is made in).</summary>
         NotUndoable = 2097152,
 
+        // Named by 362's graph models: a property scripting does not expose; a meta property every model of the kind
+        // has; the symbol of a custom value formatter.
+        Unscriptable = 1 << 22,
+        IntrinsicMetaProperty = 1 << 23,
+        CustomFormatterPropertySymbol = 1 << 24,
+
         /// <summary>No attributes: the same as <see cref="None"/>.</summary>
         Default = None,
 

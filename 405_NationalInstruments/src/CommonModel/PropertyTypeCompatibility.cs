@@ -26,7 +26,10 @@ namespace NationalInstruments.CommonModel
         LessThanNegotiated,
 
         /// <summary>The control must adapt to take the type.</summary>
-        AdaptionRequired
+        AdaptionRequired,
+
+        // 362's graph type moderators answer so for the data types a graph plots: the same as Compatible.
+        CanCompile = Compatible
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ namespace NationalInstruments.Design
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>Gets whether the delete command deletes the element: by default, any element.</summary>
-        public virtual bool CanDelete => Element != null;
+        public virtual bool CanDelete => Element != null && Element.CanDelete;
 
         /// <summary>Called once, after the designer made the view model and gave it its designer and parent (see
         /// <see cref="DesignerEditControlViewModel.FindOrCreateViewModelForModel"/>); nothing by default.</summary>

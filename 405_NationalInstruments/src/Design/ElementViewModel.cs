@@ -38,7 +38,7 @@ namespace NationalInstruments.Design
         public event EventHandler<ViewChangedArgs> ViewChanged;
 
         /// <inheritdoc />
-        public PlatformVisual View
+        public virtual PlatformVisual View
         {
             get
             {

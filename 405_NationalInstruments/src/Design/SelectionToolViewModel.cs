@@ -196,11 +196,13 @@ namespace NationalInstruments.Design
             _clickPoint = ToDesignerPoint(position);
         }
 
-        /// <summary>Gets whether a click on an item adds it to the selection (Shift) instead of making it the
-        /// selection.</summary>
+        /// <summary>Gets whether a click on an item adds it to the selection (Shift, or Ctrl for an item that asks for it,
+        /// <see cref="IExtendSelectionSupport"/>) instead of making it the selection.</summary>
         public bool ShouldExtendSelection(IElementViewModel viewModel)
         {
-            return KeyboardHelpers.IsShiftKeyDown() && !IsItemSelected(viewModel);
+            var extendKeyDown = KeyboardHelpers.IsShiftKeyDown()
+                || ((viewModel as IExtendSelectionSupport)?.ControlKeyExtendsSelection == true && KeyboardHelpers.IsCtrlKeyDown());
+            return extendKeyDown && !IsItemSelected(viewModel);
         }
 
         /// <summary>

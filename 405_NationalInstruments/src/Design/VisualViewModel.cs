@@ -40,14 +40,14 @@ namespace NationalInstruments.Design
         /// <summary>Gets the control the view model made for its model (<see cref="CreateView"/>), or null before it is made.</summary>
         public object ProxiedElement { get; private set; }
 
-        /// <summary>Gets the smallest size the view can be given: the model's minimum width and height.</summary>
-        public virtual SMSize ViewMinimumSize => Model != null ? new SMSize(Model.MinWidth, Model.MinHeight) : SMSize.Empty;
+        /// <summary>Gets the smallest size the view can be given: the model's minimum size.</summary>
+        public virtual SMSize ViewMinimumSize => Model?.MinimumSize ?? SMSize.Empty;
 
         /// <inheritdoc />
         public override SMSize MinimumSize => ViewMinimumSize;
 
         /// <summary>Gets the kind of the context palette opened on the element: an element's.</summary>
-        public virtual ContextPaletteType PaletteType => ContextPaletteType.Element;
+        public override ContextPaletteType PaletteType => ContextPaletteType.Element;
 
         /// <inheritdoc />
         public virtual IEnumerable<System.Type> SkinTypes => Enumerable.Empty<System.Type>();
@@ -107,7 +107,7 @@ namespace NationalInstruments.Design
 
         /// <summary>Adds the view model's header to the configuration pane; nothing by default.</summary>
         /// <param name="context">The pane's content.</param>
-        public virtual void AddConfigurationPanelHeaderContent(ICommandPresentationContext context)
+        public override void AddConfigurationPanelHeaderContent(ICommandPresentationContext context)
         {
         }
 
@@ -115,7 +115,7 @@ namespace NationalInstruments.Design
         /// <param name="paletteViewModel">The item dropped.</param>
         /// <param name="position">Where.</param>
         /// <returns>Whether the element took the item.</returns>
-        public virtual Task<bool> DropElementAsync(IPaletteItemViewModel paletteViewModel, UIPosition position)
+        public override Task<bool> DropElementAsync(IPaletteItemViewModel paletteViewModel, UIPosition position)
         {
             return Task.FromResult(false);
         }
@@ -148,7 +148,7 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>Called when the element left the designer: the view model stops observing its model.</summary>
-        public virtual void Removed()
+        public override void Removed()
         {
             Element?.RemoveObserver(this);
         }
@@ -157,7 +157,7 @@ namespace NationalInstruments.Design
         /// the model sets pushed to it.</summary>
         /// <param name="parent">The parent's view.</param>
         /// <returns>The view, or <see cref="PlatformVisual.NullVisual"/> when the model has no control.</returns>
-        protected virtual PlatformVisual CreateVisualControl(PlatformVisual parent)
+        protected override PlatformVisual CreateVisualControl(PlatformVisual parent)
         {
             var control = CreateView() as DependencyObject;
             if (control == null)

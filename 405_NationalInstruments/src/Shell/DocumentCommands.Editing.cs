@@ -44,21 +44,23 @@ namespace NationalInstruments.Shell
             DeleteElements(selection, DeleteTransactionDescription);
         }
 
-        /// <summary>Deletes the selected elements that can be deleted in one user transaction of the given description;
-        /// returns the elements deleted.</summary>
+        /// <summary>Deletes the selected elements that can be deleted (each through its view model's Delete, told of the
+        /// whole selection) in one user transaction of the given description; returns the elements deleted.</summary>
         internal static IList<Element> DeleteElements(IEnumerable<IViewModel> selection, string description)
         {
-            var elements = GetDeletableElements(selection).ToList();
+            var viewModels = selection.OfType<ElementViewModel>().Where(viewModel => viewModel.CanDelete && viewModel.Element?.Owner != null).ToList();
+            var elements = viewModels.Select(viewModel => viewModel.Element).ToList();
             var transactionManager = elements.Select(element => element.TransactionManager).FirstOrDefault(manager => manager != null);
             if (transactionManager == null)
             {
                 return new List<Element>();
             }
+            var context = new DeleteContext(selection);
             transactionManager.TransactUser(description, () =>
             {
-                foreach (var element in elements)
+                foreach (var viewModel in viewModels)
                 {
-                    element.Owner?.RemoveComponent(element);
+                    viewModel.Delete(context);
                 }
             });
             return elements;

@@ -455,6 +455,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>When a selection or double click asks for it.</summary>
         SelectionOrDoubleClick,
+
+        /// <summary>When the properties it shows change (309's debugging window).</summary>
+        WhenPropertiesChanged,
     }
 
     /// <summary>How a tool window is created.</summary>
@@ -468,6 +471,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>As the shell decides.</summary>
         Auto,
+
+        /// <summary>Only by its owner's own code (309's debugging window).</summary>
+        Manual,
     }
 
     /// <summary>Where a tool window is docked.</summary>

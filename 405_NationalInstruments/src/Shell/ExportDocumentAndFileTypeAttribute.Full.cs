@@ -12,10 +12,10 @@ namespace NationalInstruments.Shell
         /// form.</summary>
         public ExportDocumentAndFileTypeAttribute(Type document, string modelDefinitionType, Type documentType, string modelNamespace, string baseDocumentType,
             bool requiresModelBase, string fileExtension, string defaultFileName, double relativeImportance, string fileIcon, bool showInProject,
-            bool showInNewDialog, string openCommand, string smallImage, string largeImage, string paletteImage, bool isLocalizable,
-            UserAddableState userAddable, bool canBeCopied, bool isHidden, string smallCreateImage, string largeCreateImage, bool supportsSave,
-            bool supportsSaveAs, CodeReadiness readiness, string featureToggle, CodeReadiness createReadiness, bool requiresModel, bool isTemplate)
-            : this(document, modelDefinitionType, documentType, defaultFileName, fileExtension, userAddable)
+            bool showInNewDialog, string openCommand, string smallImage, string largeImage, string defaultPath, bool addableToProject,
+            UserAddableState userAddableState, bool isAddableInEmptyProject, bool isOpenable, string opensAs16X16Icon, string codeTemplateName, bool hasEditor,
+            bool hasFileExtensionAssociation, CodeReadiness exemptedDevelopmentStates, string codeExplorerPathFormat, CodeReadiness headerIconState, bool requiresLayoutRight, bool isLegacy)
+            : this(document, modelDefinitionType, documentType, defaultFileName, fileExtension, userAddableState)
         {
         }
     }

@@ -10,9 +10,6 @@ namespace NationalInstruments.Shell
     /// </summary>
     public interface IDocumentType
     {
-        /// <summary>Gets the composition host the document type lives in.</summary>
-        ICompositionHost Host { get; }
-
         /// <summary>Makes the document that an envoy is opened in.</summary>
         /// <param name="envoy">The envoy opened.</param>
         /// <returns>The document.</returns>

@@ -68,6 +68,12 @@ namespace NationalInstruments.Shell
             }
             set
             {
+                if (!CanSetValueOnElements(value))
+                {
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+                    return;
+                }
+                value = ModifyValueBeforeValueSetOnAllElements(value);
                 var transactionManager = StartTransaction ? _models.Select(model => model.TransactionManager).FirstOrDefault(manager => manager != null) : null;
                 if (transactionManager == null)
                 {
@@ -83,6 +89,31 @@ namespace NationalInstruments.Shell
                 }
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
             }
+        }
+
+        /// <summary>Gets the models whose property the data model shows.</summary>
+        protected IEnumerable<Element> Models => _models;
+
+        /// <summary>
+        /// Gets whether a value may be set on the models (362's limits refuse a minimum above a maximum); a refused value
+        /// is not set, and the value held is shown again. Any value by default.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        /// <returns>Whether it may be set.</returns>
+        protected virtual bool CanSetValueOnElements(object value)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Gives the value set on the models for the value asked for (362's intervals coerce infinities); the value itself
+        /// by default.
+        /// </summary>
+        /// <param name="value">The value asked for.</param>
+        /// <returns>The value set.</returns>
+        protected virtual object ModifyValueBeforeValueSetOnAllElements(object value)
+        {
+            return value;
         }
 
         /// <summary>

@@ -27,6 +27,11 @@ namespace NationalInstruments.Shell
         /// <summary>
         /// The name the full form of the document and file type export uses for <see cref="Addable"/>
         /// </summary>
-        UserAddable = Addable
+        UserAddable = Addable,
+
+        /// <summary>
+        /// The name 309's modes palette document type uses for <see cref="Addable"/>
+        /// </summary>
+        AddUserAddable = Addable
     }
 }

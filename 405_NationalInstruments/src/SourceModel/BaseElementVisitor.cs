@@ -32,5 +32,122 @@ namespace NationalInstruments.SourceModel
 		public virtual void VisitDefinition(Definition definition)
 		{
 		}
+
+		/// <summary>Visits a source file; by default as its base kind.</summary>
+		public virtual void VisitSourceFile(SourceFileBase sourceFile)
+		{
+			VisitElement(sourceFile);
+		}
+
+		/// <summary>Visits a connectable content that is no wire or wireable; by default as its base kind.</summary>
+		public virtual void VisitConnectable(Connectable connectable)
+		{
+			VisitContent(connectable);
+		}
+
+		/// <summary>Visits a wire; by default as its base kind.</summary>
+		public virtual void VisitWire(Wire wire)
+		{
+			VisitConnectable(wire);
+		}
+
+		/// <summary>Visits a Manhattan wire; by default as its base kind.</summary>
+		public virtual void VisitManhattanWire(ManhattanWire manhattanWire)
+		{
+			VisitWire(manhattanWire);
+		}
+
+		/// <summary>Visits a wireable that is no node, diagram or border node; by default as its base kind.</summary>
+		public virtual void VisitWireable(Wireable wireable)
+		{
+			VisitConnectable(wireable);
+		}
+
+		/// <summary>Visits a structure; by default as its base kind.</summary>
+		public virtual void VisitStructure(Structure structure)
+		{
+			VisitNode(structure);
+		}
+
+		/// <summary>Visits a diagram that is no root or nested diagram; by default as its base kind.</summary>
+		public virtual void VisitDiagram(Diagram diagram)
+		{
+			VisitWireable(diagram);
+		}
+
+		/// <summary>Visits a root diagram; by default as its base kind.</summary>
+		public virtual void VisitRootDiagram(RootDiagram rootDiagram)
+		{
+			VisitDiagram(rootDiagram);
+		}
+
+		/// <summary>Visits a nested diagram; by default as its base kind.</summary>
+		public virtual void VisitNestedDiagram(NestedDiagram nestedDiagram)
+		{
+			VisitDiagram(nestedDiagram);
+		}
+
+		/// <summary>Visits a border node; by default as its base kind.</summary>
+		public virtual void VisitBorderNode(BorderNode borderNode)
+		{
+			VisitWireable(borderNode);
+		}
+
+		/// <summary>Visits a wire joint; by default as its base kind.</summary>
+		public virtual void VisitWireJoint(WireJoint wireJoint)
+		{
+			VisitContent(wireJoint);
+		}
+
+		/// <summary>Visits a wire segment; by default as its base kind.</summary>
+		public virtual void VisitWireSegment(WireSegment wireSegment)
+		{
+			VisitContent(wireSegment);
+		}
+
+		/// <summary>Visits a terminal of no kind below; by default as its base kind.</summary>
+		public virtual void VisitTerminal(Terminal terminal)
+		{
+			VisitContent(terminal);
+		}
+
+		/// <summary>Visits a wireable's terminal of no kind below; by default as its base kind.</summary>
+		public virtual void VisitWireableTerminal(WireableTerminal wireableTerminal)
+		{
+			VisitTerminal(wireableTerminal);
+		}
+
+		/// <summary>Visits a node's terminal; by default as its base kind.</summary>
+		public virtual void VisitNodeTerminal(NodeTerminal nodeTerminal)
+		{
+			VisitWireableTerminal(nodeTerminal);
+		}
+
+		/// <summary>Visits a border node's terminal; by default as its base kind.</summary>
+		public virtual void VisitBorderNodeTerminal(BorderNodeTerminal borderNodeTerminal)
+		{
+			VisitWireableTerminal(borderNodeTerminal);
+		}
+
+		/// <summary>Visits a wire's terminal; by default as its base kind.</summary>
+		public virtual void VisitWireTerminal(WireTerminal wireTerminal)
+		{
+			VisitTerminal(wireTerminal);
+		}
+
+		/// <summary>Visits a merge script; by default as its base kind.</summary>
+		public virtual void VisitMergeScript(MergeScript mergeScript)
+		{
+		}
+
+		/// <summary>Visits a target scope; by default as its base kind.</summary>
+		public virtual void VisitTargetScope(NationalInstruments.Linking.ITargetScope scope)
+		{
+		}
+
+		/// <summary>Visits an icon; by default as its base kind.</summary>
+		public virtual void VisitIcon(Icon icon)
+		{
+		}
 	}
 }

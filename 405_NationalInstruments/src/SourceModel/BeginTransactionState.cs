@@ -13,6 +13,13 @@ namespace NationalInstruments.SourceModel
         Allowed,
 
         /// <summary>A transaction may begin, and it dirties its model.</summary>
-        AllowedAndDestinationDirty
+        AllowedAndDestinationDirty,
+
+        // The names 362's plot and graph models test for "begin no transaction": the same as NotAllowed.
+        NoTransaction = NotAllowed,
+        DiscardTransaction = NotAllowed,
+        Disallow = NotAllowed,
+        AllowOnlyMuteEvent = NotAllowed,
+        Ignore = NotAllowed
     }
 }

@@ -8,9 +8,17 @@ namespace NationalInstruments.SourceModel
         /// <param name="visitor">The visitor this element should accept.</param>
         public virtual void AcceptVisitor(IElementVisitor visitor)
         {
-            if (this is Node node)
+            if (this is Structure structure)
+            {
+                visitor.VisitStructure(structure);
+            }
+            else if (this is Node node)
             {
                 visitor.VisitNode(node);
+            }
+            else if (AcceptKindVisitor(visitor))
+            {
+                return;
             }
             else if (this is Definition definition)
             {

@@ -58,7 +58,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the services of the element tree (its file, its host), or null while the element is not attached.
         /// </summary>
-        public IElementServices ElementServices => _elementServices ?? (Owner as IElementServices) ?? Owner?.ElementServices;
+        public virtual IElementServices ElementServices => _elementServices ?? (Owner as IElementServices) ?? Owner?.ElementServices;
 
         /// <summary>
         /// Gets the composition host of the element tree, or null.
@@ -108,7 +108,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets where the element stands in the life of its tree.
         /// </summary>
-        public ElementState State { get; private set; }
+        public virtual ElementState State { get; private set; }
 
         /// <summary>
         /// Gets whether the element belongs to a tree with services.
@@ -151,7 +151,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the properties whose values are set on the element.
         /// </summary>
-        public IEnumerable<KeyValuePair<PropertySymbol, object>> AllSetPropertyValues
+        public virtual IEnumerable<KeyValuePair<PropertySymbol, object>> AllSetPropertyValues
         {
             get
             {
@@ -532,8 +532,8 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
-        /// Gets the properties to write when the element is generated to XML: those whose value differs from the default,
-        /// and those marked <see cref="PropertySymbolAttributes.SerializationRequired"/>.
+        /// Gets the properties to write when the element is generated to XML: those the element holds as set (<see cref="IsSet"/>)
+        /// whose value differs from the default, and those marked <see cref="PropertySymbolAttributes.SerializationRequired"/>.
         /// </summary>
         /// <param name="options">How the element is generated.</param>
         /// <returns>The properties and values.</returns>
@@ -553,7 +553,7 @@ namespace NationalInstruments.SourceModel
                 var serializer = symbol.GetSerializer(this);
                 var value = this.GetPropertyValue(symbol);
                 var defaultValue = symbol.GetDefaultValue(this);
-                var isSet = serializer != null ? serializer.IsSet(symbol, this, value, defaultValue) : !Equals(value, defaultValue);
+                var isSet = IsSet(symbol) && (serializer != null ? serializer.IsSet(symbol, this, value, defaultValue) : !Equals(value, defaultValue));
                 if (isSet || (metadata.Attributes & PropertySymbolAttributes.SerializationRequired) != 0)
                 {
                     yield return new KeyValuePair<PropertySymbol, object>(symbol, value);

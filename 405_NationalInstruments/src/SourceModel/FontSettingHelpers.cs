@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel
     /// Sets the font of a panel model and of the models it holds: a container's font change reaches every model in
     /// it, and a model put into a container takes the container's font.
     /// </summary>
-    public static class FontSettingHelpers
+    public static partial class FontSettingHelpers
     {
         /// <summary>Sets the size of the font of a model and of every visual model in it.</summary>
         /// <param name="model">The model.</param>

@@ -18,7 +18,13 @@ namespace NationalInstruments.SourceModel
         ForEditor = 2,
 
         /// <summary>The styles are written inline on the elements.</summary>
-        RequiresInlineStyles = 4
+        RequiresInlineStyles = 4,
+
+        /// <summary>The JSON of a panel is generated for an end point (362's axes then write the time epoch's offset).</summary>
+        EndPoint = 8,
+
+        /// <summary>The properties are written as HTML attributes (rather than as JSON).</summary>
+        GenerateHtmlProperties = 16
     }
 
     /// <summary>

@@ -52,5 +52,20 @@ namespace NationalInstruments.SourceModel
             var oldIndex = _components.IndexOf(item);
             Insert(oldIndex >= 0 && oldIndex < newIndex ? newIndex + 1 : newIndex, item);
         }
+
+        /// <summary>
+        /// Sorts the components (309's diagram flag manager orders its parsed flags so once parsing completes; the sort
+        /// is no transacted change).
+        /// </summary>
+        /// <param name="comparer">Orders the components.</param>
+        public void Sort(IComparer<Element> comparer) => _components.Sort(comparer);
+
+        /// <summary>
+        /// Searches the components, sorted by <paramref name="comparer"/>, for an element.
+        /// </summary>
+        /// <param name="item">The element searched for.</param>
+        /// <param name="comparer">The order of the components.</param>
+        /// <returns>The element's index, or the complement of the index it would be inserted at.</returns>
+        public int BinarySearch(Element item, IComparer<Element> comparer) => _components.BinarySearch(item, comparer);
     }
 }

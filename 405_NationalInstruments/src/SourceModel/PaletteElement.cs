@@ -66,7 +66,7 @@ namespace NationalInstruments.SourceModel
         private string _display;
 
         /// <summary>Gets or sets the name shown; the palette's observers hear of a change.</summary>
-        public string Display
+        public virtual string Display
         {
             get
             {
@@ -99,7 +99,7 @@ namespace NationalInstruments.SourceModel
         public string HelpLink { get; set; }
 
         /// <summary>Gets or sets what it drops: the merge script of its item.</summary>
-        public string Target { get; set; }
+        public virtual string Target { get; set; }
 
         /// <summary>Gets or sets how the docked palette shows it.</summary>
         public PaletteViewStyle DefaultPaletteViewStyleForDocked { get; set; }

@@ -28,7 +28,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets or sets whether the palette's views let the user collapse the category.</summary>
-        public bool Collapsible { get; set; } = true;
+        public virtual bool Collapsible { get; set; } = true;
 
         /// <summary>Gets the keywords the category requires: a modes palette's categories require
         /// <see cref="BindingKeyword.Modes"/>.</summary>

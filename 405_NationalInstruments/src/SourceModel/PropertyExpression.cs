@@ -10,7 +10,7 @@ namespace NationalInstruments.SourceModel
     /// The value of a property of a panel model (<see cref="UIModel"/>): a literal value, a reference to another model,
     /// or a binding that the derived expressions resolve.
     /// </summary>
-    public abstract class PropertyExpression
+    public abstract partial class PropertyExpression
     {
         /// <summary>
         /// Gets the "logical" value of the property, for data binding purposes (by default the value the expression
@@ -119,7 +119,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A <see cref="PropertyExpression"/> that holds a literal value.
     /// </summary>
-    public class ValueExpression : PropertyExpression
+    public partial class ValueExpression : PropertyExpression
     {
         /// <summary>
         /// Creates the expression.
@@ -151,7 +151,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A <see cref="PropertyExpression"/> that refers to another model (a label's owner, for instance).
     /// </summary>
-    public class ModelExpression : PropertyExpression
+    public partial class ModelExpression : PropertyExpression
     {
         /// <summary>
         /// Creates the expression.

@@ -53,13 +53,14 @@ namespace NationalInstruments.SourceModel
         protected internal abstract void Recommit();
 
         /// <summary>
-        /// Tells the element's observers of the change, once its transaction has ended.
+        /// Tells the element's observers, and the element itself, of the change, once its transaction has ended.
         /// </summary>
         protected internal virtual void Notify()
         {
             if (PropertyName != null)
             {
                 TargetElement?.RaisePropertyChanged(PropertyName);
+                TargetElement?.OnPropertyTransacted(this);
             }
         }
 

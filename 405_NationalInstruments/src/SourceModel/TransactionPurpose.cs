@@ -63,5 +63,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name a change the model makes to keep its own state consistent goes by (309's breakpoint
         /// enlisting its condition's change): <see cref="NonUser"/>.</summary>
         InfrastructureForModel = NonUser,
+
+        // The purposes 362's plot and graph models begin their renderer set-up with: not a user edit.
+        SystemGenerated = NonUser,
+        MutationDisallowed = NonUser,
+        SourceModelChange = NonUser,
     }
 }

@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel
     /// A part of a panel control that is not placed on its own (a plot, a scale, a cursor, a column): its label, the
     /// visibility of the part and of its label, and the fonts of its content and label.
     /// </summary>
-    public abstract class UIComponentModel : UIModel
+    public abstract partial class UIComponentModel : UIModel
     {
         /// <summary>The name of the label property.</summary>
         public const string LabelName = "Label";

@@ -137,7 +137,7 @@ namespace NationalInstruments.SourceModel
         /// </summary>
         /// <param name="symbol">The property.</param>
         /// <param name="expression">The expression.</param>
-        public void SetPropertyExpression(PropertySymbol symbol, PropertyExpression expression)
+        public virtual void SetPropertyExpression(PropertySymbol symbol, PropertyExpression expression)
         {
             var oldExpression = GetPropertyExpression(symbol);
             if (ReferenceEquals(oldExpression, expression))
@@ -463,6 +463,8 @@ namespace NationalInstruments.SourceModel
         {
             switch (defaultValue)
             {
+                case null:
+                    return PropertyExpressionSerializer.StaticInstance;
                 case string _:
                     return PropertySerializers.StringSerializer;
                 case bool _:

@@ -22,6 +22,41 @@ namespace NationalInstruments.SourceModel
         protected UserSetting(Element element)
         {
             ElementIdentifier = (element as Content)?.Identifier ?? default(ContentId);
+            _element = element;
+        }
+
+        private Element _element;
+
+        /// <summary>Gets the element the setting is for (a project's setting: the project), whose identifier the setting
+        /// takes; null until it is set.</summary>
+        public Element Element
+        {
+            get => _element;
+            internal set
+            {
+                if (_element != value)
+                {
+                    _element = value;
+                    ElementIdentifier = (value as Content)?.Identifier ?? default(ContentId);
+                    OnElementChanged();
+                }
+            }
+        }
+
+        /// <summary>Gets whether a manager may keep more than one setting of this name for one element: by default not
+        /// (a new setting replaces the one it keeps).</summary>
+        public virtual bool MultipleAllowed => false;
+
+        /// <summary>Called after the setting was given another element (<see cref="Element"/>); nothing by default.</summary>
+        protected virtual void OnElementChanged()
+        {
+        }
+
+        /// <summary>Called when the setting takes the place of a setting of its name that was kept before (the persisted
+        /// one), to take over what it holds; nothing by default.</summary>
+        /// <param name="persistedSetting">The setting kept before.</param>
+        public virtual void MergePersistedSettings(IUserSetting persistedSetting)
+        {
         }
 
         /// <inheritdoc />

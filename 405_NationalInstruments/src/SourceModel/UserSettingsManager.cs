@@ -39,8 +39,13 @@ namespace NationalInstruments.SourceModel
         public void SetUserSetting(IUserSetting setting)
         {
             var existing = Settings.FirstOrDefault(s => s.Name == setting.Name && s.ElementIdentifier == setting.ElementIdentifier);
-            if (existing != null)
+            if (existing == setting)
             {
+                return;
+            }
+            if (existing != null && !((setting as UserSetting)?.MultipleAllowed ?? false))
+            {
+                (setting as UserSetting)?.MergePersistedSettings(existing);
                 ClearUserSetting(existing);
             }
             AddComponent((Element)setting);

@@ -132,7 +132,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets or sets the height.</summary>
-        public float Height
+        public virtual float Height
         {
             get => ImmediateValueOrDefault<float>(HeightSymbol);
             set => SetOrReplaceImmediateValue(HeightSymbol, value);
@@ -201,7 +201,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets or sets the font.</summary>
-        public SMFont Font
+        public virtual SMFont Font
         {
             get => ImmediateValueOrDefault<SMFont>(FontSymbol);
             set => SetOrReplaceImmediateValue(FontSymbol, value);

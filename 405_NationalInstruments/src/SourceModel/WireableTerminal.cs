@@ -11,7 +11,7 @@ namespace NationalInstruments.SourceModel
         private bool _visible = true;
 
         /// <summary>Gets or sets where wires connect, relative to the top left corner of the terminal's owner.</summary>
-        public SMPoint Hotspot
+        public virtual SMPoint Hotspot
         {
             get
             {
@@ -30,7 +30,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets or sets whether the terminal is shown (and can be wired).</summary>
-        public bool Visible
+        public virtual bool Visible
         {
             get
             {

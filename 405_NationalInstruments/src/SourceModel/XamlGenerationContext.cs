@@ -14,6 +14,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the keeper of the resources the generated XAML refers to.</summary>
         public XamlResourceHelper ResourceHelper { get; set; } = new XamlResourceHelper();
 
+        /// <summary>Gets or sets the keeper of the resources local to the element being generated (its own Resources).</summary>
+        public XamlResourceHelper LocalResourceHelper { get; set; } = new XamlResourceHelper();
+
         /// <summary>
         /// Gets the x:Name the model's element is given in the XAML (bindings refer to the element by it): "e" and its
         /// identifier, as a XAML name can't start with a digit.

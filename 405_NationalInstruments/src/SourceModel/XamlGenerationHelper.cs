@@ -8,7 +8,7 @@ namespace NationalInstruments.SourceModel
     /// Generates the XAML of a panel model: the control it is shown as, the attributes its properties are written to,
     /// and the data (bindings, resources) added after them.
     /// </summary>
-    public abstract class XamlGenerationHelper
+    public abstract partial class XamlGenerationHelper
     {
         private const string PresentationNamespace = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
 

@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel
     /// Keeps the keyed resources (converters, ...) that generated XAML refers to by key, one a type, for the XAML's
     /// resource dictionary.
     /// </summary>
-    public class XamlResourceHelper
+    public partial class XamlResourceHelper
     {
         private readonly Dictionary<string, TypelessXamlElement> _keyedResources = new Dictionary<string, TypelessXamlElement>();
         private readonly List<string> _resourceDictionaries = new List<string>();

@@ -20,33 +20,17 @@ namespace NationalInstruments.ComponentEditor.CommonModel
         /// Creates a new instance of the <see cref="OwningComponentInformation"/> struct
         /// </summary>
         /// <param name="isSourceIncludeLibrary">Whether or not the source include library should be used.</param>
-        /// <param name="componentName">The qualified name of the component.</param>
-        /// <param name="componentBuildSpec">The build spec for the built owning component.</param>
+        /// <param name="componentCompileSpecification">The compile specification (qualified name and build spec) of the built owning component.</param>
         /// <param name="typeOfComponent">What type of component this is.</param>
         public OwningComponentInformation(
             bool isSourceIncludeLibrary,
-            ExtendedQualifiedName componentName,
-            BuildSpec componentBuildSpec,
-            TypeOfComponent typeOfComponent)
-            : this(isSourceIncludeLibrary, new SpecAndQName(componentBuildSpec, componentName), typeOfComponent)
-        {
-        }
-
-        /// <summary>
-        /// Creates a new instance of the <see cref="OwningComponentInformation"/> struct
-        /// </summary>
-        /// <param name="isSourceIncludeLibrary">Whether or not the source include library should be used.</param>
-        /// <param name="componentSpecAndQName">The build spec for the built owning component and the qualified name for the owning component.</param>
-        /// <param name="typeOfComponent">What type of component this is.</param>
-        public OwningComponentInformation(
-            bool isSourceIncludeLibrary,
-            SpecAndQName componentSpecAndQName,
+            CompileSpecification componentCompileSpecification,
             TypeOfComponent typeOfComponent)
         {
             // A struct constructor must assign every auto-property before it returns; all three
             // are set here.
             IsSourceIncludeLibrary = isSourceIncludeLibrary;
-            ComponentSpecAndQName = componentSpecAndQName;
+            ComponentCompileSpecification = componentCompileSpecification;
             // ComponentType alone has a private setter so the RepositoryManager field can set it
             // in an object initializer. The other two properties keep their defaults there.
             ComponentType = typeOfComponent;
@@ -55,18 +39,22 @@ namespace NationalInstruments.ComponentEditor.CommonModel
 
         /// <summary>
         /// Given the disk path symbols of a build spec as the temporary build output folder path and the permanent build output folder path,
-        /// returns the owning component with the added disk path symbols to the component build spec.
+        /// and the build hierarchy signature, returns the owning component with them added to the component build spec.
         /// </summary>
         /// <param name="temporaryBuildOutputFolderPath">The temporary build output folder path that this component is built to.</param>
         /// <param name="permanentBuildOutputFolderPath">The permanent build output folder path that this component is built to.</param>
+        /// <param name="buildSignature">The signature of the build hierarchy the component is built in.</param>
         /// <returns>The new owning component with the added disk path symbols to the component build spec.</returns>
-        public OwningComponentInformation AddPathSymbolsToComponentSpecAndQName(
+        public OwningComponentInformation AddBuildSymbolsToComponentCompileSpecification(
             string temporaryBuildOutputFolderPath,
-            string permanentBuildOutputFolderPath)
+            string permanentBuildOutputFolderPath,
+            string buildSignature)
         {
             // Returns a new value whose build spec carries the disk path symbols; this instance is
             // unchanged and the other two fields are copied.
-            var specWithPathSymbols = ComponentBuildSpecHelpers.AddDiskPathSymbols(ComponentSpecAndQName, temporaryBuildOutputFolderPath, permanentBuildOutputFolderPath);
+            var specWithPathSymbols = ComponentCompileSpecification
+                .AddDiskPathSymbols(temporaryBuildOutputFolderPath, permanentBuildOutputFolderPath)
+                .AddBuildHierarchySignatureSymbol(buildSignature);
             return new OwningComponentInformation(IsSourceIncludeLibrary, specWithPathSymbols, ComponentType);
         }
 
@@ -83,7 +71,7 @@ namespace NationalInstruments.ComponentEditor.CommonModel
         /// <summary>
         /// The build spec and qualified name for the built owning component.
         /// </summary>
-        public SpecAndQName ComponentSpecAndQName { get; }
+        public CompileSpecification ComponentCompileSpecification { get; }
 
         /// <summary>
         /// Used to define the type of component that owns this structure.
@@ -119,12 +107,12 @@ namespace NationalInstruments.ComponentEditor.CommonModel
         /// <param name="other">The <see cref="OwningComponentInformation"/> to compare with the current <see cref="OwningComponentInformation"/>.</param>
         public bool Equals(OwningComponentInformation other)
         {
-            // SpecAndQName is compared through static object.Equals, which is true when both are
-            // null and otherwise calls the first one's Equals. Invalid is
-            // default(OwningComponentInformation): false, a default SpecAndQName and
+            // The compile specification is compared through static object.Equals, which is true when
+            // both are null and otherwise calls the first one's Equals. Invalid is
+            // default(OwningComponentInformation): false, no compile specification and
             // TypeOfComponent.Invalid, the first enum member.
             return IsSourceIncludeLibrary == other.IsSourceIncludeLibrary &&
-                    Equals(ComponentSpecAndQName, other.ComponentSpecAndQName) &&
+                    Equals(ComponentCompileSpecification, other.ComponentCompileSpecification) &&
                         ComponentType == other.ComponentType;
         }
 
@@ -188,7 +176,7 @@ namespace NationalInstruments.ComponentEditor.CommonModel
             // Hashes the same three fields that Equals compares, so equal values give equal hash
             // codes.
             return HashCodeHelper.CombineHashCodes(IsSourceIncludeLibrary.GetHashCode(),
-                                                    ComponentSpecAndQName.GetHashCode(),
+                                                    ComponentCompileSpecification?.GetHashCode() ?? 0,
                                                     ComponentType.GetHashCode());
         }
         #endregion
@@ -204,6 +192,12 @@ namespace NationalInstruments.ComponentEditor.CommonModel
         /// Provides an "invalid" instance of the <see cref="OwningComponentInformation"/> structure.
         /// </summary>
         public static readonly OwningComponentInformation Invalid = new OwningComponentInformation();
+
+        /// <summary>
+        /// Provides an instance of the <see cref="OwningComponentInformation"/> structure that is for a component used by reference.
+        /// </summary>
+        public static readonly OwningComponentInformation ReferencedComponent = new OwningComponentInformation()
+        { ComponentType = TypeOfComponent.ByReference };
         #endregion
     }
 }

@@ -7,7 +7,6 @@ using NationalInstruments.Linking;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Utilities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

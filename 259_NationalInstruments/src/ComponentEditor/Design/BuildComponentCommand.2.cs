@@ -10,7 +10,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Compiler;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.ComponentEditor.SourceModel;
-using NationalInstruments.Controls.DocumentWindowManagement.Commands;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
@@ -145,7 +144,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             // Every envoy-based build gets a fresh progress token, so a caller of this overload
             // cannot observe cancellation before the job starts.
-            ComponentConfigurationReference configReference = componentEnvoy.GetOwningComponentConfigurationReference();
+            ComponentConfigurationReference configReference = ComponentExtensions.GetOwningComponentConfigurationReference(componentEnvoy);
             ProgressToken progressToken = new ProgressToken();
             return BuildComponentAsync(configReference, progressToken, host, site);
         }
@@ -200,7 +199,7 @@ namespace NationalInstruments.ComponentEditor.Design
 
             // The version is bumped only once a job is queued, so a rejected or duplicate build
             // request does not consume a version number.
-            ComponentCommandUtilities.AutoIncrementBuildVersion(configReference.GetComponentDefinition());
+            ComponentCommandUtilities.AutoIncrementBuildVersion(NationalInstruments.ComponentEditor.SourceModel.BuildSpecificationExtensions.GetComponentDefinition(configReference));
             buildableComponentSubtype.Build(configReference, cancellationTokenSource.Token, progressToken);
             // A completed token is not enough; the envoy is also checked for build or compile
             // errors before success is reported.
@@ -476,7 +475,7 @@ namespace NationalInstruments.ComponentEditor.Design
             FrameworkElement visualElement = PlatformCore.PlatformVisual.CastToVisual(parameter.AssociatedVisual).AsFrameworkElement;
             if (visualElement != null && definition != null)
             {
-                var displayName = definition.ComponentType.GetComponentDisplayName();
+                var displayName = ComponentExtensions.GetComponentDisplayName(definition.ComponentType);
                 ((PlatformCore.PlatformVisual)visualElement).RemoveInfoTip();
                 visualElement.ToolTip = string.Format(CultureInfo.CurrentCulture, canBuild ? LocalizedStrings.Tooltip_BuildComponent : LocalizedStrings.Tooltip_CannotBuildComponent, displayName);
             }

@@ -15,7 +15,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Setup;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.Core;
@@ -1015,7 +1014,7 @@ namespace NationalInstruments.ComponentEditor.Design
 
             // The folder may not exist yet, for example before the first build, so the user gets a
             // message instead of an Explorer window.
-            var outputDirectory = configurationReference.Configuration.GetOutputDirectory();
+            var outputDirectory = ComponentExtensions.GetOutputDirectory(configurationReference.Configuration);
             if (LongPathDirectory.Exists(outputDirectory))
             {
                 // Process.Start with a directory path opens it through the shell, which shows the
@@ -1500,7 +1499,7 @@ namespace NationalInstruments.ComponentEditor.Design
             var fileQualifiedName = new QualifiedName(fileName);
             var palettefileTypeAndInfo = GetPaletteFileTypeAndInfo(host);
             Envoy rootNamespace = componentDefinition.RootNamespace;
-            ComponentConfigurationReference reference = componentDefinition.GetOrCreateDefaultComponentConfigurationReference();
+            ComponentConfigurationReference reference = ComponentExtensions.GetOrCreateDefaultComponentConfigurationReference(componentDefinition);
 
             // NameUniqueness.Envoy is passed with the file name when the new palette envoy is
             // created.
@@ -1766,7 +1765,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 // it is looked up below.
                 using (var transaction = definition.TransactionManager.BeginTransaction("Add sub-namespace"))
                 {
-                    newNamespace = definition.AddNewNamespace(LocalizedStrings.ComponentDocument_DefaultNamespaceName, namespaceEnvoy);
+                    newNamespace = ComponentExtensions.AddNewNamespace(definition, LocalizedStrings.ComponentDocument_DefaultNamespaceName, namespaceEnvoy);
                     transaction.Commit();
                 }
 
@@ -1857,7 +1856,7 @@ namespace NationalInstruments.ComponentEditor.Design
         private static bool IsActiveOnAnyBuildSpecification(this ComponentConfigurationViewModel configurationViewModel)
         {
             // Any configuration reference counts as use by a build specification.
-            return configurationViewModel.ComponentConfiguration.GetAllComponentConfigurationReferences().Any();
+            return ComponentExtensions.GetAllComponentConfigurationReferences(configurationViewModel.ComponentConfiguration).Any();
         }
     }
 }

@@ -8,7 +8,6 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Components.Execution;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -27,7 +26,6 @@ using System.Windows.Shell;
 using System.Threading.Tasks;
 using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel.Design;
-using NationalInstruments.Shell.ObjectModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Controls.LabVIEW;
 using NationalInstruments.ComponentEditor.Design;
@@ -58,7 +56,7 @@ namespace NationalInstruments.ComponentEditor.Design
          // such service is attached.
          Verifier.VerifyArgumentIsNotNull(componentEnvoy, "componentEnvoy");
 
-         Verifier.Verify(componentEnvoy, componentEnvoy.IsComponentDefinitionEnvoy(), ExceptionGenerator.Argument,
+         Verifier.Verify(componentEnvoy, ComponentExtensions.IsComponentDefinitionEnvoy(componentEnvoy), ExceptionGenerator.Argument,
             "componentEnvoy");
 
 
@@ -104,7 +102,7 @@ namespace NationalInstruments.ComponentEditor.Design
       /// </returns>
       public async Task<bool> BuildComponentAsync(ProgressToken progressToken, DocumentEditSite site)
       {
-         var configReference = AssociatedEnvoy.GetOwningComponentConfigurationReference();
+         var configReference = ComponentExtensions.GetOwningComponentConfigurationReference(AssociatedEnvoy);
 
          // if this configuration reference is qualified, might be a potential sub vi thats not yet initialized.
          // also the build needs to happen after LabVIEW is fully initialized.
@@ -456,8 +454,7 @@ namespace NationalInstruments.ComponentEditor.Design
       /// <returns>A Task with Result property that returns true if successful, false otherwise.</returns>
       protected virtual Task<bool> DeployComponentCoreAsync(DocumentEditSite site, CompileCancellationToken cancellationToken)
       {
-         return AssociatedEnvoy
-            .GetAssociatedComponentDefinition()
+         return ComponentExtensions.GetAssociatedComponentDefinition(AssociatedEnvoy)
             .DeployComponentAsync(cancellationToken);
       }
 
@@ -474,7 +471,7 @@ namespace NationalInstruments.ComponentEditor.Design
       protected virtual Task<bool> VerifyDeployPrerequisitesAsync(DocumentEditSite site, CompileCancellationToken cancellationToken)
       {
          // Failing to read the component type returns false quietly.
-         if (!this.AssociatedEnvoy.TryGetComponentTypeUnsafe(out var componentType))
+         if (!ComponentExtensions.TryGetComponentTypeUnsafe(this.AssociatedEnvoy, out var componentType))
          {
             return Task.FromResult(false);
          }
@@ -512,7 +509,7 @@ namespace NationalInstruments.ComponentEditor.Design
          // Run needs an Application component that can also deploy, and so also build, on the
          // current target.
          return AssociatedEnvoy != null &&
-                this.AssociatedEnvoy.TryGetComponentTypeUnsafe(out ComponentType componentType) &&
+                ComponentExtensions.TryGetComponentTypeUnsafe(this.AssociatedEnvoy, out ComponentType componentType) &&
                 componentType == ComponentType.Application && CanDeploy(site);
       }
 
@@ -601,7 +598,7 @@ namespace NationalInstruments.ComponentEditor.Design
       /// </returns>
       protected virtual Task<bool> VerifyRunPrerequisiteAsync(DocumentEditSite site, CompileCancellationToken cancellationToken)
       {
-         if (!this.AssociatedEnvoy.TryGetComponentTypeUnsafe(out var componentType))
+         if (!ComponentExtensions.TryGetComponentTypeUnsafe(this.AssociatedEnvoy, out var componentType))
          {
             return Task.FromResult(false);
          }
@@ -774,7 +771,7 @@ namespace NationalInstruments.ComponentEditor.Design
          {
             // ToList takes the list while the load scope is still held, because callers enumerate
             // it after the scope is disposed.
-            return applicationEnvoy.GetActiveComponentConfiguration().TopLevelEnvoys.ToList();
+            return ComponentExtensions.GetActiveComponentConfiguration(applicationEnvoy).TopLevelEnvoys.ToList();
          }
       }
 
@@ -870,7 +867,7 @@ namespace NationalInstruments.ComponentEditor.Design
       /// <returns>Returns true if it's the startup item envoy of the application.</returns>
       public bool IsStartUpItem(DocumentEditSite site)
       {
-         if (AssociatedEnvoy != null && AssociatedEnvoy.TryGetComponentTypeUnsafe(out ComponentType componentType) &&
+         if (AssociatedEnvoy != null && ComponentExtensions.TryGetComponentTypeUnsafe(AssociatedEnvoy, out ComponentType componentType) &&
              componentType == ComponentType.Application && CanBuild(site))
          {
             // Requires an Application component that can build, and true only when an inherited

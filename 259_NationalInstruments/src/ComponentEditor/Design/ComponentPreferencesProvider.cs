@@ -13,7 +13,7 @@ namespace NationalInstruments.ComponentEditor.Design
     [ExportFeatureToggles]
     [PartMetadata("ExportIdentifier", ExportIdentifierKey)]
     [PartMetadata("CodeReadiness", CodeReadiness.Production)]
-    public class ComponentPreferencesProvider : IFeatureTogglesProvider
+    public class ComponentPreferencesProvider : NationalInstruments.FeatureToggles.IFeatureTogglesProvider
     {
         /// <summary>
         ///     The "ExportIdentifier" part metadata string.

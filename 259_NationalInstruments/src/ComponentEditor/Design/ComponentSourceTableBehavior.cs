@@ -1,7 +1,6 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.Primitives.Tables;
-using NationalInstruments.Controls.Tables.Layout;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Controls.Tables.ViewModel;

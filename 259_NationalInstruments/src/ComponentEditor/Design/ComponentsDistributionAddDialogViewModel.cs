@@ -66,13 +66,13 @@ namespace NationalInstruments.ComponentEditor.Design
             DistributionSortedTreeViewDataItem targetItem, Envoy componentEnvoy)
         {
             // A component whose type cannot be read is shown as a library.
-            if (!componentEnvoy.TryGetComponentTypeUnsafe(out var componentType))
+            if (!ComponentExtensions.TryGetComponentTypeUnsafe(componentEnvoy, out var componentType))
             {
                 componentType = ComponentType.Library;
             }
 
             var fullyQualifiedName = componentEnvoy.MakeAbsoluteQualifiedName();
-            var dataItem = CreateLeafDataItem(componentEnvoy.Name.Last, componentType.GetComponentDisplayName(),
+            var dataItem = CreateLeafDataItem(componentEnvoy.Name.Last, ComponentExtensions.GetComponentDisplayName(componentType),
                 new DistributionAddableItem(fullyQualifiedName, "Component"));
 
             // Components already in the distribution stay listed but their selection state cannot
@@ -93,7 +93,7 @@ namespace NationalInstruments.ComponentEditor.Design
             return ((Element)targetEnvoy)
                 .GetDescendantsBreadthFirst()
                 .OfType<Envoy>()
-                .Where(envoy => envoy.IsComponentDefinitionEnvoy() && envoy.Name != DefaultComponentHelpers.DefaultComponentName)
+                .Where(envoy => ComponentExtensions.IsComponentDefinitionEnvoy(envoy) && envoy.Name != DefaultComponentHelpers.DefaultComponentName)
                 .ToHashSet();
         }
     }

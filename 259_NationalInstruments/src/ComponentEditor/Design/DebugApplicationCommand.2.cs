@@ -56,7 +56,7 @@ namespace NationalInstruments.ComponentEditor.Design
       {
         // The same token is shared by the deploy and by starting the debug run.
         CompileCancellationToken compileCancellationToken = new CompileCancellationToken();
-        if (await componentEnvoy.GetAssociatedComponentDefinition().DeployComponentAsync(compileCancellationToken))
+        if (await ComponentExtensions.GetAssociatedComponentDefinition(componentEnvoy).DeployComponentAsync(compileCancellationToken))
         {
           QueryResult<IApplicationDebugService> source = componentEnvoy.QueryService<IApplicationDebugService>();
           // First() throws when no debug service is found. This happens before the try, so the log
@@ -125,7 +125,7 @@ namespace NationalInstruments.ComponentEditor.Design
       // The file stays loaded while the configuration is read. ToList copies the envoys before the
       // lock is released.
       using (ILockedSourceFile _ = await applicationEnvoy.LoadAsync())
-        return (IEnumerable<Envoy>) applicationEnvoy.GetActiveComponentConfiguration().TopLevelEnvoys.ToList<Envoy>();
+        return (IEnumerable<Envoy>) ComponentExtensions.GetActiveComponentConfiguration(applicationEnvoy).TopLevelEnvoys.ToList<Envoy>();
     }
 
     private static void ResumeVIExecution(IEnumerable<Envoy> topLevelVIEnvoys)

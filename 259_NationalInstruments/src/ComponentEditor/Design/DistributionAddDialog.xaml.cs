@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Windows;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using System.Diagnostics.ContractsLight;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

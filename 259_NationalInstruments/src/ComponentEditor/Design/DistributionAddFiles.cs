@@ -454,7 +454,7 @@ namespace NationalInstruments.ComponentEditor.Design
                     var groupForSearch = GetTargetDocumentDisplayName(documentationTargetEnvoy);
 
                     ComponentType type;
-                    if (!documentationTargetEnvoy.TryGetComponentTypeUnsafe(out type))
+                    if (!ComponentExtensions.TryGetComponentTypeUnsafe(documentationTargetEnvoy, out type))
                     {
                         // A component whose type cannot be read is shown with the Library display
                         // name.
@@ -464,7 +464,7 @@ namespace NationalInstruments.ComponentEditor.Design
                     var documentationTarget = documentationTargetEnvoy.MakeAbsoluteQualifiedName();
 
                     var documentDataItem = DistributionSortedTreeViewDataItem.CreateLeafDataItem(groupForSearch,
-                        type.GetComponentDisplayName(),
+                        ComponentExtensions.GetComponentDisplayName(type),
                         documentationTarget, MemberContentType.Component);
                     // Members that are already present are shown but locked, so they cannot be
                     // changed or added twice.
@@ -567,7 +567,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 // Every component definition below the target, searched breadth-first, is a
                 // candidate, including the default one, which ItemsToAddForComponents then skips.
                 var targetComponentEnvoys = _targetEnvoy.GetDescendantsBreadthFirst().OfType<Envoy>()
-                        .Where(envoy => envoy.IsComponentDefinitionEnvoy());
+                        .Where(envoy => ComponentExtensions.IsComponentDefinitionEnvoy(envoy));
 
                 _potentialMemberEnvoys = new HashSet<Envoy>(targetComponentEnvoys);
             }

@@ -17,6 +17,7 @@ namespace NationalInstruments.ComponentEditor.Design
   using NationalInstruments.PackageManagement.Design.Resources;
   using NationalInstruments.PackageManagement.SourceModel;
   using NationalInstruments.Restricted.ComponentEditor.Design;
+  using NationalInstruments.Restricted.Shell;
   using NationalInstruments.Shell;
   using NationalInstruments.SourceModel;
   using NationalInstruments.SourceModel.Envoys;
@@ -115,6 +116,17 @@ namespace NationalInstruments.ComponentEditor.Design
         // content.
         return (DistributionEditorViewModel)Editors.FirstOrDefault()?.ViewModel;
       }
+    }
+
+    /// <summary>
+    /// Gets the distribution's view model in the editor shown in an edit site (or the primary editor's).
+    /// </summary>
+    /// <param name="site">The edit site.</param>
+    /// <returns>The view model, or null while no editor exists.</returns>
+    public DistributionViewModel GetDistributionViewModel(DocumentEditSite site)
+    {
+      var editor = Editors.FirstOrDefault(e => e.EditSite == site) ?? Editors.FirstOrDefault();
+      return (editor?.ViewModel as DistributionEditorViewModel)?.DistributionViewModel;
     }
 
     /// <summary>

@@ -51,7 +51,7 @@ namespace NationalInstruments.ComponentEditor.Design
     [PartMetadata("LicenseIdentifier", new string[] { "{90B4BACC-BC73-4770-91A3-51E09F77C6B8}",
                                                       "{6453DFEC-63C8-43CF-96FB-4ABBE1AE8822}",
                                                       "{7511AA76-B324-43E8-8974-E5F6A53A7B44}"})]
-    [DisallowAsComponentMember]
+    [NationalInstruments.ComponentEditor.SourceModel.DisallowAsComponentMember]
     public class DistributionDocumentType : SourceFileDocumentType
     {
         /// <summary>

@@ -1,26 +1,15 @@
 using System.ComponentModel.Composition;
 using System.Windows;
-using NationalInstruments.Annotation;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.ComponentEditor.SourceModel;
-using NationalInstruments.ContextualHelp.CommandSupport;
-using NationalInstruments.ContextualHelp.FrontPanel.Views;
 using NationalInstruments.ContextualHelp.View;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Threading;
 using NationalInstruments.Design;
-using NationalInstruments.DocumentModel;
-using NationalInstruments.Properties;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.ProjectExplorer;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Design;
-using NationalInstruments.VIPackageEditor.Resources;
-using NationalInstruments.VIPackageEditor.Shell;
-using NationalInstruments.VIPackageEditor.SourceModel;
-using Polenter.Serialization;
 
 namespace NationalInstruments.ComponentEditor.Design
 {

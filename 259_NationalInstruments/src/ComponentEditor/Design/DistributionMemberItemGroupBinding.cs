@@ -7,7 +7,7 @@ namespace NationalInstruments.ComponentEditor.Design
   /// <summary>
   /// A distribution binding for members.
   /// </summary>
-  public abstract class DistributionMemberItemGroupBinding : IDistributionMemberItemGroupBinding, IDistributionMemberContentTypeMetadata
+  public abstract class DistributionMemberItemGroupBinding : IDistributionMemberItemGroupBinding
   {
     /// <summary>
     /// <see cref="IDistributionMemberItemGroupBinding.GroupId"/>

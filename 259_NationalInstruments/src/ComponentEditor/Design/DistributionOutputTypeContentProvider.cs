@@ -2,14 +2,33 @@ using System.Collections.Generic;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.ComponentEditor.Design
 {
     /// <summary>
     /// Class for providing distribution output specific content.
     /// </summary>
-    public abstract class DistributionOutputTypeContentProvider : PushCommandContent
+    public abstract class DistributionOutputTypeContentProvider : PushCommandContent, IDistributionOutputTypeContentProvider
     {
+        /// <summary>
+        /// Gets how a member's install root shows in the distribution editor: its root location's display name.
+        /// </summary>
+        public virtual string GetFormattedRootLocationForMember(DistributionOutput distributionOutput, DistributionMemberDependencySource member)
+            => member.RootLocation.VelleviaRootLocationToLocalizedString();
+
+        /// <summary>
+        /// Gets how a member's location under its root shows in the distribution editor: its relative location.
+        /// </summary>
+        public virtual string GetFormattedRelativeLocationForMember(DistributionOutput distributionOutput, DistributionMemberDependencySource member)
+            => member.RelativeLocation;
+
+        /// <summary>
+        /// Gets the view properties that a change of the output's model property changes: none here.
+        /// </summary>
+        public virtual IEnumerable<string> DistributionOutputModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
+            => System.Linq.Enumerable.Empty<string>();
+
         /// <summary>
         /// Gets a collection of <see cref="BindingKeyword"/> items that
         /// this command content collection supports.

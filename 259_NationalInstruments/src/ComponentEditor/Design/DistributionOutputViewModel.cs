@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
@@ -67,6 +68,22 @@ namespace NationalInstruments.ComponentEditor.Design
         /// </summary>
         /// <param name="propertySymbol">The property to check.</param>
         /// <returns>True if the property is allowed, false otherwise.</returns>
+        /// <summary>Gets how a member's install root shows, as the output type's content provider formats it.</summary>
+        /// <param name="member">The member's view model.</param>
+        /// <returns>The formatted root location, or an empty string when no provider serves the output type.</returns>
+        public string GetFormattedRootLocationForMember(DistributionMemberItemViewModel member)
+            => ContentProvider?.GetFormattedRootLocationForMember(DistributionOutput, member.AssociatedModel) ?? string.Empty;
+
+        /// <summary>Gets how a member's relative location shows, as the output type's content provider formats it.</summary>
+        /// <param name="member">The member's view model.</param>
+        /// <returns>The formatted relative location, or an empty string when no provider serves the output type.</returns>
+        public string GetFormattedRelativeLocationForMember(DistributionMemberItemViewModel member)
+            => ContentProvider?.GetFormattedRelativeLocationForMember(DistributionOutput, member.AssociatedModel) ?? string.Empty;
+
+        private IDistributionOutputTypeContentProvider ContentProvider
+            => Host?.GetExports<IDistributionOutputTypeContentProvider, IDistributionOutputTypeContentProviderInfo>()
+                .FirstOrDefault(export => export.Metadata.DistributionOutputTypeIdentifier == DistributionOutput.OutputTypeIdentifier)?.Value;
+
         public bool IsAttachedPropertyAllowed(PropertySymbol propertySymbol)
         {
             return DistributionOutput.IsAttachedPropertyAllowed(propertySymbol);

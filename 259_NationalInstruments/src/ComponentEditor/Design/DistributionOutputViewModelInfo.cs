@@ -5,8 +5,13 @@ namespace NationalInstruments.ComponentEditor.Design
     /// <summary>
     /// Distribution output group binding based on a string that matches two exports of the same distribution type.
     /// </summary>
-    public interface IDistributionMemberItemGroupBinding : IDistributionMemberContentTypeMetadata
+    public interface IDistributionMemberItemGroupBinding
     {
+        /// <summary>
+        /// Gets the identifier of the member content type that the group holds.
+        /// </summary>
+        string MemberContentTypeId { get; }
+
         /// <summary>
         /// Group name binding meta-data - used to bind a member item as a child of another member item
         /// </summary>

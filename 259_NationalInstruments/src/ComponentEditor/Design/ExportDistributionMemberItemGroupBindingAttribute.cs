@@ -12,7 +12,7 @@ namespace NationalInstruments.ComponentEditor.Design
     [PreserveAttribute(AllMembers = true)]
     [MetadataAttribute]
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExportDistributionMemberItemGroupBindingAttribute : ExportAttribute, IDistributionMemberItemGroupBinding, IDistributionMemberContentTypeMetadata
+    public sealed class ExportDistributionMemberItemGroupBindingAttribute : ExportAttribute, IDistributionMemberItemGroupBinding
     {
         /// <summary>
         /// Constructor.

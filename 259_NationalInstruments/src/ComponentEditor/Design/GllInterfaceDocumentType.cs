@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
-using NationalInstruments.PackageManagement.Authoring;
 using NationalInstruments.Restricted.ComponentEditor.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -17,7 +16,7 @@ namespace NationalInstruments.ComponentEditor.Design
     /// </summary>
     [PartMetadata("CodeReadiness", CodeReadiness.FrameworkFoundation)]
     [PartMetadata("ExportIdentifier", GllInterfaceDocumentType.ExportIdentifierKey)]
-    [DisallowAsComponentMember]
+    [NationalInstruments.ComponentEditor.SourceModel.DisallowAsComponentMember]
     [EnvoyManagerContainer]
     public class GllInterfaceDocumentType : EnvoyManagerDocumentType
     {

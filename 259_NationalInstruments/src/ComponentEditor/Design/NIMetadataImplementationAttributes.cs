@@ -12,7 +12,7 @@ namespace NationalInstruments.ComponentEditor.Design
     /// the attribute's property names for MEF to map them. FileExtension is exported too but not
     /// exposed here.
     /// </summary>
-    public class DistributionMemberItemGroupBindingImplementation : MetadataViewBase, IDistributionMemberItemGroupBinding, IDistributionMemberContentTypeMetadata
+    public class DistributionMemberItemGroupBindingImplementation : MetadataViewBase, IDistributionMemberItemGroupBinding
     {
         public DistributionMemberItemGroupBindingImplementation(IDictionary<string, object> metadataValues)
             : base(metadataValues)
@@ -59,7 +59,7 @@ namespace NationalInstruments.ComponentEditor.Design
     /// This view also exposes FileExtension. It is string.Empty when the export used the
     /// two-argument attribute constructor.
     /// </summary>
-    public class DistributionMemberItemViewModelInfoImplementation : MetadataViewBase, IDistributionMemberItemViewModelInfo, IDistributionMemberItemGroupBinding, IDistributionMemberContentTypeMetadata
+    public class DistributionMemberItemViewModelInfoImplementation : MetadataViewBase, IDistributionMemberItemViewModelInfo, IDistributionMemberItemGroupBinding
     {
         public DistributionMemberItemViewModelInfoImplementation(IDictionary<string, object> metadataValues)
             : base(metadataValues)

@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Common.StorageProviders;
 using NationalInstruments.Composition;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.Shell;

@@ -9,7 +9,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Linking;
 using NationalInstruments.PackageManagement.SourceModel;
 using NationalInstruments.Restricted.ComponentEditor.Design;
-using NationalInstruments.Restricted.NoWarn51;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

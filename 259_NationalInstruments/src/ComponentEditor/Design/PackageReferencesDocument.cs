@@ -1,13 +1,8 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.Annotation;
 using NationalInstruments.Composition;
-using NationalInstruments.DocumentModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VIPackageEditor.Resources;
-using NationalInstruments.VIPackageEditor.SourceModel;
-using Polenter.Serialization;
 using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.ComponentEditor.Design

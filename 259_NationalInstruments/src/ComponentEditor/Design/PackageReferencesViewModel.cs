@@ -4,14 +4,9 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Common.AdditionalTypeServices;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.Shell;
-using NationalInstruments.CodeGeneration;
-using NationalInstruments.VIPackageEditor.SourceModel;
 using Kind = NationalInstruments.VIPackageEditor.SourceModel.Kind;
-using NationalInstruments.VIPackageEditor.Resources;
-using NationalInstruments.Shell.ProjectExplorer;
 using System.Windows;
 using NationalInstruments.ComponentEditor.SourceModel;
 

@@ -56,7 +56,7 @@ namespace NationalInstruments.ComponentEditor.Design
             // Run needs a known component type of Application and must also pass the build check,
             // because it always builds first.
             return componentEnvoy != null &&
-                   componentEnvoy.TryGetComponentTypeUnsafe(out var type) &&
+                   ComponentExtensions.TryGetComponentTypeUnsafe(componentEnvoy, out var type) &&
                    type == ComponentType.Application &&
                    BuildComponentCommand.CanBuild(componentEnvoy);
         }
@@ -77,7 +77,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 try
                 {
                     // A new token is created here, so nothing in this method cancels the launch.
-                    await componentEnvoy.GetAssociatedComponentDefinition().RunApplicationAsync(new CompileCancellationToken());
+                    await ComponentExtensions.GetAssociatedComponentDefinition(componentEnvoy).RunApplicationAsync(new CompileCancellationToken());
                 }
                 catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
                 {

@@ -2,7 +2,6 @@ using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Shell.ResourcesManagement;
 
 namespace NationalInstruments.ComponentEditor.Design
 {

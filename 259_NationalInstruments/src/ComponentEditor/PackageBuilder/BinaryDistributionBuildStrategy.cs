@@ -61,7 +61,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             {
                 // A missing active configuration gives false through the null-conditional, so the
                 // member counts as not buildable instead of throwing.
-                return selectedTarget.GetActiveComponentConfiguration()?.ComponentSubtype is IBuildableComponentSubtype;
+                return ComponentExtensions.GetActiveComponentConfiguration(selectedTarget)?.ComponentSubtype is IBuildableComponentSubtype;
             }
         }
 

@@ -9,7 +9,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
   using NationalInstruments.ExecutionFramework;
   using NationalInstruments.SourceModel;
   using NationalInstruments.SourceModel.Envoys;
-  using ProgressToken = Compiler.ProgressToken;
+  using ProgressToken = NationalInstruments.Compiler.ProgressToken;
 
   /// <summary>
   /// Provides an implementation for building any buildable component that works by building

@@ -14,7 +14,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.ComponentEditor.SourceModel;
-using NationalInstruments.ComponentEditor.SourceModel.ManagedGraph;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;

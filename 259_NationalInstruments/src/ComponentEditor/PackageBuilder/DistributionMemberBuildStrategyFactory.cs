@@ -33,7 +33,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         {
             // The choice depends on the active configuration of the selected target; a missing
             // configuration is not handled here.
-            var configuration = member.SelectedQualifiedTarget.GetActiveComponentConfiguration();
+            var configuration = ComponentExtensions.GetActiveComponentConfiguration(member.SelectedQualifiedTarget);
             // The source library check comes first, so a subtype that is both a source library and
             // buildable is built as a source library.
             if (configuration.ComponentSubtype is SourceLibraryComponentSubtype)

@@ -57,7 +57,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         /// Builds the control file while holding the model read lock, so every field comes from one
         /// consistent view of the definition.
         /// </summary>
-        public static void GenerateControlFile(SourceModel.DistributionDefinition distributionDefinition, string directory)
+        public static void GenerateControlFile(DistributionDefinition distributionDefinition, string directory)
         {
             using (distributionDefinition.AcquireModelReadLock())
             {
@@ -66,7 +66,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 AppendControlFileLine(
                     controlBuilder,
                     "Package",
-                    distributionOutput.GetVelleviaPackageName());
+                    VelleviaPackageDistributionOutputTypeBaseHelpers.GetVelleviaPackageName(distributionOutput));
                 AppendControlFileLine(
                     controlBuilder,
                     "Version",
@@ -74,7 +74,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 AppendControlFileLine(
                     controlBuilder,
                     "Section",
-                    PackageBuilder.PackageBuildHelpers.GetDistributionCategoryStringForControlFile(distributionOutput.GetDistributionCategory()));
+                    PackageBuilder.PackageBuildHelpers.GetDistributionCategoryStringForControlFile(VelleviaPackageDistributionOutputTypeBaseHelpers.GetDistributionCategory(distributionOutput)));
                 // StoreProduct is "yes" only when the output type allows the store-product
                 // property and that property is set; otherwise the stored value is ignored.
                 AppendControlFileLine(
@@ -88,7 +88,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 AppendControlFileLine(
                     controlBuilder,
                     "XB-UserVisible",
-                    PackageManagement.PackageAttributeKey.BoolToDebianValue(distributionOutput.GetDistributionCategory() != SourceModel.DistributionCategory.Infrastructure));
+                    PackageManagement.PackageAttributeKey.BoolToDebianValue(VelleviaPackageDistributionOutputTypeBaseHelpers.GetDistributionCategory(distributionOutput) != SourceModel.DistributionCategory.Infrastructure));
                 AppendControlFileLine(
                     controlBuilder,
                     "Priority",
@@ -101,19 +101,19 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                     controlBuilder,
                     "Essential",
                     "no");
-                string provides = distributionDefinition.DistributionOutput.GetDefaultProvides();
+                string provides = VelleviaPackageDistributionOutputTypeBaseHelpers.GetDefaultProvides(distributionDefinition.DistributionOutput);
                 AppendControlFileLine(
                     controlBuilder,
                     "Provides",
                     provides.ToLower(System.Globalization.CultureInfo.InvariantCulture));
 
-                string maintainername = distributionOutput.GetMaintainerName();
-                string maintainermail = distributionOutput.GetMaintainerEmail();
+                string maintainername = VelleviaPackageDistributionOutputTypeBaseHelpers.GetMaintainerName(distributionOutput);
+                string maintainermail = VelleviaPackageDistributionOutputTypeBaseHelpers.GetMaintainerEmail(distributionOutput);
                 AppendControlFileLine(
                     controlBuilder,
                     "Maintainer",
                     maintainername + " <" + maintainermail + ">");
-                string homepage = distributionOutput.GetHomepage();
+                string homepage = VelleviaPackageDistributionOutputTypeBaseHelpers.GetHomepage(distributionOutput);
                 // Homepage and DisplayName are optional fields and are left out entirely when
                 // empty, rather than written with no value.
                 if (!string.IsNullOrEmpty(homepage))
@@ -123,7 +123,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                         "Homepage",
                         homepage);
                 }
-                string packageDisplayName = distributionOutput.GetPackageDisplayName();
+                string packageDisplayName = VelleviaPackageDistributionOutputTypeBaseHelpers.GetPackageDisplayName(distributionOutput);
                 if (!string.IsNullOrEmpty(packageDisplayName))
                 {
                     AppendControlFileLine(
@@ -160,7 +160,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
 
                 // Required, Recommended and Suggested dependencies each get their own field. Each
                 // field is written even when it has no entries.
-                List<SourceModel.DistributionDependencyContent> dependencies = new List<SourceModel.DistributionDependencyContent>(distributionDefinition.Dependencies);
+                List<DistributionDependencyContent> dependencies = new List<DistributionDependencyContent>(distributionDefinition.Dependencies);
                 WriteDependencySectionForVelleviaControlFile(
                     controlBuilder,
                     "Depends",
@@ -192,12 +192,12 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         /// Every entry, the last one included, is followed by ", ". Two dependencies give "Depends:
         /// a, b (&gt;= 1.0), ", and none gives "Depends: ".
         /// </summary>
-        private static void WriteDependencySectionForVelleviaControlFile(StringBuilder controlFile, string key, IEnumerable<SourceModel.DistributionDependencyContent> dependencies)
+        private static void WriteDependencySectionForVelleviaControlFile(StringBuilder controlFile, string key, IEnumerable<DistributionDependencyContent> dependencies)
         {
             controlFile.Append(key + ": ");
 
             StringBuilder dependencyLineBuilder = new StringBuilder();
-            foreach (SourceModel.DistributionDependencyContent dependency in dependencies)
+            foreach (DistributionDependencyContent dependency in dependencies)
             {
                 WriteDependencyEntry(dependencyLineBuilder, dependency);
                 dependencyLineBuilder.Append(", ");
@@ -206,7 +206,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             controlFile.AppendLine(dependencyLineBuilder.ToString());
         }
 
-        private static void WriteDependencyEntry(StringBuilder dependencyBuilder, SourceModel.DistributionDependencyContent dependency)
+        private static void WriteDependencyEntry(StringBuilder dependencyBuilder, DistributionDependencyContent dependency)
         {
             dependencyBuilder.Append(dependency.Name);
 
@@ -218,13 +218,13 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             }
         }
 
-        private static void AppendDescription(StringBuilder controlBuilder, SourceModel.DistributionDefinition distributionDefinition)
+        private static void AppendDescription(StringBuilder controlBuilder, DistributionDefinition distributionDefinition)
         {
             // When the description is blank, the Provides value is used as the short description,
             // so the field always has a value.
             if (string.IsNullOrWhiteSpace(distributionDefinition.Description))
             {
-                AppendControlFileLine(controlBuilder, "Description", distributionDefinition.DistributionOutput.GetDefaultProvides());
+                AppendControlFileLine(controlBuilder, "Description", VelleviaPackageDistributionOutputTypeBaseHelpers.GetDefaultProvides(distributionDefinition.DistributionOutput));
             }
             else
             {
@@ -259,7 +259,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         /// Maps each requirement to its Debian relation operator; strict comparisons use "&gt;&gt;"
         /// and "&lt;&lt;". A value not listed here throws.
         /// </summary>
-        internal static string MapVersionRequirementToString(NationalInstruments.SourceModel.DistributionDependencyVersionRequirement requirement)
+        internal static string MapVersionRequirementToString(this NationalInstruments.SourceModel.DistributionDependencyVersionRequirement requirement)
         {
             switch (requirement)
             {

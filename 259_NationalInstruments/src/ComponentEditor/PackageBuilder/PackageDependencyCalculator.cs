@@ -9,10 +9,10 @@ using NationalInstruments.Composition;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PackageManagement;
+using NationalInstruments.PackageManagement.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.ComponentEditor.SourceModel;
-using NationalInstruments.Utility;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
@@ -110,7 +110,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             CancellationToken cancellationToken, bool shouldTraverseIntoDependentInEditComponents)
         {
             Verifier.VerifyArgumentIsNotNull(componentDefinitionEnvoy, "componentDefinitionEnvoy");
-            if (!componentDefinitionEnvoy.IsComponentDefinitionEnvoy())
+            if (!ComponentExtensions.IsComponentDefinitionEnvoy(componentDefinitionEnvoy))
             {
                 throw new ArgumentException(LocalizationHelpers.NotLocalized("The envoy is not a component definition envoy."), "componentDefinitionEnvoy");
             }
@@ -369,7 +369,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                         }
                         else if (TraverseIntoDependentInEditComponents)
                         {
-                            var owningComponentDefinitionEnvoy = targetEnvoy.GetSelfOrOwningComponentDefinitionEnvoy();
+                            var owningComponentDefinitionEnvoy = ComponentExtensions.GetSelfOrOwningComponentDefinitionEnvoy(targetEnvoy);
                             // Unpackaged targets outside any named component, or in the default
                             // component, cannot be packaged, so they are errors unless they sit
                             // under a repository manager definition.

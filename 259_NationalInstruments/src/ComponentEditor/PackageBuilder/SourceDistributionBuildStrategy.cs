@@ -1,8 +1,5 @@
 #region Using Directives
 
-using NationalInstruments.Compression;
-using NationalInstruments.ComponentEditor.PackageBuilder.CreationUtilities;
-using NationalInstruments.ComponentEditor.PackageBuilder.FileUtilities;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Composition;
@@ -13,7 +10,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Utility;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -197,7 +193,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 // Checked after the load so that a cancel during loading stops before the
                 // configuration is read.
                 distributionBuilder.ThrowIfErrorsOrCanceled();
-                ComponentConfiguration componentConfiguration = distributionMemberEnvoy.GetActiveComponentConfiguration();
+                ComponentConfiguration componentConfiguration = ComponentExtensions.GetActiveComponentConfiguration(distributionMemberEnvoy);
                 // A missing configuration, or any other subtype, gives false.
                 return componentConfiguration?.ComponentSubtype is SourceLibraryComponentSubtype;
             }
@@ -327,7 +323,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         private async Task<IEnumerable<string>> CompilePaletteFilesAsync(IDistributionMemberContent componentSource, DistributionBuilder distributionBuilder)
         {
             var componentEnvoy = componentSource.GetSelectedDependencyTarget();
-            var componentDefinition = componentEnvoy.GetAssociatedComponentDefinition();
+            var componentDefinition = ComponentExtensions.GetAssociatedComponentDefinition(componentEnvoy);
             if (componentDefinition == null)
             {
                 distributionBuilder.AddErrorAndAbortBuild(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.DistributionDocument_ErrorLoadingEnvoy, componentEnvoy.Name.ToUserVisibleString()));
@@ -467,7 +463,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             {
                 // The model read lock covers this read. The value stays empty when the output type
                 // does not allow the provides property.
-                provides = distributionOutput.IsAttachedPropertyAllowed(VelleviaPackageDistributionOutputTypeBase.ProvidesPropertySymbol) ? distributionOutput.GetProvides() : string.Empty;
+                provides = distributionOutput.IsAttachedPropertyAllowed(VelleviaPackageDistributionOutputTypeBase.ProvidesPropertySymbol) ? VelleviaPackageDistributionOutputTypeBaseHelpers.GetProvides(distributionOutput) : string.Empty;
             }
 
             var packageInterfaceDefinition = PackageInterfaceDefinition.CreateAndInitializePackageInterfaceDefinition(scopeService.Envoy, new QualifiedName(distributionSourceDefinition.AddonFileName), distributionSourceDefinition.AddonFileName, provides, string.Empty, distributionSourceDefinition.Version);

@@ -4,10 +4,8 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
-using NationalInstruments.ComponentEditor.ModelEditor;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.ComponentEditor.SourceModel;
-using NationalInstruments.ComponentEditor.SourceModel.Envoys;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted.SourceModel.Envoys;
@@ -53,7 +51,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                     qualifiedTarget.Name.Last,
                     qualifiedTarget.Name.Last);
 
-            var associatedComponentDefinition = qualifiedTarget.GetAssociatedComponentDefinition();
+            var associatedComponentDefinition = ComponentExtensions.GetAssociatedComponentDefinition(qualifiedTarget);
 
             // AddErrorAndAbortBuild is expected to stop the build here; the code below
             // dereferences associatedComponentDefinition with no further null check.
@@ -63,7 +61,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                     string.Format(CultureInfo.CurrentCulture, LocalizedStrings.DistributionDocument_ErrorLoadingEnvoy, qualifiedTarget.Name.Last));
             }
 
-            var subtype = qualifiedTarget.GetActiveComponentConfiguration().ComponentSubtype;
+            var subtype = ComponentExtensions.GetActiveComponentConfiguration(qualifiedTarget).ComponentSubtype;
             // Only source-library components are handled by this strategy; any other subtype is
             // reported as a build error.
             if (!(subtype is SourceLibraryComponentSubtype))
@@ -223,7 +221,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             {
                 using (ILockedSourceFile lockedSourceFile = await componentEnvoy.LoadAsync())
                 {
-                    var associatedComponentDef = componentEnvoy.GetAssociatedComponentDefinition();
+                    var associatedComponentDef = ComponentExtensions.GetAssociatedComponentDefinition(componentEnvoy);
                     if (associatedComponentDef == null)
                     {
                         distributionBuilder.AddErrorAndAbortBuild(
@@ -312,7 +310,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 // copy, make it writable, then fail early on errors.
                 using (ILockedSourceFile lockedSourceFile = await componentEnvoy.LoadAsync())
                 {
-                    var componentDefinition = componentEnvoy.GetAssociatedComponentDefinition();
+                    var componentDefinition = ComponentExtensions.GetAssociatedComponentDefinition(componentEnvoy);
                     if (componentDefinition == null)
                     {
                         distributionBuilder.AddErrorAndAbortBuild(
@@ -362,11 +360,11 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                     // protected, or both, depending on the component's settings.
                     if (componentDefinition.IsComponentLicensed())
                     {
-                        componentDefinition.LicenseSourceFile(lockedSourceFile);
+                        ComponentExtensions.LicenseSourceFile(componentDefinition, lockedSourceFile);
                     }
                     if (componentDefinition.ProtectWhenBuilt)
                     {
-                        componentDefinition.ProtectSourceFile(lockedSourceFile);
+                        ComponentExtensions.ProtectSourceFile(componentDefinition, lockedSourceFile);
                     }
                     // The file is made read-only only after the save succeeds. If the save throws,
                     // the file stays writable.

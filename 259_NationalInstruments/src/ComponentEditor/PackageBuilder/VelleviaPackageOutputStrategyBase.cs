@@ -76,7 +76,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                     await BuildNipkgAsync(distributionDefinition, distributionBuilder, instructions);
 
                     // Record the NIPKG file as a build artifact
-                    string outputFile = PackageBuildHelpers.BuildPackageFilePath(distributionDefinition, distributionDefinition.DistributionOutput.GetVelleviaPackageName());
+                    string outputFile = PackageBuildHelpers.BuildPackageFilePath(distributionDefinition, VelleviaPackageDistributionOutputTypeBaseHelpers.GetVelleviaPackageName(distributionDefinition.DistributionOutput));
                     // The recorded path comes from the definition's output directory, version and
                     // package name, so it has to match the file name that GenerateNipkgAsync
                     // writes.
@@ -132,7 +132,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         private static void CheckForInvalidMaintainerSettings(DistributionDefinition distributionDefinition, DistributionBuilder distributionBuilder)
         {
             DistributionOutput output = distributionDefinition.DistributionOutput;
-            if (string.IsNullOrEmpty(output.GetMaintainerEmail()) || string.IsNullOrEmpty(output.GetMaintainerName()))
+            if (string.IsNullOrEmpty(VelleviaPackageDistributionOutputTypeBaseHelpers.GetMaintainerEmail(output)) || string.IsNullOrEmpty(VelleviaPackageDistributionOutputTypeBaseHelpers.GetMaintainerName(output)))
             {
                 distributionBuilder.AddErrorAndAbortBuild(LocalizedStrings.DistributionDocument_VelleviaAuthorError);
             }
@@ -146,14 +146,14 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             // somewhere else.
             if (output.GetOverrideVelleviaPackageName())
             {
-                if (!distributionDefinition.DistributionOutput.HasValidVelleviaPackageName())
+                if (!VelleviaPackageDistributionOutputTypeBaseHelpers.HasValidVelleviaPackageName(distributionDefinition.DistributionOutput))
                 {
                     distributionBuilder.AddError(LocalizedStrings.DistributionDocument_InvalidPackageNameFormat_Custom);
                 }
             }
             else
             {
-                if (!distributionDefinition.DistributionOutput.HasValidVelleviaPackageName() && !string.IsNullOrEmpty(distributionDefinition.Company) && !string.IsNullOrEmpty(distributionDefinition.Product))
+                if (!VelleviaPackageDistributionOutputTypeBaseHelpers.HasValidVelleviaPackageName(distributionDefinition.DistributionOutput) && !string.IsNullOrEmpty(distributionDefinition.Company) && !string.IsNullOrEmpty(distributionDefinition.Product))
                 {
                     distributionBuilder.AddError(LocalizedStrings.DistributionDocument_InvalidPackageNameFormat);
                 }
@@ -170,7 +170,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
 
             foreach (AbstractedPackageReference reference in definitionProject.GetAbstractedPackageReferences())
             {
-                if (string.Equals(reference.VelleviaPackageName, distributionDefinition.DistributionOutput.GetVelleviaPackageName(), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(reference.VelleviaPackageName, VelleviaPackageDistributionOutputTypeBaseHelpers.GetVelleviaPackageName(distributionDefinition.DistributionOutput), StringComparison.OrdinalIgnoreCase))
                 {
                     distributionBuilder.AddError(LocalizedStrings.DistributionDocument_NameConflict);
                 }
@@ -192,12 +192,12 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                     string targetPath = GetAddonsDirectoryForDistribution(distributionDefinition);
                     // The version string is passed twice, in the package-version slot and again in
                     // the last slot.
-                    var manifest = new Composition.NIManifest(distributionDefinition.DistributionOutput.GetVelleviaPackageName(),
+                    var manifest = new Composition.NIManifest(VelleviaPackageDistributionOutputTypeBaseHelpers.GetVelleviaPackageName(distributionDefinition.DistributionOutput),
                                                     distributionDefinition.Version.ToString(),
                                                     Composition.NIManifestArchitecture.NI_ANY_CPU,
                                                     distributionDefinition.Description,
-                                                    distributionDefinition.DistributionOutput.GetPackageDisplayName(),
-                                                    distributionDefinition.DistributionOutput.GetMaintainerName(),
+                                                    VelleviaPackageDistributionOutputTypeBaseHelpers.GetPackageDisplayName(distributionDefinition.DistributionOutput),
+                                                    VelleviaPackageDistributionOutputTypeBaseHelpers.GetMaintainerName(distributionDefinition.DistributionOutput),
                                                     distributionDefinition.Version.ToString());
 
                     // This path must match the content output directory used in
@@ -346,7 +346,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             DistributionOutput output = distributionDefinition.DistributionOutput;
             // The main package comes first, then one package per EULA member, using the same file
             // naming as the recorded build artifacts.
-            resultFiles.Add(distributionDefinition.BuildPackageFilePath(output.GetVelleviaPackageName()));
+            resultFiles.Add(distributionDefinition.BuildPackageFilePath(VelleviaPackageDistributionOutputTypeBaseHelpers.GetVelleviaPackageName(output)));
 
             // Get the path for each EULA NIPKG
             foreach (var member in distributionDefinition.MemberItems.Where(m => m.MemberContentTypeId == "Eula"))

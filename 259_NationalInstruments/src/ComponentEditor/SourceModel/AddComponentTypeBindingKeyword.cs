@@ -98,5 +98,17 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
         private static readonly DateTime _date = new DateTime(2016, 11, 4);
         #endregion
+
+        /// <summary>
+        /// Mutates the XML backward: this mutation is forward only, so nothing changes.
+        /// </summary>
+        /// <param name="rootElement">Root model element.</param>
+        /// <param name="addedNamespaces">Required namespaces: none.</param>
+        /// <returns>false: nothing changed.</returns>
+        public bool MutateBackward(ref XElement rootElement, out IDictionary<string, Version> addedNamespaces)
+        {
+            addedNamespaces = null;
+            return false;
+        }
     }
 }

@@ -77,13 +77,13 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <inheritdoc/>
-        public override void AddRightRailContent(ICommandPresentationContext context, ComponentConfiguration componentConfiguration)
+        public void AddRightRailContent(ICommandPresentationContext context, ComponentConfiguration componentConfiguration)
         {
             // No content by default
         }
 
         /// <inheritdoc/>
-        public override IDocumentType CustomPropertiesDocument
+        public IDocumentType CustomPropertiesDocument
         {
             get { return null; }
         }
@@ -98,7 +98,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <inheritdoc/>
-        public override void Init(ComponentConfiguration componentConfiguration)
+        public override void Initialize(ComponentConfiguration componentConfiguration)
         {
             // no-op.
         }

@@ -21,8 +21,6 @@ using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.MocCommon.Licensing;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.MocCommon.Components.Compiler;
-using NationalInstruments.PackageDeploy.SourceModel;
-using NationalInstruments.Project.Restricted.ComponentEditor;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.ComponentEditor.SourceModel;
 using NationalInstruments.Shell;

@@ -1,4 +1,5 @@
 using System.ComponentModel.Composition;
+using System.Threading.Tasks;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -19,7 +20,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         /// <param name="caller">The envoy that owns the executable node of the reference.</param>
         /// <param name="callee">The envoy being referenced.</param>
-        public bool IsAccessible(Envoy caller, Envoy callee)
+        public bool IsStaticallyAccessible(Envoy caller, Envoy callee)
         {
             // Members of one component can always reach each other, whatever their export state.
             if (AreFromSameComponent(caller, callee))
@@ -37,6 +38,14 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             }
             return componentConfigurationForCallee.IsExportedEnvoy(callee);
         }
+
+        /// <summary>
+        /// Checks whether the caller envoy is able to access the callee envoy when running: by the same rule, since a
+        /// component's exported members are what its built form exposes.
+        /// </summary>
+        /// <param name="caller">The envoy that owns the executable node of the reference.</param>
+        /// <param name="callee">The envoy being referenced.</param>
+        public Task<bool> IsRuntimeAccessibleAsync(Envoy caller, Envoy callee) => Task.FromResult(IsStaticallyAccessible(caller, callee));
 
         private bool AreFromSameComponent(Envoy caller, Envoy callee)
         {

@@ -7,10 +7,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
     /// <summary>
     /// Uncompressed file structure suitable for MAX Component or vipm.io Component distribution.
     /// </summary>
-    [PartMetadata(ExportedObject.ExportIdentifierPartMetadataTag, ExportIdentifierGuid)]
+    [PartMetadata("ExportIdentifier", ExportIdentifierGuid)]
     [PartMetadata("LicenseIdentifier", new[] { "{90B4BACC-BC73-4770-91A3-51E09F77C6B8}" })]
     [ExportDistributionOutputType(Identifier, "directory", typeof(DirectoryDistributionOutputType), null, 0.1, new []{ "DistributionOutputType:Directory" })]
-    public sealed class DirectoryDistributionOutputType : DistributionOutputTypeBase
+    public sealed class DirectoryDistributionOutputType : NationalInstruments.MocCommon.Distributions.SourceModel.DistributionOutputType
     {
         /// <summary>
         /// Identifier of this export source service.
@@ -25,7 +25,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Gets a new instance of this distribution output type's IDistributionOutputStrategy.
         /// </summary>
-        public override IDistributionOutputStrategy CreateOutputStrategy()
+        public override NationalInstruments.MocCommon.Distributions.DistributionBuild.IDistributionOutputStrategy CreateOutputStrategy(DistributionOutput distributionOutput)
         {
             // Each call returns a new strategy, so no strategy state carries over from one
             // distribution build to the next. The exported Identifier constant must stay equal to

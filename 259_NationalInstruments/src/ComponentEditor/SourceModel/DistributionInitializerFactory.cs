@@ -1,7 +1,7 @@
 using NationalInstruments.Core.IO;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.UserAccount;
-using static NationalInstruments.FeatureToggles.ComponentEditorFeatureToggles;
+using static NationalInstruments.Restricted.FeatureToggles.ComponentEditorFeatureToggles;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.ComponentEditor.Resources;
-using NationalInstruments.ComponentEditor.SourceModel.Persistence.Schemas;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;

@@ -17,7 +17,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Creates an output strategy for building distributions that use this distribution output type.
         /// </summary>
         /// <returns>An output strategy.</returns>
-        public abstract IDistributionOutputStrategy CreateOutputStrategy();
+        public abstract NationalInstruments.ComponentEditor.PackageBuilder.IDistributionOutputStrategy CreateOutputStrategy();
 
         /// <inheritdoc />
         public virtual void Initialize(DistributionOutput distributionOutput)

@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using System.Linq;
+using System.Xml.Linq;
+using NationalInstruments.Core;
 using Foundation;
 
 namespace NationalInstruments.ComponentEditor.SourceModel
@@ -24,6 +29,38 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <inheritdoc />
-        public string MemberContentTypeId { get; private set; }
+        /// <summary>
+        /// Exports a member content type in the newer form: its identifier (namespace and local name) and the metadata
+        /// that <see cref="IDistributionMemberContentTypeMetadata"/> reads (root locations and binding keywords by name).
+        /// </summary>
+        public ExportDistributionMemberContentTypeAttribute(string namespaceName, string localName, bool hasInstallableLocation,
+            string[] supportedRootLocations, bool disallowsSupportFileContentType, string[] bindingKeywords, string[] fileExtensions,
+            double weight)
+            : base(typeof(IDistributionMemberContentType))
+        {
+            MemberContentTypeId = XName.Get(localName, namespaceName ?? string.Empty);
+            HasInstallableLocation = hasInstallableLocation;
+            SupportedRootLocations = supportedRootLocations?
+                .Select(name => Enum.TryParse(name, out VelleviaRootLocation location) ? (VelleviaRootLocation?)location : null)
+                .Where(location => location.HasValue).Select(location => location.Value).ToArray();
+            DisallowsSupportFileContentType = disallowsSupportFileContentType;
+            BindingKeywords = bindingKeywords?.Select(BindingKeyword.Parse).ToArray();
+            FileExtensions = fileExtensions;
+            Weight = weight;
+        }
+
+        public XName MemberContentTypeId { get; private set; }
+
+        public bool HasInstallableLocation { get; private set; } = true;
+
+        public IEnumerable<VelleviaRootLocation> SupportedRootLocations { get; private set; }
+
+        public bool DisallowsSupportFileContentType { get; private set; }
+
+        public IEnumerable<BindingKeyword> BindingKeywords { get; private set; }
+
+        public IEnumerable<string> FileExtensions { get; private set; }
+
+        public double Weight { get; private set; } = 0.5;
     }
 }

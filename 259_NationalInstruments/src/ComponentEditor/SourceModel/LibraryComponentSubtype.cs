@@ -55,6 +55,16 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         public bool SupportsBuildMonitorApi => _gllComponentSubtype.SupportsBuildMonitorApi;
 
         /// <summary>
+        /// Indicates whether the component subtype supports debugging: as the G library subtype it builds as.
+        /// </summary>
+        public bool SupportsDebugging => _gllComponentSubtype.SupportsDebugging;
+
+        /// <summary>
+        /// Indicates whether the component subtype supports running: as the G library subtype it builds as.
+        /// </summary>
+        public bool SupportsRunning => _gllComponentSubtype.SupportsRunning;
+
+        /// <summary>
         /// Indicates whether user-specified icons are supported by this component subtype.
         /// </summary>
         /// <param name="componentConfiguration">The component's configuration</param>

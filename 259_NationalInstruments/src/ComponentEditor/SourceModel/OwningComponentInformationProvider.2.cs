@@ -60,11 +60,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             var sourceLibrarySubType = owningComponentConfiguration.ComponentSubtype as SourceLibraryComponentSubtype;
             var isSourceLibraryComponent = sourceLibrarySubType != null;
 
-            var buildSpec = owningComponent.CreateBuildSpecForComponentEnvoy(true);
-            // The name comes from the same owning component envoy as the build spec.
-            var owningComponentName = ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(envoy.GetSelfOrOwningComponentDefinitionEnvoy());
+            // The compile specification names the owning component envoy and carries its build spec.
+            var compileSpecification = ComponentBuildSpecHelpers.CreateCompileSpecificationForComponent(owningComponent, true);
 
-            return new OwningComponentInformation(isSourceLibraryComponent, owningComponentName, buildSpec);
+            return new OwningComponentInformation(isSourceLibraryComponent, compileSpecification, OwningComponentInformation.TypeOfComponent.InEdit);
         }
     }
 }

@@ -159,5 +159,17 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             = new DateTime(2016, 9, 22);
 
         #endregion
+
+        /// <summary>
+        /// Mutates the XML backward: this mutation is forward only, so nothing changes.
+        /// </summary>
+        /// <param name="rootElement">Root model element.</param>
+        /// <param name="addedNamespaces">Required namespaces: none.</param>
+        /// <returns>false: nothing changed.</returns>
+        public bool MutateBackward(ref XElement rootElement, out IDictionary<string, Version> addedNamespaces)
+        {
+            addedNamespaces = null;
+            return false;
+        }
     }
 }

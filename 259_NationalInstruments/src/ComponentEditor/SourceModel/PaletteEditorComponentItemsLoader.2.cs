@@ -26,7 +26,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         {
             // The generator subscribes to dirty-state changes of the owning component definition
             // as it is built, so entries can be rebuilt after a save.
-            var generator = new ComponentPaletteGenerator(palette, envoyForPalette, GetPaletteEntryCreationIsSupportedFunc(), GetPaletteEntryCreationFunc());
+            var generator = new ComponentPaletteGenerator(palette, envoyForPalette, GetPaletteEntryCreationIsSupportedFunction(), GetPaletteEntryCreationFunction());
             // Passing false returns the elements without adding them to the palette's top element;
             // the caller receives them as this loader's result.
             var result = await generator.ConvertAsync(false);
@@ -44,7 +44,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Returns the function that determines whether palette entry creation
         /// is supported for a given palette envoy.
         /// </returns>
-        public abstract Func<Envoy, bool> GetPaletteEntryCreationIsSupportedFunc();
+        public abstract Func<Envoy, bool> GetPaletteEntryCreationIsSupportedFunction();
 
         /// <summary>
         /// Returns a function for creating a palette entry.
@@ -52,6 +52,6 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <returns>
         /// Returns a function for creating a palette entry.
         /// </returns>
-        public abstract Func<Envoy, PaletteEditorComponentCategory, Task> GetPaletteEntryCreationFunc();
+        public abstract Func<Envoy, PaletteEditorComponentCategory, Task> GetPaletteEntryCreationFunction();
     }
 }

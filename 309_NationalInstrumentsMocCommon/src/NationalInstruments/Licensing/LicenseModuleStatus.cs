@@ -71,7 +71,7 @@ namespace NationalInstruments.Licensing
         /// Gets the file path to the file that indicates that a module is installed.
         /// </summary>
         internal string ModuleInstallationFilePath
-            => LongPath.Combine(typeof(LicenseModuleStatus).Assembly.GetAssemblyDirectory(), "Modules", ModuleName + "_installed.txt");
+            => LongPath.Combine(AssemblyExtensions.GetAssemblyDirectory(typeof(LicenseModuleStatus).Assembly), "Modules", ModuleName + "_installed.txt");
 
         /// <summary>
         /// Requires Host to be imported before IsLicensed is first read; otherwise Host is null

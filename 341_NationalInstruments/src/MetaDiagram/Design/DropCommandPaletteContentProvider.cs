@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using System.Linq;
 using System;
 using NationalInstruments.Design;
-using NationalInstruments.MCF.Core.Shell.Activation;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.Shell;
 #endregion

@@ -1,10 +1,7 @@
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.DocumentModel;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.Operation;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Tasks.Design.Commands;
 
 namespace NationalInstruments.MetaDiagram.Design
 {

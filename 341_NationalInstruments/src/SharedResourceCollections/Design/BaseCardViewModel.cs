@@ -22,6 +22,7 @@ using NationalInstruments.MocCommon.Tools;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
+using Cursor = System.Windows.Input.Cursor;
 
 namespace NationalInstruments.SharedResourceCollections.Design
 {

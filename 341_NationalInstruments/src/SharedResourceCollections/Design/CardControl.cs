@@ -11,7 +11,6 @@ using NationalInstruments.SharedResourceCollections.Design;
 using NationalInstruments.SharedResourceCollections.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Converters;
 using NationalInstruments.SystemDiagram.Design;
 
 namespace NationalInstruments.SharedResourceCollections.Design

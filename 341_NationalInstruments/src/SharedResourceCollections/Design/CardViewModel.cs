@@ -14,6 +14,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using static NationalInstruments.SourceModel.StaticSystemModelContentExtensions;
+using NationalInstruments.Design;
 
 namespace NationalInstruments.SharedResourceCollections.Design
 {

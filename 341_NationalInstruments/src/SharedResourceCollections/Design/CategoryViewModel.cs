@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.SourceModel.Messages;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SharedResourceCollections.Design

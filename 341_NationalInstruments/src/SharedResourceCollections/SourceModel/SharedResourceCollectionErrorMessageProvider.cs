@@ -1,5 +1,4 @@
 using NationalInstruments.CommonModel;
-using NationalInstruments.Restricted.SharedResourceCollections.SourceModel.Resources;
 using System;
 using System.ComponentModel.Composition;
 using System.Resources;

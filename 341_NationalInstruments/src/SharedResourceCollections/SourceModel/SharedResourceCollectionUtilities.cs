@@ -1,6 +1,5 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Linking;
-using NationalInstruments.SharedResourceCollections.Persistence;
 using NationalInstruments.SharedResourceCollections.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Xml.Linq;
 using Foundation;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.FoundationModel.Persistence;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel.Persistence;
 

@@ -3,7 +3,6 @@ using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.MocDocking.Implementation;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.Restricted.SoftFrontPanel.Launcher;
 using NationalInstruments.Shell;

@@ -13,7 +13,7 @@ namespace NationalInstruments.SystemDiagram.Compiler
 	/// hardware items, and software checks for software items.
 	/// </summary>
 	[PartCreationPolicy(CreationPolicy.Shared)]
-	[ProcessServiceBuilder(SystemDiagramKnownVocabularies.SystemModel)]
+	[ProcessServiceBuilder(SystemModelNamespaceSchema.ParsableNamespaceName)]
 	internal sealed class ErrorDetectorServiceBuilder : IProcessServiceBuilder
 	{
 		public void Build(IProcessServiceBuilderHelper helper)

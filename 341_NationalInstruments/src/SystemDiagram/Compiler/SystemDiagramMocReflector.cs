@@ -6,7 +6,6 @@ using NationalInstruments.MetaDiagram.Compiler;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Structures.Hierarchy;
 using System.Collections.Generic;
 using System.Linq;
 

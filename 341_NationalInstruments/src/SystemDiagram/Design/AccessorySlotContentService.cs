@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.MetaDiagram.Design;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -1,7 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.MocCommon.SourceModel.Extensibility;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
@@ -19,6 +18,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Xml.Linq;
+using NationalInstruments.Restricted.SystemDiagram.Design;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

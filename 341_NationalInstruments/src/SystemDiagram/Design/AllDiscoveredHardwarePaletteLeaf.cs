@@ -4,6 +4,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using NationalInstruments.Restricted;
+using System.Runtime.Serialization;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Core;
-using NationalInstruments.DataPersistence;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.UsageDataLogging;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using NationalInstruments.Core;
-using NationalInstruments.Restricted.Presentation;
 using NationalInstruments.FuseControls;
 
 namespace NationalInstruments.SystemDiagram.Design

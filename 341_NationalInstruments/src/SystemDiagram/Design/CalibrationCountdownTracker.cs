@@ -7,14 +7,9 @@ using System.Windows.Threading;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Sca;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemDiagram.SourceModel.Sca.CoreDataStructures;
-using NationalInstruments.SystemDiagram.SourceModel.Sca.ModelDescriptors.RelationshipDescriptors;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.Restricted.SystemDiagram.Design;
-using NationalInstruments.SystemDiagram.Design.Sca.ModelIntegration;
-using NationalInstruments.SystemDiagram.SourceModel.Sca.Behavior;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -19,7 +19,7 @@ namespace NationalInstruments.SystemDiagram.Design
         }
     }
 
-    [ProcessServiceBuilder(SystemConstants.SystemDiagramNamespace)]
+    [ProcessServiceBuilder(SourceModel.SystemDiagramDefinition.SystemDiagramXmlNamespace)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal class ClockContextMenuItemsServiceBuilder : IProcessServiceBuilder
     {

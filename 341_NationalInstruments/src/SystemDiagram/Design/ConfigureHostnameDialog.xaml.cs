@@ -1,6 +1,5 @@
 using NationalInstruments.Composition;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.EnvironmentModel;
 using System.Windows;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel.Persistence;

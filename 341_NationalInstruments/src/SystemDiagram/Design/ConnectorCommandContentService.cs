@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
-using NationalInstruments.SourceModel.EnvironmentModel;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.MetaDiagram.Design;
 

@@ -3,7 +3,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Controls;
-using NationalInstruments.SourceModel.EnvironmentModel;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.EnvironmentModel;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -2,8 +2,6 @@ using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Editing;
-using NationalInstruments.SourceModel.ProcessServices;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 using System;

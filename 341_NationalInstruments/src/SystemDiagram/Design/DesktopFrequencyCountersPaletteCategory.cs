@@ -1,5 +1,4 @@
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemModel.Design;
 using System.Xml.Linq;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -2,8 +2,6 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
-using NationalInstruments.Restricted.SystemDesigner.SystemDiagram.Design;
-using NationalInstruments.Restricted.SystemDesigner.SystemDiagram.Properties;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;

@@ -1,5 +1,4 @@
 using NationalInstruments.Restricted.SystemDesigner.Resources;
-using NationalInstruments.Restricted.SystemDesigner.SystemDiagram.Design;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

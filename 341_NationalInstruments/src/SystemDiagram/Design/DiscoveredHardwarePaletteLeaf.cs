@@ -10,6 +10,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Media;
 using NationalInstruments.Core;
+using System.Runtime.Serialization;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

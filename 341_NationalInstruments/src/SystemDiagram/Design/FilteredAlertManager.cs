@@ -10,7 +10,6 @@ using System.Linq;
 using System.Windows.Media;
 using NationalInstruments.Design;
 using System.Threading.Tasks;
-using NationalInstruments.Shell.Commands;
 using NationalInstruments.MetaDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.Design

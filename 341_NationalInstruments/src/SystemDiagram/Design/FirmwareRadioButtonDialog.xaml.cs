@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Windows;
 using System.Windows.Markup;
-using NationalInstruments.Controls.Markup;
 using NationalInstruments.FuseControls;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDesigner.Resources;

@@ -1,6 +1,4 @@
 using System;
-using NationalInstruments.Core.BindingResolvers;
-using NationalInstruments.Versioning;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -6,7 +6,6 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.KindSystem;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 

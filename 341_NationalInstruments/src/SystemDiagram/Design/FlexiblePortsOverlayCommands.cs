@@ -4,7 +4,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.MetaDiagram.DataLinking;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

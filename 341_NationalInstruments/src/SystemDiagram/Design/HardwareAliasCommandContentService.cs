@@ -1,4 +1,3 @@
-using NationalInstruments.ControlModel.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;

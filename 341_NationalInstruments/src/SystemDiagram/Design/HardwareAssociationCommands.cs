@@ -1,5 +1,4 @@
 using System.Windows;
-using NationalInstruments.ControlModel.SourceModel;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;

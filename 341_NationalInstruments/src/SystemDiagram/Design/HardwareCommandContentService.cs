@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
-using NationalInstruments.Compositions;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;

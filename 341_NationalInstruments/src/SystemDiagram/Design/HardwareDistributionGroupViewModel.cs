@@ -8,6 +8,7 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -11,7 +11,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.Content;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -6,7 +6,6 @@ using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.Discovery;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

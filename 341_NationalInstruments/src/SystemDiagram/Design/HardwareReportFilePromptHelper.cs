@@ -2,7 +2,6 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using System.Globalization;
 using NationalInstruments.Core.IO;
-using NationalInstruments.PlatformFramework.Preferences;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -1,9 +1,4 @@
-using NationalInstruments.RestrictedProcess.Search;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.ProcessServices;
-using NationalInstruments.SourceModel.ProcessServices.Refactoring;
-using NationalInstruments.SourceModel.Search;
-using NationalInstruments.SystemDiagram.SourceModel.Design;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -1,5 +1,4 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.ProcessServices;
 using NationalInstruments.SystemDiagram.SourceModel;
 using System.ComponentModel.Composition;
 

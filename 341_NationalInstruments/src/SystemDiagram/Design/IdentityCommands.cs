@@ -14,8 +14,6 @@ using NationalInstruments.Design;
 using NationalInstruments.SystemManagement;
 using System.Windows.Controls;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
-using NationalInstruments.PlatformFramework.Design;
-using NationalInstruments.CommandModel;
 using System;
 using System.Windows.Interactivity;
 using NationalInstruments.Restricted;

@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.Utility;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
-using NationalInstruments.Controls.Industry;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.SystemDesigner.Resources;

@@ -6,7 +6,7 @@ using NationalInstruments.SystemModel;
 namespace NationalInstruments.SystemDiagram.Design;
 
 [PartCreationPolicy(CreationPolicy.Shared)]
-[ProcessServiceBuilder(ProcessDomains.SystemModel)]
+[ProcessServiceBuilder(SystemModelNamespaceSchema.ParsableNamespaceName)]
 internal sealed class SoftwareProcessServiceBuilder : IProcessServiceBuilder
 {
     public void Build(IProcessServiceBuilderHelper helper)

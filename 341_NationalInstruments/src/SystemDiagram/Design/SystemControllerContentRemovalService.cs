@@ -6,7 +6,6 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.SystemManagement.Client;
 using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.SystemDiagram.Design;

@@ -2,8 +2,6 @@ using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.MetaDiagram.Design;
-using NationalInstruments.Restricted.SimpleDiagram.SourceModel;
-using NationalInstruments.Restricted.SoftwareAnalyzerSetting.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemModel;

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Restricted.Common;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemModel;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.AutoLayout;
 using NationalInstruments.Composition;
-using NationalInstruments.Composition.Design;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using NationalInstruments.MetaDiagram.Design;
-using NationalInstruments.ResourceBundles;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

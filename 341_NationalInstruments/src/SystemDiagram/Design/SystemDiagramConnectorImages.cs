@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Design;
-using NationalInstruments.ResourceBundles;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 

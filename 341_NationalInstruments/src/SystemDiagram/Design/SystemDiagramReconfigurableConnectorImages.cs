@@ -1,4 +1,3 @@
-using NationalInstruments.MetaDiagram.Core;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;

@@ -27,6 +27,7 @@ using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
+using NationalInstruments.Restricted.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

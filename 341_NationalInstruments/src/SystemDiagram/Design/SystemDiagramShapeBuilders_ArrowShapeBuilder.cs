@@ -14,7 +14,7 @@ namespace NationalInstruments.SystemDiagram.Design
 	[ExportShapeBuilder("SystemHardwareArrow", typeof(Panel))]
 	internal sealed class SystemHardwareArrowShapeBuilderHelper : IShapeBuilder
 	{
-		public ShapeBuilderBase CreateShapeBuilder(SourceModel.ShapeModel model)
+		public ShapeBuilderBase CreateShapeBuilder(NationalInstruments.SourceModel.ShapeModel model)
 		{
 			return new SystemHardwareArrowShapeBuilder(model);
 		}
@@ -31,7 +31,7 @@ namespace NationalInstruments.SystemDiagram.Design
 		/// </summary>
 		private SourceModel.ISystemModelContent _possibleTarget;
 
-		public SystemHardwareArrowShapeBuilder(SourceModel.ShapeModel model)
+		public SystemHardwareArrowShapeBuilder(NationalInstruments.SourceModel.ShapeModel model)
 			: base(model)
 		{
 			_arrowModel = (SystemHardwareArrow)model;

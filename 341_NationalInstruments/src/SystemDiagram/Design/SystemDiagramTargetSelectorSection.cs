@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.Design;
 

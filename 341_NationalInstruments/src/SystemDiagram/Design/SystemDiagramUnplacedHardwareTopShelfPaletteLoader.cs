@@ -5,6 +5,7 @@ using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using System;
 using System.ComponentModel.Composition;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.SystemDiagram.Design;
 

@@ -3,8 +3,6 @@ using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemModel.Design;
-using NationalInstruments.SystemModel.SourceModel;
 using System.ComponentModel.Composition;
 
 namespace NationalInstruments.SystemDiagram.Design;

@@ -7,6 +7,7 @@ using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.SourceModel;
 using System.Windows;
 using System.Windows.Input;
+using NationalInstruments.Design;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

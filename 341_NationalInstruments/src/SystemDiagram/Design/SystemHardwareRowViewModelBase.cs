@@ -8,7 +8,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
-using NationalInstruments.ModelServices;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Media;
 using NationalInstruments.Core;
-using NationalInstruments.LabelingServices;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

@@ -47,7 +47,7 @@ namespace NationalInstruments.SystemDiagram.Design
         {
         }
 
-        [XmlParserFactoryMethod("SystemModelViewElement", SystemConstants.SystemDiagramNamespace)]
+        [XmlParserFactoryMethod("SystemModelViewElement", SourceModel.SystemDiagramDefinition.SystemDiagramXmlNamespace)]
         public static SystemModelViewElement Create(IElementCreateInfo info)
         {
             return new SystemModelViewElement();

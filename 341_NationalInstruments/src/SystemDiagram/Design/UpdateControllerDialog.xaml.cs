@@ -11,7 +11,6 @@ using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Restricted.SystemDiagram.Design;
-using NationalInstruments.ShellModel;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

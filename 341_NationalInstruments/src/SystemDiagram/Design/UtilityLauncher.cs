@@ -12,6 +12,7 @@ using System.Linq;
 using System.Collections.Generic;
 using NationalInstruments.Shell;
 using NationalInstruments.Controls.Shell;
+using Process = System.Diagnostics.Process;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -9,7 +9,6 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Implementation;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -14,14 +14,12 @@ namespace NationalInstruments.SystemDiagram.Design
     using NationalInstruments.Restricted.MetaDiagram.Design;
     using NationalInstruments.Restricted.SystemDiagram.Design;
     using NationalInstruments.Restricted.SystemDiagram.SourceModel;
-    using NationalInstruments.Restricted.SystemDiagram.SourceModel.Design;
     using NationalInstruments.Restricted.SystemDesigner.Resources;
     using NationalInstruments.Shell;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Envoys;
     using NationalInstruments.SystemDiagram.SourceModel;
     using NationalInstruments.SystemModel;
-    using NationalInstruments.SystemModel.Design;
     using PartsViewSize = NationalInstruments.SystemDiagram.SourceModel.PartsViewVerticalSize;
 
     /// <summary>

@@ -71,7 +71,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
 
         /// <inheritdoc/>
-        protected override bool ShouldCheckAddedContent(
+        protected override bool ShouldCheckAddedOrRemovedContent(
             ISystemModelContent content)
         {
             // Mirrors the query above: only top-level hardware content is checked when added, so

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using NationalInstruments.Restricted.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.KindSystem;
 using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel

@@ -7,7 +7,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// Service Builder for decoration process
     /// </summary>
-    [ProcessServiceBuilder(DecorationProcessKind.KindString)]
+    [ProcessServiceBuilder(NationalInstruments.Restricted.SystemModel.DecorationSystemModelNamespaceSchema.ParsableNamespaceName)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal sealed class DecorationProcessServiceBuilder : IProcessServiceBuilder
     {

@@ -11,7 +11,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <inheritdoc />
     [Export(typeof(FilteredRule))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [RequiredKeyword(SystemDiagramKindStrings.SystemDiagramDefinition)]
+    [RequiredKeyword(NationalInstruments.Restricted.SystemDiagram.SourceModel.SystemDesignDefinition.ModelDefinitionTypeString)]
     internal sealed class DiscoveredHardwareCablingRule : FilteredRule
     {
         /// <summary>

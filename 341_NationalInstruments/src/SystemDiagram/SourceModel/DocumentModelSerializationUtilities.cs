@@ -29,7 +29,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="NationalInstruments.SourceModel.IElementCreateInfo"/></param>
         /// <returns> Returns newly created Content</returns>
-        [XmlParserFactoryMethod("ProcessFromCatalog", SystemDiagramConstants.DocumentSystemNamespace)]
+        [XmlParserFactoryMethod("ProcessFromCatalog", SystemDiagramDefinition.SystemDiagramXmlNamespace)]
         public static Element CreateContent(IElementCreateInfo elementCreateInfo)
         {
             // Only items without a ProcessId attribute are rebuilt here; any element carrying one

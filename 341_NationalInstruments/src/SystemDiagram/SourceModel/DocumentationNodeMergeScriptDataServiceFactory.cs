@@ -13,7 +13,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// A factory used to create a service that generates merge script data for a DocumentationNode.
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IProvideMergeScriptData))]
-    [BindsToModelDefinitionType("ExternalFile", PlatformFrameworkSchemas.ProgramSchemaNamespace)]
+    [BindsToModelDefinitionType("ExternalFile", PlatformFrameworkNamespace.NamespaceName)]
     internal sealed class DocumentationNodeMergeScriptDataServiceFactory : EnvoyServiceFactory
     {
         /// <inheritdoc />

@@ -1,7 +1,6 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Restricted.SystemDiagram.SourceModel.Resources;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

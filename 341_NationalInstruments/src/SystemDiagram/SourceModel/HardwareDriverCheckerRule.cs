@@ -51,7 +51,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                         .TransactionItems
                         .Select(GetRelevantTargetElement)
                         .OfType<ISystemModelContent>()
-                        .Where(ShouldCheckAddedContent);
+                        .Where(ShouldCheckAddedOrRemovedContent);
         }
 
         private Element GetRelevantTargetElement(TransactionItem item)
@@ -74,7 +74,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
 
         /// <inheritdoc/>
-        protected override bool ShouldCheckAddedContent(ISystemModelContent content)
+        protected override bool ShouldCheckAddedOrRemovedContent(ISystemModelContent content)
         {
             return DriverDetailsAreRelevant(content) || content.CheckValueIsTrue(DiscoverySymbols.DriverNotInstalled);
         }

@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using NationalInstruments.Extensibility;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.ComponentModel.Composition;
-using NationalInstruments.Extensibility;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using NationalInstruments.Extensibility;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 

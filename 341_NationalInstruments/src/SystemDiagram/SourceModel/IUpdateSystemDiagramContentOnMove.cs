@@ -1,3 +1,5 @@
+using NationalInstruments.MetaDiagram.SourceModel;
+
 namespace NationalInstruments.SystemDiagram.SourceModel
 {
   /// <summary>
@@ -11,6 +13,6 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <param name="oldParent">The previous parent.</param>
     /// <param name="newParent">The new parent.</param>
     /// <param name="content">The moved content.</param>
-    void UpdateContentOnMove(ISystemDiagramContentContainer oldParent, ISystemDiagramContentContainer newParent, ISystemDiagramContent content);
+    void UpdateContentOnMove(ISystemDocumentContentContainer oldParent, ISystemDocumentContentContainer newParent, ISystemDiagramContent content);
   }
 }

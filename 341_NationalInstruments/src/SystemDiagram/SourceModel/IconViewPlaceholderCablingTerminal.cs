@@ -1,6 +1,5 @@
 using System.Linq;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
-using NationalInstruments.Restricted.UI;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 

@@ -7,7 +7,7 @@ using SystemDiagramNamespaceSchema = NationalInstruments.Restricted.SystemDiagra
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {
-   [ExportSymbols(SystemDiagramNamespaceSchema.XmlNamespace)]
+   [ExportSymbols(SystemDiagramNamespaceSchema.ParsableNamespaceName)]
    public sealed class LayoutSymbols : SymbolsExport
    {
       private static readonly XNamespace _xmlNamespace = SystemDiagramNamespaceSchema.XmlNamespace;

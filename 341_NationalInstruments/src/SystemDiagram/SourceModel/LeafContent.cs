@@ -75,7 +75,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
       /// </summary>
       /// <param name="elementCreateInfo">Create the info to be passed in from the parser.</param>
       /// <returns>a new <see cref="LeafContent"/>.</returns>
-      [XmlParserFactoryMethod(ElementName, SystemDiagramNamespaceSchema.XmlNamespace)]
+      [XmlParserFactoryMethod(ElementName, SystemDiagramNamespaceSchema.ParsableNamespaceName)]
       public new static LeafContent Create(IElementCreateInfo elementCreateInfo)
       {
          // Parsed leaves are built through the private constructor, so name and icon are not set

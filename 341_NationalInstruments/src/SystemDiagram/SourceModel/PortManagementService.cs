@@ -4,7 +4,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.SourceModel.UIContent;
 using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel

@@ -3,7 +3,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemDiagram.DesignContent;
 using NationalInstruments.SystemModel.Envoys;
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

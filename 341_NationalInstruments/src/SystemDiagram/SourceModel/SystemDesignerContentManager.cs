@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDiagram.DesignContent;
 using NationalInstruments.MetaDiagram.SourceModel;
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemDiagram.DesignContent;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.Restricted.SystemHardware.Common;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using System.Linq;

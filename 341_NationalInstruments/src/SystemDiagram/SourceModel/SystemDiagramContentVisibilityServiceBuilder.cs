@@ -1,6 +1,5 @@
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
-using NationalInstruments.Restricted.SystemHardware.Common;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 using System.ComponentModel.Composition;

@@ -18,6 +18,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// </summary>
     public abstract class SystemDiagramDefinition : DiagramDefinition, ISystemDocumentContentManager
     {
+        /// <summary>
+        /// The XML namespace of the system diagram's elements.
+        /// </summary>
+        public const string SystemDiagramXmlNamespace = SystemDiagramNamespaceSchema.ParsableNamespaceName;
+
         private SystemDesignerContentManager _contentManager;
 
         /// <summary>

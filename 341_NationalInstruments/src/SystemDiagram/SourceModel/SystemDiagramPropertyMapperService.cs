@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Providers;
 using NationalInstruments.SystemDiagram;
 using NationalInstruments.SystemModel;
 using Symbols = NationalInstruments.SystemModel.Symbols;

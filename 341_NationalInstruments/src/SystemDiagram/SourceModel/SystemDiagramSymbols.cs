@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using NationalInstruments.Restricted.Sequencing.SourceModel;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
@@ -7,14 +6,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.DeviceObjectsModel;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.DataService;
 using NationalInstruments.Restricted.SourceModel.Persistence;
-using NationalInstruments.Restricted.VariableModel;
-using NationalInstruments.SourceModel.Moc;
-using NationalInstruments.VI.SourceModel.Serializer;
-using SystemHardware = NationalInstruments.Restricted.SystemDiagram.SourceModel.SystemHardware;
+using SystemHardware = NationalInstruments.SystemDiagram.SourceModel.SystemHardware;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -1,9 +1,7 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.MetaDiagram.Designers;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDiagram.Designers;
 using NationalInstruments.MetaDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel

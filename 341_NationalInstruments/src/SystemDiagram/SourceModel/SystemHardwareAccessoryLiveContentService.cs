@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.MetaDiagram.Designers;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -2,8 +2,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.MetaDiagram.Designers;
-using NationalInstruments.SystemDiagram.Designers;
 using NationalInstruments.MetaDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel

@@ -60,7 +60,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
             // Create a minimal cable port which does nothing other than provide an intelliglyph
             // that links to the cable that it's connected to. Maximizing reuse by using the shared factory.
-            return Restricted.SystemDiagram.SourceModel.SystemHardware.CreateSystemHardware(systemModelContent);
+            return SystemHardware.CreateSystemHardware(systemModelContent);
         }
     }
 }

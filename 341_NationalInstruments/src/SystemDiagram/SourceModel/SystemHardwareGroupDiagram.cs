@@ -3,7 +3,6 @@ using System.Xml;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ProductFamilies.Utilities;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -81,7 +80,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             _groupUniqueId = _group.UniqueId;
         }
         
-        [XmlParserFactoryMethod(ElementName, SystemDiagramNamespaceSchema.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, SystemDiagramNamespaceSchema.ParsableNamespaceName)]
         public static SystemHardwareGroupDiagram Create(IElementCreateInfo elementCreateInfo)
         {
             var obj = new SystemHardwareGroupDiagram();

@@ -175,7 +175,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <summary>
         /// Parser factory method to create a SystemHardwareMoveableTerminal.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SystemDiagramNamespaceSchema.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, SystemDiagramNamespaceSchema.ParsableNamespaceName)]
         public static SystemHardwareMoveableTerminal Create(IElementCreateInfo elementCreateInfo)
         {
             // The parser fills in the backing port afterwards through the property symbol.

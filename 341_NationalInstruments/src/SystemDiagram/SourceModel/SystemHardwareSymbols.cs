@@ -8,7 +8,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// Default symbols for the system hardware view
     /// </summary>
-    [ExportSymbols(SystemDiagramNamespaceSchema.XmlNamespace)]
+    [ExportSymbols(SystemDiagramNamespaceSchema.ParsableNamespaceName)]
     public sealed class SystemHardwareSymbols : SymbolsExport
     {
         /// <summary>

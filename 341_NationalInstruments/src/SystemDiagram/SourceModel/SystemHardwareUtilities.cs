@@ -5,6 +5,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.MetaDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

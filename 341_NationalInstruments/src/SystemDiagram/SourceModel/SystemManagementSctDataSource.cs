@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Annotation;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Tables.Model;
@@ -9,7 +8,6 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.ChangeReporting;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;

@@ -3,12 +3,9 @@ using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Common;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SourceModel.Trees;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.MocCommon.Common;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.SourceModel.Validation;
 
 
 namespace NationalInstruments.SystemDiagram.SourceModel
@@ -157,7 +154,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// Registered for IOPortKind, so every I/O port kind derived from it shares this mapper.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(Constants.SystemModelXmlNamespace)]
+    [ProcessServiceBuilder(SystemModelConstants.SystemModelXmlNamespace)]
     public class IoPropertyMapperServiceBuilder : IProcessServiceBuilder
     {
         /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.MetaDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -15,11 +15,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <summary>
         /// Adds metadata that defines a system-defined element type that can be used by hardware designs; using display strings from the specified assembly.
         /// </summary>
-        public WithPaletteDisplayInfoMetadataAttribute(Type assemblyType, string displayNameResourceKey)
+        public WithPaletteDisplayInfoMetadataAttribute(Type assemblyType, string resourceName)
         {
             // The display name is recorded at construction, so every use of this attribute carries
             // it whatever named properties are set.
-            this.AddPaletteDisplayInfoMetadata(assemblyType, displayNameResourceKey);
+            this.AddPaletteDisplayInfoMetadata(assemblyType, resourceName);
         }
 
         /// <summary>

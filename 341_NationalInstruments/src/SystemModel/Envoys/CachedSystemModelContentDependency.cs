@@ -29,12 +29,12 @@ namespace NationalInstruments.SystemModel.Envoys
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, SystemModelNamespaces.SystemModelNamespaceUri);
+        public override XName XmlElementName => XName.Get(ElementName, SystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Creates a signature impacting cached dependency.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SystemModelNamespaces.SystemModelNamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, SystemModelNamespaceSchema.ParsableNamespaceName)]
         public static CachedSystemModelContentDependency Create(IElementCreateInfo elementCreateInfo)
         {
             CachedSystemModelContentDependency dep = new CachedSystemModelContentDependency();

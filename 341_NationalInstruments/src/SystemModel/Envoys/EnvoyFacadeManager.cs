@@ -12,13 +12,9 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.DataNodes;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Progress;
-using NationalInstruments.SourceModel.SourceModelDataFlow;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemModel.Connectivity;
 
 namespace NationalInstruments.SystemModel.Envoys
 {

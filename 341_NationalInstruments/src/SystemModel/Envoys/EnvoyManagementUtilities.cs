@@ -209,7 +209,7 @@ namespace NationalInstruments.SystemModel.Envoys
         /// command that programmatically generates a system.
         /// </summary>
         /// <param name="definition">The System Designer diagram definition</param>
-        public static void CleanUpProjectDiagram(this NationalInstruments.Restricted.SystemDiagram.SourceModel.SystemDiagramDefinition definition)
+        public static void CleanUpProjectDiagram(this NationalInstruments.SystemDiagram.SourceModel.SystemDiagramDefinition definition)
         {
             // Layout is skipped in test code, for a null definition, and when the system diagram
             // feature is not activated on the host.
@@ -230,7 +230,7 @@ namespace NationalInstruments.SystemModel.Envoys
         /// Remove the User Settings for Zoom and Scroll of the system diagram
         /// </summary>
         /// <param name="systemDiagram">The System Designer diagram definition</param>
-        public static void RemoveSystemDiagramScrollAndZoomSettings(NationalInstruments.Restricted.SystemDiagram.SourceModel.SystemDiagramDefinition systemDiagram)
+        public static void RemoveSystemDiagramScrollAndZoomSettings(NationalInstruments.SystemDiagram.SourceModel.SystemDiagramDefinition systemDiagram)
         {
             // Nothing happens when there is no settings manager or no cached zoom and scroll
             // setting.

@@ -12,10 +12,10 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources;
 
 namespace NationalInstruments.Controls.Design
 {
+    using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources;
     public static partial class GraphScaleCommands
     {
         private static bool CanSetAxisLimitStrokeWidthImplementation(ICommandParameter parameter,

@@ -1,6 +1,5 @@
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Design;
-using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources;
 using System;
 using System.Windows.Media;
 using System.Diagnostics;
@@ -24,6 +23,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 
 namespace NationalInstruments.Controls.Design
 {
+    using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources;
 	/// <summary>
 	/// Contains commands for Numeric controls.
 	/// </summary>

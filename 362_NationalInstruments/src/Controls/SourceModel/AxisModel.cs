@@ -186,8 +186,8 @@ namespace NationalInstruments.Controls.SourceModel
                 base.GenerateAdditionalData(model, uiElement, context);
                 var owner = (AxisModel)model;
 
-                var minorDivision = new TypelessXamlElement(new NameWithNamespace("RangeDivisions", XAMLNamespaces.Presentation2009));
-                var minorTickVisibility = SMVisibilityConverter.ToVisibility(owner.MinorTickVisibility);
+                var minorDivision = new TypelessXamlElement(new NameWithNamespace("RangeDivisions", XamlNamespaces.Presentation2009));
+                var minorTickVisibility = Runtime.SMVisibilityConverter.ToVisibility(owner.MinorTickVisibility);
                 minorDivision.AttributePropertyValues.Add(new NameWithNamespace("TickVisibility", String.Empty), minorTickVisibility);
                 // Minor ticks take their brush from the scale colour, not from
                 // MinorGridLinesColor, which only sets the minor grid line stroke.

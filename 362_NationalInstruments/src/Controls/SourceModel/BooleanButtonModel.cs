@@ -230,7 +230,7 @@ namespace NationalInstruments.Controls.SourceModel
                     typeof(BooleanButtonModel));
 
             BorderBrushSymbol.OverrideMetadata(
-                    new SerializablePropertySymbolMetadata(null),
+                    new SerializablePropertySymbolMetadata((object)null),
                     typeof(BooleanButtonModel));
         }
 

@@ -6,10 +6,10 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources;
 
 namespace NationalInstruments.Controls.SourceModel
 {
+    using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources;
 	/// <summary>
 	/// Defines a switch model which simulates the behavior of a LabVIEW switch control.
 	/// </summary>

@@ -517,7 +517,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc />
         protected override void EnsureMajorDivisionsWithValuePresenter()
         {
-            EnsureMajorDivisions();
+            EnsureMajorDivisions(null);
             // Only an unset presenter is replaced, so a formatter loaded from a file is kept.
             // Vertical axes default to significant digits and horizontal axes to digits of
             // precision.
@@ -719,7 +719,7 @@ namespace NationalInstruments.Controls.SourceModel
                     // TimeFormatEpoch is a render-time only helper property for the JSON, and is not a real
                     // property in the model. The JSON axis node will need this in order to re-calculate
                     // a time value from the value that LabVIEW sends.
-                    uiElement.AddHtmlProperty("timeFormatEpoch", NITimeEpochOffsetFromJSEpoch.SerializeDouble().ToString());
+                    uiElement.AddHtmlProperty("timeFormatEpoch", JsonDataTypeSerializer.SerializeDouble(NITimeEpochOffsetFromJSEpoch).ToString());
                 }
             }
 
@@ -730,19 +730,19 @@ namespace NationalInstruments.Controls.SourceModel
                 {
                     // Right maps to bottom on a horizontal axis and to left on a vertical one;
                     // every other location maps to the opposite side.
-                    position = model.Location == RelativeLocation.Right ? "bottom" : "top";
+                    position = model.Location == RelativeLocation.Far ? "bottom" : "top";
                 }
                 else
                 {
-                    position = model.Location == RelativeLocation.Right ? "left" : "right";
+                    position = model.Location == RelativeLocation.Far ? "left" : "right";
                 }
 
-                return position.SerializeString();
+                return JsonDataTypeSerializer.SerializeString(position);
             }
 
             private JsonValue SerializeLogScale(RangeScaleKind rangeScaleKind)
             {
-                return (!rangeScaleKind.Equals(RangeScaleKind.Linear)).SerializeBoolean();
+                return JsonDataTypeSerializer.SerializeBoolean(!rangeScaleKind.Equals(RangeScaleKind.Linear));
             }
 
             private JsonValue SerializeShowTickLabels(RangeLabeledDivisionsModel model)
@@ -758,12 +758,12 @@ namespace NationalInstruments.Controls.SourceModel
                         : "endpoints";
                 }
 
-                return serializedValue.SerializeString();
+                return JsonDataTypeSerializer.SerializeString(serializedValue);
             }
 
             private JsonValue SerializeTickVisibility(RangeLabeledDivisionsModel model)
             {
-                return (model?.TickVisibility ?? DefaultTickVisibility).SerializeVisibility();
+                return JsonDataTypeSerializer.SerializeVisibility(model?.TickVisibility ?? DefaultTickVisibility);
             }
         }
 

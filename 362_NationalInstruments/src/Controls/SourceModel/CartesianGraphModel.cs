@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls.SourceModel
     [Preserve(AllMembers = true)]
     public class CartesianGraphModel : GraphBaseModel, IHtmlGenerable,
         IGraphModelWithPlotAreaMargin, IGraphModelWithPreferIndexData,
-        ICartesianGraphModel
+        ICartesianGraphModel, IRenderableGraphModel, ICursorGraphModel
     {
         /// <summary>
         /// Element names and attribute names.
@@ -271,7 +271,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Available <see cref="DynamicPropertyVariableModel"/> symbols.
         /// </summary>
-        public static readonly PropertySymbol RenderModeSymbol = ExposePropertySymbol<CartesianGraphModel>(RenderModeName, RenderMode.BestAvailable),
+        public static readonly PropertySymbol RenderModeSymbol = ExposePropertySymbol<CartesianGraphModel>(RenderModeName, RenderMode.Auto),
             PreferIndexDataSymbol = ExposePropertySymbol<CartesianGraphModel>(PreferIndexDataName, false),
             SuppressScaleLayoutSymbol = ExposePropertySymbol<CartesianGraphModel>(SuppressScaleLayoutName, false),
             PlotAreaMarginSymbol = ExposePropertySymbol<CartesianGraphModel>(PlotAreaMarginName, new SMThickness());

@@ -47,7 +47,7 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                return XName.Get(ComboboxModelName, CDContract.ControlDesigntimeNamespace.NamespaceName);
+                return XName.Get(ComboboxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName);
             }
         }
 

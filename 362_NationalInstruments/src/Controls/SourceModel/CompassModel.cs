@@ -75,7 +75,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName
         {
-            get { return XName.Get(CompassName, CDContract.ControlDesigntimeNamespace.NamespaceName); }
+            get { return XName.Get(CompassName, FrontPanelNamespaceSchema.ParsableNamespaceName); }
         }
 
         [XmlParserFactoryMethod(CompassName, FrontPanelNamespaceSchema.ParsableNamespaceName)]

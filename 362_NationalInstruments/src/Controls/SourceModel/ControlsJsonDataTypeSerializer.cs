@@ -13,7 +13,7 @@ namespace NationalInstruments.Controls.SourceModel
     /// <summary>
     /// Serializes HTML Source Model data types to the JSON equivalent.
     /// </summary>
-    public static class ControlsJsonDataTypeSerializer
+    public static partial class ControlsJsonDataTypeSerializer
     {
         private const string StartIndex = "startIndex";
         private const string DataName = "data";

@@ -66,7 +66,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Symbol for DefaultCursorForeground property.
         /// </summary>
-        public static readonly PropertySymbol DefaultCursorForegroundSymbol = ExposePropertySymbol<CursorLegendModel>(DefaultCursorForegroundName, propertySerializer: SMBrushPropertyExpressionSerializer.StaticInstance);
+        public static readonly PropertySymbol DefaultCursorForegroundSymbol = ExposePropertySymbol<CursorLegendModel>(DefaultCursorForegroundName, serializer: SMBrushPropertyExpressionSerializer.StaticInstance);
         public const string DefaultCursorForegroundName = "DefaultCursorForeground";
 
         #region DefaultCursorValuePresenter

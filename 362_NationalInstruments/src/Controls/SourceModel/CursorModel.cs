@@ -80,7 +80,7 @@ namespace NationalInstruments.Controls.SourceModel
                             // element's namespace so the element property resolves against the
                             // cursor type.
                             if (string.IsNullOrEmpty(visitBrushPropertyNameWithNamespace.Namespace))
-                                visitBrushPropertyNameWithNamespace.Namespace = uiElement.ParsedType.Namespace;
+                                visitBrushPropertyNameWithNamespace = new NameWithNamespace(visitBrushPropertyNameWithNamespace.Name, uiElement.ParsedType.Namespace);
 
                             // If the color is transparent, just remove the propertyValue from the element, since null indicates transparent.
                             if (smBrush.Color == SMColors.Transparent)
@@ -717,6 +717,11 @@ namespace NationalInstruments.Controls.SourceModel
         /// The name of the target color property.
         /// </summary>
         public const string TargetColorName = "TargetBrush";
+
+        /// <summary>
+        /// The name of the cursor's label visibility property (the component's LabelVisibility, as the divisions models name it).
+        /// </summary>
+        public const string LabelVisibilityName = "LabelVisibility";
 
         /// <summary>
         /// The name of the value visibiltiy property.

@@ -243,7 +243,7 @@ namespace NationalInstruments.Controls.SourceModel
                 // no space.
                 if (!digitalAxis.IsSet(LabelVisibilitySymbol))
                 {
-                    var labelVisibility = NationalInstruments.PanelRuntime.SMVisibilityConverter.ToVisibility(NationalInstruments.Core.SMVisibility.HideWhenEmpty);
+                    var labelVisibility = NationalInstruments.Controls.Runtime.SMVisibilityConverter.ToVisibility(NationalInstruments.Core.SMVisibility.HideWhenEmpty);
                     NameWithNamespace labelVisibilityName = AttributeName(model, UIComponentModel.LabelVisibilitySymbol);
                     uiElement.AttributePropertyValues.Add(labelVisibilityName, labelVisibility);
                 }

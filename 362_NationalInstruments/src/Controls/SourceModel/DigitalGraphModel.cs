@@ -171,7 +171,7 @@ namespace NationalInstruments.Controls.SourceModel
         }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(DigitalGraphName, Helpers.Design.XmlNamespace);
+        public override XName XmlElementName => XName.Get(DigitalGraphName, FrontPanelNamespaceSchema.ParsableNamespaceName);
         #endregion
 
         #region Methods
@@ -179,7 +179,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// Registers this factory for the DigitalGraph element so the parser builds the model from
         /// saved markup.
         /// </summary>
-        [XmlParserFactoryMethod(DigitalGraphName, Helpers.Design.XmlNamespace)]
+        [XmlParserFactoryMethod(DigitalGraphName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         public static DigitalGraphModel Create(IElementCreateInfo info)
         {
             var model = new DigitalGraphModel();
@@ -407,7 +407,7 @@ namespace NationalInstruments.Controls.SourceModel
                     // Each axis maps to a single property element, so collection stays null. Plots
                     // go into the shared _plots collection instead.
                     case CartesianAxisModel _:
-                        elementName = nameof(CartesianGraph.HorizontalAxis);
+                        elementName = nameof(DigitalGraph.HorizontalAxis);
                         collection = null;
                         break;
                     case DigitalAxisModel _:
@@ -415,7 +415,7 @@ namespace NationalInstruments.Controls.SourceModel
                         collection = null;
                         break;
                     case DigitalPlotModel _:
-                        elementName = nameof(CartesianGraph.Plots);
+                        elementName = nameof(DigitalGraph.Plots);
                         collection = _plots;
                         break;
                     default:

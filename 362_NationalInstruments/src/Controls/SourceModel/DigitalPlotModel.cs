@@ -145,12 +145,12 @@ namespace NationalInstruments.Controls.SourceModel
         }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(PlotName, Helpers.Design.XmlNamespace);
+        public override XName XmlElementName => XName.Get(PlotName, FrontPanelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Create a DigitalPlotModel.
         /// </summary>
-        [XmlParserFactoryMethod(PlotName, Helpers.Design.XmlNamespace)]
+        [XmlParserFactoryMethod(PlotName, FrontPanelNamespaceSchema.ParsableNamespaceName)]
         static public DigitalPlotModel Create(IElementCreateInfo info)
         {
             var model = new DigitalPlotModel();

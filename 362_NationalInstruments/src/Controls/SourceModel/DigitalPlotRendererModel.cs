@@ -20,7 +20,7 @@ namespace NationalInstruments.Controls.SourceModel
         public static readonly DynamicProperties.PropertySymbol IsGroupSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(IsGroupName);
 
         /// <summary>The PropertySymbol governing <see cref="Stroke"/></summary
-        public static readonly DynamicProperties.PropertySymbol StrokeSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(StrokeName, propertySerializer: SMBrushPropertyExpressionSerializer.StaticInstance);
+        public static readonly DynamicProperties.PropertySymbol StrokeSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(StrokeName, serializer: SMBrushPropertyExpressionSerializer.StaticInstance);
 
         /// <summary>The PropertySymbol governing <see cref="StrokeThickness"/></summary
         public static readonly DynamicProperties.PropertySymbol StrokeThicknessSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(StrokeThicknessName, defaultValue: 1.0);
@@ -29,10 +29,10 @@ namespace NationalInstruments.Controls.SourceModel
         public static readonly DynamicProperties.PropertySymbol ValuePresenterSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(ValuePresenterName, defaultValue: string.Empty);
 
         /// <summary>The PropertySymbol governing <see cref="RenderMode "/></summary>
-        public static readonly DynamicProperties.PropertySymbol RenderModeSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(RenderModeName, defaultValue: DigitalRenderMode.Normal);
+        public static readonly DynamicProperties.PropertySymbol RenderModeSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(RenderModeName, defaultValue: DigitalRenderMode.Simple);
 
         /// <summary>The PropertySymbol governing <see cref="TransitionLocation "/></summary>
-        public static readonly DynamicProperties.PropertySymbol TransitionLocationSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(TransitionLocationName, defaultValue: DigitalTransitionLocation.Start);
+        public static readonly DynamicProperties.PropertySymbol TransitionLocationSymbol = ExposePropertySymbol<DigitalPlotRendererModel>(TransitionLocationName, defaultValue: DigitalTransitionLocation.Edge);
         #endregion
 
         /// <summary>

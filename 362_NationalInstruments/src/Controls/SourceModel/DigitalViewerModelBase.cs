@@ -47,7 +47,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// The PropertySymbol governing DigitalData
         /// </summary>
-        public static readonly DynamicProperties.PropertySymbol DigitalDataSymbol = ExposePropertySymbol<DigitalViewerModelBase>(DigitalDataName, propertySerializer: NonValueExpressionSerializer.StaticInstance);
+        public static readonly DynamicProperties.PropertySymbol DigitalDataSymbol = ExposePropertySymbol<DigitalViewerModelBase>(DigitalDataName, serializer: NonValueExpressionSerializer.StaticInstance);
 
         /// <summary>
         /// The PropertySymbol governing IsReadOnly

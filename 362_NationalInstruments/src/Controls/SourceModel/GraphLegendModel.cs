@@ -82,7 +82,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <returns>One or more flags from <see cref="T:NationalInstruments.SourceModel.TransactionHints" /> indicating the resulting operation.</returns>
         protected override TransactionHints TransactionHintsForSymbol(PropertySymbol identifier, object newValue)
         {
-            if (identifier.Name == VisualModelConstants.WidthName)
+            if (identifier.Name == WidthPropertyName)
             {
                 // Width changes are treated as visual only, so resizing horizontally does not mark
                 // the document as needing a save.
@@ -94,7 +94,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc cref="VisualModel.IsSet" />
         public override bool IsSet(PropertySymbol symbol)
         {
-            if (symbol.Name == VisualModelConstants.WidthName)
+            if (symbol.Name == WidthPropertyName)
             {
                 // Reporting width as never set keeps it out of the persisted markup even after the
                 // user has resized the legend.

@@ -84,7 +84,7 @@ namespace NationalInstruments.Controls.SourceModel
 						plotModel.Renderer.LineStroke = rendererBrush;
 						// Thickness is copied only when the target has not set it explicitly, so a
 						// user-chosen value survives the copy.
-						if (plotModel.Renderer.SetProperties.All((kvp) => kvp.Key.Name != "LineThickness".NotLocalized()))
+						if (plotModel.Renderer.AllPropertyExpressions.All((kvp) => kvp.Key.Name != "LineThickness".NotLocalized()))
 						{
 							plotModel.Renderer.LineThickness = rendererModel.LineThickness;
 						}
@@ -94,12 +94,12 @@ namespace NationalInstruments.Controls.SourceModel
 						plotModel.Renderer.PointFill = rendererBrush;
 						// As with line thickness, point size and shape are copied only while the
 						// target leaves them unset.
-						if (plotModel.Renderer.SetProperties.All((kvp) => kvp.Key.Name != "PointSize".NotLocalized()))
+						if (plotModel.Renderer.AllPropertyExpressions.All((kvp) => kvp.Key.Name != "PointSize".NotLocalized()))
 						{
 							plotModel.Renderer.PointSize = rendererModel.PointSize;
 						}
 
-						if (plotModel.Renderer.SetProperties.All((kvp) => kvp.Key.Name != "PointShape".NotLocalized()))
+						if (plotModel.Renderer.AllPropertyExpressions.All((kvp) => kvp.Key.Name != "PointShape".NotLocalized()))
 						{
 							plotModel.Renderer.PointShape = rendererModel.PointShape;
 						}
@@ -108,7 +108,7 @@ namespace NationalInstruments.Controls.SourceModel
 					{
 						plotModel.Renderer.BarFill = rendererBrush;
 						// An explicitly set bar baseline on the target wins over the source value.
-						if (plotModel.Renderer.SetProperties.All((kvp) => kvp.Key.Name != "BarBaseline".NotLocalized()))
+						if (plotModel.Renderer.AllPropertyExpressions.All((kvp) => kvp.Key.Name != "BarBaseline".NotLocalized()))
 						{
 							plotModel.Renderer.BarBaseline = rendererModel.BarBaseline;
 						}
@@ -118,7 +118,7 @@ namespace NationalInstruments.Controls.SourceModel
 						plotModel.Renderer.AreaFill = rendererBrush;
 						// An explicitly set area baseline on the target wins over the source
 						// value.
-						if (plotModel.Renderer.SetProperties.All((kvp) => kvp.Key.Name != "AreaBaseline".NotLocalized()))
+						if (plotModel.Renderer.AllPropertyExpressions.All((kvp) => kvp.Key.Name != "AreaBaseline".NotLocalized()))
 						{
 							plotModel.Renderer.AreaBaseline = rendererModel.AreaBaseline;
 						}
@@ -228,7 +228,7 @@ namespace NationalInstruments.Controls.SourceModel
 			// The index counts only children of type TModel, so children of other types do not
 			// shift it.
 			var simpleList = parent.Components.OfType<TModel>();
-			int actualValue = simpleList.IndexOf(child);
+			int actualValue = simpleList.ToList().IndexOf(child);
 			// A child that is not found reports 0 rather than -1, which cannot be told apart from
 			// the first child.
 			return System.Math.Max(0, actualValue);

@@ -5,10 +5,10 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources;
 
 namespace NationalInstruments.Controls.SourceModel
 {
+    using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources;
     /// <summary>
     /// This model represents the <see cref="GridLines" />.
     /// </summary>

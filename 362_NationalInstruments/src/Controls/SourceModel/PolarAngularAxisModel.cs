@@ -219,7 +219,7 @@ namespace NationalInstruments.Controls.SourceModel
 				var visibilityName = AttributeName(model, UIComponentModel.LabelVisibilitySymbol);
 				// The label is always written as collapsed, whatever the model's own label
 				// visibility is.
-				uiElement.AttributePropertyValues.Add(visibilityName, SMVisibilityConverter.ToVisibility(SMVisibility.Collapsed));
+				uiElement.AttributePropertyValues.Add(visibilityName, Runtime.SMVisibilityConverter.ToVisibility(SMVisibility.Collapsed));
 			}
 
 			/// <summary>

@@ -242,7 +242,7 @@ namespace NationalInstruments.Controls.SourceModel
                 // The radius axis label is always collapsed in the generated markup, whatever the
                 // model's LabelVisibility holds.
                 var labelVisibilityAttrib = AttributeName(model, LabelVisibilitySymbol);
-                uiElement.AttributePropertyValues.Add(labelVisibilityAttrib, SMVisibilityConverter.ToVisibility(SMVisibility.Collapsed));
+                uiElement.AttributePropertyValues.Add(labelVisibilityAttrib, Runtime.SMVisibilityConverter.ToVisibility(SMVisibility.Collapsed));
             }
             #endregion
 

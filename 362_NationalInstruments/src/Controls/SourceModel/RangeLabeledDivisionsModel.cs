@@ -92,7 +92,7 @@ namespace NationalInstruments.Controls.SourceModel
                     else
                     {
                         // if force to 24 hour mode using system international time format, does nothing if it's using relative time or relative seconds.
-                        newKind = kind.Replace(searchString, ":", StringComparison.Ordinal);
+                        newKind = kind.Replace(searchString, ":");
                     }
                     return formatter.WithKind(newKind);
                 }
@@ -170,7 +170,7 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                return XName.Get(RangeLabeledDivisionsName, CDContract.ControlDesigntimeNamespace.NamespaceName);
+                return XName.Get(RangeLabeledDivisionsName, FrontPanelNamespaceSchema.ParsableNamespaceName);
             }
         }
         #endregion XML Element Name
@@ -353,7 +353,7 @@ namespace NationalInstruments.Controls.SourceModel
                             {
                                 // The axis tick label element needs extra padding on the side opposite the axis ie. an X axis element
                                 // on the left of the axis requires padding on the right and vice versa.
-                                Thickness padding = model.Owner is ColorScaleModel || cartesianAxis.Location == RelativeLocation.Left
+                                Thickness padding = model.Owner is ColorScaleModel || cartesianAxis.Location == RelativeLocation.Near
                                         ? new Thickness() { Left = 4 }
                                         : new Thickness() { Right = 4 };
                                 // Four units of padding go on the side away from the axis:

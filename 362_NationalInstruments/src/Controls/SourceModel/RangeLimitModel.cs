@@ -35,7 +35,7 @@ namespace NationalInstruments.Controls.SourceModel
 
         /// <summary>Models the Fill property.</summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes")]
-        public static readonly PropertySymbol FillSymbol = UIModel.ExposePropertySymbol<RangeLimitModel>(FillName, defaultValuePropertySerializer: SMBrushPropertyExpressionSerializer.StaticInstance);
+        public static readonly PropertySymbol FillSymbol = UIModel.ExposePropertySymbol<RangeLimitModel>(FillName, serializer: SMBrushPropertyExpressionSerializer.StaticInstance);
 
         /// <summary>Name of the Opacity property.</summary>
         public const string OpacityName = "Opacity";
@@ -49,7 +49,7 @@ namespace NationalInstruments.Controls.SourceModel
 
         /// <summary>Models the Stroke property.</summary>
         [SuppressMessage("Microsoft.Security", "CA2104:DoNotDeclareReadOnlyMutableReferenceTypes")]
-        public static readonly PropertySymbol StrokeSymbol = UIModel.ExposePropertySymbol<RangeLimitModel>(StrokeName, defaultValuePropertySerializer: SMBrushPropertyExpressionSerializer.StaticInstance);
+        public static readonly PropertySymbol StrokeSymbol = UIModel.ExposePropertySymbol<RangeLimitModel>(StrokeName, serializer: SMBrushPropertyExpressionSerializer.StaticInstance);
 
         /// <summary>Name of the StrokeStyle property.</summary>
         public const string StrokeStyleName = "StrokeStyle";
@@ -140,7 +140,7 @@ namespace NationalInstruments.Controls.SourceModel
                 {
                     case EnabledName:
                         // Enabled is mapped to Visibility.
-                        var enabledConverter = new BooleanToVisibilityConverter();
+                        var enabledConverter = new System.Windows.Controls.BooleanToVisibilityConverter();
                         uiElement.AttributePropertyValues.Add(attributeName, enabledConverter.Convert(propertyValue.CurrentValue, null, null, null));
                         break;
                     case FillName:

@@ -7,6 +7,9 @@ namespace NationalInstruments.Controls.SourceModel {
 	/// </summary>
 	[Flags]
 	public enum Renderers {
+		// No renderer (the plot model asks for it before falling back to Line).
+		None = 0,
+
 	/// <summary>
 	/// The point renderer is supported by the plot.
 	/// </summary>

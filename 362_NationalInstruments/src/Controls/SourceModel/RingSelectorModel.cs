@@ -206,6 +206,12 @@ namespace NationalInstruments.Controls.SourceModel
         }
 
         /// <summary>
+        /// Gets whether the choices are fixed to particular names and values: a ring's choices are the user's to edit
+        /// (as the diagram's ring constant answers).
+        /// </summary>
+        public bool HasFixedValuesAndNames => false;
+
+        /// <summary>
         /// Gets or sets the extra width for numeric part of the set control
         /// </summary>
         public double NumericValueWidth

@@ -137,7 +137,7 @@ namespace NationalInstruments.Controls.SourceModel
 			int scaleIndex = 0;
             if (scales != null && scales.Any())
             {
-                scaleIndex = scales.IndexOf(scale);
+                scaleIndex = scales.ToList().IndexOf(scale);
             }
 
             // Invariant culture keeps keys such as "2" the same on every locale, so saved name

@@ -36,7 +36,7 @@ namespace NationalInstruments.Controls.SourceModel
         public override object DefaultValue(PropertySymbol identifier)
         {
             string name = identifier.Name;
-            if (name == MinHeightName)
+            if (name == MinHeightSymbol.Name)
             {
                 // Kept equal to the constructor value, so MinHeight is never seen as changed from
                 // default on a fresh legend.
@@ -134,8 +134,8 @@ namespace NationalInstruments.Controls.SourceModel
             object newValue)
         {
             // Size changes are marked visual-only for the transaction system.
-            if (identifier.Name == HeightName ||
-                identifier.Name == WidthName)
+            if (identifier.Name == HeightPropertyName ||
+                identifier.Name == WidthPropertyName)
             {
                 return TransactionHints.Visual;
             }

@@ -36,7 +36,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Property symbol for the 'Location' property
         /// </summary>
-        public static readonly PropertySymbol LocationSymbol = ExposePropertySymbol<ScaleModel>(LocationName, RelativeLocation.MiddleCenter);
+        public static readonly PropertySymbol LocationSymbol = ExposePropertySymbol<ScaleModel>(LocationName, RelativeLocation.None);
 
         /// <summary>
         /// Property symbol for the 'MajorDivisions' property
@@ -268,7 +268,7 @@ namespace NationalInstruments.Controls.SourceModel
                 if (labelDataTemplate != null)
                 {
                     // Only the first content object of the template gets the scale color.
-                    labelDataTemplate.ContentObjects[0].AttributePropertyValues.Add(
+                    ((TypelessXamlElement)labelDataTemplate.ContentObjects[0]).AttributePropertyValues.Add(
                         new NameWithNamespace("Foreground", String.Empty),
                         scaleModel.ScaleColor);
 

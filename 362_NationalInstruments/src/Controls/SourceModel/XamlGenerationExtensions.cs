@@ -63,5 +63,12 @@ namespace NationalInstruments.Controls.SourceModel
         /// xmlns for Primitives namespace.
         /// </summary>
         public const string PrimitivesNamespace = "http://schemas.ni.com/controls/2009/xaml/presentation/primitives";
+
+        // The names the axis models use for the same namespaces, and WPF's own.
+        public const string PresentationXamlNamespace = ControlsNamespace;
+
+        public const string PresentationPrimitivesXamlNamespace = PrimitivesNamespace;
+
+        public const string XamlNamespace = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
     }
 }

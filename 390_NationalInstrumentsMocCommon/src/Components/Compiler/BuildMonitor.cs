@@ -123,7 +123,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             ComponentConfigurationReference componentConfigurationReference;
             using (_componentDefinitionEnvoy.AcquireModelReadLock())
             {
-                var componentSubtype = _componentDefinitionEnvoy.GetActiveComponentConfiguration().ComponentSubtype;
+                var componentSubtype = ComponentEnvoyExtensions.GetActiveComponentConfiguration(_componentDefinitionEnvoy).ComponentSubtype;
                 // Both checks throw NotSupported after PrepareForBuild has already reset state;
                 // the new token then stays registered but never progresses.
                 if (!(componentSubtype is IBuildableComponentSubtype))
@@ -138,7 +138,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                     throw new InvalidOperationException(NotSupported);
                 }
 
-                componentConfigurationReference = _componentDefinitionEnvoy.GetOwningComponentConfigurationReference();
+                componentConfigurationReference = ComponentEnvoyExtensions.GetOwningComponentConfigurationReference(_componentDefinitionEnvoy);
             }
 
             // The task is not awaited, so StartBuild returns at once; results arrive only through

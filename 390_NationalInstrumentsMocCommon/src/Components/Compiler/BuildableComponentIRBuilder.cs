@@ -16,8 +16,8 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             var buildableComponentRoot = (BuildableComponentRoot)componentRoot;
 
             // fill component file names
-            var componentConfiguration = ComponentDefinitionEnvoy.GetActiveComponentConfiguration();
-            buildableComponentRoot.ComponentOutputDirectory = componentConfiguration.GetOutputDirectory();
+            var componentConfiguration = ComponentEnvoyExtensions.GetActiveComponentConfiguration(ComponentDefinitionEnvoy);
+            buildableComponentRoot.ComponentOutputDirectory = ComponentConfigurationExtensions.GetOutputDirectory(componentConfiguration);
 
             var activeComponentConfigurationBuildableComponentSubtype = (IBuildableComponentSubtype)componentConfiguration.ComponentSubtype;
             var preferredOutputTopLevelFilePath = activeComponentConfigurationBuildableComponentSubtype.GetOutputTopLevelFilePath(componentConfiguration);
@@ -52,7 +52,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 {
                     if (properties.IconFileEnvoy is not null)
                     {
-                        buildableComponentRoot.IconFileRelativePath = properties.IconFileEnvoy.CalculateComponentMemberRelativeStoragePath();
+                        buildableComponentRoot.IconFileRelativePath = ComponentPathUtilities.CalculateComponentMemberRelativeStoragePath(properties.IconFileEnvoy);
                     }
 
                     buildableComponentRoot.EnableDebugging = properties.EnableDebugging;

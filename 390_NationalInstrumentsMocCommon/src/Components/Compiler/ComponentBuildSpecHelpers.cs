@@ -141,7 +141,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// </summary>
         internal static BuildSpec CreateBuildSpecForComponent(Envoy componentEnvoy, bool isForBuild)
         {
-            if (!componentEnvoy.IsComponentDefinitionEnvoy())
+            if (!ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(componentEnvoy))
             {
                 throw new ArgumentException("referencingEnvoy must be a ComponentDefinition envoy", nameof(componentEnvoy));
             }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
+using NationalInstruments.ExecutionFramework;
 
 namespace NationalInstruments.MocCommon.Components.Compiler
 {

@@ -82,7 +82,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             if (componentEditedEventArgs is ComponentDefinitionChangedEventArgs componentDefinitionChangedEventArgs)
             {
                 // A definition change is expected only from this envoy's own notification service.
-                Log.Assert(2943759644u, componentDefinitionChangedEventArgs.ComponentDefinition == AssociatedEnvoy.GetAssociatedComponentDefinition(), "Semantic change invoked for the wrong component!");
+                Log.Assert(2943759644u, componentDefinitionChangedEventArgs.ComponentDefinition == ComponentEnvoyExtensions.GetAssociatedComponentDefinition(AssociatedEnvoy), "Semantic change invoked for the wrong component!");
 
                 TriggerSemanticAnalysisAndCompile(CompileInvalidationMode.Default, nameof(HandleSemanticChange));
             }
@@ -91,7 +91,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 // Configuration changes cause a recompile only when they hit the active
                 // configuration; edits to inactive configurations are ignored.
                 if (componentEditedEventArgs is ComponentConfigurationChangedEventArgs componentConfigurationChangedEventArgs
-                    && componentConfigurationChangedEventArgs.ComponentConfiguration == AssociatedEnvoy.GetActiveComponentConfiguration())
+                    && componentConfigurationChangedEventArgs.ComponentConfiguration == ComponentEnvoyExtensions.GetActiveComponentConfiguration(AssociatedEnvoy))
                 {
                     TriggerSemanticAnalysisAndCompile(CompileInvalidationMode.Default, nameof(HandleSemanticChange));
                 }
@@ -158,7 +158,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 
             if (componentItemPropertiesChangedEventArgs != null)
             {
-                if (componentItemPropertiesChangedEventArgs.ComponentConfiguration == AssociatedEnvoy.GetActiveComponentConfiguration())
+                if (componentItemPropertiesChangedEventArgs.ComponentConfiguration == ComponentEnvoyExtensions.GetActiveComponentConfiguration(AssociatedEnvoy))
                 {
                     var componentItemProperties = componentItemPropertiesChangedEventArgs.ComponentItemProperties;
 
@@ -383,7 +383,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         {
             // The subtype is read before the null check, so an envoy without an active
             // configuration fails even when there is no default build spec.
-            var subtype = envoy.GetActiveComponentConfiguration().ComponentSubtypeIdentifier;
+            var subtype = ComponentEnvoyExtensions.GetActiveComponentConfiguration(envoy).ComponentSubtypeIdentifier;
 
             if (DefaultBuildSpec == null)
             {

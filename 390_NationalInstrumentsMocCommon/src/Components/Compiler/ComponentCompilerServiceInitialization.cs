@@ -36,7 +36,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 
             // To make component referenced by components discoverable, their disassociated envoys will be
             // bound to ComponentCompilerService. Besides them, we should skip the default component.
-            if (envoy.IsReferencedComponentEnvoy())
+            if (ComponentEnvoyExtensions.IsReferencedComponentEnvoy(envoy))
             {
                 // Referenced components are checked before the name test, so a referenced envoy
                 // stays bound even if it carries the default component name.

@@ -102,7 +102,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 
             // The active configuration may be null, in which case ConfigureComponentRoot skips the
             // namespace tree, members, support files and configuration symbols.
-            ActiveComponentConfiguration = ComponentDefinitionEnvoy.GetActiveComponentConfiguration();
+            ActiveComponentConfiguration = ComponentEnvoyExtensions.GetActiveComponentConfiguration(ComponentDefinitionEnvoy);
 
             // When the definition has no identifier, the empty content id is used so a root name
             // can still be formed.

@@ -115,7 +115,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         private ComponentMocPluginPlugin GetComponentMocPluginPluginForCompile(
              Envoy componentEnvoy)
         {
-            string subtypeId = componentEnvoy.GetActiveComponentConfiguration().ComponentSubtypeIdentifier;
+            string subtypeId = ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentEnvoy).ComponentSubtypeIdentifier;
             return GetComponentMocPluginPluginForCompile(subtypeId);
         }
 

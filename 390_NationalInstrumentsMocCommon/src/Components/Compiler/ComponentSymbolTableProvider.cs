@@ -64,7 +64,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                     return ReadOnlySymbolTable.Empty;
                 }
 
-                var activeComponentConfiguration = AssociatedEnvoy.GetActiveComponentConfiguration();
+                var activeComponentConfiguration = ComponentEnvoyExtensions.GetActiveComponentConfiguration(AssociatedEnvoy);
 
                 if (activeComponentConfiguration == null)
                 {
@@ -113,7 +113,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             {
                 SymbolChanged(this, new SymbolChangedEventArgs());
             }
-            else if (componentEditedEventArgs is ComponentConfigurationChangedEventArgs && ((ComponentConfigurationChangedEventArgs)componentEditedEventArgs).ComponentConfiguration == AssociatedEnvoy.GetActiveComponentConfiguration())
+            else if (componentEditedEventArgs is ComponentConfigurationChangedEventArgs && ((ComponentConfigurationChangedEventArgs)componentEditedEventArgs).ComponentConfiguration == ComponentEnvoyExtensions.GetActiveComponentConfiguration(AssociatedEnvoy))
             {
                 // This is only valid to pass to the compiler if the change made is for the active component configuration
                 SymbolChanged(this, new SymbolChangedEventArgs());
@@ -127,7 +127,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 return;
             }
 
-            if (componentConfigurationChangedEventArgs.ComponentConfiguration == AssociatedEnvoy.GetActiveComponentConfiguration())
+            if (componentConfigurationChangedEventArgs.ComponentConfiguration == ComponentEnvoyExtensions.GetActiveComponentConfiguration(AssociatedEnvoy))
             {
                 SymbolChanged(this, new SymbolChangedEventArgs());
             }

@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
+using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;
 
 namespace NationalInstruments.MocCommon.Components.Compiler

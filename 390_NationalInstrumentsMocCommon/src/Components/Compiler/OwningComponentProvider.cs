@@ -14,7 +14,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         public Envoy? GetOwningComponentDefinitionEnvoy(Envoy envoy)
         {
             // Returns null when the envoy has no owning component definition.
-            return envoy.GetOwningComponentDefinitionEnvoy();
+            return ComponentElementExtensions.GetOwningComponentDefinitionEnvoy(envoy);
         }
     }
 }

@@ -5,7 +5,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Component;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.MocCommon.Components.SourceModel;
-using NationalInstruments.MocCommon.Features;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.FeatureToggles;
 

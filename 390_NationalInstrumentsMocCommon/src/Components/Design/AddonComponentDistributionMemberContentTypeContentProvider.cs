@@ -57,7 +57,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                 ComponentType componentType;
                 // Reached only when the base already accepts the envoy, so the type lookup is
                 // skipped for rejected envoys.
-                shouldAdd = envoy.TryGetComponentTypeUnsafe(out componentType) && componentType == ComponentType.Library;
+                shouldAdd = ComponentEnvoyExtensions.TryGetComponentTypeUnsafe(envoy, out componentType) && componentType == ComponentType.Library;
             }
             return shouldAdd;
         }

@@ -10,7 +10,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Industry;
 using NationalInstruments.Controls.Shell;
 
 using NationalInstruments.Design;

@@ -285,7 +285,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             }
 
             // A component whose type cannot be resolved is rejected.
-            if (!componentEnvoy.TryGetComponentTypeUnsafe(out var componentType))
+            if (!ComponentEnvoyExtensions.TryGetComponentTypeUnsafe(componentEnvoy, out var componentType))
             {
                 return false;
             }

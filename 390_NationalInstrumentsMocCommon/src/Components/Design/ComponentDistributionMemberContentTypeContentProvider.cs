@@ -54,7 +54,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             ComponentType componentType;
             if (TryGetComponentType(member, hint, out componentType))
             {
-                category = componentType.GetComponentDisplayName();
+                category = ComponentTypeExtensions.GetComponentDisplayName(componentType);
             }
 
             // A null display name, or an envoy that is not a component, falls back to the base
@@ -97,7 +97,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         internal static IReadOnlyCollection<Envoy> GetPotentialComponentMemberEnvoys(Envoy targetEnvoy)
         {
             return targetEnvoy.GetDescendantsBreadthFirst().OfType<Envoy>()
-                .Where(envoy => envoy.IsComponentDefinitionEnvoy() && envoy.Name != DefaultComponentHelpers.DefaultComponentName)
+                .Where(envoy => ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(envoy) && envoy.Name != DefaultComponentHelpers.DefaultComponentName)
                 .ToHashSet();
         }
         #endregion
@@ -111,7 +111,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             // value before using it.
             componentType = ComponentType.Library;
 
-            return compEnvoy != null && compEnvoy.IsComponentDefinitionEnvoy() && compEnvoy.TryGetComponentTypeUnsafe(out componentType);
+            return compEnvoy != null && ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(compEnvoy) && ComponentEnvoyExtensions.TryGetComponentTypeUnsafe(compEnvoy, out componentType);
         }
     }
 }

@@ -10,11 +10,9 @@ using NationalInstruments.ContextualHelp.View;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.Restricted.FeatureToggles;
-using NationalInstruments.ResourceStrings;
 using NationalInstruments.Shell;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Shell.Design;
 
 namespace NationalInstruments.MocCommon.Components.Design
 {
@@ -48,7 +46,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// </summary>
         public override string DocumentTypeName
         {
-            get { return ComponentDefinition?.ComponentType.GetComponentDisplayName(); }
+            get { return ComponentDefinition == null ? null : ComponentTypeExtensions.GetComponentDisplayName(ComponentDefinition.ComponentType); }
         }
 
         /// <summary>

@@ -24,7 +24,6 @@ using NationalInstruments.Search;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.UI;
 
 namespace NationalInstruments.MocCommon.Components.Design
 {
@@ -535,7 +534,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
                 Log.ReportErrorInternal(2506508312, "incomingEnvoy is null!");
             }
-            var targetOwnerDefinition = (ComponentDefinition)incomingEnvoy.GetOwningComponentDefinitionEnvoy()?.ReferenceDefinition;
+            var targetOwnerDefinition = (ComponentDefinition)ComponentElementExtensions.GetOwningComponentDefinitionEnvoy(incomingEnvoy)?.ReferenceDefinition;
             if (targetOwnerDefinition != null)
             {
                 if (ViewModel == null)

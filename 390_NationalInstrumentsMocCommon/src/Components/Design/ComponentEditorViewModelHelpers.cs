@@ -14,7 +14,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Verification;
 
 namespace NationalInstruments.MocCommon.Components.Design
 {
@@ -118,7 +117,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
             Envoy componentEnvoy = componentLockedSourceFile.Envoy;
 
-            ComponentDefinition componentDefinition = componentEnvoy.GetAssociatedComponentDefinition();
+            ComponentDefinition componentDefinition = ComponentEnvoyExtensions.GetAssociatedComponentDefinition(componentEnvoy);
 
             IList<ILockedSourceFile> filesToClose = new List<ILockedSourceFile>();
             // Only the names of the dragged envoys are kept, because reparenting returns new
@@ -378,7 +377,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
         private static bool IsEnvoyUnderDefaultComponent(this Envoy envoy)
         {
-            ComponentDefinition ownerComponentDefinition = envoy.GetSelfOrOwningComponentDefinitionEnvoy()?.GetAssociatedComponentDefinition();
+            ComponentDefinition ownerComponentDefinition = ComponentElementExtensions.GetSelfOrOwningComponentDefinitionEnvoy(envoy)?.GetAssociatedComponentDefinition();
             ComponentDefinition defaultComponentDefinition = envoy.Project.GetDefaultComponentEnvoy()?.GetAssociatedComponentDefinition();
 
             // When the project has no default component this is always false, so no dependency is

@@ -326,7 +326,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// <param name="message">Message to be added to the table.</param>
         /// <param name="componentItemRowContent">band new row at which message is created.</param>
         /// <returns> The group message added to the corresponding row in the table.</returns>
-        private Message<IRowContent> CreateMessageFromErrorOrWarning(IMessage message, ComponentItemRowContent componentItemRowContent)
+        private Message<IRowContent> CreateMessageFromErrorOrWarning(NationalInstruments.SourceModel.IMessage message, ComponentItemRowContent componentItemRowContent)
         {
             // The model severity is converted to the table's own severity scale. The message is
             // always placed on the tree column of the row.
@@ -339,7 +339,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// </summary>
         /// <param name="errorMessage">Message whose corresponding row is to be fetched from the table.</param>
         /// <returns>Corresponding row content for the message.</returns>
-        private IRowContent GetCorrespondingRowContent(IMessage errorMessage)
+        private IRowContent GetCorrespondingRowContent(NationalInstruments.SourceModel.IMessage errorMessage)
         {
             var hintEnvoy = errorMessage.HintElement as Envoy;
             if (hintEnvoy != null)

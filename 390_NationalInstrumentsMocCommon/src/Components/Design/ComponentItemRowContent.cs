@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
         internal PathData Path { get; private set; }
 
-        public HashSet<IMessage> ErrorMessages { get; }
+        public HashSet<NationalInstruments.SourceModel.IMessage> ErrorMessages { get; }
 
         private readonly string[] _booleanComponentItemPropertyNames = { "Exported", "TopLevel", "AlwaysInclude" };
 
@@ -76,7 +76,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         private IComponentSubtype ComponentSubtypeForDataSource => DataSource
             ?.ComponentViewModel?.InEditConfigurationViewModel?.ComponentConfiguration.ComponentSubtype;
 
-        internal bool IsNamespaceRow => QualifiedScopeServiceHelpers.IsScopingEnvoy(EnvoyForRow) || EnvoyForRow.IsComponentEnvoyHierarchyRoot();
+        internal bool IsNamespaceRow => QualifiedScopeServiceHelpers.IsScopingEnvoy(EnvoyForRow) || ComponentEnvoyExtensions.IsComponentEnvoyHierarchyRoot(EnvoyForRow);
 
         public ComponentItemRowContent(
             ComponentItemDataSource dataSource,
@@ -188,7 +188,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         {
             var cd = DataSource.ComponentDefinition;
             return cd.ComponentType != ComponentType.Library ||
-                   cd.ReferencingEnvoy.GetActiveComponentConfiguration().IsBuildableOnCurrentTarget();
+                   ComponentEnvoyExtensions.GetActiveComponentConfiguration(cd.ReferencingEnvoy).IsBuildableOnCurrentTarget();
         }
 
         private bool CanModelDefinitionTypeBeAlwaysIncluded()

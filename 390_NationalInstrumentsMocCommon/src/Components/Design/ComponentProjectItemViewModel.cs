@@ -9,14 +9,12 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Controls.Shell.Design;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -59,7 +57,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 		private static bool CanImportFiles(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
 		{
 			var item = parameter.Parameter.Parameter as ProjectItemViewModel;
-			return item != null && ComponentCommandUtilities.CanImportFiles(item.Envoy.GetSelfOrOwningComponentDefinition());
+			return item != null && ComponentCommandUtilities.CanImportFiles(ComponentElementExtensions.GetSelfOrOwningComponentDefinition(item.Envoy));
 		}
 
 		private static void HandleImportFile(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
@@ -67,7 +65,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 			var item = parameter.Parameter.Parameter as ProjectItemViewModel;
 			if (item != null)
 			{
-				var componentDefinition = item.Envoy.GetSelfOrOwningComponentDefinition();
+				var componentDefinition = ComponentElementExtensions.GetSelfOrOwningComponentDefinition(item.Envoy);
 				var namespaceToAddTo = GetNamespaceToAddTo(componentDefinition, item.Envoy);
 
 				// Discard the returned Task because we do not need to wait for the operation.
@@ -197,7 +195,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 				}
 				else
 				{
-					namespaceEnvoy = ComponentDefinition.AddNewNamespaceUnderRootNamespace(folderName);
+					namespaceEnvoy = ComponentDefinitionExtensions.AddNewNamespaceUnderRootNamespace(ComponentDefinition, folderName);
 				}
 			}
 
@@ -488,7 +486,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 					return CanAddItemReturnValues.NamespaceInvalidName;
 				}
 
-				if (!componentDefinition.CanAddAsExistingFile(LongPath.GetExtension(fileName)))
+				if (!ComponentDefinitionExtensions.CanAddAsExistingFile(componentDefinition, LongPath.GetExtension(fileName)))
 				{
 					return CanAddItemReturnValues.DocumentMemberNotAllowed;
 				}

@@ -12,7 +12,6 @@ using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Commands;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.Components.Design

@@ -265,7 +265,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 			}
 			if (DragDataContainsFileExternalToProjectFolder(dragData))
 			{
-				ShowDragDropTooltipMessage(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ComponentDocument_DraggingLinkedFileToComponent, ComponentDefinition.ComponentType.GetComponentDisplayName()));
+				ShowDragDropTooltipMessage(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ComponentDocument_DraggingLinkedFileToComponent, ComponentTypeExtensions.GetComponentDisplayName(ComponentDefinition.ComponentType)));
 				return false;
 			}
 			bool flag2 = AreDraggedFromWindowsExplorer(dragData);
@@ -275,12 +275,12 @@ namespace NationalInstruments.MocCommon.Components.Design
 				{
 					if (DragDataContainsFolders(dragData))
 					{
-						ShowDragDropTooltipMessage(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ComponentDocument_CannotDragFolder, ComponentDefinition.ComponentType.GetComponentDisplayName()));
+						ShowDragDropTooltipMessage(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ComponentDocument_CannotDragFolder, ComponentTypeExtensions.GetComponentDisplayName(ComponentDefinition.ComponentType)));
 						return false;
 					}
 					if (!ComponentCommandUtilities.CanImportFiles(ComponentDefinition))
 					{
-						ShowDragDropTooltipMessage(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ComponentDocument_CannotImportToNewUnsavedComponentProject, ComponentDefinition.ComponentType.GetComponentDisplayName()));
+						ShowDragDropTooltipMessage(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ComponentDocument_CannotImportToNewUnsavedComponentProject, ComponentTypeExtensions.GetComponentDisplayName(ComponentDefinition.ComponentType)));
 						return false;
 					}
 				}

@@ -305,7 +305,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                 {
                     rowViewModel = new FileReferenceRowViewModel(content, dataSource, source);
                 }
-                else if (envoy.IsScopingEnvoy() || envoy.IsComponentEnvoyHierarchyRoot())
+                else if (envoy.IsScopingEnvoy() || ComponentEnvoyExtensions.IsComponentEnvoyHierarchyRoot(envoy))
                 {
                     rowViewModel = new NamespaceRowViewModel(content, dataSource, source);
                 }

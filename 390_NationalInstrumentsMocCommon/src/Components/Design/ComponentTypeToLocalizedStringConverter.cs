@@ -18,7 +18,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// <param name="parameter">Converter parameter.</param>
         /// <param name="culture">Culture info.</param>
         /// <returns>The component type as a localized string.</returns>
-        public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture) => ((ComponentType)value!).GetComponentDisplayName();
+        public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture) => NationalInstruments.MocCommon.Components.SourceModel.ComponentTypeExtensions.GetComponentDisplayName(((ComponentType)value!));
 
         /// <inheritdoc/>
         public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture)

@@ -396,7 +396,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// <summary>
         /// The default <see cref="Envoy" /> that item should be placed under if no other parent is defined.
         /// </summary>
-        public Envoy DefaultParentEnvoy => ComponentDefinition.GetDefaultParentEnvoy();
+        public Envoy DefaultParentEnvoy => ComponentDefinitionExtensions.GetDefaultParentEnvoy(ComponentDefinition);
 
         #endregion
         
@@ -568,7 +568,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
             // Targets outside this component are a caller error and raise an argument exception
             // rather than being ignored.
-            if (parentEnvoy.GetOwningComponentDefinitionEnvoy() != componentDefinition.ReferencingEnvoy)
+            if (ComponentElementExtensions.GetOwningComponentDefinitionEnvoy(parentEnvoy) != componentDefinition.ReferencingEnvoy)
             {
                 ExceptionGenerator.ThrowArgument(FormattableString.Invariant($"The new parent {parentEnvoy} for the items being reparented should be under the component {componentDefinition}."));
             }

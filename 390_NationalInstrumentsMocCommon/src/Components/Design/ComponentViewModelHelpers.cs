@@ -19,10 +19,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Design;
 using NationalInstruments.Linking;
-using NationalInstruments.MocCommon.Components.Design.CommandHandlers;
-using NationalInstruments.MocCommon.Components.Design.ProjectExplorer;
 using NationalInstruments.MocCommon.Components.Resources;
-using NationalInstruments.MocCommon.Components.Shell;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.ProjectExplorer.Design;
@@ -33,7 +30,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using static NationalInstruments.MocCommon.Components.SourceModel.ComponentElementExtensions;
 using static NationalInstruments.MocCommon.Components.Resources.LocalizedStrings;
-using NationalInstruments.ModelServices;
 using ComponentSourceTableViewModelHelpers = NationalInstruments.MocCommon.Components.ViewModelElements.ComponentSourceTableViewModelHelpers;
 
 namespace NationalInstruments.MocCommon.Components.Design
@@ -360,7 +356,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             ProjectItemViewModel? projectItemViewModel = projectExplorer.FindProjectItemViewModel(envoy);
             if (projectItemViewModel == null)
             {
-                Envoy? owningComponentEnvoy = envoy.GetOwningComponentDefinitionEnvoy();
+                Envoy? owningComponentEnvoy = ComponentElementExtensions.GetOwningComponentDefinitionEnvoy(envoy);
                 if (owningComponentEnvoy != null)
                 {
                     var owningComponentItemViewModel =
@@ -390,7 +386,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         }
 
         internal static IEnumerable<ComponentSourceTableRowViewModel> GetComponentSourceTableRowViewModels(
-            ComponentDocument componentDocument,
+            this ComponentDocument componentDocument,
             bool returnRootNamespaceIfNoneSelected = false)
         {
             var sct = componentDocument.ComponentViewModel.ComponentSourceTableViewModel;

@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.Distributions.Design;
 using NationalInstruments.MocCommon.Distributions.SourceModel;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.MocCommon.Components.Design
@@ -22,7 +23,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         {
             // This factory binds only to component definition envoys, which narrows the keyword
             // binding declared on the class.
-            return envoy.IsComponentDefinitionEnvoy();
+            return ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(envoy);
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace NationalInstruments.MocCommon.Components.Design
     /// this further to a component's root namespace.
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IProvideMergeScriptData))]
-    [Core.BindsToKeyword("NameScopingEnvoy")]
+    [NationalInstruments.Core.BindsToKeyword("NameScopingEnvoy")]
     internal sealed class DistributionEditorMergeScriptDataServiceForNamespaceFactory : DistributionEditorMergeScriptDataServiceFactory<DistributionEditorMergeScriptDataServiceForComponentFactory.MergeScriptDataService>
     {
         protected override bool VerifyBindingCore(Envoy envoy)

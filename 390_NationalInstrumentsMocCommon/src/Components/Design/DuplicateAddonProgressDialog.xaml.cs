@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.MocCommon.Components.Design
 {

@@ -161,7 +161,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                 }
                 else
                 {
-                    newNamespace = ComponentDefinition.AddNewNamespace(folderName, Envoy);
+                    newNamespace = ComponentDefinitionExtensions.AddNewNamespace(ComponentDefinition, folderName, Envoy);
                 }
             }
 

@@ -10,7 +10,7 @@ namespace NationalInstruments.MocCommon.Components.Design
    /// <summary>
    /// Items of this type cannot be component members.
    /// </summary>
-   [DisallowAsComponentMember]
+   [NationalInstruments.MocCommon.Components.SourceModel.DisallowAsComponentMember]
    [EnvoyManagerContainer]
    [PartMetadata("ExportIdentifier", ExportIdentifierKey)]
    internal class PackageInterfaceDocumentType : EnvoyManagerDocumentType
@@ -73,7 +73,7 @@ namespace NationalInstruments.MocCommon.Components.Design
          }
 
          // A build specification envoy already is the preferred parent.
-         if (parent.IsBuildSpecificationEnvoy())
+         if (NationalInstruments.MocCommon.Components.SourceModel.BuildSpecificationExtensions.IsBuildSpecificationEnvoy(parent))
          {
             return parent;
          }

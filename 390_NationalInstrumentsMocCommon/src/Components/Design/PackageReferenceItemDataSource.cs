@@ -2,7 +2,6 @@ using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.MocCommon.Components.SourceModel;
-using NationalInstruments.MocCommon.UI;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

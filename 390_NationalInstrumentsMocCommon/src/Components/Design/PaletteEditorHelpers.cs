@@ -127,7 +127,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             PaletteContentCategory rootPaletteCategory,
             PaletteDefinition paletteDefinition)
         {
-            var componentDefinition = paletteDefinition.GetSelfOrOwningComponentDefinition();
+            var componentDefinition = ComponentElementExtensions.GetSelfOrOwningComponentDefinition(paletteDefinition);
             if (componentDefinition is null)
             {
                 return;
@@ -139,7 +139,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             var componentContentsInOrder = from envoy in componentDefinition.AssociatedEnvoyHierarchyRoot.Envoys
                                            orderby envoy.Name.Last
                                            select envoy;
-            var componentConfiguration = componentEnvoy.GetActiveComponentConfiguration();
+            var componentConfiguration = ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentEnvoy);
             var lockedSourceFilesToDispose = new List<ILockedSourceFile>();
             try
             {

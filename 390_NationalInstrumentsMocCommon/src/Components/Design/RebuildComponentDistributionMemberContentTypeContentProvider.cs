@@ -1,9 +1,7 @@
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Linq;
-using NationalInstruments.DataAccess;
 using NationalInstruments.Design;
-using NationalInstruments.FrontEnd;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.Distributions.Design;
 using NationalInstruments.SourceModel.Envoys;
@@ -33,7 +31,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             if (base.ShouldAddEnvoyItem(envoy))
             {
                 // An envoy whose component type cannot be read is left out.
-                return envoy.TryGetComponentTypeUnsafe(out var componentType) && 
+                return ComponentEnvoyExtensions.TryGetComponentTypeUnsafe(envoy, out var componentType) && 
                                                           componentType == SourceModel.ComponentType.Application;
             }
 

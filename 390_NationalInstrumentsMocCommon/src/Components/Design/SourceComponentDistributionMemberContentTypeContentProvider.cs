@@ -1,9 +1,7 @@
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Linq;
-using NationalInstruments.DataAccess;
 using NationalInstruments.Design;
-using NationalInstruments.FrontEnd;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.Distributions.Design;
 using NationalInstruments.SourceModel.Envoys;
@@ -35,13 +33,13 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
                 // If the type cannot be read, the envoy is still added when it is a component
                 // definition.
-                if (envoy.TryGetComponentTypeUnsafe(out var componentType))
+                if (ComponentEnvoyExtensions.TryGetComponentTypeUnsafe(envoy, out var componentType))
                 {
                     return componentType == SourceModel.ComponentType.Library;
                 }
                 else
                 {
-                    return envoy.IsComponentDefinitionEnvoy();
+                    return ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(envoy);
                 }
             }
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MocCommon.Components.Packaging.Builders;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;

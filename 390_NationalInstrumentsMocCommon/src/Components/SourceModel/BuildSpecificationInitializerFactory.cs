@@ -32,6 +32,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 return BindingKeyword.Empty;
             }
 
+            public void InitializeProject()
+            {
+            }
+
             public void FinalizeInitialization(Envoy envoy, bool newDefinition)
             {
                 // Linking runs only for a brand new definition; loading or re-initializing an

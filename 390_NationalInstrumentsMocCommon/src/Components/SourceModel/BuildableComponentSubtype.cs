@@ -1,9 +1,7 @@
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Debug;
 using NationalInstruments.MocCommon.Components.Resources;
-using NationalInstruments.SharedEditor;
 using NationalInstruments.SourceModel.Envoys;
 using System;
 using System.Windows.Controls;
@@ -13,7 +11,6 @@ using NationalInstruments.PackageManagement.SourceModel;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Windows.Wpf;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {

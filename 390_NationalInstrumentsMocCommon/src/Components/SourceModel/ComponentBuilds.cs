@@ -11,7 +11,6 @@ using NationalInstruments.MocCommon.Components.Compiler;
 using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Verification;
 using ModelResources = NationalInstruments.MocCommon.Components.Resources.LocalizedStrings;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel

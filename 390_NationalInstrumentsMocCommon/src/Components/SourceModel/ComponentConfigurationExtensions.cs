@@ -5,7 +5,6 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.TargetLinking;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.FeatureToggles;
 using static NationalInstruments.MocCommon.Components.SourceModel.BuildSpecificationExtensions;

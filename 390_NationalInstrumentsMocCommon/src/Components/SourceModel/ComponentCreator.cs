@@ -2,7 +2,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Verification;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {

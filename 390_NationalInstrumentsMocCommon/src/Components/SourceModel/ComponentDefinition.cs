@@ -5,20 +5,16 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.Resources;
-using NationalInstruments.MocCommon.Modeling;
 using NationalInstruments.PackageManagement.SourceModel; 
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Strings;
-using NationalInstruments.SCT.SourceModel;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {
@@ -84,6 +80,31 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 		/// The schema associated with a Component Definition
 		/// </summary>
 		public const string SchemaUri = "http://www.ni.com/GComponent.xsd";
+
+		/// <summary>
+		/// The schema under the names other files read it by: the namespace of the component's elements and of its
+		/// distribution member content type identifiers.
+		/// </summary>
+		public const string ElementNamespace = SchemaUri;
+
+		/// <inheritdoc cref="ElementNamespace"/>
+		public const string ComponentNamespaceUri = SchemaUri;
+
+		/// <inheritdoc cref="ElementNamespace"/>
+		public const string ComponentCompleteNamespaceName = SchemaUri;
+
+		/// <summary>
+		/// The model definition type under the name other files read it by.
+		/// </summary>
+		public const string ModelDefinitionTypeName = ModelDefinitionTypeString;
+
+		/// <summary>
+		/// The expanded names ({namespace}name) of the application and library component type keywords.
+		/// </summary>
+		public const string ApplicationCompleteName = "{" + SchemaUri + "}" + ApplicationComponentTypeStringForBindsToKeywordOnly;
+
+		/// <inheritdoc cref="ApplicationCompleteName"/>
+		public const string LibraryCompleteName = "{" + SchemaUri + "}" + LibraryComponentTypeStringForBindsToKeywordOnly;
 
 		/// <summary>
 		/// The default file extension

@@ -56,7 +56,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <summary>
         /// Factory method for deserialization of ComponentDependencyContent
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, GComponentSchemaDefinitions.GComponentNamespace)]
+        [XmlParserFactoryMethod(ElementName, GComponentSchema.NamespaceName)]
         private static ComponentDependencyContent CreateComponentDependencyContent(IElementCreateInfo elementCreateInfo)
         {
             // Both saved properties start empty, and no target is set until both have been
@@ -83,7 +83,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <summary>
         /// XmlElementName
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, GComponentSchemaDefinitions.GComponentNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, GComponentSchema.NamespaceName);
 
         /// <summary>
         /// The name of the Component Definition Envoy that a reference to this is refering to.

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Dfir.Support;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.SourceModel;

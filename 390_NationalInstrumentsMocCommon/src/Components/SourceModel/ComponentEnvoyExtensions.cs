@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel.Envoys;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.SourceModel.Envoys.Toolbox;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {

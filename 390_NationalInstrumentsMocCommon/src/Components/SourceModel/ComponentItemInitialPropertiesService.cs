@@ -5,7 +5,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using System.ComponentModel;
 using System.ComponentModel.Composition;
-using NationalInstruments.ReferenceModel;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {

@@ -9,7 +9,6 @@ using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.SourceModel.Persistence;
 using System;
 using System.Xml.Linq;
-using NationalInstruments.PlatformFramework.Presentation;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.Common.ErrorReporting;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -1,4 +1,3 @@
-using NationalInstruments.Common.ComponentModel;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.SourceModel.Envoys;

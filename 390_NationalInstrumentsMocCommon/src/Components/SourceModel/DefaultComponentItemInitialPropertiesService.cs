@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.ReferenceModel;
 using NationalInstruments.MocCommon.Design;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel

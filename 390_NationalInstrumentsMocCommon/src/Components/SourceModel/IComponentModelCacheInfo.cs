@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
-using NationalInstruments.Reflection;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
@@ -27,7 +26,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, ComponentXmlConstants.XmlNamespace);
+                return XName.Get(ElementName, GComponentSchema.XmlNamespace);
             }
         }
         
@@ -69,7 +68,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             }
         }
 
-        [XmlParserFactoryMethod(ElementName, ComponentXmlConstants.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, GComponentSchema.XmlNamespace)]
         internal static new BasicModelCache Create(IElementCreateInfo elementCreateInfo)
         {
             var newObject = new ComponentModelCache();
@@ -464,7 +463,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, ComponentXmlConstants.XmlNamespace); }
+            get { return XName.Get(ElementName, GComponentSchema.XmlNamespace); }
         }
 
         public string Name { get; internal set; }
@@ -541,7 +540,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
         public string ComponentSubtypeIdentifier { get; internal set; }
 
-        [XmlParserFactoryMethod(ElementName, ComponentXmlConstants.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, GComponentSchema.XmlNamespace)]
         internal static ComponentConfigurationModelCache Create(IElementCreateInfo elementCreateInfo)
         {
             var newObject = new ComponentConfigurationModelCache();

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Tools;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {

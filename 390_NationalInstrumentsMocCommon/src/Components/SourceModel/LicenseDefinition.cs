@@ -145,8 +145,8 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// Creates an instance of the <see cref="LicenseDefinition"/> class from the given <see cref="IElementCreateInfo"/>.
         /// </summary>
         /// <param name="elementCreateInfo">The info containing the properties of this instance.</param>
-        [XmlParserFactoryMethod(ElementName, Component.SourceModel.GComponentSchema.NamespaceName)]
-        [ExportDefinitionFactory(ElementName, Component.SourceModel.GComponentSchema.NamespaceName)]
+        [XmlParserFactoryMethod(ElementName, GComponentSchema.NamespaceName)]
+        [ExportDefinitionFactory(ElementName, GComponentSchema.NamespaceName)]
         public static LicenseDefinition Create(IElementCreateInfo elementCreateInfo)
         {
             LicenseDefinition licenseDefinition = new LicenseDefinition();

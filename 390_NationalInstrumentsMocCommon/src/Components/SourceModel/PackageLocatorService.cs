@@ -11,7 +11,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.SourceModel;
 using StringComparer = System.StringComparer;
-using NationalInstruments.MocCommon.Components.Addons;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {

@@ -21,7 +21,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         }
 
         /// <inheritdoc />
-        public void InitializeFromCommandLine(Project project, CommandLineArguments arguments)
+        public void InitFromCommandLine(Project project, CommandLineArguments arguments)
         {
         }
 

@@ -29,5 +29,9 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         public void FinalizeInitialization(Envoy envoy, bool newDefinition)
         {
         }
+
+        public void InitializeProject()
+        {
+        }
     }
 }

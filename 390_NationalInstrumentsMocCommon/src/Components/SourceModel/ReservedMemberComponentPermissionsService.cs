@@ -23,7 +23,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         #region Fields
         private readonly PrivateMemberLock _lockForLockedState = new PrivateMemberLock("LockedStateLock");
 
-        private HashSet<Compiler.IExecutionService> _memberExecutionServices = new HashSet<Compiler.IExecutionService>();
+        private HashSet<NationalInstruments.Compiler.IExecutionService> _memberExecutionServices = new HashSet<NationalInstruments.Compiler.IExecutionService>();
 
         private HashSet<string> _lockedEnvoyNames = new HashSet<string>();
 
@@ -161,7 +161,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
         private void StartObservingExecutionService(Envoy envoy)
         {
-            var componentExecutionService = envoy.QueryService<Compiler.IExecutionService>().FirstOrDefault();
+            var componentExecutionService = envoy.QueryService<NationalInstruments.Compiler.IExecutionService>().FirstOrDefault();
             if (componentExecutionService != null)
             {
                 // The member's current lock state is recorded before subscribing, so a member that
@@ -196,7 +196,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             // name that was stored when the member was locked.
             var envoyDependencyName = envoy.MakeRelativeDependencyName().ToUserVisibleString();
 
-            Compiler.IExecutionService componentExecutionServiceToRemove;
+            NationalInstruments.Compiler.IExecutionService componentExecutionServiceToRemove;
             using (_lockForLockedState.Acquire())
             {
                 componentExecutionServiceToRemove = _memberExecutionServices.FirstOrDefault(e => e.AssociatedEnvoy == envoy);
@@ -241,13 +241,13 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
         private void StopObservingMemberExecutionServices()
         {
-            List<Compiler.IExecutionService> observedServices;
+            List<NationalInstruments.Compiler.IExecutionService> observedServices;
             using (_lockForLockedState.Acquire())
             {
                 // The services are copied and the state is cleared under the lock. Unsubscribing
                 // happens afterwards, outside the lock, so handlers are not detached while the
                 // lock is held.
-                observedServices = new List<Compiler.IExecutionService>(_memberExecutionServices);
+                observedServices = new List<NationalInstruments.Compiler.IExecutionService>(_memberExecutionServices);
                 _memberExecutionServices.Clear();
                 _lockedEnvoyNames.Clear();
                 _reservedMemberEnvoys.Clear();
@@ -261,7 +261,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
         private void HandleExecutionServicePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == nameof(Compiler.IExecutionService.Permissions))
+            if (e.PropertyName == nameof(NationalInstruments.Compiler.IExecutionService.Permissions))
             {
                 var envoyService = (EnvoyService)sender;
                 // Events from a detached service are ignored, so a closing member cannot add stale
@@ -284,7 +284,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             if (((EnvoyService)sender).IsDetached)
                 return;
 
-            var executionService = (Compiler.IExecutionService)sender;
+            var executionService = (NationalInstruments.Compiler.IExecutionService)sender;
             if (e.HasBecomeReserved)
             {
                 HandleMemberReserved(executionService.AssociatedEnvoy);

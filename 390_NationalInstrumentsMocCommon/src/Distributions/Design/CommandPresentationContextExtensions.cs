@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Linking.Design;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.MocCommon.Components.SourceModel;

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using NationalInstruments.Linking.Design;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.MocCommon.Distributions.Design

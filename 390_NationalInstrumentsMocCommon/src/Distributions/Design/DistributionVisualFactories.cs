@@ -75,8 +75,8 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                 LabelMargin = LabelMargin
             });
 
-        private static readonly Lazy<NationalInstruments.Shell.TextBoxFactory> _distributionGroupTextBoxInstance =
-            new Lazy<NationalInstruments.Shell.TextBoxFactory>(() => new NationalInstruments.Shell.TextBoxFactory
+        private static readonly Lazy<NationalInstruments.Design.TextBoxFactory> _distributionGroupTextBoxInstance =
+            new Lazy<NationalInstruments.Design.TextBoxFactory>(() => new NationalInstruments.Design.TextBoxFactory
             {
                 CreateLabel = true,
                 LabelOrientation = Orientation.Vertical,

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.MocCommon.Views;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.MocCommon.Distributions.Design

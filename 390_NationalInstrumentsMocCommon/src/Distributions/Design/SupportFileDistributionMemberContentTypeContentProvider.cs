@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.ExecutionEditor.Design;
 using NationalInstruments.MocCommon.Distributions.SourceModel;
 using NationalInstruments.ProjectExplorer.Design;
 

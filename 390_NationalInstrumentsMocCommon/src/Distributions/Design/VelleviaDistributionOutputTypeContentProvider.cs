@@ -14,7 +14,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Utilities.Wpf.MarkupExtensions;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -266,7 +265,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         {
             if (parameter.Parameter is DistributionOutputViewModel distributionOutputViewModel)
             {
-                var currentPackageName = distributionOutputViewModel.DistributionOutput.GetCustomVelleviaPackageName();
+                var currentPackageName = VelleviaDistributionOutputTypeHelpers.GetCustomVelleviaPackageName(distributionOutputViewModel.DistributionOutput);
                 var newPackageName = TextCommandParameter.GetText(parameter);
 
                 var shouldSetPackageName = true;
@@ -293,7 +292,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
                     // step.
                     using (var transaction = distributionOutputViewModel.DistributionOutput.TransactionManager.BeginTransaction("Set VELLEVIA PackageName"))
                     {
-                        distributionOutputViewModel.DistributionOutput.SetPackageName(newPackageName);
+                        VelleviaDistributionOutputTypeHelpers.SetPackageName(distributionOutputViewModel.DistributionOutput, newPackageName);
                         transaction.Commit();
                     }
                 }
@@ -314,7 +313,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             // in this case disable the command and indicate the package name to be the default package name.
             if (distributionOutputViewModel?.IsAttachedPropertyAllowed(VelleviaDistributionOutputType.CustomVelleviaPackageNamePropertySymbol) ?? false)
             {
-                var currentPackageName = distributionOutputViewModel.DistributionOutput.GetCustomVelleviaPackageName();
+                var currentPackageName = VelleviaDistributionOutputTypeHelpers.GetCustomVelleviaPackageName(distributionOutputViewModel.DistributionOutput);
                 // Writing the stored name into the parameter refreshes the text box each time the
                 // command state is evaluated.
                 TextCommandParameter.SetText(parameter, currentPackageName);
@@ -845,7 +844,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             {
                 // Uses abstract "./package_name/version" value.
                 return LongPath.Combine(
-                    distributionOutput.GetVelleviaPackageName(),
+                    VelleviaDistributionOutputTypeHelpers.GetVelleviaPackageName(distributionOutput),
                     distributionOutput.DistributionDefinition.Version.ToString(),
                     member.RelativeLocation);
             }

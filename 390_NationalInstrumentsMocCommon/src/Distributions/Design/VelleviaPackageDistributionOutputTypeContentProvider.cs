@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             canExecute = canExecute && (viewModel?.IsAttachedPropertyAllowed(isStoreProductPropertySymbol) ?? false);
             // Infrastructure packages cannot be store products; viewModel is non-null here because
             // canExecute is already false otherwise.
-            canExecute = canExecute && viewModel.DistributionOutput.GetDistributionCategory() != DistributionCategory.Infrastructure;
+            canExecute = canExecute && VelleviaDistributionOutputTypeHelpers.GetDistributionCategory(viewModel.DistributionOutput) != DistributionCategory.Infrastructure;
 
             // The checkbox shows as checked only while it is enabled, so a disabled option never
             // appears selected even if the stored value is true.

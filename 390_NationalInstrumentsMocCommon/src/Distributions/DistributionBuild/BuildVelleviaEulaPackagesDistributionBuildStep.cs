@@ -132,16 +132,16 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             {
                 using (distributionOutput.AcquireModelReadLock())
                 {
-                    if (string.IsNullOrWhiteSpace(distributionOutput.GetMaintainerEmail()))
+                    if (string.IsNullOrWhiteSpace(VelleviaDistributionOutputTypeHelpers.GetMaintainerEmail(distributionOutput)))
                     {
-                        AppendControlFileLine(eulaControlBuilder, "Maintainer", distributionOutput.GetMaintainerName());
+                        AppendControlFileLine(eulaControlBuilder, "Maintainer", VelleviaDistributionOutputTypeHelpers.GetMaintainerName(distributionOutput));
                     }
                     else
                     {
                         AppendControlFileLine(eulaControlBuilder,
                                               "Maintainer",
-                                              distributionOutput.GetMaintainerName() + " <" +
-                                              distributionOutput.GetMaintainerEmail() + ">");
+                                              VelleviaDistributionOutputTypeHelpers.GetMaintainerName(distributionOutput) + " <" +
+                                              VelleviaDistributionOutputTypeHelpers.GetMaintainerEmail(distributionOutput) + ">");
                     }
                 }
             }

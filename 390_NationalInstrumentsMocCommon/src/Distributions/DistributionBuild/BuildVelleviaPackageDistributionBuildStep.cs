@@ -35,7 +35,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
 
             // The recorded path is recomputed from the package name and must match the file
             // GenerateNipkgAsync writes.
-            var packageFilePath = PackageBuildHelpers.BuildPackageFilePath(distributionDefinition, distributionDefinition.DistributionOutput.GetVelleviaPackageName());
+            var packageFilePath = PackageBuildHelpers.BuildPackageFilePath(distributionDefinition, VelleviaDistributionOutputTypeHelpers.GetVelleviaPackageName(distributionDefinition.DistributionOutput));
             state.GetBuildArtifactsRecorder().RecordBuildArtifact(packageFilePath);
             
         }

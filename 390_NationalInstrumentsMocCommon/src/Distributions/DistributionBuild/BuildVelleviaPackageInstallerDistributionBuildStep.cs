@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Threading;
 using System.Threading.Tasks;
 using NationalInstruments.Core.IO;
-using NationalInstruments.Core.Specialized;
 using NationalInstruments.MocCommon.Distributions.SourceModel;
 using NationalInstruments.PackageManagement;
 

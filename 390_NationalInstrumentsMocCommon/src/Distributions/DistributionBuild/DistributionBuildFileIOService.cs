@@ -9,7 +9,6 @@ using System.Text;
 using System.Threading.Tasks;
 
 using NationalInstruments.Compiler;
-using NationalInstruments.Composition.Utilities;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.MocCommon.Components.Resources;

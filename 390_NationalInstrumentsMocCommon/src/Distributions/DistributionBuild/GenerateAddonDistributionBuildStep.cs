@@ -107,7 +107,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             using (distribution.AcquireModelReadLock())
             {
                 providesPropertyValue = distributionOutputDefinition.IsAttachedPropertyAllowed(VelleviaDistributionOutputType.ProvidesPropertySymbol)
-                    ? distributionOutputDefinition.GetProvides() : "";
+                    ? VelleviaDistributionOutputTypeHelpers.GetProvides(distributionOutputDefinition) : "";
             }
 
             return PackageInterfaceDefinition.CreateAndInitializePackageInterfaceDefinition(

@@ -21,7 +21,6 @@ using NationalInstruments.Shell;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using JetBrains.Annotations;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
@@ -228,7 +227,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
         /// <param name="cancellationToken">An optional cancellation token that the caller can use to cancel the build.</param>
         /// <param name="progressToken">A progress token used to report the current progress of the build.</param>
         public static Task<DistributionBuildOutput> BuildDistributionDefinitionAsync(DistributionDefinition distributionDefinition,
-        [NotNull]IDistributionOutputStrategy outputStrategy, bool ignoreTargetRestrictions, CompileCancellationToken cancellationToken, ProgressToken progressToken)
+        [JetBrains.Annotations.NotNull]IDistributionOutputStrategy outputStrategy, bool ignoreTargetRestrictions, CompileCancellationToken cancellationToken, ProgressToken progressToken)
         {
             var distributionBuilder = new DistributionBuilder(distributionDefinition, outputStrategy, cancellationToken, progressToken)
             {
@@ -295,7 +294,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             // use the company. Example: company "Acme Corp", file "License.rtf" gives
             // "eula-acmecorp-license".
             if (outputDef.IsAttachedPropertyAllowed(VelleviaDistributionOutputType.CustomVelleviaPackageNamePropertySymbol))
-                packageName = "eula-" + outputDef.GetVelleviaPackageName() + '-' + fileNameNoExtension; 
+                packageName = "eula-" + VelleviaDistributionOutputTypeHelpers.GetVelleviaPackageName(outputDef) + '-' + fileNameNoExtension; 
             else
                 packageName = "eula-" + distributionDefinition.Company + '-' + fileNameNoExtension;
 
@@ -321,9 +320,9 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
 
                 var outputDefinition = distributionDefinition.DistributionOutput;
 
-                return Package.CreateBuilder(outputDefinition.GetVelleviaPackageName())
+                return Package.CreateBuilder(VelleviaDistributionOutputTypeHelpers.GetVelleviaPackageName(outputDefinition))
                     .WithPackageVersion(distributionDefinition.Version.ToString())
-                    .WithDisplayName(outputDefinition.GetPackageDisplayName())
+                    .WithDisplayName(VelleviaDistributionOutputTypeHelpers.GetPackageDisplayName(outputDefinition))
                     .WithDisplayVersion(new Version(distributionDefinition.Version.Major,
                         distributionDefinition.Version.Minor,
                         distributionDefinition.Version.Build).ToString())

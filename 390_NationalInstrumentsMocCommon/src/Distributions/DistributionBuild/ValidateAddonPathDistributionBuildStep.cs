@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Threading.Tasks;
 
-using NationalInstruments.Composition.Utilities;
 using NationalInstruments.Core.IO;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.MocCommon.Distributions.SourceModel;

@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
 
             // Both the maintainer email and the name must be non-empty. A null value and an empty
             // string are treated the same way.
-            if (!string.IsNullOrEmpty(distributionOutput.GetMaintainerEmail()) && !string.IsNullOrEmpty(distributionOutput.GetMaintainerName()))
+            if (!string.IsNullOrEmpty(VelleviaDistributionOutputTypeHelpers.GetMaintainerEmail(distributionOutput)) && !string.IsNullOrEmpty(VelleviaDistributionOutputTypeHelpers.GetMaintainerName(distributionOutput)))
                 return;
 
             distributionBuilder.ErrorsProvider.AddErrorAndAbortBuild(LocalizedStrings.DistributionDocument_VelleviaAuthorError);
@@ -75,7 +75,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
 
         private static void CheckForInvalidPackageName(DistributionDefinition distributionDefinition, DistributionBuilder distributionBuilder)
         {
-            if (!distributionDefinition.DistributionOutput.HasValidVelleviaPackageName())
+            if (!VelleviaDistributionOutputTypeHelpers.HasValidVelleviaPackageName(distributionDefinition.DistributionOutput))
                 distributionBuilder.ErrorsProvider.AddError(LocalizedStrings.DistributionDocument_InvalidPackageNameFormat_Custom);
         }
 
@@ -86,7 +86,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             // conflict.
             foreach (var ar in distributionDefinition.ReferencingEnvoy.Project.GetAbstractedPackageReferences())
             {
-                if (string.Equals(ar.VelleviaPackageName, distributionDefinition.DistributionOutput.GetVelleviaPackageName(), StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(ar.VelleviaPackageName, VelleviaDistributionOutputTypeHelpers.GetVelleviaPackageName(distributionDefinition.DistributionOutput), StringComparison.OrdinalIgnoreCase))
                     distributionBuilder.ErrorsProvider.AddError(LocalizedStrings.DistributionDocument_NameConflict);
             }
         }

@@ -4,7 +4,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Updates;
 using System.Collections.Generic;
 
 namespace NationalInstruments.MocCommon.Distributions.SourceModel

@@ -12,7 +12,6 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.MocCommon.Distributions.DistributionBuild;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.Envoys;
 using NationalInstruments.Compiler;
 
 namespace NationalInstruments.MocCommon.Distributions.SourceModel

@@ -10,7 +10,6 @@ using NationalInstruments.PackageManagement;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.XmlPersistence.SourceModel;
 
 namespace NationalInstruments.MocCommon.Distributions.SourceModel
 {

@@ -3,12 +3,10 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.Dataflow.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.DataProviders;
 using NationalInstruments.Compiler;
 using System.Xml.Linq;
 using NationalInstruments.MocCommon.SourceModel;
@@ -28,7 +26,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 		/// </summary>
 		/// <param name="distributionOutput">Metadata service associated with the distribution output</param>
 		/// <returns>Output Strategy connected to this distribution output</returns>
-		public abstract IDistributionOutputStrategy CreateOutputStrategy(DistributionOutput distributionOutput);
+		public abstract NationalInstruments.MocCommon.Distributions.DistributionBuild.IDistributionOutputStrategy CreateOutputStrategy(DistributionOutput distributionOutput);
 
 		/// <summary>
 		/// Event handler to be invoked when this strategy is added to a distribution output.

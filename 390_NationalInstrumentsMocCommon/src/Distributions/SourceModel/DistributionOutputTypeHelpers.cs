@@ -84,7 +84,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 		/// <param name="relativeImportance">Sort the output types by this property.
 		/// Lower relative importance value indicate higher priority.</param>
 		/// <param name="bindingKeywords">List of keywords to support binding.</param>
-		public ExportDistributionOutputTypeAttribute(string outputTypeIdentifier, string commandLineBuilderName, Type typeForResources, string displayNameResourceKey = null, double relativeImportance = 0.5, string[] bindingKeywords = null) :
+		public ExportDistributionOutputTypeAttribute(string outputTypeIdentifier, string commandLineBuilderName, Type typeForResources, string displayNameResourceKey = null, double relativeImportance = 0.5, params string[] bindingKeywords) :
 			base(typeof(IDistributionOutputType))
 		{
 			// Each property set here becomes an entry in the export's metadata and is read back

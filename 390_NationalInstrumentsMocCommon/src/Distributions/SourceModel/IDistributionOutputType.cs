@@ -22,6 +22,6 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
       /// <summary>Creates a distribution output strategy to handle performing the output portion of the build for this distribution.</summary>
       /// <param name="distributionOutput">The distribution output.</param>
       /// <returns>The newly created strategy.</returns>
-      IDistributionOutputStrategy CreateOutputStrategy(DistributionOutput distributionOutput);
+      NationalInstruments.MocCommon.Distributions.DistributionBuild.IDistributionOutputStrategy CreateOutputStrategy(DistributionOutput distributionOutput);
    }
 }

@@ -1,3 +1,5 @@
+using NationalInstruments.Core;
+
 namespace NationalInstruments.MocCommon.Distributions.SourceModel
 {
     using System.ComponentModel.Composition;

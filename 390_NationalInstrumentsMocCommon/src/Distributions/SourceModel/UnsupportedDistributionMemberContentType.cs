@@ -2,7 +2,6 @@ using NationalInstruments.MocCommon.Distributions.DistributionBuild;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Updates;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -13,7 +13,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
     /// <summary>
     /// Exposes all of the NI Package properties.
     /// </summary>
-    [InheritedExposeAttachedProperties(typeof(VelleviaDistributionOutputType), DistributionDataNamespaces.GCompSchema,
+    [InheritedExposeAttachedProperties(typeof(VelleviaDistributionOutputType), GComponentSchema.XmlNamespace,
         "DistributionOutputType:NiPackage",
         "DistributionOutputType:NiPackageInstaller")]
     public abstract class VelleviaDistributionOutputType : DistributionOutputType, IFirstComponentAddedInitializer
@@ -31,7 +31,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing the display name of the NI Package to be used in the VELLEVIA user interface.
         /// </summary>
-        internal static readonly PropertySymbol PackageDisplayNamePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(PackageDisplayNamePropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol PackageDisplayNamePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(PackageDisplayNamePropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.StringSerializer,
             EnlistAttachedPropertyChanged,
             PackageDisplayNameDefaultValue,
@@ -51,7 +51,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing the custom name of the NI Package.
         /// </summary>
-        internal static readonly PropertySymbol CustomVelleviaPackageNamePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(CustomVelleviaPackageNamePropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol CustomVelleviaPackageNamePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(CustomVelleviaPackageNamePropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.StringSerializer,
             EnlistAttachedPropertyChanged,
             CustomVelleviaPackageNameDefaultValue,
@@ -71,7 +71,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing the provides value used in the NI Package (used by VELLEVIA).
         /// </summary>
-        internal static readonly PropertySymbol ProvidesPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(ProvidesPropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol ProvidesPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(ProvidesPropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.StringSerializer,
             EnlistAttachedPropertyChanged,
             _providesDefaultValue,
@@ -92,7 +92,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing the (top level) author (or organization) name used in the NI Package (used by VELLEVIA).
         /// </summary>
-        internal static readonly PropertySymbol MaintainerNamePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(MaintainerNamePropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol MaintainerNamePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(MaintainerNamePropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.StringSerializer,
             EnlistAttachedPropertyChanged,
             _maintainerNameDefaultValue,
@@ -112,7 +112,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing the (top level) author (or organization) email used in the NI Package (used by VELLEVIA).
         /// </summary>
-        internal static readonly PropertySymbol MaintainerEmailPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(MaintainerEmailPropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol MaintainerEmailPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(MaintainerEmailPropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.StringSerializer,
             EnlistAttachedPropertyChanged,
             _maintainerEmailDefaultValue,
@@ -131,7 +131,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing the URL specified by the user (used by VELLEVIA).
         /// </summary>
-        internal static readonly PropertySymbol HomepagePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(HomepagePropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol HomepagePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(HomepagePropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.StringSerializer,
             EnlistAttachedPropertyChanged,
             HomepageDefaultValue,
@@ -151,7 +151,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing the type of software that the distribution represents (used by VELLEVIA).
         /// </summary>
-        internal static readonly PropertySymbol DistributionCategoryPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(DistributionCategoryPropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol DistributionCategoryPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(DistributionCategoryPropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.CreateEnumSerializer<DistributionCategory>(),
             EnlistAttachedPropertyChanged,
             DistributionCategoryDefaultValue,
@@ -171,7 +171,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// Indicates whether or not the installer contains a relative file package (as opposed to a normal file package). True = relative, false = normal
         /// </summary>
-        internal static readonly PropertySymbol RelativeFilePackagePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(RelativeFilePackagePropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol RelativeFilePackagePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(RelativeFilePackagePropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.BooleanSerializer,
             EnlistAttachedPropertyChanged,
             RelativeFilePackageDefaultValue,

@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
@@ -84,7 +83,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 		/// </summary>
 		/// <param name="distributionOutput">Distribution Output</param>
 		/// <returns>Instance of an <see cref="VelleviaPackageOutputStrategy"/></returns>
-		public override IDistributionOutputStrategy CreateOutputStrategy(DistributionOutput distributionOutput)
+		public override NationalInstruments.MocCommon.Distributions.DistributionBuild.IDistributionOutputStrategy CreateOutputStrategy(DistributionOutput distributionOutput)
 		{
 			// The agent type is read from the model, so the read lock has to be held while the
 			// property is evaluated.

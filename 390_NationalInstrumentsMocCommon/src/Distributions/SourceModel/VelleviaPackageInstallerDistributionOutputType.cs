@@ -13,7 +13,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
     [ExportDistributionOutputTypeAttribute(Identifier, "nipackageinstaller",
         typeof(VelleviaPackageInstallerDistributionOutputType), null, 0.3, Identifier)]
     [PartMetadata("ExportIdentifier", ExportIdentifierGuid)]
-    [ExposeAttachedProperties(typeof(VelleviaPackageInstallerDistributionOutputType), DistributionDataNamespaces.GCompSchema,
+    [ExposeAttachedProperties(typeof(VelleviaPackageInstallerDistributionOutputType), GComponentSchema.XmlNamespace,
         Identifier)]
     public sealed class VelleviaPackageInstallerDistributionOutputType : VelleviaDistributionOutputType
     {
@@ -35,7 +35,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing if the installer will include the depedencies in the installer
         /// </summary>
-        internal static readonly PropertySymbol IncludeDependenciesInInstallerPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(IncludeDependenciesInInstallerPropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol IncludeDependenciesInInstallerPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(IncludeDependenciesInInstallerPropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.BooleanSerializer,
             EnlistAttachedPropertyChanged,
             IncludeDependenciesInInstallerDefaultValue,
@@ -51,7 +51,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing if the installer will use "==" strict version
         /// </summary>
-        internal static readonly PropertySymbol ForceStrictVersionInInstallerPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(ForceStrictVersionInInstallerPropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol ForceStrictVersionInInstallerPropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(ForceStrictVersionInInstallerPropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.BooleanSerializer,
             EnlistAttachedPropertyChanged,
             ForceStrictVersionInInstallerDefaultValue,
@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         /// <summary>
         /// The <see cref="PropertySymbol"/> representing if the installer will include the certificates package
         /// </summary>
-        internal static readonly PropertySymbol IncludeNiCertificatesPackagePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(IncludeNiCertificatesPackagePropertyName, DistributionDataNamespaces.GCompSchema),
+        internal static readonly PropertySymbol IncludeNiCertificatesPackagePropertySymbol = ExposeEnlistedDistributionOutputProperty(XName.Get(IncludeNiCertificatesPackagePropertyName, GComponentSchema.XmlNamespace),
             PropertySerializers.BooleanSerializer,
             EnlistIncludeNICertificatesPackagePropertyChanged,
             IncludeNiCertificatesPackageDefaultValue,

@@ -12,7 +12,7 @@ namespace NationalInstruments.Controls.Shell
     /// its child items, a leaf none.
     /// </summary>
     /// <typeparam name="T">The type of the value the item carries.</typeparam>
-    public class FilteredTreeViewDataItem<T> : IFilteredTreeViewDataItem
+    public class FilteredTreeViewDataItem<T> : IFilteredTreeViewDataItem<T>
     {
         /// <summary>
         /// Makes an item.

@@ -740,6 +740,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <inheritdoc />
         private protected override void OnDetachingFromTree(IElementServices services)
         {
+            Detaching?.Invoke(this, EventArgs.Empty);
             Project?.RemoveLinkedEnvoy(this);
             UnbindServices();
             base.OnDetachingFromTree(services);

@@ -10,7 +10,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <param name="envoy">The envoy, or null.</param>
         /// <returns>The name.</returns>
-        public static string MakeDebugAbsoluteQualifiedName(Envoy envoy)
+        public static string MakeDebugAbsoluteQualifiedName(this Envoy envoy)
         {
             if (envoy == null)
             {

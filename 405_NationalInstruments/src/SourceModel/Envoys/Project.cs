@@ -289,6 +289,10 @@ namespace NationalInstruments.SourceModel.Envoys
             {
                 linked.OnLinkedEnvoysChanged(new[] { envoy }, LinkedEnvoysChangedReason.EnvoyAdded);
             }
+            if (envoys.Count > 1)
+            {
+                LinkedEnvoysUpdated?.Invoke(this, new LinkedEnvoysUpdatedEventArgs(envoy, LinkedEnvoysUpdatedReason.DebuggingEditorLinkAdded));
+            }
         }
 
         /// <summary>
@@ -316,6 +320,7 @@ namespace NationalInstruments.SourceModel.Envoys
             {
                 linked.OnLinkedEnvoysChanged(new[] { envoy }, LinkedEnvoysChangedReason.EnvoyRemoved);
             }
+            LinkedEnvoysUpdated?.Invoke(this, new LinkedEnvoysUpdatedEventArgs(envoy, LinkedEnvoysUpdatedReason.LinkRemoved));
         }
 
         /// <summary>

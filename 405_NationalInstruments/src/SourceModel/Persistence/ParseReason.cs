@@ -51,6 +51,9 @@ namespace NationalInstruments.SourceModel.Persistence
         PropertyCut = 2048,
 
         /// <summary>A model is reconciled with its saved form.</summary>
-        Reconcile = 4096
+        Reconcile = 4096,
+
+        /// <summary>Content is parsed into an existing model; the identifiers it refers to may be remapped.</summary>
+        Content = 8192
     }
 }

@@ -1,4 +1,5 @@
 using NationalInstruments.ComponentEditor.Resources;
+using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir.Component;
 using System.Collections.Generic;

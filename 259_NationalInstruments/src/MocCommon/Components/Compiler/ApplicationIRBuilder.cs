@@ -44,7 +44,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 				if (subtypeProperties.IconFileEnvoy is not null)
 				{
 					// Without an icon file the relative icon path is left unchanged.
-					appRootComponentRoot.IconFileRelativePath = subtypeProperties.IconFileEnvoy.CalculateComponentMemberRelativeStoragePath();
+					appRootComponentRoot.IconFileRelativePath = ComponentPathUtilities.CalculateComponentMemberRelativeStoragePath(subtypeProperties.IconFileEnvoy);
 				}
 
 				appRootComponentRoot.EnableBackgroundExecutionWarning = subtypeProperties.EnableBackgroundExecutionWarning;

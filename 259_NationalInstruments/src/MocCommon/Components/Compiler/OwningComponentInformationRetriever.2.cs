@@ -24,14 +24,14 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         }
 
         /// <summary>
-        /// This method retrieves the <see cref="OwningComponentInformation"/> for a give <see cref="SpecAndQName"/>.
+        /// This method retrieves the <see cref="OwningComponentInformation"/> for a given <see cref="CompileSpecification"/>.
         /// </summary>
-        /// <param name="specAndQName">The <see cref="SpecAndQName"/> for which we need to get component information</param>
+        /// <param name="compileSpecification">The <see cref="CompileSpecification"/> for which we need to get component information</param>
         /// <returns>A task whose result is the owning component information, or <see cref="OwningComponentInformation.Invalid"/> if the target cannot be resolved.</returns>
-        public virtual async Task<OwningComponentInformation> RetrieveOwningComponentInformationAsync(SpecAndQName specAndQName)
+        public virtual async Task<OwningComponentInformation> RetrieveOwningComponentInformationAsync(CompileSpecification compileSpecification)
         {
             // Only the first envoy found is used when the name resolves to several.
-            var targetEnvoy = (await _targetScope.ResolveAsync(specAndQName.QualifiedName.Name)).FirstOrDefault();
+            var targetEnvoy = (await _targetScope.ResolveAsync(compileSpecification.Name.SourceName)).FirstOrDefault();
             if (targetEnvoy == null)
             {
                 // An unresolved name gives Invalid rather than null, so callers need no null

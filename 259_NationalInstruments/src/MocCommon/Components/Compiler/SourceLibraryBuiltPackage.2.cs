@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using NationalInstruments.ComponentEditor.SourceModel.ComponentCompilation;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 

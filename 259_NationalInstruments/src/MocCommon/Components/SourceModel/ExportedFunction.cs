@@ -4,13 +4,11 @@ using System.Linq;
 using Foundation;
 
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Types;
 
 using NationalInstruments.Core;
 
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Moc;
 
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

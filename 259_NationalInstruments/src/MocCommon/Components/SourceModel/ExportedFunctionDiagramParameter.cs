@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
+using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;

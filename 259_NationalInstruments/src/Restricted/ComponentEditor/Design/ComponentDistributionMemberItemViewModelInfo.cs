@@ -46,8 +46,8 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
             string resourcePath = @"Resources/Component";
             // && short-circuits, so TryGetComponentTypeUnsafe only runs for component definition
             // envoys. If the type cannot be resolved, the generic path is kept.
-            if (selectedQualifiedTarget.IsComponentDefinitionEnvoy() &&
-                selectedQualifiedTarget.TryGetComponentTypeUnsafe(out ComponentType type))
+            if (ComponentExtensions.IsComponentDefinitionEnvoy(selectedQualifiedTarget) &&
+                ComponentExtensions.TryGetComponentTypeUnsafe(selectedQualifiedTarget, out ComponentType type))
             {
                 resourcePath = type.GetComponentIconResourcePath();
             }
@@ -81,14 +81,14 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
         {
             // For a component definition whose type does not resolve, nothing is yielded and the
             // sequence is empty.
-            if (associatedMemberItem.SelectedQualifiedTarget.IsComponentDefinitionEnvoy())
+            if (ComponentExtensions.IsComponentDefinitionEnvoy(associatedMemberItem.SelectedQualifiedTarget))
             {
-                if (associatedMemberItem.SelectedQualifiedTarget.TryGetComponentTypeUnsafe(out ComponentType type))
+                if (ComponentExtensions.TryGetComponentTypeUnsafe(associatedMemberItem.SelectedQualifiedTarget, out ComponentType type))
                 {
                     // The label comes from the resolved component type, not the generic localized
                     // string.
                     yield return new ChoiceCommandParameterChoice("Component", 
-                        null, type.GetComponentDisplayName());
+                        null, ComponentExtensions.GetComponentDisplayName(type));
                 }
             }
             else

@@ -33,7 +33,7 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
                     return ExtendedQualifiedName.NoComponent;
                 }
 
-                ComponentDefinition componentDefinition = envoy.GetSelfOrOwningComponentDefinition();
+                ComponentDefinition componentDefinition = ComponentExtensions.GetSelfOrOwningComponentDefinition(envoy);
 
                 if (componentDefinition != null)
                 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml.Linq;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 
@@ -24,6 +25,24 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
         #endregion
 
         /// <inheritdoc />
-        public string MemberContentTypeId { get; private set; }
+        public XName MemberContentTypeId { get; private set; }
+
+        /// <inheritdoc />
+        public bool HasInstallableLocation { get; private set; }
+
+        /// <inheritdoc />
+        public IEnumerable<VelleviaRootLocation> SupportedRootLocations { get; private set; }
+
+        /// <inheritdoc />
+        public bool DisallowsSupportFileContentType { get; private set; }
+
+        /// <inheritdoc />
+        public IEnumerable<BindingKeyword> BindingKeywords { get; private set; }
+
+        /// <inheritdoc />
+        public IEnumerable<string> FileExtensions { get; private set; }
+
+        /// <inheritdoc />
+        public double Weight { get; private set; }
     }
 }

@@ -103,7 +103,7 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
             {
                 throw new System.ArgumentException("Component envoy must be rooted: " + Envoys.EnvoyNameDebugHelper.MakeDebugAbsoluteQualifiedName(componentEnvoy), nameof(componentEnvoy));
             }
-            if (!componentEnvoy.IsComponentDefinitionEnvoy())
+            if (!ComponentExtensions.IsComponentDefinitionEnvoy(componentEnvoy))
             {
                 throw new System.ArgumentException(string.Format(System.Globalization.CultureInfo.InvariantCulture,
                     "Envoy must be a component envoy: {0}, Definition type: {1}",
@@ -232,32 +232,19 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
         }
 
         /// <inheritdoc/>
-        public override System.Collections.Generic.IEnumerable<Envoys.Envoy> GetAllTopLevelEnvoys()
-            => GetEnvoysHelper(Configuration.TopLevelEnvoys);
-
-        /// <summary>
-        /// The passed sequence is read from Configuration before this method runs, so the getters
-        /// would throw a null reference if resolution fails. The empty result below is reached only
-        /// when the configuration was cached earlier.
-        /// </summary>
-        private System.Collections.Generic.IEnumerable<Envoys.Envoy> GetEnvoysHelper(System.Collections.Generic.IEnumerable<Envoys.Envoy> envoys)
-        {
-            if (TryResolveToComponent())
-            {
-                var componentDefinition = Configuration.ComponentDefinition;
-                return ResolveToEnvoysUnderSameScopeAsConfigurationReference(componentDefinition, envoys);
-            }
-
-            return System.Linq.Enumerable.Empty<Envoys.Envoy>();
-        }
+        public override string ConfigurationName => TryResolveToComponent() ? Configuration.Name : string.Empty;
 
         /// <inheritdoc/>
-        public override System.Collections.Generic.IEnumerable<Envoys.Envoy> GetAllExportedEnvoys()
-            => GetEnvoysHelper(Configuration.ExportedEnvoys);
+        public override System.Collections.Generic.IEnumerable<Envoys.EnvoyInformation> GetTopLevelMembers()
+            => TryResolveToComponent() ? Configuration.TopLevelMembers : System.Linq.Enumerable.Empty<Envoys.EnvoyInformation>();
 
         /// <inheritdoc/>
-        public override System.Collections.Generic.IEnumerable<Envoys.Envoy> GetAllAlwaysIncludedEnvoys()
-            => GetEnvoysHelper(Configuration.AlwaysIncludedEnvoys);
+        public override System.Collections.Generic.IEnumerable<Envoys.EnvoyInformation> GetExportedMembers()
+            => TryResolveToComponent() ? Configuration.ExportedMembers : System.Linq.Enumerable.Empty<Envoys.EnvoyInformation>();
+
+        /// <inheritdoc/>
+        public override System.Collections.Generic.IEnumerable<Envoys.EnvoyInformation> GetAlwaysIncludedMembers()
+            => TryResolveToComponent() ? Configuration.AlwaysIncludedMembers : System.Linq.Enumerable.Empty<Envoys.EnvoyInformation>();
 
         /// <summary>
         /// Resolve the <see cref="ComponentConfigurationReference"/> to a referenced component in package.
@@ -334,7 +321,7 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
         {
             // AutoResolveModes.None resolves only what is already loaded, and non-component envoys
             // with the same name are filtered out.
-            return ElementServices.Scope.Resolve(Target, new ResolveOptions(AutoResolveModes.None)).Where(envoy => envoy.IsComponentDefinitionEnvoy());
+            return ElementServices.Scope.Resolve(Target, new ResolveOptions(AutoResolveModes.None)).Where(envoy => ComponentExtensions.IsComponentDefinitionEnvoy(envoy));
         }
 
         private string GetAmbiguousResolveErrorString(IEnumerable<Envoys.Envoy> resolvedEnvoys)

@@ -1,12 +1,9 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Compiler.Utilities;
-using NationalInstruments.ConfigurationServices;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Transforms;
-using NationalInstruments.DfirCompiler;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.SourceModel;

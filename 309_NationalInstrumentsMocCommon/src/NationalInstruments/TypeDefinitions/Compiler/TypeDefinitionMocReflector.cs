@@ -16,7 +16,7 @@ namespace NationalInstruments.TypeDefinitions.Compiler
         // Constructor used when creating a MocReflector to reflect on a source model
         internal TypeDefinitionMocReflector(ICompilableModel source, ReflectionCancellationToken reflectionCancellationToken, IScheduledActivityManager scheduledActivityManager,
             IMessageDescriptorTranslator additionalErrorTexts, Envoy buildSpecSource, CompileSpecification compileSpecification)
-          : base(source, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, compileSpecification)
+          : base(source as IReflectableModel, reflectionCancellationToken, scheduledActivityManager, additionalErrorTexts, buildSpecSource, compileSpecification)
         {
         }
 

@@ -1,10 +1,10 @@
-using NationalInstruments.Compiler.Expressions;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.TypeDefinitions.Compiler
 {

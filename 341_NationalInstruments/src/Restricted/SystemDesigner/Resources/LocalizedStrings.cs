@@ -90,6 +90,7 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string CommonStrings_Cancel => ResourceManager.GetString("CommonStrings_Cancel", Culture);
         public static string CommonStrings_Close => ResourceManager.GetString("CommonStrings_Close", Culture);
         public static string CommonSystemModelFeatureSetName => ResourceManager.GetString("CommonSystemModelFeatureSetName", Culture);
+        public static string SystemModelFeatureSetName => ResourceManager.GetString("SystemModelFeatureSetName", Culture);
         public static string ConnectorItemNameNotFoundErrorMessage => ResourceManager.GetString("ConnectorItemNameNotFoundErrorMessage", Culture);
         public static string ConnectorPortKindMissingExportAttributeErrorMessage => ResourceManager.GetString("ConnectorPortKindMissingExportAttributeErrorMessage", Culture);
         public static string ConnectorPortKindNotDerivedFromPortKindErrorMessage => ResourceManager.GetString("ConnectorPortKindNotDerivedFromPortKindErrorMessage", Culture);

@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel.DfirBuilder;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using NationalInstruments.SystemDiagram.Compiler;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Compiler
 {

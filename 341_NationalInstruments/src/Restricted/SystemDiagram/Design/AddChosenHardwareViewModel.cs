@@ -16,6 +16,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

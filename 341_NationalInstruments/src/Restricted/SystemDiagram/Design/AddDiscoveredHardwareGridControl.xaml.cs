@@ -9,6 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

@@ -6,7 +6,7 @@ using System.Security;
 using System.Threading.Tasks;
 using System.Windows.Data;
 using System.Windows.Input;
-using Indust = NationalInstruments.Restricted.SystemDiagram.SourceModel;
+using Indust = NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.Restricted.SystemDesigner.Resources;

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using NationalInstruments.Controls;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
+using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {
@@ -13,6 +14,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
     internal partial class AddHardwareDialog : NationalInstruments.Core.BaseWindow
     {
         readonly AddHardwareDialogModel _addHardwareDialogModel;
+
+        /// <summary>
+        /// Gets the model of the hardware the dialog adds (its launcher focuses the newly added hardware).
+        /// </summary>
+        public AddHardwareDialogModel Model => _addHardwareDialogModel;
 
         /// <summary>
         /// Initializes a new instance of the AddHardwareDialog class.

@@ -5,6 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {
@@ -14,7 +16,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
     internal partial class AddRemoteHardwareGridControl : Grid
     {
         #region Constructors
-        public AddRemoteHardwareGridControl(SourceModel.AddHardwareDialogModel addHardwareDialogModel)
+        public AddRemoteHardwareGridControl(NationalInstruments.SystemDiagram.SourceModel.AddHardwareDialogModel addHardwareDialogModel)
         {
             this.InitializeComponent();
             // The click and key handlers cast DataContext to AddRemoteHardwareViewModel, so it

@@ -15,6 +15,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.MetaDiagram.Design;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

@@ -59,7 +59,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             PopulateSupportedTimeZones();
         }
 
-        public SystemModel.DateTimeData DataToSave { get; private set; }
+        public NationalInstruments.SystemModel.DateTimeData DataToSave { get; private set; }
 
         public IEnumerable<TimeZone> SupportedTimeZones { get; private set; }
 

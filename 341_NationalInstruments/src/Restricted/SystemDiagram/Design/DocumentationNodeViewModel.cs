@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using NationalInstruments.Restricted.SystemDiagram.Design;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

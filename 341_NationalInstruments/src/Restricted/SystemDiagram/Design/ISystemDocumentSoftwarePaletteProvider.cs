@@ -2,6 +2,7 @@ using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SourceModel;
 using System.Collections.Generic;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

@@ -8,7 +8,6 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Categories;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.MetaDiagram.Design.UserControls;
 using NationalInstruments.SystemDiagram.Design;
 using System.Windows;
 
@@ -65,8 +64,8 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// <param name="host">composition host for the command</param>
         /// <param name="site">Document edit site</param>
         private void OnLaunchResetConfigurationData(ICommandParameter parameter,
-            Composition.ICompositionHost host,
-            Shell.DocumentEditSite site)
+            NationalInstruments.Composition.ICompositionHost host,
+            NationalInstruments.Shell.DocumentEditSite site)
         {
             // The result is set before Close so it is already valid when closing handlers run.
             DialogResult = true;

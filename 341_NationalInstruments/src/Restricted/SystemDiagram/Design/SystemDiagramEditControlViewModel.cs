@@ -1,14 +1,13 @@
 using NationalInstruments;
 using NationalInstruments.Design;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.DataFlow.Design;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using System.ComponentModel.Composition;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {
-    [NationalInstruments.Core.SuppressMessage("Microsoft.Performance", "CA1812:AvoidUninstantiatedInternalClasses", Justification = "Instantiated by a MEF import.")]
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1812:AvoidUninstantiatedInternalClasses", Justification = "Instantiated by a MEF import.")]
     public class SystemDiagramEditControlViewModel : DocumentEditControlViewModel
     {
         /// <summary>

@@ -17,7 +17,7 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {
-    [NationalInstruments.Core.SuppressMessage(
+    [System.Diagnostics.CodeAnalysis.SuppressMessage(
         "Microsoft.Naming",
         "CA1709:IdentifiersShouldBeCasedCorrectly",
         MessageId = "MEF",

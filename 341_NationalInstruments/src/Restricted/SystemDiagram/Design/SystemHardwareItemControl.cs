@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Input;
+using NationalInstruments.SystemDiagram.Design;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

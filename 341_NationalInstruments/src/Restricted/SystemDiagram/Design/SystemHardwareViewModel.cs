@@ -279,7 +279,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             {
                 // Any size other than Full becomes Full, and Full becomes Minimized. The change is
                 // made in one user transaction, so it can be undone.
-                Hardware.PartsViewVerticalSize = Hardware.PartsViewVerticalSize != PartsViewVerticalSize.Full ? PartsViewVerticalSize.Full : PartsViewVerticalSize.Minimized;
+                Hardware.PartsViewVerticalSize = Hardware.PartsViewVerticalSize != PartsViewVerticalSize.FullyExpanded ? PartsViewVerticalSize.FullyExpanded : PartsViewVerticalSize.Minimized;
                 trans.Commit();
             }
         }
@@ -486,7 +486,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// Gets the information types and their respective indexes to be added to this element.
         /// </summary>
         /// <param name="infos">The information identifiers to add</param>
-        public bool CanAddChildren(IEnumerable<ReparentingInformation> infos)
+        public virtual bool CanAddChildren(IEnumerable<ReparentingInformation> infos)
         {
             // A drop is accepted when at least one item can be added. AddChildren passes
             // CanAddChild along again so each item can be filtered.
@@ -547,7 +547,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// to be added (determined by CanAddChildren), MUST be able to be removed by this method.
         /// </summary>
         /// <param name="infos">The information identifiers with indexes to remove</param>
-        public bool CanRemoveChildren(IEnumerable<ReparentingInformation> infos)
+        public virtual bool CanRemoveChildren(IEnumerable<ReparentingInformation> infos)
         {
             // Removal always succeeds, which keeps it consistent with the rule that anything
             // CanAddChildren allows must be removable.
@@ -992,7 +992,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 AddCommandOnce(args, VisualStyleCommands.SwitchToPartsViewFacade,
                     hardware.Any(x => !x.InPartsView));
 
-                bool anyPartsViewNotMaximized = hardware.Any(x => x.InPartsView && x.PartsViewVerticalSize != PartsViewVerticalSize.Full);
+                bool anyPartsViewNotMaximized = hardware.Any(x => x.InPartsView && x.PartsViewVerticalSize != PartsViewVerticalSize.FullyExpanded);
                 // Maximize appears only when some card in Parts View is not already Full, and
                 // Minimize only when some card is not already Minimized.
                 AddCommandOnce(args, VisualStyleCommands.PartsViewMaximizeParts, anyInPartsView && anyPartsViewNotMaximized);

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Media;
+using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 {

@@ -151,14 +151,14 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         /// <summary>
         /// Implements <see cref="ISystemDiagramContent"/>.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, SystemDiagramXmlConstants.SystemDesignerDecorationNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, DecorationSystemDiagramNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// XML factory for creating an instance from XML data
         /// </summary>
         /// <param name="elementCreateInfo">Your initialize info which has your parent and the XML reader</param>
         /// <returns>Your component</returns>
-        [XmlParserFactoryMethod(ElementName, SystemDiagramXmlConstants.SystemDesignerDecorationNamespace)]
+        [XmlParserFactoryMethod(ElementName, DecorationSystemDiagramNamespaceSchema.ParsableNamespaceName)]
         public static DocumentationNode Create(IElementCreateInfo elementCreateInfo)
         {
             DocumentationNode comment = new DocumentationNode(elementCreateInfo.ForParse);
@@ -525,7 +525,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         /// <summary>Determines and creates an appropriate instance of <see cref="DocumentationNode"/></summary>
         /// <param name="elementCreateInfo">object containing data necessary for creation</param>
         /// <returns>new instance</returns>
-        [XmlParserFactoryMethod("DecorationElements", SystemDiagramXmlConstants.SystemDesignerDecorationNamespace)]
+        [XmlParserFactoryMethod("DecorationElements", DecorationSystemDiagramNamespaceSchema.ParsableNamespaceName)]
         public static Element CreateContent(IElementCreateInfo elementCreateInfo)
         {
             var systemModelFacadeManager = SystemModelCoreUtilities.FindSystemModelFacade<IEnvoyFacade>(elementCreateInfo.NewOwner);

@@ -5,6 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {
@@ -89,7 +90,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             // descriptor.
             if (!IsErrorAlreadySetOnContent(content))
             {
-                var errorReporter = new SystemExplorerErrorReporter(GetDocumentContent(content), _messageTranslator, _messageCategory);
+                var errorReporter = new LiveSystemErrorReporter(GetDocumentContent(content), _messageTranslator, _messageCategory);
                 if (_messageSeverity == MessageSeverity.Warning)
                 {
                     errorReporter.SetWarningOnResource(content, messageDescriptor);

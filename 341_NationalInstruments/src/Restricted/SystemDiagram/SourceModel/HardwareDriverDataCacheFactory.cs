@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
     /// bound on load so the cache subscribes to package changes as soon as a document opens.
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IHardwareDriverDetailsProvider))]
-    [BindsToModelDefinitionType(SystemManagementDefinitionConstants.SystemManagementDefinitionKeyword)]
+    [BindsToModelDefinitionType(LiveSystemDefinition.ModelDefinitionTypeString)]
     [BindsToModelDefinitionType("NationalInstruments.SystemDesigner.SystemDiagram.SystemDiagramDefinition")]
     [BindOnLoaded]
     internal class HardwareDriverDataCacheFactory : EnvoyServiceFactory

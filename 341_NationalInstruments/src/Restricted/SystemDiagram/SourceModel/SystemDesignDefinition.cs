@@ -7,19 +7,11 @@ using Foundation;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.SystemDiagram.SourceModel.Envoys;
-using NationalInstruments.Restricted.SystemDiagram.SourceModel.TransactionManagement;
-using NationalInstruments.Restricted.SystemDiagram.SourceModel.TransactionManagement.SystemDesignTransactions;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.TransactionManagement;
 using NationalInstruments.SCT;
-using NationalInstruments.SCT.SCTModel;
-using NationalInstruments.SCT.ToolSupport;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemDiagram.SourceModel.SctData;
-using NationalInstruments.SystemDiagram.SourceModel.Validations;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
@@ -110,7 +102,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         [StaticBindingKeywords("NationalInstruments.SystemDesigner.SystemDiagram.Moc")]
         [StaticBindingKeywords("ProjectDefaultCopyPasteServiceOptOut")]
         [StaticBindingKeywords("ProjectDefaultDragDropServiceOptOut")]
-        [XmlParserFactoryMethod(ModelNameString, XmlNamespace)]
+        [XmlParserFactoryMethod(ModelNameString, SystemDiagramXmlNamespace)]
         public static new SystemDesignDefinition Create(IElementCreateInfo elementCreateInfo)
         {          
             // The generic Create either builds a new definition or reloads the existing one for
@@ -132,7 +124,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ModelNameString, XmlNamespace); }
+            get { return XName.Get(ModelNameString, SystemDiagramXmlNamespace); }
         }
 
         /// <inheritdoc/>

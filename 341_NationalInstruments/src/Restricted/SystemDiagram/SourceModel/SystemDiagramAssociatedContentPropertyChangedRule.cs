@@ -3,14 +3,10 @@ using System.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.MetaDiagram.SourceModel.StandardRules;
-using NationalInstruments.MetaDiagram.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemDiagram.SourceModel.Services;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
-using NationalInstruments.SCT.ToolSupport;
 using NationalInstruments.CommonModel;
 namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 {

@@ -4,6 +4,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -4,19 +4,14 @@ using System.Diagnostics;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.DataFlow.SourceModel;
-using NationalInstruments.FreeformTextCommon;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
-using NationalInstruments.Restricted.SystemDiagram.SourceModel.Layout;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemDesigner.SystemDiagram;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.Utility;
-using NationalInstruments.PanelCommon.ViewModel;
+using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 {

@@ -17,7 +17,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         {
         }
 
-        public void InitializeFromCommandLine(Project project, NationalInstruments.Core.CommandLineArguments arguments)
+        public void InitFromCommandLine(Project project, NationalInstruments.Core.CommandLineArguments arguments)
         {
         }
 

@@ -74,7 +74,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             // under the configuration's own lock.
             using (componentEnvoy.AcquireModelReadLock())
             {
-                config = componentEnvoy.GetActiveComponentConfiguration();
+                config = ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentEnvoy);
             }
 
             // Does the component support the compiling entirely on the build queue (and not have a level of indirection for a definite entity to compile) on the current target?

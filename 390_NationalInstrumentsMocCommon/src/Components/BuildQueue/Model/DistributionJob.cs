@@ -77,7 +77,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 var selectedComponentConfiguration = definition.MemberItems
                     .Select(c => c.GetSelectedDependencyTarget())
                     .Where(c => c is not null)
-                    .Where(c => c.GetAssociatedComponentDefinition() == componentConfiguration.ComponentDefinition)
+                    .Where(c => ComponentEnvoyExtensions.GetAssociatedComponentDefinition(c) == componentConfiguration.ComponentDefinition)
                     .FirstOrDefault();
 
                 if (selectedComponentConfiguration is not null)

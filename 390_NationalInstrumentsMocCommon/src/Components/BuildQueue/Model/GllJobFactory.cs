@@ -19,12 +19,12 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         {
             // Both checks throw ArgumentException before a job exists, so no partial job is queued
             // for a wrong envoy.
-            if (!envoy.IsComponentDefinitionEnvoy())
+            if (!ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(envoy))
             {
                 throw new ArgumentException("The envoy is not a component definition envoy.", nameof(envoy));
             }
 
-            if (envoy.GetActiveComponentConfiguration().ComponentSubtype.XmlName != "G Library")
+            if (ComponentEnvoyExtensions.GetActiveComponentConfiguration(envoy).ComponentSubtype.XmlName != "G Library")
             {
                 throw new ArgumentException($"The active component configuration does not have the correct component subtype", nameof(envoy));
             }

@@ -38,7 +38,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
     /// <summary>
     /// Metadata view for <see cref="IBuildQueueJobFactory"/> implementations.
     /// </summary>
-    internal sealed class JobFactoryMetadataImplementation : Core.MetadataViewBase, IJobFactoryMetadata
+    internal sealed class JobFactoryMetadataImplementation : NationalInstruments.Core.MetadataViewBase, IJobFactoryMetadata
     {
         /// <summary>
         /// Create a new instance of the metadata view using metadata

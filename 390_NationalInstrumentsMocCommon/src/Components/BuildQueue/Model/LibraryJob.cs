@@ -36,7 +36,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// Creates a library job.
         /// </summary>
         public LibraryJob(BuildQueueJobId buildQueueJobId, string outputFilePath, Envoy componentDefinitionEnvoy, CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, ProgressToken progressToken)
-            : base(buildQueueJobId, outputFilePath, componentDefinitionEnvoy, BuildQueueJobExtension.GetBuildName(componentDefinitionEnvoy.GetActiveComponentConfiguration()), cancellationTokenSource, progressToken, GetComponentSubtypeDisplayName(componentDefinitionEnvoy))
+            : base(buildQueueJobId, outputFilePath, componentDefinitionEnvoy, BuildQueueJobExtension.GetBuildName(ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentDefinitionEnvoy)), cancellationTokenSource, progressToken, GetComponentSubtypeDisplayName(componentDefinitionEnvoy))
         {
         }
 
@@ -85,13 +85,13 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             // Envoy checks come before construction. The LibraryJob constructor reads the active
             // configuration, and a mismatched subtype would build a library job for something that
             // is not a library.
-            if (!envoy.IsComponentDefinitionEnvoy())
+            if (!ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(envoy))
             {
                 throw new ArgumentException("The envoy is not a component definition envoy.", nameof(envoy));
             }
             // This is an ordinal, case-sensitive string comparison. The subtype's XmlName must
             // equal "G Library" exactly.
-            if (envoy.GetActiveComponentConfiguration().ComponentSubtype.XmlName != LibraryJob.LibraryJobIdentifier)
+            if (ComponentEnvoyExtensions.GetActiveComponentConfiguration(envoy).ComponentSubtype.XmlName != LibraryJob.LibraryJobIdentifier)
             {
                 throw new ArgumentException("The active component configuration does not have the correct component subtype", nameof(envoy));
             }

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using JetBrains.Annotations;
 using NationalInstruments.Compiler;
 using NationalInstruments.MocCommon.Components.BuildQueue.Model;
 using NationalInstruments.MocCommon.Components.Resources;
@@ -20,7 +21,7 @@ namespace NationalInstruments.MocCommon.Distributions.BuildQueue.Model
         /// <param name="distributionEnvoy">The envoy of the distribution definition to build.</param>
         /// <param name="cancellationTokenSource">Cancellation token that can be used to cancel the build.</param>
         /// <param name="progressToken">Used to report progress on the build job.</param>
-        public DirectoryDistributionJob([NotNull]BuildQueueJobId buildQueueJobId, [NotNull]string outputFilePath, [NotNull]Envoy distributionEnvoy,  [CanBeNull]CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, [CanBeNull] ProgressToken progressToken) :
+        public DirectoryDistributionJob([JetBrains.Annotations.NotNull]BuildQueueJobId buildQueueJobId, [JetBrains.Annotations.NotNull]string outputFilePath, [JetBrains.Annotations.NotNull]Envoy distributionEnvoy,  [CanBeNull]CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, [CanBeNull] ProgressToken progressToken) :
             base(buildQueueJobId, outputFilePath, distributionEnvoy, cancellationTokenSource, progressToken, LocalizedStrings.DirectoryDistributionOutputType_DisplayName)
         {
         }
@@ -32,7 +33,7 @@ namespace NationalInstruments.MocCommon.Distributions.BuildQueue.Model
         /// <param name="distributionEnvoy">The envoy of the distribution definition to build.</param>
         /// <param name="cancellationTokenSource">Cancellation token that can be used to cancel the build.</param>
         /// <param name="progressToken">Used to report progress on the build job.</param>
-        public DirectoryDistributionJob([NotNull] ParsedJobElement parsedJob, [NotNull] Envoy distributionEnvoy, [NotNull] CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, [CanBeNull] ProgressToken progressToken) :
+        public DirectoryDistributionJob([JetBrains.Annotations.NotNull] ParsedJobElement parsedJob, [JetBrains.Annotations.NotNull] Envoy distributionEnvoy, [JetBrains.Annotations.NotNull] CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, [CanBeNull] ProgressToken progressToken) :
             base(parsedJob, distributionEnvoy, cancellationTokenSource, progressToken, LocalizedStrings.DirectoryDistributionOutputType_DisplayName)
         {
         }

@@ -35,7 +35,7 @@ namespace NationalInstruments.MocCommon.Distributions.BuildQueue.Model
             // The caller's output path is ignored: the package file path is derived from the
             // definition and its package name, so the job always points at the file the build
             // produces.
-            var outputFilePath = PackageBuildHelpers.BuildPackageFilePath(distributionDefinition, distributionOutput.GetVelleviaPackageName());
+            var outputFilePath = PackageBuildHelpers.BuildPackageFilePath(distributionDefinition, VelleviaDistributionOutputTypeHelpers.GetVelleviaPackageName(distributionOutput));
 
             return new NiPackageDistributionJob(buildQueueJobId, outputFilePath, envoy, cancellationTokenSource, progressToken);
         }

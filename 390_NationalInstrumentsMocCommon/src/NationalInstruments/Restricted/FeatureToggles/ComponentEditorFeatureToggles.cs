@@ -105,6 +105,17 @@ namespace NationalInstruments.Restricted.FeatureToggles
         // This key's exposure passes CodeReadiness.Alpha, so it carries a readiness level that
         // toggles exposed without one do not.
         public const string CLibraryComponentSubtype = FeaturePrefix + nameof(CLibraryComponentSubtype);
+
+        /// <summary>
+        /// The part metadata (key and value) of a part that exists only while the weak dependency from a configuration
+        /// reference to the for-edit configuration is enabled: the composition leaves out a part whose required feature
+        /// toggle is off.
+        /// </summary>
+        public static class WeakDependencyFromConfigurationReferenceToForEditConfigurationFeatureToggleMetadata
+        {
+            public const string Key = FeatureToggleSupport.RequiredFeatureToggleKey;
+            public const string Value = WeakDependencyFromConfigurationReferenceToForEditConfiguration;
+        }
         #endregion
 
         #region Setting Caches

@@ -31,7 +31,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 buildQueueJobId,
                 outputFilePath,
                 componentDefinitionEnvoy,
-                componentDefinitionEnvoy.GetActiveComponentConfiguration().GetBuildName(),
+                ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentDefinitionEnvoy).GetBuildName(),
                 cancellationTokenSource,
                 progressToken,
                 LocalizedStrings.ApplicationComponentSubtype_DisplayName)
@@ -92,7 +92,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         {
             // The subtype check below reads the active configuration, so the envoy kind is checked
             // first.
-            if (!envoy.IsComponentDefinitionEnvoy())
+            if (!ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(envoy))
             {
                 // Both checks report the envoy parameter and use a non-localized message.
                 throw new ArgumentException(
@@ -103,7 +103,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             // The comparison is ordinal and case-sensitive against the same identifier this
             // factory is exported under. A factory picked by that key therefore only builds jobs
             // for the matching subtype.
-            if (envoy.GetActiveComponentConfiguration().ComponentSubtype.XmlName != ApplicationJob.Identifier)
+            if (ComponentEnvoyExtensions.GetActiveComponentConfiguration(envoy).ComponentSubtype.XmlName != ApplicationJob.Identifier)
             {
                 throw new ArgumentException(
                     Core.LocalizationHelpers.NotLocalized("The active component configuration does not have the correct component subtype"),

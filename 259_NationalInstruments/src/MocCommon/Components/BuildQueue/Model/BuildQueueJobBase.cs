@@ -823,7 +823,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
 
             using (componentDefinitionEnvoy.AcquireModelReadLock())
             {
-                componentConfiguration = componentDefinitionEnvoy.GetActiveComponentConfiguration()!;
+                componentConfiguration = ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentDefinitionEnvoy)!;
             }
 
             //We only want to make jobs for components that can be built. There is no point in registering child jobs for dependencies that cannot be built.

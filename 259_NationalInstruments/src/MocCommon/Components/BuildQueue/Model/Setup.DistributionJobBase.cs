@@ -49,7 +49,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                     // The active configuration is read under the target's model read lock.
                     using (targetEnvoy.AcquireModelReadLock())
                     {
-                        targetConfiguration = targetEnvoy.GetActiveComponentConfiguration();
+                        targetConfiguration = ComponentEnvoyExtensions.GetActiveComponentConfiguration(targetEnvoy);
                     }
 
                     // When the target already uses this configuration, the default path is kept.

@@ -35,7 +35,7 @@ namespace NationalInstruments.Restricted.ProjectExplorer.ExternalFileSupport.Des
     )]
     public sealed class ExternalFileDocumentType : IDocumentType, IFileType
     {
-        /// <inheritdoc cref="IDocumentType.Host"/>
+        /// <summary>Gets or sets the composition host the document type lives in.</summary>
         [Import]
         public ICompositionHost Host { get; set; }
 

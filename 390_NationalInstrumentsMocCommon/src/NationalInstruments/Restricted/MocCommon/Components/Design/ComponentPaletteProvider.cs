@@ -114,7 +114,7 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
         /// </summary>
         protected virtual ITargetScopeService GetBuildSpecScopeForPaletteKey(PaletteKey paletteKey)
         {
-            return paletteKey.Envoy.GetOwningBuildSpecificationScope();
+            return NationalInstruments.MocCommon.Components.SourceModel.BuildSpecificationExtensions.GetOwningBuildSpecificationScope(paletteKey.Envoy);
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
         {
             // Effectively this is a no-op unless the component envoy refers to a component
             // instance rather than a component definition
-            var configurationReferenceEnvoy = associatedComponentEnvoy.GetOwningComponentConfigurationReference() as ComponentConfigurationReferenceDependencySource;
+            var configurationReferenceEnvoy = ComponentEnvoyExtensions.GetOwningComponentConfigurationReference(associatedComponentEnvoy) as ComponentConfigurationReferenceDependencySource;
             // Resolving happens only while the configuration is still null, so repeating the
             // request after a failure tries again, and once it succeeds the call costs nothing.
             if (configurationReferenceEnvoy != null &&
@@ -229,7 +229,7 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
                     return null;
                 }
 
-                var componentDefinitionEnvoy = envoyForPalette.GetOwningComponentDefinitionEnvoy();
+                var componentDefinitionEnvoy = ComponentElementExtensions.GetOwningComponentDefinitionEnvoy(envoyForPalette);
                 // envoyForPalette may not be owned by a component definition, in which case
                 // we will get a null result.
                 var ownerAssociatedComponentDefinition = componentDefinitionEnvoy?.GetAssociatedComponentDefinition();

@@ -203,7 +203,7 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
 		{
 			// Only component definition envoys are checked; the first one found reserved shows the
 			// error and stops the loop.
-			var componentEnvoys = packageEnvoy.GetComponentEnvoysFromPackage().Where(envoy => envoy.IsComponentDefinitionEnvoy());
+			var componentEnvoys = packageEnvoy.GetComponentEnvoysFromPackage().Where(envoy => ComponentEnvoyExtensions.IsComponentDefinitionEnvoy(envoy));
 			bool packageIsReservedByAnyComponents = false;
 			foreach (Envoy componentEnvoy in componentEnvoys)
 			{

@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+using NationalInstruments.Controls;
+using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
+
+namespace NationalInstruments.PanelCommon.SourceModel
+{
+    /// <summary>
+    /// Written new (362's control models call it; declared nowhere): a control's colour property written into its
+    /// generated XAML as an override of a theme colour, the form the running control reads (its
+    /// <see cref="ColorTable.OverridePaletteProperty"/>: a <see cref="ColorTable"/> whose content is the brushes by
+    /// key), as <see cref="ThemeColorOverrideHelper"/> sets it on a live control.
+    /// </summary>
+    public partial class ControlColorTable
+    {
+        private const string XamlLanguageNamespace = "http://schemas.microsoft.com/winfx/2006/xaml";
+
+        /// <summary>
+        /// Writes a brush as the override of a theme colour and of the brushes that go with it (a dynamic brush's
+        /// pressed, indicator and mouse-over brushes).
+        /// </summary>
+        /// <param name="brushKey">The theme colour's key.</param>
+        /// <param name="brush">The brush; null writes no override (the theme's colour stays).</param>
+        /// <param name="uiElement">The control's element.</param>
+        /// <param name="context">The generation context.</param>
+        public static void GenerateXamlForThemeColorAndAssociatedBrushesOverride(string brushKey, SMBrush brush, TypelessXamlElement uiElement, XamlGenerationContext context)
+        {
+            GenerateXamlForThemeColorOverrides(ThemeColorOverrideHelper.GetBrushNamesForBrushKey(brushKey), brush, uiElement);
+        }
+
+        /// <summary>
+        /// Writes a brush as the override of a theme colour alone.
+        /// </summary>
+        /// <param name="brushKey">The theme colour's key.</param>
+        /// <param name="brush">The brush; null writes no override.</param>
+        /// <param name="uiElement">The control's element.</param>
+        /// <param name="context">The generation context.</param>
+        public static void GenerateXamlForThemeColorOverride(string brushKey, SMBrush brush, TypelessXamlElement uiElement, XamlGenerationContext context)
+        {
+            GenerateXamlForThemeColorOverrides(new[] { brushKey }, brush, uiElement);
+        }
+
+        private static void GenerateXamlForThemeColorOverrides(IEnumerable<string> brushKeys, SMBrush brush, TypelessXamlElement uiElement)
+        {
+            if (brush == null)
+            {
+                return;
+            }
+            var controlsNamespace = typeof(ColorTable).GetXmlnsFromType();
+            var paletteProperty = new NameWithNamespace(nameof(ColorTable) + ".OverridePalette", controlsNamespace);
+            object value;
+            var palette = uiElement.ElementPropertyValues.TryGetValue(paletteProperty, out value) ? value as TypelessXamlElement : null;
+            if (palette == null)
+            {
+                palette = new TypelessXamlElement(new NameWithNamespace(nameof(ColorTable), controlsNamespace));
+                uiElement.ElementPropertyValues[paletteProperty] = palette;
+            }
+            var wpfBrush = brush.ToBrush();
+            foreach (var brushKey in brushKeys)
+            {
+                palette.ContentObjects.Remove(FindEntry(palette, brushKey));
+                var entry = new TypelessXamlElement(new NameWithNamespace(wpfBrush.GetType().Name, wpfBrush.GetType().GetXmlnsFromType()));
+                entry.AttributePropertyValues.Add(new NameWithNamespace("Key", XamlLanguageNamespace), brushKey);
+                var solidBrush = wpfBrush as System.Windows.Media.SolidColorBrush;
+                if (solidBrush != null)
+                {
+                    entry.AttributePropertyValues.Add(new NameWithNamespace("Color", entry.Name.Namespace), solidBrush.Color);
+                }
+                else
+                {
+                    entry.ContentObjects.Add(wpfBrush);
+                }
+                palette.ContentObjects.Add(entry);
+            }
+        }
+
+        private static TypelessXamlElement FindEntry(TypelessXamlElement palette, string brushKey)
+        {
+            foreach (var entry in palette.ContentObjects)
+            {
+                object key;
+                var element = entry as TypelessXamlElement;
+                if (element != null && element.AttributePropertyValues.TryGetValue(new NameWithNamespace("Key", XamlLanguageNamespace), out key) && Equals(key, brushKey))
+                {
+                    return element;
+                }
+            }
+            return null;
+        }
+    }
+}

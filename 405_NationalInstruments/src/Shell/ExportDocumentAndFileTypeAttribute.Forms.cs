@@ -1,0 +1,60 @@
+using System;
+using NationalInstruments.Core;
+
+namespace NationalInstruments.Shell
+{
+    // Written new: the other forms of the export of a document and file type that 309's class type definition, 259's
+    // distribution and 341's system documents declare. Like the full form, they record the metadata the file type manager
+    // reads (document, model definition type, document type, file name, extension, addability); the rest is the shell's
+    // presentation of the type, which nothing in the tree reads.
+    public sealed partial class ExportDocumentAndFileTypeAttribute
+    {
+        /// <summary>Initializes a new instance of the <see cref="ExportDocumentAndFileTypeAttribute"/> class in the full
+        /// form without readiness and template arguments (341's shared resource collection).</summary>
+        public ExportDocumentAndFileTypeAttribute(Type document, string modelDefinitionType, Type documentType, string modelNamespace, string baseDocumentType,
+            bool requiresModelBase, string fileExtension, string defaultFileName, double relativeImportance, string fileIcon, bool showInProject,
+            bool showInNewDialog, string openCommand, string smallImage, string largeImage, string paletteImage, bool isLocalizable,
+            UserAddableState userAddable, bool canBeCopied, bool isHidden, string smallCreateImage, string largeCreateImage, bool supportsSave,
+            bool supportsSaveAs)
+            : this(document, modelDefinitionType, documentType, defaultFileName, fileExtension, userAddable)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="ExportDocumentAndFileTypeAttribute"/> class in the full
+        /// form with the flag of whether the project's add menu offers the type (341's system management document).</summary>
+        public ExportDocumentAndFileTypeAttribute(Type document, string modelDefinitionType, Type documentType, string modelNamespace, string baseDocumentType,
+            bool requiresModelBase, string fileExtension, string defaultFileName, double relativeImportance, string fileIcon, bool showInProject,
+            bool showInAddMenu, bool showInNewDialog, string openCommand, string smallImage, string largeImage, string paletteImage, bool isLocalizable,
+            UserAddableState userAddable, bool canBeCopied, bool isHidden, string smallCreateImage, string largeCreateImage, bool supportsSave,
+            bool supportsSaveAs, CodeReadiness readiness, string featureToggle, CodeReadiness createReadiness, bool requiresModel, bool isTemplate)
+            : this(document, modelDefinitionType, documentType, defaultFileName, fileExtension, userAddable)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="ExportDocumentAndFileTypeAttribute"/> class in the form
+        /// that names the model definition type first, with the display names of the document and file types (309's class
+        /// type definition document).</summary>
+        public ExportDocumentAndFileTypeAttribute(string modelDefinitionType, Type document, string displayName, Type documentType, string defaultFileNameKey,
+            Type fileType, string fileTypeDisplayName, string menuDisplayName, string fileExtension, string modelNamespace, bool requiresModelBase,
+            string defaultFileName, double relativeImportance, string fileIcon, bool showInProject, bool showInNewDialog, string openCommand,
+            string smallImage, string largeImage, string paletteImage, bool isLocalizable, UserAddableState userAddable, bool canBeCopied, bool isHidden,
+            string smallCreateImage, string largeCreateImage, bool supportsSave, bool supportsSaveAs, CodeReadiness readiness, string featureToggle,
+            CodeReadiness createReadiness, bool requiresModel, bool isTemplate)
+            : this(document, modelDefinitionType, documentType, defaultFileName, fileExtension, userAddable)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="ExportDocumentAndFileTypeAttribute"/> class in the form
+        /// that names the model definition type first, with the flag of whether the project's add menu offers the type
+        /// (259's distribution document).</summary>
+        public ExportDocumentAndFileTypeAttribute(string modelDefinitionType, Type document, string displayName, Type documentType, string defaultFileNameKey,
+            Type fileType, string fileTypeDisplayName, string menuDisplayName, string fileExtension, string modelNamespace, bool requiresModelBase,
+            string defaultFileName, double relativeImportance, string fileIcon, bool showInProject, bool showInAddMenu, bool showInNewDialog,
+            string openCommand, string smallImage, string largeImage, string paletteImage, bool isLocalizable, UserAddableState userAddable,
+            bool canBeCopied, bool isHidden, string smallCreateImage, string largeCreateImage, bool supportsSave, bool supportsSaveAs,
+            CodeReadiness readiness, string featureToggle, CodeReadiness createReadiness, bool requiresModel, bool isTemplate)
+            : this(document, modelDefinitionType, documentType, defaultFileName, fileExtension, userAddable)
+        {
+        }
+    }
+}
