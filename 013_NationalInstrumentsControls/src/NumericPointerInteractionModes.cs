@@ -45,6 +45,8 @@ namespace NationalInstruments.Controls
         Edit = Drag,
         /// <summary>The pointer moves by dragging relative to where it was clicked.</summary>
         RelativePositioningOnClick = Drag,
+        RelativePositioning = Drag,
+        None = ReadOnly,
         /// <summary>The pointer jumps to where the control is clicked.</summary>
         AbsolutePositioning = Snap,
         /// <summary>The value can be edited with the keyboard.</summary>

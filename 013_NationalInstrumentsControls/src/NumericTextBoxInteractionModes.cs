@@ -43,6 +43,13 @@ namespace NationalInstruments.Controls
         /// <summary>The text can be edited.</summary>
         EditText = TextInput,
         /// <summary>The control shows its shortcut menu.</summary>
-        ContextMenu = 1 << 4
+        ContextMenu = 1 << 4,
+
+        // 362's numeric text box model: no interaction (a read-only box, or one drawn as an indicator); typing only (a
+        // box without its increment buttons); every interaction (a box with them).
+        None = ReadOnly,
+        Visible = ReadOnly,
+        TypeableTextBox = TextInput,
+        InteractiveTextBox = ArrowKeys | ScrollWheel | ButtonClicks | TextInput
     }
 }

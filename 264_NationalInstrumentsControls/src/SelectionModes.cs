@@ -30,7 +30,30 @@ namespace NationalInstruments.Controls
         RingStyle,
 
         /// <summary>A combo box with a drop-down list.</summary>
-        ComboBoxStyle
+        ComboBoxStyle,
+
+        // The modes the selector models (362) and the classic-panel conversion (133) name; the selector gives only
+        // RingStyle and ComboBoxStyle a behaviour of their own.
+        /// <summary>No mode chosen (a selector model's default).</summary>
+        None,
+
+        /// <summary>The selector's default look.</summary>
+        Default,
+
+        /// <summary>A list box.</summary>
+        ListBox,
+
+        /// <summary>A drop-down list.</summary>
+        DropdownList,
+
+        /// <summary>A large drop-down.</summary>
+        DropDownLarge,
+
+        /// <summary>A group of radio buttons.</summary>
+        RadioButtonGroup,
+
+        /// <summary>Labels shown in colour.</summary>
+        LabelColor
     }
 
     /// <summary>
@@ -65,7 +88,9 @@ namespace NationalInstruments.Controls
         /// <summary>A mouse click drops the item list down.</summary>
         DropDown = MouseClick,
         /// <summary>The item list scrolls with the mouse.</summary>
-        MouseScroll = 32
+        MouseScroll = 32,
+        /// <summary>No interaction (a read-only selector).</summary>
+        None = ReadOnly
     }
 
     /// <summary>
@@ -81,7 +106,21 @@ namespace NationalInstruments.Controls
         BrowseDialog = 2,
 
         /// <summary>The path can be set to "not a path".</summary>
-        AllowNullPathSelection = 4
+        AllowNullPathSelection = 4,
+
+        /// <summary>The path can't be changed (this part's strings name it).</summary>
+        ReadOnly = 0,
+
+        // The names 362's path selector model writes, on the flags above: an indicator, a path that is typed or
+        // browsed for, and one that is typed only.
+        /// <summary>The other name of <see cref="ReadOnly"/>: the selector is an indicator.</summary>
+        Indicator = ReadOnly,
+
+        /// <summary>The path can be typed and browsed for.</summary>
+        EditBrowse = TextInput | BrowseDialog,
+
+        /// <summary>The other name of <see cref="TextInput"/>: the path can be typed.</summary>
+        Editable = TextInput
     }
 
     /// <summary>
@@ -90,7 +129,23 @@ namespace NationalInstruments.Controls
     public enum ListSelectorInteractionMode
     {
         /// <summary>The items can be selected but not edited.</summary>
-        SelectOnly
+        SelectOnly,
+
+        /// <summary>The list box only shows its items: they can be neither selected nor edited.</summary>
+        Indicator,
+
+        /// <summary>The items can be selected, and their text edited (the designer's list box).</summary>
+        Edit,
+
+        // The names 362's list box model and designer and 212's compare view write, on the modes above.
+        /// <summary>The other name of <see cref="SelectOnly"/>: a list box that is a control.</summary>
+        Control = SelectOnly,
+
+        /// <summary>The other name of <see cref="Indicator"/>: no interaction (a type definition's view).</summary>
+        None = Indicator,
+
+        /// <summary>The other name of <see cref="Indicator"/>: a list box shown but not answering (a compare view).</summary>
+        Inactive = Indicator
     }
 
     /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Dfir;
-using NationalInstruments.Compiler.SourceModel.IrUtility;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;

@@ -6,6 +6,7 @@ using NationalInstruments.VI.Common;
 using NationalInstruments.WebServer;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.VI
 {

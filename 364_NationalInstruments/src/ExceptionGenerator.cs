@@ -22,6 +22,15 @@ namespace NationalInstruments
             return new ArgumentException(message, parameterName);
         }
 
+        /// <summary>
+        /// Throws an <see cref="ArgumentException"/> with <paramref name="message"/> (the form the component editor
+        /// calls as a statement where an argument is refused).
+        /// </summary>
+        public static Exception ThrowArgument(string message)
+        {
+            throw new ArgumentException(message);
+        }
+
         public static Exception InvalidState(string message)
         {
             return new InvalidStateException(message);

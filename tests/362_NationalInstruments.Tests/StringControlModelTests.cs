@@ -116,6 +116,32 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Tests
             Assert.Equal(Directionality.Control, control.Directionality);
         }
 
+        [Fact]
+        public void AListBoxsItemEditsAreUndoneAndRedone()
+        {
+            var definition = new ControlsTestDefinition();
+            var file = SourceFile.Create(_host, definition);
+            var listBox = NIListBoxModel.Create(ElementCreateInfo.ForNew);
+            file.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () => definition.AddComponent(listBox));
+            file.TransactionManager.TransactTopLevel("Items", TransactionPurpose.User, () =>
+            {
+                listBox.AddItem("a");
+                listBox.AddItem("b");
+            });
+
+            file.TransactionManager.TransactTopLevel("Replace", TransactionPurpose.User, () => listBox.ReplaceItem(1, "c"));
+            Assert.Equal(new[] { "a", "c" }, listBox.ItemsSource);
+            file.TransactionManager.Undo();
+            Assert.Equal(new[] { "a", "b" }, listBox.ItemsSource);
+            file.TransactionManager.Redo();
+            Assert.Equal(new[] { "a", "c" }, listBox.ItemsSource);
+
+            file.TransactionManager.TransactTopLevel("Delete", TransactionPurpose.User, () => listBox.DeleteItem(0));
+            Assert.Equal(new[] { "c" }, listBox.ItemsSource);
+            file.TransactionManager.Undo();
+            Assert.Equal(new[] { "a", "c" }, listBox.ItemsSource);
+        }
+
         private sealed class Writer : IElementPropertyGenerator
         {
             public Writer(Element owner) => Owner = owner;

@@ -20,12 +20,12 @@ namespace NationalInstruments.Comparison
 		/// <summary>
 		/// Gets the content wrappers that represent the source (left) of the comparison.
 		/// </summary>
-		public IDictionary<SourceModel.Content, ContentWrapper> ContentWrappersSource { get; private set; }
+		public IDictionary<NationalInstruments.SourceModel.Content, ContentWrapper> ContentWrappersSource { get; private set; }
 
 		/// <summary>
 		/// Gets the content wrappers that represent the target (right) of the comparison.
 		/// </summary>
-		public IDictionary<SourceModel.Content, ContentWrapper> ContentWrappersTarget { get; private set; }
+		public IDictionary<NationalInstruments.SourceModel.Content, ContentWrapper> ContentWrappersTarget { get; private set; }
 
 		/// <summary>
 		/// Gets a predicate that determines if a element is a leaf in the compare.

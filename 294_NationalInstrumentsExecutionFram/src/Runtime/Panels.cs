@@ -187,9 +187,22 @@ namespace NationalInstruments.ExecutionFramework
 namespace NationalInstruments.ExecutionFramework
 {
 	/// <summary>
-	/// A dataspace kept in the native runtime's memory.
+	/// A dataspace kept in the native runtime's memory: its properties (the values of a running function's data
+	/// items) read and written by name (315's NativeDataspace and 260's Vireo dataspace implement them; 309's
+	/// NativeDataspaceWrapper reads and writes through them).
 	/// </summary>
 	public interface INativeDataspace
 	{
+		/// <summary>Gets the names of the dataspace's properties.</summary>
+		System.Collections.Generic.IEnumerable<string> PropertyNames { get; }
+
+		/// <summary>Reads a property's value.</summary>
+		object GetPropertyValue(string propertyName);
+
+		/// <summary>Writes a property's value.</summary>
+		void SetPropertyValue(string propertyName, object value);
+
+		/// <summary>Brings the dataspace's values up to date.</summary>
+		void Update(PeriodicUpdateCondition condition);
 	}
 }

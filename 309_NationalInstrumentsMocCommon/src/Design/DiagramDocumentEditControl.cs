@@ -2,6 +2,7 @@ namespace NationalInstruments.MocCommon.Design
 {
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
+    using NationalInstruments.Compiler.SemanticAnalysis;
     using NationalInstruments.Core;
     using NationalInstruments.Design;
     using NationalInstruments.SourceModel;

@@ -25,7 +25,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// A convenience method to find the DefaultCompiledTarget Binding Keyword in a project.
         /// </summary>
         /// <param name="project">the project to find the default compiled target</param>
-        public static ITargetScopeService FindDefaultCompiledTarget(Project project)
+        public static ITargetScopeService FindDefaultCompiledTarget(this Project project)
         {
             // Returns the first target scope in descendant order that carries the keyword, or null
             // when no target has it.

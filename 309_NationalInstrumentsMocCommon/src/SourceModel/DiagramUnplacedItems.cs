@@ -21,14 +21,14 @@ namespace NationalInstruments.MocCommon.SourceModel
         ///  This method overrides the approach from the base class of using the splitChain and instead uses the base type to prevent issues with
         ///  the default implementation returning StaticBinding for any type that doesn't have a physical C# class.
         /// </remarks>
-        public override XName XmlElementName => XName.Get(ElementName, Features.XmlNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         /// <summary>
         /// Method used by parser to create this item from XML.
         /// </summary>
         /// <param name="elementCreateInfo">The element create information.</param>
         /// <returns>Element of this type.</returns>
-        [XmlParserFactoryMethod(ElementName, Features.XmlNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static DiagramUnplacedItems Create(IElementCreateInfo elementCreateInfo)
         {
             var model = new DiagramUnplacedItems();

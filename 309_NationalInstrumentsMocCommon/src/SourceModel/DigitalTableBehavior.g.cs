@@ -21,7 +21,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create information.</param>
         /// <returns>Element of this type.</returns>
-        [XmlParserFactoryMethod(ElementName, Features.XmlNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static DigitalTableBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var model = new DigitalTableBehavior();
@@ -33,7 +33,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         #region Public Properties
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, Features.XmlNamespaceName);
+        public override XName XmlElementName => XName.Get(ElementName, XmlNamespaces.MocCommon);
 
         #endregion
     }

@@ -171,10 +171,10 @@ namespace NationalInstruments.MocCommon.SourceModel
             private static SideIndex ParseSideIndex(XElement element)
             {
                 var attribute = element.Attribute("SideIndex");
-                var sideIndex = SideIndex.Invalid;
+                var sideIndex = SideIndex.Unknown;
                 if (attribute != null && !SideIndex.TryParseSideIndex(attribute.Value, out sideIndex))
                 {
-                    sideIndex = SideIndex.Invalid;
+                    sideIndex = SideIndex.Unknown;
                 }
                 return sideIndex;
             }

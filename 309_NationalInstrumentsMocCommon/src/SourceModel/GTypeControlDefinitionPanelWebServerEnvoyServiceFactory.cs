@@ -16,7 +16,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // The toggle is checked first, so when native HTML panels are off the base
             // verification never runs and the envoy is not bound. This check applies at binding
             // time, while the part metadata ties the same feature toggle to the part itself.
-            return global::NationalInstruments.Restricted.FeatureToggles.PanelCommonFeatureToggles.IsNativeHtmlPanelEnabled && base.VerifyBinding(envoy);
+            return global::NationalInstruments.PanelCommon.SourceModel.PanelCommonFeatureToggles.IsNativeHtmlPanelEnabled && base.VerifyBinding(envoy);
         }
     }
 }

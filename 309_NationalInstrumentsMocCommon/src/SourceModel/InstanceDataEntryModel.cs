@@ -27,7 +27,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // Recommit and rollback replay their own recorded changes, so mirroring them here
             // would apply each change twice.
             if (element == null
-                || element.State != ElementState.Open
+                || element.State != ElementState.Attached
                 || element.TransactionManager.IsInRecommit
                 || element.TransactionManager.IsInRollback
                 || !AreNewChangesToInstanceDataDictionary(element, e))
@@ -42,7 +42,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 TransactionPurpose.NonUser,
                 () =>
                 {
-                    if (element.State != ElementState.Open)
+                    if (element.State != ElementState.Attached)
                     {
                         return;
                     }
@@ -333,9 +333,8 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <returns>the data type of the value for the given <paramref name="symbol" />.</returns>
         public ValriTor GetOwnedDataType(PropertySymbol symbol)
         {
-            var type = _value as ValriTor;
             // A value that is not an ValriTor reports Unset.
-            return type ?? ValriTor.Unset;
+            return _value is ValriTor type ? type : ValriTor.Unset;
         }
 
         #endregion

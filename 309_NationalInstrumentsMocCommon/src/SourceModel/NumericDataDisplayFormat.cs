@@ -15,7 +15,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <include file='Examples\NumericDataDisplayFormat.cs' path='Example/Member[@name="XmlElementName"]/*' />
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Namespace); }
+            get { return XName.Get(ElementName, XmlNamespaces.MocCommon); }
         }
 
         /// <summary>
@@ -23,12 +23,12 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A newly created numeric data display format.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespace)]
+        [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
         public static NumericDataDisplayFormat Create(IElementCreateInfo elementCreateInfo)
         {
             // Parsing starts from decimal so an element whose XML omits RadixBase still has a
             // valid radix; Initialize then applies any stored value through the property symbol.
-            var newElement = new NumericDataDisplayFormat(RadixBase.DecimalDigits);
+            var newElement = new NumericDataDisplayFormat(RadixBase.Decimal);
             newElement.Initialize(elementCreateInfo);
             return newElement;
         }
@@ -111,6 +111,6 @@ namespace NationalInstruments.MocCommon.SourceModel
             (NumericDataDisplayFormat obj) => obj.RadixBase,
             (NumericDataDisplayFormat obj, object value) => obj.RadixBase = (RadixBase)value,
             PropertySerializers.CreateEnumSerializer<RadixBase>(),
-            RadixBase.DecimalDigits);
+            RadixBase.Decimal);
     }
 }

@@ -3,6 +3,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Restricted.SourceModel.Envoys;
 using System;
 using System.Collections.Generic;
 using System.Linq;

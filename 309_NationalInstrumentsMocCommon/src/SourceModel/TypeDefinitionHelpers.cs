@@ -346,7 +346,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Indicates if an element is connected to a type-def, but not an internal one
         /// </summary>
-        public static bool IsConnectedToStrictTypeDefinition(Element element)
+        public static bool IsConnectedToStrictTypeDefinition(this Element element)
         {
             return IsConnectedToTypeDefinition(element) && !IsConnectedToInternalTypeDefinition(element);
         }

@@ -1,5 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.MocCommon.SourceModel

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.SourceModel

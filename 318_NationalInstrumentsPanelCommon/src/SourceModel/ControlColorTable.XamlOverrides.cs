@@ -40,6 +40,24 @@ namespace NationalInstruments.PanelCommon.SourceModel
             GenerateXamlForThemeColorOverrides(new[] { brushKey }, brush, uiElement);
         }
 
+        /// <summary>
+        /// Writes a model's brush property as the override of a theme colour, when the property is set on the model (a
+        /// tab item repeats its tab control's brushes, which it would lose outside it); an unset property writes none.
+        /// </summary>
+        /// <param name="model">The model that holds the brush.</param>
+        /// <param name="brushSymbol">The brush property.</param>
+        /// <param name="brushKey">The theme colour's key.</param>
+        /// <param name="uiElement">The element the override is written to.</param>
+        /// <param name="context">The generation context.</param>
+        public static void GenerateXamlForThemeColorOverrideIfSet(UIModel model, DynamicProperties.PropertySymbol brushSymbol, string brushKey, TypelessXamlElement uiElement, XamlGenerationContext context)
+        {
+            var expression = model.GetPropertyExpression(brushSymbol);
+            if (expression != null)
+            {
+                GenerateXamlForThemeColorOverride(brushKey, expression.CurrentValue as SMBrush, uiElement, context);
+            }
+        }
+
         private static void GenerateXamlForThemeColorOverrides(IEnumerable<string> brushKeys, SMBrush brush, TypelessXamlElement uiElement)
         {
             if (brush == null)

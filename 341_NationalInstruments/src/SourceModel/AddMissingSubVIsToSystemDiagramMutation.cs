@@ -5,6 +5,7 @@ using System.Xml.Linq;
 
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Mutation;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
 {

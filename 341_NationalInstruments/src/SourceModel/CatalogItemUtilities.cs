@@ -58,7 +58,7 @@ namespace NationalInstruments.SourceModel
 		/// </summary>
 		/// <param name="content">The content to check.</param>
 		/// <returns>True if the first prototype of the content is a root of its catalog tree; otherwise false.</returns>
-		public static bool IsContentRootOfCatalogItem(ISystemModelContent content)
+		public static bool IsContentRootOfCatalogItem(this ISystemModelContent content)
 		{
 			var firstPrototype = GetFirstPrototypeInCatalogItem(content as SystemModelContent);
 
@@ -96,7 +96,7 @@ namespace NationalInstruments.SourceModel
 		/// Namespaces are yielded in root order with no removal of duplicates, so a namespace used
 		/// by several roots appears several times.
 		/// </summary>
-		internal static IEnumerable<string> GetNamespacesForSerialization(ICatalogTree catalogTree)
+		internal static IEnumerable<string> GetNamespacesForSerialization(this ICatalogTree catalogTree)
 		{
 			// Get the namespaces in each catalog item
 			foreach (ISystemModelContent content in catalogTree.Roots)

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
 {

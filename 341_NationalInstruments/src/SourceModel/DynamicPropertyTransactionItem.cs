@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using NationalInstruments.Core;
 using NationalInstruments.PlatformFramework;
-using NationalInstruments.SourceModel.Transactions;
 
 namespace NationalInstruments.SourceModel
 {
@@ -15,7 +14,7 @@ namespace NationalInstruments.SourceModel
     /// that contains the dynamic property (the target element of this transaction item).
     /// </summary>
     [StableApi(StableApiTargets.CustomManagedExtension | StableApiTargets.ClientApplication | StableApiTargets.ControlDeveloper | StableApiTargets.VIDeveloper)]
-    public class DynamicPropertyTransactionItem : TransactionItemIdempotent
+    public class DynamicPropertyTransactionItem : TransactionItem
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="DynamicPropertyTransactionItem"/> class.
@@ -24,15 +23,14 @@ namespace NationalInstruments.SourceModel
         /// <param name="localValues">Function that returns the local properties for the current element.</param>
         /// <param name="symbolValueUpdate">The changes to apply to the property.</param>
         public DynamicPropertyTransactionItem(Element targetElement, Func<Element, IDictionary<DynamicPropertySymbol, object>> localValues, SymbolValueUpdate symbolValueUpdate)
-            : base(targetElement, symbolValueUpdate.Symbol.Name)
+            // Only changes to semantic symbols are hinted as Semantic, so changes to non-semantic
+            // properties do not count as semantic edits.
+            : base(targetElement, symbolValueUpdate.Symbol.IsSemantic ? TransactionHints.Semantic : TransactionHints.None)
         {
             // A null localValues delegate turns Recommit and Rollback into no-ops. Propagated
             // items rely on this.
             _localValues = localValues;
             SymbolValueUpdate = symbolValueUpdate;
-            // Only changes to semantic symbols are hinted as Semantic, so changes to non-semantic
-            // properties do not count as semantic edits.
-            Hints = symbolValueUpdate.Symbol.IsSemantic ? TransactionHints.Semantic : TransactionHints.None;
 
             IsPropagatedTransactionItem = false;
         }
@@ -54,10 +52,12 @@ namespace NationalInstruments.SourceModel
             private set;
         }
 
+        /// <summary>Gets the name of the dynamic property changed.</summary>
+        public override string PropertyName => SymbolValueUpdate.Symbol.Name;
+
         /// <inheritdoc />
-        public override string DebugDisplay
+        public override string ToString()
         {
-            get
             {
                 string identifierString = $"\"{TargetElement.GetType().Name}\"";
                 if (TargetElement is Content content)
@@ -78,7 +78,7 @@ namespace NationalInstruments.SourceModel
                         return $"Dynamic Property \"{PropertyName}\" cleared on {identifierString}, OldValue={SymbolValueUpdate.OldLocalValue}";
                 }
 
-                return ToString();
+                return base.ToString();
             }
         }
 
@@ -90,20 +90,17 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// This method is used to update the existing object in the transaction.
         /// </summary>
-        /// <param name="reportEvents">Whether events are reported.</param>
-        /// <param name="reason">The reason why the transaction item is being recommitted.</param>
-        public override void Recommit(bool reportEvents, TransactionItemCallbackReason reason)
+        protected override void Recommit()
         {
-            // Recommit ignores reportEvents and reason and always reapplies the stored change.
+            // Recommit always reapplies the stored change.
             DoCommitChange();
         }
 
         /// <summary>
         /// Used to rollback/undo a action that was previously taken.
         /// </summary>
-        /// <param name="reportEvents">Whether events are reported.</param>
         /// <param name="reason">The reason why the transaction item is being rolled back.</param>
-        public override void Rollback(bool reportEvents, TransactionItemCallbackReason reason)
+        protected override void Rollback(TransactionItemCallbackReason reason)
         {
             if (null != _localValues)
             {

@@ -74,7 +74,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc/>
-        public override IReadOnlyCollection<Element> AllElements => Builder.Elements;
+        public override IReadOnlyCollection<Element> AllElements => Builder.Elements.ToList();
 
         /// <inheritdoc/>
         public override string RootSuperimpositionDPath => DefaultRootSuperimpositionDPath;

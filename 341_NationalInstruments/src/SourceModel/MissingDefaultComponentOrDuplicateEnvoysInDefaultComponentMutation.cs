@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using NationalInstruments.Common;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Mutation;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
 {

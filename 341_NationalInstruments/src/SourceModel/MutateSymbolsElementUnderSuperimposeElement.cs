@@ -4,6 +4,7 @@ using System.Xml.Linq;
 
 using NationalInstruments.Common;
 using NationalInstruments.SourceModel.Mutation;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
 {

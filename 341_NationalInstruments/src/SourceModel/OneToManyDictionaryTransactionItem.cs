@@ -35,7 +35,7 @@ namespace NationalInstruments.SourceModel
       ISet<TValue>? oldValues,
       ISet<TValue>? newValues, 
       TKey key, 
-      OneToManyDictionaryChangeType changeType) : base(ownerElement)
+      OneToManyDictionaryChangeType changeType) : base(ownerElement, TransactionHints.None)
     {
       _oldValues = oldValues;
       _newValues = newValues;
@@ -47,20 +47,17 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// Debug string
     /// </summary>
-    public override string DebugDisplay
+    public override string ToString()
     {
-      get
+      string idString = "\"" + TargetElement.GetType().Name + "\"";
+      var content = TargetElement as Content;
+      if (content != null)
       {
-        string idString = "\"" + TargetElement.GetType().Name + "\"";
-        var content = TargetElement as Content;
-        if (content != null)
-        {
-          idString += ", Id=" + content.Identifier.ToString();
-        }
-        return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} dictionary items with key \"{1}\" on {2}", 
-          (ChangeType == OneToManyDictionaryChangeType.Add) ? "Adding" : "Removing", 
-          Key, idString);
+        idString += ", Id=" + content.Identifier.ToString();
       }
+      return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} dictionary items with key \"{1}\" on {2}", 
+        (ChangeType == OneToManyDictionaryChangeType.Add) ? "Adding" : "Removing", 
+        Key, idString);
     }
 
     /// <summary>
@@ -84,7 +81,7 @@ namespace NationalInstruments.SourceModel
     public OneToManyDictionaryChangeType ChangeType => _changeType;
 
     /// <inheritdoc/>
-    public override void Recommit(bool reportEvents, TransactionItemCallbackReason reason)
+    protected override void Recommit()
     {
       // Recommit and Rollback must mirror each other exactly: Add with no old values inserts the
       // key, and its rollback removes the entire key.
@@ -123,7 +120,7 @@ namespace NationalInstruments.SourceModel
     }
 
     /// <inheritdoc/>
-    public override void Rollback(bool reportEvents, TransactionItemCallbackReason reason)
+    protected override void Rollback(TransactionItemCallbackReason reason)
     {
       switch (_changeType)
       {
@@ -157,11 +154,6 @@ namespace NationalInstruments.SourceModel
         default:
           break;
       }
-    }
-
-    /// <inheritdoc/>
-    public override void EnqueueEvents(TransactedEventList eventManager, NotificationOrder order)
-    {
     }
   }
 }

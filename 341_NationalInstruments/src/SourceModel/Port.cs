@@ -57,7 +57,7 @@ namespace NationalInstruments.SourceModel
     public IProcess? Process => (IProcess?)Owner;
 
     /// <inheritdoc/>
-    public ValriTor? Type
+    public ValriTor Type
     {
       get { return GetValue(Symbols.DataType); }
       set { SetValue(Symbols.DataType, value); }

@@ -285,38 +285,44 @@ namespace NationalInstruments.SourceModel
 
         #endregion
 
-        #region IReflectableModel Members
+        #region ICompilableModel Members
 
         /// <inheritdoc/>
-        QualifiedName IReflectableModel.Name => new QualifiedName(AliasName);
+        QualifiedName ICompilableModel.Name => new QualifiedName(AliasName);
 
         /// <inheritdoc/>
-        QualifiedName IReflectableModel.AbsoluteName => Definition.AbsoluteName.Add(AliasName);
+        QualifiedName ICompilableModel.AbsoluteName => Definition.AbsoluteName.Add(AliasName);
 
         /// <inheritdoc/>
-        Envoy IReflectableModel.ModelReference => null;
+        Envoy ICompilableModel.ModelReference => null;
 
         /// <inheritdoc/>
-        Element IReflectableModel.TopLevelMessageTarget => Definition;
+        Element ICompilableModel.TopLevelMessageTarget => Definition;
+
+        /// <inheritdoc/>
+        IQualifiedScope ICompilableModel.Scope => ElementServices?.Scope;
+
+        /// <inheritdoc/>
+        Envoy ICompilableModel.ReferencingEnvoy => ElementServices?.ReferencingEnvoy;
+
+        /// <inheritdoc/>
+        BindingKeyword ICompilableModel.ModelDefinitionType => Definition.ModelDefinitionType;
+
+        /// <inheritdoc/>
+        IDisposable ICompilableModel.AcquireReadLock()
+        {
+            return AcquireModelReadLock();
+        }
 
         #endregion
 
         #region ITransactionServices Members
 
         /// <inheritdoc/>
-        ITransactionManager ITransactionServices.TransactionManager => TransactionServices.TransactionManager;
+        ITransactionManager ITransactionServices.TransactionManager => TransactionManager;
 
         /// <inheritdoc/>
-        ITransactionRecruiter ITransactionServices.TransactionRecruiter => TransactionServices.TransactionRecruiter;
-
-        /// <inheritdoc/>
-        RuleRegistrar ITransactionServices.RuleRegistrar => TransactionServices.RuleRegistrar;
-
-        /// <inheritdoc/>
-        IDisposable ITransactionServices.AcquireReadLock(ReadLockType lockType, HierarchyLockingStrategy strategy)
-        {
-            return TransactionServices.AcquireReadLock(lockType, strategy);
-        }
+        ITransactionRecruiter ITransactionServices.TransactionRecruiter => TransactionRecruiter;
 
         #endregion
 

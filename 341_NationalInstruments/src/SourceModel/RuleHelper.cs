@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
         /// True only while a composite transaction tagged as an add-by-merge is running on the new
         /// owner; a null owner or no active transaction gives false.
         /// </summary>
-        public static bool HasMerge(Element newOwner)
+        public static bool HasMerge(this Element newOwner)
         {
             return newOwner != null
                 && newOwner.TransactionManager != null

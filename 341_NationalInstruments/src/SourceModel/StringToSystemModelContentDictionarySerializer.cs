@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel
 {

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using NationalInstruments.SoftFrontPanel.Design;
 using Foundation;
 using NationalInstruments.Compiler;
 using System;
@@ -7,7 +8,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using NationalInstruments.Common;
-using NationalInstruments.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.Diagnostics.Tracing;
@@ -23,16 +23,15 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Controls;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Interop;
 using Microsoft.Win32;
 using NationalInstruments;
 using NationalInstruments.MocCommon;
-using NationalInstruments.ObjectModel;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel;
 using System.Security.Cryptography;
 using System.Transactions;
+using NationalInstruments.SourceModel.Persistence;
 
 #pragma warning disable 1591
 #pragma warning disable 184
@@ -183,7 +182,7 @@ namespace NationalInstruments.SourceModel
 
 namespace NationalInstruments.SourceModel
 {
-	internal sealed class TypeDefinitionDependencySymbolTargetExportChanged : NationalInstruments.MocCommon.SourceModel.DependencySymbolTargetExportChanged
+	internal sealed class TypeDefinitionDependencySymbolTargetExportChanged : NationalInstruments.SourceModel.DependencySymbolTargetExportChanged
 	{
 		public static NationalInstruments.SourceModel.TypeDefinitionDependencySymbolTargetExportChanged Create(NationalInstruments.PanelCommon.SourceModel.TypeDefinitionDependency dependency, NationalInstruments.SourceModel.DynamicPropertySymbol symbol)
 		{
@@ -392,7 +391,7 @@ namespace NationalInstruments.SourceModel
 
 namespace NationalInstruments.SourceModel
 {
-	internal sealed class UnknownCatalogItemSourceTrees : NationalInstruments.SourceModel.Element, NationalInstruments.SourceModel.ISerializationRoot, NationalInstruments.Composition.IHostContainer
+	internal sealed class UnknownCatalogItemSourceTrees : NationalInstruments.SourceModel.Element, NationalInstruments.SourceModel.ISerializationRoot, NationalInstruments.SourceModel.IHostContainer
 	{
 		public NationalInstruments.Composition.ICompositionHost Host { get; private set; }
 		
@@ -538,7 +537,7 @@ namespace NationalInstruments.SourceModel
 		private static readonly System.Xml.Linq.XName _aliasPropertyXName = System.Xml.Linq.XName.Get("AliasName", "http://www.ni.com/SystemDesigner/SystemModel");
 		public static readonly NationalInstruments.DynamicProperties.PropertySymbol CatalogItemsProperty = NationalInstruments.SourceModel.Element.ExposeStaticProperty<NationalInstruments.SourceModel.UnknownCatalogItemSourceTrees>("Items", owner => owner, (owner, value) => owner._catalogItemsXml = (string)value, RecomposableItemSerializer.Instance, null, NationalInstruments.DynamicProperties.PropertySymbolAttributes.FirstClassContent);
 		
-		private sealed class RecomposableItemSerializer : NationalInstruments.SourceModel.Persistence.BaseSystemModelPropertySerializer
+		private sealed class RecomposableItemSerializer : NationalInstruments.SourceModel.BaseSystemModelPropertySerializer
 		{
 			private static NationalInstruments.SourceModel.UnknownCatalogItemSourceTrees.RecomposableItemSerializer _instance;
 			
@@ -741,7 +740,7 @@ namespace NationalInstruments.SourceModel
 		/// <returns>
 		/// True if the content itself or any of its ancestors or descendants is Unknown, otherwise returns false.
 		/// </returns>
-		public static bool IsSelfAncestorOrDescendantUnknown(ISystemModelContent content)
+		public static bool IsSelfAncestorOrDescendantUnknown(this ISystemModelContent content)
 		{
 			return content.IsUnknown() || content.HasUnknownAncestor() || HasUnknownDescendant(content);
 		}

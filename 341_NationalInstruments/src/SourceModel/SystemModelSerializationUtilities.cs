@@ -190,7 +190,7 @@ namespace NationalInstruments.SourceModel
             return resolvedContent;
         }
 
-        internal static string[] TokenizeSystemModelContentPaths(string escapedSystemModelPathAbsoluteOrStartingFromAContent)
+        internal static string[] TokenizeSystemModelContentPaths(this string escapedSystemModelPathAbsoluteOrStartingFromAContent)
         {
             // Catalog item names are removed before unescaping, so "[Ns.Proto]A/B" tokenizes like
             // "A/B".
@@ -200,7 +200,7 @@ namespace NationalInstruments.SourceModel
                 .ToArray();
         }
 
-        internal static void RegisterMappingCommandPostParseCompleteFixup(IElementFixupRegistrar registrar, Element element, Action<Element, IElementServices> fixupAction)
+        internal static void RegisterMappingCommandPostParseCompleteFixup(IFixupRegistrar registrar, Element element, Action<Element, IElementServices> fixupAction)
         {
             registrar.RegisterPostParseFixup(element, fixupAction, SystemModelCoreSerializationConstants.MappingPostParseFixupId);
 
@@ -215,7 +215,7 @@ namespace NationalInstruments.SourceModel
             registrar.AddPostParseFixupOrder(SystemModelCoreSerializationConstants.MappingPostParseFixupId, SystemModelCoreSerializationConstants.StringToSystemModelDictionaryContentPostParseFixupId);
         }
 
-        internal static string GetSystemModelPath(ISystemModelContent systemModelContent)
+        internal static string GetSystemModelPath(this ISystemModelContent systemModelContent)
         {
             return ((Element)systemModelContent).GetFirstAncestorOfType<ISystemModelContentPathCache>().GetSystemModelPath(systemModelContent);
         }
@@ -229,7 +229,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Return the path of a system model content from its corresponding catalog root (i.e. content's the topmost parent)
         /// </summary>
-        public static string PathFromCatalogRoot(ISystemModelContent content)
+        public static string PathFromCatalogRoot(this ISystemModelContent content)
         {
             // A tree is its own catalog root, so its path is empty.
             if (content is ITree)
@@ -328,7 +328,7 @@ namespace NationalInstruments.SourceModel
             }
         }
 
-        public static bool IsRecomposableCatalogItemContent(ISystemModelContent content)
+        public static bool IsRecomposableCatalogItemContent(this ISystemModelContent content)
         {
             // A content that is not itself a catalog tree is mapped to its catalog item; either
             // way it must have a serialization root ancestor to be recomposable.
@@ -343,7 +343,7 @@ namespace NationalInstruments.SourceModel
             return false;
         }
 
-        public static IEnumerable<string> GetNamespacesForSerialization(ISystemModelContent rootContent)
+        public static IEnumerable<string> GetNamespacesForSerialization(this ISystemModelContent rootContent)
         {
             // Gets all "parent" namespaces for flat format serialization
             // e.g.

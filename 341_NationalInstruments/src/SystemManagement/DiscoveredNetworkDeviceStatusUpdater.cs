@@ -9,7 +9,7 @@ namespace NationalInstruments.SystemManagement
     /// </summary>
     [Export(typeof(IDeviceStatusUpdater))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [PartMetadata(nameof(DeviceStatusUpdaterMetadata.ExportIdentifier), "{580C65F2-E222-4B98-AA04-07C3BA22FAD2}")]
+    [PartMetadata("ExportIdentifier", "{580C65F2-E222-4B98-AA04-07C3BA22FAD2}")]
     internal sealed class DiscoveredNetworkDeviceStatusUpdater : DeviceStatusUpdater
     {
         /// <summary>

@@ -36,7 +36,7 @@ namespace NationalInstruments.SystemManagement
 		/// Returns null if the content is not rooted; does not return a match for the provided content if it does not have a match.
 		/// </param>
 		/// <returns>Returns a matching discovery content instance or null.</returns>
-		public static ISystemModelContent FindMatchingDiscoveryContent(ISystemModelContent content)
+		public static ISystemModelContent FindMatchingDiscoveryContent(this ISystemModelContent content)
 		{
 			// Content that is not rooted never matches; null is returned before any lookup.
 			if (!content.IsRooted())
@@ -70,7 +70,7 @@ namespace NationalInstruments.SystemManagement
 		/// </summary>
 		/// <param name="diagramContent">The system diagram content to get the hardware alias for its matching discovery content.</param>
 		/// <returns>Returns the hardware alias of the matching discovery content; <see cref="string.Empty"/> if no alias and no match.</returns>
-		public static string GetDiscoveryContentHardwareAlias(ISystemModelContent diagramContent)
+		public static string GetDiscoveryContentHardwareAlias(this ISystemModelContent diagramContent)
 		{
 			var discoveryContent = FindMatchingDiscoveryContent(diagramContent);
 			// The discovery copy is read only when its alias is read-only; otherwise the alias set
@@ -139,7 +139,7 @@ namespace NationalInstruments.SystemManagement
 		/// </summary>
 		/// <param name="diagramContent">Diagram content</param>
 		/// <returns>True if we can determine that the content is in a remote system, false otherwise</returns>
-		public static bool IsInRemoteSystem(ISystemModelContent diagramContent)
+		public static bool IsInRemoteSystem(this ISystemModelContent diagramContent)
 		{
 			var matchingDiscoveryContent = FindMatchingDiscoveryContent(diagramContent);
 			if (matchingDiscoveryContent != null)
@@ -167,7 +167,7 @@ namespace NationalInstruments.SystemManagement
 		/// <returns>
 		/// Returns whether the deployment operation is allowed for the discovered instance of a specified content.
 		/// </returns>
-		public static bool CanPerformDeploymentOperationForContent(ISystemModelContent content)
+		public static bool CanPerformDeploymentOperationForContent(this ISystemModelContent content)
 		{
 			return CanPerformDeploymentOperationForDiscoveryContent(FindMatchingDiscoveryContent(content));
 		}
@@ -188,7 +188,7 @@ namespace NationalInstruments.SystemManagement
 		/// <returns>
 		/// Returns whether the deployment operation is allowed for the discovered instance of a specified content.
 		/// </returns>
-		internal static bool CanPerformSystemOperationForContent(ISystemModelContent content)
+		internal static bool CanPerformSystemOperationForContent(this ISystemModelContent content)
 		{
 			var discoveryContent = FindMatchingDiscoveryContent(content);
 			// When no system id is found, IsOperationInProgress throws on a null or empty name

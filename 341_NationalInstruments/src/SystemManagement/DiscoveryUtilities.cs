@@ -22,7 +22,7 @@ namespace NationalInstruments.SystemManagement
         /// Returns a Boolean that indicates whether a device supports reset.
         /// </summary>
         /// <param name="content">The device's content.</param>
-        public static bool DeviceSupportsReset(ISystemModelContent content)
+        public static bool DeviceSupportsReset(this ISystemModelContent content)
         {
             // Any nonzero bit in the reset mask counts as support. Because the symbol defaults to
             // 0, content that was never filled in by discovery reports no reset support.
@@ -33,7 +33,7 @@ namespace NationalInstruments.SystemManagement
         /// Returns a Boolean that indicates whether a device supports self test.
         /// </summary>
         /// <param name="content">The device's content.</param>
-        public static bool DeviceSupportsSelfTest(ISystemModelContent content)
+        public static bool DeviceSupportsSelfTest(this ISystemModelContent content)
         {
             // As with reset, any nonzero self-test mode bit means self-test is supported, and the
             // default of 0 means it is not.
@@ -68,7 +68,7 @@ namespace NationalInstruments.SystemManagement
         /// <returns>
         /// The persistent system ID of the discovery item, or <code>null</code> if the discovery item information is not available.
         /// </returns>
-        public static string? GetPersistentSystemIdForContent(ISystemModelContent content)
+        public static string? GetPersistentSystemIdForContent(this ISystemModelContent content)
         {
             // Content that is not rooted has no owning system, so it yields null rather than
             // reading a discovery address that may be stale.
@@ -92,7 +92,7 @@ namespace NationalInstruments.SystemManagement
         /// The persistent Id of the system this content should be deployed to, or <code>null</code> if it can't be determined.
         /// </returns>
         /// <param name="content">The content to get the system ID for.</param>
-        public static string? GetPersistentSystemIdForContentOrAncestor(ISystemModelContent content)
+        public static string? GetPersistentSystemIdForContentOrAncestor(this ISystemModelContent content)
         {
             // Non-rooted content returns null here for the same reason as in
             // GetPersistentSystemIdForContent.
@@ -126,7 +126,7 @@ namespace NationalInstruments.SystemManagement
         /// <returns>
         /// The discovery address of this content, or <code>null</code> if the discovery information is not available.
         /// </returns>
-        internal static DiscoveryAddress? GetDiscoveryAddress(ISystemModelContent content)
+        internal static DiscoveryAddress? GetDiscoveryAddress(this ISystemModelContent content)
         {
             // The return value of TryGetValue is ignored. When no address is set, the out variable
             // keeps its default, which is null for this reference type.
@@ -164,7 +164,7 @@ namespace NationalInstruments.SystemManagement
         /// <summary>
         /// Determines whether this content belongs to a remote system. Content can exist outside the system model, such as on the host or in a library, so it might not belong to any system at all.
         /// </summary>
-        public static bool IsContentInRemoteSystem(ISystemModelContent content)
+        public static bool IsContentInRemoteSystem(this ISystemModelContent content)
         {
             // Note: a remote device might be the root system, or an embedded sub-device
             var ancestor = content.SelfAndAncestorContent
@@ -177,7 +177,7 @@ namespace NationalInstruments.SystemManagement
         /// <summary>
         /// Gets whether the specified content is a system controller.
         /// </summary>
-        public static bool IsSystemController(ISystemModelContent content)
+        public static bool IsSystemController(this ISystemModelContent content)
         {
             // Non-rooted content is never reported as a controller, even if the flag is set on it.
             if (!content.IsRooted())
@@ -198,7 +198,7 @@ namespace NationalInstruments.SystemManagement
         /// <summary>
         /// Determines whether the specified content is a remote system controller.
         /// </summary>
-        public static bool IsRemoteSystemController(ISystemModelContent discoveryContent)
+        public static bool IsRemoteSystemController(this ISystemModelContent discoveryContent)
         {
             // Unlike the local check, this walks up the ancestors, so a controller nested inside a
             // remote system counts as remote.
@@ -232,7 +232,7 @@ namespace NationalInstruments.SystemManagement
         /// <summary>
         /// Returns the hardware detection mechanism based on the system model content.
         /// </summary>
-        public static HardwareDetection GetHardwareDetectionOrDefaultForKind(ISystemModelContent content) => GetHardwareDetectionOrDefaultForKind(content.GetMetadata());
+        public static HardwareDetection GetHardwareDetectionOrDefaultForKind(this ISystemModelContent content) => GetHardwareDetectionOrDefaultForKind(content.GetMetadata());
 
         /// <summary>
         /// Explicit HardwareDetectionMetadata takes precedence over the kind's deployment options.
@@ -253,12 +253,12 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         /// <param name="catalogItemName">The catalog item name.</param>
         /// <param name="catalog">The catalog.</param>
-        public static HardwareDetection GetHardwareDetectionOrDefaultForKind(XName catalogItemName, ICatalog catalog) => GetHardwareDetectionOrDefaultForKind(catalog.GetMetadata(catalogItemName));
+        public static HardwareDetection GetHardwareDetectionOrDefaultForKind(this XName catalogItemName, ICatalog catalog) => GetHardwareDetectionOrDefaultForKind(catalog.GetMetadata(catalogItemName));
 
         /// <summary>
         /// Returns the hardware alias readonly state for the supplied content, if the system model content does not speficy its own, will look to the deployment options.
         /// </summary>
-        public static bool IsHardwareAliasReadOnly(ISystemModelContent content)
+        public static bool IsHardwareAliasReadOnly(this ISystemModelContent content)
         {
             // A value set directly on the content, whether true or false, overrides the deployment
             // options.
@@ -274,7 +274,7 @@ namespace NationalInstruments.SystemManagement
         /// Gets the collection of IP4 addresses from the specified discovery model content.
         /// </summary>
         /// <param name="discoveryContent">The discovery content to get the IP addresses from.</param>
-        public static IEnumerable<IPAddress> GetNetworkInterfaceAddresses(ISystemModelContent discoveryContent)
+        public static IEnumerable<IPAddress> GetNetworkInterfaceAddresses(this ISystemModelContent discoveryContent)
         {
             // Interfaces anywhere below the content are included, so a system with several
             // interfaces yields several addresses. Interfaces with no IPv4 value are dropped.
@@ -348,7 +348,7 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         /// <param name="host">The host to get the environment.</param>
         /// <param name="persistentSystemId">The persistent system ID to get the status for.</param>
-        public static InstalledSoftwareQueryStatus GetInstalledSoftwareStatus(ICompositionHost host, string persistentSystemId)
+        public static InstalledSoftwareQueryStatus GetInstalledSoftwareStatus(this ICompositionHost host, string persistentSystemId)
         {
             // An unknown system is reported as not started rather than failing.
             var systemController = host.GetSharedExportedValue<IDiscoveryCatalog>().GetControllerOfSystem(persistentSystemId);
@@ -364,7 +364,7 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         /// <param name="host">The host to get the environment.</param>
         /// <param name="persistentSystemId">The persistent system ID to get the status for.</param>
-        public static PlatformSupportType GetPlatformType(ICompositionHost host, string persistentSystemId)
+        public static PlatformSupportType GetPlatformType(this ICompositionHost host, string persistentSystemId)
         {
             // An unknown system maps to PlatformSupportType.None.
             var systemController = host.GetSharedExportedValue<IDiscoveryCatalog>().GetControllerOfSystem(persistentSystemId);

@@ -53,7 +53,7 @@ namespace NationalInstruments.SystemManagement
 		/// <typeparam name="T">Type of model content.</typeparam>
 		/// <param name="diagramContent">The diagram content.</param>
 		/// <returns>The discovery content if exact or partial matches are found; else <see langword="null" />.</returns>
-		public static T? GetMatchingDiscoveryContent<T>(T diagramContent)
+		public static T? GetMatchingDiscoveryContent<T>(this T diagramContent)
 			where T : class, ISystemModelContent
 		{
 			// The match type is discarded; callers that need it use the overload with the out
@@ -66,7 +66,7 @@ namespace NationalInstruments.SystemManagement
 		/// <param name="diagramContent">The diagram content.</param>
 		/// <param name="matchType">The type of matching performed.</param>
 		/// <returns>The discovery content if exact or partial matches are found; else <see langword="null" />.</returns>
-		public static T? GetMatchingDiscoveryContent<T>(T diagramContent, out HardwareMatchType matchType)
+		public static T? GetMatchingDiscoveryContent<T>(this T diagramContent, out HardwareMatchType matchType)
 			where T : class, ISystemModelContent
 		{
 			// Set before the call because a null matchmaker skips the assignment, and the out
@@ -120,7 +120,7 @@ namespace NationalInstruments.SystemManagement
 		/// <summary>Determines whether the specified diagram content has partially matching discovery content.</summary>
 		/// <param name="diagramContent">The diagram content.</param>
 		/// <returns><see langword="true" /> the diagram has partial matching discovery content; else <see langword="false" />.</returns>
-		public static bool HasPartiallyMatchingDiscoveryContent(ISystemModelContent diagramContent)
+		public static bool HasPartiallyMatchingDiscoveryContent(this ISystemModelContent diagramContent)
 		{
 			return GetPartiallyMatchingDiscoveryContent(diagramContent) != null;
 		}
@@ -151,7 +151,7 @@ namespace NationalInstruments.SystemManagement
 		/// <exception cref="ArgumentException">
 		/// Thrown when the matchmaker provider of rooted diagram content cannot be resolved.
 		/// </exception>
-		public static HardwareMatchStates GetMatchState(ISystemModelContent diagramContent)
+		public static HardwareMatchStates GetMatchState(this ISystemModelContent diagramContent)
 		{
 			// Unrooted content is reported as None rather than throwing; only rooted content
 			// without a provider throws.

@@ -7,6 +7,7 @@ using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemModel;
 using System.Collections.Generic;
 using System;
 using System.Threading;

@@ -20,7 +20,7 @@ namespace NationalInstruments.SystemManagement
         /// <param name="contentInFirstDiagram">The ISystemModelContent object in diagramA.</param>
         /// <param name="otherDiagramMatchSelector">A function that queries the results based on diagram B.</param>
         /// <returns>matchResultsInDiagramB</returns>
-        public static IEnumerable<HardwareMatchQueryResult<T>> GetContentsInSameLocationOfMatchingSubtrees<T>(T contentInFirstDiagram, Func<ISystemModelContent, IEnumerable<HardwareMatchQueryResult<ISystemModelContent>>> otherDiagramMatchSelector) where T : class, ISystemModelContent
+        public static IEnumerable<HardwareMatchQueryResult<T>> GetContentsInSameLocationOfMatchingSubtrees<T>(this T contentInFirstDiagram, Func<ISystemModelContent, IEnumerable<HardwareMatchQueryResult<ISystemModelContent>>> otherDiagramMatchSelector) where T : class, ISystemModelContent
         {
             // check if the current item in diagram "A" was a match in diagram "B", if so return it's match. If the two are the same that is fine!
             var matchResultsFromContent =  otherDiagramMatchSelector(contentInFirstDiagram);

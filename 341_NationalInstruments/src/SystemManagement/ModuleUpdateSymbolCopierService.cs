@@ -1,14 +1,5 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemPlugin;
-using NationalInstruments.SourceModel.SystemModel;
-using NationalInstruments.SourceModel.Providers;
-using NationalInstruments.Common.Fusion.Stamps;
-using NationalInstruments.SourceModel.Stamps;
-using NationalInstruments.SourceModel.Implementation;
-using NationalInstruments.SourceModel.Subsets;
 using NationalInstruments.Core;
-using Status = NationalInstruments.MocCommon.Stamps.Status;
-using NationalInstruments.MocCommon.Stamps;
 
 namespace NationalInstruments.SystemManagement
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using System.Xml;
-using NationalInstruments.ResourcePanel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
@@ -129,7 +128,7 @@ namespace NationalInstruments.SystemManagement
       ((NetworkConfigurationResourceChange) resource).NetworkConfiguration = updatedConfiguration;
     }
 
-    public override async Task<DeploymentResult> DeployResourceChangesAsync()
+    public override async Task<ResourceChangeDeploymentResult> DeployResourceChangesAsync()
     {
       // Work is collected under the lock and run after it is released, so the lock is never held
       // across an await.
@@ -167,7 +166,7 @@ namespace NationalInstruments.SystemManagement
       // they were.
       if (aggregatedResult.StatusCode == DeploymentStatusCode.NoError)
         await this.RefreshAsync();
-      return aggregatedResult;
+      return new ResourceChangeDeploymentResult(aggregatedResult);
     }
 
     private Task<DeploymentResult> DeployNetworkAdapterModeChangeAsync(NetworkConfiguration networkConfiguration)
@@ -187,7 +186,7 @@ namespace NationalInstruments.SystemManagement
     private Task<DeploymentResult> DeployNetworkConfigurationChangeAsync(NetworkConfiguration networkConfiguration)
     {
       string interfaceId = networkConfiguration.InterfaceId;
-      switch (networkConfiguration.Ipv4RequestMode)
+      switch (networkConfiguration.IPv4RequestMode)
       {
         // Both DHCP modes map to the same dynamic call. Whether link-local fallback is used is
         // left to the implementation.
@@ -197,7 +196,7 @@ namespace NationalInstruments.SystemManagement
         case TcpIpv4RequestModes.LinkLocalOnly:
           return this.SetNetworkInterfaceToLinkLocalOnlyAsync(interfaceId);
         case TcpIpv4RequestModes.Static:
-          return this.SetNetworkInterfaceToStaticAsync(networkConfiguration.InterfaceId, networkConfiguration.Ipv4Address, networkConfiguration.Ipv4SubnetMask, networkConfiguration.Ipv4Gateway, (IEnumerable<IPAddress>) networkConfiguration.Ipv4DnsServers);
+          return this.SetNetworkInterfaceToStaticAsync(networkConfiguration.InterfaceId, networkConfiguration.IPv4Address, networkConfiguration.IPv4SubnetMask, networkConfiguration.IPv4Gateway, (IEnumerable<IPAddress>) networkConfiguration.IPv4DnsServers);
         default:
           return Task.FromResult<DeploymentResult>(DeploymentResult.NoOperation);
       }

@@ -21,14 +21,14 @@ namespace NationalInstruments.SystemManagement
     {
       NetworkConfigurationResourceChangeService.SetSupportsConfiguration(content, context);
       NetworkConfiguration configurationForResource = backEnd.GetNetworkConfigurationForResource(resource);
-      context.SetValue<IPAddress>(content, NetworkConfigurationSymbols.Ipv4Address, configurationForResource.Ipv4Address);
-      context.SetValue<IPAddress>(content, NetworkConfigurationSymbols.Ipv4SubnetMask, configurationForResource.Ipv4SubnetMask);
-      context.SetValue<IPAddress>(content, NetworkConfigurationSymbols.Ipv4Gateway, configurationForResource.Ipv4Gateway);
+      context.SetValue<IPAddress>(content, NetworkConfigurationSymbols.IPv4Address, configurationForResource.IPv4Address);
+      context.SetValue<IPAddress>(content, NetworkConfigurationSymbols.IPv4SubnetMask, configurationForResource.IPv4SubnetMask);
+      context.SetValue<IPAddress>(content, NetworkConfigurationSymbols.IPv4Gateway, configurationForResource.IPv4Gateway);
       // Only the first DNS server is shown. With none, IPAddress.Any is stored so the value is
       // never null.
-      context.SetValue<IPAddress>(content, NetworkConfigurationSymbols.Ipv4DnsServer, ((IEnumerable<IPAddress>) configurationForResource.Ipv4DnsServers).FirstOrDefault<IPAddress>() ?? IPAddress.Any);
-      context.SetValue<TcpIpv4RequestModes>(content, NetworkConfigurationSymbols.Ipv4RequestMode, configurationForResource.Ipv4RequestMode);
-      context.SetValue<TcpIpv4RequestModes>(content, NetworkConfigurationSymbols.SupportedIpv4RequestModes, configurationForResource.SupportedIpv4RequestModes);
+      context.SetValue<IPAddress>(content, NetworkConfigurationSymbols.IPv4DnsServer, ((IEnumerable<IPAddress>) configurationForResource.IPv4DnsServers).FirstOrDefault<IPAddress>() ?? IPAddress.Any);
+      context.SetValue<TcpIpv4RequestModes>(content, NetworkConfigurationSymbols.IPv4RequestMode, configurationForResource.IPv4RequestMode);
+      context.SetValue<TcpIpv4RequestModes>(content, NetworkConfigurationSymbols.SupportedIPv4RequestModes, configurationForResource.SupportedIPv4RequestModes);
       context.SetValue<string>(content, NetworkConfigurationSymbols.MacAddress, configurationForResource.MacAddress);
       context.SetValue<NetworkAdapterModes>(content, NetworkConfigurationSymbols.AdapterMode, configurationForResource.AdapterMode);
       // The interface id doubles as the hardware alias.
@@ -60,14 +60,14 @@ namespace NationalInstruments.SystemManagement
       NetworkConfigurationBuilder configurationBuilder = NetworkConfiguration.CreateBuilder().WithOriginalConfiguration(configurationForResource);
       foreach (DynamicPropertySymbolValueDifference change in (IEnumerable<DynamicPropertySymbolValueDifference>) changeDescriptor.SymbolChanges)
       {
-        this.CopyValueIfSymbolMatches<IPAddress>(change, (DynamicPropertySymbol<IPAddress>) NetworkConfigurationSymbols.Ipv4Address, new Func<IPAddress, NetworkConfigurationBuilder>(configurationBuilder.WithIpv4Address));
-        this.CopyValueIfSymbolMatches<IPAddress>(change, (DynamicPropertySymbol<IPAddress>) NetworkConfigurationSymbols.Ipv4SubnetMask, new Func<IPAddress, NetworkConfigurationBuilder>(configurationBuilder.WithIpv4SubnetMask));
-        this.CopyValueIfSymbolMatches<IPAddress>(change, (DynamicPropertySymbol<IPAddress>) NetworkConfigurationSymbols.Ipv4Gateway, new Func<IPAddress, NetworkConfigurationBuilder>(configurationBuilder.WithIpv4Gateway));
+        this.CopyValueIfSymbolMatches<IPAddress>(change, (DynamicPropertySymbol<IPAddress>) NetworkConfigurationSymbols.IPv4Address, new Func<IPAddress, NetworkConfigurationBuilder>(configurationBuilder.WithIPv4Address));
+        this.CopyValueIfSymbolMatches<IPAddress>(change, (DynamicPropertySymbol<IPAddress>) NetworkConfigurationSymbols.IPv4SubnetMask, new Func<IPAddress, NetworkConfigurationBuilder>(configurationBuilder.WithIPv4SubnetMask));
+        this.CopyValueIfSymbolMatches<IPAddress>(change, (DynamicPropertySymbol<IPAddress>) NetworkConfigurationSymbols.IPv4Gateway, new Func<IPAddress, NetworkConfigurationBuilder>(configurationBuilder.WithIPv4Gateway));
         // Only one DNS server comes back from the editor, matching the single value written in
         // UpdateContentFromResource.
-        this.CopyValueIfSymbolMatches<IPAddress>(change, (DynamicPropertySymbol<IPAddress>) NetworkConfigurationSymbols.Ipv4DnsServer, new Func<IPAddress, NetworkConfigurationBuilder>(configurationBuilder.WithIpv4DnsServer));
-        this.CopyValueIfSymbolMatches<TcpIpv4RequestModes>(change, (DynamicPropertySymbol<TcpIpv4RequestModes>) NetworkConfigurationSymbols.Ipv4RequestMode, new Func<TcpIpv4RequestModes, NetworkConfigurationBuilder>(configurationBuilder.WithIpv4RequestMode));
-        this.CopyValueIfSymbolMatches<TcpIpv4RequestModes>(change, (DynamicPropertySymbol<TcpIpv4RequestModes>) NetworkConfigurationSymbols.SupportedIpv4RequestModes, new Func<TcpIpv4RequestModes, NetworkConfigurationBuilder>(configurationBuilder.WithSupportedIpv4RequestModes));
+        this.CopyValueIfSymbolMatches<IPAddress>(change, (DynamicPropertySymbol<IPAddress>) NetworkConfigurationSymbols.IPv4DnsServer, new Func<IPAddress, NetworkConfigurationBuilder>(configurationBuilder.WithIPv4DnsServer));
+        this.CopyValueIfSymbolMatches<TcpIpv4RequestModes>(change, (DynamicPropertySymbol<TcpIpv4RequestModes>) NetworkConfigurationSymbols.IPv4RequestMode, new Func<TcpIpv4RequestModes, NetworkConfigurationBuilder>(configurationBuilder.WithIPv4RequestMode));
+        this.CopyValueIfSymbolMatches<TcpIpv4RequestModes>(change, (DynamicPropertySymbol<TcpIpv4RequestModes>) NetworkConfigurationSymbols.SupportedIPv4RequestModes, new Func<TcpIpv4RequestModes, NetworkConfigurationBuilder>(configurationBuilder.WithSupportedIPv4RequestModes));
         this.CopyValueIfSymbolMatches<NetworkAdapterModes>(change, (DynamicPropertySymbol<NetworkAdapterModes>) NetworkConfigurationSymbols.AdapterMode, new Func<NetworkAdapterModes, NetworkConfigurationBuilder>(configurationBuilder.WithAdapterMode));
       }
       NetworkConfiguration updatedConfiguration = configurationBuilder.Build();

@@ -37,7 +37,7 @@ namespace NationalInstruments.SystemManagement
         /// <summary>
         /// Modal dialog that determines if there is any required software that must be installed in order for a deployment to work correctly.
         /// </summary>
-        public static async Task InstallRequiredSoftwareAsync(ISystemModelContent content, StoreItemInstallErrorMessageProvider errorMessageProvider)
+        public static async Task InstallRequiredSoftwareAsync(this ISystemModelContent content, StoreItemInstallErrorMessageProvider errorMessageProvider)
         {
             // Results may be null when no store is available or the content yields no query
             // strings; that null is still passed to the installer.
@@ -188,7 +188,7 @@ namespace NationalInstruments.SystemManagement
             }
         }
 
-        internal static IEnumerable<string> GetHardwareSupportStrings(HardwareIdentifier identifier)
+        internal static IEnumerable<string> GetHardwareSupportStrings(this HardwareIdentifier identifier)
         {
             // Empty names mean nothing is filtered out, so the identifier's name string is
             // produced whenever it is valid.
@@ -211,7 +211,7 @@ namespace NationalInstruments.SystemManagement
             return version.ToString(builder);
         }
 
-         private static IEnumerable<string> GetHardwareSupportStrings(HardwareIdentifier identifier, string otherVendorName, string otherModelName)
+         private static IEnumerable<string> GetHardwareSupportStrings(this HardwareIdentifier identifier, string otherVendorName, string otherModelName)
         {
             // there are certain scenarios in system definition or deployment where we want we want to limit the string that we return
             // that is what the otherVendorName and otherModelName string are used for.

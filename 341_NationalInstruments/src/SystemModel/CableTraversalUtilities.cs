@@ -11,7 +11,7 @@ namespace NationalInstruments.SystemModel
     /// </summary>
     internal static class CableTraversalUtilities
     {
-        public static IEnumerable<UpstreamCableConnection> GetUpstreamCablePaths(ISystemModelContent content)
+        public static IEnumerable<UpstreamCableConnection> GetUpstreamCablePaths(this ISystemModelContent content)
         {
             // For each upstream connector port under this content, yields the cable link to the
             // hardware on the far side. Unconnected ports and cables with no upstream root are

@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Shell;
-using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Common;
 using PlannedResourcePackage = NationalInstruments.Restricted.SystemDesigner.Resources;

@@ -38,7 +38,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Returns whether the connectorProcess is downstream
         /// </summary>
-        public static bool IsConnectorDownstream(ISystemModelContent connectorProcess)
+        public static bool IsConnectorDownstream(this ISystemModelContent connectorProcess)
         {
             return IsConnectorDirectionEqualTo(connectorProcess, ConnectorDirection.Downstream);
         }
@@ -46,7 +46,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Returns whether the parent of the port is downstream
         /// </summary>
-        public static bool IsConnectorDownstream(IPort port)
+        public static bool IsConnectorDownstream(this IPort port)
         {
             return IsConnectorDirectionEqualTo(port, ConnectorDirection.Downstream);
         }
@@ -54,7 +54,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Returns whether the connectorProcess is upstream
         /// </summary>
-        public static bool IsConnectorUpstream(ISystemModelContent connectorProcess)
+        public static bool IsConnectorUpstream(this ISystemModelContent connectorProcess)
         {
             return IsConnectorDirectionEqualTo(connectorProcess, ConnectorDirection.Upstream);
         }
@@ -62,7 +62,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Returns whether the parent of the port is upstream
         /// </summary>
-        public static bool IsConnectorUpstream(IPort port)
+        public static bool IsConnectorUpstream(this IPort port)
         {
             return IsConnectorDirectionEqualTo(port, ConnectorDirection.Upstream);
         }
@@ -70,7 +70,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Returns all the port that is under the content and connected
         /// </summary>
-        public static IEnumerable<IPort> GetDescendantConnectedPorts(ISystemModelContent content)
+        public static IEnumerable<IPort> GetDescendantConnectedPorts(this ISystemModelContent content)
         {
             // SelfAndDescendantContent includes the content itself, so a port passed in is checked
             // too. A non-null Channel is what counts as connected.
@@ -88,7 +88,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Returns the other endpoints of the channels the given ports are connected to.
         /// </summary>
-        public static IEnumerable<IPort> GetConnectedEndpoints(IEnumerable<IPort> ports)
+        public static IEnumerable<IPort> GetConnectedEndpoints(this IEnumerable<IPort> ports)
         {
             // Each port contributes every other endpoint on its channel, so a channel with three
             // endpoints yields two peers per port. A peer reached from two given ports appears
@@ -99,7 +99,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// Returns all connectors that represent the actual protocol connectors for the root process
         /// </summary>
-        public static IEnumerable<IProcess> GetConnectors(IProcess rootProcess)
+        public static IEnumerable<IProcess> GetConnectors(this IProcess rootProcess)
         {
             // Unrooted processes have no internals to look through, so they report no connectors
             // rather than a partial list.

@@ -12,7 +12,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.TriggerOut", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.TriggerOut", SystemModelConstants.SystemModelXmlNamespace);
     }
 
     /// <summary>
@@ -24,7 +24,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.TriggerInput", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.TriggerInput", SystemModelConstants.SystemModelXmlNamespace);
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.TriggerInputAndOutputIntTristate", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.TriggerInputAndOutputIntTristate", SystemModelConstants.SystemModelXmlNamespace);
     }
 
     /// <summary>
@@ -48,7 +48,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.Io", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.Io", SystemModelConstants.SystemModelXmlNamespace);
     }
     /// <summary>
     /// <see langword="Kind"/> for a Live Target Analog Input Port.
@@ -59,7 +59,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.AnalogInput", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.AnalogInput", SystemModelConstants.SystemModelXmlNamespace);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.AnalogOutput", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.AnalogOutput", SystemModelConstants.SystemModelXmlNamespace);
     }
 
     /// <summary>
@@ -83,7 +83,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.DigitalInput", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.DigitalInput", SystemModelConstants.SystemModelXmlNamespace);
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.DigitalOutput", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.DigitalOutput", SystemModelConstants.SystemModelXmlNamespace);
     }
     /// <summary>
     /// <see langword="Kind"/> for a Live Target Digital Output With Read-back Port.
@@ -106,7 +106,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.DigitalOutputWithReadBack", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.DigitalOutputWithReadBack", SystemModelConstants.SystemModelXmlNamespace);
     }
 
     /// <summary>
@@ -118,7 +118,7 @@ namespace NationalInstruments.SystemModel
         /// <summary>
         /// The name of this Kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get(@"Port.DigitalInputAndOutputIntTristate", Constants.SystemModelXmlNamespace);
+        public static readonly KindName Name = KindName.Get(@"Port.DigitalInputAndOutputIntTristate", SystemModelConstants.SystemModelXmlNamespace);
     }
 
     /// <summary>

@@ -106,11 +106,16 @@ namespace NationalInstruments.SystemModel
         }
 
         /// <summary>
-        /// String counterpart of the wrapper above, built on the string enumerable serializer so
-        /// that string elements keep that serializer's own encoding.
+        /// String counterpart of the wrapper above, built as the string enumerable serializer is
+        /// (PropertySerializers.StringEnumerableSerializer: each string element written as it stands).
         /// </summary>
-        private sealed class StringReadOnlyListPropertySerializer : StringEnumerableSerializer
+        private sealed class StringReadOnlyListPropertySerializer : EnumerableSerializer<string>
         {
+            public StringReadOnlyListPropertySerializer()
+                : base(v => v, (string text, out string v) => { v = text; return true; })
+            {
+            }
+
             public override bool TryParse(
                 DynamicProperties.SerializablePropertySymbol symbol,
                 IElementPropertyParser parser,

@@ -4,6 +4,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelRuntime;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.VI.Common
 {

@@ -4,12 +4,10 @@ using NationalInstruments.WebServer;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.VariableEngine.Services;
 using NationalInstruments.Core;
 
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.VI.Resources;
-using NationalInstruments.VI.Common.TypeParsing;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.VI.Common

@@ -11,7 +11,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
-using NationalInstruments.Moc.Compiler;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;

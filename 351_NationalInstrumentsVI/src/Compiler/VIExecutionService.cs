@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.MocCommon.Design.Code;
 using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Design;

@@ -10,7 +10,6 @@ using dfirBuilder = NationalInstruments.VI.DfirBuilder;
 using NationalInstruments.Dfir;
 using System.Collections.Generic;
 using NationalInstruments.Dfir.Transforms;
-using NationalInstruments.Compiler.Registration;
 using MethodCall = NationalInstruments.SourceModel.MethodCall;
 using NodeTerminal = NationalInstruments.SourceModel.NodeTerminal;
 

@@ -29,7 +29,7 @@ namespace NationalInstruments.VI.Compiler
         /// propagated. When type propagation reaches one of them, DisambiguateAsync returns
         /// NoDisambiguationPerformed instead of recursing into the same overload group.
         /// </summary>
-        private readonly HashSet<Dfir.Node> _overloadedDfirNodesCurrentlyBeingDisambiguated = new HashSet<Dfir.Node>();
+        private readonly HashSet<NationalInstruments.Dfir.Node> _overloadedDfirNodesCurrentlyBeingDisambiguated = new HashSet<Dfir.Node>();
 
         /// <summary>
         /// Constructor for the disambiguator class
@@ -46,7 +46,7 @@ namespace NationalInstruments.VI.Compiler
         /// <inheritdoc />
         public async Task<DisambiguationResult> DisambiguateAsync(
             InternalTypePropagationVisitor typePropagationVisitor,
-            Dfir.Node originalNode,
+            NationalInstruments.Dfir.Node originalNode,
             CompileCancellationToken cancellationToken,
             bool overloadGroupsAreAllowedToLoadInBackground)
         {
@@ -84,7 +84,7 @@ namespace NationalInstruments.VI.Compiler
             return false;
         }
 
-        private SourceModel.Node GetModelNodeAndModelNodeToUseForFindingOverloads(Dfir.Node originalNode, out SourceModel.Node modelNodeToUseForFindingOverloads)
+        private NationalInstruments.SourceModel.Node GetModelNodeAndModelNodeToUseForFindingOverloads(NationalInstruments.Dfir.Node originalNode, out NationalInstruments.SourceModel.Node modelNodeToUseForFindingOverloads)
         {
             var overloadGroupNode = originalNode as IOverloadGroup;
             var sourceModelElement = _builder.Map.TryGetModelElement(originalNode);
@@ -104,7 +104,7 @@ namespace NationalInstruments.VI.Compiler
             return null;
         }
 
-        private bool TryGetOriginalModelNodeIfUnattached(SourceModel.Node modelNodeToUseForFindingOverloads, IOverloadGroup overloadGroup, ref SourceModel.Node originalModelNode)
+        private bool TryGetOriginalModelNodeIfUnattached(NationalInstruments.SourceModel.Node modelNodeToUseForFindingOverloads, IOverloadGroup overloadGroup, ref NationalInstruments.SourceModel.Node originalModelNode)
         {
             // If the ModelNode was Unattached (ie. built from a VI graph in which it was unattached, but not joined to an SMC),
             // then it won't be inserted into SMC on pull back. This is because we don't want to pull-back graphs that aren't SMCs.
@@ -128,7 +128,7 @@ namespace NationalInstruments.VI.Compiler
             return false;
         }
 
-        private async Task<GetOverloadInfoResult> GetOverloadInfoAsync(SourceModel.Node modelNode, SourceModel.Node modelNodeToUseForFindingOverloads, Dfir.Node originalNode, bool overloadGroupsAreAllowedToLoadInBackground, CompileCancellationToken cancellationToken)
+        private async Task<GetOverloadInfoResult> GetOverloadInfoAsync(NationalInstruments.SourceModel.Node modelNode, NationalInstruments.SourceModel.Node modelNodeToUseForFindingOverloads, NationalInstruments.Dfir.Node originalNode, bool overloadGroupsAreAllowedToLoadInBackground, CompileCancellationToken cancellationToken)
         {
             var overloadGroupName = await GetOverloadGroupNameAsync(modelNode, modelNodeToUseForFindingOverloads, originalNode, overloadGroupsAreAllowedToLoadInBackground);
             var overloadInstanceInformation = _nodeOverloadsCache.GetOverloadSet(overloadGroupName, modelNodeToUseForFindingOverloads, cancellationToken);
@@ -181,7 +181,7 @@ namespace NationalInstruments.VI.Compiler
             return new GetOverloadInfoResult(overloadInstanceInformation.OverloadGroupName, originalNodeInstanceInfo, overloadsList);
         }
 
-        private static bool ShouldSkipDisambiguationAndRecordingPendingOverloadGroup(bool overloadGroupsAreAllowedToLoadInBackground, NodeOverloadsCache.OverloadInstanceInfoTaskWithPriority overloadInstanceInformation, Dfir.Node originalNode)
+        private static bool ShouldSkipDisambiguationAndRecordingPendingOverloadGroup(bool overloadGroupsAreAllowedToLoadInBackground, NodeOverloadsCache.OverloadInstanceInfoTaskWithPriority overloadInstanceInformation, NationalInstruments.Dfir.Node originalNode)
         {
             // If background overload loads are allowed, it means that the user indicates that they are OK, with possibly "whiteout"-ing error red X's
             // Hence we should skip the disambiguation for a later date, and mark this analysis as "incomplete" as there are overloads that are currently being disambiguated
@@ -203,7 +203,7 @@ namespace NationalInstruments.VI.Compiler
                     MethodCallUninitializedAtDfirBuildUtilities.IsNodeAnUninitializedMethodCall(originalNode);
         }
 
-        private static async Task InitializeCacheAsync(SourceModel.Node modelNode)
+        private static async Task InitializeCacheAsync(NationalInstruments.SourceModel.Node modelNode)
         {
             // Make sure partially initialized method call targets are initialized before their overload group is read.
             if (modelNode is SourceModel.MethodCall methodCall && methodCall.SelectedMethodCallTarget is IMethodCallTarget methodCallTarget)
@@ -212,7 +212,7 @@ namespace NationalInstruments.VI.Compiler
             }
         }
 
-        private async Task<string> GetOverloadGroupNameAsync(SourceModel.Node modelNode, SourceModel.Node modelNodeToUseForFindingOverloads, Dfir.Node originalNode, bool overloadGroupsAreAllowedToLoadInBackground)
+        private async Task<string> GetOverloadGroupNameAsync(NationalInstruments.SourceModel.Node modelNode, NationalInstruments.SourceModel.Node modelNodeToUseForFindingOverloads, NationalInstruments.Dfir.Node originalNode, bool overloadGroupsAreAllowedToLoadInBackground)
         {
             if (modelNodeToUseForFindingOverloads == null)
             {
@@ -227,7 +227,7 @@ namespace NationalInstruments.VI.Compiler
             return overloadGroupName;
         }
 
-        private static void ThrowIfMismatchedOverloadGroup(SourceModel.Node modelNode, Dfir.Node originalNode, bool overloadGroupsAreAllowedToLoadInBackground)
+        private static void ThrowIfMismatchedOverloadGroup(NationalInstruments.SourceModel.Node modelNode, NationalInstruments.Dfir.Node originalNode, bool overloadGroupsAreAllowedToLoadInBackground)
         {
             var nodeIsUninitializedMethodCall = MethodCallUninitializedAtDfirBuildUtilities.IsNodeAnUninitializedMethodCall(originalNode);
             // When handling the case where we have uninitialized method calls, we will just record the case where the method call needs to be created since creating them here will be slow
@@ -273,7 +273,7 @@ namespace NationalInstruments.VI.Compiler
             { }
         }
 
-        private bool IsMatchingOverloadInstance(SourceModel.Node modelNode, IOverloadInstanceInfo instance)
+        private bool IsMatchingOverloadInstance(NationalInstruments.SourceModel.Node modelNode, IOverloadInstanceInfo instance)
         {
             var methodCallNode = modelNode as SourceModel.MethodCall;
 
@@ -294,7 +294,7 @@ namespace NationalInstruments.VI.Compiler
 
         private async Task<DisambiguationResult> DisambiguateCoreAsync(
             InternalTypePropagationVisitor typePropagationVisitor,
-            Dfir.Node originalNode,
+            NationalInstruments.Dfir.Node originalNode,
             GetOverloadInfoResult instanceInfo,
             CompileCancellationToken cancellationToken)
         {
@@ -310,7 +310,7 @@ namespace NationalInstruments.VI.Compiler
 
         // Makes a new node for each overload option, places them inside a case structure, and type propagates the case structure
         // that we return to our caller.
-        private async Task<Dfir.Node> ReplaceWithBestFitNodeAsync(Dfir.Node originalNode, IOverloadInstanceInfo originalNodeInstanceInfo, InternalTypePropagationVisitor typePropagationVisitor, IList<NodeAndOverloadInstanceInfo> potentialOverloads, CompileCancellationToken cancellationToken)
+        private async Task<NationalInstruments.Dfir.Node> ReplaceWithBestFitNodeAsync(NationalInstruments.Dfir.Node originalNode, IOverloadInstanceInfo originalNodeInstanceInfo, InternalTypePropagationVisitor typePropagationVisitor, IList<NodeAndOverloadInstanceInfo> potentialOverloads, CompileCancellationToken cancellationToken)
         {
             // this function does a pretty substantial quantity of work on every function call in your diagram.
             // We disambiguate every overload group when compiling (even if only viewing source, which we do immediately).
@@ -339,10 +339,10 @@ namespace NationalInstruments.VI.Compiler
             return await UpdateToUseBestFitNodeAsync(originalNode, overloads, wrappingCaseStructure, caseWrapperHelper, typePropagationVisitor.CallingSemanticAnalyzer.Target, nameMatchTerminalMapper, cancellationToken);
         }
 
-        private async Task<Dfir.Node> UpdateToUseBestFitNodeAsync(
-            Dfir.Node originalNode,
+        private async Task<NationalInstruments.Dfir.Node> UpdateToUseBestFitNodeAsync(
+            NationalInstruments.Dfir.Node originalNode,
             List<NodeAndOverloadInstanceInfo> overloads,
-            CaseStructure wrappingCaseStructure,
+            NationalInstruments.VI.SourceModel.CaseStructure wrappingCaseStructure,
             NodeToCaseStructureSubstitutionHelper caseWrapperHelper,
             ISemanticAnalysisTargetInfo targetInfo,
             NodeToCaseStructureSubstitutionHelper.ContentNodeTerminalToTargetNodeTerminalMapper nameMatchTerminalMapper,
@@ -387,7 +387,7 @@ namespace NationalInstruments.VI.Compiler
             return bestFit.Node;
         }
 
-        private void ReplaceWrappingCaseStructureWithNode(CaseStructure wrappingCaseStructure, NodeToCaseStructureSubstitutionHelper caseWrapperHelper, Dfir.Node node)
+        private void ReplaceWrappingCaseStructureWithNode(NationalInstruments.Dfir.CaseStructure wrappingCaseStructure, NodeToCaseStructureSubstitutionHelper caseWrapperHelper, NationalInstruments.Dfir.Node node)
         {
             Dictionary<Terminal, Terminal> caseStructureOuterTermToWinnerNodeTermMap = new Dictionary<Terminal, Terminal>();
 
@@ -416,7 +416,7 @@ namespace NationalInstruments.VI.Compiler
             wrappingCaseStructure.DiagramIndexAwareReplace(node, funcReplaceTerminals);
         }
 
-        private void UpdateSignatureDependencyIfNeeded(Dfir.Node originalNode, bool originalNodeIsTheBestFit)
+        private void UpdateSignatureDependencyIfNeeded(NationalInstruments.Dfir.Node originalNode, bool originalNodeIsTheBestFit)
         {
             // update the dependency on the original node if it's no longer being used
             if (!originalNodeIsTheBestFit)
@@ -427,7 +427,7 @@ namespace NationalInstruments.VI.Compiler
             }
         }
 
-        private async Task FixupDependenciesIfNeededAsync(NodeAndOverloadInstanceInfo bestFit, bool originalNodeIsTheBestFit, Dfir.Node originalNode)
+        private async Task FixupDependenciesIfNeededAsync(NodeAndOverloadInstanceInfo bestFit, bool originalNodeIsTheBestFit, NationalInstruments.Dfir.Node originalNode)
         {
             // build the winning overload once so that its dependencies are picked up, then discard the built node
             if (!originalNodeIsTheBestFit)
@@ -439,7 +439,7 @@ namespace NationalInstruments.VI.Compiler
         }
 
         private async Task UpdateToNewNodeAndFixSourceModelIdsIfNeededAsync(NodeAndOverloadInstanceInfo bestFit,
-            Dfir.Node originalNode,
+            NationalInstruments.Dfir.Node originalNode,
             bool originalNodeIsTheBestFit,
             Dictionary<string, PhantomTerminalInfo> terminalNamesToPhantomInfo,
             bool hasExistingPhantomTerminals,
@@ -464,7 +464,7 @@ namespace NationalInstruments.VI.Compiler
             }
         }
 
-        private void SetConflictDfirMessage(Dfir.Node node)
+        private void SetConflictDfirMessage(NationalInstruments.Dfir.Node node)
         {
             var overloaddInfoAndPrefKey = node.GetAttribute<OverloadInfosAndConflictPreferenceKey>(
                 node.DfirRoot.GetOrCreateNamedAttributeToken<OverloadInfosAndConflictPreferenceKey>(OverloadingConflictsTransform.TokenName));
@@ -476,7 +476,7 @@ namespace NationalInstruments.VI.Compiler
             DfirMessageHelper.SetDfirMessage(node, conflictMessage);
         }
 
-        private IList<Dfir.Node> GetCaseStructureNodes(IEnumerable<NodeAndOverloadInstanceInfo> overloads)
+        private IList<NationalInstruments.Dfir.Node> GetCaseStructureNodes(IEnumerable<NodeAndOverloadInstanceInfo> overloads)
         {
             return overloads.Select(overload => overload.Node).ToList();
         }
@@ -485,7 +485,7 @@ namespace NationalInstruments.VI.Compiler
             IEnumerable<NodeAndOverloadInstanceInfo> overloads,
             InternalTypePropagationVisitor typePropagationVisitor,
             CompileCancellationToken cancellationToken,
-            CaseStructure wrappingCaseStructure)
+            NationalInstruments.VI.SourceModel.CaseStructure wrappingCaseStructure)
         {
             // mark all nodes in the overload set as currently being disambiguated
             foreach (var info in overloads)
@@ -532,7 +532,7 @@ namespace NationalInstruments.VI.Compiler
         /// <param name="cancellationToken">the token used for cancellation</param>
         private async Task<List<NodeAndOverloadInstanceInfo>> GetOverloadsFromPotentialOverloadsAsync(
             InternalTypePropagationVisitor typePropagationVisitor,
-            Dfir.Node originalNode,
+            NationalInstruments.Dfir.Node originalNode,
             IOverloadInstanceInfo originalNodeInstanceInfo,
             IList<NodeAndOverloadInstanceInfo> potentialOverloads,
             CompileCancellationToken cancellationToken)
@@ -617,7 +617,7 @@ namespace NationalInstruments.VI.Compiler
             return overloads;
         }
 
-        private bool ShouldDisambiguate(Dfir.Node node, IOverloadInstanceInfo instanceInfo)
+        private bool ShouldDisambiguate(NationalInstruments.Dfir.Node node, IOverloadInstanceInfo instanceInfo)
         {
             // Check to see if we should return early here and not attempt disambiguation
             // We skip if any output is overridden, or if no inputs are connected and the overload doesn't support phantom terminals
@@ -637,7 +637,7 @@ namespace NationalInstruments.VI.Compiler
             return true;
         }
 
-        private void TransferPropertiesToAllPotentialOverloads(SourceModel.Node originalSourceModelNode, IList<NodeAndOverloadInstanceInfo> potentialOverloads)
+        private void TransferPropertiesToAllPotentialOverloads(NationalInstruments.SourceModel.Node originalSourceModelNode, IList<NodeAndOverloadInstanceInfo> potentialOverloads)
         {
             // if the user renamed the underlying SMC, we need to retain the name property on all overloads
             if (originalSourceModelNode != null)
@@ -662,7 +662,7 @@ namespace NationalInstruments.VI.Compiler
         }
 
         // Checks if we built a node that matches exactly the original node (as you'd expect for a custom node, etc)
-        private bool IsBuiltNodeDuplicateOfOriginalNode(Dfir.Node builtNode, Dfir.Node originalNode, ref bool subIdsMatch)
+        private bool IsBuiltNodeDuplicateOfOriginalNode(NationalInstruments.Dfir.Node builtNode, NationalInstruments.Dfir.Node originalNode, ref bool subIdsMatch)
         {
             var insertedOverloadGroupNode = builtNode as IOverloadGroup;
             if (insertedOverloadGroupNode == null)
@@ -704,7 +704,7 @@ namespace NationalInstruments.VI.Compiler
         /// <param name="winnerSourceModelNodeToUse">the new source model node to use (usually a primitive node)</param>
         /// <param name="winnerNode">the new node to use</param>
         /// <param name="nameMatchTerminalMapper">a delegate used in case structure contents to terminal on case structure matching to determine if we have a named map</param>
-        private void UpdateToNewNodeAndFixSourceModelIds(Dfir.Node originalNode, bool changePhantomTerminals, Dictionary<string, PhantomTerminalInfo> terminalNamesToPhantomInfo, SourceModel.Node winnerSourceModelNodeToUse, Dfir.Node winnerNode, NodeToCaseStructureSubstitutionHelper.ContentNodeTerminalToTargetNodeTerminalMapper nameMatchTerminalMapper)
+        private void UpdateToNewNodeAndFixSourceModelIds(NationalInstruments.Dfir.Node originalNode, bool changePhantomTerminals, Dictionary<string, PhantomTerminalInfo> terminalNamesToPhantomInfo, NationalInstruments.SourceModel.Node winnerSourceModelNodeToUse, NationalInstruments.Dfir.Node winnerNode, NodeToCaseStructureSubstitutionHelper.ContentNodeTerminalToTargetNodeTerminalMapper nameMatchTerminalMapper)
         {
             // Insert fake node terminals into the winner SourceModelNode for all of the phantom terminals
             if (changePhantomTerminals)
@@ -780,7 +780,7 @@ namespace NationalInstruments.VI.Compiler
         /// <param name="hasExistingPhantomTerminals">Whether the closest node already contains phantom terminals</param>
         /// <returns>the index of the winning overload</returns>
         private int FindBestFitNode(
-            CaseStructure wrappingCaseStructure,
+            NationalInstruments.VI.SourceModel.CaseStructure wrappingCaseStructure,
             NodeToCaseStructureSubstitutionHelper caseWrapperHelper,
             ISemanticAnalysisTargetInfo targetInfo,
             List<NodeAndOverloadInstanceInfo> overloads,
@@ -1136,7 +1136,7 @@ namespace NationalInstruments.VI.Compiler
             return closestNode;
         }
 
-        private IEnumerable<Terminal> GetOriginalConnectedInputs(IEnumerable<NodeAndOverloadInstanceInfo> overloads)
+        private IEnumerable<NationalInstruments.SourceModel.Terminal> GetOriginalConnectedInputs(IEnumerable<NodeAndOverloadInstanceInfo> overloads)
         {
             // The first entry is always the original node, so only its connected inputs decide
             // which wires are scored.
@@ -1149,7 +1149,7 @@ namespace NationalInstruments.VI.Compiler
         /// Cycle messages are not counted. For example, a node with two ordinary errors and one
         /// cycle message adds 2.
         /// </summary>
-        private static bool HandleNodeErrors(Dfir.Node parentNode, ref HashSet<Dfir.Node> nodesWithErrors, ref int numberOfErrors)
+        private static bool HandleNodeErrors(NationalInstruments.Dfir.Node parentNode, ref HashSet<NationalInstruments.Dfir.Node> nodesWithErrors, ref int numberOfErrors)
         {
             if (parentNode.GetDfirMessages().Any(message => message.Severity == CommonModel.MessageSeverity.Error))
             {
@@ -1195,7 +1195,7 @@ namespace NationalInstruments.VI.Compiler
         /// For example, with two inputs it reads "S_G_T1_T2_PreferredOverload". Each part is the
         /// ToString of the appended value.
         /// </summary>
-        private static string CreatePreferenceKeyForOverloadInstance(Dfir.Node node, string overloadGroup, ITargetScopeService targetScope)
+        private static string CreatePreferenceKeyForOverloadInstance(NationalInstruments.Dfir.Node node, string overloadGroup, ITargetScopeService targetScope)
         {
             var builder = new StringBuilder();
             builder.Append(targetScope);
@@ -1211,7 +1211,7 @@ namespace NationalInstruments.VI.Compiler
             return builder.ToString();
         }
 
-        private void AnalyzeExtraTerminals(Dfir.Node node, SourceModel.Node sourceModelNode, HashSet<string> winnerInputTerminalNames, Dictionary<string, PhantomTerminalInfo> terminalNamesToPhantomInfo, HashSet<string> phantomTerminalNamesDisallowed)
+        private void AnalyzeExtraTerminals(NationalInstruments.Dfir.Node node, NationalInstruments.SourceModel.Node sourceModelNode, HashSet<string> winnerInputTerminalNames, Dictionary<string, PhantomTerminalInfo> terminalNamesToPhantomInfo, HashSet<string> phantomTerminalNamesDisallowed)
         {
             foreach (var nodeInputTerminal in node.InputTerminals)
             {
@@ -1254,8 +1254,8 @@ namespace NationalInstruments.VI.Compiler
 
         private struct PhantomTerminalInfo
         {
-            public SourceModel.NodeTerminal TerminalToCopy { get; set; }
-            public SourceModel.Node NodeToCopyFrom { get; set; }
+            public NationalInstruments.SourceModel.NodeTerminal TerminalToCopy { get; set; }
+            public NationalInstruments.SourceModel.Node NodeToCopyFrom { get; set; }
             public ValriTor DataType { get; set; }
         }
 

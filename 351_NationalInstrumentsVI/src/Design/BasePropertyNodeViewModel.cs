@@ -270,7 +270,7 @@ namespace NationalInstruments.VI.Design
         public virtual bool AllowConfigureReadWrite => true;
 
         /// <inheritdoc />
-        protected override bool FilterTerminalForListView(Terminal terminal)
+        protected override bool FilterTerminalForListView(NationalInstruments.SourceModel.Terminal terminal)
         {
             return terminal.Visible && terminal is PropertyItemTerminal;
         }

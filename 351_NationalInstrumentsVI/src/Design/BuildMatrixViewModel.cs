@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Design.Actions;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.VI.Resources;

@@ -330,7 +330,7 @@ namespace NationalInstruments.VI.Design
     /// show every terminal.
     /// </summary>
     private bool IsTerminalVisibleOnCallByReferenceStyleNode(
-      Terminal terminal,
+      NationalInstruments.SourceModel.Terminal terminal,
       bool isConfiguredState)
     {
       if (isConfiguredState && terminal.DataType.IsVoid())

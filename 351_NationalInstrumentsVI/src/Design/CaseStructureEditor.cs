@@ -6,17 +6,14 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Design.Serialization;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModel.Framework;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Shell;
 using NationalInstruments.Design;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.VI.Resources;
-using NationalInstruments.VI.Persistence;
 
 namespace NationalInstruments.VI.Design
 {

@@ -10,7 +10,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.DesignInfo;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.Execution;
 using Log = NationalInstruments.Core.Log;

@@ -7,7 +7,6 @@ using NationalInstruments.Search;
 using NationalInstruments.Shell;
 using NationalInstruments.Common;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Accessors;
 
 namespace NationalInstruments.VI.Design
 {

@@ -10,10 +10,8 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
 using Drawing = System.Drawing;
-using NationalInstruments.VI.OM.DataTypes;
-using NationalInstruments.VI.OM;
 using NationalInstruments.VI.SourceModel;
-using UIModel = NationalInstruments.VI.UIModel;
+using UIModel = NationalInstruments.SourceModel.UIModel;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.VI.Design
@@ -160,7 +158,7 @@ namespace NationalInstruments.VI.Design
             dependencyObject.SetValue(HasDisableDiagramProperty, value);
         }
 
-        public DisableStructure Model
+        public NationalInstruments.VI.SourceModel.DisableStructure Model
         {
             get { return (DisableStructure)base.Model; }
         }

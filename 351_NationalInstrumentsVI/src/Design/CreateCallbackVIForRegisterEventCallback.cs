@@ -11,6 +11,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
 using VirtualInstrument = NationalInstruments.VI.SourceModel.VirtualInstrument;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 {
@@ -23,7 +24,7 @@ namespace NationalInstruments.VI.Design
         /// The base receives the owning diagram's host and null for its other three arguments; only
         /// the host is needed to build a new document rather than extract a selection.
         /// </summary>
-        private CreateCallbackVIForRegisterEventCallback(Diagram diagramToOwnStaticVIRefNode, Document originalDocument,
+        private CreateCallbackVIForRegisterEventCallback(NationalInstruments.SourceModel.Diagram diagramToOwnStaticVIRefNode, Document originalDocument,
             ValriTor callbackVISignature) : base(diagramToOwnStaticVIRefNode.Host, null, null, null)
         {
             _diagramToOwnStaticVIRefNode = diagramToOwnStaticVIRefNode;
@@ -34,7 +35,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Creates a new callback vi with a the callback signature and link it to the Original document.
         /// </summary>
-        public static Document CreateCallbackVIDocument(Diagram diagramToOwnNewSubVICall, Document originalDocument,
+        public static Document CreateCallbackVIDocument(NationalInstruments.SourceModel.Diagram diagramToOwnNewSubVICall, Document originalDocument,
             ValriTor callbackVISignature)
         {
             CreateCallbackVIForRegisterEventCallback createCallbackVi =
@@ -151,7 +152,7 @@ namespace NationalInstruments.VI.Design
         }
 
         #region private fields
-        private readonly Diagram _diagramToOwnStaticVIRefNode;
+        private readonly NationalInstruments.SourceModel.Diagram _diagramToOwnStaticVIRefNode;
         private readonly Document _originalDocument;
         private readonly ValriTor _callbackVISignature;
         #endregion

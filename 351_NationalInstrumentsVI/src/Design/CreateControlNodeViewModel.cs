@@ -10,7 +10,6 @@ using NationalInstruments.Design;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.SourceModel.Expressions;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -127,7 +126,7 @@ namespace NationalInstruments.VI.Design
         /// Returns the current selected variant type
         /// </summary>
         /// <returns>Returns the current selected variant type</returns>
-        public DataTypes.ValriTor SelectedDataType
+        public NationalInstruments.DataTypes.ValriTor SelectedDataType
         {
             get
             {
@@ -212,7 +211,7 @@ namespace NationalInstruments.VI.Design
         /// Returns the NITypedef based on the type def value
         /// </summary>
         /// <returns>ValriTor of the current value</returns>
-        private DataTypes.ValriTor GetValriTorFromNodeTypeDefinitionDependency()
+        private NationalInstruments.DataTypes.ValriTor GetValriTorFromNodeTypeDefinitionDependency()
         {
             // Stays Unset whenever any link in the dependency, envoy or definition chain is
             // missing.

@@ -10,6 +10,7 @@ using NationalInstruments.VI.Resources;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 {

@@ -1,6 +1,5 @@
 using System.Linq;
 using NationalInstruments.Design;
-using NationalInstruments.VI.Automation;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using System.Windows;
@@ -9,10 +8,8 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.VI.Design;
 using NationalInstruments.MocCommon;
-using NationalInstruments.VI.EditTime.Commands;
 using System.Windows.Automation;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.VI.Internal.Design;
 
 namespace NationalInstruments.VI.Design
 {

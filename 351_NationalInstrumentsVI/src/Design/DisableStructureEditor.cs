@@ -6,28 +6,18 @@ using NationalInstruments.Composition;
 using NationalInstruments.DataManagement;
 using NationalInstruments.Dfir;
 using NationalInstruments.Shell;
-using NationalInstruments.Editing;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Streaming;
-using NationalInstruments.VI.XControlSupport;
 
-using NationalInstruments.Shell.PropertiesPaneSupport.ViewModels;
-using NationalInstruments.Shell.PropertiesPaneSupport;
 using NationalInstruments.Controls.Shell;
 using System.Windows;
 using System.Windows.Media;
-using NationalInstruments.ApplicationFramework.Design.Resources;
 using NationalInstruments.VI.Designer.Resources;
-using NationalInstruments.Shell.Design;
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Shell.Design.Generated;
-using NationalInstruments.Controls.Design.Generated;
 using NationalInstruments.Design;
 using NationalInstruments.Controls;
-using NationalInstruments.Shell.CommandSupport.Menus;
 
 namespace NationalInstruments.VI.Design
 {
@@ -38,14 +28,14 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     public class DisableStructureEditor : StackedStructureViewModel
     {
-        public DisableStructureEditor(DisableStructure model) : base(model)
+        public DisableStructureEditor(NationalInstruments.VI.SourceModel.DisableStructure model) : base(model)
         {
 
         }
 
         #region Properties
 
-        public new DisableStructure Model
+        public new NationalInstruments.VI.SourceModel.DisableStructure Model
         {
             get { return (DisableStructure)base.Model; }
         }
@@ -528,7 +518,7 @@ namespace NationalInstruments.VI.Design
         /// selected one and SelectedIndex places it before. Example: with the third diagram
         /// selected (index 2) the new one lands at index 3 or index 2.
         /// </summary>
-        private static void AddDisableDiagram(DisableStructure model, int index)
+        private static void AddDisableDiagram(NationalInstruments.VI.SourceModel.DisableStructure model, int index)
         {
             var newDiagram = DisableDiagram.Create(ElementCreateInfo.ForNew);
             model.InsertDisableDiagram(index, newDiagram);

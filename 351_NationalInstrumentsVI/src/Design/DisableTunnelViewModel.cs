@@ -1,9 +1,7 @@
 using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.VI.SourceModel;
 using ViDesign = NationalInstruments.VI.Design;
 

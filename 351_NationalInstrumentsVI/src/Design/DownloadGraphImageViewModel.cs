@@ -1,14 +1,10 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.PlatformFramework.SourceModel.Nodes;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.Shell;
 using System.Windows;
-using NationalInstruments.SourceModel.Editing;
 namespace NationalInstruments.VI.Design
 {
     /// <summary>

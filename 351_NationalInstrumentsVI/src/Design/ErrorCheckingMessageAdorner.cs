@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         private const uint MessageDisplayTime = 5000; // In milliseconds
 
-        private VisualCollection _visuals;
+        private System.Windows.Media.VisualCollection _visuals;
 
         private System.Windows.Shapes.Path _displayWindow;
         private System.Windows.Controls.Grid _outerMostContainer;

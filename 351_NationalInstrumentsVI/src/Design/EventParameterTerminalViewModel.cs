@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.PlatformFramework.Design.CommandPatterns;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using MocCommonSourceModel = NationalInstruments.MocCommon.SourceModel;

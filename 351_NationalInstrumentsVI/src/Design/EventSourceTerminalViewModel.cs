@@ -4,7 +4,6 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.VI.SourceModel;

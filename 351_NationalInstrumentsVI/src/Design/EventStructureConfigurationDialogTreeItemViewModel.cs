@@ -1,7 +1,6 @@
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -17,7 +17,6 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PlatformFramework.Resources;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Adapters;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;

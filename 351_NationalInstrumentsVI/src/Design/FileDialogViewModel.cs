@@ -142,7 +142,7 @@ namespace NationalInstruments.VI.Design
       /// Initializes a new instance of the <see cref="FileDialogViewModel"/> class.
       /// </summary>
       /// <param name="element"><see cref="FileDialog"/> element for which the view model provides view logic.</param>
-      public FileDialogViewModel(FileDialog element)
+      public FileDialogViewModel(NationalInstruments.VI.SourceModel.FileDialog element)
          : base(element)
       {
       }

@@ -1,12 +1,10 @@
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 using NationalInstruments.VI.FloatToFixed;
-using NationalInstruments.VI.FloatToFixedProjectProperties;
 using System.Linq;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.BuildEngine;
 
 namespace NationalInstruments.VI.Design
 {

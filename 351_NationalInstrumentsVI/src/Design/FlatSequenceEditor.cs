@@ -9,7 +9,6 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.Analysis.Infrastructure;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Composition;

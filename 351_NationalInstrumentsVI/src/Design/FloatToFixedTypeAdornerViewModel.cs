@@ -2,7 +2,6 @@ using Antlr.Runtime.Misc;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.VI.Models;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.FloatToFixed;

@@ -15,14 +15,10 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Design;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.VI.Design.FrontPanel;
-using NationalInstruments.Wires.SourceModel;
-using NationalInstruments.Windows;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using System.Windows.Controls;
 using System.Windows.Data;
-using NationalInstruments.Core.ScriptingExtensions;
 using ShellRoutedCommand = NationalInstruments.Controls.Shell.ShellRoutedCommand;
 	
 namespace NationalInstruments.VI.Design

@@ -9,7 +9,7 @@ using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Utility;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 {

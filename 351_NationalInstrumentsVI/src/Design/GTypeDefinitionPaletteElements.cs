@@ -13,18 +13,14 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.MocCommon;
-using NationalInstruments.MocCommon.Modeling;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.SourceModel.DiagramElements;
-using NationalInstruments.ProjectExplorer.Search;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel.Envoys;
-using NationalInstruments.VI.SourceModel.Envoys;
 using NationalInstruments.VI.SystemModel;
 
 namespace NationalInstruments.VI.Design
@@ -711,7 +707,7 @@ namespace NationalInstruments.VI.Design
          return new PropertyNodeInstance(classType, callingScopeDeclaringType, callerRelativeName, DefaultPropertyNodeFilterProvider.AllowAnything);
       }
 
-      private static PropertyNode CreatePropertyNode(ICompositionHost host, PropertyNodeInstance propertyNodeInstance, PropertyItem propertyItem, Direction terminalDirection)
+      private static PropertyNode CreatePropertyNode(ICompositionHost host, PropertyNodeInstance propertyNodeInstance, PropertyItem propertyItem, NationalInstruments.SourceModel.Direction terminalDirection)
       {
          var propertyNode = PropertyNode.Create(new ElementCreateInfo(host));
 

@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.VI.Design

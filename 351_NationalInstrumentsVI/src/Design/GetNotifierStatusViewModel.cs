@@ -6,7 +6,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.Design
 {

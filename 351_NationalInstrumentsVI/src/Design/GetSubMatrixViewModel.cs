@@ -4,7 +4,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.Design
 {

@@ -12,7 +12,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.VI.Design

@@ -6,6 +6,7 @@ using NationalInstruments.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.PanelCommon.Design;
 
 namespace NationalInstruments.VI.Design
 {
@@ -26,7 +27,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         /// <param name="updateService">interface for accessing update service</param>
         /// <param name="frontPanel">used to update viewModel bounds</param>
-        public HtmlBoundsUpdateEventService(IHtmlEditorUpdateService updateService, FrontPanel frontPanel)
+        public HtmlBoundsUpdateEventService(NationalInstruments.PanelCommon.IHtmlEditorUpdateService updateService, FrontPanel frontPanel)
         {
             updateService.BoundsUpdate += BoundsUpdate;
             _frontPanel = frontPanel;

@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

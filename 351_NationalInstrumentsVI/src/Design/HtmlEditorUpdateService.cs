@@ -2,15 +2,15 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using System;
 using NationalInstruments.Controls;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.PanelCommon;
 using System.Json;
 using System.Threading.Tasks;
+using NationalInstruments.PanelCommon.Design;
 
 namespace NationalInstruments.VI.Design
 {
     /// <summary> This is a service enables communication to and from the HTML panel editor</summary>
-    public class HtmlEditorUpdateService : HtmlUpdateService, IHtmlEditorUpdateService
+    public class HtmlEditorUpdateService : HtmlUpdateService, NationalInstruments.PanelCommon.IHtmlEditorUpdateService
     {
         private string _viName;
         private bool _isInitializingPage;

@@ -1,18 +1,18 @@
 using NationalInstruments.Core;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.VI.Design;
 using System;
 using System.Collections.Generic;
 using System.Json;
 using System.Linq;
+using NationalInstruments.PanelCommon.Design;
 
 namespace NationalInstruments.VI.Design
 {
     /// <summary>
     /// Routes events sent by the HTML Panel back to the appropriate view model using a weak reference
     /// </summary>
-    public class HtmlPanelEventDispatcher : IHtmlPanelEventDispatcher
+    public class HtmlPanelEventDispatcher : NationalInstruments.PanelCommon.IHtmlPanelEventDispatcher
     {
         /// <summary>
         /// Weak references keep the dispatcher from holding view models alive; dead entries are
@@ -24,7 +24,7 @@ namespace NationalInstruments.VI.Design
         /// Constructs an event dispatcher that will listen to a given IHtmlEditorUpdateService.
         /// </summary>
         /// <param name="updateService">The event source.</param>
-        public HtmlPanelEventDispatcher(IHtmlEditorUpdateService updateService)
+        public HtmlPanelEventDispatcher(NationalInstruments.PanelCommon.IHtmlEditorUpdateService updateService)
         {
             // The dispatcher subscribes with no way to unsubscribe, so the service keeps it alive
             // for as long as the service lives.

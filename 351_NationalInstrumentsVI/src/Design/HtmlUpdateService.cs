@@ -7,6 +7,7 @@ using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Controls;
 using NationalInstruments.PanelCommon;
+using NationalInstruments.PanelCommon.Design;
 
 namespace NationalInstruments.VI.Design
 {
@@ -24,7 +25,7 @@ namespace NationalInstruments.VI.Design
     /// Out: IndexOfControl(requestId: string, control: string)
     /// Out: IndexOfControlComplete(requestId: string, index: string)
     /// </remarks>
-    public class HtmlUpdateService : IHtmlUpdateService
+    public class HtmlUpdateService : NationalInstruments.PanelCommon.IHtmlUpdateService
     {
         private const string ProcessInternalEventEventName = "ProcessInternalEvent";
         private const string BoundsUpdateEventName = "BoundsUpdate";

@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.VI.Resources;
+using NationalInstruments.Restricted.Search.Plugins.SearchSettings;
 
 #endregion
 
@@ -22,7 +23,7 @@ namespace NationalInstruments.VI.Design
         true,
         0.3)]
     [PartMetadata("RequiredFeatureToggle", "PanelCommon.FeatureToggle.HtmlControlDefinitionDocument")]
-    public class HtmlVIPanelPaletteType : PaletteType
+    public class HtmlVIPanelPaletteType : NationalInstruments.SourceModel.PaletteType
     {
         //The string in the addons category in item_Palette.mnu
         public const string PanelUniqueId = "NI.HtmlControls:PaletteCategory.Addons";

@@ -1,12 +1,12 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Design;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 {

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Compiler;
-using NationalInstruments.Controls.Dock;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 

@@ -16,13 +16,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Composition;
-using NationalInstruments.Tagging;
-using NationalInstruments.Tags;
-using NationalInstruments.Tools;
 
-using NationalInstruments.Compiler.SourceModel;
-using NationalInstruments.Compiler.SL;
 
 namespace NationalInstruments.VI.Design
 {
@@ -157,7 +151,7 @@ namespace NationalInstruments.VI.NumericProfiling
         /// Lets the profiler substitute an implementation diagram for an add-array-elements node.
         /// </summary>
         void UpdateImplementation(AddArrayElementsPrimitive prim, DfirRoot implementation);
-        bool IncludedInNumericProfiling(Primitive prim);
+        bool IncludedInNumericProfiling(NationalInstruments.VI.SourceModel.Primitive prim);
     }
 
     #endregion

@@ -4,27 +4,17 @@ using Windows = System.Windows;
 using Foundation;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.DocumentModel;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.MocCommon.Design.ToolBox;
-using NationalInstruments.MocCommon.Models;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.Restricted;
-using NationalInstruments.SCTProgrammingSupport.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
-using NationalInstruments.Tools;
 using NationalInstruments.ProjectExplorer.Design;
-using NationalInstruments.FuseControlsImplementation.Design;
-using NationalInstruments.NativeDesigner.Design;
 using NationalInstruments.ProjectExplorer;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Design;
-using NationalInstruments.VI.SourceModel.Envoys;
 using NationalInstruments.VI.Resources;
 
 namespace NationalInstruments.VI.Design

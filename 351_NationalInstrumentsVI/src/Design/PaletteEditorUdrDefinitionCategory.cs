@@ -4,12 +4,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.MocCommon.Components.Composition;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
-using NationalInstruments.SourceModel.Services;
 using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.VI.Design

@@ -12,6 +12,8 @@ using NationalInstruments.Dfir;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using System.Windows.Media;
+using NationalInstruments.DataTypes;
+using System.Collections.Specialized;
 
 namespace NationalInstruments.VI.Design
 {

@@ -3,11 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 using Foundation;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.Controls.NativeTarget;
-using NationalInstruments.LabVIEW.VIModeling;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.NativeTarget.Runtime.Lifecycle;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -16,8 +13,6 @@ using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.Compiler;
-using NationalInstruments.LabVIEW.VIModeling.Library.VIModeling;
-using NationalInstruments.Compiler.NativeTarget;
 
 namespace NationalInstruments.VI.Design
 {

@@ -6,9 +6,9 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Design;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Shell;
-using NationalInstruments.MocCommon.DataTypes;
 using NationalInstruments.Restricted;
 using NationalInstruments.Dfir;
+using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.Design
 {
@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     /// <typeparam name="T">The model type of this ViewModel</typeparam>
     public class RankAdaptiveViewModel<T> : NodeViewModel
-        where T : Node, IRankAdaptiveNode
+        where T : NationalInstruments.SourceModel.Node, IRankAdaptiveNode
     {
         /// <summary>
         /// Constructs an instance of <see cref="NationalInstruments.VI.Design.RankAdaptiveViewModel{T}"/>

@@ -1,4 +1,3 @@
-using NationalInstruments.VI.ExecutionFramework;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

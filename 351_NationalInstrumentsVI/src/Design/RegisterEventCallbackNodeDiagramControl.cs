@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using System.Windows.Media;
 using NationalInstruments.Design;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.NativeTarget;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Common;
 using System.Diagnostics.Contracts;

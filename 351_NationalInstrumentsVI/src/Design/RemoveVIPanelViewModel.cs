@@ -2,10 +2,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
-using NationalInstruments.VI.Design.Resources;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.VISourceModelCommands;
 
 namespace NationalInstruments.VI.Design
 {

@@ -4,8 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
-using NationalInstruments.VI.Design.Resources;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.Design

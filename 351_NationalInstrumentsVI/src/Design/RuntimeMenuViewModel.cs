@@ -5,7 +5,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.SourceModel.Implementation;
 using NationalInstruments.VI.Resources;
 
 namespace NationalInstruments.VI.Design

@@ -1,10 +1,10 @@
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.Design;
-using NationalInstruments.PanelCommon.Design.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Shell;
 using System.ComponentModel.Composition;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.VI.Design
 {

@@ -9,6 +9,7 @@ using System.Windows.Shapes;
 using Path = System.Windows.Shapes.Path;
 using System.Windows;
 using System.Windows.Data;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.VI.Design
 {

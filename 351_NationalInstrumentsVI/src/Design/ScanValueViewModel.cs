@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Gets the data type of output terminal.
         /// </summary>
-        public DataTypes.ValriTor OutputTerminalDataType
+        public NationalInstruments.DataTypes.ValriTor OutputTerminalDataType
         {
             get
             {

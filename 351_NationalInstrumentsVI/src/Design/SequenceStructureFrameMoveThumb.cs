@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.Design
         /// rebuilt on the next render.
         /// </summary>
         private Core.NineGridPathList _list;
-        private readonly SourceModel.ResizeDirections _direction;
+        private readonly NationalInstruments.SourceModel.ResizeDirections _direction;
 
         private const int LineWidth = 3;
         private const int CornerWidth = 10;
@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.Design
 
         /// <param name="direction"><see cref="SourceModel.ResizeDirections">Direction</see> for the <see cref="SequenceStructureFrameAdorner"/>.</param>
         /// <param name="options"><see cref="Design.ResizeAdornerOptions"/> for the <see cref="SequenceStructureFrameAdorner"/>.</param>
-        public SequenceStructureFrameMoveThumb(SourceModel.ResizeDirections direction, ResizeAdornerOptions options)
+        public SequenceStructureFrameMoveThumb(NationalInstruments.SourceModel.ResizeDirections direction, ResizeAdornerOptions options)
         {
             _direction = direction;
             Fill = options.FillBrush;

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.DynamicSnippets;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;

@@ -14,6 +14,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 {
@@ -72,7 +73,7 @@ namespace NationalInstruments.VI.Design
         /// Always resolves to the left register: a right register maps to its paired left one, so
         /// history depth and the edit commands act on one shared register from either side.
         /// </summary>
-        public LeftShiftRegister LeftShiftRegister
+        public NationalInstruments.VI.SourceModel.LeftShiftRegister LeftShiftRegister
 		{
 			get
 			{

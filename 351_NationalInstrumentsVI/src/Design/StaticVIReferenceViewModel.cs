@@ -1,9 +1,7 @@
 using NationalInstruments;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Compiler.Utilities;
 using NationalInstruments.Composition;
 using NationalInstruments.ContextualHelp;
-using NationalInstruments.Controls.NativeTarget;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;

@@ -1,12 +1,9 @@
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.DFIR;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.Design.NumericControls;
 using NationalInstruments.VI.Resources;
 
 namespace NationalInstruments.VI.Design
@@ -19,7 +16,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Initializes a new instance of the <see cref="TDMSCloseViewModel"/> class.
         /// </summary>
-        public TDMSCloseViewModel(TDMSClose element) : base(element)
+        public TDMSCloseViewModel(TdmsClose element) : base(element)
         {
         }
 

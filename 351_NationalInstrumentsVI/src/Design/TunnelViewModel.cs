@@ -3,6 +3,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DataTypes;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 {

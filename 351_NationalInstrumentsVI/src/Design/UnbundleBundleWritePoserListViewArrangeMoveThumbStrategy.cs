@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.ExecutionFramework.Converters;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using System.Windows;

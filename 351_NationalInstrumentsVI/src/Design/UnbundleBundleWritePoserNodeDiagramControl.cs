@@ -2,7 +2,6 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.Design;
 
 namespace NationalInstruments.VI.Design

@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Creates a new instance of UnflattenFromJSONViewModel
         /// </summary>
-        public UnflattenFromJSONViewModel(UnflattenFromJSON element) : base(element)
+        public UnflattenFromJSONViewModel(UnflattenFromJson element) : base(element)
         {
         }
 

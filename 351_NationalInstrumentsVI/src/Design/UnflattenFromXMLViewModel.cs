@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Creates a new instance of UnflattenFromXMLViewModel
         /// </summary>
-        public UnflattenFromXMLViewModel(UnflattenFromXML element) : base(element)
+        public UnflattenFromXMLViewModel(UnflattenFromXml element) : base(element)
         {
         }
 

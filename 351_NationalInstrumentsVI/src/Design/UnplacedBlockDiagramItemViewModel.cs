@@ -3,6 +3,7 @@ using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 {

@@ -4,6 +4,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 {

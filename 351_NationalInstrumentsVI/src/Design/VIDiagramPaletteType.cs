@@ -5,6 +5,7 @@ using System.ComponentModel.Composition;
 using System.Threading.Tasks;
 using NationalInstruments.VI.Resources;
 using System;
+using NationalInstruments.Restricted.Search.Plugins.SearchSettings;
 
 namespace NationalInstruments.VI.Design
 {
@@ -20,7 +21,7 @@ namespace NationalInstruments.VI.Design
     [BindsToKeyword("VireoBrowserTarget")]
     [PartCreationPolicy(CreationPolicy.Shared)]
     [PartMetadata("ExportIdentifier", "ProductLevel:Elemental")]
-    public class VIDiagramPaletteType : PaletteType
+    public class VIDiagramPaletteType : NationalInstruments.SourceModel.PaletteType
     {
         /// <summary>
         /// VI diagram palette Unique ID.

@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Envoys;
 using System.Windows;
 using System.Windows.Data;
 using System.Threading.Tasks;

@@ -1,6 +1,5 @@
 using System.Windows;
 using NationalInstruments.Composition;
-using NationalInstruments.DiagramCommon;
 using NationalInstruments.Shell;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.VI.SourceModel;

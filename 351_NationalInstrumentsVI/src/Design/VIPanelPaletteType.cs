@@ -2,6 +2,7 @@ using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.SourceModel;
 using System.Threading.Tasks;
+using NationalInstruments.Restricted.Search.Plugins.SearchSettings;
 
 namespace NationalInstruments.VI.Design
 {
@@ -9,7 +10,7 @@ namespace NationalInstruments.VI.Design
     /// Represents the panel palette type.
     /// </summary>
     [ExportPaletteType("Panel", "PanelPaletteType", typeof(LocalizedStrings), nameof(LocalizedStrings.CommonPanelPalette_DisplayName), true, 0.2)]
-    public class VIPanelPaletteType : PaletteType
+    public class VIPanelPaletteType : NationalInstruments.SourceModel.PaletteType
     {
         /// <summary>
         /// Unique ID for panel tree.

@@ -23,12 +23,10 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.ProjectExplorer.Design;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.StockCommands;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Resources;
-using NationalInstruments.Utils;
 
 namespace NationalInstruments.VI.Design
 {

@@ -15,8 +15,6 @@ using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Composition;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.Shell;
-using NationalInstruments.Design.Routing;
-using NationalInstruments.MocCommon.SourceModel.Shared;
 
 namespace NationalInstruments.VI.Design
 {

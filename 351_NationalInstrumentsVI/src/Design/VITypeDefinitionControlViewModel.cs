@@ -2,7 +2,6 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Panel;
 using NationalInstruments.MocCommon.Design;
 using MMS = NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.Design;

@@ -1,7 +1,5 @@
 using  NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.MathAndAnalysis.Restricted;
-using NationalInstruments.MathAndAnalysis.Symbols;
 using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;

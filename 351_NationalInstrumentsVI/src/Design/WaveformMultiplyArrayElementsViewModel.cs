@@ -1,16 +1,10 @@
 using System.Collections.Generic;
-using NationalInstruments.VI.Design.Properties;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.ValidationRules;
-using NationalInstruments.MathAndAnalysis.Validators;
-using NationalInstruments.MathAndAnalysis.Symbols;
 using NationalInstruments.MocCommon;
 using NationalInstruments.Restricted;
-using NationalInstruments.VI.SourceModel.Panels; 
 using NationalInstruments.Design; 
 using NationalInstruments.SourceModel; 
 using NationalInstruments.Core; 
-using NationalInstruments.VI.DesignCommands; 
 
 namespace NationalInstruments.VI.Design
 {

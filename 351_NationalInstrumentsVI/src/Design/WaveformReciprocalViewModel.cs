@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.MathAndAnalysis.Restricted;
-using NationalInstruments.MathAndAnalysis.Symbols;
 using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;

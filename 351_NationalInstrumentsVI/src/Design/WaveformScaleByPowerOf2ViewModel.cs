@@ -1,17 +1,11 @@
 using System.Collections.Generic;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.ValidationRules;
-using NationalInstruments.VI.Design.Properties;
-using NationalInstruments.MathAndAnalysis.Validators;
-using NationalInstruments.MathAndAnalysis.Symbols;
 using NationalInstruments.MocCommon;
 using NationalInstruments.Restricted;
-using NationalInstruments.VI.SourceModel.Panels; 
 using NationalInstruments.Design; 
 using NationalInstruments.SourceModel; 
 using NationalInstruments.Core; 
-using NationalInstruments.VI.DesignCommands; 
 
 namespace NationalInstruments.VI.Design
 {

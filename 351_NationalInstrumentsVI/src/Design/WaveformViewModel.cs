@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Resources;
 using NationalInstruments.MocCommon;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;

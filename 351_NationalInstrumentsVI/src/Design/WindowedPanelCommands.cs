@@ -16,13 +16,11 @@ namespace NationalInstruments.VI.Design
 	using NationalInstruments.Core;
 	using NationalInstruments.DataTypes;
 	using NationalInstruments.Design;
-	using NationalInstruments.Design.ConfigurationPane;
 	using NationalInstruments.PanelCommon.Design;
 	using NationalInstruments.PanelCommon.SourceModel;
 	using NationalInstruments.Restricted.FeatureToggles;
 	using NationalInstruments.Shell;
 	using NationalInstruments.SourceModel;
-	using NationalInstruments.VI.Design.Commands;
 	using NationalInstruments.VI.Resources;
 	using NationalInstruments.VI.SourceModel;
 	

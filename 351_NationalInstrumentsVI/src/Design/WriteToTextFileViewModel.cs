@@ -6,12 +6,10 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.DomainServices;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Design.Properties;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 

@@ -33,7 +33,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="terminalInfo">Terminal info for the node [<see cref="CommonModel.CommonPluginNodeTerminalInfo"/>].</param>
         public BuildWaveformNode(
             Node parentNode,
-            IReadOnlyList<CommonModel.CommonPluginNodeTerminalInfo> terminalInfo)
+            IReadOnlyList<NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo> terminalInfo)
             : base(parentNode, terminalInfo)
         {
         }

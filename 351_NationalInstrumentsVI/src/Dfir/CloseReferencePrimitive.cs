@@ -7,6 +7,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.PanelCommon.Common;
 using NationalInstruments.CommonModel;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Linking;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -6,6 +6,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.CommonModel;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -139,7 +139,7 @@ namespace NationalInstruments.VI.Dfir
                 // The empty cluster type is a placeholder until type propagation pulls the wired
                 // type.
                 Name = "anything",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.Default,
                 DataType = PFTypes.EmptyCluster,
             },
@@ -147,7 +147,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in (no error)",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.ErrorCluster,
                 DataType = SolvaNia.Error,
             },
@@ -155,7 +155,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "enable LabVIEW extensions?",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.ErrorCluster,
                 DataType = SolvaNia.Boolean,
             },
@@ -163,7 +163,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "JSON string",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.ErrorCluster,
                 DataType = SolvaNia.String,
             },
@@ -171,7 +171,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error out",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.ErrorCluster,
                 DataType = SolvaNia.Error,
             },

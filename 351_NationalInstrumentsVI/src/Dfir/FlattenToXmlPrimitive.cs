@@ -86,7 +86,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "xml string",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.ErrorCluster,
                 DataType = SolvaNia.String,
             },
@@ -94,7 +94,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "anything",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.Default,
                 DataType = PFTypes.EmptyCluster,
             },

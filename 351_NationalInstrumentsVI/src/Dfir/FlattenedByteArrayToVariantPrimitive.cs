@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Dfir
                  // Only the terminal name is shown to users; the property names above do not have
                  // to match it.
                  Name = "error out",
-                 Direction = Direction.Out,
+                 Direction = Direction.Output,
                  Usage = TerminalUsage.ErrorCluster,
                  DataType = SolvaNia.Error,
              },
@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.Dfir
              new CommonPluginNodeTerminalInfo
              {
                  Name = "variant",
-                 Direction = Direction.Out,
+                 Direction = Direction.Output,
                  Usage = TerminalUsage.ErrorCluster,
                  DataType = SolvaNia.Variant,
              },
@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.Dfir
              new CommonPluginNodeTerminalInfo
              {
                  Name = "error in",
-                 Direction = Direction.In,
+                 Direction = Direction.Input,
                  Usage = TerminalUsage.ErrorCluster,
                  DataType = SolvaNia.Error,
              },
@@ -123,7 +123,7 @@ namespace NationalInstruments.VI.Dfir
              new CommonPluginNodeTerminalInfo
              {
                  Name = "data string",
-                 Direction = Direction.In,
+                 Direction = Direction.Input,
                  Usage = TerminalUsage.Default,
                  DataType = SolvaNia.UInt8Array1D,
              },
@@ -131,7 +131,7 @@ namespace NationalInstruments.VI.Dfir
              new CommonPluginNodeTerminalInfo
              {
                  Name = "type string",
-                 Direction = Direction.In,
+                 Direction = Direction.Input,
                  Usage = TerminalUsage.Default,
                  DataType = SolvaNia.Int16Array1D,
              },

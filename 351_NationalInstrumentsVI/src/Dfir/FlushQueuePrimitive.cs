@@ -121,7 +121,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "queue",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.Default,
                 DataType = PFTypes.MakeQueue(SolvaNia.String),
             },
@@ -129,7 +129,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in (no error)",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.ErrorCluster,
                 DataType = SolvaNia.Error,
             },
@@ -137,7 +137,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "queue out",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.ProgrammerAccessOnly,
                 DataType = PFTypes.MakeQueue(SolvaNia.String),
             },
@@ -145,7 +145,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "remaining elements",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.ProgrammerAccessOnly,
                 DataType = SolvaNia.StringArray1D,
             },
@@ -153,7 +153,7 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error out",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.ProgrammerAccessOnly,
                 DataType = SolvaNia.Error,
             },

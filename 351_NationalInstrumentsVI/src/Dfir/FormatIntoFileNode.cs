@@ -42,32 +42,32 @@ namespace NationalInstruments.VI.Dfir
                 new CommonPluginNodeTerminalInfo()
                 {
                     DataType = SolvaNia.String,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "format string"
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     DataType = SolvaNia.Path,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "input file",
                     Usage = TerminalUsage.Default
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     DataType = VITypes.ByteStreamFileRefnum,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Name = "output file"
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     DataType = SolvaNia.Error,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "error in"
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     DataType = SolvaNia.Error,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Name = "error out"
                 }
             };
@@ -78,7 +78,7 @@ namespace NationalInstruments.VI.Dfir
                 infos.Add(new CommonPluginNodeTerminalInfo()
                 {
                     DataType = SolvaNia.Double,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "input " + (i + 1).ToString()
                 });
             }
@@ -237,7 +237,7 @@ namespace NationalInstruments.VI.Dfir
         private void AddElement()
         {
             // New inputs start as Double and are appended last, after the fixed inputs.
-            this.CreateTerminal(Direction.In, SolvaNia.Double);
+            this.CreateTerminal(Direction.Input, SolvaNia.Double);
         }
 
         private void DeleteElement()

@@ -76,7 +76,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 // The Int32 here is only the type before propagation replaces it.
                 Name = "occurrence",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.ErrorCluster,
                 DataType = SolvaNia.Int32,
             },

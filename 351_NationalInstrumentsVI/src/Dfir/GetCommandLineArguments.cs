@@ -10,7 +10,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.NIErrorDebugging;
 
 namespace NationalInstruments.VI.Dfir
 {

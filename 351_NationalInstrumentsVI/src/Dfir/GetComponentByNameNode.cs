@@ -9,6 +9,7 @@ using NationalInstruments.VI.DataTypes;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.Dfir
 {

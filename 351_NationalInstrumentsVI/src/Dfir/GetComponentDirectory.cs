@@ -10,10 +10,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.NIErrorDebugging;
-using NationalInstruments.VI.Constraints;
 using NationalInstruments.VI.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 
 namespace NationalInstruments.VI.Dfir
 {

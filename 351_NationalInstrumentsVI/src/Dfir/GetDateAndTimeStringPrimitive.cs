@@ -8,7 +8,6 @@ using System;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.VI.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

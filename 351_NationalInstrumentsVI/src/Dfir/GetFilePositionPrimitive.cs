@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Function;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.DataTypes;
@@ -28,35 +27,35 @@ namespace NationalInstruments.VI.Dfir
                     // Outputs come first (error out, offset, refnum out), then inputs (error in,
                     // refnum). This is the layout the index-based properties expect.
                     Name = "error out",
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Usage = TerminalUsage.RightDataAccessor,
                     DataType = SolvaNia.Error
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "offset (in bytes)",
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Usage = TerminalUsage.RightDataAccessor,
                     DataType = SolvaNia.Int64
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "refnum out",
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Usage = TerminalUsage.RightDataAccessor,
                     DataType = VITypes.ByteStreamFileRefnum
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "error in",
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Usage = TerminalUsage.RightDataAccessor,
                     DataType = SolvaNia.Error
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "refnum",
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Usage = TerminalUsage.PolymorphicInput,
                     DataType = VITypes.ByteStreamFileRefnum
                 }

@@ -4,11 +4,10 @@ using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Function;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.DataTypes;
-using NationalInstruments.VI.SemanticAnalysis;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.Dfir
 {
@@ -31,35 +30,35 @@ namespace NationalInstruments.VI.Dfir
                     // Outputs come first (error out, size, refnum out), then inputs (error in,
                     // file). This matches the index-based properties.
                     Name = "error out",
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Usage = TerminalUsage.RightDataAccessor,
                     DataType = SolvaNia.Error
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "size (in bytes)",
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Usage = TerminalUsage.RightDataAccessor,
                     DataType = SolvaNia.Int64
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "refnum out",
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Usage = TerminalUsage.RightDataAccessor,
                     DataType = VITypes.ByteStreamFileRefnum
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "error in",
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Usage = TerminalUsage.RightDataAccessor,
                     DataType = SolvaNia.Error
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     Name = "file",
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Usage = TerminalUsage.PolymorphicInput,
                     DataType = SolvaNia.Path
                 }

@@ -11,7 +11,7 @@ using NationalInstruments.DataManagement;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;
 using NationalInstruments.VI.DataTypes;
-using NationalInstruments.VideoAndImages;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.Dfir
 {

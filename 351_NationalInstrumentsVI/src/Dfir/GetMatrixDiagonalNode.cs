@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.Dfir
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.DoubleArray2D,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "matrix"
                 }
             };
@@ -57,21 +57,21 @@ namespace NationalInstruments.VI.Dfir
                 terminalInfo.Add(new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.Int32,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "row " + (chunk + 1).ToString(),
                 });
 
                 terminalInfo.Add(new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.Int32,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "column " + (chunk + 1).ToString(),
                 });
 
                 terminalInfo.Add(new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.DoubleArray2D,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Name = "diagonal " + (chunk + 1).ToString()
                 });
             }

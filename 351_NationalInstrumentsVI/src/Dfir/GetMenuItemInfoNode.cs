@@ -6,8 +6,8 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Dfir;
-using NationalInstruments.MocCommon.SemanticAnalysis.ControlMethodNode;
 using NationalInstruments.PanelRuntime;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.Dfir
 {
@@ -136,7 +136,7 @@ namespace NationalInstruments.VI.Dfir
             commonCode.Add(new CommonPluginNodeTerminalInfo
             {
                 DataType = SolvaNia.String,
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Name = ItemTagTerminalIdentifier,
                 Usage = TerminalUsage.NotImplementedByDefault
             });
@@ -146,7 +146,7 @@ namespace NationalInstruments.VI.Dfir
             commonCode.Add(new CommonPluginNodeTerminalInfo
             {
                 DataType = SolvaNia.StringArray1D,
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Name = SubmenuTagsTerminalIdentifier,
                 Usage = TerminalUsage.NotImplementedByDefault
             });
@@ -154,7 +154,7 @@ namespace NationalInstruments.VI.Dfir
             commonCode.Add(new CommonPluginNodeTerminalInfo
             {
                 DataType = SolvaNia.String,
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Name = ItemNameTerminalIdentifier,
                 Usage = TerminalUsage.NotImplementedByDefault
             });
@@ -162,7 +162,7 @@ namespace NationalInstruments.VI.Dfir
             commonCode.Add(new CommonPluginNodeTerminalInfo
             {
                 DataType = SolvaNia.Boolean,
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Name = EnabledTerminalIdentifier,
                 Usage = TerminalUsage.NotImplementedByDefault
             });
@@ -170,7 +170,7 @@ namespace NationalInstruments.VI.Dfir
             commonCode.Add(new CommonPluginNodeTerminalInfo
             {
                 DataType = SolvaNia.Boolean,
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Name = CheckedTerminalIdentifier,
                 Usage = TerminalUsage.NotImplementedByDefault
             });
@@ -180,7 +180,7 @@ namespace NationalInstruments.VI.Dfir
             commonCode.Add(new CommonPluginNodeTerminalInfo
             {
                 DataType = TerminalType,
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Name = ShortCutTerminalIdentifier,
                 Usage = TerminalUsage.NotImplementedByDefault
             });

@@ -8,6 +8,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.Dfir
 {
@@ -24,7 +25,7 @@ namespace NationalInstruments.VI.Dfir
         public const string ImageDataTerminalName = "ImageData";
 
         #region Public API
-        public static GetPanelImageNode Create(Diagram diagram)
+        public static GetPanelImageNode Create(NationalInstruments.Dfir.Diagram diagram)
         {
             return new GetPanelImageNode(diagram, CreateTerminalInfo());
         }
@@ -33,23 +34,23 @@ namespace NationalInstruments.VI.Dfir
         /// Rebuilds the node from existing terminal info, keeping the terminal set given by the
         /// caller.
         /// </summary>
-        internal static GetPanelImageNode Create(Diagram diagram, PluginNodeTerminalInfo terminalInfo)
+        internal static GetPanelImageNode Create(NationalInstruments.Dfir.Diagram diagram, PluginNodeTerminalInfo terminalInfo)
         {
             return new GetPanelImageNode(diagram, new CommonPluginNodeInfo(terminalInfo.TerminalInfos));
         }
 
-        private GetPanelImageNode(Node parentNode, PluginNode nodeToCopy, NodeCopyInfo nodeCopyInfo)
+        private GetPanelImageNode(NationalInstruments.Dfir.Node parentNode, PluginNode nodeToCopy, NodeCopyInfo nodeCopyInfo)
             : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
         }
 
-        private GetPanelImageNode(Node parentNode, CommonPluginNodeInfo nodeInfo)
+        private GetPanelImageNode(NationalInstruments.Dfir.Node parentNode, CommonPluginNodeInfo nodeInfo)
             : base(parentNode, nodeInfo)
         {
 
         }
 
-        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             return new GetPanelImageNode(newParentNode, this, copyInfo);
         }
@@ -58,7 +59,7 @@ namespace NationalInstruments.VI.Dfir
         /// Only the reference input is required; the error terminals and the image output are only
         /// recommended to be wired.
         /// </summary>
-        public override Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        public override Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             //Test that the terminals are connected.
             SemanticAnalysisTools.TestRequiredTerminalConnected(ReferenceInTerminal);
@@ -82,7 +83,7 @@ namespace NationalInstruments.VI.Dfir
             return DecomposeStrategy.DuringAssetExtraction;
         }
 
-        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        public override Task DecomposeAsync(NationalInstruments.Dfir.Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             CreateGetPanelImageMethodCall(diagram, terminalAssociator);
             return Task.CompletedTask;
@@ -141,7 +142,7 @@ namespace NationalInstruments.VI.Dfir
         /// </summary>
         /// <param name="diagram">The diagram.</param>
         /// <param name="terminalAssociator">The terminal associator.</param>
-        private static void CreateGetPanelImageMethodCall(Diagram diagram, DecompositionTerminalAssociator terminalAssociator)
+        private static void CreateGetPanelImageMethodCall(NationalInstruments.Dfir.Diagram diagram, DecompositionTerminalAssociator terminalAssociator)
         {
             // Looked up by name through reflection; renaming or overloading GetImage makes this
             // lookup fail or become ambiguous.
@@ -174,27 +175,27 @@ namespace NationalInstruments.VI.Dfir
         /// Looked up by name, not position, so terminal order in CreateTerminalInfo is free to
         /// change.
         /// </summary>
-        public Terminal ReferenceInTerminal
+        public NationalInstruments.Dfir.Terminal ReferenceInTerminal
         {
             get { return this.GetTerminalByName(ReferenceInTerminalName); }
         }
 
-        public Terminal ReferenceOutTerminal
+        public NationalInstruments.Dfir.Terminal ReferenceOutTerminal
         {
             get { return this.GetTerminalByName(ReferenceOutTerminalName); }
         }
 
-        public Terminal ErrorInTerminal
+        public NationalInstruments.Dfir.Terminal ErrorInTerminal
         {
             get { return this.GetTerminalByName(ErrorInTerminalName); }
         }
 
-        public Terminal ErrorOutTerminal
+        public NationalInstruments.Dfir.Terminal ErrorOutTerminal
         {
             get { return this.GetTerminalByName(ErrorOutTerminalName); }
         }
 
-        public Terminal ImageDataTerminal
+        public NationalInstruments.Dfir.Terminal ImageDataTerminal
         {
             get { return this.GetTerminalByName(ImageDataTerminalName); }
         }

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
-using NationalInstruments.ControlModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DiagramExecutionEngine;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.RuntimeSerialization;
-using NationalInstruments.NIRelationalDataInterface;
 using NationalInstruments.DataManagement;
 
 namespace NationalInstruments.VI.Dfir

@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Attributes;
-using NationalInstruments.DiagramExecutionEngine;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.RuntimeSerialization;

@@ -124,56 +124,56 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error out",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalRecommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "folder names",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalRecommended,
                 DataType = SolvaNia.StringArray1D,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "file names",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalRecommended,
                 DataType = SolvaNia.StringArray1D,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "path out",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalRecommended,
                 DataType = SolvaNia.Path,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "datalog type",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalOptional,
                 DataType = SolvaNia.Int32,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "pattern",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalOptional,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error in",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalRecommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "path",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalRequired,
                 DataType = SolvaNia.Path,
             },

@@ -125,49 +125,49 @@ namespace NationalInstruments.VI.Dfir
             {
                 // "queue" and "element" are the only required terminals. All outputs are optional.
                 Name = "queue",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalRequired,
                 DataType = PFTypes.MakeQueue(SolvaNia.String),
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "element",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalRequired,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error in (no error)",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalRecommended,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "queue out",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalOptional,
                 DataType = PFTypes.MakeQueue(SolvaNia.String),
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "overflow element",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalOptional,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "overflow?",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalOptional,
                 DataType = SolvaNia.Boolean,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "error out",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalOptional,
                 DataType = SolvaNia.Error,
             },

@@ -99,28 +99,28 @@ namespace NationalInstruments.VI.Dfir
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "index",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalRecommended,
                 DataType = SolvaNia.Int32,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "output string",
-                Direction = Direction.Out,
+                Direction = Direction.Output,
                 Usage = TerminalUsage.TerminalRecommended,
                 DataType = SolvaNia.String,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "string array",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalRequired,
                 DataType = SolvaNia.StringArray1D,
             },
             new CommonPluginNodeTerminalInfo()
             {
                 Name = "string",
-                Direction = Direction.In,
+                Direction = Direction.Input,
                 Usage = TerminalUsage.TerminalRequired,
                 DataType = SolvaNia.String,
             },

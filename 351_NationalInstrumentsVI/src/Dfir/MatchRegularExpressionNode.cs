@@ -142,67 +142,67 @@ namespace NationalInstruments.VI.Dfir
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.String,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "input string",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.String,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "reg ex",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.Int32,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "offset",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.Error,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "error in",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.Boolean,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "ignore case",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.Boolean,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Name = "multiline",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.String,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Name = "before match",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.String,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Name = "whole match",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.String,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Name = "after match",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.Int32,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Name = "offset past match",
                 },
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.Error,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     Name = "error out",
                 },
             };
@@ -213,7 +213,7 @@ namespace NationalInstruments.VI.Dfir
                     new CommonPluginNodeTerminalInfo
                     {
                         DataType = SolvaNia.String,
-                        Direction = Direction.Out,
+                        Direction = Direction.Output,
                         Name = $"submatch{i+1}",
                     });
             }

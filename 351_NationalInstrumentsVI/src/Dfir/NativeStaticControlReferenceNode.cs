@@ -7,6 +7,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir.Transforms;
+using NationalInstruments.VI.Common;
 using System;
 using System.Linq;
 using System.Runtime.Serialization;

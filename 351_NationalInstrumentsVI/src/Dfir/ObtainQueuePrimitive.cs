@@ -6,7 +6,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
-using NationalInstruments.PanelModel;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.VI.Dfir

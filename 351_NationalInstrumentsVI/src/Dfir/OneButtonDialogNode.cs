@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.MocCommon.Semantics;
 using NationalInstruments.VI.Resources;
 
 namespace NationalInstruments.VI.Dfir

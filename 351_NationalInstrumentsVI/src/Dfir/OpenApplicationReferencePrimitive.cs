@@ -10,7 +10,6 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.VI.DataTypes;
 
-using NationalInstruments.PanelModel;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.VI.Dfir

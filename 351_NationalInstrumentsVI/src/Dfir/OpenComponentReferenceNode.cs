@@ -8,7 +8,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.MocCommon.Semantics;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.VI.DataTypes;
 

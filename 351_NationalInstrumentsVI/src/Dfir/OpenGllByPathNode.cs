@@ -8,6 +8,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Linking;
 using NationalInstruments.VI.DataTypes;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.Dfir
 {

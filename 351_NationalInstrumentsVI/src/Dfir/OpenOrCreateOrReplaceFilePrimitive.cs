@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Dfir
     /// Every instance shares the static _terminalData list, so no node may alter it after
     /// construction.
     /// </summary>
-    private OpenOrCreateOrReplaceFilePrimitive(Diagram diagram)
+    private OpenOrCreateOrReplaceFilePrimitive(NationalInstruments.Dfir.Diagram diagram)
     : base(diagram, _terminalData)
     {
     }
@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// The copy constructor adds no state of its own; whatever the base copies is the whole node.
     /// </summary>
-    private OpenOrCreateOrReplaceFilePrimitive(Diagram newParentDiagram, OpenOrCreateOrReplaceFilePrimitive nodeToCopy, NodeCopyInfo copyInfo)
+    private OpenOrCreateOrReplaceFilePrimitive(NationalInstruments.Dfir.Diagram newParentDiagram, OpenOrCreateOrReplaceFilePrimitive nodeToCopy, NodeCopyInfo copyInfo)
         : base(newParentDiagram, nodeToCopy, copyInfo)
     {
     }
@@ -116,7 +116,7 @@ namespace NationalInstruments.VI.Dfir
     /// Make an instance of the DFIR node.
     /// </summary>
     /// <param name="diagram">Diagram to place this node.</param>
-    public static OpenOrCreateOrReplaceFilePrimitive Create(Diagram diagram)
+    public static OpenOrCreateOrReplaceFilePrimitive Create(NationalInstruments.Dfir.Diagram diagram)
     {
       // Create is the only public way to build the node, since both constructors are private.
       return new OpenOrCreateOrReplaceFilePrimitive(diagram);
@@ -125,47 +125,47 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// Gets the error out terminal.
     /// </summary>
-    public Terminal ErrorOutTerminal { get { return Terminals[0]; } }
+    public NationalInstruments.Dfir.Terminal ErrorOutTerminal { get { return Terminals[0]; } }
 
     /// <summary>
     /// Gets the cancelled terminal.
     /// </summary>
-    public Terminal CanceledTerminal { get { return Terminals[1]; } }
+    public NationalInstruments.Dfir.Terminal CanceledTerminal { get { return Terminals[1]; } }
 
     /// <summary>
     /// Gets the refnum out terminal.
     /// </summary>
-    public Terminal ReferenceOutTerminal { get { return Terminals[2]; } }
+    public NationalInstruments.Dfir.Terminal ReferenceOutTerminal { get { return Terminals[2]; } }
 
     /// <summary>
     /// Gets the disable buffering terminal.
     /// </summary>
-    public Terminal DisableBufferingTerminal { get { return Terminals[3]; } }
+    public NationalInstruments.Dfir.Terminal DisableBufferingTerminal { get { return Terminals[3]; } }
 
     /// <summary>
     /// Gets the prompt terminal.
     /// </summary>
-    public Terminal PromptTerminal { get { return Terminals[4]; } }
+    public NationalInstruments.Dfir.Terminal PromptTerminal { get { return Terminals[4]; } }
 
     /// <summary>
     /// Gets the error in terminal.
     /// </summary>
-    public Terminal ErrorInTerminal { get { return Terminals[5]; } }
+    public NationalInstruments.Dfir.Terminal ErrorInTerminal { get { return Terminals[5]; } }
 
     /// <summary>
     /// Gets the access terminal.
     /// </summary>
-    public Terminal AccessTerminal { get { return Terminals[6]; } }
+    public NationalInstruments.Dfir.Terminal AccessTerminal { get { return Terminals[6]; } }
 
     /// <summary>
     /// Gets the operation terminal.
     /// </summary>
-    public Terminal OperationTerminal { get { return Terminals[7]; } }
+    public NationalInstruments.Dfir.Terminal OperationTerminal { get { return Terminals[7]; } }
 
     /// <summary>
     /// Gets the file path terminal.
     /// </summary>
-    public Terminal PathInTerminal { get { return Terminals[8]; } }
+    public NationalInstruments.Dfir.Terminal PathInTerminal { get { return Terminals[8]; } }
 
     /// <summary>
     /// Gets the node's runtime behavior.
@@ -173,7 +173,7 @@ namespace NationalInstruments.VI.Dfir
     public override RuntimeBehaviorFlags RuntimeBehavior { get { return RuntimeBehaviorFlags.Api | RuntimeBehaviorFlags.SuspendsExecution; } }
 
     /// <inheritdoc />
-    protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+    protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
     {
       // The cast assumes the new parent is a Diagram; any other Node type throws
       // InvalidCastException.

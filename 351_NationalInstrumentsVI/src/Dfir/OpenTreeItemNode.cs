@@ -12,7 +12,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Design;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Dfir;
-using NationalInstruments.MocCommon.ViewModel;
 using NationalInstruments.PanelCommon.DataTypes;
 
 namespace NationalInstruments.VI.Dfir

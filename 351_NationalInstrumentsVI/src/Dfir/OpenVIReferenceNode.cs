@@ -80,7 +80,7 @@ namespace NationalInstruments.VI.Dfir
       },
     };
 
-    OpenVIReferenceNode(Diagram diagram, OpenVIReferenceNodeCallOption callOptionsFlag, bool enableSimultaneousCallsFlag) 
+    OpenVIReferenceNode(NationalInstruments.Dfir.Diagram diagram, OpenVIReferenceNodeCallOption callOptionsFlag, bool enableSimultaneousCallsFlag) 
       : base(diagram, _terminalData)
     {
       // Both values are fixed at construction; nothing shown here changes them afterwards.
@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.Dfir
       _enableSimultaneousCallsOnReentrantVIs = enableSimultaneousCallsFlag;
     }
 
-    OpenVIReferenceNode(Diagram newParentDiagram, OpenVIReferenceNode nodeToCopy, NodeCopyInfo copyInfo)
+    OpenVIReferenceNode(NationalInstruments.Dfir.Diagram newParentDiagram, OpenVIReferenceNode nodeToCopy, NodeCopyInfo copyInfo)
       : base(newParentDiagram, nodeToCopy, copyInfo)
     {
       // Copying carries the call option and the simultaneous flag over explicitly, because the
@@ -103,7 +103,7 @@ namespace NationalInstruments.VI.Dfir
     /// <param name="diagram">Diagram in which the node is to be added</param>
     /// <param name="callOptions">Call option flags (refer to type OpenVIReferenceNodeCallOption)</param>
     /// <param name="enableSimultaneousCalls">Simultaneous call flag (Set the flag if simultaneous call is enable )</param>
-    public static OpenVIReferenceNode Create(Diagram diagram, OpenVIReferenceNodeCallOption callOptions, bool enableSimultaneousCalls)
+    public static OpenVIReferenceNode Create(NationalInstruments.Dfir.Diagram diagram, OpenVIReferenceNodeCallOption callOptions, bool enableSimultaneousCalls)
     {
       return new OpenVIReferenceNode(diagram, callOptions, enableSimultaneousCalls);
     }
@@ -112,7 +112,7 @@ namespace NationalInstruments.VI.Dfir
     /// Creates a new instance of a DFIR node.
     /// </summary>
     /// <param name="diagram">The diagram to add the node to.</param>
-    public static OpenVIReferenceNode Create(Diagram diagram)
+    public static OpenVIReferenceNode Create(NationalInstruments.Dfir.Diagram diagram)
     {
       // The default is a synchronous call with simultaneous calls off, which gives a flags value
       // of 0x8.
@@ -123,7 +123,7 @@ namespace NationalInstruments.VI.Dfir
     public override RuntimeBehaviorFlags RuntimeBehavior { get { return RuntimeBehaviorFlags.Api | RuntimeBehaviorFlags.SuspendsExecution; } }
 
     /// <inheritdoc />
-    protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+    protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
     {
       // The cast assumes the new parent is a Diagram.
       return new OpenVIReferenceNode((Diagram)newParentNode, this, copyInfo);
@@ -132,32 +132,32 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// terminal which contains the error out information
     /// </summary>
-    public Terminal ErrorOutTerminal { get { return Terminals[0]; } }
+    public NationalInstruments.Dfir.Terminal ErrorOutTerminal { get { return Terminals[0]; } }
     
     /// <summary>
     /// terminal which outputs the VI reference
     /// </summary>
-    public Terminal VIReferenceOutTerminal { get { return Terminals[1]; } }
+    public NationalInstruments.Dfir.Terminal VIReferenceOutTerminal { get { return Terminals[1]; } }
 
     /// <summary>
     /// terminal which contains the type specified information
     /// </summary>
-    public Terminal TypeTerminal { get { return Terminals[2]; } }
+    public NationalInstruments.Dfir.Terminal TypeTerminal { get { return Terminals[2]; } }
 
     /// <summary>
     /// terminal which contains the error information
     /// </summary>
-    public Terminal ErrorInTerminal { get { return Terminals[3]; } }
+    public NationalInstruments.Dfir.Terminal ErrorInTerminal { get { return Terminals[3]; } }
 
     /// <summary>
     /// terminal which contains the VI name
     /// </summary>
-    public Terminal NameTerminal { get { return Terminals[4]; } }
+    public NationalInstruments.Dfir.Terminal NameTerminal { get { return Terminals[4]; } }
 
     /// <summary>
     /// terminal which contains the component refnum
     /// </summary>
-    public Terminal ComponentReferenceInTerminal { get { return Terminals[5]; } }
+    public NationalInstruments.Dfir.Terminal ComponentReferenceInTerminal { get { return Terminals[5]; } }
 
     /// <inheritdoc />
     public override async Task DoTypePropagationAsync(
@@ -190,7 +190,7 @@ namespace NationalInstruments.VI.Dfir
       }
 
     /// <inheritdoc />
-    public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+    public override Task DecomposeAsync(NationalInstruments.Dfir.Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
     {
 
       // call CreateType on NativeMethodTypeBuilder to get the dll method type

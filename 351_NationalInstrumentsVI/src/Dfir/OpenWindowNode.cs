@@ -10,7 +10,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Dfir;
-using NationalInstruments.MocCommon.ViewModel;
 using NationalInstruments.PanelCommon.DataTypes;
 using NationalInstruments.PanelRuntime;
 

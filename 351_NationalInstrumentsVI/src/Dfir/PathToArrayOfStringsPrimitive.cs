@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// Every instance shares this static array, so no node may change it.
     /// </summary>
-    private PathToArrayOfStringsPrimitive(Diagram diagram)
+    private PathToArrayOfStringsPrimitive(NationalInstruments.Dfir.Diagram diagram)
     : base(diagram, _terminalData)
     {
     }
@@ -61,7 +61,7 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// There is no state of its own to copy; all of it lives in the base.
     /// </summary>
-    private PathToArrayOfStringsPrimitive(Diagram newParentDiagram, PathToArrayOfStringsPrimitive nodeToCopy, NodeCopyInfo copyInfo)
+    private PathToArrayOfStringsPrimitive(NationalInstruments.Dfir.Diagram newParentDiagram, PathToArrayOfStringsPrimitive nodeToCopy, NodeCopyInfo copyInfo)
         : base(newParentDiagram, nodeToCopy, copyInfo)
     {
     }
@@ -70,7 +70,7 @@ namespace NationalInstruments.VI.Dfir
     /// Makes an instance of the DFIR node.
     /// </summary>
     /// <param name="diagram">Diagram to place this node.</param>
-    public static PathToArrayOfStringsPrimitive Create(Diagram diagram)
+    public static PathToArrayOfStringsPrimitive Create(NationalInstruments.Dfir.Diagram diagram)
     {
       // Create is the only public way to build the node, since both constructors are private.
       return new PathToArrayOfStringsPrimitive(diagram);
@@ -79,20 +79,20 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// Gets the PathIn terminal.
     /// </summary>
-    public Terminal PathInTerminal { get { return Terminals[0]; } }
+    public NationalInstruments.Dfir.Terminal PathInTerminal { get { return Terminals[0]; } }
 
     /// <summary>
     /// Gets the IsRelative terminal.
     /// </summary>
-    public Terminal IsRelativeTerminal { get { return Terminals[1]; } }
+    public NationalInstruments.Dfir.Terminal IsRelativeTerminal { get { return Terminals[1]; } }
 
     /// <summary>
     /// Gets the ArrayOut terminal.
     /// </summary>
-    public Terminal ArrayOutTerminal { get { return Terminals[2]; } }
+    public NationalInstruments.Dfir.Terminal ArrayOutTerminal { get { return Terminals[2]; } }
 
     /// <inheritdoc />
-    protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+    protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
     {
       // The cast assumes the new parent is a Diagram; any other Node type throws
       // InvalidCastException.

@@ -4,6 +4,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.Dfir
 {

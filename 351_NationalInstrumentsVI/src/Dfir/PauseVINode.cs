@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
+using NationalInstruments.Compiler;
 
 
 namespace NationalInstruments.VI.Dfir

@@ -5,6 +5,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using System.Threading.Tasks;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.Dfir
 {

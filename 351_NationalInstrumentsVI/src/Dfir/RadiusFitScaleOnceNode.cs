@@ -7,6 +7,7 @@ using NationalInstruments.Controls.Runtime;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.MocCommon.Dfir;
+using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -6,7 +6,7 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// DFIR node that corresponds to the Register Session primitive.
     /// </summary>
-    public sealed class RegisterSessionPrimitive : global::NationalInstruments.Dfir.Plugin.PluginPrimitiveNode
+    public sealed class RegisterSessionPrimitive : PluginPrimitiveNode
     {
         /// <summary>
         /// Terminals are built from the static terminal table, so every instance has the same seven

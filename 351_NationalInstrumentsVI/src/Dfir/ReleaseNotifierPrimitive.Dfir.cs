@@ -6,7 +6,7 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// DFIR node that corresponds to the Release Notifier primitive.
     /// </summary>
-    public sealed class ReleaseNotifierPrimitive : global::NationalInstruments.Dfir.Plugin.PluginPrimitiveNode
+    public sealed class ReleaseNotifierPrimitive : PluginPrimitiveNode
     {
         /// <summary>
         /// Terminals come from the static table, so indices 0 to 5 follow its order.

@@ -6,7 +6,7 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// DFIR node that corresponds to the Release Queue primitive.
     /// </summary>
-    public sealed class ReleaseQueuePrimitive : global::NationalInstruments.Dfir.Plugin.PluginPrimitiveNode
+    public sealed class ReleaseQueuePrimitive : PluginPrimitiveNode
     {
         /// <summary>
         /// Terminals come from the static table, so indices 0 to 5 follow its order.

@@ -6,7 +6,7 @@ namespace NationalInstruments.VI.Dfir
     /// <summary>
     /// DFIR node that corresponds to the Resize Matrix primitive.
     /// </summary>
-    public sealed class ResizeMatrixPrimitive : global::NationalInstruments.Dfir.Plugin.PluginPrimitiveNode
+    public sealed class ResizeMatrixPrimitive : PluginPrimitiveNode
     {
         /// <summary>
         /// Terminals come from the static table, so indices 0 to 3 follow its order.

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.ErrorRepeaterNodeNamespace;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.Dfir
     using ExecutionFramework = NationalInstruments.ExecutionFramework;
     using SemanticAnalysis = NationalInstruments.Compiler.SemanticAnalysis;
     using Tasks = System.Threading.Tasks;
-    using VITypes = NationalInstruments.VI.DataTypes.VITypes;
+    using VITypes = NationalInstruments.VI.VITypes;
 
     /// <summary>
     /// A dataflow node for the Set Control Value VI plugin node

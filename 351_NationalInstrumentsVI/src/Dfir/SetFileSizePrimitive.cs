@@ -85,7 +85,7 @@ namespace NationalInstruments.VI.Dfir
         /// <inheritdoc/>
         public override async Tasks.Task DoTypePropagationAsync(
             SemanticAnalysis.ITypePropagationAccessor typePropagationAccessor,
-            Compiler.CompileCancellationToken cancellationToken)
+            NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             // call the base class DoTypePropagation
             await base.DoTypePropagationAsync(typePropagationAccessor, cancellationToken);

@@ -6,8 +6,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Compiler.Diagnostics;
-using NationalInstruments.Compiler.Optimizer.Dfir.OptimizerRules;
 
 namespace NationalInstruments.VI.Dfir
 {

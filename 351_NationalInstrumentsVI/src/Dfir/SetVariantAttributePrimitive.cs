@@ -129,7 +129,7 @@ namespace NationalInstruments.VI.Dfir
         }
 
         /// <override />
-        public override async Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             // The base propagation runs first, then the value input takes the type of its wire so
             // any type can be stored as the attribute.

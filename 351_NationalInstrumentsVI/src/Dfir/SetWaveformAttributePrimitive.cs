@@ -126,7 +126,7 @@ namespace NationalInstruments.VI.Dfir
         }
 
         /// <override />
-        public override async Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             // Captured before base propagation, which may reset the input type, so a digital
             // waveform type set on an earlier pass is not lost.

@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.Dfir
         }
 
         /// <override />
-        public override async Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override async Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             await base.DoTypePropagationAsync(typePropagationAccessor, cancellationToken);
 

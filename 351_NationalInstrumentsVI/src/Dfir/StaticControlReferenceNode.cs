@@ -6,6 +6,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
+using NationalInstruments.VI.Common;
 using NationalInstruments.VI.Compiler;
 using System.Collections.Generic;
 using System.Linq;

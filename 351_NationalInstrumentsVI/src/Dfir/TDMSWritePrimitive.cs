@@ -10,7 +10,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Structures;
 using NationalInstruments.VI.DataTypes;
 using ArgumentException = System.ArgumentException;
 using Version = System.Version;
@@ -32,13 +31,13 @@ namespace NationalInstruments.VI.Dfir
         /// Terminal layout comes from _terminalData, so the Terminals[n] accessors below follow its
         /// list order.
         /// </summary>
-        private TDMSWritePrimitive(Diagram diagram)
+        private TDMSWritePrimitive(NationalInstruments.Dfir.Diagram diagram)
             : base(diagram, GetTerminalInfo(_terminalData))
         {
         }
 
         private TDMSWritePrimitive(
-            Diagram newParentDiagram,
+            NationalInstruments.Dfir.Diagram newParentDiagram,
             TDMSWritePrimitive nodeToCopy,
             NodeCopyInfo copyInfo)
             : base(newParentDiagram, nodeToCopy, copyInfo)
@@ -50,7 +49,7 @@ namespace NationalInstruments.VI.Dfir
         /// </summary>
         /// <param name="diagram">Diagram the node should be owned by.</param>
         /// <returns>Created Node.</returns>
-        public static TDMSWritePrimitive Create(Diagram diagram)
+        public static TDMSWritePrimitive Create(NationalInstruments.Dfir.Diagram diagram)
         {
             return new TDMSWritePrimitive(diagram);
         }
@@ -66,7 +65,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="newParentNode">The new parent node of the output node.</param>
         /// <param name="copyInfo">The copy information.</param>
         /// <returns>The new node.</returns>
-        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             return new TDMSWritePrimitive((Diagram)newParentNode, this, copyInfo);
         }
@@ -76,7 +75,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the TDMS file terminal.
         /// </summary>
-        public Terminal TdmsFileTerminal
+        public NationalInstruments.Dfir.Terminal TdmsFileTerminal
         {
             // Index order must match the entry order in _terminalData.
             get { return Terminals[0]; }
@@ -85,7 +84,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the DataLayout terminal.
         /// </summary>
-        public Terminal DataLayoutTerminal
+        public NationalInstruments.Dfir.Terminal DataLayoutTerminal
         {
             get { return Terminals[1]; }
         }
@@ -93,7 +92,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the TDMS file out terminal.
         /// </summary>
-        public Terminal TdmsFileOutTerminal
+        public NationalInstruments.Dfir.Terminal TdmsFileOutTerminal
         {
             get { return Terminals[2]; }
         }
@@ -101,7 +100,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the group name terminal.
         /// </summary>
-        public Terminal GroupNameInTerminal
+        public NationalInstruments.Dfir.Terminal GroupNameInTerminal
         {
             get { return Terminals[3]; }
         }
@@ -109,7 +108,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the group name out terminal.
         /// </summary>
-        public Terminal GroupNameOutTerminal
+        public NationalInstruments.Dfir.Terminal GroupNameOutTerminal
         {
             get { return Terminals[4]; }
         }
@@ -117,7 +116,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the channel name(s) in terminal.
         /// </summary>
-        public Terminal ChannelNameInTerminal
+        public NationalInstruments.Dfir.Terminal ChannelNameInTerminal
         {
             get { return Terminals[5]; }
         }
@@ -125,7 +124,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the channel name(s) out terminal.
         /// </summary>
-        public Terminal ChannelNameOutTerminal
+        public NationalInstruments.Dfir.Terminal ChannelNameOutTerminal
         {
             get { return Terminals[6]; }
         }
@@ -133,7 +132,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the data terminal.
         /// </summary>
-        public Terminal DataTerminal
+        public NationalInstruments.Dfir.Terminal DataTerminal
         {
             get { return Terminals[7]; }
         }
@@ -141,7 +140,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the error in terminal.
         /// </summary>
-        public Terminal ErrorInTerminal
+        public NationalInstruments.Dfir.Terminal ErrorInTerminal
         {
             get { return Terminals[8]; }
         }
@@ -149,7 +148,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Gets the error out terminal.
         /// </summary>
-        public Terminal ErrorOutTerminal
+        public NationalInstruments.Dfir.Terminal ErrorOutTerminal
         {
             get { return Terminals[9]; }
         }
@@ -172,7 +171,7 @@ namespace NationalInstruments.VI.Dfir
         #endregion
 
         /// <inheritdoc />
-        public override Task DoTypePropagationAsync(Node node,
+        public override Task DoTypePropagationAsync(NationalInstruments.Dfir.Node node,
             ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
             // Pull from terminals to stay pure

@@ -6,7 +6,6 @@ using NationalInstruments.VI.DataTypes;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.SemanticAnalysis.TDM;
 namespace NationalInstruments.VI.Dfir
 {
     /// <summary>

@@ -4,7 +4,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Dfir.Serialization;
 using NationalInstruments.VI.DataTypes;
 using System.Collections.Generic;
 using System.Threading.Tasks;

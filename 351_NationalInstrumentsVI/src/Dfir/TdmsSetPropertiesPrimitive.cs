@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.VI.DataTypes.Description;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.VI.Dfir

@@ -1,3 +1,4 @@
+using NationalInstruments.NativeTarget.Runtime;
 namespace NationalInstruments.VI.Dfir;
 
 using NationalInstruments.CommonModel;

@@ -9,7 +9,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Reflection;
 
 namespace NationalInstruments.VI.Dfir
 {

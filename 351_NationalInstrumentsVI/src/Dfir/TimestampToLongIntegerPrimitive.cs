@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.ErrorRepeaterNodeNamespace;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 
@@ -45,12 +44,12 @@ namespace NationalInstruments.VI.Dfir
             false,
             true);
 
-        private TimestampToLongIntegerPrimitive(Node parentNode, PluginNodeTerminalInfo terminalInfo)
+        private TimestampToLongIntegerPrimitive(NationalInstruments.Dfir.Node parentNode, PluginNodeTerminalInfo terminalInfo)
             : base(parentNode, terminalInfo)
         {
         }
 
-        private TimestampToLongIntegerPrimitive(Node parentNode, TimestampToLongIntegerPrimitive nodeToCopy, NodeCopyInfo nodeCopyInfo)
+        private TimestampToLongIntegerPrimitive(NationalInstruments.Dfir.Node parentNode, TimestampToLongIntegerPrimitive nodeToCopy, NodeCopyInfo nodeCopyInfo)
             : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
         }
@@ -59,17 +58,17 @@ namespace NationalInstruments.VI.Dfir
         /// Terminal info is derived from _terminalData, so terminals are created in the order
         /// listed there.
         /// </summary>
-        private TimestampToLongIntegerPrimitive(Diagram diagram)
+        private TimestampToLongIntegerPrimitive(NationalInstruments.Dfir.Diagram diagram)
             : this(diagram, PluginPrimitiveNode.GetTerminalInfo(_terminalData))
         {
         }
 
-        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             return new TimestampToLongIntegerPrimitive(newParentNode, this, copyInfo);
         }
 
-        public static TimestampToLongIntegerPrimitive Create(Diagram diagram)
+        public static TimestampToLongIntegerPrimitive Create(NationalInstruments.Dfir.Diagram diagram)
         {
             return new TimestampToLongIntegerPrimitive(diagram);
         }
@@ -78,9 +77,9 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Indexed access relies on the order of _terminalData.
         /// </summary>
-        public Terminal ThirtyTwoBitIntegerTerminal => Terminals[0];
+        public NationalInstruments.Dfir.Terminal ThirtyTwoBitIntegerTerminal => Terminals[0];
 
-        public Terminal TimestampTerminal => Terminals[1];
+        public NationalInstruments.Dfir.Terminal TimestampTerminal => Terminals[1];
 
         public override int ResourceId => StaticResourceId;
 
@@ -98,9 +97,9 @@ namespace NationalInstruments.VI.Dfir
         /// </summary>
         public string OverloadGroupSubId => typeof(TimestampToLongIntegerPrimitive).ToString();
 
-        public Node OriginalNode { get; set; }
+        public NationalInstruments.Dfir.Node OriginalNode { get; set; }
 
-        public SideIndex GetSideIndexFromTerminal(Terminal terminal)
+        public SideIndex GetSideIndexFromTerminal(NationalInstruments.Dfir.Terminal terminal)
         {
             return GetSideIndexFromTerminalHelper(_terminalData, terminal);
         }

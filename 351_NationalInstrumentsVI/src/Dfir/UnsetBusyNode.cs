@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.Dfir
         /// </summary>
         /// <param name="diagram">Diagram that will contain the new node.</param>
         /// <returns>Node that was created.</returns>
-        static public UnsetBusyNode Create(Diagram diagram)
+        static public UnsetBusyNode Create(NationalInstruments.Dfir.Diagram diagram)
         {
             // Every new node receives a newly built terminal array, but all nodes share the same
             // static panel proxy type.
@@ -74,7 +74,7 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// The constructors are private, so nodes are only made through Create or by copying.
         /// </summary>
-        private UnsetBusyNode(Node parentNode, IReadOnlyList<CommonPluginNodeTerminalInfo> terminalInfo)
+        private UnsetBusyNode(NationalInstruments.Dfir.Node parentNode, IReadOnlyList<CommonPluginNodeTerminalInfo> terminalInfo)
             : base(parentNode, terminalInfo)
         {
         }
@@ -83,7 +83,7 @@ namespace NationalInstruments.VI.Dfir
         /// The copy constructor accepts any ControlMethodNodeBase. CopyNodeInto only ever passes
         /// this node.
         /// </summary>
-        private UnsetBusyNode(Node parentNode, ControlMethodNodeBase nodeToCopy, NodeCopyInfo nodeCopyInfo)
+        private UnsetBusyNode(NationalInstruments.Dfir.Node parentNode, ControlMethodNodeBase nodeToCopy, NodeCopyInfo nodeCopyInfo)
             : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
         }
@@ -95,7 +95,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="copyInfo">Information about the purpose of the node copy, including indicators of what to copy, and
         /// a map of the old elements to the new ones.</param>
         /// <returns>The newly created node.</returns>
-        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             // A copy keeps the type of the source node. It goes through the base copy logic, not
             // through CreateTerminalInfo.

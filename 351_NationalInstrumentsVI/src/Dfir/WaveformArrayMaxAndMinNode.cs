@@ -209,7 +209,7 @@ namespace NationalInstruments.VI.Dfir
                     // Terminal names serve as the identifiers that decomposition uses to associate
                     // terminals, so renaming one changes that mapping.
                     Name = "array",
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     Usage = TerminalUsage.Control,
                     DataType = SolvaNia.DoubleAnalogWaveform,
                     SideIndex = new SideIndex(TerminalSide.Left, 0),
@@ -217,7 +217,7 @@ namespace NationalInstruments.VI.Dfir
                 new CommonPluginNodeTerminalInfo()
                  {
                      Name = "max value",
-                     Direction = Direction.Out,
+                     Direction = Direction.Output,
                      Usage = TerminalUsage.Indicator,
                      DataType = SolvaNia.Double,
                      SideIndex = new SideIndex(TerminalSide.Right, 0)
@@ -225,7 +225,7 @@ namespace NationalInstruments.VI.Dfir
                  new CommonPluginNodeTerminalInfo()
                  {
                      Name = "max index(es)",
-                     Direction = Direction.Out,
+                     Direction = Direction.Output,
                      Usage = TerminalUsage.Indicator,
                      DataType = SolvaNia.Int32,
                      SideIndex = new SideIndex(TerminalSide.Right, 1)
@@ -233,7 +233,7 @@ namespace NationalInstruments.VI.Dfir
                  new CommonPluginNodeTerminalInfo()
                  {
                      Name = "min value",
-                     Direction = Direction.Out,
+                     Direction = Direction.Output,
                      Usage = TerminalUsage.Indicator,
                      DataType = SolvaNia.Double,
                      SideIndex = new SideIndex(TerminalSide.Right, 2)
@@ -241,7 +241,7 @@ namespace NationalInstruments.VI.Dfir
                  new CommonPluginNodeTerminalInfo()
                  {
                      Name = "min index(es)",
-                     Direction = Direction.Out,
+                     Direction = Direction.Output,
                      Usage = TerminalUsage.Indicator,
                      DataType = SolvaNia.Int32,
                      SideIndex = new SideIndex(TerminalSide.Right, 3)

@@ -66,13 +66,13 @@ namespace NationalInstruments.VI.Dfir
                 new CommonPluginNodeTerminalInfo()
                 {
                     Name = OutputTerminalIdentifier,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     DataType = SolvaNia.Int32
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     Name = InputTerminalIdentifier,
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     DataType = SolvaNia.DoubleAnalogWaveform,
                 }
             };

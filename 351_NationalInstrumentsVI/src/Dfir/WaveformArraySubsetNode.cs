@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.AnalysisTypes;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
@@ -9,7 +8,6 @@ using NationalInstruments.DataTypes;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
-using NationalInstruments.Dfir.Validation;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Dfir;
 

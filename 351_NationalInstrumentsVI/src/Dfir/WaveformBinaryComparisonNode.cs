@@ -1,7 +1,6 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.Service;
 using NationalInstruments.Dfir.Plugin;
 using System;
 using System.Collections.Generic;

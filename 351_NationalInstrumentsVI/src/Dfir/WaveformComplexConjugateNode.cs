@@ -100,7 +100,7 @@ namespace NationalInstruments.VI.Dfir
         public Dfir.Node OriginalNode { get; set; }
 
         /// <inheritdoc/>
-        CommonModel.SideIndex Dfir.IOverloadGroup.GetSideIndexFromTerminal(Dfir.Terminal terminal)
+        NationalInstruments.CommonModel.SideIndex Dfir.IOverloadGroup.GetSideIndexFromTerminal(Dfir.Terminal terminal)
         {
             // Routes the interface call to the base implementation so that overload resolution
             // places terminals as the node does.

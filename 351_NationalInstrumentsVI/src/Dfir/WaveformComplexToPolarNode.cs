@@ -227,7 +227,7 @@ namespace NationalInstruments.VI.Dfir
         public Dfir.Node OriginalNode { get; set; }
 
         /// <inheritdoc/>
-        CommonModel.SideIndex Dfir.IOverloadGroup.GetSideIndexFromTerminal(Dfir.Terminal terminal)
+        NationalInstruments.CommonModel.SideIndex Dfir.IOverloadGroup.GetSideIndexFromTerminal(Dfir.Terminal terminal)
         {
             return base.GetSideIndexFromTerminal(terminal);
         }

@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.Dfir
         public Dfir.Node OriginalNode { get; set; }
 
         /// <inheritdoc/>
-        CommonModel.SideIndex Dfir.IOverloadGroup.GetSideIndexFromTerminal(Dfir.Terminal terminal)
+        NationalInstruments.CommonModel.SideIndex Dfir.IOverloadGroup.GetSideIndexFromTerminal(Dfir.Terminal terminal)
         {
             // Forwards the interface call to the base implementation so overload grouping uses the
             // node's own terminal sides.

@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Primitives;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -22,16 +21,16 @@ namespace NationalInstruments.VI.Dfir
     internal sealed class WaveformInRangeAndCoerceNode : PluginNode, IHasIncludeHighProperty, IHasIncludeLowProperty, IOverloadGroup
     {
         // output
-        public Terminal IsInRangeTerminal { get { return Terminals[0]; } }
+        public NationalInstruments.Dfir.Terminal IsInRangeTerminal { get { return Terminals[0]; } }
         /// <summary>
         /// Terminal indices follow the order of _terminalData, so reordering that list changes
         /// which terminal each property returns.
         /// </summary>
-        public Terminal WaveformOutTerminal { get { return Terminals[1]; } }
+        public NationalInstruments.Dfir.Terminal WaveformOutTerminal { get { return Terminals[1]; } }
         // input
-        public Terminal LowerLimitTerminal { get { return Terminals[2]; } }
-        public Terminal WaveformInTerminal { get { return Terminals[3]; } }
-        public Terminal UpperLimitTerminal { get { return Terminals[4]; } }
+        public NationalInstruments.Dfir.Terminal LowerLimitTerminal { get { return Terminals[2]; } }
+        public NationalInstruments.Dfir.Terminal WaveformInTerminal { get { return Terminals[3]; } }
+        public NationalInstruments.Dfir.Terminal UpperLimitTerminal { get { return Terminals[4]; } }
 
         /// <summary>
         /// IncludeHigh and IncludeLow are copied onto the primitive when scripting, so they must be
@@ -43,22 +42,22 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Used only by Create with the shared terminal layout in _terminalData.
         /// </summary>
-        private WaveformInRangeAndCoerceNode(Node parentNode, IReadOnlyList<CommonPluginNodeTerminalInfo> terminalInfo)
+        private WaveformInRangeAndCoerceNode(NationalInstruments.Dfir.Node parentNode, IReadOnlyList<CommonPluginNodeTerminalInfo> terminalInfo)
             : base(parentNode, terminalInfo)
         {
         }
 
-        private WaveformInRangeAndCoerceNode(Node parentNode, PluginNode nodeToCopy, NodeCopyInfo nodeCopyInfo)
+        private WaveformInRangeAndCoerceNode(NationalInstruments.Dfir.Node parentNode, PluginNode nodeToCopy, NodeCopyInfo nodeCopyInfo)
             : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
         }
 
-        public static WaveformInRangeAndCoerceNode Create(Diagram diagram)
+        public static WaveformInRangeAndCoerceNode Create(NationalInstruments.Dfir.Diagram diagram)
         {
             return new WaveformInRangeAndCoerceNode(diagram, _terminalData);
         }
 
-        protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
+        protected override NationalInstruments.Dfir.Node CopyNodeInto(NationalInstruments.Dfir.Node newParentNode, NodeCopyInfo copyInfo)
         {
             // The base copy does not carry IncludeHigh and IncludeLow, so they are copied here or
             // the copy would lose its range inclusion settings.
@@ -180,7 +179,7 @@ namespace NationalInstruments.VI.Dfir
             return DecomposeStrategy.Always;
         }
 
-        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
+        public override Task DecomposeAsync(NationalInstruments.Dfir.Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             // With neither output wired nothing is scripted, so the node produces no code at all.
             if(!WaveformOutTerminal.IsConnected && !IsInRangeTerminal.IsConnected)
@@ -250,8 +249,8 @@ namespace NationalInstruments.VI.Dfir
         /// Builds waveform -&gt; read Y -&gt; in-range/coerce -&gt; write Y -&gt; waveform, so only
         /// the sample values are coerced and the other waveform fields pass through unchanged.
         /// </summary>
-        private void ScriptScalarDFIR(Diagram diagram, out Terminal waveformIn, out Terminal upperLimit, out Terminal lowerLimit,
-            out Terminal coercedWaveform, out Terminal inRange)
+        private void ScriptScalarDFIR(NationalInstruments.Dfir.Diagram diagram, out NationalInstruments.Dfir.Terminal waveformIn, out NationalInstruments.Dfir.Terminal upperLimit, out NationalInstruments.Dfir.Terminal lowerLimit,
+            out NationalInstruments.Dfir.Terminal coercedWaveform, out NationalInstruments.Dfir.Terminal inRange)
         {
             // The property node reads the Y array, the sample values of the waveform.
             PropertyNode destructureNode = PropertyNode.Create(diagram, SolvaNia.DoubleAnalogWaveform, false);
@@ -291,8 +290,8 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Set by the overload machinery; nothing in this class reads it.
         /// </summary>
-        public Node OriginalNode { get; set; }
-        SideIndex IOverloadGroup.GetSideIndexFromTerminal(Terminal terminal) => GetSideIndexFromTerminal(terminal);
+        public NationalInstruments.Dfir.Node OriginalNode { get; set; }
+        SideIndex IOverloadGroup.GetSideIndexFromTerminal(NationalInstruments.Dfir.Terminal terminal) => GetSideIndexFromTerminal(terminal);
 
         #endregion
     }

@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Linking;
-using NationalInstruments.ModelFramework;
 using NationalInstruments.DataTypes;
 namespace NationalInstruments.VI.Dfir
 {

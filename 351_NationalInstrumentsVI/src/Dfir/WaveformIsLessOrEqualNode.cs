@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Linking;
-using NationalInstruments.ModelFramework;
 namespace NationalInstruments.VI.Dfir
 {
     /// <summary>

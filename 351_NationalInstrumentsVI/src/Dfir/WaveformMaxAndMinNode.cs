@@ -1,6 +1,5 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.LlvmCompiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;

@@ -1,6 +1,5 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.DfirResources;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;

@@ -6,7 +6,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.VI.DataTypes;
-using NationalInstruments.CodeGeneration;
 using NationalInstruments.DataTypes;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NationalInstruments.MocCommon.Extensions.DfirBuilder;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Dfir;

@@ -9,7 +9,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.GModel;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir.Transforms;
 using NationalInstruments.VI.SourceModel;
@@ -138,7 +137,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// whole rewrite, so the class's properties and functions cannot change while terminals are
         /// being wired. Returns Unsuccessful only when no registered class matches.
         /// </summary>
-        public Task<DecompositionTransformResult> DecomposeAsync(PropertyNode propertyNode, Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo)
+        public Task<DecompositionTransformResult> DecomposeAsync(PropertyNode propertyNode, NationalInstruments.Dfir.Diagram diagram, DecompositionTerminalAssociator terminalAssociator, NationalInstruments.Compiler.SemanticAnalysis.ISemanticAnalysisTargetInfo targetInfo)
         {
             UdrClass? udrClass = GetClassForType(propertyNode.InstanceDataType);
             if (null == udrClass)
@@ -248,15 +247,15 @@ namespace NationalInstruments.VI.DfirBuilder
         /// UDR function (read/write/reset one property) and passes through the error value. If the incoming error is
         /// bad, the case statement is skipped and the property value is left unchanged.
         /// </summary>
-        private Structure DecomposeOneProperty(
+        private NationalInstruments.Dfir.Structure DecomposeOneProperty(
             UdrClass udrClass,
-            Diagram diagram,
+            NationalInstruments.Dfir.Diagram diagram,
             PropertyItemTerminalWrapper propertyItem,
             int propertyIndex,
             DecompositionTerminalAssociator terminalAssociator,
-            Terminal? parentSubItemNodeTerminal,
-            out Terminal errorIn,
-            out Terminal errorOut)
+            NationalInstruments.Dfir.Terminal? parentSubItemNodeTerminal,
+            out NationalInstruments.Dfir.Terminal errorIn,
+            out NationalInstruments.Dfir.Terminal errorOut)
         {
             
             // Only single-member property paths are supported. Dotted paths throw instead of being
@@ -384,7 +383,7 @@ namespace NationalInstruments.VI.DfirBuilder
             PropertyItemTerminalWrapper propertyItem,
             DecompositionTerminalAssociator terminalAssociator,
             MethodCall methodCall,
-            Terminal? activeItemTerminal)
+            NationalInstruments.Dfir.Terminal? activeItemTerminal)
         {
             var refnumType = propertyItem.Owner.InstanceDataType;
             if (refnumType.IsTag())
@@ -442,10 +441,10 @@ namespace NationalInstruments.VI.DfirBuilder
         /// Used when the udr class has a batch function.
         /// Generates a case structure around the batch function call and option handling
         /// </summary>
-        private Terminal DecomposeAllProperties(UdrClass udrClass,
+        private NationalInstruments.Dfir.Terminal DecomposeAllProperties(UdrClass udrClass,
             PropertyNode propertyNode,
             DecompositionTerminalAssociator terminalAssociator,
-            Terminal errorInTerminal)
+            NationalInstruments.Dfir.Terminal errorInTerminal)
         {
             var propertyCase = ErrorHandlingScriptor.ScriptErrorCaseStructureWithErrorDiagramPassingThroughWiredInputError(errorInTerminal.ParentDiagram);
             WiringHelpers.WireTogether(errorInTerminal, propertyCase.ErrorInTerminal);
@@ -603,7 +602,7 @@ namespace NationalInstruments.VI.DfirBuilder
         private Constant CreateArrayStructureConstant(
             UdrClass udrClass,
             PropertyNode propertyNode,
-            Diagram noErrDiagram,
+            NationalInstruments.Dfir.Diagram noErrDiagram,
             ValriTor arrayStructType)
         {
             // Builds one cluster per property item in a fixed-size array. Cluster i describes
@@ -639,7 +638,7 @@ namespace NationalInstruments.VI.DfirBuilder
             return Constant.Create(noErrDiagram, clusters);
         }
 
-        private static Terminal CreateErrorSourceTerminal(Diagram noErrorDiagram, MethodCall methodCall, int propertyIndex)
+        private static NationalInstruments.Dfir.Terminal CreateErrorSourceTerminal(NationalInstruments.Dfir.Diagram noErrorDiagram, MethodCall methodCall, int propertyIndex)
         {
             // No index -- means that there are multiple property items.
             if (propertyIndex < 0) 
@@ -689,10 +688,10 @@ namespace NationalInstruments.VI.DfirBuilder
         /// refnum, named for tag refnums and default otherwise. An instance member gets the node's
         /// instance input, tunneled into the case.
         /// </summary>
-        private static Terminal GetSessionInput(
+        private static NationalInstruments.Dfir.Terminal GetSessionInput(
             PropertyItemTerminalWrapper propertyItem,
             DecompositionTerminalAssociator terminalAssociator,
-            Diagram diagram)
+            NationalInstruments.Dfir.Diagram diagram)
         {
             var refnumType = propertyItem.Owner.InstanceDataType;
             if (refnumType.IsTag())
@@ -727,12 +726,12 @@ namespace NationalInstruments.VI.DfirBuilder
             }
         }
 
-        private Terminal GetPropertyValueInput(
+        private NationalInstruments.Dfir.Terminal GetPropertyValueInput(
             UdrClass udrClass,
             PropertyItemTerminalWrapper propertyItem,
             DecompositionTerminalAssociator terminalAssociator,
             MethodCall methodCall,
-            Terminal methodCallInput,
+            NationalInstruments.Dfir.Terminal methodCallInput,
             ValriTor nativeMethodParameterType)
         {
             // Writes tunnel the node's wired value into the case. Reads and resets get a default
@@ -771,7 +770,7 @@ namespace NationalInstruments.VI.DfirBuilder
         private void WirePropertyValueOutput(
             DecompositionTerminalAssociator terminalAssociator,
             MethodOutputTerminalInfo sourceTerminalInfo,
-            Diagram parentDiagram)
+            NationalInstruments.Dfir.Diagram parentDiagram)
         {
             var structure = parentDiagram.ParentStructure;
             // The call terminal's type is used unless it is void; otherwise the declared type is
@@ -803,7 +802,7 @@ namespace NationalInstruments.VI.DfirBuilder
             UdrClass udrClass,
             IEnumerable<IUdrProperty> properties,
             MethodCall methodCall,
-            Dictionary<string, Terminal> terminalsToInputToMethod)
+            Dictionary<string, NationalInstruments.Dfir.Terminal> terminalsToInputToMethod)
         {
             // A preamble may add or replace entries in the input map before anything is wired. It
             // runs under the class namespace's contract.
@@ -845,10 +844,10 @@ namespace NationalInstruments.VI.DfirBuilder
             UdrClass udrClass,
             IEnumerable<IUdrProperty> properties,
             MethodCall methodCall,
-            Diagram noErrorDiagram,
+            NationalInstruments.Dfir.Diagram noErrorDiagram,
             DecompositionTerminalAssociator terminalAssociator,
             Dictionary<string, MethodOutputTerminalInfo> terminalsOutputFromMethod,
-            Dictionary<string, Terminal> sinkForTerminalsOutputFromMethod)
+            Dictionary<string, NationalInstruments.Dfir.Terminal> sinkForTerminalsOutputFromMethod)
         {
             IUdrPropertyNodePostamble? postamble = GetPropertyNodePostamble(udrClass);
             if (postamble != null)
@@ -885,7 +884,7 @@ namespace NationalInstruments.VI.DfirBuilder
             }
         }
 
-        private static MethodCall CreateMethodCallWithErrorTerminals(Diagram noErrDiagram, ValriTor udrMethodType)
+        private static MethodCall CreateMethodCallWithErrorTerminals(NationalInstruments.Dfir.Diagram noErrDiagram, ValriTor udrMethodType)
         {
             MethodCall methodCall;
             if (NativeMethodType.GetSpecifyPathOnDiagram(udrMethodType))
@@ -994,12 +993,12 @@ namespace NationalInstruments.VI.DfirBuilder
         /// merged result goes to the case's no-error output.
         /// </summary>
         private static void WireErrorOutTerminals(
-            Terminal errorSink,
-            Diagram noErrorDiagram,
+            NationalInstruments.Dfir.Terminal errorSink,
+            NationalInstruments.Dfir.Diagram noErrorDiagram,
             MethodCall methodCall,
             int propertyIndex,
             Dictionary<string, MethodOutputTerminalInfo> terminalsOutputFromMethod,
-            Dictionary<string, Terminal> sinkForTerminalsOutputFromMethod)
+            Dictionary<string, NationalInstruments.Dfir.Terminal> sinkForTerminalsOutputFromMethod)
         {
             Terminal udrErrorSourceTerminal = CreateErrorSourceTerminal(noErrorDiagram, methodCall, propertyIndex);
 
@@ -1052,7 +1051,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// terminal is returned unchanged when either type is void, or when the types copy without
         /// coercion.
         /// </summary>
-        private Terminal CoerceParameterTerminal(Terminal terminal, ValriTor datatype)
+        private NationalInstruments.Dfir.Terminal CoerceParameterTerminal(NationalInstruments.Dfir.Terminal terminal, ValriTor datatype)
         {
             Log.Assert(1769320681u, terminal.Direction == Direction.Output, "source terminal is not output");
 
@@ -1133,7 +1132,7 @@ namespace NationalInstruments.VI.DfirBuilder
             return terminal;
         }
 
-        private void WireAndCoerceParameterTerminals(Terminal sourceTerminal, Terminal destinationTerminal)
+        private void WireAndCoerceParameterTerminals(NationalInstruments.Dfir.Terminal sourceTerminal, NationalInstruments.Dfir.Terminal destinationTerminal)
         {
             Log.Assert(1103873840u, destinationTerminal.Direction == Direction.Input, "dest terminal is not input");
             Log.Assert(4291342864u, sourceTerminal.ParentDiagram == destinationTerminal.ParentDiagram, "terminals must be on same diagram");
@@ -1142,7 +1141,7 @@ namespace NationalInstruments.VI.DfirBuilder
             WiringHelpers.WireTogether(sourceTerminal, destinationTerminal);
         }
 
-        private static Terminal WireUIntToRefnum(Diagram diagram, Terminal sourceTerminal, ValriTor destinationTerminalType)
+        private static NationalInstruments.Dfir.Terminal WireUIntToRefnum(NationalInstruments.Dfir.Diagram diagram, NationalInstruments.Dfir.Terminal sourceTerminal, ValriTor destinationTerminalType)
         {
             var refnumIdConstant = Constant.CreateConstantWithDefaultValue(diagram, destinationTerminalType);
             SanityCheckTypeDefinitionDependenciesTransform.Ignore(refnumIdConstant);
@@ -1157,7 +1156,7 @@ namespace NationalInstruments.VI.DfirBuilder
             return registerPrimitive.ReferenceOutTerminal;
         }
 
-        private static Terminal WireRefnumToUInt(Diagram diagram, Terminal sourceTerminal)
+        private static NationalInstruments.Dfir.Terminal WireRefnumToUInt(NationalInstruments.Dfir.Diagram diagram, NationalInstruments.Dfir.Terminal sourceTerminal)
         {
             var sessionPrimitive = RefnumToSessionPrimitive.Create(diagram);
             WiringHelpers.WireTogether(sourceTerminal, sessionPrimitive.ReferenceInTerminal);

@@ -100,7 +100,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// <param name="diagram">The diagram to script the UDR registration method calls on to.</param>
         /// <param name="udr">The udr class that we are currently building registration code for.</param>
         /// <param name="parentClassName">The name of the parent class.</param>
-        private static Dfir.MethodCall ScriptRegisterClassMethodCallCore(Diagram diagram, UdrClass udr, string parentClassName)
+        private static NationalInstruments.Dfir.MethodCall ScriptRegisterClassMethodCallCore(Diagram diagram, UdrClass udr, string parentClassName)
         {
             // The read lock is held while all model properties are read, so one call's values come
             // from a single model state.

@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerTypes;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.ApiCompatibility;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
@@ -18,7 +15,6 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.CommonModel;
-using NationalInstruments.CommonModel.Dfir;
 using CaseSelector = NationalInstruments.VI.SourceModel.CaseSelector;
 using CaseStructure = NationalInstruments.VI.SourceModel.CaseStructure;
 using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
@@ -39,7 +35,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// Visits the flush event queue.
         /// </summary>
         /// <param name="flushEventQueue">The flush event queue.</param>
-        public override void VisitFlushEventQueue(FlushEventQueue flushEventQueue)
+        public override void VisitFlushEventQueue(NationalInstruments.Dfir.FlushEventQueue flushEventQueue)
         {
             FlushEventQueueNode flushEventQueueNode = new FlushEventQueueNode(_currentDiagram);
             MapNodeAndTerminals(flushEventQueue, flushEventQueueNode);
@@ -49,7 +45,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// Visits the generate user event.
         /// </summary>
         /// <param name="generateUserEvent">The generate user event.</param>
-        public override void VisitGenerateUserEvent(GenerateUserEvent generateUserEvent)
+        public override void VisitGenerateUserEvent(NationalInstruments.Dfir.GenerateUserEvent generateUserEvent)
         {
             var generateUserEventNode = new GenerateUserEventNode(_currentDiagram);
             MapNodeAndTerminals(generateUserEvent, generateUserEventNode);
@@ -59,7 +55,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// Visits the register for events.
         /// </summary>
         /// <param name="registerForEvents">The register for events.</param>
-        public override void VisitRegisterForEvents(RegisterForEvents registerForEvents)
+        public override void VisitRegisterForEvents(NationalInstruments.Dfir.RegisterForEvents registerForEvents)
         {
             var registerForEventsDfirNode = RegisterForEventsNode.Create(_currentDiagram);
 
@@ -662,7 +658,7 @@ namespace NationalInstruments.VI.DfirBuilder
             }
         }
 
-        private static void OverrideWithLimits(IConfigurableTerminal source, Dfir.Terminal target)
+        private static void OverrideWithLimits(IConfigurableTerminal source, NationalInstruments.Dfir.Terminal target)
         {
             var limits = FixedPointOutputLimits.Create(source.TypeOverrideKind,
                         source.FixedPointOutputLimitsStrategy,

@@ -13,7 +13,6 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.Compiler.Dfir;
 using NationalInstruments.VI.SourceModel;
 using SourceModelNativeMethodCall = NationalInstruments.VI.SourceModel.NativeMethodCall;
 using DfirUnknownNode = NationalInstruments.Dfir.UnknownNode;
@@ -323,7 +322,7 @@ namespace NationalInstruments.VI.DfirBuilder
       /// </summary>
       /// <param name="primitive">Primitive</param>
       /// <exception cref="NotSupportedException">When primitives unhandled</exception>
-      public override void VisitPrimitive(Primitive primitive)
+      public override void VisitPrimitive(NationalInstruments.Dfir.Primitive primitive)
       {
          if (primitive is IDfirBuilderNodeProvider)
          {
@@ -385,7 +384,7 @@ namespace NationalInstruments.VI.DfirBuilder
       /// Visit right shift register core
       /// </summary>
       /// <param name="rightShiftRegister">Right shift register</param>
-      public override void VisitRightShiftRegister(RightShiftRegister rightShiftRegister)
+      public override void VisitRightShiftRegister(NationalInstruments.Dfir.RightShiftRegister rightShiftRegister)
       {
          // The right shift register creates the Dfir pair: the loop must already be mapped, and
          // the left register's type comes from this right register's outer terminal.

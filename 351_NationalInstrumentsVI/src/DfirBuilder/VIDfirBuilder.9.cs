@@ -1,37 +1,20 @@
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Windows;
-using NationalInstruments.Analysis.Dfir;
-using NationalInstruments.Analysis.Dfir.MocCommon;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components;
-using NationalInstruments.MocCommon.Models;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.States;
-using NationalInstruments.Tags;
-using NationalInstruments.VI.AnalysisModel.DataValueReferences;
-using NationalInstruments.VI.CompilerProperties;
-using NationalInstruments.VI.DfirBuilder.StdLib;
-using NationalInstruments.VI.LegacyExecutionModel;
-using NationalInstruments.VI.PluginAgent;
-using NationalInstruments.VI.PluginInterfaces;
-using NationalInstruments.VI.SemanticAnalysis;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.Targets.CompilerProperties;
-using NationalInstruments.VI.Targets.CppDotNet.Compiler;
-using NationalInstruments.VI.Targets.LabVIEWRentalTarget;
-using NationalInstruments.VI.Targets.NativeTarget;
 
 namespace NationalInstruments.VI.DfirBuilder
 {
@@ -233,7 +216,7 @@ namespace NationalInstruments.VI.DfirBuilder
 		/// Creates the graph frame for one frame of a source model sequence structure inside the
 		/// given graph structure.
 		/// </summary>
-		private delegate T CreateDfirFrameDelegate<out T>(SequenceStructure sourceModelStructure, Structure structure);
+		private delegate T CreateDfirFrameDelegate<out T>(SequenceStructure sourceModelStructure, NationalInstruments.Dfir.Structure structure);
 
 		/// <summary>
 		/// Handles one signature dependency and records what it yields into the given dependency
@@ -343,7 +326,7 @@ namespace NationalInstruments.VI.DfirBuilder
 		/// Lets plugin nodes look up the graph element that a source model element was mapped to
 		/// during the build.
 		/// </summary>
-		private class PluginNodeDfirBuilderHelper : IPluginNodeDfirBuilderHelper
+		private class PluginNodeDfirBuilderHelper : NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper
 		{
 			private DfirRoot _root;
 			private readonly DfirVIModelMap _map;

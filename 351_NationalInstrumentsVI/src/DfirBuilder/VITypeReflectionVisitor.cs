@@ -9,6 +9,7 @@ using NationalInstruments.DataTypes;
 using Message = NationalInstruments.SourceModel.Message;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Core;
+using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.DfirBuilder
 {

@@ -1,11 +1,5 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Dfir;
-using NationalInstruments.Compiler.Dfir.Builder;
-using NationalInstruments.Compiler.SourceModel;
-using NationalInstruments.Compiler.SourceModel.Builder;
-using NationalInstruments.Compiler.SourceModel.Dependencies;
-using NationalInstruments.Compiler.SourceModel.IrUtility;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -18,7 +12,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Services;
 using NationalInstruments.VI.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
@@ -178,7 +171,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         /// <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The DFIR node is built without arguments from the terminal info or helper.
             return AbortVINode.Create(null);

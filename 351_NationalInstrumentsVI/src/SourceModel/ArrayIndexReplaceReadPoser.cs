@@ -12,6 +12,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -94,7 +95,7 @@ namespace NationalInstruments.VI.SourceModel
         #endregion
 
         /// <inheritdoc/>
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             return
                 new Documentation()
@@ -112,7 +113,7 @@ namespace NationalInstruments.VI.SourceModel
             BorderNodeTerminal primaryTunnelTerminal = MakePrimaryOuterTerminal((InPlaceElementStructure)info.NewOwner);
             primaryTunnelTerminal.DataType = SolvaNia.DoubleArray1D;
             primaryTunnelTerminal.TerminalIdentifier = "array";
-            primaryTunnelTerminal.Direction = Direction.In;
+            primaryTunnelTerminal.Direction = Direction.Input;
             // The owner is cast to InPlaceElementStructure without a check just above, so a
             // different owner type fails there before this null check is reached.
             if (info.NewOwner != null)
@@ -205,7 +206,7 @@ namespace NationalInstruments.VI.SourceModel
                         // position 4.
                         int indexToPlaceNewTerminal = FixedTerminalCount + indexAndOutputTerminalPerChunk * currChunk + firstIndexToRemove + addCount;
                         BorderNodeTerminal indexTerminal =
-                            new BorderNodeTerminal { Direction = Direction.In, DataType = SolvaNia.Int32, TerminalIdentifier = GetIndexTerminalIdentifier(currChunk, oldRank + addCount), Role = BorderNodeTerminalRole.Outer };
+                            new BorderNodeTerminal { Direction = Direction.Input, DataType = SolvaNia.Int32, TerminalIdentifier = GetIndexTerminalIdentifier(currChunk, oldRank + addCount), Role = BorderNodeTerminalRole.Outer };
                         InsertComponentOfType(indexToPlaceNewTerminal, indexTerminal);
                         Structure.AddTerminalAlias(indexTerminal);
                     }
@@ -301,7 +302,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Identifiers use VerticalChunkCount rather than chunkIndex, so this assumes the
                 // new chunk is appended at the end, before the count is raised.
                 var terminal = MakeOuterTerminal(GetIndexTerminalIdentifier(VerticalChunkCount, i));
-                terminal.Direction = Direction.In;
+                terminal.Direction = Direction.Input;
                 terminalsAdded.Add(terminal);
             }
 
@@ -309,7 +310,7 @@ namespace NationalInstruments.VI.SourceModel
 
             #region element out
             BorderNodeTerminal outtelement = MakeInnerTerminal(CreateOutputTerminalIDString(VerticalChunkCount), string.Empty);
-            outtelement.Direction = Direction.Out;
+            outtelement.Direction = Direction.Output;
             terminalsAdded.Add(outtelement);
             #endregion
 
@@ -513,7 +514,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </returns>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods", Justification = "We dont need to check arguments.")]
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "No good way to decompose this code.")]
-        public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
+        public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<NationalInstruments.SourceModel.Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
         {
             BorderNodeTerminal startingPoint = base.GetPreferredWireableTerminal(diagramPathEndToStart, nearPoint);
             if (startingPoint == null)
@@ -585,11 +586,11 @@ namespace NationalInstruments.VI.SourceModel
         public bool UsesFixedSizeVerticalChunks => true;
 
         /// <inheritdoc />
-        public string GetTerminalIdentifierForVerticalChunk(Terminal terminal, int chunkIndex, int newTerminalIndex)
+        public string GetTerminalIdentifierForVerticalChunk(NationalInstruments.SourceModel.Terminal terminal, int chunkIndex, int newTerminalIndex)
         {
             // Index terminals are the only inputs in a chunk, so direction alone tells an index
             // from the element output.
-            if (terminal.Direction == Direction.In)
+            if (terminal.Direction == Direction.Input)
             {
                 // index
                 return GetIndexTerminalIdentifier(chunkIndex, newTerminalIndex);
@@ -643,17 +644,17 @@ namespace NationalInstruments.VI.SourceModel
 
         #region IViewElementTerminalMethods
 
-        private static string TerminalName(Terminal terminal)
+        private static string TerminalName(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Index 0 is always the array terminal, because it is the single fixed terminal that
             // comes before all chunks.
             return terminal.Index == 0 ? "array" :
-                   terminal.Direction == Direction.In ? "index" : "element";
+                   terminal.Direction == Direction.Input ? "index" : "element";
         }
 
         /// <inheritdoc/>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods", Justification = "API was already reviewed. This overload is added for convenience.")]
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             return SpecificKind + "." + TerminalName(terminal);
         }

@@ -9,10 +9,9 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.SMServices;
 using NationalInstruments.Shell;
-using NationalInstruments.SharedEditorModel;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -70,7 +69,7 @@ public class ArrayIndexReplaceWritePoser : Tunnel, IViewVerticalGrowNode, IWrite
         return newNode;
     }
     
-    public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+    public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
     {
         return new Documentation { Name = TerminalName(terminal) };
     }
@@ -561,7 +560,7 @@ public class ArrayIndexReplaceWritePoser : Tunnel, IViewVerticalGrowNode, IWrite
         return base.CheckModel(context);
     }
     
-    public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
+    public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<NationalInstruments.SourceModel.Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
     {
         // Find our preferred diagram.
         BorderNodeTerminal borderNodeTerminal = base.GetPreferredWireableTerminal(diagramPathEndToStart, nearPoint);
@@ -651,7 +650,7 @@ public class ArrayIndexReplaceWritePoser : Tunnel, IViewVerticalGrowNode, IWrite
         get { return true; }
     }
     
-    public string GetTerminalIdentifierForVerticalChunk(Terminal terminal, int chunkIndex, int newTerminalIndex)
+    public string GetTerminalIdentifierForVerticalChunk(NationalInstruments.SourceModel.Terminal terminal, int chunkIndex, int newTerminalIndex)
     {
         // Output terminals are the index terminals and input terminals are element-in terminals,
         // so direction alone decides which identifier scheme applies.
@@ -695,7 +694,7 @@ public class ArrayIndexReplaceWritePoser : Tunnel, IViewVerticalGrowNode, IWrite
         }
     }
     
-    private static string TerminalName(Terminal terminal)
+    private static string TerminalName(NationalInstruments.SourceModel.Terminal terminal)
     {
         // Index 0 is always the fixed array terminal. The other inputs are element-in terminals
         // and the other outputs are index terminals.
@@ -707,7 +706,7 @@ public class ArrayIndexReplaceWritePoser : Tunnel, IViewVerticalGrowNode, IWrite
             return "index";
     }
     
-    public override string TerminalSpecificKind(Terminal terminal)
+    public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
     {
         return this.SpecificKind + "." + TerminalName(terminal);
     }

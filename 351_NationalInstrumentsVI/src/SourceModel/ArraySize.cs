@@ -25,7 +25,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info bundle for the element.</param>
         /// <returns>A new ArraySize primitive node.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespaces.VirtualInstrument)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ArraySize Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new ArraySize();

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.References;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SourceModel.Persistence;
-using NationalInstruments.VI.Serialization;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.CommonModel;
 
@@ -26,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info bundle for the element.</param>
         /// <returns>A new ArrayToCluster primitive node.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespaces.VirtualInstrument)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ArrayToCluster Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new ArrayToCluster();

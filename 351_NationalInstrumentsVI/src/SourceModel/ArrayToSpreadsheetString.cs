@@ -10,7 +10,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Prototype;
 using NationalInstruments.VI.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
@@ -27,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info bundle for the element.</param>
         /// <returns>A new ArrayToSpreadsheetString primitive node.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespaces.VirtualInstrument)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ArrayToSpreadsheetString Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new ArrayToSpreadsheetString();
@@ -174,7 +173,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The primitive is being built for SuperPrimitives.
         /// </summary>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built the same way for every instance, so the terminal info and
             // helper are not used.

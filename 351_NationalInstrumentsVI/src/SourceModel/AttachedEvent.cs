@@ -597,7 +597,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="createInfo">The create information.</param>
         /// <returns></returns>
-        [XmlParserFactoryMethod("EventStructure.AttachedEvent", VIConstants.XmlNamespace)]
+        [XmlParserFactoryMethod("EventStructure.AttachedEvent", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static AttachedEvent Create(IElementCreateInfo createInfo)
         {
             AttachedEvent attachedEvent = new AttachedEvent(null);

@@ -32,7 +32,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">ElementCreateInfo.</param>
 		/// <returns>Element's instance that has been parsed.</returns>
-		[XmlParserFactoryMethod(ElementName, VirtualInstrument.VIModelNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static BlockDiagram Create(IElementCreateInfo elementCreateInfo)
 		{
 			var blockDiagram = new BlockDiagram();

@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
 
       // The output terminal is added before any chunk terminals, so it is always at index 0;
       // ClusterOutTerminal and GetElementInTerminal depend on that order.
-      AddComponent(new NodeTerminal(Direction.Out, SolvaNia.Void, CreatedClusterTerminalIdentifier,
+      AddComponent(new NodeTerminal(Direction.Output, SolvaNia.Void, CreatedClusterTerminalIdentifier,
                                     TerminalHotspots.CreateOutputTerminalHotspot(
                                       TerminalSize.Small, Width)));
 
@@ -208,7 +208,7 @@ namespace NationalInstruments.VI.SourceModel
     {
       return new List<WireableTerminal>
       {
-        new NodeTerminal(Direction.In, SolvaNia.Void, ElementTerminalDescription, TerminalHotspots.Input1)
+        new NodeTerminal(Direction.Input, SolvaNia.Void, ElementTerminalDescription, TerminalHotspots.Input1)
       };
     }
 

@@ -52,7 +52,7 @@ namespace NationalInstruments.VI.SourceModel
 
       // Added before any chunk terminals so the output stays at index 0, as
       // ClusterArrayOutTerminal and GetElementInTerminal assume.
-      AddComponent(new NodeTerminal(Direction.Out, SolvaNia.Void, CreatedArrayClusterTerminalIdentifier,
+      AddComponent(new NodeTerminal(Direction.Output, SolvaNia.Void, CreatedArrayClusterTerminalIdentifier,
                                     TerminalHotspots.CreateOutputTerminalHotspot(
                                       TerminalSize.Small, Width)));
 
@@ -156,7 +156,7 @@ namespace NationalInstruments.VI.SourceModel
     {
       return new List<WireableTerminal>
       {
-        new NodeTerminal(Direction.In, SolvaNia.Void, ElementTerminalDescription, TerminalHotspots.Input1)
+        new NodeTerminal(Direction.Input, SolvaNia.Void, ElementTerminalDescription, TerminalHotspots.Input1)
       };
     }
 

@@ -3,25 +3,16 @@ using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DiagramModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.PanelSourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Signatures;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.SourceModel.DataCode;
 using NationalInstruments.Restricted;
-using NationalInstruments.VI.Data;
-using NationalInstruments.VI.DataCode;
 using System.Xml.Linq;
 using System.IO;
-using NationalInstruments.SourceModel.Cookers;
-using NationalInstruments.SourceModel.Creation;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -29,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Diagram node with two inputs, a 2D byte array of data and a 1D array of transitions, and one
     /// digital table output. The terminal set is fixed and never grows.
     /// </summary>
-    public class BuildDigitalData : Node, IDfirBuilderNodeProvider
+    public class BuildDigitalData : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         private BuildDigitalData()
         {
@@ -54,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _terminals;
         public override XName XmlElementName => XName.Get(ElementName, Constants.XmlNamespaceIV);
 
-        [XmlParserFactoryMethod(ElementName, Constants.XmlNamespaceIV)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BuildDigitalData Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new BuildDigitalData();
@@ -103,7 +94,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region Dfir node creation
 
-        Node IDfirBuilderNodeProvider.BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        NationalInstruments.Dfir.Node IDfirBuilderNodeProvider.BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node takes the terminal infos in the same order the terminals were
             // declared.

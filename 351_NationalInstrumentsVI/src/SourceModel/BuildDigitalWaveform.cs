@@ -4,24 +4,15 @@ using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DiagramModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.PanelSourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Signatures;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.SourceModel.DataCode;
 using NationalInstruments.Restricted;
-using NationalInstruments.VI.Data;
-using NationalInstruments.VI.DataCode;
 using System.Xml.Linq;
-using NationalInstruments.SourceModel.Cookers;
-using NationalInstruments.SourceModel.Creation;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -29,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel
 	/// Diagram node that joins a digital table, dt, t0 and attributes into one digital waveform
 	/// output.
 	/// </summary>
-	public class BuildDigitalWaveform : Node, IDfirBuilderNodeProvider
+	public class BuildDigitalWaveform : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
 	{
 		private BuildDigitalWaveform()
 		{
@@ -66,7 +57,7 @@ namespace NationalInstruments.VI.SourceModel
 		public override IEnumerable<Element> Components => _terminals;
 		public override XName XmlElementName => XName.Get(ElementName, Constants.XmlNamespaceIV);
 
-		[XmlParserFactoryMethod(ElementName, Constants.XmlNamespaceIV)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static BuildDigitalWaveform Create(IElementCreateInfo elementCreateInfo)
 		{
             var node = new BuildDigitalWaveform();
@@ -126,7 +117,7 @@ namespace NationalInstruments.VI.SourceModel
 		}
 
 		#region Dfir node creation
-		Node IDfirBuilderNodeProvider.BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		NationalInstruments.Dfir.Node IDfirBuilderNodeProvider.BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			return new BuildWaveformNode(null, terminalInfo.TerminalInfos);
 		}

@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
       // ClusterArrayOutTerminal, the documentation lookup and the help identifier.
       AddComponent(
         new NodeTerminal(
-          Direction.Out,
+          Direction.Output,
           SolvaNia.Void,
           OutputTerminalIdentifier,
           TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width)));
@@ -159,7 +159,7 @@ namespace NationalInstruments.VI.SourceModel
     {
       return new List<WireableTerminal>
       {
-        new NodeTerminal(Direction.In, SolvaNia.Void, ElementTerminalIdentifier, TerminalHotspots.Input1)
+        new NodeTerminal(Direction.Input, SolvaNia.Void, ElementTerminalIdentifier, TerminalHotspots.Input1)
       };
     }
 

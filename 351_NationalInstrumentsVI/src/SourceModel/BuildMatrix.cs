@@ -11,6 +11,7 @@ using NationalInstruments.Restricted.VI.SourceModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Dfir.Plugin;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -79,7 +80,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		public NodeTerminal GetGrowableTerminal(int index) => this.NodeTerminals.ElementAt(FixedOutputTerminalCount + index);
 
-		[XmlParserFactoryMethod(ElementName, Constants.XmlNamespaceIV)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static BuildMatrix Create(IElementCreateInfo elementCreateInfo)
 		{
 			var node = new BuildMatrix();
@@ -217,7 +218,7 @@ namespace NationalInstruments.VI.SourceModel
 		public override float TerminalHotspotVerticalOffset => TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Small);
 		
 		#region Dfir node creation
-		public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// The compiler node is sized to the current input count and takes the node's append
 			// mode.

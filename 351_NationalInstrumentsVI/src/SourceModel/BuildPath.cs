@@ -4,25 +4,16 @@ using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DiagramModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.PanelSourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Signatures;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.SourceModel.DataCode;
 using NationalInstruments.Restricted;
-using NationalInstruments.VI.Data;
-using NationalInstruments.VI.DataCode;
 using System.Xml.Linq;
 using System.IO;
-using NationalInstruments.SourceModel.Cookers;
-using NationalInstruments.SourceModel.Creation;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -30,7 +21,7 @@ namespace NationalInstruments.VI.SourceModel
 	/// Diagram node that appends a name or relative path to a base path. The output is declared
 	/// first, and the properties below index on that order.
 	/// </summary>
-	public class BuildPath : Node, IDfirBuilderNodeProvider
+	public class BuildPath : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
 	{
 		private BuildPath()
 		{
@@ -55,7 +46,7 @@ namespace NationalInstruments.VI.SourceModel
 		public override IEnumerable<Element> Components => _terminals;
 		public override XName XmlElementName => XName.Get(ElementName, Constants.XmlNamespaceIV);
 
-		[XmlParserFactoryMethod(ElementName, Constants.XmlNamespaceIV)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static BuildPath Create(IElementCreateInfo elementCreateInfo)
 		{
 			var node = new BuildPath();
@@ -99,7 +90,7 @@ namespace NationalInstruments.VI.SourceModel
 		}
 
 		#region Dfir node creation
-		public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// The compiler primitive does not use the terminal infos.
 			return BuildPathPrimitive.Create(null);

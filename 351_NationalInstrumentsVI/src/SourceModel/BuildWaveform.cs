@@ -10,7 +10,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Properties;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -137,7 +136,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region IDfirBuilderNodeProvider Methods
         /// <inheritdoc cref="IDfirBuilderNodeProvider.BuildDfirNode" />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Passes the terminal infos straight through; the compiled node relies on them
             // matching the order above.

@@ -33,7 +33,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>The node instance.</returns>
-        [XmlParserFactoryMethod(ElementName, Constants.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static BuildWaveformNode Create(IElementCreateInfo elementCreateInfo)
         {
             return new BuildWaveformNode();
@@ -67,11 +67,11 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The output terminal is inserted first, ahead of the inputs, so terminal order here
             // differs from the order Components yields them in.
-            OnComponentInserted(_waveformOut = new NodeTerminal(Direction.Out, PFTypes.DoubleAnalogWaveform, OutputWaveformTerminalIdentifier));
-            OnComponentInserted(_y = new NodeTerminal(Direction.In, PFTypes.DoubleArray1D, YTerminalIdentifier));
-            OnComponentInserted(_dt = new NodeTerminal(Direction.In, PFTypes.Double, DeltaTimeTerminalIdentifier));
-            OnComponentInserted(_t0 = new NodeTerminal(Direction.In, PFTypes.Timestamp, StartTimeTerminalIdentifier));
-            OnComponentInserted(_attributes = new NodeTerminal(Direction.In, PFTypes.Variant, AttributesTerminalIdentifier));
+            OnComponentInserted(_waveformOut = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, OutputWaveformTerminalIdentifier));
+            OnComponentInserted(_y = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, YTerminalIdentifier));
+            OnComponentInserted(_dt = new NodeTerminal(Direction.Input, PFTypes.Double, DeltaTimeTerminalIdentifier));
+            OnComponentInserted(_t0 = new NodeTerminal(Direction.Input, PFTypes.Timestamp, StartTimeTerminalIdentifier));
+            OnComponentInserted(_attributes = new NodeTerminal(Direction.Input, PFTypes.Variant, AttributesTerminalIdentifier));
             SetIconViewGeometry();
         }
         /// <summary>
@@ -153,7 +153,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Terminal info containing data and direction for the node's terminals.</param>
         /// <param name="helper">Helper instance containing useful tools for defining the dfir node.</param>
         /// <returns>The best dfir node that models the build waveform node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Only terminalInfo is passed on; the helper is not used by this node.
             return new BuildWaveformDfirImplementation(null, terminalInfo);

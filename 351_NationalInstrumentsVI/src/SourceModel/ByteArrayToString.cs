@@ -11,7 +11,6 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Properties;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -152,7 +152,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Fixed terminals take their documentation from resources. Parameter terminals are
             // documented from the cached user visible name, which is empty before
@@ -225,7 +225,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The <see cref="IElementCreateInfo"/> with which to create the <see cref="CallByReference"/>.</param>
         /// <returns>A new <see cref="CallByReference"/>.</returns>
-        [XmlParserFactoryMethod("CallByReference", PrimitivesConstants.VINamespaceUri)]
+        [XmlParserFactoryMethod("CallByReference", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static CallByReference Create(IElementCreateInfo elementCreateInfo)
         {
             var cbr = new CallByReference();
@@ -299,7 +299,7 @@ namespace NationalInstruments.VI.SourceModel
         public int FixedOutputTerminalCount => NumberOfFixedOutputTerminals;
 
         /// <inheritdoc/>
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // For fixed terminal, specific types has been defined previously in the resource strings file.
             // For wireable terminals, specific kinds are calculated and constructed at runtime.
@@ -486,7 +486,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        public string GetUserVisibleTerminalName(Terminal terminal)
+        public string GetUserVisibleTerminalName(NationalInstruments.SourceModel.Terminal terminal)
         {
             Verifier.Verify(terminal, terminal.Owner == this, ExceptionGenerator.InvalidOperation, nameof(terminal));
 

@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The <see cref="IElementCreateInfo"/> with which to create the <see cref="CallChain"/>.</param>
         /// <returns>A new <see cref="CallChain"/>.</returns>
-        [XmlParserFactoryMethod("CallChain", PrimitivesConstants.VINamespaceUri)]
+        [XmlParserFactoryMethod("CallChain", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static CallChain Create(IElementCreateInfo elementCreateInfo)
         {
             var callChain = new CallChain();

@@ -6,10 +6,8 @@ using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.SCT.Persistence.Serialization;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Serialization;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -159,7 +157,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Used by the serialization support code to create an instance of this class during parse.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, VirtualInstrument.VINamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static CaseStructure Create(IElementCreateInfo elementCreateInfo)
 		{
 			// During parse no selector is created, because the saved CaseSelector component is

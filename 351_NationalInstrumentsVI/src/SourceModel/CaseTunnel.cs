@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The attribute's name must match ElementName, or saved tunnels will not be found by the
         /// parser.
         /// </summary>
-        [XmlParserFactoryMethod("CaseStructure.Tunnel", Namespaces.VI)]
+        [XmlParserFactoryMethod("CaseStructure.Tunnel", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static CaseTunnel Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new CaseTunnel();

@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.SourceModel
         private new const string ElementName = "ClassSpecifierBehavior";
         public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
 
-        [XmlParserFactoryMethod("ClassSpecifierBehavior", Namespaces.VI)]
+        [XmlParserFactoryMethod("ClassSpecifierBehavior", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static ClassSpecifierBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new ClassSpecifierBehavior();

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Collections;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
@@ -76,7 +75,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
 
-        [XmlParserFactoryMethod("ClearData", Namespaces.VI)]
+        [XmlParserFactoryMethod("ClearData", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static ClearData Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new ClearData();
@@ -121,7 +120,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The same type resolver is passed in so the compiler node resolves the graph proxy
             // type the same way the terminals do.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Collections;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
@@ -92,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region Methods
 
-        [XmlParserFactoryMethod("CloseFile", Namespaces.VI)]
+        [XmlParserFactoryMethod("CloseFile", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 
         /// <inheritdoc />
         public new static CloseFile Create(IElementCreateInfo elementCreateInfo)
@@ -137,7 +136,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // No terminal info is passed to the compiler node, so it must set up its own terminals
             // to match this order.
@@ -151,7 +150,7 @@ namespace NationalInstruments.VI.SourceModel
         /// A terminal not in Terminals, or one past the last suffix, throws an ArgumentException.
         /// Example: with four suffixes, index 4 throws.
         /// </summary>
-        private string TerminalHelpIdentifier(Terminal terminal)
+        private string TerminalHelpIdentifier(NationalInstruments.SourceModel.Terminal terminal)
         {
             int terminalIndex = ListHelper.IndexOf(Terminals, terminal);
             if ((terminalIndex >= 0) && (terminalIndex < _terminalHelpIdSuffixes.Length))
@@ -165,7 +164,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Example: a node kind K with the refnum terminal at index 3 gives "K.refnum".
             return this.SpecificKind + TerminalHelpIdentifier(terminal);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Collections;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
@@ -54,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
 
-        [XmlParserFactoryMethod("CloseReference", Namespaces.VI)]
+        [XmlParserFactoryMethod("CloseReference", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 
         /// <inheritdoc />
         public new static CloseReference Create(IElementCreateInfo elementCreateInfo)
@@ -98,7 +97,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return Dfir.CloseReferencePrimitive.Create(null);
         }
@@ -112,7 +111,7 @@ namespace NationalInstruments.VI.SourceModel
          /// <inheritdoc/>
         public  NodeTerminal ErrorOutTerminal => _terminals[0];
         /// <inheritdoc />
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Only ErrorInTerminal gets the fixed id, SpecificKind + ".error in". Every other
             // terminal falls back to the base kind.

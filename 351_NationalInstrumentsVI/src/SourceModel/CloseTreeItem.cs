@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName => XName.Get(ElementName, Namespaces.VI);
 
-        [XmlParserFactoryMethod("CloseTreeItem", Namespaces.VI)]
+        [XmlParserFactoryMethod("CloseTreeItem", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 
         /// <inheritdoc/>
         public new static CloseTreeItem Create(IElementCreateInfo elementCreateInfo)
@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return Dfir.CloseTreeItemNode.Create(null);
         }

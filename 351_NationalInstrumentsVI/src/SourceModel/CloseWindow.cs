@@ -33,7 +33,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The attribute's name must match ElementName so saved CloseWindow elements are parsed by
         /// Create.
         /// </summary>
-        [XmlParserFactoryMethod("CloseWindow", Namespaces.VI)]
+        [XmlParserFactoryMethod("CloseWindow", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 
         /// <inheritdoc/>
         public new static CloseWindow Create(IElementCreateInfo elementCreateInfo)
@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Unlike CloseFile, this passes the terminal infos through to the compiler node.
             return NationalInstruments.VI.Dfir.CloseWindowNode.Create(null, terminalInfo.TerminalInfos);

@@ -24,8 +24,8 @@ namespace NationalInstruments.VI.SourceModel
 
     private ClusterToArray()
     {
-      var source = new NodeTerminal(Direction.Out, SolvaNia.Void, "array");
-      var sink = new NodeTerminal(Direction.In, SolvaNia.Void, "cluster");
+      var source = new NodeTerminal(Direction.Output, SolvaNia.Void, "array");
+      var sink = new NodeTerminal(Direction.Input, SolvaNia.Void, "cluster");
 
       // This order defines the indexes used by OutputTerminal, InputTerminal and
       // SetIconViewGeometry.

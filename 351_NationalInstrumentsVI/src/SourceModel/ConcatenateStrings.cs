@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.SourceModel
             get { return XName.Get(ConcatenateStrings.ElementName, NationalInstruments.SourceModel.Persistence.Namespaces.VirtualInstrument); }
         }
 
-        [XmlParserFactoryMethod(ElementName, Namespaces.VirtualInstrument)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ConcatenateStrings Create(IElementCreateInfo elementCreateInfo)
         {
             ConcatenateStrings concatenateStrings = new ConcatenateStrings();

@@ -169,7 +169,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo"> Initialization info created by the <see cref="Parser"/> during Xml deserialization.
         /// The parser puts in the ID, documentation, state, resources, control, indicator and scripting nodes.</param>
         /// <returns> a new instance of EventTunnel.</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static EventTunnel Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new EventTunnel();

@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns> The exponential.</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Exponential Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new Exponential();
@@ -178,7 +178,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns> The exponentialMinus1.</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ExponentialMinus1 Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new ExponentialMinus1();
@@ -457,7 +457,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo"> Initialization info created by the <see cref="Parser"/> during Xml deserialization.
         /// The parser puts in the ID, documentation, state, resources, control, indicator and scripting nodes.</param>
         /// <returns> The new element.</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.LabVIEWXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FeedbackNode Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new FeedbackNode();
@@ -644,7 +644,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Implementation of IDfirBuilderNodeProvider
         public NationalInstruments.Dfir.Node BuildDfirNode(
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper
             )
         {
             // The dataflow node's first argument is passed as null. Enable visibility and delay

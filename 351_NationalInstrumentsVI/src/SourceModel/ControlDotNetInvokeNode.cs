@@ -12,6 +12,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -20,12 +21,12 @@ namespace NationalInstruments.VI.SourceModel
     /// layout and the compiler node, and the first four terminals are always reference in,
     /// reference out, error in and error out.
     /// </summary>
-    public abstract class ControlDotNetInvokeNode : Node, IDfirBuilderNodeProvider
+    public abstract class ControlDotNetInvokeNode : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         private static ValriTor _controlReferenceProxyType;
         private OwnerComponentCollection _components;
 
-        public abstract NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper);
+        public abstract NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper);
         protected abstract CommonPluginNodeInfo GetTerminalInfo();
         internal static ValriTor ControlReferenceProxyType
         {

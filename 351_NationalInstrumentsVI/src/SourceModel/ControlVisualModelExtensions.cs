@@ -13,6 +13,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -5,10 +5,8 @@ using System.Xml.Linq;
 
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Design.IDE;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Components;
@@ -119,7 +117,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information required to initialize the node.</param>
         /// <returns>The new <see cref="CopyFileOrFolder" /></returns>
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.VINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static CopyFileOrFolder Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new CopyFileOrFolder();
@@ -180,7 +178,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">The terminal info.</param>
         /// <param name="helper">The helper.</param>
         /// <returns>The Dfir Node in the Dfir Graph.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal info and helper are not used; the primitive is created without any
             // node-specific configuration.

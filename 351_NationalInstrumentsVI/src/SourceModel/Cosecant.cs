@@ -68,7 +68,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information required to initialize the node.</param>
         /// <returns>The new <see cref="Cosecant" /></returns>
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.VINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Cosecant Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new Cosecant();

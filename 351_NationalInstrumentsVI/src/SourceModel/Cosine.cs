@@ -4,7 +4,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Components;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Utility;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
@@ -87,7 +86,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Information required to initialize the node.</param>
         /// <returns>The new <see cref="Cosine" /></returns>
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.VINamespaceName)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Cosine Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new Cosine();

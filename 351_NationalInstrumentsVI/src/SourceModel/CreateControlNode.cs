@@ -141,7 +141,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">The PluginNodeTerminalInfo to build over.</param>
         /// <param name="helper">The IPluginNodeDfirBuilderHelper used to assist in building.</param>
         /// <returns>The Created Dfir Node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper) => ((VirtualInstrument)Definition).FrontPanel.BuildCreateControlDfirNode(this, terminalInfo);
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper) => ((VirtualInstrument)Definition).FrontPanel.BuildCreateControlDfirNode(this, terminalInfo);
 
         /// <summary>
         /// Called when control has been exported.

@@ -126,7 +126,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">The PluginNodeTerminalInfo to build over.</param>
         /// <param name="helper">The IPluginNodeDfirBuilderHelper used to assist in building.</param>
         /// <returns>The Created Dfir Node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive gets no source node or terminal info, so every node of this kind
             // builds an identical Dfir node.

@@ -5,6 +5,7 @@ using System.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using System;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {

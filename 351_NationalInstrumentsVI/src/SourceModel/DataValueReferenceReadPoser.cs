@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -72,7 +73,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             return new Documentation
             {
@@ -285,7 +286,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
+        public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<NationalInstruments.SourceModel.Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
         {
             // Base picks the diagram side. Among terminals on that diagram, the one whose hotspot
             // is closest to the pointer wins, so with two inner terminals the nearer of data value
@@ -308,7 +309,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="terminal">Terminal to which Specific Kind needs to be fetched.</param>
         /// <returns>Specific Kind of the Terminal.</returns>
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Produces e.g. "<domain>:InPlaceElementStructure.ReadDataValueReferenceElement.error
             // out" for terminal index 1.

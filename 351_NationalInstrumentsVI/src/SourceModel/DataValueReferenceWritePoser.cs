@@ -6,6 +6,7 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -60,7 +61,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             return new Documentation
             {
@@ -275,7 +276,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="terminal">Terminal to which Specific Kind needs to be fetched.</param>
         /// <returns>Specific Kind of the Terminal.</returns>
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // For example, terminal index 2 yields "...WriteDataValueReferenceElement.error out".
             return this.SpecificKind + '.' + DataValueReferenceWritePoser._terminalHelpIds[terminal.Index];

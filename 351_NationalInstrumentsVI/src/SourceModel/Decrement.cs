@@ -9,7 +9,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
 
-using VITypes = NationalInstruments.VI.DataTypes.VITypes;
+using VITypes = NationalInstruments.VI.VITypes;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">Create info.</param>
 		/// <returns>Decrement primitive.</returns>
-		[XmlParserFactoryMethod(ElementName, VINamespaces.VI)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static Decrement Create(IElementCreateInfo elementCreateInfo)
 		{
 			Decrement result = new Decrement();

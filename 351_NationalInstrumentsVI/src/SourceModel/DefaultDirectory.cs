@@ -19,7 +19,7 @@ namespace NationalInstruments.VI.SourceModel
 	/// <remarks>
 	/// The description for the <see cref="DefaultDirectory"/> is located in Primitives.Documentation.xml.
 	/// </remarks>
-	public class DefaultDirectory : Node, IDfirBuilderNodeProvider
+	public class DefaultDirectory : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
 	{
         /// <summary> <c>PropertySymbol</c> for the <see cref="NodeTerminals"/> property. </summary>
         public static readonly PropertySymbol NodeTerminalsPropertySymbol = ExposeFixedNodeTerminalsProperty<DefaultDirectory>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
@@ -67,7 +67,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">Create info.</param>
 		/// <returns>DefaultDirectory.</returns>
-		[XmlParserFactoryMethod(ElementName, VINamespaces.VI)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static DefaultDirectory Create(IElementCreateInfo elementCreateInfo)
 		{
 			DefaultDirectory result = new DefaultDirectory();
@@ -112,7 +112,7 @@ namespace NationalInstruments.VI.SourceModel
 
 		#region IDfirBuilderNodeProvider Members
 		/// <inheritdoc/>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// The compiled node takes nothing from the terminal info or helper, because the
 			// primitive has no inputs to configure.

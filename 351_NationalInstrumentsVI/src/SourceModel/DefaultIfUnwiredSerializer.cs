@@ -4,9 +4,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
-using NationalInstruments.VI.CodeGeneration;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.Dfir.Builder;
 
 namespace NationalInstruments.VI.SourceModel
 {

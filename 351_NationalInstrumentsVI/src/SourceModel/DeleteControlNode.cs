@@ -14,13 +14,13 @@ namespace NationalInstruments.VI.SourceModel
     /// Dynamic primitive.
     /// </summary>
     /// <remarks> The description for the <see cref="DeleteControlNode"/> is located in Primitives.Documentation.xml. </remarks>
-    public class DeleteControlNode : Node, IDfirBuilderNodeProvider
+    public class DeleteControlNode : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         #region Element
         /// <summary>Factory method.</summary>
         /// <param name="elementCreateInfo">Create info.</param>
         /// <returns><c>DeleteControlNode</c> primitive.</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static DeleteControlNode Create(IElementCreateInfo elementCreateInfo)
         {
             DeleteControlNode result = new DeleteControlNode();
@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region IDfirBuilderNodeProvider
         /// <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Assumes the node's definition is a virtual instrument; any other definition makes
             // this cast throw.

@@ -14,7 +14,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
-using VITypes = NationalInstruments.VI.DataTypes.VITypes;
+using VITypes = NationalInstruments.VI.VITypes;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Deletes a Data Value Reference.
     /// </summary>
     /// <remarks> The description for the <see cref="DeleteDataValueReference"/> is located in Primitives.Documentation.xml. </remarks>
-    public class DeleteDataValueReference : Node, IDfirBuilderNodeProvider
+    public class DeleteDataValueReference : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         #region Constructors
         private DeleteDataValueReference()
@@ -61,7 +61,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info.</param>
         /// <returns><c>DeleteDataValueReference</c> primitive.</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static DeleteDataValueReference Create(IElementCreateInfo elementCreateInfo)
         {
             DeleteDataValueReference result = new DeleteDataValueReference();
@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.SourceModel
         
 #region IDfirBuilderNodeProvider Members
         /// <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node is built without reading the terminal info or helper.
             return VI.Dfir.DeleteDataValueReferencePrimitive.Create(null);
@@ -151,7 +151,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Terminal Help ID Strings
 
         /// <inheritdoc/>
-	    public override string TerminalSpecificKind(Terminal terminal)
+	    public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
 		{
 			// Only the error-in terminal gets the fixed ".error in" help suffix; every other
 			// terminal keeps the base help id.

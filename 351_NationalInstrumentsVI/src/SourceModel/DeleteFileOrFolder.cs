@@ -19,7 +19,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// A primitive deletes a file or folder.
     /// </summary>
-    public class DeleteFileOrFolder : Node, IDfirBuilderNodeProvider
+    public class DeleteFileOrFolder : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         #region Constructors
         private DeleteFileOrFolder()
@@ -141,7 +141,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info</param>
         /// <returns>Return the created <c> DeleteFileOrFolder </c> instance</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static DeleteFileOrFolder Create(IElementCreateInfo elementCreateInfo)
         {
             DeleteFileOrFolder result = new DeleteFileOrFolder();
@@ -194,7 +194,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region IDfirBuilderNodeProvider Members
         /// <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return Dfir.DeleteFileOrFolderPrimitive.Create(null);
         }
@@ -221,7 +221,7 @@ namespace NationalInstruments.VI.SourceModel
             ".path (use dialog)"
         };
 
-        private string TerminalHelpIdentifier(Terminal terminal)
+        private string TerminalHelpIdentifier(NationalInstruments.SourceModel.Terminal terminal)
         {
             int index = ListHelper.IndexOf(this.Terminals, terminal);
             // A terminal that is not on this node, or an index past the table, throws instead of
@@ -234,7 +234,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Builds the help id by appending the terminal's suffix to the node kind, for example
             // the kind followed by ".prompt" for index 3.

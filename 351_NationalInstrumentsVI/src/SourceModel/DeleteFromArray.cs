@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// Creates a new instance of the DeleteFromArray class with the specified arguments.
 		/// </summary>
 		/// <param name="elementCreateInfo">Contains initial information about this element.</param>
-		[XmlParserFactoryMethod(ElementName, VIElement.ElementNamespaceName)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static DeleteFromArray Create(IElementCreateInfo elementCreateInfo)
 		{
 			var node = new DeleteFromArray();

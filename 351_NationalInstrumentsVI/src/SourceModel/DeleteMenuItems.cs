@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info.</param>
         /// <returns>A dynamic VI method with the <see cref="DeleteMenuItems"/> signature.</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static DeleteMenuItems Create(IElementCreateInfo elementCreateInfo)
         {
             DeleteMenuItems result = new DeleteMenuItems();
@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Nodes
 
         /// <inheritdoc />
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node is shaped by the proxy type of the referenced control, so the
             // terminal types follow that control.

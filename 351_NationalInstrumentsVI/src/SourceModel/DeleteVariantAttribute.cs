@@ -212,7 +212,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">the mapping of Elements to their compiler assigned resources.</param>
         /// <param name="helper">Helper interface for building new node members.</param>
         /// <returns>The Dfir Node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal info and helper are not used, and the primitive is always created from
             // null.

@@ -12,7 +12,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.References;
 using NationalInstruments.DynamicProperties;
 
 

@@ -5,9 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.ExecutionFramework;
 using System.Linq;
-using NationalInstruments.NativeIdentifiers;
 using NationalInstruments.Dfir;
-using NationalInstruments.VI.OpenExchange;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -101,7 +99,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// the model element with. This object controls whether the model element is
 		/// created as new or as parsed and also contains many other settings.</param>
 		/// <returns>A new instance of a DisableStructure.</returns>
-		[XmlParserFactoryMethod(ElementName, VirtualInstrument.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static DisableStructure Create(IElementCreateInfo elementCreateInfo)
 		{
 			var model = new DisableStructure();
@@ -296,7 +294,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		/// <param name="borderNode">The border node that the user is dragging.</param>
 		/// <returns>An IBorderNodeGuide describing how the border node should move.</returns>
-		public override IBorderNodeGuide GetGuide(BorderNode borderNode)
+		public override IBorderNodeGuide GetGuide(NationalInstruments.SourceModel.BorderNode borderNode)
 		{
 			var structureBounds = Structure.GetMaxXYForBorderNode(this, borderNode);
 			var visibleSides = RectangleSides.Left | RectangleSides.Right | RectangleSides.Top | RectangleSides.Bottom;
@@ -318,7 +316,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="endDiagram">The <see cref="Diagram"/> where the <see cref="BorderNode"/> ends.</param>
 		/// <param name="wire">A <see cref="Wire"/> to be assigned in the creation of the BorderNode if necessary.</param>
 		/// <param name="intersection">A <see cref="StructureIntersection"/> of <paramref name="wire"/> created when the <paramref name="wire"/> intersects the border of an owner <see cref="Structure"/>.</param>
-		public override BorderNode MakeDefaultBorderNode(Diagram startDiagram, Diagram endDiagram, Wire wire, StructureIntersection intersection)
+		public override NationalInstruments.SourceModel.BorderNode MakeDefaultBorderNode(NationalInstruments.SourceModel.Diagram startDiagram, NationalInstruments.SourceModel.Diagram endDiagram, NationalInstruments.SourceModel.Wire wire, StructureIntersection intersection)
 		{
 			return MakeDefaultTunnelCore<DisableTunnel>(startDiagram, endDiagram, wire);
 		}

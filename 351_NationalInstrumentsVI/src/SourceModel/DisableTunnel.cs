@@ -1,6 +1,5 @@
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.NativeIdentifiers;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -24,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">Element creation context.</param>
 		/// <returns>A new instance of a DisableTunnel.</returns>
-		[XmlParserFactoryMethod(ElementName, VirtualInstrument.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static DisableTunnel Create(IElementCreateInfo elementCreateInfo)
 		{
 			var model = new DisableTunnel();

@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Framework;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -87,7 +86,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element Creation Info.</param>
         /// <returns>NI.VI.<see cref="Divide"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.LabVIEWVI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Divide Create(IElementCreateInfo elementCreateInfo)
         {
             var divide = new Divide();

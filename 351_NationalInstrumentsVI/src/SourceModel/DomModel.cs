@@ -1,5 +1,4 @@
 using HtmlAgilityPack;
-using NationalInstruments.Core.Common;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -10,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using NationalInstruments.VI.WebServer;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.VI.SourceModel
 {

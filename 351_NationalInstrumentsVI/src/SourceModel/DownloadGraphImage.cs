@@ -8,7 +8,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.VI.SourceModel.Framework;
 using NationalInstruments.MocCommon.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
@@ -35,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="IElementCreateInfo"/> object.</param>
         /// <returns><see cref="DownloadGraphImage"/> instance.</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.LabVIEWVI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static DownloadGraphImage Create(IElementCreateInfo elementCreateInfo)
         {
             DownloadGraphImage dgi = new DownloadGraphImage();
@@ -48,7 +47,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Built with null, without the terminal info or helper passed in.
             return DownloadGraphImageNode.Create(null);

@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The definition which makes up the control or VI proxy.
         /// </summary>
-        private NationalInstruments.CommonModel.ControlReferenceProxyTypeInformation _proxyInformation;
+        private NationalInstruments.VI.Common.ControlReferenceProxyTypeInformation _proxyInformation;
 
         /// <summary>
         /// The generated XAML result
@@ -166,7 +166,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="typeSerializer">Used to serialize any data types that need to be serialized for the XAML</param>
         /// <param name="idGeneratorForRuntime">Used to generate unique IDs for the controls and labels in this frontpanel.</param>
         /// <returns>The XAML that represents the panel within the definition</returns>
-        public async Task<string> GenerateXamlAsync(ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
+        public async Task<string> GenerateXamlAsync(NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
         {
             // Generated XAML is cached; a non-empty result is returned without touching the envoy
             // again.
@@ -198,7 +198,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates and stores information about the control reference proxy.
         /// </summary>
-        public async Task<CommonModel.ControlReferenceProxyTypeInformation> CreateProxyTypeInformationAsync()
+        public async Task<NationalInstruments.VI.Common.ControlReferenceProxyTypeInformation> CreateProxyTypeInformationAsync()
         {
             // The proxy information is computed once and reused; null is returned when it could
             // not be built.
@@ -284,7 +284,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Checks to see if the given proxy information has a Value property
         /// </summary>
-        private static bool HasValuePropertyInControlProxy(CommonModel.ControlReferenceProxyTypeInformation proxyInformation)
+        private static bool HasValuePropertyInControlProxy(NationalInstruments.VI.Common.ControlReferenceProxyTypeInformation proxyInformation)
         {
             // Only members declared on the proxy type itself count; inherited members named Value
             // are not found.
@@ -300,7 +300,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="idGeneratorForRuntime">Used to generate unique IDs for the controls and labels in this frontpanel.</param>
         /// <returns>The generated XAML for the given control</returns>
         private static string GenerateXamlForControl(VisualModel control, Composition.ICompositionHost host,
-            ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
+            NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
         {
             var resourceHelper = new PanelCommon.SourceModel.XamlSkinningResourceHelper(host);
             // Generated XAML has no data context, no design-mode content and no version
@@ -335,7 +335,7 @@ namespace NationalInstruments.VI.SourceModel
             /// <param name="typeSerializer">Used to serialize any data types that need to be serialized for the XAML</param>
             /// <param name="idGeneratorForRuntime">Used to generate unique control and label IDs.</param>
             public ControlDefinitionXamlGenerationContext(XamlGeneratingHints hints,
-                XamlResourceHelper resourceHelper, ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
+                XamlResourceHelper resourceHelper, NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer, PanelIdGeneratorForRuntime idGeneratorForRuntime)
                 : base(hints, resourceHelper, typeSerializer, idGeneratorForRuntime)
             {
             }

@@ -9,7 +9,6 @@ using NationalInstruments.VI.DataTypes;
 using NationalInstruments.DataTypes;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.VI.SourceModel.Framework;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 
@@ -100,7 +99,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element Creation Info</param>
         /// <returns>NI.VI.<see cref="EnqueueElementAtOppositeEnd"/></returns>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.LabVIEWVI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static EnqueueElementAtOppositeEnd Create(IElementCreateInfo elementCreateInfo)
         {
             var EnqueueElementAtOppositeEnd = new EnqueueElementAtOppositeEnd();
@@ -156,7 +155,7 @@ namespace NationalInstruments.VI.SourceModel
             terminals[6].Hotspot = new SMPoint(40, 35);
         }
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Built with null, without the terminal info or helper passed in.
             return EnqueueElementAtOppositeEndPrimitive.Create(null);

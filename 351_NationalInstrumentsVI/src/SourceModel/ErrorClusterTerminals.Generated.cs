@@ -138,7 +138,7 @@ namespace NationalInstruments.VI.SourceModel
             terminals[4].Hotspot = new SMPoint(40f, 35f);
         }
         
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without using the terminal info or the helper.
             return Dfir.CancelNotificationPrimitive.Create(null);

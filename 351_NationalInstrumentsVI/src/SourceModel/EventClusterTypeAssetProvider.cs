@@ -5,7 +5,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Debugging;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -4,10 +4,8 @@ using System.Xml.Linq;
 
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
-using NationalInstruments.VI.Persistence;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Structures;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -56,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A new instance of an EventDataNode.  It will not be valid until Initialize is called,
         /// and if create info is from a parse, fixups must be run.</returns>
-        [XmlParserFactoryMethodAttribute(ElementName, VINamespaces.VIModelNamespace)]
+        [XmlParserFactoryMethodAttribute(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static EventDataNode Create(IElementCreateInfo elementCreateInfo)
         {
             EventDataNode result = new EventDataNode();

@@ -8,17 +8,14 @@ using System.ComponentModel.Composition;
 
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.SemanticGraph;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.VI;
-using NationalInstruments.VI.Persistence;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.VI.Compiler;
-using NationalInstruments.VI.Structures;
 using System.Globalization;
 
 namespace NationalInstruments.VI.SourceModel
@@ -448,7 +445,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A new instance of an EventDiagram.  It will not be valid until Initialize is called,
         /// and if create info is from a parse, fixups must be run.</returns>
-        [XmlParserFactoryMethodAttribute(ElementName, VINamespaces.VIModelNamespace)]
+        [XmlParserFactoryMethodAttribute(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static EventDiagram Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new EventDiagram();

@@ -5,12 +5,8 @@ using System.Xml.Linq;
 
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.SemanticGraph;
-using NationalInstruments.NIModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.Compiler;
-using NationalInstruments.VI.Persistence;
-using NationalInstruments.VI.Structures;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -71,7 +67,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A new instance of an EventFilterNode.  It will not be valid until Initialize is called,
         /// and if create info is from a parse, fixups must be run.</returns>
-        [XmlParserFactoryMethodAttribute(ElementName, VINamespaces.VIModelNamespace)]
+        [XmlParserFactoryMethodAttribute(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static EventFilterNode Create(IElementCreateInfo elementCreateInfo)
         {
             EventFilterNode result = new EventFilterNode();

@@ -73,7 +73,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The direction of the property item terminals of this node.
         /// </summary>
-        protected abstract Direction TerminalDirection { get; }
+        protected abstract NationalInstruments.SourceModel.Direction TerminalDirection { get; }
 
         /// <summary>
         /// The name of this node, used for its documentation.

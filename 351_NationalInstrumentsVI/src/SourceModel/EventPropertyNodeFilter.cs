@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using NationalInstruments.Dfir;
-using NationalInstruments.DiagramCommon;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -6,19 +6,10 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ExecutionFramework.Global;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Compiler.ASTModel;
-using NationalInstruments.VI.Compiler.Compiler;
-using NationalInstruments.VI.CompilerServices;
-using NationalInstruments.VI.Diagnostics;
 using NationalInstruments.VI.Resources;
-using NationalInstruments.VI.Shared.Compiler.CompilerServices;
-using NationalInstruments.VI.SourceModel.Globals;
-using NationalInstruments.VI.SourceModel.Globals.Events;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -210,7 +201,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Parse entry point. Parsed structures skip creating default border nodes, because the
         /// saved file supplies them.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         // ReSharper disable once UnusedMember.Global
         public static EventStructure Create(IElementCreateInfo elementCreateInfo)
         {

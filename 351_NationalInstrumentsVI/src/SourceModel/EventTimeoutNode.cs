@@ -4,7 +4,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Compiler.ASTModel;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -22,7 +21,7 @@ namespace NationalInstruments.VI.SourceModel
             // The terminal points out of the node so the timeout value flows into the structure,
             // and it is fixed to Int32.
             var terminal = MakePrimaryOuterTerminal(null);
-            terminal.Direction = Direction.Out;
+            terminal.Direction = Direction.Output;
             terminal.DataType = SolvaNia.Int32;
             terminal.Hotspot = TerminalHotspots.Input1;
             // Keeps the timeout node on a container corner instead of floating along the edge.
@@ -69,7 +68,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override XName XmlElementName { get { return XName.Get(ElementName, VirtualInstrument.XmlNamespace); } }
 
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         // ReSharper disable once UnusedMember.Global
         public static EventTimeoutNode Create(IElementCreateInfo elementCreateInfo)
         {

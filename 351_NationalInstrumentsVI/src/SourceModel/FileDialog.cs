@@ -13,7 +13,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -344,7 +343,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">The terminal info.</param>
         /// <param name="helper">The helper.</param>
         /// <returns>A built Dfir node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node takes the three settings as they stand at build time, so a later
             // change to any of them only reaches the compiled form when the node is built again.

@@ -221,7 +221,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">The terminal info.</param>
         /// <param name="helper">The helper.</param>
         /// <returns>A built Dfir node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled primitive is created without using terminalInfo or helper, so nothing
             // about the wiring is carried into it here.

@@ -50,7 +50,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates and initializes a <see cref="FitScaleOnce"/> element.
         /// </summary>
         /// <param name="elementCreateInfo">Information on how to create and initialize the element object.</param>
-        [XmlParserFactoryMethod(ElementName, LabVIEWPersistence.PersistenceNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FitScaleOnce Create(IElementCreateInfo elementCreateInfo)
         {
             FitScaleOnce fitScaleOnce = new FitScaleOnce();
@@ -68,7 +68,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Builds a Dfir Node for this FitScaleOnce
         /// </summary>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal info and helper are not used; the node is built only from the shared
             // axis proxy type.

@@ -3,7 +3,6 @@ using System.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
-using NationalInstruments.SourceModelInterface.SourceModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.VI.DataTypes;
@@ -30,7 +29,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates and initializes a <see cref="FlatSequence"/> element.
         /// </summary>
         /// <param name="elementCreateInfo">Information on how to create and initialize the element object.</param>
-        [XmlParserFactoryMethod(ElementName, LabVIEWPersistence.PersistenceNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FlatSequence Create(IElementCreateInfo elementCreateInfo)
         {
             FlatSequence sequence = new FlatSequence();

@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using System.Xml.Linq;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -27,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates and initializes a <see cref="FlatSequenceDiagram"/> element.
         /// </summary>
         /// <param name="elementCreateInfo">Information on how to create and initialize the element object.</param>
-        [XmlParserFactoryMethod(ElementName, LabVIEWPersistence.PersistenceNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FlatSequenceDiagram Create(IElementCreateInfo elementCreateInfo)
         {
             FlatSequenceDiagram frame = new FlatSequenceDiagram();
@@ -188,7 +189,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Returns previous, this frame and next, with the owning diagram standing in for whichever
         /// neighbour does not exist.
         /// </summary>
-        private List<Diagram> GetDiagramPathForFrameDeletion()
+        private List<NationalInstruments.SourceModel.Diagram> GetDiagramPathForFrameDeletion()
         {
             var nestedDiagrams = new List<Diagram>(3);
             // If at beginning of structure
@@ -219,7 +220,7 @@ namespace NationalInstruments.VI.SourceModel
     // Just an obscure class which contains information for recreating tunnels during delete operations
     internal class TunnelRecreationInfo
     {
-        internal TunnelRecreationInfo(Tunnel tunnel, Diagram diagram1, Diagram diagram2, WireJoint startJoint, SMRect tunnelBounds, WireJoint endJoint)
+        internal TunnelRecreationInfo(Tunnel tunnel, NationalInstruments.SourceModel.Diagram diagram1, NationalInstruments.SourceModel.Diagram diagram2, WireJoint startJoint, SMRect tunnelBounds, WireJoint endJoint)
         {
             Tunnel = tunnel;
             Diagram1 = diagram1;
@@ -235,8 +236,8 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        internal Diagram Diagram1 { get; private set; }
-        internal Diagram Diagram2 { get; private set; }
+        internal NationalInstruments.SourceModel.Diagram Diagram1 { get; private set; }
+        internal NationalInstruments.SourceModel.Diagram Diagram2 { get; private set; }
         internal WireJoint StartJoint { get; private set; }
         internal SMRect TunnelBounds { get; private set; }
         internal List<WireJoint> EndJoints;

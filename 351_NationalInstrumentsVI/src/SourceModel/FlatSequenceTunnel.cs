@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Linq;
 using System.Collections.Generic;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -18,7 +19,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Registered as the XML parser for this element name, so loading a diagram builds tunnels
         /// through this method rather than the private constructor path.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, PackageNamespaces.DiagramNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static FlatSequenceTunnel Create(IElementCreateInfo elementCreateInfo)
         {
             var flatSequenceTunnel = new FlatSequenceTunnel();
@@ -46,7 +47,7 @@ namespace NationalInstruments.VI.SourceModel
         public override BorderNodeMultiplicity Multiplicity => BorderNodeMultiplicity.Variable;
 
         /// <inheritdoc />
-        public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
+        public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<NationalInstruments.SourceModel.Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
         {
             // The path must hold at least one diagram, because First below throws on an empty
             // sequence.

@@ -59,7 +59,7 @@ namespace NationalInstruments.VI.SourceModel
             return terminal.Index == 4 ? (object)true : base.GetDefaultValueForTerminal(terminal);
         }
 
-        [XmlParserFactoryMethod(ElementName, PackageNamespaces.DiagramNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static FlattenToByteArray Create(IElementCreateInfo elementCreateInfo)
         {
             var flattenToByteArray = new FlattenToByteArray();

@@ -58,7 +58,7 @@ namespace NationalInstruments.VI.SourceModel
             return terminal.Index == 2 ? (object)true : base.GetDefaultValueForTerminal(terminal);
         }
 
-        [XmlParserFactoryMethod(ElementName, PackageNamespaces.DiagramNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static FlattenToJson Create(IElementCreateInfo elementCreateInfo)
         {
             var flattenToJson = new FlattenToJson();
@@ -101,7 +101,7 @@ namespace NationalInstruments.VI.SourceModel
             terminals[4].Hotspot = new SMPoint(40f, 35f);
         }
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return Dfir.FlattenToJsonPrimitive.Create(null);
         }

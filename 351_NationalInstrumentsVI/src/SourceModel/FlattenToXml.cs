@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override XName XmlElementName => XName.Get(ElementName, PackageNamespaces.DiagramNamespace);
 
-        [XmlParserFactoryMethod(ElementName, PackageNamespaces.DiagramNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static FlattenToXml Create(IElementCreateInfo elementCreateInfo)
         {
             var flattenToXml = new FlattenToXml();
@@ -81,7 +81,7 @@ namespace NationalInstruments.VI.SourceModel
             terminals[1].Hotspot = new SMPoint(0f, 15f);
         }
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without the source terminal info.
             return Dfir.FlattenToXmlPrimitive.Create(null);

@@ -52,7 +52,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override XName XmlElementName => XName.Get(ElementName, PackageNamespaces.DiagramNamespace);
 
-        [XmlParserFactoryMethod(ElementName, PackageNamespaces.DiagramNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static FlattenedByteArrayToVariant Create(IElementCreateInfo elementCreateInfo)
         {
             var flattenedByteArrayToVariant = new FlattenedByteArrayToVariant();
@@ -96,7 +96,7 @@ namespace NationalInstruments.VI.SourceModel
             terminals[4].Hotspot = new SMPoint(0f, 5f);
         }
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The source terminals are not passed on; the primitive is created without them.
             return Dfir.FlattenedByteArrayToVariantPrimitive.Create(null);

@@ -89,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Parse information about the <see cref="FloatingPointStringToNumber"/>.</param>
         /// <returns>A <see cref="FloatingPointStringToNumber"/> instance.</returns>
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FloatingPointStringToNumber Create(IElementCreateInfo elementCreateInfo)
         {
             var newFloatingPointStringToNumber = new FloatingPointStringToNumber();

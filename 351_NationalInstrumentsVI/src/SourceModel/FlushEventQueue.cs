@@ -4,7 +4,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using Direction = NationalInstruments.CommonModel.Direction;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Parse information about the <see cref="FlushEventQueue"/>.</param>
         /// <returns>A <see cref="FlushEventQueue"/> instance.</returns>
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FlushEventQueue Create(IElementCreateInfo elementCreateInfo)
         {
             var newObject = new FlushEventQueue();

@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The parse information about the <see cref="ForLoop"/>.</param>
         /// <returns>A <see cref="ForLoop"/> instance.</returns>
-        [XmlParserFactoryMethod(ElementName, VirtualInstrument.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ForLoop Create(IElementCreateInfo elementCreateInfo)
         {
             var newForLoop = new ForLoop();

@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory method
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LabVIEW_VI.XmlNamespaceString)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static FormatIntoString Create(IElementCreateInfo elementCreateInfo)
         {
             FormatIntoString result = new FormatIntoString();

@@ -11,8 +11,6 @@ using NationalInstruments.Restricted.VI.Dfir;
 using NationalInstruments.Restricted.VI.SourceModel;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Compiler.MocCommon;
-using NationalInstruments.Compiler.MocExecution;
 using NationalInstruments.SourceModel;
 using System;
 using System.Collections.Generic;
@@ -222,7 +220,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">The plugin node terminal info</param>
         /// <param name="helper">The plugin dfir builder helper</param>
         /// <returns>A node created from the ControlReference node</returns>
-        public Node BuildControlReferenceDfirNode(StaticControlReference node, PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper) => TargetImplementation.BuildControlReferenceDfirNode(node, terminalInfo, helper);
+        public NationalInstruments.Dfir.Node BuildControlReferenceDfirNode(StaticControlReference node, PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper) => TargetImplementation.BuildControlReferenceDfirNode(node, terminalInfo, helper);
 
         /// <summary>
         /// Compiler internal method for transforming a CreateControl node into appropriate dfir nodes.
@@ -230,7 +228,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="node">The Create Control node to transform</param>
         /// <param name="terminalInfo">The plugin node terminal info</param>
         /// <returns>A node created from the CreateControl node</returns>
-        public Node BuildCreateControlDfirNode(CreateControlNode node, PluginNodeTerminalInfo terminalInfo) => TargetImplementation.BuildCreateControlDfirNode(node, terminalInfo);
+        public NationalInstruments.Dfir.Node BuildCreateControlDfirNode(CreateControlNode node, PluginNodeTerminalInfo terminalInfo) => TargetImplementation.BuildCreateControlDfirNode(node, terminalInfo);
 
         /// <summary>
         /// Compiler internal method for transforming a DeleteControl node into appropriate dfir nodes.
@@ -238,7 +236,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="node">The Delete Control node to transform</param>
         /// <param name="terminalInfo">The plugin node terminal info</param>
         /// <returns>A node created from the DeleteControl node</returns>
-        public Node BuildDeleteControlDfirNode(DeleteControlNode node, PluginNodeTerminalInfo terminalInfo)
+        public NationalInstruments.Dfir.Node BuildDeleteControlDfirNode(DeleteControlNode node, PluginNodeTerminalInfo terminalInfo)
         {
             // Unlike the other dfir builders, this one does not defer to the target
             // implementation; every target gets the same .NET delete-control node.

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -480,7 +480,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Information about the Dfir terminals for the node being built.</param>
         /// <param name="helper">Any helpers needed to build the node.</param>
         /// <returns>A new Dfir node.</returns>
-        public override Node BuildControlReferenceDfirNode(StaticControlReference node, PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildControlReferenceDfirNode(StaticControlReference node, PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The asserts below dereference SourceVisual, so a null visual fails here first.
             Log.AssertIsNotNull(1720175962, node.SourceVisual, "When building Dfir node, the control reference must not point to null visual model.");
@@ -510,7 +510,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="node">The node being built.</param>
         /// <param name="terminalInfo">Information about the Dfir terminals for the node being built.</param>
         /// <returns>A new Dfir node.</returns>
-        public override Node BuildCreateControlDfirNode(CreateControlNode node, PluginNodeTerminalInfo terminalInfo)
+        public override NationalInstruments.Dfir.Node BuildCreateControlDfirNode(CreateControlNode node, PluginNodeTerminalInfo terminalInfo)
         {
             // Created controls are always typed as a front panel canvas proxy reference, whatever
             // the control kind.

@@ -4,7 +4,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.XmlResolution;
 
 namespace NationalInstruments.VI.SourceModel
 {

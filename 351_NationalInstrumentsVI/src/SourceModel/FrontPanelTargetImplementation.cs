@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
       PanelIdGeneratorForRuntime idGeneratorForRuntime, CompileCancellationToken compileCancellationToken);
 
     public abstract NationalInstruments.Dfir.Node BuildControlReferenceDfirNode(StaticControlReference node,
-      PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper);
+      PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper);
 
     public abstract NationalInstruments.Dfir.Node BuildCreateControlDfirNode(CreateControlNode node, PluginNodeTerminalInfo terminalInfo);
 

@@ -8,6 +8,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -45,7 +46,7 @@ namespace NationalInstruments.VI.SourceModel
         public Terminal ApplicationReferenceTerminal => Terminals.ElementAt(4);
 
         public static readonly PropertySymbol NodeTerminalsPropertySymbol = ExposeFixedNodeTerminalsProperty<GetComponentByName>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
-        [XmlParserFactoryMethod(ElementName, LabVIEWNameSpace.NamespaceText)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetComponentByName Create(IElementCreateInfo elementCreateInfo)
         {
             GetComponentByName getComponentByName = new GetComponentByName();
@@ -87,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
             terminals[4].Hotspot = new SMPoint(0, 5);
         }
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is created without using the terminal info or helper that are
             // passed in.

@@ -103,7 +103,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory method used by fx parser to create elements.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.Core)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetControlValue Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor builds terminals and icon geometry before Initialize applies the
@@ -184,7 +184,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Create the DFIR representation of this primitive.
         /// </summary>
         /// <returns>DFIR representation of this primitive.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built without reading terminalInfo or helper.
             return GetControlValueNode.Create();

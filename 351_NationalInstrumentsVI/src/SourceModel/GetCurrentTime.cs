@@ -63,7 +63,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory method used by fx parser to create elements.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.Core)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetCurrentTime Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction builds the terminal and icon geometry before Initialize applies the

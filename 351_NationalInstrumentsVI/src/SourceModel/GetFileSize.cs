@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory method used by fx parser to create elements.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.Core)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetFileSize Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction builds terminals and icon geometry before Initialize applies the
@@ -177,7 +177,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Create the DFIR representation of this primitive.
         /// </summary>
         /// <returns>DFIR representation of this primitive.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built without reading terminalInfo or helper.
             return GetFileSizePrimitive.Create();

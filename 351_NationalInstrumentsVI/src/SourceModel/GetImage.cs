@@ -6,6 +6,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -38,7 +39,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element creation info.</param>
         /// <returns>A fully initialized element.</returns>
-        [XmlParserFactoryMethod("GetImage", ElementTreeConstants.NamespaceName)]
+        [XmlParserFactoryMethod("GetImage", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetImage Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new GetImage();
@@ -57,7 +58,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The DFIR node is built from the control reference proxy type, so both the node and
             // its terminal info depend on that type.

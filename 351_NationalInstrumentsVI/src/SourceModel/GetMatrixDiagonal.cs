@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Creates and initializes a new instance from the given create info.
 		/// </summary>
-        [XmlParserFactoryMethod("GetMatrixDiagonal", VIConstants.XmlNamespace)]
+        [XmlParserFactoryMethod("GetMatrixDiagonal", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static new GetMatrixDiagonal Create(IElementCreateInfo elementCreateInfo)
         {
             GetMatrixDiagonal newInstance = new GetMatrixDiagonal();
@@ -112,7 +112,7 @@ namespace NationalInstruments.VI.SourceModel
 		#endregion
 
         /// <summary><see cref="Element.CreateDocumentationForTerminal"/></summary>
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             if (terminal.Owner != this)
             {
@@ -183,7 +183,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        private string TerminalHelpIdentifier(Terminal terminal)
+        private string TerminalHelpIdentifier(NationalInstruments.SourceModel.Terminal terminal)
         {
             string helpIdentifier;
 
@@ -216,7 +216,7 @@ namespace NationalInstruments.VI.SourceModel
 
 
         /// <summary><see cref="Element.TerminalSpecificKind"/></summary>
-        public override String TerminalSpecificKind(Terminal terminal)
+        public override String TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             return SpecificKind + TerminalHelpIdentifier(terminal);
         }
@@ -330,7 +330,7 @@ namespace NationalInstruments.VI.SourceModel
 		#region IDfirBuilderNodeProvider
 
         /// <see cref="IDfirBuilderNodeProvider.BuildDfirNode"/>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// The compiler node is told only how many chunks exist; the terminal info and helper
 			// are not used.

@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Creates and initializes a new instance from the given create info.
 		/// </summary>
-        [XmlParserFactoryMethod("GetMatrixElements", VIConstants.XmlNamespace)]
+        [XmlParserFactoryMethod("GetMatrixElements", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static new GetMatrixElements Create(IElementCreateInfo elementCreateInfo)
         {
             GetMatrixElements newInstance = new GetMatrixElements();
@@ -112,7 +112,7 @@ namespace NationalInstruments.VI.SourceModel
 		#endregion
 
         /// <summary><see cref="Element.CreateDocumentationForTerminal"/></summary>
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             if (terminal.Owner != this)
             {
@@ -181,7 +181,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        private string TerminalHelpIdentifier(Terminal terminal)
+        private string TerminalHelpIdentifier(NationalInstruments.SourceModel.Terminal terminal)
         {
             string helpIdentifier;
 
@@ -214,7 +214,7 @@ namespace NationalInstruments.VI.SourceModel
 
 
         /// <summary><see cref="Element.TerminalSpecificKind"/></summary>
-        public override String TerminalSpecificKind(Terminal terminal)
+        public override String TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             return SpecificKind + TerminalHelpIdentifier(terminal);
         }
@@ -328,7 +328,7 @@ namespace NationalInstruments.VI.SourceModel
 		#region IDfirBuilderNodeProvider
 
         /// <see cref="IDfirBuilderNodeProvider.BuildDfirNode"/>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// The compiler node is told only how many chunks exist; the terminal info and helper
 			// are not used.

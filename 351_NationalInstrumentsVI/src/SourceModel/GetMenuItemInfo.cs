@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Creates and initializes a new instance from the given create info.
 		/// </summary>
-        [XmlParserFactoryMethod("GetMenuItemInfo", VIConstants.XmlNamespace)]
+        [XmlParserFactoryMethod("GetMenuItemInfo", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static new GetMenuItemInfo Create(IElementCreateInfo info)
         {
             GetMenuItemInfo newInstance = new GetMenuItemInfo();
@@ -106,7 +106,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates the Dfir node to represent this element
         /// </summary>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node depends only on the control reference type, the same value that
             // sets the terminal list in GetTerminalInfo.

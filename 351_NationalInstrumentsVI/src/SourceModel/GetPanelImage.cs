@@ -24,7 +24,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override XName XmlElementName => ElementName.GetXName();
 
-        [XmlParserFactoryMethod(ElementName, LabVIEWNameSpace.NamespaceText)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetPanelImage Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new GetPanelImage();
@@ -36,7 +36,7 @@ namespace NationalInstruments.VI.SourceModel
         {
         }
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is created from the builder's terminal info, not from the source
             // model terminals.

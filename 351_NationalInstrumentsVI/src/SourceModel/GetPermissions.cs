@@ -8,15 +8,11 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.FunctionCalling;
-using NationalInstruments.Dfir.Passes.EFIR;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.SourceModel.CompilerBuilders;
-using NationalInstruments.VI.SourceModel.Validation;
 using DataTypeUtility = NationalInstruments.VI.DataTypeUtility;
 using Dfir = NationalInstruments.Dfir;
 using NI = NationalInstruments;
@@ -165,7 +161,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates a preliminary Dfir Node equivalent for the Source Model Node.
         /// </summary>
-        public Dfir.Node BuildDfirNode(Plugin.PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(Plugin.PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // The arguments are not used; every instance yields an equal primitive.
             return GetPermissionsPrimitive.Create(null);

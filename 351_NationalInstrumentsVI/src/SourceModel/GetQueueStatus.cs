@@ -8,15 +8,11 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.FunctionCalling;
-using NationalInstruments.Dfir.Passes.EFIR;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.SourceModel.CompilerBuilders;
-using NationalInstruments.VI.SourceModel.Validation;
 using DataTypeUtility = NationalInstruments.VI.DataTypeUtility;
 using Dfir = NationalInstruments.Dfir;
 using NI = NationalInstruments;
@@ -192,7 +188,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates a preliminary Dfir Node equivalent for the Source Model Node.
         /// </summary>
-        public Dfir.Node BuildDfirNode(Plugin.PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(Plugin.PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal info and helper are unused.
             return GetQueueStatusPrimitive.Create(null);
@@ -204,7 +200,7 @@ namespace NationalInstruments.VI.SourceModel
         /// comparisons are exact, so a renamed terminal silently falls through to the base
         /// behavior.
         /// </summary>
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             if (terminal.TerminalIdentifier == "# elements in queue")
             {

@@ -187,7 +187,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IPersistable
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "NationalInstruments.VI.SourceModel.GetVariantAttribute.Create(NationalInstruments.SourceModel.IElementCreateInfo)", Justification = "Repo rule: No tests for auto-generating L1 code.")]
-        [XmlParserFactoryMethod(ElementName, SourceModelNamespaces.LvNS)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode", Justification = "This factory method will get called through reflection.")]
         [SuppressMessage("Microsoft.Globalization", "CA1307:SpecifyStringComparison", MessageId = "System.String.StartsWith(System.String)", Justification = "Repo rule: No test for auto-generated L1 code.")]
         [SuppressMessage("Microsoft.Globalization", "CA1309:UseOrdinalStringComparison")]
@@ -265,7 +265,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>
         /// A DSIR node that represents this Element in the graph.
         /// </returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // In Get All Attributes mode, index 1 and 2 hold the "values" and "names" terminals.
             // They are passed as ValueOutTerminal and FoundTerminal, so the DFIR node is expected
@@ -408,7 +408,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc cref="INamedTerminalHost" />
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Gives the error input a specific kind of SpecificKind + ".error in". All other
             // terminals fall back to the base implementation.

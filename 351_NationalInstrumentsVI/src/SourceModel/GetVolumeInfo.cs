@@ -157,7 +157,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IPersistable
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "NationalInstruments.VI.SourceModel.GetVolumeInfo.Create(NationalInstruments.SourceModel.IElementCreateInfo)", Justification = "Repo rule: No tests for auto-generating L1 code.")]
-        [XmlParserFactoryMethod(ElementName, SourceModelNamespaces.LvNS)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode", Justification = "This factory method will get called through reflection.")]
         [SuppressMessage("Microsoft.Globalization", "CA1307:SpecifyStringComparison", MessageId = "System.String.StartsWith(System.String)", Justification = "Repo rule: No test for auto-generated L1 code.")]
         [SuppressMessage("Microsoft.Globalization", "CA1309:UseOrdinalStringComparison")]
@@ -235,7 +235,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>
         /// A DSIR node that represents this Element in the graph.
         /// </returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             GetVolumeInfoPrimitive dfirNode = GetVolumeInfoPrimitive.Create(null);
             return dfirNode;

@@ -98,7 +98,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>The parsed element.</returns>
-        [XmlParserFactoryMethod(ElementName, NISourceModelXmlNamespaces.LabVIEWVINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetWaveformAttribute Create(IElementCreateInfo elementCreateInfo)
         {
             var getWaveformAttribute = new GetWaveformAttribute();
@@ -152,7 +152,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="helper">The plugin node DFIR builder helper.</param>
         /// <returns>The node following a call to Build()</returns>
         /// <seealso cref="PluginNodeCreator.CreateDfirNode"/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The mode is copied before any terminals are associated, so the compiler node is
             // expected to expose the terminal set that matches it.

@@ -39,7 +39,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>The parsed element.</returns>
-        [XmlParserFactoryMethod(ElementName, NISourceModelXmlNamespaces.LabVIEWVINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static GetWindowHandle Create(IElementCreateInfo elementCreateInfo)
         {
             // Initialize runs after construction so the element is set up from the create info
@@ -63,7 +63,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built directly from the terminal infos reported by
             // GetTerminalInfo, so both must come from GetWindowHandleNode to stay in step.

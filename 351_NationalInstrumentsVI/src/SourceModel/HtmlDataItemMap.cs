@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.SourceModel;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -5,6 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -118,7 +119,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override BorderNode MakeDefaultBorderNode(Diagram startDiagram, Diagram endDiagram, Wire wire, StructureIntersection intersection)
+        public override NationalInstruments.SourceModel.BorderNode MakeDefaultBorderNode(NationalInstruments.SourceModel.Diagram startDiagram, NationalInstruments.SourceModel.Diagram endDiagram, NationalInstruments.SourceModel.Wire wire, StructureIntersection intersection)
         {
             return MakeDefaultTunnelCore<InPlaceTunnel>(startDiagram, endDiagram, wire);
         }
@@ -127,7 +128,7 @@ namespace NationalInstruments.VI.SourceModel
         public override SMThickness OuterBorderThickness => new SMThickness(38, 5, 38, 5);
 
         /// <inheritdoc />
-        public override SMSize GetDesiredBorderNodeSize(BorderNode borderNode)
+        public override SMSize GetDesiredBorderNodeSize(NationalInstruments.SourceModel.BorderNode borderNode)
         {
             // On the left or right sides these tunnels are widened to 40 to match the 38-unit side
             // border; top and bottom docking falls back to the base size.
@@ -151,7 +152,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>
         /// True if the border node is docked on top or the bottom.
         /// </returns>
-        private bool IsTopOrBottomBorderNode(BorderNode borderNode)
+        private bool IsTopOrBottomBorderNode(NationalInstruments.SourceModel.BorderNode borderNode)
         {
             return (borderNode.Docking == BorderNodeDocking.Top) || (borderNode.Docking == BorderNodeDocking.Bottom);
         }
@@ -163,9 +164,9 @@ namespace NationalInstruments.VI.SourceModel
         /// The specific <see cref="BorderNode"/> to create.
         /// </typeparam>
         protected Tunnel MakeDefaultTunnelCore<T>(
-            Diagram startDiagram,
-            Diagram endDiagram,
-            Wire wire) where T : InPlaceTunnel, new()
+            NationalInstruments.SourceModel.Diagram startDiagram,
+            NationalInstruments.SourceModel.Diagram endDiagram,
+            NationalInstruments.SourceModel.Wire wire) where T : InPlaceTunnel, new()
         {
             // A default tunnel must join the owning diagram and the nested diagram in either
             // direction; any other pair of diagrams is an invalid request.
@@ -184,7 +185,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>
         /// An enumerable set of rectangles to avoid.
         /// </returns>
-        protected IEnumerable<SMRect> GetAvoidRects(BorderNode borderNode)
+        protected IEnumerable<SMRect> GetAvoidRects(NationalInstruments.SourceModel.BorderNode borderNode)
         {
             List<SMRect> obstacles = new List<SMRect>();
 
@@ -195,7 +196,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override IBorderNodeGuide GetGuide(BorderNode borderNode)
+        public override IBorderNodeGuide GetGuide(NationalInstruments.SourceModel.BorderNode borderNode)
         {
             if (borderNode is IWritePoser writePoser)
             {

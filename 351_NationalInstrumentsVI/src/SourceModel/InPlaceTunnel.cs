@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.CompilerTypes;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

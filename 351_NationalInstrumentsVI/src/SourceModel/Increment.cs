@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerTypes;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;

@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Parser Factory Method for InsertMenuItems.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ElementNamespace.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InsertMenuItems Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is protected, so parsing goes through this factory; Initialize must
@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo"> Terminal information.</param>
         /// <param name="helper">Helper interface of DFIR builder.</param>
         /// <returns>DFIR node.</returns> 
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Null is passed for the parent, and terminalInfo and helper are not used; the node's
             // shape depends only on ControlReferenceProxyType.

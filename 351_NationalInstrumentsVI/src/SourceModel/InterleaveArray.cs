@@ -36,7 +36,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// XML factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlNamespaceConstants.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InterleaveArray Create(IElementCreateInfo elementCreateInfo)
         {
             var obj = new InterleaveArray();

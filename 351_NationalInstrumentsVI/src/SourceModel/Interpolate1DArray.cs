@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Parser Factory Method for Interpolate1DArray.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ElementNamespace.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Interpolate1DArray Create(IElementCreateInfo elementCreateInfo)
         {
             Interpolate1DArray result = new Interpolate1DArray();

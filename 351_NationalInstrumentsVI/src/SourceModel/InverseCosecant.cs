@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Parser Factory Method for InverseCosecant.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ElementNamespace.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseCosecant Create(IElementCreateInfo elementCreateInfo)
         {
             InverseCosecant result = new InverseCosecant();

@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Parser Factory Method for InverseCosine.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ElementNamespace.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseCosine Create(IElementCreateInfo elementCreateInfo)
         {
             InverseCosine result = new InverseCosine();

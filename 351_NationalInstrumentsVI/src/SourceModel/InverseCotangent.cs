@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Parser Factory Method for InverseCotangent.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ElementNamespace.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseCotangent Create(IElementCreateInfo elementCreateInfo)
         {
             InverseCotangent result = new InverseCotangent();

@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Parser Factory Method for InverseHyperbolicCosecant.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ElementNamespace.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseHyperbolicCosecant Create(IElementCreateInfo elementCreateInfo)
         {
             InverseHyperbolicCosecant result = new InverseHyperbolicCosecant();

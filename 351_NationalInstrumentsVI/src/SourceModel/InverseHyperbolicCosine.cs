@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Parser Factory Method for InverseHyperbolicCosine.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ElementNamespace.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseHyperbolicCosine Create(IElementCreateInfo elementCreateInfo)
         {
             InverseHyperbolicCosine result = new InverseHyperbolicCosine();

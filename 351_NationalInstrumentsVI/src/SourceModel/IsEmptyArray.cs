@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Geometries;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 
@@ -68,7 +67,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The name here must match ElementName so a saved element parses back into this type.
         /// </summary>
-        [XmlParserFactoryMethod("IsEmptyArray", VirtualInstrument.XMLNamespace)]
+        [XmlParserFactoryMethod("IsEmptyArray", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static IsEmptyArray Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new IsEmptyArray();

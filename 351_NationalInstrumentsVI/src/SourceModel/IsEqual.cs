@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Geometries;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 
@@ -61,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The name here must match ElementName so a saved element parses back into this type.
         /// </summary>
-        [XmlParserFactoryMethod("IsEqual", VirtualInstrument.XMLNamespace)]
+        [XmlParserFactoryMethod("IsEqual", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static IsEqual Create(IElementCreateInfo elementCreateInfo)
         {
             var isEqual = new IsEqual();

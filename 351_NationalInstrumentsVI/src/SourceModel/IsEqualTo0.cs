@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Geometries;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 
@@ -69,7 +68,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The name here must match ElementName so a saved element parses back into this type.
         /// </summary>
-        [XmlParserFactoryMethod("IsEqualTo0", VirtualInstrument.XMLNamespace)]
+        [XmlParserFactoryMethod("IsEqualTo0", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static IsEqualTo0 Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new IsEqualTo0();

@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Geometries;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 
@@ -58,7 +57,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The name here must match ElementName so a saved element parses back into this type.
         /// </summary>
-        [XmlParserFactoryMethod("IsFirstCall", VirtualInstrument.XMLNamespace)]
+        [XmlParserFactoryMethod("IsFirstCall", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static IsFirstCall Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new IsFirstCall();

@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Geometries;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 
@@ -61,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The name here must match ElementName so a saved element parses back into this type.
         /// </summary>
-        [XmlParserFactoryMethod("IsGreater", VirtualInstrument.XMLNamespace)]
+        [XmlParserFactoryMethod("IsGreater", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static IsGreater Create(IElementCreateInfo elementCreateInfo)
         {
             var isGreater = new IsGreater();

@@ -24,9 +24,9 @@ namespace NationalInstruments.VI.SourceModel
 			// Terminal order is fixed: index 0 is the output, 1 is y and 2 is x; the accessor
 			// properties and the hotspot assignments both depend on it.
 			_terminals = ReadOnlyList.Create(
-				new NodeTerminal(Direction.Out,SolvaNia.Boolean,"x >= y?"),
-				new NodeTerminal(Direction.In,SolvaNia.Double,"y"),
-				new NodeTerminal(Direction.In,SolvaNia.Double,"x"));
+				new NodeTerminal(Direction.Output,SolvaNia.Boolean,"x >= y?"),
+				new NodeTerminal(Direction.Input,SolvaNia.Double,"y"),
+				new NodeTerminal(Direction.Input,SolvaNia.Double,"x"));
 			// Gives a new node the icon layout before loading runs, so it has bounds and hotspots
 			// even if no template hint arrives later.
 			SetIconViewGeometry();

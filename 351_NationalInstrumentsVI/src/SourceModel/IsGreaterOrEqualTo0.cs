@@ -24,8 +24,8 @@ namespace NationalInstruments.VI.SourceModel
 			// Index 0 is the output and index 1 is the input; the accessors and hotspots read by
 			// these positions.
 			_terminals = ReadOnlyList.Create(
-				new NodeTerminal(Direction.Out,SolvaNia.Boolean,"x >= 0?"),
-				new NodeTerminal(Direction.In,SolvaNia.Double,"x"));
+				new NodeTerminal(Direction.Output,SolvaNia.Boolean,"x >= 0?"),
+				new NodeTerminal(Direction.Input,SolvaNia.Double,"x"));
 			// Sets the icon layout at construction, so bounds and hotspots exist before Initialize
 			// applies any stored state.
 			SetIconViewGeometry();

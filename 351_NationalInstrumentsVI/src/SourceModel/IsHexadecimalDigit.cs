@@ -23,8 +23,8 @@ namespace NationalInstruments.VI.SourceModel
 			// Index 0 is the Boolean output and index 1 is the string input; the accessors and
 			// hotspots read by these positions.
 			_terminals = ReadOnlyList.Create(
-				new NodeTerminal(Direction.Out,SolvaNia.Boolean,"hex?"),
-				new NodeTerminal(Direction.In,SolvaNia.String,"char"));
+				new NodeTerminal(Direction.Output,SolvaNia.Boolean,"hex?"),
+				new NodeTerminal(Direction.Input,SolvaNia.String,"char"));
 			// Sets the icon layout at construction, so bounds and hotspots exist before Initialize
 			// applies any stored state.
 			SetIconViewGeometry();

@@ -24,9 +24,9 @@ namespace NationalInstruments.VI.SourceModel
 			// Terminal order is fixed: index 0 is the output, 1 is y and 2 is x; the accessor
 			// properties and hotspots depend on it.
 			_terminals = ReadOnlyList.Create(
-				new NodeTerminal(Direction.Out,SolvaNia.Boolean,"x <= y?"),
-				new NodeTerminal(Direction.In,SolvaNia.Double,"y"),
-				new NodeTerminal(Direction.In,SolvaNia.Double,"x"));
+				new NodeTerminal(Direction.Output,SolvaNia.Boolean,"x <= y?"),
+				new NodeTerminal(Direction.Input,SolvaNia.Double,"y"),
+				new NodeTerminal(Direction.Input,SolvaNia.Double,"x"));
 			// Sets the icon layout at construction, so bounds and hotspots exist before Initialize
 			// applies any stored state.
 			SetIconViewGeometry();

@@ -6,23 +6,16 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Schema;
 using NationalInstruments.Composition;
-using NationalInstruments.CodeModel;
-using NationalInstruments.CodeModel.Expressions;
-using NationalInstruments.CodeModel.Framework;
-using NationalInstruments.CodeModel.Helpers;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
-using NationalInstruments.VI.SourceModel.Default;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.Enums;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {

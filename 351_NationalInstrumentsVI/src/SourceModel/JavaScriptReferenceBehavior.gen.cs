@@ -3,10 +3,6 @@
 using System.Xml.Linq;
 using System.Xml.Schema;
 using NationalInstruments.Core;
-using NationalInstruments.CodeModel;
-using NationalInstruments.CodeModel.Expressions;
-using NationalInstruments.CodeModel.Framework;
-using NationalInstruments.CodeModel.Helpers;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
@@ -14,7 +10,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -11,11 +11,8 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Design;
-using NationalInstruments.VI.Restricted.SourceModel;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.Restricted.SourceModel;
-using NationalInstruments.SourceModel.Structures;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.VI.SourceModel
 {

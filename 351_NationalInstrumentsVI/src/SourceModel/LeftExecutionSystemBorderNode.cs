@@ -4,7 +4,6 @@ using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Design;
-using NationalInstruments.VI.Restricted.SourceModel;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.Dfir;
 

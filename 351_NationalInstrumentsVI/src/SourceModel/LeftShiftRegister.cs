@@ -11,9 +11,9 @@ using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Design;
-using NationalInstruments.VI.Restricted.SourceModel;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.Restricted.SourceModel;
+using NationalInstruments.DynamicProperties;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -488,7 +488,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="diagramPathEndToStart">The context to search.</param>
         /// <param name="nearPoint">The mouse position</param>
         /// <returns>A matching terminal in another structure, otherwise null.</returns>
-        public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
+        public override BorderNodeTerminal GetPreferredWireableTerminal(IEnumerable<NationalInstruments.SourceModel.Diagram> diagramPathEndToStart, DiagramPoint nearPoint)
         {
             var preferredTerminal = base.GetPreferredWireableTerminal(diagramPathEndToStart, nearPoint);
 

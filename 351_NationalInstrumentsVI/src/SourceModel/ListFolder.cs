@@ -175,7 +175,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Builds the DFIR node for the ListFolder, for compilation purposes.
         /// </summary>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node does not use the given terminal info or helper.
             return ListFolderPrimitive.Create(null);

@@ -7,9 +7,9 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Tools;
 using NationalInstruments.VI.Design;
 using NationalInstruments.Linking;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -220,7 +220,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="wire">The wire.</param>
 		/// <param name="intersection">The intersection.</param>
 		/// <returns></returns>
-		public override BorderNode MakeDefaultBorderNode(Diagram startDiagram, Diagram endDiagram, Wire wire,
+		public override NationalInstruments.SourceModel.BorderNode MakeDefaultBorderNode(NationalInstruments.SourceModel.Diagram startDiagram, NationalInstruments.SourceModel.Diagram endDiagram, NationalInstruments.SourceModel.Wire wire,
 			StructureIntersection intersection)
 		{
 			return MakeDefaultTunnelCore<LoopTunnel>(startDiagram, endDiagram, wire);
@@ -234,7 +234,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="endDiagram">The end diagram.</param>
 		/// <param name="wire">The wire.</param>
 		/// <returns>tunnel</returns>
-		protected Tunnel MakeDefaultTunnelCore<T>(Diagram startDiagram, Diagram endDiagram, Wire wire)
+		protected Tunnel MakeDefaultTunnelCore<T>(NationalInstruments.SourceModel.Diagram startDiagram, NationalInstruments.SourceModel.Diagram endDiagram, NationalInstruments.SourceModel.Wire wire)
 			where T : LoopTunnel, new()
 		{
 			Log.Assert(3909479134, startDiagram == OwningDiagram && endDiagram == NestedDiagram || startDiagram == NestedDiagram && endDiagram == OwningDiagram, "Loop assertion failure");
@@ -247,7 +247,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="borderNode">The border node.</param>
         /// <returns></returns>
-        public override IBorderNodeGuide GetGuide(BorderNode borderNode)
+        public override IBorderNodeGuide GetGuide(NationalInstruments.SourceModel.BorderNode borderNode)
 		{
 			var rightShiftRegister = borderNode as RightShiftRegister;
 			if (rightShiftRegister != null)
@@ -348,8 +348,8 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="destination">The destination.</param>
 		/// <param name="sourceBorderNodes">The source border nodes.</param>
 		/// <returns></returns>
-        protected override List<Mapping<WireableTerminal>> TransferBorderNodes(Structure destination,
-			IEnumerable<BorderNode> sourceBorderNodes)
+        protected override List<Mapping<WireableTerminal>> TransferBorderNodes(NationalInstruments.SourceModel.Structure destination,
+			IEnumerable<NationalInstruments.SourceModel.BorderNode> sourceBorderNodes)
 		{
 			var nodeMappings = new List<Mapping<WireableTerminal>>();
 			var destinationAsLoop = (Loop)destination;

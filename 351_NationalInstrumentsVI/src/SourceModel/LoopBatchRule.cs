@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.SourceModel.Properties;
 
 namespace NationalInstruments.VI.SourceModel
 {

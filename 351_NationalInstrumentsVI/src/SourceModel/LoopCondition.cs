@@ -3,28 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
-using NationalInstruments.Controls.Industry;
-using NationalInstruments.Controls.Industry.IndustryCommon;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.PanelCommon.DataItemBuilders.AttributeBuilders;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.UIModel;
-using NationalInstruments.PanelCommon.UIModel.WindowsBuilder;
-using NationalInstruments.ProjectExplorer.GraphProvider;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Resources;
-using NI.MocCommon.Utilities.HTMLHelp;
-using NI.PlatformFramework.HTMLHelp;
-using NI.ProjectExplorer;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
-using NationalInstruments.VI.SupportClasses;
-using NationalInstruments.SystemDesigner.CompilationModel;
-using NationalInstruments.Compiler.Plugin;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted;
 using NationalInstruments.Dfir.Plugin;
@@ -66,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
         /// xml factory method
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="elementCreateInfo" /></param>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LoopCondition Create(IElementCreateInfo elementCreateInfo)
         {
             // Parsed elements start in StopIfTrue; a saved mode is applied afterwards through the
@@ -216,7 +204,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <returns></returns>
         /// <seealso cref="NationalInstruments.SourceModel.ITerminalDocumentationProvider.CreateDocumentationForTerminal" />
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             string terminalName;
             // Any mode other than ContinueIfTrue and Infinite, including StopIfTrue, is documented

@@ -5,19 +5,11 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.ProjectExplorer.GraphProvider;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Geometries;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.CommonModel;
-using NI.AppServices;
-using NI.PlatformFramework.HTMLHelp;
-using NationalInstruments.VI.SupportClasses;
-using NationalInstruments.VIAnalyzer;
-using NationalInstruments.VIAnalyzer.Interfaces;
-using NI.MocCommon.Utilities.HTMLHelp;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -52,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
         /// xml factory method
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="elementCreateInfo" /></param>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LoopDiagram Create(IElementCreateInfo elementCreateInfo)
         {
             var diagram = new LoopDiagram();

@@ -5,17 +5,11 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ProjectExplorer.GraphProvider;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.CommonModel;
-using NI.MocCommon;
-using NI.PlatformFramework.HTMLHelp;
-using NI.ProjectExplorer;
-using NI.MocCommon.Utilities.HTMLHelp;
-using NationalInstruments.VI.SupportClasses;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -49,7 +43,7 @@ namespace NationalInstruments.VI.SourceModel
         /// xml factory method
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="elementCreateInfo" /></param>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LoopIteration Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new LoopIteration();

@@ -6,11 +6,8 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SupportClasses;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.CommonModel;
-using NI.MocCommon.Utilities.HTMLHelp;
-using NI.PlatformFramework.HTMLHelp;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -40,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         /// xml factory method
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="elementCreateInfo" /></param>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LoopMax Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new LoopMax();

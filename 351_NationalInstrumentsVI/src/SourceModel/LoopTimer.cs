@@ -13,9 +13,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Restricted.PluginInternal;
-using NI.MocCommon.Utilities.HTMLHelp;
-using NI.PlatformFramework.HTMLHelp;
 
 
 namespace NationalInstruments.VI.SourceModel
@@ -76,7 +73,7 @@ namespace NationalInstruments.VI.SourceModel
         /// xml factory method
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="elementCreateInfo" /></param>
-        [XmlParserFactoryMethod(ElementName, NamespaceConstants.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static LoopTimer Create(IElementCreateInfo elementCreateInfo)
         {
             var timer = new LoopTimer();
@@ -102,7 +99,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Used to get the DfirRoot that the Dfir node belongs to.</param>
         /// <param name="helper">Helps create the Dfir node with the plugin.</param>
         /// <returns>Returns the Dfir node created by the node provider.</returns>
-        public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The node gets no diagram and ignores terminalInfo and helper; only CounterSize and
             // Units are copied from the source element.

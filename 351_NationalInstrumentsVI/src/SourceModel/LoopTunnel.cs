@@ -8,6 +8,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -297,7 +298,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public override void TransferProperties(BorderNode replacementNode)
+        public override void TransferProperties(NationalInstruments.SourceModel.BorderNode replacementNode)
         {
             if (replacementNode is LoopTunnel loopTunnel)
             {

@@ -177,7 +177,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node is built from the primitive alone; the terminal info and helper
             // are not used.

@@ -135,7 +135,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node ignores the terminal info and helper and is created from the
             // primitive alone.

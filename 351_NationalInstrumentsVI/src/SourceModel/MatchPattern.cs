@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -123,7 +122,7 @@ namespace NationalInstruments.VI.SourceModel
         /// 1. Creates a SourceModel for the <see cref="MatchPattern"/> primitive.
         /// 2. Initializes the <see cref="MatchPattern"/> primitive as a <see cref="Primitive"/> node.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LVXPersistence.LabVIEWVINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MatchPattern Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new MatchPattern();

@@ -7,7 +7,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Dfir.Plugin.Types;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted.VI.SourceModel;
@@ -81,7 +80,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public static readonly PropertySymbol NodeTerminalsPropertySymbol = ExposeReadOnlyVariableNodeTerminalsProperty<MatchRegularExpression>(PropertySerializers.NodeTerminalsConnectedVariableReferenceSerializer);
 
-        private readonly Dictionary<Terminal, string> _helpIds;
+        private readonly Dictionary<NationalInstruments.SourceModel.Terminal, string> _helpIds;
 
         /// <inheritdoc/>
         public override System.Xml.Linq.XName XmlElementName
@@ -99,7 +98,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create information.</param>
         /// <returns>The node that was created.</returns>
-        [XmlParserFactoryMethod(ElementName, XmlNamespaceManager.LabVIEWSourceNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MatchRegularExpression Create(IElementCreateInfo elementCreateInfo)
         {
             MatchRegularExpression newNode = new MatchRegularExpression();
@@ -315,7 +314,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Documentation is only built for this node's own terminals; a terminal owned by
             // another node throws rather than being looked up.
@@ -561,14 +560,14 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public NationalInstruments.Dfir.Node BuildDfirNode(
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Only the chunk count, which is the number of submatch outputs, is passed to the
             // dataflow node. The terminal info and helper are not used.
             return MatchRegularExpressionNode.Create(null, VerticalChunkCount);
         }
         
-        private bool IsSubmatchTerminal(Terminal terminal)
+        private bool IsSubmatchTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // A terminal not on this node gives -1 here, which is never greater than error out's
             // index, so it is not treated as a submatch.
@@ -581,7 +580,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Returns the block diagram element specific kind of the terminal.
         /// </summary>
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             string helpId;
             // Fixed terminals with a help id take their kind from that id. Submatches share one

@@ -10,7 +10,6 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -34,7 +33,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The persistence element created info.</param>
         /// <returns>A new MatrixSize.</returns>
-        [XmlParserFactoryMethod(ElementName, LVXPersistence.LabVIEWVINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MatrixSize Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new MatrixSize();
@@ -138,7 +137,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         // <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal info and helper are not used, because the dataflow node is built the
             // same way for every instance.

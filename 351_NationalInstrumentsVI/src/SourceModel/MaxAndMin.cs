@@ -8,7 +8,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -93,7 +92,7 @@ namespace NationalInstruments.VI.SourceModel
         /// 1. Creates a SourceModel for the <see cref="MaxAndMin" /> primitive.
         /// 2. Initializes the <see cref="MaxAndMin" /> primitive as a <see cref="Node" />.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LVXPersistence.LabVIEWVINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MaxAndMin Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new MaxAndMin();

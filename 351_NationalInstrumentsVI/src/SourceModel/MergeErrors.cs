@@ -8,7 +8,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -39,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>
         /// New MergeErrors.
         /// </returns>
-        [XmlParserFactoryMethod(ElementName, LVXPersistence.LabVIEWVINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static MergeErrors Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new MergeErrors();

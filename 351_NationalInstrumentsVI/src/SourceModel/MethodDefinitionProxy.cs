@@ -1,7 +1,4 @@
-using NationalInstruments.CodeModel.Factories;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerTypes;
-using NationalInstruments.DataCommon.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;

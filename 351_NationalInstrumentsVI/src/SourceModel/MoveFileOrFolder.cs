@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerVirtualTargets;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
@@ -14,14 +13,14 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.VI.SourceModel;
-using CommonModelDirection = NationalInstruments.CommonModel.Direction;
+using CommonModelDirection = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {
     /// <summary>
     /// Provides a wrapper for the Move File/Folder Primitive.
     /// </summary>
-    public class MoveFileOrFolder : Node, IDfirBuilderNodeProvider
+    public class MoveFileOrFolder : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         /// <summary> The name of the source model element.
         /// </summary>
@@ -44,14 +43,14 @@ namespace NationalInstruments.VI.SourceModel
             // SetIconViewGeometry follow the same order.
             _terminals = new OwnerComponentCollection(this)
             {
-                new NodeTerminal(CommonModelDirection.Out, SolvaNia.Error, "error out"),
-                new NodeTerminal(CommonModelDirection.Out, SolvaNia.Boolean, "cancelled"),
-                new NodeTerminal(CommonModelDirection.Out, SolvaNia.Path, "new path"),
-                new NodeTerminal(CommonModelDirection.In, SolvaNia.String, "prompt (Choose or enter target path for move)"),
-                new NodeTerminal(CommonModelDirection.In, SolvaNia.Error, "error in"),
-                new NodeTerminal(CommonModelDirection.In, SolvaNia.Boolean, "overwrite (F)"),
-                new NodeTerminal(CommonModelDirection.In, SolvaNia.Path, "target path (use dialog)"),
-                new NodeTerminal(CommonModelDirection.In, SolvaNia.Path, "source path")
+                new NodeTerminal(CommonModelDirection.Output, SolvaNia.Error, "error out"),
+                new NodeTerminal(CommonModelDirection.Output, SolvaNia.Boolean, "cancelled"),
+                new NodeTerminal(CommonModelDirection.Output, SolvaNia.Path, "new path"),
+                new NodeTerminal(CommonModelDirection.Input, SolvaNia.String, "prompt (Choose or enter target path for move)"),
+                new NodeTerminal(CommonModelDirection.Input, SolvaNia.Error, "error in"),
+                new NodeTerminal(CommonModelDirection.Input, SolvaNia.Boolean, "overwrite (F)"),
+                new NodeTerminal(CommonModelDirection.Input, SolvaNia.Path, "target path (use dialog)"),
+                new NodeTerminal(CommonModelDirection.Input, SolvaNia.Path, "source path")
             };
             // Runs after the collection is filled, because it indexes all eight terminals and
             // would throw on a shorter array.
@@ -202,7 +201,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc cref="IDfirBuilderNodeProvider" />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is built without reading terminalInfo or helper; wiring is resolved
             // through the exposed node terminals.
@@ -220,7 +219,7 @@ namespace NationalInstruments.VI.SourceModel
         private const string TargetPathOverrideString = "target path";
 
         /// <inheritdoc />
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // The two arrays are matched by position: the prompt maps to the first override,
             // overwrite to the second, target path to the third. Terminals not listed fall back to

@@ -5,7 +5,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
-using CommonModelDirection = NationalInstruments.CommonModel.Direction;
+using CommonModelDirection = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -86,7 +86,7 @@ namespace NationalInstruments.VI.SourceModel
         public override ConfigurableTerminalCapabilities GetConfigurableTerminalCapabilities(
             ConfigurableTerminal terminal)
         {
-            if (terminal.Direction == CommonModelDirection.Out)
+            if (terminal.Direction == CommonModelDirection.Output)
             {
                 return _multiplyCapabilities;
             }
@@ -97,7 +97,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Every input shares one help identifier; only the output is told apart, so "X" yields
             // "X.input" or "X.product".
-            return terminal.Direction == CommonModelDirection.In
+            return terminal.Direction == CommonModelDirection.Input
                 ? ".input"
                 : ".product";
         }

@@ -13,10 +13,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using System.Xml.Linq;
-using NationalInstruments.DictionaryModel;
-using NationalInstruments.VI.SourceModel.Codecs.SourceModel;
-using NationalInstruments.SourceModel.Validation;
-using NationalInstruments.UIModel;
 using DfirNode = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.VI.SourceModel
@@ -271,7 +267,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The accumulator mode is captured when the compiled node is built; changing it later
             // requires building again.

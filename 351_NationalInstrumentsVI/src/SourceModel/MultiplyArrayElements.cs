@@ -32,9 +32,9 @@ namespace NationalInstruments.VI.SourceModel
         private MultiplyArrayElements()
         {
             // A one-dimensional array of doubles goes in and a single double comes out.
-            var outputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Out,
+            var outputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Output,
                 SolvaNia.Double, "product");
-            var inputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.In,
+            var inputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input,
                 SolvaNia.DoubleArray1D, "numeric array");
             _terminals =
                 ReadOnlyList.Create(outputTerminal, inputTerminal);

@@ -1,5 +1,4 @@
 using NationalInstruments;
-using NationalInstruments.VI.SourceModel.Execution;
 using NationalInstruments.MocCommon.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel

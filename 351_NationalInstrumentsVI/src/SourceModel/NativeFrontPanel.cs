@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Controls.EventFramework.Events;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
@@ -10,8 +9,6 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Editing;
-using NationalInstruments.VI.SourceModel.Editing.FixUps;
 using System.Globalization;
 using NationalInstruments.Core;
 

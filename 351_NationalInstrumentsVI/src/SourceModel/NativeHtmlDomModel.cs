@@ -1,6 +1,5 @@
 using HtmlAgilityPack;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionFramework.WebServer;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.SourceModel;

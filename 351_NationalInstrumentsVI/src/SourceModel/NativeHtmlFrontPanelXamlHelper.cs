@@ -5,12 +5,12 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.DataCommon.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Dfir;
 using Convert = System.Convert;
 
 namespace NationalInstruments.VI.SourceModel

@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.VI.SourceModel

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -98,7 +97,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Paramters needed to create an Element.</param>
         /// <returns>The element.</returns>
-        [XmlParserFactoryMethod(ElementName, XNodeExtension.NamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Negate Create(IElementCreateInfo elementCreateInfo)
         {
             var negate = new Negate();

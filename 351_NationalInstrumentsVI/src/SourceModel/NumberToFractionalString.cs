@@ -123,7 +123,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML parser finds this factory by element name and namespace, so renaming ElementName
         /// would stop saved documents from loading.
         /// </summary>
-        [XmlParserFactoryMethod (ElementName, VIDocument.NamespaceName)]
+        [XmlParserFactoryMethod (ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static NumberToFractionalString Create (IElementCreateInfo elementCreateInfo)
         {
             var numberToFractionalString = new NumberToFractionalString ();

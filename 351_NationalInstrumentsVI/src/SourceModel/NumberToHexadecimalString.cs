@@ -79,7 +79,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML parser finds this factory by element name, so the ElementName constant is part
         /// of the saved-file format.
         /// </summary>
-        [XmlParserFactoryMethod (ElementName, VIDocument.NamespaceName)]
+        [XmlParserFactoryMethod (ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static NumberToHexadecimalString Create (IElementCreateInfo elementCreateInfo)
         {
             var numberToHexadecimalString = new NumberToHexadecimalString ();

@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML parser finds this factory by element name, so changing ElementName would break
         /// loading of saved diagrams.
         /// </summary>
-        [XmlParserFactoryMethod (ElementName, VIDocument.NamespaceName)]
+        [XmlParserFactoryMethod (ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static NumberToOctalString Create (IElementCreateInfo elementCreateInfo)
         {
             var numberToOctalString = new NumberToOctalString ();

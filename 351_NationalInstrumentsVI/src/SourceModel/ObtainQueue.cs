@@ -134,7 +134,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates the ObtainQueue node.
         /// </summary>
         /// <param name="elementCreateInfo">The element creation info.</param>
-        [XmlParserFactoryMethod(ElementName, DocumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0", Justification = "Ignore our own style.")]
         public static ObtainQueue Create(IElementCreateInfo elementCreateInfo)
         {
@@ -198,7 +198,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">The plugin node terminal information.</param>
         /// <param name="helper">The current DFIR builder context.</param>
         /// <returns>The new dfir node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is created the same way regardless of the terminal info or builder
             // helper passed in; this class does not override terminal ids the way ObtainNotifier

@@ -81,7 +81,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates the string to number conversion.
         /// </summary>
         /// <param name="elementCreateInfo">The element creation info.</param>
-        [XmlParserFactoryMethod(ElementName, DocumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OctalStringToNumber Create(IElementCreateInfo elementCreateInfo)
         {
             var wire = new OctalStringToNumber();

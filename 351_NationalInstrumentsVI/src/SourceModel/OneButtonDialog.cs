@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates the OneButtonDialog node.
         /// </summary>
         /// <param name="elementCreateInfo">The element creation info.</param>
-        [XmlParserFactoryMethod(ElementName, DocumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OneButtonDialog Create(IElementCreateInfo elementCreateInfo)
         {
             var wire = new OneButtonDialog();
@@ -148,7 +148,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">The plugin node terminal information.</param>
         /// <param name="helper">The current DFIR builder context.</param>
         /// <returns>The new dfir node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal infos pass through unchanged, so the compiler node receives terminals
             // in this node's list order.

@@ -113,7 +113,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element creation information used in serializing.</param>
         /// <returns>The new instance.</returns>
-        [XmlParserFactoryMethod(OpenApplicationReference.ElementName, NamespaceStrings.VINamespaceString)]
+        [XmlParserFactoryMethod(OpenApplicationReference.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OpenApplicationReference Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is private, so parsing always goes through this factory, which
@@ -162,7 +162,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler primitive is created without terminal info, so its terminals have to
             // line up with the order declared in the constructor.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.Common.Configuration;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
@@ -73,7 +72,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element creation information used in parsing.</param>
         /// <returns>The new instance of OpenComponentReference</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceStrings.VINamespaceString)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OpenComponentReference Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is private, so instances come only from this factory, which builds
@@ -161,7 +160,7 @@ namespace NationalInstruments.VI.SourceModel
         ///     Builds the DFIR node corresponding to this SourceModel Node.
         /// </summary>
         /// <returns>The newly built {OpenComponentReferenceNode} node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Built without terminal info; it relies on the terminal order coming from
             // CreateTerminalInfo.

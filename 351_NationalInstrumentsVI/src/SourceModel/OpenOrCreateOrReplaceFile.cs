@@ -5,7 +5,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MocCommon.Symbols;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DataTypes;
@@ -126,7 +125,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element creation information used in serializing.</param>
         /// <returns>The new instance.</returns>
-        [XmlParserFactoryMethod(OpenOrCreateOrReplaceFile.ElementName, NamespaceStrings.VINamespaceString)]
+        [XmlParserFactoryMethod(OpenOrCreateOrReplaceFile.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OpenOrCreateOrReplaceFile Create(IElementCreateInfo elementCreateInfo)
         {
             // The private constructor means parsing always builds the nine terminals before
@@ -178,7 +177,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without terminal info, so it relies on the terminal order
             // declared in the constructor.

@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element creation information used in parsing.</param>
         /// <returns>The new instance of OpenTreeItem</returns>
-        [XmlParserFactoryMethod(ElementName, NamespaceStrings.VINamespaceString)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OpenTreeItem Create(IElementCreateInfo elementCreateInfo)
         {
             // Parsing always goes through this factory; terminals come from the base class via
@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.SourceModel
         ///     Builds the DFIR node corresponding to this SourceModel Node.
         /// </summary>
         /// <returns>The newly built {OpenTreeItemNode} node.</returns>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Built without terminal info; it depends on the order that
             // OpenTreeItemNode.CreateTerminalInfo declares.

@@ -10,7 +10,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir.Plugin;
-using DataTypesTypes = NationalInstruments.VI.DataTypes.VITypes;
+using DataTypesTypes = NationalInstruments.VI.VITypes;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -231,7 +231,7 @@ namespace NationalInstruments.VI.SourceModel
             nodeTerminals[4].Hotspot = new SMPoint(0, 15);
             nodeTerminals[5].Hotspot = new SMPoint(0, 5);
         }
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The cast maps the source-model enum to the compiler enum by underlying value, so
             // both enums must keep matching members and values.

@@ -71,7 +71,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             return OpenWindowNode.CreateTerminalInfo(_windowProxyValriTor);
         }
-        public override DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             var node = OpenWindowNode.Create(null, terminalInfo.TerminalInfos);
             return node;

@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.SourceModel;
-using NationalInstruments.ExecutionFramework.SourceModel;
 using System.Xml.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;

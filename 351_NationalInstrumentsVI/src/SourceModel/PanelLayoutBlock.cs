@@ -1,4 +1,3 @@
-using NationalInstruments.ExecutionFramework.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using System.Collections.Generic;

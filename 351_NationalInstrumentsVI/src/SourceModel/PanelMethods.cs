@@ -10,30 +10,15 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.JsonModel;
-using NationalInstruments.Library;
 using NationalInstruments.MocCommon;
-using NationalInstruments.MocCommon.GraphAlgorithms;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.References;
-using NationalInstruments.ModuleAssemblyManagement;
-using NationalInstruments.ModuleAssemblyManagement.Caching;
-using NationalInstruments.ModuleAssemblyManagement.VersioningClasses;
 using NationalInstruments.PlatformFramework;
-using NationalInstruments.PlatformFramework.VersioningClasses;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.References;
-using NationalInstruments.VI.Internal;
-using NationalInstruments.VI.Persistence;
-using NationalInstruments.VI.SLCPrimitives;
-using NationalInstruments.VI.SourceModel.References;
 using SourceModelMD = NationalInstruments.SourceModel.Metadata;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.DataTypes.ReferenceTypes;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.TypePlugins;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -78,7 +63,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo,
-                                                                    IPluginNodeDfirBuilderHelper helper)
+                                                                    NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node does not depend on terminalInfo or helper.
             return NationalInstruments.VI.Dfir.InsertVIPanelNode.Create(null);
@@ -121,7 +106,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo,
-                                                                    IPluginNodeDfirBuilderHelper helper)
+                                                                    NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // RemoveVIPanel exposes no typed terminal accessor. Its terminals come only from
             // RemoveVIPanelNode.CreateTerminalInfo.

@@ -132,7 +132,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="terminalInfo">Describes Hardware IO locations.</param>
 		/// <param name="helper">provides Primitives that aren't easily expressed with regular functions or blocks.</param>
 		/// <returns></returns>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// Primitives are how Manual Code Generators generate diagrams. The diagrams are called DFIR (Data Flow Intermediate Representation),
 			// and sometimes aren't expressible in regular VI code. 
@@ -272,7 +272,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="terminalInfo">Describes Hardware IO locations.</param>
 		/// <param name="helper">provides Primitives that aren't easily expressed with regular functions or blocks.</param>
 		/// <returns></returns>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// Primitives are how Manual Code Generators generate diagrams. The diagrams are called DFIR (Data Flow Intermediate Representation),
 			// and sometimes aren't expressible in regular VI code. 
@@ -402,7 +402,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="terminalInfo">Describes Hardware IO locations.</param>
 		/// <param name="helper">provides Primitives that aren't easily expressed with regular functions or blocks.</param>
 		/// <returns></returns>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// Primitives are how Manual Code Generators generate diagrams. The diagrams are called DFIR (Data Flow Intermediate Representation),
 			// and sometimes aren't expressible in regular VI code. 

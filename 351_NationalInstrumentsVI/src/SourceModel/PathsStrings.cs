@@ -9,7 +9,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Internal;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -138,7 +137,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="helper">The helper.</param>
         public NationalInstruments.Dfir.Node BuildDfirNode(
             PluginNodeTerminalInfo terminalInfo, 
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The built node takes no information from terminalInfo or helper, so every
             // StringToPath compiles to the same primitive.
@@ -279,7 +278,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="helper">The helper.</param>
         public NationalInstruments.Dfir.Node BuildDfirNode(
             PluginNodeTerminalInfo terminalInfo, 
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // As with StringToPath, the terminal info and helper are not passed on, and the
             // primitive is created the same way every time.

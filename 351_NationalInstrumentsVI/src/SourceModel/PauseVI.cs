@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.Common;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerPlugin;
-using NationalInstruments.CompilerPlugin.Framework;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Editor.Verification;
-using NationalInstruments.FuseControlsImplementation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.MocCommon.Components;
@@ -17,10 +13,6 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.PanelDesignCommon;
-using NationalInstruments.Compiler.AnalysisFramework;
-using NationalInstruments.Compiler.AnalysisFramework.Internal;
-using NationalInstruments.Compiler.AnalysisFramework.Plugin;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -114,7 +106,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>New instance of this type.</returns>
-        [XmlParserFactoryMethod(PauseVI.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrument.VINamespace)]
+        [XmlParserFactoryMethod(PauseVI.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PauseVI Create(IElementCreateInfo elementCreateInfo)
         {
             // Initialize is called after construction, so the terminals already exist when the
@@ -166,7 +158,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The builder ignores the terminal info and helper and always produces a PauseVINode with
         /// no parent.
         /// </summary>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return Dfir.PauseVINode.Create(null);
         }

@@ -4,12 +4,9 @@ using System;
 using System.Xml.Linq;
 using NationalInstruments.Common;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerPlugin.Framework;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Editor.Verification;
-using NationalInstruments.FuseControlsImplementation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.MocCommon.Components;
@@ -17,10 +14,6 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Dfir;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.PanelDesignCommon;
-using NationalInstruments.Compiler.AnalysisFramework;
-using NationalInstruments.Compiler.AnalysisFramework.Internal;
-using NationalInstruments.Compiler.AnalysisFramework.Plugin;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -104,7 +97,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">The element create info.</param>
 		/// <returns>New instance of this type.</returns>
-		[XmlParserFactoryMethod(PickLine.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrument.VINamespace)]
+		[XmlParserFactoryMethod(PickLine.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public new static PickLine Create(IElementCreateInfo elementCreateInfo)
 		{
 			var element = new PickLine();

@@ -1,7 +1,6 @@
 using System.Diagnostics.Tracing;
 using System.Xml.Linq;
 using NationalInstruments.Common;
-using NationalInstruments.Common.Utils;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
@@ -101,7 +100,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>New instance of this type.</returns>
-        [XmlParserFactoryMethod(PlaceholderDiagram.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrument.VINamespace)]
+        [XmlParserFactoryMethod(PlaceholderDiagram.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static PlaceholderDiagram Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new PlaceholderDiagram();

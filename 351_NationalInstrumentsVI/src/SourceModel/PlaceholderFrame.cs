@@ -1,7 +1,6 @@
 using System.Diagnostics.Tracing;
 using System.Xml.Linq;
 using NationalInstruments.Common;
-using NationalInstruments.Common.Utils;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
@@ -9,7 +8,6 @@ using NationalInstruments.Logging;
 using NationalInstruments.Controls;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.FuseControlsImplementation;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.VI.SourceModel
@@ -54,7 +52,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>New instance of this type.</returns>
-        [XmlParserFactoryMethod(PlaceholderFrame.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrument.VINamespace)]
+        [XmlParserFactoryMethod(PlaceholderFrame.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public new static PlaceholderFrame Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new PlaceholderFrame();

@@ -4,7 +4,6 @@ using System;
 using System.Diagnostics.Tracing;
 using System.Xml.Linq;
 using NationalInstruments.Common;
-using NationalInstruments.Common.Utils;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
@@ -108,7 +107,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>
 		/// <param name="elementCreateInfo">The element create info.</param>
 		/// <returns>New instance of this type.</returns>
-		[XmlParserFactoryMethod(PlaceholderMultiDiagramStructure.ElementName, NationalInstruments.VI.SourceModel.VirtualInstrument.VINamespace)]
+		[XmlParserFactoryMethod(PlaceholderMultiDiagramStructure.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public new static PlaceholderMultiDiagramStructure Create(IElementCreateInfo elementCreateInfo)
 		{
 			var element = new PlaceholderMultiDiagramStructure();
@@ -198,7 +197,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Builds the dfir node for this structure.
 		/// </summary>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// The terminal info and helper are ignored; the compiler node carries only the stored
 			// count, the node name and the message.

@@ -8,7 +8,6 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Persistence;
 #if VI_IN_CSHARP || VI_IN_PLUGIN
 using NationalInstruments.VI;
 #endif
@@ -59,7 +58,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory method for IXmlParser.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ViSchemas.LabVIEWViURI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PlaceholderMultiFrameStructure Create(IElementCreateInfo elementCreateInfo)
         {
             var placeholderMultiFrameStructure = new PlaceholderMultiFrameStructure();
@@ -185,7 +184,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo"></param>
         /// <param name="helper"></param>
         /// <returns></returns>
-        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return Dfir.PlaceholderStructure.Create(null, 1u, OriginalNodeName, AdditionalMessage);
         }

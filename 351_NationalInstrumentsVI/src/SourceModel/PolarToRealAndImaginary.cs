@@ -7,7 +7,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Persistence;
 #if VI_IN_CSHARP
 using NationalInstruments.VI;
 #endif
@@ -119,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// XML parse factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, ViSchemas.LabVIEWViURI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static PolarToRealAndImaginary Create(IElementCreateInfo elementCreateInfo)
         {
             var polarToRealAndImaginary = new PolarToRealAndImaginary();

@@ -8,13 +8,11 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Font;
 using NationalInstruments.Linking;
 using NationalInstruments.NativeTarget;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Utility;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
 using Pen = NationalInstruments.CommonModel.Pen;
@@ -202,7 +200,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// IDfirBuilderNodeProvider interface method
         /// </summary>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Terminal info and helper are not used; the same DFIR primitive is created every
             // time, with a null argument.

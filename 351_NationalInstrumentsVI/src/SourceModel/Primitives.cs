@@ -531,7 +531,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>Arrange for a node to provide its DFIR. Also, if any of the various DFIR passes should pay special attention to this node, provide this information as well.</summary>
         /// <param name="terminalInfo">Terminal resolver.</param>
         /// <param name="helper">Helper object which allows to create nodes and compilation information about the node.</param>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Both arguments are ignored. The DFIR node is created the same way whatever the
             // terminal wiring is.

@@ -68,7 +68,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// XmlParser factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, Serializer.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static QuotientAndRemainder Create(IElementCreateInfo elementCreateInfo)
         {
             var instance = new QuotientAndRemainder();

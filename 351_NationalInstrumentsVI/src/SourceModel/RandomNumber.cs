@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// XmlParser factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, Serializer.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RandomNumber Create(IElementCreateInfo elementCreateInfo)
         {
             var instance = new RandomNumber();

@@ -11,7 +11,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using System.ComponentModel.Composition.ReflectionModel;
-using NationalInstruments.MocCommon.SCTE;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -8,7 +8,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel

@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
 {

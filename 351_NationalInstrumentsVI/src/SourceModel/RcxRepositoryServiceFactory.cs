@@ -1,6 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.SourceModel.Envoys;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
 {

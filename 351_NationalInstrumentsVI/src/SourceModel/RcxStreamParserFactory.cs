@@ -8,7 +8,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Factory for creating RcxStreamParser instances.
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IRcxParserService))]
-    [BindsToModelDefinitionType("UdrDefinition", NIModelNamespaces.Vi)]
+    [BindsToModelDefinitionType("UdrDefinition", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     public class RcxStreamParserFactory : EnvoyServiceFactory
     {
         /// <inheritdoc />

@@ -5,12 +5,10 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.PlatformFramework.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
-using NationalInstruments.DataTypes.Utility;
 using NationalInstruments.VI.DataTypes;
 
 namespace NationalInstruments.VI.SourceModel
@@ -18,7 +16,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     ///     A node that reads bytes from a file.
     /// </summary>
-    public class ReadFromBinaryFile : Node, IDfirBuilderNodeProvider
+    public class ReadFromBinaryFile : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         private const string ElementName = "ReadFromBinaryFile";
 
@@ -130,7 +128,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// XmlParser factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, Serializer.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ReadFromBinaryFile Create(IElementCreateInfo elementCreateInfo)
         {
             var instance = new ReadFromBinaryFile();
@@ -181,7 +179,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The DFIR primitive is built without using terminalInfo, so the terminal order above
             // must already match the primitive's.
@@ -200,7 +198,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminal">
         /// Terminal to create the string for.
         /// </param>
-        private string TerminalHelpIdentifier(Terminal terminal)
+        private string TerminalHelpIdentifier(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Terminals outside this node, or past the end of the suffix table, are rejected
             // rather than yielding a wrong help id.
@@ -212,7 +210,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // For the count terminal this gives SpecificKind followed by ".count".
             return SpecificKind + TerminalHelpIdentifier(terminal);

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
-using NationalInstruments.CommonModel.Drawing;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -138,7 +137,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The runtime node receives a snapshot of the four configuration properties taken when the
         /// graph is built; later property changes need a rebuild to take effect.
         /// </summary>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)=> new DfirReadFromMeasurementFile(null,StaticFilePath,AllowChooseFile,SamplesToRead, OverrideSamples);
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)=> new DfirReadFromMeasurementFile(null,StaticFilePath,AllowChooseFile,SamplesToRead, OverrideSamples);
 				 
 
         #region Callbacks

@@ -1,5 +1,4 @@
 using NationalInstruments.CommonModel;
-using NationalInstruments.CommonModel.Drawing;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -160,7 +159,7 @@ namespace NationalInstruments.VI.SourceModel
         }
         #endregion
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Only ReadLines and ConvertEndOfLine are copied onto the primitive; terminal values
             // are supplied through the graph, not here.

@@ -1,5 +1,4 @@
 using NationalInstruments.CommonModel;
-using NationalInstruments.CommonModel.Drawing;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;

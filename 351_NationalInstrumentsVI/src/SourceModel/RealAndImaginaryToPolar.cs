@@ -8,10 +8,8 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.DiagramEditing.AutoPlacement;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Core;
-using NationalInstruments.ReferenceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
@@ -107,7 +105,7 @@ namespace NationalInstruments.VI.SourceModel
 
       #region Element infrastructure
 
-      [XmlParserFactoryMethod(ElementName, SourceModelNamespaces.VINamespace)]
+      [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static RealAndImaginaryToPolar Create(IElementCreateInfo elementCreateInfo)
       {
          var element = new RealAndImaginaryToPolar();

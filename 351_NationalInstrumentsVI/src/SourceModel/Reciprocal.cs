@@ -9,7 +9,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Core;
-using NationalInstruments.ReferenceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
@@ -79,7 +78,7 @@ namespace NationalInstruments.VI.SourceModel
 
       #region Element infrastructure
 
-      [XmlParserFactoryMethod(ElementName, SourceModelNamespaces.VINamespace)]
+      [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static Reciprocal Create(IElementCreateInfo elementCreateInfo)
       {
          var element = new Reciprocal();

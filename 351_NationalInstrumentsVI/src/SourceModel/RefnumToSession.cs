@@ -9,7 +9,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Core;
-using NationalInstruments.ReferenceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;
@@ -35,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
          SetIconViewGeometry();
       }
 
-      public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+      public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
       {
          // The returned primitive is built without using the terminal info or helper passed in.
          return RefnumToSessionPrimitive.Create(null);
@@ -87,7 +86,7 @@ namespace NationalInstruments.VI.SourceModel
 
       #region Element infrastructure
 
-      [XmlParserFactoryMethod(ElementName, SourceModelNamespaces.VINamespace)]
+      [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static RefnumToSession Create(IElementCreateInfo elementCreateInfo)
       {
          var element = new RefnumToSession();

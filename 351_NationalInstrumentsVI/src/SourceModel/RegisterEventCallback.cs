@@ -13,8 +13,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Resources;
-using NationalInstruments.VI.TypeProviders;
-using NationalInstruments.VI.TypeProviders.Data;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -125,7 +123,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates a new instance from XML.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LVNamespaces.VI.Xml1)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RegisterEventCallback Create(IElementCreateInfo elementCreateInfo)
         {
             // Initialize runs after the constructor, so the fixed terminals already exist when the
@@ -146,10 +144,10 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Hotspots here use the Width in effect at construction; Initialize and EnsureView
             // reposition them later.
-            _referenceInTerminal = new NodeTerminal(Direction.In, EventDataTypes.DefaultEventRegistrationReference, EventCallbackReferenceInTerminalDescription, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0));
-            _errorInTerminal = new NodeTerminal(Direction.In, SolvaNia.Error, ErrorInTerminalDescription, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1));
-            _referenceOutTerminal = new NodeTerminal(Direction.Out, EventDataTypes.DefaultEventRegistrationReference, EventCallbackReferenceOutTerminalDescription, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0));
-            _errorOutTerminal = new NodeTerminal(Direction.Out, SolvaNia.Error, ErrorOutTerminalDescription, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 1));
+            _referenceInTerminal = new NodeTerminal(Direction.Input, EventDataTypes.DefaultEventRegistrationReference, EventCallbackReferenceInTerminalDescription, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 0));
+            _errorInTerminal = new NodeTerminal(Direction.Input, SolvaNia.Error, ErrorInTerminalDescription, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, 1));
+            _referenceOutTerminal = new NodeTerminal(Direction.Output, EventDataTypes.DefaultEventRegistrationReference, EventCallbackReferenceOutTerminalDescription, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 0));
+            _errorOutTerminal = new NodeTerminal(Direction.Output, SolvaNia.Error, ErrorOutTerminalDescription, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width, 1));
 
             _referenceInTerminal.Usage = TerminalUsage.InputData;
             _errorInTerminal.Usage = TerminalUsage.Error;
@@ -203,9 +201,9 @@ namespace NationalInstruments.VI.SourceModel
             // Each chunk holds event source, callback reference and user parameter in this exact
             // order. The order defines the chunk offsets used by the getters,
             // IsVIReferenceTerminal and the help identifiers.
-            RegisterEventSelectionTerminal eventSourceTerminal = RegisterEventSelectionTerminal.CreateRegisterEventSelectionTerminal(Direction.In, SolvaNia.Void, EventSourceReferenceTerminalDescription, new SMPoint(0, spacing));
-            RegisterEventCallbackNodeTerminal viReferenceTerminal = RegisterEventCallbackNodeTerminal.CreateRegisterEventCallbackNodeTerminal(Direction.In, SolvaNia.Void, VIReferenceTerminalDescription, new SMPoint(0, 2 * spacing));
-            RegisterEventCallbackNodeTerminal userParameterTerminal = RegisterEventCallbackNodeTerminal.CreateRegisterEventCallbackNodeTerminal(Direction.In, SolvaNia.Variant, UserParameterTerminalDescription, new SMPoint(0, 3 * spacing));
+            RegisterEventSelectionTerminal eventSourceTerminal = RegisterEventSelectionTerminal.CreateRegisterEventSelectionTerminal(Direction.Input, SolvaNia.Void, EventSourceReferenceTerminalDescription, new SMPoint(0, spacing));
+            RegisterEventCallbackNodeTerminal viReferenceTerminal = RegisterEventCallbackNodeTerminal.CreateRegisterEventCallbackNodeTerminal(Direction.Input, SolvaNia.Void, VIReferenceTerminalDescription, new SMPoint(0, 2 * spacing));
+            RegisterEventCallbackNodeTerminal userParameterTerminal = RegisterEventCallbackNodeTerminal.CreateRegisterEventCallbackNodeTerminal(Direction.Input, SolvaNia.Variant, UserParameterTerminalDescription, new SMPoint(0, 3 * spacing));
 
             /* The SourceModel should know that ‘event source terminal’ can only be connected to a scalar constant (or nothing).*/
             eventSourceTerminal.Usage = TerminalUsage.Configuration;

@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates a new instance from XML.
         /// </summary>
-        [XmlParserFactoryMethod(RegisterEventCallbackNodeTerminalName, LVNamespaces.VI.Xml1)]
+        [XmlParserFactoryMethod(RegisterEventCallbackNodeTerminalName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RegisterEventCallbackNodeTerminal CreateRegisterEventCallbackNodeTerminal(IElementCreateInfo elementCreateInfo)
         {
             RegisterEventCallbackNodeTerminal newElement = new();
@@ -64,7 +64,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Always an input terminal.
         /// </summary>
         private RegisterEventCallbackNodeTerminal(ValriTor type, string name)
-            : base(Direction.In, type, name)
+            : base(Direction.Input, type, name)
         { }
 
         private RegisterEventCallbackNodeTerminal(Direction direction, ValriTor type, string identifier, SMPoint hotspot)

@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates a new instance from XML.
         /// </summary>
-        [XmlParserFactoryMethod(RegisterEventSelectionTerminalName, LVNamespaces.VI.Xml1)]
+        [XmlParserFactoryMethod(RegisterEventSelectionTerminalName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RegisterEventSelectionTerminal CreateRegisterEventSelectionTerminal(IElementCreateInfo elementCreateInfo)
         {
             RegisterEventSelectionTerminal newElement = new();

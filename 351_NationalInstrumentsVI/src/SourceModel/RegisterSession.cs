@@ -210,7 +210,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Terminal information for this element.</param>
         /// <param name="helper">Helper for constructing DFIR nodes.</param>
         /// <returns>A DFIR node that represents this SourceModel element.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return VI.Dfir.RegisterSessionPrimitive.Create(null);
         }

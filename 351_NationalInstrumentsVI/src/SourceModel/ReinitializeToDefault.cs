@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir
 
         /// <see cref="IDfirBuilderNodeProvider.BuildDfirNode"/>.
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return ReinitializeToDefaultNode.Create(null);
         }

@@ -243,7 +243,7 @@ namespace NationalInstruments.VI.SourceModel
             _valueOutTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, 0);
         }
         /// <inheritdoc />
-        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
 #pragma warning disable CS0618 // Type or member is obsolete
             // Only RestrictToSameWordLength reaches the compiled node; the terminal info and

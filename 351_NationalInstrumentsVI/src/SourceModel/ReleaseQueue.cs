@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerService;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.DataTypes;
@@ -138,7 +137,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <returns>
 		/// The newly created ReleaseQueue instance.
 		/// </returns>
-		[XmlParserFactoryMethod(ElementName, VINamespaceData.VINamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ReleaseQueue Create(IElementCreateInfo elementCreateInfo)
 		{
 			ReleaseQueue element = new ReleaseQueue();
@@ -200,7 +199,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="terminalInfo">The terminal info</param>
 		/// <param name="helper">An instance of <see cref="IPluginNodeDfirBuilderHelper"/></param>
 		/// <returns>The DFIR node</returns>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			return VIDfir.ReleaseQueuePrimitive.Create();
 		}

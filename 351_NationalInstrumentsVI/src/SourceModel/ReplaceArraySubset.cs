@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// XML factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlNamespaceConstants.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ReplaceArraySubset Create(IElementCreateInfo elementCreateInfo)
         {
             var obj = new ReplaceArraySubset();

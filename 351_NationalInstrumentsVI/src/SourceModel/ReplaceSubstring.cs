@@ -125,7 +125,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <returns>
 		/// The newly created ReplaceSubstring instance.
 		/// </returns>
-		[XmlParserFactoryMethod(ElementName, VINamespaceData.VINamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ReplaceSubstring Create(IElementCreateInfo elementCreateInfo)
 		{
 			ReplaceSubstring element = new ReplaceSubstring();

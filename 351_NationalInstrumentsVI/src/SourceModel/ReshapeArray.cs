@@ -4,16 +4,12 @@ using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.References;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Prototype;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.VI.SourceModel;
-using NationalInstruments.VI.Dfir.TypePropagation;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.Serialization;
 using System.Linq;
 using NationalInstruments.Dfir.Plugin;
 
@@ -42,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create info bundle for the element.</param>
         /// <returns>A new ReshapeArray node.</returns>
-        [XmlParserFactoryMethod(ElementName, LabVIEWNamespaces.VirtualInstrument)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ReshapeArray Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new ReshapeArray();

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerService;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.DataTypes;
@@ -121,7 +120,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <returns>
 		/// The newly created ResizeMatrix instance.
 		/// </returns>
-		[XmlParserFactoryMethod(ElementName, VINamespaceData.VINamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ResizeMatrix Create(IElementCreateInfo elementCreateInfo)
 		{
 			var element = new ResizeMatrix();
@@ -182,7 +181,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="terminalInfo">The terminal info</param>
 		/// <param name="helper">An instance of <see cref="IPluginNodeDfirBuilderHelper"/></param>
 		/// <returns>The DFIR node</returns>
-		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+		public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
 			// Ignores both arguments and always returns a new resize matrix primitive.
 			return VIDfir.ResizeMatrixPrimitive.Create();

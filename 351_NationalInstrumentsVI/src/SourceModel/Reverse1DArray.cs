@@ -81,7 +81,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <returns>
 		/// The newly created Reverse1DArray instance.
 		/// </returns>
-		[XmlParserFactoryMethod(ElementName, VINamespaceData.VINamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static Reverse1DArray Create(IElementCreateInfo elementCreateInfo)
 		{
 			Reverse1DArray element = new Reverse1DArray();

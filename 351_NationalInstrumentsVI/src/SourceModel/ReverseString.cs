@@ -83,7 +83,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <returns>
 		/// The newly created ReverseString instance.
 		/// </returns>
-		[XmlParserFactoryMethod(ElementName, VINamespaceData.VINamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ReverseString Create(IElementCreateInfo elementCreateInfo)
 		{
 			ReverseString element = new ReverseString();

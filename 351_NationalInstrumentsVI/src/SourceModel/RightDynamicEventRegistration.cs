@@ -5,7 +5,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Types;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -93,7 +92,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">Information needed to create the object</param>
         /// <returns>Created object</returns>
         /// <exception cref="ArgumentException">When the value of <i>elementCreateInfo</i> is <c>null</c></exception>
-        [XmlParserFactoryMethod(ElementName, ElementXmlns)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RightDynamicEventRegistration Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new RightDynamicEventRegistration();

@@ -12,7 +12,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Right shell of a Execution System structure
     /// </summary>
-    [PartMetadata(CommonModel.MefConstants.CodeReadinessKey, CodeReadiness.PreAlpha)]
+    [PartMetadata(NationalInstruments.CommonModel.MefConstants.CodeReadinessKey, CodeReadiness.PreAlpha)]
     public class RightExecutionSystemBorderNode : TimedLoopBuiltIn
     {
         // XML Element Name
@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">Information needed to create the object.</param>
         /// <returns>Created object</returns>
         /// <exception cref="ArgumentException">When the value of <i>elementCreateInfo</i> is <c>null</c></exception>
-        [XmlParserFactoryMethod(ElementName, ElementXmlns)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RightExecutionSystemBorderNode Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new RightExecutionSystemBorderNode();

@@ -3,8 +3,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.Refactoring.TransactionEngine;
-using NationalInstruments.NITerm;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SourceModel;
 
@@ -36,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">Information needed to create the object.</param>
         /// <returns>Created object</returns>
         /// <exception cref="System.ArgumentException">When the value of <i>elementCreateInfo</i> is <c>null</c></exception>
-        [XmlParserFactoryMethod(ElementName, ElementXmlns)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RightShiftRegister Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new RightShiftRegister();

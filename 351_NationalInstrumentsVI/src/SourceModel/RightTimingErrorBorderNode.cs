@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">Information needed to create the object.</param>
         /// <returns>Created object</returns>
         /// <exception cref="ArgumentException">When the value of <i>elementCreateInfo</i> is <c>null</c></exception>
-        [XmlParserFactoryMethod(ElementName, ElementXmlns)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RightTimingErrorBorderNode Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new RightTimingErrorBorderNode();

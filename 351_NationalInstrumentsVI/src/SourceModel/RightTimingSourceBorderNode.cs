@@ -12,7 +12,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Right shell of a Timing Source structure
     /// </summary>
-    [PartMetadata(CommonModel.MefConstants.CodeReadinessKey, CodeReadiness.PreAlpha)]
+    [PartMetadata(NationalInstruments.CommonModel.MefConstants.CodeReadinessKey, CodeReadiness.PreAlpha)]
     public class RightTimingSourceBorderNode : TimedLoopBuiltIn
     {
         // XML element name
@@ -46,7 +46,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">Information needed to create the object.</param>
         /// <returns>Created object</returns>
         /// <exception cref="ArgumentException">When the value of <i>elementCreateInfo</i> is <c>null</c></exception>
-        [XmlParserFactoryMethod(ElementName, ElementXmlns)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RightTimingSourceBorderNode Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new RightTimingSourceBorderNode();

@@ -64,7 +64,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="elementCreateInfo">Information needed to create the object.</param>
         /// <returns>Created object</returns>
         /// <exception cref="ArgumentException">When the value of {elementCreateInfo} is <c>null</c></exception>
-        [XmlParserFactoryMethod(ElementName, ElementXmlns)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Rotate1DArray Create(IElementCreateInfo elementCreateInfo)
         {
             var retVal = new Rotate1DArray();

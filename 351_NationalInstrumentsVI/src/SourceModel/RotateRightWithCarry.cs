@@ -54,7 +54,7 @@ public class RotateRightWithCarry : Primitive
     /// Saved files map the "RotateRightWithCarry" element to this factory; the element name and
     /// namespace must match XmlElementName, or saved nodes will not load back.
     /// </summary>
-    [Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+    [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
     public static RotateRightWithCarry Create(IElementCreateInfo elementCreateInfo)
     {
         var rotateRightWithCarry = new RotateRightWithCarry();

@@ -41,7 +41,7 @@ public class RotateString : Primitive
     /// Reading from saved files goes through this factory, which takes the same element name and
     /// namespace as XmlElementName.
     /// </summary>
-    [Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+    [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
     public static RotateString Create(IElementCreateInfo elementCreateInfo)
     {
         var rotateString = new RotateString();

@@ -56,7 +56,7 @@ public class RoundToNearest : ConfigurablePrimitive
         }
     }
 
-    [Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+    [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
     public static RoundToNearest Create(IElementCreateInfo elementCreateInfo)
     {
         var roundToNearest = new RoundToNearest();

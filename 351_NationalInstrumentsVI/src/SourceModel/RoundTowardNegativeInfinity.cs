@@ -60,7 +60,7 @@ public class RoundTowardNegativeInfinity : ConfigurablePrimitive
     /// This factory must keep the element name and namespace that XmlElementName writes, so saved
     /// nodes load back.
     /// </summary>
-    [Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+    [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
     public static RoundTowardNegativeInfinity Create(IElementCreateInfo elementCreateInfo)
     {
         var roundTowardNegativeInfinity = new RoundTowardNegativeInfinity();

@@ -60,7 +60,7 @@ public class RoundTowardPositiveInfinity : ConfigurablePrimitive
     /// This factory must keep the element name and namespace that XmlElementName writes, so saved
     /// nodes load back.
     /// </summary>
-    [Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
+    [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
     public static RoundTowardPositiveInfinity Create(IElementCreateInfo elementCreateInfo)
     {
         var roundTowardPositiveInfinity = new RoundTowardPositiveInfinity();

@@ -5,7 +5,6 @@ using System.Linq;
 using NationalInstruments.DataTypes;
 using System;
 using NationalInstruments.CommonModel;
-using NationalInstruments.ExecutionFramework.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel

@@ -63,7 +63,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element Create Info</param>
         /// <returns>A new instance of RunVI</returns>
-        [XmlParserFactoryMethod(ElementName, SystemDiagramAssembly.XmlNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static RunVI Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new RunVI();
@@ -182,6 +182,6 @@ namespace NationalInstruments.VI.SourceModel
         #endregion
 
         /// <inheritdoc/>
-        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper) => RunVINode.Create(null);
+        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper) => RunVINode.Create(null);
     }
 }

@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info.</param>
         /// <returns>New instance of SaveControlImage.</returns>
-        [XmlParserFactoryMethod(ElementName, SystemDiagramAssembly.XmlNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SaveControlImage Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new SaveControlImage();
@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
         #endregion
 
         /// <inheritdoc />
-        public override DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper) => SaveControlImageNode.Create(null, terminalInfo.TerminalInfos, ControlReferenceProxyType);
+        public override DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper) => SaveControlImageNode.Create(null, terminalInfo.TerminalInfos, ControlReferenceProxyType);
 
         /// <inheritdoc />
         protected override IReadOnlyList<CommonPluginNodeTerminalInfo> GetTerminalInfo() =>

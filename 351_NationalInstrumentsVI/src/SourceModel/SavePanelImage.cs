@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info.</param>
         /// <returns>New instance of SavePanelImage.</returns>
-        [XmlParserFactoryMethod(ElementName, SystemDiagramAssembly.XmlNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SavePanelImage Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new SavePanelImage();
@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
         #endregion
 
         /// <inheritdoc />
-        public override DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper) => SavePanelImageNode.Create(null);
+        public override DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper) => SavePanelImageNode.Create(null);
 
         /// <inheritdoc />
         protected override IReadOnlyList<CommonPluginNodeTerminalInfo> GetTerminalInfo() =>

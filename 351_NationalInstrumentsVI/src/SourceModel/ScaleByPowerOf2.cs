@@ -107,7 +107,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element Create Info</param>
         /// <returns>A new instance of ScaleByPowerOf2</returns>
-        [XmlParserFactoryMethod(ElementName, SystemDiagramAssembly.XmlNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ScaleByPowerOf2 Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new ScaleByPowerOf2();

@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override XName XmlElementName => XName.Get(ElementName, IVirtualInstrumentSharedConstants.LabVIEWXmlNamespaceName);
 
-        [XmlParserFactoryMethod(ElementName, IVirtualInstrumentSharedConstants.LabVIEWXmlNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ScanFromString Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new ScanFromString();

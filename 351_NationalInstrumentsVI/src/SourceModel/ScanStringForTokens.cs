@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.SourceModel
     /// this VI node compares the next character in the input string with the following characters of each operator to find the longest matching operator.
     /// Refer to operators for more information about how this VI node manages operators so you can choose the most appropriate delimiters and operators for your application.
     /// </summary>
-    public class ScanStringForTokens : Node
+    public class ScanStringForTokens : NationalInstruments.SourceModel.Node
     {
         private NationalInstruments.SourceModel.OwnerComponentCollection _components;
 
@@ -67,7 +67,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        [XmlParserFactoryMethod(ScanStringForTokens.ElementName, Constants.NamespaceName)]
+        [XmlParserFactoryMethod(ScanStringForTokens.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ScanStringForTokens Create(IElementCreateInfo elementCreateInfo)
         {
             ScanStringForTokens element = new ScanStringForTokens();

@@ -36,7 +36,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        [XmlParserFactoryMethod(ScanValue.ElementName, Constants.NamespaceName)]
+        [XmlParserFactoryMethod(ScanValue.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ScanValue Create(IElementCreateInfo elementCreateInfo)
         {
             ScanValue element = new ScanValue();

@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element Create Info</param>
         /// <returns>A new instance of Search1DArray</returns>
-        [XmlParserFactoryMethod(ElementName, SystemDiagramAssembly.XmlNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Search1DArray Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new Search1DArray();

@@ -7,7 +7,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Structures.SourceModel;
 
 using OverrideTerminalId = NationalInstruments.Structures.SourceModel.OverrideTerminalIdUtil<NationalInstruments.SourceModel.NodeTerminal>;
 using PropertySerializers = NationalInstruments.SourceModel.Persistence.PropertySerializers;
@@ -117,7 +116,7 @@ namespace NationalInstruments.VI.SourceModel
         /// info, and Initialize runs after construction so terminals already exist when saved state
         /// is applied.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, PersistenceConstants.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SearchAndReplaceString
            Create(IElementCreateInfo elementCreateInfo)
         {

@@ -61,7 +61,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Registered for deserialization under ElementName; Initialize runs after the constructor
         /// has created the terminals.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, PersistenceConstants.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SearchOrSplitString
            Create(IElementCreateInfo elementCreateInfo)
         {

@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Registered for deserialization under ElementName; Initialize runs after the terminals
         /// are created.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, PersistenceConstants.VirtualInstrumentNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Secant
            Create(IElementCreateInfo elementCreateInfo)
         {

@@ -58,11 +58,11 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private SendNotification()
         {
-            var notifer = new NodeTerminal(Direction.In, VITypes.VoidNotifier, "notifier");
-            var notification = new NodeTerminal(Direction.In, SolvaNia.String, "notification");
-            var errorIn = new NodeTerminal(Direction.In, SolvaNia.Error, "error in (no error)");
-            var notifierOut = new NodeTerminal(Direction.Out, VITypes.VoidNotifier, "notifier out");
-            var errorOut = new NodeTerminal(Direction.Out, SolvaNia.Error, "error out");
+            var notifer = new NodeTerminal(Direction.Input, VITypes.VoidNotifier, "notifier");
+            var notification = new NodeTerminal(Direction.Input, SolvaNia.String, "notification");
+            var errorIn = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in (no error)");
+            var notifierOut = new NodeTerminal(Direction.Output, VITypes.VoidNotifier, "notifier out");
+            var errorOut = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out");
             _terminals = ReadOnlyList.Create(notifer, notification, errorIn, notifierOut, errorOut);
             SetIconViewGeometry();
         }
@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region DFIR
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built without the terminal info or helper.
             return SendNotificationPrimitive.Create(null);

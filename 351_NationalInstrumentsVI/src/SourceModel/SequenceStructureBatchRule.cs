@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.LabVIEW;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.VI.SourceModel
 {

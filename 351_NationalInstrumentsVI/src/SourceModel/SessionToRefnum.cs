@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// A VI.Lib SessionToRefnum node
     /// </summary>
-    public class SessionToRefnum : Node, IDfirBuilderNodeProvider
+    public class SessionToRefnum : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         private const string ElementName = @"SessionToRefnum";
         private readonly IReadOnlyList<NodeTerminal> _terminals;
@@ -80,7 +80,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">For internal use</param>
         /// <returns>VI.Lib SessionToRefnum node</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespace.Uri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SessionToRefnum Create(IElementCreateInfo elementCreateInfo)
         {
             // Terminals already exist from the constructor before Initialize applies the create
@@ -143,7 +143,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Terminal info and helper are not used; the primitive is built without reference to
             // this node's wiring.

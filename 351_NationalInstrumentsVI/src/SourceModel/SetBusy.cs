@@ -8,7 +8,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Properties;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.SourceModel;
 
@@ -48,7 +47,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region IDfirBuilderNodeProvider Methods
         /// <inheritdoc cref="IDfirBuilderNodeProvider.BuildDfirNode" />
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return Dfir.SetBusyNode.Create(null);
         }

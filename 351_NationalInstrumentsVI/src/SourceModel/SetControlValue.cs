@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// A VI.Lib Set Control Value node
     /// </summary>
-    public class SetControlValue : Node, IDfirBuilderNodeProvider
+    public class SetControlValue : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         #region Members
 
@@ -100,7 +100,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">For internal use</param>
         /// <returns>VI.Lib Set Control Value node</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespace.Uri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetControlValue Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is protected so derived nodes can reuse the terminal set, but
@@ -161,7 +161,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is created without looking at terminal info, so wiring is resolved
             // elsewhere.

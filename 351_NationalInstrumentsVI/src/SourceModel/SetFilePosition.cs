@@ -18,7 +18,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// A VI.Lib Set File Position node
     /// </summary>
-    public class SetFilePosition : Node, IDfirBuilderNodeProvider
+    public class SetFilePosition : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         private const string ElementName = @"SetFilePosition";
         private readonly IReadOnlyList<NodeTerminal> _terminals;
@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">For internal use</param>
         /// <returns>VI.Lib Set File Position node</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespace.Uri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetFilePosition Create(IElementCreateInfo elementCreateInfo)
         {
             // Initialize runs after the terminals are built so the create info can reach them.
@@ -151,7 +151,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Terminal info and helper are ignored when building the primitive.
             return SetFilePositionPrimitive.Create();

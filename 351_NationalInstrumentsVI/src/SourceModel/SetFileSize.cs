@@ -18,7 +18,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// A VI.Lib Set File Size node
     /// </summary>
-    public class SetFileSize : Node, IDfirBuilderNodeProvider
+    public class SetFileSize : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         private const string ElementName = @"SetFileSize";
         private readonly IReadOnlyList<NodeTerminal> _terminals;
@@ -82,7 +82,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">For internal use</param>
         /// <returns>VI.Lib Set File Size node</returns>
-        [XmlParserFactoryMethod(ElementName, VINamespace.Uri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetFileSize Create(IElementCreateInfo elementCreateInfo)
         {
             // Factory used by the XML parser for this element name in the VI namespace.
@@ -138,7 +138,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider Members
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without using terminal info or the helper.
             return SetFileSizePrimitive.Create();

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerTypes;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
@@ -15,7 +14,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.Restricted.VI.SourceModel;
 using NationalInstruments.Controls;
-using NationalInstruments.VI.Draw;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -121,7 +119,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"></param>
         /// <returns></returns>
-        [XmlParserFactoryMethod("SetMatrixDiagonal", PersistenceNamespaces.VIElements)]
+        [XmlParserFactoryMethod("SetMatrixDiagonal", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetMatrixDiagonal Create(IElementCreateInfo elementCreateInfo)
         {
             // Paste and load create the element through this factory, so the constructor always
@@ -137,7 +135,7 @@ namespace NationalInstruments.VI.SourceModel
         /// This throws for a terminal owned by another element. The matrix input and output use
         /// fixed help names, and any other input is classified by its position within its chunk.
         /// </summary>
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Gets the documentation associated with the terminal.
         if(terminal.Owner != this)
@@ -227,7 +225,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="terminal"></param>
         /// <returns></returns>
-        private string TerminalHelpIdentifier(Terminal terminal)
+        private string TerminalHelpIdentifier(NationalInstruments.SourceModel.Terminal terminal)
         {
 	    // This suffix is appended to SpecificKind, giving names such as SpecificKind followed by
 	    // ".index (row)".
@@ -255,7 +253,7 @@ namespace NationalInstruments.VI.SourceModel
         return terminalIdentifier;
     }
 
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             return SpecificKind + TerminalHelpIdentifier(terminal);
         }
@@ -395,7 +393,7 @@ namespace NationalInstruments.VI.SourceModel
         // These methods are the ones that are associated with the IDfirBuilderNodeProvider interface.
         #region IDfirBuilderNodeProvider Members
 
-        public Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The chunk count is passed so the compiler node receives one set of row, column and
             // value inputs per chunk.

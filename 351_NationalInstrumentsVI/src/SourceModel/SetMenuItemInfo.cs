@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        [XmlParserFactoryMethod(ElementName, ApplicationXmlNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetMenuItemInfo Create(IElementCreateInfo info)
         {
             // The element is built empty and then filled from the saved XML by Initialize, which
@@ -58,7 +58,7 @@ namespace NationalInstruments.VI.SourceModel
         public NodeTerminal IsCheckedTerminal => NodeTerminals.ElementAt(7);
         public NodeTerminal ShortcutTerminal => NodeTerminals.ElementAt(8);
 
-        override public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        override public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is chosen by the control reference type alone; the terminal info
             // and helper are not consulted.

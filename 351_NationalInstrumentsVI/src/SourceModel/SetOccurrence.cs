@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
             ExposeFixedNodeTerminalsProperty<SetOccurrence>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
 
         #region Factory Method
-        [XmlParserFactoryMethod(ElementName, ApplicationXmlNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetOccurrence Create(IElementCreateInfo elementCreateInfo)
         {
             // Terminals exist before Initialize runs, so the saved connections have targets to
@@ -129,7 +129,7 @@ namespace NationalInstruments.VI.SourceModel
         }
         #endregion
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive needs no configuration from the terminal info or helper.
             return SetOccurrencePrimitive.Create(null);

@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.XmlProcessing;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.VI.Dfir;
@@ -114,7 +113,7 @@ namespace NationalInstruments.VI.SourceModel
             ExposeFixedNodeTerminalsProperty<SetPermissions>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
 
         #region Factory Method
-        [XmlParserFactoryMethod(ElementName, ApplicationXmlNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetPermissions Create(IElementCreateInfo elementCreateInfo)
         {
             // Constructor builds all seven terminals first, so Initialize can reattach saved wires
@@ -180,7 +179,7 @@ namespace NationalInstruments.VI.SourceModel
         }
         #endregion
 
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without reading the terminal info or helper.
             return SetPermissionsPrimitive.Create(null);

@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates an XML element.
         /// Do not call this constructor directly.  It is meant to be used only by XmlManager.
         /// </summary>
-        [XmlParserFactoryMethod("SetVariantAttribute", LVXmlName.StandardNamespace)]
+        [XmlParserFactoryMethod("SetVariantAttribute", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetVariantAttribute Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new SetVariantAttribute();

@@ -114,7 +114,7 @@ namespace NationalInstruments.VI.SourceModel
       /// </summary>
       /// <param name="elementCreateInfo">The create info.</param>
       /// <returns> SetWaveformAttribute instance.</returns>
-      [XmlParserFactoryMethod(ElementName, Namespaces.VI)]
+      [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static SetWaveformAttribute Create(IElementCreateInfo elementCreateInfo)
       {
          var element = new SetWaveformAttribute();
@@ -168,7 +168,7 @@ namespace NationalInstruments.VI.SourceModel
       #region IDfirBuilderNodeProvider implementation
 
       /// <inheritdoc/>
-      public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+      public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
       {
          // The builder ignores terminalInfo and helper and always creates the same primitive.
          return Dfir.SetWaveformAttributePrimitive.Create(null);

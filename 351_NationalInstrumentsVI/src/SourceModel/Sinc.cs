@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Properties;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -68,7 +67,7 @@ namespace NationalInstruments.VI.SourceModel
       /// </summary>
       /// <param name="elementCreateInfo">The element create info.</param>
       /// <returns>A new SM object instance.</returns>
-      [XmlParserFactoryMethod(ElementName, Namespaces.VI)]
+      [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static Sinc Create(IElementCreateInfo elementCreateInfo)
       {
          var element = new Sinc();

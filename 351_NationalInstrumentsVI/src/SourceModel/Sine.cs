@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Properties;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -92,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The element create info.</param>
         /// <returns>A new SM object instance.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Sine Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new Sine();

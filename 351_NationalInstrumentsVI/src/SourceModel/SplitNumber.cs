@@ -6,12 +6,8 @@ using NationalInstruments.SourceModel.Persistence;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using NationalInstruments.DictionaryModel;
-using NationalInstruments.VI.SourceModel.Codecs.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Compiler;
-using NationalInstruments.SourceModel.Validation;
-using NationalInstruments.UIModel;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -1,9 +1,5 @@
 using NationalInstruments.Core;
-using NationalInstruments.Core.TransactionServices;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.IO;
-using NationalInstruments.SourceModel.TransactionServices.MetricsCollectionService;
-using NationalInstruments.SourceModel.TransactionServices.RecruiterService;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel

@@ -4,10 +4,10 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.IO;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.CommonModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -310,7 +310,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// Removes an inner terminal
 		/// </summary>
 		/// <param name="terminal">Terminal to be removed</param>
-		public void RemoveInnerTerminal(Terminal terminal)
+		public void RemoveInnerTerminal(NationalInstruments.SourceModel.Terminal terminal)
 		{
 			RemoveComponent(terminal);
 		}
@@ -327,7 +327,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets the terminals that are visible
         /// </summary>
-        public override IEnumerable<Terminal> VisibleTerminals
+        public override IEnumerable<NationalInstruments.SourceModel.Terminal> VisibleTerminals
 		{
 			get
 			{

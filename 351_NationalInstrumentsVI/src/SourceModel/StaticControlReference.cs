@@ -21,7 +21,7 @@ using NationalInstruments.SourceModel.Persistence;
 namespace NationalInstruments.VI.SourceModel
 {
     /// <summary> Node representing a reference to a control. </summary>
-    public class StaticControlReference : Node, IVisualModelReference, ISizeToContentModel, IDfirBuilderNodeProvider, IQualifiedSource, IDependencyTargetExportChanged
+    public class StaticControlReference : NationalInstruments.SourceModel.Node, IVisualModelReference, ISizeToContentModel, IDfirBuilderNodeProvider, IQualifiedSource, IDependencyTargetExportChanged
     {
         internal const string ElementName = "ControlReference";
         private NationalInstruments.SourceModel.VisualModel _sourceContent = null;
@@ -168,7 +168,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <summary> Factory method for creating an instance of Control Reference from XML. </summary>
-        [XmlParserFactoryMethod(ElementName, Constants.ViNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static StaticControlReference Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new StaticControlReference();
@@ -357,7 +357,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // A control reference node could point to any of the VI's front panel elements,
             // including the front panel itself, so we must handle all possible cases here.

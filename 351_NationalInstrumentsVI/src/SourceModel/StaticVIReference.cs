@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Node that outputs a fixed reference to another program; the target is held in a single
     /// dependency so that renames of the target reach this node through OnExportsChangedAsync.
     /// </summary>
-    public class StaticVIReference : Node, IQualifiedSource, IDependencyTargetExportChanged
+    public class StaticVIReference : NationalInstruments.SourceModel.Node, IQualifiedSource, IDependencyTargetExportChanged
     {
         private bool _strictlyTyped;
         private const string ElementName = "StaticVIReference";
@@ -61,7 +61,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        [XmlParserFactoryMethod(ElementName, Namespaces.VirtualInstrument)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static StaticVIReference Create(IElementCreateInfo elementCreateInfo)
         {
             var instance = new StaticVIReference();

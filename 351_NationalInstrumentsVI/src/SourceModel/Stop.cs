@@ -62,7 +62,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create information</param>
         /// <returns>Stop</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VirtualInstrument)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Stop Create(IElementCreateInfo elementCreateInfo)
         {
             Stop element = new Stop();

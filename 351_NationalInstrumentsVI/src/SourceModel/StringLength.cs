@@ -76,7 +76,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create information</param>
         /// <returns>StringLength</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VirtualInstrument)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static StringLength Create(IElementCreateInfo elementCreateInfo)
         {
             StringLength element = new StringLength();

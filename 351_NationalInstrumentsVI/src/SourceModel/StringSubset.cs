@@ -89,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
 			}
 		}
 
-		[XmlParserFactoryMethod(ElementName, Constants.NamespaceName)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static StringSubset Create(IElementCreateInfo elementCreateInfo)
 		{
 			var sv = new StringSubset();

@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.SourceModel
 			}
 		}
 
-		[XmlParserFactoryMethod(ElementName, Constants.NamespaceName)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static StringToByteArray Create(IElementCreateInfo elementCreateInfo)
 		{
 			var ca = new StringToByteArray();
@@ -127,7 +127,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// Only the error in terminal gets an overridden id, SpecificKind followed by ".error in".
 		/// All other terminals use the base TerminalSpecificKind.
 		/// </summary>
-		public override string TerminalSpecificKind(Terminal terminal)
+		public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
 		{
 			return OverrideTerminalId.OverrideSpecificTerminalId(
 				terminal,

@@ -9,26 +9,18 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments;
     using NationalInstruments.Common;
     using NationalInstruments.CommonModel;
-    using NationalInstruments.Collections;
     using NationalInstruments.Compiler;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
-    using NationalInstruments.Description;
     using NationalInstruments.Dfir.Plugin;
-    using NationalInstruments.Documentation;
     using NationalInstruments.DynamicProperties;
     using NationalInstruments.ExecutionFramework;
-    using NationalInstruments.Interop;
     using NationalInstruments.Linking;
     using NationalInstruments.Shell;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.IOSupport;
     using NationalInstruments.SourceModel.Persistence;
-    using NationalInstruments.Refactoring;
-    using NationalInstruments.DataTypes.Collections.Generic;
     using NationalInstruments.VI.DataTypes;
     using NationalInstruments.VI.Dfir;
-    using NationalInstruments.VI.SourceModel.Persistence;
     using DfirNode = NationalInstruments.Dfir.Node;
 
     /// <summary>
@@ -63,19 +55,19 @@ namespace NationalInstruments.VI.SourceModel
             // terminal properties and SetIconViewGeometry both read them by that index, so a
             // reordering must be applied in all three places.
             var errorOut = new NodeTerminal(
-                Direction.Out,
+                Direction.Output,
                 SolvaNia.Error,
                 "error out");
             var pathOut = new NodeTerminal(
-                Direction.Out,
+                Direction.Output,
                 SolvaNia.Path,
                 "file path out");
             var errorIn = new NodeTerminal(
-                Direction.In,
+                Direction.Input,
                 SolvaNia.Error,
                 "error in");
             var referenceIn = new NodeTerminal(
-                Direction.In,
+                Direction.Input,
                 VITypes.TDMSFileRefnum,
                 "tdms file");
             // A fixed read-only list matches the fixed node terminals property, so no terminal can
@@ -205,7 +197,7 @@ namespace NationalInstruments.VI.SourceModel
             nodeTerminals[3].Hotspot = new SMPoint(0, 5); // Reference In
         }
 
-        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Compilation does not depend on the terminal info or the helper, and always yields
             // the same primitive.

@@ -8,23 +8,16 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments;
     using NationalInstruments.Common;
     using NationalInstruments.CommonModel;
-    using NationalInstruments.Collections;
     using NationalInstruments.Compiler;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
-    using NationalInstruments.Description;
     using NationalInstruments.Dfir.Plugin;
-    using NationalInstruments.Documentation;
     using NationalInstruments.DynamicProperties;
     using NationalInstruments.ExecutionFramework;
-    using NationalInstruments.Interop;
     using NationalInstruments.Linking;
     using NationalInstruments.Shell;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.IOSupport;
     using NationalInstruments.SourceModel.Persistence;
-    using NationalInstruments.Refactoring;
-    using NationalInstruments.DataTypes.Collections.Generic;
     using NationalInstruments.VI.DataTypes;
     using NationalInstruments.VI.Dfir;
     using DfirNode = NationalInstruments.Dfir.Node;
@@ -63,17 +56,17 @@ namespace NationalInstruments.VI.SourceModel
             // The terminal order here sets each terminal's index, and the index properties and
             // SetIconViewGeometry rely on it: error out is 0, error in is 1 and file path is 2.
             NodeTerminal errorOut = new NodeTerminal(
-                Direction.Out,
+                Direction.Output,
                 SolvaNia.Error,
                 "error out");
             NodeTerminal errorIn = new NodeTerminal(
-                Direction.In,
+                Direction.Input,
                 SolvaNia.Error,
                 "error in");
             // The file is given by path rather than by a file reference, and no path or reference
             // output exists.
             NodeTerminal pathIn = new NodeTerminal(
-                Direction.In,
+                Direction.Input,
                 SolvaNia.Path,
                 "file path");
             // With three terminals the valid indexes are 0 to 2, and adding a terminal requires a
@@ -196,7 +189,7 @@ namespace NationalInstruments.VI.SourceModel
             nodeTerminals[2].Hotspot = new SMPoint(0, 5); // File Path
         }
 
-        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal info and helper arguments are not used, and the primitive is created
             // the same way for every instance.

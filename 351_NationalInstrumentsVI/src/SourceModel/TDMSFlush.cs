@@ -9,23 +9,16 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments;
     using NationalInstruments.Common;
     using NationalInstruments.CommonModel;
-    using NationalInstruments.Collections;
     using NationalInstruments.Compiler;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
-    using NationalInstruments.Description;
     using NationalInstruments.Dfir.Plugin;
-    using NationalInstruments.Documentation;
     using NationalInstruments.DynamicProperties;
     using NationalInstruments.ExecutionFramework;
-    using NationalInstruments.Interop;
     using NationalInstruments.Linking;
     using NationalInstruments.Shell;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.IOSupport;
     using NationalInstruments.SourceModel.Persistence;
-    using NationalInstruments.Refactoring;
-    using NationalInstruments.DataTypes.Collections.Generic;
     using NationalInstruments.VI.DataTypes;
     using NationalInstruments.VI.Dfir;
     using DfirNode = NationalInstruments.Dfir.Node;
@@ -61,21 +54,21 @@ namespace NationalInstruments.VI.SourceModel
             // The order of terminal creation fixes their indexes 0 to 3, and the terminal
             // properties and the hotspot layout both depend on that order.
             NodeTerminal errorOut = new NodeTerminal(
-                Direction.Out,
+                Direction.Output,
                 SolvaNia.Error,
                 "error out");
             // The reference is passed through to an output, so it can be chained to a later node
             // after the flush.
             NodeTerminal referenceOut = new NodeTerminal(
-                Direction.Out,
+                Direction.Output,
                 VITypes.TDMSFileRefnum,
                 "tdms file out");
             NodeTerminal errorIn = new NodeTerminal(
-                Direction.In,
+                Direction.Input,
                 SolvaNia.Error,
                 "error in");
             NodeTerminal referenceIn = new NodeTerminal(
-                Direction.In,
+                Direction.Input,
                 VITypes.TDMSFileRefnum,
                 "tdms file");
             // The list is read-only and fixed, in line with the fixed node terminals property
@@ -210,7 +203,7 @@ namespace NationalInstruments.VI.SourceModel
             nodeTerminals[3].Hotspot = new SMPoint(0, 5); // File reference In
         }
 
-        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Compilation ignores both arguments and always creates the same primitive.
             return TdmsFlushPrimitive.Create(null);

@@ -8,29 +8,20 @@ namespace NationalInstruments.VI.SourceModel
     using System.Xml.Linq;
     using System.Xml.Schema;
     using NationalInstruments;
-    using NationalInstruments.Advisor;
     using NationalInstruments.Common;
     using NationalInstruments.CommonModel;
-    using NationalInstruments.Collections;
     using NationalInstruments.Compiler;
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
-    using NationalInstruments.Description;
     using NationalInstruments.Dfir.Plugin;
-    using NationalInstruments.Documentation;
     using NationalInstruments.DynamicProperties;
     using NationalInstruments.ExecutionFramework;
-    using NationalInstruments.Interop;
     using NationalInstruments.Linking;
     using NationalInstruments.Shell;
     using NationalInstruments.SourceModel;
-    using NationalInstruments.SourceModel.IOSupport;
     using NationalInstruments.SourceModel.Persistence;
-    using NationalInstruments.Refactoring;
-    using NationalInstruments.DataTypes.Collections.Generic;
     using NationalInstruments.VI.DataTypes;
     using NationalInstruments.VI.Dfir;
-    using NationalInstruments.VI.SourceModel.Persistence;
     using DfirNode = NationalInstruments.Dfir.Node;
 
     /// <summary>
@@ -89,51 +80,51 @@ namespace NationalInstruments.VI.SourceModel
             _terminals = new OwnerComponentCollection(this)
             {
                 new NodeTerminal(
-                    Direction.Out,
+                    Direction.Output,
                     SolvaNia.Error,
                     "error out"),
                 new NodeTerminal(
-                    Direction.Out,
+                    Direction.Output,
                     SolvaNia.String,
                     "channel name out"),
                 new NodeTerminal(
-                    Direction.Out,
+                    Direction.Output,
                     SolvaNia.String,
                     "group name out"),
                 new NodeTerminal(
-                    Direction.Out,
+                    Direction.Output,
                     VITypes.TDMSFileRefnum,
                     "tdms file out"),
                 new NodeTerminal(
-                    Direction.Out,
+                    Direction.Output,
                     SolvaNia.VariantArray1D,
                     "property values"),
                 new NodeTerminal(
-                    Direction.In,
+                    Direction.Input,
                     SolvaNia.String,
                     "data type"),
                 new NodeTerminal(
-                    Direction.Out,
+                    Direction.Output,
                     SolvaNia.StringArray1D,
                     "property names"),
                 new NodeTerminal(
-                    Direction.In,
+                    Direction.Input,
                     SolvaNia.String,
                     "property name"),
                 new NodeTerminal(
-                    Direction.In,
+                    Direction.Input,
                     SolvaNia.Error,
                     "error in"),
                 new NodeTerminal(
-                    Direction.In,
+                    Direction.Input,
                     SolvaNia.String,
                     "channel name"),
                 new NodeTerminal(
-                    Direction.In,
+                    Direction.Input,
                     SolvaNia.String,
                     "group name"),
                 new NodeTerminal(
-                    Direction.In,
+                    Direction.Input,
                     VITypes.TDMSFileRefnum,
                     "tdms file")
             };
@@ -233,7 +224,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The terminal info and helper are not used, and every instance compiles to the same
         /// primitive.
         /// </summary>
-        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return TdmsGetPropertiesPrimitive.Create(null);
         }

@@ -21,7 +21,7 @@ namespace NationalInstruments.VI.SourceModel
     /// "group name" is wired. Terminal order is fixed and the index-based accessors and icon
     /// hotspots below depend on it.
     /// </summary>
-    public class TdmsListContents : Node, IDfirBuilderNodeProvider
+    public class TdmsListContents : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         /// <summary>
         /// the element name of the TDMS List Contents node.
@@ -139,7 +139,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Terminal info and helper are not used. The primitive is created the same way for
             // every instance.
@@ -189,7 +189,7 @@ namespace NationalInstruments.VI.SourceModel
         public NodeTerminal ReferenceInTerminal => (NodeTerminal)_terminals[6];
 
         /// <inheritdoc />
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // When "group name" is wired, the two name outputs take on a different meaning: group
             // name out and channel names. They therefore report their own specific kind, suffixed
@@ -208,7 +208,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Only this node's own terminals are documented. A terminal from another node is
             // rejected.

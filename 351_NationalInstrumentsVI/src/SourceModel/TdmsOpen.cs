@@ -21,7 +21,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Creates a reference to a TDMS file that you open or create.
     /// </summary>
-    public class TdmsOpen : Node, IDfirBuilderNodeProvider
+    public class TdmsOpen : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         /// <summary>
         /// Private so that Create is the only entry point. Create runs Initialize after the nine
@@ -213,7 +213,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The built primitive does not depend on terminal info or the helper.
             return TdmsOpenPrimitive.Create(null);

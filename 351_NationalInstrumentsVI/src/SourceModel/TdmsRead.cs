@@ -19,7 +19,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Reads data from the TDMS file you specify.
     /// </summary>
-    public class TdmsRead : Node, IDfirBuilderNodeProvider
+    public class TdmsRead : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         /// <summary>
         /// Private so that instances come only from Create, which runs Initialize after the
@@ -242,7 +242,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // One primitive serves every instance. Terminal info and the helper are not consulted.
             return TdmsReadPrimitive.Create(null);

@@ -125,7 +125,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Dfir node's terminal info</param>
         /// <param name="helper">IPluginNodeDfirBuilderHelper</param>
         /// <returns>Dfir node</returns>
-        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public DfirNode BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The DFIR primitive is built without using the terminal info or helper passed in.
             return TemporaryDirectoryPrimitive.Create(null);

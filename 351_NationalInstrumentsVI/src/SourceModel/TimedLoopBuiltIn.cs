@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="terminal">The terminal whose documentation is to be created.</param>
         /// <returns>The created documentation.</returns>
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // The documentation resource key is built from the terminal identifier, so renaming a
             // terminal changes which documentation is found.
@@ -277,7 +277,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="terminal">The terminal to get the kind for.</param>
         /// <returns>The specific kind of this built-in followed by the terminal identifier.</returns>
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Underscores in the identifier become spaces in the kind string.
             return SpecificKind + "." + terminal.TerminalIdentifier.Replace('_', ' ');

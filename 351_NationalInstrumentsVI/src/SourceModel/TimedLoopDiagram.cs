@@ -24,7 +24,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element Creation Info</param>
         /// <returns>The TimedLoopDiagram parsed from XML</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static TimedLoopDiagram Create(IElementCreateInfo elementCreateInfo)
         {
             var diagram = new TimedLoopDiagram();

@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element Creation Info</param>
         /// <returns>The TimestampAdd parsed from XML</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static TimestampAdd Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new TimestampAdd();
@@ -149,7 +149,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region Compilation
         /// <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Compiles to the timestamp add primitive; the terminal info and helper are not used.
             return NationalInstruments.VI.Dfir.TimestampAddPrimitive.Create(null);

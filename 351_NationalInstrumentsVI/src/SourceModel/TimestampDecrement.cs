@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element Creation Info</param>
         /// <returns>TimestampDecrement</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static TimestampDecrement Create(IElementCreateInfo elementCreateInfo)
         {
             // Parsed elements go through Initialize like new ones, so both paths end up with the
@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region Compilation
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Compiles to the timestamp decrement primitive; the terminal info and helper are not
             // used.

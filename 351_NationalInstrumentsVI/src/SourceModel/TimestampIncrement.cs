@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">the element create info to load</param>
         /// <returns>the TimestampIncrement</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static TimestampIncrement Create(IElementCreateInfo elementCreateInfo)
         {
             // Parsed elements go through Initialize like new ones, so both paths end up with the
@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region Compilation
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Compiles to the timestamp increment primitive; the terminal info and helper are not
             // used.

@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML parser finds this factory by element name; Initialize runs after construction,
         /// so parsed components can replace the default output terminal.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VIDocument.NamespaceName)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToComplexFixedPoint Create(IElementCreateInfo elementCreateInfo)
         {
             var toComplexFixedPoint = new ToComplexFixedPoint();

@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Diagram node that converts its "number" input to a double precision complex value; both
     /// terminals are typed ComplexDouble here.
     /// </summary>
-    [ExportOverloadInformation(OverloadInformationIdentifiers.NIToDoublePrecisionComplex)]
+    [ExportOverloadInformation("NI:ToDoublePrecisionComplex")]
     public class ToDoublePrecisionComplex : Primitive
     {
         internal const string ElementName = "ToDoublePrecisionComplex";
@@ -89,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory Method for Construction of the element..
         /// </summary>
-        [XmlParserFactoryMethod(ToDoublePrecisionComplex.ElementName, NamespaceUri = VINamespaces.X)]
+        [XmlParserFactoryMethod(ToDoublePrecisionComplex.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToDoublePrecisionComplex Create(IElementCreateInfo elementCreateInfo)
         {
             // Terminals are built in the constructor, so Initialize runs against a node whose

@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Diagram node that converts its "number" input to a double precision float; both terminals
     /// are typed Double.
     /// </summary>
-    [ExportOverloadInformation(OverloadInformationIdentifiers.NIToDoublePrecisionFloat)]
+    [ExportOverloadInformation("NI:ToDoublePrecisionFloat")]
     public class ToDoublePrecisionFloat : Primitive
     {
         internal const string ElementName = "ToDoublePrecisionFloat";
@@ -90,7 +90,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory Method for Construction of the element..
         /// </summary>
-        [XmlParserFactoryMethod(ToDoublePrecisionFloat.ElementName, NamespaceUri = VINamespaces.X)]
+        [XmlParserFactoryMethod(ToDoublePrecisionFloat.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToDoublePrecisionFloat Create(IElementCreateInfo elementCreateInfo)
         {
             // Terminals are built in the constructor, so Initialize runs against a node whose

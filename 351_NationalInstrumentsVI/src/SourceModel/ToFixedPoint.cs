@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The XML parser finds this factory by element name; Initialize runs after construction,
         /// so a saved output terminal can replace the default one.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VIDocument.NamespaceName)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToFixedPoint Create(IElementCreateInfo elementCreateInfo)
         {
             var toFixedPoint = new ToFixedPoint();

@@ -89,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory Method for Construction of the element..
         /// </summary>
-        [XmlParserFactoryMethod(ToLowerCase.ElementName, NamespaceUri = VINamespaces.X)]
+        [XmlParserFactoryMethod(ToLowerCase.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToLowerCase Create(IElementCreateInfo elementCreateInfo)
         {
             ToLowerCase toLowerCase = new ToLowerCase();

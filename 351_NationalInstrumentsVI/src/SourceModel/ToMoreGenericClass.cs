@@ -101,7 +101,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory Method for Construction of the element..
         /// </summary>
-        [XmlParserFactoryMethod(ToMoreGenericClass.ElementName, NamespaceUri = VINamespaces.X)]
+        [XmlParserFactoryMethod(ToMoreGenericClass.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToMoreGenericClass Create(IElementCreateInfo elementCreateInfo)
         {
             ToMoreGenericClass toMoreGenericClass = new ToMoreGenericClass();

@@ -125,7 +125,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory Method for Construction of the element..
         /// </summary>
-        [XmlParserFactoryMethod(ToMoreSpecificClass.ElementName, NamespaceUri = VINamespaces.X)]
+        [XmlParserFactoryMethod(ToMoreSpecificClass.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToMoreSpecificClass Create(IElementCreateInfo elementCreateInfo)
         {
             ToMoreSpecificClass toMoreSpecificClass = new ToMoreSpecificClass();

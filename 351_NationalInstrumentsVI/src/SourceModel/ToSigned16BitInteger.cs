@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Diagram node for converting its "number" input, typed Double, to a 16-bit integer. The
     /// output terminal is declared as Int16Array1D.
     /// </summary>
-    [ExportOverloadInformation(OverloadInformationIdentifiers.NIToSigned16BitInteger)]
+    [ExportOverloadInformation("NI:ToSigned16BitInteger")]
     public class ToSigned16BitInteger : Primitive
     {
         private const string ElementName = "ToSigned16BitInteger";
@@ -90,7 +90,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory Method for Construction of the element..
         /// </summary>
-        [XmlParserFactoryMethod(ToSigned16BitInteger.ElementName, NamespaceUri = VINamespaces.X)]
+        [XmlParserFactoryMethod(ToSigned16BitInteger.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToSigned16BitInteger Create(IElementCreateInfo elementCreateInfo)
         {
             ToSigned16BitInteger toSigned16BitInteger = new ToSigned16BitInteger();

@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Diagram node that converts its Double "number" input to a 32-bit signed integer output.
     /// </summary>
-    [ExportOverloadInformation(OverloadInformationIdentifiers.NIToSigned32BitInteger)]
+    [ExportOverloadInformation("NI:ToSigned32BitInteger")]
     public class ToSigned32BitInteger : Primitive
     {
         internal const string ElementName = "ToSigned32BitInteger";
@@ -89,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory Method for Construction of the element..
         /// </summary>
-        [XmlParserFactoryMethod(ToSigned32BitInteger.ElementName, NamespaceUri = VINamespaces.X)]
+        [XmlParserFactoryMethod(ToSigned32BitInteger.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToSigned32BitInteger Create(IElementCreateInfo elementCreateInfo)
         {
             ToSigned32BitInteger toSigned32BitInteger = new ToSigned32BitInteger();

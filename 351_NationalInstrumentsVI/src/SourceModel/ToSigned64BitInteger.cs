@@ -6,7 +6,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -54,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
 		
 		#region Factory Method
 		/// <summary>Create a <see cref="ToSigned64BitInteger"/> model from its persisted XML representation.</summary>
-		[XmlParserFactoryMethod("ToSigned64BitInteger", VirtualInstrument.PersistenceId)]
+		[XmlParserFactoryMethod("ToSigned64BitInteger", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ToSigned64BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var primitive = new ToSigned64BitInteger();

@@ -6,7 +6,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -54,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
 		
 		#region Factory Method
 		/// <summary>Create a <see cref="ToSigned8BitInteger"/> model from its persisted XML representation.</summary>
-		[XmlParserFactoryMethod("ToSigned8BitInteger", VirtualInstrument.PersistenceId)]
+		[XmlParserFactoryMethod("ToSigned8BitInteger", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ToSigned8BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var primitive = new ToSigned8BitInteger();

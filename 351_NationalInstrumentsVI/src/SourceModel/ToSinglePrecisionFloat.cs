@@ -6,7 +6,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -53,7 +52,7 @@ namespace NationalInstruments.VI.SourceModel
 		
 		#region Factory Method
 		/// <summary>Create a <see cref="ToSinglePrecisionFloat"/> model from its persisted XML representation.</summary>
-		[XmlParserFactoryMethod("ToSinglePrecisionFloat", VirtualInstrument.PersistenceId)]
+		[XmlParserFactoryMethod("ToSinglePrecisionFloat", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ToSinglePrecisionFloat Create(IElementCreateInfo elementCreateInfo)
 		{
 			var primitive = new ToSinglePrecisionFloat();

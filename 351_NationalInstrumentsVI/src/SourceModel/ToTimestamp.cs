@@ -7,7 +7,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
-using NationalInstruments.VI.Persistence;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
@@ -54,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
 		
 		#region Factory Method
 		/// <summary>Create a <see cref="ToTimestamp"/> model from its persisted XML representation.</summary>
-		[XmlParserFactoryMethod("ToTimestamp", VirtualInstrument.PersistenceId)]
+		[XmlParserFactoryMethod("ToTimestamp", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ToTimestamp Create(IElementCreateInfo elementCreateInfo)
 		{
 			var primitive = new ToTimestamp();

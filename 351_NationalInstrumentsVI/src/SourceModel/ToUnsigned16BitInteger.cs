@@ -7,7 +7,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
-using NationalInstruments.VI.Persistence;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
@@ -55,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
 		
 		#region Factory Method
 		/// <summary>Create a <see cref="ToUnsigned16BitInteger"/> model from its persisted XML representation.</summary>
-		[XmlParserFactoryMethod("ToUnsigned16BitInteger", VirtualInstrument.PersistenceId)]
+		[XmlParserFactoryMethod("ToUnsigned16BitInteger", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ToUnsigned16BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var primitive = new ToUnsigned16BitInteger();

@@ -7,7 +7,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
-using NationalInstruments.VI.Persistence;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
@@ -56,7 +55,7 @@ namespace NationalInstruments.VI.SourceModel
 		
 		#region Factory Method
 		/// <summary>Create a <see cref="ToUnsigned64BitInteger"/> model from its persisted XML representation.</summary>
-		[XmlParserFactoryMethod("ToUnsigned64BitInteger", VirtualInstrument.PersistenceId)]
+		[XmlParserFactoryMethod("ToUnsigned64BitInteger", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static ToUnsigned64BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var primitive = new ToUnsigned64BitInteger();

@@ -7,7 +7,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.FunctionalTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
@@ -50,7 +49,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Factory method used to construct instances of this class when parsing XML documents.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, NamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ToVariant Create(IElementCreateInfo elementCreateInfo)
         {
             var node = new ToVariant();

@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create information.</param>
         /// <returns>Instance of the UdrActiveItem class.</returns>
-        [XmlParserFactoryMethod(ElementName, VIDocument.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrActiveItem Create(IElementCreateInfo elementCreateInfo)
         {
             UdrActiveItem item = new UdrActiveItem();

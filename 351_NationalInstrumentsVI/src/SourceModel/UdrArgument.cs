@@ -158,7 +158,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates a user-defined refnum argument.
         /// </summary>
-        [XmlParserFactoryMethod("UdrArgument", VIXmlNamespace.Name)]
+        [XmlParserFactoryMethod("UdrArgument", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrArgument Create(IElementCreateInfo elementCreateInfo)
         {
             var udrArgument = new UdrArgument();

@@ -67,7 +67,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates a user-defined refnum argument list.
         /// </summary>
-        [XmlParserFactoryMethod("UdrArgumentList", VIXmlNamespace.Name)]
+        [XmlParserFactoryMethod("UdrArgumentList", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrArgumentList Create(IElementCreateInfo elementCreateInfo)
         {
             var udrArguments = new UdrArgumentList();

@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        [XmlParserFactoryMethod("UdrArgumentValue", VIXmlNamespace.Name)]
+        [XmlParserFactoryMethod("UdrArgumentValue", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrArgumentValue Create(IElementCreateInfo elementCreateInfo)
         {
             var udrArgumentValue = new UdrArgumentValue();

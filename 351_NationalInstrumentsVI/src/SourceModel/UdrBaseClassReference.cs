@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
 
-        [XmlParserFactoryMethod("UdrBaseClassReference", VIXmlNamespace.Name)]
+        [XmlParserFactoryMethod("UdrBaseClassReference", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         private static UdrBaseClassReference Create(IElementCreateInfo elementCreateInfo)
         {
             var baseClassReference = new UdrBaseClassReference();

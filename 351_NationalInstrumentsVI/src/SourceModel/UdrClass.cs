@@ -12,6 +12,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {

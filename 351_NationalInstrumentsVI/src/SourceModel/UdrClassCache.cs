@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The element name and namespace here must match XmlElementName, or saved caches would not
         /// be found by the parser.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VINamespace.DefaultNamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrClassCache Create(IElementCreateInfo elementCreateInfo)
         {
             var typeDefinitionCache = new UdrClassCache();

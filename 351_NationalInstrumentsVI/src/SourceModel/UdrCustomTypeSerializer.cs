@@ -13,6 +13,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.DataTypes;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {

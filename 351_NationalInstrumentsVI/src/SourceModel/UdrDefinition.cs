@@ -11,8 +11,6 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Services;
-using NationalInstruments.VI.SourceModel.Envoys;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -162,7 +160,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public IEnumerable<UdrArgumentList> ArgumentLists => Components.OfType<UdrArgumentList>();
 
-        [ExportDefinitionFactory(ModelDefinitionTypeLocalName, UdrConstants.Namespace), XmlParserFactoryMethod(ElementName, UdrConstants.Namespace)]
+        [ExportDefinitionFactory(ModelDefinitionTypeLocalName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName), XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrDefinition Create(IElementCreateInfo elementCreateInfo)
         {
             var udrDefinition = new UdrDefinition();

@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Export for the user-defined refnum file type.
     /// </summary>
-    [ExportFileType("User Defined Refnum", UdrDefinition.ModelDefinitionTypeLocalName, "Untitled.udr", UdrConstants.Namespace)]
+    [ExportFileType("User Defined Refnum", UdrDefinition.ModelDefinitionTypeLocalName, "Untitled.udr", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     [PartMetadata("ExportIdentifier", ExportIdentifierKey)]
     public sealed class UdrDefinitionFileType : EnvoyManagerFileType
     {

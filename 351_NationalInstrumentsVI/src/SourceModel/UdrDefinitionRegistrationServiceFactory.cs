@@ -1,6 +1,4 @@
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Services;
-using NationalInstruments.VI.SourceModel.Envoys;
 
 using NationalInstruments.VI.SourceModel;
 
@@ -10,7 +8,7 @@ namespace NationalInstruments.VI.SourceModel
     /// This service is used to register the definition with the compiled target.
     /// </summary>
     [ExportEnvoyServiceFactory]
-    [BindsToModelDefinitionType(UdrDefinition.ModelDefinitionTypeLocalName, UdrConstants.Namespace)]
+    [BindsToModelDefinitionType(UdrDefinition.ModelDefinitionTypeLocalName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
     [BindsIfOwningTargetHasKeyword(NationalInstruments.MocCommon.MocCommonConstants.DefaultCompiledTargetLocalName, NationalInstruments.MocCommon.MocCommonConstants.Namespace)]
     [ImmediateBind]
     internal class UdrDefinitionRegistrationServiceFactory : EnvoyServiceFactory

@@ -24,7 +24,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName => XName.Get(ElementName, UdrConstants.Namespace);
 
-        [XmlParserFactoryMethod(ElementName, UdrConstants.Namespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrEvent Create(IElementCreateInfo elementCreateInfo)
         {
             var udrEvent = new UdrEvent();

@@ -18,7 +18,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName => XName.Get(ElementName, UdrConstants.Namespace);
 
-        [XmlParserFactoryMethod(ElementName, UdrConstants.Namespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrEventParameter Create(IElementCreateInfo elementCreateInfo)
         {
             var udrEventParameter = new UdrEventParameter();

@@ -6,7 +6,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Services;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.SourceModel
@@ -176,7 +175,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Creates the element when the model is being loaded from disk.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, UdrConstants.Namespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrFilter Create(IElementCreateInfo elementCreateInfo)
         {
             var filter = new UdrFilter();

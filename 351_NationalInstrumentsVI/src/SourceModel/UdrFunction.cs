@@ -33,7 +33,7 @@ namespace NationalInstruments.VI.SourceModel
 
         #region Element Methods
 
-        [XmlParserFactoryMethod(ElementName, VIDocument.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrFunction Create(IElementCreateInfo elementCreateInfo)
         {
             UdrFunction item = new UdrFunction();

@@ -242,7 +242,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// The XML reader calls this when it meets an UdrProperty element in the VI namespace.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, XmlStrings.VINamespaceURI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrProperty Create(IElementCreateInfo elementCreateInfo)
         {
             var udrUdrProperty = new UdrProperty();

@@ -5,13 +5,12 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.VI.Dfir;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.SourceModel.Reading;
 
 namespace NationalInstruments.VI.SourceModel
 {
     internal sealed class UdrPropertyNodeTypeBehavior : UdrPropertyNodeTypeHelper, IPropertyNodeTypeBehavior
     {
-        internal UdrPropertyNodeTypeBehavior(DataTypes.ValriTor udrType) : base(udrType)
+        internal UdrPropertyNodeTypeBehavior(NationalInstruments.DataTypes.ValriTor udrType) : base(udrType)
         {
         }
 
@@ -19,7 +18,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Every register property node terminal prefers read-write with reset, whatever the
         /// property item or instance type.
         /// </summary>
-        public DataTypes.NIFieldAccessPolicies GetPreferredTerminalDirection(PropertyItem propertyItem, DataTypes.ValriTor instanceDataType)
+        public NationalInstruments.DataTypes.NIFieldAccessPolicies GetPreferredTerminalDirection(PropertyItem propertyItem, NationalInstruments.DataTypes.ValriTor instanceDataType)
         {
             return DataTypes.NIFieldAccessPolicies.ReadWrite | DataTypes.NIFieldAccessPolicies.Reset;
         }

@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Composition;
 
 namespace NationalInstruments.VI.SourceModel
 {

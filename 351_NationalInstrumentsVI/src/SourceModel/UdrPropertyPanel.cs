@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.SourceModel
         private const string ElementName = "UdrPropertyPanel";
 
         /// <inheritdoc/>
-        [XmlParserFactoryMethod(ElementName, VINamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UdrPropertyPanel Create(IElementCreateInfo info)
         {
             // XML loading builds the panel through this factory, which the attribute registers

@@ -8,7 +8,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.DataTypes;
-using NationalInstruments.SourceModel.VisualEditing;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Dfir;
 using NationalInstruments.Dfir;

@@ -324,7 +324,7 @@ namespace NationalInstruments.VI.SourceModel
             terminal.TerminalIdentifier = TerminalName;
         }
 
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             return new Documentation { Name = TerminalName };
         }
@@ -512,7 +512,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             return SpecificKind + ".cluster in";
         }

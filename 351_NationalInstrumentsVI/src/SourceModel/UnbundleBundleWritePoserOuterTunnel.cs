@@ -3,6 +3,7 @@ using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -30,7 +31,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info</param>
         /// <returns>New element</returns>
-        [ XmlParserFactoryMethod(ElementName, LVNamespaces.VINamespace) ]
+        [ XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName) ]
         public static UnbundleBundleWritePoserOuterTunnel Create(IElementCreateInfo elementCreateInfo)
         {
             var unbundleBundleWritePoserOuterTunnel = new UnbundleBundleWritePoserOuterTunnel();
@@ -69,7 +70,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates the menu DocData for this terminal. Used when concatenating documentation for the owner node.
         /// </summary>
         /// <returns>The terminal's documentation string.</returns>
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             var docData = new Documentation
             {
@@ -313,7 +314,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="terminal">Terminal for which the kind is retrieved.</param>
         /// <returns>Terminal's specific kind.</returns>
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // For example, this yields DomainName +
             // ":InPlaceElementStructure.BundleElementsTunnel.cluster out".

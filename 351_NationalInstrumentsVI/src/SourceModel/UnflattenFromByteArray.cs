@@ -157,7 +157,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info</param>
         /// <returns>New element</returns>
-        [ XmlParserFactoryMethod(ElementName, LVNamespaces.VINamespace) ]
+        [ XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName) ]
         public static UnflattenFromByteArray Create(IElementCreateInfo elementCreateInfo)
         {
             var unflattenFromByteArray = new UnflattenFromByteArray();

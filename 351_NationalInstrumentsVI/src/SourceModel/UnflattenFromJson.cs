@@ -80,7 +80,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info.</param>
         /// <returns>New element.</returns>
-        [XmlParserFactoryMethod(ElementName, LVNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UnflattenFromJson Create(IElementCreateInfo elementCreateInfo)
         {
             var unflattenFromJson = new UnflattenFromJson();
@@ -135,7 +135,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Locations of the terminals on the node (after layout).</param>
         /// <param name="helper">Helper functions for constructing Dfir.</param>
         /// <returns>The Dfir node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The DFIR node is built the same way whatever the layout; neither terminalInfo nor
             // helper is used.

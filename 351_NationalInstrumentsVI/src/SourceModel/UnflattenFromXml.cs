@@ -108,7 +108,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create info.</param>
         /// <returns>New element.</returns>
-        [XmlParserFactoryMethod(ElementName, LVNamespaces.VINamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static UnflattenFromXml Create(IElementCreateInfo elementCreateInfo)
         {
             var unflattenFromXml = new UnflattenFromXml();
@@ -160,7 +160,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Locations of the terminals on the node (after layout).</param>
         /// <param name="helper">Helper functions for constructing DFIR.</param>
         /// <returns>The DFIR node.</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The DFIR primitive is created the same way regardless of layout; neither argument is
             // used.

@@ -19,7 +19,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Node represents the UnregisterSession.
     /// </summary>
-    public class UnregisterSession : Node, IDfirBuilderNodeProvider
+    public class UnregisterSession : NationalInstruments.SourceModel.Node, IDfirBuilderNodeProvider
     {
         private const string ElementName = "UnregisterSession";
         private readonly IReadOnlyList<NodeTerminal> _terminals;
@@ -142,7 +142,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Builds the dfir node for this node.
         /// </summary>
         public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The dfir node receives the terminal infos from the builder rather than from this
             // node's own terminal list.

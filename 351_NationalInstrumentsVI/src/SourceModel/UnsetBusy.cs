@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
         private UnsetBusy() { }
 
         /// <inheritdoc/>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return UnsetBusyNode.Create(null);
         }

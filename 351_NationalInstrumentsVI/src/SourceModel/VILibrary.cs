@@ -105,7 +105,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderProvider Implementation
 
         /// <inheritdoc/>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without any terminal information, so the DFIR node does not
             // depend on terminalInfo or helper.

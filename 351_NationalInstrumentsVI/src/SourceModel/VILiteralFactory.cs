@@ -8,7 +8,6 @@ using NationalInstruments.VI.DataTypes;
 using PanelRuntime = NationalInstruments.PanelRuntime;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Dfir;
-using NationalInstruments.DiagramElementUiModels.Model;
 
 namespace NationalInstruments.VI.SourceModel
 {

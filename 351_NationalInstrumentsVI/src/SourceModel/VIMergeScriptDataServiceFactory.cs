@@ -14,6 +14,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Compiler;
 using NationalInstruments.VI.DataTypes;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Linq;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.AutoLayout;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.VI.SourceModel

@@ -7,6 +7,7 @@ using System;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {

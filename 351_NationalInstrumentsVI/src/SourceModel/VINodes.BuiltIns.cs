@@ -7,16 +7,12 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.NodeCodeGenerators;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Editing;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.SourceModel.Editing;
-using NationalInstruments.VI.Dfir.Diagnostic;
 using NationalInstruments.MocCommon;
 using NationalInstruments.CommonModel;
 

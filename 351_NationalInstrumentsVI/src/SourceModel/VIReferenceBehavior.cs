@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">ElementCreateInfo Instance. In newly created VIs or in newly created blocks within a VI this will be null.</param>
         /// <returns>A VI Reference Literal instance</returns>
-        [XmlParserFactoryMethod(VIReferenceBehavior.ElementName, MocCommonElement.XmlNamespace)]
+        [XmlParserFactoryMethod(VIReferenceBehavior.ElementName, "http://www.ni.com/MocCommon")]
         public static VIReferenceBehavior Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is protected, so this factory is the only public way to get an

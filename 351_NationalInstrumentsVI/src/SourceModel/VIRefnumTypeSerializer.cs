@@ -5,6 +5,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.VI.DataTypes;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {

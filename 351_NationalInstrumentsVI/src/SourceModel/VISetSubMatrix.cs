@@ -131,7 +131,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Creates an XML element.
         /// Do not call this constructor directly.  It is meant to be used only by XmlManager.
         /// </summary>
-        [XmlParserFactoryMethod("SetSubMatrix", LVXmlName.StandardNamespace)]
+        [XmlParserFactoryMethod("SetSubMatrix", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static SetSubMatrix Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new SetSubMatrix();

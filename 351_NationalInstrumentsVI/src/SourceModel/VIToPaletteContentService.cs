@@ -48,7 +48,6 @@ using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.VI.SourceModel.Definitions;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -16,7 +16,6 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Layout;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
 using VIResources = NationalInstruments.VI.Resources.LocalizedStrings;

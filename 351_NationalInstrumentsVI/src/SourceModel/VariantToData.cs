@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
       /// </summary>
       /// <param name="elementCreateInfo">The create info.</param>
       /// <returns>The element.</returns>
-      [XmlParserFactoryMethod(ElementName, VINamespace.Value)]
+      [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static VariantToData Create(IElementCreateInfo elementCreateInfo)
       {
          var variantToData = new VariantToData();
@@ -179,7 +179,7 @@ namespace NationalInstruments.VI.SourceModel
       /// <param name="terminalInfo">The <see cref="PluginNodeTerminalInfo"/>.</param>
       /// <param name="helper">The <see cref="IPluginNodeDfirBuilderHelper"/> used to build the node.</param>
       /// <returns>An instance of a <see cref="NationalInstruments.Dfir.Node"/> or <see langword="null"/>.</returns>
-      public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+      public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
       {
          // Terminal info and the helper are not used; the primitive is created the same way for
          // every instance.

@@ -105,7 +105,7 @@ namespace NationalInstruments.VI.SourceModel
       /// </summary>
       /// <param name="elementCreateInfo">The create info.</param>
       /// <returns>The element.</returns>
-      [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, VINamespace.Value)]
+      [NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
       public static VariantToFlattenedByteArray Create(IElementCreateInfo elementCreateInfo)
       {
          var variantToFlattenedByteArray = new VariantToFlattenedByteArray();
@@ -183,7 +183,7 @@ namespace NationalInstruments.VI.SourceModel
       /// <param name="terminalInfo">The <see cref="PluginNodeTerminalInfo"/>.</param>
       /// <param name="helper">The <see cref="IPluginNodeDfirBuilderHelper"/> used to build the node.</param>
       /// <returns>An instance of a <see cref="NationalInstruments.Dfir.Node"/> or <see langword="null"/>.</returns>
-      public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+      public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
       {
          // Creation does not depend on the terminal info or the helper.
          return VariantToFlattenedByteArrayPrimitive.Create(null);

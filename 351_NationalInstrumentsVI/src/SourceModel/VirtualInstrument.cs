@@ -7,17 +7,11 @@ using Foundation;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Design;
-using NationalInstruments.NativeTarget.Analyzers;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Analyzers;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon;
-using NationalInstruments.SourceModel.Services;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.FuseControlsImplementation;
-using NationalInstruments.NativeTarget.Panels;
-using NationalInstruments.VI.Annotations;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -215,7 +209,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Info used to create or load this VI.</param>
         /// <returns>The VI instance.</returns>
-        [XmlParserFactoryMethod(VirtualInstrument.ElementName, LabVIEWVIElement.XmlNamespace)]
+        [XmlParserFactoryMethod(VirtualInstrument.ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         [ExportDefinitionFactory(VirtualInstrument.ModelDefinitionTypeString)]
         [StaticBindingKeywords(VirtualInstrument.VIMocIdentifier)]
         public static VirtualInstrument Create(IElementCreateInfo elementCreateInfo)

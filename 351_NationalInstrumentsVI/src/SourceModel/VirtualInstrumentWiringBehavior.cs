@@ -49,6 +49,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -86,7 +87,7 @@ namespace NationalInstruments.VI.SourceModel
         /// behind it. The order matters: directions are set before indexing is decided, because
         /// ShouldTunnelBeIndexing reads the direction just written onto the wired terminal.
         /// </summary>
-        private void ConfigureTunnel(BorderNode tunnel, BorderNodeTerminal wiredTerminalDeterminingDirection, Direction itsDirection, ref bool? indexingForcedForAll)
+        private void ConfigureTunnel(NationalInstruments.SourceModel.BorderNode tunnel, BorderNodeTerminal wiredTerminalDeterminingDirection, NationalInstruments.SourceModel.Direction itsDirection, ref bool? indexingForcedForAll)
         {
             var wiredTerminal = wiredTerminalDeterminingDirection.ConnectedWireTerminal;
             var wire = wiredTerminal.Wire;
@@ -134,7 +135,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Configure the tunnels according to several rules.
         /// </summary>
         /// <param name="tunnels">Sequence of tunnels to consider.</param>
-        public override void ConfigureTunnels(IEnumerable<BorderNode> tunnels)
+        public override void ConfigureTunnels(IEnumerable<NationalInstruments.SourceModel.BorderNode> tunnels)
         {
             // Un-configure tunnels in case we had unwired them before an edit.
             foreach (var tunnel in tunnels)
@@ -183,7 +184,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        private static void UnConfigureTunnel(BorderNode tunnel)
+        private static void UnConfigureTunnel(NationalInstruments.SourceModel.BorderNode tunnel)
         {
             // The first terminal's direction serves as the marker for the whole tunnel. A tunnel
             // whose first terminal is Unset is left untouched, even if other terminals carry a
@@ -203,7 +204,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        private void ConfigureTunnel(BorderNode tunnel, ref bool? indexingForcedForAll)
+        private void ConfigureTunnel(NationalInstruments.SourceModel.BorderNode tunnel, ref bool? indexingForcedForAll)
         {
             // Skips tunnels already configured in this pass, including those configured by the
             // recursive call for a void wire.
@@ -249,7 +250,7 @@ namespace NationalInstruments.VI.SourceModel
         /// calculate the output wires based on the rules
         /// </summary>
         /// <param name="wires">Sequence of wires to consider.</param>
-        public override void ConfigureWires(IEnumerable<Wire> wires)
+        public override void ConfigureWires(IEnumerable<NationalInstruments.SourceModel.Wire> wires)
         {
         }
 
@@ -257,7 +258,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Falls back to the first wire terminal that has a real type and a set direction when the
         /// wire itself reports void. If there is none, void is returned.
         /// </summary>
-        private static ValriTor GetWireDataType(Wire wire)
+        private static ValriTor GetWireDataType(NationalInstruments.SourceModel.Wire wire)
         {
             var connectedWireDataType = wire.DataType;
 
@@ -276,7 +277,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// set the data types of primary outer and primary inner terminals
         /// </summary>    
-        private static void SetTunnelDataTypes(BorderNode tunnel, ValriTor innerTerminalType, ValriTor outerTerminalType)
+        private static void SetTunnelDataTypes(NationalInstruments.SourceModel.BorderNode tunnel, ValriTor innerTerminalType, ValriTor outerTerminalType)
         {
             tunnel.PrimaryOuterTerminal.DataType = outerTerminalType;
             foreach (var terminal in tunnel.PrimaryInnerTerminals)
@@ -289,7 +290,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Sets the data type on the tunnel 
         /// </summary>
         /// <param name="tunnel">The tunnel.</param>
-        private static void SetTunnelDataTypes(BorderNode tunnel, ValriTor type)
+        private static void SetTunnelDataTypes(NationalInstruments.SourceModel.BorderNode tunnel, ValriTor type)
         {
             foreach (var terminal in tunnel.Terminals)
             {
@@ -387,7 +388,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="tunnel">The tunnel.</param>
         /// <param name="wiredTerminal">The wired terminal.</param>
         /// <param name="wiredTerminalDirection">The terminal direction.</param>
-        private static void SetTunnelDirectionsFromWiredTerminalDirection(BorderNode tunnel, BorderNodeTerminal wiredTerminal, Direction wiredTerminalDirection)
+        private static void SetTunnelDirectionsFromWiredTerminalDirection(NationalInstruments.SourceModel.BorderNode tunnel, BorderNodeTerminal wiredTerminal, NationalInstruments.SourceModel.Direction wiredTerminalDirection)
         {
             // Role rules: DataOnly means the outer terminal is opposite and the inner terminals
             // match. Both means the inner terminals are opposite. FlowOnly means the opposite
@@ -422,7 +423,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// determine whether the tunnel should be indexing
         /// </summary>    
-        private bool ShouldTunnelBeIndexing(BorderNode tunnel, BorderNodeTerminal wiredTerminal, ValriTor connectedWireDataType, ref bool? indexingForcedForAll)
+        private bool ShouldTunnelBeIndexing(NationalInstruments.SourceModel.BorderNode tunnel, BorderNodeTerminal wiredTerminal, ValriTor connectedWireDataType, ref bool? indexingForcedForAll)
         {
             // This must run after SetTunnelDirectionsFromWiredTerminalDirection, or the direction
             // would still be Unset and indexing would always be false.
@@ -517,7 +518,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// update the data types of tunnel terminals based on the type of the wire connected and indexing
         /// </summary>
-        private void SetTunnelDataTypes(BorderNode tunnel, bool isIndexingTunnel, ValriTor connectedWireDataType, BorderNodeTerminal wiredTerminal)
+        private void SetTunnelDataTypes(NationalInstruments.SourceModel.BorderNode tunnel, bool isIndexingTunnel, ValriTor connectedWireDataType, BorderNodeTerminal wiredTerminal)
         {
             if (!isIndexingTunnel)
             {

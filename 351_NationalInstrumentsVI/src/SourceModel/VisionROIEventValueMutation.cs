@@ -4,8 +4,6 @@ using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
 using NationalInstruments.PanelRuntime;
-using NationalInstruments.SourceModel.Editing;
-using NationalInstruments.VI.SourceModel.Persistence;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The create information</param>
         /// <returns>The instance</returns>
-        [XmlParserFactoryMethod(ElementName, PersistenceNamespaces.Vi)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static Wait Create(IElementCreateInfo elementCreateInfo)
         {
             var wait = new Wait();
@@ -73,7 +73,7 @@ namespace NationalInstruments.VI.SourceModel
         public override IEnumerable<Element> Components => _terminals;
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Only the counter size and units are copied across; the terminals are not read here.
             var node = new WaitNode(null);

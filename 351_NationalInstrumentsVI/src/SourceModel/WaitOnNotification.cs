@@ -165,7 +165,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element creation info.</param>
         /// <returns>WaitOnNotification node.</returns>
-        [XmlParserFactoryMethod(ElementName, PersistenceNamespaces.Vi)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaitOnNotification Create(IElementCreateInfo elementCreateInfo)
         {
             var waitOnNotification = new WaitOnNotification();
@@ -217,7 +217,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without reading any terminal information.
             return WaitOnNotificationPrimitive.Create(null);

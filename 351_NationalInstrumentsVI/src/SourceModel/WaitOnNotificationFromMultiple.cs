@@ -164,7 +164,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element creation info.</param>
         /// <returns>WaitOnNotificationFromMultiple node.</returns>
-        [XmlParserFactoryMethod(ElementName, PersistenceNamespaces.Vi)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaitOnNotificationFromMultiple Create(IElementCreateInfo elementCreateInfo)
         {
             var waitOnNotificationFromMultiple = new WaitOnNotificationFromMultiple();
@@ -215,7 +215,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The primitive is created without reading any terminal information.
             return WaitOnNotificationFromMultiplePrimitive.Create(null);

@@ -27,7 +27,7 @@ namespace NationalInstruments.VI.SourceModel
         private const string OutputTerminalIdentifier = "o";
         private const string ElementName = "WaveformAdd";
 
-        [XmlParserFactoryMethod(ElementName, InteropHelpers.LabVIEWNamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformAdd Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new WaveformAdd();
@@ -52,7 +52,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Mapping from terminals to their terminal info</param>
         /// <param name="helper">Helper object for Dfir node builder</param>>
         /// <returns>Dfir node for the WFAdd primitive</returns>
-        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built without any terminal info; wiring comes from the shared
             // terminal order set in the base class.
@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc />
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Both X and Y inputs report the same ".input" kind, so the two operands are treated
             // alike.

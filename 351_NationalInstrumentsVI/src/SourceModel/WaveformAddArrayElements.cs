@@ -50,7 +50,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Create an element
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, InteropHelpers.LabVIEWNamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformAddArrayElements Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new WaveformAddArrayElements();
@@ -99,13 +99,13 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Mapping from terminals to their terminal info</param>
         /// <param name="helper">Helper object for Dfir node builder</param>>
         /// <returns>Dfir node for the WFAddArrayElements primitive</returns>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformAddArrayElementsNode.Create(null);
         }
 
         /// <inheritdoc />
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // The waveform input shares the "Waveform_waveform" help text with the other waveform
             // nodes; the sum terminal uses the base lookup.

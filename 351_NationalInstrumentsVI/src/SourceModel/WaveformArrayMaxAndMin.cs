@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Create an element
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, InteropHelpers.LabVIEWNamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformArrayMaxAndMin Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new WaveformArrayMaxAndMin();
@@ -199,7 +199,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Mapping from terminals to their terminal info</param>
         /// <param name="helper">Helper object for Dfir node builder</param>>
         /// <returns>Dfir node for the WFArrayMaxAndMin primitive</returns>
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformArrayMaxAndMinNode.Create(null);
         }

@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Create an element
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, InteropHelpers.LabVIEWNamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformArraySize Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new WaveformArraySize();
@@ -92,7 +92,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Mapping from terminals to their terminal info</param>
         /// <param name="helper">Helper object for Dfir node builder</param>>
         /// <returns>Dfir node for the WFArraySize primitive</returns>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformArraySizeNode.Create(null);
         }

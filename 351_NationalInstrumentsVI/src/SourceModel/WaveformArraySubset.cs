@@ -114,7 +114,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Create an element
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, InteropHelpers.LabVIEWNamespaceUri)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformArraySubset Create(IElementCreateInfo elementCreateInfo)
         {
             var ret = new WaveformArraySubset();
@@ -161,13 +161,13 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Mapping from terminals to their terminal info</param>
         /// <param name="helper">Helper object for Dfir node builder</param>>
         /// <returns>Dfir node for the WFArraySubset primitive</returns>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformArraySubsetNode.Create(null);
         }
 
         /// <inheritdoc />
-        public override IDocumentation CreateDocumentationForTerminal(Terminal terminal)
+        public override IDocumentation CreateDocumentationForTerminal(NationalInstruments.SourceModel.Terminal terminal)
         {
             // Only the waveform input uses the shared key; every other terminal maps to
             // "WaveformArraySubset_" plus its identifier, such as "WaveformArraySubset_length".

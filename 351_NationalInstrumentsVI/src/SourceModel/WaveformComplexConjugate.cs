@@ -89,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
             inOutTerminals[1].Hotspot = new SMPoint(0, 15);
         }
         /// <include file='Node.xml' path='doc/method[@name="BuildDfirNode"]/*'/>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node ignores the terminal info and helper; the terminal layout is fixed
             // for this overload.

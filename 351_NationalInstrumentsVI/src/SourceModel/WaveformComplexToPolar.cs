@@ -105,7 +105,7 @@ namespace NationalInstruments.VI.SourceModel
             inOutTerminals[2].Hotspot = new SMPoint(30, 20);
         }
         /// <include file='Node.xml' path='doc/method[@name="BuildDfirNode"]/*'/>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is built without consulting terminal info because the terminal
             // types never vary.

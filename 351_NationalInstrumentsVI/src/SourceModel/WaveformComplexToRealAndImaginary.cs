@@ -108,7 +108,7 @@ namespace NationalInstruments.VI.SourceModel
             inOutTerminals[2].Hotspot = new SMPoint(30, 20);
         }
         /// <include file='Node.xml' path='doc/method[@name="BuildDfirNode"]/*'/>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Terminal info is unused because both outputs always have the real waveform type.
             return WaveformComplexToRealAndImaginaryNode.Create();

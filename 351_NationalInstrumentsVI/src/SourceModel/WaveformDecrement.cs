@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
             inOutTerminals[1].Hotspot = new SMPoint(0, 15);
         }
         /// <include file='Node.xml' path='doc/method[@name="BuildDfirNode"]/*'/>
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is the same for every instance; terminal info is not consulted.
             return WaveformDecrementNode.Create();

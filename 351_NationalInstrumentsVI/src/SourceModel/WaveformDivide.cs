@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.SourceModel
             SetIconViewGeometry();
         }
         /// <include file='Node.xml' path='doc/method[@name="BuildDfirNode"]/*'/>
-        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Virtual so a derived divide node can supply a different compiler node.
             return WaveformDivideNode.Create();

@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public new static WaveformSubtract Create(IElementCreateInfo elementCreateInfo)
 		{
 			// The constructor already set up the terminals and icon geometry before Initialize
@@ -72,7 +72,7 @@ namespace NationalInstruments.VI.SourceModel
 		}
 
         /// <inheritdoc />
-        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The terminal info and helper are not used, and a new compiler node is returned on
             // every call.
@@ -129,7 +129,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToDoublePrecisionComplex Create(IElementCreateInfo elementCreateInfo)
 		{
 			// The constructor sets the default icon geometry before Initialize applies the loaded
@@ -187,7 +187,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Both parameters are ignored, and each call returns a new compiler node.
             return WaveformToDoublePrecisionComplexNode.Create();
@@ -235,7 +235,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToDoublePrecisionFloat Create(IElementCreateInfo elementCreateInfo)
 		{
 			var waveformToDoublePrecisionFloat = new WaveformToDoublePrecisionFloat();
@@ -280,7 +280,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformToDoublePrecisionFloatNode.Create();
         }
@@ -326,7 +326,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToSigned16BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var waveformToInt16 = new WaveformToSigned16BitInteger();
@@ -371,7 +371,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformToSigned16BitIntegerNode.Create();
         }
@@ -417,7 +417,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToSigned32BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var waveformToInt32 = new WaveformToSigned32BitInteger();
@@ -462,7 +462,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformToSigned32BitIntegerNode.Create();
         }
@@ -508,7 +508,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToSigned64BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var waveformToInt64 = new WaveformToSigned64BitInteger();
@@ -553,7 +553,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformToSigned64BitIntegerNode.Create();
         }
@@ -599,7 +599,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToSigned8BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var waveformToInt8 = new WaveformToSigned8BitInteger();
@@ -644,7 +644,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformToSigned8BitIntegerNode.Create();
         }
@@ -691,7 +691,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToSinglePrecisionComplex Create(IElementCreateInfo elementCreateInfo)
 		{
 			var waveformToInt64 = new WaveformToSinglePrecisionComplex();
@@ -736,7 +736,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformToSinglePrecisionComplexNode.Create();
         }
@@ -783,7 +783,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToSinglePrecisionFloat Create(IElementCreateInfo elementCreateInfo)
 		{
 			var waveformToSinglePrecisionFloat = new WaveformToSinglePrecisionFloat();
@@ -828,7 +828,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformToSinglePrecisionFloatNode.Create();
         }
@@ -875,7 +875,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Method that deserializes instances of this type.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, Sm.XmlNamespace)]
+		[XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
 		public static WaveformToUnsigned16BitInteger Create(IElementCreateInfo elementCreateInfo)
 		{
 			var waveformToUInt16 = new WaveformToUnsigned16BitInteger();
@@ -920,7 +920,7 @@ namespace NationalInstruments.VI.SourceModel
         #region Dfir Building
 
         /// <inheritdoc/>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformToUnsigned16BitIntegerNode.Create();
         }

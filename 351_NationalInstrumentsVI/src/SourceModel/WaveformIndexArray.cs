@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
         /// The parser factory name has to equal ElementName, or saved nodes of this type will no
         /// longer deserialize.
         /// </summary>
-        [XmlParserFactoryMethod("WaveformIndexArray", ComponentConstants.VINamespace)]
+        [XmlParserFactoryMethod("WaveformIndexArray", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformIndexArray Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is protected, so Create is the only way in from outside. It runs
@@ -70,9 +70,9 @@ namespace NationalInstruments.VI.SourceModel
             // Order matters: the terminal accessors below read _terminals by index, with 0 the
             // element output, 1 the waveform and 2 the index. Reordering this list silently swaps
             // their meaning.
-            NodeTerminal element = new NodeTerminal(Direction.Out, SolvaNia.Double, ValueInTerminalIdentifier);
-            NodeTerminal waveform = new NodeTerminal(Direction.In, SolvaNia.DoubleAnalogWaveform, WaveformInTerminalIdentifier);
-            NodeTerminal index = new NodeTerminal(Direction.In, SolvaNia.Int32, IndexTerminalIdentifier);
+            NodeTerminal element = new NodeTerminal(Direction.Output, SolvaNia.Double, ValueInTerminalIdentifier);
+            NodeTerminal waveform = new NodeTerminal(Direction.Input, SolvaNia.DoubleAnalogWaveform, WaveformInTerminalIdentifier);
+            NodeTerminal index = new NodeTerminal(Direction.Input, SolvaNia.Int32, IndexTerminalIdentifier);
             // The geometry is set here so the icon layout is ready before Initialize or EnsureView
             // runs.
             _terminals = ReadOnlyList.Create(element, waveform, index);
@@ -89,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
             terminals[2].Hotspot = new SMPoint(0, 25);
             terminals[0].Hotspot = new SMPoint(40, 25);
         }
-        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The node has no settings, so nothing is copied onto the compiler node.
             return WaveformIndexArrayNode.Create(null);
@@ -165,7 +165,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Any terminal that is not the waveform is treated by direction: an input is taken
                 // as the index and an output as the element. Adding another terminal would need
                 // this mapping changed.
-                string terminalName = terminal.Direction == Direction.In ? "index" : "element";
+                string terminalName = terminal.Direction == Direction.Input ? "index" : "element";
                 string documentationKey = "WaveformIndexArray_" + terminalName;
                 return ResourceBasedDocumentation.Retrieve(Host, this, documentationKey);
             }
@@ -198,7 +198,7 @@ namespace NationalInstruments.VI.SourceModel
         private bool _includeHighLimit = false;
         private bool _includeLowLimit = true;
         public override XName XmlElementName => XName.Get(ElementName, ComponentConstants.VINamespace);
-        [XmlParserFactoryMethod("WaveformInRangeAndCoerce", ComponentConstants.VINamespace)]
+        [XmlParserFactoryMethod("WaveformInRangeAndCoerce", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformInRangeAndCoerce Create(IElementCreateInfo elementCreateInfo)
         {
             var actor = new WaveformInRangeAndCoerce();
@@ -207,11 +207,11 @@ namespace NationalInstruments.VI.SourceModel
         }
         protected WaveformInRangeAndCoerce()
         {
-            NodeTerminal inRange = new NodeTerminal(Direction.Out, SolvaNia.Boolean, InRangeTerminalIdentifier);
-            NodeTerminal coerced = new NodeTerminal(Direction.Out, SolvaNia.DoubleAnalogWaveform, CoercedValueTerminalIdentifier);
-            NodeTerminal low = new NodeTerminal(Direction.In, SolvaNia.Double, LowerLimitTerminalIdentifier);
-            NodeTerminal waveform = new NodeTerminal(Direction.In, SolvaNia.DoubleAnalogWaveform, ValueInTerminalIdentifier);
-            NodeTerminal high = new NodeTerminal(Direction.In, SolvaNia.Double, UpperLimitTerminalIdentifier);
+            NodeTerminal inRange = new NodeTerminal(Direction.Output, SolvaNia.Boolean, InRangeTerminalIdentifier);
+            NodeTerminal coerced = new NodeTerminal(Direction.Output, SolvaNia.DoubleAnalogWaveform, CoercedValueTerminalIdentifier);
+            NodeTerminal low = new NodeTerminal(Direction.Input, SolvaNia.Double, LowerLimitTerminalIdentifier);
+            NodeTerminal waveform = new NodeTerminal(Direction.Input, SolvaNia.DoubleAnalogWaveform, ValueInTerminalIdentifier);
+            NodeTerminal high = new NodeTerminal(Direction.Input, SolvaNia.Double, UpperLimitTerminalIdentifier);
             // Accessor indexes depend on this order: 0 in-range, 1 coerced, 2 low, 3 waveform, 4
             // high.
             _terminals = ReadOnlyList.Create(inRange, coerced, low, waveform, high);
@@ -328,7 +328,7 @@ namespace NationalInstruments.VI.SourceModel
                 isIncludeLowLimitProperty.IncludeLowLimit = IncludeLowLimit;
         }
 
-        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Both inclusivity flags are copied onto the compiler node. Without them the generated
             // code would use that node's own defaults.

@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The data that will initialize the created WaveformIsEqual Node</param>
         /// <returns>an initialized WaveformIsEqual node</returns>
-        [XmlParserFactoryMethod("WaveformOverloadIsEqual", ComponentConstants.VINamespace)]
+        [XmlParserFactoryMethod("WaveformOverloadIsEqual", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformIsEqual Create(IElementCreateInfo elementCreateInfo)
         {
             var waveform = new WaveformIsEqual();
@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Terminal information for the node being built.</param>
         /// <param name="helper">A helper object to aide in the construction of the node.</param>
         /// <returns>A dataflow node of type WaveformIsEqual to represent the operation to be performed.</returns>
-        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The Boolean tells the compiler node whether to compare whole aggregates rather than
             // element by element. It is true only in CompareAggregates mode.

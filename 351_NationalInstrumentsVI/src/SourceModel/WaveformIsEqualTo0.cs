@@ -30,8 +30,8 @@ namespace NationalInstruments.VI.SourceModel
         /// Initializes a new instance of the WaveformIsEqualTo0 class.
         /// </summary>        
         private WaveformIsEqualTo0() :
-            base(new NodeTerminal(Direction.Out, SolvaNia.Boolean, "x = 0?"),
-                 new NodeTerminal(Direction.In, SolvaNia.DoubleAnalogWaveform, "x"))
+            base(new NodeTerminal(Direction.Output, SolvaNia.Boolean, "x = 0?"),
+                 new NodeTerminal(Direction.Input, SolvaNia.DoubleAnalogWaveform, "x"))
         {
             // The icon geometry is set at construction, before Initialize, so the hotspots exist
             // from the start.
@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The data that will initialize the created WaveformIsEqualTo0 Node</param>
         /// <returns>an initialized WaveformIsEqualTo0 node</returns>
-        [XmlParserFactoryMethod("WaveformIsEqualTo0", ComponentConstants.VINamespace)]  
+        [XmlParserFactoryMethod("WaveformIsEqualTo0", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]  
         public static WaveformIsEqualTo0 Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is private, so this factory is the only way to create the node and
@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Terminal information for the node being built.</param>
         /// <param name="helper">A helper object to aide in the construction of the node.</param>
         /// <returns>A dataflow node of type WaveformIsEqualTo0 to represent the operation to be performed.</returns>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The node has no settings to pass to the compiler node.
             return WaveformIsEqualTo0Node.Create(null);

@@ -39,7 +39,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The data that will initialize the created WaveformIsGreater Node</param>
         /// <returns>an initialized WaveformIsGreater node</returns>
-        [XmlParserFactoryMethod("WaveformOverloadIsGreater", ComponentConstants.VINamespace)]
+        [XmlParserFactoryMethod("WaveformOverloadIsGreater", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformIsGreater Create(IElementCreateInfo elementCreateInfo)
         {
             var waveform = new WaveformIsGreater();
@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Terminal information for the node being built.</param>
         /// <param name="helper">A helper object to aide in the construction of the node.</param>
         /// <returns>A dataflow node of type WaveformIsGreater to represent the operation to be performed.</returns>
-        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The Boolean is true only in CompareAggregates mode, and it chooses aggregate
             // comparison over element-by-element comparison.

@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The data that will initialize the created WaveformIsGreaterOrEqual Node</param>
         /// <returns>an initialized WaveformIsGreaterOrEqual node</returns>
-        [XmlParserFactoryMethod("WaveformOverloadIsGreaterOrEqual", ComponentConstants.VINamespace)]
+        [XmlParserFactoryMethod("WaveformOverloadIsGreaterOrEqual", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformIsGreaterOrEqual Create(IElementCreateInfo elementCreateInfo)
         {
             var waveform = new WaveformIsGreaterOrEqual();
@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Terminal information for the node being built.</param>
         /// <param name="helper">A helper object to aide in the construction of the node.</param>
         /// <returns>A dataflow node of type WaveformIsGreaterOrEqual to represent the operation to be performed.</returns>
-        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The Boolean is true only in CompareAggregates mode. Any other mode compares element
             // by element.

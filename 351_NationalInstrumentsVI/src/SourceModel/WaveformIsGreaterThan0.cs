@@ -29,8 +29,8 @@ namespace NationalInstruments.VI.SourceModel
         /// Initializes a new instance of the WaveformIsGreaterThan0 class.
         /// </summary>        
         private WaveformIsGreaterThan0() :
-            base(new NodeTerminal(Direction.Out, SolvaNia.Boolean, "x > 0?"),
-                 new NodeTerminal(Direction.In, SolvaNia.DoubleAnalogWaveform, "x"))
+            base(new NodeTerminal(Direction.Output, SolvaNia.Boolean, "x > 0?"),
+                 new NodeTerminal(Direction.Input, SolvaNia.DoubleAnalogWaveform, "x"))
         {
             // The icon geometry is set at construction so the hotspots exist before Initialize.
             SetIconViewGeometry();
@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The data that will initialize the created WaveformIsGreaterThan0 Node</param>
         /// <returns>an initialized WaveformIsGreaterThan0 node</returns>
-        [XmlParserFactoryMethod("WaveformIsGreaterThan0", ComponentConstants.VINamespace)]  
+        [XmlParserFactoryMethod("WaveformIsGreaterThan0", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]  
         public static WaveformIsGreaterThan0 Create(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is private, so every instance goes through this factory and
@@ -97,7 +97,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="terminalInfo">Terminal information for the node being built.</param>
         /// <param name="helper">A helper object to aide in the construction of the node.</param>
         /// <returns>A dataflow node of type WaveformIsGreaterThan0 to represent the operation to be performed.</returns>
-        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The node has no settings to pass to the compiler node.
             return WaveformIsGreaterThan0Node.Create(null);

@@ -78,7 +78,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public virtual NationalInstruments.Dfir.Node BuildDfirNode (
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformIsLessNode.Create
             (null,ComparisonMode == ComparisonMode.CompareAggregates);

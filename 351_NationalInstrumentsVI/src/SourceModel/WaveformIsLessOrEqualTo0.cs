@@ -123,7 +123,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override NationalInstruments.Dfir.Node BuildDfirNode (
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformIsLessOrEqualTo0Node.Create (null);
         }

@@ -70,7 +70,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public virtual NationalInstruments.Dfir.Node BuildDfirNode (
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformIsNotEqualNode.Create
             (null,ComparisonMode == ComparisonMode.CompareAggregates);

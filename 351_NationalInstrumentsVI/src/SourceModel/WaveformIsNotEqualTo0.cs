@@ -122,7 +122,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override NationalInstruments.Dfir.Node BuildDfirNode (
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformIsNotEqualTo0Node.Create (null);
         }

@@ -184,7 +184,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override NationalInstruments.Dfir.Node BuildDfirNode (
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformMaxAndMinNode.Create (null);
         }

@@ -66,7 +66,7 @@ namespace NationalInstruments.VI.SourceModel
         #region IDfirBuilderNodeProvider implementation
 
         public virtual NationalInstruments.Dfir.Node BuildDfirNode (PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformMultiplyNode.Create(null);
         }

@@ -117,7 +117,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override NationalInstruments.Dfir.Node BuildDfirNode (
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformNegateNode.Create (null);
         }

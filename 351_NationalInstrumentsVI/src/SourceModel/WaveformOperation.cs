@@ -58,7 +58,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public abstract NationalInstruments.Dfir.Node BuildDfirNode (
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper);
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper);
 
         #endregion
 

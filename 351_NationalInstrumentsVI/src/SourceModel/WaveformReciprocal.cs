@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override NationalInstruments.Dfir.Node BuildDfirNode (
             PluginNodeTerminalInfo terminalInfo,
-            IPluginNodeDfirBuilderHelper helper)
+            NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformReciprocalNode.Create (null);
         }

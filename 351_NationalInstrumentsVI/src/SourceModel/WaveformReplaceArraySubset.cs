@@ -46,7 +46,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        [XmlParserFactoryMethod(ElementName, ElementFactory.LabViewXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformReplaceArraySubset Create(IElementCreateInfo elementCreateInfo)
         {
             WaveformReplaceArraySubset result = new WaveformReplaceArraySubset();
@@ -84,7 +84,7 @@ namespace NationalInstruments.VI.SourceModel
             terminalsArray[3].Hotspot = TerminalHotspots.Input4;
         }
 
-        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The built node ignores the terminal info and the helper.
             return WaveformReplaceArraySubsetNode.Create(null);

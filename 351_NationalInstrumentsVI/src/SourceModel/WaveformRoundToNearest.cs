@@ -51,7 +51,7 @@ namespace NationalInstruments.VI.SourceModel
             get { return "RoundToNearest"; }
         }
 
-        [XmlParserFactoryMethod(ElementName, ElementFactory.LabViewXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformRoundToNearest Create(IElementCreateInfo elementCreateInfo)
         {
             WaveformRoundToNearest result = new WaveformRoundToNearest();
@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
             terminalsArray[1].Hotspot = new SMPoint(0, 15);
         }
 
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformRoundToNearestNode.Create(null);
         }

@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
             get { return "RoundTowardNegativeInfinity"; }
         }
 
-        [XmlParserFactoryMethod(ElementName, ElementFactory.LabViewXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformRoundTowardNegativeInfinity Create(IElementCreateInfo elementCreateInfo)
         {
             WaveformRoundTowardNegativeInfinity result = new WaveformRoundTowardNegativeInfinity();
@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
             terminalsArray[1].Hotspot = new SMPoint(0, 15);
         }
 
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformRoundTowardNegativeInfinityNode.Create(null);
         }

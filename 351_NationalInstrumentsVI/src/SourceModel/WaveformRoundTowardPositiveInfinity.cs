@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
             get { return "RoundTowardPositiveInfinity"; }
         }
 
-        [XmlParserFactoryMethod(ElementName, ElementFactory.LabViewXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformRoundTowardPositiveInfinity Create(IElementCreateInfo elementCreateInfo)
         {
             WaveformRoundTowardPositiveInfinity result = new WaveformRoundTowardPositiveInfinity();
@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
             terminalsArray[1].Hotspot = new SMPoint(0, 15);
         }
 
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformRoundTowardPositiveInfinityNode.Create(null);
         }

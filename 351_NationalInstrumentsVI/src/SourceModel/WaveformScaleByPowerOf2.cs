@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
 
         private const string ElementName = "WaveformScaleByPowerOf2";
 
-        [XmlParserFactoryMethod(ElementName, ElementFactory.LabViewXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformScaleByPowerOf2 Create(IElementCreateInfo elementCreateInfo)
         {
             WaveformScaleByPowerOf2 result = new WaveformScaleByPowerOf2();
@@ -155,7 +155,7 @@ namespace NationalInstruments.VI.SourceModel
             return base.TerminalSpecificKind(terminal);
         }
 
-        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformScaleByPowerOf2Node.Create(null);
         }

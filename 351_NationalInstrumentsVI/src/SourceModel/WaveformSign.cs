@@ -48,7 +48,7 @@ namespace NationalInstruments.VI.SourceModel
             get { return "Sign"; }
         }
 
-        [XmlParserFactoryMethod(ElementName, ElementFactory.LabViewXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformSign Create(IElementCreateInfo elementCreateInfo)
         {
             WaveformSign result = new WaveformSign();
@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
             terminalsArray[1].Hotspot = new SMPoint(0, 15);
         }
 
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformSignNode.Create(null);
         }

@@ -47,7 +47,7 @@ namespace NationalInstruments.VI.SourceModel
             get { return "SquareRoot"; }
         }
 
-        [XmlParserFactoryMethod(ElementName, ElementFactory.LabViewXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WaveformSquareRoot Create(IElementCreateInfo elementCreateInfo)
         {
             WaveformSquareRoot result = new WaveformSquareRoot();
@@ -87,7 +87,7 @@ namespace NationalInstruments.VI.SourceModel
             terminalsArray[1].Hotspot = new SMPoint(0, 15);
         }
 
-        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             return WaveformSquareRootNode.Create(null);
         }

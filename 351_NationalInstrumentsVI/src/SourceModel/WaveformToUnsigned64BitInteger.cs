@@ -73,7 +73,7 @@ public class WaveformToUnsigned64BitInteger : WaveformUnaryOperation
 		array[1].Hotspot = new SMPoint(3, 5);
 	}
 
-	public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+	public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 	{
 		// The compiler node takes no terminal information; the mapping to it rests on the fixed
 		// terminal order.

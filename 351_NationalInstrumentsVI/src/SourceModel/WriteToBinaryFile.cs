@@ -129,7 +129,7 @@ public class WriteToBinaryFile : NationalInstruments.SourceModel.Node, IDfirBuil
 		array[8].Hotspot = new SMPoint(0f, 5f);
 	}
 
-	public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+	public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 	{
 		return WriteToBinaryFilePrimitive.Create(null);
 	}

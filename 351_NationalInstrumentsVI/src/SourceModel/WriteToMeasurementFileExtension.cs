@@ -88,7 +88,7 @@ namespace NationalInstruments.VI.SourceModel
             return base.TerminalSpecificKind(terminal);
         }
         /// <inheritdoc />
-        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The first argument is passed as null, and the remaining settings go in positionally.
             // Their order, such as Description before ColumnHeadings, differs from the order the

@@ -14,7 +14,6 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments.Dfir.Plugin;
     using NationalInstruments.DynamicProperties;
     using NationalInstruments.Linking;
-    using NationalInstruments.Placement;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.VI;
@@ -90,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
             return base.GetDefaultValueForTerminal(terminal);
         }
 
-        [XmlParserFactoryMethod("WriteToTextFile", VIXmlNamespace.Name)]
+        [XmlParserFactoryMethod("WriteToTextFile", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static WriteToTextFile Create(IElementCreateInfo elementCreateInfo)
         {
             WriteToTextFile writeToTextFile = new WriteToTextFile();
@@ -151,7 +150,7 @@ namespace NationalInstruments.VI.SourceModel
             fixedNodeTerminals[6].Hotspot = new SMPoint(0, 5);
         }
 
-        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Only ConvertEndOfLine is carried over to the primitive; terminalInfo and helper are
             // not used.
@@ -162,7 +161,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public static IReadOnlyList<string> TerminalHelpIdSuffixes => _terminalHelpIdSuffixes;
 
-        private string TerminalHelpIdentifier(Terminal terminal)
+        private string TerminalHelpIdentifier(NationalInstruments.SourceModel.Terminal terminal)
         {
             int terminalIndex = ListHelper.IndexOf(Terminals, terminal);
             // Throws for a terminal not owned by this node, or for any index past the seven
@@ -175,7 +174,7 @@ namespace NationalInstruments.VI.SourceModel
             return _terminalHelpIdSuffixes[terminalIndex];
         }
 
-        public override string TerminalSpecificKind(Terminal terminal)
+        public override string TerminalSpecificKind(NationalInstruments.SourceModel.Terminal terminal)
         {
             // For example, the text terminal yields SpecificKind followed by ".text".
             return SpecificKind + TerminalHelpIdentifier(terminal);

@@ -9,7 +9,6 @@ namespace NationalInstruments.VI.SourceModel
     using NationalInstruments.Core;
     using NationalInstruments.DataTypes;
     using NationalInstruments.Dfir;
-    using NationalInstruments.Placement;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
     using NationalInstruments.VI.DataTypes;
@@ -46,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public override XName XmlElementName => XName.Get(ElementName, XmlNamespace);
 
-        [XmlParserFactoryMethod("YthRootOfX", VIXmlNamespace.Name)]
+        [XmlParserFactoryMethod("YthRootOfX", VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static YthRootOfX Create(IElementCreateInfo elementCreateInfo)
         {
             var ytRootOfX = new YthRootOfX();

@@ -8,15 +8,11 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.Execution;
-using NationalInstruments.MocCommon.UIResources;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Behaviors;
 using NationalInstruments.VI.WebServer;
 
 using IExecutionService = NationalInstruments.Compiler.IExecutionService;

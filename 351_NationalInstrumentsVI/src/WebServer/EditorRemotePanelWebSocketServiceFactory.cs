@@ -1,8 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core.Web;
-using NationalInstruments.CompilationServices;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.Environment;
 using NationalInstruments.MocCommon.Components;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.PanelRuntime;
@@ -12,6 +10,7 @@ using NationalInstruments.VI.Common;
 using NationalInstruments.WebServer;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.VI.WebServer
 {
@@ -21,7 +20,7 @@ namespace NationalInstruments.VI.WebServer
     [ExportWebSocketServiceHandler("/remotepanel")]
     public class EditorRemotePanelWebSocketServiceFactory : IWebSocketServiceHandlerFactory
     {
-        public IWebSocketServiceHandler CreateHandler(IWebSocketService service)
+        public NationalInstruments.Core.Web.IWebSocketServiceHandler CreateHandler(NationalInstruments.Core.Web.IWebSocketService service)
             => new EditorRemotePanelWebSocketService(service, Host);
 
         [Import]
@@ -35,7 +34,7 @@ namespace NationalInstruments.VI.WebServer
         {
             EditorRemotePanelVIInstance _viInstance;
 
-            public EditorRemotePanelWebSocketService(IWebSocketService service, ICompositionHost host) : base(host, service) { /* Not needed */ }
+            public EditorRemotePanelWebSocketService(NationalInstruments.Core.Web.IWebSocketService service, ICompositionHost host) : base(host, service) { /* Not needed */ }
 
             protected override RemotePanelInstance CreateExecutable(QualifiedName name)
             {

@@ -68,6 +68,12 @@ namespace NationalInstruments.CommonModel
         /// <inheritdoc />
         public override bool Equals(object obj) => obj is SideIndex other && Equals(other);
 
+        /// <summary>Orders two side indexes as <see cref="CompareTo"/> does (309's signature cache mutation compares them).</summary>
+        public static bool operator <(SideIndex left, SideIndex right) => left.CompareTo(right) < 0;
+
+        /// <summary>Orders two side indexes as <see cref="CompareTo"/> does.</summary>
+        public static bool operator >(SideIndex left, SideIndex right) => left.CompareTo(right) > 0;
+
         /// <inheritdoc />
         public override int GetHashCode() => ((int)Side * 397) ^ Index;
 

@@ -74,6 +74,29 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="extendedName">The name of a definition or of a part of it.</param>
         /// <returns>The name of the definition.</returns>
+        /// <summary>
+        /// Creates the extended qualified name of an envoy's definition: its absolute qualified name and the runtime name
+        /// of the component that owns it (as its <see cref="CompilableEnvoyName"/>).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The name.</returns>
+        public static ExtendedQualifiedName CreateExtendedQualifiedName(this NationalInstruments.SourceModel.Envoys.Envoy envoy)
+        {
+            return envoy.GetCompilableEnvoyName().CreateExtendedQualifiedName();
+        }
+
+        /// <summary>
+        /// Creates the extended qualified name of a content of an envoy's definition: the envoy's name with the content's
+        /// identifier.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="contentId">The identifier of the content.</param>
+        /// <returns>The name.</returns>
+        public static ExtendedQualifiedName CreateContentExtendedQualifiedName(this NationalInstruments.SourceModel.Envoys.Envoy envoy, ContentId contentId)
+        {
+            return envoy.CreateExtendedQualifiedName().CreateContentName(contentId);
+        }
+
         public static ExtendedQualifiedName StripExtraInfo(ExtendedQualifiedName extendedName)
         {
             return ExtendedQualifiedName.CreateName(extendedName.Name, extendedName.OwningComponentRuntimeName, string.Empty, extendedName.SourceModelId, extendedName.SubpartId);

@@ -74,5 +74,14 @@ namespace NationalInstruments.Core
         // Ready, the readiness its document types are shown at; both production-ready code (a release).
         Released = Release,
         Ready = Release,
+
+        // Named by the VI model (NationalInstruments.VI): Complete, a finished feature's code (a release); PreAlpha,
+        // code before Alpha's exploratory stage (an exploratory spike).
+        Complete = Release,
+        PreAlpha = Spike,
+
+        // Named by the comparison's type definition compare engine: ready, with a few changes still to come (a
+        // release candidate).
+        ReadyWithChanges = RC1,
     }
 }

@@ -237,6 +237,27 @@ namespace NationalInstruments.Core
             return true;
         }
 
+        /// <summary>
+        /// Whether the names have the same identifiers, compared with or without case (the comparison tells a rename
+        /// that changes only the case of a name by it).
+        /// </summary>
+        public bool Equals(QualifiedName other, bool ignoreCase)
+        {
+            if (ReferenceEquals(other, null) || other._identifiers.Length != _identifiers.Length)
+            {
+                return false;
+            }
+            var comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            for (var i = 0; i < _identifiers.Length; i++)
+            {
+                if (!string.Equals(_identifiers[i], other._identifiers[i], comparison))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
         public override bool Equals(object obj)
         {
             return Equals(obj as QualifiedName);

@@ -74,6 +74,17 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Returns whether null stands for a type's default value: the type's default value is null (void, unknown)
+        /// or it has none (309's data space copy then gives a null value the destination type's default).
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>True if null is the type's default value.</returns>
+        public static bool IsNullAcceptableAsDefaultValue(this ValriTor type)
+        {
+            return !type.IsUnset() && type.CreateDefaultValueOrNullIfNone() == null;
+        }
+
+        /// <summary>
         /// Creates the default value of a type (<see cref="CreateDefaultValue"/>), or null for a type that has no value.
         /// </summary>
         /// <param name="type">The type.</param>

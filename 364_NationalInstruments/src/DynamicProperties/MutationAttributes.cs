@@ -101,5 +101,28 @@ namespace NationalInstruments.DynamicProperties
         /// The mutation belongs to a model of computation's schema.
         /// </summary>
         IsMocMutation = 131072,
+
+        // The ten below are named by 351's mutations (the VI model's file upgrades); like the others they only describe
+        // a mutation.
+
+        ForwardOnly = 262144,
+
+        IsPersistent = 524288,
+
+        Ignores = 1048576,
+
+        DoesNotSupportSourceFileSaving = 2097152,
+
+        Recursive = 4194304,
+
+        Subdiagram = 8388608,
+
+        KnowsLinkage = 16777216,
+
+        ShouldApplyOnOpen = 33554432,
+
+        SupportsPartialLoading = 67108864,
+
+        IsUnsafe = 134217728,
     }
 }

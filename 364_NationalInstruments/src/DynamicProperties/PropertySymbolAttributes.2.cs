@@ -53,10 +53,18 @@ namespace NationalInstruments.DynamicProperties
         NotUndoable = 2097152,
 
         // Named by 362's graph models: a property scripting does not expose; a meta property every model of the kind
-        // has; the symbol of a custom value formatter.
+        // has; the symbol of a custom value formatter, which its serializer writes as a subtree of its own.
         Unscriptable = 1 << 22,
         IntrinsicMetaProperty = 1 << 23,
-        CustomFormatterPropertySymbol = 1 << 24,
+        CustomFormatterPropertySymbol = (1 << 24) | CustomSubTree,
+
+        // Named by 362's enum selector item: its display text is written as it stands (not escaped).
+        DisablePropertyEscaping = 1 << 25,
+
+        // Named by 362's radio button group item: its display value is shown in the model's default category.
+        NewDefaultCategory = 1 << 26,
+
+        Nothing = None,
 
         /// <summary>No attributes: the same as <see cref="None"/>.</summary>
         Default = None,

@@ -201,7 +201,7 @@ namespace NationalInstruments.MocCommon.Distributions
         /// Boilerplate to export the event source in the format OSL wants
         /// </summary>
         [Export(typeof(IEventSourceProvider))]
-        [PartMetadata(Export.RootContainer, "")]
+        [PartMetadata("RootContainer", "")]
         [PartCreationPolicy(CreationPolicy.Shared)]
         public class DistributionsEventSourceProvider : IEventSourceProvider
         {

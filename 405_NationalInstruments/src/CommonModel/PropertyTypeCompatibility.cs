@@ -29,7 +29,23 @@ namespace NationalInstruments.CommonModel
         AdaptionRequired,
 
         // 362's graph type moderators answer so for the data types a graph plots: the same as Compatible.
-        CanCompile = Compatible
+        CanCompile = Compatible,
+
+        // 362's numeric moderators: an enumeration taken by a numeric value, its values coerced (converted to the
+        // numeric's type): the same as Compatible.
+        Coercion = Compatible,
+        MarshalingRequired = Compatible,
+
+        // 362's intensity graph moderator: the element type fits once the control's CLR type changes to it.
+        ForcesClrTypeChange = AdaptionRequired,
+
+        // 362's enum selector moderator: a property other than the one that binds, or a type that is no enumeration.
+        IncompatibleDataItem = Incompatible,
+        EnumTypeIncompatibility = Incompatible,
+
+        // 362's variant control moderator: a type that is no variant, or a property other than the value.
+        IncompatibleWithInsert = Incompatible,
+        IncompatibleWithReplace = Incompatible
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls.Shell;
@@ -22,10 +23,16 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets how a text too long is cut.</summary>
         public TextTrimming TextTrimming { get; set; }
 
+        /// <summary>Gets or sets the vertical alignment of the text in its place.</summary>
+        public VerticalAlignment TextVerticalAlignment { get; set; } = VerticalAlignment.Stretch;
+
+        /// <summary>Gets or sets the horizontal alignment of the text's lines.</summary>
+        public TextAlignment TextAlignment { get; set; } = TextAlignment.Left;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBlock = new ShellTextBlock { FontWeight = FontWeight, TextTrimming = TextTrimming };
+            var textBlock = new ShellTextBlock { FontWeight = FontWeight, TextTrimming = TextTrimming, VerticalAlignment = TextVerticalAlignment, TextAlignment = TextAlignment };
             if (Text != null)
             {
                 textBlock.Text = Text;
@@ -41,7 +48,8 @@ namespace NationalInstruments.Design
         public override bool CanReuse(ICommandVisualFactory other)
         {
             var factory = other as StaticTextFactory;
-            return base.CanReuse(other) && factory.Text == Text && factory.FontWeight == FontWeight && factory.TextTrimming == TextTrimming;
+            return base.CanReuse(other) && factory.Text == Text && factory.FontWeight == FontWeight && factory.TextTrimming == TextTrimming
+                && factory.TextVerticalAlignment == TextVerticalAlignment && factory.TextAlignment == TextAlignment;
         }
     }
 
@@ -50,6 +58,11 @@ namespace NationalInstruments.Design
     /// </summary>
     public class ChoiceComboBoxFactory : VisualFactory
     {
+        private static readonly Lazy<ChoiceComboBoxFactory> _forConfigurationPane = new Lazy<ChoiceComboBoxFactory>(() => new ChoiceComboBoxFactory { CreateLabel = true });
+
+        /// <summary>Gets the shared factory of choice combo boxes in the configuration pane (labelled).</summary>
+        public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
+
         /// <summary>Gets or sets the template of the choices, or null for the combo box's own.</summary>
         public DataTemplate ItemTemplate { get; set; }
 

@@ -95,17 +95,28 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets whether the text can't be edited.</summary>
         public bool IsReadOnly { get; set; }
 
+        /// <summary>Gets or sets whether the whole text is selected when the text box gets the keyboard focus.</summary>
+        public bool SelectOnFocus { get; set; }
+
+        /// <summary>Gets or sets the height of the text box, or NaN for its own.</summary>
+        public double Height { get; set; } = double.NaN;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBox = new ShellTextBox { IsReadOnly = IsReadOnly };
+            var textBox = new ShellTextBox { IsReadOnly = IsReadOnly, Height = Height };
+            if (SelectOnFocus)
+            {
+                textBox.GotKeyboardFocus += (sender, e) => ((System.Windows.Controls.TextBox)sender).SelectAll();
+            }
             return textBox;
         }
 
         /// <inheritdoc />
         public override bool CanReuse(ICommandVisualFactory other)
         {
-            return base.CanReuse(other) && ((TextBoxFactory)other).IsReadOnly == IsReadOnly;
+            var factory = (TextBoxFactory)other;
+            return base.CanReuse(other) && factory.IsReadOnly == IsReadOnly && factory.SelectOnFocus == SelectOnFocus && factory.Height.Equals(Height);
         }
     }
 

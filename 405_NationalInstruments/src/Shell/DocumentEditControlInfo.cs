@@ -34,6 +34,29 @@ namespace NationalInstruments.Shell
             SmallImagePath = smallImagePath;
         }
 
+        /// <summary>
+        /// Describes an editor whose root element may be worked out when it is asked for (309's
+        /// DiagramDocumentEditControlInfo&lt;T&gt;, the diagram editors of 351 and 381).
+        /// </summary>
+        /// <param name="uniqueId">The identifier of the editor.</param>
+        /// <param name="document">The document it edits.</param>
+        /// <param name="rootElement">The root element it shows.</param>
+        /// <param name="determineRootElement">Works out the root element when it is asked for (null: the one given).</param>
+        /// <param name="name">Its name.</param>
+        /// <param name="paletteIdentifier">The identifier of the palette it shows.</param>
+        /// <param name="largeImagePath">The path of its large image.</param>
+        /// <param name="mediumImagePath">The path of its medium image.</param>
+        /// <param name="smallImagePath">The path of its small image.</param>
+        public DocumentEditControlInfo(string uniqueId, Document document, Element rootElement, Func<Element> determineRootElement,
+            string name, string paletteIdentifier, string largeImagePath, string mediumImagePath, string smallImagePath)
+            : this(uniqueId, document, rootElement, name, paletteIdentifier, largeImagePath, smallImagePath)
+        {
+            _determineRootElementOfInfo = determineRootElement;
+            MediumImagePath = mediumImagePath;
+        }
+
+        private readonly Func<Element> _determineRootElementOfInfo;
+
         /// <inheritdoc />
         public string UniqueId { get; }
 
@@ -44,7 +67,7 @@ namespace NationalInstruments.Shell
         public object DataContext { get; }
 
         /// <inheritdoc />
-        public virtual Element RootElement => DataContext as Element;
+        public virtual Element RootElement => _determineRootElementOfInfo?.Invoke() ?? DataContext as Element;
 
         /// <inheritdoc />
         public string Name { get; }

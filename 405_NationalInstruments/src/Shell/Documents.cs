@@ -458,6 +458,12 @@ namespace NationalInstruments.Shell
 
         /// <summary>When the properties it shows change (309's debugging window).</summary>
         WhenPropertiesChanged,
+
+        /// <summary>After the main window is shown (259's build queue).</summary>
+        AfterMainWindowShow,
+
+        /// <summary>While the application starts (259's package references window).</summary>
+        DuringApplicationStartup,
     }
 
     /// <summary>How a tool window is created.</summary>
@@ -474,6 +480,12 @@ namespace NationalInstruments.Shell
 
         /// <summary>Only by its owner's own code (309's debugging window).</summary>
         Manual,
+
+        /// <summary>When it is first shown (259's build queue).</summary>
+        Lazy,
+
+        /// <summary>Always available (259's package references window).</summary>
+        AlwaysAvailable,
     }
 
     /// <summary>Where a tool window is docked.</summary>
@@ -490,6 +502,12 @@ namespace NationalInstruments.Shell
 
         /// <summary>At the top.</summary>
         Top,
+
+        /// <summary>Where the error list is docked (259's build queue).</summary>
+        Error,
+
+        /// <summary>Docked where the shell decides (259's package references window).</summary>
+        Docked,
     }
 
     /// <summary>Where a floating tool window first opens (its metadata's InitialFloatingLocation, with X and Y offsets).</summary>
@@ -510,6 +528,12 @@ namespace NationalInstruments.Shell
 
         /// <summary>Shown and selected.</summary>
         Show,
+
+        /// <summary>Shown (259's build queue).</summary>
+        Yes,
+
+        /// <summary>Always shown (259's package references window).</summary>
+        Always,
     }
 
     /// <summary>

@@ -25,6 +25,11 @@ namespace NationalInstruments.Shell
         NotAddable,
 
         /// <summary>
+        /// This type can be added, unless a file of it already exists where it would be added (the compare document)
+        /// </summary>
+        NotAllowedWhenFileAlreadyExists,
+
+        /// <summary>
         /// The name the full form of the document and file type export uses for <see cref="Addable"/>
         /// </summary>
         UserAddable = Addable,

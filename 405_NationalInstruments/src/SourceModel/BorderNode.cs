@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A node on the border of a structure, with terminals outside and inside: each of its terminals faces one diagram.
     /// </summary>
-    public abstract class BorderNode : Wireable
+    public abstract partial class BorderNode : Wireable
     {
         private OwnerComponentCollection _components;
 

@@ -105,7 +105,18 @@ namespace NationalInstruments.SourceModel
         public Envoy SelectedTargetEnvoy => SelectedQualifiedTarget;
 
         /// <summary>Gets the export of the selected target the dependency uses, or null.</summary>
-        public virtual IDependencyTargetExport SelectedDependencyTargetExport => SelectedQualifiedTarget?.QueryService<IDependencyTargetExport>().FirstOrDefault();
+        public virtual IDependencyTargetExport SelectedDependencyTargetExport =>
+            SelectedQualifiedTarget == null ? null : GetSpecificDependencyTargetExport(SelectedQualifiedTarget);
+
+        /// <summary>
+        /// Gets the export of a target that this dependency uses (by default the target's first dependency target export), or null.
+        /// </summary>
+        /// <param name="target">The target.</param>
+        /// <returns>The export, or null.</returns>
+        protected virtual IDependencyTargetExport GetSpecificDependencyTargetExport(Envoy target)
+        {
+            return target.QueryService<IDependencyTargetExport>().FirstOrDefault();
+        }
 
         /// <inheritdoc />
         public virtual DependencyResolutionResult EvaluateResolve(Envoy addedTarget)

@@ -27,6 +27,25 @@ namespace NationalInstruments.SourceModel
             EventName = eventName;
         }
 
+        /// <summary>
+        /// Creates an event raised by <paramref name="eventSource"/> whose data has the given types (362's click events).
+        /// </summary>
+        /// <param name="eventSourceType">What raises the event.</param>
+        /// <param name="eventSource">The element that raises the event.</param>
+        /// <param name="eventId">The id of the event.</param>
+        /// <param name="eventIndex">The index the runtime raises the event with.</param>
+        /// <param name="eventName">The name of the event.</param>
+        /// <param name="eventDataType">The type of the event's data as the diagram sees it.</param>
+        /// <param name="marshalType">The type of the event's data as it is marshalled to the diagram.</param>
+        public DiagramEvent(EventSourceType eventSourceType, Content eventSource, string eventId, uint eventIndex, string eventName, ValriTor eventDataType, ValriTor marshalType)
+            : this(eventSourceType, eventSource, eventId, eventIndex, eventName)
+        {
+            _eventDataType = eventDataType;
+            MarshalType = marshalType;
+        }
+
+        private readonly ValriTor _eventDataType = ValriTor.Unset;
+
         /// <summary>Gets what raises the event.</summary>
         public EventSourceType EventSourceType { get; }
 
@@ -46,7 +65,7 @@ namespace NationalInstruments.SourceModel
         public virtual string CategoryName => string.Empty;
 
         /// <summary>Gets the type of the event's data as the diagram sees it.</summary>
-        public virtual ValriTor EventDataType => ValriTor.Unset;
+        public virtual ValriTor EventDataType => _eventDataType;
 
         /// <summary>Gets or sets how many event structures of the diagram handle the event.</summary>
         public int UsageCount { get; set; }

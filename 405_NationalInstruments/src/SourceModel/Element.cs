@@ -363,6 +363,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets whether this element owns <paramref name="other"/>, directly or through its owners.
+        /// </summary>
+        /// <param name="other">The element to look for under this one.</param>
+        /// <returns>True if this element is among the owners of <paramref name="other"/>.</returns>
+        public bool IsAncestorOf(Element other)
+        {
+            return other != null && other.GetAncestors().Contains(this);
+        }
+
+        /// <summary>
         /// Gets the element and its owners, nearest first.
         /// </summary>
         /// <returns>The elements.</returns>

@@ -7,5 +7,11 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>A control (or the panel or window) of the panel.</summary>
         Control,
+
+        /// <summary>A control's event registered at run time (362's button click).</summary>
+        Dynamic,
+
+        /// <summary>A control's event (362's click events): the same as <see cref="Control"/>.</summary>
+        ControlEvent = Control,
     }
 }

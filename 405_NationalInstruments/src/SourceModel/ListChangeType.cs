@@ -15,6 +15,9 @@ namespace NationalInstruments.SourceModel
         Remove,
 
         /// <summary>All the items were removed.</summary>
-        Clear
+        Clear,
+
+        /// <summary>The item at an index was replaced by another.</summary>
+        Set
     }
 }

@@ -26,8 +26,8 @@ namespace NationalInstruments.SourceModel
         /// <param name="propertyName">The name of the list.</param>
         /// <param name="getList">Gets the list of the element.</param>
         /// <param name="change">How the list changed.</param>
-        /// <param name="oldItem">The item removed.</param>
-        /// <param name="newItem">The item added or inserted.</param>
+        /// <param name="oldItem">The item removed (or replaced).</param>
+        /// <param name="newItem">The item added or inserted (or put in its place).</param>
         /// <param name="index">The index of the change.</param>
         /// <param name="hints">What kind of change it is.</param>
         public ListTransactionItem(Element element, string propertyName, Func<Element, IList<T>> getList, ListChangeType change, T oldItem, T newItem, int index, TransactionHints hints)
@@ -68,6 +68,9 @@ namespace NationalInstruments.SourceModel
                 case ListChangeType.Remove:
                     list.Insert(Math.Max(0, Math.Min(_index, list.Count)), _oldItem);
                     break;
+                case ListChangeType.Set:
+                    list[_index] = _oldItem;
+                    break;
                 case ListChangeType.Clear:
                     list.Clear();
                     foreach (var item in _clearedItems)
@@ -90,6 +93,9 @@ namespace NationalInstruments.SourceModel
                     break;
                 case ListChangeType.Remove:
                     list.Remove(_oldItem);
+                    break;
+                case ListChangeType.Set:
+                    list[_index] = _newItem;
                     break;
                 case ListChangeType.Clear:
                     list.Clear();

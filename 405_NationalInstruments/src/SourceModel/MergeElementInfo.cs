@@ -16,5 +16,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the element.</summary>
         public Element Element { get; }
+
+        /// <summary>Gets or sets the path (relative to the merge location) of the owner the element is merged into; null for
+        /// the merge location.</summary>
+        public string Path { get; set; }
     }
 }

@@ -45,17 +45,34 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the options the elements are written with; services attached to them tell the elements how.</summary>
         public ElementGenerationOptions Options { get; } = new ElementGenerationOptions(GenerationReason.MergeScript);
 
+        /// <summary>Gets the properties of the elements written otherwise (<see cref="PropertySubstitution"/>).</summary>
+        public PropertyContext PropertyContext { get; } = new PropertyContext();
+
         /// <summary>
         /// Adds an element to the script, after those added before.
         /// </summary>
         /// <param name="info">The element.</param>
         public void AddElement(MergeElementInfo info)
         {
+            AddElement(info, true);
+        }
+
+        // The elements an added element brings along (IMergeSource.GetItemsToAddToBuilder) are written after it, once each.
+        private void AddElement(MergeElementInfo info, bool isPrimary)
+        {
+            if (!isPrimary && _elements.Any(added => added.Element == info.Element))
+            {
+                return;
+            }
             _elements.Add(info);
             info.Element.AddFusedParameters(this);
             foreach (var descendant in info.Element.GetDescendantsBreadthFirst())
             {
                 descendant.AddFusedParameters(this);
+            }
+            foreach (var item in info.Element.GetItemsToAddToBuilder(isPrimary).ToList())
+            {
+                AddElement(item, false);
             }
         }
 
@@ -88,7 +105,7 @@ namespace NationalInstruments.SourceModel
             root.SetAttributeValue(MergeIdsKey, string.Join(" ", _elements.Select(info => (info.Element as Content)?.Identifier.ToParsableString() ?? string.Empty)));
             foreach (var info in _elements)
             {
-                root.Add(generator.Generate(info.Element, null));
+                root.Add(generator.Generate(info.Element, PropertyContext));
             }
             return root.ToString(SaveOptions.DisableFormatting);
         }

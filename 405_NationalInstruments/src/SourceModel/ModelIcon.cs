@@ -62,6 +62,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>An entry of a list (e.g. of a palette).</summary>
         List,
+
+        /// <summary>A node drawn as the list of its terminals, one row each, under its icon.</summary>
+        ListView,
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -24,6 +25,33 @@ namespace NationalInstruments.SourceModel
         public override string ToString()
         {
             return ToString(new Dictionary<string, string>());
+        }
+
+        /// <summary>
+        /// Creates a value printed by a function of the namespace prefixes (362's selector model names its item type so).
+        /// </summary>
+        /// <param name="print">Prints the value with the prefix of each namespace.</param>
+        /// <param name="namespaceDependencies">The namespaces the value names.</param>
+        /// <returns>The value.</returns>
+        public static NamespaceQualifiedValue Create(Func<Dictionary<string, string>, string> print, IEnumerable<string> namespaceDependencies)
+        {
+            return new PrintedValue(print, namespaceDependencies.ToList());
+        }
+
+        private sealed class PrintedValue : NamespaceQualifiedValue
+        {
+            private readonly Func<Dictionary<string, string>, string> _print;
+            private readonly IReadOnlyList<string> _namespaceDependencies;
+
+            public PrintedValue(Func<Dictionary<string, string>, string> print, IReadOnlyList<string> namespaceDependencies)
+            {
+                _print = print;
+                _namespaceDependencies = namespaceDependencies;
+            }
+
+            public override IEnumerable<string> NamespaceDependencies => _namespaceDependencies;
+
+            public override string ToString(Dictionary<string, string> namespacePrefixes) => _print(namespacePrefixes);
         }
     }
 }

@@ -37,6 +37,27 @@ namespace NationalInstruments.SourceModel
     public partial class ValueExpression
     {
         /// <summary>
+        /// The runtime's group of value formatters (NationalInstruments.Controls.ValueFormatterGroup): a label presenter
+        /// that formats values with its default formatter and takes a padding.
+        /// </summary>
+        private static readonly NameWithNamespace ValueFormatterGroupName = new NameWithNamespace(
+            "ValueFormatterGroup", "clr-namespace:NationalInstruments.Controls;assembly=NationalInstruments.Controls");
+
+        /// <summary>
+        /// Creates the XAML of a label presenter that formats a model's values with a formatter given in its string form
+        /// (such as "LV:G6"), which the runtime's value formatter converter reads.
+        /// </summary>
+        /// <param name="model">The model whose values are formatted.</param>
+        /// <param name="format">The formatter's string form.</param>
+        /// <returns>The presenter's element.</returns>
+        public static TypelessXamlElement GenerateValueFormatter(UIModel model, string format)
+        {
+            var element = new TypelessXamlElement(ValueFormatterGroupName);
+            element.AttributePropertyValues.Add(new NameWithNamespace("DefaultFormatter", string.Empty), format);
+            return element;
+        }
+
+        /// <summary>
         /// Creates the XAML of a gradient brush: a LinearGradientBrush (start and end points) or a RadialGradientBrush
         /// (center, origin and radii) holding a GradientStop (color, offset) for each of its stops.
         /// </summary>

@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A node that holds nested diagrams, with border nodes on its border.
     /// </summary>
-    public abstract class Structure : Node
+    public abstract partial class Structure : Node
     {
         private bool _autoGrow = true;
 

@@ -141,6 +141,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the target scope that truly owns a model element: that of the envoy its definition stands under (see
+        /// <see cref="GetOwningTargetScope"/>).
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The service, or null.</returns>
+        public static ITargetScopeService GetOwningTrueTargetScope(this Element element)
+        {
+            return element.GetOwningTargetScope();
+        }
+
+        /// <summary>
         /// Gets the target scope that truly owns an envoy (see <see cref="GetOwningTargetScope"/>).
         /// </summary>
         /// <param name="envoy">The envoy.</param>
@@ -178,6 +189,16 @@ namespace NationalInstruments.SourceModel
         public static bool IsNullTarget(this ITargetScopeService target)
         {
             return target == null || target.Envoy.FullBindingKeywords.Any(keyword => keyword.ToString() == TargetScopeService.NullTargetKeyword);
+        }
+
+        /// <summary>
+        /// Gets whether an envoy is the envoy of the null target.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsNullTarget(this Envoy envoy)
+        {
+            return envoy != null && envoy.FullBindingKeywords.Any(keyword => keyword.ToString() == TargetScopeService.NullTargetKeyword);
         }
 
         /// <summary>

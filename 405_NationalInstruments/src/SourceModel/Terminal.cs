@@ -5,7 +5,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A terminal of an element: its identifier among its owner's terminals, and its documentation.
     /// </summary>
-    public abstract class Terminal : Content
+    public abstract partial class Terminal : Content
     {
         private string _terminalIdentifier = string.Empty;
 

@@ -41,6 +41,20 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Makes a change that follows another (309's instance data entries follow their dictionary) as
+        /// <see cref="TransactWhenPossible"/> does: nested in the open transaction when there is one, so that it is undone
+        /// and recommitted with it, else in a transaction of its own, or after an undo or redo that is replaying.
+        /// </summary>
+        /// <param name="transactionManager">The transaction manager.</param>
+        /// <param name="description">The description of the transaction.</param>
+        /// <param name="purpose">Its purpose.</param>
+        /// <param name="action">The change.</param>
+        public static void TransactWhenPossibleAndRecommitIfNecessary(this ITransactionManager transactionManager, string description, TransactionPurpose purpose, Action action)
+        {
+            transactionManager.TransactWhenPossible(description, purpose, action);
+        }
+
+        /// <summary>
         /// Makes a size change that a view makes to fit its model (not the user's change) in a transaction of its own
         /// as soon as one may begin: now, or once an undo or redo that is replaying has ended.
         /// </summary>

@@ -396,6 +396,21 @@ namespace NationalInstruments.SourceModel
         /// <returns>The hints.</returns>
         protected virtual TransactionHints TransactionHintsForSymbol(PropertySymbol identifier, object newValue)
         {
+            return Owner is UIModel owner
+                ? owner.TransactionHintsForComponentSymbol(this, identifier, newValue)
+                : TransactionHints.Semantic;
+        }
+
+        /// <summary>
+        /// Gets the transaction hints a change of a component's property is recorded with: the owner's say over the
+        /// changes of its components (a tab item records its page's geometry as visual).
+        /// </summary>
+        /// <param name="component">The component whose property changes.</param>
+        /// <param name="identifier">The property.</param>
+        /// <param name="newValue">The new value.</param>
+        /// <returns>The hints.</returns>
+        protected virtual TransactionHints TransactionHintsForComponentSymbol(UIModel component, PropertySymbol identifier, object newValue)
+        {
             return TransactionHints.Semantic;
         }
 
@@ -483,7 +498,8 @@ namespace NationalInstruments.SourceModel
                     return (IElementPropertySerializer)typeof(PropertySerializers).GetMethod(nameof(PropertySerializers.CreateEnumSerializer))
                         .MakeGenericMethod(e.GetType()).Invoke(null, null);
                 default:
-                    return null;
+                    // Any other value (a range, a colour, a model) is written under the tag of its exported converter.
+                    return PropertyExpressionSerializer.StaticInstance;
             }
         }
     }

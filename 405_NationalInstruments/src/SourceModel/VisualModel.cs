@@ -25,6 +25,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name of the height property.</summary>
         public const string HeightPropertyName = "Height";
 
+        /// <summary>The name of the smallest width (362's gauge, knob and tank models give it their own default).</summary>
+        public const string MinWidthName = "MinWidth";
+
+        /// <summary>The name of the smallest height.</summary>
+        public const string MinHeightName = "MinHeight";
+
         /// <summary>The left position, in the owner's coordinates.</summary>
         public static readonly PropertySymbol LeftSymbol = ExposePropertySymbol<VisualModel>("Left", 0f);
 
@@ -38,10 +44,10 @@ namespace NationalInstruments.SourceModel
         public static readonly PropertySymbol HeightSymbol = ExposePropertySymbol<VisualModel>(HeightPropertyName, 0f);
 
         /// <summary>The smallest width.</summary>
-        public static readonly PropertySymbol MinWidthSymbol = ExposePropertySymbol<VisualModel>("MinWidth", 0f);
+        public static readonly PropertySymbol MinWidthSymbol = ExposePropertySymbol<VisualModel>(MinWidthName, 0f);
 
         /// <summary>The smallest height.</summary>
-        public static readonly PropertySymbol MinHeightSymbol = ExposePropertySymbol<VisualModel>("MinHeight", 0f);
+        public static readonly PropertySymbol MinHeightSymbol = ExposePropertySymbol<VisualModel>(MinHeightName, 0f);
 
         /// <summary>The largest width.</summary>
         public static readonly PropertySymbol MaxWidthSymbol = ExposePropertySymbol<VisualModel>("MaxWidth", float.PositiveInfinity);
@@ -233,6 +239,14 @@ namespace NationalInstruments.SourceModel
         {
             get => ImmediateValueOrDefault<bool>(VisibleSymbol);
             set => SetOrReplaceImmediateValue(VisibleSymbol, value);
+        }
+
+        /// <summary>Gets or sets whether the element's value is captured with the panel's data (a control's capture
+        /// setting: 362's tab control and 309's value class model hand it on).</summary>
+        public bool IncludeInCapture
+        {
+            get => ImmediateValueOrDefault<bool>(IncludeInCaptureSymbol);
+            set => SetOrReplaceImmediateValue(IncludeInCaptureSymbol, value);
         }
 
         /// <summary>Gets or sets whether the label is linked to the element's name.</summary>

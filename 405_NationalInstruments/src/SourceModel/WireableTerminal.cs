@@ -29,6 +29,12 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <inheritdoc />
+        protected override SMPoint GetHotspot()
+        {
+            return Hotspot;
+        }
+
         /// <summary>Gets or sets whether the terminal is shown (and can be wired).</summary>
         public virtual bool Visible
         {

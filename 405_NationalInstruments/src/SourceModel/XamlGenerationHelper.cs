@@ -85,6 +85,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Called when the model's element is placed in a data template (an array's or cluster's element); nothing by default.
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="xaml">The model's element.</param>
+        /// <param name="context">The generation context.</param>
+        public virtual void OnAddingToDataTemplate(UIModel model, TypelessXamlElement xaml, XamlGenerationContext context)
+        {
+        }
+
+        /// <summary>
         /// Gets the attribute a property of the model is written to; by default the control's property of the same name.
         /// </summary>
         /// <param name="model">The model.</param>

@@ -3,7 +3,6 @@ namespace NationalInstruments.Comparison.Matching
     #region Using Directives...
     using NationalInstruments.Comparison;
     using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
-    using NationalInstruments.Comparison.Implementation;
     using NationalInstruments.Restricted;
     using NationalInstruments.Restricted.Comparison.Matching;
     using NationalInstruments.SourceModel;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
-using NationalInstruments.Comparison.CompareEngine.Shared;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 

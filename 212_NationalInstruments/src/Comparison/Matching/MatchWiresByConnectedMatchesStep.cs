@@ -111,11 +111,11 @@ namespace NationalInstruments.Comparison.Matching
 						// comparison gave.
 						if (wireableWrapperSource.SpecificConnectable is NationalInstruments.SourceModel.IVerticalGrowNode && matchedWireableWrapperTarget.SpecificConnectable is NationalInstruments.SourceModel.IVerticalGrowNode)
 						{
-							score = targetConnection.Direction == SourceModel.Direction.Output ? OutputConnectedMatchScoreByHospot : InputConnectedMatchScoreByHospot;
+							score = targetConnection.Direction == NationalInstruments.SourceModel.Direction.Output ? OutputConnectedMatchScoreByHospot : InputConnectedMatchScoreByHospot;
 						}
 						else
 						{
-							if (targetConnection.Direction == SourceModel.Direction.Input)
+							if (targetConnection.Direction == NationalInstruments.SourceModel.Direction.Input)
 							{
 								// With neither the same hotspots nor the fallback match, the score
 								// is 0 but is still passed on, plus 5 if the owners match.
@@ -129,7 +129,7 @@ namespace NationalInstruments.Comparison.Matching
 							}
 						}
 
-						score = foundTargetContentWrapper != null && foundTargetContentWrapper.Identifier.Equals(targetConnectedContentWrapper.Owner.Identifier)
+						score = foundTargetContentWrapper != null && foundTargetContentWrapper.Identifier.Equals((targetConnectedContentWrapper.Owner as ContentWrapper)?.Identifier)
 							? score + MatchedOwnerMatchScore
 							: score;
 

@@ -1,3 +1,4 @@
+using NationalInstruments.Linking;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -37,12 +38,12 @@ namespace NationalInstruments.Comparison.SourceModel
         {
             // Example: an Offset of (5, -3) moves a node whose bounds start at (10, 20) to start
             // at (15, 17).
-            configurableNode.Bounds = configurableNode.Bounds.OffsetBy(Offset);
+            configurableNode.Bounds = configurableNode.Bounds.Offseted(Offset);
         }
 
         public void VisitNode(Node node)
         {
-            node.Bounds = node.Bounds.OffsetBy(Offset);
+            node.Bounds = node.Bounds.Offseted(Offset);
         }
 
         public void VisitSourceFile(SourceFileBase sourceFile)
@@ -63,12 +64,12 @@ namespace NationalInstruments.Comparison.SourceModel
 
         public void VisitStructure(Structure structure)
         {
-            structure.Bounds = structure.Bounds.OffsetBy(Offset);
+            structure.Bounds = structure.Bounds.Offseted(Offset);
         }
 
         public void VisitDiagram(Diagram diagram)
         {
-            diagram.Bounds = diagram.Bounds.OffsetBy(Offset);
+            diagram.Bounds = diagram.Bounds.Offseted(Offset);
         }
 
         public void VisitBorderNode(BorderNode borderNode)
@@ -94,7 +95,7 @@ namespace NationalInstruments.Comparison.SourceModel
 
         public void VisitRootDiagram(RootDiagram rootDiagram)
         {
-            rootDiagram.Bounds = rootDiagram.Bounds.OffsetBy(Offset);
+            rootDiagram.Bounds = rootDiagram.Bounds.Offseted(Offset);
         }
 
         public void VisitTargetScope(ITargetScope scope)
@@ -166,7 +167,7 @@ namespace NationalInstruments.Comparison.SourceModel
 
         public void VisitSimpleStructure(SimpleStructure simpleStructure)
         {
-            simpleStructure.Bounds = simpleStructure.Bounds.OffsetBy(Offset);
+            simpleStructure.Bounds = simpleStructure.Bounds.Offseted(Offset);
         }
 
         public void VisitNodeTerminal(NodeTerminal nodeTerminal)
@@ -183,13 +184,13 @@ namespace NationalInstruments.Comparison.SourceModel
         {
            // Shifts ListViewIconCrop, the rectangle GetBoundsVisitor reports for icons, so the two
            // visitors stay consistent.
-           icon.ListViewIconCrop = icon.ListViewIconCrop.OffsetBy(Offset);
+           icon.ListViewIconCrop = icon.ListViewIconCrop.Offseted(Offset);
         }
 
         public void VisitDiagramDecoration(DiagramDecoration decoration)
         {
             // InternalBounds is moved to match what GetBoundsVisitor reads for decorations.
-            decoration.InternalBounds = decoration.InternalBounds.OffsetBy(Offset);
+            decoration.InternalBounds = decoration.InternalBounds.Offseted(Offset);
         }
     }
 }

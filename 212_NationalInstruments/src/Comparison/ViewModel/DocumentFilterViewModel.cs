@@ -9,7 +9,6 @@ using System.Windows.Input;
 using NationalInstruments.Comparison.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Comparison;
-using NationalInstruments.Restricted.Comparison.CompareEngine.UI.Commands;
 using NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Filter;
 using NationalInstruments.Restricted.Comparison.ViewModel;
 using NationalInstruments.Restricted.Comparison.ViewModel.Preferences;

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System.Collections.Generic;
 using NationalInstruments.Comparison.Shell;
 using NationalInstruments.Restricted.Comparison;

@@ -199,7 +199,7 @@ namespace NationalInstruments.ComponentEditor.Design
 
             // The version is bumped only once a job is queued, so a rejected or duplicate build
             // request does not consume a version number.
-            ComponentCommandUtilities.AutoIncrementBuildVersion(NationalInstruments.ComponentEditor.SourceModel.BuildSpecificationExtensions.GetComponentDefinition(configReference));
+            ComponentCommandUtilities.AutoIncrementBuildVersion(NationalInstruments.MocCommon.Components.SourceModel.BuildSpecificationExtensions.GetComponentDefinition(configReference));
             buildableComponentSubtype.Build(configReference, cancellationTokenSource.Token, progressToken);
             // A completed token is not enough; the envoy is also checked for build or compile
             // errors before success is reported.
@@ -303,7 +303,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             progressToken.Progressed += (sender, eventArgs) =>
             {
-                if (!(eventArgs is ProgressToken.ProgressTokenEventArgs progressTokenEventArgs))
+                if (!(eventArgs is ProgressTokenEventArgs progressTokenEventArgs))
                 {
                     return;
                 }

@@ -12,7 +12,6 @@ using NationalInstruments.ProjectExplorer;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.UI;
 
 namespace NationalInstruments.ComponentEditor.Design
 {

@@ -22,6 +22,7 @@ using NationalInstruments.Design;
 using NationalInstruments.ComponentEditor.SourceModel;
 using System;
 using ResourceStrings = NationalInstruments.ComponentEditor.Resources.LocalizedStrings;
+using ComponentsResourceStrings = NationalInstruments.MocCommon.Components.Resources.LocalizedStrings;
 using System.Windows.Shell;
 using System.Threading.Tasks;
 using System.ComponentModel.Composition;
@@ -236,17 +237,15 @@ namespace NationalInstruments.ComponentEditor.Design
       private static void AddProgressedHandler(ProgressToken progressToken, IJobCollection jobCollection,
          IBuildQueueJob job)
       {
-         // Only a Canceled progress event reaches the queue. Other progress types and events
-         // without ProgressTokenEventArgs are ignored, so cancelling the token is how the queued
-         // job gets cancelled.
-         progressToken.Progressed += delegate (object sender, EventArgs eventArgs)
+         // Only a Canceled progress event reaches the queue. Other progress types are ignored, so
+         // cancelling the token is how the queued job gets cancelled.
+         progressToken.Progressed += delegate (object sender, ProgressTokenEventArgs args)
          {
-            var args = eventArgs as ProgressToken.ProgressTokenEventArgs;
             if (args == null) { return; }
 
-            if (args.ProgressType == ProgressToken.ProgressType.Canceled)
+            if (args.ProgressType == ProgressType.Canceled)
             {
-               jobCollection.CancelJob(job.BuildQueueJobId);
+               jobCollection.CancelJob(job);
             }
          };
       }
@@ -548,17 +547,17 @@ namespace NationalInstruments.ComponentEditor.Design
 
             //This string has to be localized since it already contains some punctuation that we don't want to translate.
             string failedRunError = string.Format(CultureInfo.CurrentCulture,
-               ResourceStrings.Error_FailedToRun, ExceptionLocalizer.GetUserVisibleMessage(ex.InnerException));
+               ComponentsResourceStrings.Error_FailedToRun, ExceptionLocalizer.GetUserVisibleMessage(ex.InnerException));
 
-            ShowErrorDialog(ResourceStrings.RunCommandExceptionDialogCaption, failedRunError, site);
+            ShowErrorDialog(ComponentsResourceStrings.RunCommandExceptionDialogCaption, failedRunError, site);
             return false;
          }
          catch (Exception ex) when (ex.ShouldExceptionBeCaught())
          {
             string failedRunExceptionText = string.Format(CultureInfo.CurrentCulture,
-               ResourceStrings.Error_FailedToRun, ExceptionLocalizer.GetUserVisibleMessage(ex));
+               ComponentsResourceStrings.Error_FailedToRun, ExceptionLocalizer.GetUserVisibleMessage(ex));
 
-            ShowErrorDialog(ResourceStrings.RunCommandExceptionDialogCaption, failedRunExceptionText, site);
+            ShowErrorDialog(ComponentsResourceStrings.RunCommandExceptionDialogCaption, failedRunExceptionText, site);
             return false;
          }
          return false;
@@ -703,14 +702,14 @@ namespace NationalInstruments.ComponentEditor.Design
                {
                   //This string has to be localized since it already contains some punctuation that we don't want to translate.
                   string failedRunError = string.Format(CultureInfo.CurrentCulture,
-                     ResourceStrings.Error_FailedToDebug, ExceptionLocalizer.GetUserVisibleMessage(ex.InnerException));
-                  ShowErrorDialog(ResourceStrings.DebugCommandExceptionDialogCaption, failedRunError, site);
+                     ComponentsResourceStrings.Error_FailedToDebug, ExceptionLocalizer.GetUserVisibleMessage(ex.InnerException));
+                  ShowErrorDialog(ComponentsResourceStrings.DebugCommandExceptionDialogCaption, failedRunError, site);
                }
                catch (Exception ex) when (ex.ShouldExceptionBeCaught())
                {
                   string failedRunExceptionText = string.Format(CultureInfo.CurrentCulture,
-                     ResourceStrings.Error_FailedToDebug, ExceptionLocalizer.GetUserVisibleMessage(ex));
-                  ShowErrorDialog(ResourceStrings.DebugCommandExceptionDialogCaption, failedRunExceptionText, site);
+                     ComponentsResourceStrings.Error_FailedToDebug, ExceptionLocalizer.GetUserVisibleMessage(ex));
+                  ShowErrorDialog(ComponentsResourceStrings.DebugCommandExceptionDialogCaption, failedRunExceptionText, site);
                }
             }
          }

@@ -108,7 +108,7 @@ namespace NationalInstruments.ComponentEditor.Design
     /// <summary>
     /// Gets the primary edit control's viewmodel
     /// </summary>
-    public DistributionEditorViewModel DistributionEditorViewModel
+    internal DistributionEditorViewModel DistributionEditorViewModel
     {
       get
       {

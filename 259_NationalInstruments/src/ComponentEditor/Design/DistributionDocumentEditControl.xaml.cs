@@ -376,7 +376,7 @@ namespace NationalInstruments.ComponentEditor.Design
         /// <summary>
         /// Gets the view model.
         /// </summary>
-        public DistributionEditorViewModel ViewModel => (DistributionEditorViewModel)base.ViewModel;
+        internal DistributionEditorViewModel ViewModel => (DistributionEditorViewModel)base.ViewModel;
 
         /// <inheritdoc />
         protected override IDesignerToolViewModel CreateDefaultTool()

@@ -71,7 +71,7 @@ namespace NationalInstruments.ComponentEditor.Design
         public override ICommandEx AddButtonCommand { get { return null; } }
 
         /// <inheritdoc/>
-        public override FilteredTreeViewDialogViewModel CreateAddDialogViewModel(DocumentEditSite editSite, DistributionDefinition distribution)
+        public override FilteredTreeViewDialogViewModel CreateAddDialogViewModel(DocumentEditSite editSite, DistributionViewModel distribution)
         {
             // Together with a null AddButtonCommand, this group offers no way to add items.
             return null;

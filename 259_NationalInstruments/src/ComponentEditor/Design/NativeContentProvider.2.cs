@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
 using NationalInstruments.FeatureToggles;
+using CompilerFeatureToggles = NationalInstruments.FeatureToggles.CompilerFeatureToggles; // the one this file imports; the project also imports Restricted.FeatureToggles, which holds another
 using NationalInstruments.Shell;
 using System;
 using System.ComponentModel.Composition;

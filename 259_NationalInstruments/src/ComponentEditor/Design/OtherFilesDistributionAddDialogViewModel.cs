@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.ComponentEditor.SourceModel;
@@ -23,7 +24,7 @@ namespace NationalInstruments.ComponentEditor.Design
     {
         #region Construction
 
-        public OtherFilesDistributionAddDialogViewModel(DocumentEditSite site, DistributionDefinition distribution)
+        public OtherFilesDistributionAddDialogViewModel(DocumentEditSite site, DistributionViewModel distribution)
             : base(site, distribution)
         {
         }
@@ -70,6 +71,22 @@ namespace NationalInstruments.ComponentEditor.Design
 
             // No asynchronous work is done; the list is returned as an already completed task.
             return Task.FromResult(items.AsEnumerable());
+        }
+
+        /// <summary>
+        /// Each chosen file is added by its name, with the member content type of its item, in the order chosen.
+        /// </summary>
+        /// <returns>The members added.</returns>
+        protected override IEnumerable<Element> UpdateItemsInDistribution()
+        {
+            var addedMembers = new List<Element>();
+            foreach (var addableItem in SelectedLeafItems)
+            {
+                var initializationInfo = DistributionMemberContentTypeInitializationInfo.Create(Project.Host, Distribution, addableItem.Name);
+                initializationInfo.MemberContentTypeId = XName.Get(addableItem.MemberContentTypeId);
+                addedMembers.Add(Distribution.AddItemToDistribution(initializationInfo));
+            }
+            return addedMembers;
         }
 
         #endregion

@@ -51,7 +51,7 @@ namespace NationalInstruments.ComponentEditor.Design
         /// <summary>
         /// Create the view model for the Add Other Files dialog.
         /// </summary>
-        public override FilteredTreeViewDialogViewModel CreateAddDialogViewModel(DocumentEditSite editSite, DistributionDefinition distribution)
+        public override FilteredTreeViewDialogViewModel CreateAddDialogViewModel(DocumentEditSite editSite, DistributionViewModel distribution)
         {
             // The dialog marks files already among this distribution's other-file members as
             // unchangeable. It also uses this group's UniqueId to pick the per-extension item

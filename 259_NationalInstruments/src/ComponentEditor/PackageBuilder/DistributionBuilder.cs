@@ -29,9 +29,8 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
     ///<summary>
     /// Builds a distribution
     ///</summary>
-    public partial class DistributionBuilder : IServiceAggregator
+    public partial class DistributionBuilder : IServiceAggregator, NationalInstruments.MocCommon.Distributions.DistributionBuild.IDistributionBuildErrorsProvider, IDistributionBuildArtifactsRecorder
     {
-        private readonly IDistributionBuildStrategy _distributionBuildStrategy;
         private TemporaryScriptingContext _scriptingContext;
         private readonly HashSet<string> _errors;
         private readonly HashSet<string> _memberErrors;
@@ -47,10 +46,9 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         ///</summary>
         /// <param name="distributionDefinition">The <see cref="DistributionDefinition"/> to build</param>
         /// <param name="outputStrategy">Where to output the build</param>
-        /// <param name="distributionBuildStrategy">Supplies the build behavior</param>
         /// <param name="cancellationToken">The cancellation token that controls cancelling the build</param>
         /// <param name="progressToken">The progress token that controls building status</param>
-        public DistributionBuilder(DistributionDefinition distributionDefinition, IDistributionOutputStrategy outputStrategy, IDistributionBuildStrategy distributionBuildStrategy, CompileCancellationToken cancellationToken, ProgressToken progressToken)
+        public DistributionBuilder(DistributionDefinition distributionDefinition, IDistributionOutputStrategy outputStrategy, CompileCancellationToken cancellationToken, ProgressToken progressToken)
         {
             Verifier.VerifyArgumentIsNotNull(cancellationToken, nameof(cancellationToken));
             Verifier.VerifyArgumentIsNotNull(progressToken, nameof(progressToken));
@@ -67,7 +65,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             DistributionOutputStrategy = outputStrategy;
             DistributionDefinition = distributionDefinition;
             DistributionEnvoy = distributionDefinition.ReferencingEnvoy;
-            _distributionBuildStrategy = distributionBuildStrategy;
+            FileIOService = new DistributionBuildFileIOService(this, this, false);
             // Must run after DistributionEnvoy is set, because the lookup reads user settings from
             // the envoy.
             BuildOutputUserSetting = GetBuildOutputUserSetting(distributionDefinition);
@@ -111,6 +109,53 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             }
         }
 
+        /// <summary>
+        /// Runs the build steps phase by phase over one build state that holds this builder and its services:
+        /// the definition's validation, each member content type's steps for its members, the addon and the
+        /// output strategy's own steps. Old output in the same directory is removed first.
+        /// </summary>
+        private async Task<DistributionBuildOutput> BuildCoreAsync()
+        {
+            var state = new DistributionBuildState();
+            state.SetHost(Host);
+            state.SetCancellationToken(CancellationToken);
+            state.SetProgressToken(ProgressToken);
+            state.SetDistributionBuilder(this);
+            state.SetBuildErrorsProvider(this);
+            state.SetBuildArtifactsRecorder(this);
+            state.SetFileIOService(FileIOService);
+            var scriptingTargetProvider = new DistributionScriptingTargetProvider(Host);
+            state.SetScriptingTargetProvider(scriptingTargetProvider);
+            bool canceled = false;
+            try
+            {
+                DeleteOldBuildOutput(DistributionDefinition, BuildOutputUserSetting);
+                DistributionOutputStrategy.SetupBuildState(state);
+                var scheduler = new DistributionBuildStepScheduler();
+                scheduler.Add(new ValidateDefinitionDistributionBuildStep(DistributionOutputStrategy));
+                foreach (var membersOfType in DistributionDefinition.MemberItems.GroupBy(member => member.GetDistributionMemberContentType()))
+                {
+                    scheduler.Add(membersOfType.Key.GenerateBuildSteps(this, membersOfType.ToList()));
+                }
+                scheduler.Add(new GenerateAddonDistributionBuildStep());
+                scheduler.Add(DistributionOutputStrategy.GenerateBuildSteps(state));
+                await scheduler.ExecuteAsync(DistributionBuildPhases.EnumerateBuildPhases(), state);
+            }
+            catch (DistributionBuildAbortedDueToErrorException)
+            {
+            }
+            catch (OperationCanceledException)
+            {
+                canceled = true;
+            }
+            finally
+            {
+                await scriptingTargetProvider.DisposeScriptingTargetAsync();
+                ReportErrors();
+            }
+            return new DistributionBuildOutput(DistributionDefinition.OutputDirectory, Errors, MemberErrors, canceled || CancellationToken.IsCancellationRequested);
+        }
+
         private ILockedSourceFile KeepDistributionLoadedAsync()
         {
             return DistributionEnvoy.GetReferencedFileService().KeepReferencedFileInMemory();
@@ -134,7 +179,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 ProgressToken.MarkCanceled();
                 return;
             }
-            ProgressToken.MarkTaskFinished(new ProgressToken.TaskId(taskDescription, qualifiedNameForTaskItem));
+            ProgressToken.MarkTaskFinished(new ProgressTaskId(taskDescription, qualifiedNameForTaskItem));
         }
 
         /// <summary>
@@ -200,9 +245,14 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         public ICompositionHost Host => DistributionDefinition?.Host;
 
         /// <summary>
-        /// The directory to which files are built, if an override is needed
+        /// The file operations of the build: errors go to this builder, written files to its artifact list.
         /// </summary>
-        public string GetBasePayloadDirectory(IDistributionMemberContent distributionMember) => DistributionOutputStrategy.GetBasePayloadDirectory(this, distributionMember);
+        public IDistributionBuildFileIOService FileIOService { get; }
+
+        /// <summary>
+        /// The files and directories recorded as this build's output.
+        /// </summary>
+        public IEnumerable<string> BuildArtifacts => BuildOutputUserSetting.BuiltArtifacts;
 
         /// <summary>
         /// Errors that occurred in the distribution builder.
@@ -249,6 +299,25 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 }
             }
         }
+
+        /// <summary>
+        /// Property used to check if any member errors occurred during a build.
+        /// </summary>
+        public bool HasMemberErrors
+        {
+            get
+            {
+                lock (_thisLock)
+                {
+                    return !_memberErrors.IsEmpty();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets the errors of the build: the builder keeps them itself.
+        /// </summary>
+        public NationalInstruments.MocCommon.Distributions.DistributionBuild.IDistributionBuildErrorsProvider ErrorsProvider => this;
 
         /// <summary>
         /// Component editor level cancellation token.
@@ -692,7 +761,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
 		/// </summary>
 		public TemporaryBuildDirectory CreateTemporaryDirectory(string baseDirectory)
         {
-            return new TemporaryBuildDirectory(this, baseDirectory);
+            return new TemporaryBuildDirectory(FileIOService, baseDirectory);
         }
 
         /// <summary>

@@ -18,19 +18,19 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         /// failed write aborts the build instead of producing an incomplete package.
         /// </summary>
         internal static async Task GenerateNipkgAsync(
-            DistributionBuilder distributionBuilder,
+            DistributionBuildState state,
             string packageSourceDirectory,
             string baseOutputDirectory)
         {
-            GenerateDebianBinaryFile(packageSourceDirectory, distributionBuilder);
-            distributionBuilder.ThrowIfErrorsOrCanceled();
+            GenerateDebianBinaryFile(packageSourceDirectory, state.GetFileIOService());
+            state.ThrowIfErrorsOrCanceled();
 
             NationalInstruments.PackageManagement.PackageManagerWrapper velleviaWrapper =
-                distributionBuilder.Host.GetSharedExportedValue<NationalInstruments.PackageManagement.PackageManagerWrapper>();
+                state.GetHost().GetSharedExportedValue<NationalInstruments.PackageManagement.PackageManagerWrapper>();
 
             // The builder's own cancellation token is translated into a System token for the
             // packer; the translator is disposed once packing ends.
-            using (var token = distributionBuilder.CancellationToken.AllocateSystemTokenTranslator())
+            using (var token = state.GetCancellationToken().AllocateSystemTokenTranslator())
             {
                 try
                 {
@@ -40,33 +40,34 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 {
                     // Only packer execution failures become a user-visible build error; any other
                     // exception propagates to the caller.
-                    distributionBuilder.AddErrorAndAbortBuild(exception.UserVisibleErrorMessage);
+                    state.GetBuildErrorsProvider().AddErrorAndAbortBuild(exception.UserVisibleErrorMessage);
                 }
             }
         }
 
-        private static void GenerateDebianBinaryFile(string directory, DistributionBuilder distributionBuilder)
+        private static void GenerateDebianBinaryFile(string directory, IDistributionBuildFileIOService fileIOService)
         {
             string debianBinaryFilePath = NationalInstruments.Core.IO.LongPath.Combine(directory, "debian-binary");
             // The debian-binary file holds only the format version line "2.0" with a trailing
             // newline; an existing file is not overwritten.
-            distributionBuilder.WriteToFile(debianBinaryFilePath, "2.0\n", shouldOverwiteIfExists: false);
+            fileIOService.WriteToFile(debianBinaryFilePath, "2.0\n", false);
         }
 
         /// <summary>
         /// Builds the control file while holding the model read lock, so every field comes from one
         /// consistent view of the definition.
         /// </summary>
-        public static void GenerateControlFile(DistributionDefinition distributionDefinition, string directory)
+        public static Task GenerateControlFileAsync(DistributionDefinition distributionDefinition, IDistributionBuildFileIOService fileIOService, string directory)
         {
+            string controlFileText;
             using (distributionDefinition.AcquireModelReadLock())
             {
-                SourceModel.DistributionOutput distributionOutput = distributionDefinition.DistributionOutput;
+                DistributionOutput distributionOutput = distributionDefinition.DistributionOutput;
                 StringBuilder controlBuilder = new StringBuilder();
                 AppendControlFileLine(
                     controlBuilder,
                     "Package",
-                    VelleviaPackageDistributionOutputTypeBaseHelpers.GetVelleviaPackageName(distributionOutput));
+                    VelleviaDistributionOutputTypeHelpers.GetVelleviaPackageName(distributionOutput));
                 AppendControlFileLine(
                     controlBuilder,
                     "Version",
@@ -74,21 +75,21 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 AppendControlFileLine(
                     controlBuilder,
                     "Section",
-                    PackageBuilder.PackageBuildHelpers.GetDistributionCategoryStringForControlFile(VelleviaPackageDistributionOutputTypeBaseHelpers.GetDistributionCategory(distributionOutput)));
+                    PackageBuildHelpers.GetDistributionCategoryStringForControlFile(VelleviaDistributionOutputTypeHelpers.GetDistributionCategory(distributionOutput)));
                 // StoreProduct is "yes" only when the output type allows the store-product
                 // property and that property is set; otherwise the stored value is ignored.
                 AppendControlFileLine(
                     controlBuilder,
                     "XB-StoreProduct",
                     PackageManagement.PackageAttributeKey.BoolToDebianValue(
-                        distributionOutput.IsAttachedPropertyAllowed(NationalInstruments.ComponentEditor.SourceModel.VelleviaPackageDistributionOutputType.IsStoreProductPropertySymbol)
+                        distributionOutput.IsAttachedPropertyAllowed(NationalInstruments.MocCommon.Distributions.SourceModel.VelleviaPackageDistributionOutputType.IsStoreProductPropertySymbol)
                         && distributionOutput.GetIsStoreProduct()));
                 // Infrastructure packages are marked not user visible; IsUserVisible reads this
                 // same attribute back.
                 AppendControlFileLine(
                     controlBuilder,
                     "XB-UserVisible",
-                    PackageManagement.PackageAttributeKey.BoolToDebianValue(VelleviaPackageDistributionOutputTypeBaseHelpers.GetDistributionCategory(distributionOutput) != SourceModel.DistributionCategory.Infrastructure));
+                    PackageManagement.PackageAttributeKey.BoolToDebianValue(VelleviaDistributionOutputTypeHelpers.GetDistributionCategory(distributionOutput) != DistributionCategory.Infrastructure));
                 AppendControlFileLine(
                     controlBuilder,
                     "Priority",
@@ -101,19 +102,19 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                     controlBuilder,
                     "Essential",
                     "no");
-                string provides = VelleviaPackageDistributionOutputTypeBaseHelpers.GetDefaultProvides(distributionDefinition.DistributionOutput);
+                string provides = VelleviaDistributionOutputTypeHelpers.GetDefaultProvides(distributionDefinition.DistributionOutput);
                 AppendControlFileLine(
                     controlBuilder,
                     "Provides",
                     provides.ToLower(System.Globalization.CultureInfo.InvariantCulture));
 
-                string maintainername = VelleviaPackageDistributionOutputTypeBaseHelpers.GetMaintainerName(distributionOutput);
-                string maintainermail = VelleviaPackageDistributionOutputTypeBaseHelpers.GetMaintainerEmail(distributionOutput);
+                string maintainername = VelleviaDistributionOutputTypeHelpers.GetMaintainerName(distributionOutput);
+                string maintainermail = VelleviaDistributionOutputTypeHelpers.GetMaintainerEmail(distributionOutput);
                 AppendControlFileLine(
                     controlBuilder,
                     "Maintainer",
                     maintainername + " <" + maintainermail + ">");
-                string homepage = VelleviaPackageDistributionOutputTypeBaseHelpers.GetHomepage(distributionOutput);
+                string homepage = VelleviaDistributionOutputTypeHelpers.GetHomepage(distributionOutput);
                 // Homepage and DisplayName are optional fields and are left out entirely when
                 // empty, rather than written with no value.
                 if (!string.IsNullOrEmpty(homepage))
@@ -123,7 +124,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                         "Homepage",
                         homepage);
                 }
-                string packageDisplayName = VelleviaPackageDistributionOutputTypeBaseHelpers.GetPackageDisplayName(distributionOutput);
+                string packageDisplayName = VelleviaDistributionOutputTypeHelpers.GetPackageDisplayName(distributionOutput);
                 if (!string.IsNullOrEmpty(packageDisplayName))
                 {
                     AppendControlFileLine(
@@ -144,18 +145,18 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                 // The EULA packages are joined with ", " and no trailing separator: the loop stops
                 // one item early and the last name ends the line. With three EULAs the result is
                 // "a, b, c".
-                List<SourceModel.IDistributionMemberContent> eulaMemberItems = distributionDefinition.MemberItems.Where(m => m.MemberContentTypeId == "Eula").ToList();
+                List<IDistributionMemberContent> eulaMemberItems = distributionDefinition.MemberItems.Where(m => m.MemberContentTypeId == "Eula").ToList();
                 if (eulaMemberItems.Count > 0)
                 {
                     controlBuilder.Append("XB-Eula: ");
                     int i = 0;
                     for (; i < eulaMemberItems.Count - 1; ++i)
                     {
-                        SourceModel.IDistributionMemberContent eulaMemberItem = eulaMemberItems[i];
-                        controlBuilder.Append(eulaMemberItem.GetEulaPackageName());
+                        IDistributionMemberContent eulaMemberItem = eulaMemberItems[i];
+                        controlBuilder.Append(PackageBuildHelpers.GetEulaPackageName(eulaMemberItem));
                         controlBuilder.Append(", ");
                     }
-                    controlBuilder.AppendLine(eulaMemberItems[i].GetEulaPackageName());
+                    controlBuilder.AppendLine(PackageBuildHelpers.GetEulaPackageName(eulaMemberItems[i]));
                 }
 
                 // Required, Recommended and Suggested dependencies each get their own field. Each
@@ -174,11 +175,19 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                     "Suggests",
                     dependencies.Where(dep => dep.RequirementType == NationalInstruments.SourceModel.DistributionDependencyRequirementType.Suggested));
 
-                using (var writer = new System.IO.StreamWriter(NationalInstruments.Core.IO.LongPath.EnsureLongPathCompatible(NationalInstruments.Core.IO.LongPath.Combine(directory, "control")), false))
-                {
-                    writer.Write(controlBuilder.ToString());
-                }
+                controlFileText = controlBuilder.ToString();
             }
+            return fileIOService.WriteToFileAsync(NationalInstruments.Core.IO.LongPath.Combine(directory, "control"), controlFileText, false);
+        }
+
+        /// <summary>
+        /// The packages this build wrote: the recorded artifacts that are package files.
+        /// </summary>
+        public static IEnumerable<string> GetBuiltVelleviaPackagePaths(IDistributionBuildArtifactsRecorder artifactsRecorder)
+        {
+            return artifactsRecorder.BuildArtifacts
+                .Where(path => string.Equals(NationalInstruments.Core.IO.LongPath.GetExtension(path), ".nipkg", StringComparison.OrdinalIgnoreCase))
+                .ToList();
         }
 
         private static void AppendControlFileLine(StringBuilder controlBuilder, string key, string value)
@@ -224,7 +233,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             // so the field always has a value.
             if (string.IsNullOrWhiteSpace(distributionDefinition.Description))
             {
-                AppendControlFileLine(controlBuilder, "Description", VelleviaPackageDistributionOutputTypeBaseHelpers.GetDefaultProvides(distributionDefinition.DistributionOutput));
+                AppendControlFileLine(controlBuilder, "Description", VelleviaDistributionOutputTypeHelpers.GetDefaultProvides(distributionDefinition.DistributionOutput));
             }
             else
             {
@@ -289,7 +298,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         }
 
         public static Task GenerateInstructionsFileAsync(
-            DistributionBuilder distributionBuilder,
+            DistributionBuildState state,
             VelleviaPackageInstructions instructions,
             string directory)
         {
@@ -297,7 +306,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             // a completed task is returned and no file is created.
             if (instructions.AnyElements)
             {
-                var scheduler = distributionBuilder.Host.GetSharedExportedValue<NationalInstruments.Core.IScheduledActivityManager>();
+                var scheduler = state.GetHost().GetSharedExportedValue<NationalInstruments.Core.IScheduledActivityManager>();
                 var writer = new VelleviaPackageInstructionsFileWriter(instructions);
                 return writer.WriteFileInDirectoryAsync(directory, scheduler);
             }

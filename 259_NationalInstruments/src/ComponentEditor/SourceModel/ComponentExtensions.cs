@@ -19,6 +19,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.MocCommon.Licensing;
+using LicenseDefinition = NationalInstruments.MocCommon.Components.SourceModel.LicenseDefinition; // the component's own (390), which its licensing envoy holds; 309's MocCommon.Licensing one has the same name
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.MocCommon.Components.Compiler;
 using NationalInstruments.Restricted;
@@ -31,7 +32,9 @@ using NationalInstruments.SourceModel.Persistence;
 namespace NationalInstruments.ComponentEditor.SourceModel
 {
     /// <summary>
-    /// Extensions methods for the ComponentDefinition envoy type.
+    /// Extensions methods for the ComponentDefinition envoy type. The methods that the newer version's extension classes
+    /// (390's ComponentEnvoyExtensions, ComponentDefinitionExtensions, ComponentConfigurationExtensions, ...) also declare
+    /// with the same parameters are plain static methods here, so that an extension call binds to one of them.
     /// </summary>
     public static class ComponentExtensions
     {
@@ -44,7 +47,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         /// <param name="componentDefinition">The component definition whose component reference will be returned.</param>
         /// <returns>The explicit reference to the given component definition's default version.</returns>
-        public static ComponentConfigurationReference GetOrCreateDefaultComponentConfigurationReference(this ComponentDefinition componentDefinition)
+        public static ComponentConfigurationReference GetOrCreateDefaultComponentConfigurationReference(ComponentDefinition componentDefinition)
         {
             // A reference that exists but is detached or detaching is treated as missing, and a
             // new one is looked up or created.
@@ -116,7 +119,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <param name="licenseVersion">Version number for license. Should be in <version>.<enhancement>.<bugfix> form</param>
         /// <param name="protectSourceFiles">Should all source files be protected when built</param>
         /// <returns>An Envoy for the license.</returns>
-        public static Envoy LicenseComponent(this ComponentDefinition componentDefinition, string licenseFeatureName, string licenseVersion, bool protectSourceFiles)
+        public static Envoy LicenseComponent(ComponentDefinition componentDefinition, string licenseFeatureName, string licenseVersion, bool protectSourceFiles)
         {
             // The licensing envoy is added under the content reference root, and that needs an
             // attached definition.
@@ -148,7 +151,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Protects and licenses the source file. This should be done for all source files that will required to be licensed when deployed to a real-time or embedded target.
         /// </summary>
-        public static void LicenseSourceFile(this ComponentDefinition componentDefinition, ILockedSourceFile lockedSourceFile)
+        public static void LicenseSourceFile(ComponentDefinition componentDefinition, ILockedSourceFile lockedSourceFile)
         {
             // Get the license envoy
             var licensingEnvoy = componentDefinition.GetLicensingEnvoy();
@@ -177,7 +180,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         /// <param name="componentDefinition">The component definition.</param>
         /// <param name="lockedSourceFile">The locked source file.</param>
-        public static void ProtectSourceFile(this ComponentDefinition componentDefinition, ILockedSourceFile lockedSourceFile)
+        public static void ProtectSourceFile(ComponentDefinition componentDefinition, ILockedSourceFile lockedSourceFile)
         {
             // Determine if the source file is protectable
             if (CanDocumentBeProtected(lockedSourceFile.Envoy))
@@ -427,7 +430,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         /// <param name="componentType">Type of component</param>
         /// <returns>Display string indicating the component type</returns>
-        public static string GetComponentDisplayName(this ComponentType componentType)
+        public static string GetComponentDisplayName(ComponentType componentType)
         {
             return
                 componentType == ComponentType.Application ? LocalizedStrings.ComponentBaseType_Application : LocalizedStrings.ComponentBaseType_Library;
@@ -473,7 +476,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// 		C# 4.0 supporting|	Source Code	      | Not Supported
         ///         File
         /// </summary>
-        public static Envoy AddExistingFile(this ComponentDefinition componentDefinition, Envoy parentEnvoy, string filePath, BindingKeyword modelDefinitionType)
+        public static Envoy AddExistingFile(ComponentDefinition componentDefinition, Envoy parentEnvoy, string filePath, BindingKeyword modelDefinitionType)
         {
             return componentDefinition.GetOrCreateDefaultComponentConfigurationReference().AddExistingFile(parentEnvoy, filePath, modelDefinitionType);
         }
@@ -553,7 +556,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Adds a new namespace envoy to a custom parent envoy, which must be a descendent of the original component's
         /// AssociatedEnvoyHierarchyRoot.
         /// </summary>
-        public static Envoy AddNewNamespace(this ComponentDefinition componentDefinition, string name, Envoy parentEnvoy)
+        public static Envoy AddNewNamespace(ComponentDefinition componentDefinition, string name, Envoy parentEnvoy)
         {
             if (parentEnvoy == null)
             {
@@ -580,7 +583,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Used by Component Editor's "Add Namespace" UI, where the namespace should be added at the top level under the root namespace and the user is prompted for a name.
         /// </summary>
-        public static Envoy AddNewNamespaceUnderRootNamespace(this ComponentDefinition componentDefinition, string name)
+        public static Envoy AddNewNamespaceUnderRootNamespace(ComponentDefinition componentDefinition, string name)
         {
             // The hierarchy root is used only when the root namespace is null, and it then passes
             // the check in AddNewNamespace because it is the root namespace.
@@ -604,7 +607,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// This is just the component's AssociatedEnvoyHierarchyRoot, unless the root namespace is not null (which it never should be),
         /// in which case it is the root namespace.
         /// </summary>
-        public static Envoy GetDefaultParentEnvoy(this ComponentDefinition componentDefinition)
+        public static Envoy GetDefaultParentEnvoy(ComponentDefinition componentDefinition)
         {
             return componentDefinition.RootNamespace ?? componentDefinition.AssociatedEnvoyHierarchyRoot;
         }
@@ -793,7 +796,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Gets a list of all descendant envoys.
         /// </summary>
-        public static IEnumerable<Envoy> GetDescendantEnvoysBreadthFirst(this ComponentDefinition componentDefinition)
+        public static IEnumerable<Envoy> GetDescendantEnvoysBreadthFirst(ComponentDefinition componentDefinition)
         {
             using (var lockManager = new SourceModelHierarchyLockingManager())
             {
@@ -821,7 +824,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         /// <param name="componentDefinition">Component to transverse all descendants of to search for referenced file envoys.</param>
         /// <returns>Enumeration of all referenced file envoys descending from a component.</returns>
-        public static IEnumerable<Envoy> GetDescendantReferencedFileEnvoys(this ComponentDefinition componentDefinition)
+        public static IEnumerable<Envoy> GetDescendantReferencedFileEnvoys(ComponentDefinition componentDefinition)
         {
             return componentDefinition.GetDescendantEnvoysBreadthFirst().Where(
                 (Envoy envoy) => envoy.IsReferencedFileEnvoy() && !envoy.IsContentReference());
@@ -844,7 +847,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         /// <param name="componentDefinition">Component to transverse all descendants of to search for source file envoys.</param>
         /// <returns>Enumeration of all source file reference envoys descending from a component.</returns>
-        public static IEnumerable<Envoy> GetDescendantSourceFileEnvoys(this ComponentDefinition componentDefinition)
+        public static IEnumerable<Envoy> GetDescendantSourceFileEnvoys(ComponentDefinition componentDefinition)
         {
             return componentDefinition.GetDescendantEnvoysBreadthFirst().Where(
                 (Envoy envoy) => envoy.IsSourceFileReference());
@@ -856,7 +859,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <param name="componentDefinition">Component to transverse all descendants of to search for source file envoys.</param>
         /// <param name="lockManager">The lock manager to use for the operation.</param>
         /// <returns>Enumeration of all source file reference envoys descending from a component.</returns>
-        public static IEnumerable<Envoy> GetDescendantSourceFileEnvoys(this ComponentDefinition componentDefinition, SourceModelHierarchyLockingManager lockManager)
+        public static IEnumerable<Envoy> GetDescendantSourceFileEnvoys(ComponentDefinition componentDefinition, SourceModelHierarchyLockingManager lockManager)
         {
             return componentDefinition.GetDescendantEnvoysBreadthFirst(lockManager).Where(
                 (Envoy envoy) => envoy.IsSourceFileReference());
@@ -902,7 +905,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Gets a collection of all namescoping envoys beneath this component, breadth-first.
         /// </summary>
-        public static IEnumerable<Envoy> GetDescendantComponentNamespaces(this ComponentDefinition componentDefinition)
+        public static IEnumerable<Envoy> GetDescendantComponentNamespaces(ComponentDefinition componentDefinition)
         {
             using (var lockManager = new SourceModelHierarchyLockingManager())
             {
@@ -942,7 +945,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Gets all component configuration references associated with this configuration, including its references in other environments.
         /// </summary>
         /// <param name="componentConfiguration">ComponentConfiguration</param>
-        public static IEnumerable<ComponentConfigurationReference> GetAllComponentConfigurationReferences(this ComponentConfiguration componentConfiguration)
+        public static IEnumerable<ComponentConfigurationReference> GetAllComponentConfigurationReferences(ComponentConfiguration componentConfiguration)
         {
             var ownedBuildSpecEnvoys = componentConfiguration.ComponentDefinition.ReferencingEnvoy.Project.GetDescendantScopes().Where(scope => scope.IsBuildSpecificationScope());
             foreach (var buildSpecEnvoy in ownedBuildSpecEnvoys)
@@ -983,7 +986,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// the given component name, configuration name, and the build specification's name. Throws an exception if the component subtype
         /// is not a buildable component subtype.
         /// </summary>
-        public static string GetOutputDirectory(this ComponentConfiguration componentConfiguration)
+        public static string GetOutputDirectory(ComponentConfiguration componentConfiguration)
         {
             // Only buildable subtypes have an output folder. Other subtypes throw instead of
             // returning an empty path.
@@ -1039,7 +1042,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Gets the top-most component definition that owns this element (or itself)
         /// </summary>
-        public static Envoy GetOwningComponentDefinitionEnvoy(this Element element)
+        public static Envoy GetOwningComponentDefinitionEnvoy(Element element)
         {
             if (element == null)
             {
@@ -1115,7 +1118,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Determines if component envoy is a ReferencedComponentEnvoy.
         /// </summary>
-        public static bool IsReferencedComponentEnvoy(this Envoy componentEnvoy)
+        public static bool IsReferencedComponentEnvoy(Envoy componentEnvoy)
         {
             // A null envoy returns false instead of throwing.
             return componentEnvoy != null
@@ -1201,7 +1204,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Determines if an envoy is referring to a component (both explicit and default)
         /// </summary>
-        public static bool IsComponentDefinitionEnvoy(this Envoy envoy)
+        public static bool IsComponentDefinitionEnvoy(Envoy envoy)
         {
             // A component counts whether it is referenced directly, through its sparse envoy
             // manager, or through either keyword in the full bindings. This covers both explicit
@@ -1240,7 +1243,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Gets the top-most component definition that owns this element (or if this element is a component).
         /// </summary>
-        public static ComponentDefinition GetSelfOrOwningComponentDefinition(this Element element)
+        public static ComponentDefinition GetSelfOrOwningComponentDefinition(Element element)
         {
             var owningComponent = element.GetSelfOrOwningComponentDefinitionEnvoy();
 
@@ -1256,7 +1259,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         ///  Associated Component Definition of EnvoyToSparseEnvoyManager used to maintain an envoy to component.
         ///  If envoy doesn't correspond to a component associated definition is null.
         /// </summary>
-        public static ComponentDefinition GetAssociatedComponentDefinition(this Envoy envoy)
+        public static ComponentDefinition GetAssociatedComponentDefinition(Envoy envoy)
         {
             Verifier.VerifyArgumentIsNotNull(envoy, nameof(envoy));
 
@@ -1285,7 +1288,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// The application keyword check is finite and will return true only if its an application component subtype.
         /// </note>
         /// <returns>Whether the component type could be determined.</returns>
-        public static bool TryGetComponentTypeUnsafe(this Envoy envoy, out ComponentType componentType)
+        public static bool TryGetComponentTypeUnsafe(Envoy envoy, out ComponentType componentType)
         {
             if (!envoy.IsComponentDefinitionEnvoy())
             {
@@ -1365,7 +1368,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <summary>
         /// Gets the first configuration reference in the build spec that points to the given envoy's owning component definition.
         /// </summary>
-        public static ComponentConfigurationReference GetOwningComponentConfigurationReference(this Envoy envoy)
+        public static ComponentConfigurationReference GetOwningComponentConfigurationReference(Envoy envoy)
         {
             Envoy componentDefinitionEnvoy = envoy.GetSelfOrOwningComponentDefinitionEnvoy();
             var buildSpecDefinition = (BuildSpecificationDefinition)componentDefinitionEnvoy?.GetOwningBuildSpecificationScope()?.Envoy.ReferenceDefinition;
@@ -1382,7 +1385,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Gets the active ComponentConfiguration for a given component definition envoy or one of its envoys.
         /// Returns null if it is not possible for a reference to the default configuration to exist (for example, if the envoy is true-component scoped already).
         /// </summary>
-        public static ComponentConfiguration GetActiveComponentConfiguration(this Envoy envoy)
+        public static ComponentConfiguration GetActiveComponentConfiguration(Envoy envoy)
         {
             Verifier.VerifyArgumentIsNotNull(envoy, nameof(envoy));
             using (envoy.AcquireModelReadLock())

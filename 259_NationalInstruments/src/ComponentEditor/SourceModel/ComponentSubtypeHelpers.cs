@@ -14,6 +14,41 @@ namespace NationalInstruments.ComponentEditor.SourceModel
     public static class ComponentSubtypeHelpers
     {
         /// <summary>
+        /// Whether items of <paramref name="modelDefinitionType"/> can be exported from a component of
+        /// <paramref name="componentSubtype"/>: its semantic properties say so; no subtype allows nothing.
+        /// </summary>
+        public static bool CanBeExported(IComponentSubtype componentSubtype, BindingKeyword modelDefinitionType)
+        {
+            return componentSubtype?.ComponentSubtypeSemanticProperties?.CanBeExported(modelDefinitionType) ?? false;
+        }
+
+        /// <summary>
+        /// Whether items of <paramref name="modelDefinitionType"/> can be top-level items of a component of
+        /// <paramref name="componentSubtype"/>.
+        /// </summary>
+        public static bool CanBeTopLevel(IComponentSubtype componentSubtype, BindingKeyword modelDefinitionType)
+        {
+            return componentSubtype?.ComponentSubtypeSemanticProperties?.CanBeTopLevel(modelDefinitionType) ?? false;
+        }
+
+        /// <summary>
+        /// Whether items of <paramref name="modelDefinitionType"/> can always be included in a component of
+        /// <paramref name="componentSubtype"/>.
+        /// </summary>
+        public static bool CanBeAlwaysIncluded(IComponentSubtype componentSubtype, BindingKeyword modelDefinitionType)
+        {
+            return componentSubtype?.ComponentSubtypeSemanticProperties?.CanBeAlwaysIncluded(modelDefinitionType) ?? false;
+        }
+
+        /// <summary>
+        /// Whether the component of <paramref name="componentEnvoy"/> can be built on its target.
+        /// </summary>
+        public static bool IsBuildableOnCurrentTarget(NationalInstruments.SourceModel.Envoys.Envoy componentEnvoy)
+        {
+            return ComponentEnvoyExtensions.IsBuildableOnCurrentTarget(componentEnvoy);
+        }
+
+        /// <summary>
         /// Gets the component sub types
         /// </summary>
         /// <param name="host"></param>

@@ -22,7 +22,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// Identifies the schema for <see cref="DistributionOutput"/> that verifies its contents when
         /// loaded from disk.
         /// </summary>
-        public const string SchemaUri = ComponentNamespaceSchema.SchemaUri;
+        public const string SchemaUri = ComponentNamespaceSchema.ParsableNamespaceName;
 
         const string ElementName = "DistributionOutput";
 

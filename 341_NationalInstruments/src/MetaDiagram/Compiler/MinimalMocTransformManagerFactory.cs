@@ -1,4 +1,5 @@
 using NationalInstruments.Compiler;
+using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
@@ -26,7 +27,7 @@ namespace NationalInstruments.MetaDiagram.Compiler
 
         public MocTransformManager Create(CompileSpecification compileSpecification,
             DfirRoot sourceDfir,
-            SemanticAnalysis.ISemanticAnalysisTargetInfo semanticAnalysisTargetInfo)
+            ISemanticAnalysisTargetInfo semanticAnalysisTargetInfo)
         {
             var analysisTransforms = CreateSemanticAnalysisTransforms(semanticAnalysisTargetInfo);
             // No code generation transforms are supplied. Only semantic analysis and error
@@ -37,11 +38,11 @@ namespace NationalInstruments.MetaDiagram.Compiler
 
         }
 
-        private IEnumerable<IDfirTransformBase> CreateSemanticAnalysisTransforms(SemanticAnalysis.ISemanticAnalysisTargetInfo semanticAnalysisTargetInfo)
+        private IEnumerable<IDfirTransformBase> CreateSemanticAnalysisTransforms(ISemanticAnalysisTargetInfo semanticAnalysisTargetInfo)
         {
             var semTransforms = new List<IDfirTransformBase>
             {
-                new SemanticAnalysis.SemanticAnalysisTransform(semanticAnalysisTargetInfo, null, null)
+                new SemanticAnalysisTransform(semanticAnalysisTargetInfo, null, null)
             };
 
             // Error reflection is appended after semantic analysis so that it reflects the errors

@@ -8,6 +8,7 @@ using System;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.MetaDiagram.Design
 {

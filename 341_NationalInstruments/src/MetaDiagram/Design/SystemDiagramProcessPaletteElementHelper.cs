@@ -3,21 +3,15 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
-using NationalInstruments.Diagram.Design.Serialization;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Environment.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.Metadata.Design;
-using NationalInstruments.Operation;
 using NationalInstruments.PackageManagement;
 using NationalInstruments.RuntimeSerialization;
-using NationalInstruments.Serialization.Steps;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
-using NationalInstruments.UI;
 
 namespace NationalInstruments.MetaDiagram.Design
 {

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Library.Services;
-using NationalInstruments.MetaDiagram.Design.PlatformCode;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Restricted.SourceModel;
@@ -13,7 +11,6 @@ using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.Design.WindowServices;
 
 namespace NationalInstruments.MetaDiagram.Design
 {

@@ -24,7 +24,7 @@ namespace NationalInstruments.MetaDiagram.SourceModel
         /// </summary>
         /// <param name="content">The content object on which a Palette Item is defined.</param>
         /// <returns>String value for a unique Id.</returns>
-        internal static string GetUniqueId(ISystemModelContent content)
+        internal static string GetUniqueId(this ISystemModelContent content)
         {
             // Content ids and envoy ids share the same prefix, so the suffixes must not collide
             // between the two forms.

@@ -5,7 +5,7 @@ namespace NationalInstruments.MetaDiagram.SourceModel
 {
     internal static class SystemDocumentContent
     {
-        public static bool TryGetSystemDocumentContent<T>(ISystemModelContent content, out T documentContent)
+        public static bool TryGetSystemDocumentContent<T>(this ISystemModelContent content, out T documentContent)
             where T : class, ISystemDocumentContent
         {
             documentContent = null;

@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.SystemManagement
             }
         }
 
-        public async Task<DeploymentResult> DeploySymbolValueUpdateAsync<T>(ISystemModelContent content,
+        public async Task<ResourceChangeDeploymentResult> DeploySymbolValueUpdateAsync<T>(ISystemModelContent content,
             DynamicPropertySymbol<T> symbol, T value)
         {
             var deploymentManager = Host.GetSharedExportedValue<IDeploymentManager>();
@@ -532,7 +532,12 @@ namespace NationalInstruments.Restricted.SystemManagement
         /// <summary>
         /// Event raised when a batch update has been completed
         /// </summary>
-        public event EventHandler BatchHardwareUpdatesCompleted;
+        public event EventHandler<BatchHardwareUpdateEventArgs> BatchHardwareUpdatesCompleted;
+
+        /// <summary>
+        /// The hardware events raised in the batch being run, handed on with its completion.
+        /// </summary>
+        private readonly List<HardwareEventArgs> _batchUpdates = new List<HardwareEventArgs>();
 
         private void OnDiscoveryContentAdded(HardwareAddedEventArgs eventArgs)
         {
@@ -540,6 +545,7 @@ namespace NationalInstruments.Restricted.SystemManagement
             // batch raises no added or modified event.
             if (eventArgs.Hardware.IsRooted())
             {
+                _batchUpdates.Add(eventArgs);
                 HardwareAdded?.Invoke(this, eventArgs);
             }
         }
@@ -548,23 +554,28 @@ namespace NationalInstruments.Restricted.SystemManagement
         {
             if (eventArgs.Hardware.IsRooted())
             {
+                _batchUpdates.Add(eventArgs);
                 HardwareModified?.Invoke(this, eventArgs);
             }
         }
 
         private void OnDiscoveryContentRemoved(HardwareRemovedEventArgs eventArgs)
         {
+            _batchUpdates.Add(eventArgs);
             HardwareRemoved?.Invoke(this, eventArgs);
         }
 
         private void OnDiscoveryContentReparented(HardwareReparentedEventArgs eventArgs)
         {
+            _batchUpdates.Add(eventArgs);
             HardwareReparented?.Invoke(this, eventArgs);
         }
 
         private void OnBatchUpdatesCompleted()
         {
-            BatchHardwareUpdatesCompleted?.Invoke(this, EventArgs.Empty);
+            var updates = _batchUpdates.ToArray();
+            _batchUpdates.Clear();
+            BatchHardwareUpdatesCompleted?.Invoke(this, new BatchHardwareUpdateEventArgs(updates));
         }
 
         private void EnqueueAddedEvent(ISystemModelContent discoveryContent)

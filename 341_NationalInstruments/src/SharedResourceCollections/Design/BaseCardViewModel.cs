@@ -10,7 +10,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DataTypes;
-using NationalInstruments.FuseControlsImplementation;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.Design;
@@ -18,10 +17,10 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SharedResourceCollections;
-using NationalInstruments.MocCommon.Tools;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Core.ValueConverters;
 using Cursor = System.Windows.Input.Cursor;
 
 namespace NationalInstruments.SharedResourceCollections.Design

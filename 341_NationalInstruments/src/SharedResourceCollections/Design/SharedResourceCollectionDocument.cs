@@ -9,7 +9,6 @@ using NationalInstruments.SharedResourceCollections.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Messages;
 
 namespace NationalInstruments.SharedResourceCollections.Design
 {

@@ -13,7 +13,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
         ".grsc", "{1}", 0.77, @"Icons\NationalInstruments.LabVIEW.Resources.ico", true, true, "openDocument {0}",
         @"SharedResourceCollections/Design/Images/Document/ResourceDocument_16x16.xml",
         @"SharedResourceCollections/Design/Images/Document/ResourceDocument_32x32.xml",
-        @"SharedResourceCollections/Design/Images/Document/ResourceDocument_40x40.xml", true, UserAddableState.None, true, false,
+        @"SharedResourceCollections/Design/Images/Document/ResourceDocument_40x40.xml", true, UserAddableState.NotAddable, true, false,
         @"SharedResourceCollections/Design/Images/Document/ResourceDocument_16x16.xml",
         @"SharedResourceCollections/Design/Images/Document/ResourceDocument_32x32.xml", true, false)]
     public class SharedResourceCollectionDocumentType : EnvoyManagerDocumentType

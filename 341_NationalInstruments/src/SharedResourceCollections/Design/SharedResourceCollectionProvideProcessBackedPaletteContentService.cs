@@ -5,7 +5,6 @@ using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.SharedResourceCollections.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemModel.Envoys;
 
 namespace NationalInstruments.SharedResourceCollections.Design

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Attribute;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.SharedResourceCollections.Design;
 using NationalInstruments.Restricted.SystemModel.Envoys;
@@ -14,15 +13,10 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.Restricted.SystemDiagram.Native;
 using System.Collections.Specialized;
 using System.Text;
 using NationalInstruments.CommonModel;
 using NationalInstruments.PlatformFramework.Resources;
-using NationalInstruments.SourceModel.Extensibility;
-using NationalInstruments.STM.Design;
-using NationalInstruments.SystemModel.Native;
-using NationalInstruments.Restricted.SystemModel.Envoys.Native;
 
 namespace NationalInstruments.SharedResourceCollections.Design
 {

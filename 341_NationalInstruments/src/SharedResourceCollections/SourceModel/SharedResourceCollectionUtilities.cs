@@ -67,7 +67,7 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
         /// <summary>
         /// Gets the allowable kinds for adoption into a SRC.
         /// </summary>
-        public static IEnumerable<KindInfo> GetSharedResourceAdoptableKinds(ICompositionHost host)
+        public static IEnumerable<KindInfo> GetSharedResourceAdoptableKinds(this ICompositionHost host)
         {
             var curator = host.GetSharedExportedValue<ICurator>();
             KindInfo kind = curator.GetKind<SharedResourceKind>();

@@ -186,7 +186,7 @@ namespace NationalInstruments.SystemDiagram.Design
 			// "Ctrl" to "CTRL" passes even though a known system has that host name.
 			return _requireUniqueHostName &&
 				   !string.Equals(OriginalHostName, name, StringComparison.InvariantCultureIgnoreCase) &&
-				   RemoteSystemsManager.RemoteSystems.Any(x => string.Equals(x.HostName, name, StringComparison.InvariantCultureIgnoreCase));
+				   RemoteSystemsManager.RemoteSystems.Any(x => string.Equals(x.Hostname, name, StringComparison.InvariantCultureIgnoreCase));
 		}
 
 		private bool IsHostNameInvalid(string name, out string warning)

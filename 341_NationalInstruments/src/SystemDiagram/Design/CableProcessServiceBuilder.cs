@@ -3,6 +3,8 @@ using System.ComponentModel.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Restricted.SystemDiagram.Design;
+using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -1,5 +1,6 @@
 using System.Windows;
 using NationalInstruments.Design;
+using NationalInstruments.Restricted.SystemDiagram.Design;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

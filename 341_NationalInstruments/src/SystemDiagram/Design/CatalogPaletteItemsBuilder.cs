@@ -6,6 +6,7 @@ using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -6,8 +6,8 @@ using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Controls;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

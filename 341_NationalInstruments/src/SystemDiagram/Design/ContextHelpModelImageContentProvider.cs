@@ -7,7 +7,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.SystemDesigner;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

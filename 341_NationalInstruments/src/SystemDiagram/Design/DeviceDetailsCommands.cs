@@ -14,6 +14,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using NationalInstruments.Restricted.SystemDiagram.Design;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Security;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
-using NationalInstruments.Networking;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;

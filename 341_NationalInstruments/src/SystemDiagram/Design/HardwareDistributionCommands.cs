@@ -14,8 +14,6 @@ using NationalInstruments.MocCommon.Distributions.SourceModel;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemDiagram.SystemModel;
-using NationalInstruments.SystemDiagram.SystemModel.Distribution;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.Design

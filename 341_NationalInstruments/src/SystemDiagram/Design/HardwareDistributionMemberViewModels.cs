@@ -4,7 +4,6 @@ using System.Windows.Media;
 
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.PropertyEditing;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;

@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using NationalInstruments.MocCommon.Distributions.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

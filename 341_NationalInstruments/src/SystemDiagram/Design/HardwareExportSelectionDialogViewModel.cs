@@ -9,7 +9,6 @@ using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.MocCommon.Persistence;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;

@@ -15,8 +15,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Build;
-using NationalInstruments.PackageManagement.Packaging;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SystemDiagram.Design

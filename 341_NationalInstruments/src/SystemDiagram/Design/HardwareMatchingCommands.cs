@@ -213,7 +213,7 @@ namespace NationalInstruments.SystemDiagram.Design
             return UpdateIcon(parameter, selection, GetIconResourceForHardwareDetection, GetDisplayTextForHardwareDetection);
         }
 
-        internal static VectorSourceColorizer GetIconResourceForHardwareDetection(ISystemModelContent systemModelContent)
+        internal static VectorSourceColorizer GetIconResourceForHardwareDetection(this ISystemModelContent systemModelContent)
         {
             return GetIconResourceForHardwareDetection(systemModelContent.GetHardwareDetectionOrDefaultForKind());
         }
@@ -295,7 +295,7 @@ namespace NationalInstruments.SystemDiagram.Design
             return UpdateIcon(parameter, selection, GetIconForMatchStatus, GetTooltipTextForMatchState);
         }
 
-        internal static VectorSourceColorizer GetIconForMatchStatus(ISystemModelContent systemModelContent)
+        internal static VectorSourceColorizer GetIconForMatchStatus(this ISystemModelContent systemModelContent)
         {
             // Disabled matching uses its own glyph with a null brush, so it is not tinted like the
             // state icons below.
@@ -338,7 +338,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// Slot content has no ExactlyMatched case. That state falls to the default, an empty
         /// source with a null brush, so an exactly matched child shows no icon.
         /// </summary>
-        internal static VectorSourceColorizer GetIconForSlotContentMatchStatus(HardwareMatchStates childContentMatchState)
+        internal static VectorSourceColorizer GetIconForSlotContentMatchStatus(this HardwareMatchStates childContentMatchState)
         {
             switch (childContentMatchState)
             {

@@ -5,7 +5,6 @@ using NationalInstruments.PlatformFramework;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
-using NationalInstruments.Restricted.SystemDesigner.Licensing;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;

@@ -1,10 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.PlatformFramework.Design.Dependencies;
-using NationalInstruments.PlatformFramework.Design.Files;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.PlatformFramework.Design.Files;
-using NationalInstruments.Restricted.PlatformFramework.Design.Files.SubVI;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel.Envoys;
@@ -35,7 +31,7 @@ namespace NationalInstruments.SystemDiagram.Design
         "SystemDiagram/Design/Images/Document/LiveSystem_32x32.xml",
         "",
         false,
-        UserAddableState.Yes,
+        UserAddableState.Addable,
         true,
         false,
         "SystemDiagram/Design/Images/Document/placeholder.png",

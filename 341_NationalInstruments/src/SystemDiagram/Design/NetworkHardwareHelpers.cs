@@ -1,6 +1,5 @@
 using NationalInstruments.Controls;
 using NationalInstruments.Shell;
-using NationalInstruments.IO;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using System;
@@ -22,7 +21,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <param name="asyncOperation">The asynchronous operation to perform after connecting to the network hardware object.</param>
         /// <returns>The DeploymentResult of evaluating the given asyncOperation.</returns>
         public static Task<DeploymentResult> ConnectAndPerformOperationAsync(
-            ISystemModelContent diagramNetworkHardware, 
+            this ISystemModelContent diagramNetworkHardware, 
             DocumentEditSite site,
             Func<Task<DeploymentResult>> asyncOperation)
         {

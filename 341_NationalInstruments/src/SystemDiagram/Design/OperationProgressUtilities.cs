@@ -34,7 +34,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// unresponsive while the operation is running. To keep the UI responsive while waiting for the operation
         /// to complete, await on the result returned from this method.
         /// </remarks>
-        public static async Task ShowSpinningProgressAsync(OperationProgressInfo progressInfo)
+        public static async Task ShowSpinningProgressAsync(this OperationProgressInfo progressInfo)
         {
             var deploymentTask = progressInfo.TrackingInfo.Task;
             // Delayed mode waits up to 500 ms first. Operations that finish within that time show

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;

@@ -8,6 +8,7 @@ using NationalInstruments.SystemModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Controls.Shell;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

@@ -6,9 +6,7 @@ using System.Windows;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
-using static NationalInstruments.Core.MathUtilities;
 
 namespace NationalInstruments.SystemDiagram.Design;
 

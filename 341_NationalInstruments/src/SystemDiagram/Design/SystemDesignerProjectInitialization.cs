@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -69,6 +71,11 @@ namespace NationalInstruments.SystemDiagram.Design
             InitializeSystemDesignerIfNeeded(projectExplorerViewModel.Project);
         }
 
+        /// <summary>
+        /// This release hides no files or folders of the project tree.
+        /// </summary>
+        public IList<string> HiddenFilesAndFolders => Array.Empty<string>();
+
         public void OnValidateStateChanged(ProjectExplorerViewModel projectExplorerViewModel)
         {
             // Semantic analysis has to be enlisted inside a top-level transaction, so a
@@ -97,7 +104,7 @@ namespace NationalInstruments.SystemDiagram.Design
             }
         }
 
-        void IProjectInitialization.InitializeFromCommandLine(Project project, CommandLineArguments arguments)
+        void IProjectInitialization.InitFromCommandLine(Project project, CommandLineArguments arguments)
         {
         }
 

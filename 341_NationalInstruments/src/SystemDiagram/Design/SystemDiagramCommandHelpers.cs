@@ -8,9 +8,7 @@ using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Properties;
 using NationalInstruments.MetaDiagram.Design;
-using NationalInstruments.MetaDiagram.Design.SourceEmitters;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
@@ -88,7 +86,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         /// <param name="diagramContent">The diagram.</param>
         /// <returns><see langword="true"/> if hardware matching is enabled; <see langword="false"/> otherwise.</returns>
-        internal static bool GetHardwareMatchingEnabled(ISystemModelContent diagramContent)
+        internal static bool GetHardwareMatchingEnabled(this ISystemModelContent diagramContent)
         {
             // A diagram with no matchmaker provider is treated as having matching disabled.
             return HardwareMatchmaker.GetMatchmakerProvider(diagramContent)?.HardwareMatchingEnabled ?? false;

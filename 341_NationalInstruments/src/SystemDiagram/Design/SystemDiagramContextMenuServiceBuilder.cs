@@ -8,7 +8,7 @@ namespace NationalInstruments.SystemDiagram.Design
     /// Built once per process for the system content plugin; Shared gives one instance across MEF
     /// imports.
     /// </summary>
-    [ProcessServiceBuilder(SystemContentPluginMetadata.ProcessNamespace, Common.SystemModel.SystemContentPlugin.SourcePluginId)]
+    [ProcessServiceBuilder(SystemModelNamespaceSchema.ParsableNamespaceName, CommonSystemModelNamespaceSchema.ParsableNamespaceName)]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal sealed class SystemDiagramContextMenuServiceBuilder : IProcessServiceBuilder
     {

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.ContextualHelp.View;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.Design
 {
@@ -11,13 +14,15 @@ namespace NationalInstruments.SystemDiagram.Design
     /// Written new from its callers (the live system document, the system diagram commands and helpers, the table
     /// view, the operation progress banners): the document of a system diagram definition. Its editor is a split view
     /// whose first half is the diagram's edit control; banners of a system's operations are alerts of that control.
+    /// While open it hears its definition's hardware matchmaker tell of changed matches (HandleMatchesChanged).
     /// </summary>
-    public abstract class SystemDiagramDocument : DefinitionDocument
+    public abstract class SystemDiagramDocument : DefinitionDocument, IProvideOverlayHelp
     {
         /// <summary>The prefix of the overlay help ids of the system diagram's panes.</summary>
         public const string OverlayHelpSystemDiagramDomain = "SystemDesigner.";
 
         private readonly Dictionary<Guid, string> _operationProgressAlerts = new Dictionary<Guid, string>();
+        private IHardwareMatchmaker _matchmaker;
 
         /// <summary>The diagram's definition.</summary>
         public SystemDiagramDefinition Model => (SystemDiagramDefinition)Definition;
@@ -29,6 +34,45 @@ namespace NationalInstruments.SystemDiagram.Design
         public SystemDiagramEditControl SystemDiagramEditControl =>
             Editors.OfType<SystemDiagramEditControl>().FirstOrDefault()
             ?? SplitEditControl?.ContainedEditControls.OfType<SystemDiagramEditControl>().FirstOrDefault();
+
+        /// <summary>The edit site of the diagram's edit control, or null while the document shows none.</summary>
+        public DocumentEditSite EditSite => SystemDiagramEditControl?.EditSite;
+
+        /// <inheritdoc />
+        public override void InitializeToEnvoy(Envoy envoy)
+        {
+            base.InitializeToEnvoy(envoy);
+            _matchmaker = Model?.Matchmaker;
+            if (_matchmaker != null)
+            {
+                _matchmaker.MatchesChanged += HandleMatchesChanged;
+            }
+        }
+
+        /// <inheritdoc />
+        public override void FinalizeClose()
+        {
+            if (_matchmaker != null)
+            {
+                _matchmaker.MatchesChanged -= HandleMatchesChanged;
+                _matchmaker = null;
+            }
+            base.FinalizeClose();
+        }
+
+        /// <summary>Called when the hardware matches of the document's definition change.</summary>
+        /// <param name="sender">The matchmaker.</param>
+        /// <param name="args">The changed matches.</param>
+        protected virtual void HandleMatchesChanged(object sender, MatchesChangedEventArgs args)
+        {
+        }
+
+        /// <summary>Gets the help callouts of the document's areas; the derived documents add theirs.</summary>
+        /// <returns>The callouts.</returns>
+        public virtual IEnumerable<DocumentOverlayHelpContent> GetOverlayHelpContent()
+        {
+            return Enumerable.Empty<DocumentOverlayHelpContent>();
+        }
 
         internal virtual string PaletteIdentifier => null;
 

@@ -29,7 +29,7 @@ namespace NationalInstruments.SystemDiagram.Design
 		/// Last element found under the pointer. Each endpoint operation recomputes it, so it only
 		/// holds the most recent hit.
 		/// </summary>
-		private SourceModel.ISystemModelContent _possibleTarget;
+		private NationalInstruments.SourceModel.ISystemModelContent _possibleTarget;
 
 		public SystemHardwareArrowShapeBuilder(NationalInstruments.SourceModel.ShapeModel model)
 			: base(model)

@@ -1,4 +1,3 @@
-using NationalInstruments.ApplicationFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;

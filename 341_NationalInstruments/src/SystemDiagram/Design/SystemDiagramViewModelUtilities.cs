@@ -18,14 +18,11 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.StaticFactories;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
 using System.Runtime.CompilerServices;
-using NationalInstruments.Restricted.SystemDiagram.Design.Resources;
-using PersistenceStaticFactory = NationalInstruments.MetaDiagram.Design.PersistenceStaticFactory;
 
 namespace NationalInstruments.SystemDiagram.Design
 {
@@ -33,7 +30,7 @@ namespace NationalInstruments.SystemDiagram.Design
     {
         #region Model CreatePanelEnvoys Helpers
 
-        internal static NineGridData GetDropShadowData(ElementViewModel viewModel)
+        internal static NineGridData GetDropShadowData(this ElementViewModel viewModel)
         {
             var dropShadow = new NineGridData();
             double zoomLevel = viewModel.EditControl.WindowZoom;
@@ -115,7 +112,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         /// <param name="viewModels">View models to get the command instances for.</param>
         /// <returns>An enumerable of <see cref="ShellCommandInstance"/></returns>
-        public static IEnumerable<ShellCommandInstance> GetContextMenuItems(IEnumerable<IViewModel> viewModels)
+        public static IEnumerable<ShellCommandInstance> GetContextMenuItems(this IEnumerable<IViewModel> viewModels)
         {
             var systemDiagramContents = viewModels
                 .OfType<ISystemDocumentContentViewModel>()
@@ -371,7 +368,7 @@ namespace NationalInstruments.SystemDiagram.Design
         #endregion
         #region Target Element Flow
         
-        internal static void HandleDrop(IElementViewModel viewModel)
+        internal static void HandleDrop(this IElementViewModel viewModel)
         {
             var reparentTag = viewModel.Element
                 .TransactionManager

@@ -99,7 +99,7 @@ namespace NationalInstruments.SystemDiagram.Design
             return GetAssociatedProcessAtIndex(indices.First());
         }
 
-        public override void OnDrop(IDataObject dragData, ICell cell, Point mousePointRelativeToCell, NationalInstruments.Core.DragDropKeyStates keyStates)
+        public override void OnDrop(IDataObject dragData, ICell cell, Point mousePointRelativeToCell, System.Windows.DragDropKeyStates keyStates)
         {
             var targetProcess = GetAssociatedProcessAtIndex(cell.LocalRowIndex);
             // Assumes CanDrop already accepted this data, so a dragged index exists and both

@@ -16,6 +16,7 @@ using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.ContextualHelp;
+using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

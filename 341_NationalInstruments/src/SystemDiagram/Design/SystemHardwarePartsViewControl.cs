@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.PlatformFramework.Design;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.Design

@@ -1,6 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
-using NationalInstruments.SystemDesigner.SystemDiagram;
+using NationalInstruments.Restricted.SystemDesigner.Resources;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {
@@ -9,9 +9,9 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// for All Included Palette Families
     /// </summary>
     [ExportDisplayInfo(typeof(BrowseDisplayInfo), "Browse", "http://www.vendor.example/SystemDesigner/SystemDiagram",
-        DisplayNameResourceKey = nameof(SR.SystemDiagramCatalogDisplayInfoBuilder_AddFile_Display),
-        ShortNameResourceKey = nameof(SR.SystemDiagramCatalogDisplayInfoBuilder_AddFile_ShortName),
-        TooltipResourceKey = nameof(SR.SystemDiagramCatalogDisplayInfoBuilder_AddFile_Tooltip),
+        DisplayNameResourceKey = nameof(LocalizedStrings.SystemDiagramCatalogDisplayInfoBuilder_AddFile_Display),
+        ShortNameResourceKey = nameof(LocalizedStrings.SystemDiagramCatalogDisplayInfoBuilder_AddFile_ShortName),
+        TooltipResourceKey = nameof(LocalizedStrings.SystemDiagramCatalogDisplayInfoBuilder_AddFile_Tooltip),
         SmallIconPath = AddFileSmallIcon,
         Weight = 0.5)]
     public class BrowseDisplayInfo : DisplayInfoExport<NotInPaletteCategory>

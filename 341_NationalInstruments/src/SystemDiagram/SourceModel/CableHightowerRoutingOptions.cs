@@ -6,7 +6,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// <summary>
     /// Cable specific routing options
     /// </summary>
-    internal sealed class CableHightowerRoutingOptions : NationalInstruments.SourceModel.HightowerOptions
+    internal sealed class CableHightowerRoutingOptions : NationalInstruments.SourceModel.HighTowerOptions
     {
         #region Properties
 

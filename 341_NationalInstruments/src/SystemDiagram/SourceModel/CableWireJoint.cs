@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NationalInstruments.Common.BidirectionalMultiMap;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using SMDiagramPoint = NationalInstruments.SourceModel.DiagramPoint;

@@ -3,7 +3,6 @@ using System.Linq;
 using SMPoint = NationalInstruments.Core.SMPoint;
 using NationalInstruments.SourceModel;
 using SMDiagramPoint = NationalInstruments.SourceModel.DiagramPoint;
-using NationalInstruments.Common.BidirectionalMultiMap;
 using System.Collections.Generic;
 
 namespace NationalInstruments.SystemDiagram.SourceModel

@@ -8,6 +8,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using NationalInstruments.PackageManagement;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

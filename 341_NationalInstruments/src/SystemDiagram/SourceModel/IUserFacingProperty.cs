@@ -7,14 +7,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// its functions (written new: UserFacingProperty and UserFacingConstantProperty implement it; the property mapper
     /// maps view names to it).
     /// </summary>
-    public interface IUserFacingProperty<T>
+    public interface IUserFacingProperty<T> : IUserFacingPropertyInfo
     {
-        string PropertyName { get; }
-
-        string Label { get; }
-
-        bool CanEdit { get; }
-
         bool TryGetValue(T content, out object value);
 
         object GetValue(T content);
@@ -28,5 +22,18 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         bool MatchesSymbol(DynamicPropertySymbol symbol);
 
         bool MatchesSymbol(string symbolName);
+    }
+
+    /// <summary>
+    /// What a user-facing property tells of itself whatever the content it is read on (written new: the user-facing
+    /// property mapper hands it out by view name).
+    /// </summary>
+    public interface IUserFacingPropertyInfo
+    {
+        string PropertyName { get; }
+
+        string Label { get; }
+
+        bool CanEdit { get; }
     }
 }

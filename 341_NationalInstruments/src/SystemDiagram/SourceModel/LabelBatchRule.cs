@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
@@ -7,11 +8,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
    /// </summary>
    internal sealed class LabelBatchRule : ModelBatchRule
    {
-      public override bool Execute(TransactionItemCollection transactions, IRuleExecuteContext context)
+      public override void ExecuteRule(IEnumerable<TransactionItem> transactions, IRuleExecuteContext context)
       {
          // A new handler is made for each batch, so no state is carried between transactions.
          new LabelChangesHandler().HandleLabelChanges(context);
-         return true;
       }
 
       /// <summary>

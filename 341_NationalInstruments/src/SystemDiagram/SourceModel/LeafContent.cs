@@ -4,7 +4,6 @@ using System;
 using System.Xml.Linq;
 
 using SystemDiagramNamespaceSchema = NationalInstruments.Restricted.SystemDiagram.SourceModel.SystemDiagramNamespaceSchema;
-using SystemDiagramSourceModelImages = NationalInstruments.Restricted.SystemDiagram.SourceModel.Resources.SourceModelImages;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

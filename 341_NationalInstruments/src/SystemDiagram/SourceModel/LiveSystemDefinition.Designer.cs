@@ -13,6 +13,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.Restricted.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -244,8 +244,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             set { throw new NotSupportedException(); }
         }
 
-        bool IViewElement.Visible
-        { get => true; set { throw new InvalidOperationException("Can't make invisible. Derive and provide field if needed."); } }
+        bool IViewElement.Visible => true;
 
         public ViewAlignment ViewAlignment => ViewAlignment.None;
 

@@ -6,7 +6,6 @@ using NationalInstruments.Restricted.SystemManagement;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemDiagram.DesignContent;
 using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.SystemDiagram.SourceModel

@@ -6,6 +6,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 namespace NationalInstruments.SystemDiagram.SourceModel
 {
     /// <summary>

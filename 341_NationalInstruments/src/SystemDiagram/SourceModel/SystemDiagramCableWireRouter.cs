@@ -23,7 +23,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         protected override void CreateRoutingOptions() => Options = new CableHightowerRoutingOptions();
 
         /// <inheritdoc />
-        public override void ResetToDefaults(HightowerOptions options)
+        public override void ResetToDefaults(HighTowerOptions options)
         {
             base.ResetToDefaults(options);
 
@@ -53,7 +53,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             options.MaxTimeToRun = 200;
             // Time limits are 200 for a full route, 100 during cleanup and 30 during live edits.
             options.MaxTimeDuringCleanUp = 100;
-            options.MaxTimeDuringLive = 30; // MaxTimeduringResizeLimit not used in xsd generated HightowerOptions class
+            options.MaxTimeDuringLive = 30; // MaxTimeduringResizeLimit not used in xsd generated HighTowerOptions class
             options.ValidateDiagramsOnInitialize = false;
 
             // Whiskers

@@ -1,10 +1,16 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
+using NationalInstruments.Restricted.SystemModel.Envoys;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel.Envoys;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {
@@ -12,12 +18,24 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     // the system management and the live system documents), with only the members their callers use. Its root
     // diagram holds the document's contents; the content manager maps each system model content to the document
     // contents that show it (the callers find it as the contents' ancestor that is an ISystemDocumentContentManager).
+    // Its system model facade is made as the shared resource collection's is (the facade factory bound to the model
+    // definition type, over the definition's envoy superimposition container); its hardware matchmaker controller comes
+    // from the controller factory bound to the model definition type, with the definition as its observer.
 
     /// <summary>
     /// The definition of a system diagram document: a diagram of hardware and software whose wires are cables.
     /// </summary>
-    public abstract class SystemDiagramDefinition : DiagramDefinition, ISystemDocumentContentManager
+    public abstract class SystemDiagramDefinition : DiagramDefinition, ISystemDocumentContentManager,
+        ISystemModelFacadeProvider<IFacade>, IHardwareMatchmakerProvider, IMatchedHardwareUpdateObserver
     {
+        /// <summary>
+        /// The name of the property notification raised when the hardware matches of the document change.
+        /// </summary>
+        public const string HardwareMatchesChangedPropertyName = "HardwareMatchesChanged";
+
+        private readonly Lazy<IEnvoyFacade> _facade;
+        private IHardwareMatchmakerController _hardwareMatchmakerController;
+
         /// <summary>
         /// The XML namespace of the system diagram's elements.
         /// </summary>
@@ -31,6 +49,86 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <param name="host">The composition host.</param>
         protected SystemDiagramDefinition(ICompositionHost host)
         {
+            SetSuperimpositionContainer(new EnvoySuperimpositionContainer());
+            // Made on first use: a parsed container replaces the one set here first.
+            _facade = new Lazy<IEnvoyFacade>(() => FacadeFactory.CreateFacade(
+                ModelDefinitionType,
+                Components.OfType<IEnvoySuperimpositionContainer>().Single(),
+                host));
+        }
+
+        /// <summary>Gets the facade over the system model the document shows.</summary>
+        public IFacade SystemModelFacade => _facade.Value;
+
+        /// <summary>Gets the controller matching the document's hardware with the discovered hardware, once attached.</summary>
+        internal IHardwareMatchmakerController HardwareMatchmakerController => _hardwareMatchmakerController;
+
+        /// <inheritdoc />
+        public IHardwareMatchmaker Matchmaker => _hardwareMatchmakerController?.HardwareMatchmaker;
+
+        /// <inheritdoc />
+        protected override void OnFirstAttach()
+        {
+            base.OnFirstAttach();
+            var name = ModelDefinitionType.ToString();
+            var factory = Host?.GetExports<IHardwareMatchmakerControllerFactory, IDictionary<string, object>>()
+                .FirstOrDefault(export => MetadataStrings(export.Metadata, "BindsToKeywords")
+                    .Any(bound => BindingKeyword.Parse(bound).ToString() == name));
+            _hardwareMatchmakerController = factory?.Value.Create(SystemModelFacade, this);
+        }
+
+        /// <inheritdoc />
+        protected override void OnDetaching()
+        {
+            _hardwareMatchmakerController?.OnDetaching();
+            _hardwareMatchmakerController = null;
+            base.OnDetaching();
+        }
+
+        /// <inheritdoc />
+        void IMatchedHardwareUpdateObserver.OnHardwareMatchStateUpdated(MatchedHardwareUpdateSources updateSources, bool matchesChanged)
+        {
+            if (matchesChanged)
+            {
+                RaisePropertyChanged(HardwareMatchesChangedPropertyName);
+            }
+        }
+
+        /// <inheritdoc />
+        void IMatchedHardwareUpdateObserver.OnMatchedDiscoveryContentSymbolChanged()
+        {
+            RaisePropertyChanged(HardwareMatchesChangedPropertyName);
+        }
+
+        /// <inheritdoc />
+        protected override void AddParsedComponent(Element component)
+        {
+            // A parsed container replaces the one the constructor set.
+            if (component is EnvoySuperimpositionContainer container)
+            {
+                SetSuperimpositionContainer(container);
+                return;
+            }
+            base.AddParsedComponent(component);
+        }
+
+        /// <summary>Gets the strings of a metadata entry (one string, or the strings of an array).</summary>
+        private static IEnumerable<string> MetadataStrings(IDictionary<string, object> metadata, string key)
+        {
+            if (metadata == null || !metadata.TryGetValue(key, out var value) || value == null)
+            {
+                return Enumerable.Empty<string>();
+            }
+            return value is string text ? new[] { text } : (value as IEnumerable)?.Cast<object>().Select(item => item?.ToString()).Where(item => item != null) ?? Enumerable.Empty<string>();
+        }
+
+        private void SetSuperimpositionContainer(EnvoySuperimpositionContainer container)
+        {
+            foreach (var item in Components.OfType<EnvoySuperimpositionContainer>().ToArray())
+            {
+                RemoveComponent(item);
+            }
+            AddComponent(container);
         }
 
         /// <summary>Gets the wiring behavior the definition's diagrams use, made on first use.</summary>

@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemDiagram;
 using NationalInstruments.SystemModel;
 

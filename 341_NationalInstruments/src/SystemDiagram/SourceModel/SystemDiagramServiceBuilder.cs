@@ -3,8 +3,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Providers;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel

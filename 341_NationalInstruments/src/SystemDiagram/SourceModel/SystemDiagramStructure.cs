@@ -3,29 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.WindowsAPICodePack.Dialogs.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.DataFlow.SourceModel;
-using NationalInstruments.DeviceObjectsModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted;
-using NationalInstruments.Restricted.RuntimeHost;
 using NationalInstruments.Restricted.SourceModel;
-using NationalInstruments.Restricted.SystemDiagram.ViewModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Moc;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.SystemDesigner;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.MetaDiagram.Restricted;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.Restricted.SystemDesigner.PropertiesByCategory;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
-using NationalInstruments.VI.SourceModel;
-using NationalInstruments.Shell.ViewModel;
-using NationalInstruments.SystemDesigner.Common;
-using NationalInstruments.SystemDesigner.ModelBrowser;
+using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
 {

@@ -370,7 +370,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
          SetHardwareAlias(diagramContent, hardwareAlias);
       }
 
-      private static string GetHardwareAlias(ISystemModelContent content)
+      private static string GetHardwareAlias(this ISystemModelContent content)
       {
             // Unrooted content and content without an alias both yield null.
             if (!content.IsRooted() || !content.TryGetValue(DiscoverySymbols.HardwareAlias, out string hardwareAlias))

@@ -22,7 +22,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         /// <param name="content">ISystemModelContent whose Value Symbol needs to be returned</param>
         /// <returns>Returns Value Symbol boolean</returns>
-        public static bool IsHidden(ISystemModelContent content)
+        public static bool IsHidden(this ISystemModelContent content)
         {
             // The hidden flag is treated as false unless the stored value checks as true, so an
             // unset symbol means visible.
@@ -46,9 +46,9 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             return LabelService.GetLabelString(systemHardware.MainLabel, content);
         }
 
-        internal static ISystemHardwareContentService GetSystemHardwareContentService(ISystemDocumentContent content) => GetSystemHardwareContentService(content?.SystemModelContent);
+        internal static ISystemHardwareContentService GetSystemHardwareContentService(this ISystemDocumentContent content) => GetSystemHardwareContentService(content?.SystemModelContent);
 
-        internal static ISystemHardwareContentService GetSystemHardwareContentService(ISystemModelContent content)
+        internal static ISystemHardwareContentService GetSystemHardwareContentService(this ISystemModelContent content)
         {
             // Unrooted content cannot query services or read its definition, so it gets the null
             // service instead of an exception.
@@ -70,7 +70,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <param name="parent">Parent ISystemModelContent</param>
         /// <param name="child">Child ISystemModelContent</param>
         /// <returns>Returns the result if hardware contains conflicting software. </returns>
-        internal static bool ParentProcessContainsConflictingSoftware(IProcess parent, IProcess child)
+        internal static bool ParentProcessContainsConflictingSoftware(this IProcess parent, IProcess child)
         {
             if (!KindUtilities.IsKind<SoftwareKind>(child))
                 return false;
@@ -84,7 +84,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         /// <param name="systemModelContent">The system model content to verify for document content</param>
         /// <returns>True if systemModelContent has document content, false otherwise.</returns>
-        public static bool HasDocumentContent(ISystemModelContent systemModelContent)
+        public static bool HasDocumentContent(this ISystemModelContent systemModelContent)
         {
             return systemModelContent.FindSystemDocumentContentManager()
                                      .TryGetSystemDocumentContent(systemModelContent, out _);
@@ -106,7 +106,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 	    /// </summary>
 	    /// <param name="systemModelContent">The content to check for.</param>
 	    /// <returns>True if the provided content or any ancestors has document content, false otherwise</returns>
-	    public static bool HasOrHasAncestorWithDocumentContent(ISystemModelContent systemModelContent)
+	    public static bool HasOrHasAncestorWithDocumentContent(this ISystemModelContent systemModelContent)
 	    {
 			// Unlike the ancestor-only check, this one includes the content itself.
 			return systemModelContent.SelfAndAncestorContent.Any(HasDocumentContent);
@@ -117,7 +117,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 		/// </summary>
 		/// <param name="content">An instance of <see cref="ISystemModelContent"/> which contains the alias</param>
 		/// <returns>The hardware component alias from the model.</returns>
-		public static string GetHardwareAlias(ISystemModelContent content)
+		public static string GetHardwareAlias(this ISystemModelContent content)
         {
             // The return value is ignored because a failed lookup leaves the alias null, which is
             // then turned into an empty string.
@@ -130,7 +130,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 		/// </summary>
 		/// <param name="content">An instance of <see cref="ISystemModelContent"/> which contains the model name</param>
 		/// <returns>The hardware model name from the model.</returns>
-		public static string GetModelName(ISystemModelContent content)
+		public static string GetModelName(this ISystemModelContent content)
         {
             // A stored model name that is empty counts as missing, so the catalog display name is
             // used instead.
@@ -192,7 +192,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         /// <param name="content">An instance of <see cref="ISystemModelContent"/>.</param>
         /// <returns>String representing slot span value, empty string if slot number is not set.</returns>
-        public static string GetSlotNumberText(ISystemModelContent content)
+        public static string GetSlotNumberText(this ISystemModelContent content)
         {
             if (TryGetFirstSlotNumber(content, out int firstSlot))
             {

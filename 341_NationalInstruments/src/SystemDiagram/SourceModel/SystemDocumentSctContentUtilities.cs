@@ -4,6 +4,7 @@ using System.Linq;
 using System.Globalization;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Restricted.SourceModel;
+using NationalInstruments.SourceModel;
 using SM = NationalInstruments.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.SourceModel
@@ -126,7 +127,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 		/// </summary>
 		/// <param name="content">The content.</param>
 		/// <returns></returns>
-		public static PathData GetDefaultPathData(SM.ISystemModelContent content)
+		public static PathData GetDefaultPathData(this SM.ISystemModelContent content)
 		{
 			// Content is walked from itself up through its ancestors, so pushing onto a stack
 			// leaves the top-most ancestor first in the path.
@@ -182,7 +183,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 		/// Gets the path data for the content using SCT content services provided by the document being displayed.
 		/// </summary>
 		/// <param name="content">The content.</param>
-		public static PathData GetPathData(SM.ISystemModelContent content)
+		public static PathData GetPathData(this SM.ISystemModelContent content)
 		{
 			PathData pathData = null;
 			var service = content.QueryService<ISystemDocumentSctContentService>().FirstOrDefault();
@@ -241,13 +242,13 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 		/// </summary>
 		/// <param name="content">The content to get the name for.</param>
 		/// <returns></returns>
-		public static string GetLastNameForPath(SM.ISystemModelContent content)
+		public static string GetLastNameForPath(this SM.ISystemModelContent content)
 		{
 			var parentSlot = GetParentSlotRowProcess(content);
 			return GetLastNameForPath(content, parentSlot);
 		}
 
-		private static string GetLastNameForPath(SM.ISystemModelContent content, SM.IProcess parentSlot)
+		private static string GetLastNameForPath(this SM.ISystemModelContent content, SM.IProcess parentSlot)
 		{
 			// A slot that has a row prefixes the name as "alias:label"; otherwise the label stands
 			// alone.
@@ -260,7 +261,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 		/// </summary>
 		/// <param name="content"></param>
 		/// <returns></returns>
-		public static SM.IProcess GetParentSlotRowProcess(SM.ISystemModelContent content)
+		public static SM.IProcess GetParentSlotRowProcess(this SM.ISystemModelContent content)
 		{
 			var parentProcess = content.Parent;
 			// Slots without a row of their own are ignored, so their content is named without a
@@ -304,7 +305,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 		/// in a path data given a content item.
 		/// </summary>
 		/// <param name="content">The content item.</param>
-		public static string GetDisplayNameForPath(SM.ISystemModelContent content)
+		public static string GetDisplayNameForPath(this SM.ISystemModelContent content)
 		{
 			if (content.IsKind<SystemModel.SlotKind>())
 			{
@@ -343,12 +344,12 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 		/// Call this helper when <see cref="NationalInstruments.SourceModel.IProvideSctPathData" /> is also implemented, 
 		/// you need to call service.CreateTopLevelPathElement first and then pass in path data
 		/// </summary>
-		public static void BuildSoftwareCategoryPath(PathData pathData)
+		public static void BuildSoftwareCategoryPath(this PathData pathData)
 		{
 			pathData.AddElement(Restricted.SystemDesigner.Resources.LocalizedStrings.CategoryName_Software);
 		}
 
-		internal static string GetDisplayNameForSlot(SM.ISystemModelContent content)
+		internal static string GetDisplayNameForSlot(this SM.ISystemModelContent content)
 		{
 			string name = Restricted.SystemDesigner.Resources.LocalizedStrings.SlotLabel;
 			// An accessory slot uses its alias; other slots use the slot number if it is set, or

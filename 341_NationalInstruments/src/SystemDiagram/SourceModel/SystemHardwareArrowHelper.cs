@@ -18,7 +18,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <summary>
         /// Compute the absolute coordinates for an anchored hardware on current layout
         /// </summary>
-        internal static SMPoint ComputeAnchoredNodeAbsoluteCoordinates(Node node)
+        internal static SMPoint ComputeAnchoredNodeAbsoluteCoordinates(this Node node)
         {
             Verifier.VerifyArgumentIsNotNull(node, nameof(node));
 
@@ -63,7 +63,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         /// <param name="node"> The node is determined if is in PartsView</param>
         /// <returns> True if is in PartsView, else false </returns>
-        internal static bool IsNodeInPartsView(Node node)
+        internal static bool IsNodeInPartsView(this Node node)
         {
             Verifier.VerifyArgumentIsNotNull(node, nameof(node));
 
@@ -121,7 +121,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <param name="content"> The document content.</param>
         /// <param name="relative"> Determines if the document content is in same tree.</param>
         /// <returns> If the content is in same tree, returns true, else returns false.</returns>
-        internal static bool IsDocumentContentRelated(ISystemDocumentContent content, ISystemDocumentContent relative)
+        internal static bool IsDocumentContentRelated(this ISystemDocumentContent content, ISystemDocumentContent relative)
         {
             // A null content is not verified and simply makes the result false through the failed
             // cast below.
@@ -140,7 +140,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         /// <param name="element"> The instance of the source model element.</param>
         /// <returns> An IEnumerable is returned with source model elements.</returns>
-        internal static IEnumerable<Node> GetSelfAndNodeAncestors(Element element)
+        internal static IEnumerable<Node> GetSelfAndNodeAncestors(this Element element)
         {
             Verifier.VerifyArgumentIsNotNull(element, nameof(element));
 
@@ -170,7 +170,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <param name="size"> The size of node</param>
         /// <param name="delta"> The delta of node</param>
         /// <returns> DeltaPercent of node </returns>
-        internal static SMPoint GetDeltaPercent(SMSize size, SMPoint delta)
+        internal static SMPoint GetDeltaPercent(this SMSize size, SMPoint delta)
         {
             // A zero width or height gives infinity or NaN here rather than throwing. For example,
             // a delta of (30, 10) on a 300 x 50 size gives (0.1, 0.2).

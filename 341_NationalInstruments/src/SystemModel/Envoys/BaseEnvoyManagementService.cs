@@ -155,5 +155,17 @@ namespace NationalInstruments.SystemModel.Envoys
 		/// </summary>
 		/// <value>The name uniqueness.</value>
 		public virtual NameUniqueness NameUniqueness => NameUniqueness.Children;
+
+		/// <summary>
+		/// Gets the merge scripts that place the envoy's content from the palette; the base service offers none.
+		/// </summary>
+		/// <param name="associatedEnvoy">The envoy the palette item stands for.</param>
+		/// <param name="clipboardDataFormat">The clipboard format of the merge scripts.</param>
+		/// <param name="paletteIdentifier">The palette asking for them.</param>
+		/// <returns>The merge scripts.</returns>
+		public virtual IEnumerable<MergeScriptData> PaletteMergeScript(Envoy associatedEnvoy, string clipboardDataFormat, string paletteIdentifier)
+		{
+			return Enumerable.Empty<MergeScriptData>();
+		}
 	}
 }

@@ -230,7 +230,7 @@ namespace NationalInstruments.SystemModel.Envoys
         /// Remove the User Settings for Zoom and Scroll of the system diagram
         /// </summary>
         /// <param name="systemDiagram">The System Designer diagram definition</param>
-        public static void RemoveSystemDiagramScrollAndZoomSettings(NationalInstruments.SystemDiagram.SourceModel.SystemDiagramDefinition systemDiagram)
+        public static void RemoveSystemDiagramScrollAndZoomSettings(this NationalInstruments.SystemDiagram.SourceModel.SystemDiagramDefinition systemDiagram)
         {
             // Nothing happens when there is no settings manager or no cached zoom and scroll
             // setting.
@@ -324,7 +324,7 @@ namespace NationalInstruments.SystemModel.Envoys
         /// </summary>
         /// <param name="process">Process being looked for its matching envoy.</param>
         /// <returns>The source file reference envoy in the project that corresponds to the specified process.</returns>
-        public static Envoy GetSourceFileReferenceFromProcess(IProcess process)
+        public static Envoy GetSourceFileReferenceFromProcess(this IProcess process)
         {
             var systemModelFacade = process.FindSystemModelFacade();
             // This assumes the process lies under a system model facade. A null facade throws
@@ -342,7 +342,7 @@ namespace NationalInstruments.SystemModel.Envoys
         /// itself being closed, lies under that target, is in the current delete selection, or is
         /// under the null target.
         /// </summary>
-        public static IEnumerable<Envoy> FindDirtyDefinitionReferences(IEnumerable<IReferencedFileService> fileServices)
+        public static IEnumerable<Envoy> FindDirtyDefinitionReferences(this IEnumerable<IReferencedFileService> fileServices)
         {
             // The services are materialised once because they are enumerated again for each linked
             // envoy check.

@@ -34,7 +34,7 @@ namespace NationalInstruments.SystemModel.Envoys
 			return null;
 		}
 
-		public static bool IsEnvoyVisibleInProject(Envoy envoy)
+		public static bool IsEnvoyVisibleInProject(this Envoy envoy)
 		{
 			return envoy.GetProjectItemInfo() != null;
 		}
@@ -90,7 +90,7 @@ namespace NationalInstruments.SystemModel.Envoys
 			return project.GetOrCreateProjectExplorerViewModel(site).FindProjectItemViewModel(envoy);
 		}
 
-		public static bool CanModifyEnvoy(Envoy envoy)
+		public static bool CanModifyEnvoy(this Envoy envoy)
 		{
 			// A locked envoy always returns false; the warning is skipped under automation so
 			// tests do not block on a dialog.
@@ -121,7 +121,7 @@ namespace NationalInstruments.SystemModel.Envoys
 				nameof(ShowEnvoyLockedWarningDialog));
 		}
 
-		public static string GetUniqueNameForRename(Envoy envoy, string name, NameUniqueness nameUniqueness)
+		public static string GetUniqueNameForRename(this Envoy envoy, string name, NameUniqueness nameUniqueness)
 		{
 			// NameUniqueness.None checks against the whole project; any other value checks only
 			// within the envoy's parent scope.

@@ -8,17 +8,14 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionFramework.Deployment.ServiceLocation;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.Services;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Restricted.SourceModel.Envoys;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.Restricted.SystemModel.Envoys;
-using NationalInstruments.Services;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SourceModel.Envoys.TargetFolder.ServiceLocation.Configuration;
 
 namespace NationalInstruments.SystemModel.Envoys
 {

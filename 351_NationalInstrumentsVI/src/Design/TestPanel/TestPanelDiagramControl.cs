@@ -9,7 +9,6 @@ using NationalInstruments.SourceModel;
 using System.Windows.Controls;
 using System.Windows.Input;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.VI.Design.UIResources;
 using NationalInstruments.Restricted.VI.Design.TestPanel;
 using NationalInstruments.VI.SourceModel;
 

@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design.TestPanel
 {

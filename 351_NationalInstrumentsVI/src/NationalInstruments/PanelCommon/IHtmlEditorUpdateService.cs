@@ -2,6 +2,7 @@ using System;
 using System.Json;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
+using NationalInstruments.PanelCommon.Design;
 
 namespace NationalInstruments.PanelCommon
 {

@@ -3,6 +3,7 @@ using System;
 using System.Json;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.PanelCommon.Design;
 
 namespace NationalInstruments.PanelCommon
 {

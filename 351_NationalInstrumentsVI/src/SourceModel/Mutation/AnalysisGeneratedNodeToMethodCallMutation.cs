@@ -1,6 +1,5 @@
 using NationalInstruments.Composition;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ExecutionFramework.Events;
 using NationalInstruments.SourceModel.Mutation;
 using System;
 using System.Collections.Generic;

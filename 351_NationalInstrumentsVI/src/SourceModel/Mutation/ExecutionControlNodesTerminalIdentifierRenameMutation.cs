@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Mutation;
+using System;
 
 namespace NationalInstruments.VI.SourceModel.Mutation
 {

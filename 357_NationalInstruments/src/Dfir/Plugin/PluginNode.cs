@@ -108,6 +108,18 @@ namespace NationalInstruments.Dfir.Plugin
         /// <inheritdoc />
         public virtual Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
         {
+            return DoTypePropagationAsync(this, typePropagationAccessor, cancellationToken);
+        }
+
+        /// <summary>
+        /// Types the terminals of a node (this one): the plug-in nodes of the VI model override this form.
+        /// </summary>
+        /// <param name="node">The node (this one).</param>
+        /// <param name="typePropagationAccessor">Gives access to the types of the node's inputs.</param>
+        /// <param name="cancellationToken">The compile's cancellation token.</param>
+        /// <returns>A task that completes once the terminals are typed.</returns>
+        public virtual Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        {
             // Wiring is checked before types are set, so usage messages are attached whatever type
             // the description gives.
             this.TestTerminalUsage();

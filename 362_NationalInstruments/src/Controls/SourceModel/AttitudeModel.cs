@@ -34,7 +34,7 @@ namespace NationalInstruments.Controls.SourceModel
         public static readonly PropertySymbol LowerBackgroundSymbol = UIModel.ExposePropertySymbol<AttitudeModel>(LowerBackgroundName, (GetDefaultValueCallback)null, SMBrushPropertyExpressionSerializer.StaticInstance);
 
         /// <summary>
-        /// Every interaction flag the editable indicator turns on; Directionality maps BackChannel
+        /// Every interaction flag the editable indicator turns on; Directionality maps Control
         /// to exactly this set, so adding a flag here changes what "editable" means.
         /// </summary>
         public const NumericPointerInteractionModes AllInteractionModes = NumericPointerInteractionModes.AddArray |
@@ -245,27 +245,27 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 if (InteractionMode == NumericPointerInteractionModes.None)
                 {
-                    return Directionality.ForceClient;
+                    return Directionality.Indicator;
                 }
                 else
                 {
-                    return Directionality.BackChannel;
+                    return Directionality.Control;
                 }
             }
             set
             {
                 switch (value)
                 {
-                    case Directionality.BackChannel:
-                        // Setting BackChannel turns on every flag in AllInteractionModes,
+                    case Directionality.Control:
+                        // Setting Control turns on every flag in AllInteractionModes,
                         // replacing any narrower set chosen before.
                         InteractionMode = AllInteractionModes;
                         return;
-                    case Directionality.ForceClient:
+                    case Directionality.Indicator:
                         InteractionMode = NumericPointerInteractionModes.None;
                         return;
                     default:
-                        // Only BackChannel and ForceClient can be represented through
+                        // Only Control and Indicator can be represented through
                         // InteractionMode; any other value throws.
                         throw new NotSupportedException();
                 }

@@ -309,26 +309,26 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                // Any non-None flag combination counts as BackChannel, even one far narrower than
+                // Any non-None flag combination counts as Control, even one far narrower than
                 // AllInteractionModes.
                 if (InteractionMode == NumericPointerInteractionModes.None)
                 {
-                    return Directionality.ForceClient;
+                    return Directionality.Indicator;
                 }
                 else
                 {
-                    return Directionality.BackChannel;
+                    return Directionality.Control;
                 }
             }
             set
             {
                 switch (value)
                 {
-                    case Directionality.BackChannel:
-                        // Choosing BackChannel overwrites the current flags with the full set.
+                    case Directionality.Control:
+                        // Choosing Control overwrites the current flags with the full set.
                         InteractionMode = AllInteractionModes;
                         return;
-                    case Directionality.ForceClient:
+                    case Directionality.Indicator:
                         InteractionMode = NumericPointerInteractionModes.None;
                         return;
                     default:

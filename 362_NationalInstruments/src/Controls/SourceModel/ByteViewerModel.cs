@@ -128,12 +128,12 @@ namespace NationalInstruments.Controls.SourceModel
             set
             {
                 // Maps directionality onto TextEditMode, so the two are never stored separately;
-                // setting Indicator then reading back gives Indicator because Readonly is not
+                // setting Indicator then reading back gives Indicator because ReadOnly is not
                 // Allowed.
                 switch (value)
                 {
                     case Directionality.Indicator:
-                        TextEditMode = TextEditMode.Readonly;
+                        TextEditMode = TextEditMode.ReadOnly;
                         break;
                     case Directionality.Control:
                         TextEditMode = TextEditMode.Allowed;

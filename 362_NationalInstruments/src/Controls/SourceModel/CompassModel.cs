@@ -216,28 +216,28 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                // Any non-empty combination of interaction modes counts as read-write; for example
-                // ArrowKeys alone gives ReadWrite.
+                // Any non-empty combination of interaction modes counts as a control; for example
+                // ArrowKeys alone gives Control.
                 if (InteractionMode != CompassInteractionModes.None)
                 {
-                    return Directionality.ReadWrite;
+                    return Directionality.Control;
                 }
-                return Directionality.ReadOnly;
+                return Directionality.Indicator;
             }
             set
             {
                 switch (value)
                 {
-                    case Directionality.ReadWrite:
-                        // Setting ReadWrite enables every mode, the same set as
+                    case Directionality.Control:
+                        // Setting Control enables every mode, the same set as
                         // AllInteractionModes, discarding any narrower combination the user chose.
                         InteractionMode = CompassInteractionModes.ArrowKeys | CompassInteractionModes.Click | CompassInteractionModes.Drag | CompassInteractionModes.MouseWheel;
                         break;
-                    case Directionality.ReadOnly:
+                    case Directionality.Indicator:
                         InteractionMode = CompassInteractionModes.None;
                         break;
                     default:
-                        // Only ReadWrite and ReadOnly are mapped; any other directionality value
+                        // Only Control and Indicator are mapped; any other directionality value
                         // throws.
                         throw new NotSupportedException();
                 }

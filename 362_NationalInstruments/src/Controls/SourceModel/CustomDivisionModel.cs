@@ -7,6 +7,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
+using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 

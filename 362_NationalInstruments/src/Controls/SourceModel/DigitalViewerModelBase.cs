@@ -133,16 +133,16 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                // Read-only maps to Input and everything else maps to ReadWrite. No other value is
+                // Read-only maps to Input and everything else maps to Both. No other value is
                 // ever reported.
-                return IsReadOnly ? Directionality.Input : Directionality.ReadWrite;
+                return IsReadOnly ? Directionality.Input : Directionality.Both;
             }
 
             set
             {
-                if (value == Directionality.None)
+                if (value == Directionality.Unset)
                 {
-                    // None has no read-only equivalent, so it is rejected. Every value other than
+                    // Unset has no read-only equivalent, so it is rejected. Every value other than
                     // Input makes the control writable.
                     throw new NotSupportedException();
                 }
@@ -205,7 +205,7 @@ namespace NationalInstruments.Controls.SourceModel
 
                     //add it directly to the control element instead of through the value xaml
                     // so that the attribute is set directly on the control and not its parent
-                    uiElement.AttributePropertyValues.Add(new NameWithNamespace(nameof(ViewAppearance) + "." + nameof(ViewAppearance.RenderIndicator), Core.ReflectionHelpers.GetXmlnsFromType(typeof(ViewAppearance))), propertyValue.CurrentValue);
+                    uiElement.AttributePropertyValues.Add(new NameWithNamespace(nameof(ViewAppearance) + "." + ViewAppearance.RenderIndicatorProperty.Name, Core.ReflectionHelpers.GetXmlnsFromType(typeof(ViewAppearance))), propertyValue.CurrentValue);
                 }
                 else
                 {

@@ -545,6 +545,29 @@ namespace NationalInstruments.Controls.SourceModel
             }
         }
 
+        /// <inheritdoc />
+        Element INameElement.Element
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// The instance data of this control: its UDR namespace and class and its instance data entries.
+        /// </summary>
+        InstanceDataDictionary INameElement.InstanceData
+        {
+            get { return CreateInstanceDataDictionary(); }
+        }
+
+        /// <summary>
+        /// A resource this control names has changed: the current and the default value are adapted to it.
+        /// </summary>
+        void INameElement.OnResourceChanged(NationalInstruments.SourceModel.Envoys.Envoy envoy, ExportsChangedData data)
+        {
+            AdaptWrapper(data.Reason, m => new CurrentValueAbstraction(m));
+            AdaptWrapper(data.Reason, m => new DefaultValueAbstraction(m));
+        }
+
         #region IDirectionalControl implementation.
         /// <summary>
         /// Gets/sets the <see cref="Directionality"/> of the control.

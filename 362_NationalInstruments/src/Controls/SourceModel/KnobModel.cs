@@ -110,9 +110,8 @@ namespace NationalInstruments.Controls.SourceModel
             get { return base.Directionality; }
             set
             {
-                // Right-to-left is never stored. It instead replaces InteractionMode with a fixed
-                // set, and Directionality keeps its previous value.
-                if (value == Directionality.RightToLeft)
+                // A control gets the knob's own set of interaction modes, not the pointer's full set.
+                if (value == Directionality.Control)
                 {
                     this.InteractionMode = NumericPointerInteractionModes.AbsolutePositioning |
                                            NumericPointerInteractionModes.FineAdjustment |
@@ -187,7 +186,7 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 // This case is needed for "what if" case in case AllowMouseAbsoluteRelativeAdjustment is set to AbsoluteOrRelativePositioning. 
                 // This type option is overwritten by AllowMouseWheelAdjustment. (x, RelativePositioning) changes to (10, AbsolutePositioning | RelativePositioningOnClick | MouseWheelAdjustment)
-                if (propertySymbol.Name == InteractionModePropertyName &&
+                if (propertySymbol.Name == InteractionModeName &&
                     (NumericPointerInteractionModes)propertyValue.CurrentValue == NumericPointerInteractionModes.RelativePositioning &&
                     context.Hints == (XamlGeneratingHints.FCM | XamlGeneratingHints.Design))
                 {

@@ -312,7 +312,7 @@ namespace NationalInstruments.Controls.SourceModel
                     // For the combined FCM and Design hints nothing is written. Otherwise it is
                     // written as IsHitTestVisible (inverted) when shown as error status, or as
                     // IsReadOnly.
-                    case NumericControlModel.IsReadOnlyName:
+                    case BooleanControlModel.IsReadOnlyName:
                         //Since IsReadOnly does not apply to design mode, it should not be taken care when coming from design mode.
                         if (context.Hints == (XamlGeneratingHints.FCM | XamlGeneratingHints.Design))
                             break;

@@ -228,7 +228,7 @@ namespace NationalInstruments.Controls.SourceModel
                     // so the property element always has a namespace.
                     if (String.IsNullOrEmpty(name.Namespace))
                     {
-                        name.Namespace = uiElement.ParsedType.Namespace;
+                        name = new NameWithNamespace(name.Name, uiElement.ParsedType.Namespace);
                     }
                     uiElement.ElementPropertyValues.Add(name, value);
                 }

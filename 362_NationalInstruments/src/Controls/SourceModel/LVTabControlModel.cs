@@ -120,7 +120,7 @@ namespace NationalInstruments.Controls.SourceModel
         static LVTabControlModel()
         {
             VisualModel.BackgroundSymbol.OverrideMetadata(
-                new SerializablePropertySymbolMetadata(null), typeof(LVTabControlModel));
+                new SerializablePropertySymbolMetadata((object)null), typeof(LVTabControlModel));
         }
 
         /// <summary>
@@ -384,8 +384,8 @@ namespace NationalInstruments.Controls.SourceModel
             // Uses Gesture while an interactive transaction is in progress and DataModification
             // otherwise.
             TransactionPurpose tp = this.TransactionManager.InteractiveTransactionOwner != null
-                ? TransactionPurpose.Gesture
-                : TransactionPurpose.DataModification;
+                ? TransactionPurpose.CollatedUserActivity
+                : TransactionPurpose.User;
 
             using (IActiveTransaction tran = this.TransactionManager.BeginTransaction(
                 string.Format("Move TabItem from {0} to {1}", oldIndex, newIndex), tp))
@@ -452,8 +452,8 @@ namespace NationalInstruments.Controls.SourceModel
                 // The purpose is read under a model read lock so the interactive owner cannot
                 // change between the check and the transaction.
                 tp = this.TransactionManager.InteractiveTransactionOwner != null
-                    ? TransactionPurpose.Gesture
-                    : TransactionPurpose.DataModification;
+                    ? TransactionPurpose.CollatedUserActivity
+                    : TransactionPurpose.User;
             }
 
             using (IActiveTransaction tran = this.TransactionManager.BeginTransaction("Add tab to tab control", tp))
@@ -508,8 +508,8 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 // Only purpose coming from creation is DataModification
                 TransactionPurpose tp = this.TransactionManager.InteractiveTransactionOwner != null
-                    ? TransactionPurpose.Gesture
-                    : TransactionPurpose.DataModification;
+                    ? TransactionPurpose.CollatedUserActivity
+                    : TransactionPurpose.User;
                 // All deletions share one transaction so they undo as a single step.
                 using (IActiveTransaction tran = this.TransactionManager.BeginTransaction(
                     string.Format("Remove TabItems {0} through {1}", index, lastIndex), tp))

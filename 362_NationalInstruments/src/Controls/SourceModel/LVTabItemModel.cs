@@ -10,7 +10,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
-using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources.LocalizedStrings;
+using NationalInstruments.Controls.LabVIEW.Design.Resources;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
@@ -190,12 +190,12 @@ namespace NationalInstruments.Controls.SourceModel
                 // The component's markup is generated before the canvas is located, so every
                 // component lands inside a single shared canvas.
                 var child = GenerateXamlForModel(component, context);
-                var orig_child = (TypelessXamlElement)((TypelessUIElement)uiElement).ContentObjects.FirstOrDefault();
+                var orig_child = (TypelessXamlElement)uiElement.ContentObjects.FirstOrDefault();
                 // The first visited component creates the canvas; later ones reuse it.
                 if (orig_child == null)
                 {
                     orig_child = CreateTypelessElementForType(typeof(Canvas));
-                    ((TypelessUIElement)uiElement).ContentObjects.Add(orig_child);
+                    uiElement.ContentObjects.Add(orig_child);
                 }
                 else
                 {
@@ -204,7 +204,7 @@ namespace NationalInstruments.Controls.SourceModel
                     if (orig_child.ParsedType.Name != "Canvas")
                         throw new InvalidOperationException("LVTabItem should only have a single Canvas child.");
                 }
-                ((TypelessUIElement)orig_child).ContentObjects.Add(child);
+                orig_child.ContentObjects.Add(child);
             }
 
             /// <summary>
@@ -365,7 +365,7 @@ namespace NationalInstruments.Controls.SourceModel
         {
             return new Documentation(base.CreateDocumentation())
             {
-                Name = Resources.LVTabItemModel_Name,
+                Name = LocalizedStrings.LVTabItemModel_Name,
                 InstanceName = Header 
             };
         }

@@ -201,9 +201,9 @@ namespace NationalInstruments.Controls.SourceModel
                         // suffix. Any non-empty presenter is used verbatim.
                         string presenterToUse = uiModel.LabelPresenter.IsEmpty() ? Controls.Converters.ValueFormatterConverter.LVFormatterPrefix + Converters.ValueFormatterConverter.DefaultLVFormatterSuffix : uiModel.LabelPresenter;
                         valueFormatterElement = ValueExpression.GenerateValueFormatter(model, presenterToUse);
-                        // The 4-unit padding goes on the scale side. A Right scale gives Right =
+                        // The 4-unit padding goes on the scale side. A Far (right) scale gives Right =
                         // 4, and every other ScaleLocation value gives Left = 4.
-                        Thickness padding = uiModel.ScaleLocation == RelativeLocation.Right ?
+                        Thickness padding = uiModel.ScaleLocation == RelativeLocation.Far ?
                             new Thickness { Right = 4 } :
                             new Thickness { Left = 4 };
 

@@ -8,7 +8,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
-using Resources = NationalInstruments.Controls.LabVIEW.Design.Resources.LocalizedStrings;
+using NationalInstruments.Controls.LabVIEW.Design.Resources;
 
 namespace NationalInstruments.Controls.SourceModel
 {
@@ -83,8 +83,8 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 return new[]
                 {
-                    new PartInformation(CommonRenderProperties.BackgroundImageProperty, Resources.CommonRenderProperties_BackgroundImageName),
-                    new PartInformation(CommonRenderProperties.ContentPlaceholderImageProperty, Resources.CommonRenderProperties_ContentPlaceholderImageName, PartBehaviors.NotAnimatable | PartBehaviors.NotSetProperty),
+                    new PartInformation(CommonRenderProperties.BackgroundImageProperty, LocalizedStrings.CommonRenderProperties_BackgroundImageName),
+                    new PartInformation(CommonRenderProperties.ContentPlaceholderImageProperty, LocalizedStrings.CommonRenderProperties_ContentPlaceholderImageName, PartBehaviors.NotAnimatable | PartBehaviors.NotSetProperty),
                 };
             }
         }

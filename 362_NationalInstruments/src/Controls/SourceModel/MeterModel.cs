@@ -180,21 +180,21 @@ namespace NationalInstruments.Controls.SourceModel
             // or boolean, throws ArgumentException.
             switch (type.GetKind())
             {
-                case ValriTorKind.UnsignedByte:
+                case ValriTorKind.UInt8:
                     return typeof(MeterUInt8);
-                case ValriTorKind.Byte:
+                case ValriTorKind.Int8:
                     return typeof(MeterInt8);
                 case ValriTorKind.Int16:
                     return typeof(MeterInt16);
-                case ValriTorKind.UnsignedInt16:
+                case ValriTorKind.UInt16:
                     return typeof(MeterUInt16);
                 case ValriTorKind.Int32:
                     return typeof(MeterInt32);
-                case ValriTorKind.UnsignedInt32:
+                case ValriTorKind.UInt32:
                     return typeof(MeterUInt32);
                 case ValriTorKind.Int64:
                     return typeof(MeterInt64);
-                case ValriTorKind.UnsignedInt64:
+                case ValriTorKind.UInt64:
                     return typeof(MeterUInt64);
                 case ValriTorKind.Single:
                     return typeof(MeterSingle);

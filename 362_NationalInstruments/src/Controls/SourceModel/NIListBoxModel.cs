@@ -292,7 +292,7 @@ namespace NationalInstruments.Controls.SourceModel
         {
             // The clear is enlisted before the list is emptied, so the transaction can still see
             // the old contents.
-            TransactionRecruiter.EnlistValueListItem(this, nameof(ItemsSource),
+            TransactionRecruiter.EnlistListItem(this, nameof(ItemsSource),
                         o => ((NIListBoxModel)o)._itemsSource,
                         ListChangeType.Clear,
                         null,
@@ -306,7 +306,7 @@ namespace NationalInstruments.Controls.SourceModel
             // Inserts an empty string; the new item's text is given later, for example through
             // ReplaceItem.
             _itemsSource.Insert(index, string.Empty);
-            TransactionRecruiter.EnlistValueListItem(this, nameof(ItemsSource),
+            TransactionRecruiter.EnlistListItem(this, nameof(ItemsSource),
                         o => ((NIListBoxModel)o)._itemsSource,
                         ListChangeType.Insert, null,
                         string.Empty,
@@ -322,7 +322,7 @@ namespace NationalInstruments.Controls.SourceModel
                 // The removed value is kept so undo can restore it at the same index.
                 var removedValue = _itemsSource[index];
                 _itemsSource.RemoveAt(index);
-                TransactionRecruiter.EnlistValueListItem(this, nameof(ItemsSource),
+                TransactionRecruiter.EnlistListItem(this, nameof(ItemsSource),
                          o => ((NIListBoxModel)o)._itemsSource,
                          ListChangeType.Remove, removedValue, null,
                          index,
@@ -336,7 +336,7 @@ namespace NationalInstruments.Controls.SourceModel
             // index 3.
             var originalLength = ItemsSource.Count();
             _itemsSource.Add(newItem);
-            TransactionRecruiter.EnlistValueListItem(this, nameof(ItemsSource),
+            TransactionRecruiter.EnlistListItem(this, nameof(ItemsSource),
                         o => ((NIListBoxModel)o)._itemsSource,
                         ListChangeType.Insert,
                         null,
@@ -351,7 +351,7 @@ namespace NationalInstruments.Controls.SourceModel
             var oldItem = _itemsSource[index];
             _itemsSource.RemoveAt(index);
             _itemsSource.Insert(index, newItem);
-            TransactionRecruiter.EnlistValueListItem(this, nameof(ItemsSource),
+            TransactionRecruiter.EnlistListItem(this, nameof(ItemsSource),
                         o => ((NIListBoxModel)o)._itemsSource,
                         ListChangeType.Set, oldItem, newItem, index, TransactionHints.Visual);
         }
@@ -450,7 +450,7 @@ namespace NationalInstruments.Controls.SourceModel
                         _itemsSource.Add(item);
                         // Each item is enlisted as an Add at index 0 with a semantic hint, unlike
                         // the visual hint the item edit methods use.
-                        TransactionRecruiter.EnlistValueListItem(this, nameof(ItemsSource), o => ((NIListBoxModel)o)._itemsSource, ListChangeType.Add, null, item, 0, TransactionHints.Semantic);
+                        TransactionRecruiter.EnlistListItem(this, nameof(ItemsSource), o => ((NIListBoxModel)o)._itemsSource, ListChangeType.Add, null, item, 0, TransactionHints.Semantic);
                     }
                 }
             }
@@ -607,7 +607,7 @@ namespace NationalInstruments.Controls.SourceModel
                     var runtimeNs = typeof(RuntimeAttachedProperties).GetXmlnsFromType();
                     // True when ValueType is an array, which tells the runtime to treat the
                     // binding as an array of selected indices.
-                    xaml.AttributePropertyValues.Add(new NameWithNamespace($"{nameof(RuntimeAttachedProperties)}.{nameof(RuntimeAttachedProperties.IsArrayListValue)}", runtimeNs), model.ValueType.IsArray());
+                    xaml.AttributePropertyValues.Add(new NameWithNamespace($"{nameof(RuntimeAttachedProperties)}.{RuntimeAttachedProperties.IsArrayListValueName}", runtimeNs), model.ValueType.IsArray());
                 }
             }
 

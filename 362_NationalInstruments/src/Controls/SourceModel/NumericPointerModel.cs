@@ -340,24 +340,24 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc/>
         public virtual Directionality Directionality
         {
-            // Only the exact ReadOnly flag value counts as read-only. Any other combination of
-            // interaction modes, including an empty one, reports Writable.
-            get => (InteractionMode == NumericPointerInteractionModes.ReadOnly) ? Directionality.ReadOnly : Directionality.Writable;
+            // Only the exact ReadOnly flag value counts as read-only (an indicator). Any other combination of
+            // interaction modes, including an empty one, reports a control.
+            get => (InteractionMode == NumericPointerInteractionModes.ReadOnly) ? Directionality.Indicator : Directionality.Control;
 
             set
             {
-                // Writable always restores the full AllInteractionModes set, so a narrower custom
+                // A control always restores the full AllInteractionModes set, so a narrower custom
                 // set of modes is lost after a round trip through Directionality.
                 switch (value)
                 {
-                    case Directionality.Writable:
+                    case Directionality.Control:
                         InteractionMode = AllInteractionModes;
                         break;
-                    case Directionality.ReadOnly:
+                    case Directionality.Indicator:
                         InteractionMode = NumericPointerInteractionModes.ReadOnly;
                         break;
                     default:
-                        // Directionality values other than Writable and ReadOnly cannot be mapped
+                        // Directionality values other than Control and Indicator cannot be mapped
                         // to interaction modes and are rejected.
                         throw new NotSupportedException();
                 }
@@ -769,6 +769,10 @@ namespace NationalInstruments.Controls.SourceModel
             get => LabelPresenter;
             set => LabelPresenter = value;
         }
+
+        /// <inheritdoc />
+        public NumericValueFormatterModel NumericValueFormatter =>
+            NumericValueFormatterParser.TryParse(ValueFormatter, out var parsedModel) ? parsedModel : this.GetDefaultValueFormatter();
 
         /// <summary>
         /// When <see langword="true"/>, the radix value can be displayed.

@@ -102,7 +102,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// <summary>
         /// Holds the symbol used to reference the property that determines the value alignment within the control
         /// </summary>
-        public static readonly PropertySymbol TextAlignmentSymbol = ExposePropertySymbol<NumericTextBoxModel>(TextAlignmentName, SMTextAlignment.Far);
+        public static readonly PropertySymbol TextAlignmentSymbol = ExposePropertySymbol<NumericTextBoxModel>(TextAlignmentName, SMTextAlignment.Right);
 
         /// <summary>
         /// Holds the symbol used to reference the property that controls whether the increment/decrement buttons are visible
@@ -308,9 +308,8 @@ namespace NationalInstruments.Controls.SourceModel
                 {
                     case Directionality.Indicator:
                         return "Indicator";
-                    case Directionality.OutputIndicator:
                     case Directionality.Input:
-                    case Directionality.InputOutput:
+                    case Directionality.Both:
                     default:
                         return string.Empty;
                 }
@@ -497,7 +496,7 @@ namespace NationalInstruments.Controls.SourceModel
                     // a new control's 24 is written out as a non-default value.
                     return 22f;
                 case TextAlignmentName:
-                    return SMTextAlignment.Far;
+                    return SMTextAlignment.Right;
                 default:
                     return base.DefaultValue(identifier);
             }
@@ -983,7 +982,7 @@ namespace NationalInstruments.Controls.SourceModel
                 }
 
                 uiElement.AttributePropertyValues.Add(new NameWithNamespace(nameof(ValueControlsAttachedProperties) + "." +
-                                                                            nameof(ValueControlsAttachedProperties.UpdateValueOnValueChanging), ReflectionHelpers.GetXmlnsFromType(typeof(ValueControlsAttachedProperties))), true);
+                                                                            "UpdateValueOnValueChanging", ReflectionHelpers.GetXmlnsFromType(typeof(ValueControlsAttachedProperties))), true);
 
 
                 if (numericTextBoxModel == null)
@@ -1011,7 +1010,7 @@ namespace NationalInstruments.Controls.SourceModel
 
                 if (propertySymbol.Name == UnitAnnotationName && propertyValue.CurrentValue != null)
                 {
-                    uiElement.AttributePropertyValues.Add(new NameWithNamespace($"{nameof(NumericUnitDescription)}.{nameof(NumericUnitDescription.Annotation)}",
+                    uiElement.AttributePropertyValues.Add(new NameWithNamespace($"{nameof(NumericUnitDescription)}.Annotation",
                             ReflectionHelpers.GetXmlnsFromType(typeof(NumericUnitDescription))), propertyValue);
                 }
                 else if (propertySymbol.Name == "RadixBase" && (RadixBase)propertyValue.CurrentValue == INumericModelExtensions.DefaultRadixBase)
@@ -1031,7 +1030,7 @@ namespace NationalInstruments.Controls.SourceModel
                     if (context.Hints == XamlGeneratingHints.GenerateCodeBehind && numericTextBoxModel.IsReadOnly)
                     {
                         AddOrChangeInteractionModeInXaml(uiElement, NumericTextBoxInteractionModes.Visible);
-                        uiElement.AttributePropertyValues.Add(new NameWithNamespace($"{nameof(ViewAppearance)}.{nameof(ViewAppearance.RenderIndicator)}",
+                        uiElement.AttributePropertyValues.Add(new NameWithNamespace($"{nameof(ViewAppearance)}.RenderIndicator",
                             ReflectionHelpers.GetXmlnsFromType(typeof(ViewAppearance))), true);
                         return;
                     }

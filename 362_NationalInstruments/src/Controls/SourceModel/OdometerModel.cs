@@ -306,9 +306,9 @@ namespace NationalInstruments.Controls.SourceModel
         {
           // Everything Except Mouse Wheel Only allows input.
           case OdometerInteractionModes.AllowMouseWheelOnly:
-            return Directionality.ValueOutput;
+            return Directionality.Indicator;
           default:
-            return Directionality.ValueInputValueOutput;
+            return Directionality.Control;
         }
       }
 
@@ -316,13 +316,13 @@ namespace NationalInstruments.Controls.SourceModel
       {
         switch (value)
         {
-          case Directionality.ValueInputValueOutput:
-            // Input and output enables every interaction mode at once. Reading back gives
-            // ValueInputValueOutput for any mode other than AllowMouseWheelOnly, so a get after
+          case Directionality.Control:
+            // A control (input and output) enables every interaction mode at once. Reading back gives
+            // Control for any mode other than AllowMouseWheelOnly, so a get after
             // this set returns the value that was set.
             InteractionMode = AllInteractionModes;
             break;
-          case Directionality.ValueOutput:
+          case Directionality.Indicator:
             // Output only maps to AllowMouseWheelOnly, which is also the default mode, so a new
             // odometer starts as output only.
             InteractionMode = OdometerInteractionModes.AllowMouseWheelOnly;

@@ -59,7 +59,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// <summary>
 		/// The symbol for the browse option property.
 		/// </summary>
-		public static readonly PropertySymbol BrowseOptionSymbol = ExposePropertySymbol<PathSelectorModel>(BrowseOptionName, BrowseOption.Open);
+		public static readonly PropertySymbol BrowseOptionSymbol = ExposePropertySymbol<PathSelectorModel>(BrowseOptionName, BrowseOption.ExistingFiles);
 
 		/// <summary>
 		/// The symbol for the filter property.
@@ -87,7 +87,7 @@ namespace NationalInstruments.Controls.SourceModel
 		/// <summary>
 		/// The symbol for the path text alignment property.
 		/// </summary>
-		public static readonly PropertySymbol TextAlignmentSymbol = ExposePropertySymbol<PathSelectorModel>(TextAlignmentName, SMTextAlignment.Natural);
+		public static readonly PropertySymbol TextAlignmentSymbol = ExposePropertySymbol<PathSelectorModel>(TextAlignmentName, SMTextAlignment.Left);
 
 		/// <summary>
 		/// The name of the path text alignment property.
@@ -159,7 +159,7 @@ namespace NationalInstruments.Controls.SourceModel
 				case PathName:
 					return null;
 				case BrowseOptionName:
-					return BrowseOption.Open;
+					return BrowseOption.ExistingFiles;
 				case FilterName:
 					return null;
 				case FilterLabelName:
@@ -647,9 +647,9 @@ namespace NationalInstruments.Controls.SourceModel
 				if (propertyName == DefaultProperty)
 				{
 					return new PropertyTypeCompatibilityResult(
-						PFTypes.IsPath(newBehavior.DataType) ? PropertyTypeCompatibility.Exact : PropertyTypeCompatibility.Incompatible);
+						PFTypes.IsPath(newBehavior.DataType) ? PropertyTypeCompatibility.Ok : PropertyTypeCompatibility.Incompatible);
 				}
-				return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.NotApplicable);
+				return new PropertyTypeCompatibilityResult(PropertyTypeCompatibility.Other);
 			}
 		}
 	}

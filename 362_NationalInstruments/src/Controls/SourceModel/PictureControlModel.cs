@@ -259,7 +259,7 @@ namespace NationalInstruments.Controls.SourceModel
         public PropertyTypeModerator CreateModerator()
         {
             // The Data string property is bound as a Picture type.
-            return new SimpleControlPropertyTypeModerator(this, DataSymbol.Name, new PropertyBindingBehavior(DfirTypes.Picture, true));
+            return new SimpleControlPropertyTypeModerator(this, DataSymbol.Name, new NationalInstruments.CommonModel.PropertyBindingBehavior(StandardLibraryExports.PictureType, true));
         }
         #endregion
     }

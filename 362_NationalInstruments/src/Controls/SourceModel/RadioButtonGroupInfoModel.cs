@@ -1,4 +1,5 @@
 using NationalInstruments.Controls.LabVIEW;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;

@@ -313,9 +313,9 @@ namespace NationalInstruments.Controls.SourceModel
                     return typeof(SliderInt64);
                 case ValriTorKind.UInt64:
                     return typeof(SliderUInt64);
-                case ValriTorKind.Float32:
+                case ValriTorKind.Single:
                     return typeof(SliderSingle);
-                case ValriTorKind.Float64:
+                case ValriTorKind.Double:
                     return typeof(SliderDouble);
                 default:
                     // This throws InvalidOperationException, while the ring version throws

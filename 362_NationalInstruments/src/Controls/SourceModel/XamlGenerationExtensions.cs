@@ -35,7 +35,7 @@ namespace NationalInstruments.Controls.SourceModel
             this TypelessXamlElement parentXaml,
             TypelessXamlElement componentXaml,
             string componentName,
-            ICollection<TypelessXamlElement> componentCollection)
+            ICollection<TypelessXamlElement> componentCollection = null)
         {
             // With a collection, the component goes into it and the collection becomes the
             // property value; with none, the element itself is the value.

@@ -378,7 +378,7 @@ namespace NationalInstruments.VI.Design
 
         #region EventHandler
 
-        private void ExecutableOnErrorReported(object sender, ErrorReportedEventArgs errorReportedEventArgs)
+        private void ExecutableOnErrorReported(object sender, NationalInstruments.ExecutionFramework.ErrorReportedEventArgs errorReportedEventArgs)
         {
             if (_disposed) { return; } //Race condition
 

@@ -396,7 +396,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         /// <param name="sourceTerminal">The terminal</param>
         /// <returns>boolean value indicating whether a constant can be created</returns>
-        public bool CanCreateConstant(Terminal sourceTerminal)
+        public bool CanCreateConstant(NationalInstruments.SourceModel.Terminal sourceTerminal)
         {
             // A BuildCluster terminal can always take a constant, even where the general terminal
             // rule would refuse it.
@@ -420,7 +420,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         /// <param name="sourceTerminal">terminal that the constant is created for</param>
         /// <param name="value">value to be copied from the input values to the constant</param>
-        public Task<MergeScriptBuildResult> CreateConstantAsync(Terminal sourceTerminal, object value)
+        public Task<MergeScriptBuildResult> CreateConstantAsync(NationalInstruments.SourceModel.Terminal sourceTerminal, object value)
         {
             return LiteralHelpers.CreateConstantFromTerminalAsync(
                 (WireableTerminal) sourceTerminal,
@@ -512,7 +512,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         /// <param name="sourceTerminal">Terminal for which to get associated data.</param>
         /// <returns>Data associated with source terminal.</returns>
-        protected static Object GetTerminalExtraData(Terminal sourceTerminal)
+        protected static Object GetTerminalExtraData(NationalInstruments.SourceModel.Terminal sourceTerminal)
         {
             // Data accessors pass their bound control element and literals pass themselves. Any
             // other owner gives null.
@@ -544,7 +544,7 @@ namespace NationalInstruments.VI.Design
         ///  value into the constant.</param>
         /// <returns>A node that can edit the value of the constant. </returns>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods", MessageId = "0", Justification = "Convenience API required.")]
-        public static async Task<Node> CreateConstantForTerminalAsync(Terminal sourceTerminal, Object value)
+        public static async Task<NationalInstruments.SourceModel.Node> CreateConstantForTerminalAsync(NationalInstruments.SourceModel.Terminal sourceTerminal, Object value)
         {
             Literal constant = null;
             // The script is built outside any transaction. Only the merge into the terminal's

@@ -13,9 +13,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
-using NationalInstruments.VI.FloatToFixed.Resources;
-using NationalInstruments.MocCommon.SourceModel.FloatToFixed;
-using NationalInstruments.VI.SourceModel.FloatToFixed;
 
 namespace NationalInstruments.VI.Design
 {

@@ -5,6 +5,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted.LabVIEW.VI.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.Design
 { 
@@ -22,7 +23,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Gets the loop we're matching registers in.
         /// </summary>
-        protected Loop Loop
+        protected NationalInstruments.VI.SourceModel.Loop Loop
         {
             get
             {

@@ -23,7 +23,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="diagram">Parent node diagram</param>
         /// <param name="terminals">terminal data</param>
         /// <param name="resultTerminalIdentifier">Id for the isEqual/isNotEqual result terminal</param>
-        protected WaveformIsEqualIsNotEqualPluginNode(Diagram diagram, PluginNodeTerminalInfo terminals, string resultTerminalIdentifier)
+        protected WaveformIsEqualIsNotEqualPluginNode(NationalInstruments.Dfir.Diagram diagram, PluginNodeTerminalInfo terminals, string resultTerminalIdentifier)
             : base(diagram, terminals, resultTerminalIdentifier)
         {
         }
@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="nodeToCopy">The node to copy.</param>
         /// <param name="copyInfo">The copy information.</param>
         /// <param name="resultTerminalIdentifier"> Id for the isEqual/isNotEqual output terminal</param>
-        protected WaveformIsEqualIsNotEqualPluginNode(Diagram newParentDiagram, PluginNode nodeToCopy, NodeCopyInfo copyInfo, string resultTerminalIdentifier)
+        protected WaveformIsEqualIsNotEqualPluginNode(NationalInstruments.Dfir.Diagram newParentDiagram, PluginNode nodeToCopy, NodeCopyInfo copyInfo, string resultTerminalIdentifier)
             : base(newParentDiagram, nodeToCopy, copyInfo, resultTerminalIdentifier)
         {
         }
@@ -186,7 +186,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="targetInfo">Contains context about the compilation target</param>
         /// <param name="cancellationToken">Token used to check whether the compilation process is canceled</param>
         /// <returns>N/A</returns>
-        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
+        public override Task DecomposeAsync(NationalInstruments.Dfir.Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             // Handle this differently depending on if the input is digital or not
             if (!ResultTerminal.IsConnected)
@@ -273,8 +273,8 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="primitiveYTerminal">Primitive Y Terminal in the parent diagram</param>
         /// <param name="primitiveResultTerminal">Primitive result Terminal in the parent diagram</param>
         /// <param name="scriptXYResultTerminals">Terminals to be used in the for loop that contains the script primitive</param>
-        private void ScriptPrimitiveOperation(Diagram primitiveParentDiagram, Terminal primitiveXTerminal, Terminal primitiveYTerminal,
-            Terminal primitiveResultTerminal, out XYResultTerminals scriptXYResultTerminals)
+        private void ScriptPrimitiveOperation(NationalInstruments.Dfir.Diagram primitiveParentDiagram, NationalInstruments.Dfir.Terminal primitiveXTerminal, NationalInstruments.Dfir.Terminal primitiveYTerminal,
+            NationalInstruments.Dfir.Terminal primitiveResultTerminal, out XYResultTerminals scriptXYResultTerminals)
         {
             // Create a property node inside the for loop.  The terminals will be used to wire into the outer loop terminals
             var propertyNode = PropertyNode.Create(primitiveParentDiagram, PFTypes.DoubleAnalogWaveform);
@@ -316,7 +316,7 @@ namespace NationalInstruments.VI.Dfir
         /// <param name="outerTerminals">Terminals that are outside of the for loop</param>
         /// <param name="innerTerminals">Terminals that are inside of the innermost for loop</param>
         /// <returns>The diagram of the inner for loop (nexted)</returns>
-        private Diagram CreateForLoopStructure(Diagram diagram, out XYResultTerminals outerTerminals,
+        private NationalInstruments.Dfir.Diagram CreateForLoopStructure(NationalInstruments.Dfir.Diagram diagram, out XYResultTerminals outerTerminals,
             out XYResultTerminals innerTerminals)
         {
             // These hold the previous loop's tunnels so each new, deeper loop can be wired inside
@@ -389,15 +389,15 @@ namespace NationalInstruments.VI.Dfir
             /// <summary>
             /// One of the two waveform input terminals
             /// </summary>
-            public Terminal XTerminal;
+            public NationalInstruments.Dfir.Terminal XTerminal;
             /// <summary>
             /// One of the two waveform input terminals
             /// </summary>
-            public Terminal YTerminal;
+            public NationalInstruments.Dfir.Terminal YTerminal;
             /// <summary>
             /// The  indicator isEqual/isNotEqual output terminal
             /// </summary>
-            public Terminal ResultTerminal;
+            public NationalInstruments.Dfir.Terminal ResultTerminal;
         }
     }
 }

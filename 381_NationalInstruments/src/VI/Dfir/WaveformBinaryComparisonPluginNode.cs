@@ -46,9 +46,9 @@ namespace NationalInstruments.VI.Dfir
         {
             List<CommonPluginNodeTerminalInfo> pluginNodeTerminals = new List<CommonPluginNodeTerminalInfo>()
             {
-                new CommonPluginNodeTerminalInfo() { Name = resultTerminalName, Direction = Direction.Out, DataType = PFTypes.Boolean},
-                new CommonPluginNodeTerminalInfo() { Name = YTerminalIdentifier, Direction = Direction.In, DataType = PFTypes.Double},
-                new CommonPluginNodeTerminalInfo() { Name = XTerminalIdentifier, Direction = Direction.In, DataType = PFTypes.DoubleAnalogWaveform},
+                new CommonPluginNodeTerminalInfo() { Name = resultTerminalName, Direction = Direction.Output, DataType = PFTypes.Boolean},
+                new CommonPluginNodeTerminalInfo() { Name = YTerminalIdentifier, Direction = Direction.Input, DataType = PFTypes.Double},
+                new CommonPluginNodeTerminalInfo() { Name = XTerminalIdentifier, Direction = Direction.Input, DataType = PFTypes.DoubleAnalogWaveform},
             };
             terminalData = new PluginNodeTerminalInfo(pluginNodeTerminals);
         }

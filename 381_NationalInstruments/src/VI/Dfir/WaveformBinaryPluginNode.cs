@@ -132,31 +132,31 @@ namespace NationalInstruments.VI.Dfir
                 new CommonPluginNodeTerminalInfo()
                 {
                     Name = resultName,
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     DataType = PFTypes.DoubleAnalogWaveform
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     Name = "x",
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     DataType = PFTypes.DoubleAnalogWaveform
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     Name = "y",
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     DataType = PFTypes.DoubleAnalogWaveform
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     Name = "error in",
-                    Direction = Direction.In,
+                    Direction = Direction.Input,
                     DataType = PFTypes.Error
                 },
                 new CommonPluginNodeTerminalInfo()
                 {
                     Name = "error out",
-                    Direction = Direction.Out,
+                    Direction = Direction.Output,
                     DataType = PFTypes.Error
                 }
             };
@@ -539,9 +539,9 @@ namespace NationalInstruments.VI.Dfir
             {
                 /// Create tunnels 
                 forLoop = ForLoop.Create(diagram);
-                Tunnel xInputTunnel = forLoop.CreateTunnel(Direction.In, xTunnelMode,  PFTypes.DoubleAnalogWaveformArray1D, PFTypes.DoubleAnalogWaveform);
-                Tunnel yInputTunnel = forLoop.CreateTunnel(Direction.In, yTunnelMode, PFTypes.DoubleAnalogWaveformArray1D, PFTypes.DoubleAnalogWaveform);
-                Tunnel outputTunnel1 = forLoop.CreateTunnel(Direction.Out, TunnelMode.Unordered, PFTypes.DoubleAnalogWaveform, PFTypes.DoubleAnalogWaveformArray1D);
+                Tunnel xInputTunnel = forLoop.CreateTunnel(Direction.Input, xTunnelMode,  PFTypes.DoubleAnalogWaveformArray1D, PFTypes.DoubleAnalogWaveform);
+                Tunnel yInputTunnel = forLoop.CreateTunnel(Direction.Input, yTunnelMode, PFTypes.DoubleAnalogWaveformArray1D, PFTypes.DoubleAnalogWaveform);
+                Tunnel outputTunnel1 = forLoop.CreateTunnel(Direction.Output, TunnelMode.Unordered, PFTypes.DoubleAnalogWaveform, PFTypes.DoubleAnalogWaveformArray1D);
 
                 // Only the outermost loop is wired to the outer terminals. Each deeper loop is
                 // wired to the inner tunnel terminals of the loop that encloses it.
@@ -596,12 +596,12 @@ namespace NationalInstruments.VI.Dfir
 
             CaseStructure caseStructure = CreateBooleanCaseStructure(diagram, out trueDiagram, out falseDiagram);
 
-            Tunnel errorCaseTunnel = caseStructure.CreateTunnel(Direction.Out, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
-            Tunnel errorInputTunnel = caseStructure.CreateTunnel(Direction.In, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
+            Tunnel errorCaseTunnel = caseStructure.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
+            Tunnel errorInputTunnel = caseStructure.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
 
-            Tunnel aWInputTunnel = caseStructure.CreateTunnel(Direction.In, TunnelMode.LastValue, XTerminal.DataType, XTerminal.DataType);
-            Tunnel numInputTunnel = caseStructure.CreateTunnel(Direction.In, TunnelMode.LastValue, YTerminal.DataType, YTerminal.DataType);
-            Tunnel outputTunnel = caseStructure.CreateTunnel(Direction.Out, TunnelMode.LastValue, ResultTerminal.DataType, ResultTerminal.DataType);
+            Tunnel aWInputTunnel = caseStructure.CreateTunnel(Direction.Input, TunnelMode.LastValue, XTerminal.DataType, XTerminal.DataType);
+            Tunnel numInputTunnel = caseStructure.CreateTunnel(Direction.Input, TunnelMode.LastValue, YTerminal.DataType, YTerminal.DataType);
+            Tunnel outputTunnel = caseStructure.CreateTunnel(Direction.Output, TunnelMode.LastValue, ResultTerminal.DataType, ResultTerminal.DataType);
             // In the error case the result tunnel is left unwired, so a default value is output.
             outputTunnel.UseDefaultIfUnwired = true;
 
@@ -741,8 +741,8 @@ namespace NationalInstruments.VI.Dfir
 
             /// Inside the False case add a property propertyNode to create a new waveform and attach it to the result of the binary operation
             /// and just pass that out.              
-            Tunnel inputWaveformTunnel = caseStructure.CreateTunnel(Direction.In, TunnelMode.LastValue, PFTypes.DoubleAnalogWaveform, PFTypes.DoubleAnalogWaveform);
-            Tunnel dtOutputTunnel = caseStructure.CreateTunnel(Direction.Out, TunnelMode.LastValue, PFTypes.DoubleAnalogWaveform, PFTypes.DoubleAnalogWaveform);
+            Tunnel inputWaveformTunnel = caseStructure.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.DoubleAnalogWaveform, PFTypes.DoubleAnalogWaveform);
+            Tunnel dtOutputTunnel = caseStructure.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.DoubleAnalogWaveform, PFTypes.DoubleAnalogWaveform);
             // In the true case (dt mismatch) the output is left unwired, so the result is a
             // default waveform rather than partial data.
             dtOutputTunnel.UseDefaultIfUnwired = true;
@@ -751,7 +751,7 @@ namespace NationalInstruments.VI.Dfir
             WiringHelpers.WireTogether(XYResultTerminals.ResultTerminal, dtOutputTunnel.GetOuterTerminal(), SourceModelIdSource.CorrespondingNode);
             WiringHelpers.WireTogether(inputWaveformTunnel.GetInnerTerminal(falseDiagram.Index), dtOutputTunnel.GetInnerTerminal(falseDiagram.Index), SourceModelIdSource.CorrespondingNode);
             
-            Tunnel mergedErrorTunnel = caseStructure.CreateTunnel(Direction.Out, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
+            Tunnel mergedErrorTunnel = caseStructure.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
             mergedErrorTunnel.UseDefaultIfUnwired = true;
 
             /// Add an error for the case where the dt values of the two waveforms differ

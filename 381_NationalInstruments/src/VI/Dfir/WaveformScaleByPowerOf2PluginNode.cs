@@ -2,7 +2,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Utility;
 
 namespace NationalInstruments.VI.Dfir
 {

@@ -9,7 +9,6 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.Restricted.LabVIEW.CodeTool;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

@@ -17,7 +17,6 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Utility.CustomAttributes;
 using NationalInstruments.Restricted.LabVIEW;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 

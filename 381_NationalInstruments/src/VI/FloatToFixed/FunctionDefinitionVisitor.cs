@@ -2,6 +2,8 @@ using System.Linq;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Dfir;
+using NationalInstruments.Linking;
 
 namespace NationalInstruments.VI.FloatToFixed
 {
@@ -11,8 +13,8 @@ namespace NationalInstruments.VI.FloatToFixed
   /// </summary>
   public abstract class FunctionDefinitionVisitor : IFunctionDefinitionVisitor
   {
-    public abstract void VisitNode(Node node);
-    public abstract void VisitWire(Wire wire);
+    public abstract void VisitNode(NationalInstruments.SourceModel.Node node);
+    public abstract void VisitWire(NationalInstruments.SourceModel.Wire wire);
     public abstract void VisitMethodCall(MocCommonMethodCall callStatic);
     public abstract void VisitDataAccessor(DataAccessor dataAccessor);
     public abstract void VisitDataItem(DataItem dataItem);
@@ -80,7 +82,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// <summary>
     /// Nested diagrams are visited before the border nodes, so the nodes inside come first.
     /// </summary>
-    public void VisitStructure(Structure structure)
+    public void VisitStructure(NationalInstruments.SourceModel.Structure structure)
     {
       foreach (var nestedDiagram in structure.NestedDiagrams)
       {
@@ -101,7 +103,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// Traversal reaches terminals, wires and other content only through nodes; diagrams visit
     /// nodes alone.
     /// </summary>
-    public void VisitDiagram(Diagram diagram)
+    public void VisitDiagram(NationalInstruments.SourceModel.Diagram diagram)
     {
       foreach (var node in diagram.Nodes)
       {
@@ -133,7 +135,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// Virtual so a subclass can inspect border nodes. The base version ends in the empty
     /// VisitElement.
     /// </summary>
-    public virtual void VisitBorderNode(BorderNode borderNode)
+    public virtual void VisitBorderNode(NationalInstruments.SourceModel.BorderNode borderNode)
     {
       VisitWireable(borderNode);
     }
@@ -175,7 +177,7 @@ namespace NationalInstruments.VI.FloatToFixed
       VisitNode(configurableNode);
     }
 
-    public void VisitTerminal(Terminal terminal)
+    public void VisitTerminal(NationalInstruments.SourceModel.Terminal terminal)
     {
       VisitContent(terminal);
     }

@@ -8,6 +8,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.VI.FloatToFixed
 {
@@ -18,8 +19,8 @@ namespace NationalInstruments.VI.FloatToFixed
   /// </summary>
   public class TypeAdornerSelector : FunctionDefinitionVisitor
   {
-    public IList<Terminal> TerminalsToConfigure { get; private set; }
-    public IList<Terminal> TerminalsToDisplay { get; private set; }
+    public IList<NationalInstruments.SourceModel.Terminal> TerminalsToConfigure { get; private set; }
+    public IList<NationalInstruments.SourceModel.Terminal> TerminalsToDisplay { get; private set; }
 
     public TypeAdornerSelector()
       : base()
@@ -32,7 +33,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// Each call uses a fresh selector, so the returned lists hold only the terminals found in this
     /// definition.
     /// </summary>
-    public static void RunOn(FunctionDefinition functionDefinition, out IList<Terminal> terminalsToConfigure, out IList<Terminal> terminalsToDisplay)
+    public static void RunOn(FunctionDefinition functionDefinition, out IList<NationalInstruments.SourceModel.Terminal> terminalsToConfigure, out IList<NationalInstruments.SourceModel.Terminal> terminalsToDisplay)
     {
       TypeAdornerSelector selector = new TypeAdornerSelector();
       functionDefinition.AcceptVisitor(selector);
@@ -50,7 +51,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// Order matters: data accessors, literals and profiled nodes are decided by their own rules
     /// before the generic configurable-terminal check runs.
     /// </summary>
-    private static bool ShouldShowTypesFor(Node node, Terminal terminal)
+    private static bool ShouldShowTypesFor(NationalInstruments.SourceModel.Node node, NationalInstruments.SourceModel.Terminal terminal)
     {
       DataAccessor dataAccessor = node as DataAccessor;
       if (dataAccessor != null)
@@ -92,7 +93,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// <summary>
     /// These math nodes are excluded when any input, or an input array's element, is complex.
     /// </summary>
-    private static bool DisableForSpecificNode(Node node)
+    private static bool DisableForSpecificNode(NationalInstruments.SourceModel.Node node)
     {
       if (node is Sine || node is Cosine || node is SineAndCosine
           || node is InverseTangent2 || node is Divide || node is Reciprocal
@@ -172,7 +173,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// For a connected input, this reports the type at the first input terminal of the connected
     /// element, if it has one, rather than the terminal's own type.
     /// </summary>
-    private static ValriTor GetInputTermSourceType(Terminal inputTerm)
+    private static ValriTor GetInputTermSourceType(NationalInstruments.SourceModel.Terminal inputTerm)
     {
       ValriTor dataType = inputTerm.DataType;
       if (inputTerm.Connected)
@@ -187,7 +188,7 @@ namespace NationalInstruments.VI.FloatToFixed
       return dataType;
     }
 
-    public override void VisitNode(Node node)
+    public override void VisitNode(NationalInstruments.SourceModel.Node node)
     {
       // This query is deferred, so it is evaluated again each time IsDifferentNumeric walks it for
       // an output.
@@ -207,7 +208,7 @@ namespace NationalInstruments.VI.FloatToFixed
       }
     }
 
-    public override void VisitWire(Wire wire)
+    public override void VisitWire(NationalInstruments.SourceModel.Wire wire)
     {
     }
 
@@ -231,7 +232,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// <summary>
     /// Border nodes are checked only for a display marker and are never configurable.
     /// </summary>
-    public override void VisitBorderNode(BorderNode borderNode)
+    public override void VisitBorderNode(NationalInstruments.SourceModel.BorderNode borderNode)
     {
       var inputDataTypes = from terminal in borderNode.InputTerminals
                            select GetInputTermSourceType(terminal);
@@ -248,7 +249,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// Only connected output terminals on nodes qualify; this applies the same test VisitNode uses
     /// to one terminal.
     /// </summary>
-    public static bool IsToConfigure(Terminal terminal)
+    public static bool IsToConfigure(NationalInstruments.SourceModel.Terminal terminal)
     {
       if (terminal.Direction != Direction.Output || !terminal.Connected)
       {
@@ -265,7 +266,7 @@ namespace NationalInstruments.VI.FloatToFixed
     /// <summary>
     /// Mirrors VisitNode's else branch: a terminal that is configurable is never also displayed.
     /// </summary>
-    public static bool IsToDisplay(Terminal terminal)
+    public static bool IsToDisplay(NationalInstruments.SourceModel.Terminal terminal)
     {
       if (terminal.Direction != Direction.Output || !terminal.Connected)
       {

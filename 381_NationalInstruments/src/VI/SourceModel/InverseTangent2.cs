@@ -19,7 +19,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public new const string ElementName = "InverseTangent2";
 
-        private ThreeItemEnumerable<Element> _terminals;
+        private NationalInstruments.Core.ThreeItemEnumerable<Element> _terminals;
 
         /// <summary>
         /// Initialize terminals and geometry.
@@ -87,7 +87,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Parse method for InverseTangent2 from XML.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, VINamespaceProvider.SourceModelNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static InverseTangent2 Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new InverseTangent2();

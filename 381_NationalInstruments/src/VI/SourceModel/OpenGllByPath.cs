@@ -7,12 +7,9 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Utility;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.Dfir.Plugin;
-using NationalInstruments.VI.SourceModel.DynamicProperties;
-using NationalInstruments.VI.SourceModel.Persistence;
 using System.Xml.Linq;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -62,7 +59,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The input element to be created.</param>
         /// <returns>Newly created Element.</returns>
-        [XmlParserFactoryMethod(ElementName, NIVIConstants.ViNamespace)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static OpenGllByPath Create(IElementCreateInfo elementCreateInfo)
         {
             //do not replace any references in this method!
@@ -112,7 +109,7 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <inheritdoc/>
-        public Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, IPluginNodeDfirBuilderHelper helper)
+        public NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiled node is built from its own terminal info, so the passed terminal info
             // and helper are not used.

@@ -9,6 +9,7 @@ using NationalInstruments.Dfir.Component;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted;
 using QualifiedName = NationalInstruments.Core.QualifiedName;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -98,11 +99,11 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             }
 
             // Collect support files that should be compiled
-            if (FeatureToggles.CompilerFeatureToggles.IsExternalFileCompileEnabled)
+            if (NationalInstruments.Restricted.FeatureToggles.CompilerFeatureToggles.IsExternalFileCompileEnabled)
             {
-                // Only support files whose AlwaysIncludedState is True are compiled directly; any
+                // Only support files whose AlwaysIncludedState is AlwaysIncluded are compiled directly; any
                 // others are compiled only if a member depends on them.
-                foreach (var supportFile in componentRoot.SupportFiles.Where(f => f.AlwaysIncludedState == AlwaysIncludedState.True))
+                foreach (var supportFile in componentRoot.SupportFiles.Where(f => f.AlwaysIncludedState == AlwaysIncludedState.AlwaysIncluded))
                 {
                     itemsToCompile.Add(supportFile.CompileSpecification);
                 }
@@ -163,12 +164,12 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 buildResultBuilder.AddMemberHierarchyRootName(componentMember.Name);
             }
 
-            if (componentMember.TopLevelState == TopLevelState.True)
+            if (componentMember.TopLevelState == TopLevelState.TopLevel)
             {
                 buildResultBuilder.AddTopLevelMemberName(componentMember.Name);
             }
 
-            if (componentMember.ExportedState == ExportedState.True)
+            if (componentMember.ExportedState == ExportedState.Exported)
             {
                 buildResultBuilder.AddExportedMemberName(componentMember.Name);
             }

@@ -41,8 +41,8 @@ namespace NationalInstruments.MocCommon.Components.Design
         internal static void PromptCompileInProgress(string filename)
         {
             NIMessageBox.Show(
-            string.IsNullOrEmpty(filename) ? Resources.BuildQueueStrings.BuildAlreadyInProgressMessageWithEmptyOutputPath : string.Format(CultureInfo.CurrentCulture, Resources.BuildQueueStrings.BuildAlreadyInProgressMessage, filename),
-            Resources.BuildQueueStrings.BuildAlreadyInProgressTitle);
+            string.IsNullOrEmpty(filename) ? BuildQueueStrings.BuildAlreadyInProgressMessageWithEmptyOutputPath : string.Format(CultureInfo.CurrentCulture, BuildQueueStrings.BuildAlreadyInProgressMessage, filename),
+            BuildQueueStrings.BuildAlreadyInProgressTitle);
         }
 
         internal static void CreatePaletteConfigurationPaneContent(

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using ComponentCommands = NationalInstruments.ComponentEditor.Design.ComponentCommands; // the component editor's commands, not the WPF ones of System.Windows.Input
 using System.Windows.Media;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;

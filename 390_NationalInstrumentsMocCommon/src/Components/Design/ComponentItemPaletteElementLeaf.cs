@@ -49,14 +49,15 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// Create the icon for the component item
         /// </summary>
         /// <param name="destination">Passed to the base implementation when the item has no icon</param>
+        /// <param name="host">Passed to the base implementation when the item has no icon</param>
         /// <param name="renderSize">Passed to the base implementation when the item has no icon</param>
-        public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+        public override PlatformImage CreatePaletteImage(IViewModel destination, NationalInstruments.Composition.ICompositionHost host, SMSize renderSize)
         {
             var element = AssociatedEnvoy as Element;
             // The first method call target service provides the icon; items without one fall back
             // to the base image.
             var icon = element?.QueryService<IMethodCallTarget>().FirstOrDefault();
-            return icon != null ? icon.GetIcon(ViewElementTemplate.Shape) : base.CreatePaletteImage(destination, renderSize);
+            return icon != null ? icon.GetIcon(ViewElementTemplate.Shape) : base.CreatePaletteImage(destination, host, renderSize);
         }
 
         /// <summary>

@@ -676,8 +676,9 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// use the Icon property of the Namespace envoy.
         /// </summary>
         /// <param name="destination">Where the image will be drawn on</param>
+        /// <param name="host">The composition host, passed to the base implementation.</param>
         /// <param name="renderSize">Size of the palette image to be rendered.</param>
-        public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+        public override PlatformImage CreatePaletteImage(IViewModel destination, NationalInstruments.Composition.ICompositionHost host, SMSize renderSize)
         {
             var namespaceEnvoy = AssociatedNamespaceEnvoy;
             var componentConfiguration = ComponentConfiguration;
@@ -691,24 +692,24 @@ namespace NationalInstruments.MocCommon.Components.Design
                 {
                     if (componentDefinition.ComponentType == ComponentType.Application)
                     {
-                        return GetPaletteImageFromResourcePath(destination, renderSize, "Resources/ApplicationPaletteCategory_40x40.xml");
+                        return GetPaletteImageFromResourcePath(destination, host, renderSize, "Resources/ApplicationPaletteCategory_40x40.xml");
                     }
                     else if (componentDefinition.ComponentType == ComponentType.Library)
                     {
-                        return GetPaletteImageFromResourcePath(destination, renderSize, "Resources/LibraryPaletteCategory_40x40.xml");
+                        return GetPaletteImageFromResourcePath(destination, host, renderSize, "Resources/LibraryPaletteCategory_40x40.xml");
                     }
                 }
                 else
                 {
-                    return GetPaletteImageFromResourcePath(destination, renderSize, "Resources/NamespacePaletteCategory_40x40.xml");
+                    return GetPaletteImageFromResourcePath(destination, host, renderSize, "Resources/NamespacePaletteCategory_40x40.xml");
                 }
             }
 
             // If it's not a library or application category, we'll use the base implementation.
-            return base.CreatePaletteImage(destination, renderSize);
+            return base.CreatePaletteImage(destination, host, renderSize);
         }
 
-        private PlatformImage GetPaletteImageFromResourcePath(IViewModel destination, SMSize renderSize, string resourcePath)
+        private PlatformImage GetPaletteImageFromResourcePath(IViewModel destination, NationalInstruments.Composition.ICompositionHost host, SMSize renderSize, string resourcePath)
         {
             var data = new List<NineGridData>();
             var imageData = new PaletteNineGridData(destination);
@@ -725,7 +726,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             // base image at the requested size.
             if (data.Count == 0)
             {
-                return base.CreatePaletteImage(destination, renderSize);
+                return base.CreatePaletteImage(destination, host, renderSize);
             }
             return RenderData.NineGridToImage(data, renderSize);
         }

@@ -15,6 +15,9 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 		private bool _cacheInitialized;
 
 		public ComponentConfiguration ComponentConfiguration => (ComponentConfiguration)AssociatedEnvoy.ReferenceElement;
+
+		/// <inheritdoc />
+		public override Element TargetElement => AssociatedEnvoy?.ReferenceElement;
 		public Linking.IQualifiedScope Scope => ((Linking.IQualifiedScopeService)ComponentConfiguration.ComponentDefinition.ReferencingEnvoy.GetOwningTargetScope()).Scope;
 		public string ConfigurationName => ComponentConfiguration.Name;
 		public IComponentSubtype ComponentSubtype { get; private set; }
@@ -23,7 +26,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 		public IEnumerable<EnvoyInformation> ExportedMembers => _exportedMembers;
 		public IEnumerable<EnvoyInformation> AlwaysIncludedMembers => _alwaysIncludedMembers;
 
-		protected override void InitializeExports()
+		protected override void InitExports()
 		{
 			ResetModelCache();
 			_cacheInitialized = true;

@@ -17,6 +17,20 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
     public static class ComponentConfigurationExtensions
     {
         /// <summary>
+        /// Gets whether the configuration can be built on the target its component stands in: its subtype builds
+        /// (<see cref="IBuildableComponentSubtype"/>) and that target supports the subtype. A configuration of an
+        /// unrooted component (no subtype) or of a component in no target is not buildable.
+        /// </summary>
+        /// <param name="componentConfiguration">The component configuration.</param>
+        /// <returns>Whether the build command can build it.</returns>
+        public static bool IsBuildableOnCurrentTarget(this ComponentConfiguration componentConfiguration)
+        {
+            IComponentSubtype subtype = componentConfiguration?.ComponentSubtype;
+            ITargetScopeService target = componentConfiguration?.ComponentDefinition?.ReferencingEnvoy?.TargetEnvoy?.Target;
+            return subtype is IBuildableComponentSubtype && target != null && target.SupportsComponentSubtype(subtype);
+        }
+
+        /// <summary>
         /// Gets all component configuration references from this component configuration.
         /// </summary>
         /// <param name="componentConfiguration">The component configuration.</param>

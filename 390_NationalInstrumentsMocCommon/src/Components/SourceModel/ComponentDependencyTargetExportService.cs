@@ -26,6 +26,9 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// </summary>
         public BuildSpecificationDefinition BuildSpecification => (BuildSpecificationDefinition)AssociatedEnvoy?.ReferenceElement;
 
+        /// <inheritdoc />
+        public override Element TargetElement => AssociatedEnvoy?.ReferenceElement;
+
         /// <summary>
         /// Returns the ComponentConfigurationReference associated with the IComponentDependencyTargetExportChanged.
         /// </summary>
@@ -41,10 +44,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         }
 
         /// <inheritdoc />
-        protected override void InitializeExports()
+        protected override void InitExports()
         {
             _componentNamesToNotify.Clear();
-            // Until the first InitializeExports no dictionary is pushed and transactions report no
+            // Until the first InitExports no dictionary is pushed and transactions report no
             // changes.
             _initialized = true;
         }

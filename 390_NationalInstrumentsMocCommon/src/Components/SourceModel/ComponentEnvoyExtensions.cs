@@ -185,6 +185,17 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         }
 
         /// <summary>
+        /// Gets whether the component of an envoy can be built on its target: its active configuration can
+        /// (<see cref="ComponentConfigurationExtensions.IsBuildableOnCurrentTarget"/>).
+        /// </summary>
+        /// <param name="componentEnvoy">The envoy of a component definition.</param>
+        /// <returns>Whether the build command can build it.</returns>
+        public static bool IsBuildableOnCurrentTarget(this Envoy componentEnvoy)
+        {
+            return componentEnvoy?.GetActiveComponentConfiguration()?.IsBuildableOnCurrentTarget() ?? false;
+        }
+
+        /// <summary>
         /// Gets the active component configuration.
         /// </summary>
         /// <param name="envoy">The envoy to perform the search with.</param>

@@ -28,7 +28,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// </summary>
         /// <param name="createInfo">Context for creating the new object.</param>
         /// <returns>The new instance.</returns>
-        [XmlParserFactoryMethod(XmlElementNameString, SSMConstants.COMPONENT_SCHEMA_NAMESPACE)]
+        [XmlParserFactoryMethod(XmlElementNameString, ComponentNamespaceSchema.ParsableNamespaceName)]
         public static GllConfiguration Create(IElementCreateInfo createInfo)
         {
             // The attribute above registers this method as the parser factory for the element name
@@ -41,7 +41,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <summary>
         /// Gets the XmlElementName that should be used to describe this element's F1 XSD element name.
         /// </summary>
-        public override XName XmlElementName => XName.Get(XmlElementNameString, NationalInstruments.MocCommon.SourceModel.SSMConstants.COMPONENT_SCHEMA_NAMESPACE);
+        public override XName XmlElementName => XName.Get(XmlElementNameString, ComponentNamespaceSchema.ParsableNamespaceName);
 
         private const string XmlElementNameString = "GllConfiguration";
         #endregion IEnvoyNamePersistable Members

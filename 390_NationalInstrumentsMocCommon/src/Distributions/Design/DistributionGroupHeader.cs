@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Shell;
 using System.Linq;
 using System.Windows;
-using NationalInstruments.UI;
 
 namespace NationalInstruments.MocCommon.Distributions.Design
 {

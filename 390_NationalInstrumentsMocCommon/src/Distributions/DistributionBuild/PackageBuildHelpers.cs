@@ -271,6 +271,34 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             return project;
         }
 
+        /// <summary>
+        /// Gets the string name for a distribution category to use in a control file for a VELLEVIA package
+        /// (the older version's PackageBuildHelpers held it; its package control file writer, NipkgHelpers, calls it).
+        /// </summary>
+        /// <param name="distributionCategory">the distribution category to get the string for</param>
+        /// <returns>the category string</returns>
+        public static string GetDistributionCategoryStringForControlFile(DistributionCategory distributionCategory)
+        {
+            switch (distributionCategory)
+            {
+                case DistributionCategory.Application:
+                    return "Application Software";
+                case DistributionCategory.Driver:
+                    return "Drivers";
+                case DistributionCategory.Addon:
+                    return "Add-Ons";
+                case DistributionCategory.Documentation:
+                    return "Documentation";
+                case DistributionCategory.Utility:
+                    return "Utilities";
+                case DistributionCategory.Infrastructure:
+                    return "Infrastructure";
+                default:
+                    Debug.Fail("Unrecognized distribution category");
+                    throw new InvalidOperationException();
+            }
+        }
+
         internal static string GetEulaPackageName(IDistributionMemberContent eulaMember)
         {
             var expectedType = EulaDistributionMemberContentType.Identifier;

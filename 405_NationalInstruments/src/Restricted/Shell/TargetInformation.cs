@@ -78,5 +78,10 @@ namespace NationalInstruments.Restricted.Shell
         /// The envoy for this.
         /// </summary>
         public Envoy DocumentEnvoy { get; private set; }
+
+        /// <summary>
+        /// Gets the envoy of the target the document's envoy stands in (the target this choice selects), or null.
+        /// </summary>
+        public Envoy TargetEnvoy => DocumentEnvoy?.Target?.Envoy;
     }
 }

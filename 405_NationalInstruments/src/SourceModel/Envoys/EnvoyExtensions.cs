@@ -168,6 +168,44 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets the path of an envoy's file relative to its project's folder (the comparison lists a project's files by
+        /// it): its path as it stands when the project is new and unsaved or the envoy has no file.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The path, or an empty string for an envoy with no file.</returns>
+        public static string CalculateRelativeProjectPath(this Envoy envoy)
+        {
+            var path = envoy.GetFilePath();
+            var project = envoy.Project;
+            var storageManager = envoy.GetStorageManager();
+            if (string.IsNullOrEmpty(path) || project == null || project.IsNewAndUnsaved || storageManager == null)
+            {
+                return path ?? string.Empty;
+            }
+            var fullPath = Path.IsPathRooted(path) ? path : Path.Combine(envoy.GetBaseDirectory(), path);
+            return storageManager.CreateRelativeStoragePath(fullPath, project.RootDirectoryPath);
+        }
+
+        /// <summary>
+        /// Gets whether an envoy's files are kept in a folder of their own: its document type is marked so
+        /// (<see cref="Shell.RequiresItemFolderAttribute"/>, metadata RequiresItemFolder).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether its document type requires an item folder.</returns>
+        public static bool RequiresItemFolder(this Envoy envoy)
+        {
+            var container = envoy.Host?.CompositionContainer;
+            if (container == null || envoy.ModelDefinitionType.IsEmpty())
+            {
+                return false;
+            }
+            object value;
+            return container.GetExports<object, IDictionary<string, object>>(FileTypeManager.ExportDocumentAndFileTypeKey)
+                .Where(export => export.Metadata.TryGetValue("ModelDefinitionType", out value) && (BindingKeyword)(value as string) == envoy.ModelDefinitionType)
+                .Any(export => export.Metadata.TryGetValue("RequiresItemFolder", out value) && value is bool && (bool)value);
+        }
+
+        /// <summary>
         /// Points an envoy that references a file at another path (the file was moved or renamed).
         /// </summary>
         /// <param name="envoy">The envoy.</param>

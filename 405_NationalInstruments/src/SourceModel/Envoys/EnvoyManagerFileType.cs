@@ -15,11 +15,33 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <inheritdoc />
         public Envoy AddEnvoyForFile(Element parent, EnvoyCreateInfo createInfo)
         {
+            return AddEnvoyForFileCore(parent, createInfo);
+        }
+
+        /// <summary>
+        /// Adds the envoy of an existing file under the preferred parent.
+        /// </summary>
+        /// <param name="parent">The parent the file is added under.</param>
+        /// <param name="createInfo">The file's create info.</param>
+        /// <returns>The new envoy.</returns>
+        protected virtual Envoy AddEnvoyForFileCore(Element parent, EnvoyCreateInfo createInfo)
+        {
             return AddReference(parent, createInfo, Path.GetFileName(createInfo.StoragePath));
         }
 
         /// <inheritdoc />
         public EnvoyAndLoadResult AddEnvoyForStream(Element parent, EnvoyCreateInfo createInfo)
+        {
+            return AddEnvoyForStreamCore(parent, createInfo);
+        }
+
+        /// <summary>
+        /// Adds the envoy of a file read from the create info's stream under the preferred parent.
+        /// </summary>
+        /// <param name="parent">The parent the file is added under.</param>
+        /// <param name="createInfo">The file's create info, with its stream.</param>
+        /// <returns>The new envoy and the load of its file.</returns>
+        protected virtual EnvoyAndLoadResult AddEnvoyForStreamCore(Element parent, EnvoyCreateInfo createInfo)
         {
             var reference = AddReference(parent, createInfo, createInfo.Name);
             return new EnvoyAndLoadResult(reference, reference.ReferencedFileStorageHelper.LoadFromStreamAsync(createInfo.Stream, null));
@@ -49,7 +71,10 @@ namespace NationalInstruments.SourceModel.Envoys
             using (file.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
             {
                 file.AddComponent(envoyManager);
-                envoyManager.AddEnvoy(new EmbeddedDefinitionReference { ModelDefinitionType = createInfo.ModelDefinitionType, Name = new QualifiedName(name) });
+                if (CreateEmbeddedNameTrackingScopeOnAddNew)
+                {
+                    envoyManager.AddEnvoy(new EmbeddedDefinitionReference { ModelDefinitionType = createInfo.ModelDefinitionType, Name = new QualifiedName(name) });
+                }
             }
             reference.SetReferencedFile(file);
             reference.NotifyModelLoaded();
@@ -69,10 +94,38 @@ namespace NationalInstruments.SourceModel.Envoys
             return parent;
         }
 
+        /// <summary>
+        /// Gets a value indicating whether a new file's envoy manager gets the root envoy of its definition, the scope its
+        /// items' names are kept in; a file type whose new files make their own roots answers false.
+        /// </summary>
+        protected virtual bool CreateEmbeddedNameTrackingScopeOnAddNew => true;
+
+        /// <summary>
+        /// Checks the parents a new envoy is added under; throws when the file can't stand there.
+        /// </summary>
+        /// <param name="parent">The preferred parent.</param>
+        /// <param name="secondaryParent">The other envoy the file is also shown under, or null.</param>
+        /// <param name="createInfo">The file's create info.</param>
+        protected virtual void ValidateParents(Element parent, Envoy secondaryParent, EnvoyCreateInfo createInfo)
+        {
+        }
+
+        /// <summary>
+        /// Gives the storage path a new envoy is saved under, from the one suggested for it.
+        /// </summary>
+        /// <param name="envoy">The new envoy, under its parent.</param>
+        /// <param name="suggestedStoragePath">The suggested storage path.</param>
+        /// <returns>The storage path.</returns>
+        protected virtual string CoerceStoragePathIfNecessary(Envoy envoy, string suggestedStoragePath)
+        {
+            return suggestedStoragePath;
+        }
+
         private SourceFileReference AddReference(Element parent, EnvoyCreateInfo createInfo, string name)
         {
             Envoy secondaryParent;
             var owner = GetPreferredParent(parent, createInfo, out secondaryParent);
+            ValidateParents(owner, secondaryParent, createInfo);
             var reference = new SourceFileReference { ModelDefinitionType = createInfo.ModelDefinitionType, StoragePath = createInfo.StoragePath };
             reference.Name = owner is Envoy ownerEnvoy && createInfo.NameUniqueness != NameUniqueness.None
                 ? EnvoyExtensions.MakeUniqueName(ownerEnvoy, new QualifiedName(name), createInfo.NameUniqueness)
@@ -84,6 +137,10 @@ namespace NationalInstruments.SourceModel.Envoys
             else
             {
                 ((EnvoyManager)owner).AddEnvoy(reference);
+            }
+            if (createInfo.StoragePath != null)
+            {
+                reference.StoragePath = CoerceStoragePathIfNecessary(reference, createInfo.StoragePath);
             }
             return reference;
         }

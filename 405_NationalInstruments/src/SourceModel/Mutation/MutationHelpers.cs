@@ -14,6 +14,26 @@ namespace NationalInstruments.SourceModel.Mutation
         private const string ProjectElementName = "Project";
 
         /// <summary>
+        /// Returns the largest content identifier (an "Id" attribute holding a number) in a saved file, so that an older
+        /// mutation can give the content it adds the next one (309's type definition mutations call it). Newer mutations
+        /// don't add content this way, as the name says.
+        /// </summary>
+        /// <param name="rootElement">The file's root element.</param>
+        /// <returns>The largest identifier, or 0 when the file holds none.</returns>
+        public static uint FindMaxContentId_DoNotCallInNewMutations(XElement rootElement)
+        {
+            uint max = 0;
+            foreach (var attribute in rootElement.DescendantsAndSelf().Attributes(XName.Get("Id")))
+            {
+                if (uint.TryParse(attribute.Value, System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out uint id) && id > max)
+                {
+                    max = id;
+                }
+            }
+            return max;
+        }
+
+        /// <summary>
         /// Picks the elements parsed into a model of the given type (or a type derived from it), as the factory tells
         /// from their names (362's, 309's and 371's mutations call it).
         /// </summary>

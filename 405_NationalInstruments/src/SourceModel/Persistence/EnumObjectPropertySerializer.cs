@@ -4,9 +4,9 @@ namespace NationalInstruments.SourceModel.Persistence
 {
     /// <summary>
     /// Written new (362's axis, colour scale, plot renderer and numeric pointer models name it; declared nowhere): the
-    /// expression serializer of a property whose value is an enum held as an object: the value is written as the enum
-    /// member's name and read back as a member of the property's type (the type the element tells for the property,
-    /// else its default value's). Any other value, or a tagged text, goes through <see cref="PropertyExpressionSerializer"/>.
+    /// expression serializer of a property whose value is an enum held as an object, or an <see cref="EnumObject"/> (an
+    /// axis's range adjuster): the value is written as the member's name and read back as a member of the property's
+    /// type (the type the element tells for the property, else its default value's). Any other value, or a tagged text, goes through <see cref="PropertyExpressionSerializer"/>.
     /// </summary>
     public class EnumObjectPropertySerializer : PropertyExpressionSerializer
     {
@@ -18,10 +18,10 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <inheritdoc />
         public override void Generate(DynamicProperties.SerializablePropertySymbol symbol, IElementPropertyGenerator generator, object value)
         {
-            var enumValue = (value is PropertyExpression expression ? expression.CurrentValue : value) as Enum;
-            if (enumValue != null)
+            var current = value is PropertyExpression expression ? expression.CurrentValue : value;
+            if (current is Enum || current is EnumObject)
             {
-                generator.WriteValue(enumValue.ToString());
+                generator.WriteValue(current.ToString());
                 return;
             }
             base.Generate(symbol, generator, value);
@@ -39,7 +39,7 @@ namespace NationalInstruments.SourceModel.Persistence
             {
                 return false;
             }
-            value = new ValueExpression(Enum.Parse(enumType, parser.PropertyValue));
+            value = new ValueExpression(enumType.IsEnum ? Enum.Parse(enumType, parser.PropertyValue) : EnumObject.Parse(enumType, parser.PropertyValue));
             return true;
         }
 
@@ -50,12 +50,22 @@ namespace NationalInstruments.SourceModel.Persistence
                 return null;
             }
             var type = owner?.GetPropertyType(symbol);
-            if (type != null && type.IsEnum)
+            if (IsEnumType(type))
             {
                 return type;
             }
             type = symbol.GetDefaultValue(owner)?.GetType();
-            return type != null && type.IsEnum ? type : null;
+            // An enum object's members are often of private classes; the public class above them names them.
+            while (type != null && !type.IsEnum && !type.IsPublic && !type.IsNestedPublic)
+            {
+                type = type.BaseType;
+            }
+            return IsEnumType(type) ? type : null;
+        }
+
+        private static bool IsEnumType(Type type)
+        {
+            return type != null && (type.IsEnum || typeof(EnumObject).IsAssignableFrom(type));
         }
     }
 }

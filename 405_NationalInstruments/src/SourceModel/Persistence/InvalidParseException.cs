@@ -6,6 +6,13 @@ namespace NationalInstruments.SourceModel.Persistence
     public class InvalidParseException : ModelParserException
     {
         /// <summary>
+        /// Initializes a new exception with the standard message (341's serializers and mutations throw it so).
+        /// </summary>
+        public InvalidParseException()
+        {
+        }
+
+        /// <summary>
         /// Initializes a new exception.
         /// </summary>
         /// <param name="message">What is wrong with the content.</param>

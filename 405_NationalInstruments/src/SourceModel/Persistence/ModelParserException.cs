@@ -9,6 +9,13 @@ namespace NationalInstruments.SourceModel.Persistence
     public class ModelParserException : Exception
     {
         /// <summary>
+        /// Initializes a new exception with the standard message (341's mutations throw it so).
+        /// </summary>
+        public ModelParserException()
+        {
+        }
+
+        /// <summary>
         /// Initializes a new exception.
         /// </summary>
         /// <param name="message">What went wrong.</param>

@@ -1,5 +1,6 @@
 using System.Globalization;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.RuntimeSerialization;
 
@@ -20,12 +21,23 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>The tag of a null value.</summary>
         protected const string NullTag = "null";
 
+        /// <summary>The tag of a model expression, written with the identifier of the model referred to.</summary>
+        protected const string ModelTag = "UIModel";
+
         /// <summary>The serializer's shared instance.</summary>
         public static readonly PropertyExpressionSerializer StaticInstance = new PropertyExpressionSerializer();
 
         /// <inheritdoc />
         public override void Generate(SerializablePropertySymbol symbol, IElementPropertyGenerator generator, object value)
         {
+            // A model referred to (the expression, or the model its property reads) is written by its identifier.
+            var referredIdentifier = value is ModelExpression modelExpression ? modelExpression.ModelIdentifier
+                : (value as UIModel)?.Identifier;
+            if (referredIdentifier != null)
+            {
+                generator.WriteValue(FormatValue(ModelTag, referredIdentifier.Value.ToParsableString()));
+                return;
+            }
             value = value is PropertyExpression expression ? expression.CurrentValue : value;
             if (value == null)
             {
@@ -35,7 +47,7 @@ namespace NationalInstruments.SourceModel.Persistence
             var converter = FindConverters(generator.Owner?.Host)?.FindTypeConverter(value);
             if (converter == null)
             {
-                base.Generate(symbol, generator, value);
+                // No converter could read the value back, so it isn't written.
                 return;
             }
             generator.WriteValue(FormatValue(
@@ -51,6 +63,11 @@ namespace NationalInstruments.SourceModel.Persistence
             if (!TrySplitTag(parser.PropertyValue, out tag, out text))
             {
                 return false;
+            }
+            if (tag == ModelTag)
+            {
+                value = ParseModelExpression(symbol, parser, text);
+                return true;
             }
             if (tag != NullTag)
             {
@@ -100,6 +117,26 @@ namespace NationalInstruments.SourceModel.Persistence
             tag = taggedText.Substring(1, end - 1);
             text = taggedText.Substring(end + 1);
             return true;
+        }
+
+        private static ModelExpression ParseModelExpression(SerializablePropertySymbol symbol, IElementPropertyParser parser, string identifier)
+        {
+            var unresolved = new ModelExpression(ContentId.Parse(identifier.Trim()));
+            if (parser.ParseReason == ParseReason.Content)
+            {
+                parser.RegisterIdentifierFixup(unresolved.ModelIdentifierContainer);
+            }
+            // The model referred to may be read after the referring one, so it is looked up once the whole file is read.
+            parser.RegisterPostParseFixup((element, _) =>
+            {
+                var model = element as UIModel;
+                if (model != null && ReferenceEquals(model.GetPropertyExpression(symbol), unresolved)
+                    && model.TransactionRecruiter.IdentifierDictionary.TryGetValue(unresolved.ModelIdentifier, out var content))
+                {
+                    model.SetPropertyExpression(symbol, new ModelExpression((UIModel)content));
+                }
+            }, ResolveModelExpressionFixupName);
+            return unresolved;
         }
 
         private static TagValueConverterImports FindConverters(ICompositionHost host)

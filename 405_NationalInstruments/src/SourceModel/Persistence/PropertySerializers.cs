@@ -51,6 +51,9 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Writes nothing: for properties that are never saved (their value is computed).</summary>
         public static readonly IElementPropertySerializer NullSerializer = new NothingSerializer();
 
+        /// <summary>Writes a plain value in the tagged form "[tag]text" and reads it back (<see cref="Persistence.TagValueSerializer"/>).</summary>
+        public static readonly IElementPropertySerializer TagValueSerializer = new TagValueSerializer();
+
         /// <summary>Writes the keywords a scope adds to its items: keywords separated by ';' (a scoping envoy writes
         /// them only when it has some).</summary>
         public static readonly IElementPropertySerializer EnumerableCheckAddKeywordsSerializer =

@@ -10,11 +10,16 @@ namespace NationalInstruments.SourceModel.Persistence
     /// <summary>
     /// Writes models as XML, the form <see cref="UniversalParser"/> reads: an element is written under its XML name,
     /// the properties it reports as set as attributes (through their serializers), and its components as child
-    /// elements.
+    /// elements. In a source file each content element also carries its identifier ("Id", unless a property of its own
+    /// takes the name), by which models that refer to it ("[UIModel]id") find it again when the file is read.
     /// </summary>
     public class UniversalGenerator : XmlModelGenerator
     {
         private const string SourceFileElementName = "SourceFile";
+
+        private const string IdentifierAttributeName = "Id";
+
+        private Dictionary<Content, XElement> _contentElements;
 
         /// <summary>
         /// Initializes a new generator.
@@ -52,6 +57,10 @@ namespace NationalInstruments.SourceModel.Persistence
                 return Enumerable.Empty<object>();
             }
             var element = new XElement(model.XmlElementName);
+            if (_contentElements != null && model is Content content)
+            {
+                _contentElements[content] = element;
+            }
             foreach (var property in model.PropertiesForGenerate(Options))
             {
                 var symbol = property.Key as SerializablePropertySymbol;
@@ -60,11 +69,16 @@ namespace NationalInstruments.SourceModel.Persistence
                 {
                     continue;
                 }
+                var substitution = propertyContext?.GetPropertySubstitution(model, property.Key.Name);
+                if (substitution != null && substitution.DoNotGenerate)
+                {
+                    continue;
+                }
                 var writer = new PropertyWriter(this, model);
                 _currentElement = element;
                 try
                 {
-                    serializer.Generate(symbol, writer, property.Value);
+                    serializer.Generate(symbol, writer, substitution != null ? substitution.PropertyValue : property.Value);
                 }
                 finally
                 {
@@ -92,9 +106,21 @@ namespace NationalInstruments.SourceModel.Persistence
         public XElement GenerateSourceFile(SourceFileBase sourceFile)
         {
             var root = new XElement(XName.Get(SourceFileElementName, Constants.Namespace));
-            foreach (var component in sourceFile.ComponentsForGenerate(Options))
+            _contentElements = new Dictionary<Content, XElement>();
+            try
             {
-                root.Add(Generate(component, null));
+                foreach (var component in sourceFile.ComponentsForGenerate(Options))
+                {
+                    root.Add(Generate(component, null));
+                }
+                foreach (var pair in _contentElements.Where(pair => pair.Value.Attribute(IdentifierAttributeName) == null))
+                {
+                    pair.Value.SetAttributeValue(IdentifierAttributeName, pair.Key.Identifier.ToParsableString());
+                }
+            }
+            finally
+            {
+                _contentElements = null;
             }
             return root;
         }

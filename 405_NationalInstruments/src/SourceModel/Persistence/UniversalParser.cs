@@ -138,6 +138,12 @@ namespace NationalInstruments.SourceModel.Persistence
                     ?? owner.GetSymbolForParsing(parser.PropertyName) as SerializablePropertySymbol;
                 if (symbol == null)
                 {
+                    // A content's saved identifier (UniversalGenerator writes it), which references to it name.
+                    if (owner is Content content && parser.PropertyName == XName.Get("Id") && ContentId.TryParse(parser.PropertyValue, out var identifier))
+                    {
+                        content.Identifier = identifier;
+                        return parser.WasElement;
+                    }
                     errorReporter.ReportUnknownProperty(owner, parser.PropertyName, parser.PropertyValue);
                     return parser.WasElement;
                 }

@@ -128,7 +128,7 @@ namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
                     SMRect parentAbsoluteBounds = (Owner as ContentWrapper)?.AbsoluteBounds ?? SMRect.EmptySMRect;
 
                     _absoluteBounds = parentAbsoluteBounds.IsEmpty ?
-                        boundsRelativeToDirectParent : boundsRelativeToDirectParent.OffsetBy(parentAbsoluteBounds.TopLeft());
+                        boundsRelativeToDirectParent : boundsRelativeToDirectParent.Offseted(parentAbsoluteBounds.TopLeft());
                 }
                 return _absoluteBounds.Value;
             }
@@ -158,7 +158,7 @@ namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
                     SMRect? parentViewAbsoluteBounds = (Owner as ContentWrapper)?.ViewAbsoluteBounds;
 
                     _viewAbsoluteBounds = parentViewAbsoluteBounds == null ?
-                        boundsRelativeToDirectParent : boundsRelativeToDirectParent.OffsetBy(parentViewAbsoluteBounds.Value.TopLeft());
+                        boundsRelativeToDirectParent : boundsRelativeToDirectParent.Offseted(parentViewAbsoluteBounds.Value.TopLeft());
                 }
                 return _viewAbsoluteBounds.Value;
             }
@@ -191,7 +191,7 @@ namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
                 }
             }
 
-            return Bounds.OffsetBy(offsetRelativeToParent);
+            return Bounds.Offseted(offsetRelativeToParent);
         }
 
         /// <summary>

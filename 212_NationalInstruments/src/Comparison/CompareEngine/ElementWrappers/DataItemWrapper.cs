@@ -1,3 +1,4 @@
+using NationalInstruments.DynamicProperties;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.MocCommon.SourceModel;

@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.DynamicProperties;

@@ -9,9 +9,7 @@ using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Merge;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.XmlSerializers;
 using NationalInstruments.DataTypes;
 using System;
 using System.Collections.Generic;
@@ -22,7 +20,6 @@ using System.Linq;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ElementMatcher;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.PanelCommon.SourceModel.Builders;
 
 namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
 {
@@ -214,7 +211,7 @@ namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
                     }
 
                     allProperties = allProperties.Where(dynamicProperty => !IsReferToAncestor(dynamicProperty.Value, ancestorList) &&
-                                                                           !(dynamicProperty.Key is AttachedSerializablePropertySymbol && dynamicProperty.Value is Element));
+                                                                           !(dynamicProperty.Key is SerializablePropertySymbol && dynamicProperty.Key.GetSupportsAttachment(Element) && dynamicProperty.Value is Element));
                 }
 
                 IQueryValueProperty containValuePropertyElement = Element as IQueryValueProperty;
@@ -592,6 +589,29 @@ namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
         {
             value = (value as PropertyExpression)?.CurrentValue ?? value;
             return value as Element != null ? EnumerableHelper.ToEnumerable((Element)value) : value as IEnumerable<Element>;
+        }
+
+        /// <summary>
+        /// Whether a property value refers to (is, or holds) the element of one of the given ancestor wrappers; a follower
+        /// doesn't compare such back references to its leaders.
+        /// </summary>
+        /// <summary>
+        /// Gets whether a property is compared through its serializer: only a serializable property is (its serializer
+        /// tells whether two values are the same), and not one whose serializer writes nothing (no part of the saved model).
+        /// </summary>
+        /// <param name="propertySymbol">The property.</param>
+        /// <param name="value">Its value on the element.</param>
+        /// <returns>Whether the property is compared.</returns>
+        private bool IgnoreSerializerForPropertySymbol(PropertySymbol propertySymbol, object value)
+        {
+            var serializablePropertySymbol = propertySymbol as SerializablePropertySymbol;
+            return serializablePropertySymbol != null && serializablePropertySymbol.GetSerializer(Element) != PropertySerializers.NullSerializer;
+        }
+
+        private static bool IsReferToAncestor(object value, IEnumerable<ElementWrapper> ancestors)
+        {
+            var elements = GetValueAsElements(value);
+            return elements != null && elements.Any(element => ancestors.Any(ancestor => ReferenceEquals(ancestor.Element, element)));
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Comparison;
-using NationalInstruments.Comparison.ElementWrappers;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;

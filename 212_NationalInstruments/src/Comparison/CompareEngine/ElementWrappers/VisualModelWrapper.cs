@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using NationalInstruments.Comparison;
-using NationalInstruments.Comparison.ElementWrappers;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.Core;
 using NationalInstruments.DataValues;

@@ -7,7 +7,6 @@ using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.Comparison.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Comparison.ComparisonMessaging;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine
 {

@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
             _lockedSourceFile = new ProjectLockedSourceFile(Project);
         }
 
-        private static IStorageManager CreateStorageManager(Composition.ICompositionHost host)
+        private static IStorageManager CreateStorageManager(NationalInstruments.Composition.ICompositionHost host)
         {
             var featureSet = host.GetSharedExportedValue<IApplicationFeatureSet>();
             var storageTypeProviders = host.GetExports<IStorageType, IStorageTypeInfo>();
@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
         /// Loads with mutations disallowed and user settings kept in memory, so the file on disk is
         /// never written. A load failure disposes the host and surfaces as a CompareException.
         /// </summary>
-        private static async Task<Project> OpenProjectForCompareAsync(Composition.ICompositionHost host,
+        private static async Task<Project> OpenProjectForCompareAsync(NationalInstruments.Composition.ICompositionHost host,
             IStorageManager storageManager, string filePath)
         {
             ProjectSourceFile sourceFile = null;
@@ -157,7 +157,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
             }
         }
         
-        public static async Task<ProjectCompareFile> LoadProjectAsync(string filePath, Composition.ICompositionHost host)
+        public static async Task<ProjectCompareFile> LoadProjectAsync(string filePath, NationalInstruments.Composition.ICompositionHost host)
         {
             // This must run before the project loads. First() throws if the host exports no
             // PackageDiscoveryProjectInitialization.
@@ -169,7 +169,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
             return new ProjectCompareFile(project);
         }
 
-        private static void DisableUpdatingInstalledPackagesOnProjectLoad(Composition.ICompositionHost host)
+        private static void DisableUpdatingInstalledPackagesOnProjectLoad(NationalInstruments.Composition.ICompositionHost host)
         {
             var packageDiscoveryInitialization = host.GetSharedExportedValues<IProjectInitialization>()
                 .OfType<PackageDiscoveryProjectInitialization>().First();
@@ -429,7 +429,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
     public class CompareEngineManager : ICompareEngineManager, IPartImportsSatisfiedNotification
     {
         [System.ComponentModel.Composition.Import]
-        public Composition.ICompositionHost Host { get; set; }
+        public NationalInstruments.Composition.ICompositionHost Host { get; set; }
 
         [ImportMany]
         public IEnumerable<Lazy<IDefinitionCompareEngineType, BindsToModelDefinitionTypeMetadataView>> CompareEngineTypes { get; set; }

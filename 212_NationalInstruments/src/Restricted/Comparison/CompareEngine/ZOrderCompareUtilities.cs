@@ -7,7 +7,6 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
     using NationalInstruments.Comparison;
     using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
     using NationalInstruments.Comparison.Matching;
-    using NationalInstruments.Comparison.Matching.WireableMatching;
     using NationalInstruments.Core;
     using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
     using NationalInstruments.Restricted.Comparison.Matching;

@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
         /// <summary>
         /// Filters on the wrapper's own type. A null skipScoring skips nothing.
         /// </summary>
-        public static IEnumerable<TWrapper> GetSpecificWrappers<TWrapper>(this IDictionary<Content, ContentWrapper> contentWrappers, Func<Content, bool> skipScoring)
+        public static IEnumerable<TWrapper> GetSpecificWrappers<TWrapper>(this IDictionary<Content, ContentWrapper> contentWrappers, Func<Content, bool> skipScoring = null)
             where TWrapper : ContentWrapper
         {
             foreach (var contentWrapper in contentWrappers.Values)
@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
         /// Unlike GetSpecificWrappers, this filters on the content key's type and drops entries
         /// whose wrapper is null.
         /// </summary>
-        public static IEnumerable<ContentWrapper> GetWrappersOfElementType<TElement>(this IDictionary<Content, ContentWrapper> contentWrappers, Func<Content, bool> skipScoring)
+        public static IEnumerable<ContentWrapper> GetWrappersOfElementType<TElement>(this IDictionary<Content, ContentWrapper> contentWrappers, Func<Content, bool> skipScoring = null)
             where TElement : Content
         {
             foreach (var contentAndWrapper in contentWrappers)
@@ -142,7 +142,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
             return result;
         }
 
-        public static IDictionary<string, IList<T>> ClassifyContentWrappersBySpecificKind<T>(IEnumerable<T> contentWrappers)
+        public static IDictionary<string, IList<T>> ClassifyContentWrappersBySpecificKind<T>(this IEnumerable<T> contentWrappers)
             where T : ContentWrapper
         {
             var result = new Dictionary<string, IList<T>>();
@@ -193,7 +193,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
         /// Wrappers whose owner is not a ContentWrapper, including a null owner, are left out of
         /// the result.
         /// </summary>
-        public static IDictionary<ContentWrapper, ICollection<TElement>> GroupedWireablesByOwner<TElement>(IEnumerable<TElement> contents)
+        public static IDictionary<ContentWrapper, ICollection<TElement>> GroupedWireablesByOwner<TElement>(this IEnumerable<TElement> contents)
             where TElement : ElementWrapper
         {
             var result = new Dictionary<ContentWrapper, ICollection<TElement>>();
@@ -221,7 +221,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
         /// <summary>
         /// Wrappers group together only when both their match key and their owner agree.
         /// </summary>
-        public static IDictionary<OwnerAndKind, IList<T>> ClassifyContentWrappersByMatchKeyAndOwner<T>(IEnumerable<T> contentWrappers)
+        public static IDictionary<OwnerAndKind, IList<T>> ClassifyContentWrappersByMatchKeyAndOwner<T>(this IEnumerable<T> contentWrappers)
             where T : ContentWrapper
         {
             var result = new Dictionary<OwnerAndKind, IList<T>>();

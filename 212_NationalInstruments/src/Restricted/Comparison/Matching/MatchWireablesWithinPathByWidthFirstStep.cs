@@ -196,8 +196,8 @@ namespace NationalInstruments.Restricted.Comparison.Matching
                 // Upstream follows input connections fed by an output terminal; downstream follows
                 // output connections into an input terminal.
                 List<ConnectionInfo> neighborWireableInfoList = upperLevelWireable.NeighborWireableInfoList.
-                    Where(connectionInfo => connectionInfo.Direction == (upStreamTraverse ? ConnectionInfoDirection.Input : ConnectionInfoDirection.Output) &&
-                        connectionInfo.ConnectedTerminal.Direction == (upStreamTraverse ? TerminalWrapperDirection.Output : TerminalWrapperDirection.Input)).ToList();
+                    Where(connectionInfo => connectionInfo.Direction == (upStreamTraverse ? Direction.Input : Direction.Output) &&
+                        connectionInfo.ConnectedTerminal.Direction == (upStreamTraverse ? Direction.Output : Direction.Input)).ToList();
 
                 Dictionary<Content, WireableWrapper> relavantsWires = new Dictionary<Content, WireableWrapper>();
                 

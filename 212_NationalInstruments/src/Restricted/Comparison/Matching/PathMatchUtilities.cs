@@ -523,7 +523,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
                 //When coming from top to bottom upstreamTraverse is true but the connection info between two contents is bottom to top
                 foreach (var sourceNeigborInfo in sourceWireable.NeighborWireableInfoList)
                 {
-                    if (sourceNeigborInfo.Direction == (upstreamTraverse ? Direction.Destination : Direction.Source) &&
+                    if (sourceNeigborInfo.Direction == (upstreamTraverse ? Direction.Input : Direction.Output) &&
                         matchInfoManager.MatchResult.FindMatchedItem(
                             contentWrappersSource[sourceNeigborInfo.ConnectedContent]) == null)
                     {
@@ -536,7 +536,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
                 {
                     foreach (var targetNeigborInfo in targetWireable.NeighborWireableInfoList)
                     {
-                        if (targetNeigborInfo.Direction == (upstreamTraverse ? Direction.Destination : Direction.Source) &&
+                        if (targetNeigborInfo.Direction == (upstreamTraverse ? Direction.Input : Direction.Output) &&
                             matchInfoManager.MatchResult.FindMatchedItem(
                                 contentWrappersTarget[targetNeigborInfo.ConnectedContent]) == null)
                         {
@@ -872,9 +872,9 @@ namespace NationalInstruments.Restricted.Comparison.Matching
                     // The weight counts destination-neighbor pairs whose elements are already
                     // matched to each other. For example, two destination neighbors on each side
                     // with one matched pair gives a weight of 1.
-                    foreach (var sourceInfo in x.NeighborWireableInfoList.Where(c => c.Direction == Direction.Destination))
+                    foreach (var sourceInfo in x.NeighborWireableInfoList.Where(c => c.Direction == Direction.Input))
                     {
-                        foreach (var targetInfo in y.NeighborWireableInfoList.Where(c => c.Direction == Direction.Destination))
+                        foreach (var targetInfo in y.NeighborWireableInfoList.Where(c => c.Direction == Direction.Input))
                         {
                             if (sourceInfo.ConnectedElement == matchInfoManager.MatchResult.FindMatchedSource(targetInfo.ConnectedElement))
                             {

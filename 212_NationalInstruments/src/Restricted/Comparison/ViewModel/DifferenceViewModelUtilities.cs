@@ -22,7 +22,6 @@ using NationalInstruments.Restricted.Comparison.CompareEngine.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
 using System.Globalization;
 using NationalInstruments.Restricted.Comparison.Shell;
-using NationalInstruments.Core.PlatformUtils;
 using NationalInstruments.DataManagement.Design;
 
 namespace NationalInstruments.Restricted.Comparison.ViewModel
@@ -91,12 +90,17 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
 
         
         /// <summary>
-        /// Gets the location string.
+        /// Gets the location string: where a content stands (empty for an element that is no content).
         /// </summary>
-        /// <param name="content">The content.</param>
+        /// <param name="element">The element.</param>
         /// <returns>System.String.</returns>
-        public static string GetLocationString(ContentWrapper content)
+        public static string GetLocationString(this ElementWrapper element)
         {
+            var content = element as ContentWrapper;
+            if (content == null)
+            {
+                return string.Empty;
+            }
             var rect = content.Bounds;
             // Only the left and top of the bounds are shown.
             return string.Format(CultureInfo.InvariantCulture, LocalizedStrings.DifferencePane_LocationString, rect.Left, rect.Top);

@@ -14,7 +14,6 @@ using NationalInstruments.Restricted.Comparison.CompareEngine.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
 using NationalInstruments.Core;
-using NationalInstruments.Shell.WindowManagement;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Data;
 using System.Windows.Input;
-using NationalInstruments.Annotation;
 using NationalInstruments.Comparison;
 using NationalInstruments.Comparison.Matching;
 using NationalInstruments.Comparison.ViewModel;

@@ -1,5 +1,4 @@
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
-using NationalInstruments.Comparison.CompareEngine.ReferenceDataTypes;
 using NationalInstruments.Restricted.Comparison.CompareEngine;
 using NationalInstruments.SourceModel;
 using System;

@@ -1,5 +1,4 @@
 using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
-using NationalInstruments.Comparison.CompareEngine.ElementWrappers.PropertyWrappers;
 using NationalInstruments.SourceModel;
 using System;
 using System.Collections.Generic;

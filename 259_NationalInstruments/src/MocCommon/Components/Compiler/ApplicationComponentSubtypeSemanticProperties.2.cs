@@ -34,6 +34,11 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         public override string ComponentSubtypeDisplayName => LocalizedStrings.ApplicationComponentSubtype_DisplayName;
 
         /// <summary>
+        /// Gets the identifier of the component subtype.
+        /// </summary>
+        public override string ComponentSubtypeIdentifier => ApplicationComponentSubtype.Identifier;
+
+        /// <summary>
         /// <para>
         /// Gets whether a component of this subtype can be a top-level component, always required to be only zero or 1
         /// top-level components during build.

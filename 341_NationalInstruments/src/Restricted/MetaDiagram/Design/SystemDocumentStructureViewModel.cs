@@ -3,15 +3,12 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.CommandFramework;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Restricted.SystemDiagram.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Execution;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.Restricted.Annotation.Design;
 
 namespace NationalInstruments.Restricted.MetaDiagram.Design
 {

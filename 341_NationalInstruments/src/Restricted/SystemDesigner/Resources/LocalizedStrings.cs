@@ -66,6 +66,7 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string AddHardwareSimulated_PlatformNotSupported => ResourceManager.GetString("AddHardwareSimulated_PlatformNotSupported", Culture);
         public static string AddHardwareSimulated_RequiredChassisTypeMissing => ResourceManager.GetString("AddHardwareSimulated_RequiredChassisTypeMissing", Culture);
         public static string AddHardwareSimulated_RequiredParentTypeMissing => ResourceManager.GetString("AddHardwareSimulated_RequiredParentTypeMissing", Culture);
+        public static string AnnotationsPaletteCategory_DisplayName => ResourceManager.GetString("AnnotationsPaletteCategory_DisplayName", Culture);
         public static string AvailableHardwareInfo_PID => ResourceManager.GetString("AvailableHardwareInfo_PID", Culture);
         public static string AvailableHardwareInfo_PciPxiPID => ResourceManager.GetString("AvailableHardwareInfo_PciPxiPID", Culture);
         public static string AvailableHardwareInfo_UsbPID => ResourceManager.GetString("AvailableHardwareInfo_UsbPID", Culture);
@@ -425,6 +426,9 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string SystemDesignDocumentDisplayName => ResourceManager.GetString("SystemDesignDocumentDisplayName", Culture);
         public static string SystemDesignSwitchableDocumentDisplayName => ResourceManager.GetString("SystemDesignSwitchableDocumentDisplayName", Culture);
         public static string SystemDesignerTargetSection_ShowInSystemDesigner => ResourceManager.GetString("SystemDesignerTargetSection_ShowInSystemDesigner", Culture);
+        public static string SystemDiagramCatalogDisplayInfoBuilder_AddFile_Display => ResourceManager.GetString("SystemDiagramCatalogDisplayInfoBuilder_AddFile_Display", Culture);
+        public static string SystemDiagramCatalogDisplayInfoBuilder_AddFile_ShortName => ResourceManager.GetString("SystemDiagramCatalogDisplayInfoBuilder_AddFile_ShortName", Culture);
+        public static string SystemDiagramCatalogDisplayInfoBuilder_AddFile_Tooltip => ResourceManager.GetString("SystemDiagramCatalogDisplayInfoBuilder_AddFile_Tooltip", Culture);
         public static string SystemDiagramCommands_AccessorySlotIdentityGroupLabelTitle => ResourceManager.GetString("SystemDiagramCommands_AccessorySlotIdentityGroupLabelTitle", Culture);
         public static string SystemDiagramCommands_AddingFailureMessage => ResourceManager.GetString("SystemDiagramCommands_AddingFailureMessage", Culture);
         public static string SystemDiagramCommands_AddingInProgressMessage => ResourceManager.GetString("SystemDiagramCommands_AddingInProgressMessage", Culture);
@@ -593,6 +597,10 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string SystemHardwareGroup_Unknown => ResourceManager.GetString("SystemHardwareGroup_Unknown", Culture);
         public static string SystemHardware_ManagePortsCommand => ResourceManager.GetString("SystemHardware_ManagePortsCommand", Culture);
         public static string SystemHardware_ManagePortsPopupTitle => ResourceManager.GetString("SystemHardware_ManagePortsPopupTitle", Culture);
+        public static string SystemHardwareComment_DisplayName => ResourceManager.GetString("SystemHardwareComment_DisplayName", Culture);
+        public static string SystemHardwareComment_ShortDisplayName => ResourceManager.GetString("SystemHardwareComment_ShortDisplayName", Culture);
+        public static string SystemHardwareLine_DisplayName => ResourceManager.GetString("SystemHardwareLine_DisplayName", Culture);
+        public static string SystemHardwareLine_ShortDisplayName => ResourceManager.GetString("SystemHardwareLine_ShortDisplayName", Culture);
         public static string SystemManagementSwitchableDocumentDisplayName => ResourceManager.GetString("SystemManagementSwitchableDocumentDisplayName", Culture);
         public static string SystemResourceDialog_DegreesCelsiusAbbreviation => ResourceManager.GetString("SystemResourceDialog_DegreesCelsiusAbbreviation", Culture);
         public static string SystemResourceDialog_PxiClock10Source_ExternalBuiltInConnector => ResourceManager.GetString("SystemResourceDialog_PxiClock10Source_ExternalBuiltInConnector", Culture);

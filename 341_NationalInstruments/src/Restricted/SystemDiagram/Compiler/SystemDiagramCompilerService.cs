@@ -2,8 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Compiler;
 using NationalInstruments.MultiTargetTarget.Compiler;
-using NationalInstruments.Restricted.MetaDiagram.Compiler;
-using NationalInstruments.Restricted.SystemDiagram.Moc;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel.DfirBuilder;

@@ -613,7 +613,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 throw new ArgumentNullException(nameof(remoteSystem));
             }
             
-            Hostname = remoteSystem.HostName;
+            Hostname = remoteSystem.Hostname;
             ModelName = new NationalInstruments.SystemModel.HardwareIdentifier(
                 remoteSystem.VendorName, remoteSystem.ProductName).ModelName;
             SerialNumber = remoteSystem.SerialNumber;

@@ -5,6 +5,7 @@ using System.Windows.Data;
 using NationalInstruments.Controls;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.Core.ValueConverters;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

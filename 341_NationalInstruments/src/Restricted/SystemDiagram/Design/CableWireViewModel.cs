@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.MetaDiagram.Design;
-using NationalInstruments.Restricted.SystemDiagram.Properties;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -16,6 +15,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.MetaDiagram.Design;
+using NationalInstruments.SystemDiagram.Design;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

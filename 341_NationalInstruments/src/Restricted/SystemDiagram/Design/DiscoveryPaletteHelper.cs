@@ -32,15 +32,15 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         [Import]
         public IDiscoveryCatalog DiscoveryCatalog { get; set; }
 
-        /// <inheritdoc cref="IDiscoveryPalette.GetPaletteXmlForDevice(ISystemModelContent)"/>
-        public string GetPaletteXmlForDevice(ISystemModelContent content)
+        /// <inheritdoc cref="IDiscoveryPalette.GetPaletteXmlForHardware(ISystemModelContent)"/>
+        public string GetPaletteXmlForHardware(ISystemModelContent content)
         {
             // Wraps the single item so both entry points share one code path.
-            return GetPaletteXmlForDevices(content.ToEnumerable());
+            return GetPaletteXmlForHardware(content.ToEnumerable());
         }
 
-        /// <inheritdoc cref="IDiscoveryPalette.GetPaletteXmlForDevices(IEnumerable{ISystemModelContent})"/>
-        public string GetPaletteXmlForDevices(IEnumerable<ISystemModelContent> contents)
+        /// <inheritdoc cref="IDiscoveryPalette.GetPaletteXmlForHardware(IEnumerable{ISystemModelContent})"/>
+        public string GetPaletteXmlForHardware(IEnumerable<ISystemModelContent> contents)
         {
             string paletteXml = null;
 

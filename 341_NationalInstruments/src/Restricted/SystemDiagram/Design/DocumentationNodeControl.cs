@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.SystemDiagram.Design.ProMode;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

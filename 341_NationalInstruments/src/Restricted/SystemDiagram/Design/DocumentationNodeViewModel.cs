@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using NationalInstruments.Restricted.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.SystemDiagram.Design
 {

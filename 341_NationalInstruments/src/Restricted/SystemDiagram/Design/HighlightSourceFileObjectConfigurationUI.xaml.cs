@@ -18,6 +18,7 @@ using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

@@ -343,7 +343,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 return false;
             }
 
-            // The shown mode combines AdapterMode and Ipv4RequestMode, so a disabled adapter
+            // The shown mode combines AdapterMode and IPv4RequestMode, so a disabled adapter
             // displays as Disabled.
             TextCommandParameter.SetText(parameter, GetDisplayRequestMode(GetCombinedRequestMode(content)));
             return true;
@@ -380,22 +380,22 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 
         private static bool UpdateIpAddress(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
-            return CanEditCommandHelper(parameter, NetworkConfigurationSymbols.Ipv4Address);
+            return CanEditCommandHelper(parameter, NetworkConfigurationSymbols.IPv4Address);
         }
 
         private static bool UpdateSubnetMask(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
-            return CanEditCommandHelper(parameter, NetworkConfigurationSymbols.Ipv4SubnetMask);
+            return CanEditCommandHelper(parameter, NetworkConfigurationSymbols.IPv4SubnetMask);
         }
 
         private static bool UpdateDefaultGateway(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
-            return CanEditCommandHelper(parameter, NetworkConfigurationSymbols.Ipv4Gateway);
+            return CanEditCommandHelper(parameter, NetworkConfigurationSymbols.IPv4Gateway);
         }
 
         private static bool UpdateDnsServer(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
-            return CanEditCommandHelper(parameter, NetworkConfigurationSymbols.Ipv4DnsServer);
+            return CanEditCommandHelper(parameter, NetworkConfigurationSymbols.IPv4DnsServer);
         }
 
         private static bool CanEditCommandHelper(ICommandParameter parameter, DynamicPropertySymbol<System.Net.IPAddress> propertySymbol)
@@ -416,16 +416,16 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         private static TcpIpv4RequestModes GetCombinedRequestMode(ISystemModelContent content)
         {
             // Handling special case: corner case where you disable the network interface, the AdapterMode property is set
-            // to disabled but the Ipv4RequestMode is still set to a value (that of the previous configuration). Since we
-            // use the value of Ipv4RequestMode to figure out the currently selected item in the combo box for comm mode,
+            // to disabled but the IPv4RequestMode is still set to a value (that of the previous configuration). Since we
+            // use the value of IPv4RequestMode to figure out the currently selected item in the combo box for comm mode,
             // we need to correctly handle this case to pick "Disabled" as the selected item.
             if (!content.CheckValue(NetworkConfigurationSymbols.AdapterMode, mode => mode != NetworkAdapterModes.Disabled))
             {
                 return TcpIpv4RequestModes.None;
             }
 
-            // If Ipv4RequestMode is not set, the default enum value is returned.
-            content.TryGetValue(NetworkConfigurationSymbols.Ipv4RequestMode, out var requestMode);
+            // If IPv4RequestMode is not set, the default enum value is returned.
+            content.TryGetValue(NetworkConfigurationSymbols.IPv4RequestMode, out var requestMode);
             return requestMode;
         }
     }

@@ -158,7 +158,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     else
                     {
                         TcpIpv4RequestModes requestMode;
-                        DiscoveredContent.TryGetValue(NetworkConfigurationSymbols.Ipv4RequestMode, out requestMode);
+                        DiscoveredContent.TryGetValue(NetworkConfigurationSymbols.IPv4RequestMode, out requestMode);
                         // If no known choice matches the discovered request mode, this yields
                         // null.
                         _ipMode = _originalIpMode = AllPossibleRequestModeChoices.FirstOrDefault(x => GetRequestMode(x) == requestMode);
@@ -196,7 +196,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 if (_supportedIpModes == null)
                 {
                     TcpIpv4RequestModes supportedAddressModes;
-                    DiscoveredContent.TryGetValue(NetworkConfigurationSymbols.SupportedIpv4RequestModes, out supportedAddressModes);
+                    DiscoveredContent.TryGetValue(NetworkConfigurationSymbols.SupportedIPv4RequestModes, out supportedAddressModes);
                     // This keeps the order of AllPossibleRequestModeChoices and drops any choice
                     // whose request-mode flag is not in the supported set. The list is built once,
                     // so later content changes are not reflected.
@@ -223,7 +223,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 if (_ipAddressString == null)
                 {
                     // The first read also captures _originalIpAddress for GetChanges.
-                    _ipAddressString = GetAddressString(NetworkConfigurationSymbols.Ipv4Address, out _originalIpAddress);
+                    _ipAddressString = GetAddressString(NetworkConfigurationSymbols.IPv4Address, out _originalIpAddress);
                 }
                 return _ipAddressString;
             }
@@ -258,7 +258,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 if (_subnetMaskString == null)
                 {
-                    _subnetMaskString = GetAddressString(NetworkConfigurationSymbols.Ipv4SubnetMask, out _originalSubnetMask);
+                    _subnetMaskString = GetAddressString(NetworkConfigurationSymbols.IPv4SubnetMask, out _originalSubnetMask);
                 }
                 return _subnetMaskString;
             }
@@ -290,7 +290,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 if (_gatewayString == null)
                 {
-                    _gatewayString = GetAddressString(NetworkConfigurationSymbols.Ipv4Gateway, out _originalGateway);
+                    _gatewayString = GetAddressString(NetworkConfigurationSymbols.IPv4Gateway, out _originalGateway);
                 }
                 return _gatewayString;
             }
@@ -321,7 +321,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 if (_dnsServerString == null)
                 {
-                    _dnsServerString = GetAddressString(NetworkConfigurationSymbols.Ipv4DnsServer, out _originalDnsServer);
+                    _dnsServerString = GetAddressString(NetworkConfigurationSymbols.IPv4DnsServer, out _originalDnsServer);
                 }
                 return _dnsServerString;
             }
@@ -392,7 +392,7 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 if (originalRequestMode != updatedRequestMode)
                 {
-                    resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.Ipv4RequestMode, originalRequestMode, updatedRequestMode);
+                    resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.IPv4RequestMode, originalRequestMode, updatedRequestMode);
                 }
 
                 // Addresses go out only for Static, and only those the user successfully entered.
@@ -401,19 +401,19 @@ namespace NationalInstruments.SystemDiagram.Design
                 {
                     if (_updatedIpAddress != null)
                     {
-                        resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.Ipv4Address, _originalIpAddress, _updatedIpAddress);
+                        resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.IPv4Address, _originalIpAddress, _updatedIpAddress);
                     }
                     if (_updatedSubnetMask != null)
                     {
-                        resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.Ipv4SubnetMask, _originalSubnetMask, _updatedSubnetMask);
+                        resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.IPv4SubnetMask, _originalSubnetMask, _updatedSubnetMask);
                     }
                     if (_updatedGateway != null)
                     {
-                        resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.Ipv4Gateway, _originalGateway, _updatedGateway);
+                        resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.IPv4Gateway, _originalGateway, _updatedGateway);
                     }
                     if (_updatedDnsServer != null)
                     {
-                        resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.Ipv4DnsServer, _originalDnsServer, _updatedDnsServer);
+                        resourceChange.WithSymbolValueChange(NetworkConfigurationSymbols.IPv4DnsServer, _originalDnsServer, _updatedDnsServer);
                     }
                 }
             }

@@ -1,7 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.Shell.MocShell;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
@@ -16,6 +15,7 @@ using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.MocCommon.Components;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Linking;
+using NationalInstruments.Restricted.SourceModel;
 
 namespace NationalInstruments.Restricted.SystemDiagram.Design
 {

@@ -1,13 +1,11 @@
 using NationalInstruments.ContextualHelp.View;
 using NationalInstruments.Core;
-using NationalInstruments.CostlyAnalysis;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemDiagram.ContextualHelp;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemManagement;

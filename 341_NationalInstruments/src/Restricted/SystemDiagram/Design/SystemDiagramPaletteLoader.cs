@@ -1,6 +1,5 @@
 using NationalInstruments;
 using NationalInstruments.Core;
-using NationalInstruments.ErrorHandling;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
@@ -9,8 +8,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.DataFlow.Design;
-using NationalInstruments.Diagnostics.Tracing;
 using SD = NationalInstruments.SystemDiagram;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.Restricted.SystemDesigner.Resources;

@@ -1,6 +1,5 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Restricted.SystemDiagram.Design.Nested;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;

@@ -449,7 +449,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// <summary>
         /// Gets the font size for the sub label.
         /// </summary>
-        public float SubLabelFontSize => Hardware.GetSystemHardwareContentService().SubLabelFontSize;
+        public float SubLabelFontSize => Hardware.GetSystemHardwareContentService().SublabelFontSize;
 
         /// <summary>
         /// Gets the font size for the alias.

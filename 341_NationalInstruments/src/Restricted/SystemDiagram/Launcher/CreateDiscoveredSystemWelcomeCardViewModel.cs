@@ -1,6 +1,5 @@
 #region Using Directives
 
-using NationalInstruments.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Shell.Launcher;

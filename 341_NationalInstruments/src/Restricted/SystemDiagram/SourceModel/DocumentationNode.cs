@@ -380,15 +380,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         }
 
         /// <summary>
-        /// Gets or sets if the element is visible.
+        /// Gets if the element is visible.
         /// </summary>
         public sealed override bool Visible
         {
             get { return IsContentVisible; }
-            set
-            {
-                base.Visible = value;
-            }
         }
 
         /// <summary>

@@ -168,25 +168,25 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 ErrorCheckerRule rule,
                 ISystemModelContent content,
                 IScheduledActivityManager scheduledActivityManager)
+                : base(content as Element, null, TransactionHints.None)
             {
                 _rule = rule;
                 _content = content;
                 _scheduledActivityManager = scheduledActivityManager;
                 // Carries no values; it exists only to trigger a recheck during rollback and
                 // recommit.
-                Hints = FlagsObject<TransactionHints>.None;
             }
 
             public override object OldValue => null;
 
             public override object NewValue => null;
 
-            public override void Rollback(bool reportEvents, TransactionItemCallbackReason reason)
+            protected override void Rollback(TransactionItemCallbackReason reason)
             {
                 HandleRollbackOrRecommit();
             }
 
-            public override void Recommit(bool reportEvents, TransactionItemCallbackReason reason)
+            protected override void Recommit()
             {
                 HandleRollbackOrRecommit();
             }

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using static NationalInstruments.SourceModel.StaticOrchestratorExtensions;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.Utilities;
 
 namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 {

@@ -3,12 +3,10 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
-using NationalInstruments.SystemModel.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.MetaDiagram.SourceModel.CatalogElements;
-using NationalInstruments.MetaDiagram.SourceModel.Envoys;
 using NationalInstruments.Restricted.SystemDiagram;
+using NationalInstruments.Restricted.SystemDesigner.Resources;
 using System.Xml.Linq;
 
 namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
@@ -18,7 +16,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
     /// </summary>
     [ExportPaletteCategory(typeof(AnnotationPaletteCategory))]
     [WithPaletteDisplayInfoMetadata(typeof(AnnotationPaletteCategory),
-       nameof(Strings.AnnotationsPaletteCategory_DisplayName),
+       nameof(LocalizedStrings.AnnotationsPaletteCategory_DisplayName),
        PaletteIconPath = AnnotationsCategoryIcon,
        Weight = 0.9)]
     [WithContextHelpMetadata(AnnotationPaletteCategory.HelpId)]
@@ -44,8 +42,8 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
     /// Add the display info for palette for SystemHardwareComment.
     /// </summary>
     [ExportDisplayInfo(typeof(DocumentationNodeDisplayInfo), typeof(DocumentationNodeCatalogItem),
-        DisplayNameResourceKey = (nameof(Strings.SystemHardwareComment_DisplayName)),
-        ShortNameResourceKey = (nameof(Strings.SystemHardwareComment_ShortDisplayName)),
+        DisplayNameResourceKey = (nameof(LocalizedStrings.SystemHardwareComment_DisplayName)),
+        ShortNameResourceKey = (nameof(LocalizedStrings.SystemHardwareComment_ShortDisplayName)),
         PaletteIconPath = SystemHardwareCommentIcon,
         IconViewIconPath = SystemHardwareCommentIconViewIcon,
         Weight = 0.1)]
@@ -63,8 +61,8 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
     /// Add the display info for palette for SystemHardwareLine.
     /// </summary>
     [ExportDisplayInfo(typeof(SystemHardwareLineDisplayInfo), typeof(SystemHardwareArrowCatalogItem),
-        DisplayNameResourceKey = (nameof(Strings.SystemHardwareLine_DisplayName)),
-        ShortNameResourceKey = (nameof(Strings.SystemHardwareLine_ShortDisplayName)),
+        DisplayNameResourceKey = (nameof(LocalizedStrings.SystemHardwareLine_DisplayName)),
+        ShortNameResourceKey = (nameof(LocalizedStrings.SystemHardwareLine_ShortDisplayName)),
         PaletteIconPath = SystemHardwareLineIcon,
         ContextHelpId = SystemHardwareLineDisplayInfo.HelpId,
         Weight = 0.3)]

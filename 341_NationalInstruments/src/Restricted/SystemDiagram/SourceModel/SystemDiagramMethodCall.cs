@@ -1,8 +1,6 @@
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ExecutionFramework.DependencyTargets;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SourceModel;
 using NationalInstruments.SharedResourceCollections.SourceModel;

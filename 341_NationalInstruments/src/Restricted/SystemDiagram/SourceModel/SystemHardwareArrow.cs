@@ -2,19 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
-using NationalInstruments.Common.Evolution;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.MetaDiagram.Restricted;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.Restricted.SourceModel.Persistence;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Properties;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Usages;
 
 
 namespace NationalInstruments.Restricted.SystemDiagram.SourceModel

@@ -21,7 +21,7 @@ namespace NationalInstruments.Controls.Design
     /// </summary>
     public class ClusterDragLineAdorner : Adorner, IDesignerParentAdorner
     {
-        private readonly VisualCollection _visualChildren;
+        private readonly System.Windows.Media.VisualCollection _visualChildren;
         private readonly List<SMRect> _elementBounds = new List<SMRect>();
         private UIPosition _position;
         private Rectangle _visual;

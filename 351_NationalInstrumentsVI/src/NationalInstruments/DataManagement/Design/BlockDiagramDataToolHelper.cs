@@ -6,7 +6,6 @@ using NationalInstruments.DataValues;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.VI.Design.SourceModel;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.DataManagement.Design

@@ -4,7 +4,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.DataManagement.Design

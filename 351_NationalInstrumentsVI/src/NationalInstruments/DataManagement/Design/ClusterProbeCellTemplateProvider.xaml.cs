@@ -2,7 +2,6 @@ using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Core;
-using NationalInstruments.Core.LabVIEW.Theming;
 using System.Windows;
 using System.Windows.Controls;
 

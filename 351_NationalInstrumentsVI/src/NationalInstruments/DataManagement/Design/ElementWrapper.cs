@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using System.Windows.Media;
 using System.Linq;
 

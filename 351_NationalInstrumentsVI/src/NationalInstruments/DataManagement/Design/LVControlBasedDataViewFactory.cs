@@ -8,7 +8,6 @@ using NationalInstruments.SourceModel;
 using System.Windows.Media;
 using NationalInstruments.Controls;
 using NationalInstruments.DataManagement.SourceModel;
-using NationalInstruments.Composition.MetadataViews;
 using NationalInstruments.DataTypes;
 using NationalInstruments.UI;
 using NationalInstruments.VI.SourceModel;

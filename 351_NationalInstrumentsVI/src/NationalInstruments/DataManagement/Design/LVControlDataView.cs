@@ -7,7 +7,6 @@ using System.Windows.Markup;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.DataManagement.DataBinding;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
@@ -15,7 +14,6 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.SourceModel.IO;
 using NationalInstruments.Controls.SourceModel;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -176,7 +174,7 @@ namespace NationalInstruments.DataManagement.Design
 
         private class DataViewerXamlGenerationContext : FrontPanelXamlGenerationContext
         {
-            public DataViewerXamlGenerationContext(XamlGeneratingHints hints, XamlResourceHelper resourceHelper, ITargetTypeSerializer typeSerializer = null)
+            public DataViewerXamlGenerationContext(XamlGeneratingHints hints, XamlResourceHelper resourceHelper, NationalInstruments.SourceModel.ITargetTypeSerializer typeSerializer = null)
                 : base(hints, resourceHelper, typeSerializer, new CommonModel.PanelIdGeneratorForRuntime())
             { }
 

@@ -6,7 +6,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using NationalInstruments.Core;
-using NationalInstruments.Dock.UI.Controls;
 using MultiPlotCursor = NationalInstruments.Controls.MultiPlotCursor;
 using Range = NationalInstruments.Controls.Range<double>;
 

@@ -3,6 +3,7 @@ using NationalInstruments.Controls.Data;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.Restricted;
+using JetBrains.Annotations;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
@@ -104,7 +105,7 @@ namespace NationalInstruments.DataManagement.Design
         /// </summary>
         private readonly DigitalState[] _lowDigitalStates = new DigitalState[1];
 
-        [NotNull]
+        [JetBrains.Annotations.NotNull]
         public DigitalGraph Graph { get; set; }
 
         public SamplingProbeDataViewModel ProbeDataViewModel { get; set; }

@@ -7,7 +7,6 @@ using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.Design;
-using NationalInstruments.DiagramCommon.TypeSupport;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Resources;

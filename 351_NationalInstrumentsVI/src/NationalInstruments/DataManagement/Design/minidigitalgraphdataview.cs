@@ -248,7 +248,7 @@ namespace NationalInstruments.DataManagement.Design
             _toolTipTimer.Start();
         }
 
-        void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)
+        void OnViewModelPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)
         {
             if(propertyChangedEventArgs.PropertyName == SamplingProbeDataViewModel.HoveredDataPropertyName)
             {
@@ -391,7 +391,7 @@ namespace NationalInstruments.DataManagement.Design
         /// <summary>
         /// Occurs when property changed.
         /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Called when [property changed].

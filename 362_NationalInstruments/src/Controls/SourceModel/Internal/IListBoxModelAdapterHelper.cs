@@ -28,7 +28,7 @@ namespace NationalInstruments.Controls.SourceModel.Internal
                 {
                     // Multiple selection needs an array of indexes; a primitive (single index)
                     // type is replaced with a one-dimensional Int32 array.
-                    if (model.ValueType.IsPrimitive)
+                    if (model.ValueType.IsPrimitive())
                     {
                         model.SetValueType(PFTypes.Int32Array1D);
                     }
@@ -52,7 +52,7 @@ namespace NationalInstruments.Controls.SourceModel.Internal
                 model.OnTypeChanged(oldValue, newValue);
                 model.UpdateDataItemType(newValue);
 
-                if (newValue.IsPrimitive && model.AllowMultipleSelection)
+                if (newValue.IsPrimitive() && model.AllowMultipleSelection)
                 {
                     // Setting the property can call SetAllowMultipleSelection; newValue is false
                     // there, so no type change follows and the two setters do not recurse.
@@ -118,7 +118,7 @@ namespace NationalInstruments.Controls.SourceModel.Internal
                     }
                     else
                     {
-                        return new PropertyBindingBehavior(this.valueType, isInput: true);
+                        return new PropertyBindingBehavior(this.valueType, adaptToDiagramType: true);
                     }
                 }
             }
@@ -133,14 +133,14 @@ namespace NationalInstruments.Controls.SourceModel.Internal
                     // An Int32 array value bound to a scalar numeric converts to Int32, i.e.
                     // single selection; an Int32 value bound to a numeric array converts to an
                     // Int32 array.
-                    if (this.valueType.IsArrayOfType(t => t.IsInt32()) &&
+                    if (this.valueType.IsArrayOfType(t => t.IsInt32(), 1) &&
                         newType.IsNumeric())
                     {
                         return new PropertyTypeCompatibilityResult(PFTypes.Int32);
                     }
                     else if (
                         this.valueType.IsInt32() &&
-                        newType.IsArrayOfType(t => t.IsNumeric()))
+                        newType.IsArrayOfType(t => t.IsNumeric(), 1))
                     {
                         return new PropertyTypeCompatibilityResult(PFTypes.Int32Array1D);
                     }

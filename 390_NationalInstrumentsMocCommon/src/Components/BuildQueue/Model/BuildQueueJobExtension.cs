@@ -38,7 +38,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// </summary>
         /// <param name="currentBuildId">The current build Id.</param>
         /// <param name="rootBuildId">The root build Id.</param>
-        internal static BuildQueueJobId CreateBuildQueueJobId(BuildId currentBuildId, BuildId rootBuildId)
+        internal static BuildQueueJobId CreateBuildQueueJobId(this BuildId currentBuildId, BuildId rootBuildId)
         {
             // The two-argument form lets a child build point back to the root build that started
             // it.
@@ -49,7 +49,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// Creates a build queue job Id provided by the host.
         /// </summary>
         /// <param name="buildId">The build Id.</param>
-        public static BuildQueueJobId CreateBuildQueueJobId(BuildId buildId)
+        public static BuildQueueJobId CreateBuildQueueJobId(this BuildId buildId)
         {
             // A top-level build is its own root, so the current and root IDs are the same.
             return CreateBuildQueueJobId(buildId, buildId);

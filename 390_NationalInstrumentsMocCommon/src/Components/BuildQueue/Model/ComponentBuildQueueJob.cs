@@ -111,7 +111,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         {
             // Only an active or waiting job becomes Failed; a job already finished, canceled or
             // failed keeps its state, and the base handler still runs every time.
-            if (State == JobState.InProgress || State == JobState.Waiting)
+            if (State == JobState.InProgress || State == JobState.NotStarted)
             {
                 State = JobState.Failed;
                 ShouldOpenErrorPane = true;

@@ -608,7 +608,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 // ContainsKey throws on a null job because its key is null; only a pending job
                 // that is still its path's active root is removed at once.
                 if (_activeRootJobs.ContainsKey(buildQueueJob?.OutputPath) &&
-                    buildQueueJob.State == JobState.Pending)
+                    buildQueueJob.State == JobState.NotStarted)
                 {
                     RemoveJobCore(buildQueueJob);
                     isCancellingAddedJob = true;

@@ -296,6 +296,47 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             return (factories.FirstOrDefault(f => f.Metadata.JobTypeIdentifier == jobTypeIdentifier))?.Value;
         }
 
+        /// <summary>
+        /// The path of a file relative to a directory (the job list keeps the jobs' output paths relative to the project's
+        /// directory). fromPath must end in a separator to count as a directory: from C:\p\ to C:\p\a.gll gives a.gll.
+        /// Written from the older copy of this class (259's), whose callers (the job serialization) use it; it is the one
+        /// caller of <see cref="TrimLongPathPrefix"/>.
+        /// </summary>
+        /// <param name="fromPath">The directory.</param>
+        /// <param name="toPath">The file.</param>
+        /// <returns>The relative path, or toPath when the two have different URI schemes.</returns>
+        public static string MakeRelativePath(string fromPath, string toPath)
+        {
+            if (string.IsNullOrEmpty(fromPath))
+            {
+                throw new ArgumentException("The path is null or empty.", nameof(fromPath));
+            }
+            if (string.IsNullOrEmpty(toPath))
+            {
+                throw new ArgumentException("The path is null or empty.", nameof(toPath));
+            }
+
+            var fromUri = new Uri(TrimLongPathPrefix(fromPath));
+            var toUri = new Uri(TrimLongPathPrefix(toPath));
+
+            // If the schemes differ, a relative path can't be made.
+            if (fromUri.Scheme != toUri.Scheme)
+            {
+                return toPath;
+            }
+
+            // MakeRelativeUri escapes characters such as spaces as %20, so they are turned back.
+            var relativePath = Uri.UnescapeDataString(fromUri.MakeRelativeUri(toUri).ToString());
+
+            // Uri paths use '/'. File paths are returned with the directory separator.
+            if (toUri.Scheme.ToUpperInvariant() == "FILE")
+            {
+                relativePath = relativePath.Replace('/', LongPath.DirectorySeparatorChar);
+            }
+
+            return relativePath;
+        }
+
         private static string TrimLongPathPrefix(string path)
         {
             if (!path.StartsWith(LongPath.LongPathPrefix))

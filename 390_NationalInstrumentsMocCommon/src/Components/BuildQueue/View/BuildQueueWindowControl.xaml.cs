@@ -14,6 +14,8 @@ using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.BuildQueue.ViewModel;
 using NationalInstruments.MocCommon.Components.Resources;
 using NationalInstruments.Shell;
+using DataGridSortingEventArgs = System.Windows.Controls.DataGridSortingEventArgs;
+using SelectedCellsChangedEventArgs = System.Windows.Controls.SelectedCellsChangedEventArgs;
 
 namespace NationalInstruments.MocCommon.Components.BuildQueue.View
 {

@@ -32,6 +32,10 @@ namespace NationalInstruments.Restricted.FeatureToggles
     [ExposeFeatureToggle(DistributionDocumentFeatureCategory, TargetSpecificComponentRuntimePackageDependenciesCalculationDescription, TargetSpecificComponentRuntimePackageDependenciesCalculation, CodeReadiness.GA)]
     // Hide from the UI until it's on by default
     [ExposeFeatureToggle(ReportMalformedPackageFiles)]
+    [ExposeFeatureToggle(AppLibEditorCategory, GllsDescription, Glls)]
+    [ExposeFeatureToggle(AppLibEditorCategory, TreatSourceLibrariesAsGllsDescription, TreatSourceLibrariesAsGlls, new string[] { Glls })]
+    [ExposeFeatureToggle(DistributionDocumentFeatureCategory, DistributionDocumentAutopopulateDescription, DistributionDocumentAutopopulate, CodeReadiness.Release, new string[] { })]
+    [ExposeFeatureToggle(DistributionDocumentFeatureCategory, DistributionDocumentUxImprovementsDescription, DistributionDocumentUxImprovements, CodeReadiness.Release, new string[] { })]
     public sealed class ComponentEditorFeatureToggles : FeatureTogglesProvider<ComponentEditorFeatureToggles>
     {
         #region Constants
@@ -75,6 +79,12 @@ namespace NationalInstruments.Restricted.FeatureToggles
         private const string DirectoryDistributionDescription = "Enable Directory Distribution";
         private const string TargetSpecificComponentRuntimePackageDependenciesCalculationDescription = "Allow targets to contribute custom runtime package dependencies during dependency calculation for distribution";
         private const string EnableCLibraryComponentSubtypeDescription = "Enable creation of C Library(DLL) component subtype";
+        // The older version's toggles (259's copy of this class), which its distribution document and source library
+        // build still read.
+        private const string GllsDescription = "Enable GLLs";
+        private const string TreatSourceLibrariesAsGllsDescription = "Treat source libraries as GLLs on desktop (Must enable the Enable GLLs toggle)";
+        private const string DistributionDocumentAutopopulateDescription = "Default Distribution Document Information";
+        private const string DistributionDocumentUxImprovementsDescription = "Use new Distribution Document UX";
 
         // These public names are the keys handed both to the ExposeFeatureToggle attributes and to
         // CreateFeatureToggleValueCache. Each key has to stay identical in both places so the
@@ -105,6 +115,10 @@ namespace NationalInstruments.Restricted.FeatureToggles
         // This key's exposure passes CodeReadiness.Alpha, so it carries a readiness level that
         // toggles exposed without one do not.
         public const string CLibraryComponentSubtype = FeaturePrefix + nameof(CLibraryComponentSubtype);
+        public const string Glls = FeaturePrefix + "Glls";
+        public const string TreatSourceLibrariesAsGlls = FeaturePrefix + "TreatSourceLibrariesAsGlls";
+        public const string DistributionDocumentAutopopulate = FeaturePrefix + "DistributionDocumentAutopopulate";
+        public const string DistributionDocumentUxImprovements = FeaturePrefix + "DistributionDocumentUxImprovements";
 
         /// <summary>
         /// The part metadata (key and value) of a part that exists only while the weak dependency from a configuration
@@ -150,6 +164,10 @@ namespace NationalInstruments.Restricted.FeatureToggles
         private static readonly FeatureToggleValueCache _reportMalformedPackageFiles = CreateFeatureToggleValueCache(ReportMalformedPackageFiles);
         // The leading lowercase 'c' follows field naming for the CLibraryComponentSubtype key.
         private static readonly FeatureToggleValueCache _cLibraryComponentSubtype = CreateFeatureToggleValueCache(CLibraryComponentSubtype);
+        private static readonly FeatureToggleValueCache _glls = CreateFeatureToggleValueCache(Glls);
+        private static readonly FeatureToggleValueCache _treatSourceLibrariesAsGlls = CreateFeatureToggleValueCache(TreatSourceLibrariesAsGlls);
+        private static readonly FeatureToggleValueCache _distributionDocumentAutoPopulate = CreateFeatureToggleValueCache(DistributionDocumentAutopopulate);
+        private static readonly FeatureToggleValueCache _distributionDocumentUxImprovements = CreateFeatureToggleValueCache(DistributionDocumentUxImprovements);
         #endregion
 
         #region Setting Properties 
@@ -263,6 +281,14 @@ namespace NationalInstruments.Restricted.FeatureToggles
         /// Enables creation of C Library(DLL) component subtype
         /// </summary>
         public static bool IsCLibraryComponentSubtypeEnabled => _cLibraryComponentSubtype.IsEnabled;
+
+        public static bool AreGllsEnabled => _glls.IsEnabled;
+
+        public static bool IsTreatSourceLibrariesAsGllsEnabled => _treatSourceLibrariesAsGlls.IsEnabled;
+
+        public static bool IsDistributionDocumentAutopopulateFeatureEnabled => _distributionDocumentAutoPopulate.IsEnabled;
+
+        public static bool IsDistributionDocumentUxImprovementsFeatureEnabled => _distributionDocumentUxImprovements.IsEnabled;
 
         #endregion
     }

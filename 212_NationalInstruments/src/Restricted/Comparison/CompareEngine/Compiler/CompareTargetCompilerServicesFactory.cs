@@ -105,7 +105,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Compiler
             }
 
             /// <inheritdoc/>
-            public override Task TargetCheckNodeAsync(Dfir.Node targetDfirNode)
+            public override Task TargetCheckNodeAsync(NationalInstruments.Dfir.Node targetDfirNode)
             {
                 // Comparison does not check any nodes at this time.
                 return Task.CompletedTask;
@@ -116,26 +116,26 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Compiler
             /// </summary>
             /// <param name="parentBuildSpec"> The build specification of parent</param>
             /// <param name="childQualifiedName"> Extended qualified name</param>
-            public override Dfir.BuildSpec CreateChildBuildSpec(Dfir.BuildSpec parentBuildSpec, ExtendedQualifiedName childQualifiedName)
+            public override NationalInstruments.Dfir.BuildSpec CreateChildBuildSpec(NationalInstruments.Dfir.BuildSpec parentBuildSpec, ExtendedQualifiedName childQualifiedName)
             {
                 // The child spec inherits from its parent and names only the child itself as its
                 // single entry.
-                return new Dfir.BuildSpec(parentBuildSpec, childQualifiedName, new ExtendedQualifiedName[] { childQualifiedName });
+                return new NationalInstruments.Dfir.BuildSpec(parentBuildSpec, childQualifiedName, new ExtendedQualifiedName[] { childQualifiedName });
             }
             /// <summary>
             /// Creates the default build specification
             /// </summary>
             /// <param name="topLevelSourceModelName"> Qualified name of the top level source model</param>
             /// <param name="symbolTable"> The symbol table to use</param>
-            public override Dfir.BuildSpec CreateDefaultBuildSpec(ExtendedQualifiedName topLevelSourceModelName, IReadOnlySymbolTable symbolTable)
+            public override NationalInstruments.Dfir.BuildSpec CreateDefaultBuildSpec(ExtendedQualifiedName topLevelSourceModelName, IReadOnlySymbolTable symbolTable)
             {
                 // The top-level name fills both name positions, so, like a child spec, the default
                 // spec covers just that one model.
-                return new Dfir.BuildSpec(topLevelSourceModelName, "Component",symbolTable, this, topLevelSourceModelName);
+                return new NationalInstruments.Dfir.BuildSpec(topLevelSourceModelName, "Component",symbolTable, this, topLevelSourceModelName);
             }
 
             /// <inheritdoc/>
-            protected override async Task<Tuple<CompileCacheEntry, CompileSignature>> BackEndCompileAsyncCore(SpecAndQName specAndQName, Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
+            protected override async Task<Tuple<CompileCacheEntry, CompileSignature>> BackEndCompileAsyncCore(SpecAndQName specAndQName, NationalInstruments.Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
             {
                 // The back end generates no code. The output is an empty package with no dependent
                 // specs.
@@ -150,13 +150,13 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Compiler
                 return Tuple.Create(cacheEntryToReturn, predictedSignature);
             }
             /// <inheritdoc/>
-            public override bool IsDefaultBuildSpecEager(Dfir.DfirRootRuntimeType runtimeType)
+            public override bool IsDefaultBuildSpecEager(NationalInstruments.Dfir.DfirRootRuntimeType runtimeType)
             {
                 // The default build spec is never compiled eagerly, whatever the runtime type.
                 return false;
             }
             /// <inheritdoc/>
-            protected override CompileSignature PredictCompileSignatureCore(Dfir.DfirRoot targetDfir, CompileSignature previousSignature)
+            protected override CompileSignature PredictCompileSignatureCore(NationalInstruments.Dfir.DfirRoot targetDfir, CompileSignature previousSignature)
             {
                 // Only the output name, declaring type, reentrancy and inline flag vary. There are
                 // no parameters, any thread, normal priority and StdCall. Since the back end calls

@@ -19,7 +19,6 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine.UI.CompareEditingTool;
 using NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelection;
 using NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.EditorDecorator;
-using NationalInstruments.Restricted.Comparison.Results;
 using NationalInstruments.Restricted.Comparison.Shell;
 using NationalInstruments.Restricted.Shell;
 using NationalInstruments.Shell;

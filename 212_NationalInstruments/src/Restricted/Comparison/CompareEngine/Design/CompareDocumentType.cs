@@ -1,10 +1,10 @@
 using System.ComponentModel.Composition;
 
+using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Compiler.Design;
 
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design

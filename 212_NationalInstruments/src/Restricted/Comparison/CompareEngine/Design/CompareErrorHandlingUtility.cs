@@ -34,9 +34,9 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                                                                 string caption,
                                                                 NIMessageBoxButton button,
                                                                 ICompositionHost host,
-                                                                CommandLineArguments arguments,
-                                                                bool notifyBackgroundProcess,
-                                                                Exception exception)
+                                                                CommandLineArguments arguments = null,
+                                                                bool notifyBackgroundProcess = false,
+                                                                Exception exception = null)
         {
             if (exception != null)
             {

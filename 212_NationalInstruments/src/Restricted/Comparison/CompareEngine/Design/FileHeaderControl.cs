@@ -1,12 +1,9 @@
 using System;
-using NationalInstruments.Compiler.Presentation;
-using NationalInstruments.Compiler.SyntaxModel;
 using NationalInstruments.Shell;
 using NationalInstruments.Comparison.Shell;
 using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.Desktop.SystemDesign.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
 using System.Windows.Controls;

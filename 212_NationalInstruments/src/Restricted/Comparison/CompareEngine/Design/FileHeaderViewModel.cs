@@ -9,7 +9,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.FeatureToggles;
-using NationalInstruments.PlatformFramework.PanelEditor.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Resources;
 using NationalInstruments.Restricted.Comparison.Shell;
 using NationalInstruments.Restricted.Comparison.ViewModel;

@@ -9,7 +9,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementMatcher
    /// <summary>
    /// Match result set for element matching
    /// </summary>
-   internal class MatchResultSet : MatchResultSet<ElementWrapper>
+   internal class MatchResultSet : MatchResultSet<ElementWrapper>, IMatchResultSet
    {
       /// <summary>
       /// Maps a raw Element to its wrapper, one dictionary per side. They are filled only through

@@ -1,3 +1,4 @@
+using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.MocCommon.SourceModel;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrappers

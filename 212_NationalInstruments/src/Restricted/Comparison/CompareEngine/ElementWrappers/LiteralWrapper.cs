@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using Identifier = NationalInstruments.Comparison.Identifier;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrappers
 {
@@ -37,13 +36,13 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
                 return new ArtificialPropertyDifferenceDescription(owner, source, target, DockedConstantBehaviorPropertySymbol, types);
             });
 
-        public MocCommon.SourceModel.Literal SpecificLiteral
+        public NationalInstruments.MocCommon.SourceModel.Literal SpecificLiteral
         {
             get
             {
                 // This is a direct cast, so it throws InvalidCastException when Content is not a
                 // Literal.
-                return (MocCommon.SourceModel.Literal)Content;
+                return (NationalInstruments.MocCommon.SourceModel.Literal)Content;
             }
         }
 
@@ -53,12 +52,12 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
         /// <param name="literal"></param>
         /// <param name="ownerWrapper"></param>
         public LiteralWrapper(
-            MocCommon.SourceModel.Literal literal,
+            NationalInstruments.MocCommon.SourceModel.Literal literal,
             ContentWrapper ownerWrapper)
             : base(literal, ownerWrapper)
         {
             // Every literal shares this key, the full name of the Literal type.
-            MatchKey = typeof(MocCommon.SourceModel.Literal).ToString();
+            MatchKey = typeof(NationalInstruments.MocCommon.SourceModel.Literal).ToString();
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
     using NationalInstruments.Comparison;
     using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
     using NationalInstruments.Comparison.CompareEngine.WrapperFactories;
-    using NationalInstruments.Comparison.CompareEngine.WrapperFactories.BorderNodeInfo;
     using NationalInstruments.Comparison.Matching;
     using NationalInstruments.Core;
     using NationalInstruments.DynamicProperties;

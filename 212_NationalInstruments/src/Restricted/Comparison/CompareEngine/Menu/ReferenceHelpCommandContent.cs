@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Menu
         public const string ExportIdentifierKey = "{D7A70148-9A7C-414D-9D72-3E0717418393}";
 
         /// <inheritdoc />
-        public override void CreateApplicationContent(Core.ICommandPresentationContext context)
+        public override void CreateApplicationContent(NationalInstruments.Core.ICommandPresentationContext context)
         {
             // Adds the shared help command from HelpCommonHelpers rather than a new instance. The
             // ExportIdentifier metadata lets this export be found by its key.

@@ -5,12 +5,14 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.ComponentEditor.Resources;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.Compiler;
 using NationalInstruments.SourceModel;
@@ -77,7 +79,8 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         private readonly IList<string> _buildSteps;
         private readonly IList<string> _localizedBuildSteps;
         private readonly CancellationTokenSource<CompileCancellationToken> _cancellationTokenSource;
-        private readonly ProgressToken _progressToken;
+        private ProgressToken _progressToken;
+        private readonly ProgressToken _observedProgressToken;
         private readonly ExtendedQualifiedName _extendedQualifiedName;
         private readonly Project _project;
         /// <summary>
@@ -85,8 +88,9 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// MarkChildJobFinishedIfNecessary are reached through GetRootJob. Being sets, they count a
         /// component once, however many times it appears in the dependency graph.
         /// </summary>
-        private readonly HashSet<ExtendedQualifiedName> _extendedQualifiedNamesOfChildJobs;
-        private readonly HashSet<ExtendedQualifiedName> _extendedQualifiedNamesOfFinishedChildJobs;
+        private readonly HashSet<QualifiedName> _extendedQualifiedNamesOfChildJobs;
+        private readonly HashSet<QualifiedName> _extendedQualifiedNamesOfFinishedChildJobs;
+        private bool _isStale;
         private string _name;
         private string _outputPath;
         private int _totalFinishedChildJobs;
@@ -120,7 +124,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// <include file='doc\ExecutableBuildQueueJobBase.doc.xml' path='//member[@name="F:NationalInstruments.Moc.Components.Compiler.ExecutableBuildQueueJobBase.DefaultLocalizedBuildSteps"]/*' />
         public static readonly Collection<string> DefaultLocalizedBuildSteps = new Collection<string>
         {
-            BuildJobStrings.Step_Building
+            BuildQueueStrings.Step_Building
         };
 
         /// <summary>
@@ -165,6 +169,24 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         }
 
         /// <summary>
+        /// Initializes a new instance <see cref="BuildQueueJobBase"/> for a job read back from the project's job list:
+        /// its state, times, child flag, staleness and the envoy its failure points at are the saved ones.
+        /// </summary>
+        protected BuildQueueJobBase (ParsedJobElement parsedJob, Envoy envoy, CancellationTokenSource<CompileCancellationToken> cancellationTokenSource, ProgressToken? progressToken, string outputType) :
+            this (parsedJob.BuildQueueJobId, parsedJob.HasChild, parsedJob.OutputPath, envoy, parsedJob.BuildName, parsedJob.State, parsedJob.TotalTime, cancellationTokenSource, progressToken, outputType)
+        {
+            StartTime = parsedJob.StartTime;
+            _isStale = parsedJob.IsStale;
+            if (!parsedJob.QualifiedNameForHintEnvoy.IsEmpty && _project != null)
+            {
+                using (_project.AcquireModelReadLock())
+                {
+                    HintEnvoy = _project.Resolve(parsedJob.QualifiedNameForHintEnvoy).FirstOrDefault();
+                }
+            }
+        }
+
+        /// <summary>
         /// Shared initialisation. With a null envoy, _extendedQualifiedName keeps its default and
         /// _project stays null.
         /// </summary>
@@ -183,8 +205,8 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             _name = LongPath.GetFileName(outputFilePath);
             _buildName = buildName;
             _state = JobState.NotStarted;
-            _extendedQualifiedNamesOfChildJobs = new HashSet<ExtendedQualifiedName>();
-            _extendedQualifiedNamesOfFinishedChildJobs = new HashSet<ExtendedQualifiedName>();
+            _extendedQualifiedNamesOfChildJobs = new HashSet<QualifiedName>();
+            _extendedQualifiedNamesOfFinishedChildJobs = new HashSet<QualifiedName>();
             OutputTypeName = outputTypeName;
             // Timing is measured from construction, not from the first progress event. Both
             // TotalTime and LastTotalTime subtract this value.
@@ -199,11 +221,12 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             _shouldOpenErrorPane = false;
             _cancellationTokenSource = cancellationTokenSource;
             _progressToken = progressToken;
-            if (_progressToken != null)
+            _observedProgressToken = progressToken;
+            if (_observedProgressToken != null)
             {
                 // The subscription is removed in MarkFinishOrCancel once the job reaches a final
                 // state.
-                _progressToken.Progressed += HandleProgressed;
+                _observedProgressToken.Progressed += HandleProgressed;
             }
         }
 
@@ -245,7 +268,44 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                     return _progressToken;
                 }
             }
+            // The token canceled with the job; the job keeps following the events of the token it was made with.
+            protected set
+            {
+                lock (_lock)
+                {
+                    _progressToken = value;
+                }
+            }
         }
+
+        /// <summary>
+        /// Gets the envoy a failed build points at (the one holding its errors), or null.
+        /// </summary>
+        public Envoy? HintEnvoy { get; protected set; }
+
+        /// <summary>
+        /// Gets a value indicating whether a later job for the same output has taken this job's place.
+        /// </summary>
+        public bool IsStale
+        {
+            get
+            {
+                lock (_lock)
+                {
+                    return _isStale;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether this job is the root of its build (not a job for a dependency).
+        /// </summary>
+        protected bool IsRootJob => BuildQueueJobId.IsRootJob(BuildQueueJobId);
+
+        /// <summary>
+        /// Gets the root job of this job's build: itself, or the root job in the job collection with the same root build id.
+        /// </summary>
+        internal BuildQueueJobBase? RootJob => GetRootJob();
 
         /// <summary>
         /// Get the qualified name for the encapsulated component for this job.
@@ -405,7 +465,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 {
                     // The nested property reads below take _lock again. Monitor locks are
                     // re-entrant on the same thread, so this does not block.
-                    var jobRunningFormat = BuildJobStrings.JobStateInProgressFormat;
+                    var jobRunningFormat = BuildQueueStrings.JobStateInProgressFormat;
                     if (State == JobState.InProgress)
                     {
                         // Always display the current action, so everyone can see when something is going slow
@@ -424,7 +484,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                                 return string.Format(
                                     CultureInfo.CurrentCulture,
                                     jobRunningFormat,
-                                    BuildJobStrings.JobStateBuildingDependency,
+                                    BuildQueueStrings.JobStateBuildingDependency,
                                     1,
                                     1); // display in the format "Building Dependency (%d of %d)" where %d is printed as 1 of 1 for singular
                             }
@@ -434,19 +494,19 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                             return string.Format(
                                 CultureInfo.CurrentCulture,
                                 jobRunningFormat,
-                                BuildJobStrings.JobStateBuildingDependencies,
+                                BuildQueueStrings.JobStateBuildingDependencies,
                                 TotalFinishedChildJobs + 1,
                                 TotalChildJobs);
                         }
 
                         // not root job and no child jobs yet, so this job must currently be executing. Just tell the user to wait.
-                        return BuildJobStrings.JobStateWaiting;
+                        return BuildQueueStrings.JobStateWaiting;
                     }
 
                     // Builds a resource key such as "JobStateSuccess". If no resource matches, an
                     // empty string is shown.
                     var key = string.Concat("JobState", State);
-                    return BuildJobStrings.ResourceManager.GetString(key, CultureInfo.CurrentUICulture) ?? string.Empty;
+                    return BuildQueueStrings.ResourceManager.GetString(key, CultureInfo.CurrentUICulture) ?? string.Empty;
                 }
             }
         }
@@ -711,6 +771,32 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         }
 
         /// <summary>
+        /// This is called when the user disconnects from a device: a running job is canceled.
+        /// </summary>
+        /// <returns>The finished disconnect.</returns>
+        public Task DisconnectAsync ()
+        {
+            Disconnect();
+            return Task.FromResult(true);
+        }
+
+        /// <summary>
+        /// Marks the job stale: a later job for the same output has taken its place.
+        /// </summary>
+        public void SetStale ()
+        {
+            lock (_lock)
+            {
+                if (_isStale)
+                {
+                    return;
+                }
+                _isStale = true;
+            }
+            OnPropertyChanged(nameof(IsStale));
+        }
+
+        /// <summary>
         /// Invoked whenever the effective value of any property is modified.
         /// </summary>
         protected virtual void OnPropertyChanged (string propertyName)
@@ -728,123 +814,159 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         void HandleProgressed (object? sender, EventArgs eventArgs)
         {
             // Events with any other argument type are ignored.
-            if (!(eventArgs is ProgressToken.ProgressTokenEventArgs progressTokenEventArgs))
+            if (!(eventArgs is ProgressTokenEventArgs progressTokenEventArgs))
             {
                 return;
             }
 
-            var progressType = progressTokenEventArgs.ProgressType;
             var currentTaskId = progressTokenEventArgs.TaskId;
-            var qualifiedNameOfCurrentTaskId = currentTaskId.QualifiedNameForTaskItem;
-            switch (progressType)
+            var originatingProgressToken = progressTokenEventArgs.OriginatingProgressToken ?? _observedProgressToken;
+            switch (progressTokenEventArgs.ProgressType)
             {
-                case ProgressToken.ProgressType.Started:
-                    HandleJobStartedEvent(progressTokenEventArgs);
+                case ProgressType.TaskStarted:
+                    HandleTaskStartedEvent(currentTaskId, originatingProgressToken);
                     break;
-                case ProgressToken.ProgressType.Finished:
-                    HandleJobFinishedEvent(qualifiedNameOfCurrentTaskId, currentTaskId);
+                case ProgressType.TaskFinished:
+                    HandleTaskFinishedEvent(currentTaskId, originatingProgressToken);
                     break;
-                case ProgressToken.ProgressType.AllFinished:
-                    HandleAllFinishedProgressType();
+                case ProgressType.AllFinished:
+                    HandleAllFinishedEvent();
                     break;
-                // A Cancelled event finalises this job as Canceled. This is a no-op if it already
+                // A Canceled event finalises this job as Canceled. This is a no-op if it already
                 // reached a final state.
-                case ProgressToken.ProgressType.Cancelled:
+                case ProgressType.Canceled:
                     MarkFinishOrCancel(true);
                     break;
             }
         }
 
-        private void HandleJobStartedEvent(ProgressToken.ProgressTokenEventArgs progressTokenEventArgs)
+        private void HandleTaskStartedEvent(ProgressTaskId currentTaskId, ProgressToken originatingProgressToken)
         {
-            var currentTaskId = progressTokenEventArgs.TaskId;
-
             // If this is the very first event in the whole compile
             if (State == JobState.NotStarted)
             {
                 State = JobState.InProgress;
             }
 
-            // No need to do anything if the task id isn't about this job.
-            if (IsEventForOriginalItem(currentTaskId.QualifiedNameForTaskItem) && IsBuildStageEvent(currentTaskId))
-            {
-                // The step is found by its unlocalized description. The same index then selects
-                // the localized display text.
-                CurrentStepIndex = _buildSteps.IndexOf(progressTokenEventArgs.TaskId.TaskDescription);
+            UpdateObservedProgressToken(currentTaskId, originatingProgressToken);
 
-                HandleBuildEventStartedForCurrentItem (progressTokenEventArgs);
-            }
-            else
+            if (IsProgressTaskForCurrentJob(currentTaskId))
             {
-                if (IsExtendedQualifiedNameForComponent(currentTaskId.QualifiedNameForTaskItem))
+                // No need to do anything more if the task isn't one of this job's build stages.
+                if (IsBuildStageEvent(currentTaskId))
                 {
-                    SpawnChildJobIfNecessary(progressTokenEventArgs);
+                    UpdateJobProgress(currentTaskId);
                 }
             }
+            else if (RequiresLoadBeforeProgressedNotifications(currentTaskId))
+            {
+                SpawnChildJob(currentTaskId, originatingProgressToken);
+            }
         }
 
         /// <summary>
-        /// This is called when a task is completed for an envoy
+        /// This is called when one of this job's build stages starts: the current step becomes that stage.
         /// </summary>
-        /// <param name="extendedQualifiedNameOfCurrentTaskId">Extended name of envoy for this task</param>
-        /// <param name="currentTaskId">Id for this task</param>
-        protected virtual void HandleJobFinishedEvent(ExtendedQualifiedName extendedQualifiedNameOfCurrentTaskId, ProgressToken.TaskId currentTaskId)
+        /// <param name="progressTaskId">The stage's task.</param>
+        protected virtual void UpdateJobProgress(ProgressTaskId progressTaskId)
+        {
+            // The step is found by its unlocalized description. The same index then selects
+            // the localized display text.
+            CurrentStepIndex = _buildSteps.IndexOf(progressTaskId.TaskDescription);
+        }
+
+        /// <summary>
+        /// This is called for each task that starts, with the token that reported it.
+        /// </summary>
+        /// <param name="taskId">The task.</param>
+        /// <param name="progressToken">The token the task started on.</param>
+        protected virtual void UpdateObservedProgressToken(ProgressTaskId taskId, ProgressToken progressToken)
         {
         }
 
         /// <summary>
-        /// This is called when a job has started a build build process and the build is for this job
+        /// Whether a task for another definition than this job's is one this job makes a child job for (its definition is
+        /// resolved and loaded to make it); by default none is.
         /// </summary>
-        /// <param name="progressTokenEventArgs">The start event arguments</param>
-        protected virtual void HandleBuildEventStartedForCurrentItem(ProgressToken.ProgressTokenEventArgs progressTokenEventArgs)
+        /// <param name="taskId">The task.</param>
+        /// <returns>True when the task's definition gets a child job.</returns>
+        protected virtual bool RequiresLoadBeforeProgressedNotifications(ProgressTaskId taskId)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Spawn a build job for the definition a started task builds.
+        /// </summary>
+        /// <param name="taskId">The started task.</param>
+        /// <param name="progressToken">The token the task started on; the child job follows it.</param>
+        protected virtual void SpawnChildJob(ProgressTaskId taskId, ProgressToken progressToken)
         {
         }
 
         /// <summary>
-        /// Spawn build jobs for other  components
+        /// This is called when a task is completed.
         /// </summary>
-        /// <param name="progressTokenEventArgs">args for the progress item start event</param>
-        [SuppressMessage ("NationalInstruments.Analyzers", "NI1503", Justification = "Needed for backwards-compat")]
-        protected virtual void SpawnChildJobIfNecessary(ProgressToken.ProgressTokenEventArgs progressTokenEventArgs)
+        /// <param name="taskId">The finished task.</param>
+        /// <param name="originatingProgressToken">The token the task finished on.</param>
+        protected virtual void HandleTaskFinishedEvent(ProgressTaskId taskId, ProgressToken originatingProgressToken)
         {
-            var progressTokenEventTaskId = progressTokenEventArgs.TaskId;
-            var originatingToken = progressTokenEventArgs.OriginatingProgressToken;
-            var extendedQualifiedNameOfCurrentTaskId = progressTokenEventTaskId.QualifiedNameForTaskItem;
-            Envoy componentDefinitionEnvoy;
-
-            // The name is expected to resolve to at least one envoy. First throws
-            // InvalidOperationException when none match.
-            using (_project.AcquireModelReadLock())
-            {
-                componentDefinitionEnvoy = _project.Resolve(extendedQualifiedNameOfCurrentTaskId.Name).First();
-            }
-
-            ComponentConfiguration componentConfiguration;
-
-            using (componentDefinitionEnvoy.AcquireModelReadLock())
-            {
-                componentConfiguration = ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentDefinitionEnvoy)!;
-            }
-
-            //We only want to make jobs for components that can be built. There is no point in registering child jobs for dependencies that cannot be built.
-            if (componentDefinitionEnvoy.IsBuildableOnCurrentTarget())
-            {
-                var rootJob = GetRootJob();
-
-                // Registration happens on the root, so dependencies of children are counted under
-                // the root too. Only the first Started event for a name returns true, so shared or
-                // cyclic dependencies spawn one job. A missing root compares unequal to true and
-                // spawns nothing.
-                if (rootJob?.RegisterChildJobIfNecessary(extendedQualifiedNameOfCurrentTaskId) == true)
-                {
-                    // The child receives the event's originating token rather than this job's
-                    // token.
-                    CreateChildBuildQueueJob(componentDefinitionEnvoy, componentConfiguration, originatingToken);
-                }
-            }
         }
 
-        private void HandleAllFinishedProgressType()
+        /// <summary>
+        /// This is called when the build fails, with the envoy holding its errors, before the job is marked failed.
+        /// </summary>
+        /// <param name="hintEnvoy">The envoy the failure points at.</param>
+        protected virtual void HandleOverallBuildFailure(Envoy hintEnvoy)
+        {
+        }
+
+        /// <summary>
+        /// Returns if a task builds this job's own definition.
+        /// </summary>
+        /// <param name="taskId">task of interest</param>
+        /// <returns>true if the task is for this job's definition</returns>
+        protected bool IsProgressTaskForCurrentJob(ProgressTaskId taskId)
+        {
+            return taskId.CompilableDefinitionNameForTaskItem.SourceName == _extendedQualifiedName.Name;
+        }
+
+        /// <summary>
+        /// Makes the job of a dependency this job's build builds, unless the root job already has one for it.
+        /// </summary>
+        /// <param name="creationInfo">The child job's envoy, type, id, output path and token.</param>
+        /// <returns>The new job, or null when one is already registered for that definition.</returns>
+        internal IBuildQueueJob? CreateNewChildJobIfNotExisting(ChildBuildQueueJobCreationInfo creationInfo)
+        {
+            var childName = creationInfo.BuiltEnvoy.CreateExtendedQualifiedName().Name;
+
+            // Registration happens on the root, so dependencies of children are counted under
+            // the root too. Only the first registration for a name returns true, so shared or
+            // cyclic dependencies make one job. A missing root makes none.
+            if (GetRootJob()?.RegisterChildJobIfNecessary(childName) != true)
+            {
+                return null;
+            }
+
+            // The new job is created through the shared job collection and reuses this job's
+            // cancellation source.
+            return _project.Host.GetSharedExportedValue<IJobCollection>().CreateNewJob(creationInfo.JobID, creationInfo.BuiltEnvoy,
+                creationInfo.JobTypeIdentifier, creationInfo.OutputFilePath, _cancellationTokenSource, creationInfo.ObservedProgressToken);
+        }
+
+        /// <summary>
+        /// Reports to the root job that the job of a dependency finished.
+        /// </summary>
+        /// <param name="targetName">The dependency's definition.</param>
+        protected void ReportCompletionOfChildJob(CompilableDefinitionName targetName)
+        {
+            GetRootJob()?.MarkChildJobFinishedIfNecessary(targetName.SourceName);
+        }
+
+        /// <summary>
+        /// This is called when the whole build finished: the job is marked finished.
+        /// </summary>
+        protected virtual void HandleAllFinishedEvent()
         {
             // A child reports its completion to the root before finalising itself, so the root's
             // "(n of m)" count advances.
@@ -884,7 +1006,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// </summary>
         /// <param name="currentTaskId">task id of interest</param>
         /// <returns>true if event is for a build stage</returns>
-        protected static bool IsBuildStageEvent(ProgressToken.TaskId currentTaskId)
+        protected static bool IsBuildStageEvent(ProgressTaskId currentTaskId)
         {
             // Ordinal prefix test, so step descriptions must begin with the exact prefix
             // characters.
@@ -928,13 +1050,27 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             else
             {
                 var hasErrors = HasErrors ();
+                if (hasErrors)
+                {
+                    HandleOverallBuildFailure(ResolveJobEnvoy());
+                }
                 State = hasErrors ? JobState.Failed : JobState.Success;
                 // The error pane is requested only for failed builds and is cleared on success.
                 ShouldOpenErrorPane = hasErrors;
             }
 
             // After this, later events on the shared token no longer reach this job.
-            _progressToken!.Progressed -= HandleProgressed;
+            _observedProgressToken!.Progressed -= HandleProgressed;
+        }
+
+        private Envoy? ResolveJobEnvoy ()
+        {
+            // The job's name is resolved under the project read lock and the first match is used.
+            using (_project.AcquireModelReadLock())
+            {
+                // We don't know which Envoy this job pertains to so we'll find the first Envoy we can. If the file type is source file then fine.
+                return _project.Resolve(_extendedQualifiedName.Name).FirstOrDefault();
+            }
         }
 
         /// <summary>
@@ -942,15 +1078,9 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// </summary>
         /// <returns>True in case of errors, False otherwise</returns>
         [SuppressMessage ("NationalInstruments.Analyzers", "NI1503", Justification = "It's technically a read-only query currently")]
-        private bool HasErrors ()
+        protected bool HasErrors ()
         {
-            Envoy? envoy;
-            // The job's name is resolved under the project read lock and the first match is used.
-            using (_project.AcquireModelReadLock())
-            {
-                // We don't know which Envoy this job pertains to so we'll find the first Envoy we can. If the file type is source file then fine.
-                envoy = _project.Resolve(_extendedQualifiedName.Name).FirstOrDefault();
-            }
+            var envoy = ResolveJobEnvoy();
 
             // A component that no longer resolves is treated as failed.
             if (envoy == null)
@@ -1009,7 +1139,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// <param name="extendedQualifiedNameOfCurrentTaskId">Extended qualified name of the component having the build job spawned</param>
         /// <remarks>This has to be done this way instead of on Caching events since the Caching events are sent before the build even for the originating build job</remarks>
         /// <returns>Returns true if child job is successfully registered</returns>
-        private bool RegisterChildJobIfNecessary(ExtendedQualifiedName extendedQualifiedNameOfCurrentTaskId)
+        private bool RegisterChildJobIfNecessary(QualifiedName extendedQualifiedNameOfCurrentTaskId)
         {
             var registeredChild = false;
             int totalChildJobs;
@@ -1038,14 +1168,14 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// <param name="extendedQualifiedName">Extended qualified name of the component having the build job completed</param>
         protected void MarkChildJobOnRootJobFinishedIfNecessary(ExtendedQualifiedName extendedQualifiedName)
         {
-            GetRootJob()?.MarkChildJobFinishedIfNecessary(extendedQualifiedName);
+            GetRootJob()?.MarkChildJobFinishedIfNecessary(extendedQualifiedName.Name);
         }
 
         /// <summary>
         /// Marks the originating build job as having completed a child job building
         /// </summary>
         /// <param name="extendedQualifiedNameOfCurrentTaskId">Extended qualified name of the component having the build job completed</param>
-        private void MarkChildJobFinishedIfNecessary(ExtendedQualifiedName extendedQualifiedNameOfCurrentTaskId)
+        private void MarkChildJobFinishedIfNecessary(QualifiedName extendedQualifiedNameOfCurrentTaskId)
         {
             int totalFinishedChildJobs;
             lock (_lock)
@@ -1096,6 +1226,9 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         private const string LastTotalTimeTag = "LastTotalTime";
         private const string HasChildTag = "HasChild";
         private const string QualifiedNameTag = "QualifiedName";
+        private const string IsStaleTag = "IsStale";
+        private const string StartTimeTag = "StartTime";
+        private const string HintEnvoyQualifiedNameTag = "HintEnvoyQualifiedName";
 
         /// <summary>
         /// Serialize job
@@ -1122,6 +1255,10 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             jobElement.Add(new XElement(HasChildTag, job.HasChild.ToString(CultureInfo.InvariantCulture)));
             // The encoded form, read back by QualifiedName.TryParse.
             jobElement.Add(new XElement(QualifiedNameTag, job.QualifiedName.ToEncodedString()));
+            // The round-trip form, read back by DateTime.Parse with RoundtripKind.
+            jobElement.Add(new XElement(StartTimeTag, job.StartTime.ToString("o", CultureInfo.InvariantCulture)));
+            jobElement.Add(new XElement(IsStaleTag, job.IsStale.ToString(CultureInfo.InvariantCulture)));
+            jobElement.Add(new XElement(HintEnvoyQualifiedNameTag, job.HintEnvoy?.MakeAbsoluteQualifiedName().ToEncodedString() ?? string.Empty));
         }
 
         /// <summary>
@@ -1154,6 +1291,10 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
 
                 case HasChildTag:
                     UpdateJobElement(jobElement, HasChildTag, job.HasChild.ToString (CultureInfo.InvariantCulture));
+                    break;
+
+                case IsStaleTag:
+                    UpdateJobElement(jobElement, IsStaleTag, job.IsStale.ToString(CultureInfo.InvariantCulture));
                     break;
             }
         }
@@ -1194,7 +1335,17 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 }
             }
             
-            return new ParsedJobElement(buildQueueJobId, hasChild, fullOutputPath, buildName, state, lastTotalTime, qualifiedName);
+            // The start time, staleness and hint envoy are written by the newer serialization only: a job list written
+            // before them reads as started now, not stale, with no hint envoy.
+            var startTime = DateTime.TryParse(jobElement.Element(StartTimeTag)?.Value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out var savedStartTime)
+                ? savedStartTime
+                : DateTime.Now;
+            var isStale = bool.TryParse(jobElement.Element(IsStaleTag)?.Value, out var savedIsStale) && savedIsStale;
+            var hintEnvoyName = QualifiedName.TryParse(jobElement.Element(HintEnvoyQualifiedNameTag)?.Value ?? string.Empty, out var savedHintEnvoyName)
+                ? savedHintEnvoyName
+                : QualifiedName.Empty;
+
+            return new ParsedJobElement(buildQueueJobId, isStale, hasChild, fullOutputPath, buildName, state, lastTotalTime, startTime, qualifiedName, hintEnvoyName);
         }
 
         /// <summary>

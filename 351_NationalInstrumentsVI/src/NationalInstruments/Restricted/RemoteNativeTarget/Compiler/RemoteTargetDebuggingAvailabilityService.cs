@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Restricted.SourceModel.Envoys;
-using NationalInstruments.Restricted.VI.Modeling;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
 

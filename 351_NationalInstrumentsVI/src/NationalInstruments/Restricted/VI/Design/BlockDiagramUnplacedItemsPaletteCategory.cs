@@ -6,6 +6,7 @@ using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.Restricted.VI.Design
 {

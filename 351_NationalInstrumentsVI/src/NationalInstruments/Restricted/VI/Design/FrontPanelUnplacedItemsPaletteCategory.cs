@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.Restricted.VI.Design
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.ControlDesign;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

@@ -8,7 +8,6 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Core;
 using NationalInstruments.CommonModel;
-using NationalInstruments.Platform;
 using NationalInstruments.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Composition;

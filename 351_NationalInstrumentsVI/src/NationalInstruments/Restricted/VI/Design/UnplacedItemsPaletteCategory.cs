@@ -11,6 +11,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Dfir;
 
 namespace NationalInstruments.Restricted.VI.Design
 {

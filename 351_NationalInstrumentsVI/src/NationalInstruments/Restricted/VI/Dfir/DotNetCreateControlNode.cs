@@ -347,7 +347,7 @@ namespace NationalInstruments.Restricted.VI.Dfir
             }
         }
 
-        private TypeCastPrimitive CreateProperCastingForTypeOnWire(Diagram diagram, Terminal proxyTerminal, ControlReferenceProxyTypeInformation proxyInformation)
+        private TypeCastPrimitive CreateProperCastingForTypeOnWire(Diagram diagram, Terminal proxyTerminal, NationalInstruments.VI.Common.ControlReferenceProxyTypeInformation proxyInformation)
         {
             // The constant's default value does not matter. It only supplies the target type for
             // the cast.

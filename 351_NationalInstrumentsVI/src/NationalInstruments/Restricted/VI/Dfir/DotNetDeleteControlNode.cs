@@ -93,7 +93,7 @@ namespace NationalInstruments.Restricted.VI.Dfir
         public Terminal ErrorOutTerminal => Terminals[2];
 
         /// <inheritdoc/>
-        public override Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, Compiler.CompileCancellationToken cancellationToken)
+        public override Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             // The type is adopted only when the wire is connected and carries a .NET reference;
             // otherwise the terminal keeps its default proxy type from CreateTerminalInfo, so an
@@ -107,7 +107,7 @@ namespace NationalInstruments.Restricted.VI.Dfir
         }
 
         /// <inheritdoc/>
-        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, Compiler.CompileCancellationToken cancellationToken)
+        public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, NationalInstruments.Compiler.CompileCancellationToken cancellationToken)
         {
             // Decomposition replaces this node with a method call plus a cast, which is why it
             // must run before type propagation (see DecomposeWhen).

@@ -43,7 +43,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
                                                        .GetDocumentTypeInfo((BindingKeyword)"NationalInstruments.ProjectExplorer.Modeling.ProjectDataManager").Name;
 
         /// <inheritdoc />
-        public override void InitializeToEnvoy(SourceModel.Envoys.Envoy envoy)
+        public override void InitializeToEnvoy(NationalInstruments.SourceModel.Envoys.Envoy envoy)
         {
             base.InitializeToEnvoy(envoy);
             // Registered here and removed in FinalizeCloseInternal. Keep the two calls paired so a
@@ -65,7 +65,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
         }
 
         /// <inheritdoc />
-        public override void ModelPropertyChanged(SourceModel.Element modelElement, string propertyName, SourceModel.TransactionItem transactionItem)
+        public override void ModelPropertyChanged(NationalInstruments.SourceModel.Element modelElement, string propertyName, NationalInstruments.SourceModel.TransactionItem transactionItem)
         {
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
             
@@ -82,7 +82,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
             base.HandlePropertyChanged(sender, e);
             // && binds tighter than ||, so the sender type is checked only for IsDirty.
             // NewlyCreated and ProjectFileName changes refresh the name whatever the sender.
-            if(sender is SourceModel.Envoys.DefaultDirtyStateNotificationService && e.PropertyName == nameof(IsDirty)
+            if(sender is NationalInstruments.SourceModel.Envoys.DefaultDirtyStateNotificationService && e.PropertyName == nameof(IsDirty)
                 || e.PropertyName == nameof(Envoy.Project.NewlyCreated)
                 || e.PropertyName == nameof(Envoy.Project.ProjectFileName))
             {

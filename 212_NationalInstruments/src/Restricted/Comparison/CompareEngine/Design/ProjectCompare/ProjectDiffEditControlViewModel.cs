@@ -15,13 +15,11 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Design;
 using NationalInstruments.ProjectExplorer.Design;
-using NationalInstruments.ProjectExplorer.SourceModel;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ProjectCompare;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ThirdParty;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using Project = NationalInstruments.SourceModel.Envoys.Project;
-using NationalInstruments.PackageManagement.UI;
 using NationalInstruments.PackageManagement.SourceModel;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.ProjectCompare

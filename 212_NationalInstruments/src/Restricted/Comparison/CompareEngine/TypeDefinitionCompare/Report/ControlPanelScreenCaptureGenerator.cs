@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenCapture;
-using NationalInstruments.Restricted.Comparison.CompareEngine.Utilities;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 

@@ -9,7 +9,6 @@ using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrappers;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenCapture;
-using NationalInstruments.Restricted.Comparison.CompareEngine.Utilities;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 

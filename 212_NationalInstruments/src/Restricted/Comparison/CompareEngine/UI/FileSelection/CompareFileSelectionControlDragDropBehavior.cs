@@ -8,7 +8,7 @@ using NationalInstruments.Restricted.Comparison.CompareEngine.UI.View;
 using NationalInstruments.Controls;
 using DataFormats = NationalInstruments.Core.DataFormats;
 using DragDrop = NationalInstruments.Core.DragDrop;
-using DragDropEffects = NationalInstruments.Core.DragDropEffects;
+using DragDropEffects = System.Windows.DragDropEffects;
 using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 using IDataObject = System.Windows.IDataObject;
 

@@ -4,7 +4,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.Restricted.Comparison.CompareEngine.Design;
-using NationalInstruments.Restricted.Comparison.CompareEngine.UI.DropDown;
 using NationalInstruments.Restricted.Comparison.CompareEngine.UI.View;
 using NationalInstruments.Restricted.Comparison.Shell;
 using NationalInstruments.SourceModel;

@@ -6,7 +6,7 @@ using NationalInstruments;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using DragDrop = NationalInstruments.Core.DragDrop;
-using DragDropEffects = NationalInstruments.Core.DragDropEffects;
+using DragDropEffects = System.Windows.DragDropEffects;
 using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 
 namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View

@@ -20,6 +20,6 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         /// <summary>
         /// Can be used to get or set the data type of a node.
         /// </summary>
-        DataTypes.ValriTor DataType { get; set; }
+        NationalInstruments.DataTypes.ValriTor DataType { get; set; }
     }
 }

@@ -175,7 +175,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
     /// </summary>
     /// <param name="constant">Dfir constant.</param>
     /// <returns>Values of the constant.</returns>
-    public delegate object ValuesForConstant(Dfir.Constant constant);
+    public delegate object ValuesForConstant(NationalInstruments.Dfir.Constant constant);
 
     /// <summary>
     /// Called to find out what nodes and what terminals within those nodes to whether or not profiling is to happen on them.

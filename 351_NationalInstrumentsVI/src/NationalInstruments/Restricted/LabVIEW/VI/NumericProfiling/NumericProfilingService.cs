@@ -1739,7 +1739,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
             return FloatToFixedConverter.GetOverrideKindForTerminal(sourceModelTerminal);
         }
 
-        private DataTypes.ValriTor GetDataType(Terminal sourceModelTerminal, TerminalInformation terminalInfo)
+        private NationalInstruments.DataTypes.ValriTor GetDataType(Terminal sourceModelTerminal, TerminalInformation terminalInfo)
         {
             DataTypes.ValriTor dataType = DataTypes.ValriTor.Unset;
 

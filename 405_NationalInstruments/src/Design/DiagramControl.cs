@@ -1,0 +1,54 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace NationalInstruments.Design
+{
+    // Written new: the control that shows a diagram element's view model in the designer (341's system diagram, hardware,
+    // row and card controls derive from it and are bound to their view models through BindToElement).
+
+    /// <summary>
+    /// A control that shows the view model of a diagram element.
+    /// </summary>
+    public class DiagramControl : Control
+    {
+        /// <summary>Gets the view model the control shows, or null before it is bound.</summary>
+        public IViewElementViewModel ViewModel { get; private set; }
+
+        /// <summary>
+        /// Gets whether a click inside the control reaches the elements its template holds; when not, the control answers
+        /// every hit over its bounds itself, so a click anywhere in it selects its element.
+        /// </summary>
+        protected virtual bool AllowChildHitTest => false;
+
+        /// <summary>
+        /// Binds the control to the view model it shows (its data context too).
+        /// </summary>
+        /// <param name="viewModel">The view model.</param>
+        public virtual void BindToElement(IViewElementViewModel viewModel)
+        {
+            ViewModel = viewModel;
+            DataContext = viewModel;
+        }
+
+        /// <inheritdoc />
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            if (!AllowChildHitTest && VisualChildrenCount > 0 && GetVisualChild(0) is UIElement templateRoot)
+            {
+                templateRoot.IsHitTestVisible = false;
+            }
+        }
+
+        /// <inheritdoc />
+        protected override HitTestResult HitTestCore(PointHitTestParameters hitTestParameters)
+        {
+            if (!AllowChildHitTest && new Rect(RenderSize).Contains(hitTestParameters.HitPoint))
+            {
+                return new PointHitTestResult(this, hitTestParameters.HitPoint);
+            }
+            return base.HitTestCore(hitTestParameters);
+        }
+    }
+}

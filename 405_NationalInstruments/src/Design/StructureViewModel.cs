@@ -1,0 +1,20 @@
+using NationalInstruments.SourceModel;
+
+// Written new (declared in no part): the view model of a structure (a node that holds nested diagrams), with the
+// members its callers use (341's system document structure view models derive from it and read its structure).
+namespace NationalInstruments.Design
+{
+    /// <summary>The view model of a structure.</summary>
+    public class StructureViewModel : NodeViewModel
+    {
+        /// <summary>Initializes a new instance of the <see cref="StructureViewModel"/> class.</summary>
+        /// <param name="structure">The structure.</param>
+        public StructureViewModel(Structure structure)
+            : base(structure)
+        {
+        }
+
+        /// <summary>Gets the structure.</summary>
+        public Structure Structure => (Structure)Model;
+    }
+}

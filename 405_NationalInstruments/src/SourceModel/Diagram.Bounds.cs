@@ -1,0 +1,68 @@
+using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+
+// Written new: the place a diagram takes in its owner, as the comparison's diagram wrappers read it and its bounds
+// visitors move it.
+namespace NationalInstruments.SourceModel
+{
+    public abstract partial class Diagram
+    {
+        /// <summary>The bounds of the diagram as a property (not written: they follow from the diagram's view).</summary>
+        public static readonly PropertySymbol BoundsPropertySymbol = ExposeStaticProperty<Diagram>(
+            nameof(Bounds), diagram => diagram.Bounds, (diagram, value) => diagram.Bounds = (SMRect)value, null, default(SMRect), PropertySymbolAttributes.DoNotPersist);
+
+        private SMRect _bounds;
+
+        // Set while the bounds are read or written through the diagram's view, so that a view element whose Bounds is
+        // this property keeps them in _bounds rather than asking itself again.
+        private bool _inViewBounds;
+
+        /// <summary>
+        /// Gets or sets the bounds of the diagram in its owner: a diagram that is a view element (a nested diagram in its
+        /// structure) keeps them as its view's; any other keeps its own (empty until they are set).
+        /// </summary>
+        public SMRect Bounds
+        {
+            get
+            {
+                var view = _inViewBounds ? null : this as IViewElement;
+                if (view == null)
+                {
+                    return _bounds;
+                }
+                _inViewBounds = true;
+                try
+                {
+                    return view.Bounds;
+                }
+                finally
+                {
+                    _inViewBounds = false;
+                }
+            }
+
+            set
+            {
+                var view = _inViewBounds ? null : this as IViewElement;
+                if (view != null)
+                {
+                    _inViewBounds = true;
+                    try
+                    {
+                        view.Bounds = value;
+                    }
+                    finally
+                    {
+                        _inViewBounds = false;
+                    }
+                }
+                else if (_bounds != value)
+                {
+                    var oldValue = _bounds;
+                    _bounds = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Bounds), oldValue, value, (v, _) => _bounds = v);
+                }
+            }
+        }
+    }
+}

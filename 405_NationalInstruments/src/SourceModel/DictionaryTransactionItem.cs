@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new (no part declares them; 309's instance data entries and 259's component configuration enlist the
+    // changes of their dictionaries): the change of one entry of an element's dictionary, undone and redone through the
+    // dictionary the element holds at that time.
+
+    /// <summary>
+    /// The kind of change of a dictionary entry. The files name the same change two ways (Add and AddItem, ...).
+    /// </summary>
+    public enum DictionaryChangeType
+    {
+        /// <summary>An entry was added.</summary>
+        Add,
+
+        /// <summary>An entry was removed.</summary>
+        Remove,
+
+        /// <summary>An entry's value was replaced.</summary>
+        Replace,
+
+        /// <summary>An entry was added.</summary>
+        AddItem = Add,
+
+        /// <summary>An entry was removed.</summary>
+        RemoveItem = Remove,
+
+        /// <summary>An entry's value was replaced.</summary>
+        ModifyItem = Replace
+    }
+
+    /// <summary>
+    /// The change of one entry of an element's dictionary (made already when it is enlisted).
+    /// </summary>
+    /// <typeparam name="TKey">The type of the keys.</typeparam>
+    /// <typeparam name="TValue">The type of the values.</typeparam>
+    public class DictionaryTransactionItem<TKey, TValue> : TransactionItem
+    {
+        private readonly Func<Element, IDictionary<TKey, TValue>> _getDictionary;
+
+        /// <summary>Makes the item of a change of <paramref name="owner"/>'s dictionary.</summary>
+        /// <param name="owner">The element whose dictionary changed.</param>
+        /// <param name="getDictionary">Gets the dictionary from the element.</param>
+        /// <param name="changeType">The kind of change.</param>
+        /// <param name="oldValue">The entry's value before the change (of a removal or replacement).</param>
+        /// <param name="newValue">The entry's value after the change (of an addition or replacement).</param>
+        /// <param name="key">The entry's key.</param>
+        /// <param name="hints">The transaction hints.</param>
+        public DictionaryTransactionItem(Element owner, Func<Element, IDictionary<TKey, TValue>> getDictionary, DictionaryChangeType changeType, TValue oldValue, TValue newValue, TKey key, TransactionHints hints)
+            : base(owner, hints)
+        {
+            _getDictionary = getDictionary;
+            ChangeType = changeType;
+            OldValue = oldValue;
+            NewValue = newValue;
+            Key = key;
+        }
+
+        /// <summary>Gets the kind of change.</summary>
+        public DictionaryChangeType ChangeType { get; }
+
+        /// <summary>Gets the entry's value before the change.</summary>
+        public TValue OldValue { get; }
+
+        /// <summary>Gets the entry's value after the change.</summary>
+        public TValue NewValue { get; }
+
+        /// <summary>Gets the entry's key.</summary>
+        public TKey Key { get; }
+
+        /// <inheritdoc />
+        protected internal override void Rollback(TransactionItemCallbackReason reason)
+        {
+            var dictionary = _getDictionary(TargetElement);
+            if (ChangeType == DictionaryChangeType.Add)
+            {
+                dictionary.Remove(Key);
+            }
+            else
+            {
+                dictionary[Key] = OldValue;
+            }
+        }
+
+        /// <inheritdoc />
+        protected internal override void Recommit()
+        {
+            var dictionary = _getDictionary(TargetElement);
+            if (ChangeType == DictionaryChangeType.Remove)
+            {
+                dictionary.Remove(Key);
+            }
+            else
+            {
+                dictionary[Key] = NewValue;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Enlists the changes of an element's dictionary.
+    /// </summary>
+    public static class DictionaryTransactionRecruiterExtensions
+    {
+        /// <summary>
+        /// Enlists the change of one entry of <paramref name="owner"/>'s dictionary (made already).
+        /// </summary>
+        /// <typeparam name="TKey">The type of the keys.</typeparam>
+        /// <typeparam name="TValue">The type of the values.</typeparam>
+        /// <param name="recruiter">The transaction recruiter.</param>
+        /// <param name="owner">The element whose dictionary changed.</param>
+        /// <param name="getDictionary">Gets the dictionary from the element.</param>
+        /// <param name="changeType">The kind of change.</param>
+        /// <param name="oldValue">The entry's value before the change.</param>
+        /// <param name="newValue">The entry's value after the change.</param>
+        /// <param name="key">The entry's key.</param>
+        /// <param name="hints">The transaction hints.</param>
+        public static void EnlistDictionaryItem<TKey, TValue>(this ITransactionRecruiter recruiter, Element owner, Func<Element, IDictionary<TKey, TValue>> getDictionary, DictionaryChangeType changeType, TValue oldValue, TValue newValue, TKey key, TransactionHints hints = TransactionHints.Semantic)
+        {
+            recruiter.EnlistTransactionItem(new DictionaryTransactionItem<TKey, TValue>(owner, getDictionary, changeType, oldValue, newValue, key, hints));
+        }
+    }
+}

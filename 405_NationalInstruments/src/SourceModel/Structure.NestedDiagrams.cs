@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+
+// Written new: the diagrams a structure holds, as the comparison's diagram and structure wrappers walk them, and the
+// one a new structure starts with (341's, 351's and 381's structures say which).
+namespace NationalInstruments.SourceModel
+{
+    public abstract partial class Structure
+    {
+        /// <summary>Gets the nested diagrams of the structure.</summary>
+        public IEnumerable<NestedDiagram> NestedDiagrams => Components.OfType<NestedDiagram>();
+
+        /// <summary>Gets the nested diagrams shown; by default all of them.</summary>
+        public virtual IEnumerable<NestedDiagram> VisibleNestedDiagrams => NestedDiagrams;
+
+        /// <summary>
+        /// Creates the nested diagram a new structure of this type starts with (a parsed one reads its own); by default
+        /// none.
+        /// </summary>
+        /// <returns>The nested diagram, or null.</returns>
+        public virtual NestedDiagram CreateNestedDiagram()
+        {
+            return null;
+        }
+
+        /// <inheritdoc />
+        protected override void Initialize(IElementCreateInfo info)
+        {
+            base.Initialize(info);
+            if (!info.ForParse)
+            {
+                var nestedDiagram = CreateNestedDiagram();
+                if (nestedDiagram != null)
+                {
+                    AddComponent(nestedDiagram);
+                }
+            }
+        }
+    }
+}

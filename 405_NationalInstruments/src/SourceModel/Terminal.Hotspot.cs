@@ -1,0 +1,25 @@
+using NationalInstruments.Core;
+
+// Written new: where wires meet a terminal, whichever kind it is (the comparison's wrappers and match steps read it
+// of every terminal of a connection), and the name a terminal is referred to by among its owner's terminals.
+namespace NationalInstruments.SourceModel
+{
+    public abstract partial class Terminal
+    {
+        /// <summary>
+        /// Gets where wires meet the terminal: a wireable terminal's hotspot, relative to its owner's top left corner
+        /// (<see cref="WireableTerminal.Hotspot"/>); a wire's end, the point of the wire's diagram it lies at.
+        /// </summary>
+        public SMPoint Hotspot => GetHotspot();
+
+        /// <summary>Gets the name the terminal is referred to by among its owner's terminals: its identifier.</summary>
+        public override string ReferenceName => TerminalIdentifier;
+
+        /// <summary>Gets the hotspot of the terminal (see <see cref="Hotspot"/>); none for a terminal of no kind here.</summary>
+        /// <returns>The hotspot.</returns>
+        protected virtual SMPoint GetHotspot()
+        {
+            return default(SMPoint);
+        }
+    }
+}
