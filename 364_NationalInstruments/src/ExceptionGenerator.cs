@@ -19,7 +19,7 @@ namespace NationalInstruments
 
         public static Exception ThrowArgument(string parameterName, string message)
         {
-            return new ArgumentException(message, parameterName);
+            throw new ArgumentException(message, parameterName);
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace NationalInstruments
             }
         }
 
-        public static void VerifyArgumentIsNotNullOrEmpty(string value, string parameterName)
+        public static void VerifyArgumentIsNotNullOrEmpty(this string value, string parameterName)
         {
             VerifyArgumentIsNotNull(value, parameterName);
             if (value.Length == 0)

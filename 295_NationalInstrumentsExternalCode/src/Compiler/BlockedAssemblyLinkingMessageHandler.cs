@@ -10,6 +10,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.ExternalCode.Resources;
+using NationalInstruments.SourceModel;
 
 
 namespace NationalInstruments.ExternalCode.Compiler

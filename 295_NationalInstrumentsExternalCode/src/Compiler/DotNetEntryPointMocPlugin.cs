@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using NationalInstruments.Collections;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Composition;
@@ -13,6 +12,8 @@ using NationalInstruments.Linking;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
 
 namespace NationalInstruments.ExternalCode.Compiler
 {

@@ -79,7 +79,7 @@ namespace NationalInstruments.ExternalCode.Compiler
         /// </summary>
         /// <param name="descriptor">The descriptor.</param>
         /// <returns>The description of the message.</returns>
-        protected override string ErrorToDescription(NationalInstruments.CommonModel.MessageDescriptor descriptor)
+        public override string ErrorToDescription(NationalInstruments.SourceModel.MessageDescriptor descriptor)
         {
             // The descriptor's dictionary name and key choose the text, so a new descriptor needs
             // a matching key in DotNetInterfaceCategoryDescriptions or no description is found for

@@ -7,7 +7,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.IO;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.SourceModel.Envoys;

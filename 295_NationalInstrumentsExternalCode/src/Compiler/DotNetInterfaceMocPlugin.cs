@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerBasedExecution;
 using NationalInstruments.Composition;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.ExternalCode.SourceModel;
-using NationalInstruments.IO;
 using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 

@@ -38,7 +38,7 @@ namespace NationalInstruments.ExternalCode.Compiler
         }
 
         /// <inheritdoc />
-        protected override string ErrorToDescription(MessageDescriptor descriptor)
+        public override string ErrorToDescription(MessageDescriptor descriptor)
         {
             return GetMessageDescriptionFromResourceDictionaries(_messageDescriptions, descriptor);
         }

@@ -17,6 +17,8 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Linking;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.MocCommon.SourceModel;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
 
 namespace NationalInstruments.ExternalCode.Compiler
 {

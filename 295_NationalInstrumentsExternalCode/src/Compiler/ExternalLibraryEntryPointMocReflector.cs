@@ -62,7 +62,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             }.ToDictionaryDictionary();
         }
 
-        protected override string ErrorToDescription(MessageDescriptor descriptor)
+        public override string ErrorToDescription(MessageDescriptor descriptor)
         {
             return GetMessageDescriptionFromResourceDictionaries(_messageDescriptions, descriptor);
         }

@@ -62,7 +62,7 @@ namespace NationalInstruments.ExternalCode.Compiler
                 });
         }
 
-        protected override string ErrorToDescription(MessageDescriptor descriptor)
+        public override string ErrorToDescription(MessageDescriptor descriptor)
         {
             // Maps message descriptors to text through the shared resource dictionary.
             return GetMessageDescriptionFromResourceDictionaries(_messageDescriptions, descriptor);

@@ -8,6 +8,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Core.IO;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.ExternalCode.Resources;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.ExternalCode.Compiler
 {

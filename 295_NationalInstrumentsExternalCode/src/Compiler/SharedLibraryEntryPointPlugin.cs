@@ -8,6 +8,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Transforms;
 using NationalInstruments.ExternalCode.SourceModel;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.ExternalCode.Compiler
 {

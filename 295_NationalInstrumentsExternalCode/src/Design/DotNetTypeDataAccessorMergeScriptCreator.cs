@@ -5,7 +5,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Symbols;
 
 namespace NationalInstruments.ExternalCode.Design
 {

@@ -9,15 +9,10 @@ using NationalInstruments.Composition;
 using NationalInstruments.MocCommon;
 using NationalInstruments.NativeTarget;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.Envoys;
-using NationalInstruments.MocCommon.View.Palette;
 using NationalInstruments.Shell;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Envoys;
 using NationalInstruments.VI;
-using NationalInstruments.ExternalCode.Design.Properties;
-using NationalInstruments.Composition.Discoverable;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.ExternalCode.Design

@@ -4,7 +4,6 @@ using NationalInstruments.ContextualHelp.View;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon;
 using NationalInstruments.ExternalCode.SourceModel;
-using NationalInstruments.ExternalCode.ExecutionFramework;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel.Envoys;

@@ -1,7 +1,6 @@
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.ExternalCode.SourceModel;
-using NationalInstruments.SharedLibrarySupport.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel.Envoys;
 

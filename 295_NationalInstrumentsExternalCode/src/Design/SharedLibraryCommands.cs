@@ -11,7 +11,6 @@ using NationalInstruments.ExternalCode.SourceModel;
 using System.IO;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
-using NationalInstruments.Editors;
 using NationalInstruments.ExternalCode.SharedLibrary.Resources;
 using NationalInstruments.Design;
 using System.Windows;

@@ -2,7 +2,6 @@ using NationalInstruments.ExternalCode.Design;
 using NationalInstruments.ExternalCode.Resources;
 using NationalInstruments.ExternalCode.SystemModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDiagram.Certification;
 using NationalInstruments.SystemDiagram.SourceModel;
 
 namespace NationalInstruments.ExternalCode.Design

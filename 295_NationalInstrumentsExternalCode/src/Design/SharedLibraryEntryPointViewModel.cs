@@ -24,7 +24,6 @@ using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Utility;
 using NationalInstruments.VI.Design;
 
 namespace NationalInstruments.ExternalCode.Design
@@ -699,7 +698,7 @@ namespace NationalInstruments.ExternalCode.Design
 
         /// <inheritdoc />
         public override bool Select(
-            NationalInstruments.Shell.DesignerSelectionMode mode, PlatformVisual source, ElementSelection elementSelection,
+            NationalInstruments.Design.DesignerSelectionMode mode, PlatformVisual source, ElementSelection elementSelection,
             UIPosition position)
         {
             // Notify when we get the hard select

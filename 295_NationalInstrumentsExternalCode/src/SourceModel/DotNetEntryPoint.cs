@@ -14,9 +14,9 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.DotNetInterface;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
+using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

@@ -1,7 +1,6 @@
 using System.Linq;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.DotNetInterface;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

@@ -12,6 +12,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

@@ -82,7 +82,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// </summary>
         public override BindingKeyword ModelDefinitionType => _modelDefinitionType;
 
-        private static readonly BindingKeyword _modelDefinitionType = new BindingKeyword(ModelDefinitionTypeLocalName, ExternalLibraryDefinitionNamespace);
+        private static readonly BindingKeyword _modelDefinitionType = new BindingKeyword(ModelDefinitionTypeLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Non static property symbol for <see cref="FullyQualifiedAssemblyName"/>
@@ -252,7 +252,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         public string AssemblyPublicKeyToken { get; private set; }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, ExternalLibraryDefinitionNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Gets a value indicating whether the selected assembly cam be loaded or not.
@@ -314,9 +314,9 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The information required to create a <see cref="DotNetInterfaceDefinition"/>.</param>
         /// <returns>A new instance of a <see cref="DotNetInterfaceDefinition"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, ExternalLibraryDefinitionNamespace)]
-        [ExportDefinitionFactory(ElementName, ExternalLibraryDefinitionNamespace)]
-        [StaticBindingKeywords(MocIdentifierLocalName, ExternalLibraryDefinitionNamespace)]
+        [XmlParserFactoryMethod(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
+        [ExportDefinitionFactory(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
+        [StaticBindingKeywords(MocIdentifierLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
         [StaticBindingKeywords("ProjectItemInfoDefaultService")]
         public static DotNetInterfaceDefinition Create(IElementCreateInfo elementCreateInfo)
         {
@@ -393,7 +393,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 }
                 // The version-zero compatibility for this namespace is added after everything the
                 // base class declares.
-                yield return new ParsableNamespaceVersionCompatibility(ExternalLibraryDefinitionNamespace, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(ExternalCodeNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted;
+using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

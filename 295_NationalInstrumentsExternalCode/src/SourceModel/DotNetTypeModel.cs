@@ -11,9 +11,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Persistence.Xml;
 using NationalInstruments.Restricted;
-using NationalInstruments.Core.Internal;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.ExternalCode.Resources;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel.Persistence;
+using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

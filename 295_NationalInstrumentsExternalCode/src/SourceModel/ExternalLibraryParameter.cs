@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
+using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

@@ -1,17 +1,15 @@
-using NationalInstruments.Build;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ExternalCode.ExecutionFramework;
-using NationalInstruments.ExternalCode.SourceModel.Persistence;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
+using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

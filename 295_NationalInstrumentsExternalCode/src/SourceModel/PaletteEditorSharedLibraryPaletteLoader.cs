@@ -1,9 +1,7 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
-using NationalInstruments.MocCommon.SourceModel.Persistence;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SystemDesigner.SourceModel;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {

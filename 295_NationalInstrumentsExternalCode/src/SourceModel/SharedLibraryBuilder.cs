@@ -5,12 +5,10 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.TextCode.CLanguageParsing;
 using NationalInstruments.PlatformFramework;
-using NativeTargetFramework;
 using NationalInstruments.SourceModel;
 using NationalInstruments.ExternalCode.SourceModel;
 using System.ComponentModel;
 using System.Data;
-using NationalInstruments.Parsing;
 using NationalInstruments.DynamicProperties;
 
 #pragma warning disable 1591

@@ -13,7 +13,6 @@ using NationalInstruments.MocCommon.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.AttributeScopingSource;
 
 #pragma warning disable 649
 
@@ -71,7 +70,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, XmlNamespace);
+                return XName.Get(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName);
             }
         }
         
@@ -109,7 +108,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// This keyword is shared with ModelDefinitionTypeKeyword and the ModelDefinitionType
         /// override, so all three always report the same identity.
         /// </summary>
-        private static readonly BindingKeyword _modelDefinitionType = new BindingKeyword(ModelDefinitionTypeLocalName, XmlNamespace);
+        private static readonly BindingKeyword _modelDefinitionType = new BindingKeyword(ModelDefinitionTypeLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName);
 
 
         /// <summary>
@@ -536,9 +535,9 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Contains the needed creation information for a new CLFN.</param>
         /// <returns>The newly created definition</returns>
-        [XmlParserFactoryMethod(ModelDefinitionTypeLocalName, ExternalCodeDefinition.XmlNamespace)]
-        [ExportDefinitionFactory(ModelDefinitionTypeLocalName, ExternalCodeDefinition.XmlNamespace)]
-        [StaticBindingKeywords(MocIdentifierLocalName, ExternalCodeDefinition.XmlNamespace)]
+        [XmlParserFactoryMethod(ModelDefinitionTypeLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
+        [ExportDefinitionFactory(ModelDefinitionTypeLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
+        [StaticBindingKeywords(MocIdentifierLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
         [StaticBindingKeywords("ExternalLibraryPaletteSupport")]
 
         public static SharedLibraryDefinition Create(IElementCreateInfo elementCreateInfo)
@@ -580,7 +579,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 {
                     yield return compatibility;
                 }
-                 yield return new ParsableNamespaceVersionCompatibility(ExternalCodeDefinition.XmlNamespace, NamespaceSchema.VersionZero);
+                 yield return new ParsableNamespaceVersionCompatibility(ExternalCodeNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
     }

@@ -25,7 +25,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, SharedLibraryDefinition.DocNamespace);
+                return XName.Get(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -84,7 +84,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"> Create information containing xml reader, subelement namespaces, and source model partition. </param>
         /// <returns> Returns an instance of this element type which was deserialized from the current XML document. </returns>
-        [XmlParserFactoryMethodAttribute(ElementName, SharedLibraryDefinition.DocNamespace)]
+        [XmlParserFactoryMethodAttribute(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
         public static SharedLibraryDiagramParameter Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new SharedLibraryDiagramParameter();
@@ -109,7 +109,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             {
                 foreach (var item in base.ParsableNamespaceVersionCompatibility)
                     yield return item;
-                yield return new ParsableNamespaceVersionCompatibility(SharedLibraryDefinition.DocNamespace, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(ExternalCodeNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
     }

@@ -6,7 +6,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Merging;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {
@@ -46,7 +45,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// <param name="elementCreateInfo">Contains the needed creation information for a new 
         /// <see cref="SharedLibraryDiagramParameterCacheInfo"/>.</param>
         /// <returns>The newly created <see cref="SharedLibraryDiagramParameterCacheInfo"/>.</returns>
-        [XmlParserFactoryMethod(ElementName, ExternalCodeDefinition.XmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
         public static SharedLibraryDiagramParameterCacheInfo CreateDataItemCacheInfo(IElementCreateInfo elementCreateInfo)
         {
             // This overload is used by the parser, and the owning parameter and terminal are

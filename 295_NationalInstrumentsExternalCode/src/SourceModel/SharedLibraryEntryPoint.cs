@@ -8,8 +8,7 @@ using System.Xml.Linq;
 using NationalInstruments.DataTypes;
 using System.Linq;
 using NationalInstruments.CommonModel;
-using NationalInstruments.DynamicProperties.Editing;
-using NationalInstruments.ExternalCodeSupport;
+using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
 
 namespace NationalInstruments.ExternalCode.SourceModel
 {
@@ -572,6 +571,17 @@ p => p.Category == category);
             // This cast throws if dataType is not a SharedLibraryParameterDataType.
             parameter.ParameterDataType = (SharedLibraryParameterDataType)dataType;
             AddParameter(parameter);
+        }
+
+        /// <inheritdoc />
+        public override ExternalLibraryParameter DuplicateParameter(ExternalLibraryParameter parameter)
+        {
+            // A new parameter of the same name and a copy of its data type; the unique names rule renames it.
+            var duplicate = SharedLibraryParameter.Create(parameter.IsReturnParameter);
+            duplicate.Name = parameter.Name;
+            duplicate.ParameterDataType = (SharedLibraryParameterDataType)MergeScript.CloneElement(parameter.ParameterDataType);
+            AddParameter(duplicate);
+            return duplicate;
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, SharedLibraryDefinition.DocNamespace);
+                return XName.Get(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -49,7 +49,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"> Create information containing xml reader, subelement namespaces, and source model partition. </param>
         /// <returns> Returns an instance of this element type which was deserialized from the current XML document. </returns>
-        [XmlParserFactoryMethodAttribute(ElementName, SharedLibraryDefinition.DocNamespace)]
+        [XmlParserFactoryMethodAttribute(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
         public static SharedLibraryEntryPointSignatureCache SharedLibraryEntryPointSignatureCacheFactory(IElementCreateInfo elementCreateInfo)
         {
             // The factory builds through the protected constructor and then Initialize, which
@@ -142,7 +142,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                     yield return item;
                 // Adds this library's namespace at version zero to the base list, so documents
                 // using it can be parsed.
-                yield return new ParsableNamespaceVersionCompatibility(SharedLibraryDefinition.DocNamespace, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(ExternalCodeNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
     }

@@ -12,7 +12,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
     [Preserve(AllMembers = true)]
     [ExportEnvoyServiceFactory(typeof(IIconLayerProvider))]
     [ExcludedIfKeyword("ContentReference")]
-    [BindsToModelDefinitionType(SharedLibraryDefinition.RootElement, SharedLibraryDefinition.DocNamespace)]
+    [BindsToModelDefinitionType(SharedLibraryDefinition.ModelDefinitionTypeLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
     internal class SharedLibraryIconProviderServiceFactory : EnvoyServiceFactory
     {
         protected override EnvoyService CreateService()

@@ -26,7 +26,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, SharedLibraryDefinition.DocNamespace);
+                return XName.Get(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -69,7 +69,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"> Create information containing xml reader, subelement namespaces, and source model partition. </param>
         /// <returns> Returns an instance of this element type which was deserialized from the current XML document. </returns>
-        [XmlParserFactoryMethodAttribute(ElementName, SharedLibraryDefinition.DocNamespace)]
+        [XmlParserFactoryMethodAttribute(ElementName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
         public static SharedLibraryParameter Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new SharedLibraryParameter();
@@ -130,7 +130,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             {
                 foreach (var item in base.ParsableNamespaceVersionCompatibility)
                     yield return item;
-                yield return new ParsableNamespaceVersionCompatibility(SharedLibraryDefinition.DocNamespace, NamespaceSchema.VersionZero);
+                yield return new ParsableNamespaceVersionCompatibility(ExternalCodeNamespaceSchema.ParsableNamespaceName, NamespaceSchema.VersionZero);
             }
         }
     }

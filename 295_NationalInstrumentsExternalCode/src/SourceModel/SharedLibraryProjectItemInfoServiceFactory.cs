@@ -10,7 +10,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(IProjectItemInfo))]
     [ProvidedInterface(typeof(IProjectItemProvideContextMenuItems))]
-    [BindsToModelDefinitionType(SharedLibraryDefinition.ModelDefinitionTypeLocalName, ExternalCodeDefinition.XmlNamespace)]
+    [BindsToModelDefinitionType(SharedLibraryDefinition.ModelDefinitionTypeLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
     internal class SharedLibraryProjectItemInfoServiceFactory : EnvoyServiceFactory
     {
         protected override EnvoyService CreateService()

@@ -9,7 +9,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
     /// Supplies palette content for shared library definitions.
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(ComponentItemPaletteContentGenerator))]
-    [BindsToModelDefinitionType(SharedLibraryDefinition.RootElement, SharedLibraryDefinition.DocNamespace)]
+    [BindsToModelDefinitionType(SharedLibraryDefinition.ModelDefinitionTypeLocalName, ExternalCodeNamespaceSchema.ParsableNamespaceName)]
     internal class SharedLibraryToPaletteContentServiceFactory : EnvoyServiceFactory
     {
         protected override EnvoyService CreateService()

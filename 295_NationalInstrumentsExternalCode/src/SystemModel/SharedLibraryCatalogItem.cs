@@ -2,7 +2,6 @@ using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Catalog;
 using System;
 using System.Xml.Linq;
 

@@ -55,13 +55,13 @@ namespace NationalInstruments.MocCommon.SourceModel
     }
 
     /// <inheritdoc />
-    public override XName XmlElementName => System.Xml.Linq.XName.Get(ElementName, MocDiagram.MocNamespace);
+    public override XName XmlElementName => System.Xml.Linq.XName.Get(ElementName, XmlNamespaces.MocCommon);
 
     /// <summary>
     /// Creates a data accessor.
     /// </summary>
     /// <param name="elementCreateInfo">Element creation parameters.</param>
-    [XmlParserFactoryMethod(ElementName, MocDiagram.MocNamespace)]
+    [XmlParserFactoryMethod(ElementName, XmlNamespaces.MocCommon)]
     public static DataAccessor Create(IElementCreateInfo elementCreateInfo)
     {
       var result = new DataAccessor();

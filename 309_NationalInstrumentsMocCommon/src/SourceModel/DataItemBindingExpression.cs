@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Composition;
 using System.Globalization;
 using System.Linq;
+using System.Json;
 using System.Xml.Linq;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;

@@ -6,7 +6,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.Restricted.NativeTarget;
-using NationalInstruments.NativeTypes.Internal;
 
 namespace NationalInstruments.NativeTarget
 {

@@ -9,7 +9,6 @@ using NationalInstruments.Restricted.NativeTarget;
 using NationalInstruments.Restricted.NativeTarget.Runtime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.Threading;
 
 namespace NationalInstruments.NativeTarget
 {

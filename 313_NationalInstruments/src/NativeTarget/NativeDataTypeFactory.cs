@@ -4,6 +4,7 @@ using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Serialization;
 using System;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 namespace NationalInstruments.NativeTarget
 {
 	/// <summary>Factory class for generating NativeDataTypes</summary>

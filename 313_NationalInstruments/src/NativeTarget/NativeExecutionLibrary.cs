@@ -1654,7 +1654,7 @@ namespace NationalInstruments.NativeTarget
         /// <param name="code">The error code.</param>
         /// <param name="source">The source of the error.</param>
         /// <returns>ErrorInformation</returns>
-        internal Design.ErrorInformation GetFormattedErrorDescription(bool status, int code, string source)
+        internal NationalInstruments.Design.ErrorInformation GetFormattedErrorDescription(bool status, int code, string source)
         {
             string formattedSource;
             string details;
@@ -1665,7 +1665,7 @@ namespace NationalInstruments.NativeTarget
             // other entry points. The bold size count is not passed on.
             _getFormattedErrorDescription(status, code, source, out boldStart, out boldEnd, out boldArraySizeOut,
             out formattedSource, out details);
-            var errorInformation = new Design.ErrorInformation(formattedSource, details, boldStart, boldEnd);
+            var errorInformation = new NationalInstruments.Design.ErrorInformation(formattedSource, details, boldStart, boldEnd);
             return errorInformation;
         }
 

@@ -6,6 +6,7 @@ using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.DataTypes;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.NativeTarget
 {

@@ -137,7 +137,7 @@ namespace NationalInstruments.VI.Compiler
                 }
                 else
                 {
-                    if (term.Direction == CommonModel.Direction.Source)
+                    if (term.Direction == NationalInstruments.Dfir.Direction.Output)
                     {
                         anySource = term;
                     }
@@ -279,11 +279,11 @@ namespace NationalInstruments.VI.Compiler
                     UpdateReadWriteCountsForLonelyAccessor(accessor);
                     // After rejoining, each data accessor drives its wire, so it is a source and
                     // its peer a sink.
-                    accessor.Terminal.Direction = CommonModel.Direction.Source;
+                    accessor.Terminal.Direction = NationalInstruments.Dfir.Direction.Output;
                     var connectedTerm = accessor.Terminal.ConnectedTerminal;
                     if (connectedTerm != null)
                     {
-                        connectedTerm.Direction = CommonModel.Direction.Sink;
+                        connectedTerm.Direction = NationalInstruments.Dfir.Direction.Input;
                     }
                 }
             }
@@ -521,13 +521,13 @@ namespace NationalInstruments.VI.Compiler
                 dataItem.AdaptToDiagramTypeBehavior = TryGetAcceptableAccessorTypeRegardless;
             }
 
-            var accessorWire = DataAccessor.Create(wire.ParentDiagram, dataItem!, CommonModel.Direction.Sink);
+            var accessorWire = DataAccessor.Create(wire.ParentDiagram, dataItem!, NationalInstruments.Dfir.Direction.Input);
             accessorWire.SetSourceModelIds(wire);
 
             // make one per concrete terminal (in dataitem -> out nodeTerminal)
             // could be multiple per SMO terminal
 
-            var accessorNode = DataAccessor.Create(wire.ParentDiagram, dataItem!, connectToSink ? CommonModel.Direction.Source : CommonModel.Direction.Sink);
+            var accessorNode = DataAccessor.Create(wire.ParentDiagram, dataItem!, connectToSink ? NationalInstruments.Dfir.Direction.Output : NationalInstruments.Dfir.Direction.Input);
             accessorNode.SetSourceModelIds(wire);
 
             // reconnect so that our accessorNode -> terminal
@@ -665,11 +665,11 @@ namespace NationalInstruments.VI.Compiler
             {
                 if (t.DataType.IsAsyncChannelType())
                 {
-                    t.Direction = CommonModel.Direction.Sink;
+                    t.Direction = NationalInstruments.Dfir.Direction.Input;
                     var c = t.ConnectedTerminal;
                     if (c != null)
                     {
-                        c.Direction = CommonModel.Direction.Source;
+                        c.Direction = NationalInstruments.Dfir.Direction.Output;
                     }
                 }
             }
@@ -728,13 +728,13 @@ namespace NationalInstruments.VI.Compiler
                 {
                     case TerminalClassification.DataAccessor:
                     case TerminalClassification.InsideTunnel:
-                        term.Direction = CommonModel.Direction.Source;
-                        term.ConnectedTerminal!.Direction = CommonModel.Direction.Sink;
+                        term.Direction = NationalInstruments.Dfir.Direction.Output;
+                        term.ConnectedTerminal!.Direction = NationalInstruments.Dfir.Direction.Input;
                         hasSources = true;
                         break;
                     default:
-                        term.Direction = CommonModel.Direction.Sink;
-                        term.ConnectedTerminal!.Direction = CommonModel.Direction.Source;
+                        term.Direction = NationalInstruments.Dfir.Direction.Input;
+                        term.ConnectedTerminal!.Direction = NationalInstruments.Dfir.Direction.Output;
                         break;
                 }
             }
@@ -750,7 +750,7 @@ namespace NationalInstruments.VI.Compiler
 
                 // connect to a new branch; no unwiring is necessary.
                 var branchTerm = wire.CreateBranch();
-                branchTerm.Direction = CommonModel.Direction.Sink;
+                branchTerm.Direction = NationalInstruments.Dfir.Direction.Input;
                 branchTerm.ConnectTo(initPlaceholder.OutputTerminal);
                 var dfirRoot = wire.DfirRoot;
                 var dependeeName = GetDependeeNameForInstantiate(channelType, dfirRoot);
@@ -1068,7 +1068,7 @@ namespace NationalInstruments.VI.Compiler
             // writer and a source a reader.
             if (IsChannelCoreFunctionName(thisName))
             {
-                if (term.Direction == CommonModel.Direction.Sink)
+                if (term.Direction == NationalInstruments.Dfir.Direction.Input)
                 {
                     writerCount = 1;
                 }

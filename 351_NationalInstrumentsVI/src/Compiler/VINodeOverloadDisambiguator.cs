@@ -1243,7 +1243,7 @@ namespace NationalInstruments.VI.Compiler
                                 sourceModelNode.NodeTerminals.First(
                                     term =>
                                         term.TerminalIdentifier == nodeInputTerminal.Identifier &&
-                                        term.Direction == CommonModel.Direction.Input),
+                                        term.Direction == NationalInstruments.SourceModel.Direction.Input),
                             NodeToCopyFrom = sourceModelNode
                         };
                         terminalNamesToPhantomInfo[nodeInputTerminal.Identifier] = phantom;

@@ -2,7 +2,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.Restricted;

@@ -1,6 +1,5 @@
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Design;
-using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

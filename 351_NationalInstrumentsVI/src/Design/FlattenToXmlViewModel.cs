@@ -1,7 +1,6 @@
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon;
-using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

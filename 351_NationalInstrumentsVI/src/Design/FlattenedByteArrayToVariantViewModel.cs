@@ -1,6 +1,5 @@
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Design;
-using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Resources;

@@ -1,6 +1,5 @@
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon;
-using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Shell;

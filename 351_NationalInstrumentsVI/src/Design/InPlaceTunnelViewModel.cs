@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     public class InPlaceTunnelViewModel : TunnelViewModel
     {
-        public InPlaceTunnelViewModel(Tunnel element) : base(element)
+        public InPlaceTunnelViewModel(NationalInstruments.SourceModel.Tunnel element) : base(element)
         {
         }
 

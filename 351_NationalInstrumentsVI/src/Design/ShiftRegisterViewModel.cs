@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.Design
  		/// <summary>
  		/// Initializes an instance of the ShiftRegisterViewModel class
  		/// </summary>
- 		public ShiftRegisterViewModel(Tunnel model)
+ 		public ShiftRegisterViewModel(NationalInstruments.SourceModel.Tunnel model)
  			: base(model)
 		{
 			if ((!(model is LeftShiftRegister)) && (!(model is RightShiftRegister)))

@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.Design
 {
     public abstract class TunnelViewModel : BorderNodeViewModel
     {
-        protected TunnelViewModel(Tunnel element) 
+        protected TunnelViewModel(NationalInstruments.SourceModel.Tunnel element) 
         : base(element)
         {
         }

@@ -25,7 +25,7 @@ namespace NationalInstruments.VI.Design
     internal class VIMethodCallTargetEditor
     {
         private VIDiagramControl? _callingDiagramControl;
-        private MethodCall? _methodCall;
+        private NationalInstruments.SourceModel.MethodCall? _methodCall;
         private IQualifiedScope? _nameScope;
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         /// <param name="methodCall">The method call to edit target for.</param>
         /// <param name="desiredEditorType">The editor type to open for the target.</param>
-        public async Task EditTargetAsync(MethodCall methodCall, Type? desiredEditorType)
+        public async Task EditTargetAsync(NationalInstruments.SourceModel.MethodCall methodCall, Type? desiredEditorType)
         {
             // A call with no selected target has nothing to open.
             if (methodCall.SelectedMethodCallTarget is null)

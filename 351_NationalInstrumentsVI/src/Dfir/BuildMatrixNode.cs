@@ -32,7 +32,7 @@ namespace NationalInstruments.VI.Dfir
                 new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.DoubleArray2D,
-                    Direction = CommonModel.Direction.Output,
+                    Direction = NationalInstruments.Dfir.Direction.Output,
                     Name = "appended matrix"
                 }
             };
@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.Dfir
                 terminals.Add(new CommonPluginNodeTerminalInfo
                 {
                     DataType = SolvaNia.DoubleArray1D,
-                    Direction = CommonModel.Direction.Input,
+                    Direction = NationalInstruments.Dfir.Direction.Input,
                     Name = "element " + (i + 1).ToString()
                 });
             }

@@ -185,7 +185,7 @@ namespace NationalInstruments.VI.Dfir
               // The names here are the terminal names in the table, and some differ from the
               // summaries on the accessors, such as "error in (no error)" against "error in".
               Name = "error out",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
@@ -194,7 +194,7 @@ namespace NationalInstruments.VI.Dfir
               // The data type is Void only as a placeholder; type propagation overwrites it with
               // whatever type arrives at the refnum input.
               Name = "duplicate refnum",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Void,
             },
@@ -202,14 +202,14 @@ namespace NationalInstruments.VI.Dfir
             {
               // The name records that zero selects the class default cleanup behaviour.
               Name = "cleanup mode (default to class = 0)",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Int32,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error in (no error)",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
@@ -218,14 +218,14 @@ namespace NationalInstruments.VI.Dfir
               // The session is a 64-bit unsigned handle, wired as a connection rather than a
               // control.
               Name = "session",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.UInt64,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "resource name",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.String,
             },
@@ -234,7 +234,7 @@ namespace NationalInstruments.VI.Dfir
               // Void here means any reference type may be wired; the check in type propagation
               // narrows it.
               Name = "refnum",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Void,
             },

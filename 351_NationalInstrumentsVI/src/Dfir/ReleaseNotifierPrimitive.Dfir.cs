@@ -162,28 +162,28 @@ namespace NationalInstruments.VI.Dfir
               // The notifier of String is only a default; propagation replaces it with the wired
               // notifier type.
               Name = "notifier",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.PFTypes.MakeNotifier(global::NationalInstruments.DataTypes.SolvaNia.String),
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "force destroy",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Boolean,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error in",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "notifier name",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.String,
             },
@@ -192,14 +192,14 @@ namespace NationalInstruments.VI.Dfir
               // String is a default. ValueOutTerminal is reset to the element type of the notifier
               // that is actually wired, so a notifier of Double yields a Double here.
               Name = "last notification",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.String,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error out",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },

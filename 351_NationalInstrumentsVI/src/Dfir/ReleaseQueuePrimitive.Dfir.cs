@@ -162,28 +162,28 @@ namespace NationalInstruments.VI.Dfir
               // The queue of String is a default that propagation replaces with the wired queue
               // type.
               Name = "queue",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.PFTypes.MakeQueue(global::NationalInstruments.DataTypes.SolvaNia.String),
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "force destroy? (F)",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Boolean,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error in (no error)",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "queue name",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.String,
             },
@@ -192,14 +192,14 @@ namespace NationalInstruments.VI.Dfir
               // A 1D string array is a default. Type propagation rebuilds it from the element type
               // of the wired queue.
               Name = "remaining elements",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.StringArray1D,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "error out",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Data,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Error,
             },

@@ -120,21 +120,21 @@ namespace NationalInstruments.VI.Dfir
               // A 2D Double array is the default. Propagation replaces it with the input matrix
               // type.
               Name = "resized matrix",
-              Direction = global::NationalInstruments.CommonModel.Direction.Output,
+              Direction = global::NationalInstruments.Dfir.Direction.Output,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.ValriTorExtensions.MakeArray(global::NationalInstruments.DataTypes.SolvaNia.Double, 2),
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "number of columns",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Int32,
             },
             new global::NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo
             {
               Name = "number of rows",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Control,
               DataType = global::NationalInstruments.DataTypes.SolvaNia.Int32,
             },
@@ -142,7 +142,7 @@ namespace NationalInstruments.VI.Dfir
             {
               // Any 2D numeric array may be wired here despite the Double default.
               Name = "matrix",
-              Direction = global::NationalInstruments.CommonModel.Direction.Input,
+              Direction = global::NationalInstruments.Dfir.Direction.Input,
               Usage = global::NationalInstruments.CommonModel.TerminalUsage.Connection,
               DataType = global::NationalInstruments.DataTypes.ValriTorExtensions.MakeArray(global::NationalInstruments.DataTypes.SolvaNia.Double, 2),
             },

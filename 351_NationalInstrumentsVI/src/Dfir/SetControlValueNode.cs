@@ -74,39 +74,39 @@ namespace NationalInstruments.VI.Dfir
             new CommonModel.CommonPluginNodeTerminalInfo()
             {
                 DataType = DataTypes.SolvaNia.Error,
-                Direction = CommonModel.Direction.Output,
+                Direction = NationalInstruments.Dfir.Direction.Output,
                 Name = ErrorOutTerminalName,
             },
             new CommonModel.CommonPluginNodeTerminalInfo()
             {
                 DataType = Dfir.DfirTypes.VIReference,
-                Direction = CommonModel.Direction.Output,
+                Direction = NationalInstruments.Dfir.Direction.Output,
                 Name = ReferenceOutTerminalName,
             },
             new CommonModel.CommonPluginNodeTerminalInfo()
             {
                 DataType = DataTypes.SolvaNia.Error,
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Name = ErrorInTerminalName,
             },
             new CommonModel.CommonPluginNodeTerminalInfo()
             {
                 DataType = DataTypes.SolvaNia.String,
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Name = NameTerminalName,
                 Usage = CommonModel.TerminalUsage.Recommended,
             },
             new CommonModel.CommonPluginNodeTerminalInfo()
             {
                 DataType = DataTypes.SolvaNia.Variant,
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Name = ValueInTerminalName,
                 Usage = CommonModel.TerminalUsage.Recommended,
             },
             new CommonModel.CommonPluginNodeTerminalInfo()
             {
                 DataType = Dfir.DfirTypes.VIReference,
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Name = ReferenceInTerminalName,
                 Usage = CommonModel.TerminalUsage.Recommended,
             },

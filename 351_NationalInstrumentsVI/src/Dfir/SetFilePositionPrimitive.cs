@@ -98,42 +98,42 @@ namespace NationalInstruments.VI.Dfir
                 // The offset kind and offset inputs default to Default usage, so leaving them
                 // unwired is not flagged, while the refnum is Recommended.
                 Name = "error out",
-                Direction = CommonModel.Direction.Output,
+                Direction = NationalInstruments.Dfir.Direction.Output,
                 Usage = TerminalUsage.Default,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "refnum out",
-                Direction = CommonModel.Direction.Output,
+                Direction = NationalInstruments.Dfir.Direction.Output,
                 Usage = TerminalUsage.Default,
                 DataType = VITypes.ByteStreamFileRefnum,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in",
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Usage = TerminalUsage.Default,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "from (0:start)",
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Usage = TerminalUsage.Default,
                 DataType = VITypes.FilePositionOffsetFromEnum,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "offset (in bytes) (0)",
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Usage = TerminalUsage.Default,
                 DataType = SolvaNia.Int64,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "refnum",
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Usage = TerminalUsage.Recommended,
                 DataType = VITypes.ByteStreamFileRefnum,
             },

@@ -109,35 +109,35 @@ namespace NationalInstruments.VI.Dfir
                 // "file" is declared as a Path, but type propagation may retype it to a byte
                 // stream refnum, while "refnum out" stays a byte stream refnum.
                 Name = "error out",
-                Direction = CommonModel.Direction.Output,
+                Direction = NationalInstruments.Dfir.Direction.Output,
                 Usage = TerminalUsage.Default,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "refnum out",
-                Direction = CommonModel.Direction.Output,
+                Direction = NationalInstruments.Dfir.Direction.Output,
                 Usage = TerminalUsage.Default,
                 DataType = VITypes.ByteStreamFileRefnum,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "error in",
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Usage = TerminalUsage.Default,
                 DataType = SolvaNia.Error,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "size (in bytes)",
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Int64,
             },
             new CommonPluginNodeTerminalInfo
             {
                 Name = "file",
-                Direction = CommonModel.Direction.Input,
+                Direction = NationalInstruments.Dfir.Direction.Input,
                 Usage = TerminalUsage.Recommended,
                 DataType = SolvaNia.Path,
             },

@@ -382,7 +382,7 @@ namespace NationalInstruments.VI.DfirBuilder
         private static NationalInstruments.Dfir.Terminal GetActiveItemInput(
             PropertyItemTerminalWrapper propertyItem,
             DecompositionTerminalAssociator terminalAssociator,
-            MethodCall methodCall,
+            NationalInstruments.Dfir.MethodCall methodCall,
             NationalInstruments.Dfir.Terminal? activeItemTerminal)
         {
             var refnumType = propertyItem.Owner.InstanceDataType;
@@ -638,7 +638,7 @@ namespace NationalInstruments.VI.DfirBuilder
             return Constant.Create(noErrDiagram, clusters);
         }
 
-        private static NationalInstruments.Dfir.Terminal CreateErrorSourceTerminal(NationalInstruments.Dfir.Diagram noErrorDiagram, MethodCall methodCall, int propertyIndex)
+        private static NationalInstruments.Dfir.Terminal CreateErrorSourceTerminal(NationalInstruments.Dfir.Diagram noErrorDiagram, NationalInstruments.Dfir.MethodCall methodCall, int propertyIndex)
         {
             // No index -- means that there are multiple property items.
             if (propertyIndex < 0) 
@@ -730,7 +730,7 @@ namespace NationalInstruments.VI.DfirBuilder
             UdrClass udrClass,
             PropertyItemTerminalWrapper propertyItem,
             DecompositionTerminalAssociator terminalAssociator,
-            MethodCall methodCall,
+            NationalInstruments.Dfir.MethodCall methodCall,
             NationalInstruments.Dfir.Terminal methodCallInput,
             ValriTor nativeMethodParameterType)
         {
@@ -801,7 +801,7 @@ namespace NationalInstruments.VI.DfirBuilder
         private void WireMethodCallInputs(
             UdrClass udrClass,
             IEnumerable<IUdrProperty> properties,
-            MethodCall methodCall,
+            NationalInstruments.Dfir.MethodCall methodCall,
             Dictionary<string, NationalInstruments.Dfir.Terminal> terminalsToInputToMethod)
         {
             // A preamble may add or replace entries in the input map before anything is wired. It
@@ -843,7 +843,7 @@ namespace NationalInstruments.VI.DfirBuilder
         private void WireMethodCallOutputs(
             UdrClass udrClass,
             IEnumerable<IUdrProperty> properties,
-            MethodCall methodCall,
+            NationalInstruments.Dfir.MethodCall methodCall,
             NationalInstruments.Dfir.Diagram noErrorDiagram,
             DecompositionTerminalAssociator terminalAssociator,
             Dictionary<string, MethodOutputTerminalInfo> terminalsOutputFromMethod,
@@ -884,7 +884,7 @@ namespace NationalInstruments.VI.DfirBuilder
             }
         }
 
-        private static MethodCall CreateMethodCallWithErrorTerminals(NationalInstruments.Dfir.Diagram noErrDiagram, ValriTor udrMethodType)
+        private static NationalInstruments.Dfir.MethodCall CreateMethodCallWithErrorTerminals(NationalInstruments.Dfir.Diagram noErrDiagram, ValriTor udrMethodType)
         {
             MethodCall methodCall;
             if (NativeMethodType.GetSpecifyPathOnDiagram(udrMethodType))
@@ -995,7 +995,7 @@ namespace NationalInstruments.VI.DfirBuilder
         private static void WireErrorOutTerminals(
             NationalInstruments.Dfir.Terminal errorSink,
             NationalInstruments.Dfir.Diagram noErrorDiagram,
-            MethodCall methodCall,
+            NationalInstruments.Dfir.MethodCall methodCall,
             int propertyIndex,
             Dictionary<string, MethodOutputTerminalInfo> terminalsOutputFromMethod,
             Dictionary<string, NationalInstruments.Dfir.Terminal> sinkForTerminalsOutputFromMethod)

@@ -252,7 +252,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 }
                 // Sibling tunnels are always created as inputs with the same outer and inner type.
                 dfirNodeX = (dfirFrames[index] as FlatSequenceFrame).CreateSiblingTunnels(
-                    NationalInstruments.CommonModel.Direction.Input,
+                    NationalInstruments.Dfir.Direction.Input,
                     TunnelMode.LastValue, dataType, dataType);
                 dfirNodeY = (dfirNodeX as SiblingTunnel).Sibling;
             }

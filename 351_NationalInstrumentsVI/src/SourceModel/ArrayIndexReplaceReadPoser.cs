@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Defines a node for reading from an array in an in-place element structure. It accepts a variable number of indices
     /// and exactly one array.
     /// </summary>
-    public class ArrayIndexReplaceReadPoser : Tunnel, IViewVerticalGrowNode, IReadPoser, IRankAdaptiveNode
+    public class ArrayIndexReplaceReadPoser : NationalInstruments.SourceModel.Tunnel, IViewVerticalGrowNode, IReadPoser, IRankAdaptiveNode
     {
         #region PropertySymbols
 

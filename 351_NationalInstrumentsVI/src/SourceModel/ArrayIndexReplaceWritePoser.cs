@@ -16,7 +16,7 @@ using NationalInstruments.Dfir;
 namespace NationalInstruments.VI.SourceModel
 {
 /// <summary>In-place element structure additional node that replaces elements of an array.</summary>
-public class ArrayIndexReplaceWritePoser : Tunnel, IViewVerticalGrowNode, IWritePoser, IRankAdaptiveNode
+public class ArrayIndexReplaceWritePoser : NationalInstruments.SourceModel.Tunnel, IViewVerticalGrowNode, IWritePoser, IRankAdaptiveNode
 {
     /// <summary>Symbol for VerticalChunkCount</summary>
     /// <value>VerticalChunkCount symbol</value>

@@ -24,8 +24,8 @@ namespace NationalInstruments.VI.SourceModel
 	    private BooleanArrayToNumber()
 	    {
 	        // The output is configurable, so its type can differ from the UInt32 default.
-	        var outputTerminal = new ConfigurableTerminal(CommonModel.Direction.Source, DataTypes.SolvaNia.UInt32, "number");
-	        NodeTerminal inputTerminal = new NodeTerminal(CommonModel.Direction.Sink, DataTypes.SolvaNia.BooleanArray1D, "Boolean array");
+	        var outputTerminal = new ConfigurableTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.SolvaNia.UInt32, "number");
+	        NodeTerminal inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.SolvaNia.BooleanArray1D, "Boolean array");
 
 	        _terminals = ReadOnlyList.Create(outputTerminal, inputTerminal);
 

@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Represents the CallByReference VI primitive.
     /// </summary>
-    public sealed class CallByReference : MethodCall
+    public sealed class CallByReference : NationalInstruments.SourceModel.MethodCall
     {
         /// <summary>
         /// Serialized element name; it must match the name passed to the XmlParserFactoryMethod

@@ -23,9 +23,9 @@ namespace NationalInstruments.VI.SourceModel
         {
             // All three terminals start out typed as Double. Any other type has to come from
             // elsewhere.
-            NationalInstruments.SourceModel.NodeTerminal iX = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Double, "x");
-            NationalInstruments.SourceModel.NodeTerminal iType = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Double, "type");
-            NationalInstruments.SourceModel.NodeTerminal iXasType = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "x as type");
+            NationalInstruments.SourceModel.NodeTerminal iX = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Double, "x");
+            NationalInstruments.SourceModel.NodeTerminal iType = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Double, "type");
+            NationalInstruments.SourceModel.NodeTerminal iXasType = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "x as type");
             // Index 0 is x, index 1 is type and index 2 is x as type. Reordering this list would
             // silently swap what the accessors below return.
             _terminals = NationalInstruments.Core.ReadOnlyList.Create<NationalInstruments.SourceModel.NodeTerminal>(iX, iType, iXasType);

@@ -24,8 +24,8 @@ namespace NationalInstruments.VI.SourceModel
             // The output comes first in the list and the input second, which is the reverse of the
             // other primitives. OutputTerminal and the parse replacement rely on index 0 being the
             // configurable output.
-            NationalInstruments.SourceModel.ConfigurableTerminal xMinusIY = new NationalInstruments.SourceModel.ConfigurableTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.ComplexDouble, "x - iy");
-            NationalInstruments.SourceModel.NodeTerminal xPlusIY = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.ComplexDouble, "x + iy");
+            NationalInstruments.SourceModel.ConfigurableTerminal xMinusIY = new NationalInstruments.SourceModel.ConfigurableTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.ComplexDouble, "x - iy");
+            NationalInstruments.SourceModel.NodeTerminal xPlusIY = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.ComplexDouble, "x + iy");
             _terminals = NationalInstruments.Core.ReadOnlyList.Create<NationalInstruments.SourceModel.NodeTerminal>(xMinusIY, xPlusIY);
             SetIconViewGeometry();
         }

@@ -18,9 +18,9 @@ namespace NationalInstruments.VI.SourceModel
         private ComplexToPolar() : 
                 base()
         {
-            NationalInstruments.SourceModel.NodeTerminal rhoThetaArrow = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.ComplexDouble, "r * e^(i*theta)");
-            NationalInstruments.SourceModel.ConfigurableTerminal rho = new NationalInstruments.SourceModel.ConfigurableTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "r");
-            NationalInstruments.SourceModel.ConfigurableTerminal theta = new NationalInstruments.SourceModel.ConfigurableTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "theta");
+            NationalInstruments.SourceModel.NodeTerminal rhoThetaArrow = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.ComplexDouble, "r * e^(i*theta)");
+            NationalInstruments.SourceModel.ConfigurableTerminal rho = new NationalInstruments.SourceModel.ConfigurableTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "r");
+            NationalInstruments.SourceModel.ConfigurableTerminal theta = new NationalInstruments.SourceModel.ConfigurableTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "theta");
             // Index 0 is the complex input, index 1 is r and index 2 is theta. AddParsedComponent
             // and the icon hotspots depend on this order.
             _terminals = NationalInstruments.Core.ReadOnlyList.Create<NationalInstruments.SourceModel.NodeTerminal>(rhoThetaArrow, rho, theta);

@@ -19,9 +19,9 @@ namespace NationalInstruments.VI.SourceModel
         private ComplexToRealAndImaginary() : 
                 base()
         {
-            NationalInstruments.SourceModel.NodeTerminal xPlusIY = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.ComplexDouble, "x + iy");
-            NationalInstruments.SourceModel.NodeTerminal x = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "x");
-            NationalInstruments.SourceModel.NodeTerminal y = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "y");
+            NationalInstruments.SourceModel.NodeTerminal xPlusIY = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.ComplexDouble, "x + iy");
+            NationalInstruments.SourceModel.NodeTerminal x = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "x");
+            NationalInstruments.SourceModel.NodeTerminal y = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "y");
             // Index 0 is x + iy, index 1 is x and index 2 is y. The accessors and hotspots index
             // this list.
             _terminals = NationalInstruments.Core.ReadOnlyList.Create<NationalInstruments.SourceModel.NodeTerminal>(xPlusIY, x, y);

@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.SourceModel
         protected ConcatenateStrings()
         {
             Width = 40;
-            AddComponent(new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.String, ConcatenateStrings.ConcatenatedStringTerminalIdentifier,
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.String, ConcatenateStrings.ConcatenatedStringTerminalIdentifier,
                TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, Width)));
             // The chunk count is set before RecalculateNodeHeight, because the height is derived
             // from the chunk count.
@@ -105,7 +105,7 @@ namespace NationalInstruments.VI.SourceModel
             if (terminal.Owner != this)
                 throw new InvalidOperationException();
 
-            if (terminal.Direction == NationalInstruments.CommonModel.Direction.Input)
+            if (terminal.Direction == NationalInstruments.SourceModel.Direction.Input)
             {
                 Documentation docs = new Documentation(NationalInstruments.Restricted.VI.SourceModel.ArrayDocumentationHelpers.CommonLookupFromResourceName(this, InputTerminalDescription));
                 // Fills the index placeholder of the looked up name with the terminal index,
@@ -181,7 +181,7 @@ namespace NationalInstruments.VI.SourceModel
             // Every input shares one help suffix, whatever its index.
             switch (terminal.Direction)
             {
-                case NationalInstruments.CommonModel.Direction.Input: return ".input";
+                case NationalInstruments.SourceModel.Direction.Input: return ".input";
                 default: return ".outString";
             }
         }
@@ -301,7 +301,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Every input chunk gets one string terminal with the same name; they differ only by
             // index.
-            return new List<WireableTerminal> { new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.String, InputTerminalDescription, TerminalHotspots.Input1) };
+            return new List<WireableTerminal> { new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.String, InputTerminalDescription, TerminalHotspots.Input1) };
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// A tunnel on an In Place Element Structure that allows access to a cluster containing the read operation data.
     /// </summary>
-    public class DataValueReferenceReadPoser : Tunnel, IReadPoser
+    public class DataValueReferenceReadPoser : NationalInstruments.SourceModel.Tunnel, IReadPoser
     {
         /// <summary>
         /// This name, with the namespace, is both what gets written for the element and the key the

@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Implements <see cref="Tunnel"/> to provide a 'write' tunnel on a <see cref="InPlaceElementStructure"/>
     /// </summary>
-    public class DataValueReferenceWritePoser : Tunnel, IWritePoser
+    public class DataValueReferenceWritePoser : NationalInstruments.SourceModel.Tunnel, IWritePoser
     {
         /// <summary>
         /// Persisted element name and parser key. It must stay identical to the attribute argument

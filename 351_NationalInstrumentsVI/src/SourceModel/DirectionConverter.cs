@@ -9,8 +9,8 @@ namespace NationalInstruments.VI.SourceModel
     /// Provides support for converting the enumeration value Direction to a string
     /// </summary>
     [Preserve(AllMembers = true)]
-    [ExportTypeConverter(typeof(NationalInstruments.CommonModel.Direction), "Direction")]
-    public class DirectionConverter : EnumSerializer<NationalInstruments.CommonModel.Direction>
+    [ExportTypeConverter(typeof(NationalInstruments.SourceModel.Direction), "Direction")]
+    public class DirectionConverter : EnumSerializer<NationalInstruments.SourceModel.Direction>
     {
     }
 }

@@ -220,7 +220,7 @@ namespace NationalInstruments.VI.SourceModel
     // Just an obscure class which contains information for recreating tunnels during delete operations
     internal class TunnelRecreationInfo
     {
-        internal TunnelRecreationInfo(Tunnel tunnel, NationalInstruments.SourceModel.Diagram diagram1, NationalInstruments.SourceModel.Diagram diagram2, WireJoint startJoint, SMRect tunnelBounds, WireJoint endJoint)
+        internal TunnelRecreationInfo(NationalInstruments.SourceModel.Tunnel tunnel, NationalInstruments.SourceModel.Diagram diagram1, NationalInstruments.SourceModel.Diagram diagram2, WireJoint startJoint, SMRect tunnelBounds, WireJoint endJoint)
         {
             Tunnel = tunnel;
             Diagram1 = diagram1;
@@ -241,6 +241,6 @@ namespace NationalInstruments.VI.SourceModel
         internal WireJoint StartJoint { get; private set; }
         internal SMRect TunnelBounds { get; private set; }
         internal List<WireJoint> EndJoints;
-        internal Tunnel Tunnel { get; set; }
+        internal NationalInstruments.SourceModel.Tunnel Tunnel { get; set; }
     }
 }

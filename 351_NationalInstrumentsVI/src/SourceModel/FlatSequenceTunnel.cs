@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Represents a tunnel in a flat sequence.
     /// </summary>
-    public class FlatSequenceTunnel : Tunnel
+    public class FlatSequenceTunnel : NationalInstruments.SourceModel.Tunnel
     {
         /// <summary>
         /// Registered as the XML parser for this element name, so loading a diagram builds tunnels

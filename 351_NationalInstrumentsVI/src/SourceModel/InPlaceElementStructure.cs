@@ -163,7 +163,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <typeparam name="T">
         /// The specific <see cref="BorderNode"/> to create.
         /// </typeparam>
-        protected Tunnel MakeDefaultTunnelCore<T>(
+        protected NationalInstruments.SourceModel.Tunnel MakeDefaultTunnelCore<T>(
             NationalInstruments.SourceModel.Diagram startDiagram,
             NationalInstruments.SourceModel.Diagram endDiagram,
             NationalInstruments.SourceModel.Wire wire) where T : InPlaceTunnel, new()

@@ -65,7 +65,7 @@ namespace NationalInstruments.VI.SourceModel
 						TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.BD, 0)));
 			// 1.
 			this.AddComponent(new NodeTerminal(
-						NationalInstruments.CommonModel.Direction.Output,
+						NationalInstruments.SourceModel.Direction.Output,
 						NationalInstruments.DataTypes.SolvaNia.DoubleArray1D,
 						InitializeArray.InitializedArrayTerminalIdentifier,
 						TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.BD, this.Width, 0)));
@@ -252,7 +252,7 @@ namespace NationalInstruments.VI.SourceModel
 			return new List<WireableTerminal>()
 				{
 					new NodeTerminal(
-						NationalInstruments.CommonModel.Direction.Input,
+						NationalInstruments.SourceModel.Direction.Input,
 						NationalInstruments.DataTypes.SolvaNia.Int32,
 						InitializeArray.DimensionSizeTerminalDescription,
 						NationalInstruments.SourceModel.TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.BD, 0))

@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
 						InsertIntoArray.InputArrayTerminalIdentifier,
 						TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.BD, 0)));
 			this.AddComponent(new NodeTerminal(
-						NationalInstruments.CommonModel.Direction.Output,
+						NationalInstruments.SourceModel.Direction.Output,
 						NationalInstruments.DataTypes.SolvaNia.DoubleArray1D,
 						InsertIntoArray.OutputArrayTerminalIdentifier,
 						TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.BD, this.Width, 0)));
@@ -515,7 +515,7 @@ namespace NationalInstruments.VI.SourceModel
 			return new List<WireableTerminal>()
 				{
 					new NodeTerminal(
-						NationalInstruments.CommonModel.Direction.Input,
+						NationalInstruments.SourceModel.Direction.Input,
 						NationalInstruments.DataTypes.SolvaNia.Double,
 						InsertIntoArray.ElementTerminalDescription, // new element/subarray
 						NationalInstruments.SourceModel.TerminalHotspots.Input1)

@@ -65,7 +65,7 @@ namespace NationalInstruments.VI.SourceModel
             
             // The output terminal is added before any chunk so it stays at index 0, which
             // ArrayOutTerminal and FixedTerminalCount rely on.
-            this.AddComponent(new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.DoubleArray1D, OutputArrayTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, Width, 1)));
+            this.AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.DoubleArray1D, OutputArrayTerminalIdentifier, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Large, Width, 1)));
             // Starts with two input chunks, matching MinimumVerticalChunkCount, so a new node
             // always has at least two arrays to interleave.
             VerticalGrowNodeExtensions.SetVerticalChunkCount(this, 2, GrowNodeResizeDirection.Down);
@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.SourceModel
 
             // Every input is an array terminal, so direction alone picks the description; the only
             // output is the interleaved array.
-            var terminalDescription = terminal.Direction == NationalInstruments.CommonModel.Direction.Input ? InputArrayTerminalDescription : "interleaved array";
+            var terminalDescription = terminal.Direction == NationalInstruments.SourceModel.Direction.Input ? InputArrayTerminalDescription : "interleaved array";
             return ArrayDocumentationHelpers.CommonLookupFromResourceName(this, terminalDescription);
         }
 
@@ -123,7 +123,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Direction is enough here because every input terminal on this node is an array
             // input.
-            if (terminal.Direction == NationalInstruments.CommonModel.Direction.Input)  // an array terminal
+            if (terminal.Direction == NationalInstruments.SourceModel.Direction.Input)  // an array terminal
             {
                 return ".array";
             }
@@ -263,7 +263,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             return new List<WireableTerminal>()
             {
-                new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.DoubleArray1D, InputArrayTerminalDescription, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large))
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.DoubleArray1D, InputArrayTerminalDescription, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Large))
             };
         }
         

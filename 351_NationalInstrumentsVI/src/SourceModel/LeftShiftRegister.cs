@@ -84,7 +84,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Represents the left end of a shift register with 1 or more historys.
     /// </summary>
-    public class LeftShiftRegister : Tunnel
+    public class LeftShiftRegister : NationalInstruments.SourceModel.Tunnel
     {
         private const string ElementName = "LeftShiftRegister";
 

@@ -23,10 +23,10 @@ namespace NationalInstruments.VI.SourceModel
         private LexicalClass()
         {
             // Output terminal
-            var lexicalClassTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, PFTypes.LexicalClass, "class");
+            var lexicalClassTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.LexicalClass, "class");
             
             // Input terminal
-            var inputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.String, "character");
+            var inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.String, "character");
             
             // Order fixes the indexes: 0 is the class output and 1 is the character input, as used
             // by the properties and by SetIconViewGeometry.

@@ -38,14 +38,14 @@ namespace NationalInstruments.VI.SourceModel
             // terminals in saved files and on the icon.
             _terminals = new OwnerComponentCollection(this)
                              {
-                                new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.Error, "error out"),
-                                new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.String, "folder names"),
-                                new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.String, "file names"),
-                                new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.Path, "path out"),
-                                new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Int32, "datalog type"),
-                                new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.String, "pattern"),
-                                new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Error, "error in"),
-                                new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Path, "path"),
+                                new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Error, "error out"),
+                                new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.String, "folder names"),
+                                new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.String, "file names"),
+                                new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Path, "path out"),
+                                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Int32, "datalog type"),
+                                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.String, "pattern"),
+                                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Error, "error in"),
+                                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Path, "path"),
                              };    
             SetIconViewGeometry();
             #endregion           

@@ -234,7 +234,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <param name="endDiagram">The end diagram.</param>
 		/// <param name="wire">The wire.</param>
 		/// <returns>tunnel</returns>
-		protected Tunnel MakeDefaultTunnelCore<T>(NationalInstruments.SourceModel.Diagram startDiagram, NationalInstruments.SourceModel.Diagram endDiagram, NationalInstruments.SourceModel.Wire wire)
+		protected NationalInstruments.SourceModel.Tunnel MakeDefaultTunnelCore<T>(NationalInstruments.SourceModel.Diagram startDiagram, NationalInstruments.SourceModel.Diagram endDiagram, NationalInstruments.SourceModel.Wire wire)
 			where T : LoopTunnel, new()
 		{
 			Log.Assert(3909479134, startDiagram == OwningDiagram && endDiagram == NestedDiagram || startDiagram == NestedDiagram && endDiagram == OwningDiagram, "Loop assertion failure");

@@ -347,7 +347,7 @@ namespace NationalInstruments.VI.SourceModel
         /// shift register, otherwise we'll just create a right shift register</param>
         /// <returns>New content that should now be used, either the right shift register, or the left
         /// shift register if such an existed</returns>
-        public Tunnel ConvertToShiftRegister(bool createMatching)
+        public NationalInstruments.SourceModel.Tunnel ConvertToShiftRegister(bool createMatching)
         {
             if (!CanChangeToShiftRegister)
                 return this;

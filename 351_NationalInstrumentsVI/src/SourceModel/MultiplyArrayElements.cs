@@ -32,9 +32,9 @@ namespace NationalInstruments.VI.SourceModel
         private MultiplyArrayElements()
         {
             // A one-dimensional array of doubles goes in and a single double comes out.
-            var outputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Output,
+            var outputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output,
                 SolvaNia.Double, "product");
-            var inputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input,
+            var inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input,
                 SolvaNia.DoubleArray1D, "numeric array");
             _terminals =
                 ReadOnlyList.Create(outputTerminal, inputTerminal);

@@ -30,8 +30,8 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			// Terminal index 0 is the string output and index 1 is the path input, which the
 			// properties and the icon hotspots rely on.
-			var stringOutTerminal = new NodeTerminal(CommonModel.Direction.Output, SolvaNia.String, "string");
-			var pathInTerminal = new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Path, "path");
+			var stringOutTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.String, "string");
+			var pathInTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Path, "path");
 
 			// Keep the order since the enumeration of terminals is the order the arguments will be presented
 			// to the block or function.
@@ -158,9 +158,9 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			// Index order is path input, relative output, then array output. The properties below
 			// depend on this order.
-			var pathInTerminal = new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Path, "path");
-			var relativeInTerminal = new NodeTerminal(CommonModel.Direction.Output, SolvaNia.Boolean, "relative");
-			var arrayOutTerminal = new NodeTerminal(CommonModel.Direction.Output, SolvaNia.StringArray1D, "array of strings");
+			var pathInTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Path, "path");
+			var relativeInTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Boolean, "relative");
+			var arrayOutTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.StringArray1D, "array of strings");
 
 			// Keep the order since the enumeration of terminals is the order the arguments will be presented
 			// to the block or function.
@@ -297,8 +297,8 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			// Index 0 is the type output and index 1 is the path input, the same layout as
 			// PathToString.
-			var typeOutTerminal = new NodeTerminal(CommonModel.Direction.Output, PFTypes.PathTypeEnum, "type");
-			var pathInTerminal = new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Path, "path");
+			var typeOutTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, PFTypes.PathTypeEnum, "type");
+			var pathInTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Path, "path");
 
 			// Keep the order since the enumeration of terminals is the order the arguments will be presented
 			// to the block or function.

@@ -15,8 +15,6 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
-using Pen = NationalInstruments.CommonModel.Pen;
-using Brush = NationalInstruments.CommonModel.Brush;
 
 namespace NationalInstruments.VI.SourceModel
 {

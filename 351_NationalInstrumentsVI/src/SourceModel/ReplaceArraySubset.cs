@@ -70,8 +70,8 @@ namespace NationalInstruments.VI.SourceModel
         {             
             // Input array at index 0 and output array at index 1 must be added before any chunk;
             // the terminal accessors and FixedTerminalCount = 2 depend on that order.
-            this.AddComponent(new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.DoubleArray1D, InputArrayTerminalIdentifier));
-            this.AddComponent(new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.DoubleArray1D, OutputArrayTerminalIdentifier));
+            this.AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.DoubleArray1D, InputArrayTerminalIdentifier));
+            this.AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.DoubleArray1D, OutputArrayTerminalIdentifier));
             
             // The rank is set on the field, not through Rank, so no transaction is recorded and
             // AdaptTerminalsToRank does not run before any chunk exists.
@@ -152,7 +152,7 @@ namespace NationalInstruments.VI.SourceModel
 
         private int GetRankIndex(Terminal elementTerminal)
         {
-            Verifier.Verify(!ReferenceEquals(ArrayInTerminal, elementTerminal) && elementTerminal.Direction == NationalInstruments.CommonModel.Direction.Input, ExceptionGenerator.ArgumentOutOfRange, "elementTerminal");
+            Verifier.Verify(!ReferenceEquals(ArrayInTerminal, elementTerminal) && elementTerminal.Direction == NationalInstruments.SourceModel.Direction.Input, ExceptionGenerator.ArgumentOutOfRange, "elementTerminal");
             // Gives the position within a chunk; with two fixed terminals and Rank 2, terminal
             // index 7 yields (7 - 2) % 3 = 2, the element slot.
             return (elementTerminal.Index - FixedTerminalCount) % this.GetNumberOfTerminalsForFixedSizeVerticalChunk();
@@ -179,7 +179,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 terminalDescription = "array";
             }
-            else if (terminal.Direction == NationalInstruments.CommonModel.Direction.Output)
+            else if (terminal.Direction == NationalInstruments.SourceModel.Direction.Output)
             {
                 terminalDescription = "output array";
             }
@@ -222,7 +222,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 pathComponent = "array";
             }
-            else if (terminal.Direction == NationalInstruments.CommonModel.Direction.Output)
+            else if (terminal.Direction == NationalInstruments.SourceModel.Direction.Output)
             {
                 pathComponent = "output array";
             }
@@ -333,7 +333,7 @@ namespace NationalInstruments.VI.SourceModel
                         // With two fixed terminals, old rank 1 and chunk 1, the first new index
                         // goes at 2 + 2 * 1 + 1 + 0 = 5.
                         int terminalOffset = FixedTerminalCount + numTerminalsPerChunk * chunk + ourFirstDimensionIndex + i;
-                        var inputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Int32, GetIndexTerminalIdentifier(chunk, oldRank + i), TerminalHotspots.Input1);
+                        var inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Int32, GetIndexTerminalIdentifier(chunk, oldRank + i), TerminalHotspots.Input1);
                         this.InsertTerminal(terminalOffset, inputTerminal);
                     }
                 }
@@ -516,11 +516,11 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // Index hotspots are centred in rows 10 units apart: with Rank 2 they sit at 5 and
                 // 15.
-                terminals.Add(new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Int32, IndexTerminalDescription, new SMPoint(0, (i + .5f) * terminalSpacing)));
+                terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Int32, IndexTerminalDescription, new SMPoint(0, (i + .5f) * terminalSpacing)));
             }
  
             // element/subarray Terminal
-            terminals.Add(new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Double, ElementTerminalDescription, new SMPoint(0, (rankChunk + .5f) * 10)));
+            terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Double, ElementTerminalDescription, new SMPoint(0, (rankChunk + .5f) * 10)));
 
             return terminals;
         }

@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.SourceModel
 	/// <summary>
 	/// A tunnel on stacked structures
 	/// </summary>
-	public abstract class StackedStructureTunnel : Tunnel
+	public abstract class StackedStructureTunnel : NationalInstruments.SourceModel.Tunnel
 	{
 		IdContainer _idContainer = new IdContainer();
 		private StackedStructureTunnel _linkedTunnel;

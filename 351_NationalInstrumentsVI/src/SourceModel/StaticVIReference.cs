@@ -75,7 +75,7 @@ namespace NationalInstruments.VI.SourceModel
             Height = 20f;
             // The output terminal is the only component added here, which is what lets
             // OutputTerminal take the first NodeTerminal.
-            AddComponent(new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, DfirTypes.VIReference, VIReferenceTerminalName, GetVIReferenceOutputTerminalHotspot()));
+            AddComponent(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DfirTypes.VIReference, VIReferenceTerminalName, GetVIReferenceOutputTerminalHotspot()));
         }
 
         protected override void Initialize(IElementCreateInfo info)

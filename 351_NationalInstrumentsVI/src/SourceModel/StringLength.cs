@@ -21,8 +21,8 @@ namespace NationalInstruments.VI.SourceModel
         {
             // The output is created first, so it sits at index 0 and the input at index 1; the
             // terminal accessors and SetIconViewGeometry depend on this order.
-            NodeTerminal terminal0 = new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.Int32, "length");
-            NodeTerminal terminal1 = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.String, "string");
+            NodeTerminal terminal0 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Int32, "length");
+            NodeTerminal terminal1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.String, "string");
             _terminals = ReadOnlyList.Create(terminal0, terminal1);
             // Geometry is set at construction so a new node has a valid icon size before any
             // template hint arrives.

@@ -10,7 +10,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Abstract implementation for TimedLoopBuiltIns (Tunnels)
     /// </summary>
-    public abstract class TimedLoopBuiltIn : Tunnel
+    public abstract class TimedLoopBuiltIn : NationalInstruments.SourceModel.Tunnel
     {
         /// <summary>
         /// Creates the documentation for the given terminal. 
@@ -112,7 +112,7 @@ namespace NationalInstruments.VI.SourceModel
                 // A terminal flagged Outer becomes an input and any other becomes an output, which
                 // is what sets the roles later.
                 bool isOuterTerm = (terminalInfo.Value.TerminalPosition & TerminalPosition.Outer) > 0;
-                terminal.Direction = isOuterTerm ? CommonModel.Direction.Input : CommonModel.Direction.Output;
+                terminal.Direction = isOuterTerm ? NationalInstruments.SourceModel.Direction.Input : NationalInstruments.SourceModel.Direction.Output;
                 terminal.DataType = terminalInfo.Value.DataType;
             }
         }
@@ -121,8 +121,8 @@ namespace NationalInstruments.VI.SourceModel
         {
             foreach (var builtInTerminal in BorderNodeTerminals)
             {
-                bool isInnerInput = builtInTerminal.Direction == CommonModel.Direction.Input;
-                bool isInnerOutput = builtInTerminal.Direction == CommonModel.Direction.Output;
+                bool isInnerInput = builtInTerminal.Direction == NationalInstruments.SourceModel.Direction.Input;
+                bool isInnerOutput = builtInTerminal.Direction == NationalInstruments.SourceModel.Direction.Output;
                 // On the stacked side the wire ownership flips, so inputs belong inside, while
                 // elsewhere outputs belong inside.
                 bool forStackedSideOfTimedLoop = Docking == BorderNodeDocking.StackedSide;

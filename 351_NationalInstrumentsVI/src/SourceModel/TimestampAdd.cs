@@ -53,9 +53,9 @@ namespace NationalInstruments.VI.SourceModel
         private TimestampAdd()
         {
             // x and y are both timestamps, as is the result.
-            var terminal1 = new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Timestamp, XTerminalId);
-            var terminal2 = new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Timestamp, YTerminalId);
-            var result = new NodeTerminal(CommonModel.Direction.Output, SolvaNia.Timestamp, ResultTerminalId);
+            var terminal1 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Timestamp, XTerminalId);
+            var terminal2 = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Timestamp, YTerminalId);
+            var result = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Timestamp, ResultTerminalId);
             // The output is placed first so that index 0 is the result.
             _terminals = new[] { result, terminal1, terminal2 }.ToReadOnlyList();
             SetIconViewGeometry();
@@ -159,7 +159,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Any non-input terminal maps to ".sum" and both inputs share ".input", so the help
             // cannot tell x from y.
-            return terminal.Direction != CommonModel.Direction.Input ? ".sum" : ".input";
+            return terminal.Direction != NationalInstruments.SourceModel.Direction.Input ? ".sum" : ".input";
         }
         #endregion
 

@@ -42,9 +42,9 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private TimestampSubtract()
         {
-            var yTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Double, YTerminalId);
-            var xTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Timestamp, XTerminalId);
-            var resultTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.Timestamp, ResultTerminalId);
+            var yTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Double, YTerminalId);
+            var xTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Timestamp, XTerminalId);
+            var resultTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Timestamp, ResultTerminalId);
             // The array order is the contract: index 0 is the output, 1 is y and 2 is x.
             // OutputTerminal, YTerminal, XTerminal and the hotspot code all read by position, so
             // reordering this array silently swaps operands.
@@ -151,9 +151,9 @@ namespace NationalInstruments.VI.SourceModel
         private TimestampToDateAndTime()
         {
             // The output is typed as Void, so its data type is not fixed by this constructor.
-            var dateTimeOutTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Void, "date time rec");
-            var utcTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Boolean, "to UTC (F)");  
-            var timestampInTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Timestamp, "time stamp");
+            var dateTimeOutTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Void, "date time rec");
+            var utcTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Boolean, "to UTC (F)");  
+            var timestampInTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Timestamp, "time stamp");
             // The order here is output, "to UTC", then timestamp. The three properties below and
             // the hotspots read by index 0, 1 and 2 in that order.
             _terminals = new[] { dateTimeOutTerminal, utcTerminal, timestampInTerminal }.AsReadOnly();
@@ -295,10 +295,10 @@ namespace NationalInstruments.VI.SourceModel
             // The element name comes from the derived class, so one base class serves several
             // persisted element names.
             _elementName = elementName;
-            var outputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, outputType, outputTerminalIdentifier);
+            var outputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, outputType, outputTerminalIdentifier);
             // The input terminal is identified as "number" but carries a Timestamp. Saved diagrams
             // and terminal documentation refer to it by this identifier.
-            var inputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Timestamp, "number");
+            var inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Timestamp, "number");
             // Output first, input second. OutputTerminal and InputTerminal index by this position.
             _terminals = new[] { outputTerminal, inputTerminal }.AsReadOnly();
             SetIconViewGeometry();
@@ -499,8 +499,8 @@ namespace NationalInstruments.VI.SourceModel
         protected TimestampUnaryOperation(string elementName, string inputTerminalIdentifier,string outputTerminalIdentifier)
         {
             _elementName = elementName;
-            var outputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.Timestamp, outputTerminalIdentifier);
-            var inputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Input, SolvaNia.Timestamp, inputTerminalIdentifier);
+            var outputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Timestamp, outputTerminalIdentifier);
+            var inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Timestamp, inputTerminalIdentifier);
             // Output first, input second, as in the other node bases. The properties index by this
             // position.
             _terminals = new[] { outputTerminal, inputTerminal }.AsReadOnly();
@@ -604,7 +604,7 @@ namespace NationalInstruments.VI.SourceModel
         protected NodeTerminal CreateOutputTerminal()
         {
             // The output is created as UInt32 regardless of CounterSize.
-            return new NodeTerminal(NationalInstruments.CommonModel.Direction.Output, SolvaNia.UInt32, OutputTerminalIdentifier);
+            return new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.UInt32, OutputTerminalIdentifier);
         }
 
         #region Properties

@@ -287,7 +287,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Left border tunnel that feeds the cluster into the in-place structure. It holds the links to
     /// both the inner read poser and the outer write tunnel.
     /// </summary>
-    public class UnbundleBundleReadPoserOuterTunnel : Tunnel, IReadPoser
+    public class UnbundleBundleReadPoserOuterTunnel : NationalInstruments.SourceModel.Tunnel, IReadPoser
     {
         private const string ElementName = "InPlaceElementStructure.UnbundleBundleReadPoserOuterTunnel";
         private const string TerminalName = "cluster in";

@@ -10,7 +10,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Outer tunnel for a InPlaceElementStructure.
     /// </summary>
-    public class UnbundleBundleWritePoserOuterTunnel : Tunnel, IWritePoser
+    public class UnbundleBundleWritePoserOuterTunnel : NationalInstruments.SourceModel.Tunnel, IWritePoser
     {
         #region Creation and Initialization
         /// <summary>
@@ -53,7 +53,7 @@ namespace NationalInstruments.VI.SourceModel
             // asserts both the count and the direction, so adding terminals or flipping the
             // direction fails validation.
             var cluster = MakePrimaryOuterTerminal(null);
-            cluster.Direction = CommonModel.Direction.Output;
+            cluster.Direction = NationalInstruments.SourceModel.Direction.Output;
             cluster.TerminalIdentifier = TerminalName;
         }
         #endregion Creation and Initialization
@@ -273,7 +273,7 @@ namespace NationalInstruments.VI.SourceModel
 
             // tunnel has only one terminal
             context.Assert(Terminals.Count() == 1, "wrong number of terminals");
-            context.Assert(Terminals.First().Direction == CommonModel.Direction.Output, "terminal has wrong direction");
+            context.Assert(Terminals.First().Direction == NationalInstruments.SourceModel.Direction.Output, "terminal has wrong direction");
 
             return base.CheckModel(context);
         }

@@ -24,14 +24,14 @@ namespace NationalInstruments.VI.SourceModel
             // must update all of them.
             _terminals = new OwnerComponentCollection(this);
             // Outputs come first, at indices 0 to 2, and inputs follow at 3 to 7.
-            _terminals.Add(new NodeTerminal(CommonModel.Direction.Output, SolvaNia.Error, "error out"));
-            _terminals.Add(new NodeTerminal(CommonModel.Direction.Output, SolvaNia.Void, "value"));
-            _terminals.Add(new NodeTerminal(CommonModel.Direction.Output, SolvaNia.String, "remainder of the data bytes"));
-            _terminals.Add(new NodeTerminal(CommonModel.Direction.Input, VITypes.EmptyCluster, "type"));
-            _terminals.Add(new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Error, "error in"));
-            _terminals.Add(new NodeTerminal(CommonModel.Direction.Input, DfirTypes.ByteOrderEnum, "byte order"));
-            _terminals.Add(new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Boolean, "data includes array or string size"));
-            _terminals.Add(new NodeTerminal(CommonModel.Direction.Input, SolvaNia.String, "data bytes"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Error, "error out"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Void, "value"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.String, "remainder of the data bytes"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, VITypes.EmptyCluster, "type"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Error, "error in"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DfirTypes.ByteOrderEnum, "byte order"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Boolean, "data includes array or string size"));
+            _terminals.Add(new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.String, "data bytes"));
             // Icon geometry is applied at construction so a new node has a 40 by 40 footprint and
             // placed terminals before any template hint arrives.
             SetIconViewGeometry();

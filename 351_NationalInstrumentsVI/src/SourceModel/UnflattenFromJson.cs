@@ -36,15 +36,15 @@ namespace NationalInstruments.VI.SourceModel
             // and the hotspots all rely on this order.
             _terminals = new OwnerComponentCollection(this)
             {
-                new NodeTerminal(CommonModel.Direction.Input, SolvaNia.String, "JSON string"),
-                new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Void, "type and defaults"),
-                new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Error, "error in (no error)"),
-                new NodeTerminal(CommonModel.Direction.Input, SolvaNia.StringArray1D, "path"),
-                new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Boolean, "default null elements"),
-                new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Boolean, "enable LabVIEW extensions"),
-                new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Boolean, "strict validation"),
-                new NodeTerminal(CommonModel.Direction.Output, SolvaNia.Void, "value"),
-                new NodeTerminal(CommonModel.Direction.Output, SolvaNia.Error, "error out"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.String, "JSON string"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Void, "type and defaults"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Error, "error in (no error)"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.StringArray1D, "path"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Boolean, "default null elements"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Boolean, "enable LabVIEW extensions"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Boolean, "strict validation"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Void, "value"),
+                new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Error, "error out"),
             };
             SetIconViewGeometry();
         }

@@ -21,11 +21,11 @@ namespace NationalInstruments.VI.SourceModel
 
         private UnflattenFromXml()
         {
-            var errOut = new NodeTerminal(CommonModel.Direction.Output, SolvaNia.Error, "error out");
-            var value = new NodeTerminal(CommonModel.Direction.Output, SolvaNia.Void, "value");
-            var errIn = new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Error, "error in");
-            var type = new NodeTerminal(CommonModel.Direction.Input, SolvaNia.Void, "type");
-            var xml = new NodeTerminal(CommonModel.Direction.Input, SolvaNia.String, "xml string");
+            var errOut = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Error, "error out");
+            var value = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, SolvaNia.Void, "value");
+            var errIn = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Error, "error in");
+            var type = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.Void, "type");
+            var xml = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.String, "xml string");
 
             // The read-only list fixes both the terminal count and the order for the lifetime of
             // the node: outputs at 0 and 1, inputs at 2 to 4, matching the schema sequence.

@@ -121,8 +121,8 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private VILibrary()
         {
-            // Declare the terminal as being with Direction.Internal so that the terminal is omitted from the icon.
-            var outputTerminal = new NodeTerminal(NationalInstruments.CommonModel.Direction.Internal, SolvaNia.Path, "path");
+            // Declare the terminal as being with Direction.Other (no port direction) so that the terminal is omitted from the icon.
+            var outputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Other, SolvaNia.Path, "path");
             // A fixed one-element list; OutputTerminal and the icon geometry both rely on the path
             // terminal being at index 0.
             _terminals = ReadOnlyList.ToReadOnlyList(outputTerminal);

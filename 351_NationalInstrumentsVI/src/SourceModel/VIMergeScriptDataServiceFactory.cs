@@ -74,7 +74,7 @@ namespace NationalInstruments.VI.SourceModel
             /// <summary>
             /// Adds the method call to the builder.  Also return it so other items can use it.
             /// </summary>
-            private MethodCall AddMethodCallToBuilder(
+            private NationalInstruments.SourceModel.MethodCall AddMethodCallToBuilder(
                 MergeScriptBuilder builder,
                 FunctionDefinitionSignatureCache signatureCache)
             {
@@ -83,7 +83,7 @@ namespace NationalInstruments.VI.SourceModel
                 return methodCall;
             }
 
-            private MethodCall CreateMethodCall(FunctionSignatureCache signatureCache)
+            private NationalInstruments.SourceModel.MethodCall CreateMethodCall(FunctionSignatureCache signatureCache)
             {
                 // The element is created with only the host in its creation info; its target and
                 // size are filled in afterwards.
@@ -110,7 +110,7 @@ namespace NationalInstruments.VI.SourceModel
             /// <summary>
             /// Creates the terminals on the method call, using the parameter cache info for name and layout data
             /// </summary>
-            private void CreateTerminals(MethodCall methodCall, FunctionSignatureCache signatureCache)
+            private void CreateTerminals(NationalInstruments.SourceModel.MethodCall methodCall, FunctionSignatureCache signatureCache)
             {
                 var parameterCache = signatureCache?.CachedParameters;
 
@@ -136,7 +136,7 @@ namespace NationalInstruments.VI.SourceModel
             /// </summary>
             private void AddMethodCallTerminalNamesToBuilder(
                 MergeScriptBuilder builder,
-                MethodCall methodCall,
+                NationalInstruments.SourceModel.MethodCall methodCall,
                 FunctionSignatureCache signatureCache)
             {
                 var parameterCache = signatureCache?.CachedParameters;
@@ -169,7 +169,7 @@ namespace NationalInstruments.VI.SourceModel
             /// </summary>
             private void AddIconToBuilder(
                 MergeScriptBuilder builder,
-                MethodCall methodCall,
+                NationalInstruments.SourceModel.MethodCall methodCall,
                 FunctionSignatureCache signatureCache)
             {
                 // A null icon model means the icon comes from a bitmap file, so no icon table

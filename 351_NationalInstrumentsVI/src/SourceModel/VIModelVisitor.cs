@@ -398,7 +398,7 @@ namespace NationalInstruments.VI.SourceModel
       /// </summary>
       /// <param name="leftTunnel">Corresponding Left Tunnel</param>
       /// <param name="rightTunnel">Corresponding Right Tunnel</param>
-      private void TryConnectingLeftAndRightPairedTunnels(Tunnel leftTunnel, Tunnel rightTunnel)
+      private void TryConnectingLeftAndRightPairedTunnels(NationalInstruments.SourceModel.Tunnel leftTunnel, NationalInstruments.SourceModel.Tunnel rightTunnel)
       {
          // do not try to combine the automatically added tunnel.
          if (leftTunnel == null || rightTunnel == null)
@@ -424,7 +424,7 @@ namespace NationalInstruments.VI.SourceModel
       /// </summary>
       /// <param name="pairedTunnel">Associated Right Unquote Poser Tunnel/write poser tunnel</param>
       /// <param name="isOutput">Whether we need to increment the inset for output poser tunnel</param>
-      private void AdjustContainerNodeInsetsForPairedTunnel(Tunnel pairedTunnel, bool isOutput)
+      private void AdjustContainerNodeInsetsForPairedTunnel(NationalInstruments.SourceModel.Tunnel pairedTunnel, bool isOutput)
       {
          Structure structure = pairedTunnel.Structure;
          // The cast yields null when the structure is not a container in the layout, and the
@@ -457,7 +457,7 @@ namespace NationalInstruments.VI.SourceModel
       /// <param name="pairedTunnel">Paired Tunnel</param>
       /// <param name="layoutNode">Layout node</param>
       /// <param name="isOutput">Whether we need to set the terminals to output</param>
-      private void AddTerminalsFromPairedTunnel(Tunnel pairedTunnel, TerminalNode layoutNode, bool isOutput)
+      private void AddTerminalsFromPairedTunnel(NationalInstruments.SourceModel.Tunnel pairedTunnel, TerminalNode layoutNode, bool isOutput)
       {
          // Add Terminals for the paired tunnel to the host layout node
          foreach (WireableTerminal terminal in pairedTunnel.Terminals)

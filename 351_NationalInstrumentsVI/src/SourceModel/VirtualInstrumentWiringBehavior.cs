@@ -305,7 +305,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         /// <param name="wiredTerminal">The wired terminal.</param>
         /// <returns></returns>
-        private static WireTerminal FindUltimateWiredSource(BorderNodeTerminal wiredTerminal, List<Tunnel> visitedTunnels)
+        private static WireTerminal FindUltimateWiredSource(BorderNodeTerminal wiredTerminal, List<NationalInstruments.SourceModel.Tunnel> visitedTunnels)
         {
             // A border node that is not a Tunnel adds a null entry to the list.
             visitedTunnels.Add(wiredTerminal.BorderNode as Tunnel);

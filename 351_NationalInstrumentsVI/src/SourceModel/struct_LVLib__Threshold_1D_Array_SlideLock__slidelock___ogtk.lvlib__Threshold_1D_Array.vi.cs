@@ -40,10 +40,10 @@ namespace NationalInstruments.VI.SourceModel
       {
          // The output is a Double because the result can be a fractional index, not only a whole
          // element position.
-         NationalInstruments.SourceModel.NodeTerminal nodeTerminal1 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "fractional index or x");
-         NationalInstruments.SourceModel.NodeTerminal nodeTerminal2 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Int32, "start index (0)");
-         NationalInstruments.SourceModel.NodeTerminal nodeTerminal3 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Double, "threshold y");
-         NationalInstruments.SourceModel.NodeTerminal nodeTerminal4 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.DoubleArray1D, "array of numbers or points");
+         NationalInstruments.SourceModel.NodeTerminal nodeTerminal1 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.DataTypes.SolvaNia.Double, "fractional index or x");
+         NationalInstruments.SourceModel.NodeTerminal nodeTerminal2 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Int32, "start index (0)");
+         NationalInstruments.SourceModel.NodeTerminal nodeTerminal3 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Double, "threshold y");
+         NationalInstruments.SourceModel.NodeTerminal nodeTerminal4 = new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.DoubleArray1D, "array of numbers or points");
          this._terminals = NationalInstruments.Core.ReadOnlyList.Create<NationalInstruments.SourceModel.NodeTerminal>(nodeTerminal1, nodeTerminal2, nodeTerminal3, nodeTerminal4);
          this.SetIconViewGeometry();
       }

@@ -64,15 +64,15 @@ namespace NationalInstruments.VI.SourceModel
          // its default.
          this._terminals = new NationalInstruments.SourceModel.OwnerComponentCollection(this)
          {
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Output, NationalInstruments.VI.Dfir.ThreeButtonDialogNode.OutputType, "Which Button?"),
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Boolean, "Allow user to close window? (TRUE)"),
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.VI.Dfir.ThreeButtonDialogNode.JustificationType, "Justify Message (Left)"),
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.VI.Dfir.ThreeButtonDialogNode.KeyboardShortcutsType, "Keyboard Shortcuts (Left is <Enter>)"),
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "Window Title (\" \")"),
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "Right Button Text (\"Cancel\")"),
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "Center Button Text (\"No\")"),
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "Left Button Text (\"Yes\")"),
-            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.CommonModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "message")
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Output, NationalInstruments.VI.Dfir.ThreeButtonDialogNode.OutputType, "Which Button?"),
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.Boolean, "Allow user to close window? (TRUE)"),
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.VI.Dfir.ThreeButtonDialogNode.JustificationType, "Justify Message (Left)"),
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.VI.Dfir.ThreeButtonDialogNode.KeyboardShortcutsType, "Keyboard Shortcuts (Left is <Enter>)"),
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "Window Title (\" \")"),
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "Right Button Text (\"Cancel\")"),
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "Center Button Text (\"No\")"),
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "Left Button Text (\"Yes\")"),
+            new NationalInstruments.SourceModel.NodeTerminal(NationalInstruments.SourceModel.Direction.Input, NationalInstruments.DataTypes.SolvaNia.String, "message")
          };
          // Icon geometry is set here so a node has bounds and hotspots before any view hint
          // arrives.

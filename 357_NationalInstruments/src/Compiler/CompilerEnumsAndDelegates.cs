@@ -80,7 +80,23 @@ namespace NationalInstruments.Compiler
         UseWireOnly,
         AllowConstant,
         AllowResetValue,
-        AllowStaticConstant
+        AllowStaticConstant,
+
+        // Written new: the values the external code's parameters name (295: the default usage and the defaults of an
+        // entry point's input and output, the directions a shared-library parameter may be called in, the access
+        // a library parameter may be called with, the scalar in/out of a .NET parameter).
+        Default,
+        DefaultInput,
+        DefaultOutput,
+        In,
+        Out,
+        InOut,
+        ReadOnly,
+        Write,
+        ReadWrite,
+        RequiredReadOnly,
+        Scalar_In,
+        Scalar_Out
     }
 
     public delegate void PostCompileErrorClearingEventHandler(TargetCompiler compiler, BuildSpec buildSpec, IEnumerable<CompileSpecification> oldDependencies, bool matchLVBitFile);

@@ -456,7 +456,7 @@ namespace NationalInstruments.Compiler
         /// </summary>
         /// <param name="s">The string.</param>
         /// <returns>True if <paramref name="s"/> is a valid; false otherwise.</returns>
-        public static bool IsValidSymbolString(string s)
+        public static bool IsValidSymbolString(this string s)
         {
             // The anchors and + require the whole string to match with at least one character.
             // "A_1" passes; "", "A-1" and "A 1" fail. Regex.IsMatch throws ArgumentNullException

@@ -72,6 +72,40 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// The identifiers the name shares at its beginning with another name (the part <see cref="TrimCommonBeginningSegment"/>
+        /// takes away).
+        /// </summary>
+        public QualifiedName GetCommonBeginningSegment(QualifiedName other)
+        {
+            var common = 0;
+            var otherIdentifiers = other?._identifiers ?? new string[0];
+            while (common < _identifiers.Length && common < otherIdentifiers.Length && _identifiers[common] == otherIdentifiers[common])
+            {
+                ++common;
+            }
+            return RemoveIdentifiers(common, _identifiers.Length - common);
+        }
+
+        /// <summary>
+        /// Whether another name has the same identifiers, compared as <paramref name="comparison"/> says.
+        /// </summary>
+        public bool TestEquality(QualifiedName other, StringComparison comparison)
+        {
+            if (other == null || other._identifiers.Length != _identifiers.Length)
+            {
+                return false;
+            }
+            for (var i = 0; i < _identifiers.Length; ++i)
+            {
+                if (!string.Equals(_identifiers[i], other._identifiers[i], comparison))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
         /// The name relative to a basis (e.g. an envoy's absolute name relative to its target's): the name without the
         /// identifiers it shares at its beginning with the basis.
         /// </summary>

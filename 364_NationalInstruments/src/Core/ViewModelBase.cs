@@ -66,5 +66,25 @@ namespace NationalInstruments.Core
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>
+        /// Sets a property's field and raises PropertyChanged for it when the value differs (the view models of 313, 338
+        /// and 341 set their properties so).
+        /// </summary>
+        /// <typeparam name="T">The type of the property.</typeparam>
+        /// <param name="field">The field of the property.</param>
+        /// <param name="value">The new value.</param>
+        /// <param name="propertyName">The name of the property.</param>
+        /// <returns>Whether the value changed.</returns>
+        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
+            {
+                return false;
+            }
+            field = value;
+            NotifyPropertyChanged(propertyName);
+            return true;
+        }
     }
 }

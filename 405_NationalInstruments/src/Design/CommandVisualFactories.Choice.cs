@@ -14,6 +14,11 @@ namespace NationalInstruments.Design
     /// </summary>
     public class StaticTextFactory : VisualFactory
     {
+        private static readonly Lazy<StaticTextFactory> _forConfigurationPane = new Lazy<StaticTextFactory>(() => new StaticTextFactory { CreateLabel = true });
+
+        /// <summary>Gets the shared factory of static texts in the configuration pane (labelled, the text its parameter's).</summary>
+        public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPane.Value;
+
         /// <summary>Gets or sets the text shown, or null for the command's.</summary>
         public string Text { get; set; }
 

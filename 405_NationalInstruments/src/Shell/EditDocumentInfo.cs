@@ -96,5 +96,23 @@ namespace NationalInstruments.Shell
         /// <param name="envoy">The envoy.</param>
         /// <returns>The document, or null when the envoy's host has no document manager.</returns>
         public static Document EditDocument(this Envoy envoy) => envoy.Edit(EditDocumentInfo.UserRequested);
+
+        /// <summary>Opens an envoy in the document manager of its host (see <see cref="Edit"/>).</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="info">How.</param>
+        /// <returns>The task of the document, or of null when the envoy's host has no document manager.</returns>
+        public static System.Threading.Tasks.Task<Document> EditAsync(this Envoy envoy, EditDocumentInfo info)
+        {
+            return System.Threading.Tasks.Task.FromResult(envoy.Edit(info));
+        }
+
+        /// <summary>Opens an envoy for editing when it can be (see <see cref="Edit"/>).</summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="info">How; by default a plain edit.</param>
+        /// <returns>The task of the envoy opened, or of null when it did not open.</returns>
+        public static System.Threading.Tasks.Task<Envoy> TryEditAsync(this Envoy envoy, EditDocumentInfo info = null)
+        {
+            return System.Threading.Tasks.Task.FromResult(envoy?.Edit(info) != null ? envoy : null);
+        }
     }
 }

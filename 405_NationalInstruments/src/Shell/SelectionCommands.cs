@@ -25,6 +25,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>The command is hidden while several items are selected.</summary>
         HideCommand,
+
+        /// <summary>The command acts on the first of the selected items only.</summary>
+        FirstElementOnly,
     }
 
     /// <summary>The document commands of the application, found by their unique ids.</summary>

@@ -4,7 +4,7 @@ namespace NationalInstruments.SourceModel
     /// A terminal of a border node: it faces either the diagram that holds the structure or one of the structure's
     /// nested diagrams (its <see cref="AssociatedDiagram"/>).
     /// </summary>
-    public class BorderNodeTerminal : WireableTerminal
+    public partial class BorderNodeTerminal : WireableTerminal
     {
         private Diagram _associatedDiagram;
 
@@ -31,6 +31,6 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
-        public override Diagram Diagram => _associatedDiagram ?? base.Diagram;
+        public override Diagram Diagram => _associatedDiagram ?? (IsInner ? BorderNode?.Structure?.PrimaryNestedDiagram : null) ?? base.Diagram;
     }
 }

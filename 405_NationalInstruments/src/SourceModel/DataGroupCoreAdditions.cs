@@ -79,7 +79,7 @@ namespace NationalInstruments.SourceModel.Persistence
     /// <summary>
     /// Writes data values as text (the Data group's part of it: simple values).
     /// </summary>
-    public static partial class DataValueSerializer
+    public partial class DataValueSerializer
     {
         /// <summary>
         /// Stands for a value that is not set (null is a value of its own): the value a data item, a literal or a stored

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace NationalInstruments.SourceModel
 {
-    // Written new (no part declares them; 309's instance data entries and 259's component configuration enlist the
+    // Written new (no part declares them; 309's instance data entries, 259's component configuration and 341's content path cache enlist the
     // changes of their dictionaries): the change of one entry of an element's dictionary, undone and redone through the
     // dictionary the element holds at that time.
 
@@ -28,7 +28,13 @@ namespace NationalInstruments.SourceModel
         RemoveItem = Remove,
 
         /// <summary>An entry's value was replaced.</summary>
-        ModifyItem = Replace
+        ModifyItem = Replace,
+
+        /// <summary>An entry was added (341's name).</summary>
+        ItemAdded = Add,
+
+        /// <summary>An entry was removed (341's name).</summary>
+        ItemRemoved = Remove
     }
 
     /// <summary>

@@ -57,20 +57,21 @@ namespace NationalInstruments.SourceModel
             AddElement(info, true);
         }
 
-        // The elements an added element brings along (IMergeSource.GetItemsToAddToBuilder) are written after it, once each.
+        // The elements that an added element or one of its descendants brings along (IMergeSource.GetItemsToAddToBuilder)
+        // are written after it, unless they or an ancestor of theirs are in the script already.
         private void AddElement(MergeElementInfo info, bool isPrimary)
         {
-            if (!isPrimary && _elements.Any(added => added.Element == info.Element))
+            if (!isPrimary && _elements.Any(added => info.Element.GetSelfAndAncestors().Contains(added.Element)))
             {
                 return;
             }
             _elements.Add(info);
-            info.Element.AddFusedParameters(this);
-            foreach (var descendant in info.Element.GetDescendantsBreadthFirst())
+            var elements = new[] { info.Element }.Concat(info.Element.GetDescendantsBreadthFirst()).ToList();
+            foreach (var element in elements)
             {
-                descendant.AddFusedParameters(this);
+                element.AddFusedParameters(this);
             }
-            foreach (var item in info.Element.GetItemsToAddToBuilder(isPrimary).ToList())
+            foreach (var item in elements.SelectMany(element => element.GetItemsToAddToBuilder(isPrimary)).ToList())
             {
                 AddElement(item, false);
             }

@@ -14,6 +14,16 @@ namespace NationalInstruments.SourceModel
         {
         }
 
+        /// <summary>Initializes a new instance of the <see cref="NodeTerminal"/> class, its hotspot at the node's top
+        /// left corner until the node lays its terminals out (the VI model's nodes make most of theirs so).</summary>
+        /// <param name="direction">Whether data flows in or out.</param>
+        /// <param name="dataType">The data type.</param>
+        /// <param name="terminalIdentifier">The identifier among the node's terminals.</param>
+        public NodeTerminal(Direction direction, ValriTor dataType, string terminalIdentifier)
+            : this(direction, dataType, terminalIdentifier, default(SMPoint))
+        {
+        }
+
         /// <summary>Initializes a new instance of the <see cref="NodeTerminal"/> class.</summary>
         /// <param name="direction">Whether data flows in or out.</param>
         /// <param name="dataType">The data type.</param>

@@ -13,8 +13,19 @@ namespace NationalInstruments.SourceModel
         /// <param name="path">The resource's path in that assembly.</param>
         public ResourceUri(Type assemblyType, string path)
         {
+            AssemblyType = assemblyType;
             Uri = new Uri("/" + assemblyType.Assembly.GetName().Name + ";component/" + path.TrimStart('/'), UriKind.Relative);
         }
+
+        private ResourceUri()
+        {
+        }
+
+        /// <summary>Gets the address of no resource (a view model without a foreground or background image gives it).</summary>
+        public static ResourceUri Empty { get; } = new ResourceUri();
+
+        /// <summary>Gets a type of the assembly that holds the resource, or null for <see cref="Empty"/>.</summary>
+        public Type AssemblyType { get; }
 
         /// <summary>Gets the pack address of the resource.</summary>
         public Uri Uri { get; }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Core;
 
 // Written new: the diagrams a structure holds, as the comparison's diagram and structure wrappers walk them, and the
 // one a new structure starts with (341's, 351's and 381's structures say which).
@@ -9,6 +10,12 @@ namespace NationalInstruments.SourceModel
     {
         /// <summary>Gets the nested diagrams of the structure.</summary>
         public IEnumerable<NestedDiagram> NestedDiagrams => Components.OfType<NestedDiagram>();
+
+        /// <summary>Gets the nested diagram that inner terminals face when none is named; by default the first.</summary>
+        public virtual NestedDiagram PrimaryNestedDiagram => NestedDiagrams.FirstOrDefault();
+
+        /// <summary>Gets the thickness of the structure's border outside its nested diagrams.</summary>
+        public virtual SMThickness OuterBorderThickness => new SMThickness(5);
 
         /// <summary>Gets the nested diagrams shown; by default all of them.</summary>
         public virtual IEnumerable<NestedDiagram> VisibleNestedDiagrams => NestedDiagrams;

@@ -104,6 +104,18 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the target scope of an element: an envoy's own or its nearest owning one (as for an envoy), else the target
+        /// scope the element stands in.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>The service, or null.</returns>
+        public static ITargetScopeService GetSelfOwningTargetScope(this Element element)
+        {
+            var envoy = element as Envoy;
+            return envoy != null ? envoy.GetSelfOwningTargetScope() : element.GetOwningTargetScope();
+        }
+
+        /// <summary>
         /// Gets the target scope an element stands in: that of its nearest owning envoy that is a target (for an element
         /// of a definition, that of the definition's envoy).
         /// </summary>
@@ -159,6 +171,16 @@ namespace NationalInstruments.SourceModel
         public static ITargetScopeService GetOwningTrueTargetScope(this Envoy envoy)
         {
             return envoy.GetOwningTargetScope();
+        }
+
+        /// <summary>
+        /// Gets the target scopes directly below an envoy: those of its child envoys that are targets.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The scopes.</returns>
+        public static IEnumerable<ITargetScopeService> GetChildTargetScopes(this Envoy envoy)
+        {
+            return envoy.Envoys.Select(GetTargetScopeService).Where(scope => scope != null);
         }
 
         /// <summary>

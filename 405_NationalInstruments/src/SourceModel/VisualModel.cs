@@ -117,14 +117,14 @@ namespace NationalInstruments.SourceModel
         public static readonly PropertySymbol BottomGuidelineSymbol = ExposePropertySymbol<VisualModel>("BottomGuideline", string.Empty);
 
         /// <summary>Gets or sets the left position.</summary>
-        public float Left
+        public virtual float Left
         {
             get => ImmediateValueOrDefault<float>(LeftSymbol);
             set => SetOrReplaceImmediateValue(LeftSymbol, value);
         }
 
         /// <summary>Gets or sets the top position.</summary>
-        public float Top
+        public virtual float Top
         {
             get => ImmediateValueOrDefault<float>(TopSymbol);
             set => SetOrReplaceImmediateValue(TopSymbol, value);
@@ -235,7 +235,7 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>Gets or sets whether the element is shown.</summary>
-        public bool Visible
+        public virtual bool Visible
         {
             get => ImmediateValueOrDefault<bool>(VisibleSymbol);
             set => SetOrReplaceImmediateValue(VisibleSymbol, value);

@@ -54,8 +54,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 return false; // no need if the project doesnt have a component definition
             }
 
-            XName environmentHierarchyName = XName.Get("EnvoyManagerFile", PlatformFrameworkSchema.ModelNamespace);
-            XName environmentName = XName.Get("EmbeddedDefinitionReference", PlatformFrameworkSchema.ModelNamespace);
+            XName environmentHierarchyName = XName.Get("EnvoyManagerFile", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
+            XName environmentName = XName.Get("EmbeddedDefinitionReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
 
             XElement componentEnvoyManagerFilePropertiesElement = rootElement.Descendants(environmentHierarchyName).FirstOrDefault();
             if (componentEnvoyManagerFilePropertiesElement != null)

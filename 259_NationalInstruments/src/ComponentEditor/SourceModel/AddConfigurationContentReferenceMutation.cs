@@ -56,7 +56,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             XElement definitionElementParent = componentDefinitionElement?.Parent;
             if (definitionElementParent != null)
             {
-                XName environmentHierarchyName = XName.Get("EnvoyManagerFile", PlatformFrameworkSchema.ModelNamespace);
+                XName environmentHierarchyName = XName.Get("EnvoyManagerFile", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
                 XElement environmentHierarchyElement = definitionElementParent.Descendants(environmentHierarchyName).FirstOrDefault();
                 // The file is marked modified as soon as an EnvoyManagerFile is found, even if
                 // there are no configurations to reference.
@@ -67,8 +67,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                     modified = true;
 
                     XName configurationName = XName.Get("ComponentConfiguration", GComponentSchema.ModelNamespace);
-                    XName scopingEnvoyName = XName.Get("NameScopingEnvoy", PlatformFrameworkSchema.ModelNamespace);
-                    XName contentReferenceName = XName.Get("ContentReference", PlatformFrameworkSchema.ModelNamespace);
+                    XName scopingEnvoyName = XName.Get("NameScopingEnvoy", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
+                    XName contentReferenceName = XName.Get("ContentReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
                     // A new random name is generated on every run, so upgrading the same file
                     // twice produces different names.
                     var nameIdentifier = Guid.NewGuid().ToString();

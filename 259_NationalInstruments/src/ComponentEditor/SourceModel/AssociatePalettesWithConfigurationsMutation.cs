@@ -54,7 +54,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             }
 
             bool modified = false;
-            XName sourceFileReferenceName = XName.Get("SourceFileReference", PlatformFrameworkSchema.ModelNamespace);
+            XName sourceFileReferenceName = XName.Get("SourceFileReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
             // Collects the ids of every palette source-file reference anywhere in the file.
             var paletteFileReferenceIdentifiers = rootElement.Descendants(sourceFileReferenceName)
                 .Where(e => e.Attribute("OverridingModelDefinitionType") != null && e.Attribute("OverridingModelDefinitionType").Value == "NationalInstruments.SourceModel.PaletteDocument")

@@ -38,7 +38,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             addedNamespaces = null;
 
             XName componentDefinitionName = XName.Get("ComponentDefinition", GComponentSchema.ModelNamespace);
-            XName iconName = XName.Get("Icon", PlatformFrameworkSchema.ModelNamespace);
+            XName iconName = XName.Get("Icon", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
 
             // New ids start one past the highest content id already in the file, so added elements
             // never collide with existing ids. For example, with a maximum of 17, the first icon
@@ -56,7 +56,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                     // IconPanel and IconTemplate gets a distinct id in sequence.
                     iconElement.SetAttributeValue("Id", childId++);
                     iconElement.SetAttributeValue("ListViewIconCrop", "0 0 40 40");
-                    var iconPanelName = XName.Get("IconPanel", PlatformFrameworkSchema.ModelNamespace);
+                    var iconPanelName = XName.Get("IconPanel", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
                     var iconPanelElement = new XElement(iconPanelName);
                     iconPanelElement.SetAttributeValue("Id", childId++);
                     iconPanelElement.SetAttributeValue("Height", "[float]40");
@@ -66,7 +66,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                     iconPanelElement.SetAttributeValue("MinHeight", "[float]0");
                     iconPanelElement.SetAttributeValue("MinWidth", "[float]0");
                     iconPanelElement.SetAttributeValue("PanelSizeMode", "Resize");
-                    var iconTemplateName = XName.Get("IconTemplate", PlatformFrameworkSchema.ModelNamespace);
+                    var iconTemplateName = XName.Get("IconTemplate", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
                     var iconTemplateElement = new XElement(iconTemplateName);
                     iconTemplateElement.SetAttributeValue("Id", childId++);
                     iconTemplateElement.SetAttributeValue("Height", "[float]40");
@@ -94,7 +94,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             addedNamespaces = null;
 
             XName componentDefinitionName = XName.Get("ComponentDefinition", GComponentSchema.ModelNamespace);
-            XName iconName = XName.Get("Icon", PlatformFrameworkSchema.ModelNamespace);
+            XName iconName = XName.Get("Icon", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
 
             foreach (XElement componentDefinitionElement in rootElement.Descendants(componentDefinitionName))
             {

@@ -1,3 +1,4 @@
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System.Collections.Generic;
 using NationalInstruments.MocCommon.Components.Compiler;

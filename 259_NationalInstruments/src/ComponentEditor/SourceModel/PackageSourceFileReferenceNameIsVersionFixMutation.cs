@@ -52,7 +52,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             }
 
             var modified = false;
-            XName sourceFileReferenceName = XName.Get("SourceFileReference", PlatformFrameworkSchema.ModelNamespace);
+            XName sourceFileReferenceName = XName.Get("SourceFileReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
             var packageReferencesDefinition = XName.Get("PackageReferencesDefinition", GComponentSchema.ModelNamespace);
 
             var packageDefinitionElement = rootElement.Descendants(packageReferencesDefinition).FirstOrDefault();

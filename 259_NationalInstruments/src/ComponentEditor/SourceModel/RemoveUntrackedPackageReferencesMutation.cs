@@ -67,7 +67,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             
             bool modified = false;
 
-            var embeddedDefinitionReferenceName = XName.Get("EmbeddedDefinitionReference", PlatformFrameworkSchema.ModelNamespace);
+            var embeddedDefinitionReferenceName = XName.Get("EmbeddedDefinitionReference", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName);
             var buildSpecificationName = XName.Get("BuildSpecificationDefinition", GComponentSchema.ModelNamespace);
             var componentConfigurationReferenceName = XName.Get("ComponentConfigurationReference", GComponentSchema.ModelNamespace);
             foreach (var buildSpecification in rootElement.Descendants(buildSpecificationName))

@@ -7,7 +7,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.ExternalCode.Design;
 using NationalInstruments.ExternalCode.SourceModel;
-using NationalInstruments.ExternalCode.DotNetInterface.PlatformHosting;
 
 namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 {

@@ -15,7 +15,6 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.SystemDesigner.ProjectExecution;
 
 namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 {

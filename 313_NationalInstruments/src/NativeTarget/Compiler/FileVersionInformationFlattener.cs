@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using NationalInstruments.Dfir.Component;
 using NationalInstruments.MocCommon.Components;
-using NationalInstruments.MocCommon.Components.Editing;
 using NationalInstruments.Restricted;
 
 namespace NationalInstruments.NativeTarget.Compiler

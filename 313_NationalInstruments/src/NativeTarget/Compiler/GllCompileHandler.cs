@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.CompilerCore.Source.Utilities;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -11,12 +10,10 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Component;
 using NationalInstruments.MocCommon.Components;
 using NationalInstruments.MocCommon.Components.Compiler;
-using NationalInstruments.MocCommon.BuildProcess;
 using NationalInstruments.MocCommon.Licensing;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Core.Internal;
-using NationalInstruments.MocCommon.Components.Serialization;
+using MessageDescriptor = NationalInstruments.SourceModel.MessageDescriptor;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

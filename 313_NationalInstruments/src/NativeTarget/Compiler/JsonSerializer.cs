@@ -18,6 +18,7 @@ using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

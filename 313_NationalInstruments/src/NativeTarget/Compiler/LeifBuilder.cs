@@ -12,11 +12,11 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Components.Compiler;
-using NationalInstruments.NativeTarget.Build;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.Restricted.FeatureToggles;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

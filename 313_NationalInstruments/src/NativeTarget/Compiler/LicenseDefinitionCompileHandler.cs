@@ -5,7 +5,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.MocCommon.Components.Compiler;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.NativeTarget.Build;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

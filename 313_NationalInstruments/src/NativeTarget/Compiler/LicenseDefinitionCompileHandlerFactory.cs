@@ -1,7 +1,6 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.NativeTarget.Build;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

@@ -5,7 +5,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using System.Linq;
-using NationalInstruments.NativeTarget.Build;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

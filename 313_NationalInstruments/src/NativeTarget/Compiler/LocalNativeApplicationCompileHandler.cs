@@ -135,7 +135,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// <summary>
         /// Returns the error message that should be displayed if the build fails because the license is missing.
         /// </summary>
-        protected override NationalInstruments.CommonModel.MessageDescriptor BuildNotAllowedErrorDescriptor { get; } = CommonED.MissingAppBuilderLicense;
+        protected override NationalInstruments.SourceModel.MessageDescriptor BuildNotAllowedErrorDescriptor { get; } = CommonED.MissingAppBuilderLicense;
 
         /// <summary>
         /// Creates the leif configuration to configure the structure of the PE.

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using NationalInstruments.CLanguage;
-using NationalInstruments.CodeGeneration;
-using NationalInstruments.ControlModel;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.Messaging;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
@@ -162,7 +158,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // base compile never runs.
             if (!IsAllowedToBuild)
             {
-                var message = new DfirMessage(NationalInstruments.CommonModel.MessageSeverity.Error, LicenseErrorCategory,
+                var message = new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Error, LicenseErrorCategory,
                     BuildNotAllowedErrorDescriptor);
                 DfirMessageHelper.SetDfirMessage(targetDfir, message);
 
@@ -183,7 +179,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// <summary>
         /// Returns the error message that should be displayed if the build fails because the license is missing.
         /// </summary>
-        protected abstract CommonModel.MessageDescriptor BuildNotAllowedErrorDescriptor { get; }
+        protected abstract NationalInstruments.SourceModel.MessageDescriptor BuildNotAllowedErrorDescriptor { get; }
 
         /// <summary>
         /// CanHandleThis function.
@@ -199,7 +195,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// <summary>
         /// Gets the compiler specific error message if the number of top-level view members is too large.
         /// </summary>
-        protected override CommonModel.MessageDescriptor GetComponentHasTooManyMembersErrorMessageDescriptor()
+        protected override NationalInstruments.SourceModel.MessageDescriptor GetComponentHasTooManyMembersErrorMessageDescriptor()
         {
             // This gives the application-specific message when the view has too many top-level
             // members.
@@ -214,7 +210,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             // This builds the same error that CompileCoreAsync raises when the license is missing,
             // with the same category.
-            var errorMessage = new DfirMessage(NationalInstruments.CommonModel.MessageSeverity.Error, LicenseErrorCategory, ComponentModelOfComputationUserMessage.MissingAppBuilderLicense);
+            var errorMessage = new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Error, LicenseErrorCategory, ComponentModelOfComputationUserMessage.MissingAppBuilderLicense);
             return errorMessage;
         }
     }

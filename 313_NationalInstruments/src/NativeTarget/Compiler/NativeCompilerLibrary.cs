@@ -11,12 +11,10 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.NativeTarget;
 using NationalInstruments.Dfir;
 using NationalInstruments.Shell;
-using NationalInstruments.Deployment;
 using NationalInstruments.DataTypes;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataManagement.SourceModel;
-using NationalInstruments.MocCommon.Util;
 using Newtonsoft.Json;
 
 namespace NationalInstruments.NativeTarget.Compiler

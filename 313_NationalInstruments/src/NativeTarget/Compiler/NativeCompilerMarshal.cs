@@ -2,6 +2,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.NativeTarget.Serialization;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.NativeTarget.Compiler;
 

@@ -11,6 +11,8 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Components.Compiler;
 using NationalInstruments.NativeTarget.Resources;
 using NationalInstruments.Restricted.FeatureToggles;
+using NationalInstruments.Compiler;
+using MessageDescriptor = NationalInstruments.SourceModel.MessageDescriptor;
 
 namespace NationalInstruments.NativeTarget.Compiler;
 

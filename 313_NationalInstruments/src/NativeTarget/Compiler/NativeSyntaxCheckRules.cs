@@ -1,6 +1,5 @@
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.TargetedTypes;
 using System.Linq;
 
 namespace NationalInstruments.NativeTarget.Compiler

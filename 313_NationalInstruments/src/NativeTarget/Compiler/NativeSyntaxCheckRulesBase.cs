@@ -6,7 +6,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Utilities;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;

@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Compiler.SemanticAnalysis;
+using MessageDescriptor = NationalInstruments.SourceModel.MessageDescriptor;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {

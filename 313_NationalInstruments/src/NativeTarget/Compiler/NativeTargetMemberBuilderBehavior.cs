@@ -96,7 +96,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             return new CompileMetadata(metadataBuilder);
         }
 
-        private static void AddTerminalDescriptionMetadata(Dictionary<string, object> metadataBuilder, SourceModel.Definition definition)
+        private static void AddTerminalDescriptionMetadata(Dictionary<string, object> metadataBuilder, NationalInstruments.SourceModel.Definition definition)
         {
             if (definition is FunctionDefinition fd)
             {
@@ -119,7 +119,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         }
         
         private static async Task AddContextHelpImageAsync(
-            Dictionary<string, object> metadataBuilder, SourceModel.Definition definition)
+            Dictionary<string, object> metadataBuilder, NationalInstruments.SourceModel.Definition definition)
         {
             // Only diagram methods have a connector pane to render. Any other definition adds no
             // image.

@@ -10,6 +10,7 @@ using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.TypeDefinitions.Compiler;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 using Dfir = NationalInstruments.Dfir;
 using ValriTor = NationalInstruments.DataTypes.ValriTor;
@@ -83,9 +84,9 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// </summary>
         /// <param name="runtimeType">Type to check.</param>
         /// <returns><see langword="true"/> if the compile handler can compile the build spec, <see langword="false"/> if not.</returns>
-        public override bool CanHandleThis(Dfir.DfirRootRuntimeType runtimeType)
+        public override bool CanHandleThis(NationalInstruments.Dfir.DfirRootRuntimeType runtimeType)
         {
-            return runtimeType == Dfir.DfirRootRuntimeType.TypeType;
+            return runtimeType == NationalInstruments.Dfir.DfirRootRuntimeType.TypeType;
         }
 
         /// <summary>
@@ -106,7 +107,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// <param name="targetDfir">The target DFIR.</param>
         /// <param name="previousSignature">The previous version of the compile signature.</param>
         /// <returns>The new <see cref="CompileSignature"/>.</returns>
-        public override CompileSignature PredictCompileSignatureCore(Dfir.DfirRoot targetDfir, CompileSignature previousSignature)
+        public override CompileSignature PredictCompileSignatureCore(NationalInstruments.Dfir.DfirRoot targetDfir, CompileSignature previousSignature)
         {
             // Get the class runtime name mapping from previous compile signature.
             var previousSignatureWithClassRuntimeNameMapping = previousSignature as ISignatureWithClassRuntimeNameMapping;
@@ -131,7 +132,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// <returns>A compile cache entry and compile signature.</returns>
         public override async Task<Tuple<CompileCacheEntry, CompileSignature>> CompileCoreAsync(
             CompileSpecification compileSpecification,
-            Dfir.DfirRoot targetDfir,
+            NationalInstruments.Dfir.DfirRoot targetDfir,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
             CompileThreadState compileThreadState)
@@ -277,7 +278,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         }
 
         private async Task<IEnumerable<DfirDependencyEntry>> GetSignatureDependenciesAsync(
-            Dfir.DfirRoot targetDfir,
+            NationalInstruments.Dfir.DfirRoot targetDfir,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
             CompileThreadState compileThreadState)
@@ -285,9 +286,9 @@ namespace NationalInstruments.NativeTarget.Compiler
             var signatureDependencies = new List<DfirDependencyEntry>();
             // Only these four dependency kinds get a signature entry. Other kinds are covered
             // solely by EvaluateStatusOfDependencies.
-            foreach (Dfir.DfirDependency graphDependency in targetDfir.Dependencies)
+            foreach (NationalInstruments.Dfir.DfirDependency graphDependency in targetDfir.Dependencies)
             {
-                Dfir.CompileInvalidationDfirDependency compileInvalidationDependency = null;
+                NationalInstruments.Dfir.CompileInvalidationDfirDependency compileInvalidationDependency = null;
 
                 // MethodCallSignatureDependency is tested before SignatureDependency. If it
                 // derives from SignatureDependency, reversing the order would send it to the wrong
@@ -320,19 +321,19 @@ namespace NationalInstruments.NativeTarget.Compiler
             return targetDfir.EvaluateStatusOfDependencies().Concat(signatureDependencies);
         }
 
-        private async Task<Dfir.CompileInvalidationDfirDependency> GetMemberFunctionCompileSignatureDependencyAsync(CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, Dfir.DfirDependency dependency)
+        private async Task<NationalInstruments.Dfir.CompileInvalidationDfirDependency> GetMemberFunctionCompileSignatureDependencyAsync(CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, NationalInstruments.Dfir.DfirDependency dependency)
         {
             var dependeeSignature = await Compiler.GetCompileSignatureAsync(dependency.DependeeName, cancellationToken, progressToken, compileThreadState);
             return new MemberFunctionCompileSignatureDependency(dependency.DependeeName, dependeeSignature);
         }
 
-        private async Task<Dfir.CompileInvalidationDfirDependency> GetPropertyAccessorCompileSignatureDependencyAsync(CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, Dfir.DfirDependency dependency)
+        private async Task<NationalInstruments.Dfir.CompileInvalidationDfirDependency> GetPropertyAccessorCompileSignatureDependencyAsync(CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, NationalInstruments.Dfir.DfirDependency dependency)
         {
             var dependeeSignature = await Compiler.GetCompileSignatureAsync(dependency.DependeeName, cancellationToken, progressToken, compileThreadState);
             return new PropertyAccessorCompileSignatureDependency(dependency.DependeeName, dependeeSignature);
         }
 
-        private async Task<Dfir.CompileInvalidationDfirDependency> GetCompileSignatureDependencyAsync(Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, Dfir.DfirDependency dependency)
+        private async Task<NationalInstruments.Dfir.CompileInvalidationDfirDependency> GetCompileSignatureDependencyAsync(NationalInstruments.Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, NationalInstruments.Dfir.DfirDependency dependency)
         {
             CompileSpecification dependeeCompileSpecification = Dfir.DfirDependencyNameStagingUtilities.ConvertToCompileSpecificationDuringMigration(dependency.DependeeName);
 
@@ -363,13 +364,13 @@ namespace NationalInstruments.NativeTarget.Compiler
             return new Dfir.CompileSignatureDependency(dependency.DependeeName, compileSignature);
         }
 
-        private async Task<Dfir.CompileInvalidationDfirDependency> GetMethodCallCompileSignatureDependencyAsync(CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, Dfir.DfirDependency dependency)
+        private async Task<NationalInstruments.Dfir.CompileInvalidationDfirDependency> GetMethodCallCompileSignatureDependencyAsync(CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, NationalInstruments.Dfir.DfirDependency dependency)
         {
             var dependeeCompileSignature = await Compiler.GetCompileSignatureAsync(dependency.DependeeName, cancellationToken, progressToken, compileThreadState);
             return new Dfir.MethodCallCompileSignatureDependency(dependency.DependeeName, dependeeCompileSignature);
         }
 
-        private async Task<IEnumerable<ClassFriendSerializationInformation>> GetClassFriendSerializationInformationAsync(Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
+        private async Task<IEnumerable<ClassFriendSerializationInformation>> GetClassFriendSerializationInformationAsync(NationalInstruments.Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
         {
             var friendSerializationInformation = new List<ClassFriendSerializationInformation>();
             foreach (var friendDependency in targetDfir.Dependencies.OfType<Dfir.ClassFriendDependency>())
@@ -388,7 +389,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             return friendSerializationInformation;
         }
 
-        private static Dictionary<string, TypeMemberFunctionPropertiesForSerialization> GetFunctionPropertiesToSerialize(Dfir.DfirRoot typeTargetDfir)
+        private static Dictionary<string, TypeMemberFunctionPropertiesForSerialization> GetFunctionPropertiesToSerialize(NationalInstruments.Dfir.DfirRoot typeTargetDfir)
         {
             var functionNameToType = Dfir.TypeDefinitionHelper.GetTypeDefinitionFunctions(typeTargetDfir);
 
@@ -421,7 +422,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             return membersToSerialize;
         }
 
-        private static bool IsOutOfDateNonClassGTypeSignatureDependency(CompileSignature compileSignature, Dfir.DfirDependency dependency)
+        private static bool IsOutOfDateNonClassGTypeSignatureDependency(CompileSignature compileSignature, NationalInstruments.Dfir.DfirDependency dependency)
         {
             // The check is false when the signature is null or when either side is not a typedef.
             // Class signatures are therefore never treated as out of date here.
@@ -431,14 +432,14 @@ namespace NationalInstruments.NativeTarget.Compiler
                 && !Dfir.CompareTypeSignatures.Compare(compileSignature.SignatureType, dependency.Signature);
         }
 
-        private NativeTypeCompileSignature GenerateCompileSignature(Dfir.DfirRoot targetDfir, ClassRuntimeNameMapping precomputedMapping)
+        private NativeTypeCompileSignature GenerateCompileSignature(NationalInstruments.Dfir.DfirRoot targetDfir, ClassRuntimeNameMapping precomputedMapping)
         {
             var nameMapping = NativeTypeCompileSignature.FillClassRuntimeNameMapping(targetDfir, precomputedMapping);
             var signatureType = Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(targetDfir);
             return new NativeTypeCompileSignature(signatureType, targetDfir.Name, GetDynamicApiInformation(targetDfir), nameMapping);
         }
 
-        private static DynamicApiInformation GetDynamicApiInformation(Dfir.DfirRoot targetDfir)
+        private static DynamicApiInformation GetDynamicApiInformation(NationalInstruments.Dfir.DfirRoot targetDfir)
         {
             var typeDfirRuntimeType = Dfir.TypeDefinitionHelper.GetTypeDefinitionDfirRootType(targetDfir);
 
@@ -461,7 +462,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             return DynamicApiInformation.None;
         }
 
-        private static CompileSpecification CreateClassMemberDynamicApiCompileSpecification(Dfir.DfirRoot classDfir, ValriTor member)
+        private static CompileSpecification CreateClassMemberDynamicApiCompileSpecification(NationalInstruments.Dfir.DfirRoot classDfir, ValriTor member)
         {
             var parentBuildSpec = classDfir.CompileSpecification.BuildSpec;
 
@@ -471,7 +472,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             return new CompileSpecification(dynamicApiName, memberBuildSpec);
         }
 
-        private static IEnumerable<CompileSpecification> CreateNonPrivateMembersIdentity(Dfir.DfirRoot targetDfir, ValriTor typeDefinition)
+        private static IEnumerable<CompileSpecification> CreateNonPrivateMembersIdentity(NationalInstruments.Dfir.DfirRoot targetDfir, ValriTor typeDefinition)
         {
             // This is lazy as well. Names and build specs are created again on every enumeration.
             var memberNames = typeDefinition.GetFunctionNames()
@@ -486,12 +487,12 @@ namespace NationalInstruments.NativeTarget.Compiler
             return memberIds;
         }
 
-        private static CompilableDefinitionName CreateClassMemberName(Dfir.DfirRoot classDfir, ValriTor member)
+        private static CompilableDefinitionName CreateClassMemberName(NationalInstruments.Dfir.DfirRoot classDfir, ValriTor member)
         {
             return new CompilableDefinitionName(classDfir.Name.SourceName.Add(member.GetName()), classDfir.Name.OwningComponentRuntimeName);
         }
 
-        private IEnumerable<CompileSpecification> GetRuntimeDependencies(Dfir.DfirRoot targetDfir)
+        private IEnumerable<CompileSpecification> GetRuntimeDependencies(NationalInstruments.Dfir.DfirRoot targetDfir)
         {
             // One compile specification is produced per dependency of any kind, with duplicates
             // included.

@@ -32,7 +32,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// <summary>
         /// Fills the ClassRuntimeNameMapping class for the given type
         /// </summary>
-        internal static ClassRuntimeNameMapping FillClassRuntimeNameMapping(Dfir.DfirRoot type,
+        internal static ClassRuntimeNameMapping FillClassRuntimeNameMapping(NationalInstruments.Dfir.DfirRoot type,
             ClassRuntimeNameMapping classRuntimeNameMapping)
         {
             // The aggregator starts from a new mapping built from the argument. That new mapping,

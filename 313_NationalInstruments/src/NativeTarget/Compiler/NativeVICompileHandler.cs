@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.Collections;
 using NationalInstruments.NativeTarget.Compiler.Resources;
 using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
@@ -13,15 +12,13 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon;
-using NationalInstruments.Serialization;
-using NationalInstruments.MocCommon.SourceModel.Framework;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.NativeTarget.Compiler.Transforms;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Serialization;
-using NationalInstruments.TextCode.Semantics.TextModel;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 // Suppress a warning related to officially obsolete types like Transform and PROCESS. We cannot remove them yet or the deserialization
 // of old files will fail. If you are bitten by the issue please create a new type and remove the attribute in derived classes.

@@ -2,12 +2,10 @@ using System.Collections.Immutable;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Shared.JavaScript;
 using NationalInstruments.Compiler;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.TextCode;
-using NationalInstruments.Dfir.Core;
 using NationalInstruments.Restricted.NativeTarget.EventTracing;
 
 namespace NationalInstruments.NativeTarget.Compiler

@@ -5,7 +5,7 @@ namespace NationalInstruments.NativeTarget.Compiler
     /// <summary>
     /// Uses the caller's inline setting to determine define-inline calls
     /// </summary>
-    public class VIDefineInlining : Dfir.Transforms.IDefineInlining
+    public class VIDefineInlining : NationalInstruments.Dfir.Transforms.IDefineInlining
     {
         /// <summary>
         /// Returns whether the call should be inlined into its caller

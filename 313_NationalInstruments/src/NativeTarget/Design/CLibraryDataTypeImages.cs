@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using NationalInstruments.Core;
-using NationalInstruments.DataViz;
-using NationalInstruments.DataViz.Design;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.NativeTarget.Design

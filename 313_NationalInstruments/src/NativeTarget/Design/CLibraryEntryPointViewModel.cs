@@ -6,6 +6,7 @@ using NationalInstruments.Design;
 using NationalInstruments.NativeTarget.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.NativeTarget.Design
 {

@@ -17,6 +17,7 @@ using NationalInstruments.NativeTarget.SourceModel;
 using NationalInstruments.NativeTarget.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
+using NationalInstruments.Composition;
 
 namespace NationalInstruments.NativeTarget.Design
 {

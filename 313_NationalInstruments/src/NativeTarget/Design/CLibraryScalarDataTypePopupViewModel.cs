@@ -19,6 +19,7 @@ using NationalInstruments.NativeTarget.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
+using NationalInstruments.Composition;
 
 namespace NationalInstruments.NativeTarget.Design
 {

@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.NativeTarget.Runtime;
-using NationalInstruments.NativeTarget.Runtime.NativeDataLibrary;
 
 namespace NationalInstruments.NativeTarget.Serialization
 {

@@ -1,6 +1,5 @@
 using System.Collections.Immutable;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DataTypes.NamingScheme;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.Restricted.NativeTarget.Compiler;
 using NationalInstruments.Core;

@@ -10,7 +10,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Dfir.Component;
 using NationalInstruments.MocCommon.Components.SourceModel;
-using NationalInstruments.NativeTarget.Compiler.BackEnd;
 using NationalInstruments.Compiler;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

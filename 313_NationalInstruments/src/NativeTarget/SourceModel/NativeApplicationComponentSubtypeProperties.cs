@@ -7,7 +7,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Serialization;
 
 namespace NationalInstruments.NativeTarget.SourceModel
 {

@@ -1,6 +1,5 @@
 using NationalInstruments.Dfir.Component;
 using NationalInstruments.MocCommon.Components.SourceModel;
-using NationalInstruments.NativeTarget.Compiler.BackEnd;
 using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.NativeTarget.SourceModel

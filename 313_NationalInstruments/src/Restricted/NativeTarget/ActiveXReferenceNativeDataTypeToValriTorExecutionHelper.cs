@@ -6,8 +6,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.NativeTarget;
 using NationalInstruments.NativeTarget.Runtime;
-using NationalInstruments.NativeTarget.Runtime.NativeDataLibrary;
-using NationalInstruments.Util;
 
 namespace NationalInstruments.Restricted.NativeTarget
 {

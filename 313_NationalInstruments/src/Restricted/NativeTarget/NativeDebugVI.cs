@@ -198,7 +198,7 @@ namespace NationalInstruments.Restricted.NativeTarget
             return contentElement;
         }
 
-        private void ClearSingleStepDebugFlagDiagramRecurse(Diagram modelDiagram)
+        private void ClearSingleStepDebugFlagDiagramRecurse(NationalInstruments.SourceModel.Diagram modelDiagram)
         {
             var sourceModelIdCollection = new SourceModelIdCollection(modelDiagram.CreateExtendedQualifiedName());
             this.DoClearSingleSteppingFlag(sourceModelIdCollection.ConvertToFlattenedString());

@@ -4,6 +4,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.Restricted.NativeTarget;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.Restricted.NativeTarget
 {

@@ -15,7 +15,7 @@ namespace NationalInstruments.MetaDiagram.Design
         {
             // Every configuration pane built for system content gets the header and documentation
             // section, whatever the content is.
-            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context);
+            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context, content);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace NationalInstruments.MetaDiagram.Design
    /// Utility class that encapsulates the common code shared between SystemElementModel,
    /// SystemElementModelSelection & SystemElementModelContext
    /// </summary>
-   public static class SystemDocumentCommandContentUtilities
+   public static class SystemDocumentCommands
    {
       /// <summary>
       /// Margin to make item header children that typically live directly in header group
@@ -45,7 +45,7 @@ namespace NationalInstruments.MetaDiagram.Design
       /// <summary>
       /// Main header group command.
       /// </summary>
-      public static readonly ICommandEx MainHeaderGroupCommand = new ShellRelayCommand
+      public static readonly ICommandEx MainHeaderGroup = new ShellRelayCommand
       {
          UniqueId = "NI.SystemDocumentCommands:MainHeaderGroupCommand",
          LabelTitle = string.Empty,
@@ -55,7 +55,7 @@ namespace NationalInstruments.MetaDiagram.Design
       /// <summary>
       /// An Icon label command bound to palette icon URI.
       /// </summary>
-      public static readonly ICommandEx IconCommand = new ShellSelectionRelayCommand(
+      public static readonly ICommandEx HeaderIcon = new ShellSelectionRelayCommand(
          null,
          HandleCanSetupPaletteIconCommand)
       {
@@ -68,7 +68,7 @@ namespace NationalInstruments.MetaDiagram.Design
       /// A placeholder that can be use as a label above the label. Template contains a text block that can be
       /// styled according to this placeholder's values but that text block has no content.
       /// </summary>
-      public static readonly ICommandEx TopLabelPlaceholderCommand = new ShellCommandInstance(ElementViewModel.TopLabelPlaceholderCommand)
+      public static readonly ICommandEx TopLabelPlaceholder = new ShellCommandInstance(ElementViewModel.TopLabelPlaceholderCommand)
          .SetWeight(0.5).SetLabelTitle(string.Empty);
 
       /// <summary>
@@ -81,7 +81,7 @@ namespace NationalInstruments.MetaDiagram.Design
       /// <summary>
       /// Label command.
       /// </summary>
-      public static readonly ICommandEx LabelCommand = new ShellSelectionRelayCommand(
+      public static readonly ICommandEx Label = new ShellSelectionRelayCommand(
          HandleExecuteLabelCommand,
          HandleCanExecuteLabelCommand)
       {
@@ -131,7 +131,7 @@ namespace NationalInstruments.MetaDiagram.Design
       /// <summary>
       /// Type command for generated names
       /// </summary>
-      public static readonly ICommandEx UserDisplayTypeCommand = new ShellSelectionRelayCommand(null,
+      public static readonly ICommandEx UserDisplayType = new ShellSelectionRelayCommand(null,
          HandleCanExecuteUserDisplayTypeCommand)
       {
          LabelTitle = SystemDiagramConstants.TypeLabel,
@@ -203,7 +203,7 @@ namespace NationalInstruments.MetaDiagram.Design
             // read-only display type, and the caption below is chosen to match.
             var labelCommand = showLabelOptions
                ? SubLabelCommand
-               : UserDisplayTypeCommand;
+               : UserDisplayType;
 
             var displayFactory = showLabelOptions
                ? (ICommandVisualFactory)new ChoiceComboBoxFactory()
@@ -214,14 +214,14 @@ namespace NationalInstruments.MetaDiagram.Design
 
             var bottomLabelDisplay = showLabelOptions
                ? LocalizedStrings.SystemDiagramCommands_SubLabelCommand
-               : UserDisplayTypeCommand.LabelTitle;
+               : UserDisplayType.LabelTitle;
 
             using (context.AddGroup(ConfigurationPaneCommands.HeaderGroupCommand,
                GridLayoutFactory.ForConfigurationPaneHeader))
             {
-               context.AddHeaderIconCommand(IconCommand);
+               context.AddHeaderIconCommand(HeaderIcon);
                context.Add(
-                  TopLabelPlaceholderCommand,
+                  TopLabelPlaceholder,
                   new StaticTextFactory
                   {
                      Text = LocalizedStrings.SystemDiagramConstants_LabelDisplayName,
@@ -231,7 +231,7 @@ namespace NationalInstruments.MetaDiagram.Design
                // Both the text box and combo box are added; their keyword rules decide which one
                // appears, since model definition types require the combo box and exclude the text
                // box.
-               context.Add(LabelCommand, new TextBoxFactory { CreateLabel = false });
+               context.Add(Label, new TextBoxFactory { CreateLabel = false });
                context.Add(LabelComboBoxCommand, new ChoiceComboBoxFactory { CreateLabel = false });
                context.Add(BottomLabelPlaceholderCommand,
                   new StaticTextFactory
@@ -248,22 +248,22 @@ namespace NationalInstruments.MetaDiagram.Design
             using (context.AddGroup(ConfigurationPaneCommands.HeaderGroupCommand,
                   GridLayoutFactory.ForConfigurationPaneHeaderOneRow))
             {
-               context.AddHeaderIconCommand(IconCommand);
+               context.AddHeaderIconCommand(HeaderIcon);
 
-               context.Add(UserDisplayTypeCommand,
+               context.Add(UserDisplayType,
                   new StaticTextFactory { CreateLabel = false, TextVerticalAlignment = VerticalAlignment.Center });
             }
          }
          // The separator is added after the header group in both branches, so the header is always
          // visually split from the sections below.
-         context.Add(new ShellCommandInstance(MainHeaderGroupCommand.CreateAdjacentSeparator()));
+         context.Add(new ShellCommandInstance(MainHeaderGroup.CreateAdjacentSeparator()));
       }
 
       private static void CreateHeaderContentForMultiSelection(ICommandPresentationContext context)
       {
          using (context.AddGroup(ConfigurationPaneCommands.HeaderGroupCommand, GridLayoutFactory.ForConfigurationPaneHeader))
          {
-            context.AddHeaderIconCommand(IconCommand);
+            context.AddHeaderIconCommand(HeaderIcon);
             context.Add(ElementViewModel.TopLabelPlaceholderCommand, new StaticTextFactory
             {
                Text = LocalizedStrings.SystemDiagramConstants_LabelDisplayName,
@@ -273,7 +273,7 @@ namespace NationalInstruments.MetaDiagram.Design
             context.Add(ElementViewModel.HeaderInstanceNameCommand, new TextBoxFactory { CreateLabel = false });
             context.Add(ElementViewModel.BottomLabelPlaceholderCommand, new StaticTextFactory
             {
-               Text = UserDisplayTypeCommand.LabelTitle,
+               Text = UserDisplayType.LabelTitle,
                CreateLabel = false,
                TextVerticalAlignment = VerticalAlignment.Center,
             });
@@ -288,12 +288,12 @@ namespace NationalInstruments.MetaDiagram.Design
          [NotNull] ICommandPresentationContext context, 
          params ICommandEx[] exclusions)
       {
-         RemoveCommandIfNotExcluded(context, exclusions, TopLabelPlaceholderCommand);
-         RemoveCommandIfNotExcluded(context, exclusions, LabelCommand);
+         RemoveCommandIfNotExcluded(context, exclusions, TopLabelPlaceholder);
+         RemoveCommandIfNotExcluded(context, exclusions, Label);
          RemoveCommandIfNotExcluded(context, exclusions, LabelComboBoxCommand);
          RemoveCommandIfNotExcluded(context, exclusions, BottomLabelPlaceholderCommand);
          RemoveCommandIfNotExcluded(context, exclusions, SubLabelCommand);
-         RemoveCommandIfNotExcluded(context, exclusions, UserDisplayTypeCommand);
+         RemoveCommandIfNotExcluded(context, exclusions, UserDisplayType);
       }
 
       private static void RemoveCommandIfNotExcluded(ICommandPresentationContext context, ICommandEx[] exceptions, ICommandEx command)

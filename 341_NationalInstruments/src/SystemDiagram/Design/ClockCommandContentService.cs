@@ -18,7 +18,7 @@ namespace NationalInstruments.SystemDiagram.Design
     {
         protected override void CreateConfigurationPaneCommandContentCore(ICommandPresentationContext context, ISystemModelContent content)
         {
-            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context);
+            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context, content);
 
             using (context.AddConfigurationPaneContent())
             {

@@ -17,7 +17,7 @@ namespace NationalInstruments.SystemDiagram.Design
             ISystemModelContent content)
         {
             // Connectors get only the header and documentation content in the configuration pane.
-            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context);
+            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context, content);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace NationalInstruments.SystemDiagram.Design
     {
       // Order matters: the header and documentation content is created before the header, pane and
       // popup content that attach to it.
-      SystemDocumentCommands.CreateHeaderAndDocumentationContent(context);
+      SystemDocumentCommands.CreateHeaderAndDocumentationContent(context, content);
       HardwareCommandContentService.AddCommandContentToConfigurationPaneHeader(context, content);
       this.AddCommandContentToConfigurationPane(context, content);
       this.AddCommandContentToManagePortsPopup(context, content);

@@ -75,7 +75,7 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <inheritdoc/>
         protected override void CreateConfigurationPaneCommandContentCore(ICommandPresentationContext context, ISystemModelContent content)
         {
-            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context);
+            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context, content);
             
             // Everything below is nested inside the configuration pane content, so the early
             // return further down still leaves the header, documentation and System Diagram group

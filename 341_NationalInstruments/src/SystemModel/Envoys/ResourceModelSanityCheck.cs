@@ -614,7 +614,7 @@ namespace NationalInstruments.SystemModel.Envoys
                     }
                     else
                     {
-                        LogError(null, softwareProcess, "Software process is not associated with envoy");
+                        LogError((Envoy)null, softwareProcess, "Software process is not associated with envoy");
                     }
 
                     // Every visited process is recorded, including ones without an envoy, so

@@ -18,7 +18,7 @@ namespace NationalInstruments.SourceModel
 			OriginalNodeName = string.Empty;
 			Description = string.Empty;
 			NestedDiagramCount = 0;
-			Direction = default(NationalInstruments.CommonModel.Direction);
+			Direction = default(NationalInstruments.SourceModel.Direction);
 			InnerTerminalsPerDiagramCount = 0;
 			OuterTerminalsCount = 0;
 		}
@@ -63,7 +63,7 @@ namespace NationalInstruments.SourceModel
 			var isInput = Relationship == BorderNodeRelationship.ParentNode;
 			// Otherwise the direction comes from the first outer terminal, so a node with no outer
 			// terminals throws here.
-			var direction = isInput ? CommonModel.Direction.Output : OuterTerminals.First().
+			var direction = isInput ? NationalInstruments.SourceModel.Direction.Output : OuterTerminals.First().
 				Direction;
 			// Unlike the tunnel, no NestedDiagramCount is passed to the border node builder.
 			return NationalInstruments.Dfir.PlaceholderBorderNode.Create(null, terminalInfo.TerminalInfos, OriginalNodeName,

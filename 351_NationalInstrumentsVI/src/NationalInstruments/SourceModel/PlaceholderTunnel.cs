@@ -17,7 +17,7 @@ namespace NationalInstruments.SourceModel
 			OriginalNodeName = string.Empty;
 			Description = string.Empty;
 			NestedDiagramCount = 0;
-			Direction = default(NationalInstruments.CommonModel.Direction);
+			Direction = default(NationalInstruments.SourceModel.Direction);
 			InnerTerminalsPerDiagramCount = 0;
 			OuterTerminalsCount = 0;
 		}
@@ -35,7 +35,7 @@ namespace NationalInstruments.SourceModel
 		/// <summary>
 		/// Gets or sets the property value for the PropertySymbol "Direction".
 		/// </summary>
-		public NationalInstruments.CommonModel.Direction Direction { get;set; }
+		public NationalInstruments.SourceModel.Direction Direction { get;set; }
 
 		/// <summary>
 		/// Gets or sets the property value for the PropertySymbol "NestedDiagramCount".
@@ -211,7 +211,7 @@ namespace NationalInstruments.SourceModel
                         // index: inputs to the first, outputs to the second. Fewer than two
                         // overlapping diagrams makes ElementAt throw for an output.
                         var innerdiagrams = placeholderTunnel.Structure.NestedDiagrams.Where(diagram => diagram.Bounds.IntersectsWith(placeholderTunnel.Bounds)).OrderBy(diagram => diagram.Index);
-                        diagram = terminal.Direction == CommonModel.Direction.Input ? innerdiagrams.ElementAt(0) : innerdiagrams.ElementAt(1);
+                        diagram = terminal.Direction == NationalInstruments.SourceModel.Direction.Input ? innerdiagrams.ElementAt(0) : innerdiagrams.ElementAt(1);
                     }
                     diagram.AddTerminalAlias(terminal);
                     terminal.Role = BorderNodeTerminalRole.Sibling;
@@ -225,7 +225,7 @@ namespace NationalInstruments.SourceModel
 			var isInput = Relationship == BorderNodeRelationship.ParentNode;
 			// Same rule as the border node, but the direction comes from the primary outer
 			// terminal.
-			var direction = isInput ? CommonModel.Direction.Output : PrimaryOuterTerminal.
+			var direction = isInput ? NationalInstruments.SourceModel.Direction.Output : PrimaryOuterTerminal.
 				Direction;
 			return NationalInstruments.Dfir.PlaceholderTunnel.Create(null, terminalInfo.TerminalInfos, OriginalNodeName,
 				Description, direction, NestedDiagramCount, OuterTerminalsCount,
@@ -367,7 +367,7 @@ namespace NationalInstruments.SourceModel
             // outer ones, so each side's slots continue without overlap.
             foreach (var terminal in this.SiblingTerminals)
             {
-                if (terminal.Direction == CommonModel.Direction.Input)
+                if (terminal.Direction == NationalInstruments.SourceModel.Direction.Input)
                 {
                     this.SetSiblingTerminalGeometry(this.Docking, terminal, nextInnerTerminalIndex);
                     ++nextInnerTerminalIndex;
@@ -434,11 +434,11 @@ namespace NationalInstruments.SourceModel
             // edge and outputs on the right; any other docking leaves their hotspots as they were.
             if (docking == BorderNodeDocking.LeftAndRight)
             {
-                if (terminal.Direction == CommonModel.Direction.Input)
+                if (terminal.Direction == NationalInstruments.SourceModel.Direction.Input)
                 {
                     terminal.Hotspot = new Core.SMPoint(0, NationalInstruments.SourceModel.TerminalHotspots.HotspotVerticalOffsetForTerminalSize(NationalInstruments.SourceModel.TerminalSize.Large) * hotspotIndex);
                 }
-                else if (terminal.Direction == CommonModel.Direction.Output)
+                else if (terminal.Direction == NationalInstruments.SourceModel.Direction.Output)
                 {
                     terminal.Hotspot = new Core.SMPoint(this.Width, NationalInstruments.SourceModel.TerminalHotspots.HotspotVerticalOffsetForTerminalSize(NationalInstruments.SourceModel.TerminalSize.Large) * hotspotIndex);
                 }
@@ -481,9 +481,9 @@ namespace NationalInstruments.SourceModel
         public static readonly DynamicProperties.PropertySymbol DirectionPropertySymbol =
             Element.ExposeStaticProperty<NationalInstruments.SourceModel.PlaceholderTunnel>("Direction",
                 obj => obj.Direction,
-                (obj, value) => obj.Direction = (NationalInstruments.CommonModel.Direction)value,
-                NationalInstruments.SourceModel.Persistence.PropertySerializers.CreateEnumSerializer<NationalInstruments.CommonModel.Direction>(),
-                default(NationalInstruments.CommonModel.Direction));
+                (obj, value) => obj.Direction = (NationalInstruments.SourceModel.Direction)value,
+                NationalInstruments.SourceModel.Persistence.PropertySerializers.CreateEnumSerializer<NationalInstruments.SourceModel.Direction>(),
+                default(NationalInstruments.SourceModel.Direction));
 
         /// <summary>
         /// Static PropertySymbol for the InnerTerminalsPerDiagramCount property.

@@ -12,6 +12,7 @@ using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
 using Wire = NationalInstruments.Dfir.Wire;
 using Structure = NationalInstruments.Dfir.Structure;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
 
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {

@@ -16,6 +16,8 @@ using Direction = NationalInstruments.Dfir.Direction;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
 using Wire = NationalInstruments.Dfir.Wire;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
 namespace NationalInstruments.Compiler.SemanticAnalysis
 {
     /// <summary>

@@ -15,7 +15,7 @@ namespace NationalInstruments.VI.Design
     public class ShiftRegisterMatchToolViewModel : DesignerToolViewModel, IInteractiveTransactionOwner
     {
         private LoopTunnel _initial;
-        private Tunnel _initialRegister;
+        private NationalInstruments.SourceModel.Tunnel _initialRegister;
         private System.IDisposable _disposeWhenDone;
         private IViewElementViewModel _mouseOver;
         private Adorner _adorner;

@@ -140,7 +140,7 @@ namespace NationalInstruments.VI.FloatToFixed
       VisitWireable(borderNode);
     }
     
-    public void VisitTunnel(Tunnel tunnel)
+    public void VisitTunnel(NationalInstruments.SourceModel.Tunnel tunnel)
     {
       VisitBorderNode(tunnel);
     }

@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using Foundation;
 

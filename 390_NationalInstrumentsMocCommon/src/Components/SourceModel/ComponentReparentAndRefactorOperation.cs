@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.MocCommon.Components.SourceModel
 {

@@ -276,7 +276,7 @@ namespace NationalInstruments.Controls.Shell
                 // VisualItem is the last selected item that made the menu display.
                 ShellCommandSupport.InitializeParameter(commandParameter, selectionParameter.VisualItem, true);
 
-                var selectedItems = selectionParameter.SelectedItems;
+                var selectedItems = SelectionActedOn(selectionParameter.SelectedItems);
                 var selectedSite = selectionParameter.Host;
                 var site = selectionParameter.Site;
 
@@ -320,6 +320,12 @@ namespace NationalInstruments.Controls.Shell
 
             // With no selection parameter, or no live host, the command is enabled by default.
             return true;
+        }
+
+        // The items the command acts on: the first only for a command that takes the first element of a selection.
+        private IEnumerable<IViewModel> SelectionActedOn(IEnumerable<IViewModel> selectedItems)
+        {
+            return MultipleSelectionBehavior == MultipleSelectionSupport.FirstElementOnly ? selectedItems.Take(1) : selectedItems;
         }
 
         private bool ShouldHideCommand(ICommandParameter commandParameter, IEnumerable<IViewModel> selection, Composition.ICompositionHost host, DocumentEditSite site)
@@ -396,7 +402,7 @@ namespace NationalInstruments.Controls.Shell
                     // rechecked at execution time.
                     if (selectionParameter.SelectedItems.Any() || SupportsEmptySelection)
                     {
-                        Execute(commandParameter, selectionParameter.SelectedItems, host, site);
+                        Execute(commandParameter, SelectionActedOn(selectionParameter.SelectedItems), host, site);
                     }
                 }
             }

@@ -43,6 +43,12 @@ namespace NationalInstruments.SourceModel.Envoys
             return file?.Definitions.OfType<EnvoyManager>().FirstOrDefault()?.Envoys.FirstOrDefault();
         }
 
+        /// <summary>
+        /// Gets the storage path of the file that holds the manager: the project file for the project's own manager, else
+        /// the file of the envoy that refers to the manager.
+        /// </summary>
+        public string StoragePath => this is Project project ? project.StoragePath : ReferencingEnvoy?.GetFilePath();
+
         /// <inheritdoc />
         public bool AutomaticallyResolveUp
         {
@@ -107,6 +113,16 @@ namespace NationalInstruments.SourceModel.Envoys
                 }
             }
             return found;
+        }
+
+        /// <summary>
+        /// Resolves a name to the envoys it stands for in this scope, without searching up the scopes.
+        /// </summary>
+        /// <param name="name">The name.</param>
+        /// <returns>The envoys found.</returns>
+        public IEnumerable<Envoy> Resolve(QualifiedName name)
+        {
+            return Resolve(name, null);
         }
 
         /// <inheritdoc />

@@ -11,6 +11,20 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         public Envoy AssociatedEnvoy { get; private set; }
 
+        /// <summary>
+        /// Gets whether the service is attached to no envoy (never attached, or detached from its envoy).
+        /// </summary>
+        public bool IsDetached => AssociatedEnvoy == null;
+
+        /// <summary>
+        /// Gets the envoy the service is attached to; null once it is detached.
+        /// </summary>
+        /// <returns>The envoy, or null.</returns>
+        public Envoy GetAssociatedEnvoyIfAttached()
+        {
+            return IsDetached ? null : AssociatedEnvoy;
+        }
+
         /// <summary>Gets the composition host of the associated envoy.</summary>
         public NationalInstruments.Composition.ICompositionHost Host => AssociatedEnvoy?.Host;
 

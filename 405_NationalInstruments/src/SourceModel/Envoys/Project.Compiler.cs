@@ -52,6 +52,12 @@ namespace NationalInstruments.SourceModel.Envoys
             }
         }
 
+        /// <summary>
+        /// Gets whether the project counts as unsaved: it was never saved, or its compiler keeps its unsaved files as if
+        /// saved (<see cref="ConsiderUnsavedState.PersistInMemoryFiles"/>).
+        /// </summary>
+        public bool ConsiderUnsaved => IsNewAndUnsaved || ConsiderUnsavedState == ConsiderUnsavedState.PersistInMemoryFiles;
+
         /// <summary>Gets whether a batch operation (many changes made as one) is in progress.</summary>
         public bool BatchOperationInProgress => _batchOperationDepth > 0;
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 namespace NationalInstruments.SourceModel.Envoys
@@ -56,6 +57,16 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Gets whether an element is an envoy that stands for a source file.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsSourceFileReference(this Element element)
+        {
+            return element is Envoy envoy && envoy.IsSourceFileReference();
+        }
+
+        /// <summary>
         /// Gets the service of an envoy that references a source file, or null.
         /// </summary>
         /// <param name="envoy">The envoy.</param>
@@ -74,6 +85,37 @@ namespace NationalInstruments.SourceModel.Envoys
         public static Envoy GetSelfOwningReferencedFileEnvoy(this Envoy envoy)
         {
             return envoy?.GetSelfAndAncestors().OfType<Envoy>().FirstOrDefault(owner => owner.IsReferencedFileEnvoy());
+        }
+
+        /// <summary>
+        /// Gets the envoy whose referenced file holds an envoy, the envoy itself left out: its nearest owning envoy that
+        /// references a file.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The envoy, or null.</returns>
+        public static Envoy GetOwningReferencedFileEnvoy(this Envoy envoy)
+        {
+            return envoy?.GetAncestors().OfType<Envoy>().FirstOrDefault(owner => owner.IsReferencedFileEnvoy());
+        }
+
+        /// <summary>
+        /// Gets whether an envoy is null or no longer attached to its model.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsNullOrDetached(this Envoy envoy)
+        {
+            return envoy == null || envoy.State == ElementState.Detached;
+        }
+
+        /// <summary>
+        /// Gets the envoys below an envoy, breadth first.
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <returns>The envoys.</returns>
+        public static IEnumerable<Envoy> GetDescendantEnvoys(this Envoy envoy)
+        {
+            return envoy.GetDescendantsBreadthFirst().OfType<Envoy>();
         }
 
         /// <summary>

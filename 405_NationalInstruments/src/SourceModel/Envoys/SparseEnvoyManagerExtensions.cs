@@ -105,7 +105,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         /// <param name="parent">Parent to search for SparseEnvoyManagers under.</param>
         /// <returns>Envoy Manager references that target the local EnvoyManager.</returns>
-        public static IEnumerable<Envoy> GetChildSparseEnvoyManagers(Envoy parent)
+        public static IEnumerable<Envoy> GetChildSparseEnvoyManagers(this Envoy parent)
         {
             Verifier.VerifyArgumentIsNotNull(parent, "parent");
 

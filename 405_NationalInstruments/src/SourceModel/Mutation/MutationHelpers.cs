@@ -76,5 +76,50 @@ namespace NationalInstruments.SourceModel.Mutation
             return rootElement != null && (rootElement.Name.LocalName == ProjectElementName
                 || rootElement.Elements().Any(element => element.Name.LocalName == ProjectElementName));
         }
+    
+
+        /// <summary>
+        /// Replaces every occurrence of a text in an attribute of the elements of a name, the element and its descendants.
+        /// </summary>
+        /// <param name="element">The element the search starts at.</param>
+        /// <param name="elementName">The name of the elements whose attribute is changed.</param>
+        /// <param name="attributeName">The name of the attribute.</param>
+        /// <param name="oldValue">The text replaced.</param>
+        /// <param name="newValue">The text put in its place.</param>
+        /// <returns>Whether an attribute changed.</returns>
+        public static bool ReplaceOccurrencesInAttributeValue(XElement element, XName elementName, XName attributeName, string oldValue, string newValue)
+        {
+            return ReplaceAttributeValues(element, elementName, attributeName, value => value.Replace(oldValue, newValue));
+        }
+
+        /// <summary>
+        /// Replaces an attribute's value of the elements of a name, the element and its descendants, where the whole value
+        /// is a given one.
+        /// </summary>
+        /// <param name="element">The element the search starts at.</param>
+        /// <param name="elementName">The name of the elements whose attribute is changed.</param>
+        /// <param name="attributeName">The name of the attribute.</param>
+        /// <param name="oldValue">The value replaced.</param>
+        /// <param name="newValue">The value put in its place.</param>
+        /// <returns>Whether an attribute changed.</returns>
+        public static bool ReplaceAttributeValueIfFullMatch(XElement element, XName elementName, XName attributeName, string oldValue, string newValue)
+        {
+            return ReplaceAttributeValues(element, elementName, attributeName, value => value == oldValue ? newValue : value);
+        }
+
+        private static bool ReplaceAttributeValues(XElement element, XName elementName, XName attributeName, Func<string, string> replace)
+        {
+            var changed = false;
+            foreach (var attribute in element.DescendantsAndSelf(elementName).Attributes(attributeName))
+            {
+                var newValue = replace(attribute.Value);
+                if (newValue != attribute.Value)
+                {
+                    attribute.Value = newValue;
+                    changed = true;
+                }
+            }
+            return changed;
+        }
     }
 }

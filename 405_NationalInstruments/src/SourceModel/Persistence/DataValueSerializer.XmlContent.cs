@@ -9,7 +9,7 @@ namespace NationalInstruments.SourceModel.Persistence
     /// a string made safe for XML content and back. Characters XML can't hold (control characters) are written as
     /// "\uXXXX" and a backslash as "\\"; everything else stays (the XML writer escapes markup characters itself).
     /// </summary>
-    public static partial class DataValueSerializer
+    public partial class DataValueSerializer
     {
         /// <summary>
         /// Escapes the characters XML content can't hold.

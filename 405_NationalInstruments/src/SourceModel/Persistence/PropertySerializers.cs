@@ -48,11 +48,23 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Writes lists of strings, separated by semicolons.</summary>
         public static readonly IElementPropertySerializer StringEnumerableSerializer = new EnumerableSerializer<string>(v => v, (string text, out string v) => { v = text; return true; });
 
+        /// <summary>Writes points as "x,y" (<see cref="SMPoint.ToString()"/>) and reads them back.</summary>
+        public static readonly IElementPropertySerializer SMPointSerializer = new ValueSerializer<SMPoint>(
+            v => v.ToString(),
+            (string text, out SMPoint v) =>
+            {
+                v = SMPoint.TryParse(text);
+                return !SMPoint.InvalidSMPoint.Equals(v);
+            });
+
         /// <summary>Writes nothing: for properties that are never saved (their value is computed).</summary>
         public static readonly IElementPropertySerializer NullSerializer = new NothingSerializer();
 
         /// <summary>Writes a plain value in the tagged form "[tag]text" and reads it back (<see cref="Persistence.TagValueSerializer"/>).</summary>
         public static readonly IElementPropertySerializer TagValueSerializer = new TagValueSerializer();
+
+        /// <summary>Writes a data value by the data type its owner gives it and reads it back (<see cref="Persistence.DataValueSerializer"/>).</summary>
+        public static readonly IElementPropertySerializer DataValueSerializer = new DataValueSerializer();
 
         /// <summary>Writes the keywords a scope adds to its items: keywords separated by ';' (a scoping envoy writes
         /// them only when it has some).</summary>

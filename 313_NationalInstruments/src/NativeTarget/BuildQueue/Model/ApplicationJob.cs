@@ -2,19 +2,13 @@ using System;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.MocCommon.Components.BuildQueue.API;
 using NationalInstruments.MocCommon.Components.BuildQueue.Model;
-using NationalInstruments.MocCommon.Components.ExportModel.Modifiers;
-using NationalInstruments.MocCommon.Components.Model.ValidationModel;
 using NationalInstruments.MocCommon.Components.SourceModel;
-using NationalInstruments.MocCommon.ExportModel;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.NativeTarget.Resources;
-using NationalInstruments.ProjectExplorer.Dialogs;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.Export.ExportModifiers;
 
 namespace NationalInstruments.NativeTarget.BuildQueue.Model
 {

@@ -5,8 +5,6 @@ using NationalInstruments.MocCommon.Components.BuildQueue.Model;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.Common.Errors;
-using NationalInstruments.MocCommon.Components.BuildQueue.API;
 using NationalInstruments.Composition;
 
 namespace NationalInstruments.NativeTarget.BuildQueue.Model

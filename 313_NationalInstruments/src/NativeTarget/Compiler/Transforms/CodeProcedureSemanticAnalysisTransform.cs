@@ -10,8 +10,9 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
+using MessageDescriptor = NationalInstruments.SourceModel.MessageDescriptor;
 using static NationalInstruments.Compiler.SemanticAnalysis.BuiltInMessageCategory;
-using static NationalInstruments.CommonModel.MessageSeverity;
+using static NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.NativeTarget.Compiler.Transforms
 {

@@ -7,7 +7,6 @@ using NationalInstruments.DataValues;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Transforms;
 using System.Linq;
-using NationalInstruments.Dfir.Transforms.Generics;
 
 namespace NationalInstruments.NativeTarget.Compiler.Transforms
 {

@@ -12,6 +12,7 @@ using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.NativeTarget.Runtime.Marshaling;
 using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.Restricted.NativeTarget.Runtime;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.Restricted.DataManagement.IO
 {

@@ -1,4 +1,3 @@
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using System;

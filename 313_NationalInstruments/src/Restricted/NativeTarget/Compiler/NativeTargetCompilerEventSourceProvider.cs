@@ -1,4 +1,3 @@
-using NationalInstruments.ComponentModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.Core;
 

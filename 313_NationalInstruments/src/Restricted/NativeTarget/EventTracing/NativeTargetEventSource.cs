@@ -26,7 +26,7 @@ namespace NationalInstruments.Restricted.NativeTarget.EventTracing
     /// NativeTarget ETW Provider - event source
     /// </summary>
     [EventSource(Name = "NI-NativeTarget")]
-    internal sealed class NativeTargetEventSource : Core.EventSourceBase
+    internal sealed class NativeTargetEventSource : NationalInstruments.Core.EventSourceBase
     {
         /// <summary>
         /// The .NET event source name for the ETW provider.

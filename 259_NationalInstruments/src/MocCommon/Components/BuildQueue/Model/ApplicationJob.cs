@@ -31,7 +31,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 buildQueueJobId,
                 outputFilePath,
                 componentDefinitionEnvoy,
-                ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentDefinitionEnvoy).GetBuildName(),
+                BuildQueueJobExtension.GetBuildName(ComponentEnvoyExtensions.GetActiveComponentConfiguration(componentDefinitionEnvoy)),
                 cancellationTokenSource,
                 progressToken,
                 LocalizedStrings.ApplicationComponentSubtype_DisplayName)
@@ -49,23 +49,13 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// <param name="cancellationTokenSource">The cancellation token to observe and cancel.</param>
         /// <param name="progressToken">The progress token to use.</param>
         public ApplicationJob(
-            BuildQueueJobId buildQueueJobId,
-            bool hasChildJobs,
-            string outputFilePath,
+            ParsedJobElement parsedJob,
             Envoy componentDefinitionEnvoy,
-            string buildName,
-            JobState jobState,
-            TimeSpan lastTotalTime,
             CancellationTokenSource<CompileCancellationToken> cancellationTokenSource,
             ProgressToken progressToken)
             : base(
-                buildQueueJobId,
-                hasChildJobs,
-                outputFilePath,
+                parsedJob,
                 componentDefinitionEnvoy,
-                buildName,
-                jobState,
-                lastTotalTime,
                 cancellationTokenSource,
                 progressToken,
                 LocalizedStrings.ApplicationComponentSubtype_DisplayName)
@@ -96,7 +86,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             {
                 // Both checks report the envoy parameter and use a non-localized message.
                 throw new ArgumentException(
-                    Core.LocalizationHelpers.NotLocalized("The envoy is not a component definition envoy."),
+                    NationalInstruments.Core.LocalizationHelpers.NotLocalized("The envoy is not a component definition envoy."),
                     nameof(envoy));
             }
 
@@ -106,7 +96,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             if (ComponentEnvoyExtensions.GetActiveComponentConfiguration(envoy).ComponentSubtype.XmlName != ApplicationJob.Identifier)
             {
                 throw new ArgumentException(
-                    Core.LocalizationHelpers.NotLocalized("The active component configuration does not have the correct component subtype"),
+                    NationalInstruments.Core.LocalizationHelpers.NotLocalized("The active component configuration does not have the correct component subtype"),
                     nameof(envoy));
             }
 
@@ -132,7 +122,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         {
             // No envoy is available in this overload. The job starts with a null envoy, no child
             // jobs, NotStarted state and zero elapsed time.
-            return new ApplicationJob(buildQueueJobId, false, outputPath, null, buildName, JobState.NotStarted, TimeSpan.Zero, cancellationTokenSource, progressToken);
+            return new ApplicationJob(new ParsedJobElement(buildQueueJobId, false, false, outputPath, buildName, JobState.NotStarted, TimeSpan.Zero, DateTime.UtcNow, NationalInstruments.Core.QualifiedName.Empty, NationalInstruments.Core.QualifiedName.Empty), null, cancellationTokenSource, progressToken);
         }
 
         /// <inheritdoc />
@@ -140,8 +130,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         {
             // The persisted id, child flag, output path, build name, state and total time are
             // restored. The token source and progress token are passed as null.
-            return new ApplicationJob(parsedJob.BuildQueueJobId, parsedJob.HasChild, parsedJob.OutputPath, envoy,
-                parsedJob.BuildName, parsedJob.State, parsedJob.TotalTime, null, null);
+            return new ApplicationJob(parsedJob, envoy, null, null);
         }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace NationalInstruments.Dfir.Plugin
+namespace NationalInstruments.Dfir
 {
     // Written new: the mark of a plug-in DFIR primitive with the name of its definition and of its primitive type, as
     // the VI model's primitives carry it; nothing in the tree reads it.

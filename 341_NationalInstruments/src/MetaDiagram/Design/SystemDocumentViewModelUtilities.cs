@@ -1,0 +1,150 @@
+using System;
+using System.Linq;
+using NationalInstruments.ContextualHelp;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Design;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.Restricted.SystemDiagram.Design;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemDiagram.SourceModel;
+
+namespace NationalInstruments.MetaDiagram.Design
+{
+    /// <summary>
+    /// What the system document's view models share: whether an item may be deleted, moved or renamed, its deletion
+    /// through the system model's facade, its right rail content and its context help.
+    /// </summary>
+    public static class SystemDocumentViewModelUtilities
+    {
+        /// <summary>
+        /// Gets whether the view model's item can be deleted: it is not locked, its diagram element allows it, and
+        /// its system model content (if any) is deletable and its facade can remove it.
+        /// </summary>
+        public static bool CanDelete(ISystemDocumentContentViewModel viewModel)
+        {
+            if (viewModel == null || viewModel.IsLocked)
+            {
+                return false;
+            }
+            var content = GetSystemModelContent(viewModel);
+            if (content == null)
+            {
+                return viewModel.Element != null && viewModel.Element.CanDelete;
+            }
+            if (!content.GetSystemHardwareContentService().Deletable)
+            {
+                return false;
+            }
+            var facade = viewModel.FindFacadeManager();
+            return facade == null || facade.CanRemoveContent(content);
+        }
+
+        /// <summary>
+        /// Deletes the view model's item: its system model content through the facade, then its diagram element
+        /// if the content's removal did not take it along.
+        /// </summary>
+        public static void Delete(ISystemDocumentContentViewModel viewModel, IDeleteContext context)
+        {
+            var content = GetSystemModelContent(viewModel);
+            var facade = content != null ? viewModel.FindFacadeManager() : null;
+            if (facade != null)
+            {
+                facade.RemoveContent(content);
+            }
+            var element = viewModel.Element;
+            if (element != null && !ReferenceEquals(element, content))
+            {
+                element.Owner?.RemoveComponent(element);
+            }
+        }
+
+        /// <summary>
+        /// Gets whether the view model's item can be moved, by the content policy of the document's edit control.
+        /// </summary>
+        internal static bool CanMove(ISystemDocumentContentViewModel viewModel)
+        {
+            var editControl = (viewModel as ElementViewModel)?.EditControl?.DocumentEditor as SystemDiagramEditControl;
+            if (viewModel == null || viewModel.IsLocked || editControl == null)
+            {
+                return false;
+            }
+            return DiagramPolicy.GetAttachedPolicy<IDiagramContentPolicy>(editControl).CanMove(viewModel);
+        }
+
+        /// <summary>
+        /// Gets whether the view model's item can be renamed: it is not locked and its system model content is renamable.
+        /// </summary>
+        public static bool CanRename(ISystemDocumentContentViewModel viewModel)
+        {
+            if (viewModel == null || viewModel.IsLocked)
+            {
+                return false;
+            }
+            var content = GetSystemModelContent(viewModel);
+            return content != null && content.GetSystemHardwareContentService().Renamable;
+        }
+
+        /// <summary>
+        /// Passes a change of the view model's system model content (its resource) to <paramref name="resourcePropertyChanged"/>.
+        /// </summary>
+        public static void ModelPropertyChanged(this ISystemDocumentContentViewModel viewModel, Element modelElement, string propertyName, TransactionItem transactionItem, Action<string> resourcePropertyChanged)
+        {
+            var content = GetSystemModelContent(viewModel);
+            if (content != null && ReferenceEquals(modelElement, content))
+            {
+                resourcePropertyChanged(propertyName);
+            }
+        }
+
+        /// <summary>
+        /// Creates the configuration pane (right rail) content of the view model's system model content from its
+        /// command content services; a multiple selection gets it only when the selected contents' services match.
+        /// </summary>
+        public static void CreateRightRailContent(ICommandPresentationContext context, ISystemDocumentContentViewModel viewModel)
+        {
+            var content = GetSystemModelContent(viewModel);
+            if (content == null)
+            {
+                return;
+            }
+            var selectedContents = context.Selection.OfType<ISystemDocumentContentViewModel>()
+                .Select(GetSystemModelContent).Where(c => c != null).ToList();
+            if (selectedContents.Count > 1 && !CommandContentService.ServicesAreCompatibleBasedOnLeafServiceTypeEquivalence(selectedContents))
+            {
+                return;
+            }
+            CommandContentService.CreateConfigurationPaneCommandContent(context, content);
+        }
+
+        /// <summary>
+        /// Sets the system diagram's context help service on the view model.
+        /// </summary>
+        public static void AddDiagramContextHelpServices(ISystemDocumentContentViewModel viewModel)
+        {
+            viewModel.SetService<IContextHelpInfoService>(new SystemDiagramContextHelpInfoService(viewModel));
+        }
+
+        /// <summary>
+        /// Gives <paramref name="dataType"/> the shape (scalar, or array of the same rank) of <paramref name="currentDataType"/>.
+        /// </summary>
+        public static ValriTor MatchShape(this ValriTor dataType, ValriTor currentDataType)
+        {
+            if (currentDataType.IsArray())
+            {
+                var elementType = dataType.IsArray() ? dataType.GetElementType() : dataType;
+                return elementType.MakeArray(currentDataType.GetRank());
+            }
+            return dataType.IsArray() ? dataType.GetElementType() : dataType;
+        }
+
+        private static ISystemModelContent GetSystemModelContent(ISystemDocumentContentViewModel viewModel)
+        {
+            // A view model over the system model content itself (a selection) has no document content.
+            return viewModel.SystemDocumentContent != null
+                ? viewModel.SystemDocumentContent.SystemModelContent
+                : viewModel.Element as ISystemModelContent;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using NationalInstruments.SourceModel.Envoys;
+
+namespace NationalInstruments.SourceModel
+{
+    // Written new (no part declares it; 309's function definitions, 259's component definitions and exported
+    // functions, 295's library entry points implement it, their signature caches take it): a function whose
+    // signature a function signature cache holds. It stands here, beside ConnectorPane.
+
+    /// <summary>
+    /// A function whose signature is cached: the envoy that scopes its services and its connector pane.
+    /// </summary>
+    public interface ICacheableDiagramMethod
+    {
+        /// <summary>Gets the envoy that scopes the function's services.</summary>
+        Envoy ServiceScopingEnvoy { get; }
+
+        /// <summary>Gets the function's connector pane.</summary>
+        ConnectorPane ConnectorPane { get; }
+    }
+}

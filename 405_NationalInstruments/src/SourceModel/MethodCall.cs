@@ -1,0 +1,225 @@
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.DynamicProperties;
+
+namespace NationalInstruments.SourceModel
+{
+    /// <summary>
+    /// A node that calls a method: its terminals follow the method's signature, one input for each parameter that takes
+    /// a value in and one output for each that gives one back (an in/out parameter has both).
+    /// Written new: declared in no part of this generation; the members are the ones the method call nodes (309's
+    /// MocCommonMethodCall, 351's and 381's CallByReference, 238's BaseMethodCall, 341's SystemDiagramMethodCall) and the
+    /// comparison's MethodCallWrapper (212) use.
+    /// </summary>
+    public abstract class MethodCall : Node
+    {
+        /// <summary>The suffix of the output terminal's identifier of an in/out parameter.</summary>
+        public const string InOutOutputTerminalSuffix = "Out";
+
+        /// <summary>The signature of the called method, as a property (not written: the target supplies it).</summary>
+        public static readonly PropertySymbol SignaturePropertySymbol = ExposeStaticProperty<MethodCall>(
+            nameof(Signature), methodCall => methodCall.Signature, (methodCall, value) => methodCall.Signature = (ValriTor)value, null, ValriTor.Unset,
+            PropertySymbolAttributes.DoNotPersist);
+
+        /// <summary>The name of the called method's declaration, as a property.</summary>
+        public static readonly PropertySymbol MethodDeclarationProperty = ExposeStaticProperty<MethodCall>(
+            nameof(MethodDeclaration), methodCall => methodCall.MethodDeclaration, (methodCall, value) => methodCall.MethodDeclaration = (string)value,
+            Persistence.PropertySerializers.StringSerializer, string.Empty);
+
+        /// <summary>
+        /// The hint kept when the call's target could not be resolved, as a property (its value is the compiler's hint object,
+        /// which the layers above read).
+        /// </summary>
+        public static readonly PropertySymbol ResolveFailedHintPropertySymbol = ExposeStaticProperty<MethodCall>(
+            "ResolveFailedHint", methodCall => methodCall.ResolveFailedHintValue, (methodCall, value) => methodCall.ResolveFailedHintValue = value, null, null,
+            PropertySymbolAttributes.DoNotPersist);
+
+        /// <summary>The qualified name of the call's target, relative to the file that holds the call, as a property.</summary>
+        public static readonly PropertySymbol TargetPropertySymbol = ExposeStaticProperty<MethodCall>(
+            nameof(Target), methodCall => methodCall.Target, (methodCall, value) => methodCall.Target = (QualifiedName)value,
+            Persistence.PropertySerializers.QualifiedNameSerializer, QualifiedName.Empty);
+
+        private OwnerComponentCollection _components;
+        private QualifiedName _target = QualifiedName.Empty;
+        private ValriTor _signature = ValriTor.Unset;
+        private string _methodDeclaration = string.Empty;
+        private object _resolveFailedHint;
+
+        /// <inheritdoc />
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
+
+        /// <summary>Gets or sets the method call target chosen for the call, or null.</summary>
+        public IMethodCallTarget SelectedMethodCallTarget { get; set; }
+
+        /// <summary>Gets or sets the qualified name of the call's target, relative to the file that holds the call.</summary>
+        public QualifiedName Target
+        {
+            get
+            {
+                return _target;
+            }
+
+            set
+            {
+                value = value ?? QualifiedName.Empty;
+                if (!Equals(_target, value))
+                {
+                    var oldValue = _target;
+                    _target = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Target), oldValue, value, (v, _) => _target = v);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the signature of the called method; setting it makes the call's terminals follow it (see
+        /// <see cref="UpdateTerminalsFromSignature"/>).
+        /// </summary>
+        public ValriTor Signature
+        {
+            get
+            {
+                return _signature;
+            }
+
+            set
+            {
+                if (_signature != value)
+                {
+                    var oldValue = _signature;
+                    _signature = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(Signature), oldValue, value, (v, _) => _signature = v);
+                    UpdateTerminalsFromSignature();
+                }
+            }
+        }
+
+        /// <summary>Gets or sets the name of the called method's declaration.</summary>
+        public string MethodDeclaration
+        {
+            get
+            {
+                return _methodDeclaration;
+            }
+
+            set
+            {
+                value = value ?? string.Empty;
+                if (_methodDeclaration != value)
+                {
+                    var oldValue = _methodDeclaration;
+                    _methodDeclaration = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(MethodDeclaration), oldValue, value, (v, _) => _methodDeclaration = v);
+                }
+            }
+        }
+
+        /// <summary>Gets or sets the hint kept when the call's target could not be resolved, or null.</summary>
+        protected object ResolveFailedHintValue
+        {
+            get
+            {
+                return _resolveFailedHint;
+            }
+
+            set
+            {
+                if (!Equals(_resolveFailedHint, value))
+                {
+                    var oldValue = _resolveFailedHint;
+                    _resolveFailedHint = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, "ResolveFailedHint", oldValue, value, (v, _) => _resolveFailedHint = v);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Makes the call's terminals follow its signature, in parameter order: a terminal whose identifier, direction and
+        /// type still fit a parameter stays (with its wire); the others go, and a terminal is added for each parameter
+        /// direction that has none. A parameter's input terminal is named by the parameter; the output of an in/out
+        /// parameter by the parameter and <see cref="InOutOutputTerminalSuffix"/>.
+        /// </summary>
+        protected void UpdateTerminalsFromSignature()
+        {
+            var wanted = new List<NodeTerminal>();
+            var existing = Components.OfType<NodeTerminal>().ToList();
+            if (!_signature.IsUnset())
+            {
+                foreach (var parameter in _signature.GetParameters())
+                {
+                    string name = parameter.GetName();
+                    ValriTor dataType = parameter.GetDataType();
+                    bool outputOnly = parameter.IsOutputOnlyParameter();
+                    bool inputOnly = parameter.IsInputOnlyParameter();
+                    if (!outputOnly)
+                    {
+                        wanted.Add(FindOrMakeTerminal(existing, Direction.Input, dataType, name));
+                    }
+                    if (!inputOnly)
+                    {
+                        wanted.Add(FindOrMakeTerminal(existing, Direction.Output, dataType, outputOnly ? name : name + InOutOutputTerminalSuffix));
+                    }
+                }
+            }
+            foreach (var terminal in existing.Except(wanted))
+            {
+                terminal.ConnectedTerminal = null;
+                RemoveComponent(terminal);
+            }
+            foreach (var terminal in wanted.Where(t => t.Owner == null))
+            {
+                AddComponent(terminal);
+            }
+        }
+
+        /// <summary>
+        /// Lays the call out for its selected target (see <see cref="LayoutMethodCall(MethodCallSignatureChangeReason, bool)"/>), unforced.
+        /// </summary>
+        public void LayoutMethodCall(MethodCallSignatureChangeReason reason)
+        {
+            LayoutMethodCall(reason, false);
+        }
+
+        /// <summary>
+        /// Lays the call out for its selected target: a resolved target's signature becomes the call's (its terminals
+        /// follow, see <see cref="Signature"/>), and the layout of <see cref="CreateTerminalLayout"/> places them and
+        /// sizes the node. Unless <paramref name="force"/>d, this happens only when the target's signature is not yet
+        /// the call's.
+        /// </summary>
+        public virtual void LayoutMethodCall(MethodCallSignatureChangeReason reason, bool force)
+        {
+            var target = SelectedMethodCallTarget;
+            bool changed = target != null && !target.Signature.IsUnset() && target.Signature != Signature;
+            if (!force && !changed)
+            {
+                return;
+            }
+            if (changed)
+            {
+                Signature = target.Signature;
+            }
+            CreateTerminalLayout().LayoutMethodCall(reason);
+        }
+
+        /// <summary>
+        /// Creates the layout of this call's terminals; clients override it for their own layout.
+        /// </summary>
+        protected virtual MethodCallTerminalLayout CreateTerminalLayout()
+        {
+            return new MethodCallTerminalLayout(this, SelectedMethodCallTarget);
+        }
+
+        private static NodeTerminal FindOrMakeTerminal(IEnumerable<NodeTerminal> existing, Direction direction, ValriTor dataType, string identifier)
+        {
+            var terminal = existing.FirstOrDefault(t => t.Direction == direction && t.TerminalIdentifier == identifier);
+            if (terminal == null)
+            {
+                return new NodeTerminal(direction, dataType, identifier);
+            }
+            terminal.DataType = dataType;
+            return terminal;
+        }
+    }
+}
