@@ -93,16 +93,16 @@ namespace NationalInstruments.MocCommon.SourceModel
             // left unchanged.
             if (readOnly)
             {
-                if (defaultDataItem.CallDirection == CommonModel.ParameterCallDirection.InOut)
+                if (defaultDataItem.CallDirection == ParameterCallDirection.InOut)
                 {
-                    defaultDataItem.CallDirection = CommonModel.ParameterCallDirection.Output;
+                    defaultDataItem.CallDirection = ParameterCallDirection.Output;
                 }
             }
             else
             {
-                if (defaultDataItem.CallDirection == CommonModel.ParameterCallDirection.Output)
+                if (defaultDataItem.CallDirection == ParameterCallDirection.Output)
                 {
-                    defaultDataItem.CallDirection = CommonModel.ParameterCallDirection.InOut;
+                    defaultDataItem.CallDirection = ParameterCallDirection.InOut;
                 }
             }
 

@@ -54,6 +54,17 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the nearest owner of type <typeparamref name="T"/> of the content (an element of the system model's tree), or null.
+        /// </summary>
+        /// <typeparam name="T">The type of the owner.</typeparam>
+        /// <param name="content">The content.</param>
+        /// <returns>The owner, or null.</returns>
+        public static T GetFirstAncestorOfType<T>(this ISystemModelContent content) where T : class
+        {
+            return (content as Element)?.GetFirstAncestorOfType<T>();
+        }
+
+        /// <summary>
         /// Finds the <see cref="IFacade"/> responsible for handling the specified IntuitiveSystem Model content.
         /// </summary>
         /// <param name="content">The Intuitive System Model content for which we should find our facade.</param>

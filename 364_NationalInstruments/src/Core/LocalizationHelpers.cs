@@ -140,6 +140,17 @@ namespace NationalInstruments.Core
     }
 
     /// <summary>
+    /// Formats a string literal that is not localized (see <see cref="NotLocalized"/>) with the current culture.
+    /// </summary>
+    /// <param name="format">The format.</param>
+    /// <param name="args">The values.</param>
+    /// <returns>The formatted string.</returns>
+    public static string FormatCurrentCultureNotLocalized(this string format, params object[] args)
+    {
+      return string.Format(CultureInfo.CurrentCulture, format, args);
+    }
+
+    /// <summary>
     /// This should be used to decorate string literals that need to be localized, but
     /// simply have not been done so yet.
     /// </summary>

@@ -87,6 +87,14 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
+        /// The name's identifiers, each as a name of its own (a name of one identifier is itself).
+        /// </summary>
+        public IEnumerable<QualifiedName> Split()
+        {
+            return _identifiers.Length == 1 ? Enumerable.Repeat(this, 1) : _identifiers.Select(identifier => new QualifiedName(identifier));
+        }
+
+        /// <summary>
         /// Whether another name has the same identifiers, compared as <paramref name="comparison"/> says.
         /// </summary>
         public bool TestEquality(QualifiedName other, StringComparison comparison)

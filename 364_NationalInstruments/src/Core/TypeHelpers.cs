@@ -10,6 +10,17 @@ namespace NationalInstruments.Core
     public static class TypeHelpers
     {
         /// <summary>
+        /// Gets whether a value is not of a type (null is of no type).
+        /// </summary>
+        /// <typeparam name="T">The type.</typeparam>
+        /// <param name="value">The value.</param>
+        /// <returns>Whether it is not.</returns>
+        public static bool IsNotA<T>(this object value)
+        {
+            return !(value is T);
+        }
+
+        /// <summary>
         /// Gets this type and its ancestors. Additional properties can be detected via the
         /// map; it should not be used to filter out ancestors.
         /// </summary>

@@ -1,3 +1,6 @@
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+
 namespace NationalInstruments.ContextualHelp
 {
     // Written new (declared in no part): the help identifiers that the commands and view models of 341, 309, 351, 381
@@ -32,6 +35,14 @@ namespace NationalInstruments.ContextualHelp
         {
             var helpId = domain + Separator + id;
             return string.IsNullOrEmpty(qualifier) ? helpId : helpId + Separator + qualifier;
+        }
+
+        /// <summary>Opens a help page (its web address) in the user's web browser; nothing happens for no or a malformed address.</summary>
+        /// <param name="host">The composition host of the application that asks.</param>
+        /// <param name="link">The address of the help page.</param>
+        public static void LaunchHelpLink(ICompositionHost host, string link)
+        {
+            LaunchProductWebRequestHelpers.LaunchProductWebRequest(host, link);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace NationalInstruments.SourceModel
         /// <param name="name">Its name.</param>
         /// <param name="value">Its value.</param>
         /// <returns>The symbol.</returns>
-        public CompilerSymbol AddSymbol(string name, string value)
+        public CompilerSymbol AddCompilerSymbol(string name, string value)
         {
             var symbol = new CompilerSymbol { Name = name, Value = value };
             AddComponent(symbol);
@@ -52,6 +52,16 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <inheritdoc />
+        /// <summary>
+        /// Removes a symbol from the table.
+        /// </summary>
+        /// <param name="symbol">The symbol.</param>
+        /// <returns>Whether the table held it.</returns>
+        public bool RemoveCompilerSymbol(CompilerSymbol symbol)
+        {
+            return RemoveComponent(symbol);
+        }
+
         protected override void AddParsedComponent(Element component)
         {
             AddComponent(component);

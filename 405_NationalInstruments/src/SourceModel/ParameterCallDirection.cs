@@ -27,5 +27,27 @@ namespace NationalInstruments.SourceModel
         /// The parameter is both an input and an output.
         /// </summary>
         Passthrough = 3,
+
+        // The names 309's data items and editors and 295's library parameters give the same directions.
+
+        /// <summary>
+        /// Both an input and an output (<see cref="Passthrough"/>); also the mask of the two directions.
+        /// </summary>
+        InOut = Input | Output,
+
+        /// <summary>
+        /// An input only (<see cref="Input"/>).
+        /// </summary>
+        InputOnly = Input,
+
+        /// <summary>
+        /// An output only (<see cref="Output"/>).
+        /// </summary>
+        OutputOnly = Output,
+
+        /// <summary>
+        /// Not on the connector pane (<see cref="None"/>).
+        /// </summary>
+        Disconnected = None,
     }
 }

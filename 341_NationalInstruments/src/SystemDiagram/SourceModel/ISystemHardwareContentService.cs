@@ -15,6 +15,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         ISystemDocumentContent CreateContent(ISystemModelContent systemModelContent);
 
+        /// <summary>
+        /// Gets whether the diagram content for the system model content should be created (what <see cref="CreateContent"/> checks).
+        /// </summary>
+        bool ShouldCreateContent(ISystemModelContent systemModelContent);
+
         /// <summary>Gets the hardware's Deletable setting.</summary>
         bool Deletable { get; }
 

@@ -9,6 +9,22 @@ namespace NationalInstruments.SourceModel.Envoys
     public static class StorageManagerHelpers
     {
         /// <summary>
+        /// Combines any number of path segments, each after the last, as the storage joins two.
+        /// </summary>
+        /// <param name="storageManager">The storage.</param>
+        /// <param name="paths">The segments.</param>
+        /// <returns>The path; an empty string for no segment.</returns>
+        public static string Combine(this IStorageManager storageManager, params string[] paths)
+        {
+            var combined = string.Empty;
+            foreach (var path in paths)
+            {
+                combined = string.IsNullOrEmpty(combined) ? path : storageManager.Combine(combined, path);
+            }
+            return combined;
+        }
+
+        /// <summary>
         /// Deletes a file of a storage; a file on the local disk goes to the recycle bin when asked (on Windows).
         /// </summary>
         /// <param name="storageManager">The storage.</param>

@@ -71,7 +71,7 @@ namespace NationalInstruments.SourceModel.Mutation
         /// </summary>
         /// <param name="rootElement">The root element of the file.</param>
         /// <returns>Whether it is.</returns>
-        public static bool IsProjectFile(XElement rootElement)
+        public static bool IsProjectFile(this XElement rootElement)
         {
             return rootElement != null && (rootElement.Name.LocalName == ProjectElementName
                 || rootElement.Elements().Any(element => element.Name.LocalName == ProjectElementName));

@@ -12,9 +12,8 @@ namespace NationalInstruments.Restricted.SharedResourceCollections.Design
         /// <inheritdoc/>
         protected override void CreateConfigurationPaneCommandContentCore(ICommandPresentationContext context, ISystemModelContent content)
         {
-            // Collections get the same minimal pane as single shared resources; the content
-            // argument is not used.
-            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context);
+            // Collections get the same minimal pane as single shared resources.
+            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context, content);
         }
     }
 }

@@ -13,8 +13,8 @@ namespace NationalInstruments.Restricted.SharedResourceCollections.Design
         protected override void CreateConfigurationPaneCommandContentCore(ICommandPresentationContext context, ISystemModelContent content)
         {
             // Shared resources only get the header and documentation content in the configuration
-            // pane; the content argument is not used.
-            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context);
+            // pane.
+            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context, content);
         }
     }
 }
