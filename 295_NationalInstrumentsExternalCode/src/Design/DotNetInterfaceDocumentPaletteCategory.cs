@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.ExternalCode.SourceModel;
@@ -145,7 +146,7 @@ namespace NationalInstruments.ExternalCode.Design
         }
 
         /// <inheritdoc />
-        public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+        public override PlatformImage CreatePaletteImage(IViewModel destination, ICompositionHost host, SMSize renderSize)
         {
             var images = new List<NineGridData>();
 
@@ -163,7 +164,7 @@ namespace NationalInstruments.ExternalCode.Design
             // used then.
             if (images.Count == 0)
             {
-                return base.CreatePaletteImage(destination, renderSize);
+                return base.CreatePaletteImage(destination, host, renderSize);
             }
 
             return RenderData.NineGridToImage(images, (System.Windows.Size)renderSize);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ExternalCode.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
@@ -59,7 +60,7 @@ namespace NationalInstruments.ExternalCode.Design
 		/// </summary>
 		/// <param name="destination">View model for which to create the item.</param>
 		/// <param name="renderSize">The size needed to render the image.</param>
-		public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+		public override PlatformImage CreatePaletteImage(IViewModel destination, ICompositionHost host, SMSize renderSize)
 		{
 			var methodCallTarget = GetMethodCallTargetForEntryPoint();
 			// An uninitialized target has no usable icon yet, so the base image is used until
@@ -69,7 +70,7 @@ namespace NationalInstruments.ExternalCode.Design
 				return methodCallTarget.GetIcon(ViewElementTemplate.TighterClipped);
 			}
 
-			return base.CreatePaletteImage(destination, renderSize);
+			return base.CreatePaletteImage(destination, host, renderSize);
 		}
 
 		/// <summary>

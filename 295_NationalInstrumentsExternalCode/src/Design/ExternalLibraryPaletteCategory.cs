@@ -1,3 +1,4 @@
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.ExternalCode.SourceModel;
@@ -135,7 +136,7 @@ namespace NationalInstruments.ExternalCode.Design
 	    /// </summary>
 	    /// <param name="destination">View model for which to create the item.</param>
 	    /// <param name="renderSize">The size needed to render the image.</param>
-	    public override PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+	    public override PlatformImage CreatePaletteImage(IViewModel destination, ICompositionHost host, SMSize renderSize)
 	    {
 	        if (_libraryEnvoyWeakReference.Target is Envoy envoy && 
 	            envoy.ReferenceDefinition is ExternalLibraryDefinition externalLibraryDefinition)
@@ -143,7 +144,7 @@ namespace NationalInstruments.ExternalCode.Design
 	            return DocumentCategoryIconHelper.CreateCategoryPaletteImage(externalLibraryDefinition.Icon.Model, externalLibraryDefinition.Host);
 	        }
 	        
-            return base.CreatePaletteImage(destination, renderSize);
+            return base.CreatePaletteImage(destination, host, renderSize);
         }
 
         /// <summary>

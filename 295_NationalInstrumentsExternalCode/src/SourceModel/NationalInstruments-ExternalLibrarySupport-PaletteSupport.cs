@@ -6,6 +6,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon;
 using System.ComponentModel;
@@ -153,7 +154,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
         }
 
         /// <inheritdoc/>
-        public override NationalInstruments.Core.PlatformImage CreatePaletteImage(IViewModel destination, SMSize renderSize)
+        public override NationalInstruments.Core.PlatformImage CreatePaletteImage(IViewModel destination, ICompositionHost host, SMSize renderSize)
         {
             // If we have a proto icon from the extension, use that.
             var externalLibrary = LibraryEnvoy?.ReferenceDefinition as ExternalLibraryDefinition;
@@ -161,7 +162,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             // destination and renderSize are then ignored.
             return externalLibrary != null
                 ? DocumentCategoryIconHelper.CreateCategoryPaletteImage(externalLibrary.Icon.Model, externalLibrary.Host)
-                : base.CreatePaletteImage(destination, renderSize);
+                : base.CreatePaletteImage(destination, host, renderSize);
         }
 
         /// <summary>

@@ -711,7 +711,7 @@ p => p.Category == category);
         /// <summary>
         /// Gets the entry point from a diagram reference.
         /// </summary>
-        public static SharedLibraryEntryPoint GetEntryPointFromEnvoy(NationalInstruments.SourceModel.Envoys.Envoy envoy)
+        public static SharedLibraryEntryPoint GetEntryPointFromEnvoy(this NationalInstruments.SourceModel.Envoys.Envoy envoy)
         {
             // This is a direct cast, so an envoy whose reference definition is not a
             // SharedLibraryEntryPoint throws, and a null reference definition yields null.

@@ -140,7 +140,7 @@ namespace NationalInstruments.SourceModel
                             // "Main.vi" blocks adding software named "Folder.Main.vi".
                             if (!targetSuperImpose.SoftwareAliases.Contains(softwareServiceName))
                             {
-                                targetSuperImpose.SuperimposeExistingSoftware(softwareEnvoy, true, _mutationHelper.GetNextId);
+                                targetSuperImpose.SuperimposeExistingSoftware(softwareEnvoy, true, _mutationHelper.GetNextId_DoNotCallInNewMutations);
                                 _mutated = true;
                             }
                         }

@@ -95,7 +95,7 @@ namespace NationalInstruments.SourceModel
                 // The Source id must refer to a mapping already parsed into this mapping manager,
                 // so source mappings have to appear earlier in the file than the commands that use
                 // them.
-                Mapping sourceMapping = mm.FindParsedMapping(sourceId);
+                Mapping sourceMapping = ((IParsedMappings)mm).FindParsedMapping(sourceId);
                 if (sourceMapping == null)
                 {
                     throw new ModelParserException("Fail to find sourceMapping");
@@ -181,7 +181,7 @@ namespace NationalInstruments.SourceModel
                 // of this mapping's own identifier.
                 if (GlobalTestingState.IsDebugOrTestCode)
                 {
-                    id = ContentId.Parse(mappingManager.FindParsedRootSuperimpositionId());
+                    id = ContentId.Parse(((IParsedMappings)mappingManager).FindParsedRootSuperimpositionId());
                 }
 
                 if (id == ContentId.EmptyId)

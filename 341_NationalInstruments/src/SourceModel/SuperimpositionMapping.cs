@@ -294,7 +294,7 @@ namespace NationalInstruments.SourceModel
 
                 // The id is registered so that commands parsed later can find this mapping through
                 // FindParsedMapping.
-                MappingManagerAtParse.AddParsedMapping(id, this);
+                ((IParsedMappings)MappingManagerAtParse).AddParsedMapping(id, this);
                 info.FixupRegistrar.RegisterParseCompleteFixup(this, (element, services) =>
                 {
                     // The parse-only manager reference is cleared once parsing completes, so it is

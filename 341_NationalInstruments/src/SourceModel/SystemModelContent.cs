@@ -1134,6 +1134,15 @@ namespace NationalInstruments.SourceModel
             _isPropertiesReadOnly = true;
         }
 
+        /// <summary>
+        /// Adds a dependency to this element: it becomes one of its components.
+        /// </summary>
+        /// <param name="source">The dependency to add.</param>
+        public void AddDependency(ISymbolDependency source)
+        {
+            AddComponent((Element)source);
+        }
+
         private readonly OwnerComponentCollection _components;
         private Dictionary<DynamicPropertySymbol, object> _localValues;
         private ContentCollection<SystemModelContent> _prototypes;

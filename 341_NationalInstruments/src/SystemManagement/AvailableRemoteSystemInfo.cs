@@ -42,6 +42,11 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         public string PersistentSystemId => RemoteSystem.PersistentSystemId;
 
+        /// <summary>
+        /// Gets the system the remote system is registered to.
+        /// </summary>
+        public string RegisteredMaster => RemoteSystem.RegisteredMaster;
+
         /// <inheritdoc />
         public override bool Equals(object obj)
         {

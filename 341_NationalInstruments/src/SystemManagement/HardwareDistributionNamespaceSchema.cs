@@ -2,6 +2,7 @@ using Foundation;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.SystemModel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

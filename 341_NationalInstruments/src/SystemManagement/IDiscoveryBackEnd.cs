@@ -45,5 +45,11 @@ namespace NationalInstruments.SystemManagement
         IEnumerable<IDiscoveryResource> GetResourceDependencies(IDiscoveryResource resource);
 
         bool AreResourcesSame(IDiscoveryResource first, IDiscoveryResource second);
+
+        /// <summary>
+        /// Gets the data of type <typeparamref name="T"/> that a resource of this back end stands for, or null.
+        /// </summary>
+        T ResolveResourceToData<T>(IDiscoveryResource resource)
+            where T : class;
     }
 }

@@ -32,7 +32,7 @@ namespace NationalInstruments.VI.Compiler
         /// Marks a method call as being uninitialized at dfir build.
         /// </summary>
         /// <param name="methodCall">The method call.</param>
-        public static void MarkMethodCallUninitializedAtDfirBuild(MethodCall methodCall)
+        public static void MarkMethodCallUninitializedAtDfirBuild(this MethodCall methodCall)
         {
             methodCall.DfirRoot.GetOrCreateNamedAttributeToken<bool>(TokenName).SetAttribute(methodCall, true);
         }

@@ -164,7 +164,7 @@ namespace NationalInstruments.VI.Compiler
             }
         }
 
-        protected override void OnSemanticAnalysisComplete()
+        public override void OnSemanticAnalysisComplete()
         {
             // Releases the map once analysis ends; later ReflectTypes calls then fail the verify.
             _builderMap = null;

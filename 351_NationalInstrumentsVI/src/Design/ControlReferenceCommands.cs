@@ -14,7 +14,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
-using ViRuntime = NationalInstruments.PanelRuntime.SourceModel;
 
 namespace NationalInstruments.VI.Design
 {

@@ -12,7 +12,6 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
-using BindingContext = NationalInstruments.Design.BindingContext;
 using FPSource = NationalInstruments.PanelCommon.SourceModel;
 
 namespace NationalInstruments.VI.Design

@@ -304,7 +304,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         /// <param name="index">index of child being requested.</param>
         /// <returns>Returns child at specified index.</returns>
-        protected override Visual GetVisualChild(int index)
+        protected override System.Windows.Media.Visual GetVisualChild(int index)
         {
             return _visuals[index];
         }

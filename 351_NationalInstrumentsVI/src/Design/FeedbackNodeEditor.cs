@@ -26,7 +26,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Controls;
-using ResizeDirection = NationalInstruments.Core.ResizeDirection;
 
 namespace NationalInstruments.VI.Design
 {

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using NationalInstruments.Composition;
 using NationalInstruments.Compiler;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon;
 using NationalInstruments.SourceModel;

@@ -12,7 +12,6 @@ using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Shell;
-using Magnifier = NationalInstruments.Design.Visualization.Magnifier;
 
 namespace NationalInstruments.VI.Design
 {

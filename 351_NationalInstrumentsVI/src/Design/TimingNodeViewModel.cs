@@ -34,9 +34,9 @@ namespace NationalInstruments.VI.Design
         {
           Choices = new[]
           {
-            new ChoiceCommandParameterChoice(TimingCounterSize.BitSize8, null, VIMethodCallViewModelStrings.TimingNodeViewModel_8BitCounterCounterSizeCommandChoiceName),
-            new ChoiceCommandParameterChoice(TimingCounterSize.BitSize16, null, VIMethodCallViewModelStrings.TimingNodeViewModel_16BitCounterCounterSizeCommandChoiceName),
-            new ChoiceCommandParameterChoice(TimingCounterSize.BitSize32, null, VIMethodCallViewModelStrings.TimingNodeViewModel_32BitCounterCounterSizeCommandChoiceName),
+            new ChoiceCommandParameterChoice(TimingCounterSize.EightBit, null, VIMethodCallViewModelStrings.TimingNodeViewModel_8BitCounterCounterSizeCommandChoiceName),
+            new ChoiceCommandParameterChoice(TimingCounterSize.SixteenBit, null, VIMethodCallViewModelStrings.TimingNodeViewModel_16BitCounterCounterSizeCommandChoiceName),
+            new ChoiceCommandParameterChoice(TimingCounterSize.ThirtyTwoBit, null, VIMethodCallViewModelStrings.TimingNodeViewModel_32BitCounterCounterSizeCommandChoiceName),
           }
         });
 

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using Panel = NationalInstruments.PanelCommon.SourceModel.Panel;
 
 namespace NationalInstruments.VI.Design
 {

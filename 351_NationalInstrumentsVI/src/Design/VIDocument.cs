@@ -22,7 +22,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.Design;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.Restricted.LabVIEW.VI.Designer;
@@ -1237,12 +1236,12 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Gets the data names.
         /// </summary>
-        public IEnumerable<Tuple<string, NationalInstruments.DataTypes.ValriTor>> DataNamesAndTypes
+        public IEnumerable<Tuple<string, NationalInstruments.DataTypes.ValriTor?>> DataNamesAndTypes
         {
             get
             {
                 var tuple = from ele in DataElementsForCapture.Where(elm => elm.CanIncludeInDocumentCapture())
-                            select new Tuple<string, NationalInstruments.DataTypes.ValriTor>(ele.Name, ele.DataType);
+                            select new Tuple<string, NationalInstruments.DataTypes.ValriTor?>(ele.Name, ele.DataType);
                 return tuple;
             }
         }

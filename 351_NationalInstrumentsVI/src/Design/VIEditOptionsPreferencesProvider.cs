@@ -25,7 +25,7 @@ namespace NationalInstruments.VI.Design
         }
 
         /// <inheritdoc/>
-        public override UserPreferencesPage CreatePage()
+        public override IUserPreferencesPage CreatePage()
         {
             // Each call builds a new page, so the page reads the current preference values at
             // creation time.

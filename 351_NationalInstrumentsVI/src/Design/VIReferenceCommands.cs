@@ -12,7 +12,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Controls.Shell.FilteredTreeView;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;

@@ -16,11 +16,11 @@ namespace NationalInstruments.VI.Dfir
     /// multiple (e.g. serializer and type converter), so the UdrNativeExecutionHelper class needs to be instantiated
     /// via MEF in CachedUdrNativeExecutionHelper.
     /// </summary>
-    [Export(typeof(IRefnumNativeExecutionJSONSerializerHelper))]
+    [Export(typeof(IRefnumNativeExecutionJsonSerializerHelper))]
     [Export(typeof(UdrNativeExecutionHelper))]
     [Export(typeof(IRefnumNativeDataTypeToValriTorExecutionHelper))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public sealed class UdrNativeExecutionHelper : IRefnumNativeExecutionJSONSerializerHelper, IRefnumNativeDataTypeToValriTorExecutionHelper
+    public sealed class UdrNativeExecutionHelper : IRefnumNativeExecutionJsonSerializerHelper, IRefnumNativeDataTypeToValriTorExecutionHelper
     {
         /// <summary>
         /// Adds a UDR class to the set searched by HandlesRefnumType and GetValriTor; adding the same

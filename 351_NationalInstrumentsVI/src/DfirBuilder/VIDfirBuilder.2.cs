@@ -35,7 +35,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// Visits the flush event queue.
         /// </summary>
         /// <param name="flushEventQueue">The flush event queue.</param>
-        public override void VisitFlushEventQueue(NationalInstruments.Dfir.FlushEventQueue flushEventQueue)
+        public override void VisitFlushEventQueue(NationalInstruments.VI.SourceModel.FlushEventQueue flushEventQueue)
         {
             FlushEventQueueNode flushEventQueueNode = new FlushEventQueueNode(_currentDiagram);
             MapNodeAndTerminals(flushEventQueue, flushEventQueueNode);
@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// Visits the generate user event.
         /// </summary>
         /// <param name="generateUserEvent">The generate user event.</param>
-        public override void VisitGenerateUserEvent(NationalInstruments.Dfir.GenerateUserEvent generateUserEvent)
+        public override void VisitGenerateUserEvent(NationalInstruments.VI.SourceModel.GenerateUserEvent generateUserEvent)
         {
             var generateUserEventNode = new GenerateUserEventNode(_currentDiagram);
             MapNodeAndTerminals(generateUserEvent, generateUserEventNode);
@@ -55,7 +55,7 @@ namespace NationalInstruments.VI.DfirBuilder
         /// Visits the register for events.
         /// </summary>
         /// <param name="registerForEvents">The register for events.</param>
-        public override void VisitRegisterForEvents(NationalInstruments.Dfir.RegisterForEvents registerForEvents)
+        public override void VisitRegisterForEvents(NationalInstruments.VI.SourceModel.RegisterForEvents registerForEvents)
         {
             var registerForEventsDfirNode = RegisterForEventsNode.Create(_currentDiagram);
 

@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.DfirBuilder {
         /// <summary>
         /// Nothing is mapped here for a left shift register.
         /// </summary>
-        public override void VisitLeftShiftRegister(NationalInstruments.Dfir.LeftShiftRegister leftShiftRegister) { }
+        public override void VisitLeftShiftRegister(NationalInstruments.VI.SourceModel.LeftShiftRegister leftShiftRegister) { }
         /// <summary>
         /// Collects every dependency of type TDependency from the literal's model and all nested
         /// literal components, found by depth-first search with an explicit stack. The HashSet

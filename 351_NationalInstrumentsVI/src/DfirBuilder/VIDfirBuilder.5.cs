@@ -322,7 +322,7 @@ namespace NationalInstruments.VI.DfirBuilder
       /// </summary>
       /// <param name="primitive">Primitive</param>
       /// <exception cref="NotSupportedException">When primitives unhandled</exception>
-      public override void VisitPrimitive(NationalInstruments.Dfir.Primitive primitive)
+      public override void VisitPrimitive(NationalInstruments.VI.SourceModel.Primitive primitive)
       {
          if (primitive is IDfirBuilderNodeProvider)
          {
@@ -384,7 +384,7 @@ namespace NationalInstruments.VI.DfirBuilder
       /// Visit right shift register core
       /// </summary>
       /// <param name="rightShiftRegister">Right shift register</param>
-      public override void VisitRightShiftRegister(NationalInstruments.Dfir.RightShiftRegister rightShiftRegister)
+      public override void VisitRightShiftRegister(NationalInstruments.VI.SourceModel.RightShiftRegister rightShiftRegister)
       {
          // The right shift register creates the Dfir pair: the loop must already be mapped, and
          // the left register's type comes from this right register's outer terminal.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Windows;
-using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;

@@ -103,7 +103,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Sets the product setting for automatic error handling option.
         /// </summary>
         /// <param name="value">True to set default to enabled, false to set default to disabled.</param>
-        public static void SetAutomaticErrorHandlingProductSetting(bool value)
+        public static void SetAutomaticErrorHandlingProductSetting(this bool value)
         {
             var preferenceName = NewProjectPreferenceName;
 

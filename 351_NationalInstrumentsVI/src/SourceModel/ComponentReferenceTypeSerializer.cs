@@ -1,15 +1,15 @@
 namespace NationalInstruments.VI.SourceModel
 {
     
-    [NationalInstruments.CommonModel.ExportCustomTypeSerializerAttribute("ComponentRefnum")]
-    internal sealed class ComponentReferenceTypeSerializer : NationalInstruments.CommonModel.ICustomTypeSerializer
+    [NationalInstruments.SourceModel.Persistence.ExportCustomTypeSerializerAttribute("ComponentRefnum")]
+    internal sealed class ComponentReferenceTypeSerializer : NationalInstruments.SourceModel.Persistence.ICustomTypeSerializer
     {
         
         /// <summary>
         /// Returns an empty string for any type that is not a component refnum. Only that one type
         /// gets an id.
         /// </summary>
-        public string GenerateTypeId(NationalInstruments.DataTypes.ValriTor type, NationalInstruments.DataTypes.DataTypeSerializationDictionary typeSerializationDictionary)
+        public string GenerateTypeId(NationalInstruments.DataTypes.ValriTor type)
         {
             if (NationalInstruments.VI.DataTypes.VITypes.IsComponentRefnum(type))
             {
@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel
             return string.Empty;
         }
         
-        public NationalInstruments.DataTypes.ValriTor ParseType(string typeId, NationalInstruments.CommonModel.IDataTypeParser typeParser)
+        public NationalInstruments.DataTypes.ValriTor ParseType(string typeId)
         {
             // The match is ordinal and case-sensitive. Any other id yields ValriTor.Unset instead of
             // throwing.

@@ -86,7 +86,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>
         /// <c>true</c> if it is the unplaced items container; otherwise, <c>false</c>.
         /// </returns>
-        public static bool IsInUnplacedItems(VisualModel visualModel)
+        public static bool IsInUnplacedItems(this VisualModel visualModel)
         {
             // Climbing stops at the logical boundary, so an unplaced-items root above that
             // boundary is not seen.

@@ -13,7 +13,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.VI.Dfir;
-using DataTypeUtility = NationalInstruments.VI.DataTypeUtility;
 using Dfir = NationalInstruments.Dfir;
 using NI = NationalInstruments;
 using Plugin = NationalInstruments.Dfir.Plugin;

@@ -12,7 +12,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Dfir;
-using DataTypeUtility = NationalInstruments.VI.DataTypeUtility;
 using Dfir = NationalInstruments.Dfir;
 using NI = NationalInstruments;
 using Plugin = NationalInstruments.Dfir.Plugin;

@@ -11,7 +11,7 @@ namespace NationalInstruments.VI.SourceModel
         /// Returns overrideString only when the terminal is the same reference as
         /// terminalToOverride; otherwise the result of defaultMethod is used.
         /// </summary>
-        public static string OverrideSpecificTerminalId(Terminal terminal, Terminal terminalToOverride, string overrideString, Func<Terminal, string> defaultMethod)
+        public static string OverrideSpecificTerminalId(this Terminal terminal, Terminal terminalToOverride, string overrideString, Func<Terminal, string> defaultMethod)
         {
             return (terminal == terminalToOverride) ? overrideString : defaultMethod(terminal);
         }

@@ -16,7 +16,6 @@ using NationalInstruments.PlatformFramework;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using SourceModelMD = NationalInstruments.SourceModel.Metadata;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.VI.Dfir;
 

@@ -12,7 +12,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Right shell of a Execution System structure
     /// </summary>
-    [PartMetadata(NationalInstruments.CommonModel.MefConstants.CodeReadinessKey, CodeReadiness.PreAlpha)]
+    [PartMetadata(NationalInstruments.Core.CodeReadinessSupport.CodeReadinessKey, CodeReadiness.PreAlpha)]
     public class RightExecutionSystemBorderNode : TimedLoopBuiltIn
     {
         // XML Element Name

@@ -12,7 +12,7 @@ namespace NationalInstruments.VI.SourceModel
     /// <summary>
     /// Right shell of a Timing Source structure
     /// </summary>
-    [PartMetadata(NationalInstruments.CommonModel.MefConstants.CodeReadinessKey, CodeReadiness.PreAlpha)]
+    [PartMetadata(NationalInstruments.Core.CodeReadinessSupport.CodeReadinessKey, CodeReadiness.PreAlpha)]
     public class RightTimingSourceBorderNode : TimedLoopBuiltIn
     {
         // XML element name

@@ -7,7 +7,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using IElement = NationalInstruments.SourceModel.IElement;
 
 namespace NationalInstruments.VI.SourceModel
 {

@@ -581,7 +581,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Default value for the TimingCounterSize property.
         /// </summary>
-        public const TimingCounterSize DefaultCounterSize = TimingCounterSize.UInt32;
+        public const TimingCounterSize DefaultCounterSize = TimingCounterSize.ThirtyTwoBit;
 
         #region Private Data
 

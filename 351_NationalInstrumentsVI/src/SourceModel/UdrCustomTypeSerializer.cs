@@ -45,9 +45,9 @@ namespace NationalInstruments.VI.SourceModel
 
         /// <summary>
         /// Returns a serializable reference to the specified type.
-        /// <see cref="NationalInstruments.CommonModel.ICustomTypeSerializer.GenerateTypeId"/>
+        /// <see cref="NationalInstruments.SourceModel.Persistence.ICustomTypeSerializer.GenerateTypeId"/>
         /// </summary>
-        public string GenerateTypeId(ValriTor type, DataTypeSerializationDictionary typeSerializationDictionary)
+        public string GenerateTypeId(ValriTor type)
         {
             // Types that are not user-defined refnums get an empty id, which leaves them to the
             // default serializer.
@@ -111,9 +111,9 @@ namespace NationalInstruments.VI.SourceModel
 
         /// <summary>
         /// Returns an <see cref="ValriTor"/> based on the serialized information in the type ID.
-        /// <see cref="NationalInstruments.CommonModel.ICustomTypeSerializer.ParseType"/>
+        /// <see cref="NationalInstruments.SourceModel.Persistence.ICustomTypeSerializer.ParseType"/>
         /// </summary>
-        public ValriTor ParseType(string typeId, IDataTypeParser typeParser)
+        public ValriTor ParseType(string typeId)
         {
             QualifiedName name;
             RefnumOrTag refnumOrTag;

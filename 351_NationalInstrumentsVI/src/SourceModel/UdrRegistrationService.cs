@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.SourceModel
     /// EnvoyServiceFactory for the UdrRegistrationService
     /// </summary>
     [ExportEnvoyServiceFactory(typeof(UdrRegistrationService))]
-    [BindsToModelDefinitionType(UdrClass.DefinitionTypeName)]
+    [BindsToModelDefinitionType(UdrClass.ModelDefinitionTypeString)]
     [BindOnLoaded]
     class UdrRegistrationServiceFactory : EnvoyServiceFactory
     {

@@ -15,7 +15,7 @@ namespace NationalInstruments.VI.SourceModel
         [Import]
         public ICompositionHost Host { get; set; }
 
-        public string GenerateTypeId(ValriTor type, DataTypeSerializationDictionary typeSerializationDictionary)
+        public string GenerateTypeId(ValriTor type)
         {
             // Only non-strict VI references get an id; an empty string tells the caller this
             // serializer does not handle the type.
@@ -29,7 +29,7 @@ namespace NationalInstruments.VI.SourceModel
             }
         }
 
-        public ValriTor ParseType(string typeId, IDataTypeParser typeParser)
+        public ValriTor ParseType(string typeId)
         {
             // Must match the id written by GenerateTypeId exactly, or saved types will not parse
             // back. A null typeId throws here.

@@ -267,7 +267,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 
         private string CreateTypeDataAccessorMergeScript(ICompositionHost host, string name)
         {
-            return host.GetSharedExportedValue<DotNetTypeDataAccessorMergeScriptCreator>().CreateMergeScriptForTypeDataAccessor(this.DotNetValriTor, name);
+            return host.GetSharedExportedValue<ExternalCode.Design.DotNetTypeDataAccessorMergeScriptCreator>().CreateMergeScriptForTypeDataAccessor(this.DotNetValriTor, name);
         }
 
         private static PropertyNode CreatePropertyNode(

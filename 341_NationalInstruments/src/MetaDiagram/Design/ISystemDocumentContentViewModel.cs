@@ -14,6 +14,11 @@ namespace NationalInstruments.MetaDiagram.Design
 	public interface ISystemDocumentContentViewModel : IElementViewModel, IViewModel, IQueryService, INotifyPropertyChanged, IServiceAggregator, ISelectableItem, ISupportDropShadow, IProvideSystemDocumentContent
 	{
 		/// <summary>
+		/// Gets whether or not this content can be deleted.
+		/// </summary>
+		bool CanDelete { get; }
+
+		/// <summary>
 		/// Gets whether or not this content can be moved.
 		/// </summary>
 		/// <returns>Whether or not this content can be moved.</returns>

@@ -88,7 +88,7 @@ namespace NationalInstruments.MetaDiagram.Design
          LabelTitle = SystemDiagramConstants.HeaderLabel,
          UniqueId = ContextHelpHelper.CreateCommandHelpId(@"SystemDiagram:LabelCommand"),
          Weight = 0.55,
-         ExcludedIfKeywords = SystemManagementDefinition.ModelDefinitionTypeKeyword.ToEnumerable(),
+         ExcludedIfKeywords = LiveSystemDefinition.ModelDefinitionTypeKeyword.ToEnumerable(),
       };
 
       /// <summary>
@@ -101,7 +101,7 @@ namespace NationalInstruments.MetaDiagram.Design
          LabelTitle = SystemDiagramConstants.HeaderLabel,
          UniqueId = ContextHelpHelper.CreateCommandHelpId(@"SystemDiagram:LabelComboBoxCommand"),
          Weight = 0.55,
-         RequiredKeywords = SystemManagementDefinition.ModelDefinitionTypeKeyword.ToEnumerable(),
+         RequiredKeywords = LiveSystemDefinition.ModelDefinitionTypeKeyword.ToEnumerable(),
       };
 
       /// <summary>
@@ -285,7 +285,7 @@ namespace NationalInstruments.MetaDiagram.Design
       /// Remove unnecessary commands for items that do not show these commands in their right rail header.
       /// </summary>
       public static void RemoveRightRailHeaderLabelAndSubLabelCommands(
-         [NotNull] ICommandPresentationContext context, 
+         [NotNull] this ICommandPresentationContext context, 
          params ICommandEx[] exclusions)
       {
          RemoveCommandIfNotExcluded(context, exclusions, TopLabelPlaceholder);

@@ -122,12 +122,12 @@ namespace NationalInstruments.SoftFrontPanel.Launcher
             }
             catch (System.IO.IOException exception)
             {
-                NIMessageBox.Show(PlatformResources.LocalizedStrings.LobbyControl_CreateNewProjectFailure + Environment.NewLine + Environment.NewLine + exception.Message);
+                NIMessageBox.Show(LocalizedStrings.LobbyControl_CreateNewProjectFailure + Environment.NewLine + Environment.NewLine + exception.Message);
                 return string.Empty;
             }
             catch (UnauthorizedAccessException exception)
             {
-                NIMessageBox.Show(PlatformResources.LocalizedStrings.LobbyControl_CreateNewProjectFailure + Environment.NewLine + Environment.NewLine + exception.Message);
+                NIMessageBox.Show(LocalizedStrings.LobbyControl_CreateNewProjectFailure + Environment.NewLine + Environment.NewLine + exception.Message);
                 return string.Empty;
             }
 

@@ -180,7 +180,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // Actions to be taken when system model content is provided.
             if (systemModelContent != null)
             {
-                var documentContentManager = DocumentModelUtilities.FindSystemDocumentContentManager(arrow.SystemModelContent);
+                var documentContentManager = NationalInstruments.SystemDiagram.SourceModel.DocumentModelUtilities.FindSystemDocumentContentManager(arrow.SystemModelContent);
                 IEnumerable<ISystemDocumentContent> content = null;
                 // The document content manager is looked up from the arrow's own content, not from
                 // the target.

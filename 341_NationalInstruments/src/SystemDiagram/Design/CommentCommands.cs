@@ -287,6 +287,11 @@ namespace NationalInstruments.SystemDiagram.Design
             });
         }
 
+        private static ITransactionManager GetTransactionManager(this IEnumerable<IViewModel> selection)
+        {
+            return selection.OfType<ElementViewModel>().FirstOrDefault()?.TransactionManager;
+        }
+
         #endregion
     }
 }

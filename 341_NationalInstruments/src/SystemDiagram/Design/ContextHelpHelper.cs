@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.SystemDesigner.Resources;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.ContextualHelp;
+using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PlatformFramework;
@@ -261,6 +262,15 @@ namespace NationalInstruments.SystemDiagram.Design
                 contextHelpIdInfo = ContextHelpService.GetContextHelpIdInfo(content, domain, mocName);
             }
             return contextHelpIdInfo;
+        }
+
+        /// <summary>
+        /// Returns an <see cref="IContextHelpInfoService"/> for the content of a view model, or null when it has none.
+        /// </summary>
+        public static IContextHelpInfoService GetContextHelpIdInfo(this ISystemDocumentContentViewModel viewModel)
+        {
+            var content = viewModel.SystemModelContent;
+            return content == null ? null : GetContextHelpIdInfo(null, null, content);
         }
 
         /// <summary>

@@ -135,13 +135,13 @@ namespace NationalInstruments.SystemDiagram.Design
 
     public static readonly ICommandEx BorderBrushCommand = new BrushCommand(vm => vm.BorderBrush, DecorationSymbols.BorderColor)
     {
-      LabelTitle = PlatformFramework.Resources.LocalizedStrings.ShapeViewModel_BrushLineColor,
+      LabelTitle = LocalizedStrings.ShapeViewModel_BrushLineColor,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:BorderColorCommand")
     };
 
     public static readonly ICommandEx BackgroundBrushCommand = new BrushCommand(vm => vm.BackgroundBrush, DecorationSymbols.BackgroundColor)
     {
-      LabelTitle = PlatformFramework.Resources.LocalizedStrings.ShapeViewModel_BrushFillColor,
+      LabelTitle = LocalizedStrings.ShapeViewModel_BrushFillColor,
       UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:BackgroundColorCommand")
     };
 
@@ -164,31 +164,31 @@ namespace NationalInstruments.SystemDiagram.Design
           ResourceHelpers.LoadImage(
             typeof(ShapeViewModel),
             "SourceModel/Design/Resources/ShapeStrokeThickness1Pixel.png"),
-          PlatformFramework.Resources.LocalizedStrings.ShapeViewModel_StrokeThickness1Pixel),
+          LocalizedStrings.ShapeViewModel_StrokeThickness1Pixel),
         new ChoiceCommandParameterChoice(
           2f,
           ResourceHelpers.LoadImage(
             typeof(ShapeViewModel),
             "SourceModel/Design/Resources/ShapeStrokeThickness2Pixels.png"),
-          PlatformFramework.Resources.LocalizedStrings.ShapeViewModel_StrokeThickness2Pixels),
+          LocalizedStrings.ShapeViewModel_StrokeThickness2Pixels),
         new ChoiceCommandParameterChoice(
           3f,
           ResourceHelpers.LoadImage(
             typeof(ShapeViewModel),
             "SourceModel/Design/Resources/ShapeStrokeThickness3Pixels.png"),
-          PlatformFramework.Resources.LocalizedStrings.ShapeViewModel_StrokeThickness3Pixels),
+          LocalizedStrings.ShapeViewModel_StrokeThickness3Pixels),
         new ChoiceCommandParameterChoice(
           4f,
           ResourceHelpers.LoadImage(
             typeof(ShapeViewModel),
             "SourceModel/Design/Resources/ShapeStrokeThickness4Pixels.png"),
-          PlatformFramework.Resources.LocalizedStrings.ShapeViewModel_StrokeThickness4Pixels),
+          LocalizedStrings.ShapeViewModel_StrokeThickness4Pixels),
         new ChoiceCommandParameterChoice(
           5f,
           ResourceHelpers.LoadImage(
             typeof(ShapeViewModel),
             "SourceModel/Design/Resources/ShapeStrokeThickness5Pixels.png"),
-          PlatformFramework.Resources.LocalizedStrings.ShapeViewModel_StrokeThickness5Pixels)
+          LocalizedStrings.ShapeViewModel_StrokeThickness5Pixels)
       }
     };
     /// <summary>
@@ -200,7 +200,7 @@ namespace NationalInstruments.SystemDiagram.Design
         HandleSetBorderThickness,
         CanSetBorderThickness)
       {
-        LabelTitle = PlatformFramework.Resources.LocalizedStrings.ShapeViewModel_StrokeThickness,
+        LabelTitle = LocalizedStrings.ShapeViewModel_StrokeThickness,
         UniqueId = ContextHelpHelper.CreateCommandHelpId("SystemDiagram:Decorations:BorderThicknessCommand")
       },
       _setStrokeThicknessCommandParameter);

@@ -88,7 +88,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
             // Example: a process in slot 3 gets the formatted slot label in front of its alias, or
             // the default name when the alias is empty.
-            return slotName + SystemModelDistributionMemberViewModel.GetDisplayNameOrDefault(process.GetValueOrProvidedSymbolDefault<string>(SystemManagement.DiscoverySymbols.HardwareAlias), ((ISystemModelContent)process).AliasName);
+            return slotName + SystemDiagramViewModelUtilities.GetDisplayNameOrDefault(process.GetValueOrProvidedSymbolDefault<string>(SystemManagement.DiscoverySymbols.HardwareAlias), ((ISystemModelContent)process).AliasName);
         }
 
         private static string GetSlotDisplayName(IProcess processParent)

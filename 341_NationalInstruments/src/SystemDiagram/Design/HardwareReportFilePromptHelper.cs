@@ -34,8 +34,8 @@ namespace NationalInstruments.SystemDiagram.Design
         {
             get
             {
-                // Any selection other than DesignView gets the live view title.
-                return _viewSelection == SystemDesignerViewSelection.DesignView ?
+                // Any selection other than Design gets the live view title.
+                return _viewSelection == SystemDesignerViewSelection.Design ?
                     LocalizedStrings.HardwareReport_DesignViewFilePickerTitle :
                     LocalizedStrings.HardwareReport_LiveViewFilePickerTitle;
             }
@@ -48,7 +48,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 string projectNameWithoutExtension = LongPath.GetFileNameWithoutExtension(Project.ProjectFileName);
                 // The format string takes the project file name without its extension as argument
                 // 0.
-                string defaultFileName = _viewSelection == SystemDesignerViewSelection.DesignView ?
+                string defaultFileName = _viewSelection == SystemDesignerViewSelection.Design ?
                     LocalizedStrings.HardwareReport_DefaultDesignViewReportNameFormat :
                     LocalizedStrings.HardwareReport_DefaultLiveViewReportNameFormat;
 

@@ -72,7 +72,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var fileDialog = new OpenFileDialog()
             {
              Filter = StringUtilities.MakeFileNameFilter(
-                            NationalInstruments.PlatformFramework.Resources.LocalizedStrings.ProjectInformationDialog_ImageFilesFilter,
+                            LocalizedStrings.ProjectInformationDialog_ImageFilesFilter,
                             new List<string> { ".png", ".jpg", ".bmp", ".gif" })
             };
             // ShowDialog returns bool?, so a cancelled or closed dialog (false or null) keeps the

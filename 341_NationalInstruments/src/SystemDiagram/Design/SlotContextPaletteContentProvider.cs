@@ -150,7 +150,7 @@ namespace NationalInstruments.SystemDiagram.Design
             var paletteDisplayInfo = PaletteDisplayInfoMetadata.GetFromOrDefault(catalogMetadata, catalogName);
             // The display name is passed for both name arguments of the help ID.
             var helpId = ContextHelpHelper.GetPaletteHelpId(
-                ContextHelpMetadata.GetFrom(catalogMetadata), paletteDisplayInfo.DisplayName, paletteDisplayInfo.DisplayName);
+                NationalInstruments.MetaDiagram.SourceModel.ContextHelpMetadata.GetFrom(catalogMetadata), paletteDisplayInfo.DisplayName, paletteDisplayInfo.DisplayName);
             return new PaletteConnectedComponent(
                 discoveryPalette.GetUniqueId(discoveryContent),
                 discoveryContent.GetModelName(),

@@ -297,7 +297,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                         }
                     }
                 }
-                else if (modelElement is SystemHardware && propertyName == nameof(SystemModelContent.MainLabel))
+                else if (modelElement is SystemHardware && propertyName == nameof(SystemHardware.MainLabel))
                 {
                     Path.DisplayName = SystemDocumentSctContentUtilities.GetDisplayNameForPath(Content);
                     DataSource.NotifyRowColumnValueChanged(this, DataSource.ActiveRowIndices.FirstOrDefault(), DataSource.ColumnManager.TreeColumn, null, Path);

@@ -25,7 +25,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             // Lets other threads change the discovered list while it is bound. Such changes must
             // lock this same object, which every instance shares because it is static.
             BindingOperations.EnableCollectionSynchronization(AvailableDiscoveredSystems, _lock);
-            MissingSystemDesignerSupportHardware = addHardwareDialogModel.MissingSystemDesignerSupportHardware;
+            MissingSystemDesignerSupportHardware = addHardwareDialogModel.UnsupportedHardware;
             PackageManagerUserInterface = addHardwareDialogModel.PackageManagerUserInterface;
         }
         #endregion

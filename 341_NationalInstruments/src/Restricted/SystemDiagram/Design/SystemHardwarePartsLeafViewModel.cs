@@ -133,7 +133,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 {
                     return string.Empty;
                 }
-                return Hardware.MainLabel.GetLabelString(SystemModelContent);
+                return LabelService.GetLabelString(Hardware.MainLabel, SystemModelContent);
             }
 
 			set

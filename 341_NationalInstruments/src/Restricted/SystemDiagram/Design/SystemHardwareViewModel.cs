@@ -439,7 +439,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// <summary>
         /// Gets a value indicating whether we should show a text editing cursor when the mouse hovers over the main label (alias).
         /// </summary>
-        public virtual bool CanEditMainLabel => ((Element)SystemModelContent).Definition.ModelDefinitionType != SystemManagementDefinition.ModelDefinitionTypeKeyword;
+        public virtual bool CanEditMainLabel => ((Element)SystemModelContent).Definition.ModelDefinitionType != LiveSystemDefinition.ModelDefinitionTypeKeyword;
 
         /// <summary>
         /// Gets the mouse cursor to use when the mouse hovers over the main label (alias).
@@ -732,7 +732,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                         UpdatePartsViewSizeForNestedDiagrams();
                     }
                 }
-                else if (propertyName == nameof(SystemHardware.ShowDropShadow))
+                else if (propertyName == SystemHardwareConstants.ShowDropShadow)
                 {
                     InvalidateRender();
                 }

@@ -1371,19 +1371,19 @@ namespace NationalInstruments.DataManagement.Design
         /// <summary>
         /// Gets the command that executes when the Move Up button is clicked.
         /// </summary>
-        public NationalInstruments.Restricted.Controls.Design.SimpleCommand MoveUpCommand { get; private set; }
+        public NationalInstruments.Restricted.Controls.LabVIEW.Design.SimpleCommand MoveUpCommand { get; private set; }
 
         /// <summary>
         /// Gets the command that executes when the Move Down button is clicked.
         /// </summary>
-        public NationalInstruments.Restricted.Controls.Design.SimpleCommand MoveDownCommand { get; private set; }
+        public NationalInstruments.Restricted.Controls.LabVIEW.Design.SimpleCommand MoveDownCommand { get; private set; }
 
         private void SetupCommands()
         {
-            MoveUpCommand = new NationalInstruments.Restricted.Controls.Design.SimpleCommand(
+            MoveUpCommand = new NationalInstruments.Restricted.Controls.LabVIEW.Design.SimpleCommand(
                 CanMoveUp,
                 ExecMoveUp);
-            MoveDownCommand = new NationalInstruments.Restricted.Controls.Design.SimpleCommand(
+            MoveDownCommand = new NationalInstruments.Restricted.Controls.LabVIEW.Design.SimpleCommand(
                 CanMoveDown,
                 ExecMoveDown);
         }

@@ -444,13 +444,13 @@ namespace NationalInstruments.Restricted.VI.Design
 
         #region INotifyPropertyChanged members
         /// <summary>Event handler for when properties change.</summary>
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>Dispatch a property change notification.</summary>
         /// <param name="propertyName">Name of property that changed.</param>
         protected void NotifyPropertyChanged(string propertyName)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
 
         #endregion

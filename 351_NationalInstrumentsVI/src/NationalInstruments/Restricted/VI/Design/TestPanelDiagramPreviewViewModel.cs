@@ -944,7 +944,7 @@ namespace NationalInstruments.Restricted.VI.Design
             return AsyncHelpers.CompletedTask;
         }
 
-        private void TerminalViewModelOnPropertyChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)
+        private void TerminalViewModelOnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)
         {
             var viewModel = (TestPanelDiagramPreviewTerminalViewModel)sender;
             switch (propertyChangedEventArgs.PropertyName)
@@ -1161,11 +1161,11 @@ namespace NationalInstruments.Restricted.VI.Design
 
         #region Property Changing
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         protected void NotifyPropertyChanged(String propertyName)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
 
         #endregion Property Changing

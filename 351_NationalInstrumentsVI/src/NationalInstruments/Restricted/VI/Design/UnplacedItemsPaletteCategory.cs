@@ -208,7 +208,7 @@ namespace NationalInstruments.Restricted.VI.Design
             virtualInstrument.GetModelNotificationManager()?.RemoveObserver(null, this);
         }
 
-        private void HandleDocumentManagerPropertyChanged(object sender, PropertyChangedEventArgs eventArgs)
+        private void HandleDocumentManagerPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs eventArgs)
         {
             Envoy envoy = AssociatedEnvoy;
 

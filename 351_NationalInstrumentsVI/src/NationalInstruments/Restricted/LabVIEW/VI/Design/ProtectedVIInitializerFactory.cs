@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.Design
         #region INotifyPropertyChanged Members
 
         /// <inheritdoc/>
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Raises PropertyChanged on the host's thread through BeginInvokeIfNecessary; the handler
@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.Design
         {
             if (PropertyChanged != null)
                 Host.BeginInvokeIfNecessary(
-                    () => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName)),
+                    () => PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName)),
                     "OnPropertyChanged");
         }
 

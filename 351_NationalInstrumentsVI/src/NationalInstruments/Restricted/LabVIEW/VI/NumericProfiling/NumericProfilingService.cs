@@ -381,13 +381,13 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         /// <summary>
         /// This event is raised after a property on the class is changed.
         /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Informs FtftSettings that a property has changed
         /// </summary>
         /// <param name="e">PropertyChangedEventArgs</param>
-        protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
+        protected virtual void OnPropertyChanged(System.ComponentModel.PropertyChangedEventArgs e)
         {
             PropertyChanged?.Invoke(this, e);
         }
@@ -398,7 +398,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         /// <param name="propertyName">name of the property that has changed</param>
         private void NotifyPropertyChanged(string propertyName)
         {
-            OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+            OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>
