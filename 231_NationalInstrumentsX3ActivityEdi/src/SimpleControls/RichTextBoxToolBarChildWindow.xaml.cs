@@ -106,7 +106,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 	    /// </summary>
 	    private void RichTextBoxToolBarChildWindow_GotFocus(object sender, RoutedEventArgs e)
 	    {
-	        var fe = FocusManager.GetFocusedElement() as FrameworkElement;
+	        var fe = Keyboard.FocusedElement as FrameworkElement;
             if (fe != null)
             {
                 if (fe.GetVisualAncestors().Where(a => a is RichTextButtonAddingControl).FirstOrDefault() != null)
@@ -190,7 +190,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 
 		public override ModalityState ModalityState
 		{
-			get { return ModalityState.ModalessForm; }
+			get { return ModalityState.None; }
 		}
 
 		/// <summary>
@@ -215,7 +215,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 		    bool alignmentMultiple = false;
 		    // With no selection or an empty document, the state comes from the RichTextBox itself,
 		    // so the combos show its default font.
-		    if (RichTextBox.Selection == null || string.IsNullOrEmpty(RichTextBox.Xaml))
+		    if (RichTextBox.Selection == null || RichTextBox.Document.Blocks.Count == 0)
 		    {
 		        selectionFontState = FontState.CreateFontState(X3LanguageProvider, RichTextBox);
 		    }
@@ -231,9 +231,9 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 		        {
 		            //Really easy case, single element selected
 		            Inline adornedElement = (Inline)selectionStart.Parent;
-		            Run run = adornedElement as Run ?? (Run)((Hyperlink)adornedElement).Inlines[0];
+		            Run run = adornedElement as Run ?? (Run)((Hyperlink)adornedElement).Inlines.FirstInline;
 		            selectionFontState = FontState.CreateFontState(X3LanguageProvider,run);
-                    foreach (Paragraph paragraph in RichTextBox.Blocks)
+                    foreach (Paragraph paragraph in RichTextBox.Document.Blocks)
                     {
                         // Alignment is taken from the first paragraph that fully contains the
                         // selection. If none does, textAlignment stays null and no alignment
@@ -247,7 +247,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 		        }
 		        else
 		        {
-		            foreach (Paragraph paragraph in RichTextBox.Blocks)
+		            foreach (Paragraph paragraph in RichTextBox.Document.Blocks)
 		            {
 		                // Blocks are walked in document order. Paragraphs that end before the
 		                // selection start are skipped, and the loop stops at the first paragraph
@@ -281,7 +281,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 		                    {
 		                        if (inline is Run || inline is Hyperlink)
 		                        {
-		                            Run run = inline as Run ?? (Run)((Hyperlink)inline).Inlines[0];
+		                            Run run = inline as Run ?? (Run)((Hyperlink)inline).Inlines.FirstInline;
 		                            // An inline counts when it lies wholly inside the selection or
 		                            // holds either selection endpoint, so partly selected runs at
 		                            // the edges are included.
@@ -483,7 +483,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 			if (RichTextBox != null && ((ComboBox)sender).SelectedItem != null)
 			{
 				string htmlString = ((sender as ComboBox).SelectedItem as ComboBoxItem).Tag.ToString();
-				SolidColorBrush convertHexStringToSolidColorBrush = ColorHelper.ConvertHexStringToSolidColorBrush(htmlString);
+				SolidColorBrush convertHexStringToSolidColorBrush = ColorHelpers.ConvertHexStringToSolidColorBrush(htmlString);
 				RichTextBox.Selection.ApplyPropertyValue(Inline.ForegroundProperty, convertHexStringToSolidColorBrush);
 			}
 			ReturnFocus();
@@ -612,7 +612,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 if (_currentlyEditingButtonInlineUIContainer != null)
                 {
                     Button button = (Button)((AdornerParent)_currentlyEditingButtonInlineUIContainer.Child).AdornedElement;
-                    if (e.RTBButtonType == RTBButtonType.HyperLink)
+                    if (e.RTBButtonType == RTBButtonType.Hyperlink)
                     {
                         RichTextBox.Selection.Select(_currentlyEditingButtonInlineUIContainer.ElementStart, _currentlyEditingButtonInlineUIContainer.ElementEnd);
                         CreateAndAddHyperlink(e.Text, e.Action);
@@ -687,10 +687,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 }
                 else if (_currentlyEditingHyperlink != null)
                 {
-                    if (e.RTBButtonType == RTBButtonType.HyperLink)
+                    if (e.RTBButtonType == RTBButtonType.Hyperlink)
                     {
                         _currentlyEditingHyperlink.CommandParameter = e.Action;
-                        var run = (Run)_currentlyEditingHyperlink.Inlines[0];
+                        var run = (Run)_currentlyEditingHyperlink.Inlines.FirstInline;
                         run.Text = e.Text;
                     }
                     else if (e.RTBButtonType == RTBButtonType.TextButton)
@@ -704,7 +704,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                         CreateAndAddInlineUIButtonImage(e.ImageFileName, e.ScrollOverImageFileName, e.Action);
                     }
                 }
-                else if (e.RTBButtonType == RTBButtonType.HyperLink)
+                else if (e.RTBButtonType == RTBButtonType.Hyperlink)
                 {
                     CreateAndAddHyperlink(e.Text, e.Action);
                 }
@@ -770,7 +770,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                     // With wrapping on, the image is limited to the editor width minus 24 of
                     // padding and 6 of border. For example, a 500 wide editor caps images at 470
                     // wide, with height unbounded.
-                    if (RichTextBox.TextWrapping == TextWrapping.Wrap)
+                    if (((X3RichTextBox)RichTextBox).TextWrapping == TextWrapping.Wrap)
                     {
                         double defaultPadding = 24;
                         double borderPadding = 6;
@@ -888,8 +888,8 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 string rightHyperlinkText = RichTextBox.Selection.Text;
 
                 // Now we will set the text of the previous copies
-                ((Run)leftHyperlink.Inlines[0]).Text = leftHyperlinkText;
-                ((Run)rightHyperlink.Inlines[0]).Text = rightHyperlinkText;
+                ((Run)leftHyperlink.Inlines.FirstInline).Text = leftHyperlinkText;
+                ((Run)rightHyperlink.Inlines.FirstInline).Text = rightHyperlinkText;
 
                 // Finally we will insert the copy after the existing hyperlink
                 RichTextBox.Selection.Select(leftHyperlink.ElementEnd, leftHyperlink.ElementEnd);
@@ -914,7 +914,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                         string fileName = array[0];
                         var mediaDictionary = _parent.FindAncestorOrSelfDataContextOfType<GuidedHelpViewModel>().MediaDictionary;
                         var fileKey = mediaDictionary.AddPath(Path.GetFileName(fileName), fileName);
-                        InlineUIContainer newContainer = RichTextBoxHelper.CreateImageUIContainer(fileKey, mediaDictionary, RichTextBox.TextWrapping == TextWrapping.NoWrap,
+                        InlineUIContainer newContainer = RichTextBoxHelper.CreateImageUIContainer(fileKey, mediaDictionary, ((X3RichTextBox)RichTextBox).TextWrapping == TextWrapping.NoWrap,
                             RichTextBox.ActualWidth);
                         RichTextBox.Selection.X3Insert(newContainer);
                         GuidedHelpViewModel.UpdateThumbnail(_richTextBox);
@@ -955,7 +955,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                                         MediaDictionary mediaDictionary =
                                             _parent.FindAncestorOrSelfDataContextOfType<GuidedHelpViewModel>().MediaDictionary;
                                         string fileKey = mediaDictionary.AddFile(ofd.File.Name, newData);
-                                        InlineUIContainer newContainer = RichTextBoxHelper.CreateImageUIContainer(fileKey, mediaDictionary,RichTextBox.TextWrapping == TextWrapping.NoWrap, RichTextBox.ActualWidth);
+                                        InlineUIContainer newContainer = RichTextBoxHelper.CreateImageUIContainer(fileKey, mediaDictionary,((X3RichTextBox)RichTextBox).TextWrapping == TextWrapping.NoWrap, RichTextBox.ActualWidth);
                                         RichTextBox.Selection.X3Insert(newContainer);
                                         GuidedHelpViewModel.UpdateThumbnail(_richTextBox);
                                         ReturnFocus();

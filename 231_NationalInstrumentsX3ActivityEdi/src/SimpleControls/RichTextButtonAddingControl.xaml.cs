@@ -337,12 +337,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 {
                     // Only a first inline of type Run sets the text. Any other inline leaves the
                     // text and radio button as they were.
-                    if (hyperlink.Inlines[0] is Run)
+                    if (hyperlink.Inlines.FirstInline is Run)
                     {
                         _textRadioButton.IsChecked = true;
                         ShowTextInputs();
 
-                        var run = (Run)hyperlink.Inlines[0];
+                        var run = (Run)hyperlink.Inlines.FirstInline;
                         _textBoxButtonText.Text = run.Text;
                     }
                 }
@@ -477,7 +477,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         {
             if (ConfigTokens.DiskImagesAndVideos)
             {
-                var diskFileWindow = new DiskFileChildWindow(false, DiskFileChildWindow.DiskFileType.Images, x =>
+                var diskFileWindow = new DiskFileChildWindow(false, DiskFileChildWindow.DiskFileType.Image, x =>
                                                                  {
                                                                      // An empty selection from the disk window counts as
                                                                      // a cancel.

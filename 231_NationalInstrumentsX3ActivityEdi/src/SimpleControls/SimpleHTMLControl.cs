@@ -43,6 +43,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 		public SimpleHTMLControl()
 		{
 			InitializeComponent();
+			_webBrowser.ObjectForScripting = new SimpleHTMLControlScriptNotify(this);
 			Loaded += SimpleHTMLControl_FirstLoaded;
 		}
 
@@ -87,12 +88,25 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 			}
 		}
 
-		void WebBrowser_ScriptNotify(object sender, System.Windows.Controls.NotifyEventArgs e)
+		internal void WebBrowser_ScriptNotify(string value)
 		{
 			// Script messages are handed to the help system unchanged; this needs ActivityAPI
 			// imported on first load.
-			ActivityAPI.JavascriptFunction(e.Value);
+			ActivityAPI.JavascriptFunction(value);
 		}
 		#endregion
+	}
+
+	/// <summary>
+	/// The page's window.external.notify(value): WPF's browser hands script calls to its scripting object.
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public sealed class SimpleHTMLControlScriptNotify
+	{
+		private readonly SimpleHTMLControl _control;
+
+		internal SimpleHTMLControlScriptNotify(SimpleHTMLControl control) { _control = control; }
+
+		public void notify(string value) { _control.WebBrowser_ScriptNotify(value); }
 	}
 }

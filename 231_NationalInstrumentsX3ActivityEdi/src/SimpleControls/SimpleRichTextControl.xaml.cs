@@ -273,14 +273,14 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 				blocks.Add(paragraph);
 			}
 
-            _richTextBox.Blocks.Clear();
+            _richTextBox.Document.Blocks.Clear();
 
             if (blocks != null)
             {
                 foreach (Paragraph block in blocks)
                 {
-                    _richTextBox.Blocks.Add(block);
-                    foreach (var inline in block.Inlines)
+                    _richTextBox.Document.Blocks.Add(block);
+                    foreach (var inline in block.Inlines.ToList())
                     {
                         RichTextBoxHelper.TrySetupButton(inline, mediaDictionary, RichTextBoxInlineButton_Click);
 						RichTextBoxHelper.TrySetupHyperlink(inline, RichTextBoxHyperlink_Click);
@@ -326,10 +326,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             	_richTextBoxEdit.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
             	_richTextBoxView.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
                 _richTextBoxView.Background = Brushes.Transparent;
-            	_richTextBoxEdit.LineHeight = 23;
-            	_richTextBoxView.LineHeight = 23;
-            	_richTextBoxEdit.LineStackingStrategy = LineStackingStrategy.BlockLineHeight;
-            	_richTextBoxView.LineStackingStrategy = LineStackingStrategy.BlockLineHeight;
+            	_richTextBoxEdit.Document.LineHeight = 23;
+            	_richTextBoxView.Document.LineHeight = 23;
+            	_richTextBoxEdit.Document.LineStackingStrategy = LineStackingStrategy.BlockLineHeight;
+            	_richTextBoxView.Document.LineStackingStrategy = LineStackingStrategy.BlockLineHeight;
             }
             if (IsDataTableCell)
             {
@@ -416,7 +416,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 				
 				// give back focus to the control that had focus. This way if they are using the keyboard to tab to other controls,
 				// the focus doesn't move to the last thing they clicked on with the mouse to grab focus.
-				if (FocusManager.GetFocusedElement() == _richTextBox)
+				if (Keyboard.FocusedElement == _richTextBox)
 				{
 					var editSite = DocumentEditSite.GetEditSite(this);
 					IHaveActivityControl activityView = (IHaveActivityControl)editSite.UserInterface.ActiveRootVisual;
@@ -436,8 +436,8 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 
 		public bool IsRichTextBoxEmpty()
 		{
-			TextPointer pointerAfterLastCharacter = _richTextBox.ContentStart.GetNextInsertionPosition(LogicalDirection.Forward);
-			TextPointer pointerBeforeFirstCharacter = _richTextBox.ContentEnd.GetNextInsertionPosition(LogicalDirection.Backward);
+			TextPointer pointerAfterLastCharacter = _richTextBox.Document.ContentStart.GetNextInsertionPosition(LogicalDirection.Forward);
+			TextPointer pointerBeforeFirstCharacter = _richTextBox.Document.ContentEnd.GetNextInsertionPosition(LogicalDirection.Backward);
 
 			// The box counts as empty when it has no insertion positions. It also counts as empty
 			// when the first position moving forward from the start is the same as the first
@@ -468,7 +468,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 		{
 			if(DataContext is RichTextSimpleData)
 			{
-				string text = RichTextBoxGenerate.Generate(_richTextBox.Blocks);
+				string text = RichTextBoxGenerate.Generate(_richTextBox.Document.Blocks);
 				// Text is only assigned when the generated text differs from the stored text.
 				if(text != ((RichTextSimpleData)DataContext).Text)
 				{
@@ -516,30 +516,30 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 			}
 			
 			var richTextBox = (X3RichTextBox)sender;
-			var buttons = FindButtons(richTextBox.Blocks);
+			var buttons = FindButtons(richTextBox.Document.Blocks);
 			Point mouseButtonPosition = e.GetPosition(richTextBox);
 
 			//when in edit mode, if we right click on a button, we should show the edit button context menu
-			if(ActivityAPI.CurrentMode == GuidedHelpStateMode.EditMode) 
+			if(ActivityAPI.CurrentMode == GuidedHelpStateMode.SlideEditMode) 
 			{
 				foreach(var inlineUIContainer in buttons)
 				{
-					var visibleArea = PlatformSupport.GetVisualBoundingRect(((AdornerParent)inlineUIContainer.Child).AdornedElement, richTextBox);
+					var visibleArea = UIHelpers.GetVisualBoundingRect(((AdornerParent)inlineUIContainer.Child).AdornedElement, richTextBox);
 					
 					if(visibleArea.Contains(mouseButtonPosition))
 					{
 						_rtbButtonContextMenu.ButtonInlineUIContainer = inlineUIContainer;
-						_rtbButtonContextMenu.Show(e.GetPosition(Application.Current.RootVisual));
+						_rtbButtonContextMenu.Show(e.GetPosition(UIHelpers.RootVisual));
 						return;
 					}
 				}
 			}
 
 			//when in edit mode, if we right click on a hyperlink, we should show the edit hyperlink context menu
-			var hyperlinks = FindHyperlinks(richTextBox.Blocks);
-			var textPointerRightClicked = richTextBox.GetPositionFromPoint(mouseButtonPosition);
+			var hyperlinks = FindHyperlinks(richTextBox.Document.Blocks);
+			var textPointerRightClicked = richTextBox.GetPositionFromPoint(mouseButtonPosition, true);
 
-			if (ActivityAPI.CurrentMode == GuidedHelpStateMode.EditMode)
+			if (ActivityAPI.CurrentMode == GuidedHelpStateMode.SlideEditMode)
 			{
 				foreach (var hyperlink in hyperlinks)
 				{
@@ -548,27 +548,27 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 					if (hyperlink.ContentStart.CompareTo(textPointerRightClicked) <= 0 && hyperlink.ContentEnd.CompareTo(textPointerRightClicked) >= 0)
 					{
 						_hyperlinkContextMenu.Hyperlink = hyperlink;
-						_hyperlinkContextMenu.Show(e.GetPosition(Application.Current.RootVisual));
+						_hyperlinkContextMenu.Show(e.GetPosition(UIHelpers.RootVisual));
 						return;
 					}
 				}
 			}
 
-			var imageGrids = FindImageGrids(richTextBox.Blocks);
+			var imageGrids = FindImageGrids(richTextBox.Document.Blocks);
 			var userEditable = ((DataContext is RichTextSimpleData) ? ((RichTextSimpleData)DataContext).UserEditable : false);
 
 			// Image resizing is offered in edit mode. In production mode it is offered only for
 			// content that is user editable.
-			if(ActivityAPI.CurrentMode == GuidedHelpStateMode.EditMode /* Show context menu for edit mode */ || (ActivityAPI.CurrentMode == GuidedHelpStateMode.ProductionMode && userEditable != false /*Show context menu for production mode*/) )
+			if(ActivityAPI.CurrentMode == GuidedHelpStateMode.SlideEditMode /* Show context menu for edit mode */ || (ActivityAPI.CurrentMode == GuidedHelpStateMode.SlideViewMode && userEditable != false /*Show context menu for production mode*/) )
 			{
 				foreach(var imageGrid in imageGrids)
 				{
-					var visibleArea = PlatformSupport.GetVisualBoundingRect(((AdornerParent)imageGrid.Child).AdornedElement, richTextBox);
+					var visibleArea = UIHelpers.GetVisualBoundingRect(((AdornerParent)imageGrid.Child).AdornedElement, richTextBox);
 					
 					if(visibleArea.Contains(mouseButtonPosition))
 					{
 						_rtbImageContextMenu.InlineUIContainer = imageGrid;
-						_rtbImageContextMenu.Show(e.GetPosition(Application.Current.RootVisual));
+						_rtbImageContextMenu.Show(e.GetPosition(UIHelpers.RootVisual));
 						return;
 					}
 				}
@@ -735,8 +735,8 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 return;
             }
 
-            var data = dataObject.GetData(DataFormats.FileDrop);
-			var items = data as FileInfo[];
+            var data = dataObject.GetData(System.Windows.DataFormats.FileDrop);
+			var items = (data as string[])?.Select(path => new FileInfo(path)).ToArray();
 
             if(items == null)
             {
@@ -794,11 +794,11 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             StreamResourceInfo sr = new StreamResourceInfo(fileStream, null);
             // A .docx file is a zip package. Its main body is the word/document.xml part, which is
             // read here as a resource stream.
-            var xmlStream = Application.GetResourceStream(sr, new Uri("word/document.xml", UriKind.Relative));
+            var xmlStream = System.IO.Packaging.Package.Open(fileStream, FileMode.Open, FileAccess.Read).GetPart(new Uri("/word/document.xml", UriKind.Relative));
 
             string text;
 
-            using (StreamReader reader = new StreamReader(xmlStream.Stream))
+            using (StreamReader reader = new StreamReader(xmlStream.GetStream()))
             {
                 text = reader.ReadToEnd();
             }
@@ -840,7 +840,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 							if (val != null)
 							{
 								string color = val.Value;
-								run.Foreground = ColorHelper.ConvertHexStringToSolidColorBrush(color);
+								run.Foreground = ColorHelpers.ConvertHexStringToSolidColorBrush(color);
 							}
 						}
 						else if (child.Name == ns + "sz")
@@ -889,13 +889,13 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 paragraph.Inlines.Add(new LineBreak());  // paragraphs just wrap at whole paragraph boundaries currently
                 // Each imported paragraph is appended after the existing blocks, not at the caret
                 // position.
-                _richTextBox.Blocks.Add(paragraph);  
+                _richTextBox.Document.Blocks.Add(paragraph);  
 
 				// The user's selection is saved before each LineBreak in this paragraph is
 				// replaced by a paragraph break, and it is restored once the loop ends.
 				TextPointer selectionStart = _richTextBox.Selection.Start;
 				TextPointer selectionEnd = _richTextBox.Selection.End;
-				foreach (var inline in paragraph.Inlines)
+				foreach (var inline in paragraph.Inlines.ToList())
 				{
 					if (inline is LineBreak)
 					{

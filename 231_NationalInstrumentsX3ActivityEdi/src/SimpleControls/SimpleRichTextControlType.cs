@@ -20,7 +20,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// </summary>
         public SimpleRichTextControlType()
         {
-            this.Name = ActivityEditor.SimpleControlNameRichText;
+            this.Name = Localization.ActivityEditor.SimpleControlNameRichText;
             this.ContextHelpKey = "ContentEditorSlideTypePickerText";
             this.SelectorImagePath = "Resources/simple-control-text.png";
             this.Weight = 0;

@@ -25,7 +25,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         {
             InitializeComponent();
             var control = new SimpleRichTextControl();
-            control.Initialize(SimpleRichTextControlType.ControlSize.Normal);
+            control.Initialize(2); // a data-table cell (SimpleRichTextControl.Initialize)
             control.SetMode(editMode);
             LayoutRoot.Children.Add(control);
             Loaded += SimpleRichTextControlWrapper_Loaded;

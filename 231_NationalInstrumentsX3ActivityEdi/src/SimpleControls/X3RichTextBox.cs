@@ -90,6 +90,16 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         [Import]
         public RichTextBoxGenerate RichTextBoxGenerate { get; set; }
 
+        /// <summary>
+        /// Gets or sets whether the text wraps at the box's width. WPF's box always wraps at its page
+        /// width, so no wrapping is a page wider than any line.
+        /// </summary>
+        public TextWrapping TextWrapping
+        {
+            get { return double.IsNaN(Document.PageWidth) ? TextWrapping.Wrap : TextWrapping.NoWrap; }
+            set { Document.PageWidth = value == TextWrapping.NoWrap ? 100000 : double.NaN; }
+        }
+
         internal bool AllowNewLines
         {
             get;
@@ -270,7 +280,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             // The cast assumes every block is a Paragraph; any other Block type throws
             // InvalidCastException. A paragraph is kept when it starts before the selection end
             // and ends after the selection start, so it overlaps the selection.
-            foreach (Paragraph paragraph in this.Blocks)
+            foreach (Paragraph paragraph in this.Document.Blocks)
             {
                 if (paragraph.ContentStart.CompareTo(Selection.Start) < 0 || paragraph.ContentStart.CompareTo(Selection.End) < 0)
                 {
@@ -333,7 +343,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                                 Hyperlink inlineAsHyperlink = (Hyperlink)inline;
                                 // This assumes a hyperlink's first child is a Run. Any other first
                                 // child throws InvalidCastException.
-                                Run inlineAsRun = (Run)inlineAsHyperlink.Inlines[0];
+                                Run inlineAsRun = (Run)inlineAsHyperlink.Inlines.FirstInline;
 
                                 if (inlineAsRun.ContentStart.CompareTo(Selection.Start) >= 0 &&
                                     inlineAsRun.ContentEnd.CompareTo(Selection.End) <= 0)
@@ -345,7 +355,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                                     if ((Selection.Start.Parent == inlineAsRun) && (Selection.End.Parent == inlineAsRun))
                                     {
                                         Hyperlink hyperlink = RichTextBoxHelper.MakeCopy(inlineAsHyperlink);
-                                        ((Run)hyperlink.Inlines[0]).Text = Selection.Text;
+                                        ((Run)hyperlink.Inlines.FirstInline).Text = Selection.Text;
                                         clipboardParagraph.Inlines.Add(hyperlink);
                                     }
                                     else if (Selection.Start.Parent == inlineAsRun)
@@ -354,7 +364,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 
                                         TextPointer temp = Selection.End;
                                         Selection.Select(Selection.Start, inline.ContentEnd);
-                                        ((Run)hyperlink.Inlines[0]).Text = Selection.Text;
+                                        ((Run)hyperlink.Inlines.FirstInline).Text = Selection.Text;
                                         clipboardParagraph.Inlines.Add(hyperlink);
 
                                         Selection.Select(Selection.Start, temp);
@@ -365,7 +375,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 
                                         TextPointer temp = Selection.Start;
                                         Selection.Select(inline.ContentStart, Selection.End);
-                                        ((Run)hyperlink.Inlines[0]).Text = Selection.Text;
+                                        ((Run)hyperlink.Inlines.FirstInline).Text = Selection.Text;
                                         clipboardParagraph.Inlines.Add(hyperlink);
 
                                         Selection.Select(temp, Selection.End);
@@ -481,7 +491,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 IsReadOnly = false;
                 MediaDictionary mediaDictionary = this.FindAncestorOrSelfDataContextOfType<GuidedHelpViewModel>().MediaDictionary;
 
-                if (clipboardDataTypeEnum == ClipboardDataType.XAML || clipboardDataTypeEnum == ClipboardDataType.XML)
+                if (clipboardDataTypeEnum == ClipboardDataType.UnicodeText || clipboardDataTypeEnum == ClipboardDataType.Text)
                 {
                     // A null result means the text is not valid copy/paste XML, and it is pasted
                     // as plain text instead.
@@ -620,7 +630,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 else
                 {
                     // try converting rtf into store forward as a native XML format
-                    if (clipboardDataTypeEnum == ClipboardDataType.RTF)
+                    if (clipboardDataTypeEnum == ClipboardDataType.Rtf)
                     {
                         string fixedText = AddRTFImagesToDictionary(clipboardText, mediaDictionary);
 
@@ -671,7 +681,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                     }
 
                     // We expect the image bits to be encoded as base 64 text.
-                    else if (clipboardDataTypeEnum == ClipboardDataType.BINARY_IMAGE)
+                    else if (clipboardDataTypeEnum == ClipboardDataType.Base64Image)
                     {
                         try
                         {
@@ -782,7 +792,25 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             // user sees an error dialog, and the caller gets false.
             try
             {
-                selection.Insert(element);
+                // WPF's selection has no Insert: the selection's text is replaced by the element. An inline
+                // goes where an empty run splits the text; a paragraph splits the caret's paragraph and
+                // takes the second half's inlines.
+                if (!selection.IsEmpty) { selection.Text = string.Empty; }
+                if (element is Paragraph)
+                {
+                    Paragraph after = selection.Start.InsertParagraphBreak().Paragraph;
+                    foreach (Inline inline in after.Inlines.ToList()) { after.Inlines.Remove(inline); ((Paragraph)element).Inlines.Add(inline); }
+                    after.SiblingBlocks.InsertAfter(after, (Paragraph)element);
+                    after.SiblingBlocks.Remove(after);
+                    selection.Select(element.ContentStart, element.ContentStart);
+                }
+                else
+                {
+                    Run anchor = new Run(string.Empty, selection.Start);
+                    anchor.SiblingInlines.InsertAfter(anchor, (Inline)element);
+                    anchor.SiblingInlines.Remove(anchor);
+                    selection.Select(element.ElementEnd, element.ElementEnd);
+                }
             }
             catch (InvalidOperationException)
             {
